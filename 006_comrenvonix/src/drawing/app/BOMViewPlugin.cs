@@ -159,9 +159,9 @@ namespace com.renvonix.drawing.app
 				}
 				this.cleanupViewPlacementFrame();
 			}
-			this.drp = true;
+			this.shuttingDownPlugin = true;
 			base.terminate();
-			this.drp = false;
+			this.shuttingDownPlugin = false;
 		}
 	}
 }

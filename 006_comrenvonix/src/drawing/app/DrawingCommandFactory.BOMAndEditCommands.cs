@@ -14,13 +14,13 @@ namespace com.renvonix.drawing.app{
 			/// existing BOM in the repository. Nothing happens unless the dialog returns 1.
 			/// </summary>
 			public override void  execute(){
-				com.renvonix.BOM.app.NewBOMPage page = new com.renvonix.BOM.app.NewBOMPage(hat, true);
+				com.renvonix.BOM.app.NewBOMPage page = new com.renvonix.BOM.app.NewBOMPage(browser, true);
 				if (page.showModalDialog() == 1){
-					com.ms.wfc.ui.Cursor oldCursor = ((com.ms.wfc.ui.Control) hat).getCursor();
-					com.renvonix.utils.IBusyBodyContextObject busyContext = ((com.renvonix.engineering.app.EngineeringBrowser) (hat)).getBusyBodyContextObject();
+					com.ms.wfc.ui.Cursor oldCursor = ((com.ms.wfc.ui.Control) browser).getCursor();
+					com.renvonix.utils.IBusyBodyContextObject busyContext = ((com.renvonix.engineering.app.EngineeringBrowser) (browser)).getBusyBodyContextObject();
 					
 					try{
-						((com.ms.wfc.ui.Control) hat).setCursor(com.ms.wfc.ui.Cursor.WAIT);
+						((com.ms.wfc.ui.Control) browser).setCursor(com.ms.wfc.ui.Cursor.WAIT);
 						com.renvonix.client.ClientContext clientContext = com.renvonix.client.ClientContext.getSingleton();
 						com.renvonix.admin.UserContext userContext = clientContext.getUserContext();
 						
@@ -41,21 +41,21 @@ namespace com.renvonix.drawing.app{
 						// no BOM session exists.
 						com.fenvovio.jgl.Sequence messages = new com.fenvovio.jgl.Array();
 						
-						IDrawingSession session = hat.getContext().getSession();
+						IDrawingSession session = browser.getContext().getSession();
 						
 						if (page.isNewBOMFromDesignSelected()){
 							
 							designVersion = page.getSelectedDesign();
 							com.renvonix.repository.RepositoryVersionReference template = page.getSelectedTemplate();
 							
-							bomSession = session.createBOMTableSubSessionForDesign(template, ((com.renvonix.engineering.app.EngineeringBrowser) hat).getBusyBodyContextObject());
+							bomSession = session.createBOMTableSubSessionForDesign(template, ((com.renvonix.engineering.app.EngineeringBrowser) browser).getBusyBodyContextObject());
 							configurationID = page.getSelectedConfigurationID();
 						}
 						else{
 							
 							com.renvonix.repository.RepositoryVersionReference bomVersion = page.getSelectedBOM();
 							
-							bomSession = session.createBOMTableSubSessionFromRepository(bomVersion, ((com.renvonix.engineering.app.EngineeringBrowser) hat).getBusyBodyContextObject());
+							bomSession = session.createBOMTableSubSessionFromRepository(bomVersion, ((com.renvonix.engineering.app.EngineeringBrowser) browser).getBusyBodyContextObject());
 							
 							com.renvonix.BOM.IBOMTable bomTable = session.getBOMTableForVersion(bomVersion, true);
 							// The BOM table may be missing for the chosen version; then the design
@@ -110,7 +110,7 @@ namespace com.renvonix.drawing.app{
 							// When the design is not yet in the session it must be preloaded into
 							// the BOM sub-session first; if preloading fails the BOM session is
 							// dropped, so no table is set and no column names are filled in.
-							if (((com.renvonix.app.ClientShell) (object) hat.getCommandShell()).preloadRepositorySubSession(designVersion, (com.renvonix.engineering.IEngineeringSession) bomSession)){
+							if (((com.renvonix.app.ClientShell) (object) browser.getCommandShell()).preloadRepositorySubSession(designVersion, (com.renvonix.engineering.IEngineeringSession) bomSession)){
 								((com.renvonix.BOM.IBOMTableSessionReplicated) bomSession).loadBOMTableSession(designVersion, configurationID);
 							}
 							else{
@@ -131,10 +131,10 @@ namespace com.renvonix.drawing.app{
 						// new table is not attached.
 						if (!((com.fenvovio.jgl.Container) messages).isEmpty()){
 							
-							com.renvonix.app.ClientShell.DisplayMessagesInvoker invoker = ((com.renvonix.app.ClientShell) (object) hat.getCommandShell()).displayMessagesInvoker;
-							object[] arguments = new object[]{hat, messages};
+							com.renvonix.app.ClientShell.DisplayMessagesInvoker invoker = ((com.renvonix.app.ClientShell) (object) browser.getCommandShell()).displayMessagesInvoker;
+							object[] arguments = new object[]{browser, messages};
 							
-							((com.ms.wfc.ui.Control) hat).invoke((com.ms.lang.Delegate) invoker, arguments);
+							((com.ms.wfc.ui.Control) browser).invoke((com.ms.lang.Delegate) invoker, arguments);
 							
 							((com.ms.wfc.ui.Control) page).dispose();
 						}
@@ -144,7 +144,7 @@ namespace com.renvonix.drawing.app{
 							// owned table.
 							if ((object)bomSession != null){
 								
-								((IDrawingSessionReplicated) hat.getContext().getSession()).setBOMTable(((com.renvonix.engineering.IEngineeringSession) bomSession).getCurrentVersion());
+								((IDrawingSessionReplicated) browser.getContext().getSession()).setBOMTable(((com.renvonix.engineering.IEngineeringSession) bomSession).getCurrentVersion());
 								
 								// columnIndex follows the order of getColumnHeaders(false), so
 								// each header's position must match the index setColumnDisplayName
@@ -182,7 +182,7 @@ namespace com.renvonix.drawing.app{
 						// Runs on success and on failure alike, so the busy indicator never stays
 						// running and the wait cursor never stays set.
 						com.renvonix.utils.BusyBodyManager.stop(busyContext);
-						((com.ms.wfc.ui.Control) hat).setCursor(oldCursor);
+						((com.ms.wfc.ui.Control) browser).setCursor(oldCursor);
 						
 					}
 					
@@ -192,14 +192,14 @@ namespace com.renvonix.drawing.app{
 			
 			public override com.renvonix.utils.Alerter getAlerter(){
 				
-				com.renvonix.utils.Alerter alerter = ((com.renvonix.engineering.client.EngineeringContext) hat.getContext()).getChangeAlerter();
+				com.renvonix.utils.Alerter alerter = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getChangeAlerter();
 				
 				return alerter;
 			}
 			
 			public override bool isAvailable(){
 				
-				bool available = hat.getContext().isAdvancedDrawingsEnabled();
+				bool available = browser.getContext().isAdvancedDrawingsEnabled();
 				
 				return available;
 			}
@@ -211,7 +211,7 @@ namespace com.renvonix.drawing.app{
 			public override bool isRequired(){
 				
 				int required;
-				if ((object)hat.getContext().getSession().getBOMTableSession() != null){
+				if ((object)browser.getContext().getSession().getBOMTableSession() != null){
 					required = 0;
 				}
 				else{
@@ -223,9 +223,9 @@ namespace com.renvonix.drawing.app{
 				return result;
 			}
 			
-			public BOMRelateCommand(DrawingBrowser hat){
+			public BOMRelateCommand(DrawingBrowser browser){
 				
-				this.hat = hat;
+				this.browser = browser;
 			}
 			
 		}
@@ -250,7 +250,7 @@ namespace com.renvonix.drawing.app{
 				com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog((com.ms.wfc.ui.Form) browser, (com.renvonix.ui.StandardPage) page, 67);
 				// The original split value goes to the handler so OK can tell whether anything
 				// changed.
-				dialog.showDialog(browser, new bur(this, page, splitValue));
+				dialog.showDialog(browser, new BOMSplitResultHandler(this, page, splitValue));
 			}
 			
 			public override com.renvonix.utils.Alerter getAlerter(){
@@ -298,7 +298,7 @@ namespace com.renvonix.drawing.app{
 			
 			[com.ms.vjsharp.cor.InnerAttribute()]
 			[com.ms.vjsharp.cor.JavaFlags(32)]
-			public class bur:com.renvonix.ui.DialogResultHandler{
+			public class BOMSplitResultHandler:com.renvonix.ui.DialogResultHandler{
 				
 				[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 				[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -328,7 +328,7 @@ namespace com.renvonix.drawing.app{
 				/// The getClass call on a null command is a null check carried over from Java
 				/// inner-class construction.
 				/// </summary>
-				public bur(DrawingCommandFactory.BOMSplitCommand command, com.renvonix.BOM.ui.SplitBOMPage splitPage, double originalSplitValue) {
+				public BOMSplitResultHandler(DrawingCommandFactory.BOMSplitCommand command, com.renvonix.BOM.ui.SplitBOMPage splitPage, double originalSplitValue) {
 					this.command = command;
 					if (command == null)
 						com.ms.vjsharp.lang.ObjectImpl.getClass((object) command);
@@ -928,11 +928,11 @@ namespace com.renvonix.drawing.app{
 			
 			private com.fenvovio.jgl.HashMap viewMemberMap;
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly DrawingBrowser hbi;
+			public readonly DrawingBrowser browser;
 			
 			public override void  execute(){
 				
-				com.renvonix.drawing.client.DrawingContext context = hbi.getContext();
+				com.renvonix.drawing.client.DrawingContext context = browser.getContext();
 				com.fenvovio.jgl.Sequence selection = ((com.renvonix.engineering.client.EngineeringContext) context).getCurrentSelectedElements();
 				
 				// Hide and show toggle on the selection's current state: selected items that count
@@ -940,7 +940,7 @@ namespace com.renvonix.drawing.app{
 				// the negation of the same test.
 				bool hide = !isActive(selection);
 				
-				DrawingCommandFactory.implementHideSelection(hbi, hide);
+				DrawingCommandFactory.implementHideSelection(browser, hide);
 				
 			}
 			
@@ -953,7 +953,7 @@ namespace com.renvonix.drawing.app{
 			
 			public override bool isActive(){
 				
-				bool active = !isActive(((com.renvonix.engineering.client.EngineeringContext) hbi.getContext()).getCurrentSelectedElements());
+				bool active = !isActive(((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getCurrentSelectedElements());
 				
 				return active;
 			}
@@ -964,7 +964,7 @@ namespace com.renvonix.drawing.app{
 			/// </summary>
 			public override bool isAvailable(){
 				
-				com.fenvovio.jgl.Sequence selection = ((com.renvonix.engineering.client.EngineeringContext) hbi.getContext()).getCurrentSelectedElements();
+				com.fenvovio.jgl.Sequence selection = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getCurrentSelectedElements();
 				
 				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container) selection).start();
 				while (((java.util.Enumeration) iterator).hasMoreElements()){

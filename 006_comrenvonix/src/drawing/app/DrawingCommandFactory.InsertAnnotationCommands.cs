@@ -51,12 +51,12 @@ namespace com.renvonix.drawing.app
 			{
 				// Uses the edit alerter, whereas the show and hide commands below use the change
 				// alerter.
-				return ((EngineeringContext)hbi.getContext()).getEditAlerter();
+				return ((EngineeringContext)browser.getContext()).getEditAlerter();
 			}
 
 			public HideSelectionCommand(DrawingBrowser b)
 			{
-				hbi = b;
+				browser = b;
                 // Starts each instance with its own empty map.
                 viewMemberMap = new com.fenvovio.jgl.HashMap();
             }

@@ -29,7 +29,7 @@ namespace com.renvonix.drawing.app
         {
             public override void execute()
             {
-                RedlineMediator redlineMediator = ((EngineeringContext)hcq.getContext()).getRedlineMediator();
+                RedlineMediator redlineMediator = ((EngineeringContext)browser.getContext()).getRedlineMediator();
 
                 //creates a color dialog
                 com.ms.wfc.ui.ColorDialog cDialog = new com.ms.wfc.ui.ColorDialog();
@@ -51,7 +51,7 @@ namespace com.renvonix.drawing.app
 
             public RedlineColorCommand(DrawingBrowser u_browser)
             {
-                hcq = u_browser;
+                browser = u_browser;
             }
         }
 

@@ -677,7 +677,7 @@ namespace com.renvonix.drawing.app
 					// The page is not allowed to produce an empty drawing, since this adds a sheet
 					// to an existing one.
 					nameAndTemplatePage.disableCreatingEmptyDrawing(true);
-					nameAndTemplatePage.showPageModal(browser, new bwe(this, templateMediator));
+					nameAndTemplatePage.showPageModal(browser, new NewSheetResultHandler(this, templateMediator));
 				}
 			}
 
@@ -688,7 +688,7 @@ namespace com.renvonix.drawing.app
 
 			[InnerAttribute()]
 			[JavaFlags(0x20)]
-			public class bwe : com.renvonix.ui.DialogResultHandler
+			public class NewSheetResultHandler : com.renvonix.ui.DialogResultHandler
 			{
 				[JavaFlags(0x8002)]
 				[EditorBrowsable(EditorBrowsableState.Never)]
@@ -803,7 +803,7 @@ namespace com.renvonix.drawing.app
 					}
 				}
 
-				public bwe(DrawingCommandFactory.NewSheetCommand b, com.renvonix.drawing.client.DrawingTemplateMediator c)
+				public NewSheetResultHandler(DrawingCommandFactory.NewSheetCommand b, com.renvonix.drawing.client.DrawingTemplateMediator c)
 				{
 					this.outer = b;
 					if (b == null)
@@ -825,7 +825,7 @@ namespace com.renvonix.drawing.app
 			public override void execute()
 			{
 				{
-					com.renvonix.ui.OpenDialogHelper helper = new com.renvonix.ui.OpenDialogHelper(browser, new bwg(this));
+					com.renvonix.ui.OpenDialogHelper helper = new com.renvonix.ui.OpenDialogHelper(browser, new OpenDrawingPredicate(this));
 					helper.setTitle(com.renvonix.executive.locale.LString.getLocalizedString("DLG_FeatureCommandFactory_532"));
 					helper.showDialog();
 				}
@@ -839,7 +839,7 @@ namespace com.renvonix.drawing.app
 			[InnerAttribute()]
 			[JavaFlags(0x20)]
 			[JavaInterfaces("1;com/renvonix/repository/IVersionThumbnailPredicate;")]
-			public class bwg : com.renvonix.repository.IVersionThumbnailPredicate
+			public class OpenDrawingPredicate : com.renvonix.repository.IVersionThumbnailPredicate
 			{
 				[JavaFlags(0x8002)]
 				[EditorBrowsable(EditorBrowsableState.Never)]
@@ -869,7 +869,7 @@ namespace com.renvonix.drawing.app
 					return true;
 				}
 
-				public bwg(DrawingCommandFactory.OpenDrawingCommand b)
+				public OpenDrawingPredicate(DrawingCommandFactory.OpenDrawingCommand b)
 				{
 					this.outer = b;
 					if (b == null)
@@ -1001,7 +1001,7 @@ namespace com.renvonix.drawing.app
 		public partial class RedlineColorCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
-			public readonly DrawingBrowser hcq;
+			public readonly DrawingBrowser browser;
 
 			/// <summary>The colour of a colour reference (0x00BBGGRR), as the redline mediator keeps it.</summary>
 			private com.ms.wfc.ui.Color getColor(int colorRef)

@@ -878,7 +878,7 @@ namespace com.renvonix.drawing.app
 		public partial class BOMRelateCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly DrawingBrowser hat;
+			public readonly DrawingBrowser browser;
 		}
 	}
 }

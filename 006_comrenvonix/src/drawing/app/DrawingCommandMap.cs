@@ -210,8 +210,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object result = DrawingCommandFactory.newOpenDrawing((DrawingBrowser) object_Renamed);
-				return result;
+				return DrawingCommandFactory.newOpenDrawing((DrawingBrowser) object_Renamed);
 			}
 			public AnonymousClassUnaryFunction1(DrawingCommandMap enclosingInstance)
 			{
@@ -247,8 +246,7 @@ namespace com.renvonix.drawing.app
 			private DrawingCommandMap enclosingInstance;
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object result = new ImportFileCommand((DrawingBrowser) object_Renamed);
-				return result;
+				return new ImportFileCommand((DrawingBrowser) object_Renamed);
 			}
 			public AnonymousClassUnaryFunction3(DrawingCommandMap enclosingInstance)
 			{
@@ -299,8 +297,7 @@ namespace com.renvonix.drawing.app
 			private DrawingCommandMap enclosingInstance;
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object result = DrawingCommandFactory.newPrintPreview((DrawingBrowser) object_Renamed);
-				return result;
+				return DrawingCommandFactory.newPrintPreview((DrawingBrowser) object_Renamed);
 			}
 			public AnonymousClassUnaryFunction6(DrawingCommandMap enclosingInstance)
 			{
@@ -313,8 +310,7 @@ namespace com.renvonix.drawing.app
 			private DrawingCommandMap enclosingInstance;
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object result = DrawingCommandFactory.newPrintDrawing((DrawingBrowser) object_Renamed);
-				return result;
+				return DrawingCommandFactory.newPrintDrawing((DrawingBrowser) object_Renamed);
 			}
 			public AnonymousClassUnaryFunction7(DrawingCommandMap enclosingInstance)
 			{
@@ -612,8 +608,7 @@ namespace com.renvonix.drawing.app
 			private DrawingCommandMap enclosingInstance;
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object result = DrawingCommandFactory.newCustomToolbars((DrawingBrowser) object_Renamed);
-				return result;
+				return DrawingCommandFactory.newCustomToolbars((DrawingBrowser) object_Renamed);
 			}
 			public AnonymousClassUnaryFunction26(DrawingCommandMap enclosingInstance)
 			{
@@ -626,8 +621,7 @@ namespace com.renvonix.drawing.app
 			private DrawingCommandMap enclosingInstance;
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object result = DrawingCommandFactory.newSelectToolbars((DrawingBrowser) object_Renamed);
-				return result;
+				return DrawingCommandFactory.newSelectToolbars((DrawingBrowser) object_Renamed);
 			}
 			public AnonymousClassUnaryFunction27(DrawingCommandMap enclosingInstance)
 			{

@@ -136,9 +136,9 @@ namespace com.renvonix.drawing.app
 				cleanupViewPlacementFrame();
 			}
 			// The flag stays set only while the base terminate runs and is cleared afterwards.
-			drp = true;
+			shuttingDownPlugin = true;
 			base.terminate();
-			drp = false;
+			shuttingDownPlugin = false;
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace com.renvonix.drawing.app
 	public partial class EditDrawingCommandMap : ViewDrawingCommandMap 
 	{
 
-		public partial class ccs : UnaryFunction
+		public partial class DeleteFunction : UnaryFunction
 		{
 			/// <summary>
 			/// Returns the inherited default text. Nothing here gives this function object a
@@ -34,12 +34,12 @@ namespace com.renvonix.drawing.app
 		/// DrawingCommandFactory method, and whatever that method returns. Adding a new command
 		/// means copying this shape and changing only the factory call.
 		/// </summary>
-		public class cct : UnaryFunction
+		public class MoveToSheetFunction : UnaryFunction
 		{
 			/// <summary>
 			/// The owner is stored once at construction and never reassigned in this class.
 			/// </summary>
-			public cct(EditDrawingCommandMap owner)
+			public MoveToSheetFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -70,9 +70,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class ccu : UnaryFunction
+		public class SheetPropertiesFunction : UnaryFunction
 		{
-			public ccu(EditDrawingCommandMap owner)
+			public SheetPropertiesFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -91,9 +91,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class ccv : UnaryFunction
+		public class Edit3DModelFunction : UnaryFunction
 		{
-			public ccv(EditDrawingCommandMap owner)
+			public Edit3DModelFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -112,9 +112,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class ccw : UnaryFunction
+		public class NewSheetFunction : UnaryFunction
 		{
-			public ccw(EditDrawingCommandMap owner)
+			public NewSheetFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -136,9 +136,9 @@ namespace com.renvonix.drawing.app
 		}
 
 
-		public class ccx : UnaryFunction
+		public class ReorderSheetFunction : UnaryFunction
 		{
-			public ccx(EditDrawingCommandMap owner)
+			public ReorderSheetFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -159,9 +159,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class ccy : UnaryFunction
+		public class RelateBOMFunction : UnaryFunction
 		{
-			public ccy(EditDrawingCommandMap owner)
+			public RelateBOMFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -183,9 +183,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class ccz : UnaryFunction
+		public class UnrelateBOMFunction : UnaryFunction
 		{
-			public ccz(EditDrawingCommandMap owner)
+			public UnrelateBOMFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -204,9 +204,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cda : UnaryFunction
+		public class SplitBOMViewFunction : UnaryFunction
 		{
-			public cda(EditDrawingCommandMap owner)
+			public SplitBOMViewFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -225,9 +225,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cdb : UnaryFunction
+		public class EditBOMTableFunction : UnaryFunction
 		{
-			public cdb(EditDrawingCommandMap owner)
+			public EditBOMTableFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -247,9 +247,9 @@ namespace com.renvonix.drawing.app
 		}
 
 
-		public class cdc : UnaryFunction
+		public class HideSelectionSecondFunction : UnaryFunction
 		{
-			public cdc(EditDrawingCommandMap owner)
+			public HideSelectionSecondFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -270,9 +270,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cdd : UnaryFunction
+		public class InsertBOMViewFunction : UnaryFunction
 		{
-			public cdd(EditDrawingCommandMap owner)
+			public InsertBOMViewFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -291,9 +291,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cde : UnaryFunction
+		public class ReprojectDesignDimensionsFunction : UnaryFunction
 		{
-			public cde(EditDrawingCommandMap owner)
+			public ReprojectDesignDimensionsFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -315,9 +315,9 @@ namespace com.renvonix.drawing.app
 		}
 
 
-		public class cdf : UnaryFunction
+		public class InsertCalloutFunction : UnaryFunction
 		{
-			public cdf(EditDrawingCommandMap owner)
+			public InsertCalloutFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -336,9 +336,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cdg : UnaryFunction
+		public class InsertCentersForViewFunction : UnaryFunction
 		{
-			public cdg(EditDrawingCommandMap owner)
+			public InsertCentersForViewFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -359,9 +359,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cdh : UnaryFunction
+		public class InsertCenterForEdgeFunction : UnaryFunction
 		{
-			public cdh(EditDrawingCommandMap owner)
+			public InsertCenterForEdgeFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -382,9 +382,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cdi : UnaryFunction
+		public class RemoveCenterForEdgeFunction : UnaryFunction
 		{
-			public cdi(EditDrawingCommandMap owner)
+			public RemoveCenterForEdgeFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -403,9 +403,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cdj : UnaryFunction
+		public class InsertCosmeticThreadsForViewFunction : UnaryFunction
 		{
-			public cdj(EditDrawingCommandMap owner)
+			public InsertCosmeticThreadsForViewFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -427,9 +427,9 @@ namespace com.renvonix.drawing.app
 		}
 
 
-		public class cdk : UnaryFunction
+		public class InsertCosmeticThreadForHoleFunction : UnaryFunction
 		{
-			public cdk(EditDrawingCommandMap owner)
+			public InsertCosmeticThreadForHoleFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -448,9 +448,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cdl : UnaryFunction
+		public class RemoveCosmeticThreadForHoleFunction : UnaryFunction
 		{
-			public cdl(EditDrawingCommandMap owner)
+			public RemoveCosmeticThreadForHoleFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -470,9 +470,9 @@ namespace com.renvonix.drawing.app
 		}
 
 
-		public class cdm : UnaryFunction
+		public class InsertHoleAnnotationsForViewFunction : UnaryFunction
 		{
-			public cdm(EditDrawingCommandMap owner)
+			public InsertHoleAnnotationsForViewFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -493,9 +493,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cdn : UnaryFunction
+		public class InsertHoleAnnotationForHoleFunction : UnaryFunction
 		{
-			public cdn(EditDrawingCommandMap owner)
+			public InsertHoleAnnotationForHoleFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}
@@ -514,9 +514,9 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 		}
 
-		public class cdo : UnaryFunction
+		public class RemoveHoleAnnotationForHoleFunction : UnaryFunction
 		{
-			public cdo(EditDrawingCommandMap owner)
+			public RemoveHoleAnnotationForHoleFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
 			}

@@ -6,7 +6,7 @@ namespace com.renvonix.drawing.app
 	public partial class EditDrawingCommandMap : ViewDrawingCommandMap
 	{
 		//EDIT-COORDINATE CONSTRAINTS
-		public class cci : UnaryFunction
+		public class SketchTranslationFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -22,7 +22,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSketchTranslation((DrawingBrowser)browser);
 			}
 
-			public cci(EditDrawingCommandMap map)
+			public SketchTranslationFunction(EditDrawingCommandMap map)
 			{
 				// The field is assigned before the null test, so a null map throws only after this
 				// store.
@@ -37,19 +37,19 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class cck : UnaryFunction
+		public class SketchBSplineModCtrlPtFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
 			public virtual object execute(object browser)
 			{
-				// cck, ccl, ccm and ccn differ only in the integer passed here, 1 through 4. Each
+				// SketchBSplineModCtrlPtFunction, SketchBSplineModCrvPtFunction, SketchBSplineModInsKnotFunction and SketchBSplineModRemKnotFunction differ only in the integer passed here, 1 through 4. Each
 				// class must keep its own value, because the factory is told which spline edit to
 				// create only by this number.
 				return EngineeringCommandFactory.newSketchModifyBSplineCurve((DrawingBrowser)browser, 1);
 			}
 
-			public cck(EditDrawingCommandMap map)
+			public SketchBSplineModCtrlPtFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -59,17 +59,17 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccl : UnaryFunction
+		public class SketchBSplineModCrvPtFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
 			public virtual object execute(object browser)
 			{
-				// Same spline factory as cck, but with 2.
+				// Same spline factory as SketchBSplineModCtrlPtFunction, but with 2.
 				return EngineeringCommandFactory.newSketchModifyBSplineCurve((DrawingBrowser)browser, 2);
 			}
 
-			public ccl(EditDrawingCommandMap map)
+			public SketchBSplineModCrvPtFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -79,17 +79,17 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccm : UnaryFunction
+		public class SketchBSplineModInsKnotFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
 			public virtual object execute(object browser)
 			{
-				// Same spline factory as cck, but with 3.
+				// Same spline factory as SketchBSplineModCtrlPtFunction, but with 3.
 				return EngineeringCommandFactory.newSketchModifyBSplineCurve((DrawingBrowser)browser, 3);
 			}
 
-			public ccm(EditDrawingCommandMap map)
+			public SketchBSplineModInsKnotFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -99,17 +99,17 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccn : UnaryFunction
+		public class SketchBSplineModRemKnotFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
 			public virtual object execute(object browser)
 			{
-				// Same spline factory as cck, but with 4.
+				// Same spline factory as SketchBSplineModCtrlPtFunction, but with 4.
 				return EngineeringCommandFactory.newSketchModifyBSplineCurve((DrawingBrowser)browser, 4);
 			}
 
-			public ccn(EditDrawingCommandMap map)
+			public SketchBSplineModRemKnotFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -119,17 +119,17 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccj : UnaryFunction
+		public class SketchRotationFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
 			public virtual object execute(object browser)
 			{
-				// Rotation counterpart of cci, with the same browser rule.
+				// Rotation counterpart of SketchTranslationFunction, with the same browser rule.
 				return EngineeringCommandFactory.newSketchRotation((DrawingBrowser)browser);
 			}
 
-			public ccj(EditDrawingCommandMap map)
+			public SketchRotationFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -139,7 +139,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class cch : UnaryFunction
+		public class DirectCoordinateEntryFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -149,7 +149,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSketchDirectCoordinateEntry((DrawingBrowser)browser);
 			}
 
-			public cch(EditDrawingCommandMap map)
+			public DirectCoordinateEntryFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -159,7 +159,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccg : UnaryFunction
+		public class PolarSnapAndConstraintSettingsFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -169,7 +169,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newPolarSnapAndConstraintSettings((DrawingBrowser)browser);
 			}
 
-			public ccg(EditDrawingCommandMap map)
+			public PolarSnapAndConstraintSettingsFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -180,7 +180,7 @@ namespace com.renvonix.drawing.app
 		}
 
 		//CONSTRAINTS
-		public class cbx : UnaryFunction
+		public class SketchConstraintsConcentricFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -189,7 +189,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSketchConstraintConcentric((DrawingBrowser)browser);
 			}
 
-			public cbx(EditDrawingCommandMap map)
+			public SketchConstraintsConcentricFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -199,7 +199,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class cby : UnaryFunction
+		public class SketchConstraintsCoradialFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -208,7 +208,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSketchConstraintCoradial((DrawingBrowser)browser);
 			}
 
-			public cby(EditDrawingCommandMap map)
+			public SketchConstraintsCoradialFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -218,7 +218,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class cbz : UnaryFunction
+		public class SketchConstraintsMidpointFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -227,7 +227,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSketchConstraintMidpoint((DrawingBrowser)browser);
 			}
 
-			public cbz(EditDrawingCommandMap map)
+			public SketchConstraintsMidpointFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -237,7 +237,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class cca : UnaryFunction
+		public class SketchConstraintsSymmetricFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -246,7 +246,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSketchConstraintSymmetric((DrawingBrowser)browser);
 			}
 
-			public cca(EditDrawingCommandMap map)
+			public SketchConstraintsSymmetricFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -256,7 +256,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccb : UnaryFunction
+		public class SketchConstraintsIntersectionFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -265,7 +265,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSketchConstraintIntersection((DrawingBrowser)browser);
 			}
 
-			public ccb(EditDrawingCommandMap map)
+			public SketchConstraintsIntersectionFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -275,7 +275,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccc : UnaryFunction
+		public class SketchConstraintsCoincidentFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -284,7 +284,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSketchConstraintCoincident((DrawingBrowser)browser);
 			}
 
-			public ccc(EditDrawingCommandMap map)
+			public SketchConstraintsCoincidentFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -294,7 +294,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccd : UnaryFunction
+		public class SketchConstraintsFixedFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -303,7 +303,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSketchConstraintFixed((DrawingBrowser)browser);
 			}
 
-			public ccd(EditDrawingCommandMap map)
+			public SketchConstraintsFixedFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -313,7 +313,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class cce : UnaryFunction
+		public class SketchAnalyzeFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -325,7 +325,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSketchAnalyzeBlock((EngineeringBrowser)(DrawingBrowser)browser);
 			}
 
-			public cce(EditDrawingCommandMap map)
+			public SketchAnalyzeFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -335,18 +335,18 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccf : UnaryFunction
+		public class SketchAutoDimensionFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
 			public virtual object execute(object browser)
 			{
 				// Auto-dimensioning is built from the drawing browser alone, without the
-				// EngineeringBrowser conversion that cce uses.
+				// EngineeringBrowser conversion that SketchAnalyzeFunction uses.
 				return EngineeringCommandFactory.newSketchAutoDimension((DrawingBrowser)browser);
 			}
 
-			public ccf(EditDrawingCommandMap map)
+			public SketchAutoDimensionFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -357,7 +357,7 @@ namespace com.renvonix.drawing.app
 		}
 
 		//Annotation library
-		public class cco : UnaryFunction
+		public class DefineTaggedFieldsFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -368,7 +368,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newSmartNote((DrawingBrowser)browser);
 			}
 
-			public cco(EditDrawingCommandMap map)
+			public DefineTaggedFieldsFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -378,7 +378,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccp : UnaryFunction
+		public class CreateLabelTextFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -387,7 +387,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newLabelText((DrawingBrowser)browser);
 			}
 
-			public ccp(EditDrawingCommandMap map)
+			public CreateLabelTextFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -398,7 +398,7 @@ namespace com.renvonix.drawing.app
 		}
 
 		//Tools
-		public class ccq : UnaryFunction
+		public class PropertiesFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -407,7 +407,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newShowProperties((DrawingBrowser)browser);
 			}
 
-			public ccq(EditDrawingCommandMap map)
+			public PropertiesFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -417,7 +417,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public class ccr : UnaryFunction
+		public class ToggleRealTimeDimensionFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -428,7 +428,7 @@ namespace com.renvonix.drawing.app
 				return EngineeringCommandFactory.newToggleRealTimeDimension((DrawingBrowser)browser);
 			}
 
-			public ccr(EditDrawingCommandMap map)
+			public ToggleRealTimeDimensionFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)
@@ -439,7 +439,7 @@ namespace com.renvonix.drawing.app
 		}
 
 		//Delete
-		public partial class ccs : UnaryFunction
+		public partial class DeleteFunction : UnaryFunction
 		{
 			private EditDrawingCommandMap outer;
 
@@ -450,7 +450,7 @@ namespace com.renvonix.drawing.app
 				return DrawingCommandFactory.newDelete((DrawingBrowser)browser);
 			}
 
-			public ccs(EditDrawingCommandMap map)
+			public DeleteFunction(EditDrawingCommandMap map)
 			{
 				this.outer = map;
 				if (map == null)

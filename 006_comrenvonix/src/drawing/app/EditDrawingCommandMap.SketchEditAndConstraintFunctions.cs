@@ -10,7 +10,7 @@ namespace com.renvonix.drawing.app
 {
     public partial class EditDrawingCommandMap : ViewDrawingCommandMap
     {
-		public partial class cbb : com.fenvovio.jgl.UnaryFunction
+		public partial class SketchLineFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			/// <summary>
 			/// Builds a new sketch line command for the given browser on each call. The argument
@@ -19,8 +19,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchLine(((DrawingBrowser)@object), false);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchLine(((DrawingBrowser)@object), false);
 			}
 			/// <summary>
 			/// Every function object in this map follows the same shape as this one: the
@@ -28,9 +27,9 @@ namespace com.renvonix.drawing.app
 			/// EngineeringCommandFactory for a new command, and clone and ToString follow the Java
 			/// object conventions.
 			/// </summary>
-			public cbb(EditDrawingCommandMap map)
+			public SketchLineFunction(EditDrawingCommandMap map)
 			{
-				hib = map;
+				owner = map;
 				// The map is stored before this check, so the field is set even when map is null.
 				// The getClass call runs only in that case.
 				if (map == null)
@@ -54,11 +53,10 @@ namespace com.renvonix.drawing.app
 			public override string ToString()
 			{
 				// Uses the Java-style string form of the object rather than the .NET default.
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
-		public class cbc : com.fenvovio.jgl.UnaryFunction
+		public class SketchNodeFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			/// <summary>
 			/// Builds a new sketch node command. Unlike the line, spline and other flagged tools,
@@ -66,10 +64,9 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchNode(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchNode(((DrawingBrowser)@object));
 			}
-			public cbc(EditDrawingCommandMap map)
+			public SketchNodeFunction(EditDrawingCommandMap map)
 			{
 				// The owner is stored before the null check, so it is assigned even when map is
 				// null.
@@ -91,14 +88,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbd : com.fenvovio.jgl.UnaryFunction
+		public class SketchBSplineCpFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -107,7 +103,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchBSplineFromControlPoints(((DrawingBrowser)@object), false);
 				return command;
 			}
-			public cbd(EditDrawingCommandMap map)
+			public SketchBSplineCpFunction(EditDrawingCommandMap map)
 			{
 				// The owner is stored first; the getClass call below runs only for a null map.
 				owner = map;
@@ -129,14 +125,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbe : com.fenvovio.jgl.UnaryFunction
+		public class SketchBSplineInterpFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -145,7 +140,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints(((DrawingBrowser)@object), false);
 				return command;
 			}
-			public cbe(EditDrawingCommandMap map)
+			public SketchBSplineInterpFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -166,14 +161,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbf : com.fenvovio.jgl.UnaryFunction
+		public class SketchSplineRefFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -181,7 +175,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchSplineFromReferencePoints(((DrawingBrowser)@object), false);
 				return command;
 			}
-			public cbf(EditDrawingCommandMap map)
+			public SketchSplineRefFunction(EditDrawingCommandMap map)
 			{
 				// The owner is stored first; the check below runs only for a null map.
 				owner = map;
@@ -195,20 +189,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbg : com.fenvovio.jgl.UnaryFunction
+		public class OffsetSketchFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -217,7 +209,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchOffset(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbg(EditDrawingCommandMap map)
+			public OffsetSketchFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -230,20 +222,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbh : com.fenvovio.jgl.UnaryFunction
+		public class MirrorSketchFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -251,7 +241,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMirror(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbh(EditDrawingCommandMap map)
+			public MirrorSketchFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -264,20 +254,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbi : com.fenvovio.jgl.UnaryFunction
+		public class SketchLinearPatternFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -286,7 +274,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchLinearPattern(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbi(EditDrawingCommandMap map)
+			public SketchLinearPatternFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -299,20 +287,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbj : com.fenvovio.jgl.UnaryFunction
+		public class SketchCircularPatternFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -320,7 +306,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchCircularPattern(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbj(EditDrawingCommandMap map)
+			public SketchCircularPatternFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -333,20 +319,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbk : com.fenvovio.jgl.UnaryFunction
+		public class SketchConvertPrimitiveRegularFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -355,7 +339,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConvertRegularPrimitives(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbk(EditDrawingCommandMap map)
+			public SketchConvertPrimitiveRegularFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -368,29 +352,26 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbl : com.fenvovio.jgl.UnaryFunction
+		public class SketchConvertPrimitiveConstructionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
 				// Converts the selection to construction primitives, the opposite of the regular
 				// conversion.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConvertConstructionPrimitives(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConvertConstructionPrimitives(((DrawingBrowser)@object));
 			}
-			public cbl(EditDrawingCommandMap map)
+			public SketchConvertPrimitiveConstructionFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -403,20 +384,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbm : com.fenvovio.jgl.UnaryFunction
+		public class SketchExtendFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -424,7 +403,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchExtend(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbm(EditDrawingCommandMap map)
+			public SketchExtendFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -437,20 +416,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbn : com.fenvovio.jgl.UnaryFunction
+		public class TrimSketchFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -458,7 +435,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchTrim(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbn(EditDrawingCommandMap map)
+			public TrimSketchFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -471,20 +448,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbo : com.fenvovio.jgl.UnaryFunction
+		public class SketchFilletFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -492,7 +467,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchFillet(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbo(EditDrawingCommandMap map)
+			public SketchFilletFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -505,20 +480,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbp : com.fenvovio.jgl.UnaryFunction
+		public class SketchChamferFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -526,7 +499,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchChamfer(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbp(EditDrawingCommandMap map)
+			public SketchChamferFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -539,20 +512,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbq : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsHorizontalFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -561,7 +532,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintHorizontal(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbq(EditDrawingCommandMap map)
+			public SketchConstraintsHorizontalFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -574,20 +545,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbr : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsVerticalFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -595,7 +564,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintVertical(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbr(EditDrawingCommandMap map)
+			public SketchConstraintsVerticalFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -608,20 +577,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbs : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsParallelFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -629,7 +596,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintParallel(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbs(EditDrawingCommandMap map)
+			public SketchConstraintsParallelFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -642,20 +609,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbt : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsPerpendicularFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -663,7 +628,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintPerpendicular(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbt(EditDrawingCommandMap map)
+			public SketchConstraintsPerpendicularFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -676,20 +641,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbu : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsTangentFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -697,7 +660,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintTangent(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbu(EditDrawingCommandMap map)
+			public SketchConstraintsTangentFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -710,20 +673,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbv : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsEqualFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -731,7 +692,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintEqual(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbv(EditDrawingCommandMap map)
+			public SketchConstraintsEqualFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -744,20 +705,18 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private EditDrawingCommandMap owner;
 		}
-		public class cbw : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsCollinearFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
@@ -765,7 +724,7 @@ namespace com.renvonix.drawing.app
 				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCollinear(((DrawingBrowser)@object));
 				return command;
 			}
-			public cbw(EditDrawingCommandMap map)
+			public SketchConstraintsCollinearFunction(EditDrawingCommandMap map)
 			{
 				owner = map;
 				if (map == null)
@@ -786,8 +745,7 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString((object)this);
-				return text;
+				return ObjectImpl.jloToString((object)this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]

@@ -2,7 +2,7 @@ namespace com.renvonix.drawing.app
 {
 	public partial class EditDrawingCommandMap : ViewDrawingCommandMap
 	{
-		public partial class caf : com.fenvovio.jgl.UnaryFunction
+		public partial class InsertDatumTargetFunction : com.fenvovio.jgl.UnaryFunction
 		{
 		}
 
@@ -390,9 +390,9 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-		public partial class cbb : com.fenvovio.jgl.UnaryFunction
+		public partial class SketchLineFunction : com.fenvovio.jgl.UnaryFunction
 		{
-			private EditDrawingCommandMap hib;
+			private EditDrawingCommandMap owner;
 		}
 	}
 }

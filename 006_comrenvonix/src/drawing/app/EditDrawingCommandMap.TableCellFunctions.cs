@@ -7,7 +7,7 @@ namespace com.renvonix.drawing.app
 {
 	public partial class EditDrawingCommandMap : ViewDrawingCommandMap
 	{
-		public partial class cfh : UnaryFunction
+		public partial class DeleteTableFunction : UnaryFunction
 		{
 			/// <summary>
 			/// Runs the runtime's clone check before copying, so a CloneNotSupportedException from
@@ -18,16 +18,14 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
 				// Uses the Java-style object text for this instance instead of the .NET default.
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -50,8 +48,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = DrawingCommandFactory.newSetRowHeight((DrawingBrowser)@object);
-				return result;
+				return DrawingCommandFactory.newSetRowHeight((DrawingBrowser)@object);
 			}
 
 			public SetRowHeightFunction(EditDrawingCommandMap owner)
@@ -73,15 +70,13 @@ namespace com.renvonix.drawing.app
 				// the copy comes from base.MemberwiseClone.
 				ObjectImpl.clone(this);
 				// The copy is shallow, so it shares the same owner reference as the original.
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -99,8 +94,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = DrawingCommandFactory.newSetColumnWidth((DrawingBrowser)@object);
-				return result;
+				return DrawingCommandFactory.newSetColumnWidth((DrawingBrowser)@object);
 			}
 
 			public SetColumnWidthFunction(EditDrawingCommandMap owner)
@@ -117,15 +111,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -144,8 +136,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = DrawingCommandFactory.newMergeTableCells((DrawingBrowser)@object);
-				return result;
+				return DrawingCommandFactory.newMergeTableCells((DrawingBrowser)@object);
 			}
 
 			public MergeTableCellsFunction(EditDrawingCommandMap owner)
@@ -162,15 +153,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -189,8 +178,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = DrawingCommandFactory.newUnmergeTableCells((DrawingBrowser)@object);
-				return result;
+				return DrawingCommandFactory.newUnmergeTableCells((DrawingBrowser)@object);
 			}
 
 			public UnmergeTableCellsFunction(EditDrawingCommandMap owner)
@@ -207,15 +195,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -233,8 +219,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = DrawingCommandFactory.newClearCellContents((DrawingBrowser)@object);
-				return result;
+				return DrawingCommandFactory.newClearCellContents((DrawingBrowser)@object);
 			}
 
 			public ClearCellContentsFunction(EditDrawingCommandMap owner)
@@ -251,15 +236,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -17,7 +17,7 @@ namespace com.renvonix.drawing.app
 		/// <summary>
 		/// Edit Layers
 		/// </summary>
-		public partial class cel : UnaryFunction
+		public partial class LayersFunction : UnaryFunction
 		{
 			/// <summary>
 			/// This function is called through the UnaryFunction interface with the drawing browser
@@ -29,8 +29,7 @@ namespace com.renvonix.drawing.app
 				// The argument must be a DrawingBrowser. Any other type throws
 				// InvalidCastException at this cast, while null passes the cast and goes to the
 				// factory as it is.
-				object obj = (object)DrawingCommandFactory.newEditLayers((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newEditLayers((DrawingBrowser)@object);
 			}
 
 			/// <summary>
@@ -38,9 +37,9 @@ namespace com.renvonix.drawing.app
 			/// comes in. Keep the test after the assignment unless the effect of a null map is
 			/// meant to change.
 			/// </summary>
-			public cel(EditDrawingCommandMap commandMap)
+			public LayersFunction(EditDrawingCommandMap commandMap)
 			{
-				this.hll = commandMap;
+				this.owner = commandMap;
 				if (commandMap == null)
 				{
 					// The result of getClass is discarded. The call is kept only for what it does
@@ -63,8 +62,7 @@ namespace com.renvonix.drawing.app
 				ObjectImpl.clone((object)this);
 				// This is a shallow copy. The clone shares every reference field with this
 				// instance, including the stored command map, so both point at the same map.
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
@@ -72,8 +70,7 @@ namespace com.renvonix.drawing.app
 			{
 				// The text comes from the J# runtime helper, not from base.ToString. Anything that
 				// displays or compares this string depends on that helper's format.
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -84,7 +81,7 @@ namespace com.renvonix.drawing.app
 		/// Create Refined Projected Edge
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class cem : UnaryFunction
+		public class RefineEdgeFunction : UnaryFunction
 		{
 			/// <summary>
 			/// This field is hidden from editor member lists. Only the constructor sets it, and
@@ -99,11 +96,10 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object obj = (object)DrawingCommandFactory.newRefineProjectedEdge((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newRefineProjectedEdge((DrawingBrowser)@object);
 			}
 
-			public cem(EditDrawingCommandMap commandMap)
+			public RefineEdgeFunction(EditDrawingCommandMap commandMap)
 			{
 				// The same constructor rule applies to every function in this map: the map is
 				// stored first, then a null map goes to getClass.
@@ -118,16 +114,14 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -138,7 +132,7 @@ namespace com.renvonix.drawing.app
 		/// Create "base" View
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class cen : UnaryFunction
+		public class ProjectDraftViewFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -147,11 +141,10 @@ namespace com.renvonix.drawing.app
 			{
 				// This builds a single 'base' view for the browser. The sheet variant that follows
 				// calls a separate factory method.
-				object obj = (object)DrawingCommandFactory.newProjectDraftView((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newProjectDraftView((DrawingBrowser)@object);
 			}
 
-			public cen(EditDrawingCommandMap commandMap)
+			public ProjectDraftViewFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -165,16 +158,14 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -185,7 +176,7 @@ namespace com.renvonix.drawing.app
 		/// Create Sheet "base" Views
 		/// </summary>
 		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class ceo : UnaryFunction
+		public class ProjectSheetDraftViewsFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -194,11 +185,10 @@ namespace com.renvonix.drawing.app
 			{
 				// This creates 'base' views for a whole sheet in one command, through the plural
 				// factory method.
-				object obj = (object)DrawingCommandFactory.newProjectSheetDraftViews((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newProjectSheetDraftViews((DrawingBrowser)@object);
 			}
 
-			public ceo(EditDrawingCommandMap commandMap)
+			public ProjectSheetDraftViewsFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -212,16 +202,14 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -232,7 +220,7 @@ namespace com.renvonix.drawing.app
 		/// Reproject Outdated Views
 		/// </summary>
 		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class cep : UnaryFunction
+		public class ReprojectOutdatedViewsFunction : UnaryFunction
 		{
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private EditDrawingCommandMap commandMap;
@@ -241,11 +229,10 @@ namespace com.renvonix.drawing.app
 			{
 				// Only the browser is passed, so which views count as outdated is decided inside
 				// the factory.
-				object obj = (object)DrawingCommandFactory.newReprojectOutdatedViews((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newReprojectOutdatedViews((DrawingBrowser)@object);
 			}
 
-			public cep(EditDrawingCommandMap commandMap)
+			public ReprojectOutdatedViewsFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -259,16 +246,14 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -279,7 +264,7 @@ namespace com.renvonix.drawing.app
 		/// Manage Design Properties
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class ceq : UnaryFunction
+		public class ManageDesignPropertiesFunction : UnaryFunction
 		{
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private EditDrawingCommandMap commandMap;
@@ -288,11 +273,10 @@ namespace com.renvonix.drawing.app
 			{
 				// The design properties command is built from the browser alone; no other input
 				// reaches it here.
-				object obj = (object)DrawingCommandFactory.newManageDesignProperties((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newManageDesignProperties((DrawingBrowser)@object);
 			}
 
-			public ceq(EditDrawingCommandMap commandMap)
+			public ManageDesignPropertiesFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -306,16 +290,14 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -326,7 +308,7 @@ namespace com.renvonix.drawing.app
 		/// Create Standard 3-View Drawings
 		/// </summary>
 		[JavaFlags(32), InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class cer : UnaryFunction
+		public class ThreeViewFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -339,11 +321,10 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object obj = (object)DraftCommandFactory.newStandard3View((DrawingBrowser)@object);
-				return obj;
+				return (object)DraftCommandFactory.newStandard3View((DrawingBrowser)@object);
 			}
 
-			public cer(EditDrawingCommandMap commandMap)
+			public ThreeViewFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -357,16 +338,14 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -377,7 +356,7 @@ namespace com.renvonix.drawing.app
 		/// Create Auxiliary View
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class ces : UnaryFunction
+		public class AuxiliaryViewFunction : UnaryFunction
 		{
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private EditDrawingCommandMap commandMap;
@@ -386,11 +365,10 @@ namespace com.renvonix.drawing.app
 			{
 				// The auxiliary view command receives only the browser. Any parent view or edge it
 				// needs is not passed in by this function.
-				object obj = (object)DraftCommandFactory.newAuxiliaryView((DrawingBrowser)@object);
-				return obj;
+				return (object)DraftCommandFactory.newAuxiliaryView((DrawingBrowser)@object);
 			}
 
-			public ces(EditDrawingCommandMap commandMap)
+			public AuxiliaryViewFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -403,16 +381,14 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -423,7 +399,7 @@ namespace com.renvonix.drawing.app
 		/// Create Partial View
 		/// </summary>
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32), InnerAttribute]
-		public class cet : UnaryFunction
+		public class PartialViewFunction : UnaryFunction
 		{
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private EditDrawingCommandMap commandMap;
@@ -431,11 +407,10 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// The partial view command is built from the browser with no extra arguments.
-				object obj = (object)DraftCommandFactory.newPartialView((DrawingBrowser)@object);
-				return obj;
+				return (object)DraftCommandFactory.newPartialView((DrawingBrowser)@object);
 			}
 
-			public cet(EditDrawingCommandMap commandMap)
+			public PartialViewFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -448,16 +423,14 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -468,7 +441,7 @@ namespace com.renvonix.drawing.app
 		/// Create Detail View
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class ceu : UnaryFunction
+		public class DetailViewFunction : UnaryFunction
 		{
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private EditDrawingCommandMap commandMap;
@@ -476,11 +449,10 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// The detail view command is built from the browser with no extra arguments.
-				object obj = (object)DraftCommandFactory.newDetailView((DrawingBrowser)@object);
-				return obj;
+				return (object)DraftCommandFactory.newDetailView((DrawingBrowser)@object);
 			}
 
-			public ceu(EditDrawingCommandMap commandMap)
+			public DetailViewFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -493,15 +465,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -512,7 +482,7 @@ namespace com.renvonix.drawing.app
 		/// Create Section View
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class cev : UnaryFunction
+		public class SectionViewFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -521,11 +491,10 @@ namespace com.renvonix.drawing.app
 			{
 				// This pairs with the reverse section entry that follows. The two differ only in
 				// the factory method they call.
-				object obj = (object)DraftCommandFactory.newSectionView((DrawingBrowser)@object);
-				return obj;
+				return (object)DraftCommandFactory.newSectionView((DrawingBrowser)@object);
 			}
 
-			public cev(EditDrawingCommandMap commandMap)
+			public SectionViewFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -538,15 +507,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -557,7 +524,7 @@ namespace com.renvonix.drawing.app
 		/// Create Reverse Section View
 		/// </summary>
 		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class cew : UnaryFunction
+		public class ReverseSectionViewFunction : UnaryFunction
 		{
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private EditDrawingCommandMap commandMap;
@@ -566,11 +533,10 @@ namespace com.renvonix.drawing.app
 			{
 				// This uses a separate factory method from the plain section view; the argument
 				// and return handling are identical.
-				object obj = (object)DraftCommandFactory.newReverseSectionView((DrawingBrowser)@object);
-				return obj;
+				return (object)DraftCommandFactory.newReverseSectionView((DrawingBrowser)@object);
 			}
 
-			public cew(EditDrawingCommandMap commandMap)
+			public ReverseSectionViewFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -583,15 +549,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -602,7 +566,7 @@ namespace com.renvonix.drawing.app
 		/// Create Broken View
 		/// </summary>
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute, JavaFlags(32)]
-		public class cex : UnaryFunction
+		public class BrokenViewFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -610,11 +574,10 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// The broken view entry that follows calls this same factory method.
-				object obj = (object)DraftCommandFactory.newBrokenView((DrawingBrowser)@object);
-				return obj;
+				return (object)DraftCommandFactory.newBrokenView((DrawingBrowser)@object);
 			}
 
-			public cex(EditDrawingCommandMap commandMap)
+			public BrokenViewFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -627,15 +590,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -646,7 +607,7 @@ namespace com.renvonix.drawing.app
 		/// Create Broken View
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class cey : UnaryFunction
+		public class BrokenViewItemFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -660,7 +621,7 @@ namespace com.renvonix.drawing.app
 				return obj;
 			}
 
-			public cey(EditDrawingCommandMap commandMap)
+			public BrokenViewItemFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -673,15 +634,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -692,7 +651,7 @@ namespace com.renvonix.drawing.app
 		/// Explode Block
 		/// </summary>
 		[JavaFlags(32), InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class cez : UnaryFunction
+		public class ExplodeBlockFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -701,11 +660,10 @@ namespace com.renvonix.drawing.app
 			{
 				// The block to explode is not passed in here. The factory receives the browser
 				// alone.
-				object obj = (object)DraftCommandFactory.newExplodeBlock((DrawingBrowser)@object);
-				return obj;
+				return (object)DraftCommandFactory.newExplodeBlock((DrawingBrowser)@object);
 			}
 
-			public cez(EditDrawingCommandMap commandMap)
+			public ExplodeBlockFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -718,15 +676,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -737,7 +693,7 @@ namespace com.renvonix.drawing.app
 		/// Edit Drawing Table
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class cfa : UnaryFunction
+		public class ActivateTableFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -746,11 +702,10 @@ namespace com.renvonix.drawing.app
 			{
 				// Table commands take the whole browser. Which table, row or column they act on is
 				// not passed by this function.
-				object obj = (object)DrawingCommandFactory.newEditDrawingTable((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newEditDrawingTable((DrawingBrowser)@object);
 			}
 
-			public cfa(EditDrawingCommandMap commandMap)
+			public ActivateTableFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -763,15 +718,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -782,7 +735,7 @@ namespace com.renvonix.drawing.app
 		/// Insert General Table
 		/// </summary>
 		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class cfb : UnaryFunction
+		public class InsertGeneralTableFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -791,11 +744,10 @@ namespace com.renvonix.drawing.app
 			{
 				// Inserting a general table goes through the same factory and argument handling as
 				// the other table entries.
-				object obj = (object)DrawingCommandFactory.newInsertGeneralTable((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newInsertGeneralTable((DrawingBrowser)@object);
 			}
 
-			public cfb(EditDrawingCommandMap commandMap)
+			public InsertGeneralTableFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -808,15 +760,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -827,7 +777,7 @@ namespace com.renvonix.drawing.app
 		/// Insert Row Above
 		/// </summary>
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32), InnerAttribute]
-		public class cfc : UnaryFunction
+		public class InsertRowAboveFunction : UnaryFunction
 		{
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private EditDrawingCommandMap commandMap;
@@ -836,11 +786,10 @@ namespace com.renvonix.drawing.app
 			{
 				// Row and column insertion come as four separate entries: above, below, left and
 				// right. Each maps to its own factory method.
-				object obj = (object)DrawingCommandFactory.newInsertRowAbove((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newInsertRowAbove((DrawingBrowser)@object);
 			}
 
-			public cfc(EditDrawingCommandMap commandMap)
+			public InsertRowAboveFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -853,15 +802,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -872,18 +819,17 @@ namespace com.renvonix.drawing.app
 		/// Insert Row Below
 		/// </summary>
 		[JavaFlags(32), InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class cfd : UnaryFunction
+		public class InsertRowBelowFunction : UnaryFunction
 		{
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private EditDrawingCommandMap commandMap;
 
 			public virtual object execute(object @object)
 			{
-				object obj = (object)DrawingCommandFactory.newInsertRowBelow((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newInsertRowBelow((DrawingBrowser)@object);
 			}
 
-			public cfd(EditDrawingCommandMap commandMap)
+			public InsertRowBelowFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -896,15 +842,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -915,18 +859,17 @@ namespace com.renvonix.drawing.app
 		/// Insert Column Left
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class cfe : UnaryFunction
+		public class InsertColumnLeftFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
 
 			public virtual object execute(object @object)
 			{
-				object obj = (object)DrawingCommandFactory.newInsertColumnLeft((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newInsertColumnLeft((DrawingBrowser)@object);
 			}
 
-			public cfe(EditDrawingCommandMap commandMap)
+			public InsertColumnLeftFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -939,15 +882,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -958,18 +899,17 @@ namespace com.renvonix.drawing.app
 		/// Insert Column Right
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class cff : UnaryFunction
+		public class InsertColumnRightFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
 
 			public virtual object execute(object @object)
 			{
-				object obj = (object)DrawingCommandFactory.newInsertColumnRight((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newInsertColumnRight((DrawingBrowser)@object);
 			}
 
-			public cff(EditDrawingCommandMap commandMap)
+			public InsertColumnRightFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -982,15 +922,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -1001,7 +939,7 @@ namespace com.renvonix.drawing.app
 		/// Remove Rows and Columns
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class cfg : UnaryFunction
+		public class DeleteRowsColumnsFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -1010,11 +948,10 @@ namespace com.renvonix.drawing.app
 			{
 				// One command covers removing both rows and columns. Only the browser is passed to
 				// it.
-				object obj = (object)DrawingCommandFactory.newRemoveRowsColumns((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newRemoveRowsColumns((DrawingBrowser)@object);
 			}
 
-			public cfg(EditDrawingCommandMap commandMap)
+			public DeleteRowsColumnsFunction(EditDrawingCommandMap commandMap)
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -1027,15 +964,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone((object)this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString((object)this);
-				return str;
+				return ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -1046,7 +981,7 @@ namespace com.renvonix.drawing.app
 		/// Remove Drawing Table
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public partial class cfh : UnaryFunction
+		public partial class DeleteTableFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditDrawingCommandMap commandMap;
@@ -1055,11 +990,10 @@ namespace com.renvonix.drawing.app
 			{
 				// Removing the table as a whole is a separate entry from removing its rows and
 				// columns.
-				object obj = (object)DrawingCommandFactory.newRemoveDrawingTable((DrawingBrowser)@object);
-				return obj;
+				return (object)DrawingCommandFactory.newRemoveDrawingTable((DrawingBrowser)@object);
 			}
 
-			public cfh(EditDrawingCommandMap commandMap)
+			public DeleteTableFunction(EditDrawingCommandMap commandMap)
 			{
 				// The map is stored before the null test, as in the other functions in this map.
 				this.commandMap = commandMap;

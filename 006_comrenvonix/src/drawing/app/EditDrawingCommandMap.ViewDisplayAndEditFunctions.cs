@@ -29,9 +29,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newInsertExternalThreadCalloutsForView((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newInsertExternalThreadCalloutsForView((DrawingBrowser) @object);
 			}
 			/// <summary>
 			/// The owner is assigned before the null branch runs, so the field holds the argument
@@ -71,9 +69,7 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -91,9 +87,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newInsertExternalThreadCalloutForBoss((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newInsertExternalThreadCalloutForBoss((DrawingBrowser) @object);
 			}
 			public InsertExternalThreadCalloutForBossFunction(EditDrawingCommandMap map)
 			{
@@ -107,16 +101,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -130,9 +120,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newRemoveExternalThreadCalloutForBoss((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newRemoveExternalThreadCalloutForBoss((DrawingBrowser) @object);
 			}
 			public RemoveExternalThreadCalloutForBossFunction(EditDrawingCommandMap map)
 			{
@@ -146,16 +134,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -168,9 +152,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newShowProperties((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newShowProperties((DrawingBrowser) @object);
 			}
 			public ShowPropertiesFunction(EditDrawingCommandMap map)
 			{
@@ -184,16 +166,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -206,9 +184,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newRename((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newRename((DrawingBrowser) @object);
 			}
 			public RenameFunction(EditDrawingCommandMap map)
 			{
@@ -222,16 +198,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -244,9 +216,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newShowHiddenLines((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newShowHiddenLines((DrawingBrowser) @object);
 			}
 			public ShowHiddenLinesFunction(EditDrawingCommandMap map)
 			{
@@ -260,16 +230,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -282,9 +248,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newShowTangentEdges((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newShowTangentEdges((DrawingBrowser) @object);
 			}
 			public ShowTangentEdgesFunction(EditDrawingCommandMap map)
 			{
@@ -298,16 +262,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -320,9 +280,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newShowExplodedViewAuxData((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newShowExplodedViewAuxData((DrawingBrowser) @object);
 			}
 			public ShowExplodedViewAuxDataFunction(EditDrawingCommandMap map)
 			{
@@ -336,16 +294,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -358,9 +312,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newCreateDependentViews((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newCreateDependentViews((DrawingBrowser) @object);
 			}
 			public CreateDependentViewsFunction(EditDrawingCommandMap map)
 			{
@@ -374,16 +326,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -396,9 +344,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newToggleGrid((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newToggleGrid((DrawingBrowser) @object);
 			}
 			public ToggleGridFunction(EditDrawingCommandMap map)
 			{
@@ -412,16 +358,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -434,9 +376,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newSnapToGrid((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newSnapToGrid((DrawingBrowser) @object);
 			}
 			public SnapToGridFunction(EditDrawingCommandMap map)
 			{
@@ -450,16 +390,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -472,9 +408,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newToggleViewDesignProjection((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newToggleViewDesignProjection((DrawingBrowser) @object);
 			}
 			public ToggleViewDesignProjectionFunction(EditDrawingCommandMap map)
 			{
@@ -488,16 +422,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -510,9 +440,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newToggleViewDesignSection((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newToggleViewDesignSection((DrawingBrowser) @object);
 			}
 			public ToggleViewDesignSectionFunction(EditDrawingCommandMap map)
 			{
@@ -526,16 +454,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -548,9 +472,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newShowViewDesignInExplorer((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newShowViewDesignInExplorer((DrawingBrowser) @object);
 			}
 			public ShowViewDesignInExplorerFunction(EditDrawingCommandMap map)
 			{
@@ -564,16 +486,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -605,16 +523,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -627,9 +541,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newScale((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newScale((DrawingBrowser) @object);
 			}
 			public ScaleFunction(EditDrawingCommandMap map)
 			{
@@ -643,16 +555,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -665,9 +573,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newEditEquation((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newEditEquation((DrawingBrowser) @object);
 			}
 			public EditEquationFunction(EditDrawingCommandMap map)
 			{
@@ -681,16 +587,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -703,9 +605,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newEditDimension((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newEditDimension((DrawingBrowser) @object);
 			}
 			public EditDimensionFunction(EditDrawingCommandMap map)
 			{
@@ -719,16 +619,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -741,9 +637,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newBreakAlignment((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newBreakAlignment((DrawingBrowser) @object);
 			}
 			public BreakAlignmentFunction(EditDrawingCommandMap map)
 			{
@@ -757,16 +651,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -779,9 +669,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newBOMInsertView((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newBOMInsertView((DrawingBrowser) @object);
 			}
 			public BOMInsertViewFunction(EditDrawingCommandMap map)
 			{
@@ -795,16 +683,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -817,9 +701,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newInsertImageCommand((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newInsertImageCommand((DrawingBrowser) @object);
 			}
 			public InsertImageCommandFunction(EditDrawingCommandMap map)
 			{
@@ -833,16 +715,12 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		/// <summary>
@@ -856,9 +734,7 @@ namespace com.renvonix.drawing.app
 			private EditDrawingCommandMap owner;
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object p_obj;
-				p_obj = DrawingCommandFactory.newEditDimensionStyles((DrawingBrowser) @object);
-				return p_obj;
+				return DrawingCommandFactory.newEditDimensionStyles((DrawingBrowser) @object);
 			}
 			public EditDimensionStylesFunction(EditDrawingCommandMap map)
 			{
@@ -872,23 +748,19 @@ namespace com.renvonix.drawing.app
 			public virtual new System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object p_obj;
-				p_obj = base.MemberwiseClone();
-				return p_obj;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String p_ostr;
-				p_ostr = ObjectImpl.jloToString((System.Object) this);
-				return p_ostr;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 		[JavaFlags(32)] [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")] [InnerAttribute()]
-		public partial class cel:UnaryFunction
+		public partial class LayersFunction:UnaryFunction
 		{
 			[EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)] [JavaFlags(32770)]
-			private EditDrawingCommandMap hll;
+			private EditDrawingCommandMap owner;
 		}
 	}
 }

@@ -13,18 +13,18 @@ namespace com.renvonix.drawing.app {
 		public EditDrawingCommandMap() {
 			// Every function object is handed this map as its owner. The command itself is built
 			// only from the browser passed to execute.
-			addCommand("CUT", new bzu(this));
-			addCommand("PASTE", new bzv(this));
-			addCommand("PASTE_STAMPER", new bzw(this));
-			addCommand("UNDO", new bzx(this));
-			addCommand("REDO", new bzy(this));
-			addCommand("CREATE_CUSTOM_SYMBOL", new bzz(this));
-			addCommand("INSERT_CUSTOM_SYMBOL", new caa(this));
-			addCommand("MODIFY_SELECTION", new cab(this));
-			addCommand("SET_LAYER", new cac(this));
-			addCommand("INSERT_NOTE", new cad(this));
-			addCommand("INSERT_DATUM", new cae(this));
-			addCommand("INSERT_DATUM_TARGET", new caf(this));
+			addCommand("CUT", new CutFunction(this));
+			addCommand("PASTE", new PasteFunction(this));
+			addCommand("PASTE_STAMPER", new PasteStamperFunction(this));
+			addCommand("UNDO", new UndoFunction(this));
+			addCommand("REDO", new RedoFunction(this));
+			addCommand("CREATE_CUSTOM_SYMBOL", new CreateCustomSymbolFunction(this));
+			addCommand("INSERT_CUSTOM_SYMBOL", new InsertCustomSymbolFunction(this));
+			addCommand("MODIFY_SELECTION", new ModifySelectionFunction(this));
+			addCommand("SET_LAYER", new SetLayerFunction(this));
+			addCommand("INSERT_NOTE", new InsertNoteFunction(this));
+			addCommand("INSERT_DATUM", new InsertDatumFunction(this));
+			addCommand("INSERT_DATUM_TARGET", new InsertDatumTargetFunction(this));
 			addCommand("INSERT_WELD", new InsertWeldFunction(this));
 			addCommand("INSERT_FINISH", new InsertFinishFunction(this));
 			addCommand("INSERT_GDT", new InsertGdtFunction(this));
@@ -46,72 +46,72 @@ namespace com.renvonix.drawing.app {
 			addCommand("SKETCH_CIRCLEARC_CENTER_START_END", new SketchCircleArcFunction(this));
 			addCommand("SKETCH_CIRCLEARC_THREEPOINT", new SketchCircleArcThreePointFunction(this));
 			addCommand("SKETCH_CIRCLEARC_TANGENT", new SketchCircleArcTangentFunction(this));
-			addCommand("SKETCH_LINE", new cbb(this));
-			addCommand("SKETCH_NODE", new cbc(this));
-			addCommand("SKETCH_BSPLINE_CP", new cbd(this));
-			addCommand("SKETCH_BSPLINE_INTERP", new cbe(this));
-			addCommand("SKETCH_SPLINE_REF", new cbf(this));
-			addCommand("OFFSET_SKETCH", new cbg(this));
-			addCommand("MIRROR_SKETCH", new cbh(this));
-			addCommand("SKETCH_LINEAR_PATTERN", new cbi(this));
-			addCommand("SKETCH_CIRCULAR_PATTERN", new cbj(this));
-			addCommand("SKETCH_CONVERT_PRIMITIVE_REGULAR", new cbk(this));
-			addCommand("SKETCH_CONVERT_PRIMITIVE_CONSTRUCTION", new cbl(this));
-			addCommand("SKETCH_EXTEND", new cbm(this));
-			addCommand("TRIM_SKETCH", new cbn(this));
-			addCommand("SKETCH_FILLET", new cbo(this));
-			addCommand("SKETCH_CHAMFER", new cbp(this));
-			addCommand("SKETCH_CONSTRAINTS_HORIZONTAL", new cbq(this));
-			addCommand("SKETCH_CONSTRAINTS_VERTICAL", new cbr(this));
-			addCommand("SKETCH_CONSTRAINTS_PARALLEL", new cbs(this));
-			addCommand("SKETCH_CONSTRAINTS_PERPENDICULAR", new cbt(this));
-			addCommand("SKETCH_CONSTRAINTS_TANGENT", new cbu(this));
-			addCommand("SKETCH_CONSTRAINTS_EQUAL", new cbv(this));
-			addCommand("SKETCH_CONSTRAINTS_COLLINEAR", new cbw(this));
-			addCommand("SKETCH_CONSTRAINTS_CONCENTRIC", new cbx(this));
-			addCommand("SKETCH_CONSTRAINTS_CORADIAL", new cby(this));
-			addCommand("SKETCH_CONSTRAINTS_MIDPOINT", new cbz(this));
-			addCommand("SKETCH_CONSTRAINTS_SYMMETRIC", new cca(this));
-			addCommand("SKETCH_CONSTRAINTS_INTERSECTION", new ccb(this));
-			addCommand("SKETCH_CONSTRAINTS_COINCIDENT", new ccc(this));
-			addCommand("SKETCH_CONSTRAINTS_FIXED", new ccd(this));
-			addCommand("SKETCH_ANALYZE", new cce(this));
-			addCommand("SKETCH_AUTO_DIMENSION", new ccf(this));
-			addCommand("POLAR_SNAP_AND_CONSTRAINT_SETTINGS", new ccg(this));
-			addCommand("DIRECT_COORDINATE_ENTRY", new cch(this));
-			addCommand("SKETCH_TRANSLATION", new cci(this));
-			addCommand("SKETCH_ROTATION", new ccj(this));
-			addCommand("SKETCH_BSPLINE_MOD_CTRL_PT", new cck(this));
-			addCommand("SKETCH_BSPLINE_MOD_CRV_PT", new ccl(this));
-			addCommand("SKETCH_BSPLINE_MOD_INS_KNOT", new ccm(this));
-			addCommand("SKETCH_BSPLINE_MOD_REM_KNOT", new ccn(this));
-			addCommand("DEFINE_TAGGED_FIELDS", new cco(this));
-			addCommand("CREATE_LABELTEXT", new ccp(this));
-			addCommand("PROPERTIES", new ccq(this));
-			addCommand("TOGGLE_REAL_TIME_DIMENSION", new ccr(this));
-			addCommand("DELETE", new ccs(this));
-			addCommand("MOVE_TO_SHEET", new cct(this));
-			addCommand("SHEET_PROPERTIES", new ccu(this));
-			addCommand("EDIT_3D_MODEL", new ccv(this));
-			addCommand("NEW_SHEET", new ccw(this));
-			addCommand("REORDER_SHEET", new ccx(this));
-			addCommand("RELATE_BOM", new ccy(this));
-			addCommand("UNRELATE_BOM", new ccz(this));
-			addCommand("SPLIT_BOM_VIEW", new cda(this));
-			addCommand("EDIT_BOM_TABLE", new cdb(this));
-			addCommand("HIDE_SELECTION", new cdc(this));
-			addCommand("INSERT_BOM_VIEW", new cdd(this));
-			addCommand("REPROJECT_DESIGN_DIMENSIONS", new cde(this));
-			addCommand("INSERT_CALLOUT", new cdf(this));
-			addCommand("INSERT_CENTERS_FOR_VIEW", new cdg(this));
-			addCommand("INSERT_CENTER_FOR_EDGE", new cdh(this));
-			addCommand("REMOVE_CENTER_FOR_EDGE", new cdi(this));
-			addCommand("INSERT_COSMETIC_THREADS_FOR_VIEW", new cdj(this));
-			addCommand("INSERT_COSMETIC_THREAD_FOR_HOLE", new cdk(this));
-			addCommand("REMOVE_COSMETIC_THREAD_FOR_HOLE", new cdl(this));
-			addCommand("INSERT_HOLE_ANNOTATIONS_FOR_VIEW", new cdm(this));
-			addCommand("INSERT_HOLE_ANNOTATION_FOR_HOLE", new cdn(this));
-			addCommand("REMOVE_HOLE_ANNOTATION_FOR_HOLE", new cdo(this));
+			addCommand("SKETCH_LINE", new SketchLineFunction(this));
+			addCommand("SKETCH_NODE", new SketchNodeFunction(this));
+			addCommand("SKETCH_BSPLINE_CP", new SketchBSplineCpFunction(this));
+			addCommand("SKETCH_BSPLINE_INTERP", new SketchBSplineInterpFunction(this));
+			addCommand("SKETCH_SPLINE_REF", new SketchSplineRefFunction(this));
+			addCommand("OFFSET_SKETCH", new OffsetSketchFunction(this));
+			addCommand("MIRROR_SKETCH", new MirrorSketchFunction(this));
+			addCommand("SKETCH_LINEAR_PATTERN", new SketchLinearPatternFunction(this));
+			addCommand("SKETCH_CIRCULAR_PATTERN", new SketchCircularPatternFunction(this));
+			addCommand("SKETCH_CONVERT_PRIMITIVE_REGULAR", new SketchConvertPrimitiveRegularFunction(this));
+			addCommand("SKETCH_CONVERT_PRIMITIVE_CONSTRUCTION", new SketchConvertPrimitiveConstructionFunction(this));
+			addCommand("SKETCH_EXTEND", new SketchExtendFunction(this));
+			addCommand("TRIM_SKETCH", new TrimSketchFunction(this));
+			addCommand("SKETCH_FILLET", new SketchFilletFunction(this));
+			addCommand("SKETCH_CHAMFER", new SketchChamferFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_HORIZONTAL", new SketchConstraintsHorizontalFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_VERTICAL", new SketchConstraintsVerticalFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_PARALLEL", new SketchConstraintsParallelFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_PERPENDICULAR", new SketchConstraintsPerpendicularFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_TANGENT", new SketchConstraintsTangentFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_EQUAL", new SketchConstraintsEqualFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_COLLINEAR", new SketchConstraintsCollinearFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_CONCENTRIC", new SketchConstraintsConcentricFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_CORADIAL", new SketchConstraintsCoradialFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_MIDPOINT", new SketchConstraintsMidpointFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_SYMMETRIC", new SketchConstraintsSymmetricFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_INTERSECTION", new SketchConstraintsIntersectionFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_COINCIDENT", new SketchConstraintsCoincidentFunction(this));
+			addCommand("SKETCH_CONSTRAINTS_FIXED", new SketchConstraintsFixedFunction(this));
+			addCommand("SKETCH_ANALYZE", new SketchAnalyzeFunction(this));
+			addCommand("SKETCH_AUTO_DIMENSION", new SketchAutoDimensionFunction(this));
+			addCommand("POLAR_SNAP_AND_CONSTRAINT_SETTINGS", new PolarSnapAndConstraintSettingsFunction(this));
+			addCommand("DIRECT_COORDINATE_ENTRY", new DirectCoordinateEntryFunction(this));
+			addCommand("SKETCH_TRANSLATION", new SketchTranslationFunction(this));
+			addCommand("SKETCH_ROTATION", new SketchRotationFunction(this));
+			addCommand("SKETCH_BSPLINE_MOD_CTRL_PT", new SketchBSplineModCtrlPtFunction(this));
+			addCommand("SKETCH_BSPLINE_MOD_CRV_PT", new SketchBSplineModCrvPtFunction(this));
+			addCommand("SKETCH_BSPLINE_MOD_INS_KNOT", new SketchBSplineModInsKnotFunction(this));
+			addCommand("SKETCH_BSPLINE_MOD_REM_KNOT", new SketchBSplineModRemKnotFunction(this));
+			addCommand("DEFINE_TAGGED_FIELDS", new DefineTaggedFieldsFunction(this));
+			addCommand("CREATE_LABELTEXT", new CreateLabelTextFunction(this));
+			addCommand("PROPERTIES", new PropertiesFunction(this));
+			addCommand("TOGGLE_REAL_TIME_DIMENSION", new ToggleRealTimeDimensionFunction(this));
+			addCommand("DELETE", new DeleteFunction(this));
+			addCommand("MOVE_TO_SHEET", new MoveToSheetFunction(this));
+			addCommand("SHEET_PROPERTIES", new SheetPropertiesFunction(this));
+			addCommand("EDIT_3D_MODEL", new Edit3DModelFunction(this));
+			addCommand("NEW_SHEET", new NewSheetFunction(this));
+			addCommand("REORDER_SHEET", new ReorderSheetFunction(this));
+			addCommand("RELATE_BOM", new RelateBOMFunction(this));
+			addCommand("UNRELATE_BOM", new UnrelateBOMFunction(this));
+			addCommand("SPLIT_BOM_VIEW", new SplitBOMViewFunction(this));
+			addCommand("EDIT_BOM_TABLE", new EditBOMTableFunction(this));
+			addCommand("HIDE_SELECTION", new HideSelectionSecondFunction(this));
+			addCommand("INSERT_BOM_VIEW", new InsertBOMViewFunction(this));
+			addCommand("REPROJECT_DESIGN_DIMENSIONS", new ReprojectDesignDimensionsFunction(this));
+			addCommand("INSERT_CALLOUT", new InsertCalloutFunction(this));
+			addCommand("INSERT_CENTERS_FOR_VIEW", new InsertCentersForViewFunction(this));
+			addCommand("INSERT_CENTER_FOR_EDGE", new InsertCenterForEdgeFunction(this));
+			addCommand("REMOVE_CENTER_FOR_EDGE", new RemoveCenterForEdgeFunction(this));
+			addCommand("INSERT_COSMETIC_THREADS_FOR_VIEW", new InsertCosmeticThreadsForViewFunction(this));
+			addCommand("INSERT_COSMETIC_THREAD_FOR_HOLE", new InsertCosmeticThreadForHoleFunction(this));
+			addCommand("REMOVE_COSMETIC_THREAD_FOR_HOLE", new RemoveCosmeticThreadForHoleFunction(this));
+			addCommand("INSERT_HOLE_ANNOTATIONS_FOR_VIEW", new InsertHoleAnnotationsForViewFunction(this));
+			addCommand("INSERT_HOLE_ANNOTATION_FOR_HOLE", new InsertHoleAnnotationForHoleFunction(this));
+			addCommand("REMOVE_HOLE_ANNOTATION_FOR_HOLE", new RemoveHoleAnnotationForHoleFunction(this));
 			addCommand("INSERT_EXTERNAL_THREAD_CALLOUTS_FOR_VIEW", new InsertExternalThreadCalloutsForViewFunction(this));
 			addCommand("INSERT_EXTERNAL_THREAD_CALLOUT_FOR_BOSS", new InsertExternalThreadCalloutForBossFunction(this));
 			addCommand("REMOVE_EXTERNAL_THREAD_CALLOUT_FOR_BOSS", new RemoveExternalThreadCalloutForBossFunction(this));
@@ -134,29 +134,29 @@ namespace com.renvonix.drawing.app {
 			addCommand("CMD_BILL_OF_MATERIALS", new BOMInsertViewFunction(this));
 			addCommand("INSERT_IMAGE", new InsertImageCommandFunction(this));
 			addCommand("CMD_DIMENSION_STYLES", new EditDimensionStylesFunction(this));
-			addCommand("LAYERS", new cel(this));
-			addCommand("REFINE_EDGE", new cem(this));
-			addCommand("PROJECT_DRAFT_VIEW", new cen(this));
-			addCommand("PROJECT_SHEET_DRAFT_VIEWS", new ceo(this));
-			addCommand("REPROJECT_OUTDATED_VIEWS", new cep(this));
-			addCommand("MANAGE_DESIGN_PROPERTIES", new ceq(this));
-			addCommand("THREE_VIEW", new cer(this));
-			addCommand("AUXILLIARY_VIEW", new ces(this));
-			addCommand("CMD_PARTIAL_VIEW", new cet(this));
-			addCommand("DETAIL_VIEW", new ceu(this));
-			addCommand("SECTION_VIEW", new cev(this));
-			addCommand("REVERSE_SECTION_VIEW", new cew(this));
-			addCommand("BROKEN_VIEW", new cex(this));
-			addCommand("BROKEN_VIEW_ITEM", new cey(this));
-			addCommand("EXPLODE_BLOCK", new cez(this));
-			addCommand("ACTIVATE_TABLE", new cfa(this));
-			addCommand("INSERT_GENERAL_TABLE", new cfb(this));
-			addCommand("INSERT_ROW_ABOVE", new cfc(this));
-			addCommand("INSERT_ROW_BELOW", new cfd(this));
-			addCommand("INSERT_COLUMN_LEFT", new cfe(this));
-			addCommand("INSERT_COLUMN_RIGHT", new cff(this));
-			addCommand("DELETE_ROWS_COLUMNS", new cfg(this));
-			addCommand("DELETE_TABLE", new cfh(this));
+			addCommand("LAYERS", new LayersFunction(this));
+			addCommand("REFINE_EDGE", new RefineEdgeFunction(this));
+			addCommand("PROJECT_DRAFT_VIEW", new ProjectDraftViewFunction(this));
+			addCommand("PROJECT_SHEET_DRAFT_VIEWS", new ProjectSheetDraftViewsFunction(this));
+			addCommand("REPROJECT_OUTDATED_VIEWS", new ReprojectOutdatedViewsFunction(this));
+			addCommand("MANAGE_DESIGN_PROPERTIES", new ManageDesignPropertiesFunction(this));
+			addCommand("THREE_VIEW", new ThreeViewFunction(this));
+			addCommand("AUXILLIARY_VIEW", new AuxiliaryViewFunction(this));
+			addCommand("CMD_PARTIAL_VIEW", new PartialViewFunction(this));
+			addCommand("DETAIL_VIEW", new DetailViewFunction(this));
+			addCommand("SECTION_VIEW", new SectionViewFunction(this));
+			addCommand("REVERSE_SECTION_VIEW", new ReverseSectionViewFunction(this));
+			addCommand("BROKEN_VIEW", new BrokenViewFunction(this));
+			addCommand("BROKEN_VIEW_ITEM", new BrokenViewItemFunction(this));
+			addCommand("EXPLODE_BLOCK", new ExplodeBlockFunction(this));
+			addCommand("ACTIVATE_TABLE", new ActivateTableFunction(this));
+			addCommand("INSERT_GENERAL_TABLE", new InsertGeneralTableFunction(this));
+			addCommand("INSERT_ROW_ABOVE", new InsertRowAboveFunction(this));
+			addCommand("INSERT_ROW_BELOW", new InsertRowBelowFunction(this));
+			addCommand("INSERT_COLUMN_LEFT", new InsertColumnLeftFunction(this));
+			addCommand("INSERT_COLUMN_RIGHT", new InsertColumnRightFunction(this));
+			addCommand("DELETE_ROWS_COLUMNS", new DeleteRowsColumnsFunction(this));
+			addCommand("DELETE_TABLE", new DeleteTableFunction(this));
 			addCommand("SET_ROW_HEIGHT", new SetRowHeightFunction(this));
 			addCommand("SET_COLUMN_WIDTH", new SetColumnWidthFunction(this));
 			addCommand("MERGE", new MergeTableCellsFunction(this));
@@ -171,7 +171,7 @@ namespace com.renvonix.drawing.app {
 	/// DrawingBrowser or null. Any other type throws InvalidCastException at the cast, before the
 	/// factory is reached.
 	/// </summary>
-	public class bzu : UnaryFunction	{
+	public class CutFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			// A null argument passes the cast unchanged, so what happens on null is decided by the
@@ -183,89 +183,89 @@ namespace com.renvonix.drawing.app {
 		/// <summary>
 		/// Keeps the map that registered this function. Building the command does not read it.
 		/// </summary>
-		public bzu(EditDrawingCommandMap b)
+		public CutFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // bzu
+	} // CutFunction
 
 
 	/// <summary>
-	/// Builds the routed paste command. It follows the same argument rule as bzu: a DrawingBrowser
+	/// Builds the routed paste command. It follows the same argument rule as CutFunction: a DrawingBrowser
 	/// or null, otherwise the cast throws.
 	/// </summary>
-	public class bzv : UnaryFunction	{
+	public class PasteFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			object _result = RoutedCommandFactory.newPaste((DrawingBrowser) @object);
 			return _result;
 		} // execute
 
-		public bzv(EditDrawingCommandMap b)
+		public PasteFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // bzv
+	} // PasteFunction
 
 
 	/// <summary>
 	/// Builds the routed stamper paste command. It takes the same browser argument as the other
 	/// routed commands.
 	/// </summary>
-	public class bzw : UnaryFunction	{
+	public class PasteStamperFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			object _result = RoutedCommandFactory.newPasteStamper((DrawingBrowser) @object);
 			return _result;
 		} // execute
 
-		public bzw(EditDrawingCommandMap b)
+		public PasteStamperFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // bzw
+	} // PasteStamperFunction
 
 
 	/// <summary>
 	/// Builds the routed undo command for the given browser. Each call returns the object made by
 	/// the factory for that call.
 	/// </summary>
-	public class bzx : UnaryFunction	{
+	public class UndoFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			object _result = RoutedCommandFactory.newUndo((DrawingBrowser) @object);
 			return _result;
 		} // execute
 
-		public bzx(EditDrawingCommandMap b)
+		public UndoFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // bzx
+	} // UndoFunction
 
 
 	/// <summary>
-	/// Builds the routed redo command. It pairs with bzx and uses the same DrawingBrowser argument.
+	/// Builds the routed redo command. It pairs with UndoFunction and uses the same DrawingBrowser argument.
 	/// </summary>
-	public class bzy : UnaryFunction	{
+	public class RedoFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			object _result = RoutedCommandFactory.newRedo((DrawingBrowser) @object);
 			return _result;
 		} // execute
 
-		public bzy(EditDrawingCommandMap b)
+		public RedoFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // bzy
+	} // RedoFunction
 
 
 	/// <summary>
 	/// CREATE_CUSTOM_SYMBOL maps to the engineering factory's named-block command. The symbol name
 	/// in the table and the block name in the factory refer to the same action.
 	/// </summary>
-	public class bzz : UnaryFunction	{
+	public class CreateCustomSymbolFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			// This uses the engineering factory, not RoutedCommandFactory. It still receives the
@@ -274,101 +274,101 @@ namespace com.renvonix.drawing.app {
 			return _result;
 		} // execute
 
-		public bzz(EditDrawingCommandMap b)
+		public CreateCustomSymbolFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // bzz
+	} // CreateCustomSymbolFunction
 
 
 	/// <summary>
 	/// INSERT_CUSTOM_SYMBOL maps to the engineering factory's insert-block command, the counterpart
-	/// of bzz.
+	/// of CreateCustomSymbolFunction.
 	/// </summary>
-	public class caa : UnaryFunction	{
+	public class InsertCustomSymbolFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newInsertBlock((DrawingBrowser) @object);
 			return _result;
 		} // execute
 
-		public caa(EditDrawingCommandMap b)
+		public InsertCustomSymbolFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // caa
+	} // InsertCustomSymbolFunction
 
 
 	/// <summary>
 	/// MODIFY_SELECTION maps to the engineering factory's edit-selection command for the browser.
 	/// </summary>
-	public class cab : UnaryFunction	{
+	public class ModifySelectionFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newEditSelection((DrawingBrowser) @object);
 			return _result;
 		} // execute
 
-		public cab(EditDrawingCommandMap b)
+		public ModifySelectionFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // cab
+	} // ModifySelectionFunction
 
 
 	/// <summary>
 	/// SET_LAYER maps to the engineering factory's set-layer-selection command. The layer change is
 	/// built against the browser, and the factory is given no layer value here.
 	/// </summary>
-	public class cac : UnaryFunction	{
+	public class SetLayerFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newSetLayerSelection((DrawingBrowser) @object);
 			return _result;
 		} // execute
 
-		public cac(EditDrawingCommandMap b)
+		public SetLayerFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // cac
+	} // SetLayerFunction
 
 
 	/// <summary>
 	/// Builds the insert-note command through the engineering factory.
 	/// </summary>
-	public class cad : UnaryFunction	{
+	public class InsertNoteFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newInsertNote((DrawingBrowser) @object);
 			return _result;
 		} // execute
 
-		public cad(EditDrawingCommandMap b)
+		public InsertNoteFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // cad
+	} // InsertNoteFunction
 
 
 	/// <summary>
 	/// Builds the insert-datum command through the engineering factory.
 	/// </summary>
-	public class cae : UnaryFunction	{
+	public class InsertDatumFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
 			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newInsertDatum((DrawingBrowser) @object);
 			return _result;
 		} // execute
 
-		public cae(EditDrawingCommandMap b)
+		public InsertDatumFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-	} // cae
+	} // InsertDatumFunction
 
 
-	public partial class caf : UnaryFunction	{
+	public partial class InsertDatumTargetFunction : UnaryFunction	{
 		/// <summary>
 		/// Keeps the map that registered this function, as the other function classes do.
 		/// </summary>
@@ -382,10 +382,10 @@ namespace com.renvonix.drawing.app {
 			return _result;
 		} // execute
 
-		public caf(EditDrawingCommandMap b)
+		public InsertDatumTargetFunction(EditDrawingCommandMap b)
   		{ 
 			owner = b;
 		}
-		} // caf
+		} // InsertDatumTargetFunction
 	}
 }

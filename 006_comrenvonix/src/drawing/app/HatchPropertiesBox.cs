@@ -21,7 +21,7 @@ namespace com.renvonix.drawing.app{
         /**@@attr.sync.element_field.start*/
 						private const double MIN_SCALE = 0.01;
 						private const int ALIGN_RIGHT_MIDDLE = 17;
-						private bool drk;
+						private bool changed;
 						private Hatch hatch;
 						private IHatchProperties mediator;
 						private Sequence patterns;
@@ -51,7 +51,7 @@ namespace com.renvonix.drawing.app{
          */
         public HatchPropertiesBox() : base() {
 	/**@@attr.sync.initialization.start*/
-			drk = false;
+			changed = false;
 			figure = new com.renvonix.geometry.CompositeFigureUV();
 			components = new com.ms.wfc.core.Container();
 			hatchingScale = new com.renvonix.engineering.ui.DoubleEdit();
@@ -99,9 +99,9 @@ namespace com.renvonix.drawing.app{
         //---------------------------------------------------------
 
         public virtual bool hasHatchPropertiesBoxChanged() {
-            // drk becomes true on any edit sent to the mediator; initialize resets it to false
+            // changed becomes true on any edit sent to the mediator; initialize resets it to false
             // once its own edits are done.
-            bool hatchChanged = this.drk;
+            bool hatchChanged = this.changed;
             return hatchChanged;
         } //end method hasHatchPropertiesBoxChanged
 
@@ -122,7 +122,7 @@ namespace com.renvonix.drawing.app{
                 this.setHatchingStartOffset(hatch.getTweakDistance());
             } //end if
             this.initComboBoxPattern();
-            this.drk = false;
+            this.changed = false;
         } //end method initialize
 
         //---------------------------------------------------------
@@ -313,7 +313,7 @@ namespace com.renvonix.drawing.app{
             int weight = this.lineWeight.getIntValue();
             this.mediator.setHatchingWeight(weight);
             this.setHatchChanged();
-            this.drk = true;
+            this.changed = true;
         } //end method onHatchWeightChanged
 
         //---------------------------------------------------------
@@ -322,7 +322,7 @@ namespace com.renvonix.drawing.app{
             double startoffset = this.startOffsetEdit.getDoubleValue();
             this.mediator.setHatchingStartOffset(startoffset);
             this.setHatchChanged();
-            this.drk = true;
+            this.changed = true;
         } //end method onHatchStartOffsetChanged
 
         //---------------------------------------------------------
@@ -379,7 +379,7 @@ namespace com.renvonix.drawing.app{
         private void setHatchChanged() {
             // Invalidating the preview panel makes onPaintPreview redraw with the editors' current
             // values after every change.
-            this.drk = true;
+            this.changed = true;
             this.panelDisplay.invalidate();
         } //end method setHatchChanged
 
@@ -538,7 +538,7 @@ namespace com.renvonix.drawing.app{
 		public class BufferedPanel
 			: Panel
 		{
-			private HatchPropertiesBox hms;
+			private HatchPropertiesBox owner;
 			public override void  onEraseBackground(PaintEvent event_Renamed)
 			{
 			}//onEraseBackground 结束
@@ -547,7 +547,7 @@ namespace com.renvonix.drawing.app{
 			/// </summary>
 			public BufferedPanel(HatchPropertiesBox _enclosinginstance)
 			{
-				hms = _enclosinginstance;
+				owner = _enclosinginstance;
 			}//构造初始化 结束
 		}//BufferedPanel 结束
 

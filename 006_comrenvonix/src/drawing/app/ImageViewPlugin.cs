@@ -93,9 +93,9 @@ namespace com.renvonix.drawing.app
             }
 
             // forces us to not block on close or abort methods
-            drp = true;
+            shuttingDownPlugin = true;
             base.terminate();
-            drp = false;
+            shuttingDownPlugin = false;
         }
     }
 }

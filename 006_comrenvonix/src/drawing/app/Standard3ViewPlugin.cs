@@ -319,10 +319,10 @@ namespace com.renvonix.drawing.app
 
 			localBrowserReference = null;
 
-			// drp is set to true only for the duration of the base terminate call.
-			drp = true;
+			// shuttingDownPlugin is set to true only for the duration of the base terminate call.
+			shuttingDownPlugin = true;
 			base.terminate();
-			drp = false;
+			shuttingDownPlugin = false;
 		}
 
 		private void addToViewBoundingBoxes(String orientationKey, TransformXYZ transform, double scale, PointUV centerPoint)

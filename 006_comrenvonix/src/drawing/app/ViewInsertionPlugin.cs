@@ -21,7 +21,7 @@ namespace com.renvonix.drawing.app {
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public com.renvonix.ui.directX.FrameAdapter viewPlacementFrame;
         [com.ms.vjsharp.cor.JavaFlags(4)]
-        public bool drp;
+        public bool shuttingDownPlugin;
         private com.fenvovio.jgl.Sequence views;
         private com.renvonix.geometry.TransformUV activeSessionTransform;
         private com.renvonix.geometry.PointUV viewPlacementStartPoint;
@@ -46,7 +46,7 @@ namespace com.renvonix.drawing.app {
         }
 
         public ViewInsertionPlugin(com.renvonix.utils.IBusyBodyContextObject busyBodyContext) {
-            this.drp = false;
+            this.shuttingDownPlugin = false;
             this.views = new com.fenvovio.jgl.Array();
             this.primitives = new com.fenvovio.jgl.Array();
             this.transactionOpened = false;
@@ -224,7 +224,7 @@ namespace com.renvonix.drawing.app {
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual bool isShuttingDownPlugin() {
-            bool shuttingDown = this.drp;
+            bool shuttingDown = this.shuttingDownPlugin;
             return shuttingDown;
         }
 
@@ -337,7 +337,7 @@ namespace com.renvonix.drawing.app {
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual void shutdownPlugin(bool activateDefault) {
-            this.drp = true;
+            this.shuttingDownPlugin = true;
             this.cleanupViewPlacementFrame();
             // The drawing session is stopped only if a change transaction is still open, because
             // commitDrawingViewPosition may already have stopped it.
@@ -350,7 +350,7 @@ namespace com.renvonix.drawing.app {
             else {
                 base.terminate();
             }
-            this.drp = false;
+            this.shuttingDownPlugin = false;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -415,7 +415,7 @@ namespace com.renvonix.drawing.app {
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void terminate() {
-            if (!this.drp) {
+            if (!this.shuttingDownPlugin) {
                 this.onEscape(false);
             }
             else {
