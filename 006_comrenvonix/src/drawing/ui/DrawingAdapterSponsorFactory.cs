@@ -1216,7 +1216,7 @@ namespace com.renvonix.drawing.ui
                 // A part shown without an inclusion uses the view's configuration directly.
                 if (theDesign is IDesignPart)
                 {
-                    IDesignPart drt = (IDesignPart)design.getDesign();
+                    IDesignPart part = (IDesignPart)design.getDesign();
                     if (design.getInclusion() != null)
                     {
                         // Look up current configuration in Inclusion
@@ -1237,11 +1237,11 @@ namespace com.renvonix.drawing.ui
                         desiredConfig = viewID;
                     }
                     if (desiredConfig != null)
-                        designConfig = drt.getConfigurationById(desiredConfig);
+                        designConfig = part.getConfigurationById(desiredConfig);
                 }
                 else if (theDesign is IDesignAssembly)
                 {
-                    IDesignAssembly drt = (IDesignAssembly)design.getDesign();
+                    IDesignAssembly assembly = (IDesignAssembly)design.getDesign();
                     // An included assembly maps the view's configuration through its inclusion; an
                     // assembly without one uses the view's configuration as it is.
                     if (design.getInclusion() != null)
@@ -1253,7 +1253,7 @@ namespace com.renvonix.drawing.ui
                         desiredConfig = viewID;
                     }
                     if (desiredConfig != null)
-                        designConfig = drt.getConfigurationById(desiredConfig);
+                        designConfig = assembly.getConfigurationById(desiredConfig);
                 }
 
 
@@ -1325,7 +1325,7 @@ namespace com.renvonix.drawing.ui
             /// <summary>
             /// A boolean indicating whether the drawing has an owner.
             /// </summary>
-			private bool drt;
+			private bool hasOwner;
 
             /// <summary>
             /// The drawing that is being adapted.
@@ -1345,7 +1345,7 @@ namespace com.renvonix.drawing.ui
                 this.drawing = drawing;
                 // Records at construction whether the drawing had an owner; isSubAdapter reports
                 // this value.
-                drt = drawing.getOwner() != null;
+                hasOwner = drawing.getOwner() != null;
                 sheetsAdapter = DrawingAdapterSponsorFactory.adaptCategory(selector, LString.getLocalizedString("DLG_DrawingAdapterSponsorFactory_854"),LInteger.getLocalizedInteger("DRAWING_SHEET_ICON"), true, new SheetsCategory(drawing)); //$NON-NLS-1$ //$NON-NLS-2$
             }
 
@@ -1416,7 +1416,7 @@ namespace com.renvonix.drawing.ui
 
             public virtual bool isSubAdapter()
             {
-                return drt;
+                return hasOwner;
             }
         }
         /// <summary>

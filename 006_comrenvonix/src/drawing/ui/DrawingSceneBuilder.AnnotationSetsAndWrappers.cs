@@ -189,7 +189,7 @@ namespace com.renvonix.drawing.ui
 		    [com.ms.vjsharp.cor.JavaFlags(33)]
 		    public partial class BlockDefinitionWrapper : Ui.FrameAdapter
 		    {
-		        private DrawingSceneBuilder drw;
+		        private DrawingSceneBuilder sceneBuilder;
 		        private Engineering.IBlockDefinition definition;
 		        private IDraftingComponent owner;
 		        private double arrowHeadScale;
@@ -207,7 +207,7 @@ namespace com.renvonix.drawing.ui
 				   public BlockDefinitionWrapper(DrawingSceneBuilder b, Engineering.IBlockDefinition definition):
                 base(b.getCanvas(), definition, null)
 		        {
-                    drw = b;
+                    sceneBuilder = b;
 		            arrowHeadScale = 1.0;
 		            this.definition = definition;
 		            rootFrame = getCanvas().newFrameAdapter();
@@ -309,7 +309,7 @@ namespace com.renvonix.drawing.ui
 		                if (!repositionDimension)
 		                {
 		                    // ALI-8520.
-		                    drw.overallExtents = drw.overallExtents.union(definition.getExtents());
+		                    sceneBuilder.overallExtents = sceneBuilder.overallExtents.union(definition.getExtents());
 
 		                    // Show all definition tags with layer status = visible
 		                    showTaggedDefinitions();
@@ -328,7 +328,7 @@ namespace com.renvonix.drawing.ui
 		                }
 		                // Dimensions are always redrawn for a visible block, clipped to the owning
 		                // view's boundary set when the owner is a drawing view.
-		                drw.updateBlockDimensions(definition.getDimensions(getClipperSet(), arrowHeadScale),
+		                sceneBuilder.updateBlockDimensions(definition.getDimensions(getClipperSet(), arrowHeadScale),
 		                        dimensionSetFrame, arrowHeadScale, owner);
 		            }
 		        }
@@ -353,12 +353,12 @@ namespace com.renvonix.drawing.ui
 		                    // Dimension bitmaps are forced to be recreated for the update that
 		                    // follows unhiding. The flag is then reset to false on every call,
 		                    // whatever its earlier value.
-		                    drw.recreateDimensionBitmaps = true;
+		                    sceneBuilder.recreateDimensionBitmaps = true;
                             updateState();
 		                }
 		            }
                     // ALI-11208
-                    drw.recreateDimensionBitmaps = false;
+                    sceneBuilder.recreateDimensionBitmaps = false;
                 }
 
 		        private void displayFiguresByLineStyle()
@@ -366,7 +366,7 @@ namespace com.renvonix.drawing.ui
 		            Ui.FrameBuilder.removeStyledChildren(blockFigureFrame);
 		            Ui.FrameBuilder.removeStyledChildren(centerSetFrame);
 
-		            Engineering.EntityLayerManager layerManager = drw.getLayerManager();
+		            Engineering.EntityLayerManager layerManager = sceneBuilder.getLayerManager();
 
 
 		            CORCollections.Sequence lineStyles = definition.getLineStyles(layerManager);
@@ -465,7 +465,7 @@ namespace com.renvonix.drawing.ui
 		        {
 		            if (taggedDefinitions != null)
 		            {
-		                drw.removeTaggedText(taggedDefinitions);
+		                sceneBuilder.removeTaggedText(taggedDefinitions);
 		                taggedDefinitions = null;
 		            }
 		        }
@@ -474,7 +474,7 @@ namespace com.renvonix.drawing.ui
 		        {
 		            if (taggedInstances != null)
 		            {
-		                drw.removeTaggedInstanceText(taggedInstances);
+		                sceneBuilder.removeTaggedInstanceText(taggedInstances);
 		                taggedInstances = null;
 		            }
 		        }
@@ -491,7 +491,7 @@ namespace com.renvonix.drawing.ui
 		            if (!(tagDefs.isEmpty()))
 		            {
 		                taggedDefinitions = tagDefs;
-		                drw.updateStyledFrameSet(tagDefs, taggedDefinitionSetFrame, new TaggedFieldSpecializer(this));
+		                sceneBuilder.updateStyledFrameSet(tagDefs, taggedDefinitionSetFrame, new TaggedFieldSpecializer(this));
 		            }
 		        }
 
@@ -515,7 +515,7 @@ namespace com.renvonix.drawing.ui
 		                Engineering.IBlockInstance instance = (Engineering.IBlockInstance)(iter.get());
 
 		                // Sets to appropriate visibility
-		                if (instance.getHeaderProperties().isVisible(drw.context.getEntityLayerManager()))
+		                if (instance.getHeaderProperties().isVisible(sceneBuilder.context.getEntityLayerManager()))
 		                {
 		                    // Changed to get all header properties (default value & overrides)
                             java.util.Enumeration eInstanceHeaderProps = instance.getAllTaggedFieldInstances().elements();
@@ -552,7 +552,7 @@ namespace com.renvonix.drawing.ui
 		            // apply calls always run.
 		            if ((taggedInstances = iTaggedDrawingSeq) != null)
 		            {
-		                drw.applyTaggedInstanceText(
+		                sceneBuilder.applyTaggedInstanceText(
 		                    iTaggedDrawingSeq,
 		                    taggedSetFrame,
 		                    iTaggedDimensionDrawingSeq,
@@ -562,7 +562,7 @@ namespace com.renvonix.drawing.ui
 
 		            if ((designTaggedInstances = iTaggedDesignDrawingSeq) != null)
 		            {
-		                drw.applyTaggedInstanceText(
+		                sceneBuilder.applyTaggedInstanceText(
 		                    iTaggedDesignDrawingSeq,
 		                    taggedDesignSetFrame,
 		                    iTaggedDesignDimensionSeq,
@@ -574,7 +574,7 @@ namespace com.renvonix.drawing.ui
 		        private void updateConstraintHotSpots(CORCollections.Sequence referencePoints)
 		        {
 		            CORCollections.Pair sketchNodeIdInfo
-		                = drw.getSketchNodeImageIdInfo(false);
+		                = sceneBuilder.getSketchNodeImageIdInfo(false);
 		            int imageID = ((java.lang.Integer)(sketchNodeIdInfo.first)).intValue();
 		            CORCollections.Pair imageHotSpot
 		                = (CORCollections.Pair)(sketchNodeIdInfo.second);

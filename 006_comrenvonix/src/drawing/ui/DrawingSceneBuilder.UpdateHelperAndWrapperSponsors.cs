@@ -255,7 +255,7 @@ namespace com.renvonix.drawing.ui
 				{
           IHeaderPropertiesOwner headerPropertiesOwner = (IHeaderPropertiesOwner)@object;
           EntityHeaderProperties headerProperties = headerPropertiesOwner.getHeaderProperties();
-          LineStyle lineStyle = headerProperties.getLineStyle(blockDefinition.drw.getLayerManager());
+          LineStyle lineStyle = headerProperties.getLineStyle(blockDefinition.sceneBuilder.getLayerManager());
 
 					return lineStyle;
 				}
