@@ -835,19 +835,19 @@ namespace com.renvonix.engineering.app
 
 		public partial class ReferencePointSponsor : FactorySponsor
 		{
-			private IDKeeper htv;
+			private IDKeeper keeper;
 
 			internal ReferencePointSponsor(Class sponsoredClass, AdapterSelector adapterSelector, IDKeeper keeper) : base(sponsoredClass)
 			{
 				this.selector = adapterSelector;
-				this.htv = keeper;
+				this.keeper = keeper;
 			} //ReferencePointSponsor
 
 			public override object newInstance(object source)
 			{
 				// The reference point number comes from a keeper only these points use. Reference
 				// points therefore count 1, 2, 3 in the order their adapters are created.
-				object adapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(htv.getID(source))), 0, 0, true);
+				object adapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(keeper.getID(source))), 0, 0, true);
 				return adapter;
 			}
 
@@ -907,19 +907,19 @@ namespace com.renvonix.engineering.app
 
 		public partial class DimensionSponsor : FactorySponsor
 		{
-			private IDKeeper htz;
+			private IDKeeper keeper;
 
 			internal DimensionSponsor(Class sponsoredClass, AdapterSelector adapterSelector, IDKeeper keeper) : base(sponsoredClass)
 			{
 				this.selector = adapterSelector;
-				this.htz = keeper;
+				this.keeper = keeper;
 			} //DimensionSponsor
 
 			public override object newInstance(object source)
 			{
 				// Dimensions are numbered from their own keeper, and the counter is advanced by
 				// the exact class of each dimension.
-				object adapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_935", new java.lang.Integer(htz.getID(source))), 0, 0, true);
+				object adapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_935", new java.lang.Integer(keeper.getID(source))), 0, 0, true);
 				return adapter;
 			}
 
@@ -942,13 +942,13 @@ namespace com.renvonix.engineering.app
 
 		public partial class BlockPrimitiveSponsor : FactorySponsor
 		{
-			private IDKeeper hub, huc;
+			private IDKeeper blockPrimitiveKeeper, guidePrimitiveKeeper;
 
 			internal BlockPrimitiveSponsor(Class sponsoredClass, BlockListener listener, IDKeeper guidePrimitiveKeeper, IDKeeper blockPrimitiveKeeper, AdapterSelector adapterSelector) : base(sponsoredClass)
 			{
 				this.blockListener = listener;
-				this.huc = guidePrimitiveKeeper;
-				this.hub = blockPrimitiveKeeper;
+				this.guidePrimitiveKeeper = guidePrimitiveKeeper;
+				this.blockPrimitiveKeeper = blockPrimitiveKeeper;
 				this.selector = adapterSelector;
 			} //BlockPrimitiveSponsor
 
@@ -961,7 +961,7 @@ namespace com.renvonix.engineering.app
 				// ternaries call isGuidePrimitive separately, so they must stay on the same
 				// condition or the label and the counter will disagree.
 				SponsoredFactory factory = (!blockListener.isGuidePrimitive(blockPrimitive))?BlockAdapterSponsorFactory.labelFactory:BlockAdapterSponsorFactory.guideLabelFactory;
-				IDKeeper keeper = (!blockListener.isGuidePrimitive(blockPrimitive))?hub:huc;
+				IDKeeper keeper = (!blockListener.isGuidePrimitive(blockPrimitive))?blockPrimitiveKeeper:guidePrimitiveKeeper;
 				string labeltext = (string) factory.newPossibleInstance(figure);
 				// The ID is drawn whether or not a label was found, so an element with no label
 				// still uses up a number from the counter of its class. Numbers are handed out in
@@ -996,11 +996,11 @@ namespace com.renvonix.engineering.app
 
 		public partial class DecoratorPrimitiveSponsor : FactorySponsor
 		{
-			private IDKeeper hug;
+			private IDKeeper keeper;
 
 			internal DecoratorPrimitiveSponsor(Class sponsoredClass, IDKeeper keeper, AdapterSelector adapterSelector) : base(sponsoredClass)
 			{
-				this.hug = keeper;
+				this.keeper = keeper;
 				this.selector = adapterSelector;
 			} //DecoratorPrimitiveSponsor
 
@@ -1012,7 +1012,7 @@ namespace com.renvonix.engineering.app
 				// own. Their numbers never collide in sequence with block primitives, although the
 				// same number can appear in both lists.
 				string labeltext = (string) BlockAdapterSponsorFactory.labelFactory.newPossibleInstance(figure);
-				int ID = hug.getID(source);
+				int ID = keeper.getID(source);
 				// When no label is found, the decorator falls back to its own decorator text
 				// rather than the unknown text used for block primitives.
 				object adapter = new TreeAdapter(selector, source, (labeltext != null)?LString.getLocalizedString("SERVER_LABEL", labeltext, new java.lang.Integer(ID)):LString.getLocalizedString("RENVONIX_DECORATOR", new java.lang.Integer(ID)), 0, 0, true);

@@ -16,7 +16,7 @@ namespace com.renvonix.engineering.app
 {
 	public abstract partial class BlockListener : PropertyAnnotationListener, ISketchListener
 	{
-		public partial class cpa : UnaryFunction
+		public partial class AdaptObjectFunction : UnaryFunction
 		{
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -335,13 +335,13 @@ namespace com.renvonix.engineering.app
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private BlockListener listener;
 
-			private BlockListener.IBlockSubSceneFunction hwz;
+			private BlockListener.IBlockSubSceneFunction function;
 
 			public override void executeCanvas(com.renvonix.ui.directX.GeometryCanvas canvas)
 			{
 				// The sub-scene is looked up for the canvas passed in, so one function instance
 				// serves every canvas.
-				this.hwz.execute(this.listener.getSubSceneForCanvas(canvas));
+				this.function.execute(this.listener.getSubSceneForCanvas(canvas));
 			}
 
 			internal SubSceneCanvasFunction(BlockListener listener, BlockListener.IBlockSubSceneFunction function)
@@ -351,7 +351,7 @@ namespace com.renvonix.engineering.app
 				{
 					ObjectImpl.getClass(listener);
 				}
-				this.hwz = function;
+				this.function = function;
 			}
 		}
 

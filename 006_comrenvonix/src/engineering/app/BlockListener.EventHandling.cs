@@ -317,7 +317,7 @@ namespace com.renvonix.engineering.app
 			checkToSelect(definition.getTaggedFieldDefinitions(), sequence, startPoint, endPoint, checkOnlyForContainment);
 			checkToSelect(definition.getAnnotations(), sequence, startPoint, endPoint, checkOnlyForContainment);
 			checkToSelect(definition.getInstances(), sequence, startPoint, endPoint, checkOnlyForContainment);
-			if (dsq)
+			if (referencePointsInSelectionArea)
 			{
 				checkToSelect(definition.getReferencePoints(), sequence, startPoint, endPoint, checkOnlyForContainment);
 			}
@@ -430,7 +430,7 @@ namespace com.renvonix.engineering.app
 			// on every sub-scene.
 			session = context.getSession();
 			transform = context.getTransform();
-			localThis.processAllSubScenes(new coz(this));
+			localThis.processAllSubScenes(new UpdateGridFunction(this));
 		}
 		public override void  updateMoveLocation(int currentX, int currentY)
 		{
@@ -451,7 +451,7 @@ namespace com.renvonix.engineering.app
 		}
 		private void  adaptObjects(Container objects)
 		{
-			Applying.forEach(objects, new cpa(this));
+			Applying.forEach(objects, new AdaptObjectFunction(this));
 		}
 		private void  adaptObjects(Sequence sequence1, Sequence sequence2)
 		{

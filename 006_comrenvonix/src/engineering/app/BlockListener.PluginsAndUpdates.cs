@@ -66,12 +66,12 @@ namespace com.renvonix.engineering.app
 		}
 		public virtual bool getIncludeReferencePointsInSelectionArea()
 		{
-			bool _retval = dsq;
+			bool _retval = referencePointsInSelectionArea;
 			return _retval;
 		}
 		public virtual void  includeReferencePointsInSelectionArea(bool include)
 		{
-			dsq = include;
+			referencePointsInSelectionArea = include;
 		}
 		/// <summary>
 		/// Always reports true, whatever class is passed in.
@@ -223,7 +223,7 @@ namespace com.renvonix.engineering.app
 		public  void  setDimensionPreview(DimensionUV dimension, bool createBitmap, bool isForPreview)
 		{
 			BlockListener that = this;
-			that.processAllSubScenes(new cok(this, dimension, isForPreview, createBitmap));
+			that.processAllSubScenes(new DimensionPreviewFunction(this, dimension, isForPreview, createBitmap));
 		}
 		/// <summary>
 		/// Installs a plugin for a short task without terminating the current one, then passes the
@@ -569,7 +569,7 @@ namespace com.renvonix.engineering.app
 				that.adaptObjects(taggedFieldDefinitionSet);
 				that.adaptObjects(taggedFieldInstanceSet);
 				that.adaptObjects(annotationSet);
-				that.processAllSubScenes(new con(this, guideSet, hatchSet, taggedFieldDefinitionSet, taggedFieldInstanceSet, taggedFieldTransformSet, annotationSet));
+				that.processAllSubScenes(new UpdateComponentsFunction(this, guideSet, hatchSet, taggedFieldDefinitionSet, taggedFieldInstanceSet, taggedFieldTransformSet, annotationSet));
 				updateConstraintHotSpots();
 				that.updateDOFLegend();
 				clearInferenceHotSpot();
@@ -605,7 +605,7 @@ namespace com.renvonix.engineering.app
 		{
 			BlockListener that = this;
 			com.renvonix.utils.ColorScheme currentColorScheme = this.getColorScheme();
-			that.processAllSubScenes(new coo(this, currentColorScheme));
+			that.processAllSubScenes(new SchemeColorsFunction(this, currentColorScheme));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public  void  updateAllDimensions(double arrowScaleFactor)
@@ -613,7 +613,7 @@ namespace com.renvonix.engineering.app
 			BlockListener that = this;
 			com.fenvovio.jgl.Sequence dimensions = getDimensionsWithUpdatedFormats(this.context.getDefinition());
 			int dimensionPriority = that.getDimensionPriority();
-			that.processAllSubScenes(new cop(this, dimensions, dimensionPriority, arrowScaleFactor));
+			that.processAllSubScenes(new UpdateDimensionsFunction(this, dimensions, dimensionPriority, arrowScaleFactor));
 			// Stored after the redraw, so the no-argument overload reuses the last scale.
 			this.arrowScaleFactor = arrowScaleFactor;
 		}
@@ -657,7 +657,7 @@ namespace com.renvonix.engineering.app
 		public  void  updateConstraintSymbolDisplay()
 		{
 			BlockListener that = this;
-			that.processAllSubScenes(new coq(this));
+			that.processAllSubScenes(new RefreshPrimitiveFramesFunction(this));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public  void  updateConstraintSymbols()
@@ -679,13 +679,13 @@ namespace com.renvonix.engineering.app
 					com.fenvovio.jgl.algorithms.Copying.copy(definition.getGuidePrimitives(), displaySet);
 				}
 				com.fenvovio.jgl.Sequence cprims = displaySet;
-				that.processAllSubScenes(new cot(this, cprims));
+				that.processAllSubScenes(new GenerateConstraintSymbolsFunction(this, cprims));
 			}
 		}
 		public virtual void  updateDimension(IBlockDimension dimension)
 		{
 			BlockListener that = this;
-			that.processAllSubScenes(new cou(this, dimension));
+			that.processAllSubScenes(new UpdateDimensionFunction(this, dimension));
 		}
 		public override bool updateDimension(IBlockDimension blockDimension, DOFPropertyAnnotation annotation, bool isEditing)
 		{
@@ -757,7 +757,7 @@ namespace com.renvonix.engineering.app
 		public  void  updatePreview(com.fenvovio.jgl.Sequence displaySymbolList)
 		{
 			BlockListener that = this;
-			that.processAllSubScenes(new cow(this, displaySymbolList));
+			that.processAllSubScenes(new PreviewFunction(this, displaySymbolList));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public  void  updateSelectionPreview(com.renvonix.geometry.FigureUV previewFigure)
@@ -932,7 +932,7 @@ namespace com.renvonix.engineering.app
 		public virtual void  deactivateSubScenes()
 		{
 			BlockListener that = this;
-			that.processAllSubScenes(new coy(this));
+			that.processAllSubScenes(new DeactivateSubSceneFunction(this));
 			// The map is cleared after every sub-scene has been deactivated, so the deactivator
 			// still reaches all of them.
 			blockSubSceneMap.clear();

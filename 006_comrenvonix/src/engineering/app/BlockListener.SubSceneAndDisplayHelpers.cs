@@ -90,14 +90,14 @@ namespace com.renvonix.engineering.app
 
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private com.renvonix.engineering.app.BlockListener dsr;
+			private com.renvonix.engineering.app.BlockListener listener;
 
 			/// <summary>
 			/// The sub-scene keeps its outer listener; the null check on it only calls getClass.
 			/// </summary>
 			public BlockSubScene(BlockListener b, com.renvonix.ui.directX.GeometryCanvas canvas, com.renvonix.engineering.ui.SceneBuilder builder)
 			{
-				this.dsr = b;
+				this.listener = b;
 				if (b == null)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(b);
 				this.canvas = canvas;
@@ -116,8 +116,8 @@ namespace com.renvonix.engineering.app
 				subSceneRoot.setContentType(5);
 				previewFrame = canvas.newFrameAdapter();
 				previewFrame.setContentType(5);
-				previewFrame.setTransform(dsr.transform);
-				subSceneRoot.setTransform(dsr.transform);
+				previewFrame.setTransform(listener.transform);
+				subSceneRoot.setTransform(listener.transform);
 				dimensionSetFrame = subSceneRoot.newChild();
 				taggedFieldSetFrame = subSceneRoot.newChild();
 				taggedFieldInstanceSetFrame = subSceneRoot.newChild();
@@ -131,19 +131,19 @@ namespace com.renvonix.engineering.app
 				fullyDefinedPrimitivesFrame = displayPrimitivesFrame.newChild();
 				guidePrimitiveSetFrame = subSceneRoot.newChild();
 				// Guide and hatch frames are drawn with the "CENTER" line pattern.
-				guidePrimitiveSetFrame.setLinePattern(dsr.lineManager.getPatternById("CENTER"));
+				guidePrimitiveSetFrame.setLinePattern(listener.lineManager.getPatternById("CENTER"));
 				hatchSetFrame = subSceneRoot.newChild();
-				hatchSetFrame.setLinePattern(dsr.lineManager.getPatternById("CENTER"));
+				hatchSetFrame.setLinePattern(listener.lineManager.getPatternById("CENTER"));
 				hotSpotFrame = builder.getCanvas().getOverlaySet().newChild();
-				hotSpotFrame.setTransform(dsr.transform);
+				hotSpotFrame.setTransform(listener.transform);
 				fullyDefinedHotSpotFrame = builder.getCanvas().getOverlaySet().newChild();
-				fullyDefinedHotSpotFrame.setTransform(dsr.transform);
+				fullyDefinedHotSpotFrame.setTransform(listener.transform);
 				pointHintsFrame = builder.getCanvas().getVolatileSet().newChild();
 				selectionSetFrame = previewFrame.newChild();
 				previewToolSetFrame = previewFrame.newChild();
-				primitiveFrameSponsor = new com.renvonix.engineering.ui.ComponentFrameSponsor(canvas, dsr, java.lang.Class.FromType(typeof(IPrimitive)), dsr.getPrimitivePenWidth());
-				textPrimitiveFrameSponsor = new com.renvonix.engineering.ui.TextPrimitiveFrameSponsor(canvas, dsr, dsr.getPrimitivePenWidth());
-				instanceFrameSponsor = new com.renvonix.engineering.ui.ComponentFrameSponsor(canvas, dsr, java.lang.Class.FromType(typeof(IBlockInstance)), dsr.getPrimitivePenWidth());
+				primitiveFrameSponsor = new com.renvonix.engineering.ui.ComponentFrameSponsor(canvas, listener, java.lang.Class.FromType(typeof(IPrimitive)), listener.getPrimitivePenWidth());
+				textPrimitiveFrameSponsor = new com.renvonix.engineering.ui.TextPrimitiveFrameSponsor(canvas, listener, listener.getPrimitivePenWidth());
+				instanceFrameSponsor = new com.renvonix.engineering.ui.ComponentFrameSponsor(canvas, listener, java.lang.Class.FromType(typeof(IBlockInstance)), listener.getPrimitivePenWidth());
 				figureOverlaySponsor = new com.renvonix.engineering.ui.FigureOverlaySponsor(canvas);
 				constraintSymbolFrameSponsor = new ConstraintSymbolFrameSponsor(canvas);
 				canvas.registerVisualSponsor(textPrimitiveFrameSponsor);
@@ -152,7 +152,7 @@ namespace com.renvonix.engineering.app
 				canvas.registerFigureOverlaySponsor(figureOverlaySponsor);
 				canvas.registerVisualSponsor(constraintSymbolFrameSponsor);
 				// Colours are set and the frames attached only after all sponsors are registered.
-				setSchemeColors(dsr.getColorScheme());
+				setSchemeColors(listener.getColorScheme());
 				attachToScene();
 			} //activate
 

@@ -31,7 +31,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public virtual void  setSchemeColors(ColorScheme colorScheme)
 		{
-			SKETCH_NODE_COLOR = dsr.getSceneBuilder().getSketchNodeColor(colorScheme);
+			SKETCH_NODE_COLOR = listener.getSceneBuilder().getSketchNodeColor(colorScheme);
 			TRUE_HATCH_COLOR = colorScheme.getColor(ColorScheme.TRUE_HATCH_COLOR_INDEX);
 			DIMENSION_COLOR = colorScheme.getColor(ColorScheme.DESIGN_DIMENSION_COLOR_INDEX);
 			INFERENCE_COLOR = colorScheme.getColor(ColorScheme.INFERENCE_COLOR_INDEX);
@@ -54,14 +54,14 @@ namespace com.renvonix.engineering.app
 			blockInstancesFrame.setZBufferOverride(true);
 			blockInstancesFrame.setColorOverride(true);
 			blockInstancesFrame.setColor(PRIMITIVE_COLOR);
-			blockInstancesFrame.setPenWidth(dsr.getPrimitivePenWidth());
+			blockInstancesFrame.setPenWidth(listener.getPrimitivePenWidth());
 
 			// The display primitives parent only gets the overrides and pen width; the colour is
 			// set on each of its four child frames, one per definition state (default, magnitude
 			// undefined, magnitude defined, fully defined).
 			displayPrimitivesFrame.setZBufferOverride(true);
 			displayPrimitivesFrame.setColorOverride(true);
-			displayPrimitivesFrame.setPenWidth(dsr.getPrimitivePenWidth());
+			displayPrimitivesFrame.setPenWidth(listener.getPrimitivePenWidth());
 			defaultDisplayPrimitivesFrame.setColor(PRIMITIVE_COLOR);
 			magnitudeNotDefinedPrimitivesFrame.setColor(PRIMITIVE_MAGNITUDE_UNDEFINED_COLOR);
 			magnitudeDefinedPrimitivesFrame.setColor(PRIMITIVE_MAGNITUDE_DEFINED_COLOR);
@@ -70,7 +70,7 @@ namespace com.renvonix.engineering.app
 			centerLineSetFrame.setZBufferOverride(true);
 			centerLineSetFrame.setColorOverride(true);
 			centerLineSetFrame.setColor(PRIMITIVE_COLOR);
-			centerLineSetFrame.setPenWidth(dsr.getPrimitivePenWidth());
+			centerLineSetFrame.setPenWidth(listener.getPrimitivePenWidth());
 
 			guidePrimitiveSetFrame.setZBufferOverride(true);
 			guidePrimitiveSetFrame.setColorOverride(true);
@@ -119,16 +119,16 @@ namespace com.renvonix.engineering.app
 		}
 
         /// <summary>
-        /// Keeps the listed frames on the same dsr transform as the sub-scene root. Call this after
-        /// dsr.transform changes, otherwise these layers draw out of step with the model.
+        /// Keeps the listed frames on the same listener transform as the sub-scene root. Call this after
+        /// listener.transform changes, otherwise these layers draw out of step with the model.
         /// </summary>
         public virtual void  updateFrameTransforms()
 		{
-			subSceneRoot.setTransform(dsr.transform);
-			previewFrame.setTransform(dsr.transform);
-			hotSpotFrame.setTransform(dsr.transform);
-			fullyDefinedHotSpotFrame.setTransform(dsr.transform);
-			pointHintsFrame.setTransform(dsr.transform);
+			subSceneRoot.setTransform(listener.transform);
+			previewFrame.setTransform(listener.transform);
+			hotSpotFrame.setTransform(listener.transform);
+			fullyDefinedHotSpotFrame.setTransform(listener.transform);
+			pointHintsFrame.setTransform(listener.transform);
 		}
 
         public virtual void  updatePointHintsFrame(PointXYZ pointLocation)
@@ -138,13 +138,13 @@ namespace com.renvonix.engineering.app
 
         /// <summary>
         /// A null location clears every point hint; any other location adds one billboard node
-        /// image there. The medium flag picks the image size set returned by dsr.
+        /// image there. The medium flag picks the image size set returned by listener.
         /// </summary>
         public virtual void  updatePointHintsFrame(PointXYZ pointLocation, bool useMediumNodeSize)
 		{
 			if (pointLocation == null)
 			{
-				dsr.removeAdaptedFrames(pointHintsFrame);
+				listener.removeAdaptedFrames(pointHintsFrame);
 			}
 			else
 			{
@@ -156,7 +156,7 @@ namespace com.renvonix.engineering.app
 
 				// The info is a nested pair: first is the image id, second is a pair of width and
 				// height in pixels.
-				Pair pair = (Pair)dsr.getSketchNodeImageIdInfo(useMediumNodeSize);
+				Pair pair = (Pair)listener.getSketchNodeImageIdInfo(useMediumNodeSize);
 				int wID = ((java.lang.Integer)pair.first).intValue();
 				Pair dimens = (Pair)pair.second;
 				int imageWidth = ((java.lang.Integer)dimens.first).intValue();
@@ -183,7 +183,7 @@ namespace com.renvonix.engineering.app
 		}
 
         /// <summary>
-        /// Tears down this sub-scene: adapted frames are removed through dsr first, while the frame
+        /// Tears down this sub-scene: adapted frames are removed through listener first, while the frame
         /// fields still point at them, and only then are the frames detached and cleared. Most
         /// frame fields are null afterwards, so setSchemeColors, updateFrameTransforms or
         /// updatePointHintsFrame called after this would throw a NullReferenceException.
@@ -192,9 +192,9 @@ namespace com.renvonix.engineering.app
 		{
 			detachFromScene();
 
-			dsr.removeAdaptedFrames(blockInstancesFrame);
-			dsr.removeAdaptedFrames(dimensionSetFrame);
-			dsr.removeAdaptedFrames(selectionSetFrame);
+			listener.removeAdaptedFrames(blockInstancesFrame);
+			listener.removeAdaptedFrames(dimensionSetFrame);
+			listener.removeAdaptedFrames(selectionSetFrame);
 			// The predicate answers false for TextFigureFrameAdapter children, so text figures in
 			// the tool preview are left out of this recursive release while every other child has
 			// its meshes removed and released.
@@ -202,26 +202,26 @@ namespace com.renvonix.engineering.app
 			(
 				new AnonymousClassUnaryPredicate_2(this)
 			);
-			dsr.removeAdaptedFrames(taggedFieldSetFrame);
-			dsr.removeAdaptedFrames(taggedFieldInstanceSetFrame);
-			dsr.removeAdaptedFrames(annotationSetFrame);
-			dsr.removeAdaptedFrames(centerLineSetFrame);
-			dsr.removeAdaptedFrames(defaultDisplayPrimitivesFrame);
-			dsr.removeAdaptedFrames(magnitudeNotDefinedPrimitivesFrame);
-			dsr.removeAdaptedFrames(magnitudeDefinedPrimitivesFrame);
-			dsr.removeAdaptedFrames(fullyDefinedPrimitivesFrame);
+			listener.removeAdaptedFrames(taggedFieldSetFrame);
+			listener.removeAdaptedFrames(taggedFieldInstanceSetFrame);
+			listener.removeAdaptedFrames(annotationSetFrame);
+			listener.removeAdaptedFrames(centerLineSetFrame);
+			listener.removeAdaptedFrames(defaultDisplayPrimitivesFrame);
+			listener.removeAdaptedFrames(magnitudeNotDefinedPrimitivesFrame);
+			listener.removeAdaptedFrames(magnitudeDefinedPrimitivesFrame);
+			listener.removeAdaptedFrames(fullyDefinedPrimitivesFrame);
 			// Guide primitives are removed selectively: the predicate answers false for
 			// TextPrimitiveFrameAdapter, so text primitive frames are excluded from this removal.
-			dsr.removeAdaptedFrames
+			listener.removeAdaptedFrames
 			(
 				guidePrimitiveSetFrame,
 
 				new AnonymousClassUnaryPredicate_3(this)
 			);
-			dsr.removeAdaptedFrames(hatchSetFrame);
-			dsr.removeAdaptedFrames(hotSpotFrame);
-			dsr.removeAdaptedFrames(fullyDefinedHotSpotFrame);
-			dsr.removeAdaptedFrames(pointHintsFrame);
+			listener.removeAdaptedFrames(hatchSetFrame);
+			listener.removeAdaptedFrames(hotSpotFrame);
+			listener.removeAdaptedFrames(fullyDefinedHotSpotFrame);
+			listener.removeAdaptedFrames(pointHintsFrame);
 
 			blockInstancesFrame.remove();
 			blockInstancesFrame = null;
@@ -268,7 +268,7 @@ namespace com.renvonix.engineering.app
 			previewFrame.removeAllChildren();
 			previewFrame.removeAllVisuals();
 
-			dsr.removeDOFLegend();
+			listener.removeDOFLegend();
 			// subSceneRoot may already be null here, so it is guarded, unlike the other frames.
 			if (subSceneRoot != null)
 			{
@@ -747,9 +747,9 @@ namespace com.renvonix.engineering.app
         }
     } //end class AnonymousClassIBlockSubSceneFunction1
 
-    public partial class coj : IBlockSubSceneFunction
+    public partial class ClearSelectionPreviewFunction : IBlockSubSceneFunction
     {
-			private BlockListener hvm;
-    } // end class coj
+			private BlockListener listener;
+    } // end class ClearSelectionPreviewFunction
   }
 }

@@ -20,7 +20,7 @@ namespace com.renvonix.engineering.app {
 	public abstract partial class BlockListener : com.renvonix.engineering.app.PropertyAnnotationListener, com.renvonix.engineering.ui.ISketchListener {
 		private com.renvonix.ui.directX.HotSpotUV inferenceHotSpot;
 
-		public partial class coj : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public partial class ClearSelectionPreviewFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			public virtual void execute(com.renvonix.engineering.app.BlockListener.BlockSubScene subScene) {
 				// Children and visuals are both removed so no selection highlight remains. The
 				// update call then repaints at once instead of waiting for the next redraw.
@@ -29,8 +29,8 @@ namespace com.renvonix.engineering.app {
 				subScene.canvas.invalidate();
 				subScene.canvas.update();
 			}
-			public coj(BlockListener outer) {
-				this.hvm = outer;
+			public ClearSelectionPreviewFunction(BlockListener outer) {
+				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
 				}
@@ -51,7 +51,7 @@ namespace com.renvonix.engineering.app {
 		[InnerAttribute()]
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
 		[JavaFlags(32)]
-		public class cok : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public class DimensionPreviewFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -112,7 +112,7 @@ namespace com.renvonix.engineering.app {
 				}
 				subScene.canvas.invalidate();
 			}
-			public cok(BlockListener outer, DimensionUV dimension, bool preview, bool fullUpdate) {
+			public DimensionPreviewFunction(BlockListener outer, DimensionUV dimension, bool preview, bool fullUpdate) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
@@ -137,7 +137,7 @@ namespace com.renvonix.engineering.app {
 		[InnerAttribute()]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
-		public class con : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public class UpdateComponentsFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -233,7 +233,7 @@ namespace com.renvonix.engineering.app {
 				subScene.canvas.invalidate();
 			}
 
-			public con(BlockListener outer, Sequence guidePrimitives, Sequence hatches, Sequence taggedFields, Sequence taggedFieldInstances, Sequence taggedFieldInstanceData, Sequence annotations) {
+			public UpdateComponentsFunction(BlockListener outer, Sequence guidePrimitives, Sequence hatches, Sequence taggedFields, Sequence taggedFieldInstances, Sequence taggedFieldInstanceData, Sequence annotations) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
@@ -262,7 +262,7 @@ namespace com.renvonix.engineering.app {
 		[JavaFlags(32)]
 		[InnerAttribute()]
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
-		public class coo : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public class SchemeColorsFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -272,7 +272,7 @@ namespace com.renvonix.engineering.app {
 				subScene.setSchemeColors(this.colorScheme);
 				subScene.canvas.invalidate();
 			}
-			public coo(BlockListener outer, ColorScheme colorScheme) {
+			public SchemeColorsFunction(BlockListener outer, ColorScheme colorScheme) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
@@ -295,7 +295,7 @@ namespace com.renvonix.engineering.app {
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute()]
-		public class cop : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public class UpdateDimensionsFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -315,7 +315,7 @@ namespace com.renvonix.engineering.app {
 				}
 				subScene.canvas.invalidate();
 			}
-			public cop(BlockListener outer, Sequence dimensions, int dimensionMode, double dimensionFactor) {
+			public UpdateDimensionsFunction(BlockListener outer, Sequence dimensions, int dimensionMode, double dimensionFactor) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
@@ -340,7 +340,7 @@ namespace com.renvonix.engineering.app {
 		[InnerAttribute()]
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
 		[JavaFlags(32)]
-		public class coq : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public class RefreshPrimitiveFramesFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -355,7 +355,7 @@ namespace com.renvonix.engineering.app {
 					}
 				}
 			}
-			public coq(BlockListener outer) {
+			public RefreshPrimitiveFramesFunction(BlockListener outer) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
@@ -377,7 +377,7 @@ namespace com.renvonix.engineering.app {
 		[JavaFlags(32)]
 		[InnerAttribute()]
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
-		public class cot : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public class GenerateConstraintSymbolsFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -397,7 +397,7 @@ namespace com.renvonix.engineering.app {
 				}
 				gc.invalidate();
 			}
-			public cot(BlockListener outer, Sequence primitives) {
+			public GenerateConstraintSymbolsFunction(BlockListener outer, Sequence primitives) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
@@ -420,7 +420,7 @@ namespace com.renvonix.engineering.app {
 		[JavaFlags(32)]
 		[InnerAttribute()]
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
-		public class cou : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public class UpdateDimensionFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -431,10 +431,10 @@ namespace com.renvonix.engineering.app {
 			/// style, mesh priority and clipping are set during the update itself.
 			/// </summary>
 			public virtual void execute(BlockListener.BlockSubScene subScene) {
-				StyledFrameSpecializer ss = new cov(this, subScene);
+				StyledFrameSpecializer ss = new DimensionSpecializer(this, subScene);
 				this.listener.getSceneBuilder().updateFrame(this.dimension, subScene.dimensionSetFrame, false, null, ss);
 			}
-			public cou(BlockListener outer, IBlockDimension dimension) {
+			public UpdateDimensionFunction(BlockListener outer, IBlockDimension dimension) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
@@ -455,10 +455,10 @@ namespace com.renvonix.engineering.app {
 			}
 			[InnerAttribute()]
 			[JavaFlags(32)]
-			public class cov : StyledFrameSpecializer {
+			public class DimensionSpecializer : StyledFrameSpecializer {
 				[EditorBrowsable(EditorBrowsableState.Never)]
 				[JavaFlags(32770)]
-				private BlockListener.cou owner;
+				private BlockListener.UpdateDimensionFunction owner;
 				[JavaFlags(16)]
 				public readonly BlockListener.BlockSubScene subScene;
 				public override LineStyle getLineStyle(object @object) {
@@ -514,7 +514,7 @@ namespace com.renvonix.engineering.app {
 					// transform.
 					this.owner.listener.getActiveCanvas().setWantVolatileSet(true);
 				}
-				public cov(BlockListener.cou owner, BlockListener.BlockSubScene subScene) {
+				public DimensionSpecializer(BlockListener.UpdateDimensionFunction owner, BlockListener.BlockSubScene subScene) {
 					this.owner = owner;
 					if (owner == null) {
 						ObjectImpl.getClass(owner);
@@ -526,7 +526,7 @@ namespace com.renvonix.engineering.app {
 		[InnerAttribute()]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
-		public class cow : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public class PreviewFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -536,7 +536,7 @@ namespace com.renvonix.engineering.app {
 				// The predicate returns false for TextFigureFrameAdapter and true for every other
 				// frame. It decides, per child, how the recursive remove-and-release treats text
 				// figures compared with other preview frames.
-				subScene.previewToolSetFrame.callRemoveAndReleaseMeshesOnAllChildrenRecursive(new cox(this));
+				subScene.previewToolSetFrame.callRemoveAndReleaseMeshesOnAllChildrenRecursive(new NonTextFigurePredicate(this));
 				// A null symbol sequence just clears the preview tools and repaints. Nothing is
 				// drawn.
 				if (this.symbols != null) {
@@ -560,7 +560,7 @@ namespace com.renvonix.engineering.app {
 				subScene.canvas.invalidate();
 				subScene.canvas.update();
 			}
-			public cow(BlockListener outer, Sequence symbols) {
+			public PreviewFunction(BlockListener outer, Sequence symbols) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
@@ -582,10 +582,10 @@ namespace com.renvonix.engineering.app {
 			[InnerAttribute()]
 			[JavaFlags(32)]
 			[JavaInterfaces("1;com/fenvovio/jgl/UnaryPredicate;")]
-			public class cox : UnaryPredicate {
+			public class NonTextFigurePredicate : UnaryPredicate {
 				[EditorBrowsable(EditorBrowsableState.Never)]
 				[JavaFlags(32770)]
-				private BlockListener.cow owner;
+				private BlockListener.PreviewFunction owner;
 				public virtual bool execute(object argument) {
 					bool result;
 					if (argument is TextFigureFrameAdapter) {
@@ -595,7 +595,7 @@ namespace com.renvonix.engineering.app {
 					}
 					return result;
 				}
-				public cox(BlockListener.cow owner) {
+				public NonTextFigurePredicate(BlockListener.PreviewFunction owner) {
 					this.owner = owner;
 					if (owner == null) {
 						ObjectImpl.getClass(owner);
@@ -618,7 +618,7 @@ namespace com.renvonix.engineering.app {
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
 		[InnerAttribute()]
-		public class coy : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public class DeactivateSubSceneFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -628,7 +628,7 @@ namespace com.renvonix.engineering.app {
 				subScene.canvas.enableRemedialRendering(false);
 				subScene.deactivate();
 			}
-			public coy(BlockListener outer) {
+			public DeactivateSubSceneFunction(BlockListener outer) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
@@ -650,7 +650,7 @@ namespace com.renvonix.engineering.app {
 		[InnerAttribute()]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
-		public class coz : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
+		public class UpdateGridFunction : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -663,7 +663,7 @@ namespace com.renvonix.engineering.app {
 				// are in place for the next remedial pass.
 				subScene.updateFrameTransforms();
 			}
-			public coz(BlockListener outer) {
+			public UpdateGridFunction(BlockListener outer) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);
@@ -685,7 +685,7 @@ namespace com.renvonix.engineering.app {
 		[InnerAttribute()]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public partial class cpa : com.fenvovio.jgl.UnaryFunction {
+		public partial class AdaptObjectFunction : com.fenvovio.jgl.UnaryFunction {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockListener listener;
@@ -696,7 +696,7 @@ namespace com.renvonix.engineering.app {
 				object result = null;
 				return result;
 			}
-			public cpa(BlockListener outer) {
+			public AdaptObjectFunction(BlockListener outer) {
 				this.listener = outer;
 				if (outer == null) {
 					ObjectImpl.getClass(outer);

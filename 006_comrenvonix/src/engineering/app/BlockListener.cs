@@ -184,7 +184,7 @@ namespace com.renvonix.engineering.app
 
 		private double unitConversionFactorInListener;
 
-		private bool dsq;
+		private bool referencePointsInSelectionArea;
 
 		private double displayUnitConversionFactorInListener;
 
@@ -257,7 +257,7 @@ namespace com.renvonix.engineering.app
 			this.lastPoint = com.renvonix.geometry.PointUV.ORIGIN_UV;
 			this.arrowScaleFactor = 1.0;
 			this.unitConversionFactorInListener = 1.0;
-			this.dsq = false;
+			this.referencePointsInSelectionArea = false;
 			this.displayUnitConversionFactorInListener = 1.0;
 			this.substituteObject = null;
 			this.substitutePoint = null;
@@ -359,7 +359,7 @@ namespace com.renvonix.engineering.app
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public void clearSelectionPreview()
 		{
-			this.processAllSubScenes(new BlockListener.coj(this));
+			this.processAllSubScenes(new BlockListener.ClearSelectionPreviewFunction(this));
 		}
 
 		/// <summary>

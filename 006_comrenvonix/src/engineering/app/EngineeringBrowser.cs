@@ -80,7 +80,7 @@ namespace com.renvonix.engineering.app
 		private com.fenvovio.jgl.HashMap adapterMap = new com.fenvovio.jgl.HashMap();
 		private EditorPlugin currentPlugin = null;
 		private EditorPluginFactory editorPluginFactory;
-		private bool dte = false;
+		private bool editable = false;
 		
 		// Remember what dialogs are currently open - for autosaving purposes
 
@@ -145,7 +145,7 @@ namespace com.renvonix.engineering.app
 			// permitAutosave is consulted from the first autosave onward.
 			canAutosaveCallback = new AutosavePermitPredicate(this);
 			this.editorPluginFactory = editorPluginFactory;
-			dte = canEdit;
+			editable = canEdit;
 
 			this.context = context;
 			context.getAutosaveContext().addAutosavePermitCallBacks(canAutosaveCallback);
@@ -202,7 +202,7 @@ namespace com.renvonix.engineering.app
 
 		public virtual bool getCanEdit()
 		{
-			return dte;
+			return editable;
 		}
 
 		public virtual EditorPlugin getCurrentPlugin()
@@ -472,10 +472,10 @@ namespace com.renvonix.engineering.app
 		public virtual void setCanEdit(bool canEdit)
 		{
 			// see whether the desired change means anything
-			if (dte != canEdit)
+			if (editable != canEdit)
 			{
 				// Yes: record the desired change
-				dte = canEdit;
+				editable = canEdit;
 
                 // and tell the context to update any menu items affected by this change
 				checkCommandMap();
@@ -651,7 +651,7 @@ namespace com.renvonix.engineering.app
 			}
 			else
 			{
-				setCommandMap(dte ? currentPlugin.getEditCommandMap() : currentPlugin.getViewCommandMap());
+				setCommandMap(editable ? currentPlugin.getEditCommandMap() : currentPlugin.getViewCommandMap());
 			}
 		}
 
@@ -876,9 +876,9 @@ namespace com.renvonix.engineering.app
 			bool weCreateThisMenuOnlyOnce = false;
 
             // Outside collaboration, if the active command map no longer matches the edit flag
-            // (for example after setCanEdit changed dte), the menus are rebuilt even when the
+            // (for example after setCanEdit changed editable), the menus are rebuilt even when the
             // plugin type is unchanged.
-            if (!context.isCollaborating() && currentPlugin != null && dte != currentPlugin.isEditCommandMap(getCommandMap()))
+            if (!context.isCollaborating() && currentPlugin != null && editable != currentPlugin.isEditCommandMap(getCommandMap()))
 			{
 				weCreateThisMenuOnlyOnce = true;
 			}

@@ -14,7 +14,7 @@ namespace com.renvonix.engineering.app
 		private string name;
 		private PointUV anchor;
 		private bool centroid;
-		private bool dtk;
+		private bool anchorPointSet;
 		private StandardBrowser owner;
 		private Sequence selectedPrimitives;
 		private Sequence selectedTaggedFieldDefinitions;
@@ -30,7 +30,7 @@ namespace com.renvonix.engineering.app
 			this.anchor = PointUV.ORIGIN_UV;
 			this.centroid = true;
 
-			this.dtk = false;
+			this.anchorPointSet = false;
 			this.selectedPrimitives = base.getSelectedPrimitives();
 			this.selectedTaggedFieldDefinitions = base.getTaggedFieldDefinitions();
 			this.selectionObserver = new BlockSelectionObserver(this);
@@ -51,7 +51,7 @@ namespace com.renvonix.engineering.app
 
 		public virtual void clearHasAnchorPointBeenSet()
 		{
-			this.dtk = false;
+			this.anchorPointSet = false;
 			this.anchor = PointUV.ORIGIN_UV;
 		}
 
@@ -93,7 +93,7 @@ namespace com.renvonix.engineering.app
 
 		public virtual bool hasAnchorPointBeenSet()
 		{
-			return this.dtk;
+			return this.anchorPointSet;
 		}
 
 		/// <summary>
@@ -103,7 +103,7 @@ namespace com.renvonix.engineering.app
 		public virtual void setAnchor(PointUV anchor)
 		{
 			this.anchor = anchor;
-			this.dtk = true;
+			this.anchorPointSet = true;
 			this.noteChanges();
 		}
 
