@@ -21,7 +21,7 @@ namespace com.renvonix.printing
 		public int copyCount;
 
 		[JavaFlags(4)]
-		public bool dvg;
+		public bool collateCopies;
 
 		public virtual int getPrinterDC()
 		{
@@ -39,9 +39,9 @@ namespace com.renvonix.printing
 
 		public virtual bool collate()
 		{
-			bool dvg;
-			dvg = this.dvg;
-			return dvg;
+			bool collateCopies;
+			collateCopies = this.collateCopies;
+			return collateCopies;
 		}
 
 		private const int STATE_UNCHECKED = 1;
