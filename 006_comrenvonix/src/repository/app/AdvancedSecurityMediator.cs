@@ -111,7 +111,7 @@ namespace com.renvonix.repository.app
         {
             
             // The flag stays false until a caller sets it, so a new mediator reports no changes.
-            return this.dvh;
+            return this.changed;
         }
 
         public virtual void setApplyRecursively( bool applyRecursive )
@@ -157,7 +157,7 @@ namespace com.renvonix.repository.app
         /// <param name="hasChanges"> The new hasChanges value </param>
         public virtual void setHasChanges( bool hasChanges )
         {
-            this.dvh = hasChanges;
+            this.changed = hasChanges;
         }
         
         /// <summary>
@@ -232,7 +232,7 @@ namespace com.renvonix.repository.app
         private bool applyRecursive;
         private bool combineChanges;
         private bool canEditPermissions;
-        private bool dvh;
+        private bool changed;
         private Sequence principals;
         private System.Object selectedPrincipal;
         private bool isAdmin;

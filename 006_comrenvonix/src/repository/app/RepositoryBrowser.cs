@@ -1191,13 +1191,13 @@ namespace com.renvonix.repository.app
 			public RepositoryBrowserCommandAdapter(RepositoryBrowser b, String resourceID)
 					: this(b, resourceID, null)
 			{
-				// The chained constructor has already set dvr; setting it again here leaves it the
+				// The chained constructor has already set browser; setting it again here leaves it the
 				// same.
-				dvr = b;
+				browser = b;
 			}
 			public RepositoryBrowserCommandAdapter(RepositoryBrowser b, String resourceID, RepositoryBrowserCommandAdapter[] subAdapters)
 			{
-				dvr = b;
+				browser = b;
 				// The shortcut is looked up per command under the DEFAULT_SHORTCUTS key followed
 				// by a backslash and the resource ID; with no entry, shortcut stays 0.
 				java.lang.Integer in_sc = (java.lang.Integer)b.profile.getValue(IRepositoryProfileKeys.REPOSITORY_PREFIX + "DEFAULT_SHORTCUTS" + '\\' + resourceID);
@@ -1236,11 +1236,11 @@ namespace com.renvonix.repository.app
 				// The command is resolved through the browser's current command map, so it comes
 				// from the map set in onCreateControl at the time the command is asked for, not
 				// when the adapter was built.
-				return (dvr.getCommandMap().getCommand(dvr, resourceID));
+				return (browser.getCommandMap().getCommand(browser, resourceID));
 			}
 			private int shortcut;
 			[EditorBrowsableAttribute(EditorBrowsableState.Never)]
-			private RepositoryBrowser dvr;
+			private RepositoryBrowser browser;
 		} // End of RepositoryBrowserCommandAdapter()
 
 		/// <summary>

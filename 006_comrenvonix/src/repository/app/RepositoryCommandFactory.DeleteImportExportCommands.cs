@@ -6,17 +6,17 @@ namespace com.renvonix.repository.app
 	/// <summary> Factory class for producing commands for the repository dialogs</summary>
 	public abstract partial class RepositoryCommandFactory
 	{
-		public partial class czw : com.renvonix.ui.MenuCommand
+		public partial class DeleteCommand : com.renvonix.ui.MenuCommand
 		{
             public override void execute()
             {
-                com.ms.wfc.ui.Cursor lastCursor = ili.getCursor();
+                com.ms.wfc.ui.Cursor lastCursor = browser.getCursor();
                 try
                 {
-                    ili.setCursor(com.ms.wfc.ui.Cursor.WAIT);
-                    if (ili.isFocusOnRepository())
+                    browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                    if (browser.isFocusOnRepository())
                     {
-                        IRepository iRepository = ili.getCurrentRepository();
+                        IRepository iRepository = browser.getCurrentRepository();
                         if (iRepository == null)
                         {
                             // A missing repository is reported as a user error; the catch below
@@ -39,7 +39,7 @@ namespace com.renvonix.repository.app
                         text = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_DeleteRepositoryConfirmationMessage", text3);
                         com.renvonix.ui.SingleEditPage singleEditPage = new com.renvonix.ui.SingleEditPage(text);
                         singleEditPage.setText(text2);
-                        com.renvonix.ui.StandardDialog standardDialog = new com.renvonix.ui.StandardDialog(ili, singleEditPage, 67);
+                        com.renvonix.ui.StandardDialog standardDialog = new com.renvonix.ui.StandardDialog(browser, singleEditPage, 67);
                         // Any dialog result other than 1 returns here without deleting.
                         if (standardDialog.showDialog() != 1)
                         {
@@ -56,9 +56,9 @@ namespace com.renvonix.repository.app
                     }
                     else
                     {
-                        if (ili.isFocusOnFolder())
+                        if (browser.isFocusOnFolder())
                         {
-                            string folderReference = ili.getSelectedFolderReference();
+                            string folderReference = browser.getSelectedFolderReference();
                             if (folderReference == null)
                             {
                                 throw new RepositoryUserException("DLG_RepositoryCommandFactory_1249", true);
@@ -70,26 +70,26 @@ namespace com.renvonix.repository.app
                                 // The wait cursor is set again because the message box ran in
                                 // between. The finally block restores the cursor saved at the
                                 // start whichever branch is taken.
-                                ili.setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                                 ReferenceParser referenceParser = new ReferenceParser(folderReference);
                                 string folderName = referenceParser.getFolderName();
-                                IRepository iRepository = ili.getCurrentRepository();
+                                IRepository iRepository = browser.getCurrentRepository();
                                 com.renvonix.client.ClientContext clientContext = com.renvonix.client.ClientContext.getSingleton();
                                 com.renvonix.admin.UserContext userContext = clientContext.getUserContext();
                                 // The folder is not deleted on the spot. The deletion is wrapped
                                 // as a change item and handed to the browser's change context,
                                 // which carries it out from there; the two localized texts are
                                 // built from the folder name.
-                                DeleteFolderChangeItem deleteFolderChangeItem = new DeleteFolderChangeItem(ili.getBrowserID(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1252", folderName), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1253", folderName), userContext, folderReference, iRepository);
-                                com.renvonix.utils.ChangeContext changeContext = ili.getChangeContext();
+                                DeleteFolderChangeItem deleteFolderChangeItem = new DeleteFolderChangeItem(browser.getBrowserID(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1252", folderName), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1253", folderName), userContext, folderReference, iRepository);
+                                com.renvonix.utils.ChangeContext changeContext = browser.getChangeContext();
                                 changeContext.recordChange(deleteFolderChangeItem);
                             }
                         }
                         else
                         {
-                            if (ili.isFocusOnItem())
+                            if (browser.isFocusOnItem())
                             {
-                                ItemThumbnail[] array = ili.getSelectedItems();
+                                ItemThumbnail[] array = browser.getSelectedItems();
                                 if (array.Length == 0)
                                 {
                                     throw new RepositoryUserException("DLG_RepositoryCommandFactory_1254", true);
@@ -98,9 +98,9 @@ namespace com.renvonix.repository.app
                                 string title = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1251");
                                 if (com.renvonix.ui.FlatMessageBox.show(message, title, 36) == 6)
                                 {
-                                    ili.setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                                    browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                                     com.renvonix.client.ClientContext clientContext = com.renvonix.client.ClientContext.getSingleton();
-                                    IRepository iRepository = ili.getCurrentRepository();
+                                    IRepository iRepository = browser.getCurrentRepository();
                                     com.renvonix.admin.UserContext userContext = clientContext.getUserContext();
                                     RepositoryReference[] array2 = new RepositoryReference[array.Length];
                                     int num;
@@ -127,16 +127,16 @@ namespace com.renvonix.repository.app
                                     // As with folders, item deletion goes through the change
                                     // context as a change item rather than calling the repository
                                     // directly.
-                                    DeleteItemChangeItem deleteItemChangeItem = new DeleteItemChangeItem(ili.getBrowserID(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1252", text), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1253", text), array2, referenceParser.getFolderReference(), iRepository);
-                                    com.renvonix.utils.ChangeContext changeContext = ili.getChangeContext();
+                                    DeleteItemChangeItem deleteItemChangeItem = new DeleteItemChangeItem(browser.getBrowserID(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1252", text), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1253", text), array2, referenceParser.getFolderReference(), iRepository);
+                                    com.renvonix.utils.ChangeContext changeContext = browser.getChangeContext();
                                     changeContext.recordChange(deleteItemChangeItem);
                                 }
                             }
                             else
                             {
-                                if (ili.isFocusOnRecycleBin())
+                                if (browser.isFocusOnRecycleBin())
                                 {
-                                    Thumbnail[] array3 = ili.getSelectedRecycledItems();
+                                    Thumbnail[] array3 = browser.getSelectedRecycledItems();
                                     if (array3.Length == 0)
                                     {
                                         throw new RepositoryUserException("DLG_RepositoryCommandFactory_1254", true);
@@ -145,7 +145,7 @@ namespace com.renvonix.repository.app
                                     string title = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1258");
                                     if (com.renvonix.ui.FlatMessageBox.show(message, title, 36) == 6)
                                     {
-                                        ili.setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                                        browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                                         com.fenvovio.jgl.SList sList = new com.fenvovio.jgl.SList();
                                         com.fenvovio.jgl.SList sList2 = new com.fenvovio.jgl.SList();
                                         // Recycled entries are split by type into folders and
@@ -185,14 +185,14 @@ namespace com.renvonix.repository.app
                                         // The change context is reset before the permanent delete,
                                         // unlike the folder and item branches, which record a
                                         // change instead.
-                                        com.renvonix.utils.ChangeContext changeContext = ili.getChangeContext();
+                                        com.renvonix.utils.ChangeContext changeContext = browser.getChangeContext();
                                         changeContext.reset();
                                         com.renvonix.admin.UserContext userContext = com.renvonix.client.ClientContext.getSingleton().getUserContext();
-                                        IRepository iRepository = ili.getCurrentRepository();
+                                        IRepository iRepository = browser.getCurrentRepository();
                                         // The server-side purge runs first. Only if it returns
                                         // without throwing is the local cache trimmed, so a failed
                                         // purge leaves the cached view unchanged.
-                                        iRepository.deletePermanently(userContext, ili.getBrowserID(), array5, array4);
+                                        iRepository.deletePermanently(userContext, browser.getBrowserID(), array5, array4);
                                         com.renvonix.repository.client.RepositoryContext repositoryContext = com.renvonix.repository.client.RepositoryContext.getSingleton();
                                         // Items are removed from the local context in one call,
                                         // while folders are removed one reference at a time below.
@@ -218,12 +218,12 @@ namespace com.renvonix.repository.app
                 }
                 finally
                 {
-                    ili.setCursor(lastCursor);
+                    browser.setCursor(lastCursor);
                 }
             }
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
-				com.renvonix.utils.Alerter alerter = ili.getAlerter();
+				com.renvonix.utils.Alerter alerter = browser.getAlerter();
 				return alerter;
 			}
 			/// <summary>
@@ -233,12 +233,12 @@ namespace com.renvonix.repository.app
 			/// </summary>
 			public override bool isAvailable()
 			{
-				if (ili.isFocusOnRepository())
+				if (browser.isFocusOnRepository())
 				{
 					IRepository iRepository;
 					try
 					{
-						iRepository = ili.getCurrentRepository();
+						iRepository = browser.getCurrentRepository();
 						return com.renvonix.repository.client.RepositoryContext.getSingleton().isLocalRepository(iRepository);
 					}
 					catch (Exception exception)
@@ -250,9 +250,9 @@ namespace com.renvonix.repository.app
 				}
 				else
 				{
-					if (ili.isFocusOnFolder())
+					if (browser.isFocusOnFolder())
 					{
-						FolderThumbnail selectedFolder = ili.getSelectedFolder();
+						FolderThumbnail selectedFolder = browser.getSelectedFolder();
 						if (selectedFolder != null)
 						{
 							// With folder focus but no selected folder, control falls through to
@@ -262,14 +262,14 @@ namespace com.renvonix.repository.app
 					}
 					else
 					{
-						if (ili.isFocusOnItem())
+						if (browser.isFocusOnItem())
 						{
-							ItemThumbnail[] array = ili.getSelectedItems();
+							ItemThumbnail[] array = browser.getSelectedItems();
 							return array.Length > 0 ? true : false;
 						}
-						if (ili.isFocusOnRecycleBin())
+						if (browser.isFocusOnRecycleBin())
 						{
-							Thumbnail[] array2 = ili.getSelectedRecycledItems();
+							Thumbnail[] array2 = browser.getSelectedRecycledItems();
 							return array2.Length > 0 ? true : false;
 						}
 					}
@@ -277,11 +277,11 @@ namespace com.renvonix.repository.app
 				}
 			}
 
-			public readonly RepositoryBrowser ili;
+			public readonly RepositoryBrowser browser;
 
-			public czw(RepositoryBrowser browser)
+			public DeleteCommand(RepositoryBrowser browser)
 			{
-				ili = browser;
+				this.browser = browser;
 			}
 		}
 		/// <summary>
@@ -745,10 +745,10 @@ namespace com.renvonix.repository.app
 			}
 		}
 		
-		public partial class daf : com.renvonix.ui.MenuCommand
+		public partial class LaunchEditorCommand : com.renvonix.ui.MenuCommand
 		{
 			
-			public readonly RepositoryBrowser ilw;
+			public readonly RepositoryBrowser browser;
         }
 	}
 	

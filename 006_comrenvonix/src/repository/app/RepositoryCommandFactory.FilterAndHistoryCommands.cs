@@ -16,7 +16,7 @@ namespace com.renvonix.repository.app
 {
 public abstract partial class RepositoryCommandFactory
 {
-  public partial class daq : MenuCommand
+  public partial class RestoreRepositoryCommand : MenuCommand
   {
     /// <summary>
     /// Errors are passed to the problem reporter rather than thrown, since a menu handler has no
@@ -25,7 +25,7 @@ public abstract partial class RepositoryCommandFactory
     public override void execute() {
       try {
         RestoreRepositoryPage restoreRepositoryPage = new RestoreRepositoryPage();
-        StandardDialog standardDialog = new StandardDialog(imt, restoreRepositoryPage, restoreRepositoryPage);
+        StandardDialog standardDialog = new StandardDialog(browser, restoreRepositoryPage, restoreRepositoryPage);
         standardDialog.showDialog();
       }
       catch (System.Exception exception) {
@@ -34,7 +34,7 @@ public abstract partial class RepositoryCommandFactory
     }
 
     public override Alerter getAlerter() {
-      Alerter alerter = imt.getAlerter();
+      Alerter alerter = browser.getAlerter();
       return alerter;
     }
 
@@ -43,8 +43,8 @@ public abstract partial class RepositoryCommandFactory
       return bl;
     }
 
-    public daq(RepositoryBrowser repositoryBrowser) {
-      this.imt = repositoryBrowser;
+    public RestoreRepositoryCommand(RepositoryBrowser repositoryBrowser) {
+      this.browser = repositoryBrowser;
     }
   }
 
@@ -818,9 +818,9 @@ public abstract partial class RepositoryCommandFactory
     }
   }
 
-  public partial class dbg : MenuCommand
+  public partial class ShowConstituentsCommand : MenuCommand
   {
-    public readonly RepositoryBrowser ino;
+    public readonly RepositoryBrowser browser;
   }
 }
 }

@@ -34,24 +34,24 @@ namespace com.renvonix.repository.app
 	public abstract partial class RepositoryCommandFactory
 	{
 
-		public partial class daf : MenuCommand
+		public partial class LaunchEditorCommand : MenuCommand
 		{
-			public daf(RepositoryBrowser b) : base()
+			public LaunchEditorCommand(RepositoryBrowser b) : base()
 			{
-				ilw = b;
+				browser = b;
 			}
 
 			public override void execute()
 			{
 				// The cursor is saved first so the finally block can restore it on every path,
 				// including early errors.
-				com.ms.wfc.ui.Cursor cursor = ilw.getCursor();
+				com.ms.wfc.ui.Cursor cursor = browser.getCursor();
 				try
 				{
-					ilw.setCursor(com.ms.wfc.ui.Cursor.WAIT);
-					if (ilw.isFocusOnItem())
+					browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
+					if (browser.isFocusOnItem())
 					{
-						ItemThumbnail selectedItem = ilw.getSelectedItem();
+						ItemThumbnail selectedItem = browser.getSelectedItem();
 						if (selectedItem == null)
 						{
 							throw new RepositoryUserException("DLG_RepositoryCommandFactory_1267", true);
@@ -74,14 +74,14 @@ namespace com.renvonix.repository.app
 								// editor is chosen from the runtime type of that session. A
 								// session that is neither a design nor a drawing session opens
 								// nothing.
-								IEngineeringSession session = RepositoryCommandFactory.createImportedSession(selectedItem.getRepositoryReference(), false, ilw.getBusyBodyContextObject());
+								IEngineeringSession session = RepositoryCommandFactory.createImportedSession(selectedItem.getRepositoryReference(), false, browser.getBusyBodyContextObject());
 								if (session is IDesignSession)
 								{
-									((ClientShell)ilw.getCommandShell()).launchDesignEditorOnExistingSession(ilw.getBusyBodyContextObject(), (IDesignSession)session, false, false, false, (UnaryPredicate)null);
+									((ClientShell)browser.getCommandShell()).launchDesignEditorOnExistingSession(browser.getBusyBodyContextObject(), (IDesignSession)session, false, false, false, (UnaryPredicate)null);
 								}
 								else if (session is IDrawingSession)
 								{
-									((ClientShell)ilw.getCommandShell()).launchDrawingEditorOnExistingSession(ilw.getBusyBodyContextObject(), (IDrawingSession)session, false, false, null);
+									((ClientShell)browser.getCommandShell()).launchDrawingEditorOnExistingSession(browser.getBusyBodyContextObject(), (IDrawingSession)session, false, false, null);
 								}
 							}
 						}
@@ -90,17 +90,17 @@ namespace com.renvonix.repository.app
 							// Types 2, 4 and 64 open the current version of the item in the
 							// matching built-in editor.
 							RepositoryVersionReference current = RepositoryContext.getSingleton().getCurrentVersion(selectedItem.getRepositoryReference());
-							((ClientShell)ilw.getCommandShell()).launchEditor(ilw.getBusyBodyContextObject(), current, false, false);
+							((ClientShell)browser.getCommandShell()).launchEditor(browser.getBusyBodyContextObject(), current, false, false);
 						}
 					}
-					else if (ilw.isFocusOnVersion())
+					else if (browser.isFocusOnVersion())
 					{
-						HistoryThumbnail version = ilw.getSelectedVersion();
+						HistoryThumbnail version = browser.getSelectedVersion();
 						if (version == null)
 						{
 							throw new RepositoryUserException("DLG_RepositoryCommandFactory_1268", true);
 						}
-						ItemThumbnail item = ilw.getSelectedItem();
+						ItemThumbnail item = browser.getSelectedItem();
 						Integer curType = (Integer)item.getProfile().getValue("secureObjectType");
 						if (curType.intValue() == 32)
 						{
@@ -115,20 +115,20 @@ namespace com.renvonix.repository.app
 								RepositoryVersionReference versionRef = version.getRepositoryReference();
 								// Same as opening an item, but built from the version reference,
 								// with true passed for the version case in place of false.
-								IEngineeringSession session = RepositoryCommandFactory.createImportedSession(versionRef, true, ilw.getBusyBodyContextObject());
+								IEngineeringSession session = RepositoryCommandFactory.createImportedSession(versionRef, true, browser.getBusyBodyContextObject());
 								if (session is IDesignSession)
 								{
-									((ClientShell)ilw.getCommandShell()).launchDesignEditorOnExistingSession(ilw.getBusyBodyContextObject(), (IDesignSession)session, false, false, false, (UnaryPredicate)null);
+									((ClientShell)browser.getCommandShell()).launchDesignEditorOnExistingSession(browser.getBusyBodyContextObject(), (IDesignSession)session, false, false, false, (UnaryPredicate)null);
 								}
 								else if (session is IDrawingSession)
 								{
-									((ClientShell)ilw.getCommandShell()).launchDrawingEditorOnExistingSession(ilw.getBusyBodyContextObject(), (IDrawingSession)session, false, false, null);
+									((ClientShell)browser.getCommandShell()).launchDrawingEditorOnExistingSession(browser.getBusyBodyContextObject(), (IDrawingSession)session, false, false, null);
 								}
 							}
 						}
 						else if (curType.intValue() == 2 || curType.intValue() == 4 || curType.intValue() == 64)
 						{
-							((ClientShell)ilw.getCommandShell()).launchEditor(ilw.getBusyBodyContextObject(), version.getRepositoryReference(), false, false);
+							((ClientShell)browser.getCommandShell()).launchEditor(browser.getBusyBodyContextObject(), version.getRepositoryReference(), false, false);
 						}
 					}
 				}
@@ -139,13 +139,13 @@ namespace com.renvonix.repository.app
 				}
 				finally
 				{
-					ilw.setCursor(cursor);
+					browser.setCursor(cursor);
 				}
 			}
 
 			public override Alerter getAlerter()
 			{
-				Alerter alerter = ilw.getAlerter();
+				Alerter alerter = browser.getAlerter();
 				return alerter;
 			}
 
@@ -155,24 +155,24 @@ namespace com.renvonix.repository.app
 			/// </summary>
 			public override bool isAvailable()
 			{
-				if (ilw.isFocusOnItem())
+				if (browser.isFocusOnItem())
 				{
-					ItemThumbnail[] curItems = ilw.getSelectedItems();
+					ItemThumbnail[] curItems = browser.getSelectedItems();
 					if (curItems.Length == 1)
 					{
 						Integer curType = (Integer)curItems[0].getProfile().getValue("secureObjectType");
 						return curType.intValue() != 8;
 					}
 				}
-				else if (ilw.isFocusOnVersion())
+				else if (browser.isFocusOnVersion())
 				{
-					ItemThumbnail[] curItems = ilw.getSelectedItems();
+					ItemThumbnail[] curItems = browser.getSelectedItems();
 					if (curItems.Length == 1)
 					{
 						Integer curType = (Integer)curItems[0].getProfile().getValue("secureObjectType");
 						if (curType.intValue() != 8)
 						{
-							HistoryThumbnail h = ilw.getSelectedVersion();
+							HistoryThumbnail h = browser.getSelectedVersion();
 							return h is VersionThumbnail;
 						}
 					}
@@ -181,10 +181,10 @@ namespace com.renvonix.repository.app
 			}
 		}
 
-		public class dag : MenuCommand
+		public class MoveCommand : MenuCommand
 		{
 			public readonly RepositoryBrowser browser;
-			public dag(RepositoryBrowser b) : base()
+			public MoveCommand(RepositoryBrowser b) : base()
 			{
 				browser = b;
 			}
@@ -196,7 +196,7 @@ namespace com.renvonix.repository.app
 			public class MoveFolderHandler : DialogResultHandler
 			{
 
-				private dag command;
+				private MoveCommand command;
 				public readonly FolderViewerPage page;
 				public readonly string folderReference;
 
@@ -225,7 +225,7 @@ namespace com.renvonix.repository.app
 					}
 				}
 
-				public MoveFolderHandler(dag b, FolderViewerPage c, string e) : base()
+				public MoveFolderHandler(MoveCommand b, FolderViewerPage c, string e) : base()
 				{
 					this.command = b;
 					this.page = c;
@@ -240,7 +240,7 @@ namespace com.renvonix.repository.app
 			public class MoveItemsHandler : DialogResultHandler
 			{
 
-				private dag command;
+				private MoveCommand command;
 				public readonly FolderViewerPage page;
 				public readonly ItemThumbnail[] items;
 
@@ -269,7 +269,7 @@ namespace com.renvonix.repository.app
 					}
 				}
 
-				public MoveItemsHandler(dag b, FolderViewerPage c, ItemThumbnail[] e) : base()
+				public MoveItemsHandler(MoveCommand b, FolderViewerPage c, ItemThumbnail[] e) : base()
 				{
 					this.command = b;
 					this.page = c;
@@ -476,18 +476,18 @@ namespace com.renvonix.repository.app
 			}
 		}
 
-		public class daj : MenuCommand
+		public class OpenWithCommand : MenuCommand
 		{
 
 			public readonly RepositoryBrowser browser;
-			public daj(RepositoryBrowser b) : base()
+			public OpenWithCommand(RepositoryBrowser b) : base()
 			{
 				browser = b;
 			}
 
 			public class OpenItemHandler : DialogResultHandler
 			{
-				private daj command;
+				private OpenWithCommand command;
 				public readonly OpenWithPage page;
 				public readonly ItemThumbnail item;
 
@@ -536,7 +536,7 @@ namespace com.renvonix.repository.app
 
 				}
 
-				public OpenItemHandler(daj b, ItemThumbnail c, OpenWithPage e) : base()
+				public OpenItemHandler(OpenWithCommand b, ItemThumbnail c, OpenWithPage e) : base()
 				{
 					this.command = b;
 					this.item = c;
@@ -547,7 +547,7 @@ namespace com.renvonix.repository.app
 			public class OpenVersionHandler : DialogResultHandler
 			{
 				[EditorBrowsable(EditorBrowsableState.Never)]
-				private daj command;
+				private OpenWithCommand command;
 				public readonly OpenWithPage page;
 				public readonly ItemThumbnail item;
 				public readonly HistoryThumbnail version;
@@ -570,7 +570,7 @@ namespace com.renvonix.repository.app
 					}
 				}
 
-				public OpenVersionHandler(daj b, HistoryThumbnail c, ItemThumbnail e, OpenWithPage g) : base()
+				public OpenVersionHandler(OpenWithCommand b, HistoryThumbnail c, ItemThumbnail e, OpenWithPage g) : base()
 				{
 					this.command = b;
 					this.version = c;
@@ -656,18 +656,18 @@ namespace com.renvonix.repository.app
 			}
 		}
 
-		public class dam : MenuCommand
+		public class OptionsCommand : MenuCommand
 		{
 
 			public readonly RepositoryBrowser browser;
-			public dam(RepositoryBrowser b) : base()
+			public OptionsCommand(RepositoryBrowser b) : base()
 			{
 				browser = b;
 			}
 
 			public class OptionsHandler : DialogResultHandler
 			{
-				private dam command;
+				private OptionsCommand command;
 				public readonly RepositoryOptionsPage page;
 				public readonly Profile profile;
 
@@ -689,7 +689,7 @@ namespace com.renvonix.repository.app
 					}
 				}
 
-				public OptionsHandler(dam b, RepositoryOptionsPage c, Profile e) : base()
+				public OptionsHandler(OptionsCommand b, RepositoryOptionsPage c, Profile e) : base()
 				{
 					this.command = b;
 					this.page = c;
@@ -722,18 +722,18 @@ namespace com.renvonix.repository.app
 			}
 		}
 
-		public class dao : MenuCommand
+		public class PurgeCommand : MenuCommand
 		{
 
 			public readonly RepositoryBrowser browser;
-			public dao(RepositoryBrowser b) : base()
+			public PurgeCommand(RepositoryBrowser b) : base()
 			{
 				browser = b;
 			}
 
 			public class PurgeHandler : DialogResultHandler
 			{
-				private dao command;
+				private PurgeCommand command;
 				public readonly ItemThumbnail item;
 
 				/// <summary>
@@ -759,7 +759,7 @@ namespace com.renvonix.repository.app
 					}
 				}
 
-				public PurgeHandler(dao b, ItemThumbnail c) : base()
+				public PurgeHandler(PurgeCommand b, ItemThumbnail c) : base()
 				{
 					this.command = b;
 					this.item = c;
@@ -825,10 +825,10 @@ namespace com.renvonix.repository.app
 			}
 		}
 
-		public partial class daq : MenuCommand
+		public partial class RestoreRepositoryCommand : MenuCommand
 		{
 
-			public readonly RepositoryBrowser imt;
+			public readonly RepositoryBrowser browser;
 		}
 	}
 

@@ -15,38 +15,38 @@ using com.ms.vjsharp.lang;
 
 namespace com.renvonix.repository.app {
 public abstract partial class RepositoryCommandFactory {
-    public partial class dbg : com.renvonix.ui.MenuCommand {
+    public partial class ShowConstituentsCommand : com.renvonix.ui.MenuCommand {
         /// <summary>
         /// Shows the constituents page for the selected item, or for the selected version when the
         /// version list has focus. A missing selection becomes a user-facing error, which is routed
         /// to the problem reporter like any other failure.
         /// </summary>
         public override void execute() {
-            com.ms.wfc.ui.Cursor previousCursor = ino.getCursor();
+            com.ms.wfc.ui.Cursor previousCursor = browser.getCursor();
             try {
-                ino.setCursor(com.ms.wfc.ui.Cursor.WAIT);
-                if (ino.isFocusOnItem()) {
-                    ItemThumbnail item = ino.getSelectedItem();
+                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                if (browser.isFocusOnItem()) {
+                    ItemThumbnail item = browser.getSelectedItem();
                     if (item == null) {
                         throw new RepositoryUserException("DLG_RepositoryCommandFactory_1298", true);
                     }
                     ConstituentsPage itemPage = new ConstituentsPage(ClientContext.getSingleton().getUserContext(), item);
-                    itemPage.showPage(ino);
+                    itemPage.showPage(browser);
                 }
-                else if (ino.isFocusOnVersion()) {
-                    HistoryThumbnail version = ino.getSelectedVersion();
+                else if (browser.isFocusOnVersion()) {
+                    HistoryThumbnail version = browser.getSelectedVersion();
                     if (version == null) {
                         throw new RepositoryUserException("DLG_RepositoryCommandFactory_1298", true);
                     }
                     ConstituentsPage versionPage = new ConstituentsPage(ClientContext.getSingleton().getUserContext(), version);
-                    versionPage.showPage(ino);
+                    versionPage.showPage(browser);
                 }
             }
                 catch (Exception ex) {
                     java.lang.Throwable problem = ThrowableWrapper.wrapThrowable(ex);
                     com.renvonix.utils.ApplicationContext.getSingleton().getProblemReporter().report(problem);
                 }
-            finally { ino.setCursor(previousCursor); }
+            finally { browser.setCursor(previousCursor); }
         }
 
         /// <summary>
@@ -54,14 +54,14 @@ public abstract partial class RepositoryCommandFactory {
         /// be a full VersionThumbnail and not some other history entry.
         /// </summary>
         public override bool isAvailable() {
-            if (ino.isFocusOnItem()) {
-                ItemThumbnail[] items = ino.getSelectedItems();
+            if (browser.isFocusOnItem()) {
+                ItemThumbnail[] items = browser.getSelectedItems();
                 return items.Length == 1;
             }
-            else if (ino.isFocusOnVersion()) {
-                ItemThumbnail[] items = ino.getSelectedItems();
+            else if (browser.isFocusOnVersion()) {
+                ItemThumbnail[] items = browser.getSelectedItems();
                 if (items.Length == 1) {
-                    HistoryThumbnail version = ino.getSelectedVersion();
+                    HistoryThumbnail version = browser.getSelectedVersion();
                     return version is VersionThumbnail;
                 }
             }
@@ -69,12 +69,12 @@ public abstract partial class RepositoryCommandFactory {
         }
 
         public override com.renvonix.utils.Alerter getAlerter() {
-            com.renvonix.utils.Alerter alerter = ino.getAlerter();
+            com.renvonix.utils.Alerter alerter = browser.getAlerter();
             return alerter;
         }
 
-        public dbg(RepositoryBrowser browser) {
-            ino = browser;
+        public ShowConstituentsCommand(RepositoryBrowser browser) {
+            this.browser = browser;
         }
     }
 
@@ -477,7 +477,7 @@ public abstract partial class RepositoryCommandFactory {
         }
     }
 
-#if REPEAT // a second copy of CheckInCommand; the fuller one is in RepositoryCommandFactory.3.cs
+#if REPEAT // a second copy of CheckInCommand; the fuller one is in RepositoryCommandFactory.CheckInOutAndWhereUsedCommands.cs
     public class CheckInCommand : com.renvonix.ui.MenuCommand {
         public readonly RepositoryBrowser browser;
 

@@ -199,7 +199,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand delete(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new czw(editorIn);
+            MenuCommand result = new DeleteCommand(editorIn);
             return result;
         }
 
@@ -288,7 +288,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand launchEditor(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new daf(editorIn);
+            MenuCommand result = new LaunchEditorCommand(editorIn);
             return result;
         }
 
@@ -328,7 +328,7 @@ namespace com.renvonix.repository.app
             // The profile value must be a boxed java.lang.Integer. A missing value or another type
             // fails here before any window or prompt appears.
             int i = ((java.lang.Integer)repoItem.getProfile().getValue("secureObjectType")).intValue();
-            // As in launchEditor (daf): an item of unknown type (a foreign file) takes one of two
+            // As in launchEditor (LaunchEditorCommand): an item of unknown type (a foreign file) takes one of two
             // paths. If itemRenvonixSupported is false, it goes to an external application.
             // Otherwise it is imported into an engineering session here. Designs, drawings and BOM
             // tables open in their editors; any other type falls through and nothing is opened.
@@ -504,7 +504,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand move(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new dag(editorIn);
+            MenuCommand result = new MoveCommand(editorIn);
             return result;
         }
         /// <summary>
@@ -512,7 +512,7 @@ namespace com.renvonix.repository.app
         /// </summary>
         public static MenuCommand openWith(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new daj(editorIn);
+            MenuCommand result = new OpenWithCommand(editorIn);
             return result;
         }
 
@@ -524,7 +524,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand options(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new dam(editorIn);
+            MenuCommand result = new OptionsCommand(editorIn);
             return result;
         }
 
@@ -535,7 +535,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand purge(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new dao(editorIn);
+            MenuCommand result = new PurgeCommand(editorIn);
             return result;
         }
 
@@ -546,7 +546,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand restoreRepository(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new daq(editorIn);
+            MenuCommand result = new RestoreRepositoryCommand(editorIn);
             return result;
         }
 
@@ -689,7 +689,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showConstituents(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new dbg(editorIn);
+            MenuCommand result = new ShowConstituentsCommand(editorIn);
             return result;
         }
 

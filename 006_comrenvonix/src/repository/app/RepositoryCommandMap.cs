@@ -102,9 +102,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.refresh((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.refresh((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public RefreshFunction(RepositoryCommandMap repositorycommandmap)
@@ -129,9 +127,7 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             /// <summary>
@@ -141,9 +137,7 @@ namespace com.renvonix.repository.app
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -161,9 +155,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.caching((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.caching((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public CachingFunction(RepositoryCommandMap repositorycommandmap)
@@ -181,17 +173,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -209,9 +197,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.viewAllTypes((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.viewAllTypes((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public FilterAllFunction(RepositoryCommandMap repositorycommandmap)
@@ -229,17 +215,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -257,9 +239,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.viewDesigns((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.viewDesigns((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public FilterDesignsFunction(RepositoryCommandMap repositorycommandmap)
@@ -277,17 +257,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -305,9 +281,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.viewDrawings((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.viewDrawings((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public FilterDrawingsFunction(RepositoryCommandMap repositorycommandmap)
@@ -325,17 +299,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -353,9 +323,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.viewSymbols((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.viewSymbols((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public FilterSymbolsFunction(RepositoryCommandMap repositorycommandmap)
@@ -373,17 +341,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -401,9 +365,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.viewUnknown((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.viewUnknown((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public FilterUnknownFunction(RepositoryCommandMap repositorycommandmap)
@@ -421,17 +383,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -449,9 +407,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.viewBillOfMaterials((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.viewBillOfMaterials((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public FilterBomFunction(RepositoryCommandMap repositorycommandmap)
@@ -469,17 +425,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -498,9 +450,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.showPropertiesWindow((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.showPropertiesWindow((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public ViewPropertiesFunction(RepositoryCommandMap repositorycommandmap)
@@ -518,17 +468,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -547,9 +493,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.showVersionHistory((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.showVersionHistory((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public ViewVersionHistoryFunction(RepositoryCommandMap repositorycommandmap)
@@ -567,17 +511,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -596,9 +536,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.undo((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.undo((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public UndoFunction(RepositoryCommandMap repositorycommandmap)
@@ -616,17 +554,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -644,9 +578,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.redo((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.redo((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public RedoFunction(RepositoryCommandMap repositorycommandmap)
@@ -664,17 +596,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -694,9 +622,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = com.renvonix.ui.RoutedCommandFactory.newSelectAll((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return com.renvonix.ui.RoutedCommandFactory.newSelectAll((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public SelectAllFunction(RepositoryCommandMap repositorycommandmap)
@@ -714,17 +640,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -744,9 +666,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = new com.renvonix.app.ApplicationExitCommand((com.renvonix.ui.StandardBrowser)((com.renvonix.repository.app.RepositoryBrowser)@object));
-                return obj;
+                return new com.renvonix.app.ApplicationExitCommand((com.renvonix.ui.StandardBrowser)((com.renvonix.repository.app.RepositoryBrowser)@object));
             }
 
             public ExitApplicationFunction(RepositoryCommandMap repositorycommandmap)
@@ -764,17 +684,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -792,9 +708,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.importItem((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.importItem((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public DepositFunction(RepositoryCommandMap repositorycommandmap)
@@ -812,17 +726,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -840,9 +750,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.exportItem((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.exportItem((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public WithdrawFunction(RepositoryCommandMap repositorycommandmap)
@@ -860,17 +768,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -888,9 +792,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.showSearchDialog((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.showSearchDialog((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public SearchFunction(RepositoryCommandMap repositorycommandmap)
@@ -908,17 +810,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -936,9 +834,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.showLastSearchResults((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.showLastSearchResults((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public LastSearchFunction(RepositoryCommandMap repositorycommandmap)
@@ -956,17 +852,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -985,9 +877,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.createRepository((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.createRepository((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public FileNewRepositoryFunction(RepositoryCommandMap repositorycommandmap)
@@ -1005,17 +895,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1034,9 +920,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.createFolder((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.createFolder((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public FileNewFolderFunction(RepositoryCommandMap repositorycommandmap)
@@ -1054,17 +938,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1083,9 +963,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.options((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.options((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public OptionsFunction(RepositoryCommandMap repositorycommandmap)
@@ -1103,17 +981,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1132,9 +1006,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.launchEditor((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.launchEditor((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public OpenItemFunction(RepositoryCommandMap repositorycommandmap)
@@ -1152,17 +1024,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1180,9 +1048,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.launchViewer((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.launchViewer((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public OpenItemForReadOnlyFunction(RepositoryCommandMap repositorycommandmap)
@@ -1200,17 +1066,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1228,9 +1090,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.openWith((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.openWith((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public OpenItemWithFunction(RepositoryCommandMap repositorycommandmap)
@@ -1248,17 +1108,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1276,9 +1132,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.copy((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.copy((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public CopyFunction(RepositoryCommandMap repositorycommandmap)
@@ -1296,17 +1150,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1324,9 +1174,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.move((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.move((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public MoveFunction(RepositoryCommandMap repositorycommandmap)
@@ -1344,17 +1192,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1372,9 +1216,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.delete((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.delete((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public DeleteFunction(RepositoryCommandMap repositorycommandmap)
@@ -1392,17 +1234,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1420,9 +1258,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.createRepository((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.createRepository((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public CreateRepositoryFunction(RepositoryCommandMap repositorycommandmap)
@@ -1440,17 +1276,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1468,9 +1300,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.createFolder((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.createFolder((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public CreateFolderFunction(RepositoryCommandMap repositorycommandmap)
@@ -1488,17 +1318,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1516,9 +1342,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.rename((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.rename((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public RenameFunction(RepositoryCommandMap repositorycommandmap)
@@ -1536,17 +1360,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1565,9 +1385,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.emptyRecycleBin((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.emptyRecycleBin((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public EmptyRecycleBinFunction(RepositoryCommandMap repositorycommandmap)
@@ -1585,17 +1403,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1614,9 +1428,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.restore((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.restore((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public RestoreFunction(RepositoryCommandMap repositorycommandmap)
@@ -1634,17 +1446,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1662,9 +1470,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.administrate((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.administrate((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public SecurityFunction(RepositoryCommandMap repositorycommandmap)
@@ -1682,17 +1488,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1711,9 +1513,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.checkInItem((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.checkInItem((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public CheckInFunction(RepositoryCommandMap repositorycommandmap)
@@ -1731,17 +1531,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1760,9 +1556,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.checkOutItem((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.checkOutItem((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public CheckOutFunction(RepositoryCommandMap repositorycommandmap)
@@ -1780,17 +1574,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1805,9 +1595,7 @@ namespace com.renvonix.repository.app
 
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.checkInItem((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.checkInItem((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public UndoCheckOutFunction(RepositoryCommandMap repositorycommandmap)
@@ -1825,17 +1613,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1853,9 +1637,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.showRepositoryCustomPropertiesDialog((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.showRepositoryCustomPropertiesDialog((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public DefineCustomPropertiesFunction(RepositoryCommandMap repositorycommandmap)
@@ -1873,17 +1655,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1901,9 +1679,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.viewNotes((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.viewNotes((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public ViewNotesFunction(RepositoryCommandMap repositorycommandmap)
@@ -1921,17 +1697,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1949,9 +1721,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.label((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.label((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public LabelFunction(RepositoryCommandMap repositorycommandmap)
@@ -1969,17 +1739,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1998,9 +1764,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.rollback((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.rollback((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public RollbackFunction(RepositoryCommandMap repositorycommandmap)
@@ -2018,17 +1782,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2046,9 +1806,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.purge((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.purge((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public PurgeFunction(RepositoryCommandMap repositorycommandmap)
@@ -2066,17 +1824,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2094,9 +1848,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.showPropertiesDialog((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.showPropertiesDialog((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public RepositoryPropertiesFunction(RepositoryCommandMap repositorycommandmap)
@@ -2114,17 +1866,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2143,9 +1891,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.showConstituents((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.showConstituents((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public ConstituentsFunction(RepositoryCommandMap repositorycommandmap)
@@ -2163,17 +1909,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2192,9 +1934,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = com.renvonix.ui.BrowserCommandFactory.newLogWindow((com.renvonix.ui.StandardBrowser)@object);
-                return obj;
+                return com.renvonix.ui.BrowserCommandFactory.newLogWindow((com.renvonix.ui.StandardBrowser)@object);
             }
 
             public ShowLogWindowFunction(RepositoryCommandMap repositorycommandmap)
@@ -2212,17 +1952,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2241,9 +1977,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = com.renvonix.ui.BrowserCommandFactory.newReplaySession((com.renvonix.ui.StandardBrowser)@object);
-                return obj;
+                return com.renvonix.ui.BrowserCommandFactory.newReplaySession((com.renvonix.ui.StandardBrowser)@object);
             }
 
             public ReplaySessionFunction(RepositoryCommandMap repositorycommandmap)
@@ -2261,17 +1995,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2290,9 +2020,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.newWhereUsedTopLevel((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.newWhereUsedTopLevel((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public WhereUsedTopLevelFunction(RepositoryCommandMap repositorycommandmap)
@@ -2310,17 +2038,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2338,9 +2062,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.newWhereUsedImmediateParent((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.newWhereUsedImmediateParent((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public WhereUsedImmediateParentFunction(RepositoryCommandMap repositorycommandmap)
@@ -2358,17 +2080,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2386,9 +2104,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.newWhereUsedDrawings((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.newWhereUsedDrawings((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public WhereUsedDrawingsFunction(RepositoryCommandMap repositorycommandmap)
@@ -2406,17 +2122,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2435,9 +2147,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.newWhereUsedBoms((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.newWhereUsedBoms((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public WhereUsedBomsFunction(RepositoryCommandMap repositorycommandmap)
@@ -2455,17 +2165,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2483,9 +2189,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.backupRepository((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.backupRepository((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public SaveSnapshotFunction(RepositoryCommandMap repositorycommandmap)
@@ -2503,17 +2207,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2532,9 +2232,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.restoreRepository((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.restoreRepository((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public CreateFromSnapshotFunction(RepositoryCommandMap repositorycommandmap)
@@ -2552,17 +2250,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -2581,9 +2275,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                object obj;
-                obj = RepositoryCommandFactory.newCustomToolbars((com.renvonix.repository.app.RepositoryBrowser)@object);
-                return obj;
+                return RepositoryCommandFactory.newCustomToolbars((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public CustomToolbarsFunction(RepositoryCommandMap repositorycommandmap)
@@ -2601,17 +2293,13 @@ namespace com.renvonix.repository.app
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj;
-                obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s;
-                s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
     }
