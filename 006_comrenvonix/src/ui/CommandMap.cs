@@ -94,8 +94,7 @@ using com.fenvovio.jgl;
 				// The creator's result is cast to MenuCommand. A creator that returns some other
 				// type would raise InvalidCastException here, while a null result passes through
 				// as null.
-				MenuCommand menuCommand = unaryFunction == null ? null : (MenuCommand) unaryFunction.execute(browser);
-				return menuCommand;
+				return unaryFunction == null ? null : (MenuCommand) unaryFunction.execute(browser);
 			}
 			
 			/// <summary>
@@ -127,8 +126,7 @@ using com.fenvovio.jgl;
 			/// </summary>
 			public override string ToString()
 			{
-				string thing = ObjectImpl.jloToString(this);
-				return thing;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			/// <summary>
@@ -150,8 +148,7 @@ using com.fenvovio.jgl;
 				/// </summary>
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newNewWorkspace((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newNewWorkspace((StandardBrowser) arg);
 				}
 				
 				public NewWorkspaceCreator(CommandMap owner)
@@ -168,14 +165,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -194,8 +189,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newToggleWorkspaces((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newToggleWorkspaces((StandardBrowser) arg);
 				}
 				
 				public ToggleWorkspacesCreator(CommandMap owner)
@@ -212,14 +206,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -237,8 +229,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newCloseWindowCommand((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newCloseWindowCommand((StandardBrowser) arg);
 				}
 				
 				public CloseWindowCreator(CommandMap owner)
@@ -255,14 +246,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -280,8 +269,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newNewPartCommand((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newNewPartCommand((StandardBrowser) arg);
 				}
 				
 				public NewPartCreator(CommandMap owner)
@@ -298,14 +286,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -323,8 +309,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newNewDrawingCommand((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newNewDrawingCommand((StandardBrowser) arg);
 				}
 				
 				public NewDrawingCreator(CommandMap owner)
@@ -341,14 +326,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -366,8 +349,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newNewAssemblyCommand((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newNewAssemblyCommand((StandardBrowser) arg);
 				}
 				
 				public NewAssemblyCreator(CommandMap owner)
@@ -384,14 +366,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -409,8 +389,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newNewBOMCommand((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newNewBOMCommand((StandardBrowser) arg);
 				}
 				
 				public NewBomCreator(CommandMap owner)
@@ -427,14 +406,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -452,8 +429,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newNewSheetMetalCommand((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newNewSheetMetalCommand((StandardBrowser) arg);
 				}
 				
 				public NewSheetMetalPartCreator(CommandMap owner)
@@ -470,14 +446,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -495,8 +469,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newOpenCommandCenter((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newOpenCommandCenter((StandardBrowser) arg);
 				}
 				
 				public OpenCommandCenterCreator(CommandMap owner)
@@ -513,14 +486,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 
@@ -538,8 +509,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newOpenWorkArea((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newOpenWorkArea((StandardBrowser) arg);
 				}
 				
 				public OpenWorkAreaCreator(CommandMap owner)
@@ -556,14 +526,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -581,8 +549,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newOpenRepositoryBrowser((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newOpenRepositoryBrowser((StandardBrowser) arg);
 				}
 				
 				public OpenRepositoryBrowserCreator(CommandMap owner)
@@ -599,14 +566,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -624,8 +589,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newLogWindow((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newLogWindow((StandardBrowser) arg);
 				}
 				
 				public ShowLogWindowCreator(CommandMap owner)
@@ -642,14 +606,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -667,8 +629,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newReplaySession((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newReplaySession((StandardBrowser) arg);
 				}
 				
 				public ReplaySessionCreator(CommandMap owner)
@@ -685,14 +646,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -710,8 +669,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newOpenResourceEditor((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newOpenResourceEditor((StandardBrowser) arg);
 				}
 				
 				public ResourceEditorCreator(CommandMap owner)
@@ -728,14 +686,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -753,8 +709,7 @@ using com.fenvovio.jgl;
 
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newCloseAllWindows((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newCloseAllWindows((StandardBrowser) arg);
 				}
 
 				public CloseAllCreator(CommandMap owner)
@@ -771,14 +726,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -799,8 +752,7 @@ using com.fenvovio.jgl;
 				{
 					// The index is a literal, so OPENED_WINDOW_0 always refers to slot 0 whatever
 					// the browser's current state.
-					object result = BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 0);
-					return result;
+					return BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 0);
 				}
 				
 				public OpenedWindow0Creator(CommandMap owner)
@@ -817,14 +769,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -842,8 +792,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 1);
-					return result;
+					return BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 1);
 				}
 				
 				public OpenedWindow1Creator(CommandMap owner)
@@ -860,14 +809,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 
@@ -885,8 +832,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 2);
-					return result;
+					return BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 2);
 				}
 				
 				public OpenedWindow2Creator(CommandMap owner)
@@ -903,14 +849,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -928,8 +872,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 3);
-					return result;
+					return BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 3);
 				}
 				
 				public OpenedWindow3Creator(CommandMap owner)
@@ -946,14 +889,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -971,8 +912,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 4);
-					return result;
+					return BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 4);
 				}
 				
 				public OpenedWindow4Creator(CommandMap owner)
@@ -989,14 +929,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1015,8 +953,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 5);
-					return result;
+					return BrowserCommandFactory.newWorkspaceIsOpenCommand((StandardBrowser) arg, 5);
 				}
 				
 				public OpenedWindow5Creator(CommandMap owner)
@@ -1033,14 +970,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1058,8 +993,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newWindowListCommand((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newWindowListCommand((StandardBrowser) arg);
 				}
 				
 				public WindowListCreator(CommandMap owner)
@@ -1076,14 +1010,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1101,8 +1033,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.ArrangeWindows((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.ArrangeWindows((StandardBrowser) arg);
 				}
 				
 				public ArrangeCreator(CommandMap owner)
@@ -1119,14 +1050,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1144,8 +1073,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newHelpContents((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newHelpContents((StandardBrowser) arg);
 				}
 				
 				public HelpContentsCreator(CommandMap owner)
@@ -1162,14 +1090,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1187,8 +1113,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newHelpIndex((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newHelpIndex((StandardBrowser) arg);
 				}
 				
 				public HelpIndexCreator(CommandMap owner)
@@ -1205,14 +1130,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1230,8 +1153,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newHelpSearch((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newHelpSearch((StandardBrowser) arg);
 				}
 				
 				public HelpSearchCreator(CommandMap owner)
@@ -1248,14 +1170,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1273,8 +1193,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newLaunchHelp((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newLaunchHelp((StandardBrowser) arg);
 				}
 				
 				public HelpPageCreator(CommandMap owner)
@@ -1291,14 +1210,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 
@@ -1316,8 +1233,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.Help((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.Help((StandardBrowser) arg);
 				}
 				
 				public HelpItemCreator(CommandMap owner)
@@ -1334,14 +1250,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1359,8 +1273,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.DisplayTutorialsHelp((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.DisplayTutorialsHelp((StandardBrowser) arg);
 				}
 				
 				public TutorialsCreator(CommandMap owner)
@@ -1377,14 +1290,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1403,8 +1314,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.DisplayTutorialsHelp((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.DisplayTutorialsHelp((StandardBrowser) arg);
 				}
 				
 				public TutorialOpenCreator(CommandMap owner)
@@ -1421,14 +1331,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1446,8 +1354,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.DisplayShortcutHelp((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.DisplayShortcutHelp((StandardBrowser) arg);
 				}
 				
 				public ShortcutKeysCreator(CommandMap owner)
@@ -1464,14 +1371,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1489,8 +1394,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newForumCommand((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newForumCommand((StandardBrowser) arg);
 				}
 				
 				public ForumCreator(CommandMap owner)
@@ -1507,14 +1411,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1532,8 +1434,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newRenvonixStoreCommand((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newRenvonixStoreCommand((StandardBrowser) arg);
 				}
 				
 				public StoreCreator(CommandMap owner)
@@ -1550,14 +1451,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1575,8 +1474,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.About((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.About((StandardBrowser) arg);
 				}
 				
 				public AboutCreator(CommandMap owner)
@@ -1593,14 +1491,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1620,8 +1516,7 @@ using com.fenvovio.jgl;
 				{
 					// Index 0 is fixed here, so the mapping from MRU_n to slot n lives in these
 					// literals and not in the id string.
-					object result = BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 0);
-					return result;
+					return BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 0);
 				}
 				
 				public Mru0Creator(CommandMap owner)
@@ -1638,14 +1533,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1663,8 +1556,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 1);
-					return result;
+					return BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 1);
 				}
 				
 				public Mru1Creator(CommandMap owner)
@@ -1681,14 +1573,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1706,8 +1596,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 2);
-					return result;
+					return BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 2);
 				}
 				
 				public Mru2Creator(CommandMap owner)
@@ -1724,14 +1613,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1749,8 +1636,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 3);
-					return result;
+					return BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 3);
 				}
 				
 				public Mru3Creator(CommandMap owner)
@@ -1767,14 +1653,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1792,8 +1676,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 4);
-					return result;
+					return BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 4);
 				}
 				
 				public Mru4Creator(CommandMap owner)
@@ -1810,14 +1693,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1835,8 +1716,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 5);
-					return result;
+					return BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 5);
 				}
 				
 				public Mru5Creator(CommandMap owner)
@@ -1853,14 +1733,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1878,8 +1756,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 6);
-					return result;
+					return BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 6);
 				}
 				
 				public Mru6Creator(CommandMap owner)
@@ -1896,14 +1773,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1921,8 +1796,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 7);
-					return result;
+					return BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 7);
 				}
 				
 				public Mru7Creator(CommandMap owner)
@@ -1939,14 +1813,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -1964,8 +1836,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 8);
-					return result;
+					return BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 8);
 				}
 				
 				public Mru8Creator(CommandMap owner)
@@ -1982,14 +1853,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -2007,8 +1876,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 9);
-					return result;
+					return BrowserCommandFactory.newMruCommand((StandardBrowser) arg, 9);
 				}
 				
 				public Mru9Creator(CommandMap owner)
@@ -2025,14 +1893,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -2050,8 +1916,7 @@ using com.fenvovio.jgl;
 				
 				public virtual object execute(object arg)
 				{
-					object result = BrowserCommandFactory.newOpenAddOnManager((StandardBrowser) arg);
-					return result;
+					return BrowserCommandFactory.newOpenAddOnManager((StandardBrowser) arg);
 				}
 				
 				public OpenAddOnManagerCreator(CommandMap owner)
@@ -2068,14 +1933,12 @@ using com.fenvovio.jgl;
 				public new virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				
 				public override string ToString()
 				{
-					string thing = ObjectImpl.jloToString(this);
-					return thing;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			

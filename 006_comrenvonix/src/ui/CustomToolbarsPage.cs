@@ -138,7 +138,7 @@ namespace com.renvonix.ui
             // Keys come out of the hash map in no fixed order, so they are sorted ordinally before
             // filling the combo. For example, "Zoom" sorts before "edit" because uppercase letters
             // come first.
-            com.fenvovio.jgl.algorithms.Sorting.sort(seq, new div(this));
+            com.fenvovio.jgl.algorithms.Sorting.sort(seq, new FeatureNameSortPredicate(this));
 
             ename = seq.elements();
 
@@ -1524,7 +1524,7 @@ namespace com.renvonix.ui
         /// <summary>
         /// Orders feature names alphabetically.
         /// </summary>
-        public class div : com.fenvovio.jgl.BinaryPredicate
+        public class FeatureNameSortPredicate : com.fenvovio.jgl.BinaryPredicate
         {
             /// <summary>
             /// This is a strict ordinal less-than, as the sort requires. Equal names return false.
@@ -1533,7 +1533,7 @@ namespace com.renvonix.ui
             {
                 return (string.CompareOrdinal((System.String)first, (System.String)second) < 0) ? true : false;
             }
-            public div(CustomToolbarsPage enclosingInstance)
+            public FeatureNameSortPredicate(CustomToolbarsPage enclosingInstance)
             {
                 InitBlock(enclosingInstance);
             }

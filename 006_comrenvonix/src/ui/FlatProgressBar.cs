@@ -73,7 +73,7 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
         private long progress;
         private long maximum;
         private long minimum;
-        private long dyx;
+        private long stepSize;
 				
 		/// <summary>
 		/// The first foreground colour is replaced at once by the style-sheet highlight colour
@@ -139,7 +139,7 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
 
         public virtual long getStep()
         {
-            long result = dyx;
+            long result = stepSize;
             return result;
         }
 
@@ -198,7 +198,7 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
 
         public virtual void setStep(long step)
         {
-            dyx = step;
+            stepSize = step;
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
 
         public virtual void step()
         {
-            setValue(progress + dyx);
+            setValue(progress + stepSize);
         }
 
         /// <summary>

@@ -146,7 +146,7 @@ namespace com.renvonix.ui {
             /// </summary>
             public override bool isRequired() {
                 bool val = 
-                    (wizard.executedFrom == 1);   
+                    (wizard.executedFrom == PublishPDFCommandFactory.CONTINUE_PUBLISHING);   
                 return val;
             }
 
@@ -513,7 +513,7 @@ namespace com.renvonix.ui {
             /// </summary>
             public override bool isRequired() {
                 bool val = 
-                    (wizard.executedFrom != 2);   
+                    (wizard.executedFrom != PublishPDFCommandFactory.PUBLISH_TO_HTML);   
                 return val;
             }
         }

@@ -21,11 +21,11 @@ namespace com.renvonix.ui
 					// The array length equals the checked count. For example, 3 of 12 items
 					// ticked gives a length of 3. When nothing is checked, physicalPropertiesIDs
 					// is set to an empty array.
-					this.dzr.physicalPropertiesIDs = new int[checkedIndices.Length];
+					this.pdfPublisher.physicalPropertiesIDs = new int[checkedIndices.Length];
 				}
 				else
 				{
-					this.dzr.physicalPropertiesIDs = new int[0];
+					this.pdfPublisher.physicalPropertiesIDs = new int[0];
 				}
 				int idIndex = 0;
 				int index;
@@ -45,7 +45,7 @@ namespace com.renvonix.ui
 						// when no ID array was built. populateLists reads this value, so the ticks
 						// return when the list is rebuilt.
 						pair.second = new Boolean(isChecked);
-						if (this.dzr.physicalPropertiesIDs != null)
+						if (this.pdfPublisher.physicalPropertiesIDs != null)
 						{
 							if (isChecked)
 							{
@@ -56,7 +56,7 @@ namespace com.renvonix.ui
 								// idIndex advances once per checked item that is found in the map.
 								// It stays within the array length as long as every checked item's
 								// text is a map key.
-								this.dzr.physicalPropertiesIDs[idIndex] = propertyID;
+								this.pdfPublisher.physicalPropertiesIDs[idIndex] = propertyID;
 								idIndex++;
 							}
 						}
@@ -70,11 +70,11 @@ namespace com.renvonix.ui
 				int[] designCheckedIndices = designPropetiesList.getCheckedIndices();
 				if (designCheckedIndices != null && designCheckedIndices.Length > 0)
 				{
-					this.dzr.designPropertiesIDs = new int[designCheckedIndices.Length];
+					this.pdfPublisher.designPropertiesIDs = new int[designCheckedIndices.Length];
 				}
 				else
 				{
-					this.dzr.designPropertiesIDs = new int[0];
+					this.pdfPublisher.designPropertiesIDs = new int[0];
 				}
 				// The counter is reset here so that design IDs start filling from element 0 of
 				// their own array.
@@ -88,12 +88,12 @@ namespace com.renvonix.ui
 						com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)iterator.value();
 						bool isChecked = designPropetiesList.getItemChecked(index);
 						pair.second = new Boolean(isChecked);
-						if (this.dzr.designPropertiesIDs != null)
+						if (this.pdfPublisher.designPropertiesIDs != null)
 						{
 							if (isChecked)
 							{
 								int propertyID = ((Integer)pair.first).intValue();
-								this.dzr.designPropertiesIDs[idIndex] = propertyID;
+								this.pdfPublisher.designPropertiesIDs[idIndex] = propertyID;
 								idIndex++;
 							}
 						}
@@ -115,7 +115,7 @@ namespace com.renvonix.ui
 			/// <returns>True if required, otherwise false.</returns>
 			public override bool isRequired()
 			{
-				bool required = this.dzr.selectedTemplate == 5;
+				bool required = this.pdfPublisher.selectedTemplate == 5;
 				return required;
 			}
 
@@ -427,8 +427,8 @@ namespace com.renvonix.ui
 			/// <returns>True if required, otherwise false.</returns>
 			public override bool isRequired()
 			{
-				// This page is required only when the wizard's executedFrom value is 2.
-				bool required = this.wizard.executedFrom == 2;
+				// This page is required only when the wizard's executedFrom value is PUBLISH_TO_HTML.
+				bool required = this.wizard.executedFrom == PublishPDFCommandFactory.PUBLISH_TO_HTML;
 				return required;
 			}
 		}

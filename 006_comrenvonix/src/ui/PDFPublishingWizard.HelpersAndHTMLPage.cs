@@ -114,8 +114,6 @@ namespace com.renvonix.ui
 		}
         private partial class PublishToHTMLPage : StepPage
 		{
-			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
-			private PDFPublishingWizard dzs => pdfPublisher;
 
     		/// <summary>
     		/// Every control is configured and placed before setNewControls adds them as one batch;
@@ -216,10 +214,10 @@ namespace com.renvonix.ui
             {
                 DirectoryDialog renvonixDirectoryDialog = new DirectoryDialog();
                 // The starting folder is chosen in order: the folder picked earlier on this page,
-                // then the last HTML path remembered by dzs, then My Documents.
+                // then the last HTML path remembered by pdfPublisher, then My Documents.
                 if (folderPath == null || folderPath.Length <= 0)
                 {
-                    string lastHTMLFolderPath = dzs.getLastHTMLFilePath();
+                    string lastHTMLFolderPath = pdfPublisher.getLastHTMLFilePath();
                     if (lastHTMLFolderPath == null || lastHTMLFolderPath.Length <= 0)
                     {
                         lastHTMLFolderPath = ApplicationContext.getMyDocumentsDirectoryPath();
@@ -275,15 +273,15 @@ namespace com.renvonix.ui
                 // neither, the previous value is left unchanged.
                 if (folderPath != null && folderPath.Length >  0 && pdfName != null && pdfName.Length >  0 && bo != false)
                 {
-                    dzs.pdfSaveLocation = withSeparator(folderPath) + pdfName + ".pdf" ;
+                    pdfPublisher.pdfSaveLocation = withSeparator(folderPath) + pdfName + ".pdf" ;
                 }
                 else if (folderPath != null && folderPath.Length >  0 && bo != false)
                 {
-                    dzs.pdfSaveLocation = null;
+                    pdfPublisher.pdfSaveLocation = null;
                 }
                 else if (pdfName != null && pdfName.Length >  0)
                 {
-                    dzs.pdfSaveLocation = pdfName + ".pdf";
+                    pdfPublisher.pdfSaveLocation = pdfName + ".pdf";
                 } 
             
             }
@@ -295,13 +293,13 @@ namespace com.renvonix.ui
             }
             private void onHTMLNameChanged(object source, Event e)
             {
-                dzs.htmlName = HTMLFileNameEdit.getText();
+                pdfPublisher.htmlName = HTMLFileNameEdit.getText();
                 string pdfName = PDFFileNameEdit.getText();
                 // An empty PDF name clears the PDF location even though an HTML name may still be
                 // set.
                 if (pdfName == null || pdfName.Length <= 0)
                 {
-                    dzs.pdfSaveLocation = null;
+                    pdfPublisher.pdfSaveLocation = null;
                 }
             }
             private void onDirectoryTextChanged(object source, Event e)
@@ -312,11 +310,11 @@ namespace com.renvonix.ui
                     // Unlike the PDF name handler, this does not check that the text is an
                     // existing directory; a missing separator is added, so a typed "C:\Out" with
                     // "plan" gives "C:\Out\plan.pdf".
-                    dzs.pdfSaveLocation = withSeparator(folderPath) + PDFFileNameEdit.getText() + ".pdf";
+                    pdfPublisher.pdfSaveLocation = withSeparator(folderPath) + PDFFileNameEdit.getText() + ".pdf";
                 }
                 else
                 {
-                    dzs.pdfSaveLocation = null;
+                    pdfPublisher.pdfSaveLocation = null;
                 }
             }
             private static string withSeparator(string path)

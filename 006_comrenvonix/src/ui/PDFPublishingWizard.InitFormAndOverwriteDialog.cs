@@ -536,8 +536,6 @@ namespace com.renvonix.ui
 		/// </summary>
 		private partial class TemplateSelectionPage : PDFPublishingWizard.StepPage
 		{
-			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
-			private PDFPublishingWizard dzl => pdfPublisher;
 
 			private readonly ImageList templateIconList;
 
@@ -667,9 +665,9 @@ namespace com.renvonix.ui
 
 			public override bool isRequired()
 			{
-				// The step is skipped only when executedFrom is 2; every other value keeps the
+				// The step is skipped only when executedFrom is PUBLISH_TO_HTML; every other value keeps the
 				// template step in the wizard.
-				return pdfPublisher.executedFrom != 2;
+				return pdfPublisher.executedFrom != PublishPDFCommandFactory.PUBLISH_TO_HTML;
 			}
 		}
 		#endregion // class TemplateSelectionPage

@@ -21,8 +21,6 @@ namespace com.renvonix.ui{
 	{
 		private class SavedViewsSelectionPage : StepPage
 		{
-			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
-			private PDFPublishingWizard dzn => pdfPublisher;
 
 			private PDFPublishingWizard wizard;
 			private FlatLabel selectViewsLabel;
@@ -54,7 +52,7 @@ namespace com.renvonix.ui{
 			{
 				// The page applies only in model context. The drawing template skips it,
 				// and so does a run whose executedFrom equals 2.
-				return ((wizard.currentContextType == DESIGN) && wizard.selectedTemplate != com.renvonix.engineering.PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE  && wizard.executedFrom != 2 );
+				return ((wizard.currentContextType == DESIGN) && wizard.selectedTemplate != com.renvonix.engineering.PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE  && wizard.executedFrom != PublishPDFCommandFactory.PUBLISH_TO_HTML );
 			}
 
 			public override void loadControlsData()
@@ -222,7 +220,7 @@ namespace com.renvonix.ui{
 				// the page size and logo currently shown rather than stale values.
 				previewButton.setEnabled(false);
 				storeControlsData();
-				dzn.previewPDF();
+				pdfPublisher.previewPDF();
 				previewButton.setEnabled(true);
 			}
 
@@ -245,32 +243,32 @@ namespace com.renvonix.ui{
 			{
 				// If no radio button is checked, for example while the group is switching, the
 				// layout falls back to portrait.
-				dzn.selectedLayout = potraitRadioButton.getChecked() ? POTRAIT : landscapeRadioButton.getChecked() ?  LANDSCAPE : screenRadioButton.getChecked() ? SCREEN : customRadioButton.getChecked() ? CUSTOM : POTRAIT;
+				pdfPublisher.selectedLayout = potraitRadioButton.getChecked() ? POTRAIT : landscapeRadioButton.getChecked() ?  LANDSCAPE : screenRadioButton.getChecked() ? SCREEN : customRadioButton.getChecked() ? CUSTOM : POTRAIT;
 				// Custom layout brings back the last custom size the user stored, not the preset
 				// size of the layout they left.
-				if(dzn.selectedLayout == CUSTOM)
+				if(pdfPublisher.selectedLayout == CUSTOM)
 				{
 					pageWidthEdit.setEnabled(true);
 					pageHeightEdit.setEnabled(true);
-					dzn.pageWidth = this.customPageWidth;
-					dzn.pageHeight = this.customPageHeight;
-					pageWidthEdit.setValue(dzn.pageWidth);
-					pageHeightEdit.setValue(dzn.pageHeight);
+					pdfPublisher.pageWidth = this.customPageWidth;
+					pdfPublisher.pageHeight = this.customPageHeight;
+					pageWidthEdit.setValue(pdfPublisher.pageWidth);
+					pageHeightEdit.setValue(pdfPublisher.pageHeight);
 				}
 				else
 				{
 					double[] pageWidth = new double[1];
 					double[] pageHeight = new double[1];
-					getPageWidthAndHeightFromSelectedPageType(dzn.selectedLayout, pageWidth, pageHeight);
-					dzn.pageWidth = pageWidth[0];
-					dzn.pageHeight = pageHeight[0];
+					getPageWidthAndHeightFromSelectedPageType(pdfPublisher.selectedLayout, pageWidth, pageHeight);
+					pdfPublisher.pageWidth = pageWidth[0];
+					pdfPublisher.pageHeight = pageHeight[0];
 					// The edits are enabled, given the preset size, and then locked again. Preset
 					// sizes are therefore shown but cannot be typed over. Keep this order if you
 					// change it.
 					pageWidthEdit.setEnabled(true);
 					pageHeightEdit.setEnabled(true);
-					pageWidthEdit.setValue(dzn.pageWidth);
-					pageHeightEdit.setValue(dzn.pageHeight);
+					pageWidthEdit.setValue(pdfPublisher.pageWidth);
+					pageHeightEdit.setValue(pdfPublisher.pageHeight);
 					pageWidthEdit.setEnabled(false);
 					pageHeightEdit.setEnabled(false);
 
@@ -325,9 +323,9 @@ namespace com.renvonix.ui{
 			private void updateSaveLocation()
 			{
 				//when saving from PSharer, the location is fixed
-				if(dzn.executedFrom != PublishPDFCommandFactory.PUBLISH_FROM_PSHARER)
+				if(pdfPublisher.executedFrom != PublishPDFCommandFactory.PUBLISH_FROM_PSHARER)
 				{
-					dzn.pdfSaveLocation = saveLocationEdit.getText();
+					pdfPublisher.pdfSaveLocation = saveLocationEdit.getText();
 				}
 			}
 
@@ -335,31 +333,31 @@ namespace com.renvonix.ui{
 			{
 				// A null location is replaced by the default file name, so the field never starts
 				// blank.
-				if(dzn.pdfSaveLocation == null)
+				if(pdfPublisher.pdfSaveLocation == null)
 				{
 					//fix for defect 6248 - empty string appears in Location field of PDF Wizard
-					dzn.pdfSaveLocation = getDefaultFileName();
+					pdfPublisher.pdfSaveLocation = getDefaultFileName();
 				}
 				// For PSharer only one component of the stored path is shown, namely the second
 				// value returned by the split. The full path stays in pdfSaveLocation.
-				if(dzn.executedFrom == PublishPDFCommandFactory.PUBLISH_FROM_PSHARER)
+				if(pdfPublisher.executedFrom == PublishPDFCommandFactory.PUBLISH_FROM_PSHARER)
 				{
 					String[] tmpDir = new String[1];
 					String[] path = new String[1];
 					String[] ext = new String[1];
-					dzn.getFolderPathFileNameAndExtensionFromCompletePath(dzn.pdfSaveLocation, path, tmpDir, ext);
+					pdfPublisher.getFolderPathFileNameAndExtensionFromCompletePath(pdfPublisher.pdfSaveLocation, path, tmpDir, ext);
 					saveLocationEdit.setText(tmpDir[0]);
 				}
 				else
 				{
-					saveLocationEdit.setText(dzn.pdfSaveLocation);
+					saveLocationEdit.setText(pdfPublisher.pdfSaveLocation);
 				}
-				potraitRadioButton.setChecked(dzn.selectedLayout == POTRAIT ? true : false);
-				landscapeRadioButton.setChecked(dzn.selectedLayout == LANDSCAPE ? true : false);
-				screenRadioButton.setChecked(dzn.selectedLayout == SCREEN ? true : false);
-				customRadioButton.setChecked(dzn.selectedLayout == CUSTOM ? true : false);
+				potraitRadioButton.setChecked(pdfPublisher.selectedLayout == POTRAIT ? true : false);
+				landscapeRadioButton.setChecked(pdfPublisher.selectedLayout == LANDSCAPE ? true : false);
+				screenRadioButton.setChecked(pdfPublisher.selectedLayout == SCREEN ? true : false);
+				customRadioButton.setChecked(pdfPublisher.selectedLayout == CUSTOM ? true : false);
 				// The logo option is not offered for the drawing template.
-				includeLogoCheckBox.setEnabled(dzn.selectedTemplate == com.renvonix.engineering.PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE ? false : true);
+				includeLogoCheckBox.setEnabled(pdfPublisher.selectedTemplate == com.renvonix.engineering.PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE ? false : true);
 				includeLogoCheckBox.setChecked(logoImageSelected);
 				// An empty or null logo name leaves the edit with whatever text it already had.
 				if(logoImageName != null && logoImageName.Length > 0)
@@ -368,7 +366,7 @@ namespace com.renvonix.ui{
 				}
 				// The location is fixed for PSharer, so browsing is hidden and the field is
 				// read-only.
-				if(dzn.executedFrom == PublishPDFCommandFactory.PUBLISH_FROM_PSHARER)
+				if(pdfPublisher.executedFrom == PublishPDFCommandFactory.PUBLISH_FROM_PSHARER)
 				{
 					this.browseButton.setVisible(false);
 					this.saveLocationEdit.setReadOnly(true);
@@ -381,20 +379,20 @@ namespace com.renvonix.ui{
 			{
 				// The page size is always read from the edits, even for preset layouts, where the
 				// edits hold the preset values.
-				dzn.pageWidth = pageWidthEdit.getDoubleValue();
-				dzn.pageHeight = pageHeightEdit.getDoubleValue();
+				pdfPublisher.pageWidth = pageWidthEdit.getDoubleValue();
+				pdfPublisher.pageHeight = pageHeightEdit.getDoubleValue();
 				// Only a custom size is remembered. This keeps a preset from overwriting the
 				// user's custom dimensions.
-				if(dzn.selectedLayout == CUSTOM)
+				if(pdfPublisher.selectedLayout == CUSTOM)
 				{
-					customPageWidth = dzn.pageWidth;
-					customPageHeight = dzn.pageHeight;
+					customPageWidth = pdfPublisher.pageWidth;
+					customPageHeight = pdfPublisher.pageHeight;
 				}
 				logoImageSelected = includeLogoCheckBox.getChecked();
 				// Unchecking the logo drops the chosen path, so publishing runs without a logo.
 				if(!logoImageSelected)
 				{
-					dzn.logoImagePath = null;
+					pdfPublisher.logoImagePath = null;
 				}
 			}
 
@@ -402,7 +400,7 @@ namespace com.renvonix.ui{
 			{
 				// The save page is skipped only when executedFrom equals 2, the same value that
 				// skips the views page.
-				return (dzn.executedFrom != 2);
+				return (pdfPublisher.executedFrom != PublishPDFCommandFactory.PUBLISH_TO_HTML);
 			}
 			public virtual void initStepPage()
 			{

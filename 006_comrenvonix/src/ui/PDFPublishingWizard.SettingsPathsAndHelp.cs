@@ -392,9 +392,9 @@ namespace com.renvonix.ui
                             }
                             else
                             {
-                                // When executedFrom is 2, an HTML name is also required before the
+                                // When executedFrom is PUBLISH_TO_HTML, an HTML name is also required before the
                                 // path counts as valid.
-                                if (executedFrom == 2)
+                                if (executedFrom == PublishPDFCommandFactory.PUBLISH_TO_HTML)
                                 {
                                     if (htmlName == null || htmlName.Length <= 0)
                                     {

@@ -29,103 +29,103 @@ namespace com.renvonix.ui
 
 			private void onModelOnlyFullPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.MODEL_ONLY_FULL_PAGE_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.MODEL_ONLY_FULL_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onModelOnlyHalfPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.MODEL_ONLY_HALF_PAGE_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.MODEL_ONLY_HALF_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onExplodedViewOnlyFullPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_ONLY_FULL_PAGE_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_ONLY_FULL_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onExplodedViewOnlyHalfPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_ONLY_HALF_PAGE_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_ONLY_HALF_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onExplodedViewWithStepsHalfPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_HALF_PAGE_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_HALF_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onExplodedViewWithStepsOnLeftClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onModelWithOneTextBoxClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.MODEL_WITH_ONE_TEXT_BOX_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.MODEL_WITH_ONE_TEXT_BOX_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onModelWithTwoTextBoxesClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.MODEL_WITH_TWO_TEXT_BOXES_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.MODEL_WITH_TWO_TEXT_BOXES_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onModelWithInteractiveBOMClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.MODEL_WITH_INTERACTIVE_BOM_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.MODEL_WITH_INTERACTIVE_BOM_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onExplodedViewWithStepsOnLeftAndTextClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_AND_TEXT_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_AND_TEXT_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onBOMAndTextPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.BOM_ONLY_HALF_PAGE_AND_TEXT_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.BOM_ONLY_HALF_PAGE_AND_TEXT_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onBOMOnlyFullPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.BOM_ONLY_FULL_PAGE_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.BOM_ONLY_FULL_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onDrawingOnlyFullPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onDrawingAndTextPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.DRAWING_ONLY_HALF_PAGE_AND_TEXT_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.DRAWING_ONLY_HALF_PAGE_AND_TEXT_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onCoverPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.COVER_PAGE_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.COVER_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onImageAndTextClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.IMAGE_AND_TEXT_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.IMAGE_AND_TEXT_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onTextOnlyFullPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = PDFPublishItem.TEXT_ONLY_FULL_PAGE_TEMPLATE;
+				pdfPublisher.selectedTemplate = PDFPublishItem.TEXT_ONLY_FULL_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
@@ -143,7 +143,7 @@ namespace com.renvonix.ui
 				{
 					// Remembered on the wizard so the same tab can be reselected the next time
 					// this page is built.
-					dzl.lastSelectedTabIndex = tabControl.getSelectedIndex();
+					pdfPublisher.lastSelectedTabIndex = tabControl.getSelectedIndex();
 					com.ms.wfc.ui.TabPage tab = tabControl.getSelectedTab();
 					if (tab is StandardTabPage)
 					{
@@ -165,14 +165,14 @@ namespace com.renvonix.ui
 				// Only context type 0 can use the model and exploded-view templates. Type 1
 				// enables only the drawing-only template among the context-specific ones, and type
 				// 2 only the parts-list-only template.
-				if (dzl.currentContextType == 0)
+				if (pdfPublisher.currentContextType == 0)
 				{
 					BOMOnlyFullPageButton.setEnabled(false);
 					drawingOnlyFullPageButton.setEnabled(false);
 					// In an exploded view every plain model template is turned off, and in a
 					// normal view every exploded-view template is, so the two families are never
 					// enabled together.
-					if (dzl.isExplodedView())
+					if (pdfPublisher.isExplodedView())
 					{
 						modelOnlyHalfPageButton.setEnabled(false);
 						modelOnlyFullPageButton.setEnabled(false);
@@ -233,12 +233,12 @@ namespace com.renvonix.ui
 
 					// Context types other than 0, 1 and 2 leave the parts-list and drawing buttons
 					// in whatever state they already had.
-					if (dzl.currentContextType == 1)
+					if (pdfPublisher.currentContextType == 1)
 					{
 						BOMOnlyFullPageButton.setEnabled(false);
 						drawingOnlyFullPageButton.setEnabled(true);
 					}
-					else if (dzl.currentContextType == 2)
+					else if (pdfPublisher.currentContextType == 2)
 					{
 						BOMOnlyFullPageButton.setEnabled(true);
 						drawingOnlyFullPageButton.setEnabled(false);
@@ -248,47 +248,47 @@ namespace com.renvonix.ui
 				// A value of 0 means nothing has been chosen yet, so a full-page default that
 				// suits the context is picked. For a context type outside 0 to 2 the value stays 0
 				// and no button shows as pressed.
-				if (dzl.selectedTemplate == 0)
+				if (pdfPublisher.selectedTemplate == 0)
 				{
-					if (dzl.currentContextType == 0)
+					if (pdfPublisher.currentContextType == 0)
 					{
-						if (!dzl.isExplodedView())
+						if (!pdfPublisher.isExplodedView())
 						{
-							dzl.selectedTemplate = PDFPublishItem.MODEL_ONLY_FULL_PAGE_TEMPLATE;
+							pdfPublisher.selectedTemplate = PDFPublishItem.MODEL_ONLY_FULL_PAGE_TEMPLATE;
 						}
 						else
 						{
-							dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_ONLY_FULL_PAGE_TEMPLATE;
+							pdfPublisher.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_ONLY_FULL_PAGE_TEMPLATE;
 						}
 					}
-					else if (dzl.currentContextType == 1)
+					else if (pdfPublisher.currentContextType == 1)
 					{
-						dzl.selectedTemplate = PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE;
+						pdfPublisher.selectedTemplate = PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE;
 					}
-					else if (dzl.currentContextType == 2)
+					else if (pdfPublisher.currentContextType == 2)
 					{
-						dzl.selectedTemplate = PDFPublishItem.BOM_ONLY_FULL_PAGE_TEMPLATE;
+						pdfPublisher.selectedTemplate = PDFPublishItem.BOM_ONLY_FULL_PAGE_TEMPLATE;
 					}
 				}
 
 				// Pressed states are always recomputed from selectedTemplate, so at most one
 				// template button appears pressed, including after a default has just been applied
 				// above. A disabled button can still show as pressed if selectedTemplate names it.
-				modelOnlyFullPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.MODEL_ONLY_FULL_PAGE_TEMPLATE ? true: false);
-				modelOnlyHalfPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.MODEL_ONLY_HALF_PAGE_TEMPLATE ? true: false);
-				modelWithOneTextBoxButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.MODEL_WITH_ONE_TEXT_BOX_TEMPLATE ? true: false);
-				modelWithTwoTextBoxesButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.MODEL_WITH_TWO_TEXT_BOXES_TEMPLATE ? true: false);
-				modelWithInteractiveBOMButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.MODEL_WITH_INTERACTIVE_BOM_TEMPLATE ? true: false);
-				explodedViewOnlyFullPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_ONLY_FULL_PAGE_TEMPLATE ? true: false);
-				explodedViewOnlyHalfPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_ONLY_HALF_PAGE_TEMPLATE ? true: false);
-				explodedViewWithStepsHalfPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_HALF_PAGE_TEMPLATE ? true: false);
-				explodedViewWithStepsOnLeftButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_TEMPLATE ? true: false);
-				explodedViewWithStepsOnLeftAndTextButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_AND_TEXT_TEMPLATE ? true: false);
-				drawingOnlyFullPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE ? true: false);
-				BOMOnlyFullPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.BOM_ONLY_FULL_PAGE_TEMPLATE ? true: false);
-				coverPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.COVER_PAGE_TEMPLATE ? true: false);
-				imageAndTextButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.IMAGE_AND_TEXT_TEMPLATE ? true: false);
-				textOnlyFullPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.TEXT_ONLY_FULL_PAGE_TEMPLATE ? true: false);
+				modelOnlyFullPageButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.MODEL_ONLY_FULL_PAGE_TEMPLATE ? true: false);
+				modelOnlyHalfPageButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.MODEL_ONLY_HALF_PAGE_TEMPLATE ? true: false);
+				modelWithOneTextBoxButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.MODEL_WITH_ONE_TEXT_BOX_TEMPLATE ? true: false);
+				modelWithTwoTextBoxesButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.MODEL_WITH_TWO_TEXT_BOXES_TEMPLATE ? true: false);
+				modelWithInteractiveBOMButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.MODEL_WITH_INTERACTIVE_BOM_TEMPLATE ? true: false);
+				explodedViewOnlyFullPageButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_ONLY_FULL_PAGE_TEMPLATE ? true: false);
+				explodedViewOnlyHalfPageButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_ONLY_HALF_PAGE_TEMPLATE ? true: false);
+				explodedViewWithStepsHalfPageButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_HALF_PAGE_TEMPLATE ? true: false);
+				explodedViewWithStepsOnLeftButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_TEMPLATE ? true: false);
+				explodedViewWithStepsOnLeftAndTextButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_AND_TEXT_TEMPLATE ? true: false);
+				drawingOnlyFullPageButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE ? true: false);
+				BOMOnlyFullPageButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.BOM_ONLY_FULL_PAGE_TEMPLATE ? true: false);
+				coverPageButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.COVER_PAGE_TEMPLATE ? true: false);
+				imageAndTextButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.IMAGE_AND_TEXT_TEMPLATE ? true: false);
+				textOnlyFullPageButton.setPressedState(pdfPublisher.selectedTemplate == PDFPublishItem.TEXT_ONLY_FULL_PAGE_TEMPLATE ? true: false);
 			}
 		}
 
@@ -521,8 +521,6 @@ namespace com.renvonix.ui
 
 		private partial class SavePage : StepPage
 		{
-			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
-			private PDFPublishingWizard dzn => pdfPublisher;
 
 			private FlatLabel selectSavingOptionsLabel;
 			private FlatGroupBox pageLayoutGroupBox;

@@ -17,8 +17,6 @@ namespace com.renvonix.ui
 		#region InnerClass:  TextInputPage
 		private partial class TextInputPage : StepPage
 		{
-			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
-			private PDFPublishingWizard dzq => pdfPublisher;
 
 	
 			/// <summary>
@@ -314,9 +312,9 @@ namespace com.renvonix.ui
 			private void  setImageOfTemplate()
 			{
 				String imageName;
-				// Maps the numeric template id held by dzq to the name of its large preview image;
+				// Maps the numeric template id held by pdfPublisher to the name of its large preview image;
 				// any id not listed shows the preview unavailable image.
-				switch (dzq.selectedTemplate)
+				switch (pdfPublisher.selectedTemplate)
 				{
 					case 513: imageName = "LARGE_BOM_TEXT_PAGE_ICON"; break;
 					case 129: imageName = "LARGE_DRAWING_TEXT_PAGE_ICON"; break;
@@ -345,10 +343,10 @@ namespace com.renvonix.ui
 			private  void  onBrowseClicked(System.Object source, com.ms.wfc.core.Event e)
 			{
 				String[] imageSelectionPath = new String[1];
-				String lastImageFilePath = dzq.getLastImageFilePath(false);
+				String lastImageFilePath = pdfPublisher.getLastImageFilePath(false);
 				// Start folder order: the image already chosen for publishing, then the last image
-				// path remembered by dzq, then the My Documents folder.
-				String startPath = (dzq.imageToBePublished != null) ? dzq.imageToBePublished : ((lastImageFilePath != null) ? lastImageFilePath : com.renvonix.utils.ApplicationContext.getMyDocumentsDirectoryPath());
+				// path remembered by pdfPublisher, then the My Documents folder.
+				String startPath = (pdfPublisher.imageToBePublished != null) ? pdfPublisher.imageToBePublished : ((lastImageFilePath != null) ? lastImageFilePath : com.renvonix.utils.ApplicationContext.getMyDocumentsDirectoryPath());
 				// Filter string pairs a label with its patterns, "|" separated; index 1 picks the
 				// first pair, JPEG, as the initial filter.
 				imageSelectionPath = showFileOpenDialog(".jpg", "JPEG (*.jpg;*.jpeg)|*.jpg;*.jpeg|PNG (*.png)|*.png|", 1, startPath, LString.getLocalizedString("DLG_PDFPublishingWizard_Select_Image"), false);
@@ -379,13 +377,13 @@ namespace com.renvonix.ui
 							fis.Close();
 							// The full path is kept for publishing, while the edit box shows only
 							// the file name and extension.
-							dzq.imageToBePublished = imageSelectionPath[0];
+							pdfPublisher.imageToBePublished = imageSelectionPath[0];
 							String[] fileNameWithoutExt = new String[1];
 							String[] fileExt = new String[1];
 							String[] directoryPath = new String[1];
 							// Out values come back through one-element arrays; only the name and
 							// extension are used here.
-							dzq.getFolderPathFileNameAndExtensionFromCompletePath(imageSelectionPath[0], directoryPath, fileNameWithoutExt, fileExt);
+							pdfPublisher.getFolderPathFileNameAndExtensionFromCompletePath(imageSelectionPath[0], directoryPath, fileNameWithoutExt, fileExt);
 							selectImageEdit.setText(fileNameWithoutExt[0] + "." + fileExt[0]);
 						}
 						else
@@ -403,7 +401,7 @@ namespace com.renvonix.ui
 				// stored title colour and holds the colour it returns, which is then applied to
 				// the edit box.
 				Color[] backgroundColor = new Color[1];
-				backgroundColor[0] = dzq.PDFPageTitleColor;
+				backgroundColor[0] = pdfPublisher.PDFPageTitleColor;
 				// The chosen font replaces the current one; the dialog is seeded with the box's
 				// present font.
 				publishEditBoxTitle.setFont(showFontDialog(publishEditBoxTitle.getFont(), backgroundColor));
@@ -416,7 +414,7 @@ namespace com.renvonix.ui
 				// Same pattern as the title: the footer colour goes into the dialog and the
 				// returned colour is applied.
 				Color[] footerColor = new Color[1];
-				footerColor[0] = dzq.PDFFooterColor;
+				footerColor[0] = pdfPublisher.PDFFooterColor;
 				publishEditBoxFooter.setFont(showFontDialog(publishEditBoxFooter.getFont(), footerColor));
 				publishEditBoxFooter.setForeColor(footerColor[0]);
 				publishEditBoxFooter.invalidate();
@@ -426,7 +424,7 @@ namespace com.renvonix.ui
 			{
 				// Same pattern, seeded with the first body text colour.
 				Color[] text1Color = new Color[1];
-				text1Color[0] = dzq.PDFText1Color;
+				text1Color[0] = pdfPublisher.PDFText1Color;
 				publishEditBoxText1.setFont(showFontDialog(publishEditBoxText1.getFont(), text1Color));
 				publishEditBoxText1.setForeColor(text1Color[0]);
 				publishEditBoxText1.invalidate();
@@ -436,7 +434,7 @@ namespace com.renvonix.ui
 			{
 				// Same pattern, seeded with the second body text colour.
 				Color[] text2Color = new Color[1];
-				text2Color[0] = dzq.PDFText2Color;
+				text2Color[0] = pdfPublisher.PDFText2Color;
 				publishEditBoxText2.setFont(showFontDialog(publishEditBoxText2.getFont(), text2Color));
 				publishEditBoxText2.setForeColor(text2Color[0]);
 				publishEditBoxText2.invalidate();
@@ -480,8 +478,6 @@ namespace com.renvonix.ui
 
 		private partial class DesignAndPhysicalPropertiesPage : StepPage
 		{
-			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
-			private PDFPublishingWizard dzr => pdfPublisher;
 
 			private com.fenvovio.jgl.HashMap PHYSICAL_PROPERTIES_MAP = new com.fenvovio.jgl.HashMap();
 			/// <summary>

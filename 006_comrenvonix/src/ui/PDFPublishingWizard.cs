@@ -505,9 +505,9 @@ namespace com.renvonix.ui
 				File testFile = null;
 				testFile = new File(pdfSaveLocation);
 
-				// The overwrite/append prompt is skipped when executedFrom is 1. Cancelling the
+				// The overwrite/append prompt is skipped when executedFrom is CONTINUE_PUBLISHING. Cancelling the
 				// dialog aborts publishing and leaves the wizard open.
-				if (testFile != null && testFile.exists() && executedFrom != 1)
+				if (testFile != null && testFile.exists() && executedFrom != PublishPDFCommandFactory.CONTINUE_PUBLISHING)
 				{
 					testFile = null;
 					OverwriteAppendDialog dialog = new OverwriteAppendDialog(this);
@@ -537,7 +537,7 @@ namespace com.renvonix.ui
 				// == 2. previewPDF passes the same flag.
 				try
 				{
-					publish(false, executedFrom != 2);
+					publish(false, executedFrom != PublishPDFCommandFactory.PUBLISH_TO_HTML);
 				}
 				finally
 				{
@@ -554,7 +554,7 @@ namespace com.renvonix.ui
 			ownerBrowser.setCursor(Cursor.WAIT);
 			try
 			{
-				publish(true, executedFrom != 2);
+				publish(true, executedFrom != PublishPDFCommandFactory.PUBLISH_TO_HTML);
 			}
 			finally
 			{
@@ -764,7 +764,7 @@ namespace com.renvonix.ui
 		/// <summary>
 		/// Publishes the wizard's choices as one PDFPublishItem: a preview goes to a temporary file (deleted when the
 		/// wizard closes), else to pdfSaveLocation, appended when the user chose so. launch opens the PDF afterwards;
-		/// from the HTML page (executedFrom 2) the page that embeds the PDF is written and opened instead.
+		/// from the HTML page (executedFrom PUBLISH_TO_HTML) the page that embeds the PDF is written and opened instead.
 		/// </summary>
 		private void publish(bool preview, bool launch)
 		{
@@ -817,7 +817,7 @@ namespace com.renvonix.ui
 			{
 				savePDFDirectoryPath(pdfSaveLocation);
 				saveLogoAndImageTemplatePaths();
-				if (executedFrom == 2)
+				if (executedFrom == PublishPDFCommandFactory.PUBLISH_TO_HTML)
 				{
 					saveHTMLDirectoryPath();
 					embedModelInHTML();

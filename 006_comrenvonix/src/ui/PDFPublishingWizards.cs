@@ -16,7 +16,7 @@ namespace com.renvonix.ui
 			/// <summary>
 			/// Builds the template tabs and their buttons, then attaches them to this page. Which
 			/// templates look active and which tab opens first depend on the current document state
-			/// in dzl, so this has to run after dzl is set.
+			/// in pdfPublisher, so this has to run after pdfPublisher is set.
 			/// </summary>
 			public virtual void initStepPage() {
 				//
@@ -64,7 +64,7 @@ namespace com.renvonix.ui
 				// Model templates are drawn with their grey icon when the document is an exploded
 				// view. The button stays enabled, so a click still reaches its handler. Greying is
 				// purely visual here.
-				this.modelOnlyFullPageButton.setImageIndex(dzl.isExplodedView() ? LInteger.getLocalizedInteger("MODEL_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("MODEL_FULL_PAGE_ICON"));
+				this.modelOnlyFullPageButton.setImageIndex(pdfPublisher.isExplodedView() ? LInteger.getLocalizedInteger("MODEL_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("MODEL_FULL_PAGE_ICON"));
 				modelOnlyFullPageButton.setEnabled(true);
 				// WFC binds the handler by method name at run time. Renaming
 				// onModelOnlyFullPageClicked without changing this string breaks the click only
@@ -87,7 +87,7 @@ namespace com.renvonix.ui
 				this.setControlSize(modelOnlyHalfPageButton, new Point(PDF_UNITS_CONVERSION_FACTOR,PDF_UNITS_CONVERSION_FACTOR));
 				this.modelOnlyHalfPageButton.setImageAlign(18);
 				this.modelOnlyHalfPageButton.setImageList(templateIconList);
-				this.modelOnlyHalfPageButton.setImageIndex(dzl.isExplodedView() ? LInteger.getLocalizedInteger("MODEL_HALF_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("MODEL_HALF_PAGE_ICON"));
+				this.modelOnlyHalfPageButton.setImageIndex(pdfPublisher.isExplodedView() ? LInteger.getLocalizedInteger("MODEL_HALF_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("MODEL_HALF_PAGE_ICON"));
 				modelOnlyHalfPageButton.setEnabled(true);
 				modelOnlyHalfPageButton.addOnClick(new EventHandler(this, "onModelOnlyHalfPageClicked"));
 
@@ -105,7 +105,7 @@ namespace com.renvonix.ui
 				this.setControlSize(modelWithOneTextBoxButton, new Point(PDF_UNITS_CONVERSION_FACTOR,PDF_UNITS_CONVERSION_FACTOR));
 				this.modelWithOneTextBoxButton.setImageAlign(18);
 				this.modelWithOneTextBoxButton.setImageList(templateIconList);
-				this.modelWithOneTextBoxButton.setImageIndex(dzl.isExplodedView() ? LInteger.getLocalizedInteger("MODEL_ONE_TEXT_BOX_GRAY_ICON") : LInteger.getLocalizedInteger("MODEL_ONE_TEXT_BOX_ICON"));
+				this.modelWithOneTextBoxButton.setImageIndex(pdfPublisher.isExplodedView() ? LInteger.getLocalizedInteger("MODEL_ONE_TEXT_BOX_GRAY_ICON") : LInteger.getLocalizedInteger("MODEL_ONE_TEXT_BOX_ICON"));
 				modelWithOneTextBoxButton.setEnabled(true);
 				modelWithOneTextBoxButton.addOnClick(new EventHandler(this, "onModelWithOneTextBoxClicked"));
 
@@ -123,7 +123,7 @@ namespace com.renvonix.ui
 				this.setControlSize(modelWithTwoTextBoxesButton, new Point(PDF_UNITS_CONVERSION_FACTOR,PDF_UNITS_CONVERSION_FACTOR));
 				this.modelWithTwoTextBoxesButton.setImageAlign(18);
 				this.modelWithTwoTextBoxesButton.setImageList(templateIconList);
-				this.modelWithTwoTextBoxesButton.setImageIndex(dzl.isExplodedView() ? LInteger.getLocalizedInteger("MODEL_TWO_TEXT_BOXES_GRAY_ICON") : LInteger.getLocalizedInteger("MODEL_TWO_TEXT_BOXES_ICON"));
+				this.modelWithTwoTextBoxesButton.setImageIndex(pdfPublisher.isExplodedView() ? LInteger.getLocalizedInteger("MODEL_TWO_TEXT_BOXES_GRAY_ICON") : LInteger.getLocalizedInteger("MODEL_TWO_TEXT_BOXES_ICON"));
 				modelWithTwoTextBoxesButton.setEnabled(true);
 				modelWithTwoTextBoxesButton.addOnClick(new EventHandler(this, "onModelWithTwoTextBoxesClicked"));
 
@@ -141,7 +141,7 @@ namespace com.renvonix.ui
 				this.setControlSize(modelWithInteractiveBOMButton, new Point(PDF_UNITS_CONVERSION_FACTOR,PDF_UNITS_CONVERSION_FACTOR));
 				this.modelWithInteractiveBOMButton.setImageAlign(18);
 				this.modelWithInteractiveBOMButton.setImageList(templateIconList);
-				this.modelWithInteractiveBOMButton.setImageIndex(dzl.isExplodedView() ? LInteger.getLocalizedInteger("MODEL_INTERACTIVE_BOM_GRAY_ICON") : LInteger.getLocalizedInteger("MODEL_INTERACTIVE_BOM_ICON"));
+				this.modelWithInteractiveBOMButton.setImageIndex(pdfPublisher.isExplodedView() ? LInteger.getLocalizedInteger("MODEL_INTERACTIVE_BOM_GRAY_ICON") : LInteger.getLocalizedInteger("MODEL_INTERACTIVE_BOM_ICON"));
 				modelWithInteractiveBOMButton.setEnabled(true);
 				modelWithInteractiveBOMButton.addOnClick(new EventHandler(this, "onModelWithInteractiveBOMClicked"));
 
@@ -162,7 +162,7 @@ namespace com.renvonix.ui
 				// This test is the inverse of the model buttons: exploded view templates are grey
 				// unless the document is an exploded view. So at any time exactly one of the two
 				// groups on this tab looks active.
-				this.explodedViewOnlyFullPageButton.setImageIndex(!dzl.isExplodedView() ? LInteger.getLocalizedInteger("EXPLODED_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("EXPLODED_FULL_PAGE_ICON"));
+				this.explodedViewOnlyFullPageButton.setImageIndex(!pdfPublisher.isExplodedView() ? LInteger.getLocalizedInteger("EXPLODED_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("EXPLODED_FULL_PAGE_ICON"));
 				explodedViewOnlyFullPageButton.setEnabled(true);
 				explodedViewOnlyFullPageButton.addOnClick(new EventHandler(this, "onExplodedViewOnlyFullPageClicked"));
 
@@ -180,7 +180,7 @@ namespace com.renvonix.ui
 				this.setControlSize(explodedViewOnlyHalfPageButton, new Point(PDF_UNITS_CONVERSION_FACTOR,PDF_UNITS_CONVERSION_FACTOR));
 				this.explodedViewOnlyHalfPageButton.setImageAlign(18);
 				this.explodedViewOnlyHalfPageButton.setImageList(templateIconList);
-				this.explodedViewOnlyHalfPageButton.setImageIndex(!dzl.isExplodedView() ? LInteger.getLocalizedInteger("EXPLODED_HALF_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("EXPLODED_HALF_PAGE_ICON"));
+				this.explodedViewOnlyHalfPageButton.setImageIndex(!pdfPublisher.isExplodedView() ? LInteger.getLocalizedInteger("EXPLODED_HALF_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("EXPLODED_HALF_PAGE_ICON"));
 				explodedViewOnlyHalfPageButton.setEnabled(true);
 				explodedViewOnlyHalfPageButton.addOnClick(new EventHandler(this, "onExplodedViewOnlyHalfPageClicked"));
 
@@ -198,7 +198,7 @@ namespace com.renvonix.ui
 				this.setControlSize(explodedViewWithStepsHalfPageButton, new Point(PDF_UNITS_CONVERSION_FACTOR,PDF_UNITS_CONVERSION_FACTOR));
 				this.explodedViewWithStepsHalfPageButton.setImageAlign(18);
 				this.explodedViewWithStepsHalfPageButton.setImageList(templateIconList);
-				this.explodedViewWithStepsHalfPageButton.setImageIndex(!dzl.isExplodedView() ? LInteger.getLocalizedInteger("EXPLODED_HALF_PAGE_STEPS_GRAY_ICON") : LInteger.getLocalizedInteger("EXPLODED_HALF_PAGE_STEPS_ICON"));
+				this.explodedViewWithStepsHalfPageButton.setImageIndex(!pdfPublisher.isExplodedView() ? LInteger.getLocalizedInteger("EXPLODED_HALF_PAGE_STEPS_GRAY_ICON") : LInteger.getLocalizedInteger("EXPLODED_HALF_PAGE_STEPS_ICON"));
 				explodedViewWithStepsHalfPageButton.setEnabled(true);
 				explodedViewWithStepsHalfPageButton.addOnClick(new EventHandler(this, "onExplodedViewWithStepsHalfPageClicked"));
 
@@ -216,7 +216,7 @@ namespace com.renvonix.ui
 				this.setControlSize(explodedViewWithStepsOnLeftButton, new Point(PDF_UNITS_CONVERSION_FACTOR,PDF_UNITS_CONVERSION_FACTOR));
 				this.explodedViewWithStepsOnLeftButton.setImageAlign(18);
 				this.explodedViewWithStepsOnLeftButton.setImageList(templateIconList);
-				this.explodedViewWithStepsOnLeftButton.setImageIndex(!dzl.isExplodedView() ? LInteger.getLocalizedInteger("EXPLODED_STEPS_SIDE_GRAY_ICON") : LInteger.getLocalizedInteger("EXPLODED_STEPS_SIDE_ICON"));
+				this.explodedViewWithStepsOnLeftButton.setImageIndex(!pdfPublisher.isExplodedView() ? LInteger.getLocalizedInteger("EXPLODED_STEPS_SIDE_GRAY_ICON") : LInteger.getLocalizedInteger("EXPLODED_STEPS_SIDE_ICON"));
 				explodedViewWithStepsOnLeftButton.setEnabled(true);
 				explodedViewWithStepsOnLeftButton.addOnClick(new EventHandler(this, "onExplodedViewWithStepsOnLeftClicked"));
 
@@ -234,7 +234,7 @@ namespace com.renvonix.ui
 				this.setControlSize(explodedViewWithStepsOnLeftAndTextButton, new Point(PDF_UNITS_CONVERSION_FACTOR,PDF_UNITS_CONVERSION_FACTOR));
 				this.explodedViewWithStepsOnLeftAndTextButton.setImageAlign(18);
 				this.explodedViewWithStepsOnLeftAndTextButton.setImageList(templateIconList);
-				this.explodedViewWithStepsOnLeftAndTextButton.setImageIndex(!dzl.isExplodedView() ? LInteger.getLocalizedInteger("EXPLODED_STEPS_SIDE_TEXT_GRAY_ICON") : LInteger.getLocalizedInteger("EXPLODED_STEPS_SIDE_TEXT_ICON"));
+				this.explodedViewWithStepsOnLeftAndTextButton.setImageIndex(!pdfPublisher.isExplodedView() ? LInteger.getLocalizedInteger("EXPLODED_STEPS_SIDE_TEXT_GRAY_ICON") : LInteger.getLocalizedInteger("EXPLODED_STEPS_SIDE_TEXT_ICON"));
 				explodedViewWithStepsOnLeftAndTextButton.setEnabled(true);
 				explodedViewWithStepsOnLeftAndTextButton.addOnClick(new EventHandler(this, "onExplodedViewWithStepsOnLeftAndTextClicked"));
 				// This button is fully configured but hidden, and it is not in the tab's control
@@ -311,7 +311,7 @@ namespace com.renvonix.ui
 				this.BOMOnlyFullPageButton.setImageList(templateIconList);
 				// The BOM template shows its normal icon only when the context is BOM. For every
 				// other context, including drawings, it is grey.
-				this.BOMOnlyFullPageButton.setImageIndex(dzl.currentContextType != BOM ? LInteger.getLocalizedInteger("BOM_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("BOM_FULL_PAGE_ICON"));
+				this.BOMOnlyFullPageButton.setImageIndex(pdfPublisher.currentContextType != BOM ? LInteger.getLocalizedInteger("BOM_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("BOM_FULL_PAGE_ICON"));
 				BOMOnlyFullPageButton.setEnabled(true);
 				BOMOnlyFullPageButton.addOnClick(new EventHandler(this, "onBOMOnlyFullPageClicked"));
 
@@ -341,7 +341,7 @@ namespace com.renvonix.ui
 				this.drawingOnlyFullPageButton.setImageList(templateIconList);
 				// The drawing template shows its normal icon only when the context is DRAWING,
 				// which mirrors the BOM button.
-				this.drawingOnlyFullPageButton.setImageIndex(dzl.currentContextType != DRAWING ? LInteger.getLocalizedInteger("DRAWING_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("DRAWING_FULL_PAGE_ICON"));
+				this.drawingOnlyFullPageButton.setImageIndex(pdfPublisher.currentContextType != DRAWING ? LInteger.getLocalizedInteger("DRAWING_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("DRAWING_FULL_PAGE_ICON"));
 				drawingOnlyFullPageButton.setEnabled(true);
 				drawingOnlyFullPageButton.addOnClick(new EventHandler(this, "onDrawingOnlyFullPageClicked"));
 
@@ -479,11 +479,11 @@ namespace com.renvonix.ui
 				// comes from the document context. Otherwise the tab the user last used is
 				// restored. The numbers 0, 1 and 2 here and below are positions in the tab array
 				// built just above, so reordering that array changes which tab opens.
-				if (dzl.lastSelectedTabIndex == -1) {
+				if (pdfPublisher.lastSelectedTabIndex == -1) {
 					// Model documents open on the 3D tab (index 1). Drawings and BOMs share the
 					// parts list and drawing tab (index 2). Any other context falls back to the
 					// general tab (index 0).
-					switch (dzl.currentContextType) {
+					switch (pdfPublisher.currentContextType) {
 					case DESIGN:
 						tabControl.setSelectedIndex(1);	 
 						break;
@@ -497,7 +497,7 @@ namespace com.renvonix.ui
 					}
 				}
 				else 
-					tabControl.setSelectedIndex(dzl.lastSelectedTabIndex);
+					tabControl.setSelectedIndex(pdfPublisher.lastSelectedTabIndex);
 
 				//
 				// selectionPage

@@ -7,7 +7,7 @@ namespace com.renvonix.ui
     public partial class PublishPDFCommandFactory
     {
         /// <summary>
-        /// The three publish commands differ only in the index passed, 0, 1 or 2, to the shared
+        /// The three publish commands differ only in the kind passed, PUBLISH_TO_PDF, CONTINUE_PUBLISHING or PUBLISH_TO_HTML, to the shared
         /// base helpers.
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(32)]
@@ -27,16 +27,16 @@ namespace com.renvonix.ui
                 // changed since the menu was enabled.
                 if (this.isAvailable())
                 {
-                    PublishPDFCommandFactory.BasePDFPublishCommand.internalExecute(this.standardBrowser, 0);
+                    PublishPDFCommandFactory.BasePDFPublishCommand.internalExecute(this.standardBrowser, PublishPDFCommandFactory.PUBLISH_TO_PDF);
                 }
             }
                      
             override public bool isAvailable()
             {
                 bool available;
-                // Uses index 0, the same value execute passes, so availability matches what gets
+                // Uses PUBLISH_TO_PDF, the same kind execute passes, so availability matches what gets
                 // published.
-                available = PublishPDFCommandFactory.BasePDFPublishCommand.internalIsAvailable(this.standardBrowser, 0);
+                available = PublishPDFCommandFactory.BasePDFPublishCommand.internalIsAvailable(this.standardBrowser, PublishPDFCommandFactory.PUBLISH_TO_PDF);
                 return available;
             }
         }
@@ -56,15 +56,15 @@ namespace com.renvonix.ui
             {
                 if (this.isAvailable())
                 {
-                    // Index 1 must match the index in isAvailable below.
-                    PublishPDFCommandFactory.BasePDFPublishCommand.internalExecute(this.standardBrowser, 1);
+                    // CONTINUE_PUBLISHING must match the kind in isAvailable below.
+                    PublishPDFCommandFactory.BasePDFPublishCommand.internalExecute(this.standardBrowser, PublishPDFCommandFactory.CONTINUE_PUBLISHING);
                 }
             }
 
             override public bool isAvailable()
             {
                 bool available;
-                available = PublishPDFCommandFactory.BasePDFPublishCommand.internalIsAvailable(this.standardBrowser, 1);
+                available = PublishPDFCommandFactory.BasePDFPublishCommand.internalIsAvailable(this.standardBrowser, PublishPDFCommandFactory.CONTINUE_PUBLISHING);
                 return available;
             }
         }
@@ -84,15 +84,15 @@ namespace com.renvonix.ui
             {
                 if (this.isAvailable())
                 {
-                    // Index 2 must match the index in isAvailable below.
-                    PublishPDFCommandFactory.BasePDFPublishCommand.internalExecute(this.standardBrowser, 2);
+                    // PUBLISH_TO_HTML must match the kind in isAvailable below.
+                    PublishPDFCommandFactory.BasePDFPublishCommand.internalExecute(this.standardBrowser, PublishPDFCommandFactory.PUBLISH_TO_HTML);
                 }
             }
 
             override public bool isAvailable()
             {
                 bool available;
-                available = PublishPDFCommandFactory.BasePDFPublishCommand.internalIsAvailable(this.standardBrowser, 2);
+                available = PublishPDFCommandFactory.BasePDFPublishCommand.internalIsAvailable(this.standardBrowser, PublishPDFCommandFactory.PUBLISH_TO_HTML);
                 return available;
             }
         }
