@@ -30,8 +30,7 @@ namespace com.renvonix.web.app
 		{
 			// Returns null for an unknown ID, and callers such as WebPageControl.addEventHandler
 			// then register nothing.
-			WebCommand result = (WebCommand)commandMap.get(StringImpl.toLowerCase(commandID));
-			return result;
+			return (WebCommand)commandMap.get(StringImpl.toLowerCase(commandID));
 		}
 
 		[JavaFlags(4227077)]
@@ -39,15 +38,13 @@ namespace com.renvonix.web.app
 		public virtual Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }
