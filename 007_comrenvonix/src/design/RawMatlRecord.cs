@@ -100,16 +100,14 @@ namespace com.renvonix.design
             // before the shallow copy is made.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             // The copy is shallow: both records share the same string instances.
-            object o = base.MemberwiseClone();
-            return o;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
             // Uses the Java-style default text form rather than listing the field values.
-            string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return s;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -54,15 +54,13 @@ namespace com.renvonix.design
             // before the copy is made.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             // The copy is shallow: the faces and edge sequences are shared with the original.
-            object o = base.MemberwiseClone();
-            return o;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return s;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

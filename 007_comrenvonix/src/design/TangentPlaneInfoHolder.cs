@@ -32,26 +32,22 @@ namespace  com.renvonix.design
 
 		public virtual com.renvonix.topology.IFace getCurvedSurface()
 		{
-			com.renvonix.topology.IFace temp = curvedSurface;
-			return temp;
+			return curvedSurface;
 		}
 		
 		public virtual com.renvonix.net.IRemote getPoint()
 		{
-			com.renvonix.net.IRemote temp = point;
-			return temp;
+			return point;
 		}
 		
 		public virtual IMember getCurvedSurfaceMember()
 		{
-			IMember temp = curvedSurfaceMember;
-			return temp;
+			return curvedSurfaceMember;
 		}
 		
 		public virtual IMember getPointMember()
 		{
-			IMember temp = pointMember;
-			return temp;
+			return pointMember;
 		}
 
 		public override bool isAngleVisible()

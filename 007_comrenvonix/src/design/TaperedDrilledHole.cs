@@ -37,8 +37,7 @@ namespace com.renvonix.design
 		
 		public virtual AngleUV getDrillAngle()
 		{
-			AngleUV temp = drillAngle;
-			return temp;
+			return drillAngle;
 		}
 		
 		public override com.fenvovio.jgl.Sequence getHoleSteps()

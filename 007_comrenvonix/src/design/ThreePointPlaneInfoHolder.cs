@@ -27,38 +27,32 @@ namespace  com.renvonix.design
 		
 		public virtual com.renvonix.net.IRemote getPoint1()
 		{
-			com.renvonix.net.IRemote temp = point1;
-			return temp;
+			return point1;
 		}
 		
 		public virtual com.renvonix.net.IRemote getPoint2()
 		{
-			com.renvonix.net.IRemote temp = point2;
-			return temp;
+			return point2;
 		}
 		
 		public virtual com.renvonix.net.IRemote getPoint3()
 		{
-			com.renvonix.net.IRemote temp = point3;
-			return temp;
+			return point3;
 		}
 		
 		public virtual IMember getPoint1Member()
 		{
-			IMember temp = point1Member;
-			return temp;
+			return point1Member;
 		}
 		
 		public virtual IMember getPoint2Member()
 		{
-			IMember temp = point2Member;
-			return temp;
+			return point2Member;
 		}
 		
 		public virtual IMember getPoint3Member()
 		{
-			IMember temp = point3Member;
-			return temp;
+			return point3Member;
 		}
 		
 		public override bool isAngleVisible()

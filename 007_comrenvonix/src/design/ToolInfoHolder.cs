@@ -49,20 +49,17 @@ namespace  com.renvonix.design
 		/// </summary>
 		public virtual com.fenvovio.jgl.Sequence getChildTools()
 		{
-			com.fenvovio.jgl.Sequence temp = childToolInfoHolders;
-			return temp;
+			return childToolInfoHolders;
 		}
 		
 		public virtual System.String getName()
 		{
-			System.String temp = name;
-			return temp;
+			return name;
 		}
 		
 		public virtual int getToolType()
 		{
-			int temp = toolType;
-			return temp;
+			return toolType;
 		}
 		
 		public virtual void  setToolType(int targetToolType)
@@ -72,8 +69,7 @@ namespace  com.renvonix.design
 		
 		public virtual bool isHidden()
 		{
-			bool temp = hidden;
-			return temp;
+			return hidden;
 		}
 		
 		public virtual void  setIsHidden(bool isHidden)
@@ -88,8 +84,7 @@ namespace  com.renvonix.design
 		
 		public virtual bool isMissing()
 		{
-			bool temp = missing;
-			return temp;
+			return missing;
 		}
 		
 		public virtual void  setIsMissingConfiguration(bool target)
@@ -99,8 +94,7 @@ namespace  com.renvonix.design
 		
 		public virtual bool isMissingConfiguration()
 		{
-			bool temp = missingConfiguration;
-			return temp;
+			return missingConfiguration;
 		}
 		
 		public virtual void  setIsSuppressed(bool target)
@@ -110,14 +104,12 @@ namespace  com.renvonix.design
 		
 		public virtual bool isSuppressed()
 		{
-			bool temp = suppressed;
-			return temp;
+			return suppressed;
 		}
 		
 		public virtual IDesignBooleanOperation getOperation()
 		{
-			IDesignBooleanOperation temp = operation;
-			return temp;
+			return operation;
 		}
 		
 		[cor.JavaFlags(4227077), cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -131,8 +123,7 @@ namespace  com.renvonix.design
 		[cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String _retval = lang.ObjectImpl.jloToString(this);
-			return _retval;
+			return lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

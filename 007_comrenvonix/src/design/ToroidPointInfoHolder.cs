@@ -16,13 +16,11 @@ namespace com.renvonix.design
 		}
 		public override bool isCoordinateOptionVisible()
 		{
-			bool b = false;
-			return b;
+			return false;
 		}
 		public override bool isRatioOptionVisible()
 		{
-			bool b = false;
-			return b;
+			return false;
 		}
 		public  override bool canCommit()
 		{

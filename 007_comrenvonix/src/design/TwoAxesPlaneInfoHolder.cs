@@ -66,13 +66,11 @@ namespace com.renvonix.design
 		}
 		public override bool isAngleVisible()
 		{
-			bool b = false;
-			return b;
+			return false;
 		}
 		public override bool isDistanceVisible()
 		{
-			bool b = false;
-			return b;
+			return false;
 		}
 	}
 }

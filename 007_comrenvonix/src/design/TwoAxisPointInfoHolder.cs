@@ -65,16 +65,14 @@ namespace com.renvonix.design
 		/// </returns>
 		public override bool isCoordinateOptionVisible()
 		{
-			bool b = false;
-			return b;
+			return false;
 		}
 		/// <returns> boolean - true if this pointHolder is compatible with the widget
 		/// that cares about this. false otherwise.
 		/// </returns>
 		public override bool isRatioOptionVisible()
 		{
-			bool b = false;
-			return b;
+			return false;
 		}
 	}
 }

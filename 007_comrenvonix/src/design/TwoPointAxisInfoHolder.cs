@@ -32,8 +32,7 @@ namespace com.renvonix.design
 			// Points are compared as returned by makePoint, without member transforms, so equal
 			// coordinates on different members still commit.
 			bool flag2 = makePoint(point1).Equals(makePoint(point2));
-			bool flag3 = !(flag2 && flag);
-			return flag3;
+			return !(flag2 && flag);
 		}
 		public  virtual com.renvonix.net.IRemote getPoint1()
 		{
@@ -62,13 +61,11 @@ namespace com.renvonix.design
 		}
 		public override bool isAngleVisible()
 		{
-			bool b = false;
-			return b;
+			return false;
 		}
 		public override bool isDistanceVisible()
 		{
-			bool b = false;
-			return b;
+			return false;
 		}
 	}
 }
