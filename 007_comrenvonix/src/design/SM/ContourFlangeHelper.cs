@@ -694,8 +694,7 @@ namespace com.renvonix.design.SM {
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return text;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         [com.ms.vjsharp.cor.JavaFlags(41)]
         public class ContourFlangeException : com.renvonix.topology.TopologyException {

@@ -49,23 +49,19 @@ namespace com.renvonix.design.SM
 		}
 		public virtual com.renvonix.geometry.PointXYZ getStart()
 		{
-			com.renvonix.geometry.PointXYZ __dummyScrutVar0 = startPoint;
-			return __dummyScrutVar0;
+			return startPoint;
 		}
 		public virtual System.String getName()
 		{
-			System.String __dummyScrutVar1 = name;
-			return __dummyScrutVar1;
+			return name;
 		}
 		public virtual com.renvonix.topology.IEdge getEdge()
 		{
-			com.renvonix.topology.IEdge __dummyScrutVar2 = edge;
-			return __dummyScrutVar2;
+			return edge;
 		}
 		public virtual com.renvonix.geometry.AngleUV getAngle()
 		{
-			com.renvonix.geometry.AngleUV __dummyScrutVar3 = com.renvonix.geometry.AngleUV.fromRadians(angle);
-			return __dummyScrutVar3;
+			return com.renvonix.geometry.AngleUV.fromRadians(angle);
 		}
 
 		/// <summary>
@@ -73,53 +69,44 @@ namespace com.renvonix.design.SM
 		/// </summary>
 		public virtual com.renvonix.geometry.AngleUV getSignedAngle()
 		{
-			com.renvonix.geometry.AngleUV __dummyScrutVar3 = com.renvonix.geometry.AngleUV.fromRadians(!reverseBend ? angle : - angle);
-			return __dummyScrutVar3;
+			return com.renvonix.geometry.AngleUV.fromRadians(!reverseBend ? angle : - angle);
 		}
 		
 		public virtual java.lang.Double getLength()
 		{
-			java.lang.Double __dummyScrutVar4 = new java.lang.Double(legLength);
-			return __dummyScrutVar4;
+			return new java.lang.Double(legLength);
 		}
 		public virtual int getLengthType()
 		{
-			int __dummyScrutVar5 = lengthType;
-			return __dummyScrutVar5;
+			return lengthType;
 		}
 		public virtual int getAlignment()
 		{
-			int __dummyScrutVar6 = alignment;
-			return __dummyScrutVar6;
+			return alignment;
 		}
 		
 		public virtual bool getBendOnly()
 		{
-			bool __dummyScrutVar7 = bendOnly;
-			return __dummyScrutVar7;
+			return bendOnly;
 		}
 		
 		public virtual bool getReverseBend()
 		{
-			bool __dummyScrutVar8 = reverseBend;
-			return __dummyScrutVar8;
+			return reverseBend;
 		}
 		
 		public virtual double getRadius()
 		{
-			double __dummyScrutVar9 = radius;
-			return __dummyScrutVar9;
+			return radius;
 		}
 		
 		public virtual bool getOverrideRadius()
 		{
-			bool __dummyScrutVar10 = overrideRadius;
-			return __dummyScrutVar10;
+			return overrideRadius;
 		}
 		public virtual bool isEditable()
 		{
-			bool __dummyScrutVar11 = editable;
-			return __dummyScrutVar11;
+			return editable;
 		}
 		/// <summary>
 		/// Setting a radius marks it as overridden. Only cancelOverride clears the flag, and the
@@ -311,15 +298,13 @@ namespace com.renvonix.design.SM
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public virtual System.Object MemberwiseClone()
 		{
-			System.Object __dummyScrutVar12 = base.MemberwiseClone();
-			return __dummyScrutVar12;
+			return base.MemberwiseClone();
 		}
 		
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public override System.String ToString()
 		{
-			System.String __dummyScrutVar13 = base.ToString();
-			return __dummyScrutVar13;
+			return base.ToString();
 		}
 	}
 }
