@@ -27,8 +27,7 @@ namespace com.renvonix.design.StepPDM
 		/// </summary>
 		public static Approval newApproval()
 		{
-			Approval __dummyScrutVar14 = new Approval("NOT_YET_APPROVED", "", DateTime.newDateTime(), new com.fenvovio.jgl.Array());
-			return __dummyScrutVar14;
+			return new Approval("NOT_YET_APPROVED", "", DateTime.newDateTime(), new com.fenvovio.jgl.Array());
 		}
 		
 		public virtual void  addApprover(Approver approver)
@@ -68,26 +67,22 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual com.fenvovio.jgl.Sequence getApprovers()
 		{
-			com.fenvovio.jgl.Sequence __dummyScrutVar16 = approvers;
-			return __dummyScrutVar16;
+			return approvers;
 		}
 		
 		public virtual DateTime getDateTime()
 		{
-			DateTime __dummyScrutVar17 = dateTime;
-			return __dummyScrutVar17;
+			return dateTime;
 		}
 		
 		public virtual System.String getLevel()
 		{
-			System.String __dummyScrutVar18 = level;
-			return __dummyScrutVar18;
+			return level;
 		}
 		
 		public virtual System.String getStatus()
 		{
-			System.String __dummyScrutVar19 = status;
-			return __dummyScrutVar19;
+			return status;
 		}
 		
 		public virtual void  setDateTime(DateTime dateTime)
@@ -108,8 +103,7 @@ namespace com.renvonix.design.StepPDM
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public override System.String ToString()
 		{
-			System.String __dummyScrutVar20 = base.ToString();
-			return __dummyScrutVar20;
+			return base.ToString();
 		}
 
 		/// <summary>
@@ -121,8 +115,7 @@ namespace com.renvonix.design.StepPDM
 			public virtual object execute(object arg1, object arg2)
 			{
 				((com.fenvovio.jgl.Sequence) arg1).pushBack(((Approver) arg2).MemberwiseClone());
-				object __dummyScrutVar15 = arg1;
-				return __dummyScrutVar15;
+				return arg1;
 			}
 		}
 

@@ -20,8 +20,7 @@ namespace com.renvonix.design.StepPDM
 		{
 			// The role name is null, and there are no dates until one is added.
 			com.fenvovio.jgl.Pair personOrgAssignment = new com.fenvovio.jgl.Pair(new ApprovalRole(null), PersonOrganization.newPersonOrganization());
-			Approver __dummyScrutVar21 = new Approver(personOrgAssignment, null);
-			return __dummyScrutVar21;
+			return new Approver(personOrgAssignment, null);
 		}
 		
 		public virtual void  addDateTimeAssignment(DateTimeAssignment dateTimeAssignment)
@@ -72,14 +71,12 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual com.fenvovio.jgl.Sequence getDateTimeAssignments()
 		{
-			com.fenvovio.jgl.Sequence __dummyScrutVar22 = dateTimeAssignments;
-			return __dummyScrutVar22;
+			return dateTimeAssignments;
 		}
 		
 		public virtual com.fenvovio.jgl.Pair getPersonOrgAssignment()
 		{
-			com.fenvovio.jgl.Pair __dummyScrutVar23 = personOrganizationAssignment;
-			return __dummyScrutVar23;
+			return personOrganizationAssignment;
 		}
 		
 		public virtual void  setDateTimeAssignments(com.fenvovio.jgl.Sequence dateTimeAssignments)
@@ -90,8 +87,7 @@ namespace com.renvonix.design.StepPDM
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public override System.String ToString()
 		{
-			System.String __dummyScrutVar24 = base.ToString();
-			return __dummyScrutVar24;
+			return base.ToString();
 		}
 
 		/// <summary>

@@ -39,20 +39,17 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual int getDay()
 		{
-			int __dummyScrutVar25 = day;
-			return __dummyScrutVar25;
+			return day;
 		}
 		
 		public virtual int getMonth()
 		{
-			int __dummyScrutVar26 = month;
-			return __dummyScrutVar26;
+			return month;
 		}
 		
 		public virtual int getYear()
 		{
-			int __dummyScrutVar27 = year;
-			return __dummyScrutVar27;
+			return year;
 		}
 		
 		/// <summary>
@@ -60,8 +57,7 @@ namespace com.renvonix.design.StepPDM
 		/// </summary>
 		public override System.String ToString()
 		{
-			System.String __dummyScrutVar28 = new java.lang.StringBuffer().append(java.lang.Integer.toString(this.month)).append("/").append(java.lang.Integer.toString(this.day)).append("/").append(java.lang.Integer.toString(this.year)).ToString();
-			return __dummyScrutVar28;
+			return new java.lang.StringBuffer().append(java.lang.Integer.toString(this.month)).append("/").append(java.lang.Integer.toString(this.day)).append("/").append(java.lang.Integer.toString(this.year)).ToString();
 		}
 		
 		public virtual void  setDay(int day)

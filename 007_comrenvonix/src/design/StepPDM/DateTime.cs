@@ -40,8 +40,7 @@ namespace com.renvonix.design.StepPDM
 			int offsetHours = offsetInMinutes / 60;
 			int offsetMins = offsetInMinutes - offsetHours * 60;
         
-			DateTime __dummyScrutVar29 = new DateTime(new Date(now.getDay(), now.getMonth(), now.getYear()), new Time(now.getSecond(), now.getMinute(), now.getHour(), new TimeZone(offsetHours, offsetMins, sign)));
-			return __dummyScrutVar29;
+			return new DateTime(new Date(now.getDay(), now.getMonth(), now.getYear()), new Time(now.getSecond(), now.getMinute(), now.getHour(), new TimeZone(offsetHours, offsetMins, sign)));
 		}
 		
 		/// <summary>
@@ -72,27 +71,23 @@ namespace com.renvonix.design.StepPDM
 			cal.setTimeZone(this.time.getTimeZone().getJavaTimeZone());
 			// Month's are 0 based.
 			cal.set(date.getYear(), date.getMonth()-1, date.getDay(), time.getHour(), time.getMinute(), time.getSecond());
-			java.util.Calendar __dummyScrutVar30 = cal;
-			return __dummyScrutVar30;
+			return cal;
 		}
 		
 		public virtual Date getDate()
 		{
-			Date __dummyScrutVar31 = date;
-			return __dummyScrutVar31;
+			return date;
 		}
 		
 		public virtual Time getTime()
 		{
-			Time __dummyScrutVar32 = time;
-			return __dummyScrutVar32;
+			return time;
 		}
 		
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public override System.String ToString()
 		{
-			System.String __dummyScrutVar33 = base.ToString();
-			return __dummyScrutVar33;
+			return base.ToString();
 		}
 
 		object System.ICloneable.Clone()

@@ -20,8 +20,7 @@ namespace com.renvonix.design.StepPDM
 		public static DateTimeAssignment newDateTimeAssignment()
 		{
 			// A new assignment has the role "sign_off_date" and the current time.
-			DateTimeAssignment __dummyScrutVar34 = new DateTimeAssignment(new DateTimeRole("sign_off_date"), DateTime.newDateTime());
-			return __dummyScrutVar34;
+			return new DateTimeAssignment(new DateTimeRole("sign_off_date"), DateTime.newDateTime());
 		}
 		
 		/// <summary>
@@ -47,14 +46,12 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual DateTimeRole getRole()
 		{
-			DateTimeRole __dummyScrutVar35 = role;
-			return __dummyScrutVar35;
+			return role;
 		}
 		
 		public virtual DateTime getDateTime()
 		{
-			DateTime __dummyScrutVar36 = dateTime;
-			return __dummyScrutVar36;
+			return dateTime;
 		}
 		
 		public virtual void  setDateTime(DateTime dateTime)
@@ -70,8 +67,7 @@ namespace com.renvonix.design.StepPDM
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public override System.String ToString()
 		{
-			System.String __dummyScrutVar37 = base.ToString();
-			return __dummyScrutVar37;
+			return base.ToString();
 		}
 
 		object System.ICloneable.Clone()

@@ -64,20 +64,17 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual System.String getDescription()
 		{
-			System.String __dummyScrutVar38 = description;
-			return __dummyScrutVar38;
+			return description;
 		}
 		
 		public virtual System.String getID()
 		{
-			System.String __dummyScrutVar39 = id;
-			return __dummyScrutVar39;
+			return id;
 		}
 		
 		public virtual System.String getName()
 		{
-			System.String __dummyScrutVar40 = name;
-			return __dummyScrutVar40;
+			return name;
 		}
 		
 		/// <summary>
@@ -86,8 +83,7 @@ namespace com.renvonix.design.StepPDM
 		/// </summary>
 		public override int GetHashCode()
 		{
-			int __dummyScrutVar41 = (this.id == null)?base.GetHashCode():this.id.GetHashCode();
-			return __dummyScrutVar41;
+			return (this.id == null)?base.GetHashCode():this.id.GetHashCode();
 		}
 		
 		public virtual void  setDescription(System.String description)
@@ -108,8 +104,7 @@ namespace com.renvonix.design.StepPDM
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public override System.String ToString()
 		{
-			System.String __dummyScrutVar42 = base.ToString();
-			return __dummyScrutVar42;
+			return base.ToString();
 		}
 
 		object System.ICloneable.Clone()

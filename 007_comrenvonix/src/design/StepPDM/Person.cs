@@ -88,38 +88,32 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual System.String getFirstName()
 		{
-			System.String __dummyScrutVar43 = firstName;
-			return __dummyScrutVar43;
+			return firstName;
 		}
 		
 		public virtual System.String getID()
 		{
-			System.String __dummyScrutVar44 = id;
-			return __dummyScrutVar44;
+			return id;
 		}
 		
 		public virtual System.String getLastName()
 		{
-			System.String __dummyScrutVar45 = lastName;
-			return __dummyScrutVar45;
+			return lastName;
 		}
 		
 		public virtual System.String[] getMiddleNames()
 		{
-			System.String[] __dummyScrutVar46 = middleNames;
-			return __dummyScrutVar46;
+			return middleNames;
 		}
 		
 		public virtual System.String[] getPrefixTitles()
 		{
-			System.String[] __dummyScrutVar47 = prefixTitles;
-			return __dummyScrutVar47;
+			return prefixTitles;
 		}
 		
 		public virtual System.String[] getSuffixTitles()
 		{
-			System.String[] __dummyScrutVar48 = suffixTitles;
-			return __dummyScrutVar48;
+			return suffixTitles;
 		}
 		
 		/// <summary>
@@ -127,8 +121,7 @@ namespace com.renvonix.design.StepPDM
 		/// </summary>
 		public override int GetHashCode()
 		{
-			int __dummyScrutVar49 = (this.id == null)?base.GetHashCode():this.id.GetHashCode();
-			return __dummyScrutVar49;
+			return (this.id == null)?base.GetHashCode():this.id.GetHashCode();
 		}
 		
 		public virtual void  setFirstName(System.String firstName)
@@ -164,8 +157,7 @@ namespace com.renvonix.design.StepPDM
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public override System.String ToString()
 		{
-			System.String __dummyScrutVar50 = base.ToString();
-			return __dummyScrutVar50;
+			return base.ToString();
 		}
 
 		object System.ICloneable.Clone()

@@ -18,8 +18,7 @@ namespace com.renvonix.design.StepPDM
 		public static PersonOrganization newPersonOrganization()
 		{
 			// Both members are placeholder defaults, so their ids are "personID" and null.
-			PersonOrganization __dummyScrutVar51 = new PersonOrganization(new Person(), new Organization());
-			return __dummyScrutVar51;
+			return new PersonOrganization(new Person(), new Organization());
 		}
 		
 		/// <summary>
@@ -42,21 +41,18 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual Person getPerson()
 		{
-			Person __dummyScrutVar52 = person;
-			return __dummyScrutVar52;
+			return person;
 		}
 		
 		public virtual Organization getOrganization()
 		{
-			Organization __dummyScrutVar53 = organization;
-			return __dummyScrutVar53;
+			return organization;
 		}
 		
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public override System.String ToString()
 		{
-			System.String __dummyScrutVar54 = base.ToString();
-			return __dummyScrutVar54;
+			return base.ToString();
 		}
 
 		object System.ICloneable.Clone()

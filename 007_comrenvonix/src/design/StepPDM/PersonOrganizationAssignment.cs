@@ -18,8 +18,7 @@ namespace com.renvonix.design.StepPDM
 		public static PersonOrganizationAssignment newPersonOrganizationAssignment()
 		{
 			// A new assignment has an empty role name and default person and organization.
-			PersonOrganizationAssignment __dummyScrutVar55 = new PersonOrganizationAssignment(new PersonOrganizationRole(""), PersonOrganization.newPersonOrganization());
-			return __dummyScrutVar55;
+			return new PersonOrganizationAssignment(new PersonOrganizationRole(""), PersonOrganization.newPersonOrganization());
 		}
 		
 		/// <summary>
@@ -43,14 +42,12 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual PersonOrganizationRole getRole()
 		{
-			PersonOrganizationRole __dummyScrutVar56 = role;
-			return __dummyScrutVar56;
+			return role;
 		}
 		
 		public virtual PersonOrganization getPersonOrg()
 		{
-			PersonOrganization __dummyScrutVar57 = personOrg;
-			return __dummyScrutVar57;
+			return personOrg;
 		}
 		
 		public virtual void  setRole(PersonOrganizationRole role)
@@ -66,8 +63,7 @@ namespace com.renvonix.design.StepPDM
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public override System.String ToString()
 		{
-			System.String __dummyScrutVar58 = base.ToString();
-			return __dummyScrutVar58;
+			return base.ToString();
 		}
 
 		object System.ICloneable.Clone()

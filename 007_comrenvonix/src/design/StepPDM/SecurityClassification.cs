@@ -109,8 +109,7 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual Approval getApproval()
 		{
-			Approval temp = approval;
-			return temp;
+			return approval;
 		}
 		
 		/// <summary>
@@ -118,32 +117,27 @@ namespace com.renvonix.design.StepPDM
 		/// </summary>
 		public virtual com.fenvovio.jgl.Sequence getDateTimeAssignments()
 		{
-			com.fenvovio.jgl.Sequence temp = dateTimeAssignments;
-			return temp;
+			return dateTimeAssignments;
 		}
 		
 		public virtual System.String getLevel()
 		{
-			System.String temp = level;
-			return temp;
+			return level;
 		}
 		
 		public virtual System.String getName()
 		{
-			System.String temp = name;
-			return temp;
+			return name;
 		}
 		
 		public virtual System.String getPurpose()
 		{
-			System.String temp = purpose;
-			return temp;
+			return purpose;
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getPersonOrgAssignments()
 		{
-			com.fenvovio.jgl.Sequence temp = personOrgAssignments;
-			return temp;
+			return personOrgAssignments;
 		}
 
 		// setter methods
@@ -177,8 +171,7 @@ namespace com.renvonix.design.StepPDM
 		[cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String _retval = lang.ObjectImpl.jloToString(this);
-			return _retval;
+			return lang.ObjectImpl.jloToString(this);
 		}
 
 		private System.String name;
@@ -221,8 +214,7 @@ namespace com.renvonix.design.StepPDM
 			[cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String _retval = lang.ObjectImpl.jloToString(this);
-				return _retval;
+				return lang.ObjectImpl.jloToString(this);
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), cor.JavaFlags(32770)]
@@ -261,8 +253,7 @@ namespace com.renvonix.design.StepPDM
 			[cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String _retval = lang.ObjectImpl.jloToString(this);
-				return _retval;
+				return lang.ObjectImpl.jloToString(this);
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), cor.JavaFlags(32770)]

@@ -42,26 +42,22 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual int getMinute()
 		{
-			int temp = minute;
-			return temp;
+			return minute;
 		}
 		
 		public virtual int getHour()
 		{
-			int temp = hour;
-			return temp;
+			return hour;
 		}
 		
 		public virtual int getSecond()
 		{
-			int temp = second;
-			return temp;
+			return second;
 		}
 		
 		public virtual TimeZone getTimeZone()
 		{
-			TimeZone temp = zone;
-			return temp;
+			return zone;
 		}
 		
 		// setter methods
@@ -86,8 +82,7 @@ namespace com.renvonix.design.StepPDM
 		/// </summary>
 		public override System.String ToString()
 		{
-			System.String text = new java.lang.StringBuffer().append(java.lang.Integer.toString(getHour())).append(":").append(java.lang.Integer.toString(getMinute())).append(":").append(java.lang.Integer.toString(second)).ToString();
-			return text;
+			return new java.lang.StringBuffer().append(java.lang.Integer.toString(getHour())).append(":").append(java.lang.Integer.toString(getMinute())).append(":").append(java.lang.Integer.toString(second)).ToString();
 		}
 		
 		// update methods

@@ -61,8 +61,7 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual int getHourOffset()
 		{
-			int temp = hourOffset;
-			return temp;
+			return hourOffset;
 		}
 		
 		//UPGRADE_NOTE: This method returns a java.util.TimeZone object which can be converted into a STEP time zone. 'ms-help://MS.VSCC.2003/commoner/redir/redirect.htm?keyword="jlca1005_vjlrefresultjavaUtilTimeZone'
@@ -81,21 +80,18 @@ namespace com.renvonix.design.StepPDM
 		
 		public virtual int getMinuteOffset()
 		{
-			int temp = minuteOffset;
-			return temp;
+			return minuteOffset;
 		}
 		
 		public virtual System.String getSense()
 		{
-			System.String temp = sense;
-			return temp;
+			return sense;
 		}
 		
 		[cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String _retval = lang.ObjectImpl.jloToString(this);
-			return _retval;
+			return lang.ObjectImpl.jloToString(this);
 		}
 
 		private int hourOffset;
