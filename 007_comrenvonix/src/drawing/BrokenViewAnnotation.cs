@@ -233,8 +233,7 @@ namespace com.renvonix.drawing
 
 		public override bool hasOverriddenLeaderFigure()
 		{
-			bool flag = true;
-			return flag;
+			return true;
 		}
 
 		public virtual void setBrokenViewAngle( AngleUV angle )

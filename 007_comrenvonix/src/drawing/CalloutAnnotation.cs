@@ -187,18 +187,15 @@ namespace com.renvonix.drawing {
     }
 
     public virtual BOMRecordID getBOMRecordID() {
-      BOMRecordID rval = bomRecordID;
-      return rval;
+      return bomRecordID;
     }
 
     public virtual BOMRecordID getBOMRecordIDOverride() {
-      BOMRecordID rval = bomRecordIDOverride;
-      return rval;
+      return bomRecordIDOverride;
     }
 
     public virtual String getCustomText() {
-      String rval = customText;
-      return rval;
+      return customText;
     }
 
     /// <summary>
@@ -230,18 +227,15 @@ namespace com.renvonix.drawing {
     }
 
     public virtual String getItemNumber() {
-      String rval = itemNumber;
-      return rval;
+      return itemNumber;
     }
 
     public virtual String getItemNumberOverride() {
-      String rval = itemNumberOverride;
-      return rval;
+      return itemNumberOverride;
     }
 
     public virtual bool getOverride() {
-      bool rval = isOverride;
-      return rval;
+      return isOverride;
     }
 
     public virtual int getShape() {
@@ -257,8 +251,7 @@ namespace com.renvonix.drawing {
     }
 
     public virtual int getStyle() {
-      int rval = style;
-      return rval;
+      return style;
     }
 
     /// <summary>
@@ -266,8 +259,7 @@ namespace com.renvonix.drawing {
     /// MILLIMETER_PER_POINTS.
     /// </summary>
     public virtual double getTextScale() {
-      double rval = getFont().getSize() * MILLIMETER_PER_POINTS;
-      return rval;
+      return getFont().getSize() * MILLIMETER_PER_POINTS;
     }
 
     /// <summary>
@@ -356,8 +348,7 @@ namespace com.renvonix.drawing {
     }
 
     public override String ToString() {
-      String s = "Callout";
-      return s;
+      return "Callout";
     }
 
 

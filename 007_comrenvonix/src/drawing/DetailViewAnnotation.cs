@@ -130,8 +130,7 @@ namespace com.renvonix.drawing {
     }
 
     public virtual AngleUV getLeaderAngle() {
-      AngleUV rval = leaderAngle;
-      return rval;
+      return leaderAngle;
     }
     
     public virtual void setDefaultDetailingOptions(DetailingOptions defaultDetailingOptions) {
@@ -184,8 +183,7 @@ namespace com.renvonix.drawing {
       DetailViewAnnotation child = this;
       PointXYZ point = getAnchorPoint().getPoint();
       PointUV newCenter = new PointUV(point.x, point.y);
-      CompositeFigureUV rval = child.getCenteredViewDefinitionFigure(newCenter);
-      return rval;
+      return child.getCenteredViewDefinitionFigure(newCenter);
     }
 
     /// <summary>
@@ -205,8 +203,7 @@ namespace com.renvonix.drawing {
     }
 
     public virtual double getLeaderLength() {
-      double rval = leaderLength;
-      return rval;
+      return leaderLength;
     }
     
     public virtual void setLeaderLength(double target) {
@@ -223,8 +220,7 @@ namespace com.renvonix.drawing {
       PointUV center = boundingFigure.getCentroid();
       LineUV midLine = new LineUV(center, leaderAngle.asVector().normalize().scale(1000 * 32));
       PointUV endPoint = (PointUV) boundingFigure.getIntersectionsWithLine(midLine, true).back();
-      double rval = center.distance(endPoint);
-      return rval;
+      return center.distance(endPoint);
     }
 
     public virtual double getLeaderStartRadius(AngleUV targetAngle) {
@@ -232,13 +228,11 @@ namespace com.renvonix.drawing {
       PointUV center = boundingFigure.getCentroid();
       LineUV midLine = new LineUV(center, targetAngle.asVector().normalize().scale(1000 * 32));
       PointUV endPoint = (PointUV) boundingFigure.getIntersectionsWithLine(midLine, true).back();
-      double rval = center.distance(endPoint);
-      return rval;
+      return center.distance(endPoint);
     }
 
     private double getTextOffset() {
-      double rval = TEXT_OFFSET_PADDING;
-      return rval;
+      return TEXT_OFFSET_PADDING;
     }
 
     /// <summary>
@@ -284,18 +278,15 @@ namespace com.renvonix.drawing {
           annotationAnchor = 32;
         }
         TextBundle bundle = new TextBundle(getFont(), annotationAnchor);
-        Sequence rval = new Array(1, new Text(PointUV.ORIGIN_UV, bundle, getName()));
-        return rval;
+        return new Array(1, new Text(PointUV.ORIGIN_UV, bundle, getName()));
       }
 
       public override FigureUV getAnnotationFigure() {
-        FigureUV rval = null;
-        return rval;
+        return null;
       }
 
       public override bool hasChildAnnotations() {
-        bool rval = false;
-        return rval;
+        return false;
       }
     }
   }

@@ -32,36 +32,30 @@ namespace com.renvonix.drawing {
     }
 	
     public virtual IDesign getDesign() {
-      IDesign rval = design;
-      return rval;
+      return design;
     }
 	
     public virtual PointUV getOrigin() {
-      PointUV rval = origin;
-      return rval;
+      return origin;
     }
 	
     /// <summary>
     /// Returns the live list, so callers' changes alter this holder's records.
     /// </summary>
     public virtual Sequence getRecords() {
-      Sequence rval = BOMrecords;
-      return rval;
+      return BOMrecords;
     }
 	
     public virtual double getScale() {
-      double rval = scale;
-      return rval;
+      return scale;
     }
 	
     public virtual IDrawingSheet getSheet() {
-      IDrawingSheet rval = startsheet;
-      return rval;
+      return startsheet;
     }
 	
     public virtual IBlockDefinition getTemplate() {
-      IBlockDefinition rval = template;
-      return rval;
+      return template;
     }
 	
     /// <summary>
