@@ -452,15 +452,13 @@ namespace com.renvonix.engineering
         public virtual System.Object MemberwiseClone()
         {
             vjlang.ObjectImpl.clone(this);
-            System.Object generatedAux = base.MemberwiseClone();
-            return generatedAux;
+            return base.MemberwiseClone();
         }
 
         [vjcor.JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String generatedAux = vjlang.ObjectImpl.jloToString(this);
-            return generatedAux;
+            return vjlang.ObjectImpl.jloToString(this);
         }
 
     	object System.ICloneable.Clone()

@@ -78,8 +78,8 @@ namespace com.renvonix.engineering
 			com.renvonix.geometry.PointUV pointUV = angularDimensionUV.findCenter();
 			if (pointUV != null)
 			{
-				double num = alignmentPoint.distance(pointUV);
-				this.setTextPoint(pointUV.getRadialPoint(this.getTextAngle(), num));
+				double radius = alignmentPoint.distance(pointUV);
+				this.setTextPoint(pointUV.getRadialPoint(this.getTextAngle(), radius));
 			}
 		}
 
@@ -337,10 +337,10 @@ namespace com.renvonix.engineering
 			}
 			// This reverses the offset applied in calculateArcRadius. Text past PI sits inside the
 			// arc radius, and other text sits outside it.
-			double num = (this.textPositionAngle.radians > AngleUV.PI.radians) ? (-angularDimensionUV.calculateTextOffset()) : angularDimensionUV.calculateTextOffset();
+			double textOffset = (this.textPositionAngle.radians > AngleUV.PI.radians) ? (-angularDimensionUV.calculateTextOffset()) : angularDimensionUV.calculateTextOffset();
 			// When the axes are parallel there is no arc, so the text is placed midway between the
 			// two measured points.
-			PointUV result = (pointUV != null) ? pointUV.getRadialPoint(this.textPositionAngle, this.dimensionArcRadius + num) : this.startPointHolder.getPoint().midPoint(this.endPointHolder.getPoint());
+			PointUV result = (pointUV != null) ? pointUV.getRadialPoint(this.textPositionAngle, this.dimensionArcRadius + textOffset) : this.startPointHolder.getPoint().midPoint(this.endPointHolder.getPoint());
 			return result;
 		}
 
@@ -551,8 +551,8 @@ namespace com.renvonix.engineering
 			// The sign here is the opposite of the one in getTextPoint, so that setting the text
 			// point and reading it back round-trips. Example: distance 10, offset 2, angle 90
 			// degrees gives radius 10-2 = 8, and getTextPoint returns 8+2 = 10.
-			double num = (this.textPositionAngle.radians > AngleUV.PI.radians) ? 1 : (-1);
-			this.dimensionArcRadius = ((pointUV != null) ? (this.textPoint.distance(pointUV) + angularDimensionUV.calculateTextOffset() * num) : 0d);
+			double offsetSign = (this.textPositionAngle.radians > AngleUV.PI.radians) ? 1 : (-1);
+			this.dimensionArcRadius = ((pointUV != null) ? (this.textPoint.distance(pointUV) + angularDimensionUV.calculateTextOffset() * offsetSign) : 0d);
 			angularDimensionUV.determineQuadrantDirection(this.textPoint);
 		}
 
@@ -604,11 +604,11 @@ namespace com.renvonix.engineering
 				// This is the cross product of the start and end directions. Its sign gives the
 				// turning sense from start to end and is the reference for the two side tests
 				// below.
-				double num = direction.u * direction2.v - direction.v * direction2.u;
-				int num2 = this.angleStatus;
+				double turningSense = direction.u * direction2.v - direction.v * direction2.u;
+				int previousStatus = this.angleStatus;
 				// The point is on the positive side of the start axis when crossing it with the
 				// end direction has the same sign as start x end.
-				if ((pointDir.u * direction2.v - pointDir.v * direction2.u) * num > 0d)
+				if ((pointDir.u * direction2.v - pointDir.v * direction2.u) * turningSense > 0d)
 				{
 					this.angleStatus |= 1;
 				}
@@ -616,7 +616,7 @@ namespace com.renvonix.engineering
 				{
 					this.angleStatus &= 14;
 				}
-				if ((direction.u * pointDir.v - direction.v * pointDir.u) * num > 0d)
+				if ((direction.u * pointDir.v - direction.v * pointDir.u) * turningSense > 0d)
 				{
 					this.angleStatus |= 2;
 				}
@@ -626,7 +626,7 @@ namespace com.renvonix.engineering
 				}
 				// The clockwise bit depends on both the axis turning sense and the chosen
 				// quadrant. Flipping either one flips the bit.
-				if ((num > 0d && angularDimensionUV.inFirstOrThirdQuadrant()) || (num < 0d && !angularDimensionUV.inFirstOrThirdQuadrant()))
+				if ((turningSense > 0d && angularDimensionUV.inFirstOrThirdQuadrant()) || (turningSense < 0d && !angularDimensionUV.inFirstOrThirdQuadrant()))
 				{
 					this.angleStatus |= 4;
 				}
@@ -636,7 +636,7 @@ namespace com.renvonix.engineering
 				}
 				// Cached data is reset only when a bit actually changed, so repeated layout with
 				// the same text point keeps the cache.
-				if (num2 != this.angleStatus)
+				if (previousStatus != this.angleStatus)
 				{
 					this.resetCachedData();
 				}

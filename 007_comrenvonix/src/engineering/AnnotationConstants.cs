@@ -85,8 +85,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		private static void initializeLocaleSpecificOverrides()
 		{
-			bool flag = Localizer.useMetric();
-			if (flag)
+			if (Localizer.useMetric())
 			{
 				DEFAULT_ANNOTATION_ARROW_LENGTH = 3.0;
 				DEFAULT_ANNOTATION_ARROW_WIDTH = 1.0;

@@ -320,8 +320,7 @@ namespace com.renvonix.engineering {
         }
 
         private HashMap getContainer() {
-            HashMap temp = (HashMap) container.MemberwiseClone();
-            return temp;
+            return (HashMap) container.MemberwiseClone();
         }
 
         private int getEqualStatus(Sequence items) {
@@ -412,8 +411,7 @@ namespace com.renvonix.engineering {
         }
 
         private Sequence getFigures() {
-            Sequence temp = (Sequence) figures.MemberwiseClone();
-            return temp;
+            return (Sequence) figures.MemberwiseClone();
         }
 
         private int getHorizontalOrVerticalStatus(bool isHorizontal) {
@@ -945,15 +943,13 @@ namespace com.renvonix.engineering {
         private com.renvonix.constraint.IReferenceAxisUV getSystemHorizontal() {
             if (horizontalAxis == null)
                 horizontalAxis = session.getSystemHorizontalReferenceAxis();
-            com.renvonix.constraint.IReferenceAxisUV temp = horizontalAxis;
-            return temp;
+            return horizontalAxis;
         }
 
         private com.renvonix.constraint.IReferenceAxisUV getSystemVertical() {
             if (verticalAxis == null)
                 verticalAxis = session.getSystemVerticalReferenceAxis();
-            com.renvonix.constraint.IReferenceAxisUV temp = verticalAxis;
-            return temp;
+            return verticalAxis;
         }
 
         private int getTangentStatus() {
@@ -1112,8 +1108,7 @@ namespace com.renvonix.engineering {
                 if (!targetedSet.isEmpty())
                     temptargetedContainer.add(key, targetedSet);
             }
-            HashMap temp = (HashMap) temptargetedContainer.MemberwiseClone();
-            return temp;
+            return (HashMap) temptargetedContainer.MemberwiseClone();
         }
 
         private bool intersectionMatches(HashMap targetedContainer, com.renvonix.constraint.IReferenceFigureUV figure1, com.renvonix.constraint.IReferenceFigureUV figure2, com.renvonix.constraint.IReferenceFigureUV figure3) {
@@ -1523,8 +1518,7 @@ namespace com.renvonix.engineering {
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString() {
-            String s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return s;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -77,8 +77,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             PointUV ppoint = ((com.renvonix.constraint.IReferencePointUV)argument).getPoint();
             Object[] args = new Object[] {
                     new NameValuePair("POINT", ppoint)};
-            System.Object ppresult = new com.fenvovio.jgl.Array(args);
-            return ppresult;
+            return new com.fenvovio.jgl.Array(args);
         }
     }
     
@@ -114,8 +113,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             CompositeFigureUV compositeFigure = (CompositeFigureUV)argument;
             Object[] args = new Object[] {
                     new NameValuePair("COMPOSITE FIGURE", compositeFigure), new NameValuePair("LENGTH", new java.lang.Double(compositeFigure.getLength()))};
-            System.Object ppresult = new com.fenvovio.jgl.Array(args);
-            return ppresult;
+            return new com.fenvovio.jgl.Array(args);
         }
     }
     
@@ -130,8 +128,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             LineUV line = ((LineUV)argument);
             Object[] args = new Object[] {
                     new NameValuePair("LINE", line), new NameValuePair("START", line.getStart()), new NameValuePair("END", line.getEnd()), new NameValuePair("LENGTH", new java.lang.Double(line.getLength()))};
-            System.Object ppresult = new com.fenvovio.jgl.Array(args);
-            return ppresult;
+            return new com.fenvovio.jgl.Array(args);
         }
     }
     
@@ -149,8 +146,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             com.renvonix.geometry.CircleUV circle = (CircleUV)argument;
             Object[] args = new Object[] {
                     new NameValuePair("CIRCLE", circle), new NameValuePair("CENTER", ((CircularFigureUV)circle).getCenter()), new NameValuePair("DIAMETER", new java.lang.Double(((CircularFigureUV)circle).getRadius() * 2.0)), new NameValuePair("CIRCUMFERENCE", new java.lang.Double(circle.getLength())), new NameValuePair("SURFACE AREA", new java.lang.Float(circle.getArea()))};
-            System.Object ppresult = new com.fenvovio.jgl.Array(args);
-            return ppresult;
+            return new com.fenvovio.jgl.Array(args);
         }
     }
     
@@ -165,8 +161,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             CircularArcUV circularArc = (CircularArcUV)argument;
             Object[] args = new Object[] {
                     new NameValuePair("CIRCULARARC", circularArc), new NameValuePair("CENTER", ((CircularFigureUV)circularArc).getCenter()), new NameValuePair("RADIUS", new java.lang.Double(((CircularFigureUV)circularArc).getRadius())), new NameValuePair("START", circularArc.getStart()), new NameValuePair("END", circularArc.getEnd()), new NameValuePair("LENGTH", new java.lang.Double(circularArc.getLength()))};
-            System.Object ppresult = new com.fenvovio.jgl.Array(args);
-            return ppresult;
+            return new com.fenvovio.jgl.Array(args);
         }
     }
     
@@ -184,8 +179,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             EllipseUV ellipse = (EllipseUV)argument;
             Object[] args = new Object[] {
                     new NameValuePair("ELLIPSE", ellipse), new NameValuePair("CENTER", ((EllipticalFigureUV)ellipse).getCenter()), new NameValuePair("MAJOR RADIUS", new java.lang.Double(((EllipticalFigureUV)ellipse).getMajorRadius())), new NameValuePair("MINOR RADIUS", new java.lang.Double(((EllipticalFigureUV)ellipse).getMinorRadius())), new NameValuePair("PERIMETER", new java.lang.Double(ellipse.getLength())), new NameValuePair("SURFACE AREA", new java.lang.Float(ellipse.getArea()))};
-            System.Object ppresult = new com.fenvovio.jgl.Array(args);
-            return ppresult;
+            return new com.fenvovio.jgl.Array(args);
         }
     }
     
@@ -200,8 +194,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             EllipticalArcUV ellipticalArc = (EllipticalArcUV)argument;
             Object[] args = new Object[] {
                     new NameValuePair("ELLIPTICALARC", ellipticalArc), new NameValuePair("CENTER", ((EllipticalFigureUV)ellipticalArc).getCenter()), new NameValuePair("MAJOR RADIUS", new java.lang.Double(((EllipticalFigureUV)ellipticalArc).getMajorRadius())), new NameValuePair("MINOR RADIUS", new java.lang.Double(((EllipticalFigureUV)ellipticalArc).getMinorRadius())), new NameValuePair("START", ellipticalArc.getStart()), new NameValuePair("END", ellipticalArc.getEnd()), new NameValuePair("LENGTH", new java.lang.Double(ellipticalArc.getLength()))};
-            System.Object ppresult = new com.fenvovio.jgl.Array(args);
-            return ppresult;
+            return new com.fenvovio.jgl.Array(args);
         }
     }
     
@@ -219,8 +212,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             SplineUV spline = (SplineUV)argument;
             Object[] args = new Object[] {
                     new NameValuePair("SPLINE", spline), new NameValuePair("START", ((PolyPointUV)spline).getStart()), new NameValuePair("END", ((PolyPointUV)spline).getEnd()), new NameValuePair("LENGTH", new java.lang.Double(MeasurementToolVisitor.getHelperXYZ().getLength(spline)))};
-            System.Object ppresult = new com.fenvovio.jgl.Array(args);
-            return ppresult;
+            return new com.fenvovio.jgl.Array(args);
         }
     }
     
@@ -235,8 +227,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             BSplineCurveUV spline = (BSplineCurveUV)argument;
             Object[] args = new Object[] {
                     new NameValuePair("SPLINE", spline), new NameValuePair("START", spline.getStart()), new NameValuePair("END", spline.getEnd()), new NameValuePair("LENGTH", new java.lang.Double(MeasurementToolVisitor.getHelperXYZ().getLength(spline)))};
-            System.Object ppresult = new com.fenvovio.jgl.Array(args);
-            return ppresult;
+            return new com.fenvovio.jgl.Array(args);
         }
     }
     
@@ -251,8 +242,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             NodeUV node = (NodeUV)argument;
             Object[] args = new Object[] {
                     new NameValuePair("NODE", node), new NameValuePair("CENTER", node.getCentroid())};
-            System.Object ppresult = new com.fenvovio.jgl.Array(args);
-            return ppresult;
+            return new com.fenvovio.jgl.Array(args);
         }
     }
     

@@ -156,8 +156,7 @@ namespace com.renvonix.engineering{
 		/// <returns>Flag indicating an offset figure was generated backwards.</returns>
 		public virtual bool isClosedFigureReversed()
 		{
-			bool temp = closedFigureReversed;
-			return temp;
+			return closedFigureReversed;
 		}
 		
 		/// <summary>Accepts and initializes the visitor with the primitives representing a figure for the visitor algorithm to perform its calculations.  In addition, the visitor has the ability to handle both linear and closed figures.</summary>
@@ -197,8 +196,7 @@ namespace com.renvonix.engineering{
 		/// <returns>Connection code value.</returns>
 		private int getCode()
 		{
-			int temp = code;
-			return temp;
+			return code;
 		}
 		
 		/// <summary>Screens the state of the connection code between to adjacent figures and either performs the queried connection logic or performs the connection itself.</summary>

@@ -217,13 +217,11 @@ namespace com.renvonix.engineering {
         }
         
         public override bool bentLeader() {
-            bool __return_val = false;
-            return __return_val;
+            return false;
         }
         
         public override com.renvonix.engineering.Annotation copyTransform(com.fenvovio.jgl.Sequence roots, com.renvonix.geometry.PointXYZ shoulder) {
-            com.renvonix.engineering.Annotation __return_val = null;
-            return __return_val;
+            return null;
         }
         
         /// <summary>
@@ -238,8 +236,7 @@ namespace com.renvonix.engineering {
             else {
                 segmentFormats = unitOptions.getCurrentDualDistanceFactory().newFormat().getSegmentFormats();
             }
-            com.renvonix.engineering.DimensionAnnotation __return_val = this.createDualDimensionAnnotation("", "", "", "", segmentFormats);
-            return __return_val;
+            return this.createDualDimensionAnnotation("", "", "", "", segmentFormats);
         }
         
         /// <summary>
@@ -269,8 +266,7 @@ namespace com.renvonix.engineering {
             // Affects only a style with no id, because setShowDimensionUnits ignores the call when
             // the style has an id.
             this.dualAnnotation.setShowDimensionUnits(true);
-            com.renvonix.engineering.DimensionAnnotation __return_val = this.dualAnnotation;
-            return __return_val;
+            return this.dualAnnotation;
         }
         
         /// <summary>
@@ -375,13 +371,11 @@ namespace com.renvonix.engineering {
         }
         
         public virtual com.renvonix.engineering.DimensionStyle getDimensionStyle() {
-            com.renvonix.engineering.DimensionStyle __return_val = this.dimStyle;
-            return __return_val;
+            return this.dimStyle;
         }
         
         public override com.renvonix.utils.FontDescription getFont() {
-            com.renvonix.utils.FontDescription __return_val = this.dimStyle.dimTextFont;
-            return __return_val;
+            return this.dimStyle.dimTextFont;
         }
         
         /// <summary>
@@ -402,13 +396,11 @@ namespace com.renvonix.engineering {
         public virtual string getLowerText() {
             // Text is wrapped as rich text in the primary font. An empty or null lowerText gives
             // "".
-            string __return_val = this.hasLowerText() ? com.renvonix.utils.RichTextHelper.makeRichText(lowerText, 32, this.getPrimaryMeasurementBundle().getFont()) : "";
-            return __return_val;
+            return this.hasLowerText() ? com.renvonix.utils.RichTextHelper.makeRichText(lowerText, 32, this.getPrimaryMeasurementBundle().getFont()) : "";
         }
         
         public virtual com.renvonix.engineering.Measurement getPrimaryMeasurement() {
-            com.renvonix.engineering.Measurement __return_val = this.primaryMeasurement;
-            return __return_val;
+            return this.primaryMeasurement;
         }
         
         public virtual string getPrefixString() {
@@ -421,13 +413,11 @@ namespace com.renvonix.engineering {
         public virtual com.renvonix.utils.TextBundle getPrimaryMeasurementBundle() {
             // A new bundle on every call, built from the style font. Callers that change it do not
             // change any stored state.
-            com.renvonix.utils.TextBundle __return_val = new com.renvonix.utils.TextBundle(this.getFont(), 34);
-            return __return_val;
+            return new com.renvonix.utils.TextBundle(this.getFont(), 34);
         }
         
         public virtual com.renvonix.utils.TextBundle getPrimaryToleranceBundle() {
-            com.renvonix.utils.TextBundle __return_val = this.primaryToleranceBundle;
-            return __return_val;
+            return this.primaryToleranceBundle;
         }
         
         public virtual bool getShowParenthesis() {
@@ -455,13 +445,11 @@ namespace com.renvonix.engineering {
         }
         
         public virtual com.renvonix.engineering.UnitOptions getUnitOptions() {
-            com.renvonix.engineering.UnitOptions __return_val = this.unitOptions;
-            return __return_val;
+            return this.unitOptions;
         }
         
         public virtual string getUpperText() {
-            string __return_val = this.hasUpperText() ? com.renvonix.utils.RichTextHelper.makeRichText(upperText, 32, this.getPrimaryMeasurementBundle().getFont()) : "";
-            return __return_val;
+            return this.hasUpperText() ? com.renvonix.utils.RichTextHelper.makeRichText(upperText, 32, this.getPrimaryMeasurementBundle().getFont()) : "";
         }
         
         /// <summary>
@@ -499,8 +487,7 @@ namespace com.renvonix.engineering {
         }
         
         public virtual string getParameterString() {
-            string __return_val = this.parameterString;
-            return __return_val;
+            return this.parameterString;
         }
         
         public virtual bool hasPrefixString() {
@@ -678,8 +665,7 @@ namespace com.renvonix.engineering {
         }
         
         public virtual bool getIsDual() {
-            bool __return_val = this.isDual;
-            return __return_val;
+            return this.isDual;
         }
         
         /// <summary>
@@ -774,8 +760,7 @@ namespace com.renvonix.engineering {
         }
         
         public virtual bool getShowAsReference() {
-            bool __return_val = this.showAsReference;
-            return __return_val;
+            return this.showAsReference;
         }
         
         public virtual void setSuffixString(string suffixString) {
@@ -845,8 +830,7 @@ namespace com.renvonix.engineering {
         }
         
         public override bool showBentLeader() {
-            bool __return_val = false;
-            return __return_val;
+            return false;
         }
         
         /// <summary>
@@ -936,8 +920,7 @@ namespace com.renvonix.engineering {
         
         [JavaFlags(4)]
         public virtual com.renvonix.geometry.ExtentUV getAnnotationExtents() {
-            com.renvonix.geometry.ExtentUV __return_val = ((this.cachedAnnotationExtents == null) ? this.calculateCachedAnnotationExtents() : this.cachedAnnotationExtents);
-            return __return_val;
+            return ((this.cachedAnnotationExtents == null) ? this.calculateCachedAnnotationExtents() : this.cachedAnnotationExtents);
         }
         
         [JavaFlags(4)]
@@ -974,8 +957,7 @@ namespace com.renvonix.engineering {
         }
         
         public virtual com.renvonix.engineering.DimensionAnnotation getDualAnnotation() {
-            com.renvonix.engineering.DimensionAnnotation __return_val = this.dualAnnotation;
-            return __return_val;
+            return this.dualAnnotation;
         }
         
         [JavaFlags(4)]
@@ -984,14 +966,12 @@ namespace com.renvonix.engineering {
             if ((this.showDualDimension() && (this.dualTextOffset == null))) {
                 this.calculateCachedAnnotationExtents();
             }
-            com.renvonix.geometry.PointUV __return_val = this.dualTextOffset;
-            return __return_val;
+            return this.dualTextOffset;
         }
         
         [JavaFlags(4)]
         public virtual int getDualDimToPrimaryDimPosition() {
-            int __return_val = this.dimStyle.dualDimPosition;
-            return __return_val;
+            return this.dimStyle.dualDimPosition;
         }
         
         [JavaFlags(4)]
@@ -1036,14 +1016,12 @@ namespace com.renvonix.engineering {
             double u = ((((-this.getScale() * numberOfCharacters) 
                         * com.renvonix.engineering.DimensionAnnotation.TEXT_WIDTH_TO_HEIGHT_FACTOR) 
                         / 2));
-            com.renvonix.geometry.PointUV __return_val = new com.renvonix.geometry.PointUV(u, 0);
-            return __return_val;
+            return new com.renvonix.geometry.PointUV(u, 0);
         }
         
         [JavaFlags(4)]
         public virtual com.fenvovio.jgl.Sequence getTextObjectsInternal() {
-            com.fenvovio.jgl.Sequence __return_val = this.textObjects;
-            return __return_val;
+            return this.textObjects;
         }
         
         [JavaFlags(4)]
@@ -1051,8 +1029,7 @@ namespace com.renvonix.engineering {
             // Tolerance values never show units. The meaning of getLineString's flags is defined
             // in Measurement.
             com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(toleranceValue, this.getToleranceFormat());
-            string __return_val = measurement.getLineString(false, true);
-            return __return_val;
+            return measurement.getLineString(false, true);
         }
         
         [JavaFlags(4)]
@@ -1184,8 +1161,7 @@ namespace com.renvonix.engineering {
                     measureFormat = com.renvonix.engineering.DimensionAnnotation.getLinearDimensionFormat(measurement, dimStyle, isDual);
                 }
             }
-            com.renvonix.engineering.MeasurementFormat __return_val = measureFormat;
-            return __return_val;
+            return measureFormat;
         }
         
         private static com.renvonix.engineering.MeasurementFormat getAngularDimensionFormat(com.renvonix.engineering.UnitOptions unitOptions, com.renvonix.engineering.DimensionStyle dimStyle, bool isDual) {
@@ -1311,14 +1287,12 @@ namespace com.renvonix.engineering {
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public new virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object MemberwiseClone__ret = base.MemberwiseClone();
-                return MemberwiseClone__ret;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string ToString___ret = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return ToString___ret;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -1386,14 +1360,12 @@ namespace com.renvonix.engineering {
             [JavaFlags(4227077)]
             public new virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object MemberwiseClone__ret = base.MemberwiseClone();
-                return MemberwiseClone__ret;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString() {
-                string ToString___ret = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return ToString___ret;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -1491,14 +1463,12 @@ namespace com.renvonix.engineering {
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public new virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object MemberwiseClone__ret = base.MemberwiseClone();
-                return MemberwiseClone__ret;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string ToString___ret = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return ToString___ret;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -1656,14 +1626,12 @@ namespace com.renvonix.engineering {
             [JavaFlags(4227077)]
             public new virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object MemberwiseClone__ret = base.MemberwiseClone();
-                return MemberwiseClone__ret;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string ToString___ret = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return ToString___ret;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -1818,14 +1786,12 @@ namespace com.renvonix.engineering {
             [JavaFlags(4227077)]
             public new virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object MemberwiseClone__ret = base.MemberwiseClone();
-                return MemberwiseClone__ret;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString() {
-                string ToString___ret = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return ToString___ret;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         

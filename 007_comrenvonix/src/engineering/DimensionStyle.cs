@@ -679,8 +679,7 @@ namespace com.renvonix.engineering
 		public  override System.Object MemberwiseClone()
 		{
 			java.lang.System.@out.println("***************** DimensionStyle.clone() should NEVER be called *********************");
-			System.Object o = null;
-			return o;
+			return null;
 		}
 
 		/// <summary> initializes the slots of this dimension style with values resolved through

@@ -46,8 +46,7 @@ namespace com.renvonix.engineering
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return text;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -534,9 +533,9 @@ namespace com.renvonix.engineering
 
 		public virtual ExtentUV getAlignedExtents()
 		{
-			ExtentUV result2 = getAnnotationExtents().offset(getTextPoint());
+			ExtentUV offsetExtents = getAnnotationExtents().offset(getTextPoint());
 			ExtentUV result;
-			if (result2 == null)
+			if (offsetExtents == null)
 			{
 				result = null;
 			}
@@ -545,9 +544,9 @@ namespace com.renvonix.engineering
 				AngleUV textOrientationAngle = getTextOrientationAngle();
 				if (!textOrientationAngle.Equals(AngleUV.ZERO))
 				{
-					result2 = TransformUV.newRotationAboutPoint(textOrientationAngle, getTextPoint()).transform(result2);
+					offsetExtents = TransformUV.newRotationAboutPoint(textOrientationAngle, getTextPoint()).transform(offsetExtents);
 				}
-				result = result2;
+				result = offsetExtents;
 			}
 			return result;
 		}
@@ -640,12 +639,12 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public virtual int getSuppressLineBits()
 		{
-			int num = 0;
-			num = (suppressFirstDimensionLine ? (num | 1) : num);
-			num = (suppressSecondDimensionLine ? (num | 2) : num);
-			num = (suppressFirstExtensionLine ? (num | 4) : num);
-			num = (suppressSecondExtensionLine ? (num | 8) : num);
-			int result = num;
+			int bits = 0;
+			bits = (suppressFirstDimensionLine ? (bits | 1) : bits);
+			bits = (suppressSecondDimensionLine ? (bits | 2) : bits);
+			bits = (suppressFirstExtensionLine ? (bits | 4) : bits);
+			bits = (suppressSecondExtensionLine ? (bits | 8) : bits);
+			int result = bits;
 			return result;
 		}
 
@@ -801,17 +800,17 @@ namespace com.renvonix.engineering
 		{
 			// A driver that is neither a parameter nor a constraint, or one with no entry in its
 			// map, makes the mapping fail with false. A null driver always succeeds.
-			object obj = sourceDimensionUV.driver;
-			if (obj != null)
+			object sourceDriver = sourceDimensionUV.driver;
+			if (sourceDriver != null)
 			{
 				object mappedDriver = null;
-				if (obj is IParameter)
+				if (sourceDriver is IParameter)
 				{
-					mappedDriver = (IParameter)parameterMap.@get(obj);
+					mappedDriver = (IParameter)parameterMap.@get(sourceDriver);
 				}
-				else if (obj is IConstraintUV)
+				else if (sourceDriver is IConstraintUV)
 				{
-					mappedDriver = (IConstraintUV)constraintMap.@get(obj);
+					mappedDriver = (IConstraintUV)constraintMap.@get(sourceDriver);
 				}
 				if (mappedDriver == null)
 				{
@@ -1027,9 +1026,9 @@ namespace com.renvonix.engineering
 		{
 			// The cache is reset only when the parameter string switches between null and
 			// non-null. Changing one non-null string to another does not reset it.
-			bool flag = measurementAnnotation.getParameterString() == null;
+			bool hadNoParameterString = measurementAnnotation.getParameterString() == null;
 			measurementAnnotation.setParameterString(parameterString);
-			if (flag != (parameterString == null))
+			if (hadNoParameterString != (parameterString == null))
 			{
 				resetCachedData();
 			}
@@ -1234,14 +1233,14 @@ namespace com.renvonix.engineering
 				// The line direction is taken relative to the text orientation. Quadrants I/III
 				// and II/IV pick which text parts (prefix/suffix or upper/lower) decide whether
 				// the smaller guide box is used.
-				bool num = angleUV.Equals(AngleUV.QUADRANT_I) || angleUV.Equals(AngleUV.QUADRANT_III);
-				bool flag = angleUV.Equals(AngleUV.QUADRANT_II) || angleUV.Equals(AngleUV.QUADRANT_IV);
-				bool flag2 = measurementAnnotation.hasPrefixString() || measurementAnnotation.hasSuffixString();
-				bool flag3 = measurementAnnotation.hasUpperText() || measurementAnnotation.hasLowerText();
+				bool inQuadrantIOrIII = angleUV.Equals(AngleUV.QUADRANT_I) || angleUV.Equals(AngleUV.QUADRANT_III);
+				bool inQuadrantIIOrIV = angleUV.Equals(AngleUV.QUADRANT_II) || angleUV.Equals(AngleUV.QUADRANT_IV);
+				bool hasPrefixOrSuffix = measurementAnnotation.hasPrefixString() || measurementAnnotation.hasSuffixString();
+				bool hasUpperOrLowerText = measurementAnnotation.hasUpperText() || measurementAnnotation.hasLowerText();
 				// A basic-tolerance annotation falls back to the tighter guide box in three cases:
 				// the dimension line runs in quadrant I/III with no prefix or suffix, or in
 				// quadrant II/IV with no upper or lower text, or there is no extra text at all.
-				if (isBasicToleranceAnnotation() && ((num && !flag2) || (flag && !flag3) || (!flag2 && !flag3)))
+				if (isBasicToleranceAnnotation() && ((inQuadrantIOrIII && !hasPrefixOrSuffix) || (inQuadrantIIOrIV && !hasUpperOrLowerText) || (!hasPrefixOrSuffix && !hasUpperOrLowerText)))
 				{
 					rectangleUV = getBasicToleranceGuideBox();
 				}
@@ -1353,8 +1352,7 @@ namespace com.renvonix.engineering
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

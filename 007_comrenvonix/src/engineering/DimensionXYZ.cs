@@ -52,8 +52,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual DimensionUV getDimension()
 		{
-			DimensionUV d = dimension;
-			return d;
+			return dimension;
 		}
 		public virtual IParameter getParameter()
 		{

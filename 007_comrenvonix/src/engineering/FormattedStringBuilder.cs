@@ -37,8 +37,7 @@ namespace com.renvonix.engineering
         public static string getFormattedString(MeasurementFormat mFormat, int unitMode, bool suppressUnits, bool hasTolerance, double value)
         {
             FormattedStringBuilder stringBuilder = com.renvonix.engineering.FormattedStringBuilder.getStringBuilder(mFormat.getPrimarySegmentType());
-            string text = stringBuilder.createString(mFormat, unitMode, suppressUnits, hasTolerance, value);
-            return text;
+            return stringBuilder.createString(mFormat, unitMode, suppressUnits, hasTolerance, value);
         }
 
         /// <summary>
@@ -133,14 +132,12 @@ namespace com.renvonix.engineering
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual double getRemainder()
         {
-            double value_1 = remainder;
-            return value_1;
+            return remainder;
         }
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual double getValue()
         {
-            double value_2 = value;
-            return value_2;
+            return value;
         }
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual void setRemainder(double remainder)
@@ -155,14 +152,12 @@ namespace com.renvonix.engineering
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual long getDenominator()
         {
-            long value_3 = denominator;
-            return value_3;
+            return denominator;
         }
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual long getNumerator()
         {
-            long value_4 = numerator;
-            return value_4;
+            return numerator;
         }
 
         /// <summary>

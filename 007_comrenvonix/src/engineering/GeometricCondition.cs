@@ -15,14 +15,12 @@ namespace com.renvonix.engineering
 			// This runs before the shallow copy so the clone check can throw
 			// CloneNotSupportedException first.
 			com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-			object v = base.MemberwiseClone();
-			return v;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String v = com.ms.vjsharp.lang.ObjectImpl.jloToString((object) this);
-			return v;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object) this);
 		}
 	}
 }

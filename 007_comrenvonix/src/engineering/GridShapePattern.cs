@@ -29,23 +29,19 @@ namespace com.renvonix.engineering
 		}
 		public virtual double getPitchX()
 		{
-			double v = pitchX;
-			return v;
+			return pitchX;
 		}
 		public virtual double getPitchY()
 		{
-			double v = pitchY;
-			return v;
+			return pitchY;
 		}
 		public virtual int getNumShapesX()
 		{
-			int v = shapeCountX;
-			return v;
+			return shapeCountX;
 		}
 		public virtual int getNumShapesY()
 		{
-			int v = shapeCountY;
-			return v;
+			return shapeCountY;
 		}
 		public virtual void  setPitchX(double pitchX)
 		{

@@ -89,8 +89,7 @@ namespace com.renvonix.engineering
 		
 		public static Hatch mergeHatches(Hatch parentHatch, Hatch childHatch)
 		{
-			Hatch v = mergeHatches(parentHatch, childHatch, false);
-			return v;
+			return mergeHatches(parentHatch, childHatch, false);
 		}
 		
 		/// <summary>
@@ -159,8 +158,7 @@ namespace com.renvonix.engineering
 			{
 				mergedHatch.setAllInheritanceFlags(true);
 			}
-			Hatch v = mergedHatch;
-			return v;
+			return mergedHatch;
 		}
 		
 		/// <summary>
@@ -184,8 +182,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual CompositeFigureUV getFigure()
 		{
-			CompositeFigureUV v = this.figure;
-			return v;
+			return this.figure;
 		}
 		public virtual void  setFigure(CompositeFigureUV target)
 		{
@@ -197,8 +194,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual PointUV getFigureOffset()
 		{
-			PointUV v = this.figureOffset;
-			return v;
+			return this.figureOffset;
 		}
 		
 		/// <summary>
@@ -216,8 +212,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual bool isOffsetInherited()
 		{
-			bool v = getInheritanceValue(OFFSET_BIT_MASK);
-			return v;
+			return getInheritanceValue(OFFSET_BIT_MASK);
 		}
 		public virtual void  setOffsetInherited(bool value)
 		{
@@ -225,8 +220,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual HatchPattern getHatchPattern()
 		{
-			HatchPattern v = this.hatchPattern;
-			return v;
+			return this.hatchPattern;
 		}
 		public virtual void  setHatchPattern(HatchPattern hatchPattern)
 		{
@@ -239,8 +233,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual bool isPatternInherited()
 		{
-			bool v = getInheritanceValue(PATTERN_BIT_MASK);
-			return v;
+			return getInheritanceValue(PATTERN_BIT_MASK);
 		}
 		public virtual void  setPatternInherited(bool value)
 		{
@@ -248,8 +241,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual double getHatchingAngle()
 		{
-			double v = this.hatchingAngle;
-			return v;
+			return this.hatchingAngle;
 		}
 		public virtual void  setHatchingAngle(double hatchingAngle)
 		{
@@ -262,8 +254,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual bool isAngleInherited()
 		{
-			bool v = getInheritanceValue(ANGLE_BIT_MASK);
-			return v;
+			return getInheritanceValue(ANGLE_BIT_MASK);
 		}
 		public virtual void  setAngleInherited(bool value)
 		{
@@ -271,8 +262,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual double getHatchingScale()
 		{
-			double v = this.hatchingScale;
-			return v;
+			return this.hatchingScale;
 		}
 		public virtual void  setHatchingScale(double hatchingScale)
 		{
@@ -285,8 +275,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual bool isScaleInherited()
 		{
-			bool v = getInheritanceValue(SCALE_BIT_MASK);
-			return v;
+			return getInheritanceValue(SCALE_BIT_MASK);
 		}
 		public virtual void  setScaleInherited(bool value)
 		{
@@ -294,8 +283,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual int getHatchingColor()
 		{
-			int v = this.hatchingColor;
-			return v;
+			return this.hatchingColor;
 		}
 		public virtual void  setHatchingColor(int color)
 		{
@@ -308,8 +296,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual bool isColorInherited()
 		{
-			bool v = getInheritanceValue(COLOR_BIT_MASK);
-			return v;
+			return getInheritanceValue(COLOR_BIT_MASK);
 		}
 		public virtual void  setColorInherited(bool value)
 		{
@@ -317,8 +304,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual int getHatchingWeight()
 		{
-			int v = this.hatchingWeight;
-			return v;
+			return this.hatchingWeight;
 		}
 		public virtual void  setHatchingWeight(int hatchingWeight)
 		{
@@ -334,8 +320,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual bool isWeightInherited()
 		{
-			bool v = getInheritanceValue(WEIGHT_BIT_MASK);
-			return v;
+			return getInheritanceValue(WEIGHT_BIT_MASK);
 		}
 		public virtual void  setWeightInherited(bool value)
 		{
@@ -343,8 +328,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual double getTweakDistance()
 		{
-			double v = this.tweakDistance;
-			return v;
+			return this.tweakDistance;
 		}
 		public virtual void  setTweakDistance(double tweakDistance)
 		{
@@ -357,8 +341,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual bool isTweakInherited()
 		{
-			bool v = getInheritanceValue(TWEAK_BIT_MASK);
-			return v;
+			return getInheritanceValue(TWEAK_BIT_MASK);
 		}
 		public virtual void  setTweakInherited(bool value)
 		{
@@ -410,8 +393,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual int getInheritanceFlags()
 		{
-			int v = inheritanceBits;
-			return v;
+			return inheritanceBits;
 		}
 		
 		/// <summary>
@@ -436,8 +418,7 @@ namespace com.renvonix.engineering
 			
 			s = new java.lang.StringBuffer().append(s).append(" pattern = ").append(this.hatchPattern.getName()).append(" .... inherited = ").append(isPatternInherited()).append("\n").ToString();
 			
-			System.String v = s;
-			return v;
+			return s;
 		}
 		
 		/// <summary>

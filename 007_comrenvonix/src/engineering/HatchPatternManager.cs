@@ -46,8 +46,7 @@ namespace com.renvonix.engineering
 		
 		public virtual Sequence getHatchPatterns()
 		{
-			Sequence v = HatchPatternManager.hatchPatterns;
-			return v;
+			return HatchPatternManager.hatchPatterns;
 		}
 		/// <summary>
 		/// Linear search by exact name. Returns the first match, or null if none matches.
@@ -60,8 +59,7 @@ namespace com.renvonix.engineering
 				HatchPattern pattern = (HatchPattern) patterns.nextElement();
 				if (com.ms.vjsharp.lang.StringImpl.equals(pattern.getName(), patternName))
 				{
-					HatchPattern v = pattern;
-					return v;
+					return pattern;
 				}
 			}
 			
@@ -92,8 +90,7 @@ namespace com.renvonix.engineering
 				defaultPattern = (HatchPattern) HatchPatternManager.hatchPatterns.at(0);
 			}
 			
-			HatchPattern v = defaultPattern;
-			return v;
+			return defaultPattern;
 		}
 		
 		/// <summary>
@@ -122,8 +119,7 @@ namespace com.renvonix.engineering
 				}
 			}
 
-			byte[] v = bratenia.Properties.Resources.renvonix_unicode_pat;
-			return v;
+			return bratenia.Properties.Resources.renvonix_unicode_pat;
 		}
 		
 		
@@ -186,14 +182,12 @@ namespace com.renvonix.engineering
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-			System.Object v = base.MemberwiseClone();
-			return v;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String v = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-			return v;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 		}
 	}
 }

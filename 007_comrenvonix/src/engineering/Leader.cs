@@ -140,8 +140,7 @@ namespace com.renvonix.engineering
 		
 		public override System.String ToString()
 		{
-			System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return s;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		object System.ICloneable.Clone()

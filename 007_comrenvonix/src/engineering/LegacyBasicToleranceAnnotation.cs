@@ -70,8 +70,7 @@ namespace com.renvonix.engineering
 			// The closing bracket comes before the suffix, matching the order of prefix then "("
 			// in getPrefixedString.
 			System.String[] sa = new System.String[]{((!getShowParenthesis())?"":")"), getSuffixString()};
-			System.String s = RichTextHelper.appendRichTextStrings(sa, 0, getFont());
-			return s;
+			return RichTextHelper.appendRichTextStrings(sa, 0, getFont());
 		}
 		
 		private System.String getMeasurementString()
@@ -80,15 +79,13 @@ namespace com.renvonix.engineering
 			
 			primary = RichTextHelper.simpleMakeRichText(primary, 2, getFont(), 0);
 			
-			System.String s = primary;
-			return s;
+			return primary;
 		}
 		
 		private System.String getPrefixedString()
 		{
 			System.String[] sa = new System.String[]{getPrefixString(), ((!getShowParenthesis())?"":"(")};
-			System.String s = RichTextHelper.appendRichTextStrings(sa, 1, getFont());
-			return s;
+			return RichTextHelper.appendRichTextStrings(sa, 1, getFont());
 		}
 	}
 }

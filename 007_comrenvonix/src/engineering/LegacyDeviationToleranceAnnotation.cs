@@ -106,15 +106,13 @@ public abstract class LegacyDeviationToleranceAnnotation:LegacyDimensionAnnotati
 	private System.String getFinalString()
 	{
 		System.String[] sa = new System.String[]{(!getShowParenthesis()? "" : ")"), getSuffixString()};
-		System.String s = RichTextHelper.appendRichTextStrings(sa, 0, getFont());
-		return s;
+		return RichTextHelper.appendRichTextStrings(sa, 0, getFont());
 	}
 	
 	private System.String getPrimaryString()
 	{
 		System.String[] sa = new System.String[]{getPrefixString(), (!getShowParenthesis()? "" : "("), getPrimaryMeasurement().getDisplayString(getShowDimensionUnits())};
-		System.String s = RichTextHelper.appendRichTextStrings(sa, 1, getFont());
-		return s;
+		return RichTextHelper.appendRichTextStrings(sa, 1, getFont());
 	}
 	
 	private Text getUpperToleranceText()

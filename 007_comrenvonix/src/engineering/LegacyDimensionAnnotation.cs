@@ -266,8 +266,7 @@ namespace com.renvonix.engineering {
 		/// <summary>Get the primary dimension measurement</summary>
 		public virtual Measurement getPrimaryMeasurement() {
 
-            Measurement m = this.primaryMeasurement;
-            return m;
+            return this.primaryMeasurement;
 		}
 
 		public virtual string getPrefixString() {
@@ -285,8 +284,7 @@ namespace com.renvonix.engineering {
 		}
 
 		public virtual TextBundle getPrimaryToleranceBundle() {
-			TextBundle m = this.primaryToleranceBundle;
-			return m;
+			return this.primaryToleranceBundle;
 		}
 
 		public virtual bool getShowParenthesis() {

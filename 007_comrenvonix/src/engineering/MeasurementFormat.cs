@@ -267,112 +267,95 @@ namespace com.renvonix.engineering
 
 		public virtual double getDisplayUnitConversionFactor()
 		{
-			double d = !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getDisplayUnitConversionFactor() : 1;
-			return d;
+			return !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getDisplayUnitConversionFactor() : 1;
 		}
 
 		public virtual bool getShowLeadingZero()
 		{
-			bool b = !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getShowLeadingZero() : false;
-			return b;
+			return !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getShowLeadingZero() : false;
 		}
 
 		public virtual int getLeadingPrecision()
 		{
-			int i = !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getLeadingPrecision() : 0;
-			return i;
+			return !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getLeadingPrecision() : 0;
 		}
 
 		public virtual double getPhysicalToDisplayUnitConversionFactor()
 		{
 			// This is the physical factor divided by the display factor, both from segment 0. For
 			// example, 1 / 0.5 gives 2. With no segments the result is 1.
-			double d = getConversionFactor() / getDisplayUnitConversionFactor();
-			return d;
+			return getConversionFactor() / getDisplayUnitConversionFactor();
 		}
 
 		public virtual int getTrailingPrecision()
 		{
-			int i = !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.back()).getTrailingPrecision() : 1;
-			return i;
+			return !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.back()).getTrailingPrecision() : 1;
 		}
 
 		public virtual int getTrailingZerosStatus()
 		{
-			int i = !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.back()).getTrailingZerosStatus() : 1;
-			return i;
+			return !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.back()).getTrailingZerosStatus() : 1;
 		}
 
 		public virtual int getNationalStandard()
 		{
-			int i = nationalStandard;
-			return i;
+			return nationalStandard;
 		}
 
 		public virtual string getPrefixString()
 		{
-			string s = prefixString;
-			return s;
+			return prefixString;
 		}
 
 		public virtual int getPrimaryPrecision()
 		{
-			int i = !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getTrailingPrecision() : 3;
-			return i;
+			return !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getTrailingPrecision() : 3;
 		}
 
 		public virtual int getSecondaryPrecision()
 		{
 			// A second segment with trailing precision 0 also falls back to 3, the same as having
 			// no second segment.
-			int i = segmentFormats.size() >= 2 ? ((MeasurementSegmentFormat) segmentFormats.at(1)).getTrailingPrecision() != 0 ? ((MeasurementSegmentFormat) segmentFormats.at(1)).getTrailingPrecision() : 3 : 3;
-			return i;
+			return segmentFormats.size() >= 2 ? ((MeasurementSegmentFormat) segmentFormats.at(1)).getTrailingPrecision() != 0 ? ((MeasurementSegmentFormat) segmentFormats.at(1)).getTrailingPrecision() : 3 : 3;
 		}
 
 		public virtual bool getShowParenthesis()
 		{
-			bool b = showParenthesis;
-			return b;
+			return showParenthesis;
 		}
 
 		public virtual int getPrimarySegmentType()
 		{
-			int i = !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getIntSegmentType() : 0;
-			return i;
+			return !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getIntSegmentType() : 0;
 		}
 
 		public virtual string getPrimaryUnitString()
 		{
-			string s = !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getUnitString() : null;
-			return s;
+			return !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getUnitString() : null;
 		}
 
 		public virtual string getSecondaryUnitString()
 		{
-			string s = segmentFormats.size() >= 2 ? ((MeasurementSegmentFormat) segmentFormats.at(1)).getUnitString() : null;
-			return s;
+			return segmentFormats.size() >= 2 ? ((MeasurementSegmentFormat) segmentFormats.at(1)).getUnitString() : null;
 		}
 
 		public virtual string getTertiaryUnitString()
 		{
 			// This reads the last segment, so it is the third segment only when there are exactly
 			// three.
-			string s = segmentFormats.size() >= 3 ? ((MeasurementSegmentFormat) segmentFormats.back()).getUnitString() : null;
-			return s;
+			return segmentFormats.size() >= 3 ? ((MeasurementSegmentFormat) segmentFormats.back()).getUnitString() : null;
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getSegmentFormats()
 		{
 			// The cloned container still refers to the same segment objects, so changing a segment
 			// through the result also changes this format.
-			com.fenvovio.jgl.Sequence s = (com.fenvovio.jgl.Sequence) segmentFormats.MemberwiseClone();
-			return s;
+			return (com.fenvovio.jgl.Sequence) segmentFormats.MemberwiseClone();
 		}
 
 		public virtual string getSuffixString()
 		{
-			string s = suffixString;
-			return s;
+			return suffixString;
 		}
 
 		/// <summary>
@@ -384,20 +367,17 @@ namespace com.renvonix.engineering
 			{
 				internalUnitIndex = calculateUnits();
 			}
-			int i = internalUnitIndex;
-			return i;
+			return internalUnitIndex;
 		}
 
 		public virtual bool isAngularUnits()
 		{
-			bool b = com.renvonix.engineering.DelimiterSet.isValidAngleUnits(getUnits());
-			return b;
+			return com.renvonix.engineering.DelimiterSet.isValidAngleUnits(getUnits());
 		}
 
 		public virtual bool hasParenthesis()
 		{
-			bool b = showParenthesis;
-			return b;
+			return showParenthesis;
 		}
 
 		public virtual bool isDegreesMinutes()

@@ -226,8 +226,8 @@ namespace com.renvonix.engineering
 
 			// A word token can swallow the characters after it, so the tokenizer is rebuilt from
 			// the position reached so far.
-			string str = StringImpl.substring(inputString, parsedLength);
-			tokenizer[0] = new java.io.StreamTokenizer(new StringReader(str));
+			string remainingInput = StringImpl.substring(inputString, parsedLength);
+			tokenizer[0] = new java.io.StreamTokenizer(new StringReader(remainingInput));
 			initializeTokenizer(tokenizer[0]);
 		}
 
@@ -249,31 +249,30 @@ namespace com.renvonix.engineering
 				initializeTokenizer(array[0]);
 				try
 				{
-					// -2 is StreamTokenizer.TT_NUMBER, -3 TT_WORD and -1 TT_EOF. Input has to
-					// start with a number.
-					int num = array[0].nextToken();
-					if (num != -2)
+					// Input has to start with a number.
+					int tokenType = array[0].nextToken();
+					if (tokenType != java.io.StreamTokenizer.TT_NUMBER)
 					{
 						inputStringValid = false;
 						return;
 					}
-					while (num != -1)
+					while (tokenType != java.io.StreamTokenizer.TT_EOF)
 					{
-						if (num == -2)
+						if (tokenType == java.io.StreamTokenizer.TT_NUMBER)
 						{
 							if (processNumber(array) == -1)
 							{
 								return;
 							}
-							num = array[0].nextToken();
+							tokenType = array[0].nextToken();
 						}
-						else if (num == -3)
+						else if (tokenType == java.io.StreamTokenizer.TT_WORD)
 						{
 							if (processWord(array) == -1)
 							{
 								return;
 							}
-							num = array[0].nextToken();
+							tokenType = array[0].nextToken();
 						}
 						else
 						{
@@ -395,7 +394,7 @@ namespace com.renvonix.engineering
 		public virtual int processWord(java.io.StreamTokenizer[] tokenizer)
 		{
 
-			bool flag = false;
+			bool unitMatched = false;
 			if (StringImpl.startsWith(tokenizer[0].sval, "/"))
 			{
 				// The word starts with '/'; only that one character is consumed before the input
@@ -433,7 +432,7 @@ namespace com.renvonix.engineering
 				inputStringValid = false;
 				return -1;
 			}
-			int num = 0;
+			int longestUnitLength = 0;
 			// Picks the longest unit string that prefixes the word, so a longer unit wins over a
 			// shorter one that shares its start.
 			Delimiter delimiter = getDelimiters().findDelimiter("");
@@ -442,13 +441,13 @@ namespace com.renvonix.engineering
 			{
 				Delimiter delimiter2 = (Delimiter)forwardIterator.nextElement();
 				string unitString = delimiter2.getUnitString();
-				if (StringImpl.startsWith(tokenizer[0].sval, unitString) && StringImpl.length(unitString) > num)
+				if (StringImpl.startsWith(tokenizer[0].sval, unitString) && StringImpl.length(unitString) > longestUnitLength)
 				{
-					num = StringImpl.length(unitString);
+					longestUnitLength = StringImpl.length(unitString);
 					delimiter = delimiter2;
 				}
 			}
-			if (num > 0)
+			if (longestUnitLength > 0)
 			{
 				switch (previousToken)
 				{
@@ -466,7 +465,7 @@ namespace com.renvonix.engineering
 					{
 						previousToken = 0;
 					}
-					flag = true;
+					unitMatched = true;
 					isUnitComplete = true;
 					break;
 				}
@@ -477,12 +476,12 @@ namespace com.renvonix.engineering
 				}
 				}
 			}
-			if (!flag)
+			if (!unitMatched)
 			{
 				inputStringValid = false;
 				return -1;
 			}
-			flag = false;
+			unitMatched = false;
 			return 4;
 		}
 
@@ -507,7 +506,7 @@ namespace com.renvonix.engineering
 			else
 			{
 				string operations = StringImpl.createString("+-=");
-				string result2 = StringImpl.createString();
+				string output = StringImpl.createString();
 				StringTokenizer tokenizer = new StringTokenizer(inputString, operations, true);
 				string token = null;
 				string tokenBeforeOperator = null;
@@ -530,7 +529,7 @@ namespace com.renvonix.engineering
 							java.lang.Double dval = com.renvonix.utils.CalculatorUV.getSingleton().evaluateExpression(token);
 							if (dval == null)
 							{
-								result2 = StringImpl.concat(result2, token);
+								output = StringImpl.concat(output, token);
 							}
 							else
 							{
@@ -540,7 +539,7 @@ namespace com.renvonix.engineering
 	                            // factor.
 	                            num /= conversionFactor;
 								val = java.lang.Double.toString(num);
-								result2 = StringImpl.concat(result2, val);
+								output = StringImpl.concat(output, val);
 								val = null;
 							}
 						}
@@ -549,15 +548,15 @@ namespace com.renvonix.engineering
 							num = parser.getOutputValue();
 							num /= conversionFactor;
 							val = java.lang.Double.toString(num);
-							result2 = StringImpl.concat(result2, val);
+							output = StringImpl.concat(output, val);
 							val = null;
 						}
 						continue;
 					}
 					tokenBeforeOperator = lastToken;
-					result2 = StringImpl.concat(result2, token);
+					output = StringImpl.concat(output, token);
 				}
-				result = result2;
+				result = output;
 			}
 			return result;
 		}
@@ -582,66 +581,66 @@ namespace com.renvonix.engineering
 			}
 			else
 			{
-				string text = format.getPrimaryUnitString();
-				if (text == null)
+				string unitString = format.getPrimaryUnitString();
+				if (unitString == null)
 				{
-					text = "";
+					unitString = "";
 				}
-				int num = format.getTrailingPrecision();
+				int precision = format.getTrailingPrecision();
 				// The return value is not used; trailing zeros are never added.
 				format.getTrailingZerosStatus();
 				string operations = StringImpl.createString("+-=");
-				string text2 = StringImpl.createString();
+				string output = StringImpl.createString();
 				StringTokenizer stringTokenizer = new StringTokenizer(inputString, operations, true);
-				string text3 = null;
-				string text4 = StringImpl.createString();
-				double num2 = 0.0;
+				string token = null;
+				string displayToken = StringImpl.createString();
+				double displayValue = 0.0;
 				while (stringTokenizer.hasMoreTokens())
 				{
-					text3 = stringTokenizer.nextToken();
-					if (StringImpl.indexOf(operations, text3) == -1)
+					token = stringTokenizer.nextToken();
+					if (StringImpl.indexOf(operations, token) == -1)
 					{
 						// Only tokens that parse as plain doubles are converted; any other text
 						// passes through unchanged.
-						if (!isADouble(text3))
+						if (!isADouble(token))
 						{
-							text2 = StringImpl.concat(text2, text3);
+							output = StringImpl.concat(output, token);
 						}
 						else
 						{
 							try
 							{
-								num2 = getDoubleValue(text3);
+								displayValue = getDoubleValue(token);
 							}
 							catch (System.Exception)
 							{
-								num2 = 0.0;
+								displayValue = 0.0;
 							}
-							num2 *= conversionFactor;
-							// Rounds half up to num decimals. Example with num 2: 1.23456 becomes
+							displayValue *= conversionFactor;
+							// Rounds half up to precision decimals. Example with precision 2: 1.23456 becomes
 							// round(123.456) = 123, then 123 / 100 = 1.23.
-							num2 = java.lang.Math.round(num2 * java.lang.Math.pow(10.0, num)) / java.lang.Math.pow(10.0, num);
-							string text5 = java.lang.Double.toString(num2);
-							text5 = getInternalizedInputString(text5);
-							int num3 = StringImpl.indexOf(text5, ".");
-							int num4 = StringImpl.length(text5);
-							// Cuts the text to at most num digits after the dot. The rounded
+							displayValue = java.lang.Math.round(displayValue * java.lang.Math.pow(10.0, precision)) / java.lang.Math.pow(10.0, precision);
+							string valueText = java.lang.Double.toString(displayValue);
+							valueText = getInternalizedInputString(valueText);
+							int dotIndex = StringImpl.indexOf(valueText, ".");
+							int valueLength = StringImpl.length(valueText);
+							// Cuts the text to at most precision digits after the dot. The rounded
 							// double may print with extra digits, which are removed here.
-							int num5 = num3 + num + 1;
-							string text6 = StringImpl.substring(text5, 0, num3);
-							string text7 = StringImpl.substring(text5, num3, ((num5 >= num4) ? num4 : num5));
-							text4 = new StringBuffer().append(text6).append(text7).ToString();
-							text4 = StringImpl.concat(text4, text);
-							text2 = StringImpl.concat(text2, text4);
-							text4 = null;
+							int cutIndex = dotIndex + precision + 1;
+							string integerPart = StringImpl.substring(valueText, 0, dotIndex);
+							string fractionPart = StringImpl.substring(valueText, dotIndex, ((cutIndex >= valueLength) ? valueLength : cutIndex));
+							displayToken = new StringBuffer().append(integerPart).append(fractionPart).ToString();
+							displayToken = StringImpl.concat(displayToken, unitString);
+							output = StringImpl.concat(output, displayToken);
+							displayToken = null;
 						}
 					}
 					else
 					{
-						text2 = StringImpl.concat(text2, text3);
+						output = StringImpl.concat(output, token);
 					}
 				}
-				result = text2;
+				result = output;
 			}
 			return result;
 		}
@@ -680,11 +679,11 @@ namespace com.renvonix.engineering
 			}
 			else if ((StringImpl.endsWith(inputString, "e") || StringImpl.endsWith(inputString, "E")) && StringImpl.length(inputString) > 1)
 			{
-				string str = StringImpl.substring(inputString, 0, StringImpl.length(inputString) - 2);
+				string mantissa = StringImpl.substring(inputString, 0, StringImpl.length(inputString) - 2);
 				// Every character becomes its own token only when the text is made up of digits
 				// and dots alone.
-				StringTokenizer stringTokenizer = new StringTokenizer(str, "1234567890.", true);
-				if (stringTokenizer.countTokens() == StringImpl.length(str))
+				StringTokenizer stringTokenizer = new StringTokenizer(mantissa, "1234567890.", true);
+				if (stringTokenizer.countTokens() == StringImpl.length(mantissa))
 				{
 					result = true;
 				}

@@ -103,71 +103,58 @@ namespace com.renvonix.engineering
 		}
 		public virtual double getConversionFactor()
 		{
-			double retval = this.conversionFactor;
-			return retval;
+			return this.conversionFactor;
 		}
 		public virtual double getDisplayUnitConversionFactor()
 		{
-			double retval = this.displayUnitConversionFactor;
-			return retval;
+			return this.displayUnitConversionFactor;
 		}
 		/// <summary> 
 		/// System base physical to display units.
 		/// </summary>
 		public virtual double getPhysicalToDisplayUnitConversionFactor()
 		{
-			double retval = this.getConversionFactor() / (this.getDisplayUnitConversionFactor());
-			return retval;
+			return this.getConversionFactor() / (this.getDisplayUnitConversionFactor());
 		}
 		public virtual bool getShowLeadingZero()
 		{
-			bool retval = this.showLeadingZero;
-			return retval;
+			return this.showLeadingZero;
 		}
 		public virtual int getIntSegmentType()
 		{
-			int retval = this.intSegmentType;
-			return retval;
+			return this.intSegmentType;
 		}
 		public virtual int getLeadingPrecision()
 		{
-			int retval = this.leadingPrecision;
-			return retval;
+			return this.leadingPrecision;
 		}
 		public virtual int getNationalStandard()
 		{
-			int retval = this.nationalStandard;
-			return retval;
+			return this.nationalStandard;
 		}
 		public virtual System.String getPrefixString()
 		{
-			System.String retval = this.prefixString;
-			return retval;
+			return this.prefixString;
 		}
 		public virtual System.String getSuffixString()
 		{
-			System.String retval = this.suffixString;
-			return retval;
+			return this.suffixString;
 		}
 		public virtual int getTrailingPrecision()
 		{
-			int retval = this.trailingPrecision;
-			return retval;
+			return this.trailingPrecision;
 		}
 		public virtual int getTrailingZerosStatus()
 		{
-			int retval = this.trailingZerosStatus;
-			return retval;
+			return this.trailingZerosStatus;
 		}
 		public virtual System.String getUnitString()
 		{
-			System.String retval = this.unitString;
-			return retval;
+			return this.unitString;
 		}
 		public virtual bool isRounding()
 		{
-			bool retval = this.rounding;
-			return retval;
+			return this.rounding;
 		}
 		public virtual void  setConversionFactor(double conversionFactor)
 		{
@@ -217,13 +204,11 @@ namespace com.renvonix.engineering
 		}
 		public virtual bool hasParenthesis()
 		{
-			bool retval = parenthesis;
-			return retval;
+			return parenthesis;
 		}
 		public virtual bool hasFollowingSegments()
 		{
-			bool retval = bp;
-			return retval;
+			return bp;
 		}
 		public virtual void  setHasFollowingSegments(bool hasFollowingSegments)
 		{

@@ -200,8 +200,7 @@ namespace com.renvonix.engineering
         /// </summary>
         public override bool isDegenerate()
         {
-            bool flag = false;
-            return flag;
+            return false;
         }
 
         /// <summary>
@@ -430,8 +429,7 @@ namespace com.renvonix.engineering
 
         private double getPaperSpaceTextPointToOuterJogOffset()
         {
-            double num = this.getShoulderLength() * this.getPaperSpaceScale();
-            return num;
+            return this.getShoulderLength() * this.getPaperSpaceScale();
         }
 
         private bool isTextBetweenStartAndEndPoint()
@@ -446,8 +444,7 @@ namespace com.renvonix.engineering
                 base.getStartPoint()), axis.getPointProjection(base.getEndPoint()));
             // The text counts as between the points when the start-to-end segment crosses its own
             // projection onto the axis through the text that runs perpendicular to the leader.
-            bool flag = (bodyLine.findSegmentIntersection(line2) != null);
-            return flag;
+            return (bodyLine.findSegmentIntersection(line2) != null);
         }
 
         private void setParallel(com.renvonix.geometry.AxisUV axis)

@@ -63,8 +63,7 @@ namespace com.renvonix.engineering {
         
         [JavaFlags(4227073)]
         public override string ToString() {
-            string s = ObjectImpl.jloToString(((object) (this)));
-            return s;
+            return ObjectImpl.jloToString(((object) (this)));
         }
     }
 }

@@ -23,20 +23,17 @@ namespace com.renvonix.engineering
         private ITaggedFieldDefinition taggedFieldDefinition = null;
         public virtual IBlockInstance getBlockInstance()
         {
-            IBlockInstance RNTRNTRNT_61 = this.blockInstance;
-            return RNTRNTRNT_61;
+            return this.blockInstance;
         }
         public virtual string getTag()
         {
-            string RNTRNTRNT_62 = this.tag;
-            return RNTRNTRNT_62;
+            return this.tag;
         }
         public virtual PointUV getPositionPoint()
         {
             ITaggedFieldDefinition tfd = this.getTaggedFieldDefinition();
             // With no block instance, or no definition for this tag, the field sits at the origin.
-            PointUV RNTRNTRNT_63 = (tfd == null) ? PointUV.ORIGIN_UV : tfd.getPositionPoint();
-            return RNTRNTRNT_63;
+            return (tfd == null) ? PointUV.ORIGIN_UV : tfd.getPositionPoint();
         }
         public virtual TextBundle getTextBundle()
         {
@@ -44,13 +41,11 @@ namespace com.renvonix.engineering
             AnnotationOptions ao = new AnnotationOptions();
             // Falls back to a bundle using the default annotation font when no definition is
             // found.
-            TextBundle RNTRNTRNT_64 = (tfd == null) ? new TextBundle(ao.annotationFont) : tfd.getTextBundle();
-            return RNTRNTRNT_64;
+            return (tfd == null) ? new TextBundle(ao.annotationFont) : tfd.getTextBundle();
         }
         public virtual string getValue()
         {
-            string RNTRNTRNT_65 = this.value;
-            return RNTRNTRNT_65;
+            return this.value;
         }
         public virtual void setBlockInstance(IBlockInstance blockInstance)
         {
@@ -73,22 +68,19 @@ namespace com.renvonix.engineering
             {
                 this.taggedFieldDefinition = this.blockInstance.getDefinition().getTaggedFieldDefinition(this.tag);
             }
-            ITaggedFieldDefinition RNTRNTRNT_66 = this.taggedFieldDefinition;
-            return RNTRNTRNT_66;
+            return this.taggedFieldDefinition;
         }
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [JavaFlags(0x408005)]
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-			object RNTRNTRNT_67 = base.MemberwiseClone();
-			return RNTRNTRNT_67;
+			return base.MemberwiseClone();
         }
         [JavaFlags(0x408001)]
         public override string ToString()
         {
-            string RNTRNTRNT_68 = ObjectImpl.jloToString(this);
-			return RNTRNTRNT_68;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

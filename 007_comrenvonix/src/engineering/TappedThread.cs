@@ -97,8 +97,7 @@ namespace com.renvonix.engineering
         }
         public virtual TappedThread copy()
         {
-            TappedThread RNTRNTRNT_189 = new TappedThread(this);
-            return RNTRNTRNT_189;
+            return new TappedThread(this);
         }
         /// <summary>
         /// Two threads are equal when name and class match, ignoring case. Pitch, diameters, type
@@ -129,30 +128,25 @@ namespace com.renvonix.engineering
         }
         public virtual double getThreadLength()
         {
-            double RNTRNTRNT_191 = this.threadLength;
-            return RNTRNTRNT_191;
+            return this.threadLength;
         }
         public virtual double getMajorDiameter()
         {
-            double RNTRNTRNT_192 = this.br;
-            return RNTRNTRNT_192;
+            return this.br;
         }
         public virtual double getMajorDiameterInModelUnits()
         {
             TappedThread t = this;
-            double RNTRNTRNT_193 = this.getMajorDiameter() * t.getModelUnitsConversionFactor();
-            return RNTRNTRNT_193;
+            return this.getMajorDiameter() * t.getModelUnitsConversionFactor();
         }
         public virtual double getMinorDiameter()
         {
-            double RNTRNTRNT_194 = this.minorDiameter;
-            return RNTRNTRNT_194;
+            return this.minorDiameter;
         }
         public virtual double getMinorDiameterInModelUnits()
         {
             TappedThread t = this;
-            double RNTRNTRNT_195 = this.getMinorDiameter() * t.getModelUnitsConversionFactor();
-            return RNTRNTRNT_195;
+            return this.getMinorDiameter() * t.getModelUnitsConversionFactor();
         }
         public virtual void setModelUnitsConversionFactor(double mmToModelUnits)
         {
@@ -160,50 +154,41 @@ namespace com.renvonix.engineering
         }
         public virtual double getPitchDiameter()
         {
-            double RNTRNTRNT_196 = this.pitchDiameter;
-            return RNTRNTRNT_196;
+            return this.pitchDiameter;
         }
         public virtual double getPitchDiameterInModelUnits()
         {
             TappedThread t = this;
-            double RNTRNTRNT_197 = this.pitchDiameter * t.getModelUnitsConversionFactor();
-            return RNTRNTRNT_197;
+            return this.pitchDiameter * t.getModelUnitsConversionFactor();
         }
         public virtual double getPitch()
         {
-            double RNTRNTRNT_198 = this.pitch;
-            return RNTRNTRNT_198;
+            return this.pitch;
         }
         public virtual double getTapDrillDiameter()
         {
-            double RNTRNTRNT_199 = this.tapDrillDiameter;
-            return RNTRNTRNT_199;
+            return this.tapDrillDiameter;
         }
         public virtual double getTapDrillDiameterInModelUnits()
         {
             TappedThread t = this;
-            double RNTRNTRNT_200 = this.tapDrillDiameter * t.getModelUnitsConversionFactor();
-            return RNTRNTRNT_200;
+            return this.tapDrillDiameter * t.getModelUnitsConversionFactor();
         }
         public virtual string getThreadClass()
         {
-            string RNTRNTRNT_201 = this.threadClass;
-            return RNTRNTRNT_201;
+            return this.threadClass;
         }
         public virtual int getThreadType()
         {
-            int RNTRNTRNT_202 = this.threadType;
-            return RNTRNTRNT_202;
+            return this.threadType;
         }
         public virtual string getName()
         {
-            string RNTRNTRNT_203 = this.name;
-            return RNTRNTRNT_203;
+            return this.name;
         }
         public virtual bool isInternal()
         {
-            bool RNTRNTRNT_204 = this.@internal;
-            return RNTRNTRNT_204;
+            return this.@internal;
         }
         public virtual bool isValidThread()
         {
@@ -218,8 +203,7 @@ namespace com.renvonix.engineering
             {
                 RNTRNTRNT_59 = true;
             }
-            bool RNTRNTRNT_205 = RNTRNTRNT_59;
-            return RNTRNTRNT_205;
+            return RNTRNTRNT_59;
         }
         public virtual bool isEnglish()
         {
@@ -287,8 +271,7 @@ namespace com.renvonix.engineering
         {
             // The class is appended only when it is not blank. For example, name "1/4-20" with
             // class "2B" gives "1/4-20-2B", while a blank class gives just the name.
-            string RNTRNTRNT_206 = (this.threadClass != null && this.threadClass.Trim().Length != 0 && !this.threadClass.Equals(" ")) ? String.Concat(this.name, String.Concat("-", this.threadClass)) : this.name;
-            return RNTRNTRNT_206;
+            return (this.threadClass != null && this.threadClass.Trim().Length != 0 && !this.threadClass.Equals(" ")) ? String.Concat(this.name, String.Concat("-", this.threadClass)) : this.name;
         }
         public virtual void debugDump()
         {
@@ -308,16 +291,14 @@ namespace com.renvonix.engineering
             // English sizes are stored in inches, so they are scaled by 25.4 mm per inch first.
             // For example, a 0.25 inch major diameter with factor 0.1 gives 0.25 × 25.4 × 0.1 =
             // 0.635.
-            double RNTRNTRNT_207 = (this.isEnglish()) ? 25.4 * this.mmToModelUnits : this.mmToModelUnits;
-            return RNTRNTRNT_207;
+            return (this.isEnglish()) ? 25.4 * this.mmToModelUnits : this.mmToModelUnits;
         }
         [JavaFlags(0x408005)]
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-			object RNTRNTRNT_208 = base.MemberwiseClone();
-			return RNTRNTRNT_208;
+			return base.MemberwiseClone();
         }
     }
 }

@@ -101,14 +101,12 @@ namespace com.renvonix.engineering
             Sequence s = (Sequence)this.externalThreadsBySeries.get(new java.lang.Integer(series));
             // An unknown series gives a new empty sequence that is not stored, so adding to it
             // does not register threads.
-            Sequence RNTRNTRNT_170 = (s != null) ? s : new Array();
-            return RNTRNTRNT_170;
+            return (s != null) ? s : new Array();
         }
         public virtual Sequence getInternalThreadsBySeries(int series)
         {
             Sequence s = (Sequence)this.internalThreadsBySeries.get(new java.lang.Integer(series));
-            Sequence RNTRNTRNT_171 = (s != null) ? s : new Array();
-            return RNTRNTRNT_171;
+            return (s != null) ? s : new Array();
         }
         public virtual Sequence getThreadLengthsBySeries(int series)
         {
@@ -122,11 +120,9 @@ namespace com.renvonix.engineering
                 case TappedThread.UNS: 
                 case TappedThread.GENERIC_ENGLISH: 
                 case TappedThread.NPT: 
-                    Sequence RNTRNTRNT_172 = TappedThreadManager.englishThreadLengths;
-                    return RNTRNTRNT_172;
+                    return TappedThreadManager.englishThreadLengths;
                 default: 
-                    Sequence RNTRNTRNT_173 = TappedThreadManager.metricThreadLengths;
-                    return RNTRNTRNT_173;
+                    return TappedThreadManager.metricThreadLengths;
             }
         }
         public virtual bool isInternalThreadAvailble(TappedThread targetThread)
@@ -316,14 +312,12 @@ namespace com.renvonix.engineering
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-			object RNTRNTRNT_176 = base.MemberwiseClone();
-			return RNTRNTRNT_176;
+			return base.MemberwiseClone();
         }
         [JavaFlags(0x408001)]
         public override string ToString()
         {
-            string RNTRNTRNT_177 = ObjectImpl.jloToString(this);
-			return RNTRNTRNT_177;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -33,18 +33,15 @@ namespace com.renvonix.engineering
         }
         public virtual PointUV getAnchorPoint()
         {
-            PointUV RNTRNTRNT_155 = this.anchorPoint;
-            return RNTRNTRNT_155;
+            return this.anchorPoint;
         }
         public virtual TextBundle getBundle()
         {
-            TextBundle RNTRNTRNT_156 = this.bundle;
-            return RNTRNTRNT_156;
+            return this.bundle;
         }
         public virtual ExtentUV getExtents()
         {
-            ExtentUV RNTRNTRNT_157 = this.getExtents(false);
-            return RNTRNTRNT_157;
+            return this.getExtents(false);
         }
         public virtual ExtentUV getExtents(bool useFontScaleFactor)
         {
@@ -64,13 +61,11 @@ namespace com.renvonix.engineering
                     this.extents = this.extents.offset(this.anchorPoint);
                 }
             }
-            ExtentUV RNTRNTRNT_158 = this.extents;
-            return RNTRNTRNT_158;
+            return this.extents;
         }
         public virtual string getString()
         {
-            string RNTRNTRNT_159 = this.@string;
-            return RNTRNTRNT_159;
+            return this.@string;
         }
         public virtual void setAnchorPoint(PointUV anchorPoint)
         {
@@ -92,14 +87,12 @@ namespace com.renvonix.engineering
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-			object RNTRNTRNT_160 = base.MemberwiseClone();
-			return RNTRNTRNT_160;
+			return base.MemberwiseClone();
         }
         [JavaFlags(0x408001)]
         public override string ToString()
         {
-            string RNTRNTRNT_161 = ObjectImpl.jloToString(this);
-			return RNTRNTRNT_161;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -42,8 +42,7 @@ namespace com.renvonix.engineering
         }
         public override int containsRichText()
         {
-            int RNTRNTRNT_92 = 2;
-            return RNTRNTRNT_92;
+            return 2;
         }
         public override Annotation copyTransform(Sequence roots, PointXYZ shoulder)
         {
@@ -77,34 +76,28 @@ namespace com.renvonix.engineering
         public override ExtentUV getHighlightExtents()
         {
             TextNote t = this;
-            ExtentUV RNTRNTRNT_95 = t.adjustExtents(this.getExtentsInMillimetersWithoutLeader());
-			return RNTRNTRNT_95;
+            return t.adjustExtents(this.getExtentsInMillimetersWithoutLeader());
         }
         public override ExtentUV getHighlightExtents(ExtentUV extentsInMillimetersWithoutLeader)
         {
             TextNote t = this;
-            ExtentUV RNTRNTRNT_96 = t.adjustExtents(extentsInMillimetersWithoutLeader);
-			return RNTRNTRNT_96;
+            return t.adjustExtents(extentsInMillimetersWithoutLeader);
         }
         public override string[] getPossibleAttachmentPoints()
         {
-            string[] RNTRNTRNT_97 = TextNote.attachmentOptions;
-			return RNTRNTRNT_97;
+            return TextNote.attachmentOptions;
         }
         public virtual string getRichTextString()
         {
-            string RNTRNTRNT_98 = this.richTextString;
-			return RNTRNTRNT_98;
+            return this.richTextString;
         }
         public virtual int getVerticalAlignment()
         {
-            int RNTRNTRNT_99 = this.verticalAlignment;
-			return RNTRNTRNT_99;
+            return this.verticalAlignment;
         }
         public virtual double getWordWrapWidth()
         {
-            double RNTRNTRNT_100 = this.wrapWidth;
-			return RNTRNTRNT_100;
+            return this.wrapWidth;
         }
         public override PointXYZ getSmartPoint(PlaneXYZ annotationPlane, bool attachToRight)
         {
@@ -154,13 +147,11 @@ namespace com.renvonix.engineering
         public override bool isLeaderToTheRight()
         {
             // Indices 3 to 5 are on the right side.
-            bool RNTRNTRNT_102 = this.getAttachmentPointIndex() > 2 ? true : false;
-			return RNTRNTRNT_102;
+            return this.getAttachmentPointIndex() > 2 ? true : false;
         }
         public override string ToString()
         {
-            string RNTRNTRNT_103 = "Note";
-			return RNTRNTRNT_103;
+            return "Note";
         }
         [JavaFlags(4)]
         public override Sequence createTextObjects()
@@ -168,22 +159,19 @@ namespace com.renvonix.engineering
             Sequence textObjects = new Array();
             if (this.richTextString == null)
             {
-                Sequence RNTRNTRNT_104 = textObjects;
-				return RNTRNTRNT_104;
+                return textObjects;
             }
             double textScale = this.getScale();
             // Only the vertical alignment bits are passed as the format. Word wrap width and
             // textScale are not applied here.
             TextBundle bundle = new TextBundle(this.getFont(), (0 | this.getVerticalAlignment()));
             textObjects.add(new Text(PointUV.ORIGIN_UV, bundle, this.getRichTextString()));
-            Sequence RNTRNTRNT_105 = textObjects;
-			return RNTRNTRNT_105;
+            return textObjects;
         }
         [JavaFlags(4)]
         public override FigureUV getAnnotationFigure()
         {
-            FigureUV RNTRNTRNT_106 = null;
-			return RNTRNTRNT_106;
+            return null;
         }
         private ExtentUV adjustExtents(ExtentUV input)
         {
@@ -201,8 +189,7 @@ namespace com.renvonix.engineering
                 extents = extents.expand(1.0, 0.0);
                 extents = extents.offset(-0.25, 0.0);
             }
-            ExtentUV RNTRNTRNT_107 = extents;
-			return RNTRNTRNT_107;
+            return extents;
         }
         private PointUV[] getAttachmentPointsArray()
         {
@@ -243,8 +230,7 @@ namespace com.renvonix.engineering
                     RNTRNTRNT_108 = this.attachmentPoints;
                 }
             }
-            PointUV[] RNTRNTRNT_109 = RNTRNTRNT_108;
-			return RNTRNTRNT_109;
+            return RNTRNTRNT_108;
         }
     }
 }
