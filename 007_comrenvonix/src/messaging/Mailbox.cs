@@ -476,8 +476,7 @@ namespace com.renvonix.messaging
 		public new virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object ret = base.MemberwiseClone();
-			return ret;
+			return base.MemberwiseClone();
 		}
 	}
 }

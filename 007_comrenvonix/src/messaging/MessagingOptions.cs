@@ -33,8 +33,7 @@ namespace com.renvonix.messaging
 		public new virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object ret = base.MemberwiseClone();
-			return ret;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)] 

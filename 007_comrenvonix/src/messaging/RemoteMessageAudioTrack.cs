@@ -214,16 +214,14 @@ namespace com.renvonix.messaging
 			// This call makes cloning follow the runtime's clone rules before the shallow copy is
 			// made.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		// ==============================================================================
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return tmp;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	} // class RemoteMessageAudioTrack
 
