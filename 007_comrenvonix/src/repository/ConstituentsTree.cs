@@ -27,15 +27,13 @@ namespace com.renvonix.repository
         public virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object retval = base.MemberwiseClone();
-            return retval;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String retval = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return retval;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
 
 

@@ -114,8 +114,7 @@ namespace com.renvonix.repository
         public override int GetHashCode()
         {
 
-            int num = identifier.GetHashCode();
-            return num;
+            return identifier.GetHashCode();
         }
 
         public virtual bool isReadOnly()

@@ -302,8 +302,7 @@ namespace com.renvonix.repository
 
             string reference = getReference();
             com.renvonix.repository.ReferenceParser referenceParser = new com.renvonix.repository.ReferenceParser(reference);
-            bool flag = referenceParser.isRootFolder();
-            return flag;
+            return referenceParser.isRootFolder();
         }
 
         /// <java-throws>

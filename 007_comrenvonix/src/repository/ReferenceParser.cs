@@ -78,8 +78,7 @@ public partial class ReferenceParser {
             bldr.Replace(illegalCharacters[r], REPLACEMENT_CHAR); 
         }
 
-        string s = bldr.ToString();
-        return s;
+        return bldr.ToString();
     }
     /// <summary>
     /// Throws on the first illegal character found, in table order, before the length check; a tab

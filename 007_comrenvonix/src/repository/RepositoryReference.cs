@@ -365,8 +365,7 @@ namespace com.renvonix.repository {
             return gd;
         }
         public virtual string getItemReference() {
-            string s = itemReference;
-            return s;
+            return itemReference;
         }
         public virtual void setItemReference(string itemReference) {
             this.itemReference = itemReference;
@@ -421,12 +420,10 @@ namespace com.renvonix.repository {
             return itemName;
         }
         public virtual int getItemType() {
-            int i = itemType;
-            return i;
+            return itemType;
         }
         public virtual string getFolderPathRelativeToParent() {
-            string s = folderPathRelativeToParent;
-            return s;
+            return folderPathRelativeToParent;
         }
         /// <summary>
         /// With no colon, IndexOf gives -1 and the whole reference is returned.
@@ -457,8 +454,7 @@ namespace com.renvonix.repository {
             return !isTemporaryReference() && getRepositoryIdentifier().type == RepositoryIdentifier.TYPE_FILE_SYSTEM;
         }
         public virtual bool isTemporaryReference() {
-            bool temp = false;
-            return temp;
+            return false;
         }
         public virtual void rename(string newName) {
             ReferenceParser parser = new ReferenceParser(itemReference);

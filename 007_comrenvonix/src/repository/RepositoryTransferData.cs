@@ -36,8 +36,7 @@ namespace com.renvonix.repository {
         /// Items come out in the order they were added.
         /// </summary>
         public virtual string popComment() {
-            string s = (string) (commentList.popFront());
-            return s;
+            return (string) (commentList.popFront());
         }
         public virtual java.util.Date popTimestamp() {
             java.util.Date ts = (java.util.Date) (timestampList.popFront());

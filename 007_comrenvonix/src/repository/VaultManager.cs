@@ -41,8 +41,7 @@ namespace com.renvonix.repository
 		// copy common profile properties
 		public virtual bool copyCommonPropertiesFromProfile(Profile profile, object properties, string vaultName)
 		{
-			bool ret = copyToMVaultPropertiesObject(profile, properties, vaultName);
-			return ret;
+			return copyToMVaultPropertiesObject(profile, properties, vaultName);
 		}
 
 		public virtual bool doesMfilesPropertiesExists(object properties)
@@ -80,8 +79,7 @@ namespace com.renvonix.repository
 		// copy metacard properties to profile
 		public virtual bool copyCommonPropertiesToProfile(object properties, Profile profile)
 		{
-			bool ret = copyFromMVaultPropertiesObject(properties, profile);
-			return ret;
+			return copyFromMVaultPropertiesObject(properties, profile);
 		}
 
 		// create new document metacard properties
@@ -121,8 +119,7 @@ namespace com.renvonix.repository
 		// set name property
 		public virtual bool setNameProperty(object properties, string name, string vaultName)
 		{
-			bool ret = setMVaultProperty((PropertyValues) properties, 0, name, MFDataType.MFDatatypeText, vaultName);
-			return ret;
+			return setMVaultProperty((PropertyValues) properties, 0, name, MFDataType.MFDatatypeText, vaultName);
 		}
 
 

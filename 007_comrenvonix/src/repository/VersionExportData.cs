@@ -23,28 +23,23 @@ namespace com.renvonix.repository
 		}
 		public virtual string getComment()
 		{
-			string s = comment;
-			return s;
+			return comment;
 		}
 		public virtual Date getTimestamp()
 		{
-			Date s = timestamp;
-			return s;
+			return timestamp;
 		}
 		public virtual BoundUser getUser()
 		{
-			BoundUser s = user;
-			return s;
+			return user;
 		}
 		public virtual int getVersionNumber()
 		{
-			int s = versionNumber;
-			return s;
+			return versionNumber;
 		}
 		public virtual ISerializedWorkspace getWorkspace()
 		{
-			ISerializedWorkspace s = workspace;
-			return s;
+			return workspace;
 		}
 		/// <exception cref="java.lang.CloneNotSupportedException"></exception>
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -52,14 +47,12 @@ namespace com.renvonix.repository
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object s = base.MemberwiseClone();
-			return s;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = ObjectImpl.jloToString(this);
-			return s;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 

@@ -23,33 +23,27 @@ namespace com.renvonix.repository
 		}
 		public virtual int getCurrentVersionNumber()
 		{
-			int s = currentVersionNumber;
-			return s;
+			return currentVersionNumber;
 		}
 		public virtual Date getLockedTimestamp()
 		{
-			Date s = lockedTimestamp;
-			return s;
+			return lockedTimestamp;
 		}
 		public virtual BoundUser getLockedUser()
 		{
-			BoundUser s = lockedUser;
-			return s;
+			return lockedUser;
 		}
 		public virtual int getTempVersionNumber()
 		{
-			int s = tempVersionNumber;
-			return s;
+			return tempVersionNumber;
 		}
 		public virtual VersionExportData getVersionData()
 		{
-			VersionExportData s = versionData;
-			return s;
+			return versionData;
 		}
 		public virtual ISerializedWorkspace getWorkspace()
 		{
-			ISerializedWorkspace s = versionData.getWorkspace();
-			return s;
+			return versionData.getWorkspace();
 		}
 		/// <exception cref="java.lang.CloneNotSupportedException"></exception>
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -57,14 +51,12 @@ namespace com.renvonix.repository
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object s = base.MemberwiseClone();
-			return s;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = ObjectImpl.jloToString(this);
-			return s;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 

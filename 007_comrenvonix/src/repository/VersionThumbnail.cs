@@ -18,13 +18,11 @@ namespace com.renvonix.repository
 		}
 		public virtual object getProperty(string propertyName)
 		{
-			object s = properties.getValue(propertyName);
-			return s;
+			return properties.getValue(propertyName);
 		}
 		public virtual bool isPinned()
 		{
-			bool s = ci;
-			return s;
+			return ci;
 		}
 		public virtual void setIsPinned(bool flag)
 		{
