@@ -15,8 +15,7 @@ namespace com.renvonix.security
 		public override object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object s = base.MemberwiseClone();
-			return s;
+			return base.MemberwiseClone();
 		}
 	}
 

@@ -180,8 +180,7 @@ namespace com.renvonix.security
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object s = base.MemberwiseClone();
-			return s;
+			return base.MemberwiseClone();
 		}
 	}
 

@@ -27,8 +27,7 @@ namespace com.renvonix.security
 			{
 				u = 1;
 			}
-			bool s = u != 0;
-			return s;
+			return u != 0;
 		}
 		public virtual void setOption(int option, bool enabled)
 		{
@@ -47,14 +46,12 @@ namespace com.renvonix.security
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object s = base.MemberwiseClone();
-			return s;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = ObjectImpl.jloToString(this);
-			return s;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 

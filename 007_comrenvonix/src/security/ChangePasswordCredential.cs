@@ -10,8 +10,7 @@ namespace com.renvonix.security
 		}
 		public virtual string getNewPassword()
 		{
-			string s = newPassword;
-			return s;
+			return newPassword;
 		}
 	}
 

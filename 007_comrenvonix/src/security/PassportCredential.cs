@@ -10,13 +10,11 @@ namespace com.renvonix.security
 		}
 		public override User getUser()
 		{
-			User s = null;
-			return s;
+			return null;
 		}
 		public virtual string getPUID()
 		{
-			string s = PUID;
-			return s;
+			return PUID;
 		}
 	}
 

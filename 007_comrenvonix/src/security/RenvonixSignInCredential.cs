@@ -24,13 +24,11 @@ namespace com.renvonix.security
 		}
 		public override User getUser()
 		{
-			User s = user;
-			return s;
+			return user;
 		}
 		public virtual string getPassword()
 		{
-			string s = password;
-			return s;
+			return password;
 		}
 	}
 

@@ -26,8 +26,7 @@ namespace com.renvonix.security
 		}
 		public override ResponseMessage deliverRequest(RequestMessage request)
 		{
-			ResponseMessage s = SecurityContext.getSingleton().deliverRequest(this, request);
-			return s;
+			return SecurityContext.getSingleton().deliverRequest(this, request);
 		}
 		public virtual void doDeliverMessage(Message message)
 		{
@@ -35,15 +34,13 @@ namespace com.renvonix.security
 		}
 		public virtual ResponseMessage doDeliverRequest(RequestMessage request)
 		{
-			ResponseMessage s = base.deliverRequest(request);
-			return s;
+			return base.deliverRequest(request);
 		}
 		/// <exception cref="com.renvonix.net.NetException"></exception>
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/net/NetException;")]
 		public virtual ResponseMessage doTransact(RequestMessage request)
 		{
-			ResponseMessage s = base.transact(request);
-			return s;
+			return base.transact(request);
 		}
 		public override void send(Message message)
 		{
@@ -183,8 +180,7 @@ namespace com.renvonix.security
 		public new virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object s = base.MemberwiseClone();
-			return s;
+			return base.MemberwiseClone();
 		}
 	}
 

@@ -42,14 +42,12 @@ public abstract class SecurityContext:IConnectionFactory
 			{
 				throw new java.lang.RuntimeException("SecurityContext has not been initialized.");
 			}
-			SecurityContext tempAux = singleton;
-			return tempAux;
+			return singleton;
 		}
 		
 		public static com.renvonix.admin.UserContext getLocalUserContext()
 		{
-			com.renvonix.admin.UserContext tempAux = getSingleton().getUserContextLocal();
-			return tempAux;
+			return getSingleton().getUserContextLocal();
 		}
 		
 		/// <summary>
@@ -58,8 +56,7 @@ public abstract class SecurityContext:IConnectionFactory
 		/// </summary>
 		public static com.renvonix.admin.UserContext getCurrentUserContext()
 		{
-			com.renvonix.admin.UserContext tempAux = getSingleton().getUserContextCurrent();
-			return tempAux;
+			return getSingleton().getUserContextCurrent();
 		}
 		/// <summary>
 		/// Thread-property key shared by AuthenticatedState.setIdentity and getUserContextCurrent.
@@ -95,8 +92,7 @@ public System.Object synchronizer;
 		[JavaThrownExceptions("1;com/renvonix/net/NetException;")]
 public virtual com.renvonix.net.transport.Connection newConnection(com.renvonix.net.core.NetContext context, com.renvonix.net.transport.Transport transport, com.renvonix.net.PeerEndPoint destination)
 		{
-			com.renvonix.net.transport.Connection tempAux = new SecureConnection(context, transport, destination);
-			return tempAux;
+			return new SecureConnection(context, transport, destination);
 		}
 		
 		public virtual void  initialize()
@@ -135,8 +131,7 @@ public virtual com.renvonix.net.transport.Connection newConnection(com.renvonix.
 		public virtual ResponseMessage deliverRequest(SecureConnection connection, RequestMessage request)
 		{
 			SecurityState securityState = getSecurityState(((Message) request).sourcePeerEndPoint);
-			ResponseMessage tempAux = securityState.deliverRequest(connection, request);
-			return tempAux;
+			return securityState.deliverRequest(connection, request);
 		}
 		
 		/// <summary>
@@ -198,8 +193,7 @@ public virtual bool onSecurityResponse(SecureConnection connection, RequestMessa
 		public virtual bool onAuthenticationRequired(SecureConnection connection, RequestMessage request, AuthenticationRequired response)
 		{
 			ApplicationContext.debug(new java.lang.StringBuffer().append("The peer ").append(((Message) request).destinationPeerEndPoint).append(" demanded authentication ").append(response).append(".  This process could not handle the authentication.").ToString());
-			bool tempAux = false;
-			return tempAux;
+			return false;
 		}
 		
 		[JavaFlags(57)]
@@ -209,8 +203,7 @@ public sealed class InsecureState:SecurityState
 			public ResponseMessage onSecurityRequest(SecureConnection connection, ISecurityMessage request)
 			{
 				ApplicationContext.advise(new java.lang.StringBuffer().append("The peer ").append(((Message) (RequestMessage) request).sourcePeerEndPoint).append(" sent a security message when this process is not secure and does not require security messages.").ToString());
-				ResponseMessage tempAux = null;
-				return tempAux;
+				return null;
 			}
 		}
 
@@ -235,8 +228,7 @@ public class AuthenticatedState:SecurityState
 			{
 				// must wrap all request processing with our identity context
 				setIdentity();
-				ResponseMessage tempAux = base.deliverRequest(connection, request);
-				return tempAux;
+				return base.deliverRequest(connection, request);
 			}
 
 			/// <summary>
@@ -291,8 +283,7 @@ public class AuthenticatedState:SecurityState
 		[JavaFlags(4)]
 		public virtual SecurityState getInitialState(PeerEndPoint peerEndPoint)
 		{
-			SecurityState tempAux = new InsecureState();
-			return tempAux;
+			return new InsecureState();
 		}
 
         [JavaFlags(4227077)]
@@ -300,8 +291,7 @@ public class AuthenticatedState:SecurityState
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object obj = base.MemberwiseClone();
-            return obj;
+            return base.MemberwiseClone();
         }
         [JavaFlags(4227073)]
         public override System.String ToString()
@@ -323,8 +313,7 @@ public class AuthenticatedState:SecurityState
 
             public override ResponseMessage deliverSecuredRequest(SecureConnection connection, RequestMessage request)
             {
-                ResponseMessage tempAux = demandAuthentication(connection, request);
-                return tempAux;
+                return demandAuthentication(connection, request);
             }
         }
 
@@ -371,8 +360,7 @@ public class AuthenticatedState:SecurityState
             [JavaFlags(4)]
             public virtual ResponseMessage deliverSecuredRequest(SecureConnection connection, RequestMessage request)
             {
-                ResponseMessage tempAux = connection.doDeliverRequest(request);
-                return tempAux;
+                return connection.doDeliverRequest(request);
             }
 
             // Security request handling.
@@ -389,8 +377,7 @@ public class AuthenticatedState:SecurityState
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
