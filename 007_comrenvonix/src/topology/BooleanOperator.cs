@@ -48,16 +48,14 @@ public sealed class BooleanOperator:IBooleanOperator
 		
 		public  override int GetHashCode()
 		{
-			int tempAux = operationCode;
-			return tempAux;
+			return operationCode;
 		}
 		
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 		[JavaFlags(4227073)]
 		public override System.String ToString()

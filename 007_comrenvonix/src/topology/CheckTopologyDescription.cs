@@ -40,14 +40,12 @@ namespace com.renvonix.topology
         }
         public virtual System.String getPrefix()
         {
-            System.String tempAux = prefix;
-            return tempAux;
+            return prefix;
         }
 
         public virtual bool getErrorOccurred()
         {
-            bool tempAux = errorOccurred;
-            return tempAux;
+            return errorOccurred;
         }
         public virtual void setErrorOccurred(bool value)
         {
@@ -59,8 +57,7 @@ namespace com.renvonix.topology
         /// </summary>
         public virtual Sequence getObjectDescriptionPairs()
         {
-            Sequence tempAux = objectDescriptionPairs;
-            return tempAux;
+            return objectDescriptionPairs;
         }
 
         /// <summary>
@@ -77,8 +74,7 @@ namespace com.renvonix.topology
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object obj = base.MemberwiseClone();
-            return obj;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
@@ -103,14 +99,12 @@ namespace com.renvonix.topology
 			public virtual ITopologyObject getFirst()
 			{
 				
-				ITopologyObject tempAux = first;
-				return tempAux;
+				return first;
 			}
 			public virtual System.String getSecond()
 			{
 
-                System.String tempAux = second;
-				return tempAux;
+                return second;
 			}
 			public virtual void  setSecond(System.String value)
 			{
@@ -122,8 +116,7 @@ namespace com.renvonix.topology
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]

@@ -174,145 +174,121 @@ public partial class IgesOptions:System.ICloneable
 		}
 		public virtual bool getWriteMSBO()
 		{
-			bool tempAux = writeMSBO;
-			return tempAux;
+			return writeMSBO;
 		}
 		public virtual int getWriteOverideUnitCode()
 		{
-			int tempAux = writeOverideUnitCode;
-			return tempAux;
+			return writeOverideUnitCode;
 		}
 		
 		public virtual bool getWriteTrimSurfaceAsNurbs()
 		{
-			bool tempAux = writeTrimSurfaceAsNurbs;
-			return tempAux;
+			return writeTrimSurfaceAsNurbs;
 		}
 		
 		public virtual bool getWriteForSolidWorks()
 		{
-			bool tempAux = writeForSolidWorks;
-			return tempAux;
+			return writeForSolidWorks;
 		}
 		
 		public virtual bool getWriteForAutocad()
 		{
-			bool tempAux = writeForAutocad;
-			return tempAux;
+			return writeForAutocad;
 		}
 		
 		public virtual bool getWriteForJAMA()
 		{
-			bool tempAux = writeForJAMA;
-			return tempAux;
+			return writeForJAMA;
 		}
 		
 		public virtual bool getWriteBounded143Surface()
 		{
-			bool tempAux = writeBounded143Surface;
-			return tempAux;
+			return writeBounded143Surface;
 		}
 		
 		public virtual bool getReadProcessFreeCurves()
 		{
-			bool tempAux = readProcessFreeCurves;
-			return tempAux;
+			return readProcessFreeCurves;
 		}
 		
 		public virtual bool getReadProcessFreePoint()
 		{
-			bool tempAux = readProcessFreePoint;
-			return tempAux;
+			return readProcessFreePoint;
 		}
 		
 		public virtual bool getReadProcessFreeSurface()
 		{
-			bool tempAux = readProcessFreeSurface;
-			return tempAux;
+			return readProcessFreeSurface;
 		}
 		
 		public virtual bool getReadCopiousToMany()
 		{
-			bool tempAux = readCopiousToMany;
-			return tempAux;
+			return readCopiousToMany;
 		}
 		
 		public virtual bool getReadScaleToMM()
 		{
-			bool tempAux = readScaleToMM;
-			return tempAux;
+			return readScaleToMM;
 		}
 		
 		public virtual int getReadSplitDicontinousEdge()
 		{
-			int tempAux = readSplitDicontinousEdge;
-			return tempAux;
+			return readSplitDicontinousEdge;
 		}
 		
 		public virtual int getReadTrimCurvePreferences()
 		{
-			int tempAux = readTrimCurvePreferences;
-			return tempAux;
+			return readTrimCurvePreferences;
 		}
 		
 		public virtual int getWriteTrimCurvePreferences()
 		{
-			int tempAux = writeTrimCurvePreferences;
-			return tempAux;
+			return writeTrimCurvePreferences;
 		}
 		
 		public virtual int getWriteEndLineCharacter()
 		{
-			int tempAux = writeEndLineCharacter;
-			return tempAux;
+			return writeEndLineCharacter;
 		}
 		
 		public virtual bool getWriteWireAsCopious()
 		{
-			bool tempAux = writeWireAsCopious;
-			return tempAux;
+			return writeWireAsCopious;
 		}
 		
 		public virtual int getReadPointsPerSpan()
 		{
-			int tempAux = readPointsPerSpan;
-			return tempAux;
+			return readPointsPerSpan;
 		}
 		
 		public virtual double getReadDicontinousToleranceAngle()
 		{
-			double tempAux = readDicontinousToleranceAngle;
-			return tempAux;
+			return readDicontinousToleranceAngle;
 		}
 		
 		public virtual bool getReadCopiousToStr()
 		{
-			bool tempAux = readCopiousToStr;
-			return tempAux;
+			return readCopiousToStr;
 		}
 		
 		public virtual double getReadUserScale()
 		{
-			double tempAux = readUserScale;
-			return tempAux;
+			return readUserScale;
 		}
 		
 		public virtual bool getReadSplitSplineEdge()
 		{
-			bool tempAux = readSplitSplineEdge;
-			return tempAux;
+			return readSplitSplineEdge;
 		}
 
 		public virtual int getReadSpecifyResolution()
 		{
-			int tempAux = readSpecifyResolution;
-			return tempAux;
+			return readSpecifyResolution;
 		}
 		
 		public virtual double getUserResolution()
 		{
-			double tempAux = readUserResolution;
-			return tempAux;
+			return readUserResolution;
 		}
 
         /// <summary>
@@ -321,8 +297,7 @@ public partial class IgesOptions:System.ICloneable
         /// </summary>
         public override System.String ToString()
         {
-            System.String tempAux = (new java.lang.StringBuffer().append(ObjectImpl.jloToString(this)).append("\n[ writeMSBO = ").append(writeMSBO).append("\n writeTrimSurfaceAsNurbs = ").append(writeTrimSurfaceAsNurbs).append("\n writeForSolidWorks = ").append(writeForSolidWorks).append("\n writeForAutocad = ").append(writeForAutocad).append("\n writeForJAMA = ").append(writeForJAMA).append("\n writeBounded143Surface = ").append(writeBounded143Surface).append("\n readProcessFreeCurves = ").append(readProcessFreeCurves).append("\n readProcessFreePoint = ").append(readProcessFreePoint).append("\n readProcessFreeSurface = ").append(readProcessFreeSurface).append("\n readCopiousToMany = ").append(readCopiousToMany).append("\n readScaleToMM = ").append(readScaleToMM).append("\n readSplitDicontinousEdge = ").append(readSplitDicontinousEdge).append("\n readTrimCurvePreferences = ").append(readTrimCurvePreferences).append("\n writeTrimCurvePreferences = ").append(writeTrimCurvePreferences).append("\n writeEndLineCharacter = ").append(writeEndLineCharacter).append("\n writeOverideUnitCode = ").append(writeOverideUnitCode).append("\n writeWireAsCopious = ").append(writeWireAsCopious).append("\n readPointsPerSpan = ").append(readPointsPerSpan).append("\n readDicontinousToleranceAngle = ").append(readDicontinousToleranceAngle).append("\n readCopiousToStr = ").append(readCopiousToStr).append("\n readUserScale = ").append(readUserScale).append("\n readSplitSplineEdge = ").append(readSplitSplineEdge).append("\n readSpecifyResolution = ").append(readSpecifyResolution).append("\n readUserResolution = ").append(readUserResolution).append(" ]").ToString());
-			return tempAux;
+            return (new java.lang.StringBuffer().append(ObjectImpl.jloToString(this)).append("\n[ writeMSBO = ").append(writeMSBO).append("\n writeTrimSurfaceAsNurbs = ").append(writeTrimSurfaceAsNurbs).append("\n writeForSolidWorks = ").append(writeForSolidWorks).append("\n writeForAutocad = ").append(writeForAutocad).append("\n writeForJAMA = ").append(writeForJAMA).append("\n writeBounded143Surface = ").append(writeBounded143Surface).append("\n readProcessFreeCurves = ").append(readProcessFreeCurves).append("\n readProcessFreePoint = ").append(readProcessFreePoint).append("\n readProcessFreeSurface = ").append(readProcessFreeSurface).append("\n readCopiousToMany = ").append(readCopiousToMany).append("\n readScaleToMM = ").append(readScaleToMM).append("\n readSplitDicontinousEdge = ").append(readSplitDicontinousEdge).append("\n readTrimCurvePreferences = ").append(readTrimCurvePreferences).append("\n writeTrimCurvePreferences = ").append(writeTrimCurvePreferences).append("\n writeEndLineCharacter = ").append(writeEndLineCharacter).append("\n writeOverideUnitCode = ").append(writeOverideUnitCode).append("\n writeWireAsCopious = ").append(writeWireAsCopious).append("\n readPointsPerSpan = ").append(readPointsPerSpan).append("\n readDicontinousToleranceAngle = ").append(readDicontinousToleranceAngle).append("\n readCopiousToStr = ").append(readCopiousToStr).append("\n readUserScale = ").append(readUserScale).append("\n readSplitSplineEdge = ").append(readSplitSplineEdge).append("\n readSpecifyResolution = ").append(readSpecifyResolution).append("\n readUserResolution = ").append(readUserResolution).append(" ]").ToString());
 		}
 
 		/// <summary>
@@ -363,8 +338,7 @@ public partial class IgesOptions:System.ICloneable
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 
 		object System.ICloneable.Clone()

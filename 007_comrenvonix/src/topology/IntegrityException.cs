@@ -22,8 +22,7 @@ namespace com.renvonix.topology
 		public override object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 	}
 }

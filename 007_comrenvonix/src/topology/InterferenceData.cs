@@ -42,8 +42,7 @@ private IDesignMember member2;
 		
 		public virtual IntArray getFaceData()
 		{
-			IntArray tempAux = faceData;
-			return tempAux;
+			return faceData;
 		}
 		
 		/// <summary>
@@ -52,32 +51,27 @@ private IDesignMember member2;
 		/// </summary>
 		public virtual int getFaceDataSize()
 		{
-			int tempAux = faceData.size();
-			return tempAux;
+			return faceData.size();
 		}
 		
 		public virtual FloatArray getNormalData()
 		{
-			FloatArray tempAux = normalData;
-			return tempAux;
+			return normalData;
 		}
 		
 		public virtual int getNormalCount()
 		{
-			int tempAux = normalData.size();
-			return tempAux;
+			return normalData.size();
 		}
 		
 		public virtual FloatArray getVertexData()
 		{
-			FloatArray tempAux = vertexData;
-			return tempAux;
+			return vertexData;
 		}
 		
 		public virtual int getVertexCount()
 		{
-			int tempAux = vertexData.size();
-			return tempAux;
+			return vertexData.size();
 		}
 		
 		public virtual void  setDesignMember1(IDesignMember member)
@@ -92,35 +86,30 @@ private IDesignMember member2;
 		
 		public virtual double getVolume()
 		{
-			double tempAux = volume;
-			return tempAux;
+			return volume;
 		}
 		
 		public virtual IDesignMember getDesignMember1()
 		{
-			IDesignMember tempAux = member1;
-			return tempAux;
+			return member1;
 		}
 		
 		public virtual IDesignMember getDesignMember2()
 		{
-			IDesignMember tempAux = member2;
-			return tempAux;
+			return member2;
 		}
 		
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-            System.String tempAux = ObjectImpl.jloToString(this);
-			return tempAux;
+            return ObjectImpl.jloToString(this);
 		}
 	}
 }

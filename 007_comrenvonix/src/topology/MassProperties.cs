@@ -68,20 +68,17 @@ namespace com.renvonix.topology
 		
 		public virtual double getVolume()
 		{
-			double result_Renamed = volume;
-			return result_Renamed;
+			return volume;
 		}
 		
 		public virtual double getMass()
 		{
-			double result_Renamed = mass;
-			return result_Renamed;
+			return mass;
 		}
 		
 		public virtual PointXYZ getCenterofGravity()
 		{
-			PointXYZ result_Renamed = centerofGravity;
-			return result_Renamed;
+			return centerofGravity;
 		}
 		
 		/// <summary>
@@ -90,44 +87,37 @@ namespace com.renvonix.topology
 		/// </summary>
 		public virtual double[] getMassMomentofInertia()
 		{
-			double[] result_Renamed = massMomentofInertia;
-			return result_Renamed;
+			return massMomentofInertia;
 		}
 		
 		public virtual double[] getPrincipalMomentofInertia()
 		{
-			double[] result_Renamed = principalMomentofInertia;
-			return result_Renamed;
+			return principalMomentofInertia;
 		}
 		
 		public virtual VectorXYZ getPrincipalAxisX()
 		{
-			VectorXYZ result_Renamed = principalAxisX;
-			return result_Renamed;
+			return principalAxisX;
 		}
 		
 		public virtual VectorXYZ getPrincipalAxisY()
 		{
-			VectorXYZ result_Renamed = principalAxisY;
-			return result_Renamed;
+			return principalAxisY;
 		}
 		
 		public virtual VectorXYZ getPrincipalAxisZ()
 		{
-			VectorXYZ result_Renamed = principalAxisZ;
-			return result_Renamed;
+			return principalAxisZ;
 		}
 		
 		public virtual double getSurfaceArea()
 		{
-			double result_Renamed = surfaceArea;
-			return result_Renamed;
+			return surfaceArea;
 		}
 		
 		public virtual double getAchievedAccuracy()
 		{
-			double result_Renamed = achievedAccuracy;
-			return result_Renamed;
+			return achievedAccuracy;
 		}
 		
 		/// <summary>
@@ -137,8 +127,7 @@ namespace com.renvonix.topology
 		/// </summary>
 		public static MassProperties newImportedFileMassProperties(double volume, PointXYZ centroid, double surfaceArea, double mass)
 		{
-			MassProperties result_Renamed = new MassProperties(volume, centroid, null, null, null, null, null, surfaceArea, mass, ACCURACY_MEDIUM);
-			return result_Renamed;
+			return new MassProperties(volume, centroid, null, null, null, null, null, surfaceArea, mass, ACCURACY_MEDIUM);
 		}
 		
 		/// <summary>
@@ -152,8 +141,7 @@ namespace com.renvonix.topology
 			// Six values for the inertia tensor against three principal moments, the same shape as
 			// the arrays the general constructor receives.
 			double[] massMomentofInertia = new double[6];
-			MassProperties result_Renamed = new MassProperties(volume, fORIGIN_XYZ, massMomentofInertia, new double[3], VectorXYZ.UNIT_NORMAL_X, VectorXYZ.UNIT_NORMAL_Y, VectorXYZ.UNIT_NORMAL_Z, 0.0, 0.0, ACCURACY_HIGH);
-			return result_Renamed;
+			return new MassProperties(volume, fORIGIN_XYZ, massMomentofInertia, new double[3], VectorXYZ.UNIT_NORMAL_X, VectorXYZ.UNIT_NORMAL_Y, VectorXYZ.UNIT_NORMAL_Z, 0.0, 0.0, ACCURACY_HIGH);
 		}
 		
 		/// <throws>  CloneNotSupportedException  </throws>
@@ -162,15 +150,13 @@ namespace com.renvonix.topology
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object result_Renamed = base.MemberwiseClone();
-			return result_Renamed;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String result_Renamed = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result_Renamed;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -39,20 +39,17 @@ namespace com.renvonix.topology
 		
 		public virtual ITopologyObject getSectionedTopology()
 		{
-			ITopologyObject result_Renamed = sectionedTopology;
-			return result_Renamed;
+			return sectionedTopology;
 		}
 		
 		public virtual ITopologyObject getOriginalTopology()
 		{
-			ITopologyObject result_Renamed = originalTopology;
-			return result_Renamed;
+			return originalTopology;
 		}
 		
 		public virtual bool hasTopologyChanged()
 		{
-			bool result_Renamed = hasChanged;
-			return result_Renamed;
+			return hasChanged;
 		}
 		
 		/// <throws>  CloneNotSupportedException  </throws>
@@ -61,15 +58,13 @@ namespace com.renvonix.topology
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object result_Renamed = base.MemberwiseClone();
-			return result_Renamed;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String result_Renamed = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result_Renamed;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		object System.ICloneable.Clone()
@@ -108,8 +103,7 @@ namespace com.renvonix.topology
 			{
 				num = 0;
 			}
-			bool result_Renamed = num != 0;
-			return result_Renamed;
+			return num != 0;
 		}
 		
 		/// <summary>
@@ -118,20 +112,17 @@ namespace com.renvonix.topology
 		/// </summary>
 		public override int GetHashCode()
 		{
-			int result_Renamed = key;
-			return result_Renamed;
+			return key;
 		}
 		
 		public virtual int getHandle()
 		{
-			int result_Renamed = key;
-			return result_Renamed;
+			return key;
 		}
 		
 		public virtual int getMeshFactoryHandle()
 		{
-			int result_Renamed = factory;
-			return result_Renamed;
+			return factory;
 		}
 		
 		/// <throws>  CloneNotSupportedException  </throws>
@@ -140,15 +131,13 @@ namespace com.renvonix.topology
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object result_Renamed = base.MemberwiseClone();
-			return result_Renamed;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String result_Renamed = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result_Renamed;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -53,26 +53,22 @@ namespace com.renvonix.topology
 		
 		public virtual int getBodyCount()
 		{
-			int result_Renamed = topologyCounts[0];
-			return result_Renamed;
+			return topologyCounts[0];
 		}
 		
 		public virtual int getLumpCount()
 		{
-			int result_Renamed = topologyCounts[1];
-			return result_Renamed;
+			return topologyCounts[1];
 		}
 		
 		public virtual int getShellCount()
 		{
-			int result_Renamed = topologyCounts[2];
-			return result_Renamed;
+			return topologyCounts[2];
 		}
 		
 		public virtual int getFaceCount()
 		{
-			int result_Renamed = topologyCounts[3];
-			return result_Renamed;
+			return topologyCounts[3];
 		}
 		
 		/// <summary>
@@ -81,50 +77,42 @@ namespace com.renvonix.topology
 		/// </summary>
 		public virtual int getLoopCount()
 		{
-			int result_Renamed = topologyCounts[8];
-			return result_Renamed;
+			return topologyCounts[8];
 		}
 		
 		public virtual int getWireCount()
 		{
-			int result_Renamed = topologyCounts[7];
-			return result_Renamed;
+			return topologyCounts[7];
 		}
 		
 		public virtual int getCoedgeCount()
 		{
-			int result_Renamed = topologyCounts[6];
-			return result_Renamed;
+			return topologyCounts[6];
 		}
 		
 		public virtual int getTCoedgeCount()
 		{
-			int result_Renamed = topologyCounts[11];
-			return result_Renamed;
+			return topologyCounts[11];
 		}
 		
 		public virtual int getEdgeCount()
 		{
-			int result_Renamed = topologyCounts[4];
-			return result_Renamed;
+			return topologyCounts[4];
 		}
 		
 		public virtual int getTEdgeCount()
 		{
-			int result_Renamed = topologyCounts[9];
-			return result_Renamed;
+			return topologyCounts[9];
 		}
 		
 		public virtual int getVertexCount()
 		{
-			int result_Renamed = topologyCounts[5];
-			return result_Renamed;
+			return topologyCounts[5];
 		}
 		
 		public virtual int getTVertexCount()
 		{
-			int result_Renamed = topologyCounts[10];
-			return result_Renamed;
+			return topologyCounts[10];
 		}
 		
 		/// <throws>  CloneNotSupportedException  </throws>
@@ -133,15 +121,13 @@ namespace com.renvonix.topology
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object result_Renamed = base.MemberwiseClone();
-			return result_Renamed;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String result_Renamed = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result_Renamed;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }
