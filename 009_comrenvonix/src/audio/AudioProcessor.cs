@@ -20,7 +20,7 @@ namespace com.renvonix.audio
          "2;java/lang/Runnable;com/renvonix/utils/IExtendedObserver;")]
     public sealed class AudioProcessor : ExtendedObservable, Runnable, IExtendedObserver
     {
-        private static java.lang.Class em = java.lang.Class.FromType(typeof(AudioProcessor));
+        private static java.lang.Class classLock = java.lang.Class.FromType(typeof(AudioProcessor));
 
         /// <summary>
         /// Shared across instances and advanced only inside getNextTrackStreamID under the class
@@ -333,14 +333,14 @@ namespace com.renvonix.audio
         }
 
         /// <summary>
-        /// Locks both this method's own lock and the class object em, so concurrent processors
+        /// Locks both this method's own lock and the class object classLock, so concurrent processors
         /// never hand out the same ID.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
         private static java.lang.Long getNextTrackStreamID()
         {
             long long0;
-            lock (AudioProcessor.em)
+            lock (AudioProcessor.classLock)
             {
                 long0 = AudioProcessor.nextTrackStreamID;
                 
