@@ -49,29 +49,25 @@ namespace com.renvonix.geometry
     
     public AngleUV add(AngleUV that)
     {
-      AngleUV angleUV = fromRadians(radians + that.radians);
-      return angleUV;
+      return fromRadians(radians + that.radians);
     }
     
     public VectorUV asVector()
     {
       VectorUV vectorUV1 = new VectorUV(getCosine(), getSine());
-      VectorUV vectorUV2 = vectorUV1;
-      return vectorUV2;
+      return vectorUV1;
     }
     
     public AngleUV divideBy(double divisor)
     {
-      AngleUV angleUV = fromRadians(radians / divisor);
-      return angleUV;
+      return fromRadians(radians / divisor);
     }
     
     public override bool Equals(Object @object)
     {
       // Tolerance double.Epsilon makes this near-exact equality: only angles whose stored radians
       // differ by less than the smallest positive double compare equal.
-      bool flag = equals(@object, double.Epsilon);
-      return flag;
+      return equals(@object, double.Epsilon);
     }
     
     public bool equals(Object @object, double tolerance)
@@ -81,21 +77,18 @@ namespace com.renvonix.geometry
         flag = false;
       else
         flag = true;
-      bool flag1 = flag;
-      return flag1;
+      return flag;
     }
     
     public static AngleUV fromCosine(double value)
     {
       AngleUV angleUV1 = new AngleUV(Math.Acos(value));
-      AngleUV angleUV2 = angleUV1;
-      return angleUV2;
+      return angleUV1;
     }
     
     public static AngleUV fromDegrees(double degrees)
     {
-      AngleUV angleUV = fromRadians(degrees / 57.29577951308232);
-      return angleUV;
+      return fromRadians(degrees / 57.29577951308232);
     }
     
     /// <summary>
@@ -109,40 +102,34 @@ namespace com.renvonix.geometry
       double minutesAndSeconds = (size - whole) * 100.0;
       double minutes = Math.Floor(minutesAndSeconds + 1e-9);
       double seconds = (minutesAndSeconds - minutes) * 100.0;
-      AngleUV angleUV = fromDegrees(Math.Sign(degrees) * (whole + minutes / 60.0 + seconds / 3600.0));
-      return angleUV;
+      return fromDegrees(Math.Sign(degrees) * (whole + minutes / 60.0 + seconds / 3600.0));
     }
     
     public static AngleUV fromRadians(double radians)
     {
-      AngleUV angleUV = new AngleUV(radians);
-      return angleUV;
+      return new AngleUV(radians);
     }
     
     public static AngleUV fromSine(double value)
     {
       AngleUV angleUV1 = new AngleUV(Math.Asin(value));
-      AngleUV angleUV2 = angleUV1;
-      return angleUV2;
+      return angleUV1;
     }
     
     public static AngleUV fromTangent(double value)
     {
       AngleUV angleUV1 = new AngleUV(Math.Atan(value));
-      AngleUV angleUV2 = angleUV1;
-      return angleUV2;
+      return angleUV1;
     }
     
     public double getRadians()
     {
-      double num = radians;
-      return num;
+      return radians;
     }
     
     public double getDegrees()
     {
-      double num = radians * 57.29577951308232;
-      return num;
+      return radians * 57.29577951308232;
     }
     
     public double getNormalizedDegrees()
@@ -154,8 +141,7 @@ namespace com.renvonix.geometry
       if (num1 < 0.0)
         num1 += 6.283185307179586;
       num2 = num1 * 57.29577951308232;
-      double num3 = num2;
-      return num3;
+      return num2;
     }
     
     /// <summary>
@@ -169,8 +155,7 @@ namespace com.renvonix.geometry
         cosine = Math.Cos(radians);
         isCosineReady = true;
       }
-      double num = cosine;
-      return num;
+      return cosine;
     }
     
     public int getQuadrant()
@@ -205,8 +190,7 @@ namespace com.renvonix.geometry
         sine = Math.Sin(radians);
         isSineReady = true;
       }
-      double num = sine;
-      return num;
+      return sine;
     }
     
     public double getTangent()
@@ -216,8 +200,7 @@ namespace com.renvonix.geometry
         tangent = Math.Tan(radians);
         isTangentReady = true;
       }
-      double num = tangent;
-      return num;
+      return tangent;
     }
     
     /// <summary>
@@ -226,14 +209,12 @@ namespace com.renvonix.geometry
     /// </summary>
     public override int GetHashCode()
     {
-      int num = com.ms.vjsharp.util.Utilities.doubleToInt(radians * 1000.0);
-      return num;
+      return com.ms.vjsharp.util.Utilities.doubleToInt(radians * 1000.0);
     }
     
     public bool isGreaterThan(AngleUV angle)
     {
-      bool flag = (radians > angle.getRadians() ? 1 : 0) != 0;
-      return flag;
+      return (radians > angle.getRadians() ? 1 : 0) != 0;
     }
     
     public bool isInThirdOrFourthQuadrant()
@@ -245,14 +226,12 @@ namespace com.renvonix.geometry
         flag = false;
       else
         flag = true;
-      bool flag1 = flag;
-      return flag1;
+      return flag;
     }
     
     public bool isLessThan(AngleUV angle)
     {
-      bool num = (radians < angle.getRadians() ? 1 : 0) != 0;
-      return num;
+      return (radians < angle.getRadians() ? 1 : 0) != 0;
     }
     
     /// <summary>
@@ -317,14 +296,12 @@ namespace com.renvonix.geometry
     
     public AngleUV reverse()
     {
-      AngleUV angleUV = fromRadians(-radians);
-      return angleUV;
+      return fromRadians(-radians);
     }
     
     public AngleUV subtract(AngleUV that)
     {
-      AngleUV angleUV = fromRadians(radians - that.radians);
-      return angleUV;
+      return fromRadians(radians - that.radians);
     }
     
     public override string ToString()
@@ -332,8 +309,7 @@ namespace com.renvonix.geometry
       int num1 = com.ms.vjsharp.util.Utilities.doubleToInt(getDegrees() * 10.0);
       // Truncates to tenths of a degree for display, e.g. 45.678 degrees prints as 45.6.
       string text1 = new java.lang.StringBuffer().append("AngleUV(").append((double) num1 / 10.0).append(")").ToString();
-      string text2 = text1;
-      return text2;
+      return text1;
     }
     
     public static double normalizeRadians(double radians)
@@ -365,8 +341,7 @@ namespace com.renvonix.geometry
     public Object MemberwiseClone()
     {
       com.ms.vjsharp.lang.ObjectImpl.clone(this);
-      Object obj = base.MemberwiseClone();
-      return obj;
+      return base.MemberwiseClone();
     }
   }
 }

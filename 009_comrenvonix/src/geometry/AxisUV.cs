@@ -37,8 +37,7 @@ namespace com.renvonix.geometry
     
     public LineUV asLine()
     {
-      LineUV lineUV = new LineUV(origin, direction);
-      return lineUV;
+      return new LineUV(origin, direction);
     }
     
     /// <summary>
@@ -79,8 +78,7 @@ namespace com.renvonix.geometry
     
     public AxisUV copy()
     {
-      AxisUV axisUV = new AxisUV(origin, direction);
-      return axisUV;
+      return new AxisUV(origin, direction);
     }
     
     public override bool Equals(object @object)
@@ -106,14 +104,12 @@ namespace com.renvonix.geometry
     
     public AngleUV findAngle()
     {
-      AngleUV angleUV = direction.asAngle();
-      return angleUV;
+      return direction.asAngle();
     }
     
     public PointUV findIntersection(AxisUV that)
     {
-      PointUV pointUV = findIntersection(this, that);
-      return pointUV;
+      return findIntersection(this, that);
     }
     
     public PointUV getPointProjection(PointUV point)
@@ -121,16 +117,14 @@ namespace com.renvonix.geometry
       PointUV pointUV1 = point.subtract(origin);
       PointUV pointUV2 = direction.normalize().asPoint();
       // Projects onto the unit direction, so the direction need not be normalized by the caller.
-      PointUV pointUV3 = new PointUV(origin.add(pointUV2.scale(pointUV2.dotProduct(pointUV1))));
-      return pointUV3;
+      return new PointUV(origin.add(pointUV2.scale(pointUV2.dotProduct(pointUV1))));
     }
     
     public override int GetHashCode()
     {
       int num1 = origin.GetHashCode();
       int num2 = direction.GetHashCode();
-      int num3 = num1 + num2;
-      return num3;
+      return num1 + num2;
     }
     
     /// <summary>
@@ -143,8 +137,7 @@ namespace com.renvonix.geometry
         flag = false;
       else
         flag = true;
-      bool flag1 = flag;
-      return flag1;
+      return flag;
     }
     
     /// <summary>
@@ -154,15 +147,13 @@ namespace com.renvonix.geometry
     public PointUV nearest(PointUV point)
     {
       AxisUV axisUV1 = new AxisUV(point, direction.perpendicular());
-      PointUV pointUV = findIntersection(axisUV1);
-      return pointUV;
+      return findIntersection(axisUV1);
     }
     
     public AxisUV perpendicular()
     {
       AxisUV axisUV1 = new AxisUV(origin, direction.perpendicular());
-      AxisUV axisUV2 = axisUV1;
-      return axisUV2;
+      return axisUV1;
     }
     
     public override string ToString()
@@ -173,8 +164,7 @@ namespace com.renvonix.geometry
       string text4 = text3.Substring(text3.LastIndexOf(".") + 1);
       java.lang.StringBuffer text5 = new java.lang.StringBuffer().append("\n      origin = ").append(origin).append("\n      direction = ").append(direction);
       string text6 = text5.ToString();
-      string text7 = new java.lang.StringBuffer().append(text4).append(text6).ToString();
-      return text7;
+      return new java.lang.StringBuffer().append(text4).append(text6).ToString();
     }
     
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -183,8 +173,7 @@ namespace com.renvonix.geometry
     {
       object obj = this;
       com.ms.vjsharp.lang.ObjectImpl.clone(obj);
-      object obj2 = base.MemberwiseClone();
-      return obj2;
+      return base.MemberwiseClone();
     }
   }
 }

@@ -30,14 +30,12 @@ namespace com.renvonix.geometry
     
     public LineXYZ asLine()
     {
-      LineXYZ lineXYZ = new LineXYZ(origin, direction);
-      return lineXYZ;
+      return new LineXYZ(origin, direction);
     }
     
     public AxisXYZ copy()
     {
-      AxisXYZ axisXYZ = new AxisXYZ(origin, direction);
-      return axisXYZ;
+      return new AxisXYZ(origin, direction);
     }
     
     public override bool Equals(Object @object)
@@ -95,22 +93,19 @@ namespace com.renvonix.geometry
     
     public PointXYZ getPointAtOffset(double offset)
     {
-      PointXYZ pointXYZ = direction.scale(offset).asPoint().add(origin);
-      return pointXYZ;
+      return direction.scale(offset).asPoint().add(origin);
     }
     
     public AxisXYZ getProjectedAxis(PlaneXYZ plane)
     {
-      AxisXYZ axisXYZ = plane.getProjectedAxis(this);
-      return axisXYZ;
+      return plane.getProjectedAxis(this);
     }
     
     public PointXYZ getPointProjection(PointXYZ point)
     {
       PointXYZ pointXYZ1 = point.subtract(origin);
       PointXYZ pointXYZ2 = direction.normalize().asPoint();
-      PointXYZ pointXYZ3 = new PointXYZ(origin.add(pointXYZ2.scale(pointXYZ2.dotProduct(pointXYZ1))));
-      return pointXYZ3;
+      return new PointXYZ(origin.add(pointXYZ2.scale(pointXYZ2.dotProduct(pointXYZ1))));
     }
     
     /// <summary>
@@ -153,8 +148,7 @@ namespace com.renvonix.geometry
       }
       sequence.add(new java.lang.Double(num1));
       sequence.add(new java.lang.Double(num2));
-      Sequence sequence1 = sequence;
-      return sequence1;
+      return sequence;
     }
     
     /// <summary>
@@ -230,14 +224,12 @@ namespace com.renvonix.geometry
         flag = false;
       else
         flag = true;
-      bool flag1 = flag;
-      return flag1;
+      return flag;
     }
     
     public bool isParallel(AxisXYZ that)
     {
-      bool flag = direction.isParallel(that.direction);
-      return flag;
+      return direction.isParallel(that.direction);
     }
     
     public bool isCollinear(AxisXYZ that)
@@ -247,20 +239,17 @@ namespace com.renvonix.geometry
         flag = false;
       else
         flag = true;
-      bool flag1 = flag;
-      return flag1;
+      return flag;
     }
     
     public bool isParallel(PlaneXYZ plane)
     {
-      bool flag = plane.isParallel(this);
-      return flag;
+      return plane.isParallel(this);
     }
     
     public bool isPerpendicular(PlaneXYZ plane)
     {
-      bool flag = direction.isParallel(plane.normal);
-      return flag;
+      return direction.isParallel(plane.normal);
     }
     
     public bool isPlanarWith(AxisXYZ that)
@@ -311,15 +300,13 @@ namespace com.renvonix.geometry
     {
       int num1 = origin.GetHashCode();
       int num2 = direction.GetHashCode();
-      int num3 = num1 + num2;
-      return num3;
+      return num1 + num2;
     }
     
     public override string ToString()
     {
       java.lang.StringBuffer text1 = new java.lang.StringBuffer().append("AxisXYZ :\n   origin = ").append(origin).append("\n   direction = ").append(direction);
-      string text2 = text1.ToString();
-      return text2;
+      return text1.ToString();
     }
     
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -328,8 +315,7 @@ namespace com.renvonix.geometry
     {
       object obj = this;
       com.ms.vjsharp.lang.ObjectImpl.clone(obj);
-      object obj2 = base.MemberwiseClone();
-      return obj2;
+      return base.MemberwiseClone();
     }
   }
 }

@@ -83,35 +83,34 @@ namespace com.renvonix.geometry
 
 		/// <summary>
 		/// Returns the degree + 1 nonzero basis values on the span that holds param, using the
-		/// triangular recurrence. array2 holds param minus the left knots and array3 holds the
+		/// triangular recurrence. left holds param minus the left knots and right holds the
 		/// right knots minus param. For degree 1 the result is {1 - t, t}, where t is the fraction
 		/// of the span.
 		/// </summary>
 		public virtual double[] allBasisFunctionsAtParam(double param)
 		{
-			var num = findSpan(param);
-			var array = new double[degree + 1];
-			var array2 = new double[degree + 1];
-			var array3 = new double[degree + 1];
-			array[0] = 1.0;
+			var span = findSpan(param);
+			var basis = new double[degree + 1];
+			var left = new double[degree + 1];
+			var right = new double[degree + 1];
+			basis[0] = 1.0;
 			
 			for (var i = 1; i <= degree; i++)
 			{
-				array2[i] = param - knotVector[num + 1 - i];
-				array3[i] = knotVector[num + i] - param;
-				double num2 = 0.0;
+				left[i] = param - knotVector[span + 1 - i];
+				right[i] = knotVector[span + i] - param;
+				double saved = 0.0;
 				for (var j = 0; j < i; j++)
 				{
 					// The denominator is the width of a knot interval that the span covers. A
 					// repeated knot inside the span would make it zero.
-					var num3 = array[j] / (array3[j + 1] + array2[i - j]);
-					array[j] = num2 + array3[j + 1] * num3;
-					num2 = array2[i - j] * num3;
+					var temp = basis[j] / (right[j + 1] + left[i - j]);
+					basis[j] = saved + right[j + 1] * temp;
+					saved = left[i - j] * temp;
 				}
-				array[i] = num2;
+				basis[i] = saved;
 			}
-			double[] result = array;
-			return result;
+			return basis;
 		}
 
 		public override void applyTransform(TransformUV transform)
@@ -121,53 +120,53 @@ namespace com.renvonix.geometry
 			var pointUVs = new PointUV[numControlPoints];
 			
 			int i = 0;
-			var num = 0;
+			var readIndex = 0;
 			while (i < numControlPoints)
 			{
-				pointUVs[i] = new PointUV(controlPoints[num], controlPoints[num + 1]);
+				pointUVs[i] = new PointUV(controlPoints[readIndex], controlPoints[readIndex + 1]);
 				i++;
-				num += 2;
+				readIndex += 2;
 			}
 			pointUVs = transform.transform(pointUVs);
 			var j = 0;
-			var num2 = 0;
+			var writeIndex = 0;
 			while (j < numControlPoints)
 			{
-				controlPoints[num2] = pointUVs[j].u;
-				controlPoints[num2 + 1] = pointUVs[j].v;
+				controlPoints[writeIndex] = pointUVs[j].u;
+				controlPoints[writeIndex + 1] = pointUVs[j].v;
 				j++;
-				num2 += 2;
+				writeIndex += 2;
 			}
 			pointUVs = null;
 			// A mesh that is already built is transformed in place instead of being rebuilt.
 			// Vertices are stored as x,y,z floats, so the stride is 3 and z is left unchanged.
 			if (isMeshReady())
 			{
-				var array = getFaceData().get();
-				var array2 = getVertexData().get();
+				var faceData = getFaceData().get();
+				var vertexData = getVertexData().get();
 				// The face and vertex arrays are read before the cache is reset and handed back
 				// through setMeshData afterwards.
 				resetCachedData();
 				pointUVs = new PointUV[getVertexCount()];
 				var k = 0;
-				var num3 = 0;
+				var vertexReadIndex = 0;
 				while (k < getVertexCount())
 				{
-					pointUVs[k] = new PointUV(array2[num3], array2[num3 + 1]);
+					pointUVs[k] = new PointUV(vertexData[vertexReadIndex], vertexData[vertexReadIndex + 1]);
 					k++;
-					num3 += 3;
+					vertexReadIndex += 3;
 				}
 				pointUVs = transform.transform(pointUVs);
 				var l = 0;
-				var num4 = 0;
+				var vertexWriteIndex = 0;
 				while (l < getVertexCount())
 				{
-					array2[num4] = (float)pointUVs[l].u;
-					array2[num4 + 1] = (float)pointUVs[l].v;
+					vertexData[vertexWriteIndex] = (float)pointUVs[l].u;
+					vertexData[vertexWriteIndex + 1] = (float)pointUVs[l].v;
 					l++;
-					num4 += 3;
+					vertexWriteIndex += 3;
 				}
-				setMeshData(array2, array);
+				setMeshData(vertexData, faceData);
 			}
 		}
 
@@ -177,10 +176,10 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual double basisFunctionAtParam(int index, double param)
 		{
-			var num = numControlPoints + degree;
+			var lastKnot = numControlPoints + degree;
 			// The first and last functions are 1 at the clamped ends. The half-open span test
 			// below would otherwise give 0 at the very last knot.
-			if (index == 0 && param == knotVector[0] || (index == num - degree - 1 && param == knotVector[num]))
+			if (index == 0 && param == knotVector[0] || (index == lastKnot - degree - 1 && param == knotVector[lastKnot]))
 			{
 				return 1.0;
 			}
@@ -188,50 +187,50 @@ namespace com.renvonix.geometry
 			{
 				return 0.0;
 			}
-			var array = new double[degree + 1];
+			var triangle = new double[degree + 1];
 			for (var i = 0; i <= degree; i++)
 			{
 				if (param >= knotVector[index + i] && param < knotVector[index + i + 1])
 				{
-					array[i] = 1.0;
+					triangle[i] = 1.0;
 				}
 				else
 				{
-					array[i] = 0.0;
+					triangle[i] = 0.0;
 				}
 			}
-			double num2 = 0.0;
+			double saved = 0.0;
 			
 			for (var j = 1; j <= degree; j++)
 			{
 				// A zero entry is skipped so that repeated knots, which have zero-width intervals,
 				// never cause a division by zero.
-				if (array[0] == 0.0)
+				if (triangle[0] == 0.0)
 				{
-					num2 = 0.0;
+					saved = 0.0;
 				}
 				else
 				{
-					num2 = (param - knotVector[index]) * array[0] / (knotVector[index + j] - knotVector[index]);
+					saved = (param - knotVector[index]) * triangle[0] / (knotVector[index + j] - knotVector[index]);
 				}
 				for (var k = 0; k < degree - j + 1; k++)
 				{
-					var num3 = knotVector[index + k + 1];
-					var num4 = knotVector[index + k + j + 1];
-					if (array[k + 1] == 0.0)
+					var leftKnot = knotVector[index + k + 1];
+					var rightKnot = knotVector[index + k + j + 1];
+					if (triangle[k + 1] == 0.0)
 					{
-						array[k] = num2;
-						num2 = 0.0;
+						triangle[k] = saved;
+						saved = 0.0;
 					}
 					else
 					{
-						var num5 = array[k + 1] / (num4 - num3);
-						array[k] = num2 + (num4 - param) * num5;
-						num2 = (param - num3) * num5;
+						var temp = triangle[k + 1] / (rightKnot - leftKnot);
+						triangle[k] = saved + (rightKnot - param) * temp;
+						saved = (param - leftKnot) * temp;
 					}
 				}
 			}
-			return array[0];
+			return triangle[0];
 		}
 
 		public override FigureUV copy()
@@ -240,9 +239,8 @@ namespace com.renvonix.geometry
 			var knotVector = (double[]) this.knotVector.Clone();
 			// The arrays are cloned so the copy shares no storage with this curve. Weights are
 			// copied only when the curve is rational.
-			double[] array = rational ? (double[]) weights.Clone() : null;
-			FigureUV result = new BSplineCurveUV(degree, periodic, closed, numControlPoints, controlPoints, array, knotVector);
-			return result;
+			var weights = rational ? (double[]) this.weights.Clone() : null;
+			return new BSplineCurveUV(degree, periodic, closed, numControlPoints, controlPoints, weights, knotVector);
 		}
 
 		public override void dump()
@@ -252,33 +250,33 @@ namespace com.renvonix.geometry
 			Console.WriteLine("Periodic\t" + periodic);
 			Console.WriteLine("Rational\t" + rational);
 			Console.WriteLine("Closed\t\t" + closed);
-			var num = controlPoints != null ? controlPoints.Length / 2 : 0;
-			Console.WriteLine("CtrlPts Sz\t" + num);
-			var num2 = knotVector != null ? knotVector.Length : 0;
-			Console.WriteLine("KnotVector Sz\t" + num2);
-			var num3 = weights != null ? weights.Length : 0;
-			Console.WriteLine("Weights Sz\t" + num3);
-			if (num > 0)
+			var controlPointCount = controlPoints != null ? controlPoints.Length / 2 : 0;
+			Console.WriteLine("CtrlPts Sz\t" + controlPointCount);
+			var knotCount = knotVector != null ? knotVector.Length : 0;
+			Console.WriteLine("KnotVector Sz\t" + knotCount);
+			var weightCount = weights != null ? weights.Length : 0;
+			Console.WriteLine("Weights Sz\t" + weightCount);
+			if (controlPointCount > 0)
 			{
 				Console.Write("CtrlPts :\t");
-				for (var i = 0; i < num; i++)
+				for (var i = 0; i < controlPointCount; i++)
 				{
 					Console.Write("(" + controlPoints[2 * i] + " , " + controlPoints[2 * i + 1] + ")  ");
 				}
 			}
-			if (num2 > 0)
+			if (knotCount > 0)
 			{
 				Console.Write("\nKnotVector\t :\t(");
-				for (var j = 0; j < num2; j++)
+				for (var j = 0; j < knotCount; j++)
 				{
 					Console.Write(knotVector[j] + ",");
 				}
 				Console.Write(")");
 			}
-			if (num3 > 0)
+			if (weightCount > 0)
 			{
 				Console.Write("\nWeights\t :\t(");
-				for (var k = 0; k < num3; k++)
+				for (var k = 0; k < weightCount; k++)
 				{
 					Console.Write(weights[k] + ",");
 				}
@@ -294,25 +292,24 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual int[] findSpanAndMultiplicity(double param)
 		{
-			var array = new int[2];
-			var num = findSpan(param);
-			var num2 = 0;
-			for (var i = num; i >= 0 && knotVector[i] == param; i--)
+			var spanAndMultiplicity = new int[2];
+			var span = findSpan(param);
+			var multiplicity = 0;
+			for (var i = span; i >= 0 && knotVector[i] == param; i--)
 			{
-				num2++;
+				multiplicity++;
 			}
-			for (var j = num + 1; j <= numControlPoints + degree && knotVector[j] == param; j++)
+			for (var j = span + 1; j <= numControlPoints + degree && knotVector[j] == param; j++)
 			{
-				num2++;
-				if (num < numControlPoints - 1)
+				multiplicity++;
+				if (span < numControlPoints - 1)
 				{
-					num++;
+					span++;
 				}
 			}
-			array[0] = num;
-			array[1] = num2;
-			int[] result = array;
-			return result;
+			spanAndMultiplicity[0] = span;
+			spanAndMultiplicity[1] = multiplicity;
+			return spanAndMultiplicity;
 		}
 
 		/// <summary>
@@ -322,45 +319,44 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual int findSpan(double param)
 		{
-			int num;
+			int span;
 			if (param == knotVector[numControlPoints])
 			{
-				num = numControlPoints - 1;
+				span = numControlPoints - 1;
 			}
 			else
 			{
-				var num2 = degree;
-				var num3 = numControlPoints;
-				var i = (num2 + num3) / 2;
+				var low = degree;
+				var high = numControlPoints;
+				var i = (low + high) / 2;
 				while (param < knotVector[i] || param >= knotVector[i + 1])
 				{
 					if (param < knotVector[i])
 					{
-						num3 = i;
+						high = i;
 					}
 					else
 					{
-						num2 = i;
+						low = i;
 					}
-					var num4 = (num2 + num3) / 2;
+					var next = (low + high) / 2;
 					// The loop stops when the bounds stop moving. Without this, a param outside
 					// the domain would loop forever; in that case the nearest end span is
 					// returned.
-					if (i == num4)
+					if (i == next)
 					{
 						break;
 					}
-					i = num4;
+					i = next;
 				}
-				num = i;
+				span = i;
 			}
-			return num;
+			return span;
 		}
 
 		public override double getLength()
 		{
-			double result = 0.0;
-			return result;
+			return 0.0;
 		}
 
 		public override Sequence getClosedFigures()
@@ -370,8 +366,7 @@ namespace com.renvonix.geometry
 			{
 				iSequence.add(this);
 			}
-			Sequence result = iSequence;
-			return result;
+			return iSequence;
 		}
 
 		/// <summary>
@@ -403,22 +398,21 @@ namespace com.renvonix.geometry
 			{
 				iSequence.add(this);
 			}
-			Sequence result = iSequence;
-			return result;
+			return iSequence;
 		}
 
 		public override PointUV getParametricPoint(double param)
 		{
-			var num = knotVector[0];
-			var num2 = knotVector[numControlPoints + degree];
+			var start = knotVector[0];
+			var end = knotVector[numControlPoints + degree];
 			PointUV result;
 			// Returns null when param is outside [knot[0], knot[last]] or when evaluation fails.
-			if (param >= num && param <= num2)
+			if (param >= start && param <= end)
 			{
-				var array = new double[2];
-				if (evaluate(param, 0, false, array))
+				var coordinates = new double[2];
+				if (evaluate(param, 0, false, coordinates))
 				{
-					var pointUV = new PointUV(array[0], array[1]);
+					var pointUV = new PointUV(coordinates[0], coordinates[1]);
 					result = pointUV;
 					return result;
 				}
@@ -429,11 +423,10 @@ namespace com.renvonix.geometry
 
 		public override double[] getParametricRange()
 		{
-			var array = new double[2];
-			array[0] = knotVector[0];
-			array[1] = knotVector[numControlPoints + degree];
-			double[] result = array;
-			return result;
+			var range = new double[2];
+			range[0] = knotVector[0];
+			range[1] = knotVector[numControlPoints + degree];
+			return range;
 		}
 
 		public override Sequence getSelfIntersections()
@@ -472,67 +465,57 @@ namespace com.renvonix.geometry
 			Sequence iSequence = new Array();
 			iSequence.add(getStart());
 			iSequence.add(getEnd());
-			Sequence result = iSequence;
-			return result;
+			return iSequence;
 		}
 
 		public virtual int getControlPolygonSize()
 		{
-			var num = numControlPoints;
-			return num;
+			return numControlPoints;
 		}
 
 		public virtual int getDegree()
 		{
-			var num = degree;
-			return num;
+			return degree;
 		}
 
 		public virtual int getKnotVectorSize()
 		{
-			var num = numControlPoints + degree + 1;
-			return num;
+			return numControlPoints + degree + 1;
 		}
 
 		public virtual bool getClosed()
 		{
-			bool result = closed;
-			return result;
+			return closed;
 		}
 
 		public virtual bool getPeriodic()
 		{
-			bool result = periodic;
-			return result;
+			return periodic;
 		}
 
 		public virtual bool getRational()
 		{
-			bool result = rational;
-			return result;
+			return rational;
 		}
 
 		public override PointUV getReferencePoint()
 		{
-			PointUV pointUV = (PointUV)getControlPointUVs().front();
-			return pointUV;
+			return (PointUV)getControlPointUVs().front();
 		}
 
 		public virtual double[] getControlPoints()
 		{
-			double[] result = (double[])controlPoints.Clone();
-			return result;
+			return (double[])controlPoints.Clone();
 		}
 
 		public virtual Sequence getControlPointUVs()
 		{
-			var array = new Array();
+			var controlPointUVs = new Array();
 			for (var i = 0; i < numControlPoints; i++)
 			{
-				array.add(new PointUV(controlPoints[i * 2], controlPoints[i * 2 + 1]));
+				controlPointUVs.add(new PointUV(controlPoints[i * 2], controlPoints[i * 2 + 1]));
 			}
-			Sequence result = array;
-			return result;
+			return controlPointUVs;
 		}
 
 		/// <summary>
@@ -541,39 +524,36 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual double[] getNodes()
 		{
-			var array = new double[numControlPoints];
+			var nodes = new double[numControlPoints];
 			for (var i = 0; i < numControlPoints; i++)
 			{
-				array[i] = 0.0;
+				nodes[i] = 0.0;
 				for (var j = 1; j <= degree; j++)
 				{
-					array[i] = array[i] + knotVector[i + j];
+					nodes[i] = nodes[i] + knotVector[i + j];
 				}
-				array[i] = array[i] / degree;
+				nodes[i] = nodes[i] / degree;
 			}
-			double[] result = array;
-			return result;
+			return nodes;
 		}
 
 		public virtual double[] getKnotVector()
 		{
-			double[] result = (double[])knotVector.Clone();
-			return result;
+			return (double[])knotVector.Clone();
 		}
 
 		public virtual double[] getWeights()
 		{
-			double[] array;
+			double[] copy;
 			if (rational)
 			{
-				array = (double[])weights.Clone();
+				copy = (double[])weights.Clone();
 			}
 			else
 			{
-				array = null;
+				copy = null;
 			}
-			double[] result = array;
-			return result;
+			return copy;
 		}
 
 		/// <summary>
@@ -585,42 +565,40 @@ namespace com.renvonix.geometry
 		{
 			if (rational)
 			{
-				var result = getExtents();
-				return result;
+				return getExtents();
 			}
-			var num = controlPoints[0];
-			var num2 = controlPoints[1];
-			var num3 = controlPoints[0];
-			var num4 = controlPoints[1];
+			var minU = controlPoints[0];
+			var minV = controlPoints[1];
+			var maxU = controlPoints[0];
+			var maxV = controlPoints[1];
 			for (var i = 1; i < numControlPoints; i++)
 			{
-				var num5 = controlPoints[i * 2];
-				var num6 = controlPoints[i * 2 + 1];
-				if (num5 < num)
+				var u = controlPoints[i * 2];
+				var v = controlPoints[i * 2 + 1];
+				if (u < minU)
 				{
-					num = num5;
+					minU = u;
 				}
-				if (num6 < num2)
+				if (v < minV)
 				{
-					num2 = num6;
+					minV = v;
 				}
-				if (num5 > num3)
+				if (u > maxU)
 				{
-					num3 = num5;
+					maxU = u;
 				}
-				if (num6 > num4)
+				if (v > maxV)
 				{
-					num4 = num6;
+					maxV = v;
 				}
 			}
-			var extentUV = new ExtentUV(num, num2, num3, num4);
+			var extentUV = new ExtentUV(minU, minV, maxU, maxV);
 			return extentUV;
 		}
 
 		public override bool isClosed()
 		{
-			bool result = getClosed();
-			return result;
+			return getClosed();
 		}
 
 		/// <summary>
@@ -633,21 +611,21 @@ namespace com.renvonix.geometry
 		{
 			var i = 0;
 			var j = 0;
-			var num = 0;
-			var num2 = 0;
-			var num3 = numControlPoints + degree;
-			var array = new double[num3 + 1 + numKnots];
-			var array2 = new double[2 * (numControlPoints + numKnots)];
-			double[] array3;
+			var sourceIndex = 0;
+			var sourcePoint = 0;
+			var lastKnot = numControlPoints + degree;
+			var newKnots = new double[lastKnot + 1 + numKnots];
+			var newControlPoints = new double[2 * (numControlPoints + numKnots)];
+			double[] newWeightsOrNull;
 			if (rational)
 			{
-				array3 = new double[numControlPoints + numKnots];
+				newWeightsOrNull = new double[numControlPoints + numKnots];
 			}
 			else
 			{
-				array3 = null;
+				newWeightsOrNull = null;
 			}
-			var array4 = array3;
+			var newWeights = newWeightsOrNull;
 			// l is the span of the first new knot and k is one past the span of the last. Only the
 			// control points from l - degree to k - 1 change.
 			var l = findSpan(knots[0]);
@@ -655,32 +633,32 @@ namespace com.renvonix.geometry
 			k++;
 			for (var m = 0; m <= l - degree; m++)
 			{
-				array2[2 * m] = controlPoints[2 * m];
-				array2[2 * m + 1] = controlPoints[2 * m + 1];
+				newControlPoints[2 * m] = controlPoints[2 * m];
+				newControlPoints[2 * m + 1] = controlPoints[2 * m + 1];
 				if (rational)
 				{
-					array4[m] = weights[m];
+					newWeights[m] = weights[m];
 				}
 			}
 			for (var m = k - 1; m <= numControlPoints - 1; m++)
 			{
 				i = m + numKnots;
 				j = 2 * i;
-				num = 2 * m;
-				array2[j] = controlPoints[num];
-				array2[j + 1] = controlPoints[num + 1];
+				sourceIndex = 2 * m;
+				newControlPoints[j] = controlPoints[sourceIndex];
+				newControlPoints[j + 1] = controlPoints[sourceIndex + 1];
 				if (rational)
 				{
-					array4[i] = weights[m];
+					newWeights[i] = weights[m];
 				}
 			}
 			for (var m = 0; m <= l; m++)
 			{
-				array[m] = knotVector[m];
+				newKnots[m] = knotVector[m];
 			}
-			for (var m = k + degree; m <= num3; m++)
+			for (var m = k + degree; m <= lastKnot; m++)
 			{
-				array[m + numKnots] = knotVector[m];
+				newKnots[m + numKnots] = knotVector[m];
 			}
 			var n = k + degree - 1;
 			var n2 = k + degree + numKnots - 1;
@@ -691,82 +669,81 @@ namespace com.renvonix.geometry
 				while (knots[m] <= knotVector[n] && n > l)
 				{
 					i = n2 - degree - 1;
-					var num4 = n - degree - 1;
+					var oldPoint = n - degree - 1;
 					j = 2 * i;
-					num = 2 * num4;
-					array2[j] = controlPoints[num];
-					array2[j + 1] = controlPoints[num + 1];
+					sourceIndex = 2 * oldPoint;
+					newControlPoints[j] = controlPoints[sourceIndex];
+					newControlPoints[j + 1] = controlPoints[sourceIndex + 1];
 					if (rational)
 					{
-						array4[i] = weights[num4];
+						newWeights[i] = weights[oldPoint];
 					}
-					array[n2] = knotVector[n];
+					newKnots[n2] = knotVector[n];
 					n2--;
 					n--;
 				}
 				i = n2 - degree - 1;
-				num2 = n2 - degree;
+				sourcePoint = n2 - degree;
 				j = 2 * i;
-				num = 2 * num2;
-				array2[j] = array2[num];
-				array2[j + 1] = array2[num + 1];
+				sourceIndex = 2 * sourcePoint;
+				newControlPoints[j] = newControlPoints[sourceIndex];
+				newControlPoints[j + 1] = newControlPoints[sourceIndex + 1];
 				if (rational)
 				{
-					array4[i] = array4[num2];
+					newWeights[i] = newWeights[sourcePoint];
 				}
 				for (var i2 = 1; i2 <= degree; i2++)
 				{
 					i = n2 - degree + i2;
-					var num5 = array[n2 + i2] - knots[m];
+					var alpha = newKnots[n2 + i2] - knots[m];
 					// A zero alpha means the new knot matches an existing knot at this position,
 					// so the neighbouring point is copied instead of blended.
-					if (num5 == 0.0)
+					if (alpha == 0.0)
 					{
 						j = 2 * (i - 1);
-						num = 2 * i;
-						array2[j] = array2[num];
-						array2[j + 1] = array2[num + 1];
+						sourceIndex = 2 * i;
+						newControlPoints[j] = newControlPoints[sourceIndex];
+						newControlPoints[j + 1] = newControlPoints[sourceIndex + 1];
 						if (rational)
 						{
-							array4[i - 1] = array4[i];
+							newWeights[i - 1] = newWeights[i];
 						}
 					}
 					else
 					{
 						// For rational curves the blend runs on weighted coordinates (x * w), and
 						// the result is divided by the new weight to go back to plain coordinates.
-						var num6 = !rational ? 1.0 : array4[i - 1];
-						var num7 = !rational ? 1.0 : array4[i];
-						num5 /= array[n2 + i2] - knotVector[n - degree + i2];
+						var leftWeight = !rational ? 1.0 : newWeights[i - 1];
+						var rightWeight = !rational ? 1.0 : newWeights[i];
+						alpha /= newKnots[n2 + i2] - knotVector[n - degree + i2];
 						j = 2 * (i - 1);
-						num = 2 * i;
-						array2[j] = num5 * array2[j] * num6 + (1.0 - num5) * array2[num] * num7;
-						array2[j + 1] = num5 * array2[j + 1] * num6 + (1.0 - num5) * array2[num + 1] * num7;
+						sourceIndex = 2 * i;
+						newControlPoints[j] = alpha * newControlPoints[j] * leftWeight + (1.0 - alpha) * newControlPoints[sourceIndex] * rightWeight;
+						newControlPoints[j + 1] = alpha * newControlPoints[j + 1] * leftWeight + (1.0 - alpha) * newControlPoints[sourceIndex + 1] * rightWeight;
 						if (rational)
 						{
-							array4[i - 1] = num5 * array4[i - 1] + (1.0 - num5) * array4[i];
-							var num4 = 2 * (i - 1);
-							array2[num4] = array2[num4] / array4[i - 1];
-							array2[num4 + 1] = array2[num4 + 1] / array4[i - 1];
+							newWeights[i - 1] = alpha * newWeights[i - 1] + (1.0 - alpha) * newWeights[i];
+							var blendedIndex = 2 * (i - 1);
+							newControlPoints[blendedIndex] = newControlPoints[blendedIndex] / newWeights[i - 1];
+							newControlPoints[blendedIndex + 1] = newControlPoints[blendedIndex + 1] / newWeights[i - 1];
 						}
 					}
 				}
-				array[n2] = knots[m];
+				newKnots[n2] = knots[m];
 				n2--;
 			}
 			numControlPoints += numKnots;
-			controlPoints = array2;
-			knotVector = array;
+			controlPoints = newControlPoints;
+			knotVector = newKnots;
 			if (rational)
 			{
-				weights = array4;
+				weights = newWeights;
 			}
 		}
 
 		public override bool isDegenerate()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 
 		public override bool isEquivalent(FigureUV figure)
@@ -785,31 +762,31 @@ namespace com.renvonix.geometry
 			}
 			var controlPointUVs = getControlPointUVs();
 			var controlPointUVs2 = bSplineCurveUV.getControlPointUVs();
-			var num = controlPointUVs.size();
+			var count = controlPointUVs.size();
 			var i = 0;
-			var num2 = num - 1;
-			var flag = true;
-			var flag2 = true;
+			var reverseIndex = count - 1;
+			var sameOrder = true;
+			var reverseOrder = true;
 			// Control points are compared in the same order and in reverse order, so a reversed
 			// copy also counts as equivalent. Degree, knots and weights are not compared.
-			while (i < num)
+			while (i < count)
 			{
 				var pointUV = (PointUV)controlPointUVs.at(i);
 				var pointUV2 = (PointUV)controlPointUVs2.at(i);
-				var pointUV3 = (PointUV)controlPointUVs2.at(num2);
+				var pointUV3 = (PointUV)controlPointUVs2.at(reverseIndex);
 				if (!pointUV.Equals(pointUV2))
 				{
-					flag = false;
+					sameOrder = false;
 				}
 				if (!pointUV.Equals(pointUV3))
 				{
-					flag2 = false;
+					reverseOrder = false;
 				}
 				i++;
-				num2--;
+				reverseIndex--;
 			}
 			int num3;
-			if (!flag && !flag2)
+			if (!sameOrder && !reverseOrder)
 			{
 				num3 = 0;
 			}
@@ -824,8 +801,7 @@ namespace com.renvonix.geometry
 
 		public override FigureXYZ mapToFigureXYZ(PlaneXYZ figurePlane)
 		{
-			FigureXYZ result = new BSplineCurveXYZ(this, figurePlane);
-			return result;
+			return new BSplineCurveXYZ(this, figurePlane);
 		}
 
 		public virtual void modifyBSplineCurve(int degree, bool periodic, bool closed, int numControlPoints, double[] controlPoints, double[] weights, double[] knotVector)
@@ -853,7 +829,7 @@ namespace com.renvonix.geometry
 
 		public override void modifyFigure(PointUV referencePoint)
 		{
-			var array = new Array();
+			var movedPoints = new Array();
 			var controlPointUVs = getControlPointUVs();
 			VectorUV offsetVector;
 
@@ -863,15 +839,15 @@ namespace com.renvonix.geometry
 			{
 				var pointUV = (PointUV)controlPointUVs.at(i);
 				offsetVector = new VectorUV((PointUV)controlPointUVs.front(), pointUV);
-				array.add(referencePoint.offset(offsetVector));
+				movedPoints.add(referencePoint.offset(offsetVector));
 			}
-			var array2 = new double[2 * numControlPoints];
+			var newControlPoints = new double[2 * numControlPoints];
 			for (var j = 0; j < numControlPoints; j++)
 			{
-				array2[2 * j] = ((PointUV)array.at(j)).u;
-				array2[2 * j + 1] = ((PointUV)array.at(j)).v;
+				newControlPoints[2 * j] = ((PointUV)movedPoints.at(j)).u;
+				newControlPoints[2 * j + 1] = ((PointUV)movedPoints.at(j)).v;
 			}
-			modifyBSplineCurve(degree, periodic, closed, numControlPoints, array2, weights, knotVector);
+			modifyBSplineCurve(degree, periodic, closed, numControlPoints, newControlPoints, weights, knotVector);
 		}
 
 		/// <summary>
@@ -880,9 +856,9 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual void movePoint(double param, PointUV toPt)
 		{
-			var array = new double[2];
-			var flag = evaluate(param, 0, false, array);
-			VectorUV vector = new VectorUV(new PointUV(array[0], array[1]), toPt);
+			var curvePoint = new double[2];
+			var evaluated = evaluate(param, 0, false, curvePoint);
+			VectorUV vector = new VectorUV(new PointUV(curvePoint[0], curvePoint[1]), toPt);
 			var length = vector.getLength();
 			if (length <= 1e-06)
 			{
@@ -890,33 +866,33 @@ namespace com.renvonix.geometry
 			}
 			vector = vector.normalize();
 			var nodes = getNodes();
-			var num = Math.Abs(param - nodes[0]);
-			var num2 = 0;
+			var nearestDistance = Math.Abs(param - nodes[0]);
+			var nearestIndex = 0;
 			
 			for (int i = 1; i < numControlPoints; i++)
 			{
-				var num3 = Math.Abs(param - nodes[i]);
-				if (num3 < num)
+				var distance = Math.Abs(param - nodes[i]);
+				if (distance < nearestDistance)
 				{
-					num = num3;
-					num2 = i;
+					nearestDistance = distance;
+					nearestIndex = i;
 				}
 			}
 			// The shift is divided by the basis value, so that a point with small influence moves
 			// further to give the same change on the curve.
-			var num4 = length / basisFunctionAtParam(num2, param);
-			var num5 = 1.0;
+			var shift = length / basisFunctionAtParam(nearestIndex, param);
+			var weight = 1.0;
 			if (rational)
 			{
-				num5 = weights[num2];
+				weight = weights[nearestIndex];
 			}
-			controlPoints[2 * num2] = controlPoints[2 * num2] * num5 + num4 * vector.u;
+			controlPoints[2 * nearestIndex] = controlPoints[2 * nearestIndex] * weight + shift * vector.u;
 			if (rational)
 			{
 				// The same point's weight is used for the v coordinate, then updated once.
-				weights[num2] = num5 + num4;
+				weights[nearestIndex] = weight + shift;
 			}
-			controlPoints[2 * num2 + 1] = controlPoints[2 * num2 + 1] * num5 + num4 * vector.v;
+			controlPoints[2 * nearestIndex + 1] = controlPoints[2 * nearestIndex + 1] * weight + shift * vector.v;
 			resetCachedData();
 		}
 
@@ -928,8 +904,7 @@ namespace com.renvonix.geometry
 		{
 			try
 			{
-				var result = parameterNearPoint(point);
-				return result;
+				return parameterNearPoint(point);
 			}
 			catch (Exception)
 			{
@@ -964,108 +939,108 @@ namespace com.renvonix.geometry
 						return result;
 					}
 				}
-				var num = knotVector[degree];
+				var param = knotVector[degree];
 				// This starts at double.MaxValue, so the first successful sample always wins.
-				var num2 = 1.7976931348623157E+308;
-				var array = new double[2];
+				var nearestDistanceSquared = 1.7976931348623157E+308;
+				var sample = new double[2];
 				for (var i = degree; i <= numControlPoints - 1; i++)
 				{
-					var num3 = knotVector[i + 1] - knotVector[i];
-					var num4 = num3 / 10.0;
+					var spanLength = knotVector[i + 1] - knotVector[i];
+					var step = spanLength / 10.0;
 					// Always check the start point (knot = degree)
 					int j = (i == degree) ? 0 : 1;
 					
 					for (; j <= 10; j++)
 					{
-						var num5 = knotVector[i] + j * num4;
-						var flag = evaluate(num5, 0, false, array);
-						if (flag)
+						var sampleParam = knotVector[i] + j * step;
+						var sampled = evaluate(sampleParam, 0, false, sample);
+						if (sampled)
 						{
-							var num6 = (point.u - array[0]) * (point.u - array[0]) + ((point.v - array[1]) * (point.v - array[1]));
-							if (num6 >= num2)
+							var distanceSquared = (point.u - sample[0]) * (point.u - sample[0]) + ((point.v - sample[1]) * (point.v - sample[1]));
+							if (distanceSquared >= nearestDistanceSquared)
 							{
 								continue;
 							}
-							num = num5;
-							num2 = num6;
+							param = sampleParam;
+							nearestDistanceSquared = distanceSquared;
 						}
 					}
 				}
-				var num7 = 0;
-				var array2 = new double[6];
-				var array3 = new double[2];
+				var iterations = 0;
+				var derivatives = new double[6];
+				var offset = new double[2];
 				// The evaluate output holds the point, then the first derivative, then the second,
 				// as u,v pairs. A curve below degree 2 has no second derivative, so those slots
 				// are set to zero.
-				var flag2 = evaluate(num, (degree >= 2) ? 2 : 1, false, array2);
-				if (!flag2)
+				var evaluated = evaluate(param, (degree >= 2) ? 2 : 1, false, derivatives);
+				if (!evaluated)
 				{
-					throw new Exception("Failed to evaluate bspline at parameter = " + num);
+					throw new Exception("Failed to evaluate bspline at parameter = " + param);
 				}
 				if (degree < 2)
 				{
-					array2[4] = array2[5] = 0.0;
+					derivatives[4] = derivatives[5] = 0.0;
 				}
 				while (true)
 				{
-					array3[0] = array2[0] - point.u;
-					array3[1] = array2[1] - point.v;
-					double num8 = Math.Sqrt(array3[0] * array3[0] + array3[1] * array3[1]);
-					if (num8 <= 1e-06)
+					offset[0] = derivatives[0] - point.u;
+					offset[1] = derivatives[1] - point.v;
+					double distance = Math.Sqrt(offset[0] * offset[0] + offset[1] * offset[1]);
+					if (distance <= 1e-06)
 					{
 						break;
 					}
-					var num9 = Math.Sqrt(array2[2] * array2[2] + array2[3] * array2[3]);
-					var num10 = array2[2] * array3[0] + array2[3] * array3[1];
+					var speed = Math.Sqrt(derivatives[2] * derivatives[2] + derivatives[3] * derivatives[3]);
+					var tangentOffset = derivatives[2] * offset[0] + derivatives[3] * offset[1];
 					// The search stops when the tangent is perpendicular to the offset, which is
 					// the condition for a nearest point.
-					if (Math.Abs(num10) / (num9 * num8) < double.Epsilon)
+					if (Math.Abs(tangentOffset) / (speed * distance) < double.Epsilon)
 					{
 						break;
 					}
 					// The Newton denominator is C''·(C - P) + |C'|². A zero value would give an
 					// infinite step.
-					var num11 = array2[4] * array3[0] + array2[5] * array3[1] + num9 * num9;
-					var num12 = num - num10 / num11;
+					var denominator = derivatives[4] * offset[0] + derivatives[5] * offset[1] + speed * speed;
+					var nextParam = param - tangentOffset / denominator;
 					// On a closed curve a step past either end wraps around the domain. On an open
 					// curve it is clamped to the end.
 					if (closed)
 					{
-						if (num12 < knotVector[0])
+						if (nextParam < knotVector[0])
 						{
-							num12 = knotVector[numControlPoints + degree] - (knotVector[0] - num12);
+							nextParam = knotVector[numControlPoints + degree] - (knotVector[0] - nextParam);
 						}
-						else if (num12 > knotVector[numControlPoints + degree])
+						else if (nextParam > knotVector[numControlPoints + degree])
 						{
-							num12 = knotVector[0] + (num12 - knotVector[numControlPoints + degree]);
+							nextParam = knotVector[0] + (nextParam - knotVector[numControlPoints + degree]);
 						}
 					}
-					else if (num12 < knotVector[0])
+					else if (nextParam < knotVector[0])
 					{
-						num12 = knotVector[0];
+						nextParam = knotVector[0];
 					}
-					else if (num12 > knotVector[numControlPoints + degree])
+					else if (nextParam > knotVector[numControlPoints + degree])
 					{
-						num12 = knotVector[numControlPoints + degree];
+						nextParam = knotVector[numControlPoints + degree];
 					}
 					// Convergence is judged by the distance moved along the curve, which is the
 					// step times the speed.
-					if (Math.Abs(num12 - num) * num9 <= 1e-06)
+					if (Math.Abs(nextParam - param) * speed <= 1e-06)
 					{
 						break;
 					}
-					num = num12;
-					flag2 = evaluate(num, (degree >= 2) ? 2 : 1, false, array2);
-					if (!flag2)
+					param = nextParam;
+					evaluated = evaluate(param, (degree >= 2) ? 2 : 1, false, derivatives);
+					if (!evaluated)
 					{
-						throw new Exception("Failed to evaluate bspline at parameter = " + num);
+						throw new Exception("Failed to evaluate bspline at parameter = " + param);
 					}
-					if (++num7 > 100)
+					if (++iterations > 100)
 					{
 						throw new Exception("Solution failed to converge");
 					}
 				}
-				result = num;
+				result = param;
 			}
 			return result;
 		}
@@ -1275,35 +1250,34 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual int removeRedundantKnots()
 		{
-			var num = 0;
-			var num2 = knotVector[0];
-			var num3 = 1;
+			var totalRemoved = 0;
+			var knot = knotVector[0];
+			var multiplicity = 1;
 			for (var i = 1; i < getKnotVectorSize(); i++)
 			{
-				var num4 = knotVector[i];
-				if (num2 == num4)
+				var nextKnot = knotVector[i];
+				if (knot == nextKnot)
 				{
-					num3++;
+					multiplicity++;
 					continue;
 				}
-				var num5 = removeKnots(num2, num3);
-				if (num5 > 0)
+				var removed = removeKnots(knot, multiplicity);
+				if (removed > 0)
 				{
-					num += num5;
+					totalRemoved += removed;
 					// i is reset to 1 rather than 0 because the loop starts comparing from index
 					// 1.
 					i = 1;
-					num2 = knotVector[0];
-					num3 = 1;
+					knot = knotVector[0];
+					multiplicity = 1;
 				}
 				else
 				{
-					num2 = num4;
-					num3 = 1;
+					knot = nextKnot;
+					multiplicity = 1;
 				}
 			}
-			int result = num;
-			return result;
+			return totalRemoved;
 		}
 
 		public override void reverse()

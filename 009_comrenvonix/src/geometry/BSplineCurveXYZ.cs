@@ -118,8 +118,7 @@ namespace com.renvonix.geometry
 
 		public virtual double[] allBasisFunctionsAtParam(double param)
 		{
-			double[] array = BSplineHelper.allBasisFunctionsAtParam(param, this);
-			return array;
+			return BSplineHelper.allBasisFunctionsAtParam(param, this);
 		}
 
 		/// <summary>
@@ -129,10 +128,10 @@ namespace com.renvonix.geometry
 		public override void applyTransform(TransformXYZ transform)
 		{
 			//Parameters are: transform
-			int num1 = numControlPoints;
-			if (num1 >= 0)
+			int controlPointCount = numControlPoints;
+			if (controlPointCount >= 0)
 			{
-				var points1 = new PointXYZ[num1];
+				var points1 = new PointXYZ[controlPointCount];
 				for (int index = 0; index < numControlPoints; ++index)
 					points1[index] = new PointXYZ(controlPoints[3*index], controlPoints[3*index + 1], controlPoints[3*index + 2]);
 				PointXYZ[] points2 = transform.transform(points1);
@@ -149,23 +148,23 @@ namespace com.renvonix.geometry
 					var faceData = getFaceData().get();
 					var vertexData = getVertexData().get();
 					((FigureXYZ)this).resetCachedData();
-					int num2 = getVertexCount();
-					if (num2 < 0)
+					int vertexCount = getVertexCount();
+					if (vertexCount < 0)
 						throw new java.lang.NegativeArraySizeException();
-					PointXYZ[] array = new PointXYZ[num2];
+					PointXYZ[] vertices = new PointXYZ[vertexCount];
 					int index1 = 0;
 					for (int index2 = 0; index2 < getVertexCount(); ++index2)
 					{
-						array[index2] = new PointXYZ((double)vertexData[index1], (double)vertexData[index1 + 1], (double)vertexData[index1 + 2]);
+						vertices[index2] = new PointXYZ((double)vertexData[index1], (double)vertexData[index1 + 1], (double)vertexData[index1 + 2]);
 						index1 += 3;
 					}
-					PointXYZ[] pointXYZArray = transform.transform(array);
+					PointXYZ[] transformedVertices = transform.transform(vertices);
 					int index3 = 0;
 					for (int index2 = 0; index2 < getVertexCount(); ++index2)
 					{
-						vertexData[index3] = (float)pointXYZArray[index2].x;
-						vertexData[index3 + 1] = (float)pointXYZArray[index2].y;
-						vertexData[index3 + 2] = (float)pointXYZArray[index2].z;
+						vertexData[index3] = (float)transformedVertices[index2].x;
+						vertexData[index3 + 1] = (float)transformedVertices[index2].y;
+						vertexData[index3 + 2] = (float)transformedVertices[index2].z;
 						index3 += 3;
 					}
 					setMeshData(vertexData, faceData);
@@ -178,8 +177,7 @@ namespace com.renvonix.geometry
 		public virtual double basisFunctionAtParam(int index, double param)
 		{
 			//Parameters are: index, param
-			double num = BSplineHelper.basisFunctionAtParam(index, param, this);
-			return num;
+			return BSplineHelper.basisFunctionAtParam(index, param, this);
 		}
 
 		/// <summary>
@@ -188,11 +186,10 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public override FigureXYZ copy()
 		{
-			var array1 = (double[])controlPoints.Clone();
-			var array2 = (double[])knotVector.Clone();
+			var controlPoints = (double[])this.controlPoints.Clone();
+			var knotVector = (double[])this.knotVector.Clone();
 			double[] weights = !rational ? null : (double[])this.weights.Clone();
-			FigureXYZ figureXyz = new BSplineCurveXYZ(degree, periodic, closed, numControlPoints, array1, weights, array2);
-			return figureXyz;
+			return new BSplineCurveXYZ(degree, periodic, closed, numControlPoints, controlPoints, weights, knotVector);
 		}
 
 		public virtual void dump()
@@ -202,30 +199,30 @@ namespace com.renvonix.geometry
 			java.lang.System.@out.println(new java.lang.StringBuffer().append("Periodic\t").append(periodic).ToString());
 			java.lang.System.@out.println(new java.lang.StringBuffer().append("Rational\t").append(rational).ToString());
 			java.lang.System.@out.println(new java.lang.StringBuffer().append("Closed\t\t").append(closed).ToString());
-			int num1 = controlPoints != null ? ((Array)controlPoints).Length/3 : 0;
-			java.lang.System.@out.println("CtrlPts Sz\t" + num1);
-			int num2 = knotVector != null ? ((Array)knotVector).Length : 0;
-			java.lang.System.@out.println("KnotVector Sz\t" + num2);
-			int num3 = weights != null ? ((Array)weights).Length : 0;
-			java.lang.System.@out.println("Weights Sz\t" + num3);
-			if (num1 > 0)
+			int controlPointCount = controlPoints != null ? ((Array)controlPoints).Length/3 : 0;
+			java.lang.System.@out.println("CtrlPts Sz\t" + controlPointCount);
+			int knotCount = knotVector != null ? ((Array)knotVector).Length : 0;
+			java.lang.System.@out.println("KnotVector Sz\t" + knotCount);
+			int weightCount = weights != null ? ((Array)weights).Length : 0;
+			java.lang.System.@out.println("Weights Sz\t" + weightCount);
+			if (controlPointCount > 0)
 			{
 				java.lang.System.@out.print("CtrlPts :\t");
-				for (var index = 0; index < num1; ++index)
+				for (var index = 0; index < controlPointCount; ++index)
 					java.lang.System.@out.print(new java.lang.StringBuffer().append("(").append(controlPoints[3*index]).append(" , ")
 						.append(controlPoints[3*index + 1]).append(" , ").append(controlPoints[3*index + 2]).append(")  ").ToString());
 			}
-			if (num2 > 0)
+			if (knotCount > 0)
 			{
 				java.lang.System.@out.print("\nKnotVector\t :\t(");
-				for (var index = 0; index < num2; ++index)
+				for (var index = 0; index < knotCount; ++index)
 					java.lang.System.@out.print(new java.lang.StringBuffer().append(knotVector[index]).append(",").ToString());
 				java.lang.System.@out.print(")");
 			}
-			if (num3 > 0)
+			if (weightCount > 0)
 			{
 				java.lang.System.@out.print("\nWeights\t :\t(");
-				for (var index = 0; index < num3; ++index)
+				for (var index = 0; index < weightCount; ++index)
 					java.lang.System.@out.print(new java.lang.StringBuffer().append(weights[index]).append(",").ToString());
 				java.lang.System.@out.print(")");
 			}
@@ -235,22 +232,18 @@ namespace com.renvonix.geometry
 		public virtual int[] findSpanAndMultiplicity(double param)
 		{
 			//Parameters are: param
-			int[] array = BSplineHelper.findSpanAndMultiplicity(param, this);
-			return array;
+			return BSplineHelper.findSpanAndMultiplicity(param, this);
 		}
 
 		public virtual int findSpan(double param)
 		{
 			//Parameters are: param
-			int num = BSplineHelper.findSpan(param, this);
-			return num;
+			return BSplineHelper.findSpan(param, this);
 		}
 
 		public virtual double getLength()
 		{
-			double num;
-			num = 0.0;
-			return num;
+			return 0.0;
 		}
 
 		public override PointXYZ getCentroid()
@@ -267,20 +260,17 @@ namespace com.renvonix.geometry
 			var sequence = new com.fenvovio.jgl.Array();
 			if (closed)
 				((com.fenvovio.jgl.Container)sequence).@add(this);
-			com.fenvovio.jgl.Sequence sequence2 = sequence;
-			return sequence2;
+			return sequence;
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getIntersections(FigureXYZ that)
 		{
-			com.fenvovio.jgl.Sequence sequence = getIntersections(that, (com.fenvovio.jgl.Sequence)new com.fenvovio.jgl.Array(), (com.fenvovio.jgl.Sequence)new com.fenvovio.jgl.Array());
-			return sequence;
+			return getIntersections(that, (com.fenvovio.jgl.Sequence)new com.fenvovio.jgl.Array(), (com.fenvovio.jgl.Sequence)new com.fenvovio.jgl.Array());
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getIntersections(FigureXYZ that, com.fenvovio.jgl.Sequence thisParams, com.fenvovio.jgl.Sequence thatParams)
 		{
-			com.fenvovio.jgl.Sequence sequence = null;
-			return sequence;
+			return null;
 		}
 
 		public override com.fenvovio.jgl.Sequence getOpenFigures()
@@ -288,33 +278,28 @@ namespace com.renvonix.geometry
 			var sequence = new com.fenvovio.jgl.Array();
 			if (!closed)
 				((com.fenvovio.jgl.Container)sequence).@add(this);
-			com.fenvovio.jgl.Sequence sequence2 = sequence;
-			return sequence2;
+			return sequence;
 		}
 
 		public override PointXYZ getParametricPoint(double param)
 		{
 			//Parameters are: param
-			PointXYZ pointXYZ = BSplineHelper.getParametricPointXYZ(param, this);
-			return pointXYZ;
+			return BSplineHelper.getParametricPointXYZ(param, this);
 		}
 
 		public virtual double[] getParametricRange()
 		{
-			double[] array = BSplineHelper.getParametricRange(degree, numControlPoints, knotVector);
-			return array;
+			return BSplineHelper.getParametricRange(degree, numControlPoints, knotVector);
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getSelfIntersections()
 		{
-			com.fenvovio.jgl.Sequence sequence = new com.fenvovio.jgl.Array();
-			return sequence;
+			return new com.fenvovio.jgl.Array();
 		}
 
 		public override PointXYZ getStart()
 		{
-			var pointXYZ = new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
-			return pointXYZ;
+			return new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
 		}
 
 		/// <summary>
@@ -325,8 +310,7 @@ namespace com.renvonix.geometry
 		{
 			var start = getStart();
 			var pt2 = new PointXYZ(controlPoints[3], controlPoints[4], controlPoints[5]);
-			var axisXYZ = new AxisXYZ(start, pt2.subtract(start).asVector().normalize());
-			return axisXYZ;
+			return new AxisXYZ(start, pt2.subtract(start).asVector().normalize());
 		}
 
 		/// <summary>
@@ -356,22 +340,17 @@ namespace com.renvonix.geometry
 			var end = getEnd();
 			var pt2 = new PointXYZ(controlPoints[3*(numControlPoints - 2)],
 				controlPoints[3*(numControlPoints - 2) + 1], controlPoints[3*(numControlPoints - 2) + 2]);
-			var axisXYZ = new AxisXYZ(end, end.subtract(pt2).asVector().normalize());
-			return axisXYZ;
+			return new AxisXYZ(end, end.subtract(pt2).asVector().normalize());
 		}
 
 		public virtual int getControlPolygonSize()
 		{
-			int num;
-			num = numControlPoints;
-			return num;
+			return numControlPoints;
 		}
 
 		public virtual int getDegree()
 		{
-			int num;
-			num = degree;
-			return num;
+			return degree;
 		}
 
 		/// <summary>
@@ -380,37 +359,27 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual int getKnotVectorSize()
 		{
-			int num;
-			num = numControlPoints + degree + 1;
-			return num;
+			return numControlPoints + degree + 1;
 		}
 
 		public virtual bool getClosed()
 		{
-			bool flag1;
-			flag1 = closed;
-			return flag1;
+			return closed;
 		}
 
 		public virtual bool getPeriodic()
 		{
-			bool flag1;
-			flag1 = periodic;
-			return flag1;
+			return periodic;
 		}
 
 		public virtual int getNumControlPoints()
 		{
-			int num;
-			num = numControlPoints;
-			return num;
+			return numControlPoints;
 		}
 
 		public virtual bool getRational()
 		{
-			bool flag1;
-			flag1 = rational;
-			return flag1;
+			return rational;
 		}
 
 		/// <summary>
@@ -418,42 +387,36 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual double[] getControlPoints()
 		{
-			double[] array;
-			array = (double[])controlPoints.Clone();
-			return array;
+			return (double[])controlPoints.Clone();
 		}
 
 		public virtual double[] getNodes()
 		{
-			double[] array = BSplineHelper.getNodes(this);
-			return array;
+			return BSplineHelper.getNodes(this);
 		}
 
 		public virtual double[] getKnotVector()
 		{
-			double[] array = (double[])knotVector.Clone();
-			return array;
+			return (double[])knotVector.Clone();
 		}
 
 		public virtual double[] getWeights()
 		{
-			double[] array;
+			double[] copy;
 			if (rational)
 			{
-				array = (double[])weights.Clone();
+				copy = (double[])weights.Clone();
 			}
 			else
 			{
-				array = (double[])null;
+				copy = (double[])null;
 			}
-			return array;
+			return copy;
 		}
 
 		public override bool isClosed()
 		{
-			bool flag;
-			flag = getClosed();
-			return flag;
+			return getClosed();
 		}
 
 		public virtual void insertKnots(int numKnots, double[] knots)
@@ -464,9 +427,7 @@ namespace com.renvonix.geometry
 
 		public virtual bool isDegenerate()
 		{
-			bool flag;
-			flag = false;
-			return flag;
+			return false;
 		}
 
 		/// <summary>
@@ -675,15 +636,12 @@ namespace com.renvonix.geometry
 		public virtual int removeKnots(double knotParam, int numRemovals)
 		{
 			//Parameters are: knotParam, numRemovals
-			int num = BSplineHelper.removeKnots(knotParam, numRemovals, this);
-			return num;
+			return BSplineHelper.removeKnots(knotParam, numRemovals, this);
 		}
 
 		public virtual int removeRedundantKnots()
 		{
-			int num;
-			num = BSplineHelper.removeRedundantKnots(this);
-			return num;
+			return BSplineHelper.removeRedundantKnots(this);
 		}
 
 		public override void reverse()
@@ -848,8 +806,7 @@ namespace com.renvonix.geometry
 		public virtual bool split(double param, bool keepLeft)
 		{
 			//Parameters are: param  , keepLeft
-			bool flag = BSplineHelper.split(param, keepLeft, this);
-			return flag;
+			return BSplineHelper.split(param, keepLeft, this);
 		}
 
 		public override string ToString()
@@ -876,15 +833,12 @@ namespace com.renvonix.geometry
 					.append(knotVector[index]).ToString();
 				str9 = str8;
 			}
-			string str10 = str1 + str9;
-			return str10;
+			return str1 + str9;
 		}
 
 		public virtual int getDimension()
 		{
-			int num;
-			num = 3;
-			return num;
+			return 3;
 		}
 
 		public virtual double getKnot(int knotIndex)
@@ -971,8 +925,7 @@ namespace com.renvonix.geometry
 
 		private double[] computeKnotVector(int degree, int numControlPoints, double[] controlPoints, double[] weights)
 		{
-			double[] array = BSplineHelper.computeKnotVector(degree, numControlPoints, controlPoints, weights);
-			return array;
+			return BSplineHelper.computeKnotVector(degree, numControlPoints, controlPoints, weights);
 		}
 
 		private static void processEndIntersections(com.fenvovio.jgl.Sequence approxIntersections, FigureXYZ figure1, BSplineCurveXYZ figure2, bool checkFigure1Ends, PointXYZ[] endPoints, bool[] addEnds, double[] startParams, double[] endParams)

@@ -225,8 +225,7 @@ namespace com.renvonix.geometry
 
 		public override FigureXYZ mapToFigureXYZ(PlaneXYZ figurePlane)
 		{
-			FigureXYZ result = null;
-			return result;
+			return null;
 		}
 
 		/// <summary>

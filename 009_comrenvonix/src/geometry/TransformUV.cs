@@ -75,14 +75,12 @@ namespace com.renvonix.geometry
         /// </summary>
         public double getUScale()
         {
-            double d = m00;
-            return d;
+            return m00;
         }
 
         public double getVScale()
         {
-            double d = m11;
-            return d;
+            return m11;
         }
 
         /// <summary>
@@ -113,8 +111,7 @@ namespace com.renvonix.geometry
                 num4 = num10;
                 num5 = num11;
             }
-            TransformUV transformUV1 = new TransformUV(num, num1, num2, num3, num4, num5);
-            return transformUV1;
+            return new TransformUV(num, num1, num2, num3, num4, num5);
         }
 
         /// <summary>
@@ -153,8 +150,7 @@ namespace com.renvonix.geometry
                 PointUV pointUV = lineUV.findIntersection(new LineUV(PointUV.ORIGIN_UV, VectorUV.UNIT_NORMAL_V));
                 if (pointUV == null)
                 {
-                    TransformUV transformUV = null;
-                    return transformUV;
+                    return null;
                 }
                 else
                 {
@@ -172,8 +168,7 @@ namespace com.renvonix.geometry
             }
             // Argument order differs from the local names: num4 becomes m01, num1 becomes m10, and
             // num2 becomes m20.
-            TransformUV transformUV1 = new TransformUV(num, num4, num1, num3, num2, num5);
-            return transformUV1;
+            return new TransformUV(num, num4, num1, num3, num2, num5);
         }
 
         public static TransformUV newRotation(AngleUV angle)
@@ -182,8 +177,7 @@ namespace com.renvonix.geometry
             double sine = angle.getSine();
             // Counter-clockwise for a positive angle under the row-vector form: at 90 degrees, (1,
             // 0) maps to (0, 1).
-            TransformUV transformUV = new TransformUV(cosine, sine, -sine, cosine, 0, 0);
-            return transformUV;
+            return new TransformUV(cosine, sine, -sine, cosine, 0, 0);
         }
 
         /// <summary>
@@ -198,20 +192,17 @@ namespace com.renvonix.geometry
                 newRotation(angle), 
                 newTranslation(point.u, point.v)
             };
-            TransformUV transformUV1 = newConcatenation(transformUV);
-            return transformUV1;
+            return newConcatenation(transformUV);
         }
 
         public static TransformUV newScale(double scale)
         {
-            TransformUV transformUV = new TransformUV(scale, 0, 0, scale, 0, 0);
-            return transformUV;
+            return new TransformUV(scale, 0, 0, scale, 0, 0);
         }
 
         public static TransformUV newScale(double scaleX, double scaleY)
         {
-            TransformUV transformUV = new TransformUV(scaleX, 0, 0, scaleY, 0, 0);
-            return transformUV;
+            return new TransformUV(scaleX, 0, 0, scaleY, 0, 0);
         }
 
         /// <summary>
@@ -226,8 +217,7 @@ namespace com.renvonix.geometry
                 newScale(scale), 
                 newTranslation(point.u, point.v)
             };
-            TransformUV transformUV1 = newConcatenation(transformUV);
-            return transformUV1;
+            return newConcatenation(transformUV);
         }
 
         public static TransformUV newScaleAboutPoint(double scaleX, double scaleY, PointUV point)
@@ -238,20 +228,17 @@ namespace com.renvonix.geometry
                 newScale(scaleX, scaleY), 
                 newTranslation(point.u, point.v)
             };
-            TransformUV transformUV1 = newConcatenation(transformUV);
-            return transformUV1;
+            return newConcatenation(transformUV);
         }
 
         public static TransformUV newTranslation(double moveX, double moveY)
         {
-            TransformUV transformUV = new TransformUV(1, 0, 0, 1, moveX, moveY);
-            return transformUV;
+            return new TransformUV(1, 0, 0, 1, moveX, moveY);
         }
 
         public static TransformUV newTranslation(PointUV point)
         {
-            TransformUV transformUV = newTranslation(point.u, point.v);
-            return transformUV;
+            return newTranslation(point.u, point.v);
         }
 
         /// <summary>
@@ -272,8 +259,7 @@ namespace com.renvonix.geometry
 
         public TransformXYZ asXYZ()
         {
-            TransformXYZ transformXYZ = asXYZ(false);
-            return transformXYZ;
+            return asXYZ(false);
         }
 
         /// <summary>
@@ -287,8 +273,7 @@ namespace com.renvonix.geometry
             {
                 num = Math.Pow(Math.Abs(determinant()), 0.5);
             }
-            TransformXYZ transformXYZ = new TransformXYZ(m00, m01, 0, m10, m11, 0, 0, 0, num, m20, m21, 0);
-            return transformXYZ;
+            return new TransformXYZ(m00, m01, 0, m10, m11, 0, 0, 0, num, m20, m21, 0);
         }
 
         /// <summary>
@@ -320,8 +305,7 @@ namespace com.renvonix.geometry
         {
             // Hashes the scaled sum of all six entries, so different matrices with the same sum
             // collide.
-            int num = Utilities.doubleToInt((m00 + m01 + m10 + m11 + m20 + m21) * 1000);
-            return num;
+            return Utilities.doubleToInt((m00 + m01 + m10 + m11 + m20 + m21) * 1000);
         }
 
         /// <summary>
@@ -346,8 +330,7 @@ namespace com.renvonix.geometry
                 double num4 = m00 / num;
                 double num5 = (m10 * m21 - m20 * m11) / num;
                 double num6 = (m01 * m20 - m00 * m21) / num;
-                TransformUV transformUV1 = new TransformUV(num1, num2, num3, num4, num5, num6);
-                return transformUV1;
+                return new TransformUV(num1, num2, num3, num4, num5, num6);
             }
         }
 
@@ -357,30 +340,26 @@ namespace com.renvonix.geometry
         /// </summary>
         public TransformUV multiply(TransformUV that)
         {
-            TransformUV transformUV = new TransformUV(m00 * that.m00 + m01 * that.m10, m00 * that.m01 + m01 * that.m11, m10 * that.m00 + m11 * that.m10, m10 * that.m01 + m11 * that.m11, m20 * that.m00 + m21 * that.m10 + that.m20, m20 * that.m01 + m21 * that.m11 + that.m21);
-            return transformUV;
+            return new TransformUV(m00 * that.m00 + m01 * that.m10, m00 * that.m01 + m01 * that.m11, m10 * that.m00 + m11 * that.m10, m10 * that.m01 + m11 * that.m11, m20 * that.m00 + m21 * that.m10 + that.m20, m20 * that.m01 + m21 * that.m11 + that.m21);
         }
 
         public AxisUV transform(AxisUV axis)
         {
             // The direction is mapped as a vector, so translation moves the origin but not the
             // direction.
-            AxisUV axisUV = new AxisUV(transform(axis.origin), transform(axis.direction));
-            return axisUV;
+            return new AxisUV(transform(axis.origin), transform(axis.direction));
         }
 
         public PointUV transform(PointUV point)
         {
-            PointUV pointUV = new PointUV(point.u * m00 + point.v * m10 + m20, point.u * m01 + point.v * m11 + m21);
-            return pointUV;
+            return new PointUV(point.u * m00 + point.v * m10 + m20, point.u * m01 + point.v * m11 + m21);
         }
 
         public ExtentUV transform(ExtentUV extents)
         {
             // Maps the corners and takes a new extent around them, so after rotation the result
             // bounds the turned box rather than matching it.
-            ExtentUV extentUV = new ExtentUV(transform(extents.getCorners()));
-            return extentUV;
+            return new ExtentUV(transform(extents.getCorners()));
         }
 
         /// <summary>
@@ -392,25 +371,21 @@ namespace com.renvonix.geometry
             if (figure is LineUV)
             {
                 LineUV lineUV = (LineUV)figure;
-                FigureUV figureUV = new LineUV(transform(lineUV.getStart()), transform(lineUV.getEnd()));
-                return figureUV;
+                return new LineUV(transform(lineUV.getStart()), transform(lineUV.getEnd()));
             }
             else if (figure is CircularArcUV)
             {
                 CircularArcUV circularArcUV = (CircularArcUV)figure;
-                FigureUV figureUV1 = new CircularArcUV(transform(circularArcUV.getCenter()), transform(circularArcUV.getStart()), transform(circularArcUV.getEnd()), circularArcUV.isRightHandRule() != (determinant() < 0));
-                return figureUV1;
+                return new CircularArcUV(transform(circularArcUV.getCenter()), transform(circularArcUV.getStart()), transform(circularArcUV.getEnd()), circularArcUV.isRightHandRule() != (determinant() < 0));
             }
             else if (!(figure is RectangleUV))
             {
-                FigureUV figureUV2 = null;
-                return figureUV2;
+                return null;
             }
             else
             {
                 // A rectangle is rebuilt from its transformed extent, so it stays axis-aligned.
-                FigureUV figureUV3 = new RectangleUV(transform(figure.getExtents()));
-                return figureUV3;
+                return new RectangleUV(transform(figure.getExtents()));
             }
         }
 
@@ -420,8 +395,7 @@ namespace com.renvonix.geometry
             str = String.Concat(new string[] { str, "\n", " [ ", java.lang.Double.toString(m00), ", ", java.lang.Double.toString(m01), ", ", ", 0 ]" });
             str = String.Concat(new string[] { str, "\n", " [ ", java.lang.Double.toString(m10), ", ", java.lang.Double.toString(m11), ", ", ", 0 ]" });
             str = String.Concat(new string[] { str, "\n", " [ ", java.lang.Double.toString(m20), ", ", java.lang.Double.toString(m21), ", ", ", 1 ]" });
-            string str1 = str;
-            return str1;
+            return str;
         }
 
         public PointUV[] transform(PointUV[] points)
@@ -439,15 +413,13 @@ namespace com.renvonix.geometry
         /// </summary>
         public VectorUV transform(VectorUV vector)
         {
-            VectorUV vectorUV = new VectorUV(vector.u * m00 + vector.v * m10, vector.u * m01 + vector.v * m11);
-            return vectorUV;
+            return new VectorUV(vector.u * m00 + vector.v * m10, vector.u * m01 + vector.v * m11);
         }
 
         public new object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
     }
 }
