@@ -86,9 +86,8 @@ namespace com.renvonix.net
 		public static string getShortClassName(Class targetClass)
 		{
 			string name = targetClass.getName();
-			int num = StringImpl.lastIndexOf(name, 46);
-			string result = (num != -1) ? StringImpl.substring(name, num + 1) : name;
-			return result;
+			int lastDot = StringImpl.lastIndexOf(name, 46);
+			return (lastDot != -1) ? StringImpl.substring(name, lastDot + 1) : name;
 		}
 		public static NetException standardException(System.Exception exception)
 		{

@@ -546,10 +546,10 @@ namespace com.renvonix.net
 			stateSynchronizer.lockRead();
 			try
 			{
-				Array array = new Array();
+				Array hostNames = new Array();
 				
 				// URL info for self
-				array.add(localUrlInfo.hostnameUrl);
+				hostNames.add(localUrlInfo.hostnameUrl);
 				
 				// URL info for peers
 				if (getMode() == SERVER)
@@ -560,12 +560,12 @@ namespace com.renvonix.net
 						while (enumeration.hasMoreElements())
 						{
 							UrlInfo urlInfo = (UrlInfo) enumeration.nextElement();
-							array.add(urlInfo.hostnameUrl);
+							hostNames.add(urlInfo.hostnameUrl);
 						}
 					}
 				}
 				
-				return array;
+				return hostNames;
 			}
 			finally
 			{
@@ -580,14 +580,14 @@ namespace com.renvonix.net
 			
 			try
 			{
-				Array array = new Array();
+				Array services = new Array();
 				
 				// get local service events
 				Sequence sequence = localUrlInfo.getServices();
 				ForwardIterator iterator = sequence.start();
 				while (!iterator.atEnd())
 				{
-					array.add(iterator.get());
+					services.add(iterator.get());
 					iterator.advance();
 				}
 				
@@ -608,7 +608,7 @@ namespace com.renvonix.net
 								iterator = sequence.start();
 								while (!iterator.atEnd())
 								{
-									array.add(iterator.get());
+									services.add(iterator.get());
 									iterator.advance();
 								}
 							}
@@ -623,7 +623,7 @@ namespace com.renvonix.net
 					}
 				}
 				
-				return array;
+				return services;
 			}
 			finally
 			{
@@ -1374,13 +1374,12 @@ namespace com.renvonix.net
 		{
 			// The mode is the low two bits. For example, flags 258 (256+2) gives 2, SERVER. Flag
 			// 256 is what isSecure() tests.
-			int result = flags & 3;
-			return result;
+			return flags & 3;
 		}
 		
 		private UrlInfo newLocalUrlInfo(int flags, System.String selfHostnameUrl)
 		{
-			Array array = new Array();
+			Array services = new Array();
 			
 			// localUrlInfo is null only on the first call from the constructor path. After that,
 			// services are always copied by their markers into the new UrlInfo.
@@ -1390,15 +1389,15 @@ namespace com.renvonix.net
 				ForwardIterator iterator = sequence.start();
 				while (!iterator.atEnd())
 				{
-					array.add(iterator.get());
+					services.add(iterator.get());
 					iterator.advance();
 				}
 			}
 			
 			UrlInfo urlInfo = new UrlInfo(this, this, flags, selfHostnameUrl);
-			for (int i = 0; i < array.size(); i++)
+			for (int i = 0; i < services.size(); i++)
 			{
-				ServiceAdapter serviceAdapter = (ServiceAdapter) array.at(i);
+				ServiceAdapter serviceAdapter = (ServiceAdapter) services.at(i);
 				urlInfo.addService(serviceAdapter.getMarker(), serviceAdapter);
 			}
 			
@@ -1960,7 +1959,7 @@ namespace com.renvonix.net
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			public virtual Sequence getServiceEvents()
 			{
-				Array array = new Array();
+				Array serviceEvents = new Array();
 				ForwardIterator forwardIterator = markerToServiceMap.start();
 				while (!forwardIterator.atEnd())
 				{
@@ -1973,25 +1972,25 @@ namespace com.renvonix.net
 						// Adding our own end point keeps these BIND events from being echoed back
 						// to us when they are sent during registration.
 						orbEvent.addUrlToTravelLog(owner.selfPeerEndPoint);
-						array.add(orbEvent);
+						serviceEvents.add(orbEvent);
 					}
 					forwardIterator.advance();
 				}
-				return array;
+				return serviceEvents;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			public virtual Sequence getServices()
 			{
-				Array array = new Array();
+				Array services = new Array();
 				ForwardIterator forwardIterator = markerToServiceMap.start();
 				while (!forwardIterator.atEnd())
 				{
 					Pair pair = (Pair) forwardIterator.get();
-					array.add(pair.second);
+					services.add(pair.second);
 					forwardIterator.advance();
 				}
-				return array;
+				return services;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
