@@ -59,27 +59,27 @@ namespace com.renvonix.net.dom
 		{
 			this.objectReference = objectReference;
 			bool flag = true;
-			string[] array = new string[argumentClasses.Length];
+			string[] argumentClassNames = new string[argumentClasses.Length];
 			for (int i = 0; i < argumentClasses.Length; i++)
 			{
-				array[i] = argumentClasses[i].getName();
+				argumentClassNames[i] = argumentClasses[i].getName();
 			}
-			fields = new Fields(methodName, array, arguments);
+			fields = new Fields(methodName, argumentClassNames, arguments);
 			// One-element array used as an out parameter; writeObject sets it when a
 			// self-compressing object was found in the graph.
-			bool[] array2 = new bool[1];
-			serializedFields = writeObject(dom, fields, false, array2);
+			bool[] foundSelfCompressing = new bool[1];
+			serializedFields = writeObject(dom, fields, false, foundSelfCompressing);
 			// XOR with true inverts the flag: a message whose content already compresses itself is
 			// sent with compression turned off.
-			compress = (array2[0] ^ flag);
+			compress = (foundSelfCompressing[0] ^ flag);
 		}
 		public Invocation(NetDataInputStream stream) : base(stream)
 		{
 			objectReference = new ObjectReference(stream);
 			try
 			{
-				int num = stream.readInt();
-				serializedFields = readSerializedFields(stream, num);
+				int length = stream.readInt();
+				serializedFields = readSerializedFields(stream, length);
 			}
 			catch (System.Exception ex)
 			{
@@ -146,22 +146,22 @@ namespace com.renvonix.net.dom
 			try
 			{
 				checkDeserialized(dom);
-				Class[] array = new Class[fields.argumentClassNames.Length];
+				Class[] argumentClasses = new Class[fields.argumentClassNames.Length];
 				for (int i = 0; i < fields.argumentClassNames.Length; i++)
 				{
-					string text = fields.argumentClassNames[i];
-					array[i] = Class.forName(text);
+					string argumentClassName = fields.argumentClassNames[i];
+					argumentClasses[i] = Class.forName(argumentClassName);
 				}
 				Class @class = com.ms.vjsharp.lang.ObjectImpl.getClass(@object);
 				name = fields.methodName;
-				java.lang.reflect.Method method = @class.getMethod(name, array);
+				java.lang.reflect.Method method = @class.getMethod(name, argumentClasses);
 				// A method must pass the export check before it is invoked; otherwise the caller
 				// gets an IllegalAccessError naming the class and method.
 				if (!isMethodExported(@class, method))
 				{
 					return new InvocationResult(dom, name, null, null, new IllegalAccessError(new StringBuffer().append(@class.getName()).append(".").append(method.getName()).append(" is not accessible for a remote invocation.").ToString()));
 				}
-				object obj2 = method.invoke(@object, fields.arguments);
+				object returnValue = method.invoke(@object, fields.arguments);
 				// Only ArgumentHolder arguments are sent back, since they carry output values; the
 				// others are cleared so they are not serialized into the reply again.
 				for (int i = 0; i < fields.arguments.Length; i++)
@@ -171,7 +171,7 @@ namespace com.renvonix.net.dom
 						fields.arguments[i] = null;
 					}
 				}
-				return new InvocationResult(dom, name, obj2, fields.arguments, null);
+				return new InvocationResult(dom, name, returnValue, fields.arguments, null);
 			}
 			catch (InvocationTargetException ex)
 			{

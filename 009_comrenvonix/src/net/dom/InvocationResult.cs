@@ -63,17 +63,17 @@ namespace com.renvonix.net.dom
 		{
 			bool flag = true;
 			fields = new Fields(methodName, result, arguments, exception);
-			bool[] array = new bool[1];
-			serializedFields = writeObject(dom, fields, false, array);
+			bool[] foundSelfCompressing = new bool[1];
+			serializedFields = writeObject(dom, fields, false, foundSelfCompressing);
 			// Inverted flag: self-compressing content turns stream compression off.
-			compress = (array[0] ^ flag);
+			compress = (foundSelfCompressing[0] ^ flag);
 		}
 		public InvocationResult(NetDataInputStream stream) : base(stream)
 		{
 			try
 			{
-				int num = stream.readInt();
-				serializedFields = readSerializedFields(stream, num);
+				int length = stream.readInt();
+				serializedFields = readSerializedFields(stream, length);
 			}
 			catch (System.Exception ex)
 			{
