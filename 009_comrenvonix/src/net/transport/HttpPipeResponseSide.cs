@@ -57,34 +57,34 @@ namespace com.renvonix.net.transport
         [JavaThrownExceptions("1;java/lang/Exception;")]
         private static ManagedByteArray readSocketUntil(NetSocket socket, sbyte[] searchArray, bool wantBuffer, HttpPipe.PacketPrinter packetPrinter)
         {
-            int num = (searchArray.Length == 0) ? 0 : (searchArray[0] & 0xff);
-            char ch = (char) num;
+            int firstByte = (searchArray.Length == 0) ? 0 : (searchArray[0] & 0xff);
+            char firstChar = (char) firstByte;
             ManagedByteArrayOutputStream stream = wantBuffer ? new ManagedByteArrayOutputStream() : null;
             InputStream inputStream = socket.getBufferedInputStream();
-            int num2 = 0;
-            while (num2 < searchArray.Length)
+            int matched = 0;
+            while (matched < searchArray.Length)
             {
-                int num3;
+                int index;
                 sbyte[] numArray = searchArray;
-                num2 = (num3 = num2) + 1;
-                char ch2 = (char) (numArray[num3] & 0xff);
-                int num4 = inputStream.read();
-                if (num4 == -1)
+                matched = (index = matched) + 1;
+                char expected = (char) (numArray[index] & 0xff);
+                int read = inputStream.read();
+                if (read == -1)
                 {
                     throw new EOFException();
                 }
-                char ch3 = (char) (num4 & 0xff);
+                char received = (char) (read & 0xff);
                 if (packetPrinter != null)
                 {
-                    packetPrinter.append(ch3);
+                    packetPrinter.append(received);
                 }
-                if (Character.toUpperCase(ch2) != Character.toUpperCase(ch3))
+                if (Character.toUpperCase(expected) != Character.toUpperCase(received))
                 {
-                    num2 = (ch3 == ch) ? 1 : 0;
+                    matched = (received == firstChar) ? 1 : 0;
                 }
                 if (stream != null)
                 {
-                    stream.write(ch3);
+                    stream.write(received);
                 }
             }
             return (stream != null) ? stream.getByteArray() : null;
@@ -96,9 +96,9 @@ namespace com.renvonix.net.transport
             try
             {
                 socket.setSoTimeout(timeout);
-                ManagedByteArray array = readSocketUntil(socket, CRLFCRLF, true, packetPrinter);
-                string s = StringImpl.toLowerCase(ByteArrayHelper.byteArrayToString(array));
-                array.release();
+                ManagedByteArray header = readSocketUntil(socket, CRLFCRLF, true, packetPrinter);
+                string s = StringImpl.toLowerCase(ByteArrayHelper.byteArrayToString(header));
+                header.release();
                 int start = StringImpl.indexOf(s, StringImpl.toLowerCase("Content-Length: "));
                 if (start == -1)
                 {
@@ -109,46 +109,46 @@ namespace com.renvonix.net.transport
                 {
                     throw new NetException("Content-Length header not found", false);
                 }
-                string str2 = StringImpl.substring(s, start + StringImpl.length("Content-Length: "), end);
-                int num3 = Integer.parseInt(str2);
-                int num4 = -1;
+                string contentLengthText = StringImpl.substring(s, start + StringImpl.length("Content-Length: "), end);
+                int contentLength = Integer.parseInt(contentLengthText);
+                int requestId = -1;
                 start = StringImpl.indexOf(s, StringImpl.toLowerCase("RequestID: "));
                 if (start != -1)
                 {
                     end = StringImpl.indexOf(s, "\r\n", start);
                     if (end != -1)
                     {
-                        string str3 = StringImpl.substring(s, start + StringImpl.length("RequestID: "), end);
-                        num4 = Integer.parseInt(str3);
+                        string requestIdText = StringImpl.substring(s, start + StringImpl.length("RequestID: "), end);
+                        requestId = Integer.parseInt(requestIdText);
                     }
                 }
-                array.release();
+                header.release();
                 packetPrinter.flush();
-                if (num3 < 0)
+                if (contentLength < 0)
                 {
                     throw new NetException("Invalid Content-Length header detected", false);
                 }
                 ManagedByteArrayOutputStream content = new ManagedByteArrayOutputStream();
                 InputStream inputStream = socket.getBufferedInputStream();
-                for (int i = 0; i < num3; i++)
+                for (int i = 0; i < contentLength; i++)
                 {
-                    int num5 = inputStream.read();
-                    if (num5 == -1)
+                    int read = inputStream.read();
+                    if (read == -1)
                     {
                         throw new EOFException();
                     }
-                    content.write(num5);
+                    content.write(read);
                 }
-                ManagedByteArray array2 = content.getByteArray();
-                sbyte[] byteArray = array2.getByteArray();
-                packetPrinter.append(byteArray, array2.getLength(), 80);
+                ManagedByteArray contentBytes = content.getByteArray();
+                sbyte[] byteArray = contentBytes.getByteArray();
+                packetPrinter.append(byteArray, contentBytes.getLength(), 80);
                 packetPrinter.finish();
                 socket.setSoTimeout(0);
                 bool[] result = new bool[1];
-                HttpPipe.decodeMessages(this.context, array2, messages, false, result, this.cryptoKey);
+                HttpPipe.decodeMessages(this.context, contentBytes, messages, false, result, this.cryptoKey);
                 this.textEncode = result[0];
-                array2.release();
-                return num4;
+                contentBytes.release();
+                return requestId;
             }
             catch (InterruptedIOException)
             {
@@ -238,30 +238,30 @@ namespace com.renvonix.net.transport
                 SList messages = new SList();
                 key = side.readHttp(socket, 0x3a98, messages);
                 this.addTransaction(key);
-                bool flag = this.haveReceivedRequest;
+                bool waitForMessagesToSend = this.haveReceivedRequest;
                 this.haveReceivedRequest = true;
                 while (!messages.isEmpty())
                 {
                     Message message = (Message) messages.popFront();
                     if (!(message is ILowPriorityMessage))
                     {
-                        flag = false;
+                        waitForMessagesToSend = false;
                     }
                     this.onReceivedMessage(message);
                 }
                 SList messagesCollectedToSend = new SList();
-                if (flag)
+                if (waitForMessagesToSend)
                 {
-                    long num3 = JavaSystem.currentTimeMillis() + 0x3a98L;
+                    long deadline = JavaSystem.currentTimeMillis() + 0x3a98L;
                     int eventMarker = this.notifier.getEventMarker();
                     while (side.isAlive() && !this.collectSendRequests(messagesCollectedToSend, messagesleftToSend, true))
                     {
-                        long num2 = num3 - JavaSystem.currentTimeMillis();
-                        if ((num2 <= 0L) || (eventMarker == -1))
+                        long remaining = deadline - JavaSystem.currentTimeMillis();
+                        if ((remaining <= 0L) || (eventMarker == -1))
                         {
                             break;
                         }
-                        eventMarker = this.notifier.waitForEvent(eventMarker, num2);
+                        eventMarker = this.notifier.waitForEvent(eventMarker, remaining);
                     }
                 }
                 if (messagesCollectedToSend.isEmpty())
@@ -300,16 +300,16 @@ namespace com.renvonix.net.transport
         [JavaFlags(0x12)]
         private void writeHttp(NetSocket socket, Pipe.IdentityMessage identityMessage, SList messages)
         {
-            ManagedByteArray array = HttpPipe.encodeMessages(this.context, identityMessage, messages, false, this.textEncode, this.cryptoKey);
+            ManagedByteArray content = HttpPipe.encodeMessages(this.context, identityMessage, messages, false, this.textEncode, this.cryptoKey);
             try
             {
                 OutputStream bufferedOutputStream = socket.getBufferedOutputStream();
                 bufferedOutputStream.write(RESPONSE_HEADER);
-                string str = "Content-Length: " + array.getLength() + "\r\n\r\n";
-                ManagedByteArray array2 = ByteArrayHelper.stringToByteArray(str);
-                bufferedOutputStream.write(array2.getByteArray(), 0, array2.getLength());
-                bufferedOutputStream.write(array.getByteArray(), 0, array.getLength());
-                array.release();
+                string contentLengthHeader = "Content-Length: " + content.getLength() + "\r\n\r\n";
+                ManagedByteArray headerBytes = ByteArrayHelper.stringToByteArray(contentLengthHeader);
+                bufferedOutputStream.write(headerBytes.getByteArray(), 0, headerBytes.getLength());
+                bufferedOutputStream.write(content.getByteArray(), 0, content.getLength());
+                content.release();
                 bufferedOutputStream.flush();
             }
             catch (Exception exception1)
@@ -334,16 +334,16 @@ namespace com.renvonix.net.transport
                     InputStream inputStream = socket.getBufferedInputStream();
                     socket.setSoTimeout(0x4e20);
                     inputStream.mark(0x3e8);
-                    bool flag = true;
-                    for (int i = 0; flag && (i < REQUEST_PROTOCOL_ID.Length); i++)
+                    bool matches = true;
+                    for (int i = 0; matches && (i < REQUEST_PROTOCOL_ID.Length); i++)
                     {
-                        sbyte num2 = (sbyte) inputStream.read();
-                        if (num2 != REQUEST_PROTOCOL_ID[i])
+                        sbyte received = (sbyte) inputStream.read();
+                        if (received != REQUEST_PROTOCOL_ID[i])
                         {
-                            flag = false;
+                            matches = false;
                         }
                     }
-                    if (!flag)
+                    if (!matches)
                     {
                         socket.setSoTimeout(0);
                         inputStream.reset();
@@ -352,14 +352,14 @@ namespace com.renvonix.net.transport
                     Tracer.setThreadExtra(lastExtra, "HttpResponseSide.Acceptor.Content");
                     try
                     {
-                        ManagedByteArray array1 = readSocketUntil(socket, CRLFCRLF, true, null);
-                        string str = ByteArrayHelper.byteArrayToString(array1);
-                        int num3 = StringImpl.indexOf(str, "Content-Length: ");
-                        int num4 = num3 + StringImpl.length("Content-Length: ");
-                        int num5 = StringImpl.indexOf(str, "\r\n", num4);
-                        string str2 = StringImpl.substring(str, num4, num5);
-                        int num6 = Integer.parseInt(str2);
-                        if (num6 < 1)
+                        ManagedByteArray header = readSocketUntil(socket, CRLFCRLF, true, null);
+                        string headerText = ByteArrayHelper.byteArrayToString(header);
+                        int headerStart = StringImpl.indexOf(headerText, "Content-Length: ");
+                        int valueStart = headerStart + StringImpl.length("Content-Length: ");
+                        int valueEnd = StringImpl.indexOf(headerText, "\r\n", valueStart);
+                        string contentLengthText = StringImpl.substring(headerText, valueStart, valueEnd);
+                        int contentLength = Integer.parseInt(contentLengthText);
+                        if (contentLength < 1)
                         {
                             throw new NetException("HttpPipeResposeSide.Acceptor.accept: Invalid content-length header detected", false);
                         }
@@ -372,9 +372,9 @@ namespace com.renvonix.net.transport
                     {
                     }
                     Tracer.setThreadExtra(lastExtra, "HttpResponseSide.Acceptor.Identity");
-                    ManagedByteArray array2 = readSocketUntil(socket, REQUEST_CONTENT_PREFIX, true, null);
-                    Pipe.IdentityMessage message = extractIdentity(array2, false);
-                    array2.release();
+                    ManagedByteArray identityBytes = readSocketUntil(socket, REQUEST_CONTENT_PREFIX, true, null);
+                    Pipe.IdentityMessage message = extractIdentity(identityBytes, false);
+                    identityBytes.release();
                     socket.setSoTimeout(0);
                     inputStream.reset();
                     Tracer.setThreadExtra(lastExtra, "HttpResponseSide.Acceptor.prevent");
@@ -390,16 +390,16 @@ namespace com.renvonix.net.transport
                     catch (NetException exception2)
                     {
                         Pipe.ExceptionMessage exceptionMessage = new Pipe.ExceptionMessage(context.getLocalPeerEndPoint(), message.sourcePeerEndPoint, exception2);
-                        ManagedByteArray array3 = HttpPipe.encodeMessages(context, exceptionMessage, new SList(), false, true, null);
+                        ManagedByteArray content = HttpPipe.encodeMessages(context, exceptionMessage, new SList(), false, true, null);
                         try
                         {
                             OutputStream bufferedOutputStream = socket.getBufferedOutputStream();
                             bufferedOutputStream.write(RESPONSE_HEADER);
-                            string str3 = "Content-Length: " + array3.getLength() + "\r\n\r\n";
-                            ManagedByteArray array4 = ByteArrayHelper.stringToByteArray(str3);
-                            bufferedOutputStream.write(array4.getByteArray(), 0, array4.getLength());
-                            bufferedOutputStream.write(array3.getByteArray(), 0, array3.getLength());
-                            array3.release();
+                            string contentLengthHeader = "Content-Length: " + content.getLength() + "\r\n\r\n";
+                            ManagedByteArray headerBytes = ByteArrayHelper.stringToByteArray(contentLengthHeader);
+                            bufferedOutputStream.write(headerBytes.getByteArray(), 0, headerBytes.getLength());
+                            bufferedOutputStream.write(content.getByteArray(), 0, content.getLength());
+                            content.release();
                             bufferedOutputStream.close();
                         }
                         catch (Exception exception6)

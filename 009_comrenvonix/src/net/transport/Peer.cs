@@ -49,7 +49,7 @@ namespace com.renvonix.net.transport
 			NetException netException = null;
 			// Connectors are tried in array order and the first that yields a pipe wins;
 			// pipeConnector is left pointing at that one.
-			for (int num = 0; num < pipeConnectors.Length; num++)
+			for (int i = 0; i < pipeConnectors.Length; i++)
 			{
 				if (ApplicationContext.isTerminating())
 				{
@@ -57,7 +57,7 @@ namespace com.renvonix.net.transport
 				}
 				try
 				{
-					pipeConnector = pipeConnectors[num];
+					pipeConnector = pipeConnectors[i];
 					NetComponent.logDebug("Peer", "<init>", new System.Text.StringBuilder().Append("Attempting to connect to ").Append(processUrl).Append(" using ").Append(pipeConnector.getProtocol()).Append(" pipe")
 						.ToString());
 					pipe = pipeConnector.connect(context, processUrl);
@@ -137,15 +137,13 @@ namespace com.renvonix.net.transport
 
 		public String getProtocol()
 		{
-			String text = pipeConnector.getProtocol();
-			return text;
+			return pipeConnector.getProtocol();
 		}
 
 		public override String ToString()
 		{
-			String text = new System.Text.StringBuilder().Append(ObjectImpl.getClass(this).getName()).Append("(peerEndPoint=").Append(peerEndPoint).Append(")")
+			return new System.Text.StringBuilder().Append(ObjectImpl.getClass(this).getName()).Append("(peerEndPoint=").Append(peerEndPoint).Append(")")
 				.ToString();
-			return text;
 		}
 
 		[JavaFlags(0)]
@@ -171,12 +169,12 @@ namespace com.renvonix.net.transport
 		[JavaFlags(0)]
 		public bool canReverseConnect()
 		{
-			bool flag;
+			bool canConnect;
 			// A one-way connection cannot carry the test request and its reply, so it never counts
 			// as able to connect back.
 			if (pipeConnector.isOneWay())
 			{
-				flag = false;
+				canConnect = false;
 			}
 			else
 			{
@@ -188,9 +186,8 @@ namespace com.renvonix.net.transport
 					// The switch treats the returned value as the status to act on: 0 means this
 					// thread should run the test, 1 means a test is running elsewhere, and 2 and 3
 					// are the stored pass and fail results.
-					int num = peerInfo.setReverseConnectTestStatus((sbyte)1, (sbyte)0);
-					int num2 = num;
-					switch (num2)
+					int status = peerInfo.setReverseConnectTestStatus((sbyte)1, (sbyte)0);
+					switch (status)
 					{
 						case 0:
 							try
@@ -223,47 +220,44 @@ namespace com.renvonix.net.transport
 							notifier.waitForEvent(eventMarker);
 							break;
 						case 2:
-							flag = true;
-							return flag;
+							canConnect = true;
+							return canConnect;
 						case 3:
-							flag = false;
-							return flag;
+							canConnect = false;
+							return canConnect;
 						default:
 							ErrorHandling.errorFound("Peer.canReverseConnect: invalid case");
-							flag = false;
-							return flag;
+							canConnect = false;
+							return canConnect;
 					}
 				}
-				flag = false;
+				canConnect = false;
 			}
-			return flag;
+			return canConnect;
 		}
 
 		[JavaFlags(0)]
 		public long getLastAccessTime()
 		{
-			long num = lastAccessTime;
-			return num;
+			return lastAccessTime;
 		}
 
 		[JavaFlags(0)]
 		public bool isOneWayConnection()
 		{
-			bool flag = pipeConnector.isOneWay();
-			return flag;
+			return pipeConnector.isOneWay();
 		}
 
 		[JavaFlags(0)]
 		public bool isReconnector()
 		{
-			bool flag = reconnector;
-			return flag;
+			return reconnector;
 		}
 
 		[JavaFlags(0)]
 		public void send(Message message)
 		{
-			int num = Tracer.setThreadExtra("Peer.send");
+			int savedThreadExtra = Tracer.setThreadExtra("Peer.send");
 			try
 			{
 				lastAccessTime = java.lang.System.currentTimeMillis();
@@ -273,14 +267,14 @@ namespace com.renvonix.net.transport
 			}
 			finally
 			{
-				Tracer.removeThreadExtra(num);
+				Tracer.removeThreadExtra(savedThreadExtra);
 			}
 		}
 
 		[JavaFlags(0)]
 		public ResponseMessage transact(RequestMessage request)
 		{
-			int num = Tracer.setThreadExtra("Peer.transact");
+			int savedThreadExtra = Tracer.setThreadExtra("Peer.transact");
 			Transaction transaction = new Transaction(request);
 			// The transaction is registered before the request is sent so a fast reply can find
 			// it; it is removed in the finally block on every path.
@@ -298,12 +292,11 @@ namespace com.renvonix.net.transport
 					ExceptionResponse exceptionResponse = (ExceptionResponse)resultMessage;
 					throw NetComponent.standardException(exceptionResponse.exception);
 				}
-				ResponseMessage result = resultMessage;
-				return result;
+				return resultMessage;
 			}
 			finally
 			{
-				Tracer.removeThreadExtra(num);
+				Tracer.removeThreadExtra(savedThreadExtra);
 				transactionSet.remove(transaction);
 			}
 		}
@@ -346,16 +339,15 @@ namespace com.renvonix.net.transport
 
 		private void onConnectTestRequest(Pipe requestPipe, ConnectTestRequest request)
 		{
-			int num = notifier.getEventMarker();
-			bool flag2 = false;
-			bool flag3 = false;
-			while (isAlive() && !flag3)
+			int eventMarker = notifier.getEventMarker();
+			bool passed = false;
+			bool done = false;
+			while (isAlive() && !done)
 			{
 				// Same status scheme as the reverse test: 0 runs the check here, 1 waits, 2 and 3
 				// are stored results.
-				int num2 = peerInfo.setConnectTestStatus((sbyte)1, (sbyte)0);
-				int num3 = (int)num2;
-				switch (num3)
+				int status = peerInfo.setConnectTestStatus((sbyte)1, (sbyte)0);
+				switch (status)
 				{
 					case 0:
 						try
@@ -366,7 +358,7 @@ namespace com.renvonix.net.transport
 							// secure socket.
 							NetSocket netSocket = ((context.controlFlags & 256) == 0) ? new NetSocket(context, peerEndPoint.peerProcessEndPoint.getInetAddress(), port) : new NetSecureSocket(context, peerEndPoint.peerProcessEndPoint.getInetAddress(), port);
 							Pipe.close(netSocket);
-							flag2 = true;
+							passed = true;
 							peerInfo.setConnectTestStatus((sbyte)2);
 							NetComponent.logTrace("Peer", "onConnectTestRequest", "passed");
 						}
@@ -378,26 +370,26 @@ namespace com.renvonix.net.transport
 							peerInfo.setConnectTestStatus((sbyte)3);
 							NetComponent.logTrace("Peer", "onConnectTestRequest", "failed");
 						}
-						flag3 = true;
+						done = true;
 						break;
 					case 1:
 						{
 							// Waits at most 200 milliseconds at a time so the loop rechecks
 							// liveness and status; -1 means the wait timed out and the old marker
 							// is kept.
-							int num4 = notifier.waitForEvent(num, 200L);
-							if (num4 != -1)
+							int newMarker = notifier.waitForEvent(eventMarker, 200L);
+							if (newMarker != -1)
 							{
-								num = num4;
+								eventMarker = newMarker;
 							}
 							break;
 						}
 					case 2:
-						flag2 = true;
-						flag3 = true;
+						passed = true;
+						done = true;
 						break;
 					case 3:
-						flag3 = true;
+						done = true;
 						break;
 					default:
 						// An unknown status is reported but does not end the loop.
@@ -409,7 +401,7 @@ namespace com.renvonix.net.transport
 			// failure is only logged, since the asking side handles its own termination.
 			try
 			{
-				requestPipe.writeMessage(new ConnectTestResponse(request, flag2));
+				requestPipe.writeMessage(new ConnectTestResponse(request, passed));
 			}
 			catch (Exception exception2)
 			{
@@ -620,8 +612,7 @@ namespace com.renvonix.net.transport
 			{
 				// Hashes on the source end point only; equal transactions share it, so this agrees
 				// with Equals.
-				int num = sourcePeerEndPoint.GetHashCode();
-				return num;
+				return sourcePeerEndPoint.GetHashCode();
 			}
 
 			[JavaFlags(0)]
