@@ -16,7 +16,7 @@ namespace com.renvonix.os.winnt
 			[JavaFlags(0)]
 			public LOCALGROUP_MEMBERS_INFO_0(Adapter adapter)
 			{
-				this.kn = adapter;
+				this.outerAdapter = adapter;
 				// Calling getClass on a null adapter acts as the same null check that a Java inner
 				// class makes on its enclosing instance.
 				if (adapter == null)

@@ -100,12 +100,12 @@ namespace com.renvonix.os.winnt
 			
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private com.renvonix.os.winnt.Adapter kk;
+			private com.renvonix.os.winnt.Adapter outerAdapter;
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
 			public SID_AND_ATTRIBUTES(com.renvonix.os.winnt.Adapter a)
 			{
-				kk = a;
+				outerAdapter = a;
 				// getClass is called on a null Adapter so that a missing outer instance fails
 				// here, at construction, rather than later.
 				if (a == null)
@@ -302,12 +302,12 @@ namespace com.renvonix.os.winnt
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
-			private com.renvonix.os.winnt.Adapter kl;
+			private com.renvonix.os.winnt.Adapter outerAdapter;
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
 			public TOKEN_USER(com.renvonix.os.winnt.Adapter a)
 			{
-				kl = a;
+				outerAdapter = a;
 				// getClass is called on a null Adapter so that a missing outer instance fails
 				// here, at construction.
 				if (a == null)
@@ -485,12 +485,12 @@ namespace com.renvonix.os.winnt
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
-			private com.renvonix.os.winnt.Adapter km;
+			private com.renvonix.os.winnt.Adapter outerAdapter;
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
 			public LOCALGROUP_INFO_1(com.renvonix.os.winnt.Adapter a)
 			{
-				km = a;
+				outerAdapter = a;
 				// getClass is called on a null Adapter so that a missing outer instance fails
 				// here, at construction.
 				if (a == null)
@@ -670,7 +670,7 @@ namespace com.renvonix.os.winnt
 			
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private com.renvonix.os.winnt.Adapter kn;
+			private com.renvonix.os.winnt.Adapter outerAdapter;
 		}
 	}
 }

@@ -115,7 +115,7 @@ namespace com.renvonix.os.winnt
 		private const int UF_PASSWD_CANT_CHANGE = 0x0040;
 		private const int UF_DONT_EXPIRE_PASSWD = 0x10000;
 		
-		// The groups under which Adapter.2 names these constants.
+		// The groups under which Adapter.UsersAndGroups names these constants.
 		private static class NERR { public const int NERR_Success = Adapter.NERR_Success, NERR_GroupExists = Adapter.NERR_GroupExists, NERR_UserNotFound = Adapter.NERR_UserNotFound, ERROR_MORE_DATA = Adapter.ERROR_MORE_DATA; }
 		private static class USER_FLAGS { public const int UF_ACCOUNTDISABLE = Adapter.UF_ACCOUNTDISABLE, UF_LOCKOUT = Adapter.UF_LOCKOUT, UF_PASSWD_NOTREQD = Adapter.UF_PASSWD_NOTREQD, UF_PASSWD_CANT_CHANGE = Adapter.UF_PASSWD_CANT_CHANGE, UF_DONT_EXPIRE_PASSWD = Adapter.UF_DONT_EXPIRE_PASSWD; }
 		private static class GUIRESOURCEFLAGS { public const int GR_GDIOBJECTS = Adapter.GR_GDIOBJECTS, GR_USEROBJECTS = Adapter.GR_USEROBJECTS; }
