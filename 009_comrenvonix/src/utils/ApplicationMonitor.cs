@@ -25,7 +25,7 @@ namespace com.renvonix.utils
 	{
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(32778)]
-		private static java.lang.Class la = java.lang.Class.FromType(typeof(ApplicationMonitor));
+		private static java.lang.Class classLock = java.lang.Class.FromType(typeof(ApplicationMonitor));
 
 		/**
 		* The application monitor marker.
@@ -115,7 +115,7 @@ namespace com.renvonix.utils
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public static ApplicationMonitor getSingleton()
 		{
-			lock (la)
+			lock (classLock)
 			{
 				// Creation happens lazily on the first call, and again after selfDestruct has
 				// cleared the instance.

@@ -12,7 +12,7 @@ namespace com.renvonix.utils
 		private class ByteArrayManager
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32778), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private static java.lang.Class ma = java.lang.Class.FromType(typeof(ByteArrayManager));
+			private static java.lang.Class managerClass = java.lang.Class.FromType(typeof(ByteArrayManager));
 			private static readonly com.fenvovio.jgl.SList freeList = new com.fenvovio.jgl.SList();
 			private static int totalAllocated;
 			private static int totalCollected;
@@ -22,8 +22,8 @@ namespace com.renvonix.utils
 			[MethodImpl(MethodImplOptions.Synchronized), com.ms.vjsharp.cor.JavaFlags(40)]
 			public static sbyte[] allocateByteArray(int minLength)
 			{
-				// Locks on ma as well as the method lock; both must guard the shared static state.
-				object classLock = ma;
+				// Locks on managerClass as well as the method lock; both must guard the shared static state.
+				object classLock = managerClass;
 				System.Threading.Monitor.Enter(classLock);
 				try
 				{
@@ -75,7 +75,7 @@ namespace com.renvonix.utils
 			[MethodImpl(MethodImplOptions.Synchronized), com.ms.vjsharp.cor.JavaFlags(40)]
 			public static void cacheByteArray(sbyte[] byteArray)
 			{
-				object classLock = ma;
+				object classLock = managerClass;
 				System.Threading.Monitor.Enter(classLock);
 				try
 				{
@@ -112,7 +112,7 @@ namespace com.renvonix.utils
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			private static void onChange()
 			{
-				object classLock = ma;
+				object classLock = managerClass;
 				System.Threading.Monitor.Enter(classLock);
 				try
 				{

@@ -117,7 +117,7 @@ namespace com.renvonix.utils
 
 		[DllImport("pdh", EntryPoint = "PdhGetFormattedCounterValue", CharSet = CharSet.Unicode, SetLastError = true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		private static extern int md(int hCounter, int dwFormat, [In][Out] int[] lpdwType, [In][Out] PDH_FMT_COUNTERVALUE.PDH_FMT_COUNTERVALUEHelper pValue);
+		private static extern int PdhGetFormattedCounterValueNative(int hCounter, int dwFormat, [In][Out] int[] lpdwType, [In][Out] PDH_FMT_COUNTERVALUE.PDH_FMT_COUNTERVALUEHelper pValue);
 
 		[DllImport("MSVCRT", EntryPoint = "setlocale", CharSet = CharSet.Ansi)]
 		private static extern int setlocale(int i, int locale);
@@ -648,7 +648,7 @@ namespace com.renvonix.utils
 			// The helper is filled from the managed fields before the call and copied back after
 			// it, so counterValue reflects what was left in the helper.
 			PDH_FMT_COUNTERVALUE.PDH_FMT_COUNTERVALUEHelper pDH_FMT_COUNTERVALUEHelper = ((pFormattedData != null) ? ((PDH_FMT_COUNTERVALUE.PDH_FMT_COUNTERVALUEHelper)pFormattedData2.getUrtStruct()) : null);
-			int num2 = md(num, dwFormat2, lpdwType2, pDH_FMT_COUNTERVALUEHelper);
+			int num2 = PerformanceMonitor.PdhGetFormattedCounterValueNative(num, dwFormat2, lpdwType2, pDH_FMT_COUNTERVALUEHelper);
 			if (pFormattedData != null)
 			{
 				pFormattedData.copyToJavaStruct(pDH_FMT_COUNTERVALUEHelper);

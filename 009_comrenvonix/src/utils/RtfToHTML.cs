@@ -25,11 +25,11 @@ namespace com.renvonix.utils {
         private const int CENTER = 16;
         private long formatFlags;
         private HashMap symbolTable;
-        private HashMap mk;
+        private HashMap fonts;
         private HashMap styleTable;
         private HashMap fileTable;
 
-        private com.fenvovio.jgl.Array ml;
+        private com.fenvovio.jgl.Array colors;
         private DList formatStack;
         private SList lineBuffers;
         private int defaultFontIndex;
@@ -46,7 +46,7 @@ namespace com.renvonix.utils {
         private string buffer;
         private int bufferLength;
         private int fontOffset;
-        private long mm;
+        private long unicodeSkipCount;
         private int maxWidth;
         private float zoom;
         private Color overrideTextColor;
@@ -56,11 +56,11 @@ namespace com.renvonix.utils {
         public RtfToHTML () {
             formatFlags = 0;
             symbolTable = new HashMap();
-            mk = new HashMap();
+            fonts = new HashMap();
             styleTable = new HashMap();
             fileTable = new HashMap();
 
-            ml = new com.fenvovio.jgl.Array();
+            colors = new com.fenvovio.jgl.Array();
             formatStack = new DList();
             lineBuffers = new SList();
             rowHeights = new int[1];
@@ -68,7 +68,7 @@ namespace com.renvonix.utils {
             currentFont = Font.DEFAULT_GUI;
             currentColor = Color.WINDOWTEXT;
             currentBackColor = Color.WINDOW;
-            mm = 1;
+            unicodeSkipCount = 1;
             zoom = 1;
             maxHeightInLine = 0;
             codepage = 0;
@@ -176,7 +176,7 @@ namespace com.renvonix.utils {
                     font(defaultFontIndex, true);
                     break;
                 case DEFINE_FONT_MODE:
-                    mk.add(new java.lang.Long(currentID), currentFont);
+                    fonts.add(new java.lang.Long(currentID), currentFont);
                     currentFormat = (StackedFormat)formatStack.popFront();
                     groupCount--;
                     break;
@@ -434,7 +434,7 @@ namespace com.renvonix.utils {
                     // In body text, only the face is taken from the table entry. Size, units,
                     // weight, italic, underline and strike-out are kept from the current font. An
                     // id that is not in the table leaves the font unchanged.
-                    object o = mk.get(new java.lang.Long(param));
+                    object o = fonts.get(new java.lang.Long(param));
                     if (o != null) {
                         currentFont = new Font((Font)o, currentFont.getSize(), currentFont.getUnits(), currentFont.getWeight(), currentFont.getItalic(), currentFont.getUnderline(), currentFont.getStrikeout());
                     }
@@ -542,8 +542,8 @@ namespace com.renvonix.utils {
         /// </summary>
         private void defaultFont(long param, bool useParam) {
             defaultFontIndex = (int)param;
-            if (defaultFontIndex < mk.size()) {
-                Font f = (Font)mk.get(new java.lang.Long(defaultFontIndex));
+            if (defaultFontIndex < fonts.size()) {
+                Font f = (Font)fonts.get(new java.lang.Long(defaultFontIndex));
                 if (f != null) {
                     currentFont = f;
                 }
@@ -587,7 +587,7 @@ namespace com.renvonix.utils {
             while (ch != '}' && position < buffer.Length) {
                 switch (ch) {
                     case ';':
-                        ml.add(new Color(red,green,blue));
+                        colors.add(new Color(red,green,blue));
                         red = 0;
                         green = 0;
                         blue = 0;
@@ -632,13 +632,13 @@ namespace com.renvonix.utils {
         /// preview passes blue here.
         /// </summary>
         private void foregroundColor(long param, bool useParam) {
-            Color c = (Color)ml.at((int)param);
+            Color c = (Color)colors.at((int)param);
             if (c != null) {
                 currentColor = overrideTextColor != null ? overrideTextColor : c;
             }
         }
         private void backgroundColor(long param, bool useParam) {
-            Color c = (Color)ml.at((int)param);
+            Color c = (Color)colors.at((int)param);
             if (c != null) {
                 currentBackColor = c;
             }
@@ -666,7 +666,7 @@ namespace com.renvonix.utils {
         }
         private void unicode(long param, bool useParam) {
             renderString("&#"+(param < 0 ? param + 65536 : param)+";");
-            for (long k = 0; k < mm && position < bufferLength; k++) {
+            for (long k = 0; k < unicodeSkipCount && position < bufferLength; k++) {
                 position += (buffer[position] == '\\' && position + 1 < bufferLength && buffer[position+1] == '\'') ? 4 : 1;
             }
         }
@@ -697,7 +697,7 @@ namespace com.renvonix.utils {
             }
         }
         private void unicodeStep(long param, bool useParam) {
-            mm = param;
+            unicodeSkipCount = param;
         }
         private void doubleQuote(long param, bool useParam) {
             renderString("\"");

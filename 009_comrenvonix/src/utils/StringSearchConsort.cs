@@ -19,10 +19,10 @@ namespace com.renvonix.utils
         {
             private int index;
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), com.ms.vjsharp.cor.JavaFlags(32770)]
-            private StringSearchConsort nn;
+            private StringSearchConsort consort;
             public Card(StringSearchConsort outer, int index)
             {
-                this.nn = outer;
+                this.consort = outer;
                 this.index = index;
             }
             public virtual int getIndex()
@@ -48,20 +48,20 @@ namespace com.renvonix.utils
         private class WildCard : StringSearchConsort.Card
         {
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), com.ms.vjsharp.cor.JavaFlags(32770)]
-            private StringSearchConsort no;
+            private StringSearchConsort consort;
             public WildCard(StringSearchConsort outer, int index) : base(outer, index)
             {
-                this.no = outer;
+                this.consort = outer;
             }
         }
         [com.ms.vjsharp.cor.JavaFlags(34), com.ms.vjsharp.cor.InnerAttribute]
         private class QuestionCard : StringSearchConsort.Card
         {
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), com.ms.vjsharp.cor.JavaFlags(32770)]
-            private StringSearchConsort np;
+            private StringSearchConsort consort;
             public QuestionCard(StringSearchConsort outer, int index) : base(outer, index)
             {
-                this.np = outer;
+                this.consort = outer;
             }
         }
         [com.ms.vjsharp.cor.JavaFlags(34), com.ms.vjsharp.cor.InnerAttribute]
@@ -69,10 +69,10 @@ namespace com.renvonix.utils
         {
             private readonly string pattern;
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), com.ms.vjsharp.cor.JavaFlags(32770)]
-            private StringSearchConsort nq;
+            private StringSearchConsort consort;
             public NormalCard(StringSearchConsort outer, int index, string pattern) : base(outer, index)
             {
-                this.nq = outer;
+                this.consort = outer;
                 this.pattern = pattern;
             }
             public virtual int getLength()
