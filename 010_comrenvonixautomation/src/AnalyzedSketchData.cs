@@ -57,32 +57,27 @@ public class AnalyzedSketchData : IAnalyzedSketchData
 	
 	public virtual IObjectCollector get_DisjointEnds()
 	{
-		IObjectCollector DisjointEnds = listOfDisjointEndsData;
-		return DisjointEnds;
+		return listOfDisjointEndsData;
 	}
 	
 	public virtual IObjectCollector get_OpenLoops()
 	{
-		IObjectCollector OpenLoops = listOfOpenLoopsData;
-		return OpenLoops;
+		return listOfOpenLoopsData;
 	}
 	
 	public virtual IObjectCollector get_OverLaps()
 	{
-		IObjectCollector OverLaps = listOfOverLapsData;
-		return OverLaps;
+		return listOfOverLapsData;
 	}
 	
 	public virtual IObjectCollector get_Intersections()
 	{
-		IObjectCollector Intersections = listOfIntersectionsData;
-		return Intersections;
+		return listOfIntersectionsData;
 	}
 	
 	public virtual IObjectCollector get_DegenerateFigures()
 	{
-		IObjectCollector DegenerateFigures = listOfDegenerateFiguresData;
-		return DegenerateFigures;
+		return listOfDegenerateFiguresData;
 	}
 	
 	// Iterate through the sequence, create our automation objects 
@@ -123,8 +118,7 @@ public class AnalyzedSketchData : IAnalyzedSketchData
 	[JavaFlags(4)]
 	public virtual RenvonixSketch getLocalSketch()
 	{
-		RenvonixSketch localSketch = sketch;
-		return localSketch;
+		return sketch;
 	}
 	
 	/// <exclude />
@@ -132,15 +126,13 @@ public class AnalyzedSketchData : IAnalyzedSketchData
 	public virtual System.Object MemberwiseClone()
 	{
 		ObjectImpl.clone(this);
-		System.Object clone = base.MemberwiseClone();
-		return clone;
+		return base.MemberwiseClone();
 	}
 	
 	/// <exclude />
 	public override System.String ToString()
 	{
-		System.String jlo_toString = ObjectImpl.jloToString(this);
-		return jlo_toString;
+		return ObjectImpl.jloToString(this);
 	}
 	
 	private com.fenvovio.jgl.Sequence listOfAnalyzedData;

@@ -30,15 +30,13 @@ public abstract class AnalyzedSketchFigureHolder
 	public virtual System.Object MemberwiseClone()
 	{
 		ObjectImpl.clone(this);
-		System.Object clone = base.MemberwiseClone();
-		return clone;
+		return base.MemberwiseClone();
 	}
 	
 	/// <exclude />
 	public override System.String ToString()
 	{
-		System.String jlo_toString = ObjectImpl.jloToString(this);
-		return jlo_toString;
+		return ObjectImpl.jloToString(this);
 	}
 
 	private RenvonixRoot root;

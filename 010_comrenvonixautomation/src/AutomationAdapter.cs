@@ -21,34 +21,29 @@ public class AutomationAdapter
 	
 	public virtual bool canLoadPages()
 	{
-		bool canLoadPages = false;
-		return canLoadPages;
+		return false;
 	}
 	
 	public virtual System.String getActionID()
 	{
-		System.String actionID = null;
-		return actionID;
+		return null;
 	}
 	
 	private static System.String browserName;
 	
 	public virtual System.String getBrowserName()
 	{
-		System.String browserName = AutomationAdapter.browserName;
-		return browserName;
+		return AutomationAdapter.browserName;
 	}
 	
 	public virtual int getBrowserHandle()
 	{
-		int browserHandle = 0;
-		return browserHandle;
+		return 0;
 	}
 	
 	public virtual System.String getCallerID()
 	{
-		System.String callerID = "";
-		return callerID;
+		return "";
 	}
 	
 	private System.String userID;
@@ -60,20 +55,17 @@ public class AutomationAdapter
 		System.String endUID = com.ms.vjsharp.lang.StringImpl.createString("|endUID");
 		System.String beginPWD = com.ms.vjsharp.lang.StringImpl.createString("beginPWD|");
 		System.String endPWD = com.ms.vjsharp.lang.StringImpl.createString("|endPWD");
-		System.String cookies = beginUID + userID + endUID + beginPWD + passwd + endPWD;
-		return cookies;
+		return beginUID + userID + endUID + beginPWD + passwd + endPWD;
 	}
 	
 	public virtual bool inBrowser()
 	{
-		bool inBrowser = false;
-		return inBrowser;
+		return false;
 	}
 	
 	public virtual bool isBrowserClosed()
 	{
-		bool isBrowserClosed = false;
-		return isBrowserClosed;
+		return false;
 	}
 	
 	public virtual void  loadNewPage(System.String location, System.String callerID, bool newWindow)
@@ -95,15 +87,13 @@ public class AutomationAdapter
 	public virtual System.Object MemberwiseClone()
 	{
 		ObjectImpl.clone(this);
-		System.Object clone = base.MemberwiseClone();
-		return clone;
+		return base.MemberwiseClone();
 	}
 	
 	/// <exclude />
 	public override System.String ToString()
 	{
-		System.String jlo_toString = ObjectImpl.jloToString(this);
-		return jlo_toString;
+		return ObjectImpl.jloToString(this);
 	}
 } // end of class
 

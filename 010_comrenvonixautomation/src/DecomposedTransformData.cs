@@ -23,101 +23,85 @@ public class DecomposedTransformData : IUnknown, IDecomposedTransformData, ICOMA
 	
 	public virtual double get_ScaleX()
 	{
-		double ScaleX = data.scaleX;
-		return ScaleX;
+		return data.scaleX;
 	}
 	
 	public virtual double get_ScaleY()
 	{
-		double ScaleY = data.scaleY;
-		return ScaleY;
+		return data.scaleY;
 	}
 	
 	public virtual double get_ScaleZ()
 	{
-		double ScaleZ = data.scaleZ;
-		return ScaleZ;
+		return data.scaleZ;
 	}
 	
 	public virtual double get_ShearXY()
 	{
-		double ShearXY = data.shearXY;
-		return ShearXY;
+		return data.shearXY;
 	}
 	
 	public virtual double get_ShearYZ()
 	{
-		double ShearYZ = data.shearYZ;
-		return ShearYZ;
+		return data.shearYZ;
 	}
 	
 	public virtual double get_ShearZX()
 	{
-		double ShearZX = data.shearZX;
-		return ShearZX;
+		return data.shearZX;
 	}
 	
 	public virtual double get_TranslateX()
 	{
-		double TranslateX = data.translateX;
-		return TranslateX;
+		return data.translateX;
 	}
 	
 	public virtual double get_TranslateY()
 	{
-		double TranslateY = data.translateY;
-		return TranslateY;
+		return data.translateY;
 	}
 	
 	public virtual double get_TranslateZ()
 	{
-		double TranslateZ = data.translateZ;
-		return TranslateZ;
+		return data.translateZ;
 	}
 	
 	public virtual double get_RotateX()
 	{
-		double RotateX = data.rotateX;
-		return RotateX;
+		return data.rotateX;
 	}
 	
 	public virtual double get_RotateY()
 	{
-		double RotateY = data.rotateY;
-		return RotateY;
+		return data.rotateY;
 	}
 	
 	public virtual double get_RotateZ()
 	{
-		double RotateZ = data.rotateZ;
-		return RotateZ;
+		return data.rotateZ;
 	}
 	
 	public virtual IADVector get_RotateVector()
 	{
-		IADVector RotateVector = new RenvonixVector(data.rotationAxis);
-		return RotateVector;
+		return new RenvonixVector(data.rotationAxis);
 	}
 	
 	public virtual double get_RotateAngle()
 	{
-		double RotateAngle = data.rotationAngle;
-		return RotateAngle;
+		return data.rotationAngle;
 	}
 	
 	/// <exclude />
 	public virtual System.Object MemberwiseClone()
 	{
 		ObjectImpl.clone(this);
-		System.Object clone = base.MemberwiseClone();
-		return clone;
+		return base.MemberwiseClone();
 	}
 	
 	/// <exclude />
 	public override System.String ToString()
 	{
-		System.String jlo_toString = ObjectImpl.jloToString(this);
-		return jlo_toString;
+		return ObjectImpl.jloToString(this);
 	}
 
 	/// <exclude />

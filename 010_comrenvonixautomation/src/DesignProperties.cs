@@ -39,29 +39,25 @@ namespace com.renvonix.automation
 			// makes the cast throw. The unit value is cast straight to ADUnits, so both sides must
 			// share numbering.
 			ValreVo.ADUnits uNITS = (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getMassFactory().getCurrentUnits();
-			ValreVo.ADUnits uNITS2 = uNITS;
-			return uNITS2;
+			return uNITS;
 		}
 		
 		public virtual ValreVo.ADUnits get_ModelUnits()
 		{
 			ValreVo.ADUnits uNITS = (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getDefaultUnits();
-			ValreVo.ADUnits uNITS2 = uNITS;
-			return uNITS2;
+			return uNITS;
 		}
 		
 		public virtual ValreVo.ADUnits get_LengthDisplayUnits()
 		{
 			ValreVo.ADUnits uNITS = (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getDistanceFactory().getCurrentUnits();
-			ValreVo.ADUnits uNITS2 = uNITS;
-			return uNITS2;
+			return uNITS;
 		}
 		
 		public virtual ValreVo.ADUnits get_AngleDisplayUnits()
 		{
 			ValreVo.ADUnits uNITS = (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getAngleFactory().getCurrentUnits();
-			ValreVo.ADUnits uNITS2 = uNITS;
-			return uNITS2;
+			return uNITS;
 		}
 		
 		/// <summary>
@@ -102,8 +98,7 @@ namespace com.renvonix.automation
 		public virtual string get_Number()
 		{
 			string text = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("number"));
-			string text2 = text;
-			return text2;
+			return text;
 		}
 		
 		public virtual void set_Description(string pDescription)
@@ -115,8 +110,7 @@ namespace com.renvonix.automation
 		public virtual string get_Description()
 		{
 			string text = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("description"));
-			string text2 = text;
-			return text2;
+			return text;
 		}
 		
 		/// <summary>
@@ -215,8 +209,7 @@ namespace com.renvonix.automation
 				}
 			}
 			
-			object result2 = null;
-			return result2;
+			return null;
 		}
 		
 		/// <summary>
@@ -319,15 +312,13 @@ namespace com.renvonix.automation
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -340,8 +331,7 @@ namespace com.renvonix.automation
 				_ncw_obj = (object) new DesignProperties_NCW(this);
 			}
 			
-			object ncw_obj = _ncw_obj;
-			return ncw_obj;
+			return _ncw_obj;
 		}
 		ValreVo.ADUnits ValreVo.IADDesignProperties.AngleDisplayUnits { get { return get_AngleDisplayUnits(); } }
 		double ValreVo.IADDesignProperties.Density { get { return get_Density(); } set { set_Density(value); } }

@@ -99,8 +99,7 @@ namespace com.renvonix.automation
 		
 		public virtual bool HasMoreElements()
 		{
-			bool result = enum1.hasMoreElements();
-			return result;
+			return enum1.hasMoreElements();
 		}
 		
 		public virtual object NextElement()
@@ -124,15 +123,13 @@ namespace com.renvonix.automation
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -144,8 +141,7 @@ namespace com.renvonix.automation
 				_ncw_obj = (object) new EnumVariant_NCW(this);
 			}
 			
-			object ncw_obj = _ncw_obj;
-			return ncw_obj;
+			return _ncw_obj;
 		}
 	}
 }

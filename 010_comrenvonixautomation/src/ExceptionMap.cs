@@ -41,8 +41,7 @@ namespace com.renvonix.automation
         /// </summary>
         public static ExceptionMap getSingleton()
         {
-            ExceptionMap retObj = (singleton != null) ? singleton : (singleton = new ExceptionMap());
-            return retObj;
+            return (singleton != null) ? singleton : (singleton = new ExceptionMap());
         }
 
         /// <summary>

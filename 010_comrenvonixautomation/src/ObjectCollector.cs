@@ -57,8 +57,7 @@ namespace com.renvonix.automation
 			{
 				array.Add(elements.nextElement());
 			}
-			System.Collections.IEnumerator enumerator = array.GetEnumerator();
-			return enumerator;
+			return array.GetEnumerator();
 		} 
 
 		/// <include file='doc\ObjectCollector.uex' path='docs/doc[@for="ObjectCollector.Count"]/*' />

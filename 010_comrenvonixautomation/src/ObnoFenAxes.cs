@@ -63,8 +63,7 @@ namespace com.renvonix.automation
 				// Clients receive automation wrappers, never the raw IDesignAxis objects.
 				designAxesList.Add( session.getAutomationWrapper(axis) );
 			} 
-			IEnumerator axisEnumerator = designAxesList.GetEnumerator();
-			return axisEnumerator;
+			return designAxesList.GetEnumerator();
 		}
 
 /******* IADDesignAxes Interface **********************************************/

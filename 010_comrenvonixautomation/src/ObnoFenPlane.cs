@@ -70,8 +70,7 @@ namespace com.renvonix.automation
 
 		public virtual ValreVo.ADObjectType get_Type()
 		{
-			ValreVo.ADObjectType rv = ValreVo.ADObjectType.enumADTypeDesignPlane;
-			return rv;
+			return ValreVo.ADObjectType.enumADTypeDesignPlane;
 		}
 
 		public virtual String get_Name()
@@ -434,8 +433,7 @@ namespace com.renvonix.automation
 
 		public virtual ValreVo.IADRoot get_Root()
 		{
-			ValreVo.IADRoot rv = this.root;
-			return rv;
+			return this.root;
 		}
 
 		/// <summary>
@@ -457,14 +455,12 @@ namespace com.renvonix.automation
 
 		public virtual com.renvonix.design.IDesignPlane get_Plane()
 		{
-			com.renvonix.design.IDesignPlane rv = this.plane;
-			return rv;
+			return this.plane;
 		}
 
 		public virtual System.Object getSource()
 		{
-			System.Object rv = this.plane;
-			return rv;
+			return this.plane;
 		}
 
 		public virtual System.String getText()
@@ -474,8 +470,7 @@ namespace com.renvonix.automation
 
 		public virtual RenvonixSession getRenvonixSession()
 		{
-			RenvonixSession rv = this.session;
-			return rv;
+			return this.session;
 		}
 
 		/// <summary>
@@ -483,14 +478,12 @@ namespace com.renvonix.automation
 		/// </summary>
 		private System.Double getUnitBasedExtents()
 		{
-			System.Double rv = 17.78;
-			return rv;
+			return 17.78;
 		}
 
 		public virtual System.Boolean isObjectValid()
 		{
-			System.Boolean rv = this.session.isObjectValid(this);
-			return rv;
+			return this.session.isObjectValid(this);
 		}
 
 		public virtual System.Object MemberwiseClone()
@@ -502,8 +495,7 @@ namespace com.renvonix.automation
 
 		public override System.String ToString()
 		{
-			System.String rv = ObjectImpl.jloToString(this);
-			return rv;
+			return ObjectImpl.jloToString(this);
 		}
 
 		/// <summary>
@@ -517,8 +509,7 @@ namespace com.renvonix.automation
 			{
 				this._ncw_obj = new ObnoFenPlane_NCW(this);
 			}
-			System.Object rv = this._ncw_obj;
-			return rv;
+			return this._ncw_obj;
 		}
 
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
@@ -543,8 +534,7 @@ namespace com.renvonix.automation
 
 			public override System.String ToString()
 			{
-				System.String rv = ObjectImpl.jloToString(this);
-				return rv;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -603,8 +593,7 @@ namespace com.renvonix.automation
 
 			public override System.String ToString()
 			{
-				System.String rv = ObjectImpl.jloToString(this);
-				return rv;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -655,8 +644,7 @@ namespace com.renvonix.automation
 
 			public override System.String ToString()
 			{
-				System.String rv = ObjectImpl.jloToString(this);
-				return rv;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -710,8 +698,7 @@ namespace com.renvonix.automation
 
 			public override System.String ToString()
 			{
-				System.String rv = ObjectImpl.jloToString(this);
-				return rv;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -765,8 +752,7 @@ namespace com.renvonix.automation
 
 			public override System.String ToString()
 			{
-				System.String rv = ObjectImpl.jloToString(this);
-				return rv;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -820,8 +806,7 @@ namespace com.renvonix.automation
 
 			public override System.String ToString()
 			{
-				System.String rv = ObjectImpl.jloToString(this);
-				return rv;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -875,8 +860,7 @@ namespace com.renvonix.automation
 
 			public override System.String ToString()
 			{
-				System.String rv = ObjectImpl.jloToString(this);
-				return rv;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -930,8 +914,7 @@ namespace com.renvonix.automation
 
 			public override System.String ToString()
 			{
-				System.String rv = ObjectImpl.jloToString(this);
-				return rv;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -985,8 +968,7 @@ namespace com.renvonix.automation
 
 			public override System.String ToString()
 			{
-				System.String rv = ObjectImpl.jloToString(this);
-				return rv;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -1040,8 +1022,7 @@ namespace com.renvonix.automation
 
 			public override System.String ToString()
 			{
-				System.String rv = ObjectImpl.jloToString(this);
-				return rv;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>

@@ -37,8 +37,7 @@ namespace com.renvonix.automation{
             /// <seealso cref="com.renvonix.engineering.MeasurementParser.getFactory"/>
             public override com.renvonix.engineering.MeasurementFactory getFactory()
             {
-                com.renvonix.engineering.MeasurementFactory __result = this.outer.session.getEngineeringSession().getEngineeringWorkspace().getDistanceFactory();
-                return __result;
+                return this.outer.session.getEngineeringSession().getEngineeringWorkspace().getDistanceFactory();
             }//getFactory;
             
             /// <summary>
@@ -82,8 +81,7 @@ namespace com.renvonix.automation{
             /// <seealso cref="com.renvonix.engineering.MeasurementParser.getFactory"/>
             public override com.renvonix.engineering.MeasurementFactory getFactory()
             {
-                com.renvonix.engineering.MeasurementFactory __result = this.outer.session.getEngineeringSession().getEngineeringWorkspace().getAngleFactory();
-                return __result;
+                return this.outer.session.getEngineeringSession().getEngineeringWorkspace().getAngleFactory();
             }//getFactory;
             
             /// <summary>
@@ -118,8 +116,7 @@ namespace com.renvonix.automation{
         public virtual com.ms.com.IUnknown get_NewEnum()
         {
             ObnoFenPlanes self = this;
-            com.ms.com.IUnknown __result = com.ms.com.JCW.__IUnknown_Helper.AttemptQI((global::System.Object)self.getAutoEnum());
-            return __result;
+            return com.ms.com.JCW.__IUnknown_Helper.AttemptQI((global::System.Object)self.getAutoEnum());
         }//get_NewEnum;
         
         /// <summary>
@@ -134,8 +131,7 @@ namespace com.renvonix.automation{
                 com.renvonix.design.IDesignPlane tempPlane = ((com.renvonix.design.IDesignPlane)(enumerator.nextElement()));
                 designPlanes.Add(this.session.getAutomationWrapper(tempPlane));
             }
-            IEnumerator __result = designPlanes.GetEnumerator();
-            return __result;
+            return designPlanes.GetEnumerator();
         }//GetEnumerator;
         
         /// <seealso cref="ValreVo.IADDesignPlanes.Item"/>
@@ -246,8 +242,7 @@ namespace com.renvonix.automation{
         public virtual ValreVo.DIEnum get_Enum()
         {
             ObnoFenPlanes self = this;
-            ValreVo.DIEnum __result = self.getAutoEnum();
-            return __result;
+            return self.getAutoEnum();
         }//IADDesignPlanes.Enum;
         
         /// <seealso cref="ValreVo.IADDesignPlanes.Session"/>
@@ -611,8 +606,7 @@ namespace com.renvonix.automation{
         /// </summary>
         private bool isCurvedFace(RenvonixFace face)
         {
-            bool __result = ((com.renvonix.topology.IGeometrySource)face.getFace()).hasSymmetryAxis();
-            return __result;
+            return ((com.renvonix.topology.IGeometrySource)face.getFace()).hasSymmetryAxis();
         }//isCurvedFace;
         
         /// <summary>
@@ -638,8 +632,7 @@ namespace com.renvonix.automation{
                     remote = null;
                 } //if
             } //if
-            com.renvonix.net.IRemote __result = remote;
-            return __result;
+            return remote;
         }//getRemotePoint;
         
         /// <summary>

@@ -60,25 +60,25 @@ namespace com.renvonix.automation
 			// keys a connector on a producer interface, and each connector holds the session
 			// passed in here.
 			sourceRouter.registerConnector(Class.FromType(typeof(IOffsetPointProducer)),
-				new ObnoFenPoint.ah(this, session));
+				new ObnoFenPoint.OffsetPointProducerConnector(this, session));
 			sourceRouter.registerConnector(Class.FromType(typeof(ICenterPointProducer)),
-				new ObnoFenPoint.ai(this, session));
+				new ObnoFenPoint.CenterPointProducerConnector(this, session));
 			sourceRouter.registerConnector(Class.FromType(typeof(IToroidPointProducer)),
-				new ObnoFenPoint.aj(this, session) );
+				new ObnoFenPoint.ToroidPointProducerConnector(this, session) );
 			sourceRouter.registerConnector(Class.FromType(typeof(ITwoAxisPointProducer)),
-				new ObnoFenPoint.ak(this, session) );
+				new ObnoFenPoint.TwoAxisPointProducerConnector(this, session) );
 			sourceRouter.registerConnector(Class.FromType(typeof(IMidRatioPointProducer)),
-				new ObnoFenPoint.al(this, session) );
+				new ObnoFenPoint.MidRatioPointProducerConnector(this, session) );
 			sourceRouter.registerConnector(Class.FromType(typeof(IThreePlanePointProducer)),
-				new ObnoFenPoint.am(this, session) );
+				new ObnoFenPoint.ThreePlanePointProducerConnector(this, session) );
 			sourceRouter.registerConnector(Class.FromType(typeof(IPlaneAxisPointProducer)),
-				new ObnoFenPoint.an(this, session));
+				new ObnoFenPoint.PlaneAxisPointProducerConnector(this, session));
 			sourceRouter.registerConnector(Class.FromType(typeof(IAlongEdgePointProducer)),
-				new ObnoFenPoint.ao(this, session));
+				new ObnoFenPoint.AlongEdgePointProducerConnector(this, session));
 			sourceRouter.registerConnector(Class.FromType(typeof(IAtEdgeParameterPointProducer)),
-				new ObnoFenPoint.ap(this, session));
+				new ObnoFenPoint.AtEdgeParameterPointProducerConnector(this, session));
 			sourceRouter.registerConnector(Class.FromType(typeof(IPlaneProjectedPointProducer)),
-				new ObnoFenPoint.aq(this, session) );
+				new ObnoFenPoint.PlaneProjectedPointProducerConnector(this, session) );
 		}
 
 		// ValreVo interfaces
@@ -145,8 +145,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual ADObjectType get_Type()
 		{
-			ADObjectType type = ADObjectType.ADObjectTypeDesignPoint;
-			return type;
+			return ADObjectType.ADObjectTypeDesignPoint;
 
 		}
 
@@ -375,9 +374,7 @@ namespace com.renvonix.automation
 			// The runtime's clone check runs first, so a class that is not cloneable raises
 			// CloneNotSupportedException before any copy is made. Its return value is not used.
 			ObjectImpl.clone(this);
-			object obj;
-			obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
@@ -396,14 +393,12 @@ namespace com.renvonix.automation
 			// return the same object.
 			if (this._ncw_obj == null)
 				this._ncw_obj = new ObnoFenPoint_NCW(this);
-			object obj;
-			obj = this._ncw_obj;
-			return obj;
+			return this._ncw_obj;
 		}
 
 
 		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
-		public class ah : IRouteConnector
+		public class OffsetPointProducerConnector : IRouteConnector
 		{
 			/// <summary>
 			/// Execute the connector.
@@ -426,7 +421,7 @@ namespace com.renvonix.automation
 				}; 	
 			}
 
-			public ah(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			public OffsetPointProducerConnector(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
 			{
 				this.this_0 = paramThis;
 				// This runs only for a null outer instance. It touches the null reference so that
@@ -446,9 +441,7 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj;
-				obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			/// <summary>
@@ -457,9 +450,7 @@ namespace com.renvonix.automation
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str;
-				str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
@@ -471,7 +462,7 @@ namespace com.renvonix.automation
 
 
 		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
-		public class ai : IRouteConnector
+		public class CenterPointProducerConnector : IRouteConnector
 		{
 
 			public virtual void execute(object instance, object argument)
@@ -491,7 +482,7 @@ namespace com.renvonix.automation
 				}; 	
 			}
 
-			public ai(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			public CenterPointProducerConnector(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
 			{
 				this.this_0 = paramThis;
 				if (paramThis == null)
@@ -506,17 +497,13 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj;
-				obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str;
-				str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
@@ -528,7 +515,7 @@ namespace com.renvonix.automation
 
 
 		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
-		public class aj : IRouteConnector
+		public class ToroidPointProducerConnector : IRouteConnector
 		{
 
 			public virtual void execute(object instance, object argument)
@@ -547,7 +534,7 @@ namespace com.renvonix.automation
 				}; 	
 			}
 
-			public aj(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			public ToroidPointProducerConnector(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
 			{
 				this.this_0 = paramThis;
 				if (paramThis == null)
@@ -564,17 +551,13 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj;
-				obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str;
-				str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
@@ -587,7 +570,7 @@ namespace com.renvonix.automation
 
 
 		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
-		public class ak : IRouteConnector
+		public class TwoAxisPointProducerConnector : IRouteConnector
 		{
 
 			public virtual void execute(object instance, object argument)
@@ -610,7 +593,7 @@ namespace com.renvonix.automation
 				}; 	
 			}
 
-			public ak(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			public TwoAxisPointProducerConnector(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
 			{
 				this.this_0 = paramThis;
 				if (paramThis == null)
@@ -625,17 +608,13 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj;
-				obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str;
-				str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -647,7 +626,7 @@ namespace com.renvonix.automation
 
 
 		[InnerAttribute, JavaInterfaces("1;com/renvonix/utils/IRouteConnector;"), JavaFlags(32)]
-		public class al : IRouteConnector
+		public class MidRatioPointProducerConnector : IRouteConnector
 		{
 			/// <summary>
 			/// Execute the connector.
@@ -671,7 +650,7 @@ namespace com.renvonix.automation
 				}; 	
 			}
 
-			public al(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			public MidRatioPointProducerConnector(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
 			{
 				this.this_0 = paramThis;
 				if (paramThis == null)
@@ -686,17 +665,13 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj;
-				obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str;
-				str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
@@ -708,7 +683,7 @@ namespace com.renvonix.automation
 
 
 		[InnerAttribute, JavaInterfaces("1;com/renvonix/utils/IRouteConnector;"), JavaFlags(32)]
-		public class am : IRouteConnector
+		public class ThreePlanePointProducerConnector : IRouteConnector
 		{
 			/// <summary>
 			/// Execute the connector.
@@ -735,7 +710,7 @@ namespace com.renvonix.automation
 				}; 	
 			}
 
-			public am(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			public ThreePlanePointProducerConnector(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
 			{
 				this.this_0 = paramThis;
 				if (paramThis == null)
@@ -750,17 +725,13 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj;
-				obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str;
-				str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
@@ -773,7 +744,7 @@ namespace com.renvonix.automation
 
 
 		[InnerAttribute, JavaInterfaces("1;com/renvonix/utils/IRouteConnector;"), JavaFlags(32)]
-		public class an : IRouteConnector
+		public class PlaneAxisPointProducerConnector : IRouteConnector
 		{
 			/// <summary>
 			/// Execute the connector.
@@ -797,7 +768,7 @@ namespace com.renvonix.automation
 				}; 	
 			}
 
-			public an(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			public PlaneAxisPointProducerConnector(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
 			{
 				this.this_0 = paramThis;
 				if (paramThis == null)
@@ -812,17 +783,13 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj;
-				obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str;
-				str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
@@ -834,7 +801,7 @@ namespace com.renvonix.automation
 
 	
 		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
-		public class ao : IRouteConnector
+		public class AlongEdgePointProducerConnector : IRouteConnector
 		{
 			/// <summary>
 			/// Execute the connector.
@@ -855,7 +822,7 @@ namespace com.renvonix.automation
 				}; 	
 			}
 
-			public ao(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			public AlongEdgePointProducerConnector(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
 			{
 				this.this_0 = paramThis;
 				if (paramThis == null)
@@ -870,17 +837,13 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj;
-				obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str;
-				str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -892,7 +855,7 @@ namespace com.renvonix.automation
 
 
 		[JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;"), InnerAttribute]
-		public class ap : IRouteConnector
+		public class AtEdgeParameterPointProducerConnector : IRouteConnector
 		{
 			/// <summary>
 			/// Execute the connector.
@@ -913,7 +876,7 @@ namespace com.renvonix.automation
 				}; 	
 			}
 
-			public ap(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			public AtEdgeParameterPointProducerConnector(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
 			{
 				this.this_0 = paramThis;
 				if (paramThis == null)
@@ -927,17 +890,13 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj;
-				obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str;
-				str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -949,7 +908,7 @@ namespace com.renvonix.automation
 
 		
 		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
-		public class aq : IRouteConnector
+		public class PlaneProjectedPointProducerConnector : IRouteConnector
 		{
 			/// <summary>
 			/// Execute the connector.
@@ -973,7 +932,7 @@ namespace com.renvonix.automation
 				}; 	
 			}
 
-			public aq(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			public PlaneProjectedPointProducerConnector(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
 			{
 				this.this_0 = paramThis;
 				if (paramThis == null)
@@ -989,17 +948,13 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj;
-				obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str;
-				str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]

@@ -41,8 +41,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual com.ms.com.IUnknown get_NewEnum()
 		{
-			com.ms.com.IUnknown obj = com.ms.com.JCW.__IUnknown_Helper.AttemptQI((object)this.getAutoEnum());
-			return obj;
+			return com.ms.com.JCW.__IUnknown_Helper.AttemptQI((object)this.getAutoEnum());
 		}
 
 		public virtual IEnumerator GetEnumerator()
@@ -137,8 +136,7 @@ namespace com.renvonix.automation
 
 		public virtual ValreVo.DIEnum get_Enum()
 		{
-			ValreVo.DIEnum autoEnum = this.getAutoEnum();
-			return autoEnum;
+			return this.getAutoEnum();
 		}
 
 		public virtual ValreVo.IADDesignSession get_Session()
@@ -326,15 +324,13 @@ namespace com.renvonix.automation
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-			object jObj = base.MemberwiseClone();
-			return jObj;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string utf16String = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-			return utf16String;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 		}
 
 		[JavaFlags(32), InnerAttribute]
@@ -364,15 +360,13 @@ namespace com.renvonix.automation
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-				object jObj = base.MemberwiseClone();
-				return jObj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string utf16String = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-				return utf16String;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 			}
 		}
 		int ValreVo.IADDesignPoints.Count { get { return get_Count(); } }

@@ -53,8 +53,7 @@ namespace com.renvonix.automation {
 
         [JavaFlags(0)]
         public virtual PointUV getPoint() {
-            PointUV result = pntUV;
-            return result;
+            return pntUV;
         }
         
         

@@ -276,13 +276,11 @@ namespace com.renvonix.automation {
         ///  </summary>
         [JavaFlags(4)]
         public virtual AdapterSelector getAdapterSelector() {
-            AdapterSelector result = selector;
-            return result;
+            return selector;
         }
 
         public virtual Object getSource() {
-            Object result = sketchXYZ;
-            return result;
+            return sketchXYZ;
         }
 
         public virtual string getText() {
@@ -293,14 +291,12 @@ namespace com.renvonix.automation {
         
         [JavaFlags(0)]
         public virtual bool isObjectValid() {
-            bool result = session.isObjectValid(this);
-            return result;
+            return session.isObjectValid(this);
         }
 
         [JavaFlags(0)]
         public virtual ISketchXYZ getSketchXYZ() {
-            ISketchXYZ result = sketchXYZ.getSketchXYZ();
-            return result;
+            return sketchXYZ.getSketchXYZ();
         }
 
         /// <summary>

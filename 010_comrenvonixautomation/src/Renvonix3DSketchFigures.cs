@@ -115,8 +115,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual ValreVo.IAD3DSketchPoint AddPoint(ValreVo.IADPoint point)
 		{
-			ValreVo.IAD3DSketchPoint result = AddPoint(point.X, point.Y, point.Z);
-			return result;
+			return AddPoint(point.X, point.Y, point.Z);
 		}
 
 		public virtual ValreVo.IAD3DSketchPoint AddPoint(double x, double y, double z)
@@ -168,8 +167,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual ValreVo.IAD3DSketchLine AddLine(ValreVo.IADPoint start, ValreVo.IADPoint end)
 		{
-			ValreVo.IAD3DSketchLine result = AddLine(start.X, start.Y, start.Z, end.X, end.Y, end.Z);
-			return result;
+			return AddLine(start.X, start.Y, start.Z, end.X, end.Y, end.Z);
 		}
 		
 		public virtual ValreVo.IAD3DSketchLine AddLine(double x1, double y1, double z1, double x2, double y2, double z2)

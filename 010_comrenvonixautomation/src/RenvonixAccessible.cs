@@ -291,14 +291,12 @@ namespace com.renvonix.automation
         /// </summary>
         private long deny(long mask, long accessBit)
         {
-            long tmp = mask & (accessBit ^ (-1));
-            return tmp;
+            return mask & (accessBit ^ (-1));
         }
 
         private long grant(long mask, long accessBit)
         {
-            long tmp = mask | accessBit;
-            return tmp;
+            return mask | accessBit;
         }
 
         /// <summary>

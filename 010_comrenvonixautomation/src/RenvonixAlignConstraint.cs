@@ -30,8 +30,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual IADParameter get_Offset()
 		{
-            IADParameter v = getParameter();
-            return v;
+            return getParameter();
 		}
 		ValreVo.IADParameter ValreVo.IADAlignConstraint.Offset { get { return get_Offset(); } }
 	}

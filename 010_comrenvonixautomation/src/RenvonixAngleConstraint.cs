@@ -21,8 +21,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual IADParameter get_Angle()
 		{
-            IADParameter l = getParameter();
-            return l;
+            return getParameter();
 		}
 		ValreVo.IADParameter ValreVo.IADAngleConstraint.Angle { get { return get_Angle(); } }
 	}

@@ -2156,8 +2156,7 @@ namespace com.renvonix.automation
 
 			public override object newInstance(object argument)
 			{
-				object occurrence = new RenvonixOccurrence(session, (com.renvonix.design.server.AssemblyHelper)argument);
-				return occurrence;
+				return new RenvonixOccurrence(session, (com.renvonix.design.server.AssemblyHelper)argument);
 			}
 		}
 
@@ -2172,8 +2171,7 @@ namespace com.renvonix.automation
 
 			public override object newInstance(object argument)
 			{
-				object occurrence = new RenvonixOccurrence(session, (com.renvonix.design.server.AssemblyHelper.InclusionNode)argument);
-				return occurrence;
+				return new RenvonixOccurrence(session, (com.renvonix.design.server.AssemblyHelper.InclusionNode)argument);
 			}
 		}
 
@@ -2191,8 +2189,7 @@ namespace com.renvonix.automation
 
 			public override object newInstance(object argument)
 			{
-				object explodedView = new RenvonixExplodedView(session, root, (com.renvonix.design.IAssemblyExplodedView)argument);
-				return explodedView;
+				return new RenvonixExplodedView(session, root, (com.renvonix.design.IAssemblyExplodedView)argument);
 			}
 		}
 
@@ -2207,8 +2204,7 @@ namespace com.renvonix.automation
 
 			public override object newInstance(object argument)
 			{
-				object explodedViewStep = new RenvonixExplodedViewStep(session, (com.renvonix.design.IExplodedStepInfoHolder)argument);
-				return explodedViewStep;
+				return new RenvonixExplodedViewStep(session, (com.renvonix.design.IExplodedStepInfoHolder)argument);
 			}
 		}
 

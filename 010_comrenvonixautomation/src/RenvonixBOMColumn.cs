@@ -78,15 +78,13 @@ namespace com.renvonix.automation
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string str = ObjectImpl.jloToString(this);
-			return str;
+			return ObjectImpl.jloToString(this);
 		}
 		ValreVo.ADBOMTextAlignment ValreVo.IADBOMColumn.DataAlignment { get { return get_DataAlignment(); } }
 		ValreVo.ADBOMDataType ValreVo.IADBOMColumn.DataType { get { return get_DataType(); } }

@@ -73,15 +73,13 @@ namespace com.renvonix.automation
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string str = ObjectImpl.jloToString(this);
-			return str;
+			return ObjectImpl.jloToString(this);
 		}
 		double ValreVo.IADBOMRow.Height { get { return get_Height(); } }
 		bool ValreVo.IADBOMRow.IsCustomDefined { get { return get_IsCustomDefined(); } }

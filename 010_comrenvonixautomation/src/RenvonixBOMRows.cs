@@ -64,15 +64,13 @@ namespace com.renvonix.automation
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string str = ObjectImpl.jloToString(this);
-			return str;
+			return ObjectImpl.jloToString(this);
 		}
 		int ValreVo.IADBOMRows.Count { get { return get_Count(); } }
 		ValreVo.DIEnum ValreVo.IADBOMRows.Enum { get { return get_Enum(); } }

@@ -166,8 +166,7 @@ namespace com.renvonix.automation
 			{
 				throw ExceptionMap.getSingleton().getCustomException(-2147220979);
 			}
-			string name = ((com.renvonix.engineering.IEngineeringWorkspace)((com.renvonix.BOM.IBOMTableSession)session).getBOMTableWorkspace()).getName();
-			return name;
+			return ((com.renvonix.engineering.IEngineeringWorkspace)((com.renvonix.BOM.IBOMTableSession)session).getBOMTableWorkspace()).getName();
 		}
 
 		/// <summary>
@@ -210,8 +209,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public override object getSource()
 		{
-			object engineeringSession = getEngineeringSession();
-			return engineeringSession;
+			return getEngineeringSession();
 		}
 
 		public override string getText()
@@ -239,8 +237,7 @@ namespace com.renvonix.automation
 			{
 				_ncw_obj = new RenvonixBOMTableSession_NCW(this);
 			}
-			object obj = _ncw_obj;
-			return obj;
+			return _ncw_obj;
 		}
 		int ValreVo.IADBOMTableSession.ColumnCount { get { return get_ColumnCount(); } }
 		ValreVo.IADDataFont ValreVo.IADBOMTableSession.DataFont { get { return get_DataFont(); } }

@@ -63,8 +63,7 @@ namespace com.renvonix.automation
 			{
 				arrayList.Add(session.getAutomationWrapper(enumeration.nextElement()));
 			}
-			IEnumerator enumerator = arrayList.GetEnumerator();
-			return enumerator;
+			return arrayList.GetEnumerator();
 		}
 
 		/// <summary>
@@ -119,14 +118,12 @@ namespace com.renvonix.automation
 					throw ExceptionMap.getSingleton().getCustomException(-2147220976);
 				}
 			}
-			ValreVo.IADBody body = renvonixBody;
-			return body;
+			return renvonixBody;
 		}
 
 		public virtual ValreVo.IADPartSession get_Session()
 		{
-			ValreVo.IADPartSession partSession = session;
-			return partSession;
+			return session;
 		}
 
 		/// <summary>
@@ -141,8 +138,7 @@ namespace com.renvonix.automation
 			{
 				array.add(session.getAutomationWrapper(enumeration.nextElement()));
 			}
-			EnumVariant enumVariant = new EnumVariant(array);
-			return enumVariant;
+			return new EnumVariant(array);
 		}
 
 		/// <summary>
@@ -155,15 +151,13 @@ namespace com.renvonix.automation
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string str = ObjectImpl.jloToString(this);
-			return str;
+			return ObjectImpl.jloToString(this);
 		}
 		int ValreVo.IADBodies.Count { get { return get_Count(); } }
 		ValreVo.DIEnum ValreVo.IADBodies.Enum { get { return get_Enum(); } }

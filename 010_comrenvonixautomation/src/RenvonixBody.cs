@@ -52,14 +52,12 @@ namespace com.renvonix.automation
 
 		public virtual ValreVo.ADObjectType get_Type()
 		{
-			ValreVo.ADObjectType ADObject_TypeBody = ValreVo.ADObjectType.ADObject_TypeBody;
-			return ADObject_TypeBody;
+			return ValreVo.ADObjectType.ADObject_TypeBody;
 		}
 
 		public virtual ValreVo.ADTopologyType get_TopologyType()
 		{
-			ValreVo.ADTopologyType aDSolidType = ValreVo.ADTopologyType.ADSolidType;
-			return aDSolidType;
+			return ValreVo.ADTopologyType.ADSolidType;
 		}
 
 		/// <summary>
@@ -72,8 +70,7 @@ namespace com.renvonix.automation
 
 		public virtual ValreVo.IADPartSession get_Part()
 		{
-			ValreVo.IADPartSession partSession = session;
-			return partSession;
+			return session;
 		}
 
 		/// <summary>
@@ -200,8 +197,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual object getSource()
 		{
-			object obj = body;
-			return obj;
+			return body;
 		}
 
 		public virtual string getText()
@@ -216,8 +212,7 @@ namespace com.renvonix.automation
 		[JavaFlags(0)]
 		public virtual bool isObjectValid()
 		{
-			bool flag = session.isObjectValid(this);
-			return flag;
+			return session.isObjectValid(this);
 		}
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -225,15 +220,13 @@ namespace com.renvonix.automation
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string str = ObjectImpl.jloToString(this);
-			return str;
+			return ObjectImpl.jloToString(this);
 		}
 
 		/// <summary>
@@ -248,8 +241,7 @@ namespace com.renvonix.automation
 			{
 				_ncw_obj = new RenvonixBody_NCW(this);
 			}
-			object obj = _ncw_obj;
-			return obj;
+			return _ncw_obj;
 		}
 		ValreVo.IADEdges ValreVo.IADBody.Edges { get { return get_Edges(); } }
 		ValreVo.IADFaces ValreVo.IADBody.Faces { get { return get_Faces(); } }

@@ -97,8 +97,7 @@ namespace com.renvonix.automation
 			{
 				arr.add(session.getAutomationWrapper(elements.nextElement()));
 			}
-			EnumVariant var = new EnumVariant(arr);
-			return var;
+			return new EnumVariant(arr);
 		}
 		/**
 		 * Clone method comment.

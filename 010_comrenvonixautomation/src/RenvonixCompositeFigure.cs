@@ -61,8 +61,7 @@ namespace com.renvonix.automation {
         RenvonixOwnedSketchFigure fig = createOwnedFigure((com.renvonix.geometry.FigureUV)obj);
         arrayList.Add(fig);
       }
-      System.Collections.IEnumerator enum_2 = arrayList.GetEnumerator();
-      return enum_2;
+      return arrayList.GetEnumerator();
     }
 
     
@@ -215,15 +214,13 @@ namespace com.renvonix.automation {
       // Called for its Java clone check only; the result is discarded and the shallow .NET copy is
       // returned.
       ObjectImpl.clone(this);
-      object obj_ = (object)base.MemberwiseClone();
-      return obj_;
+      return (object)base.MemberwiseClone();
     }
 
     [JavaFlags(4227073)]
     public override string ToString()
     {
-      string str = ObjectImpl.jloToString(this);
-      return str;
+      return ObjectImpl.jloToString(this);
     }
 
     [JavaFlags(32898)]

@@ -117,15 +117,13 @@ namespace com.renvonix.automation {
     public virtual object MemberwiseClone()
     {
       ObjectImpl.clone(this);
-      object obj_ = (object)base.MemberwiseClone();
-      return obj_;
+      return (object)base.MemberwiseClone();
     }
 
     [JavaFlags(4227073)]
     public override string ToString()
     {
-      string str = ObjectImpl.jloToString(this);
-      return str;
+      return ObjectImpl.jloToString(this);
     }
 
     [JavaFlags(32898)]

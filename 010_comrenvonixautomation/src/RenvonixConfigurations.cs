@@ -47,8 +47,7 @@ namespace com.renvonix.automation {
         object configuration = session.getAutomationWrapper((IDesignConfiguration)enum_.nextElement());
         arrayList.Add((object) configuration);
       }
-      System.Collections.IEnumerator enumerator_ = arrayList.GetEnumerator();
-      return enumerator_;
+      return arrayList.GetEnumerator();
     }
 
     /// <summary>
@@ -232,15 +231,13 @@ namespace com.renvonix.automation {
     public virtual object MemberwiseClone()
     {
       ObjectImpl.clone(this);
-      object obj_ = (object)base.MemberwiseClone();
-      return obj_;
+      return (object)base.MemberwiseClone();
     }
 
     [JavaFlags(4227073)]
     public override string ToString()
     {
-      string str = ObjectImpl.jloToString(this);
-      return str;
+      return ObjectImpl.jloToString(this);
     }
 
     [JavaFlags(32898)]

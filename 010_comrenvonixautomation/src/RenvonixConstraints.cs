@@ -31,8 +31,7 @@ namespace com.renvonix.automation
 
 		public virtual IADParameter get_Offset()
 		{
-			IADParameter returnValue = getParameter();
-			return returnValue;
+			return getParameter();
 		}
 		ValreVo.IADParameter ValreVo.IADTangentInsideConstraint.Offset { get { return get_Offset(); } }
 	}
@@ -51,8 +50,7 @@ namespace com.renvonix.automation
 
 		public virtual IADParameter get_Offset()
 		{
-			IADParameter returnValue = getParameter();
-			return returnValue;
+			return getParameter();
 		}
 		ValreVo.IADParameter ValreVo.IADTangentOutsideConstraint.Offset { get { return get_Offset(); } }
 	}

@@ -52,8 +52,7 @@ namespace com.renvonix.automation
 			{
 				wrappers.Add((System.Object) sketch.getAutomationWrapper(dimensionEnum.nextElement()));
 			}
-			System.Collections.IEnumerator tempCall = wrappers.GetEnumerator();
-			return tempCall;
+			return wrappers.GetEnumerator();
 		}
 
 		public virtual int get_Count()
@@ -67,8 +66,7 @@ namespace com.renvonix.automation
 		public virtual ValreVo.DIEnum get_Enum()
 		{
 			RenvonixDimensions value_Renamed = this;
-			ValreVo.DIEnum tempCall = value_Renamed.getAutoEnum();
-			return tempCall;
+			return value_Renamed.getAutoEnum();
 		}
 		
 		/// <summary>
@@ -148,8 +146,7 @@ namespace com.renvonix.automation
 			{
 				wrappers.add(sketch.getAutomationWrapper(dimensionEnum.nextElement()));
 			}
-			EnumVariant tempCall = new EnumVariant(wrappers);
-			return tempCall;
+			return new EnumVariant(wrappers);
 		}
 
 		private RenvonixRoot root;
@@ -169,8 +166,7 @@ namespace com.renvonix.automation
 			
 			public override com.renvonix.engineering.MeasurementFactory getFactory()
 			{
-				com.renvonix.engineering.MeasurementFactory distanceFactory = owner.session.getEngineeringSession().getEngineeringWorkspace().getDistanceFactory();
-				return distanceFactory;
+				return owner.session.getEngineeringSession().getEngineeringWorkspace().getDistanceFactory();
 			}
 			public DistanceMeasurementParser(RenvonixDimensions owner)
 			{

@@ -160,14 +160,12 @@ namespace com.renvonix.automation
 		
 		public override ValreVo.ADPartFeatureType get_FeatureType()
 		{
-			ValreVo.ADPartFeatureType tempCall = ValreVo.ADPartFeatureType.AD_DRAFT;
-			return tempCall;
+			return ValreVo.ADPartFeatureType.AD_DRAFT;
 		}
 		
 		public override System.Object getSource()
 		{
-			System.Object tempCall = state;
-			return tempCall;
+			return state;
 		}
 		
 		/// <summary>
@@ -175,8 +173,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public override System.String getText()
 		{
-			System.String tempCall = null;
-			return tempCall;
+			return null;
 		}
 		
 		/// <summary>
@@ -194,8 +191,7 @@ namespace com.renvonix.automation
 		
 		private bool isObjectValid()
 		{
-			bool tempCall = session.isObjectValid(this);
-			return tempCall;
+			return session.isObjectValid(this);
 		}
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		[com.ms.vjsharp.cor.JavaFlags(0x00008001)]
@@ -206,8 +202,7 @@ namespace com.renvonix.automation
 			{
 				this._ncw_obj = new RenvonixDraftFeature_NCW(this);
 			}
-			System.Object tempCall = this._ncw_obj;
-			return tempCall;
+			return this._ncw_obj;
 		}
 		ValreVo.IADParameter ValreVo.IADDraftFeature.DraftAngleParameter { get { return get_DraftAngleParameter(); } }
 		ValreVo.IObjectCollector ValreVo.IADDraftFeature.DraftFaces { get { return get_DraftFaces(); } }

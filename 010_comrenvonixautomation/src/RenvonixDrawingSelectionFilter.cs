@@ -243,8 +243,7 @@ namespace com.renvonix.automation
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 		bool ValreVo.IADDrawingSelectionFilter.Annotations { get { return get_Annotations(); } set { set_Annotations(value); } }
 		bool ValreVo.IADDrawingSelectionFilter.Dimensions { get { return get_Dimensions(); } set { set_Dimensions(value); } }

@@ -113,8 +113,7 @@ namespace com.renvonix.automation
 				autoContainer.add(session.getAutomationWrapper(enumeration.nextElement()));
 			}
 			
-			EnumVariant autoEnum = new EnumVariant(autoContainer);
-			return autoEnum;
+			return new EnumVariant(autoContainer);
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -129,8 +128,7 @@ namespace com.renvonix.automation
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 		int ValreVo.IADEdges.Count { get { return get_Count(); } }
 		ValreVo.DIEnum ValreVo.IADEdges.Enum { get { return get_Enum(); } }

@@ -434,8 +434,7 @@ namespace com.renvonix.automation
 
 		public override object getSource()
 		{
-			object obj = state;
-			return obj;
+			return state;
 		}
 		public override String getText()
 		{
@@ -462,8 +461,7 @@ namespace com.renvonix.automation
 		}
 		private new bool isObjectValid()
 		{
-			bool flag = session.isObjectValid(this);
-			return flag;
+			return session.isObjectValid(this);
 		}
 
 		RenvonixRoot root;

@@ -396,23 +396,19 @@ namespace com.renvonix.automation
 
         public virtual object getSource()
         {
-            object result = face;
-            return result;
+            return face;
         }
         public virtual string getText()
         {
-            string result = null;
-            return result;
+            return null;
         }
         public virtual IFace getFace()
         {
-            IFace result = face;
-            return result;
+            return face;
         }
         public virtual bool isObjectValid()
         {
-            bool result = session.isObjectValid(this);
-            return result;
+            return session.isObjectValid(this);
         }
 
         RenvonixRoot root;

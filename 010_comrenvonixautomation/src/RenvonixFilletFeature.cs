@@ -33,8 +33,7 @@ namespace com.renvonix.automation
 		}
 		public override ADPartFeatureType get_FeatureType()
 		{
-			ADPartFeatureType featureType = ADPartFeatureType.adPartFeatureFillet;
-			return featureType;
+			return ADPartFeatureType.adPartFeatureFillet;
 		}
 		
 		public virtual IObjectCollector get_EdgesOrFaces()

@@ -108,8 +108,7 @@ namespace com.renvonix.automation
 				ExceptionMap.getSingleton().handleException(e);
 			}
 			
-			ValreVo.IADFolder adfolder = new RenvonixFolder(root, subFolder);
-			return adfolder;
+			return new RenvonixFolder(root, subFolder);
 		}
 		
 		public virtual void  Delete() 
@@ -202,8 +201,7 @@ namespace com.renvonix.automation
 				}
 			}
 			
-			ValreVo.IADFolderItems iFi = new RenvonixFolderItems(root, folder.getItems());
-			return iFi;
+			return new RenvonixFolderItems(root, folder.getItems());
 		}
 		
 		public virtual System.String get_Name() 
@@ -278,8 +276,7 @@ namespace com.renvonix.automation
 				}
 			}
 			
-			ValreVo.IADFolders iFs = new RenvonixFolders(root, folder.getFolders());
-			return iFs;
+			return new RenvonixFolders(root, folder.getFolders());
 		}
 		
 		public virtual ValreVo.ADObjectType get_Type() 
@@ -295,8 +292,7 @@ namespace com.renvonix.automation
 		
 		public virtual ValreVo.IADFolder Move(ValreVo.IADFolder pDestination, System.String newFolderName) 
 		{
-			ValreVo.IADFolder newFolder = null;
-			return newFolder;
+			return null;
 		}
 		
 		public virtual void  Rename(System.String newName) 
@@ -540,8 +536,7 @@ namespace com.renvonix.automation
 		public virtual com.renvonix.repository.IRepository getRepositoryLocal()
 		{ 
 			com.renvonix.repository.client.RepositoryContext rc = com.renvonix.repository.client.RepositoryContext.getSingleton();
-			com.renvonix.repository.IRepository repos = rc.getRepository(folder.getRepositoryIdentifier());
-			return repos;
+			return rc.getRepository(folder.getRepositoryIdentifier());
 		}
 		
 		[JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;"), JavaFlags(0x4)]

@@ -698,8 +698,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
     {
         com.renvonix.repository.client.RepositoryContext repoContext = com.renvonix.repository.client.RepositoryContext.getSingleton();
         com.renvonix.repository.IRepository repo = repoContext.getRepository(this.getRepositoryIdentifier());
-        com.renvonix.admin.SecureObjectPolicy policy = repo.getItemPolicy(this.getUserContext(), this.folderItem.getRepositoryReference(), null);
-        return policy;
+        return repo.getItemPolicy(this.getUserContext(), this.folderItem.getRepositoryReference(), null);
     }
 
     [com.ms.vjsharp.cor.JavaFlags(4)]

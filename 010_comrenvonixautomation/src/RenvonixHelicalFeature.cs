@@ -514,8 +514,7 @@ namespace com.renvonix.automation
 			{
 				_ncw_obj = new RenvonixHelicalFeature_NCW(this);
 			}
-			object ret_ = this._ncw_obj;
-			return ret_;
+			return this._ncw_obj;
 		}
 		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}

@@ -610,8 +610,7 @@ namespace com.renvonix.automation
         /// The design state is the source object this adapter stands for.
         /// </summary>
         public override object getSource() {
-            object retVal = state;
-            return retVal;
+            return state;
         }
     
         public override string getText() {
@@ -674,8 +673,7 @@ namespace com.renvonix.automation
         /// default values instead of stale data.
         /// </summary>
         private bool isObjectValid() {
-            bool retVal = ((RenvonixPartSession) get_Session()).isObjectValid(this);
-            return retVal;
+            return ((RenvonixPartSession) get_Session()).isObjectValid(this);
         }
     
     
@@ -687,8 +685,7 @@ namespace com.renvonix.automation
             // instance.
             if (_ncw_obj == null)
                 _ncw_obj = new RenvonixHoleFeature_NCW(this);
-            object retVal = _ncw_obj;
-            return retVal;
+            return _ncw_obj;
         }
     }
 }

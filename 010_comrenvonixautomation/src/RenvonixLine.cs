@@ -23,8 +23,7 @@ namespace com.renvonix.automation
 		}
 		public override ADGeometryType get_CurveType()
 		{
-			ADGeometryType zero = ADGeometryType.ADGeometryType_Line;
-			return zero;
+			return ADGeometryType.ADGeometryType_Line;
 		}
 		virtual public IADPoint get_StartPoint()
 		{

@@ -320,20 +320,17 @@ namespace com.renvonix.automation
 
         public override ADPartFeatureType get_FeatureType()
         {
-            ADPartFeatureType type = ADPartFeatureType.adPFT_Loft;
-            return type;
+            return ADPartFeatureType.adPFT_Loft;
         }
 
         public override object getSource()
         {
-            object state = this.state;
-            return state;
+            return this.state;
         }
 
         public override string getText()
         {
-            string str = null;
-            return str;
+            return null;
         }
 
         /// <summary>
@@ -403,8 +400,7 @@ namespace com.renvonix.automation
             {
                 this._ncw_obj = new RenvonixLoftFeature_NCW(this);
             }
-            object ncw_obj = this._ncw_obj;
-            return ncw_obj;
+            return this._ncw_obj;
         }
         ValreVo.IObjectCollector ValreVo.IADLoftFeature.CrossSections { get { return get_CrossSections(); } }
         ValreVo.ADLoftGuideType ValreVo.IADLoftFeature.GuideCurveType { get { return get_GuideCurveType(); } }

@@ -41,14 +41,12 @@ namespace com.renvonix.automation
 
         public virtual ADObjectType get_Type()
         {
-            ADObjectType type = ADObjectType.adObjectTopolgy;
-            return type;
+            return ADObjectType.adObjectTopolgy;
         }
 
         public virtual ADTopologyType get_TopologyType()
         {
-            ADTopologyType type = ADTopologyType.adTopoLoop;
-            return type;
+            return ADTopologyType.adTopoLoop;
         }
 
         /// <summary>
@@ -61,8 +59,7 @@ namespace com.renvonix.automation
 
         public virtual IADPartSession get_Part()
         {
-            IADPartSession session = this.session;
-            return session;
+            return this.session;
         }
 
         public virtual IADBody get_Body()
@@ -147,21 +144,18 @@ namespace com.renvonix.automation
 
         public virtual object getSource()
         {
-            object loop = this.loop;
-            return loop;
+            return this.loop;
         }
 
         public virtual string getText()
         {
-            string str = null;
-            return str;
+            return null;
         }
 
         [JavaFlags(0)]
         public virtual bool isObjectValid()
         {
-            bool flag = this.session.isObjectValid(this);
-            return flag;
+            return this.session.isObjectValid(this);
         }
 
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
@@ -170,15 +164,13 @@ namespace com.renvonix.automation
             // The call is made first so that it can raise CloneNotSupportedException before the
             // shallow copy is taken.
             ObjectImpl.clone(this);
-            object obj2 = base.MemberwiseClone();
-            return obj2;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(0x408001)]
         public override string ToString()
         {
-            string str = ObjectImpl.jloToString(this);
-            return str;
+            return ObjectImpl.jloToString(this);
         }
 
         [JavaFlags(0x8001), EditorBrowsable(EditorBrowsableState.Never)]
@@ -189,8 +181,7 @@ namespace com.renvonix.automation
             {
                 this._ncw_obj = new RenvonixLoop_NCW(this);
             }
-            object ncw_obj = this._ncw_obj;
-            return ncw_obj;
+            return this._ncw_obj;
         }
         ValreVo.IADBody ValreVo.IADLoop.Body { get { return get_Body(); } }
         ValreVo.IADCoedges ValreVo.IADLoop.Coedges { get { return get_Coedges(); } }

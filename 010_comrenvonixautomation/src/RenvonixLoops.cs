@@ -45,15 +45,13 @@ namespace com.renvonix.automation
             {
                 arrayList.Add(this.session.getAutomationWrapper(enumeration.nextElement()));
             }
-            IEnumerator enumerator = arrayList.GetEnumerator();
-            return enumerator;
+            return arrayList.GetEnumerator();
         }
 
         public virtual IUnknown get_NewEnum()
         {
             RenvonixLoops loops = this;
-            IUnknown unknown = com.ms.com.JCW.__IUnknown_Helper.AttemptQI(loops.getAutoEnum());
-            return unknown;
+            return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(loops.getAutoEnum());
         }
 
         public virtual int get_Count()
@@ -66,8 +64,7 @@ namespace com.renvonix.automation
         public virtual DIEnum get_Enum()
         {
             RenvonixLoops loops = this;
-            DIEnum enum2 = loops.getAutoEnum();
-            return enum2;
+            return loops.getAutoEnum();
         }
 
         public virtual IADLoop Item(int index)
@@ -96,14 +93,12 @@ namespace com.renvonix.automation
                     throw ExceptionMap.getSingleton().getCustomException(-2147220976);
                 }
             }
-            IADLoop loop2 = loop;
-            return loop2;
+            return loop;
         }
 
         public virtual IADPartSession get_Session()
         {
-            IADPartSession session = this.session;
-            return session;
+            return this.session;
         }
 
         /// <summary>
@@ -117,23 +112,20 @@ namespace com.renvonix.automation
             {
                 con.@add(this.session.getAutomationWrapper(enumeration.nextElement()));
             }
-            EnumVariant variant = new EnumVariant(con);
-            return variant;
+            return new EnumVariant(con);
         }
 
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object obj2 = base.MemberwiseClone();
-            return obj2;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(0x408001)]
         public override string ToString()
         {
-            string str = ObjectImpl.jloToString(this);
-            return str;
+            return ObjectImpl.jloToString(this);
         }
         int ValreVo.IADLoops.Count { get { return get_Count(); } }
         ValreVo.DIEnum ValreVo.IADLoops.Enum { get { return get_Enum(); } }

@@ -39,14 +39,12 @@ namespace com.renvonix.automation
 
         public virtual ADObjectType get_Type()
         {
-            ADObjectType type = ADObjectType.adObjectTopolgy;
-            return type;
+            return ADObjectType.adObjectTopolgy;
         }
 
         public virtual ADTopologyType get_TopologyType()
         {
-            ADTopologyType type = ADTopologyType.adTopoLump;
-            return type;
+            return ADTopologyType.adTopoLump;
         }
 
         /// <summary>
@@ -59,8 +57,7 @@ namespace com.renvonix.automation
 
         public virtual IADPartSession get_Part()
         {
-            IADPartSession session = this.session;
-            return session;
+            return this.session;
         }
 
         public virtual IADBody get_Body()
@@ -136,21 +133,18 @@ namespace com.renvonix.automation
 
         public virtual object getSource()
         {
-            object lump = this.lump;
-            return lump;
+            return this.lump;
         }
 
         public virtual string getText()
         {
-            string str = null;
-            return str;
+            return null;
         }
 
         [JavaFlags(0)]
         public virtual bool isObjectValid()
         {
-            bool flag = this.session.isObjectValid(this);
-            return flag;
+            return this.session.isObjectValid(this);
         }
 
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
@@ -159,15 +153,13 @@ namespace com.renvonix.automation
             // The call is made first so that it can raise CloneNotSupportedException before the
             // shallow copy is taken.
             ObjectImpl.clone(this);
-            object obj2 = base.MemberwiseClone();
-            return obj2;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(0x408001)]
         public override string ToString()
         {
-            string str = ObjectImpl.jloToString(this);
-            return str;
+            return ObjectImpl.jloToString(this);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x8001)]
@@ -178,8 +170,7 @@ namespace com.renvonix.automation
             {
                 this._ncw_obj = new RenvonixLump_NCW(this);
             }
-            object ncw_obj = this._ncw_obj;
-            return ncw_obj;
+            return this._ncw_obj;
         }
         ValreVo.IADBody ValreVo.IADLump.Body { get { return get_Body(); } }
         ValreVo.IADEdges ValreVo.IADLump.Edges { get { return get_Edges(); } }

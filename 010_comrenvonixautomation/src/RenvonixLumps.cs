@@ -35,8 +35,7 @@ namespace com.renvonix.automation
         public virtual IUnknown get_NewEnum()
         {
             RenvonixLumps lumps = this;
-            IUnknown unknown = com.ms.com.JCW.__IUnknown_Helper.AttemptQI(lumps.getAutoEnum());
-            return unknown;
+            return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(lumps.getAutoEnum());
         }
 
         /// <summary>
@@ -50,8 +49,7 @@ namespace com.renvonix.automation
             {
                 arrayList.Add(this.session.getAutomationWrapper(enumeration.nextElement()));
             }
-            IEnumerator enumerator = arrayList.GetEnumerator();
-            return enumerator;
+            return arrayList.GetEnumerator();
         }
 
         public virtual int get_Count()
@@ -64,8 +62,7 @@ namespace com.renvonix.automation
         public virtual DIEnum get_Enum()
         {
             RenvonixLumps lumps = this;
-            DIEnum enum2 = lumps.getAutoEnum();
-            return enum2;
+            return lumps.getAutoEnum();
         }
 
         public virtual IADLump Item(int index)
@@ -94,14 +91,12 @@ namespace com.renvonix.automation
                     throw ExceptionMap.getSingleton().getCustomException(-2147220976);
                 }
             }
-            IADLump lump2 = lump;
-            return lump2;
+            return lump;
         }
 
         public virtual IADPartSession get_Session()
         {
-            IADPartSession session = this.session;
-            return session;
+            return this.session;
         }
 
         private EnumVariant getAutoEnum()
@@ -112,23 +107,20 @@ namespace com.renvonix.automation
             {
                 con.@add(this.session.getAutomationWrapper(enumeration.nextElement()));
             }
-            EnumVariant variant = new EnumVariant(con);
-            return variant;
+            return new EnumVariant(con);
         }
 
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object obj2 = base.MemberwiseClone();
-            return obj2;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(0x408001)]
         public override string ToString()
         {
-            string str = ObjectImpl.jloToString(this);
-            return str;
+            return ObjectImpl.jloToString(this);
         }
         int ValreVo.IADLumps.Count { get { return get_Count(); } }
         ValreVo.DIEnum ValreVo.IADLumps.Enum { get { return get_Enum(); } }

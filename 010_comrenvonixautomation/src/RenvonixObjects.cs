@@ -40,26 +40,22 @@ namespace com.renvonix.automation
 
 		public virtual ValreVo.ADObjectType get_Type()
 		{
-			ValreVo.ADObjectType _retval = ValreVo.ADObjectType.AD_OBJ_SAVED_VIEW;
-			return _retval;
+			return ValreVo.ADObjectType.AD_OBJ_SAVED_VIEW;
 		}
 
 		public virtual System.String get_Name()
 		{
-			System.String _retval = this.name;
-			return _retval;
+			return this.name;
 		}
 
 		public virtual ValreVo.IADDesignSession get_DesignSession()
 		{
-			ValreVo.IADDesignSession _retval = (ValreVo.IADDesignSession)this.designSession;
-			return _retval;
+			return (ValreVo.IADDesignSession)this.designSession;
 		}
 
 		public virtual ValreVo.IADTransformation get_Orientation()
 		{
-			ValreVo.IADTransformation _retval = (ValreVo.IADTransformation)new RenvonixTransformation(this.transform);
-			return _retval;
+			return (ValreVo.IADTransformation)new RenvonixTransformation(this.transform);
 		}
 
 		public virtual void GetExtents(ref ValreVo.IAD2DPoint pUpperLeft, ref ValreVo.IAD2DPoint pBottomRight)
@@ -99,32 +95,27 @@ namespace com.renvonix.automation
 
 		public virtual double get_NearClippingDistanceFromCamera()
 		{
-			double _retval = this.nearClippingPlaneDistanceFromCamera;
-			return _retval;
+			return this.nearClippingPlaneDistanceFromCamera;
 		}
 
 		public virtual double get_FarClippingDistanceFromCamera()
 		{
-			double _retval = this.farClippingPlaneDistanceFromCamera;
-			return _retval;
+			return this.farClippingPlaneDistanceFromCamera;
 		}
 
 		public virtual bool get_IsPerspective()
 		{
-			bool _retval = this.isPerspective;
-			return _retval;
+			return this.isPerspective;
 		}
 
 		public virtual double get_OrthographicScaleFactor()
 		{
-			double _retval = this.orthoScaleFactor;
-			return _retval;
+			return this.orthoScaleFactor;
 		}
 
 		public virtual double get_FieldOfView()
 		{
-			double _retval = this.fov;
-			return _retval;
+			return this.fov;
 		}
 
 		/// <summary>
@@ -267,8 +258,7 @@ namespace com.renvonix.automation
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String _retval = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-			return _retval;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 		}
 
 		/// <summary>
@@ -282,8 +272,7 @@ namespace com.renvonix.automation
 			{
 				this._ncw_obj = new RenvonixSavedView_NCW(this);
 			}
-			System.Object _retval = this._ncw_obj;
-			return _retval;
+			return this._ncw_obj;
 		}
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -291,8 +280,7 @@ namespace com.renvonix.automation
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-			System.Object _retval = base.MemberwiseClone();
-			return _retval;
+			return base.MemberwiseClone();
 		}
 		ValreVo.IADPoint ValreVo.IADSavedView.CameraPosition { get { return get_CameraPosition(); } }
 		ValreVo.IADDesignSession ValreVo.IADSavedView.DesignSession { get { return get_DesignSession(); } }
@@ -332,8 +320,7 @@ namespace com.renvonix.automation
 
 		public virtual com.ms.com.IUnknown get_NewEnum()
 		{
-			com.ms.com.IUnknown _retval = (com.ms.com.IUnknown)com.ms.com.JCW.__IUnknown_Helper.AttemptQI((object)this.getAutoEnum());
-			return _retval;
+			return (com.ms.com.IUnknown)com.ms.com.JCW.__IUnknown_Helper.AttemptQI((object)this.getAutoEnum());
 		}
 
 		/// <summary>
@@ -347,20 +334,17 @@ namespace com.renvonix.automation
 			{
 				savedViews.Add(new RenvonixSavedView(this.designSession, (com.renvonix.utils.NameValuePair)elements.nextElement()));
 			}
-			System.Collections.IEnumerator _retval = savedViews.GetEnumerator();
-			return _retval;
+			return savedViews.GetEnumerator();
 		}
 
 		public virtual int get_Count()
 		{
-			int _retval = this.customOrientations.size();
-			return _retval;
+			return this.customOrientations.size();
 		}
 
 		public virtual ValreVo.DIEnum get_Enum()
 		{
-			ValreVo.DIEnum _retval = this.getAutoEnum();
-			return _retval;
+			return this.getAutoEnum();
 		}
 
 		/// <summary>
@@ -398,15 +382,13 @@ namespace com.renvonix.automation
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-			System.Object _retval = base.MemberwiseClone();
-			return _retval;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String _retval = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-			return _retval;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 		}
 		/// <summary>
 		/// An integer index counts from 0 in the order of the custom orientations; a string is matched

@@ -925,8 +925,7 @@ System.Object tempObject;
 			colorRef = session.getOccurrenceColorOrReflectivity(this, true);
 		}
 
-		int transp = session.getTransparency(colorRef);
-		return transp;
+		return session.getTransparency(colorRef);
 	}
 	private int getReflectivityInternal()
 	{

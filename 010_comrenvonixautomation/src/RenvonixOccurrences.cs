@@ -338,13 +338,11 @@ namespace com.renvonix.automation
         {
             // Same extension rule as Add: the dot is kept, and a path with no dot throws.
             string extension = filePath.Substring(filePath.LastIndexOf('.'));
-            int fileType = com.renvonix.repository.RepositoryReference.getRenvonixFileTypeFromExtension(extension);
-            return fileType;
+            return com.renvonix.repository.RepositoryReference.getRenvonixFileTypeFromExtension(extension);
         }
         private EnumVariant getAutoEnum()
         {
-            EnumVariant enumerator = new EnumVariant(occurrences);
-            return enumerator;
+            return new EnumVariant(occurrences);
         }/*getAutoEnum(AutoEnum)*/
         /// <summary>
         /// This counts open root sessions of one kind, keyed by the file type codes 1, 2 and 7. Any

@@ -162,8 +162,7 @@ namespace com.renvonix.automation
 
 		public virtual bool get_IsSheetMetalFeature()
 		{
-			bool isSMFeature = false;
-			return isSMFeature;
+			return false;
 		}
 
 		/// <summary>

@@ -34,8 +34,7 @@ namespace com.renvonix.automation
 		[com.ms.vjsharp.cor.JavaFlags(32769)]
 		public virtual object getWrappedObject()
 		{
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

@@ -87,8 +87,7 @@ namespace com.renvonix.automation {
         /// </summary>
         public virtual com.ms.com.IUnknown get_NewEnum() {
             RenvonixPartFeatures renvonixPartFeatureS = this;
-            com.ms.com.IUnknown unknown = com.ms.com.JCW.__IUnknown_Helper.AttemptQI(renvonixPartFeatureS.getAutoEnum());
-            return unknown;
+            return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(renvonixPartFeatureS.getAutoEnum());
         }
 
         #endregion
@@ -118,25 +117,25 @@ namespace com.renvonix.automation {
         /// unsupported key type throws.
         /// </summary>
         public virtual ValreVo.IADPartFeature Item(object vIndex) {
-            int num = -1;
+            int index = -1;
             if (this.session.isSessionValid()) {
                 global::System.Type type = vIndex.GetType();
                 switch (global::System.Type.GetTypeCode(type)) {
                     case TypeCode.Int16:
                     case TypeCode.Int32: {
                         if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int16)) {
-                            num = (short) vIndex;
+                            index = (short) vIndex;
                         }
                         if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int32)) {
-                            num = (int) vIndex;
+                            index = (int) vIndex;
                         }
                         // Bounds are checked against the feature list given to the constructor.
                         // With 3 features, valid indices are 0 to 2.
-                        if (num < 0 || num >= this.features.size()) {
+                        if (index < 0 || index >= this.features.size()) {
                             throw ExceptionMap.getSingleton().getCustomException(-2147220986);
                         }
                         try {
-                            IDesignState iDesignState = (IDesignState)this.features.at(num);
+                            IDesignState iDesignState = (IDesignState)this.features.at(index);
                             RenvonixPartFeature renvonixPartFeature = (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState);
                             return renvonixPartFeature;
                         }
@@ -147,15 +146,15 @@ namespace com.renvonix.automation {
                         }
                     }
                     case TypeCode.String: {
-                        String str = __n214b0f1c28eed475ce67c68b.genCastToString(vIndex);
+                        String name = __n214b0f1c28eed475ce67c68b.genCastToString(vIndex);
                         try {
                             Enumeration enumeration = this.features.elements();
                             while (enumeration.hasMoreElements()) {
                                 IDesignState iDesignState2 = (IDesignState)enumeration.nextElement();
                                 // The comparison is ordinal and case-sensitive, and the first
                                 // feature with a matching name wins if names repeat.
-                                int num2 = StringImpl.compareTo(str, ((INameProducer)iDesignState2).getName());
-                                if (num2 == 0) {
+                                int comparison = StringImpl.compareTo(name, ((INameProducer)iDesignState2).getName());
+                                if (comparison == 0) {
                                     RenvonixPartFeature renvonixPartFeature2 = (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState2);
                                     return renvonixPartFeature2;
                                 }
@@ -190,16 +189,14 @@ namespace com.renvonix.automation {
         #region method: get_Enum
         public virtual ValreVo.DIEnum get_Enum() {
             RenvonixPartFeatures renvonixPartFeatureS = this;
-            ValreVo.DIEnum diEnum = renvonixPartFeatureS.getAutoEnum();
-            return diEnum;
+            return renvonixPartFeatureS.getAutoEnum();
         }
 
         #endregion
 
         #region method: get_Session
         public virtual ValreVo.IADPartSession get_Session() {
-            ValreVo.IADPartSession iADPartSession = this.session;
-            return iADPartSession;
+            return this.session;
         }
 
         #endregion
@@ -265,8 +262,7 @@ namespace com.renvonix.automation {
         /// Same as get_CurrentFeature, kept as a second name on the interface.
         /// </summary>
         public virtual ValreVo.IADPartFeature get_CurrentState() {
-            ValreVo.IADPartFeature iADPartFeature = this.get_CurrentFeature();
-            return iADPartFeature;
+            return this.get_CurrentFeature();
         }
 
         #endregion
@@ -293,8 +289,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("DLG_ExtrudeSketchPage_502"));
             }
-            ValreVo.IADExtrusionFeature iADExtrusionFeature = renvonixPartFeatureS.executeExtrusion(sketch, depth, endCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, direction, pDirectionOcc, pDirectionObject, isDirecionReversed, draftAngle, IsOutwardDraft, name, depthParameterName, angleParameterName, booleanOperator);
-            return iADExtrusionFeature;
+            return renvonixPartFeatureS.executeExtrusion(sketch, depth, endCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, direction, pDirectionOcc, pDirectionObject, isDirecionReversed, draftAngle, IsOutwardDraft, name, depthParameterName, angleParameterName, booleanOperator);
         }
 
         #endregion
@@ -311,8 +306,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("DLG_ExtrudeSketchPage_502"));
             }
-            ValreVo.IADExtrusionFeature iADExtrusionFeature = renvonixPartFeatureS.executeExtrusion(sketch, depth, endCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, direction, pDirectionOcc, pDirectionObject, isDirecionReversed, draftAngle, IsOutwardDraft, name, depthParameterName, angleParameterName, booleanOperator);
-            return iADExtrusionFeature;
+            return renvonixPartFeatureS.executeExtrusion(sketch, depth, endCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, direction, pDirectionOcc, pDirectionObject, isDirecionReversed, draftAngle, IsOutwardDraft, name, depthParameterName, angleParameterName, booleanOperator);
         }
 
         #endregion
@@ -328,8 +322,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("DLG_RevolveSketchPage_672"));
             }
-            ValreVo.IADRevolutionFeature iADRevolutionFeature = renvonixPartFeatureS.executeRevolveFeature(sketch, axisOcc, axisObject, revolveAngle, name, booleanOperator);
-            return iADRevolutionFeature;
+            return renvonixPartFeatureS.executeRevolveFeature(sketch, axisOcc, axisObject, revolveAngle, name, booleanOperator);
         }
 
         #endregion
@@ -345,8 +338,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("DLG_RevolveSketchPage_672"));
             }
-            ValreVo.IADRevolutionFeature iADRevolutionFeature = renvonixPartFeatureS.executeRevolveFeature(sketch, axisOcc, axisObject, revolveAngle, name, booleanOperator);
-            return iADRevolutionFeature;
+            return renvonixPartFeatureS.executeRevolveFeature(sketch, axisOcc, axisObject, revolveAngle, name, booleanOperator);
         }
 
         #endregion
@@ -363,8 +355,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("DLG_SweepSketchPage_701"));
             }
-            ValreVo.IADSweepFeature iADSweepFeature = renvonixPartFeatureS.executeSweep(profileSketch, pathSketch, isRigid, endCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, draftAngle, isOutwardDraft, name, booleanOperator);
-            return iADSweepFeature;
+            return renvonixPartFeatureS.executeSweep(profileSketch, pathSketch, isRigid, endCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, draftAngle, isOutwardDraft, name, booleanOperator);
         }
 
         #endregion
@@ -380,8 +371,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("DLG_SweepSketchPage_701"));
             }
-            ValreVo.IADSweepFeature iADSweepFeature = renvonixPartFeatureS.executeSweep(profileSketch, pathSketch, isRigid, endCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, draftAngle, isOutwardDraft, name, booleanOperator);
-            return iADSweepFeature;
+            return renvonixPartFeatureS.executeSweep(profileSketch, pathSketch, isRigid, endCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, draftAngle, isOutwardDraft, name, booleanOperator);
         }
 
         #endregion
@@ -1273,8 +1263,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 Name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("HOLE"));
             }
-            ValreVo.IADHoleFeature iADHoleFeature = renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, null, null, null, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
-            return iADHoleFeature;
+            return renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, null, null, null, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
         }
 
         #endregion
@@ -1287,8 +1276,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 Name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("HOLE"));
             }
-            ValreVo.IADHoleFeature iADHoleFeature = renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, DrillAngle, null, null, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
-            return iADHoleFeature;
+            return renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, DrillAngle, null, null, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
         }
 
         #endregion
@@ -1332,8 +1320,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 Name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("HOLE"));
             }
-            ValreVo.IADHoleFeature iADHoleFeature = renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, null, null, CounterSinkDiameter, CounterSinkAngle, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
-            return iADHoleFeature;
+            return renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, null, null, CounterSinkDiameter, CounterSinkAngle, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
         }
 
         #endregion
@@ -1346,8 +1333,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 Name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("HOLE"));
             }
-            ValreVo.IADHoleFeature iADHoleFeature = renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, DrillAngle, null, CounterSinkDiameter, CounterSinkAngle, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
-            return iADHoleFeature;
+            return renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, DrillAngle, null, CounterSinkDiameter, CounterSinkAngle, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
         }
 
         #endregion
@@ -1360,8 +1346,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 Name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("HOLE"));
             }
-            ValreVo.IADHoleFeature iADHoleFeature = renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, null, CounterBoreDepth, CounterBoreDiameter, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
-            return iADHoleFeature;
+            return renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, null, CounterBoreDepth, CounterBoreDiameter, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
         }
 
         #endregion
@@ -1374,8 +1359,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 Name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("HOLE"));
             }
-            ValreVo.IADHoleFeature iADHoleFeature = renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, DrillAngle, CounterBoreDepth, CounterBoreDiameter, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
-            return iADHoleFeature;
+            return renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, DrillAngle, CounterBoreDepth, CounterBoreDiameter, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
         }
 
         #endregion
@@ -1388,8 +1372,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 Name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("HOLE"));
             }
-            ValreVo.IADHoleFeature iADHoleFeature = renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, null, CounterDrillDepth, CounterDrillDiameter, CounterDrillAngle, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
-            return iADHoleFeature;
+            return renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, null, CounterDrillDepth, CounterDrillDiameter, CounterDrillAngle, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
         }
 
         #endregion
@@ -1402,8 +1385,7 @@ namespace com.renvonix.automation {
                 IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
                 Name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("HOLE"));
             }
-            ValreVo.IADHoleFeature iADHoleFeature = renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, DrillAngle, CounterDrillDepth, CounterDrillDiameter, CounterDrillAngle, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
-            return iADHoleFeature;
+            return renvonixPartFeatureS.executeHole(pSketch, depth, Diameter, DrillAngle, CounterDrillDepth, CounterDrillDiameter, CounterDrillAngle, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
         }
 
         #endregion
@@ -1517,8 +1499,7 @@ namespace com.renvonix.automation {
                     }
                 }
             }
-            bool result = true;
-            return result;
+            return true;
         }
 
         #endregion
@@ -1536,8 +1517,7 @@ namespace com.renvonix.automation {
             else {
                 num = 1;
             }
-            bool result = num != 0;
-            return result;
+            return num != 0;
         }
 
         #endregion
@@ -2306,42 +2286,42 @@ namespace com.renvonix.automation {
         private void processVariant(object paramVariant, IParameter parameter, IDesignSession designSession, bool isNegative) {
             MeasurementFormat measurementFormat = null;
             global::System.Type type = paramVariant.GetType();
-            int num = -1;
-            double num2 = 0;
+            int intValue = -1;
+            double doubleValue = 0;
             switch (global::System.Type.GetTypeCode(type)) {
                 case TypeCode.Int16:
                 case TypeCode.Int32: {
                     if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int16)) {
-                        num = (short) paramVariant;
+                        intValue = (short) paramVariant;
                     }
                     if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int32)) {
-                        num = (int) paramVariant;
+                        intValue = (int) paramVariant;
                     }
                     if (isNegative) {
-                        num = -num;
+                        intValue = -intValue;
                     }
-                    num2 = num;
+                    doubleValue = intValue;
                     if (parameter is IAngleParameter) {
-                        AngleUV value5 = AngleUV.fromRadians(num2);
+                        AngleUV value5 = AngleUV.fromRadians(doubleValue);
                         ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value5);
                     }
                     else {
-                        Double value6 = new Double(num2);
+                        Double value6 = new Double(doubleValue);
                         ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value6);
                     }
                     break;
                 }
                 case TypeCode.Double: {
-                    num2 = (double)paramVariant;
+                    doubleValue = (double)paramVariant;
                     if (isNegative) {
-                        num2 = -num2;
+                        doubleValue = -doubleValue;
                     }
                     if (parameter is IAngleParameter) {
-                        AngleUV value7 = AngleUV.fromRadians(num2);
+                        AngleUV value7 = AngleUV.fromRadians(doubleValue);
                         ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value7);
                     }
                     else {
-                        Double value8 = new Double(num2);
+                        Double value8 = new Double(doubleValue);
                         ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value8);
                     }
                     break;
@@ -2404,13 +2384,13 @@ namespace com.renvonix.automation {
                         if (isNegative) {
                             value2 = -1 * value2;
                         }
-                        num2 = value2;
+                        doubleValue = value2;
                         if (parameter is IAngleParameter) {
-                            AngleUV value3 = AngleUV.fromRadians((double)num2);
+                            AngleUV value3 = AngleUV.fromRadians((double)doubleValue);
                             ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value3);
                         }
                         else {
-                            Double value4 = new Double(num2);
+                            Double value4 = new Double(doubleValue);
                             ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value4);
                         }
                     }
@@ -2430,34 +2410,34 @@ namespace com.renvonix.automation {
             double result;
             if (isVariantValid(paramVariant)) {
                 global::System.Type type = paramVariant.GetType();
-                int num = -1;
-                double num2 = 0;
+                int intValue = -1;
+                double doubleValue = 0;
                 switch (global::System.Type.GetTypeCode(type)) {
                     case TypeCode.Int16: {
-                        num = (short) paramVariant;
-                        num2 = num;
+                        intValue = (short) paramVariant;
+                        doubleValue = intValue;
                         break;
                     }
                     case TypeCode.Int32: {
-                        num = (int) paramVariant;
-                        num2 = num;
+                        intValue = (int) paramVariant;
+                        doubleValue = intValue;
                         break;
                     }
                     case TypeCode.Double: {
-                        num2 = (double)paramVariant;
+                        doubleValue = (double)paramVariant;
                         break;
                     }
                     default: {
                         switch (global::System.Type.GetTypeCode(type)) {
                             case TypeCode.Single: {
                                 float value = (float)paramVariant;
-                                num2 = value;
+                                doubleValue = value;
                                 break;
                             }
                             case TypeCode.String: {
                                 String text = __n214b0f1c28eed475ce67c68b.genCastToString(paramVariant);
                                 try {
-                                    num2 = Double.parseDouble(text);
+                                    doubleValue = Double.parseDouble(text);
                                 }
                                 catch (global::System.Exception throwable) {
                                     java.lang.Throwable throwable2;
@@ -2466,14 +2446,14 @@ namespace com.renvonix.automation {
                                 break;
                             }
                             default: {
-                                num2 = 0;
+                                doubleValue = 0;
                                 break;
                             }
                         }
                         break;
                     }
                 }
-                result = num2;
+                result = doubleValue;
             }
             else {
                 result = 0;
@@ -2517,34 +2497,34 @@ namespace com.renvonix.automation {
         public static bool checkForValidAngleFromVariant(object paramVariant) {
             bool flag = true;
             global::System.Type type = paramVariant.GetType();
-            int num = -1;
-            double num2 = 0;
+            int intValue = -1;
+            double doubleValue = 0;
             switch (global::System.Type.GetTypeCode(type)) {
                 case TypeCode.Int16: {
-                    num = (short) paramVariant;
-                    num2 = num;
+                    intValue = (short) paramVariant;
+                    doubleValue = intValue;
                     break;
                 }
                 case TypeCode.Int32: {
-                    num = (int) paramVariant;
-                    num2 = num;
+                    intValue = (int) paramVariant;
+                    doubleValue = intValue;
                     break;
                 }
                 case TypeCode.Double: {
-                    num2 = (double)paramVariant;
+                    doubleValue = (double)paramVariant;
                     break;
                 }
                 default: {
                     switch (global::System.Type.GetTypeCode(type)) {
                         case TypeCode.Single: {
                             float value = (float)paramVariant;
-                            num2 = value;
+                            doubleValue = value;
                             break;
                         }
                         case TypeCode.String: {
                             String text = __n214b0f1c28eed475ce67c68b.genCastToString(paramVariant);
                             try {
-                                num2 = Double.parseDouble(text);
+                                doubleValue = Double.parseDouble(text);
                             }
                             catch (global::System.Exception throwable) {
                                 java.lang.Throwable throwable2;
@@ -2553,7 +2533,7 @@ namespace com.renvonix.automation {
                             break;
                         }
                         default: {
-                            num2 = 0;
+                            doubleValue = 0;
                             break;
                         }
                     }
@@ -2564,7 +2544,7 @@ namespace com.renvonix.automation {
             // zero. Any type that is not numeric or a string falls through as 0 and is therefore
             // reported as not valid. An unparsable string also stays 0 and is rejected the same
             // way.
-            bool result = AngleUV.fromRadians(num2).Equals(AngleUV.ZERO) ^ flag;
+            bool result = AngleUV.fromRadians(doubleValue).Equals(AngleUV.ZERO) ^ flag;
             return result;
         }
 
@@ -2577,45 +2557,31 @@ namespace com.renvonix.automation {
         /// </summary>
         private bool isObjectValid(object automationObject) {
             if (automationObject is RenvonixEdge) {
-                bool result;
-                result = ((RenvonixEdge)automationObject).isObjectValid();
-                return result;
+                return ((RenvonixEdge)automationObject).isObjectValid();
             }
             else {
                 if (automationObject is RenvonixFace) {
-                    bool result;
-                    result = ((RenvonixFace)automationObject).isObjectValid();
-                    return result;
+                    return ((RenvonixFace)automationObject).isObjectValid();
                 }
                 else {
                     if (automationObject is RenvonixVertex) {
-                        bool result;
-                        result = ((RenvonixVertex)automationObject).isObjectValid();
-                        return result;
+                        return ((RenvonixVertex)automationObject).isObjectValid();
                     }
                     else {
                         if (automationObject is ObnoFenAxis) {
-                            bool result;
-                            result = ((ObnoFenAxis)automationObject).isObjectValid();
-                            return result;
+                            return ((ObnoFenAxis)automationObject).isObjectValid();
                         }
                         else {
                             if (automationObject is ObnoFenPlane) {
-                                bool result;
-                                result = ((ObnoFenPlane)automationObject).isObjectValid();
-                                return result;
+                                return ((ObnoFenPlane)automationObject).isObjectValid();
                             }
                             else {
                                 if (automationObject is RenvonixSketchLine) {
-                                    bool result;
-                                    result = ((RenvonixSketchLine)automationObject).isObjectValid();
-                                    return result;
+                                    return ((RenvonixSketchLine)automationObject).isObjectValid();
                                 }
                                 else {
                                     if (automationObject is RenvonixSketch) {
-                                        bool result;
-                                        result = ((RenvonixSketch)automationObject).isObjectValid();
-                                        return result;
+                                        return ((RenvonixSketch)automationObject).isObjectValid();
                                     }
                                 }
                             }
@@ -2623,9 +2589,7 @@ namespace com.renvonix.automation {
                     }
                 }
             }
-            bool result2;
-            result2 = false;
-            return result2;
+            return false;
         }
 
         #endregion
@@ -2634,8 +2598,7 @@ namespace com.renvonix.automation {
         [JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual Object MemberwiseClone() {
             @ObjectImpl.clone(this);
-            Object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         #endregion
@@ -2643,8 +2606,7 @@ namespace com.renvonix.automation {
         #region method: ToString
         [JavaFlags(4227073)]
         public override String ToString() {
-            String result = @ObjectImpl.jloToString(this);
-            return result;
+            return @ObjectImpl.jloToString(this);
         }
         #endregion
 
@@ -2675,9 +2637,7 @@ namespace com.renvonix.automation {
             /// units.
             /// </summary>
             public override MeasurementFactory getFactory() {
-                MeasurementFactory result;
-                result = owner.session.getEngineeringSession().getEngineeringWorkspace().getDistanceFactory();
-                return result;
+                return owner.session.getEngineeringSession().getEngineeringWorkspace().getDistanceFactory();
             }
 
             #endregion
@@ -2686,8 +2646,7 @@ namespace com.renvonix.automation {
             [JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public override Object MemberwiseClone() {
                 @ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             #endregion
@@ -2695,8 +2654,7 @@ namespace com.renvonix.automation {
             #region method: ToString
             [JavaFlags(4227073)]
             public override String ToString() {
-                String result = @ObjectImpl.jloToString(this);
-                return result;
+                return @ObjectImpl.jloToString(this);
             }
             #endregion
         }
@@ -2723,9 +2681,7 @@ namespace com.renvonix.automation {
             /// Looked up on every call, so it follows the session's current angle units.
             /// </summary>
             public override MeasurementFactory getFactory() {
-                MeasurementFactory result;
-                result = owner.session.getEngineeringSession().getEngineeringWorkspace().getAngleFactory();
-                return result;
+                return owner.session.getEngineeringSession().getEngineeringWorkspace().getAngleFactory();
             }
 
             #endregion
@@ -2734,8 +2690,7 @@ namespace com.renvonix.automation {
             [JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public override Object MemberwiseClone() {
                 @ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             #endregion
@@ -2743,8 +2698,7 @@ namespace com.renvonix.automation {
             #region method: ToString
             [JavaFlags(4227073)]
             public override String ToString() {
-                String result = @ObjectImpl.jloToString(this);
-                return result;
+                return @ObjectImpl.jloToString(this);
             }
             #endregion
         }

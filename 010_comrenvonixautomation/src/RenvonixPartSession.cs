@@ -214,8 +214,7 @@ namespace com.renvonix.automation
 
         public virtual System.Array get_FacetData()
         {
-			System.Array refRetval = FacetDataForConfiguration(null);
-			return refRetval;
+			return FacetDataForConfiguration(null);
         }
 
         /// <summary>
@@ -411,8 +410,7 @@ namespace com.renvonix.automation
 
         public override ValreVo.IADRoot get_Root()
         {
-			ValreVo.IADRoot refRetval = root;
-			return refRetval;
+			return root;
         }
 
         /// <summary>
@@ -743,8 +741,7 @@ namespace com.renvonix.automation
 
         public virtual bool isSheetMetalSession()
         {
-			bool refRetval = isSheetMetal;
-			return refRetval;
+			return isSheetMetal;
         }
 
         public virtual void RegenerateAll()
@@ -780,8 +777,7 @@ namespace com.renvonix.automation
         /// </summary>
         public override object getSource()
         {
-			object refRetval = getEngineeringSession();
-			return refRetval;
+			return getEngineeringSession();
         }
 
         public override string getText()

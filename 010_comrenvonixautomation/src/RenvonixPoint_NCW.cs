@@ -35,8 +35,7 @@ namespace com.renvonix.automation
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public virtual object getWrappedObject()
 		{
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

@@ -144,8 +144,7 @@ namespace com.renvonix.automation
 
 		private bool isObjectValid()
 		{
-            bool flag = session.isObjectValid(this);
-            return flag;
+            return session.isObjectValid(this);
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(32769)]

@@ -866,8 +866,7 @@ namespace com.renvonix.automation {
         
         /// <summary> Language to select resources based on </summary>
         public virtual string get_LanguageForResources() {
-            string activeLanguage = com.renvonix.executive.locale.Localizer.getPreferredLocale();
-            return activeLanguage;
+            return com.renvonix.executive.locale.Localizer.getPreferredLocale();
         }
         
         /// <summary> The topmost Renvonix Session (possible null) based

@@ -142,14 +142,12 @@ namespace com.renvonix.automation
 
 		public override ValreVo.ADPartFeatureType get_FeatureType()
 		{
-			ValreVo.ADPartFeatureType _retval = ValreVo.ADPartFeatureType.AD_PART_SCALE_FEATURE;
-			return _retval;
+			return ValreVo.ADPartFeatureType.AD_PART_SCALE_FEATURE;
 		}
 
 		private bool isObjectValid()
 		{
-			bool _retval = this.session.isObjectValid((com.renvonix.utils.IAdapter)this);
-			return _retval;
+			return this.session.isObjectValid((com.renvonix.utils.IAdapter)this);
 		}
 
 		/// <summary>
@@ -172,8 +170,7 @@ namespace com.renvonix.automation
 
 		public override System.Object getSource()
 		{
-			System.Object _retval = this.state;
-			return _retval;
+			return this.state;
 		}
 
 		/// <summary>
@@ -181,8 +178,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public override System.String getText()
 		{
-			System.String _retval = null;
-			return _retval;
+			return null;
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -193,8 +189,7 @@ namespace com.renvonix.automation
 			{
 				this._ncw_obj = new RenvonixScaleFeature_NCW(this);
 			}
-			System.Object _retval = this._ncw_obj;
-			return _retval;
+			return this._ncw_obj;
 		}
 		bool ValreVo.IADScaleFeature.IsUniformScaling { get { return get_IsUniformScaling(); } }
 		bool ValreVo.IADScaleFeature.ScaleAboutCenteroid { get { return get_ScaleAboutCenteroid(); } }

@@ -123,8 +123,7 @@ namespace com.renvonix.automation
 		
 		public virtual ValreVo.IADRoot get_Root()
 		{
-			ValreVo.IADRoot result = (ValreVo.IADRoot)this.root;
-			return result;
+			return (ValreVo.IADRoot)this.root;
 		}
 		
 		public virtual ValreVo.ADObjectSubType get_SessionType()
@@ -134,8 +133,7 @@ namespace com.renvonix.automation
 		
 		public virtual ValreVo.ADObjectType get_Type()
 		{
-			ValreVo.ADObjectType result = (ValreVo.ADObjectType)ValreVo.ADObjectType._adObjectTypeSession;
-			return result;
+			return (ValreVo.ADObjectType)ValreVo.ADObjectType._adObjectTypeSession;
 		}
 		
 		public virtual ValreVo.IADParameters get_Parameters()
@@ -444,8 +442,7 @@ namespace com.renvonix.automation
 			// The picture is returned as a COM IUnknown built from the bitmap's picture
 			// description.
 			com.ms.com.IUnknown iUnknown = com.ms.wfc.win32.Windows.OleCreatePictureIndirect(pictdesc, riid, true);
-			object result = iUnknown;
-			return result;
+			return iUnknown;
 		}
 		
 		public virtual void SaveCurrentViewSnapshot(string fullImagePath, int width, int height, bool bUseCanvasAspectRatio, bool bUseCanvasWidthAndHeight)
@@ -611,8 +608,7 @@ namespace com.renvonix.automation
 		
 		public virtual ValreVo.IADTargetProxy NewTargetProxy(ValreVo.IADOccurrence pOccurrence, object pTarget)
 		{
-			ValreVo.IADTargetProxy result = new RenvonixTargetProxy((RenvonixOccurrence)pOccurrence, pTarget);
-			return result;
+			return new RenvonixTargetProxy((RenvonixOccurrence)pOccurrence, pTarget);
 		}
 		
 		public virtual bool SetActive()
@@ -666,8 +662,7 @@ namespace com.renvonix.automation
 			{
 				ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
 			}
-			bool result2 = false;
-			return result2;
+			return false;
 		}
 		
 		/// <summary>
@@ -681,14 +676,12 @@ namespace com.renvonix.automation
 		
 		public virtual object getSource()
 		{
-			object result = this.session;
-			return result;
+			return this.session;
 		}
 		
 		public virtual string getText()
 		{
-			string result = null;
-			return result;
+			return null;
 		}
 		
 		public virtual string get_Identifier()
@@ -707,14 +700,12 @@ namespace com.renvonix.automation
 		
 		public virtual com.renvonix.utils.IAdapter getAutomationWrapper(object source)
 		{
-			com.renvonix.utils.IAdapter result = this.selector.forceAdapter(source);
-			return result;
+			return this.selector.forceAdapter(source);
 		}
 		
 		public virtual ValreVo.IADGeometryFactory get_GeometryFactory()
 		{
-			ValreVo.IADGeometryFactory result = new RenvonixGeometryFactory();
-			return result;
+			return new RenvonixGeometryFactory();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -732,8 +723,7 @@ namespace com.renvonix.automation
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual com.fenvovio.jgl.Pair getSelectionWrapper(object selection)
 		{
-			com.fenvovio.jgl.Pair result = null;
-			return result;
+			return null;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -998,8 +988,7 @@ namespace com.renvonix.automation
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual com.renvonix.engineering.IEngineeringSession getEngineeringSession()
 		{
-			com.renvonix.engineering.IEngineeringSession result = this.session;
-			return result;
+			return this.session;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -1022,8 +1011,7 @@ namespace com.renvonix.automation
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual com.renvonix.utils.AdapterSelector getAdapterSelector()
 		{
-			com.renvonix.utils.AdapterSelector result = this.selector;
-			return result;
+			return this.selector;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -1103,8 +1091,7 @@ namespace com.renvonix.automation
 			{
 				ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
 			}
-			com.renvonix.ui.StandardBrowser result2 = null;
-			return result2;
+			return null;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -1112,8 +1099,7 @@ namespace com.renvonix.automation
 		{
 			string extension = com.ms.wfc.io.File.getExtension(filename);
 			string tempFileName = com.renvonix.os.OSAdapter.getSingleton().getTempFileName(directoryPath, namePrefix, extension);
-			string result = tempFileName;
-			return result;
+			return tempFileName;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0), com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -1167,15 +1153,13 @@ namespace com.renvonix.automation
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		[EditorBrowsable(EditorBrowsableState.Never), com.ms.vjsharp.cor.JavaFlags(32769)]
@@ -1186,8 +1170,7 @@ namespace com.renvonix.automation
 			{
 				this._ncw_obj = new RenvonixSession_NCW(this);
 			}
-			object result = this._ncw_obj;
-			return result;
+			return this._ncw_obj;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(32), com.ms.vjsharp.cor.InnerAttribute]
@@ -1212,8 +1195,7 @@ namespace com.renvonix.automation
 			public override object newInstance(object argument)
 			{
 				this.outer.setObservation();
-				object result = new RenvonixParameter(this.root, this.session, (com.renvonix.parametrics.IParameter)argument);
-				return result;
+				return new RenvonixParameter(this.root, this.session, (com.renvonix.parametrics.IParameter)argument);
 			}
 			
 			public ParameterSponsor(RenvonixSession outer, java.lang.Class sponsoredClass, RenvonixRoot root, RenvonixSession session) : base(sponsoredClass)
@@ -1231,15 +1213,13 @@ namespace com.renvonix.automation
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -1264,8 +1244,7 @@ namespace com.renvonix.automation
 			public virtual object execute(object argument1, object argument2)
 			{			
 				this.clientShell.closeBrowser(this.browser);
-				object result = null;
-				return result;
+				return null;
 			}
 			
 			public CloseBrowserFunction(RenvonixSession outer, com.renvonix.app.ClientShell clientShell, com.renvonix.ui.StandardBrowser browser) : base()
@@ -1283,15 +1262,13 @@ namespace com.renvonix.automation
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		ValreVo.IADGeometryFactory ValreVo.IADSession.GeometryFactory { get { return get_GeometryFactory(); } }

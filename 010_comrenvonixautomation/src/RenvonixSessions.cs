@@ -66,8 +66,7 @@ namespace com.renvonix.automation
                 RenvonixRoot owner = this.root;
                 wrappers.Add(owner.getSessionWrapper(engineeringSession3));
             }
-            System.Collections.IEnumerator result = list.GetEnumerator();
-            return result;
+            return list.GetEnumerator();
         }
         
         public virtual int get_Count()
@@ -81,8 +80,7 @@ namespace com.renvonix.automation
         public virtual ValreVo.DIEnum get_Enum()
         {
             RenvonixSessions _this = this;
-            ValreVo.DIEnum val = _this.getAutoEnum();
-            return val;
+            return _this.getAutoEnum();
         }
         
         public virtual ValreVo.IADSession Item(object vIndex)
@@ -255,8 +253,7 @@ namespace com.renvonix.automation
             {
                 throw ExceptionMap.getSingleton().getCustomException(-2147220979);
             }
-            ValreVo.IADSession result = session;
-            return result;
+            return session;
         }
         
         /// <summary>
@@ -290,8 +287,7 @@ namespace com.renvonix.automation
                 RenvonixRoot owner = this.root;
                 items.add(owner.getSessionWrapper(engineeringSession3));
             }
-            EnumVariant result = new EnumVariant(collection);
-            return result;
+            return new EnumVariant(collection);
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -301,15 +297,13 @@ namespace com.renvonix.automation
             // The runtime clone check runs first, so a type that does not allow cloning throws
             // before the shallow copy is made.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
                 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -327,8 +321,7 @@ namespace com.renvonix.automation
             {
                 _ncw_obj = new RenvonixSessions_NCW(this);
             }
-            object result = _ncw_obj;
-            return result;
+            return _ncw_obj;
         }
         int ValreVo.IADSessions.Count { get { return get_Count(); } }
         ValreVo.DIEnum ValreVo.IADSessions.Enum { get { return get_Enum(); } }

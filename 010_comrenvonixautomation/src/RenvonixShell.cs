@@ -19,14 +19,12 @@ namespace com.renvonix.automation
 
         public virtual ValreVo.ADObjectType get_Type()
         {
-            ValreVo.ADObjectType result = ValreVo.ADObjectType.ADShellObject;
-            return result;
+            return ValreVo.ADObjectType.ADShellObject;
         }
         
         public virtual ValreVo.ADTopologyType get_TopologyType()
         {
-            ValreVo.ADTopologyType result = ValreVo.ADTopologyType.ADShellTopologyType;
-            return result;
+            return ValreVo.ADTopologyType.ADShellTopologyType;
         }
 
         public virtual string get_Reference()
@@ -37,8 +35,7 @@ namespace com.renvonix.automation
 
         public virtual ValreVo.IADPartSession get_Part()
         {
-            ValreVo.IADPartSession result = this.session;
-            return result;
+            return this.session;
         }
 
         public virtual ValreVo.IADBody get_Body()
@@ -154,15 +151,13 @@ namespace com.renvonix.automation
         public virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -178,8 +173,7 @@ namespace com.renvonix.automation
             {
                 _ncw_obj = new RenvonixShell_NCW(this);
             }
-            object result = _ncw_obj;
-            return result;
+            return _ncw_obj;
         }
         ValreVo.IADBody ValreVo.IADShell.Body { get { return get_Body(); } }
         ValreVo.IADEdges ValreVo.IADShell.Edges { get { return get_Edges(); } }

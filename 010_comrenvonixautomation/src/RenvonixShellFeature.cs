@@ -22,8 +22,7 @@ namespace com.renvonix.automation
         
         public override ValreVo.ADPartFeatureType get_FeatureType()
         {
-            ValreVo.ADPartFeatureType result = ValreVo.ADPartFeatureType.ADShellFeatureType;
-            return result;
+            return ValreVo.ADPartFeatureType.ADShellFeatureType;
         }
 
         public virtual ValreVo.IADParameter get_StandardThickness()
@@ -169,8 +168,7 @@ namespace com.renvonix.automation
         
         public override string getText()
         {
-            string result = null;
-            return result;
+            return null;
         }
         
         private com.renvonix.design.IShellOperation getOperation()
@@ -195,8 +193,7 @@ namespace com.renvonix.automation
         /// </summary>
         private bool isObjectValid()
         {
-            bool result = this.session.isObjectValid(this);
-            return result;
+            return this.session.isObjectValid(this);
         }
         
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -212,8 +209,7 @@ namespace com.renvonix.automation
             {
                 _ncw_obj = new RenvonixShellFeature_NCW(this);
             }
-            object result = _ncw_obj;
-            return result;
+            return _ncw_obj;
         }
         bool ValreVo.IADShellFeature.IsShellOutward { get { return get_IsShellOutward(); } }
         ValreVo.IObjectCollector ValreVo.IADShellFeature.MultiThicknessFaces { get { return get_MultiThicknessFaces(); } }

@@ -20,8 +20,7 @@ namespace com.renvonix.automation
         public virtual com.ms.com.IUnknown get_NewEnum()
         {
             RenvonixShells _this = this;
-            com.ms.com.IUnknown val = com.ms.com.JCW.__IUnknown_Helper.AttemptQI(_this.getAutoEnum());
-            return val;
+            return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(_this.getAutoEnum());
         }
         
         public virtual System.Collections.IEnumerator GetEnumerator()
@@ -36,8 +35,7 @@ namespace com.renvonix.automation
                 object wrapper = this.session.getAutomationWrapper((object) enumerator.nextElement());
                 items.Add(wrapper);
             }
-            System.Collections.IEnumerator result = arrayList.GetEnumerator();
-            return result;
+            return arrayList.GetEnumerator();
         }
         
         public virtual int get_Count()
@@ -51,8 +49,7 @@ namespace com.renvonix.automation
         public virtual ValreVo.DIEnum get_Enum()
         {
             RenvonixShells _this = this;
-            ValreVo.DIEnum val = _this.getAutoEnum();
-            return val;
+            return _this.getAutoEnum();
         }
         
         public virtual ValreVo.IADShell Item(int index)
@@ -84,8 +81,7 @@ namespace com.renvonix.automation
                     throw ExceptionMap.getSingleton().getCustomException(-2147220976);
                 }
             }
-            ValreVo.IADShell result = wrapper;
-            return result;
+            return wrapper;
         }
 
         public virtual ValreVo.IADPartSession get_Session()
@@ -120,15 +116,13 @@ namespace com.renvonix.automation
         public virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         int ValreVo.IADShells.Count { get { return get_Count(); } }
         ValreVo.DIEnum ValreVo.IADShells.Enum { get { return get_Enum(); } }

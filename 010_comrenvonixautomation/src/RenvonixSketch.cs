@@ -593,8 +593,7 @@ namespace com.renvonix.automation
 
         public virtual System.String getText()
 		{
-			System.String text = null;
-			return text;
+			return null;
 		}
 
         public virtual com.renvonix.geometry.PointUV mapUserUVToSketchUV(com.renvonix.geometry.PointUV point)

@@ -74,20 +74,17 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
     
     public virtual ValreVo.IADRoot get_Root()
     {
-        ValreVo.IADRoot retValue = this.root;
-        return retValue;
+        return this.root;
     }
     
     public virtual ValreVo.IADDesignSession get_Session()
     {
-        ValreVo.IADDesignSession result = (ValreVo.IADDesignSession)this.session;
-        return result;
+        return (ValreVo.IADDesignSession)this.session;
     }
     
     public virtual ValreVo.ADObjectType get_Type()
     {
-        ValreVo.ADObjectType result = ValreVo.ADObjectType.ADObjectTypeSketchFigure;
-        return result;
+        return ValreVo.ADObjectType.ADObjectTypeSketchFigure;
     }
     
     public virtual ValreVo.ADGeometryType get_FigureType()
@@ -206,8 +203,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
     
     public virtual bool get_IsOwned()
     {
-        bool isOwned = false;
-        return isOwned;
+        return false;
     }
     
     [com.ms.vjsharp.cor.JavaFlags((int)0x4)]
@@ -219,20 +215,17 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
     [com.ms.vjsharp.cor.JavaFlags((int)0x4)]
     public virtual RenvonixSketch getLocalSketch()
     {
-        RenvonixSketch retValue = this.sketch;
-        return retValue;
+        return this.sketch;
     }
     
     public virtual System.Object getSource()
     {
-        System.Object source = this.displayPrimitive;
-        return source;
+        return this.displayPrimitive;
     }
     
     public virtual System.String getText()
     {
-        System.String text = null;
-        return text;
+        return null;
     }
     
     [com.ms.vjsharp.cor.JavaFlags((int)0x0)]
@@ -275,15 +268,13 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
     public virtual object MemberwiseClone()
     {
         ObjectImpl.clone(this);
-        object result = base.MemberwiseClone();
-        return result;
+        return base.MemberwiseClone();
     }
     
     [com.ms.vjsharp.cor.JavaFlags((int)0x408001)]
     public override System.String ToString()
     {
-        System.String result = ObjectImpl.jloToString(this);
-        return result;
+        return ObjectImpl.jloToString(this);
     }
     [NonSerialized][com.ms.vjsharp.cor.JavaFlags((int)0x8082)][EditorBrowsable(EditorBrowsableState.Never)]
     private object _ncw_obj;

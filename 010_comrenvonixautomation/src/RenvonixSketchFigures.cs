@@ -56,8 +56,7 @@ namespace com.renvonix.automation
 		public virtual IUnknown get_NewEnum()
 		{
 			RenvonixSketchFigures renvonixSketchFigure = this;
-			IUnknown unknown = __IUnknown_Helper.AttemptQI(renvonixSketchFigure.getAutoEnum());
-			return unknown;
+			return __IUnknown_Helper.AttemptQI(renvonixSketchFigure.getAutoEnum());
 		}
 
 		/// <summary>
@@ -73,8 +72,7 @@ namespace com.renvonix.automation
 				IBlockPrimitive blockPrimitive = (IBlockPrimitive)enumeration.nextElement();
 				arrayLists.Add(sketch.getAutomationWrapper(blockPrimitive));
 			}
-			IEnumerator enumerators = arrayLists.GetEnumerator();
-			return enumerators;
+			return arrayLists.GetEnumerator();
 		}
 
 		/// <summary>
@@ -121,27 +119,23 @@ namespace com.renvonix.automation
 
 		public virtual int get_Count()
 		{
-			int num = displayPrimitives.size();
-			return num;
+			return displayPrimitives.size();
 		}
 
 		public virtual DIEnum get_Enum()
 		{
 			RenvonixSketchFigures renvonixSketchFigure = this;
-			DIEnum automationEnum = renvonixSketchFigure.getAutoEnum();
-			return automationEnum;
+			return renvonixSketchFigure.getAutoEnum();
 		}
 
 		public virtual IADDesignSession get_Session()
 		{
-			IADDesignSession renvonixSession = (IADDesignSession)session;
-			return renvonixSession;
+			return (IADDesignSession)session;
 		}
 
 		public virtual IADSketch get_Sketch()
 		{
-			IADSketch renvonixSketch = sketch;
-			return renvonixSketch;
+			return sketch;
 		}
 
 		public virtual IADSketchPoint AddSketchPoint(double xCoord, double yCoord)
@@ -184,8 +178,7 @@ namespace com.renvonix.automation
 				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
 				ExceptionMap.getSingleton().handleException(singleton);
 			}
-			IADSketchPoint automationWrapper = renvonixSketchPoint;
-			return automationWrapper;
+			return renvonixSketchPoint;
 		}
 
 		public virtual IADSketchLine AddLine(double x1, double y1, double x2, double y2)
@@ -227,8 +220,7 @@ namespace com.renvonix.automation
 				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
 				ExceptionMap.getSingleton().handleException(singleton);
 			}
-			IADSketchLine automationWrapper = renvonixSketchLine;
-			return automationWrapper;
+			return renvonixSketchLine;
 		}
 
 		public virtual IADSketchCircle AddCircle(double xCenter, double yCenter, object radiusVariant)
@@ -271,8 +263,7 @@ namespace com.renvonix.automation
 				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
 				ExceptionMap.getSingleton().handleException(singleton);
 			}
-			IADSketchCircle automationWrapper = renvonixSketchCircle;
-			return automationWrapper;
+			return renvonixSketchCircle;
 		}
 
 		public virtual IADSketchCircularArc AddCircularArc(double xCenter, double yCenter, double xStart, double yStart, double angle)
@@ -343,8 +334,7 @@ namespace com.renvonix.automation
 				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
 				ExceptionMap.getSingleton().handleException(singleton);
 			}
-			IADSketchCircularArc automationWrapper = renvonixSketchCircularArc;
-			return automationWrapper;
+			return renvonixSketchCircularArc;
 		}
 
 		public virtual IADSketchCircularArc AddCircularArcBy3Points(double xCenter, double yCenter, double xStart, double yStart, double xEnd, double yEnd)
@@ -396,8 +386,7 @@ namespace com.renvonix.automation
 				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
 				ExceptionMap.getSingleton().handleException(singleton);
 			}
-			IADSketchCircularArc automationWrapper = renvonixSketchCircularArc;
-			return automationWrapper;
+			return renvonixSketchCircularArc;
 		}
 
 		public virtual IObjectCollector AddRectangle(double xlow, double ylow, double xhigh, double yhigh)
@@ -712,8 +701,7 @@ namespace com.renvonix.automation
 
 		private bool isObjectValid()
 		{
-			bool flag = sketch.isObjectValid();
-			return flag;
+			return sketch.isObjectValid();
 		}
 
 		/// <summary>
@@ -750,8 +738,7 @@ namespace com.renvonix.automation
 
 			public override MeasurementFactory getFactory()
 			{
-				MeasurementFactory factory = owner.session.getEngineeringSession().getEngineeringWorkspace().getDistanceFactory();
-				return factory;
+				return owner.session.getEngineeringSession().getEngineeringWorkspace().getDistanceFactory();
 			}
 		}
 
@@ -766,8 +753,7 @@ namespace com.renvonix.automation
 
 			public override MeasurementFactory getFactory()
 			{
-				MeasurementFactory factory = owner.session.getEngineeringSession().getEngineeringWorkspace().getAngleFactory();
-				return factory;
+				return owner.session.getEngineeringSession().getEngineeringWorkspace().getAngleFactory();
 			}
 		}
 		int ValreVo.IADSketchFigures.Count { get { return get_Count(); } }

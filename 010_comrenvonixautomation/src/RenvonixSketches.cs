@@ -35,8 +35,7 @@ public class RenvonixSketches : ValreVo.IADSketches
     public virtual com.ms.com.IUnknown get_NewEnum()
     {
         com.renvonix.automation.RenvonixSketches current = this;
-        com.ms.com.IUnknown result = (com.ms.com.IUnknown)com.ms.com.JCW.__IUnknown_Helper.AttemptQI(current.getAutoEnum());
-        return result;
+        return (com.ms.com.IUnknown)com.ms.com.JCW.__IUnknown_Helper.AttemptQI(current.getAutoEnum());
     }
     
     /// <summary>
@@ -52,8 +51,7 @@ public class RenvonixSketches : ValreVo.IADSketches
             com.renvonix.design.IDesignSketch node = (com.renvonix.design.IDesignSketch)valueEnum.nextElement();
             sketchList.Add((object)this.session.getAutomationWrapper(node));
         }
-        System.Collections.IEnumerator retValue = sketchList.GetEnumerator();
-        return retValue;
+        return sketchList.GetEnumerator();
     }
     
     /// <summary>
@@ -145,14 +143,12 @@ public class RenvonixSketches : ValreVo.IADSketches
     public virtual ValreVo.DIEnum get_Enum()
     {
         com.renvonix.automation.RenvonixSketches current = this;
-        ValreVo.DIEnum result = current.getAutoEnum();
-        return result;
+        return current.getAutoEnum();
     }
     
     public virtual ValreVo.IADDesignSession get_Session()
     {
-        ValreVo.IADDesignSession result = (ValreVo.IADDesignSession)this.session;
-        return result;
+        return (ValreVo.IADDesignSession)this.session;
     }
     
     /// <summary>
@@ -271,8 +267,7 @@ public class RenvonixSketches : ValreVo.IADSketches
         com.renvonix.design.IDesignSession engSession = (com.renvonix.design.IDesignSession)this.session.getEngineeringSession();
         com.fenvovio.jgl.Sequence sketches = engSession.getWorkspace().getOwnedDesign().getSketches();
         System.String newName = com.renvonix.utils.ObjectDomainNames.createUniqueIndexedName(sketches, com.renvonix.executive.locale.LString.getLocalizedString("DLG_SketchContext_687"));
-        System.String retValue = newName;
-        return retValue;
+        return newName;
     }
     
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -280,15 +275,13 @@ public class RenvonixSketches : ValreVo.IADSketches
     public virtual object MemberwiseClone()
     {
         ObjectImpl.clone(this);
-        object result = base.MemberwiseClone();
-        return result;
+        return base.MemberwiseClone();
     }
     
     [com.ms.vjsharp.cor.JavaFlags((int)0x408001)]
     public override System.String ToString()
     {
-        System.String result = ObjectImpl.jloToString(this);
-        return result;
+        return ObjectImpl.jloToString(this);
     }
 	int ValreVo.IADSketches.Count { get { return get_Count(); } }
 	ValreVo.DIEnum ValreVo.IADSketches.Enum { get { return get_Enum(); } }

@@ -38,14 +38,12 @@ namespace com.renvonix.automation
 
 		public virtual ADObjectType get_Type()
 		{
-			ADObjectType returnValue = ADObjectType.adSURFACE;
-			return returnValue;
+			return ADObjectType.adSURFACE;
 		}
 
 		public virtual ADGeometryType get_SurfaceType()
 		{
-			ADGeometryType returnValue = ADGeometryType.adBsplineSurface;
-			return returnValue;
+			return ADGeometryType.adBsplineSurface;
 		}
 
 		/// <summary>
@@ -339,14 +337,12 @@ namespace com.renvonix.automation
 
 		public virtual IFace getFace()
 		{
-			IFace returnValue = face.getFace();
-			return returnValue;
+			return face.getFace();
 		}
 
 		public virtual bool isObjectValid()
 		{
-			bool returnValue = face.isObjectValid();
-			return returnValue;
+			return face.isObjectValid();
 		}
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
@@ -360,8 +356,7 @@ namespace com.renvonix.automation
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string returnValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return returnValue;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		/// <summary>
@@ -374,8 +369,7 @@ namespace com.renvonix.automation
 			{
 				__ncw_obj = new RenvonixSurface_NCW(this);
 			}
-			object returnValue = __ncw_obj;
-			return returnValue;
+			return __ncw_obj;
 		}
 
 		private RenvonixFace face;

@@ -40,8 +40,7 @@ namespace com.renvonix.automation
 
 		public override ADPartFeatureType get_FeatureType()
 		{
-			ADPartFeatureType returnValue = ADPartFeatureType.adSweepFeature;
-			return returnValue;
+			return ADPartFeatureType.adSweepFeature;
 		}
 
 		/// <summary>
@@ -63,8 +62,7 @@ namespace com.renvonix.automation
 
 		public virtual IADSketch get_Sketch()
 		{
-			IADSketch returnValue = (RenvonixSketch) session.getAutomationWrapper(getOperation().getSketch());
-			return returnValue;
+			return (RenvonixSketch) session.getAutomationWrapper(getOperation().getSketch());
 		}
 
 		/// <summary>
@@ -112,14 +110,12 @@ namespace com.renvonix.automation
 				throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception1);
 				ExceptionMap.getSingleton().handleException(throwable);
 			}
-			IObjectCollector sel = collector;
-			return sel;
+			return collector;
 		}
 
 		public virtual bool get_IsRigid()
 		{
-			bool returnValue = getOperation().isRigid();
-			return returnValue;
+			return getOperation().isRigid();
 		}
 
 		/// <summary>
@@ -311,8 +307,7 @@ namespace com.renvonix.automation
 					returnValue = ADPartFeatureEndCondition.adFeatureExtentEndCondition;
 				}
 			}
-			ADPartFeatureEndCondition dvalue = returnValue;
-			return dvalue;
+			return returnValue;
 		}
 
 		/// <summary>
@@ -356,8 +351,7 @@ namespace com.renvonix.automation
 				exception = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception5);
 				ExceptionMap.getSingleton().handleException(exception);
 			}
-			IADTargetProxy returnValue = proxy;
-			return returnValue;
+			return proxy;
 		}
 
 		/// <summary>
@@ -380,20 +374,17 @@ namespace com.renvonix.automation
 				exception = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception6);
 				ExceptionMap.getSingleton().handleException(exception);
 			}
-			double returnValue = offset;
-			return returnValue;
+			return offset;
 		}
 
 		public override object getSource()
 		{
-			object returnValue = state;
-			return returnValue;
+			return state;
 		}
 
 		public override String getText()
 		{
-			String returnValue = null;
-			return returnValue;
+			return null;
 		}
 
 		/// <summary>
@@ -421,8 +412,7 @@ namespace com.renvonix.automation
 			{
 				__ncw_obj = new RenvonixSweepFeature_NCW(this);
 			}
-			Object returnValue = __ncw_obj;
-			return returnValue;
+			return __ncw_obj;
 		}
 
 		private RenvonixRoot root;

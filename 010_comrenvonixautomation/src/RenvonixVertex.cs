@@ -26,14 +26,12 @@ public class RenvonixVertex : IUnknown, IADVertex, IAdapter, ICOMAccessable
 	
 	public virtual ADObjectType get_Type()
 	{
-		ADObjectType type = ADObjectType.AD_OBJECT_VERTEX;
-		return type;
+		return ADObjectType.AD_OBJECT_VERTEX;
 	}
 	
 	public virtual ADTopologyType get_TopologyType()
 	{
-		ADTopologyType type = ADTopologyType.AD_TOPOLOGY_TYPE_VERTEX;
-		return type;
+		return ADTopologyType.AD_TOPOLOGY_TYPE_VERTEX;
 	}
 	
 	public virtual String get_Reference()
@@ -43,8 +41,7 @@ public class RenvonixVertex : IUnknown, IADVertex, IAdapter, ICOMAccessable
 	
 	public virtual IADPartSession get_Part()
 	{
-		IADPartSession part = this.session;
-		return part;
+		return this.session;
 	}
 	
 	public virtual IADBody get_Body()
@@ -185,37 +182,32 @@ public class RenvonixVertex : IUnknown, IADVertex, IAdapter, ICOMAccessable
 	/// <exclude />
 	public virtual Object getSource()
 	{
-		Object source = vertex;
-		return source;
+		return vertex;
 	}
 	
 	/// <exclude />
 	public virtual String getText()
 	{
-		String text = null;
-		return text;
+		return null;
 	}
 	
 	/// <exclude />
 	public virtual bool isObjectValid()
 	{
-		bool valid = session.isObjectValid(this);
-		return valid;
+		return session.isObjectValid(this);
 	}
 	
 	/// <exclude />
 	public virtual System.Object MemberwiseClone()
 	{
 		com.ms.vjsharp.lang.ObjectImpl.clone(this);
-		System.Object clone = base.MemberwiseClone();
-		return clone;
+		return base.MemberwiseClone();
 	}
 	
 	/// <exclude />
 	public override System.String ToString()
 	{
-		System.String jlo_toString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-		return jlo_toString;
+		return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 	}
 	
 	/// <exclude />

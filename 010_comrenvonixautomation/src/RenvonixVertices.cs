@@ -32,8 +32,7 @@ public class RenvonixVertices : IADVertices
 	
 	public virtual IUnknown get_NewEnum()
 	{
-		IUnknown _new = com.ms.com.JCW.__IUnknown_Helper.AttemptQI(getAutoEnum());
-		return _new;
+		return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(getAutoEnum());
 	}
 	
 	
@@ -46,21 +45,18 @@ public class RenvonixVertices : IADVertices
 		{
 			al.Add(session.getAutomationWrapper(enumeration.nextElement()));
 		}
-		System.Collections.IEnumerator Enumerator = al.GetEnumerator();
-		return Enumerator;
+		return al.GetEnumerator();
 	}
 	
 	public virtual int get_Count()
 	{
-		int count = vertices != null?vertices.size():0;
-		return count;
+		return vertices != null?vertices.size():0;
 	}
 	
 	/// <exclude />
 	public virtual DIEnum get_Enum()
 	{
-		DIEnum diEnum = getAutoEnum();
-		return diEnum;
+		return getAutoEnum();
 	}
 	
 	/// <group>Methods</group>
@@ -88,14 +84,12 @@ public class RenvonixVertices : IADVertices
 			}
 		}
 		
-		IADVertex Item = vertex;
-		return Item;
+		return vertex;
 	}
 	
 	public virtual IADPartSession get_Session()
 	{
-		IADPartSession Session = session;
-		return Session;
+		return session;
 	}
 	
 	private EnumVariant getAutoEnum()
@@ -106,23 +100,20 @@ public class RenvonixVertices : IADVertices
 		{
 			array.add(session.getAutomationWrapper(enumeration.nextElement()));
 		}
-		EnumVariant enumVarient = new EnumVariant(array);
-		return enumVarient;
+		return new EnumVariant(array);
 	}
 	
 	/// <exclude />
 	public virtual System.Object MemberwiseClone()
 	{
 		ObjectImpl.clone(this);
-		System.Object clone = base.MemberwiseClone();
-		return clone;
+		return base.MemberwiseClone();
 	}
 	
 	/// <exclude />
 	public override System.String ToString()
 	{
-		System.String jlo_toString = ObjectImpl.jloToString(this);
-		return jlo_toString;
+		return ObjectImpl.jloToString(this);
 	}
 	
 	private RenvonixRoot root;
