@@ -47,8 +47,7 @@ namespace com.renvonix.ui.grid
 			System.Object[] sArgs = new System.Object[args.Length];
 			sArgs[0] = args[0];
 			sArgs[1] = args[1];
-			System.Object o = ((InvokeHelper) __sysDelegate).DynamicInvoke(sArgs);
-			return o;
+			return ((InvokeHelper) __sysDelegate).DynamicInvoke(sArgs);
 		} // dynamicInvokeHelper(...)
 
 		/// BeforeEditEventHandler

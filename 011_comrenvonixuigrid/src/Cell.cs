@@ -552,8 +552,7 @@ namespace com.renvonix.ui.grid
 		
 		public virtual com.ms.wfc.ui.Rectangle getRect()
 		{
-			com.ms.wfc.ui.Rectangle r = grid.getCellRect(rowPos, colPos);
-			return r;
+			return grid.getCellRect(rowPos, colPos);
 		}
 		
 		public virtual void clear()

@@ -90,8 +90,7 @@ namespace com.renvonix.ui.grid
         public override int compare(Record a, Record b)
         {
             double diff = a.doubleValue - b.doubleValue;
-            int result = (diff > 0) ? order : ((diff < 0) ? -order : 0);
-            return result;
+            return (diff > 0) ? order : ((diff < 0) ? -order : 0);
         }
 	
 	    public override string toString(FieldValue fv)

@@ -538,8 +538,7 @@ namespace com.renvonix.ui.grid
 			{
 				result.exStyle |= 512;
 			}
-			CreateParams style = result;
-			return style;
+			return result;
 		}
 
 		/// <summary>
@@ -584,8 +583,7 @@ namespace com.renvonix.ui.grid
 		
 		public virtual Control getCellEditor()
 		{
-			Control result = cellEditor;
-			return result;
+			return cellEditor;
 		}
 
 		/// <summary>
@@ -637,8 +635,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual Control getMainEditor()
 		{
-			Control control = getMainEditor(cellEditor);
-			return control;
+			return getMainEditor(cellEditor);
 		}
 
 		/// <summary>
@@ -805,7 +802,7 @@ namespace com.renvonix.ui.grid
 			editingCell = false;
 			// Focus must be checked before the editor is hidden. After hiding, it no longer holds
 			// focus and the grid would not take focus back.
-			bool flag = ControlEx.containsFocus(cellEditor);
+			bool hadFocus = ControlEx.containsFocus(cellEditor);
 			if (keep)
 			{
 				AfterEditEvent afterEditEvent = new AfterEditEvent(cellEditor.getText());
@@ -820,7 +817,7 @@ namespace com.renvonix.ui.grid
 			{
 				cellEditor.setText(getCurCell().getText());
 			}
-			if (flag)
+			if (hadFocus)
 			{
 				focus();
 			}
@@ -930,8 +927,7 @@ namespace com.renvonix.ui.grid
 			result.y = rows.getFirstPixel(row);
 			result.width = columns.getSize(col) - columns.getLineSize(col);
 			result.height = rows.getSize(row) - rows.getLineSize(row);
-			Rectangle rect = result;
-			return rect;
+			return result;
 		}
 
 		/// <summary>
@@ -991,14 +987,12 @@ namespace com.renvonix.ui.grid
 
 		private Rectangle getNonFixedRect()
 		{
-			Rectangle result = new Rectangle(columns.getFixedSize(), rows.getFixedSize(), getGridWidth() - columns.getFixedSize(), getGridHeight() - rows.getFixedSize());
-			return result;
+			return new Rectangle(columns.getFixedSize(), rows.getFixedSize(), getGridWidth() - columns.getFixedSize(), getGridHeight() - rows.getFixedSize());
 		}
 
 		private Rectangle getGridRect()
 		{
-			Rectangle result = new Rectangle(0, 0, getGridWidth(), getGridHeight());
-			return result;
+			return new Rectangle(0, 0, getGridWidth(), getGridHeight());
 		}
 
 		/// <summary>
@@ -1050,7 +1044,7 @@ namespace com.renvonix.ui.grid
 		}
 
 		/// <summary>
-		/// The modifier bits are removed by XOR, so num is the bare key code and Ctrl and Shift are
+		/// The modifier bits are removed by XOR, so keyCode is the bare key code and Ctrl and Shift are
 		/// queried separately. Shift extends the selection only when dragging selects
 		/// (dragCellAction 0). Otherwise arrows move the current cell.
 		/// </summary>
@@ -1058,76 +1052,76 @@ namespace com.renvonix.ui.grid
 		{
 			bool controlKeyPressed = isControlKeyPressed();
 			bool selMove = isShiftKeyPressed() && dragCellAction == 0;
-			int num = keyData ^ com.ms.wfc.ui.Control.getModifierKeys();
+			int keyCode = keyData ^ com.ms.wfc.ui.Control.getModifierKeys();
 			// With a tab stop, Tab leaves the grid instead of moving between cells.
-			if (getTabStop() && num == 9)
+			if (getTabStop() && keyCode == 9)
 			{
 				selectNextControl(this, true, true, false, true);
-				return base.processDialogKey(num);
+				return base.processDialogKey(keyCode);
 			}
-			if (checkComboKey(num))
+			if (checkComboKey(keyCode))
 			{
 				return true;
 			}
 			// Marks Up or Down as a possible Ctrl-toggle of rows. setSelection reads the flag and
 			// clears it once it has been used.
-			potentialNonContigousActionFromKey = (num == 38 || num == 40);
-			if (num == 33)
+			potentialNonContigousActionFromKey = (keyCode == 38 || keyCode == 40);
+			if (keyCode == 33)
 			{
 				moveSelection(-getRowsVisible(), 0, selMove);
 			}
-			else if (num == 34)
+			else if (keyCode == 34)
 			{
 				moveSelection(getRowsVisible(), 0, selMove);
 			}
-			else if (num == 38)
+			else if (keyCode == 38)
 			{
 				moveSelection(-1, 0, selMove);
 			}
-			else if (num == 40)
+			else if (keyCode == 40)
 			{
 				moveSelection(1, 0, selMove);
 			}
-			else if (num == 37)
+			else if (keyCode == 37)
 			{
 				moveSelection(0, -1, selMove);
 			}
-			else if (num == 39)
+			else if (keyCode == 39)
 			{
 				moveSelection(0, 1, selMove);
 			}
-			else if (num == 9)
+			else if (keyCode == 9)
 			{
 				tabCell((!isShiftKeyPressed()) ? 1 : (-1));
 			}
-			else if (num == 36 && !controlKeyPressed && !editingCell)
+			else if (keyCode == 36 && !controlKeyPressed && !editingCell)
 			{
 				setCell(getRow(), getFixedCols());
 			}
-			else if (num == 35 && !controlKeyPressed && !editingCell)
+			else if (keyCode == 35 && !controlKeyPressed && !editingCell)
 			{
 				setCell(getRow(), getColCount() - 1);
 			}
-			else if (num == 36 && controlKeyPressed && !editingCell)
+			else if (keyCode == 36 && controlKeyPressed && !editingCell)
 			{
 				setCell(getFixedRows(), getCol());
 			}
-			else if (num == 35 && controlKeyPressed && !editingCell)
+			else if (keyCode == 35 && controlKeyPressed && !editingCell)
 			{
 				setCell(getRowCount() - 1, getCol());
 			}
-			else if (num == 13 && useCellEditorKeys)
+			else if (keyCode == 13 && useCellEditorKeys)
 			{
 				stopEdit(true);
 			}
-			else if (num == 27 && useCellEditorKeys)
+			else if (keyCode == 27 && useCellEditorKeys)
 			{
 				stopEdit(false);
 				return false;
 			}
 			else
 			{
-				return base.processDialogKey(num);
+				return base.processDialogKey(keyCode);
 			}
 			return true;
 		}
@@ -1251,9 +1245,9 @@ namespace com.renvonix.ui.grid
 			// a resize instead.
 			if (!getCursor().Equals(com.ms.wfc.ui.Cursor.HSPLIT) && !getCursor().Equals(com.ms.wfc.ui.Cursor.VSPLIT) && !hasNoCells())
 			{
-				int strip = rows.getStripAbs(e.y);
-				int strip2 = columns.getStripAbs(e.x);
-				HitCellEvent e2 = new HitCellEvent(this, strip, strip2, e.x, e.y, e.button);
+				int hitRow = rows.getStripAbs(e.y);
+				int hitCol = columns.getStripAbs(e.x);
+				HitCellEvent e2 = new HitCellEvent(this, hitRow, hitCol, e.x, e.y, e.button);
 				onHitCell(e2);
 				if ((e.button & 1048576) != 0)
 				{
@@ -1261,33 +1255,33 @@ namespace com.renvonix.ui.grid
 					// is stored in colMovement, and moving, sorting or designer selection is
 					// decided on mouse up. When dragCellAction is 2 the press falls through to the
 					// cell branches instead.
-					if (strip < getFixedRows() && dragCellAction != 2)
+					if (hitRow < getFixedRows() && dragCellAction != 2)
 					{
 						headerClick = true;
 						colMovement.mouseStartPixel = e.x;
-						colMovement.stripStartPixel = columns.getFirstPixel(strip2);
-						colMovement.curStripPixel = columns.getFirstPixel(strip2);
-						colMovement.stripWidth = columns.getSize(strip2);
+						colMovement.stripStartPixel = columns.getFirstPixel(hitCol);
+						colMovement.curStripPixel = columns.getFirstPixel(hitCol);
+						colMovement.stripWidth = columns.getSize(hitCol);
 						colMovement.stripHeight = rows.getSize(0);
-						colMovement.strip = strip2;
-						invalidate(getCell(0, strip2));
+						colMovement.strip = hitCol;
+						invalidate(getCell(0, hitCol));
 						if (handleFixedRowClick)
 						{
 							pauseActionUntilMouseUp = true;
 						}
 					}
-					else if ((!getCell(strip, strip2).isSelectedCell() || editingCell) && strip >= getFixedRows() && strip2 >= getFixedCols())
+					else if ((!getCell(hitRow, hitCol).isSelectedCell() || editingCell) && hitRow >= getFixedRows() && hitCol >= getFixedCols())
 					{
 						potentialNonContigousAction = true;
 						bool selMove = isShiftKeyPressed() && dragCellAction == 0;
 						if (selMove)
 						{
-							setSelection(strip, strip2);
+							setSelection(hitRow, hitCol);
 						}
 						else
 						{
 							clearSelection();
-							setCell(strip, strip2);
+							setCell(hitRow, hitCol);
 							if (lastClickOnFixedColCell || lastClickOnHeaderCell)
 							{
 								invalidate();
@@ -1391,23 +1385,23 @@ namespace com.renvonix.ui.grid
 		public override void  onMouseUp(MouseEvent e)
 		{
 			doubleClickJustHappened = false;
-			bool flag = getCursor().Equals(com.ms.wfc.ui.Cursor.VSPLIT);
-			bool flag2 = getCursor().Equals(com.ms.wfc.ui.Cursor.HSPLIT);
-			if (flag || flag2)
+			bool resizingColumn = getCursor().Equals(com.ms.wfc.ui.Cursor.VSPLIT);
+			bool resizingRow = getCursor().Equals(com.ms.wfc.ui.Cursor.HSPLIT);
+			if (resizingColumn || resizingRow)
 			{
-				int num;
-				if (flag)
+				int resizedStrip;
+				if (resizingColumn)
 				{
-					num = columns.getResizingStrip();
-					int size = getCol(num).getSize();
-					ValueChangedEvent e2 = new ValueChangedEvent(num, size);
+					resizedStrip = columns.getResizingStrip();
+					int size = getCol(resizedStrip).getSize();
+					ValueChangedEvent e2 = new ValueChangedEvent(resizedStrip, size);
 					onColResized(e2);
 				}
 				else
 				{
-					num = rows.getResizingStrip();
-					int size2 = getRow(num).getSize();
-					ValueChangedEvent e2 = new ValueChangedEvent(num, size2);
+					resizedStrip = rows.getResizingStrip();
+					int size2 = getRow(resizedStrip).getSize();
+					ValueChangedEvent e2 = new ValueChangedEvent(resizedStrip, size2);
 					onRowResized(e2);
 				}
 				invalidateGrid();
@@ -1415,37 +1409,37 @@ namespace com.renvonix.ui.grid
 				setCursor(com.ms.wfc.ui.Cursor.DEFAULT);
 			}
 			mouseSelectionTimer.stop();
-			int strip = rows.getStripAbs(e.y);
-			int strip2 = columns.getStripAbs(e.x);
+			int hitRow = rows.getStripAbs(e.y);
+			int hitCol = columns.getStripAbs(e.x);
 			if (pauseActionUntilMouseUp)
 			{
 				if (getClientRect().contains(e.x, e.y))
 				{
 					bool controlKeyPressed = isControlKeyPressed();
-					bool flag3 = isShiftKeyPressed();
+					bool shiftKeyPressed = isShiftKeyPressed();
 					pauseActionUntilMouseUp = false;
 					potentialNonContigousAction = true;
-					bool selMove = flag3 && dragCellAction == 0;
-					if (handleFixedColClick && strip2 < getFixedCols())
+					bool selMove = shiftKeyPressed && dragCellAction == 0;
+					if (handleFixedColClick && hitCol < getFixedCols())
 					{
-						if (!controlKeyPressed && !flag3)
+						if (!controlKeyPressed && !shiftKeyPressed)
 						{
 							lastClickOnHeaderCell = false;
 							clearSelection();
-							setSelection(strip, getFixedCols(), strip, getColCount());
+							setSelection(hitRow, getFixedCols(), hitRow, getColCount());
 						}
-						else if (flag3)
+						else if (shiftKeyPressed)
 						{
 							clearSelection();
 							if (lastClickOnHeaderCell || !lastClickOnFixedColCell)
 							{
-								setSelection(strip, getFixedCols(), strip, getColCount());
+								setSelection(hitRow, getFixedCols(), hitRow, getColCount());
 								lastClickOnHeaderCell = false;
 							}
 							int row = getRow();
-							int num2 = System.Math.Min(strip, row);
-							int num3 = System.Math.Max(strip, row);
-							for (int i = num2; i <= num3; i++)
+							int firstRow = System.Math.Min(hitRow, row);
+							int lastRow = System.Math.Max(hitRow, row);
+							for (int i = firstRow; i <= lastRow; i++)
 							{
 								rows.setSelRow(i);
 							}
@@ -1457,40 +1451,40 @@ namespace com.renvonix.ui.grid
 							{
 								columns.contiguousSelection = false;
 								columns.clearSelCols();
-								setSelection(strip, getFixedCols(), strip, getColCount());
+								setSelection(hitRow, getFixedCols(), hitRow, getColCount());
 								lastClickOnHeaderCell = false;
 							}
-							else if (getRow() == strip)
+							else if (getRow() == hitRow)
 							{
-								setSelection(strip, getFixedCols(), strip, getColCount());
+								setSelection(hitRow, getFixedCols(), hitRow, getColCount());
 							}
 							else
 							{
-								rows.setSelRow(strip);
+								rows.setSelRow(hitRow);
 							}
 						}
 						lastClickOnFixedColCell = true;
 					}
-					else if (handleFixedRowClick && strip < getFixedRows())
+					else if (handleFixedRowClick && hitRow < getFixedRows())
 					{
-						if (!controlKeyPressed && !flag3)
+						if (!controlKeyPressed && !shiftKeyPressed)
 						{
 							lastClickOnFixedColCell = false;
 							clearSelection();
-							setSelection(getFixedRows(), strip2, getRowCount(), strip2);
+							setSelection(getFixedRows(), hitCol, getRowCount(), hitCol);
 						}
-						else if (flag3)
+						else if (shiftKeyPressed)
 						{
 							clearSelection();
 							if (lastClickOnFixedColCell || !lastClickOnHeaderCell)
 							{
-								setSelection(getFixedRows(), strip2, getRowCount(), strip2);
+								setSelection(getFixedRows(), hitCol, getRowCount(), hitCol);
 								lastClickOnFixedColCell = false;
 							}
 							int col = getCol();
-							int num4 = System.Math.Min(strip2, col);
-							int num5 = System.Math.Max(strip2, col);
-							for (int j = num4; j <= num5; j++)
+							int firstCol = System.Math.Min(hitCol, col);
+							int lastCol = System.Math.Max(hitCol, col);
+							for (int j = firstCol; j <= lastCol; j++)
 							{
 								columns.setSelCol(j);
 							}
@@ -1502,16 +1496,16 @@ namespace com.renvonix.ui.grid
 							{
 								rows.contiguousSelection = false;
 								rows.clearSelRows();
-								setSelection(getFixedRows(), strip2, getRowCount(), strip2);
+								setSelection(getFixedRows(), hitCol, getRowCount(), hitCol);
 								lastClickOnFixedColCell = false;
 							}
-							else if (getCol() == strip2 || !lastClickOnHeaderCell)
+							else if (getCol() == hitCol || !lastClickOnHeaderCell)
 							{
-								setSelection(getFixedRows(), strip2, getRowCount(), strip2);
+								setSelection(getFixedRows(), hitCol, getRowCount(), hitCol);
 							}
 							else
 							{
-								columns.setSelCol(strip2);
+								columns.setSelCol(hitCol);
 							}
 						}
 						lastClickOnHeaderCell = true;
@@ -1523,22 +1517,22 @@ namespace com.renvonix.ui.grid
 						clearSelection();
 						if (selMove)
 						{
-							setSelection(strip, strip2);
+							setSelection(hitRow, hitCol);
 						}
 						else
 						{
-							setCell(strip, strip2);
+							setCell(hitRow, hitCol);
 						}
 					}
 					invalidate();
 					update();
-					int row2 = getRow();
-					int col2 = getCol();
+					int currentRow = getRow();
+					int currentCol = getCol();
 					int selRow = getSelRow();
 					// A second plain click on the current single cell starts editing in the
 					// built-in Edit. With editAmends the click is forwarded so the caret lands at
 					// the pointer. Otherwise all text is selected.
-					if (strip == row2 && strip2 == col2 && row2 == selRow && cellEditor == edit && !controlKeyPressed && !editingCell && getCurCell().getCanEditNow())
+					if (hitRow == currentRow && hitCol == currentCol && currentRow == selRow && cellEditor == edit && !controlKeyPressed && !editingCell && getCurCell().getCanEditNow())
 					{
 						startEdit();
 						if (editAmends)
@@ -1563,10 +1557,10 @@ namespace com.renvonix.ui.grid
 				if (colMovement.hasMoved)
 				{
 					colMovement.hasMoved = false;
-					int strip3 = columns.getStripAbs(e.x);
-					moveColumn(colMovement.strip, strip3);
+					int targetCol = columns.getStripAbs(e.x);
+					moveColumn(colMovement.strip, targetCol);
 				}
-				else if (!selectColumnForDesigner(strip2) && !handleFixedRowClick)
+				else if (!selectColumnForDesigner(hitCol) && !handleFixedRowClick)
 				{
 					sortColumn(colMovement.strip);
 				}
@@ -1593,13 +1587,13 @@ namespace com.renvonix.ui.grid
 		/// </summary>
 		private void checkHoverCell(MouseEvent e)
 		{
-			int strip = rows.getStripAbs(e.y);
-			int strip2 = columns.getStripAbs(e.x);
-			if (prevHoverRow != strip || prevHoverCol != strip2)
+			int hitRow = rows.getStripAbs(e.y);
+			int hitCol = columns.getStripAbs(e.x);
+			if (prevHoverRow != hitRow || prevHoverCol != hitCol)
 			{
-				onHoverCell(new HoverCellEvent(prevHoverRow, prevHoverCol, strip, strip2));
-				prevHoverRow = strip;
-				prevHoverCol = strip2;
+				onHoverCell(new HoverCellEvent(prevHoverRow, prevHoverCol, hitRow, hitCol));
+				prevHoverRow = hitRow;
+				prevHoverCol = hitCol;
 			}
 		}
 
@@ -1616,38 +1610,38 @@ namespace com.renvonix.ui.grid
 		/// </summary>
 		private void resizeRow(int pixel)
 		{
-			int num = pixel - rows.getResizingStripPos();
-			if (num < 1)
+			int newSize = pixel - rows.getResizingStripPos();
+			if (newSize < 1)
 			{
-				num = 1;
+				newSize = 1;
 			}
 			int size = rows.getSize(rows.getResizingStrip());
-			if (size != num)
+			if (size != newSize)
 			{
-				ValueChangeEvent @event = new ValueChangeEvent(size, num);
+				ValueChangeEvent @event = new ValueChangeEvent(size, newSize);
 				onRowResize(@event);
 				if (!@event.done)
 				{
-					getRow(rows.getResizingStrip()).setSize(num);
+					getRow(rows.getResizingStrip()).setSize(newSize);
 				}
 			}
 		}
 
 		private void resizeCol(int pixel)
 		{
-			int num = pixel - columns.getResizingStripPos();
-			if (num < 1)
+			int newSize = pixel - columns.getResizingStripPos();
+			if (newSize < 1)
 			{
-				num = 1;
+				newSize = 1;
 			}
 			int size = columns.getSize(columns.getResizingStrip());
-			if (size != num)
+			if (size != newSize)
 			{
-				ValueChangeEvent @event = new ValueChangeEvent(size, num);
+				ValueChangeEvent @event = new ValueChangeEvent(size, newSize);
 				onColResize(@event);
 				if (!@event.done)
 				{
-					getCol(columns.getResizingStrip()).setSize(num);
+					getCol(columns.getResizingStrip()).setSize(newSize);
 				}
 				updateEditor();
 			}
@@ -1659,27 +1653,27 @@ namespace com.renvonix.ui.grid
 		/// </summary>
 		public virtual void tabCell(int direction)
 		{
-			int num = (direction <= 0) ? (getCol() - 1) : (getCol() + 1);
-			int num2 = getRow();
-			if (num >= getColCount())
+			int newCol = (direction <= 0) ? (getCol() - 1) : (getCol() + 1);
+			int newRow = getRow();
+			if (newCol >= getColCount())
 			{
-				num = getFixedCols();
-				num2++;
-				if (num2 >= getRowCount())
+				newCol = getFixedCols();
+				newRow++;
+				if (newRow >= getRowCount())
 				{
-					num2 = getFixedRows();
+					newRow = getFixedRows();
 				}
 			}
-			if (num < getFixedCols())
+			if (newCol < getFixedCols())
 			{
-				num = getColCount() - 1;
-				num2--;
-				if (num2 < getFixedRows())
+				newCol = getColCount() - 1;
+				newRow--;
+				if (newRow < getFixedRows())
 				{
-					num2 = getRowCount() - 1;
+					newRow = getRowCount() - 1;
 				}
 			}
-			setCell(num2, num);
+			setCell(newRow, newCol);
 		}
 
 		/// <summary>
@@ -1768,7 +1762,7 @@ namespace com.renvonix.ui.grid
 			stopEdit(true);
 			int selRowMin = getSelRowMin();
 			int selRowMax = getSelRowMax();
-			int row2 = getRow();
+			int previousRow = getRow();
 			// Captured before rows.setStrip changes the current row; the Ctrl+arrow toggle below
 			// needs the previous row.
 			row = rows.getLandableStrip(row);
@@ -1777,7 +1771,7 @@ namespace com.renvonix.ui.grid
 			GridRect newSelection = new GridRect(this, rows.setStrip(row), columns.setStrip(col), rows.setSelStrip(selRow), columns.setSelStrip(selCol));
 			invalidateDummyRegion();
 			invalidEditor = true;
-			bool flag = false;
+			bool rowSetChanged = false;
 			// Non-contiguous row selection only applies when dragging selects (dragCellAction 0)
 			// and whole rows are highlighted (highlightStyle 4 or more). Ctrl with an arrow key
 			// toggles both the previous and the new row. Ctrl with a click or space toggles the
@@ -1788,28 +1782,28 @@ namespace com.renvonix.ui.grid
 				{
 					if (potentialNonContigousActionFromKey)
 					{
-						flag = true;
-						rows.toggleSelRow(row2);
+						rowSetChanged = true;
+						rows.toggleSelRow(previousRow);
 						rows.toggleSelRow(getRow());
 						potentialNonContigousActionFromKey = false;
 					}
 					else if (potentialNonContigousAction)
 					{
-						flag = true;
+						rowSetChanged = true;
 						rows.toggleRows(selRowMin, selRowMax);
-						invalidateRow(row2);
+						invalidateRow(previousRow);
 						potentialNonContigousAction = false;
 					}
 				}
 				else if (!rows.contiguousSelection)
 				{
-					flag = true;
+					rowSetChanged = true;
 					rows.clearSelRows();
 				}
 			}
 			// EnterCell also fires when the rectangle is unchanged but the non-contiguous row set
 			// changed, so listeners see Ctrl-toggles.
-			if (getCurCellExists() && (!oldSelection.Equals(newSelection) || flag))
+			if (getCurCellExists() && (!oldSelection.Equals(newSelection) || rowSetChanged))
 			{
 				onEnterCell(new EnterCellEvent(oldSelection.rowStart, oldSelection.colStart, newSelection.rowStart, newSelection.colStart));
 			}
@@ -1952,39 +1946,39 @@ namespace com.renvonix.ui.grid
 			{
 				return ;
 			}
-			int num = smooth ? 20 : 1;
-			int[] portions = MathEx.getPortions(num, yShift);
-			int[] portions2 = MathEx.getPortions(num, xShift);
+			int steps = smooth ? 20 : 1;
+			int[] yPortions = MathEx.getPortions(steps, yShift);
+			int[] xPortions = MathEx.getPortions(steps, xShift);
 			int left = 0;
 			int top = 0;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < steps; i++)
 			{
 				// Intermediate smooth steps suggest paint mode 2 so each partial repaint draws
 				// directly.
-				if (num > 1)
+				if (steps > 1)
 				{
 					suggestUpcomingPaintMode(2);
 				}
-				int num2 = portions[i];
-				int num3 = portions2[i];
-				rows.scroll(num2);
-				columns.scroll(num3);
-				if (num2 != 0)
+				int yStep = yPortions[i];
+				int xStep = xPortions[i];
+				rows.scroll(yStep);
+				columns.scroll(xStep);
+				if (yStep != 0)
 				{
 					top = rows.getFixedSize();
 				}
-				if (num3 != 0)
+				if (xStep != 0)
 				{
 					left = columns.getFixedSize();
 				}
-				if (num2 == 0 && num3 == 0)
+				if (yStep == 0 && xStep == 0)
 				{
 					continue;
 				}
 				com.ms.win32.RECT clipRect = new com.ms.win32.RECT(left, top, getGridWidth(), getGridHeight());
 				// Shift signs are negated because a positive strip shift moves the content up or
 				// left.
-				Windows.ScrollWindowEx(getHandle(), -num3, -num2, null, clipRect, 0, null, 2);
+				Windows.ScrollWindowEx(getHandle(), -xStep, -yStep, null, clipRect, 0, null, 2);
 				updateCellEditorBounds();
 				update();
 			}
@@ -2001,8 +1995,7 @@ namespace com.renvonix.ui.grid
 
 		private GridRect getCurSelection()
 		{
-			GridRect result = new GridRect(this, getRow(), getCol(), getSelRow(), getSelCol());
-			return result;
+			return new GridRect(this, getRow(), getCol(), getSelRow(), getSelCol());
 		}
 
 		/// <summary>
@@ -2195,8 +2188,7 @@ namespace com.renvonix.ui.grid
 		
 		public virtual int getUpcomingPaintMode()
 		{
-			int result = upcomingPaintMode;
-			return result;
+			return upcomingPaintMode;
 		}
 		
 		private void  clearSelection()
@@ -2285,16 +2277,14 @@ namespace com.renvonix.ui.grid
 			{
 				rectangle.height = rows.getLastPixel() - rectangle.y;
 			}
-			Rectangle result = rectangle;
-			return result;
+			return rectangle;
 		}
 
 		public virtual Rectangle getCellEditorRect()
 		{
 			Rectangle rectangle = getCurCell().getRect();
 			getCurCell().trimCellRect(rectangle, cellEditor is Edit);
-			Rectangle result = rectangle;
-			return result;
+			return rectangle;
 		}
 
 		/// <summary>
@@ -2306,18 +2296,18 @@ namespace com.renvonix.ui.grid
 			Rectangle rectangle = new Rectangle(clipRect);
 			rectangle.width += getWidth();
 			rectangle.height += getHeight();
-			Rectangle rectangle2 = new Rectangle(rectangle);
-			Rectangle rectangle3 = new Rectangle(rectangle);
-			rectangle2.x = System.Math.Max(columns.getFixedSize(), columns.getLastPixel());
-			rectangle3.y = System.Math.Max(rows.getFixedSize(), rows.getLastPixel());
+			Rectangle rightSpace = new Rectangle(rectangle);
+			Rectangle bottomSpace = new Rectangle(rectangle);
+			rightSpace.x = System.Math.Max(columns.getFixedSize(), columns.getLastPixel());
+			bottomSpace.y = System.Math.Max(rows.getFixedSize(), rows.getLastPixel());
 			g.setBackColor(deadBackColor);
-			if (rectangle2.x < clipRect.getRight())
+			if (rightSpace.x < clipRect.getRight())
 			{
-				g.clearRect(rectangle2);
+				g.clearRect(rightSpace);
 			}
-			if (rectangle3.y < clipRect.getBottom())
+			if (bottomSpace.y < clipRect.getBottom())
 			{
-				g.clearRect(rectangle3);
+				g.clearRect(bottomSpace);
 			}
 		}
 
@@ -2416,14 +2406,14 @@ namespace com.renvonix.ui.grid
 			DrawCellEvent drawCellEvent = new DrawCellEvent(g);
 			Rectangle rect = new Rectangle();
 			Rectangle sel = new Rectangle();
-			bool flag = grec.rowStart < getFixedRows() || grec.colStart < getFixedCols();
+			bool includesFixed = grec.rowStart < getFixedRows() || grec.colStart < getFixedCols();
 			for (int i = grec.rowStart; i <= grec.rowEnd; i++)
 			{
 				rect.y = rows.getFirstPixel(i);
 				rect.height = rows.getSize(i);
 				rect.x = 0;
 				rect.width = getClientSize().x;
-				if (!flag)
+				if (!includesFixed)
 				{
 					rect.height -= rows.getLineSize(i);
 				}
@@ -2435,7 +2425,7 @@ namespace com.renvonix.ui.grid
 				{
 					rect.x = columns.getFirstPixel(j);
 					rect.width = columns.getSize(j);
-					if (!flag)
+					if (!includesFixed)
 					{
 						rect.width -= columns.getLineSize(j);
 					}
@@ -2457,7 +2447,7 @@ namespace com.renvonix.ui.grid
 						cell.draw(g, sel);
 					}
 				}
-				if (i == getRow() && !flag)
+				if (i == getRow() && !includesFixed)
 				{
 					drawRowFocus(g, rect.y, rect.height);
 				}
@@ -2517,14 +2507,14 @@ namespace com.renvonix.ui.grid
 				populatingGrid = false;
 				return cell;
 			}
-			Cell cell2 = rows.rows[row].cells[col];
-			if (cell2 == null)
+			Cell storedCell = rows.rows[row].cells[col];
+			if (storedCell == null)
 			{
 				try
 				{
 					// Needs a public no-argument constructor on the custom cell type. Otherwise
 					// creation fails with invalidCustomCellException.
-					cell2 = (rows.rows[row].cells[col] = (Cell) java.lang.Class.FromType(cell.GetType()).newInstance());
+					storedCell = (rows.rows[row].cells[col] = (Cell) java.lang.Class.FromType(cell.GetType()).newInstance());
 				}
 				catch (java.lang.InstantiationException)
 				{
@@ -2535,12 +2525,12 @@ namespace com.renvonix.ui.grid
 					throw GridException.invalidCustomCellException(cell);
 				}
 			}
-			cell2.grid = this;
-			cell2.rowPos = row;
-			cell2.colPos = col;
-			cell2.row = rows.rows[row];
-			cell2.col = columns.columns[col];
-			return cell2;
+			storedCell.grid = this;
+			storedCell.rowPos = row;
+			storedCell.colPos = col;
+			storedCell.row = rows.rows[row];
+			storedCell.col = columns.columns[col];
+			return storedCell;
 		}
 
 		/// <summary>
@@ -2559,8 +2549,7 @@ namespace com.renvonix.ui.grid
 
 		public Cell getCurCell()
 		{
-			Cell cell = getCell(getRow(), getCol());
-			return cell;
+			return getCell(getRow(), getCol());
 		}
 
 		/// <summary>
@@ -2612,20 +2601,17 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getIsEditingCell()
 		{
-			bool result = editingCell;
-			return result;
+			return editingCell;
 		}
 
 		public virtual int[] getSelColNums()
 		{
-			int[] result = columns.getSelColNums();
-			return result;
+			return columns.getSelColNums();
 		}
 
 		public virtual int[] getSelRowNums()
 		{
-			int[] result = rows.getSelRowNums();
-			return result;
+			return rows.getSelRowNums();
 		}
 
 		public virtual void setSelRow(int rowPos, bool selected)
@@ -2699,202 +2685,169 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getRowCount()
 		{
-			int result = rows.length();
-			return result;
+			return rows.length();
 		}
 
 		public virtual int getColCount()
 		{
-			int result = columns.length();
-			return result;
+			return columns.length();
 		}
 
 		public virtual int getFirstRow()
 		{
-			int result = rows.getFirstStrip();
-			return result;
+			return rows.getFirstStrip();
 		}
 
 		public virtual int getFirstCol()
 		{
-			int result = columns.getFirstStrip();
-			return result;
+			return columns.getFirstStrip();
 		}
 
 		public virtual int getFirstEntireRow()
 		{
-			int result = rows.getFirstEntireStrip();
-			return result;
+			return rows.getFirstEntireStrip();
 		}
 
 		public virtual int getFirstEntireCol()
 		{
-			int result = columns.getFirstEntireStrip();
-			return result;
+			return columns.getFirstEntireStrip();
 		}
 
 		public virtual int getLastRow()
 		{
-			int result = rows.getLastStrip();
-			return result;
+			return rows.getLastStrip();
 		}
 
 		public virtual int getLastCol()
 		{
-			int result = columns.getLastStrip();
-			return result;
+			return columns.getLastStrip();
 		}
 
 		public virtual int getLastEntireRow()
 		{
-			int result = rows.getLastEntireStrip();
-			return result;
+			return rows.getLastEntireStrip();
 		}
 
 		public virtual int getLastEntireCol()
 		{
-			int result = columns.getLastEntireStrip();
-			return result;
+			return columns.getLastEntireStrip();
 		}
 
 		public virtual int getRowsVisible()
 		{
-			int result = rows.getStripsVis();
-			return result;
+			return rows.getStripsVis();
 		}
 
 		public virtual int getColsVisible()
 		{
-			int result = columns.getStripsVis();
-			return result;
+			return columns.getStripsVis();
 		}
 
 		public virtual int getRow()
 		{
-			int result = rows.getCurStrip();
-			return result;
+			return rows.getCurStrip();
 		}
 
 		public virtual int getCol()
 		{
-			int result = columns.getCurStrip();
-			return result;
+			return columns.getCurStrip();
 		}
 
 		public virtual Row getCurRow()
 		{
-			Row row = getRow(rows.getCurStrip());
-			return row;
+			return getRow(rows.getCurStrip());
 		}
 
 		public virtual Column getCurCol()
 		{
-			Column column = getCol(columns.getCurStrip());
-			return column;
+			return getCol(columns.getCurStrip());
 		}
 
 		public virtual int getSelRow()
 		{
-			int result = rows.getSelStrip();
-			return result;
+			return rows.getSelStrip();
 		}
 
 		public virtual int getSelCol()
 		{
-			int result = columns.getSelStrip();
-			return result;
+			return columns.getSelStrip();
 		}
 
 		public virtual int getSelRowMin()
 		{
-			int result = System.Math.Min(getRow(), getSelRow());
-			return result;
+			return System.Math.Min(getRow(), getSelRow());
 		}
 
 		public virtual int getSelColMin()
 		{
-			int result = System.Math.Min(getCol(), getSelCol());
-			return result;
+			return System.Math.Min(getCol(), getSelCol());
 		}
 
 		public virtual int getSelRowMax()
 		{
-			int result = System.Math.Max(getRow(), getSelRow());
-			return result;
+			return System.Math.Max(getRow(), getSelRow());
 		}
 
 		public virtual int getSelColMax()
 		{
-			int result = System.Math.Max(getCol(), getSelCol());
-			return result;
+			return System.Math.Max(getCol(), getSelCol());
 		}
 
 		public virtual int getFixedRows()
 		{
-			int result = rows.getFixedStrips();
-			return result;
+			return rows.getFixedStrips();
 		}
 
 		public virtual int getFixedCols()
 		{
-			int result = columns.getFixedStrips();
-			return result;
+			return columns.getFixedStrips();
 		}
 
 		public virtual int getFirstRowPixel(int strip)
 		{
-			int result = rows.getFirstPixel(strip);
-			return result;
+			return rows.getFirstPixel(strip);
 		}
 
 		public virtual int getFirstColPixel(int strip)
 		{
-			int result = columns.getFirstPixel(strip);
-			return result;
+			return columns.getFirstPixel(strip);
 		}
 
 		public virtual int getVerticalPageSize()
 		{
-			int result = rows.getPageSize();
-			return result;
+			return rows.getPageSize();
 		}
 
 		public virtual int getHorizontalPageSize()
 		{
-			int result = columns.getPageSize();
-			return result;
+			return columns.getPageSize();
 		}
 
 		public virtual int getRowAtPixel(int pixel)
 		{
-			int result = rows.getStripAbs(pixel);
-			return result;
+			return rows.getStripAbs(pixel);
 		}
 
 		public virtual int getColAtPixel(int pixel)
 		{
-			int result = columns.getStripAbs(pixel);
-			return result;
+			return columns.getStripAbs(pixel);
 		}
 
 		public virtual Row getRow(int row)
 		{
 			checkValidRow(row);
-			Row result = rows.rows[row];
-			return result;
+			return rows.rows[row];
 		}
 
 		public virtual Column getCol(int col)
 		{
 			checkValidColumn(col);
-			Column result = columns.columns[col];
-			return result;
+			return columns.columns[col];
 		}
 
 		public virtual Column getCol(string fieldName)
 		{
-			Column result = columns.getCol(fieldName);
-			return result;
+			return columns.getCol(fieldName);
 		}
 		
 		public virtual void setRowCount(int value)
@@ -2943,8 +2896,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual Color getSelForeColor()
 		{
-			Color result = selForeColor;
-			return result;
+			return selForeColor;
 		}
 
 		public virtual void setSelForeColor(Color value)
@@ -2955,8 +2907,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual Color getSelBackColor()
 		{
-			Color result = selBackColor;
-			return result;
+			return selBackColor;
 		}
 
 		public virtual void setSelBackColor(Color value)
@@ -2967,8 +2918,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual Color getDeadBackColor()
 		{
-			Color result = deadBackColor;
-			return result;
+			return deadBackColor;
 		}
 
 		public virtual void setDeadBackColor(Color value)
@@ -2979,8 +2929,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getAllowRowResizing()
 		{
-			bool result = rows.getDefAllowResizing();
-			return result;
+			return rows.getDefAllowResizing();
 		}
 
 		public virtual void setAllowRowResizing(bool value)
@@ -2990,8 +2939,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getAllowColResizing()
 		{
-			bool result = columns.getDefAllowResizing();
-			return result;
+			return columns.getDefAllowResizing();
 		}
 
 		public virtual void setAllowColResizing(bool value)
@@ -3001,8 +2949,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getAllowColMoving()
 		{
-			bool result = allowColMoving;
-			return result;
+			return allowColMoving;
 		}
 
 		public virtual void setAllowColMoving(bool value)
@@ -3012,8 +2959,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getHandleFixedColClick()
 		{
-			bool result = handleFixedColClick;
-			return result;
+			return handleFixedColClick;
 		}
 
 		public virtual void setHandleFixedColClick(bool value)
@@ -3023,8 +2969,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getHandleFixedRowClick()
 		{
-			bool result = handleFixedRowClick;
-			return result;
+			return handleFixedRowClick;
 		}
 
 		public virtual void setHandleFixedRowClick(bool value)
@@ -3034,8 +2979,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getColLineSize()
 		{
-			int result = columns.getDefLineSize();
-			return result;
+			return columns.getDefLineSize();
 		}
 
 		public virtual void setColLineSize(int value)
@@ -3046,8 +2990,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getRowLineSize()
 		{
-			int result = rows.getDefLineSize();
-			return result;
+			return rows.getDefLineSize();
 		}
 
 		public virtual void setRowLineSize(int value)
@@ -3058,8 +3001,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getRowSize()
 		{
-			int result = rows.getDefSize();
-			return result;
+			return rows.getDefSize();
 		}
 
 		public virtual void setRowSize(int value)
@@ -3070,8 +3012,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getColSize()
 		{
-			int result = columns.getDefSize();
-			return result;
+			return columns.getDefSize();
 		}
 
 		public virtual void setColSize(int value)
@@ -3082,8 +3023,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getHighlightStyle()
 		{
-			int result = highlightStyle;
-			return result;
+			return highlightStyle;
 		}
 
 		/// <summary>
@@ -3104,8 +3044,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getScrollBars()
 		{
-			int result = scrollBars;
-			return result;
+			return scrollBars;
 		}
 
 		public virtual void setScrollBars(int value)
@@ -3119,8 +3058,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getUseCellEditorKeys()
 		{
-			bool result = useCellEditorKeys;
-			return result;
+			return useCellEditorKeys;
 		}
 
 		public virtual void setUseCellEditorKeys(bool value)
@@ -3130,8 +3068,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getAutoScroll()
 		{
-			bool result = autoScroll;
-			return result;
+			return autoScroll;
 		}
 
 		public virtual void  setAutoScroll(bool autoScroll)
@@ -3141,8 +3078,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getImageAlignment()
 		{
-			int result = imageAlignment;
-			return result;
+			return imageAlignment;
 		}
 
 		public virtual void setImageAlignment(int value)
@@ -3156,8 +3092,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getTextAlignment()
 		{
-			int result = textAlignment;
-			return result;
+			return textAlignment;
 		}
 
 		public virtual void setTextAlignment(int value)
@@ -3171,8 +3106,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getCanEdit()
 		{
-			bool result = canEdit;
-			return result;
+			return canEdit;
 		}
 
 		public virtual void setCanEdit(bool value)
@@ -3182,8 +3116,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getBorderStyle()
 		{
-			int result = borderStyle;
-			return result;
+			return borderStyle;
 		}
 
 		/// <summary>
@@ -3198,8 +3131,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getWrapText()
 		{
-			bool result = wrapText;
-			return result;
+			return wrapText;
 		}
 
 		public virtual void  setWrapText(bool value)
@@ -3210,8 +3142,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getFixedCellStyle()
 		{
-			int result = fixedCellStyle;
-			return result;
+			return fixedCellStyle;
 		}
 
 		public virtual void setFixedCellStyle(int value)
@@ -3225,8 +3156,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getAllowSorting()
 		{
-			bool result = allowSorting;
-			return result;
+			return allowSorting;
 		}
 
 		public virtual void setAllowSorting(bool value)
@@ -3236,8 +3166,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getDelKeyRemovesRows()
 		{
-			bool result = delKeyRemovesRows;
-			return result;
+			return delKeyRemovesRows;
 		}
 
 		public virtual void setDelKeyRemovesRows(bool value)
@@ -3247,8 +3176,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getInsKeyInsertsRow()
 		{
-			bool result = insKeyInsertsRow;
-			return result;
+			return insKeyInsertsRow;
 		}
 
 		public virtual void setInsKeyInsertsRow(bool value)
@@ -3258,8 +3186,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getDeadAreaStyle()
 		{
-			int result = deadAreaStyle;
-			return result;
+			return deadAreaStyle;
 		}
 
 		public virtual void setDeadAreaStyle(int value)
@@ -3273,8 +3200,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getDragCellAction()
 		{
-			int result = dragCellAction;
-			return result;
+			return dragCellAction;
 		}
 
 		public virtual void setDragCellAction(int value)
@@ -3287,8 +3213,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual int getLostFocusStyle()
 		{
-			int result = lostFocusStyle;
-			return result;
+			return lostFocusStyle;
 		}
 
 		public virtual void setLostFocusStyle(int value)
@@ -3302,8 +3227,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getEditAmends()
 		{
-			bool result = editAmends;
-			return result;
+			return editAmends;
 		}
 
 		public virtual void setEditAmends(bool value)
@@ -3313,8 +3237,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual Column[] getColumns()
 		{
-			Column[] result = columns.columns;
-			return result;
+			return columns.columns;
 		}
 
 		/// <summary>
@@ -3339,8 +3262,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual string getColumnSizes()
 		{
-			string stripSizes = columns.getStripSizes();
-			return stripSizes;
+			return columns.getStripSizes();
 		}
 
 		public virtual void setColumnSizes(string value)
@@ -3350,8 +3272,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getDataBound()
 		{
-			bool result = dataBound;
-			return result;
+			return dataBound;
 		}
 
 		public virtual void setDataBound(bool value)
@@ -3375,8 +3296,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual IGridPresenter getPresenter()
 		{
-			IGridPresenter result = gridPresenter;
-			return result;
+			return gridPresenter;
 		}
 
 		public virtual void bind()
@@ -3436,8 +3356,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual IDataSource getDataSource()
 		{
-			IDataSource result = dataSource;
-			return result;
+			return dataSource;
 		}
 
 		/// <summary>
@@ -3458,8 +3377,7 @@ namespace com.renvonix.ui.grid
 			{
 				rsPresenter.getDataMember();
 			}
-			string result = dataMember;
-			return result;
+			return dataMember;
 		}
 
 		public virtual void setDataMember(string value)
@@ -3530,8 +3448,7 @@ namespace com.renvonix.ui.grid
 
 		public virtual bool getDesignEditing()
 		{
-			bool result = designEditing;
-			return result;
+			return designEditing;
 		}
 
 		public class ClassInfo : Control.ClassInfo
@@ -3657,8 +3574,7 @@ namespace com.renvonix.ui.grid
 			public override ICustomizer getCustomizer(System.Object component)
 			{
 				Grid grid = (Grid) component;
-				ICustomizer customizer = new Grid.Customizer(grid, grid);
-				return customizer;
+				return new Grid.Customizer(grid, grid);
 			}
 		}
 
@@ -3704,8 +3620,7 @@ namespace com.renvonix.ui.grid
 				CustomizerVerb customizerVerb2
 					= new CustomizerVerb("About"
 					, new VerbExecuteEventHandler(owner, "showAbout"));
-				CustomizerVerb[] result = new CustomizerVerb[] { customizerVerb, customizerVerb2 };
-				return result;
+				return new CustomizerVerb[] { customizerVerb, customizerVerb2 };
 			}
 		}
 	}

@@ -8,20 +8,17 @@ namespace com.renvonix.ui.grid{
     public sealed class GridException {
         [com.ms.vjsharp.cor.JavaFlags(12)]
         public static java.lang.RuntimeException invalidCellException(int row, int col){
-            java.lang.RuntimeException exception = new java.lang.RuntimeException("The cell " + row + ", " + col + " is invalid");
-            return exception;
+            return new java.lang.RuntimeException("The cell " + row + ", " + col + " is invalid");
         }
 
         [com.ms.vjsharp.cor.JavaFlags(12)]
         public static java.lang.RuntimeException invalidRowException(int row){
-            java.lang.RuntimeException exception = new java.lang.RuntimeException("" + row + " is an invalid row index");
-            return exception;
+            return new java.lang.RuntimeException("" + row + " is an invalid row index");
         }
 
         [com.ms.vjsharp.cor.JavaFlags(12)]
         public static java.lang.RuntimeException invalidColumnException(int col){
-            java.lang.RuntimeException exception = new java.lang.RuntimeException("" + col + " is an invalid column index");
-            return exception;
+            return new java.lang.RuntimeException("" + col + " is an invalid column index");
         }
 
         /// <summary>
@@ -30,8 +27,7 @@ namespace com.renvonix.ui.grid{
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(12)]
         public static java.lang.RuntimeException invalidCustomCellException(Cell cell){
-            java.lang.RuntimeException exception = new java.lang.RuntimeException(com.ms.vjsharp.lang.ObjectImpl.getClass(cell).getName() + " needs to be public to work in unbound mode");
-            return exception;
+            return new java.lang.RuntimeException(com.ms.vjsharp.lang.ObjectImpl.getClass(cell).getName() + " needs to be public to work in unbound mode");
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -41,14 +37,12 @@ namespace com.renvonix.ui.grid{
         [com.ms.vjsharp.cor.JavaFlags(4227077),com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object obj = base.MemberwiseClone();
-            return obj;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return s;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -94,13 +94,11 @@ namespace com.renvonix.ui.grid{
         }
 
         public virtual string getDataMember(){
-            string s = rsProvider.getDataMember();
-            return s;
+            return rsProvider.getDataMember();
         }
 
         public virtual com.ms.wfc.data.Recordset getRecordset(){
-            com.ms.wfc.data.Recordset recordset = rsProvider.getRecordset();
-            return recordset;
+            return rsProvider.getRecordset();
         }
 
         private void recordChangeComplete(object source, RecordsetEvent e){
@@ -228,22 +226,19 @@ namespace com.renvonix.ui.grid{
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual int toRecPos(int rowPos){
-            int i = rowPos - this.grid.getFixedRows() + 1;
-            return i;
+            return rowPos - this.grid.getFixedRows() + 1;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"),
             com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
 
     }

@@ -54,8 +54,7 @@ namespace com.renvonix.ui.grid{
         /// to 5.
         /// </summary>
         public virtual GridRect getNormalisedGridRect(){
-            GridRect result = new GridRect(this.grid, java.lang.Math.min(rowStart, rowEnd), java.lang.Math.min(colStart, colEnd), java.lang.Math.max(rowStart, rowEnd), java.lang.Math.max(colStart, colEnd));
-            return result;
+            return new GridRect(this.grid, java.lang.Math.min(rowStart, rowEnd), java.lang.Math.min(colStart, colEnd), java.lang.Math.max(rowStart, rowEnd), java.lang.Math.max(colStart, colEnd));
         }
 
         /// <summary>
@@ -103,8 +102,7 @@ namespace com.renvonix.ui.grid{
             // so the end column is included.
             rect.width = this.grid.columns.getLastPixel(colEnd) - rect.x;
             rect.height = this.grid.rows.getLastPixel(rowEnd) - rect.y;
-            com.ms.wfc.ui.Rectangle result = rect;
-            return result;
+            return rect;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -116,8 +114,7 @@ namespace com.renvonix.ui.grid{
             RectEx.setY(rect, java.lang.Math.max(rect.y, 0));
             rect.width = java.lang.Math.min(rect.width, this.grid.getWidth());
             rect.height = java.lang.Math.min(rect.height, this.grid.getHeight());
-            com.ms.wfc.ui.Rectangle result = rect;
-            return result;
+            return rect;
         }
 
         public virtual bool valid(){
@@ -129,8 +126,7 @@ namespace com.renvonix.ui.grid{
             }else {
                 validFlag = 1;
             }
-            bool result = validFlag != 0;
-            return result;
+            return validFlag != 0;
         }
 
         /// <summary>
@@ -149,8 +145,7 @@ namespace com.renvonix.ui.grid{
             }else {
                 equalFlag = 1;
             }
-            bool result = equalFlag != 0;
-            return result;
+            return equalFlag != 0;
         }
 
         public virtual bool isSingleCell(){
@@ -160,22 +155,19 @@ namespace com.renvonix.ui.grid{
             }else {
                 singleFlag = 1;
             }
-            bool result = singleFlag != 0;
-            return result;
+            return singleFlag != 0;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"),
             com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

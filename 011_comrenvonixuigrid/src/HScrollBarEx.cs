@@ -21,14 +21,12 @@ namespace com.renvonix.ui.grid{
             [com.ms.vjsharp.cor.JavaFlags(4227077),com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public override object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -74,28 +72,23 @@ namespace com.renvonix.ui.grid{
         }
 
         public override int getLargeChange(){
-            int result = scrollBar.getLargeChange();
-            return result;
+            return scrollBar.getLargeChange();
         }
 
         public override int getMaximum(){
-            int result = scrollBar.getMaximum();
-            return result;
+            return scrollBar.getMaximum();
         }
 
         public override int getMinimum(){
-            int result = scrollBar.getMinimum();
-            return result;
+            return scrollBar.getMinimum();
         }
 
         public override int getSmallChange(){
-            int result = scrollBar.getSmallChange();
-            return result;
+            return scrollBar.getSmallChange();
         }
 
         public override int getValue(){
-            int result = scrollBar.getValue();
-            return result;
+            return scrollBar.getValue();
         }
 
         public override void removeOnScroll(ScrollEventHandler seh){
@@ -129,8 +122,7 @@ namespace com.renvonix.ui.grid{
         [com.ms.vjsharp.cor.JavaFlags(4227077),com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public override object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
     }
 }

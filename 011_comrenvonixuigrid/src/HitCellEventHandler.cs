@@ -19,8 +19,7 @@ namespace com.renvonix.ui.grid{
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
 
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never),
@@ -44,8 +43,7 @@ namespace com.renvonix.ui.grid{
             Helper wfcDelegate = (Helper)__sysDelegate;
             invokeArgs[0] = args[0];
             invokeArgs[1] = args[1];
-            object result = wfcDelegate.DynamicInvoke(invokeArgs);
-            return result;
+            return wfcDelegate.DynamicInvoke(invokeArgs);
         }
 
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never),

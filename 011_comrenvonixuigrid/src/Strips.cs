@@ -65,16 +65,14 @@ namespace com.renvonix.ui.grid
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 			
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string s = ObjectImpl.jloToString(this);
-				return s;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			[JavaFlags(32770)]

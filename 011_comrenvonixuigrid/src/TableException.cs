@@ -30,8 +30,7 @@ namespace com.renvonix.ui.grid
 		[JavaFlags(12)]
 		public static java.lang.RuntimeException invalidFieldException(string fieldName)
 		{
-			java.lang.RuntimeException v = new java.lang.RuntimeException(new java.lang.StringBuffer().append("TableException ").append(fieldName).append(" is an invalid field - check to see if the field or getter/setter method is public, or check the spelling or case").ToString());
-			return v;
+			return new java.lang.RuntimeException(new java.lang.StringBuffer().append("TableException ").append(fieldName).append(" is an invalid field - check to see if the field or getter/setter method is public, or check the spelling or case").ToString());
 		}
 		
 		

@@ -40,8 +40,7 @@ namespace com.renvonix.ui.grid
 			{
 				tempBool = true;
 			}
-			bool ret = tempBool;
-			return ret;
+			return tempBool;
 		} //valid
 	} //class TriState
 }
