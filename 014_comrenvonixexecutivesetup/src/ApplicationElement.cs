@@ -63,8 +63,7 @@ namespace com.renvonix.executive.setup
 		{
 			java.io.File f = new java.io.File(destination + java.io.File.separator + name);
 			getDirectory(f, true);
-			java.io.OutputStream os = openOutputStream(f, size);
-			return os;
+			return openOutputStream(f, size);
 		}
 		
 		public  override void  postInstall(BundleManager bundleManager)
@@ -301,8 +300,7 @@ namespace com.renvonix.executive.setup
 		{
 			java.io.File f = new java.io.File(destination + java.io.File.separator + name);
 			getDirectory(f, true);
-            java.io.OutputStream os = openOutputStream(f, size);
-            return os;
+            return openOutputStream(f, size);
 		}
 		
 		public  override void  postInstall(BundleManager bundleManager)

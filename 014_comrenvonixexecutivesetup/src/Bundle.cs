@@ -99,8 +99,7 @@ namespace com.renvonix.executive.setup
 		public  override string ToString()
 		{
 			
-			string retString = name + "(Version " + version + ')';
-			return retString;
+			return name + "(Version " + version + ')';
 		}
 		
 		/// <summary> A patch bundle (pri-1 or pri-2) has a non null patches version and a non-null

@@ -153,8 +153,7 @@ namespace com.renvonix.executive.setup
       /// </summary>
       public virtual double getLength()
       {
-         double fileLength = 0;
-         return fileLength;
+         return 0;
       }
 
       public virtual void listInstall(BundleManager bundleManager, java.util.Vector list)
@@ -172,8 +171,7 @@ namespace com.renvonix.executive.setup
       /// </summary>
       public virtual OutputStream openOutputStream(BundleManager bundleManager, string fileName)
       {
-         OutputStream outputStream = null;
-         return outputStream;
+         return null;
       }
 
       public virtual void postInstall(BundleManager bundleManager)
@@ -190,8 +188,7 @@ namespace com.renvonix.executive.setup
       /// </summary>
       public virtual bool patchDll(BundleManager bundleManager, string version)
       {
-         bool result = true;
-         return result;
+         return true;
       }
 
       public virtual void postUninstall(BundleManager bundleManager, ArrayList excludeElements)

@@ -1148,8 +1148,7 @@ namespace com.renvonix.executive.setup
 			
 			public  override int GetHashCode()
 			{
-				int result = com.ms.vjsharp.lang.StringImpl.hashCode(identifier);
-				return result;
+				return com.ms.vjsharp.lang.StringImpl.hashCode(identifier);
 			}
 			
 			/// <summary>
@@ -1162,8 +1161,7 @@ namespace com.renvonix.executive.setup
 					expanded = expander.expand();
 				}
 				
-				string result = expanded;
-				return result;
+				return expanded;
 			}
 
 		}

@@ -236,8 +236,7 @@ public class DllElementOsVersion : BundleElement
 		{
 			versions.addElement(tokenizer.nextElement());
 		}
-		java.util.Vector result = versions;
-		return result;
+		return versions;
 	}
 	
 	
@@ -337,8 +336,7 @@ public class DllElementOsVersion : BundleElement
 				}
 			
 		}
-		System.String result = buffer.ToString();
-		return result;
+		return buffer.ToString();
 	}
 	
 	
@@ -577,15 +575,13 @@ public class DllElementOsVersion : BundleElement
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(0x408001)]
 		public override System.String ToString()
 		{
-			System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		[JavaFlags(0x8001)]
@@ -697,8 +693,7 @@ public class DllElementOsVersion : BundleElement
 				_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
 			}
 			Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
-			IntPtr address = _addr_of_struct_fld;
-			return address;
+			return _addr_of_struct_fld;
 		}
 		
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -755,8 +750,7 @@ public class DllElementOsVersion : BundleElement
 				helper = _helper_struct;
 				_status_field = 0;
 			}
-			System.Object result = helper;
-			return result;
+			return helper;
 		}
 		
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -959,15 +953,13 @@ public class DllElementOsVersion : BundleElement
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return text;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 	}
 	} // end of inner class OSVERSIONINFOEX

@@ -51,8 +51,7 @@ namespace com.renvonix.executive.setup
 		
 		public  override int GetHashCode()
 		{
-			int hashCode = com.ms.vjsharp.lang.StringImpl.hashCode(name);
-			return hashCode;
+			return com.ms.vjsharp.lang.StringImpl.hashCode(name);
 		}
 		
 		public  override void  listInstall(BundleManager bundleManager, java.util.Vector list)

@@ -89,8 +89,7 @@ namespace com.renvonix.executive.setup
 
         public override int GetHashCode()
         {
-            int code = name.GetHashCode();
-            return code;
+            return name.GetHashCode();
         }
 
         /// <exception cref="Exception"/>

@@ -94,8 +94,7 @@ namespace com.renvonix.executive.setup
 
         public override int GetHashCode()
         {
-            int code = name.GetHashCode();
-            return code;
+            return name.GetHashCode();
         }
 
         /// <exception cref="Exception"/>
@@ -212,8 +211,7 @@ namespace com.renvonix.executive.setup
             // cast throw InvalidCastException. The file lies in the folder itself, which is
             // destination\name as FolderElement makes it.
             FolderElement folder = (FolderElement)parent;
-            string folderDest = folder.destination + java.io.File.separator + folder.name;
-            return folderDest;
+            return folder.destination + java.io.File.separator + folder.name;
         }
     }
 }

@@ -91,8 +91,7 @@ namespace com.renvonix.executive.setup
 
         public override int GetHashCode()
         {
-            int code = name.GetHashCode();
-            return code;
+            return name.GetHashCode();
         }
 
         /// <exception cref="Exception"/>
@@ -106,8 +105,7 @@ namespace com.renvonix.executive.setup
         {
             java.io.File destFile = new java.io.File(destination + java.io.File.separator + name);
             getDirectory(destFile, true);
-            java.io.OutputStream result = openOutputStream(destFile, size);
-            return result;
+            return openOutputStream(destFile, size);
         }
 
         /// <exception cref="Exception"/>

@@ -63,8 +63,7 @@ namespace com.renvonix.executive.setup
             // showDialog blocks until the dialog closes. Each button handler sets result before it
             // calls close.
             dialog.showDialog();
-            int result = dialog.result;
-            return result;
+            return dialog.result;
         }
 
         private void initForm()

@@ -24,8 +24,7 @@ namespace com.renvonix.executive.setup
 
 		public virtual bool getDontShowAgain()
 		{
-			bool result = dontShowAgain;
-			return result;
+			return dontShowAgain;
 		}
 
 		public override void onAddControls()
@@ -78,15 +77,13 @@ namespace com.renvonix.executive.setup
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	} // class
 } // ns

@@ -785,33 +785,28 @@ namespace com.renvonix.executive.setup
 		
 		public virtual Executive getExecutive()
 		{
-			Executive executive = this.executive;
-			return executive;
+			return this.executive;
 		}
 		
 		public virtual ExecutiveDatabase getDatabase()
 		{
-			ExecutiveDatabase database = this.database;
-			return database;
+			return this.database;
 		}
 		
 		public virtual string getResourceDirPath()
 		{
-			string absolutePath = getResourceDir().getAbsolutePath();
-			return absolutePath;
+			return getResourceDir().getAbsolutePath();
 		}
 		
 		public virtual bool haveAdministrativePrivileges()
 		{
-			bool result = this.isAdministrator;
-			return result;
+			return this.isAdministrator;
 		}
 		
 		public virtual bool is9x()
 		{
 			int version = Kernel32.GetVersion();
-			bool result = (version & SE_PRIVILEGE_USED_FOR_ACCESS) != 0;
-			return result;
+			return (version & SE_PRIVILEGE_USED_FOR_ACCESS) != 0;
 		}
 		
 		public virtual bool isPatchingFromCD()
@@ -1098,8 +1093,7 @@ namespace com.renvonix.executive.setup
 		
 		private bool doesCabContainFile(java.io.File cabFile, string fileName)
 		{
-			bool r = true;
-			return r;
+			return true;
 		}
 		
 		private bool doesLicenseAllowUpdate(string availableVersion)
@@ -1140,8 +1134,7 @@ namespace com.renvonix.executive.setup
 			{
 			}
 			
-			java.io.File result = file;
-			return result;
+			return file;
 		}
 		
 		private java.io.File getCommonApplicationProductDir()
@@ -1156,8 +1149,7 @@ namespace com.renvonix.executive.setup
 			{
 			}
 			
-			java.io.File result = new java.io.File(commonAppDataPath + java.io.File.separator + PRODUCT_NAME);
-			return result;
+			return new java.io.File(commonAppDataPath + java.io.File.separator + PRODUCT_NAME);
 		}
 		
 		private bool getDontShowNotice(string registryValue, string notice)
@@ -1194,8 +1186,7 @@ namespace com.renvonix.executive.setup
 			{
 			}
 			
-			java.io.File result = file;
-			return result;
+			return file;
 		}
 		
 		private int getMajorOrMinorVersion(string productVersion, bool isMajor)
@@ -1280,8 +1271,7 @@ namespace com.renvonix.executive.setup
 				}
 			}
 			
-			java.io.File result = file;
-			return result;
+			return file;
 		}
 		
 		private java.io.File getTutorialsDir()
@@ -1301,8 +1291,7 @@ namespace com.renvonix.executive.setup
 				file = new java.io.File(com.renvonix.executive.Executive.getSingleton().homeDir, TUTORIALS_DIR_NAME);
 			}
 			
-			java.io.File result = file;
-			return result;
+			return file;
 		}
 		
 		private bool isLicenseMissingOrExpired()
@@ -1330,8 +1319,7 @@ namespace com.renvonix.executive.setup
 
 			Kernel32.GetVersionEx(oSVERSIONINFO);
 			
-			bool result = (oSVERSIONINFO.dwPlatformId == 2 && oSVERSIONINFO.dwMajorVersion <= 4);
-			return result;
+			return (oSVERSIONINFO.dwPlatformId == 2 && oSVERSIONINFO.dwMajorVersion <= 4);
 		}
 		
 		private bool isWin98()
@@ -1339,8 +1327,7 @@ namespace com.renvonix.executive.setup
 			OSVERSIONINFO   oSVERSIONINFO   = new OSVERSIONINFO();
 			oSVERSIONINFO.dwOSVersionInfoSize = DllLib.sizeOf(java.lang.Class.FromType(typeof(OSVERSIONINFO)));
 			Kernel32.GetVersionEx(oSVERSIONINFO);
-			bool result = (oSVERSIONINFO.dwPlatformId == 1 && oSVERSIONINFO.dwMajorVersion <= 4 && oSVERSIONINFO.dwMinorVersion == 10);
-			return result;
+			return (oSVERSIONINFO.dwPlatformId == 1 && oSVERSIONINFO.dwMajorVersion <= 4 && oSVERSIONINFO.dwMinorVersion == 10);
 		}
 		
 		private bool isWinME()
@@ -1348,8 +1335,7 @@ namespace com.renvonix.executive.setup
 			OSVERSIONINFO oSVERSIONINFO = new OSVERSIONINFO();
 			oSVERSIONINFO.dwOSVersionInfoSize = DllLib.sizeOf(java.lang.Class.FromType(typeof(OSVERSIONINFO)));
 			Kernel32.GetVersionEx(oSVERSIONINFO);
-			bool result = (oSVERSIONINFO.dwPlatformId == 1 && oSVERSIONINFO.dwMajorVersion <= 4 && oSVERSIONINFO.dwMinorVersion == 90);
-			return result;
+			return (oSVERSIONINFO.dwPlatformId == 1 && oSVERSIONINFO.dwMajorVersion <= 4 && oSVERSIONINFO.dwMinorVersion == 90);
 		}
 		
 		private bool isTutorialFile(string name)
@@ -1408,8 +1394,7 @@ namespace com.renvonix.executive.setup
 
 		private bool isValidDirectXInstalled()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		private static void listFiles(java.io.File parentDir, java.util.Vector fileVector)
@@ -1692,8 +1677,7 @@ namespace com.renvonix.executive.setup
 				}
 			}
 			
-			bool notFound = false;
-			return notFound;
+			return false;
 		}
 		
 		private void uninstallLocalizedComponents()
@@ -1757,8 +1741,7 @@ namespace com.renvonix.executive.setup
 					file.mkdirs();
 				}
 			}
-			string result = directoryPath;
-			return result;
+			return directoryPath;
 		}
 
 		[StructLayout(LayoutKind.Sequential, Pack=4)]
@@ -1805,8 +1788,7 @@ namespace com.renvonix.executive.setup
 
 			public virtual bool accept(java.io.File dir, string name)
 			{
-				bool result = name.ToLower().EndsWith(RESOURCES_EXTENSION.ToLower());
-				return result;
+				return name.ToLower().EndsWith(RESOURCES_EXTENSION.ToLower());
 			}
 			
 			public ResourceFileFilter( Setup2 setup2 )
@@ -1821,8 +1803,7 @@ namespace com.renvonix.executive.setup
 
 			public virtual bool accept(java.io.File dir, string name)
 			{
-				bool result = this.setup2.isTutorialFile(name);
-				return result;
+				return this.setup2.isTutorialFile(name);
 			}
 			
 			public TutorialFileFilter( Setup2 setup2 )
@@ -1956,8 +1937,7 @@ namespace com.renvonix.executive.setup
 
 			public virtual string expand()
 			{
-				string absolutePath = this.setup2.executive.programDir.getAbsolutePath();
-				return absolutePath;
+				return this.setup2.executive.programDir.getAbsolutePath();
 			}
 
 			public ProgramMacroExpander( Setup2 setup2 )
@@ -1972,8 +1952,7 @@ namespace com.renvonix.executive.setup
 
 			public virtual string expand()
 			{
-				string path = this.setup2.executive.programDir.getAbsolutePath() + java.io.File.separator + PLUGIN_DIR_NAME;
-				return path;
+				return this.setup2.executive.programDir.getAbsolutePath() + java.io.File.separator + PLUGIN_DIR_NAME;
 			}
 			
 			public PluginsMacroExpander( Setup2 setup2 )
@@ -1988,8 +1967,7 @@ namespace com.renvonix.executive.setup
 
 			public virtual string expand()
 			{
-				string path = this.setup2.executive.programDir.getAbsolutePath() + java.io.File.separator + LOCALE_DIR_NAME;
-				return path;
+				return this.setup2.executive.programDir.getAbsolutePath() + java.io.File.separator + LOCALE_DIR_NAME;
 			}
 
 			public LocaleMacroExpander( Setup2 setup2 )
@@ -2004,8 +1982,7 @@ namespace com.renvonix.executive.setup
 
 			public virtual string expand()
 			{
-				string absolutePath = this.setup2.executive.homeDir.getAbsolutePath();
-				return absolutePath;
+				return this.setup2.executive.homeDir.getAbsolutePath();
 			}
 			
 			public HomeMacroExpander( Setup2 setup2 )
@@ -2025,8 +2002,7 @@ namespace com.renvonix.executive.setup
 
                 Kernel32.GetWindowsDirectory(stringBuffer, stringBuffer.length());
 
-				string path = stringBuffer.ToString();
-				return path;
+				return stringBuffer.ToString();
 			}
 			
 			public WindowsMacroExpander( Setup2 setup2 )
@@ -2046,8 +2022,7 @@ namespace com.renvonix.executive.setup
 				
                 Kernel32.GetSystemDirectory(stringBuffer, stringBuffer.length());
 
-				string path = stringBuffer.ToString();
-				return path;
+				return stringBuffer.ToString();
 			}
 			
 			public SystemMacroExpander( Setup2 setup2 )
@@ -2087,8 +2062,7 @@ namespace com.renvonix.executive.setup
 
 			public virtual string expand()
 			{
-				string path = this.setup2.getCommonApplicationProductDir().getAbsolutePath();
-				return path;
+				return this.setup2.getCommonApplicationProductDir().getAbsolutePath();
 			}
 			
 			public CommonAppDataMacroExpander( Setup2 setup2 )
@@ -2103,8 +2077,7 @@ namespace com.renvonix.executive.setup
 
 			public virtual string expand()
 			{
-				string absolutePath = this.setup2.getSystemFilesDir().getAbsolutePath();
-				return absolutePath;
+				return this.setup2.getSystemFilesDir().getAbsolutePath();
 			}
 			
 			public SystemFilesMacroExpander( Setup2 setup2 )

@@ -96,8 +96,7 @@ namespace com.renvonix.executive.setup
 		/// </summary>
 		public override int GetHashCode()
 		{
-			int s = name.GetHashCode();
-			return s;
+			return name.GetHashCode();
 		}
 		
 		public  override void  listInstall(BundleManager bundleManager, java.util.Vector list)

@@ -38,8 +38,7 @@ namespace com.renvonix.executive.setup
 		
 		public override System.String ToString()
 		{
-			System.String s = currentVer;
-			return s;
+			return currentVer;
 		}
 		
 		/// <summary>
@@ -48,8 +47,7 @@ namespace com.renvonix.executive.setup
 		public new virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object s = base.MemberwiseClone();
-			return s;
+			return base.MemberwiseClone();
 		}
 	}
 }
