@@ -38,8 +38,7 @@ namespace com.renvonix.resources {
             // despite the tag name wording.
             CustomResourceReader customResourceReader = this;
             String attrStr = customResourceReader.getAttribute(tagName);  
-            int result = java.lang.Integer.parseInt(attrStr);
-            return result;
+            return java.lang.Integer.parseInt(attrStr);
         }
         
         // Reads an array of LCustoms from the resources.
@@ -133,8 +132,7 @@ namespace com.renvonix.resources {
         public virtual LString readLString(String tagName) {
             CustomResourceReader customResourceReader = this;
             String text = customResourceReader.getAttribute(tagName);
-            LString a = new LString(text);
-            return a;
+            return new LString(text);
         }
         
         // Reads a Point value from its XML tag string.
@@ -154,8 +152,7 @@ namespace com.renvonix.resources {
             String value2 = ((String)attrValue).Substring(commaIdx + 1);
             int xPos = java.lang.Integer.parseInt(value1);
             int yPos = java.lang.Integer.parseInt(value2);
-            Point p = new Point(xPos, yPos);
-            return p;
+            return new Point(xPos, yPos);
         }
         
         // Gets the String value that is associated with this key.
@@ -165,8 +162,7 @@ namespace com.renvonix.resources {
         // @return the associated String value from the resources
         public virtual String readString(String tagName) {
             CustomResourceReader customResourceReader = this;
-            String a = customResourceReader.getAttribute(tagName);
-            return a;
+            return customResourceReader.getAttribute(tagName);
         }
 
         // Reads an LCustom from the resources.
@@ -210,14 +206,12 @@ namespace com.renvonix.resources {
             "1;java/lang/CloneNotSupportedException;")]
         public virtual Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object result = (Object) base.MemberwiseClone();
-            return result;
+            return (Object) base.MemberwiseClone();
         }
       
         [JavaFlags(4227073)]
         public override String ToString() {
-            String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

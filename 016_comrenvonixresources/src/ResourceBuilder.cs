@@ -44,8 +44,7 @@ namespace com.renvonix.resources
         public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 		/// <summary>
 		/// Returns the Java Object.toString form rather than the .NET default type name.
@@ -53,8 +52,7 @@ namespace com.renvonix.resources
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string o = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return o;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
         #endregion
     }

@@ -13,8 +13,7 @@ namespace com.renvonix.resources
         #region Public Method(s)
         public virtual ResourceManager getResourceManager()
 		{
-			ResourceManager o = this.resources;
-			return o;
+			return this.resources;
 		}
 
 		public virtual void setResourceManager(ResourceManager resources)
@@ -29,8 +28,7 @@ namespace com.renvonix.resources
 
 		public virtual string getFilename()
 		{
-			string o = filename;
-			return o;
+			return filename;
 		}
 
 		public virtual void setFilename(string filename)
@@ -40,8 +38,7 @@ namespace com.renvonix.resources
 
 		public virtual bool hasFileChanged()
 		{
-			bool o = hasChanged;
-			return o;
+			return hasChanged;
 		}
 
 		public virtual void setFileChanged(bool hasChanged)

@@ -394,8 +394,7 @@ namespace com.renvonix.resources
 		
 		public static int readVersion(File resourceFile)
 		{
-			int version = Localizer.readVersion(resourceFile);
-			return version;
+			return Localizer.readVersion(resourceFile);
 		}
 
 		/**
@@ -567,14 +566,12 @@ namespace com.renvonix.resources
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string o = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return o;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}
