@@ -60,8 +60,7 @@ namespace com.renvonix.resources.editor {
         
         public bool wantUpdate(ExtendedObservable observable, Object argument)
             {
-            bool result = true;
-            return result;
+            return true;
         }
 
         public void close() {
@@ -87,13 +86,11 @@ namespace com.renvonix.resources.editor {
         }
         
         public LDialog getDialogResource(String dialogID) {
-            LDialog dialog = (LDialog)this.dialogMap.@get(dialogID);
-            return dialog;
+            return (LDialog)this.dialogMap.@get(dialogID);
         }
         
         public bool isDirty() {
-            bool result = DialogLocalization.haveChanges();
-            return result;
+            return DialogLocalization.haveChanges();
         }
         
         public void undoAllChanges() {
@@ -118,14 +115,12 @@ namespace com.renvonix.resources.editor {
              "1;java/lang/CloneNotSupportedException;")]
         public Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object result = (Object) base.MemberwiseClone();
-            return result;
+            return (Object) base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override String ToString() {
-            String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -123,14 +123,12 @@ namespace com.renvonix.resources.editor {
              "1;java/lang/CloneNotSupportedException;")]
         public override Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object result = (Object) base.MemberwiseClone();
-            return result;
+            return (Object) base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override String ToString() {
-            String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -149,8 +149,7 @@ namespace com.renvonix.resources.editor {
             {
                 n = 1;
             }
-            bool b = n != 0;
-            return b;
+            return n != 0;
         }
         
         public virtual void processCancel(StandardDialog dialog)
@@ -211,8 +210,7 @@ namespace com.renvonix.resources.editor {
                 }
                 stringBuffer.Append(c);
             }
-            string result = stringBuffer.ToString();
-            return result;
+            return stringBuffer.ToString();
         }
         
         private bool hasWholeWord(string candidate, string searchString)
@@ -225,8 +223,8 @@ namespace com.renvonix.resources.editor {
             }
             else
             {
-                int num = candidate.IndexOf(searchString, System.StringComparison.Ordinal);
-                if (num == -1)
+                int matchIndex = candidate.IndexOf(searchString, System.StringComparison.Ordinal);
+                if (matchIndex == -1)
                 {
                     b = false;
                 }
@@ -237,34 +235,34 @@ namespace com.renvonix.resources.editor {
                 else
                 {
                     b = false;
-                    while (num != -1 && !b)
+                    while (matchIndex != -1 && !b)
                     {
                         // Example: "cat" matches in "a cat." because the space and the dot are not
                         // letters, but not in "concat", where the 'n' comes right before it. The
                         // loop tries later occurrences until one has word boundaries.
-                        bool flag2 = num > 0;
-                        bool flag3 = num + searchString.Length < candidate.Length;
+                        bool hasCharBefore = matchIndex > 0;
+                        bool hasCharAfter = matchIndex + searchString.Length < candidate.Length;
                         // flag is always true, so XOR with it means each neighbouring character
                         // must not be a letter or digit. A match at the start or end of the string
                         // has no neighbour on that side, so it passes that test.
-                        bool flag4 = !flag2 || char.IsLetterOrDigit(candidate[num - 1]) ^ flag;
-                        bool flag5 = !flag3 || char.IsLetterOrDigit(candidate[num + searchString.Length]) ^ flag;
-                        int num2;
-                        if (!flag4 || !flag5)
+                        bool boundaryBefore = !hasCharBefore || char.IsLetterOrDigit(candidate[matchIndex - 1]) ^ flag;
+                        bool boundaryAfter = !hasCharAfter || char.IsLetterOrDigit(candidate[matchIndex + searchString.Length]) ^ flag;
+                        int wholeWordBit;
+                        if (!boundaryBefore || !boundaryAfter)
                         {
-                            num2 = 0;
+                            wholeWordBit = 0;
                         }
                         else
                         {
-                            num2 = 1;
+                            wholeWordBit = 1;
                         }
-                        b = (num2 != 0);
+                        b = (wholeWordBit != 0);
                         if (!b)
                         {
-                            int next = num + 1;
+                            int next = matchIndex + 1;
                             // A search from Length returns -1 or an empty match, so the guard
                             // keeps the start index in range when the scan reaches the end.
-                            num = next <= candidate.Length ? candidate.IndexOf(searchString, next, System.StringComparison.Ordinal) : -1;
+                            matchIndex = next <= candidate.Length ? candidate.IndexOf(searchString, next, System.StringComparison.Ordinal) : -1;
                         }
                     }
                 }
@@ -285,52 +283,52 @@ namespace com.renvonix.resources.editor {
                 string sourceString = record.sourceString;
                 string destinationString = record.destinationString;
                 string resourceID = record.resourceID;
-                int num;
+                int ampersandBit;
                 // Ampersands mark mnemonic keys in resource text. If the search text has no '&',
                 // they are removed from all three fields first, so "File" finds "&File". If the
                 // search text has an '&', the fields are compared unchanged.
                 if (searchString.IndexOf('&') == -1)
                 {
-                    num = 0;
+                    ampersandBit = 0;
                 }
                 else
                 {
-                    num = 1;
+                    ampersandBit = 1;
                 }
-                bool flag = num != 0;
-                if (!flag)
+                bool searchHasAmpersand = ampersandBit != 0;
+                if (!searchHasAmpersand)
                 {
                     sourceString = this.formatString(record.sourceString);
                     destinationString = this.formatString(record.destinationString);
                     resourceID = this.formatString(record.resourceID);
                 }
-                int num2;
-                if ((flags & 8) != 0)
+                int ignoreCaseBit;
+                if ((flags & FLAG_MATCH_CASE) != 0)
                 {
-                    num2 = 0;
+                    ignoreCaseBit = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    ignoreCaseBit = 1;
                 }
-                bool flag2 = num2 != 0;
+                bool ignoreCase = ignoreCaseBit != 0;
                 // Case-insensitive search lowercases the fields and the search text. Ordinal
                 // comparison then matches without regard to case.
-                string s = (!flag2) ? sourceString : sourceString.ToLower();
-                string s2 = (!flag2) ? destinationString : destinationString.ToLower();
-                string s3 = (!flag2) ? resourceID : resourceID.ToLower();
-                searchString = ((!flag2) ? searchString : searchString.ToLower());
-                if ((flags & 16) != 0)
+                string sourceText = (!ignoreCase) ? sourceString : sourceString.ToLower();
+                string destinationText = (!ignoreCase) ? destinationString : destinationString.ToLower();
+                string resourceIDText = (!ignoreCase) ? resourceID : resourceID.ToLower();
+                searchString = ((!ignoreCase) ? searchString : searchString.ToLower());
+                if ((flags & FLAG_MATCH_WORD) != 0)
                 {
-                    b = ((flags & 1) != 0 && this.hasWholeWord(s, searchString))
-                        || ((flags & 2) != 0 && this.hasWholeWord(s2, searchString))
-                        || ((flags & 4) != 0 && this.hasWholeWord(s3, searchString));
+                    b = ((flags & FLAG_SOURCE_LANG) != 0 && this.hasWholeWord(sourceText, searchString))
+                        || ((flags & FLAG_DESTINATION_LANG) != 0 && this.hasWholeWord(destinationText, searchString))
+                        || ((flags & FLAG_RESOURCE_ID) != 0 && this.hasWholeWord(resourceIDText, searchString));
                 }
                 else
                 {
-                    b = ((flags & 1) != 0 && s.IndexOf(searchString, System.StringComparison.Ordinal) != -1)
-                        || ((flags & 2) != 0 && s2.IndexOf(searchString, System.StringComparison.Ordinal) != -1)
-                        || ((flags & 4) != 0 && s3.IndexOf(searchString, System.StringComparison.Ordinal) != -1);
+                    b = ((flags & FLAG_SOURCE_LANG) != 0 && sourceText.IndexOf(searchString, System.StringComparison.Ordinal) != -1)
+                        || ((flags & FLAG_DESTINATION_LANG) != 0 && destinationText.IndexOf(searchString, System.StringComparison.Ordinal) != -1)
+                        || ((flags & FLAG_RESOURCE_ID) != 0 && resourceIDText.IndexOf(searchString, System.StringComparison.Ordinal) != -1);
                 }
             }
             return b;
@@ -389,29 +387,29 @@ namespace com.renvonix.resources.editor {
             bool isReverse = this.reverseSearchCheck.getChecked();
             // Bits follow the FLAG_ constants: 1 source, 2 destination, 4 resource ID, 8 match
             // case, 16 whole word. All checked gives 31.
-            int num = ((!this.sourceCheck.getChecked()) ? 0 : 1) | ((!this.destinationCheck.getChecked()) ? 0 : 2) | ((!this.constantsCheck.getChecked()) ? 0 : 4) | ((!this.caseCheck.getChecked()) ? 0 : 8) | ((!this.wholeWordCheck.getChecked()) ? 0 : 16);
+            int searchFlags = ((!this.sourceCheck.getChecked()) ? 0 : FLAG_SOURCE_LANG) | ((!this.destinationCheck.getChecked()) ? 0 : FLAG_DESTINATION_LANG) | ((!this.constantsCheck.getChecked()) ? 0 : FLAG_RESOURCE_ID) | ((!this.caseCheck.getChecked()) ? 0 : FLAG_MATCH_CASE) | ((!this.wholeWordCheck.getChecked()) ? 0 : FLAG_MATCH_WORD);
             // Grid rows are one greater than record indexes (selectRow shows a record at row index
             // + 1), so the decrement below turns a grid row into a record index. Example: grid row
             // 5 starts the scan at record 4.
-            int num2 = (!this.isSearching) ? this.grid.getRow() : this.searchIndex;
-            num2--;
-            if (num2 < 0)
+            int startIndex = (!this.isSearching) ? this.grid.getRow() : this.searchIndex;
+            startIndex--;
+            if (startIndex < 0)
             {
-                num2 = 0;
+                startIndex = 0;
             }
-            else if (num2 > records.size())
+            else if (startIndex > records.size())
             {
-                num2 = records.size();
+                startIndex = records.size();
             }
             // Later calls continue from searchIndex, which selectRow has already moved past the
             // last match, so Find steps to the next match and does not stop on the same one.
             this.isSearching = true;
             if (isReverse)
             {
-                for (int i = (num2 < records.size()) ? num2 : records.size() - 1; i >= 0; i += -1)
+                for (int i = (startIndex < records.size()) ? startIndex : records.size() - 1; i >= 0; i += -1)
                 {
                     StringRecord stringRecord = (StringRecord)records.at(i);
-                    if (this.isStringPresent(stringRecord, searchString, num))
+                    if (this.isStringPresent(stringRecord, searchString, searchFlags))
                     {
                         this.selectRow(i);
                         return true;
@@ -420,11 +418,11 @@ namespace com.renvonix.resources.editor {
                 // The wrap-around pass runs only over records the first pass skipped. Entering it
                 // sets hasTraversedAllRows, which selectRow uses to report that the table has been
                 // fully searched.
-                for (int j = records.size() - 1; j > num2; j += -1)
+                for (int j = records.size() - 1; j > startIndex; j += -1)
                 {
                     this.hasTraversedAllRows = true;
                     StringRecord stringRecord2 = (StringRecord)records.at(j);
-                    if (this.isStringPresent(stringRecord2, searchString, num))
+                    if (this.isStringPresent(stringRecord2, searchString, searchFlags))
                     {
                         this.selectRow(j);
                         return true;
@@ -433,10 +431,10 @@ namespace com.renvonix.resources.editor {
             }
             else
             {
-                for (int k = num2; k < records.size(); k++)
+                for (int k = startIndex; k < records.size(); k++)
                 {
                     StringRecord stringRecord3 = (StringRecord)records.at(k);
-                    if (this.isStringPresent(stringRecord3, searchString, num))
+                    if (this.isStringPresent(stringRecord3, searchString, searchFlags))
                     {
                         this.selectRow(k);
                         return true;
@@ -444,11 +442,11 @@ namespace com.renvonix.resources.editor {
                 }
                 // Same wrap-around as the reverse branch. Forward order checks the start record
                 // through the end, then record 0 up to the start.
-                for (int l = 0; l < num2; l++)
+                for (int l = 0; l < startIndex; l++)
                 {
                     this.hasTraversedAllRows = true;
                     StringRecord stringRecord4 = (StringRecord)records.at(l);
-                    if (this.isStringPresent(stringRecord4, searchString, num))
+                    if (this.isStringPresent(stringRecord4, searchString, searchFlags))
                     {
                         this.selectRow(l);
                         return true;

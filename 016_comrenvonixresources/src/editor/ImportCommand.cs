@@ -261,15 +261,13 @@ namespace com.renvonix.resources.editor
         /// <exception cref="java.lang.Exception"></exception>
         private HashMap importResourcesFile(java.io.File file)
         {
-            HashMap map = ResourceFileHandler.readResources(file);
-            return map;
+            return ResourceFileHandler.readResources(file);
         }
 
         /// <exception cref="java.lang.Exception"></exception>
         private HashMap importStringTextFile(java.io.File file)
         {
-            HashMap map = ResourceFileHandler.importFromTextFile(file);
-            return map;
+            return ResourceFileHandler.importFromTextFile(file);
         }
 
         /// <summary>

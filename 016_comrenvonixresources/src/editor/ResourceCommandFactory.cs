@@ -15,44 +15,37 @@ namespace com.renvonix.resources.editor
     {
         public static MenuCommand newAddRemoveRecords(StringEditor editor)
         {
-            MenuCommand command = new AddRemoveRecordsCommand(editor);
-            return command;
+            return new AddRemoveRecordsCommand(editor);
         }
 
         public static MenuCommand newCustomToolbars(StringEditor editor)
         {
-            MenuCommand command = new CustomToolbarsCommand(editor);
-            return command;
+            return new CustomToolbarsCommand(editor);
         }
 
         public static MenuCommand newDeleteRecords(StringEditor editor)
         {
-            MenuCommand command = new DeleteRecordsCommand(editor);
-            return command;
+            return new DeleteRecordsCommand(editor);
         }
 
         public static MenuCommand newFind(StringEditor editor)
         {
-            MenuCommand command = new FindCommand(editor);
-            return command;
+            return new FindCommand(editor);
         }
 
         public static MenuCommand newSortItems(StringEditor editor, bool ascending)
         {
-            MenuCommand command = new SortItemsCommand(editor, ascending);
-            return command;
+            return new SortItemsCommand(editor, ascending);
         }
 
         public static MenuCommand newSortMRU(StringEditor editor)
         {
-            MenuCommand command = new SortMruCommand(editor);
-            return command;
+            return new SortMruCommand(editor);
         }
 
         public static MenuCommand newSortTranslated(StringEditor editor)
         {
-            MenuCommand command = new SortTranslatedCommand(editor);
-            return command;
+            return new SortTranslatedCommand(editor);
         }
 
         public class AddRemoveRecordsCommand : MenuCommand

@@ -58,9 +58,7 @@ namespace com.renvonix.resources.editor
 
 		public override com.renvonix.utils.Alerter getAlerter()
 		{
-			com.renvonix.utils.Alerter tempAlerter;
-			tempAlerter = stringEditor.getTable().getStandardChangeAlerter();
-			return tempAlerter;
+			return stringEditor.getTable().getStandardChangeAlerter();
 		}
 		
 		public override bool isAvailable()

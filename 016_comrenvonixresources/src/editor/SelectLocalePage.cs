@@ -35,9 +35,7 @@ namespace com.renvonix.resources.editor
 		/// </summary>
 		public virtual bool canEnableOk(StandardDialog dialog)
 		{
-			bool tempBoolean;
-			tempBoolean = true != false;
-			return tempBoolean;
+			return true != false;
 		}
 		
 		/// <summary>
@@ -45,9 +43,7 @@ namespace com.renvonix.resources.editor
 		/// </summary>
 		public virtual bool processOk(StandardDialog dialog)
 		{
-			bool tempBoolean;
-			tempBoolean = true != false;
-			return tempBoolean;
+			return true != false;
 		}
 		
 		public virtual void  processCancel(StandardDialog dialog)
@@ -56,9 +52,7 @@ namespace com.renvonix.resources.editor
 		
 		public virtual LocaleCode getLocaleCode()
 		{
-			LocaleCode tempLocaleCode;
-			tempLocaleCode = this.selectedLocale;
-			return tempLocaleCode;
+			return this.selectedLocale;
 		}
 		
 		private void  onSelectionChanged(System.Object source, Event e)

@@ -148,8 +148,7 @@ namespace   com.renvonix.resources.editor
 
         public override StandardChangeAlerter getChangeAlerter()
         {
-            StandardChangeAlerter alerter = table.getStandardChangeAlerter();
-            return alerter;
+            return table.getStandardChangeAlerter();
         }
 
         public virtual DialogEditor getDialogEditor()
@@ -291,26 +290,22 @@ namespace   com.renvonix.resources.editor
 
         public virtual MenuCommandAdapter createMenuCommandAdapter(System.String resourceID)
         {
-            MenuCommandAdapter commandAdapter = new CommandAdapter(this, resourceID);
-            return commandAdapter;
+            return new CommandAdapter(this, resourceID);
         }
 
         public virtual MenuCommandAdapter createMenuCommandAdapter(System.String resourceID, MenuCommandAdapter[] subAdapters)
         {
-            MenuCommandAdapter commandAdapter = new CommandAdapter(this, resourceID, subAdapters);
-            return commandAdapter;
+            return new CommandAdapter(this, resourceID, subAdapters);
         }
 
         public virtual MenuCommandAdapter createPopupCommandAdapter(System.String resourceID)
         {
-            MenuCommandAdapter commandAdapter = new PopupCommandAdapter(this, resourceID);
-            return commandAdapter;
+            return new PopupCommandAdapter(this, resourceID);
         }
 
         public virtual MenuCommandAdapter createPopupCommandAdapter(System.String resourceID, MenuCommandAdapter[] subAdapters)
         {
-            MenuCommandAdapter commandAdapter = new PopupCommandAdapter(this, resourceID, subAdapters);
-            return commandAdapter;
+            return new PopupCommandAdapter(this, resourceID, subAdapters);
         }
 
         /// <summary>****************************************************************************
@@ -484,8 +479,7 @@ namespace   com.renvonix.resources.editor
 			
             public override int getShortcut(System.String resourceID)
             {
-                int shortcut = this.shortcut;
-                return shortcut;
+                return this.shortcut;
             }
 
             public override MenuCommand newCommand(System.String resourceID)
@@ -510,20 +504,17 @@ namespace   com.renvonix.resources.editor
 			
             public override System.String getMenuText()
             {
-                System.String contextText = getContextText();
-                return contextText;
+                return getContextText();
             }
 
             public override int getShortcut(System.String resourceID)
             {
-                int shortcut = 0;
-                return shortcut;
+                return 0;
             }
 
             public override MenuCommand newCommand(System.String resourceID)
             {
-                MenuCommand menuCommand = enclosingInstance.getCommandMap().getCommand(enclosingInstance, resourceID);
-                return menuCommand;
+                return enclosingInstance.getCommandMap().getCommand(enclosingInstance, resourceID);
             }
         }
         private void  buildAll()
@@ -604,8 +595,7 @@ namespace   com.renvonix.resources.editor
 					submenus[j] = createPopupCommandAdapter(entry.getName(), wrapPopupCommands((System.Object[]) entry.getValue()));
 				}
 			}
-			PopupMenu result = new PopupMenu(submenus);
-			return result;
+			return new PopupMenu(submenus);
 		}
 
         private void buildStatusBar()

@@ -76,8 +76,7 @@ namespace com.renvonix.resources.editor {
                 }
             
             }
-            string result = value;
-            return result;
+            return value;
         }
         /// <summary>
         /// Same columns as getFormattedValue, but gives the raw text with real control characters.
@@ -97,8 +96,7 @@ namespace com.renvonix.resources.editor {
                 }
             
             }
-            string result = value;
-            return result;
+            return value;
         }
         /// <summary>
         /// Sets the translation (column 1) from the escaped text the grid shows; the record is then
@@ -114,8 +112,7 @@ namespace com.renvonix.resources.editor {
             }
         }
         public override int GetHashCode() {
-            int hash = com.ms.vjsharp.lang.StringImpl.hashCode(resourceID);
-            return hash;
+            return com.ms.vjsharp.lang.StringImpl.hashCode(resourceID);
         }
         /// <summary>
         /// Setting true clears isTranslated. Setting false leaves isTranslated as it is, so a
@@ -329,8 +326,7 @@ namespace com.renvonix.resources.editor {
                 }
                 buffer.append(c);
             }
-            string result = buffer.ToString();
-            return result;
+            return buffer.ToString();
         }
         /// <summary>
         /// Turns the escapes written by formatString back into control characters. A backslash at

@@ -822,8 +822,7 @@ namespace com.renvonix.resources.editor
 				Sequence oldRecords = table.deleteRecordsInternal(this.recordIndices);
 				table.noteChanges();
 				
-				Restorer result = new DeleteRecordsRestorer(this,oldRecords);
-				return result;
+				return new DeleteRecordsRestorer(this,oldRecords);
 			}
 			
 			public override void  implementRestore(Restorer restorer)
@@ -881,8 +880,7 @@ namespace com.renvonix.resources.editor
 				}
 				table.noteChanges();
 				
-				System.Object redo = null;
-				return redo;
+				return null;
 			}
 
 			public override System.Object implementUnapply()
@@ -890,8 +888,7 @@ namespace com.renvonix.resources.editor
 				togglingRestorer.restore();
 				table.noteChanges();
 				
-				System.Object undo = null;
-				return undo;
+				return null;
 			}
 
 			public MruSortChange(StringTable table)
@@ -914,16 +911,14 @@ namespace com.renvonix.resources.editor
 			{
 				table.setCellValueInternal(rowIndex, columnIndex, value);
 				
-				System.Object redo = null;
-				return redo;
+				return null;
 			}
 
 			public override System.Object implementUnapply()
 			{
 				table.setCellValueInternal(rowIndex, columnIndex, originalValue);
 				
-				System.Object undo = null;
-				return undo;
+				return null;
 			}
 
 			public SetCellValueChange(StringTable table, int rowIndex, int columnIndex, System.String value, System.String originalValue)
@@ -948,8 +943,7 @@ namespace com.renvonix.resources.editor
 				table.setRecordsInternal(newRecords);
 				table.noteChanges();
 				
-				System.Object redo = null;
-				return redo;
+				return null;
 			}
 
 			public override System.Object implementUnapply()
@@ -957,8 +951,7 @@ namespace com.renvonix.resources.editor
 				table.setRecordsInternal(oldRecords);
 				table.noteChanges();
 				
-				System.Object undo = null;
-				return undo;
+				return null;
 			}
 
 			public SetRecordsChange(StringTable table, Sequence newRecords, Sequence oldRecords)
@@ -992,8 +985,7 @@ namespace com.renvonix.resources.editor
 				}
 				table.noteChanges();
 				
-				System.Object redo = null;
-				return redo;
+				return null;
 			}
 
 			public override System.Object implementUnapply()
@@ -1001,8 +993,7 @@ namespace com.renvonix.resources.editor
 				togglingRestorer.restore();
 				table.noteChanges();
 				
-				System.Object undo = null;
-				return undo;
+				return null;
 			}
 
 			public SortChange(StringTable table, int columnIndex, bool sortAscending)
@@ -1034,8 +1025,7 @@ namespace com.renvonix.resources.editor
 				}
 				table.noteChanges();
 				
-				System.Object redo = null;
-				return redo;
+				return null;
 			}
 
 			public override System.Object implementUnapply()
@@ -1043,8 +1033,7 @@ namespace com.renvonix.resources.editor
 				togglingRestorer.restore();
 				table.noteChanges();
 				
-				System.Object undo = null;
-				return undo;
+				return null;
 			}
 
 			public SortTranslatedChange(StringTable table)
