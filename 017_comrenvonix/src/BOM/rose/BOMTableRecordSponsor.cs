@@ -29,8 +29,7 @@ namespace com.renvonix.BOM.rose
             RoseObject referenceEntity = entity.getObject("repoVersionReference");
             RepositoryVersionReference reference = referenceEntity == null ? null : (RepositoryVersionReference)getImportObject(referenceEntity);
             BOMRecordID recordID = (BOMRecordID)getImportObject(entity.getObject("bomRecordID"));
-            object record = table.newBOMRecord(new java.lang.Integer(entity.getInteger("itemNumber")), entity.getBoolean("userRecord"), reference, recordID, cells, entity.getBoolean("isVisible"), entity.getBoolean("deletable"), entity.getDouble("rowHeight"));
-            return record;
+            return table.newBOMRecord(new java.lang.Integer(entity.getInteger("itemNumber")), entity.getBoolean("userRecord"), reference, recordID, cells, entity.getBoolean("isVisible"), entity.getBoolean("deletable"), entity.getDouble("rowHeight"));
         }
 
         public override void exportObject(RoseObject entity, object source)
