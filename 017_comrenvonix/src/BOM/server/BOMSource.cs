@@ -122,8 +122,7 @@ namespace com.renvonix.BOM.server
 
 		public virtual HashMap getConstituentParts()
 		{
-			HashMap cp = itemToDesignMap;
-			return cp;
+			return itemToDesignMap;
 		}
 
 		/**
@@ -133,8 +132,7 @@ namespace com.renvonix.BOM.server
 		{
 			Pair retval = (Pair) itemToDesignMap.get(targetReposRef);
 			if (retval != null) {
-				IDesign latestDes = (IDesign) retval.first;
-				return latestDes;
+				return (IDesign) retval.first;
 			}
 			else {
 				return null;

@@ -269,8 +269,7 @@ namespace com.renvonix.BOM.server
 
 		public virtual IBOMColumnHeader getColumnHeader(int columnIndex)
 		{
-			IBOMColumnHeader column = (IBOMColumnHeader)columns.at(columnIndex);
-			return column;
+			return (IBOMColumnHeader)columns.at(columnIndex);
 		}
 
 		public virtual int getColumnHeaderCount()
@@ -297,14 +296,12 @@ namespace com.renvonix.BOM.server
 
 		public virtual double getDefaultColumnWidth()
 		{
-			double defaultWidth = defaultColumnWidth;
-			return defaultWidth;
+			return defaultColumnWidth;
 		}
 
 		public virtual double getDefaultRowHeight()
 		{
-			double rowHeight = defaultRowHeight;
-			return rowHeight;
+			return defaultRowHeight;
 		}
 
 		public virtual RepositoryVersionReference getDesignVersion()
@@ -328,44 +325,37 @@ namespace com.renvonix.BOM.server
 
 		public virtual double getHeaderRowHeight()
 		{
-			double height = headerRowHeight;
-			return height;
+			return headerRowHeight;
 		}
 
 		public virtual int getHeaderAlignment(int columnIndex)
 		{
-			int alignment = ((BOMTable.BOMColumnHeader)columns.at(columnIndex)).getHeaderAlignment();
-			return alignment;
+			return ((BOMTable.BOMColumnHeader)columns.at(columnIndex)).getHeaderAlignment();
 		}
 
 		public virtual FontDescription getHeaderFont()
 		{
-			FontDescription font = headerFont;
-			return font;
+			return headerFont;
 		}
 
 		public virtual int getHeaderFontColor()
 		{
-			int color = headerFontColor;
-			return color;
+			return headerFontColor;
 		}
 
 		public virtual int getDataAlignment(int columnIndex)
 		{
-			int alignment = ((BOMTable.BOMColumnHeader)columns.at(columnIndex)).getDataAlignment();
-			return alignment;
+			return ((BOMTable.BOMColumnHeader)columns.at(columnIndex)).getDataAlignment();
 		}
 
 		public virtual FontDescription getDataFont()
 		{
-			FontDescription font = dataFont;
-			return font;
+			return dataFont;
 		}
 
 		public virtual int getDataFontColor()
 		{
-			int color = dataFontColor;
-			return color;
+			return dataFontColor;
 		}
 
 		public virtual int getTableStyle()
@@ -377,8 +367,7 @@ namespace com.renvonix.BOM.server
 		public virtual string getItemNumberForBOMRecordID(BOMRecordID bomRecordID)
 		{
 			Integer itemNumber = (Integer)idToItemNumMap.get(bomRecordID);
-			string itemNumberStr = (itemNumber != null) ? itemNumber.ToString() : null;
-			return itemNumberStr;
+			return (itemNumber != null) ? itemNumber.ToString() : null;
 		}
 
 		/// <summary>
@@ -480,20 +469,17 @@ namespace com.renvonix.BOM.server
 
 		public virtual Enumeration getPartReferences()
 		{
-			Enumeration references = items.keys();
-			return references;
+			return items.keys();
 		}
 
 		public virtual Enumeration getPartBOMRecordIDs()
 		{
-			Enumeration references = items.elements();
-			return references;
+			return items.elements();
 		}
 
 		public virtual IBOMTableWorkspace getOwner()
 		{
-			IBOMTableWorkspace owner = workspace;
-			return owner;
+			return workspace;
 		}
 
 		public virtual IBOMRecord getRecord(int rowIndex)
@@ -514,14 +500,12 @@ namespace com.renvonix.BOM.server
 		public virtual IBOMRecord getRecord(string itemNumber)
 		{
 			BOMRecordID identifier = getBOMRecordIDForItemNumber(itemNumber);
-			IBOMRecord rec = (identifier != null) ? (IBOMRecord)idToRecordMap.get(identifier) : null;
-			return rec;
+			return (identifier != null) ? (IBOMRecord)idToRecordMap.get(identifier) : null;
 		}
 
 		public virtual IBOMRecord getRecord(BOMRecordID identifier)
 		{
-			IBOMRecord rec = (IBOMRecord)idToRecordMap.get(identifier);
-			return rec;
+			return (IBOMRecord)idToRecordMap.get(identifier);
 		}
 
 		public virtual int getRecordCount()
@@ -550,15 +534,13 @@ namespace com.renvonix.BOM.server
 		public virtual string getValue(int rowIndex, int columnIndex)
 		{
 			IBOMRecord @record = getRecord(rowIndex);
-			string val = (@record == null) ? null : @record.getValue(columnIndex);
-			return val;
+			return (@record == null) ? null : @record.getValue(columnIndex);
 		}
 
 		public virtual string getValueOriginal(int rowIndex, int columnIndex)
 		{
 			BOMTable.BOMRecord @record = (BOMTable.BOMRecord)getRecord(rowIndex);
-			string val = (@record == null) ? null : @record.getValueOriginal(columnIndex);
-			return val;
+			return (@record == null) ? null : @record.getValueOriginal(columnIndex);
 		}
 
 		/// <summary>
@@ -574,8 +556,7 @@ namespace com.renvonix.BOM.server
 
 		public virtual bool isInverted()
 		{
-			bool isInverted = tableInverted;
-			return isInverted;
+			return tableInverted;
 		}
 
 		public virtual bool isItemNumberUnique(int itemNumber)
@@ -583,21 +564,18 @@ namespace com.renvonix.BOM.server
 			bool flip = true;
 			// JGL keys(value) lists the record IDs that use this item number. The number is unique
 			// when there are none.
-			bool unique = idToItemNumMap.keys(new Integer(itemNumber)).hasMoreElements() ^ flip;
-			return unique;
+			return idToItemNumMap.keys(new Integer(itemNumber)).hasMoreElements() ^ flip;
 		}
 
 		public virtual bool isRecordDeletable(int rowIndex)
 		{
 			BOMTable.BOMRecord rec = (BOMTable.BOMRecord)getRecord(rowIndex);
-			bool deletable = (rec != null) ? (rec.isUserRecord() || rec.isDeletable()) : false;
-			return deletable;
+			return (rec != null) ? (rec.isUserRecord() || rec.isDeletable()) : false;
 		}
 
 		public virtual bool isTemplate()
 		{
-			bool isTemplate = isTemplateTable;
-			return isTemplate;
+			return isTemplateTable;
 		}
 
 		public virtual int numberOfColumns()
@@ -664,8 +642,7 @@ namespace com.renvonix.BOM.server
 				}
 				columnHeaders.add(columns.at(columnIndices[i]));
 			}
-			Sequence restorers = deleteColumns(userContext, columnHeaders, bomSession);
-			return restorers;
+			return deleteColumns(userContext, columnHeaders, bomSession);
 		}
 
 		/// <summary>
@@ -684,8 +661,7 @@ namespace com.renvonix.BOM.server
 					identifiers.add(identifier);
 				}
 			}
-			Sequence restorers = deleteRecords(identifiers);
-			return restorers;
+			return deleteRecords(identifiers);
 		}
 
 		public virtual IBOMColumnHeader insertColumn(int index, string displayName, int dataType
@@ -713,8 +689,7 @@ namespace com.renvonix.BOM.server
 					maxItemNumber = itemNumber;
 				}
 			}
-			int newItemNumber = maxItemNumber + 1;
-			return newItemNumber;
+			return maxItemNumber + 1;
 		}
 
 		public virtual void printBOMToScreenForTesting()
@@ -1076,8 +1051,7 @@ namespace com.renvonix.BOM.server
 			Integer configID = (configurationID != null) ? configurationID : design.getActiveConfiguration().getId();
 			anyConstituentsObsolete = UNINITIALIZED;
 			constituentsChanged = UNINITIALIZED;
-			bool result = bomGenerator.updateTable(new BOMSource(this, design, configID.intValue()), this, this);
-			return result;
+			return bomGenerator.updateTable(new BOMSource(this, design, configID.intValue()), this, this);
 		}
 
 		/// <summary>
@@ -1128,8 +1102,7 @@ namespace com.renvonix.BOM.server
 			{
 				originalValue = null;
 			}
-			BOMTable.BOMDataCell cell = new BOMTable.BOMDataCell(this, value, originalValue);
-			return cell;
+			return new BOMTable.BOMDataCell(this, value, originalValue);
 		}
 
 		/// <summary>
@@ -1588,8 +1561,7 @@ namespace com.renvonix.BOM.server
 			{
 				id = OSAdapter.getSingleton().createNewGuid().ToString();
 			}
-			EngineeringProperty newProperty = new EngineeringProperty(id, dataType, 16);
-			return newProperty;
+			return new EngineeringProperty(id, dataType, 16);
 		}
 
 		/// <summary>
@@ -2137,38 +2109,32 @@ namespace com.renvonix.BOM.server
 
 			public virtual int getDataAlignment()
 			{
-				int alignment = dataAlignment;
-				return alignment;
+				return dataAlignment;
 			}
 
 			public virtual int getDataType()
 			{
-				int type = dataType;
-				return type;
+				return dataType;
 			}
 
 			public virtual string getDisplayName()
 			{
-				string name = StringImpl.createString(displayName);
-				return name;
+				return StringImpl.createString(displayName);
 			}
 
 			public virtual int getHeaderAlignment()
 			{
-				int alignment = headerAlignment;
-				return alignment;
+				return headerAlignment;
 			}
 
 			public virtual string getPropertyID()
 			{
-				string id = StringImpl.createString(propertyID);
-				return id;
+				return StringImpl.createString(propertyID);
 			}
 
 			public virtual int getPropertyType()
 			{
-				int type = propertyType;
-				return type;
+				return propertyType;
 			}
 
 			public virtual double getWidth()
@@ -2180,8 +2146,7 @@ namespace com.renvonix.BOM.server
 			public virtual bool isVisible()
 			{
 				bool flip = true;
-				bool success = isHidden ^ flip;
-				return success;
+				return isHidden ^ flip;
 			}
 
 			[JavaFlags(0)]
@@ -2272,8 +2237,7 @@ namespace com.renvonix.BOM.server
 
 			public virtual string getValue()
 			{
-				string valueCopy = StringImpl.createString(this.value);
-				return valueCopy;
+				return StringImpl.createString(this.value);
 			}
 
 			public virtual string getValueOriginal()
@@ -2336,8 +2300,7 @@ namespace com.renvonix.BOM.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object objMemberwiseClone = base.MemberwiseClone();
-				return objMemberwiseClone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
@@ -2483,15 +2446,13 @@ namespace com.renvonix.BOM.server
 
 			public virtual double getHeight()
 			{
-				double height = this.rowHeight;
-				return height;
+				return this.rowHeight;
 			}
 
 			public virtual string getItemNumber()
 			{
 				Integer itemNumber = (Integer)this.enclosingTable.idToItemNumMap.get(this.recordID);
-				string itemNumberStr = (itemNumber != null) ? itemNumber.ToString() : null;
-				return itemNumberStr;
+				return (itemNumber != null) ? itemNumber.ToString() : null;
 			}
 
 			public virtual int getItemNumberIntValue()
@@ -2520,8 +2481,7 @@ namespace com.renvonix.BOM.server
 			public virtual string getValueOriginal(int columnIndex)
 			{
 				BOMTable.BOMDataCell cell = getCell(columnIndex);
-				string value = (cell == null) ? null : cell.getValueOriginal();
-				return value;
+				return (cell == null) ? null : cell.getValueOriginal();
 			}
 
 			public virtual Sequence getValues(bool onlyVisibleCells)
@@ -2563,8 +2523,7 @@ namespace com.renvonix.BOM.server
 			public virtual bool isVisible()
 			{
 				bool flip = true;
-				bool success = this.isHidden ^ flip;
-				return success;
+				return this.isHidden ^ flip;
 			}
 
 			public virtual bool isUserRecord()
@@ -2695,8 +2654,7 @@ namespace com.renvonix.BOM.server
 			[JavaFlags(0)]
 			public virtual BOMTable.BOMDataCell getCell(int index)
 			{
-				BOMTable.BOMDataCell cell = (BOMTable.BOMDataCell)this.fields.at(index);
-				return cell;
+				return (BOMTable.BOMDataCell)this.fields.at(index);
 			}
 
 			[JavaFlags(0)]
@@ -2720,8 +2678,7 @@ namespace com.renvonix.BOM.server
 			[JavaFlags(0)]
 			public virtual BOMTable.BOMDataCell removeCell(int index)
 			{
-				BOMTable.BOMDataCell cell = (BOMTable.BOMDataCell)this.fields.remove(index);
-				return cell;
+				return (BOMTable.BOMDataCell)this.fields.remove(index);
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -2729,8 +2686,7 @@ namespace com.renvonix.BOM.server
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object objMemberwiseClone = base.MemberwiseClone();
-				return objMemberwiseClone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
@@ -2778,8 +2734,7 @@ namespace com.renvonix.BOM.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object objMemberwiseClone = base.MemberwiseClone();
-				return objMemberwiseClone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]

@@ -164,13 +164,11 @@ namespace com.renvonix.BOM.server {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual System.Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object jso = base.MemberwiseClone();
-            return jso;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override System.String ToString() {
-            System.String jso = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return jso;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -39,8 +39,7 @@ namespace com.renvonix.BOM.server
 
         public static com.renvonix.BOM.server.BOMTableSession newInstance(com.renvonix.BOM.server.BOMTableSessionFactory sessionFactory, com.renvonix.admin.UserContext userContext, com.renvonix.engineering.IEngineeringSession parentSession, int replicationFlags)
         {
-            com.renvonix.BOM.server.BOMTableSession session = new com.renvonix.BOM.server.BOMTableSession(sessionFactory, userContext, parentSession, replicationFlags);
-            return session;
+            return new com.renvonix.BOM.server.BOMTableSession(sessionFactory, userContext, parentSession, replicationFlags);
         }
 
         public override void addAnnotation(com.renvonix.engineering.Annotation annotation, com.fenvovio.jgl.Sequence annotationOwnerAndPointHolder, com.renvonix.geometry.IPointProducerXYZ oldRootPointProducer, bool resetAnnotationOwner)
@@ -110,8 +109,7 @@ namespace com.renvonix.BOM.server
         /// </summary>
         public override java.lang.Class[] getDeleteTypes()
         {
-            java.lang.Class[] deleteTypes = new java.lang.Class[0];
-            return deleteTypes;
+            return new java.lang.Class[0];
         }
 
         public override void deleteObjects(com.fenvovio.jgl.Container collection)
@@ -181,8 +179,7 @@ namespace com.renvonix.BOM.server
             int count = bomTable.getColumnHeaderCount();
 
             this.recordSessionChange(new com.renvonix.BOM.server.BOMTableSession.AppendColumnChange(this, property, displayName, width, count, engineeringSession));
-            com.renvonix.BOM.IBOMColumnHeader result = bomTable.getColumnHeader(count);
-            return result;
+            return bomTable.getColumnHeader(count);
         }
 
         /// <summary>
@@ -194,8 +191,7 @@ namespace com.renvonix.BOM.server
             int index = bomTable.getRecordCount();
             this.recordSessionChange(new com.renvonix.BOM.server.BOMTableSession.AppendRecordChange(this, index));
 
-            com.renvonix.BOM.IBOMRecord result = bomTable.getRecord(index);
-            return result;
+            return bomTable.getRecord(index);
         }
 
         public virtual void deleteColumns(com.renvonix.admin.UserContext userContext, int[] columnIndices)
@@ -217,8 +213,7 @@ namespace com.renvonix.BOM.server
 
         public virtual com.renvonix.BOM.IBOMTableWorkspace getBOMTableWorkspace()
         {
-            com.renvonix.BOM.IBOMTableWorkspace result = workspace;
-            return result;
+            return workspace;
         }
 
         public override void getConstituentsMissingConfigMessages(com.fenvovio.jgl.Sequence messageArray)
@@ -233,8 +228,7 @@ namespace com.renvonix.BOM.server
         public virtual int hideRecords(com.fenvovio.jgl.Sequence bomRecords)
         {
             this.recordSessionChange(new com.renvonix.BOM.server.BOMTableSession.HideRecordsChange(this, bomRecords));
-            int result = 0;
-            return result;
+            return 0;
         }
 
         public virtual com.renvonix.BOM.IBOMColumnHeader insertNewColumn(int columnIndex, com.renvonix.engineering.EngineeringProperty property, string displayName, double width)
@@ -242,8 +236,7 @@ namespace com.renvonix.BOM.server
             com.renvonix.engineering.IEngineeringSession engineeringSession = this;
             this.recordSessionChange(new com.renvonix.BOM.server.BOMTableSession.InsertColumnChange(this, columnIndex, property, displayName, width, engineeringSession));
 
-            com.renvonix.BOM.IBOMColumnHeader result = bomTable.getColumnHeader(columnIndex);
-            return result;
+            return bomTable.getColumnHeader(columnIndex);
         }
 
         public virtual void invertTable()
@@ -262,8 +255,7 @@ namespace com.renvonix.BOM.server
 
         public virtual bool loadTemplate()
         {
-            bool result = shouldLoadTemplate;
-            return result;
+            return shouldLoadTemplate;
         }
 
         public virtual void moveColumn(int oldPosition, int newPosition)
@@ -433,8 +425,7 @@ namespace com.renvonix.BOM.server
         /// </summary>
         public virtual bool updateTable(com.renvonix.admin.UserContext userContext)
         {
-            bool result = updateTable(userContext, true);
-            return result;
+            return updateTable(userContext, true);
         }
 
         /// <summary>
@@ -577,8 +568,7 @@ namespace com.renvonix.BOM.server
 
         public virtual com.renvonix.BOM.server.BOMTableWorkspace getWorkspaceLocal()
         {
-            com.renvonix.BOM.server.BOMTableWorkspace result = workspace;
-            return result;
+            return workspace;
         }
 
         public virtual void implementRegisterNewVersionToBeLoaded(com.renvonix.repository.RepositoryVersionReference parentReference, com.renvonix.repository.RepositoryVersionReference oldReference, com.renvonix.repository.RepositoryVersionReference newReference)
@@ -621,8 +611,7 @@ namespace com.renvonix.BOM.server
                 resultArray.add(new com.fenvovio.jgl.Pair(null, message));
                 iterator.advance();
             }
-            com.fenvovio.jgl.Sequence result = resultArray;
-            return result;
+            return resultArray;
         }
 
         public override void setWorkspaceProperties(com.renvonix.utils.Profile properties)
@@ -818,8 +807,7 @@ namespace com.renvonix.BOM.server
 
             public override com.renvonix.utils.ObservationSummary newSummary()
             {
-                com.renvonix.utils.ObservationSummary result = new com.renvonix.BOM.server.BOMTableSession.BOMTableObservationSummary();
-                return result;
+                return new com.renvonix.BOM.server.BOMTableSession.BOMTableObservationSummary();
             }
 
             /// <summary>
@@ -846,8 +834,7 @@ namespace com.renvonix.BOM.server
         {
             public virtual com.renvonix.utils.ObservationSummary getObservations()
             {
-                com.renvonix.utils.ObservationSummary result = (com.renvonix.utils.ObservationSummary)this;
-                return result;
+                return (com.renvonix.utils.ObservationSummary)this;
             }
 
             public BOMTableObservationSummary()

@@ -147,8 +147,7 @@ public class BOMTableSessionFactory : EngineeringSessionFactory, IBOMTableSessio
          RepositoryVersionReference version, ISerializedWorkspace workspace, IEngineeringSession parentSession, IBusyBodyContextObject busyBodyKey)
   {
     // Delegates with template set to false, so the source version is loaded as the design itself.
-    IBOMTableSession result=newRepositorySession(userContext, version, workspace, parentSession, busyBodyKey, false);
-    return result;
+    return newRepositorySession(userContext, version, workspace, parentSession, busyBodyKey, false);
   }
 
   /*
