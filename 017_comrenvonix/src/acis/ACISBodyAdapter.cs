@@ -193,15 +193,13 @@ namespace com.renvonix.acis
 
         public override System.String rememberAutograph()
         {
-            System.String whatWasRetained = null;
-            return whatWasRetained;
+            return null;
         }
 
         public override System.String rememberAutograph(ISolidBody rememberInBody)
         {
 
-            System.String whatWasRetained = null;
-            return whatWasRetained;
+            return null;
         }
 
         /// <summary>
@@ -234,8 +232,7 @@ namespace com.renvonix.acis
         /// </summary>
         public override bool belongsToSurface()
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         public override Sequence getEdges()
@@ -586,8 +583,7 @@ namespace com.renvonix.acis
 
         public override System.Boolean hasInsides()
         {
-            System.Boolean result = false;
-            return result;
+            return false;
         }
 
         public override void check(System.Int32 checkLevel, Sequence badTopologyObjects, CheckTopologyDescription checkTopologyDescription)
@@ -857,12 +853,12 @@ namespace com.renvonix.acis
             try {
 			    ACISUTILSLib.IACISPart acisPart = part.getPart();
                 ACISUTILSLib.IACISPart iacisPart_1 = acisPart;
-				int num1 = this.body;
-                int num2 = @operator.operationCode;
+				int bodyHandle = this.body;
+                int operationCode = @operator.operationCode;
 				object toolSolid_1 = toolSolid ;
                 // The tool body's hash code is its ACIS handle (see GetHashCode).
-                int num3 = !(toolSolid_1 is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(toolSolid_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)toolSolid_1);
-                iacisPart_1.bodyApplyBoolean(num1, num2, num3);
+                int toolHandle = !(toolSolid_1 is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(toolSolid_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)toolSolid_1);
+                iacisPart_1.bodyApplyBoolean(bodyHandle, operationCode, toolHandle);
 			    // A body left with no lump after the boolean, for example after subtracting the
 			    // whole body, is reported as a failed operation.
 			    if(acisPart.bodyGetLump(body) == 0)
@@ -885,11 +881,11 @@ namespace com.renvonix.acis
             {
                 ACISUTILSLib.IACISPart acisPart = part.getPart();
                 ACISUTILSLib.IACISPart iacisPart_1 = acisPart;
-                int num1 = this.body;
-                int num2 = @operator.operationCode;
+                int bodyHandle = this.body;
+                int operationCode = @operator.operationCode;
                 object toolSolid_1 = toolSolid;
-                int num3 = !(toolSolid_1 is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(toolSolid_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)toolSolid_1);
-                iacisPart_1.bodyApplySpecialBoolean(num1, num2, num3, (ACISUTILSLib.SpecialBooleanContext)booleanContext);
+                int toolHandle = !(toolSolid_1 is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(toolSolid_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)toolSolid_1);
+                iacisPart_1.bodyApplySpecialBoolean(bodyHandle, operationCode, toolHandle, (ACISUTILSLib.SpecialBooleanContext)booleanContext);
                 if(acisPart.bodyGetLump(body) == 0)
                 {
                     throw new ACISException("SERVER_OPERATION_RESULTS_IN", true);
@@ -909,10 +905,10 @@ namespace com.renvonix.acis
             System.Array blankTransArr = ((System.Array)blankTransSafeArray.toDoubleArray());
             System.Array cavityTransArr = ((System.Array)cavityTransSafeArray.toDoubleArray());
             ACISUTILSLib.IACISPart iacisPart_1 = part.getPart();
-            int num1 = this.body;
+            int bodyHandle = this.body;
             SolidBody solidBody_1 = cavityBody;
             
-            int cavityBodyHndl = iacisPart_1.bodyBuildMoldCavity(num1, ref blankTransArr, !((object)cavityBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)solidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)solidBody_1), ref cavityTransArr);
+            int cavityBodyHndl = iacisPart_1.bodyBuildMoldCavity(bodyHandle, ref blankTransArr, !((object)cavityBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)solidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)solidBody_1), ref cavityTransArr);
             SolidBody nbody = null;
             // A handle of 0 means no cavity body was produced, and null is returned.
             if (cavityBodyHndl != 0)
@@ -956,10 +952,10 @@ namespace com.renvonix.acis
             try {
                 ACISUTILSLib.IACISPart acisPart = part.getPart();
                 ACISUTILSLib.IACISPart iacisPart_1 = acisPart;
-                int num1 = this.body;
+                int bodyHandle = this.body;
                 SolidBody toolBody_1 = toolBody ;
-                int num3 = !((object)toolBody_1 is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)toolBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)toolBody_1);
-                iacisPart_1.trimBodyWithSurface(num1, num3, reverseFaceNormalsOfTool, options);
+                int toolHandle = !((object)toolBody_1 is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)toolBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)toolBody_1);
+                iacisPart_1.trimBodyWithSurface(bodyHandle, toolHandle, reverseFaceNormalsOfTool, options);
 			    if(acisPart.bodyGetLump(body) == 0)
 			    {
 				    throw new ACISException("SERVER_OPERATION_RESULTS_IN", true);
@@ -1018,9 +1014,9 @@ namespace com.renvonix.acis
                 System.Array doubleArray_world2stub_1 = (System.Array)thisTransSafeArray.toDoubleArray();
                 System.Array doubleArray_world2other_1 = (System.Array)otherTransSafeArray.toDoubleArray();
                 ACISUTILSLib.IACISPart iacisPart = part.getPart();
-                int num = this.body;
+                int bodyHandle = this.body;
                 ISolidBody iSolidBody_1 = otherBody;
-                return iacisPart.bodyIsInterfering(num, ref doubleArray_world2stub_1, !((object)otherBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)iSolidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)iSolidBody_1), ref doubleArray_world2other_1);
+                return iacisPart.bodyIsInterfering(bodyHandle, ref doubleArray_world2stub_1, !((object)otherBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)iSolidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)iSolidBody_1), ref doubleArray_world2other_1);
             }
             catch (Exception e)
             {
@@ -1055,9 +1051,9 @@ namespace com.renvonix.acis
             try
             {
                 ACISUTILSLib.IACISPart iacisPart = part.getPart();
-                int num1 = this.body;
+                int bodyHandle = this.body;
                 ISolidBody iSolidBody_1 = otherBody;
-                res = iacisPart.bodyGetInterferenceData(num1, ref doubleArray_world2stub, !((object)otherBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)iSolidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)iSolidBody_1), ref doubleArray_world2other, ref hullFaceHandlesArray, ref overlapPointsX, ref overlapPointsY, ref volume[0]);
+                res = iacisPart.bodyGetInterferenceData(bodyHandle, ref doubleArray_world2stub, !((object)otherBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)iSolidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)iSolidBody_1), ref doubleArray_world2other, ref hullFaceHandlesArray, ref overlapPointsX, ref overlapPointsY, ref volume[0]);
             }
             catch (Exception e)
             {
@@ -1241,8 +1237,8 @@ namespace com.renvonix.acis
                 ACISUTILSLib.ACISPart acisPart = (ACISUTILSLib.ACISPart)part.getPart();
                 ACISUTILSLib.ACISPart objectArray = acisPart;
                 TopologyContainer topologyContainer_1 = faces ;
-                int num1 = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
-                iacisContext_1.linearPatternFaces(objectArray, num1, checkResults, direction_1.x, direction_1.y, direction_1.z, direction_2.x, direction_2.y, direction_2.z, count_1, count_2);
+                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
+                iacisContext_1.linearPatternFaces(objectArray, faceListHandle, checkResults, direction_1.x, direction_1.y, direction_1.z, direction_2.x, direction_2.y, direction_2.z, count_1, count_2);
             }
             catch (Exception e) {
                 throw new ACISException(e);
@@ -1256,8 +1252,8 @@ namespace com.renvonix.acis
                 ACISUTILSLib.ACISPart acisPart = (ACISUTILSLib.ACISPart)part.getPart();
                 ACISUTILSLib.ACISPart objectArray = acisPart;
                 TopologyContainer topologyContainer_1 = faces ;
-                int num1 = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
-                iacisContext_1.circularPatternFaces(objectArray, num1, checkResults, spacingRadians, rotationAxis.origin.x, rotationAxis.origin.y, rotationAxis.origin.z, rotationAxis.direction.x, rotationAxis.direction.y, rotationAxis.direction.z, count);
+                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
+                iacisContext_1.circularPatternFaces(objectArray, faceListHandle, checkResults, spacingRadians, rotationAxis.origin.x, rotationAxis.origin.y, rotationAxis.origin.z, rotationAxis.direction.x, rotationAxis.direction.y, rotationAxis.direction.z, count);
             }
             catch (Exception e) {
                 throw new ACISException(e);
@@ -1312,12 +1308,12 @@ namespace com.renvonix.acis
             System.Array SucIn = (System.Array)thicknesses;
             try {
                 ACISUTILSLib.IACISPart iacisPart_1 = part.getPart();
-                int num1 = this.body;
+                int bodyHandle = this.body;
                 TopologyContainer topologyContainer_1 = faces;
-                int num2 = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
+                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
                 double doubleValue = thickness;
-                int num3 = !((object) multithickFaces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)multithickFaces) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)multithickFaces);
-                iacisPart_1.bodyShell(num1, num2, doubleValue, num3, ref SucIn, shellInside);
+                int multithickFaceListHandle = !((object) multithickFaces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)multithickFaces) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)multithickFaces);
+                iacisPart_1.bodyShell(bodyHandle, faceListHandle, doubleValue, multithickFaceListHandle, ref SucIn, shellInside);
             }
             catch (Exception e)
             {
@@ -1335,8 +1331,8 @@ namespace com.renvonix.acis
                 ACISUTILSLib.ACISPart acisPart = (ACISUTILSLib.ACISPart)part.getPart();
                 ACISUTILSLib.ACISPart objectArray = acisPart;
                 TopologyContainer topologyContainer_1 = faces ;
-                int num1 = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
-                iacisContext_1.taperFaces(objectArray, num1, point.x, point.y, point.z, vector.x, vector.y, vector.z, draftAngle.getRadians());
+                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
+                iacisContext_1.taperFaces(objectArray, faceListHandle, point.x, point.y, point.z, vector.x, vector.y, vector.z, draftAngle.getRadians());
             }
             catch (Exception e) {
                 throw new ACISException(e);
@@ -1353,10 +1349,10 @@ namespace com.renvonix.acis
                 ACISUTILSLib.ACISPart acisPart = (ACISUTILSLib.ACISPart)part.getPart();
                 ACISUTILSLib.ACISPart objectArray = acisPart;
                 TopologyContainer topologyContainer_1 = faces;
-                int num1 = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
+                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
                 TopologyContainer topologyContainer_2 = edges;
-                int num2 = !((object)edges is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_2) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_2);
-                iacisContext_1.taperEdgeFaces(objectArray, num1, num2, vector.x, vector.y, vector.z, draftAngle.getRadians());
+                int edgeListHandle = !((object)edges is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_2) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_2);
+                iacisContext_1.taperEdgeFaces(objectArray, faceListHandle, edgeListHandle, vector.x, vector.y, vector.z, draftAngle.getRadians());
             }
             catch (Exception e) {
                 throw new ACISException(e);
@@ -1506,8 +1502,7 @@ namespace com.renvonix.acis
         //ACIS to Renvonix
 	    public override System.Boolean isSectioned()
         {
-            System.Boolean ret = false;
-            return ret;
+            return false;
         }
 	
 	    //ACIS to Renvonix

@@ -40,8 +40,7 @@ namespace com.renvonix.acis
 		
 		public override bool belongsToSurface()
 		{
-			bool retval = false;
-			return retval;
+			return false;
 		}
 		
 		public com.renvonix.topology.IEdge getEdge()

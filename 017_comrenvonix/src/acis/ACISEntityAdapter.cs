@@ -2026,8 +2026,7 @@ namespace com.renvonix.acis
 		
 		public virtual bool isSectioned()
 		{
-			bool retVal = false;
-			return retVal;
+			return false;
 		}
 		
 		public virtual void  setIsSectioned(bool isSectioned)
@@ -2438,15 +2437,13 @@ namespace com.renvonix.acis
 			// The Java clone check runs first, so a non-cloneable object fails before the shallow
 			// copy is made.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object temp = base.MemberwiseClone();
-			return temp;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String temp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return temp;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(42)]
@@ -2466,15 +2463,13 @@ namespace com.renvonix.acis
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object temp = base.MemberwiseClone();
-				return temp;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return temp;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -966,8 +966,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
     /// </summary>
     public override bool hasChanged()
     {
-        bool changed = true;
-        return changed;
+        return true;
     }
 
     public override bool isOnBend()

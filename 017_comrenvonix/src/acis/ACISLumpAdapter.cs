@@ -40,8 +40,7 @@ namespace com.renvonix.acis
 		
 		public override bool belongsToSurface()
 		{
-			bool answer = false;
-			return answer;
+			return false;
 		}
 		
 		public Sequence getShells()

@@ -83,8 +83,7 @@ namespace com.renvonix.acis
 		public bool hasMeshHandle()
 		{
 			// This reports true even when the mesh handle is zero.
-			bool hasMeshHandle = true;
-			return hasMeshHandle;
+			return true;
 		}
 		
 		public int getMeshHandle()
@@ -104,15 +103,13 @@ namespace com.renvonix.acis
 		public new System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object _t = base.MemberwiseClone();
-			return _t;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(0x408001)]
 		public override System.String ToString()
 		{
-			System.String _t = ObjectImpl.jloToString(this);
-			return _t;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -206,15 +206,13 @@ namespace com.renvonix.acis
 		public override System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object _t = base.MemberwiseClone();
-			return _t;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(0x408001)]
 		public override System.String ToString()
 		{
-			System.String _t = ObjectImpl.jloToString(this);
-			return _t;
+			return ObjectImpl.jloToString(this);
 		}
 		
 		[JavaFlags(0x20)]
@@ -255,15 +253,13 @@ namespace com.renvonix.acis
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object _t = base.MemberwiseClone();
-				return _t;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				System.String _t = ObjectImpl.jloToString(this);
-				return _t;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

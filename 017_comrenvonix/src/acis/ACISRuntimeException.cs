@@ -51,8 +51,7 @@ namespace com.renvonix.acis
         public override Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
     }
 }

@@ -47,8 +47,7 @@ namespace com.renvonix.acis
         /// </summary>
         public override bool belongsToSurface()
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         public jgl.Sequence getEdges()

@@ -70,8 +70,7 @@ namespace com.renvonix.acis
         
         public override bool belongsToSurface()
         {
-            bool flag = true;
-            return flag;
+            return true;
         }
         
         public override Sequence getEdges()

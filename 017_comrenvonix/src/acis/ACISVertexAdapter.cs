@@ -110,8 +110,7 @@ namespace com.renvonix.acis
         
         public override bool isSectioned()
         {
-            bool flag = false;
-            return flag;
+            return false;
         }
         
         /// <summary>

@@ -105,14 +105,12 @@ namespace com.renvonix.acis
         /// </summary>
         public override string rememberAutograph()
         {
-            string str = null;
-            return str;
+            return null;
         }
         
         public override string rememberAutograph(ISolidBody rememberInBody)
         {
-            string str = null;
-            return str;
+            return null;
         }
         
         public override void resetTimeStamp()
@@ -127,8 +125,7 @@ namespace com.renvonix.acis
         
         public override bool belongsToSurface()
         {
-            bool flag = false;
-            return flag;
+            return false;
         }
         
         public override Sequence getEdges()
@@ -171,8 +168,7 @@ namespace com.renvonix.acis
         
         public override bool isSectioned()
         {
-            bool flag = false;
-            return flag;
+            return false;
         }
         
         public override void setIsSectioned(bool isSectioned)

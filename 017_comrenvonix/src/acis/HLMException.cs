@@ -22,8 +22,7 @@ namespace com.renvonix.acis
             // The vjslib clone call runs first so that classes without clone support throw
             // CloneNotSupportedException before the shallow copy.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object obj = base.MemberwiseClone();
-            return obj;
+            return base.MemberwiseClone();
         }
     }
 }
