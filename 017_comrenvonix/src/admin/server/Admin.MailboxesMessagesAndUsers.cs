@@ -137,8 +137,7 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				IEncryptor result = encryptor;
-				return result;
+				return encryptor;
 
 			}
 			finally
@@ -157,8 +156,7 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				Mailbox result = mailboxManager.getMailboxesForUser(userContext);
-				return result;
+				return mailboxManager.getMailboxesForUser(userContext);
 
 			}
 			finally
@@ -178,8 +176,7 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				Message[] result = mailboxManager.readMessagesInMailbox(userContext, mailboxName);
-				return result;
+				return mailboxManager.readMessagesInMailbox(userContext, mailboxName);
 
 			}
 			finally
@@ -226,8 +223,7 @@ namespace com.renvonix.admin.server
 					}
 				}
 
-				RemoteFile remoteFile = new RemoteFile(file, false, true);
-				return remoteFile;
+				return new RemoteFile(file, false, true);
 
 			}
 			catch (System.Exception caught)
@@ -355,8 +351,7 @@ namespace com.renvonix.admin.server
 					// The publish-to-all right is worked out first and passed in, so the policy
 					// returned depends on the requesting user as well as on the repository.
 					bool canPublishToAll = systemInfoManager.getCanPublishRepositoryToAll(user, identifier);
-					PublishingPolicy policy = systemWeb.getRepositoryPublishingPolicy(user, identifier, canPublishToAll);
-					return policy;
+					return systemWeb.getRepositoryPublishingPolicy(user, identifier, canPublishToAll);
 				}
 				finally
 				{
@@ -384,8 +379,7 @@ namespace com.renvonix.admin.server
 				try
 				{
 					TeamThumbnail thumbnail = new TeamThumbnail(teamName);
-					Team3 team = systemWeb.getTeam(thumbnail);
-					return team;
+					return systemWeb.getTeam(thumbnail);
 				}
 				finally
 				{
@@ -413,8 +407,7 @@ namespace com.renvonix.admin.server
 				this.beginTransaction("getTeamPublishingPolicy", false, false);
 				try
 				{
-					PublishingPolicy policy = systemWeb.getTeamPublishingPolicy(new TeamThumbnail(teamName));
-					return policy;
+					return systemWeb.getTeamPublishingPolicy(new TeamThumbnail(teamName));
 				}
 				finally
 				{
@@ -445,8 +438,7 @@ namespace com.renvonix.admin.server
 					// The client session result is dereferenced without a check, so a user with no
 					// session fails here.
 					ClientSession clientSession = systemWeb.getClientSession(user, false);
-					PeerEndPoint endPoint = clientSession.userContext.getPeerEndPoint();
-					return endPoint;
+					return clientSession.userContext.getPeerEndPoint();
 				}
 				finally
 				{
@@ -593,8 +585,7 @@ namespace com.renvonix.admin.server
 						found = 0;
 					}
 
-					bool valid = found != 0;
-					return valid;
+					return found != 0;
 				}
 				finally
 				{
@@ -665,8 +656,7 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				AppointmentRequest result = calendarManager.modifyAppointment(userContext, appointmentRequest, commit);
-				return result;
+				return calendarManager.modifyAppointment(userContext, appointmentRequest, commit);
 			}
 			catch (UserNotFoundException notFound)
 			{
@@ -808,8 +798,7 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				AppointmentRequest result = calendarManager.newAppointment(userContext, appointmentRequest, commit);
-				return result;
+				return calendarManager.newAppointment(userContext, appointmentRequest, commit);
 			}
 			catch (UserNotFoundException notFound)
 			{
@@ -911,8 +900,7 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				Message result = mailboxManager.readMessage(messageID);
-				return result;
+				return mailboxManager.readMessage(messageID);
 
 			}
 			finally
@@ -932,8 +920,7 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				AudioSegment[] result = mailboxManager.readMessageAudioSegments(messageID, startingSegment);
-				return result;
+				return mailboxManager.readMessageAudioSegments(messageID, startingSegment);
 
 			}
 			finally
@@ -953,8 +940,7 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				long[] result = mailboxManager.readMessageReferencesInMailbox(userContext, mailbox);
-				return result;
+				return mailboxManager.readMessageReferencesInMailbox(userContext, mailbox);
 
 			}
 			finally

@@ -813,12 +813,12 @@ namespace com.renvonix.admin.server
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private Admin alt;
+			private Admin owner;
 			
 			[JavaFlags(2)]
 			public ServerLockMonitor(Admin a):base()
 			{
-				alt = a;
+				owner = a;
 				if (a == null)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(a);
 			}
@@ -858,7 +858,7 @@ namespace com.renvonix.admin.server
 				{
 					// Reports whether a server lock is held, as a Boolean under
 					// SERVER_LOCK_IDENTIFIER.
-					update.setData(Admin.SERVER_LOCK_IDENTIFIER, new java.lang.Boolean(alt.serverLock != null));
+					update.setData(Admin.SERVER_LOCK_IDENTIFIER, new java.lang.Boolean(owner.serverLock != null));
 				}
 				finally
 				{

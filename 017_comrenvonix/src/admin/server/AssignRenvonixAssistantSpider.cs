@@ -22,15 +22,13 @@ namespace com.renvonix.admin.server
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 		}
 
 		public AssignRenvonixAssistantSpider()

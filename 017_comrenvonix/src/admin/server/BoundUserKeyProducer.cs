@@ -24,8 +24,7 @@ namespace com.renvonix.admin.server
 			// An object that is not a BoundUser throws InvalidCastException. The key wraps the
 			// object itself, not a field taken from it.
 			BoundUser ole = (BoundUser)@object;
-			WebObjectKey webObjectKey = new WebObjectKey(keyClass, ole);
-			return webObjectKey;
+			return new WebObjectKey(keyClass, ole);
 		}
 	}
 }

@@ -2,8 +2,8 @@ namespace com.renvonix.admin.server
 {
 	
 	/// <summary>
-	/// Event raised when a client is ready; the name and id passed to the base must stay equal to
-	/// the two constants below.
+	/// Event raised when a client is ready; the base takes the name and id of the two constants
+	/// below.
 	/// </summary>
 	public class ClientIsReadyEventClass : com.renvonix.objectWeb.WebEventClass
 	{
@@ -12,12 +12,8 @@ namespace com.renvonix.admin.server
 		[com.ms.vjsharp.cor.JavaFlags(24)]
 		public const int EVENT_CLASS_ID = 102;
 		
-		/// <summary>
-		/// Passes the literal values rather than the constants, so changing a constant alone leaves
-		/// the event unchanged.
-		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
-		public ClientIsReadyEventClass() : base("Client is ready", 102)
+		public ClientIsReadyEventClass() : base(EVENT_CLASS_NAME, EVENT_CLASS_ID)
 		{
 		}
 		

@@ -99,8 +99,7 @@ namespace com.renvonix.admin.server {
 			flushClientEvents();
 		}
 		public virtual int getRenvonixAssistantSequence() {
-			int sequence = this.renvonixAssistantSequence;
-			return sequence;
+			return this.renvonixAssistantSequence;
 		}
 		public virtual BoundUser getUser() {
 			BoundUser @object = userContext.getUser();
@@ -109,8 +108,7 @@ namespace com.renvonix.admin.server {
 		public virtual bool isRenvonixAssistant() {
 			// The user counts as an assistant when the current links list at least one assistant
 			// entry for them.
-			bool isRenvonixAssistant = (currentClientRenvonixAssistantLinks.getUserIsRenvonixAssistants().Length != 0);
-			return isRenvonixAssistant;
+			return (currentClientRenvonixAssistantLinks.getUserIsRenvonixAssistants().Length != 0);
 		}
 		public virtual void processRepositoryAddItemEvent(DesignRepositoryThumbnail repositoryThumbnail, ItemThumbnail itemThumbnail) {
 			if (((state == STATE_ACTIVE)) && currentClientObjects.haveRepository(repositoryThumbnail))

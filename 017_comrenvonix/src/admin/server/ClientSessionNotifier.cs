@@ -344,13 +344,11 @@ namespace com.renvonix.admin.server {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
             object obj = com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object __dummyScopeID_423 = base.MemberwiseClone();
-            return __dummyScopeID_423;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string toStringResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return toStringResult;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         [com.ms.vjsharp.cor.JavaFlags(41)]
         public class Update {
@@ -368,13 +366,11 @@ namespace com.renvonix.admin.server {
                 "1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone() {
                 object obj = com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object __dummyScopeID_424 = base.MemberwiseClone();
-                return __dummyScopeID_424;
+                return base.MemberwiseClone();
             }
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string toStringResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return toStringResult;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         [com.ms.vjsharp.cor.JavaFlags(1545)]

@@ -117,13 +117,11 @@ namespace com.renvonix.admin.server {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public override object MemberwiseClone() {
             object obj = com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object __dummyScopeID_444 = base.MemberwiseClone();
-            return __dummyScopeID_444;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string toStringResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return toStringResult;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -32,15 +32,13 @@ namespace com.renvonix.admin.server
         public new virtual Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object tempObject0R8 = base.MemberwiseClone();
-            return tempObject0R8;
+            return base.MemberwiseClone();
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return tempString0R7;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace com.renvonix.admin.server
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
         [com.ms.vjsharp.cor.JavaFlags(0)]
-        public ContactLinkClass() : base("Contact", 2)
+        public ContactLinkClass() : base(LINK_CLASS_NAME, LINK_CLASS_ID)
         {
         }
 

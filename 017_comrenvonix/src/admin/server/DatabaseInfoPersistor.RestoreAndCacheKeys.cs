@@ -426,8 +426,7 @@ namespace com.renvonix.admin.server
         {
             // The N prefix marks the quoted text as a Unicode (national character) SQL literal so
             // that non-ASCII names survive. Null passes through unchanged and is not quoted.
-            string result = value != null ? "N" + SQLHelper.quoteString(value) : value;
-            return result;
+            return value != null ? "N" + SQLHelper.quoteString(value) : value;
         }
 
         /// <summary>

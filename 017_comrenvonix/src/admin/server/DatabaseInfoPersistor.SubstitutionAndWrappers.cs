@@ -14,15 +14,13 @@ namespace com.renvonix.admin.server
 			new public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-				return s;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 			}
 
 			/// <summary>
@@ -106,24 +104,22 @@ namespace com.renvonix.admin.server
 			new public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-				return s;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public partial class ao : com.fenvovio.jgl.UnaryFunction
+		public partial class CacheReferenceEvictor : com.fenvovio.jgl.UnaryFunction
 		{
-			private DatabaseInfoPersistor.CacheKey awv;
+			private DatabaseInfoPersistor.CacheKey key;
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			private DatabaseInfoPersistor owner;
@@ -134,18 +130,18 @@ namespace com.renvonix.admin.server
 			/// </summary>
 			public virtual System.Object execute(System.Object @object)
 			{
-				com.renvonix.utils.Synchronizer synchronizer = this.owner.synchronizerFactory.getSynchronizer((System.Object) this.awv);
+				com.renvonix.utils.Synchronizer synchronizer = this.owner.synchronizerFactory.getSynchronizer((System.Object) this.key);
 				// Takes the per-key synchronizer so the get-and-compare and the remove are not
 				// interleaved with other users of the same key.
 				synchronizer.lockRead();
 				try
 				{
-					com.renvonix.utils.DecayingReference decayingReference = (com.renvonix.utils.DecayingReference) this.owner.cache.get((System.Object) this.awv);
+					com.renvonix.utils.DecayingReference decayingReference = (com.renvonix.utils.DecayingReference) this.owner.cache.get((System.Object) this.key);
 					// Reference comparison, not equality: only this exact reference triggers
 					// removal.
 					if (((System.Object) decayingReference) == @object)
 					{
-						this.owner.cache.remove((System.Object) this.awv);
+						this.owner.cache.remove((System.Object) this.key);
 					}
 				}
 				// might as well do a little housekeeping
@@ -157,7 +153,7 @@ namespace com.renvonix.admin.server
 				return null;
 			}
 
-			private ao(DatabaseInfoPersistor persistor, DatabaseInfoPersistor.CacheKey key)
+			private CacheReferenceEvictor(DatabaseInfoPersistor persistor, DatabaseInfoPersistor.CacheKey key)
 			{
 				this.owner = persistor;
 				if (persistor == null)
@@ -166,7 +162,7 @@ namespace com.renvonix.admin.server
 					// never created.
 					com.ms.vjsharp.lang.ObjectImpl.getClass(persistor);
 				}
-				this.awv = key;
+				this.key = key;
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -174,42 +170,40 @@ namespace com.renvonix.admin.server
 			new public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-				return s;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public partial class ap : com.fenvovio.jgl.UnaryFunction
+		public partial class StartupReferenceEvictor : com.fenvovio.jgl.UnaryFunction
 		{
-			private DatabaseInfoPersistor.CacheKey awx;
+			private DatabaseInfoPersistor.CacheKey key;
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private DatabaseInfoPersistor owner;
 
 			/// <summary>
-			/// Same conditional eviction as in ao, keyed on awx: removal happens only when the
+			/// Same conditional eviction as in CacheReferenceEvictor: removal happens only when the
 			/// cache still holds this exact reference.
 			/// </summary>
 			public virtual System.Object execute(System.Object @object)
 			{
-				com.renvonix.utils.Synchronizer synchronizer = this.owner.synchronizerFactory.getSynchronizer((System.Object) this.awx);
+				com.renvonix.utils.Synchronizer synchronizer = this.owner.synchronizerFactory.getSynchronizer((System.Object) this.key);
 				synchronizer.lockRead();
 				try
 				{
-					com.renvonix.utils.DecayingReference decayingReference = (com.renvonix.utils.DecayingReference) this.owner.cache.get((System.Object) this.awx);
+					com.renvonix.utils.DecayingReference decayingReference = (com.renvonix.utils.DecayingReference) this.owner.cache.get((System.Object) this.key);
 					if (((System.Object) decayingReference) == @object)
 					{
-						this.owner.cache.remove((System.Object) this.awx);
+						this.owner.cache.remove((System.Object) this.key);
 					}
 				}
 				// might as well do a little housekeeping
@@ -220,7 +214,7 @@ namespace com.renvonix.admin.server
 				return null;
 			}
 
-			private ap(DatabaseInfoPersistor persistor, DatabaseInfoPersistor.CacheKey key)
+			private StartupReferenceEvictor(DatabaseInfoPersistor persistor, DatabaseInfoPersistor.CacheKey key)
 			{
 				this.owner = persistor;
 				if (persistor == null)
@@ -229,7 +223,7 @@ namespace com.renvonix.admin.server
 					// never created.
 					com.ms.vjsharp.lang.ObjectImpl.getClass(persistor);
 				}
-				this.awx = key;
+				this.key = key;
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -237,15 +231,13 @@ namespace com.renvonix.admin.server
 			new public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-				return s;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 			}
 		}
 	}

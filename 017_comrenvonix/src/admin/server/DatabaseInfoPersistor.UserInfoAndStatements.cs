@@ -10,16 +10,16 @@ namespace com.renvonix.admin.server
     {
         private void collectUserInfoContacts(UserSystemInfo userSystemInfo)
         {
-            object obj2 = Tracer.push(this, "collectUserInfoContacts", new object[] { userSystemInfo });
+            object traceToken = Tracer.push(this, "collectUserInfoContacts", new object[] { userSystemInfo });
             try
             {
-                System.String str2 = userSystemInfo.getUserID().ToString();
+                System.String userID = userSystemInfo.getUserID().ToString();
                 HashSet hashSet;
                 java.util.Enumeration enumeration;
                 try
                 {
                     hashSet = new HashSet();
-                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User_To_Contact" }, new System.String[] { "contactID" }, new System.String[] { "userID" }, new System.String[] { str2 }, (bool[])null);
+                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User_To_Contact" }, new System.String[] { "contactID" }, new System.String[] { "userID" }, new System.String[] { userID }, (bool[])null);
                     enumeration = getRecords(connector.execute(sqlStatement)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -32,7 +32,7 @@ namespace com.renvonix.admin.server
                         catch (System.Exception e)
                         {
                             java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(e);
-                            ApplicationContext.advise(new java.lang.StringBuffer().append("WARNING - DatabaseInfoPersistor.collectUserInfoContacts: Could not add user contact ").append(property).append(" for user: ").append(str2).ToString());
+                            ApplicationContext.advise(new java.lang.StringBuffer().append("WARNING - DatabaseInfoPersistor.collectUserInfoContacts: Could not add user contact ").append(property).append(" for user: ").append(userID).ToString());
                         }
                     }
                     userSystemInfo.setContactSet(hashSet);
@@ -45,7 +45,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     hashSet = new HashSet();
-                    System.String sqlStatement2 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_BlockedContact" }, new System.String[] { "blockedContactID" }, new System.String[] { "userID" }, new System.String[] { str2 }, (bool[])null);
+                    System.String sqlStatement2 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_BlockedContact" }, new System.String[] { "blockedContactID" }, new System.String[] { "userID" }, new System.String[] { userID }, (bool[])null);
                     enumeration = getRecords(connector.execute(sqlStatement2)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -58,7 +58,7 @@ namespace com.renvonix.admin.server
                         catch (System.Exception e3)
                         {
                             java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(e3);
-                            ApplicationContext.advise(new java.lang.StringBuffer().append("WARNING - DatabaseInfoPersistor.collectUserInfoContacts: Could not add blocked contact ").append(property).append(" for user: ").append(str2).ToString());
+                            ApplicationContext.advise(new java.lang.StringBuffer().append("WARNING - DatabaseInfoPersistor.collectUserInfoContacts: Could not add blocked contact ").append(property).append(" for user: ").append(userID).ToString());
                         }
                     }
                     userSystemInfo.setBlockedUserSet(hashSet);
@@ -71,7 +71,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     hashSet = new HashSet();
-                    System.String sqlStatement3 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_AddedToContactUser" }, new System.String[] { "addedToContactID" }, new System.String[] { "userID" }, new System.String[] { str2 }, (bool[])null);
+                    System.String sqlStatement3 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_AddedToContactUser" }, new System.String[] { "addedToContactID" }, new System.String[] { "userID" }, new System.String[] { userID }, (bool[])null);
                     enumeration = getRecords(connector.execute(sqlStatement3)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -84,7 +84,7 @@ namespace com.renvonix.admin.server
                         catch (System.Exception e5)
                         {
                             java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(e5);
-                            ApplicationContext.advise(new java.lang.StringBuffer().append("WARNING - DatabaseInfoPersistor.collectUserInfoContacts: Could not add added to contact ").append(property).append(" for user: ").append(str2).ToString());
+                            ApplicationContext.advise(new java.lang.StringBuffer().append("WARNING - DatabaseInfoPersistor.collectUserInfoContacts: Could not add added to contact ").append(property).append(" for user: ").append(userID).ToString());
                         }
                     }
                     userSystemInfo.setAddedToContactSet(hashSet);
@@ -97,13 +97,13 @@ namespace com.renvonix.admin.server
             }
             finally
             {
-                Tracer.pop(obj2);
+                Tracer.pop(traceToken);
             }
         }
 
         private UserSystemInfo collectUserInfoCore(System.String userID)
         {
-            object obj2 = Tracer.push(this, "collectCoreUserInfo", new object[] { userID });
+            object traceToken = Tracer.push(this, "collectCoreUserInfo", new object[] { userID });
             try
             {
                 UserSystemInfo userSystemInfo = null;
@@ -111,24 +111,24 @@ namespace com.renvonix.admin.server
                 {
                     Array array = new Array();
                     UserPropertyDefinition[] wellKnownProperties = UserPropertyDefinition.WELL_KNWON_PROPERTIES;
-                    for (int num2 = 0; num2 < wellKnownProperties.Length; num2++)
+                    for (int propertyIndex = 0; propertyIndex < wellKnownProperties.Length; propertyIndex++)
                     {
-                        array.add(new UserPropertyWrapper(new UserProperty(wellKnownProperties[num2], 0, (System.String)null)));
+                        array.add(new UserPropertyWrapper(new UserProperty(wellKnownProperties[propertyIndex], 0, (System.String)null)));
                     }
                     int columnCount = 5 + array.size() * 2;
                     System.String[] colNames = new System.String[columnCount];
-                    int num3 = 0;
-                    colNames[num3++] = "userID";
-                    colNames[num3++] = "userName";
-                    colNames[num3++] = "userType";
-                    colNames[num3++] = "userPrivileges";
-                    colNames[num3++] = "userForwardingOptions";
+                    int columnIndex = 0;
+                    colNames[columnIndex++] = "userID";
+                    colNames[columnIndex++] = "userName";
+                    colNames[columnIndex++] = "userType";
+                    colNames[columnIndex++] = "userPrivileges";
+                    colNames[columnIndex++] = "userForwardingOptions";
                     java.util.Enumeration enumeration = array.elements();
                     while (enumeration.hasMoreElements())
                     {
                         UserPropertyWrapper userPropertyWrapper = (UserPropertyWrapper)enumeration.nextElement();
-                        colNames[num3++] = userPropertyWrapper.columnName;
-                        colNames[num3++] = userPropertyWrapper.attributeColumnName;
+                        colNames[columnIndex++] = userPropertyWrapper.columnName;
+                        colNames[columnIndex++] = userPropertyWrapper.attributeColumnName;
                     }
                     System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User" }, colNames, new System.String[] { "userID" }, new System.String[] { userID }, (bool[])null);
                     java.util.Enumeration enumeration2 = getRecords(connector.execute(sqlStatement)).elements();
@@ -148,13 +148,13 @@ namespace com.renvonix.admin.server
                             userSystemInfo.setUserPrivileges(userPrivileges);
                             UserProperties userProperties = new UserProperties();
                             Array properties = new Array();
-                            for (int num5 = 5; num5 < columnCount; num5 += 2)
+                            for (int valueColumn = 5; valueColumn < columnCount; valueColumn += 2)
                             {
-                                System.String str2 = (System.String)record[num5];
-                                if (str2 != null)
+                                System.String value = (System.String)record[valueColumn];
+                                if (value != null)
                                 {
-                                    UserPropertyDefinition wellKnownProperty = wellKnownProperties[(num5 - 5) / 2];
-                                    properties.add(new UserProperty(wellKnownProperty, ((java.lang.Integer)record[num5 + 1]).intValue(), str2));
+                                    UserPropertyDefinition wellKnownProperty = wellKnownProperties[(valueColumn - 5) / 2];
+                                    properties.add(new UserProperty(wellKnownProperty, ((java.lang.Integer)record[valueColumn + 1]).intValue(), value));
                                 }
                             }
                             userProperties.setProperties(properties);
@@ -177,19 +177,19 @@ namespace com.renvonix.admin.server
             }
             finally
             {
-                Tracer.pop(obj2);
+                Tracer.pop(traceToken);
             }
         }
 
         private void collectUserInfoRepositories(UserSystemInfo userSystemInfo)
         {
-            object obj2 = Tracer.push(this, "collectUserInfoRepositories", new object[] { userSystemInfo });
+            object traceToken = Tracer.push(this, "collectUserInfoRepositories", new object[] { userSystemInfo });
             try
             {
                 try
                 {
-                    System.String str2 = userSystemInfo.getUserID().ToString();
-                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_Repository" }, new System.String[] { "repositoryID", "name", "V3Name", "type" }, new System.String[] { "ownerID", "isActive" }, new System.String[] { str2, "1" }, (bool[])null);
+                    System.String userID = userSystemInfo.getUserID().ToString();
+                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_Repository" }, new System.String[] { "repositoryID", "name", "V3Name", "type" }, new System.String[] { "ownerID", "isActive" }, new System.String[] { userID, "1" }, (bool[])null);
                     java.util.Enumeration enumeration = getRecords(connector.execute(sqlStatement)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -218,13 +218,13 @@ namespace com.renvonix.admin.server
             }
             finally
             {
-                Tracer.pop(obj2);
+                Tracer.pop(traceToken);
             }
         }
 
         private void collectUserInfoTeams(UserSystemInfo userSystemInfo)
         {
-            object obj2 = Tracer.push(this, "collectUserInfoTeams", new object[] { userSystemInfo });
+            object traceToken = Tracer.push(this, "collectUserInfoTeams", new object[] { userSystemInfo });
             try
             {
                 try
@@ -253,22 +253,22 @@ namespace com.renvonix.admin.server
             }
             finally
             {
-                Tracer.pop(obj2);
+                Tracer.pop(traceToken);
             }
         }
 
         private Sequence createCalendarInsertStatements(System.String attendeeID, SystemCalendarEvent2 @event, HashMap newEventMap, HashMap newEventIDToStatusArrayMap)
         {
             Array array = new Array();
-            bool flag = @event is SystemAppointmentRequest2;
+            bool isRequest = @event is SystemAppointmentRequest2;
             System.String inviteID = @event.getIdentifier().ToString();
-            if (flag)
+            if (isRequest)
             {
                 Array array2 = new Array();
                 SystemAppointmentRequest2 systemAppointmentRequest = (SystemAppointmentRequest2)@event;
                 SystemAppointmentAttendeeStatus2[] attendeeStatuses = systemAppointmentRequest.getAttendeeStatuses();
-                int num = attendeeStatuses.Length;
-                for (int j = 0; j < num; j++)
+                int statusCount = attendeeStatuses.Length;
+                for (int j = 0; j < statusCount; j++)
                 {
                     SystemAppointmentAttendeeStatus2 systemAppointmentAttendeeStatus = attendeeStatuses[j];
                     System.String[] columnNames = new System.String[] { "calendarEventID", "attendeeUserID", "organizerID", "attendeeStatusAttributes" };
@@ -280,32 +280,32 @@ namespace com.renvonix.admin.server
             }
             UserAppointmentWrapper userAppointmentWrapper = new UserAppointmentWrapper(inviteID, attendeeID);
             HashMap hashMap = (HashMap)userIDToEventMapMap.get(attendeeID);
-            System.String property = (hashMap == null) ? null : (System.String)hashMap.get(userAppointmentWrapper);
-            property = (property == null) ? OSAdapter.getSingleton().createNewGuid().ToString() : property;
-            newEventMap.add(userAppointmentWrapper, property);
+            System.String publishingID = (hashMap == null) ? null : (System.String)hashMap.get(userAppointmentWrapper);
+            publishingID = (publishingID == null) ? OSAdapter.getSingleton().createNewGuid().ToString() : publishingID;
+            newEventMap.add(userAppointmentWrapper, publishingID);
             Publishing3 publishing = @event.getPublishing();
             System.String[] columnNames1 = new System.String[] { "entityID", "ownerID", "isPublishedToAll", "publishingType" };
             System.String[] columnValues1 = new System.String[4];
-            columnValues1[0] = property;
+            columnValues1[0] = publishingID;
             columnValues1[1] = publishing.getOwnerID().ToString();
             columnValues1[2] = (!publishing.getIsPublishedToAll()) ? "0" : "1";
-            columnValues1[3] = (!flag) ? "5" : "4";
+            columnValues1[3] = (!isRequest) ? "5" : "4";
             array.add(createInsertStatement("RenvonixServer_Publishing", columnNames1, columnValues1));
             java.util.Enumeration enumeration = ((Container)publishing.getPrincipalIDs()).elements();
             while (enumeration.hasMoreElements())
             {
                 System.String[] columnNames2 = new System.String[] { "entityID", "principalID" };
-                System.String[] columnValues2 = new System.String[] { property, ((Guid)enumeration.nextElement()).ToString() };
+                System.String[] columnValues2 = new System.String[] { publishingID, ((Guid)enumeration.nextElement()).ToString() };
                 array.add(createInsertStatement("RenvonixServer_Publishing_to_Principal", columnNames2, columnValues2));
             }
-            System.String appointmentType = !flag ? "2" : "1";
-            System.String property1 = (System.String)@event.getProperty("Sender");
-            System.String property2 = (System.String)@event.getProperty("Subject");
-            System.String property3 = (System.String)@event.getProperty("Message");
-            System.String property4 = (System.String)@event.getProperty("Data");
-            java.lang.Integer property5 = (java.lang.Integer)@event.getProperty("Type");
-            int num7 = (property5 == null) ? 0 : property5.intValue();
-            int num8 = flag ? 0 : ((SystemAppointmentInvite2)@event).getAttendeeStatus().getAttributes();
+            System.String appointmentType = !isRequest ? "2" : "1";
+            System.String sender = (System.String)@event.getProperty("Sender");
+            System.String subject = (System.String)@event.getProperty("Subject");
+            System.String message = (System.String)@event.getProperty("Message");
+            System.String repositoryData = (System.String)@event.getProperty("Data");
+            java.lang.Integer type = (java.lang.Integer)@event.getProperty("Type");
+            int sessionType = (type == null) ? 0 : type.intValue();
+            int attendeeStatusAttributes = isRequest ? 0 : ((SystemAppointmentInvite2)@event).getAttendeeStatus().getAttributes();
             CalendarBlockDiscrete calendarBlockDiscrete = (CalendarBlockDiscrete)@event.getBlock();
             System.String startTime = java.lang.Long.toString(calendarBlockDiscrete.getStartDateTime().toFileTime());
             System.String endTime = java.lang.Long.toString(calendarBlockDiscrete.getEndsDateTime().toFileTime());
@@ -316,18 +316,18 @@ namespace com.renvonix.admin.server
                 reminder = reminders[0];
             }
             ImpersonationContext impersonationContext = null;
-            System.String str = "0";
-            System.String str1 = "";
-            System.String str2 = "";
-            object property6 = @event.getProperty("AllowCaching");
-            if (java.lang.Boolean.TRUE.Equals(property6))
+            System.String allowCaching = "0";
+            System.String impersonationUserName = "";
+            System.String impersonationID = "";
+            object allowCachingValue = @event.getProperty("AllowCaching");
+            if (java.lang.Boolean.TRUE.Equals(allowCachingValue))
             {
-                str = "1";
+                allowCaching = "1";
                 impersonationContext = (ImpersonationContext)@event.getProperty("ImpersonationContext");
                 if (impersonationContext != null)
                 {
-                    str1 = impersonationContext.getUser().ToString();
-                    str2 = impersonationContext.identifier.ToString();
+                    impersonationUserName = impersonationContext.getUser().ToString();
+                    impersonationID = impersonationContext.identifier.ToString();
                 }
             }
             System.String[] strArray2 = new System.String[18];
@@ -355,20 +355,20 @@ namespace com.renvonix.admin.server
             strArray3[1] = attendeeID;
             strArray3[2] = appointmentType;
             strArray3[3] = java.lang.Integer.toString(@event.getAttributes());
-            strArray3[4] = java.lang.Integer.toString(num8);
-            strArray3[5] = (property1 == null) ? "" : property1;
-            strArray3[6] = (property3 == null) ? "" : StringImpl.trim(property3);
-            strArray3[7] = (property2 == null) ? "" : property2;
+            strArray3[4] = java.lang.Integer.toString(attendeeStatusAttributes);
+            strArray3[5] = (sender == null) ? "" : sender;
+            strArray3[6] = (message == null) ? "" : StringImpl.trim(message);
+            strArray3[7] = (subject == null) ? "" : subject;
             strArray3[8] = startTime;
             strArray3[9] = endTime;
             strArray3[10] = (reminder == null) ? "0" : java.lang.Integer.toString(reminder.getMinutes());
             strArray3[11] = (reminder == null) ? "0" : java.lang.Integer.toString(reminder.getAttributes());
-            strArray3[12] = (property4 == null) ? "" : property4;
-            strArray3[13] = java.lang.Integer.toString(num7);
-            strArray3[14] = str;
-            strArray3[15] = str1;
-            strArray3[16] = str2;
-            strArray3[17] = property;
+            strArray3[12] = (repositoryData == null) ? "" : repositoryData;
+            strArray3[13] = java.lang.Integer.toString(sessionType);
+            strArray3[14] = allowCaching;
+            strArray3[15] = impersonationUserName;
+            strArray3[16] = impersonationID;
+            strArray3[17] = publishingID;
             System.String[] columnValues3 = strArray3;
             array.add(createInsertStatement("RenvonixServer_AppointmentEvent", columnNames3, columnValues3));
             return array;
@@ -379,19 +379,18 @@ namespace com.renvonix.admin.server
             java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
             stringBuffer.append(new java.lang.StringBuffer().append("DELETE FROM  ").append(tableName).ToString());
             stringBuffer.append(" WHERE ");
-            bool flag = true;
+            bool first = true;
             for (int j = 0; j < conditionColumns.Length; j++)
             {
-                if (!flag)
+                if (!first)
                 {
                     stringBuffer.append(" AND ");
                 }
                 stringBuffer.append(new java.lang.StringBuffer().append(conditionColumns[j]).append(" = ").append(processString(conditionValues[j])).ToString());
-                flag = false;
+                first = false;
             }
             stringBuffer.append(";");
-            System.String result = stringBuffer.ToString();
-            return result;
+            return stringBuffer.ToString();
         }
 
         private System.String createInsertStatement(System.String tableName, System.String[] columnNames, System.String[] columnValues)
@@ -399,31 +398,30 @@ namespace com.renvonix.admin.server
             java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
             stringBuffer.append(new java.lang.StringBuffer().append("INSERT INTO ").append(tableName).ToString());
             stringBuffer.append("(");
-            bool flag = true;
+            bool first = true;
             for (int j = 0; j < columnNames.Length; j++)
             {
-                if (!flag)
+                if (!first)
                 {
                     stringBuffer.append(",");
                 }
                 stringBuffer.append(columnNames[j]);
-                flag = false;
+                first = false;
             }
             stringBuffer.append(")");
             stringBuffer.append(" VALUES(");
-            flag = true;
+            first = true;
             for (int k = 0; k < columnValues.Length; k++)
             {
-                if (!flag)
+                if (!first)
                 {
                     stringBuffer.append(",");
                 }
                 stringBuffer.append(processString(columnValues[k]));
-                flag = false;
+                first = false;
             }
             stringBuffer.append(");");
-            System.String result = stringBuffer.ToString();
-            return result;
+            return stringBuffer.ToString();
         }
     }
 }

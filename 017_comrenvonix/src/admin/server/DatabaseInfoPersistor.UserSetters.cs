@@ -10,7 +10,7 @@ namespace com.renvonix.admin.server
 		//  Public methods 
 		public void setUserBlockedUserSet(BoundUser owner,HashSet blockedUserSet)
 		{
-			object __dummyScrutVar0 = Tracer.push(this,"setUserBlockedUserSet",new object []{owner,blockedUserSet});
+			object traceToken = Tracer.push(this,"setUserBlockedUserSet",new object []{owner,blockedUserSet});
 			try{
 				string ownerUserID=getUserIDForUser(owner,false);
 				Array sql=new Array();
@@ -53,13 +53,13 @@ namespace com.renvonix.admin.server
 			}
 			finally
 			{
-				Tracer.pop(__dummyScrutVar0);
+				Tracer.pop(traceToken);
 			}
 		}
 		
 		public void setUserContactSet(BoundUser owner,HashSet contactSet)
 		{
-			object __dummyScrutVar1 = Tracer.push(this,"setUserContactSet",new object []{owner,contactSet});
+			object traceToken = Tracer.push(this,"setUserContactSet",new object []{owner,contactSet});
 			try{
 				string ownerUserID=getUserIDForUser(owner,false);
 				Array sql=new Array();
@@ -98,13 +98,13 @@ namespace com.renvonix.admin.server
 			}
 			finally
 			{
-				Tracer.pop(__dummyScrutVar1);
+				Tracer.pop(traceToken);
 			}
 		}
 		
 		public void setUserForwardingOptions(BoundUser owner,int forwardingOptions)
 		{
-			object __dummyScrutVar2 = Tracer.push(this,"setUserForwardingOptions",new object []{owner,new Integer(forwardingOptions)});
+			object traceToken = Tracer.push(this,"setUserForwardingOptions",new object []{owner,new Integer(forwardingOptions)});
 			try{
                 string sUserID = getUserIDForUser(owner, false);
                 string sSQL = createUpdateStatement("RenvonixServer_User", new string[] { "userForwardingOptions" }, new string[] { Integer.toString(forwardingOptions) }, new string[] { "userID" }, new string[] { sUserID });
@@ -130,12 +130,12 @@ namespace com.renvonix.admin.server
 			}
 			finally
 			{
-				Tracer.pop(__dummyScrutVar2);
+				Tracer.pop(traceToken);
 			}
 		}
 		public void setUserPrivileges(BoundUser owner,long userPrivileges)
 		{
-			object __dummyScrutVar3 = Tracer.push(this,"setUserPrivileges",new object []{owner,new Long(userPrivileges)});
+			object traceToken = Tracer.push(this,"setUserPrivileges",new object []{owner,new Long(userPrivileges)});
 			try
 			{
                 string sUserID = getUserIDForUser(owner, false);
@@ -152,13 +152,13 @@ namespace com.renvonix.admin.server
 				}
 			}
 			finally{
-				Tracer.pop(__dummyScrutVar3);
+				Tracer.pop(traceToken);
 			}
 		}
 		
 		public void setUserProperties(BoundUser owner,UserProperties userProperties)
 		{
-			object __dummyScrutVar4 = Tracer.push(this,"setUserProperties",new object []{owner,userProperties});
+			object traceToken = Tracer.push(this,"setUserProperties",new object []{owner,userProperties});
 			try{
                 string ownerUserID = getUserIDForUser(owner, false);
 				
@@ -216,14 +216,14 @@ namespace com.renvonix.admin.server
 				}
 			}
 			finally{
-				Tracer.pop(__dummyScrutVar4);
+				Tracer.pop(traceToken);
 			}
 		}
 		
 		//  Private methods 
 		private void collectUserInfoAppointments(UserSystemInfo userSystemInfo)
 		{
-			object __dummyScrutVar5 = Tracer.push(this, "collectUserInfoAppointments", new object[] { userSystemInfo });
+			object traceToken = Tracer.push(this, "collectUserInfoAppointments", new object[] { userSystemInfo });
 			try
 			{
 				// The owner's user ID is used both to select the attendee's rows and, for invites,
@@ -387,7 +387,7 @@ namespace com.renvonix.admin.server
 			}
 			finally
 			{
-				Tracer.pop(__dummyScrutVar5);
+				Tracer.pop(traceToken);
 			}
 		}
 	}

@@ -25,7 +25,7 @@ namespace com.renvonix.admin.server
                     com.fenvovio.jgl.Array statements = new com.fenvovio.jgl.Array();
                     // Deletes are queued before inserts so that the inserts rebuild the team from
                     // an empty state rather than adding to old rows.
-                    statements.add((object)this.createDeleteStatement((System.String)"RenvonixServer_Team_To_Member", new System.String[] { "teamID" }, new System.String[] { teamID }));
+                    statements.add((object)this.createDeleteStatement("RenvonixServer_Team_To_Member", new System.String[] { "teamID" }, new System.String[] { teamID }));
                     // Role_To_Member rows for the old roles are queued for deletion before the
                     // Role rows themselves. This keeps the membership rows from being left
                     // pointing at deleted roles.
@@ -33,7 +33,7 @@ namespace com.renvonix.admin.server
                     while (rolesGuidElem.hasMoreElements())
                     {
                         com.renvonix.utils.Guid roleGuid = (com.renvonix.utils.Guid)rolesGuidElem.nextElement();
-                        statements.add((object)this.createDeleteStatement((System.String)"RenvonixServer_Role_To_Member", new System.String[] { "roleID" }, new System.String[] { roleGuid.ToString() }));
+                        statements.add((object)this.createDeleteStatement("RenvonixServer_Role_To_Member", new System.String[] { "roleID" }, new System.String[] { roleGuid.ToString() }));
                     }
                     // Walks the old role set a second time so that every Role delete comes after
                     // all Role_To_Member deletes in the batch.
@@ -41,7 +41,7 @@ namespace com.renvonix.admin.server
                     while (rolesGuidElem.hasMoreElements())
                     {
                         com.renvonix.utils.Guid roleGuid = (com.renvonix.utils.Guid)rolesGuidElem.nextElement();
-                        statements.add((object)this.createDeleteStatement((System.String)"RenvonixServer_Role", new System.String[] { "roleID" }, new System.String[] { roleGuid.ToString() }));
+                        statements.add((object)this.createDeleteStatement("RenvonixServer_Role", new System.String[] { "roleID" }, new System.String[] { roleGuid.ToString() }));
                     }
                     // Maps role name to a set of user IDs. Because it is a set, a member listed
                     // twice under one role gets only one Role_To_Member row.
@@ -60,7 +60,7 @@ namespace com.renvonix.admin.server
                         {
                             string userID = this.getUserIDForUser(member, false);
                             privileges = team.getPrivileges(member);
-                            statements.add((object)this.createInsertStatement((System.String)"RenvonixServer_Team_To_Member", new System.String[] { "teamID", "memberID", "memberPrivileges" }, new System.String[] { teamID, userID, System.Convert.ToString(privileges) }));
+                            statements.add((object)this.createInsertStatement("RenvonixServer_Team_To_Member", new System.String[] { "teamID", "memberID", "memberPrivileges" }, new System.String[] { teamID, userID, System.Convert.ToString(privileges) }));
                             roleElem = ((com.fenvovio.jgl.Container)team.getRolesForMember(member)).elements();
                             while (roleElem.hasMoreElements())
                             {
@@ -91,7 +91,7 @@ namespace com.renvonix.admin.server
                         // The role ID comes from teamSystemInfo, so it may differ from the IDs in
                         // oldRolesGuidSet that were deleted above.
                         System.String roleID = teamSystemInfo.getRoleID((System.String)roleName).ToString();
-                        statements.add((object)this.createInsertStatement((System.String)"RenvonixServer_Role", new System.String[] { "roleID", "teamID", "roleName" }, new System.String[] { roleID, teamID, roleName }));
+                        statements.add((object)this.createInsertStatement("RenvonixServer_Role", new System.String[] { "roleID", "teamID", "roleName" }, new System.String[] { roleID, teamID, roleName }));
                         com.fenvovio.jgl.HashSet userIDSet = (com.fenvovio.jgl.HashSet)(object)roleToUserIDSetMap.@get((object)roleName);
                         if ((object)userIDSet != (object)null)
                         {
@@ -99,7 +99,7 @@ namespace com.renvonix.admin.server
                             while (userIDElem.hasMoreElements())
                             {
                                 System.String userID = (System.String)userIDElem.nextElement();
-                                statements.add((object)this.createInsertStatement((System.String)"RenvonixServer_Role_To_Member", new System.String[] { "roleID", "userID" }, new System.String[] { roleID, userID }));
+                                statements.add((object)this.createInsertStatement("RenvonixServer_Role_To_Member", new System.String[] { "roleID", "userID" }, new System.String[] { roleID, userID }));
                             }
                         }
                     }
@@ -190,14 +190,14 @@ namespace com.renvonix.admin.server
                     {
                         // isActive is always stored as "1". Adding a repository also reactivates
                         // it when the row already exists.
-                        System.String statement = this.createInsertStatement((System.String)"RenvonixServer_Repository", new System.String[] { "repositoryID", "name", "V3Name", "type", "isActive", "ownerID" }, new System.String[] { identifier.guid.ToString(), identifier.name, identifier.v3Name, System.Convert.ToString(identifier.type), "1", userID });
+                        System.String statement = this.createInsertStatement("RenvonixServer_Repository", new System.String[] { "repositoryID", "name", "V3Name", "type", "isActive", "ownerID" }, new System.String[] { identifier.guid.ToString(), identifier.name, identifier.v3Name, System.Convert.ToString(identifier.type), "1", userID });
                         connector.execute(statement);
                     }
                     catch (System.Exception e)
                     {
                         try
                         {
-                            System.String statement = this.createUpdateStatement((System.String)"RenvonixServer_Repository", new System.String[] { "name", "V3Name", "type", "isActive", "ownerID" }, new System.String[] { identifier.name, identifier.v3Name, System.Convert.ToString(identifier.type), "1", userID }, new System.String[] { "repositoryID" }, new System.String[] { identifier.guid.ToString() });
+                            System.String statement = this.createUpdateStatement("RenvonixServer_Repository", new System.String[] { "name", "V3Name", "type", "isActive", "ownerID" }, new System.String[] { identifier.name, identifier.v3Name, System.Convert.ToString(identifier.type), "1", userID }, new System.String[] { "repositoryID" }, new System.String[] { identifier.guid.ToString() });
                             connector.execute(statement);
                         }
                         catch (System.Exception e2)
@@ -249,7 +249,7 @@ namespace com.renvonix.admin.server
             {
                 try
                 {
-                    System.String[] selectTableArray = new System.String[] { (System.String)"RenvonixServer_Publishing", (System.String)"RenvonixServer_Publishing_to_Principal" };
+                    System.String[] selectTableArray = new System.String[] { "RenvonixServer_Publishing", "RenvonixServer_Publishing_to_Principal" };
                     System.String[] selectColumnArray = new System.String[] { "RenvonixServer_Publishing" + "." + "entityID", "ownerID", "isPublishedToAll", "principalID" };
                     System.String[] whereColumnArray = new System.String[] { "RenvonixServer_Publishing" + "." + "entityID" };
                     System.String[] fromColumnArray = new System.String[] { "RenvonixServer_Publishing_to_Principal" + "." + "entityID" };
@@ -312,7 +312,7 @@ namespace com.renvonix.admin.server
             {
                 try
                 {
-                    System.String[] selectTableArray = new System.String[] { (System.String)"RenvonixServer_Role", (System.String)"RenvonixServer_Role_To_Member" };
+                    System.String[] selectTableArray = new System.String[] { "RenvonixServer_Role", "RenvonixServer_Role_To_Member" };
                     System.String[] selectColumnArray = new System.String[] { "RenvonixServer_Role" + "." + "roleID", "teamID", "roleName", "userID" };
                     System.String[] whereColumnArray = new System.String[] { "RenvonixServer_Role" + "." + "roleID" };
                     System.String[] fromColumnArray = new System.String[] { "RenvonixServer_Role_To_Member" + "." + "roleID" };

@@ -468,11 +468,11 @@ namespace com.renvonix.admin.server
 		/// <summary>
 		/// Ten minutes: 600000 ms / 1000 / 60 = 10.
 		/// </summary>
-		private const long RUNTIME_DECAY_TIME = (long)600000L;
+		private const long RUNTIME_DECAY_TIME = 600000L;
 		/// <summary>
 		/// Thirty minutes: 1800000 ms / 1000 / 60 = 30.
 		/// </summary>
-		private const long STARTUP_DECAY_TIME = (long)1800000L;
+		private const long STARTUP_DECAY_TIME = 1800000L;
 		private readonly SynchronizerFactory synchronizerFactory;
 		private readonly IAdminDatabase adminDatabase;
 		private readonly DatabaseConnector connector;

@@ -78,15 +78,13 @@ namespace com.renvonix.admin.server
 		new public System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-			System.Object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-			return s;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 		}
 	}
 }

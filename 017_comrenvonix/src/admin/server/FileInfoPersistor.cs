@@ -149,35 +149,29 @@ namespace com.renvonix.admin.server
 		public Publishing3 readRepositoryPublishing(BoundUser owner,RepositoryIdentifier repositoryIdentifier,Guid ownerPrincipalID)
 		{
 			// A repository with no file yet (a client's repository the server has not seen) starts unpublished.
-			Publishing3 result = getRepositoryPublishingFile(owner, repositoryIdentifier).exists() ? null : new Publishing3(ownerPrincipalID);
-			return result;
+			return getRepositoryPublishingFile(owner, repositoryIdentifier).exists() ? null : new Publishing3(ownerPrincipalID);
 		}
 		public Team3 readTeam(BoundUser owner,TeamThumbnail teamThumbnail)
 		{
-			Team3 result = null;
-			return result;
+			return null;
 		}
 		public Publishing3 readTeamPublishing(BoundUser owner,TeamThumbnail teamThumbnail,Guid ownerPrincipalID)
 		{
-			Publishing3 result = null;
-			return result;
+			return null;
 		}
 		public TeamSystemInfo readTeamSystemInfo(BoundUser owner,TeamThumbnail teamThumbnail)
 		{
-			TeamSystemInfo result = null;
-			return result;
+			return null;
 		}
 		public Publishing3 readUserPublishing(BoundUser owner,Guid userPrincipalID)
 		{
 			// A user with no file yet (an account just made) starts unpublished.
-			Publishing3 result = hasUserInfo(owner) ? null : new Publishing3(userPrincipalID);
-			return result;
+			return hasUserInfo(owner) ? null : new Publishing3(userPrincipalID);
 		}
 		public UserSystemInfo readUserSystemInfo(BoundUser owner)
 		{
 			// A user with no file yet (an account just made) starts with a new system info.
-			UserSystemInfo result = hasUserInfo(owner) ? null : new UserSystemInfo();
-			return result;
+			return hasUserInfo(owner) ? null : new UserSystemInfo();
 		}
 		public void writeRepositoryPublishing(BoundUser owner,RepositoryIdentifier repositoryIdentifier,Publishing3 publishing)
 		{
@@ -284,13 +278,11 @@ namespace com.renvonix.admin.server
 		/// </summary>
 		public File getRepositoryDirectory(com.renvonix.utils.User owner,com.renvonix.repository.RepositoryIdentifier repositoryIdentifier)
 		{
-			File result = new File(getRepositoriesDirectory(owner), repositoryIdentifier.guid.ToString());
-			return result;
+			return new File(getRepositoriesDirectory(owner), repositoryIdentifier.guid.ToString());
 		}
 		public File getRepositoryPublishToAllFile(com.renvonix.utils.User owner,com.renvonix.repository.RepositoryIdentifier repositoryIdentifier)
 		{
-			File result = new File(getRepositoryDirectory(owner, repositoryIdentifier), REPOSITORY_PUBLISH_TO_ALL_FILE);
-			return result;
+			return new File(getRepositoryDirectory(owner, repositoryIdentifier), REPOSITORY_PUBLISH_TO_ALL_FILE);
 		}
 		public Profile getUserProfile(BoundUser owner)
 		{
@@ -748,64 +740,53 @@ namespace com.renvonix.admin.server
 		private File getHomeDirectory(com.renvonix.utils.User owner)
 		{
 			String fileName = NameEncoder.encodeName(owner.getUserName());
-			File result = new File(localUsersDirectory, fileName);
-			return result;
+			return new File(localUsersDirectory, fileName);
 		}
 		private File getMailboxDirectory(com.renvonix.utils.User owner)
 		{
-			File result = new File(this.getHomeDirectory(owner), MAILBOX_DIRECTORY);
-			return result;
+			return new File(this.getHomeDirectory(owner), MAILBOX_DIRECTORY);
 		}
 		private File getRepositoriesDirectory(com.renvonix.utils.User owner)
 		{
-			File result = new File(this.getHomeDirectory(owner), REPOSITORIES_DIRECTORY);
-			return result;
+			return new File(this.getHomeDirectory(owner), REPOSITORIES_DIRECTORY);
 		}
 		private File getRepositoryPublishingFile(com.renvonix.utils.User owner,com.renvonix.repository.RepositoryIdentifier repositoryIdentifier)
 		{
-			File result = new File(getRepositoryDirectory(owner, repositoryIdentifier), REPOSITORY_PUBLISHING_FILE);
-			return result;
+			return new File(getRepositoryDirectory(owner, repositoryIdentifier), REPOSITORY_PUBLISHING_FILE);
 		}
 		private File getUserPublishingFile(com.renvonix.utils.User owner)
 		{
-			File result = new File(this.getHomeDirectory(owner), USER_PUBLISHING_FILE);
-			return result;
+			return new File(this.getHomeDirectory(owner), USER_PUBLISHING_FILE);
 		}
 		private File getUserSystemInfoFile(com.renvonix.utils.User owner)
 		{
-			File result = new File(this.getHomeDirectory(owner), USER_SYSTEM_FILE);
-			return result;
+			return new File(this.getHomeDirectory(owner), USER_SYSTEM_FILE);
 		}
 		private File getTeamFile(com.renvonix.utils.User owner,TeamThumbnail teamThumbnail)
 		{
 			String teamName = teamThumbnail.getTeamName();
 			String text = NameEncoder.encodeName(teamName);
-			File result = new File(this.getTeamsDirectory(owner), text + TEAM_FILE_EXTENSION);
-			return result;
+			return new File(this.getTeamsDirectory(owner), text + TEAM_FILE_EXTENSION);
 		}
 		private File getTeamPublishingFile(com.renvonix.utils.User owner,TeamThumbnail teamThumbnail)
 		{
 			String teamName = teamThumbnail.getTeamName();
 			String text = NameEncoder.encodeName(teamName);
-			File result = new File(this.getTeamsDirectory(owner), text + TEAM_PUBLISHING_FILE_EXTENSION);
-			return result;
+			return new File(this.getTeamsDirectory(owner), text + TEAM_PUBLISHING_FILE_EXTENSION);
 		}
 		private File getTeamSystemInfoFile(com.renvonix.utils.User owner,TeamThumbnail teamThumbnail)
 		{
 			String teamName = teamThumbnail.getTeamName();
 			String text = NameEncoder.encodeName(teamName);
-			File result = new File(this.getTeamsDirectory(owner), text + TEAM_SYSTEM_FILE_EXTENSION);
-			return result;
+			return new File(this.getTeamsDirectory(owner), text + TEAM_SYSTEM_FILE_EXTENSION);
 		}
 		private File getTeamsDirectory(com.renvonix.utils.User owner)
 		{
-			File result = new File(this.getHomeDirectory(owner), TEAMS_DIRECTORY);
-			return result;
+			return new File(this.getHomeDirectory(owner), TEAMS_DIRECTORY);
 		}
 		private File getUserProfileFile(com.renvonix.utils.User owner)
 		{
-			File result = new File(this.getHomeDirectory(owner), USER_PROFILE_FILE);
-			return result;
+			return new File(this.getHomeDirectory(owner), USER_PROFILE_FILE);
 		}
 		private void persistObject(File file,Object _object)
 		{

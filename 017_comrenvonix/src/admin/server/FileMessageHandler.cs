@@ -467,8 +467,7 @@ namespace com.renvonix.admin.server
 		{
 			// For example, ID 42 maps to messageDir/42.msg. Negative IDs keep their minus sign in
 			// the file name.
-			java.io.File messageFile = new java.io.File(messageDir, new java.lang.StringBuffer().append(com.ms.vjsharp.lang.StringImpl.valueOf(messageId)).append(MESSAGE_FILE_EXTENSION).ToString());
-			return messageFile;
+			return new java.io.File(messageDir, new java.lang.StringBuffer().append(com.ms.vjsharp.lang.StringImpl.valueOf(messageId)).append(MESSAGE_FILE_EXTENSION).ToString());
 		}
 		
 		/// <summary>  Fail softly - no guarantee that we're actually looking at a message file.</summary>
@@ -490,8 +489,7 @@ namespace com.renvonix.admin.server
 				java.io.ObjectInputStream ois = new java.io.ObjectInputStream(dis);
 				// Any failure in reading or deserializing is advised and turned into a null
 				// return, so callers must check for null.
-				com.renvonix.messaging.Message message = (com.renvonix.messaging.Message) ois.readObject();
-				return message;
+				return (com.renvonix.messaging.Message) ois.readObject();
 			}
 			catch (System.Exception e)
 			{

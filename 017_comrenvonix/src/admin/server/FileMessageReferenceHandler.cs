@@ -109,15 +109,13 @@ namespace com.renvonix.admin.server
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 		//------------------------------------------------------------------------------
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String tmp = ObjectImpl.jloToString(this);
-			return tmp;
+			return ObjectImpl.jloToString(this);
 		}
 		//------------------------------------------------------------------------------
 		[com.ms.vjsharp.cor.JavaFlags(34)]
@@ -193,15 +191,13 @@ namespace com.renvonix.admin.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object tmp = base.MemberwiseClone();
-				return tmp;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String tmp = ObjectImpl.jloToString(this);
-				return tmp;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		//------------------------------------------------------------------------------
@@ -256,15 +252,13 @@ namespace com.renvonix.admin.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object tmp = base.MemberwiseClone();
-				return tmp;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String tmp = ObjectImpl.jloToString(this);
-				return tmp;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -204,8 +204,7 @@ namespace com.renvonix.admin.server
 		//------------------------------------------------------------------------------
 		public virtual long nextMessageId()
 		{
-			long tmp = messageHandler.nextMessageId();
-			return tmp;
+			return messageHandler.nextMessageId();
 		}
 		//------------------------------------------------------------------------------
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/admin/server/IMessageRepository+MailboxNotFoundException;")]
@@ -234,8 +233,7 @@ namespace com.renvonix.admin.server
 		public virtual long[] readMessageReferencesInDomain(System.String domain)
 		{
 			java.io.File domainMsgDir = getDomainMessageDir(domain);
-			long[] tmp = messageReferenceHandler.readMessageReferencesInDirectory(domainMsgDir);
-			return tmp;
+			return messageReferenceHandler.readMessageReferencesInDirectory(domainMsgDir);
 		}
 		//------------------------------------------------------------------------------
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/admin/server/IMessageRepository+MailboxNotFoundException;")]
@@ -290,14 +288,12 @@ namespace com.renvonix.admin.server
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String tmp = ObjectImpl.jloToString(this);
-			return tmp;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -25,15 +25,13 @@ namespace com.renvonix.admin.server
 		public System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String tmp = ObjectImpl.jloToString(this);
-			return tmp;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

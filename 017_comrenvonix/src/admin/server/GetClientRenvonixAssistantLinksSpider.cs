@@ -29,8 +29,7 @@ namespace com.renvonix.admin.server
 		
 		public virtual ClientRenvonixAssistantLinks getClientRenvonixAssistantLinks()
 		{
-			ClientRenvonixAssistantLinks tmp = clientRenvonixAssistantLinks;
-			return tmp;
+			return clientRenvonixAssistantLinks;
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -133,14 +132,12 @@ namespace com.renvonix.admin.server
 		public override System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String tmp = ObjectImpl.jloToString(this);
-			return tmp;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

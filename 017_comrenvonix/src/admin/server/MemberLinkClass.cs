@@ -27,13 +27,11 @@ namespace com.renvonix.admin.server{
 			// Runs the runtime's clone check before the shallow copy, so
 			// CloneNotSupportedException is raised there rather than after copying.
 			ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		public override System.String ToString()
 		{
-			System.String thisAsString = ObjectImpl.jloToString(this);
-			return thisAsString;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

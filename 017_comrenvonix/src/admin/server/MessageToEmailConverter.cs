@@ -25,8 +25,7 @@ namespace com.renvonix.admin.server{
 			MimeEmail email = new MimeEmail();
 			((com.renvonix.email.AddressableMessage) email).setSubject(messageToEmailConverter.getEmailSubject(message));
 			email.setBody(messageToEmailConverter.getEmailMessageBody(message));
-			MimeEmail result = email;
-			return result;
+			return email;
 		}
 		
 		private void  addVoiceMessage(Message message, System.Text.StringBuilder buffer)
@@ -181,8 +180,7 @@ namespace com.renvonix.admin.server{
 				body = new PlainTextMimeSection(buffer.ToString());
 			}
 
-			IMimeSection result = body;
-			return result;
+			return body;
 		}
 		
 		private System.String getEmailSubject(Message message)
@@ -303,13 +301,11 @@ namespace com.renvonix.admin.server{
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		public override System.String ToString()
 		{
-			System.String thisAsString = ObjectImpl.jloToString(this);
-			return thisAsString;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

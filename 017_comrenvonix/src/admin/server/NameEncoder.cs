@@ -104,13 +104,11 @@ namespace com.renvonix.admin.server{
 		public System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		public override System.String ToString()
 		{
-			System.String thisAsString = ObjectImpl.jloToString(this);
-			return thisAsString;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -20,20 +20,17 @@ namespace com.renvonix.admin.server{
 			PeerEndPoint object_Renamed = (PeerEndPoint) _object;
 			// The key combines the key class with the endpoint object itself, so key equality
 			// follows the endpoint's own equality.
-			WebObjectKey key = new WebObjectKey(keyClass, object_Renamed);
-			return key;
+			return new WebObjectKey(keyClass, object_Renamed);
 		}
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public override System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		public override System.String ToString()
 		{
-			System.String thisAsString = ObjectImpl.jloToString(this);
-			return thisAsString;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

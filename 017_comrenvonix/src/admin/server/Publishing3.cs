@@ -255,8 +255,7 @@ namespace com.renvonix.admin.server
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public bool getCanPublishToAll()
 		{
-			bool __temp_object_3 = canPublishToAll;
-			return __temp_object_3;
+			return canPublishToAll;
 		}
 
 		/// 
@@ -269,8 +268,7 @@ namespace com.renvonix.admin.server
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public bool getIsPublishedToAll()
 		{
-			bool __temp_object_3 = isPublishedToAll;
-			return __temp_object_3;
+			return isPublishedToAll;
 		}
 
 		/// 
@@ -283,8 +281,7 @@ namespace com.renvonix.admin.server
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public Guid getOwnerID()
 		{
-			Guid __temp_object_1 = this.ownerID;
-			return __temp_object_1;
+			return this.ownerID;
 		}
 
 		/// 
@@ -299,8 +296,7 @@ namespace com.renvonix.admin.server
 		{
 			// Returns the live list, not a copy. Callers that change it bypass the null and
 			// duplicate checks and the lock.
-			jgl.Sequence __temp_object_1 = this.principalIDs;
-			return __temp_object_1;
+			return this.principalIDs;
 		}
 
 		/// 
@@ -314,8 +310,7 @@ namespace com.renvonix.admin.server
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public bool isPublishedTo(Guid principalID)
 		{
-			bool __temp_object_3 = principalIDs.contains((Guid) principalID);
-			return __temp_object_3;
+			return principalIDs.contains((Guid) principalID);
 		}
 
 		/// 
@@ -373,15 +368,13 @@ namespace com.renvonix.admin.server
 		public new object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = ObjectImpl.jloToString(this);
-			return s;
+			return ObjectImpl.jloToString(this);
 		}
 
 	}

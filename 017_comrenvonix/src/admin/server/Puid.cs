@@ -48,20 +48,17 @@ namespace com.renvonix.admin.server
 
 		public override int GetHashCode()
 		{
-			int __temp_object_1 = StringImpl.hashCode((String)(object)puidString);
-			return __temp_object_1;
+			return StringImpl.hashCode((String)(object)puidString);
 		}
 
 		public bool isNullPuid()
 		{
-			bool result = StringImpl.length(puidString) == 0?true:false;
-			return result;
+			return StringImpl.length(puidString) == 0?true:false;
 		}
 
 		public override string ToString()
 		{
-			string __temp_object_1 = this.puidString;
-			return __temp_object_1;
+			return this.puidString;
 		}
 
 
@@ -69,8 +66,7 @@ namespace com.renvonix.admin.server
 		public new object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace com.renvonix.admin.server
 	{
 		[JavaFlags(0)]
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
-		public RenvonixAssistantLinkClass() : base("Renvonix Assistant", LINK_CLASS_ID)
+		public RenvonixAssistantLinkClass() : base(LINK_CLASS_NAME, LINK_CLASS_ID)
 		{
 		}
 
@@ -16,15 +16,13 @@ namespace com.renvonix.admin.server
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 		}
 
 		public const string LINK_CLASS_NAME = "Renvonix Assistant";

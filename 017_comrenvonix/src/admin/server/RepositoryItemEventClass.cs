@@ -21,7 +21,7 @@ namespace com.renvonix.admin.server
 
 		[JavaFlags(0)]
 		public RepositoryItemEventClass()
-			:base("Repository Item Added/Updated", 104)
+			:base(EVENT_CLASS_NAME, EVENT_CLASS_ID)
 		{
 		}
 
@@ -29,15 +29,13 @@ namespace com.renvonix.admin.server
 		public override object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = ObjectImpl.jloToString(this);
-			return s;
+			return ObjectImpl.jloToString(this);
 		}
 
 		[JavaFlags(41)]
@@ -61,15 +59,13 @@ namespace com.renvonix.admin.server
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string s = ObjectImpl.jloToString(this);
-				return s;
+				return ObjectImpl.jloToString(this);
 			}
 
 

@@ -54,18 +54,18 @@ namespace com.renvonix.admin.server
 					switch (e.type)
 					{
 						
-						case 0:  {
+						case RepositoryServiceEvent.TYPE_ADD_REPOSITORY:  {
 								callback.onAddRepository(this, e.thumbnail);
 								break;
 							}
 						
-						case 1:  {
+						case RepositoryServiceEvent.TYPE_REMOVE_REPOSITORY:  {
 								callback.onRemoveRepository(this, e.thumbnail);
 								break;
 							}
 						
-						case 3:  {
-								// For type 3, the added item is the first element of the event
+						case RepositoryServiceEvent.TYPE_ADD_ITEM:  {
+								// For an added item, the item is the first element of the event
 								// arguments.
 								ItemThumbnail itemThumbnail = (ItemThumbnail) ((object[]) e.arguments)[0];
 								callback.onAddItem(this, e.thumbnail, itemThumbnail);
@@ -147,8 +147,7 @@ namespace com.renvonix.admin.server
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 
@@ -167,8 +166,7 @@ namespace com.renvonix.admin.server
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = ObjectImpl.jloToString(this);
-			return s;
+			return ObjectImpl.jloToString(this);
 		}
 
 	}

@@ -20,23 +20,20 @@ namespace com.renvonix.admin.server
 		public override WebObjectKey makeKeyFor(object @object)
 		{
 			Role role = (Role) @object;
-			WebObjectKey result = new WebObjectKey(keyClass, role);
-			return result;
+			return new WebObjectKey(keyClass, role);
 		}
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 		public override object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = ObjectImpl.jloToString(this);
-			return s;
+			return ObjectImpl.jloToString(this);
 		}
 
 	}

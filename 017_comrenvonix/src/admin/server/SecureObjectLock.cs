@@ -30,14 +30,12 @@ namespace com.renvonix.admin.server {
 
 			public virtual long getAccessMask()
 			{
-				long result = accessMask;
-				return result;
+				return accessMask;
 			}
 
 			public virtual long getNotificationMask()
 			{
-				long result = notificationMask;
-				return result;
+				return notificationMask;
 			}
 
 			/// <summary>
@@ -49,8 +47,7 @@ namespace com.renvonix.admin.server {
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
             public override string ToString()
@@ -109,8 +106,7 @@ namespace com.renvonix.admin.server {
 		public static SecureObjectLock createNullLock(int secureObjectType)
 		{
 			// A null owner marks the lock as null. The default user mask of -1 has every bit set.
-			SecureObjectLock result = new SecureObjectLock(secureObjectType, null, - 1L);
-			return result;
+			return new SecureObjectLock(secureObjectType, null, - 1L);
 		}
 		
 		/// <summary>checkAccess is used to determine if a particular user has the specified
@@ -188,8 +184,7 @@ namespace com.renvonix.admin.server {
 		/// <returns>	true if owning team is null </returns>
 		public bool isNullLock()
 		{
-			bool result = (owningTeamId == null) ? true : false;
-			return result;
+			return (owningTeamId == null) ? true : false;
 		}
 		
 		/// <summary>Set a default lock to use when creating child objects in this container
@@ -210,8 +205,7 @@ namespace com.renvonix.admin.server {
 		
 		public int getSecureObjectType()
 		{
-			int result = secureObjectType;
-			return result;
+			return secureObjectType;
 		}
 		
         [JavaFlags(0)]
@@ -302,15 +296,13 @@ namespace com.renvonix.admin.server {
 		public System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	} /* class SecureObjectLock */
 }

@@ -35,8 +35,7 @@ namespace com.renvonix.admin.server {
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
             public override string ToString()
@@ -64,8 +63,7 @@ namespace com.renvonix.admin.server {
 		    public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
             public override string ToString()
@@ -82,8 +80,7 @@ namespace com.renvonix.admin.server {
         private class EmptyEnumeration : java.util.Enumeration {
 
             public virtual bool hasMoreElements() {
-                bool result = false;
-                return result;
+                return false;
             }
 
             [JavaFlags(2)] public EmptyEnumeration() {
@@ -93,18 +90,15 @@ namespace com.renvonix.admin.server {
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             public override string ToString() {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
 
             public virtual object nextElement() {
-		        object result = null;
-		        return result;
+		        return null;
 		    }
         } // class EmptyEnumeration
 
@@ -127,8 +121,7 @@ namespace com.renvonix.admin.server {
 		        // every principal.
 		        if ((policy.notificationMask & requestedMessageMask) == requestedMessageMask)
 		            principalIDs.add(pair.first);
-		        object result = null;
-		        return result;
+		        return null;
 		    }
 
 		    public NotificationCollector(SecureObjectLock3 outerLock, long requestedMessageMask, Array principalIDs) {
@@ -145,8 +138,7 @@ namespace com.renvonix.admin.server {
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone() {
 		        ObjectImpl.clone(this);
-		        System.Object result = base.MemberwiseClone();
-		        return result;
+		        return base.MemberwiseClone();
 		    }
 
             public override string ToString()
@@ -229,8 +221,7 @@ namespace com.renvonix.admin.server {
 		/// <summary>convenience function to create a default lock that has no principals listed. </summary>
 		public static SecureObjectLock3 createDefaultLock(int secureObjectType)
 		{
-		    SecureObjectLock3 result = new SecureObjectLock3(secureObjectType);
-		    return result;
+		    return new SecureObjectLock3(secureObjectType);
 		}
 		
 		public void  addExplicitlyRemovedPrincipalID(Guid principalID)
@@ -262,8 +253,7 @@ namespace com.renvonix.admin.server {
 		/// <summary>Retrieve the lock which specifies what default access is applied to child objects that are created. </summary>
 		public SecureObjectLock3 getChildDefaultLock(int secureObjectType)
 		{
-		    SecureObjectLock3 result = getChildDefaultLock(null, secureObjectType);
-		    return result;
+		    return getChildDefaultLock(null, secureObjectType);
 		}
 
 		/// <summary>Returns the number of default child locks contained in the specified server's policy,
@@ -302,8 +292,7 @@ namespace com.renvonix.admin.server {
 		/// including locks which may be references to a child lock in the current server's policy.</summary>
 		public java.util.Enumeration getChildDefaultLocks()
 		{
-		    java.util.Enumeration result = getChildDefaultLocks(null);
-		    return result;
+		    return getChildDefaultLocks(null);
 		}
 		
 		/// <summary>Returns the default user access specified by the specified server's policy.</summary>
@@ -323,8 +312,7 @@ namespace com.renvonix.admin.server {
 		/// <summary>Returns the default user access using the current server's policy.</summary>
 		public long getDefaultUserAccess()
 		{
-		    long result = getDefaultUserAccess(null);
-		    return result;
+		    return getDefaultUserAccess(null);
 		}
 		
 		public Sequence getExplicitlyRemovedPrincipalIDs()
@@ -362,8 +350,7 @@ namespace com.renvonix.admin.server {
 		/// <param name="principalID">should be the Guid of a combined user (including TEAM_EVERYONE and TEAM_SUBSCRIPTION) or team.</param>
 		public long getPrincipalAccess(Guid principalID)
 		{
-		    long result = getPrincipalAccess(null, principalID);
-		    return result;
+		    return getPrincipalAccess(null, principalID);
 		}
 
 		/// <summary>Returns the number of principals in the specified server's policy.</summary>
@@ -397,8 +384,7 @@ namespace com.renvonix.admin.server {
 		/// <summary>Enumerates the principals for the specified server's policy.</summary>
 		public java.util.Enumeration getPrincipalIDs()
 		{
-		    java.util.Enumeration result = getPrincipalIDs(null);
-		    return result;
+		    return getPrincipalIDs(null);
 		}
 		
 		/// <summary>Returns a list of principals (by Guid) that should be notified when the specified message mask is active.</summary>
@@ -457,8 +443,7 @@ namespace com.renvonix.admin.server {
 		/// <param name="principalID">should be the Guid of a combined user (including TEAM_EVERYONE and TEAM_SUBSCRIPTION) or team.</param>
 		public long getPrincipalNotification(Guid principalID)
 		{
-		    long result = getPrincipalNotification(null, principalID);
-		    return result;
+		    return getPrincipalNotification(null, principalID);
 		}
 		
         [JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
@@ -612,15 +597,13 @@ namespace com.renvonix.admin.server {
 		public System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
         [JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	} /* class SecureObjectLock3 */
 }

@@ -594,8 +594,7 @@ namespace com.renvonix.admin.server
             // The cast throws if the object is not a com.renvonix.utils.Guid. The key pairs
             // keyClass, set in the constructor, with the ID itself.
             com.renvonix.utils.Guid id = (com.renvonix.utils.Guid)@object;
-            com.renvonix.objectWeb.WebObjectKey key = new com.renvonix.objectWeb.WebObjectKey(this.keyClass, id);
-            return key;
+            return new com.renvonix.objectWeb.WebObjectKey(this.keyClass, id);
         }
     }//end GuidKeyProducer
 

@@ -75,8 +75,7 @@ namespace com.renvonix.admin.server
         private BoundUser logonUser(com.renvonix.security.RenvonixSignInCredential credential)
         {
 
-            BoundUser boundUser = securityHandler.logonUser(credential.getUser(), credential.getPassword());
-            return boundUser;
+            return securityHandler.logonUser(credential.getUser(), credential.getPassword());
         }
 
         private ResponseMessage onPasswordAuthentication(SecureConnection connection, PasswordAuthentication request)

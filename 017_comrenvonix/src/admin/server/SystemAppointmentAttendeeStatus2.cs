@@ -79,15 +79,13 @@ namespace com.renvonix.admin.server
 
         public override int GetHashCode()
         {
-            int result = userID.GetHashCode();
-            return result;
+            return userID.GetHashCode();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual com.renvonix.utils.Guid getUserID()
         {
-            com.renvonix.utils.Guid result = userID;
-            return result;
+            return userID;
         }
 
         /// <summary>
@@ -100,8 +98,7 @@ namespace com.renvonix.admin.server
         {
             // The ID is mapped back to a user at the time of conversion, so a user removed since
             // construction fails here.
-            AppointmentAttendeeStatus result = new AppointmentAttendeeStatus(authenticator.userIDToUser(userID), getAttributes());
-            return result;
+            return new AppointmentAttendeeStatus(authenticator.userIDToUser(userID), getAttributes());
         }
     }
 }

@@ -132,8 +132,7 @@ namespace com.renvonix.admin.server
 			{
 				matches = 1;
 			}
-			bool result = (matches != 0) ? true : false;
-			return result;
+			return (matches != 0) ? true : false;
 		}
 
 		[JavaFlags(0)]
@@ -153,8 +152,7 @@ namespace com.renvonix.admin.server
 			// Callers get a shallow copy, so adding to or removing from it leaves this
 			// invitation's list unchanged.
 			copy = (Sequence)(attendees.MemberwiseClone());
-			Sequence result = copy;
-			return result;
+			return copy;
 		}
 
 		[JavaFlags(0)]
@@ -162,8 +160,7 @@ namespace com.renvonix.admin.server
 		{
 			SystemAppointmentAttendeeStatus2 status;
 			status = attendeeStatus;
-			SystemAppointmentAttendeeStatus2 result = status;
-			return result;
+			return status;
 		}
 
 		[JavaFlags(0)]
@@ -193,8 +190,7 @@ namespace com.renvonix.admin.server
 					invite.addAttendee(attendee);
 				}
 			}
-			CalendarEvent result = invite;
-			return result;
+			return invite;
 		}
 
 		[JavaThrownExceptions("2;java/io/IOException;java/lang/ClassNotFoundException;")]

@@ -75,8 +75,7 @@ namespace com.renvonix.admin.server
 			{
 				matches = 1;
 			}
-			bool result = (matches != 0) ? true : false;
-			return result;
+			return (matches != 0) ? true : false;
 		}
 
 		[JavaFlags(0)]
@@ -98,8 +97,7 @@ namespace com.renvonix.admin.server
 			}
 			Guid[] ids = new Guid[keys.size()];
 			keys.copyTo((object[])ids);
-			Guid[] result = ids;
-			return result;
+			return ids;
 		}
 
 		[JavaFlags(0)]
@@ -107,8 +105,7 @@ namespace com.renvonix.admin.server
 		{
 			// Returns null when no status is recorded for the given user.
 			SystemAppointmentAttendeeStatus2 status = (SystemAppointmentAttendeeStatus2)attendeeStatusMap.get(userID);
-			SystemAppointmentAttendeeStatus2 result = status;
-			return result;
+			return status;
 		}
 
 		[JavaFlags(0)]
@@ -122,8 +119,7 @@ namespace com.renvonix.admin.server
 			{
 				statuses[i] = (SystemAppointmentAttendeeStatus2)e.nextElement();
 			}
-			SystemAppointmentAttendeeStatus2[] result = statuses;
-			return result;
+			return statuses;
 		}
 
 		[JavaFlags(0)]
@@ -162,8 +158,7 @@ namespace com.renvonix.admin.server
 					request.setAttendeeStatus(status);
 				}
 			}
-			CalendarEvent result = request;
-			return result;
+			return request;
 		}
 
 		private const long serialVersionUID = (long)(4L);

@@ -141,15 +141,13 @@ namespace com.renvonix.admin.server
 				// identifier are equal whatever their other fields hold.
 				equal = other.identifier.Equals(identifier);
 			}
-			bool result = equal;
-			return result;
+			return equal;
 		}
 
 		public override int GetHashCode()
 		{
 			// Agrees with Equals by hashing only the identifier.
-			int hash = identifier.GetHashCode();
-			return hash;
+			return identifier.GetHashCode();
 		}
 
 		[JavaFlags(20)]
@@ -168,8 +166,7 @@ namespace com.renvonix.admin.server
 		{
 			CalendarBlock current;
 			current = block;
-			CalendarBlock result = current;
-			return result;
+			return current;
 		}
 
 		[JavaFlags(0)]
@@ -177,8 +174,7 @@ namespace com.renvonix.admin.server
 		{
 			Guid current;
 			current = identifier;
-			Guid result = current;
-			return result;
+			return current;
 		}
 
 		[JavaFlags(0)]
@@ -186,8 +182,7 @@ namespace com.renvonix.admin.server
 		{
 			Publishing3 current;
 			current = this.publishing;
-			Publishing3 result = current;
-			return result;
+			return current;
 		}
 
 		[JavaFlags(0)]
@@ -195,8 +190,7 @@ namespace com.renvonix.admin.server
 		{
 			Reminder[] current;
 			current = reminders;
-			Reminder[] result = current;
-			return result;
+			return current;
 		}
 
 		[JavaFlags(0)]

@@ -127,16 +127,14 @@ namespace com.renvonix.admin.server
 		{
 			int current;
 			current = attributes;
-			int result = current;
-			return result;
+			return current;
 		}
 
 		[JavaFlags(0)]
 		public virtual object getProperty(string key)
 		{
 			object property = propertyMap.get(key);
-			object result = property;
-			return result;
+			return property;
 		}
 
 		[JavaFlags(0)]
@@ -150,8 +148,7 @@ namespace com.renvonix.admin.server
 			}
 			string[] propertyKeys = new string[keys.size()];
 			keys.copyTo((object[])propertyKeys);
-			string[] result = propertyKeys;
-			return result;
+			return propertyKeys;
 		}
 
 		[JavaFlags(0)]
@@ -200,15 +197,13 @@ namespace com.renvonix.admin.server
 		{
 			// The call runs before the copy, so any exception it throws stops the clone.
 			ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 
 		private const long serialVersionUID = (long)(4L);

@@ -121,8 +121,7 @@ namespace com.renvonix.admin.server {
 		
 		public bool wantUpdate(ExtendedObservable observable, object argument)
 		{
-			bool wantUpdate = true;
-			return wantUpdate;
+			return true;
 		}
 
 		/// <summary>
@@ -345,26 +344,22 @@ namespace com.renvonix.admin.server {
 		
 		public bool getCanPublishRepositoryToAll(BoundUser owner, RepositoryIdentifier repositoryIdentifier)
 		{
-			bool canPublish = this.filePersistor.getCanPublishRepositoryToAll(owner, repositoryIdentifier);
-			return canPublish;
+			return this.filePersistor.getCanPublishRepositoryToAll(owner, repositoryIdentifier);
 		}
 
 		public java.io.File getDomainsDirectory()
 		{
-			java.io.File domainsDir = this.filePersistor.getDomainsDirectory();
-			return domainsDir;
+			return this.filePersistor.getDomainsDirectory();
 		}
 
 		public java.io.File getLocalUsersDirectory()
 		{
-			java.io.File localUsersDir = this.filePersistor.getLocalUsersDirectory();
-			return localUsersDir;
+			return this.filePersistor.getLocalUsersDirectory();
 		}
 
 		public java.io.File getMailDirectory()
 		{
-			java.io.File mailDir = this.filePersistor.getMailDirectory();
-			return mailDir;
+			return this.filePersistor.getMailDirectory();
 		}
 
 		/// <summary>
@@ -934,8 +929,7 @@ namespace com.renvonix.admin.server {
 
 		public bool hasDatabasePersistence()
 		{
-			bool hasDatabasePersistence = (null != this.databasePersistor) ? true : false;
-			return hasDatabasePersistence;
+			return (null != this.databasePersistor) ? true : false;
 		}
 
 		public Profile newUserProfile(bool isPublishedToAll, int forwardingOptions) /* throws AdminException */
@@ -1633,8 +1627,7 @@ namespace com.renvonix.admin.server {
 			/// </summary>
 			public override int GetHashCode()
 			{
-				int hashCode = this.owner.GetHashCode() + this.fileType;
-				return hashCode;
+				return this.owner.GetHashCode() + this.fileType;
 			}
 		}
 

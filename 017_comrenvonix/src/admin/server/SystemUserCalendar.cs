@@ -240,8 +240,7 @@ SystemAppointmentRequest2 result;
 [com.ms.vjsharp.cor.JavaFlags(32)]
 public virtual SystemCalendarEvent2 getEvent(com.renvonix.utils.Guid identifier)
 {
-    SystemCalendarEvent2 result = ((SystemCalendarEvent2)this.calendarEventMap.get(identifier));
-    return result;
+    return ((SystemCalendarEvent2)this.calendarEventMap.get(identifier));
 }
 /**
 * @return Sequence of CalendarEvent

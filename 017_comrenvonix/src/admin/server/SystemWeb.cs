@@ -18,8 +18,7 @@ namespace com.renvonix.admin.server
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0x18)]
@@ -118,14 +117,12 @@ namespace com.renvonix.admin.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
 			public override string ToString()
 			{
-				string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -215,8 +212,7 @@ namespace com.renvonix.admin.server
 		/// </summary>
 		public bool wantUpdate(com.renvonix.utils.ExtendedObservable observable, object argument)
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		public void update(com.renvonix.utils.ExtendedObservable observable, object argument)
 		{
@@ -973,8 +969,7 @@ namespace com.renvonix.admin.server
 			object identifier = com.renvonix.utils.Tracer.push(this, "getPrincipalIDForRole", new object[]{role, new java.lang.Boolean(canBeNull)});
 			try
 			{
-				com.renvonix.utils.Guid result = (com.renvonix.utils.Guid) this.getObjectComponent(2, 0, role, 1);
-				return result;
+				return (com.renvonix.utils.Guid) this.getObjectComponent(2, 0, role, 1);
 			}
 			catch (com.renvonix.objectWeb.ObjectWebException e)
 			{
@@ -997,8 +992,7 @@ namespace com.renvonix.admin.server
 			object identifier = com.renvonix.utils.Tracer.push(this, "getPrincipalIDForTeam", new object[]{teamThumbnail, new java.lang.Boolean(canBeNull)});
 			try
 			{
-				com.renvonix.utils.Guid result = (com.renvonix.utils.Guid) this.getObjectComponent(1, 0, teamThumbnail, 1);
-				return result;
+				return (com.renvonix.utils.Guid) this.getObjectComponent(1, 0, teamThumbnail, 1);
 			}
 			catch (com.renvonix.objectWeb.ObjectWebException e)
 			{
@@ -1021,8 +1015,7 @@ namespace com.renvonix.admin.server
 			object identifier = com.renvonix.utils.Tracer.push(this, "getPrincipalIDForUser", new object[]{user, new java.lang.Boolean(canBeNull)});
 			try
 			{
-				com.renvonix.utils.Guid result = (com.renvonix.utils.Guid) this.getObjectComponent(0, 0, user, 1);
-				return result;
+				return (com.renvonix.utils.Guid) this.getObjectComponent(0, 0, user, 1);
 			}
 			catch (com.renvonix.objectWeb.ObjectWebException e)
 			{
@@ -1071,8 +1064,7 @@ namespace com.renvonix.admin.server
 			object identifier = com.renvonix.utils.Tracer.push(this, "getPuidForUser", new object[]{user, new java.lang.Boolean(canBeNull)});
 			try
 			{
-				Puid result = (Puid) this.getObjectComponent(0, 0, user, 2);
-				return result;
+				return (Puid) this.getObjectComponent(0, 0, user, 2);
 			}
 			catch (System.Exception e)
 			{
@@ -1264,8 +1256,7 @@ namespace com.renvonix.admin.server
 			{
 				// Key component 1 is the principal ID, so this is a reverse lookup. Any failure
 				// counts as not found when canBeNull is set.
-				Role result = (Role) this.getObjectComponent(2, 1, principalID, 0);
-				return result;
+				return (Role) this.getObjectComponent(2, 1, principalID, 0);
 			}
 			catch (System.Exception e)
 			{
@@ -1310,8 +1301,7 @@ namespace com.renvonix.admin.server
 			object identifier = com.renvonix.utils.Tracer.push(this, "getTeamForPrincipalID", new object[]{principalID, new java.lang.Boolean(canBeNull)});
 			try
 			{
-				TeamThumbnail result = (TeamThumbnail) this.getObjectComponent(1, 1, principalID, 0);
-				return result;
+				return (TeamThumbnail) this.getObjectComponent(1, 1, principalID, 0);
 			}
 			catch (System.Exception e)
 			{
@@ -1480,8 +1470,7 @@ namespace com.renvonix.admin.server
 			object identifier = com.renvonix.utils.Tracer.push(this, "getUserForPrincipalID", new object[]{principalID, new java.lang.Boolean(canBeNull)});
 			try
 			{
-				BoundUser result = (BoundUser) this.getObjectComponent(0, 1, principalID, 0);
-				return result;
+				return (BoundUser) this.getObjectComponent(0, 1, principalID, 0);
 			}
 			catch (System.Exception e)
 			{
@@ -1505,8 +1494,7 @@ namespace com.renvonix.admin.server
 			object identifier = com.renvonix.utils.Tracer.push(this, "getUserForPuid", new object[]{puid, new java.lang.Boolean(canBeNull)});
 			try
 			{
-				BoundUser result = (BoundUser) this.getObjectComponent(0, 2, puid, 0);
-				return result;
+				return (BoundUser) this.getObjectComponent(0, 2, puid, 0);
 			}
 			catch (System.Exception e)
 			{
@@ -3801,14 +3789,12 @@ namespace com.renvonix.admin.server
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0x408001)]
 		public override System.String ToString()
 		{
-			System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return s;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

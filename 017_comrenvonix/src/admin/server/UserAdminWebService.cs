@@ -322,8 +322,7 @@ namespace com.renvonix.admin.server
 
         public String getErrorMessage(int code)
         {
-            String result = new WFCWin32Exception(code).getMessage();
-            return result;
+            return new WFCWin32Exception(code).getMessage();
         }
 
         public String[] getUserProperties(String userName)
