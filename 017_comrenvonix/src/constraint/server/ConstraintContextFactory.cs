@@ -48,8 +48,7 @@ namespace com.renvonix.constraint.server
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)] public virtual Object MemberwiseClone() 
 		{
 			ObjectImpl.clone(this);
-			Object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)] public override String ToString()

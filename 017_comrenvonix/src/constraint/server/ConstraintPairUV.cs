@@ -33,8 +33,7 @@ namespace com.renvonix.constraint.server
 		/// </summary>
 		public virtual object  getHelpData(IReferenceFigureUV figure)
 		{
-			object result = null;
-			return result;
+			return null;
 		}
 		
 		[JavaFlags(17)]

@@ -71,8 +71,7 @@ namespace com.renvonix.constraint.server
 
 		public virtual object getHelpData(IReferenceFigureXYZ figure)
 		{
-			object result = null;
-			return result;
+			return null;
 		}
 		
 		/// <summary>

@@ -70,8 +70,7 @@ namespace com.renvonix.constraint.server
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String ret = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return ret;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

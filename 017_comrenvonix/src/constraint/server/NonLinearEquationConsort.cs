@@ -126,8 +126,7 @@ namespace com.renvonix.constraint.server
 
             public virtual bool requiresBrackets()
             {
-                bool value = true;
-                return value;
+                return true;
             }
         }
 
@@ -670,8 +669,7 @@ namespace com.renvonix.constraint.server
 
             public virtual bool requiresBracket()
             {
-                bool result = false;
-                return result;
+                return false;
             }
         }
 

@@ -67,36 +67,31 @@ namespace com.renvonix.constraint.server
         /// </summary>
         public static Object getOriginal(ReferenceFigureUV refFigure)
         {
-            Object obj;
+            Object original;
             if(refFigure is ReferencePointUV)
             {
-                Object obj1 = ((ReferencePointUV)refFigure).getPoint().copy();
-                obj = obj1;
+                original = ((ReferencePointUV)refFigure).getPoint().copy();
             } else
             if(refFigure is ReferenceAxisUV)
             {
-                Object obj2 = ((ReferenceAxisUV)refFigure).getAxis().copy();
-                obj = obj2;
+                original = ((ReferenceAxisUV)refFigure).getAxis().copy();
             } else
             if(refFigure is ReferenceCircleUV)
             {
-                Object obj3 = ((ReferenceCircleUV)refFigure).getCircle().copy();
-                obj = obj3;
+                original = ((ReferenceCircleUV)refFigure).getCircle().copy();
             } else
             if(refFigure is ReferenceEllipseUV)
             {
-                Object obj4 = ((ReferenceEllipseUV)refFigure).getEllipse().copy();
-                obj = obj4;
+                original = ((ReferenceEllipseUV)refFigure).getEllipse().copy();
             } else
             if(refFigure is ReferenceBSplineCurveUV)
             {
-                Object obj5 = ((ReferenceBSplineCurveUV)refFigure).getBSpline().copy();
-                obj = obj5;
+                original = ((ReferenceBSplineCurveUV)refFigure).getBSpline().copy();
             } else
             {
-                obj = null;
+                original = null;
             }
-            return obj;
+            return original;
         }
 
         /// <summary>
@@ -105,14 +100,14 @@ namespace com.renvonix.constraint.server
         /// </summary>
         public static Sequence getSnapshot(ConstraintContextUV context)
         {
-            Array array = new Array();
+            Array snapshot = new Array();
             Sequence refFigures = context.getReferenceFigures();
             ForwardIterator e1 = refFigures.start();
             while(!e1.atEnd()) 
             {
                 ReferenceFigureUV refFigureUV = (ReferenceFigureUV)e1.nextElement();
-                Pair obj = new Pair(refFigureUV, getOriginal(refFigureUV));
-                array.add(obj);
+                Pair figurePair = new Pair(refFigureUV, getOriginal(refFigureUV));
+                snapshot.add(figurePair);
             }
             Sequence constraints = context.getConstraints();
             ForwardIterator e2 = constraints.start();
@@ -121,11 +116,11 @@ namespace com.renvonix.constraint.server
                 ConstraintUV constraintuv = (ConstraintUV)e2.nextElement();
                 if(constraintuv is DCMConstraintPairUV)
                 {
-                    Pair obj1 = new Pair(constraintuv, ((DCMConstraintPairUV)constraintuv).getDimension().getHelpData2());
-                    array.add(obj1);
+                    Pair constraintPair = new Pair(constraintuv, ((DCMConstraintPairUV)constraintuv).getDimension().getHelpData2());
+                    snapshot.add(constraintPair);
                 }
             }
-            return array;
+            return snapshot;
         }
 
         /// <summary>
@@ -215,13 +210,13 @@ namespace com.renvonix.constraint.server
                 Pair pair1 = (Pair)helpData.back();
                 ReferenceFigureUV referencefigureuv2 = (ReferenceFigureUV)pair.first;
                 ReferenceFigureUV referencefigureuv3 = (ReferenceFigureUV)pair1.first;
-                Object obj = pair.second;
-                Object obj1 = pair1.second;
+                Object helpData1 = pair.second;
+                Object helpData2 = pair1.second;
                 if(referencefigureuv2 == null || constraint.matches(referencefigureuv2))
                 {
                     if(referencefigureuv3 == null || constraint.matches(referencefigureuv3))
                     {
-                        constraint.setHelpData(referencefigureuv2, obj, referencefigureuv3, obj1);
+                        constraint.setHelpData(referencefigureuv2, helpData1, referencefigureuv3, helpData2);
                     }
                 }
             }
@@ -276,20 +271,20 @@ namespace com.renvonix.constraint.server
             if(((Primitive)primitive).getFigure() is SplineUV)
             {
                 SplineUV spline = (SplineUV)((Primitive)primitive).getFigure();
-                bool flag = ((FigureUV)spline).isOpen();
+                bool isOpen = ((FigureUV)spline).isOpen();
                 // The list is cloned because removeReferenceFigure edits the primitive's own list
                 // while it is iterated.
                 Sequence refFigures = (Sequence)((Primitive)primitive).getReferenceFigures().MemberwiseClone();
-                int i1 = refFigures.size();
+                int count = refFigures.size();
                 // The front and back points are kept and reused as the new curve's end points.
                 ReferencePointUV referencepointuv = (ReferencePointUV)refFigures.front();
                 ReferencePointUV referencepointuv1 = (ReferencePointUV)refFigures.back();
-                for(int i2 = 0; i2 < i1; i2++)
+                for(int index = 0; index < count; index++)
                 {
-                    ReferencePointUV referencepointuv2 = (ReferencePointUV)refFigures.at(i2);
+                    ReferencePointUV referencepointuv2 = (ReferencePointUV)refFigures.at(index);
                     // On an open spline the end points keep their constraints. Every other point
                     // is unfixed and stripped of its constraints. All points leave the primitive.
-                    if(!flag || !(((ReferencePointUV)referencepointuv2).Equals(referencepointuv) || ((ReferencePointUV)referencepointuv2).Equals(referencepointuv1)))
+                    if(!isOpen || !(((ReferencePointUV)referencepointuv2).Equals(referencepointuv) || ((ReferencePointUV)referencepointuv2).Equals(referencepointuv1)))
                     {
                         if(((ReferenceFigureUV)referencepointuv2).isFixed())
                         {
@@ -550,10 +545,9 @@ namespace com.renvonix.constraint.server
                 this.newFigures.clear();
                 this.oldFigures.clear();
             }
-            bool flag = this.resizeStatus;
+            bool status = this.resizeStatus;
             this.reset();
-            bool flag1 = flag;
-            return flag1;
+            return status;
         }
 
         /// <summary>
@@ -595,13 +589,11 @@ namespace com.renvonix.constraint.server
                 status = sta[0];
                 if(status.Equals("not-consistent") || status.Equals("not-changed") || status.Equals("over-defined"))
                 {
-                    bool flag1 = false;
-                    return flag1;
+                    return false;
                 }
             }
 
-            bool flag = true;
-            return flag;
+            return true;
         }
 
         /// <summary>
@@ -630,15 +622,13 @@ namespace com.renvonix.constraint.server
                         ReferenceFigureUV referencefigureuv = (ReferenceFigureUV)forwarditerator2.nextElement();
                         if(!candidates.contains(referencefigureuv))
                         {
-                            bool flag = true;
-                            return flag;
+                            return true;
                         }
                     }
                 }
             }
 
-            bool flag1 = false;
-            return flag1;
+            return false;
         }
 
         /// <summary>
@@ -648,13 +638,13 @@ namespace com.renvonix.constraint.server
         /// </summary>
         private void prepareBSplineResize(ReferenceBSplineCurveUV refBSpline, BSplineCurveUV newBSpline)
         {
-            bool flag = refBSpline.isFixed();
+            bool wasFixed = refBSpline.isFixed();
             this.addPassenger(refBSpline);
             if(this.resizeStatus)
             {
                 this.resizeStatus = this.context.modifyBSplineGeometry(refBSpline, newBSpline);
             }
-            if(flag)
+            if(wasFixed)
             {
                 refBSpline.fix();
             }

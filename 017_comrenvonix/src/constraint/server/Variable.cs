@@ -23,15 +23,13 @@ namespace com.renvonix.constraint.server
 			// The runtime clone check runs first so a non-cloneable subclass throws before the
 			// shallow copy is made.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
         
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }
