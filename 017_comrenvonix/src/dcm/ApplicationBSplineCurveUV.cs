@@ -42,8 +42,7 @@ namespace com.renvonix.dcm
 		public override bool evaluator(double t, double[] u, double[] v, double[] u1, double[] v1, double[] u2, double[] v2)
 		{
 			// Always returns false, for any parameter.
-			bool result = false;
-			return result;
+			return false;
 		}
 		
 		public virtual double getLowerBound()

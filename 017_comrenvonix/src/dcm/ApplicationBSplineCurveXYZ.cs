@@ -49,8 +49,7 @@ ApplicationBSplineCurveXYZ
 		double[]u2,double[]v2) {
 		// The base evaluator always returns false and never writes to the output arrays.
 		// Subclasses that evaluate a curve override it.
-		bool retVal = false;
-		return retVal;
+		return false;
 	}
 	public virtual double
 	getLowerBound() {

@@ -809,14 +809,12 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(4227077)][com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")] public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object tempValue = base.MemberwiseClone();
-			return tempValue;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)] public override string ToString()
 		{
-			string tempValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return tempValue;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		/// <summary>
@@ -884,14 +882,12 @@ namespace com.renvonix.dcm
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][com.ms.vjsharp.cor.JavaFlags(4227077)] public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object tempValue = base.MemberwiseClone();
-				return tempValue;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)] public override string ToString()
 			{
-				string tempValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tempValue;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -1083,14 +1079,12 @@ namespace com.renvonix.dcm
 			[com.ms.vjsharp.cor.JavaFlags(4227077)][com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")] public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object tempValue = base.MemberwiseClone();
-				return tempValue;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)] public override string ToString()
 			{
-				string tempValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tempValue;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

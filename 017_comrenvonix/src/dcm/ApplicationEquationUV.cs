@@ -104,14 +104,12 @@ namespace com.renvonix.dcm {
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public bool getInequalityMaximum(double[] maximum) {
-         bool ret_ar_boolean= false;
-         return ret_ar_boolean;
+         return false;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public bool getInequalityMinimum(double[] minimum) {
-         bool ret_ar_boolean= false;
-         return ret_ar_boolean;
+         return false;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(17)]

@@ -64,14 +64,12 @@ namespace com.renvonix.dcm {
       [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {
          com.ms.vjsharp.lang.ObjectImpl.clone(this);
-         object ret_ar_java_lang_Object= base.MemberwiseClone();
-         return ret_ar_java_lang_Object;
+         return base.MemberwiseClone();
       }
 
       [com.ms.vjsharp.cor.JavaFlags(4227073)]
       public override string ToString() {
-         string ret_ar_java_lang_String= com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-         return ret_ar_java_lang_String;
+         return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
       }
    }
 }

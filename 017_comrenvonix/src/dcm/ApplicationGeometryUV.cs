@@ -342,8 +342,7 @@ namespace com.renvonix.dcm
 		public virtual bool evaluator(double t, double[] u, double[] v, double[] u1, double[] v1, double[] u2, double[] v2)
 		{
 			context.invalidInvocation();
-			bool result = false;
-			return result;
+			return false;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
@@ -685,8 +684,7 @@ namespace com.renvonix.dcm
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]

@@ -1131,8 +1131,7 @@ namespace com.renvonix.dcm
 		{
 			// This first clone is thrown away; only the second one is returned.
 			base.MemberwiseClone();
-            object common = base.MemberwiseClone();
-            return common;
+            return base.MemberwiseClone();
 		}
 
 		/// <summary>

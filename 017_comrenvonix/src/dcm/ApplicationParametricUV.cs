@@ -207,7 +207,7 @@ namespace com.renvonix.dcm {
         /// </summary>
         [JavaFlags(34)]
         private class TParameter {
-            private ApplicationParametricUV amr;
+            private ApplicationParametricUV outer;
 
             private double value;
 
@@ -215,7 +215,7 @@ namespace com.renvonix.dcm {
                 if ((a == null)) {
                     ObjectImpl.getClass(a);
                 }
-                this.amr = a;
+                this.outer = a;
                 this.value = 0.0;
             }
 
@@ -223,7 +223,7 @@ namespace com.renvonix.dcm {
                 if ((a == null)) {
                     ObjectImpl.getClass(a);
                 }
-                this.amr = a;
+                this.outer = a;
                 this.value = t;
             }
 
@@ -236,14 +236,12 @@ namespace com.renvonix.dcm {
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString() {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
     }

@@ -19,10 +19,10 @@ namespace com.renvonix.dcm
 		/// </summary>
 		private class LocalPolygonData
 		{
-			private DCM2IntersectionsIterator ams;
+			private DCM2IntersectionsIterator outer;
 			public LocalPolygonData(DCM2IntersectionsIterator owner, int globalIndex, Sequence localPolygon, Sequence globalPolygon)
 			{
-				ams = owner;
+				outer = owner;
 				this.globalIndex = globalIndex;
 				this.globalPolygon = globalPolygon;
 				this.localPolygon = localPolygon;
@@ -125,8 +125,7 @@ namespace com.renvonix.dcm
 				bool isCoincident;
 				if (localPolygon.size() != globalPolygon.size())
 				{
-					bool result = false;
-					return result;
+					return false;
 				}
 				else
 				{
@@ -155,10 +154,10 @@ namespace com.renvonix.dcm
 		/// </summary>
 		private class SplineIntersectionIterator
 		{
-			private DCM2IntersectionsIterator amt;
+			private DCM2IntersectionsIterator outer;
 			public SplineIntersectionIterator(DCM2IntersectionsIterator owner, int knot, double p0, double p1, double parameter, PointUV chordPoint)
 			{
-				amt = owner;
+				outer = owner;
 				this.chordPoint = null;
 				this.chordPoint = chordPoint;
 				this.knot = knot;

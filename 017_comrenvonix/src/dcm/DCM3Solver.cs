@@ -49,15 +49,15 @@ namespace com.renvonix.dcm {
             bool modified = context.modifyBSplineGeometry(applicationBSpline, parameter, slope);
             if (!modified)
                 return false;
-            BSplineCurveXYZ bSpline1 = (BSplineCurveXYZ)applicationBSpline.getBSpline().copy();
+            BSplineCurveXYZ modifiedSpline = (BSplineCurveXYZ)applicationBSpline.getBSpline().copy();
             applicationBSpline.removeFromSolution();
             applicationBSpline.setBSpline(null);
             applicationBSpline = null;
             // Only the control points and knot vector are copied back. Degree and other flags keep
             // the caller's values.
-            bSpline.setControlPoints(bSpline1.getControlPoints());
-            bSpline.setKnotVector(bSpline1.getKnotVector());
-            bSpline1 = null;
+            bSpline.setControlPoints(modifiedSpline.getControlPoints());
+            bSpline.setKnotVector(modifiedSpline.getKnotVector());
+            modifiedSpline = null;
             return true;
         }
 
@@ -69,24 +69,24 @@ namespace com.renvonix.dcm {
                 return false;
             // The solver expects the side flag as an integer, with 1 for the upper side and 0 for
             // the lower.
-            int num = evaluateAtUpperSide?1:0;
+            int side = evaluateAtUpperSide?1:0;
             System.Array splineDerivatives = new double[0];
-            int num1 = context.getSystem().getSplineDerivatives(ApplicationGeometryXYZCallback.newInstance(applicationBSplineCurveXYZ), parameter, numDerivatives, num, ref splineDerivatives);
-            double[] dArray = (double[])splineDerivatives;
+            int status = context.getSystem().getSplineDerivatives(ApplicationGeometryXYZCallback.newInstance(applicationBSplineCurveXYZ), parameter, numDerivatives, side, ref splineDerivatives);
+            double[] derivativeValues = (double[])splineDerivatives;
             // Results are copied only on a zero status. results must hold at least as many entries
             // as the solver returns, or an index error is raised.
-            if (num1==0) {
-                for (int i = 0; i<dArray.Length; i++)
-                    results[i] = dArray[i];
+            if (status==0) {
+                for (int i = 0; i<derivativeValues.Length; i++)
+                    results[i] = derivativeValues[i];
             }
-            dArray = null;
+            derivativeValues = null;
             splineDerivatives = null;
             // The figure is detached and its curve reference cleared before returning, so the
             // caller's curve is no longer held by the solver.
             applicationBSplineCurveXYZ.removeFromSolution();
             applicationBSplineCurveXYZ.setBSpline(null);
             applicationBSplineCurveXYZ = null;
-            return num1==0;
+            return status==0;
         }
 
         public virtual void evaluateAll() {
@@ -105,79 +105,79 @@ namespace com.renvonix.dcm {
             context.writeJournal(filename, 1);
         }
 
-        public virtual void writeDebugFile(string str) {
-            context.writeDebugFile(str);
+        public virtual void writeDebugFile(string fileName) {
+            context.writeDebugFile(fileName);
         }
 
         public virtual BSplineCurveXYZ createBSplineByInterpolation(int ipDegree, int ipPeriodicity, int ipRationality, int ipRigidity, double[] ipVectors, double[] ipParameters, int[] ipTypes, double[] ipWeights, int[] ipDurations) {
-            int num = 0;
-            int num2 = 0;
+            int startIndex = 0;
+            int endIndex = 0;
             ApplicationBSplineCurveXYZ applicationBSplineCurveXYZ = (ApplicationBSplineCurveXYZ)context.newReferenceInterpolatedBSpline(null, null);
             // ipVectors is a flat xyz array, so the point count is its length divided by 3; for
             // example, 12 doubles give 4 points.
             int length = ipVectors.Length / 3;
-            int[] numArray = new int[1];
-            System.Array dArray = ipVectors;
-            System.Array dArray1 = ipParameters;
-            System.Array numArray1 = ipTypes;
-            System.Array numArray2 = numArray;
-            System.Array numArray3 = ipDurations;
-            System.Array dArray2 = ipWeights;
+            int[] handles = new int[1];
+            System.Array vectorArray = ipVectors;
+            System.Array parameterArray = ipParameters;
+            System.Array typeArray = ipTypes;
+            System.Array handleArray = handles;
+            System.Array durationArray = ipDurations;
+            System.Array weightArray = ipWeights;
             // The arrays are passed by ref as System.Array because the COM interop signature takes
             // SAFEARRAY references. A nonzero status means the spline was not built, and null is
             // returned.
-            int num3 = context.getSystem().addSplineFromInterpolationPoints(ApplicationGeometryXYZCallback.newInstance(applicationBSplineCurveXYZ), length, ipDegree, ipPeriodicity, ipRationality, ipRigidity, ref dArray, ref dArray1, ref numArray1, ref numArray2, ref dArray2, ref numArray3);
-            if (num3!=0) {
-                ApplicationContext.logVerbose(new StringBuffer().append("DCM3Solver:createBSplineByInterpolation () - Failed to create interpolated spline : DCM3_BS_STATUS = ").append(num3).ToString());
+            int status = context.getSystem().addSplineFromInterpolationPoints(ApplicationGeometryXYZCallback.newInstance(applicationBSplineCurveXYZ), length, ipDegree, ipPeriodicity, ipRationality, ipRigidity, ref vectorArray, ref parameterArray, ref typeArray, ref handleArray, ref weightArray, ref durationArray);
+            if (status!=0) {
+                ApplicationContext.logVerbose(new StringBuffer().append("DCM3Solver:createBSplineByInterpolation () - Failed to create interpolated spline : DCM3_BS_STATUS = ").append(status).ToString());
                 return null;
             }
-            int[] numArray4 = new int[1];
-            int[] numArray5 = new int[1];
-            int[] numArray6 = new int[1];
-            int[] numArray7 = new int[1];
-            int[] numArray8 = new int[1];
-            // The five out values are read in this order: degree, control point count,
-            // periodicity, rationality and knot count. They are then passed to enquireSplineData
+            int[] controlPointCount = new int[1];
+            int[] degree = new int[1];
+            int[] periodicity = new int[1];
+            int[] rationality = new int[1];
+            int[] rigidity = new int[1];
+            // The five out values are read in this order: control point count, degree,
+            // periodicity, rationality and rigidity. They are then passed to enquireSplineData
             // in that same order.
-            num3 = context.getSystem().enquireSplineProperties(ApplicationGeometryXYZCallback.newInstance(applicationBSplineCurveXYZ), ref numArray4[0], ref numArray5[0], ref numArray6[0], ref numArray7[0], ref numArray8[0]);
-            if (num3!=0) {
-                ApplicationContext.logVerbose(new StringBuffer().append("DCM3Solver:createBSplineByInterpolation () - Failed to enquire spline properties : DCM3_BS_STATUS = ").append(num3).ToString());
+            status = context.getSystem().enquireSplineProperties(ApplicationGeometryXYZCallback.newInstance(applicationBSplineCurveXYZ), ref controlPointCount[0], ref degree[0], ref periodicity[0], ref rationality[0], ref rigidity[0]);
+            if (status!=0) {
+                ApplicationContext.logVerbose(new StringBuffer().append("DCM3Solver:createBSplineByInterpolation () - Failed to enquire spline properties : DCM3_BS_STATUS = ").append(status).ToString());
                 return null;
             }
-            System.Array dArray3 = new double[0];
-            System.Array dArray4 = new double[0];
-            System.Array dArray5 = new double[0];
-            System.Array numArray9 = new int[0];
-            num = 0;
-            num2 = 0;
-            // num and num2 are always zero when this call is made.
-            num3 = context.getSystem().enquireSplineData(ApplicationGeometryXYZCallback.newInstance(applicationBSplineCurveXYZ), numArray4[0], num, num2, numArray5[0], numArray6[0], numArray7[0], numArray8[0], ref dArray3, ref dArray4, ref dArray5, ref numArray9);
-            if (num3!=0) {
-                ApplicationContext.logVerbose(new StringBuffer().append("DCM3Solver:createBSplineByInterpolation () - Failed to enquire spline data : DCM3_BS_STATUS = ").append(num3).ToString());
+            System.Array knotData = new double[0];
+            System.Array controlPointData = new double[0];
+            System.Array weightData = new double[0];
+            System.Array controlHandleData = new int[0];
+            startIndex = 0;
+            endIndex = 0;
+            // startIndex and endIndex are always zero when this call is made.
+            status = context.getSystem().enquireSplineData(ApplicationGeometryXYZCallback.newInstance(applicationBSplineCurveXYZ), controlPointCount[0], startIndex, endIndex, degree[0], periodicity[0], rationality[0], rigidity[0], ref knotData, ref controlPointData, ref weightData, ref controlHandleData);
+            if (status!=0) {
+                ApplicationContext.logVerbose(new StringBuffer().append("DCM3Solver:createBSplineByInterpolation () - Failed to enquire spline data : DCM3_BS_STATUS = ").append(status).ToString());
                 return null;
             }
-            double[] dArray6 = (double[])dArray3;
-            double[] dArray7 = (double[])dArray4;
-            double[] dArray8 = (double[])dArray5;
+            double[] knotVector = (double[])knotData;
+            double[] controlPoints = (double[])controlPointData;
+            double[] weights = (double[])weightData;
             // A periodicity value of 1 is taken as periodic.
-            bool flag = numArray6[0]==1;
-            PointXYZ pointXYZ = new PointXYZ((double)dArray7[0], (double)dArray7[1], (double)dArray7[2]);
+            bool periodic = periodicity[0]==1;
+            PointXYZ firstControlPoint = new PointXYZ((double)controlPoints[0], (double)controlPoints[1], (double)controlPoints[2]);
             // The last control point is read from the final three doubles of the flat array, so at
             // least one xyz triple must be present. An empty result would fail with an index
             // error.
-            PointXYZ pointXYZ1 = new PointXYZ((double)dArray7[dArray7.Length - 3], (double)dArray7[dArray7.Length - 2], (double)dArray7[dArray7.Length - 1]);
+            PointXYZ lastControlPoint = new PointXYZ((double)controlPoints[controlPoints.Length - 3], (double)controlPoints[controlPoints.Length - 2], (double)controlPoints[controlPoints.Length - 1]);
             // The curve is marked closed only when the first and last control points compare
             // equal.
-            bool flag2 = pointXYZ.Equals(pointXYZ1);
-            BSplineCurveXYZ bSplineCurveXYZ = new BSplineCurveXYZ(numArray5[0], flag, flag2, numArray4[0], dArray7, dArray8, dArray6);
-            numArray4 = null;
-            numArray5 = null;
-            numArray6 = null;
-            numArray7 = null;
-            numArray8 = null;
-            dArray6 = null;
-            dArray7 = null;
-            dArray8 = null;
+            bool closed = firstControlPoint.Equals(lastControlPoint);
+            BSplineCurveXYZ bSplineCurveXYZ = new BSplineCurveXYZ(degree[0], periodic, closed, controlPointCount[0], controlPoints, weights, knotVector);
+            controlPointCount = null;
+            degree = null;
+            periodicity = null;
+            rationality = null;
+            rigidity = null;
+            knotVector = null;
+            controlPoints = null;
+            weights = null;
             // The temporary reference figure is removed only on success. On the early null returns
             // it is left in the context.
             context.removeReferenceFigure(applicationBSplineCurveXYZ);
@@ -199,14 +199,12 @@ namespace com.renvonix.dcm {
             // The Java clone hook is called first, so an object that does not support cloning
             // fails before the memberwise copy is made.
             ObjectImpl.clone(this);
-            object obj = base.MemberwiseClone();
-            return obj;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString() {
-            string jloToString = ObjectImpl.jloToString(this);
-            return jloToString;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

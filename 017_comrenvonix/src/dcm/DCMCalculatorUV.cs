@@ -92,8 +92,8 @@ namespace com.renvonix.dcm
 				if (allowExtraVariables)
 				{
 					// Names are matched without case, so "x" and "X" share one variable.
-					string str = name.ToUpper();
-					variable = (Variable)extraVariablesMap.get(str);
+					string upperName = name.ToUpper();
+					variable = (Variable)extraVariablesMap.get(upperName);
 					if (variable == null)
 					{
 						// The pool only grows. Once every pooled variable is used, a new one is
@@ -106,10 +106,10 @@ namespace com.renvonix.dcm
 						// Hands out the next pooled variable and moves the cursor on.
 						// hasConstantTerms resets the cursor to zero, so later parses reuse the
 						// same variables.
-						int num = usedExtraVariables;
-						usedExtraVariables = num + 1;
-						variable = (Variable)extraVariables.at(num);
-						extraVariablesMap.put(str, variable);
+						int index = usedExtraVariables;
+						usedExtraVariables = index + 1;
+						variable = (Variable)extraVariables.at(index);
+						extraVariablesMap.put(upperName, variable);
 					}
 				}
 			}
@@ -206,8 +206,7 @@ namespace com.renvonix.dcm
 			extraVariablesMap.clear();
 			usedExtraVariables = 0;
 			parser.parse(new StringBuffer(CONSTANT_EXPRESSION_NAME).append(" = ").append(expression).ToString());
-			bool flag = Math.abs(parser.getConstant()) >= EPSILON;
-			return flag;
+			return Math.abs(parser.getConstant()) >= EPSILON;
 		}
 
 		/// <summary>
@@ -283,44 +282,44 @@ namespace com.renvonix.dcm
 			PointUV pointUV = lineUV.findIntersection(lineUV2);
 			if (pointUV != null)
 			{
-				double num = center.distance(pointUV);
-				if (Math.abs(num - radius) <= 1.0E-6)
+				double distance = center.distance(pointUV);
+				if (Math.abs(distance - radius) <= 1.0E-6)
 				{
 					intersectionsArray.add(new IntersectionTriplet(pointUV));
 				}
-				else if (num - radius <= 1.0E-6)
+				else if (distance - radius <= 1.0E-6)
 				{
 					// Quadratic a t^2 + b t + c = 0 with a = |d|^2, b = 2 (o-c)·d, and c = |o-c|^2
 					// - r^2. Example: origin (-2,0), direction (1,0), unit circle at origin gives
 					// a=1, b=-4, c=3, so t=1 and t=3, which are the points (-1,0) and (1,0).
-					double num2 = (axis.direction.u * axis.direction.u + axis.direction.v * axis.direction.v);
+					double a = (axis.direction.u * axis.direction.u + axis.direction.v * axis.direction.v);
 					PointUV pointUV2 = axis.origin.subtract(center);
-					double num3 = 2.0 * pointUV2.dotProduct(axis.direction.asPoint());
-					double num4 = pointUV2.u * pointUV2.u + pointUV2.v * pointUV2.v - radius * radius;
-					double num5 = num3 * num3 - 4.0 * num2 * num4;
+					double b = 2.0 * pointUV2.dotProduct(axis.direction.asPoint());
+					double c = pointUV2.u * pointUV2.u + pointUV2.v * pointUV2.v - radius * radius;
+					double discriminant = b * b - 4.0 * a * c;
 					// A discriminant within 1e-12 of zero is snapped to zero, so near-tangent
 					// cases give one point instead of two almost equal points.
-					if (Math.abs(num5) <= 1.0E-12)
+					if (Math.abs(discriminant) <= 1.0E-12)
 					{
-						num5 = 0.0;
+						discriminant = 0.0;
 					}
-					if (num5 >= 0.0)
+					if (discriminant >= 0.0)
 					{
-						if (num5 == 0.0)
+						if (discriminant == 0.0)
 						{
-							double num6 = -num3 / 2.0 / num2;
-							double u = axis.origin.u + num6 * axis.direction.u;
-							double v = axis.origin.v + num6 * axis.direction.v;
+							double t = -b / 2.0 / a;
+							double u = axis.origin.u + t * axis.direction.u;
+							double v = axis.origin.v + t * axis.direction.v;
 							intersectionsArray.add(new IntersectionTriplet(new PointUV(u, v)));
 						}
 						else
 						{
-							double num7 = (0.0 - num3 + Math.sqrt(num5)) / 2.0 / num2;
-							double num8 = (0.0 - num3 - Math.sqrt(num5)) / 2.0 / num2;
-							double u2 = axis.origin.u + num7 * axis.direction.u;
-							double v2 = axis.origin.v + num7 * axis.direction.v;
-							double u3 = axis.origin.u + num8 * axis.direction.u;
-							double v3 = axis.origin.v + num8 * axis.direction.v;
+							double t1 = (0.0 - b + Math.sqrt(discriminant)) / 2.0 / a;
+							double t2 = (0.0 - b - Math.sqrt(discriminant)) / 2.0 / a;
+							double u2 = axis.origin.u + t1 * axis.direction.u;
+							double v2 = axis.origin.v + t1 * axis.direction.v;
+							double u3 = axis.origin.u + t2 * axis.direction.u;
+							double v3 = axis.origin.v + t2 * axis.direction.v;
 							intersectionsArray.add(new IntersectionTriplet(new PointUV(u2, v2)));
 							intersectionsArray.add(new IntersectionTriplet(new PointUV(u3, v3)));
 						}
@@ -642,28 +641,28 @@ namespace com.renvonix.dcm
 		private void addIntersectionPoints(SplineUV spline, object figure)
 		{
 			DCMCalculatorUV dCMCalculatorUV = this;
-			int num = 200;
+			int passBudget = 200;
 			Sequence sequence = null;
-			Array array = new Array();
-			Array array2 = new Array();
+			Array accepted = new Array();
+			Array pending = new Array();
 			Sequence meshPoints = spline.getMeshPoints();
 			SplineSolutionHolder splineSolutionHolder = new SplineSolutionHolder(this, 75.0E-3);
 			for (int i = 0; i < ((Container)meshPoints).size() - 1; i++)
 			{
 				Pair pair = new Pair(new Integer(i), new Double(0.0625));
 				Pair o = new Pair(spline.getLocalPolygon(i, 16, 0.0, 1.0), pair);
-				array2.add(o);
+				pending.add(o);
 			}
 			if (figure is EllipseUV || figure is EllipticalArcUV)
 			{
-				num = 20;
+				passBudget = 20;
 			}
 			// The budget also stops the loop when refinement never converges. Candidates still
 			// pending are then supplied by splineSolutionHolder.getMissing below.
-			while (!array2.isEmpty() && num > 0)
+			while (!pending.isEmpty() && passBudget > 0)
 			{
-				num--;
-				Pair pair2 = (Pair)array2.popFront();
+				passBudget--;
+				Pair pair2 = (Pair)pending.popFront();
 				Pair pair3 = (Pair)pair2.second;
 				LocalPolygonData lpData = new LocalPolygonData(this, ((Integer)pair3.first).intValue(), (Sequence)pair2.first, meshPoints, ((Double)pair3.second).doubleValue());
 				sequence = dCMCalculatorUV.getPolygonIntersections(lpData, figure);
@@ -673,33 +672,33 @@ namespace com.renvonix.dcm
 				}
 				for (int j = 0; j < ((Container)sequence).size(); j++)
 				{
-					double[] array3 = new double[1];
-					double[] array4 = new double[1];
+					double[] splineU = new double[1];
+					double[] splineV = new double[1];
 					SplineIntersectionIterator splineIntersectionIterator = (SplineIntersectionIterator)sequence.at(j);
 					int segmentIndex = splineIntersectionIterator.getSegmentIndex();
 					double chordIntersectionParameter = splineIntersectionIterator.getChordIntersectionParameter();
-					spline.calculateSplinePosition(segmentIndex, splineIntersectionIterator.getChordIntersectionParameter(), array3, array4);
-					PointUV pointUV = new PointUV(array3[0], array4[0]);
+					spline.calculateSplinePosition(segmentIndex, splineIntersectionIterator.getChordIntersectionParameter(), splineU, splineV);
+					PointUV pointUV = new PointUV(splineU[0], splineV[0]);
 					PointUV chordPoint = splineIntersectionIterator.getChordPoint();
 					if (pointUV.distance(chordPoint) < 75.0E-3)
 					{
 						// A hit within 1e-6 of a point already accepted counts as a duplicate and
 						// is skipped.
-						bool flag = true;
-						ForwardIterator forwardIterator = array.start();
+						bool isNewPoint = true;
+						ForwardIterator forwardIterator = accepted.start();
 						while (!forwardIterator.atEnd())
 						{
 							PointUV intersection = ((IntersectionTriplet)forwardIterator.get()).getIntersection();
 							if (intersection.subtract(chordPoint).getLength() < 1.0E-6)
 							{
-								flag = false;
+								isNewPoint = false;
 							}
 							forwardIterator.advance();
 						}
-						if (flag)
+						if (isNewPoint)
 						{
 							IntersectionTriplet o2 = new IntersectionTriplet(chordPoint, segmentIndex, chordIntersectionParameter);
-							array.add(o2);
+							accepted.add(o2);
 						}
 					}
 					else
@@ -707,7 +706,7 @@ namespace com.renvonix.dcm
 						splineSolutionHolder.update(segmentIndex, chordIntersectionParameter, splineIntersectionIterator.getLeftBound(), splineIntersectionIterator.getRightBound(), splineIntersectionIterator.getChordPoint());
 						Pair pair4 = new Pair(new Integer(segmentIndex), new Double(splineIntersectionIterator.getConvergentFactor()));
 						Pair o3 = new Pair(spline.getLocalPolygon(segmentIndex, 2, splineIntersectionIterator.getLeftBound(), splineIntersectionIterator.getRightBound()), pair4);
-						array2.add(o3);
+						pending.add(o3);
 					}
 				}
 			}
@@ -718,9 +717,9 @@ namespace com.renvonix.dcm
 			for (int k = 0; k < ((Container)missing).size(); k++)
 			{
 				int segmentIndex2 = ((Integer)missing.at(k)).intValue();
-				array.add(splineSolutionHolder.getIntersectionTriplet(segmentIndex2));
+				accepted.add(splineSolutionHolder.getIntersectionTriplet(segmentIndex2));
 			}
-			Copying.copy((Container)array, (Container)intersectionsArray);
+			Copying.copy((Container)accepted, (Container)intersectionsArray);
 		}
 
 		/// <summary>
@@ -736,12 +735,12 @@ namespace com.renvonix.dcm
 			pointUV = axis.getPointProjection(pointUV);
 			double height = extents.getHeight();
 			double width = extents.getWidth();
-			double num = Math.sqrt(height * height + width * width);
-			if (!(num > 1.0E-6))
+			double halfLength = Math.sqrt(height * height + width * width);
+			if (!(halfLength > 1.0E-6))
 			{
 				return;
 			}
-			VectorUV vectorUV = axis.direction.normalize().scale(num);
+			VectorUV vectorUV = axis.direction.normalize().scale(halfLength);
 			LineUV lineUV = new LineUV(pointUV.subtract(vectorUV.asPoint()), pointUV.add(vectorUV.asPoint()));
 			if (lineUV != null)
 			{
@@ -792,55 +791,55 @@ namespace com.renvonix.dcm
 			PointUV origin2 = axisB.origin;
 			VectorUV direction = axisA.direction;
 			VectorUV direction2 = axisB.direction;
-			double num = 0.0;
-			double num2 = 0.0;
-			double num3 = 0.0;
-			double num4 = 0.0;
-			double num5 = 0.0;
-			double num6 = 0.0;
-			double num7 = 0.0;
-			double num8 = 0.0;
-			double num9 = 0.0;
-			double num10 = 0.0;
-			num = ((!(indicator2.distance(axisA) > 0.0)) ? (-1) : 1);
-			num2 = ((!(indicator1.distance(axisB) > 0.0)) ? (-1) : 1);
+			double signA = 0.0;
+			double signB = 0.0;
+			double mA = 0.0;
+			double nA = 0.0;
+			double kA = 0.0;
+			double mB = 0.0;
+			double nB = 0.0;
+			double kB = 0.0;
+			double offsetA = 0.0;
+			double offsetB = 0.0;
+			signA = ((!(indicator2.distance(axisA) > 0.0)) ? (-1) : 1);
+			signB = ((!(indicator1.distance(axisB) > 0.0)) ? (-1) : 1);
 			if (Math.abs(direction.u) < EPSILON)
 			{
-				num3 = 1.0;
+				mA = 1.0;
 				// The offset is scaled by sqrt(m^2+n^2) so that the shift equals radius in true
 				// distance. For a vertical line, m=1 and n=0, so the factor is 1.
-				num9 = num * Math.sqrt(num3 * num3 + num4 * num4) * radius;
-				num5 = 0.0 - origin.u;
+				offsetA = signA * Math.sqrt(mA * mA + nA * nA) * radius;
+				kA = 0.0 - origin.u;
 			}
 			else
 			{
-				num3 = direction.v / direction.u;
-				num4 = -1.0;
-				num9 = num * Math.sqrt(num3 * num3 + num4 * num4) * radius;
-				num5 = (direction.u * origin.v - direction.v * origin.u) / direction.u;
+				mA = direction.v / direction.u;
+				nA = -1.0;
+				offsetA = signA * Math.sqrt(mA * mA + nA * nA) * radius;
+				kA = (direction.u * origin.v - direction.v * origin.u) / direction.u;
 			}
 			if (Math.abs(direction2.u) < EPSILON)
 			{
-				num6 = 1.0;
-				num10 = num2 * Math.sqrt(num6 * num6 + num7 * num7) * radius;
-				num8 = 0.0 - origin2.u;
+				mB = 1.0;
+				offsetB = signB * Math.sqrt(mB * mB + nB * nB) * radius;
+				kB = 0.0 - origin2.u;
 			}
 			else
 			{
-				num6 = direction2.v / direction2.u;
-				num7 = -1.0;
-				num10 = num2 * Math.sqrt(num6 * num6 + num7 * num7) * radius;
-				num8 = (direction2.u * origin2.v - direction2.v * origin2.u) / direction2.u;
+				mB = direction2.v / direction2.u;
+				nB = -1.0;
+				offsetB = signB * Math.sqrt(mB * mB + nB * nB) * radius;
+				kB = (direction2.u * origin2.v - direction2.v * origin2.u) / direction2.u;
 			}
-			// Cramer's rule on the two offset line equations, using the determinant num11 below.
-			num5 = num9 - num5;
-			num8 = num10 - num8;
-			double num11 = num3 * num7 - num6 * num4;
-			if (Math.abs(num11) < EPSILON)
+			// Cramer's rule on the two offset line equations, using the determinant below.
+			kA = offsetA - kA;
+			kB = offsetB - kB;
+			double determinant = mA * nB - mB * nA;
+			if (Math.abs(determinant) < EPSILON)
 			{
 				return null;
 			}
-			return new PointUV((num5 * num7 - num8 * num4) / num11, (num3 * num8 - num6 * num5) / num11);
+			return new PointUV((kA * nB - kB * nA) / determinant, (mA * kB - mB * kA) / determinant);
 		}
 
 		/// <summary>
@@ -859,7 +858,7 @@ namespace com.renvonix.dcm
 		private Sequence getPolygonIntersections(LocalPolygonData lpData, object figure)
 		{
 			DCMCalculatorUV dCMCalculatorUV = this;
-			Array array = new Array();
+			Array candidates = new Array();
 			Sequence polygon = lpData.getPolygon();
 			for (int i = 0; i < ((Container)polygon).size() - 1; i++)
 			{
@@ -921,26 +920,26 @@ namespace com.renvonix.dcm
 					int globalIndex = ((lpData.getGlobalIndex() >= 0) ? lpData.getGlobalIndex() : i);
 					double parameter = lpData.getParameter(i, intersection);
 					double convergentFactor = lpData.getConvergentFactor();
-					double num = ((!(parameter - convergentFactor < 0.0)) ? (parameter - convergentFactor) : 0.0);
-					double num2 = ((!(parameter + convergentFactor > 1.0)) ? (parameter + convergentFactor) : 1.0);
+					double leftBound = ((!(parameter - convergentFactor < 0.0)) ? (parameter - convergentFactor) : 0.0);
+					double rightBound = ((!(parameter + convergentFactor > 1.0)) ? (parameter + convergentFactor) : 1.0);
 					// When a window is clamped at an end, it is widened inward to the full width
 					// 2f. Example: p=0.01 and f=0.04 give [0, 0.08].
-					if (Math.abs(num) < 1.0E-6)
+					if (Math.abs(leftBound) < 1.0E-6)
 					{
-						num2 = 2.0 * convergentFactor;
+						rightBound = 2.0 * convergentFactor;
 					}
-					if (Math.abs(num2) < 1.0E-6)
+					if (Math.abs(rightBound) < 1.0E-6)
 					{
-						num = 1.0 - 2.0 * convergentFactor;
+						leftBound = 1.0 - 2.0 * convergentFactor;
 					}
-					num = ((!(num < 0.0)) ? num : 0.0);
-					num2 = ((!(num2 > 1.0)) ? num2 : 1.0);
-					SplineIntersectionIterator o = new SplineIntersectionIterator(this, globalIndex, num, num2, parameter, intersection, num2 - num);
-					array.add(o);
+					leftBound = ((!(leftBound < 0.0)) ? leftBound : 0.0);
+					rightBound = ((!(rightBound > 1.0)) ? rightBound : 1.0);
+					SplineIntersectionIterator o = new SplineIntersectionIterator(this, globalIndex, leftBound, rightBound, parameter, intersection, rightBound - leftBound);
+					candidates.add(o);
 					forwardIterator.advance();
 				}
 			}
-			Sequence result = ((!array.isEmpty()) ? ((Sequence)array.MemberwiseClone()) : null);
+			Sequence result = ((!candidates.isEmpty()) ? ((Sequence)candidates.MemberwiseClone()) : null);
 			return result;
 		}
 

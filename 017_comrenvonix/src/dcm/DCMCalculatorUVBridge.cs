@@ -15,7 +15,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 	[com.ms.vjsharp.cor.InnerAttribute()]
 	private partial class SplineSolutionHolder
 	{
-		internal readonly DCMCalculatorUV ana;
+		internal readonly DCMCalculatorUV calculator;
 		internal readonly com.fenvovio.jgl.Sequence candidates;
 		internal readonly double delta;
 
@@ -25,7 +25,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		/// </summary>
 		public SplineSolutionHolder(DCMCalculatorUV outer, double delta)
 		{
-			ana = outer;
+			calculator = outer;
 			if ((global::System.Object)outer == null)
 			{
 				com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)outer);
@@ -38,7 +38,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		private partial class Identifier
 		{
-			internal readonly SplineSolutionHolder anb;
+			internal readonly SplineSolutionHolder solutionHolder;
 			internal readonly int segment;
 			internal readonly double parameter;
 			internal readonly Interval interval;
@@ -50,7 +50,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 			/// </summary>
 			public Identifier(SplineSolutionHolder holder, int segment, double parameter, Interval interval, PointUV point)
 			{
-				anb = holder;
+				solutionHolder = holder;
 				if (holder == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);
@@ -105,14 +105,14 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		[com.ms.vjsharp.cor.JavaFlags(0x22)]
 		internal partial class Interval
 		{
-			internal readonly SplineSolutionHolder anc;
+			internal readonly SplineSolutionHolder solutionHolder;
 			internal readonly int segment;
 			internal readonly double b0;
 			internal readonly double b1;
 
 			public Interval(SplineSolutionHolder holder, int segment, double b0, double b1)
 			{
-				anc = holder;
+				solutionHolder = holder;
 				if (holder == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);

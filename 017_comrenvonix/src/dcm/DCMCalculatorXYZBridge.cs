@@ -14,7 +14,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 	[com.ms.vjsharp.cor.InnerAttribute()]
 	private partial class SplineSolutionHolder
 	{
-		internal readonly DCMCalculatorXYZ ang;
+		internal readonly DCMCalculatorXYZ calculator;
 		internal readonly com.fenvovio.jgl.Sequence candidates;
 		internal readonly double delta;
 
@@ -23,7 +23,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		/// </summary>
 		public SplineSolutionHolder(DCMCalculatorXYZ outer, double delta)
 		{
-			ang = outer;
+			calculator = outer;
 			if ((global::System.Object)outer == null)
 			{
 				com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)outer);
@@ -36,7 +36,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		[com.ms.vjsharp.cor.JavaFlags(0x22)]
 		private partial class Identifier
 		{
-			internal readonly SplineSolutionHolder anh;
+			internal readonly SplineSolutionHolder solutionHolder;
 			internal readonly int segment;
 			internal readonly double parameter;
 			internal readonly Interval interval;
@@ -47,7 +47,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 			/// </summary>
 			public Identifier(SplineSolutionHolder holder, int segment, double parameter, Interval interval, PointXYZ point)
 			{
-				anh = holder;
+				solutionHolder = holder;
 				if (holder == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);
@@ -102,14 +102,14 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		internal partial class Interval
 		{
-			internal readonly SplineSolutionHolder ani;
+			internal readonly SplineSolutionHolder solutionHolder;
 			internal readonly int segment;
 			internal readonly double b0;
 			internal readonly double b1;
 
 			public Interval(SplineSolutionHolder holder, int segment, double b0, double b1)
 			{
-				ani = holder;
+				solutionHolder = holder;
 				if (holder == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);

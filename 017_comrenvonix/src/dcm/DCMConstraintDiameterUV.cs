@@ -31,8 +31,7 @@ namespace com.renvonix.dcm
 
 		public override bool isDiameter()
 		{
-			bool retVal = true;
-			return retVal;
+			return true;
 		}
 
 		public override ConstraintUV copy(ConstraintContextUV target)

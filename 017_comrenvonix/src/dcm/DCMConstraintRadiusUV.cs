@@ -24,8 +24,7 @@ namespace com.renvonix.dcm
 
 		public override bool isRadius()
 		{
-			bool radius = true;
-			return radius;
+			return true;
 		}
 
 		public override com.renvonix.constraint.server.ConstraintUV copy(com.renvonix.constraint.server.ConstraintContextUV target)

@@ -121,15 +121,15 @@ namespace com.renvonix.dcm
 		public virtual void  addGeometryNode(com.renvonix.constraint.IReferenceFigureXYZ refFigure)
 		{
 			int status;
-			ApplicationGeometryXYZ obj = (ApplicationGeometryXYZ) refFigure;
-			int type = obj.getType();
+			ApplicationGeometryXYZ appGeometry = (ApplicationGeometryXYZ) refFigure;
+			int type = appGeometry.getType();
 			if (type != BSPLINE_FIGURE_TYPE)
 			{
-				system.addGeometryNode((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) obj));
+				system.addGeometryNode((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) appGeometry));
 			}
-			else if (obj is ApplicationControlPointBSplineCurveXYZ)
+			else if (appGeometry is ApplicationControlPointBSplineCurveXYZ)
 			{
-				com.renvonix.geometry.BSplineCurveXYZ bSpline = ((ApplicationBSplineCurveXYZ)obj).getBSpline();
+				com.renvonix.geometry.BSplineCurveXYZ bSpline = ((ApplicationBSplineCurveXYZ)appGeometry).getBSpline();
 				int numControlPoints = bSpline.getControlPolygonSize();
 				int degree = bSpline.getDegree();
 				// The solver takes periodicity and rationality as 0 or 1, not as booleans.
@@ -142,7 +142,7 @@ namespace com.renvonix.dcm
 				// Passed as null and filled by reference by the solver. The handles are not read
 				// afterwards.
 				System.Array pControlGNodeHandles = null;
-				status = system.addSpline((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) obj), numControlPoints, degree, periodicity, rationality, rigidity, ref knots, ref controlAr, ref weights, ref pControlGNodeHandles);
+				status = system.addSpline((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) appGeometry), numControlPoints, degree, periodicity, rationality, rigidity, ref knots, ref controlAr, ref weights, ref pControlGNodeHandles);
 				if (status != BSPLINE_STATUS_SUCCESS)
 				{
 					com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ.addSpline () :Failed to create B-spline : DCM_BS_STATUS = " + status);
@@ -150,8 +150,8 @@ namespace com.renvonix.dcm
 			}
 			else
 			{
-				com.fenvovio.jgl.Sequence intGeometries = ((ApplicationInterpolatedBSplineCurveXYZ) obj).getInterpolatedAppGeometry();
-				com.renvonix.geometry.BSplineCurveXYZ bSpline = ((ApplicationBSplineCurveXYZ) obj).getBSpline();
+				com.fenvovio.jgl.Sequence intGeometries = ((ApplicationInterpolatedBSplineCurveXYZ) appGeometry).getInterpolatedAppGeometry();
+				com.renvonix.geometry.BSplineCurveXYZ bSpline = ((ApplicationBSplineCurveXYZ) appGeometry).getBSpline();
 
 				DCM3BSplineData splineData = DCM3BSplineData.fromReferencePoints(intGeometries, bSpline.getDegree());
 				System.Array ipVectors = splineData.ipVectors;
@@ -160,7 +160,7 @@ namespace com.renvonix.dcm
 				System.Array ipGNodeHandles = splineData.ipGNodeHandles;
 				System.Array ipWeights = splineData.ipWeights;
 				System.Array ipDurations = splineData.ipDurations;
-				status = system.addSplineFromInterpolationPoints((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) obj), splineData.ipNumber, splineData.ipDegree, splineData.ipPeriodicity, splineData.ipRationality, splineData.ipRigidity, ref ipVectors, ref ipParameters, ref ipTypes, ref ipGNodeHandles, ref ipWeights, ref ipDurations);
+				status = system.addSplineFromInterpolationPoints((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) appGeometry), splineData.ipNumber, splineData.ipDegree, splineData.ipPeriodicity, splineData.ipRationality, splineData.ipRigidity, ref ipVectors, ref ipParameters, ref ipTypes, ref ipGNodeHandles, ref ipWeights, ref ipDurations);
 				if (status != BSPLINE_STATUS_SUCCESS)
 				{
 					com.renvonix.utils.ApplicationContext.logVerbose("DCM3Solver:createBSplineByInterpolation () - Failed to create interpolated spline : DCM3_BS_STATUS = " + status);
@@ -358,8 +358,8 @@ namespace com.renvonix.dcm
 		
 		public virtual void  eraseGeometryNode(com.renvonix.constraint.IReferenceFigureXYZ refFigure)
 		{
-			ApplicationGeometryXYZ obj = (ApplicationGeometryXYZ) refFigure;
-			system.eraseGeometryNode((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) obj));
+			ApplicationGeometryXYZ appGeometry = (ApplicationGeometryXYZ) refFigure;
+			system.eraseGeometryNode((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) appGeometry));
 		}
 		
 		/// <summary>
@@ -1998,11 +1998,11 @@ namespace com.renvonix.dcm
 			java.util.Enumeration cei = constraints.elements();
 			while (cei.hasMoreElements())
 			{
-				System.Object obj = cei.nextElement();
-				java.lang.System.@out.println(offsetPrefix + "   Contstraint [" + count + "] = " + getShortClassNameAndHash(obj));
-				if (obj is com.renvonix.constraint.server.ConstraintPairXYZ)
+				System.Object constraint = cei.nextElement();
+				java.lang.System.@out.println(offsetPrefix + "   Contstraint [" + count + "] = " + getShortClassNameAndHash(constraint));
+				if (constraint is com.renvonix.constraint.server.ConstraintPairXYZ)
 				{
-					((com.renvonix.constraint.server.ConstraintPairXYZ) obj).debugDump(offsetPrefix + "      ");
+					((com.renvonix.constraint.server.ConstraintPairXYZ) constraint).debugDump(offsetPrefix + "      ");
 				}
 				count++;
 			}
@@ -2012,11 +2012,11 @@ namespace com.renvonix.dcm
 			cei = geometries.elements();
 			while (cei.hasMoreElements())
 			{
-				System.Object obj = cei.nextElement();
-				java.lang.System.@out.println(offsetPrefix + "   Geometry [" + count + "] = " + getShortClassNameAndHash(obj));
-				if (obj is ApplicationGeometryXYZ)
+				System.Object appGeometry = cei.nextElement();
+				java.lang.System.@out.println(offsetPrefix + "   Geometry [" + count + "] = " + getShortClassNameAndHash(appGeometry));
+				if (appGeometry is ApplicationGeometryXYZ)
 				{
-					((ApplicationGeometryXYZ) obj).debugDump(offsetPrefix + "      ");
+					((ApplicationGeometryXYZ) appGeometry).debugDump(offsetPrefix + "      ");
 				}
 				count++;
 			}
@@ -2026,8 +2026,8 @@ namespace com.renvonix.dcm
 			cei = parameters.elements();
 			while (cei.hasMoreElements())
 			{
-				System.Object obj = cei.nextElement();
-				java.lang.System.@out.println(offsetPrefix + "   Geometry [" + count + "] = " + getShortClassNameAndHash(obj));
+				System.Object parameter = cei.nextElement();
+				java.lang.System.@out.println(offsetPrefix + "   Geometry [" + count + "] = " + getShortClassNameAndHash(parameter));
 				count++;
 			}
 		}
