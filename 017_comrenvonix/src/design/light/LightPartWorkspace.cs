@@ -223,8 +223,8 @@ namespace com.renvonix.design.light
 					bool isPrimaryStream = true;
 					if (configurationId != null && !configurationId.Equals(activeConfigId))
 					{
-						string text2 = "_SAB_DATA";
-						streamPrefix = configurationId.ToString() + text2;
+						string streamSuffix = "_SAB_DATA";
+						streamPrefix = configurationId.ToString() + streamSuffix;
 						isPrimaryStream = false;
 					}
 					try
@@ -255,11 +255,11 @@ namespace com.renvonix.design.light
 						}
 						else
 						{
-							string text3 = "Failed to find SAB data stream: ";
-							string str = streamPrefix;
+							string message = "Failed to find SAB data stream: ";
+							string streamName = streamPrefix;
 							// For a secondary configuration a missing stream throws. The outer
 							// catch turns this into a printed message and a false return.
-							throw new System.Exception(text3 + str);
+							throw new System.Exception(message + streamName);
 						}
 					}
 					// A null configuration id means the active configuration, for the body lookup,
@@ -390,8 +390,8 @@ namespace com.renvonix.design.light
 			Array properties = new Array();
 			// A null configuration id reads the unprefixed "MESH_DATA" stream. loadLightSolid
 			// fills properties in the order of the INDEX_ constants.
-			bool flag1 = lightPartWorkspace.loadLightSolid(rootStorage, null, lightSolidBody, properties);
-			if (flag1 == true)
+			bool loaded = lightPartWorkspace.loadLightSolid(rootStorage, null, lightSolidBody, properties);
+			if (loaded == true)
 			{
 				// These reads rely on loadLightSolid adding name, units, density and configuration
 				// id in that order.
@@ -424,8 +424,8 @@ namespace com.renvonix.design.light
 			// gives "7_MESH_DATA". A null id reads "MESH_DATA".
 			if (configurationId != null)
 			{
-				string text = "_MESH_DATA";
-				streamPrefix = configurationId.ToString() + text;
+				string streamSuffix = "_MESH_DATA";
+				streamPrefix = configurationId.ToString() + streamSuffix;
 			}
 			else
 			{
@@ -495,8 +495,7 @@ namespace com.renvonix.design.light
 			}
 			catch (System.Exception)
 			{
-				bool flag1 = false;
-				return flag1;
+				return false;
 			}
 			finally
 			{
@@ -659,8 +658,8 @@ namespace com.renvonix.design.light
 			if (findInBody is LightSolidBody)
 			{
 				LightSolidBody lightSolidBody = (LightSolidBody)findInBody;
-				bool flag = lightSolidBody.getWorkspace().isLoaded(configId);
-				if (flag)
+				bool loaded = lightSolidBody.getWorkspace().isLoaded(configId);
+				if (loaded)
 				{
 					findInBody = lightSolidBody.getLoadedSolidBody();
 					ITopologyObject sourceTopology = base.findTopologyObject(signature, configId, findInBody);
@@ -1224,15 +1223,15 @@ namespace com.renvonix.design.light
 					TopologyContext topologyContextForConfiguration = this.getWorkspace().getTopologyContextForConfiguration(this.configurationId, false);
 					ISolidBody loadedSolidBody = this.getLoadedSolidBody();
 					ITopologyObject[] topologyOrderedByPersistentID = topologyContextForConfiguration.getTopologyOrderedByPersistentID(loadedSolidBody);
-					// num is the highest valid index into the array ordered by persistent ID. With
+					// lastIndex is the highest valid index into the array ordered by persistent ID. With
 					// 10 entries, persistent IDs 0..9 are bound and any larger ID is left unbound.
-					int num = topologyOrderedByPersistentID.Length - 1;
+					int lastIndex = topologyOrderedByPersistentID.Length - 1;
 					Enumeration enumeration = this.faces.elements();
 					while (enumeration.hasMoreElements())
 					{
 						LightFace lightFace = (LightPartWorkspace.LightFace)enumeration.nextElement();
 						int persistentID = lightFace.getPersistentID();
-						if (persistentID <= num)
+						if (persistentID <= lastIndex)
 						{
 							lightFace.setLoadedFace((IFace)topologyOrderedByPersistentID[persistentID]);
 						}
@@ -1242,7 +1241,7 @@ namespace com.renvonix.design.light
 					{
 						LightEdge lightEdge = (LightEdge)enumeration2.nextElement();
 						int persistentID2 = lightEdge.getPersistentID();
-						if (persistentID2 <= num)
+						if (persistentID2 <= lastIndex)
 						{
 							lightEdge.setLoadedEdge((IEdge)topologyOrderedByPersistentID[persistentID2]);
 						}
@@ -1949,8 +1948,8 @@ namespace com.renvonix.design.light
 						// configuration, or a null id, reads the unprefixed "MESH_DATA".
 						if (this.configurationId != null && this.configurationId.intValue() != configID.intValue())
 						{
-							string text = "_MESH_DATA";
-							streamPrefix = this.configurationId.ToString() + text;
+							string streamSuffix = "_MESH_DATA";
+							streamPrefix = this.configurationId.ToString() + streamSuffix;
 						}
 						else
 						{
@@ -2208,26 +2207,26 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public Sequence getFaces(bool updateTimeStamps, bool checkForPartLoadState)
 			{
-				bool flag;
+				bool loaded;
 				// The default check requires full load (state 2). Passing false accepts any loaded
 				// configuration.
 				if (checkForPartLoadState)
 				{
 					if (this.getWorkspace().getLoadState() != 2)
 					{
-						flag = false;
+						loaded = false;
 					}
 					else
 					{
-						flag = true;
+						loaded = true;
 					}
 				}
 				else
 				{
-					flag = this.getWorkspace().isLoaded(this.configurationId);
+					loaded = this.getWorkspace().isLoaded(this.configurationId);
 				}
 				Sequence result;
-				if (flag)
+				if (loaded)
 				{
 					ISolidBody loadedSolidBody = this.getLoadedSolidBody();
 					if (loadedSolidBody != null)
@@ -2266,9 +2265,9 @@ namespace com.renvonix.design.light
 			{
 				// When the loaded body is unavailable, the problem is reported and null is
 				// returned, instead of an empty list.
-				bool flag = this.getWorkspace().isLoaded(this.configurationId);
+				bool loaded = this.getWorkspace().isLoaded(this.configurationId);
 				Sequence result;
-				if (flag)
+				if (loaded)
 				{
 					ISolidBody loadedSolidBody = this.getLoadedSolidBody();
 					if (loadedSolidBody != null)
@@ -3289,26 +3288,26 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public int getStateID(bool checkForPartLoadState)
 			{
-				bool flag;
+				bool loaded;
 				// With the flag set, a state ID is returned only at load state 2. Without it, a
 				// loaded configuration is enough.
 				if (checkForPartLoadState)
 				{
 					if (this.solidBody.getWorkspace().getLoadState() != 2)
 					{
-						flag = false;
+						loaded = false;
 					}
 					else
 					{
-						flag = true;
+						loaded = true;
 					}
 				}
 				else
 				{
-					flag = this.solidBody.getWorkspace().isLoaded(this.solidBody.getConfigurationId());
+					loaded = this.solidBody.getWorkspace().isLoaded(this.solidBody.getConfigurationId());
 				}
 				int result;
-				if (flag)
+				if (loaded)
 				{
 					IFace loadedFace = this.getLoadedFace();
 					if (loadedFace != null)
