@@ -408,8 +408,7 @@ namespace com.renvonix.design.ops
 			{
 				throw new OperationTargetProxy.ConstraintTargetUnavailableException(this);
 			}
-			object obj = remote;
-			return obj;
+			return remote;
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -726,8 +725,7 @@ namespace com.renvonix.design.ops
 
 		public virtual bool hasFullAutograph()
 		{
-			bool flag = fullAutograph;
-			return flag;
+			return fullAutograph;
 		}
 
 		public virtual void rememberAutograph(com.renvonix.design.server.DesignWorkspace workspace)
@@ -806,16 +804,16 @@ namespace com.renvonix.design.ops
 		public virtual object findTarget(IDesignWorkspace workspace)
 		{
 			com.renvonix.net.IRemote remote = findSimpleTarget(workspace);
-			object obj;
+			object target;
 			if (remote != null)
 			{
-				obj = remote;
+				target = remote;
 			}
 			else
 			{
 				throw new OperationTargetProxy.TargetUnavailableException(this);
 			}
-			return obj;
+			return target;
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -1019,17 +1017,17 @@ namespace com.renvonix.design.ops
 
 		public virtual object getProxiedTarget()
 		{
-			object obj;
+			object target;
 			if (topologyAutographOrGuid != null)
 			{
-				obj = topologyAutographOrGuid;
+				target = topologyAutographOrGuid;
 				
 			}
 			else
 			{
-				obj = original;
+				target = original;
 			}
-			object result = obj;
+			object result = target;
 			return result;
 		}
 
@@ -1042,8 +1040,7 @@ namespace com.renvonix.design.ops
 
 		public virtual bool hasGuid()
 		{
-			bool flag = isStringAGuid(topologyAutographOrGuid);
-			return flag;
+			return isStringAGuid(topologyAutographOrGuid);
 		}
 
 		public virtual bool isStringAGuid(string inputString)
@@ -1079,10 +1076,10 @@ namespace com.renvonix.design.ops
 
 		public virtual bool isSameAs(object @object)
 		{
-			bool flag;
+			bool same;
 			if (!(@object is OperationTargetProxy))
 			{
-				flag = false;
+				same = false;
 				
 			}
 			else
@@ -1093,15 +1090,14 @@ namespace com.renvonix.design.ops
 				// identifier of both.
 				upgradeAutoGraph();
 				operationTargetProxy.upgradeAutoGraph();
-				flag = Equals(operationTargetProxy);
+				same = Equals(operationTargetProxy);
 			}
-			return flag;
+			return same;
 		}
 
 		public virtual bool isTargetRemote()
 		{
-			bool flag = targetRemote;
-			return flag;
+			return targetRemote;
 		}
 
 		/// <summary>
@@ -1110,32 +1106,32 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public override int GetHashCode()
 		{
-			int num;
+			int memberHash;
 			if (member != null)
 			{
 				IMember member = this.member;
 				// Strings use the string hash so equal text gives equal hashes, matching the
 				// string comparison in Equals.
-				num = ((!(member is string)) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(member) : com.ms.vjsharp.lang.StringImpl.hashCode((string)(object)member));
+				memberHash = ((!(member is string)) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(member) : com.ms.vjsharp.lang.StringImpl.hashCode((string)(object)member));
 				
 			}
 			else
 			{
-				num = 0;
+				memberHash = 0;
 			}
-			int s = num + ((topologyAutographOrGuid == null) ? 0 : com.ms.vjsharp.lang.StringImpl.hashCode(topologyAutographOrGuid));
-			int num2;
+			int s = memberHash + ((topologyAutographOrGuid == null) ? 0 : com.ms.vjsharp.lang.StringImpl.hashCode(topologyAutographOrGuid));
+			int originalHash;
 			if (original != null)
 			{
 				com.renvonix.net.IRemote remote = original;
-				num2 = ((!(remote is string)) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(remote) : com.ms.vjsharp.lang.StringImpl.hashCode((string)(object)remote));
+				originalHash = ((!(remote is string)) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(remote) : com.ms.vjsharp.lang.StringImpl.hashCode((string)(object)remote));
 				
 			}
 			else
 			{
-				num2 = 0;
+				originalHash = 0;
 			}
-			int result = s + num2 + halfspace;
+			int result = s + originalHash + halfspace;
 			return result;
 		}
 
@@ -1330,19 +1326,19 @@ namespace com.renvonix.design.ops
 			else if (original is com.renvonix.design.server.MemberSlave)
 			{
 				com.renvonix.design.server.MemberSlave memberSlave = (com.renvonix.design.server.MemberSlave)original;
-				string text2 = "original = MemberSlave ; slave.Guid = ";
+				string slaveText = "original = MemberSlave ; slave.Guid = ";
 				if (memberSlave.getGuid() != null)
 				{
-					text2 += memberSlave.getGuid().ToString();
+					slaveText += memberSlave.getGuid().ToString();
 					
 				}
 				else
 				{
-					text2 = text2 + " null; ";
+					slaveText = slaveText + " null; ";
 				}
-				text2 += " ; slave.projectedObjectIdentifier = ";
-				text2 += memberSlave.getProjectedObjectIdentifier();
-				result = text + "\n     " + text2;
+				slaveText += " ; slave.projectedObjectIdentifier = ";
+				slaveText += memberSlave.getProjectedObjectIdentifier();
+				result = text + "\n     " + slaveText;
 				
 			}
 			else

@@ -550,9 +550,9 @@ namespace com.renvonix.design.ops
 							// segment, at one tenth of its length. Example: points 20 apart put
 							// the text 2 units off the midpoint.
 							VectorUV pVector1 = new AxisUV(pt2, pt1).perpendicular().direction.normalize().scale(distance1 / 10.0);
-							PointUV text1 = pt2.midPoint(pt1).offset(pVector1);
+							PointUV textPoint1 = pt2.midPoint(pt1).offset(pVector1);
 							dimensionAxis = null;
-							linearDimensionUV = LinearDimensionUV.newParallelDimension(defaultDimStyle, annotation, new EntityHeaderProperties(0, null), pt2, pt1, text1, dimensionAxis);
+							linearDimensionUV = LinearDimensionUV.newParallelDimension(defaultDimStyle, annotation, new EntityHeaderProperties(0, null), pt2, pt1, textPoint1, dimensionAxis);
 							if (iReferencedFigure != null)
 							{
 								IBlockDimension blockDimension = ((IBlockDefinitionSessionReplicated)sketchSession).newCartesianDimension(linearDimensionUV, iReferencedFigure, (IReferenceFigureUV)referencePoint1, referencePoint2, referencePoint1, true);
@@ -575,9 +575,9 @@ namespace com.renvonix.design.ops
 							pt2 = referencePoint2.getPoint();
 							double distance2 = pt2.distance(pt1);
 							VectorUV pVector2 = new AxisUV(pt2, pt1).perpendicular().direction.normalize().scale(distance2 / 10.0);
-							PointUV text2 = pt2.midPoint(pt1).offset(pVector2);
+							PointUV textPoint2 = pt2.midPoint(pt1).offset(pVector2);
 							dimensionAxis = null;
-							linearDimensionUV2 = LinearDimensionUV.newParallelDimension(defaultDimStyle, annotation2, new EntityHeaderProperties(0, null), pt1, pt2, text2, dimensionAxis);
+							linearDimensionUV2 = LinearDimensionUV.newParallelDimension(defaultDimStyle, annotation2, new EntityHeaderProperties(0, null), pt1, pt2, textPoint2, dimensionAxis);
 							if (iReferencedFigure2 != null)
 							{
 								IBlockDimension blockDimension3 = ((IBlockDefinitionSessionReplicated)sketchSession).newCartesianDimension(linearDimensionUV2, (IReferenceFigureUV)referencePoint1, iReferencedFigure2, referencePoint1, referencePoint2, true);
@@ -620,9 +620,9 @@ namespace com.renvonix.design.ops
 							pt2 = referencePoint2.getPoint();
 							double distance3 = pt2.distance(pt1);
 							VectorUV pVector3 = new AxisUV(pt2, pt1).perpendicular().direction.normalize().scale(distance3 / 10.0);
-							PointUV text3 = pt2.midPoint(pt1).offset(pVector3);
+							PointUV textPoint3 = pt2.midPoint(pt1).offset(pVector3);
 							dimensionAxis = null;
-							diamensionUV = LinearDimensionUV.newParallelDimension(defaultDimStyle, annotation3, new EntityHeaderProperties(0, null), pt1, pt2, text3, dimensionAxis);
+							diamensionUV = LinearDimensionUV.newParallelDimension(defaultDimStyle, annotation3, new EntityHeaderProperties(0, null), pt1, pt2, textPoint3, dimensionAxis);
 							if (legPrimitive != null && otherFlange != null)
 							{
 								IBlockDimension blockDimension5 = ((IBlockDefinitionSessionReplicated)sketchSession).newCartesianDimension(diamensionUV, (IDoubleParameter)newLegLengthParameter, otherFlange, legPrimitive, referencePoint1, referencePoint2, true);
@@ -663,10 +663,10 @@ namespace com.renvonix.design.ops
 								pt2 = referencePoint2.getPoint();
 								double distance4 = pt2.distance(pt1);
 								VectorUV pVector4 = new AxisUV(pt2, pt1).perpendicular().direction.normalize().scale(distance4 / 10.0);
-								PointUV text4 = pt2.midPoint(pt1).offset(pVector4);
+								PointUV textPoint4 = pt2.midPoint(pt1).offset(pVector4);
 								AxisUV fig1 = new AxisUV(referencePrimitive3.getFigure().getStart(), referencePrimitive3.getFigure().getEnd());
 								AxisUV fig2 = new AxisUV(referencePrimitive0.getFigure().getStart(), referencePrimitive0.getFigure().getEnd());
-								angularDimension1 = new AngularDimensionUV(defaultDimStyle, annotation4, new EntityHeaderProperties(0, null), 1, fig2, fig1, pt2, pt1, text4);
+								angularDimension1 = new AngularDimensionUV(defaultDimStyle, annotation4, new EntityHeaderProperties(0, null), 1, fig2, fig1, pt2, pt1, textPoint4);
 								// The angular dimension is attached only when the start side
 								// figure exists. The same figure is required for the second angle
 								// below.
@@ -685,10 +685,10 @@ namespace com.renvonix.design.ops
 								pt2 = referencePoint2.getPoint();
 								double distance5 = pt2.distance(pt1);
 								VectorUV pVector5 = new AxisUV(pt2, pt1).perpendicular().direction.normalize().scale(distance5 / 10.0);
-								PointUV text5 = pt2.midPoint(pt1).offset(pVector5);
+								PointUV textPoint5 = pt2.midPoint(pt1).offset(pVector5);
 								AxisUV figure = new AxisUV(referencePrimitive1.getFigure().getStart(), referencePrimitive1.getFigure().getEnd());
 								AxisUV figure2Axis = new AxisUV(referencePrimitive0.getFigure().getStart(), referencePrimitive0.getFigure().getEnd());
-								angularDimension2 = new AngularDimensionUV(defaultDimStyle, annotation5, new EntityHeaderProperties(0, null), 1, figure, figure2Axis, pt2, pt1, text5);
+								angularDimension2 = new AngularDimensionUV(defaultDimStyle, annotation5, new EntityHeaderProperties(0, null), 1, figure, figure2Axis, pt2, pt1, textPoint5);
 								if (iReferencedFigure != null && angularDimension2 != null)
 								{
 									IBlockDimension blockDimension8 = ((IBlockDefinitionSessionReplicated)sketchSession).newAngularDimension(angularDimension2, (IReferenceAxisUV)iReferencedFigure2, (IReferenceAxisUV)iRefFigureNewFlange, referencePoint2, referencePoint1, true);
@@ -1261,8 +1261,7 @@ namespace com.renvonix.design.ops
 			{
 				same = 1;
 			}
-			bool flag = same != 0;
-			return flag;
+			return same != 0;
 		}
 	}
 }
