@@ -26,11 +26,11 @@ namespace com.renvonix.design.rose
         /// <summary>
         /// Regeneration flag, set and read only through setRegenerationStatus and shouldRegen.
         /// </summary>
-        private bool apf = false;
+        private bool regenerate = false;
         /// <summary>
         /// Set by makeDirty; the next import marks its workspace dirty and then clears this.
         /// </summary>
-        private bool apg = false;
+        private bool markDirtyOnImport = false;
         private UnitOptions unitOptions = null;
         private AnnotationOptions annotationOptions = null;
         private DimensionOptions dimensionOptions = null;
@@ -106,7 +106,7 @@ namespace com.renvonix.design.rose
 
         public void makeDirty()
         {
-            apg = true;
+            markDirtyOnImport = true;
         }
 
         /// <summary>
@@ -134,12 +134,12 @@ namespace com.renvonix.design.rose
 
         public void setRegenerationStatus(bool value)
         {
-            apf = value;
+            regenerate = value;
         }
 
         public bool shouldRegen()
         {
-            return apf;
+            return regenerate;
         }
 
         /// <summary>
@@ -268,10 +268,10 @@ namespace com.renvonix.design.rose
             }
 
             // The dirty request made by makeDirty is consumed by this one import.
-            if (apg)
+            if (markDirtyOnImport)
             {
                 workspace.setDirtyWhenLoading();
-                apg = false;
+                markDirtyOnImport = false;
             }
             // Runs after the design is imported, since it collects that design's dimensions.
             createLegacyDimStyles(strVer, design, workspace);
