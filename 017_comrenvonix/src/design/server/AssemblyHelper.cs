@@ -575,7 +575,7 @@ namespace com.renvonix.design.server
 
 		public virtual int getPartOccurrenceCountForConfiguration(com.renvonix.design.IDesign design, java.lang.Integer configId)
 		{
-			int num = 0;
+			int occurrenceCount = 0;
 			java.util.Enumeration enumeration = this.partsMap.values(design);
 			while (enumeration.hasMoreElements())
 			{
@@ -589,11 +589,11 @@ namespace com.renvonix.design.server
 					// fail on Equals.
 					if (includedConfigurationID.Equals(configId))
 					{
-						num++;
+						occurrenceCount++;
 					}
 				}
 			}
-			int result = num;
+			int result = occurrenceCount;
 			return result;
 		}
 
@@ -759,19 +759,19 @@ namespace com.renvonix.design.server
 						com.renvonix.design.ops.MateOperation mateOperation = (com.renvonix.design.ops.MateOperation)operationLocal;
 						com.renvonix.design.server.Member firstMemberLocal = mateOperation.getFirstMemberLocal();
 						com.fenvovio.jgl.Sequence secondMembersLocal = mateOperation.getSecondMembersLocal();
-						bool flag;
+						bool secondMembersListed;
 						if (secondMembersLocal != null)
 						{
-							flag = this.matchMembers(memberList, secondMembersLocal);
+							secondMembersListed = this.matchMembers(memberList, secondMembersLocal);
 						}
 						else
 						{
-							flag = false;
+							secondMembersListed = false;
 						}
 						// A mating is affected when its first member, or any of its second
 						// members, is in the list. The mating's own suppression is judged in the
 						// root configuration.
-						if ((firstMemberLocal != null && memberList.contains(firstMemberLocal)) || (secondMembersLocal != null && flag))
+						if ((firstMemberLocal != null && memberList.contains(firstMemberLocal)) || (secondMembersLocal != null && secondMembersListed))
 						{
 							if (applyFlag)
 							{
@@ -793,12 +793,12 @@ namespace com.renvonix.design.server
 		{
 			com.renvonix.design.server.AssemblyHelper.InclusionNode inclusionNode = null;
 			com.renvonix.design.server.DesignInclusion inclusionLocal = member.getInclusionLocal();
-			java.lang.Integer integer = null;
+			java.lang.Integer includedConfigurationID = null;
 			// A suppressed inclusion is still recorded when includeSuppressedComponents is set.
 			// Its node carries the suppressed flag, and isSuppressed() on its descendants reports
 			// it through the parent chain.
-			bool flag2 = inclusionLocal.isSuppressed(assemblyConfigurationID);
-			if (flag2 && !this.includeSuppressedComponents)
+			bool suppressed = inclusionLocal.isSuppressed(assemblyConfigurationID);
+			if (suppressed && !this.includeSuppressedComponents)
 			{
 				return;
 			}
@@ -820,7 +820,7 @@ namespace com.renvonix.design.server
 			{
 				designAssembly = (com.renvonix.design.server.DesignAssembly)design;
 			}
-			bool flag3 = true;
+			bool isNewNode = true;
 			// This reuses a node already built for this inclusion under the same parent. The
 			// inclusion itself is then not added to the maps again, so every occurrence is counted
 			// once. With a null parent, any existing node for the inclusion matches.
@@ -831,8 +831,8 @@ namespace com.renvonix.design.server
 				if (parentNode == null || inclusionNode2.getParentNode() == parentNode)
 				{
 					inclusionNode = inclusionNode2;
-					integer = inclusionNode.getIncludedConfigurationID();
-					flag3 = false;
+					includedConfigurationID = inclusionNode.getIncludedConfigurationID();
+					isNewNode = false;
 					break;
 				}
 			}
@@ -848,8 +848,8 @@ namespace com.renvonix.design.server
 					if (parentNode == null || inclusionNode2.getParentNode() == parentNode)
 					{
 						inclusionNode = inclusionNode2;
-						integer = inclusionLocal.getDesignConfigurationId(assemblyConfigurationID);
-						inclusionNode.setIncludedConfigurationID(integer);
+						includedConfigurationID = inclusionLocal.getDesignConfigurationId(assemblyConfigurationID);
+						inclusionNode.setIncludedConfigurationID(includedConfigurationID);
 						break;
 					}
 				}
@@ -857,13 +857,13 @@ namespace com.renvonix.design.server
 			if (inclusionNode == null)
 			{
 				inclusionNode = new com.renvonix.design.server.AssemblyHelper.InclusionNode(inclusionLocal, nestLevel, parentNode);
-				integer = inclusionLocal.getDesignConfigurationId(assemblyConfigurationID);
-				inclusionNode.setIncludedConfigurationID(integer);
+				includedConfigurationID = inclusionLocal.getDesignConfigurationId(assemblyConfigurationID);
+				inclusionNode.setIncludedConfigurationID(includedConfigurationID);
 			}
 			// The suppressed flag is reset on every visit, including reused nodes, so a refresh
 			// reflects the current configuration.
-			inclusionNode.setSupressed(flag2);
-			if (flag3)
+			inclusionNode.setSupressed(suppressed);
+			if (isNewNode)
 			{
 				this.inclusionMap.add(inclusionLocal, inclusionNode);
 				if (designAssembly != null)
@@ -883,22 +883,22 @@ namespace com.renvonix.design.server
 				}
 				if (design != null && this.createPartsList)
 				{
-					bool flag4 = false;
+					bool listAsPart = false;
 					// A subassembly whose owning workspace has the "show as part in BOM" property
 					// set to Boolean TRUE is listed as a part. It is then not expanded further
 					// below, because of the partsMap check before recursion.
 					if (designAssembly != null && java.lang.Boolean.TRUE.Equals(((com.renvonix.utils.IWorkspace)((com.renvonix.design.server.DesignComponent)designAssembly).getOwner()).getProperty("show as part in BOM")))
 					{
-						flag4 = true;
+						listAsPart = true;
 					}
 					else
 					{
 						if (design is com.renvonix.design.IDesignPart)
 						{
-							flag4 = true;
+							listAsPart = true;
 						}
 					}
-					if (flag4)
+					if (listAsPart)
 					{
 						com.fenvovio.jgl.HashMapIterator hashMapIterator2 = this.partsMap.find(design);
 						if (hashMapIterator2.atEnd())
@@ -935,7 +935,7 @@ namespace com.renvonix.design.server
 				com.renvonix.design.server.DesignMember designMember = (com.renvonix.design.server.DesignMember)designAssembly.getMemberByGuid(subMemberGuid, true);
 				if (designMember != null)
 				{
-					this.buildSubTree(designMember, integer, nestLevel + 1, upper2, inclusionNode, oldInclusionMap);
+					this.buildSubTree(designMember, includedConfigurationID, nestLevel + 1, upper2, inclusionNode, oldInclusionMap);
 				}
 			}
 		}
@@ -969,15 +969,15 @@ namespace com.renvonix.design.server
 				// skipped.
 				if (designAssembly is com.renvonix.design.server.DesignAssembly)
 				{
-					java.lang.Integer integer = null;
-					bool flag = inclusion.isSuppressed(assemblyConfigurationID);
+					java.lang.Integer includedConfigurationID = null;
+					bool suppressed = inclusion.isSuppressed(assemblyConfigurationID);
 					// A suppressed inclusion is skipped, and the remaining inclusions at this level
 					// are still visited.
-					if (flag && !this.includeSuppressedComponents)
+					if (suppressed && !this.includeSuppressedComponents)
 					{
 						continue;
 					}
-					bool flag2 = true;
+					bool isNewNode = true;
 					java.util.Enumeration enumeration = this.inclusionMap.values(inclusion);
 					while (enumeration.hasMoreElements())
 					{
@@ -985,8 +985,8 @@ namespace com.renvonix.design.server
 						if (parentNode == null || inclusionNode2.getParentNode() == parentNode)
 						{
 							inclusionNode = inclusionNode2;
-							integer = inclusionNode.getIncludedConfigurationID();
-							flag2 = false;
+							includedConfigurationID = inclusionNode.getIncludedConfigurationID();
+							isNewNode = false;
 							break;
 						}
 					}
@@ -999,8 +999,8 @@ namespace com.renvonix.design.server
 							if (parentNode == null || inclusionNode2.getParentNode() == parentNode)
 							{
 								inclusionNode = inclusionNode2;
-								integer = inclusion.getDesignConfigurationId(assemblyConfigurationID);
-								inclusionNode.setIncludedConfigurationID(integer);
+								includedConfigurationID = inclusion.getDesignConfigurationId(assemblyConfigurationID);
+								inclusionNode.setIncludedConfigurationID(includedConfigurationID);
 								break;
 							}
 						}
@@ -1008,11 +1008,11 @@ namespace com.renvonix.design.server
 					if (inclusionNode == null)
 					{
 						inclusionNode = new com.renvonix.design.server.AssemblyHelper.InclusionNode(inclusion, nestLevel, parentNode);
-						integer = inclusion.getDesignConfigurationId(assemblyConfigurationID);
-						inclusionNode.setIncludedConfigurationID(integer);
+						includedConfigurationID = inclusion.getDesignConfigurationId(assemblyConfigurationID);
+						inclusionNode.setIncludedConfigurationID(includedConfigurationID);
 					}
-					inclusionNode.setSupressed(flag);
-					if (flag2)
+					inclusionNode.setSupressed(suppressed);
+					if (isNewNode)
 					{
 						this.inclusionMap.add(inclusion, inclusionNode);
 						if (designAssembly != null)
@@ -1052,7 +1052,7 @@ namespace com.renvonix.design.server
 						// The recursion passes this occurrence's configuration ID, so nested
 						// levels are judged in the configuration that this occurrence actually
 						// uses.
-						this.includeEmptyAssemblyNodes(allInclusions, integer, nestLevel + 1, inclusionNode, oldInclusionMap);
+						this.includeEmptyAssemblyNodes(allInclusions, includedConfigurationID, nestLevel + 1, inclusionNode, oldInclusionMap);
 					}
 				}
 			}
@@ -1071,13 +1071,13 @@ namespace com.renvonix.design.server
 				// ancestor up to the root, so the copied constraint is sized in root-assembly
 				// units. For example, scalings of 2.0 under a parent of 0.5 give 1.0. When the
 				// assembly has no matings nothing is copied, so the walk is skipped.
-				double num = 1.0;
+				double unitScale = 1.0;
 				if (!matings.isEmpty())
 				{
 					for (com.renvonix.design.server.AssemblyHelper.InclusionNode inclusionNode2 = inclusionNode; inclusionNode2 != null; inclusionNode2 = inclusionNode2.getParentNode())
 					{
 						com.renvonix.geometry.TransformXYZ unitTransform = inclusionNode2.getInclusion().getUnitTransform();
-						num *= (double)unitTransform.scalingComponent();
+						unitScale *= unitTransform.scalingComponent();
 					}
 				}
 				com.fenvovio.jgl.ForwardIterator forwardIterator2 = matings.start();
@@ -1119,15 +1119,15 @@ namespace com.renvonix.design.server
 								com.renvonix.design.ops.OperationTargetProxy firstMateTarget = mateOperation.getFirstMateTarget();
 								com.renvonix.design.ops.OperationTargetProxy secondMateTarget = mateOperation.getSecondMateTarget();
 								com.renvonix.constraint.server.ConstraintPairXYZ constraintPairXYZ = (com.renvonix.constraint.server.ConstraintPairXYZ)constraintXYZ;
-								bool flag = false;
+								bool preferTargetAxis = false;
 								if (mateOperation is com.renvonix.design.ops.DesignMateOperation)
 								{
-									flag = ((com.renvonix.design.ops.DesignMateOperation)mateOperation).getPreferTargetAxis();
+									preferTargetAxis = ((com.renvonix.design.ops.DesignMateOperation)mateOperation).getPreferTargetAxis();
 								}
 								// The copy lives in the root assembly's constraint context, scaled
-								// by num. Its two ends are then bound to new reference figures
+								// by unitScale. Its two ends are then bound to new reference figures
 								// built from the occurrence's own mate targets.
-								com.renvonix.constraint.server.ConstraintPairXYZ constraintPairXYZ2 = (com.renvonix.constraint.server.ConstraintPairXYZ)this.rootAssembly.getConstraintContext().copyConstraint(constraintPairXYZ, num);
+								com.renvonix.constraint.server.ConstraintPairXYZ constraintPairXYZ2 = (com.renvonix.constraint.server.ConstraintPairXYZ)this.rootAssembly.getConstraintContext().copyConstraint(constraintPairXYZ, unitScale);
 								com.renvonix.constraint.IReferenceFigureXYZ referenceFigureXYZ = null;
 								com.renvonix.constraint.IReferenceFigureXYZ referenceFigureXYZ2 = null;
 								// Index 0 always resolves the first mate target and index 1 the
@@ -1137,11 +1137,11 @@ namespace com.renvonix.design.server
 								{
 									if (i == 0)
 									{
-										referenceFigureXYZ = this.copyConstraintGeometry(firstMateTarget, inclusionNode, constraintPairXYZ2, flag);
+										referenceFigureXYZ = this.copyConstraintGeometry(firstMateTarget, inclusionNode, constraintPairXYZ2, preferTargetAxis);
 									}
 									else
 									{
-										referenceFigureXYZ2 = this.copyConstraintGeometry(secondMateTarget, inclusionNode, constraintPairXYZ2, flag);
+										referenceFigureXYZ2 = this.copyConstraintGeometry(secondMateTarget, inclusionNode, constraintPairXYZ2, preferTargetAxis);
 									}
 								}
 								// The settings are copied and the pair constrained only when both
@@ -1226,9 +1226,9 @@ namespace com.renvonix.design.server
 					com.renvonix.design.server.DesignMember member = rootMemberNode.getMember();
 					try
 					{
-						object obj = proxy.findConstraintTarget(null, parentNode.getIncludedConfigurationID(), false);
+						object target = proxy.findConstraintTarget(null, parentNode.getIncludedConfigurationID(), false);
 						java.lang.Integer memberConfigurationID = proxy.getMemberConfigurationID(parentNode.getIncludedConfigurationID());
-						referenceFigureXYZ = this.rootAssembly.newReferenceFigureForTarget(member.getTransform(), obj, preferTargetAxis, memberConfigurationID);
+						referenceFigureXYZ = this.rootAssembly.newReferenceFigureForTarget(member.getTransform(), target, preferTargetAxis, memberConfigurationID);
 					}
 					catch (System.Exception ex)
 					{
@@ -1246,9 +1246,9 @@ namespace com.renvonix.design.server
 			{
 				try
 				{
-					object obj = proxy.findConstraintTarget(null, parentNode.getIncludedConfigurationID(), false);
+					object target = proxy.findConstraintTarget(null, parentNode.getIncludedConfigurationID(), false);
 					java.lang.Integer memberConfigurationID = proxy.getMemberConfigurationID(parentNode.getIncludedConfigurationID());
-					referenceFigureXYZ = this.rootAssembly.newReferenceFigureForTarget(parentNode.getRootTransform(), obj, preferTargetAxis, memberConfigurationID);
+					referenceFigureXYZ = this.rootAssembly.newReferenceFigureForTarget(parentNode.getRootTransform(), target, preferTargetAxis, memberConfigurationID);
 				}
 				catch (System.Exception ex)
 				{
@@ -1335,8 +1335,8 @@ namespace com.renvonix.design.server
 				com.fenvovio.jgl.ForwardIterator forwardIterator = minorList.start();
 				while (!forwardIterator.atEnd())
 				{
-					object obj = forwardIterator.nextElement();
-					if (majorList.contains(obj))
+					object member = forwardIterator.nextElement();
+					if (majorList.contains(member))
 					{
 						result = true;
 						return result;

@@ -1229,8 +1229,8 @@ namespace com.renvonix.design.server
 				{
 					com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair) it.get();
 					System.String key = (System.String) element.first;
-					System.Object obj = element.second;
-					modifiedProps.setValue(key, obj);
+					System.Object value = element.second;
+					modifiedProps.setValue(key, value);
 					it.advance();
 				}
 				returnProps = modifiedProps;
@@ -1600,15 +1600,15 @@ namespace com.renvonix.design.server
 				while (keys.hasMoreElements())
 				{
 					System.String key = (System.String) keys.nextElement();
-					System.Object obj = overridenPropertiesMap.get(key);
+					System.Object overriddenValue = overridenPropertiesMap.get(key);
 					System.String value = null;
-					if (obj is java.lang.Integer || obj is java.lang.Double || obj is System.String)
+					if (overriddenValue is java.lang.Integer || overriddenValue is java.lang.Double || overriddenValue is System.String)
 					{
-						value = obj.ToString();
+						value = overriddenValue.ToString();
 					}
 					else
 					{
-						value = ApplicationContext.getShortClassNameAndHash(obj);
+						value = ApplicationContext.getShortClassNameAndHash(overriddenValue);
 					}
 					java.lang.System.@out.println("    " + ApplicationContext.padString(key, 40) + " " + ApplicationContext.padString(value, 40));
 				}

@@ -383,11 +383,11 @@ namespace com.renvonix.design.server
 			private TransformXYZ transform;
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
-			private DesignExplosion apv;
+			private DesignExplosion outerExplosion;
 			[JavaFlags(0)]
 			public InclusionProxy(DesignExplosion a, DesignInclusion inclusion)
 			{
-				apv = a;
+				outerExplosion = a;
 				if (a == null)
 					ObjectImpl.getClass(a);
 
@@ -440,11 +440,11 @@ namespace com.renvonix.design.server
 			private Sequence constraints;
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
-			private DesignExplosion apu;
+			private DesignExplosion outerExplosion;
 			[JavaFlags(0)]
 			public PairConstraints(DesignExplosion a, DesignMember dMemberA, IReferenceSetXYZ refSetA, IReferenceFigureXYZ refA, DesignMember dMemberB, IReferenceSetXYZ refSetB, IReferenceFigureXYZ refB, Sequence constraints)
 			{
-				apu = a;
+				outerExplosion = a;
 				if (a == null)
 					ObjectImpl.getClass(a);
 
@@ -600,13 +600,13 @@ namespace com.renvonix.design.server
 				ITransformHolderXYZ transform;
 				if (0 == instance)
 				{
-					transform = (ITransformHolderXYZ)apu.inclusionProxies.get(designMemberA.getInclusion());
+					transform = (ITransformHolderXYZ)outerExplosion.inclusionProxies.get(designMemberA.getInclusion());
 				}
 				else
 				{
 					if (1 == instance)
 					{
-						transform = (ITransformHolderXYZ)apu.inclusionProxies.get(designMemberB.getInclusion());
+						transform = (ITransformHolderXYZ)outerExplosion.inclusionProxies.get(designMemberB.getInclusion());
 					}
 					else
 					{

@@ -221,8 +221,8 @@ namespace com.renvonix.design.server
 			{
 				TopologyContext topologyContextForConfiguration = ((DesignWorkspace)getOwner()).getTopologyContextForConfiguration(configID, false);
 				TopologyContainer all = topologyContextForConfiguration.getAll();
-				int num = all.countContents();
-				if (num > 0)
+				int bodyCount = all.countContents();
+				if (bodyCount > 0)
 				{
 					solidBody = (ISolidBody)all.get(0);
 				}
@@ -291,8 +291,8 @@ namespace com.renvonix.design.server
 						{
 							TopologyContext topologyContextForConfiguration = designWorkspace.getTopologyContextForConfiguration(configID, false);
 							TopologyContainer all = topologyContextForConfiguration.getAll();
-							int num = all.countContents();
-							if (num > 0)
+							int bodyCount = all.countContents();
+							if (bodyCount > 0)
 							{
 								solidBody = (SolidBody)all.get(0);
 							}
@@ -427,23 +427,23 @@ namespace com.renvonix.design.server
 			// The topology list is flat, seven integers per thread: state id, start-ray index,
 			// then five topology indices in the order written below. For example, 21 entries give
 			// 3 threads; a length not divisible by 7 would misalign the reads.
-			int num = externalCosmeticThreadTopology.size() / 7;
-			dataStream.writeInt(num);
+			int threadCount = externalCosmeticThreadTopology.size() / 7;
+			dataStream.writeInt(threadCount);
 			if (debugPrint)
 			{
-				java.lang.System.@out.println("   number of threads = " + num);
+				java.lang.System.@out.println("   number of threads = " + threadCount);
 			}
 			Enumeration enumeration = externalCosmeticThreadTopology.elements();
 			while (enumeration.hasMoreElements())
 			{
-				java.lang.Integer num2 = (java.lang.Integer)enumeration.nextElement();
-				java.lang.Integer integer = (java.lang.Integer)enumeration.nextElement();
+				java.lang.Integer stateId = (java.lang.Integer)enumeration.nextElement();
+				java.lang.Integer startRayIndex = (java.lang.Integer)enumeration.nextElement();
 				java.lang.Integer integer2 = (java.lang.Integer)enumeration.nextElement();
 				java.lang.Integer integer3 = (java.lang.Integer)enumeration.nextElement();
 				java.lang.Integer integer4 = (java.lang.Integer)enumeration.nextElement();
 				java.lang.Integer integer5 = (java.lang.Integer)enumeration.nextElement();
 				java.lang.Integer integer6 = (java.lang.Integer)enumeration.nextElement();
-				IDesignState stateForID = getStateForID(num2.intValue());
+				IDesignState stateForID = getStateForID(stateId.intValue());
 				ExternalCosmeticThreadOperation externalCosmeticThreadOperation = (ExternalCosmeticThreadOperation)stateForID.getOperation();
 				ExternalCosmeticThreadInfoBag externalCosmeticThreadInfoBag = null;
 				// Chamfered threads are looked up in the first pair of arrays and unchamfered ones
@@ -451,18 +451,18 @@ namespace com.renvonix.design.server
 				// must have been filled for every state in the topology list.
 				if (externalCosmeticThreadOperation.getCreateChamfer())
 				{
-					int index = array.indexOf(num2);
+					int index = array.indexOf(stateId);
 					externalCosmeticThreadInfoBag = ((ExternalCosmeticThreadInfoBag)array2.at(index));
 				}
 				else
 				{
-					int index2 = array3.indexOf(num2);
+					int index2 = array3.indexOf(stateId);
 					externalCosmeticThreadInfoBag = ((ExternalCosmeticThreadInfoBag)array4.at(index2));
 				}
 				// The field order written here is the record layout readers expect: id, callout,
 				// chamfer flag, five doubles, ray start and direction, then five indices.
 				// Reordering these writes breaks every consumer.
-				dataStream.writeInt(num2.intValue());
+				dataStream.writeInt(stateId.intValue());
 				dataStream.writeString(externalCosmeticThreadOperation.getCalloutString());
 				dataStream.writeBoolean(externalCosmeticThreadOperation.getCreateChamfer());
 				dataStream.writeDouble(externalCosmeticThreadInfoBag.minorDiameter);
@@ -472,7 +472,7 @@ namespace com.renvonix.design.server
 				dataStream.writeDouble(externalCosmeticThreadInfoBag.chamferSetback);
 				// The second integer of each group picks the start ray inside the info bag, so it
 				// must lie within startCenterRays.
-				RayXYZ rayXYZ = (RayXYZ)externalCosmeticThreadInfoBag.startCenterRays.at(integer.intValue());
+				RayXYZ rayXYZ = (RayXYZ)externalCosmeticThreadInfoBag.startCenterRays.at(startRayIndex.intValue());
 				PointXYZ start = rayXYZ.start;
 				dataStream.writeDouble(start.x);
 				dataStream.writeDouble(start.y);
@@ -489,7 +489,7 @@ namespace com.renvonix.design.server
 				if (debugPrint)
 				{
 					java.lang.System.@out.println("   -----------------");
-					java.lang.System.@out.println("   State Id:     : " + num2.intValue());
+					java.lang.System.@out.println("   State Id:     : " + stateId.intValue());
 					java.lang.System.@out.println("   Callout string: " + externalCosmeticThreadOperation.getCalloutString());
 					java.lang.System.@out.println("   Create chamfer: " + (externalCosmeticThreadOperation.getCreateChamfer() ? "true" : "false") + "\n");
 					java.lang.System.@out.println("   Minor diameter:     " + java.lang.Double.toString(externalCosmeticThreadInfoBag.minorDiameter));
@@ -532,8 +532,8 @@ namespace com.renvonix.design.server
 				DesignWorkspace designWorkspace = (DesignWorkspace)getOwner();
 				TopologyContext topologyContextForConfiguration = designWorkspace.getTopologyContextForConfiguration(configID, false);
 				TopologyContainer all = topologyContextForConfiguration.getAll();
-				int num = all.countContents();
-				if (num > 0)
+				int bodyCount = all.countContents();
+				if (bodyCount > 0)
 				{
 					solidBody = (ISolidBody)all.get(0);
 				}
@@ -706,8 +706,8 @@ namespace com.renvonix.design.server
 		{
 			surfaceList.clear();
 			Sequence states = base.getStates();
-			int num = 0;
-			for (int i = num; i < states.size(); i++)
+			int startIndex = 0;
+			for (int i = startIndex; i < states.size(); i++)
 			{
 				DesignPartState designPartState = (DesignPartState)states.at(i);
 				// A surface is listed only if its state inserts a surface, has no errors, is
@@ -815,21 +815,21 @@ namespace com.renvonix.design.server
 		public virtual DesignState getNextTopologyGeneratingState(DesignState startingState)
 		{
 			Sequence states = base.getStates();
-			int num = 0;
+			int startIndex = 0;
 			if (startingState != null)
 			{
 				// indexOf gives -1 for a state not in the list, which yields null; a null start
 				// searches from index 1, so the first state is never returned.
-				num = states.indexOf(startingState);
+				startIndex = states.indexOf(startingState);
 			}
 			DesignState result;
-			if (num < 0)
+			if (startIndex < 0)
 			{
 				result = null;
 			}
 			else
 			{
-				for (int i = num + 1; i < states.size(); i++)
+				for (int i = startIndex + 1; i < states.size(); i++)
 				{
 					DesignState designState = (DesignState)states.at(i);
 					// Sketch-defining, erroneous and suppressed states are skipped; only topology
@@ -887,7 +887,7 @@ namespace com.renvonix.design.server
 		public override bool processInclusions(UnaryPredicate predicate)
 		{
 			bool flag = true;
-			bool flag2 = true;
+			bool allAccepted = true;
 			ForwardIterator start = base.getStates().start();
 			while (!start.atEnd())
 			{
@@ -897,8 +897,8 @@ namespace com.renvonix.design.server
 					IDesignBooleanOperation designBooleanOperation = (IDesignBooleanOperation)designState.getOperation();
 					if (designBooleanOperation.getAssemblyWorkspace() != null)
 					{
-						flag2 = predicate.execute(designBooleanOperation.getAssemblyWorkspace().getOwnedDesign());
-						if (!flag2)
+						allAccepted = predicate.execute(designBooleanOperation.getAssemblyWorkspace().getOwnedDesign());
+						if (!allAccepted)
 						{
 							break;
 						}
@@ -908,16 +908,16 @@ namespace com.renvonix.design.server
 			// The dedicated assembly of the current boolean session is offered to the predicate
 			// only if every included design passed; a single rejection returns false without
 			// visiting it.
-			if (flag2 == flag)
+			if (allAccepted == flag)
 			{
 				IDesignSession designSession = getWorkspace().getDesignSession();
 				IDesignBooleanInfoHolder currentDesignBooleanInfoHolder = designSession.getCurrentDesignBooleanInfoHolder();
 				if (currentDesignBooleanInfoHolder != null)
 				{
-					flag2 = predicate.execute(currentDesignBooleanInfoHolder.getDedicatedAssembly());
+					allAccepted = predicate.execute(currentDesignBooleanInfoHolder.getDedicatedAssembly());
 				}
 			}
-			bool result = flag2;
+			bool result = allAccepted;
 			return result;
 		}
 
@@ -1099,8 +1099,8 @@ namespace com.renvonix.design.server
 		{
 			ISolidBody solidBody = null;
 			TopologyContainer all = context.getAll();
-			int num = all.countContents();
-			if (num > 0)
+			int bodyCount = all.countContents();
+			if (bodyCount > 0)
 			{
 				solidBody = (ISolidBody)all.get(0);
 			}
@@ -1161,30 +1161,30 @@ namespace com.renvonix.design.server
 			if (includedWorkspaces.size() > 0)
 			{
 				IDesignSession designSession = getWorkspace().getDesignSession();
-				bool flag2 = false;
+				bool anyChanged = false;
 				ForwardIterator start = includedWorkspaces.start();
 				while (!start.atEnd())
 				{
 					DesignWorkspace designWorkspace = (DesignWorkspace)start.nextElement();
-					DesignSession designSession2 = (DesignSession)designWorkspace.getDesignSession();
-					if (designSession2 == null)
+					DesignSession includedSession = (DesignSession)designWorkspace.getDesignSession();
+					if (includedSession == null)
 					{
 						// An included workspace without its own session gets a dedicated assembly
 						// session created from this part's session, which must therefore be
 						// replicated.
-						designSession2 = (DesignSession)((IDesignSessionReplicated)designSession).createDedicatedAssemblySession(null, null, designWorkspace);
+						includedSession = (DesignSession)((IDesignSessionReplicated)designSession).createDedicatedAssemblySession(null, null, designWorkspace);
 					}
-					((EngineeringSession)designSession2).setSessionLoadingStatus(true);
+					((EngineeringSession)includedSession).setSessionLoadingStatus(true);
 					designWorkspace.updateAllVersions(true, getWorkspace().getCurrentVersion(), inputReplacedReferencesMap);
-					((EngineeringSession)designSession2).setSessionLoadingStatus(false);
-					flag2 |= ((EngineeringSession)designSession2).areAnyConstituentsChanged();
-					designSession2.loadWorkspacesForDesignBooleanTools(true, new java.lang.Integer(0));
+					((EngineeringSession)includedSession).setSessionLoadingStatus(false);
+					anyChanged |= ((EngineeringSession)includedSession).areAnyConstituentsChanged();
+					includedSession.loadWorkspacesForDesignBooleanTools(true, new java.lang.Integer(0));
 					IDesign ownedDesign = designWorkspace.getOwnedDesign();
-					flag2 |= ownedDesign.hasInclusionsWithMissingConfig(new java.lang.Integer(0), true);
+					anyChanged |= ownedDesign.hasInclusionsWithMissingConfig(new java.lang.Integer(0), true);
 				}
 				// Regeneration and marking dirty happen only when at least one included session
 				// reported changed constituents or missing configurations.
-				if (flag2 == flag)
+				if (anyChanged == flag)
 				{
 					((DesignSession)designSession).regenerateDesignWithoutNotification();
 					((IEngineeringSession)designSession).makeDirty();
@@ -1210,8 +1210,8 @@ namespace com.renvonix.design.server
 				PlaneXYZ plane = sectionView.getPlane();
 				// Sectioning runs only when the plane crosses the body's extents (side 0); a body
 				// lying wholly on one side keeps any previous section body.
-				int num = solidBodyLocal.getExtents().side(plane);
-				if (num == 0)
+				int planeSide = solidBodyLocal.getExtents().side(plane);
+				if (planeSide == 0)
 				{
 					int[] array = new int[1];
 					int[] array2 = new int[1];
@@ -1316,8 +1316,8 @@ namespace com.renvonix.design.server
 				updateFeatureColorTable(null);
 				ISolidBody solidBody = null;
 				TopologyContainer all = topologyContext.getAll();
-				int num = all.countContents();
-				if (num > 0)
+				int bodyCount = all.countContents();
+				if (bodyCount > 0)
 				{
 					solidBody = (ISolidBody)all.get(0);
 					if (solidBody != null)
@@ -1413,16 +1413,16 @@ namespace com.renvonix.design.server
 				return false;
 			}
 			Sequence originalOperations = ((PatternOperation)operation).getOriginalOperations();
-			bool flag = false;
+			bool found = false;
 			ForwardIterator start = originalOperations.start();
 			while (!start.atEnd())
 			{
-				object obj = start.nextElement();
+				object originalOperation = start.nextElement();
 				// The predicate is rebuilt for each original operation of the pattern and the loop
 				// keeps running after a match, though the result stays true.
-				flag = flag || getOperationCheckPredicate(operationClassType).execute(obj, face);
+				found = found || getOperationCheckPredicate(operationClassType).execute(originalOperation, face);
 			}
-			return flag;
+			return found;
 		}
 
 		[JavaThrownExceptions("3;com/renvonix/topology/TopologyException;java/io/IOException;java/lang/ClassNotFoundException;")]

@@ -76,13 +76,13 @@ namespace com.renvonix.design.server
         }
 
         /// <summary>
-        /// Solves a drag of one constrained member. flag 0 together with a figure selects a rotate
+        /// Solves a drag of one constrained member. transformFlag 0 together with a figure selects a rotate
         /// drag. Otherwise useMinimumMove chooses between the general solve and the rigid solve.
         /// </summary>
-        private void dragConstrainedMember(DesignMember member, TransformXYZ transform, int flag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool resetContext, bool useMinimumMove) {
+        private void dragConstrainedMember(DesignMember member, TransformXYZ transform, int transformFlag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool resetContext, bool useMinimumMove) {
             // This starts as true so that no undo happens when the member is unconstrained, or
             // when the evaluation throws before it returns a result.
-            bool flag2 = true;
+            bool solved = true;
 
             // Internal constraints are switched off for the duration of the solve. The finally
             // block switches them back on even if the solve throws.
@@ -105,18 +105,18 @@ namespace com.renvonix.design.server
             try {
                 if (!referenceSet.isConstrained()) {
                     member.getInclusionLocal().applyTransform(transform);
-                } else if (flag == 0) {
+                } else if (transformFlag == 0) {
                     if (figure != null) {
-                        flag2 = constraintContext.evaluateDragRotate(referenceSet, figure, transform);
+                        solved = constraintContext.evaluateDragRotate(referenceSet, figure, transform);
                     } else if (useMinimumMove) {
-                        flag2 = constraintContext.evaluateDragInGeneral(referenceSet, transform);
+                        solved = constraintContext.evaluateDragInGeneral(referenceSet, transform);
                     } else {
-                        flag2 = constraintContext.evaluateDragInGeneralRigidly(referenceSet, transform);
+                        solved = constraintContext.evaluateDragInGeneralRigidly(referenceSet, transform);
                     }
                 } else if (useMinimumMove) {
-                    flag2 = constraintContext.evaluateDragInGeneral(referenceSet, transform);
+                    solved = constraintContext.evaluateDragInGeneral(referenceSet, transform);
                 } else {
-                    flag2 = constraintContext.evaluateDragInGeneralRigidly(referenceSet, transform);
+                    solved = constraintContext.evaluateDragInGeneralRigidly(referenceSet, transform);
                 }
             } catch (System.Exception exception) {
                 java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
@@ -128,7 +128,7 @@ namespace com.renvonix.design.server
 
                 // A solve that returned false is rolled back to the previous evaluation, so the
                 // member does not stay where the failed solve put it.
-                if (!flag2) {
+                if (!solved) {
                     constraintContext.undoEvaluationToPrevious();
                 }
             }
@@ -139,12 +139,12 @@ namespace com.renvonix.design.server
         /// constrained reference sets are collected and solved together in a single evaluation.
         /// Returns true if anything moved.
         /// </summary>
-        private bool dragConstrainedMembers(Sequence members, TransformXYZ transform, int flag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool resetContext, bool useMinimumMove) {
-            bool flag2 = false;
+        private bool dragConstrainedMembers(Sequence members, TransformXYZ transform, int transformFlag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool resetContext, bool useMinimumMove) {
+            bool movedDirectly = false;
             // Stays false unless a constrained solve succeeds. The finally block rolls back only
             // when a constrained solve ran and returned false.
-            bool flag3 = false;
-            bool flag4 = false;
+            bool solved = false;
+            bool rollBack = false;
             Sequence referenceSets = new Array();
             ConstraintContextXYZ context = ((DesignAssembly) this.design).getConstraintContext();
 
@@ -163,38 +163,38 @@ namespace com.renvonix.design.server
 
                     if (!rset.isConstrained()) {
                         member.getInclusionLocal().applyTransform(transform);
-                        flag2 = true;
+                        movedDirectly = true;
                     } else {
                         referenceSets.add(rset);
                     }
                 }
 
                 if (!referenceSets.isEmpty()) {
-                    if (flag == 0) {
+                    if (transformFlag == 0) {
                         if (figure != null) {
-                            flag3 = context.evaluateDragRotate(referenceSets, figure, transform);
+                            solved = context.evaluateDragRotate(referenceSets, figure, transform);
                         } else if (useMinimumMove) {
-                            flag3 = context.evaluateDragInGeneral(referenceSets, transform);
+                            solved = context.evaluateDragInGeneral(referenceSets, transform);
                         } else {
-                            flag3 = context.evaluateDragInGeneralRigidly(referenceSets, transform);
+                            solved = context.evaluateDragInGeneralRigidly(referenceSets, transform);
                         }
                     } else if (useMinimumMove) {
-                        flag3 = context.evaluateDragInGeneral(referenceSets, transform);
+                        solved = context.evaluateDragInGeneral(referenceSets, transform);
                     } else {
-                        flag3 = context.evaluateDragInGeneralRigidly(referenceSets, transform);
+                        solved = context.evaluateDragInGeneralRigidly(referenceSets, transform);
                     }
-                    flag4 = !flag3;
+                    rollBack = !solved;
                 }
 
                 // A direct move of an unconstrained member is enough to report success, even if
                 // the constrained solve failed.
-                return flag2 || flag3;
+                return movedDirectly || solved;
             } catch (System.Exception exception) {
                 java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 handleException(t);
                 return false;
             } finally {
-                if (flag4) {
+                if (rollBack) {
                     context.undoEvaluationToPrevious();
                 }
             }
@@ -206,7 +206,7 @@ namespace com.renvonix.design.server
         /// solve alone. Direct moves made earlier in the loop are not undone by a failed solve.
         /// </summary>
         private bool dragConstrainedMembersToRay(Sequence members, TransformXYZ transform, PointXYZ point, PointXYZ direction, bool resetContext, bool useMinimumMove) {
-            bool flag2 = false;
+            bool moved = false;
             bool flag3 = false;
             Sequence referenceSets = new Array();
             ConstraintContextXYZ context = ((DesignAssembly) this.design).getConstraintContext();
@@ -224,18 +224,18 @@ namespace com.renvonix.design.server
 
                     if (!rset.isConstrained()) {
                         member.getInclusionLocal().applyTransform(transform);
-                        flag2 = true;
+                        moved = true;
                     } else {
                         referenceSets.add(rset);
                     }
                 }
 
                 if (!referenceSets.isEmpty()) {
-                    // This overwrites flag2, so success from the unconstrained members no longer
+                    // This overwrites moved, so success from the unconstrained members no longer
                     // counts here.
-                    flag2 = context.evaluateRayDrag(referenceSets, point, direction, useMinimumMove);
+                    moved = context.evaluateRayDrag(referenceSets, point, direction, useMinimumMove);
 
-                    if (!flag2) {
+                    if (!moved) {
                         // The rollback here uses undoEvaluation, not undoEvaluationToPrevious as
                         // the other drags do. It only runs when a ray solve actually took place.
                         context.undoEvaluation();
@@ -247,7 +247,7 @@ namespace com.renvonix.design.server
                 return false;
             }
 
-            return flag2;
+            return moved;
         }
 
 
@@ -771,7 +771,7 @@ namespace com.renvonix.design.server
                 param.setOwner(null);
             }
 
-            Restorer r = new ri(this, parameters, geometry, paramValues);
+            Restorer r = new ParameterAssociationRestorer(this, parameters, geometry, paramValues);
 
             return r;
         }

@@ -528,7 +528,7 @@ namespace com.renvonix.design.server
                 getObservationContext().newRemoveNote(point, design);
             }
 
-            return new RestorationFailureInterceptor(thisSession, new rh(thisSession, configurationRemovalRestorer, dependencyRemovalRestorer,
+            return new RestorationFailureInterceptor(thisSession, new PointRemovalRestorer(thisSession, configurationRemovalRestorer, dependencyRemovalRestorer,
                                                                                     constraintRestorer, dimensionRestorer));
         }
 
@@ -870,10 +870,10 @@ namespace com.renvonix.design.server
 
         /// <summary>Transform members implementation</summary>	
         private void implementTransformMember(DesignMember member, TransformXYZ transform,
-                                          int flag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly, bool resetContext, bool useMinimumMove, bool createNote)
+                                          int transformFlag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly, bool resetContext, bool useMinimumMove, bool createNote)
          {
             DesignSession thisSession = this;
-            thisSession.implementTransformMember(member, transform, flag, figure, rotationAxis, updateMemberOnly, resetContext, useMinimumMove, createNote, false);
+            thisSession.implementTransformMember(member, transform, transformFlag, figure, rotationAxis, updateMemberOnly, resetContext, useMinimumMove, createNote, false);
         }
 
         /// <summary>
@@ -883,7 +883,7 @@ namespace com.renvonix.design.server
         /// branches below only reach it when updateMemberOnly is false.
         /// </summary>
         private void implementTransformMember(DesignMember member, TransformXYZ transform,
-                                    int flag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly,
+                                    int transformFlag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly,
                                     bool resetContext, bool useMinimumMove, bool createNote, bool retainSelection)
         {
             DesignSession thisSession = this;
@@ -932,7 +932,7 @@ namespace com.renvonix.design.server
                 }
                 else if (referenceSet.isFixed() == false)
                 {
-                    thisSession.dragConstrainedMember(member, transform, flag, figure,
+                    thisSession.dragConstrainedMember(member, transform, transformFlag, figure,
                                             rotationAxis, resetContext, useMinimumMove);
                     madechange = true;
                 }
@@ -957,7 +957,7 @@ namespace com.renvonix.design.server
                 }
                 else if (referenceSet.isFixed() == false)
                 {
-                    thisSession.dragConstrainedMember(member, transform, flag, figure,
+                    thisSession.dragConstrainedMember(member, transform, transformFlag, figure,
                                             rotationAxis, resetContext, useMinimumMove);
                     madechange = true;
                 }
@@ -1007,7 +1007,7 @@ namespace com.renvonix.design.server
         // parameter and needed to override this method.
         public virtual bool implementTransformMembers(Sequence members, bool moveToPoint,
                                   TransformXYZ transform, PointXYZ point, PointXYZ direction, 
-                                  int flag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly, bool relativeTransform, 
+                                  int transformFlag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly, bool relativeTransform, 
                                   bool useMinimumMove, bool firstTime, bool createNote, bool[] needsRegeneration)
         {
             DesignSession thisSession = this;
@@ -1126,7 +1126,7 @@ namespace com.renvonix.design.server
                 }
                 else
                 {
-                    madechange = thisSession.dragConstrainedMembers(dragList, transform, flag,
+                    madechange = thisSession.dragConstrainedMembers(dragList, transform, transformFlag,
                                                       figure, rotationAxis, relToSettingsToUse, useMinimumMove);
                 }
             }

@@ -13,7 +13,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class ov : com.renvonix.utils.ChangeItem
+		public class ModifyMatingItem : com.renvonix.utils.ChangeItem
 		{
 			
 			/// <summary>
@@ -31,28 +31,28 @@ namespace com.renvonix.design.server
 			private com.renvonix.utils.Restorer previousRestorer;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly IMember btu;
+			public readonly IMember newFixMember;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly Mating btv;
+			public readonly Mating designMating;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string btw;
+			public readonly string newMatingName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.DesignAssemblyOperation btx;
+			public readonly com.renvonix.design.ops.DesignAssemblyOperation newAssemblyOperation;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly IMember bty;
+			public readonly IMember oldFixMember;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string btz;
+			public readonly string oldMatingName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.DesignAssemblyOperation bua;
+			public readonly com.renvonix.design.ops.DesignAssemblyOperation oldAssemblyOperation;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.utils.ChangeContext bub;
+			public readonly com.renvonix.utils.ChangeContext parameterChangeContext;
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -62,7 +62,7 @@ namespace com.renvonix.design.server
 				// rebuilt against the redone parameter values.
 				if (reApplyParameterChanges)
 				{
-					bub.redo();
+					parameterChangeContext.redo();
 					// Parameter owners are refreshed after the redo, so they match the table
 					// before the mating uses it.
 					session.design.getParameterTable().updateOwners();
@@ -70,7 +70,7 @@ namespace com.renvonix.design.server
 				
 				// The member passed is null and the transform is null, so only the mating's
 				// member, operation and name change here.
-				previousRestorer = session.implementModifyMating(btu, (IDesignMember) null, (com.renvonix.geometry.TransformXYZ) null, previousRestorer, btv, btx, btw, false);
+				previousRestorer = session.implementModifyMating(newFixMember, (IDesignMember) null, (com.renvonix.geometry.TransformXYZ) null, previousRestorer, designMating, newAssemblyOperation, newMatingName, false);
 				object dummy = null;
 				return dummy;
 			}
@@ -82,7 +82,7 @@ namespace com.renvonix.design.server
 				System.Boolean tempBool;
 				// A null change context means this edit recorded no parameter changes, so undo and
 				// redo of parameters are both skipped.
-				if (null == bub)
+				if (null == parameterChangeContext)
 					tempBool = false;
 				else
 					tempBool = true;
@@ -96,30 +96,30 @@ namespace com.renvonix.design.server
 				{
 					// The parameters are undone before the mating is restored, which mirrors the
 					// order used in implementApply.
-					bub.undo();
+					parameterChangeContext.undo();
 					session.design.getParameterTable().updateOwners();
 				}
 				
-				previousRestorer = session.implementModifyMating(bty, (IDesignMember) null, (com.renvonix.geometry.TransformXYZ) null, previousRestorer, btv, bua, btz, false);
+				previousRestorer = session.implementModifyMating(oldFixMember, (IDesignMember) null, (com.renvonix.geometry.TransformXYZ) null, previousRestorer, designMating, oldAssemblyOperation, oldMatingName, false);
 				object dummy = null;
 				return dummy;
 			}
 			
-			public ov(DesignSession session, com.renvonix.utils.ChangeContext parameterChanges, IMember newMember, Mating mating, com.renvonix.design.ops.DesignAssemblyOperation newOperation, string newName, IMember oldMember, com.renvonix.design.ops.DesignAssemblyOperation oldOperation, string oldName)
+			public ModifyMatingItem(DesignSession session, com.renvonix.utils.ChangeContext parameterChanges, IMember newMember, Mating mating, com.renvonix.design.ops.DesignAssemblyOperation newOperation, string newName, IMember oldMember, com.renvonix.design.ops.DesignAssemblyOperation oldOperation, string oldName)
 			{
 				this.session = session;
 				// Calling getClass on a null reference throws, so a null session fails here at
 				// construction rather than later during apply.
 				if (null == session)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(session);
-				bub = parameterChanges;
-				btu = newMember;
-				btv = mating;
-				btx = newOperation;
-				btw = newName;
-				bty = oldMember;
-				bua = oldOperation;
-				btz = oldName;
+				parameterChangeContext = parameterChanges;
+				newFixMember = newMember;
+				designMating = mating;
+				newAssemblyOperation = newOperation;
+				newMatingName = newName;
+				oldFixMember = oldMember;
+				oldAssemblyOperation = oldOperation;
+				oldMatingName = oldName;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -149,7 +149,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class ow : com.renvonix.utils.ChangeItem
+		public class ModifyCircularPatternMatingItem : com.renvonix.utils.ChangeItem
 		{
 			
 			/// <summary>
@@ -161,46 +161,46 @@ namespace com.renvonix.design.server
 			private com.renvonix.utils.Restorer previousRestorer;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bud;
+			public readonly bool newAngleDirectionReversed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.OperationTargetProxy bue;
+			public readonly com.renvonix.design.ops.OperationTargetProxy newAxisProxy;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.parametrics.IAngleParameter buf;
+			public readonly com.renvonix.parametrics.IAngleParameter newCircularAngle;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bug;
+			public readonly bool newLayerDirectionReversed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly PatternMating buh;
+			public readonly PatternMating patternMating;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly IPatternable bui;
+			public readonly IPatternable newPatternSeed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string buj;
+			public readonly string newMatingName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool buk;
+			public readonly bool oldAngleDirectionReversed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.OperationTargetProxy bul;
+			public readonly com.renvonix.design.ops.OperationTargetProxy oldAxisProxy;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.parametrics.IAngleParameter bum;
+			public readonly com.renvonix.parametrics.IAngleParameter oldCircularAngle;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bun;
+			public readonly bool oldLayerDirectionReversed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string buo;
+			public readonly string oldMatingName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly IPatternable bup;
+			public readonly IPatternable oldPatternSeed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.utils.ChangeContext buq;
+			public readonly com.renvonix.utils.ChangeContext parameterChangeContext;
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -208,13 +208,13 @@ namespace com.renvonix.design.server
 			{
 				if (reApplyParameterChanges)
 				{
-					buq.redo();
+					parameterChangeContext.redo();
 					session.design.getParameterTable().updateOwners();
 				}
 				
 				// The cast assumes that the operation of a pattern mating is always a
 				// ComponentPatternOperation. Any other operation type throws here.
-				com.renvonix.design.ops.ComponentPatternOperation patternOp = (com.renvonix.design.ops.ComponentPatternOperation) (object) buh.getOperation();
+				com.renvonix.design.ops.ComponentPatternOperation patternOp = (com.renvonix.design.ops.ComponentPatternOperation) (object) patternMating.getOperation();
 				
 				// The cached dimensions are read before the mating is modified. The configuration
 				// context is then given the values from before the change, together with the
@@ -223,8 +223,8 @@ namespace com.renvonix.design.server
 				
 				// The restorer is threaded through the calls in the same way as in the other
 				// mating changes. Apply and unapply must alternate.
-				previousRestorer = session.implementModifyCircularPatternMating(previousRestorer, buh, buj, bui, bue, bud, bug, buf);
-				session.design.getConfigurationContext().onModifyPatternMating(buh, pdims);
+				previousRestorer = session.implementModifyCircularPatternMating(previousRestorer, patternMating, newMatingName, newPatternSeed, newAxisProxy, newAngleDirectionReversed, newLayerDirectionReversed, newCircularAngle);
+				session.design.getConfigurationContext().onModifyPatternMating(patternMating, pdims);
 				
 				object dummy = null;
 				return dummy;
@@ -237,7 +237,7 @@ namespace com.renvonix.design.server
 				System.Boolean tempBool;
 				// A null change context means that no parameter changes were recorded, so they are
 				// skipped on both undo and redo.
-				if (null == buq)
+				if (null == parameterChangeContext)
 					tempBool = false;
 				else
 					tempBool = true;
@@ -247,42 +247,42 @@ namespace com.renvonix.design.server
 				
 				if (tempBool2)
 				{
-					buq.undo();
+					parameterChangeContext.undo();
 					session.design.getParameterTable().updateOwners();
 				}
 				
-				com.renvonix.design.ops.ComponentPatternOperation patternOp = (com.renvonix.design.ops.ComponentPatternOperation) (object) buh.getOperation();
+				com.renvonix.design.ops.ComponentPatternOperation patternOp = (com.renvonix.design.ops.ComponentPatternOperation) (object) patternMating.getOperation();
 				
 				// These dimensions are read before the old values are restored, for the same
 				// reason as in implementApply.
 				com.fenvovio.jgl.Sequence pdims = patternOp.getCachedPatternDimensionsForAllConfigs();
 				
-				previousRestorer = session.implementModifyCircularPatternMating(previousRestorer, buh, buo, bup, bul, buk, bun, bum);
-				session.design.getConfigurationContext().onModifyPatternMating(buh, pdims);
+				previousRestorer = session.implementModifyCircularPatternMating(previousRestorer, patternMating, oldMatingName, oldPatternSeed, oldAxisProxy, oldAngleDirectionReversed, oldLayerDirectionReversed, oldCircularAngle);
+				session.design.getConfigurationContext().onModifyPatternMating(patternMating, pdims);
 				
 				object dummy = null;
 				return dummy;
 			}
 			
-			public ow(DesignSession session, com.renvonix.utils.ChangeContext parameterChanges, PatternMating mating, string newName, IPatternable newPatternable, com.renvonix.design.ops.OperationTargetProxy newTarget, bool newFirstOption, bool newSecondOption, com.renvonix.parametrics.IAngleParameter newAngle, string oldName, IPatternable oldPatternable, com.renvonix.design.ops.OperationTargetProxy oldTarget, bool oldFirstOption, bool oldSecondOption, com.renvonix.parametrics.IAngleParameter oldAngle)
+			public ModifyCircularPatternMatingItem(DesignSession session, com.renvonix.utils.ChangeContext parameterChanges, PatternMating mating, string newName, IPatternable newPatternable, com.renvonix.design.ops.OperationTargetProxy newTarget, bool newFirstOption, bool newSecondOption, com.renvonix.parametrics.IAngleParameter newAngle, string oldName, IPatternable oldPatternable, com.renvonix.design.ops.OperationTargetProxy oldTarget, bool oldFirstOption, bool oldSecondOption, com.renvonix.parametrics.IAngleParameter oldAngle)
 			{
 				this.session = session;
 				if (null == session)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(session);
-				buq = parameterChanges;
-				buh = mating;
-				buj = newName;
-				bui = newPatternable;
-				bue = newTarget;
-				bud = newFirstOption;
-				bug = newSecondOption;
-				buf = newAngle;
-				buo = oldName;
-				bup = oldPatternable;
-				bul = oldTarget;
-				buk = oldFirstOption;
-				bun = oldSecondOption;
-				bum = oldAngle;
+				parameterChangeContext = parameterChanges;
+				patternMating = mating;
+				newMatingName = newName;
+				newPatternSeed = newPatternable;
+				newAxisProxy = newTarget;
+				newAngleDirectionReversed = newFirstOption;
+				newLayerDirectionReversed = newSecondOption;
+				newCircularAngle = newAngle;
+				oldMatingName = oldName;
+				oldPatternSeed = oldPatternable;
+				oldAxisProxy = oldTarget;
+				oldAngleDirectionReversed = oldFirstOption;
+				oldLayerDirectionReversed = oldSecondOption;
+				oldCircularAngle = oldAngle;
 				// previousRestorer starts as null, so the first modify call has no earlier
 				// restorer to consume.
 				previousRestorer = null;
@@ -315,35 +315,35 @@ namespace com.renvonix.design.server
 		/// </summary>
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class ox : com.renvonix.utils.ChangeItem
+		public class ModifyPartConfigurationItem : com.renvonix.utils.ChangeItem
 		{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bus;
+			public readonly bool activate;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly int but;
+			public readonly int modifiedCustomLocks;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly int buu;
+			public readonly int modifiedDefaultColor;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string buv;
+			public readonly string modifiedName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly DesignConfiguration buw;
+			public readonly DesignConfiguration previousConfiguration;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly int bux;
+			public readonly int originalCustomLocks;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly int buy;
+			public readonly int originalDefaultColor;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string buz;
+			public readonly string originalName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly DesignPartConfiguration bva;
+			public readonly DesignPartConfiguration partConfiguration;
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -351,18 +351,18 @@ namespace com.renvonix.design.server
 			{
 				// Name, locks and colour are set before the active configuration is switched, so
 				// the switch sees the new values.
-				bva.setName(buv);
-				bva.setCustomLocks(but);
-				bva.setDefaultColor(buu);
+				partConfiguration.setName(modifiedName);
+				partConfiguration.setCustomLocks(modifiedCustomLocks);
+				partConfiguration.setDefaultColor(modifiedDefaultColor);
 				
 				// The same other configuration is passed to both apply and unapply. Only the
 				// called method differs, so that method decides the direction of the switch.
-				if (bus)
-					session.implementApplySetActiveDesignConfiguration(bva, buw);
+				if (activate)
+					session.implementApplySetActiveDesignConfiguration(partConfiguration, previousConfiguration);
 				
 				// Observers are notified after every change in this item has been made, so they
 				// see a single, complete modification.
-				session.getObservationContext().newModifyNote((System.Object) bva, null);
+				session.getObservationContext().newModifyNote((System.Object) partConfiguration, null);
 				object dummy = null;
 				return dummy;
 			}
@@ -373,32 +373,32 @@ namespace com.renvonix.design.server
 			{
 				// The old name, locks and colour are restored before the active configuration is
 				// switched back.
-				bva.setName(buz);
-				bva.setCustomLocks(bux);
-				bva.setDefaultColor(buy);
+				partConfiguration.setName(originalName);
+				partConfiguration.setCustomLocks(originalCustomLocks);
+				partConfiguration.setDefaultColor(originalDefaultColor);
 				
-				if (bus)
-					session.implementUnapplySetActiveDesignConfiguration(bva, buw);
+				if (activate)
+					session.implementUnapplySetActiveDesignConfiguration(partConfiguration, previousConfiguration);
 				
-				session.getObservationContext().newModifyNote((System.Object) bva, null);
+				session.getObservationContext().newModifyNote((System.Object) partConfiguration, null);
 				object dummy = null;
 				return dummy;
 			}
 			
-			public ox(DesignSession session, DesignPartConfiguration configuration, string newName, int newCustomLocks, int newDefaultColor, bool changeActive, DesignConfiguration otherConfiguration, string oldName, int oldCustomLocks, int oldDefaultColor)
+			public ModifyPartConfigurationItem(DesignSession session, DesignPartConfiguration configuration, string newName, int newCustomLocks, int newDefaultColor, bool changeActive, DesignConfiguration otherConfiguration, string oldName, int oldCustomLocks, int oldDefaultColor)
 			{
 				this.session = session;
 				if (null == session)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(session);
-				bva = configuration;
-				buv = newName;
-				but = newCustomLocks;
-				buu = newDefaultColor;
-				bus = changeActive;
-				buw = otherConfiguration;
-				buz = oldName;
-				bux = oldCustomLocks;
-				buy = oldDefaultColor;
+				partConfiguration = configuration;
+				modifiedName = newName;
+				modifiedCustomLocks = newCustomLocks;
+				modifiedDefaultColor = newDefaultColor;
+				activate = changeActive;
+				previousConfiguration = otherConfiguration;
+				originalName = oldName;
+				originalCustomLocks = oldCustomLocks;
+				originalDefaultColor = oldDefaultColor;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -423,54 +423,54 @@ namespace com.renvonix.design.server
 		}
 		
 		/// <summary>
-		/// This is the same edit as ox, applied to an assembly configuration instead of a part
+		/// This is the same edit as ModifyPartConfigurationItem, applied to an assembly configuration instead of a part
 		/// configuration.
 		/// </summary>
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class oy : com.renvonix.utils.ChangeItem
+		public class ModifyAssemblyConfigurationItem : com.renvonix.utils.ChangeItem
 		{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bvc;
+			public readonly bool activate;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly int bvd;
+			public readonly int modifiedCustomLocks;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly int bve;
+			public readonly int modifiedDefaultColor;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string bvf;
+			public readonly string modifiedName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly DesignConfiguration bvg;
+			public readonly DesignConfiguration previousConfiguration;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly int bvh;
+			public readonly int originalCustomLocks;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly int bvi;
+			public readonly int originalDefaultColor;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string bvj;
+			public readonly string originalName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly DesignAssemblyConfiguration bvk;
+			public readonly DesignAssemblyConfiguration assemblyConfiguration;
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementApply()
 			{
 				// Name, locks and colour are set before the active configuration is switched.
-				bvk.setName(bvf);
-				bvk.setCustomLocks(bvd);
-				bvk.setDefaultColor(bve);
+				assemblyConfiguration.setName(modifiedName);
+				assemblyConfiguration.setCustomLocks(modifiedCustomLocks);
+				assemblyConfiguration.setDefaultColor(modifiedDefaultColor);
 				
-				if (bvc)
-					session.implementApplySetActiveDesignConfiguration(bvk, bvg);
+				if (activate)
+					session.implementApplySetActiveDesignConfiguration(assemblyConfiguration, previousConfiguration);
 				
-				session.getObservationContext().newModifyNote((System.Object) bvk, null);
+				session.getObservationContext().newModifyNote((System.Object) assemblyConfiguration, null);
 				object dummy = null;
 				return dummy;
 			}
@@ -479,33 +479,33 @@ namespace com.renvonix.design.server
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 			public override object implementUnapply()
 			{
-				bvk.setName(bvj);
-				bvk.setCustomLocks(bvh);
-				bvk.setDefaultColor(bvi);
+				assemblyConfiguration.setName(originalName);
+				assemblyConfiguration.setCustomLocks(originalCustomLocks);
+				assemblyConfiguration.setDefaultColor(originalDefaultColor);
 				
 				// The same other configuration is passed to both directions of the switch.
-				if (bvc)
-					session.implementUnapplySetActiveDesignConfiguration(bvk, bvg);
+				if (activate)
+					session.implementUnapplySetActiveDesignConfiguration(assemblyConfiguration, previousConfiguration);
 				
-				session.getObservationContext().newModifyNote((System.Object) bvk, null);
+				session.getObservationContext().newModifyNote((System.Object) assemblyConfiguration, null);
 				object dummy = null;
 				return dummy;
 			}
 			
-			public oy(DesignSession session, DesignAssemblyConfiguration configuration, string newName, int newCustomLocks, int newDefaultColor, bool changeActive, DesignConfiguration otherConfiguration, string oldName, int oldCustomLocks, int oldDefaultColor)
+			public ModifyAssemblyConfigurationItem(DesignSession session, DesignAssemblyConfiguration configuration, string newName, int newCustomLocks, int newDefaultColor, bool changeActive, DesignConfiguration otherConfiguration, string oldName, int oldCustomLocks, int oldDefaultColor)
 			{
 				this.session = session;
 				if (null == session)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(session);
-				bvk = configuration;
-				bvf = newName;
-				bvd = newCustomLocks;
-				bve = newDefaultColor;
-				bvc = changeActive;
-				bvg = otherConfiguration;
-				bvj = oldName;
-				bvh = oldCustomLocks;
-				bvi = oldDefaultColor;
+				assemblyConfiguration = configuration;
+				modifiedName = newName;
+				modifiedCustomLocks = newCustomLocks;
+				modifiedDefaultColor = newDefaultColor;
+				activate = changeActive;
+				previousConfiguration = otherConfiguration;
+				originalName = oldName;
+				originalCustomLocks = oldCustomLocks;
+				originalDefaultColor = oldDefaultColor;
 			}
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -535,7 +535,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class oz : com.renvonix.utils.ChangeItem
+		public class ModifyLinearPatternMatingItem : com.renvonix.utils.ChangeItem
 		{
 			
 			/// <summary>
@@ -547,58 +547,58 @@ namespace com.renvonix.design.server
 			private com.renvonix.utils.Restorer previousRestorer;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.OperationTargetProxy bvm;
+			public readonly com.renvonix.design.ops.OperationTargetProxy newColumnDirectionProxy;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bvn;
+			public readonly bool newColumnDirectionReversed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.OperationTargetProxy bvo;
+			public readonly com.renvonix.design.ops.OperationTargetProxy newLayerDirectionProxy;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bvp;
+			public readonly bool newLayerDirectionReversed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly PatternMating bvq;
+			public readonly PatternMating patternMating;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly IPatternable bvr;
+			public readonly IPatternable newPatternSeed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string bvs;
+			public readonly string newMatingName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.OperationTargetProxy bvt;
+			public readonly com.renvonix.design.ops.OperationTargetProxy oldColumnDirectionProxy;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bvu;
+			public readonly bool oldColumnDirectionReversed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.OperationTargetProxy bvv;
+			public readonly com.renvonix.design.ops.OperationTargetProxy oldLayerDirectionProxy;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bvw;
+			public readonly bool oldLayerDirectionReversed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string bvx;
+			public readonly string oldMatingName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly IPatternable bvy;
+			public readonly IPatternable oldPatternSeed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.OperationTargetProxy bvz;
+			public readonly com.renvonix.design.ops.OperationTargetProxy oldRowDirectionProxy;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bwa;
+			public readonly bool oldRowDirectionReversed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.utils.ChangeContext bwb;
+			public readonly com.renvonix.utils.ChangeContext parameterChangeContext;
 
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.OperationTargetProxy bwc;
+			public readonly com.renvonix.design.ops.OperationTargetProxy newRowDirectionProxy;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly bool bwd;
+			public readonly bool newRowDirectionReversed;
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -606,23 +606,21 @@ namespace com.renvonix.design.server
 			{
 				if (reApplyParameterChanges)
 				{
-					bwb.redo();
+					parameterChangeContext.redo();
 					session.design.getParameterTable().updateOwners();
 				}
 				
 				// The cast assumes the operation is a ComponentPatternOperation.
-				com.renvonix.design.ops.ComponentPatternOperation patternOp = (com.renvonix.design.ops.ComponentPatternOperation) (object) bvq.getOperation();
+				com.renvonix.design.ops.ComponentPatternOperation patternOp = (com.renvonix.design.ops.ComponentPatternOperation) (object) patternMating.getOperation();
 				
 				// Pattern dimensions are captured before the mating is modified, so the
 				// configuration context receives the values from before the change.
 				com.fenvovio.jgl.Sequence pdims = patternOp.getCachedPatternDimensionsForAllConfigs();
 				
-				// The argument order is restorer, mating, name, patternable, then the first,
-				// second and third targets, then the first, second and third options. The field
-				// names do not follow that order, so keep this list aligned with the constructor
-				// assignments.
-				previousRestorer = session.implementModifyLinearPatternMating(previousRestorer, bvq, bvs, bvr, bwc, bvm, bvo, bwd, bvn, bvp);
-				session.design.getConfigurationContext().onModifyPatternMating(bvq, pdims);
+				// The argument order is restorer, mating, name, patternable, then the row, column
+				// and layer direction targets, then whether each of those directions is reversed.
+				previousRestorer = session.implementModifyLinearPatternMating(previousRestorer, patternMating, newMatingName, newPatternSeed, newRowDirectionProxy, newColumnDirectionProxy, newLayerDirectionProxy, newRowDirectionReversed, newColumnDirectionReversed, newLayerDirectionReversed);
+				session.design.getConfigurationContext().onModifyPatternMating(patternMating, pdims);
 				
 				object dummy = null;
 				return dummy;
@@ -633,7 +631,7 @@ namespace com.renvonix.design.server
 			public override object implementUnapply()
 			{
 				System.Boolean tempBool;
-				if (null == bwb)
+				if (null == parameterChangeContext)
 					tempBool = false;
 				else
 					tempBool = true;
@@ -643,47 +641,47 @@ namespace com.renvonix.design.server
 				
 				if (tempBool2)
 				{
-					bwb.undo();
+					parameterChangeContext.undo();
 					session.design.getParameterTable().updateOwners();
 				}
 				
-				com.renvonix.design.ops.ComponentPatternOperation patternOp = (com.renvonix.design.ops.ComponentPatternOperation) (object) bvq.getOperation();
+				com.renvonix.design.ops.ComponentPatternOperation patternOp = (com.renvonix.design.ops.ComponentPatternOperation) (object) patternMating.getOperation();
 				
 				com.fenvovio.jgl.Sequence pdims = patternOp.getCachedPatternDimensionsForAllConfigs();
 				
 				// The old values go in the same positions as the new values in implementApply.
-				previousRestorer = session.implementModifyLinearPatternMating(previousRestorer, bvq, bvx, bvy, bvz, bvt, bvv, bwa, bvu, bvw);
-				session.design.getConfigurationContext().onModifyPatternMating(bvq, pdims);
+				previousRestorer = session.implementModifyLinearPatternMating(previousRestorer, patternMating, oldMatingName, oldPatternSeed, oldRowDirectionProxy, oldColumnDirectionProxy, oldLayerDirectionProxy, oldRowDirectionReversed, oldColumnDirectionReversed, oldLayerDirectionReversed);
+				session.design.getConfigurationContext().onModifyPatternMating(patternMating, pdims);
 				
 				object dummy = null;
 				return dummy;
 			}
 			
-			public oz(DesignSession session, com.renvonix.utils.ChangeContext parameterChanges, PatternMating mating, string newName, IPatternable newPatternable, com.renvonix.design.ops.OperationTargetProxy newFirstTarget, com.renvonix.design.ops.OperationTargetProxy newSecondTarget, com.renvonix.design.ops.OperationTargetProxy newThirdTarget, bool newFirstOption, bool newSecondOption, bool newThirdOption, string oldName, IPatternable oldPatternable, com.renvonix.design.ops.OperationTargetProxy oldFirstTarget, com.renvonix.design.ops.OperationTargetProxy oldSecondTarget, com.renvonix.design.ops.OperationTargetProxy oldThirdTarget, bool oldFirstOption, bool oldSecondOption, bool oldThirdOption)
+			public ModifyLinearPatternMatingItem(DesignSession session, com.renvonix.utils.ChangeContext parameterChanges, PatternMating mating, string newName, IPatternable newPatternable, com.renvonix.design.ops.OperationTargetProxy newFirstTarget, com.renvonix.design.ops.OperationTargetProxy newSecondTarget, com.renvonix.design.ops.OperationTargetProxy newThirdTarget, bool newFirstOption, bool newSecondOption, bool newThirdOption, string oldName, IPatternable oldPatternable, com.renvonix.design.ops.OperationTargetProxy oldFirstTarget, com.renvonix.design.ops.OperationTargetProxy oldSecondTarget, com.renvonix.design.ops.OperationTargetProxy oldThirdTarget, bool oldFirstOption, bool oldSecondOption, bool oldThirdOption)
 			{
 				this.session = session;
 				if (null == session)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(session);
 				// Each field gets its own constructor argument. Swapping any two of the same type
 				// compiles but corrupts the undo.
-				bwb = parameterChanges;
-				bvq = mating;
-				bvs = newName;
-				bvr = newPatternable;
-				bwc = newFirstTarget;
-				bvm = newSecondTarget;
-				bvo = newThirdTarget;
-				bwd = newFirstOption;
-				bvn = newSecondOption;
-				bvp = newThirdOption;
-				bvx = oldName;
-				bvy = oldPatternable;
-				bvz = oldFirstTarget;
-				bvt = oldSecondTarget;
-				bvv = oldThirdTarget;
-				bwa = oldFirstOption;
-				bvu = oldSecondOption;
-				bvw = oldThirdOption;
+				parameterChangeContext = parameterChanges;
+				patternMating = mating;
+				newMatingName = newName;
+				newPatternSeed = newPatternable;
+				newRowDirectionProxy = newFirstTarget;
+				newColumnDirectionProxy = newSecondTarget;
+				newLayerDirectionProxy = newThirdTarget;
+				newRowDirectionReversed = newFirstOption;
+				newColumnDirectionReversed = newSecondOption;
+				newLayerDirectionReversed = newThirdOption;
+				oldMatingName = oldName;
+				oldPatternSeed = oldPatternable;
+				oldRowDirectionProxy = oldFirstTarget;
+				oldColumnDirectionProxy = oldSecondTarget;
+				oldLayerDirectionProxy = oldThirdTarget;
+				oldRowDirectionReversed = oldFirstOption;
+				oldColumnDirectionReversed = oldSecondOption;
+				oldLayerDirectionReversed = oldThirdOption;
 				previousRestorer = null;
 			}
 			
@@ -714,7 +712,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class pa : com.renvonix.utils.ChangeItem
+		public class MoveAnnotationItem : com.renvonix.utils.ChangeItem
 		{
 			
 			/// <summary>
@@ -728,46 +726,46 @@ namespace com.renvonix.design.server
 			private com.renvonix.geometry.IPointProducerXYZ oldFromPoint;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.engineering.Annotation bwf;
+			public readonly com.renvonix.engineering.Annotation movedAnnotation;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly int bwg;
+			public readonly int rootLeaderIndex;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.geometry.IPointProducerXYZ bwh;
+			public readonly com.renvonix.geometry.IPointProducerXYZ newAnchor;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.geometry.IPointProducerXYZ bwi;
+			public readonly com.renvonix.geometry.IPointProducerXYZ newFromPoint;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.geometry.IPointProducerXYZ bwj;
+			public readonly com.renvonix.geometry.IPointProducerXYZ newRoot;
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementApply()
 			{
-				oldAnchor = ((com.renvonix.engineering.AbstractAnnotation) bwf).getAnchorPoint();
-				bwf.setAnchorPoint(bwh);
+				oldAnchor = ((com.renvonix.engineering.AbstractAnnotation) movedAnnotation).getAnchorPoint();
+				movedAnnotation.setAnchorPoint(newAnchor);
 				
 				// The first leader's from point is changed only when the annotation has a leader
 				// and a from point was given. Otherwise oldFromPoint keeps its previous value.
-				if (bwf.hasLeader() && bwi != null)
+				if (movedAnnotation.hasLeader() && newFromPoint != null)
 				{
-					com.renvonix.engineering.Leader firstLeader = (com.renvonix.engineering.Leader) (object) bwf.getLeaders().front();
+					com.renvonix.engineering.Leader firstLeader = (com.renvonix.engineering.Leader) (object) movedAnnotation.getLeaders().front();
 					oldFromPoint = firstLeader.getFromPoint();
-					firstLeader.setFromPoint(bwi);
+					firstLeader.setFromPoint(newFromPoint);
 				}
 				
 				// A negative leader index means no leader's to point is changed. A non-negative
 				// index must be within the range of the leader sequence.
-				if (bwg >= 0)
+				if (rootLeaderIndex >= 0)
 				{
-					oldRoot = ((com.renvonix.engineering.Leader) (object) bwf.getLeaders().at(bwg)).getToPoint();
-					((com.renvonix.engineering.Leader) (object) bwf.getLeaders().at(bwg)).setToPoint(bwj);
+					oldRoot = ((com.renvonix.engineering.Leader) (object) movedAnnotation.getLeaders().at(rootLeaderIndex)).getToPoint();
+					((com.renvonix.engineering.Leader) (object) movedAnnotation.getLeaders().at(rootLeaderIndex)).setToPoint(newRoot);
 				}
 				
 				// The design is passed with the note so that observers can relate the modified
 				// annotation to its design.
-				session.getObservationContext().newModifyNote((System.Object) bwf, (System.Object) session.design);
+				session.getObservationContext().newModifyNote((System.Object) movedAnnotation, (System.Object) session.design);
 				object dummy = null;
 				return dummy;
 			}
@@ -777,33 +775,33 @@ namespace com.renvonix.design.server
 			{
 				// The anchor is always restored. The to point is restored only when a leader
 				// index was given, and the first leader's from point only when apply changed it.
-				bwf.setAnchorPoint(oldAnchor);
+				movedAnnotation.setAnchorPoint(oldAnchor);
 				
-				if (bwg >= 0)
+				if (rootLeaderIndex >= 0)
 				{
-					((com.renvonix.engineering.Leader) (object) bwf.getLeaders().at(bwg)).setToPoint(oldRoot);
+					((com.renvonix.engineering.Leader) (object) movedAnnotation.getLeaders().at(rootLeaderIndex)).setToPoint(oldRoot);
 				}
 				
-				if (bwf.hasLeader() && bwi != null)
+				if (movedAnnotation.hasLeader() && newFromPoint != null)
 				{
-					((com.renvonix.engineering.Leader) (object) bwf.getLeaders().front()).setFromPoint(oldFromPoint);
+					((com.renvonix.engineering.Leader) (object) movedAnnotation.getLeaders().front()).setFromPoint(oldFromPoint);
 				}
 				
-				session.getObservationContext().newModifyNote((System.Object) bwf, (System.Object) session.design);
+				session.getObservationContext().newModifyNote((System.Object) movedAnnotation, (System.Object) session.design);
 				object dummy = null;
 				return dummy;
 			}
 			
-			public pa(DesignSession session, com.renvonix.engineering.Annotation annotation, com.renvonix.geometry.IPointProducerXYZ anchorPoint, com.renvonix.geometry.IPointProducerXYZ fromPoint, int leaderIndex, com.renvonix.geometry.IPointProducerXYZ toPoint)
+			public MoveAnnotationItem(DesignSession session, com.renvonix.engineering.Annotation annotation, com.renvonix.geometry.IPointProducerXYZ anchorPoint, com.renvonix.geometry.IPointProducerXYZ fromPoint, int leaderIndex, com.renvonix.geometry.IPointProducerXYZ toPoint)
 			{
 				this.session = session;
 				if (null == session)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(session);
-				bwf = annotation;
-				bwh = anchorPoint;
-				bwi = fromPoint;
-				bwg = leaderIndex;
-				bwj = toPoint;
+				movedAnnotation = annotation;
+				newAnchor = anchorPoint;
+				newFromPoint = fromPoint;
+				rootLeaderIndex = leaderIndex;
+				newRoot = toPoint;
 			}
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -833,24 +831,24 @@ namespace com.renvonix.design.server
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class pb : com.renvonix.utils.ChangeItem
+		public class MoveStateItem : com.renvonix.utils.ChangeItem
 		{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly DesignState bwl;
+			public readonly DesignState movedState;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly DesignState bwm;
+			public readonly DesignState targetState;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly DesignState bwn;
+			public readonly DesignState previousState;
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementApply()
 			{
 				// The sequence returned by the move goes straight to the configuration context, so
 				// that context is updated for exactly the states affected by this move.
-				com.fenvovio.jgl.Sequence pdims = session.implementMoveState(bwl, bwm);
+				com.fenvovio.jgl.Sequence pdims = session.implementMoveState(movedState, targetState);
 				session.design.getConfigurationContext().onMoveDesignState(pdims);
 				object dummy = null;
 				return dummy;
@@ -860,20 +858,20 @@ namespace com.renvonix.design.server
 			public override object implementUnapply()
 			{
 				// Undo is the same move with the old position as its target.
-				com.fenvovio.jgl.Sequence pdims = session.implementMoveState(bwl, bwn);
+				com.fenvovio.jgl.Sequence pdims = session.implementMoveState(movedState, previousState);
 				session.design.getConfigurationContext().onMoveDesignState(pdims);
 				object dummy = null;
 				return dummy;
 			}
 			
-			public pb(DesignSession session, DesignState state, DesignState newPosition, DesignState oldPosition)
+			public MoveStateItem(DesignSession session, DesignState state, DesignState newPosition, DesignState oldPosition)
 			{
 				this.session = session;
 				if (null == session)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(session);
-				bwl = state;
-				bwm = newPosition;
-				bwn = oldPosition;
+				movedState = state;
+				targetState = newPosition;
+				previousState = oldPosition;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -902,7 +900,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class pc : com.renvonix.utils.StandardNewItem
+		public class NewCurrentStateItem : com.renvonix.utils.StandardNewItem
 		{
 			
 			private DesignState state;
@@ -910,10 +908,10 @@ namespace com.renvonix.design.server
 			private com.renvonix.utils.Restorer configurationRestorer;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.DesignOperation bwp;
+			public readonly com.renvonix.design.ops.DesignOperation stateOperation;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly string bwq;
+			public readonly string stateName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -921,7 +919,7 @@ namespace com.renvonix.design.server
 			{
 				// The state is created before the configuration context is told about it. The
 				// restorer returned by that notice is kept so that remove can reverse it.
-				state = session.implementNewCurrentState(bwp, bwq);
+				state = session.implementNewCurrentState(stateOperation, stateName);
 				configurationRestorer = session.design.getConfigurationContext().onNewDesignState(state);
 			}
 			
@@ -948,13 +946,13 @@ namespace com.renvonix.design.server
 				configurationRestorer.restore();
 			}
 			
-			public pc(DesignSession session, com.renvonix.design.ops.DesignOperation operation, System.String name)
+			public NewCurrentStateItem(DesignSession session, com.renvonix.design.ops.DesignOperation operation, System.String name)
 			{
 				this.session = session;
 				if (null == session)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(session);
-				bwp = operation;
-				bwq = name;
+				stateOperation = operation;
+				stateName = name;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -980,11 +978,11 @@ namespace com.renvonix.design.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public partial class pd : com.renvonix.utils.StandardNewItem
+		public partial class NewCurrentStatesItem : com.renvonix.utils.StandardNewItem
 		{
 			
 			/// <summary>
-			/// This has the same creation logic as pc, and it also notifies the other session
+			/// This has the same creation logic as NewCurrentStateItem, and it also notifies the other session
 			/// members.
 			/// </summary>
 			private DesignState state;
@@ -992,10 +990,10 @@ namespace com.renvonix.design.server
 			private com.renvonix.utils.Restorer configurationRestorer;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly System.String bws;
+			public readonly System.String stateName;
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly com.renvonix.design.ops.DesignOperation bwt;
+			public readonly com.renvonix.design.ops.DesignOperation stateOperation;
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -1003,10 +1001,10 @@ namespace com.renvonix.design.server
 			{
 				// The state is created and registered with the configuration context before the
 				// message is posted, so members learn of a state that already exists.
-				state = session.implementNewCurrentState(bwt, bws);
+				state = session.implementNewCurrentState(stateOperation, stateName);
 				configurationRestorer = session.design.getConfigurationContext().onNewDesignState(state);
 				// The message is posted only when the state is created. Removing it posts nothing.
-				session.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_3_0", (object) bws));
+				session.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_3_0", (object) stateName));
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]

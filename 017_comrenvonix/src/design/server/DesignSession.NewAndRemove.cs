@@ -238,10 +238,10 @@ namespace com.renvonix.design.server
 					}
 
 					System.String message = LString.getLocalizedString("SERVER_THIS_FILE_CANNOT");
-					object obj = (@out as com.renvonix.net.dom.ArgumentHolder).getArgument();
-					if (obj is com.fenvovio.jgl.Sequence)
+					object argument = (@out as com.renvonix.net.dom.ArgumentHolder).getArgument();
+					if (argument is com.fenvovio.jgl.Sequence)
 					{
-						(obj as com.fenvovio.jgl.Sequence).add(message);
+						(argument as com.fenvovio.jgl.Sequence).add(message);
 					}
 
 					// This throw is caught by the handler below, so the failure reaches the caller
@@ -730,7 +730,7 @@ namespace com.renvonix.design.server
 
 			if ((designPlane != null) && designPlane.canDelete())
 			{
-				this.recordSessionChange(new ps(this, designPlane));
+				this.recordSessionChange(new RemovePlaneItem(this, designPlane));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_8"));
 			}
 		}
@@ -741,7 +741,7 @@ namespace com.renvonix.design.server
 
 			if ((designPoint != null) && designPoint.canDelete())
 			{
-				this.recordSessionChange(new pu(this, designPoint));
+				this.recordSessionChange(new RemovePointItem(this, designPoint));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_9"));
 			}
 		}
@@ -754,7 +754,7 @@ namespace com.renvonix.design.server
 
 			if (sectionView != null)
 			{
-				this.recordSessionChange(new pv(this, sectionView, removeCurrentSectionView));
+				this.recordSessionChange(new RemoveSectionViewItem(this, sectionView, removeCurrentSectionView));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_10"));
 			}
 		}
@@ -788,7 +788,7 @@ namespace com.renvonix.design.server
 			// Unlike the Sketch checks above, the state's own canDelete decides again here.
 			if ((designState != null) && designState.canDelete())
 			{
-				this.recordSessionChange(new pw(this, designState));
+				this.recordSessionChange(new RemoveStateItem(this, designState));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_11_0", designState.getName()));
 			}
 		}
@@ -802,7 +802,7 @@ namespace com.renvonix.design.server
 			if (newActiveConfiguration == oldActiveConfiguration)
 				return;
 
-			recordSessionChange(new px(this, newActiveConfiguration, oldActiveConfiguration));
+			recordSessionChange(new SetActiveConfigurationItem(this, newActiveConfiguration, oldActiveConfiguration));
 			this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION_CHANGE_ACTIVE_CONFIGURATION", configuration.getName()));
 		
 		}

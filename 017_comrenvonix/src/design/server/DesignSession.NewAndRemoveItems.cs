@@ -10,23 +10,23 @@ namespace com.renvonix.design.server
 {
 	public partial class DesignSession:EngineeringSession,IDesignSessionServerOnly
 	{
-	public partial class pd:StandardNewItem
+	public partial class NewCurrentStatesItem:StandardNewItem
 	{
-		private DesignSession bwr;
+		private DesignSession designSession;
 		[JavaThrownExceptions("1;java/lang/Exception;")]
 		[JavaFlags(4)]
 		public override void implementRestore(Restorer stateRestorer)
 		{
 			// The state is restored first, then the configuration restorer runs, the same order as
 			// NewDesignStateItem.
-			this.bwr.implementRestoreState(this.state,stateRestorer);
+			this.designSession.implementRestoreState(this.state,stateRestorer);
 			this.configurationRestorer.restore();
 		}
-		public pd(DesignSession _this,DesignOperation testOp,string name)
+		public NewCurrentStatesItem(DesignSession _this,DesignOperation testOp,string name)
 		{
-		this.bwr = _this;this.session = _this;if (_this == null)ObjectImpl.getClass(_this);
-		this.bwt = testOp;
-		this.bws = name;
+		this.designSession = _this;this.session = _this;if (_this == null)ObjectImpl.getClass(_this);
+		this.stateOperation = testOp;
+		this.stateName = name;
 		}
 		[JavaFlags(4227073)]
 		public override string ToString()
@@ -677,13 +677,13 @@ namespace com.renvonix.design.server
 	}
 	[JavaFlags(32)]
 	[InnerAttribute]
-	public partial class ps:StandardRemoveItem
+	public partial class RemovePlaneItem:StandardRemoveItem
 	{
 		[JavaFlags(32770)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		private DesignSession bys;
+		private DesignSession session;
 		[JavaFlags(16)]
-		public readonly DesignPlane byt;
+		public readonly DesignPlane plane;
 	}
 	}
 }

@@ -553,7 +553,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		{
 			// Pair this call with recordAssemblySnapshotAfterChange inside the same recording,
 			// with the before record first.
-			this.recordSessionChange(new rj(this, startSnapshot));
+			this.recordSessionChange(new AssemblySnapshotBeforeChangeItem(this, startSnapshot));
 		}
 
 		/*
@@ -566,7 +566,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		
 		public virtual void  recordAssemblySnapshotAfterChange(com.fenvovio.jgl.Sequence endSnapshot)
 		{
-			this.recordSessionChange(new rk(this, endSnapshot));
+			this.recordSessionChange(new AssemblySnapshotAfterChangeItem(this, endSnapshot));
 		}
 		
 		/*

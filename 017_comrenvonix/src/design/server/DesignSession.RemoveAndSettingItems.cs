@@ -11,23 +11,23 @@ namespace com.renvonix.design.server
 	{	
 		#region Methods
 
-	public partial class ps : StandardRemoveItem 
+	public partial class RemovePlaneItem : StandardRemoveItem 
 	{
 		/// <summary>
 		/// Undoable removal of a design plane; the session does the removal and returns the
 		/// restorer that the base class hands back on undo.
 		/// </summary>
-		public ps(DesignSession session, DesignPlane plane) 
+		public RemovePlaneItem(DesignSession session, DesignPlane plane) 
 		{
-			this.bys = session;
+			this.session = session;
 			if ((Object)session == null)
 				ObjectImpl.getClass(session);
-			this.byt = plane;
+			this.plane = plane;
 		}
 		[JavaFlags(4)]
 		public override Restorer implementRemove() 
 		{
-			com.renvonix.utils.Restorer restorer = this.bys.implementRemovePlane(this.byt);
+			com.renvonix.utils.Restorer restorer = this.session.implementRemovePlane(this.plane);
 			return restorer;
 		}
 		[JavaFlags(4)]
@@ -35,7 +35,7 @@ namespace com.renvonix.design.server
 		{
 			// Observers get an add note only after the plane is back in the design.
 			restorer.restore();
-			this.bys.getObservationContext().newAddNote(this.byt, this.bys.design);
+			this.session.getObservationContext().newAddNote(this.plane, this.session.design);
 		}
 		[JavaFlags(4227073)]
 		public override string ToString() 
@@ -56,12 +56,12 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class pu : StandardRemoveItem 
+	public class RemovePointItem : StandardRemoveItem 
 	{
 		/// <summary>
 		/// Undoable removal of a design point, shaped like the plane removal.
 		/// </summary>
-		public pu(DesignSession session, DesignPoint point) 
+		public RemovePointItem(DesignSession session, DesignPoint point) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -104,13 +104,13 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class pv : StandardRemoveItem 
+	public class RemoveSectionViewItem : StandardRemoveItem 
 	{
 		/// <summary>
 		/// Undoable removal of a section view; isOldSectionView records whether this view must
 		/// again be marked as the old section view on undo.
 		/// </summary>
-		public pv(DesignSession session, DesignSectionView sectionView, bool isOldSectionView) 
+		public RemoveSectionViewItem(DesignSession session, DesignSectionView sectionView, bool isOldSectionView) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -177,12 +177,12 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class pw : StandardRemoveItem 
+	public class RemoveStateItem : StandardRemoveItem 
 	{
 		/// <summary>
 		/// Undoable removal of a design state, including its configuration-context data.
 		/// </summary>
-		public pw(DesignSession session, DesignState state) 
+		public RemoveStateItem(DesignSession session, DesignState state) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -238,13 +238,13 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class px : ChangeItem 
+	public class SetActiveConfigurationItem : ChangeItem 
 	{
 		/// <summary>
 		/// Switches the active configuration; both the new and the previous configuration are
 		/// passed to apply and to unapply, so the session can go either way.
 		/// </summary>
-		public px(DesignSession session, DesignConfiguration configuration, DesignConfiguration previousConfiguration) 
+		public SetActiveConfigurationItem(DesignSession session, DesignConfiguration configuration, DesignConfiguration previousConfiguration) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -290,12 +290,12 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class py : ChangeItem 
+	public class SetAutoRegenerateItem : ChangeItem 
 	{
 		/// <summary>
 		/// Undoable change of the automatic-regeneration flag.
 		/// </summary>
-		public py(DesignSession session, bool autoRegenerate) 
+		public SetAutoRegenerateItem(DesignSession session, bool autoRegenerate) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -344,12 +344,12 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class pz : ChangeItem 
+	public class SetUpdateActivatedConfigurationItem : ChangeItem 
 	{
 		/// <summary>
 		/// Undoable change of the session's update-activated-configuration flag.
 		/// </summary>
-		public pz(DesignSession session, bool updateActivated) 
+		public SetUpdateActivatedConfigurationItem(DesignSession session, bool updateActivated) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -398,13 +398,13 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class qa : ChangeItem 
+	public class SetComponentConfigurationItem : ChangeItem 
 	{
 		/// <summary>
 		/// Changes the configuration of an included component; the old id, name and option are kept
 		/// so undo can write them back exactly.
 		/// </summary>
-		public qa(DesignSession session, IDesignInclusion inclusion, java.lang.Integer newConfigurationId, java.lang.Integer oldConfigurationId, string oldConfigurationName, java.lang.Integer oldConfigurationOption) 
+		public SetComponentConfigurationItem(DesignSession session, IDesignInclusion inclusion, java.lang.Integer newConfigurationId, java.lang.Integer oldConfigurationId, string oldConfigurationName, java.lang.Integer oldConfigurationOption) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -516,13 +516,13 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class qb : ChangeItem 
+	public class SetCurrentStateItem : ChangeItem 
 	{
 		/// <summary>
 		/// Switches the current state by index; the states are looked up again on each apply and
 		/// unapply.
 		/// </summary>
-		public qb(DesignSession session, int newStateIndex, int oldStateIndex) 
+		public SetCurrentStateItem(DesignSession session, int newStateIndex, int oldStateIndex) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -582,12 +582,12 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class qc : ChangeItem 
+	public class SetInclusionFlexibilityItem : ChangeItem 
 	{
 		/// <summary>
 		/// Changes the flexibility of a sequence of inclusions together.
 		/// </summary>
-		public qc(DesignSession session, com.fenvovio.jgl.Sequence inclusions, bool flexible) 
+		public SetInclusionFlexibilityItem(DesignSession session, com.fenvovio.jgl.Sequence inclusions, bool flexible) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -651,12 +651,12 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class qd : ChangeItem 
+	public class SetDesignColorItem : ChangeItem 
 	{
 		/// <summary>
 		/// Undoable change of the design colour.
 		/// </summary>
-		public qd(DesignSession session, int color) 
+		public SetDesignColorItem(DesignSession session, int color) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -716,9 +716,9 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class qe : ChangeItem 
+	public class SetDesignEdgeColorItem : ChangeItem 
 	{
-		public qe(DesignSession session, int edgeColor) 
+		public SetDesignEdgeColorItem(DesignSession session, int edgeColor) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -775,9 +775,9 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class qf : ChangeItem 
+	public class SetDesignReflectivityItem : ChangeItem 
 	{
-		public qf(DesignSession session, int reflectivity) 
+		public SetDesignReflectivityItem(DesignSession session, int reflectivity) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -834,9 +834,9 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class qg : ChangeItem 
+	public class SetDesignHideFeatureColorsItem : ChangeItem 
 	{
-		public qg(DesignSession session, bool hideFeatureColors) 
+		public SetDesignHideFeatureColorsItem(DesignSession session, bool hideFeatureColors) 
 		{
 			this.session = session;
 			if ((Object)session == null)
@@ -893,12 +893,12 @@ namespace com.renvonix.design.server
 
 [Inner()]
 	[JavaFlags(32)]
-	public class qh : ChangeItem 
+	public class SetDesignFeatureColorsItem : ChangeItem 
 	{
 		/// <summary>
 		/// Undoable change of colour settings on a sequence of features.
 		/// </summary>
-		public qh(DesignSession session, com.fenvovio.jgl.Sequence features, java.lang.Boolean useColor, java.lang.Integer color, java.lang.Integer edgeColor, java.lang.Integer reflectivity) 
+		public SetDesignFeatureColorsItem(DesignSession session, com.fenvovio.jgl.Sequence features, java.lang.Boolean useColor, java.lang.Integer color, java.lang.Integer edgeColor, java.lang.Integer reflectivity) 
 		{
 			this.session = session;
 			if ((Object)session == null)

@@ -9,7 +9,7 @@ namespace com.renvonix.design.server
 
 	public partial class DesignSession : EngineeringSession, IDesignSessionServerOnly
 	{
-		public partial class rg : Restorer
+		public partial class NoChangeRestorer : Restorer
 		{
 			/// <summary>
 			/// Stands for a change that holds nothing to bring back.
@@ -54,7 +54,7 @@ namespace com.renvonix.design.server
 		/// Restores the broker, workspace, simple geometry and data track parts in that fixed
 		/// order; any part may be null and is then skipped.
 		/// </summary>
-		public class rh : Restorer
+		public class PointRemovalRestorer : Restorer
 		{
 			private DesignSession enclosingInstance;
 			public readonly Restorer broker;
@@ -77,7 +77,7 @@ namespace com.renvonix.design.server
 				if (dataTrack != null)
 					dataTrack.restore();
 			}
-			public rh(DesignSession enclosingInstance, Restorer broker, Restorer workspaceH, Restorer simpleGeometry, Restorer dataTrack)
+			public PointRemovalRestorer(DesignSession enclosingInstance, Restorer broker, Restorer workspaceH, Restorer simpleGeometry, Restorer dataTrack)
 			{
 				this.enclosingInstance = enclosingInstance;
 				this.broker = broker;
@@ -97,7 +97,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		public class ri : Restorer
+		public class ParameterAssociationRestorer : Restorer
 		{
 			private DesignSession enclosingInstance;
 			public readonly DesignReferenceGeometry refGeom;
@@ -121,7 +121,7 @@ namespace com.renvonix.design.server
 					((Restorer)((java.util.Enumeration)i).nextElement()).restore();
 				}
 			}
-			public ri(DesignSession enclosingInstance, Sequence ownedObjects, DesignReferenceGeometry refGeom, com.fenvovio.jgl.Array pendingModelPresentationMatching)
+			public ParameterAssociationRestorer(DesignSession enclosingInstance, Sequence ownedObjects, DesignReferenceGeometry refGeom, com.fenvovio.jgl.Array pendingModelPresentationMatching)
 			{
 				this.enclosingInstance = enclosingInstance;
 				this.ownedObjects = ownedObjects;
@@ -144,7 +144,7 @@ namespace com.renvonix.design.server
 		/// Undo item for a geometry swap: the first apply only records the previous snapshot, and
 		/// unapply restores it.
 		/// </summary>
-		public class rj : ChangeItem
+		public class AssemblySnapshotBeforeChangeItem : ChangeItem
 		{
 			private DesignSession enclosingInstance;
 			public readonly Sequence prev;
@@ -165,7 +165,7 @@ namespace com.renvonix.design.server
 					enclosingInstance.restoreSnapshot(snapshot);
 				return null;
 			}
-			public rj(DesignSession enclosingInstance, Sequence prev)
+			public AssemblySnapshotBeforeChangeItem(DesignSession enclosingInstance, Sequence prev)
 			{
 				this.enclosingInstance = enclosingInstance;
 				this.prev = prev;
@@ -185,10 +185,10 @@ namespace com.renvonix.design.server
 		}
 
 		/// <summary>
-		/// Redo counterpart of rj: the first apply records the next snapshot, and later applies
+		/// Redo counterpart of AssemblySnapshotBeforeChangeItem: the first apply records the next snapshot, and later applies
 		/// restore it; unapply does nothing.
 		/// </summary>
-		public class rk : ChangeItem
+		public class AssemblySnapshotAfterChangeItem : ChangeItem
 		{
 			private DesignSession enclosingInstance;
 			public readonly Sequence next;
@@ -207,7 +207,7 @@ namespace com.renvonix.design.server
 			{
 				return null;
 			}
-			public rk(DesignSession enclosingInstance, Sequence next)
+			public AssemblySnapshotAfterChangeItem(DesignSession enclosingInstance, Sequence next)
 			{
 				this.enclosingInstance = enclosingInstance;
 				this.next = next;

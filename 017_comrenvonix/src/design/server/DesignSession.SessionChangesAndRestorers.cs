@@ -7,7 +7,7 @@ namespace com.renvonix.design.server {
     public partial class DesignSession: com.renvonix.engineering.server.EngineeringSession, com.renvonix.design.server.IDesignSessionServerOnly {
         /// <summary>
         /// A change of the session that is replayed on redo; undoing it is left to the snapshots
-        /// recorded around it (rj, rk).
+        /// recorded around it (AssemblySnapshotBeforeChangeItem, AssemblySnapshotAfterChangeItem).
         /// </summary>
         public abstract partial class SessionChange: com.renvonix.utils.ChangeItem  {
             private bool applied;

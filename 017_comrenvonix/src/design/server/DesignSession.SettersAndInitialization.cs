@@ -92,7 +92,7 @@ namespace com.renvonix.design.server
             observationContext.startObserving();
             // Recording happens inside an observation bracket so that the notes it raises are
             // grouped together.
-            this.recordSessionChange(new py(this, autoRegenerate));
+            this.recordSessionChange(new SetAutoRegenerateItem(this, autoRegenerate));
             observationContext.stopObserving();
         }
 
@@ -100,7 +100,7 @@ namespace com.renvonix.design.server
         {
 
             // This one is recorded without its own observation bracket.
-            this.recordSessionChange(new pz(this, target));
+            this.recordSessionChange(new SetUpdateActivatedConfigurationItem(this, target));
 
         }
 
@@ -120,7 +120,7 @@ namespace com.renvonix.design.server
             if (originalActivatedConfigID.Equals(targetConfigID) || targetConfigID == null)
                 return ;
 
-            this.recordSessionChange(new qa(this, inclusion, targetConfigID, originalConfigID, originalConfigName, originalConfigAvailability));
+            this.recordSessionChange(new SetComponentConfigurationItem(this, inclusion, targetConfigID, originalConfigID, originalConfigName, originalConfigAvailability));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION_CHANGE_ACTIVE_CONFIGURATION", targetConfigID));
 
         }
@@ -166,7 +166,7 @@ namespace com.renvonix.design.server
             {
                 // Both the target and the current index are recorded, so the change can be
                 // reversed.
-                recordSessionChange(new qb(this, newIndex, currentStateIndex));
+                recordSessionChange(new SetCurrentStateItem(this, newIndex, currentStateIndex));
                 // The message uses the name of the design's current state as read after recording.
                 getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_0", ((INameProducer) design.getCurrentState()).getName()));
             }
@@ -175,35 +175,35 @@ namespace com.renvonix.design.server
         public virtual void setInclusionFlexibility(Sequence inclusionList, bool isFlexible)
         {
 
-            recordSessionChange(new qc(this, inclusionList, isFlexible));
+            recordSessionChange(new SetInclusionFlexibilityItem(this, inclusionList, isFlexible));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MAKEFLEXIB"));
         }
 
         public virtual void setDesignColor(int color)
         {
 
-            recordSessionChange(new qd(this, color));
+            recordSessionChange(new SetDesignColorItem(this, color));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_1"));
         }
 
         public virtual void setDesignEdgeColor(int color)
         {
 
-            recordSessionChange(new qe(this, color));
+            recordSessionChange(new SetDesignEdgeColorItem(this, color));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_5"));
         }
 
         public virtual void setDesignReflectivity(int reflectivity)
         {
 
-            recordSessionChange(new qf(this, reflectivity));
+            recordSessionChange(new SetDesignReflectivityItem(this, reflectivity));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_2"));
         }
 
         public virtual void setDesignHideFeatureColors(bool hideFeatureColor)
         {
 
-            recordSessionChange(new qg(this, hideFeatureColor));
+            recordSessionChange(new SetDesignHideFeatureColorsItem(this, hideFeatureColor));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_2"));
         }
 
@@ -211,7 +211,7 @@ namespace com.renvonix.design.server
         {
 
             // No session message is posted for feature colours.
-            recordSessionChange(new qh(this, stateIDs, usePartColor, faceColor, edgeColor, reflectivity));
+            recordSessionChange(new SetDesignFeatureColorsItem(this, stateIDs, usePartColor, faceColor, edgeColor, reflectivity));
         }
 
         public virtual void setMemberColor(Sequence memberList, int color)
@@ -409,7 +409,7 @@ namespace com.renvonix.design.server
             }
         }
 
-        public virtual bool transformMembersWithoutRecording(Sequence members, bool moveToPoint, TransformXYZ transform, PointXYZ point, PointXYZ direction, int flag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly, bool transformFromOrigin, bool useMinimumMove, bool firstTime, bool createNote, bool[] needsRegeneration)
+        public virtual bool transformMembersWithoutRecording(Sequence members, bool moveToPoint, TransformXYZ transform, PointXYZ point, PointXYZ direction, int transformFlag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly, bool transformFromOrigin, bool useMinimumMove, bool firstTime, bool createNote, bool[] needsRegeneration)
         {
 
             //NOTE: transformFromOrigin is passed inverted to implementTransformMembers
@@ -421,11 +421,11 @@ namespace com.renvonix.design.server
             DesignAssembly rootDesign = (DesignAssembly) this.design;
             // The flag is flipped with XOR against true before it is passed on, so a caller's true
             // arrives as false and false arrives as true.
-            bool completed = implementTransformMembers(copyMembers, moveToPoint, transform, point, direction, flag, figure, rotationAxis, updateMemberOnly, transformFromOrigin ^ dummy, useMinimumMove, firstTime, createNote, needsRegeneration);
+            bool completed = implementTransformMembers(copyMembers, moveToPoint, transform, point, direction, transformFlag, figure, rotationAxis, updateMemberOnly, transformFromOrigin ^ dummy, useMinimumMove, firstTime, createNote, needsRegeneration);
             return completed;
         }
 
-        public virtual void transformMemberWithoutReplication(IDesignMember member, TransformXYZ transform, int flag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly, bool resetContext, bool useMinimumMove, bool createNote)
+        public virtual void transformMemberWithoutReplication(IDesignMember member, TransformXYZ transform, int transformFlag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly, bool resetContext, bool useMinimumMove, bool createNote)
         {
 
             DesignSession synchronizedCode = this;
@@ -434,7 +434,7 @@ namespace com.renvonix.design.server
 
             if (aMember != null)
             {
-                synchronizedCode.implementTransformMember(aMember, transform, flag, figure, rotationAxis, updateMemberOnly, resetContext, useMinimumMove, createNote);
+                synchronizedCode.implementTransformMember(aMember, transform, transformFlag, figure, rotationAxis, updateMemberOnly, resetContext, useMinimumMove, createNote);
             }
         }
 

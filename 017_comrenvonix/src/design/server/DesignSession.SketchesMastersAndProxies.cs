@@ -578,7 +578,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-        public virtual void newMasterMating(OperationTargetProxy currentProxy, IRemote obj1, OperationTargetProxy sourceProxy, DesignMaster inputMaster)
+        public virtual void newMasterMating(OperationTargetProxy currentProxy, IRemote targetObject, OperationTargetProxy sourceProxy, DesignMaster inputMaster)
         {
             bool up = true;
             IParameterTransaction parameterTransaction;
@@ -594,11 +594,11 @@ namespace com.renvonix.design.server
             InterDesignOperation operation = null;
             DesignAssembly assembly;
 
-            if (obj1 is IDesignSketch)
+            if (targetObject is IDesignSketch)
             {
-                IDesignSketch sketch = (IDesignSketch) obj1;
+                IDesignSketch sketch = (IDesignSketch) targetObject;
                 id2 = ((IDesignComponent) sketch).getOwner().getName() + "-" + ((com.renvonix.utils.INameProducer) sketch).getName();
-                OperationTargetProxy targetPlane = newTargetProxy(null, obj1);
+                OperationTargetProxy targetPlane = newTargetProxy(null, targetObject);
                 targetPlane.setTargetRemote(true);
                 // A sketch target is always mated as a coincident plane, whatever its plane
                 // source.
@@ -606,9 +606,9 @@ namespace com.renvonix.design.server
 
                 assembly = (DesignAssembly) this.design;
             }
-            else if (obj1 is IDesignAssociatedPlane)
+            else if (targetObject is IDesignAssociatedPlane)
             {
-                IDesignAssociatedPlane plane = (IDesignAssociatedPlane)orb.narrow(obj1);
+                IDesignAssociatedPlane plane = (IDesignAssociatedPlane)orb.narrow(targetObject);
                 IGeometryProducer producer = (IGeometryProducer) orb.narrow((plane).getGeometryProducer());
                 OperationTargetProxy targetPlane = newTargetProxy(null, plane);
                 targetPlane.setTargetRemote(true);
@@ -717,7 +717,7 @@ namespace com.renvonix.design.server
 		/// <summary>
 		/// Removes every inter-design mating whose first or second target is the given object.
 		/// </summary>
-		public virtual void removeMasterMating(IRemote obj1, OperationTargetProxy sourceProxy, DesignMaster inputMaster)
+		public virtual void removeMasterMating(IRemote targetObject, OperationTargetProxy sourceProxy, DesignMaster inputMaster)
 		{
 			IDesignAssembly assembly = (IDesignAssembly) getWorkspace().getOwnedDesign();
 			com.fenvovio.jgl.Sequence matings = assembly.getMatings();
@@ -736,7 +736,7 @@ namespace com.renvonix.design.server
 					// removed here.
 					if (firstTarget != null && secondTarget != null)
 					{
-						if (firstTarget.Equals(obj1) || secondTarget.Equals(obj1))
+						if (firstTarget.Equals(targetObject) || secondTarget.Equals(targetObject))
 						{
 							((DesignAssembly) assembly).removeMating(mating, false, false);
 						}

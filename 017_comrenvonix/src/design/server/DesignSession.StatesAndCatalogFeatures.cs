@@ -37,7 +37,7 @@ namespace com.renvonix.design.server
 	            startRecordingAndObserving();
 	
 	            // Create a session record
-	            recordSessionChange(new oy(this, anConfig, modifiedName, modifiedCustomLocks, modifiedDefaultColor, activate, activeDesignConfig, origName, origCustomLocks, origDefaultColor));
+	            recordSessionChange(new ModifyAssemblyConfigurationItem(this, anConfig, modifiedName, modifiedCustomLocks, modifiedDefaultColor, activate, activeDesignConfig, origName, origCustomLocks, origDefaultColor));
 	
 	            stopRecordingAndObserving();
 	        }
@@ -83,7 +83,7 @@ namespace com.renvonix.design.server
 	                // Apply the parameter changes
 	                var macroRecord = applyParameterChanges(transaction);
 	
-	                recordSessionChange(new oz(this, macroRecord, patternMatingLocal, name, patternSeedLocal, rowDirectionProxy, columnDirectionProxy, layerDirectionProxy, rowDirectionReversed, columnDirectionReversed, layerDirectionReversed, originalName, originalPatternSeed, originalRowDirectionProxy, originalColumnDirectionProxy, originalLayerDirectionProxy, originalRowDirectionReversed, originalColumnDirectionReversed, originalLayerDirectionReversed));
+	                recordSessionChange(new ModifyLinearPatternMatingItem(this, macroRecord, patternMatingLocal, name, patternSeedLocal, rowDirectionProxy, columnDirectionProxy, layerDirectionProxy, rowDirectionReversed, columnDirectionReversed, layerDirectionReversed, originalName, originalPatternSeed, originalRowDirectionProxy, originalColumnDirectionProxy, originalLayerDirectionProxy, originalRowDirectionReversed, originalColumnDirectionReversed, originalLayerDirectionReversed));
 	
 	                stopRecordingAndObserving();
 	
@@ -157,7 +157,7 @@ namespace com.renvonix.design.server
 	            var rootPointLocal = !(rootPoint is IRemote) ? rootPoint : (IPointProducerXYZ) orb.narrow((IRemote) rootPoint);
 	            var anchorPointLocal = !(anchorPoint is IRemote) ? anchorPoint : (IPointProducerXYZ) orb.narrow((IRemote) anchorPoint);
 	            var fromPointLocal = !(fromPoint is IRemote) ? fromPoint : (IPointProducerXYZ) orb.narrow((IRemote) fromPoint);
-	            recordSessionChange(new pa(this, annotationLocal, anchorPointLocal, fromPointLocal, index, rootPointLocal));
+	            recordSessionChange(new MoveAnnotationItem(this, annotationLocal, anchorPointLocal, fromPointLocal, index, rootPointLocal));
 	            getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MOVE"));
 	        }
 
@@ -167,7 +167,7 @@ namespace com.renvonix.design.server
 	            var tgt = (DesignState) orb.narrow(targetState);
 	            var prev = (DesignState) src.getPrevious();
 	
-	            recordSessionChange(new pb(this, src, tgt, prev));
+	            recordSessionChange(new MoveStateItem(this, src, tgt, prev));
 	            getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MOVE_1_0", src.getName()));
 	        }
 
@@ -240,7 +240,7 @@ namespace com.renvonix.design.server
 	
 	            var op = (DesignOperation) orb.narrow(operation);
 	
-	            recordSessionChange(new pc(this, op, name));
+	            recordSessionChange(new NewCurrentStateItem(this, op, name));
 	
 	            stopRecordingAndObserving();
 	
@@ -263,7 +263,7 @@ namespace com.renvonix.design.server
 	                // Each operation gets its own indexed state name built from the shared base
 	                // name.
 	                var nm = theSession.design.getIndexedNewStateName(name);
-	                recordSessionChange(new pd(this, op, nm));
+	                recordSessionChange(new NewCurrentStatesItem(this, op, nm));
 	            }
 	
 	            stopRecordingAndObserving();

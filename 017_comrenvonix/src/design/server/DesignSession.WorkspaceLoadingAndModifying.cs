@@ -853,7 +853,7 @@ namespace com.renvonix.design.server
                 DesignAssemblyOperation oldOp = designMating.getOperationLocal();
                 DesignAssemblyOperation designOperation = (DesignAssemblyOperation)orb.narrow((IRemote)operation);
 
-                recordSessionChange(new DesignSession.ov(this,
+                recordSessionChange(new DesignSession.ModifyMatingItem(this,
                     transactionChangeContext, fixMember, designMating, designOperation,
                     name, oldFixMember, oldOp, oldMatingName));
 
@@ -919,7 +919,7 @@ namespace com.renvonix.design.server
                 //cause a double pattern check... let the transaction do the work for us!
                 ChangeContext transactionChangeContext = applyParameterChanges(transaction);
 
-                recordSessionChange(new DesignSession.ow(this, transactionChangeContext,
+                recordSessionChange(new DesignSession.ModifyCircularPatternMatingItem(this, transactionChangeContext,
                    designPatternMating, name, designPatternSeed, axisProxy, angleDirectionReversed,
                    layerDirectionReversed, circularAngleParam,
                    oldPatternMatingName, oldPatternSeed, oldAxisProxy, oldDirectionReversed, oldLayerDirectionReversed, oldLinearDistance));
@@ -949,7 +949,7 @@ namespace com.renvonix.design.server
 
             startRecordingAndObserving();
 
-            recordSessionChange(new DesignSession.ox(this, design,
+            recordSessionChange(new DesignSession.ModifyPartConfigurationItem(this, design,
                 modifiedName, modifiedCustomLocks, modifiedDefaultColor, activate, oldActiveConfiguration,
                 oldName, oldCustomLocks, oldDefaultColor));
 

@@ -47,8 +47,7 @@ namespace com.renvonix.design.server
         public virtual bool canDelete()
         {
             // Only the sketch of a define-sketch operation can be deleted.
-            bool flag = operation is IDefineSketchOperation;
-            return flag;
+            return operation is IDefineSketchOperation;
         }
 
         public virtual void dump()
@@ -135,20 +134,20 @@ namespace com.renvonix.design.server
             for (ForwardIterator forwarditerator = blockdefinition.getDisplayPrimitives().start(); !forwarditerator.atEnd(); )
             {
                 BlockPrimitive blockprimitive = (BlockPrimitive)forwarditerator.nextElement();
-                object obj = blockprimitive.getSource();
-                if (obj is OperationTargetProxy)
+                object source = blockprimitive.getSource();
+                if (source is OperationTargetProxy)
                 {
-                    sequence.add(obj);
+                    sequence.add(source);
                 }
             }
 
             for (ForwardIterator forwarditerator = blockdefinition.getGuidePrimitives().start(); !forwarditerator.atEnd(); )
             {
                 BlockPrimitive blockprimitive = (BlockPrimitive)forwarditerator.nextElement();
-                object obj = blockprimitive.getSource();
-                if (obj is OperationTargetProxy)
+                object source = blockprimitive.getSource();
+                if (source is OperationTargetProxy)
                 {
-                    sequence.add(obj);
+                    sequence.add(source);
                 }
 
             }
@@ -276,13 +275,13 @@ namespace com.renvonix.design.server
         {
             FigureUV figureuv = null;
             ITopologyOperation itopologyoperation = getOperation();
-            bool flag = false;
+            bool fromSeedSketch = false;
             // A copied or mirrored sketch has no operation of its own, so its figure is looked up
             // as the configuration's figure for the seed sketch.
             if (itopologyoperation == null && patternSeedSketch != null)
             {
                 itopologyoperation = patternSeedSketch.getOperation();
-                flag = true;
+                fromSeedSketch = true;
             }
             if (itopologyoperation != null)
             {
@@ -292,7 +291,7 @@ namespace com.renvonix.design.server
                     IDesignConfiguration idesignconfiguration = ((DesignPartState)idesignstate).getDesign().getActiveConfiguration();
                     if (idesignconfiguration != null)
                     {
-                        figureuv = ((DesignConfiguration)idesignconfiguration).getFigureForSketch(!flag ? this : patternSeedSketch);
+                        figureuv = ((DesignConfiguration)idesignconfiguration).getFigureForSketch(!fromSeedSketch ? this : patternSeedSketch);
                     }
                 }
             }
@@ -345,14 +344,14 @@ namespace com.renvonix.design.server
         {
             DesignSketch designsketch = this;
             Array array = new Array();
-            bool flag = false;
+            bool hasComplexPrimitive = false;
             Sequence sequence = definition.getDisplayPrimitives();
             for (ForwardIterator forwarditerator = sequence.start(); !forwarditerator.atEnd(); )
             {
                 BlockPrimitive blockprimitive = (BlockPrimitive)forwarditerator.nextElement();
                 if (blockprimitive is IComplexFigurePrimitive)
                 {
-                    flag = true;
+                    hasComplexPrimitive = true;
                     IComplexFigurePrimitive icomplexfigureprimitive = (IComplexFigurePrimitive)blockprimitive;
                     // Each complex primitive gets its loop ids in a block of 10000 (0x2710) per
                     // seed, so seed 1 starts at 10000 and seed 2 at 20000. This keeps its ids
@@ -364,7 +363,7 @@ namespace com.renvonix.design.server
 
             // When no complex primitives remain, the seed map is dropped, so numbering starts
             // again at seed 1.
-            if (!flag)
+            if (!hasComplexPrimitive)
             {
                 complexPrimitiveLoopIdSeedMap = null;
             }
@@ -409,10 +408,10 @@ namespace com.renvonix.design.server
             HashMap hashmap = new HashMap();
             for (java.util.Enumeration enumeration = definition.getDisplayPrimitives().elements(); enumeration.hasMoreElements(); )
             {
-                object obj = enumeration.nextElement();
-                if (obj is IComplexFigurePrimitive)
+                object primitive = enumeration.nextElement();
+                if (primitive is IComplexFigurePrimitive)
                 {
-                    hashmap.add(new Integer(((com.renvonix.engineering.server.Primitive)obj).getID()), obj);
+                    hashmap.add(new Integer(((com.renvonix.engineering.server.Primitive)primitive).getID()), primitive);
                 }
             }
 
@@ -638,8 +637,7 @@ namespace com.renvonix.design.server
 
         public virtual bool getAdjustPlane()
         {
-            bool flag = adjustPlane;
-            return flag;
+            return adjustPlane;
         }
 
         public virtual void resetCachedData()
@@ -1152,8 +1150,7 @@ namespace com.renvonix.design.server
                 // ties from both being "greater".
                 Integer integer = (Integer)((Pair)first).second;
                 Integer integer1 = (Integer)((Pair)second).second;
-                bool flag = integer.intValue() > integer1.intValue();
-                return flag;
+                return integer.intValue() > integer1.intValue();
             }
 
             /// <summary>
@@ -1186,8 +1183,7 @@ namespace com.renvonix.design.server
                 Array array1 = (Array)((Pair)second).second;
                 Pair pair1 = (Pair)array1.front();
                 Integer integer1 = (Integer)pair1.second;
-                bool flag = integer.intValue() > integer1.intValue();
-                return flag;
+                return integer.intValue() > integer1.intValue();
             }
 
             /// <summary>
@@ -1213,8 +1209,7 @@ namespace com.renvonix.design.server
             public bool execute(object first, object second)
             {
                 // This comparator sorts the ordered sets in descending integer order.
-                bool flag = ((Integer)first).intValue() > ((Integer)second).intValue();
-                return flag;
+                return ((Integer)first).intValue() > ((Integer)second).intValue();
             }
 
             /// <summary>
@@ -1249,8 +1244,7 @@ namespace com.renvonix.design.server
                 {
                     returnvalue = 1;
                 }
-                bool flag = returnvalue != 0;
-                return flag;
+                return returnvalue != 0;
             }
 
             /// <summary>

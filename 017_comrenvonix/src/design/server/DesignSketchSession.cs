@@ -641,8 +641,8 @@ namespace com.renvonix.design.server
                     // A TopologyException while resolving the target is reported as a null pair,
                     // not thrown.
                     IMember memberOriginal = operationTargetProxy.getMemberOriginal(true);
-                    object obj = operationTargetProxy.findTarget(session.getWorkspaceLocal());
-                    Pair pair = new Pair(memberOriginal, obj);
+                    object target = operationTargetProxy.findTarget(session.getWorkspaceLocal());
+                    Pair pair = new Pair(memberOriginal, target);
                     result = pair;
                     return result;
                 }
@@ -757,10 +757,10 @@ namespace com.renvonix.design.server
                 // The figure is rescaled only when the member transform carries a nonzero scale. A
                 // scale within 1e-06 of zero is treated as none, and the figure is left unscaled
                 // rather than collapsed.
-                double num = operationTargetProxy.getTransform().scalingComponent();
-                if (num < -1e-06 || num > 1e-06)
+                double scale = operationTargetProxy.getTransform().scalingComponent();
+                if (scale < -1e-06 || scale > 1e-06)
                 {
-                    TransformUV transformUV = TransformUV.newScale(num);
+                    TransformUV transformUV = TransformUV.newScale(scale);
                     figureUV.applyTransform(transformUV);
                 }
                 blockPrimitive = newPrimitive(figureUV, display, remember, getHeaderProperties());
@@ -1046,8 +1046,8 @@ namespace com.renvonix.design.server
         {
             AxisXYZ axis = ((IAxisProducerXYZ)designAxis).getAxis();
             ExtentXYZ extentXYZ = session.getWorkspace().getOwnedDesign().getExtentsAll(null);
-            double num = 1.0;
-            double num2 = 1.0;
+            double startScale = 1.0;
+            double endScale = 1.0;
             // The design extents are first widened to include the origin. The axis is then scaled
             // to reach the upper and lower corners. For example, extents from (-2,-2,-2) to
             // (3,3,3) give the vectors from the origin to (3,3,3) and from (-2,-2,-2) to the
@@ -1058,19 +1058,19 @@ namespace com.renvonix.design.server
                 VectorXYZ upperVector = new VectorXYZ(PointXYZ.ORIGIN_XYZ, extentXYZ.upper);
                 VectorXYZ lowerVector = new VectorXYZ(extentXYZ.lower, PointXYZ.ORIGIN_XYZ);
                 Sequence scaleFactor = axis.getScaleFactor(upperVector, lowerVector);
-                num = ((java.lang.Double)(object)scaleFactor.front()).doubleValue();
-                num2 = ((java.lang.Double)(object)scaleFactor.back()).doubleValue();
+                startScale = ((java.lang.Double)(object)scaleFactor.front()).doubleValue();
+                endScale = ((java.lang.Double)(object)scaleFactor.back()).doubleValue();
             }
             else
             {
                 // With no extents, the segment spans getUnitBasedExtents in total, half on each
                 // side of the axis origin. 11.96594 / 2 gives 5.98297 each way.
-                num = getUnitBasedExtents() / 2.0;
-                num2 = num;
+                startScale = getUnitBasedExtents() / 2.0;
+                endScale = startScale;
             }
-            PointXYZ other = axis.direction.normalize().scale(num).asPoint();
-            PointXYZ other2 = axis.direction.normalize().scale(num2).asPoint();
-            // The start point lies num along the direction and the end point lies num2 against it.
+            PointXYZ other = axis.direction.normalize().scale(startScale).asPoint();
+            PointXYZ other2 = axis.direction.normalize().scale(endScale).asPoint();
+            // The start point lies startScale along the direction and the end point lies endScale against it.
             LineXYZ lineXYZ = new LineXYZ(axis.origin.add(other), axis.origin.subtract(other2));
             LineXYZ result = lineXYZ;
             return result;

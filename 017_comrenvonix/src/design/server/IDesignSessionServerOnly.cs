@@ -31,7 +31,7 @@ namespace com.renvonix.design.server
 		IDesignMaster makeMaster(IDesignInclusion inclusion, IMember member, com.renvonix.net.IRemote target);
 		IDesignSlave makeSlave(IDesignMaster master);
 
-		void newMasterMating(com.renvonix.design.ops.OperationTargetProxy currentProxy, com.renvonix.net.IRemote obj1, com.renvonix.design.ops.OperationTargetProxy proxy1, DesignMaster matingMaster);
+		void newMasterMating(com.renvonix.design.ops.OperationTargetProxy currentProxy, com.renvonix.net.IRemote targetObject, com.renvonix.design.ops.OperationTargetProxy sourceProxy, DesignMaster matingMaster);
 		void regenerateForInterDesignMating(bool bWantSilentUpdate);
 		void regenerateDesignWithoutNotification();
 

@@ -184,10 +184,10 @@ namespace com.renvonix.design.server.sketchXYZ
 			
 			while (i.hasMoreElements())
 			{
-				System.Object obj = (System.Object) i.nextElement();
-				if (obj is com.renvonix.constraint.IReferenceAxisXYZ)
+				System.Object figure = i.nextElement();
+				if (figure is com.renvonix.constraint.IReferenceAxisXYZ)
 				{
-					com.renvonix.constraint.IReferenceAxisXYZ referenceAxis = (com.renvonix.constraint.IReferenceAxisXYZ) obj;
+					com.renvonix.constraint.IReferenceAxisXYZ referenceAxis = (com.renvonix.constraint.IReferenceAxisXYZ) figure;
 					double distance = referenceAxis.getAxis().getPointProjection(point).distance(point);
 					if (distance - minimumDistance < 0)
 					{
@@ -213,10 +213,10 @@ namespace com.renvonix.design.server.sketchXYZ
 			
 			while (i.hasMoreElements())
 			{
-				System.Object obj = (System.Object) i.nextElement();
-				if (obj is com.renvonix.constraint.IReferencePointXYZ)
+				System.Object figure = i.nextElement();
+				if (figure is com.renvonix.constraint.IReferencePointXYZ)
 				{
-					com.renvonix.constraint.IReferencePointXYZ referencePoint = (com.renvonix.constraint.IReferencePointXYZ) obj;
+					com.renvonix.constraint.IReferencePointXYZ referencePoint = (com.renvonix.constraint.IReferencePointXYZ) figure;
 					double distance = referencePoint.getPoint().distance(point);
 					if (distance < minimumDistance)
 					{

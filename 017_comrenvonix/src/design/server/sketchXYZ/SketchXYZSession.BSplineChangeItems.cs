@@ -13,7 +13,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		/// </summary>
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class uy:BSplineModificationChangeItem
+		public class InsertInterpolationPointChangeItem:BSplineModificationChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override System.Object implementApply()
@@ -58,7 +58,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				System.Object result = null;
 				return result;
 			}
-			public uy(SketchXYZSession enclosingInstance, com.renvonix.dcm.ApplicationInterpolatedBSplineCurveXYZ curve, com.renvonix.constraint.IReferencePointXYZ refFigure, double parameter, PrimitiveXYZ primitive, com.renvonix.constraint.server.ConstraintContextXYZ contextXYZ, int oldDegree):base(enclosingInstance)
+			public InsertInterpolationPointChangeItem(SketchXYZSession enclosingInstance, com.renvonix.dcm.ApplicationInterpolatedBSplineCurveXYZ curve, com.renvonix.constraint.IReferencePointXYZ refFigure, double parameter, PrimitiveXYZ primitive, com.renvonix.constraint.server.ConstraintContextXYZ contextXYZ, int oldDegree):base(enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
 				if (enclosingInstance == null)
@@ -87,7 +87,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		/// </summary>
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class uz:BSplineModificationChangeItem
+		public class DerivativeMagnitudesChangeItem:BSplineModificationChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override System.Object implementApply()
@@ -120,7 +120,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				System.Object result = null;
 				return result;
 			}
-			public uz(SketchXYZSession enclosingInstance, com.renvonix.dcm.ApplicationInterpolatedBSplineCurveXYZ newCurve, java.lang.Double newStartMagnitude, java.lang.Double newEndMagnitude, com.renvonix.geometry.BSplineCurveXYZ newGeometry, com.renvonix.constraint.server.ConstraintContextXYZ contextXYZ, PrimitiveXYZ primitive, java.lang.Double oldStartMagnitude, java.lang.Double oldEndMagnitude, com.renvonix.geometry.BSplineCurveXYZ oldGeometry):base(enclosingInstance)
+			public DerivativeMagnitudesChangeItem(SketchXYZSession enclosingInstance, com.renvonix.dcm.ApplicationInterpolatedBSplineCurveXYZ newCurve, java.lang.Double newStartMagnitude, java.lang.Double newEndMagnitude, com.renvonix.geometry.BSplineCurveXYZ newGeometry, com.renvonix.constraint.server.ConstraintContextXYZ contextXYZ, PrimitiveXYZ primitive, java.lang.Double oldStartMagnitude, java.lang.Double oldEndMagnitude, com.renvonix.geometry.BSplineCurveXYZ oldGeometry):base(enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
 				if (enclosingInstance == null)

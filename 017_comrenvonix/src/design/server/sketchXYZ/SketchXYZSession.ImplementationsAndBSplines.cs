@@ -588,7 +588,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			// The snapshot must be taken before the change item is recorded so that undo can
 			// restore the prior definition.
 			recordDefinitionSnapshotBeforeChange();
-			BSplineModificationChangeItem changeItem = new SketchXYZSession.uy(this, bSplineFigure, insertedRefPoint, insertedParameter, bSplinePrimitive, context, degree);
+			BSplineModificationChangeItem changeItem = new SketchXYZSession.InsertInterpolationPointChangeItem(this, bSplineFigure, insertedRefPoint, insertedParameter, bSplinePrimitive, context, degree);
 			recordSessionChange(changeItem);
 			return true;
 		}
@@ -641,7 +641,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			java.lang.Double oldMagnitudeAtEnd = bSplineFigure.getMagnitudeAtEnd();
 			ConstraintContextXYZ context = sketch.getConstraintContext();
 			recordDefinitionSnapshotBeforeChange();
-			BSplineModificationChangeItem changeItem = new SketchXYZSession.uz(this, bSplineFigure, newMagnitudeAtStart, newMagnitudeAtEnd, newBSplineCurveXYZ, context, bSplinePrimitive, oldMagnitudeAtStart, oldMagnitudeAtEnd, oldBSplineCurveXYZ);
+			BSplineModificationChangeItem changeItem = new SketchXYZSession.DerivativeMagnitudesChangeItem(this, bSplineFigure, newMagnitudeAtStart, newMagnitudeAtEnd, newBSplineCurveXYZ, context, bSplinePrimitive, oldMagnitudeAtStart, oldMagnitudeAtEnd, oldBSplineCurveXYZ);
 			recordSessionChange(changeItem);
 			return true;
 		}

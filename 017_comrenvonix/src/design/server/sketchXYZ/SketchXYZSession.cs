@@ -700,8 +700,8 @@ namespace com.renvonix.design.server.sketchXYZ
 					try
 					{
 						IMember member = proxy.getMemberOriginal(true);
-						object obj = proxy.findTarget(designSession.getWorkspaceLocal());
-						Pair pair = new com.fenvovio.jgl.Pair(member, obj);
+						object target = proxy.findTarget(designSession.getWorkspaceLocal());
+						Pair pair = new com.fenvovio.jgl.Pair(member, target);
 						return pair;
 					}
 					catch (com.renvonix.topology.TopologyException)
