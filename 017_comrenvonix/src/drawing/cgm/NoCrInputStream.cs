@@ -5,7 +5,7 @@ namespace com.renvonix.drawing.cgm
 	{
 		public int lineno = 1;
 		
-		private bool nl = false;
+		private bool lastWasCr = false;
 		
 		public NoCrInputStream(java.io.InputStream @in):base(@in)
 		{
@@ -23,14 +23,14 @@ namespace com.renvonix.drawing.cgm
 			if (c == '\r')
 			{
 				lineno++;
-				nl = true;
+				lastWasCr = true;
 				return ' ';
 			}
 			else if (c == '\n')
 			{
-				if (nl)
+				if (lastWasCr)
 				{
-					nl = false;
+					lastWasCr = false;
 					// Skips the LF that follows a CR and returns the next character in its place.
 					return read();
 				}
@@ -40,7 +40,7 @@ namespace com.renvonix.drawing.cgm
 					return ' ';
 				}
 			}
-			nl = false;
+			lastWasCr = false;
 			return c;
 		}
 	}
