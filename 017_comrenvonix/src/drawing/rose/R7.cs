@@ -76,8 +76,7 @@ namespace com.renvonix.drawing.rose
         public override Object importObject(RoseObject entity)
         {
             com.renvonix.utils.ErrorHandling.assert(false, "Error : Should not enter import code for ProjectedObject");
-            Object result = null;
-            return result;
+            return null;
         }
     }
 

@@ -17,8 +17,7 @@ namespace com.renvonix.drawing.rose.v4 {
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public override System.Object importObject(com.renvonix.rose.RoseObject entity) {
    // Always returns null, so nothing is created for these entities.
-   object a = null;
-   return a;
+   return null;
   }
 
   private com.renvonix.repository.RepositoryVersionReference getRepositoryVersionReference(com.renvonix.rose.RoseObject entity) {
