@@ -118,8 +118,7 @@ namespace com.renvonix.drawing.server {
             // CloneNotSupportedException where cloning is not allowed before the shallow copy is
             // made.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object MemberwiseClone = base.MemberwiseClone();
-            return MemberwiseClone;
+            return base.MemberwiseClone();
         }
     }
 }

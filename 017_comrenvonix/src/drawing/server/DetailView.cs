@@ -55,13 +55,11 @@ namespace com.renvonix.drawing.server {
         }
         
         public override bool canBreakView() {
-            bool canBreakView = false;
-            return canBreakView;
+            return false;
         }
         
         public override bool canOffsetWithParent() {
-            bool canOffsetWithParent = false;
-            return canOffsetWithParent;
+            return false;
         }
         
         public override com.renvonix.geometry.FigureUV getClippingFigure() {
@@ -411,8 +409,7 @@ namespace com.renvonix.drawing.server {
         
         [JavaFlags(4)]
         public override bool supportsHatch() {
-            bool supportsHatch = true;
-            return supportsHatch;
+            return true;
         }
         
         public override void terminate() {

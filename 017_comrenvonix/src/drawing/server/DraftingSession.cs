@@ -266,8 +266,7 @@ namespace com.renvonix.drawing.server
 		
 		public override bool isDeletionValid(System.Object @object)
 		{
-			bool isDeletionValid = true;
-			return isDeletionValid;
+			return true;
 		}
 		
 		public virtual bool isMarkupOnly()

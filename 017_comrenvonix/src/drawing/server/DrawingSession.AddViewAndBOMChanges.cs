@@ -29,8 +29,7 @@ namespace com.renvonix.drawing.server
 				// invalidated before observers are notified.
 				view.invalidateExtents();
 				drawingSession.getObservationContext().newModifyNote(view, view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public override object implementUnapply()
@@ -42,8 +41,7 @@ namespace com.renvonix.drawing.server
 				callout.setVisible((visible ^ flag));
 				view.invalidateExtents();
 				drawingSession.getObservationContext().newModifyNote(view, view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -72,15 +70,13 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -96,16 +92,14 @@ namespace com.renvonix.drawing.server
 				// The note is filed against the session's active sheet at the moment of apply or
 				// undo, which need not be the sheet the owner sits on.
 				drawingSession.getObservationContext().newModifyNote(owner, drawingSession.activeSheet, IEngineeringSession.VISIBILITY);
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public override object implementUnapply()
 			{
 				owner.setHeaderProperties(oldProperties);
 				drawingSession.getObservationContext().newModifyNote(owner, drawingSession.activeSheet, IEngineeringSession.VISIBILITY);
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -134,15 +128,13 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -252,15 +244,13 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 			private DrawingSheet lastActiveSheet = null;
@@ -304,15 +294,13 @@ namespace com.renvonix.drawing.server
 				public override object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object obj = base.MemberwiseClone();
-					return obj;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(4227073)]
 				public override string ToString()
 				{
-					string text = ObjectImpl.jloToString(this);
-					return text;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 		}
@@ -359,15 +347,13 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -462,15 +448,13 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -536,15 +520,13 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -608,15 +590,13 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -654,8 +634,7 @@ namespace com.renvonix.drawing.server
 						drawingSession.getObservationContext().newModifyNote(drawingView, drawingView.getSheet());
 					}
 				}
-				object obj2 = null;
-				return obj2;
+				return null;
 			}
 
 			public override object implementUnapply()
@@ -677,8 +656,7 @@ namespace com.renvonix.drawing.server
 						drawingSession.getObservationContext().newModifyNote(drawingView, drawingView.getSheet());
 					}
 				}
-				object obj2 = null;
-				return obj2;
+				return null;
 			}
 
 			[JavaFlags(0)]
@@ -706,15 +684,13 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -731,16 +707,14 @@ namespace com.renvonix.drawing.server
 				}
 				drawingSession.implementSetBOMTableVersion(newVersion);
 				drawingSession.getObservationContext().newModifyNote(null, null, IDrawingSession.BOM);
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public override object implementUnapply()
 			{
 				drawingSession.implementSetBOMTableVersion(oldVersion);
 				drawingSession.getObservationContext().newModifyNote(null, null, IDrawingSession.BOM);
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			private RepositoryVersionReference oldVersion = null;
@@ -764,15 +738,13 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -788,8 +760,7 @@ namespace com.renvonix.drawing.server
 				// new range before observers are told.
 				bomView.updateSource();
 				drawingSession.getObservationContext().newModifyNote(bomView, bomView.getSheet());
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public override object implementUnapply()
@@ -797,8 +768,7 @@ namespace com.renvonix.drawing.server
 				bomView.setRowBounds(oldFirstRow, oldLastRow);
 				bomView.updateSource();
 				drawingSession.getObservationContext().newModifyNote(bomView, bomView.getSheet());
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -833,15 +803,13 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -15,7 +15,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public partial class  xz : ChangeItem   {
+	public partial class  PasteTableCellContentsChange : ChangeItem   {
 
 		
 		/// <summary>
@@ -26,15 +26,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -46,7 +44,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  ya : com.renvonix.utils.ChangeItem
+	public class  ReorderSheetsChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -64,8 +62,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -76,12 +73,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			session.setActiveSheet(activeSheet);
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public ya( DrawingSession owner,  com.fenvovio.jgl.Sequence newSheetOrder,  IDrawingSheet sheet,  com.fenvovio.jgl.Sequence oldSheetOrder)
+		public ReorderSheetsChange( DrawingSession owner,  com.fenvovio.jgl.Sequence newSheetOrder,  IDrawingSheet sheet,  com.fenvovio.jgl.Sequence oldSheetOrder)
 		{
 			session = owner;
 			
@@ -102,15 +98,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -122,7 +116,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yb : com.renvonix.utils.ChangeItem
+	public class  SetSheetInhabitantVisibleChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -146,8 +140,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -157,12 +150,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			((SheetInhabitant) sheetInhabitant).setVisible(visible ^ flag);
 			session.getObservationContext().newModifyNote(null, null, IDrawingSession.UPDATEMESHDATA);
 			session.getObservationContext().newModifyNote(inhabitant, inhabitant.getSheet(), IDrawingSession.DONOTREBUILDTHISVIEW);
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yb( DrawingSession owner,  SheetInhabitant target, bool show,  ISheetInhabitant targetInterface)
+		public SetSheetInhabitantVisibleChange( DrawingSession owner,  SheetInhabitant target, bool show,  ISheetInhabitant targetInterface)
 		{
 			session = owner;
 			
@@ -180,15 +172,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -200,7 +190,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yc : com.renvonix.utils.ChangeItem
+	public class  SetBOMViewVisibilityChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -229,8 +219,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -254,12 +243,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yc( DrawingSession owner,  com.fenvovio.jgl.Container views, bool show)
+		public SetBOMViewVisibilityChange( DrawingSession owner,  com.fenvovio.jgl.Container views, bool show)
 		{
 			session = owner;
 			
@@ -276,15 +264,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -296,7 +282,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yd : com.renvonix.utils.ChangeItem
+	public class  SetMembersVisibilityChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -314,8 +300,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -324,12 +309,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		{view.setMembersVisibility(members, oldVisibility);
 			session.getObservationContext().newModifyNote(view, view.getSheetLocal(), IDrawingSession.REBUILDTHISVIEW);
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yd( DrawingSession owner,  DrawingView targetView,  com.fenvovio.jgl.Sequence targetMembers, bool visibility, bool previousVisibility)
+		public SetMembersVisibilityChange( DrawingSession owner,  DrawingView targetView,  com.fenvovio.jgl.Sequence targetMembers, bool visibility, bool previousVisibility)
 		{
 			session = owner;
 			
@@ -348,15 +332,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -367,7 +349,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yf : com.renvonix.utils.ChangeItem
+	public class  SetMembersCanSectionChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -403,8 +385,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 				}
 			}
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -430,12 +411,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 				}
 			}
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yf( DrawingSession owner,  DrawingView targetView,  com.fenvovio.jgl.Sequence targetMembers, bool canSection, bool previousCanSection)
+		public SetMembersCanSectionChange( DrawingSession owner,  DrawingView targetView,  com.fenvovio.jgl.Sequence targetMembers, bool canSection, bool previousCanSection)
 		{
 			session = owner;
 			
@@ -454,15 +434,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -473,7 +451,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yg : com.renvonix.utils.ChangeItem
+	public class  ShowHiddenLinesChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -486,8 +464,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -495,12 +472,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		 public override object implementUnapply()
 		{bool flag = true;
 			session.implementShowHiddenLines(view, show ^ flag);
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yg( DrawingSession owner,  DrawingView targetView, bool showLines)
+		public ShowHiddenLinesChange( DrawingSession owner,  DrawingView targetView, bool showLines)
 		{
 			session = owner;
 			
@@ -517,15 +493,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -536,7 +510,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yh : com.renvonix.utils.ChangeItem
+	public class  ShowTangentEdgesChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -547,8 +521,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		 public override object implementApply()
 		{session.implementShowTangentEdges(view, show);
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -559,12 +532,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yh( DrawingSession owner,  DrawingView targetView, bool showEdges)
+		public ShowTangentEdgesChange( DrawingSession owner,  DrawingView targetView, bool showEdges)
 		{
 			session = owner;
 			
@@ -581,15 +553,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -599,7 +569,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yi : com.renvonix.utils.ChangeItem
+	public class  ShowExplodedViewAuxDataChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -614,8 +584,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -624,12 +593,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		{bool flag = true;
 			session.implementShowExplodedViewAuxData(view, show ^ flag);
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yi( DrawingSession owner,  DrawingView targetView, bool showAuxData)
+		public ShowExplodedViewAuxDataChange( DrawingSession owner,  DrawingView targetView, bool showAuxData)
 		{
 			session = owner;
 			
@@ -646,15 +614,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -664,7 +630,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yj : com.renvonix.utils.ChangeItem
+	public class  ShowWithPerspectiveChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -675,8 +641,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		 public override object implementApply()
 		{session.implementShowPerspective(view, show);
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -684,12 +649,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		 public override object implementUnapply()
 		{bool flag = true;
 			session.implementShowPerspective(view, show ^ flag);
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yj( DrawingSession owner,  DrawingView targetView, bool showPerspective)
+		public ShowWithPerspectiveChange( DrawingSession owner,  DrawingView targetView, bool showPerspective)
 		{
 			session = owner;
 			
@@ -706,15 +670,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -725,7 +687,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yk : com.renvonix.utils.ChangeItem
+	public class  SetRowColumnSizeChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -739,8 +701,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4)]
 		 public override object implementApply()
 		{session.implementSetTableRowColumnSize((DrawingTable) ((DrawingTable) table), cell, newSize, mode);
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -748,12 +709,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		 public override object implementUnapply()
 		{double arg1 = mode != 0 ? oldAlternateSize : oldSize;
 			session.implementSetTableRowColumnSize((DrawingTable) ((DrawingTable) table), cell, arg1, mode);
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yk( DrawingSession owner,  IDrawingTable targetTable,  TableCell targetCell, double size, int sizeMode, double previousSize, double previousAlternateSize)
+		public SetRowColumnSizeChange( DrawingSession owner,  IDrawingTable targetTable,  TableCell targetCell, double size, int sizeMode, double previousSize, double previousAlternateSize)
 		{
 			session = owner;
 			
@@ -774,15 +734,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -793,7 +751,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yl : com.renvonix.utils.ChangeItem
+	public class  SetSheetDesignForTagsChange : com.renvonix.utils.ChangeItem
 	{
 		[JavaFlags( 0)]	 public com.renvonix.repository.RepositoryVersionReference oldDesignVersion;
 		[JavaFlags( 0)]	 public java.lang.Integer oldDesignVersionConfigID;
@@ -819,8 +777,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			{
 				session.resetDesignTagFields(sheet);
 			}
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -837,12 +794,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			{
 				session.resetDesignTagFields(sheet);
 			}
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yl( DrawingSession owner,  DrawingSheet targetSheet,  com.renvonix.repository.RepositoryVersionReference version,  java.lang.Integer configID)
+		public SetSheetDesignForTagsChange( DrawingSession owner,  DrawingSheet targetSheet,  com.renvonix.repository.RepositoryVersionReference version,  java.lang.Integer configID)
 		{
 			session = owner;
 			
@@ -860,15 +816,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -879,7 +833,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  ym : com.renvonix.utils.ChangeItem
+	public class  SetSheetScaleChange : com.renvonix.utils.ChangeItem
 	{
 		[JavaFlags( 0)]	 public double oldScaleDenominator;
 		[JavaFlags( 0)]	 public double oldScaleNumerator;
@@ -902,8 +856,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -912,12 +865,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		{sheet.setScaleDenominator(oldScaleDenominator);
 			sheet.setScaleNumerator(oldScaleNumerator);
 			session.getObservationContext().newModifyNote(sheet, drawing, IDrawingSession.TRANSFORM);
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public ym( DrawingSession owner,  DrawingSheet targetSheet, double denominator, double numerator,  Drawing ownerDrawing)
+		public SetSheetScaleChange( DrawingSession owner,  DrawingSheet targetSheet, double denominator, double numerator,  Drawing ownerDrawing)
 		{
 			session = owner;
 			
@@ -936,15 +888,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 
@@ -956,7 +906,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  yn : com.renvonix.utils.ChangeItem
+	public class  SetSheetInhabitantScaleChange : com.renvonix.utils.ChangeItem
 	{
 		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
 		[JavaFlags( 32770)]	private DrawingSession session;
@@ -972,8 +922,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
@@ -985,12 +934,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			
 			
 			
-			object tmp = null;
-			return tmp;
+			return null;
 		}
 
 		
-		public yn( DrawingSession owner,  SheetInhabitant targetView, double scaleA, double scaleB, double previousScaleA, double previousScaleB)
+		public SetSheetInhabitantScaleChange( DrawingSession owner,  SheetInhabitant targetView, double scaleA, double scaleB, double previousScaleA, double previousScaleB)
 		{
 			session = owner;
 			
@@ -1010,15 +958,13 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4227077)]
 		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
-			object tmp = base.MemberwiseClone();
-			return tmp;
+			return base.MemberwiseClone();
 		}
 
 		
 		[JavaFlags( 4227073)]
 		 public override String ToString()
-		{String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
-			return tmp;
+		{return com.ms.vjsharp.lang.ObjectImpl.jloToString ( this );
 		}
 	}
 }

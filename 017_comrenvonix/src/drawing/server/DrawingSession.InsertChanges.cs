@@ -4,7 +4,7 @@ namespace com.renvonix.drawing.server
 {
 	public partial class DrawingSession:com.renvonix.engineering.server.EngineeringSession, com.renvonix.drawing.IDrawingSession, IDrawingSessionReplicatedInternal, com.renvonix.engineering.server.IEngineeringSessionServerOnly, com.renvonix.engineering.IModifyDimensionSession, com.renvonix.engineering.server.IModifyDimensionSessionInternal
 	{
-		public partial class xa : com.renvonix.utils.ChangeItem
+		public partial class BreakAlignmentChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -23,7 +23,7 @@ namespace com.renvonix.drawing.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class xb : com.renvonix.utils.ChangeItem
+		public class CreateBrokenViewChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -97,7 +97,7 @@ namespace com.renvonix.drawing.server
 				while (true);
 			}
 			
-			public xb(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView, com.fenvovio.jgl.Sequence _blockPrimitives)
+			public CreateBrokenViewChange(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView, com.fenvovio.jgl.Sequence _blockPrimitives)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -125,7 +125,7 @@ namespace com.renvonix.drawing.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class xc : com.renvonix.utils.ChangeItem
+		public class CreatePartialViewChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -245,7 +245,7 @@ namespace com.renvonix.drawing.server
 				return null;
 			}
 			
-			public xc(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView, com.fenvovio.jgl.Sequence _blockPrimitives)
+			public CreatePartialViewChange(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView, com.fenvovio.jgl.Sequence _blockPrimitives)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -271,7 +271,7 @@ namespace com.renvonix.drawing.server
 
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class xd : com.renvonix.utils.ChangeItem
+		public class ClearCellContentsChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -297,7 +297,7 @@ namespace com.renvonix.drawing.server
 				return null;
 			}
 			
-			public xd(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.IDrawingTable _table, com.renvonix.drawing.server.TableCellContent _cell, string _oldText)
+			public ClearCellContentsChange(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.IDrawingTable _table, com.renvonix.drawing.server.TableCellContent _cell, string _oldText)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -324,7 +324,7 @@ namespace com.renvonix.drawing.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class xf : com.renvonix.utils.ChangeItem
+		public class InsertCentersForViewChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -352,7 +352,7 @@ namespace com.renvonix.drawing.server
 				return null;
 			}
 			
-			public xf(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView, com.fenvovio.jgl.Sequence _originalPrimitives)
+			public InsertCentersForViewChange(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView, com.fenvovio.jgl.Sequence _originalPrimitives)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -378,7 +378,7 @@ namespace com.renvonix.drawing.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class xg : com.renvonix.utils.ChangeItem
+		public class InsertCosmeticThreadsForViewChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -405,7 +405,7 @@ namespace com.renvonix.drawing.server
 				return null;
 			}
 			
-			public xg(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView, com.fenvovio.jgl.Sequence _originalPrimitives)
+			public InsertCosmeticThreadsForViewChange(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView, com.fenvovio.jgl.Sequence _originalPrimitives)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -431,7 +431,7 @@ namespace com.renvonix.drawing.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class xh : com.renvonix.utils.ChangeItem
+		public class InsertHoleAnnotationsForViewChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -455,7 +455,7 @@ namespace com.renvonix.drawing.server
 				return null;
 			}
 			
-			public xh(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView)
+			public InsertHoleAnnotationsForViewChange(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -483,7 +483,7 @@ namespace com.renvonix.drawing.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class xi : com.renvonix.utils.ChangeItem
+		public class InsertExternalThreadCalloutsForViewChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -507,7 +507,7 @@ namespace com.renvonix.drawing.server
 				return null;
 			}
 			
-			public xi(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView)
+			public InsertExternalThreadCalloutsForViewChange(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.server.DrawingView _targetView)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -533,7 +533,7 @@ namespace com.renvonix.drawing.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class xj : com.renvonix.utils.ChangeItem
+		public class InsertTableColumnChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -562,7 +562,7 @@ namespace com.renvonix.drawing.server
 				return null;
 			}
 			
-			public xj(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.IDrawingTable _table, com.renvonix.drawing.ITableCell _originalCell, com.fenvovio.jgl.Sequence _newCells, int _columnWidth)
+			public InsertTableColumnChange(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.IDrawingTable _table, com.renvonix.drawing.ITableCell _originalCell, com.fenvovio.jgl.Sequence _newCells, int _columnWidth)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -590,7 +590,7 @@ namespace com.renvonix.drawing.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class xk : com.renvonix.utils.ChangeItem
+		public class InsertTableRowChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -619,7 +619,7 @@ namespace com.renvonix.drawing.server
 				return null;
 			}
 			
-			public xk(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.IDrawingTable _table, com.renvonix.drawing.ITableCell _originalCell, com.fenvovio.jgl.Sequence _newCells, int _rowHeight)
+			public InsertTableRowChange(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.IDrawingTable _table, com.renvonix.drawing.ITableCell _originalCell, com.fenvovio.jgl.Sequence _newCells, int _rowHeight)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -648,7 +648,7 @@ namespace com.renvonix.drawing.server
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;java/lang/Runnable;")]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public class xl : java.lang.Runnable
+		public class LightPartLoaderRunnable : java.lang.Runnable
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -727,7 +727,7 @@ namespace com.renvonix.drawing.server
                 }
             }
 			
-			public xl(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.design.IDesign _design, com.renvonix.design.server.DesignSession _dsession, com.fenvovio.jgl.HashMap _handleMap, com.fenvovio.jgl.HashMap _handleProcessMap, java.lang.Integer _modelReadLockId)
+			public LightPartLoaderRunnable(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.design.IDesign _design, com.renvonix.design.server.DesignSession _dsession, com.fenvovio.jgl.HashMap _handleMap, com.fenvovio.jgl.HashMap _handleProcessMap, java.lang.Integer _modelReadLockId)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -757,13 +757,13 @@ namespace com.renvonix.drawing.server
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;java/lang/Runnable;")]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public partial class xm : java.lang.Runnable
+		public partial class LoadDesignsRunnable : java.lang.Runnable
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private DrawingSession theOuter;
 			
-			public xm(com.renvonix.drawing.server.DrawingSession _outer)
+			public LoadDesignsRunnable(com.renvonix.drawing.server.DrawingSession _outer)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -795,7 +795,7 @@ namespace com.renvonix.drawing.server
 
 		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		[com.ms.vjsharp.cor.InnerAttribute]
-		public partial class xn : com.renvonix.utils.ChangeItem
+		public partial class MergeTableCellsChange : com.renvonix.utils.ChangeItem
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x8002)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -811,7 +811,7 @@ namespace com.renvonix.drawing.server
 			{
 				// Apply merges the given cells of the table through the session. Both sets are
 				// fixed when the step is built.
-				csj.implementMergeTableCells(csk, (DrawingTable)csl);
+				drawingSession.implementMergeTableCells(cellsToMerge, (DrawingTable)drawingTable);
 				return null;
 			}
 		}

@@ -159,7 +159,7 @@ namespace com.renvonix.drawing.server
 
             // The partial view is created entirely inside the recorded change, so it can be undone
             // as one step.
-            this.recordSessionChange(new xc(this, drawingView, primitiveChain));
+            this.recordSessionChange(new CreatePartialViewChange(this, drawingView, primitiveChain));
 		}
 		
 		public virtual void centerDrawingViewOnPoint(IDrawingView drawingView, PointUV centerPoint)
@@ -194,7 +194,7 @@ namespace com.renvonix.drawing.server
 				String text = content.getText();
 
 				// The current text is captured so the change can restore it on undo.
-				this.recordSessionChange(new xd(this, drgTable, content, text));
+				this.recordSessionChange(new ClearCellContentsChange(this, drgTable, content, text));
 			}
 
 			stopRecordingAndObserving();
@@ -555,7 +555,7 @@ namespace com.renvonix.drawing.server
 
 			// The decorator primitives are captured now and handed to the change that adds the
 			// centers.
-			recordSessionChange(new xf(this, drawingView, primitives));
+			recordSessionChange(new InsertCentersForViewChange(this, drawingView, primitives));
 		}
 
 		public virtual void insertCosmeticThreadsForView(IDrawingView view)
@@ -565,14 +565,14 @@ namespace com.renvonix.drawing.server
 			// get primitives and remember the view by its unique name
 			Sequence primitives = drawingView.getBlockDefinitionLocal().getDecoratorPrimitives();
 
-			recordSessionChange(new xg(this, drawingView, primitives));
+			recordSessionChange(new InsertCosmeticThreadsForViewChange(this, drawingView, primitives));
 		}
 		
 		public virtual void insertHoleAnnotationsForView(IDrawingView view)
 		{
 			DrawingView drawingView = (DrawingView)orb.narrow((IRemote)view);
 
-			this.recordSessionChange(new xh(this, drawingView));
+			this.recordSessionChange(new InsertHoleAnnotationsForViewChange(this, drawingView));
 		}
 
 		public virtual void insertExternalThreadCalloutsForView(IDrawingView view)
@@ -581,7 +581,7 @@ namespace com.renvonix.drawing.server
 			// insert methods.
 			DrawingView drawingView = (DrawingView)view;
 
-			this.recordSessionChange(new xi(this, drawingView));
+			this.recordSessionChange(new InsertExternalThreadCalloutsForViewChange(this, drawingView));
 		}
 		#endregion
 
@@ -621,7 +621,7 @@ namespace com.renvonix.drawing.server
 				newColumnCells.add(newCell);
 			}
 
-			this.recordSessionChange(new xj(this, drgTable, columnLabelCell, newColumnCells, insertLocation));
+			this.recordSessionChange(new InsertTableColumnChange(this, drgTable, columnLabelCell, newColumnCells, insertLocation));
 
 			this.stopRecordingAndObserving();
 		}
@@ -658,7 +658,7 @@ namespace com.renvonix.drawing.server
 				newRowCells.add(newCell);
 			}
 
-			this.recordSessionChange(new xk(this, drgTable, rowLabelCell, newRowCells, insertLocation));
+			this.recordSessionChange(new InsertTableRowChange(this, drgTable, rowLabelCell, newRowCells, insertLocation));
 
 			this.stopRecordingAndObserving();
 
@@ -698,7 +698,7 @@ namespace com.renvonix.drawing.server
 				HashMap constituentChangeMap = designSession.getConstituentChangeMap();
 				// When the flag is false the design loads on this thread; otherwise it loads on a
 				// background thread.
-				if (!arj)
+				if (!designsLoadInNewThread)
 				{
 					// loadLightWorkspacesInThread(true) will switch to the WORLD workspace if the
 					// assembly exploded view is currently active. however, we don't have an active
@@ -722,7 +722,7 @@ namespace com.renvonix.drawing.server
 					// The lock is set before the thread starts, so it is already held when the
 					// loader runs.
 					designLoadingLock = true;
-					java.lang.Runnable lightPartLoader = new xl(this, design, designSession, replacedReferences,
+					java.lang.Runnable lightPartLoader = new LightPartLoaderRunnable(this, design, designSession, replacedReferences,
 						constituentChangeMap, configID);
 
                     try

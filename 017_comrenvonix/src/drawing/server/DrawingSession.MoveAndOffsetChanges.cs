@@ -19,50 +19,50 @@ using Enumeration = java.util.Enumeration;
 namespace com.renvonix.drawing.server{
     public partial class DrawingSession : EngineeringSession, IDrawingSession
     {
-        public partial class xu : ChangeItem
+        public partial class MoveAnnotationChange : ChangeItem
         {
             [JavaFlags(4)]
             public override object implementApply()
             {
                 // The old state is captured at the start of every apply, not once in the
                 // constructor, so redo after undo records the state that undo restored.
-                this.oldAnchor = this.cuo.getAnchorPoint();
-                bool isHole = this.cuo is HoleAnnotation;
-                bool isDetailView = this.cuo is DetailViewAnnotation;
-                bool isSection = this.cuo is SectionAnnotation;
+                this.oldAnchor = this.annotation.getAnchorPoint();
+                bool isHole = this.annotation is HoleAnnotation;
+                bool isDetailView = this.annotation is DetailViewAnnotation;
+                bool isSection = this.annotation is SectionAnnotation;
                 // This is reset on each apply. It stays null when the leader branch does not run,
                 // and the owner checks below depend on that.
                 this.previousOwner = null;
                 // Only plain leaders are re-rooted here. Hole, detail view and section annotations
                 // handle their leaders through the branches below instead.
-                if (((this.cuq.leaderIndex >= 0) && !isHole) && (!isDetailView && !isSection))
+                if (((this.moveInfo.leaderIndex >= 0) && !isHole) && (!isDetailView && !isSection))
                 {
-                    Leader leader = (Leader) this.cuo.getLeaders().at(this.cuq.leaderIndex);
+                    Leader leader = (Leader) this.annotation.getLeaders().at(this.moveInfo.leaderIndex);
                     // The original point producer is kept as well as its point, because unapply
                     // puts the same producer object back on the leader.
                     this.oldRootPointProducer = leader.getToPoint();
                     this.oldRootPoint = this.oldRootPointProducer.getPoint();
-                    this.oldEntityHeaderProperites = this.cuo.getHeaderProperties();
-                    this.oldCachedEntityHeaderProperties = this.cuo.getCachedHeaderProperties();
-                    this.previousOwner = (DraftingComponent) this.cup.getOwner();
-                    DraftingComponent annotationOwner = (DraftingComponent) this.cuq.annotationOwner;
+                    this.oldEntityHeaderProperites = this.annotation.getHeaderProperties();
+                    this.oldCachedEntityHeaderProperties = this.annotation.getCachedHeaderProperties();
+                    this.previousOwner = (DraftingComponent) this.holder.getOwner();
+                    DraftingComponent annotationOwner = (DraftingComponent) this.moveInfo.annotationOwner;
                     // The holder changes owner only when a new owner is given and it differs from
                     // the current one. A null annotationOwner keeps the holder where it is.
                     if ((annotationOwner != null) && (this.previousOwner != annotationOwner))
                     {
-                        this.previousOwner.removeAbstractAnnotationHolder(this.cup);
-                        annotationOwner.addAbstractAnnotationHolder(this.cup);
+                        this.previousOwner.removeAbstractAnnotationHolder(this.holder);
+                        annotationOwner.addAbstractAnnotationHolder(this.holder);
                     }
-                    if (this.cuq.pointHolderXYZ != null)
+                    if (this.moveInfo.pointHolderXYZ != null)
                     {
-                        ((Leader) this.cuo.getLeaders().at(this.cuq.leaderIndex)).setToPoint(this.cuq.pointHolderXYZ);
+                        ((Leader) this.annotation.getLeaders().at(this.moveInfo.leaderIndex)).setToPoint(this.moveInfo.pointHolderXYZ);
                         // A caller-supplied point holder brings its own attachment, so the cached
                         // header properties are restored to match it.
-                        this.cuo.restoreCachedHeaderProperties();
+                        this.annotation.restoreCachedHeaderProperties();
                     }
                     else
                     {
-                        PointXYZ newPoint = this.oldRootPoint.add(this.cuq.leaderDisplacement);
+                        PointXYZ newPoint = this.oldRootPoint.add(this.moveInfo.leaderDisplacement);
                         // When cached header properties exist and the old root is a projected-edge
                         // holder, that holder object is moved in place so the leader keeps the
                         // same producer. Otherwise the leader gets a plain point holder at the
@@ -74,13 +74,13 @@ namespace com.renvonix.drawing.server{
                         }
                         else
                         {
-                            ((Leader) this.cuo.getLeaders().at(this.cuq.leaderIndex)).setToPoint(new PointHolderXYZ(newPoint));
+                            ((Leader) this.annotation.getLeaders().at(this.moveInfo.leaderIndex)).setToPoint(new PointHolderXYZ(newPoint));
                         }
                     }
-                    if (this.cuo is ExternalThreadCallout)
+                    if (this.annotation is ExternalThreadCallout)
                     {
-                        ExternalThreadCallout callout = (ExternalThreadCallout) this.cuo;
-                        IPointHolderXYZ pointHolder = this.cuq.pointHolderXYZ;
+                        ExternalThreadCallout callout = (ExternalThreadCallout) this.annotation;
+                        IPointHolderXYZ pointHolder = this.moveInfo.pointHolderXYZ;
                         this.oldIsDefaultPosition = callout.isDefaultPosition();
                         this.oldMajorFaceIndex = callout.getMajorFaceIndex();
                         this.oldMajorEdgeIndex = callout.getMajorEdgeIndex();
@@ -100,28 +100,28 @@ namespace com.renvonix.drawing.server{
                 // Move type 2 on a detail view changes only the leader angle and length. Move
                 // types 4 and 5 on a section change only the start or end text offset. Any other
                 // move shifts the anchor by the displacement.
-                if (isDetailView && (this.cuq.moveType == 2))
+                if (isDetailView && (this.moveInfo.moveType == 2))
                 {
-                    DetailViewAnnotation detailAnnotation = (DetailViewAnnotation) this.cuo;
+                    DetailViewAnnotation detailAnnotation = (DetailViewAnnotation) this.annotation;
                     this.oldLeaderAngle = detailAnnotation.getLeaderAngle();
                     this.oldLeaderLength = detailAnnotation.getLeaderLength();
-                    detailAnnotation.setLeaderAngle(this.cuq.leaderAngle);
-                    detailAnnotation.setLeaderLength(this.cuq.leaderLength);
+                    detailAnnotation.setLeaderAngle(this.moveInfo.leaderAngle);
+                    detailAnnotation.setLeaderLength(this.moveInfo.leaderLength);
                 }
-                else if (isSection && ((this.cuq.moveType == 4) || (this.cuq.moveType == 5)))
+                else if (isSection && ((this.moveInfo.moveType == 4) || (this.moveInfo.moveType == 5)))
                 {
-                    SectionAnnotation sectionAnnotation = (SectionAnnotation) this.cuo;
-                    if (this.cuq.moveType == 4)
+                    SectionAnnotation sectionAnnotation = (SectionAnnotation) this.annotation;
+                    if (this.moveInfo.moveType == 4)
                     {
                         // The offset is copied before the setter runs, so the saved value does not
                         // follow later edits to the live offset.
                         this.oldTextOffset = new VectorUV(sectionAnnotation.getStartTextOffset());
-                        sectionAnnotation.setStartTextOffset(this.cuq.startTextOffset);
+                        sectionAnnotation.setStartTextOffset(this.moveInfo.startTextOffset);
                     }
                     else
                     {
                         this.oldTextOffset = new VectorUV(sectionAnnotation.getEndTextOffset());
-                        sectionAnnotation.setEndTextOffset(this.cuq.endTextOffset);
+                        sectionAnnotation.setEndTextOffset(this.moveInfo.endTextOffset);
                     }
                 }
                 else
@@ -129,20 +129,20 @@ namespace com.renvonix.drawing.server{
                     // The anchor is always rebuilt from the anchor saved at the start of this
                     // method. Re-applying therefore gives the same position instead of adding the
                     // displacement twice.
-                    this.cuo.setAnchorPoint(new PointHolderXYZ(this.oldAnchor.getPoint().add(this.cuq.displacement)));
+                    this.annotation.setAnchorPoint(new PointHolderXYZ(this.oldAnchor.getPoint().add(this.moveInfo.displacement)));
                 }
-                if (this.cup.getLocalOwner() is DrawingView)
+                if (this.holder.getLocalOwner() is DrawingView)
                 {
-                    DrawingView localOwner = (DrawingView) this.cup.getLocalOwner();
+                    DrawingView localOwner = (DrawingView) this.holder.getLocalOwner();
                     if (isHole)
                     {
-                        if (this.cuo.hasLeader())
+                        if (this.annotation.hasLeader())
                         {
                             // The hole leader's current root producer is saved before
                             // updateToPoint replaces it, so unapply can restore it.
-                            this.oldRootPointProducer = ((Leader) this.cuo.getAllLeaders().front()).getToPoint();
+                            this.oldRootPointProducer = ((Leader) this.annotation.getAllLeaders().front()).getToPoint();
                         }
-                        ((HoleAnnotation) this.cuo).updateToPoint(localOwner.getPlane(), localOwner.viewToSheet(), localOwner.getDesignUnitAdjustedScale(), localOwner.getTransformedClipperSet());
+                        ((HoleAnnotation) this.annotation).updateToPoint(localOwner.getPlane(), localOwner.viewToSheet(), localOwner.getDesignUnitAdjustedScale(), localOwner.getTransformedClipperSet());
                     }
                     localOwner.invalidateExtents();
                     // When the holder moved between views, the view it left also needs its extents
@@ -153,21 +153,21 @@ namespace com.renvonix.drawing.server{
                     }
                     // Leader-only and text-offset moves do not change what dependent views derive
                     // from this annotation, so they are not updated.
-                    if (((this.cuq.moveType != 2) && (this.cuq.moveType != 4)) && (this.cuq.moveType != 5))
+                    if (((this.moveInfo.moveType != 2) && (this.moveInfo.moveType != 4)) && (this.moveInfo.moveType != 5))
                     {
-                        cun.updateDependentViews(cup, this.cuo is DetailViewAnnotation);
+                        session.updateDependentViews(holder, this.annotation is DetailViewAnnotation);
                     }
-                    if (this.cuo is PartialViewAnnotation)
+                    if (this.annotation is PartialViewAnnotation)
                     {
                         // The clipping figure needs the view's bodies. If they cannot be loaded,
                         // the step ends early and the clipping and modify notes for the view are
                         // not sent.
-                        bool bodiesLoaded = cun.loadBodiesForView(localOwner, false);
+                        bool bodiesLoaded = session.loadBodiesForView(localOwner, false);
                         if (!bodiesLoaded)
                         {
                             return null;
                         }
-                        PartialViewAnnotation partialAnnotation = (PartialViewAnnotation) this.cuo;
+                        PartialViewAnnotation partialAnnotation = (PartialViewAnnotation) this.annotation;
                         FigureUV viewDefinitionFigure = partialAnnotation.getViewDefinitionFigure();
                         if (viewDefinitionFigure != null)
                         {
@@ -179,10 +179,10 @@ namespace com.renvonix.drawing.server{
                             viewDefinitionFigure.applyTransform(localOwner.viewToSheet().invert());
                         }
                         localOwner.setClippingFigure(viewDefinitionFigure);
-                        cun.getObservationContext().newModifyNote(localOwner, localOwner.getSheet());
+                        session.getObservationContext().newModifyNote(localOwner, localOwner.getSheet());
                     }
                 }
-                cun.getObservationContext().newModifyNote(cup, cun.activeSheet, IDrawingSession.TRANSFORM);
+                session.getObservationContext().newModifyNote(holder, session.activeSheet, IDrawingSession.TRANSFORM);
                 return null;
             }
 
@@ -193,16 +193,16 @@ namespace com.renvonix.drawing.server{
             [JavaFlags(4)]
             public override object implementUnapply()
             {
-                if ((this.cuo is DetailViewAnnotation) && (this.cuq.moveType == 2))
+                if ((this.annotation is DetailViewAnnotation) && (this.moveInfo.moveType == 2))
                 {
-                    DetailViewAnnotation detailAnnotation = (DetailViewAnnotation) this.cuo;
+                    DetailViewAnnotation detailAnnotation = (DetailViewAnnotation) this.annotation;
                     detailAnnotation.setLeaderAngle(this.oldLeaderAngle);
                     detailAnnotation.setLeaderLength(this.oldLeaderLength);
                 }
-                else if ((this.cuo is SectionAnnotation) && ((this.cuq.moveType == 4) || (this.cuq.moveType == 5)))
+                else if ((this.annotation is SectionAnnotation) && ((this.moveInfo.moveType == 4) || (this.moveInfo.moveType == 5)))
                 {
-                    SectionAnnotation sectionAnnotation = (SectionAnnotation) this.cuo;
-                    if (this.cuq.moveType == 4)
+                    SectionAnnotation sectionAnnotation = (SectionAnnotation) this.annotation;
+                    if (this.moveInfo.moveType == 4)
                     {
                         sectionAnnotation.setStartTextOffset(this.oldTextOffset);
                     }
@@ -213,20 +213,20 @@ namespace com.renvonix.drawing.server{
                 }
                 else
                 {
-                    this.cuo.setAnchorPoint(this.oldAnchor);
+                    this.annotation.setAnchorPoint(this.oldAnchor);
                 }
-                bool isHole = this.cuo is HoleAnnotation;
-                bool isDetailView = this.cuo is DetailViewAnnotation;
-                bool isSection = this.cuo is SectionAnnotation;
-                if (((this.cuq.leaderIndex >= 0) && !isHole) && (!isDetailView && !isSection))
+                bool isHole = this.annotation is HoleAnnotation;
+                bool isDetailView = this.annotation is DetailViewAnnotation;
+                bool isSection = this.annotation is SectionAnnotation;
+                if (((this.moveInfo.leaderIndex >= 0) && !isHole) && (!isDetailView && !isSection))
                 {
-                    DraftingComponent owner = (DraftingComponent) this.cup.getOwner();
+                    DraftingComponent owner = (DraftingComponent) this.holder.getOwner();
                     // This is the reverse of the owner swap in apply. It runs only when apply
                     // actually moved the holder, and previousOwner is then not null.
                     if (this.previousOwner != owner)
                     {
-                        owner.removeAbstractAnnotationHolder(this.cup);
-                        this.previousOwner.addAbstractAnnotationHolder(this.cup);
+                        owner.removeAbstractAnnotationHolder(this.holder);
+                        this.previousOwner.addAbstractAnnotationHolder(this.holder);
                     }
                     // The projected holder gets its old point back before it is reattached,
                     // because apply moved that same object in place.
@@ -234,14 +234,14 @@ namespace com.renvonix.drawing.server{
                     {
                         ((IAtProjectedEdgeParameterPointHolderXYZ) this.oldRootPointProducer).setPoint(this.oldRootPoint);
                     }
-                    ((Leader) this.cuo.getLeaders().at(this.cuq.leaderIndex)).setToPoint(this.oldRootPointProducer);
+                    ((Leader) this.annotation.getLeaders().at(this.moveInfo.leaderIndex)).setToPoint(this.oldRootPointProducer);
                     // Both header property sets are restored together, because apply may have
                     // replaced the cached set with restoreCachedHeaderProperties.
-                    this.cuo.setHeaderProperties(this.oldEntityHeaderProperites);
-                    this.cuo.setCachedHeaderProperties(this.oldCachedEntityHeaderProperties);
-                    if (this.cuo is ExternalThreadCallout)
+                    this.annotation.setHeaderProperties(this.oldEntityHeaderProperites);
+                    this.annotation.setCachedHeaderProperties(this.oldCachedEntityHeaderProperties);
+                    if (this.annotation is ExternalThreadCallout)
                     {
-                        ExternalThreadCallout callout = (ExternalThreadCallout) this.cuo;
+                        ExternalThreadCallout callout = (ExternalThreadCallout) this.annotation;
                         callout.setIsDefaultPosition(this.oldIsDefaultPosition);
                         callout.setMajorFaceIndex(this.oldMajorFaceIndex);
                         callout.setMajorEdgeIndex(this.oldMajorEdgeIndex);
@@ -250,7 +250,7 @@ namespace com.renvonix.drawing.server{
                         callout.setStateID(this.oldStateID);
                     }
                 }
-                DraftingComponent localOwner = this.cup.getLocalOwner();
+                DraftingComponent localOwner = this.holder.getLocalOwner();
                 if (localOwner is DrawingView)
                 {
                     DrawingView view = (DrawingView) localOwner;
@@ -260,13 +260,13 @@ namespace com.renvonix.drawing.server{
                         ((DrawingView) this.previousOwner).invalidateExtents();
                     }
                     // This puts back the producer saved before updateToPoint in apply.
-                    if (isHole && this.cuo.hasLeader())
+                    if (isHole && this.annotation.hasLeader())
                     {
-                        ((Leader) this.cuo.getAllLeaders().front()).setToPoint(this.oldRootPointProducer);
+                        ((Leader) this.annotation.getAllLeaders().front()).setToPoint(this.oldRootPointProducer);
                     }
-                    if (this.cuo is PartialViewAnnotation)
+                    if (this.annotation is PartialViewAnnotation)
                     {
-                        PartialViewAnnotation partialAnnotation = (PartialViewAnnotation) this.cuo;
+                        PartialViewAnnotation partialAnnotation = (PartialViewAnnotation) this.annotation;
                         FigureUV viewDefinitionFigure = partialAnnotation.getViewDefinitionFigure();
                         if (viewDefinitionFigure != null)
                         {
@@ -274,16 +274,16 @@ namespace com.renvonix.drawing.server{
                             viewDefinitionFigure.applyTransform(view.viewToSheet().invert());
                         }
                         view.setClippingFigure(viewDefinitionFigure);
-                        cun.getObservationContext().newModifyNote(view, view.getSheet());
+                        session.getObservationContext().newModifyNote(view, view.getSheet());
                     }
                 }
                 // The same move-type filter as in apply is used, so dependent views are refreshed
                 // symmetrically.
-                if (((this.cuq.moveType != 2) && (this.cuq.moveType != 4)) && (this.cuq.moveType != 5))
+                if (((this.moveInfo.moveType != 2) && (this.moveInfo.moveType != 4)) && (this.moveInfo.moveType != 5))
                 {
-                    cun.updateDependentViews(cup, this.cuo is DetailViewAnnotation);
+                    session.updateDependentViews(holder, this.annotation is DetailViewAnnotation);
                 }
-                cun.getObservationContext().newModifyNote(cup, cun.activeSheet, IDrawingSession.TRANSFORM);
+                session.getObservationContext().newModifyNote(holder, session.activeSheet, IDrawingSession.TRANSFORM);
                 return null;
             }
 
@@ -291,16 +291,16 @@ namespace com.renvonix.drawing.server{
             /// The move parameters in moveInfo and the holder are kept by reference. The old-state
             /// fields are filled only when apply runs.
             /// </summary>
-            public xu(DrawingSession session, Annotation annotation, AnnotationMoveInfoHolder moveInfo, AnnotationHolder holder)
+            public MoveAnnotationChange(DrawingSession session, Annotation annotation, AnnotationMoveInfoHolder moveInfo, AnnotationHolder holder)
             {
-                this.cun = session;
+                this.session = session;
                 if (session == null)
                 {
                     ObjectImpl.getClass(session);
                 }
-                this.cuo = annotation;
-                this.cuq = moveInfo;
-                this.cup = holder;
+                this.annotation = annotation;
+                this.moveInfo = moveInfo;
+                this.holder = holder;
                 // No other line in this class reads the section transform, which starts as the
                 // identity.
                 this.sectionAnnotationTransform = TransformUV.IDENTITY_TRANSFORM;
@@ -325,7 +325,7 @@ namespace com.renvonix.drawing.server{
         /// not in keptAlignedInhabitants lose their alignment on apply and get it back on unapply.
         /// </summary>
         [InnerAttribute, JavaFlags(0x20)]
-        public class xv : ChangeItem
+        public class MoveSheetInhabitantsChange : ChangeItem
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x8002)]
             private DrawingSession drawingSession;
@@ -423,7 +423,7 @@ namespace com.renvonix.drawing.server{
                 return null;
             }
 
-            public xv(DrawingSession drawingSession, Sequence movedInhabitants, DrawingSheet sourceSheet, DrawingSheet targetSheet, Sequence keptAlignedInhabitants, ISheetInhabitant triggeringInhabitant)
+            public MoveSheetInhabitantsChange(DrawingSession drawingSession, Sequence movedInhabitants, DrawingSheet sourceSheet, DrawingSheet targetSheet, Sequence keptAlignedInhabitants, ISheetInhabitant triggeringInhabitant)
             {
                 this.drawingSession = drawingSession;
                 if (drawingSession == null)
@@ -457,7 +457,7 @@ namespace com.renvonix.drawing.server{
         /// are captured in the constructor.
         /// </summary>
         [InnerAttribute, JavaFlags(0x20)]
-        public class xw : ChangeItem
+        public class ModifySheetChange : ChangeItem
         {
             private double scaleNumeratorOld;
             private double scaleDenominatorOld;
@@ -604,7 +604,7 @@ namespace com.renvonix.drawing.server{
                 return null;
             }
 
-            public xw(DrawingSession drawingSession, DrawingSheet sheet, RepositoryVersionReference templateReference, UserContext imageUserContext, UserContext blockUserContext, Sequence templateInhabitants, double scaleNumerator, double scaleDenominator, string sheetName, ExtentUV sheetSize, int blankSheetIndex, bool useBlankSheet, bool modifyExistingDimStyles, OrderedMap modifiedDimStyles, HashMap existingDimStyleIds, Integer templateDefaultDimStyleId, OrderedMap addedDimStyles, Drawing drawing)
+            public ModifySheetChange(DrawingSession drawingSession, DrawingSheet sheet, RepositoryVersionReference templateReference, UserContext imageUserContext, UserContext blockUserContext, Sequence templateInhabitants, double scaleNumerator, double scaleDenominator, string sheetName, ExtentUV sheetSize, int blankSheetIndex, bool useBlankSheet, bool modifyExistingDimStyles, OrderedMap modifiedDimStyles, HashMap existingDimStyleIds, Integer templateDefaultDimStyleId, OrderedMap addedDimStyles, Drawing drawing)
             {
                 this.drawingSession = drawingSession;
                 if (drawingSession == null)
@@ -660,7 +660,7 @@ namespace com.renvonix.drawing.server{
         /// started only if the offset is applied exactly.
         /// </summary>
         [JavaFlags(0x20), InnerAttribute]
-        public class xx : ChangeItem
+        public class OffsetDrawingTableChange : ChangeItem
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x8002)]
             private DrawingSession drawingSession;
@@ -685,7 +685,7 @@ namespace com.renvonix.drawing.server{
                 return null;
             }
 
-            public xx(DrawingSession drawingSession, IDrawingTable table, VectorUV offset)
+            public OffsetDrawingTableChange(DrawingSession drawingSession, IDrawingTable table, VectorUV offset)
             {
                 this.drawingSession = drawingSession;
                 if (drawingSession == null)
@@ -715,7 +715,7 @@ namespace com.renvonix.drawing.server{
         /// offset and the same moveFlag.
         /// </summary>
         [JavaFlags(0x20), InnerAttribute]
-        public class xy : ChangeItem
+        public class OffsetSheetInhabitantChange : ChangeItem
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x8002)]
             private DrawingSession drawingSession;
@@ -740,7 +740,7 @@ namespace com.renvonix.drawing.server{
                 return null;
             }
 
-            public xy(DrawingSession drawingSession, SheetInhabitant inhabitant, PointUV offset, bool moveFlag)
+            public OffsetSheetInhabitantChange(DrawingSession drawingSession, SheetInhabitant inhabitant, PointUV offset, bool moveFlag)
             {
                 this.drawingSession = drawingSession;
                 if (drawingSession == null)
@@ -767,7 +767,7 @@ namespace com.renvonix.drawing.server{
         }
 
         [JavaFlags(0x20), InnerAttribute]
-        public partial class xz : ChangeItem
+        public partial class PasteTableCellContentsChange : ChangeItem
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x8002)]
             private DrawingSession drawingSession;
@@ -804,7 +804,7 @@ namespace com.renvonix.drawing.server{
                 return null;
             }
 
-            public xz(DrawingSession drawingSession, IDrawingTable table, TableCellContent cellContent, string newText, TableCell cell, int newVerticalAlignment, string oldText, int oldVerticalAlignment)
+            public PasteTableCellContentsChange(DrawingSession drawingSession, IDrawingTable table, TableCellContent cellContent, string newText, TableCell cell, int newVerticalAlignment, string oldText, int oldVerticalAlignment)
             {
                 this.drawingSession = drawingSession;
                 if (drawingSession == null)

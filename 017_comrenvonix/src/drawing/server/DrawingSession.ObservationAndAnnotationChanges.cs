@@ -365,14 +365,12 @@ namespace com.renvonix.drawing.server
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object newObject = base.MemberwiseClone();
-                return newObject;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String ret = ObjectImpl.jloToString(this);
-                return ret;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -395,20 +393,18 @@ namespace com.renvonix.drawing.server
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object newObject = base.MemberwiseClone();
-                return newObject;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String ret = ObjectImpl.jloToString(this);
-                return ret;
+                return ObjectImpl.jloToString(this);
             }
         }
 
         [JavaFlags(32)]
         [InnerAttribute()]
-        public class wm : StandardNewItem
+        public class AddAnnotationItem : StandardNewItem
         {
             [System.ComponentModel.EditorBrowsable(EditorBrowsableState.Never)] [JavaFlags(32770)]private DrawingSession /* synthetic */ drawingSession;
             [JavaFlags(16)] public readonly Sequence drawingSequence;
@@ -441,7 +437,7 @@ namespace com.renvonix.drawing.server
                 this.drawingSession.getObservationContext().newAddNote(this.annotationHolder, this.annotationHolder.getOwner());
             }
             
-            public wm(DrawingSession /* synthetic */ outer, Annotation refAnnotation, Sequence drawingSequence, IPointProducerXYZ pointProducer, System.Boolean addToCollections)
+            public AddAnnotationItem(DrawingSession /* synthetic */ outer, Annotation refAnnotation, Sequence drawingSequence, IPointProducerXYZ pointProducer, System.Boolean addToCollections)
             {
                 this.drawingSession = outer;
                 if (outer == null)
@@ -458,20 +454,18 @@ namespace com.renvonix.drawing.server
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object newObject = base.MemberwiseClone();
-                return newObject;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String ret = ObjectImpl.jloToString(this);
-                return ret;
+                return ObjectImpl.jloToString(this);
             }
         }
 
         [JavaFlags(32)]
         [InnerAttribute()]
-        public class wn : ChangeItem
+        public class AddGeneralTableChange : ChangeItem
         {
             [System.ComponentModel.EditorBrowsable(EditorBrowsableState.Never)] [JavaFlags(32770)]private DrawingSession /* synthetic */ drawingSession;
             [JavaFlags(16)] public readonly IDrawingSheet newSheet;
@@ -486,8 +480,7 @@ namespace com.renvonix.drawing.server
                 if (this.newSheet != null)
                     ((DrawingTable)this.drawingTable).setSheet((DrawingSheet)this.newSheet);
                 this.drawingSession.implementAddDrawingTable((DrawingTable)this.drawingTable, this.tableLocation);
-                Object newKey = null;
-                return newKey;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -495,11 +488,10 @@ namespace com.renvonix.drawing.server
             {
                 // Unapply only removes the table. A sheet set during apply is not reverted.
                 this.drawingSession.implementRemoveDrawingTable((DrawingTable)this.drawingTable);
-                Object newKey = null;
-                return newKey;
+                return null;
             }
             
-            public wn(DrawingSession /* synthetic */ outer, IDrawingSheet newSheet, IDrawingTable drawingTable, PointUV tableLocation)
+            public AddGeneralTableChange(DrawingSession /* synthetic */ outer, IDrawingSheet newSheet, IDrawingTable drawingTable, PointUV tableLocation)
             {
                 this.drawingSession = outer;
                 if (outer == null)
@@ -515,21 +507,19 @@ namespace com.renvonix.drawing.server
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object newObject = base.MemberwiseClone();
-                return newObject;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String ret = ObjectImpl.jloToString(this);
-                return ret;
+                return ObjectImpl.jloToString(this);
             }
         }
         
 
         [JavaFlags(32)]
         [InnerAttribute()]
-        public class wo : StandardNewItem
+        public class AddRedlineItem : StandardNewItem
         {
             [System.ComponentModel.EditorBrowsable(EditorBrowsableState.Never)] [JavaFlags(32770)]private DrawingSession /* synthetic */ drawingSession;
             [JavaFlags(16)] public readonly Redline newRedline;
@@ -556,7 +546,7 @@ namespace com.renvonix.drawing.server
                 this.drawingSession.getObservationContext().newAddNote(this.redlineHolder, this.redlineHolder.getOwner());
             }
             
-            public wo(DrawingSession /* synthetic */ outer, Redline newRedline)
+            public AddRedlineItem(DrawingSession /* synthetic */ outer, Redline newRedline)
             {
                 this.drawingSession = outer;
                 if (outer == null)
@@ -570,20 +560,18 @@ namespace com.renvonix.drawing.server
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object newObject = base.MemberwiseClone();
-                return newObject;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String ret = ObjectImpl.jloToString(this);
-                return ret;
+                return ObjectImpl.jloToString(this);
             }
         }
 
         [JavaFlags(32)]
         [InnerAttribute()]
-        public class wp : StandardRemoveItem
+        public class RemoveAnnotationHolderItem : StandardRemoveItem
         {
             [System.ComponentModel.EditorBrowsable(EditorBrowsableState.Never)] [JavaFlags(32770)]private DrawingSession /* synthetic */ drawingSession;
             [JavaFlags(16)] public readonly AnnotationHolder annotationHolder;
@@ -672,7 +660,7 @@ namespace com.renvonix.drawing.server
                 this.drawingSession.getObservationContext().newAddNote(this.annotationHolder, this.annotationComponent, (!this.needModifyNote) ? null : IDrawingSession.EDITVIEWANNOTATION);
             }
             
-            public wp(DrawingSession /* synthetic */ outer, Annotation deleteAnnotation, DraftingComponent annotationComponent, AnnotationHolder holder, System.Boolean needModifyNote)
+            public RemoveAnnotationHolderItem(DrawingSession /* synthetic */ outer, Annotation deleteAnnotation, DraftingComponent annotationComponent, AnnotationHolder holder, System.Boolean needModifyNote)
             {
                 this.drawingSession = outer;
                 if (outer == null)
@@ -689,20 +677,18 @@ namespace com.renvonix.drawing.server
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object newObject = base.MemberwiseClone();
-                return newObject;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String ret = ObjectImpl.jloToString(this);
-                return ret;
+                return ObjectImpl.jloToString(this);
             }
         }
 
         [JavaFlags(32)]
         [InnerAttribute()]
-        public class wq : StandardRemoveItem
+        public class RemoveRedlineHolderItem : StandardRemoveItem
         {
             [System.ComponentModel.EditorBrowsable(EditorBrowsableState.Never)] [JavaFlags(32770)]private DrawingSession /* synthetic */ drawingSession;
             [JavaFlags(16)] public readonly RedlineHolder redlineHolder;
@@ -724,7 +710,7 @@ namespace com.renvonix.drawing.server
                 this.drawingSession.getObservationContext().newAddNote(this.redlineHolder, this.redlineOwner);
             }
             
-            public wq(DrawingSession /* synthetic */ outer, RedlineHolder holder, DraftingComponent owner)
+            public RemoveRedlineHolderItem(DrawingSession /* synthetic */ outer, RedlineHolder holder, DraftingComponent owner)
             {
                 this.drawingSession = outer;
                 if (outer == null)
@@ -739,20 +725,18 @@ namespace com.renvonix.drawing.server
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object newObject = base.MemberwiseClone();
-                return newObject;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String ret = ObjectImpl.jloToString(this);
-                return ret;
+                return ObjectImpl.jloToString(this);
             }
         }
 
         [JavaFlags(32)]
         [InnerAttribute()]
-        public partial class wr : ChangeItem
+        public partial class ShowCenterForEntityChange : ChangeItem
         {
             [System.ComponentModel.EditorBrowsable(EditorBrowsableState.Never)] [JavaFlags(32770)]private DrawingSession /* synthetic */ drawingSession;
             [JavaFlags(16)] public readonly IProjectedTopology projectedTopology;
@@ -794,8 +778,7 @@ namespace com.renvonix.drawing.server
                 // change does nothing.
                 if (this.decoratorPrimitive != null)
                     this.drawingSession.implementSetDecoratorVisibility(this.decoratorPrimitive, (DrawingView)this.drawingView, this.isVisible, true);
-                Object newKey = null;
-                return newKey;
+                return null;
             }
         }
     }

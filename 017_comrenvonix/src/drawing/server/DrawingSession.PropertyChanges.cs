@@ -8,27 +8,25 @@ namespace com.renvonix.drawing.server
 {
 	public partial class DrawingSession:com.renvonix.engineering.server.EngineeringSession, com.renvonix.drawing.IDrawingSession, com.renvonix.drawing.server.IDrawingSessionReplicatedInternal, com.renvonix.engineering.server.IEngineeringSessionServerOnly, IModifyDimensionSession, IModifyDimensionSessionInternal
 	{
-		public partial class xn:com.renvonix.utils.ChangeItem
+		public partial class MergeTableCellsChange:com.renvonix.utils.ChangeItem
 		{
-			private DrawingSession csj;
-			private com.fenvovio.jgl.HashSet csk;
-			private IDrawingTable csl;
-			private com.fenvovio.jgl.HashSet csm;
+			private DrawingSession drawingSession;
+			private com.fenvovio.jgl.HashSet cellsToMerge;
+			private IDrawingTable drawingTable;
+			private com.fenvovio.jgl.HashSet cellInfo;
 			public override object implementUnapply()
 			{
-				csj.implementUnmergeTableCells(csm, (DrawingTable) csl);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				drawingSession.implementUnmergeTableCells(cellInfo, (DrawingTable) drawingTable);
+				return null;
 			}
-			public xn(DrawingSession session, com.fenvovio.jgl.HashSet mergedCells, IDrawingTable table, com.fenvovio.jgl.HashSet cellsToUnmerge):base()
+			public MergeTableCellsChange(DrawingSession session, com.fenvovio.jgl.HashSet mergedCells, IDrawingTable table, com.fenvovio.jgl.HashSet cellsToUnmerge):base()
 			{
-				csj = session;
+				drawingSession = session;
 				if (session == null)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(session);
-				csk = mergedCells;
-				csl = table;
-				csm = cellsToUnmerge;
+				cellsToMerge = mergedCells;
+				drawingTable = table;
+				cellInfo = cellsToUnmerge;
 			}
 			public virtual System.Object MemberwiseClone()
 			{
@@ -40,7 +38,7 @@ namespace com.renvonix.drawing.server
 				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
-		public class xo:com.renvonix.utils.ChangeItem
+		public class ModifyCenterLinePropertiesChange:com.renvonix.utils.ChangeItem
 		{
 			public readonly com.renvonix.engineering.server.DecoratorPrimitive decorator;
 			public readonly com.renvonix.geometry.CenterLineBundle newBundle;
@@ -51,21 +49,17 @@ namespace com.renvonix.drawing.server
 				System.Object localView = (view == null)?((System.Object) session.activeSheet):((System.Object) view);
 				((com.renvonix.geometry.CenterFigureUV) decorator.getUnclippedFigure()).setCenterlineBundle(newBundle);
 				session.getObservationContext().newModifyNote(decorator, localView, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				System.Object localView = (view == null)?((System.Object) session.activeSheet):((System.Object) view);
 				((com.renvonix.geometry.CenterFigureUV) decorator.getUnclippedFigure()).setCenterlineBundle(oldBundle);
 				session.getObservationContext().newModifyNote(decorator, localView, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private DrawingSession session;
-			public xo(DrawingSession session, IDraftingComponent view, com.renvonix.engineering.server.DecoratorPrimitive decorator, com.renvonix.geometry.CenterLineBundle newBundle, com.renvonix.geometry.CenterLineBundle oldBundle):base()
+			public ModifyCenterLinePropertiesChange(DrawingSession session, IDraftingComponent view, com.renvonix.engineering.server.DecoratorPrimitive decorator, com.renvonix.geometry.CenterLineBundle newBundle, com.renvonix.geometry.CenterLineBundle oldBundle):base()
 			{
 				this.session = session;
 				if (session == null)
@@ -85,7 +79,7 @@ namespace com.renvonix.drawing.server
 				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
-		public class xp:com.renvonix.utils.ChangeItem
+		public class ModifyExternalThreadPropertiesChange:com.renvonix.utils.ChangeItem
 		{
 			public readonly com.renvonix.engineering.server.DecoratorPrimitive decorator;
 			public readonly com.renvonix.geometry.AngleUV newSecondAngle;
@@ -129,9 +123,7 @@ namespace com.renvonix.drawing.server
 				((com.renvonix.engineering.server.Primitive) decorator).setHeaderProperties(properties);
 				decorator.setOverriden(newIsDefault ^ faceFlag);
 				session.getObservationContext().newModifyNote(decorator, view, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			public override object implementUnapply()
 			{
@@ -158,12 +150,10 @@ namespace com.renvonix.drawing.server
 				((com.renvonix.engineering.server.Primitive) decorator).setHeaderProperties(properties);
 				decorator.setOverriden(oldIsDefault ^ faceFlag);
 				session.getObservationContext().newModifyNote(decorator, view, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private DrawingSession session;
-			public xp(DrawingSession session, com.renvonix.geometry.FigureUV figure, com.renvonix.engineering.server.DecoratorPrimitive decorator, bool newAxialSetting, int newAxialHeader, int newEndHeader, com.renvonix.geometry.AngleUV newFirstAngle, com.renvonix.geometry.AngleUV newSecondAngle, int newRadialHeader, bool newIsDefault, DrawingView view, bool oldAxialSetting, int oldAxialHeader, int oldEndHeader, com.renvonix.geometry.AngleUV oldFirstAngle, com.renvonix.geometry.AngleUV oldSecondAngle, int oldRadialHeader, bool oldIsDefault):base()
+			public ModifyExternalThreadPropertiesChange(DrawingSession session, com.renvonix.geometry.FigureUV figure, com.renvonix.engineering.server.DecoratorPrimitive decorator, bool newAxialSetting, int newAxialHeader, int newEndHeader, com.renvonix.geometry.AngleUV newFirstAngle, com.renvonix.geometry.AngleUV newSecondAngle, int newRadialHeader, bool newIsDefault, DrawingView view, bool oldAxialSetting, int oldAxialHeader, int oldEndHeader, com.renvonix.geometry.AngleUV oldFirstAngle, com.renvonix.geometry.AngleUV oldSecondAngle, int oldRadialHeader, bool oldIsDefault):base()
 			{
 				this.session = session;
 				if (session == null)
@@ -196,7 +186,7 @@ namespace com.renvonix.drawing.server
 				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
-		public class xq:com.renvonix.utils.ChangeItem
+		public class ModifyInternalThreadPropertiesChange:com.renvonix.utils.ChangeItem
 		{
 			public readonly com.renvonix.engineering.server.DecoratorPrimitive decorator;
 			public readonly com.renvonix.geometry.AngleUV newSecondAngle;
@@ -229,9 +219,7 @@ namespace com.renvonix.drawing.server
 				((com.renvonix.engineering.server.Primitive) decorator).setHeaderProperties(properties);
 				decorator.setOverriden(newIsDefault ^ faceFlag);
 				session.getObservationContext().newModifyNote(decorator, view, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			public override object implementUnapply()
 			{
@@ -251,12 +239,10 @@ namespace com.renvonix.drawing.server
 				((com.renvonix.engineering.server.Primitive) decorator).setHeaderProperties(properties);
 				decorator.setOverriden(oldIsDefault ^ faceFlag);
 				session.getObservationContext().newModifyNote(decorator, view, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private DrawingSession session;
-			public xq(DrawingSession session, com.renvonix.geometry.FigureUV figure, int newAxialHeader, com.renvonix.engineering.server.DecoratorPrimitive decorator, com.renvonix.geometry.AngleUV newFirstAngle, com.renvonix.geometry.AngleUV newSecondAngle, int newRadialHeader, bool newIsDefault, DrawingView view, int oldAxialHeader, com.renvonix.geometry.AngleUV oldFirstAngle, com.renvonix.geometry.AngleUV oldSecondAngle, int oldRadialHeader, bool oldIsDefault):base()
+			public ModifyInternalThreadPropertiesChange(DrawingSession session, com.renvonix.geometry.FigureUV figure, int newAxialHeader, com.renvonix.engineering.server.DecoratorPrimitive decorator, com.renvonix.geometry.AngleUV newFirstAngle, com.renvonix.geometry.AngleUV newSecondAngle, int newRadialHeader, bool newIsDefault, DrawingView view, int oldAxialHeader, com.renvonix.geometry.AngleUV oldFirstAngle, com.renvonix.geometry.AngleUV oldSecondAngle, int oldRadialHeader, bool oldIsDefault):base()
 			{
 				this.session = session;
 				if (session == null)
@@ -285,7 +271,7 @@ namespace com.renvonix.drawing.server
 				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
-		public class xr:com.renvonix.utils.ChangeItem
+		public class ModifyTableCellContentsChange:com.renvonix.utils.ChangeItem
 		{
 			public readonly TableCellContent cellContent;
 			public readonly IDrawingTable table;
@@ -294,19 +280,15 @@ namespace com.renvonix.drawing.server
 			public override object implementApply()
 			{
 				session.implementSetTableCellContent((DrawingTable) table, cellContent, RichTextHelper.modifyPropertyOnRTF(richText, property));
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				session.implementSetTableCellContent((DrawingTable) table, cellContent, richText);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private DrawingSession session;
-			public xr(DrawingSession session, IDrawingTable table, TableCellContent cellContent, System.String richText, com.fenvovio.jgl.Pair property):base()
+			public ModifyTableCellContentsChange(DrawingSession session, IDrawingTable table, TableCellContent cellContent, System.String richText, com.fenvovio.jgl.Pair property):base()
 			{
 				this.session = session;
 				if (session == null)
@@ -326,7 +308,7 @@ namespace com.renvonix.drawing.server
 				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
-		public class xs:com.renvonix.utils.ChangeItem
+		public class ModifyTableCellsFontChange:com.renvonix.utils.ChangeItem
 		{
 			public readonly TableCellContent cellContent;
 			public readonly IDrawingTable table;
@@ -335,19 +317,15 @@ namespace com.renvonix.drawing.server
 			public override object implementApply()
 			{
 				session.implementSetTableCellContent((DrawingTable) table, cellContent, RichTextHelper.setFontOnRichText(richText, font));
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				session.implementSetTableCellContent((DrawingTable) table, cellContent, richText);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private DrawingSession session;
-			public xs(DrawingSession session, IDrawingTable table, TableCellContent cellContent, System.String richText, com.ms.wfc.ui.Font font):base()
+			public ModifyTableCellsFontChange(DrawingSession session, IDrawingTable table, TableCellContent cellContent, System.String richText, com.ms.wfc.ui.Font font):base()
 			{
 				this.session = session;
 				if (session == null)
@@ -367,7 +345,7 @@ namespace com.renvonix.drawing.server
 				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
-		public class xt:com.renvonix.utils.ChangeItem
+		public class ModifyTableCellVerticalAlignmentChange:com.renvonix.utils.ChangeItem
 		{
 			public readonly IDrawingTable table;
 			public readonly int oldAlignment;
@@ -376,19 +354,15 @@ namespace com.renvonix.drawing.server
 			public override object implementApply()
 			{
 				session.implementSetTableCellVerticalAlignment(cell, (DrawingTable) table, newAlignment);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				session.implementSetTableCellVerticalAlignment(cell, (DrawingTable) table, oldAlignment);
-				System.Object tempObject;
-				tempObject = null;
-				return tempObject;
+				return null;
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private DrawingSession session;
-			public xt(DrawingSession session, TableCell cell, IDrawingTable table, int newAlignment, int oldAlignment):base()
+			public ModifyTableCellVerticalAlignmentChange(DrawingSession session, TableCell cell, IDrawingTable table, int newAlignment, int oldAlignment):base()
 			{
 				this.session = session;
 				if (session == null)
@@ -408,12 +382,12 @@ namespace com.renvonix.drawing.server
 				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
-		public partial class xu:com.renvonix.utils.ChangeItem
+		public partial class MoveAnnotationChange:com.renvonix.utils.ChangeItem
 		{
-			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private DrawingSession cun;
-			public readonly com.renvonix.engineering.Annotation cuo;
-			public readonly com.renvonix.engineering.server.AnnotationHolder cup;
-			public readonly AnnotationMoveInfoHolder cuq;
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private DrawingSession session;
+			public readonly com.renvonix.engineering.Annotation annotation;
+			public readonly com.renvonix.engineering.server.AnnotationHolder holder;
+			public readonly AnnotationMoveInfoHolder moveInfo;
 			private TransformUV sectionAnnotationTransform;
 			private IPointProducerXYZ oldAnchor;
 			private IPointProducerXYZ oldRootPointProducer;

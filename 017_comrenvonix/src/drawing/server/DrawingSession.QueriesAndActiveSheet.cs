@@ -406,7 +406,7 @@ namespace com.renvonix.drawing.server
     }
 
     /// <summary>
-    /// A change to this drawing's own BOM table version sets the ark flag. This happens before the
+    /// A change to this drawing's own BOM table version sets the bomVersionChanged flag. This happens before the
     /// change is passed on to the workspace.
     /// </summary>
     public override void implementRegisterConstituentChange(RepositoryVersionReference parentReference, RepositoryVersionReference childReference)
@@ -417,7 +417,7 @@ namespace com.renvonix.drawing.server
         RepositoryVersionReference bomVersion = this.workspace.getOwnedDrawingLocal().getBomTableVersion();
         if (bomVersion != null && bomVersion.Equals(childReference))
         {
-          this.ark = true;
+          this.bomVersionChanged = true;
         }
       }
       this.workspace.registerConstituentChange(parentReference, childReference);
@@ -443,7 +443,7 @@ namespace com.renvonix.drawing.server
 
     public virtual void loadDesignsInNewThread(bool inputValue)
     {
-      this.arj = inputValue;
+      this.designsLoadInNewThread = inputValue;
     }
 
     public virtual void modifyDimension(Sequence editedBlockDimensions, Sequence newPrimaryAnnotations, Sequence newDualAnnotations, Sequence newDimensionStyles, Sequence newSuppressLineBits, OrderedMap addedDimensionStyles)
@@ -464,7 +464,7 @@ namespace com.renvonix.drawing.server
       IProjectedTopology topology = (IProjectedTopology)targets.front();
       if (topology != null)
       {
-        recordSessionChange(new DrawingSession.wr(this, topology, view, visible));
+        recordSessionChange(new DrawingSession.ShowCenterForEntityChange(this, topology, view, visible));
       }
     }
 
@@ -479,7 +479,7 @@ namespace com.renvonix.drawing.server
       IProjectedTopology topology = (IProjectedTopology)targets.front();
       if (topology != null)
       {
-        recordSessionChange(new DrawingSession.ws(this, topology, view, visible));
+        recordSessionChange(new DrawingSession.ShowCosmeticThreadForEntityChange(this, topology, view, visible));
       }
     }
 
@@ -499,7 +499,7 @@ namespace com.renvonix.drawing.server
       IProjectedTopology topology = (IProjectedTopology)targets.front();
       if (topology != null)
       {
-        recordSessionChange(new DrawingSession.wt(this, view, topology, visible));
+        recordSessionChange(new DrawingSession.ShowHoleAnnotationForEntityChange(this, view, topology, visible));
       }
     }
 
@@ -514,7 +514,7 @@ namespace com.renvonix.drawing.server
       IProjectedTopology topology = (IProjectedTopology)targets.front();
       if (topology != null)
       {
-        recordSessionChange(new DrawingSession.wu(this, view, topology, visible));
+        recordSessionChange(new DrawingSession.ShowExternalThreadCalloutForBossChange(this, view, topology, visible));
       }
     }
 
@@ -563,7 +563,7 @@ namespace com.renvonix.drawing.server
         Sequence dimensions = localView.getBlockDefinitionLocal().getDimensions();
         Drawing drawing = (Drawing)this.orb.narrow((IRemote)((ISheetInhabitant)view).getSheet().getOwner());
         Sequence unassignedAdapters = drawing.getUnassignedDimensionAdapters(view.getDesignVersion().getRepositoryItemReference(), view.getActiveConfigurationID());
-        recordSessionChange(new DrawingSession.wv(this, localView, addOnlyNewDimensions, dimensions, drawing, unassignedAdapters));
+        recordSessionChange(new DrawingSession.ReProjectDesignDimensionsChange(this, localView, addOnlyNewDimensions, dimensions, drawing, unassignedAdapters));
       }
     }
 
@@ -575,7 +575,7 @@ namespace com.renvonix.drawing.server
       {
         return ;
       }
-      recordSessionChange(new DrawingSession.ww(this, localView));
+      recordSessionChange(new DrawingSession.RestoreAlignmentChange(this, localView));
     }
 
     public virtual void setActiveSheet(IDrawingSheet activeSheet)
@@ -632,7 +632,7 @@ namespace com.renvonix.drawing.server
     {
       startRecordingAndObserving();
       int oldBorderType = drgTable.getBorderType();
-      recordSessionChange(new DrawingSession.wx(this, drgTable, borderType, oldBorderType));
+      recordSessionChange(new DrawingSession.SetDrawingTableBorderTypeChange(this, drgTable, borderType, oldBorderType));
       stopRecordingAndObserving();
     }
 
@@ -654,7 +654,7 @@ namespace com.renvonix.drawing.server
         OperationTargetProxy proxy = newProjectedTopologyProxy(segment, ((IProjectedObject)segment).getMemberGuid());
         DrawingView view = (DrawingView)((IProjectedObject)segment).getDrawingView();
         EntityHeaderProperties oldProperties = view.getEdgeSegmentHeaderProperties(segment);
-        recordSessionChange(new DrawingSession.wy(this, view, proxy, newProperties, oldProperties));
+        recordSessionChange(new DrawingSession.SetEdgeSegmentHeaderPropertiesChange(this, view, proxy, newProperties, oldProperties));
       }
       closeChangeTransaction();
     }
@@ -664,7 +664,7 @@ namespace com.renvonix.drawing.server
       startRecordingAndObserving();
       DrawingSheet sheet = (DrawingSheet)this.orb.narrow((IRemote)this.activeSheet);
       ImageView imageView = implementNewImageView(sheet, image, location);
-      recordSessionChange(new DrawingSession.wz(this, sheet, imageView));
+      recordSessionChange(new DrawingSession.AddImageViewItem(this, sheet, imageView));
       stopRecordingAndObserving();
       IImageView result = imageView;
       return result;
@@ -691,13 +691,13 @@ namespace com.renvonix.drawing.server
     public virtual void breakAlignment(IAlignedView alignedView)
     {
       AlignedView localView = (AlignedView)Orb.getSingleton().narrow((IRemote)alignedView);
-      recordSessionChange(new DrawingSession.xa(this, localView));
+      recordSessionChange(new DrawingSession.BreakAlignmentChange(this, localView));
     }
 
     public virtual void createBrokenView(IDrawingView view, Sequence viewBreakers)
     {
       DrawingView localView = (DrawingView)view;
-      recordSessionChange(new DrawingSession.xb(this, localView, viewBreakers));
+      recordSessionChange(new DrawingSession.CreateBrokenViewChange(this, localView, viewBreakers));
     }
   }
 }

@@ -24,15 +24,13 @@ namespace com.renvonix.drawing.server
 			public override object implementApply()
 			{
 				session.implementSetTableCellContent((DrawingTable) this.table, this.content, this.newText);
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public override object implementUnapply()
 			{
 				session.implementSetTableCellContent((DrawingTable) this.table, this.content, this.oldText);
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public SetTableCellContentChange(DrawingSession owner, IDrawingTable drawingTable, TableCellContent cellContent, string text, string previousText)
@@ -64,15 +62,13 @@ namespace com.renvonix.drawing.server
 			public override object implementApply()
 			{
 				session.implementRemoveDrawingTable((DrawingTable) this.table);
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public override object implementUnapply()
 			{
 				session.implementAddDrawingTable((DrawingTable) this.table, this.table.getPosition());
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public RemoveDrawingTableChange(DrawingSession owner, IDrawingTable drawingTable)
@@ -183,15 +179,13 @@ namespace com.renvonix.drawing.server
 			public override object implementApply()
 			{
 				session.applyModifyDimensionStyles(newStyles, dimensionMap, dimensionSet, styleSet);
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public override object implementUnapply()
 			{
 				session.unapplyModifyDimensionStyles(oldStyles, dimensionMap, dimensionSet, styleSet);
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public ModifyDimensionStylesChange(DrawingSession owner, com.fenvovio.jgl.OrderedMap appliedStyles, com.fenvovio.jgl.OrderedMap dimensions, com.fenvovio.jgl.HashSet dimensionItems, com.fenvovio.jgl.HashSet styleItems, com.fenvovio.jgl.OrderedMap previousStyles)
@@ -315,8 +309,7 @@ namespace com.renvonix.drawing.server
 						session.getObservationContext().newModifyNote((object) detailView, (object) ((SheetInhabitant) detailView).getSheet());
 					}
 				}
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public override object implementUnapply()
@@ -345,8 +338,7 @@ namespace com.renvonix.drawing.server
 						session.getObservationContext().newModifyNote((object) detailView, (object) ((SheetInhabitant) detailView).getSheet());
 					}
 				}
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public SetSectionHatchChange(DrawingSession owner, SectionView view, bool autoOffset, com.renvonix.geometry.AngleUV angleOffset, object hatchTarget, com.renvonix.engineering.Hatch hatch, bool previousAutoOffset, com.renvonix.geometry.AngleUV previousAngleOffset, object previousHatchTarget, com.renvonix.engineering.Hatch previousHatch)
@@ -385,15 +377,13 @@ namespace com.renvonix.drawing.server
 			public override object implementApply()
 			{
 				session.implementUpdateTableCellDimension((DrawingTable) this.table, (TableCell) this.cell, this.delta);
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public override object implementUnapply()
 			{
 				session.implementUpdateTableCellDimension((DrawingTable) this.table, (TableCell) this.cell, this.delta.scale(- 1d));
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public UpdateTableCellDimensionChange(DrawingSession owner, IDrawingTable drawingTable, ITableCell tableCell, com.renvonix.geometry.VectorUV change)
@@ -432,15 +422,13 @@ namespace com.renvonix.drawing.server
 					((TableCell) ((java.util.Enumeration) seq).nextElement()).clearMergedBorders();
 				}
 				session.getObservationContext().newModifyNote((object) this.table, (object) this.table.getSheet());
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public override object implementUnapply()
 			{
 				session.implementMergeTableCells(this.cells, (DrawingTable) this.table);
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public UnmergeTableCellsChange(DrawingSession owner, com.fenvovio.jgl.HashSet tableCells, IDrawingTable drawingTable)
@@ -470,15 +458,13 @@ namespace com.renvonix.drawing.server
 			public override object implementApply()
 			{
 				session.implementResizeDrawingTable((DrawingTable) this.table, this.delta);
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public override object implementUnapply()
 			{
 				session.implementResizeDrawingTable((DrawingTable) this.table, this.delta.scale(- 1d));
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public ResizeDrawingTableChange(DrawingSession owner, IDrawingTable drawingTable, com.renvonix.geometry.VectorUV change)
@@ -591,8 +577,7 @@ namespace com.renvonix.drawing.server
 				{
 					session.getObservationContext().newModifyNote((object) this.view, (object) this.view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
 				}
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public override object implementUnapply()
@@ -605,8 +590,7 @@ namespace com.renvonix.drawing.server
 				{
 					session.getObservationContext().newModifyNote((object) this.view, (object) this.view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
 				}
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public SetDecoratorVisibilityChange(DrawingSession owner, com.renvonix.engineering.server.DecoratorPrimitive decoratorPrimitive, bool isVisible, bool notify, DrawingView drawingView)
@@ -644,8 +628,7 @@ namespace com.renvonix.drawing.server
 				// note can change the view's bounds.
 				this.view.invalidateExtents();
 				session.getObservationContext().newModifyNote((object) this.view, (object) this.view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public override object implementUnapply()
@@ -654,8 +637,7 @@ namespace com.renvonix.drawing.server
 				((com.renvonix.engineering.Annotation) this.annotation).setVisible(this.visible ^ invert);
 				this.view.invalidateExtents();
 				session.getObservationContext().newModifyNote((object) this.view, (object) this.view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
-				object obj = null;
-				return obj;
+				return null;
 			}
 			
 			public SetHoleAnnotationVisibilityChange(DrawingSession owner, com.renvonix.engineering.HoleAnnotation holeAnnotation, bool isVisible, DrawingView drawingView)

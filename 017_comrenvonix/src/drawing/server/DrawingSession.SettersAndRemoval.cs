@@ -119,7 +119,7 @@ namespace com.renvonix.drawing.server
             // The active sheet is captured before reordering so the op can keep it active once the
             // indices shift.
             IDrawingSheet initiallyActiveSheet = this.getWorkspace().getOwnedDrawing().getSheetByIndex(this.getActiveSheetIndex());
-            this.recordSessionChange(new DrawingSession.ya(this, sheetsAfterReordering, initiallyActiveSheet, sheetsBeforeReordering));
+            this.recordSessionChange(new DrawingSession.ReorderSheetsChange(this, sheetsAfterReordering, initiallyActiveSheet, sheetsBeforeReordering));
             this.stopRecordingAndObserving();
         }
 
@@ -127,7 +127,7 @@ namespace com.renvonix.drawing.server
         {
             this.startRecordingAndObserving();
             SheetInhabitant newInhabitant = (SheetInhabitant)orb.narrow(inhabitant);
-            this.recordSessionChange(new DrawingSession.yb(this, newInhabitant, visible, inhabitant));
+            this.recordSessionChange(new DrawingSession.SetSheetInhabitantVisibleChange(this, newInhabitant, visible, inhabitant));
             this.stopRecordingAndObserving();
         }
 
@@ -138,7 +138,7 @@ namespace com.renvonix.drawing.server
             Sequence bomViews = this.getBOMViews();
             Container bomViewContainer = orb.narrowContainer(bomViews);
             this.startRecordingAndObserving();
-            this.recordSessionChange(new DrawingSession.yc(this, bomViewContainer, visibility));
+            this.recordSessionChange(new DrawingSession.SetBOMViewVisibilityChange(this, bomViewContainer, visibility));
             this.stopRecordingAndObserving();
         }
 
@@ -158,7 +158,7 @@ namespace com.renvonix.drawing.server
                 // the other value.
                 DrawingView newView = (DrawingView)orb.narrow(view);
                 bool prevVisibility = visibility ^ b;
-                this.recordSessionChange(new DrawingSession.yd(this, newView, members, visibility, prevVisibility));
+                this.recordSessionChange(new DrawingSession.SetMembersVisibilityChange(this, newView, members, visibility, prevVisibility));
             }
         }
 
@@ -174,32 +174,32 @@ namespace com.renvonix.drawing.server
                 // As with visibility, the original value is taken to be the inverse of the
                 // requested flag, not read from the members.
                 bool originalValue = canSection ^ b;
-                this.recordSessionChange(new DrawingSession.yf(this, newView, members, canSection, originalValue));
+                this.recordSessionChange(new DrawingSession.SetMembersCanSectionChange(this, newView, members, canSection, originalValue));
             }
         }
 
         public virtual void showHiddenLines(IDrawingView view, bool showHiddenLines)
         {
             DrawingView newView = (DrawingView)orb.narrow(view);
-            this.recordSessionChange(new DrawingSession.yg(this, newView, showHiddenLines));
+            this.recordSessionChange(new DrawingSession.ShowHiddenLinesChange(this, newView, showHiddenLines));
         }
 
         public virtual void showTangentEdges(IDrawingView view, bool showTangentEdges)
         {
             DrawingView newView = (DrawingView)orb.narrow(view);
-            this.recordSessionChange(new DrawingSession.yh(this, newView, showTangentEdges));
+            this.recordSessionChange(new DrawingSession.ShowTangentEdgesChange(this, newView, showTangentEdges));
         }
 
         public virtual void showExplodedViewAuxData(IDrawingView view, bool showExplodedViewAuxData)
         {
             DrawingView newView = (DrawingView)orb.narrow(view);
-            this.recordSessionChange(new DrawingSession.yi(this, newView, showExplodedViewAuxData));
+            this.recordSessionChange(new DrawingSession.ShowExplodedViewAuxDataChange(this, newView, showExplodedViewAuxData));
         }
 
         public virtual void showWithPerspective(IDrawingView view, bool viewPerspectiveState)
         {
             DrawingView newView = (DrawingView)orb.narrow(view);
-            this.recordSessionChange(new DrawingSession.yj(this, newView, viewPerspectiveState));
+            this.recordSessionChange(new DrawingSession.ShowWithPerspectiveChange(this, newView, viewPerspectiveState));
         }
 
         public override void setCurrentEntityLayerId(int currentId)
@@ -260,7 +260,7 @@ namespace com.renvonix.drawing.server
                 // The current height and width are captured per cell so undo can restore each one.
                 double startHeight = tableCell.getHeight();
                 double startWidth = tableCell.getWidth();
-                this.recordSessionChange(new DrawingSession.yk(this, drgTable, tableCell, value, parameter, startHeight, startWidth));
+                this.recordSessionChange(new DrawingSession.SetRowColumnSizeChange(this, drgTable, tableCell, value, parameter, startHeight, startWidth));
             }
             this.stopRecordingAndObserving();
             return;
@@ -270,7 +270,7 @@ namespace com.renvonix.drawing.server
         {
             // This is a direct cast, without orb.narrow like the other sheet setters use.
             DrawingSheet newSheet = (DrawingSheet)sheet;
-            this.recordSessionChange(new DrawingSession.yl(this, newSheet, designVersion, designVersionConfigID));
+            this.recordSessionChange(new DrawingSession.SetSheetDesignForTagsChange(this, newSheet, designVersion, designVersionConfigID));
         }
 
         public virtual void setSheetScale(IDrawingSheet sheet, double scaleDenominator, double scaleNumerator)
@@ -279,7 +279,7 @@ namespace com.renvonix.drawing.server
             DrawingSheet newSheet = (DrawingSheet)orb.narrow(sheet);
             double newScaleDenominator = scaleDenominator;
             double newScaleNumerator = scaleNumerator;
-            this.recordSessionChange(new DrawingSession.ym(this, newSheet, newScaleDenominator, newScaleNumerator, drg));
+            this.recordSessionChange(new DrawingSession.SetSheetScaleChange(this, newSheet, newScaleDenominator, newScaleNumerator, drg));
         }
 
         public virtual void setSheetInhabitantScale(ISheetInhabitant view, double scaleDenominator, double scaleNumerator)
@@ -289,7 +289,7 @@ namespace com.renvonix.drawing.server
             double newScaleNumerator = scaleNumerator;
             double oldScaleDenominator = newView.getScaleDenominator();
             double oldScaleNumerator = newView.getScaleNumerator();
-            this.recordSessionChange(new DrawingSession.yn(this, newView, newScaleDenominator, newScaleNumerator, oldScaleDenominator, oldScaleNumerator));
+            this.recordSessionChange(new DrawingSession.SetSheetInhabitantScaleChange(this, newView, newScaleDenominator, newScaleNumerator, oldScaleDenominator, oldScaleNumerator));
         }
 
         public virtual void setTableCellContent(ITableCell tableCell, IDrawingTable drgTable, string contentText)

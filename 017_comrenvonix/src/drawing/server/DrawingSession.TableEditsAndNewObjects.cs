@@ -42,7 +42,7 @@ namespace com.renvonix.drawing.server
 			}
 			
 			// do the modification
-			recordSessionChange(new xn(this, cells, drgTable, cellInfo));
+			recordSessionChange(new MergeTableCellsChange(this, cells, drgTable, cellInfo));
 			
 			stopRecordingAndObserving();
 		}
@@ -54,7 +54,7 @@ namespace com.renvonix.drawing.server
 			CenterFigureUV figure = (CenterFigureUV)(primitiveS.getUnclippedFigure());		
 			CenterLineBundle oldBundle = figure.getCenterlineBundle();
 			
-			recordSessionChange( new xo( this,
+			recordSessionChange( new ModifyCenterLinePropertiesChange( this,
 																				parent,
 																				primitiveS,
 																				newBundle,
@@ -96,7 +96,7 @@ namespace com.renvonix.drawing.server
 				AngleUV startAngle_old = (unclippedFigure is ThreadFigureRadialUV) ? ((ThreadFigureRadialUV)(unclippedFigure)).getStartAngle() : null;
 				AngleUV emptyAngle_old = (unclippedFigure is ThreadFigureRadialUV) ? ((ThreadFigureRadialUV)(unclippedFigure)).getEmptyAngle() : null;
 
-				recordSessionChange(new xp( this,
+				recordSessionChange(new ModifyExternalThreadPropertiesChange( this,
 																						unclippedFigure,
 																						threadPrimitive,
 																						runoutVisible,
@@ -169,7 +169,7 @@ namespace com.renvonix.drawing.server
 				AngleUV startAngle_old = (unclippedFigure is TappedFigureRadialUV) ? ((TappedFigureRadialUV)(unclippedFigure)).getStartAngle() : null;
 				AngleUV emptyAngle_old = (unclippedFigure is TappedFigureRadialUV) ? ((TappedFigureRadialUV)(unclippedFigure)).getEmptyAngle() : null;
 
-				recordSessionChange(new xq(  this,
+				recordSessionChange(new ModifyInternalThreadPropertiesChange(  this,
 																				unclippedFigure,
 																			    minorDiaAxialLayerId,
 																			    threadPrimitive,
@@ -208,7 +208,7 @@ namespace com.renvonix.drawing.server
 				TableCell cell = (TableCell)((Enumeration)i).nextElement();
 				TableCellContent cellContent = (TableCellContent)(cell.getContent());
 				string content = cellContent.getText();
-				recordSessionChange(new xr(this, drgTable, cellContent ,content, propertyPair));
+				recordSessionChange(new ModifyTableCellContentsChange(this, drgTable, cellContent ,content, propertyPair));
 			}		
 			stopRecordingAndObserving();
 		}
@@ -233,7 +233,7 @@ namespace com.renvonix.drawing.server
 				TableCell cell = (TableCell)((Enumeration)i).nextElement();
 				TableCellContent cellContent = (TableCellContent)(cell.getContent());
 				string content = cellContent.getText();
-				recordSessionChange(new xs(this, drgTable, cellContent ,content, newFont));
+				recordSessionChange(new ModifyTableCellsFontChange(this, drgTable, cellContent ,content, newFont));
 			}
 			stopRecordingAndObserving();
 		}
@@ -257,7 +257,7 @@ namespace com.renvonix.drawing.server
 			{
 				TableCell cell = (TableCell)((Enumeration)i).nextElement();
 				int oldVertAlignment = cell.getContent().getVerticalAlignment();
-				recordSessionChange(new xt(this, cell, drgTable, vertAlignment, oldVertAlignment));
+				recordSessionChange(new ModifyTableCellVerticalAlignmentChange(this, cell, drgTable, vertAlignment, oldVertAlignment));
 			}
 			stopRecordingAndObserving();	
 		}
@@ -296,7 +296,7 @@ namespace com.renvonix.drawing.server
 				AnnotationHolder annotationHolder = (AnnotationHolder)((Enumeration)i).nextElement();			
 				Annotation annotation = annotationHolder.getAnnotation();
 				
-				recordSessionChange( new xu( this,
+				recordSessionChange( new MoveAnnotationChange( this,
 																		annotation,
 																		moveInfoHolder,
 																		annotationHolder
@@ -336,7 +336,7 @@ namespace com.renvonix.drawing.server
 			openChangeTransaction();
 			
 			// let's do a sheet to sheet move (will add & remove views)
-			recordSessionChange(new xv( this,		
+			recordSessionChange(new MoveSheetInhabitantsChange( this,		
 			 															  views,
 																		  currentSheet,
 																		  destSheet,
@@ -394,7 +394,7 @@ namespace com.renvonix.drawing.server
 				OrderedMap dimsToUpdate2 = template != null ? dimsToUpdate : null;
 				HashMap dimKeys2localId2 = template != null ? dimKeys2localId : null;
 			
-				recordSessionChange(new xw(	this, 													   
+				recordSessionChange(new ModifySheetChange(	this, 													   
 															     drawingSheetServer,
 																 template,
 																 userContext,
@@ -733,7 +733,7 @@ namespace com.renvonix.drawing.server
 		{
 			startRecordingAndObserving();		
 			
-			recordSessionChange(new xx(this, drawingTable, offsetVector));
+			recordSessionChange(new OffsetDrawingTableChange(this, drawingTable, offsetVector));
 			
 			stopRecordingAndObserving();
 		}
@@ -749,7 +749,7 @@ namespace com.renvonix.drawing.server
 		{
 			SheetInhabitant viewT = (SheetInhabitant)orb.narrow(view);
 			
-			recordSessionChange(new xy(this, viewT, offset, updateMeshData));
+			recordSessionChange(new OffsetSheetInhabitantChange(this, viewT, offset, updateMeshData));
 		}
 
 		/// <summary>
@@ -791,7 +791,7 @@ namespace com.renvonix.drawing.server
 					
 					TableCell terminalCell = (TableCell)cellSelector;				
 					
-					recordSessionChange(new xz(this,
+					recordSessionChange(new PasteTableCellContentsChange(this,
 					                                                      drawingTable,
 					                                                      destCellContentRemote,
 					                                                      cellTxt,

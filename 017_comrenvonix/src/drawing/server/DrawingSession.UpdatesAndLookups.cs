@@ -50,19 +50,19 @@ namespace com.renvonix.drawing.server
 			((DrawingView) view).updateHoleAnnotations(annotationHolder,false,false);
 		}
 
-		private bool arl;
+		private bool changeInProgress;
 
 		public override void updateSubSession(IEngineeringSession subSession,Object argument)
 		{
 			if (this.changeStarted(argument))
 			{
-				arl = true;
+				changeInProgress = true;
 			}
 			else
 			{
 				if (this.changeStopped(argument))
 				{
-					arl = false;
+					changeInProgress = false;
 				}
 				else
 				{
@@ -80,7 +80,7 @@ namespace com.renvonix.drawing.server
 				// Notes are collected while a change is in progress and are processed only after
 				// it stops. Many notes from one change then cause one refresh and one summary, not
 				// one for each note.
-				if (!arl && !pendingNotes.isEmpty())
+				if (!changeInProgress && !pendingNotes.isEmpty())
 				{
 					// Observation must start before the base update so that the notes it raises go
 					// into the same summary as the ones built here. The finally block always stops
@@ -605,7 +605,7 @@ namespace com.renvonix.drawing.server
 			RepositoryVersionReference bomVersion = workspace.getOwnedDrawingLocal().getBomTableVersion();
 			if (bomVersion != null && bomVersion.Equals(oldReference))
 			{
-				ark = true;
+				bomVersionChanged = true;
 			}
 			workspace.replaceVersion(parentReference,oldReference,newReference,isDefaultUpdate);
 		}

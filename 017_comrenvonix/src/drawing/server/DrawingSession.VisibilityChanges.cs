@@ -17,12 +17,12 @@ public partial class DrawingSession : EngineeringSession, IDrawingSession, IDraw
 //This is the undo-redo mechanism for the SetDecoratorVisibility operation.
 //</summary>
 
-public partial class wr : ChangeItem {
+public partial class ShowCenterForEntityChange : ChangeItem {
   /// <param name="session"></param>
   /// <param name="projectedTopology"></param>
   /// <param name="drawingView"></param>
   /// <param name="visible"></param>
-  public wr(DrawingSession session, IProjectedTopology projectedTopology, IDrawingView drawingView, bool visible) 
+  public ShowCenterForEntityChange(DrawingSession session, IProjectedTopology projectedTopology, IDrawingView drawingView, bool visible) 
   : base(){
     this.drawingSession = session;
     this.projectedTopology = projectedTopology;
@@ -49,12 +49,12 @@ public partial class wr : ChangeItem {
 //This is the undo-redo mechanism for the batchSetDecoratorVisibility operation.
 //</summary>
 
-public class ws : ChangeItem {
+public class ShowCosmeticThreadForEntityChange : ChangeItem {
   /// <param name="session"></param>
   /// <param name="projectedTopology"></param>
   /// <param name="drawingView"></param>
   /// <param name="visible"></param>
-  public ws(DrawingSession session, IProjectedTopology projectedTopology, IDrawingView drawingView, bool visible) 
+  public ShowCosmeticThreadForEntityChange(DrawingSession session, IProjectedTopology projectedTopology, IDrawingView drawingView, bool visible) 
   : base(){
     this.session = session;
     this.projectedTopology = projectedTopology;
@@ -134,12 +134,12 @@ public class ws : ChangeItem {
 //This is the undo-redo mechanism for the SetHoleAnnotationVisibility operation.
 //</summary>
 
-public class wt : ChangeItem {
+public class ShowHoleAnnotationForEntityChange : ChangeItem {
   /// <param name="session"></param>
   /// <param name="drawingView"></param>
   /// <param name="projectedTopology"></param>
   /// <param name="visible"></param>
-  public wt(DrawingSession session, IDrawingView drawingView, IProjectedTopology projectedTopology, bool visible) 
+  public ShowHoleAnnotationForEntityChange(DrawingSession session, IDrawingView drawingView, IProjectedTopology projectedTopology, bool visible) 
   : base(){
     this.session = session;
     this.drawingView = drawingView;
@@ -241,12 +241,12 @@ public class wt : ChangeItem {
 //This is the undo-redo mechanism for the SetExternalThreadCalloutVisibility operation.
 //</summary>
 
-public class wu : ChangeItem {
+public class ShowExternalThreadCalloutForBossChange : ChangeItem {
   /// <param name="session"></param>
   /// <param name="drawingView"></param>
   /// <param name="projectedTopology"></param>
   /// <param name="visible"></param>
-  public wu(DrawingSession session, IDrawingView drawingView, IProjectedTopology projectedTopology, bool visible) 
+  public ShowExternalThreadCalloutForBossChange(DrawingSession session, IDrawingView drawingView, IProjectedTopology projectedTopology, bool visible) 
   : base(){
     this.session = session;
     this.drawingView = drawingView;
@@ -345,14 +345,14 @@ public class wu : ChangeItem {
 //This is the undo-redo mechanism for the setDimensionsVisibility method.
 //</summary>
 
-public class wv : ChangeItem {
+public class ReProjectDesignDimensionsChange : ChangeItem {
   /// <param name="session"></param>
   /// <param name="drawingView"></param>
   /// <param name="visible"></param>
   /// <param name="oldDimensions"></param>
   /// <param name="drawing"></param>
   /// <param name="viewAssignments"></param>
-  public wv(DrawingSession session, DrawingView drawingView, bool visible, Sequence oldDimensions, Drawing drawing, Sequence viewAssignments) 
+  public ReProjectDesignDimensionsChange(DrawingSession session, DrawingView drawingView, bool visible, Sequence oldDimensions, Drawing drawing, Sequence viewAssignments) 
   : base(){
     this.session = session;
     this.drawingView = drawingView;
@@ -395,10 +395,10 @@ public class wv : ChangeItem {
 //This is the undo-redo mechanism for aligning a view to its reference view.
 //</summary>
 
-public class ww : ChangeItem {
+public class RestoreAlignmentChange : ChangeItem {
   /// <param name="session"></param>
   /// <param name="alignedView"></param>
-  public ww(DrawingSession session, AlignedView alignedView) 
+  public RestoreAlignmentChange(DrawingSession session, AlignedView alignedView) 
   : base(){
     this.session = session;
     this.alignedView = alignedView;
@@ -491,12 +491,12 @@ public class ww : ChangeItem {
 //This is the undo-redo mechanism for the SetDrgTableBorderType operation.
 //</summary>
 
-public class wx : ChangeItem {
+public class SetDrawingTableBorderTypeChange : ChangeItem {
   /// <param name="session"></param>
   /// <param name="table"></param>
   /// <param name="newBorderType"></param>
   /// <param name="oldBorderType"></param>
-  public wx(DrawingSession session, IDrawingTable table, int newBorderType, int oldBorderType) 
+  public SetDrawingTableBorderTypeChange(DrawingSession session, IDrawingTable table, int newBorderType, int oldBorderType) 
   : base(){
     this.session = session;
     this.table = table;
@@ -530,13 +530,13 @@ public class wx : ChangeItem {
 //This is the undo-redo mechanism for the method setEdgeSegmentVisibilityProperties.
 //</summary>
 
-public class wy : ChangeItem {
+public class SetEdgeSegmentHeaderPropertiesChange : ChangeItem {
   /// <param name="session"></param>
   /// <param name="drawingView"></param>
   /// <param name="target"></param>
   /// <param name="newProperties"></param>
   /// <param name="oldProperties"></param>
-  public wy(DrawingSession session, DrawingView drawingView, com.renvonix.design.ops.OperationTargetProxy target, EntityHeaderProperties newProperties, EntityHeaderProperties oldProperties) 
+  public SetEdgeSegmentHeaderPropertiesChange(DrawingSession session, DrawingView drawingView, com.renvonix.design.ops.OperationTargetProxy target, EntityHeaderProperties newProperties, EntityHeaderProperties oldProperties) 
   : base(){
     this.session = session;
     this.drawingView = drawingView;
@@ -575,11 +575,11 @@ public class wy : ChangeItem {
 //This is the undo-redo mechanism for the add image view operation.
 //</summary>
 
-public class wz : StandardNewItem {
+public class AddImageViewItem : StandardNewItem {
   /// <param name="session"></param>
   /// <param name="sheet"></param>
   /// <param name="imageView"></param>
-  public wz(DrawingSession session, DrawingSheet sheet, ImageView imageView) 
+  public AddImageViewItem(DrawingSession session, DrawingSheet sheet, ImageView imageView) 
   : base(){
     this.session = session;
     this.sheet = sheet;
@@ -620,10 +620,10 @@ public class wz : StandardNewItem {
 //If true is passed in the normal viewWorld history stuff takes care of the undo-redo stuff.
 //</summary>
 
-public partial class xa : ChangeItem {
+public partial class BreakAlignmentChange : ChangeItem {
   /// <param name="session"></param>
   /// <param name="alignedView"></param>
-  public xa(DrawingSession session, AlignedView alignedView) 
+  public BreakAlignmentChange(DrawingSession session, AlignedView alignedView) 
   : base(){
     this.session = session;
     this.alignedView = alignedView;

@@ -46,9 +46,9 @@ namespace com.renvonix.drawing.server
         private bool bomCalloutsUpdatePending;
         private bool designLoadingLock;
         // Set by loadDesignsInNewThread: designs of the views load on a background thread.
-        private bool arj;
+        private bool designsLoadInNewThread;
         // Set when a version that the drawing's BOM table uses is replaced.
-        private bool ark;
+        private bool bomVersionChanged;
         private EventNotifier designLoadNotifier;
         private const double VIEW_TITLE_TEXT_SIZE_FACTOR = 1.33333333;
         private Integer modifiedTemplateDefaultDimStyleId;
@@ -346,7 +346,7 @@ namespace com.renvonix.drawing.server
         public override void addAnnotation(Annotation annotation, Sequence annotationOwnerAndPointHolder, IPointProducerXYZ oldRootPointProducer, bool resetAnnotationOwner)
         {
             Drawing owned = this.workspace.getOwnedDrawingLocal();
-            this.recordSessionChange(new wm(this, annotation, annotationOwnerAndPointHolder, oldRootPointProducer, resetAnnotationOwner));
+            this.recordSessionChange(new AddAnnotationItem(this, annotation, annotationOwnerAndPointHolder, oldRootPointProducer, resetAnnotationOwner));
             this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW"));
         }
 
@@ -386,14 +386,14 @@ namespace com.renvonix.drawing.server
         public virtual void addGeneralTable(IDrawingTable drgTable, IDrawingSheet drgSheet, PointUV position)
         {
             base.startRecordingAndObserving();
-            this.recordSessionChange(new wn(this, drgSheet, drgTable, position));
+            this.recordSessionChange(new AddGeneralTableChange(this, drgSheet, drgTable, position));
             base.stopRecordingAndObserving();
         }
 
         public override void addRedline(Redline redline)
         {
             Drawing drawing = this.workspace.getOwnedDrawingLocal();
-            this.recordSessionChange(new wo(this, redline));
+            this.recordSessionChange(new AddRedlineItem(this, redline));
             this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_1"));
         }
 
@@ -466,7 +466,7 @@ namespace com.renvonix.drawing.server
                     return;
                 }
             }
-            this.recordSessionChange(new wp(this, annotation, annotationOwner, aHolder, removeForEditing));
+            this.recordSessionChange(new RemoveAnnotationHolderItem(this, annotation, annotationOwner, aHolder, removeForEditing));
         }
 
         public override void removeRedline(IRedlineHolder redlineHolder)
@@ -475,7 +475,7 @@ namespace com.renvonix.drawing.server
             Drawing drawing = this.workspace.getOwnedDrawingLocal();
             this.redlineOwner = this.getRedlineOwner(rHolder);
             DraftingComponent redlineOwner = this.redlineOwner;
-            this.recordSessionChange(new wq(this, rHolder, redlineOwner));
+            this.recordSessionChange(new RemoveRedlineHolderItem(this, rHolder, redlineOwner));
         }
 
         /// <summary>

@@ -417,15 +417,13 @@ namespace com.renvonix.drawing.server
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object return_Renamed = base.MemberwiseClone();
-			return return_Renamed;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{			
-			System.String return_Renamed = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return return_Renamed;			
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

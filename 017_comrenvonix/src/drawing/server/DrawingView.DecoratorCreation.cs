@@ -31,9 +31,9 @@ namespace com.renvonix.drawing.server {
                 try {
                     FigureUV element = primitive.getUnclippedFigure();
                     if (element is CenterFigureUV) {
-                        object obj2 = primitive.getSource();
-                        if (obj2 is OperationTargetProxy) {
-                            OperationTargetProxy proxy = (OperationTargetProxy) obj2;
+                        object primitiveSource = primitive.getSource();
+                        if (primitiveSource is OperationTargetProxy) {
+                            OperationTargetProxy proxy = (OperationTargetProxy) primitiveSource;
                             if (element is CenterLineUV) {
                                 if (isProjectingView) {
                                     IFace face = (IFace) this.findTargetObject(proxy, false);
@@ -153,19 +153,19 @@ namespace com.renvonix.drawing.server {
                 Guid designMemberGuid = annotation.getDesignMemberGuid();
                 DesignMember member = this.findDesignMember(designMemberGuid);
                 DesignPart part = null;
-                java.lang.Integer num = null;
+                java.lang.Integer configurationID = null;
                 if (member != null) {
                     Sequence matchingConfigurations = new Array();
                     part = (DesignPart) member.getPart(this.activeConfigurationID, matchingConfigurations);
                     // The first matching configuration returned for the member is the one
                     // recorded.
-                    num = (java.lang.Integer) matchingConfigurations.front();
+                    configurationID = (java.lang.Integer) matchingConfigurations.front();
                 }
                 else {
                     part = (DesignPart) this.getDesign();
-                    num = this.activeConfigurationID;
+                    configurationID = this.activeConfigurationID;
                 }
-                ((Sequence)this.tempExistingExternalThreadCallouts).add(new Pair(new java.lang.Integer(annotation.getStateID()), new Pair(part, num)));
+                ((Sequence)this.tempExistingExternalThreadCallouts).add(new Pair(new java.lang.Integer(annotation.getStateID()), new Pair(part, configurationID)));
             }
             if (design is IDesignAssembly) {
                 Sequence allMembersForDrawings = ((IDesignAssembly) design).getAllMembersForDrawings(false, false, this.activeConfigurationID);
@@ -259,55 +259,55 @@ namespace com.renvonix.drawing.server {
                     else {
                         // With no operation, the diameter comes from the stored hole data, so
                         // diameter must be non-null whenever operation is null.
-                        double num = (operation == null) ? diameter.doubleValue() : operation.getHole().getDiameter();
+                        double holeDiameter = (operation == null) ? diameter.doubleValue() : operation.getHole().getDiameter();
                         // HALF_PI divided by 2 is a 45 degree direction; the leader start sits one
                         // diameter, scaled to the sheet, along that diagonal from the hole center.
                         VectorUV vuv = AngleUV.HALF_PI.divideBy(2.0).asVector().normalize();
                         double designUnitAdjustedScale = this.getDesignUnitAdjustedScale();
-                        PointUV puv3 = puv2.offset(vuv.normalize().scale((double) (num * designUnitAdjustedScale)));
+                        PointUV puv3 = puv2.offset(vuv.normalize().scale((double) (holeDiameter * designUnitAdjustedScale)));
                         // This factor converts points to millimetres (25.4 / 72); with a 10 pt
                         // font a bent leader adds 1.5 * 10 * 0.3528, about 5.29 mm, horizontally.
-                        double num3 = 0.35277777777777775;
+                        double millimetresPerPoint = 0.35277777777777775;
                         PointUV puv4 = puv3;
                         AnnotationOptions annotationOptions = this.getWorkspace().getAnnotationOptions();
                         if (annotationOptions.annotationBentLeader) {
-                            puv4 = puv3.offset((1.5 * annotationOptions.annotationFont.getSizeInPoints()) * num3, 0.0);
+                            puv4 = puv3.offset((1.5 * annotationOptions.annotationFont.getSizeInPoints()) * millimetresPerPoint, 0.0);
                         }
                         Leader leader = new Leader(annotationOptions.annotationArrowHead);
                         PointHolderXYZ sourcePoint = new PointHolderXYZ(puv4.asXYZ());
                         leader.setFromPoint(sourcePoint);
-                        java.lang.Integer num4 = this.activeConfigurationID;
+                        java.lang.Integer configurationID = this.activeConfigurationID;
                         if (designMember != null) {
-                            Array array = new Array();
+                            Array matchingConfigurations = new Array();
                             // The member's resolved part configuration replaces the view's active
                             // configuration when looking up topology data.
-                            designMember.getPart(this.activeConfigurationID, array);
-                            num4 = (java.lang.Integer) array.at(0);
+                            designMember.getPart(this.activeConfigurationID, matchingConfigurations);
+                            configurationID = (java.lang.Integer) matchingConfigurations.at(0);
                         }
                         DesignWorkspace owner = (DesignWorkspace) designPart.getOwner();
-                        TopologyContext topologyContextForConfiguration = owner.getTopologyContextForConfiguration(num4, false);
+                        TopologyContext topologyContextForConfiguration = owner.getTopologyContextForConfiguration(configurationID, false);
                         int stateID = face.getStateID(false);
                         int indexForState = -1;
-                        Array array2 = new Array();
-                        Array array3 = new Array();
+                        Array holeDatas = new Array();
+                        Array threadDatas = new Array();
                         if (operation == null) {
                             // Hole and thread data are read only when there is no operation; an
                             // unknown state ID leaves both lists empty.
                             indexForState = topologyContextForConfiguration.getStateIDs().indexOf(new java.lang.Integer(stateID));
                             if (indexForState >= 0) {
-                                array2 = (Array) topologyContextForConfiguration.getHoleDatas().at(indexForState);
-                                array3 = (Array) topologyContextForConfiguration.getThreadDatas().at(indexForState);
+                                holeDatas = (Array) topologyContextForConfiguration.getHoleDatas().at(indexForState);
+                                threadDatas = (Array) topologyContextForConfiguration.getThreadDatas().at(indexForState);
                             }
                         }
                         // nodeIndex must be non-null when operation is null.
-                        int num6 = (operation == null) ? nodeIndex.intValue() : operation.getHoleCenterNodeIndexForFace(face, num4);
+                        int centerNodeIndex = (operation == null) ? nodeIndex.intValue() : operation.getHoleCenterNodeIndexForFace(face, configurationID);
                         Guid guid = (designMember == null) ? Guid.NULL_GUID : designMember.getGuid();
                         TransformXYZ projectedMemberTransform = (designMember == null) ? TransformXYZ.IDENTITY_TRANSFORM : this.getProjectedMemberTransform(designMember);
                         Sequence proposedAnnotations = (operation == null) ? null : operation.getDefaultCalloutStructure();
                         // 201 is the unit code used when no part is given.
-                        int num7 = (designPart == null) ? 201 : designPart.getWorkspace().getDefaultUnits();
-                        MeasurementFormat updatedMeasurementFormat = this.getUpdatedMeasurementFormat(DelimiterSet.getUnitConversionFactor(num7));
-                        HoleAnnotation annotation2 = new HoleAnnotation(annotationOptions, new EntityHeaderProperties(0, null), sourcePoint, new Array(1, leader), operation, stateID, guid, designPart, holeDepth, noOfNodes, new Array(), proposedAnnotations, updatedMeasurementFormat, node, num6, flattenedFaceTransform, projectedMemberTransform, array2, array3);
+                        int defaultUnits = (designPart == null) ? 201 : designPart.getWorkspace().getDefaultUnits();
+                        MeasurementFormat updatedMeasurementFormat = this.getUpdatedMeasurementFormat(DelimiterSet.getUnitConversionFactor(defaultUnits));
+                        HoleAnnotation annotation2 = new HoleAnnotation(annotationOptions, new EntityHeaderProperties(0, null), sourcePoint, new Array(1, leader), operation, stateID, guid, designPart, holeDepth, noOfNodes, new Array(), proposedAnnotations, updatedMeasurementFormat, node, centerNodeIndex, flattenedFaceTransform, projectedMemberTransform, holeDatas, threadDatas);
                         // Without an operation's default callout structure, one is prepared from
                         // the annotation itself.
                         if (proposedAnnotations == null) {
@@ -325,26 +325,26 @@ namespace com.renvonix.drawing.server {
         
         private Sequence createHoleAnnotationForMember(DesignMember designMember, IFace face) {
             DesignPart designPart = null;
-            java.lang.Integer num = null;
+            java.lang.Integer memberConfigId = null;
             HoleAnnotation annotation = null;
-            Sequence array = new Array();
+            Sequence createdHolders = new Array();
             RepositoryVersionReference designVersion = null;
-            Guid nULL_GUID = Guid.NULL_GUID;
+            Guid memberGuid = Guid.NULL_GUID;
             TransformXYZ identity = TransformXYZ.IDENTITY_TRANSFORM;
             if (designMember != null) {
-                Array array2 = new Array();
-                designPart = (DesignPart) designMember.getPart(this.activeConfigurationID, (Sequence) array2);
+                Array matchingConfigurations = new Array();
+                designPart = (DesignPart) designMember.getPart(this.activeConfigurationID, (Sequence) matchingConfigurations);
                 // The first entry filled in by getPart is the member's configuration, used for all
                 // topology lookups.
-                num = (java.lang.Integer) array2.at(0);
+                memberConfigId = (java.lang.Integer) matchingConfigurations.at(0);
                 designVersion = ((DesignWorkspace) designPart.getOwner()).getCurrentVersion();
-                nULL_GUID = designMember.getGuid();
+                memberGuid = designMember.getGuid();
                 identity = this.getProjectedMemberTransform(designMember);
             }
             else {
                 designVersion = this.getDesignVersion();
                 designPart = (DesignPart) this.getDesign();
-                num = this.activeConfigurationID;
+                memberConfigId = this.activeConfigurationID;
             }
             // State IDs already annotated for this part; used so that no hole, whether keyed by
             // operation or by face, gets a second annotation when this runs again.
@@ -357,7 +357,7 @@ namespace com.renvonix.drawing.server {
                 // An existing annotation with no part and a member GUID equal to this call's GUID
                 // (NULL_GUID for a single part) is bound to the current part before the comparison
                 // below, so it still counts toward the set.
-                if ((part == null) && annotation2.getDesignMemberGuid().Equals(nULL_GUID)) {
+                if ((part == null) && annotation2.getDesignMemberGuid().Equals(memberGuid)) {
                     annotation2.setDesignPart(designPart);
                 }
                 if ((annotation2.getDesignPart() != null) && annotation2.getDesignPart().Equals(designPart)) {
@@ -365,18 +365,18 @@ namespace com.renvonix.drawing.server {
                 }
             }
             DesignWorkspace owner = (DesignWorkspace) designPart.getOwner();
-            TopologyContext topologyContextForConfiguration = owner.getTopologyContextForConfiguration(num, false);
+            TopologyContext topologyContextForConfiguration = owner.getTopologyContextForConfiguration(memberConfigId, false);
             bool threadDataRead = false;
             System.Runtime.InteropServices.ComTypes.IStream holeOpDataForVersion = this.isViewOfDesignPart() ? null : this.getHoleOpDataForVersion(designVersion);
             if (holeOpDataForVersion != null) {
                 if (!topologyContextForConfiguration.getThreadDataRead()) {
-                    designPart.getHoleOpDataFromStream(holeOpDataForVersion, num);
+                    designPart.getHoleOpDataFromStream(holeOpDataForVersion, memberConfigId);
                 }
                 // A negative hole-face count for this configuration is read as a signal to fall
                 // back to the operation-based path below; a null or non-negative count keeps the
                 // stream-based topology path.
-                java.lang.Integer num3 = (java.lang.Integer) topologyContextForConfiguration.getNoOfHoleFaces().get(num);
-                if ((num3 != null) && (num3.intValue() < 0)) {
+                java.lang.Integer holeFaceCount = (java.lang.Integer) topologyContextForConfiguration.getNoOfHoleFaces().get(memberConfigId);
+                if ((holeFaceCount != null) && (holeFaceCount.intValue() < 0)) {
                     threadDataRead = true;
                 }
             }
@@ -388,7 +388,7 @@ namespace com.renvonix.drawing.server {
             if (threadDataRead) {
                 IDesignSession designSessionForVersion = this.getWorkspace().getDesignSessionForVersion(designVersion, true);
                 ((IDesignSessionReplicated) designSessionForVersion).loadFullWorkspace();
-                FaceOperationAssociator faceOperationPairs = designPart.getFaceOperationPairs(java.lang.Class.FromType(typeof(IHoleOperation)), num);
+                FaceOperationAssociator faceOperationPairs = designPart.getFaceOperationPairs(java.lang.Class.FromType(typeof(IHoleOperation)), memberConfigId);
                 ForwardIterator iterator2 = faceOperationPairs.start();
                 while (!((InputIterator)iterator2).atEnd()) {
                     Pair pair = (Pair) ((Enumeration)iterator2).nextElement();
@@ -403,14 +403,14 @@ namespace com.renvonix.drawing.server {
                     // the pair whose face equals the given one is.
                     if ((face == null) || face2.Equals(face)) {
                         if (this.isValidTopology(designMember, face2)) {
-                            bool flag2 = this.isValidSketchPlane(face2, operation, null);
-                            bool flag3 = set.get(new java.lang.Integer(operation.getStateID())) == null;
-                            if (flag2 && flag3) {
+                            bool isValidPlane = this.isValidSketchPlane(face2, operation, null);
+                            bool isNotAnnotated = set.get(new java.lang.Integer(operation.getStateID())) == null;
+                            if (isValidPlane && isNotAnnotated) {
                                 annotation = this.createHoleAnnotationForFace(face2, designMember, designPart, null, operation, null, operation.getHoleDepth(), 0, null, null);
                                 if (annotation != null) {
                                     AnnotationHolder holder2 = new AnnotationHolder(annotation);
                                     this.addAbstractAnnotationHolder(holder2);
-                                    array.add(holder2);
+                                    createdHolders.add(holder2);
                                     set.add(new java.lang.Integer(operation.getStateID()));
                                 }
                             }
@@ -422,7 +422,7 @@ namespace com.renvonix.drawing.server {
                 // In the stream path, faces are taken from the root reference view's solid body
                 // and checked against that view's topology, not this view's.
                 DrawingView rootReferenceViewLocal = this.getRootReferenceViewLocal();
-                ISolidBody sourceViewDesignSolidBody = this.getSourceViewDesignSolidBody(rootReferenceViewLocal, nULL_GUID);
+                ISolidBody sourceViewDesignSolidBody = this.getSourceViewDesignSolidBody(rootReferenceViewLocal, memberGuid);
                 Sequence sequence3 = new Array();
                 if (face != null) {
                     ((Sequence)sequence3).add(face);
@@ -434,47 +434,47 @@ namespace com.renvonix.drawing.server {
                 while (!((InputIterator)iterator3).atEnd()) {
                     IFace face3 = (IFace) ((Enumeration)iterator3).nextElement();
                     if (rootReferenceViewLocal.isValidTopology(designMember, face3)) {
-                        java.lang.Integer num9 = new java.lang.Integer(face3.getStateID(false));
-                        if (set.get(num9) == null) {
-                            int index = topologyContextForConfiguration.getStateIDs().indexOf(num9);
+                        java.lang.Integer faceStateID = new java.lang.Integer(face3.getStateID(false));
+                        if (set.get(faceStateID) == null) {
+                            int index = topologyContextForConfiguration.getStateIDs().indexOf(faceStateID);
                             if (index >= 0) {
-                                Pair pair2 = new Pair(num9, num);
-                                Sequence sequence5 = (Sequence) topologyContextForConfiguration.getNodeCentroids().get(pair2);
-                                Sequence sequence6 = (Sequence) topologyContextForConfiguration.getNodeIndices().get(pair2);
-                                Sequence sequence7 = (Sequence) topologyContextForConfiguration.getHoleDepths().get(pair2);
-                                Sequence sequence8 = (Sequence) topologyContextForConfiguration.getFaceIndices().get(pair2);
-                                java.lang.Integer num10 = new java.lang.Integer(topologyContextForConfiguration.findTopologyIndex(face3, sourceViewDesignSolidBody));
+                                Pair pair2 = new Pair(faceStateID, memberConfigId);
+                                Sequence nodeCentroids = (Sequence) topologyContextForConfiguration.getNodeCentroids().get(pair2);
+                                Sequence nodeIndices = (Sequence) topologyContextForConfiguration.getNodeIndices().get(pair2);
+                                Sequence holeDepths = (Sequence) topologyContextForConfiguration.getHoleDepths().get(pair2);
+                                Sequence faceIndices = (Sequence) topologyContextForConfiguration.getFaceIndices().get(pair2);
+                                java.lang.Integer topologyIndex = new java.lang.Integer(topologyContextForConfiguration.findTopologyIndex(face3, sourceViewDesignSolidBody));
                                 // The face's topology index selects one slot; the centroid, node
                                 // index, depth and original state ID lists for this (stateID,
                                 // configuration) key are read at that same slot, so they must stay
                                 // parallel.
-                                int num11 = sequence8.indexOf(num10);
-                                if (num11 >= 0) {
-                                    PointUV point = (PointUV) sequence5.at(num11);
-                                    java.lang.Integer num12 = (java.lang.Integer) sequence6.at(num11);
-                                    java.lang.Double num13 = (java.lang.Double) sequence7.at(num11);
-                                    Sequence sequence9 = (Sequence) topologyContextForConfiguration.getOriginalStateIDs().get(pair2);
-                                    java.lang.Integer num14 = (java.lang.Integer) sequence9.at(num11);
+                                int slot = faceIndices.indexOf(topologyIndex);
+                                if (slot >= 0) {
+                                    PointUV point = (PointUV) nodeCentroids.at(slot);
+                                    java.lang.Integer nodeIndex = (java.lang.Integer) nodeIndices.at(slot);
+                                    java.lang.Double holeDepth = (java.lang.Double) holeDepths.at(slot);
+                                    Sequence originalStateIDs = (Sequence) topologyContextForConfiguration.getOriginalStateIDs().get(pair2);
+                                    java.lang.Integer originalStateID = (java.lang.Integer) originalStateIDs.at(slot);
                                     // Hole and thread data are fetched by the original state ID
-                                    // num14, and only if this face's own state ID appears in the
+                                    // (originalStateID), and only if this face's own state ID appears in the
                                     // original-ID list.
-                                    if (sequence9.indexOf(num9) >= 0) {
-                                        index = topologyContextForConfiguration.getStateIDs().indexOf(num14);
+                                    if (originalStateIDs.indexOf(faceStateID) >= 0) {
+                                        index = topologyContextForConfiguration.getStateIDs().indexOf(originalStateID);
                                         if (index >= 0) {
                                             // Element 0 of the hole data is the diameter and
                                             // element 2 of the thread data is the sketch plane
                                             // passed to isValidSketchPlane.
-                                            java.lang.Double num15 = (java.lang.Double) ((Array) topologyContextForConfiguration.getHoleDatas().at(index)).at(0);
+                                            java.lang.Double diameter = (java.lang.Double) ((Array) topologyContextForConfiguration.getHoleDatas().at(index)).at(0);
                                             PlaneXYZ plane = (PlaneXYZ) ((Array) topologyContextForConfiguration.getThreadDatas().at(index)).at(2);
-                                            int num16 = this.getUniqueNodesCount(sequence5);
-                                            bool flag4 = this.isValidSketchPlane(face3, null, plane);
-                                            if (flag4) {
-                                                annotation = this.createHoleAnnotationForFace(face3, designMember, designPart, num, null, num15, num13.doubleValue(), num16, point, num12);
+                                            int noOfNodes = this.getUniqueNodesCount(nodeCentroids);
+                                            bool hasValidSketchPlane = this.isValidSketchPlane(face3, null, plane);
+                                            if (hasValidSketchPlane) {
+                                                annotation = this.createHoleAnnotationForFace(face3, designMember, designPart, memberConfigId, null, diameter, holeDepth.doubleValue(), noOfNodes, point, nodeIndex);
                                                 if (annotation != null) {
                                                     AnnotationHolder content = new AnnotationHolder(annotation);
                                                     this.addAbstractAnnotationHolder(content);
-                                                    array.add(content);
-                                                    set.add(num9);
+                                                    createdHolders.add(content);
+                                                    set.add(faceStateID);
                                                 }
                                             }
                                         }
@@ -495,7 +495,7 @@ namespace com.renvonix.drawing.server {
                 Marshal.ReleaseComObject(this.rootStorage);
                 this.rootStorage = null;
             }
-            return array;
+            return createdHolders;
         }
     }
 }

@@ -189,7 +189,7 @@ namespace com.renvonix.drawing.server
 									// A null member (no source member guid) accepts decorators
 									// from any member; otherwise the decorator's updated member
 									// must have the same guid.
-									bool flag = findDesignMember == null || findDesignMember.getGuid().Equals(designMemberUpdated.getGuid());
+									bool memberMatches = findDesignMember == null || findDesignMember.getGuid().Equals(designMemberUpdated.getGuid());
 									// Light faces are unwrapped to their original face so they
 									// compare equal to the topology face being searched.
 									if (iFace2 is com.renvonix.design.light.LightPartWorkspace.LightFace)
@@ -198,7 +198,7 @@ namespace com.renvonix.drawing.server
 									}
 									if (iFace2.Equals(iFace))
 									{
-										if (flag)
+										if (memberMatches)
 										{
 											theCenterEngineeringPrimitive = decorativePrimitive;
 											break;
@@ -264,14 +264,14 @@ namespace com.renvonix.drawing.server
 									continue;
 								}
 								com.renvonix.design.server.DesignMember designMemberUpdated = this.getDesignMemberUpdated(operationTargetProxy.getMemberLocal(), true);
-								bool flag = findDesignMember == null || findDesignMember.getGuid().Equals(designMemberUpdated.getGuid());
+								bool memberMatches = findDesignMember == null || findDesignMember.getGuid().Equals(designMemberUpdated.getGuid());
 								if (iFace is com.renvonix.design.light.LightPartWorkspace.LightFace)
 								{
 									iFace = (com.renvonix.topology.IFace)((com.renvonix.design.light.LightPartWorkspace.LightFace) iFace).getOriginal();
 								}
 								if (iFace.Equals(face))
 								{
-									if (flag)
+									if (memberMatches)
 									{
 										all.add(decorativePrimitive);
 									}
@@ -307,11 +307,11 @@ namespace com.renvonix.drawing.server
 		{
 			try
 			{
-				bool flag = false;
+				bool canCreate = false;
 				com.fenvovio.jgl.Sequence externalThreadFigureForEdge = this.getExternalThreadFigureForEdge(edgeTarget, faceTarget, sourceMemberGuid);
 				// An exception, including a null sequence, is logged and yields false.
-				flag = !externalThreadFigureForEdge.isEmpty();
-				return flag;
+				canCreate = !externalThreadFigureForEdge.isEmpty();
+				return canCreate;
 			}
 			catch (Exception ex)
 			{
@@ -351,14 +351,14 @@ namespace com.renvonix.drawing.server
 									continue;
 								}
 								com.renvonix.design.server.DesignMember designMemberUpdated = this.getDesignMemberUpdated(operationTargetProxy.getMemberLocal(), true);
-								bool flag = findDesignMember == null || findDesignMember.getGuid().Equals(designMemberUpdated.getGuid());
+								bool memberMatches = findDesignMember == null || findDesignMember.getGuid().Equals(designMemberUpdated.getGuid());
 								if (iFace is com.renvonix.design.light.LightPartWorkspace.LightFace)
 								{
 									iFace = (com.renvonix.topology.IFace)((com.renvonix.design.light.LightPartWorkspace.LightFace) iFace).getOriginal();
 								}
 								// Unlike the internal thread search, a decorator matches when its
 								// face is any of the threaded faces for the edge.
-								if (flag && threadedFacesForEdge.contains(iFace))
+								if (memberMatches && threadedFacesForEdge.contains(iFace))
 								{
 									all.add(decorativePrimitive);
 								}
@@ -436,18 +436,18 @@ namespace com.renvonix.drawing.server
 		{
 			try
 			{
-				bool flag = false;
+				bool canCreate = false;
 				com.renvonix.topology.IFace iFace = this.findHoleFaceForEdge(edgeTarget, faceTarget, sourceMemberGuid);
 				if (iFace == null)
 				{
 					return false;
 				}
 				com.renvonix.geometry.PlaneXYZ holeSketchPlane = this.getHoleSketchPlane(iFace, sourceMemberGuid);
-				bool flag2 = holeSketchPlane != null && this.isValidSketchPlane(iFace, null, holeSketchPlane);
+				bool hasValidSketchPlane = holeSketchPlane != null && this.isValidSketchPlane(iFace, null, holeSketchPlane);
 				// A hole callout needs a face with a symmetry axis and a hole sketch plane that
 				// passes the sketch plane check for that face.
-				flag = (iFace != null && iFace.getSymmetryAxis() != null && flag2);
-				return flag;
+				canCreate = (iFace != null && iFace.getSymmetryAxis() != null && hasValidSketchPlane);
+				return canCreate;
 			}
 			catch (Exception ex)
 			{
@@ -517,16 +517,16 @@ namespace com.renvonix.drawing.server
 				}
 				com.fenvovio.jgl.HashMap externalThreadsCalloutData = topologyContextForConfiguration.getExternalThreadsCalloutData(false);
 				com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair) externalThreadsCalloutData.get(configID);
-				java.lang.Integer num = (java.lang.Integer) pair.first;
+				java.lang.Integer calloutState = (java.lang.Integer) pair.first;
 				com.fenvovio.jgl.Sequence sequence = (com.fenvovio.jgl.Sequence) pair.second;
 				// The first element of the pair acts as a state flag: zero means no callout is
 				// possible for this configuration, and a negative value means the cached sequence
 				// must be rebuilt from the part's current cosmetic thread data before use.
-				if (num.intValue() == 0)
+				if (calloutState.intValue() == 0)
 				{
 					return false;
 				}
-				if (num.intValue() < 0)
+				if (calloutState.intValue() < 0)
 				{
 					com.ms.wfc.io.MemoryStream memoryStream2 = new com.ms.wfc.io.MemoryStream();
 					part.getExternalCosmeticThreadOperationsDataForConfiguration(configID, memoryStream2, false);
@@ -539,14 +539,14 @@ namespace com.renvonix.drawing.server
 				}
 				// A face target takes precedence over an edge target; with neither, the index
 				// stays -1 and no callout bag can match, so the method returns false.
-				int num2 = -1;
+				int targetIndex = -1;
 				if (faceTarget != null)
 				{
-					num2 = topologyContextForConfiguration.findTopologyIndex(faceTarget, sourceViewDesignSolidBody);
+					targetIndex = topologyContextForConfiguration.findTopologyIndex(faceTarget, sourceViewDesignSolidBody);
 				}
 				else if (edgeTarget != null)
 				{
-					num2 = topologyContextForConfiguration.findTopologyIndex(edgeTarget, sourceViewDesignSolidBody);
+					targetIndex = topologyContextForConfiguration.findTopologyIndex(edgeTarget, sourceViewDesignSolidBody);
 				}
 				for (com.fenvovio.jgl.ForwardIterator iterator = sequence.start(); !iterator.atEnd(); )
 				{
@@ -560,9 +560,9 @@ namespace com.renvonix.drawing.server
 					// so the thread axis lies along that ray.
 					com.renvonix.geometry.RayXYZ rayXYZ = (com.renvonix.geometry.RayXYZ) externalThreadCalloutInfoBag.startCenterRays.front();
 					com.renvonix.geometry.PlaneXYZ planeXYZ = new com.renvonix.geometry.PlaneXYZ(rayXYZ.start, rayXYZ.getVector());
-					if (num2 != -1)
+					if (targetIndex != -1)
 					{
-						if (majorFaceIndex == num2 || majorEdgeIndex == num2 || chamferFaceIndex == num2 || chamferEdgeIndex == num2)
+						if (majorFaceIndex == targetIndex || majorEdgeIndex == targetIndex || chamferFaceIndex == targetIndex || chamferEdgeIndex == targetIndex)
 						{
 							// The first bag whose major or chamfer face or edge index matches
 							// decides the result: it needs a non-empty callout string and a thread

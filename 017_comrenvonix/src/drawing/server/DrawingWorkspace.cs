@@ -71,15 +71,15 @@ namespace com.renvonix.drawing.server
 		[JavaThrownExceptions("1;java/lang/Exception;")]
 		public static DrawingWorkspace newImportedWorkspace(DrawingSession session, Profile userProfile, RemoteFile remoteFile, ImportFileOperationOptions importFileOptions, Out @out, UserContext userContext)
 		{
-			int num = StringImpl.lastIndexOf(remoteFile.sourceName, '.');
-			int num1 = num + 1;
+			int lastDotIndex = StringImpl.lastIndexOf(remoteFile.sourceName, '.');
+			int extensionStart = lastDotIndex + 1;
 			// The extension is the text after the last '.', compared ignoring case; a name ending
 			// in '.' yields an empty extension, and a name with no '.' yields the whole name
 			// because lastIndexOf returns -1 and the substring starts at 0.
-			string str = (num1 != StringImpl.length(remoteFile.sourceName) ? StringImpl.substring(remoteFile.sourceName, num1, StringImpl.length(remoteFile.sourceName)) : "");
+			string extension = (extensionStart != StringImpl.length(remoteFile.sourceName) ? StringImpl.substring(remoteFile.sourceName, extensionStart, StringImpl.length(remoteFile.sourceName)) : "");
 			try
 			{
-				if (StringImpl.equalsIgnoreCase(str, "stp"))
+				if (StringImpl.equalsIgnoreCase(extension, "stp"))
 				{
 					IBusyBodyContextObject busyBodyContext = ((EngineeringSession)session).getBusyBodyContext();
 					try
@@ -121,11 +121,11 @@ namespace com.renvonix.drawing.server
 						BusyBodyManager.stop(busyBodyContext);
 					}
 				}
-				if (StringImpl.equalsIgnoreCase(str, "cgm"))
+				if (StringImpl.equalsIgnoreCase(extension, "cgm"))
 				{
 					return (new CgmDrawingConverter()).importFile(session, userProfile, remoteFile.getFile().getAbsolutePath(), @out, userContext);
 				}
-				if (StringImpl.equalsIgnoreCase(str, "dwg") || StringImpl.equalsIgnoreCase(str, "dxf"))
+				if (StringImpl.equalsIgnoreCase(extension, "dwg") || StringImpl.equalsIgnoreCase(extension, "dxf"))
 				{
 					return (new DwgDrawingConverter()).importDWGFile(session, userProfile, remoteFile.getFile().getAbsolutePath(), @out, userContext, importFileOptions);
 				}
@@ -149,7 +149,7 @@ namespace com.renvonix.drawing.server
 			// Reached when the extension matches none of stp, cgm, dwg or dxf; this exception is
 			// thrown outside the try block, so it reaches the caller instead of being turned into
 			// a null result.
-			throw new LException("SERVER_UNSUPPORTE_DRAWING_TYPE_0", str);
+			throw new LException("SERVER_UNSUPPORTE_DRAWING_TYPE_0", extension);
 		}
 
 		public virtual IDrawing getOwnedDrawing()
@@ -173,10 +173,10 @@ namespace com.renvonix.drawing.server
 
 		public virtual bool isLightLoadCapable()
 		{
-			string str = (string)this.getProperty("stepFileVersion");
-			if (str != null)
+			string stepFileVersion = (string)this.getProperty("stepFileVersion");
+			if (stepFileVersion != null)
 			{
-				ProductVersion productVersion = new ProductVersion(str);
+				ProductVersion productVersion = new ProductVersion(stepFileVersion);
 				// Only the major and minor numbers are checked; for example 8.1 returns false,
 				// while 8.2 and 9.0 return true. When the property is missing, light loading is
 				// allowed.
@@ -196,8 +196,7 @@ namespace com.renvonix.drawing.server
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual sbyte[] exportToByteArray()
 		{
-			sbyte[] numArray = null;
-			return numArray;
+			return null;
 		}
 
 		public override Container getAllVersions()
@@ -208,14 +207,14 @@ namespace com.renvonix.drawing.server
 		public virtual Sequence getBOMViewsOnActiveSheet()
 		{
 			Sequence array = new com.fenvovio.jgl.Array();
-			int num = 0;
+			int sheetIndex = 0;
 			// When the active sheet property is missing, the first sheet, index 0, is used.
-			java.lang.Integer properties = (java.lang.Integer)this.getProperty("DrawingActiveSheetIndex");
-			if (properties != null)
+			java.lang.Integer activeSheetIndex = (java.lang.Integer)this.getProperty("DrawingActiveSheetIndex");
+			if (activeSheetIndex != null)
 			{
-				num = properties.intValue();
+				sheetIndex = activeSheetIndex.intValue();
 			}
-			IDrawingSheet sheetByIndex = this.drawing.getSheetByIndex(num);
+			IDrawingSheet sheetByIndex = this.drawing.getSheetByIndex(sheetIndex);
 			// Only direct inhabitants of the sheet are scanned; BOM views nested inside other
 			// inhabitants are not collected.
 			Sequence inhabitants = sheetByIndex.getInhabitants();

@@ -77,8 +77,7 @@ namespace com.renvonix.drawing.server
 
 		public override bool mayHaveSectionedFaces()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 
 		public void setIsFrontView(bool isFrontView)

@@ -200,8 +200,7 @@ namespace com.renvonix.drawing.server
 		}
 		public bool isSectioned()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		public void setHasMultipleSegments(bool hasMultipleSegments)
 		{

@@ -109,8 +109,7 @@ namespace com.renvonix.drawing.server
 		}
 		public bool hasChanged()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		/// <summary>
 		/// These calls go to the owning edge, so they fail while no edge is set.
@@ -160,8 +159,7 @@ namespace com.renvonix.drawing.server
 		}
 		public bool isSectioned()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		public void setIsSectioned(bool isSectioned)
 		{

@@ -59,15 +59,13 @@ namespace com.renvonix.drawing.server
             // field list.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
 
-            System.Object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0x408001)]
         public override String ToString()
         {
-            System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
 
         private com.fenvovio.jgl.Sequence fields;

@@ -570,8 +570,7 @@ namespace com.renvonix.drawing.server
         ///</summary>
 		public override bool mayHaveSectionedFaces()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		
 		///
