@@ -18,8 +18,7 @@
             
             public sealed override System.Object importEntity(DwgEntity entity)
             {
-                System.Object result = null;
-                return result;
+                return null;
             }
             
             public sealed override void  exportEntity(DWGUTILSLib.IDWGPlaceHolder blockHandle, DWGUTILSLib.IDWGPlaceHolder layerHandle, DWGUTILSLib.IDWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, System.Object exportObject)

@@ -645,7 +645,7 @@ namespace com.renvonix.dwg
 
 		private int color;
 		private double lineScale;
-		private bool asf;
+		private bool extrusionValid;
 		private VectorXYZ extrusionDirection;
 		private DwgLineType lineType;
 		private DwgLayer dwgLayer;
@@ -657,7 +657,7 @@ namespace com.renvonix.dwg
 			this.color = color;
 			this.lineScale = lineScale;
 			this.lineWeight = lineWeight;
-			this.asf = isExtrusionValid;
+			this.extrusionValid = isExtrusionValid;
 			this.extrusionDirection = new VectorXYZ(extrusionX, extrusionY, extrusionZ);
 			this.lineType = lineType;
 			this.dwgLayer = layer;
@@ -699,7 +699,7 @@ namespace com.renvonix.dwg
 		{
 			// When the extrusion is not flagged valid, world Z is returned, so the OCS plane
 			// defaults to XY.
-			if (this.asf)
+			if (this.extrusionValid)
 			{
 				return this.extrusionDirection;
 			}
@@ -792,7 +792,7 @@ namespace com.renvonix.dwg
 		//This one is not used
 		private bool isExtrusionValid()
 		{
-			return this.asf && this.extrusionDirection.getLength() > 0.000000001;
+			return this.extrusionValid && this.extrusionDirection.getLength() > 0.000000001;
 		}
 
 		public class DwgLineType
@@ -820,8 +820,8 @@ namespace com.renvonix.dwg
 				this.handle = handle;
 				this.lineWeight = lineWeight;
 				this.lineType = lineType;
-				this.asg = isVisible;
-				this.ash = isLocked;
+				this.visible = isVisible;
+				this.locked = isLocked;
 			}
 
 			/// <returns> - the color of the layer, outside of renvonix's packaging
@@ -880,14 +880,14 @@ namespace com.renvonix.dwg
 			/// </summary>
 			public virtual bool isVisible()
 			{
-				return this.asg;
+				return this.visible;
 			}
 
 			/// <summary>returns true if the layer is locked
 			/// </summary>
 			public virtual bool isLocked()
 			{
-				return this.ash;
+				return this.locked;
 			}
 
 			/// <summary> checks to see if entity layers are the same
@@ -909,16 +909,16 @@ namespace com.renvonix.dwg
 				return System.String.Equals(this.name, entityLayer.getName()) &&
 					isContinuous &&
 					c1 == c2 &&
-					this.asg == entityLayer.getIsVisible() &&
-					this.ash == entityLayer.getIsLocked();
+					this.visible == entityLayer.getIsVisible() &&
+					this.locked == entityLayer.getIsLocked();
 			}
 
 			private int lineWeight;
 			private DwgLineType lineType;
 			private int color;
 			private double handle;
-			private bool asg;
-			private bool ash;
+			private bool visible;
+			private bool locked;
 			private System.String name;
 		}
 	}
@@ -946,8 +946,7 @@ namespace com.renvonix.dwg
 		
 		public override System.Object MemberwiseClone()
 		{
-			System.Object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 	}
 }

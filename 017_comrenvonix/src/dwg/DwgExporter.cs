@@ -45,7 +45,7 @@ namespace com.renvonix.dwg
         /**
         * true, if we are showing the annotations in the DWG/DXF output
         */
-        private bool asi;
+        private bool showingAnnotations;
         /**
         * A hash map containing the exported entity layers, keyed by layer name
         */
@@ -117,13 +117,13 @@ namespace com.renvonix.dwg
             drawingUnitConversionFactor = 1.0;
             designUnitConversionFactor = 1.0;
             linearDimensionValueScaleFactor = 1.0;
-            asi = true;
+            showingAnnotations = true;
 
             this.fileName = filename;
             this.workspace = workspace;
             this.fileType = fileType;
             this.version = version;
-            this.asi = isShowingAnnotations;
+            this.showingAnnotations = isShowingAnnotations;
 
             System.Object obj = workspace.getProperty("Distance Units");
 
@@ -380,7 +380,7 @@ namespace com.renvonix.dwg
         */
         public virtual bool isShowingAnnotations()
         {
-            return this.asi;
+            return this.showingAnnotations;
         }
 
         /*

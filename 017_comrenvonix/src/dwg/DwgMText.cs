@@ -185,73 +185,73 @@ namespace com.renvonix.dwg
 		{
 			// -1 means no line has been started yet, so the first token always opens line 0
 			// through processNewlineInformation.
-			int num = -1;
-            string text = "";
+			int lineIndex = -1;
+            string token = "";
             this.emptyLine = false;
             // Capacity covers every possible token, with at least the default line count.
-            string[] array = new string[global::System.Math.Max(DwgMText.MAXIMUM_LINE_COUNT, StringImpl.length(this.mText) + 1)];
-			string text2 = this.mText;
-			string text3 = "";
+            string[] lines = new string[global::System.Math.Max(DwgMText.MAXIMUM_LINE_COUNT, StringImpl.length(this.mText) + 1)];
+			string source = this.mText;
+			string formatCode = "";
 			// The tokenizer drops a leading delimiter, so a string starting with one is treated as
 			// already having an open, empty line 0.
-			if(StringImpl.startsWith(text2, DwgMText.DELIMITER))
+			if(StringImpl.startsWith(source, DwgMText.DELIMITER))
 			{
-				num = 0;
-				array[0] = "";
+				lineIndex = 0;
+				lines[0] = "";
 			}
-			java.util.StringTokenizer stringTokenizer = new java.util.StringTokenizer(text2, DwgMText.DELIMITER);
+			java.util.StringTokenizer stringTokenizer = new java.util.StringTokenizer(source, DwgMText.DELIMITER);
             while (stringTokenizer.hasMoreTokens())
             {
-                text = stringTokenizer.nextToken();
+                token = stringTokenizer.nextToken();
                 // A brace left open by a font code is closed by removing the first closing brace
                 // in the next tokens.
                 if (this.hangingBrace)
                 {
-                    int num2 = StringImpl.indexOf(text, DwgMText.CLOSE_BRACE);
-                    if (num2 > -1)
+                    int braceIndex = StringImpl.indexOf(token, DwgMText.CLOSE_BRACE);
+                    if (braceIndex > -1)
                     {
-                        text = new java.lang.StringBuffer().append(StringImpl.substring(text, 0, num2)).append(StringImpl.substring(text, num2 + 1)).ToString();
+                        token = new java.lang.StringBuffer().append(StringImpl.substring(token, 0, braceIndex)).append(StringImpl.substring(token, braceIndex + 1)).ToString();
                         this.hangingBrace = false;
                     }
                 }
                 this.emptyLine = false;
-                text3 = ((StringImpl.length(text) > 0) ? StringImpl.substring(text, 0, 1) : "");
+                formatCode = ((StringImpl.length(token) > 0) ? StringImpl.substring(token, 0, 1) : "");
                 // The first character after a backslash selects the format code; unmatched tokens
                 // are appended as plain text, so escaped characters lose their backslash.
-                if (StringImpl.equals(text3, "P") || num < 0)
+                if (StringImpl.equals(formatCode, "P") || lineIndex < 0)
                 {
-                    num = this.processNewlineInformation(array, text, num);
+                    lineIndex = this.processNewlineInformation(lines, token, lineIndex);
                 }
-                else if (StringImpl.equals(text3, "W") || StringImpl.equals(text3, "H"))
+                else if (StringImpl.equals(formatCode, "W") || StringImpl.equals(formatCode, "H"))
                 {
-                    num = this.extractFontSizeInformation(array, text, num);
+                    lineIndex = this.extractFontSizeInformation(lines, token, lineIndex);
                 }
-                else if (StringImpl.equals(text3, "M") || StringImpl.equals(text3, "U"))
+                else if (StringImpl.equals(formatCode, "M") || StringImpl.equals(formatCode, "U"))
                 {
-                    num = this.extractCharacterInformation(array, text, num);
+                    lineIndex = this.extractCharacterInformation(lines, token, lineIndex);
                 }
-                else if (StringImpl.equals(text3, "f"))
+                else if (StringImpl.equals(formatCode, "f"))
                 {
-                    num = this.extractFontInformation(array, text, num, true);
+                    lineIndex = this.extractFontInformation(lines, token, lineIndex, true);
                 }
-                else if (StringImpl.equals(text3, "S") || StringImpl.equals(text3, "T") || StringImpl.equals(text3, "Q") || StringImpl.equals(text3, "A"))
+                else if (StringImpl.equals(formatCode, "S") || StringImpl.equals(formatCode, "T") || StringImpl.equals(formatCode, "Q") || StringImpl.equals(formatCode, "A"))
                 {
-                    num = this.extractMiscellaneousInformation(array, text, num);
+                    lineIndex = this.extractMiscellaneousInformation(lines, token, lineIndex);
                 }
                 else
                 {
-                    array[num] = StringImpl.concat(array[num], text);
+                    lines[lineIndex] = StringImpl.concat(lines[lineIndex], token);
                 }
             }
             // A trailing empty paragraph is dropped from the result; with -1 lines left this
             // yields an empty array.
             if (this.emptyLine)
             {
-                num--;
+                lineIndex--;
             }
-            string[] array2 = new string[num + 1];
-			java.lang.System.arraycopy(array, 0, array2, 0, num + 1);
-			return array2;
+            string[] plainLines = new string[lineIndex + 1];
+			java.lang.System.arraycopy(lines, 0, plainLines, 0, lineIndex + 1);
+			return plainLines;
 
 		}
 
@@ -279,19 +279,19 @@ namespace com.renvonix.dwg
 
 		private Sequence convertToTextInfo(int codepage)
 		{
-			int num = 0;
+			int horizontalAlignment = 0;
             // Only the low four bits hold the horizontal part; 2 is tested before 1, e.g. 34 gives
             // 2 and 33 gives 1.
             if ((this.alignment & 15 & 2) > 0)
             {
-                num = 2;
+                horizontalAlignment = 2;
             }
             else if ((this.alignment & 15 & 1) > 0)
             {
-                num = 1;
+                horizontalAlignment = 1;
             }
             Array array = new com.fenvovio.jgl.Array();
-			com.renvonix.utils.StringHelper.TextInfo textInfo = new com.renvonix.utils.StringHelper.TextInfo(num, codepage);
+			com.renvonix.utils.StringHelper.TextInfo textInfo = new com.renvonix.utils.StringHelper.TextInfo(horizontalAlignment, codepage);
 			array.@add(textInfo);
 			java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
 			com.renvonix.utils.StringHelper.TextStream textStream = new com.renvonix.utils.StringHelper.TextStream(this.mText);
@@ -436,19 +436,19 @@ namespace com.renvonix.dwg
 
 		private int getNumber(com.renvonix.utils.StringHelper.TextStream textStream)
 		{
-			int num = 0;
+			int number = 0;
 			char @char;
 			while (java.lang.Character.isDigit(@char = textStream.getChar()))
 			{
 				// Adds then multiplies, then divides once at the end; for "42" this gives
 				// (4*10+2)*10/10 = 42.
-				num += (int)(@char - '0');
-				num *= 10;
+				number += (int)(@char - '0');
+				number *= 10;
 			}
-			num /= 10;
+			number /= 10;
 			// The first non-digit was consumed by the loop and is pushed back for the caller.
 			textStream.unGetChar();
-			return num;
+			return number;
 		}
 
 		private int getFontSizeAsPoints(double scale)
@@ -465,19 +465,19 @@ namespace com.renvonix.dwg
 
 		private int extractFontInformation(string[] lines, string thisLineText, int currentLineIndex, bool examineFont)
 		{
-			int num = StringImpl.indexOf(thisLineText, DwgMText.SEMICOLON);
-            if (num > -1)
+			int semicolonIndex = StringImpl.indexOf(thisLineText, DwgMText.SEMICOLON);
+            if (semicolonIndex > -1)
             {
                 if (examineFont)
                 {
-                    string @string = StringImpl.substring(thisLineText, 1, num);
-                    java.util.StringTokenizer stringTokenizer = new java.util.StringTokenizer(@string, DwgMText.FONT_SPECIFIC_DELIMITER);
+                    string fontSpec = StringImpl.substring(thisLineText, 1, semicolonIndex);
+                    java.util.StringTokenizer stringTokenizer = new java.util.StringTokenizer(fontSpec, DwgMText.FONT_SPECIFIC_DELIMITER);
                     if (stringTokenizer.hasMoreTokens())
                     {
-                        string text = stringTokenizer.nextToken();
+                        string fontName = stringTokenizer.nextToken();
                     }
                 }
-                thisLineText = StringImpl.substring(thisLineText, num + 1);
+                thisLineText = StringImpl.substring(thisLineText, semicolonIndex + 1);
                 // A font code right after an opening brace removes that brace from the output and
                 // marks it hanging, so its matching closing brace is removed too.
                 if (StringImpl.length(lines[currentLineIndex]) > 0 && StringImpl.endsWith(lines[currentLineIndex], DwgMText.OPEN_BRACE))
@@ -492,10 +492,10 @@ namespace com.renvonix.dwg
                 }
                 if (this.hangingBrace)
                 {
-                    int num2 = StringImpl.indexOf(thisLineText, DwgMText.CLOSE_BRACE);
-                    if (num2 > -1)
+                    int braceIndex = StringImpl.indexOf(thisLineText, DwgMText.CLOSE_BRACE);
+                    if (braceIndex > -1)
                     {
-                        thisLineText = new java.lang.StringBuffer().append(StringImpl.substring(thisLineText, 0, num2)).append(StringImpl.substring(thisLineText, num2 + 1)).ToString();
+                        thisLineText = new java.lang.StringBuffer().append(StringImpl.substring(thisLineText, 0, braceIndex)).append(StringImpl.substring(thisLineText, braceIndex + 1)).ToString();
                         this.hangingBrace = false;
                     }
                 }
@@ -506,10 +506,10 @@ namespace com.renvonix.dwg
 
 		private int extractMiscellaneousInformation(string[] lines, string thisLineText, int currentLineIndex)
 		{
-			int num = StringImpl.indexOf(thisLineText, DwgMText.SEMICOLON);
-            if (num > -1)
+			int semicolonIndex = StringImpl.indexOf(thisLineText, DwgMText.SEMICOLON);
+            if (semicolonIndex > -1)
             {
-                thisLineText = StringImpl.substring(thisLineText, num + 1);
+                thisLineText = StringImpl.substring(thisLineText, semicolonIndex + 1);
             }
             lines[currentLineIndex] = StringImpl.concat(lines[currentLineIndex], thisLineText);
             return currentLineIndex;
@@ -517,10 +517,10 @@ namespace com.renvonix.dwg
 
 		private int extractFontSizeInformation(string[] lines, string thisLineText, int currentLineIndex)
 		{
-			int num = StringImpl.indexOf(thisLineText, DwgMText.SEMICOLON);
-            if (num > -1)
+			int semicolonIndex = StringImpl.indexOf(thisLineText, DwgMText.SEMICOLON);
+            if (semicolonIndex > -1)
             {
-                thisLineText = StringImpl.substring(thisLineText, num + 1);
+                thisLineText = StringImpl.substring(thisLineText, semicolonIndex + 1);
             }
             lines[currentLineIndex] = StringImpl.concat(lines[currentLineIndex], thisLineText);
             return currentLineIndex;
@@ -546,10 +546,10 @@ namespace com.renvonix.dwg
 				// (index -1) is kept whole.
 				thisLineText = StringImpl.substring(thisLineText, 1);
 			}
-			string str = thisLineText;
-			int num = currentLineIndex;
-			currentLineIndex = num + 1;
-			lines[currentLineIndex] = str;
+			string lineText = thisLineText;
+			int previousLineIndex = currentLineIndex;
+			currentLineIndex = previousLineIndex + 1;
+			lines[currentLineIndex] = lineText;
 			if (StringImpl.length(thisLineText) == 0)
 			{
 				this.emptyLine = true;
@@ -560,104 +560,104 @@ namespace com.renvonix.dwg
 		private void setField(string toleranceString, int key, GDTAnnotation annotation)
 		{
 			bool status = false;
-			int _mc = 0;
-			string text = "";
-			int num = 0;
-			string text2 = "";
-			int num2 = -1;
-			string text3 = toleranceString;
+			int materialCondition = 0;
+			string value = "";
+			int pieceIndex = 0;
+			string piece = "";
+			int fontStart = -1;
+			string remaining = toleranceString;
             // Walks font-switched pieces in order: an "n" font as the first piece marks
             // diametrical, then the first text piece is the value, and the following piece is read
             // as a material condition.
-            while ((text3 != null) && ((num2 = StringImpl.indexOf(text3, "{\\F")) > -1))
+            while ((remaining != null) && ((fontStart = StringImpl.indexOf(remaining, "{\\F")) > -1))
             {
-                if (num2 > 0)
+                if (fontStart > 0)
                 {
-                    text2 = StringImpl.substring(text3, 0, num2);
-                    text3 = StringImpl.substring(text3, num2);
-                    if (num == 0)
+                    piece = StringImpl.substring(remaining, 0, fontStart);
+                    remaining = StringImpl.substring(remaining, fontStart);
+                    if (pieceIndex == 0)
                     {
-                        num++;
+                        pieceIndex++;
                     }
                 }
-                else if (num2 == 0)
+                else if (fontStart == 0)
                 {
-                    int num3 = StringImpl.indexOf(text3, DwgMText.SEMICOLON, num2 + 3);
-                    int num4 = (num3 == -1) ? -1 : StringImpl.indexOf(text3, DwgMText.CLOSE_BRACE, num3);
-                    if (num3 > -1 && num4 > -1)
+                    int semicolonIndex = StringImpl.indexOf(remaining, DwgMText.SEMICOLON, fontStart + 3);
+                    int closeBraceIndex = (semicolonIndex == -1) ? -1 : StringImpl.indexOf(remaining, DwgMText.CLOSE_BRACE, semicolonIndex);
+                    if (semicolonIndex > -1 && closeBraceIndex > -1)
                     {
-                        text2 = StringImpl.substring(text3, num3 + 1, num4);
-                        if (num == 0 && !StringImpl.equals(text2, "n"))
+                        piece = StringImpl.substring(remaining, semicolonIndex + 1, closeBraceIndex);
+                        if (pieceIndex == 0 && !StringImpl.equals(piece, "n"))
                         {
-                            num++;
+                            pieceIndex++;
                             // Names m, l and s are the condition fonts themselves, so the count
                             // jumps straight to the condition slot.
-                            if (StringImpl.equals(text2, "m") || StringImpl.equals(text2, "l") || StringImpl.equals(text2, "s"))
+                            if (StringImpl.equals(piece, "m") || StringImpl.equals(piece, "l") || StringImpl.equals(piece, "s"))
                             {
-                                num++;
+                                pieceIndex++;
                             }
                         }
-                        text3 = StringImpl.substring(text3, num4 + 1);
+                        remaining = StringImpl.substring(remaining, closeBraceIndex + 1);
                     }
                 }
-                switch (num)
+                switch (pieceIndex)
                 {
                     case 0:
                         {
-                            int num5;
-                            if (num2 == 0 && StringImpl.equals(text2, "n"))
+                            int diametrical;
+                            if (fontStart == 0 && StringImpl.equals(piece, "n"))
                             {
-                                num5 = 1;
+                                diametrical = 1;
                             }
                             else
                             {
-                                num5 = 0;
+                                diametrical = 0;
                             }
-                            status = (num5 != 0);
+                            status = (diametrical != 0);
                             break;
                         }
                     case 1:
-                        text = StringImpl.concat(text, text2);
+                        value = StringImpl.concat(value, piece);
                         break;
                     case 2:
-                        _mc = this.findMC(text2);
+                        materialCondition = this.findMC(piece);
                         break;
                 }
-                num++;
+                pieceIndex++;
             }
             // Trailing text after the last font group still belongs to the value unless a
             // condition was already reached.
-            if (num < 2 && text3 != null)
+            if (pieceIndex < 2 && remaining != null)
             {
-                text = StringImpl.concat(text, text3);
+                value = StringImpl.concat(value, remaining);
             }
             switch (key)
             {
                 case 0:
-                    annotation.setSymbolPatternIndex(GDTAnnotation.getSymbolIndexForString(text));
+                    annotation.setSymbolPatternIndex(GDTAnnotation.getSymbolIndexForString(value));
                     break;
                 case 1:
-                    annotation.setTolerance1Pattern(text);
+                    annotation.setTolerance1Pattern(value);
                     annotation.setPatternDiametrical(status);
-                    annotation.setTolMCIndex1Pattern(_mc);
+                    annotation.setTolMCIndex1Pattern(materialCondition);
                     break;
                 case 2:
-                    annotation.setTolerance2Pattern(text);
+                    annotation.setTolerance2Pattern(value);
                     annotation.setPattern2Diametrical(status);
-                    annotation.setTolMCIndex2Pattern(_mc);
+                    annotation.setTolMCIndex2Pattern(materialCondition);
                     break;
                 case 10:
-                    annotation.setSymbolRelativeIndex(GDTAnnotation.getSymbolIndexForString(text));
+                    annotation.setSymbolRelativeIndex(GDTAnnotation.getSymbolIndexForString(value));
                     break;
                 case 11:
-                    annotation.setTolerance1Relative(text);
+                    annotation.setTolerance1Relative(value);
                     annotation.setDiametrical(status);
-                    annotation.setTolMCIndex1Relative(_mc);
+                    annotation.setTolMCIndex1Relative(materialCondition);
                     break;
                 case 12:
-                    annotation.setTolerance2Relative(text);
+                    annotation.setTolerance2Relative(value);
                     annotation.setRelative2Diametrical(status);
-                    annotation.setTolMCIndex2Relative(_mc);
+                    annotation.setTolMCIndex2Relative(materialCondition);
                     break;
                 default:
                     switch (key)
@@ -670,14 +670,14 @@ namespace com.renvonix.dwg
                         case 15:
                         {
                             DatumFrame datumFrame = new DatumFrame();
-                            if (text == null || StringImpl.length(text) == 0)
+                            if (value == null || StringImpl.length(value) == 0)
                             {
                                 datumFrame.clearDatums();
                             }
                             else
                             {
-                                datumFrame.setDatums(this.getDatums(text));
-                                datumFrame.setMCIndex(_mc);
+                                datumFrame.setDatums(this.getDatums(value));
+                                datumFrame.setMCIndex(materialCondition);
                             }
                             // Keys 3 to 5 keep their own slot and 13 to 15 map to 0 to 2, so the
                             // two frame rows share datumFrames.
@@ -686,8 +686,8 @@ namespace com.renvonix.dwg
                         }
                         case 20:
                             // Condition code 4 ("p") marks a projected tolerance zone.
-                            annotation.setProjected(_mc == 4 ? true : false);
-                            annotation.setProjectionHeight(text);
+                            annotation.setProjected(materialCondition == 4 ? true : false);
+                            annotation.setProjectionHeight(value);
                             break;
                     }
                     break;
@@ -722,29 +722,29 @@ namespace com.renvonix.dwg
 
 		private Sequence getDatums(string composite)
 		{
-			int num = StringImpl.indexOf(composite, "-");
+			int dashIndex = StringImpl.indexOf(composite, "-");
             Sequence result;
 			// With no dash, or one at the very start, the whole string is a single datum;
 			// otherwise "A-B-C" gives A, B and C.
-			if (num < 1)
+			if (dashIndex < 1)
 			{
 				result = new Array(1, composite);
 			}
 			else
 			{
-				Array array = new com.fenvovio.jgl.Array();
-				while (StringImpl.length(composite) > num)
+				Array datums = new com.fenvovio.jgl.Array();
+				while (StringImpl.length(composite) > dashIndex)
 				{
-					array.@add(StringImpl.substring(composite, 0, num));
-					composite = StringImpl.substring(composite, num + 1);
-					num = StringImpl.indexOf(composite, "-");
-					if (num == -1)
+					datums.@add(StringImpl.substring(composite, 0, dashIndex));
+					composite = StringImpl.substring(composite, dashIndex + 1);
+					dashIndex = StringImpl.indexOf(composite, "-");
+					if (dashIndex == -1)
 					{
 						break;
 					}
 				}
-				array.@add(composite);
-				result = array;
+				datums.@add(composite);
+				result = datums;
 			}
 			return result;
 		}
@@ -765,59 +765,59 @@ namespace com.renvonix.dwg
 			{
 				com.renvonix.utils.StringHelper.TextStream textStream = new com.renvonix.utils.StringHelper.TextStream(textData);
 				java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
-				int num = 0;
-				int num2 = 0;
-				int num3 = 0;
-				int num4 = 0;
+				int lineStart = 0;
+				int position = 0;
+				int wordLength = 0;
+				int spaceCount = 0;
 				while (textStream.hasMoreChar())
 				{
 					char @char = textStream.getChar();
-					num2++;
+					position++;
 					if (@char == DwgMText.LINEFEED)
 					{
-						stringBuffer.append(StringImpl.substring(textData, num, num2));
-						num = num2;
-						num3 = 0;
-						num4 = 0;
+						stringBuffer.append(StringImpl.substring(textData, lineStart, position));
+						lineStart = position;
+						wordLength = 0;
+						spaceCount = 0;
 						// Counts every line break, both ones already present and ones added,
 						// starting from 1.
 						this.noOfLines++;
 					}
 					else if (@char == ' ')
 					{
-						num3 = 0;
-						num4++;
+						wordLength = 0;
+						spaceCount++;
 					}
 					else
 					{
-						num3++;
+						wordLength++;
 					}
 					// Once a line reaches the width and holds a space, it breaks before the word
 					// in progress, which is pushed back to start the next line; at the end of the
 					// text nothing is pushed back.
-					if (num2 - num >= this.widthWrap && num4 > 0)
+					if (position - lineStart >= this.widthWrap && spaceCount > 0)
 					{
-						int num5 = (!textStream.hasMoreChar()) ? 0 : num3;
-						num2 -= num5;
-						if (num2 - num > 0)
+						int pushBackCount = (!textStream.hasMoreChar()) ? 0 : wordLength;
+						position -= pushBackCount;
+						if (position - lineStart > 0)
 						{
-							stringBuffer.append(StringImpl.substring(textData, num, num2));
+							stringBuffer.append(StringImpl.substring(textData, lineStart, position));
 						}
 						if (textStream.hasMoreChar())
 						{
 							stringBuffer.append(DwgMText.LINEFEED);
-							num4 = 0;
+							spaceCount = 0;
 							this.noOfLines++;
 						}
-						for (int i = 0; i < num5; i++)
+						for (int i = 0; i < pushBackCount; i++)
 						{
 							textStream.unGetChar();
 						}
-						num = num2;
-						num3 = 0;
+						lineStart = position;
+						wordLength = 0;
 					}
 				}
-				stringBuffer.append(StringImpl.substring(textData, num, num2));
+				stringBuffer.append(StringImpl.substring(textData, lineStart, position));
 				result = stringBuffer.ToString();
 			}
 			return result;

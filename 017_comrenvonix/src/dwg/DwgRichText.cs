@@ -28,7 +28,7 @@ namespace com.renvonix.dwg
 		private StringBuffer currentTextBuffer;
 		private int codepage;
 		private string richText;
-		private bool ask;
+		private bool hasRtfHeader;
 		private int maxNumberOfTextPerLine;
 		
 		private int bracketCount;
@@ -58,7 +58,7 @@ namespace com.renvonix.dwg
 			// Only input that contains an RTF header is parsed. Anything else is treated as plain
 			// text whose whole length counts as one line.
 			if(richText.IndexOf("{\\rtf", System.StringComparison.Ordinal) >= 0)
-				ask= true;
+				hasRtfHeader= true;
 			else  //Just plain text
 				maxNumberOfTextPerLine= richText.Length;
 		}
@@ -144,7 +144,7 @@ namespace com.renvonix.dwg
 
 		public virtual bool isRichText()
 		{
-			return ask;
+			return hasRtfHeader;
 		}
 
 		public virtual int getMaxTextCountPerLine()

@@ -102,8 +102,8 @@ namespace com.renvonix.dwg
         private FigureUV createCircularArc(double bulge, PointXYZ start, PointXYZ end)
         {
             LightWeightPolylineHelper candidate = this;
-            // A positive bulge sets clockWise to true here.
-            bool clockWise = (bulge > ARC_EPSILON);
+            // A positive bulge runs counter-clockwise, which the arcs take as the right-hand rule.
+            bool counterClockwise = (bulge > ARC_EPSILON);
 
 
             PointUV uvStart = getProjectedPoint(start);
@@ -121,7 +121,7 @@ namespace com.renvonix.dwg
                 arc = new CircularArcUV(projectedUVCenter,
                                         uvStart,
                                         uvEnd,
-                                        clockWise);
+                                        counterClockwise);
             else
             {
                 AngleUV normalAngle = viewportProjectionPlane.normal.findAngle(OCSPlane.normal);
@@ -148,7 +148,7 @@ namespace com.renvonix.dwg
                                           p1,
                                           uvStart,
                                           uvEnd,
-                                          clockWise);
+                                          counterClockwise);
             }
             return arc;
         }

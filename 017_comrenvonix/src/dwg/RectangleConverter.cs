@@ -12,8 +12,7 @@ namespace com.renvonix.dwg
 		}
 		public sealed override object importEntity(DwgEntity entity)
 		{
-			object importObject = null;
-			return importObject;
+			return null;
 		}
 
 		public sealed override void exportEntity(DWGUTILSLib.IDWGPlaceHolder blockHandle, DWGUTILSLib.IDWGPlaceHolder layerHandle,

@@ -177,14 +177,14 @@ namespace com.renvonix.dwg
 		private void  exportBSpline(DWGUTILSLib.IDWGPlaceHolder blockHandle, DWGUTILSLib.IDWGPlaceHolder layerHandle, DWGUTILSLib.IDWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, com.renvonix.geometry.BSplineCurveUV bSpline)
 		{
 			// Exported splines are always flagged planar because the source curve is 2D.
-			int flag = SPLINE_PLANAR;
+			int flags = SPLINE_PLANAR;
 			if (bSpline.getClosed())
 			{
-				flag |= SPLINE_CLOSED;
+				flags |= SPLINE_CLOSED;
 			}
 			if (bSpline.getPeriodic())
 			{
-				flag |= SPLINE_PERIODIC;
+				flags |= SPLINE_PERIODIC;
 			}
 			double[] weights = bSpline.getWeights();
 			if (weights == null)
@@ -194,7 +194,7 @@ namespace com.renvonix.dwg
 			// A non-empty weight array alone marks the spline rational.
 			if (weights.Length != 0)
 			{
-				flag |= SPLINE_RATIONAL;
+				flags |= SPLINE_RATIONAL;
 			}
 			// Each weight is raised to at least 0.000001, so zero or negative weights never reach
 			// the DWG file; this changes the curve's own array only if getWeights returns it
@@ -206,7 +206,7 @@ namespace com.renvonix.dwg
 					weights[i] = 0.000001;
 				}
 			}
-			DwgAdapter.getDatabase().addBSplineEntityToBlock((DWGUTILSLib.DWGPlaceHolder) blockHandle, (DWGUTILSLib.DWGPlaceHolder) layerHandle, (DWGUTILSLib.DWGPlaceHolder) overrideLineTypeHandle, overrideColorIndex, lineTypeScale, flag, bSpline.getDegree(), (System.Array) bSpline.getKnotVector(), (System.Array) bSpline.getControlPoints(), (System.Array) weights);
+			DwgAdapter.getDatabase().addBSplineEntityToBlock((DWGUTILSLib.DWGPlaceHolder) blockHandle, (DWGUTILSLib.DWGPlaceHolder) layerHandle, (DWGUTILSLib.DWGPlaceHolder) overrideLineTypeHandle, overrideColorIndex, lineTypeScale, flags, bSpline.getDegree(), (System.Array) bSpline.getKnotVector(), (System.Array) bSpline.getControlPoints(), (System.Array) weights);
 		}
 
 		/// <summary>
@@ -222,29 +222,29 @@ namespace com.renvonix.dwg
 			return points;
 		}
 
-		private bool  isClosed(int flag)
+		private bool  isClosed(int flags)
 		{
-			return (((flag & SPLINE_CLOSED) == 0)?0:1) != 0;
+			return (((flags & SPLINE_CLOSED) == 0)?0:1) != 0;
 		}
 		
-		private bool  isPeriodic(int flag)
+		private bool  isPeriodic(int flags)
 		{
-			return (((flag & SPLINE_PERIODIC) == 0)?0:1) != 0;
+			return (((flags & SPLINE_PERIODIC) == 0)?0:1) != 0;
 		}
 		
-		private bool  isRational(int flag)
+		private bool  isRational(int flags)
 		{
-			return (((flag & SPLINE_RATIONAL) == 0)?0:1) != 0;
+			return (((flags & SPLINE_RATIONAL) == 0)?0:1) != 0;
 		}
 		
-		private bool  isPlanar(int flag)
+		private bool  isPlanar(int flags)
 		{
-			return (((flag & SPLINE_PLANAR) == 0)?0:1) != 0;
+			return (((flags & SPLINE_PLANAR) == 0)?0:1) != 0;
 		}
 		
-		private bool  isLinear(int flag)
+		private bool  isLinear(int flags)
 		{
-			return (((flag & SPLINE_LINEAR) == 0)?0:1) != 0;
+			return (((flags & SPLINE_LINEAR) == 0)?0:1) != 0;
 		}
 		
 		private void  printDoubles(System.String title, double[] doubles)
