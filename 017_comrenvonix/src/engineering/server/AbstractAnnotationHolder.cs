@@ -31,14 +31,12 @@ namespace com.renvonix.engineering.server
 
 		public virtual com.renvonix.engineering.AbstractAnnotation getAbstractAnnotation()
 		{
-			com.renvonix.engineering.AbstractAnnotation localAbstractAnnotation = this.abstractAnnotation;
-			return localAbstractAnnotation;
+			return this.abstractAnnotation;
 		} //getAbstractAnnotation
 
 		public virtual com.renvonix.drawing.server.DraftingComponent getLocalOwner()
 		{
-			com.renvonix.drawing.server.DraftingComponent localOwner = this.owner;
-			return localOwner;
+			return this.owner;
 		} //getLocalOwner
 
 		/// <summary>
@@ -47,8 +45,7 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		public virtual com.renvonix.drawing.IDraftingComponent getOwner()
 		{
-			com.renvonix.drawing.IDraftingComponent localOwner = this.owner;
-			return localOwner;
+			return this.owner;
 		} //getOwner
 
 		public virtual void setAbstractAnnotation(com.renvonix.engineering.AbstractAnnotation	abstractAnnotation)

@@ -49,8 +49,7 @@ namespace com.renvonix.engineering.server
 
 		public virtual com.renvonix.geometry.PointXYZ getPoint()
 		{
-			com.renvonix.geometry.PointXYZ localTargetPoint = this.targetPoint;
-			return localTargetPoint;
+			return this.targetPoint;
 		} //getPoint
 
 		/// <summary>

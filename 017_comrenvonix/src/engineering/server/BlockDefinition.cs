@@ -160,8 +160,7 @@ namespace com.renvonix.engineering.server
         {
             com.fenvovio.jgl.UnaryPredicate primitiveIDMatching = new PrimitiveIdPredicate(this, primitiveID);
             com.fenvovio.jgl.InputIterator match = com.fenvovio.jgl.algorithms.Finding.findIf(displayPrimitives, primitiveIDMatching);
-            BlockPrimitive result = (!match.atEnd()) ? (BlockPrimitive) match.nextElement() : null;
-            return result;
+            return (!match.atEnd()) ? (BlockPrimitive) match.nextElement() : null;
         }
         
         /// <summary>
@@ -377,15 +376,13 @@ namespace com.renvonix.engineering.server
 
         public com.renvonix.geometry.ExtentUV getExtents()
         {
-            com.renvonix.geometry.ExtentUV extents = this.getExtents(true, true, true, true);
-            return extents;
+            return this.getExtents(true, true, true, true);
         }
 
         public com.renvonix.geometry.ExtentUV getExtents(bool includeReferenceGeometry, bool includeDimensions, bool includeInstances, bool includeDisplayPrimitives)
         {
             // An empty clipper set means no dimension is clipped, and the scale is 1.0.
-            com.renvonix.geometry.ExtentUV extents = this.getExtents(includeReferenceGeometry, includeDimensions, includeInstances, includeDisplayPrimitives, true, true, new com.fenvovio.jgl.Array(), 1.0);
-            return extents;
+            return this.getExtents(includeReferenceGeometry, includeDimensions, includeInstances, includeDisplayPrimitives, true, true, new com.fenvovio.jgl.Array(), 1.0);
         }
         
         /// <summary>
@@ -460,8 +457,7 @@ namespace com.renvonix.engineering.server
         
         public com.renvonix.geometry.FigureUV getFigure()
         {
-            com.renvonix.geometry.FigureUV result = getFigure((com.fenvovio.jgl.UnaryPredicate) null);
-            return result;
+            return getFigure((com.fenvovio.jgl.UnaryPredicate) null);
         }
 
         /// <summary>
@@ -517,8 +513,7 @@ namespace com.renvonix.engineering.server
 
             // The result is null for 0 figures, the lone figure for 1, and the composite for 2 or
             // more.
-            com.renvonix.geometry.FigureUV result = (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
-            return result;
+            return (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
         }
 
         /// <summary>
@@ -557,8 +552,7 @@ namespace com.renvonix.engineering.server
 
             // The result is null for 0 figures, the lone figure for 1, and the composite for 2 or
             // more.
-            com.renvonix.geometry.FigureUV result = (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
-            return result;
+            return (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
         }
         /// <summary>
         /// Only parts with a non-null header overridable and the given line style are kept.
@@ -595,8 +589,7 @@ namespace com.renvonix.engineering.server
             }
             int numFigures = composite.countFigures();
 
-            com.renvonix.geometry.FigureUV result = (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
-            return result;
+            return (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
         }
         /// <summary>
         /// Keeps only parts whose header overridable is null, the complement of the overridden
@@ -631,8 +624,7 @@ namespace com.renvonix.engineering.server
             }
             int numFigures = composite.countFigures();
 
-            com.renvonix.geometry.FigureUV result = (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
-            return result;
+            return (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
         }
         
         /// <summary>
@@ -798,8 +790,7 @@ namespace com.renvonix.engineering.server
         
         public com.renvonix.geometry.PointUV getSnapPoint()
         {
-            com.renvonix.geometry.PointUV result = snapReferencePoint.getPoint();
-            return result;
+            return snapReferencePoint.getPoint();
         }
         
         /// <summary>
@@ -1011,8 +1002,7 @@ namespace com.renvonix.engineering.server
         {
             com.fenvovio.jgl.UnaryPredicate instanceIDMatching = new InstanceIdPredicate(this, instanceId);
             com.fenvovio.jgl.InputIterator match = com.fenvovio.jgl.algorithms.Finding.findIf(instances, instanceIDMatching);
-            BlockInstance result = (!match.atEnd()) ? (BlockInstance) match.nextElement() : null;
-            return result;
+            return (!match.atEnd()) ? (BlockInstance) match.nextElement() : null;
         }
         
         public com.renvonix.constraint.server.ConstraintContextUV getConstraintContext()
@@ -1051,8 +1041,7 @@ namespace com.renvonix.engineering.server
         
         public com.fenvovio.jgl.Sequence getReferencePoints()
         {
-            com.fenvovio.jgl.Sequence result = constraintContext.getReferencePoints();
-            return result;
+            return constraintContext.getReferencePoints();
         }
         
         public com.renvonix.constraint.server.ReferenceAxisUV getSystemHorizontalReferenceAxis()
@@ -1119,8 +1108,7 @@ namespace com.renvonix.engineering.server
         /// <returns>a command for change deltas</returns>
         public com.renvonix.utils.Restorer removeDimension(BlockDimension dimension)
         {
-            com.renvonix.utils.Restorer result = removeDimension(dimension, true);
-            return result;
+            return removeDimension(dimension, true);
         }
         
         /// <summary>
@@ -1134,8 +1122,7 @@ namespace com.renvonix.engineering.server
             com.renvonix.utils.Restorer undo = dimension.remove(isRemovingParameterOwner);
             dimensions.remove(dimension);
             dimension.setDefinition(null);
-            com.renvonix.utils.Restorer result = (index >= 0) ? new DimensionRemovalRestorer(this, index, dimension, undo) : null;
-            return result;
+            return (index >= 0) ? new DimensionRemovalRestorer(this, index, dimension, undo) : null;
         }
 
         public void removeDimensionWithGuid(com.renvonix.utils.Guid guid)
@@ -1172,14 +1159,12 @@ namespace com.renvonix.engineering.server
             {
                 decoratorPrimitives.remove(index);
             }
-            com.renvonix.utils.Restorer result = (index >= 0) ? new DecoratorRemovalRestorer(this, index, primitive) : null;
-            return result;
+            return (index >= 0) ? new DecoratorRemovalRestorer(this, index, primitive) : null;
         }
         
         public com.renvonix.utils.Restorer removeDisplayPrimitive(BlockPrimitive primitive)
         {
-            com.renvonix.utils.Restorer result = removeDisplayPrimitive(primitive, true);
-            return result;
+            return removeDisplayPrimitive(primitive, true);
         }
         
         /// <summary>
@@ -1238,8 +1223,7 @@ namespace com.renvonix.engineering.server
             }
             paramOwningPrimitive.setDefinition(null);
 
-            com.renvonix.utils.Restorer result = (displayIndex >= 0 || guideIndex >= 0) ? new ParameterOwningPrimitiveRemovalRestorer(this, displayIndex, paramOwningPrimitive, guideIndex, undo) : null;
-            return result;
+            return (displayIndex >= 0 || guideIndex >= 0) ? new ParameterOwningPrimitiveRemovalRestorer(this, displayIndex, paramOwningPrimitive, guideIndex, undo) : null;
         }
 
         /// <summary>
@@ -1272,8 +1256,7 @@ namespace com.renvonix.engineering.server
             }
             paramOwningPrimitive.setDefinition(null);
 
-            com.renvonix.utils.Restorer result = (displayIndex >= 0 || guideIndex >= 0) ? new EditParameterOwningPrimitiveRemovalRestorer(this, paramOwningPrimitive, copyOfPrimitive, session, displayIndex, guideIndex, undoRemove, externalReferenceGeometryData) : null;
-            return result;
+            return (displayIndex >= 0 || guideIndex >= 0) ? new EditParameterOwningPrimitiveRemovalRestorer(this, paramOwningPrimitive, copyOfPrimitive, session, displayIndex, guideIndex, undoRemove, externalReferenceGeometryData) : null;
         }
         
         /// <summary>
@@ -1283,8 +1266,7 @@ namespace com.renvonix.engineering.server
         /// <returns>a reverter to un-remove the primitive</returns>
         public com.renvonix.utils.Restorer removeGuidePrimitive(BlockPrimitive primitive)
         {
-            com.renvonix.utils.Restorer result = removeGuidePrimitive(primitive, true);
-            return result;
+            return removeGuidePrimitive(primitive, true);
         }
         
         /// <summary>
@@ -1323,8 +1305,7 @@ namespace com.renvonix.engineering.server
         public com.renvonix.utils.Restorer removeInstance(BlockInstance instance)
         {
             instances.remove(instance);
-            com.renvonix.utils.Restorer result = new InstanceRemovalRestorer(this, instance);
-            return result;
+            return new InstanceRemovalRestorer(this, instance);
         }
         
         public com.renvonix.utils.Restorer removeHatch(Hatch hatch)
@@ -1333,8 +1314,7 @@ namespace com.renvonix.engineering.server
             // the hatch was absent.
             int index = hatches.indexOf(hatch);
             hatches.remove(hatch);
-            com.renvonix.utils.Restorer result = (index >= 0) ? new HatchRemovalRestorer(this, index, hatch) : null;
-            return result;
+            return (index >= 0) ? new HatchRemovalRestorer(this, index, hatch) : null;
         }
         
         public com.renvonix.utils.Restorer removeTaggedFieldDefinition(TaggedFieldDefinition taggedFieldDefinition)
@@ -1343,8 +1323,7 @@ namespace com.renvonix.engineering.server
             // the definition was absent.
             int index = taggedFieldDefinitions.indexOf(taggedFieldDefinition);
             taggedFieldDefinitions.remove(taggedFieldDefinition);
-            com.renvonix.utils.Restorer result = (index >= 0) ? new TaggedFieldDefinitionRemovalRestorer(this, index, taggedFieldDefinition) : null;
-            return result;
+            return (index >= 0) ? new TaggedFieldDefinitionRemovalRestorer(this, index, taggedFieldDefinition) : null;
         }
         
         /// <summary>
@@ -1632,8 +1611,7 @@ namespace com.renvonix.engineering.server
         {
             public virtual bool execute(Object first)
             {
-                bool result = (((Primitive) first).getID() == primitiveId) ? true : false;
-                return result;
+                return (((Primitive) first).getID() == primitiveId) ? true : false;
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1659,8 +1637,7 @@ namespace com.renvonix.engineering.server
         {
             public virtual bool execute(Object first)
             {
-                bool result = (((BlockInstance) first).getID() == instanceId) ? true : false;
-                return result;
+                return (((BlockInstance) first).getID() == instanceId) ? true : false;
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]

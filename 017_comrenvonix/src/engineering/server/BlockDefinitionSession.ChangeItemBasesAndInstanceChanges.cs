@@ -703,8 +703,7 @@ namespace com.renvonix.engineering.server
                     patternPrimitiveImpl.addEndPoint(refStart);
                     patternPrimitiveImpl.addEndPoint(refEnd);
                 }
-                object result = session.newBSplinePrimitive(bspline, refStart, refEnd, primaryFlag, secondaryFlag, headerProperties);
-                return result;
+                return session.newBSplinePrimitive(bspline, refStart, refEnd, primaryFlag, secondaryFlag, headerProperties);
             }
 
             public override object execute(LineUV line)
@@ -718,8 +717,7 @@ namespace com.renvonix.engineering.server
                     patternPrimitiveImpl.addEndPoint(refEnd);
                 }
                 // Lines pass false as the final flag, while circles pass true.
-                object result = session.implementNewLinePrimitive(refStart, refEnd, primaryFlag, secondaryFlag, false);
-                return result;
+                return session.implementNewLinePrimitive(refStart, refEnd, primaryFlag, secondaryFlag, false);
             }
 
             /// <summary>
@@ -729,8 +727,7 @@ namespace com.renvonix.engineering.server
             public override object execute(CircleUV circle)
             {
                 ReferencePointUV refCenter = session.newReferencePointLocal(circle.getCenter());
-                object result = session.implementNewCirclePrimitive(refCenter, circle.getRadius(), primaryFlag, secondaryFlag, true);
-                return result;
+                return session.implementNewCirclePrimitive(refCenter, circle.getRadius(), primaryFlag, secondaryFlag, true);
             }
 
             public override object execute(CircularArcUV arc)
@@ -745,8 +742,7 @@ namespace com.renvonix.engineering.server
                     patternPrimitiveImpl.addEndPoint(refStart);
                     patternPrimitiveImpl.addEndPoint(refEnd);
                 }
-                object result = session.implementNewCircularArcPrimitive(refCenter, refStart, refEnd, rightHandRule, primaryFlag, secondaryFlag);
-                return result;
+                return session.implementNewCircularArcPrimitive(refCenter, refStart, refEnd, rightHandRule, primaryFlag, secondaryFlag);
             }
 
             /// <summary>
@@ -767,8 +763,7 @@ namespace com.renvonix.engineering.server
                 ReferencePointUV refCenter = session.newReferencePointLocal(ellipse.getCenter());
                 ReferencePointUV refMajorEnd = session.newReferencePointLocal(ellipse.getMajorRadiusPoint());
                 ReferencePointUV refMinorEnd = session.newReferencePointLocal(ellipse.getMinorRadiusPoint());
-                object result = session.implementNewEllipsePrimitive(refCenter, refMajorEnd, refMinorEnd, primaryFlag, secondaryFlag);
-                return result;
+                return session.implementNewEllipsePrimitive(refCenter, refMajorEnd, refMinorEnd, primaryFlag, secondaryFlag);
             }
 
             public override object execute(EllipticalArcUV arc)
@@ -787,8 +782,7 @@ namespace com.renvonix.engineering.server
                     patternPrimitiveImpl.addEndPoint(refStart);
                     patternPrimitiveImpl.addEndPoint(refEnd);
                 }
-                object result = session.implementNewEllipticalArcPrimitive(refCenter, refMajorEnd, refMinorEnd, refStart, refEnd, isRightHandRule, primaryFlag, secondaryFlag);
-                return result;
+                return session.implementNewEllipticalArcPrimitive(refCenter, refMajorEnd, refMinorEnd, refStart, refEnd, isRightHandRule, primaryFlag, secondaryFlag);
             }
 		}
 

@@ -6,12 +6,12 @@ namespace com.renvonix.engineering.server
 {
 	abstract public partial class BlockDefinitionSession : com.renvonix.net.collaboration.ReplicatingSession, IBlockDefinitionSession, IBlockDefinitionSessionReplicatedInternal, ISketchConstraintSession, IModifyDimensionSessionInternal
 	{
-		public partial class abh : com.renvonix.utils.ChangeItem
+		public partial class AddReferenceSetItem : com.renvonix.utils.ChangeItem
 		{
-			private BlockDefinitionSession diy;
-			private com.renvonix.constraint.server.ReferenceSetUV djb;
-			private com.fenvovio.jgl.Sequence dja;
-			private Primitive diz;
+			private BlockDefinitionSession session;
+			private com.renvonix.constraint.server.ReferenceSetUV referenceSet;
+			private com.fenvovio.jgl.Sequence figures;
+			private Primitive primitive;
 			/// <summary>
 			/// Change item that fills a reference set with figures and attaches it to a primitive;
 			/// undo reverses both steps.
@@ -22,11 +22,11 @@ namespace com.renvonix.engineering.server
 				// The figures go into the reference set before the set is attached to the
 				// primitive, so the primitive never holds an empty set from this item. Observers
 				// hear of the set only after both steps.
-				this.djb.includeFigures(this.dja);
-				this.diz.addReferenceFigure(this.djb);
+				this.referenceSet.includeFigures(this.figures);
+				this.primitive.addReferenceFigure(this.referenceSet);
 				// Unlike the other items, the note parent here is the target primitive and not the
 				// session's note parent.
-				this.diy.getObservationContext().newAddNote(this.djb, this.diz);
+				this.session.getObservationContext().newAddNote(this.referenceSet, this.primitive);
 				return null;
 			}
 
@@ -35,24 +35,24 @@ namespace com.renvonix.engineering.server
 			{
 				// The null guard lets undo run even if the item was built with no reference set.
 				// In that case nothing is detached and no note is sent.
-				if(this.djb != null)
+				if(this.referenceSet != null)
 				{
 					// Undo empties the set before detaching it from the primitive, the reverse of
 					// apply's order.
-					this.djb.removeAllIncludedFigures();
-					this.diz.removeReferenceFigure(this.djb);
-					this.diy.getObservationContext().newRemoveNote(this.djb, this.diz);
+					this.referenceSet.removeAllIncludedFigures();
+					this.primitive.removeReferenceFigure(this.referenceSet);
+					this.session.getObservationContext().newRemoveNote(this.referenceSet, this.primitive);
 				}
 				return null;
 			}
 
-			public abh(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceSetUV referenceSet, com.fenvovio.jgl.Sequence figures, Primitive primitive)
+			public AddReferenceSetItem(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceSetUV referenceSet, com.fenvovio.jgl.Sequence figures, Primitive primitive)
 			{
-				this.diy = session;
+				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.djb = referenceSet;
-				this.dja = figures;
-				this.diz = primitive;
+				this.referenceSet = referenceSet;
+				this.figures = figures;
+				this.primitive = primitive;
 			}
 
 			[JavaFlags(4227077)]
@@ -60,15 +60,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -77,28 +75,28 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[JavaFlags(32)]
 		[InnerAttribute()]
-		public class abi : com.renvonix.utils.ChangeItem
+		public class ConstrainCollinearItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ConstraintCollinearUV djd;
+			new public readonly com.renvonix.constraint.server.ConstraintCollinearUV constraint;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceAxisUV dje;
+			new public readonly com.renvonix.constraint.server.ReferenceAxisUV firstAxis;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceAxisUV djf;
+			new public readonly com.renvonix.constraint.server.ReferenceAxisUV secondAxis;
 
 			[JavaFlags(4)]
 			public override object implementApply()
 			{
 				// The constraint is attached to both axes first; the add note goes out afterwards
 				// so observers see it fully constrained.
-				this.djd.constrain(this.dje, this.djf);
-				this.session.getObservationContext().newAddNote(this.djd, this.session.getObservationNoteParent());
+				this.constraint.constrain(this.firstAxis, this.secondAxis);
+				this.session.getObservationContext().newAddNote(this.constraint, this.session.getObservationNoteParent());
 				return null;
 			}
 
@@ -107,18 +105,18 @@ namespace com.renvonix.engineering.server
 			{
 				// Undo detaches the constraint from its axes and reports it as removed, the exact
 				// inverse of apply.
-				this.djd.remove();
-				this.session.getObservationContext().newRemoveNote(this.djd, this.session.getObservationNoteParent());
+				this.constraint.remove();
+				this.session.getObservationContext().newRemoveNote(this.constraint, this.session.getObservationNoteParent());
 				return null;
 			}
 
-			public abi(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintCollinearUV constraint, com.renvonix.constraint.server.ReferenceAxisUV firstAxis, com.renvonix.constraint.server.ReferenceAxisUV secondAxis)
+			public ConstrainCollinearItem(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintCollinearUV constraint, com.renvonix.constraint.server.ReferenceAxisUV firstAxis, com.renvonix.constraint.server.ReferenceAxisUV secondAxis)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.djd = constraint;
-				this.dje = firstAxis;
-				this.djf = secondAxis;
+				this.constraint = constraint;
+				this.firstAxis = firstAxis;
+				this.secondAxis = secondAxis;
 			}
 
 			[JavaFlags(4227077)]
@@ -126,15 +124,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -143,42 +139,42 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[JavaFlags(32)]
 		[InnerAttribute()]
-		public class abj : com.renvonix.utils.ChangeItem
+		public class ConstrainCircleItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ConstraintCircularUV djh;
+			new public readonly com.renvonix.constraint.server.ConstraintCircularUV constraint;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceCircleUV dji;
+			new public readonly com.renvonix.constraint.server.ReferenceCircleUV circle;
 
 			[JavaFlags(4)]
 			public override object implementApply()
 			{
 				// The circular constraint takes a single circle; the note follows the constrain
 				// call, as in the other constraint items.
-				this.djh.constrain(this.dji);
-				this.session.getObservationContext().newAddNote(this.djh, this.session.getObservationNoteParent());
+				this.constraint.constrain(this.circle);
+				this.session.getObservationContext().newAddNote(this.constraint, this.session.getObservationNoteParent());
 				return null;
 			}
 
 			[JavaFlags(4)]
 			public override object implementUnapply()
 			{
-				this.djh.remove();
-				this.session.getObservationContext().newRemoveNote(this.djh, this.session.getObservationNoteParent());
+				this.constraint.remove();
+				this.session.getObservationContext().newRemoveNote(this.constraint, this.session.getObservationNoteParent());
 				return null;
 			}
 
-			public abj(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintCircularUV constraint, com.renvonix.constraint.server.ReferenceCircleUV circle)
+			public ConstrainCircleItem(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintCircularUV constraint, com.renvonix.constraint.server.ReferenceCircleUV circle)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.djh = constraint;
-				this.dji = circle;
+				this.constraint = constraint;
+				this.circle = circle;
 			}
 
 			[JavaFlags(4227077)]
@@ -186,15 +182,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -203,50 +197,50 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[JavaFlags(32)]
 		[InnerAttribute()]
-		public class abk : com.renvonix.utils.ChangeItem
+		public class ConstrainIntersectionItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ConstraintIntersectionUV djk;
+			new public readonly com.renvonix.constraint.server.ConstraintIntersectionUV constraint;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceFigureUV djl;
+			new public readonly com.renvonix.constraint.server.ReferenceFigureUV firstFigure;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceFigureUV djm;
+			new public readonly com.renvonix.constraint.server.ReferenceFigureUV secondFigure;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferencePointUV djn;
+			new public readonly com.renvonix.constraint.server.ReferencePointUV point;
 
 			[JavaFlags(4)]
 			public override object implementApply()
 			{
 				// Both figures and the point are bound in one call; the point is the third
 				// argument and must not be swapped with the figures.
-				this.djk.constrain(this.djl, this.djm, this.djn);
-				this.session.getObservationContext().newAddNote(this.djk, this.session.getObservationNoteParent());
+				this.constraint.constrain(this.firstFigure, this.secondFigure, this.point);
+				this.session.getObservationContext().newAddNote(this.constraint, this.session.getObservationNoteParent());
 				return null;
 			}
 
 			[JavaFlags(4)]
 			public override object implementUnapply()
 			{
-				this.djk.remove();
-				this.session.getObservationContext().newRemoveNote(this.djk, this.session.getObservationNoteParent());
+				this.constraint.remove();
+				this.session.getObservationContext().newRemoveNote(this.constraint, this.session.getObservationNoteParent());
 				return null;
 			}
 
-			public abk(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintIntersectionUV constraint, com.renvonix.constraint.server.ReferenceFigureUV firstFigure, com.renvonix.constraint.server.ReferenceFigureUV secondFigure, com.renvonix.constraint.server.ReferencePointUV point)
+			public ConstrainIntersectionItem(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintIntersectionUV constraint, com.renvonix.constraint.server.ReferenceFigureUV firstFigure, com.renvonix.constraint.server.ReferenceFigureUV secondFigure, com.renvonix.constraint.server.ReferencePointUV point)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.djk = constraint;
-				this.djl = firstFigure;
-				this.djm = secondFigure;
-				this.djn = point;
+				this.constraint = constraint;
+				this.firstFigure = firstFigure;
+				this.secondFigure = secondFigure;
+				this.point = point;
 			}
 
 			[JavaFlags(4227077)]
@@ -254,15 +248,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -271,25 +263,25 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[JavaFlags(32)]
 		[InnerAttribute()]
-		public class abl : com.renvonix.utils.ChangeItem
+		public class FixGeometryItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceFigureUV djp;
+			new public readonly com.renvonix.constraint.server.ReferenceFigureUV figure;
 
 			[JavaFlags(4)]
 			public override object implementApply()
 			{
 				// Fixing only when the figure is not yet fixed keeps apply idempotent. The
 				// FIX_GEOMETRY note is sent even when nothing changed, so clients stay in step.
-				if(!this.djp.isFixed())
+				if(!this.figure.isFixed())
 				{
-					this.djp.fix();
+					this.figure.fix();
 				}
-				this.session.getObservationContext().newModifyNote(this.djp, this.session.getObservationNoteParent(), IBlockDefinitionSession.FIX_GEOMETRY);
+				this.session.getObservationContext().newModifyNote(this.figure, this.session.getObservationNoteParent(), IBlockDefinitionSession.FIX_GEOMETRY);
 				return null;
 			}
 
@@ -298,19 +290,19 @@ namespace com.renvonix.engineering.server
 			{
 				// Undo unfixes only a fixed figure. It does not remember whether apply changed
 				// anything, so a figure that was fixed before apply ends unfixed after undo.
-				if(this.djp.isFixed())
+				if(this.figure.isFixed())
 				{
-					this.djp.unfix();
+					this.figure.unfix();
 				}
-				this.session.getObservationContext().newModifyNote(this.djp, this.session.getObservationNoteParent(), IBlockDefinitionSession.UNFIX_GEOMETRY);
+				this.session.getObservationContext().newModifyNote(this.figure, this.session.getObservationNoteParent(), IBlockDefinitionSession.UNFIX_GEOMETRY);
 				return null;
 			}
 
-			public abl(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceFigureUV figure)
+			public FixGeometryItem(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceFigureUV figure)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.djp = figure;
+				this.figure = figure;
 			}
 
 			[JavaFlags(4227077)]
@@ -318,15 +310,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -336,17 +326,17 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[InnerAttribute()]
 		[JavaFlags(32)]
-		public class abm : com.renvonix.utils.ChangeItem
+		public class FixParameterItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ConstraintPairUV djr;
+			new public readonly com.renvonix.constraint.server.ConstraintPairUV constraint;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceFigureUV djs;
+			new public readonly com.renvonix.constraint.server.ReferenceFigureUV figure;
 
 			[JavaFlags(0)]
 			public bool @fixed;
@@ -357,7 +347,7 @@ namespace com.renvonix.engineering.server
 				// Stores whether fixHelpParameter actually fixed the help parameter. Undo must not
 				// unfix a parameter this item did not fix, for example one that was already fixed
 				// before apply.
-				this.@fixed = this.djr.fixHelpParameter(this.djs);
+				this.@fixed = this.constraint.fixHelpParameter(this.figure);
 				return null;
 			}
 
@@ -368,17 +358,17 @@ namespace com.renvonix.engineering.server
 				// state it had before apply.
 				if(this.@fixed)
 				{
-					this.djr.unfixHelpParameter(this.djs);
+					this.constraint.unfixHelpParameter(this.figure);
 				}
 				return null;
 			}
 
-			public abm(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintPairUV constraint, com.renvonix.constraint.server.ReferenceFigureUV figure)
+			public FixParameterItem(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintPairUV constraint, com.renvonix.constraint.server.ReferenceFigureUV figure)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.djr = constraint;
-				this.djs = figure;
+				this.constraint = constraint;
+				this.figure = figure;
 				// False until apply runs, so an unapply without an earlier apply does nothing to
 				// the constraint.
 				this.@fixed = false;
@@ -389,15 +379,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -406,38 +394,38 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[JavaFlags(32)]
 		[InnerAttribute()]
-		public class abn : com.renvonix.utils.ChangeItem
+		public class ForceGeometryInSolutionItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceFigureUV dju;
+			new public readonly com.renvonix.constraint.server.ReferenceFigureUV figure;
 
 			[JavaFlags(4)]
 			public override object implementApply()
 			{
 				// Apply adds the figure to the solution and undo takes it out again. Both
 				// directions send a plain modify note with no modifier.
-				this.dju.includeInSolution();
-				this.session.getObservationContext().newModifyNote(this.dju, this.session.getObservationNoteParent());
+				this.figure.includeInSolution();
+				this.session.getObservationContext().newModifyNote(this.figure, this.session.getObservationNoteParent());
 				return null;
 			}
 
 			[JavaFlags(4)]
 			public override object implementUnapply()
 			{
-				this.dju.removeFromSolution();
-				this.session.getObservationContext().newModifyNote(this.dju, this.session.getObservationNoteParent());
+				this.figure.removeFromSolution();
+				this.session.getObservationContext().newModifyNote(this.figure, this.session.getObservationNoteParent());
 				return null;
 			}
 
-			public abn(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceFigureUV figure)
+			public ForceGeometryInSolutionItem(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceFigureUV figure)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.dju = figure;
+				this.figure = figure;
 			}
 
 			[JavaFlags(4227077)]
@@ -445,15 +433,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -462,25 +448,25 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[JavaFlags(32)]
 		[InnerAttribute()]
-		public class abr : com.renvonix.utils.ChangeItem
+		public class RemoveConstraintItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ConstraintUV dki;
+			new public readonly com.renvonix.constraint.server.ConstraintUV constraint;
 
 			[JavaFlags(4)]
 			public override object implementApply()
 			{
 				// A constraint without reference figures is not detached, but observers still get
 				// the remove note, so the pair of notes stays balanced across undo and redo.
-				if(this.dki.getReferenceFigures() != null)
+				if(this.constraint.getReferenceFigures() != null)
 				{
-					this.dki.remove();
+					this.constraint.remove();
 				}
-				this.session.getObservationContext().newRemoveNote(this.dki, this.session.getObservationNoteParent());
+				this.session.getObservationContext().newRemoveNote(this.constraint, this.session.getObservationNoteParent());
 				return null;
 			}
 
@@ -489,19 +475,19 @@ namespace com.renvonix.engineering.server
 			{
 				// Re-attaches the constraint to the same figures it still holds after remove.
 				// Without figures only the add note is sent.
-				if(this.dki.getReferenceFigures() != null)
+				if(this.constraint.getReferenceFigures() != null)
 				{
-					this.dki.constrain(this.dki.getReferenceFigures());
+					this.constraint.constrain(this.constraint.getReferenceFigures());
 				}
-				this.session.getObservationContext().newAddNote(this.dki, this.session.getObservationNoteParent());
+				this.session.getObservationContext().newAddNote(this.constraint, this.session.getObservationNoteParent());
 				return null;
 			}
 
-			public abr(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintUV constraint)
+			public RemoveConstraintItem(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintUV constraint)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.dki = constraint;
+				this.constraint = constraint;
 			}
 
 			[JavaFlags(4227077)]
@@ -509,15 +495,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -527,17 +511,17 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[InnerAttribute()]
 		[JavaFlags(32)]
-		public class abt : com.renvonix.utils.ChangeItem
+		public class RemoveDependentPointItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.geometry.IPointHolderUV dkk;
+			new public readonly com.renvonix.geometry.IPointHolderUV pointHolder;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferencePointUV dkl;
+			new public readonly com.renvonix.constraint.server.ReferencePointUV point;
 
 			/// <summary>
 			/// Starts false and becomes true on the first unapply, then stays true for the life of
@@ -554,29 +538,29 @@ namespace com.renvonix.engineering.server
 				// first undo detaches again.
 				if(this.unapplied)
 				{
-					this.dkl.removeDependentPoint(this.dkk);
+					this.point.removeDependentPoint(this.pointHolder);
 				}
-				this.session.getObservationContext().newRemoveNote(this.dkl, this.session.getObservationNoteParent());
+				this.session.getObservationContext().newRemoveNote(this.point, this.session.getObservationNoteParent());
 				return null;
 			}
 
 			[JavaFlags(4)]
 			public override object implementUnapply()
 			{
-				this.dkl.addDependentPoint(this.dkk);
+				this.point.addDependentPoint(this.pointHolder);
 				this.unapplied = true;
-				this.session.getObservationContext().newAddNote(this.dkl, this.session.getObservationNoteParent());
+				this.session.getObservationContext().newAddNote(this.point, this.session.getObservationNoteParent());
 				// Unapply puts the dependent point back and sets the flag, so that any later apply
 				// knows the point is attached again and must detach it.
 				return null;
 			}
 
-			public abt(BlockDefinitionSession session, com.renvonix.constraint.server.ReferencePointUV point, com.renvonix.geometry.IPointHolderUV pointHolder)
+			public RemoveDependentPointItem(BlockDefinitionSession session, com.renvonix.constraint.server.ReferencePointUV point, com.renvonix.geometry.IPointHolderUV pointHolder)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.dkl = point;
-				this.dkk = pointHolder;
+				this.point = point;
+				this.pointHolder = pointHolder;
 			}
 
 			[JavaFlags(4227077)]
@@ -584,15 +568,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -601,14 +583,14 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[JavaFlags(32)]
 		[InnerAttribute()]
-		public class abu : com.renvonix.utils.ChangeItem
+		public class RemoveExternalAssociationItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly BlockPrimitive dkn;
+			new public readonly BlockPrimitive primitive;
 
 			private object lastSource;
 
@@ -617,25 +599,25 @@ namespace com.renvonix.engineering.server
 			{
 				// The source must be saved before it is cleared, because unapply restores exactly
 				// this object. A null source round-trips as null.
-				this.lastSource = this.dkn.getSource();
-				this.dkn.setSource(null);
-				this.session.getObservationContext().newModifyNote(this.dkn, this.session.getObservationNoteParent());
+				this.lastSource = this.primitive.getSource();
+				this.primitive.setSource(null);
+				this.session.getObservationContext().newModifyNote(this.primitive, this.session.getObservationNoteParent());
 				return null;
 			}
 
 			[JavaFlags(4)]
 			public override object implementUnapply()
 			{
-				this.dkn.setSource(this.lastSource);
-				this.session.getObservationContext().newModifyNote(this.dkn, this.session.getObservationNoteParent());
+				this.primitive.setSource(this.lastSource);
+				this.session.getObservationContext().newModifyNote(this.primitive, this.session.getObservationNoteParent());
 				return null;
 			}
 
-			public abu(BlockDefinitionSession session, BlockPrimitive primitive)
+			public RemoveExternalAssociationItem(BlockDefinitionSession session, BlockPrimitive primitive)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.dkn = primitive;
+				this.primitive = primitive;
 			}
 
 			[JavaFlags(4227077)]
@@ -643,15 +625,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -660,38 +640,38 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[InnerAttribute()]
 		[JavaFlags(32)]
-		public class abv : com.renvonix.utils.ChangeItem
+		public class RemoveForcedGeometryFromSolutionItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceFigureUV dkp;
+			new public readonly com.renvonix.constraint.server.ReferenceFigureUV figure;
 
 			[JavaFlags(4)]
 			public override object implementApply()
 			{
-				// The inverse of abn: apply takes the figure out of the solution and undo puts it
+				// The inverse of ForceGeometryInSolutionItem: apply takes the figure out of the solution and undo puts it
 				// back.
-				this.dkp.removeFromSolution();
-				this.session.getObservationContext().newModifyNote(this.dkp, this.session.getObservationNoteParent());
+				this.figure.removeFromSolution();
+				this.session.getObservationContext().newModifyNote(this.figure, this.session.getObservationNoteParent());
 				return null;
 			}
 
 			[JavaFlags(4)]
 			public override object implementUnapply()
 			{
-				this.dkp.includeInSolution();
-				this.session.getObservationContext().newModifyNote(this.dkp, this.session.getObservationNoteParent());
+				this.figure.includeInSolution();
+				this.session.getObservationContext().newModifyNote(this.figure, this.session.getObservationNoteParent());
 				return null;
 			}
 
-			public abv(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceFigureUV figure)
+			public RemoveForcedGeometryFromSolutionItem(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceFigureUV figure)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.dkp = figure;
+				this.figure = figure;
 			}
 
 			[JavaFlags(4227077)]
@@ -699,15 +679,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -716,42 +694,42 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[JavaFlags(32)]
 		[InnerAttribute()]
-		public class abw : com.renvonix.utils.ChangeItem
+		public class RemoveReferenceFigureItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly BlockPrimitive dkr;
+			new public readonly BlockPrimitive primitive;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceFigureUV dks;
+			new public readonly com.renvonix.constraint.server.ReferenceFigureUV figure;
 
 			[JavaFlags(4)]
 			public override object implementApply()
 			{
 				// Observers get the remove and add notes with the primitive as parent, matching
-				// the parent that abh uses when it adds a reference set.
-				this.dkr.removeReferenceFigure(this.dks);
-				this.session.getObservationContext().newRemoveNote(this.dks, this.dkr);
+				// the parent that AddReferenceSetItem uses when it adds a reference set.
+				this.primitive.removeReferenceFigure(this.figure);
+				this.session.getObservationContext().newRemoveNote(this.figure, this.primitive);
 				return null;
 			}
 
 			[JavaFlags(4)]
 			public override object implementUnapply()
 			{
-				this.dkr.addReferenceFigure(this.dks);
-				this.session.getObservationContext().newAddNote(this.dks, this.dkr);
+				this.primitive.addReferenceFigure(this.figure);
+				this.session.getObservationContext().newAddNote(this.figure, this.primitive);
 				return null;
 			}
 
-			public abw(BlockDefinitionSession session, BlockPrimitive primitive, com.renvonix.constraint.server.ReferenceFigureUV figure)
+			public RemoveReferenceFigureItem(BlockDefinitionSession session, BlockPrimitive primitive, com.renvonix.constraint.server.ReferenceFigureUV figure)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.dkr = primitive;
-				this.dks = figure;
+				this.primitive = primitive;
+				this.figure = figure;
 			}
 
 			[JavaFlags(4227077)]
@@ -759,15 +737,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -776,14 +752,14 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[JavaFlags(32)]
 		[InnerAttribute()]
-		public class abx : com.renvonix.utils.ChangeItem
+		public class RemoveReferenceSetItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceSetUV dku;
+			new public readonly com.renvonix.constraint.server.ReferenceSetUV referenceSet;
 
 			private com.fenvovio.jgl.Sequence includedFigures;
 
@@ -793,9 +769,9 @@ namespace com.renvonix.engineering.server
 				// The included figures are read before removeAllIncludedFigures. Unapply can then
 				// re-include the same sequence, and it skips the re-include when that sequence was
 				// null.
-				this.includedFigures = this.dku.getIncludedFigures();
-				this.dku.removeAllIncludedFigures();
-				this.session.getObservationContext().newRemoveNote(this.dku, this.session.getObservationNoteParent());
+				this.includedFigures = this.referenceSet.getIncludedFigures();
+				this.referenceSet.removeAllIncludedFigures();
+				this.session.getObservationContext().newRemoveNote(this.referenceSet, this.session.getObservationNoteParent());
 				return null;
 			}
 
@@ -804,17 +780,17 @@ namespace com.renvonix.engineering.server
 			{
 				if(this.includedFigures != null)
 				{
-					this.dku.includeFigures(this.includedFigures);
+					this.referenceSet.includeFigures(this.includedFigures);
 				}
-				this.session.getObservationContext().newAddNote(this.dku, this.session.getObservationNoteParent());
+				this.session.getObservationContext().newAddNote(this.referenceSet, this.session.getObservationNoteParent());
 				return null;
 			}
 
-			public abx(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceSetUV referenceSet)
+			public RemoveReferenceSetItem(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceSetUV referenceSet)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.dku = referenceSet;
+				this.referenceSet = referenceSet;
 			}
 
 			[JavaFlags(4227077)]
@@ -822,15 +798,13 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -839,44 +813,44 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		[InnerAttribute()]
 		[JavaFlags(32)]
-		public class aby : com.renvonix.utils.ChangeItem
+		public class UnfixGeometryItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceFigureUV dkw;
+			new public readonly com.renvonix.constraint.server.ReferenceFigureUV figure;
 
 			[JavaFlags(4)]
 			public override object implementApply()
 			{
-				// The inverse of abl: unfix only a fixed figure, always report UNFIX_GEOMETRY.
+				// The inverse of FixGeometryItem: unfix only a fixed figure, always report UNFIX_GEOMETRY.
 				// Undo fixes the figure whatever its state was before apply.
-				if(this.dkw.isFixed())
+				if(this.figure.isFixed())
 				{
-					this.dkw.unfix();
+					this.figure.unfix();
 				}
-				this.session.getObservationContext().newModifyNote(this.dkw, this.session.getObservationNoteParent(), IBlockDefinitionSession.UNFIX_GEOMETRY);
+				this.session.getObservationContext().newModifyNote(this.figure, this.session.getObservationNoteParent(), IBlockDefinitionSession.UNFIX_GEOMETRY);
 				return null;
 			}
 
 			[JavaFlags(4)]
 			public override object implementUnapply()
 			{
-				if(!this.dkw.isFixed())
+				if(!this.figure.isFixed())
 				{
-					this.dkw.fix();
+					this.figure.fix();
 				}
-				this.session.getObservationContext().newModifyNote(this.dkw, this.session.getObservationNoteParent(), IBlockDefinitionSession.FIX_GEOMETRY);
+				this.session.getObservationContext().newModifyNote(this.figure, this.session.getObservationNoteParent(), IBlockDefinitionSession.FIX_GEOMETRY);
 				return null;
 			}
 
-			public aby(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceFigureUV figure)
+			public UnfixGeometryItem(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceFigureUV figure)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.dkw = figure;
+				this.figure = figure;
 			}
 
 			[JavaFlags(4227077)]
@@ -884,35 +858,33 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
 		/// <summary>
-		/// Change item that unfixes a pair constraint's help parameter. Like abm, it sends no
+		/// Change item that unfixes a pair constraint's help parameter. Like FixParameterItem, it sends no
 		/// notes.
 		/// </summary>
 		[InnerAttribute()]
 		[JavaFlags(32)]
-		public class abz : com.renvonix.utils.ChangeItem
+		public class UnfixParameterItem : com.renvonix.utils.ChangeItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
 			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ConstraintPairUV dky;
+			new public readonly com.renvonix.constraint.server.ConstraintPairUV constraint;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.constraint.server.ReferenceFigureUV dkz;
+			new public readonly com.renvonix.constraint.server.ReferenceFigureUV figure;
 
 			[JavaFlags(0)]
 			public bool unfixed;
@@ -920,9 +892,9 @@ namespace com.renvonix.engineering.server
 			[JavaFlags(4)]
 			public override object implementApply()
 			{
-				// Mirrors abm: stores whether this call really unfixed the parameter, so undo
+				// Mirrors FixParameterItem: stores whether this call really unfixed the parameter, so undo
 				// re-fixes only in that case.
-				this.unfixed = this.dky.unfixHelpParameter(this.dkz);
+				this.unfixed = this.constraint.unfixHelpParameter(this.figure);
 				return null;
 			}
 
@@ -931,17 +903,17 @@ namespace com.renvonix.engineering.server
 			{
 				if(this.unfixed)
 				{
-					this.dky.fixHelpParameter(this.dkz);
+					this.constraint.fixHelpParameter(this.figure);
 				}
 				return null;
 			}
 
-			public abz(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintPairUV constraint, com.renvonix.constraint.server.ReferenceFigureUV figure)
+			public UnfixParameterItem(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintPairUV constraint, com.renvonix.constraint.server.ReferenceFigureUV figure)
 			{
 				this.session = session;
 				if(session == null){ObjectImpl.getClass(session);}
-				this.dky = constraint;
-				this.dkz = figure;
+				this.constraint = constraint;
+				this.figure = figure;
 				// False until apply runs, so an unapply without an earlier apply leaves the
 				// parameter as it is.
 				this.unfixed = false;
@@ -952,31 +924,29 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
 		[InnerAttribute()]
 		[JavaFlags(32)]
-		public partial class aca : com.renvonix.utils.StandardNewItem
+		public partial class AddParameterItem : com.renvonix.utils.StandardNewItem
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
-			private BlockDefinitionSession dla;
+			private BlockDefinitionSession session;
 
 			[JavaFlags(16)]
-			new public readonly IEngineeringSessionServerOnly dlb;
+			new public readonly IEngineeringSessionServerOnly parameterSession;
 
 			[JavaFlags(16)]
-			new public readonly com.renvonix.parametrics.server.Parameter dlc;
+			new public readonly com.renvonix.parametrics.server.Parameter parameter;
 		}
 	}
 }

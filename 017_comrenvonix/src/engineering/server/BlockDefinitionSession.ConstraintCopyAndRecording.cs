@@ -241,61 +241,61 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x4)]
 		public virtual void recordAddDecoratorPrimitive(DecoratorPrimitive primitive)
 		{
-			recordSessionChange(new BlockDefinitionSession.aay(this, primitive));
+			recordSessionChange(new BlockDefinitionSession.AddDecoratorPrimitiveItem(this, primitive));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddDependentAxis(ReferenceAxisUV refAxis, IAxisHolderUV axisHolder)
 		{
-			recordSessionChange(new BlockDefinitionSession.aaz(this, refAxis, axisHolder));
+			recordSessionChange(new BlockDefinitionSession.AddDependentAxisItem(this, refAxis, axisHolder));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddDependentPoint(ReferencePointUV refPoint, IPointHolderUV pointHolder)
 		{
-			recordSessionChange(new BlockDefinitionSession.aba(this, refPoint, pointHolder));
+			recordSessionChange(new BlockDefinitionSession.AddDependentPointItem(this, refPoint, pointHolder));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddDependentRadius(ReferenceCircleUV refCircle, IDoubleValueHolder radiusHolder)
 		{
-			recordSessionChange(new BlockDefinitionSession.abb(this, refCircle, radiusHolder));
+			recordSessionChange(new BlockDefinitionSession.AddDependentRadiusItem(this, refCircle, radiusHolder));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddPrimitive(Primitive primitive, bool display, bool @fixed)
 		{
-			recordSessionChange(new BlockDefinitionSession.abc(this, primitive, display, @fixed));
+			recordSessionChange(new BlockDefinitionSession.AddPrimitiveItem(this, primitive, display, @fixed));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordEditPrimitive(Primitive primitive, bool display, bool @fixed)
 		{
-			recordSessionChange(new BlockDefinitionSession.abd(this, primitive, display, @fixed));
+			recordSessionChange(new BlockDefinitionSession.EditPrimitiveItem(this, primitive, display, @fixed));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddTaggedFieldDefinition(TaggedFieldDefinition taggedFieldDefinition)
 		{
-			recordSessionChange(new BlockDefinitionSession.abe(this, taggedFieldDefinition));
+			recordSessionChange(new BlockDefinitionSession.AddTaggedFieldDefinitionItem(this, taggedFieldDefinition));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddBlockInstance(BlockInstance blockInstance)
 		{
-			recordSessionChange(new BlockDefinitionSession.abf(this, blockInstance));
+			recordSessionChange(new BlockDefinitionSession.AddBlockInstanceItem(this, blockInstance));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddReferenceFigure(Primitive primitive, ReferenceFigureUV refFigure)
 		{
-			recordSessionChange(new BlockDefinitionSession.abg(this, primitive, refFigure));
+			recordSessionChange(new BlockDefinitionSession.AddReferenceFigureItem(this, primitive, refFigure));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddReferenceSet(Primitive primitive, ReferenceSetUV referenceSet, Sequence refFigures)
 		{
-			recordSessionChange(new BlockDefinitionSession.abh(this, referenceSet, refFigures, primitive));
+			recordSessionChange(new BlockDefinitionSession.AddReferenceSetItem(this, referenceSet, refFigures, primitive));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
@@ -347,14 +347,14 @@ namespace com.renvonix.engineering.server
 		{
 			ConstraintContextUV context = definition.getConstraintContext();
 			ConstraintCollinearUV constraint = context.newCollinearConstraint();
-			recordSessionChange(new BlockDefinitionSession.abi(this, constraint, refFigureA, refFigureB));
+			recordSessionChange(new BlockDefinitionSession.ConstrainCollinearItem(this, constraint, refFigureA, refFigureB));
 			return constraint;
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordConstrainCircle(ConstraintCircularUV constraint, ReferenceCircleUV refCircle)
 		{
-			recordSessionChange(new BlockDefinitionSession.abj(this, constraint, refCircle));
+			recordSessionChange(new BlockDefinitionSession.ConstrainCircleItem(this, constraint, refCircle));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
@@ -400,7 +400,7 @@ namespace com.renvonix.engineering.server
 		{
 			ConstraintContextUV context = definition.getConstraintContext();
 			ConstraintIntersectionUV constraint = context.newIntersectionConstraint();
-			recordSessionChange(new BlockDefinitionSession.abk(this, constraint, refFigureA, refFigureB, refPoint));
+			recordSessionChange(new BlockDefinitionSession.ConstrainIntersectionItem(this, constraint, refFigureA, refFigureB, refPoint));
 			return constraint;
 		}
 		/// <exclude/>
@@ -439,8 +439,7 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual ConstraintCircularUV recordConstrainRadius(ReferenceCircleUV refCircle, double radius)
 		{
-			ConstraintCircularUV cons = recordConstrainRadius(refCircle, radius, false);
-			return cons;
+			return recordConstrainRadius(refCircle, radius, false);
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
@@ -472,13 +471,13 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual void recordFixGeometry(ReferenceFigureUV refFigure)
 		{
-			recordSessionChange(new BlockDefinitionSession.abl(this, refFigure));
+			recordSessionChange(new BlockDefinitionSession.FixGeometryItem(this, refFigure));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordFixParameter(ReferenceFigureUV refFigure, ConstraintPairUV constraint)
 		{
-			recordSessionChange(new BlockDefinitionSession.abm(this, constraint, refFigure));
+			recordSessionChange(new BlockDefinitionSession.FixParameterItem(this, constraint, refFigure));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
@@ -488,14 +487,14 @@ namespace com.renvonix.engineering.server
 			// do not add duplicate replication entries.
 			if (!refFigure.isForcedInSolution())
 			{
-				recordSessionChange(new BlockDefinitionSession.abn(this, refFigure));
+				recordSessionChange(new BlockDefinitionSession.ForceGeometryInSolutionItem(this, refFigure));
 			}
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual bool recordGroupAnnotationTransform(Sequence annotationHolders, TransformUV transform, bool transformOnlyShoulderEnd)
 		{
-			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.abo(this, annotationHolders, transform, transformOnlyShoulderEnd);
+			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.GroupAnnotationTransformItem(this, annotationHolders, transform, transformOnlyShoulderEnd);
 			recordSessionChange(tChange);
 			// Annotation and text transforms always report success, whatever the change does.
 			return true;
@@ -504,7 +503,7 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual bool recordGroupTextTransform(Sequence taggedFieldDefinitions, TransformUV transform)
 		{
-			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.abp(this, taggedFieldDefinitions, transform);
+			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.GroupTextTransformItem(this, taggedFieldDefinitions, transform);
 			recordSessionChange(tChange);
 			return true;
 		}
@@ -512,14 +511,13 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual bool recordGroupTransform(Sequence primitives, TransformUV transform, int dragTransformType)
 		{
-			bool retVal = recordGroupTransform(primitives, transform, false, dragTransformType);
-			return retVal;
+			return recordGroupTransform(primitives, transform, false, dragTransformType);
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual bool recordGroupTransform(Sequence primitives, TransformUV transform, bool transformOnlyShoulderEnd, int dragTransformType)
 		{
-			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.abq(this, primitives, transform, dragTransformType, transformOnlyShoulderEnd);
+			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.GroupTransformItem(this, primitives, transform, dragTransformType, transformOnlyShoulderEnd);
 			recordSessionChange(tChange);
 			// Only the geometric group transform reports whether the transform took effect, as set
 			// by the change when it was recorded.
@@ -529,7 +527,7 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual void recordRemoveConstraint(ConstraintUV constraint)
 		{
-			recordSessionChange(new BlockDefinitionSession.abr(this, constraint));
+			recordSessionChange(new BlockDefinitionSession.RemoveConstraintItem(this, constraint));
 			// Every removal also posts a message to the collaboration session, including each
 			// removal inside recordRemoveDependentPointAndConstraints.
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_12"));
@@ -543,7 +541,7 @@ namespace com.renvonix.engineering.server
 			bool retVal = refPoint.removeDependentPoint(pointHolder);
 			if (retVal)
 			{
-				recordSessionChange(new BlockDefinitionSession.abt(this, refPoint, pointHolder));
+				recordSessionChange(new BlockDefinitionSession.RemoveDependentPointItem(this, refPoint, pointHolder));
 			}
 			return retVal;
 		}

@@ -102,8 +102,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 			}
 		}
 		ConstraintAngleUV angleConstraint=makeDriving?this.recordConstrainAngle(localRefStartAxis,localRefEndAxis,displayAngle,dimension.getAngleStatus()):null;
-		BlockDimension blockDimension=this.recordAddDimension(dimension,localParameter,angleConstraint);
-		return blockDimension;
+		return this.recordAddDimension(dimension,localParameter,angleConstraint);
 	}
 
 
@@ -143,8 +142,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 				localParameter=this.recordAddDoubleParameter(distance);
 			}
 		}
-		BlockDimension blockDimension=this.recordAddDimension(dimension,localParameter,distanceConstraint);
-		return blockDimension;
+		return this.recordAddDimension(dimension,localParameter,distanceConstraint);
 	}
 
 
@@ -469,14 +467,14 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 	{
 		// The change is queued as a session change, and then a localized message is posted to the
 		// collaborating session.
-		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new acm(this,constraint,refFigureA,refFigureB,refFigureC)));
+		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new ConstrainMidpointItem(this,constraint,refFigureA,refFigureB,refFigureC)));
 		this.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_39"));
 	}
 
 
 	private void recordConstrainSymmetry(com.renvonix.constraint.server.ConstraintSymmetryUV constraint, com.renvonix.constraint.server.ReferenceFigureUV refFigureA, com.renvonix.constraint.server.ReferenceFigureUV refFigureB, com.renvonix.constraint.server.ReferenceFigureUV refFigureC)
 	{
-		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new acn(this,constraint,refFigureA,refFigureB,refFigureC)));
+		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new ConstrainSymmetryItem(this,constraint,refFigureA,refFigureB,refFigureC)));
 		this.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_40"));
 	}
 
@@ -486,7 +484,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 	/// </summary>
 	private void recordDefinitionSnapshotBeforeChange()
 	{
-		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new aco(this)));
+		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new SnapshotBeforeChangeItem(this)));
 	}
 
 

@@ -69,8 +69,7 @@ namespace com.renvonix.engineering.server
             [JavaFlags(4227073)]
             public override String ToString()
             {
-                String s = ObjectImpl.jloToString(this);
-                return s;
+                return ObjectImpl.jloToString(this);
             }
 
             [JavaInterfaces("1;com/fenvovio/jgl/BinaryFunction;")]
@@ -109,8 +108,7 @@ namespace com.renvonix.engineering.server
                 [JavaFlags(4227073)]
                 public override String ToString()
                 {
-                    String s = ObjectImpl.jloToString(this);
-                    return s;
+                    return ObjectImpl.jloToString(this);
                 }
             }
         }
@@ -882,8 +880,7 @@ namespace com.renvonix.engineering.server
         /// </summary>
         public virtual bool canAutosave()
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         [JavaFlags(4227077)]

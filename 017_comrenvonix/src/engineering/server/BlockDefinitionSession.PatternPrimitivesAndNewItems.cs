@@ -112,45 +112,45 @@ namespace com.renvonix.engineering.server
 				: IFigureFunctionUV
 			{
 				[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-				private NewPatternPrimitiveImpl aax_outer;
+				private NewPatternPrimitiveImpl router;
 
 				public virtual object execute(FigureUV argument)
 				{
 					// Each figure goes back to the session with the same flags and endpoint map as
 					// the outer router, so all figures in one pass share endpoint matching. The
 					// return value is not used.
-					aax_outer.session.internalNewPrimitive(argument, aax_outer.primaryFlag, aax_outer.secondaryFlag, aax_outer.headerProperties, aax_outer.endPointMap);
+					router.session.internalNewPrimitive(argument, router.primaryFlag, router.secondaryFlag, router.headerProperties, router.endPointMap);
 					return null;
 				}
 
 				public CompositePrimitiveImpl(NewPatternPrimitiveImpl this_)
 				{
-					aax_outer = this_;
+					router = this_;
 					if (this_ == null) {ObjectImpl.getClass(this_);}
 				}
 			} //end of inner class object
 		} //end of inner class object
 
-		public class aay 
+		public class AddDecoratorPrimitiveItem 
 			: StandardNewItem
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			BlockDefinitionSession aay_outer;
+			BlockDefinitionSession session;
 
 			public readonly DecoratorPrimitive m_decorator;
 
 			public override void implementNew()
 			{
-				aay_outer.definition.addDecoratorPrimitive(m_decorator);
-				aay_outer.getObservationContext().newAddNote(m_decorator, aay_outer.getObservationNoteParent());
+				session.definition.addDecoratorPrimitive(m_decorator);
+				session.getObservationContext().newAddNote(m_decorator, session.getObservationNoteParent());
 			}
 
 			public override Restorer implementRemove()
 			{
 				// The restorer comes from the definition before the remove note is posted;
 				// implementRestore replays it and posts a matching add note.
-				Restorer restorer = aay_outer.definition.removeDecoratorPrimitive(m_decorator);
-				aay_outer.getObservationContext().newRemoveNote(m_decorator, aay_outer.getObservationNoteParent());
+				Restorer restorer = session.definition.removeDecoratorPrimitive(m_decorator);
+				session.getObservationContext().newRemoveNote(m_decorator, session.getObservationNoteParent());
 				return restorer;
 			}
 
@@ -159,12 +159,12 @@ namespace com.renvonix.engineering.server
 				// The definition is restored before the add note so observers see the item already
 				// present.
 				restorer.restore();
-				aay_outer.getObservationContext().newAddNote(m_decorator, aay_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_decorator, session.getObservationNoteParent());
 			}
 
-			public aay(BlockDefinitionSession this_, DecoratorPrimitive decorator)
+			public AddDecoratorPrimitiveItem(BlockDefinitionSession this_, DecoratorPrimitive decorator)
 			{
-				aay_outer = this_;
+				session = this_;
 				if (this_ == null) {ObjectImpl.getClass(this_);}
 				m_decorator = decorator;
 			}
@@ -174,11 +174,11 @@ namespace com.renvonix.engineering.server
 		/// Undoable link of an axis holder to a reference axis. Apply and unapply are exact
 		/// inverses, and the notes are posted on the reference axis, not on the holder.
 		/// </summary>
-		public class aaz
+		public class AddDependentAxisItem
 			: ChangeItem
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			BlockDefinitionSession aaz_outer;
+			BlockDefinitionSession session;
 
 			public readonly IAxisHolderUV m_axisHolder;
 
@@ -187,20 +187,20 @@ namespace com.renvonix.engineering.server
 			public override object implementApply()
 			{
 				m_referenceAxisUV.addDependentAxis(m_axisHolder);
-				aaz_outer.getObservationContext().newAddNote(m_referenceAxisUV, aaz_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_referenceAxisUV, session.getObservationNoteParent());
 				return null;
 			}
 
 			public override object implementUnapply()
 			{
 				m_referenceAxisUV.removeDependentAxis(m_axisHolder);
-				aaz_outer.getObservationContext().newRemoveNote(m_referenceAxisUV, aaz_outer.getObservationNoteParent());
+				session.getObservationContext().newRemoveNote(m_referenceAxisUV, session.getObservationNoteParent());
 				return null;
 			}
 
-			public aaz(BlockDefinitionSession this_, ReferenceAxisUV referenceAxisUV, IAxisHolderUV axisHolder)
+			public AddDependentAxisItem(BlockDefinitionSession this_, ReferenceAxisUV referenceAxisUV, IAxisHolderUV axisHolder)
 			{
-				aaz_outer = this_;
+				session = this_;
 				if (this_ == null) {ObjectImpl.getClass(this_);}
 				m_referenceAxisUV = referenceAxisUV;
 				m_axisHolder = axisHolder;
@@ -210,11 +210,11 @@ namespace com.renvonix.engineering.server
 		/// <summary>
 		/// Undoable link of a point holder to a reference point; notes go on the reference point.
 		/// </summary>
-		public class aba
+		public class AddDependentPointItem
 			: ChangeItem
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			BlockDefinitionSession aba_outer;
+			BlockDefinitionSession session;
 
 			public readonly IPointHolderUV m_pointHolder;
 
@@ -223,20 +223,20 @@ namespace com.renvonix.engineering.server
 			public override object implementApply()
 			{
 				m_referencePointUV.addDependentPoint(m_pointHolder);
-				aba_outer.getObservationContext().newAddNote((object)m_referencePointUV, aba_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote((object)m_referencePointUV, session.getObservationNoteParent());
 				return null;
 			}
 
 			public override object implementUnapply()
 			{
 				m_referencePointUV.removeDependentPoint(m_pointHolder);
-				aba_outer.getObservationContext().newRemoveNote((object)m_referencePointUV, aba_outer.getObservationNoteParent());
+				session.getObservationContext().newRemoveNote((object)m_referencePointUV, session.getObservationNoteParent());
 				return null;
 			}
 
-			public aba(BlockDefinitionSession this_, ReferencePointUV referencePointUV, IPointHolderUV pointHolder)
+			public AddDependentPointItem(BlockDefinitionSession this_, ReferencePointUV referencePointUV, IPointHolderUV pointHolder)
 			{
-				aba_outer = this_;
+				session = this_;
 				if (this_ == null) {ObjectImpl.getClass(this_);}
 				m_referencePointUV = referencePointUV;
 				m_pointHolder = pointHolder;
@@ -246,11 +246,11 @@ namespace com.renvonix.engineering.server
 		/// <summary>
 		/// Undoable link of a value holder to a reference circle; notes go on the reference circle.
 		/// </summary>
-		public class abb
+		public class AddDependentRadiusItem
 			: ChangeItem
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			BlockDefinitionSession abb_outer;
+			BlockDefinitionSession session;
 
 			public readonly IDoubleValueHolder m_valueHolder;
 
@@ -259,20 +259,20 @@ namespace com.renvonix.engineering.server
 			public override object implementApply()
 			{
 				m_referenceCircleUV.addDependentValue(m_valueHolder);
-				abb_outer.getObservationContext().newAddNote((object)m_referenceCircleUV, abb_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote((object)m_referenceCircleUV, session.getObservationNoteParent());
 				return null;
 			}
 
 			public override object implementUnapply()
 			{
 				m_referenceCircleUV.removeDependentValue(m_valueHolder);
-				abb_outer.getObservationContext().newRemoveNote((object)m_referenceCircleUV, abb_outer.getObservationNoteParent());
+				session.getObservationContext().newRemoveNote((object)m_referenceCircleUV, session.getObservationNoteParent());
 				return null;
 			}
 
-			public abb(BlockDefinitionSession this_, ReferenceCircleUV referenceCircleUV, IDoubleValueHolder valueHolder)
+			public AddDependentRadiusItem(BlockDefinitionSession this_, ReferenceCircleUV referenceCircleUV, IDoubleValueHolder valueHolder)
 			{
-				abb_outer = this_;
+				session = this_;
 				if (this_ == null) {ObjectImpl.getClass(this_);}
 				m_referenceCircleUV = referenceCircleUV;
 				m_valueHolder = valueHolder;
@@ -283,11 +283,11 @@ namespace com.renvonix.engineering.server
 		/// Undoable addition of a primitive to the definition as decorator, display or guide, with
 		/// parameter editing switched off on removal and on again on restore.
 		/// </summary>
-		public class abc
+		public class AddPrimitiveItem
 			: StandardNewItem
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			BlockDefinitionSession abc_outer;
+			BlockDefinitionSession session;
 
 			public readonly bool m_isDisplayPrimitive;
 
@@ -301,15 +301,15 @@ namespace com.renvonix.engineering.server
 				// when adding.
 				if (m_primitive is DecoratorPrimitive)
 				{
-					abc_outer.definition.addDecoratorPrimitive((DecoratorPrimitive) m_primitive);
+					session.definition.addDecoratorPrimitive((DecoratorPrimitive) m_primitive);
 				}
 				else if (m_isDisplayPrimitive)
 				{
-					abc_outer.definition.addDisplayPrimitive((BlockPrimitive) m_primitive);
+					session.definition.addDisplayPrimitive((BlockPrimitive) m_primitive);
 				}
 				else
 				{
-					abc_outer.definition.addGuidePrimitive((BlockPrimitive) m_primitive);
+					session.definition.addGuidePrimitive((BlockPrimitive) m_primitive);
 				}
 
 				if (m_isConstruction)
@@ -322,7 +322,7 @@ namespace com.renvonix.engineering.server
 					}
 				}
 
-				abc_outer.getObservationContext().newAddNote(m_primitive, abc_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_primitive, session.getObservationNoteParent());
 			}
 
 			public override Restorer implementRemove()
@@ -346,29 +346,29 @@ namespace com.renvonix.engineering.server
 					// A display primitive that owns block parameters is removed through this path
 					// even when it is also a decorator; implementNew has no such branch and adds
 					// it by type alone.
-					restorer = abc_outer.definition.removeEditParameterOwningPrimtive(abc_outer, (IBlockParameterOwningPrimitive) m_primitive);
+					restorer = session.definition.removeEditParameterOwningPrimtive(session, (IBlockParameterOwningPrimitive) m_primitive);
 				}
 				else if (m_primitive is DecoratorPrimitive)
 				{
-					restorer = abc_outer.definition.removeDecoratorPrimitive((DecoratorPrimitive) m_primitive);
+					restorer = session.definition.removeDecoratorPrimitive((DecoratorPrimitive) m_primitive);
 				}
 				else if (m_isDisplayPrimitive)
 				{
-					restorer = abc_outer.definition.removeDisplayPrimitive((BlockPrimitive) m_primitive);
+					restorer = session.definition.removeDisplayPrimitive((BlockPrimitive) m_primitive);
 				}
 				else
 				{
-					restorer = abc_outer.definition.removeGuidePrimitive((BlockPrimitive) m_primitive);
+					restorer = session.definition.removeGuidePrimitive((BlockPrimitive) m_primitive);
 				}
 
 				if (m_primitive is IBlockParameterOwningPrimitive)
 				{
 					// Parameter editing for the primitive is switched with true only after it has
 					// left the definition, for every parameter-owning primitive, display or not.
-					abc_outer.editPrimitiveParameters((IBlockParameterOwningPrimitive) m_primitive, true);
+					session.editPrimitiveParameters((IBlockParameterOwningPrimitive) m_primitive, true);
 				}
 
-				abc_outer.getObservationContext().newRemoveNote(m_primitive, abc_outer.getObservationNoteParent());
+				session.getObservationContext().newRemoveNote(m_primitive, session.getObservationNoteParent());
 				return restorer;
 			}
 
@@ -389,16 +389,16 @@ namespace com.renvonix.engineering.server
 					// Restore runs the steps of implementRemove in reverse: fix, then re-enable
 					// parameter editing with false, then restore the definition and post the add
 					// note.
-					abc_outer.editPrimitiveParameters((IBlockParameterOwningPrimitive) m_primitive, false);
+					session.editPrimitiveParameters((IBlockParameterOwningPrimitive) m_primitive, false);
 				}
 
 				restorer.restore();
-				abc_outer.getObservationContext().newAddNote(m_primitive, abc_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_primitive, session.getObservationNoteParent());
 			}
 
-			public abc(BlockDefinitionSession this_, Primitive primitive, bool isDisplayPrimitive, bool isConstruction)
+			public AddPrimitiveItem(BlockDefinitionSession this_, Primitive primitive, bool isDisplayPrimitive, bool isConstruction)
 			{
-				abc_outer = this_;
+				session = this_;
 				if (this_ == null) {ObjectImpl.getClass(this_);}
 				m_primitive = primitive;
 				m_isDisplayPrimitive = isDisplayPrimitive;
@@ -410,11 +410,11 @@ namespace com.renvonix.engineering.server
 		/// Same as the class above but without switching parameter editing. The iterator here is
 		/// moved with get and advance instead of nextElement.
 		/// </summary>
-		public class abd
+		public class EditPrimitiveItem
 			: StandardNewItem
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			BlockDefinitionSession abd_outer;
+			BlockDefinitionSession session;
 
 			public readonly bool m_isDisplayPrimitive;
 
@@ -426,15 +426,15 @@ namespace com.renvonix.engineering.server
 			{
 				if (m_primitive is DecoratorPrimitive)
 				{
-					abd_outer.definition.addDecoratorPrimitive((DecoratorPrimitive) m_primitive);
+					session.definition.addDecoratorPrimitive((DecoratorPrimitive) m_primitive);
 				}
 				else if (m_isDisplayPrimitive)
 				{
-					abd_outer.definition.addDisplayPrimitive((BlockPrimitive) m_primitive);
+					session.definition.addDisplayPrimitive((BlockPrimitive) m_primitive);
 				}
 				else
 				{
-					abd_outer.definition.addGuidePrimitive((BlockPrimitive) m_primitive);
+					session.definition.addGuidePrimitive((BlockPrimitive) m_primitive);
 				}
 
 				if (m_isConstruction)
@@ -449,7 +449,7 @@ namespace com.renvonix.engineering.server
 					}
 				}
 
-				abd_outer.getObservationContext().newAddNote(m_primitive, abd_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_primitive, session.getObservationNoteParent());
 			}
 
 			public override Restorer implementRemove()
@@ -469,22 +469,22 @@ namespace com.renvonix.engineering.server
 				Restorer restorer;
 				if (m_isDisplayPrimitive && m_primitive is IBlockParameterOwningPrimitive)
 				{
-					restorer = abd_outer.definition.removeEditParameterOwningPrimtive(abd_outer, (IBlockParameterOwningPrimitive) m_primitive);
+					restorer = session.definition.removeEditParameterOwningPrimtive(session, (IBlockParameterOwningPrimitive) m_primitive);
 				}
 				else if (m_primitive is DecoratorPrimitive)
 				{
-					restorer = abd_outer.definition.removeDecoratorPrimitive((DecoratorPrimitive) m_primitive);
+					restorer = session.definition.removeDecoratorPrimitive((DecoratorPrimitive) m_primitive);
 				}
 				else if (m_isDisplayPrimitive)
 				{
-					restorer = abd_outer.definition.removeDisplayPrimitive((BlockPrimitive) m_primitive);
+					restorer = session.definition.removeDisplayPrimitive((BlockPrimitive) m_primitive);
 				}
 				else
 				{
-					restorer = abd_outer.definition.removeGuidePrimitive((BlockPrimitive) m_primitive);
+					restorer = session.definition.removeGuidePrimitive((BlockPrimitive) m_primitive);
 				}
 
-				abd_outer.getObservationContext().newRemoveNote(m_primitive, abd_outer.getObservationNoteParent());
+				session.getObservationContext().newRemoveNote(m_primitive, session.getObservationNoteParent());
 				return restorer;
 			}
 
@@ -503,12 +503,12 @@ namespace com.renvonix.engineering.server
 				}
 
 				restorer.restore();
-				abd_outer.getObservationContext().newAddNote(m_primitive, abd_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_primitive, session.getObservationNoteParent());
 			}
 
-			public abd(BlockDefinitionSession this_, Primitive primitive, bool isDisplayPrimitive, bool isConstruction)
+			public EditPrimitiveItem(BlockDefinitionSession this_, Primitive primitive, bool isDisplayPrimitive, bool isConstruction)
 			{
-				abd_outer = this_;
+				session = this_;
 				if (this_ == null) {ObjectImpl.getClass(this_);}
 				m_primitive = primitive;
 				m_isDisplayPrimitive = isDisplayPrimitive;
@@ -520,37 +520,37 @@ namespace com.renvonix.engineering.server
 		/// Undoable addition of a tagged field definition; the restorer from removal is what
 		/// implementRestore replays.
 		/// </summary>
-		public class abe
+		public class AddTaggedFieldDefinitionItem
 			: StandardNewItem
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			BlockDefinitionSession abe_outer;
+			BlockDefinitionSession session;
 
 			public readonly TaggedFieldDefinition m_taggedFieldDefinition;
 
 			public override void implementNew()
 			{
-				abe_outer.definition.addTaggedFieldDefinition(m_taggedFieldDefinition);
+				session.definition.addTaggedFieldDefinition(m_taggedFieldDefinition);
 
-				abe_outer.getObservationContext().newAddNote(m_taggedFieldDefinition, abe_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_taggedFieldDefinition, session.getObservationNoteParent());
 			}
 
 			public override Restorer implementRemove()
 			{
-				Restorer restorer = abe_outer.definition.removeTaggedFieldDefinition(m_taggedFieldDefinition);
-				abe_outer.getObservationContext().newRemoveNote(m_taggedFieldDefinition, abe_outer.getObservationNoteParent());
+				Restorer restorer = session.definition.removeTaggedFieldDefinition(m_taggedFieldDefinition);
+				session.getObservationContext().newRemoveNote(m_taggedFieldDefinition, session.getObservationNoteParent());
 				return restorer;
 			}
 
 			public override void implementRestore(Restorer restorer)
 			{
 				restorer.restore();
-				abe_outer.getObservationContext().newAddNote(m_taggedFieldDefinition, abe_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_taggedFieldDefinition, session.getObservationNoteParent());
 			}
 
-			public abe(BlockDefinitionSession this_, TaggedFieldDefinition taggedFieldDefinition)
+			public AddTaggedFieldDefinitionItem(BlockDefinitionSession this_, TaggedFieldDefinition taggedFieldDefinition)
 			{
-				abe_outer = this_;
+				session = this_;
 				if (this_ == null) {ObjectImpl.getClass(this_);}
 				m_taggedFieldDefinition = taggedFieldDefinition;
 			}
@@ -560,47 +560,47 @@ namespace com.renvonix.engineering.server
 		/// Undoable addition of a block instance to the definition, following the same note order
 		/// as the other new items.
 		/// </summary>
-		public class abf
+		public class AddBlockInstanceItem
 			: StandardNewItem
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			BlockDefinitionSession abf_outer;
+			BlockDefinitionSession session;
 
 			public readonly BlockInstance m_blockInstance;
 
 			public override void implementNew()
 			{
-				abf_outer.definition.addInstance(m_blockInstance);
+				session.definition.addInstance(m_blockInstance);
 
-				abf_outer.getObservationContext().newAddNote(m_blockInstance, abf_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_blockInstance, session.getObservationNoteParent());
 			}
 
 			public override Restorer implementRemove()
 			{
-				Restorer restorer = abf_outer.definition.removeInstance(m_blockInstance);
-				abf_outer.getObservationContext().newRemoveNote(m_blockInstance, abf_outer.getObservationNoteParent());
+				Restorer restorer = session.definition.removeInstance(m_blockInstance);
+				session.getObservationContext().newRemoveNote(m_blockInstance, session.getObservationNoteParent());
 				return restorer;
 			}
 
 			public override void implementRestore(Restorer restorer)
 			{
 				restorer.restore();
-				abf_outer.getObservationContext().newAddNote(m_blockInstance, abf_outer.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_blockInstance, session.getObservationNoteParent());
 			}
 
-			public abf(BlockDefinitionSession this_, BlockInstance blockInstance)
+			public AddBlockInstanceItem(BlockDefinitionSession this_, BlockInstance blockInstance)
 			{
-				abf_outer = this_;
+				session = this_;
 				if (this_ == null) {ObjectImpl.getClass(this_);}
 				m_blockInstance = blockInstance;
 			}
 		} //end of inner class object
 
-		public class abg
+		public class AddReferenceFigureItem
 			: ChangeItem
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			BlockDefinitionSession abg_outer;
+			BlockDefinitionSession session;
 
 			public readonly Primitive m_primitive;
 
@@ -611,27 +611,27 @@ namespace com.renvonix.engineering.server
 				m_primitive.addReferenceFigure(m_referenceFigureUV);
 				// The reference figure's notes go under the primitive that holds it, not under the
 				// session's note parent.
-				abg_outer.getObservationContext().newAddNote(m_referenceFigureUV, m_primitive);
+				session.getObservationContext().newAddNote(m_referenceFigureUV, m_primitive);
 				return null;
 			}
 
 			public override object implementUnapply()
 			{
 				m_primitive.removeReferenceFigure(m_referenceFigureUV);
-				abg_outer.getObservationContext().newRemoveNote(m_referenceFigureUV, m_primitive);
+				session.getObservationContext().newRemoveNote(m_referenceFigureUV, m_primitive);
 				return null;
 			}
 
-			public abg(BlockDefinitionSession this_, Primitive primitive, ReferenceFigureUV referenceFigureUV)
+			public AddReferenceFigureItem(BlockDefinitionSession this_, Primitive primitive, ReferenceFigureUV referenceFigureUV)
 			{
-				abg_outer = this_;
+				session = this_;
 				if (this_ == null) {ObjectImpl.getClass(this_);}
 				m_primitive = primitive;
 				m_referenceFigureUV = referenceFigureUV;
 			}
 		} //end of inner class object
 
-		public partial class abh
+		public partial class AddReferenceSetItem
 			: ChangeItem
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]

@@ -595,7 +595,7 @@ namespace com.renvonix.engineering.server
 						orb.narrow((IBlockPrimitive)findPrimitivesRelatedTo(refFigBeforeMove).front());
 
 					BSplineModificationChangeItem cbc =
-						new acg(
+						new ModifyBSplineDependentItem(
 							this,
 							constraintContext,
 							refFigBeforeMove,
@@ -640,7 +640,7 @@ namespace com.renvonix.engineering.server
 			openChangeTransaction();
 			recordDefinitionSnapshotBeforeChange();
 			BSplineModificationChangeItem cbc =
-				new ach(
+				new ModifyBSplineGeometryItem(
 					this,	
 					flexible,
 					constraintContext,
@@ -815,7 +815,7 @@ namespace com.renvonix.engineering.server
 			IDoubleValueHolder valueHolder)
 		{
 			recordSessionChange(
-				new aci(
+				new AddDependentValueItem(
 					this,
 					refCircle,
 					valueHolder));
@@ -838,7 +838,7 @@ namespace com.renvonix.engineering.server
 			BlockDimension blockDimension = 
 				new BlockDimension(dimension, null);
 			recordSessionChange(
-				new acj(
+				new AddBlockDimensionItem(
 					this,
 					blockDimension,
 					parameter,
@@ -898,7 +898,7 @@ namespace com.renvonix.engineering.server
 		private void recordConstrainFigures(ConstraintUV constraint, Sequence refFigures)
 		{
 			recordSessionChange(
-				new ack(
+				new ConstrainFiguresItem(
 					this,
 					constraint, refFigures
 					));
@@ -906,7 +906,7 @@ namespace com.renvonix.engineering.server
 
 		private void recordConstrainPair(ConstraintPairUV constraint, ReferenceFigureUV refFigureA, ReferenceFigureUV refFigureB)
 		{
-			recordSessionChange(new acl(
+			recordSessionChange(new ConstrainFigurePairItem(
 				this,
                 constraint,
 				refFigureA,

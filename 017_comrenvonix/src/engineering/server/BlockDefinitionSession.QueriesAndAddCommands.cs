@@ -57,14 +57,12 @@ namespace com.renvonix.engineering.server
 			OrderedSet allRefFigures = this.getAllRefFigures(blockDimensionPrimitives);
 			OrderedSet constraints = this.getAllConstraints(allRefFigures);
 			Sequence removedConstraints = this.getRemovedConstraints((Container)blockDimensionPrimitives, constraints, allRefFigures);
-			Sequence removedDimensions = this.getRemovedDimensions(blockDimensionPrimitives, removedConstraints);
-			return removedDimensions;
+			return this.getRemovedDimensions(blockDimensionPrimitives, removedConstraints);
 		}
 
 		public virtual DimensionStyle getDimensionStyle()
 		{
-			DimensionStyle style = getParameterSession().getDefaultDimensionStyle();
-			return style;
+			return getParameterSession().getDefaultDimensionStyle();
 		}
 
 		public virtual Sequence getDisplayPrimitives()
@@ -108,8 +106,7 @@ namespace com.renvonix.engineering.server
 
 		public virtual string getGeometryStatus(IReferenceFigureUV figure)
 		{
-			string statusString = this.getGeometryStatusString(figure);
-			return statusString;
+			return this.getGeometryStatusString(figure);
 		}
 
 		public virtual Sequence getGuidePrimitives()
@@ -333,8 +330,7 @@ namespace com.renvonix.engineering.server
 
 		public virtual bool addBlockRelations(int type, Sequence items, bool checkFirst)
 		{
-			bool ret = this.addBlockRelations(type, items, null, false, checkFirst);
-			return ret;
+			return this.addBlockRelations(type, items, null, false, checkFirst);
 		}
 
 		public virtual bool addBlockRelations(int type, Sequence items, Sequence helpPoints, bool fixHelpParam, bool checkFirst)
@@ -342,8 +338,7 @@ namespace com.renvonix.engineering.server
 			int result = addConstraint(type, items, helpPoints, fixHelpParam, checkFirst);
 			// Only a result of 32 counts as success. Every other code, including 16 from a refused
 			// relation, maps to false.
-			bool ret = (result == 32);
-			return ret;
+			return (result == 32);
 		}
 
 		public virtual int addConstraint(int type, Sequence items, Sequence helpPoints, bool fixHelpParam, bool checkFirst)
@@ -564,8 +559,8 @@ namespace com.renvonix.engineering.server
 				// The text sits on the bisector of the arc at twice the radius from the center.
 				// For example, start 0°, included angle 90° and radius 5 put it at 45°, 10 units
 				// out.
-				AngleUV startAng = arcFig.getIncludedAngle().divideBy((double)2.0).add(arcFig.getStartAngle());
-				double extend = radiusValue * (double)2.0;
+				AngleUV startAng = arcFig.getIncludedAngle().divideBy(2.0).add(arcFig.getStartAngle());
+				double extend = radiusValue * 2.0;
 				dimension.setTextPoint(new PointUV(center.u + startAng.getCosine() * extend, center.v + startAng.getSine() * extend));
 				evaluateDefinition();
 				closeChangeTransaction();

@@ -16,7 +16,7 @@ namespace com.renvonix.engineering.server
     {
         public virtual void recordRemoveExternalAssociation(BlockPrimitive primitive)
         {
-            this.recordSessionChange(new BlockDefinitionSession.abu(this, primitive));
+            this.recordSessionChange(new BlockDefinitionSession.RemoveExternalAssociationItem(this, primitive));
         }
         //  <param name="primitive"> the primitive that is to be removed </param>
         //  <param name="refFigure"> a reference figure of the specified primitive </param> 
@@ -54,30 +54,30 @@ namespace com.renvonix.engineering.server
             // records nothing.
             if (refFigure.isForcedInSolution())
             {
-                this.recordSessionChange(new BlockDefinitionSession.abv(this, refFigure));
+                this.recordSessionChange(new BlockDefinitionSession.RemoveForcedGeometryFromSolutionItem(this, refFigure));
             }
         }
         //  <param name="primitive"> the primitive containing the reference figure </param>
         //  <param name="refFigure"> a reference figure of the specified primitive </param> 
         public virtual void recordRemoveReferenceFigure(BlockPrimitive primitive, ReferenceFigureUV refFigure)
         {
-            this.recordSessionChange(new BlockDefinitionSession.abw(this, primitive, refFigure));
+            this.recordSessionChange(new BlockDefinitionSession.RemoveReferenceFigureItem(this, primitive, refFigure));
         }
         //  <param name="refSet"> the reference set to remove from constraint context </param> 
         public virtual void recordRemoveReferenceSet(ReferenceSetUV refSet)
         {
-            this.recordSessionChange(new BlockDefinitionSession.abx(this, refSet));
+            this.recordSessionChange(new BlockDefinitionSession.RemoveReferenceSetItem(this, refSet));
         }
         //  <param name="refFigure"> the reference figure to release </param> 
         public virtual void recordUnfixGeometry(ReferenceFigureUV refFigure)
         {
-            this.recordSessionChange(new BlockDefinitionSession.aby(this, refFigure));
+            this.recordSessionChange(new BlockDefinitionSession.UnfixGeometryItem(this, refFigure));
         }
         //  <param name="refFigure"> the reference figure (auxiliary point) to release </param>
         //  <param name="constraint"> the constraint to release </param> 
         public virtual void recordUnfixParameter(ReferenceFigureUV refFigure, ConstraintPairUV constraint)
         {
-            this.recordSessionChange(new BlockDefinitionSession.abz(this, constraint, refFigure));
+            this.recordSessionChange(new BlockDefinitionSession.UnfixParameterItem(this, constraint, refFigure));
         }
         public virtual void reEvaluateDefinition()
         {
@@ -155,7 +155,7 @@ namespace com.renvonix.engineering.server
         public virtual void recordAddParameter(Parameter parameter)
         {
             IEngineeringSessionServerOnly session = (IEngineeringSessionServerOnly)getParameterSession();
-            this.recordSessionChange(new BlockDefinitionSession.aca(this, parameter, session));
+            this.recordSessionChange(new BlockDefinitionSession.AddParameterItem(this, parameter, session));
         }
         private void  createBendCenterConstraint(LineUV line, DecoratorPrimitive primitive)
         {
@@ -295,17 +295,17 @@ namespace com.renvonix.engineering.server
                 ConstraintUV constraint = (ConstraintUV)this.orb.narrow((IRemote)(IConstraintUV)dim);
                 this.recordRemoveConstraint(constraint);
             }
-            this.recordSessionChange(new BlockDefinitionSession.acc(this, dimension));
+            this.recordSessionChange(new BlockDefinitionSession.RemoveBlockDimensionItem(this, dimension));
         }
         public virtual void recordRemoveHatch(Hatch hatch)
         {
-            this.recordSessionChange(new BlockDefinitionSession.acd(this, hatch));
+            this.recordSessionChange(new BlockDefinitionSession.RemoveHatchItem(this, hatch));
             // A notice is posted to collaborators after the undoable change is recorded.
             this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_13"));
         }
         public virtual void recordRemoveInstance(BlockInstance instance)
         {
-            this.recordSessionChange(new BlockDefinitionSession.ace(this, instance));
+            this.recordSessionChange(new BlockDefinitionSession.RemoveInstanceItem(this, instance));
         }
         //  <exception cref="ParameterException"> if value was not accepted </exception>
         public virtual Pair setDrivingDimensionValue(BlockDimension dimension, Object value)
@@ -334,8 +334,7 @@ namespace com.renvonix.engineering.server
             }
             // The first element is always FALSE; the second carries the prior value or equation
             // for the caller.
-            Pair returnValue = new Pair(java.lang.Boolean.FALSE, oldValue);
-            return returnValue;
+            return new Pair(java.lang.Boolean.FALSE, oldValue);
         }
         //  DOF annotation code
         private void  addDOFPropertyAnnotation(BlockPrimitive primitive, int primaryDOFStatus)
@@ -384,7 +383,7 @@ namespace com.renvonix.engineering.server
                 // Building runs inside one change transaction, so all figures it creates are
                 // recorded together.
                 this.openChangeTransaction();
-                FigureRouter builder = new BlockDefinitionSession.acf(this, blockPrimitive);
+                FigureRouter builder = new BlockDefinitionSession.BuildReferenceFiguresRouter(this, blockPrimitive);
                 builder.execute(blockPrimitive.getFigure());
                 this.closeChangeTransaction();
             }
@@ -501,8 +500,7 @@ namespace com.renvonix.engineering.server
         private int getGeometryStatusType(IReferenceFigureUV figure)
         {
             String[] s = new String[1];
-            int status = this.definition.getConstraintContext().getGeometryStatus((ReferenceFigureUV)this.orb.narrow(figure), s);
-            return status;
+            return this.definition.getConstraintContext().getGeometryStatus((ReferenceFigureUV)this.orb.narrow(figure), s);
         }
         private int getMagnitudeStatus(BlockPrimitive primitive)
         {

@@ -9,7 +9,7 @@ namespace com.renvonix.engineering.server
 
 	public abstract partial class BlockDefinitionSession : com.renvonix.net.collaboration.ReplicatingSession, IBlockDefinitionSession, IBlockDefinitionSessionReplicatedInternal, ISketchConstraintSession, IModifyDimensionSessionInternal
 	{
-		public partial class aca : StandardNewItem
+		public partial class AddParameterItem : StandardNewItem
 		{
 			/// <summary>
 			/// Adding a parameter only posts an add note here. The parameter itself is not stored
@@ -17,7 +17,7 @@ namespace com.renvonix.engineering.server
 			/// </summary>
 			public override void implementNew()
 			{
-				this.dla.getObservationContext().newAddNote(this.dlc, this.dla.getObservationNoteParent());
+				this.session.getObservationContext().newAddNote(this.parameter, this.session.getObservationNoteParent());
 			}
 
 			/// <summary>
@@ -26,17 +26,16 @@ namespace com.renvonix.engineering.server
 			/// </summary>
 			public override Restorer implementRemove()
 			{
-				this.dlb.removeParameter(this.dlc);
-				this.dla.getObservationContext().newRemoveNote(this.dlc, this.dla.getObservationNoteParent());
-				Restorer restorerInstance = new ParameterRestorer(this);
-				return restorerInstance;
+				this.parameterSession.removeParameter(this.parameter);
+				this.session.getObservationContext().newRemoveNote(this.parameter, this.session.getObservationNoteParent());
+				return new ParameterRestorer(this);
 			}
 
-			public aca(BlockDefinitionSession session, com.renvonix.parametrics.server.Parameter parameter, IEngineeringSessionServerOnly parameterSession)
+			public AddParameterItem(BlockDefinitionSession session, com.renvonix.parametrics.server.Parameter parameter, IEngineeringSessionServerOnly parameterSession)
 			{
-				this.dla = session;
-				this.dlc = parameter;
-				this.dlb = parameterSession;
+				this.session = session;
+				this.parameter = parameter;
+				this.parameterSession = parameterSession;
 				return;
 			}
 
@@ -46,14 +45,14 @@ namespace com.renvonix.engineering.server
 			/// </summary>
 			public class ParameterRestorer : Restorer
 			{
-				private BlockDefinitionSession.aca item;
+				private BlockDefinitionSession.AddParameterItem item;
 				public override void restore()
 				{
-					this.item.dlb.restoreParameter((IParameter) this.item.dlc);
-					this.item.dla.getObservationContext().newAddNote(this.item.dlc, this.item.dla.getObservationNoteParent());
+					this.item.parameterSession.restoreParameter((IParameter) this.item.parameter);
+					this.item.session.getObservationContext().newAddNote(this.item.parameter, this.item.session.getObservationNoteParent());
 				}
 
-				public ParameterRestorer(BlockDefinitionSession.aca item)
+				public ParameterRestorer(BlockDefinitionSession.AddParameterItem item)
 				{
 					this.item = item;
 					return;
@@ -65,7 +64,7 @@ namespace com.renvonix.engineering.server
 		/// Undoable removal of a dimension from the definition, together with the parameter it
 		/// drives unless the dimension is a projected design dimension.
 		/// </summary>
-		public class acc : ChangeItem
+		public class RemoveBlockDimensionItem : ChangeItem
 		{
 			private Restorer dimensionRestorer;
 			private Restorer parameterRestorer;
@@ -118,7 +117,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 
-			public acc(BlockDefinitionSession session, BlockDimension dimension)
+			public RemoveBlockDimensionItem(BlockDefinitionSession session, BlockDimension dimension)
 			{
 				this.session = session;
 				this.dimension = dimension;
@@ -130,7 +129,7 @@ namespace com.renvonix.engineering.server
 		/// Undoable removal of a hatch. The restorer from the definition is held until unapply; if
 		/// it is null, unapply only posts the add note.
 		/// </summary>
-		public class acd : ChangeItem
+		public class RemoveHatchItem : ChangeItem
 		{
 			private Restorer hatchRestorer;
 			private BlockDefinitionSession session;
@@ -152,7 +151,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 
-			public acd(BlockDefinitionSession session, Hatch hatch)
+			public RemoveHatchItem(BlockDefinitionSession session, Hatch hatch)
 			{
 				this.session = session;
 				this.hatch = hatch;
@@ -164,7 +163,7 @@ namespace com.renvonix.engineering.server
 		/// Undoable removal of a block instance. The base class keeps the restorer returned by
 		/// implementRemove and passes it back to implementRestore.
 		/// </summary>
-		public class ace : StandardRemoveItem
+		public class RemoveInstanceItem : StandardRemoveItem
 		{
 			private BlockDefinitionSession session;
 			public readonly BlockInstance instance;
@@ -172,8 +171,7 @@ namespace com.renvonix.engineering.server
 			{
 				Restorer restorerTemp = this.session.definition.removeInstance(this.instance);
 				this.session.getObservationContext().newRemoveNote(this.instance, this.session.getObservationNoteParent());
-				Restorer restorerTempR5 = restorerTemp;
-				return restorerTempR5;
+				return restorerTemp;
 			}
 
 			public override void implementRestore(Restorer restorer)
@@ -185,7 +183,7 @@ namespace com.renvonix.engineering.server
 				return;
 			}
 
-			public ace(BlockDefinitionSession session, BlockInstance instance)
+			public RemoveInstanceItem(BlockDefinitionSession session, BlockInstance instance)
 			{
 				this.session = session;
 				this.instance = instance;
@@ -199,7 +197,7 @@ namespace com.renvonix.engineering.server
 		/// closed one gets null for both. An elliptical arc gets five points: center, major and
 		/// minor radius points, start and end.
 		/// </summary>
-		public class acf : FigureRouter
+		public class BuildReferenceFiguresRouter : FigureRouter
 		{
 			private BlockDefinitionSession session;
 			public readonly BlockPrimitive primitive;
@@ -257,16 +255,14 @@ namespace com.renvonix.engineering.server
 
 			public override Object execute(PolyLineUV line)
 			{
-				acf acfInstance = this;
-				Object objInstance = acfInstance.executePoints(line);
-				return objInstance;
+				BuildReferenceFiguresRouter router = this;
+				return router.executePoints(line);
 			}
 
 			public override Object execute(SplineUV spline)
 			{
-				acf acfInstance = this;
-				Object objInstance = acfInstance.executePoints(spline);
-				return objInstance;
+				BuildReferenceFiguresRouter router = this;
+				return router.executePoints(spline);
 			}
 
 			/// <summary>
@@ -284,7 +280,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 
-			public acf(BlockDefinitionSession session, BlockPrimitive primitive)
+			public BuildReferenceFiguresRouter(BlockDefinitionSession session, BlockPrimitive primitive)
 			{
 				this.session = session;
 				this.primitive = primitive;
@@ -296,7 +292,7 @@ namespace com.renvonix.engineering.server
 		/// Undoable link of a dependent value to a reference circle. Unapply removes that same
 		/// value, so the held value must stay the same object between apply and unapply.
 		/// </summary>
-		public class aci : ChangeItem
+		public class AddDependentValueItem : ChangeItem
 		{
 			private BlockDefinitionSession session;
 			public readonly com.renvonix.constraint.server.ReferenceCircleUV circle;
@@ -315,7 +311,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 
-			public aci(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceCircleUV circle, IDoubleValueHolder value)
+			public AddDependentValueItem(BlockDefinitionSession session, com.renvonix.constraint.server.ReferenceCircleUV circle, IDoubleValueHolder value)
 			{
 				this.session = session;
 				this.circle = circle;
@@ -329,7 +325,7 @@ namespace com.renvonix.engineering.server
 		/// annotation are given the parameter session's default style, unit options and annotation
 		/// options before the dimension enters the definition.
 		/// </summary>
-		public class acj : ChangeItem
+		public class AddBlockDimensionItem : ChangeItem
 		{
 			private BlockDefinitionSession session;
 			public readonly bool addedWithSketch;
@@ -372,7 +368,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 
-			public acj(BlockDefinitionSession session, BlockDimension dimension, com.renvonix.parametrics.server.Parameter parameter, DimensionUV dimensionUV, ConstraintUV constraint, bool addedWithSketch)
+			public AddBlockDimensionItem(BlockDefinitionSession session, BlockDimension dimension, com.renvonix.parametrics.server.Parameter parameter, DimensionUV dimensionUV, ConstraintUV constraint, bool addedWithSketch)
 			{
 				this.session = session;
 				this.dimension = dimension;
@@ -388,7 +384,7 @@ namespace com.renvonix.engineering.server
 		/// Undoable constraint over any number of figures. Unapply calls remove on the constraint,
 		/// so the same constraint object must be reused each time it is reapplied.
 		/// </summary>
-		public class ack : ChangeItem
+		public class ConstrainFiguresItem : ChangeItem
 		{
 			private BlockDefinitionSession session;
 			public readonly ConstraintUV constraint;
@@ -407,7 +403,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 
-			public ack(BlockDefinitionSession session, ConstraintUV constraint, Sequence figures)
+			public ConstrainFiguresItem(BlockDefinitionSession session, ConstraintUV constraint, Sequence figures)
 			{
 				this.session = session;
 				this.constraint = constraint;
@@ -419,7 +415,7 @@ namespace com.renvonix.engineering.server
 		/// <summary>
 		/// Undoable constraint between two figures, applied in the order first then second.
 		/// </summary>
-		public class acl : ChangeItem
+		public class ConstrainFigurePairItem : ChangeItem
 		{
 			private BlockDefinitionSession session;
 			public readonly ConstraintPairUV constraint;
@@ -439,7 +435,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 
-			public acl(BlockDefinitionSession session, ConstraintPairUV constraint, ReferenceFigureUV firstFigure, ReferenceFigureUV secondFigure)
+			public ConstrainFigurePairItem(BlockDefinitionSession session, ConstraintPairUV constraint, ReferenceFigureUV firstFigure, ReferenceFigureUV secondFigure)
 			{
 				this.session = session;
 				this.constraint = constraint;
@@ -453,7 +449,7 @@ namespace com.renvonix.engineering.server
 		/// Undoable midpoint constraint over three figures, passed in the order first, second,
 		/// third.
 		/// </summary>
-		public class acm : ChangeItem
+		public class ConstrainMidpointItem : ChangeItem
 		{
 			private BlockDefinitionSession session;
 			public readonly ConstraintMidPointUV constraint;
@@ -474,7 +470,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 
-			public acm(BlockDefinitionSession session, ConstraintMidPointUV constraint, ReferenceFigureUV firstFigure, ReferenceFigureUV secondFigure, ReferenceFigureUV thirdFigure)
+			public ConstrainMidpointItem(BlockDefinitionSession session, ConstraintMidPointUV constraint, ReferenceFigureUV firstFigure, ReferenceFigureUV secondFigure, ReferenceFigureUV thirdFigure)
 			{
 				this.session = session;
 				this.constraint = constraint;
@@ -489,7 +485,7 @@ namespace com.renvonix.engineering.server
 		/// Undoable symmetry constraint over three figures, passed in the order first, second,
 		/// third.
 		/// </summary>
-		public class acn : ChangeItem
+		public class ConstrainSymmetryItem : ChangeItem
 		{
 			private BlockDefinitionSession session;
 			public readonly ConstraintSymmetryUV constraint;
@@ -510,7 +506,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 
-			public acn(BlockDefinitionSession session, ConstraintSymmetryUV constraint, ReferenceFigureUV firstFigure, ReferenceFigureUV secondFigure, ReferenceFigureUV thirdFigure)
+			public ConstrainSymmetryItem(BlockDefinitionSession session, ConstraintSymmetryUV constraint, ReferenceFigureUV firstFigure, ReferenceFigureUV secondFigure, ReferenceFigureUV thirdFigure)
 			{
 				this.session = session;
 				this.constraint = constraint;
@@ -521,21 +517,21 @@ namespace com.renvonix.engineering.server
 			}
 		}
 
-		public partial class aco : ChangeItem
+		public partial class SnapshotBeforeChangeItem : ChangeItem
 		{
 			/// <summary>
 			/// Public and filled in lazily, so a snapshot set by the caller beforehand is kept as
 			/// it is.
 			/// </summary>
 			public Sequence snapshot;
-			private BlockDefinitionSession dmz;
+			private BlockDefinitionSession session;
 			public override Object implementApply()
 			{
 				// The snapshot of the constraint context is taken only on the first apply. A redo
 				// keeps the state captured the first time.
 				if (this.snapshot.isEmpty())
 				{
-					this.snapshot = ResizerUV.getSnapshot(this.dmz.definition.getConstraintContext());
+					this.snapshot = ResizerUV.getSnapshot(this.session.definition.getConstraintContext());
 				}
 				return null;
 			}

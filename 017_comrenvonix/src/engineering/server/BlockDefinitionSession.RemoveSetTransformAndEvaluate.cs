@@ -817,8 +817,7 @@ namespace com.renvonix.engineering.server
 		/// </returns>
 		public BlockDefinition getDefinitionLocal()
 		{
-			BlockDefinition result = definition;
-			return result;
+			return definition;
 		}
 		/// <summary>  Returns a new ref axis with with the specified endpoints.
 		/// 
@@ -833,8 +832,7 @@ namespace com.renvonix.engineering.server
 		/// </returns>
 		public virtual com.renvonix.constraint.server.ReferenceAxisUV newReferenceAxisLocal(com.renvonix.geometry.PointUV start, com.renvonix.geometry.PointUV end)
 		{
-			com.renvonix.constraint.server.ReferenceAxisUV refAxis = definition.getConstraintContext().newReferenceAxis(start, end);
-			return refAxis;
+			return definition.getConstraintContext().newReferenceAxis(start, end);
 		}
 		/// <summary>  Returns a new ref axis with with the specified definition.
 		/// 
@@ -847,8 +845,7 @@ namespace com.renvonix.engineering.server
 		/// </returns>
 		public virtual com.renvonix.constraint.server.ReferenceAxisUV newReferenceAxisLocal(com.renvonix.geometry.AxisUV axis)
 		{
-			com.renvonix.constraint.server.ReferenceAxisUV refAxis = definition.getConstraintContext().newReferenceAxis(axis);
-			return refAxis;
+			return definition.getConstraintContext().newReferenceAxis(axis);
 		}
 		/// <summary>  Returns a new ref point with the specified definition.
 		/// 
@@ -861,8 +858,7 @@ namespace com.renvonix.engineering.server
 		/// </returns>
 		public virtual com.renvonix.constraint.server.ReferencePointUV newReferencePointLocal(com.renvonix.geometry.PointUV point)
 		{
-			com.renvonix.constraint.server.ReferencePointUV refPoint = definition.getConstraintContext().newReferencePoint(point);
-			return refPoint;
+			return definition.getConstraintContext().newReferencePoint(point);
 		}
 		public void  updateDefinition()
 		{

@@ -11,7 +11,7 @@ namespace com.renvonix.engineering.server {
 
 public abstract partial class BlockDefinitionSession : ReplicatingSession, IBlockDefinitionSession, IBlockDefinitionSessionReplicatedInternal, ISketchConstraintSession, IModifyDimensionSessionInternal
 {
-  public partial class  aco: ChangeItem
+  public partial class  SnapshotBeforeChangeItem: ChangeItem
    {
       /// <summary>
       /// Undo restores the captured snapshot; with an empty snapshot there is nothing captured, so
@@ -21,16 +21,16 @@ public abstract partial class BlockDefinitionSession : ReplicatingSession, IBloc
       {
        if (!snapshot.isEmpty() ) 
        {
-         dmz.restoreDefinitionSnapshot( snapshot );
+         session.restoreDefinitionSnapshot( snapshot );
          // The restored snapshot can drop selected entities, so the selection is cleared instead
          // of left pointing at them.
-         dmz.getObservationContext().newSelectNote( (Object)null );
+         session.getObservationContext().newSelectNote( (Object)null );
        }
        return null;
       }
 
-      public aco( BlockDefinitionSession owningSession )
-      { dmz = owningSession;
+      public SnapshotBeforeChangeItem( BlockDefinitionSession owningSession )
+      { session = owningSession;
         snapshot = new com.fenvovio.jgl.Array();
       }
    }

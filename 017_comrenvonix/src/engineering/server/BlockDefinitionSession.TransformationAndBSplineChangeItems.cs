@@ -8,7 +8,7 @@ namespace com.renvonix.engineering.server
 	{
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public partial class abo : BlockDefinitionSession.BlockTransformationChangeItem
+		public partial class GroupAnnotationTransformItem : BlockDefinitionSession.BlockTransformationChangeItem
 		{
 			private BlockDefinitionSession jgl_observable_block_instances;
 			private com.fenvovio.jgl.Sequence annotation_holders;
@@ -51,7 +51,7 @@ namespace com.renvonix.engineering.server
 			/// holders must stay unchanged after the step is built, because unapply walks the same
 			/// sequence to undo the move.
 			/// </summary>
-			public abo(BlockDefinitionSession session, com.fenvovio.jgl.Sequence holders, com.renvonix.geometry.TransformUV transform, bool invertSketch):base(session)
+			public GroupAnnotationTransformItem(BlockDefinitionSession session, com.fenvovio.jgl.Sequence holders, com.renvonix.geometry.TransformUV transform, bool invertSketch):base(session)
 			{
 				jgl_observable_block_instances = session;
 				if (session == null)
@@ -66,7 +66,7 @@ namespace com.renvonix.engineering.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public partial class abp : BlockDefinitionSession.BlockTransformationChangeItem
+		public partial class GroupTextTransformItem : BlockDefinitionSession.BlockTransformationChangeItem
 		{
 			private BlockDefinitionSession jgl_observable_block_instances;
 			private com.fenvovio.jgl.Sequence tagged_fields;
@@ -74,7 +74,7 @@ namespace com.renvonix.engineering.server
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementApply()
 			{
-				// Moves each tagged field by tag_transform. Unlike abq, there is no constraint
+				// Moves each tagged field by tag_transform. Unlike GroupTransformItem, there is no constraint
 				// check before the move.
 				com.fenvovio.jgl.ForwardIterator _enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) tagged_fields).start();
 				while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
@@ -100,7 +100,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 			
-			public abp(BlockDefinitionSession session, com.fenvovio.jgl.Sequence tags, com.renvonix.geometry.TransformUV transform):base(session)
+			public GroupTextTransformItem(BlockDefinitionSession session, com.fenvovio.jgl.Sequence tags, com.renvonix.geometry.TransformUV transform):base(session)
 			{
 				jgl_observable_block_instances = session;
 				if (session == null)
@@ -114,7 +114,7 @@ namespace com.renvonix.engineering.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public partial class abq : BlockDefinitionSession.BlockTransformationChangeItem
+		public partial class GroupTransformItem : BlockDefinitionSession.BlockTransformationChangeItem
 		{
 			private BlockDefinitionSession jgl_observable_block_instances;
 			private com.fenvovio.jgl.Sequence group_items;
@@ -133,7 +133,7 @@ namespace com.renvonix.engineering.server
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementApply()
 			{
-				BlockDefinitionSession.abq temp_class = this;
+				BlockDefinitionSession.GroupTransformItem temp_class = this;
 				if (firstTime)
 				{
 					firstTime = false;
@@ -220,7 +220,7 @@ namespace com.renvonix.engineering.server
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementUnapply()
 			{
-				BlockDefinitionSession.abq temp_class = this;
+				BlockDefinitionSession.GroupTransformItem temp_class = this;
 				// Undo is only performed when the apply succeeded. Unapplying a failed transform
 				// would move items that never moved.
 				if (transform_succeeded)
@@ -338,7 +338,7 @@ namespace com.renvonix.engineering.server
 				{
 					IAnnotationHolder holder = (IAnnotationHolder) ((java.util.Enumeration) _enum).nextElement();
 					// Passes invert_sketch through to each annotation's transform, the same way
-					// the abo step does.
+					// the GroupAnnotationTransformItem step does.
 					holder.getAnnotation().applyTransform(transform, invert_sketch);
 				}
 			}
@@ -353,7 +353,7 @@ namespace com.renvonix.engineering.server
 				}
 			}
 			
-			public abq(BlockDefinitionSession session, com.fenvovio.jgl.Sequence items, com.renvonix.geometry.TransformUV transform, int dragFlags, bool invertSketch):base(session)
+			public GroupTransformItem(BlockDefinitionSession session, com.fenvovio.jgl.Sequence items, com.renvonix.geometry.TransformUV transform, int dragFlags, bool invertSketch):base(session)
 			{
 				jgl_observable_block_instances = session;
 				if (session == null)
@@ -373,7 +373,7 @@ namespace com.renvonix.engineering.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public partial class acg : BlockDefinitionSession.BSplineModificationChangeItem
+		public partial class ModifyBSplineDependentItem : BlockDefinitionSession.BSplineModificationChangeItem
 		{
 			private BlockDefinitionSession jgl_observable_block_instances;
 			private com.renvonix.constraint.server.ConstraintContextUV constraint_context;
@@ -400,7 +400,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 			
-			public acg(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintContextUV context, com.renvonix.constraint.server.ReferenceBSplineCurveUV curve, com.renvonix.geometry.BSplineCurveUV newGeometry, com.renvonix.geometry.BSplineCurveUV oldGeometry):base(session)
+			public ModifyBSplineDependentItem(BlockDefinitionSession session, com.renvonix.constraint.server.ConstraintContextUV context, com.renvonix.constraint.server.ReferenceBSplineCurveUV curve, com.renvonix.geometry.BSplineCurveUV newGeometry, com.renvonix.geometry.BSplineCurveUV oldGeometry):base(session)
 			{
 				jgl_observable_block_instances = session;
 				if (session == null)
@@ -416,7 +416,7 @@ namespace com.renvonix.engineering.server
 		
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public partial class ach : BlockDefinitionSession.BSplineModificationChangeItem
+		public partial class ModifyBSplineGeometryItem : BlockDefinitionSession.BSplineModificationChangeItem
 		{
 			private BlockDefinitionSession jgl_observable_block_instances;
 			private bool fix_tangentcy;
@@ -465,7 +465,7 @@ namespace com.renvonix.engineering.server
 				return null;
 			}
 			
-			public ach(BlockDefinitionSession session, bool fixTangency, com.renvonix.constraint.server.ConstraintContextUV context, com.renvonix.constraint.server.ReferenceBSplineCurveUV curve, com.renvonix.geometry.BSplineCurveUV newGeometry, BlockPrimitive primitive, com.renvonix.geometry.BSplineCurveUV oldGeometry):base(session)
+			public ModifyBSplineGeometryItem(BlockDefinitionSession session, bool fixTangency, com.renvonix.constraint.server.ConstraintContextUV context, com.renvonix.constraint.server.ReferenceBSplineCurveUV curve, com.renvonix.geometry.BSplineCurveUV newGeometry, BlockPrimitive primitive, com.renvonix.geometry.BSplineCurveUV oldGeometry):base(session)
 			{
 				jgl_observable_block_instances = session;
 				if (session == null)

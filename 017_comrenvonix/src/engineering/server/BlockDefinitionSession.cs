@@ -83,8 +83,7 @@ namespace com.renvonix.engineering.server {
 		}
 
 		public virtual bool canDeleteObject(Object @object) {
-			bool result = @object is IBlockComponent;
-			return result;
+			return @object is IBlockComponent;
 		}
 
 		public virtual Object copyObjects(string format, com.fenvovio.jgl.Container collection) {
@@ -115,18 +114,15 @@ namespace com.renvonix.engineering.server {
 		}
 
 		public virtual java.lang.Class[] getCutCopyTypes() {
-			java.lang.Class[] result = new java.lang.Class[3] {java.lang.Class.FromType(typeof(IBlockPrimitive)), java.lang.Class.FromType(typeof(ITaggedFieldDefinition)), java.lang.Class.FromType(typeof(IBlockInstance))};
-			return result;
+			return new java.lang.Class[3] {java.lang.Class.FromType(typeof(IBlockPrimitive)), java.lang.Class.FromType(typeof(ITaggedFieldDefinition)), java.lang.Class.FromType(typeof(IBlockInstance))};
 		}
 
 		public virtual java.lang.Class[] getDeleteTypes() {
-			java.lang.Class[] result = new java.lang.Class[4] {java.lang.Class.FromType(typeof(IBlockComponent)), java.lang.Class.FromType(typeof(IBlockDimension)), java.lang.Class.FromType(typeof(ITaggedFieldDefinition)), java.lang.Class.FromType(typeof(ConstraintSymbol))};
-			return result;
+			return new java.lang.Class[4] {java.lang.Class.FromType(typeof(IBlockComponent)), java.lang.Class.FromType(typeof(IBlockDimension)), java.lang.Class.FromType(typeof(ITaggedFieldDefinition)), java.lang.Class.FromType(typeof(ConstraintSymbol))};
 		}
 
 		public virtual string[] getPasteFormats() {
-			string[] result = new string[1] {SKETCH_FORMAT_NAME};
-			return result;
+			return new string[1] {SKETCH_FORMAT_NAME};
 		}
 
 		public virtual void deleteObjects(com.fenvovio.jgl.Container collection) {
@@ -283,8 +279,7 @@ namespace com.renvonix.engineering.server {
 			} else {
 				integer = 1;
 			}
-			bool result = (integer != 0);
-			return result;
+			return (integer != 0);
 		}
 
 		/// <summary>
@@ -339,8 +334,7 @@ namespace com.renvonix.engineering.server {
 						} else {
 							integer1 = 1;
 						}
-						bool result2 = (integer1 != 0);
-						return result2;
+						return (integer1 != 0);
 					}
 				}
 				else if (isAxisStart && isPointEnd) {
@@ -369,8 +363,7 @@ namespace com.renvonix.engineering.server {
 				} else {
 					integer2 = 1;
 				}
-				bool result3 = (integer2 != 0);
-				return result3;
+				return (integer2 != 0);
 			}
 		}
 
@@ -386,20 +379,17 @@ namespace com.renvonix.engineering.server {
 			} else {
 				integer = 1;
 			}
-			bool result = (integer != 0);
-			return result;
+			return (integer != 0);
 		}
 
 		public virtual bool checkBlockRelations(int type, com.fenvovio.jgl.Sequence items) {
-			bool result = checkBlockRelations(type, items, null);
-			return result;
+			return checkBlockRelations(type, items, null);
 		}
 
 		public virtual bool checkBlockRelations(int type, com.fenvovio.jgl.Sequence items, com.fenvovio.jgl.Sequence helpPoints) {
 			// When the constraint balance is negative no relation check is run and the answer is
 			// false.
-			bool result = getConstraintBalance() >= 0 ? getBlockRelationsConsort().checkRelations(type, (com.fenvovio.jgl.Sequence) orb.narrowContainer(items), helpPoints) : false;
-			return result;
+			return getConstraintBalance() >= 0 ? getBlockRelationsConsort().checkRelations(type, (com.fenvovio.jgl.Sequence) orb.narrowContainer(items), helpPoints) : false;
 		}
 
 		/// <summary>
@@ -449,18 +439,15 @@ namespace com.renvonix.engineering.server {
 		}
 
 		public virtual com.fenvovio.jgl.Sequence findConstraints(IReferenceFigureUV figureA) {
-			com.fenvovio.jgl.Sequence constraints = definition.getConstraintContext().findConstraints((ReferenceFigureUV) orb.narrow(figureA));
-			return constraints;
+			return definition.getConstraintContext().findConstraints((ReferenceFigureUV) orb.narrow(figureA));
 		}
 
 		public virtual com.fenvovio.jgl.Sequence findConstraints(IReferenceFigureUV figureA, IReferenceFigureUV figureB) {
-			com.fenvovio.jgl.Sequence constraints = definition.getConstraintContext().findConstraints((ReferenceFigureUV) orb.narrow(figureA), (ReferenceFigureUV) orb.narrow(figureB));
-			return constraints;
+			return definition.getConstraintContext().findConstraints((ReferenceFigureUV) orb.narrow(figureA), (ReferenceFigureUV) orb.narrow(figureB));
 		}
 
 		public virtual com.fenvovio.jgl.Sequence findExternalConstraints(com.renvonix.net.IRemote figure) {
-			com.fenvovio.jgl.Sequence constraints = findExternalConstraints((IReferenceFigureUV) figure);
-			return constraints;
+			return findExternalConstraints((IReferenceFigureUV) figure);
 		}
 
 		/// <summary>
@@ -575,8 +562,7 @@ namespace com.renvonix.engineering.server {
 		}
 
 		public virtual com.fenvovio.jgl.Sequence findExternalConstraints(IPrimitiveXYZ primitive) {
-			com.fenvovio.jgl.Sequence constraints = null;
-			return constraints;
+			return null;
 		}
 
 		public virtual IBlockPrimitive findNodePrimitive(IReferencePointUV refPoint) {
@@ -591,8 +577,7 @@ namespace com.renvonix.engineering.server {
 		}
 
 		public virtual com.fenvovio.jgl.Sequence findPrimitivesRelatedTo(com.renvonix.net.IRemote referenceFigure) {
-			com.fenvovio.jgl.Sequence primitives = findPrimitivesRelatedTo((IReferenceFigureUV) referenceFigure);
-			return primitives;
+			return findPrimitivesRelatedTo((IReferenceFigureUV) referenceFigure);
 		}
 
 		public virtual com.fenvovio.jgl.Sequence findPrimitivesRelatedTo(IReferenceFigureUV referenceFigure) {
@@ -622,8 +607,7 @@ namespace com.renvonix.engineering.server {
 		}
 
 		public virtual AnnotationOptions getAnnotationOptions() {
-			AnnotationOptions options = ((IEngineeringSession) parameterSession).getAnnotationOptions();
-			return options;
+			return ((IEngineeringSession) parameterSession).getAnnotationOptions();
 		}
 
 		public abstract int countCurrentChangeTransactions();

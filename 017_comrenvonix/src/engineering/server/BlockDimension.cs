@@ -231,8 +231,7 @@ public class BlockDimension : ReplicatableObject, IBlockDimension, IParameterOwn
 		}
 
 		BlockDimension owner = this;
-		Restorer restorer = new OwnerRestorer(this , owner );
-		return restorer;
+		return new OwnerRestorer(this , owner );
 	}
 
 	public virtual void removeFromDependentDimensionSet( IDimensionProducer dependent ) {
@@ -285,8 +284,7 @@ public class BlockDimension : ReplicatableObject, IBlockDimension, IParameterOwn
 		projectedDesignDimension = true;
 	}
 	public virtual EntityHeaderProperties getHeaderProperties() {
-		EntityHeaderProperties headerProperties = dimension.getHeaderProperties();
-		return headerProperties;
+		return dimension.getHeaderProperties();
 	}
 	public virtual void setHeaderProperties( EntityHeaderProperties headerProperties) {
 		dimension.setHeaderProperties( headerProperties );

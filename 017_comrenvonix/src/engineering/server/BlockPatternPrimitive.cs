@@ -30,18 +30,15 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		public virtual bool canCutorCopy()
 		{
-			bool temp_bool = false;
-			return temp_bool;
+			return false;
 		}
 		public virtual Standard2DShapePattern getPattern()
 		{
-			Standard2DShapePattern temp_patternShape = pattern;
-			return temp_patternShape;
+			return pattern;
 		}
 		public virtual com.fenvovio.jgl.HashMap getParametersMap()
 		{
-			com.fenvovio.jgl.HashMap temp_primtiveParameters = blockPrimitiveParameters;
-			return temp_primtiveParameters;
+			return blockPrimitiveParameters;
 		}
 		public virtual com.fenvovio.jgl.HashMap getAuxilaryPoints()
 		{
@@ -56,13 +53,11 @@ namespace com.renvonix.engineering.server
 				temp_HashMap.add(patternPoint, shape.getShapeOrigin());
 				itrShapes.advance();
 			}
-			com.fenvovio.jgl.HashMap temp_hmap = temp_HashMap;
-			return temp_hmap;
+			return temp_HashMap;
 		}
 		public virtual com.renvonix.geometry.IPointHolderUV getLocationPointHolder()
 		{
-			com.renvonix.geometry.IPointHolderUV temp_pointHolderUV = pattern.getPatternPointHolder();
-			return temp_pointHolderUV;
+			return pattern.getPatternPointHolder();
 		}
 		public virtual java.util.Enumeration getParameters()
 		{
@@ -105,8 +100,7 @@ namespace com.renvonix.engineering.server
 				temp_dataHashMap.add(shapeRef, new com.fenvovio.jgl.Pair(refFigure, new java.lang.Boolean(refFigure.isFixed())));
 				itrShapes.advance();
 			}
-			com.fenvovio.jgl.HashMap temp_HashMap = temp_dataHashMap;
-			return temp_HashMap;
+			return temp_dataHashMap;
 		}
 		public override IBlockPrimitive getTransformedCopy(com.renvonix.geometry.TransformUV transform)
 		{
@@ -119,8 +113,7 @@ namespace com.renvonix.engineering.server
 				// The map copy shares its Parameter objects. Because the constructor only claims
 				// unowned parameters, shared parameters stay owned by this instance.
 				com.fenvovio.jgl.HashMap parametersCopy = (com.fenvovio.jgl.HashMap) blockPrimitiveParameters.MemberwiseClone();
-				IBlockPrimitive temp_IBlockPrimitive = new BlockPatternPrimitive(patternCopy, parametersCopy, headerPropertiesCopy);
-				return temp_IBlockPrimitive;
+				return new BlockPatternPrimitive(patternCopy, parametersCopy, headerPropertiesCopy);
 			}
 			catch (java.lang.CloneNotSupportedException e)
 			{
@@ -190,8 +183,7 @@ namespace com.renvonix.engineering.server
 		public virtual com.renvonix.utils.Restorer remove()
 		{
 			// A plain remove also releases ownership of the parameters.
-			com.renvonix.utils.Restorer temp_Restorer = remove(true);
-			return temp_Restorer;
+			return remove(true);
 		}
 		public virtual com.renvonix.utils.Restorer remove(bool isRemovingParamterOwner)
 		{
@@ -216,8 +208,7 @@ namespace com.renvonix.engineering.server
 			BlockPatternPrimitive oldBlckPattPriRef = this;
 			// The restorer records this instance as the old owner. Its restore() sets that owner
 			// back on every non-null parameter, undoing the detach above.
-			com.renvonix.utils.Restorer temp_Restorer = new BlockPatternPrimitive.ParameterOwnerRestorer(this, oldBlckPattPriRef);
-			return temp_Restorer;
+			return new BlockPatternPrimitive.ParameterOwnerRestorer(this, oldBlckPattPriRef);
 		}
 		public virtual void  setParameter(com.fenvovio.jgl.HashMap parameters)
 		{
@@ -466,14 +457,12 @@ namespace com.renvonix.engineering.server
 			public override System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object temp_Object = base.MemberwiseClone();
-				return temp_Object;
+				return base.MemberwiseClone();
 			}
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp_String = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return temp_String;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

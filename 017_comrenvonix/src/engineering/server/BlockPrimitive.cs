@@ -23,8 +23,7 @@ namespace com.renvonix.engineering.server
 			// The header properties are copied too, so the new primitive does not share them with
 			// this one.
 			EntityHeaderProperties headerProperties = (EntityHeaderProperties) getHeaderProperties().copy();
-			IBlockPrimitive temp_IBlockPrimitive = new BlockPrimitive(figure, headerProperties);
-			return temp_IBlockPrimitive;
+			return new BlockPrimitive(figure, headerProperties);
 		}
 	}
 }

@@ -348,8 +348,7 @@ namespace com.renvonix.engineering.server {
         /// constraint statuses.
         /// </summary>
         public virtual bool checkStatus(Sequence items) {
-            bool result = checkStatus(items, false);
-            return result;
+            return checkStatus(items, false);
         }
         
         /// <summary>
@@ -512,8 +511,7 @@ namespace com.renvonix.engineering.server {
                     Copying.copy((Container) self.getBSplineInternalConstraints(item), (Container) result);
                 }
             }
-            Sequence cloneResult = (Sequence) ((Array) result).MemberwiseClone();
-            return cloneResult;
+            return (Sequence) ((Array) result).MemberwiseClone();
         }
         
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -1227,8 +1225,7 @@ namespace com.renvonix.engineering.server {
             }
             bool isOk = self.checkHorizontalOrVerticalForPoints(type, points, context);
             bool isOk2 = self.checkHorizontalOrVerticalForLines(type, linesArcs, context);
-            bool retVal = isOk && isOk2 ? true : false;
-            return retVal;
+            return isOk && isOk2 ? true : false;
         }
         
         /// <summary>
@@ -1313,8 +1310,7 @@ namespace com.renvonix.engineering.server {
         private bool checkCoincident(Sequence items, Sequence helpPoints, ConstraintContextUV context) {
             BlockRelationsConsort self = this;
             self.getCoincidentConstraintConsort().setHelpPoints(helpPoints);
-            bool result = self.getCoincidentConstraintConsort().checkRelations(items);
-            return result;
+            return self.getCoincidentConstraintConsort().checkRelations(items);
         }
         
         /// <summary>
@@ -1694,8 +1690,7 @@ namespace com.renvonix.engineering.server {
                     Copying.copy((Container) points, (Container) result);
                 }
             }
-            Sequence cloneResult = (Sequence) ((Array) result).MemberwiseClone();
-            return cloneResult;
+            return (Sequence) ((Array) result).MemberwiseClone();
         }
         
         /// <summary>
@@ -1857,8 +1852,7 @@ namespace com.renvonix.engineering.server {
                     fixedPoint = ((ReferencePointUV) refPoint).getPoint();
                 }
             }
-            PointUV cloneFixedPoint = fixedPoint == null ? null : new PointUV(fixedPoint.u, fixedPoint.v);
-            return cloneFixedPoint;
+            return fixedPoint == null ? null : new PointUV(fixedPoint.u, fixedPoint.v);
         }
         
         private Sequence getLineInternalConstraints(Primitive primitive) {

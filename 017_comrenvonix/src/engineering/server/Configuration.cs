@@ -54,8 +54,7 @@ namespace com.renvonix.engineering.server
 
 		public virtual Guid getID()
 		{
-			Guid __retVal = id;
-			return __retVal;
+			return id;
 		}
 
 		[JavaFlags(1024)]
@@ -69,14 +68,12 @@ namespace com.renvonix.engineering.server
 
 		public virtual int getColor()
 		{
-			int __retVal = color;
-			return __retVal;
+			return color;
 		}
 
 		public virtual LinePattern getLinePattern()
 		{
-			LinePattern __retVal = linePattern;
-			return __retVal;
+			return linePattern;
 		}
 
 		public abstract bool includesInhabitant(IRemote p0);
@@ -97,8 +94,7 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string __retVal = ObjectImpl.jloToString(this);
-			return __retVal;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

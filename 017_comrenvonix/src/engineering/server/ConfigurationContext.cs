@@ -93,23 +93,20 @@ namespace com.renvonix.engineering.server
 
 		public virtual Configuration getCurrentConfiguration()
 		{
-			Configuration __retVal = this.current;
-			return __retVal;
+			return this.current;
 		}
 
 		public virtual Sequence getConfigurations()
 		{
 			// Returns a copy of the list so callers cannot change membership, though the
 			// configurations themselves are shared.
-			Sequence __retVal = (Sequence) this.configurations.MemberwiseClone();
-			return __retVal;
+			return (Sequence) this.configurations.MemberwiseClone();
 		}
 
 		public virtual Configuration getDefaultConfiguration()
 		{
 			// Relies on the default never having been removed from the front of the list.
-			Configuration __retVal = (Configuration) this.configurations.at(0);
-			return __retVal;
+			return (Configuration) this.configurations.at(0);
 		}
 
 		public virtual void removeConfiguration(Configuration configuration)
@@ -145,8 +142,7 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string __retVal = ObjectImpl.jloToString(this);
-			return __retVal;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

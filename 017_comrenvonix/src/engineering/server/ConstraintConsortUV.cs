@@ -32,8 +32,7 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string __retVal = ObjectImpl.jloToString(this);
-			return __retVal;
+			return ObjectImpl.jloToString(this);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]

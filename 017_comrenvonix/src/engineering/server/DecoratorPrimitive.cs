@@ -127,8 +127,7 @@ namespace com.renvonix.engineering.server
 			FigureUV figure = (FigureUV) getFigure().copy();
 			figure.applyTransform(transform);
 			EntityHeaderProperties copiedHeaderProperties = (EntityHeaderProperties) getHeaderProperties().copy();
-			IDecoratorPrimitive decoratorPrimitive = new DecoratorPrimitive((OperationTargetProxy) getSource(), (IDecoratorFigure) figure, decoratorPrimitiveHolder, copiedHeaderProperties, true);
-			return decoratorPrimitive;
+			return new DecoratorPrimitive((OperationTargetProxy) getSource(), (IDecoratorFigure) figure, decoratorPrimitiveHolder, copiedHeaderProperties, true);
 		}
 
 		public virtual void setClipperSet(Sequence clipperSet)

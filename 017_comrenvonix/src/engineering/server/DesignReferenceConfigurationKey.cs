@@ -27,8 +27,7 @@ namespace com.renvonix.engineering.server
 		{
 			// The sum may overflow and wrap, which is harmless for a hash. Example: a reference
 			// hash of 100 and id 7 give 107.
-			int code = repositoryReference.GetHashCode() + configId.intValue();
-			return code;
+			return repositoryReference.GetHashCode() + configId.intValue();
 		}
 
 		public override bool Equals(object candidate)

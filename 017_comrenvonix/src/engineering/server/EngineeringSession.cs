@@ -160,13 +160,11 @@ namespace com.renvonix.engineering.server {
         
         public virtual bool areDoubleValuesEqual(double a, double b) {
             // Values closer than UnitOptions.EPSILON count as equal.
-            bool ad = System.Math.Abs(a - b) < UnitOptions.EPSILON;
-            return ad;
+            return System.Math.Abs(a - b) < UnitOptions.EPSILON;
         }
         
         public virtual Object copyObjects(System.String format, Container collection) {
-            Object result = null;
-            return result;
+            return null;
         }
         
         /// <summary>
@@ -182,26 +180,22 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual Class[] getCutCopyTypes() {
-            Class[] result = null;
-            return result;
+            return null;
         }
         
         public virtual System.String[] getPasteFormats() {
-            System.String[] result = null;
-            return result;
+            return null;
         }
         
         public virtual void pasteObject(Object @object) {
         }
         
         public virtual bool canRedo() {
-            bool dh = changes.canRedo();
-            return dh;
+            return changes.canRedo();
         }
         
         public virtual bool canUndo() {
-            bool di = changes.canUndo();
-            return di;
+            return changes.canUndo();
         }
         
         public virtual void resetChanges() {
@@ -305,8 +299,7 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual IParameter findParameter(System.String name) {
-            IParameter result = this.table.findParameter(name);
-            return result;
+            return this.table.findParameter(name);
         }
         
         public virtual RepositoryVersionReference findMatchingRVR(RepositoryReference repoReference) {
@@ -322,28 +315,23 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual AnnotationOptions getAnnotationOptions() {
-            AnnotationOptions result = getEngineeringWorkspace().getAnnotationOptions();
-            return result;
+            return getEngineeringWorkspace().getAnnotationOptions();
         }
         
         public virtual Container getAllVersions() {
-            Container result = workspace.getAllVersions();
-            return result;
+            return workspace.getAllVersions();
         }
         
         public virtual Container getAllToolVersions() {
-            Container result = workspace.getAllToolVersions();
-            return result;
+            return workspace.getAllToolVersions();
         }
         
         public virtual Sequence getChildSessions() {
-            Sequence result = childSessions;
-            return result;
+            return childSessions;
         }
         
         public virtual Sequence getConfigurations() {
-            Sequence result = configurations.getConfigurations();
-            return result;
+            return configurations.getConfigurations();
         }
         
         public virtual Sequence getConstituentsFailedLoading() {
@@ -352,58 +340,47 @@ namespace com.renvonix.engineering.server {
             while ((!iter.atEnd())) {
                 temp_Array.add(iter.nextElement());
             }
-            Sequence result = temp_Array;
-            return result;
+            return temp_Array;
         }
         
         public virtual IConfiguration getCurrentConfiguration() {
-            IConfiguration result = configurations.getCurrentConfiguration();
-            return result;
+            return configurations.getCurrentConfiguration();
         }
         
         public virtual IParameterTransaction getCurrentParameterTransaction() {
-            IParameterTransaction result = currentTransaction;
-            return result;
+            return currentTransaction;
         }
         
         public virtual RepositoryVersionReference getCurrentVersion() {
-            RepositoryVersionReference result = workspace.getCurrentVersion();
-            return result;
+            return workspace.getCurrentVersion();
         }
         
         public virtual IConfiguration getDefaultConfiguration() {
-            IConfiguration result = configurations.getDefaultConfiguration();
-            return result;
+            return configurations.getDefaultConfiguration();
         }
         
         public virtual DimensionStyle getDefaultDimensionStyle() {
-            DimensionStyle result = getEngineeringWorkspace().getDefaultDimStyle();
-            return result;
+            return getEngineeringWorkspace().getDefaultDimStyle();
         }
         
         public virtual IEngineeringWorkspace getEngineeringWorkspace() {
-            IEngineeringWorkspace result = workspace;
-            return result;
+            return workspace;
         }
         
         public virtual EntityLayerManager getEntityLayerManager() {
-            EntityLayerManager result = null;
-            return result;
+            return null;
         }
         
         public virtual IEquationPreprocessor getEquationPreprocessor(System.Int32 parameterType, System.String inputString, MeasurementFormat measurementFormat, DelimiterSet currentDelimiterSet) {
-            IEquationPreprocessor result = new EquationPreprocessor(parameterType, (EngineeringWorkspace)getEngineeringWorkspace(), inputString, measurementFormat, currentDelimiterSet);
-            return result;
+            return new EquationPreprocessor(parameterType, (EngineeringWorkspace)getEngineeringWorkspace(), inputString, measurementFormat, currentDelimiterSet);
         }
         
         public virtual System.String getHostname() {
-            System.String result = this.sessionFactory.getHostname();
-            return result;
+            return this.sessionFactory.getHostname();
         }
         
         public virtual System.String getNextDatumNotation() {
-            System.String result = getNextNotation(getExistingDatums(), INVALID_DATUM_NOTATIONS);
-            return result;
+            return getNextNotation(getExistingDatums(), INVALID_DATUM_NOTATIONS);
         }
         
         public virtual bool isDatumNotationValid(System.String notation) {
@@ -430,8 +407,7 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual bool getConstituentChange(RepositoryVersionReference childRvr, RepositoryVersionReference parentRvr) {
-            bool doRetVal = getConstituentChangeFromMap(constituentChangeMap, childRvr, parentRvr);
-            return doRetVal;
+            return getConstituentChangeFromMap(constituentChangeMap, childRvr, parentRvr);
         }
         
         public virtual bool getConstituentChangeFromMap(HashMap inputConstituentChangeMap, RepositoryVersionReference childRvr, RepositoryVersionReference parentRvr) {
@@ -451,18 +427,15 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual System.Int32 getParameterCount() {
-            System.Int32 result = table.getParameterCount();
-            return result;
+            return table.getParameterCount();
         }
         
         public virtual Sequence getParameters() {
-            Sequence result = table.getParameters();
-            return result;
+            return table.getParameters();
         }
         
         public virtual RepositoryVersionReference getPreviousVersion() {
-            RepositoryVersionReference result = previousVersion;
-            return result;
+            return previousVersion;
         }
         
         public virtual RepositoryVersionReference getReplacedReference(RepositoryVersionReference oldReference) {
@@ -481,8 +454,7 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual RepositoryVersionReference getReplacedReference(RepositoryVersionReference parentReference, RepositoryVersionReference oldReference) {
-            RepositoryVersionReference result = getReplacedReferenceFromMap(replacedReferencesMap, parentReference, oldReference);
-            return result;
+            return getReplacedReferenceFromMap(replacedReferencesMap, parentReference, oldReference);
         }
         
         /// <summary>
@@ -511,18 +483,15 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual IEngineeringSession getRootSession() {
-            IEngineeringSession result = broker.getRootSession();
-            return result;
+            return broker.getRootSession();
         }
         
         public virtual IEngineeringSession getSubSessionForVersion(RepositoryVersionReference version) {
-            IEngineeringSession result = getSubSessionForVersion(version, true, false, null);
-            return result;
+            return getSubSessionForVersion(version, true, false, null);
         }
         
         public virtual IEngineeringSession getSubSessionForVersion(RepositoryVersionReference version, bool createIfNotFound) {
-            IEngineeringSession result = getSubSessionForVersion(version, createIfNotFound, false, null);
-            return result;
+            return getSubSessionForVersion(version, createIfNotFound, false, null);
         }
         
         public virtual IEngineeringSession getSubSessionForVersion(RepositoryVersionReference version, bool createIfNotFound, bool reloadDesignSession, java.lang.Integer subSessionConfigID) {
@@ -548,23 +517,19 @@ namespace com.renvonix.engineering.server {
                         && (!session.getChildSessions().contains(this) == hasParent))) {
                 observeSubSession(session);
             }
-            IEngineeringSession result = session;
-            return result;
+            return session;
         }
         
         public virtual UserContext getRepositoryUserContext(RepositoryIdentifier repositoryIdentifier) {
-            UserContext result = this.broker.getRepositoryUserContext(repositoryIdentifier);
-            return result;
+            return this.broker.getRepositoryUserContext(repositoryIdentifier);
         }
         
         public virtual UserContext getUserContext() {
-            UserContext result = userContext;
-            return result;
+            return userContext;
         }
         
         public virtual UnitOptions getUnitOptions() {
-            UnitOptions result = this.workspace.getUnitOptions();
-            return result;
+            return this.workspace.getUnitOptions();
         }
         
         public virtual bool isObsoleteVersion(RepositoryVersionReference candidateVersion) {
@@ -616,8 +581,7 @@ namespace com.renvonix.engineering.server {
         /// guid and version -1, the temporary form.
         /// </summary>
         public virtual RepositoryVersionReference newTemporaryVersion(String name) {
-            RepositoryVersionReference result = new RepositoryVersionReference(name, new com.renvonix.utils.Guid(), -1);
-            return result;
+            return new RepositoryVersionReference(name, new com.renvonix.utils.Guid(), -1);
         }
         
         public virtual bool isDirtyAfterAutosave() {
@@ -654,8 +618,7 @@ namespace com.renvonix.engineering.server {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(t);
                 handleException(throwable);
             }
-            IWorkspace result = workspace;
-            return result;
+            return workspace;
         }
         
         public virtual void lockModelUpdate() {
@@ -697,13 +660,11 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual ConstituentMap getConstituentMapLocal() {
-            ConstituentMap result = constituentMap;
-            return result;
+            return constituentMap;
         }
         
         public virtual bool areAnyConstituentsChanged() {
-            bool result = this.anyConstituentsChanged;
-            return result;
+            return this.anyConstituentsChanged;
         }
         
         public virtual void setAnyConstituentsChanged(bool anyConstituentsChanged) {
@@ -885,13 +846,11 @@ namespace com.renvonix.engineering.server {
         /// it closes. Otherwise they go straight into the table.
         /// </summary>
         public virtual IAngleParameter newAngleParameter(System.String name, AngleUV value) {
-            IAngleParameter result = ((currentTransaction == null)?table.newAngleParameter(name, null, value, true):currentTransaction.newAngleParameter(name, null, value));
-            return result;
+            return ((currentTransaction == null)?table.newAngleParameter(name, null, value, true):currentTransaction.newAngleParameter(name, null, value));
         }
         
         public virtual IAngleParameter newAngleParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
-            IAngleParameter result = ((currentTransaction == null)?table.newAngleParameter(name, normalizedEquation, AngleUV.ZERO, expressionEnteredByUser, true):currentTransaction.newAngleParameter(name, normalizedEquation, AngleUV.ZERO, expressionEnteredByUser, true));
-            return result;
+            return ((currentTransaction == null)?table.newAngleParameter(name, normalizedEquation, AngleUV.ZERO, expressionEnteredByUser, true):currentTransaction.newAngleParameter(name, normalizedEquation, AngleUV.ZERO, expressionEnteredByUser, true));
         }
         
         public virtual void newCurrentConfiguration(System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
@@ -904,46 +863,38 @@ namespace com.renvonix.engineering.server {
         /// This always writes to the table, even while a transaction is open.
         /// </summary>
         public virtual IDoubleParameter newDoubleParameterNonReplicated(System.String name, java.lang.Double value) {
-            IDoubleParameter result = this.table.newDistanceParameter(name, null, value, true);
-            return result;
+            return this.table.newDistanceParameter(name, null, value, true);
         }
         
         public virtual IDoubleParameter newDistanceParameter(System.String name, java.lang.Double value) {
-            IDoubleParameter result = ((currentTransaction == null)?table.newDistanceParameter(name, null, value, true):currentTransaction.newDistanceParameter(name, null, value));
-            return result;
+            return ((currentTransaction == null)?table.newDistanceParameter(name, null, value, true):currentTransaction.newDistanceParameter(name, null, value));
         }
         
         public virtual IDoubleParameter newDistanceParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
-            IDoubleParameter result = ((currentTransaction == null)?table.newDistanceParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true):currentTransaction.newDistanceParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true));
-            return result;
+            return ((currentTransaction == null)?table.newDistanceParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true):currentTransaction.newDistanceParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true));
         }
         
         /// <summary>
         /// Double parameters are created as distance parameters.
         /// </summary>
         public virtual IDoubleParameter newDoubleParameter(System.String name, java.lang.Double value) {
-            IDoubleParameter result = ((currentTransaction == null)?table.newDistanceParameter(name, null, value, true):currentTransaction.newDistanceParameter(name, null, value));
-            return result;
+            return ((currentTransaction == null)?table.newDistanceParameter(name, null, value, true):currentTransaction.newDistanceParameter(name, null, value));
         }
         
         public virtual IIntegerParameter newIntegerParameter(System.String name, java.lang.Integer value) {
-            IIntegerParameter result = ((currentTransaction == null)?table.newIntegerParameter(name, null, value, true):currentTransaction.newIntegerParameter(name, null, value));
-            return result;
+            return ((currentTransaction == null)?table.newIntegerParameter(name, null, value, true):currentTransaction.newIntegerParameter(name, null, value));
         }
         
         public virtual IIntegerParameter newIntegerParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
-            IIntegerParameter result = ((currentTransaction == null)?table.newIntegerParameter(name, normalizedEquation, new java.lang.Integer(0), expressionEnteredByUser, true):currentTransaction.newIntegerParameter(name, normalizedEquation, new java.lang.Integer(0), expressionEnteredByUser, true));
-            return result;
+            return ((currentTransaction == null)?table.newIntegerParameter(name, normalizedEquation, new java.lang.Integer(0), expressionEnteredByUser, true):currentTransaction.newIntegerParameter(name, normalizedEquation, new java.lang.Integer(0), expressionEnteredByUser, true));
         }
         
         public virtual IDoubleParameter newScaleParameter(System.String name, java.lang.Double value) {
-            IDoubleParameter result = ((currentTransaction == null)?table.newScaleParameter(name, null, value, true):currentTransaction.newScaleParameter(name, null, value));
-            return result;
+            return ((currentTransaction == null)?table.newScaleParameter(name, null, value, true):currentTransaction.newScaleParameter(name, null, value));
         }
         
         public virtual IDoubleParameter newScaleParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
-            IDoubleParameter result = ((currentTransaction == null)?table.newScaleParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true):currentTransaction.newScaleParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true));
-            return result;
+            return ((currentTransaction == null)?table.newScaleParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true):currentTransaction.newScaleParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true));
         }
         
         public virtual void noteStartChange() {
@@ -1072,8 +1023,7 @@ namespace com.renvonix.engineering.server {
             EngineeringSession _this = this;
             HashMap retVal = new HashMap();
             if ((fromParameters.size() <= 0)) {
-                HashMap doRetVal = retVal;
-                return doRetVal;
+                return retVal;
             }
             Parameter anyParameter = ((Parameter)fromParameters.front());
             if ((anyParameter != null)) {
@@ -1093,13 +1043,11 @@ namespace com.renvonix.engineering.server {
                 // allow for fixup of parameter references
                 table.setParameterEquations();
             }
-            HashMap result = retVal;
-            return result;
+            return retVal;
         }
         
         public virtual HashMap mapParametersNonReplicated(Sequence fromParameters, bool clearParameterTable) {
-            HashMap retVal = this.table.populate(fromParameters, clearParameterTable);
-            return retVal;
+            return this.table.populate(fromParameters, clearParameterTable);
         }
         
         private Parameter newParameterFromParameter(Parameter fromParameter, bool evaluate, bool replicate) {
@@ -1161,8 +1109,7 @@ namespace com.renvonix.engineering.server {
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual Sequence getCompleteSubSessions() {
-            Sequence result = broker.getSubSessions();
-            return result;
+            return broker.getSubSessions();
         }
         
         public virtual void replaceVersion(RepositoryVersionReference parentVersion, RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion) {
@@ -1182,8 +1129,7 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual bool sessionLoading() {
-            bool result = this.loading;
-            return result;
+            return this.loading;
         }
         
         public virtual void setCurrentConfiguration(IConfiguration configuration) {
@@ -1374,8 +1320,7 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual System.Int32 getsessionType() {
-            System.Int32 result = sessionType;
-            return result;
+            return sessionType;
         }
         
         public virtual void setSessionType(System.Int32 sessionType) {
@@ -1442,8 +1387,7 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual IEngineeringSessionBroker getSessionBroker() {
-            IEngineeringSessionBroker result = broker;
-            return result;
+            return broker;
         }
         
         /// <summary>
@@ -1661,15 +1605,13 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual System.Int32 countCurrentChangeTransactions() {
-            System.Int32 result = changes.countTransactions();
-            return result;
+            return changes.countTransactions();
         }
         
         public virtual HashMap getConstituentChangeMap() {
             // This returns a shallow copy, so callers can add or remove keys without touching this
             // session's map. The HashSet values are still shared.
-            HashMap result = ((HashMap)(constituentChangeMap.MemberwiseClone()));
-            return result;
+            return ((HashMap)(constituentChangeMap.MemberwiseClone()));
         }
         
         public virtual System.Int32[] getLoadingProgress() {
@@ -1691,30 +1633,25 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual ObservationContext getObservationContext() {
-            ObservationContext result = this.observations;
-            return result;
+            return this.observations;
         }
         
         public virtual HashSet getObsoleteVersionSet() {
-            HashSet result = obsoleteVersionSet;
-            return result;
+            return obsoleteVersionSet;
         }
         
         public virtual System.Int32 getReplacedReferencesCount() {
-            System.Int32 result = this.replacedReferencesMap.size();
-            return result;
+            return this.replacedReferencesMap.size();
         }
         
         public virtual HashMapIterator getReplacedReferences() {
-            HashMapIterator result = this.replacedReferencesMap.begin();
-            return result;
+            return this.replacedReferencesMap.begin();
         }
         
         public virtual HashMap getReplacedReferencesMap() {
             // This is a shallow copy. The Pair values and their parent sets stay shared with this
             // session.
-            HashMap result = ((HashMap)(replacedReferencesMap.MemberwiseClone()));
-            return result;
+            return ((HashMap)(replacedReferencesMap.MemberwiseClone()));
         }
         
         public virtual void setReplacedReferencesMap(HashMap replacedReferencesMap) {
@@ -1735,8 +1672,7 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual IThreadBroker getUpdateThreadBroker() {
-            IThreadBroker result = sessionFactory.getUpdateThreadBroker();
-            return result;
+            return sessionFactory.getUpdateThreadBroker();
         }
         
         public virtual void registerWorkspace(EngineeringWorkspace workspace) {
@@ -1767,8 +1703,7 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual bool repositoryIOOperation() {
-            bool retVal = this.repositoryIOInProgress;
-            return retVal;
+            return this.repositoryIOInProgress;
         }
         
         public virtual void setRepositoryIOOperation(bool repositoryIOOperation) {
@@ -1802,13 +1737,11 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual IHelperXYZ getHelperXYZ() {
-            IHelperXYZ result = HelperXYZ.getSingleton();
-            return result;
+            return HelperXYZ.getSingleton();
         }
         
         public override IBusyBodyContextObject getBusyBodyContext() {
-            IBusyBodyContextObject result = getBusyBodyContext(true);
-            return result;
+            return getBusyBodyContext(true);
         }
         
         public virtual IBusyBodyContextObject getBusyBodyContext(bool useRoot) {
@@ -1819,8 +1752,7 @@ namespace com.renvonix.engineering.server {
                     context = ((com.renvonix.net.collaboration.IReplicatingSession)(rootSession)).getBusyBodyContext();
                 }
             }
-            IBusyBodyContextObject result = context;
-            return result;
+            return context;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -1898,8 +1830,7 @@ namespace com.renvonix.engineering.server {
             for (System.Int32 i = 0; i < excludingLetters.Length; i++) {
                 if (((lowOrder == excludingLetters[i]) 
                             || (highOrder == excludingLetters[i]))) {
-                    bool doRetVal = false;
-                    return doRetVal;
+                    return false;
                 }
             }
             ForwardIterator iter = notations.start();
@@ -1907,12 +1838,10 @@ namespace com.renvonix.engineering.server {
                 // A notation that is already in use makes the index invalid. Existing notations go
                 // through the same index mapping, so "-A-" and "A" collide.
                 if ((index == getNotationIndex(((System.String)iter.nextElement())))) {
-                    bool doRetVal = false;
-                    return doRetVal;
+                    return false;
                 }
             }
-            bool result = true;
-            return result;
+            return true;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -1973,8 +1902,7 @@ namespace com.renvonix.engineering.server {
                 retVal = srcRepository.getConstituentMap(connectionContext, versionRef);
                 this.recordData("constituentMap", versionRef, retVal);
             }
-            ConstituentMap doRetVal = retVal;
-            return doRetVal;
+            return retVal;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(20)]
@@ -1989,8 +1917,7 @@ namespace com.renvonix.engineering.server {
             thread.Name = threadName;
             thread.Priority = ((isLowPriority)?System.Threading.ThreadPriority.Lowest:System.Threading.ThreadPriority.Normal);
             thread.Start();
-            System.Threading.Thread result = thread;
-            return result;
+            return thread;
         }
         
         /// <summary>
@@ -2061,8 +1988,7 @@ namespace com.renvonix.engineering.server {
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         public virtual Pair getSerializedWorkspace(RepositoryVersionReference version) {
-            Pair result = getSerializedWorkspace(version, false);
-            return result;
+            return getSerializedWorkspace(version, false);
         }
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -2079,8 +2005,7 @@ namespace com.renvonix.engineering.server {
                 Pair cached = ((EngineeringSession)getRootSession()).getCachedSerializedWorkspace(version);
                 if (((cached != null) 
                             && (cached.first != null))) {
-                    Pair result = cached;
-                    return result;
+                    return cached;
                 }
                 else {
                     serializedWorkspace = ((ISerializedWorkspace)(getRecordedData("workspace", version)));
@@ -2093,13 +2018,11 @@ namespace com.renvonix.engineering.server {
                     // compares that version with the requested one.
                     if ((serializedWorkspace != null)) {
                         Pair used = new Pair(serializedWorkspace, version);
-                        Pair result = used;
-                        return result;
+                        return used;
                     }
                 }
             }
-            Pair noResult = null;
-            return noResult;
+            return null;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -2127,8 +2050,7 @@ namespace com.renvonix.engineering.server {
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual Sequence updateRecordingParameterOwners(Sequence newRestorers) {
-            Sequence result = null;
-            return result;
+            return null;
         }
         
         private System.String getNotationFromIndex(System.Int32 index) {
@@ -2244,8 +2166,7 @@ namespace com.renvonix.engineering.server {
                 session.table.updateOwners();
                 previousRestorers = session.updateRecordingParameterOwners(previousRestorers);
                 session.updateParameterChanges(transaction);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -2256,8 +2177,7 @@ namespace com.renvonix.engineering.server {
                 session.table.updateOwners();
                 previousRestorers = session.updateRecordingParameterOwners(previousRestorers);
                 session.updateParameterChanges(transaction);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             public ParameterTransactionChange(EngineeringSession session, ChangeContext changes, ParameterTransaction transaction) {
@@ -2303,15 +2223,13 @@ namespace com.renvonix.engineering.server {
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override System.Object implementApply() {
                 session.implementModifyConfiguration(this.configuration, this.newName, this.newIsHidden, this.newIsLocked, this.newColor, this.newLinePattern, this.newComment);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override System.Object implementUnapply() {
                 session.implementModifyConfiguration(this.configuration, this.oldName, this.oldIsHidden, this.oldIsLocked, this.oldColor, this.oldLinePattern, this.oldComment);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             public ModifyConfigurationChange(EngineeringSession session, Configuration configuration, System.String newName, bool newIsHidden, bool newIsLocked, System.Int32 newColor, LinePattern newLinePattern, System.String newComment, System.String oldName, bool oldIsHidden, bool oldIsLocked, System.Int32 oldColor, LinePattern oldLinePattern, System.String oldComment) {
@@ -2348,16 +2266,14 @@ namespace com.renvonix.engineering.server {
             public override System.Object implementApply() {
                 session.implementRemoveInhabitants(this.configuration, this.inhabitants);
                 session.updateCurrentInhabitants();
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override System.Object implementUnapply() {
                 session.implementMoveInhabitants(this.configuration, this.inhabitants);
                 session.updateCurrentInhabitants();
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             public RemoveInhabitantsChange(EngineeringSession session, Configuration configuration, Sequence inhabitants) {
@@ -2439,8 +2355,7 @@ namespace com.renvonix.engineering.server {
                     }
                     dimensionSession.getObservationContext().newModifyNote(bd, bd.getDefinition().getOwner());
                 }
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -2474,8 +2389,7 @@ namespace com.renvonix.engineering.server {
                     dimensionSession.getObservationContext().newModifyNote(bd, bd.getDefinition().getOwner());
                 }
                 engineeringWorkspace.removeDimensionStyles(this.addedDimensionStyles);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             public ModifyDimensionChange(EngineeringWorkspace engineeringWorkspace, OrderedMap addedDimensionStyles, Sequence blockDimensions, Sequence newPrimaryAnnotations, Sequence newDualAnnotations, Sequence oldDualAnnotations, Sequence newDimensionStyles, Sequence newSuppressLineBits, IModifyDimensionSessionInternal dimensionSession, Sequence oldPrimaryAnnotations, Sequence oldDimensionStyles, Sequence oldSuppressLineBits, Sequence oldLocalDiametricOptions) {
@@ -2518,8 +2432,7 @@ namespace com.renvonix.engineering.server {
                 if (hiddenStateChanged) {
                     session.updateCurrentInhabitants();
                 }
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -2535,8 +2448,7 @@ namespace com.renvonix.engineering.server {
                 if (hiddenStateChanged) {
                     session.updateCurrentInhabitants();
                 }
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             public MoveInhabitantsChange(EngineeringSession session, Configuration targetConfiguration, Sequence inhabitants, HashMap previousConfigurations, bool hiddenStateChanged) {
@@ -2563,15 +2475,13 @@ namespace com.renvonix.engineering.server {
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override System.Object implementApply() {
                 session.implementAddConfiguration(this.newConfiguration, true);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override System.Object implementUnapply() {
                 session.implementRemoveConfiguration(this.newConfiguration, this.previousConfiguration);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             public NewConfigurationChange(EngineeringSession session, Configuration newConfiguration, Configuration previousConfiguration) {
@@ -2598,15 +2508,13 @@ namespace com.renvonix.engineering.server {
                 // If the removed configuration was current, the default becomes current first.
                 // Undo re-adds it and makes it current again only if it was current before.
                 session.implementRemoveConfiguration(this.configuration, ((wasCurrent == true)?session.configurations.getDefaultConfiguration():null));
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override System.Object implementUnapply() {
                 session.implementAddConfiguration(this.configuration, this.wasCurrent);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             public RemoveConfigurationChange(EngineeringSession session, Configuration configuration, bool wasCurrent) {
@@ -2631,15 +2539,13 @@ namespace com.renvonix.engineering.server {
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override System.Object implementApply() {
                 session.implementSetCurrentConfiguration(this.configuration);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override System.Object implementUnapply() {
                 session.implementSetCurrentConfiguration(this.previousConfiguration);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             public SetCurrentConfigurationChange(EngineeringSession session, Configuration configuration, Configuration previousConfiguration) {
@@ -2668,15 +2574,13 @@ namespace com.renvonix.engineering.server {
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override System.Object implementApply() {
                 session.implementSetName(this.target, this.newName, this.sendNotification);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override System.Object implementUnapply() {
                 session.implementSetName(this.target, this.oldName, this.sendNotification);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             public SetNameChange(EngineeringSession session, INameHolder target, System.String newName, bool sendNotification, System.String oldName) {
@@ -2699,8 +2603,7 @@ namespace com.renvonix.engineering.server {
             
             public virtual System.Object execute(System.Object first, System.Object second) {
                 session.updateSubSession(((IEngineeringSession)first), second);
-                System.Object retVal = null;
-                return retVal;
+                return null;
             }
             
             public UpdateSubSessionFunction(EngineeringSession session) {
@@ -2719,8 +2622,7 @@ namespace com.renvonix.engineering.server {
             public virtual bool execute(System.Object first, System.Object second) {
                 System.Int32 firstVal = session.getNotationIndex(((System.String)first));
                 System.Int32 secondVal = session.getNotationIndex(((System.String)second));
-                bool doRetVal = ((firstVal < secondVal))?true:false;
-                return doRetVal;
+                return ((firstVal < secondVal))?true:false;
             }
             
             public NotationComparator(EngineeringSession session) {
@@ -2729,8 +2631,7 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual ParameterTable getParameterTable() {
-            ParameterTable result = this.table;
-            return result;
+            return this.table;
         }
         
         public virtual bool canAutosave() {
@@ -2745,8 +2646,7 @@ namespace com.renvonix.engineering.server {
                     retVal = false;
                 }
             }
-            bool doRetVal = retVal;
-            return doRetVal;
+            return retVal;
         }
         
         public virtual void beginAutoSave() {

@@ -30,8 +30,7 @@ namespace com.renvonix.engineering.server
 		public int allocateTemporaryVersionID()
 		{
 			
-			int temporaryVersionID = nextTemporaryVersionID++;
-			return temporaryVersionID;
+			return nextTemporaryVersionID++;
 		}
 		
 		
@@ -41,32 +40,28 @@ namespace com.renvonix.engineering.server
 			IEngineeringWorkspace workspace = findWorkspaceForVersion(version);
 			// A version with no registered workspace yields null here rather than a map lookup on
 			// a null key.
-			IEngineeringSession session = (workspace == null)?(null):((IEngineeringSession) workspaceToSessionMap.get(workspace));
-			return session;
+			return (workspace == null)?(null):((IEngineeringSession) workspaceToSessionMap.get(workspace));
 		}
 		
 		
 		public IEngineeringSession findSessionForWorkspace(IEngineeringWorkspace workspace)
 		{
 			
-			IEngineeringSession session = (workspace == null)?(null):((IEngineeringSession) workspaceToSessionMap.get(workspace));
-			return session;
+			return (workspace == null)?(null):((IEngineeringSession) workspaceToSessionMap.get(workspace));
 		}
 		
 		
 		public IEngineeringWorkspace findWorkspaceForVersion(RepositoryVersionReference version)
 		{
 			
-			IEngineeringWorkspace workspace = (IEngineeringWorkspace) versionToWorkspaceMap.get(version);
-			return workspace;
+			return (IEngineeringWorkspace) versionToWorkspaceMap.get(version);
 		}
 		
 		
 		public IEngineeringSession getRootSession()
 		{
 			
-			IEngineeringSession session = this.rootSession;
-			return session;
+			return this.rootSession;
 		}
 		
 		
@@ -86,8 +81,7 @@ namespace com.renvonix.engineering.server
 				// Requires a registered root session when no UserContext is held as context data.
 				rsltUserContext = rootSession.getUserContext();
 			}
-			UserContext userContext = rsltUserContext;
-			return userContext;
+			return rsltUserContext;
 		}
 		
 		
@@ -108,8 +102,7 @@ namespace com.renvonix.engineering.server
 					subSessions.add(session);
 				}
 			}
-			Sequence sessions = subSessions;
-			return sessions;
+			return subSessions;
 		}
 		
 		
@@ -197,15 +190,13 @@ namespace com.renvonix.engineering.server
 		public IBusyBodyContextObject getBusyBodyKey()
 		{
 			
-			IBusyBodyContextObject key = this.busyBodyKey;
-			return key;
+			return this.busyBodyKey;
 		}
 		
 		
 		public override ICollaborationModerator hostCollaborationModerator(ICollaborationContext leaderCollaborationContext, User leaderUser, System.String name, HashMap properties, Sequence chatHistory)
 		{
-			ICollaborationModerator moderator = new EngineeringSessionModerator(leaderCollaborationContext, leaderUser, name, properties, chatHistory);
-			return moderator;
+			return new EngineeringSessionModerator(leaderCollaborationContext, leaderUser, name, properties, chatHistory);
 		}
 		
 		

@@ -46,8 +46,7 @@ namespace com.renvonix.engineering.server
 					thumbnails.add(thumbnail);
 				}
 			}
-			Sequence thumbnailSequence = thumbnails;
-			return thumbnailSequence;
+			return thumbnails;
 		}
 		
 		
@@ -82,8 +81,7 @@ namespace com.renvonix.engineering.server
 		
 		public System.String getHostname()
 		{
-			System.String hostname = com.renvonix.os.OSAdapter.getSingleton().getHostname();
-			return hostname;
+			return com.renvonix.os.OSAdapter.getSingleton().getHostname();
 		}
 		
 		/// <summary>
@@ -168,8 +166,7 @@ namespace com.renvonix.engineering.server
 		public override bool getPublic()
 		{
 			
-			bool rsltZ = false;
-			return rsltZ;
+			return false;
 		}
 		
 		public virtual IThreadBroker getUpdateThreadBroker()
@@ -181,8 +178,7 @@ namespace com.renvonix.engineering.server
 		{
 			
 			// Always reports a size of 1 regardless of the reference or user.
-			long totalTransferSize = 1L;
-			return totalTransferSize;
+			return 1L;
 		}
 		
 		private readonly SList sessions;
@@ -203,8 +199,7 @@ namespace com.renvonix.engineering.server
 			public virtual bool execute(System.Object observer, System.Object argument)
 			{
 				// Excludes ServicesMonitor observers and accepts all others.
-				bool rsltZ = !(observer is ServicesMonitor);
-				return rsltZ;
+				return !(observer is ServicesMonitor);
 			}
 			
 			private EngineeringSessionFactory enclosingFactory;
@@ -222,8 +217,7 @@ namespace com.renvonix.engineering.server
 			
 			public virtual bool execute(System.Object observer, System.Object argument)
 			{
-				bool rsltZ = !(observer is ServicesMonitor);
-				return rsltZ;
+				return !(observer is ServicesMonitor);
 			}
 			
 			private EngineeringSessionFactory enclosingFactory;

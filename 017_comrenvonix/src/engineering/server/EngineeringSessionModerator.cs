@@ -30,8 +30,7 @@ namespace com.renvonix.engineering.server
 		public virtual PublishingPolicy getPublishingPolicy()
 		{
 			
-			PublishingPolicy rsltPublishingPolicy = this.policy;
-			return rsltPublishingPolicy;
+			return this.policy;
 		}
 		
 		/// <summary>
@@ -46,16 +45,14 @@ namespace com.renvonix.engineering.server
 			// IEngineeringSessionBroker; otherwise the cast throws.
 			IEngineeringSessionBroker sessionBroker = (IEngineeringSessionBroker) getLeaderSessionAgent(channel);
 			((ArgumentHolder) channelOut).setArgument(channel);
-			IEngineeringSession rootSession = sessionBroker.getRootSession();
-			return rootSession;
+			return sessionBroker.getRootSession();
 		}
 		
 		public virtual IEngineeringSession getRootSession(CollaborationChannel channel)
 		{
 			
 			IEngineeringSessionBroker sessionBroker = (IEngineeringSessionBroker) getLeaderSessionAgent(channel);
-			IEngineeringSession rootSession = sessionBroker.getRootSession();
-			return rootSession;
+			return sessionBroker.getRootSession();
 		}
 		
 		public override void  onCollaborationTerminate()

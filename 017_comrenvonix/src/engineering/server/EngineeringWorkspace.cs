@@ -90,8 +90,7 @@
             }
             public virtual HashMap addDimensionStyles(OrderedMap addedDimensionStyles)
             {
-                HashMap result = this.addDimensionStyles(addedDimensionStyles, true);
-                return result;
+                return this.addDimensionStyles(addedDimensionStyles, true);
             }
             /// <summary>
             /// This returns a map from each incoming id to the id the style was stored under.
@@ -323,8 +322,7 @@
             /// </summary>
             public static bool hasMeasurementChanges(Profile profile)
             {
-                bool result = ((profile.getValue("Default Units") != null) || (profile.getValue("Angle Format") != null) || (profile.getValue("Distance Format") != null) || (profile.getValue("Dual Distance Format") != null) || (profile.getValue("Volume Format") != null));
-                return result;
+                return ((profile.getValue("Default Units") != null) || (profile.getValue("Angle Format") != null) || (profile.getValue("Distance Format") != null) || (profile.getValue("Dual Distance Format") != null) || (profile.getValue("Volume Format") != null));
             }
             /// <summary>
             /// This is the single-key counterpart of hasMeasurementChanges, with the same five keys
@@ -332,8 +330,7 @@
             /// </summary>
             public static bool isMeasurementChange(String key)
             {
-                bool result = key.ToLower() == "Default Units".ToLower() || key.ToLower() == "Angle Format".ToLower() || key.ToLower() == "Distance Format".ToLower() || key.ToLower() == "Dual Distance Format".ToLower() || key.ToLower() == "Volume Format".ToLower();
-                return result;
+                return key.ToLower() == "Default Units".ToLower() || key.ToLower() == "Angle Format".ToLower() || key.ToLower() == "Distance Format".ToLower() || key.ToLower() == "Dual Distance Format".ToLower() || key.ToLower() == "Volume Format".ToLower();
             }
             /// <summary>
             /// Descriptor keys name or identify the workspace and carry no display options.
@@ -342,18 +339,15 @@
             /// </summary>
             public static bool isWorkspaceDescriptorKey(String key)
             {
-                bool result = ((key.ToLower() == "name".ToLower()) || (key.ToLower() == "number".ToLower()) || (key.ToLower() == "description".ToLower()) || (key.ToLower() == "Version_Comment".ToLower()) || (key.ToLower() == "secureObjectType".ToLower()) || (key.ToLower() == "Locale ID".ToLower()) || (key.ToLower() == "codepage".ToLower()) || (key.ToLower() == "snapshot".ToLower()) || (key.ToLower() == "Browser Properties".ToLower()));
-                return result;
+                return ((key.ToLower() == "name".ToLower()) || (key.ToLower() == "number".ToLower()) || (key.ToLower() == "description".ToLower()) || (key.ToLower() == "Version_Comment".ToLower()) || (key.ToLower() == "secureObjectType".ToLower()) || (key.ToLower() == "Locale ID".ToLower()) || (key.ToLower() == "codepage".ToLower()) || (key.ToLower() == "snapshot".ToLower()) || (key.ToLower() == "Browser Properties".ToLower()));
             }
             public virtual String convertEquationFromV6ToPostV6(int paramType, String inputString)
             {
-                String result = EquationTranslator.getStringConvertedToDisplayUnits(paramType, inputString, this);
-                return result;
+                return EquationTranslator.getStringConvertedToDisplayUnits(paramType, inputString, this);
             }
             public virtual AnnotationOptions getAnnotationOptions()
             {
-                AnnotationOptions result = (AnnotationOptions)this.annotationOptions;
-                return result;
+                return (AnnotationOptions)this.annotationOptions;
             }
             /// <summary>
             /// The workspace of a stored version (a template), read from its repository into this
@@ -364,8 +358,7 @@
                 IRepository repository = RepositoryProviderManager.getSingleton().getRepository(userContext, version.getRepositoryIdentifier());
                 ISerializedWorkspace serializedWorkspace = repository.getItemVersionWorkspace(userContext, version, version.getVersionNumber(), false);
                 Orb.getSingleton().moveObjectLocal((IRemote)serializedWorkspace);
-                EngineeringWorkspace result = (EngineeringWorkspace)this.getEngineeringSession().loadWorkspace((ISerializedWorkspace)Orb.getSingleton().narrow((IRemote)serializedWorkspace));
-                return result;
+                return (EngineeringWorkspace)this.getEngineeringSession().loadWorkspace((ISerializedWorkspace)Orb.getSingleton().narrow((IRemote)serializedWorkspace));
             }
             /// <summary>
             /// The block definition of a template version: a drawing's first sheet, or a block.
@@ -373,8 +366,7 @@
             public virtual BlockDefinition getBlockDefinitionForVersionLocal(RepositoryVersionReference version, UserContext userContext)
             {
                 EngineeringWorkspace template = this.getWorkspaceForVersionLocal(version, userContext);
-                BlockDefinition result = (template is com.renvonix.drawing.server.DrawingWorkspace) ? (BlockDefinition)((com.renvonix.drawing.server.DrawingWorkspace)template).getOwnedDrawing().getSheetByIndex(0).getBlockDefinition() : ((template is BlockWorkspace) ? (BlockDefinition)((BlockWorkspace)template).getOwnedBlock() : null);
-                return result;
+                return (template is com.renvonix.drawing.server.DrawingWorkspace) ? (BlockDefinition)((com.renvonix.drawing.server.DrawingWorkspace)template).getOwnedDrawing().getSheetByIndex(0).getBlockDefinition() : ((template is BlockWorkspace) ? (BlockDefinition)((BlockWorkspace)template).getOwnedBlock() : null);
             }
             /// <summary>
             /// The dimension styles of a template version and the ID of its default style.
@@ -382,28 +374,23 @@
             public virtual Pair getDimStylesAndDefaultIdForVersionLocal(RepositoryVersionReference version, UserContext userContext)
             {
                 EngineeringWorkspace template = this.getWorkspaceForVersionLocal(version, userContext);
-                Pair result = new Pair(template.getDimStyles(), new Integer(template.getDefaultDimStyleId()));
-                return result;
+                return new Pair(template.getDimStyles(), new Integer(template.getDefaultDimStyleId()));
             }
             public virtual IBlockDefinition getBlockDefinitionForVersion(RepositoryVersionReference version, UserContext userContext)
             {
-                IBlockDefinition result = (IBlockDefinition)this.getBlockDefinitionForVersionLocal(version, userContext);
-                return result;
+                return (IBlockDefinition)this.getBlockDefinitionForVersionLocal(version, userContext);
             }
             public virtual RepositoryVersionReference getCurrentVersion()
             {
-                RepositoryVersionReference result = (RepositoryVersionReference)this.currentVersion;
-                return result;
+                return (RepositoryVersionReference)this.currentVersion;
             }
             public virtual int getDefaultUnits()
             {
-                int result = DelimiterSet.getInternalUnitIndex(this.getDefaultUnitString());
-                return result;
+                return DelimiterSet.getInternalUnitIndex(this.getDefaultUnitString());
             }
             public virtual double getDefaultUnitConversionFactor()
             {
-                double result = ((DelimiterSet)DistanceDelimiterSet.DEFAULT_SET).getConversionFactor(this.getDefaultUnitString());
-                return result;
+                return ((DelimiterSet)DistanceDelimiterSet.DEFAULT_SET).getConversionFactor(this.getDefaultUnitString());
             }
             /// <summary>
             /// When the profile has no "Default Units" string, this falls back to the default
@@ -413,8 +400,7 @@
             public virtual String getDefaultUnitString()
             {
                 String defaultUnits = (String)this.properties.getValue("Default Units");
-                String result = defaultUnits == null ? ((DelimiterSet)DistanceDelimiterSet.DEFAULT_SET).getDefaultUnitString() : defaultUnits;
-                return result;
+                return defaultUnits == null ? ((DelimiterSet)DistanceDelimiterSet.DEFAULT_SET).getDefaultUnitString() : defaultUnits;
             }
             public virtual double getDefaultTextSize()
             {
@@ -466,13 +452,11 @@
             }
             public virtual Enumeration getDimStylesEnum()
             {
-                Enumeration result = this.dimStyleMap.elements();
-                return result;
+                return this.dimStyleMap.elements();
             }
             public virtual int getNextDimStyleId()
             {
-                int result = this.nextDimStyleId;
-                return result;
+                return this.nextDimStyleId;
             }
             /// <summary>
             /// This can lower the counter below ids already in use. The next renaming
@@ -484,36 +468,30 @@
             }
             public virtual DimensionStyle getDefaultDimStyle()
             {
-                DimensionStyle result = (DimensionStyle)this.dimStyleMap.get(this.defaultDimStyleId);
-                return result;
+                return (DimensionStyle)this.dimStyleMap.get(this.defaultDimStyleId);
             }
             public virtual int getDefaultDimStyleId()
             {
-                int result = this.defaultDimStyleId.intValue();
-                return result;
+                return this.defaultDimStyleId.intValue();
             }
             public virtual int getDistanceUnit()
             {
                 Object distUnitObj = this.properties.getValue("Distance Units");
                 // The stored value is a unit-options term, not an internal index. It is translated
                 // here, and when it is absent the model's default units are used.
-                int result = !(distUnitObj is Integer) ? this.getDefaultUnits() : com.renvonix.engineering.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(((Integer)distUnitObj).intValue());
-                return result;
+                return !(distUnitObj is Integer) ? this.getDefaultUnits() : com.renvonix.engineering.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(((Integer)distUnitObj).intValue());
             }
             public virtual String getName()
             {
-                String result = (String)this.properties.getValue("name");
-                return result;
+                return (String)this.properties.getValue("name");
             }
             public virtual RepositoryVersionReference getOriginalVersion()
             {
-                RepositoryVersionReference result = (RepositoryVersionReference)this.originalVersion;
-                return result;
+                return (RepositoryVersionReference)this.originalVersion;
             }
             public virtual UnitOptions getUnitOptions()
             {
-                UnitOptions result = (UnitOptions)this.unitOptions;
-                return result;
+                return (UnitOptions)this.unitOptions;
             }
             public virtual void setDirtyWhenLoading()
             {
@@ -521,8 +499,7 @@
             }
             public virtual bool getDirtyWhenLoading()
             {
-                bool result = this.dirtyWhenLoading;
-                return result;
+                return this.dirtyWhenLoading;
             }
             public virtual void registerConstituentChange(RepositoryVersionReference parentReference, RepositoryVersionReference childReference)
             {
@@ -535,13 +512,11 @@
             }
             public virtual MeasurementFactory getAngleFactory()
             {
-                MeasurementFactory result = this.unitOptions != null ? this.unitOptions.getCurrentAngleFactory() : null;
-                return result;
+                return this.unitOptions != null ? this.unitOptions.getCurrentAngleFactory() : null;
             }
             public virtual MeasurementFactory getMassFactory()
             {
-                MeasurementFactory result = this.unitOptions != null ? this.unitOptions.getCurrentMassFactory() : null;
-                return result;
+                return this.unitOptions != null ? this.unitOptions.getCurrentMassFactory() : null;
             }
             /// <summary>
             /// This returns null when there is no session, when the lookup fails, or when no
@@ -550,8 +525,7 @@
             public virtual IBOMTable getBOMTableForVersion(RepositoryVersionReference version, bool forceCreation)
             {
                 IBOMTableSession session = this.getBOMTableSessionForVersion(version, forceCreation);
-                IBOMTable bomTable = session != null ? session.getBOMTableWorkspace().getOwnedBOMTable() : null;
-                return bomTable;
+                return session != null ? session.getBOMTableWorkspace().getOwnedBOMTable() : null;
             }
             /// <summary>
             /// Any exception from the sub-session lookup is swallowed and reported as null,
@@ -578,29 +552,24 @@
             }
             public virtual IDesign getDesignForVersion(RepositoryVersionReference version, bool forceCreation)
             {
-                IDesign result = this.getDesignForVersion(version, forceCreation, (Integer)null);
-                return result;
+                return this.getDesignForVersion(version, forceCreation, (Integer)null);
             }
             public virtual IDesign getDesignForVersion(RepositoryVersionReference version, bool forceCreation, Integer subSessionConfigID)
             {
                 IDesignSession session = this.getDesignSessionForVersion(version, forceCreation, subSessionConfigID);
-                IDesign design = session != null ? session.getWorkspace().getOwnedDesign() : null;
-                return design;
+                return session != null ? session.getWorkspace().getOwnedDesign() : null;
             }
             public virtual IDesignSession getDesignSessionForVersion(RepositoryVersionReference version, bool forceCreation)
             {
-                IDesignSession result = this.getDesignSessionForVersion(version, forceCreation, false);
-                return result;
+                return this.getDesignSessionForVersion(version, forceCreation, false);
             }
             public virtual IDesignSession getDesignSessionForVersion(RepositoryVersionReference version, bool forceCreation, bool reloadDesignSession)
             {
-                IDesignSession result = this.getDesignSessionForVersion(version, forceCreation, reloadDesignSession, (Integer)null);
-                return result;
+                return this.getDesignSessionForVersion(version, forceCreation, reloadDesignSession, (Integer)null);
             }
             public virtual IDesignSession getDesignSessionForVersion(RepositoryVersionReference version, bool forceCreation, Integer subSessionConfigID)
             {
-                IDesignSession result = this.getDesignSessionForVersion(version, forceCreation, false, subSessionConfigID);
-                return result;
+                return this.getDesignSessionForVersion(version, forceCreation, false, subSessionConfigID);
             }
             /// <summary>
             /// This returns null when no session is attached. A dirty sub-session propagates its
@@ -617,8 +586,7 @@
                 {
                     this.session.makeDirty();
                 }
-                IDesignSession result = session;
-                return result;
+                return session;
             }
             /// <summary>
             /// This always asks for creation, so null means no session or no design session could
@@ -627,23 +595,19 @@
             public virtual IDesignWorkspace getDesignWorkspaceForVersion(RepositoryVersionReference version)
             {
                 IDesignSession session = this.getDesignSessionForVersion(version, true);
-                IDesignWorkspace workspace = session != null ? session.getWorkspace() : null;
-                return workspace;
+                return session != null ? session.getWorkspace() : null;
             }
             public virtual MeasurementFactory getDistanceFactory()
             {
-                MeasurementFactory result = this.unitOptions != null ? this.unitOptions.getCurrentDistanceFactory() : null;
-                return result;
+                return this.unitOptions != null ? this.unitOptions.getCurrentDistanceFactory() : null;
             }
             public virtual ParameterTable getParameterTable()
             {
-                ParameterTable result = null;
-                return result;
+                return null;
             }
             public virtual MeasurementFactory getDualDistanceFactory()
             {
-                MeasurementFactory result = this.unitOptions != null ? this.unitOptions.getCurrentDualDistanceFactory() : null;
-                return result;
+                return this.unitOptions != null ? this.unitOptions.getCurrentDualDistanceFactory() : null;
             }
             /// <summary>
             /// Callers get a copy of the profile. Writes to it do not reach this workspace unless
@@ -651,8 +615,7 @@
             /// </summary>
             public virtual Profile getProperties()
             {
-                Profile result = (Profile)this.properties.MemberwiseClone();
-                return result;
+                return (Profile)this.properties.MemberwiseClone();
             }
             public virtual void dumpProperties()
             {
@@ -665,33 +628,27 @@
             }
             public virtual Object getProperty(String key)
             {
-                Object result = this.properties.getValue(key);
-                return result;
+                return this.properties.getValue(key);
             }
             public virtual Enumeration getPropertyKeys()
             {
-                Enumeration result = this.properties.getKeys();
-                return result;
+                return this.properties.getKeys();
             }
             public virtual java.io.File getSerializedWorkspaceFile()
             {
-                java.io.File result = this.serializedDataFile != null ? this.serializedDataFile.getFile() : null;
-                return result;
+                return this.serializedDataFile != null ? this.serializedDataFile.getFile() : null;
             }
             public virtual bool getShowReferenceNodes()
             {
-                bool result = true;
-                return result;
+                return true;
             }
             public virtual EngineeringSession getEngineeringSession()
             {
-                EngineeringSession result = this.session;
-                return result;
+                return this.session;
             }
             public virtual MeasurementFactory getVolumeFactory()
             {
-                MeasurementFactory result = this.unitOptions != null ? this.unitOptions.getCurrentVolumeFactory() : null;
-                return result;
+                return this.unitOptions != null ? this.unitOptions.getCurrentVolumeFactory() : null;
             }
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;System/Exception;")]
             public virtual void persist(String storageFilename, int meshProviderHandle)
@@ -957,14 +914,12 @@
             public virtual Container getAllToolVersions()
             {
                 HashSet toolVersions = new HashSet();
-                Container result = toolVersions;
-                return result;
+                return toolVersions;
             }
             public virtual Sequence getIncludedWorkspaces()
             {
                 Sequence workspaces = new Array();
-                Sequence result = workspaces;
-                return result;
+                return workspaces;
             }
             public virtual void updateConstituentMap(ConstituentMap constituentMap)
             {
@@ -975,8 +930,7 @@
             }
             public virtual RepositoryVersionReference getRestoreTarget()
             {
-                RepositoryVersionReference result = this.restoreTarget;
-                return result;
+                return this.restoreTarget;
             }
             /// <summary>
             /// This reads the characters right to left, four bits each. "1A" gives 10 + (1 &lt;&lt;
@@ -1240,8 +1194,7 @@
                 userDefaults.setValue("Dual Distance Precision", userProfile.getValue(propertiesKey + '\\' + "Dual Distance Precision".ToString()));
                 userDefaults.setValue("Dual Angle Untis", userProfile.getValue(propertiesKey + '\\' + "Dual Angle Untis".ToString()));
                 userDefaults.setValue("Dual Angle Precision", userProfile.getValue(propertiesKey + '\\' + "Dual Angle Precision".ToString()));
-                Profile result = userDefaults;
-                return result;
+                return userDefaults;
             }
             /// <summary>
             /// The options must exist before updateOptions, which initializes them from the profile
@@ -1423,14 +1376,12 @@
             public virtual Object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override String ToString()
             {
-                String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             public abstract Container getAllVersions();
             public abstract void replaceVersion(RepositoryVersionReference parentVersion, RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion);

@@ -165,8 +165,7 @@ namespace com.renvonix.engineering.server
 		}
 		private PointUV getIntersection()
 		{
-			PointUV jreturn = intersection;
-			return jreturn;
+			return intersection;
 		}
 		private ReferencePointUV getRefPointFromTarget(PointUV point)
 		{
@@ -271,14 +270,12 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object jreturn = base.MemberwiseClone();
-				return jreturn;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string jreturn = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return jreturn;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -305,14 +302,12 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object jreturn = base.MemberwiseClone();
-				return jreturn;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string jreturn = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return jreturn;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -339,14 +334,12 @@ namespace com.renvonix.engineering.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object jreturn = base.MemberwiseClone();
-				return jreturn;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string jreturn = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return jreturn;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]

@@ -58,8 +58,7 @@ namespace com.renvonix.engineering.server
 				System.Object tempObject;
 				ObjectImpl.clone(this);
 				tempObject = base.MemberwiseClone();
-				System.Object clone = tempObject;
-				return clone;
+				return tempObject;
 			}
 			public override System.String ToString()
 			{
@@ -93,8 +92,7 @@ namespace com.renvonix.engineering.server
 				System.Object tempObject;
 				ObjectImpl.clone(this);
 				tempObject = base.MemberwiseClone();
-				System.Object clone = tempObject;
-				return clone;
+				return tempObject;
 			}
 			public override System.String ToString()
 			{
@@ -128,8 +126,7 @@ namespace com.renvonix.engineering.server
 				System.Object tempObject;
 				ObjectImpl.clone(this);
 				tempObject = base.MemberwiseClone();
-				System.Object clone = tempObject;
-				return clone;
+				return tempObject;
 			}
 			public override System.String ToString()
 			{
@@ -160,8 +157,7 @@ namespace com.renvonix.engineering.server
 				System.Object tempObject;
 				ObjectImpl.clone(this);
 				tempObject = base.MemberwiseClone();
-				System.Object clone = tempObject;
-				return clone;
+				return tempObject;
 			}
 			public override System.String ToString()
 			{
@@ -195,8 +191,7 @@ namespace com.renvonix.engineering.server
 				System.Object tempObject;
 				ObjectImpl.clone(this);
 				tempObject = base.MemberwiseClone();
-				System.Object clone = tempObject;
-				return clone;
+				return tempObject;
 			}
 			public override System.String ToString()
 			{
@@ -231,8 +226,7 @@ namespace com.renvonix.engineering.server
 				System.Object tempObject;
 				ObjectImpl.clone(this);
 				tempObject = base.MemberwiseClone();
-				System.Object clone = tempObject;
-				return clone;
+				return tempObject;
 			}
 			public override System.String ToString()
 			{
@@ -263,8 +257,7 @@ namespace com.renvonix.engineering.server
 				System.Object tempObject;
 				ObjectImpl.clone(this);
 				tempObject = base.MemberwiseClone();
-				System.Object clone = tempObject;
-				return clone;
+				return tempObject;
 			}
 			public override System.String ToString()
 			{
@@ -299,8 +292,7 @@ namespace com.renvonix.engineering.server
 				System.Object tempObject;
 				ObjectImpl.clone(this);
 				tempObject = base.MemberwiseClone();
-				System.Object clone = tempObject;
-				return clone;
+				return tempObject;
 			}
 			public override System.String ToString()
 			{
@@ -331,8 +323,7 @@ namespace com.renvonix.engineering.server
 				System.Object tempObject;
 				ObjectImpl.clone(this);
 				tempObject = base.MemberwiseClone();
-				System.Object clone = tempObject;
-				return clone;
+				return tempObject;
 			}
 			public override System.String ToString()
 			{
@@ -363,8 +354,7 @@ namespace com.renvonix.engineering.server
 				System.Object tempObject;
 				ObjectImpl.clone(this);
 				tempObject = base.MemberwiseClone();
-				System.Object clone = tempObject;
-				return clone;
+				return tempObject;
 			}
 			public override System.String ToString()
 			{
@@ -530,8 +520,7 @@ namespace com.renvonix.engineering.server
 			// The sign of the 2D cross product of the two offsets from the intersection decides
 			// the arc direction. Example: diff1 = (1,0), diff2 = (0,1) gives 1*1 - 0*0 = 1, which
 			// is not < 0, so the result is false. Swapping the two indicators flips the result.
-			bool leftHanded = ((diff1.u * diff2.v - diff1.v * diff2.u) < 0)?true:false;
-			return leftHanded;
+			return ((diff1.u * diff2.v - diff1.v * diff2.u) < 0)?true:false;
 		}
 		
 		private PointUV getIntersection()

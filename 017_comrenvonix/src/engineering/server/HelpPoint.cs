@@ -88,8 +88,7 @@ namespace com.renvonix.engineering.server
 			PointUV direction = axis.direction.normalize().asPoint();
 			PointUV origin = axis.origin;
 			PointUV relative = point.subtract(origin);
-			PointUV projection = new PointUV(origin.add(direction.scale(direction.dotProduct(relative))));
-			return projection;
+			return new PointUV(origin.add(direction.scale(direction.dotProduct(relative))));
 		}
 		
 		/// <summary>
@@ -446,14 +445,12 @@ namespace com.renvonix.engineering.server
 		
 		private PointUV getFirstHelpPoint()
 		{
-			PointUV first = this.point1;
-			return first;
+			return this.point1;
 		}
 		
 		private PointUV getSecondHelpPoint()
 		{
-			PointUV second = this.point2;
-			return second;
+			return this.point2;
 		}
 		
 		/// <summary>

@@ -261,8 +261,7 @@ namespace com.renvonix.engineering.server
 		public override string ToString()
 		{
 			string name = figure.ToString();
-			string messageString = name.Substring(name.LastIndexOf(".") + 1);
-			return messageString;
+			return name.Substring(name.LastIndexOf(".") + 1);
 		}
 
 		public virtual void dump()

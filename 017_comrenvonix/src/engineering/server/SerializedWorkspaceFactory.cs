@@ -94,8 +94,7 @@ namespace com.renvonix.engineering.server
 		/// <exception cref="Exception"> the exception if the file cannot be deleted </exception>
 		public static SerializedWorkspace newInstance(IWorkspace workspace, int meshProviderHandle)
 		{
-			SerializedWorkspace serializedWorkspace = newInstance(workspace, meshProviderHandle, null);
-			return serializedWorkspace;
+			return newInstance(workspace, meshProviderHandle, null);
 		}
 		
 		public static SerializedWorkspace newInstance(IWorkspace workspace, int meshProviderHandle, String origFileName)

@@ -53,39 +53,33 @@ namespace com.renvonix.engineering.server
 
         virtual public string getDefaultValue()
         {
-            string result = defaultValue;
-            return result;
+            return defaultValue;
         }
 
         virtual public string getDesignTag()
         {
-            string result = designTag;
-            return result;
+            return designTag;
         }
 
         virtual public int getDesignTagType()
         {
-            int result = designTagType;
-            return result;
+            return designTagType;
         }
 
         virtual public com.renvonix.geometry.PointUV getPositionPoint()
         {
-            com.renvonix.geometry.PointUV result = positionPoint;
-            return result;
+            return positionPoint;
         }
 
         virtual public string getPrompt()
         {
-            string result = prompt;
-            return result;
+            return prompt;
         }
 
         virtual public string getRenderedText()
         {
             // A preset field shows its default value; otherwise the tag text is shown.
-            string result = (atf) ? defaultValue : tag;
-            return result;
+            return (atf) ? defaultValue : tag;
         }
 
         virtual public com.renvonix.geometry.AngleUV getRotationAngle()
@@ -96,32 +90,27 @@ namespace com.renvonix.engineering.server
             {
                 rotationAngle = com.renvonix.geometry.AngleUV.ZERO;
             }
-            com.renvonix.geometry.AngleUV result = rotationAngle;
-            return result;
+            return rotationAngle;
         }
 
         virtual public string getTag()
         {
-            string result = tag;
-            return result;
+            return tag;
         }
 
         virtual public com.renvonix.utils.TextBundle getTextBundle()
         {
-            com.renvonix.utils.TextBundle result = textBundle;
-            return result;
+            return textBundle;
         }
 
         virtual public bool isPreset()
         {
-            bool result = atf;
-            return result;
+            return atf;
         }
 
         virtual public bool isDesignTag()
         {
-            bool result = designTag != null && StringImpl.length(designTag) != 0;
-            return result;
+            return designTag != null && StringImpl.length(designTag) != 0;
         }
 
         virtual public void applyTansform(com.renvonix.geometry.TransformUV transform)
@@ -208,8 +197,7 @@ namespace com.renvonix.engineering.server
 
         virtual public EntityHeaderProperties getHeaderProperties()
         {
-            EntityHeaderProperties result = headerProperties;
-            return result;
+            return headerProperties;
         }
 
         virtual public void setDefaultValue(string defaultValue)

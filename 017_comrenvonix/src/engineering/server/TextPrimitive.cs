@@ -51,8 +51,7 @@ namespace com.renvonix.engineering.server
 		{
 			TextFigureUV newTextFigure = new TextFigureUV(textFigure);
 			EntityHeaderProperties newHeaderProperties = getHeaderProperties().copy();
-			IBlockPrimitive transformedPrimitive = (IBlockPrimitive) new TextPrimitive(newTextFigure, textAngleParam, lineSpacingParam, charHeightParam, newHeaderProperties);
-			return transformedPrimitive;
+			return (IBlockPrimitive) new TextPrimitive(newTextFigure, textAngleParam, lineSpacingParam, charHeightParam, newHeaderProperties);
 		}
 		public virtual bool canCutorCopy()
 		{
@@ -229,8 +228,7 @@ namespace com.renvonix.engineering.server
 		}
 		public virtual Restorer remove()
 		{
-			Restorer restorer = remove(true);
-			return restorer;
+			return remove(true);
 		}
 		
 		
@@ -250,8 +248,7 @@ namespace com.renvonix.engineering.server
 					charHeightParam.setOwner(null);
 			}
 			TextPrimitive textPrimitive = this;
-			Restorer remove = new TextPrimitiveRestorer(this, textPrimitive);
-			return remove;
+			return new TextPrimitiveRestorer(this, textPrimitive);
 		}
 		/// <summary>
 		/// The values come from the given primitive, which must be a TextPrimitive. A parameter
