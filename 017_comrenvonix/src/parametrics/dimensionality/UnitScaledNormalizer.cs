@@ -55,7 +55,7 @@ namespace com.renvonix.parametrics.dimensionality
 				// and is copied later with the next prefix or the tail.
 				if (tokenRetValue >= 0)
 				{
-					System.String prefix = sourceExpression.Substring(previousScanStop, (System.Int32) (startIndex) - (System.Int32) (previousScanStop));
+					System.String prefix = sourceExpression.Substring(previousScanStop, startIndex - previousScanStop);
 					theExpression.Append(prefix);
 					resetStartIndex();
 					// Moves the copy start past the unit word so the original unit text is never
@@ -72,8 +72,8 @@ namespace com.renvonix.parametrics.dimensionality
 			}
 			// Copies whatever follows the last replaced unit. On an empty expression this appends
 			// nothing.
-			theExpression.Append(sourceExpression.Substring(previousScanStop, (System.Int32) (scanIndex) - (System.Int32) (previousScanStop)));
-			return (System.String) theExpression.ToString();
+			theExpression.Append(sourceExpression.Substring(previousScanStop, scanIndex - previousScanStop));
+			return theExpression.ToString();
 		}
 		
 		/// <summary>
@@ -185,7 +185,7 @@ namespace com.renvonix.parametrics.dimensionality
 		/// </summary>
 		private int validate(int start, int end, System.String sourceString)
 		{
-			unitTokenValue = sourceString.Substring(start, (System.Int32) (end) - (System.Int32) (start));
+			unitTokenValue = sourceString.Substring(start, end - start);
 			int retValue = - 1;
 			if (end <= System.Convert.ToString(sourceString).Length - 1)
 			{
@@ -282,36 +282,31 @@ namespace com.renvonix.parametrics.dimensionality
 		private bool isAlpha(char aChar)
 		{
 			System.String chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz_";
-			bool retValue = EquationPreprocessor.isCharIn(aChar, chars);
-			return retValue;
+			return EquationPreprocessor.isCharIn(aChar, chars);
 		}
 		
 		private bool isAlphaNumber(char aChar)
 		{
 			System.String chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789_";
-			bool retValue = EquationPreprocessor.isCharIn(aChar, chars);
-			return retValue;
+			return EquationPreprocessor.isCharIn(aChar, chars);
 		}
 		
 		private bool isNumber(char aChar)
 		{
 			System.String chars = "0123456789.";
-			bool retValue = EquationPreprocessor.isCharIn(aChar, chars);
-			return retValue;
+			return EquationPreprocessor.isCharIn(aChar, chars);
 		}
 		
 		private bool isOperator(char aChar)
 		{
 			System.String chars = "=+-*/%^><:!";
-			bool retValue = EquationPreprocessor.isCharIn(aChar, chars);
-			return retValue;
+			return EquationPreprocessor.isCharIn(aChar, chars);
 		}
 		
 		private bool isParenthesis(char aChar)
 		{
 			System.String chars = "([{)]}";
-			bool retValue = EquationPreprocessor.isCharIn(aChar, chars);
-			return retValue;
+			return EquationPreprocessor.isCharIn(aChar, chars);
 		}
 		
 		/// <summary>
@@ -321,8 +316,7 @@ namespace com.renvonix.parametrics.dimensionality
 		private bool isSpecialUnitChar(char aChar)
 		{
 			System.String chars = new System.String(new char[]{aChar});
-			bool retValue = !(currentDelimiterSet.findDelimiter(chars) == null);
-			return retValue;
+			return !(currentDelimiterSet.findDelimiter(chars) == null);
 		}
 		
 		public virtual char getScanChar()
@@ -344,8 +338,7 @@ namespace com.renvonix.parametrics.dimensionality
 		
 		public virtual bool canScanMore()
 		{
-			bool canScanMore_Renamed = (scanIndex < System.Convert.ToString(sourceExpression).Length)?true:false;
-			return canScanMore_Renamed;
+			return (scanIndex < System.Convert.ToString(sourceExpression).Length)?true:false;
 		}
 		
 		private void  resetStartIndex()
