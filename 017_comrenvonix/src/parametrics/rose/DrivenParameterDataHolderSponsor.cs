@@ -70,8 +70,7 @@ namespace com.renvonix.parametrics.rose
 			extDriver = (ExternalParameterDriver) getImportObject(entity.getObject("externalDriver"));
 			DrivenParameterDataHolder driver = new DrivenParameterDataHolder(parameterValue, extDriver);
 			// external parameter driver.
-			System.Object newObj = driver;
-			return newObj;
+			return driver;
 		}
 	}
 }

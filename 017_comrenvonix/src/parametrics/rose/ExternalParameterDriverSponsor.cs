@@ -27,8 +27,7 @@ namespace com.renvonix.parametrics.rose
 			System.String sourceDocId = entity.getString("sourceDocumentID");
 			System.String sourceItemId = entity.getString("sourceItemID");
 			ExternalParameterDriver driver = new ExternalParameterDriver(sourceDocId, sourceItemId);
-			System.Object newObj = driver;
-			return newObj;
+			return driver;
 		}
 	}
 }

@@ -49,8 +49,7 @@ namespace com.renvonix.parametrics.rose
 				equation = equation.Trim();
 			if (equation == null || System.Convert.ToString(equation).Length == 0)
 				equation = null;
-			System.String code = equation;
-			return code;
+			return equation;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
@@ -61,8 +60,7 @@ namespace com.renvonix.parametrics.rose
 				equation = equation.Trim();
 			if (equation == null || System.Convert.ToString(equation).Length == 0)
 				equation = null;
-			System.String code = equation;
-			return code;
+			return equation;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
@@ -100,8 +98,7 @@ namespace com.renvonix.parametrics.rose
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public int getImportedParameterType(RoseObject entity)
 		{
-			int paramType = entity.getInteger("parameterType");
-			return paramType;
+			return entity.getInteger("parameterType");
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
@@ -124,16 +121,14 @@ namespace com.renvonix.parametrics.rose
 		public virtual ParameterTable getImportedParameterTable()
 		{
 			ParameterTableSponsor paramTableSponsor = (ParameterTableSponsor) getConversionSponsor("ParameterTable");
-			ParameterTable parameterTable = paramTableSponsor.getImportParameterTable();
-			return parameterTable;
+			return paramTableSponsor.getImportParameterTable();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public int getImportedParameterUnits(RoseObject entity)
 		{
 			int units = entity.getInteger("units");
-			int ret = units;
-			return ret;
+			return units;
 		}
 		
 		/// <summary>

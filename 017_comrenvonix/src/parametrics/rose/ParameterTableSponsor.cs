@@ -28,14 +28,12 @@ namespace com.renvonix.parametrics.rose
 		
 		public static bool isImportingDesignTable()
 		{
-			bool state = importingDesignTable;
-			return state;
+			return importingDesignTable;
 		}
 		
 		public ParameterTable getImportParameterTable()
 		{
-			ParameterTable table = importTable;
-			return table;
+			return importTable;
 		}
 		
 		/// <summary>
