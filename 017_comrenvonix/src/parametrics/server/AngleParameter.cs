@@ -42,8 +42,7 @@ namespace com.renvonix.parametrics.server {
         /// Numeric value is radians, so an angle of 180 degrees reads as about 3.14159.
         /// </summary>
         public override double getDoubleValue() {
-            double angleInRadians = this.getAngle().getRadians();
-            return angleInRadians;
+            return this.getAngle().getRadians();
         }
         
         public AngleUV getAngle() {
@@ -62,8 +61,7 @@ namespace com.renvonix.parametrics.server {
         
         [JavaFlags(0x0)]
         public override double asDoubleValue() {
-            double angleInRadians = this.getAngle().getRadians();
-            return angleInRadians;
+            return this.getAngle().getRadians();
         }
         
         /// <summary>

@@ -36,8 +36,7 @@ namespace com.renvonix.parametrics.server {
         /// Unboxes the stored Double; throws if the stored value is of another type.
         /// </summary>
         public override double getDoubleValue() {
-            double ret = ((java.lang.Double)(this.getValue())).doubleValue();
-            return ret;
+            return ((java.lang.Double)(this.getValue())).doubleValue();
         }
         
         public java.lang.Double getDouble() {
@@ -55,8 +54,7 @@ namespace com.renvonix.parametrics.server {
         
         [JavaFlags(0x0)]
         public override double asDoubleValue() {
-            double val = this.getDoubleValue();
-            return val;
+            return this.getDoubleValue();
         }
         
         /// <summary>

@@ -63,8 +63,7 @@ namespace com.renvonix.parametrics.server {
 		[com.ms.vjsharp.cor.JavaFlags(8)]
 		public static string normalizedModelUnitForm(string sourceExpression, EquationPreprocessor.IGetScaledUnitString scaledUnitStringGetter, com.renvonix.engineering.DelimiterSet inputSet) {
 			com.renvonix.parametrics.dimensionality.UnitScaledNormalizer us = new com.renvonix.parametrics.dimensionality.UnitScaledNormalizer(sourceExpression, inputSet);
-			string normalForm = us.normalize(scaledUnitStringGetter);
-			return normalForm;
+			return us.normalize(scaledUnitStringGetter);
 		}
 		public virtual string getUnitCompletedForm() {
 			return unitCompletedForm;
@@ -111,8 +110,7 @@ namespace com.renvonix.parametrics.server {
 			// Scale is the unit-to-preferred-unit factor divided by the document's
 			// physical-to-display factor. For example, a factor of 2.54 and a document factor of
 			// 1.0 give "2.54"; with a document factor of 2.0 they give "1.27".
-			string scale = java.lang.Double.toString((conversionFactor / documentScaleFactor));
-			return scale;
+			return java.lang.Double.toString((conversionFactor / documentScaleFactor));
 		}
 		/// <summary>
 		/// This is a unit-completion function.
@@ -131,8 +129,7 @@ namespace com.renvonix.parametrics.server {
 			if (isDimensionalityValid()) {
 				com.renvonix.constraint.server.EquationParser parser = currentWorkspace.getParameterTable().getParser();
 				EquationPreprocessor.DimensionTree dt = new EquationPreprocessor.DimensionTree(this, expression, scaledUnitStringGetter);
-				string completeExpression = dt.getUnitCompleteForm(dimLeft, parser, displayUnitString, inputDelimiterSet);
-				return completeExpression;
+				return dt.getUnitCompleteForm(dimLeft, parser, displayUnitString, inputDelimiterSet);
 			}
 			return expression;
 		}
@@ -225,8 +222,7 @@ namespace com.renvonix.parametrics.server {
 			}
 			public virtual string getUnitCompleteForm(com.renvonix.parametrics.dimensionality.Dimensionality leftDim, com.renvonix.constraint.server.EquationParser parser, string unitString, com.renvonix.engineering.DelimiterSet inputDelimiterSet) {
 				this.buildTree(parser);
-				string unitCompleteResult = unitCompletion(leftDim, parser, unitString, inputDelimiterSet);
-				return unitCompleteResult;
+				return unitCompletion(leftDim, parser, unitString, inputDelimiterSet);
 			}
 			/// <summary>
 			/// Rebuilds the text bottom-up. When every child is a leaf, each child's completed form
@@ -382,8 +378,7 @@ namespace com.renvonix.parametrics.server {
 			private string unitCompletion(com.renvonix.parametrics.dimensionality.Dimensionality leftDim, com.renvonix.constraint.server.EquationParser parser, string unitToUse, com.renvonix.engineering.DelimiterSet inputDelimiterSet) {
 				this.unitCompletionForNode(leftDim, root, parser, unitToUse, inputDelimiterSet);
 				this.evaluateTheCompleteForm(root);
-				string unitCompleteForm = root.getCompletedForm();
-				return unitCompleteForm;
+				return root.getCompletedForm();
 			}
 			/// <summary>
 			/// A unit is attached only where a pure number stands as a term of a sum or equation.
@@ -489,8 +484,7 @@ namespace com.renvonix.parametrics.server {
 			/// from its completed form.
 			/// </summary>
 			public virtual com.renvonix.parametrics.dimensionality.Dimensionality getDimensionality(com.renvonix.constraint.server.EquationParser parser, com.renvonix.engineering.DelimiterSet inputDelimiterSet) {
-				com.renvonix.parametrics.dimensionality.Dimensionality nodeDim = EquationPreprocessor.computeDimensionality(parser, dimensionElement.expression, scaledUnitStringGetter, inputDelimiterSet);
-				return nodeDim;
+				return EquationPreprocessor.computeDimensionality(parser, dimensionElement.expression, scaledUnitStringGetter, inputDelimiterSet);
 			}
 			/// <summary>
 			/// Only a distance target gets a unit. Level 1 appends the plain unit. Other positive

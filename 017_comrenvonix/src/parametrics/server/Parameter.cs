@@ -226,8 +226,7 @@ namespace com.renvonix.parametrics.server
 		public bool hasOwner()
 		{
 			int dummyInt = System.Convert.ToInt32((owner != null));
-			bool booleanReturnVal = (dummyInt != 0);
-			return booleanReturnVal;
+			return (dummyInt != 0);
 		}
 		
 		public virtual bool isExternallyDriven()

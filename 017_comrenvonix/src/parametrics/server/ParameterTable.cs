@@ -254,8 +254,7 @@ namespace com.renvonix.parametrics.server
 		/// <returns> an int count of the number of parameters in the table </returns>
 		public int getParameterCount()
 		{
-			int count = this.parameterMap.size();
-			return count;
+			return this.parameterMap.size();
 		}
 
 		/// <summary>

@@ -25,8 +25,7 @@ namespace com.renvonix.parametrics.server
 		
 		public bool isOpen()
 		{
-			bool tempOpen = this.changes.getCurrentTransaction() != null;
-			return tempOpen;
+			return this.changes.getCurrentTransaction() != null;
 		}
 		
 		public void  applyScale(Parameter parameter, double scaleFactor)
@@ -68,20 +67,17 @@ namespace com.renvonix.parametrics.server
 		
 		public ChangeContext getChanges()
 		{
-			ChangeContext tempChanges = this.changes;
-			return tempChanges;
+			return this.changes;
 		}
 		
 		public AngleParameter newAngleParameter(System.String name, System.String equation, AngleUV value)
 		{
-			AngleParameter tempParameter = newAngleParameter(name, equation, value, null, true);
-			return tempParameter;
+			return newAngleParameter(name, equation, value, null, true);
 		}
 		
 		public AngleParameter newAngleParameter(System.String name, System.String equation, AngleUV value, bool evaluate)
 		{
-			AngleParameter tempParameter = newAngleParameter(name, equation, value, null, evaluate);
-			return tempParameter;
+			return newAngleParameter(name, equation, value, null, evaluate);
 		}
 		
 		public AngleParameter newAngleParameter(System.String name, System.String equation, AngleUV value, System.String expressionEnteredByUser, bool evaluate)
@@ -90,68 +86,58 @@ namespace com.renvonix.parametrics.server
 			// The table creates the parameter before it is recorded; a null result from the table
 			// records nothing.
 			recordNewParameter(tempParameter);
-			AngleParameter tempParameter2 = tempParameter;
-			return tempParameter2;
+			return tempParameter;
 		}
 		
 		public DoubleParameter newDistanceParameter(System.String name, System.String equation, java.lang.Double value)
 		{
-			DoubleParameter tempParameter = newDistanceParameter(name, equation, value, null, true);
-			return tempParameter;
+			return newDistanceParameter(name, equation, value, null, true);
 		}
 		
 		public DoubleParameter newDistanceParameter(System.String name, System.String equation, java.lang.Double value, bool evaluate)
 		{
-			DoubleParameter tempParameter = newDistanceParameter(name, equation, value, null, evaluate);
-			return tempParameter;
+			return newDistanceParameter(name, equation, value, null, evaluate);
 		}
 		
 		public DoubleParameter newDistanceParameter(System.String name, System.String equation, java.lang.Double value, System.String expressionEnteredByUser, bool evaluate)
 		{
 			DoubleParameter tempParameter = this.table.newDistanceParameter(name, equation, value, expressionEnteredByUser, evaluate);
 			recordNewParameter(tempParameter);
-			DoubleParameter tempParameter2 = tempParameter;
-			return tempParameter2;
+			return tempParameter;
 		}
 		
 		public IntegerParameter newIntegerParameter(System.String name, System.String equation, java.lang.Integer value)
 		{
-			IntegerParameter tempParameter = newIntegerParameter(name, equation, value, null, true);
-			return tempParameter;
+			return newIntegerParameter(name, equation, value, null, true);
 		}
 		
 		public IntegerParameter newIntegerParameter(System.String name, System.String equation, java.lang.Integer value, bool evaluate)
 		{
-			IntegerParameter tempParameter = newIntegerParameter(name, equation, value, null, evaluate);
-			return tempParameter;
+			return newIntegerParameter(name, equation, value, null, evaluate);
 		}
 		
 		public IntegerParameter newIntegerParameter(System.String name, System.String equation, java.lang.Integer value, System.String expressionEnteredByUser, bool evaluate)
 		{
 			IntegerParameter tempParameter = this.table.newIntegerParameter(name, equation, value, expressionEnteredByUser, evaluate);
 			recordNewParameter(tempParameter);
-			IntegerParameter tempParameter2 = tempParameter;
-			return tempParameter2;
+			return tempParameter;
 		}
 		
 		public DoubleParameter newScaleParameter(System.String name, System.String equation, java.lang.Double value)
 		{
-			DoubleParameter tempParameter = newScaleParameter(name, equation, value, null, true);
-			return tempParameter;
+			return newScaleParameter(name, equation, value, null, true);
 		}
 		
 		public DoubleParameter newScaleParameter(System.String name, System.String equation, java.lang.Double value, bool evaluate)
 		{
-			DoubleParameter tempParameter = newScaleParameter(name, equation, value, null, evaluate);
-			return tempParameter;
+			return newScaleParameter(name, equation, value, null, evaluate);
 		}
 		
 		public DoubleParameter newScaleParameter(System.String name, System.String equation, java.lang.Double value, System.String expressionEnteredByUser, bool evaluate)
 		{
 			DoubleParameter tempParameter = this.table.newScaleParameter(name, equation, value, expressionEnteredByUser, evaluate);
 			recordNewParameter(tempParameter);
-			DoubleParameter tempParameter2 = tempParameter;
-			return tempParameter2;
+			return tempParameter;
 		}
 		
 		public void  removeParameter(Parameter parameter)
@@ -382,8 +368,7 @@ namespace com.renvonix.parametrics.server
 			/// </summary>
 			public override Restorer implementRemove()
 			{
-				Restorer tempRestorer = this.transaction.table.removeParameter(this.parameter);
-				return tempRestorer;
+				return this.transaction.table.removeParameter(this.parameter);
 			}
 		}
 		

@@ -101,8 +101,7 @@ namespace com.renvonix.parametrics.server
 			/// </summary>
 			public virtual System.String scaledUnitString(System.String unitString)
 			{
-				System.String theScale = preprocessor.getScaleForUnitString(unitString, measurementFormat);
-				return theScale;
+				return preprocessor.getScaleForUnitString(unitString, measurementFormat);
 			}
 			
 			public ReverseLocalScaledUnitStringGetter(ReverseEquationPreprocessor preprocessor, MeasurementFormat measurementFormat)
