@@ -9,7 +9,7 @@ public sealed class PDFPublishingPackage
 {
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     [com.ms.vjsharp.cor.JavaFlags(32778)]
-    private static java.lang.Class atl = java.lang.Class.FromType(typeof(PDFPublishingPackage));
+    private static java.lang.Class classLock = java.lang.Class.FromType(typeof(PDFPublishingPackage));
 
     static private PDFPublishingPackage singleton = null;
 
@@ -60,9 +60,9 @@ public static bool isClassInitialized()
     {
         // thread safe
         {
-            // Every synchronized static method enters the monitor of atl, so these calls run one
+            // Every synchronized static method enters the monitor of classLock, so these calls run one
             // at a time.
-            System.Object __lock_obj = PDFPublishingPackage.atl;
+            System.Object __lock_obj = PDFPublishingPackage.classLock;
             System.Threading.Monitor.Enter(__lock_obj);
             try
             {
@@ -80,7 +80,7 @@ public static PDFPublishingPackage getSingleton()
     {
         // thread safe
         {
-            System.Object __lock_obj = PDFPublishingPackage.atl;
+            System.Object __lock_obj = PDFPublishingPackage.classLock;
             System.Threading.Monitor.Enter(__lock_obj);
             try
             {
@@ -101,7 +101,7 @@ public static void initializeClass()
     {
         // thread safe
         {
-            System.Object __lock_obj = PDFPublishingPackage.atl;
+            System.Object __lock_obj = PDFPublishingPackage.classLock;
             System.Threading.Monitor.Enter(__lock_obj);
             try
             {
@@ -132,7 +132,7 @@ public static string getStringFromErrorCode(PDFPublishUtilsLib.ADToPDFErrorConst
     {
         // thread safe
         {
-            System.Object __lock_obj = PDFPublishingPackage.atl;
+            System.Object __lock_obj = PDFPublishingPackage.classLock;
             System.Threading.Monitor.Enter(__lock_obj);
             try
             {
@@ -158,7 +158,7 @@ public static void getLocalizedStringsForPDF(com.fenvovio.jgl.Array keys, com.fe
     {
         // thread safe
         {
-            System.Object __lock_obj = PDFPublishingPackage.atl;
+            System.Object __lock_obj = PDFPublishingPackage.classLock;
             System.Threading.Monitor.Enter(__lock_obj);
             try
             {
@@ -254,7 +254,7 @@ public static int openPDFFile(System.String pdfFilePath)
     {
         // thread safe
         {
-            System.Object __lock_obj = PDFPublishingPackage.atl;
+            System.Object __lock_obj = PDFPublishingPackage.classLock;
             System.Threading.Monitor.Enter(__lock_obj);
             try
             {
@@ -297,7 +297,7 @@ public static void copyPDFFile(System.String sourcePath, System.String destinati
     {
         // thread safe
         {
-            System.Object __lock_obj = PDFPublishingPackage.atl;
+            System.Object __lock_obj = PDFPublishingPackage.classLock;
             System.Threading.Monitor.Enter(__lock_obj);
             try
             {
@@ -366,16 +366,14 @@ public static void copyPDFFile(System.String sourcePath, System.String destinati
 	public System.Object MemberwiseClone()
 	{
 		com.ms.vjsharp.lang.ObjectImpl.clone(this);
-		System.Object __jgo__ret_val = base.MemberwiseClone();
-		return __jgo__ret_val;
+		return base.MemberwiseClone();
 	}
 
 
 	[com.ms.vjsharp.cor.JavaFlags(4227073)]
 	public override System.String ToString()
 	{
-		System.String __jgo__ret_val = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-		return __jgo__ret_val;
+		return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 	}
 }
 
