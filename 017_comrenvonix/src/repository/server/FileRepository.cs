@@ -153,8 +153,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.Note addNote(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference, String subject, String note)
         {
-            com.renvonix.repository.Note returnNote = null;
-            return returnNote;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -169,8 +168,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.Thumbnail[] copy(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, String targetFolderReference, com.renvonix.utils.Guid transactionGUID, com.renvonix.utils.IBusyBodyItem busyBody, com.renvonix.repository.IPromptClient promptClient)
         {
-            com.renvonix.repository.Thumbnail[] returnThumbnail = null;
-            return returnThumbnail;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -178,8 +176,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.FolderThumbnail createFolder(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String folderReference)
         {
-            com.renvonix.repository.FolderThumbnail returnFolder = null;
-            return returnFolder;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -290,8 +287,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.Thumbnail[] deleteToRecycleBin(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, com.renvonix.utils.Guid transactionID)
         {
-            com.renvonix.repository.Thumbnail[] returnThumbnail = null;
-            return returnThumbnail;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -373,8 +369,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.fenvovio.jgl.HashMap doVersionsExist(com.renvonix.admin.UserContext userContext, com.fenvovio.jgl.Sequence versionReferences)
         {
-            com.fenvovio.jgl.HashMap returnHash = null;
-            return returnHash;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -430,8 +425,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.MoveManifest fillMoveManifest(com.renvonix.admin.UserContext userContext, com.renvonix.repository.MoveManifest manifestToFill, com.renvonix.net.PeerEndPoint targetRepoPeerEndPoint, com.renvonix.utils.IBusyBodyItem busyBody)
         {
-            com.renvonix.repository.MoveManifest returnManifest = null;
-            return returnManifest;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -504,8 +498,7 @@ namespace com.renvonix.repository.server
         {
             // Any version number on the reference is dropped here. Components are always read from
             // whichever version is on disk now.
-            com.fenvovio.jgl.Sequence returnSequence = getConstituents(userContext, reference.getRepositoryItemReference());
-            return returnSequence;
+            return getConstituents(userContext, reference.getRepositoryItemReference());
         }
 
         /// <summary>
@@ -560,8 +553,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.ConstituentsTree getConstituentsTree(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryVersionReference reference)
         {
-            com.renvonix.repository.ConstituentsTree returnTree = null;
-            return returnTree;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -569,8 +561,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.ConstituentsTree getConstituentsTreeLocalOnly(com.renvonix.admin.UserContext userContext, com.fenvovio.jgl.Sequence repoVersionRefs)
         {
-            com.renvonix.repository.ConstituentsTree returnTree = null;
-            return returnTree;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -596,8 +587,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.FolderThumbnail getFoldersOnly(com.renvonix.admin.UserContext userContext, String folderReference)
         {
-            com.renvonix.repository.FolderThumbnail returnFolder = null;
-            return returnFolder;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -605,8 +595,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.admin.SecureObjectPolicy getFolderPolicy(com.renvonix.admin.UserContext userContext, String folderReference, com.renvonix.net.Out adminOut)
         {
-            com.renvonix.admin.SecureObjectPolicy returnPolicy = null;
-            return returnPolicy;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -614,8 +603,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.FolderProperties getFolderProperties(com.renvonix.admin.UserContext userContext, String folderReference)
         {
-            com.renvonix.repository.FolderProperties returnProperties = null;
-            return returnProperties;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -623,8 +611,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.ItemThumbnail getHistory(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference)
         {
-            com.renvonix.repository.ItemThumbnail returnThumbnail = null;
-            return returnThumbnail;
+            return null;
         }
 
         /// <summary>
@@ -723,8 +710,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.admin.SecureObjectPolicy getItemPolicy(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference, com.renvonix.net.Out adminOut)
         {
-            com.renvonix.admin.SecureObjectPolicy returnPolicy = null;
-            return returnPolicy;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -735,8 +721,7 @@ namespace com.renvonix.repository.server
             // The versionNumber argument is ignored. The current workspace on disk is always
             // returned.
             com.fenvovio.jgl.Pair pair = getItemCurrentWorkspace(userContext, repoReference, forUpdate, false);
-            com.renvonix.utils.ISerializedWorkspace returnWorkspace = (pair != null) ? (com.renvonix.utils.ISerializedWorkspace)pair.second : null;
-            return returnWorkspace;
+            return (pair != null) ? (com.renvonix.utils.ISerializedWorkspace)pair.second : null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -787,8 +772,7 @@ namespace com.renvonix.repository.server
         */
         public virtual String getOwnerDescription()
         {
-            String returnDescription = ownerDescription;
-            return returnDescription;
+            return ownerDescription;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -796,8 +780,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.fenvovio.jgl.Sequence getNoteHistory(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference)
         {
-            com.fenvovio.jgl.Sequence returnNoteHistory = null;
-            return returnNoteHistory;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -805,8 +788,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual String getReferenceTemplate()
         {
-            String returnString = null;
-            return returnString;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -823,8 +805,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.RepositoryVersionReference getSpecifiedVersion(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference reference)
         {
-            com.renvonix.repository.RepositoryVersionReference returnVersion = null;
-            return returnVersion;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -832,8 +813,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.RepositoryReference getUpdatedReference(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference reference)
         {
-            com.renvonix.repository.RepositoryReference returnReference = null;
-            return returnReference;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -841,8 +821,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.fenvovio.jgl.Sequence getUsersPerformingCopy()
         {
-            com.fenvovio.jgl.Sequence returnUsers = null;
-            return returnUsers;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -850,8 +829,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual bool isReadOnly()
         {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -968,8 +946,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.Thumbnail[] move(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, String targetFolderReference, com.renvonix.utils.Guid transactionID, com.renvonix.utils.IBusyBodyItem busyBody)
         {
-            com.renvonix.repository.Thumbnail[] returnThumbnail = null;
-            return returnThumbnail;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -977,8 +954,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.FolderThumbnail openRepository(com.renvonix.admin.UserContext userContext)
         {
-            com.renvonix.repository.FolderThumbnail returnFolder = null;
-            return returnFolder;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -986,8 +962,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual int purge(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference)
         {
-            int returnValue = 0;
-            return returnValue;
+            return 0;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -995,8 +970,7 @@ namespace com.renvonix.repository.server
             "java/lang/Exception;")]
         public virtual Object redo(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, com.renvonix.utils.Guid transactionID)
         {
-            Object returnObject = null;
-            return returnObject;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -1110,8 +1084,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.Thumbnail[] restore(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, com.renvonix.utils.Guid transactionID)
         {
-            com.renvonix.repository.Thumbnail[] returnThumbnail = null;
-            return returnThumbnail;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -1126,8 +1099,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.fenvovio.jgl.Sequence search(com.renvonix.admin.UserContext userContext, String folderReference, com.fenvovio.jgl.Sequence searchCriteriaHandledNatively, com.fenvovio.jgl.Sequence searchCriteriaHandledByExternalApp, int externalAppID, bool isLocalRepository, bool recursive, bool currentVersionOnly, bool handleNatively)
         {
-            com.fenvovio.jgl.Sequence returnList = null;
-            return returnList;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -1151,8 +1123,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.ItemThumbnail setItemProperties(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference reference, com.fenvovio.jgl.Sequence properties)
         {
-            com.renvonix.repository.ItemThumbnail returnThumbnail = null;
-            return returnThumbnail;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -1160,8 +1131,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.ItemThumbnail setVersionProperties(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryVersionReference repoVersionReference, com.fenvovio.jgl.Sequence properties)
         {
-            com.renvonix.repository.ItemThumbnail returnThumbnail = null;
-            return returnThumbnail;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -1169,8 +1139,7 @@ namespace com.renvonix.repository.server
             "java/lang/Exception;")]
         public virtual Object undo(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, com.renvonix.utils.Guid transactionID)
         {
-            Object returnObject = null;
-            return returnObject;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -1186,8 +1155,7 @@ namespace com.renvonix.repository.server
             com.renvonix.repository.RepositoryReference[] itemReferencesToReturn,
             String undoTargetFolderReference)
         {
-            com.fenvovio.jgl.Pair returnPair = null;
-            return returnPair;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -1341,8 +1309,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.fenvovio.jgl.Sequence whereUsed(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryVersionReference inputRvr, int externalAppID, bool currentVersionOnly, bool handleNatively)
         {
-            com.fenvovio.jgl.Sequence whereUsedList = null;
-            return whereUsedList;
+            return null;
         }
 
         ///////////////////////////////////////////////////////////////
@@ -1467,8 +1434,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaFlags(0x00000004)]
         public virtual bool copyCommonPropertiesToProfile(System.Object metaDataObject, com.renvonix.repository.RepositoryVersionReference rvr, com.renvonix.utils.Profile profile)
         {
-            bool copied = true;
-            return copied;
+            return true;
         }
 
         /// <summary>
@@ -1724,8 +1690,7 @@ namespace com.renvonix.repository.server
         {
             // metaDataObject is ignored. The name is taken only from the reference.
             ReferenceParser useParser = new ReferenceParser(rvr.getItemReference());
-            String itemName = useParser.getItemName();
-            return itemName;
+            return useParser.getItemName();
         }
 
         /// <summary>
@@ -1840,8 +1805,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         private com.renvonix.repository.FolderThumbnail createFolderThumbnail(RepositoryReference inputReference)
         {
-            com.renvonix.repository.FolderThumbnail newFolder = new com.renvonix.repository.FolderThumbnail(inputReference.ToString(), true);
-            return newFolder;
+            return new com.renvonix.repository.FolderThumbnail(inputReference.ToString(), true);
         }
 
         /// <summary>
@@ -1958,8 +1922,7 @@ namespace com.renvonix.repository.server
                 values.add(pair.getName() + VALUE_SEPERATOR + valueObject.ToString());
             }
             
-            com.renvonix.repository.store.StoreProperty returnProperty = new com.renvonix.repository.store.StoreProperty(PROPERTY_STANDARD_DESIGN_PROPERTIES, values);
-            return returnProperty;
+            return new com.renvonix.repository.store.StoreProperty(PROPERTY_STANDARD_DESIGN_PROPERTIES, values);
         }
 
         /// <summary>
@@ -1969,8 +1932,7 @@ namespace com.renvonix.repository.server
         /// <returns>true if the folder exists, false otherwise</returns>
         private bool doesFolderExist(String folderPath)
         {
-            bool doesExist = (System.IO.Directory.Exists(folderPath));
-            return doesExist;
+            return (System.IO.Directory.Exists(folderPath));
         }
         
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -2050,8 +2012,7 @@ namespace com.renvonix.repository.server
 
         private String getFileExtensionFromItemType(int itemType)
         {
-            String returnString = RepositoryReference.getFileExtensionFromItemType(itemType);
-            return returnString;
+            return RepositoryReference.getFileExtensionFromItemType(itemType);
         }
 
         /// <summary>
@@ -2268,8 +2229,7 @@ namespace com.renvonix.repository.server
                 }
             }
 
-            com.fenvovio.jgl.Sequence returnSequence = references;
-            return returnSequence;
+            return references;
         }
 
         /// <summary>
@@ -2644,8 +2604,7 @@ namespace com.renvonix.repository.server
                 }
 
                 // Now get and return the version string
-                String returnString = repo.readVersionString(rootStorage);
-                return returnString;
+                return repo.readVersionString(rootStorage);
             }
             catch (Exception e)
             {

@@ -143,14 +143,12 @@ namespace com.renvonix.repository.server
 
 		public virtual System.Object MemberwiseClone()
 		{
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		public override System.String ToString()
 		{
-			System.String result = GetType().FullName + "@" + GetHashCode().ToString("x");
-			return result;
+			return GetType().FullName + "@" + GetHashCode().ToString("x");
 		}
 	}
 }

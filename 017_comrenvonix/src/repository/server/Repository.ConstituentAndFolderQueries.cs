@@ -382,8 +382,7 @@ namespace com.renvonix.repository.server
 					throw new RepositoryUserException( "ERR_REPO_NO_ACCESS_TO_ITEMS_IN_RECYCLEBIN", repoReference2.getItemName() );
 				}
 				int versionNumber = storeItem.getActiveVersionNumber();
-				RepositoryVersionReference versionRef = new RepositoryVersionReference( repoReference, versionNumber );
-				return versionRef;
+				return new RepositoryVersionReference( repoReference, versionNumber );
 			} catch( System.Exception ex ) {
 				Throwable t;
 				t = ThrowableWrapper.wrapThrowable( ex );

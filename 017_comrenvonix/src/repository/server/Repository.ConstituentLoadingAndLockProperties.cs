@@ -560,8 +560,7 @@ namespace com.renvonix.repository.server {
                     resultCopyMap.put(origRef, newRef);
                 }
             }
-            Repository.LocalCopyResult result = new Repository.LocalCopyResult(this, resultCopyMap, refMap, resultRefMap);
-            return result;
+            return new Repository.LocalCopyResult(this, resultCopyMap, refMap, resultRefMap);
         }
     }
 }

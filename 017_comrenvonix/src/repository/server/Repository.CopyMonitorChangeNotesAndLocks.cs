@@ -100,8 +100,7 @@ namespace com.renvonix.repository.server
                             userList.add(user);
                         }
                     }
-                    Sequence userSeq = userList;
-                    return userSeq;
+                    return userList;
                 }
             }
             private SList copyTransactionList;
@@ -654,8 +653,7 @@ namespace com.renvonix.repository.server
             // The change item is recorded before performApply runs. It stays recorded even if
             // applying it throws.
             addChangeItem(userContext, browserID, transactionID, changeItem);
-            Object result = changeItem.performApply();
-            return result;
+            return changeItem.performApply();
         }
 
 
@@ -686,8 +684,7 @@ namespace com.renvonix.repository.server
                 HashMap browserTransactions = (HashMap) changeItemMap.get(browserID);
                 if (browserTransactions != null)
                 {
-                    RepositoryChangeItem changeItem = (RepositoryChangeItem) browserTransactions.remove(transactionID);
-                    return changeItem;
+                    return (RepositoryChangeItem) browserTransactions.remove(transactionID);
                 }
             }
             return null;

@@ -207,7 +207,7 @@ namespace com.renvonix.repository.server
 		/// temporary collection first, then local sources are moved directly, and constituent
 		/// references are updated last.
 		/// </summary>
-		public class aiv : com.renvonix.repository.store.IStoreTransaction
+		public class DoMoveTransaction : com.renvonix.repository.store.IStoreTransaction
 		{
 			private Repository owner;
 			public readonly MoveManifest sourceManifest;
@@ -392,7 +392,7 @@ namespace com.renvonix.repository.server
 				progress.setProgressTextInternal(LString.getLocalizedString("SERVER_REMOVING_FILES_FROM"));
 			}
 
-			public aiv(Repository enclosingInstance, MoveManifest sourceManifest, RepositoryProgress progress, UserContext userContext, com.renvonix.utils.Guid transactionId, com.renvonix.repository.store.StoreCollectionReference destinationRef, MoveManifest targetManifest, com.fenvovio.jgl.SList createdObjects, com.fenvovio.jgl.SList undoObjects)
+			public DoMoveTransaction(Repository enclosingInstance, MoveManifest sourceManifest, RepositoryProgress progress, UserContext userContext, com.renvonix.utils.Guid transactionId, com.renvonix.repository.store.StoreCollectionReference destinationRef, MoveManifest targetManifest, com.fenvovio.jgl.SList createdObjects, com.fenvovio.jgl.SList undoObjects)
 			{
 				this.owner = enclosingInstance;
 				if (enclosingInstance == null)
@@ -408,7 +408,7 @@ namespace com.renvonix.repository.server
 				this.createdObjects = createdObjects;
 				this.undoObjects = undoObjects;
 			}
-		} // end of Inner aiv
+		} // end of Inner DoMoveTransaction
 		/// <summary>
 		/// Runs in this order: item renames, collection renames, property updates, then the
 		/// recycle-bin move. The objects are therefore renamed and updated before they are moved.

@@ -315,8 +315,7 @@ namespace com.renvonix.repository.server {
                     }
                 }
             }
-            com.fenvovio.jgl.Sequence result = self.getVersionsConstituents(versionConstituents);
-            return result;
+            return self.getVersionsConstituents(versionConstituents);
         }
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
@@ -400,8 +399,7 @@ namespace com.renvonix.repository.server {
                     }
                 }
             }
-            com.fenvovio.jgl.Sequence result = childReferences;
-            return result;
+            return childReferences;
         }
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -569,8 +567,7 @@ namespace com.renvonix.repository.server {
             Repository self = this;
             com.fenvovio.jgl.Sequence lockProperties = collection.getPropertyGroup(6);
             com.renvonix.admin.server.SecureObjectLock3 folderLock = self.propertiesToLock(lockProperties);
-            com.renvonix.admin.server.SecureObjectLock3 result = ((folderLock == null) ? com.renvonix.admin.server.SecureObjectLock3.createDefaultLock(1) : folderLock);
-            return result;
+            return ((folderLock == null) ? com.renvonix.admin.server.SecureObjectLock3.createDefaultLock(1) : folderLock);
         }
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
@@ -579,8 +576,7 @@ namespace com.renvonix.repository.server {
             com.renvonix.repository.store.StoreMapping mapping = this.store.getObjectProperties(collectionReference, (com.renvonix.repository.store.StoreWhere.where()).isInGroup(6));
             com.fenvovio.jgl.Sequence lockProperties = mapping.getProperties();
             com.renvonix.admin.server.SecureObjectLock3 folderLock = self.propertiesToLock(lockProperties);
-            com.renvonix.admin.server.SecureObjectLock3 result = ((folderLock == null) ? com.renvonix.admin.server.SecureObjectLock3.createDefaultLock(1) : folderLock);
-            return result;
+            return ((folderLock == null) ? com.renvonix.admin.server.SecureObjectLock3.createDefaultLock(1) : folderLock);
         }
     }
 }

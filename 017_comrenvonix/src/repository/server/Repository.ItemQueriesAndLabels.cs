@@ -467,14 +467,12 @@ namespace com.renvonix.repository.server
 		{
 			// The template is the repository identifier followed by ":/", which prefixes
 			// references into this repository.
-			System.String result = getRepositoryIdentifier().ToString() + ":" + "/";
-			return result;
+			return getRepositoryIdentifier().ToString() + ":" + "/";
 		}
 
 		public virtual RepositoryIdentifier getRepositoryIdentifier()
 		{
-			RepositoryIdentifier result = identifier;
-			return result;
+			return identifier;
 		}
 
 		/// <summary>
@@ -505,14 +503,12 @@ namespace com.renvonix.repository.server
 
 		public virtual Sequence getUsersPerformingCopy()
 		{
-			Sequence result = copyUserMonitor.getUsersPerformingCopy();
-			return result;
+			return copyUserMonitor.getUsersPerformingCopy();
 		}
 
 		public virtual bool isReadOnly()
 		{
-			bool result = atm;
-			return result;
+			return atm;
 		}
 
 		public virtual void  labelByFolder(UserContext userContext, System.String folderReference, System.String label)

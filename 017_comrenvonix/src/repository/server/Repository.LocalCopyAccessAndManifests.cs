@@ -22,10 +22,10 @@ namespace com.renvonix.repository.server
 			while (forwardIterator.atEnd() == false)
 			{
 				Pair pair = (Pair)forwardIterator.nextElement();
-				System.String text = ((System.String)pair.first);
-				System.String text2 = ((System.String)pair.second);
-				StoreCollectionReference storeCollectionReference = createStoreCollectionReference(text);
-				ReferenceParser referenceParser = new ReferenceParser(text);
+				System.String sourceFolderReference = ((System.String)pair.first);
+				System.String targetPath = ((System.String)pair.second);
+				StoreCollectionReference storeCollectionReference = createStoreCollectionReference(sourceFolderReference);
+				ReferenceParser referenceParser = new ReferenceParser(sourceFolderReference);
 				StoreCollectionReference storeCollectionReference2 = new StoreCollectionReference(baseCollectionRef, referenceParser.getFolderName());
 				// Every destination folder reference is recorded in the result, whether it is
 				// merged, copied whole or built from visible children.
@@ -40,18 +40,18 @@ namespace com.renvonix.repository.server
 						// exists at the destination, instead of copying the folder itself on top
 						// of it.
 						StoreCollection collection = this.store.getCollection(storeCollectionReference, (System.Int32.MaxValue), StoreWhere.ALL, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE, StoreWhere.NONE, StoreWhere.NONE);
-						repository.addChildrenToCopyMapForOwner(collection, hashMap, text2, baseCollectionRef, existingCollections);
+						repository.addChildrenToCopyMapForOwner(collection, hashMap, targetPath, baseCollectionRef, existingCollections);
 					}
 					else
 					{
 						// When the destination folder does not exist yet, the source folder
 						// reference is copied whole under its target path key; contains() keeps
 						// one entry per source even when it is listed twice.
-						Sequence sequence = ((Sequence)hashMap.get(text2));
+						Sequence sequence = ((Sequence)hashMap.get(targetPath));
 						if (null == sequence)
 						{
 							sequence = new SList();
-							hashMap.put(text2, sequence);
+							hashMap.put(targetPath, sequence);
 						}
 						if (sequence.contains(storeCollectionReference) == false)
 						{
@@ -65,7 +65,7 @@ namespace com.renvonix.repository.server
 					// that each child can be filtered by the visitor's own access before it goes
 					// into the copy map.
 					StoreCollection collection2 = this.store.getCollection(storeCollectionReference, (System.Int32.MaxValue), StoreWhere.ALL, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.NONE);
-					repository.addChildrenToCopyMapForVisitor(userContext, collection2, hashMap, text2, baseCollectionRef, existingCollections);
+					repository.addChildrenToCopyMapForVisitor(userContext, collection2, hashMap, targetPath, baseCollectionRef, existingCollections);
 				}
 			}
 			ForwardIterator forwardIterator2 = items.start();
@@ -73,51 +73,51 @@ namespace com.renvonix.repository.server
 			{
 				Pair pair2 = (Pair)forwardIterator2.nextElement();
 				RepositoryReference repositoryReference = ((RepositoryReference)pair2.first);
-				System.String text3 = ((System.String)pair2.second);
+				System.String itemTargetPath = ((System.String)pair2.second);
 				// Items are keyed by GUID alone, so the same item listed twice under one target
 				// path is copied only once.
 				StoreItemReference storeItemReference = new StoreItemReference(repositoryReference.getGuid());
-				Sequence sequence2 = ((Sequence)hashMap.get(text3));
+				Sequence sequence2 = ((Sequence)hashMap.get(itemTargetPath));
 				if (null == sequence2)
 				{
 					sequence2 = new SList();
-					hashMap.put(text3, sequence2);
+					hashMap.put(itemTargetPath, sequence2);
 				}
 				if (sequence2.contains(storeItemReference) == false)
 				{
 					sequence2.add(storeItemReference);
 				}
 			}
-			SList sList2 = new SList();
-			sList2.add("LockUserID");
-			sList2.add("LockDate");
-			sList2.add(PROPERTY_LOCK_SERVER_ALIAS);
-			sList2.add(PROPERTY_LOCK_OBJECT_TYPE);
-			sList2.add(PROPERTY_LOCK_DEFAULT_ACCESS);
-			sList2.add(PROPERTY_LOCK_PRINCIPAL_COUNT);
-			sList2.add(PROPERTY_LOCK_PRINCIPAL_ID);
-			sList2.add(PROPERTY_LOCK_PRINCIPAL_ACCESS);
-			sList2.add(PROPERTY_LOCK_PRINCIPAL_NOTIFICATION);
-			sList2.add(PROPERTY_LOCK_CHILD_OBJECT_COUNT);
-			sList2.add(PROPERTY_LOCK_CHILD_OBJECT_TYPE);
-			sList2.add(PROPERTY_LOCK_CHILD_DEFAULT_ACCESS);
-			sList2.add(PROPERTY_LOCK_CHILD_PRINCIPAL_COUNT);
-			sList2.add(PROPERTY_LOCK_CHILD_PRINCIPAL_ID);
-			sList2.add(PROPERTY_LOCK_CHILD_PRINCIPAL_ACCESS);
-			sList2.add(PROPERTY_LOCK_CHILD_PRINCIPAL_NOTIFICATION);
+			SList lockPropertyNames = new SList();
+			lockPropertyNames.add("LockUserID");
+			lockPropertyNames.add("LockDate");
+			lockPropertyNames.add(PROPERTY_LOCK_SERVER_ALIAS);
+			lockPropertyNames.add(PROPERTY_LOCK_OBJECT_TYPE);
+			lockPropertyNames.add(PROPERTY_LOCK_DEFAULT_ACCESS);
+			lockPropertyNames.add(PROPERTY_LOCK_PRINCIPAL_COUNT);
+			lockPropertyNames.add(PROPERTY_LOCK_PRINCIPAL_ID);
+			lockPropertyNames.add(PROPERTY_LOCK_PRINCIPAL_ACCESS);
+			lockPropertyNames.add(PROPERTY_LOCK_PRINCIPAL_NOTIFICATION);
+			lockPropertyNames.add(PROPERTY_LOCK_CHILD_OBJECT_COUNT);
+			lockPropertyNames.add(PROPERTY_LOCK_CHILD_OBJECT_TYPE);
+			lockPropertyNames.add(PROPERTY_LOCK_CHILD_DEFAULT_ACCESS);
+			lockPropertyNames.add(PROPERTY_LOCK_CHILD_PRINCIPAL_COUNT);
+			lockPropertyNames.add(PROPERTY_LOCK_CHILD_PRINCIPAL_ID);
+			lockPropertyNames.add(PROPERTY_LOCK_CHILD_PRINCIPAL_ACCESS);
+			lockPropertyNames.add(PROPERTY_LOCK_CHILD_PRINCIPAL_NOTIFICATION);
 			SList sList3 = new SList();
 			HashMap hashMap2 = new HashMap();
 			ForwardIterator forwardIterator3 = hashMap.start();
 			while (forwardIterator3.atEnd() == false)
 			{
 				Pair pair3 = (Pair)forwardIterator3.nextElement();
-				System.String text4 = ((System.String)pair3.first);
+				System.String relativePath = ((System.String)pair3.first);
 				Sequence sequence3 = ((Sequence)pair3.second);
 				// Keys of the copy map are folder paths relative to the target base collection; an
 				// empty key means the base itself, so the destination is the base path with
 				// nothing appended.
-				System.String text5 = new System.Text.StringBuilder().Append(baseCollectionRef.getCollectionPath()).Append(text4).ToString();
-				StoreCollectionReference storeCollectionReference3 = new StoreCollectionReference(0, text5);
+				System.String destinationPath = new System.Text.StringBuilder().Append(baseCollectionRef.getCollectionPath()).Append(relativePath).ToString();
+				StoreCollectionReference storeCollectionReference3 = new StoreCollectionReference(0, destinationPath);
 				// Missing destination folders are created first, because copyToCollection needs an
 				// existing target collection.
 				if (false == this.store.doesExist(storeCollectionReference3))
@@ -125,10 +125,10 @@ namespace com.renvonix.repository.server
 					ReferenceParser referenceParser2 = ReferenceParser.createParser(identifier.ToString());
 					referenceParser2.addFolderToPath(storeCollectionReference3.getFolderPath());
 					System.String folderReference = referenceParser2.getFolderReference();
-					System.String text6 = ensureFolderExists(folderReference);
-					if (null != text6)
+					System.String createdFolderReference = ensureFolderExists(folderReference);
+					if (null != createdFolderReference)
 					{
-						StoreCollectionReference storeCollectionReference4 = createStoreCollectionReference(text6);
+						StoreCollectionReference storeCollectionReference4 = createStoreCollectionReference(createdFolderReference);
 						// The containment test is a substring match on collection paths. A created
 						// folder is added only when no listed folder's path is found inside its
 						// own path, so a folder nested under one already listed is not added
@@ -148,7 +148,7 @@ namespace com.renvonix.repository.server
 					// Lock and access-control properties are excluded from the copy, so copied
 					// objects do not inherit the source's lock or principal settings and pick up
 					// the destination's rules instead.
-					StoreWhere where = StoreWhere.where().not().nameIn(sList2);
+					StoreWhere where = StoreWhere.where().not().nameIn(lockPropertyNames);
 					StoreMapping storeMapping = this.store.copyToCollection(sequence3, storeCollectionReference3, where);
 					ForwardIterator forwardIterator4 = sequence3.start();
 					while (forwardIterator4.atEnd() == false)
@@ -160,7 +160,7 @@ namespace com.renvonix.repository.server
 					// Items copied straight into the base collection are added to the top-level
 					// result list next to the destination folders, so callers see them as
 					// top-level entries.
-					if (text4.Equals(""))
+					if (relativePath.Equals(""))
 					{
 						ForwardIterator forwardIterator5 = sequence3.start();
 						while (forwardIterator5.atEnd() == false)
@@ -191,8 +191,7 @@ namespace com.renvonix.repository.server
 					}
 				}
 			}
-			LocalCopyResult result = new LocalCopyResult(this, hashMap2, sList, sList3);
-			return result;
+			return new LocalCopyResult(this, hashMap2, sList, sList3);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
@@ -206,8 +205,8 @@ namespace com.renvonix.repository.server
 				ReferenceParser referenceParser = new ReferenceParser(repositoryReference.getItemReference());
 				// Temp path is temporaryRoot + "/" + tempLocation + the item's folder path. For
 				// example, root "/tmp", location "abc" and folder "/a/b" give "/tmp/abc/a/b".
-				System.String text = new System.Text.StringBuilder().Append(temporaryRoot.getCollectionPath()).Append("/").Append(tempLocation).Append(referenceParser.getFolderPath()).ToString();
-				StoreCollectionReference storeCollectionReference = new StoreCollectionReference(0, text);
+				System.String tempCollectionPath = new System.Text.StringBuilder().Append(temporaryRoot.getCollectionPath()).Append("/").Append(tempLocation).Append(referenceParser.getFolderPath()).ToString();
+				StoreCollectionReference storeCollectionReference = new StoreCollectionReference(0, tempCollectionPath);
 				// Items are grouped per temp folder so that each folder takes a single
 				// copyToCollection call.
 				Sequence sequence = ((Sequence)hashMap.get(storeCollectionReference));
@@ -258,7 +257,7 @@ namespace com.renvonix.repository.server
 			// The return value is the sum of the TransferSize property over all copied items.
 			// Items without that property add zero, and a value that is not numeric makes
 			// Int64.Parse throw.
-			System.Int64 num = 0L;
+			System.Int64 transferSize = 0L;
 			Sequence items = this.store.getItems(sList, StoreWhere.NONE, StoreWhere.ALL, StoreWhere.NONE);
 			ForwardIterator forwardIterator5 = items.start();
 			while (forwardIterator5.atEnd() == false)
@@ -267,11 +266,10 @@ namespace com.renvonix.repository.server
 				StoreProperty property = storeItem.getProperty("TransferSize");
 				if (null != property)
 				{
-					num += System.Int64.Parse(property.getValue().ToString());
+					transferSize += System.Int64.Parse(property.getValue().ToString());
 				}
 			}
-			System.Int64 result = num;
-			return result;
+			return transferSize;
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -284,7 +282,7 @@ namespace com.renvonix.repository.server
 			{
 				// 2 is the access mask checked for creating an item; the same mask is passed to
 				// notifyIfNecessary.
-				System.Int64 num = 2L;
+				System.Int64 accessMask = 2L;
 				ReferenceParser referenceParser = new ReferenceParser(itemReference);
 				StoreCollectionReference storeCollectionReference = createStoreCollectionReference(referenceParser.getFolderReference());
 				SecureObjectLock3 secureObjectLock = null;
@@ -299,7 +297,7 @@ namespace com.renvonix.repository.server
 					StoreCollection collection = this.store.getCollection(storeCollectionReference, 0, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE);
 					secureObjectLock = repository.getFolderLock(collection);
 				}
-				if (repository.checkAccess(secureObjectLock, userContext, num) == false)
+				if (repository.checkAccess(secureObjectLock, userContext, accessMask) == false)
 				{
 					throw new RepositoryUserException("ERR_REPO_NO_PERMISSION_TO_CREATE_ITEM", new System.Object[]
 					{
@@ -307,9 +305,9 @@ namespace com.renvonix.repository.server
 						referenceParser.getFolderReferenceForDisplay()
 					});
 				}
-				java.lang.Integer num2 = ((java.lang.Integer)initialWorkspace.getProperty("secureObjectType"));
-				SecureObjectLock3 childDefaultLock = secureObjectLock.getChildDefaultLock(num2.intValue());
-				System.String text = userContext.getUser().ToString();
+				java.lang.Integer secureObjectType = ((java.lang.Integer)initialWorkspace.getProperty("secureObjectType"));
+				SecureObjectLock3 childDefaultLock = secureObjectLock.getChildDefaultLock(secureObjectType.intValue());
+				System.String author = userContext.getUser().ToString();
 				// In batch mode (lock map given) the existence check in doCreateItem is turned
 				// off.
 				System.Boolean initialWriteRefCountIncrementRequired = true;
@@ -319,12 +317,12 @@ namespace com.renvonix.repository.server
 				}
 				// The creating user becomes the lock holder, so the new item starts out checked
 				// out. Version -1 selects the createItem overload without a version number.
-				StoreItem storeItem = repository.doCreateItem(referenceParser.getItemName(), storeCollectionReference, userContext.getUser(), initialWorkspace, 0L, guid, comment, text, new java.util.Date().toGMTString(), childDefaultLock, null, null, -1, initialWriteRefCountIncrementRequired);
+				StoreItem storeItem = repository.doCreateItem(referenceParser.getItemName(), storeCollectionReference, userContext.getUser(), initialWorkspace, 0L, guid, comment, author, new java.util.Date().toGMTString(), childDefaultLock, null, null, -1, initialWriteRefCountIncrementRequired);
 				ItemThumbnail itemThumbnail = repository.createItemThumbnail(storeItem);
-				System.String text2 = userContext.getUser().toShortestString();
+				System.String userName = userContext.getUser().toShortestString();
 				RepositoryReference repositoryReference = itemThumbnail.getRepositoryReference();
-				repository.notifyIfNecessary(secureObjectLock, num, repositoryReference, num2.intValue(), new System.Text.StringBuilder().Append(text2).Append(" created the object \"").Append(repositoryReference.toDisplayString()).Append("\".").ToString());
-				repository.noteChanges(new ItemEvent(1, new System.Object[]
+				repository.notifyIfNecessary(secureObjectLock, accessMask, repositoryReference, secureObjectType.intValue(), new System.Text.StringBuilder().Append(userName).Append(" created the object \"").Append(repositoryReference.toDisplayString()).Append("\".").ToString());
+				repository.noteChanges(new ItemEvent(ItemEvent.TYPE_ADD_ITEM, new System.Object[]
 				{
 					itemThumbnail,
 					childDefaultLock
@@ -364,21 +362,21 @@ namespace com.renvonix.repository.server
 			SerializedWorkspace serializedWorkspace = ((SerializedWorkspace)singleton.narrow(initialWorkspace));
 			Profile properties = serializedWorkspace.getProperties();
 			java.io.File fileInfo = serializedWorkspace.getStorageFile();
-			System.Int64 num = 0L;
-			System.Int64 num2 = 0L;
+			System.Int64 totalSize = 0L;
+			System.Int64 transferSize = 0L;
 			// A non-zero uncompressed size means the file is already compressed: TransferSize
 			// takes the given size and TotalSize the file length. When it is zero, the file is
 			// compressed here, TransferSize is the raw length and TotalSize the compressed length.
 			if (blobUncompressedSize != 0L)
 			{
-				num2 = blobUncompressedSize;
-				num = fileInfo.length();
+				transferSize = blobUncompressedSize;
+				totalSize = fileInfo.length();
 			}
 			else
 			{
-				num2 = fileInfo.length();
+				transferSize = fileInfo.length();
 				fileInfo = getCompressedFile(fileInfo);
-				num = fileInfo.length();
+				totalSize = fileInfo.length();
 			}
 			System.Int32 itemType = RepositoryReference.determineItemType(properties);
 			// An item type of 0 means the workspace properties name no valid secure object type.
@@ -406,8 +404,8 @@ namespace com.renvonix.repository.server
 					sequence.add(forwardIterator.nextElement());
 				}
 			}
-			sequence.add(new StoreProperty("TotalSize", 0, num.ToString()));
-			sequence.add(new StoreProperty("TransferSize", 0, num2.ToString()));
+			sequence.add(new StoreProperty("TotalSize", 0, totalSize.ToString()));
+			sequence.add(new StoreProperty("TransferSize", 0, transferSize.ToString()));
 			sequence.add(new StoreProperty("Creation_Author", 0, author));
 			sequence.add(new StoreProperty("Creation_Time", 0, timestamp));
 			sequence.add(new StoreProperty("Last_Modification_Author", 0, author));
@@ -426,8 +424,8 @@ namespace com.renvonix.repository.server
 			sList.add(new StoreProperty("Version_Author", 0, author));
 			sList.add(new StoreProperty("Version_Comment", 0, comment));
 			sList.add(new StoreProperty("Version_Timestamp", 0, timestamp));
-			sList.add(new StoreProperty("TotalSize", 0, num.ToString()));
-			sList.add(new StoreProperty("TransferSize", 0, num2.ToString()));
+			sList.add(new StoreProperty("TotalSize", 0, totalSize.ToString()));
+			sList.add(new StoreProperty("TransferSize", 0, transferSize.ToString()));
 			sList.add(new StoreProperty("Last_Accessed_Author", 0, author));
 			sList.add(new StoreProperty("Last_Accessed_Time", 0, timestamp));
 			StoreItem result;
@@ -447,10 +445,10 @@ namespace com.renvonix.repository.server
 			ForwardIterator forwardIterator = list.start();
 			while (forwardIterator.atEnd() == false)
 			{
-				System.Object obj = forwardIterator.nextElement();
-				if (obj is StoreCollectionReference)
+				System.Object element = forwardIterator.nextElement();
+				if (element is StoreCollectionReference)
 				{
-					StoreCollectionReference storeCollectionReference = ((StoreCollectionReference)obj);
+					StoreCollectionReference storeCollectionReference = ((StoreCollectionReference)element);
 					System.String value = collectionRef.getCollectionPath();
 					System.String value2 = storeCollectionReference.getCollectionPath();
 					if (value.IndexOf(value2, System.StringComparison.Ordinal) != -1)
@@ -590,8 +588,7 @@ namespace com.renvonix.repository.server
 			// The manifest is filled inside one store transaction run by the helper object and is
 			// returned as the same instance that was passed in.
 			this.store.executeTransaction(storeTransactionContainer, new RepositoryProgress(busyBody, true));
-			CopyManifest result = manifestToFill;
-			return result;
+			return manifestToFill;
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
@@ -600,8 +597,7 @@ namespace com.renvonix.repository.server
 			IStoreTransaction storeTransactionContainer = new LoadMoveManifestTransaction(this, busyBody, copyToTemp, manifestToFill, userContext);
 			// Unlike the copy, the move transaction runs without a progress reporter.
 			this.store.executeTransaction(storeTransactionContainer, null);
-			MoveManifest result = manifestToFill;
-			return result;
+			return manifestToFill;
 		}
 	}
 }

@@ -17,13 +17,13 @@ namespace com.renvonix.repository.server
         private bool getFolderProperties(UserContext userContext, StoreCollectionReference collectionRef, FolderProperties folderProperties)
         {
             Repository repository = this;
-            string text1 = collectionRef.getFolderPath();
+            string folderPath = collectionRef.getFolderPath();
             StoreCollection collection;
             ForwardIterator forwardIterator;
             StoreProperty property;
-            StoreCollection collection2;
-            bool flag;
-            if (text1.IndexOf(IRepository.RECYCLE_BIN_FOLDER, StringComparison.Ordinal) == -1)
+            StoreCollection subCollection;
+            bool result;
+            if (folderPath.IndexOf(IRepository.RECYCLE_BIN_FOLDER, StringComparison.Ordinal) == -1)
             {
                 collection = this.store.getCollection(collectionRef, 1, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE, StoreWhere.ALL, StoreWhere.NONE);
                 Sequence all = collection.getItems();
@@ -42,35 +42,35 @@ namespace com.renvonix.repository.server
                 forwardIterator = subCollections.start();
                 while (((InputIterator)forwardIterator).atEnd() == false)
                 {
-                    collection2 = (StoreCollection)((java.util.Enumeration)forwardIterator).nextElement();
-                    StoreCollectionReference collectionReference = collection2.getCollectionReference();
+                    subCollection = (StoreCollection)((java.util.Enumeration)forwardIterator).nextElement();
+                    StoreCollectionReference collectionReference = subCollection.getCollectionReference();
                     SecureObjectLock3 folderLock = repository.getFolderLock(collectionReference);
                     if ((repository.checkAccess(folderLock, userContext, 1L) && repository.getFolderProperties(userContext, collectionReference, folderProperties)) != false)
                     {
                         folderProperties.incrementFolderCount();
                     }
                 }
-                flag = true;
+                result = true;
             }
             else
             {
-                flag = false;
+                result = false;
             }
-            return flag;
+            return result;
         }
 
 	[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
         private long getFolderSize(string folderReference)
         {
             Repository repository = this;
-            long num1 = 0L;
+            long totalSize = 0L;
             StoreCollectionReference reference;
             StoreCollection collection;
             ForwardIterator forwardIterator;
             StoreProperty property;
-            StoreCollection collection2;
+            StoreCollection subCollection;
             ReferenceParser parser;
-            long num2;
+            long result;
             if (folderReference.IndexOf(IRepository.RECYCLE_BIN_FOLDER, StringComparison.Ordinal) == -1)
             {
                 reference = this.createStoreCollectionReference(folderReference);
@@ -83,32 +83,32 @@ namespace com.renvonix.repository.server
                     property = item.getProperty("TotalSize");
                     if (property != null)
                     {
-                        num1 += java.lang.Long.parseLong((string)property.getValue());
+                        totalSize += java.lang.Long.parseLong((string)property.getValue());
                     }
                 }
                 Sequence subCollections = collection.getSubCollections();
                 forwardIterator = subCollections.start();
                 while (((InputIterator)forwardIterator).atEnd() == false)
                 {
-                    collection2 = (StoreCollection)((java.util.Enumeration)forwardIterator).nextElement();
+                    subCollection = (StoreCollection)((java.util.Enumeration)forwardIterator).nextElement();
                     parser = ReferenceParser.createParser(this.identifier.ToString());
-                    parser.setFolderPath(collection2.getCollectionReference().getFolderPath());
-                    string text1 = parser.getFolderReference();
-                    num1 += repository.getFolderSize(text1);
+                    parser.setFolderPath(subCollection.getCollectionReference().getFolderPath());
+                    string subFolderReference = parser.getFolderReference();
+                    totalSize += repository.getFolderSize(subFolderReference);
                 }
             }
-            num2 = num1;
-            return num2;
+            result = totalSize;
+            return result;
         }
 
         private string getItemDisplayName(StoreItemReference itemReference)
         {
             Repository repository = this;
             StoreCollectionReference reference;
-            bool flag;
+            bool inRecycleBin;
             ReferenceParser parser;
-            string text2 = null;
-            string text3;
+            string name = null;
+            string displayReference;
             try
             {
                 reference = itemReference.getCollectionReference();
@@ -116,18 +116,18 @@ namespace com.renvonix.repository.server
                 {
                     return null;
                 }
-                flag = repository.isInRecycleBin(itemReference);
+                inRecycleBin = repository.isInRecycleBin(itemReference);
                 parser = ReferenceParser.createParser(this.identifier.ToString());
-                parser.setFolderPath((flag != false) ? reference.getCollectionPath() : reference.getFolderPath());
+                parser.setFolderPath((inRecycleBin != false) ? reference.getCollectionPath() : reference.getFolderPath());
                 parser.setItemName(itemReference.getName());
-                text3 = parser.getReferenceForDisplay();
-                return (flag == false) ? text3 : text3.Substring(0, text3.Length - 13);
+                displayReference = parser.getReferenceForDisplay();
+                return (inRecycleBin == false) ? displayReference : displayReference.Substring(0, displayReference.Length - 13);
             }
             catch (RepositoryException)
             {
-                text2 = itemReference.getName();
-                flag = repository.isInRecycleBin(itemReference);
-                return (flag == false) ? text2 : text2.Substring(0, text2.Length - 13);
+                name = itemReference.getName();
+                inRecycleBin = repository.isInRecycleBin(itemReference);
+                return (inRecycleBin == false) ? name : name.Substring(0, name.Length - 13);
             }
         }
 	
@@ -380,26 +380,26 @@ namespace com.renvonix.repository.server
                     }
                     else
                     {
-                        bool flag1 = false;
+                        bool found = false;
                         Sequence flattenedProfile = profile1.getFlattenedProfile();
-                        for (int k = 0; k < flattenedProfile.size() && flag1 == false; k++)
+                        for (int k = 0; k < flattenedProfile.size() && found == false; k++)
                         {
                             NameValuePair pair3 = (NameValuePair)flattenedProfile.at(k);
-                            string text2 = ((((string)pair3.getValue()).Length <= 0) ? pair3.getName() : ((string)pair3.getValue()));
-                            RepositoryVersionReference version = RepositoryVersionReference.fromString(text2);
+                            string referenceString = ((((string)pair3.getValue()).Length <= 0) ? pair3.getName() : ((string)pair3.getValue()));
+                            RepositoryVersionReference version = RepositoryVersionReference.fromString(referenceString);
                             if (version.Equals(references[j]))
                             {
                                 profile1.setValue(pair3.getName(), referenceArray2[j].toArchivableString());
-                                flag1 = true;
+                                found = true;
                             }
                         }
                     }
                     if (profile2 != null)
                     {
-                        object obj3 = profile2.getValue(archString);
-                        if (obj3 != null)
+                        object minorVersion = profile2.getValue(archString);
+                        if (minorVersion != null)
                         {
-                            profile3.setValue(referenceArray2[j].toArchivableString(), obj3);
+                            profile3.setValue(referenceArray2[j].toArchivableString(), minorVersion);
                         }
                     }
                 }
@@ -421,19 +421,19 @@ namespace com.renvonix.repository.server
             ForwardIterator iterator = objectList.start();
             while (iterator.atEnd() == false)
             {
-                Object obj2 = ((java.util.Enumeration)iterator).nextElement();
-                if (obj2 is StoreItem)
+                Object element = ((java.util.Enumeration)iterator).nextElement();
+                if (element is StoreItem)
                 {
-                    StoreItem item = (StoreItem)obj2;
+                    StoreItem item = (StoreItem)element;
                     BoundUser user1 = repository.isItemLocked(item);
                     if ((user1 != null) && (user1.Equals(user) == false))
                     {
                         return true;
                     }
                 }
-                else if (obj2 is StoreCollection)
+                else if (element is StoreCollection)
                 {
-                    StoreCollection collection = (StoreCollection)obj2;
+                    StoreCollection collection = (StoreCollection)element;
                     Sequence sequence1 = collection.getItems();
                     ForwardIterator iterator2 = sequence1.start();
                     while (iterator2.atEnd() == false)
@@ -458,42 +458,41 @@ namespace com.renvonix.repository.server
         private bool isInRecycleBin(StoreItemReference storeItemRef)
         {
             StoreCollectionReference reference1 = storeItemRef.getCollectionReference();
-            string text1;
-            bool flag1;
+            string collectionPath;
+            bool result;
             if (reference1 == null)
             {
-                flag1 = false;
+                result = false;
             }
             else
             {
-                text1 = reference1.getCollectionPath();
-                if (text1 == null)
+                collectionPath = reference1.getCollectionPath();
+                if (collectionPath == null)
                 {
-                    flag1 = false;
+                    result = false;
                 }
                 else
                 {
-                    int num1;
-                    if (text1.IndexOf("RecycleBin", StringComparison.Ordinal) == -1)
+                    int inRecycleBin;
+                    if (collectionPath.IndexOf("RecycleBin", StringComparison.Ordinal) == -1)
                     {
-                        num1 = 0;
+                        inRecycleBin = 0;
                     }
                     else
                     {
-                        num1 = 1;
+                        inRecycleBin = 1;
                     }
-                    flag1 = num1 != 0;
+                    result = inRecycleBin != 0;
                 }
             }
-            return flag1;
+            return result;
         }
 
 	[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
         private BoundUser isItemLocked(StoreItem storeItem)
         {
             StoreProperty property1 = storeItem.getProperty("LockUserID");
-            BoundUser user1 = (property1 != null) ? new BoundUser((string)property1.getValue()) : null;
-            return user1;
+            return (property1 != null) ? new BoundUser((string)property1.getValue()) : null;
         }
 
 	[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
@@ -501,14 +500,12 @@ namespace com.renvonix.repository.server
         {
             StoreMapping mapping = this.store.getObjectProperties(storeItemRef, StoreWhere.where().nameEquals("LockUserID"));
             StoreProperty property = mapping.getProperty("LockUserID");
-            BoundUser user = (property != null) ? new BoundUser((string)property.getValue()) : null;
-            return user;
+            return (property != null) ? new BoundUser((string)property.getValue()) : null;
         }
 
         private bool isOwner(UserContext userContext)
         {
-            bool flag1 = this.owner.Equals(userContext.getUser());
-            return flag1;
+            return this.owner.Equals(userContext.getUser());
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
@@ -542,7 +539,7 @@ namespace com.renvonix.repository.server
                     }
                     manifest.updateReference(loadedRef);
                     RepositoryReference[] references1 = (RepositoryReference[])loadedRefList.second;
-                    string str = ((string)map1.get(loadedRef));
+                    string folderPath = ((string)map1.get(loadedRef));
                     if (references1.Length > 0)
                     {
                         for (int k = 0; k < references1.Length; k++)
@@ -550,12 +547,12 @@ namespace com.renvonix.repository.server
                             RepositoryReference reference3 = references1[k];
                             if (reference3.getRepositoryIdentifier().Equals(this.identifier) != false)
                             {
-                                manifest.addLoadedConstItem(reference3, str);
-                                postCopyManifest.add(new Pair(reference3, str));
+                                manifest.addLoadedConstItem(reference3, folderPath);
+                                postCopyManifest.add(new Pair(reference3, folderPath));
                             }
                             else
                             {
-                                manifest.addUnloadedConstItem(reference3, str);
+                                manifest.addUnloadedConstItem(reference3, folderPath);
                             }
                         }
                         repository.loadManyChildReferences(userContext, postCopyManifest, manifest, itemsToBeCopiedToTemp, progress);

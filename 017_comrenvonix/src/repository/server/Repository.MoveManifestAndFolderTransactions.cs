@@ -24,7 +24,7 @@ namespace com.renvonix.repository.server
 			{
 				// Set only in the catch block, so the finally notification can report a failed
 				// move.
-				bool flag = false;
+				bool moveFailed = false;
 				try
 				{
 					Repository.LocalCopyResult localCopyResult = null;
@@ -41,8 +41,8 @@ namespace com.renvonix.repository.server
 						// The current time in milliseconds names a fresh temporary collection
 						// under temporaryRoot. Two moves that start in the same millisecond would
 						// request the same name.
-						string text = java.lang.Long.toString(java.lang.System.currentTimeMillis());
-						com.renvonix.repository.store.StoreCollectionReference storeCollectionReference = store.createCollection(this.repository.temporaryRoot, text, null);
+						string tempCollectionName = java.lang.Long.toString(java.lang.System.currentTimeMillis());
+						com.renvonix.repository.store.StoreCollectionReference storeCollectionReference = store.createCollection(this.repository.temporaryRoot, tempCollectionName, null);
 						com.renvonix.repository.server.Repository.RemoteMoveTransferAgent remoteMoveTransferAgent = new com.renvonix.repository.server.Repository.RemoteMoveTransferAgent(this.repository, this.userContext, this.moveManifest, loadedItemsRemoteTo, this.moveManifest.getLoadedFoldersRemoteTo(this.repository.identifier), storeCollectionReference, this.guid, this.repositoryProgress);
 						remoteMoveTransferAgent.setItemLockMap(this.moveManifest.getItemLockMap());
 						map = remoteMoveTransferAgent.transfer();
@@ -110,7 +110,7 @@ namespace com.renvonix.repository.server
 						while (!forwardIterator2.atEnd())
 						{
 							Pair pair2 = (Pair)forwardIterator2.nextElement();
-							string name = (string)((string)pair2.first);
+							string name = (string)pair2.first;
 							SecureObjectLock3 secureObjectLock = (SecureObjectLock3)((SecureObjectLock3)pair2.second);
 							try
 							{
@@ -128,7 +128,7 @@ namespace com.renvonix.repository.server
 						while (!forwardIterator3.atEnd())
 						{
 							Pair pair3 = (Pair)forwardIterator3.nextElement();
-							string sourceFolderName = (string)((string)pair3.first);
+							string sourceFolderName = (string)pair3.first;
 							SecureObjectLock3 secureObjectLock2 = (SecureObjectLock3)((SecureObjectLock3)pair3.second);
 							ReferenceParser referenceParser = new ReferenceParser(this.targetFolderName);
 							referenceParser.addFolderToPath(sourceFolderName);
@@ -147,7 +147,7 @@ namespace com.renvonix.repository.server
 								Pair pair4 = (Pair)forwardIterator4.nextElement();
 								RepositoryReference repositoryReference = (RepositoryReference)pair4.first;
 								com.renvonix.repository.store.StoreItemReference item = this.repository.createStoreItemReference(repositoryReference);
-								string key2 = (string)((string)pair4.second);
+								string key2 = (string)pair4.second;
 								Sequence sequence = (Sequence)((Sequence)hashMap2.get((string)key2));
 								if (sequence == null)
 								{
@@ -163,12 +163,12 @@ namespace com.renvonix.repository.server
 							while (!forwardIterator5.atEnd())
 							{
 								Pair pair5 = (Pair)forwardIterator5.nextElement();
-								string name2 = (string)((string)pair5.first);
+								string name2 = (string)pair5.first;
 								// A local folder entry's value is a Pair whose first element is
 								// the grouping folder name. The lock in its second element is not
 								// used here.
 								Pair pair6 = (Pair)((Pair)pair5.second);
-								string key3 = (string)((string)pair6.first);
+								string key3 = (string)pair6.first;
 								com.renvonix.repository.store.StoreCollectionReference item2 = this.repository.createStoreCollectionReference(name2);
 								Sequence sequence2 = (Sequence)((Sequence)hashMap2.get((string)key3));
 								if (sequence2 == null)
@@ -184,7 +184,7 @@ namespace com.renvonix.repository.server
 						while (!forwardIterator6.atEnd())
 						{
 							Pair pair7 = (Pair)forwardIterator6.nextElement();
-							string sourceFolderName2 = (string)((string)pair7.first);
+							string sourceFolderName2 = (string)pair7.first;
 							Sequence sequence4 = (Sequence)((Sequence)pair7.second);
 							ReferenceParser referenceParser2 = new ReferenceParser(this.targetFolderName);
 							referenceParser2.addFolderToPath(sourceFolderName2);
@@ -194,18 +194,18 @@ namespace com.renvonix.repository.server
 							ForwardIterator forwardIterator7 = sequence4.start();
 							while (!forwardIterator7.atEnd())
 							{
-								object obj = (object)forwardIterator7.nextElement();
-								if (obj is com.renvonix.repository.store.StoreItemReference)
+								object movedObject = (object)forwardIterator7.nextElement();
+								if (movedObject is com.renvonix.repository.store.StoreItemReference)
 								{
-									sList3.add((object)(obj as com.renvonix.repository.store.StoreItemReference));
+									sList3.add((object)(movedObject as com.renvonix.repository.store.StoreItemReference));
 								}
-								else if (obj is com.renvonix.repository.store.StoreCollectionReference)
+								else if (movedObject is com.renvonix.repository.store.StoreCollectionReference)
 								{
-									sList4.add((object)(obj as com.renvonix.repository.store.StoreCollectionReference));
+									sList4.add((object)(movedObject as com.renvonix.repository.store.StoreCollectionReference));
 									// Moved folders are also collected in sequence3 so that any
 									// source collection still present after the move can be
 									// deleted below.
-									sequence3.add((object)(obj as com.renvonix.repository.store.StoreCollectionReference));
+									sequence3.add((object)(movedObject as com.renvonix.repository.store.StoreCollectionReference));
 								}
 							}
 							// Only the active version of each item is fetched for the move.
@@ -236,22 +236,22 @@ namespace com.renvonix.repository.server
 				}
 				catch (Exception)
 				{
-					flag = true;
+					moveFailed = true;
 					throw;
 				}
 				finally
 				{
-					// This runs on success and on failure. flag is true only when an exception
+					// This runs on success and on failure. moveFailed is true only when an exception
 					// escaped, so the other repositories learn whether the move completed. The
 					// exception is still rethrown.
-					this.repository.notifyReposThatMoveIsComplete(this.moveManifest, this.userContext, flag);
+					this.repository.notifyReposThatMoveIsComplete(this.moveManifest, this.userContext, moveFailed);
 				}
 			}
 			/// <summary>
-			/// text is the target folder name that subfolder paths are built under.
+			/// targetFolderName is the folder name that subfolder paths are built under.
 			/// storeCollectionReference is the store collection that remote items land in.
 			/// </summary>
-			public MoveTransaction(Repository repository, MoveManifest moveManifest, RepositoryProgress repositoryProgress, UserContext userContext, com.renvonix.utils.Guid guid, com.renvonix.repository.store.StoreCollectionReference storeCollectionReference, string text)
+			public MoveTransaction(Repository repository, MoveManifest moveManifest, RepositoryProgress repositoryProgress, UserContext userContext, com.renvonix.utils.Guid guid, com.renvonix.repository.store.StoreCollectionReference storeCollectionReference, string targetFolderName)
 			{
 				this.repository = repository;
 				this.moveManifest = moveManifest;
@@ -259,7 +259,7 @@ namespace com.renvonix.repository.server
 				this.userContext = userContext;
 				this.guid = guid;
 				this.targetCollection = storeCollectionReference;
-				this.targetFolderName = text;
+				this.targetFolderName = targetFolderName;
 			}
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private Repository repository;
@@ -279,14 +279,12 @@ namespace com.renvonix.repository.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -316,7 +314,7 @@ namespace com.renvonix.repository.server
 				while (!forwardIterator.atEnd())
 				{
 					Pair pair = (Pair)forwardIterator.nextElement();
-					string folderReference = (string)((string)pair.first);
+					string folderReference = (string)pair.first;
 					com.renvonix.repository.store.StoreCollectionReference storeCollectionReference = this.repository.createStoreCollectionReference(folderReference);
 					repositoryProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_LOADING_COPY_MANIFEST_1", (object)storeCollectionReference.getCollectionName()));
 					// Depth 1 with every filter set to ALL fetches the folder's immediate contents
@@ -328,8 +326,8 @@ namespace com.renvonix.repository.server
 					}
 					else
 					{
-						this.repository.loadCollectionItems(this.userContext, this.copyManifest, storeCollection, (string)((string)pair.second), sList, repositoryProgress);
-						this.copyManifest.addLoadedFolder(folderReference, (string)((string)pair.second));
+						this.repository.loadCollectionItems(this.userContext, this.copyManifest, storeCollection, (string)pair.second, sList, repositoryProgress);
+						this.copyManifest.addLoadedFolder(folderReference, (string)pair.second);
 					}
 				}
 				SList sList2 = new SList();
@@ -341,15 +339,15 @@ namespace com.renvonix.repository.server
 					RepositoryReference rr = (RepositoryReference)pair2.first;
 					// Each non-child item is marked loaded before its child references are
 					// resolved in one batched call below.
-					this.copyManifest.addLoadedConstItem(rr, (string)((string)pair2.second));
+					this.copyManifest.addLoadedConstItem(rr, (string)pair2.second);
 					sList2.add(new Pair(rr, pair2.second));
 				}
 				this.repository.loadManyChildReferences(this.userContext, sList2, this.copyManifest, sList, repositoryProgress);
 				if (sList != null && sList.size() > 0)
 				{
 					repositoryProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_COPYING_ITEMS_TO", (object)this.repository.identifier.name));
-					long num = this.repository.copyToTempLocation(sList, tempLocationForRepo, repositoryProgress);
-					this.copyManifest.addToTransferSize(num);
+					long transferSize = this.repository.copyToTempLocation(sList, tempLocationForRepo, repositoryProgress);
+					this.copyManifest.addToTransferSize(transferSize);
 				}
 			}
 			public LoadCopyManifestTransaction(Repository repository, com.renvonix.utils.IBusyBodyItem busyBodyItem, bool useTempLocation, CopyManifest copyManifest, UserContext userContext)
@@ -374,14 +372,12 @@ namespace com.renvonix.repository.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -408,7 +404,7 @@ namespace com.renvonix.repository.server
 				while (!forwardIterator.atEnd())
 				{
 					Pair pair = (Pair)forwardIterator.nextElement();
-					string folderReference = (string)((string)pair.first);
+					string folderReference = (string)pair.first;
 					com.renvonix.repository.store.StoreCollectionReference storeCollectionReference = this.repository.createStoreCollectionReference(folderReference);
 					repositoryProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_LOADING_MOVE_MANIFEST_1", (object)storeCollectionReference.getCollectionName()));
 					com.renvonix.repository.store.StoreCollection storeCollection = store.getCollection(storeCollectionReference, 1, StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL);
@@ -418,7 +414,7 @@ namespace com.renvonix.repository.server
 					}
 					else if (pair.second is string)
 					{
-						string rootFolderName = (string)((string)pair.second);
+						string rootFolderName = (string)pair.second;
 						this.repository.loadCollection(this.userContext, this.moveManifest, storeCollection, rootFolderName, sList, repositoryProgress);
 						SecureObjectLock3 folderLock = this.repository.getFolderLock(storeCollection);
 						this.moveManifest.addLoadedFolder(folderReference, folderLock);
@@ -427,13 +423,13 @@ namespace com.renvonix.repository.server
 					}
 					else
 					{
-						string text = (string)((string)((Pair)pair.second).first);
+						string subfolderPath = (string)((Pair)pair.second).first;
 						SecureObjectLock3 folderLock2 = this.repository.getFolderLock(storeCollection);
-						this.moveManifest.addSubfolder(text, folderLock2);
-						this.moveManifest.addLoadedFolder(folderReference, new Pair(text, folderLock2));
+						this.moveManifest.addSubfolder(subfolderPath, folderLock2);
+						this.moveManifest.addLoadedFolder(folderReference, new Pair(subfolderPath, folderLock2));
 						// For subfolders, the lock and loaded entry are recorded before the
 						// collection contents are loaded. For root folders, the order is reversed.
-						this.repository.loadCollection(this.userContext, this.moveManifest, storeCollection, text, sList, repositoryProgress);
+						this.repository.loadCollection(this.userContext, this.moveManifest, storeCollection, subfolderPath, sList, repositoryProgress);
 					}
 				}
 				SList sList2 = new SList();
@@ -506,8 +502,8 @@ namespace com.renvonix.repository.server
 				if (sList != null && sList.size() > 0)
 				{
 					repositoryProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_COPYING_ITEMS_TO", (object)this.repository.identifier.name));
-					long num = this.repository.copyToTempLocation(sList, tempLocationForRepo, repositoryProgress);
-					this.moveManifest.addToTransferSize(num);
+					long transferSize = this.repository.copyToTempLocation(sList, tempLocationForRepo, repositoryProgress);
+					this.moveManifest.addToTransferSize(transferSize);
 				}
 			}
 			public LoadMoveManifestTransaction(Repository repository, com.renvonix.utils.IBusyBodyItem busyBodyItem, bool useTempLocation, MoveManifest moveManifest, UserContext userContext)
@@ -532,14 +528,12 @@ namespace com.renvonix.repository.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 

@@ -309,7 +309,7 @@ namespace com.renvonix.repository.server
 					store.setObjectProperties(item_ref, newProperties);
 					// Listeners are told the item changed only after both the deletion and the
 					// size update succeed.
-					noteChanges(new ItemEvent(0, new Object[] {repoReference}));
+					noteChanges(new ItemEvent(ItemEvent.TYPE_ITEM_UPDATE, new Object[] {repoReference}));
 
 				}
 				catch (System.Exception ex)

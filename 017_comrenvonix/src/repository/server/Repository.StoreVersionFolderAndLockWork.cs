@@ -70,8 +70,7 @@ namespace com.renvonix.repository.server
 				storeItem.updateProperties(itemProperties);
 				// A version number of -1 lets the store choose the number; any other value asks
 				// for that exact number.
-				StoreVersion storeVersion = ((versionNumber == - 1)? this.store.createVersion(storeItem.getItemReference(), dwxFile, storeProperties, itemProperties): this.store.createVersion(storeItem.getItemReference(), dwxFile, storeProperties, itemProperties, versionNumber));
-				return storeVersion;
+				return ((versionNumber == - 1)? this.store.createVersion(storeItem.getItemReference(), dwxFile, storeProperties, itemProperties): this.store.createVersion(storeItem.getItemReference(), dwxFile, storeProperties, itemProperties, versionNumber));
 			}
 		public virtual StoreVersion doOverwriteVersion(StoreItem storeItem, ISerializedWorkspace workspace, String comment, String author, String timestamp, int activeVersion)
 			{
@@ -110,8 +109,7 @@ namespace com.renvonix.repository.server
 				// Passing 0 forces doCreateVersion to compress the workspace file. Passing the old
 				// active number makes the replacement take the deleted version's place, and the
 				// null constituents mean no constituent profile is carried over.
-				StoreVersion createdVersion = doCreateVersion(storeItem, workspace, 0, comment, author, timestamp, null, number);
-				return createdVersion;
+				return doCreateVersion(storeItem, workspace, 0, comment, author, timestamp, null, number);
 			}
 			#region Private Methods
 		public virtual void doDestroyFolder(String folderReference)
@@ -192,8 +190,7 @@ namespace com.renvonix.repository.server
 			ReferenceParser parser = ReferenceParser.createParser(identifier.ToString());
 			parser.setFolderPath(collectionRef.getFolderPath());
 			String folderReference = parser.getFolderReference();
-			FolderThumbnail folderThumb = doGetFoldersOnly(userContext, folderReference);
-			return folderThumb;
+			return doGetFoldersOnly(userContext, folderReference);
 
 		}
 		public virtual Sequence doGetNoteHistory(StoreItem storeItem)
@@ -218,8 +215,7 @@ namespace com.renvonix.repository.server
 					notes.add(new Note(noteAuthor, noteSubject, noteText, noteTimestamp, noteID));
 				}
 			}
-			Sequence _notes = notes;
-			return _notes;
+			return notes;
 		}
 		public virtual void doLabelItem(UserContext userContext, StoreItemReference storeItemRef, String label)
 		{
@@ -366,8 +362,7 @@ namespace com.renvonix.repository.server
 				// All new locks are written in one batched call after the loop.
 				store.setObjectsProperties(jglPairs);		// This could be slow!
 			}
-			Sequence _resultData = resultData;
-			return _resultData;
+			return resultData;
 		}
 		#endregion
 
@@ -397,8 +392,7 @@ namespace com.renvonix.repository.server
 				names[j] = itemNames[j];
 			for(int j = 0; j < collectionNames.Length; j++)
 				names[j + itemNames.Length] = collectionNames[j];
-			Sequence result = doMoveObjectsToRecycleBin(storeObjects, names);
-			return result;
+			return doMoveObjectsToRecycleBin(storeObjects, names);
 		}
 		public virtual Sequence doMoveObjectsToRecycleBin(Sequence storeObjects, String[] recycledNames)
 		{
@@ -481,8 +475,7 @@ namespace com.renvonix.repository.server
 			store.executeTransaction(transaction, null);
 
 			// The input sequence is returned as given.
-			Sequence _result = storeObjects;
-			return _result;
+			return storeObjects;
 		}
 
 		public virtual Sequence doMoveFromRecycleBin(Sequence storeItems, Sequence storeCollections)
@@ -549,15 +542,13 @@ namespace com.renvonix.repository.server
 			{
 				result.add(it2.nextElement());
 			}
-			Sequence _result = result;
-			return _result;
+			return result;
 		}
 		#endregion
 
 		public virtual StoreCollectionReference doRenameFolder(StoreCollectionReference collectionRef, String newFolderName)
 		{
-			StoreCollectionReference newFolderRef = store.renameCollection(collectionRef, newFolderName);
-			return newFolderRef;
+			return store.renameCollection(collectionRef, newFolderName);
 		}
 		#endregion
 	}

@@ -194,8 +194,7 @@ namespace com.renvonix.repository.server
 		{
 			StoreWhere storeWhere = StoreWhere.ALL;
 			StoreItem storeItem = store.getItem(storeItemRef, storeWhere, storeWhere, storeWhere);
-			ItemThumbnail itemThumbnail = createItemThumbnail(storeItem);
-			return itemThumbnail;
+			return createItemThumbnail(storeItem);
 		}
 
 		/// <summary>
@@ -250,8 +249,7 @@ namespace com.renvonix.repository.server
 		public virtual FolderThumbnail createFolderThumbnail(StoreCollectionReference storeCollectionRef)
 		{
 			System.String name = storeCollectionRef.getCollectionName();
-			FolderThumbnail folderThumb = new FolderThumbnail(name, false);
-			return folderThumb;
+			return new FolderThumbnail(name, false);
 		}
 
 		/// <summary>
@@ -308,8 +306,7 @@ namespace com.renvonix.repository.server
 			refParser.addFolderToPath(IRepository.RECYCLE_BIN_FOLDER);
 			refParser.addFolderToPath(originalCollectionName);
 
-			RecycledFolderThumbnail folderThumb = new RecycledFolderThumbnail(refParser.getFolderReference(), originalCollectionPath, recycleTime, size);
-			return folderThumb;
+			return new RecycledFolderThumbnail(refParser.getFolderReference(), originalCollectionPath, recycleTime, size);
 		}
 
 		public virtual RecycledFolderThumbnail createRecycledFolderThumbnail(StoreCollection storeCollection)
@@ -423,8 +420,7 @@ namespace com.renvonix.repository.server
 		private RepositoryVersionReference createRepositoryVersionReference(StoreVersionReference versionRef)
 		{
 			RepositoryReference itemReference = createRepositoryReference(versionRef.getItemReference());
-			RepositoryVersionReference repositoryVersionRef = new RepositoryVersionReference(itemReference, versionRef.getVersionNumber());
-			return repositoryVersionRef;
+			return new RepositoryVersionReference(itemReference, versionRef.getVersionNumber());
 		}
 
 		/// <summary>
@@ -484,8 +480,7 @@ namespace com.renvonix.repository.server
 		public virtual StoreCollectionReference createTempStoreCollectionReference(System.String tempLocation)
 		{
 			System.String path = new JavaStringBuffer().append(ROOT_TEMPORARY).append("/").append(tempLocation).ToString();
-			StoreCollectionReference storeRef = new StoreCollectionReference(0, path);
-			return storeRef;
+			return new StoreCollectionReference(0, path);
 		}
 
 		/// <summary>
@@ -497,14 +492,12 @@ namespace com.renvonix.repository.server
 			ReferenceParser refParser = new ReferenceParser(reference.getItemReference());
 			System.String path = new JavaStringBuffer().append(temporaryRoot.getCollectionPath()).append("/").append(tempLocation).append(refParser.getFolderPath()).ToString();			
 			StoreCollectionReference storeRef = new StoreCollectionReference(0, path);
-			StoreItemReference itemRef = new StoreItemReference(storeRef, reference.getItemName(), reference.getItemType());
-			return itemRef;
+			return new StoreItemReference(storeRef, reference.getItemName(), reference.getItemType());
 		}
 
 		public virtual System.Boolean doesExist(StoreObjectReference objectRef)
 		{
-			System.Boolean returnValue = store.doesExist(objectRef);
-			return returnValue;
+			return store.doesExist(objectRef);
 		}
 
 		public virtual System.Boolean doesExist(System.String itemReference, int itemType)
@@ -512,8 +505,7 @@ namespace com.renvonix.repository.server
 			ReferenceParser refParser = new ReferenceParser(itemReference);
 			StoreCollectionReference folderRef = createStoreCollectionReference(refParser.getFolderReference());
 			StoreItemReference itemRef = new StoreItemReference(folderRef, refParser.getItemName(), itemType);
-			System.Boolean returnValue = store.doesExist(itemRef);
-			return returnValue;
+			return store.doesExist(itemRef);
 		}
 
 		/// <summary>

@@ -548,7 +548,7 @@ namespace com.renvonix.repository.server
 
 			SList createdObjects = new SList();
 			SList undoObjects = new SList();
-			store.executeTransaction(new aiv(this, manifest, progress, userContext, transactionID, targetCollectionRef, movedManifest, createdObjects, undoObjects), progress);
+			store.executeTransaction(new DoMoveTransaction(this, manifest, progress, userContext, transactionID, targetCollectionRef, movedManifest, createdObjects, undoObjects), progress);
 			progress.consumeInternal(1);
 
 			progress.setProgressTextInternal(LString.getLocalizedString("SERVER_CREATING_THUMBNAILS"));

@@ -94,7 +94,7 @@ public class RepositoryService : ServiceAdapter, IRepositoryService, IRemoteObse
 			privateRepositories.remove(thumbnail.getIdentifier());
 			// The close event is flushed at once, before the repository itself is closed, so
 			// listeners hear of it while it is still open.
-			queueEvent(new RepositoryServiceEvent(1, thumbnail, null), true);
+			queueEvent(new RepositoryServiceEvent(RepositoryServiceEvent.TYPE_REMOVE_REPOSITORY, thumbnail, null), true);
 			((Repository)repository).close();
 		}
 		finally
@@ -217,7 +217,7 @@ public class RepositoryService : ServiceAdapter, IRepositoryService, IRemoteObse
 			{
 				repository.addObserver(this);
 				publicRepositories.put(identifier, thumbnail);
-				queueEvent(new RepositoryServiceEvent(0, thumbnail, null), true);
+				queueEvent(new RepositoryServiceEvent(RepositoryServiceEvent.TYPE_ADD_REPOSITORY, thumbnail, null), true);
 			}
 			else
 				privateRepositories.put(identifier, thumbnail);
@@ -261,14 +261,14 @@ public class RepositoryService : ServiceAdapter, IRepositoryService, IRemoteObse
 			ItemEvent @event = (ItemEvent) argument;
 			switch (@event.type)
 			{
-				case 0: // created
+				case ItemEvent.TYPE_ITEM_UPDATE:
 					// Item events are only queued; they reach listeners in a batch on the next
 					// clock tick.
-					queueEvent(new RepositoryServiceEvent(2, thumbnail, 
+					queueEvent(new RepositoryServiceEvent(RepositoryServiceEvent.TYPE_ITEM_UPDATE, thumbnail, 
 								((Object[]) @event.arguments))
 								, false);
 					break;
-				case 1: // renamed
+				case ItemEvent.TYPE_ADD_ITEM:
 					// Arguments hold the item thumbnail at index 0 and a second value at index 1,
 					// which is passed on unchanged.
 					ItemThumbnail rawThumbnail = (ItemThumbnail) ((Object[]) @event.arguments)[0];
@@ -285,7 +285,7 @@ public class RepositoryService : ServiceAdapter, IRepositoryService, IRemoteObse
 												rawThumbnail.getTotalSizeInBytes(),
 												rawThumbnail.getTransferSizeInBytes());
 												
-					queueEvent( new RepositoryServiceEvent(3, thumbnail,  new Object[] {newThumbnail, ((Object[])@event.arguments)[1] }), false );
+					queueEvent( new RepositoryServiceEvent(RepositoryServiceEvent.TYPE_ADD_ITEM, thumbnail,  new Object[] {newThumbnail, ((Object[])@event.arguments)[1] }), false );
 
 					break;
 			}
