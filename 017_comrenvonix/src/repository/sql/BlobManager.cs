@@ -264,8 +264,7 @@ namespace com.renvonix.repository.sql {
         [JavaThrownExceptions(new string[] {
                     "1;com/renvonix/repository/store/StoreException;"})]
         public virtual java.io.File getBlobFile(string blobName) {
-            java.io.File answer = this.getFile(blobName);
-            return answer;
+            return this.getFile(blobName);
         }
         
         [JavaFlags(0)]
@@ -276,8 +275,7 @@ namespace com.renvonix.repository.sql {
             // Throws if the file name is not a GUID. The result is the normalized string form,
             // which may differ in text from the file name.
             com.renvonix.utils.Guid blobName = new com.renvonix.utils.Guid(fileName);
-            string answer = blobName.ToString();
-            return answer;
+            return blobName.ToString();
         }
         
         [JavaFlags(0)]
@@ -390,16 +388,14 @@ namespace com.renvonix.repository.sql {
             catch (System.Exception) {
                 throw new StoreException(("Invalid BLOB name: " + blobName), false);
             }
-            java.io.File blobFile = new java.io.File(this.blobFileDirectory, blobName);
-            return blobFile;
+            return new java.io.File(this.blobFileDirectory, blobName);
         }
         
         [JavaFlags(0)]
         public virtual string newBlobName() {
             // A fresh GUID per blob keeps file names unique within the folder.
             com.renvonix.utils.Guid blobName = OSAdapter.getSingleton().createNewGuid();
-            string answer = blobName.ToString();
-            return answer;
+            return blobName.ToString();
         }
         
         [JavaFlags(32)]
@@ -436,14 +432,12 @@ namespace com.renvonix.repository.sql {
             [JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 vjlib.ObjectImpl.clone(this);
-                object _result = base.MemberwiseClone();
-                return _result;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string _result = vjlib.ObjectImpl.jloToString(this);
-                return _result;
+                return vjlib.ObjectImpl.jloToString(this);
             }
         }
         
@@ -488,14 +482,12 @@ namespace com.renvonix.repository.sql {
                         "1;java/lang/CloneNotSupportedException;"})]
             public virtual object MemberwiseClone() {
                 vjlib.ObjectImpl.clone(this);
-                object _result = base.MemberwiseClone();
-                return _result;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string _result = vjlib.ObjectImpl.jloToString(this);
-                return _result;
+                return vjlib.ObjectImpl.jloToString(this);
             }
         }
     }

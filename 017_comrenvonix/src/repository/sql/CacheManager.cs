@@ -129,8 +129,7 @@ namespace com.renvonix.repository.sql
 			long itemRowID = allocateItemRowID();
 			ItemCacheNode itemNode = new ItemCacheNode(getCacheTree(), itemRowID, guid, name, itemType, 0);
 			parentNode.addTransactionItemNode(itemNode, false);
-			com.renvonix.repository.store.StoreItemReference itemReference = itemNode.getItemReference();
-			return itemReference;
+			return itemNode.getItemReference();
 		}
 
 		public virtual com.renvonix.repository.store.StoreVersionReference createVersion(com.renvonix.repository.store.StoreItemReference itemReference, int versionNumber, java.io.File blobFile)
@@ -144,8 +143,7 @@ namespace com.renvonix.repository.sql
 
 			VersionCacheNode versionNode = new VersionCacheNode(getCacheTree(), versionRowID, itemNode.rowID, versionNumber, blobName);
 			itemNode.addTransactionVersionNode(versionNode);
-			com.renvonix.repository.store.StoreVersionReference versionReference = versionNode.getVersionReference();
-			return versionReference;
+			return versionNode.getVersionReference();
 		}
 
 		public virtual void deleteObjectProperties(com.renvonix.repository.store.StoreObjectReference objectReference, com.fenvovio.jgl.Sequence propertyNames)
@@ -184,8 +182,7 @@ namespace com.renvonix.repository.sql
 		public virtual com.renvonix.repository.store.StoreItem getItemObject(com.renvonix.repository.store.StoreItemReference itemReference)
 		{
 			QueryInfo queryInfo = new QueryInfo(new com.renvonix.repository.store.StoreObjectReference[0], 0, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, false);
-			com.renvonix.repository.store.StoreItem item = getCacheTree().getItemObject(itemReference, queryInfo, blobManager);
-			return item;
+			return getCacheTree().getItemObject(itemReference, queryInfo, blobManager);
 		}
 
 		public virtual com.renvonix.repository.store.StoreRepositoryReference getRepositoryReference()
@@ -203,15 +200,13 @@ namespace com.renvonix.repository.sql
 		public virtual com.fenvovio.jgl.Sequence getTargetObjects(int querySet)
 		{
 			QueryInfo queryInfo = (QueryInfo)targetQueryInfos.at(querySet);
-			com.fenvovio.jgl.Sequence targetObjects = new com.fenvovio.jgl.Array((object[])queryInfo.resultObjects);
-			return targetObjects;
+			return new com.fenvovio.jgl.Array((object[])queryInfo.resultObjects);
 		}
 
 		public virtual com.renvonix.repository.store.StoreVersion getVersionObject(com.renvonix.repository.store.StoreVersionReference versionReference)
 		{
 			QueryInfo queryInfo = new QueryInfo(new com.renvonix.repository.store.StoreObjectReference[0], 0, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.ALL, false);
-			com.renvonix.repository.store.StoreVersion version = getCacheTree().getVersionObject(versionReference, queryInfo, blobManager);
-			return version;
+			return getCacheTree().getVersionObject(versionReference, queryInfo, blobManager);
 		}
 
 		public virtual bool hasItems(com.renvonix.repository.store.StoreCollectionReference collectionReference)
@@ -282,16 +277,14 @@ namespace com.renvonix.repository.sql
 		public virtual com.renvonix.repository.store.StoreCollectionReference renameCollection(com.renvonix.repository.store.StoreCollectionReference collectionReference, string newName)
 		{
 			CollectionCacheNode parentNode = !collectionReference.isRootReference() ? getCacheTree().getCollectionNode(collectionReference.getParentReference(), false) : getCacheTree().getRootCollectionNode();
-			com.renvonix.repository.store.StoreCollectionReference renamedReference = parentNode.renameTransactionSubCollection(collectionReference.getCollectionName(), newName);
-			return renamedReference;
+			return parentNode.renameTransactionSubCollection(collectionReference.getCollectionName(), newName);
 		}
 
 		public virtual com.renvonix.repository.store.StoreItemReference renameItem(com.renvonix.repository.store.StoreItemReference itemReference, string newName)
 		{
 			com.renvonix.repository.store.StoreCollectionReference collectionReference = itemReference.getCollectionReference();
 			CollectionCacheNode collectionNode = getCacheTree().getCollectionNode(collectionReference, false);
-			com.renvonix.repository.store.StoreItemReference renamedReference = collectionNode.renameTransactionItem(itemReference.getName(), itemReference.getItemType(), newName);
-			return renamedReference;
+			return collectionNode.renameTransactionItem(itemReference.getName(), itemReference.getItemType(), newName);
 		}
 
 		public virtual void setCollectionProperties(com.renvonix.repository.store.StoreCollectionReference topCollectionReference, com.renvonix.repository.store.StoreWhere updateWhere, com.fenvovio.jgl.Sequence properties, int setFlags, com.renvonix.repository.store.IPropertySetTransformer transformer, object transformerArgument)
@@ -845,8 +838,7 @@ namespace com.renvonix.repository.sql
 				loadPropertyMaps();
 			}
 
-			string propertyName = (string)propertyIDToNameMap.get((object)new java.lang.Long(rowID));
-			return propertyName;
+			return (string)propertyIDToNameMap.get((object)new java.lang.Long(rowID));
 		}
 
 		/// <summary>

@@ -138,8 +138,7 @@ namespace com.renvonix.repository.sql
 		[JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
 		public virtual CollectionCacheNode getCollectionNode(StoreCollectionReference collectionReference, bool canBeNull)
 		{
-			CollectionCacheNode result = this.getCollectionNode(collectionReference.getCollectionPath(), collectionReference.getCollectionType(), canBeNull);
-			return result;
+			return this.getCollectionNode(collectionReference.getCollectionPath(), collectionReference.getCollectionType(), canBeNull);
 		}
 
 		[JavaFlags(0)]
@@ -148,8 +147,7 @@ namespace com.renvonix.repository.sql
 		{
 			// Requires setCollectionTree to have been called; with rootNode null, this dereference
 			// fails.
-			CollectionCacheNode result = this.rootNode.getSubCollectionNode(path, type, canBeNull);
-			return result;
+			return this.rootNode.getSubCollectionNode(path, type, canBeNull);
 		}
 
 		[JavaFlags(0)]
@@ -167,8 +165,7 @@ namespace com.renvonix.repository.sql
 		{
 			StoreCollectionReference colRef = itemReference.getCollectionReference();
 			CollectionCacheNode colNode = this.getCollectionNode(colRef, canBeNull);
-			ItemCacheNode result = (colNode != null) ? colNode.getItemNode(itemReference.getName(), itemReference.getItemType(), canBeNull) : null;
-			return result;
+			return (colNode != null) ? colNode.getItemNode(itemReference.getName(), itemReference.getItemType(), canBeNull) : null;
 		}
 
 		[JavaFlags(0)]
@@ -248,8 +245,7 @@ namespace com.renvonix.repository.sql
 		[JavaFlags(0)]
 		public virtual jgl.HashSet getTransactionChangedNodes()
 		{
-			jgl.HashSet ht = this.transactionChangeNodeSet;
-			return ht;
+			return this.transactionChangeNodeSet;
 		}
 
 		/// <summary>
@@ -259,8 +255,7 @@ namespace com.renvonix.repository.sql
 		[JavaFlags(0)]
 		public virtual jgl.HashSet getTransactionDeletedBlobs()
 		{
-			jgl.HashSet ht = this.transactionDeletedBlobSet;
-			return ht;
+			return this.transactionDeletedBlobSet;
 		}
 
 		[JavaFlags(0)]
@@ -272,8 +267,7 @@ namespace com.renvonix.repository.sql
 			// Here the local rootNode holds the item's parent collection, not the tree root. The
 			// version is then found by item name, type and version number.
 			CollectionCacheNode rootNode = this.rootNode.getSubCollectionNode(colRef.getCollectionPath(), colRef.getCollectionType(), canBeNull);
-			VersionCacheNode result = (rootNode != null) ? rootNode.getVersionNode(itemRef.getName(), itemRef.getItemType(), versionReference.getVersionNumber(), canBeNull) : null;
-			return result;
+			return (rootNode != null) ? rootNode.getVersionNode(itemRef.getName(), itemRef.getItemType(), versionReference.getVersionNumber(), canBeNull) : null;
 		}
 
 		[JavaFlags(0)]
@@ -289,8 +283,7 @@ namespace com.renvonix.repository.sql
 		public virtual CollectionCacheNode getRootCollectionNode()
 		{
 			this.assertInternal(this.rootNode != null, "getRootCollectionNode", "root node not set");
-			CollectionCacheNode result = this.rootNode;
-			return result;
+			return this.rootNode;
 		}
 
 		[JavaFlags(0)]
@@ -509,8 +502,7 @@ namespace com.renvonix.repository.sql
 				CollectionCacheNode node = (CollectionCacheNode)enumeration.nextElement();
 				arr.add(new Long(node.rowID));
 			}
-			jgl.Array result = arr;
-			return result;
+			return arr;
 		}
 
 		/// <summary>
@@ -526,8 +518,7 @@ namespace com.renvonix.repository.sql
 				ItemCacheNode node = (ItemCacheNode)enumeration.nextElement();
 				arr.add(new Long(node.rowID));
 			}
-			jgl.Array result = arr;
-			return result;
+			return arr;
 		}
 
 		[JavaFlags(0)]

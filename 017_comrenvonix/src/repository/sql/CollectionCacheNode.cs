@@ -54,8 +54,7 @@ namespace com.renvonix.repository.sql {
         }
 
         public override string ToString() {
-            string s = new StringBuffer().append("Collection(rowID=").append(this.rowID).append("type=").append(this.type).append(",name=").append(this.name).append(",isRoot=").append(this.isRoot).append(')').ToString();
-            return s;
+            return new StringBuffer().append("Collection(rowID=").append(this.rowID).append("type=").append(this.type).append(",name=").append(this.name).append(",isRoot=").append(this.isRoot).append(')').ToString();
         }
 
         /// <summary>
@@ -172,23 +171,20 @@ namespace com.renvonix.repository.sql {
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual com.renvonix.repository.store.StoreItemReference createItemReference(com.renvonix.utils.Guid guid, string name, int type) {
             com.renvonix.repository.store.StoreCollectionReference collRef = this.getCollectionReference();
-            com.renvonix.repository.store.StoreItemReference itemRef = new com.renvonix.repository.store.StoreItemReference(guid, collRef, name, type);
-            return itemRef;
+            return new com.renvonix.repository.store.StoreItemReference(guid, collRef, name, type);
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual com.renvonix.repository.store.StoreCollectionReference createSubCollectionReference(string name) {
             com.renvonix.repository.store.StoreCollectionReference parentCollectionRef = this.getCollectionReference();
             string path = new StringBuffer().append(parentCollectionRef.getCollectionPath()).append("/").append(name).ToString();
-            com.renvonix.repository.store.StoreCollectionReference collRef = new com.renvonix.repository.store.StoreCollectionReference(this.type, path);
-            return collRef;
+            return new com.renvonix.repository.store.StoreCollectionReference(this.type, path);
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual com.renvonix.repository.store.StoreVersionReference createVersionReference(com.renvonix.utils.Guid guid, string name, int type, int versionNumber) {
             com.renvonix.repository.store.StoreItemReference itemRef = this.createItemReference(guid, name, type);
-            com.renvonix.repository.store.StoreVersionReference verRef = new com.renvonix.repository.store.StoreVersionReference(itemRef, versionNumber);
-            return verRef;
+            return new com.renvonix.repository.store.StoreVersionReference(itemRef, versionNumber);
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
@@ -327,23 +323,20 @@ namespace com.renvonix.repository.sql {
         [com.ms.vjsharp.cor.JavaFlags(0)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
         public virtual bool doesItemExist(string name, int type) {
-            bool result = this.getItemNode(name, type, true) != null ? true : false;
-            return result;
+            return this.getItemNode(name, type, true) != null ? true : false;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
         public virtual bool doesSubCollectionExist(string name, int type) {
-            bool result = this.getSubCollectionNode(name, type, true) != null ? true : false;
-            return result;
+            return this.getSubCollectionNode(name, type, true) != null ? true : false;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual com.renvonix.repository.store.StoreCollectionReference getCollectionReference() {
             CollectionCacheNode self = this;
             string path = self.buildCollectionPath().ToString();
-            com.renvonix.repository.store.StoreCollectionReference collRef = new com.renvonix.repository.store.StoreCollectionReference(this.type, path);
-            return collRef;
+            return new com.renvonix.repository.store.StoreCollectionReference(this.type, path);
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
@@ -421,8 +414,7 @@ namespace com.renvonix.repository.sql {
                 this.itemsLastAccessedAt = java.lang.System.currentTimeMillis();
             }
             com.fenvovio.jgl.Sequence properties = this.getProperties(queryInfo.includeCollectionPropertiesWhere);
-            com.renvonix.repository.store.StoreCollection storeCollection2 = new com.renvonix.repository.store.StoreCollection(this.getCollectionReference(), properties, subCollections, items, wasIncludedIndirectly);
-            return storeCollection2;
+            return new com.renvonix.repository.store.StoreCollection(this.getCollectionReference(), properties, subCollections, items, wasIncludedIndirectly);
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -451,14 +443,12 @@ namespace com.renvonix.repository.sql {
                 throw new com.renvonix.repository.store.StoreItemDoesNotExistException(itemRef);
             }
             this.itemsLastAccessedAt = java.lang.System.currentTimeMillis();
-            ItemCacheNode result = itemNode;
-            return result;
+            return itemNode;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual string getName() {
-            string returnValue = this.transactionRename == null ? this.name : this.transactionRename;
-            return returnValue;
+            return this.transactionRename == null ? this.name : this.transactionRename;
         }
 
         /// <summary>
@@ -497,16 +487,14 @@ namespace com.renvonix.repository.sql {
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public override int getTableID() {
-            int tableID = 3;
-            return tableID;
+            return 3;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
         public virtual VersionCacheNode getVersionNode(string itemName, int itemType, int versionNumber, bool canBeNull) {
             ItemCacheNode itemNode = this.getItemNode(itemName, itemType, canBeNull);
-            VersionCacheNode verNode = itemNode != null ? itemNode.getVersionNode(versionNumber, canBeNull) : null;
-            return verNode;
+            return itemNode != null ? itemNode.getVersionNode(versionNumber, canBeNull) : null;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -901,8 +889,7 @@ namespace com.renvonix.repository.sql {
                 this.transactionRenamedItemMap.put(newKey, oldKey);
             }
             this.tree.noteTransactionChange(this);
-            com.renvonix.repository.store.StoreItemReference itemRef2 = itemNode2.getItemReference();
-            return itemRef2;
+            return itemNode2.getItemReference();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -930,8 +917,7 @@ namespace com.renvonix.repository.sql {
                 this.transactionRenamedSubCollectionMap.put(newKey, oldKey);
             }
             this.tree.noteTransactionChange(this);
-            com.renvonix.repository.store.StoreCollectionReference collRef2 = collectionNode2.getCollectionReference();
-            return collRef2;
+            return collectionNode2.getCollectionReference();
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
@@ -1013,8 +999,7 @@ namespace com.renvonix.repository.sql {
         /// Example: ("plan", 2) gives "plan-2".
         /// </summary>
         private string buildMapKey(string name, int type) {
-            string result = new StringBuffer().append(name).append('-').append(type).ToString();
-            return result;
+            return new StringBuffer().append(name).append('-').append(type).ToString();
         }
 
         /// <summary>

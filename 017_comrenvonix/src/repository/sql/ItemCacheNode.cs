@@ -31,8 +31,7 @@ namespace com.renvonix.repository.sql
 		
 		public override System.String ToString()
 		{
-			System.String s = "Item(rowID=" + rowID + ",guid=" + guid + ",name=" + name + ",type=" + type + ",activeVersionNumber=" + activeVersionNumber + ')';
-			return s;
+			return "Item(rowID=" + rowID + ",guid=" + guid + ",name=" + name + ",type=" + type + ",activeVersionNumber=" + activeVersionNumber + ')';
 		}
 		
 		/// <summary>
@@ -100,8 +99,7 @@ namespace com.renvonix.repository.sql
 		public virtual StoreVersionReference createVersionReference(int versionNumber)
 		{
 			CollectionCacheNode parent = (CollectionCacheNode) getParentNode(false);
-			StoreVersionReference r = parent.createVersionReference(guid, getName(), type, versionNumber);
-			return r;
+			return parent.createVersionReference(guid, getName(), type, versionNumber);
 		}
 		
 		public virtual void deleteTransactionVersion(int versionNumber)
@@ -130,8 +128,7 @@ namespace com.renvonix.repository.sql
 				tempBoolean = false;
 			else
 				tempBoolean = true;
-			System.Boolean result = tempBoolean;
-			return result;
+			return tempBoolean;
 		}
 		
 		public virtual int getActiveVersionNumber()
@@ -139,8 +136,7 @@ namespace com.renvonix.repository.sql
 			// Minus one means no version change is staged in this transaction, so the committed
 			// active number applies. A transaction that deletes every version stages 0 from
 			// getMaxVersionNumber, which is reported as 0.
-			int versionNo = transactionActiveVersionNumber == -1?activeVersionNumber:transactionActiveVersionNumber;
-			return versionNo;
+			return transactionActiveVersionNumber == -1?activeVersionNumber:transactionActiveVersionNumber;
 		}
 		
 		public virtual StoreItem getItemObject(QueryInfo queryInfo, BlobManager blobManager)
@@ -189,8 +185,7 @@ namespace com.renvonix.repository.sql
 				
 				versionsLastAccessedAt = java.lang.System.currentTimeMillis();
 			}
-			StoreItem item = new StoreItem(reference, getActiveVersionNumber(), properties, versionSet);
-			return item;
+			return new StoreItem(reference, getActiveVersionNumber(), properties, versionSet);
 		}
 
 		public class AnonymousClassBinaryPredicate : com.fenvovio.jgl.BinaryPredicate
@@ -202,8 +197,7 @@ namespace com.renvonix.repository.sql
 				StoreVersion v1 = (StoreVersion) left;
 				StoreVersion v2 = (StoreVersion) right;
 				// Strictly less-than ordering. Equal numbers count as neither before the other.
-				bool b = v1.getVersionReference().getVersionNumber() < v2.getVersionReference().getVersionNumber();
-				return b;
+				return v1.getVersionReference().getVersionNumber() < v2.getVersionReference().getVersionNumber();
 			}
 			
 			public AnonymousClassBinaryPredicate(ItemCacheNode enclosingInstance)
@@ -215,14 +209,12 @@ namespace com.renvonix.repository.sql
 		public virtual StoreItemReference getItemReference()
 		{
 			CollectionCacheNode parent = (CollectionCacheNode) getParentNode(false);
-			StoreItemReference r = parent.createItemReference(guid, getName(), type);
-			return r;
+			return parent.createItemReference(guid, getName(), type);
 		}
 		
 		public virtual System.String getName()
 		{
-			System.String nameRet = transactionRename == null?name:transactionRename;
-			return nameRet;
+			return transactionRename == null?name:transactionRename;
 		}
 		public virtual int getMaxVersionNumber()
 		{
@@ -251,14 +243,12 @@ namespace com.renvonix.repository.sql
 			}
 			
 			versionsLastAccessedAt = java.lang.System.currentTimeMillis();
-			int result = lastVersionNumber;
-			return result;
+			return lastVersionNumber;
 		}
 		
 		public override int getTableID()
 		{
-			int result = 1;
-			return result;
+			return 1;
 		}
 		
 		public virtual VersionCacheNode getVersionNode(int versionNumber, bool canBeNull)

@@ -57,8 +57,7 @@ namespace com.renvonix.repository.sql
 			public virtual Condition addLogicalOperator(bool isAnd)
 			{
 				assertInternal("addLogicalOperator", "invalid call");
-				Condition result = null;
-				return result;
+				return null;
 			}
 			/// <summary>
 			/// A logical condition cannot close a group itself, so this is rejected through
@@ -69,8 +68,7 @@ namespace com.renvonix.repository.sql
 			public override Condition endGroup()
 			{
 				assertInternal("endGroup", "invalid call");
-				Condition result = null;
-				return result;
+				return null;
 			}
 			/// <summary>
 			/// Every logical condition must sit under some parent. Asking for a missing parent is
@@ -296,16 +294,14 @@ namespace com.renvonix.repository.sql
 			public override Condition addTerminalCondition(Condition condition)
 			{
 				assertInternal("addTerminalCondition", "invalid call");
-				Condition result = null;
-				return result;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(0)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
 			public override Condition beginGroup(bool not)
 			{
 				assertInternal("beginGroup", "invalid call");
-				Condition result = null;
-				return result;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(0)]
 			public override Condition getParent()

@@ -119,8 +119,7 @@ namespace com.renvonix.repository.sql
 			testVersionNode = null;
 			testNode = collectionNode;
 			atv = null;
-			bool test_value_ = rootCondition.test();
-			return test_value_;
+			return rootCondition.test();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -132,8 +131,7 @@ namespace com.renvonix.repository.sql
 			testVersionNode = null;
 			testNode = itemNode;
 			atv = null;
-			bool test_value_ = rootCondition.test();
-			return test_value_;
+			return rootCondition.test();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -147,8 +145,7 @@ namespace com.renvonix.repository.sql
 			testVersionNode = null;
 			testNode = null;
 			atv = property;
-			bool test_value_ = rootCondition.test();
-			return test_value_;
+			return rootCondition.test();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -162,8 +159,7 @@ namespace com.renvonix.repository.sql
 			// that item-level conditions can still be checked.
 			testNode = versionNode;
 			atv = null;
-			bool test_value_ = rootCondition.test();
-			return test_value_;
+			return rootCondition.test();
 		}
 		/// <summary>
 		/// Returns 1, -1 or 0 for values of the same kind. Numbers of any boxed type compare
@@ -321,8 +317,7 @@ namespace com.renvonix.repository.sql
 			{
 				addChild(condition);
 				condition.setParent(this);
-				com.renvonix.repository.sql.PropertyFilter.Condition terminal = condition;
-				return terminal;
+				return condition;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -334,8 +329,7 @@ namespace com.renvonix.repository.sql
 				com.renvonix.repository.sql.PropertyFilter.ConditionGroup conditionGroup = new com.renvonix.repository.sql.PropertyFilter.ConditionGroup(outerFilter, not);
 				conditionGroup.setParent(this);
 				addChild(conditionGroup);
-				com.renvonix.repository.sql.PropertyFilter.Condition group = conditionGroup;
-				return group;
+				return conditionGroup;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -351,8 +345,7 @@ namespace com.renvonix.repository.sql
 					assertExternal((parent is com.renvonix.repository.sql.PropertyFilter.RootCondition)?false:true, "endGroup", "invalid StoreWhere near endGroup");
 					parent = parent.getParent();
 				}
-				com.renvonix.repository.sql.PropertyFilter.Condition end = parent;
-				return end;
+				return parent;
 			}
 		}
 		
@@ -388,8 +381,7 @@ namespace com.renvonix.repository.sql
 				// Calling this on the root is a usage error. The assertion reports it and null is
 				// returned.
 				assertInternal("addLogicalOperator", "invalid call");
-				com.renvonix.repository.sql.PropertyFilter.Condition dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]

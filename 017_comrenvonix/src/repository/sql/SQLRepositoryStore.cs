@@ -104,8 +104,7 @@ namespace com.renvonix.repository.sql
 			// cache to load. As a plain reference, it is where copyObject puts the copies.
 			SQLRepositoryStore.CopyToCollectionOperation operation = new SQLRepositoryStore.CopyToCollectionOperation(this, this.cache, "copyToCollection", true, null, sourceReferences, copyPropertiesWhere, aObjectArray, destinationCollectionReference, aHashMap);
 			operation.execute();
-			com.renvonix.repository.store.StoreMapping result = new com.renvonix.repository.store.StoreMapping(aHashMap);
-			return result;
+			return new com.renvonix.repository.store.StoreMapping(aHashMap);
 		}
 		
 		public virtual com.renvonix.repository.store.StoreCollectionReference createCollection(com.renvonix.repository.store.StoreCollectionReference parentCollectionReference, System.String name, Sequence collectionProperties)
@@ -121,8 +120,7 @@ namespace com.renvonix.repository.sql
 			operation.execute();
 			// The method returns the reference it built before the operation ran, not a reference
 			// read back from the cache.
-			com.renvonix.repository.store.StoreCollectionReference result = aStoreCollectionReference;
-			return result;
+			return aStoreCollectionReference;
 		}
 		
 		/// <summary>
@@ -136,8 +134,7 @@ namespace com.renvonix.repository.sql
 			com.renvonix.repository.store.StoreItem[] results = new com.renvonix.repository.store.StoreItem[1];
 			SQLRepositoryStore.CreateItemOperation operation = new SQLRepositoryStore.CreateItemOperation(this, this.cache, "createItem", true, null, aObjectArray, guid, parentCollectionReference, name, itemType, itemProperties, blob, versionProperties, results);
 			operation.execute();
-			com.renvonix.repository.store.StoreItem result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		/// <summary>
@@ -151,8 +148,7 @@ namespace com.renvonix.repository.sql
 			com.renvonix.repository.store.StoreItem[] results = new com.renvonix.repository.store.StoreItem[1];
 			SQLRepositoryStore.CreateNumberedItemOperation operation = new SQLRepositoryStore.CreateNumberedItemOperation(this, this.cache, "createItem", true, null, aObjectArray, guid, parentCollectionReference, name, itemType, itemProperties, versionNumber, blob, versionProperties, results);
 			operation.execute();
-			com.renvonix.repository.store.StoreItem result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		/// <summary>
@@ -165,8 +161,7 @@ namespace com.renvonix.repository.sql
 			com.renvonix.repository.store.StoreCollectionReference aStoreCollectionReference = new com.renvonix.repository.store.StoreCollectionReference(collectionType, name);
 			SQLRepositoryStore.CreateRootCollectionOperation operation = new SQLRepositoryStore.CreateRootCollectionOperation(this, this.cache, "createRootCollection", true, null, aStoreCollectionReference, collectionProperties);
 			operation.execute();
-			com.renvonix.repository.store.StoreCollectionReference result = aStoreCollectionReference;
-			return result;
+			return aStoreCollectionReference;
 		}
 		
 		public virtual com.renvonix.repository.store.StoreVersion createVersion(com.renvonix.repository.store.StoreItemReference itemReference, java.io.File blob, Sequence versionProperties, Sequence itemProperties)
@@ -176,8 +171,7 @@ namespace com.renvonix.repository.sql
 			com.renvonix.repository.store.StoreVersion[] results = new com.renvonix.repository.store.StoreVersion[1];
 			SQLRepositoryStore.CreateVersionOperation operation = new SQLRepositoryStore.CreateVersionOperation(this, this.cache, "createVersion", true, null, aObjectArray, itemReference, blob, versionProperties, itemProperties, results);
 			operation.execute();
-			com.renvonix.repository.store.StoreVersion result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		/// <summary>
@@ -191,8 +185,7 @@ namespace com.renvonix.repository.sql
 			com.renvonix.repository.store.StoreVersion[] results = new com.renvonix.repository.store.StoreVersion[1];
 			SQLRepositoryStore.CreateNumberedVersionOperation operation = new SQLRepositoryStore.CreateNumberedVersionOperation(this, this.cache, "createVersion", true, null, aObjectArray, itemReference, newVersionNumber, blob, versionProperties, itemProperties, results);
 			operation.execute();
-			com.renvonix.repository.store.StoreVersion result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		public virtual void deleteObjectsProperties(Sequence pairList)
@@ -250,8 +243,7 @@ namespace com.renvonix.repository.sql
 				bool flag = results[0].at(i) != null;
 				aHashMap.put(objectReferences.at(i), new java.lang.Boolean(flag));
 			}
-			HashMap result = aHashMap;
-			return result;
+			return aHashMap;
 		}
 		
 		public virtual void emptyCollection(com.renvonix.repository.store.StoreCollectionReference storeCollectionReference)
@@ -278,8 +270,7 @@ namespace com.renvonix.repository.sql
 			bool[] results = new bool[1];
 			SQLRepositoryStore.HasItemsOperation operation = new SQLRepositoryStore.HasItemsOperation(this, this.cache, "hasItems", false, null, collectionReference, results);
 			operation.execute();
-			bool result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		public virtual bool hasSubCollections(com.renvonix.repository.store.StoreCollectionReference collectionReference)
@@ -288,8 +279,7 @@ namespace com.renvonix.repository.sql
 			bool[] results = new bool[1];
 			SQLRepositoryStore.HasSubCollectionsOperation operation = new SQLRepositoryStore.HasSubCollectionsOperation(this, this.cache, "hasSubCollections", false, null, results, collectionReference);
 			operation.execute();
-			bool result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		public virtual com.renvonix.repository.store.StoreCollection getCollection(com.renvonix.repository.store.StoreCollectionReference collectionReference, int levelsOfSubCollectionsToReturn, com.renvonix.repository.store.StoreWhere includeSubCollectionsWhere, com.renvonix.repository.store.StoreWhere includeItemsWhere, com.renvonix.repository.store.StoreWhere includeVersionsWhere, com.renvonix.repository.store.StoreWhere includeCollectionPropertiesWhere, com.renvonix.repository.store.StoreWhere includeItemPropertiesWhere, com.renvonix.repository.store.StoreWhere includeVersionPropertiesWhere)
@@ -301,8 +291,7 @@ namespace com.renvonix.repository.sql
 			operation.execute();
 			// Reads the first entry of the target list. If the collection is not found, the cache
 			// decides whether this is null or an exception.
-			com.renvonix.repository.store.StoreCollection result = (com.renvonix.repository.store.StoreCollection)results[0].at(0);
-			return result;
+			return (com.renvonix.repository.store.StoreCollection)results[0].at(0);
 		}
 		
 		public virtual Sequence getCollections(Sequence collectionReferences, int levelsOfSubCollectionsToReturn, com.renvonix.repository.store.StoreWhere includeSubCollectionsWhere, com.renvonix.repository.store.StoreWhere includeItemsWhere, com.renvonix.repository.store.StoreWhere includeVersionsWhere, com.renvonix.repository.store.StoreWhere includeCollectionPropertiesWhere, com.renvonix.repository.store.StoreWhere includeItemPropertiesWhere, com.renvonix.repository.store.StoreWhere includeVersionPropertiesWhere)
@@ -311,8 +300,7 @@ namespace com.renvonix.repository.sql
 			Sequence[] results = new Sequence[1];
 			SQLRepositoryStore.GetCollectionsOperation operation = new SQLRepositoryStore.GetCollectionsOperation(this, this.cache, "getCollections", false, null, collectionReferences, levelsOfSubCollectionsToReturn, includeSubCollectionsWhere, includeItemsWhere, includeVersionsWhere, includeCollectionPropertiesWhere, includeItemPropertiesWhere, includeVersionPropertiesWhere, results);
 			operation.execute();
-			Sequence result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		/// <summary>
@@ -337,8 +325,7 @@ namespace com.renvonix.repository.sql
 					aHashMap.put(key, aStoreItem.getItemReference());
 				}
 			}
-			com.renvonix.repository.store.StoreMapping result = new com.renvonix.repository.store.StoreMapping(aHashMap);
-			return result;
+			return new com.renvonix.repository.store.StoreMapping(aHashMap);
 		}
 		
 		public virtual com.renvonix.repository.store.StoreItem getItem(com.renvonix.repository.store.StoreItemReference itemReference, com.renvonix.repository.store.StoreWhere includeVersionsWhere, com.renvonix.repository.store.StoreWhere includeItemPropertiesWhere, com.renvonix.repository.store.StoreWhere includeVersionPropertiesWhere)
@@ -348,8 +335,7 @@ namespace com.renvonix.repository.sql
 			Sequence[] results = new Sequence[1];
 			SQLRepositoryStore.GetItemOperation operation = new SQLRepositoryStore.GetItemOperation(this, this.cache, "getItem", false, null, aObjectArray, includeVersionsWhere, includeItemPropertiesWhere, includeVersionPropertiesWhere, results);
 			operation.execute();
-			com.renvonix.repository.store.StoreItem result = (com.renvonix.repository.store.StoreItem)results[0].at(0);
-			return result;
+			return (com.renvonix.repository.store.StoreItem)results[0].at(0);
 		}
 		
 		public virtual Sequence getItems(Sequence itemReferences, com.renvonix.repository.store.StoreWhere includeVersionsWhere, com.renvonix.repository.store.StoreWhere includeItemPropertiesWhere, com.renvonix.repository.store.StoreWhere includeVersionPropertiesWhere)
@@ -358,8 +344,7 @@ namespace com.renvonix.repository.sql
 			Sequence[] results = new Sequence[1];
 			SQLRepositoryStore.GetItemsOperation operation = new SQLRepositoryStore.GetItemsOperation(this, this.cache, "getItems", false, null, itemReferences, includeVersionsWhere, includeItemPropertiesWhere, includeVersionPropertiesWhere, results);
 			operation.execute();
-			Sequence result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		public virtual int getItemActiveVersionNumber(com.renvonix.repository.store.StoreItemReference itemReference)
@@ -373,8 +358,7 @@ namespace com.renvonix.repository.sql
 			// read from the item object itself. A missing item gives a NullReferenceException
 			// here, unless the cache throws first.
 			com.renvonix.repository.store.StoreItem aStoreItem = (com.renvonix.repository.store.StoreItem)results[0].at(0);
-			int result = aStoreItem.getActiveVersionNumber();
-			return result;
+			return aStoreItem.getActiveVersionNumber();
 		}
 		
 		public virtual com.renvonix.repository.store.StoreMapping getObjectProperties(com.renvonix.repository.store.StoreObjectReference objectReference, com.renvonix.repository.store.StoreWhere where)
@@ -395,15 +379,13 @@ namespace com.renvonix.repository.sql
 				System.String name = aStoreProperty.getName();
 				aHashMap.put(name, aStoreProperty);
 			}
-			com.renvonix.repository.store.StoreMapping result = new com.renvonix.repository.store.StoreMapping(aHashMap);
-			return result;
+			return new com.renvonix.repository.store.StoreMapping(aHashMap);
 		}
 		
 		public virtual com.renvonix.repository.store.StoreRepositoryReference getRepositoryReference()
 		{
 			this.assertOpen();
-			com.renvonix.repository.store.StoreRepositoryReference result = this.cache.getRepositoryReference();
-			return result;
+			return this.cache.getRepositoryReference();
 		}
 		
 		public virtual com.renvonix.repository.store.StoreCollectionReference getRepositoryRootCollection(System.String name, int type)
@@ -427,8 +409,7 @@ namespace com.renvonix.repository.sql
 			Sequence[] results = new Sequence[1];
 			SQLRepositoryStore.GetVersionOperation operation = new SQLRepositoryStore.GetVersionOperation(this, this.cache, "getVersion", false, null, aObjectArray, includeVersionPropertiesWhere, results);
 			operation.execute();
-			com.renvonix.repository.store.StoreVersion result = (com.renvonix.repository.store.StoreVersion)results[0].at(0);
-			return result;
+			return (com.renvonix.repository.store.StoreVersion)results[0].at(0);
 		}
 		
 		public virtual Sequence getVersions(Sequence versionReferences, com.renvonix.repository.store.StoreWhere includeVersionPropertiesWhere)
@@ -437,8 +418,7 @@ namespace com.renvonix.repository.sql
 			Sequence[] results = new Sequence[1];
 			SQLRepositoryStore.GetVersionsOperation operation = new SQLRepositoryStore.GetVersionsOperation(this, this.cache, "getVersions", false, null, versionReferences, includeVersionPropertiesWhere, results);
 			operation.execute();
-			Sequence result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		/// <summary>
@@ -458,8 +438,7 @@ namespace com.renvonix.repository.sql
 			{
 				aHashMap.put(sourceReferences.at(i), aArray.at(i));
 			}
-			com.renvonix.repository.store.StoreMapping result = new com.renvonix.repository.store.StoreMapping(aHashMap);
-			return result;
+			return new com.renvonix.repository.store.StoreMapping(aHashMap);
 		}
 		
 		/// <summary>
@@ -478,8 +457,7 @@ namespace com.renvonix.repository.sql
 			com.renvonix.repository.store.StoreCollectionReference[] results = new com.renvonix.repository.store.StoreCollectionReference[1];
 			SQLRepositoryStore.RenameCollectionOperation operation = new SQLRepositoryStore.RenameCollectionOperation(this, this.cache, "renameCollection", true, null, results, collectionReference, newName);
 			operation.execute();
-			com.renvonix.repository.store.StoreCollectionReference result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		/// <summary>
@@ -508,8 +486,7 @@ namespace com.renvonix.repository.sql
 			{
 				aHashMap.put(collectionReferences[j], renamed[j]);
 			}
-			com.renvonix.repository.store.StoreMapping result = new com.renvonix.repository.store.StoreMapping(aHashMap);
-			return result;
+			return new com.renvonix.repository.store.StoreMapping(aHashMap);
 		}
 		
 		public virtual com.renvonix.repository.store.StoreItemReference renameItem(com.renvonix.repository.store.StoreItemReference itemReference, System.String newName)
@@ -518,8 +495,7 @@ namespace com.renvonix.repository.sql
 			com.renvonix.repository.store.StoreItemReference[] results = new com.renvonix.repository.store.StoreItemReference[1];
 			SQLRepositoryStore.RenameItemOperation operation = new SQLRepositoryStore.RenameItemOperation(this, this.cache, "renameItem", true, null, itemReference, results, newName);
 			operation.execute();
-			com.renvonix.repository.store.StoreItemReference result = results[0];
-			return result;
+			return results[0];
 		}
 		
 		/// <summary>
@@ -546,8 +522,7 @@ namespace com.renvonix.repository.sql
 			{
 				aHashMap.put(itemReferences[j], renamed[j]);
 			}
-			com.renvonix.repository.store.StoreMapping result = new com.renvonix.repository.store.StoreMapping(aHashMap);
-			return result;
+			return new com.renvonix.repository.store.StoreMapping(aHashMap);
 		}
 		
 		public virtual void setCollectionProperties(com.renvonix.repository.store.StoreCollectionReference topCollectionReference, com.renvonix.repository.store.StoreWhere updateCriteria, Sequence properties, int setFlags, com.renvonix.repository.store.IPropertySetTransformer transformer, System.Object transformerArgument)

@@ -62,8 +62,7 @@ public class VersionCacheNode : CacheNode {
 
 	public override int getTableID() {
 		// The table ID for versions is 2.
-		int tableID = 2;
-		return tableID;
+		return 2;
 	}
 
 	public override void noteAddedDuringTransaction(CacheNode parentNode) {
