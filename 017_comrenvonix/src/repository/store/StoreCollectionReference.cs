@@ -115,20 +115,17 @@ namespace com.renvonix.repository.store {
         /// </summary>
         public String getCollectionName() {
 
-            String name = this.collectionPath.Substring(this.collectionPath.LastIndexOf(PATH_SEPARATOR) + PATH_SEPARATOR.Length);
-            return name;
+            return this.collectionPath.Substring(this.collectionPath.LastIndexOf(PATH_SEPARATOR) + PATH_SEPARATOR.Length);
         }
 
         public String getCollectionPath() {
 
-            String ret = this.collectionPath;
-            return ret;
+            return this.collectionPath;
         }
 
         public int getCollectionType() {
 
-            int ret = this.collectionType;
-            return ret;
+            return this.collectionType;
         }
 
         /// <summary>
@@ -161,15 +158,13 @@ namespace com.renvonix.repository.store {
             int index = this.collectionPath.LastIndexOf(PATH_SEPARATOR);
             String parentPath = this.collectionPath.Substring(0, index);
 
-            StoreCollectionReference ret = new StoreCollectionReference(this.collectionType, parentPath);
-            return ret;
+            return new StoreCollectionReference(this.collectionType, parentPath);
         }
 
         public override int GetHashCode() {
 
             // Path hash plus type, consistent with Equals.
-            int ret = this.collectionPath.GetHashCode() + this.collectionType;
-            return ret;
+            return this.collectionPath.GetHashCode() + this.collectionType;
         }
 
         public bool isRootReference() {
@@ -179,8 +174,7 @@ namespace com.renvonix.repository.store {
 
         public override String ToString() {
 
-            String ret = this.collectionPath.ToString();
-            return ret;
+            return this.collectionPath.ToString();
         }
 
         /// <summary>
@@ -207,8 +201,7 @@ namespace com.renvonix.repository.store {
             String newPath =
                 this.collectionPath.Substring(0, index + PATH_SEPARATOR.Length) + localNewCollectionName;
 
-            StoreCollectionReference ret = new StoreCollectionReference(this.collectionType, newPath);
-            return ret;
+            return new StoreCollectionReference(this.collectionType, newPath);
         }
 
         /// <summary>

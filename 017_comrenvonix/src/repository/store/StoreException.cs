@@ -36,8 +36,7 @@ namespace com.renvonix.repository.store {
 
         public virtual int getErrorCode() {
 
-            int ret = this.errorCode;
-            return ret;
+            return this.errorCode;
         }
 
         /// <summary>
@@ -50,8 +49,7 @@ namespace com.renvonix.repository.store {
                 throw new java.lang.CloneNotSupportedException();
             }
 
-            Object ret = base.MemberwiseClone();
-            return ret;
+            return base.MemberwiseClone();
         }
 
     }

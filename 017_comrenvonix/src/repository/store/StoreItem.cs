@@ -40,14 +40,12 @@ namespace com.renvonix.repository.store {
 
         public int getActiveVersionNumber() {
 
-            int ret = this.activeVersionNumber;
-            return ret;
+            return this.activeVersionNumber;
         }
 
         public StoreItemReference getItemReference() {
 
-            StoreItemReference ret = this.itemReference;
-            return ret;
+            return this.itemReference;
         }
 
         public override StoreObjectReference getObjectReference() {
@@ -95,14 +93,12 @@ namespace com.renvonix.repository.store {
 
         public Sequence getVersions() {
 
-            Sequence ret = this.versions;
-            return ret;
+            return this.versions;
         }
 
         public override int GetHashCode() {
 
-            int ret = this.itemReference.GetHashCode();
-            return ret;
+            return this.itemReference.GetHashCode();
         }
 
         public override string ToString() {
@@ -136,8 +132,7 @@ namespace com.renvonix.repository.store {
             // reference has no GUID.
             this.itemReference = this.itemReference.rename(newName);
 
-            StoreItemReference ret = this.itemReference;
-            return ret;
+            return this.itemReference;
         }
 
         /// <summary>

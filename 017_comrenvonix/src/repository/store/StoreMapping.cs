@@ -30,8 +30,7 @@ namespace com.renvonix.repository.store {
                 references.add(enum0.nextElement());
             }
 
-            Array ret = references;
-            return ret;
+            return references;
         }
 
         /// <summary>
@@ -39,8 +38,7 @@ namespace com.renvonix.repository.store {
         /// </summary>
         public StoreObjectReference getNewReferenceFor(StoreObjectReference oldReference) {
 
-            StoreObjectReference ret = (StoreObjectReference)this.mapping.get(oldReference);
-            return ret;
+            return (StoreObjectReference)this.mapping.get(oldReference);
         }
 
         public Sequence getProperties() {
@@ -52,8 +50,7 @@ namespace com.renvonix.repository.store {
                 references.add(enum0.nextElement());
             }
 
-            Sequence ret = references;
-            return ret;
+            return references;
         }
 
         /// <summary>
@@ -75,14 +72,12 @@ namespace com.renvonix.repository.store {
 
         public StoreProperty getProperty(String propertyName) {
 
-            StoreProperty ret = (StoreProperty)this.mapping.get(propertyName);
-            return ret;
+            return (StoreProperty)this.mapping.get(propertyName);
         }
 
         public ForwardIterator start() {
 
-            ForwardIterator ret = this.mapping.start();
-            return ret;
+            return this.mapping.start();
         }
 
         public Object MemberwiseClone() {
@@ -91,14 +86,12 @@ namespace com.renvonix.repository.store {
                 throw new java.lang.CloneNotSupportedException();
             }
 
-            Object ret = base.MemberwiseClone();
-            return ret;
+            return base.MemberwiseClone();
         }
 
         public override String ToString() {
 
-            String ret = this.GetType().FullName + "@" + this.GetHashCode().ToString("x");
-            return ret;
+            return this.GetType().FullName + "@" + this.GetHashCode().ToString("x");
         }
     }
 }

@@ -27,8 +27,7 @@ namespace com.renvonix.repository.store {
         public virtual Sequence getProperties() {
 
             // A clone, so callers cannot add or remove properties behind this object.
-            Sequence ret = (Sequence)this.properties.MemberwiseClone();
-            return ret;
+            return (Sequence)this.properties.MemberwiseClone();
         }
 
         public virtual StoreProperty getProperty(String propertyName) {
@@ -125,14 +124,12 @@ namespace com.renvonix.repository.store {
                 throw new java.lang.CloneNotSupportedException();
             }
 
-            Object ret = base.MemberwiseClone();
-            return ret;
+            return base.MemberwiseClone();
         }
 
         public override String ToString() {
 
-            String ret = this.GetType().FullName + "@" + this.GetHashCode().ToString("x");
-            return ret;
+            return this.GetType().FullName + "@" + this.GetHashCode().ToString("x");
         }
     }
 }

@@ -17,14 +17,12 @@ namespace com.renvonix.repository.store {
                 throw new java.lang.CloneNotSupportedException();
             }
 
-            Object ret = base.MemberwiseClone();
-            return ret;
+            return base.MemberwiseClone();
         }
 
         public override String ToString() {
 
-            String ret = this.GetType().FullName + "@" + this.GetHashCode().ToString("x");
-            return ret;
+            return this.GetType().FullName + "@" + this.GetHashCode().ToString("x");
         }
     }
 }

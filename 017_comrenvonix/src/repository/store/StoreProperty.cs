@@ -113,8 +113,7 @@ namespace com.renvonix.repository.store {
                 valsArray.add(originalProperty.values.at(i));
             }
             valsArray.add(value);
-            StoreProperty ret = new StoreProperty(originalProperty.name, originalProperty.group, valsArray);
-            return ret;
+            return new StoreProperty(originalProperty.name, originalProperty.group, valsArray);
         }
 
         /**
@@ -130,8 +129,7 @@ namespace com.renvonix.repository.store {
                     valsArray.add(originalProperty.values.at(i));
                 }
             }
-            StoreProperty ret = new StoreProperty(originalProperty.name, originalProperty.group, valsArray);
-            return ret;
+            return new StoreProperty(originalProperty.name, originalProperty.group, valsArray);
         }
 
         public override bool Equals(Object that) {
@@ -151,20 +149,17 @@ namespace com.renvonix.repository.store {
 
         public int getGroup() {
 
-            int ret = this.group;
-            return ret;
+            return this.group;
         }
 
         public int getLength() {
 
-            int ret = this.values.size();
-            return ret;
+            return this.values.size();
         }
 
         public String getName() {
 
-            String ret = this.name;
-            return ret;
+            return this.name;
         }
 
         /// <summary>
@@ -200,8 +195,7 @@ namespace com.renvonix.repository.store {
         /// </summary>
         public System.Object getValue() {
 
-            System.Object ret = this.values.at(0);
-            return ret;
+            return this.values.at(0);
         }
 
         public System.Object getValue(int index) {
@@ -210,8 +204,7 @@ namespace com.renvonix.repository.store {
                 throw new StoreException("StoreProperty.getValue: property index out of bounds (size=" + this.values.size() + " index=" + index + ")", false);
             }
 
-            System.Object ret = this.values.at(index);
-            return ret;
+            return this.values.at(index);
         }
 
         /// <summary>
@@ -219,20 +212,17 @@ namespace com.renvonix.repository.store {
         /// </summary>
         public Sequence getValues() {
 
-            Sequence ret = (Sequence)this.values.MemberwiseClone();
-            return ret;
+            return (Sequence)this.values.MemberwiseClone();
         }
 
         public override int GetHashCode() {
 
-            int ret = this.name.GetHashCode();
-            return ret;
+            return this.name.GetHashCode();
         }
 
         public override String ToString() {
 
-            String ret = this.name + " type: " + this.getPropertyType();
-            return ret;
+            return this.name + " type: " + this.getPropertyType();
         }
 
         public Object MemberwiseClone() {
@@ -241,8 +231,7 @@ namespace com.renvonix.repository.store {
                 throw new java.lang.CloneNotSupportedException();
             }
 
-            Object ret = base.MemberwiseClone();
-            return ret;
+            return base.MemberwiseClone();
         }
     }
 }

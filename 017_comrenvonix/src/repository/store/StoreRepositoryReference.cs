@@ -34,14 +34,12 @@ namespace com.renvonix.repository.store {
 
         public override int GetHashCode() {
 
-            int ret = this.repositoryGuid.GetHashCode();
-            return ret;
+            return this.repositoryGuid.GetHashCode();
         }
 
         public override String ToString() {
 
-            String ret = this.repositoryGuid.ToString();
-            return ret;
+            return this.repositoryGuid.ToString();
         }
     }
 }

@@ -37,8 +37,7 @@ namespace com.renvonix.repository.store {
 
         public File getFile() {
 
-            File ret = this.blobFile;
-            return ret;
+            return this.blobFile;
         }
 
         public override StoreObjectReference getObjectReference() {
@@ -49,20 +48,17 @@ namespace com.renvonix.repository.store {
 
         public StoreVersionReference getVersionReference() {
 
-            StoreVersionReference ret = this.versionReference;
-            return ret;
+            return this.versionReference;
         }
 
         public override int GetHashCode() {
 
-            int ret = this.versionReference.GetHashCode();
-            return ret;
+            return this.versionReference.GetHashCode();
         }
 
         public override String ToString() {
 
-             String ret = this.versionReference.ToString();
-             return ret;
+             return this.versionReference.ToString();
         }
     }
 }
