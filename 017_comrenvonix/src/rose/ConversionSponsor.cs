@@ -157,8 +157,7 @@ namespace com.renvonix.rose
 		[JavaFlags(0x04)]
 		public virtual System.Object makeObject(RoseObject source)
 		{
-			System.Object object_Renamed = null;
-			return object_Renamed;
+			return null;
 		}
 		
 		[JavaFlags(0x04)]

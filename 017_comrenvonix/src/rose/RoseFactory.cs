@@ -6,7 +6,7 @@ namespace com.renvonix.rose
 		/// Flag sent to the engine at the next design initialization; enableErrorReporter(bool)
 		/// alone has no immediate effect.
 		/// </summary>
-		private static bool ava = false;
+		private static bool errorReporterEnabled = false;
 		
 		
 		private RoseFactory():base(0, "ROSEFACTORY", null)
@@ -16,13 +16,13 @@ namespace com.renvonix.rose
 		
 		public static void  enableErrorReporter(bool value)
 		{
-			ava = value;
+			errorReporterEnabled = value;
 		}
 		
 		
 		public static void  enableErrorReporter()
 		{
-			ROSE.initializeErrorReporter(!ava?0:1);
+			ROSE.initializeErrorReporter(!errorReporterEnabled?0:1);
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace com.renvonix.rose
     public partial class SchemaVersionManager
     {
         private string schemaName;
-        private bool avb;
+        private bool mustDeleteLoadedDesign;
         private int[] schemaList;
         private bool supportIntermediateBuilds;
         private static readonly int[] SUPPORTED_BUILDS = new int[0];
@@ -49,7 +49,7 @@ namespace com.renvonix.rose
         public SchemaVersionManager(STEPConverter converter, string versionString)
         {
             schemaName = "Renvonix_schema";
-            avb = false;
+            mustDeleteLoadedDesign = false;
             supportIntermediateBuilds = true;
             ProductVersion productVersion = versionString == null?null:new ProductVersion(versionString);
             ProductVersion productVersion2 = new ProductVersion();
@@ -189,7 +189,7 @@ namespace com.renvonix.rose
                                                                                                     throw new RoseException(stringBuffer.ToString(), false);
                                                                                                 }
                                                                                                 // When no schema file is found for the build,
-                                                                                                // schemaName stays at the default and avb stays
+                                                                                                // schemaName stays at the default and mustDeleteLoadedDesign stays
                                                                                                 // false.
                                                                                                 if(supportIntermediateBuilds)
                                                                                                     setUpSupportForIntermediateBuilds(productVersion);
@@ -205,7 +205,7 @@ namespace com.renvonix.rose
 
         public virtual bool deleteLoadedDesign()
         {
-            bool bool_ = avb;
+            bool bool_ = mustDeleteLoadedDesign;
             return (bool_);
         }
 
@@ -343,7 +343,7 @@ namespace com.renvonix.rose
         }
 
         /// <summary>
-        /// From here down the chain, each setup sets avb. Any older-file import through these
+        /// From here down the chain, each setup sets mustDeleteLoadedDesign. Any older-file import through these
         /// methods marks the loaded design for replacement.
         /// </summary>
         private void setupV2(STEPConverter converter)
@@ -374,7 +374,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new ExtrudeSketchOperationSponsorV2(converter));
             // Set after setupV3 returns, but setupV11 at the end of the chain has already set it.
             // The flag stays true either way.
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         /// <summary>
@@ -385,7 +385,7 @@ namespace com.renvonix.rose
             setupV31(converter);
             converter.replaceConversionSponsor(new AnnotationHolderSponsorV3(converter));
             converter.replaceConversionSponsor(new RedlineSponsorV3(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         private void setupV31(STEPConverter converter)
@@ -396,7 +396,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new DesignPointSponsorV3_1(converter));
             converter.replaceConversionSponsor(new DimensionBundleSponsorV3_1(converter));
             converter.replaceConversionSponsor(new HoleOperationSponsorV3_1(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         private void setupV4(STEPConverter converter)
@@ -412,7 +412,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new LineStyleSponsorV4(converter));
             converter.replaceConversionSponsor(new DesignMemberSponsorV4(converter));
             converter.replaceConversionSponsor(new DesignAssemblySponsorV4(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         private void setupV5(STEPConverter converter)
@@ -423,7 +423,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new AuxiliaryViewSponsorV5(converter));
             converter.replaceConversionSponsor(new DetailViewSponsorV5(converter));
             converter.replaceConversionSponsor(new SectionViewSponsorV5(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         private void setupV51(STEPConverter converter)
@@ -448,7 +448,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new DesignPartSponsorV5_1(converter));
             converter.replaceConversionSponsor(new DesignAssemblySponsorV5_1(converter));
             converter.replaceConversionSponsor(new DrawingSheetSponsorV5_1(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         private void setupV6(STEPConverter converter)
@@ -491,7 +491,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new AngularDimensionSponsorUVV6(converter));
             converter.replaceConversionSponsor(new LinearDimensionSponsorUVV6(converter));
             converter.replaceConversionSponsor(new CircularDimensionSponsorUVV6(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         /// <summary>
@@ -524,14 +524,14 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new AssemblyConfigurationSponsorV7(converter));
             converter.replaceConversionSponsor(new DesignMemberConfigurationSponsorV7(converter));
             converter.replaceConversionSponsor(new BlockInstanceSponsorV7(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         private void setupV8(STEPConverter converter)
         {
             setupV8_2(converter);
             converter.replaceConversionSponsor(new TappedFigureRadialSponsorUVV8(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         private void setupV8_2(STEPConverter converter)
@@ -541,7 +541,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new DesignAssemblySponsorV8_2(converter));
             converter.replaceConversionSponsor(new DesignInclusionSponsorV8_2(converter));
             converter.replaceConversionSponsor(new DesignMemberSponsorV8_2(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         private void setupV9(STEPConverter converter)
@@ -555,7 +555,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new CircularDimensionSponsorUVV9(converter));
             converter.replaceConversionSponsor(new OrdinateDimensionSponsorUVV9(converter));
             converter.replaceConversionSponsor(new DatumTargetAnnotationSponsorV9(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         /// <summary>
@@ -565,7 +565,7 @@ namespace com.renvonix.rose
         private void setupV9_1(STEPConverter converter)
         {
             setupV10(converter);
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         private void setupV10(STEPConverter converter)
@@ -575,7 +575,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new PrincipalViewSponsorV10(converter));
             converter.replaceConversionSponsor(new AuxiliaryViewSponsorV10(converter));
             converter.replaceConversionSponsor(new HoleAnnotationSponsorV10(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         private void setupV10SP1(STEPConverter converter)
@@ -584,7 +584,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new EntityLayerManagerSponsorV10SP1(converter));
             converter.replaceConversionSponsor(new TappedFigureRadialSponsorUVV10SP1(converter));
             converter.replaceConversionSponsor(new DistanceMateOperationSponsorV10SP1(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         /// <summary>
@@ -605,7 +605,7 @@ namespace com.renvonix.rose
             converter.replaceConversionSponsor(new ReferencePlaneSponsorXYZV11(converter));
             converter.replaceConversionSponsor(new ReferencePointSponsorXYZV11(converter));
             converter.replaceConversionSponsor(new ReferencePointSponsorUVV11(converter));
-            avb = true;
+            mustDeleteLoadedDesign = true;
         }
 
         /// <summary>
@@ -641,7 +641,7 @@ namespace com.renvonix.rose
                 }
                 if(flag)
                 {
-                    avb = true;
+                    mustDeleteLoadedDesign = true;
                     schemaName = determineBestSchema;
                 }
             }
