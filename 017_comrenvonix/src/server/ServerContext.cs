@@ -387,20 +387,17 @@ namespace com.renvonix.server
 
         public virtual IDesignSessionFactory allocateDesignSessionFactory(UserContext userContext)
         {
-            IDesignSessionFactory factory = (IDesignSessionFactory)Orb.getSingleton().lookup(null, "DesignSessionFactory");
-            return factory;
+            return (IDesignSessionFactory)Orb.getSingleton().lookup(null, "DesignSessionFactory");
         }
 
         public virtual IDrawingSessionFactory allocateDrawingSessionFactory(UserContext userContext)
         {
-            IDrawingSessionFactory factory = (IDrawingSessionFactory)Orb.getSingleton().lookup(null, "DrawingSessionFactory");
-            return factory;
+            return (IDrawingSessionFactory)Orb.getSingleton().lookup(null, "DrawingSessionFactory");
         }
 
         public virtual IBOMTableSessionFactory allocateBOMTableSessionFactory(UserContext userContext)
         {
-            IBOMTableSessionFactory factory = (IBOMTableSessionFactory)Orb.getSingleton().lookup(null, "BOMTableSessionFactory");
-            return factory;
+            return (IBOMTableSessionFactory)Orb.getSingleton().lookup(null, "BOMTableSessionFactory");
         }
 
         public virtual bool checkAccess(SecureObjectLock3 @lock, UserContext userContext, RepositoryIdentifier identifier, BoundUser owner, long requestedAccess)
@@ -550,16 +547,14 @@ namespace com.renvonix.server
 
         public virtual Sequence getUserPrincipals(UserContext userContext)
         {
-            Sequence principalIDs = getUserContextPrincipalData(userContext).getAllPrincipalIDs();
-            return principalIDs;
+            return getUserContextPrincipalData(userContext).getAllPrincipalIDs();
         }
 
         public virtual Sequence getUsersForContext(UserContext userContext)
         {
             // Only an impersonation context can stand for several users, taken from the cached
             // principal data. Any other context yields just its own user.
-            Sequence users = (userContext is ImpersonationContext) ? getUserContextPrincipalData(userContext).getUsers() : new com.fenvovio.jgl.adapters.ObjectArray(new object[] { userContext.getUser() });
-            return users;
+            return (userContext is ImpersonationContext) ? getUserContextPrincipalData(userContext).getUsers() : new com.fenvovio.jgl.adapters.ObjectArray(new object[] { userContext.getUser() });
         }
 
         public virtual bool haveAdmin()
