@@ -203,8 +203,7 @@ namespace com.renvonix.topology.server
 			// Only the first entity is returned, and it must be a SolidBody or the cast throws.
 			// With no stored data, get(0) on an empty container is left to TopologyContainer to
 			// handle.
-			ISolidBody outputBody = (SolidBody) outputSABDataContainer.get(0);
-			return outputBody;
+			return (SolidBody) outputSABDataContainer.get(0);
 		}
 		/// <exception cref="java.io.IOException" />
 		/// <exception cref="com.renvonix.topology.TopologyException" />
@@ -253,8 +252,7 @@ namespace com.renvonix.topology.server
 			}
 			// stateID picks which state of entity 0 is returned as a surface, and the cast throws
 			// if it is not a SolidBody.
-			ISolidBody outputBody = (SolidBody) outputSABDataContainer.getAsSurface(0, stateID);
-			return outputBody;
+			return (SolidBody) outputSABDataContainer.getAsSurface(0, stateID);
 		}
 
 		#endregion

@@ -29,8 +29,7 @@ namespace com.renvonix.topology.server
 		/// </summary>
 		public virtual IFace getOtherManifoldFaceAcrossEdge()
 		{
-			IFace result = (manifoldParentEdge == null) ? null : getOtherManifoldFaceAcrossEdge(manifoldParentEdge);
-			return result;
+			return (manifoldParentEdge == null) ? null : getOtherManifoldFaceAcrossEdge(manifoldParentEdge);
 		}
 
 		/// <summary>
@@ -46,8 +45,7 @@ namespace com.renvonix.topology.server
 			}
 			IFace first = (IFace)faces.at(0);
 			IFace second = (IFace)faces.at(1);
-			IFace result = this.Equals(first) ? second : first;
-			return result;
+			return this.Equals(first) ? second : first;
 		}
 
 
@@ -57,8 +55,7 @@ namespace com.renvonix.topology.server
 		/// </summary>
 		public virtual int getCurveSignature()
 		{
-			int result = 0;
-			return result;
+			return 0;
 		}
 		/// <summary>
 		/// Face is the abstract contract for a solid-model face; apart from getCurveSignature,

@@ -48,8 +48,7 @@ namespace com.renvonix.topology.server
 		/// </summary>
 		public static com.renvonix.topology.server.HelperXYZ getSingleton()
 		{
-			com.renvonix.topology.server.HelperXYZ instance = com.renvonix.topology.server.HelperXYZ.singleton;
-			return instance;
+			return com.renvonix.topology.server.HelperXYZ.singleton;
 		}
 		
 		/// <summary>
@@ -69,8 +68,7 @@ namespace com.renvonix.topology.server
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		/// <summary>
 		/// Uses the J# runtime's Java-style string form instead of the .NET default.
@@ -78,8 +76,7 @@ namespace com.renvonix.topology.server
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -91,26 +91,22 @@ namespace com.renvonix.topology.server
 		
 		public virtual int getIndex()
 		{
-			int identifierIndex = index;
-			return identifierIndex;
+			return index;
 		}
 		
 		public virtual com.renvonix.design.ops.OperationTargetProxy getProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy proxy = topologyProxy;
-			return proxy;
+			return topologyProxy;
 		}
 		
 		public virtual com.renvonix.design.ops.OperationTargetProxy getPrimaryAdjacentEdgeProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy primaryProxy = primaryAdjacentEdgeProxy;
-			return primaryProxy;
+			return primaryAdjacentEdgeProxy;
 		}
 		
 		public virtual com.renvonix.design.ops.OperationTargetProxy getSecondaryAdjacentEdgeProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy secondaryProxy = secondaryAdjacentEdgeProxy;
-			return secondaryProxy;
+			return secondaryAdjacentEdgeProxy;
 		}
 		
 		public virtual void  setCachedProjectedEdge(com.renvonix.drawing.server.ProjectedEdge inputEdge)

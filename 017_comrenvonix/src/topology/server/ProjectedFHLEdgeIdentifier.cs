@@ -40,8 +40,7 @@ namespace com.renvonix.topology.server
 		
 		public virtual com.renvonix.design.ops.OperationTargetProxy getProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy proxy = topologyProxy;
-			return proxy;
+			return topologyProxy;
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]

@@ -108,26 +108,22 @@ namespace com.renvonix.topology.server
 		
 		public virtual com.renvonix.design.ops.OperationTargetProxy getFaceProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy proxy = silhouetteFaceProxy;
-			return proxy;
+			return silhouetteFaceProxy;
 		}
 		
 		public virtual int getIdentifierIndex()
 		{
-			int value = identifierIndex;
-			return value;
+			return identifierIndex;
 		}
 		
 		public virtual com.renvonix.design.ops.OperationTargetProxy getPrimaryAdjacentEdgeProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy primaryProxy = primaryAdjacentEdgeProxy;
-			return primaryProxy;
+			return primaryAdjacentEdgeProxy;
 		}
 		
 		public virtual com.renvonix.design.ops.OperationTargetProxy getSecondaryAdjacentEdgeProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy secondaryProxy = secondaryAdjacentEdgeProxy;
-			return secondaryProxy;
+			return secondaryAdjacentEdgeProxy;
 		}
 		
 		/// <summary>

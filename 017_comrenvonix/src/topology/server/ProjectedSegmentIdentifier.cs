@@ -40,14 +40,12 @@ namespace com.renvonix.topology.server
 		
 		public virtual int getIndex()
 		{
-			int identifierIndex = index;
-			return identifierIndex;
+			return index;
 		}
 		
 		public virtual com.renvonix.topology.server.ProjectedEdgeIdentifier getProjectedEdgeIdentifier()
 		{
-			com.renvonix.topology.server.ProjectedEdgeIdentifier projEdgeId = edgeIdentifier;
-			return projEdgeId;
+			return edgeIdentifier;
 		}
 		
 		public virtual void  setIndex(int index)

@@ -61,20 +61,17 @@ namespace com.renvonix.topology.server
 		
 		public virtual com.renvonix.design.ops.OperationTargetProxy getProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy proxy = topologyProxy;
-			return proxy;
+			return topologyProxy;
 		}
 		
 		public virtual com.renvonix.topology.server.ProjectedEdgeIdentifier getProjectedEdgeIdentifier()
 		{
-			com.renvonix.topology.server.ProjectedEdgeIdentifier pei = projectedEdgeIdentifier;
-			return pei;
+			return projectedEdgeIdentifier;
 		}
 		
 		public virtual bool isEndPoint()
 		{
-			bool end = avf;
-			return end;
+			return avf;
 		}
 		
 		/// <summary>

@@ -282,8 +282,7 @@ namespace com.renvonix.topology.server {
 			// Its return value is discarded; the call is kept for the check it performs before the
 			// copy.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object genClone = base.MemberwiseClone();
-			return genClone;
+			return base.MemberwiseClone();
         }
         
         /// <summary>
@@ -291,8 +290,7 @@ namespace com.renvonix.topology.server {
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 } // end of package

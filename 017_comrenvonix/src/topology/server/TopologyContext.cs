@@ -76,8 +76,7 @@ namespace com.renvonix.topology.server {
         /// </summary>
         public virtual int getCurrentVersion() {
             int[] minorVersion = new int[1];
-            int majorVersion = getCurrentVersion(minorVersion);
-            return majorVersion;
+            return getCurrentVersion(minorVersion);
         }
 
         /**
@@ -89,8 +88,7 @@ namespace com.renvonix.topology.server {
         /// Opens a permanent-state transaction stamped with a default-constructed product version.
         /// </summary>
         public virtual TopologyTransaction openPermanentStateTransaction() {
-            TopologyTransaction permanentStateTransaction = openPermanentStateTransaction(new com.renvonix.utils.ProductVersion());
-            return permanentStateTransaction;
+            return openPermanentStateTransaction(new com.renvonix.utils.ProductVersion());
         }
 
         /// <summary>
@@ -387,8 +385,7 @@ namespace com.renvonix.topology.server {
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public override Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object genClone = base.MemberwiseClone();
-            return genClone;
+            return base.MemberwiseClone();
         }
 
         /// <summary>
@@ -396,8 +393,7 @@ namespace com.renvonix.topology.server {
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString() {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 } // end of package

@@ -61,24 +61,21 @@ namespace com.renvonix.topology.server {
                     result = 0;
                 }
             }
-            bool applied = (bool) (result != 0);
-            return applied;
+            return (result != 0);
         }
 
         /// <summary>
         /// Returns a shallow clone so that callers cannot reorder or resize the stored sequence.
         /// </summary>
         public virtual Sequence getFacePersistantAttributes() {
-            Sequence sequence = (Sequence) faceAttributes.MemberwiseClone();
-            return sequence;
+            return (Sequence) faceAttributes.MemberwiseClone();
         }
 
         /// <summary>
         /// Shallow clone, for the same reason as getFacePersistantAttributes.
         /// </summary>
         public virtual Sequence getTablePersistantAttributes() {
-            Sequence sequence = (Sequence) tableAttributes.MemberwiseClone();
-            return sequence;
+            return (Sequence) tableAttributes.MemberwiseClone();
         }
 
         /// <summary>
@@ -97,8 +94,7 @@ namespace com.renvonix.topology.server {
             else {
                 result = 1;
             }
-            bool applied = (bool) (result != 0);
-            return applied;
+            return (result != 0);
         }
 
         /// <summary>
@@ -108,14 +104,12 @@ namespace com.renvonix.topology.server {
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object genClone = base.MemberwiseClone();
-            return genClone;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString() {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         /// <summary>
         /// Predicate used with mismatch: returning true moves on to the next pair, and returning
@@ -164,14 +158,12 @@ namespace com.renvonix.topology.server {
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual Object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object genClone = base.MemberwiseClone();
-                return genClone;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override String ToString() {
-                String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return str;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
     }

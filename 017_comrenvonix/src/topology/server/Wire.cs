@@ -144,8 +144,7 @@ namespace com.renvonix.topology.server {
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object genClone = base.MemberwiseClone();
-            return genClone;
+            return base.MemberwiseClone();
         }
         
         /// <summary>
@@ -153,8 +152,7 @@ namespace com.renvonix.topology.server {
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString() {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 } // end of package
