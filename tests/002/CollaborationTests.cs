@@ -9,7 +9,7 @@ using Xunit;
 namespace tests.p002
 {
 	/// <summary>
-	/// Job 25 as far as the code holds it: a leader's collaboration context starts a session on a
+	/// Collaboration sessions with record and replay, as far as the code holds them: a leader's collaboration context starts a session on a
 	/// part's session agent, and a change recorded on a part (log level 3) is replayed into a replay
 	/// session as REPLAY_SESSION's EventPlayer does. Nothing in the code calls the sessions'
 	/// preReplicateInvocation (README), so the tests make that one call as the session would.

@@ -13,7 +13,7 @@ namespace tests.p006
 	/// <summary>
 	/// The user commands of the administration pages' principal lists (admin/app/UserCommandProducer, which the
 	/// sharing, security and publishing pages bind with "GET_USER_INFO"): the user information command is listed
-	/// and applies to exactly one selected user. Job 27 from the client's start runs against the README's server
+	/// and applies to exactly one selected user. The administration from the client's start runs against the README's server
 	/// with SignInJobTests' client script (sign-in behind the licence check) and a step of its own.
 	/// </summary>
 	public class AdministrationJobTests

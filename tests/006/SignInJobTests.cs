@@ -6,7 +6,7 @@ using Xunit;
 namespace tests.p006
 {
 	/// <summary>
-	/// The client's side of jobs 10 and 26 against the README's server (tests.p017.AdminServerTests
+	/// The client's side of sign-in and messaging against the README's server (tests.p017.AdminServerTests
 	/// starts it and seeds its users): the client starts as Client.main does with "-i -h URL" (or "-i"
 	/// alone, finding the server by the registry values that the running server writes), behind
 	/// the licence check (ClientContext.run returns at once; the state a licence that may connect gives

@@ -271,7 +271,7 @@ System.Environment.Exit(0);
 			Assert.True(outputs[0].Contains("published to all True"), string.Join("\n", outputs));
 		}
 
-		/// <summary>Job 27's "add a user": the Admin's UserAdminWebService, on the port of the registry's
+		/// <summary>The administration's "add a user": the Admin's UserAdminWebService, on the port of the registry's
 		/// UserAdminServicePort, is called over .NET Remoting as its outside caller (a web service
 		/// client) does; an administrator of the account store adds a user, who then signs in. A wrong
 		/// administrator password is refused (-1).</summary>
