@@ -113,7 +113,7 @@ namespace com.renvonix.repository.server
 			try {
 				// The read-only check sits outside the inner try, so this exception is not
 				// rewrapped by makeRepositoryException.
-				if( atm ) {
+				if( readOnlyMode ) {
 					throw new RepositoryUserException( "ERR_REPO_REPO_IS_READONLY", identifier.name );
 				}
 				try {

@@ -16,44 +16,44 @@ namespace com.renvonix.repository.server
 	{
 		public partial class CopyTransaction : com.renvonix.repository.store.IStoreTransaction
 		{
-			private readonly Repository dxk;
-			private readonly com.renvonix.repository.CopyManifest dxn;
-			private readonly RepositoryProgress dxp;
-			private readonly UserContext dxu;
-			private readonly com.renvonix.utils.Guid dxs;
-			private readonly com.fenvovio.jgl.Pair dxm;
-			private readonly com.renvonix.repository.store.StoreCollectionReference dxr;
-			private readonly com.fenvovio.jgl.SList dxl;
-			private readonly com.fenvovio.jgl.SList dxq;
-			private readonly com.fenvovio.jgl.Sequence dxt;
-			private readonly com.fenvovio.jgl.SList dxo;
+			private readonly Repository ownerRepository;
+			private readonly com.renvonix.repository.CopyManifest copyManifest;
+			private readonly RepositoryProgress copyProgress;
+			private readonly UserContext copyUserContext;
+			private readonly com.renvonix.utils.Guid transactionId;
+			private readonly com.fenvovio.jgl.Pair transferState;
+			private readonly com.renvonix.repository.store.StoreCollectionReference destination;
+			private readonly com.fenvovio.jgl.SList destinationCollections;
+			private readonly com.fenvovio.jgl.SList createdObjects;
+			private readonly com.fenvovio.jgl.Sequence undoList;
+			private readonly com.fenvovio.jgl.SList copiedReferences;
 
 			public virtual void execute(com.renvonix.repository.store.IRepositoryStore store)
 			{
 				com.fenvovio.jgl.HashMap newReferenceMap = new com.fenvovio.jgl.HashMap();
-				com.fenvovio.jgl.Sequence sourceFolders = dxn.getLoadedFoldersForLocalCopy(dxk.identifier);
-				com.fenvovio.jgl.Sequence sourceItems = dxn.getLoadedItemsForLocalCopy(dxk.identifier);
-				com.fenvovio.jgl.Sequence remoteSources = dxn.getLoadedItemsRemoteTo(dxk.identifier);
+				com.fenvovio.jgl.Sequence sourceFolders = copyManifest.getLoadedFoldersForLocalCopy(ownerRepository.identifier);
+				com.fenvovio.jgl.Sequence sourceItems = copyManifest.getLoadedItemsForLocalCopy(ownerRepository.identifier);
+				com.fenvovio.jgl.Sequence remoteSources = copyManifest.getLoadedItemsRemoteTo(ownerRepository.identifier);
 				// Two progress phases are opened only when a remote transfer and a local copy both
 				// run; with only one kind of source, no phase is started here and stopInternal
 				// below is skipped too.
 				bool finishing = remoteSources.size() > 0 && (sourceFolders.size() > 0 || sourceItems.size() > 0);
 				if (finishing)
 				{
-					dxp.startInternal(2);
+					copyProgress.startInternal(2);
 				}
 				if (remoteSources.size() > 0)
 				{
-					dxp.setProgressTextInternal(LString.getLocalizedString("SERVER_TRANSFERIN"));
+					copyProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_TRANSFERIN"));
 					// The current time in milliseconds names the temporary staging collection, so
 					// two transfers in the same millisecond under the same temporary root would
 					// ask for the same name.
 					System.String destinationRootSubName = System.Convert.ToString(java.lang.System.currentTimeMillis());
-					com.renvonix.repository.store.StoreCollectionReference destinationRoot = store.createCollection(dxk.temporaryRoot, destinationRootSubName, null);
-					RemoteCopyTransferAgent transferAgent = new RemoteCopyTransferAgent(dxk, dxu, dxn, remoteSources, destinationRoot, dxs, dxp);
+					com.renvonix.repository.store.StoreCollectionReference destinationRoot = store.createCollection(ownerRepository.temporaryRoot, destinationRootSubName, null);
+					RemoteCopyTransferAgent transferAgent = new RemoteCopyTransferAgent(ownerRepository, copyUserContext, copyManifest, remoteSources, destinationRoot, transactionId, copyProgress);
 					// The first element of the shared transfer state is set to TRUE before the
 					// remote transfer starts.
-					dxm.first = java.lang.Boolean.TRUE;
+					transferState.first = java.lang.Boolean.TRUE;
 					com.fenvovio.jgl.Map constituentMap = transferAgent.transfer();
 					// The staging collection is read with unbounded depth so every transferred
 					// item and sub-collection is passed to moveFromTemp.
@@ -61,20 +61,20 @@ namespace com.renvonix.repository.server
 					com.fenvovio.jgl.Sequence transferredItems = recStoreCol.getItems();
 					com.fenvovio.jgl.Sequence transferredCollections = recStoreCol.getSubCollections();
 					com.fenvovio.jgl.SList createdCollections = new com.fenvovio.jgl.SList();
-					LocalCopyResult result = dxk.moveFromTemp(dxu, transferredCollections, transferredItems, dxr, dxl, createdCollections);
+					LocalCopyResult result = ownerRepository.moveFromTemp(copyUserContext, transferredCollections, transferredItems, destination, destinationCollections, createdCollections);
 					com.fenvovio.jgl.ForwardIterator createdIterator = result.createList.start();
 					while (!createdIterator.atEnd())
 					{
 						object nextObject = createdIterator.nextElement();
 						// Created objects are merged into the caller's list without duplicates,
 						// because the remote move and the local copy can report the same object.
-						if (!dxq.contains(nextObject))
-							dxq.add(nextObject);
+						if (!createdObjects.contains(nextObject))
+							createdObjects.add(nextObject);
 					}
 					com.fenvovio.jgl.ForwardIterator undoIterator = result.undoList.start();
 					while (!undoIterator.atEnd())
 					{
-						dxt.add(undoIterator.nextElement());
+						undoList.add(undoIterator.nextElement());
 					}
 					// Each folder created while moving out of staging is searched for in the
 					// staging tree, and every collection reference beneath it is rewritten through
@@ -83,17 +83,17 @@ namespace com.renvonix.repository.server
 					while (!tCollIterator.atEnd())
 					{
 						com.renvonix.repository.store.StoreCollectionReference anRef = (com.renvonix.repository.store.StoreCollectionReference) tCollIterator.nextElement();
-						com.renvonix.repository.store.StoreCollection collObject = dxk.findStoreCollection(recStoreCol, anRef);
+						com.renvonix.repository.store.StoreCollection collObject = ownerRepository.findStoreCollection(recStoreCol, anRef);
 						if (collObject != null)
 						{
 							com.fenvovio.jgl.SList moveRefs = new com.fenvovio.jgl.SList();
-							dxk.getAllCollectionRefs(collObject, moveRefs);
+							ownerRepository.getAllCollectionRefs(collObject, moveRefs);
 							com.fenvovio.jgl.ForwardIterator mIterator = moveRefs.start();
 							while (!mIterator.atEnd())
 							{
 								com.renvonix.repository.store.StoreCollectionReference aMovable = (com.renvonix.repository.store.StoreCollectionReference) mIterator.nextElement();
-								com.renvonix.repository.store.StoreCollectionReference updatedRef = dxk.buildUpdatedCollectionRef(result.constituentMap, aMovable);
-								dxo.add(updatedRef);
+								com.renvonix.repository.store.StoreCollectionReference updatedRef = ownerRepository.buildUpdatedCollectionRef(result.constituentMap, aMovable);
+								copiedReferences.add(updatedRef);
 							}
 						}
 					}
@@ -108,10 +108,10 @@ namespace com.renvonix.repository.server
 						com.renvonix.repository.store.StoreItemReference key = (com.renvonix.repository.store.StoreItemReference) aPair.first;
 						com.renvonix.repository.store.StoreItemReference finalVal = (com.renvonix.repository.store.StoreItemReference) result.constituentMap.get(key);
 						if (finalVal == null)
-							finalVal = dxk.buildUpdatedItemReference(result.constituentMap, key);
-						RepositoryReference remoteRef = dxk.createRepositoryReference(finalVal);
+							finalVal = ownerRepository.buildUpdatedItemReference(result.constituentMap, key);
+						RepositoryReference remoteRef = ownerRepository.createRepositoryReference(finalVal);
 						newReferenceMap.put((RepositoryReference) aPair.second, remoteRef);
-						dxo.add(finalVal);
+						copiedReferences.add(finalVal);
 					}
 					// The staging collection is deleted only after every reference into it has
 					// been rewritten, since the rewrite reads paths under it.
@@ -121,22 +121,22 @@ namespace com.renvonix.repository.server
 				}
 				// make the local copy...
 				if (finishing)
-					dxp.consumeInternal(1);
-				dxp.setProgressTextInternal(LString.getLocalizedString("SERVER_COPYING"));
+					copyProgress.consumeInternal(1);
+				copyProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_COPYING"));
 				// The local copy receives the copied-references list already filled with the
 				// remote results, so both kinds of copy share one list.
-				LocalCopyResult localResult = dxk.copyLocal(dxu, sourceFolders, sourceItems, dxr, dxl, dxo, dxp);
+				LocalCopyResult localResult = ownerRepository.copyLocal(copyUserContext, sourceFolders, sourceItems, destination, destinationCollections, copiedReferences, copyProgress);
 				com.fenvovio.jgl.ForwardIterator createdIt = localResult.createList.start();
 				while (!createdIt.atEnd())
 				{
 					object tObject = createdIt.nextElement();
-					if (!dxq.contains(tObject))
-						dxq.add(tObject);
+					if (!createdObjects.contains(tObject))
+						createdObjects.add(tObject);
 				}
 				com.fenvovio.jgl.ForwardIterator undoIt1 = localResult.undoList.start();
 				while (!undoIt1.atEnd())
 				{
-					dxt.add(undoIt1.nextElement());
+					undoList.add(undoIt1.nextElement());
 				}
 				// Local mappings are added after the remote ones, so when a key appears in both,
 				// the local target replaces the remote one.
@@ -147,36 +147,36 @@ namespace com.renvonix.repository.server
 					newReferenceMap.put(itemMapping.first, itemMapping.second);
 				}
 				if (finishing)
-					dxp.stopInternal();
+					copyProgress.stopInternal();
 				// From here on, consumeInternal runs whether or not two phases were opened above.
-				dxp.consumeInternal(1);
-				dxp.setProgressTextInternal(LString.getLocalizedString("SERVER_UPDATING_CONSTITUEN"));
-				com.fenvovio.jgl.Sequence updatedConstProps = dxk.getConstituentProperties(newReferenceMap);
-				dxp.consumeInternal(1);
+				copyProgress.consumeInternal(1);
+				copyProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_UPDATING_CONSTITUEN"));
+				com.fenvovio.jgl.Sequence updatedConstProps = ownerRepository.getConstituentProperties(newReferenceMap);
+				copyProgress.consumeInternal(1);
 				//* finally, set the security objects on additions to the selected collection:
 				com.fenvovio.jgl.HashMap collectionLockReferences = new com.fenvovio.jgl.HashMap();
 				// Depth 0 loads only the destination collections themselves, enough to read their
 				// folder locks.
-				com.fenvovio.jgl.Sequence storeCollectionParents = store.getCollections(dxl, 0, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE);
+				com.fenvovio.jgl.Sequence storeCollectionParents = store.getCollections(destinationCollections, 0, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE);
 				com.fenvovio.jgl.ForwardIterator scpIter = storeCollectionParents.start();
 				while (!scpIter.atEnd())
 				{
 					com.renvonix.repository.store.StoreCollection aCollection = (com.renvonix.repository.store.StoreCollection) scpIter.nextElement();
-					SecureObjectLock3 folderLock = dxk.getFolderLock(aCollection);
+					SecureObjectLock3 folderLock = ownerRepository.getFolderLock(aCollection);
 					collectionLockReferences.put(aCollection.getCollectionReference(), folderLock);
 				}
 				// The security properties are added to the same batch as the constituent updates,
 				// so one setObjectsProperties call writes both.
-				com.fenvovio.jgl.Sequence securedStates = dxk.getSecurityProperties(collectionLockReferences, dxo);
+				com.fenvovio.jgl.Sequence securedStates = ownerRepository.getSecurityProperties(collectionLockReferences, copiedReferences);
 				com.fenvovio.jgl.ForwardIterator secureIter = securedStates.start();
 				while (!secureIter.atEnd())
 				{
 					updatedConstProps.add(secureIter.nextElement());
 				}
 				// okay, set the security and other properties...
-				dxp.consumeInternal(1);
+				copyProgress.consumeInternal(1);
 				store.setObjectsProperties(updatedConstProps);
-				dxp.consumeInternal(1);
+				copyProgress.consumeInternal(1);
 			}
 
 			/// <summary>
@@ -185,21 +185,21 @@ namespace com.renvonix.repository.server
 			/// </summary>
 			public CopyTransaction(Repository enclosingInstance, com.renvonix.repository.CopyManifest manifest, RepositoryProgress progress, UserContext userContext, com.renvonix.utils.Guid transactionId, com.fenvovio.jgl.Pair transferState, com.renvonix.repository.store.StoreCollectionReference destination, com.fenvovio.jgl.SList destinationCollections, com.fenvovio.jgl.SList createdObjects, com.fenvovio.jgl.Sequence undoList, com.fenvovio.jgl.SList copiedReferences)
 			{
-				this.dxk = enclosingInstance;
+				this.ownerRepository = enclosingInstance;
 				if (enclosingInstance == null)
 				{
 					throw new System.NullReferenceException();
 				}
-				this.dxn = manifest;
-				this.dxp = progress;
-				this.dxu = userContext;
-				this.dxs = transactionId;
-				this.dxm = transferState;
-				this.dxr = destination;
-				this.dxl = destinationCollections;
-				this.dxq = createdObjects;
-				this.dxt = undoList;
-				this.dxo = copiedReferences;
+				this.copyManifest = manifest;
+				this.copyProgress = progress;
+				this.copyUserContext = userContext;
+				this.transactionId = transactionId;
+				this.transferState = transferState;
+				this.destination = destination;
+				this.destinationCollections = destinationCollections;
+				this.createdObjects = createdObjects;
+				this.undoList = undoList;
+				this.copiedReferences = copiedReferences;
 			}
 		} // end of Inner CopyTransaction
 		/// <summary>

@@ -34,9 +34,9 @@ namespace com.renvonix.repository.server
 			object traceHandle = com.renvonix.utils.Tracer.push(this, "deletePermanently", new Object[]{userContext, browserID, "folderReferences", "itemReferences"});
 			try
 			{
-				// When atm is set, every modifying operation in this class refuses at once with a
+				// When readOnlyMode is set, every modifying operation in this class refuses at once with a
 				// read-only error, before any profiling or store access.
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
@@ -194,7 +194,7 @@ namespace com.renvonix.repository.server
 			object traceHandle = com.renvonix.utils.Tracer.push(this, "deleteToRecycleBin", new Object[]{userContext, browserID, "folderReferences", "itemReferences", transactionID});
 			try
 			{
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
@@ -418,7 +418,7 @@ namespace com.renvonix.repository.server
 			object traceHandle = com.renvonix.utils.Tracer.push(this, "destroyNote", new Object[]{userContext, repoReference, id});
 			try
 			{
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}

@@ -4,12 +4,12 @@ namespace com.renvonix.repository.server
     {
         public partial class FolderTransaction : com.renvonix.repository.store.IStoreTransaction
         {
-        	private Repository dze;
-        	private com.renvonix.admin.server.SecureObjectLock3 dzj;
-        	private bool dzi;
-        	private bool dzh;
-        	private com.renvonix.repository.store.StoreCollectionReference dzg;
-        	private bool dzf;
+        	private Repository ownerRepository;
+        	private com.renvonix.admin.server.SecureObjectLock3 lockToApply;
+        	private bool propagateCategories;
+        	private bool propagateAccessControl;
+        	private com.renvonix.repository.store.StoreCollectionReference targetCollection;
+        	private bool includeItems;
             /// <summary>
             /// Pushes the folder lock to subfolders first, then, only when items are included,
             /// pushes each child default lock to the documents of matching types. Every store call
@@ -18,54 +18,54 @@ namespace com.renvonix.repository.server
             /// </summary>
             public virtual void execute(com.renvonix.repository.store.IRepositoryStore store)
             {
-                com.fenvovio.jgl.Sequence lockProperties = dze.lockToProperties(dzj);
+                com.fenvovio.jgl.Sequence lockProperties = ownerRepository.lockToProperties(lockToApply);
                 com.renvonix.repository.store.StoreWhere where = com.renvonix.repository.store.StoreWhere.where().isCollectionOfType(0);
                 // Bit 1 asks the store to propagate categories, bit 2 to propagate access control;
                 // both, one or neither may be set, so 0 means neither is pushed.
                 int propagateFlags = 0;
-                if (dzi) {
+                if (propagateCategories) {
                     propagateFlags |= 1;
                 }
-                if (dzh) {
+                if (propagateAccessControl) {
                     propagateFlags |= 2;
                 }
                 com.renvonix.repository.store.IPropertySetTransformer collectionTransformer = new Repository.FolderTransaction.CollectionLockTransformer(this);
                 com.renvonix.repository.store.IPropertySetTransformer itemTransformer = new Repository.FolderTransaction.ItemLockTransformer(this);
                 // The folder lock itself goes in as the transformer argument, so subfolders are
                 // merged against the parent's lock rather than a child default.
-                store.setCollectionProperties(dzg, where, lockProperties, propagateFlags, collectionTransformer, dzj);
-                if (dzf) {
+                store.setCollectionProperties(targetCollection, where, lockProperties, propagateFlags, collectionTransformer, lockToApply);
+                if (includeItems) {
                     // Type 2 groups five item types under one default lock; a null result means
                     // that kind has no default and its items are left unchanged.
-                    com.renvonix.admin.server.SecureObjectLock3 childLock = dzj.getChildDefaultLock(2);
+                    com.renvonix.admin.server.SecureObjectLock3 childLock = lockToApply.getChildDefaultLock(2);
                     if (childLock != null) {
-                        com.fenvovio.jgl.Sequence viewProperties = dze.lockToProperties(childLock);
+                        com.fenvovio.jgl.Sequence viewProperties = ownerRepository.lockToProperties(childLock);
                         where = com.renvonix.repository.store.StoreWhere.where().isItemOfType(2);
                         where = where.or().isItemOfType(1);
                         where = where.or().isItemOfType(8);
                         where = where.or().isItemOfType(7);
                         where = where.or().isItemOfType(9);
-                        store.setItemProperties(dzg, where, viewProperties, propagateFlags, itemTransformer, childLock);
+                        store.setItemProperties(targetCollection, where, viewProperties, propagateFlags, itemTransformer, childLock);
                     }
                     // Each later block maps one child default lock to one item type, and the same
                     // null rule applies.
-                    childLock = dzj.getChildDefaultLock(4);
+                    childLock = lockToApply.getChildDefaultLock(4);
                     if (childLock != null) {
-                        com.fenvovio.jgl.Sequence drawingProperties = dze.lockToProperties(childLock);
+                        com.fenvovio.jgl.Sequence drawingProperties = ownerRepository.lockToProperties(childLock);
                         where = com.renvonix.repository.store.StoreWhere.where().isItemOfType(3);
-                        store.setItemProperties(dzg, where, drawingProperties, propagateFlags, itemTransformer, childLock);
+                        store.setItemProperties(targetCollection, where, drawingProperties, propagateFlags, itemTransformer, childLock);
                     }
-                    childLock = dzj.getChildDefaultLock(64);
+                    childLock = lockToApply.getChildDefaultLock(64);
                     if (childLock != null) {
-                        com.fenvovio.jgl.Sequence sheetMetalProperties = dze.lockToProperties(childLock);
+                        com.fenvovio.jgl.Sequence sheetMetalProperties = ownerRepository.lockToProperties(childLock);
                         where = com.renvonix.repository.store.StoreWhere.where().isItemOfType(6);
-                        store.setItemProperties(dzg, where, sheetMetalProperties, propagateFlags, itemTransformer, childLock);
+                        store.setItemProperties(targetCollection, where, sheetMetalProperties, propagateFlags, itemTransformer, childLock);
                     }
-                    childLock = dzj.getChildDefaultLock(32);
+                    childLock = lockToApply.getChildDefaultLock(32);
                     if (childLock != null) {
-                        com.fenvovio.jgl.Sequence fileProperties = dze.lockToProperties(childLock);
+                        com.fenvovio.jgl.Sequence fileProperties = ownerRepository.lockToProperties(childLock);
                         where = com.renvonix.repository.store.StoreWhere.where().isItemOfType(5);
-                        store.setItemProperties(dzg, where, fileProperties, propagateFlags, itemTransformer, childLock);
+                        store.setItemProperties(targetCollection, where, fileProperties, propagateFlags, itemTransformer, childLock);
                     }
                 }
             }
@@ -74,12 +74,12 @@ namespace com.renvonix.repository.server
             /// Captures everything execute needs, so execute reads only these fields.
             /// </summary>
             public FolderTransaction(Repository owner, com.renvonix.admin.server.SecureObjectLock3 lockValue, bool propagateCategories, bool propagateAccessControl, com.renvonix.repository.store.StoreCollectionReference collection, bool includeItems) {
-                dze = owner;
-                dzj = lockValue;
-                dzi = propagateCategories;
-                dzh = propagateAccessControl;
-                dzg = collection;
-                dzf = includeItems;
+                ownerRepository = owner;
+                lockToApply = lockValue;
+                this.propagateCategories = propagateCategories;
+                this.propagateAccessControl = propagateAccessControl;
+                targetCollection = collection;
+                this.includeItems = includeItems;
             }
 
             /// <summary>
@@ -99,14 +99,14 @@ namespace com.renvonix.repository.server
                     else {
                         com.renvonix.admin.server.SecureObjectLock3 newLock = (com.renvonix.admin.server.SecureObjectLock3)argument;
                         try {
-                            com.renvonix.admin.server.SecureObjectLock3 existingLock = transaction.dze.propertiesToLock(oldProperties);
+                            com.renvonix.admin.server.SecureObjectLock3 existingLock = transaction.ownerRepository.propertiesToLock(oldProperties);
                             if (existingLock != null) {
                                 // The final true selects folder handling in transformLock;
                                 // ItemLockTransformer passes false for documents.
-                                transaction.dze.transformLock(existingLock, newLock, true);
+                                transaction.ownerRepository.transformLock(existingLock, newLock, true);
                             }
                             // A null existingLock is passed on here unmerged.
-                            return transaction.dze.lockToProperties(existingLock);
+                            return transaction.ownerRepository.lockToProperties(existingLock);
                         }
                         catch (System.Exception ex) {
                             // Any failure during conversion or merging is wrapped into a
@@ -139,11 +139,11 @@ namespace com.renvonix.repository.server
                     else {
                         com.renvonix.admin.server.SecureObjectLock3 newLock = (com.renvonix.admin.server.SecureObjectLock3)argument;
                         try {
-                            com.renvonix.admin.server.SecureObjectLock3 existingLock = transaction.dze.propertiesToLock(oldProperties);
+                            com.renvonix.admin.server.SecureObjectLock3 existingLock = transaction.ownerRepository.propertiesToLock(oldProperties);
                             if (existingLock != null) {
-                                transaction.dze.transformLock(existingLock, newLock, false);
+                                transaction.ownerRepository.transformLock(existingLock, newLock, false);
                             }
-                            return transaction.dze.lockToProperties(existingLock);
+                            return transaction.ownerRepository.lockToProperties(existingLock);
                         }
                         catch (System.Exception ex) {
                             throw new com.renvonix.repository.store.StoreException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex));

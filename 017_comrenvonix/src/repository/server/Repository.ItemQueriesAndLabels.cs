@@ -33,7 +33,7 @@ namespace com.renvonix.repository.server
 			{
 				// Asking for a writable copy is refused before any store access when the
 				// repository is read-only; read requests still proceed.
-				if (atm && forUpdate)
+				if (readOnlyMode && forUpdate)
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 
 				try
@@ -78,7 +78,7 @@ namespace com.renvonix.repository.server
 
 					// In a read-only repository nothing is locked and no access is recorded, so a
 					// read there leaves no trace in the store.
-					if (!atm)
+					if (!readOnlyMode)
 					{
 						// Append transaction for activity log later
 						if (forUpdate)
@@ -173,7 +173,7 @@ namespace com.renvonix.repository.server
 			System.Object methodProfile = null;
 			try
 			{
-				if (atm && forUpdate)
+				if (readOnlyMode && forUpdate)
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 
 				try
@@ -215,7 +215,7 @@ namespace com.renvonix.repository.server
 
 					// Unlike the current-workspace fetch, a writable request here takes no item
 					// lock; only the access record is posted.
-					if (!atm)
+					if (!readOnlyMode)
 					{
 						// Append transaction for activity log later
 						java.util.Date dateTime = new java.util.Date();
@@ -255,7 +255,7 @@ namespace com.renvonix.repository.server
 			System.Object methodProfile = null;
 			try
 			{
-				if (atm && forUpdate)
+				if (readOnlyMode && forUpdate)
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 
 				try
@@ -323,7 +323,7 @@ namespace com.renvonix.repository.server
 
 					// A read-only repository records no access; otherwise the log entry for the
 					// whole batch is posted only after all checks pass.
-					if (!atm)
+					if (!readOnlyMode)
 					{
 						// Append transaction for activity log later
 						java.util.Date dateTime = new java.util.Date();
@@ -508,7 +508,7 @@ namespace com.renvonix.repository.server
 
 		public virtual bool isReadOnly()
 		{
-			return atm;
+			return readOnlyMode;
 		}
 
 		public virtual void  labelByFolder(UserContext userContext, System.String folderReference, System.String label)
@@ -520,7 +520,7 @@ namespace com.renvonix.repository.server
 			System.Object methodProfile = null;
 			try
 			{
-				if (atm)
+				if (readOnlyMode)
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 
 				try
@@ -569,7 +569,7 @@ namespace com.renvonix.repository.server
 			System.Object methodProfile = null;
 			try
 			{
-				if (atm)
+				if (readOnlyMode)
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 
 				try

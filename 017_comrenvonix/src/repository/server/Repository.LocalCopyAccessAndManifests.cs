@@ -277,7 +277,7 @@ namespace com.renvonix.repository.server
 		{
 			Repository repository = this;
 			// Read-only repositories reject creation before any store access.
-			if (atm) throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (System.Object)(identifier.name));
+			if (readOnlyMode) throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (System.Object)(identifier.name));
 			try
 			{
 				// 2 is the access mask checked for creating an item; the same mask is passed to

@@ -58,7 +58,7 @@ namespace com.renvonix.repository.server {
             profileHandle = null;
             try
             {
-                if (atm)
+                if (readOnlyMode)
                 {
                     throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (object)identifier.name);
                 }
@@ -219,7 +219,7 @@ namespace com.renvonix.repository.server {
             profileHandle = null;
             try
             {
-                if (atm)
+                if (readOnlyMode)
                 {
                     throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (object)identifier.name);
                 }
@@ -345,7 +345,7 @@ namespace com.renvonix.repository.server {
             profileHandle = null;
             try
             {
-                if (atm)
+                if (readOnlyMode)
                 {
                     throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (object)identifier.name);
                 }
@@ -720,7 +720,7 @@ namespace com.renvonix.repository.server {
             profileHandle = null;
             try
             {
-                if (atm)
+                if (readOnlyMode)
                 {
                     throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (object)identifier.name);
                 }

@@ -43,7 +43,7 @@ namespace com.renvonix.repository.server
 			try
 			{
 				// check if the repository is read-only
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
@@ -170,7 +170,7 @@ namespace com.renvonix.repository.server
 			try
 			{
 				// check if the repository is read-only
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
@@ -219,7 +219,7 @@ namespace com.renvonix.repository.server
 			try
 			{
 				// check if the repository is read-only
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
@@ -354,7 +354,7 @@ namespace com.renvonix.repository.server
 			try
 			{
 				// check if the repository is read-only
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
@@ -433,7 +433,7 @@ namespace com.renvonix.repository.server
 			try
 			{
 				// check if the repository is read-only
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
@@ -502,7 +502,7 @@ namespace com.renvonix.repository.server
 			try
 			{
 				// check if the repository is read-only
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
@@ -579,7 +579,7 @@ namespace com.renvonix.repository.server
 			try
 			{
 				// check if the repository is read-only
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}

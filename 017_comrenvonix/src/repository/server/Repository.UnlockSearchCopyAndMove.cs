@@ -25,7 +25,7 @@ namespace com.renvonix.repository.server
 			object profiling_tok = null;
 			try
 			{
-				if ( atm ) {
+				if ( readOnlyMode ) {
 					throw new RepositoryUserException ("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
 
@@ -130,7 +130,7 @@ namespace com.renvonix.repository.server
 			object profiling_tok = null;
 			try
 			{
-				if ( atm ) {
+				if ( readOnlyMode ) {
 					throw new RepositoryUserException ("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
 

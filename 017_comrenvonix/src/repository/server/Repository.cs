@@ -276,7 +276,7 @@ namespace com.renvonix.repository.server
 		private StoreCollectionReference temporaryRoot = null;
 
 		// If this is set to true, you can't make changes to this repository
-		private readonly bool atm;
+		private readonly bool readOnlyMode;
 		private RepositoryIdentifier identifier;
 		private String location;
 		private BoundUser owner;
@@ -288,7 +288,7 @@ namespace com.renvonix.repository.server
 			// The copy monitor is created first and unconditionally so that the readonly field is
 			// assigned even when opening the store throws.
 			copyUserMonitor = new Repository.CopyUserMonitor(this);
-			atm = isReadOnly;
+			readOnlyMode = isReadOnly;
 			this.identifier = identifier;
 			this.location = location;
 			this.owner = owner;
@@ -387,7 +387,7 @@ namespace com.renvonix.repository.server
 			{
 				// Every mutating entry point rejects read-only repositories before doing any store
 				// work.
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
@@ -458,7 +458,7 @@ namespace com.renvonix.repository.server
 			Object trace = Tracer.push(this, "copy", new Object[]{userContext, browserID, "folderReferences", "itemReferences", targetFolderReference, transactionID, busyBody, promptClient});
 			try
 			{
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}
@@ -548,7 +548,7 @@ namespace com.renvonix.repository.server
 			Object trace = Tracer.push(this, "createFolder", new Object[]{userContext, browserID, folderReference});
 			try
 			{
-				if (atm)
+				if (readOnlyMode)
 				{
 					throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 				}

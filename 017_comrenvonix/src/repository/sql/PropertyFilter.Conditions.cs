@@ -552,7 +552,7 @@ namespace com.renvonix.repository.sql
 			public override bool testTrue()
 			{
 				int hasProperty;
-				if (enclosingInstance.atv == null)
+				if (enclosingInstance.testStoreProperty == null)
 				{
 					hasProperty = 0;
 				}
@@ -561,7 +561,7 @@ namespace com.renvonix.repository.sql
 					hasProperty = 1;
 				}
 				assertInternal(hasProperty != 0, "testTrue", "testProperty is null");
-				return enclosingInstance.atv.getGroup() == group;
+				return enclosingInstance.testStoreProperty.getGroup() == group;
 			}
 			
 			private PropertyFilter enclosingInstance;
@@ -640,7 +640,7 @@ namespace com.renvonix.repository.sql
 			public override bool testTrue()
 			{
 				int hasProperty;
-				if (enclosingInstance.atv == null)
+				if (enclosingInstance.testStoreProperty == null)
 				{
 					hasProperty = 0;
 				}
@@ -649,7 +649,7 @@ namespace com.renvonix.repository.sql
 					hasProperty = 1;
 				}
 				assertInternal(hasProperty != 0, "testTrue", "testProperty is null");
-				com.fenvovio.jgl.Sequence propertyValues = enclosingInstance.atv.getValues();
+				com.fenvovio.jgl.Sequence propertyValues = enclosingInstance.testStoreProperty.getValues();
 				for (int lcv = 0; lcv < ((com.fenvovio.jgl.Container) propertyValues).size(); lcv++)
 				{
 					System.Object propertyValue = propertyValues.at(lcv);
@@ -704,7 +704,7 @@ namespace com.renvonix.repository.sql
 			public override bool testTrue()
 			{
 				int hasProperty;
-				if (enclosingInstance.atv == null)
+				if (enclosingInstance.testStoreProperty == null)
 				{
 					hasProperty = 0;
 				}
@@ -713,7 +713,7 @@ namespace com.renvonix.repository.sql
 					hasProperty = 1;
 				}
 				assertInternal(hasProperty != 0, "testTrue", "testProperty is null");
-				return names.contains(enclosingInstance.atv.getName());
+				return names.contains(enclosingInstance.testStoreProperty.getName());
 			}
 			
 			private PropertyFilter enclosingInstance;

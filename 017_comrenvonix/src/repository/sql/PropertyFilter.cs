@@ -18,7 +18,7 @@ namespace com.renvonix.repository.sql
 		
 		private com.renvonix.repository.sql.VersionCacheNode testVersionNode;
 		
-		private com.renvonix.repository.store.StoreProperty atv;
+		private com.renvonix.repository.store.StoreProperty testStoreProperty;
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
@@ -111,14 +111,14 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
 		public virtual bool testCollection(com.renvonix.repository.sql.CollectionCacheNode collectionNode)
 		{
-			// All four context fields and atv are reset on every call so that no node from an
+			// All four context fields and testStoreProperty are reset on every call so that no node from an
 			// earlier test leaks into this one. Conditions read whichever field fits the kind of
 			// object being tested.
 			testCollectionNode = collectionNode;
 			testItemNode = null;
 			testVersionNode = null;
 			testNode = collectionNode;
-			atv = null;
+			testStoreProperty = null;
 			return rootCondition.test();
 		}
 		
@@ -130,7 +130,7 @@ namespace com.renvonix.repository.sql
 			testItemNode = itemNode;
 			testVersionNode = null;
 			testNode = itemNode;
-			atv = null;
+			testStoreProperty = null;
 			return rootCondition.test();
 		}
 		
@@ -139,12 +139,12 @@ namespace com.renvonix.repository.sql
 		public virtual bool testProperty(com.renvonix.repository.store.StoreProperty property)
 		{
 			// A property test clears every node field, so conditions that need a collection, item
-			// or version have only atv to work with here.
+			// or version have only testStoreProperty to work with here.
 			testCollectionNode = null;
 			testItemNode = null;
 			testVersionNode = null;
 			testNode = null;
-			atv = property;
+			testStoreProperty = property;
 			return rootCondition.test();
 		}
 		
@@ -158,7 +158,7 @@ namespace com.renvonix.repository.sql
 			// For versions, testNode is the version, while testItemNode keeps the owning item so
 			// that item-level conditions can still be checked.
 			testNode = versionNode;
-			atv = null;
+			testStoreProperty = null;
 			return rootCondition.test();
 		}
 		/// <summary>
