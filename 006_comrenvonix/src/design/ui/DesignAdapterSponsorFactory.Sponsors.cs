@@ -740,8 +740,8 @@ public partial class DesignAdapterSponsorFactory
 
 		public override System.Object newInstance(System.Object source)
 		{
-			com.renvonix.design.ToolInfoHolder tih = (com.renvonix.design.ToolInfoHolder) source;
-			System.Object x = new ToolInfoTreeAdapter(this,selector,source,null,imageIndex,imageIndex,false,false,tih);
+			com.renvonix.design.ToolInfoHolder toolInfoHolder = (com.renvonix.design.ToolInfoHolder) source;
+			System.Object x = new ToolInfoTreeAdapter(this,selector,source,null,imageIndex,imageIndex,false,false,toolInfoHolder);
 			return x;
 		}
 		public ToolInfoSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -761,7 +761,7 @@ public partial class DesignAdapterSponsorFactory
 			private const int TOOL_LINEAR_PATTERN = 4;
 
 			private ToolInfoSponsor parent;
-			private com.renvonix.design.ToolInfoHolder tih;
+			private com.renvonix.design.ToolInfoHolder toolInfoHolder;
 			private com.fenvovio.jgl.Sequence toolInfoHolders;
 			public virtual bool canSelect(){
 				System.Boolean x
@@ -769,7 +769,7 @@ public partial class DesignAdapterSponsorFactory
 				return x;
 			}
 			public override System.String getText(){
-				System.String x = tih.getName();
+				System.String x = toolInfoHolder.getName();
 				return x;
 			}
 			/// <summary>
@@ -779,11 +779,11 @@ public partial class DesignAdapterSponsorFactory
 			/// decide.
 			/// </summary>
 			public override com.ms.wfc.ui.Color getTextColor(){
-				com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignOperation) tih.getOperation()).getState();
+				com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignOperation) toolInfoHolder.getOperation()).getState();
 				
 				com.ms.wfc.ui.Color x;
 				if(state == null || (state.isApplied() && !state.isSuppressed() && !state.isPending())){
-					if (tih.isHidden() || tih.isMissing() || tih.isMissingConfiguration() || tih.isSuppressed())
+					if (toolInfoHolder.isHidden() || toolInfoHolder.isMissing() || toolInfoHolder.isMissingConfiguration() || toolInfoHolder.isSuppressed())
 						x = com.ms.wfc.ui.Color.LIGHTGRAY;
 					else
 						x = base.getTextColor();
@@ -800,7 +800,7 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override bool hasDescendants(com.renvonix.ui.AdaptedTreeNode parentNode){
 				System.Boolean x = true;
-				toolInfoHolders = tih.getChildTools();
+				toolInfoHolders = toolInfoHolder.getChildTools();
 				this.parent.selector.forceAdapters(toolInfoHolders);
 				System.Boolean hasChildren
 					= (toolInfoHolders.isEmpty() ^ x);
@@ -828,7 +828,7 @@ public partial class DesignAdapterSponsorFactory
 				return x;
 			}
 			public override com.ms.wfc.ui.Font getFont(){
-				com.ms.wfc.ui.Font x = !tih.isMissing() ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
+				com.ms.wfc.ui.Font x = !toolInfoHolder.isMissing() ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
 				return x;
 			}
 			/// <summary>
@@ -838,19 +838,19 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override int getIconIndex(){
 				int x;
-				if(tih.isMissing())
+				if(toolInfoHolder.isMissing())
 				{
 					x = LInteger.getLocalizedInteger("FEATURE_ICON_PART");
 				}
 				else{
-					switch(tih.getToolType()){
+					switch(toolInfoHolder.getToolType()){
 						case TOOL_PART: 
 						{
-							if (tih.isMissingConfiguration())
+							if (toolInfoHolder.isMissingConfiguration())
 								x = DesignExplorer.MISSING_CONFIG_PART_INDEX;
-							else if (tih.isSuppressed())
+							else if (toolInfoHolder.isSuppressed())
 								x = DesignExplorer.SUPPRESSED_PART_INDEX;
-							else if (tih.isHidden())
+							else if (toolInfoHolder.isHidden())
 								x = DesignExplorer.HIDDEN_PART_INDEX;
 							else				
 								x = DesignExplorer.PART_INDEX;
@@ -858,11 +858,11 @@ public partial class DesignAdapterSponsorFactory
 						}
 						case TOOL_ASSEMBLY: 
 						{
-							if (tih.isMissingConfiguration())
+							if (toolInfoHolder.isMissingConfiguration())
 								x = DesignExplorer.MISSING_CONFIG_ASSEMBLY_INDEX;
-							else if (tih.isSuppressed())
+							else if (toolInfoHolder.isSuppressed())
 								x = DesignExplorer.SUPPRESSED_ASSEMBLY_INDEX;
-							else if (tih.isHidden())
+							else if (toolInfoHolder.isHidden())
 								x = DesignExplorer.HIDDEN_ASSEMBLY_INDEX;
 							else
 								x = DesignExplorer.ASSEMBLY_INDEX;
@@ -870,11 +870,11 @@ public partial class DesignAdapterSponsorFactory
 						}
 						case TOOL_SM: 
 						{
-							if (tih.isMissingConfiguration())
+							if (toolInfoHolder.isMissingConfiguration())
 								x = DesignExplorer.MISSING_CONFIG_SHEETMETAL_PART_INDEX;
-							else if (tih.isSuppressed())
+							else if (toolInfoHolder.isSuppressed())
 								x = DesignExplorer.SUPPRESSED_SHEETMETAL_PART_INDEX;
-							else if (tih.isHidden())
+							else if (toolInfoHolder.isHidden())
 								x = DesignExplorer.HIDDEN_SHEETMETAL_PART_INDEX;
 							else
 								x = DesignExplorer.SHEETMETAL_PART_INDEX;
@@ -901,7 +901,7 @@ public partial class DesignAdapterSponsorFactory
 			}
 			public ToolInfoTreeAdapter(ToolInfoSponsor parent, com.renvonix.utils.AdapterSelector adapterSelector, System.Object source, System.String text, int imageIndex, int selectedImageIndex, bool flag1, bool flag2, com.renvonix.design.ToolInfoHolder tool):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1,flag2){
 				this.parent=parent;
-				this.tih=tool;}
+				this.toolInfoHolder=tool;}
 		}
 	}
 
