@@ -42,8 +42,8 @@ public class Main
         {
             // Throws COMException when the application has no running instance registered, which
             // the empty catch below takes as not running.
-            object obj = Marshal.GetActiveObject("ValreVo.AutomationHook");
-            if (obj != null)
+            object automationHook = Marshal.GetActiveObject("ValreVo.AutomationHook");
+            if (automationHook != null)
             {
                 com.ms.wfc.ui.MessageBox.show(
                     LString.getLocalizedString("MIGRATION_TOOL_RENVONIX_RUNNING"),

@@ -123,14 +123,14 @@ public class Wizard : System.Windows.Forms.Form
         // Button state is set before execute runs, because the copy page runs its work inside
         // execute.
         updateControls();
-        bool flag = ((IPage)currentPage).execute();
+        bool executed = ((IPage)currentPage).execute();
         // Only the copy page moves on by itself: success goes to the summary, failure resets the
         // context and returns to source selection.
         if (pageIndex != 3)
         {
             return;
         }
-        if (flag)
+        if (executed)
         {
             gotoPage(4);
             return;

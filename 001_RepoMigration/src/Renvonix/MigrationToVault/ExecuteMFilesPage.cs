@@ -501,8 +501,8 @@ namespace Renvonix.MigrationToVault
             private Renvonix.Utils.Profile fixupMFilesStorageFileConstituents(FileInfo storageFile, Renvonix.Utils.Profile profile, Hashtable crossMap)
             {
                 // 1. Open the compound file or structured storage
-                int num = ExecuteMFilesPage.StgIsStorageFile(storageFile.FullName);
-                if (num != 0)
+                int storageCheck = ExecuteMFilesPage.StgIsStorageFile(storageFile.FullName);
+                if (storageCheck != 0)
                 {
                     throw new Exception("File is not a compound file");
                 }
@@ -745,11 +745,11 @@ namespace Renvonix.MigrationToVault
             private string quoteString(string @string)
             {
                 StringBuilder buf = new StringBuilder();
-                char[] str = @string.ToCharArray();
+                char[] chars = @string.ToCharArray();
                 buf.Append('\'');
-                for (int i = 0; i < str.Length; i++)
+                for (int i = 0; i < chars.Length; i++)
                 {
-                    char one = str[i];
+                    char one = chars[i];
                     if (one == '\'')
                     {
                         buf.Append('\'');
