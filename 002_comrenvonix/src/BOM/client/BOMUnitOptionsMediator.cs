@@ -83,8 +83,8 @@ namespace com.renvonix.BOM.client
 			Profile properties = ((IWorkspace)this.context.getSession().getBOMTableWorkspace()).getProperties();
 			UnitOptionsMediator mediator = this.unitOptionsMediator;
 			// Format 0 selects decimals, matching setFormat.
-			bool flag = this.getFormat() == 0;
-			mediator.setUseDecimals(flag);
+			bool useDecimals = this.getFormat() == 0;
+			mediator.setUseDecimals(useDecimals);
 			this.unitOptionsMediator.setDisplayUnits(this.units);
 			// Both mediators write into the same properties object before it is sent to the
 			// session as one set.

@@ -182,8 +182,8 @@ namespace com.renvonix.addon.client
         public virtual System.String getExportFileFilterString(System.String strFileType)
         {
             System.Object returnObject = this.configuration.exportFileDescriptionsMap.get(com.ms.vjsharp.lang.StringImpl.toLowerCase(strFileType));
-            System.String str = (System.String) returnObject;
-            return (str != null) ? str : System.String.Empty;
+            System.String filterString = (System.String) returnObject;
+            return (filterString != null) ? filterString : System.String.Empty;
         }
 
 

@@ -126,7 +126,7 @@ namespace com.renvonix.admin.client
 		/// </summary>
 		public Sequence getCollaborationSessions(int filter)
 		{
-			com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Array sessions = new com.fenvovio.jgl.Array();
 			ForwardIterator iterator = this.thumbnailToContextMap.begin();
 			while (!iterator.atEnd())
 			{
@@ -155,11 +155,11 @@ namespace com.renvonix.admin.client
 				}
 				else
 				{
-					array.add(thumbnail);
+					sessions.add(thumbnail);
 				}
 				iterator.advance();
 			}
-			Sequence sequence = array;
+			Sequence sequence = sessions;
 			return sequence;
 		}
 

@@ -71,22 +71,22 @@ namespace com.renvonix.admin.client
                     {
                         continue;
                     }
-                    BoundUser[] array;
+                    BoundUser[] usersToMonitor;
                     // The batch is copied and addSet cleared under the lock, so the server call
                     // runs unlocked and new adds fill the next batch.
                     lock (this)
                     {
-                        array = new BoundUser[addSet.size()];
+                        usersToMonitor = new BoundUser[addSet.size()];
                         java.util.Enumeration enumeration = addSet.elements();
-                        for (int i = 0; i < array.Length; i++)
+                        for (int i = 0; i < usersToMonitor.Length; i++)
                         {
-                            array[i] = (BoundUser)enumeration.nextElement();
+                            usersToMonitor[i] = (BoundUser)enumeration.nextElement();
                         }
                         addSet.clear();
                     }
                     try
                     {
-                        clientContext.getAdmin().monitorUsers(clientContext.getUserContext(), array);
+                        clientContext.getAdmin().monitorUsers(clientContext.getUserContext(), usersToMonitor);
                         continue;
                     }
                     catch (System.Exception exception)
@@ -508,7 +508,7 @@ namespace com.renvonix.admin.client
 
         public Sequence getContacts()
         {
-            Array array = new Array();
+            Array contacts = new Array();
             lock (boundUserToStatusMap)
             {
                 java.util.Enumeration enumeration = boundUserToStatusMap.elements();
@@ -517,25 +517,25 @@ namespace com.renvonix.admin.client
                     UserStatus userStatus = (UserStatus)enumeration.nextElement();
                     if (userStatus.isContact())
                     {
-                        array.add(userStatus.user);
+                        contacts.add(userStatus.user);
                     }
                 }
             }
-            return array;
+            return contacts;
         }
 
         public Sequence getCurrentUserStatuses()
         {
-            Array array = new Array();
+            Array userStatuses = new Array();
             lock (boundUserToStatusMap)
             {
                 java.util.Enumeration enumeration = boundUserToStatusMap.elements();
                 while (enumeration.hasMoreElements())
                 {
-                    array.add(enumeration.nextElement());
+                    userStatuses.add(enumeration.nextElement());
                 }
             }
-            return array;
+            return userStatuses;
         }
 
         public int getExtendedStatus()
@@ -665,13 +665,13 @@ namespace com.renvonix.admin.client
             {
                 hashSet.put(enumeration.nextElement());
             }
-            RenvonixAssistant[] array = new RenvonixAssistant[hashSet.size()];
+            RenvonixAssistant[] assistants = new RenvonixAssistant[hashSet.size()];
             enumeration = hashSet.elements();
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < assistants.Length; i++)
             {
-                array[i] = (RenvonixAssistant)enumeration.nextElement();
+                assistants[i] = (RenvonixAssistant)enumeration.nextElement();
             }
-            return array;
+            return assistants;
         }
 
         public void onAssistantAvailability(RenvonixAssistant[] renvonixAssistants)
@@ -714,16 +714,16 @@ namespace com.renvonix.admin.client
         /// </summary>
         public void onCalendar(UserCalendar calendar)
         {
-            Array array = new Array();
+            Array eventIdentifiers = new Array();
             java.util.Enumeration enumeration = calendar.getCalendarEvents().elements();
             while (enumeration.hasMoreElements())
             {
                 CalendarEvent calendarEvent = (CalendarEvent)enumeration.nextElement();
-                array.add(calendarEvent.getIdentifier());
+                eventIdentifiers.add(calendarEvent.getIdentifier());
             }
-            Guid[] array2 = new Guid[array.size()];
-            array.copyTo(array2);
-            RepositoryCacheManager.getSingleton().removeAllSettingsNotOwnedBy(array2);
+            Guid[] eventIdArray = new Guid[eventIdentifiers.size()];
+            eventIdentifiers.copyTo(eventIdArray);
+            RepositoryCacheManager.getSingleton().removeAllSettingsNotOwnedBy(eventIdArray);
             this.calendar = calendar;
             noteChanges(calendar);
         }
@@ -863,7 +863,7 @@ namespace com.renvonix.admin.client
             {
                 return;
             }
-            Array array = new Array();
+            Array statusSnapshot = new Array();
             // A snapshot is taken under the map lock, so the slow per-user queries below run
             // without holding it.
             lock (boundUserToStatusMap)
@@ -871,12 +871,12 @@ namespace com.renvonix.admin.client
                 java.util.Enumeration enumeration = boundUserToStatusMap.elements();
                 while (enumeration.hasMoreElements())
                 {
-                    array.add(enumeration.nextElement());
+                    statusSnapshot.add(enumeration.nextElement());
                 }
             }
-            for (int i = 0; i < array.size(); i++)
+            for (int i = 0; i < statusSnapshot.size(); i++)
             {
-                UserStatus userStatus = (UserStatus)array.at(i);
+                UserStatus userStatus = (UserStatus)statusSnapshot.at(i);
                 // addedToAnothersQueryPerfomedSet makes the user be asked at most once per user
                 // while bit 1024 stays set. Clearing the bit removes the user from the set, so
                 // setting it again asks again. The set is also cleared when the client goes

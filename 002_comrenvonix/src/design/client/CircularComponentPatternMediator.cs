@@ -585,19 +585,19 @@ namespace com.renvonix.design.client
                 // ignored, so they are not taken for user edits.
                 if (!mediator.isInitializing)
                 {
-                    System.Object obj = selection.getFirstSelectedElement();
+                    System.Object selectedObject = selection.getFirstSelectedElement();
                     com.renvonix.utils.InterestArea currentIA = mediator.getCurrentInterestArea();
 
                     if (currentIA.Equals(CircularComponentPatternMediator.CENTER))
                     {
                         //  Center axis selection.
-                        if (obj != null)
+                        if (selectedObject != null)
                         {
                             // An invalid axis selection is ignored, and the previous axis stays.
                             // An empty selection clears the axis.
-                            if (mediator.isValidAxis(obj))
+                            if (mediator.isValidAxis(selectedObject))
                             {
-                                mediator.setCenterAxis((MatingInstance)obj);
+                                mediator.setCenterAxis((MatingInstance)selectedObject);
                             }
                         }
                         else
@@ -606,9 +606,9 @@ namespace com.renvonix.design.client
                     else if (currentIA.Equals(CircularComponentPatternMediator.COMPONENT))
                     {
                         //  Seed component selection
-                        if (obj != null)
+                        if (selectedObject != null)
                         {
-                            com.fenvovio.jgl.Sequence component = mediator.getValidComponent(obj);
+                            com.fenvovio.jgl.Sequence component = mediator.getValidComponent(selectedObject);
                             // A selection that yields no valid component leaves the seed as it
                             // was. Only an empty selection clears it.
                             if (!component.isEmpty())
@@ -887,8 +887,8 @@ namespace com.renvonix.design.client
 						//  Select the Center Axis
 						//		in the feature tree or a graphics window.
 					
-						System.Object obj = getContext().findTarget(circularOp.getAxisMember(), circularOp.getAxisTarget());
-						MatingInstance matingInstance = obj is MatingInstance?(MatingInstance) obj:null;
+						System.Object axisTarget = getContext().findTarget(circularOp.getAxisMember(), circularOp.getAxisTarget());
+						MatingInstance matingInstance = axisTarget is MatingInstance?(MatingInstance) axisTarget:null;
 						
 						if (matingInstance != null)
 						{
@@ -933,15 +933,15 @@ namespace com.renvonix.design.client
 				// The first topology pick sets the seed as its owning component. After that, only
 				// faces with a symmetry axis are taken as the center axis. Reference geometry is
 				// taken as the axis whatever order it comes in.
-				System.Object obj = j2.nextElement();
-				if (obj is MatingInstance)
+				System.Object selectedObject = j2.nextElement();
+				if (selectedObject is MatingInstance)
 				{
-					if (obj is TopologyInstance)
+					if (selectedObject is TopologyInstance)
 					{
 						if (!seedSelected)
 						{
 							com.fenvovio.jgl.Array seeds = new com.fenvovio.jgl.Array();
-							TopologyInstance ti = (TopologyInstance) obj;
+							TopologyInstance ti = (TopologyInstance) selectedObject;
 							seeds.add(ti.getOwner());
 							setSeedComponent(seeds);
 
@@ -949,9 +949,9 @@ namespace com.renvonix.design.client
 						}
 						else
 						{
-							if (obj is FaceInstance)
+							if (selectedObject is FaceInstance)
 							{
-								FaceInstance face = (FaceInstance) obj;
+								FaceInstance face = (FaceInstance) selectedObject;
 								if (face.getFace().hasSymmetryAxis())
 								{
 									setCenterAxis(face);
@@ -959,10 +959,10 @@ namespace com.renvonix.design.client
 							}
                         }
                     }
-					else if (obj is ReferenceGeometryInstance)
+					else if (selectedObject is ReferenceGeometryInstance)
 					{
 						//  If we've selected reference geometry, use it as the center axis
-						setCenterAxis((ReferenceGeometryInstance) obj);
+						setCenterAxis((ReferenceGeometryInstance) selectedObject);
 					}
 				}
             }

@@ -374,8 +374,8 @@ namespace com.renvonix.design.client
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual Sequence newOperations()
 		{
-			Sequence array = new Array();
-			return array;
+			Sequence operations = new Array();
+			return operations;
 		}
 
 		/// <summary> Adds a state for a new operation built from this mediator, with the parameter

@@ -83,9 +83,9 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 				}
 				// Only the first selected element is used, and it is read against whatever
 				// interest area is current.
-				object obj = selection.getFirstSelectedElement();
+				object selectedObject = selection.getFirstSelectedElement();
 				InterestArea a = (this.mediator).getCurrentInterestArea();
-				(this.mediator).processSelectedObject(obj, a);
+				(this.mediator).processSelectedObject(selectedObject, a);
 				(this.mediator).noteChanges();
 			}
 
@@ -464,8 +464,8 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 	[JavaFlags(4)]
 	public void flipReverse()
 	{
-		bool flag = true;
-		this.reversed ^= flag;
+		bool toggle = true;
+		this.reversed ^= toggle;
 	}
 
 	
@@ -758,33 +758,33 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 		IDesignSketch sketch = base.getSketch();
 		if (sketch != null)
 		{
-			bool flag = false;
+			bool reverseDirection = false;
 			// The same split as isReversed: for types 2 to 4 the cached flag is used, otherwise
 			// the depth sign, and false when there is no depth.
 			if (this.helper.getConditionType() == 2 || this.helper.getConditionType() == 3 || this.helper.getConditionType() == 4)
 			{
-				flag = this.reversed;
+				reverseDirection = this.reversed;
 			}
 			else if (this.helper.getDepth() != null)
 			{
-				flag = ((this.helper.getDepth().getDoubleValue() < 0.0) ? true : false);
+				reverseDirection = ((this.helper.getDepth().getDoubleValue() < 0.0) ? true : false);
 			}
 			MatingInstance extrudeDirection = this.getBoundaryConditionMediator().getExtrudeDirection();
 			// The root point is always the sketch centroid. If the direction is neither normal nor
 			// a topology or axis instance, the boundary condition is left unchanged.
 			if (this.normalDirectionExtrude)
 			{
-				this.helper.setDirectionAndRootPoint(sketch.getNormalProducer(), sketch.getSketchCentroidProducer(), flag);
+				this.helper.setDirectionAndRootPoint(sketch.getNormalProducer(), sketch.getSketchCentroidProducer(), reverseDirection);
 			}
 			else if (extrudeDirection is TopologyInstance)
 			{
 				TopologyInstance topologyInstance = (TopologyInstance)extrudeDirection;
-				this.helper.setDirectionAndRootPoint(base.getSession().newTopologyDirectionProducer(topologyInstance.getMember(), topologyInstance.getTopology()), sketch.getSketchCentroidProducer(), flag);
+				this.helper.setDirectionAndRootPoint(base.getSession().newTopologyDirectionProducer(topologyInstance.getMember(), topologyInstance.getTopology()), sketch.getSketchCentroidProducer(), reverseDirection);
 			}
 			else if (extrudeDirection is AxisInstance)
 			{
 				AxisInstance axisInstance = (AxisInstance)extrudeDirection;
-				this.helper.setDirectionAndRootPoint(base.getSession().newAxisDirectionProducer(axisInstance.getMember(), ((ReferenceGeometryInstance)axisInstance).getTarget(), axisInstance.getDesignAxis()), sketch.getSketchCentroidProducer(), flag);
+				this.helper.setDirectionAndRootPoint(base.getSession().newAxisDirectionProducer(axisInstance.getMember(), ((ReferenceGeometryInstance)axisInstance).getTarget(), axisInstance.getDesignAxis()), sketch.getSketchCentroidProducer(), reverseDirection);
 			}
 		}
 	}

@@ -141,21 +141,21 @@ namespace com.renvonix.design.client
             ForwardIterator iterator = selectedElements.start();
             while (((java.util.Enumeration)iterator).hasMoreElements())
             {
-                System.Object obj = (System.Object) iterator.get();
-                if (obj is FaceInstance)
+                System.Object selectedObject = (System.Object) iterator.get();
+                if (selectedObject is FaceInstance)
                 {
-                    com.renvonix.topology.IFace face = ((FaceInstance)obj).getFace();
+                    com.renvonix.topology.IFace face = ((FaceInstance)selectedObject).getFace();
                     // Only faces with a normal plane can serve as a base plane. The first
                     // acceptable face or datum plane in the selection wins.
                     if (((IGeometrySource)face).hasNormalPlane())
                     {
-                        setBasePlaneInstance((FaceInstance)obj);
+                        setBasePlaneInstance((FaceInstance)selectedObject);
                         break;
                     }
                 }
-                else if (obj is PlaneInstance)
+                else if (selectedObject is PlaneInstance)
                 {
-                    setBasePlaneInstance((PlaneInstance)obj);
+                    setBasePlaneInstance((PlaneInstance)selectedObject);
                     break;
                 }
                 iterator.advance();
@@ -674,12 +674,12 @@ namespace com.renvonix.design.client
                 // Only the first selected element is considered.
                 if (!(selection.getSelectedElements().isEmpty()))
                 {
-                    System.Object obj = selection.getSelectedElements().front();
+                    System.Object selectedObject = selection.getSelectedElements().front();
                     if (sai == InsertCatalogFeatureMediator.SET_ALIGN_REF)
                     {
-                        if (obj is TopologyInstance)
+                        if (selectedObject is TopologyInstance)
                         {
-                            TopologyInstance topInstance = (TopologyInstance)obj;
+                            TopologyInstance topInstance = (TopologyInstance)selectedObject;
                             ITopologyObject topObj = topInstance.getTopology();
                             if (topObj is IGeometrySource)
                             {
@@ -688,29 +688,29 @@ namespace com.renvonix.design.client
                                 // taken as they are.
                                 if (geoSource.hasSymmetryAxis())
                                 {
-                                    mediator.setAlignmentReferenceInstance((MatingInstance)obj);
+                                    mediator.setAlignmentReferenceInstance((MatingInstance)selectedObject);
                                 }
                             }
-                        }  // if (obj is topologyInstance)
-                        else if (obj is AxisInstance)
+                        }  // if (selectedObject is topologyInstance)
+                        else if (selectedObject is AxisInstance)
                         {
-                            mediator.setAlignmentReferenceInstance((MatingInstance)obj);
+                            mediator.setAlignmentReferenceInstance((MatingInstance)selectedObject);
                         }
                     }
                     else if (sai == InsertCatalogFeatureMediator.SET_BASE_PLANE)
                     {
                         // Faces qualify as a base plane only when they have a normal plane. Datum
                         // planes always qualify.
-                        if (obj is FaceInstance)
+                        if (selectedObject is FaceInstance)
                         {
                             // set as basePlane if .hasNormalPlane
-                            com.renvonix.topology.IFace face = ((FaceInstance)obj).getFace();
+                            com.renvonix.topology.IFace face = ((FaceInstance)selectedObject).getFace();
                             if (((IGeometrySource)face).hasNormalPlane())
-                                mediator.setBasePlaneInstance((FaceInstance)obj);
+                                mediator.setBasePlaneInstance((FaceInstance)selectedObject);
                         }
-                        else if (obj is PlaneInstance)
+                        else if (selectedObject is PlaneInstance)
                         {
-                            mediator.setBasePlaneInstance((PlaneInstance)obj);
+                            mediator.setBasePlaneInstance((PlaneInstance)selectedObject);
                         }
                     }
                 }  // if (!(selection...

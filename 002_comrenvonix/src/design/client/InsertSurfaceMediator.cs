@@ -957,36 +957,36 @@ namespace com.renvonix.design.client
                 for (Enumeration elements = selection.getAddedElements().elements(); elements.hasMoreElements(); )
                 {
                     this.canApplyEnable = true;
-                    object obj = elements.nextElement();
-                    if ((obj is FaceInstance) || (obj is PlaneInstance))
+                    object element = elements.nextElement();
+                    if ((element is FaceInstance) || (element is PlaneInstance))
                     {
                         if (this.moveType == 1)
-                            this.planarGeometryInstance = (MatingInstance)obj;
+                            this.planarGeometryInstance = (MatingInstance)element;
                     }
-                    else if ((obj is EdgeInstance) || (obj is AxisInstance))
+                    else if ((element is EdgeInstance) || (element is AxisInstance))
                     {
                         // Edges and axes are taken as the offset axis only in axis mode with
                         // SELECT_AXIS active. In rotation mode with SELECT_AXIS_FOR_ROTATION
                         // active, they become the rotation axis instead.
                         if ((getCurrentInterestArea() == SELECT_AXIS) && (this.moveType == 0))
-                            this.axis = (MatingInstance)obj;
+                            this.axis = (MatingInstance)element;
                         else if ((getCurrentInterestArea() == SELECT_AXIS_FOR_ROTATION) && (this.moveType == 3))
                         {
-                            this.axisForRotation = (MatingInstance)obj;
+                            this.axisForRotation = (MatingInstance)element;
                         }
                     }
-                    else if (((obj is VertexInstance) || (obj is PointInstance)) && (this.moveType == 1))
+                    else if (((element is VertexInstance) || (element is PointInstance)) && (this.moveType == 1))
                     {
                         // A point or vertex fills the from slot or the to slot depending on which
                         // interest area is active.
                         if (getCurrentInterestArea() == SELECT_PLANAR_FROM_POINT)
-                            this.fromPoint = (MatingInstance)obj;
+                            this.fromPoint = (MatingInstance)element;
                         else if (getCurrentInterestArea() == SELECT_PLANAR_TO_POINT)
-                            this.toPoint = (MatingInstance)obj;
+                            this.toPoint = (MatingInstance)element;
                     }
-                    else if ((obj is AxisInstance) && (getCurrentInterestArea() == SELECT_AXIS_FOR_ROTATION))
+                    else if ((element is AxisInstance) && (getCurrentInterestArea() == SELECT_AXIS_FOR_ROTATION))
                     {
-                        this.axisForRotation = (MatingInstance)obj;
+                        this.axisForRotation = (MatingInstance)element;
                     }
                 }
             }

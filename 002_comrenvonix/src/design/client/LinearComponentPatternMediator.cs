@@ -696,9 +696,9 @@ namespace com.renvonix.design.client
                 // while the filter is on MatingInstance.
                 if (currentValue is MatingInstance && currentValue is TopologyInstance)
                 {
-                    Array array = new Array();
-                    array.add(((TopologyInstance)currentValue).getOwner());
-                    setSeedComponent(array);
+                    Array ownerComponents = new Array();
+                    ownerComponents.add(((TopologyInstance)currentValue).getOwner());
+                    setSeedComponent(ownerComponents);
                     break;
                 }
             }

@@ -94,14 +94,14 @@ namespace com.renvonix.design.client
 				ForwardIterator fwi = candidates.start();
 				while (!fwi.atEnd())
 				{
-					object obj = fwi.nextElement();
-					if (obj is IDesignSketchXYZ)
+					object candidate = fwi.nextElement();
+					if (candidate is IDesignSketchXYZ)
 					{
-						selectedXSectionsList.remove(obj);
+						selectedXSectionsList.remove(candidate);
 					}
-					if (obj is FaceInstance && !((FaceInstance)obj).getPart().isCurrent())
+					if (candidate is FaceInstance && !((FaceInstance)candidate).getPart().isCurrent())
 					{
-						selectedXSectionsList.remove(obj);
+						selectedXSectionsList.remove(candidate);
 					}
 				}
 			}
@@ -214,26 +214,26 @@ namespace com.renvonix.design.client
 			ForwardIterator fwi = selectedObjects.start();
 			while (!fwi.atEnd())
 			{
-				object obj = fwi.get();
-				if (takeOffFactorMap.get(obj) == null)
+				object selectedObject = fwi.get();
+				if (takeOffFactorMap.get(selectedObject) == null)
 				{
-					if (obj is FaceInstance)
+					if (selectedObject is FaceInstance)
 					{
-						if (((FaceInstance)obj).getFace() != null)
+						if (((FaceInstance)selectedObject).getFace() != null)
 						{
-							if (((FaceInstance)obj).getFace().hasAllAdjacentFaces())
+							if (((FaceInstance)selectedObject).getFace().hasAllAdjacentFaces())
 							{
-								takeOffFactorMap.add(obj, DEF_TAKEOFF_ONE.ToString());
+								takeOffFactorMap.add(selectedObject, DEF_TAKEOFF_ONE.ToString());
 							}
 							else
 							{
-								takeOffFactorMap.add(obj, DEF_TAKEOFF_ZERO.ToString());
+								takeOffFactorMap.add(selectedObject, DEF_TAKEOFF_ZERO.ToString());
 							}
 						}
 					}
 					else
 					{
-						takeOffFactorMap.add(obj, DEF_TAKEOFF_ZERO.ToString());
+						takeOffFactorMap.add(selectedObject, DEF_TAKEOFF_ZERO.ToString());
 					}
 				}
 				fwi.advance();
@@ -245,10 +245,10 @@ namespace com.renvonix.design.client
 			ForwardIterator fwi = selectedObjects.start();
 			while (!fwi.atEnd())
 			{
-				object obj = fwi.get();
-				if (takeOffAngleMap.get(obj) == null)
+				object selectedObject = fwi.get();
+				if (takeOffAngleMap.get(selectedObject) == null)
 				{
-					takeOffAngleMap.add(obj, DEF_TAKEOFF_ZERO.ToString());
+					takeOffAngleMap.add(selectedObject, DEF_TAKEOFF_ZERO.ToString());
 				}
 				fwi.advance();
 			}
@@ -263,26 +263,26 @@ namespace com.renvonix.design.client
 			ForwardIterator fwi = selectedObjects.start();
 			while (!fwi.atEnd())
 			{
-				object obj = fwi.get();
-				if (tangencyControlMap.get(obj) == null)
+				object selectedObject = fwi.get();
+				if (tangencyControlMap.get(selectedObject) == null)
 				{
-					if (obj is FaceInstance)
+					if (selectedObject is FaceInstance)
 					{
-						if (((FaceInstance)obj).getFace() != null)
+						if (((FaceInstance)selectedObject).getFace() != null)
 						{
-							if (((FaceInstance)obj).getFace().hasAllAdjacentFaces())
+							if (((FaceInstance)selectedObject).getFace().hasAllAdjacentFaces())
 							{
-								tangencyControlMap.add(obj, new Integer(TANGENCY_TANGENCY_CODE));
+								tangencyControlMap.add(selectedObject, new Integer(TANGENCY_TANGENCY_CODE));
 							}
 							else
 							{
-								tangencyControlMap.add(obj, new Integer(TANGENCY_NONE_CODE));
+								tangencyControlMap.add(selectedObject, new Integer(TANGENCY_NONE_CODE));
 							}
 						}
 					}
 					else
 					{
-						tangencyControlMap.add(obj, new Integer(TANGENCY_NONE_CODE));
+						tangencyControlMap.add(selectedObject, new Integer(TANGENCY_NONE_CODE));
 					}
 				}
 				fwi.advance();
@@ -576,10 +576,10 @@ namespace com.renvonix.design.client
 			ForwardIterator fwi = selectedXSectionsList.start();
 			while (!fwi.atEnd())
 			{
-				object obj = fwi.nextElement();
-				if (obj is IDesignSketch)
+				object section = fwi.nextElement();
+				if (section is IDesignSketch)
 				{
-					if (!this.isSketchAvailable((IDesignSketch)obj))
+					if (!this.isSketchAvailable((IDesignSketch)section))
 					{
 						return false;
 					}
@@ -588,17 +588,17 @@ namespace com.renvonix.design.client
 			fwi = selectedGuideCurveList.start();
 			while (!fwi.atEnd())
 			{
-				object obj = fwi.nextElement();
-				if (obj is IDesignSketch)
+				object guideCurve = fwi.nextElement();
+				if (guideCurve is IDesignSketch)
 				{
-					if (!this.isSketchAvailable((IDesignSketch)obj))
+					if (!this.isSketchAvailable((IDesignSketch)guideCurve))
 					{
 						return false;
 					}
 				}
-				else if (obj is IDesignSketchXYZ)
+				else if (guideCurve is IDesignSketchXYZ)
 				{
-					if (!this.isSketchAvailable((IDesignSketchXYZ)obj))
+					if (!this.isSketchAvailable((IDesignSketchXYZ)guideCurve))
 					{
 						return false;
 					}

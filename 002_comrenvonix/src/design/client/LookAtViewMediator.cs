@@ -151,11 +151,11 @@ namespace com.renvonix.design.client
 								pointXYZ = this.viewPlane.project(pointXYZ);
 								com.renvonix.geometry.VectorXYZ vectorXYZ3 = new com.renvonix.geometry.VectorXYZ(pointXYZ, viewCenter);
 								com.renvonix.geometry.VectorXYZ vectorXYZ4 = vectorXYZ.crossProduct(vectorXYZ3);
-								// num is the signed area of u against the vector from the line's
+								// signedArea is the signed area of u against the vector from the line's
 								// point to the center; a negative value means the center is on the
 								// clockwise side.
-								double num = vectorXYZ4.dotProduct(this.viewPlane.normal);
-								if (num < 0.0)
+								double signedArea = vectorXYZ4.dotProduct(this.viewPlane.normal);
+								if (signedArea < 0.0)
 								{
 									vectorXYZ2 = vectorXYZ2.negate();
 									this.viewPlane = new com.renvonix.geometry.PlaneXYZ(this.viewPlane.origin, this.viewPlane.normal, vectorXYZ2);
@@ -320,25 +320,25 @@ namespace com.renvonix.design.client
 			/// </summary>
 			public override object rebroadcastObject(System.Object candidate)
 			{
-				bool flag;
+				bool isPlanarSource;
 				object result;
 				if (this.mediator.getCurrentInterestArea() == com.renvonix.design.client.LookAtViewMediator.SELECT_PLANAR_ENTITY)
 				{
-					flag = false;
+					isPlanarSource = false;
 					if (candidate is com.renvonix.design.client.MatingInstance)
 					{
 						// Only faces that have a normal plane are accepted, because canCommit
 						// takes its view plane from getNormalPlane.
-						flag = (candidate is com.renvonix.design.client.PlaneInstance || (candidate is com.renvonix.design.client.FaceInstance && ((com.renvonix.design.client.FaceInstance)candidate).getFace().hasNormalPlane()));
+						isPlanarSource = (candidate is com.renvonix.design.client.PlaneInstance || (candidate is com.renvonix.design.client.FaceInstance && ((com.renvonix.design.client.FaceInstance)candidate).getFace().hasNormalPlane()));
 					}
 					else
 					{
 						if (candidate is com.renvonix.design.IDesignSketch)
 						{
-							flag = true;
+							isPlanarSource = true;
 						}
 					}
-					if (flag)
+					if (isPlanarSource)
 					{
 						this.mediator.normalSourceInstance = candidate;
 						result = candidate;
@@ -350,8 +350,8 @@ namespace com.renvonix.design.client
 					// A curved edge has no single direction, so only straight edges qualify; faces
 					// and planes are accepted here even when parallel to the view, which canCommit
 					// then rejects.
-					bool flag2 = candidate is com.renvonix.design.client.AxisInstance || candidate is com.renvonix.design.client.FaceInstance || candidate is com.renvonix.design.client.PlaneInstance || (candidate is com.renvonix.design.client.EdgeInstance && ((com.renvonix.design.client.EdgeInstance)candidate).getEdge().isStraight());
-					if (flag2)
+					bool isDirectionSource = candidate is com.renvonix.design.client.AxisInstance || candidate is com.renvonix.design.client.FaceInstance || candidate is com.renvonix.design.client.PlaneInstance || (candidate is com.renvonix.design.client.EdgeInstance && ((com.renvonix.design.client.EdgeInstance)candidate).getEdge().isStraight());
+					if (isDirectionSource)
 					{
 						this.mediator.uDirectionSourceInstance = (com.renvonix.design.client.MatingInstance)candidate;
 						result = candidate;

@@ -80,30 +80,30 @@ namespace com.renvonix.design.client
 				if (value)
 				{
 					com.renvonix.design.client.MatingInstanceVisitor matingInstanceVisitor = new com.renvonix.design.client.MatingInstanceVisitor(firstInstance, secondInstance, 0.0, 0);
-					int num = this.getDefaultType(matingInstanceVisitor);
+					int mateType = this.getDefaultType(matingInstanceVisitor);
 					// Type 0 means no constraint is feasible, so nothing is added and any existing
 					// inference is left in the summary unchanged.
-					if (num != 0)
+					if (mateType != 0)
 					{
 						if (!this.ignoreOrientation)
 						{
-							bool num2 = this.getRelativeOrientation(firstInstance, secondInstance, matingInstanceVisitor);
+							bool normalsAligned = this.getRelativeOrientation(firstInstance, secondInstance, matingInstanceVisitor);
 							if (matingInstanceVisitor.areBothInstancesPlanar())
 							{
 								// For two planar selections the default follows orientation:
 								// normals with a non-negative dot product give type 4, opposing
 								// normals give type 1.
-								num = ((num2 == flag) ? 4 : 1);
+								mateType = ((normalsAligned == flag) ? 4 : 1);
 							}
 						}
 						if (matingInference != null)
 						{
-							com.renvonix.design.client.IMatingInference matingInference2 = this.factory.newInference(matingInference, firstInstance, secondInstance, matingInstanceVisitor, num);
+							com.renvonix.design.client.IMatingInference matingInference2 = this.factory.newInference(matingInference, firstInstance, secondInstance, matingInstanceVisitor, mateType);
 							matingInferenceSummary.modifyMating(matingInference2);
 						}
 						else
 						{
-							com.renvonix.design.client.IMatingInference matingInference3 = this.factory.newInference(firstInstance, secondInstance, matingInstanceVisitor, num);
+							com.renvonix.design.client.IMatingInference matingInference3 = this.factory.newInference(firstInstance, secondInstance, matingInstanceVisitor, mateType);
 							matingInferenceSummary.addMating(matingInference3);
 						}
 					}
@@ -131,8 +131,8 @@ namespace com.renvonix.design.client
 			com.renvonix.geometry.VectorXYZ normalForAngle2 = visitor.getNormalForAngle(secondInstance);
 			if (normalForAngle != null && normalForAngle2 != null)
 			{
-				double num = normalForAngle.dotProduct(normalForAngle2);
-				if (num >= 0.0)
+				double normalDot = normalForAngle.dotProduct(normalForAngle2);
+				if (normalDot >= 0.0)
 				{
 					result = true;
 				}
@@ -328,8 +328,8 @@ namespace com.renvonix.design.client
 				{
 					com.renvonix.design.IDesignInclusion seedInclusion = iDesignInclusion.getOwningPattern().getPatternSeed().getSeedInclusion();
 					com.renvonix.constraint.IReferenceSetXYZ referenceSet = seedInclusion.getReferenceSet();
-					bool flag = design.checkIfConnected(referenceSet, referenceSetXYZ2, operationToBeIgnored);
-					result = flag;
+					bool isConnected = design.checkIfConnected(referenceSet, referenceSetXYZ2, operationToBeIgnored);
+					result = isConnected;
 				}
 				else
 				{
@@ -337,8 +337,8 @@ namespace com.renvonix.design.client
 					{
 						com.renvonix.design.IDesignInclusion seedInclusion2 = iDesignInclusion2.getOwningPattern().getPatternSeed().getSeedInclusion();
 						com.renvonix.constraint.IReferenceSetXYZ referenceSet2 = seedInclusion2.getReferenceSet();
-						bool flag = design.checkIfConnected(referenceSet2, referenceSetXYZ, operationToBeIgnored);
-						result = flag;
+						bool isConnected = design.checkIfConnected(referenceSet2, referenceSetXYZ, operationToBeIgnored);
+						result = isConnected;
 					}
 					else
 					{

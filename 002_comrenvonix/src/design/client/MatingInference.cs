@@ -201,12 +201,12 @@ namespace com.renvonix.design.client
 				IDesignMateOperation op = getOperation();
 				if (op != null)
 				{
-					Object obj1 = context.findTarget(op.getFirstMember(), op.getFirstTarget(false));
-					Object obj2 = context.findTarget(op.getSecondMember(), op.getSecondTarget(false));
-					if ((obj1 is MatingInstance) && (obj2 is MatingInstance))
+					Object firstTargetObject = context.findTarget(op.getFirstMember(), op.getFirstTarget(false));
+					Object secondTargetObject = context.findTarget(op.getSecondMember(), op.getSecondTarget(false));
+					if ((firstTargetObject is MatingInstance) && (secondTargetObject is MatingInstance))
 					{
-						setFirstInstance((MatingInstance)obj1);
-						setSecondInstance((MatingInstance)obj2);
+						setFirstInstance((MatingInstance)firstTargetObject);
+						setSecondInstance((MatingInstance)secondTargetObject);
 					}
 				}
 			}

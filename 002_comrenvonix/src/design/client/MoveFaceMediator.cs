@@ -951,19 +951,19 @@ namespace com.renvonix.design.client
 		{
 			ITopologyOperation result = null;
 			ParameterTransaction parameterTransaction = (ParameterTransaction)((IEngineeringSession)getSession()).getCurrentParameterTransaction();
-			Sequence array = new Array();
+			Sequence targetFaces = new Array();
 			if (hookedTargetProxies.isEmpty())
 			{
 				ForwardIterator forwardIterator = moveFaces.start();
 				while (!forwardIterator.atEnd())
 				{
 					FaceInstance faceInstance = (FaceInstance)forwardIterator.nextElement();
-					array.add(faceInstance.getFace());
+					targetFaces.add(faceInstance.getFace());
 				}
-				Copying.copy(array, hookedMoveFaces);
-				if (!array.isEmpty())
+				Copying.copy(targetFaces, hookedMoveFaces);
+				if (!targetFaces.isEmpty())
 				{
-					hookedMoveCenter = ((IGeometrySource)(IFace)array.front()).getCenter();
+					hookedMoveCenter = ((IGeometrySource)(IFace)targetFaces.front()).getCenter();
 				}
 			}
 			else
@@ -971,7 +971,7 @@ namespace com.renvonix.design.client
 				MoveFaceOperation moveFaceOperation = (MoveFaceOperation)getCurrentOperation();
 				if (moveFaceOperation != null)
 				{
-					array = moveFaceOperation.getTargetsFromExternalProxies(hookedTargetProxies);
+					targetFaces = moveFaceOperation.getTargetsFromExternalProxies(hookedTargetProxies);
 				}
 			}
 			moveFaces.clear();
@@ -1016,14 +1016,14 @@ namespace com.renvonix.design.client
 					hookedMoveX = new Double(moveX.getDoubleValue());
 					hookedMoveY = new Double(moveY.getDoubleValue());
 					hookedMoveZ = new Double(moveZ.getDoubleValue());
-					result = getFactory().newMoveFaceOperation(array, 1, remoteAxisProducerXYZ, offset);
+					result = getFactory().newMoveFaceOperation(targetFaces, 1, remoteAxisProducerXYZ, offset);
 					parameterTransaction.removeParameter((Parameter)moveX);
 					parameterTransaction.removeParameter((Parameter)moveY);
 					parameterTransaction.removeParameter((Parameter)moveZ);
 				}
 				else
 				{
-					result = getFactory().newMoveFaceOperation(array, moveType, moveX, moveY, moveZ);
+					result = getFactory().newMoveFaceOperation(targetFaces, moveType, moveX, moveY, moveZ);
 					parameterTransaction.removeParameter((Parameter)offset);
 				}
 				break;
@@ -1049,7 +1049,7 @@ namespace com.renvonix.design.client
 				{
 					toPoint = (IRemotePointProducerXYZ)((VertexInstance)this.toPoint).getTarget();
 				}
-				result = getFactory().newMoveFaceOperation(array, moveType, planarGeometry, fromPoint, toPoint);
+				result = getFactory().newMoveFaceOperation(targetFaces, moveType, planarGeometry, fromPoint, toPoint);
 				parameterTransaction.removeParameter((Parameter)offset);
 				parameterTransaction.removeParameter((Parameter)moveX);
 				parameterTransaction.removeParameter((Parameter)moveY);
@@ -1060,7 +1060,7 @@ namespace com.renvonix.design.client
 				if (axis is EdgeInstance || axis is AxisInstance)
 				{
 					IRemoteAxisProducerXYZ remoteAxisProducerXYZ2 = ((axis == null) ? null : ((IRemoteAxisProducerXYZ)axis.getTarget()));
-					result = getFactory().newMoveFaceOperation(array, moveType, remoteAxisProducerXYZ2, offset);
+					result = getFactory().newMoveFaceOperation(targetFaces, moveType, remoteAxisProducerXYZ2, offset);
 					hookedAxis = ((IAxisProducerXYZ)remoteAxisProducerXYZ2).getAxis();
 					hookedPlane = null;
 					hookedMoveOffset = new Double(offset.getDoubleValue());
@@ -1070,10 +1070,10 @@ namespace com.renvonix.design.client
 				parameterTransaction.removeParameter((Parameter)moveZ);
 				break;
 			case 4:
-				result = getFactory().newMoveFaceOperation(array, moveType, offset);
-				if (hookedPushPullDirection == null && !array.isEmpty())
+				result = getFactory().newMoveFaceOperation(targetFaces, moveType, offset);
+				if (hookedPushPullDirection == null && !targetFaces.isEmpty())
 				{
-					IFace face = (IFace)array.front();
+					IFace face = (IFace)targetFaces.front();
 					if (((IGeometrySource)face).hasNormalPlane())
 					{
 						hookedPushPullDirection = face.getNormal();
@@ -1542,8 +1542,8 @@ namespace com.renvonix.design.client
 					IFace face = (IFace)((TopologyInstance)faceInstance).getSource();
 					if (face != null)
 					{
-						Sequence array = new Array();
-						Sequence patternBump = face.getPatternBump(array);
+						Sequence noCrossFaces = new Array();
+						Sequence patternBump = face.getPatternBump(noCrossFaces);
 						ForwardIterator forwardIterator2 = patternBump.start();
 						while (!forwardIterator2.atEnd())
 						{
@@ -1757,13 +1757,13 @@ namespace com.renvonix.design.client
 				{
 					return;
 				}
-				double[] array = new double[1];
-				double[] array2 = new double[1];
-				double[] array3 = new double[1];
-				double[] array4 = new double[1];
+				double[] uMinSlot = new double[1];
+				double[] uMaxSlot = new double[1];
+				double[] vMinSlot = new double[1];
+				double[] vMaxSlot = new double[1];
 				ACISFaceAdapter aCISFaceAdapter = (ACISFaceAdapter)_this.getPushPullFace();
-				aCISFaceAdapter.getParameterExtents(true, array, array2, array3, array4);
-				originalFaceCenter = aCISFaceAdapter.getPointAtParameter((array[0] + array2[0]) / 2.0, (array3[0] + array4[0]) / 2.0);
+				aCISFaceAdapter.getParameterExtents(true, uMinSlot, uMaxSlot, vMinSlot, vMaxSlot);
+				originalFaceCenter = aCISFaceAdapter.getPointAtParameter((uMinSlot[0] + uMaxSlot[0]) / 2.0, (vMinSlot[0] + vMaxSlot[0]) / 2.0);
 				if (moveType == 4)
 				{
 					setOffset(new Double(0.0));

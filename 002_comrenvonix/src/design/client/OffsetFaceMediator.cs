@@ -667,7 +667,7 @@ namespace com.renvonix.design.client
 		public bool checkConsistency(com.fenvovio.jgl.Sequence elements)
 		{
 			bool result = false;
-			bool flag = false;
+			bool consistent = false;
 			// -1 marks that no radius has been seen yet, because real radii are absolute values.
 			double radius = - 1;
 			if (isOverlayControl())
@@ -688,7 +688,7 @@ namespace com.renvonix.design.client
 								{
 									radius = tmpRadius;
 									result = tmpIsFaceConvex;
-									flag = true;
+									consistent = true;
 								}
 								if (System.Math.Abs(radius - tmpRadius) > 1e-9 || result != tmpIsFaceConvex)
 								{
@@ -698,7 +698,7 @@ namespace com.renvonix.design.client
 									}
 									else
 									{
-										flag = false;
+										consistent = false;
 									}
 								}
 							}
@@ -710,7 +710,7 @@ namespace com.renvonix.design.client
 					}
 				}
 			}
-			this.radiusConsistent = flag;
+			this.radiusConsistent = consistent;
 			this.isFaceConvex = result;
 			return true;
 		}

@@ -839,9 +839,9 @@ namespace com.renvonix.design.client
 				return;
 			}
 
-			Object obj = elements.start().nextElement();
+			Object firstElement = elements.start().nextElement();
 
-			if (!(obj is FaceInstance))
+			if (!(firstElement is FaceInstance))
 			{
 				return;
 			}

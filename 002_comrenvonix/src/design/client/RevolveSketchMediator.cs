@@ -62,15 +62,15 @@ namespace com.renvonix.design.client
 
 		public IRemoteAxisProducerXYZ getRevolveAxisProducer()
 		{
-			object obj = getAxisSelection();
+			object axisSelection = getAxisSelection();
 			IRemoteAxisProducerXYZ result;
-			if (obj is AxisInstance)
+			if (axisSelection is AxisInstance)
 			{
-				result = ((AxisInstance)obj).getDesignAxis();
+				result = ((AxisInstance)axisSelection).getDesignAxis();
 			}
-			else if (obj is TopologyInstance)
+			else if (axisSelection is TopologyInstance)
 			{
-				result = (IRemoteAxisProducerXYZ)((TopologyInstance)obj).getTopology();
+				result = (IRemoteAxisProducerXYZ)((TopologyInstance)axisSelection).getTopology();
 			}
 			else
 			{
@@ -81,17 +81,17 @@ namespace com.renvonix.design.client
 
 		public AxisXYZ getRevolveAxis()
 		{
-			object obj = getAxisSelection();
+			object axisSelection = getAxisSelection();
 			AxisXYZ result;
-			if (obj is AxisInstance)
+			if (axisSelection is AxisInstance)
 			{
 				// An axis instance yields its design axis, and that producer is asked for the
 				// concrete axis.
-				result = ((IAxisProducerXYZ)((AxisInstance)obj).getDesignAxis()).getAxis();
+				result = ((IAxisProducerXYZ)((AxisInstance)axisSelection).getDesignAxis()).getAxis();
 			}
-			else if (obj is TopologyInstance)
+			else if (axisSelection is TopologyInstance)
 			{
-				ITopologyObject topology = ((TopologyInstance)obj).getTopology();
+				ITopologyObject topology = ((TopologyInstance)axisSelection).getTopology();
 				if (topology is IRemoteAxisProducerXYZ)
 				{
 					result = ((IAxisProducerXYZ)((IRemoteAxisProducerXYZ)topology)).getAxis();
@@ -101,9 +101,9 @@ namespace com.renvonix.design.client
 					result = null;
 				}
 			}
-			else if (obj is IBlockPrimitive && axisSketch != null)
+			else if (axisSelection is IBlockPrimitive && axisSketch != null)
 			{
-				FigureUV figure = ((IBlockComponent)((IBlockPrimitive)obj)).getFigure();
+				FigureUV figure = ((IBlockComponent)((IBlockPrimitive)axisSelection)).getFigure();
 				ErrorHandling.assert(figure is LineUV);
 				LineUV lineUV = (LineUV)figure;
 				PlaneXYZ plane = axisSketch.getPlane();

@@ -194,11 +194,11 @@ namespace com.renvonix.design.client
 				// The extents are taken without a null check, so this path needs a part with a
 				// solid body.
 				PointXYZ centroid = getExtents().getCentroid();
-				TransformXYZ[] array = new TransformXYZ[3];
-				array[0] = TransformXYZ.newTranslation(centroid.asVector().negate());
-				array[1] = transformXYZ;
-				array[2] = TransformXYZ.newTranslation(centroid);
-				result = TransformXYZ.newConcatenation(array);
+				TransformXYZ[] transforms = new TransformXYZ[3];
+				transforms[0] = TransformXYZ.newTranslation(centroid.asVector().negate());
+				transforms[1] = transformXYZ;
+				transforms[2] = TransformXYZ.newTranslation(centroid);
+				result = TransformXYZ.newConcatenation(transforms);
 			}
 			else
 			{

@@ -142,23 +142,23 @@ namespace com.renvonix.design.client
             // Uses the overload with the trailing false, and the clamp and derived spacing are
             // applied together below, so one change covers everything.
             modifyParameterValue(patternNo, targetPatternNo, false);
-            com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+            com.fenvovio.jgl.Array parameterChanges = new com.fenvovio.jgl.Array();
             java.lang.Integer integer = patternNo.getInteger();
             // A count of zero or less is clamped to 1, which also keeps the 360 degree division
             // below from dividing by zero.
             if (integer.intValue() <= 0)
             {
                 integer = new java.lang.Integer(1);
-                array.add(new Pair(patternNo, integer));
+                parameterChanges.add(new Pair(patternNo, integer));
             }
             if (useCompleteRevolution)
             {
                 // For example, a count of 6 gives 60 degrees spacing.
                 AngleUV angleuv = AngleUV.fromDegrees(360D / ((double)integer.intValue() * 1.0D));
-                array.add(new Pair(spacing, angleuv));
+                parameterChanges.add(new Pair(spacing, angleuv));
             }
-            if (!array.isEmpty())
-                modifyParameterValues(array);
+            if (!parameterChanges.isEmpty())
+                modifyParameterValues(parameterChanges);
             else
                 noteChanges();
         }
@@ -186,14 +186,14 @@ namespace com.renvonix.design.client
 
         public bool setSpacing(object targetValue)
         {
-            bool flag = true;
+            bool negate = true;
             AngleUV angleuv = spacing.getAngle();
             // The result is true when the value really changes. Note the angle is read before
             // setParameters, so spacing must already exist.
-            bool flag1 = angleuv.Equals(targetValue) ^ flag;
+            bool valueChanged = angleuv.Equals(targetValue) ^ negate;
             setParameters();
             modifyParameterValue(spacing, targetValue);
-            return flag1;
+            return valueChanged;
         }
 
         public void setUseCompleteRevolution(bool targetVal)
@@ -269,7 +269,7 @@ namespace com.renvonix.design.client
             IDesignOperationFactory idesignoperationfactory1 = idesignoperationfactory;
             IFace iface = (IFace)getSeedFace().getSource();
             Sequence sequence = TopologyPatternMediator.getSourceFromInstances(getNoCrossFaceInstances());
-            bool flag = getCheckResults();
+            bool resultsChecked = getCheckResults();
             IAngleParameter iangleparameter;
             if (useCompleteRevolution)
                 iangleparameter = null;
@@ -282,7 +282,7 @@ namespace com.renvonix.design.client
                 idesignmember = null;
             else
                 idesignmember = axisInstance.getMember();
-            itopologyoperation = idesignoperationfactory1.newTopologyCircularPatternOperation(iface, sequence, flag, iangleparameter, iintegerparameter, iremoteaxisproducerxyz, idesignmember, reverse);
+            itopologyoperation = idesignoperationfactory1.newTopologyCircularPatternOperation(iface, sequence, resultsChecked, iangleparameter, iintegerparameter, iremoteaxisproducerxyz, idesignmember, reverse);
             // Selections are cleared after the operation is built, because they are read above
             // while building it.
             clearData();
@@ -395,36 +395,36 @@ namespace com.renvonix.design.client
         public override void processSelectedObjects(Sequence selectedObjects, InterestArea interestArea)
         {
             base.processSelectedObjects(selectedObjects, interestArea);
-            object obj = null;
+            object selectedObject = null;
             // Only the first selected object is used; a selection that cannot act as an axis, such
             // as a curved edge, leaves the current axis unchanged.
             if (selectedObjects != null && !((com.fenvovio.jgl.Container)selectedObjects).isEmpty())
-                obj = selectedObjects.front();
+                selectedObject = selectedObjects.front();
             if (interestArea == ROTATION_AXIS)
             {
-                if (obj is EdgeInstance)
+                if (selectedObject is EdgeInstance)
                 {
-                    IEdge iedge = ((EdgeInstance)obj).getEdge();
+                    IEdge iedge = ((EdgeInstance)selectedObject).getEdge();
                     if (iedge.isStraight())
                     {
                         rotationAxis = iedge;
-                        axisInstance = (EdgeInstance)obj;
+                        axisInstance = (EdgeInstance)selectedObject;
                     }
                 }
-                else if (obj is FaceInstance)
+                else if (selectedObject is FaceInstance)
                 {
-                    IFace iface = ((FaceInstance)obj).getFace();
+                    IFace iface = ((FaceInstance)selectedObject).getFace();
                     if (((IGeometrySource)iface).hasSymmetryAxis())
                     {
                         rotationAxis = iface;
-                        axisInstance = (FaceInstance)obj;
+                        axisInstance = (FaceInstance)selectedObject;
                     }
                 }
-                else if (obj is AxisInstance)
+                else if (selectedObject is AxisInstance)
                 {
-                    IDesignAxis idesignaxis = ((AxisInstance)obj).getDesignAxis();
+                    IDesignAxis idesignaxis = ((AxisInstance)selectedObject).getDesignAxis();
                     rotationAxis = idesignaxis;
-                    axisInstance = (AxisInstance)obj;
+                    axisInstance = (AxisInstance)selectedObject;
                 }
             }
         }

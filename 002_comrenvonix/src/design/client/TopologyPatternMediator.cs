@@ -415,8 +415,8 @@ namespace com.renvonix.design.client
 			// nothing are skipped.
 			while (((Enumeration)forwardIterator).hasMoreElements())
 			{
-				object obj = ((InputIterator)forwardIterator).get();
-				MatingInstance matingInstance = findTargetInstance(null, obj);
+				object noCrossFace = ((InputIterator)forwardIterator).get();
+				MatingInstance matingInstance = findTargetInstance(null, noCrossFace);
 				if (matingInstance != null)
 				{
 					((Container)noCrossFaceInstances).add((object)matingInstance);
@@ -440,8 +440,8 @@ namespace com.renvonix.design.client
 					topologyPatternMediator.setSeedFaceInstance(null);
 					return;
 				}
-				object obj = ((Sequence)selectedObjects).front();
-				if (obj is FaceInstance)
+				object firstSelected = ((Sequence)selectedObjects).front();
+				if (firstSelected is FaceInstance)
 				{
 					topologyPatternMediator.setSeedFaceInstance((FaceInstance)((Sequence)selectedObjects).front());
 				}
@@ -459,10 +459,10 @@ namespace com.renvonix.design.client
 				ForwardIterator forwardIterator = ((Container)selectedObjects).start();
 				while (((Enumeration)forwardIterator).hasMoreElements())
 				{
-					object obj2 = ((InputIterator)forwardIterator).get();
-					if (obj2 is FaceInstance)
+					object selectedObject = ((InputIterator)forwardIterator).get();
+					if (selectedObject is FaceInstance)
 					{
-						((Container)noCrossFaceInstances).add(obj2);
+						((Container)noCrossFaceInstances).add(selectedObject);
 					}
 					((InputIterator)forwardIterator).advance();
 				}

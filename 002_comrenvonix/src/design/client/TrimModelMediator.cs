@@ -57,8 +57,8 @@ namespace com.renvonix.design.client
 			SurfaceInstance result = null;
 			if (((Container)topologyObjects).size() > 0)
 			{
-				object obj = ((Sequence)topologyObjects).front();
-				if (obj is SurfaceInstance)
+				object firstObject = ((Sequence)topologyObjects).front();
+				if (firstObject is SurfaceInstance)
 				{
 					result = (SurfaceInstance)((Sequence)topologyObjects).front();
 				}

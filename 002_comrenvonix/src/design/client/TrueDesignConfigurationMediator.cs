@@ -247,28 +247,28 @@ namespace com.renvonix.design.client
 		[JavaFlags(4)]
 		public virtual int getCustomLocks()
 		{
-			int num = 0;
+			int lockMask = 0;
 			if (lockParameters)
 			{
-				num |= 8;
+				lockMask |= 8;
 			}
 			if (lockPartData)
 			{
-				num |= 16;
+				lockMask |= 16;
 			}
 			if (lockColor)
 			{
-				num |= 1024;
+				lockMask |= 1024;
 			}
 			if (lockRefGeom)
 			{
-				num |= 128;
+				lockMask |= 128;
 			}
 			if (lockSectionView)
 			{
-				num |= 2048;
+				lockMask |= 2048;
 			}
-			int result = num;
+			int result = lockMask;
 			return result;
 		}
 
@@ -283,13 +283,13 @@ namespace com.renvonix.design.client
 			{
 				return false;
 			}
-			string text = name;
-			text = StringImpl.trim(text);
-			if (designConfiguration != null && StringImpl.equalsIgnoreCase(designConfiguration.getName(), text))
+			string trimmedName = name;
+			trimmedName = StringImpl.trim(trimmedName);
+			if (designConfiguration != null && StringImpl.equalsIgnoreCase(designConfiguration.getName(), trimmedName))
 			{
 				return true;
 			}
-			if (text == "")
+			if (trimmedName == "")
 			{
 				return false;
 			}
@@ -298,7 +298,7 @@ namespace com.renvonix.design.client
 			while (((Enumeration)forwardIterator).hasMoreElements())
 			{
 				string existingName = ((IDesignConfiguration)((InputIterator)forwardIterator).get()).getName();
-				if (StringImpl.equals(existingName, (object)text))
+				if (StringImpl.equals(existingName, (object)trimmedName))
 				{
 					return false;
 				}

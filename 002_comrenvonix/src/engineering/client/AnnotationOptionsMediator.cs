@@ -105,16 +105,16 @@ namespace com.renvonix.engineering.client
         {
             if (getAnnotationArrowLength() != annotationArrowLength)
             {
-                double num;
+                double clampedLength;
                 if (annotationArrowLength < 0.0)
                 {
-                    num = 0.0;
+                    clampedLength = 0.0;
                 }
                 else
                 {
-                    num = annotationArrowLength;
+                    clampedLength = annotationArrowLength;
                 }
-                annotationArrowLength = num;
+                annotationArrowLength = clampedLength;
                 localOptions.annotationArrowHead.setLength(annotationArrowLength);
                 noteDataChanged();
             }

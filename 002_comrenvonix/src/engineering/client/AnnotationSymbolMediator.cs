@@ -25,15 +25,15 @@ namespace com.renvonix.engineering.client
         public virtual FigureUV getFigure()
         {
             FigureUV localFigure = new com.renvonix.geometry.CompositeFigureUV();
-            double num = 1.0;
-            double num2 = 1.0;
+            double scaleX = 1.0;
+            double scaleY = 1.0;
             Geometry.AngleUV angle = Geometry.AngleUV.fromDegrees(0.0);
             FigureUV modelFigure = symbolBlockDefinition.getFigure();
             // Reversing the snap vector makes the translation move the snap point onto (0,0); for
             // a snap point at (3,2) every point moves by (-3,-2).
             modelFigure.applyTransform(Geometry.TransformUV.newTranslation(symbolBlockDefinition.getSnapPoint().asVector().reverse().asPoint()));
             modelFigure.applyTransform(Geometry.TransformUV.newTranslation(new Geometry.PointUV(0.0, 0.0)).multiply(Geometry.TransformUV.newRotation(angle)));
-            modelFigure.applyTransform(Geometry.TransformUV.newScale(num, num2));
+            modelFigure.applyTransform(Geometry.TransformUV.newScale(scaleX, scaleY));
             ((com.renvonix.geometry.CompositeFigureUV)localFigure).addFigure(modelFigure);
             FigureUV figureUV = localFigure;
             return figureUV;

@@ -1163,20 +1163,20 @@ namespace com.renvonix.engineering.client
             }
             public override bool canHeal()
             {
-                int num = canHealStart() || canHealEnd() ? 1 : 0;
-                bool result = num != 0;
+                int healable = canHealStart() || canHealEnd() ? 1 : 0;
+                bool result = healable != 0;
                 return result;
             }
             public bool canHealEnd()
             {
-                int num = endAdjacentRefPoint != null ? 1 : 0;
-                bool result = num != 0;
+                int healable = endAdjacentRefPoint != null ? 1 : 0;
+                bool result = healable != 0;
                 return result;
             }
             public bool canHealStart()
             {
-                int num = startAdjacentRefPoint != null ? 1 : 0;
-                bool result = num != 0;
+                int healable = startAdjacentRefPoint != null ? 1 : 0;
+                bool result = healable != 0;
                 return result;
             }
             public PointUV getHealPointForEnd()
@@ -1357,8 +1357,8 @@ namespace com.renvonix.engineering.client
             /// </summary>
             private bool isHealSelfConnecting()
             {
-                int num = startAdjacentRefPoint != null && startAdjacentRefPoint.Equals(openLoopEndRefPoint) ? 1 : 0;
-                bool result = num != 0;
+                int selfConnecting = startAdjacentRefPoint != null && startAdjacentRefPoint.Equals(openLoopEndRefPoint) ? 1 : 0;
+                bool result = selfConnecting != 0;
                 return result;
             }
             /// <summary>
@@ -1543,8 +1543,8 @@ namespace com.renvonix.engineering.client
             private BlockAnalysisMediator mediator;
             public virtual bool execute(object argument)
             {
-                int num = !(argument is IComplexFigurePrimitive) ? 1 : 0;
-                bool result = num != 0;
+                int isSimple = !(argument is IComplexFigurePrimitive) ? 1 : 0;
+                bool result = isSimple != 0;
                 return result;
             }
             public NonComplexFigureFilter(BlockAnalysisMediator mediator)

@@ -95,8 +95,8 @@ namespace com.renvonix.engineering.client
 			bool result;
 			while (!forwardIterator.atEnd())
 			{
-				object obj = forwardIterator.nextElement();
-				if (obj is IBlockPrimitive && ((IPrimitive)((IBlockPrimitive)obj)).getPrimaryReferenceFigure() == null)
+				object element = forwardIterator.nextElement();
+				if (element is IBlockPrimitive && ((IPrimitive)((IBlockPrimitive)element)).getPrimaryReferenceFigure() == null)
 				{
 					result = true;
 					return result;

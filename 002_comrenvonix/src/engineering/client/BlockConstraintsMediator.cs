@@ -219,23 +219,23 @@ namespace com.renvonix.engineering.client
 
 		public virtual string getPrimitiveGeometryStatus(IBlockPrimitive primitive)
 		{
-			string text = "";
+			string geometryStatus = "";
 			IReferenceFigureUV primaryReferenceFigure = ((IPrimitive)primitive).getPrimaryReferenceFigure();
-			text = this.getContext().getSession().getGeometryStatus(primaryReferenceFigure);
+			geometryStatus = this.getContext().getSession().getGeometryStatus(primaryReferenceFigure);
 			// Strings are compared by reference, so a match depends on the session returning the
 			// same localized instances.
-			if ((object)text == (object)LString.getLocalizedString("CLIENT_WELLDEFIN") || (object)text == (object)LString.getLocalizedString("CLIENT_FIXED"))
+			if ((object)geometryStatus == (object)LString.getLocalizedString("CLIENT_WELLDEFIN") || (object)geometryStatus == (object)LString.getLocalizedString("CLIENT_FIXED"))
 			{
 				// A well-defined or fixed primary figure still reports the first other reference
 				// figure that is neither.
 				Sequence referenceFigures = ((IPrimitive)primitive).getReferenceFigures();
 				if (referenceFigures == null)
 				{
-					return text;
+					return geometryStatus;
 				}
 				if (referenceFigures.isEmpty())
 				{
-					return text;
+					return geometryStatus;
 				}
 				Enumeration enumeration = referenceFigures.elements();
 				while (enumeration.hasMoreElements())
@@ -243,16 +243,16 @@ namespace com.renvonix.engineering.client
 					IReferenceFigureUV referenceFigureUV = (IReferenceFigureUV)enumeration.nextElement();
 					if (!primaryReferenceFigure.isEqual(referenceFigureUV))
 					{
-						text = this.getContext().getSession().getGeometryStatus(referenceFigureUV);
-						if ((object)text != (object)LString.getLocalizedString("CLIENT_WELLDEFIN") && (object)text != (object)LString.getLocalizedString("CLIENT_FIXED"))
+						geometryStatus = this.getContext().getSession().getGeometryStatus(referenceFigureUV);
+						if ((object)geometryStatus != (object)LString.getLocalizedString("CLIENT_WELLDEFIN") && (object)geometryStatus != (object)LString.getLocalizedString("CLIENT_FIXED"))
 						{
-							return text;
+							return geometryStatus;
 						}
 					}
 				}
-				return text;
+				return geometryStatus;
 			}
-			return text;
+			return geometryStatus;
 		}
 
 		public virtual void resetInvalids()

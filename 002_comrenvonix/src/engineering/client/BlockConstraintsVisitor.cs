@@ -597,7 +597,7 @@ namespace com.renvonix.engineering.client
 					else
 					{
 						// If both lookups return null, the object is dropped silently and does not
-						// count toward num.
+						// count toward geometryCount.
 						blockComponent = this.context.findPrimitiveForObject(figure, false, true, true);
 						if (blockComponent == null)
 						{
@@ -610,7 +610,7 @@ namespace com.renvonix.engineering.client
 						this.geometries.add(blockComponent);
 						com.renvonix.geometry.FigureUV externalFigure = blockComponent.getFigure();
 						// Only the first matching type is counted. An unknown figure still counts
-						// toward num but raises no category, so in a mix it clears every ALL_*
+						// toward geometryCount but raises no category, so in a mix it clears every ALL_*
 						// flag.
 						if (externalFigure is com.renvonix.geometry.NodeUV)
 							++numberOfPoints;
@@ -676,34 +676,34 @@ namespace com.renvonix.engineering.client
 			// true.
 			vm.setDefaultConstants();
 			
-			int num = this.geometries.size();
-			if (num == 0)
+			int geometryCount = this.geometries.size();
+			if (geometryCount == 0)
 				return false;
 			
 			//set hints for the end truth tester branches
-			if (num < 2)
+			if (geometryCount < 2)
 				this.LESS_THAN_TWO_ITEMS = true;
 			
-			if (num < 3)
+			if (geometryCount < 3)
 				this.LESS_THAN_THREE_ITEMS = true;
 			
-			if (num < 4)
+			if (geometryCount < 4)
 				this.LESS_THAN_FOUR_ITEMS = true;
 			
 			this.HAS_AT_LEAST_ONE_ITEM = true;
 			
-			if (num > 1)
+			if (geometryCount > 1)
 				this.MORE_THAN_ONE_ITEM = true;
 			
-			// For example, one point plus two lines gives num 3, which sets HAS_ONLY_THREE_ITEMS,
+			// For example, one point plus two lines gives geometryCount 3, which sets HAS_ONLY_THREE_ITEMS,
 			// HAS_ONLY_ONE_POINT, HAS_TWO_LINES and LESS_THAN_FOUR_ITEMS, but not
 			// LESS_THAN_THREE_ITEMS.
-			if (num == 2)
+			if (geometryCount == 2)
 				this.HAS_ONLY_TWO_ITEMS = true;
-			else if (num == 3)
+			else if (geometryCount == 3)
 				this.HAS_ONLY_THREE_ITEMS = true;
 			
-			if (numberOfPoints == num)
+			if (numberOfPoints == geometryCount)
 				this.ALL_POINTS = true;
 			if (numberOfPoints >= 1)
 			{
@@ -716,7 +716,7 @@ namespace com.renvonix.engineering.client
 					this.HAS_TWO_POINTS = true;
 			}
 			
-			if (numberOfLines == num)
+			if (numberOfLines == geometryCount)
 				this.ALL_LINES = true;
 			if (numberOfLines >= 1)
 			{
@@ -725,7 +725,7 @@ namespace com.renvonix.engineering.client
 					this.HAS_TWO_LINES = true;
 			}
 			
-			if (numberOfCircles == num)
+			if (numberOfCircles == geometryCount)
 				this.ALL_CIRCLES = true;
 			if (numberOfCircles >= 1)
 			{
@@ -734,7 +734,7 @@ namespace com.renvonix.engineering.client
 					this.HAS_TWO_CIRCLES = true;
 			}
 			
-			if (numberOfEllipses == num)
+			if (numberOfEllipses == geometryCount)
 				this.ALL_ELLIPSES = true;
 			if (numberOfEllipses >= 1)
 			{
@@ -743,7 +743,7 @@ namespace com.renvonix.engineering.client
 					this.HAS_TWO_ELLIPSES = true;
 			}
 			
-			if (numberOfCircularArcs == num)
+			if (numberOfCircularArcs == geometryCount)
 				this.ALL_CIRCULARARCS = true;
 			if (numberOfCircularArcs >= 1)
 			{
@@ -752,7 +752,7 @@ namespace com.renvonix.engineering.client
 					this.HAS_TWO_CIRCULARARCS = true;
 			}
 			
-			if (numberOfEllipticalArcs == num)
+			if (numberOfEllipticalArcs == geometryCount)
 				this.ALL_ELLIPTICALARCS = true;
 			if (numberOfEllipticalArcs >= 1)
 			{

@@ -242,12 +242,12 @@ namespace com.renvonix.engineering.client
 	        private BlockOffsetMediator mediator;
 	        public override void updateSelectionObserver(Selection selection, object argument)
 	        {
-	            bool flag = true;
+	            bool negate = true;
 	            Sequence newSelection = mediator.getFilteredSelectedPrimitives();
 	            mediator.selectedFigures = new CompositeFigureUV(mediator.getCats(newSelection));
 	            // XOR with true negates isEmpty: valid exactly when at least one non-text
 	            // primitive is selected.
-	            mediator.isSelectionValid = newSelection.isEmpty() ^ flag;
+	            mediator.isSelectionValid = newSelection.isEmpty() ^ negate;
 	            mediator.noteChanges(selection);
 	        }
 

@@ -124,11 +124,11 @@ namespace com.renvonix.engineering.client
 			cs.processFixedConstraint(primitive);
 			if (!constraints.isEmpty())
 			{
-				com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
-				com.fenvovio.jgl.Sequence array2 = new com.fenvovio.jgl.Array();
-				com.fenvovio.jgl.Sequence array3 = new com.fenvovio.jgl.Array();
-				com.fenvovio.jgl.Sequence array4 = new com.fenvovio.jgl.Array();
-				com.fenvovio.jgl.Sequence array5 = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence horizontalVerticalConstraints = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence normalConstraints = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence tangentConstraints = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence intersectionConstraints = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence symmetricConstraints = new com.fenvovio.jgl.Array();
 				com.fenvovio.jgl.ForwardIterator forwardIterator = constraints.start();
 				while (!forwardIterator.atEnd())
 				{
@@ -139,30 +139,30 @@ namespace com.renvonix.engineering.client
 					// get no marker from this class.
 					if (consort.getHorizontalVerticalContraint(constraintUV) != -1)
 					{
-						array.add(constraintUV);
+						horizontalVerticalConstraints.add(constraintUV);
 					}
 					else if (type == 18)
 					{
-						array2.add(constraintUV);
+						normalConstraints.add(constraintUV);
 					}
 					else if (type == 7)
 					{
-						array3.add(constraintUV);
+						tangentConstraints.add(constraintUV);
 					}
 					else if (type == 20)
 					{
-						array4.add(constraintUV);
+						intersectionConstraints.add(constraintUV);
 					}
 					else if (type == 9)
 					{
-						array5.add(constraintUV);
+						symmetricConstraints.add(constraintUV);
 					}
 				}
-				cs.processHorizontalVerticalConstraints(primitive, array);
-				cs.processNormalConstraints(primitive, array2);
-				cs.processTangentConstraints(primitive, array3);
-				cs.processIntersectionConstraints(primitive, array4);
-				cs.processSymmetricConstraints(primitive, array5);
+				cs.processHorizontalVerticalConstraints(primitive, horizontalVerticalConstraints);
+				cs.processNormalConstraints(primitive, normalConstraints);
+				cs.processTangentConstraints(primitive, tangentConstraints);
+				cs.processIntersectionConstraints(primitive, intersectionConstraints);
+				cs.processSymmetricConstraints(primitive, symmetricConstraints);
 			}
 			cs.reInitialize();
 		}
@@ -179,8 +179,8 @@ namespace com.renvonix.engineering.client
 			cs.processFixedConstraint(primitive);
 			if (!constraints.isEmpty())
 			{
-				com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
-				com.fenvovio.jgl.Sequence array2 = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence tangentConstraints = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence tangentContinuousConstraints = new com.fenvovio.jgl.Array();
 				com.fenvovio.jgl.ForwardIterator forwardIterator = constraints.start();
 				while (!forwardIterator.atEnd())
 				{
@@ -188,15 +188,15 @@ namespace com.renvonix.engineering.client
 					int type = constraintXYZ.getType();
 					if (type == 7)
 					{
-						array.add(constraintXYZ);
+						tangentConstraints.add(constraintXYZ);
 					}
 					else if (type == 1003)
 					{
-						array2.add(constraintXYZ);
+						tangentContinuousConstraints.add(constraintXYZ);
 					}
 				}
-				cs.processTangentConstraints(primitive, array);
-				cs.processTangentContinuousConstraints(primitive, array2);
+				cs.processTangentConstraints(primitive, tangentConstraints);
+				cs.processTangentContinuousConstraints(primitive, tangentContinuousConstraints);
 			}
 			cs.reInitialize();
 		}

@@ -470,7 +470,7 @@ namespace com.renvonix.engineering.client
 				IConstraintUV targetConstraint = (IConstraintUV) targetIterator.nextElement();
 				int constraintType = consort.getProperConstraintType(targetConstraint);
 				java.util.Enumeration iterator = equivalentConstraints.elements();
-				bool flag = false;
+				bool equivalentSubmitted = false;
 				while (iterator.hasMoreElements())
 				{
 					IConstraintUV constraint = (IConstraintUV) iterator.nextElement();
@@ -487,13 +487,13 @@ namespace com.renvonix.engineering.client
 						{
 							submitConstraint(primitive, constraint, targetConstraint, getVacantLocation(128), 8, constraintType, 1);
 						}
-						flag = true;
+						equivalentSubmitted = true;
 						break;
 					}
 				}
 				// When no equivalent is registered, the constraint keys its own symbol at
 				// preference 2.
-				if (!flag)
+				if (!equivalentSubmitted)
 				{
 					submitConstraint(primitive, targetConstraint, targetConstraint, getVacantLocation(128), 8, constraintType, 2);
 					templateSet = true;
@@ -515,7 +515,7 @@ namespace com.renvonix.engineering.client
 				IConstraintXYZ targetConstraint = (IConstraintXYZ) targetIterator.nextElement();
 				int constraintType = consort.getProperConstraintType(targetConstraint);
 				java.util.Enumeration iterator = equivalentConstraints.elements();
-				bool flag = false;
+				bool equivalentSubmitted = false;
 				while (iterator.hasMoreElements())
 				{
 					IConstraintXYZ constraint = (IConstraintXYZ) iterator.nextElement();
@@ -530,11 +530,11 @@ namespace com.renvonix.engineering.client
 						{
 							submitConstraint(primitive, constraint, targetConstraint, getVacantLocation(128), 8, constraintType, 1);
 						}
-						flag = true;
+						equivalentSubmitted = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!equivalentSubmitted)
 				{
 					submitConstraint(primitive, targetConstraint, targetConstraint, getVacantLocation(128), 8, constraintType, 2);
 					templateSet = true;

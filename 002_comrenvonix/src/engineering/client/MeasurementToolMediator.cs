@@ -108,8 +108,8 @@ namespace com.renvonix.engineering.client
 				IDesignReferenceGeometry geometry = instance.getDesignReferenceGeometry();
 				
 				if (geometry is ReplicatableObject) {
-					ReplicatableObject object2 = (ReplicatableObject) geometry;
-					planeToken = object2.makeReplicationToken();
+					ReplicatableObject replicatable = (ReplicatableObject) geometry;
+					planeToken = replicatable.makeReplicationToken();
 					// The class name is set only when a token exists. A reference geometry without
 					// a token exports a null name, and importSettings then leaves the plane
 					// unchanged.
@@ -523,21 +523,21 @@ namespace com.renvonix.engineering.client
 			/// </summary>
 			public override bool Equals(Object that)
 			{
-				bool flag;
+				bool isEqual;
                 if (!(that is Settings))
-					flag = false;
+					isEqual = false;
 				else 
                 {
 					Settings settings = (Settings) that;
 
-                    flag = 
+                    isEqual = 
                         settings.type == type &&
 						settings.mode == mode &&
 						settings.isProjected == isProjected &&
                         ((settings.plane != null) ? settings.plane.Equals(plane) : plane == null) ?
 								(true) : (false);
 				}
-				return flag;
+				return isEqual;
 			}
 
 			public override int GetHashCode()

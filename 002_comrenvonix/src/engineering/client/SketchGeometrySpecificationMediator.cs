@@ -349,10 +349,10 @@ namespace com.renvonix.engineering.client
 		{
 			// Producer inputs are mapped to selectable targets in the context; inputs with no
 			// target are dropped without notice.
-			object obj = this.getContext().findTarget(entity);
-			if (obj != null)
+			object target = this.getContext().findTarget(entity);
+			if (target != null)
 			{
-				this.entities.add(obj);
+				this.entities.add(target);
 			}
 		}
 

@@ -82,29 +82,29 @@ namespace com.renvonix.engineering.client {
                 result = this.canExplode();
             }
             else {
-                int flag;
+                int commitAllowed;
                 if (((object)(this.getCurrentInterestArea()) != (object)(SketchTextMediator.RELATIVE_LOCATION_POINT)) || 
                         (this.textFigure.isValid() == false)) {
-                    flag = 0;
+                    commitAllowed = 0;
                 }
                 else {
-                    flag = 1;
+                    commitAllowed = 1;
                 }
-                result = (flag != 0);
+                result = (commitAllowed != 0);
             }
             return result;
         }
         
         public virtual bool canExplode() {
-            int flag;
+            int explodeAllowed;
             if (((object)(this.getCurrentInterestArea()) != (object)(SketchTextMediator.RELATIVE_LOCATION_POINT)) || 
                     (this.textFigure.canExplode() == false)) {
-                flag = 0;
+                explodeAllowed = 0;
             }
             else {
-                flag = 1;
+                explodeAllowed = 1;
             }
-            bool result = (flag != 0);
+            bool result = (explodeAllowed != 0);
             return result;
         }
         
@@ -191,14 +191,14 @@ namespace com.renvonix.engineering.client {
         /// Editing mode is defined only by a loaded primitive; onResetParameters clears it.
         /// </summary>
         public virtual bool isInEditingMode() {
-            int flag;
+            int editing;
             if ((this.editingPrimitive == null)) {
-                flag = 0;
+                editing = 0;
             }
             else {
-                flag = 1;
+                editing = 1;
             }
-            bool result = (flag != 0);
+            bool result = (editing != 0);
             return result;
         }
         

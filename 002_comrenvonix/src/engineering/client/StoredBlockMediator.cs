@@ -60,14 +60,14 @@ namespace com.renvonix.engineering.client {
         }
         
         public override bool canCommit() {
-            int flag;
+            int commitAllowed;
             if ((this.blockDefinition == null)) {
-                flag = 0;
+                commitAllowed = 0;
             }
             else {
-                flag = 1;
+                commitAllowed = 1;
             }
-            bool result = (flag != 0);
+            bool result = (commitAllowed != 0);
             return result;
         }
         

@@ -78,25 +78,25 @@ namespace com.renvonix.engineering.client {
         public override bool canCommit() {
             bool result;
             if (this.isPreset) {
-                int flag;
+                int commitAllowed;
                 if ((com.ms.vjsharp.lang.StringImpl.length(com.ms.vjsharp.lang.StringImpl.trim(com.renvonix.utils.RichTextHelper.getTextFromRTF(this.defaultValue))) == 0)) {
-                    flag = 0;
+                    commitAllowed = 0;
                 }
                 else {
-                    flag = 1;
+                    commitAllowed = 1;
                 }
-                result = (flag != 0);
+                result = (commitAllowed != 0);
             }
             else {
-                int flag;
+                int commitAllowed;
                 if (((com.ms.vjsharp.lang.StringImpl.length(com.ms.vjsharp.lang.StringImpl.trim(com.renvonix.utils.RichTextHelper.getTextFromRTF(this.tag))) == 0) 
                             || (com.ms.vjsharp.lang.StringImpl.length(this.prompt) == 0))) {
-                    flag = 0;
+                    commitAllowed = 0;
                 }
                 else {
-                    flag = 1;
+                    commitAllowed = 1;
                 }
-                result = (flag != 0);
+                result = (commitAllowed != 0);
             }
             return result;
         }

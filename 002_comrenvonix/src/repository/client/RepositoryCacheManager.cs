@@ -2122,11 +2122,11 @@ namespace com.renvonix.repository.client
 						
 						while (em.hasMoreElements())
 						{
-							Object obj = em.nextElement();
+							Object constituent = em.nextElement();
 							
-							if (obj is RepositoryVersionReference)
+							if (constituent is RepositoryVersionReference)
 							{
-								RepositoryVersionReference constituentReference = (RepositoryVersionReference)obj;
+								RepositoryVersionReference constituentReference = (RepositoryVersionReference)constituent;
 								VersionCacheNode versionCacheNode = context.getVersionCacheNode(owner, userContext, constituentReference);
 								
 								// The constituent option propagates down, so every reachable

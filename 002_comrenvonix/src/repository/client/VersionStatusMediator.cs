@@ -227,7 +227,7 @@ namespace com.renvonix.repository.client
 							{
 								RepositoryVersionReference cRef = null;
 								NameValuePair nameValue = null;            
-								System.String str = null;
+								System.String constituentID = null;
 								System.Object elem = ((java.util.Enumeration) cit).nextElement();
 								if (elem is RepositoryVersionReference)
 								{
@@ -238,8 +238,8 @@ namespace com.renvonix.repository.client
 									nameValue = (NameValuePair) elem;
 									// An empty value means the reference text is carried in the
 									// name instead.
-									str = (System.String)(((System.String) nameValue.getValue()).Length <= 0 ? (System.Object) nameValue.getName() : nameValue.getValue());
-									cRef = RepositoryVersionReference.fromString(str);
+									constituentID = (System.String)(((System.String) nameValue.getValue()).Length <= 0 ? (System.Object) nameValue.getName() : nameValue.getValue());
+									cRef = RepositoryVersionReference.fromString(constituentID);
 								}                
 								VersionStatus cStatus = findVersionStatus(cRef, actualReference);
 								if (cStatus == null)
@@ -430,10 +430,10 @@ namespace com.renvonix.repository.client
 							// Every element must be a NameValuePair, otherwise the cast throws.
 							NameValuePair nameValue = (NameValuePair) (object)((java.util.Enumeration) cit).nextElement();
 
-							System.String str = (System.String)(((System.String) nameValue.getValue()).Length <= 0 ? (System.Object) nameValue.getName() : nameValue.getValue());
+							System.String constituentID = (System.String)(((System.String) nameValue.getValue()).Length <= 0 ? (System.Object) nameValue.getName() : nameValue.getValue());
 
 
-							RepositoryVersionReference cRef = RepositoryVersionReference.fromString(str);
+							RepositoryVersionReference cRef = RepositoryVersionReference.fromString(constituentID);
 							VersionStatus cStatus = findVersionStatus(cRef, actualReference);
 							if (cStatus == null)
 							{

@@ -605,12 +605,12 @@ namespace com.renvonix.design.client.SM {
 			Array validSelection = new Array ();
 			while (it.hasMoreElements()) 
 			{
-				Object obj = it.nextElement ();
+				Object selectedObject = it.nextElement ();
 				// Selected objects that are not topology are kept; only invalid edges and faces
 				// are removed.
-				if (!(obj is TopologyInstance) || isValid ((TopologyInstance) obj)) 
+				if (!(selectedObject is TopologyInstance) || isValid ((TopologyInstance) selectedObject)) 
 				{
-					validSelection.add (obj);
+					validSelection.add (selectedObject);
 				} 			   
 			}
     		selection.setSelectedElements(validSelection);
@@ -753,10 +753,10 @@ namespace com.renvonix.design.client.SM {
 			Array validSelection = new Array ();
 			while (it.hasMoreElements()) 
 			{
-				Object obj = it.nextElement ();
-				if (!(obj is TopologyInstance) || isValid ((TopologyInstance) obj)) 
+				Object selectedObject = it.nextElement ();
+				if (!(selectedObject is TopologyInstance) || isValid ((TopologyInstance) selectedObject)) 
 				{
-					validSelection.add (obj);
+					validSelection.add (selectedObject);
 				} 			   
 			}
     		selection.setSelectedElements(validSelection);

@@ -258,9 +258,9 @@ namespace com.renvonix.design.client.SM
 
 		public virtual bool getPreservePreV91Flanges()
 		{
-			bool flag;
-			flag = this.bPreservePreV91Flanges;
-			return flag;
+			bool preserveFlanges;
+			preserveFlanges = this.bPreservePreV91Flanges;
+			return preserveFlanges;
 		}
 
 		public virtual void  setPreservePreV91Flanges(bool value)

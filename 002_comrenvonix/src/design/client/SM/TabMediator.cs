@@ -21,9 +21,9 @@ namespace com.renvonix.design.client.SM
 
 		public virtual bool isReversed()
 		{
-			bool flag;
-			flag = this.reversed;
-			return flag;
+			bool reversedValue;
+			reversedValue = this.reversed;
+			return reversedValue;
 		}
 
 		/// <summary>
