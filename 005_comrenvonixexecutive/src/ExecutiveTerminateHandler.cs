@@ -70,8 +70,8 @@ namespace com.renvonix.executive
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public bool isCleanedUp()
 		{
-			bool flag = cleanedUp;
-			return (flag);
+			bool wasCleanedUp = cleanedUp;
+			return (wasCleanedUp);
 		}
 	}
 }

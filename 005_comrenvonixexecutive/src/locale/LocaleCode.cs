@@ -223,19 +223,19 @@ namespace com.renvonix.executive.locale
 
 		public override bool Equals(Object that)
 		{
-			bool flag;
+			bool isEqual;
 			if (!(that is LocaleCode))
 			{
-				flag = false;
+				isEqual = false;
 			}
 			else
 			{
 				LocaleCode that_locale = (LocaleCode)that;
 				// Equality depends only on the locale number, so two entries with different names
 				// or codes but the same number compare equal.
-				flag = that_locale.localeID == localeID;
+				isEqual = that_locale.localeID == localeID;
 			}
-			return flag;
+			return isEqual;
 		}
 
 		public virtual String getLanguage()

@@ -19,10 +19,10 @@ namespace com.renvonix.executive.locale
 		[JavaFlags(17)]
 		public sealed override bool Equals(Object that)
 		{
-			bool flag;
+			bool isEqual;
 			if (!(that is Localizable))
 			{
-				flag = false;
+				isEqual = false;
 			}
 			else
 			{
@@ -30,10 +30,10 @@ namespace com.renvonix.executive.locale
 				// both objects must be of exactly the same runtime class, so two subclasses
 				// sharing a resource id are not equal, while the hash still depends on the id
 				// alone.
-				flag = ObjectImpl.getClass(this).Equals(ObjectImpl.getClass(that))
+				isEqual = ObjectImpl.getClass(this).Equals(ObjectImpl.getClass(that))
 					&& StringImpl.equals(thatLocalizable.resourceID, resourceID);
 			}
-			return flag;
+			return isEqual;
 		}
 
 		[JavaFlags(17)]

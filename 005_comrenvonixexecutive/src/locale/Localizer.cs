@@ -874,17 +874,17 @@ namespace com.renvonix.executive.locale {
         public static string getDefaultString(LString lString) {
             string resourceID = lString.resourceID;
             WeakReference weakReference = (WeakReference)defaultStringCache.getValue(resourceID);
-            object obj = weakReference != null ? weakReference.getReferent() : null;
-            if (obj == null) {
+            object defaultValue = weakReference != null ? weakReference.getReferent() : null;
+            if (defaultValue == null) {
                 // Goes straight to the default-language file, skipping the preferred-locale
                 // managers and the resource editor.
-                obj = defaultStringManager.getObject(resourceID);
+                defaultValue = defaultStringManager.getObject(resourceID);
             }
-            if ((obj != null) && (obj is string)) {
-                defaultStringCache.setValue(resourceID, new WeakReference(obj));
+            if ((defaultValue != null) && (defaultValue is string)) {
+                defaultStringCache.setValue(resourceID, new WeakReference(defaultValue));
             }
             // Returns null for a missing ID or a value that is not a string.
-            return ((!(obj is string)) ? null : ((string)obj));
+            return ((!(defaultValue is string)) ? null : ((string)defaultValue));
         }
 
         [JavaFlags(0x8)]
