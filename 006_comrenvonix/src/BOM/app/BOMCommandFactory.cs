@@ -132,14 +132,14 @@ namespace com.renvonix.BOM.app
 			}
 			public override  Boolean  isAvailable() 
 			{
-				bool temp=false;
+				bool selectionPresent=false;
 				if (this.rowOrCol==2)
-					temp=this.editor.getGrid().areColumnsSelected();
+					selectionPresent=this.editor.getGrid().areColumnsSelected();
 				else if (this.rowOrCol==1)
-						temp=this.editor.getGrid().areRowsSelected();
+						selectionPresent=this.editor.getGrid().areRowsSelected();
 				else
-					temp=false;
-				return temp;
+					selectionPresent=false;
+				return selectionPresent;
 			}
 			
 			public override com.renvonix.utils.Alerter getAlerter() 

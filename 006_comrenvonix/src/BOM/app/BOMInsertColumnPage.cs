@@ -214,7 +214,7 @@ namespace com.renvonix.BOM.app
                 Cell cell = this.propertiesGrid.getCell(i, 0);
                 BOMInsertColumnPage.PropertyData propertyData = (BOMInsertColumnPage.PropertyData)cell.getObject();
                 cell = this.propertiesGrid.getCell(i, 1);
-                String text = cell.getText();
+                String cellText = cell.getText();
                 bool defaultDisplay = false;
                 // 1 is the code for text, used whenever column 2 matches none of the other type
                 // strings.
@@ -241,7 +241,7 @@ namespace com.renvonix.BOM.app
 				}
                 // Column 1 (the "display as" text) becomes the column's display name;
                 // defaultDisplay is always false here.
-                BOMColumnData value = new BOMColumnData(propertyData.propertyType, dataType, propertyData.propertyID, text, defaultDisplay);
+                BOMColumnData value = new BOMColumnData(propertyData.propertyType, dataType, propertyData.propertyID, cellText, defaultDisplay);
                 this.columnDataList.add(value);
                 i++;
             }
@@ -427,8 +427,8 @@ namespace com.renvonix.BOM.app
             while (i < rowCount)
             {
                 Cell cell = this.propertiesGrid.getCell(i, 0);
-                String text = cell.getText();
-                if (StringImpl.equals(propertyName, text))
+                String cellText = cell.getText();
+                if (StringImpl.equals(propertyName, cellText))
                 {
                     result = true;
                     return result;
@@ -566,16 +566,16 @@ namespace com.renvonix.BOM.app
         private void onCustomButton_click(Object source, Event e)
         {
             int index = 1;
-            String text = new java.lang.StringBuffer().append(BOMInsertColumnPage.USER_DEFINED_COLUMN).append(index).ToString();
-            while (this.isNameInUse(text))
+            String columnName = new java.lang.StringBuffer().append(BOMInsertColumnPage.USER_DEFINED_COLUMN).append(index).ToString();
+            while (this.isNameInUse(columnName))
             {
 				index = index + 1;
-                text = new java.lang.StringBuffer().append(BOMInsertColumnPage.USER_DEFINED_COLUMN).append(index).ToString();
+                columnName = new java.lang.StringBuffer().append(BOMInsertColumnPage.USER_DEFINED_COLUMN).append(index).ToString();
             }
             // Type 16 marks a custom column; it starts as data type 1 (text) and gets a combo
             // editor so its type can be chosen.
-            BOMInsertColumnPage.PropertyData propertyData = new BOMInsertColumnPage.PropertyData(this,16, text, 1);
-            int row = this.addRowToPropertyGrid(propertyData, text, text, false);
+            BOMInsertColumnPage.PropertyData propertyData = new BOMInsertColumnPage.PropertyData(this,16, columnName, 1);
+            int row = this.addRowToPropertyGrid(propertyData, columnName, columnName, false);
             this.propertiesGrid.setCell(this.propertiesGrid.getRowCount() - 1, this.propertiesGrid.getColCount() - 1);
             this.propertiesGrid.focus();
             Cell cell = this.propertiesGrid.getCell(row, 2);
@@ -608,9 +608,9 @@ namespace com.renvonix.BOM.app
             if (selectedRow - 1 > 0)
             {
                 Row row = this.propertiesGrid.getRow(selectedRow);
-                Row row2 = this.propertiesGrid.getRow(selectedRow - 1);
+                Row rowAbove = this.propertiesGrid.getRow(selectedRow - 1);
                 this.propertiesGrid.setRow(selectedRow - 1, row);
-                this.propertiesGrid.setRow(selectedRow, row2);
+                this.propertiesGrid.setRow(selectedRow, rowAbove);
                 this.propertiesGrid.setRow(selectedRow - 1);
                 this.propertiesGrid.focus();
             }
@@ -624,9 +624,9 @@ namespace com.renvonix.BOM.app
             if (this.propertiesGrid.getRowCount() > selectedRow + 1)
             {
                 Row row = this.propertiesGrid.getRow(selectedRow);
-                Row row2 = this.propertiesGrid.getRow(selectedRow + 1);
+                Row rowBelow = this.propertiesGrid.getRow(selectedRow + 1);
                 this.propertiesGrid.setRow(selectedRow + 1, row);
-                this.propertiesGrid.setRow(selectedRow, row2);
+                this.propertiesGrid.setRow(selectedRow, rowBelow);
                 this.propertiesGrid.setRow(selectedRow + 1);
                 this.propertiesGrid.focus();
             }
@@ -643,10 +643,10 @@ namespace com.renvonix.BOM.app
         {
             int selRow = this.propertiesGrid.getSelRow();
             Cell cell = this.propertiesGrid.getCell(selRow, 2);
-            String text = cell.getText();
+            String cellText = cell.getText();
             Cell cell2 = this.propertiesGrid.getCell(selRow, 0);
             Cell cell3 = this.propertiesGrid.getCell(selRow, 1);
-            if (StringImpl.equals(text, BOMInsertColumnPage.DATA_TYPE_PARAMETER_AS_STRING))
+            if (StringImpl.equals(cellText, BOMInsertColumnPage.DATA_TYPE_PARAMETER_AS_STRING))
             {
                 cell2.setCanEdit(true);
 			}

@@ -504,12 +504,12 @@ namespace com.renvonix.BOM.app
 			try
 			{
 				com.renvonix.repository.client.RepositoryContext rc = com.renvonix.repository.client.RepositoryContext.getSingleton();
-				com.renvonix.utils.ISerializedWorkspace temp = rc.getSerializedWorkspace(rvr, false);
+				com.renvonix.utils.ISerializedWorkspace repositoryWorkspace = rc.getSerializedWorkspace(rvr, false);
 				// The workspace object must be local before it is narrowed and its storage file
 				// path read.
-				if (!com.renvonix.net.Orb.getSingleton().isLocalObject(temp))
-					com.renvonix.net.Orb.getSingleton().moveObjectLocal(temp);
-				serializedWorkspace = (com.renvonix.utils.ISerializedWorkspace) (com.renvonix.utils.SerializedWorkspace) com.renvonix.net.Orb.getSingleton().narrow(temp);
+				if (!com.renvonix.net.Orb.getSingleton().isLocalObject(repositoryWorkspace))
+					com.renvonix.net.Orb.getSingleton().moveObjectLocal(repositoryWorkspace);
+				serializedWorkspace = (com.renvonix.utils.ISerializedWorkspace) (com.renvonix.utils.SerializedWorkspace) com.renvonix.net.Orb.getSingleton().narrow(repositoryWorkspace);
 			}
 			catch (System.Exception @is)
 			{

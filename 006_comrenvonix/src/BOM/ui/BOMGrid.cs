@@ -1026,12 +1026,12 @@ private void initialize()
 
 	int i = 0;
 
-	Enumeration enum0 = ((com.fenvovio.jgl.Container)this.bomTable.getColumnHeaders(false)).elements();
-	while ( enum0.hasMoreElements() )
+	Enumeration headerEnumeration = ((com.fenvovio.jgl.Container)this.bomTable.getColumnHeaders(false)).elements();
+	while ( headerEnumeration.hasMoreElements() )
 	{
-		IBOMColumnHeader columnHeader = (IBOMColumnHeader)enum0.nextElement();
-		string str = columnHeader.getDisplayName();
-		if ( str == null || str.Length == 0 )
+		IBOMColumnHeader columnHeader = (IBOMColumnHeader)headerEnumeration.nextElement();
+		string displayName = columnHeader.getDisplayName();
+		if ( displayName == null || displayName.Length == 0 )
 		{
 			((IBOMTableSessionReplicated)bomSession).setColumnDisplayName(i, PropertyDisplayNames.getName(columnHeader.getPropertyID()));
 		}
@@ -1140,10 +1140,10 @@ private void setupRows()
 
 	int rowDataOffset = this.getRowDataOffset();
 	int i = 0;
-	java.util.Enumeration enum0 = ((com.fenvovio.jgl.Container)records).elements();
-	while ( enum0.hasMoreElements() )
+	java.util.Enumeration recordEnumeration = ((com.fenvovio.jgl.Container)records).elements();
+	while ( recordEnumeration.hasMoreElements() )
 	{
-		IBOMRecord rec = (IBOMRecord)enum0.nextElement();
+		IBOMRecord rec = (IBOMRecord)recordEnumeration.nextElement();
 		row = this.getRow(i+rowDataOffset);
 		// Hidden rows are 1 pixel high unless hidden rows are being shown.
 		row.setSize(!rec.isVisible() && !showHiddenRows ? 1 : Utilities.doubleToInt(rec.getHeight()*PIXELS_PER_MM_Y));

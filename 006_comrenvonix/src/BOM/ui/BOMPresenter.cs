@@ -156,8 +156,8 @@ namespace com.renvonix.BOM.ui
 					event_Renamed.cell.setTextAlignment(table.getDataAlignment(headerIndex));
 	
 					// record is used without a null check here, unlike in the row number column.
-					System.String text = record.getValue(headerIndex);
-                    if (!com.renvonix.utils.StringUtil.isEmpty(text))
+					System.String cellValue = record.getValue(headerIndex);
+                    if (!com.renvonix.utils.StringUtil.isEmpty(cellValue))
                     {
                         int dataType = table.getColumnHeader(headerIndex).getDataType();
                         switch (dataType)
@@ -165,17 +165,17 @@ namespace com.renvonix.BOM.ui
                             // Type 2 holds a long timestamp shown as a local short date; type 0
                             // swaps the '.' separator for the locale's decimal separator.
                             case 2:
-                                long longValue = new java.lang.Long(text).longValue();
-                                text = new com.ms.wfc.app.Time(longValue).formatShortDate();
+                                long longValue = new java.lang.Long(cellValue).longValue();
+                                cellValue = new com.ms.wfc.app.Time(longValue).formatShortDate();
                                 break;
 
                             case 0:
-                                text = com.renvonix.utils.StringUtil.replace(text, ".", com.renvonix.executive.locale.Localizer.getLocale().getDecimalSeparator());
+                                cellValue = com.renvonix.utils.StringUtil.replace(cellValue, ".", com.renvonix.executive.locale.Localizer.getLocale().getDecimalSeparator());
                                 break;
                         }
                     }
                     // Hidden records show an empty cell unless the grid is showing hidden rows.
-                    event_Renamed.cell.setText((!record.isVisible() && !grid.isShowingHiddenRows()) ? "" : text);
+                    event_Renamed.cell.setText((!record.isVisible() && !grid.isShowingHiddenRows()) ? "" : cellValue);
 					
                     IBOMColumnHeader header = table.getColumnHeader(headerIndex);
                     // One shared date picker is reused as the editor for every date cell and is

@@ -108,9 +108,9 @@ namespace com.renvonix.BOM.ui
 		
 		private void  onSplitValueChanged(System.Object sender, Event event_Renamed)
 		{
-			double tmpDouble = splitEdit.getDoubleValue();
+			double splitValue = splitEdit.getDoubleValue();
 			// Typed negative values are reset to 0 right away.
-			if (tmpDouble < 0)
+			if (splitValue < 0)
 			{
 				splitEdit.setValue(0);
 			}
