@@ -722,21 +722,21 @@ namespace com.renvonix.addon.app
 					if (cmdAddOn.AddTab())
 					{
 						tabPanel = new FlatPanel(true);
-						String text = null;
+						String tabName = null;
 						// If TabName fails, the failure is ignored. The name then falls back to
 						// the add-on's friendly name, or to its menu text when there is none.
 						try
 						{
-							text = cmdAddOn.TabName;
+							tabName = cmdAddOn.TabName;
 						}
 						catch (System.Exception)
 						{
 						}
-						if (text == null)
+						if (tabName == null)
 						{
-							text = (addOn.getFriendlyName() == null)?addOn.getMenuText():addOn.getFriendlyName();
+							tabName = (addOn.getFriendlyName() == null)?addOn.getMenuText():addOn.getFriendlyName();
 						}
-						tabPanel.setText(text);
+						tabPanel.setText(tabName);
 						parentBrowser.addLeftDockingNode(tabPanel, false);
 						int hwnd = tabPanel.getHandle();
 						cmdAddOn.OnShowUI(hwnd);

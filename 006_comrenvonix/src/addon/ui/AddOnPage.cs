@@ -135,16 +135,16 @@ namespace com.renvonix.addon.ui
 			{
 				// Display text falls back in order: the friendly name, then the identifier, then a
 				// localized "unnamed" text. A blank or whitespace-only value counts as missing.
-				System.String text = (System.String) this.addOn.getFriendlyName();
-				if (text == null || ((System.String) text).Trim().Length <= 0)
+				System.String friendlyName = (System.String) this.addOn.getFriendlyName();
+				if (friendlyName == null || ((System.String) friendlyName).Trim().Length <= 0)
 				{
-					text = (System.String) this.addOn.getIdentifier();
+					friendlyName = (System.String) this.addOn.getIdentifier();
 				}
-				if (text == null || ((System.String) text).Trim().Length <= 0)
+				if (friendlyName == null || ((System.String) friendlyName).Trim().Length <= 0)
 				{
-					text = (System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_UNNAMED");
+					friendlyName = (System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_UNNAMED");
 				}
-				return (System.String) text;
+				return (System.String) friendlyName;
 			}
 
 			public override int getImageIndex()
