@@ -1470,8 +1470,8 @@ namespace com.renvonix.admin.app
                             }
                             if (target.target is Role)
                             {
-                                Role name2 = (Role)target.target;
-                                long mask2 = this.permissionsRadio.getChecked() ? localPolicy.getRoleAccess(name2) : localPolicy.getRoleNotification(name2);
+                                Role targetRole = (Role)target.target;
+                                long mask2 = this.permissionsRadio.getChecked() ? localPolicy.getRoleAccess(targetRole) : localPolicy.getRoleNotification(targetRole);
                                 check = (mask2 & right.getMaskBit()) != 0L;
                                 continue;
                             }

@@ -77,12 +77,12 @@ namespace com.renvonix.admin.app
 		/// </summary>
 		public virtual bool processOk(StandardDialog dialog)
 		{
-			string text = this.newPasswordEdit.getText();
+			string newPassword = this.newPasswordEdit.getText();
 			string confirmText = this.confirmPasswordEdit.getText();
 			bool result;
-			if (string.Equals(text, confirmText))
+			if (string.Equals(newPassword, confirmText))
 			{
-				this.password = text;
+				this.password = newPassword;
 				this.mustChangePassword = this.mustChangePasswordCheck.getChecked();
 				result = true;
 			}

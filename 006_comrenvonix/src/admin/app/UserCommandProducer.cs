@@ -624,8 +624,8 @@ namespace com.renvonix.admin.app {
                     // shown to the user.
                     if (emailException.errorCode != 1) {
                         string caption = com.renvonix.executive.locale.LString.getLocalizedString("ERROR_SENDING_EMAIL");
-                        string text = com.renvonix.executive.locale.LString.getLocalizedString("SEND_EMAIL_PAGE_EMAIL_ERROR", emailException.getMessage());
-                        com.renvonix.ui.FlatMessageBox.show(text, caption, com.ms.wfc.ui.MessageBox.ICONERROR);
+                        string errorMessage = com.renvonix.executive.locale.LString.getLocalizedString("SEND_EMAIL_PAGE_EMAIL_ERROR", emailException.getMessage());
+                        com.renvonix.ui.FlatMessageBox.show(errorMessage, caption, com.ms.wfc.ui.MessageBox.ICONERROR);
                     }
                 }
                 catch (System.Exception e) {

@@ -84,19 +84,19 @@ namespace com.renvonix.admin.ui
 			if (target is BoundUser)
 			{
                 BoundUser boundUser = (BoundUser)this.target;
-				System.String text = boundUser.toShortestString();
+				System.String shortestName = boundUser.toShortestString();
 				try
 				{
 					long peerEffectiveTransferRate = UserStatusContext.getSingleton().getPeerEffectiveTransferRate(boundUser, false, (IPeerEffectiveTransferRateProgress)null);
 					if (peerEffectiveTransferRate > 0L)
 					{
-						text = LString.getLocalizedString("RENVONIX_BRAC", text, Net.formatTransferRate(peerEffectiveTransferRate));
+						shortestName = LString.getLocalizedString("RENVONIX_BRAC", shortestName, Net.formatTransferRate(peerEffectiveTransferRate));
 					}
 				}
 				catch (Exception)
 				{
 				}
-				result = text;
+				result = shortestName;
 			}
 			else
 			{
@@ -154,8 +154,8 @@ namespace com.renvonix.admin.ui
                         }
                         // Uses the user returned by assignRenvonixAssistantUser and applies the
                         // same full-name rule to it.
-                        BoundUser user2 = singleton.assignRenvonixAssistantUser(renvonixAssistant);
-                        UserProperty property2 = singleton.getUserStatus(user2, true).userProperties.getProperty(UserPropertyDefinition.PROPERTY_FULL_NAME);
+                        BoundUser assistantUser = singleton.assignRenvonixAssistantUser(renvonixAssistant);
+                        UserProperty property2 = singleton.getUserStatus(assistantUser, true).userProperties.getProperty(UserPropertyDefinition.PROPERTY_FULL_NAME);
                         result = ((property2 == null || (property2.attributes & 2) != 2 || property2.value == null || StringImpl.length(StringImpl.trim(property2.value)) <= 0) ?
                         PrincipalListItem.UNPUBLISHED_NAME : property2.value);
                         return result;

@@ -101,13 +101,13 @@ namespace com.renvonix.admin.ui
 		public virtual object[] getSelectedObjects()
 		{
         	ListItem[] selectedItems = getSelectedItems();
-			object[] array = new object[selectedItems.Length];
+			object[] targets = new object[selectedItems.Length];
 			for (int i = 0; i < selectedItems.Length; i++)
 			{
 				PrincipalListItem principalListItem = (PrincipalListItem) selectedItems[i];
-				array[i] = principalListItem.getTarget();
+				targets[i] = principalListItem.getTarget();
 			}
-			object[] result = array;
+			object[] result = targets;
 			return result;
 		}
 		public virtual void setProducer(IUserCommandProducer commandProducer)
@@ -390,10 +390,10 @@ namespace com.renvonix.admin.ui
             if (this.tooltipsActive != tooltipsActive)
             {
                 this.tooltipsActive = tooltipsActive;
-                string text = (!tooltipsActive || this.rolledoverItem == null) ? null : this.rolledoverItem.getToolTipText();
-                if (this.tooltip != null && text != null && this.isOwningWindowFocused())
+                string toolTipText = (!tooltipsActive || this.rolledoverItem == null) ? null : this.rolledoverItem.getToolTipText();
+                if (this.tooltip != null && toolTipText != null && this.isOwningWindowFocused())
                 {
-                    this.tooltip.setToolTip(this, text);
+                    this.tooltip.setToolTip(this, toolTipText);
                 }
                 else
                 {
