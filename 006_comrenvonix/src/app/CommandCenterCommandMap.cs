@@ -85,8 +85,8 @@ namespace com.renvonix.app{
 	      
 	      // The argument must be a CommandCenter; any other object fails with an invalid cast at
 	      // the moment the command is created, not when the map is built.
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newOpenCommand((CommandCenter)@object);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newOpenCommand((CommandCenter)@object);
+	      return command;
 	   }
 	   
 	   public OpenDesignFunction(CommandCenterCommandMap this_inner):base() {
@@ -135,8 +135,8 @@ namespace com.renvonix.app{
 	      
 	      // Builds the command directly with new instead of through a factory, so every call
 	      // returns a new ImportFileCommand.
-	      Object object1 = new ImportFileCommand((CommandCenter)@object);
-	      return object1;
+	      Object command = new ImportFileCommand((CommandCenter)@object);
+	      return command;
 	   }
 	   
 	   public CommandCenterImportFileFunction(CommandCenterCommandMap this_inner):base() {
@@ -176,8 +176,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = new ImportFileCommand((CommandCenter)@object);
-	      return object1;
+	      Object command = new ImportFileCommand((CommandCenter)@object);
+	      return command;
 	   }
 	   
 	   public ImportFileFunction(CommandCenterCommandMap this_inner):base() {
@@ -220,8 +220,8 @@ namespace com.renvonix.app{
 	      // The argument is cast to StandardBrowser rather than CommandCenter. Every MRU, log
 	      // window, exit, close-all, opened-window and window-list entry in this file relies on
 	      // the caller passing an object of that type.
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 0);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 0);
+	      return command;
 	   }
 	   
 	   public Mru0Function(CommandCenterCommandMap this_inner):base() {
@@ -261,8 +261,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 1);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 1);
+	      return command;
 	   }
 	   
 	   public Mru1Function(CommandCenterCommandMap this_inner):base() {
@@ -302,8 +302,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 2);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 2);
+	      return command;
 	   }
 	   
 	   public Mru2Function(CommandCenterCommandMap this_inner):base() {
@@ -343,8 +343,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 3);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 3);
+	      return command;
 	   }
 	   
 	   public Mru3Function(CommandCenterCommandMap this_inner):base() {
@@ -384,8 +384,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 4);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 4);
+	      return command;
 	   }
 	   
 	   public Mru4Function(CommandCenterCommandMap this_inner):base() {
@@ -425,8 +425,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 5);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 5);
+	      return command;
 	   }
 	   
 	   public Mru5Function(CommandCenterCommandMap this_inner):base() {
@@ -466,8 +466,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 6);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 6);
+	      return command;
 	   }
 	   
 	   public Mru6Function(CommandCenterCommandMap this_inner):base() {
@@ -507,8 +507,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 7);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 7);
+	      return command;
 	   }
 	   
 	   public Mru7Function(CommandCenterCommandMap this_inner):base() {
@@ -549,8 +549,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 8);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 8);
+	      return command;
 	   }
 	   
 	   public Mru8Function(CommandCenterCommandMap this_inner):base() {
@@ -590,8 +590,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 9);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 9);
+	      return command;
 	   }
 	   
 	   public Mru9Function(CommandCenterCommandMap this_inner):base() {
@@ -633,8 +633,8 @@ namespace com.renvonix.app{
 	      
 	      // The log-window command comes from the browser factory and takes a StandardBrowser, not
 	      // a CommandCenter.
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newLogWindow((com.renvonix.ui.StandardBrowser)@object);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newLogWindow((com.renvonix.ui.StandardBrowser)@object);
+	      return command;
 	   }
 	   
 	   public ShowLogWindowFunction(CommandCenterCommandMap this_inner):base() {
@@ -676,8 +676,8 @@ namespace com.renvonix.app{
 	      
 	      // Exit is constructed directly from a StandardBrowser, unlike the Options command, which
 	      // goes through CommandCenterCommandFactory with a CommandCenter.
-	      Object object1 = new ApplicationExitCommand((com.renvonix.ui.StandardBrowser)@object);
-	      return object1;
+	      Object command = new ApplicationExitCommand((com.renvonix.ui.StandardBrowser)@object);
+	      return command;
 	   }
 	   
 	   public ExitApplicationFunction(CommandCenterCommandMap this_inner):base() {
@@ -720,8 +720,8 @@ namespace com.renvonix.app{
 	      // Options, community navigation, e-mail, publishing and constituents all require a
 	      // CommandCenter, whereas the window and recent-file commands accept the broader
 	      // StandardBrowser.
-	      Object object1 = CommandCenterCommandFactory.newOptionsCommand((CommandCenter)@object);
-	      return object1;
+	      Object command = CommandCenterCommandFactory.newOptionsCommand((CommandCenter)@object);
+	      return command;
 	   }
 	   
 	   public OptionsFunction(CommandCenterCommandMap this_inner):base() {
@@ -762,8 +762,8 @@ namespace com.renvonix.app{
 	   public virtual Object execute(Object @object) {
 	      
 	      // Built from a StandardBrowser. The object it returns is passed back unchanged.
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newCloseAllWindows((com.renvonix.ui.StandardBrowser)@object);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newCloseAllWindows((com.renvonix.ui.StandardBrowser)@object);
+	      return command;
 	   }
 	   
 	   public CloseAllFunction(CommandCenterCommandMap this_inner):base() {
@@ -806,8 +806,8 @@ namespace com.renvonix.app{
 	      // The trailing number is the zero-based position of an open window, so OPENED_WINDOW_0
 	      // maps to 0 and OPENED_WINDOW_5 to 5. Six entries are registered here, against ten for
 	      // the recent files list.
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 0);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 0);
+	      return command;
 	   }
 	   
 	   public OpenedWindow0Function(CommandCenterCommandMap this_inner):base() {
@@ -847,8 +847,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 1);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 1);
+	      return command;
 	   }
 	   
 	   public OpenedWindow1Function(CommandCenterCommandMap this_inner):base() {
@@ -888,8 +888,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 2);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 2);
+	      return command;
 	   }
 	   
 	   public OpenedWindow2Function(CommandCenterCommandMap this_inner):base() {
@@ -929,8 +929,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 3);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 3);
+	      return command;
 	   }
 	   
 	   public OpenedWindow3Function(CommandCenterCommandMap this_inner):base() {
@@ -970,8 +970,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 4);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 4);
+	      return command;
 	   }
 	   
 	   public OpenedWindow4Function(CommandCenterCommandMap this_inner):base() {
@@ -1011,8 +1011,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 5);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 5);
+	      return command;
 	   }
 	   
 	   public OpenedWindow5Function(CommandCenterCommandMap this_inner):base() {
@@ -1054,8 +1054,8 @@ namespace com.renvonix.app{
 	      
 	      // Produces the window-list command that covers windows beyond the fixed OPENED_WINDOW
 	      // slots.
-	      Object object1 = com.renvonix.ui.BrowserCommandFactory.newWindowListCommand((com.renvonix.ui.StandardBrowser)@object);
-	      return object1;
+	      Object command = com.renvonix.ui.BrowserCommandFactory.newWindowListCommand((com.renvonix.ui.StandardBrowser)@object);
+	      return command;
 	   }
 	   
 	   public WindowListFunction(CommandCenterCommandMap this_inner):base() {
@@ -1097,8 +1097,8 @@ namespace com.renvonix.app{
 	      
 	      // The string literal duplicates the map key registered in the constructor. The two must
 	      // stay equal for the factory to receive the name it was registered under.
-	      Object object1 = CommandCenterCommandFactory.newUserCommand((CommandCenter)@object, "SEND_EMAIL");
-	      return object1;
+	      Object command = CommandCenterCommandFactory.newUserCommand((CommandCenter)@object, "SEND_EMAIL");
+	      return command;
 	   }
 	   
 	   public SendEmailFunction(CommandCenterCommandMap this_inner):base() {
@@ -1139,8 +1139,8 @@ namespace com.renvonix.app{
 	   public virtual Object execute(Object @object) {
 	      
 	      // As with SEND_EMAIL, this literal repeats the map key and must change together with it.
-	      Object object1 = CommandCenterCommandFactory.newUserCommand((CommandCenter)@object, "PUBLISH_REPOSITORY");
-	      return object1;
+	      Object command = CommandCenterCommandFactory.newUserCommand((CommandCenter)@object, "PUBLISH_REPOSITORY");
+	      return command;
 	   }
 	   
 	   public PublishRepositoryFunction(CommandCenterCommandMap this_inner):base() {
@@ -1182,8 +1182,8 @@ namespace com.renvonix.app{
 	      
 	      // Back, forward and home each use their own factory method on
 	      // CommandCenterCommandFactory and take no extra arguments.
-	      Object object1 = CommandCenterCommandFactory.newCommunityBack((CommandCenter)@object);
-	      return object1;
+	      Object command = CommandCenterCommandFactory.newCommunityBack((CommandCenter)@object);
+	      return command;
 	   }
 	   
 	   public CommunityBackFunction(CommandCenterCommandMap this_inner):base() {
@@ -1224,8 +1224,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = CommandCenterCommandFactory.newCommunityForward((CommandCenter)@object);
-	      return object1;
+	      Object command = CommandCenterCommandFactory.newCommunityForward((CommandCenter)@object);
+	      return command;
 	   }
 	   
 	   public CommunityForwardFunction(CommandCenterCommandMap this_inner):base() {
@@ -1265,8 +1265,8 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object object1 = CommandCenterCommandFactory.newCommunityHome((CommandCenter)@object);
-	      return object1;
+	      Object command = CommandCenterCommandFactory.newCommunityHome((CommandCenter)@object);
+	      return command;
 	   }
 	   
 	   public CommunityHomeFunction(CommandCenterCommandMap this_inner):base() {
@@ -1308,8 +1308,8 @@ namespace com.renvonix.app{
 	      
 	      // The factory method is named as an action but is used here like the other command
 	      // builders, and whatever it returns is passed straight back as the command.
-	      Object object1 = CommandCenterCommandFactory.showFileConstituents((CommandCenter)@object);
-	      return object1;
+	      Object command = CommandCenterCommandFactory.showFileConstituents((CommandCenter)@object);
+	      return command;
 	   }
 	   
 	   public ShowConstituentsFunction(CommandCenterCommandMap this_inner):base() {

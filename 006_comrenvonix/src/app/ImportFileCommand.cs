@@ -62,9 +62,9 @@ namespace com.renvonix.app{
 				for(int i=0;i<this.strings.size();i++)
 					{
 					// Every element must be a string or the cast throws.
-					string str=(string)((string)(object)this.strings.at(i));
-					string localizedStr=com.renvonix.executive.locale.LString.getLocalizedString(str);
-					stringList[i]=(string)((localizedStr==null)?str:localizedStr);
+					string stringKey=(string)((string)(object)this.strings.at(i));
+					string localizedStr=com.renvonix.executive.locale.LString.getLocalizedString(stringKey);
+					stringList[i]=(string)((localizedStr==null)?stringKey:localizedStr);
 					}
 				return (string[])stringList;
 			}

@@ -103,8 +103,8 @@ namespace com.renvonix.app
             public override bool Equals(System.Object that)
             {
                 SendFilePage.FileItem fileItem = (SendFilePage.FileItem)that;
-                bool flag = StringImpl.equalsIgnoreCase(file.getAbsolutePath(), fileItem.file.getAbsolutePath());
-                return flag;
+                bool samePath = StringImpl.equalsIgnoreCase(file.getAbsolutePath(), fileItem.file.getAbsolutePath());
+                return samePath;
             }
 
             public override String ToString()
@@ -350,17 +350,17 @@ namespace com.renvonix.app
 		/// length of 6, 6 % 3 = 0 and i != 0 blocks a leading comma, so 123456 becomes "123,456".
 		/// </summary>
 		private String formatNumber(long number) {
-            String text = StringImpl.valueOf(number);
+            String digits = StringImpl.valueOf(number);
             StringBuffer stringBuffer = new StringBuffer();
-            int num = StringImpl.length(text) % 3;
-            int num2 = StringImpl.length(text);
-            for (int i = 0; i < num2; i++)
+            int leadingDigits = StringImpl.length(digits) % 3;
+            int digitCount = StringImpl.length(digits);
+            for (int i = 0; i < digitCount; i++)
             {
-                if (i % 3 == num && i != 0)
+                if (i % 3 == leadingDigits && i != 0)
                 {
                     stringBuffer.append(',');
                 }
-                stringBuffer.append(StringImpl.charAt(text, i));
+                stringBuffer.append(StringImpl.charAt(digits, i));
             }
             String result = stringBuffer.ToString();
             return result;
@@ -451,29 +451,29 @@ namespace com.renvonix.app
             openFileDialog.setTitle(LString.getLocalizedString("RENVONIX_SELECT_FILES_TO"));
             openFileDialog.setCheckFileExists(true);
             openFileDialog.setCheckPathExists(true);
-            String text = ApplicationContext.getMyDocumentsDirectoryPath();
-            openFileDialog.setInitialDir(text);
+            String myDocumentsPath = ApplicationContext.getMyDocumentsDirectoryPath();
+            openFileDialog.setInitialDir(myDocumentsPath);
             if (openFileDialog.showDialog() == 1)
             {
                 String[] fileNames = openFileDialog.getFileNames();
-                foreach (String text2 in fileNames)
+                foreach (String fileName in fileNames)
                 {
-                    java.io.File file = new java.io.File(text2);
+                    java.io.File file = new java.io.File(fileName);
                     if (file.exists())
                     {
                         SendFilePage.FileItem fileItem = new SendFilePage.FileItem(this, file);
-                        bool flag = false;
+                        bool alreadyListed = false;
                         // Linear duplicate check against every listed item, so adding the same
                         // file twice leaves a single entry. New items go to the top of the list.
-                        for (int i = 0; !flag && i < filesList.getItemCount(); i++)
+                        for (int i = 0; !alreadyListed && i < filesList.getItemCount(); i++)
                         {
                             ListItem item = filesList.getItem(i);
                             if (item.Equals(fileItem))
                             {
-                                flag = true;
+                                alreadyListed = true;
                             }
                         }
-                        if (!flag)
+                        if (!alreadyListed)
                         {
                             filesList.insertItem(0, fileItem);
                         }
@@ -494,8 +494,8 @@ namespace com.renvonix.app
                 case STATE_REQUESTING:
                 case STATE_TRANSFERING:
                 {
-                    int num = MessageBox.show(LString.getLocalizedString("RENVONIX_CLOSING_THIS_WINDOW"), LString.getLocalizedString("RENVONIX_SEND_FILES"), 36);
-                    if (num != 7)
+                    int closeAnswer = MessageBox.show(LString.getLocalizedString("RENVONIX_CLOSING_THIS_WINDOW"), LString.getLocalizedString("RENVONIX_SEND_FILES"), 36);
+                    if (closeAnswer != 7)
                     {
                         processCancel(dialog);
                     }
@@ -632,18 +632,18 @@ namespace com.renvonix.app
                 case STATE_LOCAL_EXCEPTION:
                 { 
                     dialog.setCancelButtonText(LString.getLocalizedString("RENVONIX_CLOSE"));
-                    String text;
+                    String errorMessage;
                     // Network and ORB failures get an extra hint that the recipient may have gone
                     // offline. Other exceptions show only their message.
                     if (!(localException is NetException) && !(localException is OrbException))
                     {
-                        text = LString.getLocalizedString("RENVONIX_THE_FILE_TRANSFER_1", localException.getMessage());
+                        errorMessage = LString.getLocalizedString("RENVONIX_THE_FILE_TRANSFER_1", localException.getMessage());
                     }
                     else
                     {
-                        text = new StringBuffer().append(LString.getLocalizedString("RENVONIX_THE_FILE_TRANSFER")).append(localException.getMessage()).append("), the recipient may have gone offline.").ToString();
+                        errorMessage = new StringBuffer().append(LString.getLocalizedString("RENVONIX_THE_FILE_TRANSFER")).append(localException.getMessage()).append("), the recipient may have gone offline.").ToString();
                     }
-                    statusLabel.setText(text);
+                    statusLabel.setText(errorMessage);
                     dialog.flashWindowUntilActivated();
                     break;
                 }
