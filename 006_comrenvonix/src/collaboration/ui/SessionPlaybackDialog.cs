@@ -228,10 +228,10 @@ namespace com.renvonix.collaboration.ui
     {
       try
       {
-        string str = StringImpl.trim(this.intervalEdit.getText());
+        string intervalText = StringImpl.trim(this.intervalEdit.getText());
         // An empty field means 0, which disables Play. Text that is not a number is replaced with
         // the last good value.
-        this.interval = StringImpl.length(str) == 0 ? 0 : Integer.parseInt(str);
+        this.interval = StringImpl.length(intervalText) == 0 ? 0 : Integer.parseInt(intervalText);
       }
       catch (System.Exception)
       {
@@ -368,8 +368,8 @@ namespace com.renvonix.collaboration.ui
         graphics.fill(itemRect, this.dialog.brushes[this.updateIndex % 2]);
         graphics.setOpaque(false);
         // Shows the index counting from one, so updateIndex 0 appears as "Event 1:".
-        string text = new StringBuffer().append(LString.getLocalizedString("DLG_SessionPlaybackDialog_7")).append(" ").append(this.updateIndex + 1).append(':').ToString();
-        graphics.drawString(text, itemRect.x, itemRect.y, updateIndexWidth, itemRect.height, 32768);
+        string updateLabel = new StringBuffer().append(LString.getLocalizedString("DLG_SessionPlaybackDialog_7")).append(" ").append(this.updateIndex + 1).append(':').ToString();
+        graphics.drawString(updateLabel, itemRect.x, itemRect.y, updateIndexWidth, itemRect.height, 32768);
         graphics.drawString(this.message, itemRect.x + updateIndexWidth, itemRect.y, itemRect.width - updateIndexWidth, itemRect.height, 16);
       }
 
@@ -380,8 +380,8 @@ namespace com.renvonix.collaboration.ui
         Point textSize = graphics.getTextSize(this.message, itemWidth - updateIndexWidth, 16);
         // Rounds up to whole scroll units. For example, text 30 pixels high with 13-pixel units
         // needs 3.
-        int num = (textSize.y + verticalScrollUnitHeight - 1) / verticalScrollUnitHeight;
-        return num;
+        int scrollUnits = (textSize.y + verticalScrollUnitHeight - 1) / verticalScrollUnitHeight;
+        return scrollUnits;
       }
 
       public override void printItem(PrintWriter printer)

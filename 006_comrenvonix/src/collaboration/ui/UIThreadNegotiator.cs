@@ -135,7 +135,7 @@ namespace com.renvonix.collaboration.ui
     {
       UIThreadNegotiator threadNegotiator = this;
       threadNegotiator.debug("unlock: begin");
-      bool flag = false;
+      bool isOutermostUnlock = false;
       lock (this)
       {
         if (this.uiPassLevel > 0)
@@ -146,9 +146,9 @@ namespace com.renvonix.collaboration.ui
         // Only the outermost unlock, when the count reaches 0, releases the lock and flushes
         // notifications.
         if ((this.lockLevel = this.lockLevel - 1) == 0)
-          flag = true;
+          isOutermostUnlock = true;
       }
-      if (flag)
+      if (isOutermostUnlock)
       {
         int eventMarker = this.threadNotifier.getEventMarker();
         this.isTipOffValid = true;
