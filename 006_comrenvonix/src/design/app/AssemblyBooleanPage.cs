@@ -48,11 +48,11 @@ namespace com.renvonix.design.app
                 for (int i = 0; i < strings.size(); i++)
                 {
                     string strID = (string)strings.at(i);
-                    string x = LString.getLocalizedString(strID);
+                    string localized = LString.getLocalizedString(strID);
                   
                     // A key with no localized text is shown as the raw key, so a missing resource
                     // still yields a visible entry instead of null.
-                    result[i] = ((x == null) ? strID : x);
+                    result[i] = ((localized == null) ? strID : localized);
                 }
                 return result;
             }

@@ -631,18 +631,18 @@ namespace com.renvonix.design.app {
         /// </summary>
         private void swapSteps(int step1, int step2) {
             // Swap the text list.
-            String text1 = (String)stepsList.getItem(step1);
-            String text2 = (String)stepsList.getItem(step2);
+            String stepText1 = (String)stepsList.getItem(step1);
+            String stepText2 = (String)stepsList.getItem(step2);
 
             if (step1 == 0) {
                 stepsList.removeItem(step2);
-                stepsList.insertItem(0, text2);
+                stepsList.insertItem(0, stepText2);
             } else if (step1 == stepsList.getItemCount()-1) {
                 stepsList.removeItem(step2);
-                stepsList.insertItem(stepsList.getItemCount(), text2);
+                stepsList.insertItem(stepsList.getItemCount(), stepText2);
             } else {
-                stepsList.setItem(step1, text2);
-                stepsList.setItem(step2, text1);
+                stepsList.setItem(step1, stepText2);
+                stepsList.setItem(step2, stepText1);
             }
             
             mediator.swapSteps(step1, step2);

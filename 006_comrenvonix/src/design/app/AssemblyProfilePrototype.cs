@@ -77,9 +77,9 @@ namespace com.renvonix.design.app
     /// </summary>
     public override Object[] getStandardMenu() 
     {
-        // This must not be null, because temp.Length below would throw. An empty base array leaves
+        // This must not be null, because baseMenus.Length below would throw. An empty base array leaves
         // just the assembly menus.
-        Object[] temp = base.getStandardMenu();
+        Object[] baseMenus = base.getStandardMenu();
         Object[] assemblyMenu = new Object[] { new NameValuePair( "FILE", new Object[] { new NameValuePair( "FILE_NEW" , new Object[] { "FILE_NEW_PART",
                                                                                                                                              "FILE_NEW_SHEET_METAL_PART",
                                                                                                                                              "FILE_NEW_ASSEMBLY",
@@ -283,7 +283,7 @@ namespace com.renvonix.design.app
         // menus and 3 base entries give a 10-slot array: the assembly menus fill slots 0 to 6 and
         // the base entries fill slots 7 to 9. Because the base menu comes after, its entries
         // follow the assembly menus in the resulting order.
-        int l = temp.Length;
+        int l = baseMenus.Length;
         int param = l + ( assemblyMenu.Length );
         System.Object[] arFrom = new System.Object[param];
         int i;
@@ -294,9 +294,9 @@ namespace com.renvonix.design.app
         }
         // The offset assemblyMenu.Length keeps the base entries from overwriting the assembly
         // entries copied above.
-        for( j = 0; j < temp.Length; j += 1 )
+        for( j = 0; j < baseMenus.Length; j += 1 )
         {
-            arFrom[ j + assemblyMenu.Length ] = temp[ j ];
+            arFrom[ j + assemblyMenu.Length ] = baseMenus[ j ];
         }
         System.Object[] result = arFrom;
         return result;
@@ -312,7 +312,7 @@ namespace com.renvonix.design.app
     {
         // This must not be null, for the same reason as in getStandardMenu. The base popups are
         // appended after the assembly ones.
-        NameValuePair[] temp = base.getStandardPopups();
+        NameValuePair[] basePopups = base.getStandardPopups();
         NameValuePair[] assemblyPopups = new NameValuePair[] { new NameValuePair( java.lang.Class.FromType( typeof( AssemblyInstance ) ).getName(), new String[] { "EDIT_PARTS_SUBASSEM_CONTEXT", 
                                                                                                                                                                     "EDIT_ROOT_ASSEMBLY", 
                                                                                                                                                                     "SELECT_COLOR",
@@ -437,7 +437,7 @@ namespace com.renvonix.design.app
         // Same concatenation as the main menu, with the assembly popups first. If a base entry
         // used the same class name as an assembly entry, both would be in the array; which one a
         // lookup finds depends on code that searches it.
-        int l = temp.Length;
+        int l = basePopups.Length;
         int param = l + ( assemblyPopups.Length );
         NameValuePair[] arFrom = new NameValuePair[param];
         int i;
@@ -448,9 +448,9 @@ namespace com.renvonix.design.app
         }
         // The base entries are written starting after the last assembly popup, so no slot is
         // overwritten.
-        for( j = 0; j < temp.Length; j += 1 )
+        for( j = 0; j < basePopups.Length; j += 1 )
         {
-            arFrom[ j + assemblyPopups.Length ] = temp[ j ];
+            arFrom[ j + assemblyPopups.Length ] = basePopups[ j ];
         }
         NameValuePair[] result = arFrom;
         return result;

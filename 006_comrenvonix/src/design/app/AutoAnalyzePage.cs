@@ -208,17 +208,17 @@ namespace com.renvonix.design.app
 
 			public virtual System.Boolean processOk(com.renvonix.ui.StandardDialog dialog)
 			{
-				com.renvonix.ui.MenuCommand b = null;
+				com.renvonix.ui.MenuCommand command = null;
 				// Analysis takes priority: whenever the analyze message is shown, OK runs the
 				// analyze command even if the figures warning is shown too.
 				if (page.layoutIndicator == LAYOUT_WITH_BOTH_MESSAGES ||
 					(page.layoutIndicator == LAYOUT_WITH_ANALYZE_MESSAGE))
 				{
-					b = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock(page.editor, true);
+					command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock(page.editor, true);
 				}
 				else
 				{
-					b = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMode(page.editor);
+					command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMode(page.editor);
 				}
 				com.renvonix.engineering.client.EngineeringContext itsContext = page.editor.getContext();
 				com.renvonix.design.IDesignSession dSession = (com.renvonix.design.IDesignSession)itsContext.getEngineeringSession();
@@ -232,7 +232,7 @@ namespace com.renvonix.design.app
 				// it, so the command starts from an empty selection and the sketch ends up
 				// selected.
 				itsContext.clearSelection();
-				b.execute();
+				command.execute();
 				itsContext.select(page.sketch);
 				System.Boolean retV = true;
 				return retV;

@@ -35,8 +35,8 @@ namespace com.renvonix.design.app
 
 		public override System.Boolean isPartDragging()
 		{
-			bool b = isControlling();
-			return b;
+			bool partDragging = isControlling();
+			return partDragging;
 		}
 
 		public override void onActivate()
@@ -162,11 +162,11 @@ namespace com.renvonix.design.app
 		{
 			if (selectedItems.size() == 2)
 			{
-				object o1 = selectedItems.front();
-				object o2 = selectedItems.back();
+				object firstSelected = selectedItems.front();
+				object secondSelected = selectedItems.back();
 				// Two mating instances qualify only when they have different owners; instances on
 				// the same part are rejected.
-				if (o1 is MatingInstance && o2 is MatingInstance)
+				if (firstSelected is MatingInstance && secondSelected is MatingInstance)
 				{
 					first  = (MatingInstance)selectedItems.front();
 					second = (MatingInstance)selectedItems.back();
@@ -193,7 +193,7 @@ namespace com.renvonix.design.app
 		{
 			// The pair is checked in both orders, so A then B and B then A count as the same pair
 			// and are joined only once.
-			bool b = false;
+			bool contained = false;
 			for (int i = 0; i < firstGroup.size(); i++)
 			{
 				object a = firstGroup.at(i);
@@ -201,10 +201,10 @@ namespace com.renvonix.design.app
 				if ((object.Equals(a, first) && object.Equals(c, second)) ||
 					(object.Equals(a, second) && object.Equals(c, first)))
 				{
-					b = true;
+					contained = true;
 				}
 			}
-			return b;
+			return contained;
 		}
 
 		private System.Boolean isAutoAssemblyFeasible()
@@ -265,8 +265,8 @@ namespace com.renvonix.design.app
 
 		private System.Boolean useIntrinsicAxis()
 		{
-			bool b = memberVisitor.useIntrinsicAxis();
-			return b;
+			bool intrinsicAxis = memberVisitor.useIntrinsicAxis();
+			return intrinsicAxis;
 		}
 
 		public class AutoAssemblySelectionObserver : com.renvonix.utils.SelectionObserver

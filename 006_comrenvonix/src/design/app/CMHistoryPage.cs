@@ -107,13 +107,13 @@ namespace com.renvonix.design.app
 				StepPDM.DateTimeAssignment dateTimeAssignment = 
 					(StepPDM.DateTimeAssignment)(iter.nextElement());
 				StepPDM.Role activityRole = dateTimeAssignment.getRole();
-				StepPDM.Date d = dateTimeAssignment.getDateTime().getDate();
-				StepPDM.Time t = dateTimeAssignment.getDateTime().getTime();
+				StepPDM.Date stepDate = dateTimeAssignment.getDateTime().getDate();
+				StepPDM.Time stepTime = dateTimeAssignment.getDateTime().getTime();
 				// Date and time are combined into one value only so they can be formatted into
 				// separate short-date and long-time columns.
 				com.ms.wfc.app.Time dateAndTime = 
-						new com.ms.wfc.app.Time(d.getYear(), d.getMonth(), d.getDay(),
-						                        t.getHour(), t.getMinute(), t.getSecond());
+						new com.ms.wfc.app.Time(stepDate.getYear(), stepDate.getMonth(), stepDate.getDay(),
+						                        stepTime.getHour(), stepTime.getMinute(), stepTime.getSecond());
 				String[] subitems = { dateAndTime.formatShortDate(), 
 					dateAndTime.formatLongTime() };
 

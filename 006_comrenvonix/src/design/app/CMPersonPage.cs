@@ -155,12 +155,12 @@ namespace com.renvonix.design.app {
         private String getString(String[] strings) {
             java.lang.StringBuffer buff = new java.lang.StringBuffer();
             for (int i = 0; i < strings.Length; i++) {
-                String str = strings[i];
-                buff.append(str);
+                String part = strings[i];
+                buff.append(part);
                 buff.append(" ");
             }
-            String ret = buff.ToString();
-            return ret;
+            String joined = buff.ToString();
+            return joined;
         }
 
         /// <summary>
@@ -175,12 +175,12 @@ namespace com.renvonix.design.app {
             int c = 0;
             // The array is sized from countTokens before any token is read, so the loop fills
             // every slot exactly once.
-            var ret = new String[len];
+            var parts = new String[len];
             while (toker.hasMoreElements()) {
-                String str = toker.nextToken();
-                ret[c++] = str;
+                String token = toker.nextToken();
+                parts[c++] = token;
             }
-            return ret;
+            return parts;
         }
 
         private void onOrganizationChanged(Object source, Event e) {

@@ -63,20 +63,20 @@ namespace com.renvonix.design.app
         {
             // Parses the raw text, so text that is not a number raises here rather than returning
             // a default.
-            AngleUV ret = AngleUV.fromRadians(java.lang.Double.valueOf(angleEdit.getText()).doubleValue());
-            return ret;
+            AngleUV angle = AngleUV.fromRadians(java.lang.Double.valueOf(angleEdit.getText()).doubleValue());
+            return angle;
         }
 
         public virtual double getDistance()
         {
-            double ret = java.lang.Double.valueOf(distanceEdit.getText()).doubleValue();
-            return ret;
+            double distance = java.lang.Double.valueOf(distanceEdit.getText()).doubleValue();
+            return distance;
         }
 
         public virtual bool getFlip()
         {
-            bool ret = flipCheck.getChecked();
-            return ret;
+            bool flip = flipCheck.getChecked();
+            return flip;
         }
 
         private void initMediator(ChamferADMediator mediator)
@@ -146,10 +146,10 @@ namespace com.renvonix.design.app
             // The list is rebuilt in full from the mediator's sequence each time; an empty
             // sequence leaves it empty.
             entityList.removeAll();
-            java.util.Enumeration enum_ = entities.elements();
-            while (enum_.hasMoreElements())
+            java.util.Enumeration entityElements = entities.elements();
+            while (entityElements.hasMoreElements())
             {
-                entityList.addItem(enum_.nextElement());
+                entityList.addItem(entityElements.nextElement());
             }
             // The parent form is only asked to recheck OK once the window handle exists; during
             // construction there is no dialog yet.

@@ -146,12 +146,12 @@ public class ChamferDDPage : com.renvonix.ui.StandardPage
     if (entitySequence != null) {
       Enumeration list = entitySequence.elements();
       while (list.hasMoreElements()) {
-        object obj = list.nextElement();
+        object entity = list.nextElement();
         // Only edges and faces are listed, and only those whose getSurface() returns null; any
         // other selected object is left out of the list.
-        if (obj is EdgeInstance || obj is FaceInstance) {
-          if (((TopologyInstance)obj).getSurface() == null)
-            entityList.addItem((owner.getAdapterSelector().getAdapter(obj)));
+        if (entity is EdgeInstance || entity is FaceInstance) {
+          if (((TopologyInstance)entity).getSurface() == null)
+            entityList.addItem((owner.getAdapterSelector().getAdapter(entity)));
         }
       }
       // Runs only when a sequence was given; a null sequence leaves the list empty without

@@ -291,8 +291,8 @@ namespace com.renvonix.design.app
 					DesignContext dc = owner.getContext();
 					DesignInstance di = dc.getCurrentDesign();
 					textBuffer = generateProblemTopologyDescription(checkTopologyDescription, owner, di);
-					String str = textBuffer.ToString();
-					outStream.write(str);
+					String description = textBuffer.ToString();
+					outStream.write(description);
 					outStream.close();
 				}
 				catch (System.Exception __e)

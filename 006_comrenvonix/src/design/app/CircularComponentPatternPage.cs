@@ -411,18 +411,18 @@ namespace com.renvonix.design.app
                         outer.circularAngleReverseDirectionCheck.setChecked(outer.mediator.getCircularAngleReversed());
                         outer.layerSpacingeReverseDirectionCheck.setChecked(outer.mediator.getLayerSpacingReversed());
 
-                        bool _useCompleteRev = outer.mediator.getUseCompleteRevolution();
-                        outer.circularAngleEdit.setEnabled(!_useCompleteRev);
+                        bool useCompleteRevolution = outer.mediator.getUseCompleteRevolution();
+                        outer.circularAngleEdit.setEnabled(!useCompleteRevolution);
 
                         // The radios are only written when they disagree with the mediator, so no
                         // needless checked-changed events fire; insideChange is still set here, so
                         // onAngleRadioChanged ignores any that do fire and the mediator is not
                         // written back while it is being read.
-                        if (outer.includedAngleRadioButton.getChecked() == _useCompleteRev)
-                            outer.includedAngleRadioButton.setChecked(!_useCompleteRev);
+                        if (outer.includedAngleRadioButton.getChecked() == useCompleteRevolution)
+                            outer.includedAngleRadioButton.setChecked(!useCompleteRevolution);
 
-                        if (outer.revolutionAngleRadioButton.getChecked() != _useCompleteRev)
-                            outer.revolutionAngleRadioButton.setChecked(_useCompleteRev);
+                        if (outer.revolutionAngleRadioButton.getChecked() != useCompleteRevolution)
+                            outer.revolutionAngleRadioButton.setChecked(useCompleteRevolution);
 
                         outer.checkIfLayersEnabled();
 

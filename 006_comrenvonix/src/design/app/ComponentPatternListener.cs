@@ -238,11 +238,11 @@ namespace com.renvonix.design.app
                 {
               		   updateSeedSubstituteFrame(seedDesignInstance, transforms.size());
 
-                       Enumeration x = transforms.elements();
+                       Enumeration transformEnum = transforms.elements();
 
-	                   while(x.hasMoreElements())  
+	                   while(transformEnum.hasMoreElements())  
                     {
-                        TransformXYZ transform = (TransformXYZ) x.nextElement();
+                        TransformXYZ transform = (TransformXYZ) transformEnum.nextElement();
 
 		                  FrameAdapter frame = instancesPreviewFrame.newChild();
 

@@ -33,8 +33,8 @@ public class DesignBooleanEditCommandMap : EditCommandMap
 
         public virtual Object execute(Object @object)
         {
-            Object obj = DesignCommandFactory.newCommitDesignBooleanOperationCommand((DesignEditor)@object);
-            return obj;
+            Object command = DesignCommandFactory.newCommitDesignBooleanOperationCommand((DesignEditor)@object);
+            return command;
         }
 
 
@@ -68,8 +68,8 @@ public class DesignBooleanEditCommandMap : EditCommandMap
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return text;
         }
     } // End of Class DesignBooleanEditCommandMap.CommitCommandFunction
 
@@ -81,8 +81,8 @@ public class DesignBooleanEditCommandMap : EditCommandMap
 
         public virtual Object execute(Object @object)
         {
-            Object obj = DesignCommandFactory.newCommitDesignBooleanOperationCommand2((DesignEditor)@object);
-            return obj;
+            Object command = DesignCommandFactory.newCommitDesignBooleanOperationCommand2((DesignEditor)@object);
+            return command;
         }
 
 
@@ -110,8 +110,8 @@ public class DesignBooleanEditCommandMap : EditCommandMap
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return text;
         }
     } // End of Class DesignBooleanEditCommandMap.Commit2CommandFunction
 
@@ -124,8 +124,8 @@ public class DesignBooleanEditCommandMap : EditCommandMap
 
         public virtual Object execute(Object @object)
         {
-            Object obj = DesignCommandFactory.newDiscardDesignBooleanOperationCommand((DesignEditor)@object);
-            return obj;
+            Object command = DesignCommandFactory.newDiscardDesignBooleanOperationCommand((DesignEditor)@object);
+            return command;
         }
 
 
@@ -153,8 +153,8 @@ public class DesignBooleanEditCommandMap : EditCommandMap
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return text;
         }
     } // End of Class DesignBooleanEditCommandMap.DiscardCommandFunction
 
@@ -166,8 +166,8 @@ public class DesignBooleanEditCommandMap : EditCommandMap
 
         public virtual Object execute(Object @object)
         {
-            Object obj = DesignCommandFactory.newDiscardDesignBooleanOperationCommand2((DesignEditor)@object);
-            return obj;
+            Object command = DesignCommandFactory.newDiscardDesignBooleanOperationCommand2((DesignEditor)@object);
+            return command;
         }
 
 
@@ -195,8 +195,8 @@ public class DesignBooleanEditCommandMap : EditCommandMap
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return text;
         }
     } // End of Class DesignBooleanEditCommandMap.Discard2CommandFunction
 

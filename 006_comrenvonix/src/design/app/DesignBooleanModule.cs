@@ -66,8 +66,8 @@ public class DesignBooleanModule : com.renvonix.engineering.ui.IApplicationModul
     [com.ms.vjsharp.cor.JavaFlags(4227073)]
     public override String ToString()
     {
-        String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return str;
+        String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+        return text;
     }
 } // End of Class DesignBooleanModule
 

@@ -103,20 +103,20 @@ public class DesignBooleanPlugin : com.renvonix.engineering.ui.EditorPlugin
 
     public override bool isAssociatedPlugin(com.renvonix.engineering.client.EngineeringContext context)
     {
-        bool flag;
+        bool associated;
         // Any context that is not a DesignContext never activates this plugin.
         if (!(context is com.renvonix.design.client.DesignContext))
         {
-            flag = false;
+            associated = false;
         }
         else
         {
             com.renvonix.design.client.DesignContext designcontext = (com.renvonix.design.client.DesignContext)context;
             // Both conditions are required: the design must be an assembly and the context must be
             // in Boolean-editing mode. getCurrentDesign is assumed to be non-null here.
-            flag = designcontext.getCurrentDesign().isAssembly() && designcontext.getIsDesignBooleanContext();
+            associated = designcontext.getCurrentDesign().isAssembly() && designcontext.getIsDesignBooleanContext();
         }
-        return flag;
+        return associated;
     }
 
     public override bool isEditCommandMap(com.renvonix.ui.CommandMap map)

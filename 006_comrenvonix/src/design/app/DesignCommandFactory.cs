@@ -75,7 +75,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         IAssemblyExplodedViewSession session;
         // Becomes unavailable once the view is auto-exploded, which stops a second automatic
         // explosion being stacked on the first.
@@ -84,18 +84,18 @@ namespace com.renvonix.design.app
           session = editor.getContext().getAssemblyExplodedViewSession();
           if ((Object)session == null)
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else
           {
-            flag = !session.getAssemblyExplodedView().isAutoExploded();
+            available = !session.getAssemblyExplodedView().isAutoExploded();
           }
         }
         else
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
-        return flag;
+        return available;
       }
 
       public AutoExplosionCommand(DesignEditor editor)
@@ -396,7 +396,7 @@ namespace com.renvonix.design.app
       /// </summary>
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         IAssemblyExplodedViewSession session;
         IAssemblyExplodedView ratView;
         if (editor.isEditingAssemblyExplodedView())
@@ -404,30 +404,30 @@ namespace com.renvonix.design.app
           session = editor.getContext().getAssemblyExplodedViewSession();
           if ((Object)session == null)
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else
           {
             ratView = session.getAssemblyExplodedView();
             if ((Object)ratView == null)
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
             else if ((Object)editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
             else
             {
-              flag = ratView.isExploded();
+              available = ratView.isExploded();
             }
           }
         }
         else
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
-        return flag;
+        return available;
       }
 
       public ScaleExplosionCommand(DesignEditor editor, Boolean expandFlag)
@@ -773,7 +773,7 @@ namespace com.renvonix.design.app
       /// </summary>
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         IAssemblyExplodedViewSession session;
         Sequence selected;
         ForwardIterator fit;
@@ -786,14 +786,14 @@ namespace com.renvonix.design.app
           session = editor.getContext().getAssemblyExplodedViewSession();
           if ((Object)session == null)
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else
           {
             selected = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
             if (((Container)selected).size() <= 0)
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
             else
             {
@@ -840,15 +840,15 @@ namespace com.renvonix.design.app
               {
                 canRestore = 0 != 0;
               }
-              flag = canRestore;
+              available = canRestore;
             }
           }
         }
         else
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
-        return flag;
+        return available;
       }
 
       public RestorePartsCommand(DesignEditor editor)
@@ -883,18 +883,18 @@ namespace com.renvonix.design.app
         while (!((InputIterator)fit).atEnd())
         {
           Object selectedObject = ((java.util.Enumeration)fit).nextElement();
-          DesignInstance obj = null;
+          DesignInstance selectedDesign = null;
           if (selectedObject is DesignInstance)
           {
-            obj = (DesignInstance)selectedObject;
+            selectedDesign = (DesignInstance)selectedObject;
           }
           else if (selectedObject is TopologyInstance)
           {
-            obj = ((TopologyInstance)selectedObject).getPart();
+            selectedDesign = ((TopologyInstance)selectedObject).getPart();
           }
-          if ((Object)obj != null && DesignContext.isPartOfCurrentEdit((Object)obj))
+          if ((Object)selectedDesign != null && DesignContext.isPartOfCurrentEdit((Object)selectedDesign))
           {
-            obj.setGeometryVisible(!geometryVisible);
+            selectedDesign.setGeometryVisible(!geometryVisible);
           }
         }
         // A single visibility update on the root session runs after the loop, not once per
@@ -912,30 +912,30 @@ namespace com.renvonix.design.app
         DesignContext context;
         context = editor.getContext();
         Sequence selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
-        Boolean flag;
-        flag = false;
+        Boolean active;
+        active = false;
         ForwardIterator fit = ((Container)selectedElements).start();
         Object selectedObject;
-        DesignInstance obj;
+        DesignInstance selectedDesign;
         while (!((InputIterator)fit).atEnd())
         {
           selectedObject = ((java.util.Enumeration)fit).nextElement();
-          obj = null;
+          selectedDesign = null;
           if (selectedObject is DesignInstance)
           {
-            obj = (DesignInstance)selectedObject;
+            selectedDesign = (DesignInstance)selectedObject;
           }
           else if (selectedObject is TopologyInstance)
           {
-            obj = ((TopologyInstance)selectedObject).getPart();
+            selectedDesign = ((TopologyInstance)selectedObject).getPart();
           }
-          if ((Object)obj != null && DesignContext.isPartOfCurrentEdit((Object)obj) && obj.isGeometryVisible())
+          if ((Object)selectedDesign != null && DesignContext.isPartOfCurrentEdit((Object)selectedDesign) && selectedDesign.isGeometryVisible())
           {
-            flag = true;
+            active = true;
             break;
           }
         }
-        return flag;
+        return active;
       }
 
       public override Boolean isRequired()
@@ -945,20 +945,20 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         DesignContext context;
         Sequence selectedElements;
         Boolean result;
         ForwardIterator fit;
         Object selectedObject;
-        DesignInstance obj;
+        DesignInstance selectedDesign;
         if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else if (!editor.hasDesignLoaded())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
@@ -969,32 +969,32 @@ namespace com.renvonix.design.app
           while (!((InputIterator)fit).atEnd())
           {
             selectedObject = ((java.util.Enumeration)fit).nextElement();
-            obj = null;
+            selectedDesign = null;
             if (selectedObject is DesignInstance)
             {
-              obj = (DesignInstance)selectedObject;
+              selectedDesign = (DesignInstance)selectedObject;
             }
             else if (selectedObject is TopologyInstance)
             {
-              obj = ((TopologyInstance)selectedObject).getPart();
+              selectedDesign = ((TopologyInstance)selectedObject).getPart();
             }
-            if ((Object)obj != null)
+            if ((Object)selectedDesign != null)
             {
               // Any selected instance whose configuration is missing disables the command for the
               // whole selection.
-              if (obj.isMissingConfiguration())
+              if (selectedDesign.isMissingConfiguration())
               {
                 return 0 != 0;
               }
-              if (DesignContext.isPartOfCurrentEdit((Object)obj))
+              if (DesignContext.isPartOfCurrentEdit((Object)selectedDesign))
               {
                 result = 1 != 0;
               }
             }
           }
-          flag = result;
+          available = result;
         }
-        return flag;
+        return available;
       }
 
       public ShowComponentGeometryCommand(DesignEditor editor)
@@ -1534,35 +1534,35 @@ namespace com.renvonix.design.app
       /// </summary>
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         Object selected;
         selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
         PartInstance part;
         if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else if (editor.getContext().getIsDesignBooleanContext() && DesignCommandFactory.isDesignBooleanBlankInclusionSelected(selected))
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else if (editor.getRootDesign().isPart())
         {
-          flag = 1 != 0;
+          available = 1 != 0;
         }
         else if (selected is DesignInstance)
         {
           if (((DesignInstance)selected).isMissingConfiguration())
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else
           {
-            flag = 1 != 0;
+            available = 1 != 0;
           }
         }
         else if (selected is TopologyInstance)
@@ -1570,18 +1570,18 @@ namespace com.renvonix.design.app
           part = ((TopologyInstance)selected).getPart();
           if ((Object)part == null || ((DesignInstance)part).isMissingConfiguration())
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else
           {
-            flag = 1 != 0;
+            available = 1 != 0;
           }
         }
         else
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
-        return flag;
+        return available;
       }
 
       public override Alerter getAlerter()
@@ -1591,7 +1591,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean flag;
+        Boolean required;
         Object selected;
         selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
         DesignInstance selectedDesign;
@@ -1600,13 +1600,13 @@ namespace com.renvonix.design.app
         selectedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
         if ((Object)selectedDesign != null && selectedDesign.isDedicatedAssembly())
         {
-          flag = 0 != 0;
+          required = 0 != 0;
         }
         else
         {
-          flag = 1 != 0;
+          required = 1 != 0;
         }
-        return flag;
+        return required;
       }
 
       public MemberColorCommand(DesignEditor editor)
@@ -1705,21 +1705,21 @@ namespace com.renvonix.design.app
       public override Boolean isAvailable()
       {
         Object selected;
-        Boolean flag;
+        Boolean available;
         if (!editor.getCurrentDesign().isAssembly())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
           selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
           if (editor.getContext().getIsDesignBooleanContext() && DesignCommandFactory.isDesignBooleanBlankInclusionSelected(selected))
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else
           {
@@ -1731,47 +1731,47 @@ namespace com.renvonix.design.app
             {
               if (((DesignInstance)(PartInstance)selected).isMissingConfiguration())
               {
-                flag = 0 != 0;
+                available = 0 != 0;
               }
               else
               {
                 // Only components placed directly in the design being edited can be fixed. The
                 // owner's owner must be the current design.
-                flag = ((DesignInstance)((DesignInstance)(PartInstance)selected).getOwner().getOwner()).isCurrent();
+                available = ((DesignInstance)((DesignInstance)(PartInstance)selected).getOwner().getOwner()).isCurrent();
               }
             }
             else if (selected is AssemblyInstance)
             {
               if (((DesignInstance)(AssemblyInstance)selected).isMissingConfiguration())
               {
-                flag = 0 != 0;
+                available = 0 != 0;
               }
               else
               {
                 // The root assembly has no inclusion that could be fixed, so it is excluded.
-                flag = !((DesignInstance)(AssemblyInstance)selected).isRoot() && ((DesignInstance)((DesignInstance)(AssemblyInstance)selected).getOwner().getOwner()).isCurrent();
+                available = !((DesignInstance)(AssemblyInstance)selected).isRoot() && ((DesignInstance)((DesignInstance)(AssemblyInstance)selected).getOwner().getOwner()).isCurrent();
               }
             }
             else
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
           }
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isActive()
       {
-        Boolean flag;
+        Boolean active;
         Object selected;
         if (!editor.getCurrentDesign().isAssembly())
         {
-          flag = 0 != 0;
+          active = 0 != 0;
         }
         else if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
         {
-          flag = 0 != 0;
+          active = 0 != 0;
         }
         else
         {
@@ -1799,24 +1799,24 @@ namespace com.renvonix.design.app
             {
               if ((Object)((DesignInstance)selected).getRootInclusion() != null)
               {
-                flag = ((DesignInstance)selected).getRootInclusion().isFixed();
+                active = ((DesignInstance)selected).getRootInclusion().isFixed();
               }
               else
               {
-                flag = 0 != 0;
+                active = 0 != 0;
               }
             }
             else
             {
-              flag = owningInclusion.getInclusion().isFixed();
+              active = owningInclusion.getInclusion().isFixed();
             }
           }
           else
           {
-            flag = 0 != 0;
+            active = 0 != 0;
           }
         }
-        return flag;
+        return active;
       }
 
       public override Alerter getAlerter()
@@ -1876,22 +1876,22 @@ namespace com.renvonix.design.app
           selectedRat = (IAssemblyExplodedView)selected;
         }
         curentRat = editor.getContext().getAssemblyExplodedView();
-        Boolean flag;
+        Boolean available;
         // With no exploded view selected, exiting is allowed while any view is being edited. With
         // one selected, it is allowed only if that view is the one being edited, compared by id.
         if ((Object)curentRat != null && (Object)selectedRat == null)
         {
-          flag = 1 != 0;
+          available = 1 != 0;
         }
         else if ((Object)curentRat == null)
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
-          flag = curentRat.getId().Equals((Object)selectedRat.getId());
+          available = curentRat.getId().Equals((Object)selectedRat.getId());
         }
-        return flag;
+        return available;
       }
 
       public ExitAssemblyExplodedViewCommand(DesignEditor editor)
@@ -1932,7 +1932,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         DesignContext context;
         Boolean notRoot;
         IAssemblyExplodedView curentRat;
@@ -1942,7 +1942,7 @@ namespace com.renvonix.design.app
         notRoot = !context.getCurrentDesign().isRoot();
         if (notRoot)
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
@@ -1962,9 +1962,9 @@ namespace com.renvonix.design.app
               return 1 != 0;
             }
           }
-          flag = 0 != 0;
+          available = 0 != 0;
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()
@@ -2012,12 +2012,12 @@ namespace com.renvonix.design.app
         // The exploded view is read through the engineering context's session, which may be
         // different from getCurrentSession.
         origView = session.getCurrentAssemblyExplodedView();
-        Boolean flag;
+        Boolean available;
         if ((Object)origView != null && origView.isExploded())
         {
           if ((Object)editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else
           {
@@ -2035,28 +2035,28 @@ namespace com.renvonix.design.app
               selectedRat = (IAssemblyExplodedView)selected;
               if ((Object)curentRat == null)
               {
-                flag = 0 != 0;
+                available = 0 != 0;
               }
               else if ((Object)curentRat.getId() != (Object)selectedRat.getId())
               {
-                flag = 0 != 0;
+                available = 0 != 0;
               }
               else
               {
-                flag = 1 != 0;
+                available = 1 != 0;
               }
             }
             else
             {
-              flag = 1 != 0;
+              available = 1 != 0;
             }
           }
         }
         else
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
-        return flag;
+        return available;
       }
 
       public EditExplodedStepsCommand(DesignEditor editor)
@@ -2104,20 +2104,20 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         DesignContext context;
         context = editor.getContext();
         Boolean notRoot;
         notRoot = !context.getCurrentDesign().isRoot();
         if (notRoot)
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
-          flag = (Object)context.getCurrentDesign() is AssemblyInstance;
+          available = (Object)context.getCurrentDesign() is AssemblyInstance;
         }
-        return flag;
+        return available;
       }
 
       public InsertAssemblyExplodedViewCommand(DesignEditor editor)
@@ -2154,36 +2154,36 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         DesignContext context;
         Object selected;
         context = editor.getContext();
         selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
         if (selected is IAssemblyExplodedView)
         {
-          flag = 1 != 0;
+          available = 1 != 0;
         }
         else
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()
       {
-        Boolean flag;
+        Boolean required;
         DesignContext context;
         context = editor.getContext();
         if ((Object)context.getCurrentDesign() is AssemblyInstance)
         {
-          flag = 1 != 0;
+          required = 1 != 0;
         }
         else
         {
-          flag = 0 != 0;
+          required = 0 != 0;
         }
-        return flag;
+        return required;
       }
 
       public CopyAssemblyExplodedViewCommand(DesignEditor editor)
@@ -2233,7 +2233,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         Int32 collaborativeSketch;
         // collaborativeSketch is 1 only while sketching during a collaboration, and XOR with 1
         // inverts it. The result is: 2D or XYZ sketching during collaboration turns markup off;
@@ -2246,8 +2246,8 @@ namespace com.renvonix.design.app
         {
           collaborativeSketch = 1;
         }
-        flag = (collaborativeSketch ^ 1) != 0;
-        return flag;
+        available = (collaborativeSketch ^ 1) != 0;
+        return available;
       }
 
       public InsertRedlineEllipseCommand(DesignEditor editor)
@@ -2295,7 +2295,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         Int32 collaborativeSketch;
         if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
         {
@@ -2305,8 +2305,8 @@ namespace com.renvonix.design.app
         {
           collaborativeSketch = 1;
         }
-        flag = (collaborativeSketch ^ 1) != 0;
-        return flag;
+        available = (collaborativeSketch ^ 1) != 0;
+        return available;
       }
 
       public InsertRedlineRectangleCommand(DesignEditor editor)
@@ -2354,7 +2354,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         Int32 collaborativeSketch;
         if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
         {
@@ -2364,8 +2364,8 @@ namespace com.renvonix.design.app
         {
           collaborativeSketch = 1;
         }
-        flag = (collaborativeSketch ^ 1) != 0;
-        return flag;
+        available = (collaborativeSketch ^ 1) != 0;
+        return available;
       }
 
       public InsertRedlineFreehandCommand(DesignEditor editor)
@@ -2414,7 +2414,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         Int32 collaborativeSketch;
         if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
         {
@@ -2424,8 +2424,8 @@ namespace com.renvonix.design.app
         {
           collaborativeSketch = 1;
         }
-        flag = (collaborativeSketch ^ 1) != 0;
-        return flag;
+        available = (collaborativeSketch ^ 1) != 0;
+        return available;
       }
 
       public InsertRedlineNoteCommand(DesignEditor editor)
@@ -2460,24 +2460,24 @@ namespace com.renvonix.design.app
         ForwardIterator fit = ((Container)selectedElements).start();
         while (!((InputIterator)fit).atEnd())
         {
-          Object obj = ((java.util.Enumeration)fit).nextElement();
-          if (obj is InclusionInstance)
+          Object selectedObject = ((java.util.Enumeration)fit).nextElement();
+          if (selectedObject is InclusionInstance)
           {
             InclusionInstance inclInst;
             DesignInstance design;
-            inclInst = (InclusionInstance)obj;
-            design = ((InclusionInstance)obj).getIncludedDesign();
+            inclInst = (InclusionInstance)selectedObject;
+            design = ((InclusionInstance)selectedObject).getIncludedDesign();
             if ((Object)design is AssemblyInstance)
             {
               ((Container)inclusionsToFlex).add((Object)inclInst.getInclusion());
             }
           }
-          else if (obj is AssemblyInstance)
+          else if (selectedObject is AssemblyInstance)
           {
             InclusionInstance inclusionInst;
             // An assembly instance is changed through its owning inclusion. Unlike isActive, this
             // line does not check the owner for null.
-            inclusionInst = ((DesignInstance)(AssemblyInstance)obj).getOwner();
+            inclusionInst = ((DesignInstance)(AssemblyInstance)selectedObject).getOwner();
             ((Container)inclusionsToFlex).add((Object)inclusionInst.getInclusion());
           }
         }
@@ -2505,8 +2505,8 @@ namespace com.renvonix.design.app
         context = editor.getContext();
         Sequence selectedElements;
         selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
-        Boolean flag;
-        flag = 1 != 0;
+        Boolean active;
+        active = 1 != 0;
         ForwardIterator fit = ((Container)selectedElements).start();
         while (!((InputIterator)fit).atEnd())
         {
@@ -2514,12 +2514,12 @@ namespace com.renvonix.design.app
           DesignInstance idsn;
           AssemblyInstance asm;
           InclusionInstance ownerIncl;
-          Object obj;
-          obj = ((java.util.Enumeration)fit).nextElement();
-          if (obj is InclusionInstance)
+          Object selectedObject;
+          selectedObject = ((java.util.Enumeration)fit).nextElement();
+          if (selectedObject is InclusionInstance)
           {
-            incIns = (InclusionInstance)obj;
-            idsn = ((InclusionInstance)obj).getIncludedDesign();
+            incIns = (InclusionInstance)selectedObject;
+            idsn = ((InclusionInstance)selectedObject).getIncludedDesign();
             if (!((Object)idsn is AssemblyInstance))
             {
               return 0 != 0;
@@ -2531,12 +2531,12 @@ namespace com.renvonix.design.app
             }
             if (!incIns.getInclusion().isFlexible())
             {
-              flag = 0 != 0;
+              active = 0 != 0;
             }
           }
-          else if (obj is AssemblyInstance)
+          else if (selectedObject is AssemblyInstance)
           {
-            ownerIncl = ((DesignInstance)(AssemblyInstance)obj).getOwner();
+            ownerIncl = ((DesignInstance)(AssemblyInstance)selectedObject).getOwner();
             if ((Object)ownerIncl == null)
             {
               return 0 != 0;
@@ -2547,11 +2547,11 @@ namespace com.renvonix.design.app
             }
             if (!ownerIncl.getInclusion().isFlexible())
             {
-              flag = 0 != 0;
+              active = 0 != 0;
             }
           }
         }
-        return flag;
+        return active;
       }
 
       public override Boolean isAvailable()
@@ -2561,14 +2561,14 @@ namespace com.renvonix.design.app
         Boolean hasOne;
         Boolean hasOther;
         ForwardIterator fit;
-        Object obj;
+        Object selectedObject;
         InclusionInstance incIns;
         DesignInstance idsn;
         AssemblyInstance asm;
-        Boolean flag;
+        Boolean available;
         if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
@@ -2579,23 +2579,23 @@ namespace com.renvonix.design.app
           fit = ((Container)selectedElements).start();
           while (!((InputIterator)fit).atEnd())
           {
-            obj = ((java.util.Enumeration)fit).nextElement();
+            selectedObject = ((java.util.Enumeration)fit).nextElement();
             incIns = null;
             idsn = null;
             asm = null;
-            if (obj is InclusionInstance)
+            if (selectedObject is InclusionInstance)
             {
-              incIns = (InclusionInstance)obj;
-              idsn = ((InclusionInstance)obj).getIncludedDesign();
+              incIns = (InclusionInstance)selectedObject;
+              idsn = ((InclusionInstance)selectedObject).getIncludedDesign();
               if ((Object)idsn == null || !idsn.isAssembly() || idsn.isMissingConfiguration())
               {
                 return 0 != 0;
               }
               asm = (AssemblyInstance)(Object)idsn;
             }
-            else if (obj is AssemblyInstance)
+            else if (selectedObject is AssemblyInstance)
             {
-              asm = (AssemblyInstance)obj;
+              asm = (AssemblyInstance)selectedObject;
               if (((DesignInstance)asm).isMissingConfiguration())
               {
                 return 0 != 0;
@@ -2624,9 +2624,9 @@ namespace com.renvonix.design.app
           // hasOne means some are rigid and hasOther means some are flexible. XOR allows the
           // command only for a uniform, non-empty selection; a mixed or empty selection is
           // refused.
-          flag = hasOne ^ hasOther;
+          available = hasOne ^ hasOther;
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()
@@ -2837,7 +2837,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         Int32 collaborativeSketch;
         if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
         {
@@ -2847,8 +2847,8 @@ namespace com.renvonix.design.app
         {
           collaborativeSketch = 1;
         }
-        flag = (collaborativeSketch ^ 1) != 0;
-        return flag;
+        available = (collaborativeSketch ^ 1) != 0;
+        return available;
       }
 
       public RedlineColorCommand(DesignEditor editor)
@@ -2882,7 +2882,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         Int32 collaborativeSketch;
         if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
         {
@@ -2892,8 +2892,8 @@ namespace com.renvonix.design.app
         {
           collaborativeSketch = 1;
         }
-        flag = (collaborativeSketch ^ 1) != 0;
-        return flag;
+        available = (collaborativeSketch ^ 1) != 0;
+        return available;
       }
 
       public RedlineWidthCommand(DesignEditor editor)
@@ -2932,7 +2932,7 @@ namespace com.renvonix.design.app
       {
         DesignContext context;
         DesignInstance editedDesign;
-        Boolean flag;
+        Boolean active;
         context = editor.getContext();
         Object csfe;
         csfe = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
@@ -2941,13 +2941,13 @@ namespace com.renvonix.design.app
         // place.
         if ((Object)editedDesign != null && ((Object)editedDesign).Equals((Object)context.getCurrentDesign()) && !editedDesign.isRoot())
         {
-          flag = 1 != 0;
+          active = 1 != 0;
         }
         else
         {
-          flag = 0 != 0;
+          active = 0 != 0;
         }
-        return flag;
+        return active;
       }
 
       public override Boolean isStateful()
@@ -2957,7 +2957,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         Object selected;
         selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
         DesignContext context;
@@ -2985,26 +2985,26 @@ namespace com.renvonix.design.app
         DesignInstance cd;
         if ((Object)editedDesign == null || editedDesign.isSuppressed() || editedDesign.isMissingConfiguration())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else if (editor.getContext().getIsDesignBooleanContext())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
           inclusion = editedDesign.getOwner();
           if ((Object)inclusion != null && inclusion.getInclusion().isPatternInclusion())
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else if (editedDesign.isSheetMetal() && !ClientContext.getSingleton().mayUseSheetMetal())
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else if (editedDesign.isAssembly() && !ClientContext.getSingleton().mayUseAssemblies())
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else
           {
@@ -3016,15 +3016,15 @@ namespace com.renvonix.design.app
             // root.
             if (cd.isRoot())
             {
-              flag = !editedIsRoot;
+              available = !editedIsRoot;
             }
             else
             {
-              flag = 1 != 0;
+              available = 1 != 0;
             }
           }
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()
@@ -3149,24 +3149,24 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean flag;
+        Boolean required;
         Object selected;
         selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
         DesignInstance editedDesign;
         editedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
         if ((Object)editedDesign != null && editedDesign.isDedicatedAssembly())
         {
-          flag = 0 != 0;
+          required = 0 != 0;
         }
         else if ((Object)editedDesign != null && editedDesign.isCurrent() && editor.getRootDesign().isAssembly() && !editedDesign.isRoot())
         {
-          flag = 1 != 0;
+          required = 1 != 0;
         }
         else
         {
-          flag = 0 != 0;
+          required = 0 != 0;
         }
-        return flag;
+        return required;
       }
 
       public EditRootAssemblyCommand(DesignEditor editor)
@@ -3204,14 +3204,14 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         RepositoryVersionReference version;
         version = this.getSelectedDesignVersion();
         // Temporary version references are not saved versions, so they cannot be used to make a
         // drawing.
         if ((Object)version == null || version.isTemporaryReference())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
@@ -3219,18 +3219,18 @@ namespace com.renvonix.design.app
           design = this.getSelectedDesign();
           if ((Object)design == null || design.isSuppressed() || design.isMissingConfiguration())
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else if (design.isDedicatedAssembly())
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else
           {
-            flag = 1 != 0;
+            available = 1 != 0;
           }
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()
@@ -3321,16 +3321,16 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
-          flag = 1 != 0;
+          available = 1 != 0;
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()
@@ -3371,21 +3371,21 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
-          flag = 1 != 0;
+          available = 1 != 0;
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()
       {
-        Boolean flag;
+        Boolean required;
         Object selected;
         selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
         DesignInstance selectedDesign;
@@ -3394,13 +3394,13 @@ namespace com.renvonix.design.app
         // alternate form of the commit entry.
         if ((Object)selectedDesign != null && !selectedDesign.isDedicatedAssembly())
         {
-          flag = 0 != 0;
+          required = 0 != 0;
         }
         else
         {
-          flag = 1 != 0;
+          required = 1 != 0;
         }
-        return flag;
+        return required;
       }
 
       public CommitDesignBooleanOperationCommand2(DesignEditor editor)
@@ -3453,16 +3453,16 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
-          flag = 1 != 0;
+          available = 1 != 0;
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()
@@ -3518,34 +3518,34 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
-          flag = 1 != 0;
+          available = 1 != 0;
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()
       {
-        Boolean flag;
+        Boolean required;
         Object selected;
         selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
         DesignInstance selectedDesign;
         selectedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
         if ((Object)selectedDesign != null && !selectedDesign.isDedicatedAssembly())
         {
-          flag = 0 != 0;
+          required = 0 != 0;
         }
         else
         {
-          flag = 1 != 0;
+          required = 1 != 0;
         }
-        return flag;
+        return required;
       }
 
       public DiscardDesignBooleanOperationCommand2(DesignEditor editor)
@@ -3697,11 +3697,11 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         // A deep regenerate of a part that is not the root is refused.
         if (deepRegenerate && (Object)editor.getCurrentDesign() is PartInstance && (Object)editor.getRootDesign() != (Object)editor.getCurrentDesign())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
@@ -3709,9 +3709,9 @@ namespace com.renvonix.design.app
           cc = ((CollaborationBrowser)editor).getCollaborationContext();
           // With no collaboration, or while holding the baton, this is allowed. A collaborator
           // without the baton cannot regenerate.
-          flag = (Object)cc == null || cc.isBatonHolder();
+          available = (Object)cc == null || cc.isBatonHolder();
         }
-        return flag;
+        return available;
       }
 
       public override Alerter getAlerter()
@@ -3770,10 +3770,10 @@ namespace com.renvonix.design.app
       public override Boolean isAvailable()
       {
         CollaborationContext cc;
-        Boolean flag;
+        Boolean available;
         cc = ((CollaborationBrowser)editor).getCollaborationContext();
-        flag = (Object)cc == null || cc.isBatonHolder();
-        return flag;
+        available = (Object)cc == null || cc.isBatonHolder();
+        return available;
       }
 
       public override Alerter getAlerter()
@@ -3874,11 +3874,11 @@ namespace com.renvonix.design.app
 
       public override Boolean isActive()
       {
-        Boolean flag;
+        Boolean active;
         GridOptionsMediator options;
         options = new GridOptionsMediator(0 != 0);
-        flag = options.snapToGrid();
-        return flag;
+        active = options.snapToGrid();
+        return active;
       }
 
       public override Boolean isStateful()
@@ -4089,17 +4089,17 @@ namespace com.renvonix.design.app
       public override Boolean isAvailable()
       {
         CollaborationContext cc;
-        Boolean flag;
+        Boolean available;
         cc = ((CollaborationBrowser)editor).getCollaborationContext();
         if ((Object)cc != null)
         {
-          flag = cc.isBatonHolder();
+          available = cc.isBatonHolder();
         }
         else
         {
-          flag = 1 != 0;
+          available = 1 != 0;
         }
-        return flag;
+        return available;
       }
 
       public EditLayersCommand(DesignEditor editor)
@@ -4195,11 +4195,11 @@ namespace com.renvonix.design.app
 
       public override Boolean isActive()
       {
-        Boolean flag;
+        Boolean active;
         GridOptionsMediator options;
         options = new GridOptionsMediator(0 != 0);
-        flag = options.isVisible();
-        return flag;
+        active = options.isVisible();
+        return active;
       }
 
       public override Boolean isStateful()
@@ -4387,39 +4387,39 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         CollaborationContext cc;
         Object selected;
         DesignInstance owner;
         cc = ((CollaborationBrowser)editor).getCollaborationContext();
         if ((Object)cc != null && !cc.isBatonHolder())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
           selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
           if (editor.getContext().getIsDesignBooleanContext() && DesignCommandFactory.isDesignBooleanBlankInclusionSelected(selected))
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
           else if (selected is DesignInstance)
           {
             if (((DesignInstance)selected).isDedicatedAssembly())
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
             else if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
             else if (((DesignInstance)selected).isMissingConfiguration())
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
             else
             {
-              flag = 1 != 0;
+              available = 1 != 0;
             }
           }
           else if (selected is SurfaceInstance)
@@ -4427,24 +4427,24 @@ namespace com.renvonix.design.app
             owner = ((MatingInstance)(SurfaceInstance)selected).getOwner();
             if (!owner.isCurrent())
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
             else
             {
               // A surface can only be hidden if its feature state has been applied and surfaces
               // are currently shown.
-              flag = editor.getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)selected).getDesignSurface().getStateID()).isApplied() && ((EngineeringContext)editor.getContext()).getShowStatus("Show Surfaces");
+              available = editor.getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)selected).getDesignSurface().getStateID()).isApplied() && ((EngineeringContext)editor.getContext()).getShowStatus("Show Surfaces");
             }
           }
           else if (selected is TopologyInstance)
           {
             if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
             else
             {
-              flag = (Object)((TopologyInstance)selected).getPart().getMember() != null;
+              available = (Object)((TopologyInstance)selected).getPart().getMember() != null;
             }
           }
           else if (selected is ReferenceGeometryInstance)
@@ -4452,31 +4452,31 @@ namespace com.renvonix.design.app
             owner = ((MatingInstance)(ReferenceGeometryInstance)selected).getOwner();
             if (!owner.isCurrent())
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
             else if (selected is PlaneInstance)
             {
-              flag = ((EngineeringContext)editor.getContext()).getShowStatus("Show Planes");
+              available = ((EngineeringContext)editor.getContext()).getShowStatus("Show Planes");
             }
             else if (selected is AxisInstance)
             {
-              flag = ((EngineeringContext)editor.getContext()).getShowStatus("Show Axes");
+              available = ((EngineeringContext)editor.getContext()).getShowStatus("Show Axes");
             }
             else if (selected is PointInstance)
             {
-              flag = ((EngineeringContext)editor.getContext()).getShowStatus("Show Points");
+              available = ((EngineeringContext)editor.getContext()).getShowStatus("Show Points");
             }
             else
             {
-              flag = 0 != 0;
+              available = 0 != 0;
             }
           }
           else
           {
-            flag = 0 != 0;
+            available = 0 != 0;
           }
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isStateful()
@@ -4532,11 +4532,11 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         Object selected;
         selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
-        flag = selected is PartInstance || selected is TopologyInstance;
-        return flag;
+        available = selected is PartInstance || selected is TopologyInstance;
+        return available;
       }
 
       public LocateNodeCommand(DesignEditor editor)
@@ -4737,17 +4737,17 @@ namespace com.renvonix.design.app
       {
         Sequence delObj;
         java.util.Enumeration it;
-        Object obj;
+        Object deletableObject;
         delObj = this.alerter.getDeletableObjects();
         if ((Object)delObj != null)
         {
           it = ((Container)delObj).elements();
           while (it.hasMoreElements())
           {
-            obj = it.nextElement();
+            deletableObject = it.nextElement();
             // Deleting helper primitives asks once, at the first one found. 7 (IDNO) cancels the
             // whole delete.
-            if (obj is IPrimitive && ((IPrimitive)obj).isHelper())
+            if (deletableObject is IPrimitive && ((IPrimitive)deletableObject).isHelper())
             {
               if (FlatMessageBox.show((Form)editor, LString.getLocalizedString("MSG_DELETE_HELPER_PRIMITIVE"), LString.getLocalizedString("MSG_DELETE_CAPTION"), 52) == 7)
               {
@@ -4762,7 +4762,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         Sequence deletableObjects;
         if (editor.getContext().getIsDesignBooleanContext())
         {
@@ -4786,7 +4786,7 @@ namespace com.renvonix.design.app
         }
         if (!editor.isSketching() && !((DesignBrowser)editor).getEngineeringContext().isAllowingConcurrentFeatureEdit())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
@@ -4810,9 +4810,9 @@ namespace com.renvonix.design.app
               return 0 != 0;
             }
           }
-          flag = alerter.canDelete();
+          available = alerter.canDelete();
         }
-        return flag;
+        return available;
       }
 
       public override Alerter getAlerter()
@@ -4870,24 +4870,24 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         if (!editor.isInSubMode() && !((EngineeringContext)editor.getContext()).isAllowingConcurrentFeatureEdit())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else if ((Object)this.getSelectedPartLessInclusion() == null)
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
-          flag = 1 != 0;
+          available = 1 != 0;
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()
@@ -5293,20 +5293,20 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         if (editor.getContext().isFlattened())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else if (!ClientContext.getSingleton().mayUseDesignConfigurations())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
-          flag = base.isAvailable();
+          available = base.isAvailable();
         }
-        return flag;
+        return available;
       }
 
       public PartConfigurationCommand(DesignEditor editor)
@@ -5340,11 +5340,11 @@ namespace com.renvonix.design.app
           selectedTreeNode = ddb.getTree().getSelectedNode();
           if ((Object)selectedTreeNode is AdaptedTreeNode)
           {
-            Object obj;
-            obj = ((AdaptedTreeNode)(Object)selectedTreeNode).getAdapter().getSource();
-            if (obj is DesignAdapterSponsorFactory.ConfigurationCategory)
+            Object adapterSource;
+            adapterSource = ((AdaptedTreeNode)(Object)selectedTreeNode).getAdapter().getSource();
+            if (adapterSource is DesignAdapterSponsorFactory.ConfigurationCategory)
             {
-              return ((DesignAdapterSponsorFactory.ConfigurationCategory)obj).isOnCurrentDesign();
+              return ((DesignAdapterSponsorFactory.ConfigurationCategory)adapterSource).isOnCurrentDesign();
             }
           }
           result = 0 != 0;
@@ -5354,20 +5354,20 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         if (editor.getContext().isFlattened())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else if (!ClientContext.getSingleton().mayUseDesignConfigurations())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
-          flag = base.isAvailable();
+          available = base.isAvailable();
         }
-        return flag;
+        return available;
       }
 
       public AssemblyConfigurationCommand(DesignEditor editor, Boolean usedInExplorerPopup)
@@ -5449,11 +5449,11 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
+        Boolean available;
         DesignContext context;
         if (editor.getContext().isFlattened())
         {
-          flag = 0 != 0;
+          available = 0 != 0;
         }
         else
         {
@@ -5464,9 +5464,9 @@ namespace com.renvonix.design.app
           it = ((Container)selectedElements).start();
           while (((java.util.Enumeration)it).hasMoreElements())
           {
-            Object tmpObj;
-            tmpObj = ((java.util.Enumeration)it).nextElement();
-            if (tmpObj is DesignConfigurationInstance && !((DesignConfigurationInstance)tmpObj).isActive())
+            Object selectedObject;
+            selectedObject = ((java.util.Enumeration)it).nextElement();
+            if (selectedObject is DesignConfigurationInstance && !((DesignConfigurationInstance)selectedObject).isActive())
             {
               // The first inactive configuration in the selection decides. Collaborators without
               // the baton are refused.
@@ -5477,9 +5477,9 @@ namespace com.renvonix.design.app
               return 1 != 0;
             }
           }
-          flag = 0 != 0;
+          available = 0 != 0;
         }
-        return flag;
+        return available;
       }
 
       public override Boolean isRequired()

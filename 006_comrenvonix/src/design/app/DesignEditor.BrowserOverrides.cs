@@ -777,7 +777,7 @@ public partial class DesignEditor :
  [JavaFlags(4)]
  public override int getNonSketchingPrimitiveCount()
  {
-  int ret;
+  int primitiveCount;
 
   Sequence selectedElements = getEngineeringContext().getCurrentSelectedElements();
 
@@ -791,25 +791,25 @@ public partial class DesignEditor :
 
     // Counts display and guide primitives of a selected sketch, but only outside sketch mode and
     // only for the first selected element.
-    ret = sketch.countDisplayPrimitives() + sketch.countGuidePrimitives();
+    primitiveCount = sketch.countDisplayPrimitives() + sketch.countGuidePrimitives();
    }
    else
    {
-    ret = 0;
+    primitiveCount = 0;
    }
   }
   else
   {
-   ret = 0;
+   primitiveCount = 0;
   }
 
-  return ret;
+  return primitiveCount;
  }
 
  [JavaFlags(4)]
  public override int getSketchingPrimitiveCount()
  {
-  int ret;
+  int primitiveCount;
 
   if (isSketching())
   {
@@ -821,25 +821,25 @@ public partial class DesignEditor :
     // definition's own count.
     int guides = blockDefinition.getGuidePrimitives().size();
 
-    ret = primitives + guides;
+    primitiveCount = primitives + guides;
    }
    else
    {
-    ret = 0;
+    primitiveCount = 0;
    }
   }
   else
   {
-   ret = 0;
+   primitiveCount = 0;
   }
 
-  return ret;
+  return primitiveCount;
  }
 
  [JavaFlags(4)]
  public override int getSketchingXYZPrimitiveCount()
  {
-  int ret;
+  int primitiveCount;
 
   if (isSketchingXYZ())
   {
@@ -849,25 +849,25 @@ public partial class DesignEditor :
     int primitives = SketchXYZDefinition.countNormalPrimitives();
     int guides = SketchXYZDefinition.getConstructionPrimitives().size();
 
-    ret = primitives + guides;
+    primitiveCount = primitives + guides;
    }
    else
    {
-    ret = 0;
+    primitiveCount = 0;
    }
   }
   else
   {
-   ret = 0;
+   primitiveCount = 0;
   }
 
-  return ret;
+  return primitiveCount;
  }
 
  [JavaFlags(4)]
  public override int getNonSketchingXYZPrimitiveCount()
  {
-  int ret;
+  int primitiveCount;
 
   Sequence selectedElements = getEngineeringContext().getCurrentSelectedElements();
 
@@ -878,34 +878,34 @@ public partial class DesignEditor :
    if (first is IDesignSketchXYZ)
    {
     IDesignSketchXYZ sketch = (IDesignSketchXYZ)first;
-    ret = 0;
+    primitiveCount = 0;
    }
    else
    {
-    ret = 0;
+    primitiveCount = 0;
    }
   }
   else
   {
-   ret = 0;
+   primitiveCount = 0;
   }
 
-  return ret;
+  return primitiveCount;
  }
 
  [JavaFlags(4)]
  public override int getSketchingTextCount()
  {
-  int ret = 0;
+  int textCount = 0;
 
   if (isSketching())
   {
    // This assumes a definition exists during sketching. Unlike the primitive count, there is no
    // null check here.
-   ret = getBlockDefinitionContext().getDefinition().getTaggedFieldDefinitions().size();
+   textCount = getBlockDefinitionContext().getDefinition().getTaggedFieldDefinitions().size();
   }
 
-  return ret;
+  return textCount;
  }
 
  [JavaFlags(4)]
@@ -996,7 +996,7 @@ public partial class DesignEditor :
  /// </summary>
  private bool getAssemblyFileReportShowable(HashMap subSessionPartInstanceMap,Sequence uniqueMapKeys)
  {
-  bool retVal = false;
+  bool showable = false;
 
   if (uniqueMapKeys.size () == 0)
   {

@@ -85,14 +85,14 @@ namespace com.renvonix.design.app {
       #region methods
       [vjcor.JavaFlags(0x4)]
       public override int getShortcut(String resourceID) {
-        int returnValue_ = shortcut;
-        return returnValue_;
+        int shortcutKey = shortcut;
+        return shortcutKey;
       } 
       
       [vjcor.JavaFlags(0x4)]
       public override com.renvonix.ui.MenuCommand newCommand(String resourceID) {
-        com.renvonix.ui.MenuCommand returnValue_ = designEditorHidden.getCommandMap().getCommand(designEditorHidden, resourceID);
-        return returnValue_;
+        com.renvonix.ui.MenuCommand command = designEditorHidden.getCommandMap().getCommand(designEditorHidden, resourceID);
+        return command;
       } 
       #endregion methods
     } 
@@ -174,14 +174,14 @@ namespace com.renvonix.design.app {
         [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public override Object MemberwiseClone() {
           com.ms.vjsharp.lang.ObjectImpl.clone(this);
-          Object returnValue_ = base.MemberwiseClone();
-          return returnValue_;
+          Object clone = base.MemberwiseClone();
+          return clone;
         } 
         
         [vjcor.JavaFlags(0x408001)]
         public override System.String ToString() {
-          System.String returnValue_ = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-          return returnValue_;
+          System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+          return text;
         } 
       } 
     } 
@@ -235,20 +235,20 @@ namespace com.renvonix.design.app {
       
       #region methods
       public override System.String getMenuText() {
-        System.String returnValue_ = getContextText();
-        return returnValue_;
+        System.String popupMenuText = getContextText();
+        return popupMenuText;
       } 
       
       [vjcor.JavaFlags(0x4)]
       public override int getShortcut(String resourceID) {
-        int returnValue_ = 0;
-        return returnValue_;
+        int shortcutKey = 0;
+        return shortcutKey;
       } 
       
       [vjcor.JavaFlags(0x4)]
       public override com.renvonix.ui.MenuCommand newCommand(String resourceID) {
-        com.renvonix.ui.MenuCommand returnValue_ = designEditorHidden.getCommandMap().getCommand(designEditorHidden, resourceID);
-        return returnValue_;
+        com.renvonix.ui.MenuCommand command = designEditorHidden.getCommandMap().getCommand(designEditorHidden, resourceID);
+        return command;
       } 
       #endregion methods
     } 
@@ -296,14 +296,14 @@ namespace com.renvonix.design.app {
       [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        Object returnValue_ = base.MemberwiseClone();
-        return returnValue_;
+        Object clone = base.MemberwiseClone();
+        return clone;
       } 
       
       [vjcor.JavaFlags(0x408001)]
       public override System.String ToString() {
-        System.String returnValue_ = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return returnValue_;
+        System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+        return text;
       } 
       #endregion methods
     } 
@@ -330,8 +330,8 @@ namespace com.renvonix.design.app {
         // The numeric creation properties value is passed straight through to StandardBrowser.
         com.renvonix.ui.StandardBrowser.CreationProperties creationProperties = new com.renvonix.ui.StandardBrowser.CreationProperties(160);
         com.renvonix.ui.StandardBrowser designEditorLocal = new DesignEditor(context, (com.renvonix.engineering.ui.EditorPluginFactory)null, tryToSaveOnExit, canEdit, creationProperties);
-        com.renvonix.ui.StandardBrowser returnValue_ = designEditorLocal;
-        return returnValue_;
+        com.renvonix.ui.StandardBrowser browser = designEditorLocal;
+        return browser;
       } 
       
       public override void  postCreateBrowser(com.renvonix.ui.StandardBrowser browser) {
@@ -590,22 +590,22 @@ namespace com.renvonix.design.app {
     public class MissingConfigsPropertyAdapter : com.renvonix.ui.IPropertyAdapter {
       #region methods
       public virtual Object getSource() {
-        Object returnValue_ = null;
-        return returnValue_;
+        Object source = null;
+        return source;
       } 
       
       public virtual System.String getText() {
-        System.String returnValue_ = this.titleString;
-        return returnValue_;
+        System.String text = this.titleString;
+        return text;
       } 
       
       public virtual com.renvonix.utils.ErrorState[] getErrors() {
-        com.renvonix.utils.ErrorState[] returnValue_ = null;
-        return returnValue_;
+        com.renvonix.utils.ErrorState[] errors = null;
+        return errors;
       } 
       
       public virtual System.String[] getProperties() {
-        System.String[] returnValue_ = null;
+        System.String[] properties = null;
         {
           // Every element of missingConfigs must be a String; an empty sequence gives an empty
           // array.
@@ -617,8 +617,8 @@ namespace com.renvonix.design.app {
             index++;
             iter.advance();
           } // for end
-          returnValue_ = keys;
-          return returnValue_;
+          properties = keys;
+          return properties;
         } 
         // getProperties
       } 
@@ -634,14 +634,14 @@ namespace com.renvonix.design.app {
       [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        Object returnValue_ = base.MemberwiseClone();
-        return returnValue_;
+        Object clone = base.MemberwiseClone();
+        return clone;
       } 
       
       [vjcor.JavaFlags(0x408001)]
       public override System.String ToString() {
-        System.String returnValue_ = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return returnValue_;
+        System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+        return text;
       } 
       #endregion methods
       #region data_declaration_2
@@ -693,14 +693,14 @@ namespace com.renvonix.design.app {
       [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        Object returnValue_ = base.MemberwiseClone();
-        return returnValue_;
+        Object clone = base.MemberwiseClone();
+        return clone;
       } 
       
       [vjcor.JavaFlags(0x408001)]
       public override System.String ToString() {
-        System.String returnValue_ = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return returnValue_;
+        System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+        return text;
       } 
     } 
     
@@ -742,14 +742,14 @@ namespace com.renvonix.design.app {
       [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        Object returnValue_ = base.MemberwiseClone();
-        return returnValue_;
+        Object clone = base.MemberwiseClone();
+        return clone;
       } 
       
       [vjcor.JavaFlags(0x408001)]
       public override System.String ToString() {
-        System.String returnValue_ = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return returnValue_;
+        System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+        return text;
       } 
     } 
     

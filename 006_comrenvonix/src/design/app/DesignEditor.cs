@@ -467,8 +467,8 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     }
     
     public virtual bool isSketchXYZPluginAvailable(java.lang.Class pluginClass) {
-        bool flag = true;
-        return flag;
+        bool available = true;
+        return available;
     }
     
     public virtual bool isEditingAssemblyExplodedView() {

@@ -57,7 +57,7 @@ namespace com.renvonix.design.app {
       /// and a null entry marks a separator position.
       /// </summary>
       private object[] getStateMenu() {
-         object[] array = {
+         object[] stateMenu = {
             new NameValuePair("FILE", new object[]{ //@NON-NLS
              "CLEAR_STATE_VIEW", null, //@NON-NLS
              new NameValuePair("ZOOM", new object[]{"ZOOM_MODE", "ZOOM_RECTANGLE", "ZOOM_FIT"}),  //@NON-NLS
@@ -84,7 +84,7 @@ namespace com.renvonix.design.app {
              "TOGGLE_SKETCHES", //@NON-NLS
             }),
          };
-         return array;
+         return stateMenu;
       }
 
       void setStandardControlLocations() {

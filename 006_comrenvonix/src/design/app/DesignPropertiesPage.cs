@@ -287,25 +287,25 @@ namespace com.renvonix.design.app
         //Replace foot for unit system
         private void checkFormat(MeasurementFormat format)
         {
-            string temp;
+            string primaryUnit;
             if (format != null)
             {
-                temp = format.getPrimaryUnitString();
+                primaryUnit = format.getPrimaryUnitString();
                 // A lone foot or inch mark as the primary unit is replaced by the localized unit
                 // word.
-                if ("'".Equals(temp))
+                if ("'".Equals(primaryUnit))
                 {
                     format.setPrimaryUnitString(LString.getLocalizedString("RENVONIX_FEET"));
                 }
-                else if ("\"".Equals(temp))
+                else if ("\"".Equals(primaryUnit))
                 {
                     format.setPrimaryUnitString(LString.getLocalizedString("RENVONIX_INCHES"));
                 }
 
-                temp = format.getSecondaryUnitString();
+                primaryUnit = format.getSecondaryUnitString();
                 // An inch mark as the secondary unit is fixed on the second segment, and only when
                 // at least two segments exist.
-                if ("\"".Equals(temp))
+                if ("\"".Equals(primaryUnit))
                 {
                     Sequence segmentFormats = format.getSegmentFormats();
                     if (segmentFormats.size() > 1)
@@ -351,15 +351,15 @@ namespace com.renvonix.design.app
         // Intialize General Tab Page
         private void initGeneralTabPage()
         {
-            object temp;
+            object standardProperties;
             Profile profile = null;
 
             // The standard properties profile is optional; any non-Profile value is passed on as
             // null.
-            temp = context.getWorkspaceProperty("standardDesignProperties");
-            if (temp is Profile)
+            standardProperties = context.getWorkspaceProperty("standardDesignProperties");
+            if (standardProperties is Profile)
             {
-                profile = (Profile)temp;
+                profile = (Profile)standardProperties;
             }
             generalOptionsMediator.initDesignProperties(
                 (string)context.getWorkspaceProperty("description"),
@@ -540,9 +540,9 @@ namespace com.renvonix.design.app
             }
             // The CM dialog edits a shallow copy, so cancelling it leaves product untouched; only
             // OK swaps the copy in and marks the CM data dirty.
-            Product temp = (Product)product.MemberwiseClone();
+            Product productCopy = (Product)product.MemberwiseClone();
 
-            CMDialog cmDialog = new CMDialog(parent, temp);
+            CMDialog cmDialog = new CMDialog(parent, productCopy);
             StandardDialog mdialog = new StandardDialog(parent, cmDialog);
             cmDialog.setDialog(mdialog);
 
@@ -552,7 +552,7 @@ namespace com.renvonix.design.app
             {
                 // Only here does dirtiedCMData become true, so doApplyAction pushes a product into
                 // the session only after the CM dialog was confirmed.
-                product = temp;
+                product = productCopy;
                 dirtiedCMData = true;
                 setOKAvailable(true);
             }
@@ -577,10 +577,10 @@ namespace com.renvonix.design.app
                     return;
                 }
 
-                object temp = context.getCurrentSession().getWorkspace().getProperties();
-                if (temp is Profile)
+                object workspaceProperties = context.getCurrentSession().getWorkspace().getProperties();
+                if (workspaceProperties is Profile)
                 {
-                    vaultProp = (Profile)temp;
+                    vaultProp = (Profile)workspaceProperties;
                 }
 
                 // The metacard needs a file on disk, so an unsaved document only gets a message.

@@ -9,8 +9,8 @@ namespace com.renvonix.design.app {
 		public partial class MakeDrawingOfDesignFunction : UnaryFunction {
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -28,11 +28,11 @@ namespace com.renvonix.design.app {
 			/// on to the factory unchanged.
 			/// </summary>
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // The returned object comes straight from the factory, so this wrapper adds no
 			    // state of its own to the edit action.
-			    res = com.renvonix.engineering.app.EngineeringCommandFactory.newSetLayerSelection((DesignEditor)obj);
-			    return res;
+			    command = com.renvonix.engineering.app.EngineeringCommandFactory.newSetLayerSelection((DesignEditor)obj);
+			    return command;
 			}
 			/// <summary>
 			/// This is the enclosing command map, kept for the inner-class link. execute never
@@ -59,8 +59,8 @@ namespace com.renvonix.design.app {
 			    // is not used; only the copy below is returned.
 			    ObjectImpl.clone(this);
 			    // The copy is shallow, so it shares the same enclosing map as the original.
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			/// <summary>
 			/// The text form uses the Java Object convention, not the .NET default, so any log or
@@ -68,8 +68,8 @@ namespace com.renvonix.design.app {
 			/// </summary>
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -77,11 +77,11 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), Inner, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		public class RegenerateAssemblyDeepFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // This passes true to the regenerate factory. agh makes the identical call, so
 			    // both table entries produce the same kind of action.
-			    res = DesignCommandFactory.newRegenerate((DesignEditor)obj, true);
-			    return res;
+			    command = DesignCommandFactory.newRegenerate((DesignEditor)obj, true);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -94,13 +94,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -108,11 +108,11 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class RegeneratePartDeepFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // This is the same call and flag as agg. Changing one of the two does not change
 			    // the other, so keep both in step if both entries should behave alike.
-			    res = DesignCommandFactory.newRegenerate((DesignEditor)obj, true);
-			    return res;
+			    command = DesignCommandFactory.newRegenerate((DesignEditor)obj, true);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -125,13 +125,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -139,11 +139,11 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class CircularComponentPatternFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // The circular pattern takes only the editor. Any pattern settings must come from
 			    // the editor's own state at the time execute runs.
-			    res = DesignCommandFactory.newCircularComponentPattern((DesignEditor)obj);
-			    return res;
+			    command = DesignCommandFactory.newCircularComponentPattern((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -156,13 +156,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -170,11 +170,11 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class LinearComponentPatternFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // This is the linear counterpart of agi, and it also takes no parameters beyond
 			    // the editor.
-			    res = DesignCommandFactory.newLinearComponentPattern((DesignEditor)obj);
-			    return res;
+			    command = DesignCommandFactory.newLinearComponentPattern((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -187,13 +187,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -203,8 +203,8 @@ namespace com.renvonix.design.app {
 			public virtual Object execute(Object obj) {
 			    // This works on the editor's current selection as it is at execute time, not at
 			    // construction time, because the function holds no selection of its own.
-			    Object res = DesignCommandFactory.hideSelection((DesignEditor)obj);
-			    return res;
+			    Object command = DesignCommandFactory.hideSelection((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -217,13 +217,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -231,11 +231,11 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class MakeSubAssemblyFlexibleFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // As with every wrapper here, the editor cast is the only check made before the
 			    // factory is called.
-			    res = DesignCommandFactory.newMakeSubAssemblyFlexible((DesignEditor)obj);
-			    return res;
+			    command = DesignCommandFactory.newMakeSubAssemblyFlexible((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -248,13 +248,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -262,11 +262,11 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class AssemblyBooleanFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // This is an assembly-level boolean built from the editor alone. The wrapper
 			    // passes no operands.
-			    res = FeatureCommandFactory.newAssemblyBoolean((DesignEditor)obj);
-			    return res;
+			    command = FeatureCommandFactory.newAssemblyBoolean((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -279,13 +279,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -295,8 +295,8 @@ namespace com.renvonix.design.app {
 			public virtual Object execute(Object obj) {
 			    // Trim and thicken (ago) both come from FeatureCommandFactory, like the assembly
 			    // boolean, while the sketch commands below use SketchXYZCommandFactory.
-			    Object res = FeatureCommandFactory.newTrimModel((DesignEditor)obj);
-			    return res;
+			    Object command = FeatureCommandFactory.newTrimModel((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -309,13 +309,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -323,8 +323,8 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class ThickenSurfaceFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res = FeatureCommandFactory.newThickenSurface((DesignEditor)obj);
-			    return res;
+			    Object command = FeatureCommandFactory.newThickenSurface((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -337,13 +337,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -351,11 +351,11 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DModeFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // This enters 3D sketch mode. agq builds the edit-sketch action from the same
 			    // factory with the same single argument.
-			    res = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchMode((DesignEditor)obj);
-			    return res;
+			    command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchMode((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -368,13 +368,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -382,9 +382,9 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DEditFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
-			    res = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchEdit((DesignEditor)obj);
-			    return res;
+			    Object command;
+			    command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchEdit((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -397,13 +397,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -411,12 +411,12 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DConstraintParallelFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // The constraint wrappers agr through agy all differ only in the factory method
 			    // they call. Each one takes just the editor, so the entities to constrain are not
 			    // passed in by the wrapper.
-			    res = sketchXYZ.SketchXYZCommandFactory.newParallelConstraint((DesignEditor)obj);
-			    return res;
+			    command = sketchXYZ.SketchXYZCommandFactory.newParallelConstraint((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -429,13 +429,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -443,9 +443,9 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DConstraintPerpendicularFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
-			    res = sketchXYZ.SketchXYZCommandFactory.newPerpendicularConstraint((DesignEditor)obj);
-			    return res;
+			    Object command;
+			    command = sketchXYZ.SketchXYZCommandFactory.newPerpendicularConstraint((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -458,13 +458,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -472,11 +472,11 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DConstraintTangentContinuousFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // The tangent-continuous constraint and the plain tangent constraint in agu are
 			    // separate factory calls, so swapping them changes which constraint is created.
-			    res = sketchXYZ.SketchXYZCommandFactory.newTangentContinuousConstraint((DesignEditor)obj);
-			    return res;
+			    command = sketchXYZ.SketchXYZCommandFactory.newTangentContinuousConstraint((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -489,13 +489,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -503,9 +503,9 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DConstraintTangentFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
-			    res = sketchXYZ.SketchXYZCommandFactory.newTangentConstraint((DesignEditor)obj);
-			    return res;
+			    Object command;
+			    command = sketchXYZ.SketchXYZCommandFactory.newTangentConstraint((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -518,13 +518,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -532,9 +532,9 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DConstraintCollinearFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
-			    res = sketchXYZ.SketchXYZCommandFactory.newCollinearConstraint((DesignEditor)obj);
-			    return res;
+			    Object command;
+			    command = sketchXYZ.SketchXYZCommandFactory.newCollinearConstraint((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -547,13 +547,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -561,9 +561,9 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DConstraintAnchorFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
-			    res = sketchXYZ.SketchXYZCommandFactory.newFixedConstraint((DesignEditor)obj);
-			    return res;
+			    Object command;
+			    command = sketchXYZ.SketchXYZCommandFactory.newFixedConstraint((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -576,13 +576,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -590,9 +590,9 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DConstraintDirectionFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
-			    res = sketchXYZ.SketchXYZCommandFactory.newDirectionConstraint((DesignEditor)obj);
-			    return res;
+			    Object command;
+			    command = sketchXYZ.SketchXYZCommandFactory.newDirectionConstraint((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -605,13 +605,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -619,9 +619,9 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DConstraintCoincidentFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
-			    res = sketchXYZ.SketchXYZCommandFactory.newCoincidentConstraint((DesignEditor)obj);
-			    return res;
+			    Object command;
+			    command = sketchXYZ.SketchXYZCommandFactory.newCoincidentConstraint((DesignEditor)obj);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -634,13 +634,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -648,11 +648,11 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DLineFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // This passes false for the second argument. aha makes the same call with true,
 			    // and that flag is the only difference between the two line commands.
-			    res = sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)obj, false);
-			    return res;
+			    command = sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)obj, false);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -665,13 +665,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion
@@ -679,10 +679,10 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class Sketch3DReferenceLineFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object res;
+			    Object command;
 			    // This passes true, the counterpart of agz.
-			    res = sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)obj, true);
-			    return res;
+			    command = sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)obj, true);
+			    return command;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -695,13 +695,13 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object res = base.MemberwiseClone();
-			    return res;
+			    Object clone = base.MemberwiseClone();
+			    return clone;
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String res = ObjectImpl.jloToString(this);
-			    return res;
+			    String text = ObjectImpl.jloToString(this);
+			    return text;
 			}
 		}
 		#endregion

@@ -21,8 +21,8 @@ namespace com.renvonix.design.app
 				// it means no copy is made, and the copy returned is the shallow one from
 				// base.MemberwiseClone.
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
@@ -30,8 +30,8 @@ namespace com.renvonix.design.app
 			{
 				// The text comes from ObjectImpl.jloToString, not from the base Object.ToString,
 				// so overriding ToString in a subclass is the only way to change it.
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -55,8 +55,8 @@ namespace com.renvonix.design.app
 				// be an instance of both types. An editor that is only a DesignEditor raises
 				// InvalidCastException here, before the factory is reached. A null argument passes
 				// both casts and reaches the factory as null.
-				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((com.renvonix.engineering.app.EngineeringBrowser) (DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((com.renvonix.engineering.app.EngineeringBrowser) (DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public SketchAnalyzeFunction(EditCommandMap enclosing_instance)
@@ -77,15 +77,15 @@ namespace com.renvonix.design.app
 				// The copy is shallow, so it shares the enclosingMap reference with the original
 				// rather than holding a map of its own.
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -105,10 +105,10 @@ namespace com.renvonix.design.app
 				// Any argument that is not a DesignEditor fails the cast with
 				// InvalidCastException. A null argument is handed to the factory unchanged, and so
 				// it is in every entry below.
-				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAutoDimension(
+				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAutoDimension(
 				(DesignEditor) object_Renamed);
 				
-				return o;
+				return command;
 			}
 			
 			/// <summary>
@@ -127,15 +127,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -151,8 +151,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newPolarSnapAndConstraintSettings((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newPolarSnapAndConstraintSettings((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public PolarSnapAndConstraintSettingsFunction(EditCommandMap enclosing_instance)
@@ -168,15 +168,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -192,8 +192,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newToggleRealTimeDimension((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newToggleRealTimeDimension((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public ToggleRealTimeDimensionFunction(EditCommandMap enclosing_instance)
@@ -209,15 +209,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -234,8 +234,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.app.DesignCommandFactory.newToggleGrid((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.app.DesignCommandFactory.newToggleGrid((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public ToggleGridFunction(EditCommandMap enclosing_instance)
@@ -251,15 +251,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -275,8 +275,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newNamedBlock((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newNamedBlock((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public CreateCustomSymbolFunction(EditCommandMap enclosing_instance)
@@ -292,15 +292,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -316,8 +316,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newSmartNote((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSmartNote((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public DefineTaggedFieldsFunction(EditCommandMap enclosing_instance)
@@ -333,15 +333,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -357,8 +357,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newLabelText((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newLabelText((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public CreateTextnoteFunction(EditCommandMap enclosing_instance)
@@ -374,15 +374,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -398,8 +398,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.app.FeatureCommandFactory.newMateDesigns((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.app.FeatureCommandFactory.newMateDesigns((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public MateDesignsFunction(EditCommandMap enclosing_instance)
@@ -415,15 +415,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -439,8 +439,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newEditSelection((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newEditSelection((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public ModifySelectionFunction(EditCommandMap enclosing_instance)
@@ -456,15 +456,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -481,8 +481,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newDelete((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newDelete((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public DeleteFunction(EditCommandMap enclosing_instance)
@@ -498,15 +498,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -522,8 +522,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.app.DesignCommandFactory.newDeleteMissingInclusion((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.app.DesignCommandFactory.newDeleteMissingInclusion((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public DeleteMissingInclusionFunction(EditCommandMap enclosing_instance)
@@ -539,15 +539,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -563,8 +563,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.app.DesignCommandFactory.newSuppressFeature((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.app.DesignCommandFactory.newSuppressFeature((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public SuppressFunction(EditCommandMap enclosing_instance)
@@ -580,15 +580,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -605,8 +605,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.app.DesignCommandFactory.newSnapToGrid((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.app.DesignCommandFactory.newSnapToGrid((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public SnapGridFunction(EditCommandMap enclosing_instance)
@@ -622,15 +622,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -646,8 +646,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.app.SketchCommandFactory.newEditDimension((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.app.SketchCommandFactory.newEditDimension((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public EditDimensionFunction(EditCommandMap enclosing_instance)
@@ -663,15 +663,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -687,8 +687,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.app.SketchCommandFactory.newExplodeBlock((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.app.SketchCommandFactory.newExplodeBlock((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public ExplodeBlockFunction(EditCommandMap enclosing_instance)
@@ -704,15 +704,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -728,8 +728,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.app.DesignCommandFactory.newEditLayers((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.app.DesignCommandFactory.newEditLayers((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public LayersFunction(EditCommandMap enclosing_instance)
@@ -745,15 +745,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -769,8 +769,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.ui.ViewCommandFactory.newRename((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.ui.ViewCommandFactory.newRename((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public RenameFunction(EditCommandMap enclosing_instance)
@@ -786,15 +786,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -810,8 +810,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.ui.ViewCommandFactory.newQuickConstraintMode((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.ui.ViewCommandFactory.newQuickConstraintMode((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public QuickConstraintFunction(EditCommandMap enclosing_instance)
@@ -827,15 +827,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -851,8 +851,8 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object o = com.renvonix.design.app.DesignCommandFactory.newMemberColor((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.app.DesignCommandFactory.newMemberColor((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public SelectColorFunction(EditCommandMap enclosing_instance)
@@ -868,15 +868,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -894,8 +894,8 @@ namespace com.renvonix.design.app
 			{
 				// This is the same factory call with the same argument as in aff. The two classes
 				// differ only in name.
-				System.Object o = com.renvonix.design.app.DesignCommandFactory.newMemberColor((DesignEditor) object_Renamed);
-				return o;
+				System.Object command = com.renvonix.design.app.DesignCommandFactory.newMemberColor((DesignEditor) object_Renamed);
+				return command;
 			}
 			
 			public SelectMemberColorFunction(EditCommandMap enclosing_instance)
@@ -911,15 +911,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}
@@ -937,9 +937,9 @@ namespace com.renvonix.design.app
 			{
 				// Both flags are fixed, so this entry always passes true and then false. Any other
 				// combination needs its own function object.
-				System.Object o = com.renvonix.design.app.DesignCommandFactory.newColorFeatures((DesignEditor) object_Renamed, true, false);
+				System.Object command = com.renvonix.design.app.DesignCommandFactory.newColorFeatures((DesignEditor) object_Renamed, true, false);
 				
-				return o;
+				return command;
 			}
 			
 			public FeatureColorRightMenuFunction(EditCommandMap enclosing_instance)
@@ -955,15 +955,15 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String s = ObjectImpl.jloToString(this);
-				return s;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 		}

@@ -264,11 +264,11 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual System.Object execute(System.Object @object)
             {
-                System.Object t;
+                System.Object command;
                 // Both boolean arguments are passed as false for this key, and callers of
                 // SAVE_DESIGN cannot choose other values.
-                t = new SaveDesignCommand((DesignEditor)@object, false, false);
-                return t;
+                command = new SaveDesignCommand((DesignEditor)@object, false, false);
+                return command;
             }
 
             /// <summary>
@@ -292,9 +292,9 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual System.Object execute(System.Object @object)
             {
-                System.Object t;
-                t = DesignCommandFactory.newDesignProperties((DesignEditor)@object);
-                return t;
+                System.Object command;
+                command = DesignCommandFactory.newDesignProperties((DesignEditor)@object);
+                return command;
             }
 
             public DesignPropertiesFunction(EditCommandMap owner)
@@ -315,9 +315,9 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual System.Object execute(System.Object @object)
             {
-                System.Object t;
-                t = EngineeringCommandFactory.newShowProperties((DesignEditor)@object);
-                return t;
+                System.Object command;
+                command = EngineeringCommandFactory.newShowProperties((DesignEditor)@object);
+                return command;
             }
 
             public EngineeringPropertiesFunction(EditCommandMap owner) : base()
@@ -336,8 +336,8 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual System.Object execute(System.Object @object)
             {
-                object obj = com.renvonix.ui.RoutedCommandFactory.newUndo((DesignEditor)@object);
-                return obj;
+                object command = com.renvonix.ui.RoutedCommandFactory.newUndo((DesignEditor)@object);
+                return command;
             }
 
             public UndoFunction(EditCommandMap owner) : base()
@@ -356,8 +356,8 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual System.Object execute(System.Object @object)
             {
-                object obj = RoutedCommandFactory.newRedo((DesignEditor)@object);
-                return obj;
+                object command = RoutedCommandFactory.newRedo((DesignEditor)@object);
+                return command;
             }
 
             public RedoFunction(EditCommandMap owner) : base()
@@ -376,9 +376,9 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual System.Object execute(System.Object @object)
             {
-                System.Object t;
-                t = RoutedCommandFactory.newCut((DesignEditor)@object);
-                return t;
+                System.Object command;
+                command = RoutedCommandFactory.newCut((DesignEditor)@object);
+                return command;
             }
 
             public CutFunction(EditCommandMap owner) : base()
@@ -398,9 +398,9 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual System.Object execute(System.Object @object)
             {
-                System.Object t;
-                t = RoutedCommandFactory.newPaste((DesignEditor)@object);
-                return t;
+                System.Object command;
+                command = RoutedCommandFactory.newPaste((DesignEditor)@object);
+                return command;
             }
 
             public PasteFunction(EditCommandMap owner)

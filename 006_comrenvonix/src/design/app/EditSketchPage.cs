@@ -68,8 +68,8 @@ namespace com.renvonix.design.app
 			result = 0;
 			// The editor serves both as the owning form and as the editor that holds the baton
 			// while the dialog is open.
-			StandardDialog _d = new EditSketchDialog(this, ownerEditor, this, 3, ownerEditor);
-			this.result = _d.showDialog(ownerEditor, new EditSketchResultHandler(this));
+			StandardDialog dialog = new EditSketchDialog(this, ownerEditor, this, 3, ownerEditor);
+			this.result = dialog.showDialog(ownerEditor, new EditSketchResultHandler(this));
 			return this.result;
 		}
 

@@ -611,9 +611,9 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
         {
             SetTextMethod _this = this;
             System.Type type_Renamed = typeof(_SetTextMethod_Delegate);
-            System.Delegate retVal_ =
+            System.Delegate createdDelegate =
                         global::System.Delegate.CreateDelegate(type_Renamed, object_Renamed, method);
-            return retVal_;
+            return createdDelegate;
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
@@ -631,8 +631,8 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
                 ++index;
                 count--;
             }
-            Object retObj___ = (System.Object)invokeDelegate.DynamicInvoke(invokeArgs);
-            return retObj___;
+            Object invokeResult = (System.Object)invokeDelegate.DynamicInvoke(invokeArgs);
+            return invokeResult;
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
@@ -649,9 +649,9 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
 
         public override IParameter getParameter()
         {
-            IParameter retVal_ =
+            IParameter minorDiameter =
                             _enclosing.mediator.getMinorDiameter();
-            return retVal_;
+            return minorDiameter;
         }
 
         public override void setParameterValue(Object value)
@@ -691,9 +691,9 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
 
         public override IParameter getParameter()
         {
-            IParameter retVal_ =
+            IParameter threadLength =
                             _enclosing.mediator.getThreadLength();
-            return retVal_;
+            return threadLength;
         }
 
         public override void setParameterValue(Object value)

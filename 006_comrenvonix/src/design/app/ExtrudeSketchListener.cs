@@ -89,13 +89,13 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
   }
   public override RolloverStatus findRolloverStatus(Object rolledOverObject)
   {
-    RolloverStatus b;
+    RolloverStatus status;
     // While dragging, the cursor text stays on the hot-spot hint no matter what the pointer is
     // over.
     if (isDraggingDepthPoint)
     {
       getViewer().getActiveCanvas().setCursorText(LString.getLocalizedString("PUSH_PULL_SELECTION_HOTSPOT_S"));
-      b = SceneListener.ROLLOVER_DEFAULT;
+      status = SceneListener.ROLLOVER_DEFAULT;
     }
     else
     {
@@ -103,14 +103,14 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
       highlightArrow(rolledOverObject is DepthDragPoint);
       if (rolledOverObject is DepthDragPoint)
       {
-        b = this.STATUS_HOTSPOT;
+        status = this.STATUS_HOTSPOT;
       }
       else
       {
-        b = this.STATUS_NULL;
+        status = this.STATUS_NULL;
       }
     }
-    return b;
+    return status;
   }
   public override void executeClickCommand(int currentX, int currentY)
   {
@@ -126,25 +126,25 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
   /// </summary>
   public override ExtentXYZ getPreviewExtents()
   {
-    ExtentXYZ b;
+    ExtentXYZ previewExtents;
     if (this.mediator.getSketchPlane() == null)
     {
-      b = null;
+      previewExtents = null;
     }
     else
     {
       ExtentUV sketchExtents = this.mediator.getSketchExtents();
       double adjustedDepth = this.mediator.getAdjustedDepth();
       com.renvonix.geometry.TransformXYZ sketchPlaneTransform = this.mediator.getSketchPlane().asTransform();
-      com.renvonix.geometry.ExtentXYZ extentXYZ = new ExtentXYZ(new PointXYZ(sketchExtents.upper.u,
+      com.renvonix.geometry.ExtentXYZ upperExtent = new ExtentXYZ(new PointXYZ(sketchExtents.upper.u,
                   sketchExtents.upper.v, (double) 0), new PointXYZ(adjustedDepth, adjustedDepth, adjustedDepth));
-      com.renvonix.geometry.ExtentXYZ extentXYZ2 = new ExtentXYZ(new PointXYZ(adjustedDepth, adjustedDepth, adjustedDepth),
+      com.renvonix.geometry.ExtentXYZ lowerExtent = new ExtentXYZ(new PointXYZ(adjustedDepth, adjustedDepth, adjustedDepth),
                   new PointXYZ(sketchExtents.lower.u, sketchExtents.lower.v, (double) 0));
 
-      ExtentXYZ extentXYZ3 = extentXYZ.add(extentXYZ2);
-      b = sketchPlaneTransform.transform(extentXYZ3);
+      ExtentXYZ sketchSpaceExtents = upperExtent.add(lowerExtent);
+      previewExtents = sketchPlaneTransform.transform(sketchSpaceExtents);
     }
-    return b;
+    return previewExtents;
   }
   public override void initHints()
   {

@@ -561,23 +561,23 @@ namespace com.renvonix.design.app
 		/// </summary>
 		private void setPageText()
 		{
-			string text = null;
+			string pageTextKey = null;
 			if (mediator.getOperator().Equals(BooleanOperator.SUBTRACTION_OPERATOR))
 			{
 				if (mediator.isThin())
-					text = "Extrude_Thin_Cut";
+					pageTextKey = "Extrude_Thin_Cut";
 				else
-					text = "Extrude_Cut";
+					pageTextKey = "Extrude_Cut";
 			}
 			else
 			{
 				if (mediator.isThin())
-					text = "Extrude_Thin_Boss";
+					pageTextKey = "Extrude_Thin_Boss";
 				else
-					text = "Extrude_Boss";
+					pageTextKey = "Extrude_Boss";
 			}
-			setText(LString.getLocalizedString(text));
-			setHelpID(text);
+			setText(LString.getLocalizedString(pageTextKey));
+			setHelpID(pageTextKey);
 		}
 		private void setDraftOutCheck(bool @checked)
 		{
@@ -1317,8 +1317,8 @@ namespace com.renvonix.design.app
 			}
 			public override IParameter getParameter()
 			{
-				IParameter p = page.mediator.getBoundaryConditionMediator().getDepth();
-				return p;
+				IParameter depth = page.mediator.getBoundaryConditionMediator().getDepth();
+				return depth;
 			}
 			public override void setParameterValue(System.Object value)
 			{
@@ -1341,8 +1341,8 @@ namespace com.renvonix.design.app
 			}
 			public override IParameter getParameter()
 			{
-				IParameter p = page.mediator.getInsideOffset();
-				return p;
+				IParameter insideOffset = page.mediator.getInsideOffset();
+				return insideOffset;
 			}
 			public override void setParameterValue(System.Object value)
 			{
@@ -1365,8 +1365,8 @@ namespace com.renvonix.design.app
 			}
 			public override IParameter getParameter()
 			{
-				IParameter p = page.mediator.getOutsideOffset();
-				return p;
+				IParameter outsideOffset = page.mediator.getOutsideOffset();
+				return outsideOffset;
 			}
 			public override void setParameterValue(System.Object value)
 			{
@@ -1390,8 +1390,8 @@ namespace com.renvonix.design.app
 			}
 			public override IParameter getParameter()
 			{
-				IParameter p = page.mediator.getDraftAngle();
-				return p;
+				IParameter draftAngle = page.mediator.getDraftAngle();
+				return draftAngle;
 			}
 			public override void setParameterValue(System.Object v)
 			{

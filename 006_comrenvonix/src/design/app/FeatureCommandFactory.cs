@@ -377,15 +377,15 @@ namespace com.renvonix.design.app {
             /// belongs to a surface, and it is available only in a part that is not flattened.
             /// </summary>
             public override bool isAvailable() {
-                bool rc_;
+                bool available;
                 Object thing = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
                 if ( (thing is FaceInstance) || (thing is EdgeInstance) || (thing is VertexInstance))
                 {
                     if (((TopologyInstance) thing).getSurface() != null)
                         return false;
                 }
-                rc_ = designEditor.getCurrentDesign().isPart() && !designEditor.getContext().isFlattened();
-                return rc_;
+                available = designEditor.getCurrentDesign().isPart() && !designEditor.getContext().isFlattened();
+                return available;
             }
 
             public ChamferEdgePopupCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -434,15 +434,15 @@ namespace com.renvonix.design.app {
             /// Unlike the other popup variants, this one does not check the flattened state.
             /// </summary>
             public override bool isAvailable() {
-                bool rc_;
+                bool available;
                 Object thing = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
                 if ( (thing is FaceInstance) || (thing is EdgeInstance) || (thing is VertexInstance))
                 {
                     if (((TopologyInstance) thing).getSurface() != null)
                         return false;
                 }
-                rc_ = designEditor.getCurrentDesign().isPart();
-                return rc_;
+                available = designEditor.getCurrentDesign().isPart();
+                return available;
             }
 
             public ChamferVertexPopupCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -642,15 +642,15 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool rc_;
+                bool available;
                 Object thing = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
                 if ( (thing is FaceInstance) || (thing is EdgeInstance) || (thing is VertexInstance))
                 {
                     if (((TopologyInstance) thing).getSurface() != null)
                         return false;
                 }
-                rc_ = designEditor.getCurrentDesign().isPart() && !designEditor.getContext().isFlattened();
-                return rc_;
+                available = designEditor.getCurrentDesign().isPart() && !designEditor.getContext().isFlattened();
+                return available;
             }
 
             public FaceAndEdgeTaperPopupCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -908,15 +908,15 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool rc_;
+                bool available;
                 Object thing = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
                 if ( (thing is FaceInstance) || (thing is EdgeInstance) || (thing is VertexInstance))
                 {
                     if (((TopologyInstance) thing).getSurface() != null)
                         return false;
                 }
-                rc_ = designEditor.getCurrentDesign().isPart() && !designEditor.getContext().isFlattened();
-                return rc_;
+                available = designEditor.getCurrentDesign().isPart() && !designEditor.getContext().isFlattened();
+                return available;
             }
 
             public FilletEdgePopupCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -1112,7 +1112,7 @@ namespace com.renvonix.design.app {
                     // the rejected path.
                     BusyBodyManager.start(owner.busyBodyContext, new int[] { 15, 85 });
                     BusyBodyManager.consume(owner.busyBodyContext);
-                    bool rc_ = false;
+                    bool versionAccepted = false;
                     if ((((ClientShell) owner.designEditor.getCommandShell()).preloadRepositorySubSession(rvr, designSession, false, false)) && (designSession.canInsertVersion(rvr))) {
                         versions.add(rvr);
                         IDesignSession subSession = (IDesignSession) ((IEngineeringSession) designSession).getRootSession().getSubSessionForVersion(rvr);
@@ -1125,11 +1125,11 @@ namespace com.renvonix.design.app {
                             java.lang.Integer configurationID = rootDesign.getActiveConfiguration().getId();
                             ((IDesignSessionReplicated) subSession).loadBodyForLightWorkspace(configurationID);
                         }
-                        rc_ = true;
+                        versionAccepted = true;
                     }
                     BusyBodyManager.consume(owner.busyBodyContext);
                     BusyBodyManager.stop(owner.busyBodyContext);
-                    bool rc = rc_;
+                    bool rc = versionAccepted;
 
                     return rc;
                 }
@@ -1383,9 +1383,9 @@ namespace com.renvonix.design.app {
                 // The command is available only to the baton holder, or when not collaborating. It
                 // also needs an assembly or a part that has a solid body. A non-assembly is cast
                 // to PartInstance.
-                bool rc_ = ((collaborationContext == null) || (collaborationContext.isBatonHolder())) && (currentDesign.isAssembly() || 
+                bool available = ((collaborationContext == null) || (collaborationContext.isBatonHolder())) && (currentDesign.isAssembly() || 
                     (((PartInstance) currentDesign).getPart().getSolidBody() != null));
-                return rc_;
+                return available;
             }
 
             public SectioningViewCommand(DesignEditor editor) {
@@ -1430,17 +1430,17 @@ namespace com.renvonix.design.app {
             public override bool isActive() {
                 Object selection = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
                 IDesign currentDesign = designEditor.getCurrentDesign().getDesign();
-                bool rc_ = currentDesign.getIsSectioning();
+                bool active = currentDesign.getIsSectioning();
                 // Active only while sectioning is on and the current section view equals the first
                 // selected element.
-                rc_ = rc_ && currentDesign.getCurrentSectionView().Equals(selection);
-                return rc_;
+                active = active && currentDesign.getCurrentSectionView().Equals(selection);
+                return active;
             }
 
             public override bool isAvailable() {
                 CollaborationContext collaborationContext = ((CollaborationBrowser) designEditor).getCollaborationContext();
-                bool rc_ = ((collaborationContext == null) || (collaborationContext.isBatonHolder()));
-                return rc_;
+                bool available = ((collaborationContext == null) || (collaborationContext.isBatonHolder()));
+                return available;
             }
 
             public ViewSectioningCommand(DesignEditor editor) {
@@ -2124,12 +2124,12 @@ namespace com.renvonix.design.app {
 
             public override bool isAvailable() {
                 CollaborationContext collaborationContext = ((CollaborationBrowser) designEditor).getCollaborationContext();
-                bool rc_ = (collaborationContext == null) || (collaborationContext.isBatonHolder());
+                bool available = (collaborationContext == null) || (collaborationContext.isBatonHolder());
                 // Auto-regeneration can be toggled only by the baton holder, or when not
                 // collaborating, and only when the root design is an assembly.
-                rc_ = rc_ && ((IDesignSession) ((IEngineeringSession) designEditor.getCurrentSession()).getRootSession()).
+                available = available && ((IDesignSession) ((IEngineeringSession) designEditor.getCurrentSession()).getRootSession()).
                     getWorkspace().getOwnedDesign() is IDesignAssembly;
-                return rc_;
+                return available;
             }
 
             public override Alerter getAlerter() {
@@ -2180,7 +2180,7 @@ namespace com.renvonix.design.app {
         /// </summary>
         private static bool isDesignBooleanBlankInclusionSelected(Object selectedObject)
         {
-            bool designBooleanBlankInclusionSelected__50_ = true;
+            bool isBlank = true;
             IDesignMember member = null;
             if (selectedObject is PartInstance)
             {
@@ -2190,7 +2190,7 @@ namespace com.renvonix.design.app {
             {
                 member = ((TopologyInstance)selectedObject).getPart().getMember();
             }
-            return ((member != null) && (((IMember)member).getInclusion().isBlankPart() == designBooleanBlankInclusionSelected__50_));
+            return ((member != null) && (((IMember)member).getInclusion().isBlankPart() == isBlank));
         }
 
         /// <summary>

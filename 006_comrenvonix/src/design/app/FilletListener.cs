@@ -74,13 +74,13 @@ namespace com.renvonix.design.app {
 			ForwardIterator /* @alias */ itEnd = selectedEndRadii.start();
 			Array /* @alias */ topo = new Array();
 			while (itTopo.hasMoreElements()) {
-				object o = itTopo.nextElement();
+				object selected = itTopo.nextElement();
 				// Start and end radius parameters are read in step with the selection, one pair
 				// per item; the three sequences must be the same length.
 				double startRadius = ((IDoubleParameter)itStart.nextElement()).getDoubleValue();
 				double endRadius = ((IDoubleParameter)itEnd.nextElement()).getDoubleValue();
-				if ((o is EdgeInstance) && tangentPropagate) {
-					EdgeInstance edgeInst = (EdgeInstance) o;
+				if ((selected is EdgeInstance) && tangentPropagate) {
+					EdgeInstance edgeInst = (EdgeInstance) selected;
 					PartInstance part = edgeInst.getPart();
 					IEdge baseEdge = edgeInst.getEdge();
 					Array /* @alias */ roc = new Array();
@@ -141,7 +141,7 @@ namespace com.renvonix.design.app {
 				} else {
 					// Faces, and edges when propagation is off, pass through unchanged with their
 					// own radii, keeping the three output sequences aligned.
-					topo.add(o);
+					topo.add(selected);
 					tangentStartRadii.add(new Double(startRadius));
 					tangentEndRadii.add(new Double(endRadius));
 				}

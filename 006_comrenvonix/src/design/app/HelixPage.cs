@@ -361,9 +361,9 @@ namespace com.renvonix.design.app
 			string name = this.mediator.getName();
 			if (name == null || name.Length == 0)
 			{
-				BooleanOperator b = this.mediator.getOperator();
+				BooleanOperator booleanOperator = this.mediator.getOperator();
 				mediator.setName(this.mediator.getIndexedName(LString.getLocalizedString(
-						b.Equals(BooleanOperator.UNION_OPERATOR)
+						booleanOperator.Equals(BooleanOperator.UNION_OPERATOR)
 						? "DLG_HelixPage_Default_BOSS_Name"
 						: "DLG_HelixPage_Default_CUT_Name")));
 			}

@@ -361,9 +361,9 @@ namespace com.renvonix.design.app
 		{
 			HoleListener l = this;
 			MatingInstance planeInstance = l.getBasePlaneInstance();
-			System.Object o = l.getContext().getRollover();
+			System.Object rollover = l.getContext().getRollover();
 			// Don't use the Selection because click-on-curve will override currently set specified surface.
-			if (o is FaceInstance && !((FaceInstance) o).Equals(planeInstance))
+			if (rollover is FaceInstance && !((FaceInstance) rollover).Equals(planeInstance))
 			{
 				IBoundaryCondition di = holeMediator.getCurrentHole().getBoundaryCondition();
 				PointHolderXYZ point = new PointHolderXYZ(PointXYZ.ORIGIN_XYZ);
@@ -383,7 +383,7 @@ namespace com.renvonix.design.app
 				}
 				// Pre-multiply dir and pt by the transform from
 				// this world part to the rollover instance.
-				member = ((MatingInstance) (FaceInstance) o).getMember();
+				member = ((MatingInstance) (FaceInstance) rollover).getMember();
 				if (member != null)
 				{
 					TransformXYZ transform = (((IMember) member).getTransform()).invert();
@@ -391,9 +391,9 @@ namespace com.renvonix.design.app
 					pt = transform.transform(pt);
 				}
 				// The face is accepted only if the hole axis actually hits its surface.
-				if (((FaceInstance) o).getFace().getSurfaceIntersectionPoint(pt, dir, true, point))
+				if (((FaceInstance) rollover).getFace().getSurfaceIntersectionPoint(pt, dir, true, point))
 				{
-					holeMediator.getBoundaryConditionMediator().setTopology((MatingInstance) (TopologyInstance) o);
+					holeMediator.getBoundaryConditionMediator().setTopology((MatingInstance) (TopologyInstance) rollover);
 				}
 			}
 		}

@@ -298,11 +298,11 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForCBoredDrilledDiameter1(Object sender, Event @event)
 		{
-			double d = cBoredDrilledDiameter1Edit.getDoubleValue();
+			double diameter = cBoredDrilledDiameter1Edit.getDoubleValue();
 			// Zero or negative diameters, such as the value of a cleared or partly typed field,
 			// are ignored. The hole keeps its last positive diameter.
-			if (d > 0.0)
-				((Hole)mediator.getCounterBoredDrilledHole()).setDiameter(d);
+			if (diameter > 0.0)
+				((Hole)mediator.getCounterBoredDrilledHole()).setDiameter(diameter);
 			// The first diameter skips the preview refresh while insideChange is set. This lets
 			// code that fills the fields during an update avoid a refresh on every keystroke.
 			if (!insideChange)
@@ -311,9 +311,9 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForCBoredDrilledDiameter2(Object sender, Event @event)
 		{
-			double d = cBoredDrilledDiameter2Edit.getDoubleValue();
-			if (d > 0.0)
-				((CommonCounterBoredHole)mediator.getCounterBoredDrilledHole()).setCBoreDiameter(d);
+			double diameter = cBoredDrilledDiameter2Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((CommonCounterBoredHole)mediator.getCounterBoredDrilledHole()).setCBoreDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -332,18 +332,18 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForCDrilledDrilledDiameter1(Object sender, Event @event)
 		{
-			double d = cDrilledDrilledDiameter1Edit.getDoubleValue();
-			if (d > 0.0)
-				((Hole)mediator.getCounterDrilledDrilledHole()).setDiameter(d);
+			double diameter = cDrilledDrilledDiameter1Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((Hole)mediator.getCounterDrilledDrilledHole()).setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
 
 		private void onTextChangeForCDrilledDrilledDiameter2(Object sender, Event @event)
 		{
-			double d = cDrilledDrilledDiameter2Edit.getDoubleValue();
-			if (d > 0.0)
-				((CommonCounterDrilledHole)mediator.getCounterDrilledDrilledHole()).setCounterDrillDiameter(d);
+			double diameter = cDrilledDrilledDiameter2Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((CommonCounterDrilledHole)mediator.getCounterDrilledDrilledHole()).setCounterDrillDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -385,18 +385,18 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForCounterBoredDiameter1(Object sender, Event @event)
 		{
-			double d = counterBoredDiameter1Edit.getDoubleValue();
-			if (d > 0.0)
-				((Hole)mediator.getCounterBoredHole()).setDiameter(d);
+			double diameter = counterBoredDiameter1Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((Hole)mediator.getCounterBoredHole()).setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
 
 		private void onTextChangeForCounterBoredDiameter2(Object sender, Event @event)
 		{
-			double d = counterBoredDiameter2Edit.getDoubleValue();
-			if (d > 0.0)
-				((CommonCounterBoredHole)mediator.getCounterBoredHole()).setCBoreDiameter(d);
+			double diameter = counterBoredDiameter2Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((CommonCounterBoredHole)mediator.getCounterBoredHole()).setCBoreDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -408,18 +408,18 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForCounterDrilledDiameter1(Object sender, Event @event)
 		{
-			double d = counterDrilledDiameter1Edit.getDoubleValue();
-			if (d > 0.0)
-				((Hole)mediator.getCounterDrilledHole()).setDiameter(d);
+			double diameter = counterDrilledDiameter1Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((Hole)mediator.getCounterDrilledHole()).setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
 
 		private void onTextChangeForCounterDrilledDiameter2(Object sender, Event @event)
 		{
-			double d = counterDrilledDiameter2Edit.getDoubleValue();
-			if (d > 0.0)
-				((CommonCounterDrilledHole)mediator.getCounterDrilledHole()).setCounterDrillDiameter(d);
+			double diameter = counterDrilledDiameter2Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((CommonCounterDrilledHole)mediator.getCounterDrilledHole()).setCounterDrillDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -431,18 +431,18 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForCounterSunkDiameter1(Object sender, Event @event)
 		{
-			double d = counterSunkDiameter1Edit.getDoubleValue();
-			if (d > 0.0)
-				((Hole)mediator.getCounterSunkHole()).setDiameter(d);
+			double diameter = counterSunkDiameter1Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((Hole)mediator.getCounterSunkHole()).setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
 
 		private void onTextChangeForCounterSunkDiameter2(Object sender, Event @event)
 		{
-			double d = counterSunkDiameter2Edit.getDoubleValue();
-			if (d > 0.0)
-				((CommonCounterSunkHole)mediator.getCounterSunkHole()).setCounterSinkDiameter(d);
+			double diameter = counterSunkDiameter2Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((CommonCounterSunkHole)mediator.getCounterSunkHole()).setCounterSinkDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -460,18 +460,18 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForCSunkDrilledDiameter1(Object sender, Event @event)
 		{
-			double d = cSunkDrilledDiameter1Edit.getDoubleValue();
-			if (d > 0.0)
-				((Hole)mediator.getCounterSunkDrilledHole()).setDiameter(d);
+			double diameter = cSunkDrilledDiameter1Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((Hole)mediator.getCounterSunkDrilledHole()).setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
 
 		private void onTextChangeForCSunkDrilledDiameter2(Object sender, Event @event)
 		{
-			double d = cSunkDrilledDiameter2Edit.getDoubleValue();
-			if (d > 0.0)
-				((CommonCounterSunkHole)mediator.getCounterSunkDrilledHole()).setCounterSinkDiameter(d);
+			double diameter = cSunkDrilledDiameter2Edit.getDoubleValue();
+			if (diameter > 0.0)
+				((CommonCounterSunkHole)mediator.getCounterSunkDrilledHole()).setCounterSinkDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -484,9 +484,9 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForSimpleDiameter(Object sender, Event @event)
 		{
-			double d = simpleDiameterEdit.getDoubleValue();
-			if (d > 0.0)
-				((Hole)mediator.getSimpleHole()).setDiameter(d);
+			double diameter = simpleDiameterEdit.getDoubleValue();
+			if (diameter > 0.0)
+				((Hole)mediator.getSimpleHole()).setDiameter(diameter);
 
 			if (!insideChange)
 				mediator.forceUpdate();
@@ -500,27 +500,27 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForSimpleDrilledDiameter(Object sender, Event @event)
 		{
-			double d = simpleDrilledDiameterEdit.getDoubleValue();
-			if (d > 0.0)
-				((Hole)mediator.getSimpleDrilledHole()).setDiameter(d);
+			double diameter = simpleDrilledDiameterEdit.getDoubleValue();
+			if (diameter > 0.0)
+				((Hole)mediator.getSimpleDrilledHole()).setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
 
 		private void onTextChangeForTaperedMajorDiameter(Object sender, Event @event)
 		{
-			double d = taperedMajorDiameterEdit.getDoubleValue();
-			if (d > 0.0)
-				((CommonTaperedHole)mediator.getTaperedHole()).setMajorDiameter(d);
+			double diameter = taperedMajorDiameterEdit.getDoubleValue();
+			if (diameter > 0.0)
+				((CommonTaperedHole)mediator.getTaperedHole()).setMajorDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
 
 		private void onTextChangeForTaperedMinorDiameter(Object sender, Event @event)
 		{
-			double d = taperedMinorDiameterEdit.getDoubleValue();
-			if (d > 0.0)
-				((Hole)mediator.getTaperedHole()).setDiameter(d);
+			double diameter = taperedMinorDiameterEdit.getDoubleValue();
+			if (diameter > 0.0)
+				((Hole)mediator.getTaperedHole()).setDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -532,18 +532,18 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForTaperedDrilledMajorDiameter(Object sender, Event @event)
 		{
-			double d = taperedDrilledMajorDiameterEdit.getDoubleValue();
-			if (d > 0.0)
-				((CommonTaperedHole)mediator.getTaperedDrilledHole()).setMajorDiameter(d);
+			double diameter = taperedDrilledMajorDiameterEdit.getDoubleValue();
+			if (diameter > 0.0)
+				((CommonTaperedHole)mediator.getTaperedDrilledHole()).setMajorDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
 
 		private void onTextChangeForTaperedDrilledMinorDiameter(Object sender, Event @event)
 		{
-			double d = taperedDrilledMinorDiameterEdit.getDoubleValue();
-			if (d > 0.0)
-				((Hole)mediator.getTaperedDrilledHole()).setDiameter(d);
+			double diameter = taperedDrilledMinorDiameterEdit.getDoubleValue();
+			if (diameter > 0.0)
+				((Hole)mediator.getTaperedDrilledHole()).setDiameter(diameter);
 			mediator.forceUpdate();
 		}
 

@@ -724,12 +724,12 @@ namespace com.renvonix.design.app
                 this.endLineCombo.setSelectedIndex(this.igesMediator.getEndOfLineLength() - 1);
                 // The mediator gives the write-trim choice as an int. Only the value 1 counts as
                 // checked, and any other value shows the box unchecked.
-                bool flag = this.igesMediator.getWriteTrimCurve() == 1;
-                this.trimCurveCheck.setChecked(flag);
+                bool writeTrimCurve = this.igesMediator.getWriteTrimCurve() == 1;
+                this.trimCurveCheck.setChecked(writeTrimCurve);
                 // While trim curves are written, the NURBS choice is disabled, matching
                 // onTrimCurveChecked. The else branch is absent because the box is already enabled
                 // after initForm in design mode.
-                if (flag)
+                if (writeTrimCurve)
                 {
                     this.writeNurbsCheck.setEnabled(false);
                 }

@@ -220,11 +220,11 @@ namespace com.renvonix.design.app
 		private void onSelectedPartChanged(object sender, com.renvonix.ui.grid.EnterCellEvent enterCellEvent)
 		{
 
-			int _index = enterCellEvent.row;
+			int partIndex = enterCellEvent.row;
 			// Grid row 0 is the header, so grid row 1 maps to part index 0. Entering the header
 			// row passes -1 to the mediator.
-			_index--; // Offset the title row
-			mediator.setCurrentPartIndex(_index);
+			partIndex--; // Offset the title row
+			mediator.setCurrentPartIndex(partIndex);
 		} 
 
 		private void setHelperDialog(com.renvonix.ui.StandardDialog dialog)
@@ -360,7 +360,7 @@ namespace com.renvonix.design.app
 				{
 					com.ms.wfc.ui.ImageList li;
 					com.ms.wfc.ui.Image im;
-					com.fenvovio.jgl.Pair temp = (com.fenvovio.jgl.Pair) partInformation.at(e.cell.rowPos - 1);
+					com.fenvovio.jgl.Pair partEntry = (com.fenvovio.jgl.Pair) partInformation.at(e.cell.rowPos - 1);
 					switch (e.cell.colPos)
 					{
 						case 0: //COL_ICON:			
@@ -369,12 +369,12 @@ namespace com.renvonix.design.app
 							e.cell.setImage(im);
 							break;
 						case 1: //COL_NAME:		
-							str = (string) temp.first;
+							str = (string) partEntry.first;
 							break;
 						case 2: //COL_STATUS:	
 							// The second element of each pair is an error count. A negative count
 							// shows as not applicable, zero as no, and any positive count as yes.
-							int errorCount = ((java.lang.Integer) temp.second).intValue();
+							int errorCount = ((java.lang.Integer) partEntry.second).intValue();
 							if (errorCount < 0) str = LString.getLocalizedString("DLG_IMPORT_FILE_NA");
 							if (errorCount == 0) str = LString.getLocalizedString("NO");
 							if (errorCount > 0) str = LString.getLocalizedString("YES");

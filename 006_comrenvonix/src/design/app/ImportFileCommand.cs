@@ -96,9 +96,9 @@ namespace com.renvonix.design.app
 				System.String[] result = new System.String[strings.size()];
 				for (int i = 0; i < strings.size(); i++)
 				{
-					System.String str = (System.String) strings.at(i);
-					System.String rez = com.renvonix.executive.locale.LString.getLocalizedString(str);
-					result[i] = (rez != null?rez:str);
+					System.String strID = (System.String) strings.at(i);
+					System.String localized = com.renvonix.executive.locale.LString.getLocalizedString(strID);
+					result[i] = (localized != null?localized:strID);
 				}
 				return result;
 			}

@@ -41,8 +41,8 @@ namespace com.renvonix.design.app
 			// A null buffer means the mediator has no log, so a fixed message is shown instead.
 			if (buff != null)
 			{
-				System.String str = System.Convert.ToString(buff);
-				conversionLogDescriptionEdit.setText(str);
+				System.String logText = System.Convert.ToString(buff);
+				conversionLogDescriptionEdit.setText(logText);
 			}
 			else
 			{

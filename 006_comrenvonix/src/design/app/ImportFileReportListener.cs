@@ -62,7 +62,7 @@ namespace com.renvonix.design.app
                 } else {
                     container = mediator.getImportFileReport().getBadTopologyObjects();
                 }
-                var array = new Array();
+                var topologyInstances = new Array();
                 var forwarditerator = sequence.start();
                 while (!forwarditerator.atEnd()) {
                     var partinstance = (PartInstance)forwarditerator.nextElement();
@@ -73,12 +73,12 @@ namespace com.renvonix.design.app
                         // and edges is selected. Each kept object is resolved in every current
                         // part instance, giving parts times objects selections.
                         if (!(itopologyobject1 is ISolidBody)) {
-                            array.add(partinstance.findTopologyInstance(itopologyobject1));
+                            topologyInstances.add(partinstance.findTopologyInstance(itopologyobject1));
                         }
                     }
                 }
                 var designcontext1 = mediator.getContext();
-                designcontext1.selectAll(array, true);
+                designcontext1.selectAll(topologyInstances, true);
                 getViewer().invalidate();
             }
         }

@@ -116,9 +116,9 @@ namespace com.renvonix.design.app
 				String[] props = new String[strings.size()];
 				for (int i = 0; i < strings.size(); i++)
 				{
-                    String s = ((String)strings.at(i));
-					String localS = LString.getLocalizedString(s);
-					props[i] = (localS == null)?s:localS;
+                    String strID = ((String)strings.at(i));
+					String localS = LString.getLocalizedString(strID);
+					props[i] = (localS == null)?strID:localS;
 				}
 				return props;
 			}

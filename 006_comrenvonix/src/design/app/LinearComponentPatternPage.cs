@@ -408,9 +408,9 @@ namespace com.renvonix.design.app
             if (items.isEmpty())
                 return;
 
-            Object obj = items.at(0);
+            Object seed = items.at(0);
 
-            if (obj == null)
+            if (seed == null)
                 return;
 
             // In a boolean design context, a seed whose inclusion is a blank part is not shown.
@@ -418,9 +418,9 @@ namespace com.renvonix.design.app
             bool skipInstance = false;
             if (owner.getContext().getIsDesignBooleanContext()) 
             {
-                if (obj is PartInstance) 
+                if (seed is PartInstance) 
                 {
-                    IDesignMember member = ((PartInstance)obj).getMember();
+                    IDesignMember member = ((PartInstance)seed).getMember();
                     if (member != null) 
                     {
                         IDesignInclusion inclusion = member.getInclusion();
@@ -430,9 +430,9 @@ namespace com.renvonix.design.app
                         }
                     }
                 } 
-                else if (obj is TopologyInstance) 
+                else if (seed is TopologyInstance) 
                 {
-                    IDesignMember member = (((TopologyInstance) obj).getPart()).getMember();
+                    IDesignMember member = (((TopologyInstance) seed).getPart()).getMember();
                     if (member != null) 
                     {
                         IDesignInclusion inclusion = member.getInclusion();
@@ -449,16 +449,16 @@ namespace com.renvonix.design.app
 
             // A design instance that belongs to an inclusion is shown as its owning inclusion
             // instance, so the list names the component rather than the piece inside it.
-            if (obj is DesignInstance) 
+            if (seed is DesignInstance) 
             {
-                InclusionInstance inclusionOwner = ((DesignInstance)obj).getOwner();
+                InclusionInstance inclusionOwner = ((DesignInstance)seed).getOwner();
                 if (inclusionOwner != null) 
                 {
-                    obj = inclusionOwner;
+                    seed = inclusionOwner;
                 }
             }
 
-            seedItemList.addItem(owner.getAdapterSelector().forceAdapter(obj));
+            seedItemList.addItem(owner.getAdapterSelector().forceAdapter(seed));
         }
 
         /// <summary>

@@ -194,11 +194,11 @@ namespace com.renvonix.design.app
 			// an empty box.
 			upVectorEdit.removeAll();
 
-			Object obj =  mediator.getuVectorEntity();
+			Object upVectorEntity =  mediator.getuVectorEntity();
 
-			if (obj != null)
+			if (upVectorEntity != null)
 			{
-				com.renvonix.utils.IAdapter ada = owner.getAdapterSelector().getAdapter(obj);
+				com.renvonix.utils.IAdapter ada = owner.getAdapterSelector().getAdapter(upVectorEntity);
 
 				upVectorEdit.addItem(ada);
 
@@ -211,11 +211,11 @@ namespace com.renvonix.design.app
 			planarEntityEdit.setEnabled(true);
 			planarEntityEdit.removeAll();
 
-			Object obj = mediator.getPlanarEntity();
+			Object planarEntity = mediator.getPlanarEntity();
 
-			if (obj != null)
+			if (planarEntity != null)
 			{
-				com.renvonix.utils.IAdapter ada = owner.getAdapterSelector().getAdapter(obj);
+				com.renvonix.utils.IAdapter ada = owner.getAdapterSelector().getAdapter(planarEntity);
 
 				planarEntityEdit.addItem(ada);
 

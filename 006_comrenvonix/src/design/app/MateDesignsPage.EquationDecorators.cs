@@ -21,8 +21,8 @@ public partial class MateDesignsPage : com.renvonix.ui.StandardPage
 		/// </summary>
 		public override IParameter getParameter()
 {
-			IParameter _iParameter = this._enclosing.mediator.getAngle();
-			return _iParameter;
+			IParameter angle = this._enclosing.mediator.getAngle();
+			return angle;
 		}
 		/// <summary>
 		/// The value is passed through unchanged; any conversion or checking is the mediator's job.
@@ -45,8 +45,8 @@ public partial class MateDesignsPage : com.renvonix.ui.StandardPage
 		/// </summary>
 		public override IParameter getParameter()
 {
-			IParameter _iParameter = this._enclosing.mediator.getOffset();
-			return _iParameter;
+			IParameter offset = this._enclosing.mediator.getOffset();
+			return offset;
 		}
 		public override void  setParameterValue(Object value)
 {

@@ -99,12 +99,12 @@ namespace com.renvonix.design.app
 		private string getItemNames()
 		{
 			// An empty list gives an empty string. Items A and B give "<A><B>".
-			string s = "";
+			string itemNames = "";
 			for (int i = 0; i < this.itemList.getItemCount(); ++i)
 			{
-				s = (new StringBuffer()).append(s).append("<").append((object) this.itemList.getItem(i)).append(">").toString();
+				itemNames = (new StringBuffer()).append(itemNames).append("<").append((object) this.itemList.getItem(i)).append(">").toString();
 			}
-			return s;
+			return itemNames;
 		}
 
 		/**
@@ -114,38 +114,38 @@ namespace com.renvonix.design.app
 		public virtual string getTypeString(int type)
 		{
 			#region Locale
-			string text = null;
+			string typeString = null;
 			// The type codes are single bits: 1 mate, 2 orient, 4 align, 8 angle, 16 tangent. Any
 			// other value, including a combination such as 5, matches no case and returns null.
 			switch (type)
 			{
 				case 8:
 				{
-					text = LString.getLocalizedString("DLG_MateDesignsPage_638");
+					typeString = LString.getLocalizedString("DLG_MateDesignsPage_638");
 					break;
 				}
 				case 1:
 				{
-					text = LString.getLocalizedString("DLG_AutoAssemblyListener_333");
+					typeString = LString.getLocalizedString("DLG_AutoAssemblyListener_333");
 					break;
 				}
 				case 4:
 				{
-					text = LString.getLocalizedString("DLG_AutoAssemblyListener_334");
+					typeString = LString.getLocalizedString("DLG_AutoAssemblyListener_334");
 					break;
 				}
 				case 2:
 				{
-					text = LString.getLocalizedString("DLG_MateDesignsPage_639");
+					typeString = LString.getLocalizedString("DLG_MateDesignsPage_639");
 					break;
 				}
 				case 16:
 				{
-					text = LString.getLocalizedString("DLG_MateDesignsPage_640");
+					typeString = LString.getLocalizedString("DLG_MateDesignsPage_640");
 					break;
 				}
 			}
-			return text;
+			return typeString;
 			#endregion
 		}
 
@@ -187,8 +187,8 @@ namespace com.renvonix.design.app
 			// 36 and 6 are the Win32 message box codes for a Yes/No box with a question icon and
 			// for the Yes answer, so this returns true only when Yes is chosen.
 			int returnValue = FlatMessageBox.show(LString.getLocalizedString("DLG_MateDesignsPage_635"), LString.getLocalizedString("DLG_MateDesignsPage_636"), 36);
-			bool flag = returnValue == 6;
-			return flag;
+			bool yesChosen = returnValue == 6;
+			return yesChosen;
 		}
 
 		/**
@@ -465,12 +465,12 @@ namespace com.renvonix.design.app
 				// the user typed is kept.
 				if (!mediator.isPreviewing())
 				{
-					string str = LString.getLocalizedString("DLG_MateDesignsPage_637");
+					string typeString = LString.getLocalizedString("DLG_MateDesignsPage_637");
 					string currentName = mediator.getName();
 					MatingName name = new MatingName(currentName);
 					if (currentName == null || StringImpl.length(currentName) == 0 || (name.isSystemName() && (mateType & mediator.getFeasibleConstraintTypes()) != 0))
 					{
-						str = getTypeString(mateType);
+						typeString = getTypeString(mateType);
 						string nextName = mediator.getNextMatingName(mateType);
 						mediator.setName(nextName);
 					}
@@ -853,10 +853,10 @@ namespace com.renvonix.design.app
                 }
                 // Preview and the offset edit and decorator follow the same OK state as the name
                 // edit.
-                bool b = ((PageHelper)this).canEnableOk(getDialog());
-                this.page.previewCheck.setEnabled(b);
-                this.page.offsetEdit.setEnabled(b);
-                this.page.offsetDecorator.setEnabled(b);
+                bool okEnabled = ((PageHelper)this).canEnableOk(getDialog());
+                this.page.previewCheck.setEnabled(okEnabled);
+                this.page.offsetEdit.setEnabled(okEnabled);
+                this.page.offsetDecorator.setEnabled(okEnabled);
             }
 
             /** 

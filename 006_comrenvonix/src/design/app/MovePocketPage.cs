@@ -257,8 +257,8 @@ namespace com.renvonix.design.app
             // that case.
             if ( this.mediator is MoveFaceMediator )
             {
-                double d = ( (MoveFaceMediator)this.mediator ).getDepthIncrement();
-                this.incrementEdit.setValue( d );
+                double depthIncrement = ( (MoveFaceMediator)this.mediator ).getDepthIncrement();
+                this.incrementEdit.setValue( depthIncrement );
             }
         }
 

@@ -366,11 +366,11 @@ namespace com.renvonix.design.app
                 com.fenvovio.jgl.Sequence previewFaces = mediator.getPreviewFaces();
                 com.fenvovio.jgl.ForwardIterator i = previewFaces.start();
                 while (!i.atEnd()) {
-                    object o = i.nextElement();
+                    object previewElement = i.nextElement();
                     // Only edges from the preview faces are drawn, as wire meshes in the profile
                     // outline.
-                    if (o is com.renvonix.topology.IEdge) {
-                        com.renvonix.topology.IEdge profileEdge = (com.renvonix.topology.IEdge) (o);
+                    if (previewElement is com.renvonix.topology.IEdge) {
+                        com.renvonix.topology.IEdge profileEdge = (com.renvonix.topology.IEdge) (previewElement);
                         com.renvonix.ui.directX.MeshAdapter profileMesh = topProfileFrame.newWireMesh((com.renvonix.utils.IMeshProducer) profileEdge);
                         topProfileFrame.addVisualMesh(profileMesh);
                     }

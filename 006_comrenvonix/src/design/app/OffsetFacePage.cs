@@ -120,10 +120,10 @@ namespace com.renvonix.design.app
 				java.util.Enumeration elements = entitySequence.elements();
 				while (elements.hasMoreElements())
 				{
-					System.Object obj = elements.nextElement();
-					if (obj is com.renvonix.design.client.FaceInstance && ((com.renvonix.design.client.FaceInstance)obj).getSurface() == null)
+					System.Object entity = elements.nextElement();
+					if (entity is com.renvonix.design.client.FaceInstance && ((com.renvonix.design.client.FaceInstance)entity).getSurface() == null)
 					{
-						selectFacesList.addItem(adapterSelector.forceAdapter(obj));
+						selectFacesList.addItem(adapterSelector.forceAdapter(entity));
 					}
 				}
 				helper.checkDialogOk();

@@ -412,8 +412,8 @@ namespace com.renvonix.design.app
 			{
 				// With no mediator, Apply stays enabled. Otherwise the mediator's canCommit
 				// decides.
-				bool flag = getMediator() == null || getMediator().canCommit();
-				return flag;
+				bool applyEnabled = getMediator() == null || getMediator().canCommit();
+				return applyEnabled;
 			}
 			public override bool processApply(StandardOverlay dialog)
 			{

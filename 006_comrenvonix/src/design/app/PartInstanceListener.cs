@@ -859,10 +859,10 @@ namespace com.renvonix.design.app
      if (needsRegeneration) {
       Sequence needToRestore = new Array();
       for (ForwardIterator e = dragMembersList.start(); !e.atEnd();) {
-       IDesignMember d = (IDesignMember)e.nextElement();
-       IReferenceSetXYZ s = d.getReferenceSet();
-       if (s != null) {
-        needToRestore.add(s);
+       IDesignMember dragMember = (IDesignMember)e.nextElement();
+       IReferenceSetXYZ referenceSet = dragMember.getReferenceSet();
+       if (referenceSet != null) {
+        needToRestore.add(referenceSet);
        }
       }
       ((IDesignSessionReplicated)getSession()).regenerateDesign( false, false, needToRestore );

@@ -68,7 +68,7 @@ namespace com.renvonix.design.app
             // is either a command id string, a nested NameValuePair that opens a submenu, or null.
             // The nulls sit between groups and are kept in place. The order of this array is the
             // order in which the menus appear.
-            System.Object[] array2 = new System.Object[]
+            System.Object[] partMenus = new System.Object[]
             {
                 new com.renvonix.utils.NameValuePair
                 (
@@ -787,14 +787,14 @@ namespace com.renvonix.design.app
             };
             // The result is sized to hold both lists exactly. For example, 10 part menus plus 2
             // common menus gives 12 slots with no gaps.
-            System.Object[] all = new System.Object[array2.Length + common.Length];
+            System.Object[] all = new System.Object[partMenus.Length + common.Length];
             // The part menus are copied first, so they come before anything the base class
             // supplies.
-            System.Array.Copy(array2, 0, all, 0, array2.Length);
-            // The base menus are appended after the part menus, starting at array2.Length, so
+            System.Array.Copy(partMenus, 0, all, 0, partMenus.Length);
+            // The base menus are appended after the part menus, starting at partMenus.Length, so
             // neither list overwrites the other. If both define the same id, both entries are
             // kept.
-            System.Array.Copy(common, 0, all, array2.Length, common.Length);
+            System.Array.Copy(common, 0, all, partMenus.Length, common.Length);
             // A new array is returned on every call, so a caller that edits it does not change
             // later results.
             return all;
@@ -810,7 +810,7 @@ namespace com.renvonix.design.app
             // Class.FromType(...).getName(). Renaming or moving one of these types changes its
             // key. A popup stored under the old name then no longer matches. The value is a
             // String[] of command ids, with null between groups.
-            com.renvonix.utils.NameValuePair[] array2 = new com.renvonix.utils.NameValuePair[]
+            com.renvonix.utils.NameValuePair[] partPopups = new com.renvonix.utils.NameValuePair[]
             {
                 new com.renvonix.utils.NameValuePair
                 (
@@ -1085,9 +1085,9 @@ namespace com.renvonix.design.app
             };
             // The part popups go first and the base popups follow. A type that appears in both
             // lists produces two entries, with the part entry first.
-            com.renvonix.utils.NameValuePair[] all = new com.renvonix.utils.NameValuePair[array2.Length + common.Length];
-            System.Array.Copy(array2, 0, all, 0, array2.Length);
-            System.Array.Copy(common, 0, all, array2.Length, common.Length);
+            com.renvonix.utils.NameValuePair[] all = new com.renvonix.utils.NameValuePair[partPopups.Length + common.Length];
+            System.Array.Copy(partPopups, 0, all, 0, partPopups.Length);
+            System.Array.Copy(common, 0, all, partPopups.Length, common.Length);
             // A fresh array is returned on every call, as with the menu.
             return all;
         }

@@ -226,10 +226,10 @@ namespace com.renvonix.design.app
 	/// <summary>Three values of the array from start, tab-separated (empty past its end).</summary>
 	private static string format(double[] values, int start)
 	{
-		string text = "";
+		string formatted = "";
 		for (int i = start; values != null && i < start + 3 && i < values.Length; i++)
-			text += (i > start ? "\t" : "") + format(values[i]);
-		return text;
+			formatted += (i > start ? "\t" : "") + format(values[i]);
+		return formatted;
 	}
 
 	/// <summary>The accuracy of the chosen combo item (MassProperties.ACCURACY_*).</summary>

@@ -140,8 +140,8 @@ namespace com.renvonix.design.app
         /// </summary>
         private void onRemoveAllItems(object source, Event @event)
         {
-            Sequence s = new com.fenvovio.jgl.Array();
-            this.mediator.resetComponentSelection(s);
+            Sequence emptySelection = new com.fenvovio.jgl.Array();
+            this.mediator.resetComponentSelection(emptySelection);
             this.mediator.removeAll();
         } //method
 
@@ -152,17 +152,17 @@ namespace com.renvonix.design.app
         /// </summary>
         private void onRemoveItems(object source, Event @event)
         {
-            Sequence s = new com.fenvovio.jgl.Array();
+            Sequence keptIndexes = new com.fenvovio.jgl.Array();
             for(int i=0;i<this.selectedComponentsList.getItemCount();i++)
             {
                 // When nothing is selected, every row is kept.
                 if (!this.selectedComponentsList.getSelected(i))
                 {
-                    s.add(new java.lang.Integer(i));
+                    keptIndexes.add(new java.lang.Integer(i));
                 }
             }
 
-            this.mediator.resetComponentSelection(s);
+            this.mediator.resetComponentSelection(keptIndexes);
             // The geometry selection is then rebuilt from the list items that remain unselected.
             this.mediator.selectAll(AdapterSelector.getAllSources(this.selectedComponentsList.getUnselectedItems()));
         } //method
@@ -471,8 +471,8 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter p = this.page.mediator.getAngle();
-                return p;
+                IParameter angle = this.page.mediator.getAngle();
+                return angle;
             } //method
 
             public override void setParameterValue(object value)
@@ -496,8 +496,8 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter p = this.page.mediator.getTranslationDX();
-                return p;
+                IParameter translationDX = this.page.mediator.getTranslationDX();
+                return translationDX;
             } //method
 
             public override void setParameterValue(object value)
@@ -517,8 +517,8 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter p = this.page.mediator.getTranslationDY();
-                return p;
+                IParameter translationDY = this.page.mediator.getTranslationDY();
+                return translationDY;
             } //method
 
             public override void setParameterValue(object value)
@@ -538,8 +538,8 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter p = this.page.mediator.getTranslationDZ();
-                return p;
+                IParameter translationDZ = this.page.mediator.getTranslationDZ();
+                return translationDZ;
             } //method
 
             public override void setParameterValue(object value)

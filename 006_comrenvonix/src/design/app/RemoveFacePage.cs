@@ -173,14 +173,14 @@ public class RemoveFacePage : StandardPage
 			java.util.Enumeration e = ((com.fenvovio.jgl.Container)entitySequence).elements();
 			while (e.hasMoreElements())
 			{
-				object o = e.nextElement();
-				if (o is com.renvonix.design.client.FaceInstance)
+				object entity = e.nextElement();
+				if (entity is com.renvonix.design.client.FaceInstance)
 				{
 					// Only face instances with no surface are listed; other entities in the
 					// sequence are skipped.
-					if (((com.renvonix.design.client.TopologyInstance)(com.renvonix.design.client.FaceInstance)o).getSurface() == null)
+					if (((com.renvonix.design.client.TopologyInstance)(com.renvonix.design.client.FaceInstance)entity).getSurface() == null)
 					{
-						selectFacesList.addItem(selector.forceAdapter(o));
+						selectFacesList.addItem(selector.forceAdapter(entity));
 					}
 				}
 			}

@@ -67,8 +67,8 @@ namespace com.renvonix.design.app
 			{
 				// With no mediator, Apply stays enabled; otherwise the mediator's commit check
 				// decides.
-				bool flag = getMediator() == null || getMediator().canCommit();
-				return flag;
+				bool applyEnabled = getMediator() == null || getMediator().canCommit();
+				return applyEnabled;
 			}
 
 			/// <summary>
@@ -384,21 +384,21 @@ namespace com.renvonix.design.app
 			recognitionCombo.setStyle(2);
 			// Item order must match the indices used in OnRecognitionChanged and populate: 0 is
 			// pocket, 1 is fillet.
-			object[] array = new object[2];
-			array[0] = LString.getLocalizedString("PUSH_PULL_INFERENCE_POCKET");
-			array[1] = LString.getLocalizedString("PUSH_PULL_INFERENCE_FILLET");
-			recognitionCombo.setItems(array);
+			object[] recognitionItems = new object[2];
+			recognitionItems[0] = LString.getLocalizedString("PUSH_PULL_INFERENCE_POCKET");
+			recognitionItems[1] = LString.getLocalizedString("PUSH_PULL_INFERENCE_FILLET");
+			recognitionCombo.setItems(recognitionItems);
 			recognitionCombo.setSelectedIndex(0);
 			recognitionCombo.addOnSelectedIndexChanged(new EventHandler(this, "OnRecognitionChanged"));
-			Control[] array2 = new Control[1];
-			array2[0] = selectFacesGroupBox;
-			setNewControls(array2);
-			Control[] array3 = new Control[4];
-			array3[0] = selectFacesLabel;
-			array3[1] = selectFacesList;
-			array3[2] = uesRecognitionCheck;
-			array3[3] = recognitionCombo;
-			selectFacesGroupBox.setNewControls(array3);
+			Control[] pageControls = new Control[1];
+			pageControls[0] = selectFacesGroupBox;
+			setNewControls(pageControls);
+			Control[] groupControls = new Control[4];
+			groupControls[0] = selectFacesLabel;
+			groupControls[1] = selectFacesList;
+			groupControls[2] = uesRecognitionCheck;
+			groupControls[3] = recognitionCombo;
+			selectFacesGroupBox.setNewControls(groupControls);
 		}
 	}
 }

@@ -354,13 +354,13 @@ namespace com.renvonix.design.app
 
 		private void buildSliceFrame(FrameAdapter frame, Plane plane, AngleUV angle, Axis axis, Figure figure)
 		{
-			TransformXYZ[] array = new TransformXYZ[3];
-			array[0] = plane.asTransform();
-			array[1] = TransformXYZ.newRotationAboutAxis(angle, axis);
-			array[2] = getDesign().getTransform();
+			TransformXYZ[] transforms = new TransformXYZ[3];
+			transforms[0] = plane.asTransform();
+			transforms[1] = TransformXYZ.newRotationAboutAxis(angle, axis);
+			transforms[2] = getDesign().getTransform();
 			// Order of transforms: sketch plane to 3D, rotate about the axis, then into design
 			// space.
-			frame.addTransformBefore(TransformXYZ.newConcatenation(array));
+			frame.addTransformBefore(TransformXYZ.newConcatenation(transforms));
 			frame.newWireMesh(figure);
 		}
 
@@ -385,10 +385,10 @@ namespace com.renvonix.design.app
 					dimensionFrame = getPreviewCanvas().newFrameForObject(dimension.getDimension());
 					dimensionSetFrame.addChild(dimensionFrame);
 					dimensionSetFrame.updateVisualPlacement(dimensionFrame);
-					TransformXYZ[] array = new TransformXYZ[2];
-					array[0] = dimension.getPlane().asTransform();
-					array[1] = getDesign().getTransform();
-					dimensionFrame.addTransformBefore(TransformXYZ.newConcatenation(array));
+					TransformXYZ[] transforms = new TransformXYZ[2];
+					transforms[0] = dimension.getPlane().asTransform();
+					transforms[1] = getDesign().getTransform();
+					dimensionFrame.addTransformBefore(TransformXYZ.newConcatenation(transforms));
 				}
 				((DecalDimensionFrameAdapter)dimensionFrame).setArrowScaleFactor(getSceneBuilderForCanvas(getPreviewCanvas()).getDimensionArrowScale());
 				dimensionFrame.updateSource();

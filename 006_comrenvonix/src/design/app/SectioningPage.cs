@@ -236,11 +236,11 @@ namespace com.renvonix.design.app
 			Sequence chosen = new com.fenvovio.jgl.Array( );
 			ForwardIterator iter = list.start( );
 			while( iter.hasMoreElements() ) {
-				Object obj = iter.nextElement ();
-				if( obj is IconListBox.ItemWrapper ) {
-					chosen.add( ((IconListBox.ItemWrapper)obj).getItem() );
+				Object item = iter.nextElement ();
+				if( item is IconListBox.ItemWrapper ) {
+					chosen.add( ((IconListBox.ItemWrapper)item).getItem() );
 				} else {
-					chosen.add( obj );
+					chosen.add( item );
 				}
 			}
 			//
@@ -293,19 +293,19 @@ namespace com.renvonix.design.app
 					// In a boolean design context, only parts and topology whose inclusion is not
 					// a blank part are listed. Any other element is read but not shown.
 					if( owner.getContext().getIsDesignBooleanContext() ) {
-						Object o = e.nextElement();
+						Object element = e.nextElement();
 						IDesignMember member = null;
 						// The element has to be read exactly once per loop pass in both branches,
 						// or the enumeration would skip items or run past its end.
-						if( o is PartInstance ) {
-							member = ((PartInstance)o).getMember();
-						} else if( o is TopologyInstance ) {
-							member = ((TopologyInstance)o).getPart().getMember();
+						if( element is PartInstance ) {
+							member = ((PartInstance)element).getMember();
+						} else if( element is TopologyInstance ) {
+							member = ((TopologyInstance)element).getPart().getMember();
 						}
 						if( member != null ) {
 							IDesignInclusion inc = ((IMember)member).getInclusion();
 							if( !inc.isBlankPart() ) {
-								selectedPartsList.addItem( owner.getAdapterSelector().getAdapter( o ) );
+								selectedPartsList.addItem( owner.getAdapterSelector().getAdapter( element ) );
 							}
 						}
 					} else {

@@ -34,8 +34,8 @@ namespace com.renvonix.design.app
 			// The return value is whatever the factory returns, with no wrapping.
 			public virtual Object execute(Object @object)
 			{
-				Object obj = ViewCommandFactory.newRename((DesignEditor)@object);
-				return obj;
+				Object command = ViewCommandFactory.newRename((DesignEditor)@object);
+				return command;
 			}
 
 			// The enclosing map is passed in explicitly because this nested class has no implicit
@@ -98,8 +98,8 @@ namespace com.renvonix.design.app
 			// cast throws.
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newBossExtrude((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newBossExtrude((DesignEditor)@object);
+				return command;
 			}
 
 			public BossExtrudeFunction(SheetMetalEditCommandMap _this)
@@ -150,8 +150,8 @@ namespace com.renvonix.design.app
 			// argument throws at the cast.
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newBossRevolve((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newBossRevolve((DesignEditor)@object);
+				return command;
 			}
 
 			public BossRevolveFunction(SheetMetalEditCommandMap _this)
@@ -200,8 +200,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newBossSweep((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newBossSweep((DesignEditor)@object);
+				return command;
 			}
 
 			public BossSweepFunction(SheetMetalEditCommandMap _this)
@@ -250,8 +250,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newBossLoft((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newBossLoft((DesignEditor)@object);
+				return command;
 			}
 
 			public BossLoftFunction(SheetMetalEditCommandMap _this)
@@ -301,8 +301,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newCutExtrude((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newCutExtrude((DesignEditor)@object);
+				return command;
 			}
 
 			public CutExtrudeFunction(SheetMetalEditCommandMap _this)
@@ -351,8 +351,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newCutRevolve((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newCutRevolve((DesignEditor)@object);
+				return command;
 			}
 
 			public CutRevolveFunction(SheetMetalEditCommandMap _this)
@@ -401,8 +401,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newCutSweep((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newCutSweep((DesignEditor)@object);
+				return command;
 			}
 
 			public CutSweepFunction(SheetMetalEditCommandMap _this)
@@ -451,8 +451,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newCutLoft((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newCutLoft((DesignEditor)@object);
+				return command;
 			}
 
 			public CutLoftFunction(SheetMetalEditCommandMap _this)
@@ -502,8 +502,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newThinBossExtrude((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newThinBossExtrude((DesignEditor)@object);
+				return command;
 			}
 
 			public ThinBossExtrudeFunction(SheetMetalEditCommandMap _this)
@@ -552,8 +552,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newThinBossRevolve((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newThinBossRevolve((DesignEditor)@object);
+				return command;
 			}
 
 			public ThinBossRevolveFunction(SheetMetalEditCommandMap _this)
@@ -602,8 +602,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newThinBossSweep((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newThinBossSweep((DesignEditor)@object);
+				return command;
 			}
 
 			public ThinBossSweepFunction(SheetMetalEditCommandMap _this)
@@ -652,8 +652,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newThinCutExtrude((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newThinCutExtrude((DesignEditor)@object);
+				return command;
 			}
 
 			public ThinCutExtrudeFunction(SheetMetalEditCommandMap _this)
@@ -702,8 +702,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newThinCutRevolve((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newThinCutRevolve((DesignEditor)@object);
+				return command;
 			}
 
 			public ThinCutRevolveFunction(SheetMetalEditCommandMap _this)
@@ -753,8 +753,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newThinCutSweep((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newThinCutSweep((DesignEditor)@object);
+				return command;
 			}
 
 			public ThinCutSweepFunction(SheetMetalEditCommandMap _this)
@@ -803,8 +803,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newBooleanUnite((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newBooleanUnite((DesignEditor)@object);
+				return command;
 			}
 
 			public BooleanUniteFunction(SheetMetalEditCommandMap _this)
@@ -853,8 +853,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newBooleanSubtract((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newBooleanSubtract((DesignEditor)@object);
+				return command;
 			}
 
 			public BooleanSubtractFunction(SheetMetalEditCommandMap _this)
@@ -903,8 +903,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newBooleanIntersect((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newBooleanIntersect((DesignEditor)@object);
+				return command;
 			}
 
 			public BooleanIntersectFunction(SheetMetalEditCommandMap _this)
@@ -953,8 +953,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newCutShell((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newCutShell((DesignEditor)@object);
+				return command;
 			}
 
 			public CutShellFunction(SheetMetalEditCommandMap _this)
@@ -1003,8 +1003,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newCutHole((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newCutHole((DesignEditor)@object);
+				return command;
 			}
 
 			public CutHoleFunction(SheetMetalEditCommandMap _this)
@@ -1056,8 +1056,8 @@ namespace com.renvonix.design.app
 			// The result is identical in kind to CutHoleFunction.execute for the same editor.
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newCutHole((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newCutHole((DesignEditor)@object);
+				return command;
 			}
 
 			public SecondCutHoleFunction(SheetMetalEditCommandMap _this)
@@ -1106,8 +1106,8 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newTrimModel((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newTrimModel((DesignEditor)@object);
+				return command;
 			}
 
 			public TrimModelFunction(SheetMetalEditCommandMap _this)
@@ -1157,8 +1157,8 @@ namespace com.renvonix.design.app
 			// from the thicken surface factory.
 			public virtual Object execute(Object @object)
 			{
-				Object obj = FeatureCommandFactory.newThickenSurface((DesignEditor)@object);
-				return obj;
+				Object command = FeatureCommandFactory.newThickenSurface((DesignEditor)@object);
+				return command;
 			}
 		}
 	}

@@ -60,8 +60,8 @@ namespace com.renvonix.design.app
 				// CloneNotSupportedException, no copy exists. The copy itself is shallow and
 				// shares commandMap with the original.
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -102,8 +102,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -141,8 +141,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -180,8 +180,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -220,8 +220,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -259,8 +259,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -299,8 +299,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -339,8 +339,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -381,8 +381,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -420,8 +420,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -459,8 +459,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -498,8 +498,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -538,8 +538,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -578,8 +578,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -618,8 +618,8 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]

@@ -39,8 +39,8 @@ namespace com.renvonix.design.app
 				// before any copy is made.
 				ObjectImpl.clone(this);
 				// This is a shallow copy, so the clone shares the same owner map reference.
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
@@ -50,8 +50,8 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -76,8 +76,8 @@ namespace com.renvonix.design.app
 			{
 				// Returns whatever the factory builds, typed as object so the result fits the
 				// UnaryFunction contract.
-				object obj = FeatureCommandFactory.newFilletEdge((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newFilletEdge((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -100,16 +100,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -131,8 +131,8 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newFilletEdgeForPopupMenu((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newFilletEdgeForPopupMenu((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -151,16 +151,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -178,8 +178,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newChamferEdge((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newChamferEdge((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -198,16 +198,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -225,8 +225,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newChamferEdgeForPopupMenu((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newChamferEdgeForPopupMenu((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -245,16 +245,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -272,8 +272,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newChamferVertex((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newChamferVertex((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -292,16 +292,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -319,8 +319,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newChamferVertexForPopupMenu((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newChamferVertexForPopupMenu((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -339,16 +339,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -366,8 +366,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newLinearPattern((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newLinearPattern((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -386,16 +386,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -413,8 +413,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newCircularPattern((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newCircularPattern((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -433,16 +433,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -461,8 +461,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newTopologyLinearPattern((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newTopologyLinearPattern((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -481,16 +481,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -508,8 +508,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newTopologyCircularPattern((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newTopologyCircularPattern((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -528,16 +528,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -555,8 +555,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newMirrorPattern((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newMirrorPattern((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -575,16 +575,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -602,8 +602,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newRemoveFace((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newRemoveFace((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -622,16 +622,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -649,8 +649,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newOffsetFace((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newOffsetFace((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -669,16 +669,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -696,8 +696,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newMoveFace((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newMoveFace((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -716,16 +716,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -743,8 +743,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newInsertCatalogFeature((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newInsertCatalogFeature((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -763,16 +763,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -790,8 +790,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newExportCatalogFeature((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newExportCatalogFeature((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -810,16 +810,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -837,8 +837,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newFaceAndEdgeTaper((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newFaceAndEdgeTaper((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -857,16 +857,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -884,8 +884,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newFaceAndEdgeTaperForPopupMenu((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newFaceAndEdgeTaperForPopupMenu((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -904,16 +904,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -932,8 +932,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = DesignCommandFactory.newEditLayers((DesignEditor)@object);
-				return obj;
+				object command = DesignCommandFactory.newEditLayers((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -952,16 +952,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -980,8 +980,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newToggleAutoRegeneration((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newToggleAutoRegeneration((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -1000,16 +1000,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -1027,8 +1027,8 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object obj = FeatureCommandFactory.newToggleUpdateOnActivateConfiguration((DesignEditor)@object);
-				return obj;
+				object command = FeatureCommandFactory.newToggleUpdateOnActivateConfiguration((DesignEditor)@object);
+				return command;
 			}
 
 			
@@ -1047,16 +1047,16 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string str = ObjectImpl.jloToString(this);
-				return str;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -1078,8 +1078,8 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object obj = DesignCommandFactory.newRegenerate((DesignEditor)@object);
-				return obj;
+				object command = DesignCommandFactory.newRegenerate((DesignEditor)@object);
+				return command;
 			}
 
 			

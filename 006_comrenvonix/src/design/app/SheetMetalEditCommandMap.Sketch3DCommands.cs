@@ -9,8 +9,8 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227073)]
 			public override string ToString() {
 				// Uses the runtime's default object text rather than any command name.
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -32,8 +32,8 @@ namespace com.renvonix.design.app {
 			/// a null editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchEdit((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchEdit((DesignEditor)(@object));
+				return command;
 			}
 
 			/// <summary>
@@ -53,14 +53,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -75,8 +75,8 @@ namespace com.renvonix.design.app {
 			/// argument to DesignEditor and returns the factory's result unchanged as an object.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newParallelConstraint((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newParallelConstraint((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DConstraintParallelFunction(SheetMetalEditCommandMap b) :  base() {
@@ -90,14 +90,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -111,8 +111,8 @@ namespace com.renvonix.design.app {
 			/// Builds a perpendicular constraint command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newPerpendicularConstraint((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newPerpendicularConstraint((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DConstraintPerpendicularFunction(SheetMetalEditCommandMap b) :  base() {
@@ -126,14 +126,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -148,8 +148,8 @@ namespace com.renvonix.design.app {
 			/// from the plain tangent constraint in azs.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newTangentContinuousConstraint((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newTangentContinuousConstraint((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DConstraintTangentContinuousFunction(SheetMetalEditCommandMap b) :  base() {
@@ -163,14 +163,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -184,8 +184,8 @@ namespace com.renvonix.design.app {
 			/// Builds a plain tangent constraint command. The tangent-continuous variant is in azr.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newTangentConstraint((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newTangentConstraint((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DConstraintTangentFunction(SheetMetalEditCommandMap b) :  base() {
@@ -199,14 +199,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -220,8 +220,8 @@ namespace com.renvonix.design.app {
 			/// Builds a collinear constraint command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newCollinearConstraint((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newCollinearConstraint((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DConstraintCollinearFunction(SheetMetalEditCommandMap b) :  base() {
@@ -235,14 +235,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -256,8 +256,8 @@ namespace com.renvonix.design.app {
 			/// Builds a fixed constraint command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newFixedConstraint((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newFixedConstraint((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DConstraintAnchorFunction(SheetMetalEditCommandMap b) :  base() {
@@ -271,14 +271,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -292,8 +292,8 @@ namespace com.renvonix.design.app {
 			/// Builds a direction constraint command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newDirectionConstraint((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newDirectionConstraint((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DConstraintDirectionFunction(SheetMetalEditCommandMap b) :  base() {
@@ -307,14 +307,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -328,8 +328,8 @@ namespace com.renvonix.design.app {
 			/// Builds a coincident constraint command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newCoincidentConstraint((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newCoincidentConstraint((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DConstraintCoincidentFunction(SheetMetalEditCommandMap b) :  base() {
@@ -343,14 +343,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -363,8 +363,8 @@ namespace com.renvonix.design.app {
 			public virtual object execute(object @object) {
 				// Same factory call as azy except for the final flag, which is false here and true
 				// there. Keep the two classes paired if the flag's meaning changes.
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)(@object), false);
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)(@object), false);
+				return command;
 			}
 
 			public Sketch3DLineFunction(SheetMetalEditCommandMap b) :  base() {
@@ -378,14 +378,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -398,8 +398,8 @@ namespace com.renvonix.design.app {
 			public virtual object execute(object @object) {
 				// Passes true where azx passes false; otherwise the two commands are built the
 				// same way.
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)(@object), true);
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)(@object), true);
+				return command;
 			}
 
 			public Sketch3DReferenceLineFunction(SheetMetalEditCommandMap b) :  base() {
@@ -413,14 +413,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -434,8 +434,8 @@ namespace com.renvonix.design.app {
 			/// Builds an interpolated spline command with the flag set to false.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchInterpolatedSpline((DesignEditor)(@object), false);
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchInterpolatedSpline((DesignEditor)(@object), false);
+				return command;
 			}
 
 			public Sketch3DSplineFunction(SheetMetalEditCommandMap b) :  base() {
@@ -449,14 +449,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -470,8 +470,8 @@ namespace com.renvonix.design.app {
 			/// Builds a circle-arc command with the flag set to false.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArc((DesignEditor)(@object), false);
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArc((DesignEditor)(@object), false);
+				return command;
 			}
 
 			public Sketch3DCirculearcCseFunction(SheetMetalEditCommandMap b) :  base() {
@@ -485,14 +485,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -506,8 +506,8 @@ namespace com.renvonix.design.app {
 			/// Builds a tangent circle-arc command with the flag set to false.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArcTangent((DesignEditor)(@object), false);
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArcTangent((DesignEditor)(@object), false);
+				return command;
 			}
 
 			public Sketch3DCirculearcTseFunction(SheetMetalEditCommandMap b) :  base() {
@@ -521,14 +521,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -542,8 +542,8 @@ namespace com.renvonix.design.app {
 			/// Builds a start-end-radius circle-arc command with the flag set to false.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArcStartEndRadius((DesignEditor)(@object), false);
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArcStartEndRadius((DesignEditor)(@object), false);
+				return command;
 			}
 
 			public Sketch3DCirculearcSerFunction(SheetMetalEditCommandMap b) :  base() {
@@ -557,14 +557,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -578,8 +578,8 @@ namespace com.renvonix.design.app {
 			/// Builds a sketch node command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchNode((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchNode((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DNodeFunction(SheetMetalEditCommandMap b) :  base() {
@@ -593,14 +593,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -614,8 +614,8 @@ namespace com.renvonix.design.app {
 			/// Builds a sketch fillet command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchFillet((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchFillet((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DFilletFunction(SheetMetalEditCommandMap b) :  base() {
@@ -629,14 +629,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -650,8 +650,8 @@ namespace com.renvonix.design.app {
 			/// Builds the command that inserts an interpolation point into a spline.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newInsertSplineInterpolationPnt((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newInsertSplineInterpolationPnt((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DSplineInsertInterpPntFunction(SheetMetalEditCommandMap b) :  base() {
@@ -665,14 +665,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -686,8 +686,8 @@ namespace com.renvonix.design.app {
 			/// Builds a sketch dimension command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchDimension((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchDimension((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DDimensionFunction(SheetMetalEditCommandMap b) :  base() {
@@ -701,14 +701,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -722,8 +722,8 @@ namespace com.renvonix.design.app {
 			/// Builds the direct coordinate entry command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchDirectCoordinateEntry((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchDirectCoordinateEntry((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DDceFunction(SheetMetalEditCommandMap b) :  base() {
@@ -737,14 +737,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}
@@ -758,8 +758,8 @@ namespace com.renvonix.design.app {
 			/// Builds the newDefineCCS command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newDefineCCS((DesignEditor)(@object));
-				return b;
+				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newDefineCCS((DesignEditor)(@object));
+				return command;
 			}
 
 			public Sketch3DCcsFunction(SheetMetalEditCommandMap b) :  base() {
@@ -773,14 +773,14 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object b = base.MemberwiseClone();
-				return b;
+				object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string b = ObjectImpl.jloToString(this);
-				return b;
+				string text = ObjectImpl.jloToString(this);
+				return text;
 			}
 
 		}

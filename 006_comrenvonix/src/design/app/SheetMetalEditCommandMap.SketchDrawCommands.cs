@@ -34,8 +34,8 @@ namespace com.renvonix.design.app
 			{
 				// The false flag is the only difference from axo.execute. Which of the two modes
 				// runs depends only on which of the two classes is called.
-				Object object2 = EngineeringCommandFactory.newSketchEllipse((DesignEditor)@object, false);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchEllipse((DesignEditor)@object, false);
+				return command;
 			}
 
 			
@@ -61,8 +61,8 @@ namespace com.renvonix.design.app
 				// object always comes from base.MemberwiseClone. That is a shallow copy, so the
 				// clone shares the same owner reference.
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
@@ -70,8 +70,8 @@ namespace com.renvonix.design.app
 			{
 				// The text comes from the J# runtime helper, not from the CLR Object.ToString, so
 				// its form is whatever that helper produces.
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -92,8 +92,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchEllipseArc((DesignEditor)@object, false);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchEllipseArc((DesignEditor)@object, false);
+				return command;
 			}
 
 			
@@ -112,15 +112,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -143,8 +143,8 @@ namespace com.renvonix.design.app
 			{
 				// The cast rule is the same as in axb.execute: a non-DesignEditor argument throws
 				// before the factory runs.
-				Object object2 = EngineeringCommandFactory.newSketchPolygon((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchPolygon((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -163,15 +163,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -191,8 +191,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchCircle((DesignEditor)@object, false);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchCircle((DesignEditor)@object, false);
+				return command;
 			}
 
 			
@@ -211,15 +211,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -239,8 +239,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchCircleArc((DesignEditor)@object, false);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchCircleArc((DesignEditor)@object, false);
+				return command;
 			}
 
 			
@@ -259,15 +259,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -287,8 +287,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchCircleArcThreePoint((DesignEditor)@object, false);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchCircleArcThreePoint((DesignEditor)@object, false);
+				return command;
 			}
 
 			
@@ -307,15 +307,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -335,8 +335,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchCircleArcTangent((DesignEditor)@object, false);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchCircleArcTangent((DesignEditor)@object, false);
+				return command;
 			}
 
 			
@@ -355,15 +355,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -384,8 +384,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchLine((DesignEditor)@object, false);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchLine((DesignEditor)@object, false);
+				return command;
 			}
 
 			
@@ -404,15 +404,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -433,8 +433,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchBSplineFromControlPoints((DesignEditor)@object, false);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchBSplineFromControlPoints((DesignEditor)@object, false);
+				return command;
 			}
 
 			
@@ -453,15 +453,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -482,8 +482,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints((DesignEditor)@object, false);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints((DesignEditor)@object, false);
+				return command;
 			}
 
 			
@@ -502,15 +502,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -531,8 +531,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchSplineFromReferencePoints((DesignEditor)@object, false);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchSplineFromReferencePoints((DesignEditor)@object, false);
+				return command;
 			}
 
 			
@@ -551,15 +551,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -582,8 +582,8 @@ namespace com.renvonix.design.app
 			{
 				// axm and axn differ only in which rectangle factory they call. The flag is true
 				// in both.
-				Object object2 = EngineeringCommandFactory.newSketchRectangleTwoPoint((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchRectangleTwoPoint((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -602,15 +602,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -630,8 +630,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchRectangleThreePoint((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchRectangleThreePoint((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -650,15 +650,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -678,8 +678,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchEllipse((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchEllipse((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -698,15 +698,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -726,8 +726,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchEllipseArc((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchEllipseArc((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -746,15 +746,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -774,8 +774,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchCircle((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchCircle((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -794,15 +794,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -822,8 +822,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchCircleArc((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchCircleArc((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -842,15 +842,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -870,8 +870,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchCircleArcThreePoint((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchCircleArcThreePoint((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -890,15 +890,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -918,8 +918,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchCircleArcTangent((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchCircleArcTangent((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -938,15 +938,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -966,8 +966,8 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchLine((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchLine((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -986,15 +986,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -1017,8 +1017,8 @@ namespace com.renvonix.design.app
 			public virtual Object execute(Object @object)
 			{
 				// This line is identical to axu.execute: newSketchLine with the flag true.
-				Object object2 = EngineeringCommandFactory.newSketchLine((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchLine((DesignEditor)@object, true);
+				return command;
 			}
 
 			
@@ -1037,15 +1037,15 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object object2 = base.MemberwiseClone();
-				return object2;
+				Object clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String string2 = ObjectImpl.jloToString(this);
-				return string2;
+				String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -1066,8 +1066,8 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual Object execute(Object @object)
 			{
-				Object object2 = EngineeringCommandFactory.newSketchBSplineFromControlPoints((DesignEditor)@object, true);
-				return object2;
+				Object command = EngineeringCommandFactory.newSketchBSplineFromControlPoints((DesignEditor)@object, true);
+				return command;
 			}
 
 			

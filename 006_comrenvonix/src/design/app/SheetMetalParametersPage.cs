@@ -94,8 +94,8 @@ namespace com.renvonix.design.app
             this.initValues();
             // Relief width and depth are enabled only for a non-zero relief type. This runs after
             // initValues so it reflects the loaded type.
-            int num = this.bendReliefComboBox.getSelectedIndex();
-            this.enableBendReliefControls(num != 0? true : false);
+            int reliefType = this.bendReliefComboBox.getSelectedIndex();
+            this.enableBendReliefControls(reliefType != 0? true : false);
 
             this.setLayout(0);
         }
@@ -230,11 +230,11 @@ namespace com.renvonix.design.app
             // A checked box means convert, so preserveFlanges is the inverse of the checked state.
             if (!preserveFlanges)
             {
-                int num = FlatMessageBox.show(this, LString.getLocalizedString("ConvertLegacyFlangesWarning"), LString.getLocalizedString("RENVONIX_WARNING"), 36);
+                int answer = FlatMessageBox.show(this, LString.getLocalizedString("ConvertLegacyFlangesWarning"), LString.getLocalizedString("RENVONIX_WARNING"), 36);
                 // Any answer other than 6 re-unchecks the box. That fires this handler again with
                 // preserveFlanges true, so the mediator is left preserving and no conversion is
                 // recorded.
-                if (num != 6)
+                if (answer != 6)
                 {
                     this.versionChoiceCheckBox.setChecked(false);
                 }

@@ -26,9 +26,9 @@ ViewCommandMap
   public virtual object execute(object @object){
    // The argument is cast to DesignEditor, so a caller passing any other type gets an
    // InvalidCastException; a null argument passes the cast unchanged.
-   object object1=com.renvonix.design.app.DesignCommandFactory.
+   object command=com.renvonix.design.app.DesignCommandFactory.
    newEditRootAssembly((com.renvonix.design.app.DesignEditor)@object);
-   return object1;
+   return command;
    
   }
   public EditRootAssemblyFunction(com.renvonix.design.app.SheetMetalViewCommandMap
@@ -48,8 +48,8 @@ ViewCommandMap
    // ObjectImpl.clone runs before the base copy, and its result is discarded; only the base copy
    // is returned.
    ObjectImpl.clone(this);
-   object object1=base.MemberwiseClone();
-   return object1;
+   object clone=base.MemberwiseClone();
+   return clone;
    
   }
   [com.ms.vjsharp.cor.JavaFlags(4227073)]

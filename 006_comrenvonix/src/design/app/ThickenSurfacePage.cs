@@ -72,8 +72,8 @@ namespace com.renvonix.design.app
             
 			override public com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter t_param = page.mediator.getThickness();
-				return t_param;
+				com.renvonix.parametrics.IParameter thickness = page.mediator.getThickness();
+				return thickness;
 			}
 			
 			override public void  setParameterValue(object value)

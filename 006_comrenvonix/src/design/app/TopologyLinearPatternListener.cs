@@ -256,9 +256,9 @@ namespace com.renvonix.design.app
 		{
 			AxisXYZ axis = null;
 			if (instance is TopologyInstance) {
-				ITopologyObject obj = ((TopologyInstance)instance).getTopology();
-				if (obj is IGeometrySource && ((IGeometrySource)obj).hasSymmetryAxis()) {
-					axis = ((IGeometrySource)obj).getSymmetryAxis();
+				ITopologyObject topology = ((TopologyInstance)instance).getTopology();
+				if (topology is IGeometrySource && ((IGeometrySource)topology).hasSymmetryAxis()) {
+					axis = ((IGeometrySource)topology).getSymmetryAxis();
 				}
 			}
 			if (instance is AxisInstance) {

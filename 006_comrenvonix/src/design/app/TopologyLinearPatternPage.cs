@@ -331,9 +331,9 @@ public class TopologyLinearPatternPage : StandardPage
     private void onClickCheckResults(object sender, Event @event) {
         // The new state is read from the sender. This assumes the handler is attached only to a
         // FlatCheckBox.
-        bool flag = ( ( FlatCheckBox) sender).getChecked();
+        bool checkResults = ( ( FlatCheckBox) sender).getChecked();
 
-        mediator.setCheckResults(flag);
+        mediator.setCheckResults(checkResults);
     }
 
     /* Event handling */

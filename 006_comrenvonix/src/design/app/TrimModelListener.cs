@@ -61,8 +61,8 @@ namespace com.renvonix.design.app
 			FrameAdapter frameAdapter = this.previewFrame.newChild();
 			FrameAdapter frameAdapter2 = frameAdapter.newChild();
 			// Scaling by the visible span keeps the arrow a constant size on screen at any zoom.
-			double d = this.getActiveCanvas().getVisibleSpan();
-			frameAdapter2.setTransform(TransformXYZ.newScale(d));
+			double visibleSpan = this.getActiveCanvas().getVisibleSpan();
+			frameAdapter2.setTransform(TransformXYZ.newScale(visibleSpan));
 			((DesignSceneBuilder)this.getSceneBuilder()).addToArrowFrameCollection(frameAdapter2);
 			DisplayAxis displayAxis = new DisplayAxis(PointXYZ.ORIGIN_XYZ, vectorXYZ, 2.0);
 			frameAdapter2.newSolidMesh(displayAxis.getFigure());

@@ -92,10 +92,10 @@ namespace com.renvonix.design.app
 		private void initUISchema() {
 			nameLabel.setText(LString.getLocalizedString("DLG_DimplePage_12"));
 
-			string text = mediator.getName();
+			string currentName = mediator.getName();
 			// An empty or missing name is replaced by a numbered default before the edit box is
 			// filled.
-			if ((text == null) || (text.Length == 0))
+			if ((currentName == null) || (currentName.Length == 0))
 				mediator.setName(mediator.getIndexedName(LString.getLocalizedString("Trim_Model")));
 
 			nameEditBox.setText(mediator.getName());

@@ -92,8 +92,8 @@ public class ExportCatalogFeaturePage : com.renvonix.ui.StandardPage
           if (message == null) {
             message = com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_UNKNOWN_ERROR");
           }
-          string text = com.renvonix.executive.locale.LString.getLocalizedString("MSG_ERROR_FAILED_SAVING", (object)message);
-          com.renvonix.ui.FlatMessageBox.show(text, com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_ERROR"), 16);
+          string failureMessage = com.renvonix.executive.locale.LString.getLocalizedString("MSG_ERROR_FAILED_SAVING", (object)message);
+          com.renvonix.ui.FlatMessageBox.show(failureMessage, com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_ERROR"), 16);
         }
       }
     } catch (System.Exception ex) {

@@ -9,9 +9,9 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x
+			System.Object adapter
 				= new com.renvonix.ui.TreeAdapter((com.renvonix.utils.AdapterSelector) this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return x;
+			return adapter;
 		}
 		public DefaultTreeAdapterSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -24,8 +24,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.RedlineTreeAdapter(this.selector,source,this.imageIndex,this.imageIndex,true);
-			return x;
+			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.RedlineTreeAdapter(this.selector,source,this.imageIndex,this.imageIndex,true);
+			return adapter;
 		}
 		public RedlineSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -38,8 +38,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceAxisTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return x;
+			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceAxisTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+			return adapter;
 		}
 		public ReferenceAxisSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -52,8 +52,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object  source)
 		{
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.AssemblyTreeAdapter(selector,(com.renvonix.design.client.AssemblyInstance) source);
-			return x;
+			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.AssemblyTreeAdapter(selector,(com.renvonix.design.client.AssemblyInstance) source);
+			return adapter;
 		}
 		public AssemblySponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass){
 			this.selector=selector;}
@@ -70,22 +70,22 @@ public partial class DesignAdapterSponsorFactory
 		public override System.Object newInstance(System.Object argument)
 		{
 			com.renvonix.design.IChamferDDOperation ch = (com.renvonix.design.IChamferDDOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
+			properties = new System.String[propertyCount];
 			com.renvonix.parametrics.IDoubleParameter dp = ch.getRightSetback();
 			com.renvonix.design.client.DesignContext dctx = this.selector.getContext();
 			if( dp != null ) //asymmetric
-				x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(dp, dctx));
+				properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(dp, dctx));
 			else {
 				com.renvonix.parametrics.IAngleParameter ap = ch.getAngle();
 				if( ap != null ) // 1 set back and an angle
-					x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getAngle(), dctx));
+					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getAngle(), dctx));
 				else // just 1 setback value
-					x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx));
+					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx));
 			}
-			System.Object x_1 = x;
+			System.Object x_1 = properties;
 			return x_1;
 		}
 		public ChamferPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -102,15 +102,15 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.IExternalCosmeticThreadOperation ex
 				= (com.renvonix.design.IExternalCosmeticThreadOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length3
+			System.String[] properties;
+			int propertyCount
 				= 3;
-			x = new System.String[x_length3];
-			x[0] = LString.getLocalizedString("RENVONIX_EXTERNAL_THREAD_MINOR_DIA")
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("RENVONIX_EXTERNAL_THREAD_MINOR_DIA")
 				+ DesignAdapterSponsorFactory.getParameterString(ex.getMinorDiameter(),ctx);
-			x[1] = LString.getLocalizedString("RENVONIX_EXTERNAL_THREAD_THREAD_LENGTH")+ DesignAdapterSponsorFactory.getParameterString(ex.getThreadLength(),ctx);
-			x[2] = LString.getLocalizedString("RENVONIX_EXTERNAL_THREAD_STATUS_CHAMFER_EDGE")+(ex.getCreateChamfer()?LString.getLocalizedString("YES"):LString.getLocalizedString("NO"));
-			return x;
+			properties[1] = LString.getLocalizedString("RENVONIX_EXTERNAL_THREAD_THREAD_LENGTH")+ DesignAdapterSponsorFactory.getParameterString(ex.getThreadLength(),ctx);
+			properties[2] = LString.getLocalizedString("RENVONIX_EXTERNAL_THREAD_STATUS_CHAMFER_EDGE")+(ex.getCreateChamfer()?LString.getLocalizedString("YES"):LString.getLocalizedString("NO"));
+			return properties;
 		}
 		public ExternalThreadPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -126,12 +126,12 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.IChamferVertexOperation cc
 				= (com.renvonix.design.IChamferVertexOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_3", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getSetback1(),ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getSetback2(),ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getSetback3(),ctx));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_3", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getSetback1(),ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getSetback2(),ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getSetback3(),ctx));
+			return properties;
 		}
 		public VertexChamferPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -152,11 +152,11 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.ICircularPatternOperation pc
 				= (com.renvonix.design.ICircularPatternOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_716");
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_716");
 			System.String spacing = "";
 			if (pc.getSpacing() != null)
 				spacing = DesignAdapterSponsorFactory.getParameterString(pc.getSpacing(), ctx);
@@ -169,8 +169,8 @@ public partial class DesignAdapterSponsorFactory
 				com.renvonix.engineering.Measurement angle = ((com.renvonix.engineering.client.EngineeringContext) ctx).getAngleFactory().newMeasurement(au.getRadians());
 				spacing = angle.getLineString(defaultShowDimensionUnits);
 			}
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717", (System.Object) DesignAdapterSponsorFactory.getParameterString(pc.getPatternNo(), ctx), (System.Object) spacing);
-			return x;
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717", (System.Object) DesignAdapterSponsorFactory.getParameterString(pc.getPatternNo(), ctx), (System.Object) spacing);
+			return properties;
 		}
 		public CircularPatternPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -189,11 +189,11 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.ITopologyCircularPatternOperation pc
 				= (com.renvonix.design.ITopologyCircularPatternOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_716");
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_716");
 			System.String spacing = "";
 			if (pc.getSpacing() != null)
 				spacing = DesignAdapterSponsorFactory.getParameterString(pc.getSpacing(), ctx);
@@ -206,8 +206,8 @@ public partial class DesignAdapterSponsorFactory
 					((com.renvonix.engineering.client.EngineeringContext) ctx).getAngleFactory().newMeasurement(au.getRadians());
 				spacing = angle.getLineString(defaultShowDimensionUnits);
 			}
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717", (System.Object) DesignAdapterSponsorFactory.getParameterString(pc.getPatternNo(),ctx), (System.Object) spacing);
-			return x;
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717", (System.Object) DesignAdapterSponsorFactory.getParameterString(pc.getPatternNo(),ctx), (System.Object) spacing);
+			return properties;
 		}
 		public TopologyCircularPatternPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -220,8 +220,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignConfigurationTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return x;
+			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignConfigurationTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+			return adapter;
 		}
 		public DesignConfigurationSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -235,13 +235,13 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.ITrimModelOperation t
 				= (com.renvonix.design.ITrimModelOperation) argument;
-			System.String[] x;
-			int x_length2
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length2];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Trim_Model"));
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_746", (System.Object) t.getSurfaceBodyName());
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Trim_Model"));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_746", (System.Object) t.getSurfaceBodyName());
+			return properties;
 		}
 		public TrimModelPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -255,16 +255,16 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IThickenSurfaceOperation t
 				= (com.renvonix.design.IThickenSurfaceOperation) argument;
-			System.String[] x;
-			int x_length3
+			System.String[] properties;
+			int propertyCount
 				= 3;
-			x = new System.String[x_length3];
+			properties = new System.String[propertyCount];
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			com.renvonix.parametrics.IDoubleParameter dpt = t.getThickness();
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Thicken_Surface"));
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_746", (System.Object) t.getSurfaceBodyName());
-			x[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_747", (System.Object) DesignAdapterSponsorFactory.getParameterString(dpt,ctx));
-			return x;
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Thicken_Surface"));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_746", (System.Object) t.getSurfaceBodyName());
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_747", (System.Object) DesignAdapterSponsorFactory.getParameterString(dpt,ctx));
+			return properties;
 		}
 		public ThickenSurfacePropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -278,12 +278,12 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.SM.IClosedCornerOperation o
 				= (com.renvonix.design.SM.IClosedCornerOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length1];
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Closed_Corner"));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Closed_Corner"));
+			return properties;
 		}
 		public ClosedCornerPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -297,13 +297,13 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.SM.IDimpleOperation dimple
 				= (com.renvonix.design.SM.IDimpleOperation) argument;
-			System.String[] x;
-			int x_length2
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length2];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(dimple.getSketch()));
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Dimple"));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(dimple.getSketch()));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Dimple"));
+			return properties;
 		}
 		public DimplePropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -318,13 +318,13 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.SM.IPunchOperation punch
 				= (com.renvonix.design.SM.IPunchOperation) argument;
-			System.String[] x;
-			int x_length2
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length2];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(punch.getSketch()));
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Cut"));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(punch.getSketch()));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Cut"));
+			return properties;
 		}
 		public PunchPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -338,12 +338,12 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.SM.IFlangeOperation flange
 				= (com.renvonix.design.SM.IFlangeOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Flange"));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Flange"));
+			return properties;
 		}
 		public FlangePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -356,12 +356,12 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.SM.IContourFlangeOperation flange
 				= (com.renvonix.design.SM.IContourFlangeOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("CONTOUR_FLANGE"));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("CONTOUR_FLANGE"));
+			return properties;
 		}
 		public ContourFlangePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -374,12 +374,12 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.SM.ILoftedFlangeOperation flange
 				= (com.renvonix.design.SM.ILoftedFlangeOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("LOFTED_FLANGE"));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("LOFTED_FLANGE"));
+			return properties;
 		}
 		public LoftedFlangePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -392,12 +392,12 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.SM.IUnbendOperation unbend
 				= (com.renvonix.design.SM.IUnbendOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Unbend"));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Unbend"));
+			return properties;
 		}
 		public UnbendPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -410,12 +410,12 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.SM.IRebendOperation rebend
 				= (com.renvonix.design.SM.IRebendOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Rebend"));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Rebend"));
+			return properties;
 		}
 		public RebendPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -428,12 +428,12 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.SM.IFlattenOperation flatten
 				= (com.renvonix.design.SM.IFlattenOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("RENVONIX_FLATTEN"));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("RENVONIX_FLATTEN"));
+			return properties;
 		}
 		public FlattenPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -515,11 +515,11 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.ui.TreeAdapter(
+			System.Object adapter = new com.renvonix.ui.TreeAdapter(
 			(com.renvonix.utils.AdapterSelector)
 			this.selector,
 			source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return x;
+			return adapter;
 		}
 		public DefaultTreeAdapterSponsor2(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -535,20 +535,20 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.IExtrudeSketchOperation e
 				= (com.renvonix.design.IExtrudeSketchOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length3
+			System.String[] properties;
+			int propertyCount
 				= 3;
-			x = new System.String[x_length3];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(e.getSketch()));
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(e.getSketch()));
 			// An empty string stands in for a missing draft angle, so the array always keeps three
 			// lines.
-			x[1] = (e.getDraftAngle() != null)?
+			properties[1] = (e.getDraftAngle() != null)?
 				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_720", (System.Object) DesignAdapterSponsorFactory.getParameterString(e.getDraftAngle(), ctx)) :
 				"";
 			// Any operator other than union is shown with the non-union label.
-			x[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (e.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (e.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
 			LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722"): LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723")));
-			return x;
+			return properties;
 		}
 		public ExtrudePropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -563,14 +563,14 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IHelixOperation h
 				= (com.renvonix.design.IHelixOperation) argument;
-			System.String[] x;
-			int x_length2
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length2];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719_0", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(h.getSketch()));
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("RENVONIX_HELICAL_0", (System.Object) (h.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719_0", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(h.getSketch()));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("RENVONIX_HELICAL_0", (System.Object) (h.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
 				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722"): LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723"))));
-			return x;
+			return properties;
 		}
 		public HelixPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -584,12 +584,12 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.SM.IBaseCatalogFeatureOperation b
 				= (com.renvonix.design.SM.IBaseCatalogFeatureOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("RENVONIX_OPERATION__BASE");
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("RENVONIX_OPERATION__BASE");
+			return properties;
 		}
 		public CatalogFeaturePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -602,14 +602,14 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IHoleOperation h
 				= (com.renvonix.design.IHoleOperation) argument;
-			System.String[] x;
-			int x_length2
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length2];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_724", (System.Object) h.getHole());
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (h.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_724", (System.Object) h.getHole());
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (h.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
 				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722"): LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723")));
-			return x;
+			return properties;
 		}
 		public HolePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -621,11 +621,11 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.ui.TreeAdapter(
+			System.Object adapter = new com.renvonix.ui.TreeAdapter(
 			(com.renvonix.utils.AdapterSelector)
 			this.selector,
 			source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return x;
+			return adapter;
 		}
 		public DefaultTreeAdapterSponsor3(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -639,13 +639,13 @@ public partial class DesignAdapterSponsorFactory
 		public override System.Object newInstance(System.Object  source)
 		{
 			// The node text is the source's name, set after construction.
-			com.renvonix.ui.TreeAdapter x = new com.renvonix.ui.TreeAdapter
+			com.renvonix.ui.TreeAdapter adapter = new com.renvonix.ui.TreeAdapter
 			(
 			(com.renvonix.utils.AdapterSelector)
 			this.selector,
 			source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			x.setText(((com.renvonix.utils.INameProducer) source).getName());
-			return x;
+			adapter.setText(((com.renvonix.utils.INameProducer) source).getName());
+			return adapter;
 		}
 		public NamedPlaneSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -661,21 +661,21 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.IFilletOperation f
 				= (com.renvonix.design.IFilletOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
+			properties = new System.String[propertyCount];
 			com.renvonix.parametrics.IDoubleParameter dpf = f.getRadius();
             // With no radius, the single line is empty rather than null.
             if (dpf != null)
-                x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_725_0", (System.Object) DesignAdapterSponsorFactory.getParameterString(dpf,ctx));
+                properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_725_0", (System.Object) DesignAdapterSponsorFactory.getParameterString(dpf,ctx));
 			else
 			{
-				x[0] = "";
+				properties[0] = "";
 			}
 
 
-			return x;
+			return properties;
 		}
 		public FilletPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -686,12 +686,12 @@ public partial class DesignAdapterSponsorFactory
 	public class EmptyPropertiesSponsor:com.renvonix.design.ui.DesignAdapterSponsorFactory.AdapterSponsor
 	{
 		public override System.Object newInstance(System.Object argument){
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = "";
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = "";
+			return properties;
 		}
 		public EmptyPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -702,12 +702,12 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = "";
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = "";
+			return properties;
 		}
 		public EmptyPropertiesSponsor2(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -720,14 +720,14 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IDesignBooleanOperation pb
 				= (com.renvonix.design.IDesignBooleanOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
+			properties = new System.String[propertyCount];
 			// The line shows the missing-tools label only when a tool is missing. Otherwise it is
 			// empty.
-			x[0] = pb.areAnyToolsMissing() ? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_748")) : "";
-			return x;
+			properties[0] = pb.areAnyToolsMissing() ? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_748")) : "";
+			return properties;
 		}
 		public DesignBooleanPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -741,8 +741,8 @@ public partial class DesignAdapterSponsorFactory
 		public override System.Object newInstance(System.Object source)
 		{
 			com.renvonix.design.ToolInfoHolder toolInfoHolder = (com.renvonix.design.ToolInfoHolder) source;
-			System.Object x = new ToolInfoTreeAdapter(this,selector,source,null,imageIndex,imageIndex,false,false,toolInfoHolder);
-			return x;
+			System.Object adapter = new ToolInfoTreeAdapter(this,selector,source,null,imageIndex,imageIndex,false,false,toolInfoHolder);
+			return adapter;
 		}
 		public ToolInfoSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -764,13 +764,13 @@ public partial class DesignAdapterSponsorFactory
 			private com.renvonix.design.ToolInfoHolder toolInfoHolder;
 			private com.fenvovio.jgl.Sequence toolInfoHolders;
 			public virtual bool canSelect(){
-				System.Boolean x
+				System.Boolean selectable
 					= false;
-				return x;
+				return selectable;
 			}
 			public override System.String getText(){
-				System.String x = toolInfoHolder.getName();
-				return x;
+				System.String displayText = toolInfoHolder.getName();
+				return displayText;
 			}
 			/// <summary>
 			/// The operation's own state takes precedence: if it is present and not fully applied,
@@ -781,17 +781,17 @@ public partial class DesignAdapterSponsorFactory
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignOperation) toolInfoHolder.getOperation()).getState();
 				
-				com.ms.wfc.ui.Color x;
+				com.ms.wfc.ui.Color textColor;
 				if(state == null || (state.isApplied() && !state.isSuppressed() && !state.isPending())){
 					if (toolInfoHolder.isHidden() || toolInfoHolder.isMissing() || toolInfoHolder.isMissingConfiguration() || toolInfoHolder.isSuppressed())
-						x = com.ms.wfc.ui.Color.LIGHTGRAY;
+						textColor = com.ms.wfc.ui.Color.LIGHTGRAY;
 					else
-						x = base.getTextColor();
+						textColor = base.getTextColor();
 				}
 				else{
-					x = com.ms.wfc.ui.Color.LIGHTGRAY;
+					textColor = com.ms.wfc.ui.Color.LIGHTGRAY;
 				}
-				return x;
+				return textColor;
 			}
 			/// <summary>
 			/// Caches the child tools that getSubSources copies and hasSubSources reads, and forces
@@ -811,9 +811,9 @@ public partial class DesignAdapterSponsorFactory
 			/// null until then.
 			/// </summary>
 			public virtual bool hasSubSources(){
-				System.Boolean x
+				System.Boolean hasSources
 					= (toolInfoHolders.size() > 0);
-				return x;
+				return hasSources;
 			}
 			/// <summary>
 			/// Collapses the node every time its children are fetched. It returns an empty array if
@@ -821,15 +821,15 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override com.fenvovio.jgl.Container getSubSources(){
 				base.setExpanded(false);
-				com.fenvovio.jgl.Sequence x
+				com.fenvovio.jgl.Sequence subSources
 					= new com.fenvovio.jgl.Array();
 				if( toolInfoHolders != null ) 
-					com.fenvovio.jgl.algorithms.Copying.copy(toolInfoHolders, x);
-				return x;
+					com.fenvovio.jgl.algorithms.Copying.copy(toolInfoHolders, subSources);
+				return subSources;
 			}
 			public override com.ms.wfc.ui.Font getFont(){
-				com.ms.wfc.ui.Font x = !toolInfoHolder.isMissing() ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
-				return x;
+				com.ms.wfc.ui.Font font = !toolInfoHolder.isMissing() ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
+				return font;
 			}
 			/// <summary>
 			/// A missing tool always gets the generic part feature icon, whatever its tool type.
@@ -837,67 +837,67 @@ public partial class DesignAdapterSponsorFactory
 			/// then normal. Unknown type codes fall back to the plain part icon.
 			/// </summary>
 			public override int getIconIndex(){
-				int x;
+				int iconIndex;
 				if(toolInfoHolder.isMissing())
 				{
-					x = LInteger.getLocalizedInteger("FEATURE_ICON_PART");
+					iconIndex = LInteger.getLocalizedInteger("FEATURE_ICON_PART");
 				}
 				else{
 					switch(toolInfoHolder.getToolType()){
 						case TOOL_PART: 
 						{
 							if (toolInfoHolder.isMissingConfiguration())
-								x = DesignExplorer.MISSING_CONFIG_PART_INDEX;
+								iconIndex = DesignExplorer.MISSING_CONFIG_PART_INDEX;
 							else if (toolInfoHolder.isSuppressed())
-								x = DesignExplorer.SUPPRESSED_PART_INDEX;
+								iconIndex = DesignExplorer.SUPPRESSED_PART_INDEX;
 							else if (toolInfoHolder.isHidden())
-								x = DesignExplorer.HIDDEN_PART_INDEX;
+								iconIndex = DesignExplorer.HIDDEN_PART_INDEX;
 							else				
-								x = DesignExplorer.PART_INDEX;
+								iconIndex = DesignExplorer.PART_INDEX;
 							break;
 						}
 						case TOOL_ASSEMBLY: 
 						{
 							if (toolInfoHolder.isMissingConfiguration())
-								x = DesignExplorer.MISSING_CONFIG_ASSEMBLY_INDEX;
+								iconIndex = DesignExplorer.MISSING_CONFIG_ASSEMBLY_INDEX;
 							else if (toolInfoHolder.isSuppressed())
-								x = DesignExplorer.SUPPRESSED_ASSEMBLY_INDEX;
+								iconIndex = DesignExplorer.SUPPRESSED_ASSEMBLY_INDEX;
 							else if (toolInfoHolder.isHidden())
-								x = DesignExplorer.HIDDEN_ASSEMBLY_INDEX;
+								iconIndex = DesignExplorer.HIDDEN_ASSEMBLY_INDEX;
 							else
-								x = DesignExplorer.ASSEMBLY_INDEX;
+								iconIndex = DesignExplorer.ASSEMBLY_INDEX;
 							break;
 						}
 						case TOOL_SM: 
 						{
 							if (toolInfoHolder.isMissingConfiguration())
-								x = DesignExplorer.MISSING_CONFIG_SHEETMETAL_PART_INDEX;
+								iconIndex = DesignExplorer.MISSING_CONFIG_SHEETMETAL_PART_INDEX;
 							else if (toolInfoHolder.isSuppressed())
-								x = DesignExplorer.SUPPRESSED_SHEETMETAL_PART_INDEX;
+								iconIndex = DesignExplorer.SUPPRESSED_SHEETMETAL_PART_INDEX;
 							else if (toolInfoHolder.isHidden())
-								x = DesignExplorer.HIDDEN_SHEETMETAL_PART_INDEX;
+								iconIndex = DesignExplorer.HIDDEN_SHEETMETAL_PART_INDEX;
 							else
-								x = DesignExplorer.SHEETMETAL_PART_INDEX;
+								iconIndex = DesignExplorer.SHEETMETAL_PART_INDEX;
 							break;
 						}
 						case TOOL_LINEAR_PATTERN: 
 						{
-							x = LInteger.getLocalizedInteger("FEATURE_ICON_LINEAR_PATTERN");
+							iconIndex = LInteger.getLocalizedInteger("FEATURE_ICON_LINEAR_PATTERN");
 							break;
 						}
 						case TOOL_CIRCULAR_PATTERN: 
 						{
-							x = LInteger.getLocalizedInteger("FEATURE_ICON_CIRCULAR_PATTERN");
+							iconIndex = LInteger.getLocalizedInteger("FEATURE_ICON_CIRCULAR_PATTERN");
 							break;
 						}
 						default: 
 						{
-							x = DesignExplorer.PART_INDEX;
+							iconIndex = DesignExplorer.PART_INDEX;
 							break;
 						}
 					}
 				}
-				return x;
+				return iconIndex;
 			}
 			public ToolInfoTreeAdapter(ToolInfoSponsor parent, com.renvonix.utils.AdapterSelector adapterSelector, System.Object source, System.String text, int imageIndex, int selectedImageIndex, bool flag1, bool flag2, com.renvonix.design.ToolInfoHolder tool):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1,flag2){
 				this.parent=parent;
@@ -914,8 +914,8 @@ public partial class DesignAdapterSponsorFactory
 			// design's adapter is forced now, so it exists before the inclusion node uses it.
 			com.renvonix.design.client.DesignInstance dinst = ((com.renvonix.design.client.InclusionInstance) source).getIncludedDesign();
 			DesignAdapterSponsorFactory.DesignTreeAdapter adp = dinst == null ? null :	 ((com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignTreeAdapter) (System.Object) this.selector.forceAdapter(dinst));
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.InclusionTreeAdapter(this.selector,(com.renvonix.design.client.InclusionInstance) source,adp);
-			return x;
+			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.InclusionTreeAdapter(this.selector,(com.renvonix.design.client.InclusionInstance) source,adp);
+			return adapter;
 		}
 		public InclusionSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -931,18 +931,18 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.ILinearPatternOperation lp
 				= (com.renvonix.design.ILinearPatternOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length3
+			System.String[] properties;
+			int propertyCount
 				= 3;
-			x = new System.String[x_length3];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_726");
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_726");
 			// Line 1 shows the spacing in both directions and line 2 shows the count in both
 			// directions, first direction first.
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getSpacing1(),ctx),
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getSpacing1(),ctx),
 				(System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getSpacing2(),ctx));
-			x[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_727", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo1(),ctx),
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_727", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo1(),ctx),
 				(System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo2(),ctx));
-			return x;
+			return properties;
 		}
 		public LinearPatternPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -958,16 +958,16 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.ITopologyLinearPatternOperation lp
 				= (com.renvonix.design.ITopologyLinearPatternOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length3
+			System.String[] properties;
+			int propertyCount
 				= 3;
-			x = new System.String[x_length3];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_726");
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getSpacing1(),ctx),
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_726");
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getSpacing1(),ctx),
 				(System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getSpacing2(),ctx));
-			x[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_727", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo1(),ctx),
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_727", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo1(),ctx),
 				(System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo2(),ctx));
-			return x;
+			return properties;
 		}
 		public TopologyLinearPatternPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -981,13 +981,13 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.ILoftOperation l
 				= (com.renvonix.design.ILoftOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (l.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (l.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
 				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722"): LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723")));
-			return x;
+			return properties;
 		}
 		public LoftPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -999,8 +999,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new ExplodedViewTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true);
-			return x;
+			System.Object adapter = new ExplodedViewTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true);
+			return adapter;
 		}
 		public ExplodedViewSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1013,33 +1013,33 @@ public partial class DesignAdapterSponsorFactory
 		{
 			private ExplodedViewSponsor parent;
 			public virtual bool canSelect(){
-				System.Boolean x
+				System.Boolean selectable
 					= true;
-				return x;
+				return selectable;
 			}
 			public override System.String[] getProperties(){
-				System.String[] x;
-				int x_length1
+				System.String[] properties;
+				int propertyCount
 					= 1;
-				x = new System.String[x_length1];
-				x[0] = getText();
-				return x;
+				properties = new System.String[propertyCount];
+				properties[0] = getText();
+				return properties;
 			}
 			public override System.String getText(){
-				System.String x = ((com.renvonix.utils.INameProducer) getSource()).getName();
-				return x;
+				System.String displayText = ((com.renvonix.utils.INameProducer) getSource()).getName();
+				return displayText;
 			}
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IAssemblyExplodedView state = (com.renvonix.design.IAssemblyExplodedView) getSource();
 				com.renvonix.design.IDesignSession ds = this.parent.selector.getContext().getCurrentSession();
-				com.ms.wfc.ui.Color x;
+				com.ms.wfc.ui.Color textColor;
 				if(ds.isEditingAssemblyExplodedView(state)){
-					x = com.ms.wfc.ui.Color.BLUE;
+					textColor = com.ms.wfc.ui.Color.BLUE;
 				}
 				else{
-					x = base.getTextColor();
+					textColor = base.getTextColor();
 				}
-				return x;
+				return textColor;
 			}
 
 			public ExplodedViewTreeAdapter(ExplodedViewSponsor parent, com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;}
@@ -1051,8 +1051,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetTreeAdapter(this.selector,(com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetWrapper) source);
-			return x;
+			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetTreeAdapter(this.selector,(com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetWrapper) source);
+			return adapter;
 		}
 		public ConstraintMateTargetSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1065,8 +1065,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.PartInstanceFullPathTreeAdapter(this.selector,(com.renvonix.design.ui.PartInstanceFullPathWrapper) source);
-			return x;
+			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.PartInstanceFullPathTreeAdapter(this.selector,(com.renvonix.design.ui.PartInstanceFullPathWrapper) source);
+			return adapter;
 		}
 		public PartInstanceFullPathSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1079,9 +1079,9 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x
+			System.Object adapter
 				= new MatingTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true,false);
-			return x;
+			return adapter;
 		}
 		public MatingSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1096,21 +1096,21 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override com.renvonix.utils.ErrorState[] getErrors(){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
-				com.renvonix.utils.ErrorState[] x;
+				com.renvonix.utils.ErrorState[] errors;
 				if (!(mating.hasErrors()))
-					x = null;
+					errors = null;
 				else
 				{
 					com.fenvovio.jgl.Array list = new com.fenvovio.jgl.Array();
 					com.fenvovio.jgl.ForwardIterator iter = mating.getErrors().start();
 					while( !iter.atEnd() )
 						list.add(new com.renvonix.utils.ErrorState(0,0,((System.String) ((java.util.Enumeration) iter).nextElement()),""));
-					int x_length1
+					int errorCount
 						= list.size();
-					x = new com.renvonix.utils.ErrorState[x_length1];
-					list.copyTo(x);
+					errors = new com.renvonix.utils.ErrorState[errorCount];
+					list.copyTo(errors);
 				}
-				return x;
+				return errors;
 			}
 			/// <summary>
 			/// Builds at most two children, one wrapper for each mate target that can be resolved.
@@ -1125,8 +1125,8 @@ public partial class DesignAdapterSponsorFactory
 				{
 					com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetWrapper wrapper1 = null;
 					com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetWrapper wrapper2 = null;
-					System.Object object1 = null;
-					System.Object object2 = null;
+					System.Object firstTarget = null;
+					System.Object secondTarget = null;
 					
 					com.renvonix.design.client.DesignInstance dinst_1 = null;
 					com.renvonix.design.client.DesignInstance dinst_2 = null;
@@ -1138,23 +1138,23 @@ public partial class DesignAdapterSponsorFactory
 						com.fenvovio.jgl.Sequence refGuidPath = iIDO.getInclusionGuidPathToSlaveDesign();
 						com.renvonix.utils.Guid refComGUID = iIDO.getDependantGuid();
 						com.renvonix.design.client.DesignInstance remoteDesign = this.parent.selector.getContext().findRemoteDesign(refGuidPath);
-						object1 = this.parent.selector.getContext().findRemoteTarget(remoteDesign, refComGUID);
-						object2 = this.parent.selector.getContext().findTarget(((com.renvonix.design.IMateOperation) iIDO).getSecondMemberOriginal(), (System.Object) (((com.renvonix.design.IMateOperation) iIDO).getSecondTarget(false)));
+						firstTarget = this.parent.selector.getContext().findRemoteTarget(remoteDesign, refComGUID);
+						secondTarget = this.parent.selector.getContext().findTarget(((com.renvonix.design.IMateOperation) iIDO).getSecondMemberOriginal(), (System.Object) (((com.renvonix.design.IMateOperation) iIDO).getSecondTarget(false)));
 						// A wrapper is made only when both the target and its tree adapter exist.
 						// A target without an adapter is dropped silently.
-						if (object1 != null)
+						if (firstTarget != null)
 						{
 							dinst_1 = remoteDesign;
-							com.renvonix.ui.TreeAdapter adp1 = (com.renvonix.ui.TreeAdapter) (System.Object) this.parent.selector.forceAdapter(object1);
+							com.renvonix.ui.TreeAdapter adp1 = (com.renvonix.ui.TreeAdapter) (System.Object) this.parent.selector.forceAdapter(firstTarget);
 							if (adp1 != null)
-								wrapper1 = new DesignAdapterSponsorFactory.ConstraintMateTargetWrapper(object1,adp1,dinst_1);
+								wrapper1 = new DesignAdapterSponsorFactory.ConstraintMateTargetWrapper(firstTarget,adp1,dinst_1);
 						}
-						if (object2 != null)
+						if (secondTarget != null)
 						{
 							dinst_2 = this.parent.selector.getContext().findTargetDesign(((com.renvonix.design.IMateOperation) iIDO).getSecondMemberOriginal());
-							com.renvonix.ui.TreeAdapter adp2 = (com.renvonix.ui.TreeAdapter) (System.Object) this.parent.selector.forceAdapter(object2);
+							com.renvonix.ui.TreeAdapter adp2 = (com.renvonix.ui.TreeAdapter) (System.Object) this.parent.selector.forceAdapter(secondTarget);
 							if (adp2 != null)
-								wrapper2 = new DesignAdapterSponsorFactory.ConstraintMateTargetWrapper(object2,adp2,dinst_2);
+								wrapper2 = new DesignAdapterSponsorFactory.ConstraintMateTargetWrapper(secondTarget,adp2,dinst_2);
 						}
 					}
 					else
@@ -1164,21 +1164,21 @@ public partial class DesignAdapterSponsorFactory
 						com.renvonix.design.IMateOperation mateOp = (!(op is com.renvonix.design.IMateOperation) ? null : (com.renvonix.design.IMateOperation) op);
 						if (mateOp != null)
 						{
-							object1 = this.parent.selector.getContext().findTarget(mateOp.getFirstMemberOriginal(), (System.Object) (mateOp.getFirstTarget(false)));
-							object2 = this.parent.selector.getContext().findTarget(mateOp.getSecondMemberOriginal(), (System.Object) (mateOp.getSecondTarget(false)));
-							if (object1 != null)
+							firstTarget = this.parent.selector.getContext().findTarget(mateOp.getFirstMemberOriginal(), (System.Object) (mateOp.getFirstTarget(false)));
+							secondTarget = this.parent.selector.getContext().findTarget(mateOp.getSecondMemberOriginal(), (System.Object) (mateOp.getSecondTarget(false)));
+							if (firstTarget != null)
 							{
 								dinst_1 = this.parent.selector.getContext().findTargetDesign(mateOp.getFirstMemberOriginal());
-								com.renvonix.ui.TreeAdapter adp = (com.renvonix.ui.TreeAdapter) (System.Object) this.parent.selector.forceAdapter(object1);
+								com.renvonix.ui.TreeAdapter adp = (com.renvonix.ui.TreeAdapter) (System.Object) this.parent.selector.forceAdapter(firstTarget);
 								if (adp != null)
-									wrapper1 = new DesignAdapterSponsorFactory.ConstraintMateTargetWrapper(object1,adp,dinst_1);
+									wrapper1 = new DesignAdapterSponsorFactory.ConstraintMateTargetWrapper(firstTarget,adp,dinst_1);
 							}
-							if (object2 != null)
+							if (secondTarget != null)
 							{
 								dinst_2 = this.parent.selector.getContext().findTargetDesign(mateOp.getSecondMemberOriginal());
-								com.renvonix.ui.TreeAdapter adp = (com.renvonix.ui.TreeAdapter) (System.Object) this.parent.selector.forceAdapter(object2);
+								com.renvonix.ui.TreeAdapter adp = (com.renvonix.ui.TreeAdapter) (System.Object) this.parent.selector.forceAdapter(secondTarget);
 								if (adp != null)
-									wrapper2 = new DesignAdapterSponsorFactory.ConstraintMateTargetWrapper(object2,adp,dinst_2);
+									wrapper2 = new DesignAdapterSponsorFactory.ConstraintMateTargetWrapper(secondTarget,adp,dinst_2);
 							}
 						}
 					}
@@ -1204,51 +1204,51 @@ public partial class DesignAdapterSponsorFactory
 			public override bool hasDescendants(com.renvonix.ui.AdaptedTreeNode parentNode){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				com.renvonix.design.IDesignOperation op = mating.getOperation();
-				System.Boolean x
+				System.Boolean hasChildren
 					= (op is com.renvonix.design.IDesignMateOperation);
-				return x;
+				return hasChildren;
 			}
 			public override System.String[] getProperties(){
-				System.String[] x;
-				int x_length1
+				System.String[] properties;
+				int propertyCount
 					= 1;
-				x = new System.String[x_length1];
-				x[0] = getText();
-				return x;
+				properties = new System.String[propertyCount];
+				properties[0] = getText();
+				return properties;
 			}
 			public override com.ms.wfc.ui.Font getFont(){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
-				System.Boolean flag = mating.hasErrors();
-				com.ms.wfc.ui.Font x = !flag ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
-				return x;
+				System.Boolean hasErrors = mating.hasErrors();
+				com.ms.wfc.ui.Font font = !hasErrors ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
+				return font;
 			}
 			public override int getIconIndex(){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
-				System.Boolean flag = mating.isApplied();
-				int x = !flag ? base.getIconIndex() : base.getIconIndex();
-				return x;
+				System.Boolean applied = mating.isApplied();
+				int iconIndex = !applied ? base.getIconIndex() : base.getIconIndex();
+				return iconIndex;
 			}
 			/// <summary>
 			/// -1 means no state icon. The error icon is shown only when the mating has errors.
 			/// </summary>
 			public override int getStateIconIndex(){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
-				System.Boolean flag = mating.hasErrors();
-				int x = !flag ? -1 : LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_STATE");
-				return x;
+				System.Boolean hasErrors = mating.hasErrors();
+				int stateIcon = !hasErrors ? -1 : LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_STATE");
+				return stateIcon;
 			}
 			public override string getText(){
-				System.String x = ((com.renvonix.utils.INameProducer) (com.renvonix.design.IMating) getSource()).getName();
-				return x;
+				System.String displayText = ((com.renvonix.utils.INameProducer) (com.renvonix.design.IMating) getSource()).getName();
+				return displayText;
 			}
 			/// <summary>
 			/// Only suppression greys a mating. Whether it is applied does not change the colour.
 			/// </summary>
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
-				System.Boolean flag = mating.isApplied();
-				com.ms.wfc.ui.Color x = ((com.renvonix.engineering.ISuppressible) mating).isSuppressed() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
-				return x;
+				System.Boolean applied = mating.isApplied();
+				com.ms.wfc.ui.Color textColor = ((com.renvonix.engineering.ISuppressible) mating).isSuppressed() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
+				return textColor;
 			}
 			public MatingTreeAdapter(MatingSponsor parent, com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,bool flag2):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1,flag2){this.parent=parent;}
 		}
@@ -1260,12 +1260,12 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IMirrorPatternOperation mp
 				= (com.renvonix.design.IMirrorPatternOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_728");
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_728");
+			return properties;
 		}
 		public MirrorPatternPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -1277,8 +1277,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.PartTreeAdapter(this.selector,(com.renvonix.design.client.PartInstance) source);
-			return x;
+			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.PartTreeAdapter(this.selector,(com.renvonix.design.client.PartInstance) source);
+			return adapter;
 		}
 		public PartSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1291,11 +1291,11 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.ui.TreeAdapter(
+			System.Object adapter = new com.renvonix.ui.TreeAdapter(
 			(com.renvonix.utils.AdapterSelector)
 			this.selector,
 			source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return x;
+			return adapter;
 		}
 		public DefaultTreeAdapterSponsor4(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1308,9 +1308,9 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x
+			System.Object adapter
 				= new com.renvonix.design.ui.DesignAdapterSponsorFactory.PatternMatingTreeAdapter(this.selector,source);
-			return x;
+			return adapter;
 		}
 		public PatternMatingSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1323,8 +1323,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePlaneTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return x;
+			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePlaneTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+			return adapter;
 		}
 		public ReferencePlaneSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1338,9 +1338,9 @@ public partial class DesignAdapterSponsorFactory
 		public override System.Object newInstance(System.Object source)
 		{
 			// The node text is the surface's own text, set after construction.
-			com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceSurfaceTreeAdapter x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceSurfaceTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			x.setText(((com.renvonix.design.client.SurfaceInstance) source).getText());
-			return x;
+			com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceSurfaceTreeAdapter adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceSurfaceTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+			adapter.setText(((com.renvonix.design.client.SurfaceInstance) source).getText());
+			return adapter;
 		}
 		public ReferenceSurfaceSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1353,8 +1353,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePointTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return x;
+			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePointTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+			return adapter;
 		}
 		public ReferencePointSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1368,14 +1368,14 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IDesignPlaneOperation dp
 				= (com.renvonix.design.IDesignPlaneOperation) argument;
-			System.String[] x;
-			int x_length3
+			System.String[] properties;
+			int propertyCount
 				= 3;
-			x = new System.String[x_length3];
-			x[0] = "";
-			x[1] = "";
-			x[2] = "";
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = "";
+			properties[1] = "";
+			properties[2] = "";
+			return properties;
 		}
 		public DesignPlanePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -1388,14 +1388,14 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IDesignAxisOperation da
 				= (com.renvonix.design.IDesignAxisOperation) argument;
-			System.String[] x;
-			int x_length3
+			System.String[] properties;
+			int propertyCount
 				= 3;
-			x = new System.String[x_length3];
-			x[0] = "";
-			x[1] = "";
-			x[2] = "";
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = "";
+			properties[1] = "";
+			properties[2] = "";
+			return properties;
 		}
 		public DesignAxisPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -1408,14 +1408,14 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IDesignPointOperation dp
 				= (com.renvonix.design.IDesignPointOperation) argument;
-			System.String[] x;
-			int x_length3
+			System.String[] properties;
+			int propertyCount
 				= 3;
-			x = new System.String[x_length3];
-			x[0] = "";
-			x[1] = "";
-			x[2] = "";
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = "";
+			properties[1] = "";
+			properties[2] = "";
+			return properties;
 		}
 		public DesignPointPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -1430,16 +1430,16 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.IRevolveSketchOperation r
 				= (com.renvonix.design.IRevolveSketchOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length3
+			System.String[] properties;
+			int propertyCount
 				= 3;
-			x = new System.String[x_length3];
+			properties = new System.String[propertyCount];
 
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(r.getSketch()));
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_729", (System.Object) DesignAdapterSponsorFactory.getParameterString(r.getRevolveAngle(),ctx));
-			x[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (r.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(r.getSketch()));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_729", (System.Object) DesignAdapterSponsorFactory.getParameterString(r.getRevolveAngle(),ctx));
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (r.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
 				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722"): LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723")));
-			return x;
+			return properties;
 		}
 		public RevolvePropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1455,15 +1455,15 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.SM.ICornerRoundOperation cr
 				= (com.renvonix.design.SM.ICornerRoundOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
+			properties = new System.String[propertyCount];
 			com.renvonix.parametrics.IDoubleParameter dp = cr.getRadius();
 			// With no radius, the line is empty rather than null.
-			x[0] = dp == null ? "" : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_725_0", (System.Object) DesignAdapterSponsorFactory.getParameterString(dp,ctx));
+			properties[0] = dp == null ? "" : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_725_0", (System.Object) DesignAdapterSponsorFactory.getParameterString(dp,ctx));
 
-			return x;
+			return properties;
 		}
 		public CornerRoundPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1483,22 +1483,22 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.SM.ICornerChamferOperation cc
 				= (com.renvonix.design.SM.ICornerChamferOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
+			properties = new System.String[propertyCount];
 			com.renvonix.parametrics.IDoubleParameter dp1 = cc.getRightSetback();
 		    if (dp1 != null) //asymmetric
-				x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(dp1, ctx));
+				properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(dp1, ctx));
 			else {
 				com.renvonix.parametrics.IAngleParameter dp = cc.getAngle();
 				if( dp != null ) // 1 setback and an angle
-					x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getAngle(), ctx));
+					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getAngle(), ctx));
 				else // just 1 setback value
-					x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx));
+					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx));
 			}
 
-			return x;
+			return properties;
 		}
 		public CornerChamferPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1511,9 +1511,9 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x
+			System.Object adapter
 				= new com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignSectionViewTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return x;
+			return adapter;
 		}
 		public SectionViewSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1535,18 +1535,18 @@ public partial class DesignAdapterSponsorFactory
 				= s.getMultiThickFaces();
 			com.fenvovio.jgl.adapters.DoubleArray thicknesses
 				= s.getThicknesses();
-			System.String[] x;
-			int x_length4
+			System.String[] properties;
+			int propertyCount
 				= 4;
-			x = new System.String[x_length4];
+			properties = new System.String[propertyCount];
 			// The shell side is passed as a boxed Boolean, so the localized format decides how
 			// true and false read. The face lines are counts of the removed faces and of the faces
 			// with their own thickness.
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_730", (System.Object) new java.lang.Boolean(s.shellInside()));
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_731", (System.Object) DesignAdapterSponsorFactory.getParameterString(s.getThickness(),ctx));
-			x[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_732", (System.Object) new java.lang.Integer(removedFaces.size()));
-			x[3] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_733", (System.Object) new java.lang.Integer(multiThickFaces.size()));
-			return x;
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_730", (System.Object) new java.lang.Boolean(s.shellInside()));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_731", (System.Object) DesignAdapterSponsorFactory.getParameterString(s.getThickness(),ctx));
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_732", (System.Object) new java.lang.Integer(removedFaces.size()));
+			properties[3] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_733", (System.Object) new java.lang.Integer(multiThickFaces.size()));
+			return properties;
 		}
 		public ShellPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1560,14 +1560,14 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IScaleOperation scale
 				= (com.renvonix.design.IScaleOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length1];
+			properties = new System.String[propertyCount];
 			// Both flags are passed as boxed Booleans into their localized formats.
-			x[0] = LString.getLocalizedString("DLG_ScalePage_AboutCentroid_1", (System.Object) new java.lang.Boolean(scale.isAboutCentroid()));
-			x[1] = LString.getLocalizedString("DLG_ScalePage_Uniform_1", (System.Object) new java.lang.Boolean(scale.isUniform()));
-			return x;
+			properties[0] = LString.getLocalizedString("DLG_ScalePage_AboutCentroid_1", (System.Object) new java.lang.Boolean(scale.isAboutCentroid()));
+			properties[1] = LString.getLocalizedString("DLG_ScalePage_Uniform_1", (System.Object) new java.lang.Boolean(scale.isUniform()));
+			return properties;
 		}
 		public ScalePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -1580,14 +1580,14 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IDefineSketchOperation ds
 				= (com.renvonix.design.IDefineSketchOperation) argument;
-			System.String[] x;
-			int x_length2
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length2];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_734");
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_734");
 			// The second line depends on whether the defined sketch has any open figures.
-			x[1] = !(ds.getDefinedSketch().getFigure().getOpenFigures().isEmpty())? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_736") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_735");
-			return x;
+			properties[1] = !(ds.getDefinedSketch().getFigure().getOpenFigures().isEmpty())? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_736") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_735");
+			return properties;
 		}
 		public DefineSketchPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -1600,12 +1600,12 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IDefineSketchXYZOperation operation
 				= (com.renvonix.design.IDefineSketchXYZOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_734");
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_734");
+			return properties;
 		}
 		public DefineSketchXYZPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -1619,8 +1619,8 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IDesignSketch sketch =
 			((com.renvonix.design.IDesignSketch) source);
-			System.Object x = new SketchTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true,sketch);
-			return x;
+			System.Object adapter = new SketchTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true,sketch);
+			return adapter;
 		}
 		public SketchSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1646,11 +1646,11 @@ public partial class DesignAdapterSponsorFactory
 					iter = state.getWarnings().start();
 					while( !iter.atEnd() )
 						list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
-					int x_length1
+					int errorCount
 						= list.size();
-					com.renvonix.utils.ErrorState[] x = new com.renvonix.utils.ErrorState[x_length1];
-					list.copyTo(x);
-					return x;
+					com.renvonix.utils.ErrorState[] errors = new com.renvonix.utils.ErrorState[errorCount];
+					list.copyTo(errors);
+					return errors;
 				}
 				else{
 					return null;}
@@ -1662,16 +1662,16 @@ public partial class DesignAdapterSponsorFactory
 				com.renvonix.design.IDesignState state =
 				((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
 				System.Boolean suppressed = state.isSuppressed();
-				int x;
+				int iconIndex;
 				if (suppressed)
-					x = DesignAdapterSponsorFactory.getSuppressedIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(sketch));
+					iconIndex = DesignAdapterSponsorFactory.getSuppressedIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(sketch));
 				else
-					x = DesignAdapterSponsorFactory.getIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(sketch));
-				return x;
+					iconIndex = DesignAdapterSponsorFactory.getIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(sketch));
+				return iconIndex;
 			}
 			public override System.String getText(){
-				System.String x = ((com.renvonix.utils.INameProducer) sketch).getName();
-				return x;
+				System.String displayText = ((com.renvonix.utils.INameProducer) sketch).getName();
+				return displayText;
 			}
 			/// <summary>
 			/// A null state keeps the default colour. Any state that is not fully applied, or is
@@ -1680,8 +1680,8 @@ public partial class DesignAdapterSponsorFactory
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IDesignState state =
 				((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
-				com.ms.wfc.ui.Color x = state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
-				return x;
+				com.ms.wfc.ui.Color textColor = state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
+				return textColor;
 			}
 			/// <summary>
 			/// The count adds open and closed figures. For example, 2 closed plus 1 open gives 3,
@@ -1689,16 +1689,16 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override System.String[] getProperties(){
 				com.renvonix.design.IDesignSketch ds = (com.renvonix.design.IDesignSketch) getSource();
-				System.String[] x;
-				int x_length1
+				System.String[] properties;
+				int propertyCount
 					= 2;
-				x = new System.String[x_length1];
+				properties = new System.String[propertyCount];
 				com.renvonix.geometry.FigureUV figure =
 				ds.getFigure();
 				com.fenvovio.jgl.Sequence seq = figure.getOpenFigures();
-				x[0] = !seq.isEmpty()? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_738") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_737");
-				x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_741", (System.Object) new java.lang.Integer(figure.getClosedFigures().size()+seq.size()));
-				return x;
+				properties[0] = !seq.isEmpty()? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_738") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_737");
+				properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_741", (System.Object) new java.lang.Integer(figure.getClosedFigures().size()+seq.size()));
+				return properties;
 			}
 			public SketchTreeAdapter(SketchSponsor parent,com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,com.renvonix.design.IDesignSketch sketch):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;this.sketch=sketch;}
 		}
@@ -1711,8 +1711,8 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketchXYZ =
 			((com.renvonix.design.sketchXYZ.IDesignSketchXYZ) source);
-			System.Object x = new SketchXYZTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true,sketchXYZ);
-			return x;
+			System.Object adapter = new SketchXYZTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true,sketchXYZ);
+			return adapter;
 		}
 		public SketchXYZSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1738,11 +1738,11 @@ public partial class DesignAdapterSponsorFactory
 					iter = state.getWarnings().start();
 					while( !iter.atEnd() )
 						list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
-					int x_length1
+					int errorCount
 						= list.size();
-					com.renvonix.utils.ErrorState[] x = new com.renvonix.utils.ErrorState[x_length1];
-					list.copyTo(x);
-					return x;
+					com.renvonix.utils.ErrorState[] errors = new com.renvonix.utils.ErrorState[errorCount];
+					list.copyTo(errors);
+					return errors;
 				}
 				else
 				{return null;}
@@ -1751,22 +1751,22 @@ public partial class DesignAdapterSponsorFactory
 				com.renvonix.design.IDesignState state =
 				((com.renvonix.design.IDesignOperation)sketchXYZ.getOperation()).getState();
 				System.Boolean suppressed = state.isSuppressed();
-				int x;
+				int iconIndex;
 				if (suppressed)
-					x = DesignAdapterSponsorFactory.getSuppressedIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(sketchXYZ));
+					iconIndex = DesignAdapterSponsorFactory.getSuppressedIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(sketchXYZ));
 				else
-					x = DesignAdapterSponsorFactory.getIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(sketchXYZ));
-				return x;
+					iconIndex = DesignAdapterSponsorFactory.getIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(sketchXYZ));
+				return iconIndex;
 			}
 			public override System.String getText(){
-				System.String x = ((com.renvonix.utils.INameProducer) sketchXYZ).getName();
-				return x;
+				System.String displayText = ((com.renvonix.utils.INameProducer) sketchXYZ).getName();
+				return displayText;
 			}
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IDesignState state =
 				((com.renvonix.design.IDesignOperation)sketchXYZ.getOperation()).getState();
-				com.ms.wfc.ui.Color x = state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
-				return x;
+				com.ms.wfc.ui.Color textColor = state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
+				return textColor;
 			}
 			/// <summary>
 			/// The count adds open and closed 3D figures, in the same way as for 2D sketches.
@@ -1774,16 +1774,16 @@ public partial class DesignAdapterSponsorFactory
 			public override System.String[] getProperties(){
 				com.renvonix.design.sketchXYZ.IDesignSketchXYZ ds =
 				((com.renvonix.design.sketchXYZ.IDesignSketchXYZ) getSource());
-				System.String[] x;
-				int x_length1
+				System.String[] properties;
+				int propertyCount
 					= 2;
-				x = new System.String[x_length1];
+				properties = new System.String[propertyCount];
 				com.renvonix.geometry.FigureXYZ figure =
 				ds.getFigureXYZ();
 				com.fenvovio.jgl.Sequence seq = figure.getOpenFigures();
-				x[0] = !seq.isEmpty()? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_738") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_737");
-				x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_741", (System.Object) new java.lang.Integer(figure.getClosedFigures().size()+seq.size()));
-				return x;
+				properties[0] = !seq.isEmpty()? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_738") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_737");
+				properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_741", (System.Object) new java.lang.Integer(figure.getClosedFigures().size()+seq.size()));
+				return properties;
 			}
 			public SketchXYZTreeAdapter(SketchXYZSponsor parent,com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketchXYZ):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;this.sketchXYZ=sketchXYZ;}
 		}
@@ -1795,13 +1795,13 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.ISolidPrimitiveOperation sp
 				= (com.renvonix.design.ISolidPrimitiveOperation) argument;
-			System.String[] x;
-			int x_length1
+			System.String[] properties;
+			int propertyCount
 				= 1;
-			x = new System.String[x_length1];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (sp.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (sp.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
 				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722"): LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723")));
-			return x;
+			return properties;
 		}
 		public SolidPrimitivePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass){
 		}
@@ -1821,8 +1821,8 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignState) source);
 			com.renvonix.design.IDesignOperation operation = state.getOperation();
 			imageIndex = DesignAdapterSponsorFactory.getIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(operation));
-			System.Object x = new DesignStateTreeAdapter(this,selector,source,null,0,0,true,state);
-			return x;
+			System.Object adapter = new DesignStateTreeAdapter(this,selector,source,null,0,0,true,state);
+			return adapter;
 		}
 		public DesignStateSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector, com.renvonix.utils.SponsoredFactory propertiesFactory):base(sourceClass)
 		{
@@ -1844,7 +1844,7 @@ public partial class DesignAdapterSponsorFactory
 			/// already has one when the tree expands it.
 			/// </summary>
 			public override bool hasDescendants(com.renvonix.ui.AdaptedTreeNode parentNode){
-				System.Boolean x = true;
+				System.Boolean hasChildren = true;
 				com.renvonix.design.IDesignOperation operation =state.getOperation();
 				if (operation is com.renvonix.design.IDesignBooleanOperation){
 					sketches = new com.fenvovio.jgl.Array();
@@ -1855,7 +1855,7 @@ public partial class DesignAdapterSponsorFactory
 					// The XOR with true is a negation: the result is true only when there is at
 					// least one tool info holder. For example, an empty list gives true ^ true,
 					// which is false.
-					x = toolInfoHolders.isEmpty() ^ x;
+					hasChildren = toolInfoHolders.isEmpty() ^ hasChildren;
 				}
 				else if (operation is com.renvonix.design.ITopologyOperation){
 					sketches = new com.fenvovio.jgl.Array();
@@ -1876,14 +1876,14 @@ public partial class DesignAdapterSponsorFactory
 					// An operation that defines a sketch or 3D sketch never shows children, even
 					// when its lists are not empty. Otherwise it has children when at least one of
 					// the three lists is non-empty.
-					x = !(state.definesSketch() || state.definesSketchXYZ() || (sketches.isEmpty() && sketchXYZs.isEmpty() && childStates.isEmpty()));
+					hasChildren = !(state.definesSketch() || state.definesSketchXYZ() || (sketches.isEmpty() && sketchXYZs.isEmpty() && childStates.isEmpty()));
 				} else {
 					// Operations that are neither design Boolean nor topology operations are
 					// leaves. The lists are left unchanged here, so they may still be null or hold
 					// an earlier result.
-					x = false;
+					hasChildren = false;
 				}
-				return x;
+				return hasChildren;
 			}
 			/// <summary>
 			/// This relies on hasDescendants having run first, because sketches, sketchXYZs and
@@ -1908,27 +1908,27 @@ public partial class DesignAdapterSponsorFactory
 				iter = state.getWarnings().start();
 				while( !iter.atEnd() )
 					list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
-				int x_length1
+				int errorCount
 					= list.size();
-				com.renvonix.utils.ErrorState[] x = new com.renvonix.utils.ErrorState[x_length1];
-				list.copyTo(x);
-				com.renvonix.utils.ErrorState[] x_1 = x;
+				com.renvonix.utils.ErrorState[] errors = new com.renvonix.utils.ErrorState[errorCount];
+				list.copyTo(errors);
+				com.renvonix.utils.ErrorState[] x_1 = errors;
 				return x_1;
 			}
 			public override System.String[] getProperties(){
 				// The properties factory picks the summary sponsor by the operation's class. The
 				// result is cast to a string array, so every properties sponsor it returns must
 				// produce a string array. A null result passes through unchanged.
-				System.String[] x = (System.String[]) this.parent.propertiesFactory.newInstance(state.getOperation());
-				return x;
+				System.String[] properties = (System.String[]) this.parent.propertiesFactory.newInstance(state.getOperation());
+				return properties;
 			}
 			/// <summary>
 			/// Italics flag a state that has either errors or warnings. The error state icon,
 			/// however, appears only for errors.
 			/// </summary>
 			public override com.ms.wfc.ui.Font getFont(){
-				com.ms.wfc.ui.Font x = !state.hasErrors() && !state.hasWarnings()? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
-				return x;
+				com.ms.wfc.ui.Font font = !state.hasErrors() && !state.hasWarnings()? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
+				return font;
 			}
 			/// <summary>
 			/// Precedence, highest first: a sheet-metal hole, then the Boolean sketch icon, then
@@ -1939,7 +1939,7 @@ public partial class DesignAdapterSponsorFactory
 			public override int getIconIndex(){
 				System.Boolean suppressed = state.isSuppressed();
 				com.renvonix.design.IDesignOperation operation = (com.renvonix.design.IDesignOperation) state.getOperation();
-				int x;
+				int iconIndex;
 				bool sheetMetalHole = false;
 				if (operation is com.renvonix.design.IHoleOperation){
 					System.Object p = state.getOwner().getOwnedDesign();
@@ -1951,22 +1951,22 @@ public partial class DesignAdapterSponsorFactory
 				if (!sheetMetalHole && operation is com.renvonix.design.SM.IBooleanSketchOperation)
 					iconIndexForBooleanSketchFeature = DesignAdapterSponsorFactory.getIconIndexForBooleanSketchFeature(operation,suppressed);
 				if (sheetMetalHole)
-					x = DesignAdapterSponsorFactory.SM_HOLE_INDEX;
+					iconIndex = DesignAdapterSponsorFactory.SM_HOLE_INDEX;
 				else if (iconIndexForBooleanSketchFeature > 0)
-					x = iconIndexForBooleanSketchFeature;
+					iconIndex = iconIndexForBooleanSketchFeature;
 				else if (operation is com.renvonix.design.ILoftOperation)
-					x = DesignAdapterSponsorFactory.getIconIndexForLoftFeature(operation,suppressed);
+					iconIndex = DesignAdapterSponsorFactory.getIconIndexForLoftFeature(operation,suppressed);
 				else if (operation is com.renvonix.design.IDesignBooleanOperation)
-					x = DesignAdapterSponsorFactory.getIconIndexForDesignBooleanFeature(((com.renvonix.design.IDesignBooleanOperation) operation).getOperator().GetHashCode(),suppressed);
+					iconIndex = DesignAdapterSponsorFactory.getIconIndexForDesignBooleanFeature(((com.renvonix.design.IDesignBooleanOperation) operation).getOperator().GetHashCode(),suppressed);
 				else if (suppressed)
-					x = DesignAdapterSponsorFactory.getSuppressedIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(operation));
+					iconIndex = DesignAdapterSponsorFactory.getSuppressedIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(operation));
 				else
-					x = DesignAdapterSponsorFactory.getIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(operation));
-				return x;
+					iconIndex = DesignAdapterSponsorFactory.getIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(operation));
+				return iconIndex;
 			}
 			public override int getStateIconIndex(){
-				int x = !state.hasErrors() ? -1 : LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_STATE");
-				return x;
+				int stateIcon = !state.hasErrors() ? -1 : LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_STATE");
+				return stateIcon;
 			}
 			/// <summary>
 			/// The order is sketches, then 3D sketches, then tool info holders, then child states,
@@ -1974,26 +1974,26 @@ public partial class DesignAdapterSponsorFactory
 			/// it expects hasDescendants to have filled the lists.
 			/// </summary>
 			public override com.fenvovio.jgl.Container getSubSources(){
-				com.fenvovio.jgl.Sequence x
+				com.fenvovio.jgl.Sequence subSources
 					= new com.fenvovio.jgl.Array();
-				com.fenvovio.jgl.algorithms.Copying.copy(sketches, x);
-				com.fenvovio.jgl.algorithms.Copying.copy(sketchXYZs, x);
+				com.fenvovio.jgl.algorithms.Copying.copy(sketches, subSources);
+				com.fenvovio.jgl.algorithms.Copying.copy(sketchXYZs, subSources);
 				if( toolInfoHolders != null ) 
-					com.fenvovio.jgl.algorithms.Copying.copy(toolInfoHolders, x);
-				com.fenvovio.jgl.algorithms.Copying.copy(childStates, x);
-				return x;
+					com.fenvovio.jgl.algorithms.Copying.copy(toolInfoHolders, subSources);
+				com.fenvovio.jgl.algorithms.Copying.copy(childStates, subSources);
+				return subSources;
 			}
 			public override System.String getText(){
-				System.String x = ((com.renvonix.utils.INameProducer) state).getName();
-				return x;
+				System.String displayText = ((com.renvonix.utils.INameProducer) state).getName();
+				return displayText;
 			}
 			/// <summary>
 			/// Text is greyed when the state is not applied, is suppressed, or is pending. Here the
 			/// state is assumed to be non-null, unlike in the sketch adapters.
 			/// </summary>
 			public override com.ms.wfc.ui.Color getTextColor(){
-				com.ms.wfc.ui.Color x = !state.isApplied() || state.isSuppressed() || state.isPending() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
-				return x;
+				com.ms.wfc.ui.Color textColor = !state.isApplied() || state.isSuppressed() || state.isPending() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
+				return textColor;
 			}
 			public DesignStateTreeAdapter(DesignStateSponsor parent,com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,com.renvonix.design.IDesignState state):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;this.state=state;}
 		}
@@ -2007,16 +2007,16 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.ISweepSketchOperation s
 				= (com.renvonix.design.ISweepSketchOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
-			System.String[] x;
-			int x_length2
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length2];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_742", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(s.getSketch()));
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_742", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(s.getSketch()));
 			// An empty second line stands in for a missing draft angle.
-			x[1] = (s.getDraftAngle() != null)?
+			properties[1] = (s.getDraftAngle() != null)?
 			LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_720", (System.Object) DesignAdapterSponsorFactory.getParameterString(s.getDraftAngle(), ctx)) :
 			"";
-			return x;
+			return properties;
 		}
 		public SweepPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -2031,13 +2031,13 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.ITabOperation t
 				= (com.renvonix.design.ITabOperation) argument;
-			System.String[] x;
-			int x_length2
+			System.String[] properties;
+			int propertyCount
 				= 2;
-			x = new System.String[x_length2];
-			x[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(t.getSketch()));
-			x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Tab"));
-			return x;
+			properties = new System.String[propertyCount];
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_719", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(t.getSketch()));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Tab"));
+			return properties;
 		}
 		public TabPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -2052,8 +2052,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			System.Object x = new TimeLineBar();
-			return x;
+			System.Object timeLineBar = new TimeLineBar();
+			return timeLineBar;
 		}
 		public TimeLineBarSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -2065,11 +2065,11 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.ui.TreeAdapter(
+			System.Object adapter = new com.renvonix.ui.TreeAdapter(
 			(com.renvonix.utils.AdapterSelector)
 			this.selector,
 			source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return x;
+			return adapter;
 		}
 		public DefaultTreeAdapterSponsor5(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{

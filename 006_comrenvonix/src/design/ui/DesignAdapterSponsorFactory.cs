@@ -909,11 +909,11 @@ namespace com.renvonix.design.ui
 				// When suppressed components are hidden, suppression is judged against this
 				// assembly's configuration ID. When they are shown, the ID stays null and is not
 				// used.
-				bool flag = ((EngineeringContext)selector.getContext()).getShowStatus("Show suppressed assm components");
+				bool showSuppressed = ((EngineeringContext)selector.getContext()).getShowStatus("Show suppressed assm components");
 
 				// if on suppressed false, then look at ids;
 				java.lang.Integer id = null;
-				if(!flag) {
+				if(!showSuppressed) {
 					id = ((com.renvonix.design.client.DesignInstance)(com.renvonix.design.client.AssemblyInstance)this.getSource()).getConfigurationID();
 				}
 				while(inclusionEnumerator.hasMoreElements())
@@ -924,7 +924,7 @@ namespace com.renvonix.design.ui
 					if(instance.getInclusion() is com.renvonix.design.server.PreviewInclusion) {
 						continue;
 					}
-					if(flag || !(instance.getInclusion().isSuppressed(id))){
+					if(showSuppressed || !(instance.getInclusion().isSuppressed(id))){
 
 						com.renvonix.design.client.DesignInstance included = instance.getIncludedDesign();
 						//: if it is another assembly, 
@@ -1377,11 +1377,11 @@ namespace com.renvonix.design.ui
 					// With no configurations, the name gets " - Not available". With one, the name
 					// is shown alone. With several, the configuration name is appended. For
 					// example, "Bracket - Default".
-					string tmp = "Not available";
+					string notAvailableText = "Not available";
 					int configCount = this.design.getDesign().getConfigurationCount();
 					if(configCount == 0)
 					{
-						retVal = retVal + " - " + tmp;
+						retVal = retVal + " - " + notAvailableText;
 						text = retVal;
 					}
 					else if(configCount == 1)
@@ -1405,9 +1405,9 @@ namespace com.renvonix.design.ui
 						}
 						if(config != null)
 						{
-							tmp = config.getName();
+							notAvailableText = config.getName();
 						}
-						retVal = retVal + " - " + tmp;
+						retVal = retVal + " - " + notAvailableText;
 						text = retVal;
 					}
 				}
@@ -2000,7 +2000,7 @@ namespace com.renvonix.design.ui
 						// The index is zero-based, so the first included copy of a design reads
 						// "<1>".
 						int i = this.inclusion.getIncludedDesignIndex() + 1;
-						string tmp = "Not found";
+						string notFoundText = "Not found";
 						com.renvonix.design.client.DesignInstance includedDesign = this.inclusion.getIncludedDesign();
 						IDesign design = includedDesign.getDesign();
 						if(design != null)
@@ -2008,7 +2008,7 @@ namespace com.renvonix.design.ui
 							int configCount = design.getConfigurationCount();
 							if(configCount == 0)
 							{
-								text = text + "<" + i + ">" + " - " + tmp;
+								text = text + "<" + i + ">" + " - " + notFoundText;
 							}
 							else
 							{
@@ -2022,13 +2022,13 @@ namespace com.renvonix.design.ui
 								{
 									if(config != null)
 									{
-										tmp = config.getName();
+										notFoundText = config.getName();
 									}
 									else
 									{
-										tmp = this.inclusion.getDeletedDesignConfigurationName();
+										notFoundText = this.inclusion.getDeletedDesignConfigurationName();
 									}
-									text = text + "<" + i + ">" + " - " + tmp;
+									text = text + "<" + i + ">" + " - " + notFoundText;
 								}
 								else
 								{
@@ -2040,7 +2040,7 @@ namespace com.renvonix.design.ui
 						{
 							// A design that cannot be loaded still shows its index, followed by
 							// "Not found".
-							text = text + "<" + i + ">" + " - " + tmp;
+							text = text + "<" + i + ">" + " - " + notFoundText;
 						}
 					}
 					IDesignInclusion inclusionData = this.inclusion.getInclusion();
@@ -2192,9 +2192,9 @@ namespace com.renvonix.design.ui
 						// detail. A mating without errors returns null, not an empty array.
 						holder.add(new com.renvonix.utils.ErrorState(0, 0, (string)itor.nextElement(), ""));
 					}
-					com.renvonix.utils.ErrorState[] retVal = new com.renvonix.utils.ErrorState[holder.size()];
-					holder.copyTo(retVal);
-					returnValue = retVal;
+					com.renvonix.utils.ErrorState[] errorStates = new com.renvonix.utils.ErrorState[holder.size()];
+					holder.copyTo(errorStates);
+					returnValue = errorStates;
 				}
 
 				return returnValue;
@@ -2282,11 +2282,11 @@ namespace com.renvonix.design.ui
 			}
 			public override string[] getProperties()
 			{
-				string[] retVal = new string[2];
-				retVal[0] = this.getText();
+				string[] properties = new string[2];
+				properties[0] = this.getText();
 				// The second property is chosen by whether the plane is fixed.
-				retVal[1] = (!((com.renvonix.design.client.PlaneInstance)this.getSource()).isFixed()) ? com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_714") : com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_713");
-				return retVal;
+				properties[1] = (!((com.renvonix.design.client.PlaneInstance)this.getSource()).isFixed()) ? com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_714") : com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_713");
+				return properties;
 			}
 			public override bool isPrimary()
 			{
@@ -2303,10 +2303,10 @@ namespace com.renvonix.design.ui
 			}
 			public override string[] getProperties()
 			{
-				string[] retVal = new string[2];
-				retVal[0] = this.getText();
-				retVal[1] = !((com.renvonix.design.client.AxisInstance)this.getSource()).isFixed() ? com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_714") : com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_713");
-				return retVal;
+				string[] properties = new string[2];
+				properties[0] = this.getText();
+				properties[1] = !((com.renvonix.design.client.AxisInstance)this.getSource()).isFixed() ? com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_714") : com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_713");
+				return properties;
 			}
 			public override bool isPrimary()
 			{
@@ -2322,12 +2322,12 @@ namespace com.renvonix.design.ui
 			}
 			public override string[] getProperties()
 			{
-				string[] retVal = new string[2];
-				retVal[0] = this.getText();
+				string[] properties = new string[2];
+				properties[0] = this.getText();
 				// Points always show the same second property, because no fixed check is made for
 				// them.
-				retVal[1] = com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_714");
-				return retVal;
+				properties[1] = com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_714");
+				return properties;
 			}
 			public override bool isPrimary()
 			{
@@ -2446,27 +2446,27 @@ namespace com.renvonix.design.ui
 				bool isAssemblySurf = true;
 				com.renvonix.design.client.SurfaceInstance instance = (com.renvonix.design.client.SurfaceInstance)this.getSource();
 				com.renvonix.design.client.DesignInstance owner = (instance == null) ? null : instance.getOwner();
-				com.ms.wfc.ui.Color ret;
+				com.ms.wfc.ui.Color textColor;
 
 				// A surface owned by a blank-part inclusion with hidden geometry is always gray,
 				// whatever its state.
 				if((owner != null) && (owner.getInclusion() != null) && (owner.getInclusion().isBlankPart() == isAssemblySurf) && (!owner.isGeometryVisible()))
 				{
-					ret = com.ms.wfc.ui.Color.LIGHTGRAY;
+					textColor = com.ms.wfc.ui.Color.LIGHTGRAY;
 				}
 				else
 				{
 					IDesignState localState = this.getState();
 					if(isVisible() && (localState != null) && (!localState.isPending()) && localState.isApplied() && (!localState.isSuppressed()))
 					{
-						ret = base.getTextColor();
+						textColor = base.getTextColor();
 					}
 					else
 					{
-						ret = com.ms.wfc.ui.Color.LIGHTGRAY;
+						textColor = com.ms.wfc.ui.Color.LIGHTGRAY;
 					}
 				}
-				return ret;
+				return textColor;
 			}
 			public override int getIconIndex()
 			{
@@ -2551,8 +2551,8 @@ namespace com.renvonix.design.ui
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
 					// When the selector returns null, the surface's own edges are used as sources.
-					com.fenvovio.jgl.Container ret = this.selector.updateSurfaceInstanceEdgeAdapters(instance);
-					return (ret == null) ? instance.getEdges() : ret;
+					com.fenvovio.jgl.Container refreshedAdapters = this.selector.updateSurfaceInstanceEdgeAdapters(instance);
+					return (refreshedAdapters == null) ? instance.getEdges() : refreshedAdapters;
 				}
 
 				public override Boolean canSelect()
@@ -2589,8 +2589,8 @@ namespace com.renvonix.design.ui
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
-					com.fenvovio.jgl.Container ret = this.selector.updateSurfaceInstanceFaceAdapters(instance);
-					return (ret == null) ? instance.getFaces() : ret;
+					com.fenvovio.jgl.Container refreshedAdapters = this.selector.updateSurfaceInstanceFaceAdapters(instance);
+					return (refreshedAdapters == null) ? instance.getFaces() : refreshedAdapters;
 				}
 
 				public override Boolean canSelect()
@@ -2627,8 +2627,8 @@ namespace com.renvonix.design.ui
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
-					com.fenvovio.jgl.Container ret = this.selector.updateSurfaceInstanceVertexAdapters(instance);
-					return (ret == null) ? instance.getVertices() : ret;
+					com.fenvovio.jgl.Container refreshedAdapters = this.selector.updateSurfaceInstanceVertexAdapters(instance);
+					return (refreshedAdapters == null) ? instance.getVertices() : refreshedAdapters;
 				}
 
 				public override Boolean canSelect()
@@ -2730,14 +2730,14 @@ namespace com.renvonix.design.ui
 			}
 			public override string getText()
 			{
-				string str = base.getText();
+				string partText = base.getText();
 				// An unnamed part falls back to the localized part label, and the label is stored.
-				if(str == null || str.Equals(""))
+				if(partText == null || partText.Equals(""))
 				{
-					str = getString("PART_LABEL");
-					this.setText(str);
+					partText = getString("PART_LABEL");
+					this.setText(partText);
 				}
-				return str;
+				return partText;
 			}
 			public class partEdgesCategory : com.renvonix.engineering.ui.Category
 			{
@@ -2752,8 +2752,8 @@ namespace com.renvonix.design.ui
 				{
 					// The selector may return refreshed edge adapters. When it returns null, the
 					// part's own edges are used.
-					com.fenvovio.jgl.Container ret = this.selector.updateEdgeAdapters(part);
-					return (ret == null) ? part.getEdges() : ret;
+					com.fenvovio.jgl.Container refreshedAdapters = this.selector.updateEdgeAdapters(part);
+					return (refreshedAdapters == null) ? part.getEdges() : refreshedAdapters;
 				}
 				/// <summary>
 				/// Is node's adapter selectable
@@ -2783,8 +2783,8 @@ namespace com.renvonix.design.ui
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
-					com.fenvovio.jgl.Container ret = this.selector.updateFaceAdapters(part);
-					return (ret == null) ? part.getFaces() : ret;
+					com.fenvovio.jgl.Container refreshedAdapters = this.selector.updateFaceAdapters(part);
+					return (refreshedAdapters == null) ? part.getFaces() : refreshedAdapters;
 				}
 				public override Boolean canSelect()
 				{
@@ -2809,8 +2809,8 @@ namespace com.renvonix.design.ui
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
-					com.fenvovio.jgl.Container ret = this.selector.updateVertexAdapters(part);
-					return (ret == null) ? part.getVertices() : ret;
+					com.fenvovio.jgl.Container refreshedAdapters = this.selector.updateVertexAdapters(part);
+					return (refreshedAdapters == null) ? part.getVertices() : refreshedAdapters;
 				}
 				public override Boolean canSelect()
 				{

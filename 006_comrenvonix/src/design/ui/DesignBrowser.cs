@@ -106,9 +106,9 @@ namespace com.renvonix.design.ui{
                 // itself is kept.
                 for (ForwardIterator iter = viewers.start(); !iter.atEnd(); )
                 {
-                    ContextViewer v = (ContextViewer) ((Enumeration)iter).nextElement();
-                    if (v.getListenerContext() != null)
-                        v.terminate();
+                    ContextViewer viewer = (ContextViewer) ((Enumeration)iter).nextElement();
+                    if (viewer.getListenerContext() != null)
+                        viewer.terminate();
                 }
             }
             
@@ -202,14 +202,14 @@ namespace com.renvonix.design.ui{
                     {
                         for (ForwardIterator iter = browser.viewers.start(); !iter.atEnd(); )
                         {
-                            ContextViewer v = (ContextViewer) ((Enumeration)iter).nextElement();
-                            Control vc = v.getControl();
+                            ContextViewer viewer = (ContextViewer) ((Enumeration)iter).nextElement();
+                            Control vc = viewer.getControl();
                             // Each viewer consumes one progress step before it is updated,
                             // matching the one share per viewer set up at start.
                             if (progressStarted)
                             {
                                 BusyBodyManager.consume(bctx);
-                                if (v is ContextExplorer)
+                                if (viewer is ContextExplorer)
                                 {
                                     BusyBodyManager.setProgressText(bctx, LString.getLocalizedString("DLG_DesignExplorer_757"));
                                 }
@@ -228,11 +228,11 @@ namespace com.renvonix.design.ui{
                                 // method returns and after the lock is released.
                                 if (vc.getInvokeRequired())
                                 {
-                                    vc.invokeAsync(browser.updateContextViewerInvoker, new System.Object[] { v, argument });
+                                    vc.invokeAsync(browser.updateContextViewerInvoker, new System.Object[] { viewer, argument });
                                 }
                                 else
                                 {
-                                    browser.updateContextViewer(v, argument);
+                                    browser.updateContextViewer(viewer, argument);
                                 }
                             }
                         }

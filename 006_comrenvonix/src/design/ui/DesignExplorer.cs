@@ -153,8 +153,8 @@ public class DesignExplorer:ContextExplorer
 				{
 					
 					case 3: 
-						Object obj = note.getObject();
-						if ( !(obj is IDesignMember))
+						Object noteObject = note.getObject();
+						if ( !(noteObject is IDesignMember))
 						{
 							isThisRefresh = true;
 						}
@@ -982,8 +982,8 @@ public class DesignExplorer:ContextExplorer
 		if (@event.node is AdaptedTreeNode)
 		{
 			IAdapter iadapter = ((AdaptedTreeNode) @event.node).getAdapter();
-			Object obj = iadapter.getSource();
-			if (obj is DesignConfigurationInstance)
+			Object adapterSource = iadapter.getSource();
+			if (adapterSource is DesignConfigurationInstance)
 			{
 				// Configuration names can be edited only when configurations are allowed and the
 				// configuration's design is current.
@@ -993,7 +993,7 @@ public class DesignExplorer:ContextExplorer
 				}
 				else
 				{
-					DesignConfigurationInstance dcai = (DesignConfigurationInstance) obj;
+					DesignConfigurationInstance dcai = (DesignConfigurationInstance) adapterSource;
 					if ( !dcai.getDesignInstance().isCurrent())
 						@event.cancelEdit = true;
 				}
@@ -1012,8 +1012,8 @@ public class DesignExplorer:ContextExplorer
 			if (@event.node is AdaptedTreeNode)
 			{
 				IAdapter iadapter = ((AdaptedTreeNode) @event.node).getAdapter();
-				Object obj = iadapter.getSource();
-				if (obj is DesignAdapterSponsorFactory.StateCategory)
+				Object adapterSource = iadapter.getSource();
+				if (adapterSource is DesignAdapterSponsorFactory.StateCategory)
 				{
 					DesignBrowser designBrowser = (DesignBrowser) getBrowser();
 					IDesign design = designBrowser.getContext().getCurrentDesign().getDesign();

@@ -127,8 +127,8 @@ namespace com.renvonix.design.ui
 
             // Only this second read of the button ID picks the action. Buttons 16, 1024, 2048 and
             // 31 are fully handled here and never reach the base handler.
-            int num = @event.getButtonID();
-            switch (num)
+            int actionButtonID = @event.getButtonID();
+            switch (actionButtonID)
             {
                 default:
                     break;

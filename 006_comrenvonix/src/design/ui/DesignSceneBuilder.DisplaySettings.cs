@@ -204,20 +204,20 @@ namespace com.renvonix.design.ui
 				{
 					// assembly refinement
 					DesignInstance designToAddTopologyFrom = designContext.getCurrentDesign();
-					DesignInstance _root = designToAddTopologyFrom;
+					DesignInstance refinementRoot = designToAddTopologyFrom;
 					bool editContextChange = designContext.isChangingEditContext();
 					// While the edit context is changing back to the root, the bodies of the last
 					// edited design are refined, not the whole root.
 					if (editContextChange && designToAddTopologyFrom == rootDesign)
-						_root = designContext.getLastEditedDesign();
+						refinementRoot = designContext.getLastEditedDesign();
 					Sequence designSequence = new SList();
-					if (_root  is  PartInstance)
+					if (refinementRoot  is  PartInstance)
 					{
-						designSequence.add(new Pair(_root, null));
+						designSequence.add(new Pair(refinementRoot, null));
 					}
 					else
 					{
-						((AssemblyInstance) _root).collectAllSubPartConfigPairs(designSequence); 
+						((AssemblyInstance) refinementRoot).collectAllSubPartConfigPairs(designSequence); 
 					}
 					// The set drops repeated (body, config) pairs, so a body shared by several
 					// part instances in one configuration is refined once; the same body in two
@@ -277,19 +277,19 @@ namespace com.renvonix.design.ui
 		private ExtentXYZ findExtentsForDesign(DesignInstance design)
 		{
 			//extents for entire design
-			Object d = designExtentsMap.get(design);
+			Object cachedExtents = designExtentsMap.get(design);
 			// The cache holds only non-null extents, so a design without extents is asked again on
 			// every call and returns null.
-			if (null == d)
+			if (null == cachedExtents)
 			{
-				ExtentXYZ e = design.getDesign().getExtentsAll(null);
-				if (e != null)
+				ExtentXYZ extents = design.getDesign().getExtentsAll(null);
+				if (extents != null)
 				{
-					designExtentsMap.add(design, e);
-					return e;
+					designExtentsMap.add(design, extents);
+					return extents;
 				}
 			}
-			else return (ExtentXYZ) d;
+			else return (ExtentXYZ) cachedExtents;
 			return null;
 		}
 

@@ -269,27 +269,27 @@ namespace com.renvonix.design.ui {
                 vertexHotSpots.clear();
             }
             private bool showEdges() {
-                int flag;
+                int edgesShown;
                 // Edges show in modes with bit 2 or 4 set, in SURFACE_FACE_MESH_PRIORITY mode and
                 // in mode 8, and never with coarse display.
                 if (sceneBuilder.coarseDisplay || (viewMode & 2) != 2 && (viewMode & 4) != 4 && viewMode != SURFACE_FACE_MESH_PRIORITY && viewMode != 8) {
-                    flag = 0;
+                    edgesShown = 0;
                 } else {
-                    flag = 1;
+                    edgesShown = 1;
                 }
-                bool result = flag != 0;
+                bool result = edgesShown != 0;
                 return result;
             }
             private bool showFaces() {
-                int flag;
+                int facesShown;
                 // Faces show in modes with bit 1 set, in SURFACE_FACE_MESH_PRIORITY mode and in
                 // mode 8, and always with coarse display, so a coarse view is never left empty.
                 if (!sceneBuilder.coarseDisplay && (viewMode & 1) != 1 && viewMode != SURFACE_FACE_MESH_PRIORITY && viewMode != 8) {
-                    flag = 0;
+                    facesShown = 0;
                 } else {
-                    flag = 1;
+                    facesShown = 1;
                 }
-                bool result = flag != 0;
+                bool result = facesShown != 0;
                 return result;
             }
         }
@@ -678,23 +678,23 @@ namespace com.renvonix.design.ui {
                 sceneBuilder.updateFrameSet((com.fenvovio.jgl.Container)surface.getVertices(), vertexSetFrame, (com.renvonix.ui.directX.FrameSpecializer)new DesignSceneBuilder.SurfaceInstanceWrapper.SurfaceVertexHotSpotSpecializer(this));
             }
             private bool showEdges() {
-                int flag;
+                int edgesShown;
                 if (sceneBuilder.coarseDisplay || (viewMode & 2) != 2 && (viewMode & 4) != 4 && viewMode != SURFACE_FACE_MESH_PRIORITY && viewMode != 8) {
-                    flag = 0;
+                    edgesShown = 0;
                 } else {
-                    flag = 1;
+                    edgesShown = 1;
                 }
-                bool result = flag != 0;
+                bool result = edgesShown != 0;
                 return result;
             }
             private bool showFaces() {
-                int flag;
+                int facesShown;
                 if (!sceneBuilder.coarseDisplay && (viewMode & 1) != 1 && viewMode != SURFACE_FACE_MESH_PRIORITY && viewMode != 8) {
-                    flag = 0;
+                    facesShown = 0;
                 } else {
-                    flag = 1;
+                    facesShown = 1;
                 }
-                bool result = flag != 0;
+                bool result = facesShown != 0;
                 return result;
             }
         }

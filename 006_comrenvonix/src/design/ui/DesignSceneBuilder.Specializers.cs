@@ -370,7 +370,7 @@ namespace com.renvonix.design.ui
         }
         public virtual bool updateSolidBody(ISolidBody solidBody, HashMap configOverridenColorMap, bool refinementsWereSet, IBusyBodyContextObject key, DesignContext designContext)
         {
-            bool flag = false;
+            bool updated = false;
 
             // Model updates on the root session are locked while the wrapper reads the body. The
             // finally block unlocks them even if updateState throws.
@@ -381,7 +381,7 @@ namespace com.renvonix.design.ui
             {
                 SolidBodyWrapper solidBodyWrapper = (SolidBodyWrapper)getCanvas().getVisualForObject(solidBody);
                 solidBodyWrapper.setRefinementsWereSet(refinementsWereSet);
-                flag = solidBodyWrapper.updateState(key, configOverridenColorMap, this.processForDrawing);
+                updated = solidBodyWrapper.updateState(key, configOverridenColorMap, this.processForDrawing);
             }
             finally
             {
@@ -389,7 +389,7 @@ namespace com.renvonix.design.ui
                     designContext.getCurrentSession().getRootSession().unlockModelUpdate();
             }
 
-            return flag;
+            return updated;
         }
         public virtual void consolidateSolidBodyMeshes(ISolidBody solidBody, DesignContext designContext)
         {

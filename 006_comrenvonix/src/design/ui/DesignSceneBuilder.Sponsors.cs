@@ -78,12 +78,12 @@ namespace com.renvonix.design.ui
 						// along it.
 						VectorXYZ fv = new VectorXYZ(PointXYZ.ORIGIN_XYZ, extents.upper);
 						VectorXYZ lv = new VectorXYZ(extents.lower, PointXYZ.ORIGIN_XYZ);
-						Sequence r = axisLine.getScaleFactor(fv, lv);
+						Sequence scaleFactors = axisLine.getScaleFactor(fv, lv);
 						
 						// The sequence holds the forward scale at its front and the backward scale
 						// at its back.
-						startScale = (double)((java.lang.Double)r.front()).doubleValue();
-						endScale = (double)((java.lang.Double)r.back()).doubleValue();
+						startScale = (double)((java.lang.Double)scaleFactors.front()).doubleValue();
+						endScale = (double)((java.lang.Double)scaleFactors.back()).doubleValue();
 					}
 					else
 					{
@@ -511,19 +511,19 @@ namespace com.renvonix.design.ui
 			/// </summary>
 			public virtual bool execute(object first, object second)
 			{
-				PickData p1 = (PickData)first;
-				PickData p2 = (PickData)second;
-				int m1 = p1.getPriority();
-				int m2 = p2.getPriority();
+				PickData firstPick = (PickData)first;
+				PickData secondPick = (PickData)second;
+				int firstPriority = firstPick.getPriority();
+				int secondPriority = secondPick.getPriority();
 				bool rv;
-				if (m1 == m2)
+				if (firstPriority == secondPriority)
 				{
 					// Equal distances return false both ways, so such picks count as equivalent.
-					rv = p1.getDistanceFromCamera() > p2.getDistanceFromCamera();
+					rv = firstPick.getDistanceFromCamera() > secondPick.getDistanceFromCamera();
 				}
 				else
 				{
-					rv = m1 > m2;
+					rv = firstPriority > secondPriority;
 				}
 
 				return rv;
@@ -844,16 +844,16 @@ namespace com.renvonix.design.ui
 				public override int getAnnotationColor()
 				{
 					// Annotations drawn here are always white, whatever the source.
-					int r = Color.White.ToArgb();
-					return r;
+					int color = Color.White.ToArgb();
+					return color;
 				}
 				
 				public override double getLeaderScaleFactor()
 				{
 					// Leader size follows the scene builder's dimension arrow scale, so
 					// annotations and dimensions scale together.
-					double d = this.sponsor.sceneBuilder.getDimensionArrowScale();
-					return d;
+					double arrowScale = this.sponsor.sceneBuilder.getDimensionArrowScale();
+					return arrowScale;
 				}
 				
 				public DecalAnnotationAdapter(DesignSceneBuilder.AnnotationSponsor b, GeometryCanvas d1, object d2, FrameAdapter d3) : 
@@ -913,16 +913,16 @@ namespace com.renvonix.design.ui
 			{
 				public override Redline getRedline()
 				{
-					Redline r = ((IRedlineHolder)this.getSource()).getRedline();
-					return r;
+					Redline redline = ((IRedlineHolder)this.getSource()).getRedline();
+					return redline;
 				}
 				
 				public override com.ms.wfc.ui.Point getScreenPoint(PointXYZ point)
 				{
 					// Redline points are projected to screen coordinates through this adapter's
 					// canvas.
-					com.ms.wfc.ui.Point r = this.getCanvas().worldToScreen(point);
-					return r;
+					com.ms.wfc.ui.Point screenPoint = this.getCanvas().worldToScreen(point);
+					return screenPoint;
 				}
 				
 				public RedlineAdapter(DesignSceneBuilder.RedlineSponsor b, GeometryCanvas d1, object d2, FrameAdapter d3) : 
@@ -1024,10 +1024,10 @@ namespace com.renvonix.design.ui
 		{
 			public override object newInstance(object source)
 			{
-				FrameAdapter r = new DecalTaggedFieldAdapter(this, sceneBuilder.getCanvas(), (ITaggedFieldDefinition)source, null);
+				FrameAdapter adapter = new DecalTaggedFieldAdapter(this, sceneBuilder.getCanvas(), (ITaggedFieldDefinition)source, null);
 				// Tagged fields are drawn at dimension priority.
-				r.setDefaultMeshID(DIMENSION_MESH_PRIORITY);
-				object result = r;
+				adapter.setDefaultMeshID(DIMENSION_MESH_PRIORITY);
+				object result = adapter;
 				return result;
 			}
 			

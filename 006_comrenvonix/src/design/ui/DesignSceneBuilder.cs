@@ -602,8 +602,8 @@ namespace com.renvonix.design.ui
 				GeometryCanvas canvas = getCanvas();
 				for (ForwardIterator each = parts.start(); each.hasMoreElements(); )
 				{
-					object obj = each.nextElement();
-					DesignPartInstanceWrapper wrapper = (DesignPartInstanceWrapper) canvas.findFrameForObject(obj);
+					object partObject = each.nextElement();
+					DesignPartInstanceWrapper wrapper = (DesignPartInstanceWrapper) canvas.findFrameForObject(partObject);
 
 					if (wrapper != null)
 					{
@@ -711,14 +711,14 @@ namespace com.renvonix.design.ui
 					BusyBodyManager.delayedStart(key, (long) selectedParts.size());
 					for (ForwardIterator each = selectedParts.start(); each.hasMoreElements(); )
 					{
-						object obj = each.nextElement();
-						PartInstance part = (PartInstance) obj;
+						object partObject = each.nextElement();
+						PartInstance part = (PartInstance) partObject;
 
 						Sequence surfaces = part.getSurfaces();
 						for (ForwardIterator surfaceIterator = surfaces.start(); !surfaceIterator.atEnd(); )
 						{
-							object obj2 = surfaceIterator.nextElement();
-							SurfaceInstance surface = (SurfaceInstance) obj2;
+							object surfaceObject = surfaceIterator.nextElement();
+							SurfaceInstance surface = (SurfaceInstance) surfaceObject;
 
 							SurfaceInstanceWrapper surfaceWrapper = (SurfaceInstanceWrapper) canvas.findFrameForObject(surface);
 
@@ -761,14 +761,14 @@ namespace com.renvonix.design.ui
 				GeometryCanvas canvas = getCanvas();
 				for (ForwardIterator each = selectedParts.start(); each.hasMoreElements(); )
 				{
-					object obj = each.nextElement();
-					PartInstance part = (PartInstance) obj;
+					object partObject = each.nextElement();
+					PartInstance part = (PartInstance) partObject;
 
 					Sequence surfaces = part.getSurfaces();
 					for (ForwardIterator surfaceIterator = surfaces.start(); !surfaceIterator.atEnd(); )
 					{
-						object obj2 = surfaceIterator.nextElement();
-						SurfaceInstance surface = (SurfaceInstance) obj2;
+						object surfaceObject = surfaceIterator.nextElement();
+						SurfaceInstance surface = (SurfaceInstance) surfaceObject;
 
 						SurfaceInstanceWrapper surfaceWrapper = (SurfaceInstanceWrapper) canvas.findFrameForObject(surface);
 
@@ -797,8 +797,8 @@ namespace com.renvonix.design.ui
 			GeometryCanvas canvas = getCanvas();
 			for (ForwardIterator each = selectedParts.start(); !each.atEnd(); )
 			{
-				object obj = each.nextElement();
-				DesignPartInstanceWrapper wrapper = (DesignPartInstanceWrapper) canvas.findFrameForObject(obj);
+				object partObject = each.nextElement();
+				DesignPartInstanceWrapper wrapper = (DesignPartInstanceWrapper) canvas.findFrameForObject(partObject);
 
 				if (wrapper != null)
 				{

@@ -1610,12 +1610,12 @@ namespace com.renvonix.design.ui
 					
 					if (noteObject is Profile)
 					{
-						SketchListener sketchListener2 = (SketchListener)getListenerContext().stackContainsListener(java.lang.Class.FromType(typeof(SketchListener)));
-						SketchXYZListener sketchListener3 = (SketchXYZListener)getListenerContext().stackContainsListener(java.lang.Class.FromType(typeof(SketchXYZListener)));
+						SketchListener sketchListener = (SketchListener)getListenerContext().stackContainsListener(java.lang.Class.FromType(typeof(SketchListener)));
+						SketchXYZListener sketchXYZListener = (SketchXYZListener)getListenerContext().stackContainsListener(java.lang.Class.FromType(typeof(SketchXYZListener)));
 
 						// If we're not in sketching mode, and the design has no extents
-						if (sketchListener2 == null
-							&& sketchListener3 == null
+						if (sketchListener == null
+							&& sketchXYZListener == null
 							&& this.getContext().getCurrentDesign().getDesign().getExtentsAll((IAssemblyExplodedView)null) == null)
 						{
 							zoomToFit();
@@ -2876,19 +2876,19 @@ namespace com.renvonix.design.ui
 			public override System.Object newInstance(System.Object instance)
 			{
 				IDesignState f = (IDesignState)instance;
-				Object o;
+				Object cursorImage;
 				
                 // Cosmetic thread operations get the thread cursor; every other design state gets
                 // the feature cursor.
                 if ((f.getOperation() is IExternalCosmeticThreadOperation)) 
                 {
-                    o= LImage.getLocalizedImage("THREAD_CURSOR"); // thread cursor
+                    cursorImage= LImage.getLocalizedImage("THREAD_CURSOR"); // thread cursor
                 }
                 else
                 {
-                    o= LImage.getLocalizedImage("FEATURE_CURSOR"); // feature cursor
+                    cursorImage= LImage.getLocalizedImage("FEATURE_CURSOR"); // feature cursor
                 }
-                return o;
+                return cursorImage;
 			}
 			
 			public FeatureCursorSponsor(java.lang.Class dummy0, System.String dummy1) : base(dummy0, dummy1)

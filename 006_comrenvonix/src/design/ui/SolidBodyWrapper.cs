@@ -15,17 +15,17 @@ namespace com.renvonix.design.ui
 			
 			public override int GetHashCode()
 			{
-				com.renvonix.topology.ITopologyObject s = this.source;
+				com.renvonix.topology.ITopologyObject topology = this.source;
 				
-				return ((System.Object) s is System.String)?com.ms.vjsharp.lang.StringImpl.hashCode((System.String) (System.Object) s):com.ms.vjsharp.lang.ObjectImpl.hashCode(s);
+				return ((System.Object) topology is System.String)?com.ms.vjsharp.lang.StringImpl.hashCode((System.String) (System.Object) topology):com.ms.vjsharp.lang.ObjectImpl.hashCode(topology);
 			}
 			
 			public override bool Equals(System.Object that)
 			{
 				if (that is TopologyWrapper)
 				{
-					com.renvonix.topology.ITopologyObject s1 = ((TopologyWrapper) that).source;
-					return (this.GetHashCode() == (((System.Object) s1 is System.String)?com.ms.vjsharp.lang.StringImpl.hashCode((System.String) (System.Object) s1):com.ms.vjsharp.lang.ObjectImpl.hashCode(s1)));
+					com.renvonix.topology.ITopologyObject otherTopology = ((TopologyWrapper) that).source;
+					return (this.GetHashCode() == (((System.Object) otherTopology is System.String)?com.ms.vjsharp.lang.StringImpl.hashCode((System.String) (System.Object) otherTopology):com.ms.vjsharp.lang.ObjectImpl.hashCode(otherTopology)));
 				}
 				return false;
 			}
@@ -616,16 +616,16 @@ namespace com.renvonix.design.ui
 				{
 					com.renvonix.utils.BusyBodyManager.start(busyBodyCntxtObj, 10);
 				}
-				int num = 0, approxReportedPercent = 0;
+				int processedSinceReport = 0, approxReportedPercent = 0;
 				
 				for (java.util.Enumeration topologyIter = topologies.start(); topologyIter.hasMoreElements(); )
 				{
 					if (isProcessingBarEnabled)
 					{
-						if (num >= processingChunk)
+						if (processedSinceReport >= processingChunk)
 						{
 							approxReportedPercent += processingChunk;
-							num = 0;
+							processedSinceReport = 0;
 							com.renvonix.utils.BusyBodyManager.consume(busyBodyCntxtObj);
 							
 							
@@ -679,7 +679,7 @@ namespace com.renvonix.design.ui
 						topologyCount++;
 						this.currentTopologyMeshes.add(tma);
 					}
-					num++;
+					processedSinceReport++;
 				}
 			}
 			finally

@@ -194,11 +194,11 @@ namespace com.renvonix.design.app.SM
 						if( done )
 						{
 							PointXYZ point = tempPlane.intersect(cursorRay);
-							VectorXYZ temp = new VectorXYZ(pointOnPlane, point);
+							VectorXYZ offsetVector = new VectorXYZ(pointOnPlane, point);
 							// Depth is the signed distance from the sketch center along the
 							// reversed plane normal, so dragging against the normal gives a
 							// negative depth.
-							double depth =  vector.dotProduct(temp);
+							double depth =  vector.dotProduct(offsetVector);
 
 							mediator.setDepth(new Double(depth));
 						}

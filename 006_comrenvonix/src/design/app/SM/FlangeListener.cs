@@ -269,56 +269,56 @@ namespace com.renvonix.design.app.SM
 				PointUV point2 = new PointUV(sinAngle * outerRadius, bendRadius - cosAngle * outerRadius);
 				PointUV point3 = new PointUV(point.u + cosAngle * legLength, point.v + sinAngle * legLength);
 				VectorXYZ normal = nonLayerFace.getNormal();
-				VectorXYZ v = edge.getDirection();
+				VectorXYZ edgeDirection = edge.getDirection();
 				VectorXYZ normal2 = nonLayerFace.getNormal();
-				VectorXYZ vectorXYZ2 = v.crossProduct(normal2).normalize();
-				VectorXYZ normalize = new VectorXYZ(edge2.getEndPoint(), edge.getStartPoint()).normalize();
+				VectorXYZ acrossEdge = edgeDirection.crossProduct(normal2).normalize();
+				VectorXYZ towardOpposingEdge = new VectorXYZ(edge2.getEndPoint(), edge.getStartPoint()).normalize();
 				// Orients the edge direction so the local plane's u axis points across the edge
 				// toward the opposing layer edge. If the direction is already perpendicular to the
 				// edge, the first check is enough; otherwise the other endpoint pairing is tried
 				// before reversing.
-				if (!vectorXYZ2.Equals(normalize))
+				if (!acrossEdge.Equals(towardOpposingEdge))
 				{
-					double alongEdge = normalize.dotProduct(v);
+					double alongEdge = towardOpposingEdge.dotProduct(edgeDirection);
 					// A nonzero dot product means the start-to-end vector is not perpendicular to
 					// the edge, so the pairing of endpoints is wrong for this orientation.
 					if (Math.abs(alongEdge) > 1E-06)
 					{
-						normalize = new VectorXYZ(edge2.getEndPoint(), edge.getEndPoint()).normalize();
-						if (!vectorXYZ2.Equals(normalize))
+						towardOpposingEdge = new VectorXYZ(edge2.getEndPoint(), edge.getEndPoint()).normalize();
+						if (!acrossEdge.Equals(towardOpposingEdge))
 						{
-							v = v.reverse();
+							edgeDirection = edgeDirection.reverse();
 						}
 					}
 					else
 					{
-						v = v.reverse();
+						edgeDirection = edgeDirection.reverse();
 					}
 				}
-				PlaneXYZ planeXYZ = new PlaneXYZ(endPoint, v, normal);
-				PointXYZ pointXYZ = planeXYZ.mapUVtoXYZ(point);
-				PointXYZ pointXYZ2 = planeXYZ.mapUVtoXYZ(point2);
-				PointXYZ pointXYZ3 = planeXYZ.mapUVtoXYZ(point3);
-				VectorXYZ normalize2 = new VectorXYZ(pointXYZ, pointXYZ3);
-				VectorXYZ normalize3 = new VectorXYZ(pointXYZ, pointXYZ2);
-				VectorXYZ vectorXYZ3 = normalize3.crossProduct(normalize2);
+				PlaneXYZ bendPlane = new PlaneXYZ(endPoint, edgeDirection, normal);
+				PointXYZ innerArcEnd = bendPlane.mapUVtoXYZ(point);
+				PointXYZ outerArcEnd = bendPlane.mapUVtoXYZ(point2);
+				PointXYZ legPoint = bendPlane.mapUVtoXYZ(point3);
+				VectorXYZ legDirection = new VectorXYZ(innerArcEnd, legPoint);
+				VectorXYZ thicknessDirection = new VectorXYZ(innerArcEnd, outerArcEnd);
+				VectorXYZ legPlaneNormal = thicknessDirection.crossProduct(legDirection);
 				RayXYZ selectionRay = getActiveCanvas().getSelectionRay(currentX, currentY);
-				AxisXYZ axisXYZ = new AxisXYZ(selectionRay.start, selectionRay.end);
-				TransformXYZ transformXYZ = getDesign().getTransform().invert();
-				axisXYZ = transformXYZ.transform(axisXYZ);
+				AxisXYZ rayAxis = new AxisXYZ(selectionRay.start, selectionRay.end);
+				TransformXYZ inverseDesignTransform = getDesign().getTransform().invert();
+				rayAxis = inverseDesignTransform.transform(rayAxis);
 				// Rejects drags where the view ray is nearly parallel to the leg direction (cosine
 				// above 0.9962, about 5 degrees); the ray would meet the leg plane too far away to
 				// give a stable length.
-				if (Math.abs(axisXYZ.direction.normalize().dotProduct(normalize2.normalize())) > 0.9962)
+				if (Math.abs(rayAxis.direction.normalize().dotProduct(legDirection.normalize())) > 0.9962)
 				{
 					return;
 				}
 				// When the ray is close to the leg plane normal (cosine above 0.9063, about 25
 				// degrees), the UV axes of the intersect plane are swapped, so the sign of v is
 				// flipped below to keep the leg length measured along the same direction.
-				bool swapAxes = Math.abs(axisXYZ.direction.normalize().dotProduct(vectorXYZ3.normalize())) > 0.9063;
-				PlaneXYZ planeXYZ2 = (!swapAxes)?new PlaneXYZ(pointXYZ, normalize3, vectorXYZ3):new PlaneXYZ(pointXYZ, vectorXYZ3, normalize3);
-				PointUV rayIntersectUV = getDesign().getTransform().transform(planeXYZ2).getRayIntersectUV(selectionRay);
+				bool swapAxes = Math.abs(rayAxis.direction.normalize().dotProduct(legPlaneNormal.normalize())) > 0.9063;
+				PlaneXYZ intersectPlane = (!swapAxes)?new PlaneXYZ(innerArcEnd, thicknessDirection, legPlaneNormal):new PlaneXYZ(innerArcEnd, legPlaneNormal, thicknessDirection);
+				PointUV rayIntersectUV = getDesign().getTransform().transform(intersectPlane).getRayIntersectUV(selectionRay);
 				// The leg length as measured from the end of the bend arc; it is then converted to
 				// the convention set by the leg length type, mirroring the amounts updatePreview
 				// subtracts.
@@ -393,24 +393,24 @@ namespace com.renvonix.design.app.SM
 					return;
 				}
 				double thickness = ((IParameter) ((DesignMediator) this.mediator).getSession().getSheetMetalAnchor().getThickness()).getDoubleValue();
-				VectorXYZ v = edge.getDirection();
+				VectorXYZ edgeDirection = edge.getDirection();
 				VectorXYZ normal = nonLayerFace.getNormal();
-				VectorXYZ vectorXYZ = v.crossProduct(normal).normalize();
-				VectorXYZ normalize = new VectorXYZ(edge2.getEndPoint(), edge.getStartPoint()).normalize();
-				if (!vectorXYZ.Equals(normalize))
+				VectorXYZ acrossEdge = edgeDirection.crossProduct(normal).normalize();
+				VectorXYZ towardOpposingEdge = new VectorXYZ(edge2.getEndPoint(), edge.getStartPoint()).normalize();
+				if (!acrossEdge.Equals(towardOpposingEdge))
 				{
-					double alongEdge = normalize.dotProduct(v);
+					double alongEdge = towardOpposingEdge.dotProduct(edgeDirection);
 					if (Math.abs(alongEdge) > 1E-06)
 					{
-						normalize = new VectorXYZ(edge2.getEndPoint(), edge.getEndPoint()).normalize();
-						if (!vectorXYZ.Equals(normalize))
+						towardOpposingEdge = new VectorXYZ(edge2.getEndPoint(), edge.getEndPoint()).normalize();
+						if (!acrossEdge.Equals(towardOpposingEdge))
 						{
-							v = v.reverse();
+							edgeDirection = edgeDirection.reverse();
 						}
 					}
 					else
 					{
-						v = v.reverse();
+						edgeDirection = edgeDirection.reverse();
 					}
 				}
 				PointXYZ endPoint = edge.getEndPoint();
@@ -494,59 +494,59 @@ namespace com.renvonix.design.app.SM
 				double outerRadius = bendRadius + thickness;
 				PointUV point4 = new PointUV(sinAngle * outerRadius, bendRadius - cosAngle * outerRadius);
 				PointUV point5 = new PointUV(point4.u + cosAngle * legLength, point4.v + sinAngle * legLength);
-				CircularArcUV circularArcUV = null;
-				LineUV lineUV = null;
-				CircularArcUV circularArcUV2 = null;
-				LineUV lineUV2 = null;
+				CircularArcUV innerArc = null;
+				LineUV innerLeg = null;
+				CircularArcUV outerArc = null;
+				LineUV outerLeg = null;
 				// The arc winding depends on whether the layer face is cylindrical; otherwise the
 				// arcs are built from their end points instead of their centers.
 				if (layerFace.isCylindrical())
 				{
-					circularArcUV = new CircularArcUV(point, new PointUV(0.0, 0.0), point2, true);
-					lineUV = new LineUV(point2, point3);
-					circularArcUV2 = new CircularArcUV(point, new PointUV(0.0, - thickness), point4, true);
-					lineUV2 = new LineUV(point4, point5);
+					innerArc = new CircularArcUV(point, new PointUV(0.0, 0.0), point2, true);
+					innerLeg = new LineUV(point2, point3);
+					outerArc = new CircularArcUV(point, new PointUV(0.0, - thickness), point4, true);
+					outerLeg = new LineUV(point4, point5);
 				}
 				else
 				{
-					circularArcUV = new CircularArcUV(point, point2, new PointUV(0.0, 0.0), false);
-					lineUV = new LineUV(point2, point3);
-					circularArcUV2 = new CircularArcUV(point, point4, new PointUV(0.0, - thickness), false);
-					lineUV2 = new LineUV(point4, point5);
+					innerArc = new CircularArcUV(point, point2, new PointUV(0.0, 0.0), false);
+					innerLeg = new LineUV(point2, point3);
+					outerArc = new CircularArcUV(point, point4, new PointUV(0.0, - thickness), false);
+					outerLeg = new LineUV(point4, point5);
 				}
 				// Closing lines: the thickness at the bend start, the leg tip, and the bend-to-leg
 				// seam.
-				LineUV figure = new LineUV(new PointUV(0.0, 0.0), new PointUV(0.0, - thickness));
-				LineUV figure2 = new LineUV(point3, point5);
-				LineUV figure3 = new LineUV(point2, point4);
-				CompositeFigureUV compositeFigureUV = new CompositeFigureUV();
-				compositeFigureUV.addFigure(circularArcUV);
-				compositeFigureUV.addFigure(lineUV);
-				compositeFigureUV.addFigure(circularArcUV2);
-				compositeFigureUV.addFigure(lineUV2);
-				compositeFigureUV.addFigure(figure);
-				compositeFigureUV.addFigure(figure2);
-				compositeFigureUV.addFigure(figure3);
-				this.frontFlangeEdgeFrameAdapter.newWireMesh(compositeFigureUV);
-				PlaneXYZ planeXYZ = new PlaneXYZ(endPoint, v, nonLayerFace.getNormal());
-				TransformXYZ transformXYZ = planeXYZ.asTransform();
-				this.frontFlangeEdgeFrameAdapter.setTransform(transformXYZ);
-				this.rearFlangeEdgeFrameAdapter.newWireMesh(compositeFigureUV);
+				LineUV bendStartLine = new LineUV(new PointUV(0.0, 0.0), new PointUV(0.0, - thickness));
+				LineUV legTipLine = new LineUV(point3, point5);
+				LineUV seamLine = new LineUV(point2, point4);
+				CompositeFigureUV flangeProfile = new CompositeFigureUV();
+				flangeProfile.addFigure(innerArc);
+				flangeProfile.addFigure(innerLeg);
+				flangeProfile.addFigure(outerArc);
+				flangeProfile.addFigure(outerLeg);
+				flangeProfile.addFigure(bendStartLine);
+				flangeProfile.addFigure(legTipLine);
+				flangeProfile.addFigure(seamLine);
+				this.frontFlangeEdgeFrameAdapter.newWireMesh(flangeProfile);
+				PlaneXYZ frontPlane = new PlaneXYZ(endPoint, edgeDirection, nonLayerFace.getNormal());
+				TransformXYZ frontTransform = frontPlane.asTransform();
+				this.frontFlangeEdgeFrameAdapter.setTransform(frontTransform);
+				this.rearFlangeEdgeFrameAdapter.newWireMesh(flangeProfile);
 				// The rear profile is the front one shifted back along the edge by its direction
 				// vector; the connecting lines below join matching points of the two profiles.
-				TransformXYZ transformXYZ2 = TransformXYZ.newTranslation(edge.getDirection().reverse());
-				TransformXYZ[] transform = new TransformXYZ[]{transformXYZ, transformXYZ2};
-				TransformXYZ transformXYZ3 = TransformXYZ.newConcatenation(transform);
-				this.rearFlangeEdgeFrameAdapter.setTransform(transformXYZ3);
-				PlaneXYZ planeXYZ2 = transformXYZ2.transform(planeXYZ);
-				PointXYZ point6 = planeXYZ2.mapUVtoXYZ(point3);
-				PointXYZ point7 = planeXYZ2.mapUVtoXYZ(point5);
-				PointXYZ point8 = planeXYZ2.mapUVtoXYZ(point2);
-				PointXYZ point9 = planeXYZ2.mapUVtoXYZ(point4);
-				LineXYZ meshedProducer = new LineXYZ(planeXYZ.mapUVtoXYZ(point3), point6);
-				LineXYZ meshedProducer2 = new LineXYZ(planeXYZ.mapUVtoXYZ(point5), point7);
-				LineXYZ meshedProducer3 = new LineXYZ(planeXYZ.mapUVtoXYZ(point2), point8);
-				LineXYZ meshedProducer4 = new LineXYZ(planeXYZ.mapUVtoXYZ(point4), point9);
+				TransformXYZ backShift = TransformXYZ.newTranslation(edge.getDirection().reverse());
+				TransformXYZ[] rearTransforms = new TransformXYZ[]{frontTransform, backShift};
+				TransformXYZ rearTransform = TransformXYZ.newConcatenation(rearTransforms);
+				this.rearFlangeEdgeFrameAdapter.setTransform(rearTransform);
+				PlaneXYZ rearPlane = backShift.transform(frontPlane);
+				PointXYZ point6 = rearPlane.mapUVtoXYZ(point3);
+				PointXYZ point7 = rearPlane.mapUVtoXYZ(point5);
+				PointXYZ point8 = rearPlane.mapUVtoXYZ(point2);
+				PointXYZ point9 = rearPlane.mapUVtoXYZ(point4);
+				LineXYZ meshedProducer = new LineXYZ(frontPlane.mapUVtoXYZ(point3), point6);
+				LineXYZ meshedProducer2 = new LineXYZ(frontPlane.mapUVtoXYZ(point5), point7);
+				LineXYZ meshedProducer3 = new LineXYZ(frontPlane.mapUVtoXYZ(point2), point8);
+				LineXYZ meshedProducer4 = new LineXYZ(frontPlane.mapUVtoXYZ(point4), point9);
 				this.baseFlangeFrameAdapter.newWireMesh(meshedProducer);
 				this.baseFlangeFrameAdapter.newWireMesh(meshedProducer2);
 				this.baseFlangeFrameAdapter.newWireMesh(meshedProducer3);
@@ -556,14 +556,14 @@ namespace com.renvonix.design.app.SM
 				if (!this.mediator.getBendOnly() && ((OperationMediator) this.mediator).getCurrentOperation() == null)
 				{
 					this.legLengthHotSpotFrame.newPreloadedBillboardMesh(18, 4, 4);
-					PointXYZ pointXYZ = planeXYZ.mapUVtoXYZ(point3);
-					PlaneXYZ planeXYZ3 = new PlaneXYZ(pointXYZ, v, nonLayerFace.getNormal());
-					TransformXYZ transformXYZ4 = planeXYZ3.asTransform();
+					PointXYZ legTip = frontPlane.mapUVtoXYZ(point3);
+					PlaneXYZ legTipPlane = new PlaneXYZ(legTip, edgeDirection, nonLayerFace.getNormal());
+					TransformXYZ legTipTransform = legTipPlane.asTransform();
 					// Places the hot spot at the leg tip, halfway along the edge.
-					TransformXYZ transformXYZ5 = TransformXYZ.newTranslation(edge.getDirection().reverse().divide(2.0));
-					TransformXYZ[] transform2 = new TransformXYZ[]{transformXYZ4, transformXYZ5};
-					TransformXYZ transformXYZ6 = TransformXYZ.newConcatenation(transform2);
-					this.legLengthHotSpotFrame.setTransform(transformXYZ6);
+					TransformXYZ halfEdgeShift = TransformXYZ.newTranslation(edge.getDirection().reverse().divide(2.0));
+					TransformXYZ[] hotSpotTransforms = new TransformXYZ[]{legTipTransform, halfEdgeShift};
+					TransformXYZ hotSpotTransform = TransformXYZ.newConcatenation(hotSpotTransforms);
+					this.legLengthHotSpotFrame.setTransform(hotSpotTransform);
 				}
 				// The preview is shifted inward along the face normal by an amount that depends on
 				// the alignment type, so the drawn flange sits where that alignment places the
@@ -587,10 +587,10 @@ namespace com.renvonix.design.app.SM
 					previewOffset = bendRadius / tanHalfSupplement;
 				}
 				// The offset is applied before the design transform, so it is in model units.
-				TransformXYZ transformXYZ7 = TransformXYZ.newTranslation(nonLayerFace.getNormal().reverse().scale(previewOffset));
-				TransformXYZ[] transform3 = new TransformXYZ[]{transformXYZ7, getDesign().getTransform()};
-				TransformXYZ transformXYZ8 = TransformXYZ.newConcatenation(transform3);
-				this.previewFrame.setTransform(transformXYZ8);
+				TransformXYZ offsetTransform = TransformXYZ.newTranslation(nonLayerFace.getNormal().reverse().scale(previewOffset));
+				TransformXYZ[] previewTransforms = new TransformXYZ[]{offsetTransform, getDesign().getTransform()};
+				TransformXYZ previewTransform = TransformXYZ.newConcatenation(previewTransforms);
+				this.previewFrame.setTransform(previewTransform);
 			}
 		}
 

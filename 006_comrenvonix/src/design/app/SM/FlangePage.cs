@@ -389,12 +389,12 @@ namespace com.renvonix.design.app.SM
 
             // if user selects a custom relief type, then there should be no change to the global setting
             ISheetMetalAnchor sma = ((IDesignSession)mediator.getContext().getEngineeringSession()).getSheetMetalAnchor();
-            IIntegerParameter temp1 = sma.getBendReliefType();
+            IIntegerParameter globalReliefType = sma.getBendReliefType();
             // Picking the index that matches the part's global relief type binds the flange to the
             // global parameter by name rather than storing a fixed index. After that, a later
             // change to the global value still reaches this flange. Any other index is stored as a
             // local value.
-            if (selectedIndex != temp1.getInteger().intValue())
+            if (selectedIndex != globalReliefType.getInteger().intValue())
                 mediator.setBendReliefType(selectedIndex);
             else
                 mediator.setBendReliefType(bendReliefTypeName);
@@ -567,8 +567,8 @@ namespace com.renvonix.design.app.SM
                 equation = mediator.getBendReliefWidth().getEquation();
                 widthGlobalButton.Checked = ((equation != null && equation.Equals(bendReliefWidthName)));
 
-                IIntegerParameter temp3 = mediator.getBendReliefType();
-                int curReliefType = temp3.getInteger().intValue();
+                IIntegerParameter reliefTypeParameter = mediator.getBendReliefType();
+                int curReliefType = reliefTypeParameter.getInteger().intValue();
                 // The relief type is compared by value with the global value, unlike the other
                 // global buttons, which compare equation names.
                 typeGlobalButton.Checked = (curReliefType == mediator.getBendReliefTypeGlobalValue().getInteger().intValue());
@@ -1058,8 +1058,8 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.getLegLength();
-                return tempLoc_1;
+                IParameter legLength = page.mediator.getLegLength();
+                return legLength;
             }
 
             public override void setParameterValue(Object value)
@@ -1079,8 +1079,8 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.getBendAngle();
-                return tempLoc_1;
+                IParameter bendAngle = page.mediator.getBendAngle();
+                return bendAngle;
             }
 
             public override void setParameterValue(Object value)
@@ -1100,8 +1100,8 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.getBendRadius();
-                return tempLoc_1;
+                IParameter bendRadius = page.mediator.getBendRadius();
+                return bendRadius;
             }
 
             public override void setParameterValue(Object value)
@@ -1121,8 +1121,8 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.getBendReliefWidth();
-                return tempLoc_1;
+                IParameter bendReliefWidth = page.mediator.getBendReliefWidth();
+                return bendReliefWidth;
             }
 
             public override void setParameterValue(Object value)
@@ -1142,8 +1142,8 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.getBendReliefDepth();
-                return tempLoc_1;
+                IParameter bendReliefDepth = page.mediator.getBendReliefDepth();
+                return bendReliefDepth;
             }
 
             public override void setParameterValue(Object value)
@@ -1163,8 +1163,8 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.getKFactor();
-                return tempLoc_1;
+                IParameter kFactor = page.mediator.getKFactor();
+                return kFactor;
             }
 
             public override void setParameterValue(Object value)
@@ -1192,8 +1192,8 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.getUnfoldLength();
-                return tempLoc_1;
+                IParameter unfoldLength = page.mediator.getUnfoldLength();
+                return unfoldLength;
             }
 
             public override void setParameterValue(Object value)

@@ -175,11 +175,11 @@ namespace com.renvonix.design.app.SM
 							TransformXYZ mapSketchPlaneToModel = TransformXYZ.newConcatenation(new TransformXYZ[]{basePlane.asTransform(), mapSketchToModel});
 							TransformXYZ cameraTransform = mapSketchPlaneToModel.invert().multiply(TransformXYZ.ISOMETRIC_TRANSFORM);
 							
-							ExtentXYZ d = getViewer().getDesignSceneBuilder().getDesignExtents();
-							ExtentXYZ p = getPreviewExtents();
+							ExtentXYZ designExtents = getViewer().getDesignSceneBuilder().getDesignExtents();
+							ExtentXYZ previewExtents = getPreviewExtents();
 							// The design extents can be null, for example in an empty design; the
 							// preview extents alone are used then, and they can also be null.
-							ExtentXYZ ext = d != null?d.add(p):p;
+							ExtentXYZ ext = designExtents != null?designExtents.add(previewExtents):previewExtents;
 							getViewer().setViewRotationAndZoomToExtent(cameraTransform, ext);
 							// Cleared only after a turn has happened, so with the option off the
 							// turn can still happen on a later update.

@@ -403,8 +403,8 @@ namespace com.renvonix.design.app.SM
 			private LoftedFlangePage page;
 			public override IParameter getParameter()
 			{
-				IParameter p = page.mediator.getKFactor();
-				return p;
+				IParameter kFactor = page.mediator.getKFactor();
+				return kFactor;
 			}
 			
 			public override void  setParameterValue(System.Object value)

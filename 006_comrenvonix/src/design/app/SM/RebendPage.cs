@@ -137,11 +137,11 @@ namespace com.renvonix.design.app.SM
             ForwardIterator it = mediator.getBends().start();
             while (!it.atEnd())
             {
-                object obj = it.nextElement();
+                object bend = it.nextElement();
 
-                if (new BendItem(this, (FaceInstance) obj).getSource() == null)
+                if (new BendItem(this, (FaceInstance) bend).getSource() == null)
                 {
-                    updated.add(obj);
+                    updated.add(bend);
                     continue;
                 }
 
@@ -159,7 +159,7 @@ namespace com.renvonix.design.app.SM
 
                 if (!inSelection)
                 {
-                    updated.add(obj);
+                    updated.add(bend);
                 }
 
                 index++;

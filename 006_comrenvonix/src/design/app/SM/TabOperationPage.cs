@@ -122,9 +122,9 @@ namespace com.renvonix.design.app.SM
 		}
 
 		void  onClickForReverse( object  sender, Event  _event){
-			bool _checked;
-			_checked = ((FlatCheckBox)sender).getChecked();
-			mediator.setReversed(_checked);
+			bool reversed;
+			reversed = ((FlatCheckBox)sender).getChecked();
+			mediator.setReversed(reversed);
 
 		}
 

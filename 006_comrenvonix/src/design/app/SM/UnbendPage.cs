@@ -176,7 +176,7 @@ namespace com.renvonix.design.app.SM
 			JGLPackage.ForwardIterator iter = mediator.getBends().start();
 			while (!iter.atEnd())
 			{
-				object obj = iter.nextElement();
+				object bend = iter.nextElement();
 				bool found = false;
 				for (int j = 0; j < selectedIndices.Length; j++)
 				{
@@ -188,7 +188,7 @@ namespace com.renvonix.design.app.SM
 				}
 				if (!found)
 				{
-					selectedBends.add(obj);
+					selectedBends.add(bend);
 				}
 				i++;
 			}

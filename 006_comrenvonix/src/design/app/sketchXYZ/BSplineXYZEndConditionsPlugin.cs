@@ -106,15 +106,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object tmp1425 = base.MemberwiseClone();
-				return tmp1425;
+				System.Object clone = base.MemberwiseClone();
+				return clone;
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String tmp1426 = ObjectImpl.jloToString(this);
-				return tmp1426;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
@@ -227,10 +227,10 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			double magnitude = closestPointOnTangentAxis.distance(tangentAxis.origin);
 
-			VectorXYZ v = closestPointOnTangentAxis.subtract(tangentAxis.origin).asVector();
+			VectorXYZ tangentOffset = closestPointOnTangentAxis.subtract(tangentAxis.origin).asVector();
 			// distance() is unsigned, so the sign comes from the direction. Start at the origin
 			// with tangent (0,1,0) and nearest point (0,-2,0) gives -2.
-			if (tangentAxis.direction.dotProduct(v) < 0)
+			if (tangentAxis.direction.dotProduct(tangentOffset) < 0)
 				magnitude = - magnitude;
 
 			if (isDraggingStartPoint)

@@ -34,8 +34,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override int getMinPrimitiveCount()
 		{
 			// At least one primitive is required.
-			int tmp1019 = 1;
-			return tmp1019;
+			int minPrimitiveCount = 1;
+			return minPrimitiveCount;
 		}
 	}
 }

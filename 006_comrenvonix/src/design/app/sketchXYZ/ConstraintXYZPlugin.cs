@@ -268,10 +268,10 @@ namespace com.renvonix.design.app.sketchXYZ
 			java.util.Enumeration e = getEntities().elements();
 			while (e.hasMoreElements())
 			{
-				System.Object obj = e.nextElement();
-				if (obj is IFigurePrimitiveXYZ)
+				System.Object entity = e.nextElement();
+				if (entity is IFigurePrimitiveXYZ)
 				{
-					displaySymbols.add(getPreviewSolidSymbol(((IFigurePrimitiveXYZ) obj).getFigure()));
+					displaySymbols.add(getPreviewSolidSymbol(((IFigurePrimitiveXYZ) entity).getFigure()));
 				}
 			}
 			return displaySymbols;
@@ -371,15 +371,15 @@ namespace com.renvonix.design.app.sketchXYZ
 				java.util.Enumeration e = currentSelectedElements.elements();
 				while (e.hasMoreElements())
 				{
-					System.Object obj = e.nextElement();
+					System.Object selectedElement = e.nextElement();
 					System.Object primitive = null;
 					bool projectedElements = false;
 					// Sketch primitives and reference points are used as they are. Any other
 					// object is matched to an existing primitive, or else projected into a new
 					// one, which is tracked in projectedEntities.
-					if ((obj is IFigurePrimitiveXYZ) || (obj is IReferencePointXYZ))
+					if ((selectedElement is IFigurePrimitiveXYZ) || (selectedElement is IReferencePointXYZ))
 					{
-						primitive = obj;
+						primitive = selectedElement;
 						if (helpPointsMap.get(primitive) == null)
 						{
 							PointXYZ helperPoint = getContext().getHelperPoint(primitive);
@@ -389,11 +389,11 @@ namespace com.renvonix.design.app.sketchXYZ
 					}
 					else
 					{
-						PointXYZ helperPoint = getContext().getHelperPoint(obj);
-						primitive = findExistingPrimitiveForObject(obj, helperPoint);
+						PointXYZ helperPoint = getContext().getHelperPoint(selectedElement);
+						primitive = findExistingPrimitiveForObject(selectedElement, helperPoint);
 						if (primitive == null)
 						{
-							primitive = newPrimitiveForObject(obj, helperPoint);
+							primitive = newPrimitiveForObject(selectedElement, helperPoint);
 							projectedElements = true;
 						}
 						if (primitive != null && helpPointsMap.get(primitive) == null && helperPoint != null)

@@ -41,34 +41,34 @@ namespace com.renvonix.design.app.sketchXYZ
 			com.fenvovio.jgl.Sequence entities = getEntities();
 			// An empty selection can never be applied, so the loop below only runs over one or
 			// more entities.
-			bool b = (((com.fenvovio.jgl.Container) entities).size() > 0?1:0) != 0;
+			bool hasEntities = (((com.fenvovio.jgl.Container) entities).size() > 0?1:0) != 0;
 			bool result;
-			if (!b)
+			if (!hasEntities)
 			{
 				result = false;
 			}
 			else
 			{
-				bool flag = true;
+				bool allLines = true;
 				// Every selected entity must be a primitive of a LineXYZ figure; the first one
 				// that is not makes the whole selection unappliable.
 				for (com.fenvovio.jgl.ForwardIterator forwardIterator = ((com.fenvovio.jgl.Container) entities).start(); !((com.fenvovio.jgl.InputIterator) forwardIterator).atEnd(); )
 				{
-					System.Object object_ = forwardIterator.nextElement();
-					if (!(object_ is IFigurePrimitiveXYZ))
+					System.Object entity = forwardIterator.nextElement();
+					if (!(entity is IFigurePrimitiveXYZ))
 					{
-						flag = false;
+						allLines = false;
 						break;
 					}
-					IFigurePrimitiveXYZ iFigurePrimitiveXYZ = (IFigurePrimitiveXYZ) object_;
+					IFigurePrimitiveXYZ iFigurePrimitiveXYZ = (IFigurePrimitiveXYZ) entity;
 					FigureXYZ figure = iFigurePrimitiveXYZ.getFigure();
 					if (!(figure is LineXYZ))
 					{
-						flag = false;
+						allLines = false;
 						break;
 					}
 				}
-				result = flag;
+				result = allLines;
 			}
 			return result;
 		}

@@ -57,14 +57,14 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override bool isDirectCoordinateEntryAllowed()
 		{
-			bool flag = true;
-			return flag;
+			bool allowed = true;
+			return allowed;
 		}
 
 		public override bool isInPointPickMode()
 		{
-			bool flag = true;
-			return flag;
+			bool pointPickMode = true;
+			return pointPickMode;
 		}
 
 		/// <summary>
@@ -76,40 +76,40 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override void select(object selectedObject)
 		{
 			base.select(selectedObject);
-			bool flag = selectedObject is IReferencePointXYZ;
-			if (flag)
+			bool isReferencePoint = selectedObject is IReferencePointXYZ;
+			if (isReferencePoint)
 			{
 				this.processPoint((IReferencePointXYZ)selectedObject);
 			}
 			else
 			{
-				bool flag2 = selectedObject is VertexInstance;
-				if (flag2)
+				bool isVertex = selectedObject is VertexInstance;
+				if (isVertex)
 				{
 					VertexInstance vertexInstance = (VertexInstance)selectedObject;
-					IFigurePrimitiveXYZ iFigurePrimitiveXYZ = this.getListener().getSession().newPrimitiveNodeForObject(vertexInstance.getMember(), vertexInstance.getVertex(), vertexInstance.getPoint(), true, true, false, null, false);
-					this.processPoint((IReferencePointXYZ)iFigurePrimitiveXYZ.getPrimaryReferenceFigure());
+					IFigurePrimitiveXYZ vertexNode = this.getListener().getSession().newPrimitiveNodeForObject(vertexInstance.getMember(), vertexInstance.getVertex(), vertexInstance.getPoint(), true, true, false, null, false);
+					this.processPoint((IReferencePointXYZ)vertexNode.getPrimaryReferenceFigure());
 				}
 				else
 				{
-					bool flag3 = selectedObject is PointInstance;
-					if (flag3)
+					bool isDesignPoint = selectedObject is PointInstance;
+					if (isDesignPoint)
 					{
 						PointInstance pointInstance = (PointInstance)selectedObject;
-						IFigurePrimitiveXYZ iFigurePrimitiveXYZ2 = this.getListener().getSession().newPrimitiveNodeForObject(pointInstance.getMember(), pointInstance.getDesignPoint(), pointInstance.getPoint(), true, true, false, null, false);
-						this.processPoint((IReferencePointXYZ)iFigurePrimitiveXYZ2.getPrimaryReferenceFigure());
+						IFigurePrimitiveXYZ designPointNode = this.getListener().getSession().newPrimitiveNodeForObject(pointInstance.getMember(), pointInstance.getDesignPoint(), pointInstance.getPoint(), true, true, false, null, false);
+						this.processPoint((IReferencePointXYZ)designPointNode.getPrimaryReferenceFigure());
 					}
 					else
 					{
-						bool flag4 = selectedObject is SketchBlockPoint;
-						if (flag4)
+						bool isBlockPoint = selectedObject is SketchBlockPoint;
+						if (isBlockPoint)
 						{
 							SketchBlockPoint sketchBlockPoint = (SketchBlockPoint)selectedObject;
 							// A block point carries no picked location of its own, so it is read
 							// back from the scene of the canvas last used.
 							PointXYZ pickedPointForObject = this.getListener().getSceneBuilderForCanvas(this.getListener().getLastCanvas()).getPickedPointForObject(selectedObject);
-							IFigurePrimitiveXYZ iFigurePrimitiveXYZ3 = this.getListener().getSession().newPrimitiveNodeForObject(null, sketchBlockPoint.blockPoint, pickedPointForObject, true, true, false, sketchBlockPoint.sketch, false);
-							this.processPoint((IReferencePointXYZ)iFigurePrimitiveXYZ3.getPrimaryReferenceFigure());
+							IFigurePrimitiveXYZ blockPointNode = this.getListener().getSession().newPrimitiveNodeForObject(null, sketchBlockPoint.blockPoint, pickedPointForObject, true, true, false, sketchBlockPoint.sketch, false);
+							this.processPoint((IReferencePointXYZ)blockPointNode.getPrimaryReferenceFigure());
 						}
 					}
 				}
@@ -135,72 +135,72 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			PlaneXYZ elevatedPlane = this.getListener().getElevatedPlane();
 			PlaneXYZ result;
-			bool flag = centerPoint == null;
-			if (flag)
+			bool noCenter = centerPoint == null;
+			if (noCenter)
 			{
 				result = elevatedPlane;
 			}
 			else
 			{
-				bool flag2 = startPoint == null && endPoint == null;
-				if (flag2)
+				bool noStartOrEnd = startPoint == null && endPoint == null;
+				if (noStartOrEnd)
 				{
 					result = new PlaneXYZ(centerPoint, elevatedPlane.normal, elevatedPlane.getUvector()).standardize();
 				}
 				else
 				{
-					VectorXYZ vectorXYZ = null;
-					VectorXYZ vectorXYZ2 = null;
-					bool flag3 = endPoint == null;
-					if (flag3)
+					VectorXYZ firstDirection = null;
+					VectorXYZ secondDirection = null;
+					bool noEnd = endPoint == null;
+					if (noEnd)
 					{
-						bool flag4 = startPoint.Equals(centerPoint);
-						if (flag4)
+						bool startOnCenter = startPoint.Equals(centerPoint);
+						if (startOnCenter)
 						{
 							result = new PlaneXYZ(centerPoint, elevatedPlane.normal, elevatedPlane.getUvector()).standardize();
 							return result;
 						}
-						vectorXYZ = new VectorXYZ(centerPoint, startPoint);
+						firstDirection = new VectorXYZ(centerPoint, startPoint);
 					}
 					else
 					{
-						bool flag5 = startPoint == null;
-						if (flag5)
+						bool noStart = startPoint == null;
+						if (noStart)
 						{
-							bool flag6 = endPoint.Equals(centerPoint);
-							if (flag6)
+							bool endOnCenter = endPoint.Equals(centerPoint);
+							if (endOnCenter)
 							{
 								result = new PlaneXYZ(centerPoint, elevatedPlane.normal, elevatedPlane.getUvector()).standardize();
 								return result;
 							}
-							vectorXYZ = new VectorXYZ(centerPoint, endPoint);
+							firstDirection = new VectorXYZ(centerPoint, endPoint);
 						}
 						else
 						{
-							vectorXYZ = new VectorXYZ(centerPoint, startPoint);
-							vectorXYZ2 = new VectorXYZ(centerPoint, endPoint);
+							firstDirection = new VectorXYZ(centerPoint, startPoint);
+							secondDirection = new VectorXYZ(centerPoint, endPoint);
 						}
 					}
 					// With one direction, or two parallel ones, three points do not fix a plane,
 					// so the plane is built to contain that direction and lean toward the elevated
 					// normal.
-					bool flag7 = vectorXYZ2 == null || vectorXYZ.isParallel(vectorXYZ2);
-					if (flag7)
+					bool singleDirection = secondDirection == null || firstDirection.isParallel(secondDirection);
+					if (singleDirection)
 					{
 						VectorXYZ referenceVector = elevatedPlane.normal;
-						bool flag8 = !vectorXYZ.isParallel(referenceVector);
-						if (flag8)
+						bool notAlongNormal = !firstDirection.isParallel(referenceVector);
+						if (notAlongNormal)
 						{
 							// (n × v) × v lies in the plane of n and v and is perpendicular to v.
 							// For v = (1,0,0) and n = (0,0,1) it gives (-1,0,0)... projected back,
 							// so the sign test below turns it toward n.
-							VectorXYZ vectorXYZ3 = referenceVector.crossProduct(vectorXYZ).crossProduct(vectorXYZ);
-							bool flag9 = vectorXYZ3.dotProduct(referenceVector) < 0.0;
-							if (flag9)
+							VectorXYZ planeNormal = referenceVector.crossProduct(firstDirection).crossProduct(firstDirection);
+							bool opposesReference = planeNormal.dotProduct(referenceVector) < 0.0;
+							if (opposesReference)
 							{
-								vectorXYZ3 = vectorXYZ3.negate();
+								planeNormal = planeNormal.negate();
 							}
-							result = new PlaneXYZ(centerPoint, vectorXYZ3);
+							result = new PlaneXYZ(centerPoint, planeNormal);
 						}
 						else
 						{
@@ -211,22 +211,22 @@ namespace com.renvonix.design.app.sketchXYZ
 					}
 					else
 					{
-						PlaneXYZ planeXYZ = PlaneXYZ.fromThreePoints(centerPoint, startPoint, endPoint);
-						VectorXYZ normal = planeXYZ.normal;
-						VectorXYZ vectorXYZ4 = planeXYZ.getUvector();
+						PlaneXYZ pointsPlane = PlaneXYZ.fromThreePoints(centerPoint, startPoint, endPoint);
+						VectorXYZ normal = pointsPlane.normal;
+						VectorXYZ uVector = pointsPlane.getUvector();
 						// The normal and U vector are flipped to match the elevated plane, so arcs
 						// keep one winding whichever order the points were picked in.
-						bool flag10 = normal.dotProduct(elevatedPlane.normal) < 0.0;
-						if (flag10)
+						bool normalOpposed = normal.dotProduct(elevatedPlane.normal) < 0.0;
+						if (normalOpposed)
 						{
 							normal = normal.reverse();
 						}
-						bool flag11 = vectorXYZ4.dotProduct(elevatedPlane.getUvector()) < 0.0;
-						if (flag11)
+						bool uVectorOpposed = uVector.dotProduct(elevatedPlane.getUvector()) < 0.0;
+						if (uVectorOpposed)
 						{
-							vectorXYZ4 = vectorXYZ4.reverse();
+							uVector = uVector.reverse();
 						}
-						result = new PlaneXYZ(centerPoint, normal, vectorXYZ4);
+						result = new PlaneXYZ(centerPoint, normal, uVector);
 					}
 				}
 			}
@@ -245,8 +245,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			// The inherited filter is first masked and then fixed bits are ORed in, so the
 			// constants added here always stay set whatever the base returns.
-			int num = base.getSelectionFilter() & 622624 | 278544 | -1140851121 | 33554432 | 268435456;
-			int result = num;
+			int combinedFilter = base.getSelectionFilter() & 622624 | 278544 | -1140851121 | 33554432 | 268435456;
+			int result = combinedFilter;
 			return result;
 		}
 
@@ -291,8 +291,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual bool isDisplay()
 		{
 			bool flag = true;
-			bool flag2 = this.constructionMode ^ flag;
-			return flag2;
+			bool display = this.constructionMode ^ flag;
+			return display;
 		}
 
 		[JavaFlags(4)]

@@ -43,8 +43,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			public RadiusEquationDecorator(FilletXYZPage page, IEngineeringWorkspaceEditor dummy0, MeasurementEdit dummy1) : base(dummy0, dummy1)
 			{
 				this.page = page;
-				bool flag = page == null;
-				if (flag)
+				bool noPage = page == null;
+				if (noPage)
 				{
 					ObjectImpl.getClass(page);
 				}
@@ -65,15 +65,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			/// </summary>
 			public override void updatePageHelper(object argument)
 			{
-				bool flag = !this.page.filletMediator.isActive();
-				if (flag)
+				bool mediatorInactive = !this.page.filletMediator.isActive();
+				if (mediatorInactive)
 				{
 					this.processCancel(this.getDialog());
 				}
 				else
 				{
-					bool flag2 = !this.page.insideChange;
-					if (flag2)
+					bool notInsideChange = !this.page.insideChange;
+					if (notInsideChange)
 					{
 						Sequence filletPrimitives = this.page.filletMediator.getFilletPrimitives();
 						this.page.setFilletItems(filletPrimitives);
@@ -89,9 +89,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			/// </summary>
 			public override bool processOk(StandardDialog dialog)
 			{
-				bool flag = this.page.filletMediator.commitFillet();
-				bool flag2 = !flag;
-				if (flag2)
+				bool committed = this.page.filletMediator.commitFillet();
+				bool failed = !committed;
+				if (failed)
 				{
 					this.page.processError();
 				}
@@ -102,8 +102,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			public FilletPageHelper(FilletXYZPage page, UserControl dummy0, Mediator dummy1) : base(dummy0, dummy1)
 			{
 				this.page = page;
-				bool flag = page == null;
-				if (flag)
+				bool noPage = page == null;
+				if (noPage)
 				{
 					ObjectImpl.getClass(page);
 				}
@@ -215,8 +215,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		private void setFilletItems(Sequence primitives)
 		{
 			this.filletItems.removeAll();
-			bool flag = primitives != null;
-			if (flag)
+			bool hasPrimitives = primitives != null;
+			if (hasPrimitives)
 			{
 				Enumeration enumeration = primitives.elements();
 				while (enumeration.hasMoreElements())
@@ -229,8 +229,8 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		private void setRadiusEdit(double radius)
 		{
-			bool flag = !this.insideChange;
-			if (flag)
+			bool notInsideChange = !this.insideChange;
+			if (notInsideChange)
 			{
 				this.radiusEdit.setValue(radius);
 			}

@@ -27,8 +27,8 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override void updateMediatorObserver(Mediator mediator, object argument)
 			{
-				bool flag = !mediator.isActive();
-				if (flag)
+				bool mediatorInactive = !mediator.isActive();
+				if (mediatorInactive)
 				{
 					this.plugin.getListener().setDefaultPlugin();
 				}
@@ -38,8 +38,8 @@ namespace com.renvonix.design.app.sketchXYZ
 					Sequence filletPrimitives = filletXYZMediator.getFilletPrimitives();
 					// Pick-start mode is on only while no figures have been chosen yet.
 					this.plugin.setPickStartMode(filletPrimitives.isEmpty());
-					bool flag2 = mediator.getCurrentInterestArea() == SketchXYZMediator.UPDATE;
-					if (flag2)
+					bool isUpdate = mediator.getCurrentInterestArea() == SketchXYZMediator.UPDATE;
+					if (isUpdate)
 					{
 						this.plugin.getListener().updateAll();
 					}
@@ -49,8 +49,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			public FilletMediatorObserver(FilletXYZPlugin plugin, Mediator dummy0) : base(dummy0)
 			{
 				this.plugin = plugin;
-				bool flag = plugin == null;
-				if (flag)
+				bool noPlugin = plugin == null;
+				if (noPlugin)
 				{
 					ObjectImpl.getClass(plugin);
 				}
@@ -81,21 +81,21 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override bool getMultiSelect()
 		{
-			bool flag = true;
-			return flag;
+			bool multiSelect = true;
+			return multiSelect;
 		}
 
 		public override bool isSelectAllAllowed()
 		{
-			bool flag = false;
-			return flag;
+			bool selectAllAllowed = false;
+			return selectAllAllowed;
 		}
 
 		[JavaFlags(0)]
 		public override string getDefaultCursorID()
 		{
-			string text = "FILLET2D_CURSOR";
-			return text;
+			string cursorId = "FILLET2D_CURSOR";
+			return cursorId;
 		}
 
 		[JavaFlags(4)]

@@ -33,23 +33,23 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(0)]
 		public override string getDefaultCursorID()
 		{
-			string text = "FIXED_CURSOR";
-			return text;
+			string cursorId = "FIXED_CURSOR";
+			return cursorId;
 		}
 
 		[JavaFlags(4)]
 		public override bool canApply()
 		{
-			bool flag = this.getEntities().size() > 0;
-			bool flag2 = flag;
+			bool hasEntities = this.getEntities().size() > 0;
+			bool flag2 = hasEntities;
 			return flag2;
 		}
 
 		[JavaFlags(4)]
 		public override int getConstraintType()
 		{
-			int num = 2097152;
-			return num;
+			int constraintType = 2097152;
+			return constraintType;
 		}
 
 		[JavaFlags(4)]
@@ -70,8 +70,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public override bool isValidSelection(object entity, Sequence collection)
 		{
-			bool flag = true;
-			return flag;
+			bool valid = true;
+			return valid;
 		}
 
 		[JavaFlags(4)]
@@ -80,15 +80,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			// Block primitives and plane instances are never highlighted, even though
 			// isValidSelection accepts any entity.
 			bool result;
-			bool flag = entity is SketchBlockPrimitive;
-			if (flag)
+			bool isBlockPrimitive = entity is SketchBlockPrimitive;
+			if (isBlockPrimitive)
 			{
 				result = false;
 			}
 			else
 			{
-				bool flag2 = entity is PlaneInstance;
-				if (flag2)
+				bool isPlane = entity is PlaneInstance;
+				if (isPlane)
 				{
 					result = false;
 				}

@@ -20,10 +20,10 @@ namespace com.renvonix.design.app.sketchXYZ
         /// </summary>
         public override object newInstance(object source)
         {
-            object obj;
-            obj = ((object)new IPrimitiveXYZFrameAdapter(this.canvas, (IPrimitiveXYZ)source));
-            ((FrameAdapter)obj).setPenWidth(this.penWidth);
-            return obj;
+            object frameAdapter;
+            frameAdapter = ((object)new IPrimitiveXYZFrameAdapter(this.canvas, (IPrimitiveXYZ)source));
+            ((FrameAdapter)frameAdapter).setPenWidth(this.penWidth);
+            return frameAdapter;
         }
     
     

@@ -24,29 +24,29 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(0)]
 		public virtual Sequence getInferencedPrimitives(IFigurePrimitiveXYZ newPrimitive)
 		{
-			com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
-			Sequence sequence = array;
+			com.fenvovio.jgl.Array inferencedPrimitives = new com.fenvovio.jgl.Array();
+			Sequence sequence = inferencedPrimitives;
 			return sequence;
 		}
 
 		[JavaFlags(0)]
 		public override bool processKeyPress(KeyEvent @event)
 		{
-			bool flag;
+			bool handled;
 			// Key code 88 is the X key. It clears the current inferences and marks the key as
 			// handled.
-			bool flag2 = @event.keyData == 88;
-			if (flag2)
+			bool isXKey = @event.keyData == 88;
+			if (isXKey)
 			{
 				@event.handled = true;
 				this.getListener().clearInferences();
-				flag = true;
+				handled = true;
 			}
 			else
 			{
-				flag = false;
+				handled = false;
 			}
-			return flag;
+			return handled;
 		}
 
 		[JavaFlags(4)]
@@ -57,8 +57,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual Sequence getPreviewDisplaySymbols(FigureXYZ newFigure)
 		{
-			com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
-			com.fenvovio.jgl.Array array2 = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Array displaySymbols = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Array imageIds = new com.fenvovio.jgl.Array();
 			ConstraintSymbolFrameBuilder constraintSymbolFrameBuilder = this.getListener().getConstraintSymbolFrameBuilder();
 			Sequence inferences = this.getListener().getInferenceConsort().getInferences();
 			com.fenvovio.jgl.HashMap hashMap = new com.fenvovio.jgl.HashMap();
@@ -67,52 +67,52 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				SketchXYZInference sketchXYZInference = (SketchXYZInference)((Enumeration)forwardIterator).nextElement();
 				IFigurePrimitiveXYZ sourcePrimitive = sketchXYZInference.getSourcePrimitive();
-				bool flag = sourcePrimitive == null;
-				if (flag)
+				bool noSourcePrimitive = sourcePrimitive == null;
+				if (noSourcePrimitive)
 				{
 					int imageID_XYZ = constraintSymbolFrameBuilder.getImageID_XYZ(sketchXYZInference.getConstraintType());
-					bool flag2 = imageID_XYZ != -1;
-					if (flag2)
+					bool hasImage = imageID_XYZ != -1;
+					if (hasImage)
 					{
-						array2.add(new java.lang.Integer(imageID_XYZ));
+						imageIds.add(new java.lang.Integer(imageID_XYZ));
 					}
 				}
 			}
 			// Without a figure, the icons gathered above are dropped and an empty sequence is
 			// returned.
-			bool flag3 = newFigure == null;
+			bool noFigure = newFigure == null;
 			Sequence result;
-			if (flag3)
+			if (noFigure)
 			{
-				result = array;
+				result = displaySymbols;
 			}
 			else
 			{
 				DisplaySymbolXYZ previewSolidSymbol = this.getPreviewSolidSymbol(newFigure);
 				Sequence sequence = new com.fenvovio.jgl.Array();
-				bool flag4 = !array2.isEmpty();
-				if (flag4)
+				bool hasImages = !imageIds.isEmpty();
+				if (hasImages)
 				{
 					Sequence availablePositionsOnSource = constraintSymbolFrameBuilder.getAvailablePositionsOnSource(newFigure);
-					int num = 0;
-					ForwardIterator forwardIterator2 = array2.start();
+					int iconCount = 0;
+					ForwardIterator forwardIterator2 = imageIds.start();
 					while (!forwardIterator2.atEnd())
 					{
 						java.lang.Integer @integer = (java.lang.Integer)((Enumeration)forwardIterator2).nextElement();
 						// Icons are paired with free positions in order. Any icons beyond the
 						// available positions are left out: with 3 icons and 2 positions, only the
 						// first two are shown.
-						num++;
-						bool flag5 = num <= availablePositionsOnSource.size();
-						if (flag5)
+						iconCount++;
+						bool hasPosition = iconCount <= availablePositionsOnSource.size();
+						if (hasPosition)
 						{
-							sequence.add(new Pair(@integer, availablePositionsOnSource.at(num - 1)));
+							sequence.add(new Pair(@integer, availablePositionsOnSource.at(iconCount - 1)));
 						}
 					}
 				}
 				previewSolidSymbol.setImages(sequence);
-				array.add(previewSolidSymbol);
-				result = array;
+				displaySymbols.add(previewSolidSymbol);
+				result = displaySymbols;
 			}
 			return result;
 		}
@@ -124,8 +124,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			SketchXYZInferenceConsort inferenceConsort = this.getListener().getInferenceConsort();
 			Sequence inferences = inferenceConsort.getInferences();
 			// Nothing is added when there are no primitives or no inferences.
-			bool flag = !primitives.isEmpty() && !inferences.isEmpty();
-			if (flag)
+			bool hasPrimitivesAndInferences = !primitives.isEmpty() && !inferences.isEmpty();
+			if (hasPrimitivesAndInferences)
 			{
 				Enumeration enumeration = inferences.elements();
 				while (enumeration.hasMoreElements())
@@ -133,13 +133,13 @@ namespace com.renvonix.design.app.sketchXYZ
 					SketchXYZInference sketchXYZInference = (SketchXYZInference)enumeration.nextElement();
 					IReferenceFigureXYZ referenceFigureXYZ = null;
 					IFigurePrimitiveXYZ sourcePrimitive = sketchXYZInference.getSourcePrimitive();
-					bool flag2 = sourcePrimitive == null;
-					if (flag2)
+					bool noSourcePrimitive = sourcePrimitive == null;
+					if (noSourcePrimitive)
 					{
 						referenceFigureXYZ = sketchXYZInference.getSourceReferenceFigure();
 					}
-					bool flag3 = sourcePrimitive == null && referenceFigureXYZ == null;
-					if (flag3)
+					bool noSource = sourcePrimitive == null && referenceFigureXYZ == null;
+					if (noSource)
 					{
 						// Each remaining inference adds its relation type across all the given
 						// primitives.

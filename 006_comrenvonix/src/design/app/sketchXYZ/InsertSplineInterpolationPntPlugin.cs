@@ -55,8 +55,8 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					c = 1;
 				}
-				bool b = c != 0;
-				return b;
+				bool isBSpline = c != 0;
+				return isBSpline;
 			}
 		}
 		public InsertSplineInterpolationPntPlugin()

@@ -18,16 +18,16 @@ public class InsertSplineInterpolationPntPluginCommand : SketchXYZPluginCommand
 	/// </summary>
 	public override bool isAvailable()
 	{
-		bool b;
+		bool available;
 		if (!editor.isSketchingXYZ())
 		{
-			b = false;
+			available = false;
 		}
 		else
 		{
-			b = editor.getSketchXYZListener().sketchHasNormalBSplinePrimitives();
+			available = editor.getSketchXYZListener().sketchHasNormalBSplinePrimitives();
 		}
-		return b;
+		return available;
 	}
 
 	/// <summary>
@@ -35,8 +35,8 @@ public class InsertSplineInterpolationPntPluginCommand : SketchXYZPluginCommand
 	/// </summary>
 	public override int getMinPrimitiveCount()
 	{
-		int b = 1;
-		return b;
+		int minPrimitiveCount = 1;
+		return minPrimitiveCount;
 	}
 }
 }

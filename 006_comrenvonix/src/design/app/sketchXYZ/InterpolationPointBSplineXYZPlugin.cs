@@ -25,8 +25,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		}
 		public override string getDefaultCursorID()
 		{
-			string b = !isDisplay() ? "CONSTRUCTION_SPLINE_CURSOR" : "SPLINE_CURSOR";
-			return b;
+			string cursorId = !isDisplay() ? "CONSTRUCTION_SPLINE_CURSOR" : "SPLINE_CURSOR";
+			return cursorId;
 		}
 
 		public override void previewSelectedVector(com.renvonix.geometry.VectorXYZ selectedVector)
@@ -39,8 +39,8 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override void updateDragLocation(int currentX, int currentY)
 		{
-			InterestArea b = this.getCurrentInterestArea();
-			if (b == PICK_FIRST_POINT || b == PICK_NEXT_POINT)
+			InterestArea interestArea = this.getCurrentInterestArea();
+			if (interestArea == PICK_FIRST_POINT || interestArea == PICK_NEXT_POINT)
 			{
 				base.updateDragLocation(currentX, currentY);
 			}
@@ -48,47 +48,47 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override bool isInPointPickMode()
 		{
-			InterestArea b = this.getCurrentInterestArea();
-			int e;
-			if (!PICK_START_VECTOR.Equals(b) && !PICK_END_VECTOR.Equals(b))
+			InterestArea interestArea = this.getCurrentInterestArea();
+			int inVectorMode;
+			if (!PICK_START_VECTOR.Equals(interestArea) && !PICK_END_VECTOR.Equals(interestArea))
 			{
-				e = 0;
+				inVectorMode = 0;
 			}
 			else
 			{
-				e = 1;
+				inVectorMode = 1;
 			}
 			// Point pick mode is the exact complement of vector pick mode.
-			bool c = (e ^ 1) != 0;
-			return c;
+			bool pointPickMode = (inVectorMode ^ 1) != 0;
+			return pointPickMode;
 		}
 
 		public override bool isInVectorPickMode()
 		{
-			InterestArea b = this.getCurrentInterestArea();
-			int e;
-			if (!PICK_START_VECTOR.Equals(b) && !PICK_END_VECTOR.Equals(b))
+			InterestArea interestArea = this.getCurrentInterestArea();
+			int inVectorMode;
+			if (!PICK_START_VECTOR.Equals(interestArea) && !PICK_END_VECTOR.Equals(interestArea))
 			{
-				e = 0;
+				inVectorMode = 0;
 			}
 			else
 			{
-				e = 1;
+				inVectorMode = 1;
 			}
-			bool c = e != 0;
-			return c;
+			bool vectorPickMode = inVectorMode != 0;
+			return vectorPickMode;
 		}
 
 		public override void onEscape()
 		{
-			InterestArea b = this.getCurrentInterestArea();
+			InterestArea interestArea = this.getCurrentInterestArea();
 			// With fewer than two committed points there is no curve to keep, so Escape falls back
 			// to base handling; otherwise Escape while picking commits the spline.
-			if (nCurrentInterpolationPoints < 2 || b == PICK_START_POINT)
+			if (nCurrentInterpolationPoints < 2 || interestArea == PICK_START_POINT)
 			{
 				base.onEscape();
 			}
-			else if (b == PICK_NEXT_POINT)
+			else if (interestArea == PICK_NEXT_POINT)
 			{
 				setCurrentInterestArea(COMMIT_SPLINE);
 				submitSpline();
@@ -112,23 +112,23 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override com.renvonix.constraint.IReferencePointXYZ getBestPickPoint(com.renvonix.constraint.IReferencePointXYZ targetRefPoint)
 		{
 			InterpolationPointBSplineXYZPlugin l = this;
-			com.renvonix.geometry.PointXYZ b = targetRefPoint.getPoint();
-			double c = getListener().getPickThreshold();
-			int e;
-			com.renvonix.constraint.IReferencePointXYZ g;
-			com.renvonix.geometry.PointXYZ i;
+			com.renvonix.geometry.PointXYZ pickPoint = targetRefPoint.getPoint();
+			double threshold = getListener().getPickThreshold();
+			int index;
+			com.renvonix.constraint.IReferencePointXYZ candidate;
+			com.renvonix.geometry.PointXYZ candidatePoint;
 			// Only committed points are matched, so the trailing preview point never snaps to
 			// itself.
-			for (e = 0; e < interpolationPoints.size() && e < nCurrentInterpolationPoints; e++)
+			for (index = 0; index < interpolationPoints.size() && index < nCurrentInterpolationPoints; index++)
 			{
-				g = (com.renvonix.constraint.IReferencePointXYZ)(interpolationPoints.at(e));
-				i = g.getPoint();
+				candidate = (com.renvonix.constraint.IReferencePointXYZ)(interpolationPoints.at(index));
+				candidatePoint = candidate.getPoint();
 				// Points within the pick threshold count as equal; the first match wins and
 				// switches the cursor.
-				if (b.equals(i, c))
+				if (pickPoint.equals(candidatePoint, threshold))
 				{
 					getListener().setDesiredCursorId("NEAREST_CURSOR");
-					return g;
+					return candidate;
 				}
 			}
 			return targetRefPoint;
@@ -148,8 +148,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override void previewPoint(com.renvonix.constraint.IReferencePointXYZ refPoint)
 		{
 			InterpolationPointBSplineXYZPlugin c = this;
-			InterestArea b = getCurrentInterestArea();
-			if (b == PICK_FIRST_POINT || b == PICK_NEXT_POINT)
+			InterestArea interestArea = getCurrentInterestArea();
+			if (interestArea == PICK_FIRST_POINT || interestArea == PICK_NEXT_POINT)
 			{
 				// The first preview point is stored directly, so the list is never empty once
 				// previewing starts.
@@ -185,8 +185,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override void processPoint(com.renvonix.constraint.IReferencePointXYZ targetRefPoint)
 		{
 			InterpolationPointBSplineXYZPlugin c = this;
-			InterestArea b = getCurrentInterestArea();
-			if (b == PICK_FIRST_POINT || b == PICK_NEXT_POINT)
+			InterestArea interestArea = getCurrentInterestArea();
+			if (interestArea == PICK_FIRST_POINT || interestArea == PICK_NEXT_POINT)
 			{
 				// Discards the trailing preview point before the real pick is appended.
 				if (!interpolationPoints.isEmpty() && interpolationPoints.size() > nCurrentInterpolationPoints)
@@ -253,8 +253,8 @@ namespace com.renvonix.design.app.sketchXYZ
 				}
 				setSpline(c.computeInterpolatedSpline());
 
-				com.fenvovio.jgl.Array e = new com.fenvovio.jgl.Array();
-				com.fenvovio.jgl.algorithms.Copying.copy(interpolationPoints, e);
+				com.fenvovio.jgl.Array pointsCopy = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.algorithms.Copying.copy(interpolationPoints, pointsCopy);
 
 				getSession().newBSplinePrimitive(spline, interpolationPoints, isDisplay(), false, new com.renvonix.engineering.EntityHeaderProperties(getContext().getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null));
 			}
@@ -287,19 +287,19 @@ namespace com.renvonix.design.app.sketchXYZ
 			// no marker.
 			if (interpolationPoints.size() > 1)
 			{
-				int b = 0;
-				com.fenvovio.jgl.ForwardIterator e = interpolationPoints.start();
-				while (e.hasMoreElements() && b < nCurrentInterpolationPoints)
+				int markerCount = 0;
+				com.fenvovio.jgl.ForwardIterator pointIterator = interpolationPoints.start();
+				while (pointIterator.hasMoreElements() && markerCount < nCurrentInterpolationPoints)
 				{
-					com.renvonix.constraint.IReferencePointXYZ g = (com.renvonix.constraint.IReferencePointXYZ)(e.get());
-					com.renvonix.geometry.PointXYZ i = g.getPoint();
-					com.renvonix.ui.directX.HotSpotXYZ j = getListener().newHotSpotXYZ(null, i);
-					j.setColor(INTERP_POINT_COLOR);
-					j.setHotSpotType(3);
-					j.setHotSpotPenWidth(2);
-					previewPointFrames.add(j);
-					e.advance();
-					b++;
+					com.renvonix.constraint.IReferencePointXYZ refPoint = (com.renvonix.constraint.IReferencePointXYZ)(pointIterator.get());
+					com.renvonix.geometry.PointXYZ point = refPoint.getPoint();
+					com.renvonix.ui.directX.HotSpotXYZ hotSpot = getListener().newHotSpotXYZ(null, point);
+					hotSpot.setColor(INTERP_POINT_COLOR);
+					hotSpot.setHotSpotType(3);
+					hotSpot.setHotSpotPenWidth(2);
+					previewPointFrames.add(hotSpot);
+					pointIterator.advance();
+					markerCount++;
 				}
 			}
 			base.updatePreview(guideLocationPointXYZ);
@@ -307,34 +307,34 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		private com.renvonix.geometry.BSplineCurveXYZ computeInterpolatedSpline()
 		{
-			int b = interpolationPoints.size();
-			com.renvonix.geometry.VectorXYZ c = slopeAtStart;
-			com.renvonix.geometry.VectorXYZ e = slopeAtEnd;
+			int pointCount = interpolationPoints.size();
+			com.renvonix.geometry.VectorXYZ startSlope = slopeAtStart;
+			com.renvonix.geometry.VectorXYZ endSlope = slopeAtEnd;
 			com.renvonix.geometry.VectorXYZ g = null;
 			com.renvonix.geometry.VectorXYZ i = null;
-			double[] j;
-			int k;
-			com.renvonix.constraint.IReferencePointXYZ l;
-			com.renvonix.geometry.PointXYZ p;
-			com.renvonix.geometry.BSplineCurveXYZ q;
+			double[] coordinates;
+			int index;
+			com.renvonix.constraint.IReferencePointXYZ refPoint;
+			com.renvonix.geometry.PointXYZ point;
+			com.renvonix.geometry.BSplineCurveXYZ curve;
 			// Coordinates are flattened as x,y,z triples, e.g. 4 points give a 12-element array
-			// with point k at 3k..3k+2.
-			int r = 3 * b;
-			j = new double[r];
-			for (k = 0; k < b; k++)
+			// with point index at 3 * index..3 * index + 2.
+			int coordinateCount = 3 * pointCount;
+			coordinates = new double[coordinateCount];
+			for (index = 0; index < pointCount; index++)
 			{
-				l = (com.renvonix.constraint.IReferencePointXYZ)(interpolationPoints.at(k));
-				p = l.getPoint();
-				j[3 * k] = p.x;
-				j[3 * k + 1] = p.y;
-				j[3 * k + 2] = p.z;
+				refPoint = (com.renvonix.constraint.IReferencePointXYZ)(interpolationPoints.at(index));
+				point = refPoint.getPoint();
+				coordinates[3 * index] = point.x;
+				coordinates[3 * index + 1] = point.y;
+				coordinates[3 * index + 2] = point.z;
 			}
 			// End slopes stay null unless set, leaving the interpolation unconstrained at both
 			// ends.
-			q = com.renvonix.utils.CalculatorXYZ.getSingleton().createBSplineByInterpolation(j, getDegree(), c, e, g, i, null, null);
+			curve = com.renvonix.utils.CalculatorXYZ.getSingleton().createBSplineByInterpolation(coordinates, getDegree(), startSlope, endSlope, g, i, null, null);
 
-			j = null;
-			com.renvonix.geometry.BSplineCurveXYZ s = q;
+			coordinates = null;
+			com.renvonix.geometry.BSplineCurveXYZ s = curve;
 			return s;
 		}
 

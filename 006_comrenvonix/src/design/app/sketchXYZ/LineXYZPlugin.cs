@@ -36,8 +36,8 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override string getDefaultCursorID()
 		{
-			string b = !isDisplay() ? "CONSTRUCTION_LINE_CURSOR" : "LINE_CURSOR";
-			return b;
+			string cursorId = !isDisplay() ? "CONSTRUCTION_LINE_CURSOR" : "LINE_CURSOR";
+			return cursorId;
 		}
 
 		public override com.renvonix.geometry.PointXYZ inferRelations(com.renvonix.geometry.PointXYZ pickPoint, double worldThreshold, com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ coincidencePrimitive, com.fenvovio.jgl.Sequence alignmentHints)

@@ -16,8 +16,8 @@ namespace com.renvonix.design.app.sketchXYZ
 	{
 		public override string getDefaultCursorID()
 		{
-			string text = "POINT_CURSOR";
-			return text;
+			string cursorId = "POINT_CURSOR";
+			return cursorId;
 		}
 
 		public override bool reInitialize()

@@ -33,8 +33,8 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override string getDefaultCursorID()
 		{
-			string text = "PARALLEL_CURSOR";
-			return text;
+			string cursorId = "PARALLEL_CURSOR";
+			return cursorId;
 		}
 
 		/// <summary>
@@ -61,10 +61,10 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public override Sequence getConstrainingEntities()
 		{
-			int num = this.getEntities().size();
+			int entityCount = this.getEntities().size();
 			Sequence sequence = new com.fenvovio.jgl.Array();
-			sequence.add(this.getEntities().at(num - 2));
-			sequence.add(this.getEntities().at(num - 1));
+			sequence.add(this.getEntities().at(entityCount - 2));
+			sequence.add(this.getEntities().at(entityCount - 1));
 			Sequence result = sequence;
 			return result;
 		}

@@ -32,8 +32,8 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override string getDefaultCursorID()
 		{
-			string text = "PERPENDICULAR_CURSOR";
-			return text;
+			string cursorId = "PERPENDICULAR_CURSOR";
+			return cursorId;
 		}
 
 		/// <summary>

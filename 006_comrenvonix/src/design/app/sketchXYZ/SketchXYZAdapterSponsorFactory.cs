@@ -49,15 +49,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -99,53 +99,53 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		private static FactorySponsor newIReferencePointXYZSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper keeper)
 		{
-			FactorySponsor temp = new ReferencePointXYZSponsor(Class.FromType(typeof(IReferencePointXYZ)), selector, keeper);
-			return temp;
+			FactorySponsor sponsor = new ReferencePointXYZSponsor(Class.FromType(typeof(IReferencePointXYZ)), selector, keeper);
+			return sponsor;
 		}
 
 		private static FactorySponsor newInstanceSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper keeper)
 		{
-			FactorySponsor temp = new AdapterSponsor(Class.FromType(typeof(IAdapter)), listener, selector);
-			return temp;
+			FactorySponsor sponsor = new AdapterSponsor(Class.FromType(typeof(IAdapter)), listener, selector);
+			return sponsor;
 		}
 
 		private static FactorySponsor newDimensionSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper idKeeper)
 		{
-			FactorySponsor temp = new DimensionSponsor(Class.FromType(typeof(IDimensionPrimitiveXYZ)), selector, idKeeper);
-			return temp;
+			FactorySponsor sponsor = new DimensionSponsor(Class.FromType(typeof(IDimensionPrimitiveXYZ)), selector, idKeeper);
+			return sponsor;
 		}
 
 		private static FactorySponsor newFigurePrimitiveSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper referenceFigureIDKeeper, IDKeeper figureIDKeeper)
 		{
-			FactorySponsor temp = new FigurePrimitiveSponsor(Class.FromType(typeof(IFigurePrimitiveXYZ)), listener, referenceFigureIDKeeper, figureIDKeeper, selector);
-			return temp;
+			FactorySponsor sponsor = new FigurePrimitiveSponsor(Class.FromType(typeof(IFigurePrimitiveXYZ)), listener, referenceFigureIDKeeper, figureIDKeeper, selector);
+			return sponsor;
 		}
 
 		private static FactorySponsor newBlockPrimitiveSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper figureIDKeeper)
 		{
-			FactorySponsor temp = new BlockPrimitiveSponsor(Class.FromType(typeof(SketchBlockPrimitive)), figureIDKeeper, selector);
-			return temp;
+			FactorySponsor sponsor = new BlockPrimitiveSponsor(Class.FromType(typeof(SketchBlockPrimitive)), figureIDKeeper, selector);
+			return sponsor;
 		}
 
 		private static FactorySponsor newBlockPointSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper figureIDKeeper)
 		{
-			FactorySponsor temp = new BlockPointSponsor(Class.FromType(typeof(SketchBlockPoint)), figureIDKeeper, selector);
-			return temp;
+			FactorySponsor sponsor = new BlockPointSponsor(Class.FromType(typeof(SketchBlockPoint)), figureIDKeeper, selector);
+			return sponsor;
 		}
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 		public virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			var temp = base.MemberwiseClone();
-			return temp;
+			var clone = base.MemberwiseClone();
+			return clone;
 		}
 
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String temp = ObjectImpl.jloToString(this);
-			return temp;
+			System.String text = ObjectImpl.jloToString(this);
+			return text;
 		}
 
 		[JavaFlags(42)]
@@ -327,8 +327,8 @@ namespace com.renvonix.design.app.sketchXYZ
 				int figureID = figureIDKeeper.getID(point);
 				System.String pointString = System.String.Concat(new System.String[]{((System.String) ((INameProducer) sketch).getName()), (System.String)":", (System.String) LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(figureID))});
 
-				Object temp = new TreeAdapter(selector, instance, pointString, -1, -1, true);
-				return temp;
+				Object treeAdapter = new TreeAdapter(selector, instance, pointString, -1, -1, true);
+				return treeAdapter;
 			}
 
 			public BlockPointSponsor(Class dummy0, SketchXYZAdapterSponsorFactory.IDKeeper figureIDKeeper, AdapterSelector selector) : base(dummy0)
@@ -341,15 +341,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -374,8 +374,8 @@ namespace com.renvonix.design.app.sketchXYZ
 				// figure type.
 				int figureID = figureIDKeeper.getID(figure);
 
-				Object temp = new TreeAdapter(selector, instance, figureString != null?LString.getLocalizedString("SERVER_LABEL", figureString, new java.lang.Integer(figureID)):LString.getLocalizedString("SERVER_UNKNOWN_0", new java.lang.Integer(figureID)), -1, -1, true);
-				return temp;
+				Object treeAdapter = new TreeAdapter(selector, instance, figureString != null?LString.getLocalizedString("SERVER_LABEL", figureString, new java.lang.Integer(figureID)):LString.getLocalizedString("SERVER_UNKNOWN_0", new java.lang.Integer(figureID)), -1, -1, true);
+				return treeAdapter;
 			}
 
 			public BlockPrimitiveSponsor(Class dummy0, SketchXYZAdapterSponsorFactory.IDKeeper figureIDKeeper, AdapterSelector selector) : base(dummy0)
@@ -388,15 +388,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -428,8 +428,8 @@ namespace com.renvonix.design.app.sketchXYZ
 
 				// With a type label the text is the localized "type number" form; without one it
 				// falls back to a generic form that holds only the number.
-				Object temp = new TreeAdapter(selector, instance, figureString != null?LString.getLocalizedString("SERVER_LABEL", figureString, new java.lang.Integer(id)):LString.getLocalizedString("SERVER_UNKNOWN_0", new java.lang.Integer(id)), -1, -1, true);
-				return temp;
+				Object treeAdapter = new TreeAdapter(selector, instance, figureString != null?LString.getLocalizedString("SERVER_LABEL", figureString, new java.lang.Integer(id)):LString.getLocalizedString("SERVER_UNKNOWN_0", new java.lang.Integer(id)), -1, -1, true);
+				return treeAdapter;
 			}
 
 			public FigurePrimitiveSponsor(Class dummy0, SketchXYZListener listener, IDKeeper referenceFigureIDKeeper, IDKeeper figureIDKeeper, AdapterSelector selector) : base(dummy0)
@@ -444,15 +444,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -466,8 +466,8 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override Object newInstance(Object source)
 			{
-				Object temp = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(keeper.getID(source))), -1, -1, true);
-				return temp;
+				Object adapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(keeper.getID(source))), -1, -1, true);
+				return adapter;
 			}
 
 			public ReferencePointXYZSponsor(Class dummy0, AdapterSelector selector, SketchXYZAdapterSponsorFactory.IDKeeper keeper) : base(dummy0)
@@ -480,15 +480,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -508,15 +508,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -536,15 +536,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -564,15 +564,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -586,8 +586,8 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override Object newInstance(Object source)
 			{
-				Object temp = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_935", new java.lang.Integer(keeper.getID(source))), -1, -1, true);
-				return temp;
+				Object adapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_935", new java.lang.Integer(keeper.getID(source))), -1, -1, true);
+				return adapter;
 			}
 
 			public DimensionSponsor(Class dummy0, AdapterSelector selector, SketchXYZAdapterSponsorFactory.IDKeeper keeper) : base(dummy0)
@@ -600,15 +600,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -622,10 +622,10 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override Object newInstance(Object source)
 			{
-				System.String text = listener.getEditor().getAdapterSelector().forceAdapter(source).getText();
+				System.String adapterText = listener.getEditor().getAdapterSelector().forceAdapter(source).getText();
 				// Unlike the other sponsors, this one passes 0 and 0 rather than -1 and -1.
-				Object temp = new TreeAdapter(selector, source, text, 0, 0, true);
-				return temp;
+				Object adapter = new TreeAdapter(selector, source, adapterText, 0, 0, true);
+				return adapter;
 			}
 
 			public AdapterSponsor(Class dummy0, SketchXYZListener listener, AdapterSelector selector) : base(dummy0)
@@ -638,15 +638,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -666,15 +666,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -694,15 +694,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -722,15 +722,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -750,15 +750,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -778,15 +778,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -806,15 +806,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -834,15 +834,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -862,15 +862,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -890,15 +890,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -918,15 +918,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -946,15 +946,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -974,15 +974,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -1002,15 +1002,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -1030,15 +1030,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -1058,15 +1058,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -1086,15 +1086,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -1114,15 +1114,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 
@@ -1142,15 +1142,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var temp = base.MemberwiseClone();
-				return temp;
+				var clone = base.MemberwiseClone();
+				return clone;
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String temp = ObjectImpl.jloToString(this);
-				return temp;
+				System.String text = ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 	}

@@ -91,36 +91,36 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override bool isActive()
 			{
 				SketchXYZListener listener = this.editor.getSketchXYZListener();
-				bool flag;
+				bool active;
 				if (listener != null)
 				{
-					flag = listener.isShowingPointPage();
+					active = listener.isShowingPointPage();
 				}
 				else
 				{
-					flag = false;
+					active = false;
 				}
-				return flag;
+				return active;
 			}
 
 			
 			public override bool isAvailable()
 			{
-				bool flag = false;
+				bool available = false;
 				// Availability depends on the active plugin, not just on being in sketch mode.
 				// With no active plugin the command is unavailable.
 				com.renvonix.ui.directX.GeometryListener listener = this.editor.getViewer().getCurrentListener();
 				if (listener is SketchXYZListener && ((SketchXYZListener)listener).getActivePlugin() != null)
 				{
-					flag = ((SketchXYZListener)listener).getActivePlugin().isDirectCoordinateEntryAllowed();
+					available = ((SketchXYZListener)listener).getActivePlugin().isDirectCoordinateEntryAllowed();
 				}
 				// This query has a side effect. If the active plugin stops allowing direct entry
 				// while the point page is open, the page is hidden here, so it never stays visible
 				// for a plugin that rejects coordinate input.
-				if (!flag)
+				if (!available)
 				{
-					bool flag2 = this.isActive();
-					if (flag2)
+					bool active = this.isActive();
+					if (active)
 					{
 						if (listener is SketchXYZListener)
 						{
@@ -128,7 +128,7 @@ namespace com.renvonix.design.app.sketchXYZ
 						}
 					}
 				}
-				return flag;
+				return available;
 			}
 
 			
@@ -180,16 +180,16 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override bool isActive()
 			{
 				SketchXYZListener listener = this.editor.getSketchXYZListener();
-				bool flag;
+				bool active;
 				if (listener != null)
 				{
-					flag = listener.isShowingElevationPage();
+					active = listener.isShowingElevationPage();
 				}
 				else
 				{
-					flag = false;
+					active = false;
 				}
-				return flag;
+				return active;
 			}
 
 			
@@ -561,12 +561,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			
 			public override bool isAvailable()
 			{
-				bool flag;
+				bool available;
 				// The whole 3D sketch mode depends on the advanced part modeling permission.
 				// Without it the command is unavailable even while already sketching.
 				if (!com.renvonix.client.ClientContext.getSingleton().mayUseAdvancedPartModeling())
 				{
-					flag = false;
+					available = false;
 				}
 				else
 				{
@@ -583,9 +583,9 @@ namespace com.renvonix.design.app.sketchXYZ
 					{
 						num = 1;
 					}
-					flag = (num != 0);
+					available = (num != 0);
 				}
-				return flag;
+				return available;
 			}
 
 			
@@ -597,13 +597,13 @@ namespace com.renvonix.design.app.sketchXYZ
 				// they go to the viewer's alerter.
 				if (!(listener is SketchXYZListener))
 				{
-					com.renvonix.utils.Alerter alerter2 = this.editor.getViewer().getAlerter();
-					alerter = alerter2;
+					com.renvonix.utils.Alerter viewerAlerter = this.editor.getViewer().getAlerter();
+					alerter = viewerAlerter;
 				}
 				else
 				{
-					com.renvonix.utils.Alerter alerter3 = this.editor.getEditAlerter();
-					alerter = alerter3;
+					com.renvonix.utils.Alerter editAlerter = this.editor.getEditAlerter();
+					alerter = editAlerter;
 				}
 				return alerter;
 			}
@@ -663,25 +663,25 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				com.renvonix.ui.directX.GeometryListener listener = this.editor.getActiveSceneViewer().getCurrentListener();
 				SketchXYZPlugin plugin;
-				bool flag;
+				bool available;
 				if (this.editor.isSketchingXYZ() && base.isAvailable())
 				{
 					plugin = ((SketchXYZListener)this.editor.getActiveSceneViewer().getCurrentListener()).getActivePlugin();
 					// Plane definition is refused while a fillet or constraint plugin is running.
 					if (plugin is FilletXYZPlugin || plugin is ConstraintXYZPlugin)
 					{
-						flag = false;
+						available = false;
 					}
 					else
 					{
-						flag = true;
+						available = true;
 					}
 				}
 				else
 				{
-					flag = false;
+					available = false;
 				}
-				return flag;
+				return available;
 			}
 
 
@@ -732,13 +732,13 @@ namespace com.renvonix.design.app.sketchXYZ
 				com.renvonix.utils.Alerter alerter;
 				if (!(listener is SketchXYZListener))
 				{
-					com.renvonix.utils.Alerter alerter2 = this.editor.getViewer().getAlerter();
-					alerter = alerter2;
+					com.renvonix.utils.Alerter viewerAlerter = this.editor.getViewer().getAlerter();
+					alerter = viewerAlerter;
 				}
 				else
 				{
-					com.renvonix.utils.Alerter alerter3 = this.editor.getEditAlerter();
-					alerter = alerter3;
+					com.renvonix.utils.Alerter editAlerter = this.editor.getEditAlerter();
+					alerter = editAlerter;
 				}
 				return alerter;
 			}
@@ -780,12 +780,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			
 			public override bool isAvailable()
 			{
-				bool flag;
+				bool available;
 				// The null checks let this run before any sketch listener exists. Elevation mode
 				// is disabled while the dimension plugin is active.
 				if (this.editor != null && this.editor.getSketchXYZListener() != null && this.editor.getSketchXYZListener().getActivePlugin() != null && this.editor.getSketchXYZListener().getActivePlugin() is DimensionXYZPlugin)
 				{
-					flag = false;
+					available = false;
 				}
 				else
 				{
@@ -798,9 +798,9 @@ namespace com.renvonix.design.app.sketchXYZ
 					{
 						num = 1;
 					}
-					flag = (num != 0);
+					available = (num != 0);
 				}
-				return flag;
+				return available;
 			}
 
 

@@ -195,68 +195,68 @@ namespace com.renvonix.design.app.sketchXYZ
                 worldThreshold *= 4.0;
                 CoordinateSystemXYZ cCS = this.listener.getContext().getCCS();
                 int activeWorkingPlaneID = this.listener.getContext().getActiveWorkingPlaneID();
-                VectorXYZ vectorXYZ2 = null;
+                VectorXYZ snapOffset = null;
                 // Each axis test is skipped for one working plane ID. That axis is not checked
                 // while that plane is active.
                 if (activeWorkingPlaneID != 1)
                 {
                     AxisXYZ zAxis = cCS.getZAxis();
-                    PlaneXYZ planeXYZ = new PlaneXYZ(rootPoint, zAxis.direction);
+                    PlaneXYZ zPlane = new PlaneXYZ(rootPoint, zAxis.direction);
                     // Distance times side gives a signed offset along the axis direction, so
                     // scaling the direction by it points from the plane toward the pick point.
-                    double num = planeXYZ.distance(pickPoint) * (double)planeXYZ.side(pickPoint);
-                    if (java.lang.Math.abs(num) <= worldThreshold)
+                    double zOffset = zPlane.distance(pickPoint) * (double)zPlane.side(pickPoint);
+                    if (java.lang.Math.abs(zOffset) <= worldThreshold)
                     {
-                        vectorXYZ2 = zAxis.direction.scale(num);
+                        snapOffset = zAxis.direction.scale(zOffset);
                     }
                 }
                 if (activeWorkingPlaneID != 2)
                 {
                     AxisXYZ xAxis = cCS.getXAxis();
-                    PlaneXYZ planeXYZ2 = new PlaneXYZ(rootPoint, xAxis.direction);
-                    double num2 = planeXYZ2.distance(pickPoint) * (double)planeXYZ2.side(pickPoint);
-                    if (java.lang.Math.abs(num2) <= worldThreshold)
+                    PlaneXYZ xPlane = new PlaneXYZ(rootPoint, xAxis.direction);
+                    double xOffset = xPlane.distance(pickPoint) * (double)xPlane.side(pickPoint);
+                    if (java.lang.Math.abs(xOffset) <= worldThreshold)
                     {
-                        if (vectorXYZ2 == null)
+                        if (snapOffset == null)
                         {
-                            vectorXYZ2 = xAxis.direction.scale(num2);
+                            snapOffset = xAxis.direction.scale(xOffset);
                         }
                         else
                         {
                             // Offsets from several planes add up, so a pick near two planes is
                             // pulled onto both at once. That puts it on the line through rootPoint
                             // parallel to the remaining axis.
-                            vectorXYZ2 = vectorXYZ2.add(xAxis.direction.scale(num2));
+                            snapOffset = snapOffset.add(xAxis.direction.scale(xOffset));
                         }
                     }
                 }
                 if (activeWorkingPlaneID != 3)
                 {
                     AxisXYZ yAxis = cCS.getYAxis();
-                    PlaneXYZ planeXYZ3 = new PlaneXYZ(rootPoint, yAxis.direction);
-                    double num3 = planeXYZ3.distance(pickPoint) * (double)planeXYZ3.side(pickPoint);
-                    if (java.lang.Math.abs(num3) <= worldThreshold)
+                    PlaneXYZ yPlane = new PlaneXYZ(rootPoint, yAxis.direction);
+                    double yOffset = yPlane.distance(pickPoint) * (double)yPlane.side(pickPoint);
+                    if (java.lang.Math.abs(yOffset) <= worldThreshold)
                     {
-                        if (vectorXYZ2 == null)
+                        if (snapOffset == null)
                         {
-                            vectorXYZ2 = yAxis.direction.scale(num3);
+                            snapOffset = yAxis.direction.scale(yOffset);
                         }
                         else
                         {
-                            vectorXYZ2 = vectorXYZ2.add(yAxis.direction.scale(num3));
+                            snapOffset = snapOffset.add(yAxis.direction.scale(yOffset));
                         }
                     }
                 }
                 // No plane was within the threshold, so there is no inference.
-                if (vectorXYZ2 != null)
+                if (snapOffset != null)
                 {
                     // Subtracting the summed offsets moves the pick point exactly onto each plane
                     // through rootPoint that it was within the threshold of.
-                    PointXYZ p = pickPoint.subtract(vectorXYZ2.asPoint());
+                    PointXYZ snapPoint = pickPoint.subtract(snapOffset.asPoint());
                     // The hint line starts at rootPoint and runs 1.5 times the root-to-snap
                     // vector. A snap point 2 units from the root gives a line 3 units long,
                     // reaching past the snap point.
-                    result = new SketchXYZInference(null, new LineXYZ(rootPoint, new VectorXYZ(rootPoint, p).scale(1.5)), p, 16777216);
+                    result = new SketchXYZInference(null, new LineXYZ(rootPoint, new VectorXYZ(rootPoint, snapPoint).scale(1.5)), snapPoint, 16777216);
                 }
                 else
                 {

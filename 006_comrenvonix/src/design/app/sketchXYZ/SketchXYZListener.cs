@@ -188,12 +188,12 @@ namespace com.renvonix.design.app.sketchXYZ
 				measurementEdit = new DistanceEdit();
 			measurementEdit.setContext(this.getContext());
 			DistanceEdit distanceEdit;
-			double num;
+			double spinnerIncrement;
 			if (measurementEdit is DistanceEdit)
 			{
 				distanceEdit = (DistanceEdit) measurementEdit;
-				num = getDistanceSpinnerIncrement();
-				distanceEdit.setSpinnerIncrement(num);
+				spinnerIncrement = getDistanceSpinnerIncrement();
+				distanceEdit.setSpinnerIncrement(spinnerIncrement);
 			}
 			// An empty label text hides the label in DimensionEditWindow, so the editor fills the
 			// whole width.
@@ -247,9 +247,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			ForwardIterator begin = objects.start();
 		    while (!begin.atEnd())
 		    {
-		        object obj = begin.nextElement();
-		        if (obj is IDimensionPrimitiveXYZ && ((EngineeringContext)context).canSelectObject(obj))
-		            return (IDimensionPrimitiveXYZ) obj;
+		        object candidate = begin.nextElement();
+		        if (candidate is IDimensionPrimitiveXYZ && ((EngineeringContext)context).canSelectObject(candidate))
+		            return (IDimensionPrimitiveXYZ) candidate;
 		    }
 			return null;
 		}
@@ -265,9 +265,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			ForwardIterator begin = objects.start();
 		    while (!begin.atEnd())
 		    {
-		        object obj = begin.nextElement();
-		        if (obj is IFigurePrimitiveXYZ && ((EngineeringContext)context).canSelectObject(obj) && normalPrimitives.contains(obj))
-		            return (IFigurePrimitiveXYZ) obj;
+		        object candidate = begin.nextElement();
+		        if (candidate is IFigurePrimitiveXYZ && ((EngineeringContext)context).canSelectObject(candidate) && normalPrimitives.contains(candidate))
+		            return (IFigurePrimitiveXYZ) candidate;
 		    }
 			return null;
 		}
@@ -282,9 +282,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			ForwardIterator begin = objects.start();
 		    while (!begin.atEnd())
 		    {
-		        object obj = begin.nextElement();
-		        if (obj is IFigurePrimitiveXYZ && ((EngineeringContext)context).canSelectObject(obj))
-		            return (IFigurePrimitiveXYZ) obj;
+		        object candidate = begin.nextElement();
+		        if (candidate is IFigurePrimitiveXYZ && ((EngineeringContext)context).canSelectObject(candidate))
+		            return (IFigurePrimitiveXYZ) candidate;
 		    }
 		    return null;
 		}
@@ -299,12 +299,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			ForwardIterator begin = objects.start();
 		    while (!begin.atEnd())
 		    {
-		        object obj = begin.nextElement();
-		        if (obj is IFigurePrimitiveXYZ)
+		        object candidate = begin.nextElement();
+		        if (candidate is IFigurePrimitiveXYZ)
 		        {
-		            if (onlySelectables && !((EngineeringContext) context).canSelectObject(obj))
+		            if (onlySelectables && !((EngineeringContext) context).canSelectObject(candidate))
 		                continue;
-		            sequence.add(obj);
+		            sequence.add(candidate);
 		        }
 		    }
 			return sequence;
@@ -319,11 +319,11 @@ namespace com.renvonix.design.app.sketchXYZ
 			ForwardIterator begin = objects.start();
 		    while (!begin.atEnd())
 		    {
-		        object obj = begin.get();
-		        if (obj is IReferencePointXYZ && ((EngineeringContext)context).canSelectObject(obj))
+		        object candidate = begin.get();
+		        if (candidate is IReferencePointXYZ && ((EngineeringContext)context).canSelectObject(candidate))
 		        {
-		            getRolloverHelper().rolloverObject(obj);
-		            return (IReferencePointXYZ) obj;
+		            getRolloverHelper().rolloverObject(candidate);
+		            return (IReferencePointXYZ) candidate;
 		        }
 		        begin.advance();
 		    }
@@ -348,9 +348,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			ForwardIterator begin = objects.start();
 			while (!begin.atEnd())
 			{
-				object obj = begin.get();
-				if (obj is IReferencePointXYZ && ((EngineeringContext)context).canSelectObject(obj))
-					sequence.add(obj);
+				object candidate = begin.get();
+				if (candidate is IReferencePointXYZ && ((EngineeringContext)context).canSelectObject(candidate))
+					sequence.add(candidate);
 				begin.advance();
 			}
 			if (sequence.isEmpty())
@@ -384,12 +384,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			ForwardIterator begin = objects.start();
 			while (!begin.atEnd())
 			{
-				object obj = begin.nextElement();
-				if (obj is IReferencePointXYZ)
+				object candidate = begin.nextElement();
+				if (candidate is IReferencePointXYZ)
 				{
-					if (onlySelectables && !((EngineeringContext) context).canSelectObject(obj))
+					if (onlySelectables && !((EngineeringContext) context).canSelectObject(candidate))
 						continue;
-					sequence.add(obj);
+					sequence.add(candidate);
 				}
 			}
 			return sequence;
@@ -414,12 +414,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			Sequence primitives = sketchXyzListener.findAnyPrimitives(objects, true);
 			// Any earlier inference hot spot is removed even when no point results.
 			sketchXyzListener.clearInferenceHotSpot();
-			int num = primitives.size();
+			int primitiveCount = primitives.size();
 			IFigurePrimitiveXYZ nearestToReferencePoint = null;
 			IReferencePointXYZ intersectionPoint = null;
 			// With two or more hits, only the first two are considered. The intersection is tried
 			// first, and only when neither primitive is a spline.
-			if (num > 1)
+			if (primitiveCount > 1)
 			{
 				IFigurePrimitiveXYZ pickedObject1 = (IFigurePrimitiveXYZ) primitives.at(0);
 				IFigurePrimitiveXYZ pickedObject2 = (IFigurePrimitiveXYZ) primitives.at(1);
@@ -441,7 +441,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				        nearestToReferencePoint = pickedObject2;
 				}
 			}
-			else if (num == 1)
+			else if (primitiveCount == 1)
 			{
 				nearestToReferencePoint = (IFigurePrimitiveXYZ) primitives.front();
 				if (((ISketchXYZComponent)nearestToReferencePoint).getFigure() is SplineXYZ)
@@ -524,18 +524,18 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public virtual PlaneXYZ getElevatedPlane()
 		{
-			PlaneXYZ planeXyz1;
+			PlaneXYZ elevatedPlane;
 			if (activePlugin != null)
 			{
-				planeXyz1 = activePlugin.getElevatedPlane();
+				elevatedPlane = activePlugin.getElevatedPlane();
 			}
 			else
 			{
 				PlaneXYZ workingPlane = context.getWorkingPlane();
-				double num = elevation;
-				planeXyz1 = workingPlane.offset(num);
+				double offsetDistance = elevation;
+				elevatedPlane = workingPlane.offset(offsetDistance);
 			}
-			return planeXyz1;
+			return elevatedPlane;
 		}
 
 		public virtual EquationEditorMediator getEquationEditorMediator()
@@ -588,16 +588,16 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual bool getMultiselectFlag()
 		{
-			bool flag;
+			bool multiSelect;
 			if (activePlugin != null)
 			{
-				flag = activePlugin.getMultiSelect();
+				multiSelect = activePlugin.getMultiSelect();
 			}
 			else
 			{
-				flag = false;
+				multiSelect = false;
 			}
-			return flag;
+			return multiSelect;
 		}
 
 		/// <summary>
@@ -625,104 +625,104 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public virtual bool honorRollover(object rolloverObject)
 		{
-			bool flag;
+			bool honored;
 			if (rolloverObject == null)
 			{
-				flag = true;
+				honored = true;
 			}
 			else if (rolloverObject is FaceInstance)
 			{
-				flag = false;
+				honored = false;
 			}
 			else if (isControlling() & isShifting())
 			{
-				flag = false;
+				honored = false;
 			}
 			else if (rolloverObject is IPointProducerXYZ || rolloverObject is IReferencePointXYZ || (rolloverObject is VertexInstance || rolloverObject is IFigurePrimitiveXYZ) || rolloverObject is EdgeInstance || (rolloverObject is SketchBlockPrimitive || rolloverObject is SketchBlockPoint) || rolloverObject is HotSpotXYZ)
 			{
-				flag = true;
+				honored = true;
 			}
 			else
 			{
-				flag = false;
+				honored = false;
 			}
-			return flag;
+			return honored;
 		}
 
 		[JavaFlags(17)]
 		public PointXYZ getPointXYZ(int screenX, int screenY)
 		{
 		    SketchXYZListener sketchXyzListener = this;
-			PointXYZ pointXyz1 = null;
+			PointXYZ point = null;
 			if (isControlling() & isShifting())
 			{
-				pointXyz1 = getElevationPoint(screenX, screenY);
+				point = getElevationPoint(screenX, screenY);
 			}
 			else
 			{
-				object obj1 = sketchXyzListener.rolloverLocation(screenX, screenY);
-				if (obj1 is IPointProducerXYZ)
+				object rolloverObject = sketchXyzListener.rolloverLocation(screenX, screenY);
+				if (rolloverObject is IPointProducerXYZ)
 				{
-					pointXyz1 = ((IPointProducerXYZ) obj1).getPoint();
+					point = ((IPointProducerXYZ) rolloverObject).getPoint();
 				}
-				else if (obj1 is IReferencePointXYZ)
+				else if (rolloverObject is IReferencePointXYZ)
 				{
-					pointXyz1 = ((IReferencePointXYZ) obj1).getPoint();
+					point = ((IReferencePointXYZ) rolloverObject).getPoint();
 				}
-				else if (obj1 is VertexInstance)
+				else if (rolloverObject is VertexInstance)
 				{
-					pointXyz1 = ((VertexInstance) obj1).getPoint();
+					point = ((VertexInstance) rolloverObject).getPoint();
 				}
-				else if (obj1 is IFigurePrimitiveXYZ || obj1 is EdgeInstance)
+				else if (rolloverObject is IFigurePrimitiveXYZ || rolloverObject is EdgeInstance)
 				{
 					// This call refreshes the scene builder's pick data so that
 					// getPickedPointForObject returns the point for this cursor position. Its
 					// return value is not needed.
 					sketchXyzListener.getSceneBuilder().findObjectsAtLocation(screenX, screenY);
-					PointXYZ worldPickedPoint = sketchXyzListener.getSceneBuilder().getPickedPointForObject(obj1);
+					PointXYZ worldPickedPoint = sketchXyzListener.getSceneBuilder().getPickedPointForObject(rolloverObject);
 					// The picked point is in world space. The inverse context transform brings it
 					// back into sketch space.
-					pointXyz1 = getContext().getTransform().invert().transform(worldPickedPoint);
+					point = getContext().getTransform().invert().transform(worldPickedPoint);
 				}
-				else if (obj1 is SketchBlockPrimitive)
+				else if (rolloverObject is SketchBlockPrimitive)
 				{
-					SketchBlockPrimitive blockPrimitive = (SketchBlockPrimitive) obj1;
+					SketchBlockPrimitive blockPrimitive = (SketchBlockPrimitive) rolloverObject;
 					RayXYZ rayXyz = sketchXyzListener.getLastCanvas().getSelectionRay(screenX, screenY);
 					// The ray is moved into sketch space before it is intersected with the block's
 					// sketch plane.
 					rayXyz = getContext().getTransform().invert().transform(rayXyz);
-					pointXyz1 = blockPrimitive.sketch.getPlane().getRayIntersectXYZ(rayXyz);
+					point = blockPrimitive.sketch.getPlane().getRayIntersectXYZ(rayXyz);
 				}
-				else if (obj1 is SketchBlockPoint)
+				else if (rolloverObject is SketchBlockPoint)
 				{
-					SketchBlockPoint sketchBlockPoint = (SketchBlockPoint) obj1;
-					pointXyz1 = sketchBlockPoint.sketch.getPlane().mapUVtoXYZ(sketchBlockPoint.blockPoint.getPoint());
+					SketchBlockPoint sketchBlockPoint = (SketchBlockPoint) rolloverObject;
+					point = sketchBlockPoint.sketch.getPlane().mapUVtoXYZ(sketchBlockPoint.blockPoint.getPoint());
 				}
-				else if (obj1 is HotSpotXYZ)
+				else if (rolloverObject is HotSpotXYZ)
 				{
-					pointXyz1 = ((HotSpotXYZ) obj1).getHotPoint();
+					point = ((HotSpotXYZ) rolloverObject).getHotPoint();
 				}
-				if (pointXyz1 != null)
+				if (point != null)
 				{
 					// For a snapped point, the elevation page shows the snapped height, without
 					// grid snapping, because the object already fixed the point.
 					if (isShowingElevationPage())
 					{
-						double d = sketchXyzListener.calculateElevation(pointXyz1, true);
-						elevationPage.updatePage(new java.lang.Double(d));
+						double pointElevation = sketchXyzListener.calculateElevation(point, true);
+						elevationPage.updatePage(new java.lang.Double(pointElevation));
 					}
-					return pointXyz1;
+					return point;
 				}
-				pointXyz1 = getElevationPoint(screenX, screenY);
+				point = getElevationPoint(screenX, screenY);
 				// XOR: holding Ctrl reverses the grid snap setting. With snapping on, Ctrl turns
 				// it off; with snapping off, Ctrl turns it on.
 				if (sketchXyzListener.isControlling() ^ sketchXyzListener.getSceneBuilder().snapToGrid())
-					pointXyz1 = sketchXyzListener.getSceneBuilder().findClosestGridPoint(pointXyz1);
+					point = sketchXyzListener.getSceneBuilder().findClosestGridPoint(point);
 			}
 			// Clears the elevation page value when no object fixed the point.
 			if (isShowingElevationPage())
 				elevationPage.updatePage(null);
-			return pointXyz1;
+			return point;
 		}
 
 		/// <summary>
@@ -731,12 +731,12 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public virtual bool inElevationMode()
 		{
-			int num;
+			int inMode;
 			if (!enableElevation || elevationPoint == null)
-				num = 0;
+				inMode = 0;
 			else
-				num = 1;
-			return num != 0;
+				inMode = 1;
+			return inMode != 0;
 		}
 
 		public virtual double getElevation()
@@ -781,31 +781,31 @@ namespace com.renvonix.design.app.sketchXYZ
 			// This uses the design instance transform, while other paths use the context
 			// transform. Both map world space into sketch space here.
 			ray1 = getContext().getCurrentDesignInstance().getTransform().invert().transform(ray1);
-			PointXYZ pointXyz1;
+			PointXYZ pickedPoint;
 			if (inElevationMode())
 			{
 				PlaneXYZ workingPlane = context.getWorkingPlane();
-				AxisXYZ axisXyz1 = new AxisXYZ(elevationPoint, workingPlane.normal);
-				AxisXYZ axisXyz2 = new AxisXYZ(ray1.start, ray1.end);
-				PointXYZ closestPoint = axisXyz1.getClosestPoint(axisXyz2);
+				AxisXYZ elevationAxis = new AxisXYZ(elevationPoint, workingPlane.normal);
+				AxisXYZ rayAxis = new AxisXYZ(ray1.start, ray1.end);
+				PointXYZ closestPoint = elevationAxis.getClosestPoint(rayAxis);
 				if (closestPoint != null)
 				{
 					if (isShowingElevationPage())
 					{
-						double d = sketchXyzListener.calculateElevation(closestPoint, false);
-						elevationPage.updatePage(new java.lang.Double(d));
+						double pointElevation = sketchXyzListener.calculateElevation(closestPoint, false);
+						elevationPage.updatePage(new java.lang.Double(pointElevation));
 					}
-					pointXyz1 = closestPoint;
+					pickedPoint = closestPoint;
 				}
 				else
-					pointXyz1 = elevationPoint;
+					pickedPoint = elevationPoint;
 			}
 			else
 			{
 				PlaneXYZ elevatedPlane = getElevatedPlane();
-				pointXyz1 = elevatedPlane.getRayIntersectXYZ(ray1);
+				pickedPoint = elevatedPlane.getRayIntersectXYZ(ray1);
 			}
-			return pointXyz1;
+			return pickedPoint;
 		}
 
 		public virtual Alerter getPositionAlerter()
@@ -859,17 +859,17 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual string getFormattedMeasurement(double value, bool forceSuppressUnits)
 		{
 			statusBarDistanceFormat.setValue(value);
-			string s;
+			string formatted;
 			if (forceSuppressUnits)
 			{
-				s = statusBarDistanceFormat.getLineString(false, true);
+				formatted = statusBarDistanceFormat.getLineString(false, true);
 			}
 			else
 			{
 				bool showDimensionUnits = getContext().getUnitOptions().getDefaultShowDimensionUnits();
-				s = statusBarDistanceFormat.getLineString(showDimensionUnits);
+				formatted = statusBarDistanceFormat.getLineString(showDimensionUnits);
 			}
-			return s;
+			return formatted;
 		}
 
 		public virtual SketchXYZInferenceConsort getInferenceConsort()
@@ -886,8 +886,8 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual IReferencePointXYZ getReferencePoint(PointXYZ targetPoint)
 		{
-			IReferencePointXYZ referencePointXyz2 = session.newReferencePoint(targetPoint);
-			return referencePointXyz2;
+			IReferencePointXYZ referencePoint = session.newReferencePoint(targetPoint);
+			return referencePoint;
 		}
 
 		/// <summary>
@@ -900,107 +900,107 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual IReferencePointXYZ getReferencePoint(int screenX, int screenY, bool duplicateExisting, bool addHotSpot)
 		{
 			SketchXYZListener sketchXyzListener = this;
-			IReferencePointXYZ referencePointXyz1 = null;
-			IReferencePointXYZ referencePointXyz2 = null;
+			IReferencePointXYZ existingPoint = null;
+			IReferencePointXYZ resultPoint = null;
 			SceneBuilder sceneBuilderForCanvas = sketchXyzListener.getSceneBuilderForCanvas(sketchXyzListener.getLastCanvas());
 			bool controlling = sketchXyzListener.isControlling();
 			bool shifting = sketchXyzListener.isShifting();
-			bool flag1 = sceneBuilderForCanvas.snapToGrid();
+			bool gridSnapping = sceneBuilderForCanvas.snapToGrid();
 			// Inferences from the previous pick are cleared before any new ones are drawn.
 			inferenceConsort.resetInferences();
 			if (controlling & shifting)
 			{
-				referencePointXyz2 = session.newReferencePoint(sketchXyzListener.getPointXYZ(screenX, screenY));
+				resultPoint = session.newReferencePoint(sketchXyzListener.getPointXYZ(screenX, screenY));
 				if (addHotSpot)
-					addConstraintHotSpot(referencePointXyz2);
+					addConstraintHotSpot(resultPoint);
 				if (duplicateExisting)
-					sketchXyzListener.setLastPoint(new PointXYZ(referencePointXyz2.getPoint()));
-				return referencePointXyz2;
+					sketchXyzListener.setLastPoint(new PointXYZ(resultPoint.getPoint()));
+				return resultPoint;
 			}
 			Container location = findObjectsAtLocation(screenX, screenY);
 			if (!location.isEmpty())
 			{
-				referencePointXyz1 = sketchXyzListener.findPrioritizedReferencePoint(location);
+				existingPoint = sketchXyzListener.findPrioritizedReferencePoint(location);
 			}
-			if (referencePointXyz1 != null)
+			if (existingPoint != null)
 			{
 				if (duplicateExisting)
 				{
-					referencePointXyz2 = getCoincidentReferencePoint(referencePointXyz1);
-					sketchXyzListener.setLastPoint(new PointXYZ(referencePointXyz2.getPoint()));
-					return referencePointXyz2;
+					resultPoint = getCoincidentReferencePoint(existingPoint);
+					sketchXyzListener.setLastPoint(new PointXYZ(resultPoint.getPoint()));
+					return resultPoint;
 				}
-				return referencePointXyz1;
+				return existingPoint;
 			}
-			object obj = sketchXyzListener.rolloverLocation(screenX, screenY);
-			if (obj is EdgeInstance)
+			object rolloverObject = sketchXyzListener.rolloverLocation(screenX, screenY);
+			if (rolloverObject is EdgeInstance)
 			{
-				EdgeInstance edgeInstance = (EdgeInstance) obj;
-				PointXYZ pointXyz1 = sceneBuilderForCanvas.getPickedPointForObject(obj);
-				PointXYZ pointXyz2 = getContext().getTransform().invert().transform(pointXyz1);
+				EdgeInstance edgeInstance = (EdgeInstance) rolloverObject;
+				PointXYZ pickedPoint = sceneBuilderForCanvas.getPickedPointForObject(rolloverObject);
+				PointXYZ sketchPoint = getContext().getTransform().invert().transform(pickedPoint);
 				// Model geometry is wrapped in a new sketch node at the picked point. The node's
 				// primary reference figure is the point returned.
-				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject((IMember) edgeInstance.getMember(), edgeInstance.getEdge(), pointXyz2, true, true, false, null, false);
+				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject((IMember) edgeInstance.getMember(), edgeInstance.getEdge(), sketchPoint, true, true, false, null, false);
 				return (IReferencePointXYZ) nodeForObject.getPrimaryReferenceFigure();
 			}
-			if (obj is VertexInstance)
+			if (rolloverObject is VertexInstance)
 			{
-				VertexInstance vertexInstance = (VertexInstance) obj;
-				PointXYZ pointXyz1 = sceneBuilderForCanvas.getPickedPointForObject(obj);
-				PointXYZ pointXyz2 = getContext().getTransform().invert().transform(pointXyz1);
-				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject((IMember) vertexInstance.getMember(), vertexInstance.getVertex(), pointXyz2, true, true, false, null, false);
+				VertexInstance vertexInstance = (VertexInstance) rolloverObject;
+				PointXYZ pickedPoint = sceneBuilderForCanvas.getPickedPointForObject(rolloverObject);
+				PointXYZ sketchPoint = getContext().getTransform().invert().transform(pickedPoint);
+				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject((IMember) vertexInstance.getMember(), vertexInstance.getVertex(), sketchPoint, true, true, false, null, false);
 				return (IReferencePointXYZ) nodeForObject.getPrimaryReferenceFigure();
 			}
-			if (obj is PointInstance)
+			if (rolloverObject is PointInstance)
 			{
-				PointInstance pointInstance = (PointInstance) obj;
-				PointXYZ pointXyz1 = sceneBuilderForCanvas.getPickedPointForObject(obj);
-				PointXYZ pointXyz2 = getContext().getTransform().invert().transform(pointXyz1);
-				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject((IMember) pointInstance.getMember(), pointInstance.getDesignPoint(), pointXyz2, true, true, false, null, false);
+				PointInstance pointInstance = (PointInstance) rolloverObject;
+				PointXYZ pickedPoint = sceneBuilderForCanvas.getPickedPointForObject(rolloverObject);
+				PointXYZ sketchPoint = getContext().getTransform().invert().transform(pickedPoint);
+				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject((IMember) pointInstance.getMember(), pointInstance.getDesignPoint(), sketchPoint, true, true, false, null, false);
 				return (IReferencePointXYZ) nodeForObject.getPrimaryReferenceFigure();
 			}
-			if (obj is SketchBlockPrimitive)
+			if (rolloverObject is SketchBlockPrimitive)
 			{
-				SketchBlockPrimitive blockPrimitive = (SketchBlockPrimitive) obj;
-				PointXYZ pointXyz1 = sceneBuilderForCanvas.getPickedPointForObject(obj);
-				PointXYZ pointXyz2 = getContext().getTransform().invert().transform(pointXyz1);
-				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject(null, blockPrimitive.primitive, pointXyz2, true, true, false, blockPrimitive.sketch, false);
+				SketchBlockPrimitive blockPrimitive = (SketchBlockPrimitive) rolloverObject;
+				PointXYZ pickedPoint = sceneBuilderForCanvas.getPickedPointForObject(rolloverObject);
+				PointXYZ sketchPoint = getContext().getTransform().invert().transform(pickedPoint);
+				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject(null, blockPrimitive.primitive, sketchPoint, true, true, false, blockPrimitive.sketch, false);
 				return (IReferencePointXYZ) nodeForObject.getPrimaryReferenceFigure();
 			}
-			if (obj is SketchBlockPoint)
+			if (rolloverObject is SketchBlockPoint)
 			{
-				SketchBlockPoint sketchBlockPoint = (SketchBlockPoint) obj;
-				PointXYZ pointXyz1 = sceneBuilderForCanvas.getPickedPointForObject(obj);
-				PointXYZ pointXyz2 = getContext().getTransform().invert().transform(pointXyz1);
-				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject(null, sketchBlockPoint.blockPoint, pointXyz2, true, true, false, sketchBlockPoint.sketch, false);
+				SketchBlockPoint sketchBlockPoint = (SketchBlockPoint) rolloverObject;
+				PointXYZ pickedPoint = sceneBuilderForCanvas.getPickedPointForObject(rolloverObject);
+				PointXYZ sketchPoint = getContext().getTransform().invert().transform(pickedPoint);
+				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject(null, sketchBlockPoint.blockPoint, sketchPoint, true, true, false, sketchBlockPoint.sketch, false);
 				return (IReferencePointXYZ) nodeForObject.getPrimaryReferenceFigure();
 			}
 			// The grid branch only runs when snapping is in effect after the Ctrl toggle. It still
 			// lets the plugin infer relations, with the tight tolerance 1e-6, so only exact
 			// matches count.
-			if (controlling ^ flag1)
+			if (controlling ^ gridSnapping)
 			{
-				referencePointXyz2 = sketchXyzListener.getGridReferencePoint(screenX, screenY, duplicateExisting);
+				resultPoint = sketchXyzListener.getGridReferencePoint(screenX, screenY, duplicateExisting);
 				if (addHotSpot)
-					addConstraintHotSpot(referencePointXyz2);
+					addConstraintHotSpot(resultPoint);
 				if (activePlugin != null)
-					activePlugin.inferRelations(referencePointXyz2.getPoint(), 1.0E-06, null, null);
+					activePlugin.inferRelations(resultPoint.getPoint(), 1.0E-06, null, null);
 				if (duplicateExisting)
-					sketchXyzListener.setLastPoint(new PointXYZ(referencePointXyz2.getPoint()));
-				return referencePointXyz2;
+					sketchXyzListener.setLastPoint(new PointXYZ(resultPoint.getPoint()));
+				return resultPoint;
 			}
 			// With no null primitive the projection may change the working plane when the rollover
 			// is a plane, and it redraws alignment hints.
 			PointXYZ projectedPoint = sketchXyzListener.getProjectedPoint(screenX, screenY, null);
 			if (projectedPoint != null)
 			{
-				referencePointXyz2 = session.newReferencePoint(projectedPoint);
+				resultPoint = session.newReferencePoint(projectedPoint);
 			}
-			if (referencePointXyz2 != null && addHotSpot)
-				addConstraintHotSpot(referencePointXyz2);
-			if (duplicateExisting && referencePointXyz2 != null)
-				sketchXyzListener.setLastPoint(new PointXYZ(referencePointXyz2.getPoint()));
-			return referencePointXyz2;
+			if (resultPoint != null && addHotSpot)
+				addConstraintHotSpot(resultPoint);
+			if (duplicateExisting && resultPoint != null)
+				sketchXyzListener.setLastPoint(new PointXYZ(resultPoint.getPoint()));
+			return resultPoint;
 		}
 
 		public virtual object getContextRollover()
@@ -1034,7 +1034,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public virtual IReferencePointXYZ getGridReferencePoint(int screenX, int screenY, bool createNew)
 		{
-			IReferencePointXYZ referencePointXyz1 = null;
+			IReferencePointXYZ existingPoint = null;
 			GeometryCanvas activeCanvas = getActiveCanvas();
 			PointXYZ elevationPoint = getElevationPoint(screenX, screenY);
 			PointXYZ closestGridPoint = getSceneBuilderForCanvas(activeCanvas).findClosestGridPoint(elevationPoint);
@@ -1042,21 +1042,21 @@ namespace com.renvonix.design.app.sketchXYZ
 			Container location = findObjectsAtLocation(worldToScreen.x, worldToScreen.y);
 			if (!location.isEmpty())
 			{
-				referencePointXyz1 = findFirstReferencePoint(location);
+				existingPoint = findFirstReferencePoint(location);
 			}
-			IReferencePointXYZ referencePointXyz2;
-			if (referencePointXyz1 != null)
+			IReferencePointXYZ resultPoint;
+			if (existingPoint != null)
 			{
 				if (createNew)
-					referencePointXyz2 = getCoincidentReferencePoint(referencePointXyz1);
+					resultPoint = getCoincidentReferencePoint(existingPoint);
 				else
-					referencePointXyz2 = referencePointXyz1;
+					resultPoint = existingPoint;
 			}
 			else
 			{
-				referencePointXyz2 = session.newReferencePoint(closestGridPoint);
+				resultPoint = session.newReferencePoint(closestGridPoint);
 			}
-			return referencePointXyz2;
+			return resultPoint;
 		}
 
 		public virtual double getUnitConversionFactorFromListener()
@@ -1190,8 +1190,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual void setElevation(PointXYZ elevationPoint)
 		{
 			PlaneXYZ workingPlane = getContext().getWorkingPlane();
-			double num = workingPlane.distance(elevationPoint) * workingPlane.side(elevationPoint);
-			setElevation(num);
+			double signedDistance = workingPlane.distance(elevationPoint) * workingPlane.side(elevationPoint);
+			setElevation(signedDistance);
 		}
 
 		public virtual void setElevation(double targetElevation)
@@ -1235,7 +1235,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			sketchXyzListener.activate();
 			// suspendUpdates is saved here so that a return to the default plugin can tell whether
 			// updates were re-enabled during the switch, and then rebuild the definition.
-			bool flag = suspendUpdates;
+			bool previousSuspendUpdates = suspendUpdates;
 			int num;
 			if (!(activePlugin is StackedXYZPlugin) || ((StackedXYZPlugin) activePlugin).getBasePlugin() != newPlugin)
 				num = 0;
@@ -1311,7 +1311,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					suspendUpdates = false;
 				}
-				else if (flag != suspendUpdates)
+				else if (previousSuspendUpdates != suspendUpdates)
 				{
 					updateDefinition();
 				}
@@ -1403,22 +1403,22 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual bool isShowingPointPage()
 		{
-			int num;
+			int showing;
 			if (pointXYZPage == null || !pointXYZPage.getVisible())
-				num = 0;
+				showing = 0;
 			else
-				num = 1;
-			return num != 0;
+				showing = 1;
+			return showing != 0;
 		}
 
 		public virtual bool isShowingElevationPage()
 		{
-			int num;
+			int showing;
 			if (elevationPage == null || !elevationPage.getVisible())
-				num = 0;
+				showing = 0;
 			else
-				num = 1;
-			return num != 0;
+				showing = 1;
+			return showing != 0;
 		}
 
 		/// <summary>
@@ -1752,12 +1752,12 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual bool isConstructionPrimitive(IFigurePrimitiveXYZ primitive)
 		{
 			ISketchXYZ definition = context.getDefinition();
-			bool flag;
+			bool isConstruction;
 			if (definition == null)
-				flag = false;
+				isConstruction = false;
 			else
-				flag = definition.getConstructionPrimitives().contains(primitive);
-			return flag;
+				isConstruction = definition.getConstructionPrimitives().contains(primitive);
+			return isConstruction;
 		}
 
 		[JavaFlags(0)]
@@ -1853,15 +1853,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			// While collaborating, only the baton holder may double-click to edit.
 			if (((EngineeringContext) getContext()).isCollaborating() && !((EngineeringContext) getContext()).isBatonHolder())
 				return;
-			object obj = sketchXyzListener.rolloverLocation(currentX, currentY);
-			if (obj is IDimensionPrimitiveXYZ)
+			object rolloverObject = sketchXyzListener.rolloverLocation(currentX, currentY);
+			if (rolloverObject is IDimensionPrimitiveXYZ)
 			{
-				sketchXyzListener.editDimension((IDimensionPrimitiveXYZ) obj);
+				sketchXyzListener.editDimension((IDimensionPrimitiveXYZ) rolloverObject);
 			}
 			else
 			{
 				// The selection helper point is the unsnapped cursor point.
-				sketchXyzListener.select(obj, true, sketchXyzListener.getUnsnappedPoint(currentX, currentY).asXYZ());
+				sketchXyzListener.select(rolloverObject, true, sketchXyzListener.getUnsnappedPoint(currentX, currentY).asXYZ());
 				if (activePlugin == null)
 					return;
 				activePlugin.doubleClick(currentX, currentY);
@@ -1878,14 +1878,14 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 			else
 			{
-				object obj = sketchXyzListener.rolloverLocation(currentX, currentY);
+				object rolloverObject = sketchXyzListener.rolloverLocation(currentX, currentY);
 				// Right-clicking an object that is not selected selects it alone before the menu
 				// opens. The method always reports the command as handled.
-				if (obj != null && !((EngineeringContext) context).isCurrentlySelected(obj))
+				if (rolloverObject != null && !((EngineeringContext) context).isCurrentlySelected(rolloverObject))
 				{
-					sketchXyzListener.select(obj, true, sketchXyzListener.getPointXYZ(currentX, currentY));
+					sketchXyzListener.select(rolloverObject, true, sketchXyzListener.getPointXYZ(currentX, currentY));
 				}
-				((EngineeringContext) context).popupObject(obj, new PopupMenu.Context(getActiveCanvas(), new WFCPoint(currentX, currentY)));
+				((EngineeringContext) context).popupObject(rolloverObject, new PopupMenu.Context(getActiveCanvas(), new WFCPoint(currentX, currentY)));
 			}
 			return true;
 		}
@@ -1974,10 +1974,10 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		protected override bool handleKeyDown(KeyEvent @event)
 		{
-			bool flag;
+			bool handled;
 			if (activePlugin != null && activePlugin.processKeyPress(@event))
 			{
-				flag = true;
+				handled = true;
 			}
 			else
 			{
@@ -1987,41 +1987,41 @@ namespace com.renvonix.design.app.sketchXYZ
 				if (keyCode == Key.E)
 				{
 					startElevationMode(null, null);
-					flag = true;
+					handled = true;
 				}
 				else if (keyCode == Key.F)
 				{
 					context.flipWorkingPlane();
-					flag = true;
+					handled = true;
 				}
 				else if (keyCode == Key.TAB)
 				{
 					context.flipWorkingPlane();
-					flag = true;
+					handled = true;
 				}
 				else
 				{
-					flag = false;
+					handled = false;
 				}
 			}
-			return flag;
+			return handled;
 		}
 
 		[JavaFlags(4)]
 		protected override bool handleKeyUp(KeyEvent @event)
 		{
 			int keyCode = @event.keyData;
-			bool flag;
+			bool handled;
 			if (keyCode == Key.E)
 			{
 				stopElevationMode();
-				flag = true;
+				handled = true;
 			}
 			else
 			{
-				flag = false;
+				handled = false;
 			}
-			return flag;
+			return handled;
 		}
 
 		[JavaFlags(4)]
@@ -2042,12 +2042,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			defaultPlugin = getInitialPlugin();
 			defaultPlugin.initialize(this);
 			activePlugin = defaultPlugin;
-			int num;
+			int hasListener;
 			if (activePlugin.getListener() == null)
-				num = 0;
+				hasListener = 0;
 			else
-				num = 1;
-			ErrorHandling.assert(num != 0);
+				hasListener = 1;
+			ErrorHandling.assert(hasListener != 0);
 			constraintSymbolFrameBuilder.activate();
 			inferenceConsort.activate();
 			context.addObserver(contextObserver);
@@ -2113,12 +2113,12 @@ namespace com.renvonix.design.app.sketchXYZ
 				activePlugin.terminate();
 				if (sketchXyzPlugin != null)
 					sketchXyzPlugin.terminate();
-				int num;
+				int listenerCleared;
 				if (activePlugin.getListener() != null)
-					num = 0;
+					listenerCleared = 0;
 				else
-					num = 1;
-				ErrorHandling.assert(num != 0);
+					listenerCleared = 1;
+				ErrorHandling.assert(listenerCleared != 0);
 			}
 			activePlugin = null;
 			sketchXyzListener.disableGrid();
@@ -2614,12 +2614,12 @@ namespace com.renvonix.design.app.sketchXYZ
 					num = 0;
 				else
 					num = 1;
-				bool flag = num != 0;
-				label.setVisible(flag);
+				bool hasText = num != 0;
+				label.setVisible(hasText);
 				label.setLocation(0, 2);
 				// The label width is the maximum character width times the text length, so it fits
 				// any characters.
-				label.setSize(!flag ? 0 : label.getFont().getFontMetrics().maxWidth * StringImpl.length(text), getHeight());
+				label.setSize(!hasText ? 0 : label.getFont().getFontMetrics().maxWidth * StringImpl.length(text), getHeight());
 				label.setText(CharacterEncoder.getWesternMBCSString(text));
 				label.setTextAlign(2);
 				keyPressButton.setSize(new WFCPoint(75, 23));
@@ -2628,7 +2628,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				edit.setVisible(true);
 				edit.setLocation(label.getRight(), 0);
 				edit.setKeyPreview(true);
-				edit.setSize(!flag ? getWidth() : getWidth() - label.getWidth(), getHeight());
+				edit.setSize(!hasText ? getWidth() : getWidth() - label.getWidth(), getHeight());
 				edit.addOnKeyUp(onEditKeyClosePreviewHandler);
 				edit.addOnKeyDown(onEditKeyPreviewHandler);
 				edit.addOnValueChanged(onTextChangedHandler);
@@ -2648,10 +2648,10 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override CreateParams getCreateParams()
 			{
-				CreateParams createParams1 = base.getCreateParams();
+				CreateParams createParams = base.getCreateParams();
 				// classStyle 2048 is the Win32 CS_SAVEBITS class style.
-				createParams1.classStyle = 2048;
-				return createParams1;
+				createParams.classStyle = 2048;
+				return createParams;
 			}
 
 			[JavaFlags(0)]
@@ -2676,12 +2676,12 @@ namespace com.renvonix.design.app.sketchXYZ
 				int x = centerPoint.x - getWidth() / 2;
 				int y = centerPoint.y - getHeight() / 2;
 				GeometryCanvas activeCanvas = listener.getActiveCanvas();
-				WFCPoint point1 = activeCanvas.pointToScreen(activeCanvas.getLocation());
-				WFCPoint point2 = activeCanvas.pointToScreen(activeCanvas.getSize());
-				int left = point1.x > 0 ? point1.x : 0;
-				int top = point1.y > 0 ? point1.y : 0;
-				int right = point2.x < SystemInformation.getVirtualScreen().width ? point2.x : SystemInformation.getVirtualScreen().width;
-				int bottom = point2.y < SystemInformation.getVirtualScreen().height ? point2.y : SystemInformation.getVirtualScreen().height;
+				WFCPoint canvasTopLeft = activeCanvas.pointToScreen(activeCanvas.getLocation());
+				WFCPoint canvasBottomRight = activeCanvas.pointToScreen(activeCanvas.getSize());
+				int left = canvasTopLeft.x > 0 ? canvasTopLeft.x : 0;
+				int top = canvasTopLeft.y > 0 ? canvasTopLeft.y : 0;
+				int right = canvasBottomRight.x < SystemInformation.getVirtualScreen().width ? canvasBottomRight.x : SystemInformation.getVirtualScreen().width;
+				int bottom = canvasBottomRight.y < SystemInformation.getVirtualScreen().height ? canvasBottomRight.y : SystemInformation.getVirtualScreen().height;
 				if (x <= left || x + getWidth() >= right || (y <= top || y + getHeight() >= bottom))
 				{
 					x = Control.getMousePosition().x + getWidth() < right ? Control.getMousePosition().x : right - getWidth();
@@ -2735,15 +2735,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				SketchXYZContext context = listener.getContext();
 				int num;
-				// flag is true when not collaborating or when this user holds the baton.
+				// mayEdit is true when not collaborating or when this user holds the baton.
 				if (((EngineeringContext) context).isCollaborating() && (!((EngineeringContext) context).isCollaborating() || !((EngineeringContext) context).isBatonHolder()))
 					num = 0;
 				else
 					num = 1;
-				bool flag = num != 0;
+				bool mayEdit = num != 0;
 				// Closing is allowed after OK in either the window or the equation editor, or when
 				// the user may not edit. Otherwise the close is cancelled.
-				if (getDialogResult() == DialogResult.OK || decorator.getEditorDialogResult() == DialogResult.OK || !flag)
+				if (getDialogResult() == DialogResult.OK || decorator.getEditorDialogResult() == DialogResult.OK || !mayEdit)
 				{
 					Form owner = getOwner();
 					if (owner != null)
@@ -2796,40 +2796,40 @@ namespace com.renvonix.design.app.sketchXYZ
 				Control[] controls = getControls();
 				Graphics graphics = controls[0].createGraphics();
 				GeometryCanvas activeCanvas = listener.getActiveCanvas();
-				WFCPoint point1 = activeCanvas.pointToScreen(activeCanvas.getLocation());
-				WFCPoint point2 = activeCanvas.pointToScreen(activeCanvas.getSize());
+				WFCPoint canvasTopLeft = activeCanvas.pointToScreen(activeCanvas.getLocation());
+				WFCPoint canvasBottomRight = activeCanvas.pointToScreen(activeCanvas.getSize());
 				bool visible = label.getVisible();
 				// Width is the text width, the spinner, and two average characters of padding,
 				// plus the label when shown.
-				int num1 = graphics.getTextSize(dimensionString).x + edit.getSpinnerWidth() + graphics.getFont().getFontMetrics().averageWidth * 2;
+				int contentWidth = graphics.getTextSize(dimensionString).x + edit.getSpinnerWidth() + graphics.getFont().getFontMetrics().averageWidth * 2;
 				if (visible)
-				    num1 += label.getWidth();
-			    int num2 = decorator.getWidth() + num1;
+				    contentWidth += label.getWidth();
+			    int totalWidth = decorator.getWidth() + contentWidth;
 				int y = getLocation().y;
 				int x = SystemInformation.getFixedFrameBorderSize().x;
 				graphics.dispose();
 				// When the editor is as wide as the canvas or wider, it spans the canvas width.
 				// Otherwise it stays at its original x unless that would overflow the canvas's
 				// right edge.
-				if (num2 >= point2.x - point1.x)
+				if (totalWidth >= canvasBottomRight.x - canvasTopLeft.x)
 				{
-					setLocation(point1.x, y);
-					setSize(point2.x - point1.x, 28);
+					setLocation(canvasTopLeft.x, y);
+					setSize(canvasBottomRight.x - canvasTopLeft.x, 28);
 				}
 				else
 				{
-					if (getLocation().x + num2 >= point2.x)
-						setLocation(point2.x - num2, y);
-					if (positionX + num2 >= point2.x)
-						setLocation(point2.x - num2, y);
+					if (getLocation().x + totalWidth >= canvasBottomRight.x)
+						setLocation(canvasBottomRight.x - totalWidth, y);
+					if (positionX + totalWidth >= canvasBottomRight.x)
+						setLocation(canvasBottomRight.x - totalWidth, y);
 					else
 						setLocation(positionX, y);
-					setSize(new WFCPoint(num2 + x * 2, edit.getEditorHeight()));
+					setSize(new WFCPoint(totalWidth + x * 2, edit.getEditorHeight()));
 				}
 				suspendLayout();
 				edit.setLocation(label.getRight(), 0);
-				int num3 = getClientSize().x - edit.getEditorHeight();
-				edit.setWidth(num3 - (!visible ? 0 : label.getWidth()));
+				int availableWidth = getClientSize().x - edit.getEditorHeight();
+				edit.setWidth(availableWidth - (!visible ? 0 : label.getWidth()));
 				edit.setHeight(edit.getEditorHeight());
 				decorator.setLeft(edit.getRight());
 				decorator.setHeight(edit.getEditorHeight());
@@ -2892,8 +2892,8 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					PointXYZ pointXYZ = (PointXYZ) argument;
 					GeometryCanvas activeCanvas = listener.getActiveCanvas();
-					string s = !listener.designEditor.showStatusLocationText() ? "" : listener.updateLocationText(pointXYZ);
-					listener.designEditor.setStatusLocationText(s);
+					string locationText = !listener.designEditor.showStatusLocationText() ? "" : listener.updateLocationText(pointXYZ);
+					listener.designEditor.setStatusLocationText(locationText);
 				}
 			}
 
@@ -3087,12 +3087,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			    }
 				if (dimension != null)
 				{
-					bool flag = false;
+					bool frameCreated = false;
 					if (listener.dimensionPreviewFrame == null)
 					{
 						listener.dimensionPreviewFrame = subScene.canvas.newFrameForObject(dimension);
 						subScene.previewFrame.addChild(listener.dimensionPreviewFrame);
-						flag = true;
+						frameCreated = true;
 					}
 					DecalDimensionFrameAdapter dimensionFrameAdapter = (DecalDimensionFrameAdapter) listener.dimensionPreviewFrame;
 					dimensionFrameAdapter.setColorOverride(true);
@@ -3102,7 +3102,7 @@ namespace com.renvonix.design.app.sketchXYZ
 						color = headerProperties.getLineStyle(((EngineeringContext) listener.context).getLayerManager()).getColor();
 					dimensionFrameAdapter.setColor(color);
 					dimensionFrameAdapter.setArrowScaleFactor(listener.arrowScaleFactor);
-					if (createBitmap || flag)
+					if (createBitmap || frameCreated)
 						dimensionFrameAdapter.updateSource();
 					else
 						dimensionFrameAdapter.updatePosition();
@@ -3202,12 +3202,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				GeometryCanvas canvas = subScene.canvas;
 				FrameAdapter primitiveSetFrame = subScene.displayPrimitiveSetFrame;
-				int num1 = primitiveSetFrame.countChildren();
-				for (int index1 = 0; index1 < num1; ++index1)
+				int primitiveFrameCount = primitiveSetFrame.countChildren();
+				for (int index1 = 0; index1 < primitiveFrameCount; ++index1)
 				{
 					FrameAdapter frameAdapter = primitiveSetFrame.getChild(index1);
-					int num2 = frameAdapter.countChildren();
-					for (int index2 = 0; index2 < num2; ++index2)
+					int childFrameCount = frameAdapter.countChildren();
+					for (int index2 = 0; index2 < childFrameCount; ++index2)
 						frameAdapter.getChild(index2).updateSource();
 				}
 			}

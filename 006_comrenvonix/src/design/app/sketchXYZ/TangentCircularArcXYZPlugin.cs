@@ -168,15 +168,15 @@ namespace com.renvonix.design.app.sketchXYZ
 			SketchXYZListener listener = getListener();
 			if (getCurrentInterestArea() == PICK_SOURCE)
 			{
-				System.Object obj = listener.getSceneBuilder().findBestObject(currentX, currentY);
-				if (obj is IFigurePrimitiveXYZ && listener.getContext().canSelectObject(obj))
+				System.Object bestObject = listener.getSceneBuilder().findBestObject(currentX, currentY);
+				if (bestObject is IFigurePrimitiveXYZ && listener.getContext().canSelectObject(bestObject))
 				{
-					renvonix.geometry.FigureXYZ figure = ((IFigurePrimitiveXYZ)obj).getFigure();
+					renvonix.geometry.FigureXYZ figure = ((IFigurePrimitiveXYZ)bestObject).getFigure();
 					// Only lines and circular arcs get rollover feedback, but a click also accepts
 					// B-spline curves.
 					if (figure is LineXYZ || figure is CircularArcXYZ)
 					{
-						listener.getRolloverHelper().rolloverObject(obj);
+						listener.getRolloverHelper().rolloverObject(bestObject);
 						setCurrentInterestArea(PICK_SOURCE);
 					}
 				}
