@@ -319,7 +319,7 @@ namespace com.renvonix.drawing.app
             base.setSilentPlugin(activePlugin, selection, this.wasDragging);
             com.ms.wfc.ui.Point lastLocation = this.getLastLocation();
             this.editor.getContext();
-            Object obj = DrawingContext.getSketchEntity(selection);
+            Object sketchEntity = DrawingContext.getSketchEntity(selection);
             // A sequence selection selects all of its members. Otherwise only the sketch entity
             // mapped from the selection is selected.
             if (selection is Sequence)
@@ -328,9 +328,9 @@ namespace com.renvonix.drawing.app
             }
             else
             {
-                this.getContext().select(obj);
+                this.getContext().select(sketchEntity);
             }
-            this.setSilentSelection(obj);
+            this.setSilentSelection(sketchEntity);
             // The drag is restarted at the last known location, so the silent plugin carries on
             // the drag that was in progress.
             if (this.wasDragging)
@@ -394,7 +394,7 @@ namespace com.renvonix.drawing.app
         public override void update(Object @event)
         {
 
-            bool flag = false;
+            bool addedEntity = false;
             if ((@event is IDrawingEvent))
             {
                 ForwardIterator iterator = ((IDrawingEvent)@event).getObservations().getNotes().start();
@@ -406,11 +406,11 @@ namespace com.renvonix.drawing.app
                     // marks the update as one that added an entity.
                     if (observationNote.type == 0 && observationNote.getObject() is IBlockDimension && (object)observationNote.adjective == (object)ObservationNote.NO_ADJECTIVE)
                     {
-                        flag |= true;
+                        addedEntity |= true;
                     }
                 }
             }
-            this.update(true, @event, false, flag);
+            this.update(true, @event, false, addedEntity);
         }
 
         public override void update(bool notifyListeners, Object @event, bool clearViewport, bool entityAdded)
@@ -692,7 +692,7 @@ namespace com.renvonix.drawing.app
         {
             // The viewport is cleared unless a type-0 dimension note or a figure-modify note is
             // present. Either of those stops the scan and keeps the viewport.
-            bool flag = true;
+            bool shouldClearViewport = true;
             if ((@event is IDrawingEvent))
             {
                 ForwardIterator iterator = ((IDrawingEvent)@event).getObservations().getAllNotes().start();
@@ -701,19 +701,19 @@ namespace com.renvonix.drawing.app
                     ObservationNote observationNote = (ObservationNote)((java.util.Enumeration)iterator).nextElement();
                     if (observationNote.type == 0 && observationNote.getObject() is IBlockDimension)
                     {
-                        flag = false;
+                        shouldClearViewport = false;
                     }
                     if (IDrawingSession.MODIFY_FIGURE.Equals(observationNote.adjective))
                     {
-                        flag = false;
+                        shouldClearViewport = false;
                     }
-                    if (!flag)
+                    if (!shouldClearViewport)
                     {
                         break;
                     }
                 }
             }
-            base.updateAll(true, @event, flag, false);
+            base.updateAll(true, @event, shouldClearViewport, false);
         }
 
         public override void updateDefinition()
@@ -787,8 +787,8 @@ namespace com.renvonix.drawing.app
         private void startDraggingDimesion(int currentX, int currentY)
         {
             this.sourceView = this.context.getActiveView();
-            Object obj = this.rolloverLocation(currentX, currentY);
-            if (obj != null)
+            Object rolledOverObject = this.rolloverLocation(currentX, currentY);
+            if (rolledOverObject != null)
             {
                 this.getContext().clearSelection();
                 this.getRolloverHelper().setDefaultCursor((com.ms.wfc.ui.Cursor)LImage.getLocalizedImage("DIMENSION_CURSOR"));

@@ -28,23 +28,23 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			private bool isActive(Sequence selectedItems)
 			{
-				bool flag = isAvailable();
+				bool selectionActive = isAvailable();
 				ForwardIterator enumeration = ((Container)selectedItems).start();
 				Object obj = null;
 				// An empty selection leaves the isAvailable result unchanged.
-				while (((Enumeration)enumeration).hasMoreElements() && (flag == true))
+				while (((Enumeration)enumeration).hasMoreElements() && (selectionActive == true))
 				{
 					obj = ((Enumeration)enumeration).nextElement();
 					if (obj is ViewPartInstance)
 					{
-						flag &= ((ViewPartInstance)obj).isVisible();
+						selectionActive &= ((ViewPartInstance)obj).isVisible();
 					}
 					else if (obj is ISheetInhabitant)
 					{
-						flag &= ((ISheetInhabitant)obj).getVisible();
+						selectionActive &= ((ISheetInhabitant)obj).getVisible();
 					}
 				}
-				return flag;
+				return selectionActive;
 			}
 
 			public override Alerter getAlerter()
@@ -81,8 +81,8 @@ namespace com.renvonix.drawing.app
 				DrawingTableListener drawingTableListener = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
 				// Offered only when the rolled-over cell is a column label cell; this assumes the
 				// current listener is a DrawingTableListener with a rolled-over cell.
-				bool flag = drawingTableListener.getRolledoverCellAdapter().getTableCell().isColumnLabelCell();
-				return flag;
+				bool isColumnLabel = drawingTableListener.getRolledoverCellAdapter().getTableCell().isColumnLabelCell();
+				return isColumnLabel;
 			}
 
 
@@ -107,8 +107,8 @@ namespace com.renvonix.drawing.app
 			public override bool isAvailable()
 			{
 				DrawingTableListener drawingTableListener = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
-				bool flag = drawingTableListener.getRolledoverCellAdapter().getTableCell().isColumnLabelCell();
-				return flag;
+				bool isColumnLabel = drawingTableListener.getRolledoverCellAdapter().getTableCell().isColumnLabelCell();
+				return isColumnLabel;
 			}
 
 
@@ -129,8 +129,8 @@ namespace com.renvonix.drawing.app
             public override void execute()
 			{
                 
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					// The final true requests showing; the hide command passes false to the same
@@ -162,7 +162,7 @@ namespace com.renvonix.drawing.app
 
             public override bool isAvailable()
             {
-                bool flag2 = false;
+                bool canShow = false;
                 if (!topologyCheckedForCenter)
                 {
                     findCenterDecoratorPrimitiveForEdge();
@@ -170,29 +170,29 @@ namespace com.renvonix.drawing.app
                 if (decoratorPrimitive != null)
                 {
                     // An existing mark makes showing available only while it is hidden.
-                    flag2 = !decoratorPrimitive.isVisible();
+                    canShow = !decoratorPrimitive.isVisible();
                 }
                 else
                 {
-                    Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-                    ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+                    Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                    ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
                     if (info != null)
                     {
                         IDrawingView drawingView = info.drawingView;
                         // With no existing mark, availability depends on whether the view can
                         // create one for this edge and face.
-                        flag2 = drawingView.canCreateCenterDecorator(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
+                        canShow = drawingView.canCreateCenterDecorator(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
                     }
                 }
-                return flag2;
+                return canShow;
             }
 
             private void findCenterDecoratorPrimitiveForEdge()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
 				// The extra true argument is passed only here; the execute path and the
 				// availability fallback call the two-argument form.
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj, true);
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement, true);
 				if (info != null)
 				{
 					IDrawingView drawingView = info.drawingView;
@@ -222,8 +222,8 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					// Same call as the show command with false.
@@ -258,8 +258,8 @@ namespace com.renvonix.drawing.app
 
             private void findCenterDecoratorPrimitiveForEdge()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					IDrawingView drawingView = info.drawingView;
@@ -285,16 +285,16 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
 				// Does nothing unless the first selected element is a drawing view, matching
 				// isAvailable.
-				if (obj is IDrawingView)
+				if (selectedElement is IDrawingView)
 				{
 					// The previous cursor is saved so it can be put back after the possibly long
 					// per-view insert.
 					com.ms.wfc.ui.Cursor cursor = browser.getCursor();
 					browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
-					IDrawingView view = (IDrawingView)obj;
+					IDrawingView view = (IDrawingView)selectedElement;
 					((IDrawingSessionReplicated)browser.getContext().getSession()).insertCentersForView(view);
 					browser.setCursor(cursor);
 				}
@@ -308,11 +308,11 @@ namespace com.renvonix.drawing.app
 			}
 			public override bool isAvailable()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
 				// Only the first selected element is tested, so a view followed by other items
 				// still qualifies.
-				bool flag = obj is IDrawingView;
-				return flag;
+				bool isDrawingView = selectedElement is IDrawingView;
+				return isDrawingView;
 			}
 
 			public InsertCentersForViewCommand(DrawingBrowser b)
@@ -331,8 +331,8 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					// The final true shows the cosmetic thread; the hide command passes false.
@@ -372,7 +372,7 @@ namespace com.renvonix.drawing.app
             public override bool isAvailable()
             {
                 bool flag = true;
-                bool flag2 = false;
+                bool canShow = false;
                 if (!topologyCheckedForThread)
                 {
                     findCosmeticThreadForEdge();
@@ -381,27 +381,27 @@ namespace com.renvonix.drawing.app
                 {
                     // Like isRequired, only the front primitive decides; an empty sequence falls
                     // through to the creation checks below.
-                    flag2 = (!((IDecoratorPrimitive)decoratorPrimitives.front()).isVisible()) ? flag : false;
+                    canShow = (!((IDecoratorPrimitive)decoratorPrimitives.front()).isVisible()) ? flag : false;
                 }
                 else
                 {
-                    Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-                    ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+                    Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                    ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
                     if (info != null)
                     {
                         IDrawingView drawingView = info.drawingView;
                         // Either an internal or an external thread that could be created makes the
                         // command available.
-                        flag2 = drawingView.canCreateInternalThread(info.edgeTarget, info.faceTarget, info.sourceMemberGuid) || drawingView.canCreateExternalThread(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
+                        canShow = drawingView.canCreateInternalThread(info.edgeTarget, info.faceTarget, info.sourceMemberGuid) || drawingView.canCreateExternalThread(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
                     }
                 }
-                return flag2;
+                return canShow;
             }
 
             private void findCosmeticThreadForEdge()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					IDrawingView drawingView = info.drawingView;
@@ -439,8 +439,8 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					browser.getContext().getSession().newShowCosmeticThreadForEntity(info.sourceObject, info.sourceMemberGuid, info.drawingView, false);
@@ -485,8 +485,8 @@ namespace com.renvonix.drawing.app
 
             private void findCosmeticThreadForEdge()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					IDrawingView drawingView = info.drawingView;
@@ -513,13 +513,13 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
 				// Same guard as isAvailable, so a non-view selection does nothing.
-				if (obj is IDrawingView)
+				if (selectedElement is IDrawingView)
 				{
 					com.ms.wfc.ui.Cursor cursor = browser.getCursor();
                     browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
-					IDrawingView view = (IDrawingView)obj;
+					IDrawingView view = (IDrawingView)selectedElement;
 					((IDrawingSessionReplicated)browser.getContext().getSession()).insertCosmeticThreadsForView(view);
 					browser.setCursor(cursor);
 				}
@@ -531,9 +531,9 @@ namespace com.renvonix.drawing.app
 			}
 			public override bool isAvailable()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				bool flag = obj is IDrawingView;
-				return flag;
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				bool isDrawingView = selectedElement is IDrawingView;
+				return isDrawingView;
 			}
 
 			public InsertCosmeticThreadsForViewCommand(DrawingBrowser b)
@@ -551,8 +551,8 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					// The final true shows the hole annotation; the hide command passes false.
@@ -578,7 +578,7 @@ namespace com.renvonix.drawing.app
 
             public override bool isAvailable()
             {
-                bool flag2 = false;
+                bool canShow = false;
                 if (!topologyCheckedForAnnotation)
                 {
                     findHoleAnnotationForEdge();
@@ -586,27 +586,27 @@ namespace com.renvonix.drawing.app
                 if (holeAnnotation != null)
                 {
                     // An existing annotation makes showing available only while it is hidden.
-                    flag2 = !((Annotation)holeAnnotation).isVisible();
+                    canShow = !((Annotation)holeAnnotation).isVisible();
                 }
                 else
                 {
-                    Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-                    ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+                    Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                    ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
                     if (info != null)
                     {
                         IDrawingView drawingView = info.drawingView;
                         // With no existing annotation, availability depends on whether the view
                         // can create one for this edge and face.
-                        flag2 = drawingView.canCreateHoleAnnotation(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
+                        canShow = drawingView.canCreateHoleAnnotation(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
                     }
                 }
-                return flag2;
+                return canShow;
             }
 
             private void findHoleAnnotationForEdge()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					IDrawingView drawingView = info.drawingView;
@@ -641,8 +641,8 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					browser.getContext().getSession().newShowHoleAnnotationForEntity(info.sourceObject, info.sourceMemberGuid, info.drawingView, false);
@@ -676,8 +676,8 @@ namespace com.renvonix.drawing.app
 
             private void findHoleAnnotationForEdge()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					IDrawingView drawingView = info.drawingView;
@@ -721,9 +721,9 @@ namespace com.renvonix.drawing.app
 			}
 			public override bool isAvailable()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				bool flag = obj is IDrawingView;
-				return flag;
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				bool isDrawingView = selectedElement is IDrawingView;
+				return isDrawingView;
 			}
 
 			public InsertHoleAnnotationsForViewCommand(DrawingBrowser b)
@@ -739,8 +739,8 @@ namespace com.renvonix.drawing.app
 			public bool topologyCheckedForCallout;
 			public override void execute()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					IDrawingSession session = browser.getContext().getSession();
@@ -770,8 +770,8 @@ namespace com.renvonix.drawing.app
                 }
                 else
                 {
-                    Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-                    ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+                    Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                    ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
                     if (info != null)
                     {
                         IDrawingView drawingView = info.drawingView;
@@ -793,8 +793,8 @@ namespace com.renvonix.drawing.app
 
             private void findExternalThreadCalloutForEdge()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					IDrawingView drawingView = info.drawingView;
@@ -829,8 +829,8 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				Object obj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, obj);
+				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					IDrawingSession session = browser.getContext().getSession();

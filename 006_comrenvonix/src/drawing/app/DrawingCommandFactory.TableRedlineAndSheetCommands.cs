@@ -97,8 +97,8 @@ namespace com.renvonix.drawing.app
 				{
 					// Available only when the first selected element is a drawing view, matching
 					// the check execute makes before inserting.
-					bool str = ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement() is IDrawingView;
-					return str;
+					bool isDrawingView = ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement() is IDrawingView;
+					return isDrawingView;
 				}
 			}
 
@@ -162,18 +162,18 @@ namespace com.renvonix.drawing.app
 					openFileDialog.setDefaultExt("*.bmp");
 					if (com.ms.win32.User32.IDOK == openFileDialog.showDialog())
 					{
-						string str = openFileDialog.getFileName();
-						string ext = com.ms.wfc.io.File.getExtension(str);
+						string fileName = openFileDialog.getFileName();
+						string ext = com.ms.wfc.io.File.getExtension(fileName);
 						com.renvonix.utils.SerializableImage serImg = null;
 						// Any failure loading the file as an image shows an error naming the file
 						// and ends the command with no plugin set.
 						try
 						{
-							serImg = new com.renvonix.utils.SerializableImage(str);
+							serImg = new com.renvonix.utils.SerializableImage(fileName);
 						}
 						catch (System.Exception)
 						{
-							com.renvonix.ui.FlatMessageBox.show((com.ms.wfc.ui.Form)browser, com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE", (object)str), com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE_CAPTION"), com.renvonix.ui.FlatMessageBox.ICONERROR);
+							com.renvonix.ui.FlatMessageBox.show((com.ms.wfc.ui.Form)browser, com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE", (object)fileName), com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE_CAPTION"), com.renvonix.ui.FlatMessageBox.ICONERROR);
 							return;
 						}
 						ImageViewPlugin instantiator = new ImageViewPlugin(serImg, browser.getBusyBodyContextObject());
@@ -414,8 +414,8 @@ namespace com.renvonix.drawing.app
 				{
 					DrawingTableListener dtl = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
 					// Row insertion is offered only when the rolled-over cell is a row label cell.
-					bool str = dtl.getRolledoverCellAdapter().getTableCell().isRowLabelCell();
-					return str;
+					bool isRowLabel = dtl.getRolledoverCellAdapter().getTableCell().isRowLabelCell();
+					return isRowLabel;
 				}
 			}
 
@@ -444,8 +444,8 @@ namespace com.renvonix.drawing.app
 			{
 				{
 					DrawingTableListener dtl = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
-					bool str = dtl.getRolledoverCellAdapter().getTableCell().isRowLabelCell();
-					return str;
+					bool isRowLabel = dtl.getRolledoverCellAdapter().getTableCell().isRowLabelCell();
+					return isRowLabel;
 				}
 			}
 
@@ -550,8 +550,8 @@ namespace com.renvonix.drawing.app
 			public override bool isAvailable()
 			{
 				{
-					bool str = this.listener.areAdjacentCellsSelected();
-					return str;
+					bool adjacentCellsSelected = this.listener.areAdjacentCellsSelected();
+					return adjacentCellsSelected;
 				}
 			}
 			/// <summary>
@@ -628,20 +628,20 @@ namespace com.renvonix.drawing.app
 			{
 				{
 					System.Object first = browser.getActiveSheetViewer().getEngineeringContext().getCurrentFirstSelectedElement();
-					bool str;
+					bool canMove;
 					if (first is ISheetInhabitant)
 					{
 						this.sheetInhabitant = (ISheetInhabitant)first;
 						this.drawing = this.sheetInhabitant.getSheet().getOwner();
 						// Moving needs at least one other sheet, so a single-sheet drawing
 						// disables the command.
-						str = this.drawing.getSheets().size() > 1;
+						canMove = this.drawing.getSheets().size() > 1;
 					}
 					else
 					{
-						str = false;
+						canMove = false;
 					}
-					return str;
+					return canMove;
 				}
 			}
 			public override com.renvonix.utils.Alerter getAlerter()

@@ -189,10 +189,10 @@ namespace com.renvonix.drawing.app
 					}
 					else
 					{
-						object obj = tempIDrawingSheet2.getTemplateStringReference();
+						object templateReference = tempIDrawingSheet2.getTemplateStringReference();
 						// A null or zero-length stored reference is treated as no template, which
 						// counts as a clash.
-						RepositoryReference repositoryReference = (obj == null || ((string) obj).Length == 0) ? null : RepositoryVersionReference.fromString((string) obj);
+						RepositoryReference repositoryReference = (templateReference == null || ((string) templateReference).Length == 0) ? null : RepositoryVersionReference.fromString((string) templateReference);
 						if (repositoryReference == null)
 						{
 							result = true;

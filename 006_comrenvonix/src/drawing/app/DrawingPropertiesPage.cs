@@ -196,8 +196,8 @@ namespace com.renvonix.drawing.app
 
 			public virtual bool canEnableOk(StandardDialog dialog)
 			{
-				bool flag = page.getOKAvailable();
-				return flag;
+				bool pageOKAvailable = page.getOKAvailable();
+				return pageOKAvailable;
 			}
 
 			public virtual bool processOk(StandardDialog dialog)
@@ -677,10 +677,10 @@ namespace com.renvonix.drawing.app
 
                         // The setting is cast without a null check, so it must be present in the
                         // user profile as a Boolean.
-                        java.lang.Boolean flag = (java.lang.Boolean)(ClientContext.getSingleton().getUserProfile().
+                        java.lang.Boolean doNotDisplayWarning = (java.lang.Boolean)(ClientContext.getSingleton().getUserProfile().
                             getValue("Do not display warning before showing the metacard"));
 
-                        if (flag.booleanValue())
+                        if (doNotDisplayWarning.booleanValue())
                         {
                             FilePropertiesVaultWarningPage page = new FilePropertiesVaultWarningPage();
                             StandardDialog dlg2 = new StandardDialog(parent, page, 65);
@@ -688,12 +688,12 @@ namespace com.renvonix.drawing.app
                         }
 
                         
-						Object obj3 = VaultManager.getSingleton().getDocumentPropertiesInEditMode(getHandle(), serverPath, vault_path);
+						Object editModeProperties = VaultManager.getSingleton().getDocumentPropertiesInEditMode(getHandle(), serverPath, vault_path);
 						// A null result means no properties came back from the vault, and nothing
 						// is changed.
-						if (obj3 != null)
+						if (editModeProperties != null)
 						{
-							bool fTypeChanged = VaultManager.getSingleton().copyCommonPropertiesToProfile(obj3, userProfile);
+							bool fTypeChanged = VaultManager.getSingleton().copyCommonPropertiesToProfile(editModeProperties, userProfile);
 
 							// Commit new properties to engineering session, so that attributes will be mapped to model variables
 							this.context.getEngineeringSession().setWorkspaceProperties(userProfile);

@@ -161,10 +161,10 @@ namespace com.renvonix.drawing.app
 			com.fenvovio.jgl.ForwardIterator currentSelectionIterator = currentSelection.start();
 			while (currentSelectionIterator.hasMoreElements())
 			{
-				Object obj = currentSelectionIterator.nextElement();
-				if (obj is IDecoratorPrimitive)
+				Object selectedElement = currentSelectionIterator.nextElement();
+				if (selectedElement is IDecoratorPrimitive)
 				{
-					IDecoratorPrimitive selDecoratorPrimitive = (IDecoratorPrimitive)obj;
+					IDecoratorPrimitive selDecoratorPrimitive = (IDecoratorPrimitive)selectedElement;
 					if (selDecoratorPrimitive.isInternalThread())
 					{
 						// Put all the internal threads and their movable scenes in a mediator

@@ -1651,7 +1651,7 @@ namespace com.renvonix.drawing.app
                     while (iterator.atEnd() == false)
                     {
                         ObservationNote note = (ObservationNote)iterator.nextElement();
-                        object obj = note.getObject();
+                        object notedObject = note.getObject();
                         if (note.type == 6)
                             enclosingInstance.isLoadingComplete = true;
 

@@ -87,16 +87,16 @@ namespace com.renvonix.drawing.ui
 			ForwardIterator iterator = components.start();
 			while (!iterator.atEnd())
 			{
-				System.String text = LString.getLocalizedString("DLG_DrawingAdapterSponsorFactory_850"); //$NON-NLS-1$
+				System.String componentName = LString.getLocalizedString("DLG_DrawingAdapterSponsorFactory_850"); //$NON-NLS-1$
 				object component = iterator.get();
 				if (component is INameProducer)
 				{
-					text = ((INameProducer) component).getName();
+					componentName = ((INameProducer) component).getName();
 				}
-				if (text != null)
+				if (componentName != null)
 				{
 					TreeAdapter adapter = (TreeAdapter) selector.forceAdapter(component);
-					adapter.setText(text);
+					adapter.setText(componentName);
 				}
 				iterator.advance();
 			}
@@ -770,17 +770,17 @@ namespace com.renvonix.drawing.ui
 
 			public override object newInstance(object source)
 			{
-				System.String text = ((ITaggedFieldDefinition) source).getRenderedText();
+				System.String renderedText = ((ITaggedFieldDefinition) source).getRenderedText();
 				// Rendered text that starts with an RTF header is turned into plain text through a
 				// RichEdit control before it goes into the label; any other text is used as it is.
 				// The rendered text must not be null, or StartsWith throws.
-				if (text.StartsWith("{\\rtf", System.StringComparison.Ordinal)) //$NON-NLS-1$
+				if (renderedText.StartsWith("{\\rtf", System.StringComparison.Ordinal)) //$NON-NLS-1$
 				{
 					RichEdit richEdit = new RichEdit();
-					richEdit.setRTF(text);
-					text = richEdit.getText();
+					richEdit.setRTF(renderedText);
+					renderedText = richEdit.getText();
 				}
-				object fieldAdapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_936", text), 0, 0, true); //$NON-NLS-1$
+				object fieldAdapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_936", renderedText), 0, 0, true); //$NON-NLS-1$
 				return fieldAdapter;
 			}
 

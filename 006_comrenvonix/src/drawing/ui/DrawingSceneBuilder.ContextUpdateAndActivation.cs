@@ -360,10 +360,10 @@ namespace com.renvonix.drawing.ui
 		                           sheetsUpdateHelper.addInhabitant(rrv, rsheet);
 		                           
 		                           {
-		                              java.util.Enumeration en1 = ((IDraftingComponent) rrv).getAnnotationHolders().elements();
-		                              while (en1.hasMoreElements())
+		                              java.util.Enumeration annotationHolders = ((IDraftingComponent) rrv).getAnnotationHolders().elements();
+		                              while (annotationHolders.hasMoreElements())
 		                              {
-		                                 sheetsUpdateHelper.addAnnotation((com.renvonix.engineering.IAnnotationHolder) en1.nextElement(), rsheet);
+		                                 sheetsUpdateHelper.addAnnotation((com.renvonix.engineering.IAnnotationHolder) annotationHolders.nextElement(), rsheet);
 		                              }
 		                           }
 		                        }
@@ -420,19 +420,19 @@ namespace com.renvonix.drawing.ui
 		                        IDrawingSheet sheet = (IDrawingSheet) en.nextElement();
 		                        
 		                        {
-		                           java.util.Enumeration en1 = sheet.getBOMViews().elements();
-		                           while (en1.hasMoreElements())
+		                           java.util.Enumeration bomViews = sheet.getBOMViews().elements();
+		                           while (bomViews.hasMoreElements())
 		                           {
-		                              IBOMView bomView = (IBOMView) en1.nextElement();
+		                              IBOMView bomView = (IBOMView) bomViews.nextElement();
 		                              sheetsUpdateHelper.addInhabitant(bomView, sheet);
 		                              recreateViews = true;
 		                           }
 		                        }
 		                        {
-		                           java.util.Enumeration en1 = sheet.getCallouts().elements();
-		                           while (en1.hasMoreElements())
+		                           java.util.Enumeration callouts = sheet.getCallouts().elements();
+		                           while (callouts.hasMoreElements())
 		                           {
-		                              com.renvonix.engineering.IAnnotationHolder ah = (com.renvonix.engineering.IAnnotationHolder) en1.nextElement();
+		                              com.renvonix.engineering.IAnnotationHolder ah = (com.renvonix.engineering.IAnnotationHolder) callouts.nextElement();
 		                              sheetsUpdateHelper.addAnnotation(ah, sheet);
 		                              updateSketchDimensions = true;
 		                           }
@@ -527,10 +527,10 @@ namespace com.renvonix.drawing.ui
 		               {
 		                  IDrawingView rv = (IDrawingView) updatedElement;
 		                  IDrawingSheet sheet = ((work_id is IDrawingSheet)?(IDrawingSheet) work_id:((ISheetInhabitant) rv).getSheet());
-		                  java.util.Enumeration en1 = ((IDraftingComponent) rv).getAnnotationHolders().elements();
-		                  while (en1.hasMoreElements())
+		                  java.util.Enumeration viewAnnotationHolders = ((IDraftingComponent) rv).getAnnotationHolders().elements();
+		                  while (viewAnnotationHolders.hasMoreElements())
 		                  {
-		                     com.renvonix.engineering.IAnnotationHolder ah = (com.renvonix.engineering.IAnnotationHolder) en1.nextElement();
+		                     com.renvonix.engineering.IAnnotationHolder ah = (com.renvonix.engineering.IAnnotationHolder) viewAnnotationHolders.nextElement();
 		                     // Annotation frames of a deleted view are removed from the canvas
 		                     // now, before the helper processes removals.
 		                     com.renvonix.ui.directX.FrameAdapter frame = canvas.findFrameForObject(ah);

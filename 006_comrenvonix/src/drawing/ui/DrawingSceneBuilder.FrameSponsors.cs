@@ -369,8 +369,8 @@ namespace com.renvonix.drawing.ui
 				((com.renvonix.engineering.ui.DecalAnnotationFrameAdapter) frameAdapter).setForDrawings(sceneBuilder.isForDrawings());
 				// Text notes get their own mesh priority, and every other annotation shares the
 				// general annotation priority.
-				bool flag = (System.Object) ((com.renvonix.engineering.IAnnotationHolder) source).getAnnotation() is com.renvonix.engineering.TextNote;
-				frameAdapter.setDefaultMeshID(!flag ? ANNOTATION_MESH_PRIORITY : TEXT_NOTE_MESH_PRIORITY);
+				bool isTextNote = (System.Object) ((com.renvonix.engineering.IAnnotationHolder) source).getAnnotation() is com.renvonix.engineering.TextNote;
+				frameAdapter.setDefaultMeshID(!isTextNote ? ANNOTATION_MESH_PRIORITY : TEXT_NOTE_MESH_PRIORITY);
 				System.Object result = frameAdapter;
 				return result;
 			}
@@ -574,12 +574,12 @@ namespace com.renvonix.drawing.ui
 					if(parentSponsor.sceneBuilder.recreateDimensionBitmaps)
 					{
 						getDimension().setParameterString(getParameterString());
-						System.Object obj = ((ViewDimension) getSource()).getOwner();
+						System.Object dimensionOwner = ((ViewDimension) getSource()).getOwner();
 						// The clipper set is taken only from an owner that is a drawing view. Any
 						// other owner, or a null one, leaves the current clipper set as it is.
-						if(obj != null && (System.Object) obj is IDrawingView)
+						if(dimensionOwner != null && (System.Object) dimensionOwner is IDrawingView)
 						{
-							setClipperSet(((IDrawingView) obj).getTransformedClipperSet());
+							setClipperSet(((IDrawingView) dimensionOwner).getTransformedClipperSet());
 						}
 						base.updateSource();
 					}
@@ -615,7 +615,7 @@ namespace com.renvonix.drawing.ui
 					else
 					{
 						System.String name = parameter.getName();
-						System.String text = null;
+						System.String displayText = null;
 						if(parameter.getEquation() != null)
 						{
 							// Any exception from formatting the displayable equation is swallowed,
@@ -623,34 +623,34 @@ namespace com.renvonix.drawing.ui
 							// means an equation parameter always yields some text.
 							try
 							{
-								text = ((ViewDimension) getSource()).getDimension().getMeasurementAnnotation().getPrimaryMeasurement().getDisplayableEquation(parameter);
+								displayText = ((ViewDimension) getSource()).getDimension().getMeasurementAnnotation().getPrimaryMeasurement().getDisplayableEquation(parameter);
 							}
 							catch(System.Exception)
 							{
 							}
 							finally
 							{
-								if(text == null)
+								if(displayText == null)
 								{
-									text = parameter.getEquation();
+									displayText = parameter.getEquation();
 								}
 							}
 						}
 						// A parameter without an equation shows its measured value. It is
 						// formatted with the workspace's default dimension style, with no
 						// parameter text, prefix or suffix, so only the number appears.
-						if(text == null)
+						if(displayText == null)
 						{
 							com.renvonix.engineering.DimensionAnnotation dimensionAnnotation = new com.renvonix.engineering.DimensionAnnotation(defaultDimStyle, getDimension().getHeaderProperties(), getDimension().getMeasurementAnnotation());
 							dimensionAnnotation.setParameterString((System.String) null);
 							dimensionAnnotation.setSuffixString("");
 							dimensionAnnotation.setPrefixString("");
-							text = ((com.renvonix.engineering.Text) dimensionAnnotation.getTextObjects().front()).getString();
+							displayText = ((com.renvonix.engineering.Text) dimensionAnnotation.getTextObjects().front()).getString();
 						}
 						System.String[] list = new System.String[3];
 						list[0] = name;
 						list[1] = "=";
-						list[2] = text;
+						list[2] = displayText;
 						// The three parts are joined in order: the name, then "=", then the text,
 						// all in the measurement's font.
 						result = com.renvonix.utils.RichTextHelper.appendRichTextStrings(list, 2, getDimension().getMeasurementAnnotation().getFont());

@@ -49,10 +49,10 @@ namespace com.renvonix.drawing.ui
 					{
 						dsi.updateAnnotations(hashSet, recreateAnnotations, repositionAnnotation);
 					}
-          HashSet hashSet2 = (HashSet)redlinesMap.get(annotation);
-					if (hashSet2 != null)
+          HashSet annotationRedlines = (HashSet)redlinesMap.get(annotation);
+					if (annotationRedlines != null)
 					{
-						drawingSheetWrapper.updateRedlineSet(hashSet2);
+						drawingSheetWrapper.updateRedlineSet(annotationRedlines);
 					}
           HashSet hashSet3 = (HashSet)hatchesMap.get(annotation);
 					if (hashSet3 != null)
@@ -167,11 +167,11 @@ namespace com.renvonix.drawing.ui
               JSystem.@out.println(new StringBuilder().Append("\t\t").Append(((IAnnotationHolder)enumeration.nextElement()).getAnnotation()).ToString());
 						}
 					}
-          HashSet hashSet2 = (HashSet)redlinesMap.get(drawingSheet);
-					if (hashSet2 != null)
+          HashSet sheetRedlines = (HashSet)redlinesMap.get(drawingSheet);
+					if (sheetRedlines != null)
 					{
-            JSystem.@out.println(new StringBuilder().Append("\tRedlines = ").Append(hashSet2.size()).ToString());
-            Enumeration enumeration2 = hashSet2.elements();
+            JSystem.@out.println(new StringBuilder().Append("\tRedlines = ").Append(sheetRedlines.size()).ToString());
+            Enumeration enumeration2 = sheetRedlines.elements();
 						while (enumeration2.hasMoreElements())
 						{
               JSystem.@out.println(new StringBuilder().Append("\t\t").Append(((IRedlineHolder)enumeration2.nextElement()).getRedline()).ToString());
@@ -214,26 +214,26 @@ namespace com.renvonix.drawing.ui
             Enumeration enumeration6 = hashSet6.elements();
 						while (enumeration6.hasMoreElements())
 						{
-              object obj = enumeration6.nextElement();
-              object text;
+              object removedObject = enumeration6.nextElement();
+              object printedObject;
 							// Removals hold mixed kinds; holders are unwrapped so the printed line
 							// shows the annotation or redline rather than the holder.
-							if (obj is IAnnotationHolder)
+							if (removedObject is IAnnotationHolder)
 							{
-								text = ((IAnnotationHolder)obj).getAnnotation();
+								printedObject = ((IAnnotationHolder)removedObject).getAnnotation();
 							}
 							else
 							{
-								if (obj is IRedlineHolder)
+								if (removedObject is IRedlineHolder)
 								{
-									text = ((IRedlineHolder)obj).getRedline();
+									printedObject = ((IRedlineHolder)removedObject).getRedline();
 								}
 								else
 								{
-									text = obj;
+									printedObject = removedObject;
 								}
 							}
-							JSystem.@out.println(new StringBuilder().Append("\t\t").Append(text).ToString());
+							JSystem.@out.println(new StringBuilder().Append("\t\t").Append(printedObject).ToString());
 						}
 					}
 					JSystem.@out.println();

@@ -39,10 +39,10 @@ namespace com.renvonix.drawing.ui
 					{
 						return;
 					}
-					bool flag = ((view.getClipperSet() != null) && (!view.getClipperSet().isEmpty()));
-					bool flag2 = view is ISectionView;
+					bool isClipped = ((view.getClipperSet() != null) && (!view.getClipperSet().isEmpty()));
+					bool isSection = view is ISectionView;
 					// Trails are not drawn for clipped views or section views.
-					if (flag || flag2)
+					if (isClipped || isSection)
 					{
 						return;
 					}
@@ -204,7 +204,7 @@ namespace com.renvonix.drawing.ui
 						addChild(scaleFrame);
 						addChild(unscaledFrame);
 					}
-					bool flag = true;
+					bool isProjected = true;
 					Sequence sequence = null;
 					Sequence sequence2 = null;
 					// Projection data is fetched only when the view changed or edges were never
@@ -213,14 +213,14 @@ namespace com.renvonix.drawing.ui
 					if (viewHasChanged || (edgeSetFrame == null))
 					{
 						Pair pair = view.getPHLProjectedData();
-						flag = ((java.lang.Boolean)pair.first).booleanValue();
+						isProjected = ((java.lang.Boolean)pair.first).booleanValue();
 						Pair pair2 = (Pair)pair.second;
 						sequence = (Sequence)pair2.first;
 						sequence2 = (Sequence)pair2.second;
 					}
 					else
 					{
-						flag = view.getIsProjected();
+						isProjected = view.getIsProjected();
 					}
 					scaleFrame.removeAllVisuals();
 					unscaledFrame.removeAllVisuals();
@@ -247,7 +247,7 @@ namespace com.renvonix.drawing.ui
 						drawingViewWrapper.updateVertices(vertexSetFrame, DrawingSceneBuilder.VISIBLE_MESH_PRIORITY);
 						if (ApplicationContext.getAdvancedRenderState() == 1)
 						{
-							drawingViewWrapper.buildFacetedHiddenLineVisuals(flag, busyBodyContextObject);
+							drawingViewWrapper.buildFacetedHiddenLineVisuals(isProjected, busyBodyContextObject);
 						}
 					}
 					int linePatternID = 0;
@@ -262,7 +262,7 @@ namespace com.renvonix.drawing.ui
 					drawingViewWrapper.updateSegmentsByLineStyle(updateMeshData);
 					// Hidden-line visuals are updated only for views that are not projected, and
 					// only in advanced render state 1.
-					if (!flag && ApplicationContext.getAdvancedRenderState() == 1)
+					if (!isProjected && ApplicationContext.getAdvancedRenderState() == 1)
 					{
 						drawingViewWrapper.updateFacetedHiddenLineVisuals();
 					}
@@ -378,7 +378,7 @@ namespace com.renvonix.drawing.ui
 				// Clipped views rebuild segment meshes only when the scale changed since the
 				// previous pass; without a clipper set the flag stays false and existing meshes
 				// are reused.
-				bool flag = ((view.getClipperSet() != null) && (!view.getClipperSet().isEmpty())) && (lastScale != ((IDraftingComponent)view).getScale());
+				bool rebuildMeshes = ((view.getClipperSet() != null) && (!view.getClipperSet().isEmpty())) && (lastScale != ((IDraftingComponent)view).getScale());
 				// lastScale must be recorded after the comparison above, or the scale-change test
 				// would always see equal values.
 				lastScale = ((IDraftingComponent)view).getScale();
@@ -404,7 +404,7 @@ namespace com.renvonix.drawing.ui
 					{
 						FrameAdapter frameAdapter = styledEdgeSetFrame.newChild();
 						frameAdapter.setLineStyle(lineStyle);
-						drawingViewWrapper.updateSegments(edgeSegmentsByLineStyle, null, frameAdapter, DrawingSceneBuilder.VISIBLE_MESH_PRIORITY, flag);
+						drawingViewWrapper.updateSegments(edgeSegmentsByLineStyle, null, frameAdapter, DrawingSceneBuilder.VISIBLE_MESH_PRIORITY, rebuildMeshes);
 					}
 				}
 				EntityLayer entityLayerById = layerManager.getEntityLayerById(-3);
@@ -416,21 +416,21 @@ namespace com.renvonix.drawing.ui
 				unStyledVisibleEdgeSetFrame.removeAllVisuals();
 				if (lineStyle3.getIsVisible())
 				{
-					drawingViewWrapper.updateSegments(visibleSegments, hashSet, unStyledVisibleEdgeSetFrame, DrawingSceneBuilder.VISIBLE_MESH_PRIORITY, flag);
+					drawingViewWrapper.updateSegments(visibleSegments, hashSet, unStyledVisibleEdgeSetFrame, DrawingSceneBuilder.VISIBLE_MESH_PRIORITY, rebuildMeshes);
 				}
 				if (view.showTangentEdges() && entityLayerById.getIsVisible())
 				{
-					drawingViewWrapper.updateSegments(tangentVisibleSegments, hashSet, tangentEdgeSetFrame, DrawingSceneBuilder.VISIBLE_MESH_PRIORITY, flag, updateMeshData);
+					drawingViewWrapper.updateSegments(tangentVisibleSegments, hashSet, tangentEdgeSetFrame, DrawingSceneBuilder.VISIBLE_MESH_PRIORITY, rebuildMeshes, updateMeshData);
 				}
 				LineStyle lineStyle4 = layerManager.getEntityLayerById(3).getLineStyle();
 				hiddenEdgeSetFrame.setLineStyle(lineStyle4);
 				hiddenEdgeSetFrame.removeAllVisuals();
 				if (view.showHiddenLines() && lineStyle4.getIsVisible())
 				{
-					drawingViewWrapper.updateSegments(hiddenSegments, hashSet, hiddenEdgeSetFrame, DrawingSceneBuilder.HIDDEN_MESH_PRIORITY, flag, updateMeshData);
+					drawingViewWrapper.updateSegments(hiddenSegments, hashSet, hiddenEdgeSetFrame, DrawingSceneBuilder.HIDDEN_MESH_PRIORITY, rebuildMeshes, updateMeshData);
 					if (view.showTangentEdges())
 					{
-						drawingViewWrapper.updateSegments(tangentHiddenSegments, hashSet, hiddenEdgeSetFrame, DrawingSceneBuilder.HIDDEN_MESH_PRIORITY, flag, updateMeshData);
+						drawingViewWrapper.updateSegments(tangentHiddenSegments, hashSet, hiddenEdgeSetFrame, DrawingSceneBuilder.HIDDEN_MESH_PRIORITY, rebuildMeshes, updateMeshData);
 					}
 				}
 			}
@@ -545,25 +545,25 @@ namespace com.renvonix.drawing.ui
 					ISolidBody solidBody2 = orientedPartIdentifier.getSolidBody();
 					if ((solidBody2 != null) || (partsPreviousBody != null))
 					{
-						bool flag2;
+						bool partBodyChanged;
 						if (partsPreviousBody == null)
 						{
 							if (solidBody2 == null)
 							{
-								flag2 = false;
+								partBodyChanged = false;
 							}
 							else
 							{
-								flag2 = true;
+								partBodyChanged = true;
 							}
 						}
 						else
 						{
 							// A body counts as changed when it differs from the held one under
 							// Equals; null to null is never a change.
-							flag2 = !partsPreviousBody.Equals(solidBody2);
+							partBodyChanged = !partsPreviousBody.Equals(solidBody2);
 						}
-						if (flag2)
+						if (partBodyChanged)
 						{
 							if (partsPreviousBody != null)
 							{
@@ -724,8 +724,8 @@ namespace com.renvonix.drawing.ui
 					while (enumeration.hasMoreElements())
 					{
 						DrawingSceneBuilder.ConfiguredPartInstanceWrapper configuredPartInstanceWrapper = (DrawingSceneBuilder.ConfiguredPartInstanceWrapper)enumeration.nextElement();
-						int num = configuredPartInstanceWrapper.removeReference();
-						if (num == 0)
+						int configuredRefsLeft = configuredPartInstanceWrapper.removeReference();
+						if (configuredRefsLeft == 0)
 						{
 							configuredPartInstanceWrapper.remove(deferComCalls);
 						}
@@ -738,8 +738,8 @@ namespace com.renvonix.drawing.ui
 					while (enumeration2.hasMoreElements())
 					{
 						DrawingSceneBuilder.OrientedPartInstanceWrapper orientedPartInstanceWrapper = (DrawingSceneBuilder.OrientedPartInstanceWrapper)enumeration2.nextElement();
-						int num2 = orientedPartInstanceWrapper.removeReference();
-						if (num2 == 0)
+						int orientedRefsLeft = orientedPartInstanceWrapper.removeReference();
+						if (orientedRefsLeft == 0)
 						{
 							orientedPartInstanceWrapper.remove(deferComCalls);
 						}
@@ -783,23 +783,23 @@ namespace com.renvonix.drawing.ui
 					}
 					if ((planarClippingBody != null) || (previousPlanarBody != null))
 					{
-						bool flag2;
+						bool clippingBodyChanged;
 						if (previousPlanarBody == null)
 						{
 							if (planarClippingBody == null)
 							{
-								flag2 = false;
+								clippingBodyChanged = false;
 							}
 							else
 							{
-								flag2 = true;
+								clippingBodyChanged = true;
 							}
 						}
 						else
 						{
-							flag2 = !previousPlanarBody.Equals(planarClippingBody);
+							clippingBodyChanged = !previousPlanarBody.Equals(planarClippingBody);
 						}
-						if (flag2)
+						if (clippingBodyChanged)
 						{
 							if (previousPlanarBody != null)
 							{

@@ -74,13 +74,13 @@ namespace com.renvonix.drawing.ui {
 					TableCellAdapter tableCellAdapter = (TableCellAdapter) ((java.util.Enumeration) iterator).nextElement();
 					ITableCell tableCell = tableCellAdapter.getTableCell();
 					ITableCellContent content = tableCell.getContent();
-					String text = content.getText();
+					String contentText = content.getText();
 					// While the table is being edited every cell is drawn; otherwise only data
 					// cells are drawn.
 					bool testCondition = drawingTableAdapter.isEditing() ? true : tableCell.isDataCell();
 					// Cells whose plain text is empty or only whitespace are skipped, so no image
 					// is made for them.
-					if (!(testCondition) || RichTextHelper.getTextFromRTF(text).Trim().Length == 0) {
+					if (!(testCondition) || RichTextHelper.getTextFromRTF(contentText).Trim().Length == 0) {
 					}
 					else {
 						Text rtpText = content.getCachedText();
