@@ -229,8 +229,8 @@ private AnnotationFinishPage(EngineeringBrowser owner)
 public static void show(EngineeringBrowser owner)
 {
     AnnotationFinishPage annotationfinishpage = new AnnotationFinishPage(owner);
-    bool flag = (System.Convert.ToBoolean(((AnnotationMediator) owner.getEngineeringContext().getAnnotationFinishMediator()).isModifyingAnnotation()) ? true : false);
-    if (flag)
+    bool isModifying = (System.Convert.ToBoolean(((AnnotationMediator) owner.getEngineeringContext().getAnnotationFinishMediator()).isModifyingAnnotation()) ? true : false);
+    if (isModifying)
     {
         PageHelper.showPageInDialog(owner, annotationfinishpage, annotationfinishpage.helper);
     }
@@ -339,8 +339,8 @@ private void  initMediator()
 /// <summary>Method initResources.</summary>
 private void  initResources()
 {
-    bool flag = (System.Convert.ToBoolean(mediator == null) ? false : (((FinishAnnotation) ((AnnotationMediator) mediator).getAnnotation()).getStandard() == 2 ? true : false)) ? true : false;
-    symbolComBox.setItems(!(System.Convert.ToBoolean(flag) ? true : false)
+    bool isJIS = (System.Convert.ToBoolean(mediator == null) ? false : (((FinishAnnotation) ((AnnotationMediator) mediator).getAnnotation()).getStandard() == 2 ? true : false)) ? true : false;
+    symbolComBox.setItems(!(System.Convert.ToBoolean(isJIS) ? true : false)
                 ? ANSI_SYMBOLS
                 : JIS_SYMBOLS);
     // Lay choices. The combo index is stored directly as the lay code, so this order must match
@@ -541,23 +541,23 @@ private void  standard_checkedChanged(System.Object source, Event e)
     {
         insideChange = true;
         FinishAnnotation finishannotation = (FinishAnnotation) ((AnnotationMediator) mediator).getAnnotation();
-        bool flag = (finishannotation.getStandard() == 2 ? true : false) ? true : false;
+        bool wasJIS = (finishannotation.getStandard() == 2 ? true : false) ? true : false;
         FlatRadioButton flatradiobutton = (FlatRadioButton) source;
         if (flatradiobutton.getChecked())
         {
             finishannotation.setStandard(flatradiobutton.getTabIndex());
         }
-        bool flag2 = (finishannotation.getStandard() == 2 ? true : false) ? true : false;
+        bool isJIS = (finishannotation.getStandard() == 2 ? true : false) ? true : false;
         // The symbol list is rebuilt only when moving into or out of JIS. Moving between ANSI and
         // ISO keeps the same list and the chosen symbol. On a rebuild the first symbol is selected
         // and stored, as 0 or JIS_INDEX_OFFSET.
-        if (System.Convert.ToBoolean(!((System.Boolean) flag == (System.Boolean) flag2)))
+        if (System.Convert.ToBoolean(!((System.Boolean) wasJIS == (System.Boolean) isJIS)))
         {
-            symbolComBox.setItems(!(System.Convert.ToBoolean(flag2) ? true : false)
+            symbolComBox.setItems(!(System.Convert.ToBoolean(isJIS) ? true : false)
                             ? ANSI_SYMBOLS
                             : JIS_SYMBOLS);
             symbolComBox.setSelectedIndex(0);
-            finishannotation.setSymbol(!(System.Convert.ToBoolean(flag2) ? true : false)
+            finishannotation.setSymbol(!(System.Convert.ToBoolean(isJIS) ? true : false)
                             ? 0
                             : JIS_INDEX_OFFSET);
         }
@@ -911,8 +911,8 @@ public
 override bool canEnableOk(StandardDialog dialog)
 {
     // OK is enabled only while the mediator reports that it can commit.
-    bool flag = page.mediator.canCommit();
-    return flag;
+    bool mediatorCanCommit = page.mediator.canCommit();
+    return mediatorCanCommit;
 }
 
 /// <summary>Method FinishPageHelper.</summary>

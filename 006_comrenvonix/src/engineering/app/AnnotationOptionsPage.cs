@@ -51,8 +51,8 @@ namespace com.renvonix.engineering.app
 			/// </summary>
 			public override bool canEnableOk(StandardDialog dialog)
 			{
-				bool flag = annotationMediator.canCommit();
-				return flag;
+				bool mediatorCanCommit = annotationMediator.canCommit();
+				return mediatorCanCommit;
 			}
 			
 			/// <summary>
@@ -282,8 +282,8 @@ namespace com.renvonix.engineering.app
 		
 		public virtual bool hasChanged()
 		{
-			bool flag = mediator.hasDataChanged();
-			return flag;
+			bool dataChanged = mediator.hasDataChanged();
+			return dataChanged;
 		}
 		
 		public virtual bool canCommit()
@@ -384,23 +384,23 @@ namespace com.renvonix.engineering.app
             dimensionsStyleComboBox.beginUpdate();
 			dimensionsStyleComboBox.removeAll();
 			
-            bool flag;
+            bool hasMoreStyles;
 			com.fenvovio.jgl.ForwardIterator fw = dimStyleNamesIds.start();
 			
 			// Loop on the JGL iterator: test hasMoreElements, read the pair, then advance. first
 			// holds the style name as a String and second its id as an Integer.
 			do 
 			{
-				flag = fw.hasMoreElements();
+				hasMoreStyles = fw.hasMoreElements();
 				
-				if (flag)
+				if (hasMoreStyles)
 				{
 					com.fenvovio.jgl.Pair dimStyleIds = (com.fenvovio.jgl.Pair) fw.get();
 					annoPage.addEntryToComboBox(dimensionsStyleComboBox, (System.String) dimStyleIds.first, ((java.lang.Integer) dimStyleIds.second).intValue(), currentDimStyleId);
                     fw.advance();
 				}
 			}
-			while (flag);
+			while (hasMoreStyles);
 			
             dimensionsStyleComboBox.endUpdate();
 			insideChange = false;

@@ -496,12 +496,12 @@ namespace com.renvonix.engineering.app
 			WeldAnnotation weldAnnotation = (WeldAnnotation)mediator.getAnnotation();
 			// The scale is narrowed from the annotation's value to a float for modifyRTFFontSize.
 			float scale = (float)mediator.getAnnotation().getScale();
-			string text = "";
+			string processRtf = "";
 			if (StringImpl.length(StringImpl.trim(specificationProcessEdit.getText())) > 0)
 			{
-				text = RichTextHelper.modifyRTFFontSize(specificationProcessEdit.getRTF(), scale);
+				processRtf = RichTextHelper.modifyRTFFontSize(specificationProcessEdit.getRTF(), scale);
 			}
-			weldAnnotation.setProcess(text);
+			weldAnnotation.setProcess(processRtf);
 			mediator.setIsEdited(true);
 			mediator.noteChanges();
 			insideChange = false;

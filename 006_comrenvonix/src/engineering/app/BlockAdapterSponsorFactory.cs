@@ -881,8 +881,8 @@ namespace com.renvonix.engineering.app
 				// The label text is taken from the adapter that the editor's own selector forces
 				// for the source, not from the selector held by this sponsor. This chain requires
 				// the listener, the editor and the forced adapter all to be non-null.
-				string name2 = blockListener.getEditor().getAdapterSelector().forceAdapter(source).getText();
-				object tmp = new TreeAdapter(selector, source, name2, 0, 0, true);
+				string adapterText = blockListener.getEditor().getAdapterSelector().forceAdapter(source).getText();
+				object tmp = new TreeAdapter(selector, source, adapterText, 0, 0, true);
 				return tmp;
 			}
 

@@ -406,36 +406,36 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private String getHealInfoText(BlockAnalysisMediator.BlockAnalysisData blockAnalysisData)
 		{
-			String text;
+			String infoText;
 			
 			if (blockAnalysisData != null)
 			{
 				if (!blockAnalysisData.isHealingAvailable())
 				{
-					text = LString.getLocalizedString("DLG_BlockAnalysis_InfoText1");
+					infoText = LString.getLocalizedString("DLG_BlockAnalysis_InfoText1");
 				}
 				else if (blockAnalysisData is BlockAnalysisMediator.DegenerateAnalysisData)
 				{
-					text = LString.getLocalizedString("DLG_BlockAnalysis_InfoText2");
+					infoText = LString.getLocalizedString("DLG_BlockAnalysis_InfoText2");
 				}
 				else if (blockAnalysisData is BlockAnalysisMediator.DisjointEndsAnalysisData)
 				{
-					text = LString.getLocalizedString("DLG_BlockAnalysis_InfoText3");
+					infoText = LString.getLocalizedString("DLG_BlockAnalysis_InfoText3");
 				}
 				else if (blockAnalysisData is BlockAnalysisMediator.OpenLoopAnalysisData)
 				{
-					text = LString.getLocalizedString("DLG_BlockAnalysis_InfoText4");
+					infoText = LString.getLocalizedString("DLG_BlockAnalysis_InfoText4");
 				}
 				else
 				{
-					text = "";
+					infoText = "";
 				}
 			}
 			else
 			{
-				text = "";
+				infoText = "";
 			}
-			return text;
+			return infoText;
 		}
 		
 		private void  setStatus(int dataListCount)

@@ -568,7 +568,7 @@ namespace com.renvonix.engineering.app
         {
           string[] strings = new string[1];
           object entity = e.nextElement();
-          string text = listener.adaptObject( entity ).getText();
+          string entityText = listener.adaptObject( entity ).getText();
           bool isgood = ( entity is IReferencePointUV );
           bool isgood1 = ( entity is IBlockPrimitive );
 
@@ -589,7 +589,7 @@ namespace com.renvonix.engineering.app
               strings[0] = mediator.getPrimitiveGeometryStatus( (IBlockPrimitive) entity );
             }
             
-            ListItem item = new ListItem( text, -1, strings );
+            ListItem item = new ListItem( entityText, -1, strings );
             allItems.addItem( item );
           }
 

@@ -133,19 +133,19 @@ namespace com.renvonix.engineering.app
 						// that a point is never constrained to itself.
 						if (!referencePoint.getPoint().Equals(referencePt.getPoint()))
 						{
-							bool flag = lineUV.isHorizontal();
-							bool flag2 = lineUV.isVertical();
-							if (flag || flag2)
+							bool isHorizontalLine = lineUV.isHorizontal();
+							bool isVerticalLine = lineUV.isVertical();
+							if (isHorizontalLine || isVerticalLine)
 							{
 								// 1 marks a horizontal hint line and 2 a vertical one. A line that
 								// reports both is treated as horizontal.
-								int num = (!flag) ? 2 : 1;
-								if (inferenceConsort.shouldApplyInference(num, true))
+								int lineConstraintType = (!isHorizontalLine) ? 2 : 1;
+								if (inferenceConsort.shouldApplyInference(lineConstraintType, true))
 								{
 									Sequence sequence = new Array();
 									((Container)sequence).add(referencePt);
 									((Container)sequence).add(referencePoint);
-									((IBlockDefinitionSessionReplicated)session).addBlockRelations(num, sequence, false);
+									((IBlockDefinitionSessionReplicated)session).addBlockRelations(lineConstraintType, sequence, false);
 								}
 							}
 						}
@@ -253,8 +253,8 @@ namespace com.renvonix.engineering.app
 					{
 						// An inference that will not be applied is shown in the grey colour value;
 						// one that will be applied uses -1.
-						int num = (!inferenceConsort.shouldApplyInference(constraintType)) ? -8355712 : -1;
-						((Container)sequence2).add(new Pair(new Integer(imageID_UV), new Integer(num)));
+						int iconColor = (!inferenceConsort.shouldApplyInference(constraintType)) ? -8355712 : -1;
+						((Container)sequence2).add(new Pair(new Integer(imageID_UV), new Integer(iconColor)));
 					}
 				}
 			}
@@ -266,24 +266,24 @@ namespace com.renvonix.engineering.app
 				Sequence availablePositionsOnSource = constraintSymbolFrameBuilder.getAvailablePositionsOnSource(blockPrimitive);
 				DisplaySymbol previewSolidSymbol = getPreviewSolidSymbol(((IBlockComponent)blockPrimitive).getFigure());
 				Sequence sequence4 = new Array();
-				int num2 = 0;
+				int sourceSlotNumber = 0;
 				ForwardIterator forwardIterator3 = ((Container)value).start();
 				while (!((InputIterator)forwardIterator3).atEnd())
 				{
 					BlockInference blockInference2 = (BlockInference)((java.util.Enumeration)forwardIterator3).nextElement();
 					// The counter goes up even when an inference has no icon, so such an inference
 					// still uses up a slot position.
-					num2++;
+					sourceSlotNumber++;
 					int constraintType2 = blockInference2.getConstraintType();
 					int imageID_UV2 = constraintSymbolFrameBuilder.getImageID_UV(constraintType2);
 					// Icons are matched to the free slots on the source in order. Once the
 					// inferences for a source outnumber its slots, the extra ones are left out.
 					// For example, 3 inferences on a source with 2 slots show only the first two.
-					if (-1 != imageID_UV2 && num2 <= ((Container)availablePositionsOnSource).size())
+					if (-1 != imageID_UV2 && sourceSlotNumber <= ((Container)availablePositionsOnSource).size())
 					{
-						int num3 = (!inferenceConsort.shouldApplyInference(constraintType2)) ? -8355712 : -1;
-						((Container)sequence4).add(new Pair(new Integer(imageID_UV2), new Pair(availablePositionsOnSource.at(num2 - 1), new Integer(num3))));
-						((Container)sequence2).add(new Pair(new Integer(imageID_UV2), new Integer(num3)));
+						int slotIconColor = (!inferenceConsort.shouldApplyInference(constraintType2)) ? -8355712 : -1;
+						((Container)sequence4).add(new Pair(new Integer(imageID_UV2), new Pair(availablePositionsOnSource.at(sourceSlotNumber - 1), new Integer(slotIconColor))));
+						((Container)sequence2).add(new Pair(new Integer(imageID_UV2), new Integer(slotIconColor)));
 					}
 				}
 				previewSolidSymbol.setImages(sequence4);
@@ -310,20 +310,20 @@ namespace com.renvonix.engineering.app
 			Sequence sequence5 = new Array();
 			if (!((Container)sequence2).isEmpty())
 			{
-				int num4 = 0;
+				int newFigureSlotNumber = 0;
 				Sequence availablePositionsOnSource2 = constraintSymbolFrameBuilder.getAvailablePositionsOnSource(newFigure);
 				ForwardIterator forwardIterator2 = ((Container)sequence2).start();
 				while (!((InputIterator)forwardIterator2).atEnd())
 				{
 					Pair pair = (Pair)((java.util.Enumeration)forwardIterator2).nextElement();
-					Integer integer = (Integer)pair.first;
-					Integer integer2 = (Integer)pair.second;
-					num4++;
+					Integer imageIDValue = (Integer)pair.first;
+					Integer iconColorValue = (Integer)pair.second;
+					newFigureSlotNumber++;
 					// Icons that do not fit the new figure's slots are dropped, following the same
 					// positional rule as for the sources.
-					if (num4 <= ((Container)availablePositionsOnSource2).size())
+					if (newFigureSlotNumber <= ((Container)availablePositionsOnSource2).size())
 					{
-						((Container)sequence5).add(new Pair(integer, new Pair(availablePositionsOnSource2.at(num4 - 1), integer2)));
+						((Container)sequence5).add(new Pair(imageIDValue, new Pair(availablePositionsOnSource2.at(newFigureSlotNumber - 1), iconColorValue)));
 					}
 				}
 			}
@@ -385,9 +385,9 @@ namespace com.renvonix.engineering.app
 							// Each inference that has a source gets its own change transaction. If
 							// adding the relations returns false, only that transaction is
 							// cancelled, and the inferences before it stay committed.
-							bool flag = ((IBlockDefinitionSessionReplicated)session).addBlockRelations(constraintType, primitives, sequence, true, true);
+							bool relationsAdded = ((IBlockDefinitionSessionReplicated)session).addBlockRelations(constraintType, primitives, sequence, true, true);
 							primitives.popFront();
-							if (!flag)
+							if (!relationsAdded)
 							{
 								((IBlockDefinitionSessionReplicated)session).cancelChangeTransaction();
 							}

@@ -598,18 +598,18 @@ namespace com.renvonix.engineering.app
 
 			public virtual bool execute(object argument)
 			{
-				int num;
+				int keepFrame;
 				// The predicate is true for every frame except text primitive frame adapters, so
 				// filtering with it drops text frames.
 				if (argument is com.renvonix.engineering.ui.TextPrimitiveFrameAdapter)
 				{
-					num = 0;
+					keepFrame = 0;
 				}
 				else
 				{
-					num = 1;
+					keepFrame = 1;
 				}
-				return num != 0;
+				return keepFrame != 0;
 			}
 
 			public NonTextFramePredicate(BlockListener listener)

@@ -72,13 +72,13 @@ namespace com.renvonix.engineering.app {
 					}
 				}
 				if (this.dimension != null) {
-					bool flag = false;
-					// A frame is only created when none survived the check above. flag records
+					bool frameCreated = false;
+					// A frame is only created when none survived the check above. frameCreated records
 					// this so the new frame gets a full source update below.
 					if (subScene.dimensionPreviewFrame == null) {
 						subScene.dimensionPreviewFrame = subScene.canvas.newFrameForObject(this.dimension);
 						subScene.previewFrame.addChild(subScene.dimensionPreviewFrame);
-						flag = true;
+						frameCreated = true;
 					}
 
 					// The cast assumes newFrameForObject returns a DecalDimensionFrameAdapter for
@@ -104,7 +104,7 @@ namespace com.renvonix.engineering.app {
 					// A newly created frame has never read its source, so it always needs
 					// updateSource. A reused frame only needs updatePosition unless the caller
 					// asked for a full update.
-					if (this.fullUpdate || flag) {
+					if (this.fullUpdate || frameCreated) {
 						f.updateSource();
 					} else {
 						f.updatePosition();

@@ -68,16 +68,16 @@ namespace com.renvonix.engineering.app
 			public virtual bool execute(object candidate)
 			{
 				InterestArea area = plugin.mediator.getCurrentInterestArea();
-				bool flag = BlockRotationMediator.PICK_CENTER_POINT.Equals(area);
-				if (flag)
+				bool isPickingCenterPoint = BlockRotationMediator.PICK_CENTER_POINT.Equals(area);
+				if (isPickingCenterPoint)
 				{
-					bool flag2 = candidate is IReferencePointUV || candidate is IDesignPoint || (candidate is IBlockPrimitive && ((IBlockPrimitive)candidate).getFigure() is NodeUV);
-					return flag2;
+					bool isCenterCandidate = candidate is IReferencePointUV || candidate is IDesignPoint || (candidate is IBlockPrimitive && ((IBlockPrimitive)candidate).getFigure() is NodeUV);
+					return isCenterCandidate;
 				}
 				else
 				{
-					bool flag3 = candidate is IBlockPrimitive || candidate is IReferencePointUV;
-					return flag3;
+					bool isRotationCandidate = candidate is IBlockPrimitive || candidate is IReferencePointUV;
+					return isRotationCandidate;
 				}
 			}
 

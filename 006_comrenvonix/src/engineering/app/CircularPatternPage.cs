@@ -249,14 +249,14 @@ namespace com.renvonix.engineering.app{
         private void setCenter()
         {
             this.rotationCenter.removeAll();
-            object obj = this.mediator.getRotationCenter();
-            if (obj != null)
+            object rotationCenterObject = this.mediator.getRotationCenter();
+            if (rotationCenterObject != null)
             {
-                if (obj is IBlockPrimitive)
-                    this.rotationCenter.addItem(listener.adaptObject(obj));
+                if (rotationCenterObject is IBlockPrimitive)
+                    this.rotationCenter.addItem(listener.adaptObject(rotationCenterObject));
                 else
                 {
-                    IAdapter adapt = listener.adaptObject(obj);
+                    IAdapter adapt = listener.adaptObject(rotationCenterObject);
                     this.rotationCenter.addItem(adapt);
                 }
             }

@@ -134,14 +134,14 @@ namespace com.renvonix.engineering.app {
                     newValue = LString.getLocalizedString("DLG_ConfirmSaveAsPage_1012");
                 }
                 
-                string text = AppWorkspaceData.getOriginalName();
+                string originalName = AppWorkspaceData.getOriginalName();
                 
                 {
                     string[] subItems = {AppWorkspaceData.getFullNameForDisplay(),newValue};
                     // The columns are set later in initForm as columnHeader1, columnHeader2,
                     // columnHeader3. The item text fills the first column, and the sub-items fill
                     // the next two in array order: full display name, then status.
-                    ListItem item = new ListItem(text, 0, subItems);
+                    ListItem item = new ListItem(originalName, 0, subItems);
                     item.setImageIndex(this.getImageIndex(AppWorkspaceData));
                     this.statusList.addItem(item);
                 }
@@ -174,11 +174,11 @@ namespace com.renvonix.engineering.app {
                         newValue = LString.getLocalizedString("DLG_ConfirmSaveAsPage_1012");
                     }
                     
-                    string text = SubSaveData.getOriginalName();
+                    string originalName = SubSaveData.getOriginalName();
                     
                     {
                         string[] subItems = {SubSaveData.getFullNameForDisplay(),newValue};
-                        ListItem item = new ListItem(text, 0, subItems);
+                        ListItem item = new ListItem(originalName, 0, subItems);
                         item.setImageIndex(this.getImageIndex(SubSaveData));
                         this.statusList.addItem(item);
                     }

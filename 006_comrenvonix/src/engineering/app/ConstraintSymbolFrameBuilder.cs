@@ -72,7 +72,7 @@ namespace com.renvonix.engineering.app
 					{
 						ObservationNote note = (ObservationNote) ((Enumeration) iterator).nextElement();
 						
-						Object obj = note.getObject();
+						Object notedObject = note.getObject();
 						Object parent = note.getParent();
 						Object adjective = note.adjective;
 						int type = note.type;
@@ -89,32 +89,32 @@ namespace com.renvonix.engineering.app
 							// When a constraint is added, its reference figures are
 							// queued rather than the constraint itself. The symbols then follow
 							// the figures it constrains.
-							if (obj is IConstraintUV)
+							if (notedObject is IConstraintUV)
 							{
-								Copying.copy(((IConstraint) obj).getReferenceFigures(), filter);
+								Copying.copy(((IConstraint) notedObject).getReferenceFigures(), filter);
 							}
 						}
 						else if (type == ObservationNote.MODIFY)
 						{
-							if (obj is IBlockPrimitive)
+							if (notedObject is IBlockPrimitive)
 							{
-								filter.add(obj);
+								filter.add(notedObject);
 							}
-							else if (obj is IReferenceFigureUV)
+							else if (notedObject is IReferenceFigureUV)
 							{
 								// Other value changes on a reference figure are ignored. Only a
 								// fix or unfix alters which fixed symbols are shown.
 								if (IBlockDefinitionSession.FIX_GEOMETRY.Equals(adjective) || IBlockDefinitionSession.UNFIX_GEOMETRY.Equals(adjective))
 								{
-									filter.add(obj);
+									filter.add(notedObject);
 								}
 							}
 						}
 						else if (type == ObservationNote.REMOVE)
 						{
-							if ((obj is IBlockPrimitive) || (obj is IConstraintUV))
+							if ((notedObject is IBlockPrimitive) || (notedObject is IConstraintUV))
 							{
-								filter.add(obj);
+								filter.add(notedObject);
 							}
 						}
 						// end while
@@ -138,7 +138,7 @@ namespace com.renvonix.engineering.app
 					{
 						com.renvonix.utils.ObservationNote note = (com.renvonix.utils.ObservationNote) ((Enumeration) iterator).nextElement();
 						
-						Object obj = note.getObject();
+						Object notedObject = note.getObject();
 						Object parent = note.getParent();
 						Object adjective = note.adjective;
 						int type = note.type;
@@ -152,30 +152,30 @@ namespace com.renvonix.engineering.app
 						
 						if (type == com.renvonix.utils.ObservationNote.ADD)
 						{
-							if (obj is IConstraintXYZ)
+							if (notedObject is IConstraintXYZ)
 							{
-								Copying.copy(((IConstraint) obj).getReferenceFigures(), filter);
+								Copying.copy(((IConstraint) notedObject).getReferenceFigures(), filter);
 							}
 						}
 						else if (type == (com.renvonix.utils.ObservationNote.MODIFY))
 						{
-							if (obj is IFigurePrimitiveXYZ)
+							if (notedObject is IFigurePrimitiveXYZ)
 							{
-								filter.add(obj);
+								filter.add(notedObject);
 							}
-							else if (obj is IReferenceFigureXYZ)
+							else if (notedObject is IReferenceFigureXYZ)
 							{
 								if (ISketchXYZSession.FIX_GEOMETRY.Equals(adjective) || ISketchXYZSession.UNFIX_GEOMETRY.Equals(adjective))
 								{
-									filter.add(obj);
+									filter.add(notedObject);
 								}
 							}
 						}
 						else if (type == (com.renvonix.utils.ObservationNote.REMOVE))
 						{
-							if ((obj is IFigurePrimitiveXYZ) || (obj is IConstraintXYZ))
+							if ((notedObject is IFigurePrimitiveXYZ) || (notedObject is IConstraintXYZ))
 							{
-								filter.add(obj);
+								filter.add(notedObject);
 							}
 						}
 						// end while
@@ -1083,9 +1083,9 @@ namespace com.renvonix.engineering.app
 				{
 					// an UV or a XYZ constraint
 					IConstraint constraint = (IConstraint) obj;
-					Sequence array = constraint.getReferenceFigures();
+					Sequence referenceFigures = constraint.getReferenceFigures();
 					HashSet refPrimitives = new HashSet();
-					Enumeration e2 = ((Container) array).elements();
+					Enumeration e2 = ((Container) referenceFigures).elements();
 					while (e2.hasMoreElements())
 					{
 						System.Object obji = e2.nextElement();

@@ -58,8 +58,8 @@ namespace com.renvonix.engineering.app
       DatumAnnotationPage page = new DatumAnnotationPage(owner);
       // Editing an existing annotation and creating a new one open the dialog differently; the
       // new-annotation path passes an extra option of 12.
-      bool flag = ((AnnotationMediator) ((IEngineeringWorkspaceEditor) owner).getEngineeringContext().getDatumMediator()).isModifyingAnnotation();
-      if (flag)
+      bool isModifying = ((AnnotationMediator) ((IEngineeringWorkspaceEditor) owner).getEngineeringContext().getDatumMediator()).isModifyingAnnotation();
+      if (isModifying)
         PageHelper.showPageInDialog((Form) owner, (StandardPage) page, page.helper);
       else
         PageHelper.showPageInDialog((Form) owner, (StandardPage) page, page.helper, 12);
@@ -107,8 +107,8 @@ namespace com.renvonix.engineering.app
         return;
       // Names are always sent upper-cased; a name the mediator rejects turns the text red but
       // stays in the box for the user to correct.
-      bool flag = this.mediator.setName(StringImpl.toUpperCase(this.datumEdit.getText()));
-      ((Control) this.datumEdit).setForeColor(!flag ? com.ms.wfc.ui.Color.RED : com.ms.wfc.ui.Color.WINDOWTEXT);
+      bool nameAccepted = this.mediator.setName(StringImpl.toUpperCase(this.datumEdit.getText()));
+      ((Control) this.datumEdit).setForeColor(!nameAccepted ? com.ms.wfc.ui.Color.RED : com.ms.wfc.ui.Color.WINDOWTEXT);
     }
 
     private void populateDialog()

@@ -76,8 +76,8 @@ namespace com.renvonix.engineering.app
             }
             else
             {
-                int num0 = 12;
-                com.renvonix.ui.PageHelper.showPageInDialog(owner, datumTargetPage, datumTargetPage.helper, num0);
+                int dialogButtons = 12;
+                com.renvonix.ui.PageHelper.showPageInDialog(owner, datumTargetPage, datumTargetPage.helper, dialogButtons);
             }
         }
         /// <summary>
@@ -313,8 +313,8 @@ namespace com.renvonix.engineering.app
             }
             public override bool canEnableOk(com.renvonix.ui.StandardDialog dialog)
             {
-                bool b0 = page.mediator.canCommit();
-                return b0;
+                bool mediatorCanCommit = page.mediator.canCommit();
+                return mediatorCanCommit;
             }
             public DatumTargetPageHelper(DatumTargetPage page, com.ms.wfc.ui.UserControl control, com.renvonix.utils.Mediator pageMediator) :base(control, pageMediator)
             {
@@ -370,12 +370,12 @@ namespace com.renvonix.engineering.app
 				insideChange = true;
                 DatumTargetAnnotation datumTargetAnnotation = (DatumTargetAnnotation)mediator.getAnnotation();
                 com.fenvovio.jgl.Sequence vector = datumTargetAnnotation.getDatumRefs();
-				int num = vector.size();
+				int notationCount = vector.size();
 				// At most three references are shown; a missing slot clears its edit with null,
 				// and references past the third are not shown.
-				notationEdit1.setText((num <= 0) ? null : vector.at(0).ToString());
-				notationEdit2.setText((num <= 1) ? null : vector.at(1).ToString());
-				notationEdit3.setText((num <= 2) ? null : vector.at(2).ToString());
+				notationEdit1.setText((notationCount <= 0) ? null : vector.at(0).ToString());
+				notationEdit2.setText((notationCount <= 1) ? null : vector.at(1).ToString());
+				notationEdit3.setText((notationCount <= 2) ? null : vector.at(2).ToString());
 				// getTargetArea is expected to return at least two entries, one for each size
 				// edit.
 				string[] targetArea = datumTargetAnnotation.getTargetArea();

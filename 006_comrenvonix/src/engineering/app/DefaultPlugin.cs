@@ -9,9 +9,9 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public override int getSelectionFilter()
         {
-            int num0 = base.getSelectionFilter();
-            int num1 = num0 | 0x40000000 | 67108864;
-            return num1;
+            int baseFilter = base.getSelectionFilter();
+            int combinedFilter = baseFilter | 0x40000000 | 67108864;
+            return combinedFilter;
         }
         public override void initialize(BlockListener listener)
         {

@@ -58,10 +58,10 @@ namespace com.renvonix.engineering.app
 				com.renvonix.geometry.PointUV snapPoint = pickPoint;
 				// Counts how many things already fix the point: the coincident primitive plus each
 				// inference.
-				int num = 0;
+				int fixingConstraintCount = 0;
 				if (coincidencePrimitive != null)
 				{
-					num++;
+					fixingConstraintCount++;
 					figureUV = coincidencePrimitive.getFigure();
 				}
 				inferenceConsort.resetInferences();
@@ -73,10 +73,10 @@ namespace com.renvonix.engineering.app
 					BlockInference blockInference = (BlockInference)((java.util.Enumeration)enumeration).nextElement();
 					figureUV = blockInference.getFigure();
 					snapPoint = blockInference.getSnapPoint();
-					num++;
+					fixingConstraintCount++;
 				}
 				// Hint lines are used only when fewer than two constraints already fix the point.
-				if (alignmentHints != null && num < 2)
+				if (alignmentHints != null && fixingConstraintCount < 2)
 				{
 					com.renvonix.geometry.PointUV point = inferenceConsort.calculateHintLines(snapPoint, figureUV, worldThreshold, alignmentHints);
 					if (point != null)
@@ -212,13 +212,13 @@ namespace com.renvonix.engineering.app
 			}
 			else if (this.getCurrentInterestArea() == BlockPrimitivePlugin.PICK_MAJOR_RADIUS_POINT)
 			{
-				string text = com.renvonix.executive.locale.LString.getLocalizedString("DLG_EllipsePlugin_1029");
-				result = text + this.getFormattedMeasurement(this.ellipse.getMajorRadius());
+				string majorRadiusLabel = com.renvonix.executive.locale.LString.getLocalizedString("DLG_EllipsePlugin_1029");
+				result = majorRadiusLabel + this.getFormattedMeasurement(this.ellipse.getMajorRadius());
 			}
 			else if (this.getCurrentInterestArea() == BlockPrimitivePlugin.PICK_MINOR_RADIUS_POINT)
 			{
-				string text = com.renvonix.executive.locale.LString.getLocalizedString("DLG_EllipsePlugin_1030");
-				result = text + this.getFormattedMeasurement(this.ellipse.getMinorRadius());
+				string minorRadiusLabel = com.renvonix.executive.locale.LString.getLocalizedString("DLG_EllipsePlugin_1030");
+				result = minorRadiusLabel + this.getFormattedMeasurement(this.ellipse.getMinorRadius());
 			}
 			else if (this.getCurrentInterestArea() == BlockPrimitivePlugin.PICK_START_POINT)
 			{
@@ -292,11 +292,11 @@ namespace com.renvonix.engineering.app
 					// distance is 2.5, the sine is 0.6, and the length is 1.5. The line is then
 					// drawn at ±1.5 along the axis rotated a half pi.
 					com.renvonix.geometry.AngleUV angleUV = this.refCenter.getPoint().findAngle(point).subtract(this.refCenter.getPoint().findAngle(this.refMajorRadius.getPoint()));
-					double num = this.refCenter.getPoint().distance(point);
-					double num2 = System.Math.Abs(angleUV.getSine() * num);
+					double cursorDistance = this.refCenter.getPoint().distance(point);
+					double minorLength = System.Math.Abs(angleUV.getSine() * cursorDistance);
 					com.renvonix.geometry.AngleUV angle = this.refCenter.getPoint().findAngle(this.refMajorRadius.getPoint());
 					com.renvonix.geometry.AngleUV angle2 = angle.add(com.renvonix.geometry.AngleUV.HALF_PI);
-					com.renvonix.geometry.PointUV point2 = new com.renvonix.geometry.PointUV(this.refCenter.getPoint().u + angle2.getCosine() * System.Math.Abs(num2), this.refCenter.getPoint().v + angle2.getSine() * System.Math.Abs(num2));
+					com.renvonix.geometry.PointUV point2 = new com.renvonix.geometry.PointUV(this.refCenter.getPoint().u + angle2.getCosine() * System.Math.Abs(minorLength), this.refCenter.getPoint().v + angle2.getSine() * System.Math.Abs(minorLength));
 					com.renvonix.geometry.PointUV point3 = new com.renvonix.geometry.PointUV(this.refCenter.getPoint().u + (this.refCenter.getPoint().u - point2.u), this.refCenter.getPoint().v + (this.refCenter.getPoint().v - point2.v));
 					com.renvonix.geometry.LineUV lineUV = new com.renvonix.geometry.LineUV(point3, point2);
 					figures.add(this.getPreviewDashedSymbol(lineUV));

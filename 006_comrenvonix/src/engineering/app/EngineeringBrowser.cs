@@ -395,10 +395,10 @@ namespace com.renvonix.engineering.app
 
 		public virtual bool hasSetStatusDOFText()
 		{
-			String text = panelItemForDOF.getText();
+			String dofText = panelItemForDOF.getText();
 			// True only for non-null, non-empty text; panelItemForDOF exists only after
 			// onCreateControl.
-			bool hasText = (text != null) ? (text.Length==0 ? false : true) : false;
+			bool hasText = (dofText != null) ? (dofText.Length==0 ? false : true) : false;
 			return hasText;
 		}
 

@@ -159,10 +159,10 @@ namespace com.renvonix.engineering.app
                     java.util.Enumeration elements = delObjects.elements();
                     while (elements.hasMoreElements())
                     {
-                        Object obj = elements.nextElement();
-                        if (obj is IPrimitive)
+                        Object deletableObject = elements.nextElement();
+                        if (deletableObject is IPrimitive)
                         {
-                            if (((IPrimitive)obj).isHelper())
+                            if (((IPrimitive)deletableObject).isHelper())
                             {
                                 // The return skips the delete and leaves the change bracket
                                 // unopened. Any other answer falls through to the delete below.
@@ -242,15 +242,15 @@ namespace com.renvonix.engineering.app
                     ForwardIterator iter = els.start();
                     while (!iter.atEnd())
                     {
-                        Object obj = iter.nextElement();
+                        Object selectedElement = iter.nextElement();
                         // A topology owned by the current design instance never blocks deletion.
                         // Any other owner must allow it, and one refusal disables the whole
                         // command.
-                        if (obj is TopologyInstance)
+                        if (selectedElement is TopologyInstance)
                         {
                             // This cast assumes every selected TopologyInstance is also a
                             // MatingInstance. Any other kind would throw here.
-                            DesignInstance owner = ((MatingInstance)((TopologyInstance)obj)).getOwner();
+                            DesignInstance owner = ((MatingInstance)((TopologyInstance)selectedElement)).getOwner();
                             if (owner.isCurrent())
                             {
                                 continue;
@@ -275,12 +275,12 @@ namespace com.renvonix.engineering.app
             {
                 if (this.browser is DesignEditor)
                 {
-                    Object obj = ((EngineeringContext)((DesignEditor)this.browser).getContext()).getCurrentFirstSelectedElement();
-                    if (!(obj is DesignConfigurationInstance))
+                    Object selectedElement = ((EngineeringContext)((DesignEditor)this.browser).getContext()).getCurrentFirstSelectedElement();
+                    if (!(selectedElement is DesignConfigurationInstance))
                     {
                         return true;
                     }
-                    return ((DesignConfigurationInstance)obj).getDesignInstance().isCurrent();
+                    return ((DesignConfigurationInstance)selectedElement).getDesignInstance().isCurrent();
                 }
                 return true;
             }
@@ -307,13 +307,13 @@ namespace com.renvonix.engineering.app
             override public void execute()
             {
                 EngineeringContext ctx = this.browser.getEngineeringContext();
-                Object obj = ctx.getCurrentFirstSelectedElement();
+                Object selectedElement = ctx.getCurrentFirstSelectedElement();
                 // This uses the same bracket pattern as DeleteCommand: stop the change only if
                 // this call started it, even when editObject throws.
                 bool startedChange = ctx.noteStartChange();
                 try
                 {
-                    ctx.editObject(obj, true);
+                    ctx.editObject(selectedElement, true);
                 }
                 finally
                 {
@@ -338,12 +338,12 @@ namespace com.renvonix.engineering.app
             {
                 if (this.browser is DesignEditor)
                 {
-                    Object obj = ((EngineeringContext)((DesignEditor)this.browser).getContext()).getCurrentFirstSelectedElement();
-                    if (!(obj is DesignConfigurationInstance))
+                    Object selectedElement = ((EngineeringContext)((DesignEditor)this.browser).getContext()).getCurrentFirstSelectedElement();
+                    if (!(selectedElement is DesignConfigurationInstance))
                     {
                         return true;
                     }
-                    return ((DesignConfigurationInstance)obj).getDesignInstance().isCurrent();
+                    return ((DesignConfigurationInstance)selectedElement).getDesignInstance().isCurrent();
                 }
                 return true;
             }
@@ -1802,10 +1802,10 @@ namespace com.renvonix.engineering.app
                 GeometryListener listener = this.browser.getViewer().getListenerContext().getCurrentListener();
                 if (listener is BlockListener)
                 {
-                    Object obj = ((BlockListener)listener).getContext().getRollover();
+                    Object rolloverObject = ((BlockListener)listener).getContext().getRollover();
                     // Availability follows the rollover object, while execute acts on the first
                     // selected element, so the two can refer to different objects.
-                    if (obj is IBlockDimension || obj is ITaggedFieldDefinition || obj is IBlockInstance)
+                    if (rolloverObject is IBlockDimension || rolloverObject is ITaggedFieldDefinition || rolloverObject is IBlockInstance)
                     {
                         return true;
                     }
@@ -1840,16 +1840,16 @@ namespace com.renvonix.engineering.app
                 ForwardIterator iter = layerSelections.start();
                 while (!iter.atEnd())
                 {
-                    Object obj = iter.nextElement();
-                    if (obj is IDecoratorPrimitive)
+                    Object selectedElement = iter.nextElement();
+                    if (selectedElement is IDecoratorPrimitive)
                     {
                         // Threaded decorators are dropped from the selection here, and isAvailable
                         // skips them the same way, so the command only moves the other selected
                         // objects to the new layer.
-                        if (((IDecoratorPrimitive)obj).isExternalThread() || ((IDecoratorPrimitive)obj).isInternalThread())
+                        if (((IDecoratorPrimitive)selectedElement).isExternalThread() || ((IDecoratorPrimitive)selectedElement).isInternalThread())
                             //here we will remove the decorator primitives because it is not permissible to move threads to a new layer
                         {
-                            layerSelections.remove(obj);
+                            layerSelections.remove(selectedElement);
                         }
                     }
                 }
@@ -1870,10 +1870,10 @@ namespace com.renvonix.engineering.app
                 ForwardIterator iter = layerSelections.start();
                 while (!iter.atEnd())
                 {
-                    Object obj = iter.nextElement();
-                    if (obj is IDecoratorPrimitive)
+                    Object selectedElement = iter.nextElement();
+                    if (selectedElement is IDecoratorPrimitive)
                     {
-                        if (!(((IDecoratorPrimitive)obj).isExternalThread() || ((IDecoratorPrimitive)obj).isInternalThread()))
+                        if (!(((IDecoratorPrimitive)selectedElement).isExternalThread() || ((IDecoratorPrimitive)selectedElement).isInternalThread()))
                         {
                             return true;
                         }
@@ -1906,8 +1906,8 @@ namespace com.renvonix.engineering.app
                     ForwardIterator iter = layerSelections.start();
                     while (!iter.atEnd())
                     {
-                        Object obj = iter.nextElement();
-                        if (!(obj is IProjectedSegment))
+                        Object selectedElement = iter.nextElement();
+                        if (!(selectedElement is IProjectedSegment))
                         {
                             required = true;
                             break;
@@ -1943,8 +1943,8 @@ namespace com.renvonix.engineering.app
 
             override public void execute()
             {
-                Object obj = this.context.getCurrentFirstSelectedElement();
-                this.context.viewObject(obj, true);
+                Object selectedElement = this.context.getCurrentFirstSelectedElement();
+                this.context.viewObject(selectedElement, true);
             }
 
             override public bool isAvailable()

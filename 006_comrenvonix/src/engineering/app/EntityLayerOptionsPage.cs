@@ -487,9 +487,9 @@ namespace com.renvonix.engineering.app
 				// -1 and null restore the grid's default line size and color.
 				row.setLineSize(-1);
 				row.setLineColor(null);
-				Row row2 = entityLayerGrid.getRow(previousRow - 1);
-				row2.setLineSize(-1);
-				row2.setLineColor(null);
+				Row previousRowAbove = entityLayerGrid.getRow(previousRow - 1);
+				previousRowAbove.setLineSize(-1);
+				previousRowAbove.setLineColor(null);
 			}
 			
 			if(selectedRow > 0)
@@ -497,9 +497,9 @@ namespace com.renvonix.engineering.app
 				Row row = entityLayerGrid.getRow(selectedRow);
 				row.setLineSize(SELECTED_ROW_LINE_SIZE);
 				row.setLineColor(SELECTED_ROW_LINE_COLOR);
-				Row row2 = entityLayerGrid.getRow(selectedRow - 1);
-				row2.setLineSize(SELECTED_ROW_LINE_SIZE);
-				row2.setLineColor(SELECTED_ROW_LINE_COLOR);
+				Row selectedRowAbove = entityLayerGrid.getRow(selectedRow - 1);
+				selectedRowAbove.setLineSize(SELECTED_ROW_LINE_SIZE);
+				selectedRowAbove.setLineColor(SELECTED_ROW_LINE_COLOR);
 			}
 			return;
 		}

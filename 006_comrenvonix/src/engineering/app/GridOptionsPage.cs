@@ -58,8 +58,8 @@ namespace com.renvonix.engineering.app
             {
                 ((MeasurementEdit)component).commitCurrentValue();
             }
-            bool flag = this.gridMediator.hasChanged();
-            return flag;
+            bool gridChanged = this.gridMediator.hasChanged();
+            return gridChanged;
         }
 
         public virtual void cancelChanges()
@@ -119,22 +119,22 @@ namespace com.renvonix.engineering.app
         /// </summary>
         private bool checkSpacing(double spacing)
         {
-            bool flag;
+            bool spacingValid;
             if (spacing <= 0d) 
             {
                 WarningPage.show(LString.getLocalizedString("DLG_GridOptionsPage_1047"), LString.getLocalizedString("DLG_GridOptionsPage_1048"));
-                flag = false;
+                spacingValid = false;
             }
             else if (spacing >= 10000d) 
             {
                 WarningPage.show(LString.getLocalizedString("DLG_GridOptionsPage_1049"), LString.getLocalizedString("DLG_GridOptionsPage_1048"));
-                flag = false;
+                spacingValid = false;
             }
             else 
             {
-                flag = true;
+                spacingValid = true;
             }
-            return flag;
+            return spacingValid;
         }
 
         /// <summary>

@@ -287,41 +287,41 @@ namespace com.renvonix.engineering.app
 		{
 			StringTokenizer tokenizer = new StringTokenizer(inputRtf, "\\ }", true);
 			string result = "";
-			string tokenizer2;
+			string token;
 			string old = "";
 			while(tokenizer.hasMoreTokens())
 			{
-				tokenizer2 = tokenizer.nextToken();
-				if(tokenizer2.Equals("v") && (old.Equals("\\")))
+				token = tokenizer.nextToken();
+				if(token.Equals("v") && (old.Equals("\\")))
 				{
 					old = "";
 					// Skips the separator and the number that follow "\v".
-					tokenizer2 = tokenizer.nextToken();
-					tokenizer2 = tokenizer.nextToken();
-					tokenizer2 = "";
-					while(!tokenizer2.Equals("v0") && tokenizer.hasMoreTokens())
+					token = tokenizer.nextToken();
+					token = tokenizer.nextToken();
+					token = "";
+					while(!token.Equals("v0") && tokenizer.hasMoreTokens())
 					{
 						result = result + old;
-						old = tokenizer2;
-						tokenizer2 = tokenizer.nextToken();
+						old = token;
+						token = tokenizer.nextToken();
 					}
 					// If no "\v0" closed the block, the collected text is kept instead of dropped.
 					// The rest of the input is appended unchanged, so only the first hidden block
 					// is removed.
-					if(!(old.Equals("\\") && tokenizer2.Equals("v0")))
+					if(!(old.Equals("\\") && token.Equals("v0")))
 					{
 						result = result + old;
-						result = result + tokenizer2;
+						result = result + token;
 						while (tokenizer.hasMoreTokens())
 						{
 							result = result + tokenizer.nextToken();
 						}
 					}
 					old = "";
-					tokenizer2 = "";
+					token = "";
 				}
 				result = result + old;
-				old = tokenizer2;
+				old = token;
 			}
 			result = result + old;
 			try
@@ -1436,17 +1436,17 @@ namespace com.renvonix.engineering.app
 					string previousString = "";
 					while(tokenizer.hasMoreTokens())
 					{
-						string tokenizer2 = tokenizer.nextToken();
+						string token = tokenizer.nextToken();
 						// Every "\v" control word inside the token's RTF consumes one id from
 						// protectedTokenIndex. The ids therefore have to be in the same order as
 						// the tokens in the text.
-						if(tokenizer2.Equals("v") && (previousString.Equals("\\")))
+						if(token.Equals("v") && (previousString.Equals("\\")))
 						{
 							//get the hidden number
 							object tempHold = protectedTokenIndex.popFront();
 							holeCalloutStructure.add(tempHold);
 						}
-						previousString = tokenizer2;
+						previousString = token;
 					}
 				}
 				else

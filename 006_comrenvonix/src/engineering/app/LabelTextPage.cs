@@ -377,16 +377,16 @@ namespace com.renvonix.engineering.app
         {
             insideChange = true;
             rotationEdit.setValue(mediator.getRotationAngle());
-            string text = mediator.getDefaultValue();
-            if (text != null && !text.Equals(""))
+            string defaultValue = mediator.getDefaultValue();
+            if (defaultValue != null && !defaultValue.Equals(""))
             {
-                if (text.StartsWith(RTF_HEADER_STRING))
+                if (defaultValue.StartsWith(RTF_HEADER_STRING))
                 {
-                    textEdit.setRTF(text);
+                    textEdit.setRTF(defaultValue);
                 }
                 else
                 {
-                    textEdit.setText(text);
+                    textEdit.setText(defaultValue);
                 }
             }
 

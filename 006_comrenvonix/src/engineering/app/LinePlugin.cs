@@ -55,12 +55,12 @@ namespace com.renvonix.engineering.app
 
         public override bool checkForObjectsAtLocation()
         {
-            bool flag;
+            bool shouldCheck;
             if (isDisplay() && getCurrentInterestArea() == BlockPrimitivePlugin.PICK_NEXT_POINT)
-                flag = true;
+                shouldCheck = true;
             else
-                flag = false;
-            return flag;
+                shouldCheck = false;
+            return shouldCheck;
         }
 
         /// <summary>

@@ -201,11 +201,11 @@ namespace com.renvonix.engineering.app
         figureOverlay.setColor(mediator.getColor());
         figureOverlay.setPenWidth(mediator.getPenWidth());
       }
-      Sequence text = mediator.getRedline().getTextObjects();
+      Sequence textObjects = mediator.getRedline().getTextObjects();
       // Only the first text object of the redline is previewed.
-      if (text.size() > 0)
+      if (textObjects.size() > 0)
       {
-        Text currentText = (Text) text.front();
+        Text currentText = (Text) textObjects.front();
         textOverlay = new RedlineTextOverlay(this, canvas, redline, currentText);
       }
     }

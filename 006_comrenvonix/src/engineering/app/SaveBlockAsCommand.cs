@@ -304,12 +304,12 @@ namespace com.renvonix.engineering.app
             RepositoryReference refs = newItem.getRepositoryReference();
             // A missing secureObjectType skips the profile update. Types other than 4 and 2 record
             // nothing.
-            java.lang.Integer integer = (java.lang.Integer)serializedWorkspace.getProperty("secureObjectType");
+            java.lang.Integer secureObjectType = (java.lang.Integer)serializedWorkspace.getProperty("secureObjectType");
 
-            if (integer != null)
+            if (secureObjectType != null)
             {
                 Profile profile = ClientContext.getSingleton().getUserProfile();
-                switch (integer.intValue())
+                switch (secureObjectType.intValue())
                 {
                     case 4:     // drawing
                         profile.setValue("LastDrawing", refs);

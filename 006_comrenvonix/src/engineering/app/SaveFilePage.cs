@@ -1188,32 +1188,32 @@ namespace com.renvonix.engineering.app
                             // The dialog is parented to this form's window handle, and the row's
                             // existing properties seed it. A null result means the user made no
                             // change.
-                            Object obj = VaultManager.getSingleton().createNewPropertiesWithInitialValues(this.Handle.ToInt32(), saveData.getVaultProperties(), vaultLocation, saveData.getName());
-                            if (obj != null)
+                            Object newVaultProperties = VaultManager.getSingleton().createNewPropertiesWithInitialValues(this.Handle.ToInt32(), saveData.getVaultProperties(), vaultLocation, saveData.getName());
+                            if (newVaultProperties != null)
                             {
-                                saveData.setVaultProperties(obj);
+                                saveData.setVaultProperties(newVaultProperties);
                                 saveData.setPropertyChanged(true);
-                                String str = VaultManager.getSingleton().getNameProperty(obj);
+                                String nameProperty = VaultManager.getSingleton().getNameProperty(newVaultProperties);
                                 String currentStatus = grdSaveAsData[COLUMN_STATUS, e.RowIndex].Value.ToString();
                                 // A Modify row cannot be renamed through metadata. The name
                                 // property is written back to the current name, and the grid name
                                 // is left unchanged.
-                                if (currentStatus.Equals(STATUS_MODIFY) && (!str.Equals(saveData.getName())))
+                                if (currentStatus.Equals(STATUS_MODIFY) && (!nameProperty.Equals(saveData.getName())))
                                 {
                                     MessageBox.Show(LString.getLocalizedString("SaveFilePage_CannotChange_File"), "", MessageBoxButtons.OK);
-                                    if (VaultManager.getSingleton().setNameProperty(obj, saveData.getName(), vaultLocation) == true)
+                                    if (VaultManager.getSingleton().setNameProperty(newVaultProperties, saveData.getName(), vaultLocation) == true)
                                     {
-                                        saveData.setVaultProperties(obj);
+                                        saveData.setVaultProperties(newVaultProperties);
                                     }
                                 }
                                 else
                                 {
-                                    saveData.setNameForFileToVault(str);
-                                    saveData.setVaultProperties(obj);
+                                    saveData.setNameForFileToVault(nameProperty);
+                                    saveData.setVaultProperties(newVaultProperties);
                                     // The new name is written to the current row, which is the
                                     // clicked row because the click has already moved the current
                                     // cell.
-                                    grdSaveAsData.CurrentRow.Cells[COLUMN_FILENAME_INDEX].Value = str;
+                                    grdSaveAsData.CurrentRow.Cells[COLUMN_FILENAME_INDEX].Value = nameProperty;
                                 }
                             }
                         }

@@ -154,8 +154,8 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private void onItemCheck(object sender, ItemCheckEvent @event)
 		{
-			int num;
-			num = 0;
+			int filterMask;
+			filterMask = 0;
 			int[] checkedIndices;
 			checkedIndices = filtersList.getCheckedIndices();
 			for (int i = 0; i < checkedIndices.Length; i++)
@@ -164,14 +164,14 @@ namespace com.renvonix.engineering.app
 				// and 4 checked and 2 being cleared, the mask becomes 1 | 4 = 5.
 				if (@event.index != checkedIndices[i] || @event.newValue != 0)
 				{
-					num |= ((FilterItem)filtersList.getItem(checkedIndices[i])).ID;
+					filterMask |= ((FilterItem)filtersList.getItem(checkedIndices[i])).ID;
 				}
 			}
 			if (@event.newValue != 0)
 			{
-				num |= ((FilterItem)filtersList.getItem(@event.index)).ID;
+				filterMask |= ((FilterItem)filtersList.getItem(@event.index)).ID;
 			}
-			sceneProvider.setSelectionFilter(num);
+			sceneProvider.setSelectionFilter(filterMask);
 		}
 
 		private void initForm()

@@ -141,8 +141,8 @@ namespace com.renvonix.engineering.app
 		public override void doubleClick(int currentX, int currentY)
 		{	// flow past
 			base.doubleClick(currentX, currentY);
-			object obj = getListener().rolloverLocation(currentX, currentY);
-			getListener().getContext().editObject(obj, true);
+			object rolloverObject = getListener().rolloverLocation(currentX, currentY);
+			getListener().getContext().editObject(rolloverObject, true);
 		}
 		
 		public override void startDragging(int currentX, int currentY)
@@ -383,11 +383,11 @@ namespace com.renvonix.engineering.app
 	        Sequence sel = getListener().getContext().getUnlockedLayerSelectedElements();
 	        if (!dragSelection.isEmpty())
 	        {
-	        	object obj = dragSelection.front();
+	        	object firstDragged = dragSelection.front();
 	        	// During a whole drag begun from a single rollover that is not in the selection,
 	        	// that object alone stands in for the selection.
-	        	if (isDraggingWhole && !sel.contains(obj))	// come from the scope drag
-	        	  sel = new Array(1, obj);	// add it 
+	        	if (isDraggingWhole && !sel.contains(firstDragged))	// come from the scope drag
+	        	  sel = new Array(1, firstDragged);	// add it 
 	        }
 	        // Both flags start true and are cleared by any element of another kind; with an empty
 	        // selection both stay true.
@@ -397,13 +397,13 @@ namespace com.renvonix.engineering.app
 	        {
 	        	for (java.util.Enumeration e = sel.start(); !((InputIterator)e).atEnd();)
 	        	{
-		        	object obj = e.nextElement();
-		        	isDraggingTextOnly = isDraggingTextOnly && (obj is ITaggedFieldDefinition);
-		        	isDraggingAnnotationOnly = isDraggingAnnotationOnly && (obj is IAnnotationHolder);
-		            if ((obj is IBlockPrimitive) || (obj is IReferencePointUV) || 	            	
-		            	(obj is ITaggedFieldDefinition) || (obj is IAnnotationHolder)||
-		            	(obj is IBlockInstance))
-		                array.add(obj);
+		        	object selectedElement = e.nextElement();
+		        	isDraggingTextOnly = isDraggingTextOnly && (selectedElement is ITaggedFieldDefinition);
+		        	isDraggingAnnotationOnly = isDraggingAnnotationOnly && (selectedElement is IAnnotationHolder);
+		            if ((selectedElement is IBlockPrimitive) || (selectedElement is IReferencePointUV) || 	            	
+		            	(selectedElement is ITaggedFieldDefinition) || (selectedElement is IAnnotationHolder)||
+		            	(selectedElement is IBlockInstance))
+		                array.add(selectedElement);
 				}
 	        }
 	        // The copy keeps dragSelection apart from the local array.

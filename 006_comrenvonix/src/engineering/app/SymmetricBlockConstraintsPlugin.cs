@@ -183,10 +183,10 @@ namespace com.renvonix.engineering.app
 				{
 					// The hint for the second item follows the kind of the first item, which sits
 					// at index 1 after the axis.
-					System.Object obj = getEntities().at(1);
-					if (obj is IBlockPrimitive)
+					System.Object secondEntity = getEntities().at(1);
+					if (secondEntity is IBlockPrimitive)
 					{
-						FigureUV figure = ((IBlockPrimitive)((System.Object)obj)).getFigure();
+						FigureUV figure = ((IBlockPrimitive)((System.Object)secondEntity)).getFigure();
 						// Node figures are checked first so a point picked as a primitive gets the
 						// point hint, the same as a reference point.
 						if (figure is NodeUV)
@@ -248,7 +248,7 @@ namespace com.renvonix.engineering.app
 					}
 					else
 					{
-						if (obj is IReferencePointUV)
+						if (secondEntity is IReferencePointUV)
 						{
 							setCurrentInterestArea(SymmetricBlockConstraintsPlugin.PICK_POINT);
 						}

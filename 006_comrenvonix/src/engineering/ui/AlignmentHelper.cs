@@ -195,26 +195,26 @@ namespace com.renvonix.engineering.ui
 			System.Console.Out.WriteLine(prefix + "alignmentTolerance         = " + alignmentTolerance);
 			System.Console.Out.WriteLine(prefix + "proximityTolerance         = " + proximityTolerance);
 			System.Console.Out.WriteLine(prefix + "number of alignmentTargets = " + alignmentTargets.size());
-			System.String p2 = prefix + "   ";
+			System.String indentedPrefix = prefix + "   ";
 			Enumeration e =  alignmentTargets.elements();
 		    
 			int count = 0;
 			while (e.hasMoreElements())
 			{
 				IAlignmentTarget nextTarget = (IAlignmentTarget) e.nextElement();
-				System.Console.Out.WriteLine(p2 + "[" + count + "] " + ApplicationContext.getShortClassNameAndHash(nextTarget));
+				System.Console.Out.WriteLine(indentedPrefix + "[" + count + "] " + ApplicationContext.getShortClassNameAndHash(nextTarget));
 				count++;
 			}
 			// The cache arrays are null until updateCache has run once, so this dump needs a prior
 			// updateCache.
 			System.Console.Out.WriteLine(prefix + "verticalBoundaryPairs (" + verticalBoundaryPairs.size() + "):");
-			debugDumpCacheArray(verticalBoundaryPairs, p2);
+			debugDumpCacheArray(verticalBoundaryPairs, indentedPrefix);
 			System.Console.Out.WriteLine(prefix + "horizontalBoundaryPairs (" + horizontalBoundaryPairs.size() + "):");
-			debugDumpCacheArray(horizontalBoundaryPairs, p2);
+			debugDumpCacheArray(horizontalBoundaryPairs, indentedPrefix);
 			System.Console.Out.WriteLine(prefix + "verticalCenterPairs (" + verticalCenterPairs.size() + "):");
-			debugDumpCacheArray(verticalCenterPairs, p2);
+			debugDumpCacheArray(verticalCenterPairs, indentedPrefix);
 			System.Console.Out.WriteLine(prefix + "horizontalCenterPairs (" + horizontalCenterPairs.size() + "):");
-			debugDumpCacheArray(horizontalCenterPairs, p2);
+			debugDumpCacheArray(horizontalCenterPairs, indentedPrefix);
 		}
 		
 		/// <summary> Dump cache array contents to console - for debugging</summary>

@@ -302,10 +302,10 @@ namespace com.renvonix.engineering.ui
 				return ;
 			insideChange = true;
 
-            java.lang.Integer obj = (java.lang.Integer)primaryUnitsDistancePrecisionComboBox.getSelectedItem();
+            java.lang.Integer selectedPrecision = (java.lang.Integer)primaryUnitsDistancePrecisionComboBox.getSelectedItem();
             
 			// This assumes a precision is always selected in the combo.
-			int precision = obj.intValue();		
+			int precision = selectedPrecision.intValue();		
 			mediator.setUnitPrecision(precision);
 			insideChange = false;
 		}
@@ -315,9 +315,9 @@ namespace com.renvonix.engineering.ui
 			if (insideChange)
 				return ;
 			insideChange = true;
-            java.lang.Integer obj = (java.lang.Integer)primaryUnitsAnglePrecisionComboBox.getSelectedItem();
+            java.lang.Integer selectedPrecision = (java.lang.Integer)primaryUnitsAnglePrecisionComboBox.getSelectedItem();
 
-            int precision = obj.intValue();
+            int precision = selectedPrecision.intValue();
 
             mediator.setAnglePrecision(precision);
 			insideChange = false;

@@ -159,15 +159,15 @@ namespace com.renvonix.engineering.ui
             // the last one wins. If no item matches, the current selection is left unchanged.
             // Every item must be a NameValuePair holding a java.lang.Integer, otherwise the casts
             // throw.
-            int num = comboBox.getItemCount() - 1;
-            int num2 = 0;
-            while (num2 <= num)
+            int lastItemIndex = comboBox.getItemCount() - 1;
+            int itemIndex = 0;
+            while (itemIndex <= lastItemIndex)
             {
-                if (selectedValue == ((java.lang.Integer)((NameValuePair)comboBox.getItem(num2)).getValue()).intValue())
+                if (selectedValue == ((java.lang.Integer)((NameValuePair)comboBox.getItem(itemIndex)).getValue()).intValue())
                 {
-                    comboBox.setSelectedIndex(num2);
+                    comboBox.setSelectedIndex(itemIndex);
                 }
-                num2++;
+                itemIndex++;
             }
         }
 
@@ -184,16 +184,16 @@ namespace com.renvonix.engineering.ui
             // Denominators are powers of two from 2 to 256. The precision value is converted to
             // one of these with UnitOptions.getFromPowerofTwo, so a result outside this list finds
             // no matching item.
-            java.lang.Integer[] array = new java.lang.Integer[8];
-            array[0] = new java.lang.Integer(2);
-            array[1] = new java.lang.Integer(4);
-            array[2] = new java.lang.Integer(8);
-            array[3] = new java.lang.Integer(16);
-            array[4] = new java.lang.Integer(32);
-            array[5] = new java.lang.Integer(64);
-            array[6] = new java.lang.Integer(128);
-            array[7] = new java.lang.Integer(256);
-            denominatorCombo.setItems(array);
+            java.lang.Integer[] comboItems = new java.lang.Integer[8];
+            comboItems[0] = new java.lang.Integer(2);
+            comboItems[1] = new java.lang.Integer(4);
+            comboItems[2] = new java.lang.Integer(8);
+            comboItems[3] = new java.lang.Integer(16);
+            comboItems[4] = new java.lang.Integer(32);
+            comboItems[5] = new java.lang.Integer(64);
+            comboItems[6] = new java.lang.Integer(128);
+            comboItems[7] = new java.lang.Integer(256);
+            denominatorCombo.setItems(comboItems);
             // The codes 200 to 205 for distance units and 100 to 103 for angle units are the
             // values stored with each entry. setSelectedEntryInComboBox matches against these
             // codes, not against the list positions.
@@ -210,58 +210,58 @@ namespace com.renvonix.engineering.ui
             FlatComboBox comboBox = precisionComboBox;
             // Decimal precision runs from 0 to 6 places for both distance and angle. Values from
             // the mediator are passed through UnitOptions.getValidPrecision before selection.
-            array = new java.lang.Integer[7];
-            array[0] = new java.lang.Integer(0);
-            array[1] = new java.lang.Integer(1);
-            array[2] = new java.lang.Integer(2);
-            array[3] = new java.lang.Integer(3);
-            array[4] = new java.lang.Integer(4);
-            array[5] = new java.lang.Integer(5);
-            array[6] = new java.lang.Integer(6);
-            comboBox.setItems(array);
+            comboItems = new java.lang.Integer[7];
+            comboItems[0] = new java.lang.Integer(0);
+            comboItems[1] = new java.lang.Integer(1);
+            comboItems[2] = new java.lang.Integer(2);
+            comboItems[3] = new java.lang.Integer(3);
+            comboItems[4] = new java.lang.Integer(4);
+            comboItems[5] = new java.lang.Integer(5);
+            comboItems[6] = new java.lang.Integer(6);
+            comboBox.setItems(comboItems);
             FlatComboBox comboBox2 = anglePrecisionComboBox;
-            array = new java.lang.Integer[7];
-            array[0] = new java.lang.Integer(0);
-            array[1] = new java.lang.Integer(1);
-            array[2] = new java.lang.Integer(2);
-            array[3] = new java.lang.Integer(3);
-            array[4] = new java.lang.Integer(4);
-            array[5] = new java.lang.Integer(5);
-            array[6] = new java.lang.Integer(6);
-            comboBox2.setItems(array);
+            comboItems = new java.lang.Integer[7];
+            comboItems[0] = new java.lang.Integer(0);
+            comboItems[1] = new java.lang.Integer(1);
+            comboItems[2] = new java.lang.Integer(2);
+            comboItems[3] = new java.lang.Integer(3);
+            comboItems[4] = new java.lang.Integer(4);
+            comboItems[5] = new java.lang.Integer(5);
+            comboItems[6] = new java.lang.Integer(6);
+            comboBox2.setItems(comboItems);
             dimensionPropertiesPage.insideChange = false;
         }
 
         private void updateDualPrecision()
         {
-            int num = 0;
-            int num2 = 0;
-            // When the dimension is not linear, num stays 0. In fractional format that 0 is still
+            int dualUnitPrecision = 0;
+            int dualAnglePrecision = 0;
+            // When the dimension is not linear, dualUnitPrecision stays 0. In fractional format that 0 is still
             // converted and selected in the denominator combo.
             if (this.isLinear)
             {
-                num = this.mediator.getDualUnitPrecision();
+                dualUnitPrecision = this.mediator.getDualUnitPrecision();
             }
             if (this.isAngular)
             {
-                num2 = this.mediator.getDualAnglePrecision();
+                dualAnglePrecision = this.mediator.getDualAnglePrecision();
             }
             // In fractional format only the denominator is updated and the angle precision is left
             // unchanged. This differs from updatePrimaryPrecision, which always updates angle
             // precision.
             if (this.dualUnitsFormatComboBox.getSelectedIndex() == 1)
             {
-                this.dualUnitsDenominatorComboBox.setSelectedItem(new java.lang.Integer(UnitOptions.getFromPowerofTwo(num)));
+                this.dualUnitsDenominatorComboBox.setSelectedItem(new java.lang.Integer(UnitOptions.getFromPowerofTwo(dualUnitPrecision)));
             }
             else
             {
                 if (this.isLinear)
                 {
-                    this.dualUnitsDistancePrecisionComboBox.setSelectedItem(new java.lang.Integer(UnitOptions.getValidPrecision(num)));
+                    this.dualUnitsDistancePrecisionComboBox.setSelectedItem(new java.lang.Integer(UnitOptions.getValidPrecision(dualUnitPrecision)));
                 }
                 if (this.isAngular)
                 {
-                    this.dualUnitsAnglePrecisionComboBox.setSelectedItem(new java.lang.Integer(UnitOptions.getValidPrecision(num2)));
+                    this.dualUnitsAnglePrecisionComboBox.setSelectedItem(new java.lang.Integer(UnitOptions.getValidPrecision(dualAnglePrecision)));
                 }
             }
         }

@@ -281,16 +281,16 @@ namespace com.renvonix.engineering.ui
             if (!this.insideChange)
             {
                 this.insideChange = true;
-                string str = this.dimStyleComboBox.getText();
+                string dimStyleName = this.dimStyleComboBox.getText();
                 // The raw text goes to the mediator on every keystroke, before it is compared with
                 // the stored name.
-                this.mediator.setName(str);
-                str = StringImpl.trim(str);
+                this.mediator.setName(dimStyleName);
+                dimStyleName = StringImpl.trim(dimStyleName);
                 string name = this.mediator.getCurrentWorkspaceDimStyle().getName();
                 // The comparison trims the text and ignores case, so names differing only by
                 // surrounding spaces or letter case show black, and any other difference shows
                 // red.
-                if (!StringImpl.equalsIgnoreCase(str, name))
+                if (!StringImpl.equalsIgnoreCase(dimStyleName, name))
                 {
                     this.dimStyleComboBox.setForeColor(Color.RED);
                 }
@@ -673,9 +673,9 @@ namespace com.renvonix.engineering.ui
             if (!this.insideChange)
             {
                 this.insideChange = true;
-                bool flag = this.showDualDimensionsCheckBox.getChecked();
+                bool showDualDimensions = this.showDualDimensionsCheckBox.getChecked();
 
-                this.mediator.setShowDualDimensions(flag);
+                this.mediator.setShowDualDimensions(showDualDimensions);
                 this.insideChange = false;
             }
         }

@@ -3161,12 +3161,12 @@ namespace com.renvonix.engineering.ui
 				if (getMainEditor() is ui.Edit)
 				{
 					ui.Edit edit = (ui.Edit)getMainEditor();
-					string text = edit.getText();
+					string editText = edit.getText();
 					edit.clear();
-					edit.setText(text);
-					if (text != null)
+					edit.setText(editText);
+					if (editText != null)
 					{
-						edit.select(text.Length, text.Length);
+						edit.select(editText.Length, editText.Length);
 					}
 				}
 			}

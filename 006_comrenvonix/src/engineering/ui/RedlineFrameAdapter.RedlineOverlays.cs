@@ -355,10 +355,10 @@ namespace com.renvonix.engineering.ui
                 {
                     Redline redline = owner.getRedline();
                     com.ms.wfc.app.Time date1 = TimeHelper.dateToTime(redline.getCreationDate().getTime());
-                    string text = date1.formatShortDate();
+                    string shortDate = date1.formatShortDate();
                     string localizedTime = TimeFormatter.toLocalizedTime(date1);
                     string getCreator = redline.getCreator();
-                    getCanvas().setCursorText(LString.getLocalizedString("DLG_AnnotationFrameAdapter_1150", getCreator, text, localizedTime));
+                    getCanvas().setCursorText(LString.getLocalizedString("DLG_AnnotationFrameAdapter_1150", getCreator, shortDate, localizedTime));
                 }
                 return;
             }

@@ -750,9 +750,9 @@ public partial class SceneBuilder : FrameBuilder {
         int hotSpotId = 0;
 
         Sequence hotSpotsFound = getCanvas().findHotSpots(currentX, currentY);
-        ForwardIterator i3 = hotSpotsFound.start();
-        while (!i3.atEnd()) {
-            HotSpot hotSpot = (HotSpot)i3.nextElement();
+        ForwardIterator hotSpotIterator = hotSpotsFound.start();
+        while (!hotSpotIterator.atEnd()) {
+            HotSpot hotSpot = (HotSpot)hotSpotIterator.nextElement();
             Object theObject = findHotSpotObject(hotSpot);
             int thisHotSpotId = hotSpot.getHotID();
             // A hotspot counts only if its ID shares a bit with the filter; among those the
@@ -884,9 +884,9 @@ public partial class SceneBuilder : FrameBuilder {
             }
         }
         Sequence hotSpotsFound = canvas.findHotSpots(currentX, currentY);
-        ForwardIterator i3 = hotSpotsFound.start();
-        while (!i3.atEnd()) {
-            HotSpot hotSpot = (HotSpot)i3.nextElement();
+        ForwardIterator hotSpotIterator = hotSpotsFound.start();
+        while (!hotSpotIterator.atEnd()) {
+            HotSpot hotSpot = (HotSpot)hotSpotIterator.nextElement();
             Object o = hotSpot.getSource();
             // Hotspot sources are added without a null check, unlike the pick loops.
             if ((hotSpot.getPriority() & selectionFilter) > 0) {
@@ -925,16 +925,16 @@ public partial class SceneBuilder : FrameBuilder {
                 pickPointsFromFind.add(o, pickData.getPickPoint());
             }
         }
-        Object text = findBestTextObject(currentX, currentY, selectionFilter);
-        if (text != null)
-            output.add(text);
+        Object bestTextObject = findBestTextObject(currentX, currentY, selectionFilter);
+        if (bestTextObject != null)
+            output.add(bestTextObject);
         Object image = findBestImageObject(currentX, currentY, selectionFilter);
         if (image != null)
             output.add(image);
         Sequence hotSpotsFound = canvas.findHotSpots(currentX, currentY);
-        ForwardIterator i3 = hotSpotsFound.start();
-        while (!i3.atEnd()) {
-            HotSpot hotSpot = (HotSpot)i3.nextElement();
+        ForwardIterator hotSpotIterator = hotSpotsFound.start();
+        while (!hotSpotIterator.atEnd()) {
+            HotSpot hotSpot = (HotSpot)hotSpotIterator.nextElement();
             Object o = hotSpot.getSource();
             if ((hotSpot.getPriority() & selectionFilter) > 0) {
                 output.add(o);
@@ -1110,8 +1110,8 @@ public partial class SceneBuilder : FrameBuilder {
     public virtual Object getRotationObject() {
         // When no rotation object is set, the default point is returned, never null while that
         // default is non-null.
-        Object obj = (rotationObject != null) ? rotationObject : defaultRotationPoint;
-        return obj;
+        Object rotationTarget = (rotationObject != null) ? rotationObject : defaultRotationPoint;
+        return rotationTarget;
     }
 
     public virtual int getSelectionFilter() {
