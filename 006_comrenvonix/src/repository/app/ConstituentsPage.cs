@@ -95,7 +95,7 @@ namespace com.renvonix.repository.app
         private void addNodes(com.ms.wfc.ui.TreeNode parentNode, Sequence constituents)
         {
             com.ms.wfc.ui.TreeNode childNode;
-            string str;
+            string nodeText;
             ForwardIterator i = constituents.start();
             while (!((InputIterator)i).atEnd())
             {
@@ -106,9 +106,9 @@ namespace com.renvonix.repository.app
                 object constituentAttachmentInfo = constituentMap.getConstituents(constRepoRef);
                 if (constituentAttachmentInfo is Sequence)
                 {
-                    str = LString.getLocalizedString("Node_Text", getStringToDisplay(constRepoRef), new java.lang.Integer(constRepoRef.getVersionNumber()), getStringRepofItemType(((RepositoryReference)constRepoRef).getItemType()));
+                    nodeText = LString.getLocalizedString("Node_Text", getStringToDisplay(constRepoRef), new java.lang.Integer(constRepoRef.getVersionNumber()), getStringRepofItemType(((RepositoryReference)constRepoRef).getItemType()));
                     Sequence constituentsOfConstituent = (Sequence)constituentAttachmentInfo;
-                    childNode = new com.renvonix.repository.ui.GenericTreeNode(null, str);
+                    childNode = new com.renvonix.repository.ui.GenericTreeNode(null, nodeText);
                     // An empty sequence adds no children, so determineImageIndex leaves this node
                     // green.
                     if (constituentsOfConstituent.size() > 0)
@@ -123,8 +123,8 @@ namespace com.renvonix.repository.app
                 }
                 else
                 {
-                    str = LString.getLocalizedString("Node_Text_Not_Applicable", getStringToDisplay(constRepoRef), new java.lang.Integer(constRepoRef.getVersionNumber()), getStringRepofItemType(((RepositoryReference)constRepoRef).getItemType()));
-                    childNode = new com.renvonix.repository.ui.GenericTreeNode(null, str);
+                    nodeText = LString.getLocalizedString("Node_Text_Not_Applicable", getStringToDisplay(constRepoRef), new java.lang.Integer(constRepoRef.getVersionNumber()), getStringRepofItemType(((RepositoryReference)constRepoRef).getItemType()));
+                    childNode = new com.renvonix.repository.ui.GenericTreeNode(null, nodeText);
                     int imageIndex = LInteger.getLocalizedInteger("REPO_CONST_RED_ICON");
                     childNode.setImageIndex(imageIndex);
                     childNode.setSelectedImageIndex(imageIndex);
@@ -293,22 +293,22 @@ namespace com.renvonix.repository.app
         /// </summary>
         private string getStringToDisplay(RepositoryVersionReference rvr)
         {
-            string str;
+            string displayString;
             if (rvr == null)
             {
-                str = null;
+                displayString = null;
             }
             else
             {
                 {
-                    str = ((RepositoryReference)rvr).toDisplayString();
+                    displayString = ((RepositoryReference)rvr).toDisplayString();
                     if (((RepositoryReference)rvr).isFileReference())
                     {
-                        str = com.ms.vjsharp.lang.StringImpl.replace(str, FORWARDSLASH, BACKSLASH);
+                        displayString = com.ms.vjsharp.lang.StringImpl.replace(displayString, FORWARDSLASH, BACKSLASH);
                     }
                 }
             }
-            return str;
+            return displayString;
         }
         
         private void initForm()

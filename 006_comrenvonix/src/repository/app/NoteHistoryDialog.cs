@@ -255,8 +255,8 @@ public class NoteHistoryDialog : StandardPage {
 		}
 		
 		public virtual String getNoteText() {
-			String text = note.getNote();
-			return text;
+			String noteText = note.getNote();
+			return noteText;
 		}
 	}
 } //end of class NoteHistoryDialog

@@ -246,7 +246,7 @@ namespace com.renvonix.repository.app
 		private com.ms.wfc.ui.Icon getApplicationIcon(OpenWithPage.AppInfo appInfo)
 		{
 			/* int */
-			int num = 1;
+			int iconCount = 1;
 			/* int[]{} */ int[] large = new /* int[]{} */ int[] {
 				0
 			};
@@ -256,7 +256,7 @@ namespace com.renvonix.repository.app
 			com.ms.wfc.ui.Icon result;
 			// The arrays are passed as (small, large) into the (large, small) parameters, so
 			// large[0] receives the small icon handle.
-			if (ExtractIconEx(appInfo.appPath, 0, small, large, num) != 0)
+			if (ExtractIconEx(appInfo.appPath, 0, small, large, iconCount) != 0)
 			{
 				// The handle is kept on AppInfo so dispose can destroy it later.
 				appInfo.iconHandle = large[0];

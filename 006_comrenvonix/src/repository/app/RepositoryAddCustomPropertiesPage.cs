@@ -98,10 +98,10 @@ namespace com.renvonix.repository.app
 
 		private void onAddCustomPropertyChanged(object source, com.ms.wfc.core.Event e)
 		{
-			string text = null;
-			text = addCustomPropertyEdit.getText();
+			string customPropertyText = null;
+			customPropertyText = addCustomPropertyEdit.getText();
 			// Empty text disables Add. The text is not trimmed, so a space alone still enables it.
-			addCustomPropertyButton.setEnabled(text != null && text.Length > 0);
+			addCustomPropertyButton.setEnabled(customPropertyText != null && customPropertyText.Length > 0);
 			// While the user is typing, Enter triggers Add. The accept button is reset after a
 			// click and when the edit loses focus.
 			setAcceptButton(addCustomPropertyButton);

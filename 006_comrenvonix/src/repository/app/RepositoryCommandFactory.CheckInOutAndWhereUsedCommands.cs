@@ -148,7 +148,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public override bool isAvailable() 
             {
-                bool flag = false;
+                bool hasCheckedOutItems = false;
                 
                 try 
                 {
@@ -156,13 +156,13 @@ namespace com.renvonix.repository.app
                     {
                         ItemThumbnail[] itemThumbnails = this.browser.getSelectedItems();
                         ItemThumbnail[] checkedOutItems = getCheckedOutItems(itemThumbnails);
-                        flag = checkedOutItems.Length > 0;
+                        hasCheckedOutItems = checkedOutItems.Length > 0;
                     }
                 }
                 catch (Exception) 
                 {
                 }
-                return flag;
+                return hasCheckedOutItems;
             }
             
             /// <summary>
@@ -175,7 +175,7 @@ namespace com.renvonix.repository.app
             {
                 // Starts as true, so a RepositoryException while looking up the owner leaves the
                 // broad owner rule in effect.
-                bool flag = true;
+                bool ownsRepository = true;
                 RepositoryContext singleton = RepositoryContext.getSingleton();
                 BoundUser user = ClientContext.getSingleton().getUserContext().getUser();
                 try 
@@ -187,13 +187,13 @@ namespace com.renvonix.repository.app
                     BoundUser owner = repositoryThumbnail.getOwner();
                     // Ownership is decided from the repository of the selected folder, not from
                     // each item's own repository.
-                    flag = owner.Equals(user);
+                    ownsRepository = owner.Equals(user);
                 }
                 catch (RepositoryException) 
                 {
                 }
                 SList sList = new SList();
-                if (flag) 
+                if (ownsRepository) 
                 {
                     for (int i = 0; i < items.Length; i++) 
                     {
@@ -217,16 +217,16 @@ namespace com.renvonix.repository.app
                 }
                 // Copies the list into a typed array so callers can test Length and pass it
                 // straight to the context.
-                int num = 0;
+                int itemIndex = 0;
                 
-                ItemThumbnail[] array = new ItemThumbnail[sList.size()];
+                ItemThumbnail[] checkedOutItems = new ItemThumbnail[sList.size()];
                 ForwardIterator forwardIterator = sList.start();
                 while (!forwardIterator.atEnd()) 
                 {
-                    array[num] = (ItemThumbnail)forwardIterator.nextElement();
-                    num++;
+                    checkedOutItems[itemIndex] = (ItemThumbnail)forwardIterator.nextElement();
+                    itemIndex++;
                 }
-                return array;
+                return checkedOutItems;
             }
             
             public CheckInCommand(RepositoryBrowser browser) : base()
@@ -280,18 +280,18 @@ namespace com.renvonix.repository.app
             /// </summary>
             public override bool isAvailable() 
             {
-                bool flag;
+                bool hasUncheckedOutItems;
                 if (this.browser.isFocusOnItem()) 
                 {
                     ItemThumbnail[] itemThumbnails = this.browser.getSelectedItems();
                     ItemThumbnail[] unCheckedOutItems = getUncheckedOutItems(itemThumbnails);
-                    flag = unCheckedOutItems.Length > 0;
+                    hasUncheckedOutItems = unCheckedOutItems.Length > 0;
                 }
                 else 
                 {
-                    flag = false;
+                    hasUncheckedOutItems = false;
                 }
-                return flag;
+                return hasUncheckedOutItems;
             }
             
             /// <summary>
@@ -308,16 +308,16 @@ namespace com.renvonix.repository.app
                         sList.add(items[i]);
                     }
                 }
-                int num = 0;
+                int itemIndex = 0;
                 
-                ItemThumbnail[] array = new ItemThumbnail[sList.size()];
+                ItemThumbnail[] uncheckedOutItems = new ItemThumbnail[sList.size()];
                 ForwardIterator forwardIterator = sList.start();
                 while (!forwardIterator.atEnd()) 
                 {
-                    array[num] = (ItemThumbnail)forwardIterator.nextElement();
-                    num++;
+                    uncheckedOutItems[itemIndex] = (ItemThumbnail)forwardIterator.nextElement();
+                    itemIndex++;
                 }
-                return array;
+                return uncheckedOutItems;
             }
             
             public CheckOutCommand(RepositoryBrowser browser) : base()
@@ -666,17 +666,17 @@ namespace com.renvonix.repository.app
                         {
                             // The name is trimmed, so input made only of spaces counts as empty
                             // and is rejected.
-                            string text = this.editPage.getEditText().Trim();
-                            if (text.Length == 0) 
+                            string enteredName = this.editPage.getEditText().Trim();
+                            if (enteredName.Length == 0) 
                             {
                                 throw new RepositoryUserException("DLG_DrawingCommandFactory_812", true);
                             }
                             
-                            ReferenceParser.isNameValid(text);
+                            ReferenceParser.isNameValid(enteredName);
                             ReferenceParser referenceParser = new ReferenceParser(selectedFolderReference);
                             // The new folder's reference is the selected folder's reference with
                             // the name appended.
-                            referenceParser.addFolderToPath(text);
+                            referenceParser.addFolderToPath(enteredName);
                             IRepository currentRepository = command.browser.getCurrentRepository();
                             ClientContext singleton = ClientContext.getSingleton();
                             FolderThumbnail folderThumbnail = currentRepository.createFolder(singleton.getUserContext(), command.browser.getBrowserID(), referenceParser.getReference());

@@ -23,22 +23,22 @@ namespace com.renvonix.repository.app
                             // reports it and the cursor is still restored.
                             throw new RepositoryUserException("DLG_RepositoryCommandFactory_1249", true);
                         }
-                        string text = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_DeleteRepositoryMessage");
-                        string text2 = com.renvonix.executive.locale.LString.getLocalizedString("Confirm_Delete_Repository");
+                        string confirmMessage = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_DeleteRepositoryMessage");
+                        string confirmTitle = com.renvonix.executive.locale.LString.getLocalizedString("Confirm_Delete_Repository");
                         // Only a return of 6 from the message box goes on; any other result ends
                         // the command with nothing deleted. The confirmation flags differ from the
                         // 36 used by the other confirmations in this class.
-                        if (com.renvonix.ui.FlatMessageBox.show(text, text2, 52) != 6)
+                        if (com.renvonix.ui.FlatMessageBox.show(confirmMessage, confirmTitle, 52) != 6)
                         {
                             return;
                         }
                         // A second, typed confirmation follows the first. The user must type the
                         // localized confirmation text back into an edit page before the repository
                         // is deleted.
-                        string text3 = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_DeleteRepositoryConfirmationText");
-                        text = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_DeleteRepositoryConfirmationMessage", text3);
-                        com.renvonix.ui.SingleEditPage singleEditPage = new com.renvonix.ui.SingleEditPage(text);
-                        singleEditPage.setText(text2);
+                        string confirmationText = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_DeleteRepositoryConfirmationText");
+                        confirmMessage = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_DeleteRepositoryConfirmationMessage", confirmationText);
+                        com.renvonix.ui.SingleEditPage singleEditPage = new com.renvonix.ui.SingleEditPage(confirmMessage);
+                        singleEditPage.setText(confirmTitle);
                         com.renvonix.ui.StandardDialog standardDialog = new com.renvonix.ui.StandardDialog(browser, singleEditPage, 67);
                         // Any dialog result other than 1 returns here without deleting.
                         if (standardDialog.showDialog() != 1)
@@ -49,7 +49,7 @@ namespace com.renvonix.repository.app
                         // The typed text is compared to the expected text ignoring case. A
                         // mismatch, including an empty entry, returns with no message and deletes
                         // nothing.
-                        if (com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(editText, text3))
+                        if (com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(editText, confirmationText))
                         {
                             com.renvonix.repository.client.RepositoryContext.getSingleton().deleteRepository(iRepository);
                         }
@@ -89,8 +89,8 @@ namespace com.renvonix.repository.app
                         {
                             if (browser.isFocusOnItem())
                             {
-                                ItemThumbnail[] array = browser.getSelectedItems();
-                                if (array.Length == 0)
+                                ItemThumbnail[] selectedItems = browser.getSelectedItems();
+                                if (selectedItems.Length == 0)
                                 {
                                     throw new RepositoryUserException("DLG_RepositoryCommandFactory_1254", true);
                                 }
@@ -102,32 +102,32 @@ namespace com.renvonix.repository.app
                                     com.renvonix.client.ClientContext clientContext = com.renvonix.client.ClientContext.getSingleton();
                                     IRepository iRepository = browser.getCurrentRepository();
                                     com.renvonix.admin.UserContext userContext = clientContext.getUserContext();
-                                    RepositoryReference[] array2 = new RepositoryReference[array.Length];
-                                    int num;
-                                    for (num = 0; num < array.Length; num++)
+                                    RepositoryReference[] selectedReferences = new RepositoryReference[selectedItems.Length];
+                                    int itemIndex;
+                                    for (itemIndex = 0; itemIndex < selectedItems.Length; itemIndex++)
                                     {
-                                        array2[num] = array[num].getRepositoryReference();
+                                        selectedReferences[itemIndex] = selectedItems[itemIndex].getRepositoryReference();
                                     }
-                                    string text;
+                                    string itemLabel;
                                     // A single selection is named by its item name, while several
                                     // items share one generic localized label. The array cannot be
                                     // empty here, because the empty case threw above.
-                                    if (array.Length <= 1)
+                                    if (selectedItems.Length <= 1)
                                     {
-                                        text = array[0].getName();
+                                        itemLabel = selectedItems[0].getName();
                                     }
                                     else
                                     {
-                                        text = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1256");
+                                        itemLabel = com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1256");
                                     }
                                     // The parent folder reference is taken from the first selected
                                     // item only, so this step assumes every selected item lives in
                                     // that same folder.
-                                    ReferenceParser referenceParser = new ReferenceParser(array[0].getReference());
+                                    ReferenceParser referenceParser = new ReferenceParser(selectedItems[0].getReference());
                                     // As with folders, item deletion goes through the change
                                     // context as a change item rather than calling the repository
                                     // directly.
-                                    DeleteItemChangeItem deleteItemChangeItem = new DeleteItemChangeItem(browser.getBrowserID(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1252", text), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1253", text), array2, referenceParser.getFolderReference(), iRepository);
+                                    DeleteItemChangeItem deleteItemChangeItem = new DeleteItemChangeItem(browser.getBrowserID(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1252", itemLabel), com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1253", itemLabel), selectedReferences, referenceParser.getFolderReference(), iRepository);
                                     com.renvonix.utils.ChangeContext changeContext = browser.getChangeContext();
                                     changeContext.recordChange(deleteItemChangeItem);
                                 }
@@ -136,8 +136,8 @@ namespace com.renvonix.repository.app
                             {
                                 if (browser.isFocusOnRecycleBin())
                                 {
-                                    Thumbnail[] array3 = browser.getSelectedRecycledItems();
-                                    if (array3.Length == 0)
+                                    Thumbnail[] recycledItems = browser.getSelectedRecycledItems();
+                                    if (recycledItems.Length == 0)
                                     {
                                         throw new RepositoryUserException("DLG_RepositoryCommandFactory_1254", true);
                                     }
@@ -151,9 +151,9 @@ namespace com.renvonix.repository.app
                                         // Recycled entries are split by type into folders and
                                         // items. An entry that is neither type is silently left
                                         // out of both lists and is not purged.
-                                        for (int k = 0; k < array3.Length; k++)
+                                        for (int k = 0; k < recycledItems.Length; k++)
                                         {
-                                            Thumbnail thumbnail = array3[k];
+                                            Thumbnail thumbnail = recycledItems[k];
                                             if (thumbnail is RecycledFolderThumbnail)
                                             {
                                                 sList2.add(thumbnail);
@@ -166,21 +166,21 @@ namespace com.renvonix.repository.app
                                                 }
                                             }
                                         }
-                                        RepositoryReference[] array4 = new RepositoryReference[sList.size()];
-                                        int num = 0;
+                                        RepositoryReference[] recycledItemReferences = new RepositoryReference[sList.size()];
+                                        int referenceIndex = 0;
                                         com.fenvovio.jgl.ForwardIterator forwardIterator = sList.start();
                                         while (!((com.fenvovio.jgl.InputIterator)forwardIterator).atEnd())
                                         {
                                             RecycledItemThumbnail recycledItemThumbnail = (RecycledItemThumbnail)forwardIterator.nextElement();
-                                            array4[num++] = recycledItemThumbnail.getRepositoryReference();
+                                            recycledItemReferences[referenceIndex++] = recycledItemThumbnail.getRepositoryReference();
                                         }
-                                        string[] array5 = new string[sList2.size()];
-                                        num = 0;
+                                        string[] recycledFolderReferences = new string[sList2.size()];
+                                        referenceIndex = 0;
                                         com.fenvovio.jgl.ForwardIterator forwardIterator2 = sList2.start();
                                         while (!((com.fenvovio.jgl.InputIterator)forwardIterator2).atEnd())
                                         {
                                             RecycledFolderThumbnail recycledFolderThumbnail = (RecycledFolderThumbnail)forwardIterator2.nextElement();
-                                            array5[num++] = recycledFolderThumbnail.getReference();
+                                            recycledFolderReferences[referenceIndex++] = recycledFolderThumbnail.getReference();
                                         }
                                         // The change context is reset before the permanent delete,
                                         // unlike the folder and item branches, which record a
@@ -192,16 +192,16 @@ namespace com.renvonix.repository.app
                                         // The server-side purge runs first. Only if it returns
                                         // without throwing is the local cache trimmed, so a failed
                                         // purge leaves the cached view unchanged.
-                                        iRepository.deletePermanently(userContext, browser.getBrowserID(), array5, array4);
+                                        iRepository.deletePermanently(userContext, browser.getBrowserID(), recycledFolderReferences, recycledItemReferences);
                                         com.renvonix.repository.client.RepositoryContext repositoryContext = com.renvonix.repository.client.RepositoryContext.getSingleton();
                                         // Items are removed from the local context in one call,
                                         // while folders are removed one reference at a time below.
-                                        repositoryContext.removeItems(array4);
-                                        num = 0;
-                                        while (num < array5.Length)
+                                        repositoryContext.removeItems(recycledItemReferences);
+                                        referenceIndex = 0;
+                                        while (referenceIndex < recycledFolderReferences.Length)
                                         {
-                                            repositoryContext.removeFolder(array5[num]);
-                                            num++;
+                                            repositoryContext.removeFolder(recycledFolderReferences[referenceIndex]);
+                                            referenceIndex++;
                                         }
                                     }
                                 }
@@ -264,13 +264,13 @@ namespace com.renvonix.repository.app
 					{
 						if (browser.isFocusOnItem())
 						{
-							ItemThumbnail[] array = browser.getSelectedItems();
-							return array.Length > 0 ? true : false;
+							ItemThumbnail[] selectedItems = browser.getSelectedItems();
+							return selectedItems.Length > 0 ? true : false;
 						}
 						if (browser.isFocusOnRecycleBin())
 						{
-							Thumbnail[] array2 = browser.getSelectedRecycledItems();
-							return array2.Length > 0 ? true : false;
+							Thumbnail[] recycledItems = browser.getSelectedRecycledItems();
+							return recycledItems.Length > 0 ? true : false;
 						}
 					}
 					return false;
@@ -422,8 +422,8 @@ namespace com.renvonix.repository.app
 					if (browser.isFocusOnVersion())
 					{
 						HistoryThumbnail selectedVersion = browser.getSelectedVersion();
-						java.lang.Integer integer = new java.lang.Integer(selectedVersion.getVersionID());
-						RepositoryCommandFactory.exportFolderItem(browser, false, integer);
+						java.lang.Integer versionID = new java.lang.Integer(selectedVersion.getVersionID());
+						RepositoryCommandFactory.exportFolderItem(browser, false, versionID);
 					}
 				}
 				catch (Exception exception)
@@ -444,16 +444,16 @@ namespace com.renvonix.repository.app
 			/// </summary>
 			public override bool isAvailable()
 			{
-				ItemThumbnail[] array;
+				ItemThumbnail[] selectedItems;
 				if (browser.isFocusOnItem())
 				{
-					array = browser.getSelectedItems();
-					if (array.Length == 1)
+					selectedItems = browser.getSelectedItems();
+					if (selectedItems.Length == 1)
 					{
 						// The profile value is cast straight to a Java Integer, so a missing value
 						// or a value of another type throws here instead of returning false.
-						java.lang.Integer integer = (java.lang.Integer)array[0].getProfile().getValue("secureObjectType");
-						return integer.intValue() == 32 ? true : false;
+						java.lang.Integer secureObjectType = (java.lang.Integer)selectedItems[0].getProfile().getValue("secureObjectType");
+						return secureObjectType.intValue() == 32 ? true : false;
 					}
 				}
 				else
@@ -462,11 +462,11 @@ namespace com.renvonix.repository.app
 					{
 						return false;
 					}
-					array = browser.getSelectedItems();
-					if (array.Length == 1)
+					selectedItems = browser.getSelectedItems();
+					if (selectedItems.Length == 1)
 					{
-						java.lang.Integer integer2 = (java.lang.Integer)array[0].getProfile().getValue("secureObjectType");
-						if (integer2.intValue() == 32)
+						java.lang.Integer secureObjectType = (java.lang.Integer)selectedItems[0].getProfile().getValue("secureObjectType");
+						if (secureObjectType.intValue() == 32)
 						{
 							HistoryThumbnail selectedVersion = browser.getSelectedVersion();
 							return selectedVersion is VersionThumbnail ? true : false;
@@ -588,8 +588,8 @@ namespace com.renvonix.repository.app
 				{
 					if (browser.isFocusOnItem())
 					{
-						ItemThumbnail[] array = browser.getSelectedItems();
-						return array.Length > 0 ? true : false;
+						ItemThumbnail[] selectedItems = browser.getSelectedItems();
+						return selectedItems.Length > 0 ? true : false;
 					}
 				}
 				return false;
@@ -662,22 +662,22 @@ namespace com.renvonix.repository.app
 						IRepository iRepository = command.browser.getCurrentRepository();
 						com.renvonix.client.ClientContext clientContext = com.renvonix.client.ClientContext.getSingleton();
 						com.renvonix.admin.UserContext userContext = clientContext.getUserContext();
-						RepositoryReference[] array = new RepositoryReference[selectedItems.Length];
-						int num;
-						for (num = 0; num < selectedItems.Length; num++)
+						RepositoryReference[] selectedReferences = new RepositoryReference[selectedItems.Length];
+						int itemIndex;
+						for (itemIndex = 0; itemIndex < selectedItems.Length; itemIndex++)
 						{
-							array[num] = selectedItems[num].getRepositoryReference();
+							selectedReferences[itemIndex] = selectedItems[itemIndex].getRepositoryReference();
 						}
 						// All selected items are labelled in one server call. The local context is
 						// then updated item by item, each with its own timestamp taken as it is
 						// recorded.
-						iRepository.labelItem(userContext, array, editText);
+						iRepository.labelItem(userContext, selectedReferences, editText);
 						com.renvonix.repository.client.RepositoryContext repositoryContext = com.renvonix.repository.client.RepositoryContext.getSingleton();
-						num = 0;
-						while (num < array.Length)
+						itemIndex = 0;
+						while (itemIndex < selectedReferences.Length)
 						{
-							repositoryContext.labelItem(array[num], new java.util.Date(java.lang.System.currentTimeMillis()), userContext.getUser(), editText);
-							num++;
+							repositoryContext.labelItem(selectedReferences[itemIndex], new java.util.Date(java.lang.System.currentTimeMillis()), userContext.getUser(), editText);
+							itemIndex++;
 						}
 					}
 					catch (Exception exception)
@@ -727,14 +727,14 @@ namespace com.renvonix.repository.app
 			/// </summary>
 			public override bool isAvailable()
 			{
-				ItemThumbnail[] array;
+				ItemThumbnail[] selectedItems;
 				if (browser.isFocusOnItem())
 				{
-					array = browser.getSelectedItems();
-					if (array.Length == 1)
+					selectedItems = browser.getSelectedItems();
+					if (selectedItems.Length == 1)
 					{
-						java.lang.Integer integer = (java.lang.Integer)array[0].getProfile().getValue("secureObjectType");
-						return integer.intValue() != 8 ? true : false;
+						java.lang.Integer secureObjectType = (java.lang.Integer)selectedItems[0].getProfile().getValue("secureObjectType");
+						return secureObjectType.intValue() != 8 ? true : false;
 					}
 				}
 				return false;

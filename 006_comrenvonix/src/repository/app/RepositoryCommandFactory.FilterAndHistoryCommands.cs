@@ -461,8 +461,8 @@ public abstract partial class RepositoryCommandFactory
       ChangeContext changeContext = this.browser.getChangeContext();
       // With nothing to redo, a fixed localized label is shown, so getCurrentRedo is called only
       // after canRedo is true.
-      string text = changeContext.canRedo() ? changeContext.getCurrentRedo().getRedoText() : LString.getLocalizedString("DLG_RepositoryCommandFactory_1281");
-      return text;
+      string redoText = changeContext.canRedo() ? changeContext.getCurrentRedo().getRedoText() : LString.getLocalizedString("DLG_RepositoryCommandFactory_1281");
+      return redoText;
     }
 
     public override bool isAvailable() {
@@ -745,10 +745,10 @@ public abstract partial class RepositoryCommandFactory
         int n = historyThumbnail.getVersionID();
         // The confirmation text includes the target version number so the user can check it before
         // confirming.
-        string text = LString.getLocalizedString("DLG_RepositoryCommandFactory_1291", new java.lang.Integer(n));
+        string confirmationText = LString.getLocalizedString("DLG_RepositoryCommandFactory_1291", new java.lang.Integer(n));
         string label = LString.getLocalizedString("DLG_RepositoryCommandFactory_1292");
         SingleLabelPage singleLabelPage = new SingleLabelPage(label);
-        singleLabelPage.setText(text);
+        singleLabelPage.setText(confirmationText);
         singleLabelPage.setHelpID("Rollback_Confirm");
         StandardDialog standardDialog = new StandardDialog(this.browser, singleLabelPage);
         standardDialog.setOKButtonText(LString.getLocalizedString("DLG_Common_6"));

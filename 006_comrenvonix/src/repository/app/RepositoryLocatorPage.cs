@@ -373,22 +373,22 @@ namespace com.renvonix.repository.app
 			// Create the list of repositories that cannot be automatically located
 			for (int n = 0; n < notFoundsForCurrentUser.Length; ++n)
 			{
-				Point textSize2 = GraphicsHelper.getTextSize(repositoriesListView, notFoundsForCurrentUser[n].identifier.getLocalizedName());
-				columnHeaderWidth = System.Math.Max(columnHeaderWidth, textSize2.x);
+				Point nameTextSize = GraphicsHelper.getTextSize(repositoriesListView, notFoundsForCurrentUser[n].identifier.getLocalizedName());
+				columnHeaderWidth = System.Math.Max(columnHeaderWidth, nameTextSize.x);
 
-				Point textSize3 = GraphicsHelper.getTextSize(repositoriesListView, notFoundsForCurrentUser[n].location);
-				columnHeaderPathWidth = System.Math.Max(columnHeaderPathWidth, textSize3.x);
+				Point locationTextSize = GraphicsHelper.getTextSize(repositoriesListView, notFoundsForCurrentUser[n].location);
+				columnHeaderPathWidth = System.Math.Max(columnHeaderPathWidth, locationTextSize.x);
 
 				repositoriesListView.addItem(new ListItem(notFoundsForCurrentUser[n].identifier.getLocalizedName(), -1, new string[] {notFoundsForCurrentUser[n].location}));
 			}
 
 			for (int n = 0; n < notFoundsForDefaultUser.Length; ++n)
 			{
-				Point textSize2 = GraphicsHelper.getTextSize(repositoriesListView, notFoundsForDefaultUser[n].identifier.getLocalizedName());
-				columnHeaderWidth = System.Math.Max(columnHeaderWidth, textSize2.x);
+				Point nameTextSize = GraphicsHelper.getTextSize(repositoriesListView, notFoundsForDefaultUser[n].identifier.getLocalizedName());
+				columnHeaderWidth = System.Math.Max(columnHeaderWidth, nameTextSize.x);
 
-				Point textSize3 = GraphicsHelper.getTextSize(repositoriesListView, notFoundsForDefaultUser[n].location);
-				columnHeaderPathWidth = System.Math.Max(columnHeaderPathWidth, textSize3.x);
+				Point locationTextSize = GraphicsHelper.getTextSize(repositoriesListView, notFoundsForDefaultUser[n].location);
+				columnHeaderPathWidth = System.Math.Max(columnHeaderPathWidth, locationTextSize.x);
 
 				repositoriesListView.addItem(new ListItem(notFoundsForDefaultUser[n].identifier.getLocalizedName(), -1, new string[] {notFoundsForDefaultUser[n].location}));
 			}

@@ -112,12 +112,12 @@ namespace com.renvonix.repository.ui
 			{
 				// Empty or whitespace-only text becomes null, and a null new value never counts as
 				// a change, so clearing the description leaves the original in place.
-				string text = StringImpl.trim(descriptionEdit.getText());
-				newDescription = (StringImpl.length(text) <= 0 ? (string) null : text);
+				string trimmedDescription = StringImpl.trim(descriptionEdit.getText());
+				newDescription = (StringImpl.length(trimmedDescription) <= 0 ? (string) null : trimmedDescription);
 				
 				// Number follows the same rule: trimmed, and blank becomes null.
-				text = StringImpl.trim(numberEdit.getText());
-				newNumber = (StringImpl.length(text) <= 0 ? (string) null : text);
+				trimmedDescription = StringImpl.trim(numberEdit.getText());
+				newNumber = (StringImpl.length(trimmedDescription) <= 0 ? (string) null : trimmedDescription);
 				
 				// The grid is read back only when onCustomPropertyValueChanged or
 				// removePropertiesFromGrid has set the change flag; otherwise getCustomProperties

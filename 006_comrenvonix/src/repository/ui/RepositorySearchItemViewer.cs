@@ -837,8 +837,8 @@ namespace com.renvonix.repository.ui
             {
 	        case ITEM_NAME_COLUMN_NUMBER : 
 		        String name1 = left.getText().ToUpper();
-		        String name2 = right.getText().ToUpper();
-		        result = StringUtil.compare(name1, name2);
+		        String rightName = right.getText().ToUpper();
+		        result = StringUtil.compare(name1, rightName);
 		        break;
 	        case ITEM_VERSION_NUMBER_COLUMN_NUMBER : 
 		        String version1 = left.getSubItem(RepositorySearchItemViewer.ITEM_VERSION_NUMBER_COLUMN_NUMBER - 1);
