@@ -56,8 +56,8 @@ namespace com.renvonix.ui
                 if (structure != null && structure.message == 6)
                 {
                     // Keeps the high word of lParam. Only events where it is zero are reported.
-                    int num = structure.lParam & -65536;
-                    if (num == 0)
+                    int highWord = structure.lParam & -65536;
+                    if (highWord == 0)
                     {
                         // Low word of wParam nonzero means activation. Zero means deactivation.
                         if ((structure.wParam & (int)ushort.MaxValue) > 0)

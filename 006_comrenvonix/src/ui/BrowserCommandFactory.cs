@@ -1925,13 +1925,13 @@ namespace com.renvonix.ui
                 if( ( (Container)workspaceBrowsers ).size() <= index )
                     return LString.getLocalizedString( "DLG_BrowserCommandFactory_1402" );
                 StandardBrowser browser = (StandardBrowser) workspaceBrowsers.at( index );
-                String text = browser.getText();
+                String windowText = browser.getText();
                 // Takes the part of the window text before the application title and drops the
                 // three characters in front of it. For example, with the title found at position
                 // 10, the name is the first 7 characters. When the title is missing (index -1), or
                 // starts at position 3 or earlier, the whole text is used.
-                int titleIndex = StringImpl.indexOf( text, BrowserCommandFactory.APP_TITLE );
-                String name = StringImpl.substring( text, 0, titleIndex - 3 > 0 ? titleIndex - 3 : StringImpl.length( text ) );
+                int titleIndex = StringImpl.indexOf( windowText, BrowserCommandFactory.APP_TITLE );
+                String name = StringImpl.substring( windowText, 0, titleIndex - 3 > 0 ? titleIndex - 3 : StringImpl.length( windowText ) );
                 String fileType = getFileType( browser );
                 if( fileType != null )
                     name = StringImpl.concat( StringImpl.concat( name, separator ), fileType );

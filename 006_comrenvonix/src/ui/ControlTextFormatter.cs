@@ -17,12 +17,12 @@ namespace com.renvonix.ui
         {
             // Integer division truncates toward zero, so 1023 bytes gives "0" and 2047 gives "1";
             // the result is never rounded up.
-            long num = bytes / KILOBYTES_LONG;
+            long kilobytes = bytes / KILOBYTES_LONG;
             java.text.DecimalFormat format = new java.text.DecimalFormat();
             format.setMaximumFractionDigits(0);
             format.setGroupingSize(3);
             format.setGroupingUsed(true);
-            string kb = LString.getLocalizedString("DLG_FORMATTING_KILOBYTE_EXT", format.format(num));
+            string kb = LString.getLocalizedString("DLG_FORMATTING_KILOBYTE_EXT", format.format(kilobytes));
             return kb;
         }
 

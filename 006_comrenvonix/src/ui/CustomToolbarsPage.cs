@@ -1227,16 +1227,16 @@ namespace com.renvonix.ui
         public virtual int getImageIndex(string resourceID)
         {
             string iconStr = "_ICON";
-            int integer = 0;
+            int iconIndex = 0;
             try
             {
                 if (resourceID.EndsWith(iconStr))
                 {
-                    integer = LInteger.getLocalizedInteger(resourceID);
+                    iconIndex = LInteger.getLocalizedInteger(resourceID);
                 }
                 else
                 {
-                    integer = LInteger.getLocalizedInteger(resourceID + iconStr);
+                    iconIndex = LInteger.getLocalizedInteger(resourceID + iconStr);
                 }
             }
             catch (System.Exception e)
@@ -1244,7 +1244,7 @@ namespace com.renvonix.ui
                 ApplicationContext.log("Could not find " + resourceID + iconStr);
             }
 
-            return integer;
+            return iconIndex;
         }
 
         /// <summary>

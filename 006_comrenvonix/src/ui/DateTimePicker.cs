@@ -860,13 +860,13 @@ namespace com.renvonix.ui {
                validTime = false;
             }
             if (getHandleCreated()) {
-               int flag = GDT_NONE;
+               int systemTimeFlag = GDT_NONE;
                com.ms.win32.SYSTEMTIME systemTime = null;
                if (time != null) {
-                  flag = GDT_VALID;
+                  systemTimeFlag = GDT_VALID;
                   systemTime = time.toSystemTime();
                }
-               sendMessage(DTM_SETSYSTEMTIME, flag, systemTime);
+               sendMessage(DTM_SETSYSTEMTIME, systemTimeFlag, systemTime);
             }
             onValueChanged(Event.EMPTY);
             onTextChanged(Event.EMPTY);

@@ -637,10 +637,10 @@ namespace com.renvonix.ui
 									// and reloading those nodes while this method is still adding
 									// to them. The previous value is restored rather than cleared
 									// because callers may already hold it set.
-									bool flag = internalChange;
+									bool wasInternalChange = internalChange;
 									internalChange = true; // avoids datastructure corruption
 									node.ensureVisible();
-									internalChange = flag;
+									internalChange = wasInternalChange;
 									// Segments remain, so recursion continues down the path. At
 									// the last segment the node is selected and its own children
 									// are listed one level deep, each with a placeholder.

@@ -106,11 +106,11 @@ namespace com.renvonix.ui
         /// </summary>
         public virtual void addHelperEntry(String name, Object value, Object selectionValue)
         {
-           int num = this.addItem(new com.renvonix.utils.ComboBoxHelper(name, value));
+           int itemIndex = this.addItem(new com.renvonix.utils.ComboBoxHelper(name, value));
 
            if (value != null && value.Equals(selectionValue)) 
            {
-               setSelectedIndex(num);
+               setSelectedIndex(itemIndex);
            }
 
         }
@@ -330,9 +330,9 @@ namespace com.renvonix.ui
 				graphics.setFont(this.getFont());
 				// Ratio of the current screen DPI to 96. At 120 DPI it is 1.25, so an item height
 				// of 16 becomes 20 after adding 0.5 and truncating.
-				float num = graphics.getLogicalSizeY(1.0F) / DPI_NORMAL_FONT;
-				int num2 = Utilities.doubleToInt(getItemHeight() * num + 0.5);
-				setItemHeight(num2);
+				float dpiScale = graphics.getLogicalSizeY(1.0F) / DPI_NORMAL_FONT;
+				int scaledItemHeight = Utilities.doubleToInt(getItemHeight() * dpiScale + 0.5);
+				setItemHeight(scaledItemHeight);
 				// Restores the screen graphics font that was swapped for this control's font to
 				// measure.
 				graphics.setFont(font);

@@ -240,16 +240,16 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
             Graphics graphics = bitmap.getGraphics();
             Pen pen = graphics.getPen();
             Brush brush = graphics.getBrush();
-            int num = this.getBorderStyle();
+            int currentBorderStyle = this.getBorderStyle();
             // Inset of the progress fill: 0 with no border, 1 pixel inside a border.
-            int num2 = 0;
-            if (num == 0)
+            int inset = 0;
+            if (currentBorderStyle == 0)
             {
                 graphics.setPen(null);
             }
             else
             {
-                num2 = 1;
+                inset = 1;
                 graphics.setPen(getBorderPen());
             }
             graphics.setBrush(getBackgroundBrush());
@@ -257,20 +257,20 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
             graphics.drawRect(0, 0, point.x, point.y);
             graphics.setBrush(getProgressBrush());
             graphics.setPen(null);
-            long num3 = maximum - minimum;
-            int num4 = 0;
+            long progressRange = maximum - minimum;
+            int fillWidth = 0;
             // A zero range would divide by zero, so the bar is drawn as full instead.
-            if (num3 == 0L)
+            if (progressRange == 0L)
             {
-                num4 = point.x - 2;
+                fillWidth = point.x - 2;
             }
             else
             {
                 // Fill width is proportional to the value, e.g. width 200, range 0..50, value 25
                 // gives 100 pixels.
-                num4 = Utilities.floatToInt(point.x * ((float)(progress - minimum) / (float)num3));
+                fillWidth = Utilities.floatToInt(point.x * ((float)(progress - minimum) / (float)progressRange));
             }
-            graphics.drawRect(num2, num2, num4 - 2 * num2, point.y - 2 * num2);
+            graphics.drawRect(inset, inset, fillWidth - 2 * inset, point.y - 2 * inset);
             paintEvent.graphics.drawImage(bitmap, 0, 0);
             // The bitmap graphics' own pen and brush are restored before disposal, so the cached
             // ones are not disposed with it.

@@ -121,12 +121,12 @@ public class ClassInfo : RichEdit.ClassInfo
         {
             Rectangle rectangle = (targetRect != null) ? targetRect : this.getBounds();
             int deviceCaps = Windows.GetDeviceCaps(hDC, 88);
-            int num2 = Windows.GetDeviceCaps(hDC, 90);
-            int num3 = ((0x5a0 * rectangle.x) / deviceCaps);
-            int num4 = ((0x5a0 * rectangle.y) / num2);
-            int num5 = ((0x5a0 * rectangle.width) / deviceCaps);
-            int num6 = ((0x5a0 * rectangle.height) / num2);
-            return new Rectangle(num3, num4, num5, num6);
+            int pixelsPerInchY = Windows.GetDeviceCaps(hDC, 90);
+            int twipsX = ((0x5a0 * rectangle.x) / deviceCaps);
+            int twipsY = ((0x5a0 * rectangle.y) / pixelsPerInchY);
+            int twipsWidth = ((0x5a0 * rectangle.width) / deviceCaps);
+            int twipsHeight = ((0x5a0 * rectangle.height) / pixelsPerInchY);
+            return new Rectangle(twipsX, twipsY, twipsWidth, twipsHeight);
         }
 
         /// <summary>
@@ -289,10 +289,10 @@ public class ClassInfo : RichEdit.ClassInfo
             string s = LString.getLocalizedString(resourceId);
             if (s != null)
             {
-                int num = s.IndexOf('~');
-                if (num >= 0)
+                int tildeIndex = s.IndexOf('~');
+                if (tildeIndex >= 0)
                 {
-                    s = s.Substring(0, num);
+                    s = s.Substring(0, tildeIndex);
                 }
             }
             string result = s;

@@ -86,11 +86,11 @@ namespace com.renvonix.ui
 			else
 			{
 				graphics.drawString(getText(), 0, 0);
-				int num = getWidth() - height;
-				graphics.drawButton(new Rectangle(num, 0, height, height), state);
+				int buttonX = getWidth() - height;
+				graphics.drawButton(new Rectangle(buttonX, 0, height, height), state);
 				if (icon != null)
 				{
-					graphics.drawImage(icon, getChecked() ? new Point(num + 4, 4) : new Point(num + 2, 2));
+					graphics.drawImage(icon, getChecked() ? new Point(buttonX + 4, 4) : new Point(buttonX + 2, 2));
 				}
 			}
 		}

@@ -56,42 +56,42 @@ namespace com.renvonix.ui
 			{
 				Point size = getImage().getSize();
 				Point clientSize = getClientSize();
-				double num = 0.0;
-				double num2 = 0.0;
-				double num3 = size.x;
-				double num4 = size.y;
-				double num5 = 0.0;
+				double drawnHeight = 0.0;
+				double drawnWidth = 0.0;
+				double imageWidth = size.x;
+				double imageHeight = size.y;
+				double aspectRatio = 0.0;
 				// Example: a 200x100 image (ratio 2) in a 100x100 client gives height 50, so it is
 				// drawn 100x50 at offset (0,25).
-				num5 = num3 / num4;
-				num = (double)clientSize.x / num5;
+				aspectRatio = imageWidth / imageHeight;
+				drawnHeight = (double)clientSize.x / aspectRatio;
 				// Too tall at full width, so fit by height instead; width is then ratio times
 				// client height.
-				if (num > (double)clientSize.y)
+				if (drawnHeight > (double)clientSize.y)
 				{
-					num = 0.0;
-					num2 = num5 * (double)clientSize.y;
-					if (num2 > (double)clientSize.x)
+					drawnHeight = 0.0;
+					drawnWidth = aspectRatio * (double)clientSize.y;
+					if (drawnWidth > (double)clientSize.x)
 					{
-						num2 = 0.0;
+						drawnWidth = 0.0;
 					}
 				}
-				if (num == 0.0)
+				if (drawnHeight == 0.0)
 				{
-					num = num2 / num5;
+					drawnHeight = drawnWidth / aspectRatio;
 				}
-				if (num2 == 0.0)
+				if (drawnWidth == 0.0)
 				{
-					num2 = num5 * num;
+					drawnWidth = aspectRatio * drawnHeight;
 				}
-				int num6 = (clientSize.x - new Double(Math.floor(num2)).intValue()) / 2;
-				int num7 = (clientSize.y - new Double(Math.floor(num)).intValue()) / 2;
+				int offsetX = (clientSize.x - new Double(Math.floor(drawnWidth)).intValue()) / 2;
+				int offsetY = (clientSize.y - new Double(Math.floor(drawnHeight)).intValue()) / 2;
 				// Only the margins around the image are filled, so the image area is not painted
 				// twice.
-				graphics.excludeFromClip(num6, num7, new Double(Math.floor(num2)).intValue(), new Double(Math.floor(num)).intValue());
+				graphics.excludeFromClip(offsetX, offsetY, new Double(Math.floor(drawnWidth)).intValue(), new Double(Math.floor(drawnHeight)).intValue());
 				graphics.fill(getClientRect());
 				graphics.clearClip();
-				graphics.drawImage(getImage(), num6, num7, new Double(Math.floor(num2)).intValue(), new Double(Math.floor(num)).intValue(), true);
+				graphics.drawImage(getImage(), offsetX, offsetY, new Double(Math.floor(drawnWidth)).intValue(), new Double(Math.floor(drawnHeight)).intValue(), true);
 				paintevent.graphics.drawImage(bitmap, 0, 0);
 			}
 			else

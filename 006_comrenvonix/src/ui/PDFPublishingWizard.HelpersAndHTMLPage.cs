@@ -75,20 +75,20 @@ namespace com.renvonix.ui
             {
                 // Slot 0 always holds the defective part list message, so the result has one more
                 // entry than items, and with no items it holds that message alone.
-                string[] array = new string[items.size() + 1];
-                array[0] = DEFECTIVE_PARTLIST_ERROR_MESSAGE;
-                int num = 1;
+                string[] messageLines = new string[items.size() + 1];
+                messageLines[0] = DEFECTIVE_PARTLIST_ERROR_MESSAGE;
+                int nextIndex = 1;
                 ForwardIterator enumeration = items.start();
                 while (!enumeration.atEnd())
                 {
-                    string text = null;
+                    string itemText = null;
                     // Each element is cast to string, so a non-string item in the list throws
                     // InvalidCastException.
                     object obj = ((java.util.Enumeration)enumeration).nextElement();
-                    text = (string) obj;
-                    array[num++] = text;
+                    itemText = (string) obj;
+                    messageLines[nextIndex++] = itemText;
                 }
-                return array;
+                return messageLines;
             }
             public virtual object getSource()
             {

@@ -97,8 +97,8 @@ namespace com.renvonix.ui{
 						// The list holds display names: localized for the standard views and raw
 						// for custom ones. These display strings are what get passed on for
 						// publishing.
-						String str = (String)(viewList.getItem(checkedViews[i]));
-						wizard.savedViewNamesToBePublished.pushBack(str);
+						String viewName = (String)(viewList.getItem(checkedViews[i]));
+						wizard.savedViewNamesToBePublished.pushBack(viewName);
 					}
 				
 				}

@@ -340,11 +340,11 @@ namespace com.renvonix.ui
         private bool checkForValidFileName(bool[] directoryInvalid)
         {
             directoryInvalid[0] = false;
-            bool flag = false;
+            bool fileNameValid = false;
 
             if (pdfSaveLocation == null || pdfSaveLocation.Length <= 0 || String.Equals(pdfSaveLocation, ""))
             {
-                 flag = false;
+                 fileNameValid = false;
             }
             else
             {
@@ -356,7 +356,7 @@ namespace com.renvonix.ui
                 if (lastIndexOfSlash <= 0)
                 {
                     directoryInvalid[0] = true;
-                    flag = false;
+                    fileNameValid = false;
                 }
                 else
                 {
@@ -365,7 +365,7 @@ namespace com.renvonix.ui
                     if (directoryPathToCheck == null || directoryPathToCheck.Length <= 0 || String.Equals(directoryPathToCheck, ""))
                     {
                         directoryInvalid[0] = true;
-                        flag = false;
+                        fileNameValid = false;
                     }
                     else
                     {
@@ -375,7 +375,7 @@ namespace com.renvonix.ui
                         if (!isDirectory)
                         {
                             directoryInvalid[0] = true;
-                            flag = false;
+                            fileNameValid = false;
                         }
                         else
                         {
@@ -387,8 +387,8 @@ namespace com.renvonix.ui
                             pdfExtension = pdfSaveLocation.Length >= 4 ? pdfSaveLocation.Substring(pdfSaveLocation.Length - 4) : null;
                             if (pdfExtension == null || String.CompareOrdinal(pdfExtension, ".pdf") != 0)
                             {
-                                flag = false;
-                                return flag;
+                                fileNameValid = false;
+                                return fileNameValid;
                             }
                             else
                             {
@@ -399,17 +399,17 @@ namespace com.renvonix.ui
                                     if (htmlName == null || htmlName.Length <= 0)
                                     {
 
-                                        flag = false;
-                                        return flag;
+                                        fileNameValid = false;
+                                        return fileNameValid;
                                     }
                                 }
-                                flag = true;
+                                fileNameValid = true;
                             }
                         }
                     }
                 }
             }
-            return flag;
+            return fileNameValid;
         }
 
 

@@ -618,9 +618,9 @@ namespace com.renvonix.ui
             while (((Enumeration)i).hasMoreElements())
             {
                 Toolbar toolbar = (Toolbar)((ForwardIterator)i).get();
-                string text = toolbar.getText();
+                string toolbarName = toolbar.getText();
                 string uniqueToolbarID = toolbar.getUniqueToolbarID();
-                hashMap.add(text, uniqueToolbarID);
+                hashMap.add(toolbarName, uniqueToolbarID);
                 i.advance();
             }
             return hashMap;
@@ -632,9 +632,9 @@ namespace com.renvonix.ui
             while (((Enumeration)i).hasMoreElements())
             {
                 Toolbar toolbar = (Toolbar)((ForwardIterator)i).get();
-                string text = toolbar.getText();
+                string toolbarName = toolbar.getText();
                 string uniqueToolbarID = toolbar.getUniqueToolbarID();
-                hashMap.add(uniqueToolbarID, text);
+                hashMap.add(uniqueToolbarID, toolbarName);
                 i.advance();
             }
             return hashMap;
@@ -792,10 +792,10 @@ namespace com.renvonix.ui
             {
                 Pair pair = (Pair)((Enumeration)i).nextElement();
                 Toolbar toolbar = (Toolbar)pair.second;
-                ForwardIterator i2 = toolbar.getButtons().start();
-                while (((Enumeration)i2).hasMoreElements())
+                ForwardIterator buttonIterator = toolbar.getButtons().start();
+                while (((Enumeration)buttonIterator).hasMoreElements())
                 {
-                    ToolButton toolButton = (ToolButton)((Enumeration)i2).nextElement();
+                    ToolButton toolButton = (ToolButton)((Enumeration)buttonIterator).nextElement();
                     ToolbarCommandAdapter toolbarCommandAdapter = toolButton.getAdapter();
                     if (toolbarCommandAdapter != null)
                     {
@@ -924,21 +924,21 @@ namespace com.renvonix.ui
         public virtual void showToolbar(string toolbarID, bool showToolbar)
         {
             Toolbar toolbar = (Toolbar)this.toolbars.get(toolbarID);
-            string text = new StringBuffer().append(this.getToolbarProfilePrefix()).append(toolbarID).ToString();
+            string profileKey = new StringBuffer().append(this.getToolbarProfilePrefix()).append(toolbarID).ToString();
             if (com.renvonix.client.ClientContext.isClassInitialized())
             {
                 Profile userProfile = com.renvonix.client.ClientContext.getSingleton().getUserProfile();
-                Profile toolbarProfile = (Profile)userProfile.getValue(text);
+                Profile toolbarProfile = (Profile)userProfile.getValue(profileKey);
                 toolbarProfile.setValue("visible", new Boolean(showToolbar));
                 toolbarProfile.setValue("band index", StandardBrowser.TOOLBAR_INDEX_UNDEFINED);
                 toolbarProfile.setValue("bandbreak", true);
-                userProfile.setValue(text, toolbarProfile);
-                string text2 = this.getToolbarProfilePrefix();
-                int num = StringImpl.lastIndexOf(text2, '\\');
-                if (num != -1)
+                userProfile.setValue(profileKey, toolbarProfile);
+                string toolbarProfilePrefix = this.getToolbarProfilePrefix();
+                int lastSeparatorIndex = StringImpl.lastIndexOf(toolbarProfilePrefix, '\\');
+                if (lastSeparatorIndex != -1)
                 {
-                    text2 = StringImpl.substring(text2, 0, num);
-                    userProfile.setValue(text2, userProfile.getValue(text2));
+                    toolbarProfilePrefix = StringImpl.substring(toolbarProfilePrefix, 0, lastSeparatorIndex);
+                    userProfile.setValue(toolbarProfilePrefix, userProfile.getValue(toolbarProfilePrefix));
                     userProfile.noteChanges();
                 }
             }
@@ -980,10 +980,10 @@ namespace com.renvonix.ui
             int index = this.leftControls.indexOf(principalControl);
             Control removedControl = (Control)this.leftControls.remove(index);
             removedControl.setParent(null);
-            Array array = new Array();
-            array.add(removedControl);
-            array.add(new HandlePanel(control));
-            Control control2 = this.splitControls(array);
+            Array controlsToSplit = new Array();
+            controlsToSplit.add(removedControl);
+            controlsToSplit.add(new HandlePanel(control));
+            Control control2 = this.splitControls(controlsToSplit);
             control2.setText(principalControl.getText());
             this.addLeftDockingNode(control2, true);
         }
@@ -1014,47 +1014,47 @@ namespace com.renvonix.ui
         public virtual ToolbarCommandAdapter[] getToolbarAdapters(string standardToolbarNameResourceID, string customToolbarID, Profile customToolbarDefinitionsProfile, int dockingValue, ImageList images)
         {
             Sequence sequence = new Array();
-            object[] array = this.getPrototypeToolbarButtons(standardToolbarNameResourceID, customToolbarID, customToolbarDefinitionsProfile);
+            object[] prototypeButtons = this.getPrototypeToolbarButtons(standardToolbarNameResourceID, customToolbarID, customToolbarDefinitionsProfile);
             ToolbarCommandAdapter[] result;
-            if (array == null)
+            if (prototypeButtons == null)
             {
                 result = null;
             }
             else
             {
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < prototypeButtons.Length; i++)
                 {
-                    if (array[i] != null)
+                    if (prototypeButtons[i] != null)
                     {
-                        if (array[i] is string)
+                        if (prototypeButtons[i] is string)
                         {
-                            string text = (string)array[i];
-                            bool flag = false;
-                            if (customToolbarID != null && text != null)
+                            string commandID = (string)prototypeButtons[i];
+                            bool createDisabled = false;
+                            if (customToolbarID != null && commandID != null)
                             {
                                 // On a custom toolbar, a command that no enabled feature offers is
-                                // created disabled. On standard toolbars the flag stays false.
-                                flag = (this.allAvailableCustomToolbarCommandIDs.get(text) == null);
+                                // created disabled. On standard toolbars createDisabled stays false.
+                                createDisabled = (this.allAvailableCustomToolbarCommandIDs.get(commandID) == null);
                             }
-                            ToolbarCommandAdapter toolbarCommandAdapter = new StandardBrowser.BrowserToolbarCommandAdapter(this, text, null, images, flag);
+                            ToolbarCommandAdapter toolbarCommandAdapter = new StandardBrowser.BrowserToolbarCommandAdapter(this, commandID, null, images, createDisabled);
                             // Commands that are not required are left off the toolbar. An adapter
                             // with no command counts as required.
                             if (this.isRequired(toolbarCommandAdapter))
                             {
-                                this.toolbarButtons.add(text, toolbarCommandAdapter);
+                                this.toolbarButtons.add(commandID, toolbarCommandAdapter);
                                 sequence.add(toolbarCommandAdapter);
                             }
                         }
-                        else if (array[i] is NameValuePair)
+                        else if (prototypeButtons[i] is NameValuePair)
                         {
-                            NameValuePair nameValuePair = (NameValuePair)array[i];
+                            NameValuePair nameValuePair = (NameValuePair)prototypeButtons[i];
                             string name = nameValuePair.getName();
-                            bool flag2 = false;
+                            bool createPairDisabled = false;
                             if (customToolbarID != null && name != null)
                             {
-                                flag2 = (this.allAvailableCustomToolbarCommandIDs.get(name) == null);
+                                createPairDisabled = (this.allAvailableCustomToolbarCommandIDs.get(name) == null);
                             }
-                            ToolbarCommandAdapter toolbarCommandAdapter2 = new StandardBrowser.BrowserToolbarCommandAdapter(this, name, null, images, flag2);
+                            ToolbarCommandAdapter toolbarCommandAdapter2 = new StandardBrowser.BrowserToolbarCommandAdapter(this, name, null, images, createPairDisabled);
                             if (this.isRequired(toolbarCommandAdapter2))
                             {
                                 sequence.add(toolbarCommandAdapter2);
@@ -1097,15 +1097,15 @@ namespace com.renvonix.ui
                         sequence.add(null);
                     }
                 }
-                ToolbarCommandAdapter[] array2 = new ToolbarCommandAdapter[sequence.size()];
-                int num = 0;
-                ForwardIterator i2 = sequence.start();
-                while (((Enumeration)i2).hasMoreElements())
+                ToolbarCommandAdapter[] toolbarAdapters = new ToolbarCommandAdapter[sequence.size()];
+                int adapterIndex = 0;
+                ForwardIterator adapterIterator = sequence.start();
+                while (((Enumeration)adapterIterator).hasMoreElements())
                 {
-                    array2[num] = (ToolbarCommandAdapter)((Enumeration)i2).nextElement();
-                    num++;
+                    toolbarAdapters[adapterIndex] = (ToolbarCommandAdapter)((Enumeration)adapterIterator).nextElement();
+                    adapterIndex++;
                 }
-                result = array2;
+                result = toolbarAdapters;
             }
             return result;
         }
@@ -1115,21 +1115,21 @@ namespace com.renvonix.ui
         /// </summary>
         private StandardBrowser.BrowserToolbarCommandAdapter[] wrapCommands(object[] commandIDs, ImageList images, bool isCustomToolbar)
         {
-            StandardBrowser.BrowserToolbarCommandAdapter[] array = new StandardBrowser.BrowserToolbarCommandAdapter[commandIDs.Length];
+            StandardBrowser.BrowserToolbarCommandAdapter[] commandAdapters = new StandardBrowser.BrowserToolbarCommandAdapter[commandIDs.Length];
             for (int i = 0; i < commandIDs.Length; i++)
             {
-                string text = (string)commandIDs[i];
-                if (text == null)
+                string commandID = (string)commandIDs[i];
+                if (commandID == null)
                 {
-                    array[i] = null;
+                    commandAdapters[i] = null;
                 }
                 else
                 {
-                    bool isDisabled = this.allAvailableCustomToolbarCommandIDs.get(text) == null;
-                    array[i] = new StandardBrowser.BrowserToolbarCommandAdapter(this, text, null, images, isDisabled);
+                    bool isDisabled = this.allAvailableCustomToolbarCommandIDs.get(commandID) == null;
+                    commandAdapters[i] = new StandardBrowser.BrowserToolbarCommandAdapter(this, commandID, null, images, isDisabled);
                 }
             }
-            return array;
+            return commandAdapters;
         }
         public virtual HashMap getFeatures()
         {
@@ -1154,9 +1154,9 @@ namespace com.renvonix.ui
                 Enumeration enumeration = this.features.keys();
                 while (enumeration.hasMoreElements())
                 {
-                    string text = (string)enumeration.nextElement();
-                    string[] array = (string[])this.features.get(text);
-                    string localizedString = LString.getLocalizedString(text);
+                    string featureName = (string)enumeration.nextElement();
+                    string[] array = (string[])this.features.get(featureName);
+                    string localizedString = LString.getLocalizedString(featureName);
                     hashMap.add(localizedString, array);
                     for (int i = 0; i < array.Length; i++)
                     {
@@ -1198,48 +1198,48 @@ namespace com.renvonix.ui
                 // wrapCommands use the set of available command IDs to decide which buttons are
                 // disabled.
                 this.updateAvailableCustomToolbarCommandIds(userProfile);
-                Array array = new Array();
-                bool flag = false;
-                string[] array2 = (string[])userProfile.getValue(new StringBuffer().append(toolbarProfilePrefix).append("toolbars").ToString());
+                Array toolbarEntries = new Array();
+                bool toolbarListChanged = false;
+                string[] toolbarNames = (string[])userProfile.getValue(new StringBuffer().append(toolbarProfilePrefix).append("toolbars").ToString());
                 Profile customToolbarDefinitionsProfile = (Profile)userProfile.getValue("Custom Toolbar Definitions");
                 this.topVisibleToolbarBandIndicies.clear();
                 this.rightVisibleToolbarBandIndicies.clear();
                 // First pass: collect the band indices already claimed by visible toolbars on each
                 // edge. This must finish before the second pass, because addToolBarInternal places
                 // new bands just past the highest index collected here.
-                for (int j = 0; j < array2.Length; j++)
+                for (int j = 0; j < toolbarNames.Length; j++)
                 {
-                    string text = array2[j];
-                    if (text != null)
+                    string toolbarName = toolbarNames[j];
+                    if (toolbarName != null)
                     {
-                        Profile profile = (Profile)userProfile.getValue(new StringBuffer().append(toolbarProfilePrefix).append(text).ToString());
-                        bool flag2 = Boolean.TRUE.Equals(profile.getValue("visible"));
+                        Profile profile = (Profile)userProfile.getValue(new StringBuffer().append(toolbarProfilePrefix).append(toolbarName).ToString());
+                        bool toolbarVisible = Boolean.TRUE.Equals(profile.getValue("visible"));
                         // A hidden toolbar gives up its band index, so it is placed afresh when it
                         // is shown again.
-                        if (!flag2)
+                        if (!toolbarVisible)
                         {
                             profile.setValue("band index", StandardBrowser.TOOLBAR_INDEX_UNDEFINED);
                         }
                         else
                         {
-                            int num = ((Integer)profile.getValue("band index")).intValue();
-                            if (num != StandardBrowser.TOOLBAR_INDEX_UNDEFINED)
+                            int bandIndex = ((Integer)profile.getValue("band index")).intValue();
+                            if (bandIndex != StandardBrowser.TOOLBAR_INDEX_UNDEFINED)
                             {
-                                int num2 = ((Integer)profile.getValue("dock")).intValue();
-                                if (num2 == 1)
+                                int dockPosition = ((Integer)profile.getValue("dock")).intValue();
+                                if (dockPosition == 1)
                                 {
                                     // OrderedSet.add returns non-null when the index is already in
                                     // the set. When two visible toolbars on the same edge claim
                                     // the same band index, the later one is reset to undefined and
                                     // gets a fresh index in addToolBarInternal.
-                                    if (this.topVisibleToolbarBandIndicies.add(new Integer(num)) != null)
+                                    if (this.topVisibleToolbarBandIndicies.add(new Integer(bandIndex)) != null)
                                     {
                                         profile.setValue("band index", StandardBrowser.TOOLBAR_INDEX_UNDEFINED);
                                     }
                                 }
                                 else
                                 {
-                                    if (this.rightVisibleToolbarBandIndicies.add(new Integer(num)) != null)
+                                    if (this.rightVisibleToolbarBandIndicies.add(new Integer(bandIndex)) != null)
                                     {
                                         profile.setValue("band index", StandardBrowser.TOOLBAR_INDEX_UNDEFINED);
                                     }
@@ -1251,48 +1251,48 @@ namespace com.renvonix.ui
                 // Second pass: create each toolbar listed in the profile. Entries that have a
                 // "Toolbar ID" are custom toolbars and are built from that ID; the rest are
                 // standard toolbars keyed by their resource name.
-                for (int j = 0; j < array2.Length; j++)
+                for (int j = 0; j < toolbarNames.Length; j++)
                 {
-                    string text = array2[j];
-                    if (text != null)
+                    string toolbarName = toolbarNames[j];
+                    if (toolbarName != null)
                     {
-                        Profile profile = (Profile)userProfile.getValue(new StringBuffer().append(toolbarProfilePrefix).append(text).ToString());
-                        int num2 = ((Integer)profile.getValue("dock")).intValue();
-                        bool flag2 = Boolean.TRUE.Equals(profile.getValue("visible"));
-                        string text2 = (string)profile.getValue("Toolbar ID");
-                        bool flag3 = text2 == null;
-                        string text3 = null;
-                        if (flag3)
+                        Profile profile = (Profile)userProfile.getValue(new StringBuffer().append(toolbarProfilePrefix).append(toolbarName).ToString());
+                        int dockPosition = ((Integer)profile.getValue("dock")).intValue();
+                        bool toolbarVisible = Boolean.TRUE.Equals(profile.getValue("visible"));
+                        string toolbarId = (string)profile.getValue("Toolbar ID");
+                        bool isStandardToolbar = toolbarId == null;
+                        string standardToolbarName = null;
+                        if (isStandardToolbar)
                         {
-                            text3 = text;
+                            standardToolbarName = toolbarName;
                         }
-                        Toolbar value = this.addToolBarInternal(profile, text3, text2, customToolbarDefinitionsProfile, num2, flag2, images);
+                        Toolbar value = this.addToolBarInternal(profile, standardToolbarName, toolbarId, customToolbarDefinitionsProfile, dockPosition, toolbarVisible, images);
                         if (value != null)
                         {
                             sequence.add(value);
                             // The profile key is recorded for each created toolbar so the toolbar
                             // list can be written back if anything changed.
-                            array.add(new Pair(text3 ?? text2, profile));
+                            toolbarEntries.add(new Pair(standardToolbarName ?? toolbarId, profile));
                         }
                         else
                         {
                             // A toolbar that could not be built, because it had no prototype
-                            // buttons, sets the flag so the saved toolbar list is rewritten
+                            // buttons, sets toolbarListChanged so the saved toolbar list is rewritten
                             // without it.
-                            flag = true;
+                            toolbarListChanged = true;
                         }
                     }
                 }
                 // Custom toolbar definitions that are not yet in the user's toolbar list are added
                 // hidden, using a clone of their definition. Adding any of them forces the toolbar
                 // list to be rewritten.
-                string[] array3 = (string[])userProfile.getValue(new StringBuffer().append("Custom Toolbar Definitions").append('\\').append("Toolbar IDS").ToString());
-                if (array3 != null)
+                string[] customToolbarIds = (string[])userProfile.getValue(new StringBuffer().append("Custom Toolbar Definitions").append('\\').append("Toolbar IDS").ToString());
+                if (customToolbarIds != null)
                 {
-                    for (int k = 0; k < array3.Length; k++)
+                    for (int k = 0; k < customToolbarIds.Length; k++)
                     {
-                        string text = array3[k];
-                        if (text == null)
+                        string customToolbarId = customToolbarIds[k];
+                        if (customToolbarId == null)
                         {
                             ApplicationContext.getSingleton();
                             com.renvonix.utils.ApplicationContext.log("Null custom toolbar name found in user profile");
@@ -1301,16 +1301,16 @@ namespace com.renvonix.ui
                         {
                             // customToolbars was filled during the second pass, so custom toolbars
                             // that are already listed are skipped here.
-                            if (this.customToolbars.get(text) == null)
+                            if (this.customToolbars.get(customToolbarId) == null)
                             {
-                                Profile profile = (Profile)customToolbarDefinitionsProfile.getValue(text);
+                                Profile profile = (Profile)customToolbarDefinitionsProfile.getValue(customToolbarId);
                                 profile = (Profile)profile.MemberwiseClone();
-                                int num2 = ((Integer)profile.getValue("dock")).intValue();
-                                bool flag2 = false;
-                                Toolbar value = this.addToolBarInternal(profile, null, text, customToolbarDefinitionsProfile, num2, flag2, images);
+                                int dockPosition = ((Integer)profile.getValue("dock")).intValue();
+                                bool toolbarVisible = false;
+                                Toolbar value = this.addToolBarInternal(profile, null, customToolbarId, customToolbarDefinitionsProfile, dockPosition, toolbarVisible, images);
                                 sequence.add(value);
-                                array.add(new Pair(text, profile));
-                                flag = true;
+                                toolbarEntries.add(new Pair(customToolbarId, profile));
+                                toolbarListChanged = true;
                             }
                         }
                     }
@@ -1319,27 +1319,27 @@ namespace com.renvonix.ui
                 // space.
                 this.topRebar.setVisible(this.topBands.size() > 0);
                 this.rightRebar.setVisible(this.rightBands.size() > 0);
-                if (flag)
+                if (toolbarListChanged)
                 {
                     Profile profile2 = new Profile();
-                    string[] array4 = new string[array.size()];
-                    int num = 0;
-                    Enumeration enumeration = array.elements();
+                    string[] toolbarKeys = new string[toolbarEntries.size()];
+                    int keyIndex = 0;
+                    Enumeration enumeration = toolbarEntries.elements();
                     while (enumeration.hasMoreElements())
                     {
                         Pair pair2 = (Pair)enumeration.nextElement();
-                        string text = (string)pair2.first;
+                        string toolbarKey = (string)pair2.first;
                         Profile profile = (Profile)pair2.second;
-                        profile2.setValue(text, profile);
-                        array4[num] = text;
-                        num++;
+                        profile2.setValue(toolbarKey, profile);
+                        toolbarKeys[keyIndex] = toolbarKey;
+                        keyIndex++;
                     }
-                    profile2.setValue("toolbars", array4);
+                    profile2.setValue("toolbars", toolbarKeys);
                     // The profile key for the toolbar list is the prefix minus its last character.
                     // For a prefix of "Toolbars\" the key is "Toolbars". This assumes the prefix
                     // ends with a separator; an empty prefix would make the substring call fail.
-                    string text4 = StringImpl.substring(toolbarProfilePrefix, 0, StringImpl.length(toolbarProfilePrefix) - 1);
-                    userProfile.setValue(text4, profile2);
+                    string toolbarListKey = StringImpl.substring(toolbarProfilePrefix, 0, StringImpl.length(toolbarProfilePrefix) - 1);
+                    userProfile.setValue(toolbarListKey, profile2);
                 }
                 this.setupRebars();
                 this.onToolbarsChanged();
@@ -1360,16 +1360,16 @@ namespace com.renvonix.ui
         private Toolbar addToolBarInternal(Profile toolbarProfile, string standardToolbarNameResourceID, string customToolbarID, Profile customToolbarDefinitionsProfile, int dockingValue, bool isVisible, ImageList images)
         {
             ToolbarCommandAdapter[] toolbarAdapters = this.getToolbarAdapters(standardToolbarNameResourceID, customToolbarID, customToolbarDefinitionsProfile, dockingValue, images);
-            bool flag;
+            bool isCustomToolbar;
             if (customToolbarID == null)
             {
-                flag = false;
+                isCustomToolbar = false;
             }
             else
             {
-                flag = true;
+                isCustomToolbar = true;
             }
-            bool flag2 = flag;
+            bool isCustom = isCustomToolbar;
             Toolbar result;
             if (toolbarAdapters == null)
             {
@@ -1378,7 +1378,7 @@ namespace com.renvonix.ui
             else
             {
                 Toolbar toolbar = new Toolbar(this, toolbarAdapters);
-                if (!flag2)
+                if (!isCustom)
                 {
                     toolbar.setText(LString.getLocalizedString(standardToolbarNameResourceID));
                     toolbar.setUniqueToolbarID(standardToolbarNameResourceID);
@@ -1386,8 +1386,8 @@ namespace com.renvonix.ui
                 else
                 {
                     Profile profile = (Profile)customToolbarDefinitionsProfile.getValue(customToolbarID);
-                    string text = (string)profile.getValue("Toolbar Name");
-                    toolbar.setText(text);
+                    string toolbarName = (string)profile.getValue("Toolbar Name");
+                    toolbar.setText(toolbarName);
                     toolbar.setUniqueToolbarID(customToolbarID);
                 }
                 toolbar.setTabStop(false);
@@ -1395,41 +1395,41 @@ namespace com.renvonix.ui
                 toolbar.setDock(dockingValue);
                 toolbar.addOnMouseUp(new MouseEventHandler(this, "onToolbarRightClick"));
                 object value = toolbarProfile.getValue("width");
-                Integer integer = (Integer)toolbarProfile.getValue("band index");
+                Integer bandIndex = (Integer)toolbarProfile.getValue("band index");
                 // A visible toolbar without a band index is placed after the highest index on its
                 // edge. The set is sorted in descending order, so start() is the largest. For
                 // example, with indices {3, 1, 0} the new band gets 4; on an empty edge it gets 0.
-                if (isVisible && integer.intValue() == StandardBrowser.TOOLBAR_INDEX_UNDEFINED)
+                if (isVisible && bandIndex.intValue() == StandardBrowser.TOOLBAR_INDEX_UNDEFINED)
                 {
                     if (toolbar.getDock() == 1)
                     {
                         if (this.topVisibleToolbarBandIndicies.isEmpty())
                         {
-                            integer = new Integer(0);
+                            bandIndex = new Integer(0);
                         }
                         else
                         {
-                            int num = ((Integer)((ForwardIterator)this.topVisibleToolbarBandIndicies.start()).get()).intValue();
-                            integer = new Integer(num + 1);
+                            int highestTopBandIndex = ((Integer)((ForwardIterator)this.topVisibleToolbarBandIndicies.start()).get()).intValue();
+                            bandIndex = new Integer(highestTopBandIndex + 1);
                         }
-                        this.topVisibleToolbarBandIndicies.add(integer);
+                        this.topVisibleToolbarBandIndicies.add(bandIndex);
                     }
                     else
                     {
                         if (this.rightVisibleToolbarBandIndicies.isEmpty())
                         {
-                            integer = new Integer(0);
+                            bandIndex = new Integer(0);
                         }
                         else
                         {
-                            int num = ((Integer)((ForwardIterator)this.rightVisibleToolbarBandIndicies.start()).get()).intValue();
-                            integer = new Integer(num + 1);
+                            int highestRightBandIndex = ((Integer)((ForwardIterator)this.rightVisibleToolbarBandIndicies.start()).get()).intValue();
+                            bandIndex = new Integer(highestRightBandIndex + 1);
                         }
-                        this.rightVisibleToolbarBandIndicies.add(integer);
+                        this.rightVisibleToolbarBandIndicies.add(bandIndex);
                     }
                 }
                 // If the profile has no width, the band width defaults to 200.
-                RebarBand rebarBand = this.newToolbarBand(toolbar, Boolean.TRUE.Equals(toolbarProfile.getValue("bandbreak")), (value != null) ? ((Integer)value).intValue() : 200, integer.intValue(), flag2);
+                RebarBand rebarBand = this.newToolbarBand(toolbar, Boolean.TRUE.Equals(toolbarProfile.getValue("bandbreak")), (value != null) ? ((Integer)value).intValue() : 200, bandIndex.intValue(), isCustom);
                 if (rebarBand != null)
                 {
                     if (toolbar.getDock() == 1)
@@ -1622,10 +1622,10 @@ namespace com.renvonix.ui
                         ToolbarCommandAdapter toolbarCommandAdapter = (ToolbarCommandAdapter)pair.second;
                         toolbarCommandAdapter.remove();
                     }
-                    ForwardIterator i2 = this.buddyButtons.start();
-                    while (!((InputIterator)i2).atEnd())
+                    ForwardIterator buddyButtonIterator = this.buddyButtons.start();
+                    while (!((InputIterator)buddyButtonIterator).atEnd())
                     {
-                        Pair pair = (Pair)((Enumeration)i2).nextElement();
+                        Pair pair = (Pair)((Enumeration)buddyButtonIterator).nextElement();
                         ToolbarCommandAdapter toolbarCommandAdapter = (ToolbarCommandAdapter)pair.second;
                         ToolbarCommandAdapter buddyAdapter = toolbarCommandAdapter.getBuddyAdapter();
                         ToolbarCommandAdapter[] subAdapters = toolbarCommandAdapter.getSubAdapters();
@@ -1860,9 +1860,9 @@ namespace com.renvonix.ui
                 {
                     while (keys.hasMoreElements())
                     {
-                        string text = (string)keys.nextElement();
-                        MenuCommandAdapter adapter = new StandardBrowser.CommonMenuCommandAdapter(this, text);
-                        this.addShortcut(((Integer)currentProfileShortcuts.getValue(text)).intValue(), adapter);
+                        string commandID = (string)keys.nextElement();
+                        MenuCommandAdapter adapter = new StandardBrowser.CommonMenuCommandAdapter(this, commandID);
+                        this.addShortcut(((Integer)currentProfileShortcuts.getValue(commandID)).intValue(), adapter);
                     }
                 }
             }
@@ -1904,36 +1904,36 @@ namespace com.renvonix.ui
                 try
                 {
                     ((Control)this.mainSplit).hide();
-                    bool flag = followedControlIndex == SplitViewer.CONTROL_INDEX_NONE;
-                    double num = (double)this.getSplitterSize().y;
+                    bool useHeightProportion = followedControlIndex == SplitViewer.CONTROL_INDEX_NONE;
+                    double splitterHeight = (double)this.getSplitterSize().y;
                     // The height proportion is limited to between 0.125 and 0.75. For example, a
                     // 100-pixel control in an 800-pixel splitter is 0.125; a proportion of 0.9
                     // becomes 0.75, which gives a split of -25.
-                    double num2 = flag ? heightProportion : (controlToDock.getHeight() / num);
-                    double num3 = 0.0;
-                    double num4 = 0.125;
-                    double num5 = 0.75;
-                    if (num2 < num4)
+                    double heightFraction = useHeightProportion ? heightProportion : (controlToDock.getHeight() / splitterHeight);
+                    double clampedFraction = 0.0;
+                    double minFraction = 0.125;
+                    double maxFraction = 0.75;
+                    if (heightFraction < minFraction)
                     {
-                        num3 = num4;
+                        clampedFraction = minFraction;
                     }
                     else
                     {
-                        if (num2 > num5)
+                        if (heightFraction > maxFraction)
                         {
-                            num3 = num5;
+                            clampedFraction = maxFraction;
                         }
                         else
                         {
-                            num3 = num2;
+                            clampedFraction = heightFraction;
                         }
                     }
-                    SplitViewer splitViewer = new SplitViewer(this.getContents(), new HandlePanel(controlToDock), Utilities.doubleToInt((1.0 - num3) * -100.0), 1);
-                    splitViewer.setUseHeightProportion(flag);
+                    SplitViewer splitViewer = new SplitViewer(this.getContents(), new HandlePanel(controlToDock), Utilities.doubleToInt((1.0 - clampedFraction) * -100.0), 1);
+                    splitViewer.setUseHeightProportion(useHeightProportion);
                     splitViewer.setFollowControl(followedControlIndex);
-                    if (!flag)
+                    if (!useHeightProportion)
                     {
-                        splitViewer.setFollowedHeight(Utilities.doubleToInt(num * num3));
+                        splitViewer.setFollowedHeight(Utilities.doubleToInt(splitterHeight * clampedFraction));
                     }
                     this.mainSplit.setContents(splitViewer);
                     this.mainSplit.show();
@@ -1958,8 +1958,8 @@ namespace com.renvonix.ui
                     Enumeration enumeration = savedControls.elements();
                     while (enumeration.hasMoreElements())
                     {
-                        object obj = enumeration.nextElement();
-                        if (control == obj)
+                        object savedControl = enumeration.nextElement();
+                        if (control == savedControl)
                         {
                             return;
                         }
@@ -2037,31 +2037,31 @@ namespace com.renvonix.ui
                 sequence.pushBack(enumeration.nextElement());
             }
             Sorting.sort(sequence, new StandardBrowser.ToolbarNamePredicate(this));
-            MenuCommandAdapter[] array = new MenuCommandAdapter[sequence.size() + 3];
-            int num;
-            for (num = 0; num < sequence.size(); num++)
+            MenuCommandAdapter[] menuAdapters = new MenuCommandAdapter[sequence.size() + 3];
+            int itemIndex;
+            for (itemIndex = 0; itemIndex < sequence.size(); itemIndex++)
             {
-                string text = (string)sequence.at(num);
-                string text2 = (string)toolbarNameToUniqueIdMap.get(text);
-                bool flag = this.customToolbars.get(text2) != null;
+                string toolbarName = (string)sequence.at(itemIndex);
+                string uniqueToolbarId = (string)toolbarNameToUniqueIdMap.get(toolbarName);
+                bool isCustom = this.customToolbars.get(uniqueToolbarId) != null;
                 string toolbarNameResourceId = null;
-                if (!flag)
+                if (!isCustom)
                 {
-                    toolbarNameResourceId = text2;
+                    toolbarNameResourceId = uniqueToolbarId;
                 }
                 // Standard toolbars use their resource ID as the menu text; custom ones use the
                 // toolbar name.
-                array[num] = new StandardBrowser.ToggleToolbarCommandAdapter(this, toolbarNameResourceId, text2, text, false);
+                menuAdapters[itemIndex] = new StandardBrowser.ToggleToolbarCommandAdapter(this, toolbarNameResourceId, uniqueToolbarId, toolbarName, false);
             }
-            array[num++] = null;
-            array[num++] = new StandardBrowser.ToggleToolbarCommandAdapter(this, "SELECT_TOOLBARS", "SELECT_TOOLBARS", "SELECT_TOOLBARS", true);
-            array[num] = new StandardBrowser.ToggleToolbarCommandAdapter(this, "CUSTOM_TOOLBARS", "CUSTOM_TOOLBARS", "CUSTOM_TOOLBARS", true);
+            menuAdapters[itemIndex++] = null;
+            menuAdapters[itemIndex++] = new StandardBrowser.ToggleToolbarCommandAdapter(this, "SELECT_TOOLBARS", "SELECT_TOOLBARS", "SELECT_TOOLBARS", true);
+            menuAdapters[itemIndex] = new StandardBrowser.ToggleToolbarCommandAdapter(this, "CUSTOM_TOOLBARS", "CUSTOM_TOOLBARS", "CUSTOM_TOOLBARS", true);
             if (this.toolBarPopupMenu != null)
             {
                 this.toolBarPopupMenu.dispose();
                 this.toolBarPopupMenu = null;
             }
-            this.toolBarPopupMenu = new PopupMenu(array);
+            this.toolBarPopupMenu = new PopupMenu(menuAdapters);
         }
         /// <summary>
         /// Returns true when childToFind is parent itself or any control nested beneath it.
@@ -2107,24 +2107,24 @@ namespace com.renvonix.ui
 				{
 					toolbar
 				});
-                int num;
+                int minChildWidth;
                 // A dock of 1 means the top rebar. The panel is 16 wider than the toolbar, and the
                 // band's minimum child width is the toolbar's width. For a right-docked toolbar
                 // the width and height are swapped, because that rebar is vertical.
                 if (toolbar.getDock() == 1)
                 {
                     ((Control)panel).setSize(toolbar.getWidth() + 16, toolbar.getHeight());
-                    num = toolbar.getWidth();
+                    minChildWidth = toolbar.getWidth();
                 }
                 else
                 {
                     ((Control)panel).setSize(toolbar.getHeight() + 16, toolbar.getWidth());
-                    num = toolbar.getHeight();
+                    minChildWidth = toolbar.getHeight();
                 }
                 ((Control)panel).setText(toolbar.getUniqueToolbarID());
                 rebarBand.setChildControl((Control)panel);
                 rebarBand.setWidth(width);
-                rebarBand.setMinChildWidth(num);
+                rebarBand.setMinChildWidth(minChildWidth);
                 rebarBand.setBandBreak(newLine);
                 rebarBand.setIndex(index);
                 ((Control)panel).setDock(toolbar.getDock());
@@ -2191,10 +2191,10 @@ namespace com.renvonix.ui
                 Profile userProfile = com.renvonix.client.ClientContext.getSingleton().getUserProfile();
                 for (int i = 0; i < bands.Length; i++)
                 {
-                    string text = bands[i].getChildControl().getText();
-                    Toolbar toolbar = (Toolbar)this.toolbars.get(text);
-                    string text2 = new StringBuffer().append(this.getToolbarProfilePrefix()).append(text).ToString();
-                    Profile profile = (Profile)userProfile.getValue(text2);
+                    string toolbarKey = bands[i].getChildControl().getText();
+                    Toolbar toolbar = (Toolbar)this.toolbars.get(toolbarKey);
+                    string profileKey = new StringBuffer().append(this.getToolbarProfilePrefix()).append(toolbarKey).ToString();
+                    Profile profile = (Profile)userProfile.getValue(profileKey);
                     if (profile != null)
                     {
                         int index = bands[i].getIndex();
@@ -2203,7 +2203,7 @@ namespace com.renvonix.ui
                         profile.setValue("width", new Integer(width));
                         profile.setValue("bandbreak", new Boolean(bandBreak));
                         profile.setValue("band index", new Integer(index));
-                        userProfile.setValue(text2, profile);
+                        userProfile.setValue(profileKey, profile);
                     }
                 }
             }
@@ -2299,9 +2299,9 @@ namespace com.renvonix.ui
         /// </summary>
         private Control splitControls(Sequence controls)
         {
-            int num = controls.size();
+            int controlCount = controls.size();
             Control result;
-            switch (num)
+            switch (controlCount)
             {
                 case 1:
                     result = (Control)controls.at(0);
@@ -2326,31 +2326,31 @@ namespace com.renvonix.ui
         /// </summary>
         private Control tabifyControls(Sequence controls)
         {
-            int num = ((Container)controls).size();
+            int controlCount = ((Container)controls).size();
             Control result;
-            if (num == 1)
+            if (controlCount == 1)
             {
                 result = (Control)controls.front();
             }
             else
             {
-                TabPage[] array = new TabPage[num];
+                TabPage[] tabPages = new TabPage[controlCount];
                 Enumeration enumeration = ((Container)controls).elements();
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < controlCount; i++)
                 {
                     Control control = (Control)enumeration.nextElement();
-                    array[i] = new TabPage();
+                    tabPages[i] = new TabPage();
                     control.setDock(5);
                     control.setVisible(true);
-                    array[i].setNewControls(new Control[]
+                    tabPages[i].setNewControls(new Control[]
 					{
 						control
 					});
-                    array[i].setText(control.getText());
+                    tabPages[i].setText(control.getText());
                 }
                 TabControl tabControl = new FlatTabControl();
                 tabControl.setAlignment(1);
-                tabControl.setTabs(array);
+                tabControl.setTabs(tabPages);
                 result = tabControl;
             }
             return result;
@@ -2414,11 +2414,11 @@ namespace com.renvonix.ui
             if (creationProps != null && creationProps.getSize() != null)
             {
                 Point size = creationProps.getSize();
-                double num = (double)GraphicsHelper.getLogicalScalingX();
-                double num2 = (double)GraphicsHelper.getLogicalScalingY();
+                double savedScalingX = (double)GraphicsHelper.getLogicalScalingX();
+                double savedScalingY = (double)GraphicsHelper.getLogicalScalingY();
                 // Auto-scaling is turned off when the logical scaling is not 1, so the stored
                 // pixel size is not scaled again.
-                if (System.Math.Abs(1.0 - num) > 0.01 || System.Math.Abs(1.0 - num2) > 0.01)
+                if (System.Math.Abs(1.0 - savedScalingX) > 0.01 || System.Math.Abs(1.0 - savedScalingY) > 0.01)
                 {
                     this.setAutoScale(false);
                 }
@@ -2430,35 +2430,35 @@ namespace com.renvonix.ui
                 // 85% of each side; wider ones (ratio 1.3 or more) use 85% of the height and a 4:3
                 // width. For example, a 1920×1080 area gives 918 high by 1224 wide. Anything under
                 // 800×600 becomes 800×600.
-                int[] array = new int[4];
-                User32.SystemParametersInfo(48, 0, array, 0);
-                int num5 = array[2];
-                int num6 = array[3];
-                int num7 = 0;
-                int num8 = 0;
-                double num9 = 1.0 * (double)num5 / (1.0 * (double)num6);
-                if (num9 < 1.3)
+                int[] workArea = new int[4];
+                User32.SystemParametersInfo(48, 0, workArea, 0);
+                int workAreaWidth = workArea[2];
+                int workAreaHeight = workArea[3];
+                int windowWidth = 0;
+                int windowHeight = 0;
+                double aspectRatio = 1.0 * (double)workAreaWidth / (1.0 * (double)workAreaHeight);
+                if (aspectRatio < 1.3)
                 {
-                    num7 = (int)java.lang.Math.round(num5 * 0.85);
-                    num8 = (int)java.lang.Math.round(num6 * 0.85);
+                    windowWidth = (int)java.lang.Math.round(workAreaWidth * 0.85);
+                    windowHeight = (int)java.lang.Math.round(workAreaHeight * 0.85);
                 }
                 else
                 {
-                    num8 = (int)java.lang.Math.round(num6 * 0.85);
-                    num7 = (int)java.lang.Math.round(num8 * 4.0 / 3.0);
+                    windowHeight = (int)java.lang.Math.round(workAreaHeight * 0.85);
+                    windowWidth = (int)java.lang.Math.round(windowHeight * 4.0 / 3.0);
                 }
-                if (num8 < 600 || num7 < 800)
+                if (windowHeight < 600 || windowWidth < 800)
                 {
-                    num8 = 600;
-                    num7 = 800;
+                    windowHeight = 600;
+                    windowWidth = 800;
                 }
-                double num10 = (double)GraphicsHelper.getLogicalScalingX();
-                double num11 = (double)GraphicsHelper.getLogicalScalingY();
-                if (System.Math.Abs(1.0 - num10) > 0.01 || System.Math.Abs(1.0 - num11) > 0.01)
+                double scalingX = (double)GraphicsHelper.getLogicalScalingX();
+                double scalingY = (double)GraphicsHelper.getLogicalScalingY();
+                if (System.Math.Abs(1.0 - scalingX) > 0.01 || System.Math.Abs(1.0 - scalingY) > 0.01)
                 {
                     this.setAutoScale(false);
                 }
-                this.setSize(num7, num8);
+                this.setSize(windowWidth, windowHeight);
             }
         }
         [JavaInterfaces("1;com/fenvovio/jgl/BinaryPredicate;"), JavaFlags(34), Inner]
@@ -2691,22 +2691,22 @@ namespace com.renvonix.ui
                 {
                     if (com.renvonix.client.ClientContext.isClassInitialized())
                     {
-                        bool flag = false;
+                        bool toolbarsRebuilt = false;
                         Profile userProfile = com.renvonix.client.ClientContext.getSingleton().getUserProfile();
                         string toolbarProfilePrefix = this.browser.getToolbarProfilePrefix();
                         if (toolbarProfilePrefix != null && StringImpl.length(toolbarProfilePrefix) > 0)
                         {
-                            string text = StringImpl.substring(toolbarProfilePrefix, 0, StringImpl.length(toolbarProfilePrefix) - 1);
-                            if (StringImpl.equalsIgnoreCase(((NameValuePair)argument).getName(), text))
+                            string toolbarListKey = StringImpl.substring(toolbarProfilePrefix, 0, StringImpl.length(toolbarProfilePrefix) - 1);
+                            if (StringImpl.equalsIgnoreCase(((NameValuePair)argument).getName(), toolbarListKey))
                             {
                                 this.browser.rebuildToolbars(userProfile);
-                                flag = true;
+                                toolbarsRebuilt = true;
                             }
                         }
-                        if (!flag)
+                        if (!toolbarsRebuilt)
                         {
-                            string text2 = new StringBuffer().append("Custom Toolbar Definitions").append('\\').append("Toolbar IDS").ToString();
-                            if (StringImpl.equalsIgnoreCase(((NameValuePair)argument).getName(), text2))
+                            string customToolbarIdsKey = new StringBuffer().append("Custom Toolbar Definitions").append('\\').append("Toolbar IDS").ToString();
+                            if (StringImpl.equalsIgnoreCase(((NameValuePair)argument).getName(), customToolbarIdsKey))
                             {
                                 this.browser.rebuildToolbars(userProfile);
                             }

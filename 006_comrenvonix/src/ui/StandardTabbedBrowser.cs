@@ -180,8 +180,8 @@ namespace com.renvonix.ui {
 				initialize("ViewCommandAdapter" + tabPage.GetHashCode(), null);
 			}
 			public override String getMenuText() {
-				String text = ((Control) tabPage).getText();
-				return text;
+				String tabText = ((Control) tabPage).getText();
+				return tabText;
 			}
 			public override MenuCommand newCommand(String resourceID) {
 				MenuCommand command = new SelectTabCommand(this);
@@ -217,8 +217,8 @@ namespace com.renvonix.ui {
 				initialize("TabCommandAdapter" + tabPage.GetHashCode(), subAdapters);
 			}
 			public override String getMenuText() {
-				String text = ((Control) tabPage).getText();
-				return text;
+				String tabText = ((Control) tabPage).getText();
+				return tabText;
 			}
 		}
  

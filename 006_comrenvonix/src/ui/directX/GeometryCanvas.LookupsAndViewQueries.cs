@@ -300,12 +300,12 @@ namespace com.renvonix.ui.directX
 					ForwardIterator iter = figureOverlays.start();
 					while (!iter.atEnd())
 					{
-						Object obj = iter.nextElement();
-						if (obj is HotSpot)
+						Object figureOverlay = iter.nextElement();
+						if (figureOverlay is HotSpot)
 						{
-							HotSpot hotSpot = (HotSpot) obj;
+							HotSpot hotSpot = (HotSpot) figureOverlay;
 							if (hotSpot.isHit(x, y))
-								s.add(obj);
+								s.add(figureOverlay);
 						}
 					}
 				}

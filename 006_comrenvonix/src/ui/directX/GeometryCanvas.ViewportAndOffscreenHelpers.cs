@@ -27,7 +27,7 @@ namespace com.renvonix.ui.directX {
 			if (this.isShowingErrorDialog) {
 			} else {
 				com.ms.wfc.ui.Point point;
-				bool flag2;
+				bool needsNewViewport;
 				try {
 					point = this.getSize();
 					// A zero or negative size, such as a minimized window, creates nothing and
@@ -35,15 +35,15 @@ namespace com.renvonix.ui.directX {
 					if (point.x <= 0 || point.y <= 0) {
 						return;
 					}
-					bool flag3;
+					bool hasNoViewport;
 					if (this.viewport == 0) {
-						flag3 = true;
+						hasNoViewport = true;
 					} else {
-						flag3 = false;
+						hasNoViewport = false;
 					}
-					flag2 = flag3;
-					this.createViewport = flag2;
-					if (!flag2) {
+					needsNewViewport = hasNoViewport;
+					this.createViewport = needsNewViewport;
+					if (!needsNewViewport) {
 						// A size change means the surface no longer fits the control.
 						// releaseOffscreenResources saves the clipping plane and scene transform
 						// first, so the rebuilt viewport looks the same.
@@ -264,12 +264,12 @@ namespace com.renvonix.ui.directX {
 		}
 		
 		private void drawStatusText() {
-			bool flag = false;
+			bool hasVisibleStatusText = false;
 			Enumeration enumeration = this.statusTextMap.elements();
-			while (!flag && enumeration.hasMoreElements()) {
+			while (!hasVisibleStatusText && enumeration.hasMoreElements()) {
 				StatusText statusText = (StatusText)enumeration.nextElement();
 				if (statusText.getVisible() && !statusText.isNull()) {
-					flag = true;
+					hasVisibleStatusText = true;
 				}
 			}
 		}
@@ -316,24 +316,24 @@ namespace com.renvonix.ui.directX {
 			}
 			this.startOffscreenRendering();
 			string longestLine = "";
-			int num = 0;
+			int lineCount = 0;
 			com.ms.wfc.ui.Point size = new com.ms.wfc.ui.Point();
 			StringTokenizer stringTokenizer = new StringTokenizer(text, "\n");
 			if (!stringTokenizer.hasMoreTokens()) {
 				size = this.offscreenGraphics.getTextSize(text);
 			} else {
 				while (stringTokenizer.hasMoreTokens()) {
-					string text2 = stringTokenizer.nextToken();
-					if (com.ms.vjsharp.lang.StringImpl.length(text2) > com.ms.vjsharp.lang.StringImpl.length(longestLine)) {
-						longestLine = text2;
+					string textLine = stringTokenizer.nextToken();
+					if (com.ms.vjsharp.lang.StringImpl.length(textLine) > com.ms.vjsharp.lang.StringImpl.length(longestLine)) {
+						longestLine = textLine;
 					}
-					num++;
+					lineCount++;
 				}
 				size = this.offscreenGraphics.getTextSize(longestLine);
 				// The height is the height of the longest line times the number of lines. The
 				// width comes from the line with the most characters, which is not always the
 				// widest line in a proportional font.
-				size.y *= num;
+				size.y *= lineCount;
 			}
 			this.stopOffscreenRendering();
 			return size;
@@ -342,22 +342,22 @@ namespace com.renvonix.ui.directX {
 		private com.ms.wfc.ui.Point getMultilineTextSizeLocal(Font font, string text, double verticalScale) {
 			com.ms.wfc.ui.Graphics graphics = this.createGraphics();
 			graphics.setFont(font);
-			string text2 = "";
-			int num = 0;
+			string longestLine = "";
+			int lineCount = 0;
 			com.ms.wfc.ui.Point result = new com.ms.wfc.ui.Point();
 			StringTokenizer stringTokenizer = new StringTokenizer(text, "\n");
 			if (!stringTokenizer.hasMoreTokens()) {
 				result = graphics.getTextSize(text);
 			} else {
 				while (stringTokenizer.hasMoreTokens()) {
-					string text3 = stringTokenizer.nextToken();
-					if (com.ms.vjsharp.lang.StringImpl.length(text3) > com.ms.vjsharp.lang.StringImpl.length(text2)) {
-						text2 = text3;
+					string textLine = stringTokenizer.nextToken();
+					if (com.ms.vjsharp.lang.StringImpl.length(textLine) > com.ms.vjsharp.lang.StringImpl.length(longestLine)) {
+						longestLine = textLine;
 					}
-					num++;
+					lineCount++;
 				}
-				result = graphics.getTextSize(text2);
-				result.y *= num;
+				result = graphics.getTextSize(longestLine);
+				result.y *= lineCount;
 			}
 			graphics.dispose();
 			// Adding 0.5 rounds the scaled height to the nearest pixel instead of truncating it.
@@ -378,14 +378,14 @@ namespace com.renvonix.ui.directX {
 		}
 		
 		private bool handleControllerMessages(Message message) {
-			bool flag = false;
+			bool messageHandled = false;
 			try {
 				ForwardIterator forwardIterator = this.initializedControllers.start();
 				// The first controller that handles the message stops the loop. A thrown exception
 				// is logged and reported as not handled.
-				while (forwardIterator.hasMoreElements() && !flag) {
+				while (forwardIterator.hasMoreElements() && !messageHandled) {
 					IControllerExtension controllerExtension = (IControllerExtension)forwardIterator.nextElement();
-					flag = controllerExtension.handleMessage(this, message);
+					messageHandled = controllerExtension.handleMessage(this, message);
 				}
 			}
 			catch (System.Exception __exception) {
@@ -393,7 +393,7 @@ namespace com.renvonix.ui.directX {
 				java.lang.Throwable t = ex;
 				ApplicationContext.logException(t);
 			}
-			return flag;
+			return messageHandled;
 		}
 		
 		private void implementZoom(double zoomScaleFactor, PointUV newCenter) {
@@ -497,28 +497,28 @@ namespace com.renvonix.ui.directX {
 				return;
 			}
 			this.lightGroups = new Array();
-			Array array = new Array();
-			array.pushBack(LightDescription.newAmbientLightDescription(GROUP1_AMBIENT_COLOR));
-			array.pushBack(LightDescription.newDirectionalLightDescription(GROUP1_LIGHT1_DIFFUSE_COLOR, GROUP1_LIGHT1_SPECULAR_COLOR, GROUP1_LIGHT1_DIRECTION, true));
+			Array group1Lights = new Array();
+			group1Lights.pushBack(LightDescription.newAmbientLightDescription(GROUP1_AMBIENT_COLOR));
+			group1Lights.pushBack(LightDescription.newDirectionalLightDescription(GROUP1_LIGHT1_DIFFUSE_COLOR, GROUP1_LIGHT1_SPECULAR_COLOR, GROUP1_LIGHT1_DIRECTION, true));
 
-			Array array2 = new Array();
-			array2.pushBack(LightDescription.newAmbientLightDescription(GROUP2_AMBIENT_COLOR));
-			array2.pushBack(LightDescription.newDirectionalLightDescription(GROUP2_LIGHT1_DIFFUSE_COLOR, GROUP2_LIGHT1_SPECULAR_COLOR, GROUP2_LIGHT1_DIRECTION, true));
-			array2.pushBack(LightDescription.newDirectionalLightDescription(GROUP2_LIGHT2_DIFFUSE_COLOR, GROUP2_LIGHT2_SPECULAR_COLOR, GROUP2_LIGHT2_DIRECTION, true));
-			Array array3 = new Array();
+			Array group2Lights = new Array();
+			group2Lights.pushBack(LightDescription.newAmbientLightDescription(GROUP2_AMBIENT_COLOR));
+			group2Lights.pushBack(LightDescription.newDirectionalLightDescription(GROUP2_LIGHT1_DIFFUSE_COLOR, GROUP2_LIGHT1_SPECULAR_COLOR, GROUP2_LIGHT1_DIRECTION, true));
+			group2Lights.pushBack(LightDescription.newDirectionalLightDescription(GROUP2_LIGHT2_DIFFUSE_COLOR, GROUP2_LIGHT2_SPECULAR_COLOR, GROUP2_LIGHT2_DIRECTION, true));
+			Array group3Lights = new Array();
 
-			array3.pushBack(LightDescription.newAmbientLightDescription(GROUP1_AMBIENT_COLOR));
-			array3.pushBack(LightDescription.newDirectionalLightDescription(GROUP3_LIGHT1_DIFFUSE_COLOR, GROUP3_LIGHT1_SPECULAR_COLOR, GROUP3_LIGHT1_DIRECTION, true));
-			array3.pushBack(LightDescription.newDirectionalLightDescription(GROUP3_LIGHT2_DIFFUSE_COLOR, GROUP3_LIGHT2_SPECULAR_COLOR, GROUP3_LIGHT2_DIRECTION, true));
-			array3.pushBack(LightDescription.newDirectionalLightDescription(GROUP3_LIGHT3_DIFFUSE_COLOR, GROUP3_LIGHT3_SPECULAR_COLOR, GROUP3_LIGHT3_DIRECTION, true));
+			group3Lights.pushBack(LightDescription.newAmbientLightDescription(GROUP1_AMBIENT_COLOR));
+			group3Lights.pushBack(LightDescription.newDirectionalLightDescription(GROUP3_LIGHT1_DIFFUSE_COLOR, GROUP3_LIGHT1_SPECULAR_COLOR, GROUP3_LIGHT1_DIRECTION, true));
+			group3Lights.pushBack(LightDescription.newDirectionalLightDescription(GROUP3_LIGHT2_DIFFUSE_COLOR, GROUP3_LIGHT2_SPECULAR_COLOR, GROUP3_LIGHT2_DIRECTION, true));
+			group3Lights.pushBack(LightDescription.newDirectionalLightDescription(GROUP3_LIGHT3_DIFFUSE_COLOR, GROUP3_LIGHT3_SPECULAR_COLOR, GROUP3_LIGHT3_DIRECTION, true));
 
-			this.lightGroups.pushBack(array);
-			this.lightGroups.pushBack(array2);
-			this.lightGroups.pushBack(array3);
-			Array array4 = this.getCustomLightGroups();
-			if (array4 != null) {
-				for (int i = 0; i < array4.size(); i++) {
-					object obj = array4.at(i);
+			this.lightGroups.pushBack(group1Lights);
+			this.lightGroups.pushBack(group2Lights);
+			this.lightGroups.pushBack(group3Lights);
+			Array customLightGroups = this.getCustomLightGroups();
+			if (customLightGroups != null) {
+				for (int i = 0; i < customLightGroups.size(); i++) {
+					object obj = customLightGroups.at(i);
 					// Custom groups replace the built-in groups by index, and non-array entries
 					// are skipped. Indexes beyond the three built-in groups depend on how put
 					// treats them.
@@ -609,16 +609,16 @@ namespace com.renvonix.ui.directX {
 							this.cachedSet.validate();
 						}
 					} else {
-						bool flag;
+						bool redrawSets;
 						// The background and cached sets are redrawn only if something is invalid
 						// or forceUpdate is set. Otherwise only the cached surface is flipped
 						// back.
 						if (!this.forceUpdate && !this.backgroundSet.isInvalid() && !this.cachedSet.isInvalid()) {
-							flag = false;
+							redrawSets = false;
 						} else {
-							flag = true;
+							redrawSets = true;
 						}
-						if (flag) {
+						if (redrawSets) {
 							this.onscreenOverlays.clear();
 							if (clearViewport) {
 								this.dxContext.clearViewport(this.viewport);
@@ -645,16 +645,16 @@ namespace com.renvonix.ui.directX {
 								}
 							}
 							this.renderSet(this.backgroundSet, false, true);
-							bool flag2 = false;
+							bool cacheSetRemediallyFirst = false;
 							if (clearViewport) {
 								com.ms.wfc.ui.Control topLevelControl = this.getTopLevelControl();
 								// The top-level browser can ask for the cached set to be drawn
 								// after its remedial pass instead of before it.
 								if (topLevelControl is EngineeringBrowser) {
-									flag2 = ((EngineeringBrowser)topLevelControl).renderCacheSetRemediallyFirst();
+									cacheSetRemediallyFirst = ((EngineeringBrowser)topLevelControl).renderCacheSetRemediallyFirst();
 								}
 							}
-							if (clearViewport && !flag2) {
+							if (clearViewport && !cacheSetRemediallyFirst) {
 								this.renderSet(this.cachedSet, false, false);
 							}
 							if (this.wantRemedial) {
@@ -678,7 +678,7 @@ namespace com.renvonix.ui.directX {
 								}
 							}
 							if (clearViewport) {
-								if (flag2) {
+								if (cacheSetRemediallyFirst) {
 									this.renderSet(this.cachedSet, false, false);
 								}
 							}
@@ -763,11 +763,11 @@ namespace com.renvonix.ui.directX {
 		
 		private void startForegroundRendering() {
 			if (this.getHandleCreated()) {
-				int num;
+				int previousLevel;
 				// This is a nesting counter. The graphics object is created only at depth 0 and
 				// disposed only when the count returns to 0, so every start needs a matching stop.
-				this.foregroundLevel = (num = this.foregroundLevel) + 1;
-				if (num == 0) {
+				this.foregroundLevel = (previousLevel = this.foregroundLevel) + 1;
+				if (previousLevel == 0) {
 					this.foregroundGraphics = this.createGraphics();
 					this.foregroundDC = this.foregroundGraphics.getHandle();
 				}

@@ -380,12 +380,12 @@ public partial class MeshAdapter:IVisualAdapter
         // used.
         if (this.faceData == null && this.handle != 0)
         {
-			System.Array array1, array2;
+			System.Array vertexData, faceIndexData;
 			float[] floatArray;
-			array1 = new float[0];
-			array2 = new int[0];
-			this.dxContext.getMeshData(this.handle, ref array1, ref array2);
-			floatArray = (float[])array1;
+			vertexData = new float[0];
+			faceIndexData = new int[0];
+			this.dxContext.getMeshData(this.handle, ref vertexData, ref faceIndexData);
+			floatArray = (float[])vertexData;
 			// With no vertex data, empty arrays are cached so the mesh is not queried again.
 			if (floatArray == null)
 			{
@@ -396,16 +396,16 @@ public partial class MeshAdapter:IVisualAdapter
 			{
 			    this.vertices	= GeometryContext.floatsAsPointXYZs(floatArray);
 			    // The face data is copied before the temporary arrays are cleared below.
-			    this.faceData   = array2 != null ? (int[])array2.Clone() : null;
+			    this.faceData   = faceIndexData != null ? (int[])faceIndexData.Clone() : null;
 			}
 
-			if (array1 != null)
+			if (vertexData != null)
 			{
-			    ((System.Collections.IList) array1).Clear();
+			    ((System.Collections.IList) vertexData).Clear();
 			}
-			if (array2 != null)
+			if (faceIndexData != null)
 			{
-			    ((System.Collections.IList) array2).Clear();
+			    ((System.Collections.IList) faceIndexData).Clear();
 			}
 
         }
