@@ -32,9 +32,9 @@ namespace com.renvonix.admin
 			Enumeration keys = attendeeStatusMap.keys();
 			while (keys.hasMoreElements())
 				v.addElement(keys.nextElement());
-            BoundUser[] array = new BoundUser[v.size()];
-			v.copyInto(array);
-			return array;
+            BoundUser[] attendees = new BoundUser[v.size()];
+			v.copyInto(attendees);
+			return attendees;
 		}
 		
 		public virtual AppointmentAttendeeStatus getAttendeeStatus(BoundUser user)

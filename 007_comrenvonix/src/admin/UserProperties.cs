@@ -25,11 +25,11 @@ namespace com.renvonix.admin
             {
 				// The enumeration order is that of the hash set, so the array order is not stable
 				// between runs.
-				UserPropertyXmlWrapper[] array = new UserPropertyXmlWrapper[new java.lang.Integer(propertySet.size()).intValue()];
+				UserPropertyXmlWrapper[] wrappers = new UserPropertyXmlWrapper[new java.lang.Integer(propertySet.size()).intValue()];
                 java.util.Enumeration enumerator = propertySet.elements();
-                for (int i = 0; i < array.Length; ++i) 
-                    array[i] = new UserPropertyXmlWrapper((UserProperty)enumerator.nextElement());
-                return array;
+                for (int i = 0; i < wrappers.Length; ++i) 
+                    wrappers[i] = new UserPropertyXmlWrapper((UserProperty)enumerator.nextElement());
+                return wrappers;
             }
             set
             {

@@ -21,18 +21,18 @@ namespace com.renvonix.design
 		}
 		public override bool canCommit()
 		{
-			bool flag = false;
+			bool sameMember = false;
 			// Cannot commit only when both members are set and equal and the points coincide
 			if (point1Member != null && point2Member != null)
 			{
 				// If either member is null this stays false, so equal points alone never block
 				// commit.
-				flag = point1Member.Equals(point2Member);
+				sameMember = point1Member.Equals(point2Member);
 			}
 			// Points are compared as returned by makePoint, without member transforms, so equal
 			// coordinates on different members still commit.
-			bool flag2 = makePoint(point1).Equals(makePoint(point2));
-			return !(flag2 && flag);
+			bool samePoint = makePoint(point1).Equals(makePoint(point2));
+			return !(samePoint && sameMember);
 		}
 		public  virtual com.renvonix.net.IRemote getPoint1()
 		{

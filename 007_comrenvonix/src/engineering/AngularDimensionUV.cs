@@ -147,16 +147,16 @@ namespace com.renvonix.engineering
 
 		public override Sequence getAxisHolders()
 		{
-			Array array = new Array();
+			Array axisHolders = new Array();
 			if (this.startAxisHolder != null)
 			{
-				array.add(this.startAxisHolder);
+				axisHolders.add(this.startAxisHolder);
 			}
 			if (this.endAxisHolder != null)
 			{
-				array.add(this.endAxisHolder);
+				axisHolders.add(this.endAxisHolder);
 			}
-			Sequence result = array;
+			Sequence result = axisHolders;
 			return result;
 		}
 
@@ -168,8 +168,8 @@ namespace com.renvonix.engineering
 
 		public override Sequence getDoubleValueHolders()
 		{
-			Array array = new Array();
-			Sequence result = array;
+			Array doubleValueHolders = new Array();
+			Sequence result = doubleValueHolders;
 			return result;
 		}
 
@@ -223,16 +223,16 @@ namespace com.renvonix.engineering
 
 		public override Sequence getPointHolders()
 		{
-			Array array = new Array();
+			Array pointHolders = new Array();
 			if (this.startPointHolder != null)
 			{
-				array.add(this.startPointHolder);
+				pointHolders.add(this.startPointHolder);
 			}
 			if (this.endPointHolder != null)
 			{
-				array.add(this.endPointHolder);
+				pointHolders.add(this.endPointHolder);
 			}
-			Sequence result = array;
+			Sequence result = pointHolders;
 			return result;
 		}
 
@@ -739,16 +739,16 @@ namespace com.renvonix.engineering
 				this.dimEndAxis = dimEndAxis;
 				this.dimArrowScale = dimArrowScale;
 				AngularDimensionUV.FigureMaker figureMaker = this;
-				int num;
+				int parallel;
 				if (dimension.getAnnotationPlacement() == 0)
 				{
-					num = 0;
+					parallel = 0;
 				}
 				else
 				{
-					num = 1;
+					parallel = 1;
 				}
-				figureMaker.parallelText = (num != 0);
+				figureMaker.parallelText = (parallel != 0);
 				this.aboveLine = (dimension.getAnnotationPlacement() == 2);
 			}
 
@@ -1012,29 +1012,29 @@ namespace com.renvonix.engineering
 						// Example: arrowhead 2.5 and expandScale 1 need an arc longer than 5.
 						this.canFitInside = this.arc.getLength() > this.arrowheadLength * 2d * this.dimension.expandScale;
 						AngularDimensionUV.FigureMaker figureMaker2 = this;
-						int num;
+						int fitsOutside;
 						// Arrowheads fit outside when one arrowhead is no longer than the arc
 						// diameter.
 						if (this.arrowheadLength <= this.dimension.dimensionArcRadius * 2d)
 						{
-							num = 1;
+							fitsOutside = 1;
 						}
 						else
 						{
-							num = 0;
+							fitsOutside = 0;
 						}
-						figureMaker2.canFitOutside = (num != 0);
+						figureMaker2.canFitOutside = (fitsOutside != 0);
 						AngularDimensionUV.FigureMaker figureMaker3 = this;
-						int num2;
+						int overshootFits;
 						if (this.dimensionLineOvershoot <= this.dimension.dimensionArcRadius * 2d)
 						{
-							num2 = 1;
+							overshootFits = 1;
 						}
 						else
 						{
-							num2 = 0;
+							overshootFits = 0;
 						}
-						figureMaker3.canDrawDimensionOvershoot = (num2 != 0);
+						figureMaker3.canDrawDimensionOvershoot = (overshootFits != 0);
 						this.isFirstTextClipPointInsideArc = false;
 						this.isSecondTextClipPointInsideArc = false;
 						if (this.canFitInside)
@@ -1134,29 +1134,29 @@ namespace com.renvonix.engineering
 			private CircularArcUV getShortestDimensionArc(PointUV centerPoint, PointUV firstArrowPoint, PointUV secondArrowPoint, PointUV firstTextClipPoint, PointUV secondTextClipPoint)
 			{
 				AngularDimensionUV.FigureMaker figureMaker = this;
-				PointUV[] array = new PointUV[2];
-				array[0] = firstArrowPoint;
-				array[1] = secondArrowPoint;
-				PointUV[] array2 = new PointUV[2];
-				array2[0] = firstTextClipPoint;
-				array2[1] = secondTextClipPoint;
-				bool[] array3 = new bool[2];
-				array3[0] = true;
-				array3[1] = false;
+				PointUV[] arrowPoints = new PointUV[2];
+				arrowPoints[0] = firstArrowPoint;
+				arrowPoints[1] = secondArrowPoint;
+				PointUV[] textClipPoints = new PointUV[2];
+				textClipPoints[0] = firstTextClipPoint;
+				textClipPoints[1] = secondTextClipPoint;
+				bool[] rightHandOptions = new bool[2];
+				rightHandOptions[0] = true;
+				rightHandOptions[1] = false;
 				for (int i = 0; i < 2; i++)
 				{
 					for (int j = 0; j < 2; j++)
 					{
 						for (int k = 0; k < 2; k++)
 						{
-							if (figureMaker.findNeighborPoints(centerPoint, array[j], array2[k], array3[i], array[(j + 1) % 2], array2[(k + 1) % 2]))
+							if (figureMaker.findNeighborPoints(centerPoint, arrowPoints[j], textClipPoints[k], rightHandOptions[i], arrowPoints[(j + 1) % 2], textClipPoints[(k + 1) % 2]))
 							{
-								CircularArcUV result = new CircularArcUV(centerPoint, array[j], array2[k], array3[i]);
+								CircularArcUV result = new CircularArcUV(centerPoint, arrowPoints[j], textClipPoints[k], rightHandOptions[i]);
 								return result;
 							}
-							if (figureMaker.findNeighborPoints(centerPoint, array2[k], array[j], array3[i], array2[(k + 1) % 2], array[(j + 1) % 2]))
+							if (figureMaker.findNeighborPoints(centerPoint, textClipPoints[k], arrowPoints[j], rightHandOptions[i], textClipPoints[(k + 1) % 2], arrowPoints[(j + 1) % 2]))
 							{
-								CircularArcUV result = new CircularArcUV(centerPoint, array2[k], array[j], array3[i]);
+								CircularArcUV result = new CircularArcUV(centerPoint, textClipPoints[k], arrowPoints[j], rightHandOptions[i]);
 								return result;
 							}
 						}

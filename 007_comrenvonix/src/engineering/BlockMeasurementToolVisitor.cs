@@ -365,12 +365,12 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
     public override void setMeasurementSummary(Sequence subjects, bool isProjected, PlaneXYZ plane) {
         this.measurementPreviewData.removeAll();
         {
-            int num = subjects.size();
-            if (num == 0) {
+            int subjectCount = subjects.size();
+            if (subjectCount == 0) {
                 this.measurementSummary = null;
                 return;
             }
-            if (num == 1) {
+            if (subjectCount == 1) {
                 this.measurementSummary = (Sequence)propertyFactory.newInstance(subjects.front());
                 return;
             }

@@ -272,7 +272,7 @@ namespace com.renvonix.engineering
 			}
 
 			{
-				double num = 0.0;
+				double verticalOffset = 0.0;
 				switch (ant)
 				{
 					case 1: 
@@ -289,15 +289,15 @@ namespace com.renvonix.engineering
 						return op.offset(direction.scale(getGappedTextBox().getWidth() / 2.0));
 					
 				}
-				// Other placements step one scaled shoulder length toward the center side. num is
+				// Other placements step one scaled shoulder length toward the center side. verticalOffset is
 				// always 0 here.
 				switch (self.getTextOffsetAngle().getQuadrant())
 				{
 					case 1: 
 					case 4: 						
-						return new PointUV(ep.u - getShoulderLength() * paperSpaceScale, ep.v - num);
+						return new PointUV(ep.u - getShoulderLength() * paperSpaceScale, ep.v - verticalOffset);
 				}
-				return new PointUV(ep.u + getShoulderLength() * paperSpaceScale, ep.v - num);
+				return new PointUV(ep.u + getShoulderLength() * paperSpaceScale, ep.v - verticalOffset);
 			}
 		}
 		

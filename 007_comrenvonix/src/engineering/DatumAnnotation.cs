@@ -138,25 +138,25 @@ namespace com.renvonix.engineering
 		
 		public override bool isLeaderToTheRight()
 		{
-			int flag;
+			int right;
 			// Null or a u of exactly zero counts as not to the right.
 			if ((getAttachmentPoint() == null) || (!(getAttachmentPoint().u > 0.0)))
-				flag = 0;
+				right = 0;
 			else
-				flag = 1;
-			bool toTheRight = flag != 0;
+				right = 1;
+			bool toTheRight = right != 0;
 			
 			return toTheRight;
 		}
 		
 		public override bool isLeaderToTheCenter()
 		{
-			int flag;
+			int centered;
 			if ((getAttachmentPoint() == null) || getAttachmentPoint().u != 0)
-				flag = 0;
+				centered = 0;
 			else
-				flag = 1;
-			bool toTheCenter = flag != 0;
+				centered = 1;
+			bool toTheCenter = centered != 0;
 			
 			return toTheCenter;
 		}
@@ -234,12 +234,12 @@ namespace com.renvonix.engineering
 		{
 			DatumAnnotation datum = this;
 			datum.setupAttachmentAndBendSettings(); // Set these anew
-			int flag;
+			int bent;
 			if (suppressBentLeader || (!bentLeader()))
-				flag = 0;
+				bent = 0;
 			else
-				flag = 1;
-			bool showBent = flag != 0;
+				bent = 1;
+			bool showBent = bent != 0;
 			return showBent;
 		}
 		
@@ -385,14 +385,14 @@ namespace com.renvonix.engineering
 			{ // If it is a user defined attach point offset, do not show bent lead for top or bottom locations
 				DatumAnnotation current = this;
 				
-				int flag;
+				int suppress;
 				// Indices 6 and 7 are side midpoints where the leader meets the frame straight on,
 				// so bending is suppressed.
 				if ((attachPoint != 6) && (attachPoint != 7))
-					flag = 0;
+					suppress = 0;
 				else
-					flag = 1;
-				current.suppressBentLeader = flag != 0;
+					suppress = 1;
+				current.suppressBentLeader = suppress != 0;
 			}
 		}
 	}

@@ -53,16 +53,16 @@ namespace com.renvonix.engineering
 		public override com.renvonix.geometry.FigureUV getAnnotationFigure()
 		{
 			com.renvonix.geometry.CompositeFigureUV compositeFigureUV = new com.renvonix.geometry.CompositeFigureUV();
-			int num = ((com.fenvovio.jgl.Container)datumRefs).size();
+			int bubbleCount = ((com.fenvovio.jgl.Container)datumRefs).size();
 			// Only point targets show one bubble per datum reference; other target types, or an
 			// empty list, still draw exactly one bubble. E.g. a point target with refs A and B
 			// draws a 7.0 long base line and two circles centred at 1.75 and 5.25.
-			if (targetType != 0 || num == 0)
+			if (targetType != 0 || bubbleCount == 0)
 			{
-				num = 1;
+				bubbleCount = 1;
 			}
-			compositeFigureUV.addFigure(new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV(0D, 0D), new com.renvonix.geometry.PointUV(3.5D * (double)num, 0D)));
-			for (int index = 0; index < num; ++index)
+			compositeFigureUV.addFigure(new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV(0D, 0D), new com.renvonix.geometry.PointUV(3.5D * (double)bubbleCount, 0D)));
+			for (int index = 0; index < bubbleCount; ++index)
 			{
 				compositeFigureUV.addFigure(new com.renvonix.geometry.CircleUV(new com.renvonix.geometry.PointUV(3.5D * (double)index + 1.75D, 0D), 1.75D));
 			}
@@ -103,28 +103,28 @@ namespace com.renvonix.engineering
 			{
 				com.renvonix.geometry.PointXYZ point2 = ((com.renvonix.engineering.Leader)((object)getAllLeaders().front())).getToPoint().getPoint();
 				com.renvonix.geometry.PointUV pointUV = new com.renvonix.geometry.PointUV(point2.x - point.x, point2.y - point.y);
-				double num = getScale() * MILLIMETER_PER_POINTS;
+				double scaleFactor = getScale() * MILLIMETER_PER_POINTS;
 				// With a bent leader the attachment is one end of the base line: the right end
 				// when the leader tip lies past the midpoint of the bubble row, else the origin.
 				// The bubble count here must match getAnnotationFigure's. E.g. 2 refs, scale
 				// factor 1: width 7.0, midpoint 3.5.
 				if (bentLeader())
 				{
-					int num2 = ((com.fenvovio.jgl.Container)datumRefs).size();
-					if (num2 == 0 || targetType != 0 && num2 > 1)
+					int bubbleCount = ((com.fenvovio.jgl.Container)datumRefs).size();
+					if (bubbleCount == 0 || targetType != 0 && bubbleCount > 1)
 					{
-						num2 = 1;
+						bubbleCount = 1;
 					}
-					if (3.5D * (double)num2 * num / 2D < pointUV.u)
+					if (3.5D * (double)bubbleCount * scaleFactor / 2D < pointUV.u)
 					{
-						return new com.renvonix.geometry.PointUV(3.5D * (double)num2 * num, 0D);
+						return new com.renvonix.geometry.PointUV(3.5D * (double)bubbleCount * scaleFactor, 0D);
 					}
 					return com.renvonix.geometry.PointUV.ORIGIN_UV;
 				}
 				// A straight leader starts on the first bubble's rim, where the line from its
 				// centre toward the leader tip crosses the circle.
-				com.renvonix.geometry.LineUV lineUV = new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV(1.75D * num, 0D), pointUV);
-				com.renvonix.geometry.CircleUV circleUV = new com.renvonix.geometry.CircleUV(new com.renvonix.geometry.PointUV(1.75D * num, 0D), 1.75D * num);
+				com.renvonix.geometry.LineUV lineUV = new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV(1.75D * scaleFactor, 0D), pointUV);
+				com.renvonix.geometry.CircleUV circleUV = new com.renvonix.geometry.CircleUV(new com.renvonix.geometry.PointUV(1.75D * scaleFactor, 0D), 1.75D * scaleFactor);
 				com.fenvovio.jgl.Sequence sequence = circleUV.getIntersectionsWithLine(lineUV, false);
 				if (!((com.fenvovio.jgl.Container)sequence).isEmpty())
 				{
@@ -149,14 +149,14 @@ namespace com.renvonix.engineering
 		{
 			com.fenvovio.jgl.Sequence sequence = new com.fenvovio.jgl.Array();
 			com.renvonix.utils.TextBundle textBundle = new com.renvonix.utils.TextBundle(getFont(), 34);
-			int num = ((com.fenvovio.jgl.Container)datumRefs).size();
+			int labelCount = ((com.fenvovio.jgl.Container)datumRefs).size();
 			// Non-point targets label only the first datum reference, matching the single bubble
 			// drawn for them. An empty list produces no reference text.
-			if (targetType != 0 && num > 1)
+			if (targetType != 0 && labelCount > 1)
 			{
-				num = 1;
+				labelCount = 1;
 			}
-			for (int index = 0; index < num; ++index)
+			for (int index = 0; index < labelCount; ++index)
 			{
 				com.renvonix.geometry.PointUV pointUV = new com.renvonix.geometry.PointUV(1.75D + 3.5D * (double)index, -0.75D);
 				com.renvonix.engineering.Text text = new com.renvonix.engineering.Text(pointUV.scale(getScale()), textBundle, datumRefs.at(index).ToString());
@@ -172,18 +172,18 @@ namespace com.renvonix.engineering
 					case 1:
 						{
 							com.renvonix.geometry.PointUV pointUV2 = !displayOutside ? new com.renvonix.geometry.PointUV(1.2D, 0.75D) : new com.renvonix.geometry.PointUV(2.8D, 3D);
-							string text2 = new java.lang.StringBuffer().append(" ").append(targetArea[0]).ToString();
-							com.renvonix.engineering.Text text3 = new com.renvonix.engineering.Text(pointUV2.scale(getScale()), textBundle2, text2);
-							((com.fenvovio.jgl.Container)sequence).add(text3);
+							string areaString = new java.lang.StringBuffer().append(" ").append(targetArea[0]).ToString();
+							com.renvonix.engineering.Text areaText = new com.renvonix.engineering.Text(pointUV2.scale(getScale()), textBundle2, areaString);
+							((com.fenvovio.jgl.Container)sequence).add(areaText);
 							break;
 						}
 					// Rectangular area prints as "width x height" from the two targetArea entries.
 					case 2:
 						{
 							com.renvonix.geometry.PointUV pointUV3 = !displayOutside ? new com.renvonix.geometry.PointUV(1.75D, 0.75D) : new com.renvonix.geometry.PointUV(1.8D, 3D);
-							string text4 = new java.lang.StringBuffer().append(targetArea[0]).append(" x ").append(targetArea[1]).ToString();
-							com.renvonix.engineering.Text text5 = new com.renvonix.engineering.Text(pointUV3.scale(getScale()), textBundle, text4);
-							((com.fenvovio.jgl.Container)sequence).add(text5);
+							string sizeString = new java.lang.StringBuffer().append(targetArea[0]).append(" x ").append(targetArea[1]).ToString();
+							com.renvonix.engineering.Text sizeText = new com.renvonix.engineering.Text(pointUV3.scale(getScale()), textBundle, sizeString);
+							((com.fenvovio.jgl.Container)sequence).add(sizeText);
 							break;
 						}
 				}

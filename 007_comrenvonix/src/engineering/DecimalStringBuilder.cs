@@ -7,36 +7,36 @@ namespace com.renvonix.engineering
 
 		public override string getSegmentString(MeasurementSegmentFormat format, bool suppressUnits)
 		{
-			string text = format.getPrefixString();
+			string segmentText = format.getPrefixString();
 			if (format.hasParenthesis())
 			{
-				text = new java.lang.StringBuffer().append(text).append(" (").ToString();
+				segmentText = new java.lang.StringBuffer().append(segmentText).append(" (").ToString();
 			}
-			int start = com.ms.vjsharp.lang.StringImpl.length(text);
+			int start = com.ms.vjsharp.lang.StringImpl.length(segmentText);
 			if (format.getTrailingPrecision() == 0)
 			{
 				// With no decimals the value is truncated to an int; the 1E-06 nudge keeps values
 				// such as 2.9999999 from showing as 2.
-				text = new java.lang.StringBuffer().append(text).append(com.ms.vjsharp.util.Utilities.doubleToInt(getValue() >= 0D ? getValue() + 1E-06D : getValue() - 1E-06D)).ToString();
+				segmentText = new java.lang.StringBuffer().append(segmentText).append(com.ms.vjsharp.util.Utilities.doubleToInt(getValue() >= 0D ? getValue() + 1E-06D : getValue() - 1E-06D)).ToString();
 			}
 			else
 			{
-				text = new java.lang.StringBuffer().append(text).append(getDecimalString(getValue())).ToString();
+				segmentText = new java.lang.StringBuffer().append(segmentText).append(getDecimalString(getValue())).ToString();
 			}
-			string text2;
-			if (com.ms.vjsharp.lang.StringImpl.indexOf(text, ".") != -1)
+			string decimalDigits;
+			if (com.ms.vjsharp.lang.StringImpl.indexOf(segmentText, ".") != -1)
 			{
-				text2 = com.ms.vjsharp.lang.StringImpl.substring(text, com.ms.vjsharp.lang.StringImpl.indexOf(text, ".") + 1);
+				decimalDigits = com.ms.vjsharp.lang.StringImpl.substring(segmentText, com.ms.vjsharp.lang.StringImpl.indexOf(segmentText, ".") + 1);
 			}
 			else
 			{
-				text2 = "";
+				decimalDigits = "";
 			}
-			// A negative num means the decimal string has more digits than the precision, and the
-			// extra characters are cut off; a positive num is how many zeros may be padded later.
-			// E.g. precision 2, "1.2345" gives num -2 and "1.23".
-			int num = format.getTrailingPrecision() - com.ms.vjsharp.lang.StringImpl.length(text2);
-			text = num >= 0 ? text : com.ms.vjsharp.lang.StringImpl.substring(text, 0, com.ms.vjsharp.lang.StringImpl.length(text) + num);
+			// A negative missingDigits means the decimal string has more digits than the precision, and the
+			// extra characters are cut off; a positive missingDigits is how many zeros may be padded later.
+			// E.g. precision 2, "1.2345" gives missingDigits -2 and "1.23".
+			int missingDigits = format.getTrailingPrecision() - com.ms.vjsharp.lang.StringImpl.length(decimalDigits);
+			segmentText = missingDigits >= 0 ? segmentText : com.ms.vjsharp.lang.StringImpl.substring(segmentText, 0, com.ms.vjsharp.lang.StringImpl.length(segmentText) + missingDigits);
 			double value = getValue();
 			if (!format.getShowLeadingZero())
 			{
@@ -44,54 +44,54 @@ namespace com.renvonix.engineering
 				// becomes ".5". The cut is made where the number starts, after any prefix and parenthesis.
 				if (value < 0D && System.Math.Abs(value) < 1D)
 				{
-					text = new java.lang.StringBuffer().append(com.ms.vjsharp.lang.StringImpl.substring(text, 0, start)).append("-").append(com.ms.vjsharp.lang.StringImpl.substring(text, start + 2)).ToString();
+					segmentText = new java.lang.StringBuffer().append(com.ms.vjsharp.lang.StringImpl.substring(segmentText, 0, start)).append("-").append(com.ms.vjsharp.lang.StringImpl.substring(segmentText, start + 2)).ToString();
 				}
 				else if (value < 1D && value >= 0D)
 				{
-					text = new java.lang.StringBuffer().append(com.ms.vjsharp.lang.StringImpl.substring(text, 0, start)).append(com.ms.vjsharp.lang.StringImpl.substring(text, start + 1)).ToString();
+					segmentText = new java.lang.StringBuffer().append(com.ms.vjsharp.lang.StringImpl.substring(segmentText, 0, start)).append(com.ms.vjsharp.lang.StringImpl.substring(segmentText, start + 1)).ToString();
 				}
 			}
 			// Trailing zero status 1 always pads; 0 pads fractions but strips the point from whole
 			// numbers; 2 never pads and only strips the point from whole numbers.
 			if (format.getTrailingZerosStatus() == 1)
 			{
-				text = new java.lang.StringBuffer().append(text).append(appendTrailingZeros(num)).ToString();
+				segmentText = new java.lang.StringBuffer().append(segmentText).append(appendTrailingZeros(missingDigits)).ToString();
 			}
 			else if (format.getTrailingZerosStatus() == 0)
 			{
 				if (!isWholeNumber(getValue()))
 				{
-					text = new java.lang.StringBuffer().append(text).append(appendTrailingZeros(num)).ToString();
+					segmentText = new java.lang.StringBuffer().append(segmentText).append(appendTrailingZeros(missingDigits)).ToString();
 				}
-				else if (com.ms.vjsharp.lang.StringImpl.indexOf(text, ".") != -1)
+				else if (com.ms.vjsharp.lang.StringImpl.indexOf(segmentText, ".") != -1)
 				{
-					text = com.ms.vjsharp.lang.StringImpl.substring(text, 0, com.ms.vjsharp.lang.StringImpl.indexOf(text, "."));
+					segmentText = com.ms.vjsharp.lang.StringImpl.substring(segmentText, 0, com.ms.vjsharp.lang.StringImpl.indexOf(segmentText, "."));
 				}
 			}
 			else if (format.getTrailingZerosStatus() == 2)
 			{
-				if (isWholeNumber(getValue()) && com.ms.vjsharp.lang.StringImpl.indexOf(text, ".") != -1)
+				if (isWholeNumber(getValue()) && com.ms.vjsharp.lang.StringImpl.indexOf(segmentText, ".") != -1)
 				{
-					text = com.ms.vjsharp.lang.StringImpl.substring(text, 0, com.ms.vjsharp.lang.StringImpl.indexOf(text, "."));
+					segmentText = com.ms.vjsharp.lang.StringImpl.substring(segmentText, 0, com.ms.vjsharp.lang.StringImpl.indexOf(segmentText, "."));
 				}
 			}
 			// Stripping the leading zero from a value of 0 with no decimals leaves an empty
 			// string, so "0" is put back.
-			if (com.ms.vjsharp.lang.StringImpl.length(text) == 0)
+			if (com.ms.vjsharp.lang.StringImpl.length(segmentText) == 0)
 			{
-				text = "0";
+				segmentText = "0";
 			}
 			if (!suppressUnits && format.getUnitString() != null)
 			{
-				text = new java.lang.StringBuffer().append(text).append(" ").ToString();
-				text = new java.lang.StringBuffer().append(text).append(format.getUnitString()).ToString();
+				segmentText = new java.lang.StringBuffer().append(segmentText).append(" ").ToString();
+				segmentText = new java.lang.StringBuffer().append(segmentText).append(format.getUnitString()).ToString();
 			}
 			if (format.hasParenthesis())
 			{
-				text = new java.lang.StringBuffer().append(text).append(")").ToString();
+				segmentText = new java.lang.StringBuffer().append(segmentText).append(")").ToString();
 			}
-			text = new java.lang.StringBuffer().append(text).append(format.getSuffixString()).ToString();
-			return com.renvonix.executive.locale.Localizer.localizeNumber(text);
+			segmentText = new java.lang.StringBuffer().append(segmentText).append(format.getSuffixString()).ToString();
+			return com.renvonix.executive.locale.Localizer.localizeNumber(segmentText);
 		}
 
 		/// <summary>
@@ -109,32 +109,32 @@ namespace com.renvonix.engineering
 			setValue(inputValue);
 			setRemainder(inputValue - getValue()/format.getPhysicalToDisplayUnitConversionFactor());
 			int trailingPrecision = format.getTrailingPrecision();
-			double num = inputValue * format.getPhysicalToDisplayUnitConversionFactor();
+			double displayValue = inputValue * format.getPhysicalToDisplayUnitConversionFactor();
 			// A segment followed by others, such as feet before inches, shows only the whole part,
 			// and the rest is carried as a remainder for the next segment.
 			if (format.hasFollowingSegments())
 			{
-				setValue(com.ms.vjsharp.util.Utilities.doubleToLong(num >= 0D ? num + 1E-06D : num - 1E-06D));
+				setValue(com.ms.vjsharp.util.Utilities.doubleToLong(displayValue >= 0D ? displayValue + 1E-06D : displayValue - 1E-06D));
 				setRemainder(inputValue - getValue()/format.getPhysicalToDisplayUnitConversionFactor());
 			}
 			else if (format.isRounding())
 			{
 				setRemainder(0D);
-				setValue(getRoundedValue(num, trailingPrecision));
+				setValue(getRoundedValue(displayValue, trailingPrecision));
 			}
 			else
 			{
-				double num2 = System.Math.Pow(10D, (double)trailingPrecision);
+				double roundingFactor = System.Math.Pow(10D, (double)trailingPrecision);
 				// Truncation toward zero, with the nudge of half a unit one digit below the
 				// precision given the value's sign, so that binary error such as 1.2299999 still
 				// gives 1.23 at two decimals.
-				if (num > 0D)
+				if (displayValue > 0D)
 				{
-					setValue(com.ms.vjsharp.util.Utilities.doubleToLong(num * num2 + 0.5D/(num2 * 10D))/num2);
+					setValue(com.ms.vjsharp.util.Utilities.doubleToLong(displayValue * roundingFactor + 0.5D/(roundingFactor * 10D))/roundingFactor);
 				}
 				else
 				{
-					setValue(com.ms.vjsharp.util.Utilities.doubleToLong(num * num2 - 0.5D/(num2 * 10D))/num2);
+					setValue(com.ms.vjsharp.util.Utilities.doubleToLong(displayValue * roundingFactor - 0.5D/(roundingFactor * 10D))/roundingFactor);
 				}
 				setRemainder(inputValue - getValue()/format.getPhysicalToDisplayUnitConversionFactor());
 			}
@@ -142,12 +142,12 @@ namespace com.renvonix.engineering
 
 		private string appendTrailingZeros(int trailingZeros)
 		{
-			string text = "";
+			string zeros = "";
 			for (int i = 0; i < trailingZeros; i++)
 			{
-				text = new java.lang.StringBuffer().append(text).append("0").ToString();
+				zeros = new java.lang.StringBuffer().append(zeros).append("0").ToString();
 			}
-			return text;
+			return zeros;
 		}
 
 		private bool isWholeNumber(double number)

@@ -784,8 +784,8 @@ namespace com.renvonix.engineering
 
 		public virtual bool isDriving()
 		{
-			int num = ((driver == null) ? 1 : 0);
-			bool result = (byte)((num == 0) ? 1u : 0u) != 0;
+			int noDriver = ((driver == null) ? 1 : 0);
+			bool result = (byte)((noDriver == 0) ? 1u : 0u) != 0;
 			return result;
 		}
 
@@ -950,8 +950,8 @@ namespace com.renvonix.engineering
 				DimensionAnnotation dimensionAnnotation = measurementAnnotation;
 				// Removing the driver marks the annotation as a reference value when
 				// updateMeasurementFormat is true.
-				int num = ((driver == null) ? 1 : 0);
-				dimensionAnnotation.setShowAsReference(num != 0);
+				int noDriver = ((driver == null) ? 1 : 0);
+				dimensionAnnotation.setShowAsReference(noDriver != 0);
 			}
 			resetCachedData();
 		}
@@ -1270,10 +1270,10 @@ namespace com.renvonix.engineering
 						pointUV3 = pointUV.getRadialPoint(angle2, -getTextGap() * scaleFactor);
 						pointUV4 = pointUV2.getRadialPoint(angle2, getTextGap() * scaleFactor);
 					}
-					Array array = new Array();
-					array.add(pointUV3);
-					array.add(pointUV4);
-					result = array;
+					Array breakPoints = new Array();
+					breakPoints.add(pointUV3);
+					breakPoints.add(pointUV4);
+					result = breakPoints;
 				}
 				else
 				{
@@ -1312,8 +1312,8 @@ namespace com.renvonix.engineering
 			{
 				// The annotation is a basic tolerance exactly when the style's tolerance type is
 				// 3.
-				int num = ((dimStyle.toleranceType != 3) ? 1 : 0);
-				result = (byte)((num == 0) ? 1u : 0u) != 0;
+				int notBasic = ((dimStyle.toleranceType != 3) ? 1 : 0);
+				result = (byte)((notBasic == 0) ? 1u : 0u) != 0;
 			}
 			return result;
 		}

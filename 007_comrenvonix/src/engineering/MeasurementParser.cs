@@ -140,33 +140,33 @@ namespace com.renvonix.engineering
 			// StreamTokenizer only reads '.' as the decimal point.
 			this.inputString = getInternalizedInputString(inputString);
 			previousToken = 0;
-			string text = null;
+			string primaryUnitString = null;
 			if (defaultFormat != null)
 			{
-				text = defaultFormat.getPrimaryUnitString();
+				primaryUnitString = defaultFormat.getPrimaryUnitString();
 			}
-			if (text == null)
+			if (primaryUnitString == null)
 			{
 				parse(getDelimiters().getDefaultUnitString());
 			}
-			else if (StringImpl.equals(text, ""))
+			else if (StringImpl.equals(primaryUnitString, ""))
 			{
-				parse(text);
+				parse(primaryUnitString);
 			}
 			else
 			{
 				DelimiterSet delimiters = getDelimiters();
 				if (delimiters is AngleDelimiterSet)
 				{
-					parse(text);
+					parse(primaryUnitString);
 				}
 				else
 				{
 					// The delimiters come from the factory and may be shared, so the default unit
 					// is switched only for this parse and then put back.
 					string defaultUnitString = delimiters.getDefaultUnitString();
-					delimiters.resetDelimiters(text);
-					parse(text);
+					delimiters.resetDelimiters(primaryUnitString);
+					parse(primaryUnitString);
 					delimiters.resetDelimiters(defaultUnitString);
 				}
 			}
@@ -244,13 +244,13 @@ namespace com.renvonix.engineering
 			inputString = StringImpl.trim(inputString);
 			if (StringImpl.length(inputString) != 0)
 			{
-				java.io.StreamTokenizer[] array = new java.io.StreamTokenizer[1];
-				array[0] = new java.io.StreamTokenizer(new StringReader(inputString));
-				initializeTokenizer(array[0]);
+				java.io.StreamTokenizer[] tokenizerSlot = new java.io.StreamTokenizer[1];
+				tokenizerSlot[0] = new java.io.StreamTokenizer(new StringReader(inputString));
+				initializeTokenizer(tokenizerSlot[0]);
 				try
 				{
 					// Input has to start with a number.
-					int tokenType = array[0].nextToken();
+					int tokenType = tokenizerSlot[0].nextToken();
 					if (tokenType != java.io.StreamTokenizer.TT_NUMBER)
 					{
 						inputStringValid = false;
@@ -260,19 +260,19 @@ namespace com.renvonix.engineering
 					{
 						if (tokenType == java.io.StreamTokenizer.TT_NUMBER)
 						{
-							if (processNumber(array) == -1)
+							if (processNumber(tokenizerSlot) == -1)
 							{
 								return;
 							}
-							tokenType = array[0].nextToken();
+							tokenType = tokenizerSlot[0].nextToken();
 						}
 						else if (tokenType == java.io.StreamTokenizer.TT_WORD)
 						{
-							if (processWord(array) == -1)
+							if (processWord(tokenizerSlot) == -1)
 							{
 								return;
 							}
-							tokenType = array[0].nextToken();
+							tokenType = tokenizerSlot[0].nextToken();
 						}
 						else
 						{
@@ -512,7 +512,7 @@ namespace com.renvonix.engineering
 				string tokenBeforeOperator = null;
 				string lastToken = null;
 				string val = StringImpl.createString();
-				double num = 0.0;
+				double modelValue = 0.0;
 				while (tokenizer.hasMoreTokens())
 				{
 					lastToken = token;
@@ -533,21 +533,21 @@ namespace com.renvonix.engineering
 							}
 							else
 							{
-								num = dval.doubleValue();
+								modelValue = dval.doubleValue();
 	                            // Dividing by the physical-to-display factor moves a display value
 	                            // into model units; convertToDisplayUnits multiplies by the same
 	                            // factor.
-	                            num /= conversionFactor;
-								val = java.lang.Double.toString(num);
+	                            modelValue /= conversionFactor;
+								val = java.lang.Double.toString(modelValue);
 								output = StringImpl.concat(output, val);
 								val = null;
 							}
 						}
 						else
 						{
-							num = parser.getOutputValue();
-							num /= conversionFactor;
-							val = java.lang.Double.toString(num);
+							modelValue = parser.getOutputValue();
+							modelValue /= conversionFactor;
+							val = java.lang.Double.toString(modelValue);
 							output = StringImpl.concat(output, val);
 							val = null;
 						}

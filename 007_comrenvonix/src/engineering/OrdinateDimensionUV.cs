@@ -358,8 +358,8 @@ namespace com.renvonix.engineering
             // Quadrants 1 and 2 of the angle from the dimension line to the start-to-text
             // direction turn the line by +90 degrees, and the others by -90 degrees, so the
             // extension line points toward the text side.
-            var num = subtract.getQuadrant();
-            if (num < 3)
+            var quadrant = subtract.getQuadrant();
+            if (quadrant < 3)
             {
                 return dimensionLineAngle.add(com.renvonix.geometry.AngleUV.HALF_PI);
             }

@@ -789,9 +789,9 @@ namespace com.renvonix.engineering {
         private Text processText() {
             double opt_scale = getScale();
             TextBundle bundle = new TextBundle(getFont(), 32);
-            String text = RichTextHelper.makeRichText(process, 32, getFont());
+            String richText = RichTextHelper.makeRichText(process, 32, getFont());
 
-            Text finalText = new Text(PointUV.ORIGIN_UV, bundle, text);
+            Text finalText = new Text(PointUV.ORIGIN_UV, bundle, richText);
 
             double w = finalText.getExtents().getWidth();
             // Process text starts one TEXT_MULTIPLIER beyond the tail end.

@@ -197,16 +197,16 @@ namespace com.renvonix.messaging
 		/// </summary>
 		public virtual bool isRootMailbox()
 		{
-			int num;
+			int isRoot;
 			if (parent != null)
 			{
-				num = 0;
+				isRoot = 0;
 			}
 			else
 			{
-				num = 1;
+				isRoot = 1;
 			}
-			bool retValue = num != 0;
+			bool retValue = isRoot != 0;
 			return retValue;
 		}
 		
@@ -217,16 +217,16 @@ namespace com.renvonix.messaging
 		/// </summary>
 		public virtual bool isSystemMailbox()
 		{
-			int num;
+			int isSystem;
 			if (!isRootMailbox() && !isInbox() && !isSentMailbox() && !isDeletedMailbox())
 			{
-				num = 0;
+				isSystem = 0;
 			}
 			else
 			{
-				num = 1;
+				isSystem = 1;
 			}
-			bool retValue = num != 0;
+			bool retValue = isSystem != 0;
 			return retValue;
 		}
 		
@@ -325,16 +325,16 @@ namespace com.renvonix.messaging
 		/// </summary>
 		public virtual bool mayMoveTo(Mailbox newParent)
 		{
-			int num;
+			int movable;
 			if (!mayMove() || Equals(newParent) || !newParent.mayContainChildMailboxes())
 			{
-				num = 0;
+				movable = 0;
 			}
 			else
 			{
-				num = 1;
+				movable = 1;
 			}
-			bool retValue = num != 0;
+			bool retValue = movable != 0;
 			return retValue;
 		}
 		

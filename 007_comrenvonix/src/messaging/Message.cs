@@ -224,17 +224,17 @@ namespace com.renvonix.messaging
 		
 		public virtual bool hasTextMessage()
 		{
-			int num;
+			int textPresent;
 			// Null and an empty string both count as no text.
 			if (textMessage == null || StringImpl.equals(textMessage, ""))
 			{
-				num = 0;
+				textPresent = 0;
 			}
 			else
 			{
-				num = 1;
+				textPresent = 1;
 			}
-			bool retValue = num != 0;
+			bool retValue = textPresent != 0;
 			return retValue;
 		}
 		
@@ -251,17 +251,17 @@ namespace com.renvonix.messaging
 		
 		public virtual bool hasVoiceMessage()
 		{
-			int num;
+			int voicePresent;
 			// A track of size zero or less counts as no voice message.
 			if (voiceMessage == null || voiceMessage.getSize() <= 0L)
 			{
-				num = 0;
+				voicePresent = 0;
 			}
 			else
 			{
-				num = 1;
+				voicePresent = 1;
 			}
-			bool retValue = num != 0;
+			bool retValue = voicePresent != 0;
 			return retValue;
 		}
 		
@@ -427,31 +427,31 @@ namespace com.renvonix.messaging
 		
 		public virtual bool hasRecipients()
 		{
-			int num;
+			int recipientsPresent;
 			if (userRecipients.size() <= 0 && roleRecipients.size() <= 0 && teamRecipients.size() <= 0)
 			{
-				num = 0;
+				recipientsPresent = 0;
 			}
 			else
 			{
-				num = 1;
+				recipientsPresent = 1;
 			}
-			bool retValue = num != 0;
+			bool retValue = recipientsPresent != 0;
 			return retValue;
 		}
 		
 		public virtual bool hasRepositoryReference()
 		{
-			int num;
+			int referencePresent;
 			if (repositoryReference == null)
 			{
-				num = 0;
+				referencePresent = 0;
 			}
 			else
 			{
-				num = 1;
+				referencePresent = 1;
 			}
-			bool retValue = num != 0;
+			bool retValue = referencePresent != 0;
 			return retValue;
 		}
 		

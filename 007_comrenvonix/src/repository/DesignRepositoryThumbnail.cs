@@ -34,19 +34,19 @@ namespace com.renvonix.repository
         public override bool Equals(Object that)
         {
 
-            bool flag;
+            bool isEqual;
             if (!(that is com.renvonix.repository.DesignRepositoryThumbnail))
             {
 
-                flag = false;
+                isEqual = false;
             }
             else
             {
 
-                com.renvonix.repository.DesignRepositoryThumbnail designrepositorythumbnail_0_ = (com.renvonix.repository.DesignRepositoryThumbnail)that;
-                flag = identifier.Equals(designrepositorythumbnail_0_.identifier);
+                com.renvonix.repository.DesignRepositoryThumbnail otherThumbnail = (com.renvonix.repository.DesignRepositoryThumbnail)that;
+                isEqual = identifier.Equals(otherThumbnail.identifier);
             }
-            return flag;
+            return isEqual;
         }
 
         public virtual com.renvonix.repository.IRepository getDesignRepository()

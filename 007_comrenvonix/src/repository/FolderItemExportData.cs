@@ -46,8 +46,8 @@ namespace com.renvonix.repository
                 guid = oSAdapter.createNewGuid();
                 copyGuid = guid;
             }
-            com.renvonix.utils.Guid guid_0_ = copyGuid;
-            return guid_0_;
+            com.renvonix.utils.Guid result = copyGuid;
+            return result;
         }
 
         public virtual bool getIsPinned()

@@ -78,8 +78,8 @@ namespace com.renvonix.repository
                 while (!sListIterator.Equals(folders.end()))
                 {
                     com.renvonix.repository.FolderThumbnail folderThumbnail = (com.renvonix.repository.FolderThumbnail)sListIterator.get();
-                    System.Int32 num = com.renvonix.utils.StringUtil.compare(folder.getName().ToUpper(), folderThumbnail.getName().ToUpper());
-                    if (num < 0)
+                    System.Int32 comparison = com.renvonix.utils.StringUtil.compare(folder.getName().ToUpper(), folderThumbnail.getName().ToUpper());
+                    if (comparison < 0)
                     {
                         folders.insert(sListIterator, folder);
                         return;
@@ -123,8 +123,8 @@ namespace com.renvonix.repository
                             throw new com.renvonix.repository.RepositoryException("ERR_REPO_ITEM_NAME_ALREADY_EXISTS_IN_FOLDER", item.getName());
                         }
                     }
-                    System.Int32 num = com.renvonix.utils.StringUtil.compare(item.getName(), itemThumbnail.getName());
-                    if (num < 0)
+                    System.Int32 comparison = com.renvonix.utils.StringUtil.compare(item.getName(), itemThumbnail.getName());
+                    if (comparison < 0)
                     {
                         items.insert(sListIterator, item);
                         return;
@@ -160,14 +160,14 @@ namespace com.renvonix.repository
 
                     while (enumeration.hasMoreElements())
                     {
-                        com.renvonix.repository.FolderThumbnail folderThumbnail_2_ = (com.renvonix.repository.FolderThumbnail)enumeration.nextElement();
-                        com.renvonix.repository.FolderThumbnail folderThumbnail_3_ = (com.renvonix.repository.FolderThumbnail)folderThumbnail_2_.MemberwiseClone();
+                        com.renvonix.repository.FolderThumbnail childFolder = (com.renvonix.repository.FolderThumbnail)enumeration.nextElement();
+                        com.renvonix.repository.FolderThumbnail childClone = (com.renvonix.repository.FolderThumbnail)childFolder.MemberwiseClone();
                         // A child clone can be null when its own copy failed, and it is then left
                         // out.
-                        if (folderThumbnail_3_ != null)
+                        if (childClone != null)
                         {
 
-                            folderThumbnail.addFolder(folderThumbnail_3_);
+                            folderThumbnail.addFolder(childClone);
                         }
                     }
                 }
@@ -178,11 +178,11 @@ namespace com.renvonix.repository
                     while (enumeration.hasMoreElements())
                     {
                         com.renvonix.repository.ItemThumbnail itemThumbnail = (com.renvonix.repository.ItemThumbnail)enumeration.nextElement();
-                        com.renvonix.repository.ItemThumbnail itemThumbnail_5_ = (com.renvonix.repository.ItemThumbnail)itemThumbnail.MemberwiseClone();
-                        if (itemThumbnail_5_ != null)
+                        com.renvonix.repository.ItemThumbnail itemClone = (com.renvonix.repository.ItemThumbnail)itemThumbnail.MemberwiseClone();
+                        if (itemClone != null)
                         {
 
-                            folderThumbnail.addItem(itemThumbnail_5_);
+                            folderThumbnail.addItem(itemClone);
                         }
                     }
                 }
@@ -310,11 +310,11 @@ namespace com.renvonix.repository
         /// </java-throws>
         public virtual com.renvonix.repository.RepositoryIdentifier getRepositoryIdentifier()
         {
-            java.lang.StringBuffer stringBuffer0_ = new java.lang.StringBuffer();
-            buildNameComponent(stringBuffer0_);
-            String string0_ = stringBuffer0_.ToString();
-            com.renvonix.repository.ReferenceParser ref1_ = new com.renvonix.repository.ReferenceParser(string0_);
-            return ref1_.getRepositoryIdentifier();
+            java.lang.StringBuffer nameBuffer = new java.lang.StringBuffer();
+            buildNameComponent(nameBuffer);
+            String reference = nameBuffer.ToString();
+            com.renvonix.repository.ReferenceParser referenceParser = new com.renvonix.repository.ReferenceParser(reference);
+            return referenceParser.getRepositoryIdentifier();
         }
 
         /// <summary>
@@ -379,8 +379,8 @@ namespace com.renvonix.repository
 
             // Throws if the folder has no subfolder list yet. More than one removal only prints a
             // warning.
-            System.Int32 num = folders.remove(folderToRemove);
-            if (num > 1)
+            System.Int32 removedCount = folders.remove(folderToRemove);
+            if (removedCount > 1)
             {
 
                 java.lang.System.@out.println("WARNING: removeFolder() removed more that 1 folder");
@@ -392,8 +392,8 @@ namespace com.renvonix.repository
         public virtual void removeItem(com.renvonix.repository.ItemThumbnail itemToRemove)
         {
 
-            System.Int32 num = items.remove(itemToRemove);
-            if (num > 1)
+            System.Int32 removedCount = items.remove(itemToRemove);
+            if (removedCount > 1)
             {
 
                 java.lang.System.@out.println("WARNING: removeItem() removed more that 1 item");

@@ -37,9 +37,9 @@ namespace com.renvonix.repository
         public static System.String getDifference(System.String extendedItemReference, System.String itemReference)
         {
 
-            System.Int32 num = itemReference.Length;
-            System.Int32 num_0_ = extendedItemReference.Length;
-            System.String result = extendedItemReference.Substring(num, num_0_ - num);
+            System.Int32 prefixLength = itemReference.Length;
+            System.Int32 fullLength = extendedItemReference.Length;
+            System.String result = extendedItemReference.Substring(prefixLength, fullLength - prefixLength);
             return result;
         }
 
@@ -51,44 +51,44 @@ namespace com.renvonix.repository
         {
 
             java.lang.Integer integer = (java.lang.Integer)properties.getValue("secureObjectType");
-            System.String string0 = "";
+            System.String extension = "";
 
             if (integer != null)
             {
 
-                int num = integer.intValue();
-                if (num == 4)
+                int secureObjectType = integer.intValue();
+                if (secureObjectType == 4)
                 {
 
-                    string0 = new java.lang.StringBuffer().append(DRAWING_EXTENSION).append(MANGLE).ToString();
+                    extension = new java.lang.StringBuffer().append(DRAWING_EXTENSION).append(MANGLE).ToString();
                 }
-                else if (num == 8)
+                else if (secureObjectType == 8)
                 {
 
-                    string0 = new java.lang.StringBuffer().append(SYMBOL_EXTENSION).append(MANGLE).ToString();
+                    extension = new java.lang.StringBuffer().append(SYMBOL_EXTENSION).append(MANGLE).ToString();
                 }
-                else if (num == 32)
+                else if (secureObjectType == 32)
                 {
 
-                    string0 = new java.lang.StringBuffer().append(UNKNOWN_EXTENSION).append(MANGLE).ToString();
+                    extension = new java.lang.StringBuffer().append(UNKNOWN_EXTENSION).append(MANGLE).ToString();
                 }
-                else if (num == 2)
+                else if (secureObjectType == 2)
                 {
 
-                    java.lang.Integer integer_1_ = (java.lang.Integer)properties.getValue("subType");
-                    if (integer_1_ != null && integer_1_.intValue() == 2)
+                    java.lang.Integer subType = (java.lang.Integer)properties.getValue("subType");
+                    if (subType != null && subType.intValue() == 2)
                     {
 
-                        string0 = new java.lang.StringBuffer().append(ASSM_EXTENSION).append(MANGLE).ToString();
+                        extension = new java.lang.StringBuffer().append(ASSM_EXTENSION).append(MANGLE).ToString();
                     }
                     else
                     {
 
-                        string0 = new java.lang.StringBuffer().append(PART_EXTENSION).append(MANGLE).ToString();
+                        extension = new java.lang.StringBuffer().append(PART_EXTENSION).append(MANGLE).ToString();
                     }
                 }
             }
-            System.String result = string0;
+            System.String result = extension;
             return result;
         }
 
@@ -106,38 +106,38 @@ namespace com.renvonix.repository
         public static System.String getItemReference(System.String extendedItemReference)
         {
 
-            System.String string0;
+            System.String baseReference;
             if (!isMangled(extendedItemReference))
             {
 
-                string0 = extendedItemReference;
+                baseReference = extendedItemReference;
             }
             else
             {
 
-                System.Int32 num = extendedItemReference.LastIndexOf(SEPERATOR);
-                System.String string_1_ = extendedItemReference.Substring(0, num);
-                string0 = string_1_;
+                System.Int32 separatorIndex = extendedItemReference.LastIndexOf(SEPERATOR);
+                System.String unmangled = extendedItemReference.Substring(0, separatorIndex);
+                baseReference = unmangled;
             }
-            return string0;
+            return baseReference;
         }
 
         private static bool isMangled(System.String extendedItemReference)
         {
 
-            System.Int32 num = extendedItemReference.Length;
+            System.Int32 referenceLength = extendedItemReference.Length;
 
             bool result;
             // A string no longer than MANGLE cannot hold both a name and the suffix.
-            if (num <= MANGLE.Length)
+            if (referenceLength <= MANGLE.Length)
             {
 
                 result = false;
             }
             else
             {
-                System.String string1_ = extendedItemReference.Substring(num - MANGLE.Length, MANGLE.Length);
-                if (com.ms.vjsharp.lang.StringImpl.equals(string1_, MANGLE))
+                System.String suffix = extendedItemReference.Substring(referenceLength - MANGLE.Length, MANGLE.Length);
+                if (com.ms.vjsharp.lang.StringImpl.equals(suffix, MANGLE))
                 {
 
                     result = true;

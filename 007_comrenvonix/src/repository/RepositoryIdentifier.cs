@@ -160,15 +160,15 @@ using Guid = com.renvonix.utils.Guid;
     }
     private string getAttribute(string @string, string attribute) {
 	// The leading space stops "Name" from matching the end of "V3Name".
-	string	string2 = " " + attribute + "=\"";
-	int		attribute_i = @string.IndexOf(string2, StringComparison.Ordinal);
+	string	attributePrefix = " " + attribute + "=\"";
+	int		attribute_i = @string.IndexOf(attributePrefix, StringComparison.Ordinal);
 	// Only Type may be missing.
 	if(attribute_i == -1)
 	    return attribute.Equals(ATTRIBUTE_TYPE, StringComparison.OrdinalIgnoreCase)
 		? STRING_REPO_STORE
 		: throw new RepositoryException("ERR_REPO_INVALID_REF_BAD_REPO_NAME", true);
 
-        int value_i = attribute_i + string2.Length;
+        int value_i = attribute_i + attributePrefix.Length;
         // The value runs to the next '"'.
         int string_end = @string.IndexOf('"', value_i);
 

@@ -282,8 +282,8 @@ namespace com.renvonix.repository
 			RepositoryProviderManager thisObject = this;
 			// Paths never locked, or already unlocked, are ignored, so repeated unlocks are
 			// harmless.
-			System.Object obj = openFileItemStorageMap.get(filePath);
-			if (obj == null)
+			System.Object openStorage = openFileItemStorageMap.get(filePath);
+			if (openStorage == null)
 			{
 				return ;
 			} // if

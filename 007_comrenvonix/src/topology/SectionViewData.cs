@@ -94,16 +94,16 @@ namespace com.renvonix.topology
 		/// </summary>
 		public override bool Equals(System.Object that)
 		{
-			int num;
+			int isEqual;
 			if (that is SilhouetteEdge && key == ((SilhouetteEdge) that).key && factory == ((SilhouetteEdge) that).factory)
 			{
-				num = 1;
+				isEqual = 1;
 			}
 			else
 			{
-				num = 0;
+				isEqual = 0;
 			}
-			return num != 0;
+			return isEqual != 0;
 		}
 		
 		/// <summary>
