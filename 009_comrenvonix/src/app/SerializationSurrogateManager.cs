@@ -82,8 +82,8 @@ namespace com.renvonix.app
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-			return text;
+			System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			return description;
 		}
 	}
 }
