@@ -20,34 +20,34 @@ namespace com.renvonix.audio
         /// </summary>
         public static sbyte[] compress(sbyte[] uncompressedBuffer)
         {
-            sbyte[] sByteArray0 = new sbyte[uncompressedBuffer.Length];
-            java.lang.System.arraycopy(uncompressedBuffer, 0, sByteArray0, 0, uncompressedBuffer.Length);
-            int i0 = 0;
-            for (int i1 = 0; i1 < sByteArray0.Length; ++i1)
+            sbyte[] deltas = new sbyte[uncompressedBuffer.Length];
+            java.lang.System.arraycopy(uncompressedBuffer, 0, deltas, 0, uncompressedBuffer.Length);
+            int previousSample = 0;
+            for (int index = 0; index < deltas.Length; ++index)
             {
                 // The sample is read as unsigned 0..255 and halved to 0..127, which drops the low
                 // bit. Every delta then lies in -127..127 and fits a signed byte.
-                int i2 = (int) sByteArray0[i1] & 0xff;
-                i2 /= 2;
+                int halvedSample = (int) deltas[index] & 0xff;
+                halvedSample /= 2;
                 
                 // The first byte holds the halved sample itself, and later bytes hold the change
                 // from the previous one. For example, 200, 202, 100 halve to 100, 101, 50 and are
                 // stored as 100, 1, -51.
-                if (i1 == 0)
+                if (index == 0)
                 {
-                    sByteArray0[i1] = (sbyte) i2;
+                    deltas[index] = (sbyte) halvedSample;
                 }
                 else
                 {
-                    int i3 = i2 - i0;
-                    sByteArray0[i1] = (sbyte) i3;
+                    int sampleDelta = halvedSample - previousSample;
+                    deltas[index] = (sbyte) sampleDelta;
                 }
                 
-                i0 = i2;
+                previousSample = halvedSample;
             }
             
-            sbyte[] sByteArray1 = HuffmanCoder.encodeByteArray(sByteArray0);
-            return sByteArray1;
+            sbyte[] encoded = HuffmanCoder.encodeByteArray(deltas);
+            return encoded;
         }
 
         
@@ -62,35 +62,35 @@ namespace com.renvonix.audio
             try
             {
                 sbyte[] sByteArray0 = HuffmanCoder.decodeByteArray(compressedBuffer);
-                int i0 = 0;
+                int runningValue = 0;
                 
-                for (int i1 = 0; i1 < sByteArray0.Length; ++i1)
+                for (int index = 0; index < sByteArray0.Length; ++index)
                 {
-                    int i2;
-                    if (i1 == 0)
+                    int decodedValue;
+                    if (index == 0)
                     {
-                        i2 = (int) sByteArray0[i1] & 0xff;
+                        decodedValue = (int) sByteArray0[index] & 0xff;
                     }
                     else
                     {
                         // The delta is read unsigned, so -51 becomes 205 and the running value can
                         // go past 127. Doubling and casting to a byte cancels this: 101 + 205 =
                         // 306, 306 * 2 = 612, and 612 mod 256 = 100, the same as 50 * 2.
-                        int i3 = (int) sByteArray0[i1] & 0xff;
-                        i2 = i0 + i3;
+                        int unsignedDelta = (int) sByteArray0[index] & 0xff;
+                        decodedValue = runningValue + unsignedDelta;
                     }
                     
-                    i0 = i2;
-                    i2 *= 2;
-                    sByteArray0[i1] = (sbyte) i2;
+                    runningValue = decodedValue;
+                    decodedValue *= 2;
+                    sByteArray0[index] = (sbyte) decodedValue;
                 }
                 
                 return sByteArray0;
             }
-            catch (System.Exception exception0)
+            catch (System.Exception exception)
             {
-                Throwable throwable0 = ThrowableWrapper.wrapThrowable(exception0);
-                throw new AudioException(throwable0);
+                Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+                throw new AudioException(throwable);
             }
         }
 
@@ -102,15 +102,15 @@ namespace com.renvonix.audio
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object object0 = base.MemberwiseClone();
-            return object0;
+            object shallowCopy = base.MemberwiseClone();
+            return shallowCopy;
         }
 
         [JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String string0 = ObjectImpl.jloToString(this);
-            return string0;
+            System.String description = ObjectImpl.jloToString(this);
+            return description;
         }
 
 

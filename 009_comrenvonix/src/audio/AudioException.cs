@@ -31,8 +31,8 @@ namespace com.renvonix.audio
         public override System.Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            System.Object object0 = base.MemberwiseClone();
-            return object0;
+            System.Object copy = base.MemberwiseClone();
+            return copy;
         }
 
     }

@@ -38,15 +38,15 @@ namespace com.renvonix.audio
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object object0 = base.MemberwiseClone();
-            return object0;
+            object shallowCopy = base.MemberwiseClone();
+            return shallowCopy;
         }
 
         [JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String string0 = ObjectImpl.jloToString(this);
-            return string0;
+            System.String description = ObjectImpl.jloToString(this);
+            return description;
         }
 
 

@@ -98,8 +98,8 @@ namespace com.renvonix.audio
 
         public static int getRecordingLevel(sbyte[] buffer)
         {
-            int i0 = AudioProcessor.getRecordingLevel(buffer, 0, buffer.Length);
-            return i0;
+            int recordingLevel = AudioProcessor.getRecordingLevel(buffer, 0, buffer.Length);
+            return recordingLevel;
         }
 
         /// <summary>
@@ -109,18 +109,18 @@ namespace com.renvonix.audio
         /// </summary>
         public static int getRecordingLevel(sbyte[] buffer, int offset, int length)
         {
-            int i0 = java.lang.Math.min(buffer.Length, offset + length);
-            int i1 = 0;
+            int endIndex = java.lang.Math.min(buffer.Length, offset + length);
+            int peakLevel = 0;
             
-            for (int i2 = offset; i2 < i0; ++i2)
+            for (int index = offset; index < endIndex; ++index)
             {
-                int i3 = ((int) buffer[i2] & 0xff) - 128;
-                int i4 = com.ms.vjsharp.util.Utilities.floatToInt(
-                             (100f * java.lang.Math.abs(i3) / 128f) + 0.5f);
-                i1 = java.lang.Math.max(i1, i4);
+                int sampleOffset = ((int) buffer[index] & 0xff) - 128;
+                int sampleLevel = com.ms.vjsharp.util.Utilities.floatToInt(
+                             (100f * java.lang.Math.abs(sampleOffset) / 128f) + 0.5f);
+                peakLevel = java.lang.Math.max(peakLevel, sampleLevel);
             }
             
-            return i1;
+            return peakLevel;
         }
 
         public void  run()
@@ -143,8 +143,8 @@ namespace com.renvonix.audio
 
         public bool  wantUpdate(ExtendedObservable observable, object argument)
         {
-            bool b0 = true;
-            return b0;
+            bool wanted = true;
+            return wanted;
         }
 
         /// <summary>
@@ -155,8 +155,8 @@ namespace com.renvonix.audio
             {
                 waitUntilInitialized();
                 
-                bool b0 = isWaveInputDevicePresent;
-                return b0;
+                bool inputPresent = isWaveInputDevicePresent;
+                return inputPresent;
             }
         }
 
@@ -165,8 +165,8 @@ namespace com.renvonix.audio
             {
                 waitUntilInitialized();
                 
-                bool b0 = isWaveOutputDevicePresent;
-                return b0;
+                bool outputPresent = isWaveOutputDevicePresent;
+                return outputPresent;
             }
         }
 
@@ -176,8 +176,8 @@ namespace com.renvonix.audio
             {
                 // The player field is cleared only by its terminated event, so this stays true
                 // while a stop is still in progress.
-                bool b0 = player != null;
-                return b0;
+                bool playing = player != null;
+                return playing;
             }
         }
 
@@ -185,8 +185,8 @@ namespace com.renvonix.audio
         public bool  isRecording()
         {
             {
-                bool b0 = recorder != null;
-                return b0;
+                bool recorderActive = recorder != null;
+                return recorderActive;
             }
         }
 
@@ -230,25 +230,25 @@ namespace com.renvonix.audio
                 player = new Player(threadPool, this);
             }
             
-            java.lang.Long long0 = AudioProcessor.getNextTrackStreamID();
+            java.lang.Long trackStreamID = AudioProcessor.getNextTrackStreamID();
             
             // The callback is registered before any segment is fed, so events for this stream can
             // find it.
             if (playTrackCallback != null)
             {
-                playTrackCallbackMap.put(long0, playTrackCallback);
+                playTrackCallbackMap.put(trackStreamID, playTrackCallback);
             }
             
-            for (java.util.Enumeration enumeration0 = audioTrack.getSegments();
-                enumeration0.hasMoreElements(); )
+            for (java.util.Enumeration segmentEnum = audioTrack.getSegments();
+                segmentEnum.hasMoreElements(); )
             {
-                AudioSegment audioSegment0 = ((AudioSegment) enumeration0.nextElement());
-                audioSegment0.uncompressIfNecessary();
-                player.feed(long0, audioSegment0);
+                AudioSegment trackSegment = ((AudioSegment) segmentEnum.nextElement());
+                trackSegment.uncompressIfNecessary();
+                player.feed(trackStreamID, trackSegment);
             }
             
-            player.feed(long0, AudioSegment.END_OF_TRACK);
-            return long0;
+            player.feed(trackStreamID, AudioSegment.END_OF_TRACK);
+            return trackStreamID;
         }
 
         /// <summary>
@@ -339,10 +339,10 @@ namespace com.renvonix.audio
         [MethodImpl(MethodImplOptions.Synchronized)]
         private static java.lang.Long getNextTrackStreamID()
         {
-            long long0;
+            long counterValue;
             lock (AudioProcessor.classLock)
             {
-                long0 = AudioProcessor.nextTrackStreamID;
+                counterValue = AudioProcessor.nextTrackStreamID;
                 
                 // The counter wraps back to 0 instead of stopping at -1.
                 if (++AudioProcessor.nextTrackStreamID == -1)
@@ -352,7 +352,7 @@ namespace com.renvonix.audio
                 
                 // Bit 32 is set on every track ID, so track IDs differ from the non-negative int
                 // IDs passed to playSegment. For example, counter 5 gives 0x100000005.
-                return new java.lang.Long(0x100000000L | long0);
+                return new java.lang.Long(0x100000000L | counterValue);
             }
         }
 
@@ -362,12 +362,12 @@ namespace com.renvonix.audio
         
         {
             // A lookup only: the entry stays for later segments and is removed at track done.
-            IPlayTrackCallback playTrackCallback0 = 
+            IPlayTrackCallback trackCallback = 
                 ((IPlayTrackCallback) playTrackCallbackMap.get(@event.streamID));
             
-            if (playTrackCallback0 != null)
+            if (trackCallback != null)
             {
-                playTrackCallback0.onPlayedSegment(
+                trackCallback.onPlayedSegment(
                     @event.streamID, @event.audioSegment);
             }
             
@@ -391,9 +391,9 @@ namespace com.renvonix.audio
             // Levels are held together so each event reports both the recording and the playback
             // level.
             playLevel = @event.level;
-            AudioMonitorEvent audioMonitorEvent0 = new AudioMonitorEvent(
+            AudioMonitorEvent monitorEvent = new AudioMonitorEvent(
                                                        recordLevel, playLevel);
-            noteChanges(audioMonitorEvent0, 1);
+            noteChanges(monitorEvent, 1);
             return ;
         }
 
@@ -420,14 +420,14 @@ namespace com.renvonix.audio
         {
             // Removing the entry here means onDone fires at most once per stream and the map does
             // not grow.
-            IPlayTrackCallback playTrackCallback0 = 
+            IPlayTrackCallback trackCallback = 
                                    ((IPlayTrackCallback) 
                                         playTrackCallbackMap.remove(
                                             @event.streamID));
             
-            if (playTrackCallback0 != null)
+            if (trackCallback != null)
             {
-                playTrackCallback0.onDone(@event.streamID);
+                trackCallback.onDone(@event.streamID);
             }
             
             return ;
@@ -438,9 +438,9 @@ namespace com.renvonix.audio
                                                           @event)
         {
             recordLevel = @event.level;
-            AudioMonitorEvent audioMonitorEvent0 = new AudioMonitorEvent(
+            AudioMonitorEvent monitorEvent = new AudioMonitorEvent(
                                                        recordLevel, playLevel);
-            noteChanges(audioMonitorEvent0, 1);
+            noteChanges(monitorEvent, 1);
             return ;
         }
 
@@ -468,11 +468,11 @@ namespace com.renvonix.audio
         /// </summary>
         private void  waitUntilInitialized()
         {
-            int i0 = notifier.getEventMarker();
+            int eventMarker = notifier.getEventMarker();
             
             while (!isInitialized)
             {
-                i0 = notifier.waitForEvent(i0);
+                eventMarker = notifier.waitForEvent(eventMarker);
             }
             
             return ;
@@ -502,12 +502,12 @@ namespace com.renvonix.audio
             {
                 if (observable is Recorder.RecorderObservable)
                 {
-                    Recorder.RecorderObservable recorderObservable0 = 
+                    Recorder.RecorderObservable recorderObservable = 
                                                     ((Recorder.
                                                       RecorderObservable) 
                                                          observable);
                     this.owner.onRecorderTerminatedEvent(
-                        recorderObservable0.recorder, 
+                        recorderObservable.recorder, 
                         ((Recorder.TerminatedEvent) @event));
                 }
                 
@@ -519,15 +519,15 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj0 = base.MemberwiseClone();
-                return obj0;
+                object copy = base.MemberwiseClone();
+                return copy;
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string string0 = ObjectImpl.jloToString(this);
-                return string0;
+                string description = ObjectImpl.jloToString(this);
+                return description;
             }
             
             private AudioProcessor owner;
@@ -554,12 +554,12 @@ namespace com.renvonix.audio
             {
                 if (observable is Recorder.RecorderObservable)
                 {
-                    Recorder.RecorderObservable recorderObservable0 = 
+                    Recorder.RecorderObservable recorderObservable = 
                                                     ((Recorder.
                                                       RecorderObservable) 
                                                          observable);
                     this.owner.onRecorderMonitorEvent(
-                        recorderObservable0.recorder, 
+                        recorderObservable.recorder, 
                         ((Recorder.MonitorEvent) @event));
                 }
                 
@@ -571,15 +571,15 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj0 = base.MemberwiseClone();
-                return obj0;
+                object copy = base.MemberwiseClone();
+                return copy;
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string string0 = ObjectImpl.jloToString(this);
-                return string0;
+                string description = ObjectImpl.jloToString(this);
+                return description;
             }
             
             private AudioProcessor owner;
@@ -608,11 +608,11 @@ namespace com.renvonix.audio
                 // raised the event.
                 if (observable is Player.PlayerObservable)
                 {
-                    Player.PlayerObservable playerObservable0 = 
+                    Player.PlayerObservable playerObservable = 
                                                 ((Player.PlayerObservable) 
                                                      observable);
                     this.owner.onPlayerIdleEvent(
-                        playerObservable0.player, ((Player.IdleEvent) @event));
+                        playerObservable.player, ((Player.IdleEvent) @event));
                 }
                 
                 return ;
@@ -623,15 +623,15 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj0 = base.MemberwiseClone();
-                return obj0;
+                object copy = base.MemberwiseClone();
+                return copy;
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string string0 = ObjectImpl.jloToString(this);
-                return string0;
+                string description = ObjectImpl.jloToString(this);
+                return description;
             }
             
             private AudioProcessor owner;
@@ -658,11 +658,11 @@ namespace com.renvonix.audio
             {
                 if (observable is Player.PlayerObservable)
                 {
-                    Player.PlayerObservable playerObservable0 = 
+                    Player.PlayerObservable playerObservable = 
                                                 ((Player.PlayerObservable) 
                                                      observable);
                     this.owner.onPlayerTerminatedEvent(
-                        playerObservable0.player, 
+                        playerObservable.player, 
                         ((Player.TerminatedEvent) @event));
                 }
                 
@@ -674,15 +674,15 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj0 = base.MemberwiseClone();
-                return obj0;
+                object copy = base.MemberwiseClone();
+                return copy;
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string string0 = ObjectImpl.jloToString(this);
-                return string0;
+                string description = ObjectImpl.jloToString(this);
+                return description;
             }
             
             private AudioProcessor owner;
@@ -709,11 +709,11 @@ namespace com.renvonix.audio
             {
                 if (observable is Player.PlayerObservable)
                 {
-                    Player.PlayerObservable playerObservable0 = 
+                    Player.PlayerObservable playerObservable = 
                                                 ((Player.PlayerObservable) 
                                                      observable);
                     this.owner.onPlayerTrackDoneEvent(
-                        playerObservable0.player, 
+                        playerObservable.player, 
                         ((Player.TrackDoneEvent) @event));
                 }
                 
@@ -725,15 +725,15 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj0 = base.MemberwiseClone();
-                return obj0;
+                object copy = base.MemberwiseClone();
+                return copy;
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string string0 = ObjectImpl.jloToString(this);
-                return string0;
+                string description = ObjectImpl.jloToString(this);
+                return description;
             }
             
             private AudioProcessor owner;
@@ -760,11 +760,11 @@ namespace com.renvonix.audio
             {
                 if (observable is Player.PlayerObservable)
                 {
-                    Player.PlayerObservable playerObservable0 = 
+                    Player.PlayerObservable playerObservable = 
                                                 ((Player.PlayerObservable) 
                                                      observable);
                     this.owner.onPlayerMonitorEvent(
-                        playerObservable0.player, 
+                        playerObservable.player, 
                         ((Player.MonitorEvent) @event));
                 }
                 
@@ -776,15 +776,15 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj0 = base.MemberwiseClone();
-                return obj0;
+                object copy = base.MemberwiseClone();
+                return copy;
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string string0 = ObjectImpl.jloToString(this);
-                return string0;
+                string description = ObjectImpl.jloToString(this);
+                return description;
             }
             
             private AudioProcessor owner;
@@ -811,11 +811,11 @@ namespace com.renvonix.audio
             {
                 if (observable is Player.PlayerObservable)
                 {
-                    Player.PlayerObservable playerObservable0 = 
+                    Player.PlayerObservable playerObservable = 
                                                 ((Player.PlayerObservable) 
                                                      observable);
                     this.owner.onPlayedSegmentEvent(
-                        playerObservable0.player, 
+                        playerObservable.player, 
                         ((Player.PlayedSegmentEvent) @event));
                 }
                 
@@ -827,15 +827,15 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj0 = base.MemberwiseClone();
-                return obj0;
+                object copy = base.MemberwiseClone();
+                return copy;
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string string0 = ObjectImpl.jloToString(this);
-                return string0;
+                string description = ObjectImpl.jloToString(this);
+                return description;
             }
             
             private AudioProcessor owner;
@@ -885,15 +885,15 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj0 = base.MemberwiseClone();
-                return obj0;
+                object copy = base.MemberwiseClone();
+                return copy;
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string string0 = ObjectImpl.jloToString(this);
-                return string0;
+                string description = ObjectImpl.jloToString(this);
+                return description;
             }
             
             private AudioProcessor owner;

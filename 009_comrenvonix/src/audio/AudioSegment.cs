@@ -229,8 +229,8 @@ namespace com.renvonix.audio
 
         public override string ToString()
         {
-            System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return text;
+            System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return description;
         }
     }
 }

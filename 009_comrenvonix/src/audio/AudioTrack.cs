@@ -219,15 +219,15 @@ namespace com.renvonix.audio
 
         private System.String byteArrayToString(sbyte[] byteArray)
         {
-            java.lang.StringBuffer s;
+            java.lang.StringBuffer stringBuffer;
             System.Int32 i;
-            s = new java.lang.StringBuffer();
+            stringBuffer = new java.lang.StringBuffer();
             for (i = 0; i < byteArray.Length; i++)
             {
-                s.append((char) byteArray[i]);
+                stringBuffer.append((char) byteArray[i]);
             }
-            System.String text = s.ToString();
-            return text;
+            System.String converted = stringBuffer.ToString();
+            return converted;
         }
 
         /// <java-throws> com.renvonix.audio.AudioException </java-throws>
@@ -587,8 +587,8 @@ namespace com.renvonix.audio
 
         public override string ToString()
         {
-            System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return text;
+            System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return description;
         }
     }
 }

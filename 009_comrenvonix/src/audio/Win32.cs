@@ -491,9 +491,9 @@ namespace com.renvonix.audio
 		{
 			// This call's return value is discarded. It is made only for its check.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object tempObject;
-			tempObject = base.MemberwiseClone();
-			return tempObject;
+			Object shallowCopy;
+			shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 		
 		/// <summary>
@@ -503,9 +503,9 @@ namespace com.renvonix.audio
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String tempString;
-			tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return tempString;
+			System.String description;
+			description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return description;
 		}
 	}
 }
