@@ -127,8 +127,8 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return description;
 		}
 
 		private readonly com.ms.wfc.data.Recordset recordset;

@@ -84,8 +84,8 @@ namespace com.renvonix.database
 				}
 				buffer.append("UNIQUE");
 			}
-			string text = buffer.ToString();
-			return text;
+			string definitionText = buffer.ToString();
+			return definitionText;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]

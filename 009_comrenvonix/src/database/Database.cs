@@ -569,15 +569,15 @@ namespace com.renvonix.database
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			
-			System.Object tmp = base.MemberwiseClone();
-			return tmp;
+			System.Object shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return tmp;
+			System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return description;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(42)]
@@ -601,15 +601,15 @@ namespace com.renvonix.database
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				
-				System.Object tmp = base.MemberwiseClone();
-				return tmp;
+				System.Object shallowCopy = base.MemberwiseClone();
+				return shallowCopy;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmp;
+				System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 		
@@ -649,15 +649,15 @@ namespace com.renvonix.database
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				
-				System.Object tmp = base.MemberwiseClone();
-				return tmp;
+				System.Object shallowCopy = base.MemberwiseClone();
+				return shallowCopy;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmp;
+				System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 	}

@@ -37,15 +37,15 @@ namespace com.renvonix.database
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			
-			System.Object tmp = base.MemberwiseClone();
-			return tmp;
+			System.Object copy = base.MemberwiseClone();
+			return copy;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return tmp;
+			System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return description;
 		}
 	}
 }

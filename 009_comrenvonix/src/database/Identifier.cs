@@ -27,8 +27,8 @@ namespace com.renvonix.database
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			
-			System.Object tmp = base.MemberwiseClone();
-			return tmp;
+			System.Object copy = base.MemberwiseClone();
+			return copy;
 		}
 	}
 }

@@ -48,7 +48,7 @@ public class InsertCommand : SQLCommand {
 		Row row = new Row(tableDefinition);
 		// Declared outside the loop, so a column type that hits the default case stores whatever
 		// the previous column left here.
-		object value1 = null;
+		object convertedValue = null;
 		for (int i = 0; (i < columnNames.size()); i++) {
 			string columnName = (string)columnNames.at(i);
 			// One-element array used as an out parameter that receives the column's field index.
@@ -57,14 +57,14 @@ public class InsertCommand : SQLCommand {
 			 tableDefinition.getColumnDefinition(columnName, fieldIdx);
 			object fieldValue = fieldValues.at(i);
 			if (fieldValue == null) {
-			value1 = null;
+			convertedValue = null;
 			} else switch (column.type) {
 			case ColumnDefinition.TYPE_STRING:  
-			value1 = (string)fieldValue; 
+			convertedValue = (string)fieldValue; 
 				break;
 			case ColumnDefinition.TYPE_LONG:
 			java.lang.Long longValue = new java.lang.Long((string)fieldValue); 
-			value1 = longValue;
+			convertedValue = longValue;
 			// A stored maximum of -1 means no maximum is tracked for this field. Otherwise it is
 			// raised only when the new value is larger. For example, with a stored maximum of 10,
 			// inserting 12 sets it to 12 and inserting 5 leaves it at 10.
@@ -76,13 +76,13 @@ public class InsertCommand : SQLCommand {
 			}
 				break;
 			case ColumnDefinition.TYPE_DOUBLE: 
-			value1 = new java.lang.Double((string)fieldValue); 
+			convertedValue = new java.lang.Double((string)fieldValue); 
 				break;
 			default:
 				break;
 			} // switch
 			
-			row.setField(columnName, value1);
+			row.setField(columnName, convertedValue);
 		}
 		// Nothing is stored until every value has been converted. A bad number therefore throws
 		// before insertRow runs.

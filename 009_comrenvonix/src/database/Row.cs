@@ -453,8 +453,8 @@ namespace com.renvonix.database {
 		/// Shallow copy: the clone shares the fields array and record buffer with this row.
 		/// </summary>
 		public new object MemberwiseClone() {
-			object obj = base.MemberwiseClone();
-			return obj;
+			object shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 	}
 }

@@ -46,24 +46,24 @@ namespace com.renvonix.database
 		[JavaFlags(0)]
 		public void addValueHashCode(int columnIndex, long valueHashCode)
 		{
-			bool flag = indexColumnMap == null;
-			if (flag)
+			bool noColumnMap = indexColumnMap == null;
+			if (noColumnMap)
 			{
 				indexColumnMap = new HashMap();
 			}
 			Integer key = new Integer(columnIndex);
 			Array objToPut = (Array) indexColumnMap.get(key);
-			bool flag2 = objToPut == null;
-			if (flag2)
+			bool isNewColumn = objToPut == null;
+			if (isNewColumn)
 			{
 				objToPut = new Array();
 				indexColumnMap.put(key, objToPut);
 			}
-			Long obj = new Long(valueHashCode);
-			bool flag3 = !objToPut.contains(obj);
-			if (flag3)
+			Long hashValue = new Long(valueHashCode);
+			bool isNewHash = !objToPut.contains(hashValue);
+			if (isNewHash)
 			{
-				objToPut.add(obj);
+				objToPut.add(hashValue);
 			}
 		}
 
@@ -75,23 +75,23 @@ namespace com.renvonix.database
 		[JavaFlags(0)]
 		public long getCurrentIndexPosition()
 		{
-			bool flag = possibleRows != null;
-			if (flag)
+			bool hasPossibleRows = possibleRows != null;
+			if (hasPossibleRows)
 			{
-				bool flag2 = position == null;
-				if (flag2)
+				bool notStarted = position == null;
+				if (notStarted)
 				{
 					position = possibleRows.elements();
 				}
-				bool flag3 = position.hasMoreElements();
-				if (flag3)
+				bool hasMore = position.hasMoreElements();
+				if (hasMore)
 				{
 					currentIndexPosition = ((Long)position.nextElement()).longValue();
 				}
 				else
 				{
-					bool flag4 = includeTransactionData;
-					if (flag4)
+					bool transactionDataIncluded = includeTransactionData;
+					if (transactionDataIncluded)
 					{
 						currentIndexPosition = -1L;
 					}
@@ -127,8 +127,8 @@ namespace com.renvonix.database
 				Array columnMap = (Array)pair.second;
 				Index index = this.tableManager.getIndex(this.client, columnIndex);
 				Sequence matchingIndex = index.determinePossibleRows(columnMap);
-				bool flag = this.possibleRows == null;
-				if (flag)
+				bool noPossibleRows = this.possibleRows == null;
+				if (noPossibleRows)
 				{
 					this.possibleRows = new OrderedSet(new RowIterator.AscendingLongPredicate(this));
 				}

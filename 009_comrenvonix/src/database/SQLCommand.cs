@@ -43,8 +43,8 @@ namespace com.renvonix.database
 		public virtual void dump()
 		{
 			java.lang.System.@out.println("----- Begin dump --------------------------------");
-			bool flag = this.where != null;
-			if (flag)
+			bool hasWhere = this.where != null;
+			if (hasWhere)
 			{
 				this.where.dump();
 			}
@@ -54,8 +54,8 @@ namespace com.renvonix.database
 		[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
 		public virtual void onBeginParsing()
 		{
-			bool flag = this.where != null;
-			if (flag)
+			bool hasWhere = this.where != null;
+			if (hasWhere)
 			{
 				this.where.onBeginParsing();
 			}
@@ -64,8 +64,8 @@ namespace com.renvonix.database
 		[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
 		public virtual void onEndParsing()
 		{
-			bool flag = this.where != null;
-			if (flag)
+			bool hasWhere = this.where != null;
+			if (hasWhere)
 			{
 				this.where.onEndParsing();
 			}
@@ -74,8 +74,8 @@ namespace com.renvonix.database
 		[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
 		public virtual void prepare()
 		{
-			bool flag = this.where != null;
-			if (flag)
+			bool hasWhere = this.where != null;
+			if (hasWhere)
 			{
 				this.where.prepare();
 			}
@@ -95,8 +95,8 @@ namespace com.renvonix.database
 		public void setTableName(string tableName)
 		{
 			this.tableName = tableName;
-			bool flag = this.where != null;
-			if (flag)
+			bool hasWhere = this.where != null;
+			if (hasWhere)
 			{
 				this.where.setTableName(tableName);
 			}

@@ -81,8 +81,8 @@ namespace com.renvonix.database
 			int[] destinationColumnMap = null;
 			// A lone "*" copies every column definition, and source and destination positions are
 			// the same.
-			bool flag = this.selectColumns.size() == 1 && ((SelectCommand.SelectColumn)this.selectColumns.at(0)).columnName.Equals("*");
-			if (flag)
+			bool selectsAllColumns = this.selectColumns.size() == 1 && ((SelectCommand.SelectColumn)this.selectColumns.at(0)).columnName.Equals("*");
+			if (selectsAllColumns)
 			{
 				columnDefinitions = new ColumnDefinition[tableManager.tableDefinition.getColumnCount()];
 				sourceColumnMap = new int[columnDefinitions.Length];
@@ -101,12 +101,12 @@ namespace com.renvonix.database
 			{
 				// A lone function column yields one unnamed result column; only the source
 				// position is looked up, and the result always goes to position 0.
-				bool flag2 = this.selectColumns.size() == 1 && ((SelectCommand.SelectColumn)this.selectColumns.at(0)).function != null;
-				if (flag2)
+				bool isSingleFunction = this.selectColumns.size() == 1 && ((SelectCommand.SelectColumn)this.selectColumns.at(0)).function != null;
+				if (isSingleFunction)
 				{
-					ColumnDefinition[] array2 = new ColumnDefinition[1];
-					array2[0] = new ColumnDefinition("", 2, 1);
-					columnDefinitions = array2;
+					ColumnDefinition[] resultColumns = new ColumnDefinition[1];
+					resultColumns[0] = new ColumnDefinition("", 2, 1);
+					columnDefinitions = resultColumns;
 					SelectCommand.SelectColumn selectColumn = (SelectCommand.SelectColumn)this.selectColumns.at(0);
 					sourceColumnMap = new int[1];
 					tableManager.tableDefinition.getColumnDefinition(selectColumn.columnName, sourceColumnMap);
@@ -133,14 +133,14 @@ namespace com.renvonix.database
 			}
 			TableDefinition tableDefinition = new TableDefinition("", columnDefinitions);
 			RowSet rowSet = new RowSet(tableDefinition, this.connection.allocateTempFile("Select"));
-			bool flag3 = this.functionKeyword != null;
-			if (flag3)
+			bool hasFunction = this.functionKeyword != null;
+			if (hasFunction)
 			{
 				// -1 means no cached maximum, so the table is scanned once and the result cached.
 				// The scan starts from 0, so a table with no rows or only negative values gives 0.
 				long max = tableManager.getMaxFieldValue(sourceColumnMap[0]);
-				bool flag4 = max == -1L;
-				if (flag4)
+				bool noCachedMax = max == -1L;
+				if (noCachedMax)
 				{
 					max = 0L;
 					RowIterator rowIterator = tableManager.newRowIterator(this.connection, true);
@@ -153,43 +153,43 @@ namespace com.renvonix.database
 					}
 					tableManager.setMaxFieldValue(sourceColumnMap[0], max);
 				}
-				Row row2 = new Row(tableDefinition);
-				row2.setField(0, new Long(max));
-				rowSet.add(row2);
+				Row maxRow = new Row(tableDefinition);
+				maxRow.setField(0, new Long(max));
+				rowSet.add(maxRow);
 			}
 			else
 			{
-				RowIterator rowIterator2 = tableManager.newRowIterator(this.connection, true);
+				RowIterator scanIterator = tableManager.newRowIterator(this.connection, true);
 				// The index path only narrows which rows are read; every row is still checked by
 				// where.test, so both paths return the same matches.
-				bool flag5 = Database.useIndexing && this.where.canUseIndex();
-				if (flag5)
+				bool useIndex = Database.useIndexing && this.where.canUseIndex();
+				if (useIndex)
 				{
-					this.where.prepareIteratorForIndex(rowIterator2);
-					rowIterator2.prepareForIndexing();
+					this.where.prepareIteratorForIndex(scanIterator);
+					scanIterator.prepareForIndexing();
 					Database.log("+++ Using index");
 				}
 				else
 				{
 					Database.log("+++ NOT using index");
 				}
-				Row row3 = rowIterator2.getNextRow();
-				while (row3 != null)
+				Row candidateRow = scanIterator.getNextRow();
+				while (candidateRow != null)
 				{
-					bool flag6 = this.where.test(row3);
-					if (flag6)
+					bool rowMatches = this.where.test(candidateRow);
+					if (rowMatches)
 					{
-						rowSet.add(new Row(tableDefinition, row3, sourceColumnMap));
+						rowSet.add(new Row(tableDefinition, candidateRow, sourceColumnMap));
 					}
-					row3 = rowIterator2.getNextRow();
+					candidateRow = scanIterator.getNextRow();
 				}
 				Database.log("Found " + rowSet.getRowCount() + " matches");
 			}
 			// Duplicates are removed after the scan by reading every row back, clearing the file
 			// and writing the distinct rows again. The final order follows the hash set, not the
 			// scan.
-			bool flag7 = this.distinct;
-			if (flag7)
+			bool isDistinct = this.distinct;
+			if (isDistinct)
 			{
 				HashSet hashSet = new HashSet();
 				for (int k = 0; k < rowSet.getRowCount(); k++)
@@ -220,8 +220,8 @@ namespace com.renvonix.database
 		[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
 		public override void onIdentifier(Identifier identifier)
 		{
-			int num = this.state;
-			switch (num)
+			int currentState = this.state;
+			switch (currentState)
 			{
 			case STATE_SELECT:
 			case STATE_COLUMNS_SEPARATOR:
@@ -231,8 +231,8 @@ namespace com.renvonix.database
 			case STATE_FROM:
 			case STATE_TABLES_SEPARATOR:
 				// Comparison is by reference; null means no table has been named yet.
-				bool flag = this.getTableName() != (string)null;
-				if (flag)
+				bool hasTable = this.getTableName() != (string)null;
+				if (hasTable)
 				{
 					this.throwInvalid("Joins are not currently supported");
 				}
@@ -240,7 +240,7 @@ namespace com.renvonix.database
 				this.state = STATE_TABLES_TABLE;
 				break;
 			default:
-				switch (num)
+				switch (currentState)
 				{
 				case STATE_WHERE:
 					this.where.onIdentifier(identifier);
@@ -260,14 +260,14 @@ namespace com.renvonix.database
 		[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
 		public override void onKeyword(Keyword keyword)
 		{
-			int num = this.state;
-			switch (num)
+			int currentState = this.state;
+			switch (currentState)
 			{
 			case STATE_NULL:
 			{
 				int enumValue = keyword.enumValue;
-				bool flag = enumValue == 9;
-				if (flag)
+				bool isSelect = enumValue == 9;
+				if (isSelect)
 				{
 					this.state = STATE_SELECT;
 				}
@@ -306,8 +306,8 @@ namespace com.renvonix.database
 			case STATE_FUNCTION_RIGHT:
 			{
 				int enumValue = keyword.enumValue;
-				bool flag2 = enumValue == 5;
-				if (flag2)
+				bool isFrom = enumValue == 5;
+				if (isFrom)
 				{
 					this.state = STATE_FROM;
 				}
@@ -318,15 +318,15 @@ namespace com.renvonix.database
 				break;
 			}
 			default:
-				switch (num)
+				switch (currentState)
 				{
 				// After the table only WHERE may follow. The parse then stays in the WHERE state,
 				// and every later token goes to the where clause until a semicolon.
 				case STATE_TABLES_TABLE:
 				{
 					int enumValue = keyword.enumValue;
-					bool flag3 = enumValue == 6;
-					if (flag3)
+					bool isWhere = enumValue == 6;
+					if (isWhere)
 					{
 						this.state = STATE_WHERE;
 					}
@@ -350,8 +350,8 @@ namespace com.renvonix.database
 		[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
 		public override void onLiteral(Literal literal)
 		{
-			int num = this.state;
-			switch (num)
+			int currentState = this.state;
+			switch (currentState)
 			{
 			case STATE_WHERE:
 				this.where.onLiteral(literal);
@@ -365,8 +365,8 @@ namespace com.renvonix.database
 		[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
 		public override void onOperator(Operator @operator)
 		{
-			int num = this.state;
-			switch (num)
+			int currentState = this.state;
+			switch (currentState)
 			{
 			case STATE_WHERE:
 				this.where.onOperator(@operator);
@@ -380,14 +380,14 @@ namespace com.renvonix.database
 		[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
 		public override void onSeparator(Separator separator)
 		{
-			int num = this.state;
-			switch (num)
+			int currentState = this.state;
+			switch (currentState)
 			{
 			case STATE_COLUMNS_COLUMN:
 			{
 				int enumValue = separator.enumValue;
-				bool flag = enumValue == Separator.COMMA;
-				if (flag)
+				bool isComma = enumValue == Separator.COMMA;
+				if (isComma)
 				{
 					this.state = STATE_COLUMNS_SEPARATOR;
 				}
@@ -400,8 +400,8 @@ namespace com.renvonix.database
 			case STATE_TABLES_TABLE:
 			{
 				int enumValue = separator.enumValue;
-				bool flag2 = enumValue == Separator.COMMA;
-				if (flag2)
+				bool isComma = enumValue == Separator.COMMA;
+				if (isComma)
 				{
 					this.state = STATE_TABLES_SEPARATOR;
 				}
@@ -416,15 +416,15 @@ namespace com.renvonix.database
 				break;
 			}
 			default:
-				switch (num)
+				switch (currentState)
 				{
 				case STATE_WHERE:
 				{
 					int enumValue = separator.enumValue;
 					// The semicolon ends the statement here, so the where clause never receives
 					// it.
-					bool flag3 = enumValue == Separator.SEMICOLON;
-					if (flag3)
+					bool isSemicolon = enumValue == Separator.SEMICOLON;
+					if (isSemicolon)
 					{
 						this.state = STATE_TERMINATED;
 					}
@@ -437,8 +437,8 @@ namespace com.renvonix.database
 				case STATE_FUNCTION:
 				{
 					int enumValue = separator.enumValue;
-					bool flag4 = enumValue == Separator.LEFT_PAREN;
-					if (flag4)
+					bool isLeftParen = enumValue == Separator.LEFT_PAREN;
+					if (isLeftParen)
 					{
 						this.state = STATE_FUNCTION_LEFT;
 					}
@@ -452,8 +452,8 @@ namespace com.renvonix.database
 				case STATE_FUNCTION_COLUMN:
 				{
 					int enumValue = separator.enumValue;
-					bool flag5 = enumValue == Separator.RIGHT_PAREN;
-					if (flag5)
+					bool isRightParen = enumValue == Separator.RIGHT_PAREN;
+					if (isRightParen)
 					{
 						this.selectColumns.add(new SelectCommand.SelectColumn(this.functionColumn, this.functionKeyword));
 						this.state = STATE_FUNCTION_RIGHT;

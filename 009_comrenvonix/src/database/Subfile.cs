@@ -32,9 +32,9 @@ namespace com.renvonix.database
 		/// </summary>
 		public override bool Equals(object that)
 		{
-			bool flag = !(that is Subfile);
+			bool notSubfile = !(that is Subfile);
 			bool result;
-			if (flag)
+			if (notSubfile)
 			{
 				result = false;
 			}

@@ -92,9 +92,9 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			string text;
-			text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			string description;
+			description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return description;
 		}
 		
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/BinaryPredicate;")]
@@ -138,9 +138,9 @@ namespace com.renvonix.database
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				string text;
-				text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return text;
+				string description;
+				description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 	}

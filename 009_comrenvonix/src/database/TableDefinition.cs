@@ -85,9 +85,9 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			string text;
-			text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			string description;
+			description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return description;
 		}
 	}
 }

@@ -747,13 +747,13 @@ namespace com.renvonix.database
 
 			public override string ToString()
 			{
-				string text = "identifier=" + identifier.ToString()
+				string description = "identifier=" + identifier.ToString()
 					+ ",offset=" + offset.ToString()
 					+ ",length=" + length.ToString()
 					+ ",reserved=" + reserved.ToString()
 					+ ",status=" + status.ToString();
 
-				return text;
+				return description;
 			}
 
 			[JavaFlags(4)]

@@ -802,8 +802,8 @@ namespace com.renvonix.database
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				var text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return text;
+				var description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 
@@ -867,8 +867,8 @@ namespace com.renvonix.database
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				var text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return text;
+				var description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 
@@ -972,8 +972,8 @@ namespace com.renvonix.database
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				var text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return text;
+				var description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 	}
