@@ -51,15 +51,15 @@ namespace com.renvonix.email.mapi
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object obj = base.MemberwiseClone();
-            return obj;
+            object shallowCopy = base.MemberwiseClone();
+            return shallowCopy;
         }
 
         [JavaFlags(0x408001)]
         public override string ToString()
         {
-            string str = ObjectImpl.jloToString(this);
-            return str;
+            string description = ObjectImpl.jloToString(this);
+            return description;
         }
 
         [JavaFlags(0x8001), EditorBrowsable(EditorBrowsableState.Never)]
@@ -149,21 +149,21 @@ namespace com.renvonix.email.mapi
         [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x8009)]
         public static object toJavaStruct(object _obj)
         {
-            object obj2;
+            object javaStruct;
             // A null input gives null. An IntPtr is first read as a native struct, and any other
             // object is cast to the helper, so an object of another type throws
             // InvalidCastException.
             if (_obj == null)
             {
-                obj2 = null;
+                javaStruct = null;
             }
             else
             {
                 MapiFileDesc desc = new MapiFileDesc((MapiFileDescHelper) (_obj is IntPtr ? JavaStructMarshalHelper.ptrToStruct(Class.FromType(typeof(MapiFileDesc)), (IntPtr) _obj) : _obj));
                 desc.copyToJavaStruct(desc._helper_struct);
-                obj2 = desc;
+                javaStruct = desc;
             }
-            return obj2;
+            return javaStruct;
         }
 
         [JavaFlags(0x8029), EditorBrowsable(EditorBrowsableState.Never), StructLayout(LayoutKind.Sequential, Pack=8)]
@@ -186,15 +186,15 @@ namespace com.renvonix.email.mapi
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj = base.MemberwiseClone();
-                return obj;
+                object shallowCopy = base.MemberwiseClone();
+                return shallowCopy;
             }
 
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string str = ObjectImpl.jloToString(this);
-                return str;
+                string description = ObjectImpl.jloToString(this);
+                return description;
             }
         }
     }

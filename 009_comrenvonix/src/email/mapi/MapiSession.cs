@@ -201,17 +201,17 @@ namespace com.renvonix.email.mapi
                 else {
                     throw new java.lang.NegativeArraySizeException();
                 }
-                int[] array = new int[arraySize];
+                int[] resolvedRecipient = new int[arraySize];
                 int index = 0;
                 while (recipients.hasMoreElements())
                 {
                     Entity entity = (Entity)recipients.nextElement();
                     // An entry that does not resolve stops the whole send with an exception, and
                     // the entries already resolved are not sent.
-                    int result = Mapi.MAPIResolveName(sessionHandle, 0, entity.ToString(), flags, 0, array);
+                    int result = Mapi.MAPIResolveName(sessionHandle, 0, entity.ToString(), flags, 0, resolvedRecipient);
                     switch(result){
                     case 0:
-                        MapiRecipDesc maprirecipdesc = (MapiRecipDesc)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(MapiRecipDesc)), array[0]);
+                        MapiRecipDesc maprirecipdesc = (MapiRecipDesc)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(MapiRecipDesc)), resolvedRecipient[0]);
                         maprirecipdesc.ulReserved = 0;
                         maprirecipdesc.ulRecipClass = recipientType;
                         maprirecipdesc.ulEIDSize = 0;
@@ -224,11 +224,11 @@ namespace com.renvonix.email.mapi
                         // multiple of 4 would drop the trailing bytes.
                         for (int offset = 0; offset < recipSize; offset += 4)
                         {
-                            DllLib.write4(pTarget, offset, DllLib.read4(array[0], offset));
+                            DllLib.write4(pTarget, offset, DllLib.read4(resolvedRecipient[0], offset));
                         }
                         // The resolved entry belongs to MAPI and is kept until the send finishes,
                         // so pointer fields copied with it stay valid.
-                        resolvedBuffers.addElement(new java.lang.Integer(array[0]));
+                        resolvedBuffers.addElement(new java.lang.Integer(resolvedRecipient[0]));
                         resolvedCount++;
                         index++;
                         break;

@@ -29,17 +29,17 @@ namespace com.renvonix.email.mime {
          // The result of this call is discarded; the clone returned comes from the base
          // member-wise copy.
          ObjectImpl.clone(this);
-         Object o1 = base.MemberwiseClone();
+         Object shallowCopy = base.MemberwiseClone();
          
-         return o1;
+         return shallowCopy;
       }
       
       [JavaFlags(4227073)]
       
       public override String ToString() {
-         String s1 = ObjectImpl.jloToString(this);
+         String description = ObjectImpl.jloToString(this);
          
-         return s1;
+         return description;
       }
    }
 }

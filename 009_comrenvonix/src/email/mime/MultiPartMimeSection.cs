@@ -26,9 +26,9 @@ namespace com.renvonix.email.mime {
       }
       
       public override String getMimeType() {
-         String s1 = "multipart/alternative";
+         String mimeType = "multipart/alternative";
          
-         return s1;
+         return mimeType;
       }
       
       [JavaThrownExceptions("1;java/io/IOException;")]
@@ -42,15 +42,15 @@ namespace com.renvonix.email.mime {
          // readers skip.
          smtpPipe.writeDataLine();
          smtpPipe.writeDataLine("This is a MIME message.  If you are reading this text, your email software does not support MIME.");
-         int i1 = 0;
-         while (i1 < ((Container) this.sections).size()) {
+         int sectionIndex = 0;
+         while (sectionIndex < ((Container) this.sections).size()) {
             // An opening boundary goes before every slot, so a null section still produces an
             // empty part.
             multiPartBoundary.write(smtpPipe, false);
-            Object o1 = this.sections.at(i1);
-            if (o1 != null)
-               ((IMimeSection) o1).write(smtpPipe);
-            i1++;
+            Object sectionEntry = this.sections.at(sectionIndex);
+            if (sectionEntry != null)
+               ((IMimeSection) sectionEntry).write(smtpPipe);
+            sectionIndex++;
          }
          // The closing boundary carries the trailing "--" and must come once, after the last part.
          multiPartBoundary.write(smtpPipe, true);
@@ -78,9 +78,9 @@ namespace com.renvonix.email.mime {
          }
          
          public override String ToString() {
-            String s1 = this.boundary;
+            String boundaryText = this.boundary;
             
-            return s1;
+            return boundaryText;
          }
          
          [JavaThrownExceptions("1;java/io/IOException;")]
@@ -98,9 +98,9 @@ namespace com.renvonix.email.mime {
          
          public virtual Object MemberwiseClone() {
             ObjectImpl.clone(this);
-            Object o1 = base.MemberwiseClone();
+            Object shallowCopy = base.MemberwiseClone();
             
-            return o1;
+            return shallowCopy;
          }
       }
    }

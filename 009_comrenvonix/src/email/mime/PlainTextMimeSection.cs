@@ -12,9 +12,9 @@ namespace com.renvonix.email.mime {
       }
       
       public override String getMimeType() {
-         String s1 = "text/plain";
+         String mimeType = "text/plain";
          
-         return s1;
+         return mimeType;
       }
    }
 }

@@ -12,9 +12,9 @@ namespace com.renvonix.email.mime {
       }
       
       public override String getMimeType() {
-         String s1 = "text/html";
+         String mimeType = "text/html";
          
-         return s1;
+         return mimeType;
       }
    }
 }

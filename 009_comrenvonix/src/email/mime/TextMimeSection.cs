@@ -17,9 +17,9 @@ namespace com.renvonix.email.mime {
       }
       
       public virtual String getText() {
-         String s1 = this.text;
+         String textValue = this.text;
          
-         return s1;
+         return textValue;
       }
       
       public virtual void setText(String text) {

@@ -50,13 +50,13 @@ namespace com.renvonix.email.smtp {
          while (!this.queue.isEmpty()) {
             java.lang.Thread.@yield();
             MimeEmail mimeEmail = null;
-            Object object1 = this.queue;
-            Monitor.Enter(object1);
+            Object queueLock = this.queue;
+            Monitor.Enter(queueLock);
             try {
                mimeEmail = (MimeEmail) this.queue.front();
             }
             finally {
-               Monitor.Exit(object1);
+               Monitor.Exit(queueLock);
             }
             // A failed send is logged and the message still popped, so one bad message does not
             // stop the rest.
@@ -72,15 +72,15 @@ namespace com.renvonix.email.smtp {
                   
                   ApplicationContext.logException(throwable2);
                }
-            Object object2 = this.queue;
-            Monitor.Enter(object2);
+            Object popLock = this.queue;
+            Monitor.Enter(popLock);
             try {
                this.queue.pop();
                // Once the queue is empty, any shared pipe is closed and cleared so the next batch
                // opens a new connection.
                if (this.queue.isEmpty()) {
-                  Object object3 = ((object) this);
-                  Monitor.Enter(object3);
+                  Object connectionLock = ((object) this);
+                  Monitor.Enter(connectionLock);
                   try {
                      try {
                         if (this.pipe != null)
@@ -97,20 +97,20 @@ namespace com.renvonix.email.smtp {
                      this.pipe = null;
                   }
                   finally {
-                     Monitor.Exit(object3);
+                     Monitor.Exit(connectionLock);
                   }
                   return;
                }
             }
             finally {
-               Monitor.Exit(object2);
+               Monitor.Exit(popLock);
             }
          }
       }
       
       public virtual void queueEmail(MimeEmail email) {
-         Object object1 = this.queue;
-         Monitor.Enter(object1);
+         Object queueLock = this.queue;
+         Monitor.Enter(queueLock);
          try {
             this.queue.push(email);
             // A thread is started only when the queue goes from empty to one item; later pushes
@@ -119,7 +119,7 @@ namespace com.renvonix.email.smtp {
                ApplicationContext.getSingleton().getThreadPool().assignThreadTo((java.lang.Runnable) (this), new StringBuffer().append("Smtp Connection to ").append(this.host).ToString());
          }
          finally {
-            Monitor.Exit(object1);
+            Monitor.Exit(queueLock);
          }
       }
       
@@ -186,17 +186,17 @@ namespace com.renvonix.email.smtp {
       
       public virtual Object MemberwiseClone() {
          ObjectImpl.clone(this);
-         Object o1 = base.MemberwiseClone();
+         Object shallowCopy = base.MemberwiseClone();
          
-         return o1;
+         return shallowCopy;
       }
       
       [JavaFlags(4227073)]
       
       public override String ToString() {
-         String s1 = ObjectImpl.jloToString(this);
+         String description = ObjectImpl.jloToString(this);
          
-         return s1;
+         return description;
       }
    }
 }

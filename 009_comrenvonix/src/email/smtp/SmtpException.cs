@@ -23,9 +23,9 @@ namespace com.renvonix.email.smtp {
       
       public override Object MemberwiseClone() {
          ObjectImpl.clone(this);
-         Object o1 = base.MemberwiseClone();
+         Object copy = base.MemberwiseClone();
          
-         return o1;
+         return copy;
       }
    }
 }
