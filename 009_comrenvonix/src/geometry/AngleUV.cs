@@ -72,12 +72,12 @@ namespace com.renvonix.geometry
     
     public bool equals(Object @object, double tolerance)
     {
-      bool flag;
+      bool isEqual;
       if (!(@object is AngleUV) || !(Math.Abs(((AngleUV) @object).radians - radians) < tolerance))
-        flag = false;
+        isEqual = false;
       else
-        flag = true;
-      return flag;
+        isEqual = true;
+      return isEqual;
     }
     
     public static AngleUV fromCosine(double value)
@@ -136,12 +136,12 @@ namespace com.renvonix.geometry
     {
       // Shifts a negative angle into [0, 2π) before converting, e.g. -π/2 becomes 3π/2, giving 270
       // degrees.
-      double num1 = radians;
-      double num2;
-      if (num1 < 0.0)
-        num1 += 6.283185307179586;
-      num2 = num1 * 57.29577951308232;
-      return num2;
+      double normalizedRadians = radians;
+      double normalizedDegrees;
+      if (normalizedRadians < 0.0)
+        normalizedRadians += 6.283185307179586;
+      normalizedDegrees = normalizedRadians * 57.29577951308232;
+      return normalizedDegrees;
     }
     
     /// <summary>
@@ -160,27 +160,27 @@ namespace com.renvonix.geometry
     
     public int getQuadrant()
     {
-      double num1 = getDegrees();
+      double degreeValue = getDegrees();
       // Adds whole turns until the degree value is non-negative, e.g. -90 becomes 270, which falls
       // in quadrant 4.
-      for (; num1 < 0.0; num1 += 360.0)
+      for (; degreeValue < 0.0; degreeValue += 360.0)
         ;
-      int num2;
+      int quadrantNumber;
       // Exactly 0 or 360 degrees counts as quadrant 1; a value outside every range, such as NaN,
       // gives -1.
-      if (num1 == 0.0 || num1 == 360.0)
-        num2 = 1;
-      else if (num1 >= 0.0 && num1 < 90.0)
-        num2 = 1;
-      else if (num1 >= 90.0 && num1 < 180.0)
-        num2 = 2;
-      else if (num1 >= 180.0 && num1 < 270.0)
-        num2 = 3;
-      else if (num1 >= 270.0 && num1 < 360.0)
-        num2 = 4;
+      if (degreeValue == 0.0 || degreeValue == 360.0)
+        quadrantNumber = 1;
+      else if (degreeValue >= 0.0 && degreeValue < 90.0)
+        quadrantNumber = 1;
+      else if (degreeValue >= 90.0 && degreeValue < 180.0)
+        quadrantNumber = 2;
+      else if (degreeValue >= 180.0 && degreeValue < 270.0)
+        quadrantNumber = 3;
+      else if (degreeValue >= 270.0 && degreeValue < 360.0)
+        quadrantNumber = 4;
       else
-        num2 = -1;
-      return num2;
+        quadrantNumber = -1;
+      return quadrantNumber;
     }
     
     public double getSine()
@@ -219,14 +219,14 @@ namespace com.renvonix.geometry
     
     public bool isInThirdOrFourthQuadrant()
     {
-      bool flag;
+      bool inThirdOrFourth;
       // Compares the stored radians directly; values strictly between π and 2π, or strictly
       // between -π and 0 (such as -π/2), pass.
       if ((!isGreaterThan(PI) || !isLessThan(TWO_PI)) && !(radians > -Math.PI && radians < 0.0))
-        flag = false;
+        inThirdOrFourth = false;
       else
-        flag = true;
-      return flag;
+        inThirdOrFourth = true;
+      return inThirdOrFourth;
     }
     
     public bool isLessThan(AngleUV angle)
@@ -239,59 +239,59 @@ namespace com.renvonix.geometry
     /// </summary>
     public bool isWithinArc(FigureUV arc)
     {
-      bool flag;
-      AngleUV angleUV1;
-      AngleUV angleUV2;
-      AngleUV angleUV3;
-      AngleUV angleUV4;
-      AngleUV angleUV5;
-      AngleUV angleUV6;
-      bool flag1;
+      bool beforeEnd;
+      AngleUV startAngle;
+      AngleUV startOffset;
+      AngleUV endAngle;
+      AngleUV rotatedEnd;
+      AngleUV rotatedThis;
+      AngleUV includedAngle;
+      bool withinArc;
       if (!(arc is CircularArcUV) && !(arc is EllipticalArcUV))
-        flag1 = false;
+        withinArc = false;
       else
       {
         if (arc is CircularArcUV)
-          angleUV1 = ((CircularArcUV) arc).getCenter().findAngle(arc.getStart());
+          startAngle = ((CircularArcUV) arc).getCenter().findAngle(arc.getStart());
         else
-          angleUV1 = ((EllipticalArcUV) arc).getCenter().findAngle(arc.getStart());
+          startAngle = ((EllipticalArcUV) arc).getCenter().findAngle(arc.getStart());
         // Brings the start angle into [0, 2π) so the rotation below is measured from a
         // non-negative start.
-        if (angleUV1.getRadians() < 0.0)
-          angleUV1 = angleUV1.add(TWO_PI);
+        if (startAngle.getRadians() < 0.0)
+          startAngle = startAngle.add(TWO_PI);
         // Rotating every angle by (2π - start) moves the arc start to zero, so the end and this
         // angle can be compared as offsets from the start.
-        angleUV2 = TWO_PI.subtract(angleUV1);
+        startOffset = TWO_PI.subtract(startAngle);
         if (arc is CircularArcUV)
-          angleUV3 = ((CircularArcUV) arc).getCenter().findAngle(arc.getEnd());
+          endAngle = ((CircularArcUV) arc).getCenter().findAngle(arc.getEnd());
         else
-          angleUV3 = ((EllipticalArcUV) arc).getCenter().findAngle(arc.getEnd());
-        if (angleUV3.getRadians() < 0.0)
-          angleUV3 = angleUV3.add(TWO_PI);
-        angleUV4 = angleUV3.add(angleUV2);
-        angleUV5 = add(angleUV2);
-        angleUV6 = arc.getIncludedAngle();
+          endAngle = ((EllipticalArcUV) arc).getCenter().findAngle(arc.getEnd());
+        if (endAngle.getRadians() < 0.0)
+          endAngle = endAngle.add(TWO_PI);
+        rotatedEnd = endAngle.add(startOffset);
+        rotatedThis = add(startOffset);
+        includedAngle = arc.getIncludedAngle();
         // A negative included angle means the arc runs clockwise, so the comparison is reversed:
         // inside means at or beyond the rotated end.
-        if (angleUV6.getRadians() < 0.0)
+        if (includedAngle.getRadians() < 0.0)
         {
-          if (angleUV5.getDegrees() >= angleUV4.getDegrees())
-            flag1 = true;
+          if (rotatedThis.getDegrees() >= rotatedEnd.getDegrees())
+            withinArc = true;
           else
-            flag1 = false;
+            withinArc = false;
         }
         else
         {
-          if (angleUV5.getRadians() >= TWO_PI_Radians)
-            angleUV5 = angleUV5.subtract(TWO_PI);
-          if (angleUV5.getDegrees() >= angleUV4.getDegrees())
-            flag = false;
+          if (rotatedThis.getRadians() >= TWO_PI_Radians)
+            rotatedThis = rotatedThis.subtract(TWO_PI);
+          if (rotatedThis.getDegrees() >= rotatedEnd.getDegrees())
+            beforeEnd = false;
           else
-            flag = true;
-          flag1 = flag;
+            beforeEnd = true;
+          withinArc = beforeEnd;
         }
       }
-      return flag1;
+      return withinArc;
     }
     
     public AngleUV reverse()
@@ -306,34 +306,34 @@ namespace com.renvonix.geometry
     
     public override string ToString()
     {
-      int num1 = com.ms.vjsharp.util.Utilities.doubleToInt(getDegrees() * 10.0);
+      int tenthsOfDegree = com.ms.vjsharp.util.Utilities.doubleToInt(getDegrees() * 10.0);
       // Truncates to tenths of a degree for display, e.g. 45.678 degrees prints as 45.6.
-      string text1 = new java.lang.StringBuffer().append("AngleUV(").append((double) num1 / 10.0).append(")").ToString();
-      return text1;
+      string description = new java.lang.StringBuffer().append("AngleUV(").append((double) tenthsOfDegree / 10.0).append(")").ToString();
+      return description;
     }
     
     public static double normalizeRadians(double radians)
     {
-      int num1;
-      double num2;
+      int turnSign;
+      double normalized;
       // Values already in [-2π, 2π] are kept as they are, so both 2π and -2π stay un-folded.
       if (radians >= -6.283185307179586 && radians <= 6.283185307179586)
-        num2 = radians;
+        normalized = radians;
       else
       {
         if (radians < 0.0)
-          num1 = -1;
+          turnSign = -1;
         else
-          num1 = 1;
+          turnSign = 1;
         // The C# remainder keeps the sign of the dividend; an exact multiple of 2π becomes ±2π
         // rather than 0, so a full turn stays distinct from zero.
         radians %= 6.283185307179586;
         if (radians == 0.0)
-          num2 = (double) num1 * 6.283185307179586;
+          normalized = (double) turnSign * 6.283185307179586;
         else
-          num2 = radians;
+          normalized = radians;
       }
-      return num2;
+      return normalized;
     }
     
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -44,53 +44,53 @@ namespace com.renvonix.geometry
     /// </summary>
     public override double getLength()
     {
-      double num = (double) (uNumber * vNumber) * sourceFigure.getLength();
-      return num;
+      double totalLength = (double) (uNumber * vNumber) * sourceFigure.getLength();
+      return totalLength;
     }
     
     public FigureUV getArrayedFigure()
     {
-      FigureUV figureUV;
-      AngleUV angleUV1;
-      double num1;
-      double num2;
-      double num3;
-      double num4;
+      FigureUV figureCopy;
+      AngleUV rowAngle;
+      double uStepU;
+      double uStepV;
+      double vStepU;
+      double vStepV;
       TransformUV transformUV;
-      double num5;
-      double num6;
-      int num7;
-      int num8;
+      double offsetU;
+      double offsetV;
+      int rowIndex;
+      int column;
       if (arrayedFigure == null)
       {
         arrayedFigure = new CompositeFigureUV();
         // Rows advance along the direction 90 degrees counter-clockwise from the pattern angle.
-        angleUV1 = patternAngle.add(AngleUV.HALF_PI);
-        num1 = patternAngle.getCosine() * uSpacing;
-        num2 = patternAngle.getSine() * uSpacing;
-        num3 = angleUV1.getCosine() * vSpacing;
-        num4 = angleUV1.getSine() * vSpacing;
+        rowAngle = patternAngle.add(AngleUV.HALF_PI);
+        uStepU = patternAngle.getCosine() * uSpacing;
+        uStepV = patternAngle.getSine() * uSpacing;
+        vStepU = rowAngle.getCosine() * vSpacing;
+        vStepV = rowAngle.getSine() * vSpacing;
         // The first copy is offset so sourceOrigin lands on patternOrigin; later copies step by
         // the spacing vectors.
-        num5 = patternOrigin.u - sourceOrigin.u;
-        num6 = patternOrigin.v - sourceOrigin.v;
-        for (num7 = 0; num7 < vNumber; ++num7)
+        offsetU = patternOrigin.u - sourceOrigin.u;
+        offsetV = patternOrigin.v - sourceOrigin.v;
+        for (rowIndex = 0; rowIndex < vNumber; ++rowIndex)
         {
-          for (num8 = 0; num8 < uNumber; ++num8)
+          for (column = 0; column < uNumber; ++column)
           {
             // Each copy is a pure translation; the pattern angle sets where copies go but does not
             // rotate them.
-            transformUV = new TransformUV(1.0, 0.0, 0.0, 1.0, num5, num6);
-            figureUV = sourceFigure.copy();
-            figureUV.applyTransform(transformUV);
-            arrayedFigure.addFigure(figureUV);
-            num5 += num1;
-            num6 += num2;
+            transformUV = new TransformUV(1.0, 0.0, 0.0, 1.0, offsetU, offsetV);
+            figureCopy = sourceFigure.copy();
+            figureCopy.applyTransform(transformUV);
+            arrayedFigure.addFigure(figureCopy);
+            offsetU += uStepU;
+            offsetV += uStepV;
           }
           // Resets to the start of the next row instead of continuing from the end of the current
           // one, so row k starts at the origin offset plus k row steps.
-          num5 = patternOrigin.u - sourceOrigin.u + num3 * (double) (num7 + 1);
-          num6 = patternOrigin.v - sourceOrigin.v + num4 * (double) (num7 + 1);
+          offsetU = patternOrigin.u - sourceOrigin.u + vStepU * (double) (rowIndex + 1);
+          offsetV = patternOrigin.v - sourceOrigin.v + vStepV * (double) (rowIndex + 1);
         }
       }
       FigureUV figureUV1 = arrayedFigure;
@@ -117,8 +117,8 @@ namespace com.renvonix.geometry
     
     public override bool isDegenerate()
     {
-      bool flag = getArrayedFigure().isDegenerate();
-      return flag;
+      bool degenerate = getArrayedFigure().isDegenerate();
+      return degenerate;
     }
     
     public void modifyArray(FigureUV sourceFigure, PointUV sourceOrigin, PointUV patternOrigin, double uSpacing, double vSpacing, int uNumber, int vNumber, AngleUV patternAngle)

@@ -145,39 +145,39 @@ namespace com.renvonix.geometry
     
     private void transformMeshData(TransformXYZ transform)
     {
-      float[] floatArray1 = getVertexData().get();
-      float[] floatArray2 = getNormalData().get();
-      float[] floatArray3;
-      float[] floatArray4;
-      int num;
-      PointXYZ pointXYZ;
-      VectorXYZ vectorXYZ1;
-      PointXYZ pointXYZ1;
-      VectorXYZ vectorXYZ2;
-      int num1 = floatArray1.Length;
-      floatArray3 = new float[num1];
-      num1 = floatArray2.Length;
-      floatArray4 = new float[num1];
+      float[] oldVertices = getVertexData().get();
+      float[] oldNormals = getNormalData().get();
+      float[] newVertices;
+      float[] newNormals;
+      int vertexOffset;
+      PointXYZ oldVertex;
+      VectorXYZ oldNormal;
+      PointXYZ transformedVertex;
+      VectorXYZ transformedNormal;
+      int arrayLength = oldVertices.Length;
+      newVertices = new float[arrayLength];
+      arrayLength = oldNormals.Length;
+      newNormals = new float[arrayLength];
       // Walks the arrays in steps of three floats per vertex; a trailing partial triple is skipped
       // and left at zero.
-      for (num = 0; num + 2 < floatArray1.Length; num += 3)
+      for (vertexOffset = 0; vertexOffset + 2 < oldVertices.Length; vertexOffset += 3)
       {
-        pointXYZ = new PointXYZ((double) floatArray1[num], (double) floatArray1[num + 1], (double) floatArray1[num + 2]);
+        oldVertex = new PointXYZ((double) oldVertices[vertexOffset], (double) oldVertices[vertexOffset + 1], (double) oldVertices[vertexOffset + 2]);
         // Normals are read at the same indices as vertices, so both arrays are expected to match
         // in layout.
-        vectorXYZ1 = new VectorXYZ((double) floatArray2[num], (double) floatArray2[num + 1], (double) floatArray2[num + 2]);
-        pointXYZ1 = transform.transform(pointXYZ);
+        oldNormal = new VectorXYZ((double) oldNormals[vertexOffset], (double) oldNormals[vertexOffset + 1], (double) oldNormals[vertexOffset + 2]);
+        transformedVertex = transform.transform(oldVertex);
         // Normalizing after the transform restores unit length when the transform scales.
-        vectorXYZ2 = transform.transform(vectorXYZ1.normalize()).normalize();
-        floatArray3[num] = (float) pointXYZ1.x;
-        floatArray3[num + 1] = (float) pointXYZ1.y;
-        floatArray3[num + 2] = (float) pointXYZ1.z;
-        floatArray4[num] = (float) vectorXYZ2.x;
-        floatArray4[num + 1] = (float) vectorXYZ2.y;
-        floatArray4[num + 2] = (float) vectorXYZ2.z;
+        transformedNormal = transform.transform(oldNormal.normalize()).normalize();
+        newVertices[vertexOffset] = (float) transformedVertex.x;
+        newVertices[vertexOffset + 1] = (float) transformedVertex.y;
+        newVertices[vertexOffset + 2] = (float) transformedVertex.z;
+        newNormals[vertexOffset] = (float) transformedNormal.x;
+        newNormals[vertexOffset + 1] = (float) transformedNormal.y;
+        newNormals[vertexOffset + 2] = (float) transformedNormal.z;
       }
       // Face indices are reused unchanged because only positions and normals move.
-      setMeshData(floatArray3, floatArray4, getFaceData().get());
+      setMeshData(newVertices, newNormals, getFaceData().get());
     }
   }
 }

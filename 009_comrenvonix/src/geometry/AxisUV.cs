@@ -45,11 +45,11 @@ namespace com.renvonix.geometry
     /// </summary>
     public static PointUV findIntersection(AxisUV first, AxisUV second)
     {
-      double num1;
-      double num2;
-      double num3;
-      double num4;
-      double num5;
+      double firstSlope;
+      double firstIntercept;
+      double secondSlope;
+      double secondIntercept;
+      double slopeDifference;
       PointUV pointUV;
       // A vertical first axis swaps the arguments so the vertical one is handled second; two
       // vertical axes give null even when they coincide.
@@ -57,20 +57,20 @@ namespace com.renvonix.geometry
         pointUV = second.direction.u != 0.0 ? findIntersection(second, first) : (PointUV) null;
       else
       {
-        num1 = first.direction.v / first.direction.u;
-        num2 = first.origin.v - num1 * first.origin.u;
+        firstSlope = first.direction.v / first.direction.u;
+        firstIntercept = first.origin.v - firstSlope * first.origin.u;
         if (second.direction.u == 0.0)
         {
           // A vertical second axis fixes u at its origin, and v comes from the first axis's line.
-          pointUV = new PointUV(second.origin.u, num1 * second.origin.u + num2);
+          pointUV = new PointUV(second.origin.u, firstSlope * second.origin.u + firstIntercept);
         }
         else
         {
-          num3 = second.direction.v / second.direction.u;
-          num4 = second.origin.v - num3 * second.origin.u;
-          num5 = num3 - num1;
+          secondSlope = second.direction.v / second.direction.u;
+          secondIntercept = second.origin.v - secondSlope * second.origin.u;
+          slopeDifference = secondSlope - firstSlope;
           // Solves m1*u + b1 = m2*u + b2, e.g. v=u and v=-u+2 meet at (1, 1).
-          pointUV = !(Math.Abs(num5) <= 1E-10) ? new PointUV((num2 - num4) / num5, (num3 * num2 - num1 * num4) / num5) : (PointUV) null;
+          pointUV = !(Math.Abs(slopeDifference) <= 1E-10) ? new PointUV((firstIntercept - secondIntercept) / slopeDifference, (secondSlope * firstIntercept - firstSlope * secondIntercept) / slopeDifference) : (PointUV) null;
         }
       }
       return pointUV;
@@ -84,22 +84,22 @@ namespace com.renvonix.geometry
     public override bool Equals(object @object)
     {
       AxisUV axisUV;
-      bool flag;
+      bool isEqual;
       if (!(@object is AxisUV))
       {
-        flag = false;
+        isEqual = false;
       }
       else
       {
         axisUV = (AxisUV) @object;
-        int num;
+        int sameOriginAndDirection;
         if (!origin.Equals(axisUV.origin) || !direction.Equals(axisUV.direction))
-          num = 0;
+          sameOriginAndDirection = 0;
         else
-          num = 1;
-        flag = num != 0;
+          sameOriginAndDirection = 1;
+        isEqual = sameOriginAndDirection != 0;
       }
-      return flag;
+      return isEqual;
     }
     
     public AngleUV findAngle()
@@ -114,17 +114,17 @@ namespace com.renvonix.geometry
     
     public PointUV getPointProjection(PointUV point)
     {
-      PointUV pointUV1 = point.subtract(origin);
-      PointUV pointUV2 = direction.normalize().asPoint();
+      PointUV offset = point.subtract(origin);
+      PointUV unitDirection = direction.normalize().asPoint();
       // Projects onto the unit direction, so the direction need not be normalized by the caller.
-      return new PointUV(origin.add(pointUV2.scale(pointUV2.dotProduct(pointUV1))));
+      return new PointUV(origin.add(unitDirection.scale(unitDirection.dotProduct(offset))));
     }
     
     public override int GetHashCode()
     {
-      int num1 = origin.GetHashCode();
-      int num2 = direction.GetHashCode();
-      return num1 + num2;
+      int originHash = origin.GetHashCode();
+      int directionHash = direction.GetHashCode();
+      return originHash + directionHash;
     }
     
     /// <summary>
@@ -132,12 +132,12 @@ namespace com.renvonix.geometry
     /// </summary>
     public bool isParallel(AxisUV that)
     {
-      bool flag;
+      bool areParallel;
       if (findIntersection(that) != null)
-        flag = false;
+        areParallel = false;
       else
-        flag = true;
-      return flag;
+        areParallel = true;
+      return areParallel;
     }
     
     /// <summary>
@@ -146,25 +146,25 @@ namespace com.renvonix.geometry
     /// </summary>
     public PointUV nearest(PointUV point)
     {
-      AxisUV axisUV1 = new AxisUV(point, direction.perpendicular());
-      return findIntersection(axisUV1);
+      AxisUV perpendicularAxis = new AxisUV(point, direction.perpendicular());
+      return findIntersection(perpendicularAxis);
     }
     
     public AxisUV perpendicular()
     {
-      AxisUV axisUV1 = new AxisUV(origin, direction.perpendicular());
-      return axisUV1;
+      AxisUV perpendicularAxis = new AxisUV(origin, direction.perpendicular());
+      return perpendicularAxis;
     }
     
     public override string ToString()
     {
-      string text1 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-      string text2 = text1;
+      string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+      string text2 = description;
       string text3 = text2;
-      string text4 = text3.Substring(text3.LastIndexOf(".") + 1);
-      java.lang.StringBuffer text5 = new java.lang.StringBuffer().append("\n      origin = ").append(origin).append("\n      direction = ").append(direction);
-      string text6 = text5.ToString();
-      return new java.lang.StringBuffer().append(text4).append(text6).ToString();
+      string className = text3.Substring(text3.LastIndexOf(".") + 1);
+      java.lang.StringBuffer fieldBuffer = new java.lang.StringBuffer().append("\n      origin = ").append(origin).append("\n      direction = ").append(direction);
+      string fieldText = fieldBuffer.ToString();
+      return new java.lang.StringBuffer().append(className).append(fieldText).ToString();
     }
     
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -41,41 +41,41 @@ namespace com.renvonix.geometry
     public override bool Equals(Object @object)
     {
       AxisXYZ axisXYZ;
-      bool flag;
+      bool isEqual;
       if (!(@object is AxisXYZ))
       {
-        flag = false;
+        isEqual = false;
       }
       else
       {
         axisXYZ = (AxisXYZ) @object;
-        int num;
+        int sameOriginAndDirection;
         if (!origin.Equals(axisXYZ.origin) || !direction.Equals(axisXYZ.direction))
-          num = 0;
+          sameOriginAndDirection = 0;
         else
-          num = 1;
-        flag = num != 0;
+          sameOriginAndDirection = 1;
+        isEqual = sameOriginAndDirection != 0;
       }
-      return flag;
+      return isEqual;
     }
     
     public PointXYZ getIntersection(AxisXYZ that)
     {
       PointXYZ pointXYZ;
-      VectorXYZ vectorXYZ1;
-      VectorXYZ vectorXYZ2;
-      double num;
-      PointXYZ pointXYZ1;
+      VectorXYZ crossOffset;
+      VectorXYZ crossDirections;
+      double thatOffset;
+      PointXYZ intersectionPoint;
       // Skew and parallel axes return null before the cross-product solve.
       if (direction.isParallel(that.direction) || !isPlanarWith(that))
         pointXYZ = null;
       else
       {
-        vectorXYZ1 = direction.crossProduct(new VectorXYZ(that.origin, origin));
-        vectorXYZ2 = direction.crossProduct(that.direction);
+        crossOffset = direction.crossProduct(new VectorXYZ(that.origin, origin));
+        crossDirections = direction.crossProduct(that.direction);
         // Treating a zero cross product as the origin only applies if the parallel test above
         // missed it.
-        if (vectorXYZ2.getLength() < 1E-10)
+        if (crossDirections.getLength() < 1E-10)
         {
           pointXYZ = PointXYZ.ORIGIN_XYZ;
         }
@@ -83,9 +83,9 @@ namespace com.renvonix.geometry
         {
           // Solves for the parameter along that axis where the two lines meet; the result is
           // measured from that.origin.
-          num = vectorXYZ1.dotProduct(vectorXYZ2) / vectorXYZ2.dotProduct(vectorXYZ2);
-          pointXYZ1 = that.origin.add(that.direction.scale(num).asPoint());
-          pointXYZ = pointXYZ1;
+          thatOffset = crossOffset.dotProduct(crossDirections) / crossDirections.dotProduct(crossDirections);
+          intersectionPoint = that.origin.add(that.direction.scale(thatOffset).asPoint());
+          pointXYZ = intersectionPoint;
         }
       }
       return pointXYZ;
@@ -103,9 +103,9 @@ namespace com.renvonix.geometry
     
     public PointXYZ getPointProjection(PointXYZ point)
     {
-      PointXYZ pointXYZ1 = point.subtract(origin);
-      PointXYZ pointXYZ2 = direction.normalize().asPoint();
-      return new PointXYZ(origin.add(pointXYZ2.scale(pointXYZ2.dotProduct(pointXYZ1))));
+      PointXYZ pointOffset = point.subtract(origin);
+      PointXYZ unitDirection = direction.normalize().asPoint();
+      return new PointXYZ(origin.add(unitDirection.scale(unitDirection.dotProduct(pointOffset))));
     }
     
     /// <summary>
@@ -115,39 +115,39 @@ namespace com.renvonix.geometry
     public Sequence getScaleFactor(VectorXYZ positiveDirVector, VectorXYZ negativeDirVector)
     {
       Sequence sequence = new com.fenvovio.jgl.Array();
-      double num1 = Math.Abs(direction.dotProduct(positiveDirVector) * 1.15);
-      double num2 = Math.Abs(direction.dotProduct(negativeDirVector) * 1.15);
-      int num3;
-      double num4;
-      double num5;
-      double num6;
-      double num7;
-      double num8;
-      double num9;
+      double positiveFactor = Math.Abs(direction.dotProduct(positiveDirVector) * 1.15);
+      double negativeFactor = Math.Abs(direction.dotProduct(negativeDirVector) * 1.15);
+      int nonZeroAxisCount;
+      double xPositive;
+      double xNegative;
+      double yPositive;
+      double yNegative;
+      double zPositive;
+      double zNegative;
       // When the axis is near-perpendicular to both vectors, falls back to the average of the
       // world-axis factors that are non-zero.
-      if (Math.Abs(num1) < 1E-06 && Math.Abs(num2) < 1E-06)
+      if (Math.Abs(positiveFactor) < 1E-06 && Math.Abs(negativeFactor) < 1E-06)
       {
-        num3 = 0;
-        num4 = Math.Abs(AXIS_X.direction.dotProduct(positiveDirVector) * 1.15);
-        num5 = Math.Abs(AXIS_X.direction.dotProduct(negativeDirVector) * 1.15);
-        if (num4 != 0.0 || num5 != 0.0)
-          ++num3;
-        num6 = Math.Abs(AXIS_Y.direction.dotProduct(positiveDirVector) * 1.15);
-        num7 = Math.Abs(AXIS_Y.direction.dotProduct(negativeDirVector) * 1.15);
-        if (num6 != 0.0 || num7 != 0.0)
-          ++num3;
-        num8 = Math.Abs(AXIS_Z.direction.dotProduct(positiveDirVector) * 1.15);
-        num9 = Math.Abs(AXIS_Z.direction.dotProduct(negativeDirVector) * 1.15);
-        if (num8 != 0.0 || num9 != 0.0)
-          ++num3;
-        if (num3 != 0)
-          num1 = (num4 + num6 + num8) / (double) num3;
-        if (num3 != 0)
-          num2 = (num5 + num7 + num9) / (double) num3;
+        nonZeroAxisCount = 0;
+        xPositive = Math.Abs(AXIS_X.direction.dotProduct(positiveDirVector) * 1.15);
+        xNegative = Math.Abs(AXIS_X.direction.dotProduct(negativeDirVector) * 1.15);
+        if (xPositive != 0.0 || xNegative != 0.0)
+          ++nonZeroAxisCount;
+        yPositive = Math.Abs(AXIS_Y.direction.dotProduct(positiveDirVector) * 1.15);
+        yNegative = Math.Abs(AXIS_Y.direction.dotProduct(negativeDirVector) * 1.15);
+        if (yPositive != 0.0 || yNegative != 0.0)
+          ++nonZeroAxisCount;
+        zPositive = Math.Abs(AXIS_Z.direction.dotProduct(positiveDirVector) * 1.15);
+        zNegative = Math.Abs(AXIS_Z.direction.dotProduct(negativeDirVector) * 1.15);
+        if (zPositive != 0.0 || zNegative != 0.0)
+          ++nonZeroAxisCount;
+        if (nonZeroAxisCount != 0)
+          positiveFactor = (xPositive + yPositive + zPositive) / (double) nonZeroAxisCount;
+        if (nonZeroAxisCount != 0)
+          negativeFactor = (xNegative + yNegative + zNegative) / (double) nonZeroAxisCount;
       }
-      sequence.add(new java.lang.Double(num1));
-      sequence.add(new java.lang.Double(num2));
+      sequence.add(new java.lang.Double(positiveFactor));
+      sequence.add(new java.lang.Double(negativeFactor));
       return sequence;
     }
     
@@ -157,74 +157,74 @@ namespace com.renvonix.geometry
     /// </summary>
     public double getShortestDistance(PointXYZ point, PointXYZ[] pointOnAxis)
     {
-      double num1 = direction.dotProduct(direction);
-      VectorXYZ vectorXYZ;
-      double num2;
-      double num3;
-      PointXYZ pointXYZ;
-      double num4;
-      double num5;
-      if (num1 < 1E-12)
-        num5 = 0.0;
+      double directionLengthSquared = direction.dotProduct(direction);
+      VectorXYZ offsetVector;
+      double projectionDot;
+      double axisOffset;
+      PointXYZ projectedOffset;
+      double distanceSquared;
+      double shortestDistance;
+      if (directionLengthSquared < 1E-12)
+        shortestDistance = 0.0;
       else
       {
-        vectorXYZ = point.subtract(origin).asVector();
-        num2 = vectorXYZ.dotProduct(direction);
-        num3 = num2 / num1;
-        pointXYZ = direction.scale(num3).asPoint();
-        pointOnAxis[0] = origin.add(pointXYZ);
+        offsetVector = point.subtract(origin).asVector();
+        projectionDot = offsetVector.dotProduct(direction);
+        axisOffset = projectionDot / directionLengthSquared;
+        projectedOffset = direction.scale(axisOffset).asPoint();
+        pointOnAxis[0] = origin.add(projectedOffset);
         // Squared distance is |w|² minus the squared projection length; rounding can make it
         // slightly negative, which is clamped to 0.
-        num4 = vectorXYZ.dotProduct(vectorXYZ) - num3 * num2;
-        num5 = !(num4 > 0.0) ? 0.0 : Math.Sqrt(num4);
+        distanceSquared = offsetVector.dotProduct(offsetVector) - axisOffset * projectionDot;
+        shortestDistance = !(distanceSquared > 0.0) ? 0.0 : Math.Sqrt(distanceSquared);
       }
-      return num5;
+      return shortestDistance;
     }
     
     public PointXYZ getClosestPoint(AxisXYZ that)
     {
-      VectorXYZ vectorXYZ1;
-      VectorXYZ vectorXYZ2;
-      VectorXYZ vectorXYZ3;
-      double num1;
-      double num2;
-      double num3;
-      double num4;
-      double num5;
-      double num6;
-      PointXYZ pointXYZ1;
+      VectorXYZ thisDir;
+      VectorXYZ thatDir;
+      VectorXYZ originOffset;
+      double thisDirSquared;
+      double dirsDot;
+      double thatDirSquared;
+      double thisDirDotOffset;
+      double thatDirDotOffset;
+      double axisOffset;
+      PointXYZ closestPoint;
       PointXYZ pointXYZ2;
       // Returns null for parallel axes, where the denominator below would be zero.
       if (isParallel(that))
         pointXYZ2 = null;
       else
       {
-        vectorXYZ1 = direction;
-        vectorXYZ2 = that.direction;
-        vectorXYZ3 = origin.subtract(that.origin).asVector();
-        num1 = vectorXYZ1.dotProduct(vectorXYZ1);
-        num2 = vectorXYZ1.dotProduct(vectorXYZ2);
-        num3 = vectorXYZ2.dotProduct(vectorXYZ2);
-        num4 = vectorXYZ1.dotProduct(vectorXYZ3);
-        num5 = vectorXYZ2.dotProduct(vectorXYZ3);
+        thisDir = direction;
+        thatDir = that.direction;
+        originOffset = origin.subtract(that.origin).asVector();
+        thisDirSquared = thisDir.dotProduct(thisDir);
+        dirsDot = thisDir.dotProduct(thatDir);
+        thatDirSquared = thatDir.dotProduct(thatDir);
+        thisDirDotOffset = thisDir.dotProduct(originOffset);
+        thatDirDotOffset = thatDir.dotProduct(originOffset);
         // Standard closest-point parameter on this axis for two lines; the returned point lies on
         // this axis, not on that.
-        num6 = (num2 * num5 - num3 * num4) / (num1 * num3 - num2 * num2);
-        pointXYZ1 = origin.add(vectorXYZ1.scale(num6).asPoint());
-        pointXYZ2 = pointXYZ1;
+        axisOffset = (dirsDot * thatDirDotOffset - thatDirSquared * thisDirDotOffset) / (thisDirSquared * thatDirSquared - dirsDot * dirsDot);
+        closestPoint = origin.add(thisDir.scale(axisOffset).asPoint());
+        pointXYZ2 = closestPoint;
       }
       return pointXYZ2;
     }
     
     public bool isOnPlane(PlaneXYZ plane)
     {
-      bool flag;
+      bool bothOnPlane;
       // Tests the origin and the point one direction-length away.
       if (!origin.isOnPlane(plane) || !direction.asPoint().add(origin).isOnPlane(plane))
-        flag = false;
+        bothOnPlane = false;
       else
-        flag = true;
-      return flag;
+        bothOnPlane = true;
+      return bothOnPlane;
     }
     
     public bool isParallel(AxisXYZ that)
@@ -234,12 +234,12 @@ namespace com.renvonix.geometry
     
     public bool isCollinear(AxisXYZ that)
     {
-      bool flag;
+      bool collinear;
       if (!isParallel(that) || !origin.isOnAxis(that))
-        flag = false;
+        collinear = false;
       else
-        flag = true;
-      return flag;
+        collinear = true;
+      return collinear;
     }
     
     public bool isParallel(PlaneXYZ plane)
@@ -255,58 +255,58 @@ namespace com.renvonix.geometry
     public bool isPlanarWith(AxisXYZ that)
     {
       PointXYZ[] pointXYZArray;
-      AxisXYZ axisXYZ1;
-      VectorXYZ vectorXYZ1;
-      VectorXYZ vectorXYZ2;
-      bool flag;
+      AxisXYZ joiningAxis;
+      VectorXYZ thatNormal;
+      VectorXYZ thisNormal;
+      bool isPlanar;
       // Equal directions or a shared origin are treated as planar without further checks.
       if (direction.Equals(that.direction) || origin.Equals(that.origin))
       {
-        flag = true;
+        isPlanar = true;
       }
       else
       {
         pointXYZArray = new PointXYZ[1];
         // An origin lying on the other axis puts both axes in one plane.
         if (getShortestDistance(that.origin, pointXYZArray) <= 1E-06 || that.getShortestDistance(origin, pointXYZArray) <= 1E-06)
-          flag = true;
+          isPlanar = true;
         else
         {
-          axisXYZ1 = new AxisXYZ(origin, that.origin);
-          vectorXYZ1 = axisXYZ1.direction.crossProduct(that.direction);
-          vectorXYZ2 = axisXYZ1.direction.crossProduct(direction);
+          joiningAxis = new AxisXYZ(origin, that.origin);
+          thatNormal = joiningAxis.direction.crossProduct(that.direction);
+          thisNormal = joiningAxis.direction.crossProduct(direction);
           // Both axes lie in the plane containing the joining line when the two normals are
           // parallel.
-          if (vectorXYZ1.isParallel(vectorXYZ2))
-            flag = true;
+          if (thatNormal.isParallel(thisNormal))
+            isPlanar = true;
           else
-            flag = false;
+            isPlanar = false;
         }
       }
-      return flag;
+      return isPlanar;
     }
     
     public bool isValid()
     {
-      bool flag;
+      bool valid;
       if (origin == null || direction == null)
-        flag = false;
+        valid = false;
       else
-        flag = true;
-      return flag;
+        valid = true;
+      return valid;
     }
     
     public override int GetHashCode()
     {
-      int num1 = origin.GetHashCode();
-      int num2 = direction.GetHashCode();
-      return num1 + num2;
+      int originHash = origin.GetHashCode();
+      int directionHash = direction.GetHashCode();
+      return originHash + directionHash;
     }
     
     public override string ToString()
     {
-      java.lang.StringBuffer text1 = new java.lang.StringBuffer().append("AxisXYZ :\n   origin = ").append(origin).append("\n   direction = ").append(direction);
-      return text1.ToString();
+      java.lang.StringBuffer buffer = new java.lang.StringBuffer().append("AxisXYZ :\n   origin = ").append(origin).append("\n   direction = ").append(direction);
+      return buffer.ToString();
     }
     
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

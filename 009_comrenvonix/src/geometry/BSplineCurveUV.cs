@@ -785,17 +785,17 @@ namespace com.renvonix.geometry
 				i++;
 				reverseIndex--;
 			}
-			int num3;
+			int orderMatches;
 			if (!sameOrder && !reverseOrder)
 			{
-				num3 = 0;
+				orderMatches = 0;
 			}
 			else
 			{
-				num3 = 1;
+				orderMatches = 1;
 			}
-			var flag3 = num3 != 0;
-			result = flag3;
+			var sameCurve = orderMatches != 0;
+			result = sameCurve;
 			return result;
 		}
 
@@ -1056,18 +1056,18 @@ namespace com.renvonix.geometry
 			{
 				return 0;
 			}
-			var array = findSpanAndMultiplicity(knotParam);
-			var num = array[1];
-			if (num == 0)
+			var spanInfo = findSpanAndMultiplicity(knotParam);
+			var knotMultiplicity = spanInfo[1];
+			if (knotMultiplicity == 0)
 			{
 				return 0;
 			}
-			var num2 = array[0];
-			var num3 = 1E-06;
+			var spanIndex = spanInfo[0];
+			var maxDeviation = 1E-06;
 			var num4 = numControlPoints + degree;
 			var num5 = degree + 1;
 			// num6 is the first control point index removed in the final compaction.
-			var num6 = (2 * num2 - num - degree) / 2;
+			var num6 = (2 * spanIndex - knotMultiplicity - degree) / 2;
 			var array2 = new double[2 * (numRemovals + num5)];
 			double[] array3;
 			if (rational)
@@ -1079,10 +1079,10 @@ namespace com.renvonix.geometry
 				array3 = null;
 			}
 			var array4 = array3;
-			var num7 = num2 - num;
-			var num8 = num2 - degree;
-			var num9 = 0;
-			while (num9 < numRemovals)
+			var num7 = spanIndex - knotMultiplicity;
+			var num8 = spanIndex - degree;
+			var removedCount = 0;
+			while (removedCount < numRemovals)
 			{
 				var num10 = num8 - 1;
 				array2[0] = controlPoints[2 * num10];
@@ -1101,10 +1101,10 @@ namespace com.renvonix.geometry
 				var flag = false;
 				// Temporary points are solved from both ends toward the middle. array2 is indexed
 				// relative to num10, the first control point left untouched.
-				while (j - i > num9)
+				while (j - i > removedCount)
 				{
-					var num13 = (knotParam - knotVector[i]) / (knotVector[i + num5 + num9] - knotVector[i]);
-					var num14 = (knotParam - knotVector[j - num9]) / (knotVector[j + num5] - knotVector[j - num9]);
+					var num13 = (knotParam - knotVector[i]) / (knotVector[i + num5 + removedCount] - knotVector[i]);
+					var num14 = (knotParam - knotVector[j - removedCount]) / (knotVector[j + num5] - knotVector[j - removedCount]);
 					var num15 = !rational ? 1.0 : weights[i];
 					var num16 = !rational ? 1.0 : array4[k - 1];
 					array2[2 * k] = (num15 * controlPoints[2 * i] - (1.0 - num13) * num16 * array2[2 * (k - 1)]) / num13;
@@ -1133,30 +1133,30 @@ namespace com.renvonix.geometry
 				// The two ends of the solve either meet, and their gap is tested, or overlap by
 				// one point, which is tested against its blend. The knot is removed only when that
 				// error is within the tolerance.
-				if (j - i < num9)
+				if (j - i < removedCount)
 				{
 					// The distance is measured in homogeneous coordinates, including the weight
 					// difference, so rational curves are compared in projective space.
 					double num18 = weightedDistanceSquare(array2[2 * (k - 1)], array2[2 * (k - 1) + 1], !rational ? 1.0 : array4[k - 1], array2[2 * (num12 + 1)], array2[2 * (num12 + 1) + 1], !rational ? 1.0 : array4[num12 + 1]);
-					if (num18 <= num3 * num3)
+					if (num18 <= maxDeviation * maxDeviation)
 					{
 						flag = true;
 					}
 				}
 				else
 				{
-					var num19 = (knotParam - knotVector[i]) / (knotVector[i + num5 + num9] - knotVector[i]);
-					var num17 = !rational ? 1.0 : array4[k + num9 + 1];
+					var num19 = (knotParam - knotVector[i]) / (knotVector[i + num5 + removedCount] - knotVector[i]);
+					var num17 = !rational ? 1.0 : array4[k + removedCount + 1];
 					var num16 = !rational ? 1.0 : array4[k - 1];
-					var num20 = num19 * num17 * array2[2 * (k + num9 + 1)] + (1.0 - num19) * num16 * array2[2 * (k - 1)];
-					var num21 = num19 * num17 * array2[2 * (k + num9 + 1) + 1] + (1.0 - num19) * num16 * array2[2 * (k - 1) + 1];
+					var num20 = num19 * num17 * array2[2 * (k + removedCount + 1)] + (1.0 - num19) * num16 * array2[2 * (k - 1)];
+					var num21 = num19 * num17 * array2[2 * (k + removedCount + 1) + 1] + (1.0 - num19) * num16 * array2[2 * (k - 1) + 1];
 					var num22 = !rational ? 1.0 : num19 * num17 + (1.0 - num19) * num16;
 					if (rational)
 					{
 						num20 /= num22;
 						num21 /= num22;
 					}
-					if (weightedDistanceSquare(controlPoints[2 * i], controlPoints[2 * i + 1], !rational ? 1.0 : weights[i], num20, num21, num22) <= num3 * num3)
+					if (weightedDistanceSquare(controlPoints[2 * i], controlPoints[2 * i + 1], !rational ? 1.0 : weights[i], num20, num21, num22) <= maxDeviation * maxDeviation)
 					{
 						flag = true;
 					}
@@ -1169,7 +1169,7 @@ namespace com.renvonix.geometry
 				j = num7;
 				// The new points are written into controlPoints only after the tolerance check
 				// passes, so a rejected removal leaves the curve unchanged.
-				while (j - i > num9)
+				while (j - i > removedCount)
 				{
 					controlPoints[2 * i] = array2[2 * (i - num10)];
 					controlPoints[2 * i + 1] = array2[2 * (i - num10) + 1];
@@ -1185,21 +1185,21 @@ namespace com.renvonix.geometry
 				}
 				num8--;
 				num7++;
-				num9++;
+				removedCount++;
 			}
-			if (num9 == 0)
+			if (removedCount == 0)
 			{
-				return num9;
+				return removedCount;
 			}
-			for (var l = num2 + 1; l <= num4; l++)
+			for (var l = spanIndex + 1; l <= num4; l++)
 			{
-				knotVector[l - num9] = knotVector[l];
+				knotVector[l - removedCount] = knotVector[l];
 			}
 			var num23 = num6;
 			var num24 = num23;
 			// Each later removal widens the removed range, alternately to the right and to the
 			// left.
-			for (var m = 1; m < num9; m++)
+			for (var m = 1; m < removedCount; m++)
 			{
 				if (m % 2 == 1)
 				{
@@ -1220,8 +1220,8 @@ namespace com.renvonix.geometry
 				}
 				num23++;
 			}
-			numControlPoints -= num9;
-			if (num9 > 0)
+			numControlPoints -= removedCount;
+			if (removedCount > 0)
 			{
 				// The control point and weight arrays are trimmed to the new count. The knot array
 				// keeps its old length and its tail is stale.
@@ -1229,18 +1229,18 @@ namespace com.renvonix.geometry
 				{
 					System.Array.Resize(ref weights, numControlPoints);
 				}
-				var array5 = (double[])controlPoints.Clone();
+				var oldControlPoints = (double[])controlPoints.Clone();
 				var _this = this;
-				var num25 = 2 * numControlPoints;
-				_this.controlPoints = new double[num25];
-				for (var num26 = 0; num26 < numControlPoints; num26++)
+				var coordinateCount = 2 * numControlPoints;
+				_this.controlPoints = new double[coordinateCount];
+				for (var pointIndex = 0; pointIndex < numControlPoints; pointIndex++)
 				{
-					controlPoints[2 * num26] = array5[2 * num26];
-					controlPoints[2 * num26 + 1] = array5[2 * num26 + 1];
+					controlPoints[2 * pointIndex] = oldControlPoints[2 * pointIndex];
+					controlPoints[2 * pointIndex + 1] = oldControlPoints[2 * pointIndex + 1];
 				}
 			}
 			resetCachedData();
-			return num9;
+			return removedCount;
 		}
 
 		/// <summary>
@@ -1282,7 +1282,7 @@ namespace com.renvonix.geometry
 
 		public override void reverse()
 		{
-			var array = new double[2 * numControlPoints];
+			var reversedPoints = new double[2 * numControlPoints];
 			double[] array2;
 			if (rational)
 			{
@@ -1292,36 +1292,36 @@ namespace com.renvonix.geometry
 			{
 				array2 = null;
 			}
-			var array3 = array2;
-			var array4 = new double[numControlPoints + degree + 1];
+			var reversedWeights = array2;
+			var reversedKnots = new double[numControlPoints + degree + 1];
 			// The new knots are range - old[n - j], which reverses them. For knots 0,0,1,2,2 this
 			// gives 2,2,1,0,0 minus... that is 0,0,1,2,2. The result starts at zero only when
 			// knot[0] is 0.
-			var num = knotVector[numControlPoints + degree] - knotVector[0];
-			var num2 = numControlPoints - 1;
+			var knotRange = knotVector[numControlPoints + degree] - knotVector[0];
+			var fromIndex = numControlPoints - 1;
 			var i = 0;
 			while (i < numControlPoints)
 			{
-				array[2 * i] = controlPoints[2 * num2];
-				array[2 * i + 1] = controlPoints[2 * num2 + 1];
+				reversedPoints[2 * i] = controlPoints[2 * fromIndex];
+				reversedPoints[2 * i + 1] = controlPoints[2 * fromIndex + 1];
 				if (rational)
 				{
-					array3[i] = weights[num2];
+					reversedWeights[i] = weights[fromIndex];
 				}
 				i++;
-				num2--;
+				fromIndex--;
 			}
-			num2 = numControlPoints + degree;
+			fromIndex = numControlPoints + degree;
 			var j = 0;
 			while (j <= numControlPoints + degree)
 			{
-				array4[j] = num - knotVector[num2];
+				reversedKnots[j] = knotRange - knotVector[fromIndex];
 				j++;
-				num2--;
+				fromIndex--;
 			}
-			knotVector = array4;
-			controlPoints = array;
-			weights = array3;
+			knotVector = reversedKnots;
+			controlPoints = reversedPoints;
+			weights = reversedWeights;
 			resetCachedData();
 		}
 
@@ -1405,96 +1405,96 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual bool split(double param, bool keepLeft)
 		{
-			var array = findSpanAndMultiplicity(param);
-			var num = array[0];
-			var num2 = array[1];
-			if (num2 < degree)
+			var spanInfo = findSpanAndMultiplicity(param);
+			var splitSpan = spanInfo[0];
+			var paramMultiplicity = spanInfo[1];
+			if (paramMultiplicity < degree)
 			{
-				var num3 = degree - num2;
-				var array2 = new double[num3];
-				for (var i = 0; i < num3; i++)
+				var insertCount = degree - paramMultiplicity;
+				var insertedKnots = new double[insertCount];
+				for (var i = 0; i < insertCount; i++)
 				{
-					array2[i] = param;
+					insertedKnots[i] = param;
 				}
-				insertKnots(num3, array2);
+				insertKnots(insertCount, insertedKnots);
 				// After insertion, num is the index of the last control point of the left part.
-				num -= num2;
+				splitSpan -= paramMultiplicity;
 				if (keepLeft)
 				{
-					var array3 = new double[2 * (num + 1)];
+					var leftPoints = new double[2 * (splitSpan + 1)];
 					double[] array4;
 					if (rational)
 					{
-						array4 = new double[num + 1];
+						array4 = new double[splitSpan + 1];
 					}
 					else
 					{
 						array4 = null;
 					}
-					var array5 = array4;
+					var leftWeights = array4;
 					// The left knots are the old ones up to num followed by degree + 1 copies of
 					// param, which clamps the new end.
-					var array6 = new double[num + 1 + (degree + 1)];
+					var leftKnots = new double[splitSpan + 1 + (degree + 1)];
 					var j = 0;
-					while (j <= num)
+					while (j <= splitSpan)
 					{
-						array3[2 * j] = controlPoints[2 * j];
-						array3[2 * j + 1] = controlPoints[2 * j + 1];
+						leftPoints[2 * j] = controlPoints[2 * j];
+						leftPoints[2 * j + 1] = controlPoints[2 * j + 1];
 						if (rational)
 						{
-							array5[j] = weights[j];
+							leftWeights[j] = weights[j];
 						}
-						array6[j] = knotVector[j];
+						leftKnots[j] = knotVector[j];
 						j++;
 					}
 					var k = 1;
 					while (k <= degree + 1)
 					{
-						array6[num + k] = param;
+						leftKnots[splitSpan + k] = param;
 						k++;
 					}
-					numControlPoints = num + 1;
-					controlPoints = array3;
-					knotVector = array6;
-					weights = array5;
+					numControlPoints = splitSpan + 1;
+					controlPoints = leftPoints;
+					knotVector = leftKnots;
+					weights = leftWeights;
 					closed = false;
 				}
 				else
 				{
-					var array7 = new double[2 * (numControlPoints - num)];
+					var rightPoints = new double[2 * (numControlPoints - splitSpan)];
 					double[] array8;
 					if (rational)
 					{
-						array8 = new double[numControlPoints - num];
+						array8 = new double[numControlPoints - splitSpan];
 					}
 					else
 					{
 						array8 = null;
 					}
-					var array9 = array8;
-					var array10 = new double[numControlPoints + degree + 1 - (num + 1) + 1];
+					var rightWeights = array8;
+					var rightKnots = new double[numControlPoints + degree + 1 - (splitSpan + 1) + 1];
 					var l = 0;
 					while (l <= degree)
 					{
-						array10[l] = param;
+						rightKnots[l] = param;
 						l++;
 					}
 					var m = 0;
-					while (m < numControlPoints - num)
+					while (m < numControlPoints - splitSpan)
 					{
-						array7[2 * m] = controlPoints[2 * (m + num)];
-						array7[2 * m + 1] = controlPoints[2 * (m + num) + 1];
+						rightPoints[2 * m] = controlPoints[2 * (m + splitSpan)];
+						rightPoints[2 * m + 1] = controlPoints[2 * (m + splitSpan) + 1];
 						if (rational)
 						{
-							array9[m] = weights[m + num];
+							rightWeights[m] = weights[m + splitSpan];
 						}
-						array10[degree + 1 + m] = knotVector[m + num + degree + 1];
+						rightKnots[degree + 1 + m] = knotVector[m + splitSpan + degree + 1];
 						m++;
 					}
-					numControlPoints -= num;
-					controlPoints = array7;
-					knotVector = array10;
-					weights = array9;
+					numControlPoints -= splitSpan;
+					controlPoints = rightPoints;
+					knotVector = rightKnots;
+					weights = rightWeights;
 					closed = false;
 				}
 				resetCachedData();
@@ -1511,37 +1511,37 @@ namespace com.renvonix.geometry
 		public override void generateMeshData()
 		{
 			var x = (BSplineCurveUV)copy();
-			var num = numControlPoints - degree;
-			var num2 = getSegmentCount() * num;
-			var array = new double[num2];
-			var num3 = 0;
+			var spanCount = numControlPoints - degree;
+			var arrayLength = getSegmentCount() * spanCount;
+			var insertedKnots = new double[arrayLength];
+			var insertedCount = 0;
 			for (var i = degree; i <= numControlPoints - 1; i++)
 			{
-				var num4 = knotVector[i + 1] - knotVector[i];
-				var num5 = getSegmentCount();
-				var num6 = num4 / num5;
-				for (var j = 1; j < num5; j++)
+				var knotSpan = knotVector[i + 1] - knotVector[i];
+				var segmentsPerSpan = getSegmentCount();
+				var knotStep = knotSpan / segmentsPerSpan;
+				for (var j = 1; j < segmentsPerSpan; j++)
 				{
-					array[num3++] = knotVector[i] + j * num6;
+					insertedKnots[insertedCount++] = knotVector[i] + j * knotStep;
 				}
 			}
-			x.insertKnots(num3, array);
+			x.insertKnots(insertedCount, insertedKnots);
 			var controlPolygonSize = x.getControlPolygonSize();
-			var array2 = x.getControlPoints();
-			num2 = controlPolygonSize * 3;
-			var array3 = new float[num2];
+			var refinedPoints = x.getControlPoints();
+			arrayLength = controlPolygonSize * 3;
+			var meshVertices = new float[arrayLength];
 			var k = 0;
-			var num7 = 0;
+			var vertexIndex = 0;
 			while (k < controlPolygonSize)
 			{
-				array3[num7++] = (float)array2[2 * k];
-				array3[num7++] = (float)array2[2 * k + 1];
-				array3[num7++] = 0f;
+				meshVertices[vertexIndex++] = (float)refinedPoints[2 * k];
+				meshVertices[vertexIndex++] = (float)refinedPoints[2 * k + 1];
+				meshVertices[vertexIndex++] = 0f;
 				k++;
 			}
-			buildSingleFaceMesh(array3);
+			buildSingleFaceMesh(meshVertices);
 			x = null;
-			array2 = null;
+			refinedPoints = null;
 		}
 
 		/// <summary>
@@ -1551,29 +1551,29 @@ namespace com.renvonix.geometry
 		/// </summary>
 		double[] computeKnotVector(int degree, int numControlPoints, double[] controlPoints, double[] weights)
 		{
-			var array = new double[numControlPoints + degree + 1];
+			var knotValues = new double[numControlPoints + degree + 1];
 			var i = 0;
 
 			while (i <= degree)
 			{
-				array[i] = 0.0;
+				knotValues[i] = 0.0;
 				i++;
 			}
 
 			var j = degree + 1;
 			while (j < numControlPoints)
 			{
-				array[j] = array[j - 1] + 1.0;
+				knotValues[j] = knotValues[j - 1] + 1.0;
 				j++;
 			}
 
 			var k = numControlPoints;
 			while (k <= numControlPoints + degree)
 			{
-				array[k] = numControlPoints - degree;
+				knotValues[k] = numControlPoints - degree;
 				k++;
 			}
-			double[] result = array;
+			double[] result = knotValues;
 			return result;
 		}
 
@@ -1583,8 +1583,8 @@ namespace com.renvonix.geometry
 			y1 *= w1;
 			x2 *= w2;
 			y2 *= w2;
-			var num = (x2 - x1) * (x2 - x1) + ((y2 - y1) * (y2 - y1)) + (((w2 - w1) * (w2 - w1)));
-			return num;
+			var distanceSquare = (x2 - x1) * (x2 - x1) + ((y2 - y1) * (y2 - y1)) + (((w2 - w1) * (w2 - w1)));
+			return distanceSquare;
 		}
 	}
 }

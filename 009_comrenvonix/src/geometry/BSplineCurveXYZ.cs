@@ -92,8 +92,8 @@ namespace com.renvonix.geometry
 			knotVector = splineUV.getKnotVector();
 			rational = splineUV.getRational();
 			weights = splineUV.getWeights();
-			var sequence = splineUV.getControlPointUVs();
-			numControlPoints = ((com.fenvovio.jgl.Container)sequence).size();
+			var controlPointUVs = splineUV.getControlPointUVs();
+			numControlPoints = ((com.fenvovio.jgl.Container)controlPointUVs).size();
 			BSplineCurveXYZ obj = this;
 			int num = numControlPoints * 3;
 			if (num >= 0)
@@ -101,14 +101,14 @@ namespace com.renvonix.geometry
 				var array = new double[num];
 				((BSplineCurveXYZ)obj).controlPoints = array;
 				num = 0;
-				var enumeration = ((com.fenvovio.jgl.Container)sequence).elements();
-				while (enumeration.hasMoreElements())
+				var pointEnum = ((com.fenvovio.jgl.Container)controlPointUVs).elements();
+				while (pointEnum.hasMoreElements())
 				{
-					var uv = (PointUV)(object)enumeration.nextElement();
-					var pointXYZ = figurePlane.mapUVtoXYZ(uv);
-					controlPoints[num] = pointXYZ.x;
-					controlPoints[num + 1] = pointXYZ.y;
-					controlPoints[num + 2] = pointXYZ.z;
+					var uv = (PointUV)(object)pointEnum.nextElement();
+					var controlPoint = figurePlane.mapUVtoXYZ(uv);
+					controlPoints[num] = controlPoint.x;
+					controlPoints[num + 1] = controlPoint.y;
+					controlPoints[num + 2] = controlPoint.z;
 					num += 3;
 				}
 				return;
@@ -471,166 +471,166 @@ namespace com.renvonix.geometry
 		public virtual double parameterNearPoint(PointXYZ point)
 		{
 			//Parameters are: point
-			var pointXYZ1 = getStart();
-			var vectorXYZ = new VectorXYZ(pointXYZ1, point);
-			double num1;
+			var curveStart = getStart();
+			var toPoint = new VectorXYZ(curveStart, point);
+			double nearestParam;
 			// Squared length is compared against 1e-12, so the tolerance here is 1e-6 in real
 			// distance.
-			if (vectorXYZ.getLengthSquared() <= 1e-12)
+			if (toPoint.getLengthSquared() <= 1e-12)
 			{
-				num1 = knotVector[0];
+				nearestParam = knotVector[0];
 			}
 			else
 			{
 				if (!closed)
 				{
-					var pointXYZ2 = getEnd();
-					vectorXYZ = new VectorXYZ(pointXYZ2, point);
-					if (vectorXYZ.getLengthSquared() <= 1e-12)
+					var curveEnd = getEnd();
+					toPoint = new VectorXYZ(curveEnd, point);
+					if (toPoint.getLengthSquared() <= 1e-12)
 					{
 						// The index numControlPoints + degree is the last knot, since the knot
 						// vector holds numControlPoints + degree + 1 entries.
-						num1 = knotVector[numControlPoints + degree];
-						return num1;
+						nearestParam = knotVector[numControlPoints + degree];
+						return nearestParam;
 					}
 				}
-				var num2 = knotVector[degree];
-				var num3 = System.Double.MaxValue;
+				var currentParam = knotVector[degree];
+				var closestDistanceSquared = System.Double.MaxValue;
 				const int num4 = 3;
 				if (num4 >= 0)
 				{
-					var numArray1 = new double[num4];
+					var samplePoint = new double[num4];
 					// Coarse search: each active span [knot[degree], knot[numControlPoints]) is
 					// sampled at 11 evenly spaced parameters, and the closest sample becomes the
 					// Newton seed.
 					for (var index = degree; index <= numControlPoints - 1; ++index)
 					{
-						var num5 = knotVector[index + 1] - knotVector[index];
-						var num6 = num5/10.0;
+						var spanLength = knotVector[index + 1] - knotVector[index];
+						var sampleStep = spanLength/10.0;
 						// After the first span, sample 0 is skipped because it equals the last
 						// sample of the previous span.
-						var num7 = index == degree ? 0 : 1;
-						for (var num8 = num7; num8 <= 10; ++num8)
+						var firstSample = index == degree ? 0 : 1;
+						for (var sampleIndex = firstSample; sampleIndex <= 10; ++sampleIndex)
 						{
-							var num9 = knotVector[index] + num8*num6;
+							var sampleParam = knotVector[index] + sampleIndex*sampleStep;
 							// Judging by the reads below, evaluate fills the point in slots 0..2.
 							// With derivative order 1 it adds C' in 3..5, and with order 2 it adds
 							// C'' in 6..8.
-							var flag = evaluate(num9, 0, false, numArray1);
-							if (flag)
+							var evaluated = evaluate(sampleParam, 0, false, samplePoint);
+							if (evaluated)
 							{
-								var num10 = (point.x - numArray1[0])*(point.x - numArray1[0]) +
-								            (point.y - numArray1[1])*(point.y - numArray1[1]) +
-								            (point.z - numArray1[2])*(point.z - numArray1[2]);
+								var distanceSquared = (point.x - samplePoint[0])*(point.x - samplePoint[0]) +
+								            (point.y - samplePoint[1])*(point.y - samplePoint[1]) +
+								            (point.z - samplePoint[2])*(point.z - samplePoint[2]);
 								// Samples whose evaluation fails are ignored. If all fail, the
 								// seed stays at knot[degree].
-								if (num10 < num3)
+								if (distanceSquared < closestDistanceSquared)
 								{
-									num2 = num9;
-									num3 = num10;
+									currentParam = sampleParam;
+									closestDistanceSquared = distanceSquared;
 								}
 							}
 						}
 					}
-					var num11 = 0;
+					var iterationCount = 0;
 					const int num12 = 9;
 					if (num12 >= 0)
 					{
-						var array1 = new double[num12];
+						var curveDerivatives = new double[num12];
 						const int num13 = 3;
 						if (num13 >= 0)
 						{
-							var numArray2 = new double[num13];
+							var offsetVector = new double[num13];
 							// Second derivatives are only requested for degree 2 or more. A lower
 							// degree curve has no second derivative.
-							var flag = evaluate(num2, degree >= 2 ? 2 : 1, false, array1);
-							if (!flag)
+							var evaluated = evaluate(currentParam, degree >= 2 ? 2 : 1, false, curveDerivatives);
+							if (!evaluated)
 							{
-								throw new java.lang.Exception(new java.lang.StringBuffer().append("Failed to evaluate bspline at parameter = ").append(num2).ToString());
+								throw new java.lang.Exception(new java.lang.StringBuffer().append("Failed to evaluate bspline at parameter = ").append(currentParam).ToString());
 							}
 							if (degree < 2)
 							{
 								// For degree 0 or 1, C'' is treated as zero, so the Newton
 								// denominator below reduces to |C'|^2.
-								array1[6] = array1[7] = array1[8] = 0.0;
+								curveDerivatives[6] = curveDerivatives[7] = curveDerivatives[8] = 0.0;
 							}
 							while (true)
 							{
-								numArray2[0] = array1[0] - point.x;
-								numArray2[1] = array1[1] - point.y;
-								numArray2[2] = array1[2] - point.z;
-								var num5 = java.lang.Math.sqrt(numArray2[0]*numArray2[0] + numArray2[1]*numArray2[1] +
-								                               numArray2[2]*numArray2[2]);
+								offsetVector[0] = curveDerivatives[0] - point.x;
+								offsetVector[1] = curveDerivatives[1] - point.y;
+								offsetVector[2] = curveDerivatives[2] - point.z;
+								var offsetLength = java.lang.Math.sqrt(offsetVector[0]*offsetVector[0] + offsetVector[1]*offsetVector[1] +
+								                               offsetVector[2]*offsetVector[2]);
 								// Converged when the curve point is within 1e-6 of the target.
-								if (num5 <= 1e-6)
+								if (offsetLength <= 1e-6)
 								{
 									break;
 								}
-								var num6 =
-									java.lang.Math.sqrt(array1[3]*array1[3] + array1[4]*array1[4] + array1[5]*array1[5]);
-								var num7 = array1[3]*numArray2[0] + array1[4]*numArray2[1] + array1[5]*numArray2[2];
+								var tangentLength =
+									java.lang.Math.sqrt(curveDerivatives[3]*curveDerivatives[3] + curveDerivatives[4]*curveDerivatives[4] + curveDerivatives[5]*curveDerivatives[5]);
+								var tangentDotOffset = curveDerivatives[3]*offsetVector[0] + curveDerivatives[4]*offsetVector[1] + curveDerivatives[5]*offsetVector[2];
 								// Stops when C' is perpendicular to C - P, which is the
 								// nearest-point condition. This ratio is the cosine of the angle
 								// between them.
-								if (java.lang.Math.abs(num7)/(num6*num5) < java.lang.Double.MIN_VALUE)
+								if (java.lang.Math.abs(tangentDotOffset)/(tangentLength*offsetLength) < java.lang.Double.MIN_VALUE)
 								{
 									break;
 								}
 								// Newton on f(t) = C'(t)·(C(t) - P). The derivative is f'(t) =
 								// C''·(C - P) + |C'|^2, and the next step is t - f/f'.
-								var num8 = array1[6]*numArray2[0] + array1[7]*numArray2[1] + array1[8]*numArray2[2] +
-								           num6*num6;
-								var num9 = num2 - num7/num8;
+								var newtonDenominator = curveDerivatives[6]*offsetVector[0] + curveDerivatives[7]*offsetVector[1] + curveDerivatives[8]*offsetVector[2] +
+								           tangentLength*tangentLength;
+								var nextParam = currentParam - tangentDotOffset/newtonDenominator;
 								// On a closed curve a step past either end wraps around by the
 								// overflow. For example, with knots 0..4 a step to -0.5 becomes
 								// 3.5. An open curve clamps to the end knots instead.
 								if (closed)
 								{
-									if (num9 < knotVector[0])
+									if (nextParam < knotVector[0])
 									{
-										num9 = knotVector[numControlPoints + degree] - (knotVector[0] - num9);
+										nextParam = knotVector[numControlPoints + degree] - (knotVector[0] - nextParam);
 									}
-									else if (num9 > knotVector[numControlPoints + degree])
+									else if (nextParam > knotVector[numControlPoints + degree])
 									{
-										num9 = knotVector[0] + (num9 - knotVector[numControlPoints + degree]);
+										nextParam = knotVector[0] + (nextParam - knotVector[numControlPoints + degree]);
 									}
 								}
-								else if (num9 < knotVector[0])
+								else if (nextParam < knotVector[0])
 								{
-									num9 = knotVector[0];
+									nextParam = knotVector[0];
 								}
-								else if (num9 > knotVector[numControlPoints + degree])
+								else if (nextParam > knotVector[numControlPoints + degree])
 								{
-									num9 = knotVector[numControlPoints + degree];
+									nextParam = knotVector[numControlPoints + degree];
 								}
 								// The parameter change is scaled by |C'| to approximate the
 								// distance moved along the curve. The loop stops once that is at
 								// most 1e-6.
-								if (java.lang.Math.abs(num9 - num2)*num6 <= 1e-6)
+								if (java.lang.Math.abs(nextParam - currentParam)*tangentLength <= 1e-6)
 								{
 									break;
 								}
-								num2 = num9;
-								flag = evaluate(num2, degree >= 2 ? 2 : 1, false, array1);
-								if (!flag)
+								currentParam = nextParam;
+								evaluated = evaluate(currentParam, degree >= 2 ? 2 : 1, false, curveDerivatives);
+								if (!evaluated)
 								{
-									throw new java.lang.Exception(new java.lang.StringBuffer().append("Failed to evaluate bspline at parameter = ").append(num2).ToString());
+									throw new java.lang.Exception(new java.lang.StringBuffer().append("Failed to evaluate bspline at parameter = ").append(currentParam).ToString());
 								}
 								// Caps the refinement at 100 Newton steps.
-								if (++num11 > 100)
+								if (++iterationCount > 100)
 								{
 									throw new java.lang.Exception("Solution failed to converge");
 								}
 							}
-							num1 = num2;
-							return num1;
+							nearestParam = currentParam;
+							return nearestParam;
 						}
 					}
 					throw new java.lang.NegativeArraySizeException();
 				}
 				throw new java.lang.NegativeArraySizeException();
 			}
-			return num1;
+			return nearestParam;
 		}
 
 		public virtual int removeKnots(double knotParam, int numRemovals)
@@ -683,10 +683,10 @@ namespace com.renvonix.geometry
 			if (((BSplineCurveXYZ)this).controlPoints != null)
 			{
 				numControlPoints = ((Array)controlPoints).Length/3;
-				var pointXYZ1 = new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
-				var pointXYZ2 = new PointXYZ(controlPoints[(numControlPoints - 1)*3],
+				var firstPoint = new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
+				var lastPoint = new PointXYZ(controlPoints[(numControlPoints - 1)*3],
 					controlPoints[(numControlPoints - 1)*3 + 1], controlPoints[(numControlPoints - 1)*3 + 2]);
-				closed = pointXYZ1.Equals(pointXYZ2);
+				closed = firstPoint.Equals(lastPoint);
 			}
 			else
 			{
@@ -785,10 +785,10 @@ namespace com.renvonix.geometry
 				degree = definingSpline.getDegree();
 				controlPoints = definingSpline.getControlPoints();
 				numControlPoints = definingSpline.getNumControlPoints();
-				var pointXYZ1 = new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
-				var pointXYZ2 = new PointXYZ(controlPoints[(numControlPoints - 1)*3],
+				var firstPoint = new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
+				var lastPoint = new PointXYZ(controlPoints[(numControlPoints - 1)*3],
 					controlPoints[(numControlPoints - 1)*3 + 1], controlPoints[(numControlPoints - 1)*3 + 2]);
-				closed = pointXYZ1.Equals(pointXYZ2);
+				closed = firstPoint.Equals(lastPoint);
 				knotVector = definingSpline.getKnotVector();
 				weights = definingSpline.getWeights();
 				if (weights == null || ((Array)weights).Length != numControlPoints)
@@ -843,78 +843,78 @@ namespace com.renvonix.geometry
 
 		public virtual double getKnot(int knotIndex)
 		{
-			double num;
+			double knotValue;
 			// Returns 1.0 when the index lies past the end of the knot vector or there is no knot
 			// vector. A negative index still throws.
 			if (knotVector != null && ((Array)knotVector).Length > knotIndex)
 			{
-				num = knotVector[knotIndex];
+				knotValue = knotVector[knotIndex];
 			}
 			else
 			{
-				num = 1.0;
+				knotValue = 1.0;
 			}
-			return num;
+			return knotValue;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void generateMeshData()
 		{
-			var bSplineCurveXYZ = (BSplineCurveXYZ)copy();
-			int num1 = numControlPoints - degree;
+			var refinedCurve = (BSplineCurveXYZ)copy();
+			int spanCount = numControlPoints - degree;
 			// The buffer is sized at segmentCount per span, but only segmentCount - 1 slots per
-			// span are filled. index1 carries the real count to insertKnots. For example, degree
+			// span are filled. insertedCount carries the real count to insertKnots. For example, degree
 			// 3, 5 control points and 4 segments give 2 spans, an 8-slot buffer, and 6 inserted
 			// knots.
-			int num2 = getSegmentCount()*num1;
-			if (num2 >= 0)
+			int bufferLength = getSegmentCount()*spanCount;
+			if (bufferLength >= 0)
 			{
-				var numArray1 = new double[num2];
-				int index1 = 0;
+				var insertedKnots = new double[bufferLength];
+				int insertedCount = 0;
 				for (var index2 = degree; index2 <= numControlPoints - 1; ++index2)
 				{
-					var num3 = knotVector[index2 + 1] - knotVector[index2];
+					var spanLength = knotVector[index2 + 1] - knotVector[index2];
 					int segmentCount = getSegmentCount();
-					var num4 = num3/segmentCount;
+					var knotStep = spanLength/segmentCount;
 					for (var index3 = 1; index3 < segmentCount; ++index3)
 					{
-						var numArray2 = numArray1;
-						int index4 = index1;
-						index1 = index4 + 1;
-						var num6 = knotVector[index2] + index3*num4;
-						numArray2[index4] = num6;
+						var numArray2 = insertedKnots;
+						int index4 = insertedCount;
+						insertedCount = index4 + 1;
+						var insertedKnot = knotVector[index2] + index3*knotStep;
+						numArray2[index4] = insertedKnot;
 					}
 				}
-				bSplineCurveXYZ.insertKnots(index1, numArray1);
-				int controlPolygonSize = bSplineCurveXYZ.getControlPolygonSize();
-				var controlPoints = bSplineCurveXYZ.getControlPoints();
-				num2 = controlPolygonSize*3;
-				if (num2 >= 0)
+				refinedCurve.insertKnots(insertedCount, insertedKnots);
+				int controlPolygonSize = refinedCurve.getControlPolygonSize();
+				var controlPoints = refinedCurve.getControlPoints();
+				bufferLength = controlPolygonSize*3;
+				if (bufferLength >= 0)
 				{
 					// Mesh vertices are floats, so coordinates lose precision here.
-					var singleArray = new float[num2];
+					var meshVertices = new float[bufferLength];
 					int index2 = 0;
 					int index3 = 0;
 					for (; index2 < controlPolygonSize; ++index2)
 					{
-						var singleArray2 = singleArray;
+						var singleArray2 = meshVertices;
 						int index4 = index3;
 						int index5 = index4 + 1;
-						var num3 = (float) controlPoints[3*index2];
-						singleArray2[index4] = num3;
-						var singleArray3 = singleArray;
+						var vertexX = (float) controlPoints[3*index2];
+						singleArray2[index4] = vertexX;
+						var singleArray3 = meshVertices;
 						int index6 = index5;
 						int dest2 = index6 + 1;
-						var num4 = (float)controlPoints[3 * index2 + 1];
-						singleArray3[index6] = num4;
-						var singleArray4 = singleArray;
+						var vertexY = (float)controlPoints[3 * index2 + 1];
+						singleArray3[index6] = vertexY;
+						var singleArray4 = meshVertices;
 						int index7 = dest2;
 						index3 = index7 + 1;
-						var num5 = (float)controlPoints[3 * index2 + 2];
-						singleArray4[index7] = num5;
+						var vertexZ = (float)controlPoints[3 * index2 + 2];
+						singleArray4[index7] = vertexZ;
 					}
-					buildSingleFaceMesh(singleArray);
-					bSplineCurveXYZ = (BSplineCurveXYZ)null;
+					buildSingleFaceMesh(meshVertices);
+					refinedCurve = (BSplineCurveXYZ)null;
 					controlPoints = (double[])null;
 					return;
 				}

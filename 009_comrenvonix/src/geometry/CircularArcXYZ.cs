@@ -21,9 +21,9 @@ namespace com.renvonix.geometry {
             // Overwritten by modifyCircularArc below; the value passed by the caller is the one
             // kept.
             this.rightHandRule = true;
-            VectorXYZ vectorXYZ = start.subtract(center).asVector();
-            VectorXYZ vectorXYZ2 = end.subtract(center).asVector();
-            VectorXYZ normal = vectorXYZ.crossProduct(vectorXYZ2);
+            VectorXYZ startRadial = start.subtract(center).asVector();
+            VectorXYZ endRadial = end.subtract(center).asVector();
+            VectorXYZ normal = startRadial.crossProduct(endRadial);
             // Sets center, radius (center-to-start distance), start, end and direction before the
             // base plane is built.
             this.modifyCircularArc(center, start, end, rightHandRule);
@@ -118,9 +118,9 @@ namespace com.renvonix.geometry {
         /// </summary>
         public AngleUV getEndAngle() {
             PlaneXYZ basePlane = this.getBasePlane();
-            PointUV pointUV = basePlane.mapXYZtoUV(this.getCenter());
-            PointUV pointUV2 = basePlane.mapXYZtoUV(this.getEnd());
-            AngleUV result = pointUV.findAngle(pointUV2);
+            PointUV centerUV = basePlane.mapXYZtoUV(this.getCenter());
+            PointUV endUV = basePlane.mapXYZtoUV(this.getEnd());
+            AngleUV result = centerUV.findAngle(endUV);
             return result;
         }
         /// <summary>
@@ -129,12 +129,12 @@ namespace com.renvonix.geometry {
         /// </summary>
         public override AxisXYZ getEndTangent() {
             VectorXYZ normal = this.getBasePlane().normal;
-            VectorXYZ vectorXYZ = this.getEnd().subtract(this.getCenter()).asVector();
-            VectorXYZ vectorXYZ2 = normal.crossProduct(vectorXYZ).normalize();
+            VectorXYZ endRadial = this.getEnd().subtract(this.getCenter()).asVector();
+            VectorXYZ tangent = normal.crossProduct(endRadial).normalize();
             if (!this.rightHandRule) {
-                vectorXYZ2 = vectorXYZ2.negate();
+                tangent = tangent.negate();
             }
-            AxisXYZ result = new AxisXYZ(this.getEnd(), vectorXYZ2);
+            AxisXYZ result = new AxisXYZ(this.getEnd(), tangent);
             return result;
         }
         /// <summary>
@@ -143,16 +143,16 @@ namespace com.renvonix.geometry {
         /// </summary>
         public AngleUV getIncludedAngle() {
             PlaneXYZ basePlane = this.getBasePlane();
-            PointUV pointUV = basePlane.mapXYZtoUV(this.getStart());
-            PointUV pointUV2 = basePlane.mapXYZtoUV(this.getEnd());
-            PointUV pointUV3 = basePlane.mapXYZtoUV(this.getCenter());
-            AngleUV angleUV = pointUV3.findAngle(pointUV2);
-            AngleUV angleUV2 = pointUV3.findAngle(pointUV);
+            PointUV startUV = basePlane.mapXYZtoUV(this.getStart());
+            PointUV endUV = basePlane.mapXYZtoUV(this.getEnd());
+            PointUV centerUV = basePlane.mapXYZtoUV(this.getCenter());
+            AngleUV endAngleUV = centerUV.findAngle(endUV);
+            AngleUV startAngleUV = centerUV.findAngle(startUV);
             AngleUV result;
             if (this.rightHandRule) {
-                result = angleUV.subtract(angleUV2).add(AngleUV.TWO_PI);
+                result = endAngleUV.subtract(startAngleUV).add(AngleUV.TWO_PI);
             } else {
-                result = angleUV.subtract(angleUV2).subtract(AngleUV.TWO_PI);
+                result = endAngleUV.subtract(startAngleUV).subtract(AngleUV.TWO_PI);
             }
             return result;
         }
@@ -161,16 +161,16 @@ namespace com.renvonix.geometry {
         /// with the instance method.
         /// </summary>
         public static AngleUV getIncludedAngle(PlaneXYZ basePlane, PointXYZ startPoint, PointXYZ endPoint, PointXYZ centerPoint, bool rightHandRule) {
-            PointUV pointUV = basePlane.mapXYZtoUV(startPoint);
-            PointUV pointUV2 = basePlane.mapXYZtoUV(endPoint);
-            PointUV pointUV3 = basePlane.mapXYZtoUV(centerPoint);
-            AngleUV angleUV = pointUV3.findAngle(pointUV2);
-            AngleUV angleUV2 = pointUV3.findAngle(pointUV);
+            PointUV startUV = basePlane.mapXYZtoUV(startPoint);
+            PointUV endUV = basePlane.mapXYZtoUV(endPoint);
+            PointUV centerUV = basePlane.mapXYZtoUV(centerPoint);
+            AngleUV endAngleUV = centerUV.findAngle(endUV);
+            AngleUV startAngleUV = centerUV.findAngle(startUV);
             AngleUV result;
             if (rightHandRule) {
-                result = angleUV.subtract(angleUV2).add(AngleUV.TWO_PI);
+                result = endAngleUV.subtract(startAngleUV).add(AngleUV.TWO_PI);
             } else {
-                result = angleUV.subtract(angleUV2).subtract(AngleUV.TWO_PI);
+                result = endAngleUV.subtract(startAngleUV).subtract(AngleUV.TWO_PI);
             }
             return result;
         }
@@ -196,11 +196,11 @@ namespace com.renvonix.geometry {
         /// radius and mapped back to 3D.
         /// </summary>
         public PointXYZ getMidpoint() {
-            AngleUV angleUV = this.getIncludedAngle().divideBy(2.0).add(this.getStartAngle());
+            AngleUV midAngle = this.getIncludedAngle().divideBy(2.0).add(this.getStartAngle());
             PlaneXYZ basePlane = this.getBasePlane();
-            PointUV pointUV = basePlane.mapXYZtoUV(this.getCenter());
-            PointUV pointUV2 = new PointUV(pointUV.u + angleUV.getCosine() * this.getRadius(), pointUV.v + angleUV.getSine() * this.getRadius());
-            PointXYZ result = basePlane.mapUVtoXYZ(pointUV2);
+            PointUV centerUV = basePlane.mapXYZtoUV(this.getCenter());
+            PointUV midpointUV = new PointUV(centerUV.u + midAngle.getCosine() * this.getRadius(), centerUV.v + midAngle.getSine() * this.getRadius());
+            PointXYZ result = basePlane.mapUVtoXYZ(midpointUV);
             return result;
         }
         public override Sequence getOpenFigures() {
@@ -236,19 +236,19 @@ namespace com.renvonix.geometry {
         /// </summary>
         public override AxisXYZ getStartTangent() {
             VectorXYZ normal = this.getBasePlane().normal;
-            VectorXYZ vectorXYZ = this.getStart().subtract(this.getCenter()).asVector();
-            VectorXYZ vectorXYZ2 = normal.crossProduct(vectorXYZ).normalize();
+            VectorXYZ startRadial = this.getStart().subtract(this.getCenter()).asVector();
+            VectorXYZ tangent = normal.crossProduct(startRadial).normalize();
             if (!this.rightHandRule) {
-                vectorXYZ2 = vectorXYZ2.negate();
+                tangent = tangent.negate();
             }
-            AxisXYZ result = new AxisXYZ(this.getStart(), vectorXYZ2);
+            AxisXYZ result = new AxisXYZ(this.getStart(), tangent);
             return result;
         }
         public AngleUV getStartAngle() {
             PlaneXYZ basePlane = this.getBasePlane();
-            PointUV pointUV = basePlane.mapXYZtoUV(this.getCenter());
-            PointUV pointUV2 = basePlane.mapXYZtoUV(this.getStart());
-            AngleUV result = pointUV.findAngle(pointUV2);
+            PointUV centerUV = basePlane.mapXYZtoUV(this.getCenter());
+            PointUV startUV = basePlane.mapXYZtoUV(this.getStart());
+            AngleUV result = centerUV.findAngle(startUV);
             return result;
         }
         public override IPointHolderXYZ getStartHolder() {
@@ -262,18 +262,18 @@ namespace com.renvonix.geometry {
         public bool isPointOnArc(PointXYZ point) {
             PointXYZ start = this.getStart();
             PointXYZ end = this.getEnd();
-            VectorXYZ vectorXYZ = point.subtract(start).asVector();
-            VectorXYZ vectorXYZ2 = end.subtract(start).asVector();
+            VectorXYZ startToPoint = point.subtract(start).asVector();
+            VectorXYZ startToEnd = end.subtract(start).asVector();
             PlaneXYZ basePlane = this.getBasePlane();
-            PointUV pointUV = basePlane.mapXYZtoUV(start);
-            PointUV pointUV2 = basePlane.mapXYZtoUV(end);
-            PointUV pointUV3 = basePlane.mapXYZtoUV(point);
-            double num = (pointUV3.u - pointUV.u) * (pointUV2.v - pointUV.v) - (pointUV3.v - pointUV.v) * (pointUV2.u - pointUV.u);
+            PointUV startUV = basePlane.mapXYZtoUV(start);
+            PointUV endUV = basePlane.mapXYZtoUV(end);
+            PointUV testUV = basePlane.mapXYZtoUV(point);
+            double crossValue = (testUV.u - startUV.u) * (endUV.v - startUV.v) - (testUV.v - startUV.v) * (endUV.u - startUV.u);
             bool result;
             if (this.rightHandRule) {
-                result = num > 0.0;
+                result = crossValue > 0.0;
             } else {
-                result = num < 0.0;
+                result = crossValue < 0.0;
             }
             return result;
         }
@@ -292,11 +292,11 @@ namespace com.renvonix.geometry {
         /// same arc traversed the other way.
         /// </summary>
         public override void reverse() {
-            bool flag = true;
+            bool invert = true;
             OwnedPointHolderXYZ ownedPointHolderXYZ = this.startHolder;
             this.startHolder = this.endHolder;
             this.endHolder = ownedPointHolderXYZ;
-            this.rightHandRule = this.rightHandRule ^ flag;
+            this.rightHandRule = this.rightHandRule ^ invert;
         }
         /// <summary>
         /// The holder is re-owned by this arc and cached data is reset so the mesh is rebuilt.
@@ -316,24 +316,24 @@ namespace com.renvonix.geometry {
         /// takes three floats (x, y, z).
         /// </summary>
         public override void generateMeshData() {
-            int num = this.getSegmentCount() + 1;
-            float[] data = new float[num * 3];
+            int pointCount = this.getSegmentCount() + 1;
+            float[] data = new float[pointCount * 3];
             PlaneXYZ basePlane = this.getBasePlane();
-            PointUV pointUV = basePlane.mapXYZtoUV(this.getCenter());
-            PointUV pointUV2 = basePlane.mapXYZtoUV(this.getStart());
+            PointUV centerUV = basePlane.mapXYZtoUV(this.getCenter());
+            PointUV startUV = basePlane.mapXYZtoUV(this.getStart());
             // Radius is taken from the UV distance to the start, not from the radius holder.
-            double num2 = pointUV.distance(pointUV2);
-            AngleUV angleUV = pointUV.findAngle(pointUV2);
+            double radiusUV = centerUV.distance(startUV);
+            AngleUV currentAngle = centerUV.findAngle(startUV);
             // Per-step angle. Example: a pi/2 arc with 4 segments steps pi/8, giving 5 points.
-            AngleUV angleUV2 = AngleUV.fromRadians(this.getIncludedAngle().getRadians() / this.getSegmentCount());
-            int num3 = 0;
-            for (int i = 0; i < num; i++) {
-                PointUV pointUV3 = new PointUV(pointUV.u + angleUV.getCosine() * num2, pointUV.v + angleUV.getSine() * num2);
-                PointXYZ pointXYZ = basePlane.mapUVtoXYZ(pointUV3);
-                data[num3++] = (float)pointXYZ.x;
-                data[num3++] = (float)pointXYZ.y;
-                data[num3++] = (float)pointXYZ.z;
-                angleUV = angleUV.add(angleUV2);
+            AngleUV stepAngle = AngleUV.fromRadians(this.getIncludedAngle().getRadians() / this.getSegmentCount());
+            int dataIndex = 0;
+            for (int i = 0; i < pointCount; i++) {
+                PointUV meshPointUV = new PointUV(centerUV.u + currentAngle.getCosine() * radiusUV, centerUV.v + currentAngle.getSine() * radiusUV);
+                PointXYZ meshPoint = basePlane.mapUVtoXYZ(meshPointUV);
+                data[dataIndex++] = (float)meshPoint.x;
+                data[dataIndex++] = (float)meshPoint.y;
+                data[dataIndex++] = (float)meshPoint.z;
+                currentAngle = currentAngle.add(stepAngle);
             }
             this.buildSingleFaceMesh(data);
         }        

@@ -70,27 +70,27 @@ namespace com.renvonix.geometry {
             FigureUV result;
             if (this.arrayedFigure == null) {
                 this.arrayedFigure = new CompositeFigureUV();
-                AngleUV zero = AngleUV.ZERO;
+                AngleUV runningAngle = AngleUV.ZERO;
                 // Moves the source from sourceOrigin to the seed, expressed relative to
                 // patternCenter, so the rotation that follows turns it about the origin.
-                TransformUV transformUV = new TransformUV(1.0, 0.0, 0.0, 1.0, this.patternSeed.u - this.sourceOrigin.u - this.patternCenter.u, this.patternSeed.v - this.sourceOrigin.v - this.patternCenter.v);
+                TransformUV toSeed = new TransformUV(1.0, 0.0, 0.0, 1.0, this.patternSeed.u - this.sourceOrigin.u - this.patternCenter.u, this.patternSeed.v - this.sourceOrigin.v - this.patternCenter.v);
                 // Shifts the rotated copy back to patternCenter.
-                TransformUV transformUV2 = new TransformUV(1.0, 0.0, 0.0, 1.0, this.patternCenter.u, this.patternCenter.v);
+                TransformUV backToCenter = new TransformUV(1.0, 0.0, 0.0, 1.0, this.patternCenter.u, this.patternCenter.v);
                 // includedAngle is used as the step between successive copies, not as the total
                 // span.
-                AngleUV angleUV = AngleUV.fromRadians(this.includedAngle.getRadians());
+                AngleUV stepAngle = AngleUV.fromRadians(this.includedAngle.getRadians());
                 for (int i = 0; i < this.numberCopies; i++) {
-                    TransformUV transformUV3 = transformUV;
+                    TransformUV copyTransform = toSeed;
                     // Rotation by the running angle; the first copy has angle zero and is not
                     // rotated.
-                    TransformUV other = new TransformUV(zero.getCosine(), zero.getSine(), -zero.getSine(), zero.getCosine(), 0.0, 0.0);
-                    transformUV3 = transformUV3.multiply(other);
-                    transformUV3 = transformUV3.multiply(transformUV2);
+                    TransformUV rotationTransform = new TransformUV(runningAngle.getCosine(), runningAngle.getSine(), -runningAngle.getSine(), runningAngle.getCosine(), 0.0, 0.0);
+                    copyTransform = copyTransform.multiply(rotationTransform);
+                    copyTransform = copyTransform.multiply(backToCenter);
                     // Each copy is made from sourceFigure, so the source itself is never changed.
-                    FigureUV figureUV = this.sourceFigure.copy();
-                    figureUV.applyTransform(transformUV3);
-                    this.arrayedFigure.addFigure(figureUV);
-                    zero = zero.add(angleUV);
+                    FigureUV figureCopy = this.sourceFigure.copy();
+                    figureCopy.applyTransform(copyTransform);
+                    this.arrayedFigure.addFigure(figureCopy);
+                    runningAngle = runningAngle.add(stepAngle);
                 }
             }
             result = this.arrayedFigure;

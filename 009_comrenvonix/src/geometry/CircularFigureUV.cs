@@ -82,15 +82,15 @@ namespace com.renvonix.geometry {
             if (param < 0.0 || param > 1.0) {
                 result = null;
             } else {
-                double num = 0.0;
+                double angleRadians = 0.0;
                 if (this.isClosed()) {
-                    num = AngleUV.TWO_PI.getRadians() * param;
+                    angleRadians = AngleUV.TWO_PI.getRadians() * param;
                 } else {
                     // A negative included angle makes the point move clockwise as the parameter
                     // grows.
-                    num = this.getStartAngle().getRadians() + this.getIncludedAngle().getRadians() * param;
+                    angleRadians = this.getStartAngle().getRadians() + this.getIncludedAngle().getRadians() * param;
                 }
-                result = new PointUV(this.getCenter().u + this.getRadius() * java.lang.Math.cos(num), this.getCenter().v + this.getRadius() * java.lang.Math.sin(num));
+                result = new PointUV(this.getCenter().u + this.getRadius() * java.lang.Math.cos(angleRadians), this.getCenter().v + this.getRadius() * java.lang.Math.sin(angleRadians));
             }
             return result;
         }

@@ -48,18 +48,18 @@ namespace com.renvonix.geometry {
             if (param < 0.0 || param > 1.0) {
                 result = null;
             } else {
-                double num = 0.0;
+                double angleRadians = 0.0;
                 // Any open figure that is not a CircleXYZ is cast to CircularArcXYZ, so another
                 // open subclass would fail here.
                 if (this.isClosed() || this is CircleXYZ) {
-                    num = AngleUV.TWO_PI.getRadians() * param;
+                    angleRadians = AngleUV.TWO_PI.getRadians() * param;
                 } else {
-                    num = ((CircularArcXYZ)this).getStartAngle().getRadians() + ((CircularArcXYZ)this).getIncludedAngle().getRadians() * param;
+                    angleRadians = ((CircularArcXYZ)this).getStartAngle().getRadians() + ((CircularArcXYZ)this).getIncludedAngle().getRadians() * param;
                 }
                 // Computed in the plane's UV coordinates and mapped back, so the angle is measured
                 // from the plane's u axis.
                 PointUV pointUV = this.getBasePlane().mapXYZtoUV(this.getCenter());
-                PointUV pointUV2 = new PointUV(pointUV.u + this.getRadius() * java.lang.Math.cos(num), pointUV.v + this.getRadius() * java.lang.Math.sin(num));
+                PointUV pointUV2 = new PointUV(pointUV.u + this.getRadius() * java.lang.Math.cos(angleRadians), pointUV.v + this.getRadius() * java.lang.Math.sin(angleRadians));
                 result = this.getBasePlane().mapUVtoXYZ(pointUV2);
             }
             return result;

@@ -42,13 +42,13 @@ namespace com.renvonix.geometry
 		}
 
 		public override string ToString() {
-			string @string = com.ms.vjsharp.lang.ObjectImpl.jloToString(this) + "\n";
-			@string += "Origin = " + getOrigin() + "\n";
-			@string += "X-axis = " + getXAxis() + "\n";
-			@string += "Y-axis = " + getYAxis() + "\n";
-			@string += "Z-axis = " + getZAxis() + "\n";
+			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this) + "\n";
+			description += "Origin = " + getOrigin() + "\n";
+			description += "X-axis = " + getXAxis() + "\n";
+			description += "Y-axis = " + getYAxis() + "\n";
+			description += "Z-axis = " + getZAxis() + "\n";
 
-			return @string;
+			return description;
 		}
 	}
 }

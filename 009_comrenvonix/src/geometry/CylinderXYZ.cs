@@ -147,8 +147,8 @@ namespace com.renvonix.geometry {
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string text = ObjectImpl.jloToString((object) this);
-            return text;
+            string description = ObjectImpl.jloToString((object) this);
+            return description;
         }
     }
 }

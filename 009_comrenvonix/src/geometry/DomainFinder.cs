@@ -154,8 +154,8 @@ namespace com.renvonix.geometry {
         [JavaFlags(4227073)]
         public override string ToString()
         {
-	    string text = ObjectImpl.jloToString((object) this);
-	    return text;
+	    string description = ObjectImpl.jloToString((object) this);
+	    return description;
         }
 
         [JavaFlags(32)]
@@ -195,8 +195,8 @@ namespace com.renvonix.geometry {
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string text = ObjectImpl.jloToString((object) this);
-                return text;
+                string description = ObjectImpl.jloToString((object) this);
+                return description;
             }
         }
 
@@ -250,8 +250,8 @@ namespace com.renvonix.geometry {
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string text = ObjectImpl.jloToString((object) this);
-                return text;
+                string description = ObjectImpl.jloToString((object) this);
+                return description;
             }
         }
 
@@ -304,8 +304,8 @@ namespace com.renvonix.geometry {
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string text = ObjectImpl.jloToString((object) this);
-                return text;
+                string description = ObjectImpl.jloToString((object) this);
+                return description;
             }
         }
     }

@@ -85,8 +85,8 @@ namespace com.renvonix.geometry {
         [JavaFlags(4227073)]
         public override string ToString()
         {
-	    string text = ObjectImpl.jloToString((object) this);
-	    return text;
+	    string description = ObjectImpl.jloToString((object) this);
+	    return description;
         }
 
         [JavaFlags(32)]
@@ -128,8 +128,8 @@ namespace com.renvonix.geometry {
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string text = ObjectImpl.jloToString((object) this);
-                return text;
+                string description = ObjectImpl.jloToString((object) this);
+                return description;
             }
         }
 
@@ -166,8 +166,8 @@ namespace com.renvonix.geometry {
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string text = ObjectImpl.jloToString((object) this);
-                return text;
+                string description = ObjectImpl.jloToString((object) this);
+                return description;
             }
         }
 
@@ -220,8 +220,8 @@ namespace com.renvonix.geometry {
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string text = ObjectImpl.jloToString((object) this);
-                return text;
+                string description = ObjectImpl.jloToString((object) this);
+                return description;
             }
         }
     }

@@ -344,9 +344,9 @@ namespace com.renvonix.geometry
 		}
 		public virtual ExtentUV add(ExtentUV thatExtent)
 		{
-			PointUV pointUV = thatExtent.lower;
-			PointUV pointUV2 = thatExtent.upper;
-			return new ExtentUV(new PointUV(ExtentUV.getMinimum(this.lower.u, pointUV.u), ExtentUV.getMinimum(this.lower.v, pointUV.v)), new PointUV(ExtentUV.getMaximum(this.upper.u, pointUV2.u), ExtentUV.getMaximum(this.upper.v, pointUV2.v)));
+			PointUV thatLower = thatExtent.lower;
+			PointUV thatUpper = thatExtent.upper;
+			return new ExtentUV(new PointUV(ExtentUV.getMinimum(this.lower.u, thatLower.u), ExtentUV.getMinimum(this.lower.v, thatLower.v)), new PointUV(ExtentUV.getMaximum(this.upper.u, thatUpper.u), ExtentUV.getMaximum(this.upper.v, thatUpper.v)));
 		}
 		/// <summary>
 		/// An infinite value means no bound here, and the other value wins. If both are infinite,

@@ -53,14 +53,14 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual ExtentXYZ add(ExtentXYZ thatExtent)
 		{
-			PointXYZ pointXYZ = thatExtent.lower;
-			PointXYZ pointXYZ2 = thatExtent.upper;
-			double minimum = ExtentXYZ.getMinimum(this.lower.x, pointXYZ.x);
-			double minimum2 = ExtentXYZ.getMinimum(this.lower.y, pointXYZ.y);
-			double minimum3 = ExtentXYZ.getMinimum(this.lower.z, pointXYZ.z);
-			double maximum = ExtentXYZ.getMaximum(this.upper.x, pointXYZ2.x);
-			double maximum2 = ExtentXYZ.getMaximum(this.upper.y, pointXYZ2.y);
-			double maximum3 = ExtentXYZ.getMaximum(this.upper.z, pointXYZ2.z);
+			PointXYZ thatLower = thatExtent.lower;
+			PointXYZ thatUpper = thatExtent.upper;
+			double minimum = ExtentXYZ.getMinimum(this.lower.x, thatLower.x);
+			double minimum2 = ExtentXYZ.getMinimum(this.lower.y, thatLower.y);
+			double minimum3 = ExtentXYZ.getMinimum(this.lower.z, thatLower.z);
+			double maximum = ExtentXYZ.getMaximum(this.upper.x, thatUpper.x);
+			double maximum2 = ExtentXYZ.getMaximum(this.upper.y, thatUpper.y);
+			double maximum3 = ExtentXYZ.getMaximum(this.upper.z, thatUpper.z);
 			return new ExtentXYZ(new PointXYZ(minimum, minimum2, minimum3), new PointXYZ(maximum, maximum2, maximum3));
 		}
 		public virtual PointXYZ[] getCorners()
@@ -234,9 +234,9 @@ namespace com.renvonix.geometry
 		}
 		public override string ToString()
 		{
-			string text = "ExtentXYZ :\n\tlower: " + this.lower + "\n";
-			text = text + "\tupper: " + this.upper + "\n";
-			return text + "\tdiagonal: " + java.lang.Double.toString(this.lower.distance(this.upper));
+			string description = "ExtentXYZ :\n\tlower: " + this.lower + "\n";
+			description = description + "\tupper: " + this.upper + "\n";
+			return description + "\tdiagonal: " + java.lang.Double.toString(this.lower.distance(this.upper));
 		}
 		/// <summary>
 		/// Null checks guard against corners never set. Abs keeps the volume positive for an

@@ -443,8 +443,8 @@ namespace com.renvonix.geometry
         public virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            Object o = base.MemberwiseClone();
-            return o;
+            Object copy = base.MemberwiseClone();
+            return copy;
         }
         #endregion
 
@@ -452,8 +452,8 @@ namespace com.renvonix.geometry
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-            return str;
+            String description = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return description;
         }
         #endregion
 

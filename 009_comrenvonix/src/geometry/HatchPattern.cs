@@ -119,25 +119,25 @@ namespace com.renvonix.geometry
         /// </summary>
         public override String ToString()
         {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            String description = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
         
-            str = new System.Text.StringBuilder(str).Append("\n").ToString();
-            str = new System.Text.StringBuilder(str).Append("   .id   = ").Append(this.id ?? "null").Append("\n").ToString();
-            str = new System.Text.StringBuilder(str).Append("   .name = ").Append(this.name ?? "null").Append("\n").ToString();
-            str = new System.Text.StringBuilder(str).Append("   .hatchSegments.size() = ").Append(this.hatchSegments.size()).Append("\n").ToString();
+            description = new System.Text.StringBuilder(description).Append("\n").ToString();
+            description = new System.Text.StringBuilder(description).Append("   .id   = ").Append(this.id ?? "null").Append("\n").ToString();
+            description = new System.Text.StringBuilder(description).Append("   .name = ").Append(this.name ?? "null").Append("\n").ToString();
+            description = new System.Text.StringBuilder(description).Append("   .hatchSegments.size() = ").Append(this.hatchSegments.size()).Append("\n").ToString();
             if (0 < this.hatchSegments.size()) 
             {
-                str = new System.Text.StringBuilder(str).Append("   ---- BEGIN HatchPattern.hatchSegments ----\n").ToString();
+                description = new System.Text.StringBuilder(description).Append("   ---- BEGIN HatchPattern.hatchSegments ----\n").ToString();
             }
             for (int n = 0; n < this.hatchSegments.size(); n++) 
             {
-                str = new System.Text.StringBuilder(str).Append("      ---hatchSegments[").Append(n).Append("] = ").ToString();
-                str = new System.Text.StringBuilder(str).Append(this.hatchSegments.at(n).ToString()).ToString();
+                description = new System.Text.StringBuilder(description).Append("      ---hatchSegments[").Append(n).Append("] = ").ToString();
+                description = new System.Text.StringBuilder(description).Append(this.hatchSegments.at(n).ToString()).ToString();
             }
             if (0 < this.hatchSegments.size()) {
-                str = new System.Text.StringBuilder(str).Append("   ---- END   HatchPattern.hatchSegments ----\n").ToString();
+                description = new System.Text.StringBuilder(description).Append("   ---- END   HatchPattern.hatchSegments ----\n").ToString();
             }
-            return str;
+            return description;
         }
         #endregion
 
@@ -146,8 +146,8 @@ namespace com.renvonix.geometry
         public virtual Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            Object o = base.MemberwiseClone();
-            return o;
+            Object shallowCopy = base.MemberwiseClone();
+            return shallowCopy;
         }
         #endregion
 

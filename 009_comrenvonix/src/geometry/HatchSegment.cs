@@ -139,16 +139,16 @@ namespace com.renvonix.geometry
         #region Method ToString
         public override String ToString()
         {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            String segmentText = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 
-            str = new System.Text.StringBuilder(str).Append("\n").ToString();
-            str = new System.Text.StringBuilder(str).Append("         .angle          = ").Append((object)this.angle ?? "null").Append("\n").ToString();
-            str = new System.Text.StringBuilder(str).Append("         .startPoint     = ").Append((object)this.startPoint ?? "null").Append("\n").ToString();
-            str = new System.Text.StringBuilder(str).Append("         .deltaX         = ").Append(java.lang.Double.toString(this.deltaX)).Append("\n").ToString();
-            str = new System.Text.StringBuilder(str).Append("         .deltaY         = ").Append(java.lang.Double.toString(this.deltaY)).Append("\n").ToString();
-            str = new System.Text.StringBuilder(str).Append("         .hasDashedLines = ").Append(this.dashedLines ? "true" : "false").Append("\n").ToString();
-            str = new System.Text.StringBuilder(str).Append("         .linePattern    = ").Append((object)this.linePattern ?? "null").Append("\n").ToString();
-            return str;
+            segmentText = new System.Text.StringBuilder(segmentText).Append("\n").ToString();
+            segmentText = new System.Text.StringBuilder(segmentText).Append("         .angle          = ").Append((object)this.angle ?? "null").Append("\n").ToString();
+            segmentText = new System.Text.StringBuilder(segmentText).Append("         .startPoint     = ").Append((object)this.startPoint ?? "null").Append("\n").ToString();
+            segmentText = new System.Text.StringBuilder(segmentText).Append("         .deltaX         = ").Append(java.lang.Double.toString(this.deltaX)).Append("\n").ToString();
+            segmentText = new System.Text.StringBuilder(segmentText).Append("         .deltaY         = ").Append(java.lang.Double.toString(this.deltaY)).Append("\n").ToString();
+            segmentText = new System.Text.StringBuilder(segmentText).Append("         .hasDashedLines = ").Append(this.dashedLines ? "true" : "false").Append("\n").ToString();
+            segmentText = new System.Text.StringBuilder(segmentText).Append("         .linePattern    = ").Append((object)this.linePattern ?? "null").Append("\n").ToString();
+            return segmentText;
         }
         #endregion
 
@@ -157,8 +157,8 @@ namespace com.renvonix.geometry
         public virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object o = base.MemberwiseClone();
-            return o;
+            object copy = base.MemberwiseClone();
+            return copy;
         }
         #endregion
 

@@ -40,15 +40,15 @@ namespace com.renvonix.geometry
         /// </summary>
         public virtual com.fenvovio.jgl.Sequence getIntersections() 
         {
-            com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+            com.fenvovio.jgl.Array collected = new com.fenvovio.jgl.Array();
             com.fenvovio.jgl.ForwardIterator iterator = intersectionTriplets.start();
             while (!iterator.atEnd()) 
             {
                 IntersectionTriplet triplet = (IntersectionTriplet)iterator.get();
-                array.add(triplet.getIntersection());
+                collected.add(triplet.getIntersection());
                 iterator.advance();
             }
-            com.fenvovio.jgl.Sequence intersections = (com.fenvovio.jgl.Sequence)array.MemberwiseClone();
+            com.fenvovio.jgl.Sequence intersections = (com.fenvovio.jgl.Sequence)collected.MemberwiseClone();
             return intersections;
         }
 
@@ -57,15 +57,15 @@ namespace com.renvonix.geometry
         /// </summary>
         public virtual com.fenvovio.jgl.Sequence getIndexes() 
         {
-            com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+            com.fenvovio.jgl.Array collected = new com.fenvovio.jgl.Array();
             com.fenvovio.jgl.ForwardIterator iterator = intersectionTriplets.start();
             while (!iterator.atEnd()) 
             {
                 IntersectionTriplet triplet = (IntersectionTriplet)iterator.get();
-                array.add(new java.lang.Integer(triplet.getFirstIndex()));
+                collected.add(new java.lang.Integer(triplet.getFirstIndex()));
                 iterator.advance();
             }
-            com.fenvovio.jgl.Sequence parameters = (com.fenvovio.jgl.Sequence)array.MemberwiseClone();
+            com.fenvovio.jgl.Sequence parameters = (com.fenvovio.jgl.Sequence)collected.MemberwiseClone();
             return parameters;
         }
 
@@ -75,15 +75,15 @@ namespace com.renvonix.geometry
         /// </summary>
         public virtual com.fenvovio.jgl.Sequence getParameters() 
         {
-            com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+            com.fenvovio.jgl.Array collected = new com.fenvovio.jgl.Array();
             com.fenvovio.jgl.ForwardIterator iterator = intersectionTriplets.start();
             while (!iterator.atEnd()) 
             {
                 IntersectionTriplet triplet = (IntersectionTriplet)iterator.get();
-                array.add(new java.lang.Double(triplet.getFirstParameter()));
+                collected.add(new java.lang.Double(triplet.getFirstParameter()));
                 iterator.advance();
             }
-            com.fenvovio.jgl.Sequence parameters = (com.fenvovio.jgl.Sequence)array.MemberwiseClone();
+            com.fenvovio.jgl.Sequence parameters = (com.fenvovio.jgl.Sequence)collected.MemberwiseClone();
             return parameters;
         }
 
@@ -105,8 +105,8 @@ namespace com.renvonix.geometry
         public virtual Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object o = base.MemberwiseClone();
-            return o;
+            object shallowCopy = base.MemberwiseClone();
+            return shallowCopy;
         }
         #endregion
 
@@ -114,8 +114,8 @@ namespace com.renvonix.geometry
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-            return str;
+            String description = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return description;
         }
         #endregion
 

@@ -1054,8 +1054,8 @@ namespace com.renvonix.geometry
 		public  Object MemberwiseClone()
 		{
 			ObjectImpl.clone((Object) this);
-			Object o = base.MemberwiseClone();
-			return o;
+			Object shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 	}
 }

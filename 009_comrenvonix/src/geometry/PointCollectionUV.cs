@@ -119,8 +119,8 @@ namespace com.renvonix.geometry
 		public virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone((Object) this);
-			Object o = base.MemberwiseClone();
-			return o;
+			Object shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 	}
 }

@@ -54,8 +54,8 @@ namespace com.renvonix.geometry
 		public virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone((Object) this);
-			Object o = base.MemberwiseClone();
-			return o;
+			Object shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 		
 		/// <summary> Convert this PointHolderXYZ object to string

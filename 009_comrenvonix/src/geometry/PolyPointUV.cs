@@ -120,17 +120,17 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public override PointUV getCentroid()
 		{
-			double num = 0;
-			double num2 = 0;
+			double sumU = 0;
+			double sumV = 0;
 			Sequence points = getPointHolders();
 			for (int i = 0; i < points.size(); i++)
 			{
-				num += ((OwnedPointHolderUV)points.at(i)).getPoint().u;
-				num2 += ((OwnedPointHolderUV)points.at(i)).getPoint().v;
+				sumU += ((OwnedPointHolderUV)points.at(i)).getPoint().u;
+				sumV += ((OwnedPointHolderUV)points.at(i)).getPoint().v;
 			}
 
-			double u = num / points.size();
-			double v = num2 / points.size();
+			double u = sumU / points.size();
+			double v = sumV / points.size();
 			return new PointUV(u, v);
 		}
 

@@ -26,17 +26,17 @@ namespace com.renvonix.geometry
 			ForwardIterator iterator = polyPoints.start();
 			while (iterator.hasMoreElements())
 			{
-				object obj = iterator.nextElement();
-				if (obj is PointXYZ)
+				object element = iterator.nextElement();
+				if (element is PointXYZ)
 				{
 					IPointHolderXYZ ownedPointHolderXYZ = new OwnedPointHolderXYZ();
-					ownedPointHolderXYZ.setPoint((PointXYZ)obj);
+					ownedPointHolderXYZ.setPoint((PointXYZ)element);
 					this.polyPoints.add(ownedPointHolderXYZ);
 				}
 
-				if (obj is IPointHolderXYZ)
+				if (element is IPointHolderXYZ)
 				{
-					this.polyPoints.add(obj);
+					this.polyPoints.add(element);
 				}
 			}
 		}
@@ -79,13 +79,13 @@ namespace com.renvonix.geometry
 
 		public virtual PointXYZ[] asPoints()
 		{
-			PointXYZ[] array = new PointXYZ[polyPoints.size()];
-			for (int i = 0; i < array.Length; i++)
+			PointXYZ[] pointArray = new PointXYZ[polyPoints.size()];
+			for (int i = 0; i < pointArray.Length; i++)
 			{
-				array[i] = ((IPointHolderXYZ)polyPoints.at(i)).getPoint();
+				pointArray[i] = ((IPointHolderXYZ)polyPoints.at(i)).getPoint();
 			}
 
-			return array;
+			return pointArray;
 		}
 
 		public virtual int countPoints()

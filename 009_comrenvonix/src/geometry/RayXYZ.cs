@@ -52,18 +52,18 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public override string ToString()
 		{
-			string text = new java.lang.StringBuffer().append("RayXYZ(     start: ").append(start.x).append(",").append(start.y).append(",")
+			string description = new java.lang.StringBuffer().append("RayXYZ(     start: ").append(start.x).append(",").append(start.y).append(",")
 				.append(start.z)
 				.append(")\n")
 				.ToString();
 			VectorXYZ vector = getVector();
-			text = new java.lang.StringBuffer().append(text).append("        direction: ").append(vector.x).append(",")
+			description = new java.lang.StringBuffer().append(description).append("        direction: ").append(vector.x).append(",")
 				.append(vector.y)
 				.append(",")
 				.append(vector.z)
 				.append(")")
 				.ToString();
-			return text;
+			return description;
 		}
 
 		public virtual RayXYZ transform(TransformXYZ transform)

@@ -77,35 +77,35 @@ namespace com.renvonix.geometry
 		{
 			AngleUV angle = angleHolder.getAngle();
 			PointUV point = startHolder.getPoint();
-			double num = widthHolder.getValue();
-			double num2 = heightHolder.getValue();
-			PointUV pointUV = new PointUV(point.u + angle.getCosine() * num, point.v + angle.getSine() * num);
-			PointUV[] array = new PointUV[4] { point, pointUV, null, null };
-			double num3 = pointUV.u + perpendicularAngle.getCosine() * num2;
-			double num4 = pointUV.v + perpendicularAngle.getSine() * num2;
-			array[2] = new PointUV(num3, num4);
-			double u = point.u + perpendicularAngle.getCosine() * num2;
-			double v = point.v + perpendicularAngle.getSine() * num2;
-			array[3] = new PointUV(u, v);
-			return array;
+			double rectWidth = widthHolder.getValue();
+			double rectHeight = heightHolder.getValue();
+			PointUV pointUV = new PointUV(point.u + angle.getCosine() * rectWidth, point.v + angle.getSine() * rectWidth);
+			PointUV[] cornerPoints = new PointUV[4] { point, pointUV, null, null };
+			double oppositeU = pointUV.u + perpendicularAngle.getCosine() * rectHeight;
+			double oppositeV = pointUV.v + perpendicularAngle.getSine() * rectHeight;
+			cornerPoints[2] = new PointUV(oppositeU, oppositeV);
+			double u = point.u + perpendicularAngle.getCosine() * rectHeight;
+			double v = point.v + perpendicularAngle.getSine() * rectHeight;
+			cornerPoints[3] = new PointUV(u, v);
+			return cornerPoints;
 		}
 
 		public virtual PointUV[] asPointsClosed()
 		{
 			AngleUV angle = angleHolder.getAngle();
 			PointUV point = startHolder.getPoint();
-			double num = widthHolder.getValue();
-			double num2 = heightHolder.getValue();
-			PointUV pointUV = new PointUV(point.u + angle.getCosine() * num, point.v + angle.getSine() * num);
-			PointUV[] array = new PointUV[5] { point, pointUV, null, null, null };
-			double num3 = pointUV.u + perpendicularAngle.getCosine() * num2;
-			double num4 = pointUV.v + perpendicularAngle.getSine() * num2;
-			array[2] = new PointUV(num3, num4);
-			double u = point.u + perpendicularAngle.getCosine() * num2;
-			double v = point.v + perpendicularAngle.getSine() * num2;
-			array[3] = new PointUV(u, v);
-			array[4] = point;
-			return array;
+			double rectWidth = widthHolder.getValue();
+			double rectHeight = heightHolder.getValue();
+			PointUV pointUV = new PointUV(point.u + angle.getCosine() * rectWidth, point.v + angle.getSine() * rectWidth);
+			PointUV[] cornerPoints = new PointUV[5] { point, pointUV, null, null, null };
+			double oppositeU = pointUV.u + perpendicularAngle.getCosine() * rectHeight;
+			double oppositeV = pointUV.v + perpendicularAngle.getSine() * rectHeight;
+			cornerPoints[2] = new PointUV(oppositeU, oppositeV);
+			double u = point.u + perpendicularAngle.getCosine() * rectHeight;
+			double v = point.v + perpendicularAngle.getSine() * rectHeight;
+			cornerPoints[3] = new PointUV(u, v);
+			cornerPoints[4] = point;
+			return cornerPoints;
 		}
 
 		public override FigureUV copy()
@@ -138,9 +138,9 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public override PointUV getCentroid()
 		{
-			PointUV[] array = asPoints();
-			double u = array[0].u + (array[2].u - array[0].u) / 2.0;
-			double v = array[0].v + (array[2].v - array[0].v) / 2.0;
+			PointUV[] cornerPoints = asPoints();
+			double u = cornerPoints[0].u + (cornerPoints[2].u - cornerPoints[0].u) / 2.0;
+			double v = cornerPoints[0].v + (cornerPoints[2].v - cornerPoints[0].v) / 2.0;
 			return new PointUV(u, v);
 		}
 
@@ -177,16 +177,16 @@ namespace com.renvonix.geometry
 			double value = widthHolder.getValue();
 			double value2 = heightHolder.getValue();
 			AngleUV angleUV = angle.add(AngleUV.QUARTER_PI);
-			double num = -java.lang.Math.sqrt(2.0 * (distance * distance));
+			double cornerShift = -java.lang.Math.sqrt(2.0 * (distance * distance));
 			if (!isOutside)
 			{
 				distance = 0.0 - distance;
-				num = 0.0 - num;
+				cornerShift = 0.0 - cornerShift;
 			}
 
-			double num2 = num * angleUV.getCosine();
-			double num3 = num * angleUV.getSine();
-			PointUV start = new PointUV(point.u + num2, point.v + num3);
+			double shiftU = cornerShift * angleUV.getCosine();
+			double shiftV = cornerShift * angleUV.getSine();
+			PointUV start = new PointUV(point.u + shiftU, point.v + shiftV);
 			return new RectangleUV(start, value + 2.0 * distance, value2 + 2.0 * distance, angle);
 		}
 
@@ -238,8 +238,8 @@ namespace com.renvonix.geometry
 		{
 			AngleUV angleUV = start.findAngle(widthPoint);
 			AngleUV angleUV2 = angleUV.subtract(start.findAngle(heightPoint));
-			double num = start.distance(heightPoint);
-			double height = 0.0 - angleUV2.getSine() * num;
+			double heightPointDistance = start.distance(heightPoint);
+			double height = 0.0 - angleUV2.getSine() * heightPointDistance;
 			double width = start.distance(widthPoint);
 			modifyRectangle(start, width, height, angleUV);
 		}
@@ -269,12 +269,12 @@ namespace com.renvonix.geometry
 			RectangleUV rectangleUV = this;
 			if (heightHolder.getValue() < 0.0)
 			{
-				PointUV[] array = asPoints();
-				angleHolder.setAngle(array[1].findAngle(array[0]));
+				PointUV[] cornerPoints = asPoints();
+				angleHolder.setAngle(cornerPoints[1].findAngle(cornerPoints[0]));
 				rectangleUV.calculatePerpendicularAngle();
-				startHolder.setPoint(array[1]);
-				widthHolder.setValue(array[0].distance(array[1]));
-				heightHolder.setValue(array[0].distance(array[3]));
+				startHolder.setPoint(cornerPoints[1]);
+				widthHolder.setValue(cornerPoints[0].distance(cornerPoints[1]));
+				heightHolder.setValue(cornerPoints[0].distance(cornerPoints[3]));
 			}
 		}
 
@@ -340,31 +340,31 @@ namespace com.renvonix.geometry
 		{
 			AngleUV angle = angleHolder.getAngle();
 			PointUV point = startHolder.getPoint();
-			double num = widthHolder.getValue();
-			double num2 = heightHolder.getValue();
-			float[] array = new float[15];
-			array[0] = (float)point.u;
-			array[1] = (float)point.v;
-			array[2] = 0f;
-			float num3 = (float)point.u + (float)(angle.getCosine() * num);
-			float num4 = (float)point.v + (float)(angle.getSine() * num);
-			array[3] = num3;
-			array[4] = num4;
-			array[5] = 0f;
-			float num5 = array[3] + (float)(perpendicularAngle.getCosine() * num2);
-			float num6 = array[4] + (float)(perpendicularAngle.getSine() * num2);
-			array[6] = num5;
-			array[7] = num6;
-			array[8] = 0f;
-			float num7 = (float)point.u + (float)(perpendicularAngle.getCosine() * num2);
-			float num8 = (float)point.v + (float)(perpendicularAngle.getSine() * num2);
-			array[9] = num7;
-			array[10] = num8;
-			array[11] = 0f;
-			array[12] = (float)point.u;
-			array[13] = (float)point.v;
-			array[14] = 0f;
-			buildSingleFaceMesh(array);
+			double rectWidth = widthHolder.getValue();
+			double rectHeight = heightHolder.getValue();
+			float[] meshVertices = new float[15];
+			meshVertices[0] = (float)point.u;
+			meshVertices[1] = (float)point.v;
+			meshVertices[2] = 0f;
+			float corner1U = (float)point.u + (float)(angle.getCosine() * rectWidth);
+			float corner1V = (float)point.v + (float)(angle.getSine() * rectWidth);
+			meshVertices[3] = corner1U;
+			meshVertices[4] = corner1V;
+			meshVertices[5] = 0f;
+			float corner2U = meshVertices[3] + (float)(perpendicularAngle.getCosine() * rectHeight);
+			float corner2V = meshVertices[4] + (float)(perpendicularAngle.getSine() * rectHeight);
+			meshVertices[6] = corner2U;
+			meshVertices[7] = corner2V;
+			meshVertices[8] = 0f;
+			float corner3U = (float)point.u + (float)(perpendicularAngle.getCosine() * rectHeight);
+			float corner3V = (float)point.v + (float)(perpendicularAngle.getSine() * rectHeight);
+			meshVertices[9] = corner3U;
+			meshVertices[10] = corner3V;
+			meshVertices[11] = 0f;
+			meshVertices[12] = (float)point.u;
+			meshVertices[13] = (float)point.v;
+			meshVertices[14] = 0f;
+			buildSingleFaceMesh(meshVertices);
 		}
 
 		private void calculatePerpendicularAngle()

@@ -400,8 +400,8 @@ namespace com.renvonix.geometry
 
         public override string ToString()
         {
-            string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return text;
+            string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return description;
         }
         
         /// <summary>
@@ -436,12 +436,12 @@ namespace com.renvonix.geometry
             /// </summary>
             public virtual FigureUV getNext()
             {
-                object obj = figures.front();
-                if (obj != null)
+                object firstFigure = figures.front();
+                if (firstFigure != null)
                 {
-                    figures.remove(obj);
+                    figures.remove(firstFigure);
                 }
-                FigureUV figure = (FigureUV)obj;
+                FigureUV figure = (FigureUV)firstFigure;
                 return figure;
             }
             
@@ -474,8 +474,8 @@ namespace com.renvonix.geometry
 
             public override string ToString()
             {
-                string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+                return description;
             }
         }
 
@@ -538,8 +538,8 @@ namespace com.renvonix.geometry
 
             public override string ToString()
             {
-                string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+                return description;
             }
         }
 
@@ -683,8 +683,8 @@ namespace com.renvonix.geometry
 
             public override string ToString()
             {
-                string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+                return description;
             }
         }
     }

@@ -112,8 +112,8 @@ namespace com.renvonix.geometry
         
         public override string ToString()
         {
-            string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return text;
+            string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return description;
         }
     }
 }

@@ -364,8 +364,8 @@ namespace com.renvonix.geometry
 
         public virtual string getFigureText()
         {
-            string text = figureText;
-            return text;
+            string currentText = figureText;
+            return currentText;
         }
 
         public virtual TransformUV getFigureTransform()

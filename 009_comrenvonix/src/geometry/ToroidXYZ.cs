@@ -117,17 +117,17 @@ namespace com.renvonix.geometry
         /// </summary>
         public override bool Equals(object other)
         {
-            bool flag;
+            bool isEqual;
             if (other is ToroidXYZ)
             {
                 ToroidXYZ toroidXYZ = (ToroidXYZ)other;
-                flag = (!center.Equals(toroidXYZ.center) || !unitNormal.Equals(toroidXYZ.getNormal()) || majorRadius != toroidXYZ.getMajorRadius() ? false : minorRadius == toroidXYZ.getMinorRadius());
+                isEqual = (!center.Equals(toroidXYZ.center) || !unitNormal.Equals(toroidXYZ.getNormal()) || majorRadius != toroidXYZ.getMajorRadius() ? false : minorRadius == toroidXYZ.getMinorRadius());
             }
             else
             {
-                flag = false;
+                isEqual = false;
             }
-            return flag;
+            return isEqual;
         }
 
         public virtual PointXYZ getCenter()
@@ -194,11 +194,11 @@ namespace com.renvonix.geometry
             }
             else if ((int)intersections.Length == 2)
             {
-                double num1 = ray.start.distance(intersections[0]);
-                double num2 = ray.start.distance(intersections[1]);
+                double firstDistance = ray.start.distance(intersections[0]);
+                double secondDistance = ray.start.distance(intersections[1]);
                 // Hits are ordered by distance from the ray start, so point1 is always the closer
                 // one.
-                if (num1 < num2)
+                if (firstDistance < secondDistance)
                 {
                     point1.setPoint(intersections[0]);
                     // The direction sign is judged along the ray direction: positive when the

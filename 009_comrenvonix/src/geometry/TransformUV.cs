@@ -89,29 +89,29 @@ namespace com.renvonix.geometry
         /// </summary>
         public static TransformUV newConcatenation(TransformUV[] array)
         {
-            double num = IDENTITY_TRANSFORM.m00;
-            double num1 = IDENTITY_TRANSFORM.m01;
-            double num2 = IDENTITY_TRANSFORM.m10;
-            double num3 = IDENTITY_TRANSFORM.m11;
-            double num4 = IDENTITY_TRANSFORM.m20;
-            double num5 = IDENTITY_TRANSFORM.m21;
+            double r00 = IDENTITY_TRANSFORM.m00;
+            double r01 = IDENTITY_TRANSFORM.m01;
+            double r10 = IDENTITY_TRANSFORM.m10;
+            double r11 = IDENTITY_TRANSFORM.m11;
+            double r20 = IDENTITY_TRANSFORM.m20;
+            double r21 = IDENTITY_TRANSFORM.m21;
             for (int i = 0; i < (int)array.Length; i++)
             {
                 TransformUV transformUV = array[i];
-                double num6 = num * transformUV.m00 + num1 * transformUV.m10;
-                double num7 = num * transformUV.m01 + num1 * transformUV.m11;
-                double num8 = num2 * transformUV.m00 + num3 * transformUV.m10;
-                double num9 = num2 * transformUV.m01 + num3 * transformUV.m11;
-                double num10 = num4 * transformUV.m00 + num5 * transformUV.m10 + transformUV.m20;
-                double num11 = num4 * transformUV.m01 + num5 * transformUV.m11 + transformUV.m21;
-                num = num6;
-                num1 = num7;
-                num2 = num8;
-                num3 = num9;
-                num4 = num10;
-                num5 = num11;
+                double next00 = r00 * transformUV.m00 + r01 * transformUV.m10;
+                double next01 = r00 * transformUV.m01 + r01 * transformUV.m11;
+                double next10 = r10 * transformUV.m00 + r11 * transformUV.m10;
+                double next11 = r10 * transformUV.m01 + r11 * transformUV.m11;
+                double next20 = r20 * transformUV.m00 + r21 * transformUV.m10 + transformUV.m20;
+                double next21 = r20 * transformUV.m01 + r21 * transformUV.m11 + transformUV.m21;
+                r00 = next00;
+                r01 = next01;
+                r10 = next10;
+                r11 = next11;
+                r20 = next20;
+                r21 = next21;
             }
-            return new TransformUV(num, num1, num2, num3, num4, num5);
+            return new TransformUV(r00, r01, r10, r11, r20, r21);
         }
 
         /// <summary>
@@ -121,12 +121,12 @@ namespace com.renvonix.geometry
         /// </summary>
         public static TransformUV newReflection(AxisUV axis)
         {
-            double num;
-            double num1;
-            double num2;
-            double num3;
-            double num4;
-            double num5;
+            double r00;
+            double r10;
+            double r20;
+            double r11;
+            double r01;
+            double r21;
             LineUV lineUV = axis.asLine();
             PointUV start = lineUV.getStart();
             PointUV end = lineUV.getEnd();
@@ -137,12 +137,12 @@ namespace com.renvonix.geometry
             {
                 double d1 = start.u;
                 double num6 = 2 * d1;
-                num2 = num6;
-                num5 = 0;
-                num1 = 0;
-                num4 = 0;
-                num = -1;
-                num3 = 1;
+                r20 = num6;
+                r21 = 0;
+                r10 = 0;
+                r01 = 0;
+                r00 = -1;
+                r11 = 1;
             }
             else
             {
@@ -154,21 +154,20 @@ namespace com.renvonix.geometry
                 }
                 else
                 {
-                    double num7 = pointUV.v;
+                    double vIntercept = pointUV.v;
                     // With d = 1 and b = 0 this gives m00 = 0, m01 = 1, m10 = 1, m11 = 0, swapping
                     // u and v, which is a reflection across v = u.
-                    num = (1 - d * d) / (1 + d * d);
-                    num1 = 2 * d / (d * d + 1);
-                    double num8 = -2 * num7 * d / (d * d + 1);
-                    num2 = num8;
-                    num4 = 2 * d / (d * d + 1);
-                    num3 = (d * d - 1) / (d * d + 1);
-                    num5 = 2 * num7 / (d * d + 1);
+                    r00 = (1 - d * d) / (1 + d * d);
+                    r10 = 2 * d / (d * d + 1);
+                    double num8 = -2 * vIntercept * d / (d * d + 1);
+                    r20 = num8;
+                    r01 = 2 * d / (d * d + 1);
+                    r11 = (d * d - 1) / (d * d + 1);
+                    r21 = 2 * vIntercept / (d * d + 1);
                 }
             }
-            // Argument order differs from the local names: num4 becomes m01, num1 becomes m10, and
-            // num2 becomes m20.
-            return new TransformUV(num, num4, num1, num3, num2, num5);
+            // Arguments follow the constructor's matrix order: m00, m01, m10, m11, m20, m21.
+            return new TransformUV(r00, r01, r10, r11, r20, r21);
         }
 
         public static TransformUV newRotation(AngleUV angle)
@@ -268,12 +267,12 @@ namespace com.renvonix.geometry
         /// </summary>
         public TransformXYZ asXYZ(bool applyScaleZ)
         {
-            double num = 1;
+            double scaleZ = 1;
             if (applyScaleZ)
             {
-                num = Math.Pow(Math.Abs(determinant()), 0.5);
+                scaleZ = Math.Pow(Math.Abs(determinant()), 0.5);
             }
-            return new TransformXYZ(m00, m01, 0, m10, m11, 0, 0, 0, num, m20, m21, 0);
+            return new TransformXYZ(m00, m01, 0, m10, m11, 0, 0, 0, scaleZ, m20, m21, 0);
         }
 
         /// <summary>
@@ -286,19 +285,19 @@ namespace com.renvonix.geometry
 
         public override bool Equals(object @object)
         {
-            bool flag;
+            bool isEqual;
             if (@object is TransformUV)
             {
                 TransformUV transformUV = (TransformUV)@object;
                 // Each entry must agree within EPSILON, so two transforms can be equal while their
                 // hash codes differ.
-                flag = Math.Abs(m00 - transformUV.m00) < EPSILON && Math.Abs(m01 - transformUV.m01) < EPSILON && Math.Abs(m10 - transformUV.m10) < EPSILON && Math.Abs(m11 - transformUV.m11) < EPSILON && Math.Abs(m20 - transformUV.m20) < EPSILON && Math.Abs(m21 - transformUV.m21) < EPSILON;
+                isEqual = Math.Abs(m00 - transformUV.m00) < EPSILON && Math.Abs(m01 - transformUV.m01) < EPSILON && Math.Abs(m10 - transformUV.m10) < EPSILON && Math.Abs(m11 - transformUV.m11) < EPSILON && Math.Abs(m20 - transformUV.m20) < EPSILON && Math.Abs(m21 - transformUV.m21) < EPSILON;
             }
             else
             {
-                flag = false;
+                isEqual = false;
             }
-            return flag;
+            return isEqual;
         }
 
         public override int GetHashCode()
@@ -315,8 +314,8 @@ namespace com.renvonix.geometry
         /// </summary>
         public TransformUV invert()
         {
-            double num = determinant();
-            if (Math.Abs(num) < EPSILON)
+            double det = determinant();
+            if (Math.Abs(det) < EPSILON)
             {
                 TransformUV transformUV = null;
                 ErrorHandling.assert(false);
@@ -324,13 +323,13 @@ namespace com.renvonix.geometry
             }
             else
             {
-                double num1 = m11 / num;
-                double num2 = -m01 / num;
-                double num3 = -m10 / num;
-                double num4 = m00 / num;
-                double num5 = (m10 * m21 - m20 * m11) / num;
-                double num6 = (m01 * m20 - m00 * m21) / num;
-                return new TransformUV(num1, num2, num3, num4, num5, num6);
+                double inv00 = m11 / det;
+                double inv01 = -m01 / det;
+                double inv10 = -m10 / det;
+                double inv11 = m00 / det;
+                double inv20 = (m10 * m21 - m20 * m11) / det;
+                double inv21 = (m01 * m20 - m00 * m21) / det;
+                return new TransformUV(inv00, inv01, inv10, inv11, inv20, inv21);
             }
         }
 
@@ -391,11 +390,11 @@ namespace com.renvonix.geometry
 
         public override string ToString()
         {
-            string str = ObjectImpl.jloToString(this);
-            str = String.Concat(new string[] { str, "\n", " [ ", java.lang.Double.toString(m00), ", ", java.lang.Double.toString(m01), ", ", ", 0 ]" });
-            str = String.Concat(new string[] { str, "\n", " [ ", java.lang.Double.toString(m10), ", ", java.lang.Double.toString(m11), ", ", ", 0 ]" });
-            str = String.Concat(new string[] { str, "\n", " [ ", java.lang.Double.toString(m20), ", ", java.lang.Double.toString(m21), ", ", ", 1 ]" });
-            return str;
+            string description = ObjectImpl.jloToString(this);
+            description = String.Concat(new string[] { description, "\n", " [ ", java.lang.Double.toString(m00), ", ", java.lang.Double.toString(m01), ", ", ", 0 ]" });
+            description = String.Concat(new string[] { description, "\n", " [ ", java.lang.Double.toString(m10), ", ", java.lang.Double.toString(m11), ", ", ", 0 ]" });
+            description = String.Concat(new string[] { description, "\n", " [ ", java.lang.Double.toString(m20), ", ", java.lang.Double.toString(m21), ", ", ", 1 ]" });
+            return description;
         }
 
         public PointUV[] transform(PointUV[] points)
