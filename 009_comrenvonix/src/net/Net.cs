@@ -87,13 +87,13 @@ public sealed class Net : com.renvonix.net.NetComponent
         catch (System.Exception throwable) {
 
             java.lang.Throwable _e = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable);
-            java.lang.Throwable throwable2 = _e;
-            if (!(throwable2 is com.renvonix.net.NetException)) {
-                com.renvonix.utils.ApplicationContext.logException(throwable2);
+            java.lang.Throwable wrappedThrowable = _e;
+            if (!(wrappedThrowable is com.renvonix.net.NetException)) {
+                com.renvonix.utils.ApplicationContext.logException(wrappedThrowable);
             }
-            NetException throwable3 = com.renvonix.net.NetComponent.standardException(throwable2);
-            terminate(throwable3);
-            throw throwable3;
+            NetException netException = com.renvonix.net.NetComponent.standardException(wrappedThrowable);
+            terminate(netException);
+            throw netException;
         }
         finally {
             if (context != null)

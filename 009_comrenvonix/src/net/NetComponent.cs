@@ -116,8 +116,8 @@ namespace com.renvonix.net
 			catch (System.Exception exception)
 			{
 				Throwable throwable;
-				Throwable exception2 = throwable = ThrowableWrapper.wrapThrowable(exception);
-				NetComponent.logDebug("NetComponent", "update", exception2);
+				Throwable wrapped = throwable = ThrowableWrapper.wrapThrowable(exception);
+				NetComponent.logDebug("NetComponent", "update", wrapped);
 			}
 		}
 		public virtual bool wantUpdate(ExtendedObservable observable, object argument)
@@ -180,8 +180,8 @@ namespace com.renvonix.net
 		{
 			try
 			{
-				object obj = this.stateSynchronizer;
-				lock (obj)
+				object stateLock = this.stateSynchronizer;
+				lock (stateLock)
 				{
 					if (this.state != 1)
 					{
@@ -198,8 +198,8 @@ namespace com.renvonix.net
 			}
 			try
 			{
-				object obj = this.stateSynchronizer;
-				lock (obj)
+				object stateLock = this.stateSynchronizer;
+				lock (stateLock)
 				{
 					this.state = 3;
 				}

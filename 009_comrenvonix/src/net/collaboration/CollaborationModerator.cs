@@ -720,7 +720,7 @@ namespace com.renvonix.net.collaboration
 			{
 				int channelCount = channelMap.size();
 				
-				CollaborationChannel[] array = new CollaborationChannel[channelCount];
+				CollaborationChannel[] channels = new CollaborationChannel[channelCount];
 				
 				Enumeration channelElements = channelMap.elements();
 				int index = 0;
@@ -728,11 +728,11 @@ namespace com.renvonix.net.collaboration
 				while (channelElements.hasMoreElements())
 				{
 					ChannelRouter channelRouter = (ChannelRouter) channelElements.nextElement();
-					array[index] = channelRouter.channel;
+					channels[index] = channelRouter.channel;
 					index++;
 				}
 				
-				return array;
+				return channels;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized), JavaFlags(32)]
 			public virtual CollaborationChannel getFirstChannel()

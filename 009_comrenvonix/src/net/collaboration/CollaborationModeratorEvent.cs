@@ -37,8 +37,8 @@ namespace com.renvonix.net.collaboration
 
     public override string ToString()
     {
-      string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-      return text;
+      string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+      return description;
     }
   }
 }

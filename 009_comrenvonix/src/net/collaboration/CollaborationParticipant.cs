@@ -28,32 +28,32 @@ namespace com.renvonix.net.collaboration
     /// </summary>
     public virtual bool isBatonHolder()
     {
-      int flag = (getAttributes() & 16) == 0 ? 0 : 1;
-      return flag != 0;
+      int bitSet = (getAttributes() & 16) == 0 ? 0 : 1;
+      return bitSet != 0;
     }
 
     public virtual bool isBatonRequestor()
     {
-      int flag = (getAttributes() & 128) == 0 ? 0 : 1;
-      return flag != 0;
+      int bitSet = (getAttributes() & 128) == 0 ? 0 : 1;
+      return bitSet != 0;
     }
 
     public virtual bool isLeader()
     {
-      int flag = (getAttributes() & 8) == 0 ? 0 : 1;
-      return flag != 0;
+      int bitSet = (getAttributes() & 8) == 0 ? 0 : 1;
+      return bitSet != 0;
     }
 
     public virtual bool isPreviousBatonHolder()
     {
-      int flag = (getAttributes() & 32) == 0 ? 0 : 1;
-      return flag != 0;
+      int bitSet = (getAttributes() & 32) == 0 ? 0 : 1;
+      return bitSet != 0;
     }
 
     public virtual bool isNextBatonHolder()
     {
-      int flag = (getAttributes() & 64) == 0 ? 0 : 1;
-      return flag != 0;
+      int bitSet = (getAttributes() & 64) == 0 ? 0 : 1;
+      return bitSet != 0;
     }
   }
 }

@@ -453,7 +453,7 @@ namespace com.renvonix.net.collaboration
 			{
 				// Failures in onStopCollaborating are wrapped but not reported, and the moderator
 				// and leader state are cleared anyway.
-				Throwable throwable2 = ThrowableWrapper.wrapThrowable(throwable);
+				Throwable wrappedThrowable = ThrowableWrapper.wrapThrowable(throwable);
 			}
 			
 			moderator = null;
@@ -1130,9 +1130,9 @@ namespace com.renvonix.net.collaboration
 						}
 						catch (global::System.Exception throwable)
 						{
-							Throwable throwable2 = ThrowableWrapper.wrapThrowable(throwable);
+							Throwable wrappedThrowable = ThrowableWrapper.wrapThrowable(throwable);
 							ApplicationContext.getSingleton();
-							ApplicationContext.report(throwable2, false, false);
+							ApplicationContext.report(wrappedThrowable, false, false);
 						}
 						finally
 						{

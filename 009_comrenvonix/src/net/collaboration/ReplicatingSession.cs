@@ -150,14 +150,14 @@ namespace com.renvonix.net.collaboration {
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual ReplicatableObject getObjectForToken(TokenValue tokenValue) {
-			Array array = ((Array)(originMap.get(tokenValue.origin)));
-			return array == null ? null : tokenValue.objectID < array.size() ? ((ReplicatableObject)(array.at(tokenValue.objectID))) : null;
+			Array originObjects = ((Array)(originMap.get(tokenValue.origin)));
+			return originObjects == null ? null : tokenValue.objectID < originObjects.size() ? ((ReplicatableObject)(originObjects.at(tokenValue.objectID))) : null;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual TokenValue getNextTokenValue(object origin) {
-			Array array = ((Array)(originMap.get(origin)));
-			return array == null ? new TokenValue(origin, 0) : new TokenValue(origin, array.size());
+			Array originObjects = ((Array)(originMap.get(origin)));
+			return originObjects == null ? new TokenValue(origin, 0) : new TokenValue(origin, originObjects.size());
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -174,19 +174,19 @@ namespace com.renvonix.net.collaboration {
 		public virtual void storeObject(ReplicatableObject @object, string condition) {
 			TokenValue tokenValue = @object.getTokenValue();
 			ErrorHandling.assert((tokenValue != null), "Invalid token value");
-			Array array = ((Array)(originMap.get(tokenValue.origin)));
-			if (array == null) {
-				array = new Array();
-				originMap.put(tokenValue.origin, array);
+			Array originObjects = ((Array)(originMap.get(tokenValue.origin)));
+			if (originObjects == null) {
+				originObjects = new Array();
+				originMap.put(tokenValue.origin, originObjects);
 			}
-			if (tokenValue.objectID >= array.size()) {
-				array.setSize(tokenValue.objectID + 1);
+			if (tokenValue.objectID >= originObjects.size()) {
+				originObjects.setSize(tokenValue.objectID + 1);
 			}
-			ErrorHandling.assert((array.at(tokenValue.objectID) == null), "Token already assigned: " + tokenValue);
+			ErrorHandling.assert((originObjects.at(tokenValue.objectID) == null), "Token already assigned: " + tokenValue);
 			if (@object.getSession() == null) {
 				@object.setTokenValue(this, tokenValue);
 			}
-			array.put(tokenValue.objectID, @object);
+			originObjects.put(tokenValue.objectID, @object);
 			sessionChecksum += getHashCodeForObject(@object);
 			CollaborationSessionAgent.onStoreObject(this, @object, condition);
 		}
@@ -240,8 +240,8 @@ namespace com.renvonix.net.collaboration {
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				string identityText = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return identityText;
 			}
 		}
 	}

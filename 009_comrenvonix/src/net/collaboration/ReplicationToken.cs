@@ -57,8 +57,8 @@ namespace com.renvonix.net.collaboration {
 		}
 		
 		public override string ToString() {
-			string s = (new java.lang.StringBuffer().append(sessionID).append("-").append(tokenValue).ToString());
-			return s;
+			string description = (new java.lang.StringBuffer().append(sessionID).append("-").append(tokenValue).ToString());
+			return description;
 		}
 	}
 }

@@ -107,8 +107,8 @@ namespace com.renvonix.net.collaboration {
 		}
 		
 		public override string ToString() {
-			string s = (new java.lang.StringBuffer().append("ReplicationUpdate: ").append("sequenceNumber=").append(sequenceNumber).append(",methodName=").append(methodName).append(",sessionID=").append(sessionID).ToString());
-			return s;
+			string description = (new java.lang.StringBuffer().append("ReplicationUpdate: ").append("sequenceNumber=").append(sequenceNumber).append(",methodName=").append(methodName).append(",sessionID=").append(sessionID).ToString());
+			return description;
 		}
 		
 		/// <returns> true if remote files have been added to this replication update
@@ -266,8 +266,8 @@ namespace com.renvonix.net.collaboration {
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 		
@@ -311,8 +311,8 @@ namespace com.renvonix.net.collaboration {
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 	}

@@ -30,8 +30,8 @@ namespace com.renvonix.net.collaboration
 		}
 		public override int GetHashCode()
 		{
-			object obj = this.origin;
-			int result = ((obj is string) ? StringImpl.hashCode((string)obj) : ObjectImpl.hashCode(obj)) + this.objectID;
+			object originValue = this.origin;
+			int result = ((originValue is string) ? StringImpl.hashCode((string)originValue) : ObjectImpl.hashCode(originValue)) + this.objectID;
 			return result;
 		}
 		public override string ToString()

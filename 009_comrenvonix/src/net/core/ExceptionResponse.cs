@@ -17,14 +17,14 @@ namespace com.renvonix.net.core
 			try
 			{
 				string name = stream.readUTF();
-				bool @bool = stream.readBoolean();
-				string description = @bool ? null : stream.readUTF();
+				bool noDescription = stream.readBoolean();
+				string description = noDescription ? null : stream.readUTF();
 				Class exceptionClass = Class.forName(name);
 				if (!Class.FromType(typeof(Throwable)).isAssignableFrom(exceptionClass))
 				{
 					throw new NetException("not an exception class: " + name, false);
 				}
-				if (@bool)
+				if (noDescription)
 				{
 					this.exception = (Throwable)exceptionClass.newInstance();
 				}
@@ -100,8 +100,8 @@ namespace com.renvonix.net.core
 			catch (System.Exception exception)
 			{
 				Throwable throwable;
-				Throwable exception2 = throwable = ThrowableWrapper.wrapThrowable(exception);
-				throw new NetException(exception2);
+				Throwable wrapped = throwable = ThrowableWrapper.wrapThrowable(exception);
+				throw new NetException(wrapped);
 			}
 		}
 	}

@@ -73,8 +73,8 @@ namespace com.renvonix.net.core
 			catch (System.Exception exception)
 			{
 				Throwable throwable;
-				Throwable exception2 = throwable = ThrowableWrapper.wrapThrowable(exception);
-				throw NetComponent.standardException(exception2);
+				Throwable wrapped = throwable = ThrowableWrapper.wrapThrowable(exception);
+				throw NetComponent.standardException(wrapped);
 			}
 		}
 		public virtual void updateTravelLog(ProcessEndPoint processEndPoint, bool isDeparture)
@@ -110,14 +110,14 @@ namespace com.renvonix.net.core
 				this.sourcePeerEndPoint = new PeerEndPoint(stream);
 				this.destinationPeerEndPoint = new PeerEndPoint(stream);
 				this.sequenceNumber = stream.readShort();
-				bool @bool = stream.readBoolean();
-				this.travelLog = (@bool ? new TravelLog(stream) : null);
+				bool hasTravelLog = stream.readBoolean();
+				this.travelLog = (hasTravelLog ? new TravelLog(stream) : null);
 			}
 			catch (System.Exception exception)
 			{
 				Throwable throwable;
-				Throwable exception2 = throwable = ThrowableWrapper.wrapThrowable(exception);
-				throw NetComponent.standardException(exception2);
+				Throwable wrapped = throwable = ThrowableWrapper.wrapThrowable(exception);
+				throw NetComponent.standardException(wrapped);
 			}
 		}
 	}

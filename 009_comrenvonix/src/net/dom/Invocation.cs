@@ -58,7 +58,7 @@ namespace com.renvonix.net.dom
 		public Invocation(DistributedObjectManager dom, ObjectReference objectReference, string methodName, Class[] argumentClasses, object[] arguments)
 		{
 			this.objectReference = objectReference;
-			bool flag = true;
+			bool invert = true;
 			string[] argumentClassNames = new string[argumentClasses.Length];
 			for (int i = 0; i < argumentClasses.Length; i++)
 			{
@@ -71,7 +71,7 @@ namespace com.renvonix.net.dom
 			serializedFields = writeObject(dom, fields, false, foundSelfCompressing);
 			// XOR with true inverts the flag: a message whose content already compresses itself is
 			// sent with compression turned off.
-			compress = (foundSelfCompressing[0] ^ flag);
+			compress = (foundSelfCompressing[0] ^ invert);
 		}
 		public Invocation(NetDataInputStream stream) : base(stream)
 		{

@@ -61,12 +61,12 @@ namespace com.renvonix.net.dom
 		private Fields fields;
 		public InvocationResult(DistributedObjectManager dom, string methodName, object result, object[] arguments, java.lang.Throwable exception)
 		{
-			bool flag = true;
+			bool invert = true;
 			fields = new Fields(methodName, result, arguments, exception);
 			bool[] foundSelfCompressing = new bool[1];
 			serializedFields = writeObject(dom, fields, false, foundSelfCompressing);
 			// Inverted flag: self-compressing content turns stream compression off.
-			compress = (foundSelfCompressing[0] ^ flag);
+			compress = (foundSelfCompressing[0] ^ invert);
 		}
 		public InvocationResult(NetDataInputStream stream) : base(stream)
 		{

@@ -145,22 +145,22 @@ namespace com.renvonix.net.dom
 		{
 			// The emptiness check happens under the lock, but terminate runs after the lock is
 			// released so the map lock is not held during shutdown.
-			bool flag = false;
-			object obj = proxyConnectorMap;
-			System.Threading.Monitor.Enter(obj);
+			bool mapEmptied = false;
+			object mapLock = proxyConnectorMap;
+			System.Threading.Monitor.Enter(mapLock);
 			try
 			{
 				proxyConnectorMap.remove(proxyConnector.objectReference);
 				if (proxyConnectorMap.isEmpty())
 				{
-					flag = true;
+					mapEmptied = true;
 				}
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(obj);
+				System.Threading.Monitor.Exit(mapLock);
 			}
-			if (flag && canTerminate())
+			if (mapEmptied && canTerminate())
 			{
 				terminate();
 			}

@@ -88,8 +88,8 @@ namespace com.renvonix.net.dom
 		/// </summary>
 		public void installProxyConnector(ProxyConnector proxyConnector)
 		{
-			object obj = initialObjectReference;
-			System.Threading.Monitor.Enter(obj);
+			object referenceLock = initialObjectReference;
+			System.Threading.Monitor.Enter(referenceLock);
 			try
 			{
 				if (!isSuspended)
@@ -105,7 +105,7 @@ namespace com.renvonix.net.dom
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(obj);
+				System.Threading.Monitor.Exit(referenceLock);
 			}
 		}
 		public ObjectReference getObjectReference()
@@ -128,8 +128,8 @@ namespace com.renvonix.net.dom
 		/// </summary>
 		public void resume()
 		{
-			object obj = initialObjectReference;
-			System.Threading.Monitor.Enter(obj);
+			object referenceLock = initialObjectReference;
+			System.Threading.Monitor.Enter(referenceLock);
 			try
 			{
 				if (isSuspended)
@@ -140,14 +140,14 @@ namespace com.renvonix.net.dom
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(obj);
+				System.Threading.Monitor.Exit(referenceLock);
 			}
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void suspend()
 		{
-			object obj = initialObjectReference;
-			System.Threading.Monitor.Enter(obj);
+			object referenceLock = initialObjectReference;
+			System.Threading.Monitor.Enter(referenceLock);
 			try
 			{
 				if (!isSuspended)
@@ -158,7 +158,7 @@ namespace com.renvonix.net.dom
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(obj);
+				System.Threading.Monitor.Exit(referenceLock);
 			}
 		}
 		/// <summary>

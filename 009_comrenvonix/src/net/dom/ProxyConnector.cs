@@ -50,9 +50,9 @@ namespace com.renvonix.net.dom
 		
 		override public System.String ToString()
 		{
-			System.String s = new System.Text.StringBuilder().Append(NetComponent.getShortClassName(ObjectImpl.getClass(this))).Append(": objectReference=").Append(objectReference).ToString();
+			System.String description = new System.Text.StringBuilder().Append(NetComponent.getShortClassName(ObjectImpl.getClass(this))).Append(": objectReference=").Append(objectReference).ToString();
 			
-			return s;
+			return description;
 		}
 		
 		public Proxy getProxy()

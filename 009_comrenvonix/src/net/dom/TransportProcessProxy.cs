@@ -138,8 +138,8 @@ namespace com.renvonix.net.dom
 		/// </summary>
 		private void onObjectRequest(ObjectRequest request)
 		{
-			object @object = (request.marker != null) ? dom.getObjectForMarker(null, request.marker) : dom.getObjectForReference(request.objectReference, false);
-			request.response = new ObjectResponse(request, streamer.writeObject(dom, @object, request.marker == null, new bool[1]));
+			object requestedObject = (request.marker != null) ? dom.getObjectForMarker(null, request.marker) : dom.getObjectForReference(request.objectReference, false);
+			request.response = new ObjectResponse(request, streamer.writeObject(dom, requestedObject, request.marker == null, new bool[1]));
 		}
 
 		private void onInvocationRequest(InvocationRequest request)

@@ -283,15 +283,15 @@ namespace com.renvonix.net.transport
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object o = base.MemberwiseClone();
-			return o;
+			object copy = base.MemberwiseClone();
+			return copy;
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string o = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return o;
+			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return description;
 		}
 	}
 }

@@ -97,28 +97,28 @@ namespace com.renvonix.net.transport
             {
                 socket.setSoTimeout(timeout);
                 ManagedByteArray header = readSocketUntil(socket, CRLFCRLF, true, packetPrinter);
-                string s = StringImpl.toLowerCase(ByteArrayHelper.byteArrayToString(header));
+                string lowerHeader = StringImpl.toLowerCase(ByteArrayHelper.byteArrayToString(header));
                 header.release();
-                int start = StringImpl.indexOf(s, StringImpl.toLowerCase("Content-Length: "));
+                int start = StringImpl.indexOf(lowerHeader, StringImpl.toLowerCase("Content-Length: "));
                 if (start == -1)
                 {
                     throw new NetException("Content-Length header not found", false);
                 }
-                int end = StringImpl.indexOf(s, "\r\n", start);
+                int end = StringImpl.indexOf(lowerHeader, "\r\n", start);
                 if (end == -1)
                 {
                     throw new NetException("Content-Length header not found", false);
                 }
-                string contentLengthText = StringImpl.substring(s, start + StringImpl.length("Content-Length: "), end);
+                string contentLengthText = StringImpl.substring(lowerHeader, start + StringImpl.length("Content-Length: "), end);
                 int contentLength = Integer.parseInt(contentLengthText);
                 int requestId = -1;
-                start = StringImpl.indexOf(s, StringImpl.toLowerCase("RequestID: "));
+                start = StringImpl.indexOf(lowerHeader, StringImpl.toLowerCase("RequestID: "));
                 if (start != -1)
                 {
-                    end = StringImpl.indexOf(s, "\r\n", start);
+                    end = StringImpl.indexOf(lowerHeader, "\r\n", start);
                     if (end != -1)
                     {
-                        string requestIdText = StringImpl.substring(s, start + StringImpl.length("RequestID: "), end);
+                        string requestIdText = StringImpl.substring(lowerHeader, start + StringImpl.length("RequestID: "), end);
                         requestId = Integer.parseInt(requestIdText);
                     }
                 }
@@ -280,8 +280,8 @@ namespace com.renvonix.net.transport
             }
             catch (Exception exception1)
             {
-                Throwable exception2 = ThrowableWrapper.wrapThrowable(exception1);
-                ApplicationContext.debug("HttpPipeResponseSide.transact: " + exception2);
+                Throwable wrapped = ThrowableWrapper.wrapThrowable(exception1);
+                ApplicationContext.debug("HttpPipeResponseSide.transact: " + wrapped);
                 this.requeueSendRequests(messagesleftToSend);
                 if (this.isNormalPriorityMessagePending())
                 {
@@ -418,8 +418,8 @@ namespace com.renvonix.net.transport
                 }
                 catch (Exception exception7)
                 {
-                    Throwable exception8 = ThrowableWrapper.wrapThrowable(exception7);
-                    throw NetComponent.standardException(exception8);
+                    Throwable wrapped = ThrowableWrapper.wrapThrowable(exception7);
+                    throw NetComponent.standardException(wrapped);
                 }
                 finally
                 {
@@ -435,38 +435,38 @@ namespace com.renvonix.net.transport
             [MethodImpl(MethodImplOptions.Synchronized), JavaFlags(0x28)]
             public static void removePipe(HttpPipeResponseSide pipe)
             {
-                object obj2 = acceptorClass;
-                Monitor.Enter(obj2);
+                object classLock = acceptorClass;
+                Monitor.Enter(classLock);
                 try
                 {
                     peerEndPointToPipeMap.remove(pipe.getRemotePeerEndPoint());
                 }
                 finally
                 {
-                    Monitor.Exit(obj2);
+                    Monitor.Exit(classLock);
                 }
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             private static bool doesPipeExistForSocket(PeerEndPoint remotePeerEndPoint)
             {
-                object obj2 = acceptorClass;
-                Monitor.Enter(obj2);
+                object classLock = acceptorClass;
+                Monitor.Enter(classLock);
                 try
                 {
                     return (peerEndPointToPipeMap.get(remotePeerEndPoint) != null);
                 }
                 finally
                 {
-                    Monitor.Exit(obj2);
+                    Monitor.Exit(classLock);
                 }
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             private static HttpPipeResponseSide getPipeForSocket(NetContext context, NetSocket socket, PeerEndPoint peerEndPoint)
             {
-                object obj5 = acceptorClass;
-                Monitor.Enter(obj5);
+                object classLock = acceptorClass;
+                Monitor.Enter(classLock);
                 try
                 {
                     HttpPipeResponseSide pipe = (HttpPipeResponseSide) peerEndPointToPipeMap.get(peerEndPoint);
@@ -479,7 +479,7 @@ namespace com.renvonix.net.transport
                 }
                 finally
                 {
-                    Monitor.Exit(obj5);
+                    Monitor.Exit(classLock);
                 }
             }
 

@@ -32,10 +32,10 @@ namespace com.renvonix.net.transport
 			{
 				throw new java.io.IOException("NetSecureServerSocket.accept: context not set");
 			}
-			java.net.Socket s = new com.renvonix.net.transport.NetSecureSocket(this.getNetContext(), this);
-			this.implAccept(s);
+			java.net.Socket socket = new com.renvonix.net.transport.NetSecureSocket(this.getNetContext(), this);
+			this.implAccept(socket);
 			
-			java.net.Socket result = s;
+			java.net.Socket result = socket;
 			
 			return result;
 		} //accept/0

@@ -65,8 +65,8 @@ namespace com.renvonix.net.transport
 		[JavaThrownExceptions("1;java/lang/Exception;")]
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		private static X509Certificate2 getCertificate() {
-			object obj = classLock;
-			Monitor.Enter(obj);
+			object lockObject = classLock;
+			Monitor.Enter(lockObject);
 			X509Certificate2 x509Certificate2;
 			try {
 				// The certificate is looked up once per process and cached; a certificate that
@@ -95,7 +95,7 @@ namespace com.renvonix.net.transport
 				}
 				x509Certificate2 = NetSecureSocket.certificate;
 			} finally {
-				Monitor.Exit(obj);
+				Monitor.Exit(lockObject);
 			}
 			return x509Certificate2;
 		}

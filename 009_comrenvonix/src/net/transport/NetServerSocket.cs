@@ -47,8 +47,8 @@ namespace com.renvonix.net.transport
 		[JavaFlags(4227077)]
 		public override object MemberwiseClone(){
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			object copy = base.MemberwiseClone();
+			return copy;
 		}
 	}
 }

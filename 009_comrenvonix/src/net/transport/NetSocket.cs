@@ -62,8 +62,8 @@ namespace com.renvonix.net.transport
 		[JavaFlags(4227077)]
 		public override object MemberwiseClone(){
 			ObjectImpl.clone(this);
-			object obj = base.MemberwiseClone();
-			return obj;
+			object copy = base.MemberwiseClone();
+			return copy;
 		}
 		
 		[JavaFlags(34)][InnerAttribute]
@@ -114,14 +114,14 @@ namespace com.renvonix.net.transport
 			[JavaFlags(4227077)]
 			public override object MemberwiseClone(){
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object copy = base.MemberwiseClone();
+				return copy;
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString(){
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				string description = ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 		
@@ -156,14 +156,14 @@ namespace com.renvonix.net.transport
 			[JavaFlags(4227077)]
 			public override object MemberwiseClone(){
 				ObjectImpl.clone(this);
-				object obj = base.MemberwiseClone();
-				return obj;
+				object copy = base.MemberwiseClone();
+				return copy;
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString(){
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				string description = ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 	}

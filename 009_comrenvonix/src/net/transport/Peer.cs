@@ -125,13 +125,13 @@ namespace com.renvonix.net.transport
 			base.getProperties(propertyTree);
 			// Both pipes are listed under one Pipes subtree, with the accepted pipe added only
 			// when present.
-			PropertyTree propertyTree2 = propertyTree.addSubtree(PropertyTree.getKeyForObject(constructorPipe), "Pipes");
-			PropertyTree propertyTree3 = propertyTree2.addSubtree(PropertyTree.getKeyForObject(constructorPipe), constructorPipe.ToString());
-			constructorPipe.getProperties(propertyTree3);
+			PropertyTree pipesTree = propertyTree.addSubtree(PropertyTree.getKeyForObject(constructorPipe), "Pipes");
+			PropertyTree pipeTree = pipesTree.addSubtree(PropertyTree.getKeyForObject(constructorPipe), constructorPipe.ToString());
+			constructorPipe.getProperties(pipeTree);
 			if (acceptedPipe != null)
 			{
-				propertyTree3 = propertyTree2.addSubtree(PropertyTree.getKeyForObject(acceptedPipe), acceptedPipe.ToString());
-				acceptedPipe.getProperties(propertyTree3);
+				pipeTree = pipesTree.addSubtree(PropertyTree.getKeyForObject(acceptedPipe), acceptedPipe.ToString());
+				acceptedPipe.getProperties(pipeTree);
 			}
 		}
 
@@ -405,8 +405,8 @@ namespace com.renvonix.net.transport
 			}
 			catch (Exception exception2)
 			{
-				java.lang.Throwable throwable2 = ThrowableWrapper.wrapThrowable(exception2);
-				NetComponent.logDebug("Peer", "onConnectTestRequest", (Exception)throwable2);
+				java.lang.Throwable wrapped = ThrowableWrapper.wrapThrowable(exception2);
+				NetComponent.logDebug("Peer", "onConnectTestRequest", (Exception)wrapped);
 			}
 		}
 
@@ -430,10 +430,10 @@ namespace com.renvonix.net.transport
 			Transaction transaction = new Transaction(response);
 			// A response is matched by building a transaction with source and destination swapped,
 			// so it equals the one made from the original request.
-			Transaction transaction2 = (Transaction)transactionSet.get(transaction);
-			if (transaction2 != null)
+			Transaction pendingTransaction = (Transaction)transactionSet.get(transaction);
+			if (pendingTransaction != null)
 			{
-				transaction2.setResponseMessage(response);
+				pendingTransaction.setResponseMessage(response);
 			}
 			else
 			{
@@ -594,18 +594,18 @@ namespace com.renvonix.net.transport
 
 			public override bool Equals(Object that)
 			{
-				bool flag;
+				bool isEqual;
 				if (that is Transaction)
 				{
 					Transaction transaction = (Transaction)that;
-					int num = (sourcePeerEndPoint.Equals(transaction.sourcePeerEndPoint) && destinationPeerEndPoint.Equals(transaction.destinationPeerEndPoint) && sequenceNumber == transaction.sequenceNumber) ? 1 : 0;
-					flag = num != 0;
+					int sameTransaction = (sourcePeerEndPoint.Equals(transaction.sourcePeerEndPoint) && destinationPeerEndPoint.Equals(transaction.destinationPeerEndPoint) && sequenceNumber == transaction.sequenceNumber) ? 1 : 0;
+					isEqual = sameTransaction != 0;
 				}
 				else
 				{
-					flag = false;
+					isEqual = false;
 				}
-				return flag;
+				return isEqual;
 			}
 
 			public override int GetHashCode()
@@ -692,15 +692,15 @@ namespace com.renvonix.net.transport
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object obj = base.MemberwiseClone();
-				return obj;
+				Object shallowCopy = base.MemberwiseClone();
+				return shallowCopy;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				String description = ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 
@@ -735,15 +735,15 @@ namespace com.renvonix.net.transport
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object obj = base.MemberwiseClone();
-				return obj;
+				Object shallowCopy = base.MemberwiseClone();
+				return shallowCopy;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				String description = ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 
@@ -778,15 +778,15 @@ namespace com.renvonix.net.transport
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object obj = base.MemberwiseClone();
-				return obj;
+				Object shallowCopy = base.MemberwiseClone();
+				return shallowCopy;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				String description = ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 
@@ -821,15 +821,15 @@ namespace com.renvonix.net.transport
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object obj = base.MemberwiseClone();
-				return obj;
+				Object shallowCopy = base.MemberwiseClone();
+				return shallowCopy;
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				String description = ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 	}

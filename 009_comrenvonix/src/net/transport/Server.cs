@@ -297,8 +297,8 @@ namespace com.renvonix.net.transport
 			/// {@inheritDoc}
 			public override string ToString()
 			{
-				string text = new java.lang.StringBuffer().append(base.ToString()).append("pipe=").append((System.Object) pipe).append(')').ToString();
-				return text;
+				string description = new java.lang.StringBuffer().append(base.ToString()).append("pipe=").append((System.Object) pipe).append(')').ToString();
+				return description;
 			}
 		}
 		

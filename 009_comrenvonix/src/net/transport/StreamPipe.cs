@@ -49,8 +49,8 @@ namespace com.renvonix.net.transport
 					{
 						try
 						{
-							sbyte b = (sbyte) peerSocketInputStream.read();
-							if (b != MAGIC_MARKER_BYTES[offset])
+							sbyte markerByte = (sbyte) peerSocketInputStream.read();
+							if (markerByte != MAGIC_MARKER_BYTES[offset])
 							{
 								readResult = false;
 							}
