@@ -30,13 +30,13 @@ namespace com.renvonix.objectWeb
 		{
 			// The matrix starts with no rows and four columns, though only the class, direction
 			// and qualifier columns are used.
-			int num = (int) (2);
-			if (num < 0)
+			int dimensionCount = (int) (2);
+			if (dimensionCount < 0)
 				throw new java.lang.NegativeArraySizeException();
-			int[] is_Renamed = new int[num];
-			is_Renamed[(int) (0)] = (int) (0);
-			is_Renamed[(int) (1)] = (int) (3);
-			sublinks = new com.renvonix.utils.IntMatrix(is_Renamed, (int) (4));
+			int[] dimensions = new int[dimensionCount];
+			dimensions[(int) (0)] = (int) (0);
+			dimensions[(int) (1)] = (int) (3);
+			sublinks = new com.renvonix.utils.IntMatrix(dimensions, (int) (4));
 			{
 				lock (java.lang.Class.FromType(typeof(ObjectLink)))
 				{
@@ -48,14 +48,14 @@ namespace com.renvonix.objectWeb
 		}
 		public static int getInstanceCount()
 		{
-			int temp = (int) (instanceCount);
-			return (int) (temp);
+			int currentCount = (int) (instanceCount);
+			return (int) (currentCount);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public bool doesLinkExist(int linkClassID, int direction)
 		{
-			bool temp = (bool) (indexOfSublink(linkClassID, direction) != (int) (-1));
-			return (bool) (temp);
+			bool linkExists = (bool) (indexOfSublink(linkClassID, direction) != (int) (-1));
+			return (bool) (linkExists);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public void fillInSubLinks(WebObject withRespectTo, int[] linkClassIDs, int[] linkDirections, int[] linkQualifiers)
@@ -79,8 +79,8 @@ namespace com.renvonix.objectWeb
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public int getSublinkCount()
 		{
-			int temp = (int) (sublinks.length());
-			return (int) (temp);
+			int sublinkCount = (int) (sublinks.length());
+			return (int) (sublinkCount);
 		}
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -116,8 +116,8 @@ namespace com.renvonix.objectWeb
 				links2[i1] = links1[i1];
 				i1++;
 			}
-			int[] temp = links2; 
-			return (int[]) temp;
+			int[] selectedIDs = links2; 
+			return (int[]) selectedIDs;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -151,8 +151,8 @@ namespace com.renvonix.objectWeb
 				links2[i1] = links1[i1];
 				i1++;
 			}
-			int[] temp = links2; 
-			return (int[]) temp;
+			int[] selectedIDs = links2; 
+			return (int[]) selectedIDs;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -213,17 +213,17 @@ namespace com.renvonix.objectWeb
 		/// </summary>
 		private int indexOfSublink(int linkClassID, int direction)
 		{
-			int temp;
+			int sublinkIndex;
 			for (int i = (int) 0; i < sublinks.length(); i++)
 			{
 				if (sublinks.at(i, INDEX_CLASS) == linkClassID && sublinks.at(i, INDEX_DIRECTION) == direction)
 				{
-					temp = (int) (i);
-					return (int) (temp);
+					sublinkIndex = (int) (i);
+					return (int) (sublinkIndex);
 				}
 			}
-			temp = (int) (-1);
-			return (int) (temp);
+			sublinkIndex = (int) (-1);
+			return (int) (sublinkIndex);
 		}
 	}
 }

@@ -49,16 +49,16 @@ namespace com.renvonix.objectWeb
 			}
 			// The well-known events are placed ahead of the caller's, so a caller event class
 			// reusing one of their IDs fails the duplicate check below.
-			com.fenvovio.jgl.Array in_Renamed = new com.fenvovio.jgl.Array(WebEventClass.WELL_KNOWN_EVENTS);
+			com.fenvovio.jgl.Array allEventClasses = new com.fenvovio.jgl.Array(WebEventClass.WELL_KNOWN_EVENTS);
 			for (int i = (int) 0; i < eventClasses.Length; i++)
 			{
-				in_Renamed.add(eventClasses[i]);
+				allEventClasses.add(eventClasses[i]);
 			}
-			int length = in_Renamed.size();
+			int length = allEventClasses.size();
 			if (length < 0)
 				throw new java.lang.NegativeArraySizeException();
 			this.eventClasses = new WebEventClass[length];
-			in_Renamed.copyTo(this.eventClasses);
+			allEventClasses.copyTo(this.eventClasses);
 			for (int i = (int) 0; i < this.eventClasses.Length; i++)
 			{
 				WebEventClass webEventClass = this.eventClasses[i];
@@ -105,8 +105,8 @@ namespace com.renvonix.objectWeb
 		public virtual bool doesObjectExist(int objectClassID, int keyComponentID, System.Object key)
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			bool temp = (bool) (objectClass.doesObjectExist(keyComponentID, key));
-			return (bool) (temp);
+			bool objectExists = (bool) (objectClass.doesObjectExist(keyComponentID, key));
+			return (bool) (objectExists);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -116,8 +116,8 @@ namespace com.renvonix.objectWeb
 			WebObjectClass toObjectClass = getObjectClass(toObjectClassID);
 			WebObject fromObject = fromObjectClass.getObject(fromKeyComponentID, fromKey);
 			WebObject toObject = toObjectClass.getObject(toKeyComponentID, toKey);
-			bool temp = (bool) (fromObject.doesLinkExist(toObject, linkClassID));
-			return (bool) (temp);
+			bool linkExists = (bool) (fromObject.doesLinkExist(toObject, linkClassID));
+			return (bool) (linkExists);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -140,33 +140,33 @@ namespace com.renvonix.objectWeb
 		public virtual System.Object getObjectComponent(int objectClassID, int keyComponentID, System.Object key, int componentID)
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			System.Object temp = (System.Object) (objectClass.getObjectComponent(keyComponentID, key, componentID));
-			return (System.Object) (temp);
+			System.Object componentValue = (System.Object) (objectClass.getObjectComponent(keyComponentID, key, componentID));
+			return (System.Object) (componentValue);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public virtual System.Object[] getObjectComponents(int objectClassID, int componentID)
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			System.Object[] temp = (System.Object[]) (objectClass.getObectComponents(componentID));
-			return (System.Object[]) (temp);
+			System.Object[] componentValues = (System.Object[]) (objectClass.getObectComponents(componentID));
+			return (System.Object[]) (componentValues);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public virtual int getObjectCount(int objectClassID)
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			int temp = (int) (objectClass.getObjectCount());
-			return (int) (temp);
+			int objectCount = (int) (objectClass.getObjectCount());
+			return (int) (objectCount);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public virtual int getObjectQualifier(int objectClassID, int keyComponentID, System.Object key)
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			WebObject object_Renamed = objectClass.getObject(keyComponentID, key);
-			int temp = (int) (object_Renamed.getQualifier());
-			return (int) (temp);
+			WebObject webObject = objectClass.getObject(keyComponentID, key);
+			int objectQualifier = (int) (webObject.getQualifier());
+			return (int) (objectQualifier);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -203,8 +203,8 @@ namespace com.renvonix.objectWeb
 		public virtual void runSpider(int objectClassID, int keyComponentID, System.Object key, WebSpider spider)
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			WebObject object_Renamed = objectClass.getObject(keyComponentID, key);
-			object_Renamed.runSpider(spider);
+			WebObject webObject = objectClass.getObject(keyComponentID, key);
+			webObject.runSpider(spider);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void  setEventsEnabled(bool enable)
@@ -252,8 +252,8 @@ namespace com.renvonix.objectWeb
 		{
 			assert((mask & unchecked((int) unchecked(QUALIFIER_RESERVED_MASK))) == (int) (0), "setObjectQualifier", (int) (7));
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			WebObject object_Renamed = objectClass.getObject(keyComponentID, key);
-			object_Renamed.setQualifier(mask, value);
+			WebObject webObject = objectClass.getObject(keyComponentID, key);
+			webObject.setQualifier(mask, value);
 		}
 		/// <summary>
 		/// An unknown ID throws ObjectWebException with error 10 rather than returning null; link
@@ -271,8 +271,8 @@ namespace com.renvonix.objectWeb
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual bool getEventsEnabled()
 		{
-			bool temp = (bool) (areEventsEnabled);
-			return (bool) (temp);
+			bool eventsEnabled = (bool) (areEventsEnabled);
+			return (bool) (eventsEnabled);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]

@@ -23,8 +23,8 @@ namespace com.renvonix.objectWeb
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object obj2 = base.MemberwiseClone();
-			return obj2;
+			object copy = base.MemberwiseClone();
+			return copy;
 		}
 
 		/// <summary>

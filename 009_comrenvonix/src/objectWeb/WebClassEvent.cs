@@ -24,8 +24,8 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int num = instanceCount;
-			return num;
+			int currentCount = instanceCount;
+			return currentCount;
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -34,16 +34,16 @@ namespace com.renvonix.objectWeb
 			// The component ID is mapped through the class to a position in the components array,
 			// so the array must follow the class's component order.
 			int componentIndex = this.objectClass.getComponentIndex(componentID);
-			object obj2 = this.components[componentIndex];
-			return obj2;
+			object componentValue = this.components[componentIndex];
+			return componentValue;
 		}
 
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object obj2 = base.MemberwiseClone();
-			return obj2;
+			object copy = base.MemberwiseClone();
+			return copy;
 		}
 
 		[JavaFlags(4227073)]

@@ -51,8 +51,8 @@ namespace com.renvonix.objectWeb
 		{
 			object[] parameters = new object[args.Length];
 			parameters[0] = args[0];
-			object obj2 = ((Callback) this.__sysDelegate).DynamicInvoke(parameters);
-			return obj2;
+			object returnValue = ((Callback) this.__sysDelegate).DynamicInvoke(parameters);
+			return returnValue;
 		}
 
 		[JavaFlags(32818), EditorBrowsable(EditorBrowsableState.Never), Inner]

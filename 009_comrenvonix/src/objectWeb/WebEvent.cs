@@ -27,8 +27,8 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int num = instanceCount;
-			return num;
+			int currentCount = instanceCount;
+			return currentCount;
 		}
 
 		/// <summary>
@@ -46,16 +46,16 @@ namespace com.renvonix.objectWeb
 			// The component getters resolve the component ID through the class of the object in
 			// question. The current object is valid only after setCurrentObject.
 			int componentIndex = this.currentObject.objectClass.getComponentIndex(componentID);
-			object obj2 = this.currentObject.components[componentIndex];
-			return obj2;
+			object componentValue = this.currentObject.components[componentIndex];
+			return componentValue;
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public object getOriginatorComponent(int componentID)
 		{
 			int componentIndex = this.originator.objectClass.getComponentIndex(componentID);
-			object obj2 = this.originator.components[componentIndex];
-			return obj2;
+			object componentValue = this.originator.components[componentIndex];
+			return componentValue;
 		}
 
 		public int getOriginatorQualifier()
@@ -68,8 +68,8 @@ namespace com.renvonix.objectWeb
 		public object getPeerComponent(int componentID)
 		{
 			int componentIndex = this.peer.objectClass.getComponentIndex(componentID);
-			object obj2 = this.peer.components[componentIndex];
-			return obj2;
+			object componentValue = this.peer.components[componentIndex];
+			return componentValue;
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -105,8 +105,8 @@ namespace com.renvonix.objectWeb
 		public object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object obj2 = base.MemberwiseClone();
-			return obj2;
+			object copy = base.MemberwiseClone();
+			return copy;
 		}
 
 		[JavaFlags(4227073)]

@@ -22,8 +22,8 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int num = instanceCount;
-			return num;
+			int currentCount = instanceCount;
+			return currentCount;
 		}
 
 		public const int EVENT_SET_LINK = 0;

@@ -25,8 +25,8 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int num = instanceCount;
-			return num;
+			int currentCount = instanceCount;
+			return currentCount;
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -61,14 +61,14 @@ namespace com.renvonix.objectWeb
 		/// </summary>
 		public override bool Equals(object that)
 		{
-			bool flag;
+			bool isEqual;
 			if (!(that is WebEventPath))
 			{
 				return false;
 			}
 			WebEventPath path = (WebEventPath) that;
-			flag = path.segments.equals(this.segments);
-			return flag;
+			isEqual = path.segments.equals(this.segments);
+			return isEqual;
 		}
 
 		[JavaFlags(0)]

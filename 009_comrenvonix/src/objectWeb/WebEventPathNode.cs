@@ -22,20 +22,20 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int num = instanceCount;
-			return num;
+			int currentCount = instanceCount;
+			return currentCount;
 		}
 
 		public override bool Equals(object that)
 		{
-			bool flag;
+			bool isEqual;
 			if (!(that is WebEventPathNode))
 			{
 				return false;
 			}
 			WebEventPathNode node = (WebEventPathNode) that;
-			flag = ((node.objectClassID == this.objectClassID) && (node.linkClassID == this.linkClassID)) && (node.linkDirection == this.linkDirection);
-			return flag;
+			isEqual = ((node.objectClassID == this.objectClassID) && (node.linkClassID == this.linkClassID)) && (node.linkDirection == this.linkDirection);
+			return isEqual;
 		}
 
 		/// <summary>
@@ -44,8 +44,8 @@ namespace com.renvonix.objectWeb
 		/// </summary>
 		public override int GetHashCode()
 		{
-			int num = this.objectClassID + this.linkClassID;
-			return num;
+			int hash = this.objectClassID + this.linkClassID;
+			return hash;
 		}
 
 		private static int instanceCount;

@@ -28,8 +28,8 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int num = instanceCount;
-			return num;
+			int currentCount = instanceCount;
+			return currentCount;
 		}
 
 		[JavaFlags(0), JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -41,8 +41,8 @@ namespace com.renvonix.objectWeb
 			Integer key = this.getNodeKey(node);
 			EventPathNode eventPathNode = (EventPathNode) this.nodeMap.get(key);
 			assert(eventPathNode != null, "descend", 0);
-			WebEventPathNode node2 = eventPathNode.getChild(new WebEventPathNode(objectClassID, linkClassID, linkDirection));
-			return node2;
+			WebEventPathNode childNode = eventPathNode.getChild(new WebEventPathNode(objectClassID, linkClassID, linkDirection));
+			return childNode;
 		}
 
 		[JavaFlags(0)]
@@ -55,8 +55,8 @@ namespace com.renvonix.objectWeb
 			{
 				// This throwaway root serves only as a lookup key. It matches on origin, peer
 				// class, link class and direction through EventRootNode.Equals.
-				EventRootNode obj = new EventRootNode(this, originClassID, peerClassID, peerLinkClassID, peerLinkDirection);
-				rootNode = (EventRootNode) set.get(obj);
+				EventRootNode lookupKey = new EventRootNode(this, originClassID, peerClassID, peerLinkClassID, peerLinkDirection);
+				rootNode = (EventRootNode) set.get(lookupKey);
 			}
 			return rootNode;
 		}
@@ -85,23 +85,23 @@ namespace com.renvonix.objectWeb
 				this.eventToOriginMap.put(key, set);
 			}
 			EventRootNode it = new EventRootNode(this, eventHook.originClassID, eventHook.peerClassID, eventHook.peerLinkClassID, eventHook.peerLinkDirection);
-			EventRootNode node2 = (EventRootNode) set.get(it);
-			if (node2 == null)
+			EventRootNode hookRoot = (EventRootNode) set.get(it);
+			if (hookRoot == null)
 			{
-				node2 = it;
+				hookRoot = it;
 				// Every new node is also indexed by identity so descend and invoke can map the
 				// returned WebEventPathNode back to the tree node.
-				this.nodeMap.put(this.getNodeKey(node2), node2);
-				set.put(node2);
+				this.nodeMap.put(this.getNodeKey(hookRoot), hookRoot);
+				set.put(hookRoot);
 			}
 			WebEventPathNode[] segments = eventHook.path.getSegments();
-			EventPathNode node3 = node2;
+			EventPathNode currentNode = hookRoot;
 			for (int i = 0; i < segments.Length; i++)
 			{
 				WebEventPathNode segment = segments[i];
-				node3 = node3.addChild(segment);
+				currentNode = currentNode.addChild(segment);
 			}
-			node3.setHandler(eventHook.handler);
+			currentNode.setHandler(eventHook.handler);
 		}
 
 		/// <summary>
@@ -141,8 +141,8 @@ namespace com.renvonix.objectWeb
 					this.owner.nodeMap.put(this.owner.getNodeKey(it), it);
 					this.children.put(it);
 				}
-				EventPathNode node2 = it;
-				return node2;
+				EventPathNode childNode = it;
+				return childNode;
 			}
 
 			[JavaFlags(0)]
@@ -169,8 +169,8 @@ namespace com.renvonix.objectWeb
 				}
 				catch (System.Exception exception)
 				{
-					java.lang.Throwable exception2 = ThrowableWrapper.wrapThrowable(exception);
-					ApplicationContext.report(exception2, false, false);
+					java.lang.Throwable wrapped = ThrowableWrapper.wrapThrowable(exception);
+					ApplicationContext.report(wrapped, false, false);
 				}
 			}
 
@@ -213,14 +213,14 @@ namespace com.renvonix.objectWeb
 			/// </summary>
 			public override bool Equals(object that)
 			{
-				bool flag;
+				bool isEqual;
 				if (!(that is WebEventTree.EventRootNode))
 				{
 					return false;
 				}
 				WebEventTree.EventRootNode node = (WebEventTree.EventRootNode) that;
-				flag = ((node.originClassID == this.originClassID) && (node.objectClassID == this.objectClassID)) && ((node.linkClassID == this.linkClassID) && (node.linkDirection == this.linkDirection));
-				return flag;
+				isEqual = ((node.originClassID == this.originClassID) && (node.objectClassID == this.objectClassID)) && ((node.linkClassID == this.linkClassID) && (node.linkDirection == this.linkDirection));
+				return isEqual;
 			}
 
 			private readonly int originClassID;

@@ -96,14 +96,14 @@ namespace  com.renvonix.objectWeb
             }
          }
          {
-            com.renvonix.objectWeb.WebObject obj = new com.renvonix.objectWeb.WebObject(this, components, qualifier);
+            com.renvonix.objectWeb.WebObject webObject = new com.renvonix.objectWeb.WebObject(this, components, qualifier);
             int i;
             for (i = 0; i < componentClasses.Length; i++)
             {
                if (keys[i] != null)
-                  keyMaps[i].put(keys[i], obj);
+                  keyMaps[i].put(keys[i], webObject);
             }
-            onAddObject(obj);
+            onAddObject(webObject);
          }
       } //addObject
       
@@ -115,8 +115,8 @@ namespace  com.renvonix.objectWeb
             com.renvonix.objectWeb.WebObjectKeyProducer keyProducer = componentClasses[componentIndex].keyProducer;
             this.assert((keyProducer != null), "exists", 17);
             com.renvonix.objectWeb.WebObjectKey wcKey = keyProducer.makeKeyFor(key);
-            com.renvonix.objectWeb.WebObject obj = (com.renvonix.objectWeb.WebObject)keyMaps[componentIndex].@get(wcKey);
-            result = obj != null;
+            com.renvonix.objectWeb.WebObject webObject = (com.renvonix.objectWeb.WebObject)keyMaps[componentIndex].@get(wcKey);
+            result = webObject != null;
          }
          return result;
       } //doesObjectExist
@@ -138,11 +138,11 @@ namespace  com.renvonix.objectWeb
                   java.util.Enumeration iterator;
                   for (iterator = objIDMap.elements(); iterator.hasMoreElements(); )
                   {
-                     com.renvonix.objectWeb.WebObject obj = (com.renvonix.objectWeb.WebObject) (System.Object) iterator.nextElement();
-                     if (firedSet.@get(obj) == null)
+                     com.renvonix.objectWeb.WebObject webObject = (com.renvonix.objectWeb.WebObject) (System.Object) iterator.nextElement();
+                     if (firedSet.@get(webObject) == null)
                      {
-                        firedSet.put(obj);
-                        obj.fireEvent(eventClassID, eventData);
+                        firedSet.put(webObject);
+                        webObject.fireEvent(eventClassID, eventData);
                      }
                   }
                }
@@ -182,9 +182,9 @@ namespace  com.renvonix.objectWeb
             com.renvonix.objectWeb.WebObjectKeyProducer keyProducer = componentClasses[componentIndex].keyProducer;
             this.assert((keyProducer != null), "getObject", 17, key);
             com.renvonix.objectWeb.WebObjectKey wcKey = keyProducer.makeKeyFor(key);
-            com.renvonix.objectWeb.WebObject obj = (com.renvonix.objectWeb.WebObject)keyMaps[componentIndex].@get(wcKey);
-            this.assert((obj != null), "getObject", 1);
-            result = obj;
+            com.renvonix.objectWeb.WebObject webObject = (com.renvonix.objectWeb.WebObject)keyMaps[componentIndex].@get(wcKey);
+            this.assert((webObject != null), "getObject", 1);
+            result = webObject;
          }
          return result;
       } //getObject
@@ -194,9 +194,9 @@ namespace  com.renvonix.objectWeb
          System.Object result;
          {
             int componentIndex = getComponentIndex(componentID);
-            com.renvonix.objectWeb.WebObject obj = getObject(keyComponentID, key);
-            this.assert((obj != null), "getObectComponent", 1, key);
-            result = obj.components[componentIndex];
+            com.renvonix.objectWeb.WebObject webObject = getObject(keyComponentID, key);
+            this.assert((webObject != null), "getObectComponent", 1, key);
+            result = webObject.components[componentIndex];
          }
          return result;
       } //getObjectComponent
@@ -227,8 +227,8 @@ namespace  com.renvonix.objectWeb
                while (iterator.hasMoreElements())
                {
                   {
-                     com.renvonix.objectWeb.WebObject obj = (com.renvonix.objectWeb.WebObject) (System.Object) iterator.nextElement();
-                     comList[i] = obj.components[index];
+                     com.renvonix.objectWeb.WebObject webObject = (com.renvonix.objectWeb.WebObject) (System.Object) iterator.nextElement();
+                     comList[i] = webObject.components[index];
                   }
                   i++;
                }
@@ -258,9 +258,9 @@ namespace  com.renvonix.objectWeb
       public virtual void removeObject(int keyComponentID, System.Object key)
       {
          {
-            com.renvonix.objectWeb.WebObject obj = getObject(keyComponentID, key);
-            this.assert((obj != null), "removeObject", 1, key);
-            removeObject(obj);
+            com.renvonix.objectWeb.WebObject webObject = getObject(keyComponentID, key);
+            this.assert((webObject != null), "removeObject", 1, key);
+            removeObject(webObject);
          }
       } //removeObject
       
@@ -304,10 +304,10 @@ namespace  com.renvonix.objectWeb
                {
                   com.renvonix.objectWeb.WebObjectKeyProducer keyProducer2 = componentClasses[componentIndex].keyProducer;
                   com.renvonix.objectWeb.WebObjectKey wcKey = keyProducer.makeKeyFor(key);
-                  com.renvonix.objectWeb.WebObject obj = (com.renvonix.objectWeb.WebObject)keyMaps[keyComponentIndex].@get(wcKey);
-                  this.assert((obj != null), "setObjectComponent", 1, key);
+                  com.renvonix.objectWeb.WebObject webObject = (com.renvonix.objectWeb.WebObject)keyMaps[keyComponentIndex].@get(wcKey);
+                  this.assert((webObject != null), "setObjectComponent", 1, key);
                   {
-                     System.Object oldComponent = obj.components[componentIndex];
+                     System.Object oldComponent = webObject.components[componentIndex];
                      if (keyProducer2 != null)
                      {
                         com.renvonix.objectWeb.WebObjectKey newWCKey = component != null ? keyProducer2.makeKeyFor(component) : null;
@@ -319,12 +319,12 @@ namespace  com.renvonix.objectWeb
                         if (oldWCKey != null)
                            keyMaps[componentIndex].@remove(oldWCKey);
                         if (newWCKey != null)
-                           keyMaps[componentIndex].put(newWCKey, obj);
+                           keyMaps[componentIndex].put(newWCKey, webObject);
                      }
                      // The component is written only after the key maps are updated, so an
                      // assertion failure above leaves the object unchanged.
-                     obj.components[componentIndex] = component;
-                     this.onUpdateObject(obj);
+                     webObject.components[componentIndex] = component;
+                     this.onUpdateObject(webObject);
                   }
                }
             }
