@@ -135,11 +135,11 @@ namespace com.renvonix.os
 			Credential[] credentialArray = new Credential[0];
 			try
 			{
-				int num = 0;
+				int enumerateFlags = 0;
 				// Flags are always passed as zero. On success the OS writes the entry count into
 				// count[0] and a pointer to an array of credential pointers into
 				// credentialsPtr[0].
-				if (CredEnumerate(filter, num, count, credentialsPtr))
+				if (CredEnumerate(filter, enumerateFlags, count, credentialsPtr))
 				{
 					// The result array is sized from the OS count, so a count of zero gives an
 					// empty array, not null.
@@ -149,10 +149,10 @@ namespace com.renvonix.os
 						// Entries are read as 4-byte pointers at offset i * 4, so this layout only
 						// holds for a 32-bit process. For example, entry 3 is read at byte offset
 						// 12.
-						int num1 = DllLib.read4(credentialsPtr[0], i * 4);
+						int entryPtr = DllLib.read4(credentialsPtr[0], i * 4);
 						// Each entry is copied into a managed structure before the native buffer
 						// is freed in the finally block, so no Credential refers to freed memory.
-						_CREDENTIAL cREDENTIAL = (_CREDENTIAL)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(_CREDENTIAL)), num1);
+						_CREDENTIAL cREDENTIAL = (_CREDENTIAL)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(_CREDENTIAL)), entryPtr);
 						credentialArray[i] = new Credential(cREDENTIAL);
 					}
 				}
@@ -160,8 +160,8 @@ namespace com.renvonix.os
 				{
 					// The error is read straight after the failed call, before any other native
 					// call can overwrite it.
-					num = DllLib.getLastWin32Error();
-					if (num == CredentialManager.ERROR_NOT_FOUND)
+					enumerateFlags = DllLib.getLastWin32Error();
+					if (enumerateFlags == CredentialManager.ERROR_NOT_FOUND)
 					{
 						// A not-found error means nothing matched the filter. It is reported as an
 						// empty array, which lets callers loop without special-casing.
@@ -215,33 +215,33 @@ namespace com.renvonix.os
 		[DebuggerHidden, PInvokeHelperName("CredDelete<PInvokeHelper>Advapi32"), JavaFlags(265)]
 		public static bool CredDelete(String name, int type, int flags)
 		{
-			bool flag;
-			flag = CredentialManager.CredDeleteNative(name, type, flags);
-			return flag;
+			bool succeeded;
+			succeeded = CredentialManager.CredDeleteNative(name, type, flags);
+			return succeeded;
 		}
 
 		[DebuggerHidden, PInvokeHelperName("CredEnumerate<PInvokeHelper>Advapi32"), JavaFlags(265)]
 		public static bool CredEnumerate(String Filter, int Flags, [In, Out] int[] Count, [In, Out] int[] Credentials)
 		{
-			bool flag;
-			flag = CredentialManager.CredEnumerateNative(Filter, Flags, Count, Credentials);
-			return flag;
+			bool succeeded;
+			succeeded = CredentialManager.CredEnumerateNative(Filter, Flags, Count, Credentials);
+			return succeeded;
 		}
 
 		[DebuggerHidden, PInvokeHelperName("CredGetTargetInfo<PInvokeHelper>Advapi32"), JavaFlags(265)]
 		public static bool CredGetTargetInfo(String TargetName, int Flags, int TargetInfo)
 		{
-			bool flag;
-			flag = CredentialManager.CredGetTargetInfoNative(TargetName, Flags, TargetInfo);
-			return flag;
+			bool succeeded;
+			succeeded = CredentialManager.CredGetTargetInfoNative(TargetName, Flags, TargetInfo);
+			return succeeded;
 		}
 
 		[DebuggerHidden, PInvokeHelperName("CredRead<PInvokeHelper>Advapi32"), JavaFlags(265)]
 		public static bool CredRead(String TargetName, int Type, int Flags, [In, Out] int[] Credential)
 		{
-			bool flag;
-			flag = CredentialManager.CredReadNative(TargetName, Type, Flags, Credential);
-			return flag;
+			bool succeeded;
+			succeeded = CredentialManager.CredReadNative(TargetName, Type, Flags, Credential);
+			return succeeded;
 		}
 
 		[DebuggerHidden, PInvokeHelperName("CredReadDomainCredentials<PInvokeHelper>Advapi32"), JavaFlags(265)]
@@ -258,29 +258,29 @@ namespace com.renvonix.os
 				helper = (_CREDENTIAL_TARGET_INFORMATION._CREDENTIAL_TARGET_INFORMATIONHelper)tARGETINFORMATION.getUrtStruct();
 			}
 			_CREDENTIAL_TARGET_INFORMATION._CREDENTIAL_TARGET_INFORMATIONHelper helper1 = helper;
-			bool flag1 = CredentialManager.CredReadDomainCredentialsNative(helper1, Flags, Count, Credentials);
+			bool succeeded = CredentialManager.CredReadDomainCredentialsNative(helper1, Flags, Count, Credentials);
 			if (TargetInfo != null)
 			{
 				TargetInfo.copyToJavaStruct(helper1);
 			}
-			bool flag = flag1;
-			return flag;
+			bool returnValue = succeeded;
+			return returnValue;
 		}
 
 		[DebuggerHidden, PInvokeHelperName("CredRename<PInvokeHelper>Advapi32"), JavaFlags(265)]
 		public static bool CredRename(String OldTargetName, String NewTargetName, int Type, int Flags)
 		{
-			bool flag;
-			flag = CredentialManager.CredRenameNative(OldTargetName, NewTargetName, Type, Flags);
-			return flag;
+			bool succeeded;
+			succeeded = CredentialManager.CredRenameNative(OldTargetName, NewTargetName, Type, Flags);
+			return succeeded;
 		}
 
 		[DebuggerHidden, PInvokeHelperName("CredUnMarshalCredential<PInvokeHelper>Advapi32"), JavaFlags(265)]
 		public static bool CredUnMarshalCredential(String MarshaledCredential, [In, Out] int[] CredType, [In, Out] int[] Credential)
 		{
-			bool flag;
-			flag = CredentialManager.CredUnMarshalCredentialNative(MarshaledCredential, CredType, Credential);
-			return flag;
+			bool succeeded;
+			succeeded = CredentialManager.CredUnMarshalCredentialNative(MarshaledCredential, CredType, Credential);
+			return succeeded;
 		}
 
 		[DebuggerHidden, PInvokeHelperName("CredWrite<PInvokeHelper>Advapi32"), JavaFlags(265)]
@@ -297,13 +297,13 @@ namespace com.renvonix.os
 				helper = (_CREDENTIAL._CREDENTIALHelper)cREDENTIAL.getUrtStruct();
 			}
 			_CREDENTIAL._CREDENTIALHelper helper1 = helper;
-			bool flag1 = CredentialManager.CredWriteNative(helper1, Flags);
+			bool succeeded = CredentialManager.CredWriteNative(helper1, Flags);
 			if (Credential != null)
 			{
 				Credential.copyToJavaStruct(helper1);
 			}
-			bool flag = flag1;
-			return flag;
+			bool returnValue = succeeded;
+			return returnValue;
 		}
 
 		[DebuggerHidden, PInvokeHelperName("CredWriteDomainCredentials<PInvokeHelper>Advapi32"), JavaFlags(265)]
@@ -332,7 +332,7 @@ namespace com.renvonix.os
 				credentialHelper = (_CREDENTIAL._CREDENTIALHelper)cREDENTIAL.getUrtStruct();
 			}
 			_CREDENTIAL._CREDENTIALHelper helper3 = credentialHelper;
-			bool flag1 = CredentialManager.CredWriteDomainCredentialsNative(helper2, helper3, Flags);
+			bool succeeded = CredentialManager.CredWriteDomainCredentialsNative(helper2, helper3, Flags);
 			if (TargetInfo != null)
 			{
 				TargetInfo.copyToJavaStruct(helper1);
@@ -341,8 +341,8 @@ namespace com.renvonix.os
 			{
 				Credential.copyToJavaStruct(helper3);
 			}
-			bool flag = flag1;
-			return flag;
+			bool returnValue = succeeded;
+			return returnValue;
 		}
 
 		[JavaFlags(265)]
@@ -366,9 +366,9 @@ namespace com.renvonix.os
 		[DebuggerHidden, PInvokeHelperName("CredUIConfirmCredentials<PInvokeHelper>Advapi32"), JavaFlags(265)]
 		public static int CredUIConfirmCredentials(String pszTargetName, bool bConfirm)
 		{
-			int num;
-			num = CredentialManager.CredUIConfirmCredentialsNative(pszTargetName, bConfirm);
-			return num;
+			int returnCode;
+			returnCode = CredentialManager.CredUIConfirmCredentialsNative(pszTargetName, bConfirm);
+			return returnCode;
 		}
 
 		public static void main(String[] args)
@@ -460,15 +460,15 @@ namespace com.renvonix.os
 		public new virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			Object obj = base.MemberwiseClone();
-			return obj;
+			Object copy = base.MemberwiseClone();
+			return copy;
 		}
 
 		[JavaFlags(4227073)]
 		public override String ToString()
 		{
-			String str = ObjectImpl.jloToString(this);
-			return str;
+			String description = ObjectImpl.jloToString(this);
+			return description;
 		}
 	}
 }

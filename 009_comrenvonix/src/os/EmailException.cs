@@ -48,8 +48,8 @@ namespace com.renvonix.os
 		public override Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			Object obj = base.MemberwiseClone();
-			return obj;
+			Object copy = base.MemberwiseClone();
+			return copy;
 		}
 	}
 }

@@ -552,8 +552,8 @@ namespace com.renvonix.os {
 				}
 			// An unknown platform id or an unlisted 9x version yields an empty string, not an
 			// exception.
-			String text = sb.ToString();
-			return text;
+			String versionText = sb.ToString();
+			return versionText;
 		}// getVersionText()
 		 
 		//throws EmailException

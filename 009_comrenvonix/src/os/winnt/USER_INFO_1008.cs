@@ -72,15 +72,15 @@ namespace com.renvonix.os.winnt
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object o = base.MemberwiseClone();
-			return o;
+			object shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = ObjectImpl.jloToString(this);
-			return s;
+			string description = ObjectImpl.jloToString(this);
+			return description;
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -189,15 +189,15 @@ namespace com.renvonix.os.winnt
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object o = base.MemberwiseClone();
-				return o;
+				object shallowCopy = base.MemberwiseClone();
+				return shallowCopy;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string s = ObjectImpl.jloToString(this);
-				return s;
+				string description = ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 	}
