@@ -814,9 +814,9 @@ namespace com.renvonix.utils
 
 			System.String fullName = com.ms.vjsharp.lang.ObjectImpl.getClass(obj).getName();
 
-			System.Int32 b = fullName.LastIndexOf(".");
+			System.Int32 lastDot = fullName.LastIndexOf(".");
 
-			System.String className = fullName.Substring(b + 1);
+			System.String className = fullName.Substring(lastDot + 1);
 			if (obj is System.Array)
 			{
 				System.Int32 len = ((System.Array) obj).GetLength(0);
@@ -839,9 +839,9 @@ namespace com.renvonix.utils
 
 			System.String fullName = com.ms.vjsharp.lang.ObjectImpl.getClass(obj).getName();
 
-			System.Int32 b = fullName.LastIndexOf(".");
+			System.Int32 lastDot = fullName.LastIndexOf(".");
 
-			System.String className = fullName.Substring(b + 1);
+			System.String className = fullName.Substring(lastDot + 1);
 			return className;
 		}
 
@@ -1538,8 +1538,8 @@ namespace com.renvonix.utils
 					StringBuilder str = new StringBuilder("Extended logging is enabled for ");
 					for (System.Int32 i = 0; i < extendedStrings.size(); i++)
 					{
-						System.Object obj = extendedStrings.at(i);
-						System.String thisString = ((System.String) obj);
+						System.Object extendedName = extendedStrings.at(i);
+						System.String thisString = ((System.String) extendedName);
 						str.Append(thisString);
 						// Joins the names as "A, B and C". The last name needs no separator, and
 						// the one before it gets " and ".
@@ -1661,16 +1661,16 @@ namespace com.renvonix.utils
 		private static System.String getSimpleClassName(java.lang.Class target)
 		{
 			System.String className = target.getName();
-			System.Int32 j = className.LastIndexOf(".");
+			System.Int32 lastDot = className.LastIndexOf(".");
 
 			System.String returnValue;
-			if (j == -1 || j == className.Length)
+			if (lastDot == -1 || lastDot == className.Length)
 			{
 				returnValue = className;
 			}
 			else
 			{
-				returnValue = className.Substring(j + 1);
+				returnValue = className.Substring(lastDot + 1);
 			}
 			return returnValue;
 		}

@@ -137,9 +137,9 @@ namespace com.renvonix.utils
 		{
 			// Lock the map so that registrations cannot change the set of monitorables while it is
 			// being enumerated.
-			object ctx0 = monitorableMap;
+			object mapLock = monitorableMap;
 			
-			lock (ctx0)
+			lock (mapLock)
 			{
 				Enumeration monitorables = monitorableMap.elements();
 				while (monitorables.hasMoreElements())
@@ -202,9 +202,9 @@ namespace com.renvonix.utils
 		{
 			MonitorUpdate update;
 			
-			object ctx0 = monitorableMap;
+			object mapLock = monitorableMap;
 			
-			lock (ctx0)
+			lock (mapLock)
 			{
 				// This method returns null whenever the state is not running, and callers must
 				// handle that.
@@ -247,11 +247,11 @@ namespace com.renvonix.utils
 			Kernel32.GlobalMemoryStatus(memoryStatus);
 			// The value is passed to SystemInfo unchanged, with no unit conversion applied here.
 			int totalMemoryK = memoryStatus.dwTotalPhys;
-			char[] array = new char[DRIVE_BUFFER_LENGTH];
+			char[] driveStrings = new char[DRIVE_BUFFER_LENGTH];
 			// GetLogicalDriveStrings fills the buffer with entries ending in a null character. A
 			// result of 0 means failure, and a result at or above the buffer length means the
 			// buffer was too small, so in both cases the drive list is left empty.
-			int length = Kernel32.GetLogicalDriveStrings(DRIVE_BUFFER_LENGTH, array);
+			int length = Kernel32.GetLogicalDriveStrings(DRIVE_BUFFER_LENGTH, driveStrings);
 			com.fenvovio.jgl.Array driveInfos = new com.fenvovio.jgl.Array();
 			if (length > 0 && length < DRIVE_BUFFER_LENGTH)
 			{
@@ -261,12 +261,12 @@ namespace com.renvonix.utils
 				{
 					// A null character ends one drive root string, such as "C:\", and that root is
 					// the part of the buffer from begin up to this index.
-					if (array[index] == 0)
+					if (driveStrings[index] == 0)
 					{
 						int drvLength = index - begin;
 						if (drvLength > 0)
 						{
-							string drive = StringImpl.createString(array, begin, drvLength);
+							string drive = StringImpl.createString(driveStrings, begin, drvLength);
 							// Only fixed disks are reported, so removable, network and optical
 							// drives are skipped.
 							if (Kernel32.GetDriveType(drive) == DRIVE_FIXED)
@@ -292,9 +292,9 @@ namespace com.renvonix.utils
 			SystemInfo systemInfo = new SystemInfo(version, totalMemoryK, diskDriveInfos, processId);
 			// The extended providers are run after the base information is built, under a lock on
 			// the provider map.
-			object ctx0 = systemInfoProviderMap;
+			object providerLock = systemInfoProviderMap;
 			
-			lock (ctx0)
+			lock (providerLock)
 			{
 				InputIterator iter = systemInfoProviderMap.start();
 				while (iter.atEnd() == false)
@@ -352,9 +352,9 @@ namespace com.renvonix.utils
 		 */
 		public void registerMonitorable(IMonitorable monitorable)
 		{
-			object ctx0 = monitorableMap;
+			object mapLock = monitorableMap;
 			
-			lock (ctx0)
+			lock (mapLock)
 			{
 				// Monitorables are keyed by identifier, so a second registration under the same
 				// identifier replaces the first.
@@ -411,15 +411,15 @@ namespace com.renvonix.utils
 		public object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object ret0 = base.MemberwiseClone();
-			return ret0;
+			object shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string ret0 = ObjectImpl.jloToString(this);
-			return ret0;
+			string description = ObjectImpl.jloToString(this);
+			return description;
 		}
 
 		/**
@@ -495,15 +495,15 @@ namespace com.renvonix.utils
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object ret0 = base.MemberwiseClone();
-				return ret0;
+				object shallowCopy = base.MemberwiseClone();
+				return shallowCopy;
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string ret0 = ObjectImpl.jloToString(this);
-				return ret0;
+				string description = ObjectImpl.jloToString(this);
+				return description;
 			}
 
 		} // ExecuteMonitor

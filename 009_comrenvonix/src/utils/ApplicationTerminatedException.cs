@@ -47,8 +47,8 @@ namespace com.renvonix.utils
 		{
 			// This runs the Java clone check before the shallow copy is made.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object ret0 = base.MemberwiseClone();
-			return ret0;
+			object shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 
 	} // ApplicationTerminatedException

@@ -222,15 +222,15 @@ namespace com.renvonix.utils
 		public object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object ret0 = base.MemberwiseClone();
-			return ret0;
+			object shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string ret0 = ObjectImpl.jloToString(this);
-			return ret0;
+			string description = ObjectImpl.jloToString(this);
+			return description;
 		}
 
 	} // ApplicationVisitor

@@ -138,8 +138,8 @@ namespace com.renvonix.utils
 		public object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object ret0 = base.MemberwiseClone();
-			return ret0;
+			object copy = base.MemberwiseClone();
+			return copy;
 		}
 
 	} // AuditItem

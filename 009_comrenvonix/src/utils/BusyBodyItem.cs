@@ -1024,15 +1024,15 @@ namespace com.renvonix.utils
         public virtual Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            Object obj = base.MemberwiseClone();
-            return obj;
+            Object shallowCopy = base.MemberwiseClone();
+            return shallowCopy;
         }
 
         [JavaFlags(4227073)]
         public override String ToString()
         {
-            String s = ObjectImpl.jloToString(this);
-            return s;
+            String description = ObjectImpl.jloToString(this);
+            return description;
         }
 
         //
@@ -1067,15 +1067,15 @@ namespace com.renvonix.utils
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object obj = base.MemberwiseClone();
-                return obj;
+                Object shallowCopy = base.MemberwiseClone();
+                return shallowCopy;
             }
 
             [JavaFlags(4227073)]
             public override String ToString()
             {
-                String s = ObjectImpl.jloToString(this);
-                return s;
+                String description = ObjectImpl.jloToString(this);
+                return description;
             }
         }
         //

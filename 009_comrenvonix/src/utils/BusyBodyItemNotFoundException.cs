@@ -23,8 +23,8 @@ namespace com.renvonix.utils
         public override object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            Object obj = base.MemberwiseClone();
-            return obj;
+            Object shallowCopy = base.MemberwiseClone();
+            return shallowCopy;
         }
     }
 }

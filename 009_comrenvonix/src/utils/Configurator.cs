@@ -109,8 +109,8 @@ public string localizer;
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 public static void  initializeClass()
 		{
-			System.Object localVar0 = Configurator.classLock;
-			__n3dd5e814ad6b667eca28007b.Enter(localVar0);
+			System.Object classLockObject = Configurator.classLock;
+			__n3dd5e814ad6b667eca28007b.Enter(classLockObject);
 			try
 			{
 				// Later calls keep the first instance.
@@ -121,7 +121,7 @@ public static void  initializeClass()
 			}
 			finally
 			{
-				Monitor.Exit((System.Object)localVar0);
+				Monitor.Exit((System.Object)classLockObject);
 			}
 		}
 		/// <summary> Called by initializers of subclasses to set their defaults appropriately. Forces syncrhonicity
@@ -337,8 +337,8 @@ public virtual void  addRuntimeProperty(string nameValue)
             else
             {
                 // Otherwise, parse it according to ','s and return the array
-                string[] tempVar0 = localVar0.parseMultiValueString(mvString);
-                return tempVar0;
+                string[] parsedValues = localVar0.parseMultiValueString(mvString);
+                return parsedValues;
             }
 
 		}

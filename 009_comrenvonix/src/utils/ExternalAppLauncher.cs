@@ -233,10 +233,10 @@ namespace com.renvonix.utils
 			com.ms.vjsharp.cor.JavaFlags(32769)]
 			public virtual object getUrtStruct()
 			{
-				PROCESSENTRY32.PROCESSENTRY32Helper b;
+				PROCESSENTRY32.PROCESSENTRY32Helper helper;
 				if ((this._status_field != 0))
 				{
-					b = this._helper_struct;
+					helper = this._helper_struct;
 				}
 				else
 				{
@@ -251,11 +251,11 @@ namespace com.renvonix.utils
 					this._helper_struct.th32ModuleID = this.th32ModuleID;
 					this._helper_struct.th32ParentProcessID = this.th32ParentProcessID;
 					this._helper_struct.th32ProcessID = this.th32ProcessID;
-					b = this._helper_struct;
+					helper = this._helper_struct;
 					this._status_field = 0;
 				}
 
-				return b;
+				return helper;
 			}
 
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), 
@@ -370,19 +370,19 @@ namespace com.renvonix.utils
 
 		private static String getCommandProgram(String command)
 		{
-			String text = command.Trim();
-			if (text.StartsWith("\""))
+			String trimmedCommand = command.Trim();
+			if (trimmedCommand.StartsWith("\""))
 			{
-				int end = text.IndexOf('"', 1);
-				return (end > 1) ? text.Substring(1, end - 1) : null;
+				int end = trimmedCommand.IndexOf('"', 1);
+				return (end > 1) ? trimmedCommand.Substring(1, end - 1) : null;
 			}
-			for (int i = text.IndexOf(' '); i > 0; i = text.IndexOf(' ', i + 1))
+			for (int i = trimmedCommand.IndexOf(' '); i > 0; i = trimmedCommand.IndexOf(' ', i + 1))
 			{
-				if (System.IO.File.Exists(text.Substring(0, i)))
-					return text.Substring(0, i);
+				if (System.IO.File.Exists(trimmedCommand.Substring(0, i)))
+					return trimmedCommand.Substring(0, i);
 			}
-			int space = text.IndexOf(' ');
-			return (space > 0) ? text.Substring(0, space) : ((text.Length > 0) ? text : null);
+			int space = trimmedCommand.IndexOf(' ');
+			return (space > 0) ? trimmedCommand.Substring(0, space) : ((trimmedCommand.Length > 0) ? trimmedCommand : null);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/utils/GeneralUserException;")]
@@ -525,11 +525,11 @@ namespace com.renvonix.utils
 							// Seeded with STILL_ACTIVE so the loop below runs at least once; the
 							// loop ends once GetExitCodeProcess reports any other code.
 							lpExitCode[0] = 0x00000103/*STILL_ACTIVE*/;
-							bool b = Kernel32.GetExitCodeProcess(hProcess, lpExitCode);
+							bool gotExitCode = Kernel32.GetExitCodeProcess(hProcess, lpExitCode);
 						
 							while (lpExitCode[0] == 0x00000103/*STILL_ACTIVE*/)
 							{
-								b = Kernel32.GetExitCodeProcess(hProcess, lpExitCode);
+								gotExitCode = Kernel32.GetExitCodeProcess(hProcess, lpExitCode);
 								if (lpExitCode[0] == 0x00000103/*STILL_ACTIVE*/)
 									Thread.sleep(2000);
 							}

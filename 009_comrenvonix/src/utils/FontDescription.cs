@@ -119,9 +119,9 @@ namespace com.renvonix.utils
 		public FontDescription(System.String fontName, float size, int units, int weight, bool italic, bool underline, bool strikeOut, int charSet, int orientation)
 		{
 			// Throws on a null font name, since IndexOf is called on it.
-			System.String s = getValidFontName(fontName);
+			System.String validFontName = getValidFontName(fontName);
 			
-			this.fontName = s;
+			this.fontName = validFontName;
 			this.size = size;
 			this.units = units;
 			this.weight = weight;
@@ -345,9 +345,9 @@ namespace com.renvonix.utils
 		
 		public virtual void setFontName(System.String fontName)
 		{
-			System.String s = getValidFontName(fontName);
+			System.String validFontName = getValidFontName(fontName);
 			
-			this.fontName = s;
+			this.fontName = validFontName;
 		}
 		
 		/// <summary>  Sets a true/false value for the option of italics.

@@ -95,10 +95,10 @@ namespace com.renvonix.utils
 			int done = 0;
 			while (done < length)
 			{
-				int b = reader.ReadByte();
+				int packedByte = reader.ReadByte();
 				for (int i = 7; i >= 0 && done < length; i--)
 				{
-					code = (code << 1) | ((b >> i) & 1);
+					code = (code << 1) | ((packedByte >> i) & 1);
 					codeLength++;
 					int symbol;
 					if (symbols.TryGetValue(((long)codeLength << 32) | (uint)code, out symbol))

@@ -47,8 +47,8 @@ namespace com.renvonix.utils
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 		public static readonly java.lang.Integer EVENT_OPEN = new java.lang.Integer(1);
@@ -96,8 +96,8 @@ namespace com.renvonix.utils
 		}
 		public override int GetHashCode()
 		{
-			int s = com.ms.vjsharp.lang.StringImpl.hashCode(this.basePath);
-			return s;
+			int pathHash = com.ms.vjsharp.lang.StringImpl.hashCode(this.basePath);
+			return pathHash;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void print(string @string)
@@ -136,8 +136,8 @@ namespace com.renvonix.utils
 		}
 		public override string ToString()
 		{
-			string s = this.basePath;
-			return s;
+			string path = this.basePath;
+			return path;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized), com.ms.vjsharp.cor.JavaFlags(32)]
 		public void checkDay()

@@ -81,33 +81,33 @@ namespace com.renvonix.utils
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual void addMRUFile(string displayName, string actualName)
 		{
-			string text = displayName + MRUHelper.DELIMITOR + actualName;
+			string newEntry = displayName + MRUHelper.DELIMITOR + actualName;
 			// Only entries within the configured maximum are considered; entries beyond it are
 			// overwritten or left as they are.
-			int num = java.lang.Math.min(getActualMRUCount(), numMRUEntries);
+			int shiftCount = java.lang.Math.min(getActualMRUCount(), numMRUEntries);
 			int i = 1;
-			while (i <= num)
+			while (i <= shiftCount)
 			{
-				string text2 = (string)this.mruKey.getValue("file" + i);
-				if (this.compare(text2, text))
+				string existingEntry = (string)this.mruKey.getValue("file" + i);
+				if (this.compare(existingEntry, newEntry))
 				{
 					// A duplicate at position i limits the shift to the entries above it, so the
 					// old copy is overwritten and not repeated. Example: adding the entry already
 					// at file3 shifts file1 and file2 down by one.
-					num = i - 1;
+					shiftCount = i - 1;
 				}
 				i++;
 			}
-			if (num <= MAX_MRUITEMS)
+			if (shiftCount <= MAX_MRUITEMS)
 			{
 				// Shifting stops at slot 9 so at most file10 is written, keeping the list at ten
 				// entries.
-				for (int slot = java.lang.Math.min(num, MAX_MRUITEMS - 1); slot >= 1; slot--)
+				for (int slot = java.lang.Math.min(shiftCount, MAX_MRUITEMS - 1); slot >= 1; slot--)
 				{
 					this.mruKey.setValue("file" + (slot + 1), this.mruKey.getValue("file" + slot));
 				}
 			}
-			this.mruKey.setValue("file1", text);
+			this.mruKey.setValue("file1", newEntry);
 		}
 
 		public virtual void deleteMruEntry(int index)
@@ -135,10 +135,10 @@ namespace com.renvonix.utils
 		{
 			if (index <= this.getActualMRUCount())
 			{
-				string text = this.mruKey.getValue("file" + index).ToString();
+				string storedEntry = this.mruKey.getValue("file" + index).ToString();
 				// The split uses the last DELIMITOR, so a display name may itself contain the
 				// delimiter but the actual name may not.
-				return text.Substring(text.LastIndexOf(MRUHelper.DELIMITOR, StringComparison.Ordinal) + 1);
+				return storedEntry.Substring(storedEntry.LastIndexOf(MRUHelper.DELIMITOR, StringComparison.Ordinal) + 1);
 			}
 			return null;
 		}
@@ -148,10 +148,10 @@ namespace com.renvonix.utils
 		{
 			if (index <= this.getActualMRUCount())
 			{
-				string text = this.mruKey.getValue("file" + index).ToString();
-				if (text.LastIndexOf(MRUHelper.DELIMITOR, StringComparison.Ordinal) != -1)
+				string storedEntry = this.mruKey.getValue("file" + index).ToString();
+				if (storedEntry.LastIndexOf(MRUHelper.DELIMITOR, StringComparison.Ordinal) != -1)
 				{
-					return text.Substring(0, text.LastIndexOf(MRUHelper.DELIMITOR, StringComparison.Ordinal));
+					return storedEntry.Substring(0, storedEntry.LastIndexOf(MRUHelper.DELIMITOR, StringComparison.Ordinal));
 				}
 			}
 			return null;
@@ -162,9 +162,9 @@ namespace com.renvonix.utils
 		{
 			// The name is matched case-insensitively; a missing value or one that is not an
 			// Integer gives 0.
-			foreach (string text in this.othersKey.getValueNames())
+			foreach (string valueName in this.othersKey.getValueNames())
 			{
-				if (string.Equals(text, "Drawing Blank Index", StringComparison.OrdinalIgnoreCase))
+				if (string.Equals(valueName, "Drawing Blank Index", StringComparison.OrdinalIgnoreCase))
 				{
 					object value = this.othersKey.getValue("Drawing Blank Index");
 					if (value is java.lang.Integer)
@@ -220,14 +220,14 @@ namespace com.renvonix.utils
 		public virtual NameValuePair[] getMRUList()
 		{
 			// The list length is the smaller of the stored count and the configured maximum.
-			NameValuePair[] array = new NameValuePair[java.lang.Math.min(this.mruKey.getValueCount(), this.numMRUEntries)];
-			for (int i = 1; i <= array.Length; i++)
+			NameValuePair[] mruList = new NameValuePair[java.lang.Math.min(this.mruKey.getValueCount(), this.numMRUEntries)];
+			for (int i = 1; i <= mruList.Length; i++)
 			{
 				string name = this.getDisplayName(i);
 				string actualName = this.getActualName(i);
-				array[i - 1] = new NameValuePair(name, actualName);
+				mruList[i - 1] = new NameValuePair(name, actualName);
 			}
-			return array;
+			return mruList;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]

@@ -153,8 +153,8 @@ namespace com.renvonix.utils
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(42)]
@@ -185,8 +185,8 @@ namespace com.renvonix.utils
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return description;
 			}
 		}
 		private static readonly sbyte[] EMPTY_BYTE_ARRAY = new sbyte[0];
@@ -363,8 +363,8 @@ namespace com.renvonix.utils
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return s;
+			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return description;
 		}
 	}
 }

@@ -139,8 +139,8 @@ namespace com.renvonix.utils
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return s;
+			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return description;
 		}
 	}
 }

@@ -122,15 +122,15 @@ namespace com.renvonix.utils
 			{
 				// Observers are copied first because deleteObserver removes from allObservers
 				// while it would be iterated.
-				com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence observersCopy = new com.fenvovio.jgl.Array();
 				com.fenvovio.jgl.ForwardIterator end = this.allObservers.start();
 				while (!end.atEnd())
 				{
 					MediatorObserver observer = (MediatorObserver)end.get();
-					array.add(observer);
+					observersCopy.add(observer);
 					end.advance();
 				}
-				com.fenvovio.jgl.ForwardIterator end2 = array.start();
+				com.fenvovio.jgl.ForwardIterator end2 = observersCopy.start();
 				while (!end2.atEnd())
 				{
 					MediatorObserver observer2 = (MediatorObserver)end2.get();
@@ -241,8 +241,8 @@ namespace com.renvonix.utils
 
 		public Mediator(MediatorContext context)
 		{
-			int num = 0;
-			this.insideChangeCount = num;
+			int initialCount = 0;
+			this.insideChangeCount = initialCount;
 			this.currentInterestArea = Mediator.UNSPECIFIED;
 			this.allObservers = new com.fenvovio.jgl.Array();
 			this.context = context;

@@ -58,22 +58,22 @@ namespace com.renvonix.utils
 					com.fenvovio.jgl.Array vector = (com.fenvovio.jgl.Array)argument;
 					// Stays null for an empty Array, so the caller gets null rather than an empty
 					// string.
-					string text = null;
+					string joined = null;
 					for (int i = 0; i < vector.size(); i++)
 					{
-						object text2 = vector.at(i);
+						object element = vector.at(i);
 						string str;
-						if (text2 is string)
+						if (element is string)
 						{
-							str = (string)text2;
+							str = (string)element;
 						}
 						else
 						{
-							str = text2.ToString();
+							str = element.ToString();
 						}
-						text = text + str;
+						joined = joined + str;
 					}
-					return text;
+					return joined;
 				}
 				return argument.ToString();
 			}

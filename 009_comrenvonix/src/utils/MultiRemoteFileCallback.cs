@@ -78,11 +78,11 @@ namespace com.renvonix.utils
 
 		private void showTimeRemaining()
 		{
-			long num = java.lang.System.currentTimeMillis();
+			long now = java.lang.System.currentTimeMillis();
 			// Sizes are shown in kilobytes by integer division; for example 5,000 of 20,480 bytes
 			// shows as 4 of 20.
 			string secondaryText = LString.getLocalizedString("CORE_TRANSFER_MESSAGE", new java.lang.Long(this.allFilesTransferedSoFar / 1024L), new java.lang.Long(this.allFilesTotalSize / 1024L));
-			BusyBodyManager.calculateTimeLeft(this.busyBodyKey, this.allFilesTransferedSoFar, this.allFilesTotalSize, num - this.allFilesStartTime, secondaryText);
+			BusyBodyManager.calculateTimeLeft(this.busyBodyKey, this.allFilesTransferedSoFar, this.allFilesTotalSize, now - this.allFilesStartTime, secondaryText);
 		}
 	}
 }

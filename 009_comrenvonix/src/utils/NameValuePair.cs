@@ -70,10 +70,10 @@ namespace com.renvonix.utils
 		/// </summary>
 		public virtual NameValuePairXmlWrapper toXmlWrapper()
 		{
-            NameValuePairXmlWrapper tempvar_NameValuePairXmlWrapper = new NameValuePairXmlWrapper(this);
-            NameValuePairXmlWrapper tempStr2 = tempvar_NameValuePairXmlWrapper;
-            tempvar_NameValuePairXmlWrapper = null;
-		    return tempStr2;
+            NameValuePairXmlWrapper created = new NameValuePairXmlWrapper(this);
+            NameValuePairXmlWrapper xmlWrapper = created;
+            created = null;
+		    return xmlWrapper;
 		}
 	}
 }

@@ -57,10 +57,10 @@ namespace com.renvonix.utils
 		
 		public virtual NameValuePair toWrappedObject()
 		{
-            NameValuePair tempvar_NameValuePair = new NameValuePair(name, value);
-            NameValuePair tempObject2 = tempvar_NameValuePair;
-            tempvar_NameValuePair = null;
-		    return tempObject2;
+            NameValuePair created = new NameValuePair(name, value);
+            NameValuePair newPair = created;
+            created = null;
+		    return newPair;
 		}
 	}
 }

@@ -93,9 +93,9 @@ namespace com.renvonix.utils
 		/// </summary>
 		public virtual com.fenvovio.jgl.Sequence getDomainNames()
 		{
-			com.fenvovio.jgl.Sequence tempvar_Sequence = (com.fenvovio.jgl.Sequence) domainNames.MemberwiseClone();
-			com.fenvovio.jgl.Sequence newArray = tempvar_Sequence;
-			tempvar_Sequence = null;
+			com.fenvovio.jgl.Sequence namesCopy = (com.fenvovio.jgl.Sequence) domainNames.MemberwiseClone();
+			com.fenvovio.jgl.Sequence newArray = namesCopy;
+			namesCopy = null;
 			return newArray;
 		}
 		

@@ -51,44 +51,44 @@ namespace com.renvonix.utils
 		{
             // Type 0 is ADD; these factories pass the plain number that matches each constant
             // above.
-            ObservationNote tempvar_ObservationNote = new ObservationNote(0, @object, parent, NO_ADJECTIVE);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(0, @object, parent, NO_ADJECTIVE);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		public static ObservationNote newAddNote(System.Object @object, System.Object parent, ObservationAdjective adjective)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(0, @object, parent, adjective);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(0, @object, parent, adjective);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		public static ObservationNote newModifyNote(System.Object @object, System.Object parent)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(1, @object, parent, NO_ADJECTIVE);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(1, @object, parent, NO_ADJECTIVE);
+            ObservationNote note = created;
+            created = null;
             return note;
 		}
 		public static ObservationNote newModifyNote(System.Object @object, System.Object parent, ObservationAdjective adjective)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(1, @object, parent, adjective);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(1, @object, parent, adjective);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		public static ObservationNote newRemoveNote(System.Object @object, System.Object parent)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(2, @object, parent, NO_ADJECTIVE);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(2, @object, parent, NO_ADJECTIVE);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		public static ObservationNote newRemoveNote(System.Object @object, System.Object parent, ObservationAdjective adjective)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(2, @object, parent, adjective);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(2, @object, parent, adjective);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		
@@ -97,77 +97,77 @@ namespace com.renvonix.utils
 		/// </summary>
 		public static ObservationNote newSelectNote(System.Object @object)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(3, @object, null, NO_ADJECTIVE);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(3, @object, null, NO_ADJECTIVE);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		public static ObservationNote newSelectNote(System.Object @object, ObservationAdjective adjective)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(3, @object, null, adjective);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(3, @object, null, adjective);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		
 		public static ObservationNote startChangeNote(System.Object @object, System.Object parent)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(4, @object, parent, NO_ADJECTIVE);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(4, @object, parent, NO_ADJECTIVE);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		public static ObservationNote stopChangeNote(System.Object @object, System.Object parent)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(5, @object, parent, NO_ADJECTIVE);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(5, @object, parent, NO_ADJECTIVE);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		public static ObservationNote loadingCompleteNote(System.Object @object, System.Object parent, ObservationAdjective adjective)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(6, @object, parent, adjective);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(6, @object, parent, adjective);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		
 		public static ObservationNote partLoadedNote(System.Object @object, System.Object parent, ObservationAdjective adjective)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(PART_LOADED, @object, parent, adjective);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(PART_LOADED, @object, parent, adjective);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 		
 		public static ObservationNote startInsertSurfaceUpdateNote(System.Object @object, System.Object parent)
 		{
-			ObservationNote tempvar_ObservationNote = new ObservationNote(7, @object, parent, NO_ADJECTIVE);
-			ObservationNote note = tempvar_ObservationNote;
-			tempvar_ObservationNote = null;
+			ObservationNote created = new ObservationNote(7, @object, parent, NO_ADJECTIVE);
+			ObservationNote note = created;
+			created = null;
 		    return note;
 		}
 		public static ObservationNote stopInsertSurfaceUpdateNote(System.Object @object, System.Object parent)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(8, @object, parent, NO_ADJECTIVE);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(8, @object, parent, NO_ADJECTIVE);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 
 		public static ObservationNote newInfoNote(System.Object @object, System.Object parent, ObservationAdjective adjective)
 		{
-            ObservationNote tempvar_ObservationNote = new ObservationNote(9, @object, parent, adjective);
-            ObservationNote note = tempvar_ObservationNote;
-            tempvar_ObservationNote = null;
+            ObservationNote created = new ObservationNote(9, @object, parent, adjective);
+            ObservationNote note = created;
+            created = null;
 		    return note;
 		}
 
 		public static ObservationNote newSaveNote(System.Object @object, System.Object parent, ObservationAdjective adjective)
 		{
-			ObservationNote tempvar_ObservationNote = new ObservationNote(SAVE, @object, parent, adjective);
-			ObservationNote note = tempvar_ObservationNote;
-			tempvar_ObservationNote = null;
+			ObservationNote created = new ObservationNote(SAVE, @object, parent, adjective);
+			ObservationNote note = created;
+			created = null;
 		    return note;
 		}
 

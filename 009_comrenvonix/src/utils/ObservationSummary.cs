@@ -45,10 +45,10 @@ namespace com.renvonix.utils
 		/// </summary>
 		public virtual com.fenvovio.jgl.Sequence getAllNotes()
 		{
-			com.fenvovio.jgl.Sequence tempvar_Sequence = (com.fenvovio.jgl.Sequence) notes.MemberwiseClone();
-			com.fenvovio.jgl.Sequence array = tempvar_Sequence;
-			tempvar_Sequence = null;
-			return array;
+			com.fenvovio.jgl.Sequence clonedNotes = (com.fenvovio.jgl.Sequence) notes.MemberwiseClone();
+			com.fenvovio.jgl.Sequence notesCopy = clonedNotes;
+			clonedNotes = null;
+			return notesCopy;
 		}
 		
 		public ObservationSummary()

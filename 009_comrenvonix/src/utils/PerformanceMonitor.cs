@@ -133,8 +133,8 @@ namespace com.renvonix.utils
 		public string getIdentifier()
 		{
 			// The same key is used for update.setData in query.
-			string s = "PerformanceMonitor";
-			return s;
+			string identifier = "PerformanceMonitor";
+			return identifier;
 		}
 
 		public void initialize(long sequence)
@@ -157,23 +157,23 @@ namespace com.renvonix.utils
 			{
 				areResourceCountsAvailable = false;
 			}
-			char[] array = new char[100];
-			int logicalDriveStrings = Kernel32.GetLogicalDriveStrings(100, array);
+			char[] driveStrings = new char[100];
+			int logicalDriveStrings = Kernel32.GetLogicalDriveStrings(100, driveStrings);
 			com.fenvovio.jgl.Array arrayList = new com.fenvovio.jgl.Array();
 			// The list is parsed only when it fit into the buffer (length 1 to 99); otherwise no
 			// drives are watched. Entries are NUL-separated: "C:\\\0D:\\\0" yields "C:\\" and
 			// "D:\\".
 			if (logicalDriveStrings > 0 && logicalDriveStrings < 100)
 			{
-				int num = 0;
+				int entryStart = 0;
 				for (int i = 0; i < logicalDriveStrings; i++)
 				{
-					if (array[i] == 0)
+					if (driveStrings[i] == 0)
 					{
-						int num2 = i - num;
-						if (num2 > 0)
+						int entryLength = i - entryStart;
+						if (entryLength > 0)
 						{
-							string rootPathName = new string(array, num, num2);
+							string rootPathName = new string(driveStrings, entryStart, entryLength);
 							if (Kernel32.GetDriveType(rootPathName) == 3)
 							{
 								// The three out arrays are shared one-element buffers reused for
@@ -181,7 +181,7 @@ namespace com.renvonix.utils
 								Kernel32.GetDiskFreeSpaceEx(rootPathName, freeBytesAvailableOut, totalNumberOfBytesOut, totalNumberOfFreeBytesOut);
 								arrayList.add(new DiskDriveInfo(rootPathName, totalNumberOfBytesOut[0], totalNumberOfFreeBytesOut[0]));
 							}
-							num = i + 1;
+							entryStart = i + 1;
 						}
 					}
 				}
@@ -195,8 +195,8 @@ namespace com.renvonix.utils
 					int[] queryHandle = new int[1];
 					// A query is opened and closed once as a probe. Only an exception from the
 					// check or the probe leaves the counters marked unavailable.
-					int num3 = PerformanceMonitor.PdhOpenQuery(null, 0, queryHandle);
-					if (num3 == 0)
+					int probeStatus = PerformanceMonitor.PdhOpenQuery(null, 0, queryHandle);
+					if (probeStatus == 0)
 					{
 						PerformanceMonitor.PdhCloseQuery(queryHandle[0]);
 					}
@@ -235,20 +235,20 @@ namespace com.renvonix.utils
 			lock (eventQueue)
 			{
 				this.sequence = sequence;
-				long num = java.lang.Runtime.getRuntime().totalMemory();
-				long num2 = java.lang.Runtime.getRuntime().freeMemory();
-				long num3 = 0L;
-				long num4 = 0L;
+				long totalMemoryBytes = java.lang.Runtime.getRuntime().totalMemory();
+				long freeMemoryBytes = java.lang.Runtime.getRuntime().freeMemory();
+				long bytesReadDelta = 0L;
+				long bytesWrittenDelta = 0L;
 				if (Orb.isClassInitialized())
 				{
 					long totalBytesReceived = Orb.getSingleton().getTotalBytesReceived();
 					// The counts are deltas since the previous update. The first update after the
 					// Orb starts reports everything since start, because the last values begin at
 					// 0.
-					num3 = totalBytesReceived - lastBytesRead;
+					bytesReadDelta = totalBytesReceived - lastBytesRead;
 					lastBytesRead = totalBytesReceived;
 					long totalBytesSent = Orb.getSingleton().getTotalBytesSent();
-					num4 = totalBytesSent - lastBytesWritten;
+					bytesWrittenDelta = totalBytesSent - lastBytesWritten;
 					lastBytesWritten = totalBytesSent;
 				}
 				int totalActiveThreadCount = ThreadPool.getTotalActiveThreadCount();
@@ -266,22 +266,22 @@ namespace com.renvonix.utils
 				{
 					updateProcessCounters();
 				}
-				NameValuePair[] array = null;
+				NameValuePair[] auxiliaryValues = null;
 				// Lock order is eventQueue, then auxiliaryCounters. addAuxiliaryCounter takes only
 				// the inner lock, so the two cannot deadlock.
 				lock (auxiliaryCounters)
 				{
 					int size = auxiliaryCounters.size();
-					array = new NameValuePair[size];
-					for (int j = 0; j < array.Length; j++)
+					auxiliaryValues = new NameValuePair[size];
+					for (int j = 0; j < auxiliaryValues.Length; j++)
 					{
 						AuxiliaryCounter auxiliaryCounter = (AuxiliaryCounter)auxiliaryCounters.at(j);
-						array[j] = auxiliaryCounter.toNameValuePair();
+						auxiliaryValues[j] = auxiliaryCounter.toNameValuePair();
 					}
 				}
 				// The drive array is cloned because later updates replace its entries, and each
 				// queued event must keep its own snapshot.
-				eventQueue.push(new PerformanceEvent(sequence, totalActiveThreadCount, num, num2, num3, num4, resourceCounts[0], resourceCounts[1], (DiskDriveInfo[])diskDriveInfo.Clone(), currentProcessPercentProcessorTime, currentProcessHandleCount, currentProcessThreadCount, currentProcessWorkingSet, currentProcessWorkingSetPeak, array));
+				eventQueue.push(new PerformanceEvent(sequence, totalActiveThreadCount, totalMemoryBytes, freeMemoryBytes, bytesReadDelta, bytesWrittenDelta, resourceCounts[0], resourceCounts[1], (DiskDriveInfo[])diskDriveInfo.Clone(), currentProcessPercentProcessorTime, currentProcessHandleCount, currentProcessThreadCount, currentProcessWorkingSet, currentProcessWorkingSetPeak, auxiliaryValues));
 				// Keeps at most MAX_QUEUED_PERFORMANCE_EVENTS (100) events. pop drops the oldest,
 				// and back() in getLastPerformanceEvent is the newest.
 				while (eventQueue.size() > 100)
@@ -296,23 +296,23 @@ namespace com.renvonix.utils
 			AuxiliaryCounter auxiliaryCounter = null;
 			lock (auxiliaryCounters)
 			{
-				int num = 0;
-				int num2;
+				int suffix = 0;
+				int existingIndex;
 				do
 				{
 					// Names stay unique by appending a number: "cpu", then "cpu1", "cpu2". This
 					// relies on AuxiliaryCounter equality being by name.
-					string name2 = ((num == 0) ? name : (name + num));
+					string name2 = ((suffix == 0) ? name : (name + suffix));
 					auxiliaryCounter = new AuxiliaryCounter(name2);
-					num2 = auxiliaryCounters.indexOf(auxiliaryCounter);
-					if (num2 == -1)
+					existingIndex = auxiliaryCounters.indexOf(auxiliaryCounter);
+					if (existingIndex == -1)
 					{
 						auxiliaryCounters.add(auxiliaryCounter);
 						break;
 					}
-					num++;
+					suffix++;
 				}
-				while (num2 != -1);
+				while (existingIndex != -1);
 			}
 			return auxiliaryCounter;
 		}
@@ -329,7 +329,7 @@ namespace com.renvonix.utils
 		{
 			try
 			{
-				int num = 0;
+				int pdhStatus = 0;
 				// Instance names can move to another process when processes with the same name
 				// start or exit. The query is rebuilt up to three times until the ID Process
 				// counter matches our own PID.
@@ -339,15 +339,15 @@ namespace com.renvonix.utils
 					{
 						createProcessQuery();
 					}
-					num = PerformanceMonitor.PdhCollectQueryData(hProcessQuery);
-					if (num != 0)
+					pdhStatus = PerformanceMonitor.PdhCollectQueryData(hProcessQuery);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhCollectQueryData");
 					}
 					// 4352 is PDH_FMT_LONG | PDH_FMT_NOSCALE (256 + 4096). Every formatted read in
 					// this class uses the same flags.
-					num = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessPidCounter, 4352, null, counterValue);
-					if (num != 0)
+					pdhStatus = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessPidCounter, 4352, null, counterValue);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhGetFormattedCounterValue");
 					}
@@ -367,39 +367,39 @@ namespace com.renvonix.utils
 				}
 				else
 				{
-					num = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessPercentProcessorTimeCounter, 4352, null, counterValue);
+					pdhStatus = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessPercentProcessorTimeCounter, 4352, null, counterValue);
 					// A PDH_INVALID_DATA status from % Processor Time is accepted as success. Only
 					// the other counters must return zero, and the value read is whatever
 					// counterValue holds after the call.
-					if (num == -1073738810)
+					if (pdhStatus == -1073738810)
 					{
-						num = 0;
+						pdhStatus = 0;
 					}
-					if (num != 0)
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhGetFormattedCounterValue");
 					}
 					currentProcessPercentProcessorTime = counterValue.getIntData();
-					num = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessHandleCounter, 4352, null, counterValue);
-					if (num != 0)
+					pdhStatus = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessHandleCounter, 4352, null, counterValue);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhGetFormattedCounterValue");
 					}
 					currentProcessHandleCount = counterValue.getIntData();
-					num = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessThreadCounter, 4352, null, counterValue);
-					if (num != 0)
+					pdhStatus = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessThreadCounter, 4352, null, counterValue);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhGetFormattedCounterValue");
 					}
 					currentProcessThreadCount = counterValue.getIntData();
-					num = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessWorkingSetCounter, 4352, null, counterValue);
-					if (num != 0)
+					pdhStatus = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessWorkingSetCounter, 4352, null, counterValue);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhGetFormattedCounterValue");
 					}
 					currentProcessWorkingSet = counterValue.getIntData();
-					num = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessWorkingSetPeakCounter, 4352, null, counterValue);
-					if (num != 0)
+					pdhStatus = PerformanceMonitor.PdhGetFormattedCounterValue(hProcessWorkingSetPeakCounter, 4352, null, counterValue);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhGetFormattedCounterValue");
 					}
@@ -416,7 +416,7 @@ namespace com.renvonix.utils
 
 		private bool createProcessQuery()
 		{
-			int num = 0;
+			int nameBuffer = 0;
 			// The current locale is saved here and restored in finally, so the setlocale calls
 			// bracket all the PDH work.
 			int locale = PerformanceMonitor.setlocale(0, 0);
@@ -424,36 +424,36 @@ namespace com.renvonix.utils
 			{
 				int currentProcess = Kernel32.GetCurrentProcess();
 				int moduleHandle = Kernel32.GetModuleHandle(null);
-				int num2 = 80;
-				num = DllLib.allocHGlobal(num2 * 2);
-				int num3 = PerformanceMonitor.GetModuleBaseName(currentProcess, moduleHandle, num, num2);
-				if (num3 == 0)
+				int bufferChars = 80;
+				nameBuffer = DllLib.allocHGlobal(bufferChars * 2);
+				int nameLength = PerformanceMonitor.GetModuleBaseName(currentProcess, moduleHandle, nameBuffer, bufferChars);
+				if (nameLength == 0)
 				{
 					throw new Exception("GetModuleBaseName");
 				}
-				string lower = DllLib.ptrToString(num).ToLower();
-				string text = lower;
+				string lower = DllLib.ptrToString(nameBuffer).ToLower();
+				string instanceName = lower;
 				// First attempt: at most 15 characters, with ".exe" removed only from shorter
 				// names. For example, "app.exe" becomes "app", and a 22-character name is cut to
 				// its first 15 characters.
-				if (text.Length > 15)
+				if (instanceName.Length > 15)
 				{
-					text = text.Substring(0, 15);
+					instanceName = instanceName.Substring(0, 15);
 				}
-				else if (text.EndsWith(".exe"))
+				else if (instanceName.EndsWith(".exe"))
 				{
-					text = text.Substring(0, text.Length - 4);
+					instanceName = instanceName.Substring(0, instanceName.Length - 4);
 				}
 				// Second attempt: the full lower-case name without ".exe".
-				if (!buildQuery(text))
+				if (!buildQuery(instanceName))
 				{
 					destroyProcessQuery();
-					text = lower;
-					if (text.EndsWith(".exe"))
+					instanceName = lower;
+					if (instanceName.EndsWith(".exe"))
 					{
-						text = text.Substring(0, text.Length - 4);
+						instanceName = instanceName.Substring(0, instanceName.Length - 4);
 					}
-					if (!buildQuery(text))
+					if (!buildQuery(instanceName))
 					{
 						arePerformanceCountersAvailable = false;
 						throw new Exception("Unable to initialize performance counters.");
@@ -468,103 +468,103 @@ namespace com.renvonix.utils
 			finally
 			{
 				PerformanceMonitor.setlocale(0, locale);
-				DllLib.freeHGlobal(num);
+				DllLib.freeHGlobal(nameBuffer);
 			}
 			return true;
 		}
 
 		private bool buildQuery(string name)
 		{
-			int num = 0;
+			int instanceIndex = 0;
 			// Tries "name", then "name#1", "name#2" and so on, opening a fresh query each time,
 			// until the instance's ID Process equals our PID. PDH_NO_DATA means the instance does
 			// not exist, so the search stops.
 			while (true)
 			{
-				int[] array = new int[1];
-				int num2 = PerformanceMonitor.PdhOpenQuery(null, 0, array);
-				if (num2 != 0)
+				int[] queryHandleOut = new int[1];
+				int pdhStatus = PerformanceMonitor.PdhOpenQuery(null, 0, queryHandleOut);
+				if (pdhStatus != 0)
 				{
 					throw new Exception("PdhOpenQuery");
 				}
-				hProcessQuery = array[0];
-				string text = name;
-				if (num != 0)
+				hProcessQuery = queryHandleOut[0];
+				string instanceName = name;
+				if (instanceIndex != 0)
 				{
-					text += "#" + num;
+					instanceName += "#" + instanceIndex;
 				}
-				string pidPath = "\\Process(" + text + ")\\ID Process";
-				int[] array2 = new int[1];
-				num2 = PerformanceMonitor.PdhAddCounter(hProcessQuery, pidPath, 0, array2);
-				if (num2 != 0)
+				string pidPath = "\\Process(" + instanceName + ")\\ID Process";
+				int[] pidCounter = new int[1];
+				pdhStatus = PerformanceMonitor.PdhAddCounter(hProcessQuery, pidPath, 0, pidCounter);
+				if (pdhStatus != 0)
 				{
 					throw new Exception("PdhAddCounter");
 				}
-				num2 = PerformanceMonitor.PdhCollectQueryData(hProcessQuery);
-				if (num2 == -2147481643)
+				pdhStatus = PerformanceMonitor.PdhCollectQueryData(hProcessQuery);
+				if (pdhStatus == -2147481643)
 				{
 					return false;
 				}
-				if (num2 != 0)
+				if (pdhStatus != 0)
 				{
 					throw new Exception("PdhCollectQueryData");
 				}
-				num2 = PerformanceMonitor.PdhGetFormattedCounterValue(array2[0], 4352, null, counterValue);
-				if (num2 != 0)
+				pdhStatus = PerformanceMonitor.PdhGetFormattedCounterValue(pidCounter[0], 4352, null, counterValue);
+				if (pdhStatus != 0)
 				{
 					throw new Exception("PdhGetFormattedCounterValue");
 				}
 				int intData = counterValue.getIntData();
 				if (intData == Kernel32.GetCurrentProcessId())
 				{
-					string handleCountPath = "\\Process(" + text + ")\\Handle Count";
-					int[] array3 = new int[1];
-					num2 = PerformanceMonitor.PdhAddCounter(hProcessQuery, handleCountPath, 0, array3);
-					if (num2 != 0)
+					string handleCountPath = "\\Process(" + instanceName + ")\\Handle Count";
+					int[] handleCountCounter = new int[1];
+					pdhStatus = PerformanceMonitor.PdhAddCounter(hProcessQuery, handleCountPath, 0, handleCountCounter);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhAddCounter");
 					}
-					string processorTimePath = "\\Process(" + text + ")\\% Processor Time";
-					int[] array4 = new int[1];
-					num2 = PerformanceMonitor.PdhAddCounter(hProcessQuery, processorTimePath, 0, array4);
-					if (num2 != 0)
+					string processorTimePath = "\\Process(" + instanceName + ")\\% Processor Time";
+					int[] processorTimeCounter = new int[1];
+					pdhStatus = PerformanceMonitor.PdhAddCounter(hProcessQuery, processorTimePath, 0, processorTimeCounter);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhAddCounter");
 					}
-					string threadCountPath = "\\Process(" + text + ")\\Thread Count";
-					int[] array5 = new int[1];
-					num2 = PerformanceMonitor.PdhAddCounter(hProcessQuery, threadCountPath, 0, array5);
-					if (num2 != 0)
+					string threadCountPath = "\\Process(" + instanceName + ")\\Thread Count";
+					int[] threadCountCounter = new int[1];
+					pdhStatus = PerformanceMonitor.PdhAddCounter(hProcessQuery, threadCountPath, 0, threadCountCounter);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhAddCounter");
 					}
-					string workingSetPath = "\\Process(" + text + ")\\Working Set";
-					int[] array6 = new int[1];
-					num2 = PerformanceMonitor.PdhAddCounter(hProcessQuery, workingSetPath, 0, array6);
-					if (num2 != 0)
+					string workingSetPath = "\\Process(" + instanceName + ")\\Working Set";
+					int[] workingSetCounter = new int[1];
+					pdhStatus = PerformanceMonitor.PdhAddCounter(hProcessQuery, workingSetPath, 0, workingSetCounter);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhAddCounter");
 					}
-					string workingSetPeakPath = "\\Process(" + text + ")\\Working Set Peak";
-					int[] array7 = new int[1];
-					num2 = PerformanceMonitor.PdhAddCounter(hProcessQuery, workingSetPeakPath, 0, array7);
-					if (num2 != 0)
+					string workingSetPeakPath = "\\Process(" + instanceName + ")\\Working Set Peak";
+					int[] workingSetPeakCounter = new int[1];
+					pdhStatus = PerformanceMonitor.PdhAddCounter(hProcessQuery, workingSetPeakPath, 0, workingSetPeakCounter);
+					if (pdhStatus != 0)
 					{
 						throw new Exception("PdhAddCounter");
 					}
 					// Handles are stored only after all six counters were added. A throw part way
 					// leaves the old handle fields and the open hProcessQuery for the caller to
 					// close.
-					hProcessPidCounter = array2[0];
-					hProcessHandleCounter = array3[0];
-					hProcessPercentProcessorTimeCounter = array4[0];
-					hProcessThreadCounter = array5[0];
-					hProcessWorkingSetCounter = array6[0];
-					hProcessWorkingSetPeakCounter = array7[0];
+					hProcessPidCounter = pidCounter[0];
+					hProcessHandleCounter = handleCountCounter[0];
+					hProcessPercentProcessorTimeCounter = processorTimeCounter[0];
+					hProcessThreadCounter = threadCountCounter[0];
+					hProcessWorkingSetCounter = workingSetCounter[0];
+					hProcessWorkingSetPeakCounter = workingSetPeakCounter[0];
 					return true;
 				}
 				destroyProcessQuery();
-				num++;
+				instanceIndex++;
 			}
 		}
 
@@ -572,10 +572,10 @@ namespace com.renvonix.utils
 		{
 			if (hProcessQuery != 0)
 			{
-				int num = PerformanceMonitor.PdhCloseQuery(hProcessQuery);
-				if (num != 0)
+				int closeStatus = PerformanceMonitor.PdhCloseQuery(hProcessQuery);
+				if (closeStatus != 0)
 				{
-					java.lang.System.@out.println("PdhCloseQuery failed, errorCode = " + num);
+					java.lang.System.@out.println("PdhCloseQuery failed, errorCode = " + closeStatus);
 				}
 			}
 			// The handles and last values are zeroed even when PdhCloseQuery fails, so later
@@ -607,10 +607,10 @@ namespace com.renvonix.utils
 					RegistryKey subKey = Registry.LOCAL_MACHINE.getSubKey("SOFTWARE\\Microsoft\\.NETFramework", true);
 					if (subKey != null)
 					{
-						string text = (string)subKey.getValue("InstallRoot", null);
-						if (text != null)
+						string installRoot = (string)subKey.getValue("InstallRoot", null);
+						if (installRoot != null)
 						{
-							string path = File.combine(File.combine(text, "v1.0.3705"), "CORPerfMonExt.dll");
+							string path = File.combine(File.combine(installRoot, "v1.0.3705"), "CORPerfMonExt.dll");
 							if (File.exists(path))
 							{
 								string fileVersion = Registrar.getFileVersion(path);
@@ -648,12 +648,12 @@ namespace com.renvonix.utils
 			// The helper is filled from the managed fields before the call and copied back after
 			// it, so counterValue reflects what was left in the helper.
 			PDH_FMT_COUNTERVALUE.PDH_FMT_COUNTERVALUEHelper pDH_FMT_COUNTERVALUEHelper = ((pFormattedData != null) ? ((PDH_FMT_COUNTERVALUE.PDH_FMT_COUNTERVALUEHelper)pFormattedData2.getUrtStruct()) : null);
-			int num2 = PerformanceMonitor.PdhGetFormattedCounterValueNative(num, dwFormat2, lpdwType2, pDH_FMT_COUNTERVALUEHelper);
+			int pdhStatus = PerformanceMonitor.PdhGetFormattedCounterValueNative(num, dwFormat2, lpdwType2, pDH_FMT_COUNTERVALUEHelper);
 			if (pFormattedData != null)
 			{
 				pFormattedData.copyToJavaStruct(pDH_FMT_COUNTERVALUEHelper);
 			}
-			return num2;
+			return pdhStatus;
 		}
 
 		private static int PdhOpenQuery(string szDataSource, int dwUserData, int[] phQuery)

@@ -24,8 +24,8 @@ namespace com.renvonix.utils
 			// The runtime clone check runs first, so an object that does not allow cloning throws
 			// before any copy is made.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object tempObject = base.MemberwiseClone();
-			return tempObject;
+			System.Object shallowCopy = base.MemberwiseClone();
+			return shallowCopy;
 		}
 	}
 }

@@ -16,8 +16,8 @@ namespace com.renvonix.utils
 		public override System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object tempObject = base.MemberwiseClone();
-			return tempObject;
+			System.Object copy = base.MemberwiseClone();
+			return copy;
 		}
 	}
 }

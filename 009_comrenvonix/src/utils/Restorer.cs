@@ -17,8 +17,8 @@ namespace com.renvonix.utils
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object tempObject = base.MemberwiseClone();
-			return tempObject;
+			System.Object copy = base.MemberwiseClone();
+			return copy;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]

@@ -87,8 +87,8 @@ namespace com.renvonix.utils
 		/// <returns></returns>
 		public static string appendRichTextStrings(string[] richTextStrings, int alignment, FontDescription fontDescription)
 		{
-			string s = getSingleton().internalAppendRichTextStrings(richTextStrings, alignment, fontDescription);
-			return s;
+			string combined = getSingleton().internalAppendRichTextStrings(richTextStrings, alignment, fontDescription);
+			return combined;
 		}
 
 		/// <summary>
@@ -98,8 +98,8 @@ namespace com.renvonix.utils
 		/// <param name="fontDescription"></param>
 		/// <returns></returns>
 		public static string appendRichTextStrings(string[] richTextStrings, FontDescription fontDescription){
-			string s = getSingleton().internalAppendRichTextStrings(richTextStrings, 0, fontDescription);
-			return s;
+			string combined = getSingleton().internalAppendRichTextStrings(richTextStrings, 0, fontDescription);
+			return combined;
 		}
 
 		/// <summary>
@@ -109,8 +109,8 @@ namespace com.renvonix.utils
 		/// <returns></returns>
 		public static string appendRichTextStrings(string[] richTextStrings)
 		{
-			String s = getSingleton().internalAppendRichTextStrings(richTextStrings, 0, null);
-			return s;
+			String combined = getSingleton().internalAppendRichTextStrings(richTextStrings, 0, null);
+			return combined;
 		}
 
 		public static string clearTextOnRTF(string richTextString)

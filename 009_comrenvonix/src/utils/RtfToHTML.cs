@@ -143,14 +143,14 @@ namespace com.renvonix.utils {
             int value = getHexValue(buffer[position]) * 16 + getHexValue(buffer[position + 1]);
             position += 2;
             if (currentFormat.mode != NORMAL_MODE) return;
-            string text;
+            string decodedText;
             try {
-                text = System.Text.Encoding.GetEncoding(codepage == 0 ? 1252 : codepage).GetString(new byte[] { (byte)value });
+                decodedText = System.Text.Encoding.GetEncoding(codepage == 0 ? 1252 : codepage).GetString(new byte[] { (byte)value });
             } catch (System.Exception) {
                 // A code page that the runtime does not know leaves the byte as its Latin-1 character.
-                text = ((char)value).ToString();
+                decodedText = ((char)value).ToString();
             }
-            renderString(escapeHtml(text));
+            renderString(escapeHtml(decodedText));
         }
         /// <summary>
         /// The old format is saved on the stack, and the group continues with a copy of it, so

@@ -1664,17 +1664,17 @@ namespace com.renvonix.utils
 			{
 				bytes = new sbyte[] {(sbyte)value};
 			}
-			string text;
+			string decodedText;
 			try
 			{
-				text = System.Text.Encoding.GetEncoding(pageId).GetString((byte[])(System.Array)bytes);
+				decodedText = System.Text.Encoding.GetEncoding(pageId).GetString((byte[])(System.Array)bytes);
 			}
 			catch (System.Exception)
 			{
 				// A code page that the runtime does not know leaves the byte as its Latin-1 character.
-				text = ((char)value).ToString();
+				decodedText = ((char)value).ToString();
 			}
-			this.saveTextRun(text);
+			this.saveTextRun(decodedText);
 		}
 
 		/// <summary>

@@ -243,8 +243,8 @@ namespace com.renvonix.utils{
         
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object o = base.MemberwiseClone();
-            return o;
+            object shallowCopy = base.MemberwiseClone();
+            return shallowCopy;
         }
         
         public override string ToString() {

@@ -26,8 +26,8 @@ namespace com.renvonix.utils{
         
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object o = base.MemberwiseClone();
-            return o;
+            object copy = base.MemberwiseClone();
+            return copy;
         }
         
         public override string ToString() {

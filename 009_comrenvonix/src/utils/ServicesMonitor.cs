@@ -133,10 +133,10 @@ namespace com.renvonix.utils
         public void query(MonitorUpdate update, long lastSequence, long newSequence, MonitorExtendedQueryInfo extended)
         {
             // Check for flag notifying us of a query request for initial snap shot
-            System.Object obj = (extended != null) ? extended.getData(IDENTIFIER) : null;
+            System.Object snapshotRequest = (extended != null) ? extended.getData(IDENTIFIER) : null;
             // Only a java.lang.Boolean true counts as a snapshot request; null extended info, a
             // missing entry or any other type means changes only.
-            bool isInitialServicesData = (obj is java.lang.Boolean && ((java.lang.Boolean) obj).booleanValue());
+            bool isInitialServicesData = (snapshotRequest is java.lang.Boolean && ((java.lang.Boolean) snapshotRequest).booleanValue());
             
             com.fenvovio.jgl.Array events = new com.fenvovio.jgl.Array();
             lock (eventQueue)

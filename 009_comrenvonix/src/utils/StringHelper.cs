@@ -82,34 +82,34 @@ namespace com.renvonix.utils
             }
             /// <summary>
             /// Writes the opening control words, then the text, then the closing words collected in
-            /// stringBuffer2, so bold, italics, underline and offset end with this run.
+            /// closingWords, so bold, italics, underline and offset end with this run.
             /// </summary>
             public virtual string toRTF(int codepage)
             {
                 StringHelper.TextStream textStream = new StringHelper.TextStream(this.textData);
                 java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
-                java.lang.StringBuffer stringBuffer2 = new java.lang.StringBuffer();
+                java.lang.StringBuffer closingWords = new java.lang.StringBuffer();
                 if (this.bold)
                 {
                     stringBuffer.append("\\b");
-                    stringBuffer2.append("\\b0");
+                    closingWords.append("\\b0");
                 }
                 if (this.italics)
                 {
                     stringBuffer.append("\\i");
-                    stringBuffer2.append("\\i0");
+                    closingWords.append("\\i0");
                 }
                 if (this.underline)
                 {
                     stringBuffer.append("\\ul");
-                    stringBuffer2.append("\\ulnone");
+                    closingWords.append("\\ulnone");
                 }
                 if (this.verticalOffset != 0)
                 {
                     // A positive offset is written as up and a negative one as down, using the
                     // absolute value; for example -4 gives "\dn4 ".
                     stringBuffer.append(((this.verticalOffset <= 0) ? "\\dn" : "\\up") + java.lang.Math.abs(this.verticalOffset) + " ");
-                    stringBuffer2.append("\\up0 ");
+                    closingWords.append("\\up0 ");
                 }
                 // The colour is always written, so each run sets its own colour and does not
                 // depend on the one before it.
@@ -149,7 +149,7 @@ namespace com.renvonix.utils
                         }
                     }
                 }
-                stringBuffer.append(stringBuffer2.ToString());
+                stringBuffer.append(closingWords.ToString());
                 string result = stringBuffer.ToString();
                 return result;
             }
@@ -274,8 +274,8 @@ namespace com.renvonix.utils
                 for (int i = 0; i < this.colors.size(); i++)
                 {
                     com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)this.colors.at(i);
-                    string s = (string)pair.second;
-                    stringBuffer.append(s);
+                    string colorEntry = (string)pair.second;
+                    stringBuffer.append(colorEntry);
                     stringBuffer.append(";");
                 }
                 stringBuffer.append("}");
@@ -288,7 +288,7 @@ namespace com.renvonix.utils
                 for (int i = 0; i < this.fonts.size(); i++)
                 {
                     com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)this.fonts.at(i);
-                    string s = (string)pair.first;
+                    string tableFontName = (string)pair.first;
                     // The font number is the position in the list, which must match what
                     // getFontIndex returns.
                     stringBuffer.append("{\\f");
@@ -296,7 +296,7 @@ namespace com.renvonix.utils
                     stringBuffer.append("\\fnil\\fcharset");
                     stringBuffer.append(((java.lang.Integer)pair.second).intValue());
                     stringBuffer.append(" ");
-                    stringBuffer.append(s);
+                    stringBuffer.append(tableFontName);
                     stringBuffer.append(";}");
                 }
                 string result = stringBuffer.ToString();
@@ -461,18 +461,18 @@ namespace com.renvonix.utils
         /// </summary>
         public static bool containsCharacters(string inputString)
         {
-            bool flag = false;
+            bool hasContent = false;
             java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer(inputString);
             for (int i = 0; i < stringBuffer.length(); i++)
             {
                 char c = stringBuffer.charAt(i);
                 if (c != ' ' && c != '\n')
                 {
-                    flag = true;
+                    hasContent = true;
                     break;
                 }
             }
-            bool result = flag;
+            bool result = hasContent;
             return result;
         }
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]

@@ -104,7 +104,7 @@ namespace com.renvonix.utils
         public bool isPatternMatched(string target, string source)
         {
             this.decodePatternString(source);
-            bool flag = true;
+            bool isMatch = true;
             int position = 0;
             int previousKind = -1;
             com.fenvovio.jgl.ForwardIterator forwardIterator = this.searchCards.start();
@@ -178,14 +178,14 @@ namespace com.renvonix.utils
             {
                 if (position != StringImpl.length(target))
                 {
-                    flag = false;
+                    isMatch = false;
                 }
             }
             else if (position - 1 > StringImpl.length(target))
             {
-                flag = false;
+                isMatch = false;
             }
-            bool result = flag;
+            bool result = isMatch;
             return result;
         }
         private void decodePatternString(string pattern)

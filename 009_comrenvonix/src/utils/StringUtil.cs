@@ -115,23 +115,23 @@ namespace com.renvonix.utils
         }
         public static string randomName(int length, bool vowelStart)
         {
-            bool flag = true;
-            string text = "";
+            bool toggle = true;
+            string generatedName = "";
             for (int i = 0; i < length; i++)
             {
                 if (vowelStart)
                 {
-                    text = new java.lang.StringBuffer().append(text).append(vowel[Utilities.doubleToInt(java.lang.Math.random() * 5.0)]).ToString();
+                    generatedName = new java.lang.StringBuffer().append(generatedName).append(vowel[Utilities.doubleToInt(java.lang.Math.random() * 5.0)]).ToString();
                 }
                 else
                 {
-                    text = new java.lang.StringBuffer().append(text).append(consonant[Utilities.doubleToInt(java.lang.Math.random() * 21.0)]).ToString();
+                    generatedName = new java.lang.StringBuffer().append(generatedName).append(consonant[Utilities.doubleToInt(java.lang.Math.random() * 21.0)]).ToString();
                 }
                 // Flipping the flag each time makes vowels and consonants alternate; for example a
                 // length of 4 with vowelStart true gives vowel, consonant, vowel, consonant.
-                vowelStart ^= flag;
+                vowelStart ^= toggle;
             }
-            string result = text;
+            string result = generatedName;
             return result;
         }
         [com.ms.vjsharp.cor.JavaFlags(25)]
@@ -140,15 +140,15 @@ namespace com.renvonix.utils
             java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer(StringImpl.length(body));
             for (int i = 0; i < StringImpl.length(body); i++)
             {
-                bool flag = false;
+                bool isRemoved = false;
                 for (int j = 0; j < StringImpl.length(removeString); j++)
                 {
                     if (StringImpl.charAt(body, i) == StringImpl.charAt(removeString, j))
                     {
-                        flag = true;
+                        isRemoved = true;
                     }
                 }
-                if (!flag)
+                if (!isRemoved)
                 {
                     stringBuffer.append(StringImpl.charAt(body, i));
                 }
@@ -161,19 +161,19 @@ namespace com.renvonix.utils
         {
             // Chars that are kept are moved left in place by the count removed so far, and the
             // buffer is cut down at the end, all in one pass.
-            int num = 0;
+            int removedCount = 0;
             for (int i = 0; i < s.length(); i++)
             {
                 if (s.charAt(i) != removeChar)
                 {
-                    s.setCharAt(i - num, s.charAt(i));
+                    s.setCharAt(i - removedCount, s.charAt(i));
                 }
                 else
                 {
-                    num++;
+                    removedCount++;
                 }
             }
-            s.setLength(s.length() - num);
+            s.setLength(s.length() - removedCount);
         }
         public static string remove(string s, int startPos, int endPos)
         {
@@ -184,10 +184,10 @@ namespace com.renvonix.utils
             {
                 throw new java.lang.NegativeArraySizeException();
             }
-            char[] array = new char[newLength];
-            StringImpl.getChars(s, 0, startPos, array, 0);
-            StringImpl.getChars(s, endPos, StringImpl.length(s), array, startPos);
-            string result = StringImpl.createString(array);
+            char[] remainingChars = new char[newLength];
+            StringImpl.getChars(s, 0, startPos, remainingChars, 0);
+            StringImpl.getChars(s, endPos, StringImpl.length(s), remainingChars, startPos);
+            string result = StringImpl.createString(remainingChars);
             return result;
         }
         /// <summary>

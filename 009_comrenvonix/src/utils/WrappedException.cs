@@ -46,8 +46,8 @@ namespace com.renvonix.utils
 	    /// <returns>The string representation.</returns>
 	    public override System.String ToString() {
             // Shows only the inner exception, not this wrapper's message or stack.
-            System.String s = new System.Text.StringBuilder().Append("WrappedException: inner exception = ").Append(targetException).ToString();
-		     return s;
+            System.String description = new System.Text.StringBuilder().Append("WrappedException: inner exception = ").Append(targetException).ToString();
+		     return description;
 	    }
 
 		/// <exception cref="CloneNotSupportedException">
