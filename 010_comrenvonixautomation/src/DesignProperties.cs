@@ -97,8 +97,8 @@ namespace com.renvonix.automation
 		
 		public virtual string get_Number()
 		{
-			string text = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("number"));
-			return text;
+			string number = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("number"));
+			return number;
 		}
 		
 		public virtual void set_Description(string pDescription)
@@ -109,8 +109,8 @@ namespace com.renvonix.automation
 		
 		public virtual string get_Description()
 		{
-			string text = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("description"));
-			return text;
+			string description = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("description"));
+			return description;
 		}
 		
 		/// <summary>
@@ -121,9 +121,9 @@ namespace com.renvonix.automation
 		public virtual object ExtendedDesignProperty(ValreVo.ADExtendedDesignProperty propertyID)
 		{
 			DesignProperties designProperties = this;
-			string text = designProperties.getStringPropertyID(propertyID);
+			string propertyName = designProperties.getStringPropertyID(propertyID);
 			com.renvonix.engineering.StandardDesignProperties standardDesignProperties = (com.renvonix.engineering.StandardDesignProperties) new com.renvonix.engineering.StandardDesignProperties();
-			com.renvonix.engineering.EngineeringProperty engineeringProperty = standardDesignProperties.getProperty(text);
+			com.renvonix.engineering.EngineeringProperty engineeringProperty = standardDesignProperties.getProperty(propertyName);
 			// Only a Profile value is accepted; any other stored object leaves the cache null.
 			if (properties == null)
 			{
@@ -141,69 +141,69 @@ namespace com.renvonix.automation
 			
 			// Set only when a profile entry's name matches the property ID; without a match
 			// nothing is returned even if the property has a default value.
-			bool flag = System.Convert.ToBoolean(0);
+			bool foundMatch = System.Convert.ToBoolean(0);
 			if (properties != null && engineeringProperty != null)
 			{
 				com.fenvovio.jgl.ForwardIterator forwardIterator = ((com.fenvovio.jgl.Container) properties).start();
 				while (!((com.fenvovio.jgl.InputIterator) forwardIterator).atEnd())
 				{
 					com.renvonix.utils.NameValuePair nameValuePair = (com.renvonix.utils.NameValuePair) ((java.util.Enumeration) forwardIterator).nextElement();
-					bool flag2 = com.ms.vjsharp.lang.StringImpl.equals(nameValuePair.getName(), engineeringProperty.getID());
-					if (flag2)
+					bool isMatchingName = com.ms.vjsharp.lang.StringImpl.equals(nameValuePair.getName(), engineeringProperty.getID());
+					if (isMatchingName)
 					{
 						// Only the first matching entry is used.
 						engineeringProperty.setValue(nameValuePair.getValue());
-						flag = System.Convert.ToBoolean(1);
+						foundMatch = System.Convert.ToBoolean(1);
 						break;
 					}
 				}
 			}
 			
-			string text2 = (string) null;
+			string valueText = (string) null;
 			if (engineeringProperty != null)
 			{
-				bool flag3 = flag;
-				if (flag3)
+				bool hasMatch = foundMatch;
+				if (hasMatch)
 				{
 					object value = engineeringProperty.getValue();
 					int dataType = engineeringProperty.getDataType();
 					// Data type 2 is stored as a long millisecond count held as a string, shown as
 					// a short date; an empty string stays empty instead of failing the long parse.
 					// Any other non-numeric text throws from the Long constructor.
-					bool flag4 = dataType == 2;
-					if (flag4)
+					bool isDateType = dataType == 2;
+					if (isDateType)
 					{
-						bool flag5 = value != null;
-						if (flag5)
+						bool hasValue = value != null;
+						if (hasValue)
 						{
-							bool flag6 = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.isInstanceOfString(value) && com.ms.vjsharp.lang.StringImpl.length(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(value)) == 0;
-							if (flag6)
+							bool isEmptyString = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.isInstanceOfString(value) && com.ms.vjsharp.lang.StringImpl.length(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(value)) == 0;
+							if (isEmptyString)
 							{
-								text2 = com.ms.vjsharp.lang.StringImpl.createString("");
+								valueText = com.ms.vjsharp.lang.StringImpl.createString("");
 							}
 							else
 							{
 								com.ms.wfc.app.Time time = new com.ms.wfc.app.Time(new java.lang.Long(value.ToString()).longValue());
 								value = time.formatShortDate();
-								text2 = value.ToString();
+								valueText = value.ToString();
 							}
 						}
 					}
 					else
 					{
-						bool flag7 = value != null;
-						if (flag7)
+						bool hasPlainValue = value != null;
+						if (hasPlainValue)
 						{
-							text2 = value.ToString();
+							valueText = value.ToString();
 						}
 					}
 					
 					// A null value on a matched property falls through to return null.
-					bool flag8 = text2 != null;
-					if (flag8)
+					bool hasText = valueText != null;
+					if (hasText)
 					{
-						object obj = text2;
-						object result = obj;
+						object valueObject = valueText;
+						object result = valueObject;
 						return result;
 					}
 				}

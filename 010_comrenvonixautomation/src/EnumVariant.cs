@@ -47,28 +47,28 @@ namespace com.renvonix.automation
 			else
 			{
 				// Zero or one item is accepted without numFetched; more fails.
-				bool flag = numItems > 1;
-				if (flag)
+				bool isMultiple = numItems > 1;
+				if (isMultiple)
 				{
 					throw new com.ms.com.ComFailException();
 				}
 			}
 			
-			int num;
-			for (num = 0; num < numItems && enum1.hasMoreElements(); num++)
+			int fetchedCount;
+			for (fetchedCount = 0; fetchedCount < numItems && enum1.hasMoreElements(); fetchedCount++)
 			{
 				com.ms.com.Variant variant = new com.ms.com.Variant(enum1.nextElement());
-				items[num] = variant;
+				items[fetchedCount] = variant;
 			}
 			
-			bool flag2 = numFetched != null;
-			if (flag2)
+			bool reportsCount = numFetched != null;
+			if (reportsCount)
 			{
-				numFetched[0] = num;
+				numFetched[0] = fetchedCount;
 			}
 			
-			bool flag3 = num < numItems;
-			if (flag3)
+			bool fetchedFewer = fetchedCount < numItems;
+			if (fetchedFewer)
 			{
 				throw new com.ms.com.ComSuccessException();
 			}
@@ -90,8 +90,8 @@ namespace com.renvonix.automation
 				enum1.nextElement();
 			}
 			
-			bool flag2 = numItems >= 0;
-			if (flag2)
+			bool notAllSkipped = numItems >= 0;
+			if (notAllSkipped)
 			{
 				throw new com.ms.com.ComSuccessException();
 			}

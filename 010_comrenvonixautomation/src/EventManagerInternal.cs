@@ -42,54 +42,54 @@ namespace com.renvonix.automation
 			// Translates an ObservationSummary into parallel arrays of changed objects and change
 			// codes before notifying COM subscribers.
 			EventManagerInternal eventManagerInternal = this;
-			object[] array = (object[]) null;
-			int[] array2 = (int[]) null;
-			bool flag = eventSummary != null;
-			if (flag)
+			object[] changedItems = (object[]) null;
+			int[] changeTypes = (int[]) null;
+			bool hasEventSummary = eventSummary != null;
+			if (hasEventSummary)
 			{
 				com.renvonix.utils.ObservationSummary observationSummary = (com.renvonix.utils.ObservationSummary) null;
 				observationSummary = (com.renvonix.utils.ObservationSummary) eventSummary;
-				bool flag2 = observationSummary != null;
-				if (flag2)
+				bool hasObservationSummary = observationSummary != null;
+				if (hasObservationSummary)
 				{
-					int num = 0;
-					num = observationSummary.countNotes();
-					bool flag3 = num > 0;
-					if (flag3)
+					int noteCount = 0;
+					noteCount = observationSummary.countNotes();
+					bool hasNotes = noteCount > 0;
+					if (hasNotes)
 					{
-						com.fenvovio.jgl.Array array3 = (com.fenvovio.jgl.Array) null;
-						array3 = new com.fenvovio.jgl.Array();
+						com.fenvovio.jgl.Array forwardedNotes = (com.fenvovio.jgl.Array) null;
+						forwardedNotes = new com.fenvovio.jgl.Array();
 						com.renvonix.utils.ObservationNote observationNote = (com.renvonix.utils.ObservationNote) null;
-						for (int i = 0; i < num; i++)
+						for (int i = 0; i < noteCount; i++)
 						{
 							observationNote = observationSummary.getNote(i);
 							// Only note types 0 to 3 are forwarded; other notes are dropped.
-							bool flag4 = observationNote.type == 0 || observationNote.type == 1 || observationNote.type == 3 || observationNote.type == 2;
-							if (flag4)
+							bool isForwardedType = observationNote.type == 0 || observationNote.type == 1 || observationNote.type == 3 || observationNote.type == 2;
+							if (isForwardedType)
 							{
-								array3.add(observationNote);
+								forwardedNotes.add(observationNote);
 							}
 						}
 						
-						bool flag5 = array3 != null && array3.size() > 0;
-						if (flag5)
+						bool hasForwardedNotes = forwardedNotes != null && forwardedNotes.size() > 0;
+						if (hasForwardedNotes)
 						{
-							int num2 = 0;
-							num2 = array3.size();
-							array = new object[num2];
-							array2 = new int[num2];
-							for (int j = 0; j < num2; j++)
+							int forwardedCount = 0;
+							forwardedCount = forwardedNotes.size();
+							changedItems = new object[forwardedCount];
+							changeTypes = new int[forwardedCount];
+							for (int j = 0; j < forwardedCount; j++)
 							{
 								observationNote = (com.renvonix.utils.ObservationNote) null;
-								observationNote = (com.renvonix.utils.ObservationNote) array3.at(j);
+								observationNote = (com.renvonix.utils.ObservationNote) forwardedNotes.at(j);
 								// Each slot defaults to -1 and null, so an entry the lookup leaves
 								// unset still has a defined value.
-								array2[j] = -1;
-								array[j] = (object) null;
-								bool flag6 = observationNote != null;
-								if (flag6)
+								changeTypes[j] = -1;
+								changedItems[j] = (object) null;
+								bool hasNote = observationNote != null;
+								if (hasNote)
 								{
-									eventManagerInternal.getChangeInformationFromObservationNote(observationNote, session, ref array2[j], ref array[j]);
+									eventManagerInternal.getChangeInformationFromObservationNote(observationNote, session, ref changeTypes[j], ref changedItems[j]);
 								}
 							}
 						}
@@ -98,10 +98,10 @@ namespace com.renvonix.automation
 			}
 			
 			// No event is fired when the summary is null or contains no qualifying notes.
-			bool flag7 = array != null && array2 != null;
-			if (flag7)
+			bool hasChanges = changedItems != null && changeTypes != null;
+			if (hasChanges)
 			{
-				fireOnSessionChangeInternal(session, array, array2);
+				fireOnSessionChangeInternal(session, changedItems, changeTypes);
 			}
 		}
 		

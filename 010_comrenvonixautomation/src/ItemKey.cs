@@ -67,11 +67,11 @@ namespace com.renvonix.automation {
 				count =  unZipData.read(data);
 			}
 			diagData = stream.getByteArray().getByteArray();
-			java.lang.StringBuffer str = new java.lang.StringBuffer();
+			java.lang.StringBuffer keyText = new java.lang.StringBuffer();
 			for (int i = 0; i < diagData.Length; i++) {
-				str.append((char)(diagData[i] & 0xFF));
+				keyText.append((char)(diagData[i] & 0xFF));
 			}
-			return new ItemKey(str.ToString());
+			return new ItemKey(keyText.ToString());
 		}
 		
 		public virtual string getKey() {
@@ -111,14 +111,14 @@ namespace com.renvonix.automation {
 		}
 
 		private sbyte[] toByteArray() {
-			String str = this.ToString();
-			int len = str.Length;
+			String keyText = this.ToString();
+			int len = keyText.Length;
 			ManagedByteArray byteArray = new ManagedByteArray(len);
 			sbyte[] bytes = byteArray.getByteArray();
 			for (int i = 0; i < len; i++) {
 				// Keeps only the low 8 bits of each char, matching the char-per-byte decoding in
 				// fromCompressedByteArray.
-				bytes[i] =  (sbyte) str[i];
+				bytes[i] =  (sbyte) keyText[i];
 			}
 			return bytes;
 		}
@@ -133,8 +133,8 @@ namespace com.renvonix.automation {
 			attStart = attStart + attStr.Length;
 			attStr = "\"" + ' ';
 			int attEnd = str.IndexOf(attStr, attStart);
-			String str1 = str.Substring(attStart, (attEnd)-(attStart));
-			return str1;
+			String attributeValue = str.Substring(attStart, (attEnd)-(attStart));
+			return attributeValue;
 		}
 
 		[JavaFlags(4227077)]

@@ -51,13 +51,13 @@ namespace com.renvonix.automation
 		{
 			// Copies into an ArrayList so the returned enumerator is a snapshot unaffected by
 			// later Add or Remove.
-			System.Collections.ArrayList array = new System.Collections.ArrayList(list.size());
+			System.Collections.ArrayList snapshot = new System.Collections.ArrayList(list.size());
 			Enumeration elements = list.elements();
 			while (elements.hasMoreElements())
 			{
-				array.Add(elements.nextElement());
+				snapshot.Add(elements.nextElement());
 			}
-			return array.GetEnumerator();
+			return snapshot.GetEnumerator();
 		} 
 
 		/// <include file='doc\ObjectCollector.uex' path='docs/doc[@for="ObjectCollector.Count"]/*' />
@@ -81,7 +81,7 @@ namespace com.renvonix.automation
 		/// <include file='doc\ObjectCollector.uex' path='docs/doc[@for="ObjectCollector.Item"]/*' />
 		public virtual Object Item(Object vIndex) 
 		{
-		    Object array = null;
+		    Object item = null;
 		    int index = -1;
 		    Type indexType = vIndex.GetType();
 		    TypeCode typeCode = Type.GetTypeCode(indexType);
@@ -109,17 +109,17 @@ namespace com.renvonix.automation
 
 			try
 			{
-				array = list.at((int)index);
+				item = list.at((int)index);
 			}
 			catch (Exception e)
 			{
 				ExceptionMap.getSingleton().handleException(ThrowableWrapper.wrapThrowable(e));
 			}
 
-		    if (array == null) {
+		    if (item == null) {
 			    throw ExceptionMap.getSingleton().getCustomException(-2147220976);
 		    }
-		    return array;
+		    return item;
 		}
 		
 		/// <include file='doc\ObjectCollector.uex' path='docs/doc[@for="ObjectCollector.Remove"]/*' />

@@ -60,7 +60,7 @@ namespace com.renvonix.automation
 
 		public virtual ValreVo.IADDesignPoint Item(object vIndex)
 		{
-			int num = -1;
+			int pointIndex = -1;
 			Type type = vIndex.GetType();
 			// When the session is no longer valid, no lookup is attempted and null is returned.
 			if (this.session.isSessionValid())
@@ -68,13 +68,13 @@ namespace com.renvonix.automation
 				switch (Type.GetTypeCode(type))
 				{
 					case TypeCode.Int16:
-						num = (short) vIndex;
+						pointIndex = (short) vIndex;
 						break;
 					case TypeCode.Int32:
-						num = (int) vIndex;
+						pointIndex = (int) vIndex;
 						break;
 					case TypeCode.String:
-						string str = (string)vIndex;
+						string pointName = (string)vIndex;
 						try
 						{
 							java.util.Enumeration enumeration = this.designPoints.elements();
@@ -83,8 +83,8 @@ namespace com.renvonix.automation
 								IDesignPoint target = (IDesignPoint)enumeration.nextElement();
 								// Matching is ordinal and case-sensitive. If names repeat, the
 								// first point in sequence order wins.
-								int num5 = string.CompareOrdinal(str, target.getName());
-								if (num5 == 0)
+								int comparison = string.CompareOrdinal(pointName, target.getName());
+								if (comparison == 0)
 								{
 									ObnoFenPoint objectResult = (ObnoFenPoint)this.session.getAutomationWrapper(target);
 									return objectResult;
@@ -104,13 +104,13 @@ namespace com.renvonix.automation
 				}
 				// Numeric indexes are zero-based and must lie in 0..Count-1. Anything else raises
 				// the out-of-range error before the sequence is touched.
-				if ((num < 0) || (num >= this.designPoints.size()))
+				if ((pointIndex < 0) || (pointIndex >= this.designPoints.size()))
 				{
 					throw ExceptionMap.getSingleton().getCustomException(-2147220986);
 				}
 				try
 				{
-					IDesignPoint target = (IDesignPoint)this.designPoints.at(num);
+					IDesignPoint target = (IDesignPoint)this.designPoints.at(pointIndex);
 					ObnoFenPoint objectResult = (ObnoFenPoint)this.session.getAutomationWrapper(target);
 					return objectResult;
 				}
@@ -225,7 +225,7 @@ namespace com.renvonix.automation
 			IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
 			IParameterTransaction transaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
 			IMember owningMember = null;
-			object obj = null;
+			object changeToken = null;
 			// A null or empty name is replaced by the design's next indexed name built from the
 			// localized point label.
 			if (name == null || name.Equals(""))
@@ -247,7 +247,7 @@ namespace com.renvonix.automation
 				{
 					// startChanging and stopChanging bracket the edit. The finally block runs
 					// stopChanging on every exit from the try, including failures.
-					obj = ((ObnoFenSession)this.session).startChanging();
+					changeToken = ((ObnoFenSession)this.session).startChanging();
 					GeometryInfoHolder enteredState = new NullPointInfoHolder();
 					enteredState = new CenterPointInfoHolder(owningMember, ((RenvonixEdge)edge).getEdge());
 					IGeometryProducer producer = designSession.getGeometryProducer(enteredState);
@@ -271,7 +271,7 @@ namespace com.renvonix.automation
 				}
 				finally
 				{
-					((ObnoFenSession)this.session).stopChanging(obj);
+					((ObnoFenSession)this.session).stopChanging(changeToken);
 					if (transaction != null)
 					{
 						if (transaction.isOpen())

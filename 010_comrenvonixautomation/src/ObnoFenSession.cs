@@ -1140,7 +1140,7 @@ namespace com.renvonix.automation
                 for (com.fenvovio.jgl.ForwardIterator e = oS.getAllNotes().start(); !e.atEnd(); )
                 {
                     ObservationNote n = (ObservationNote)e.nextElement();
-                    object obj = n.getObject();
+                    object noteObject = n.getObject();
                     switch (n.type)
                     {
                         case 2:
@@ -1148,9 +1148,9 @@ namespace com.renvonix.automation
                                 // Only points, axes and planes are purged, matching the three
                                 // geometry sponsors registered in the constructor. Configuration
                                 // adapters are left alone.
-                                if (obj is IDesignPoint || obj is IDesignAxis || obj is IDesignPlane)
+                                if (noteObject is IDesignPoint || noteObject is IDesignAxis || noteObject is IDesignPlane)
                                 {
-                                    IAdapter adapter = getAdapterSelector().findAdapter(obj);
+                                    IAdapter adapter = getAdapterSelector().findAdapter(noteObject);
                                     if (adapter != null)
                                     {
                                         // Removing the adapter makes a later lookup of the same

@@ -299,7 +299,7 @@ namespace com.renvonix.automation {
             IDesignSession sess = (IDesignSession) session.
             getEngineeringSession();
             IDesignSketchXYZ sketchXYZ = null;
-            Object obj = null;
+            Object changeToken = null;
             // A null or blank name is trimmed to empty, which then gets an automatic unique
             // indexed name.
             string sketchName = name == null?"":StringImpl.trim(name);
@@ -308,7 +308,7 @@ namespace com.renvonix.automation {
                     sketchName = getNewName();
                 // The returned token must be passed to stopChanging. The finally block makes sure
                 // this happens even on failure.
-                obj = ((ObnoFenSession) session).startChanging();
+                changeToken = ((ObnoFenSession) session).startChanging();
                 // Any open 3D sketch session is cancelled first, so its uncommitted edits are
                 // lost.
                 if (sess.getCurrentSketchXYZSession() != null)
@@ -328,7 +328,7 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(mapped);
             }
             finally {
-                ((ObnoFenSession) session).stopChanging(obj);
+                ((ObnoFenSession) session).stopChanging(changeToken);
             }
             return null;
         }

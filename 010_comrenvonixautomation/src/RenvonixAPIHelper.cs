@@ -53,10 +53,10 @@ namespace com.renvonix.automation
 			{
 				// The J# dynamic call always forwards exactly one argument, the file path; args
 				// must have at least one element.
-				System.Object[] array = new System.Object[args.Length];
+				System.Object[] invokeArgs = new System.Object[args.Length];
 				RenvonixAPIHelper.OpenFileInGUIInvoker.InvokeHelper helper = (RenvonixAPIHelper.OpenFileInGUIInvoker.InvokeHelper) this.__sysDelegate;
-				array[0] = args[0];
-				return helper.DynamicInvoke(array);
+				invokeArgs[0] = args[0];
+				return helper.DynamicInvoke(invokeArgs);
 			}
 			[com.ms.vjsharp.cor.JavaFlags(32818)]
 			[com.ms.vjsharp.cor.InnerAttribute()]
@@ -237,21 +237,21 @@ namespace com.renvonix.automation
 			IDesignSession result;
 			try
 			{
-				RepositoryContext singleton = RepositoryContext.getSingleton();
-				ISerializedWorkspace serializedWorkspace = singleton.getSerializedWorkspace(version, true);
-				ClientContext singleton2 = ClientContext.getSingleton();
-				com.renvonix.design.IDesignSessionFactory designSessionFactory = singleton2.allocateDesignSessionFactory();
+				RepositoryContext repositoryContext = RepositoryContext.getSingleton();
+				ISerializedWorkspace serializedWorkspace = repositoryContext.getSerializedWorkspace(version, true);
+				ClientContext clientContext = ClientContext.getSingleton();
+				com.renvonix.design.IDesignSessionFactory designSessionFactory = clientContext.allocateDesignSessionFactory();
 				this.initializeDesignProfile();
-				IDesignSession designSession = designSessionFactory.newRepositorySession(singleton2.getUserContext(), version, serializedWorkspace, null, null);
-				ClientShell singleton3 = CommandCenter.getSingleton();
-				if (singleton3 != null)
+				IDesignSession designSession = designSessionFactory.newRepositorySession(clientContext.getUserContext(), version, serializedWorkspace, null, null);
+				ClientShell clientShell = CommandCenter.getSingleton();
+				if (clientShell != null)
 				{
-					singleton3.createDesignVersionMap(designSession, false);
+					clientShell.createDesignVersionMap(designSession, false);
 				}
 				designSession.updateAllVersions();
-				if (launchEditor && singleton3 != null)
+				if (launchEditor && clientShell != null)
 				{
-					singleton3.launchDesignEditorOnExistingSession(designSession.getBusyBodyContext(), designSession, false, true, true, this.callback);
+					clientShell.launchDesignEditorOnExistingSession(designSession.getBusyBodyContext(), designSession, false, true, true, this.callback);
 					this.waitForClientUpdate();
 				}
 				result = designSession;
@@ -269,25 +269,25 @@ namespace com.renvonix.automation
 			com.renvonix.drawing.IDrawingSession result;
 			try
 			{
-				RepositoryContext singleton = RepositoryContext.getSingleton();
+				RepositoryContext repositoryContext = RepositoryContext.getSingleton();
 				// The workspace is fetched before the session, which needs it.
-				ISerializedWorkspace serializedWorkspace = singleton.getSerializedWorkspace(version, true);
-				ClientContext singleton2 = ClientContext.getSingleton();
-				com.renvonix.drawing.IDrawingSessionFactory drawingSessionFactory = singleton2.allocateDrawingSessionFactory();
+				ISerializedWorkspace serializedWorkspace = repositoryContext.getSerializedWorkspace(version, true);
+				ClientContext clientContext = ClientContext.getSingleton();
+				com.renvonix.drawing.IDrawingSessionFactory drawingSessionFactory = clientContext.allocateDrawingSessionFactory();
 				// The drawing profile prototype must be in the user profile before the session is
 				// created.
 				this.initializeDWGProfile();
-				com.renvonix.drawing.IDrawingSession drawingSession = drawingSessionFactory.newRepositorySession(singleton2.getUserContext(), version, serializedWorkspace, null);
+				com.renvonix.drawing.IDrawingSession drawingSession = drawingSessionFactory.newRepositorySession(clientContext.getUserContext(), version, serializedWorkspace, null);
 				// Points each referenced design version at its latest version and refreshes, so
 				// the drawing opens against current data.
 				ClientShell.createDesignVersionMapWithLatestVersions(drawingSession);
 				drawingSession.updateAllVersions();
-				ClientShell singleton3 = CommandCenter.getSingleton();
+				ClientShell clientShell = CommandCenter.getSingleton();
 				// With no shell there is no editor to wait for, so the session is returned without
 				// launching.
-				if (singleton3 != null)
+				if (clientShell != null)
 				{
-					singleton3.launchDrawingEditorOnExistingSession(drawingSession.getBusyBodyContext(), drawingSession, false, true, this.callback);
+					clientShell.launchDrawingEditorOnExistingSession(drawingSession.getBusyBodyContext(), drawingSession, false, true, this.callback);
 					this.waitForClientUpdate();
 				}
 				result = drawingSession;
@@ -306,19 +306,19 @@ namespace com.renvonix.automation
 			com.renvonix.BOM.IBOMTableSession result;
 			try
 			{
-				ClientContext singleton = ClientContext.getSingleton();
-				RepositoryContext singleton2 = RepositoryContext.getSingleton();
-				ISerializedWorkspace serializedWorkspace = singleton2.getSerializedWorkspace(version, true);
-				com.renvonix.BOM.IBOMTableSessionFactory bOMTableSessionFactory = singleton.allocateBOMTableSessionFactory();
+				ClientContext clientContext = ClientContext.getSingleton();
+				RepositoryContext repositoryContext = RepositoryContext.getSingleton();
+				ISerializedWorkspace serializedWorkspace = repositoryContext.getSerializedWorkspace(version, true);
+				com.renvonix.BOM.IBOMTableSessionFactory bOMTableSessionFactory = clientContext.allocateBOMTableSessionFactory();
 				// Ensures the BOM profile prototype exists before the session uses the profile.
 				this.initializeBOMProfile();
-				com.renvonix.BOM.IBOMTableSession bOMTableSession = bOMTableSessionFactory.newRepositorySession(singleton.getUserContext(), version, serializedWorkspace, null, null);
+				com.renvonix.BOM.IBOMTableSession bOMTableSession = bOMTableSessionFactory.newRepositorySession(clientContext.getUserContext(), version, serializedWorkspace, null, null);
 				ClientShell.createDesignVersionMapWithLatestVersions(bOMTableSession);
 				bOMTableSession.updateAllVersions();
-				ClientShell singleton3 = CommandCenter.getSingleton();
-				if (singleton3 != null)
+				ClientShell clientShell = CommandCenter.getSingleton();
+				if (clientShell != null)
 				{
-					singleton3.launchBOMEditorOnExistingSession(bOMTableSession.getBusyBodyContext(), bOMTableSession, false, true, true, this.callback);
+					clientShell.launchBOMEditorOnExistingSession(bOMTableSession.getBusyBodyContext(), bOMTableSession, false, true, true, this.callback);
 					this.waitForClientUpdate();
 				}
 				result = bOMTableSession;
@@ -351,7 +351,7 @@ namespace com.renvonix.automation
 		}
 		public virtual com.renvonix.engineering.IEngineeringSession importDWGorDXFFile(System.String filePath, int OverrideUnit, bool maintainProjection, bool openEditor)
 		{
-			ClientContext singleton = ClientContext.getSingleton();
+			ClientContext clientContext = ClientContext.getSingleton();
 			System.String fileExtension = FileHelper.getFileExtension(filePath);
 			int value = -1;
 			// Values of 0 or below, and 1, mean no override; the unit is then read from the file.
@@ -393,7 +393,7 @@ namespace com.renvonix.automation
 			{
 				// The unit stored in the file is read even when an override is given, but then it
 				// is not used.
-				int acadUnit = singleton.getClientDrawingSessionFactory().getAcadUnit(filePath);
+				int acadUnit = clientContext.getClientDrawingSessionFactory().getAcadUnit(filePath);
 				if (value < 0)
 				{
 					// A stored unit outside 0 to 5 falls back to 1.
@@ -422,32 +422,32 @@ namespace com.renvonix.automation
 				// viewport projection kept; applyImportOptions and root are ignored for them.
 				return this.importDWGorDXFFile(filePath, 1, true, openEditor);
 			}
-			ClientShell singleton = CommandCenter.getSingleton();
+			ClientShell clientShell = CommandCenter.getSingleton();
 			// The interactive import is used only when there is a shell, options are wanted and an
 			// editor will be opened; otherwise the headless mediator import below is used.
-			if (singleton != null && applyImportOptions && openEditor)
+			if (clientShell != null && applyImportOptions && openEditor)
 			{
 				try
 				{
 					// Defaults to the shell itself as the parent browser, and uses the browser of
 					// the topmost session's current version when there is one.
-					com.renvonix.ui.StandardBrowser standardBrowser = singleton;
+					com.renvonix.ui.StandardBrowser standardBrowser = clientShell;
 					RenvonixSession renvonixSession = (RenvonixSession)root.get_TopmostSession();
 					if (renvonixSession != null)
 					{
 						com.renvonix.engineering.IEngineeringSession engineeringSession = renvonixSession.getEngineeringSession();
 						if (engineeringSession != null)
 						{
-							standardBrowser = singleton.getBrowserForVersion(engineeringSession.getEngineeringWorkspace().getCurrentVersion());
+							standardBrowser = clientShell.getBrowserForVersion(engineeringSession.getEngineeringWorkspace().getCurrentVersion());
 						}
 					}
 					NetRenvonix.Out @out = new NetRenvonix.Out();
-					System.String[] array = new System.String[1];
+					System.String[] warningMessage = new System.String[1];
 					IBusyBodyContextObject busyBodyContextObject = standardBrowser.getBusyBodyContextObject();
 					// Registering the callback lets the interactive import signal completion so
 					// the wait below can end.
 					com.renvonix.engineering.app.ImportFileHelper.setImportCallback(this.callback);
-					if (com.renvonix.engineering.app.ImportFileHelper.importFile(standardBrowser, singleton, filePath, null, @out, array, busyBodyContextObject, false))
+					if (com.renvonix.engineering.app.ImportFileHelper.importFile(standardBrowser, clientShell, filePath, null, @out, warningMessage, busyBodyContextObject, false))
 					{
 						this.waitForClientUpdate();
 						com.renvonix.engineering.app.EngineeringBrowser engineeringBrowser = (com.renvonix.engineering.app.EngineeringBrowser)this.callback.getBrowser();
@@ -487,24 +487,24 @@ namespace com.renvonix.automation
 			{
 				NetRenvonix.Out @out = new NetRenvonix.Out();
 				NetRenvonix.RemoteFile remoteFile = new NetRenvonix.RemoteFile(new java.io.File(filePath), true, true);
-				ClientContext singleton = ClientContext.getSingleton();
+				ClientContext clientContext = ClientContext.getSingleton();
 				// With no options, a default set is used with healing turned off.
 				if (importFileOptions == null)
 				{
 					importFileOptions = new com.renvonix.engineering.ImportFileOperationOptions();
 					importFileOptions.setHealOnImport(false);
 				}
-				com.renvonix.engineering.IEngineeringSession engineeringSession = new com.renvonix.engineering.ImportFileMediator(singleton.getUserContext(), singleton.getUserProfile(), singleton.getClientDesignSessionFactory(), singleton.getClientDrawingSessionFactory(), null).importFile(remoteFile, importFileOptions, @out);
+				com.renvonix.engineering.IEngineeringSession engineeringSession = new com.renvonix.engineering.ImportFileMediator(clientContext.getUserContext(), clientContext.getUserProfile(), clientContext.getClientDesignSessionFactory(), clientContext.getClientDrawingSessionFactory(), null).importFile(remoteFile, importFileOptions, @out);
 				if (openEditor)
 				{
 					// The same flag controls both editing and save-on-exit, so a sheet-metal part
 					// without a licence opens with neither.
-					bool flag = true;
+					bool allowEditing = true;
 					if (this.isSheetMetalSession(engineeringSession) && !RenvonixAPIHelper.checkLicense(true))
 					{
-						flag = false;
+						allowEditing = false;
 					}
-					this.launchEditorForExistingSession(engineeringSession, false, flag, flag);
+					this.launchEditorForExistingSession(engineeringSession, false, allowEditing, allowEditing);
 				}
 				return engineeringSession;
 			}
@@ -519,33 +519,33 @@ namespace com.renvonix.automation
 		{
 			try
 			{
-				SerializableImage[] array = com.renvonix.engineering.ImportFileMediator.importImages(imageFileNames);
+				SerializableImage[] images = com.renvonix.engineering.ImportFileMediator.importImages(imageFileNames);
 				this.initializeDrawingProfile();
 				com.renvonix.drawing.client.DrawingContext drawingContext = new com.renvonix.drawing.client.DrawingContext();
 				System.String name = null;
 				// Only a single image names the drawing; with several images the name stays null.
-				if (array.Length == 1)
+				if (images.Length == 1)
 				{
-					name = array[0].getName();
+					name = images[0].getName();
 				}
 				drawingContext.setEmptyDrawing(name, null, 1.0, 1.0);
-				// This null check comes after array.Length has already been read above.
-				if (array != null)
+				// This null check comes after images.Length has already been read above.
+				if (images != null)
 				{
 					// Sorted by name, so sheets are created in name order.
-					com.fenvovio.jgl.Array array2 = new com.fenvovio.jgl.Array(array);
-					com.fenvovio.jgl.algorithms.Sorting.sort(array2, new RenvonixAPIHelper.ImageNameComparator(this));
-					int num = 0;
-					for (int i = 0; i < array2.size(); i++)
+					com.fenvovio.jgl.Array sortedImages = new com.fenvovio.jgl.Array(images);
+					com.fenvovio.jgl.algorithms.Sorting.sort(sortedImages, new RenvonixAPIHelper.ImageNameComparator(this));
+					int imageCount = 0;
+					for (int i = 0; i < sortedImages.size(); i++)
 					{
-						SerializableImage serializableImage = (SerializableImage)array2.at(i);
+						SerializableImage serializableImage = (SerializableImage)sortedImages.at(i);
 						if (serializableImage != null)
 						{
-							num++;
+							imageCount++;
 							// The first image reuses the empty drawing's existing sheet by
 							// renaming it; each later one gets a new sheet, which is made active
 							// so that the image is added to it.
-							if (num == 1)
+							if (imageCount == 1)
 							{
 								IDrawingSheet activeDrawingSheet = drawingContext.getActiveDrawingSheet();
 								((com.renvonix.engineering.IEngineeringSessionReplicated)drawingContext.getSession()).setName(activeDrawingSheet, serializableImage.getName());
@@ -553,15 +553,15 @@ namespace com.renvonix.automation
 							else
 							{
 								((com.renvonix.drawing.IDrawingSessionReplicated)drawingContext.getSession()).newEmptySheet(serializableImage.getName(), null, 0, false, new com.fenvovio.jgl.Array(), 1.0, 1.0, null, ClientContext.getSingleton().getUserContext(), com.renvonix.geometry.ExtentUV.EMPTY_UV, false, true);
-								// num counts non-null images only, so num - 1 is the new sheet's
+								// imageCount counts non-null images only, so imageCount - 1 is the new sheet's
 								// index even when null entries were skipped.
-								drawingContext.getSession().setActiveSheetByIndex(num - 1);
+								drawingContext.getSession().setActiveSheetByIndex(imageCount - 1);
 							}
 							((com.renvonix.drawing.IDrawingSessionReplicated)drawingContext.getSession()).addImage(serializableImage, com.renvonix.geometry.PointUV.ORIGIN_UV);
 						}
 					}
 					// After several sheets were added, the first sheet is made active again.
-					if (num > 1)
+					if (imageCount > 1)
 					{
 						drawingContext.getSession().setActiveSheetByIndex(0);
 					}
@@ -629,25 +629,25 @@ namespace com.renvonix.automation
 				{
 					RenvonixAPIHelper.checkSMLicenseAndThrowEx();
 				}
-				ClientContext singleton = ClientContext.getSingleton();
-				UserContext userContext = singleton.getUserContext();
-				com.renvonix.design.IDesignSessionFactory designSessionFactory = singleton.allocateDesignSessionFactory();
+				ClientContext clientContext = ClientContext.getSingleton();
+				UserContext userContext = clientContext.getUserContext();
+				com.renvonix.design.IDesignSessionFactory designSessionFactory = clientContext.allocateDesignSessionFactory();
 				IDesignSession designSession = null;
 				this.initializeDesignProfile();
 				if (isAssembly)
 				{
-					designSession = designSessionFactory.newEmptyAssemblySession(userContext, singleton.getUserProfile(), name, null);
+					designSession = designSessionFactory.newEmptyAssemblySession(userContext, clientContext.getUserProfile(), name, null);
 				}
 				else
 				{
-					designSession = designSessionFactory.newEmptyPartSession(userContext, singleton.getUserProfile(), name, isSheetMetal, null);
+					designSession = designSessionFactory.newEmptyPartSession(userContext, clientContext.getUserProfile(), name, isSheetMetal, null);
 				}
 				if (designSession != null)
 				{
-					ClientShell singleton2 = CommandCenter.getSingleton();
-					if (singleton2 != null)
+					ClientShell clientShell = CommandCenter.getSingleton();
+					if (clientShell != null)
 					{
-						singleton2.launchDesignEditorOnExistingSession(designSession.getBusyBodyContext(), designSession, false, true, true, this.callback);
+						clientShell.launchDesignEditorOnExistingSession(designSession.getBusyBodyContext(), designSession, false, true, true, this.callback);
 						this.waitForClientUpdate();
 					}
 					result = designSession;
@@ -700,14 +700,14 @@ namespace com.renvonix.automation
 			// The marker is taken before waiting so that only a signal raised after this point
 			// ends the wait; a signal raised before the call is not counted.
 			int eventMarker = this.clientUpdateNotifier.getEventMarker();
-			int num = -1;
-			while (num == -1)
+			int eventResult = -1;
+			while (eventResult == -1)
 			{
 				// Waits in 500 ms slices and pumps the message loop between them, so a GUI load on
 				// this thread can still progress; it returns only after a signal later than the
 				// marker, and has no overall timeout.
-				num = this.clientUpdateNotifier.waitForEvent(eventMarker, 500L);
-				if (num == -1)
+				eventResult = this.clientUpdateNotifier.waitForEvent(eventMarker, 500L);
+				if (eventResult == -1)
 				{
 					Application.doEvents();
 				}
@@ -716,35 +716,35 @@ namespace com.renvonix.automation
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		private com.renvonix.engineering.IEngineeringSession openFileInGUI(System.String filePath)
 		{
-			ClientShell singleton = CommandCenter.getSingleton();
-			if (singleton != null)
+			ClientShell clientShell = CommandCenter.getSingleton();
+			if (clientShell != null)
 			{
 				try
 				{
 				System.String extension = File.getExtension(filePath);
 				int renvonixFileTypeFromExtension = RepositoryReference.getRenvonixFileTypeFromExtension(extension);
-				ClientContext singleton2 = ClientContext.getSingleton();
-				UserContext userContext = singleton2.getUserContext();
+				ClientContext clientContext = ClientContext.getSingleton();
+				UserContext userContext = clientContext.getUserContext();
 				RepositoryReference repositoryReference = RepositoryReference.createReferenceFromFilePath(filePath);
 				RepositoryIdentifier repositoryIdentifier = repositoryReference.getRepositoryIdentifier();
-				IRepository repository = RepositoryProviderManager.getSingleton().getRepository(singleton2.getUserContext(), repositoryIdentifier);
+				IRepository repository = RepositoryProviderManager.getSingleton().getRepository(clientContext.getUserContext(), repositoryIdentifier);
 				ReferenceParser referenceParser = new ReferenceParser(repositoryReference.getItemReference());
 				// Resolves the file path to a repository item and its current version, so the
 				// editor opens the latest version instead of a specific one.
 				RepositoryReference repositoryReference2 = repository.doesItemExist(userContext, referenceParser.getFolderReference(), referenceParser.getItemName(), renvonixFileTypeFromExtension);
 				ItemThumbnail item = repository.getItem(userContext, repositoryReference2);
 				RepositoryVersionReference repositoryVersionReference = new RepositoryVersionReference(repositoryReference2, item.getCurrentVersionID());
-				com.renvonix.ui.StandardBrowser standardBrowser = singleton.findIfFileIsOpen(repositoryVersionReference);
+				com.renvonix.ui.StandardBrowser standardBrowser = clientShell.findIfFileIsOpen(repositoryVersionReference);
 				// For a file that is already open, the existing browser is shown and the wait is
 				// signalled at once, since no load event will arrive for it.
 				if (standardBrowser == null)
 				{
-					singleton.launchEditor(this.getActiveBusyBodyContextObject(), repositoryVersionReference, true, true, this.callback);
+					clientShell.launchEditor(this.getActiveBusyBodyContextObject(), repositoryVersionReference, true, true, this.callback);
 				}
 				else
 				{
 					this.callback.setBrowser(standardBrowser);
-					singleton.showBrowser(standardBrowser);
+					clientShell.showBrowser(standardBrowser);
 					this.notifyOnClientUpdate();
 				}
 				}
@@ -764,11 +764,11 @@ namespace com.renvonix.automation
 		/// </summary>
 		private IBusyBodyContextObject getActiveBusyBodyContextObject()
 		{
-			ClientShell singleton = CommandCenter.getSingleton();
+			ClientShell clientShell = CommandCenter.getSingleton();
 			IBusyBodyContextObject busyBodyContextObject = null;
-			if (singleton != null)
+			if (clientShell != null)
 			{
-				Sequence browsers = singleton.getBrowsers();
+				Sequence browsers = clientShell.getBrowsers();
 				java.util.Enumeration enumeration = browsers.elements();
 				int foregroundWindow = com.ms.win32.User32.GetForegroundWindow();
 				while (enumeration.hasMoreElements())
@@ -782,7 +782,7 @@ namespace com.renvonix.automation
 				}
 				if (busyBodyContextObject == null)
 				{
-					busyBodyContextObject = singleton.getBusyBodyContextObject();
+					busyBodyContextObject = clientShell.getBusyBodyContextObject();
 				}
 			}
 			return busyBodyContextObject;
@@ -802,25 +802,25 @@ namespace com.renvonix.automation
 			// missing property and any other value throw different custom exceptions.
 			java.lang.Integer integer = (java.lang.Integer) workspace.getProperty("secureObjectType");
 			IBusyBodyContextObject busyBodyContextObject = null;
-			ClientShell singleton = CommandCenter.getSingleton();
+			ClientShell clientShell = CommandCenter.getSingleton();
 			busyBodyContextObject = this.getActiveBusyBodyContextObject();
 			if (integer != null)
 			{
-				int num = integer.intValue();
-				if (num == 4)
+				int secureObjectType = integer.intValue();
+				if (secureObjectType == 4)
 				{
-					if (singleton != null)
+					if (clientShell != null)
 					{
-						singleton.launchDrawingEditorOnExistingSession(busyBodyContextObject, (com.renvonix.drawing.IDrawingSession) session, refresh, canEdit, this.callback);
+						clientShell.launchDrawingEditorOnExistingSession(busyBodyContextObject, (com.renvonix.drawing.IDrawingSession) session, refresh, canEdit, this.callback);
 						this.waitForClientUpdate();
 						return;
 					}
 				}
-				else if (num == 2)
+				else if (secureObjectType == 2)
 				{
-					if (singleton != null)
+					if (clientShell != null)
 					{
-						singleton.launchDesignEditorOnExistingSession(busyBodyContextObject, (IDesignSession) session, refresh, canEdit, saveOnExit, this.callback);
+						clientShell.launchDesignEditorOnExistingSession(busyBodyContextObject, (IDesignSession) session, refresh, canEdit, saveOnExit, this.callback);
 						this.waitForClientUpdate();
 						return;
 					}
@@ -851,10 +851,10 @@ namespace com.renvonix.automation
 			bool isValid = licenseKey != null && licenseKey.isLicenseValidNow();
 			if (isValid)
 			{
-				ClientContext singleton = ClientContext.getSingleton();
-				if (singleton != null && mayUseSheetMetal)
+				ClientContext clientContext = ClientContext.getSingleton();
+				if (clientContext != null && mayUseSheetMetal)
 				{
-					value = singleton.mayUseSheetMetal();
+					value = clientContext.mayUseSheetMetal();
 				}
 			}
 			bool value2 = isValid && value;

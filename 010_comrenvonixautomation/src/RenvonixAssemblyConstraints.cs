@@ -97,11 +97,11 @@ namespace com.renvonix.automation
 							throw ExceptionMap.getSingleton().getCustomException(-2147220986);
 						}
 
-						object obj = null;
+						object constraint = null;
 						try
 						{
-							obj = allConstraints.at(index);
-							IDesignMating data = (IDesignMating) obj;
+							constraint = allConstraints.at(index);
+							IDesignMating data = (IDesignMating) constraint;
 							IADAssemblyConstraint rc = (RenvonixAssemblyConstraint) this.session.getAutomationWrapper(data);
 							return rc;
 						}
@@ -157,15 +157,15 @@ namespace com.renvonix.automation
 		{
 			try
 			{
-				com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Array constraintWrappers = new com.fenvovio.jgl.Array();
 				java.util.Enumeration enumeration = allConstraints.elements();
 				while (enumeration.hasMoreElements())
 				{
 					IDesignMating mating = (IDesignMating) enumeration.nextElement();
-					array.add(this.session.getAutomationWrapper(mating));
+					constraintWrappers.add(this.session.getAutomationWrapper(mating));
 				}
 
-				EnumVariant rc = new EnumVariant(array);
+				EnumVariant rc = new EnumVariant(constraintWrappers);
 				return rc;
 			}
 			catch(System.Exception ex)

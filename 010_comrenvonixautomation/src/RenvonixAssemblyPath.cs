@@ -179,14 +179,14 @@ namespace com.renvonix.automation
 
 		private EnumVariant getAutoEnum()
 		{
-				com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Array occurrenceList = new com.fenvovio.jgl.Array();
 				Enumeration enumeration = occurrences.elements();
 				while (enumeration.hasMoreElements())
 				{
-					array.add(enumeration.nextElement());
+					occurrenceList.add(enumeration.nextElement());
 				}
 
-				EnumVariant rc = new EnumVariant(array);
+				EnumVariant rc = new EnumVariant(occurrenceList);
                 return rc;
 		}
 		int ValreVo.IADAssemblyPath.Count { get { return get_Count(); } }

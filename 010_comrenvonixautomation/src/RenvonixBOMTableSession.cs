@@ -56,7 +56,7 @@ namespace com.renvonix.automation
 		public virtual void ExportBOM(string targetFilename, bool includeHiddenRows)
 		{
 			// Passed unchanged to copyFile as its last argument.
-			bool flag = true;
+			bool overWrite = true;
 			try
 			{
 				if (isSessionValid())
@@ -70,11 +70,11 @@ namespace com.renvonix.automation
 					}
 					// The export is written to a temporary file first and then copied to the
 					// target. If the export throws, the copy is skipped.
-					string str = getTempFileNameWithSameExtn(targetFilename, null, "export");
-					((com.renvonix.BOM.IBOMTableSession)session).getBOMTableWorkspace().exportToCSVFile(str, includeHiddenRows);
+					string tempFileName = getTempFileNameWithSameExtn(targetFilename, null, "export");
+					((com.renvonix.BOM.IBOMTableSession)session).getBOMTableWorkspace().exportToCSVFile(tempFileName, includeHiddenRows);
 					// The third argument is true here. Any failure is routed to ExceptionMap
 					// below, not thrown raw.
-					copyFile(str, targetFilename, true, flag);
+					copyFile(tempFileName, targetFilename, true, overWrite);
 				}
 			}
 			catch (Exception throwable)

@@ -71,16 +71,16 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual int get_Count()
 		{
-			int num;
+			int bodyCount;
 			if (bodies == null)
 			{
-				num = 0;
+				bodyCount = 0;
 			}
 			else
 			{
-				num = bodies.size();
+				bodyCount = bodies.size();
 			}
-			return num;
+			return bodyCount;
 		}
 
 		public virtual ValreVo.DIEnum get_Enum()
@@ -132,13 +132,13 @@ namespace com.renvonix.automation
 		/// </summary>
 		private EnumVariant getAutoEnum()
 		{
-			com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Array bodyWrappers = new com.fenvovio.jgl.Array();
 			java.util.Enumeration enumeration = bodies.elements();
 			while (enumeration.hasMoreElements())
 			{
-				array.add(session.getAutomationWrapper(enumeration.nextElement()));
+				bodyWrappers.add(session.getAutomationWrapper(enumeration.nextElement()));
 			}
-			return new EnumVariant(array);
+			return new EnumVariant(bodyWrappers);
 		}
 
 		/// <summary>

@@ -57,8 +57,8 @@ namespace com.renvonix.automation {
       java.util.Enumeration enum_ = figures.elements();
       while (enum_.hasMoreElements())
       {
-        object obj = enum_.nextElement();
-        RenvonixOwnedSketchFigure fig = createOwnedFigure((com.renvonix.geometry.FigureUV)obj);
+        object figure = enum_.nextElement();
+        RenvonixOwnedSketchFigure fig = createOwnedFigure((com.renvonix.geometry.FigureUV)figure);
         arrayList.Add(fig);
       }
       return arrayList.GetEnumerator();
@@ -98,8 +98,8 @@ namespace com.renvonix.automation {
             {
               try
               {
-                object obj = this.figures.at((int)i);
-                RenvonixOwnedSketchFigure fig = createOwnedFigure((FigureUV)obj);
+                object figure = this.figures.at((int)i);
+                RenvonixOwnedSketchFigure fig = createOwnedFigure((FigureUV)figure);
                 return fig;
               }
               catch(System.Exception e_)
@@ -156,8 +156,8 @@ namespace com.renvonix.automation {
         java.util.Enumeration enum_ = figures.elements();
         while (enum_.hasMoreElements())
         {
-          object obj = enum_.nextElement();
-          RenvonixOwnedSketchFigure fig = createOwnedFigure((com.renvonix.geometry.FigureUV)obj);
+          object figure = enum_.nextElement();
+          RenvonixOwnedSketchFigure fig = createOwnedFigure((com.renvonix.geometry.FigureUV)figure);
           arrayFigs.add(fig);
         }
         return new EnumVariant(arrayFigs);

@@ -76,13 +76,13 @@ namespace com.renvonix.automation
 			{
 				// One-element arrays carry the values in and out, since the edge reports its
 				// results through array slots.
-				double[] array = new double[1];
-				double[] array2 = new double[1];
-				array[0] = uMin;
-				array2[0] = uMax;
-				this.getEdge().getCurveParameterExtents(array, array2);
-				uMin = array[0];
-				uMax = array2[0];
+				double[] uMinSlot = new double[1];
+				double[] uMaxSlot = new double[1];
+				uMinSlot[0] = uMin;
+				uMaxSlot[0] = uMax;
+				this.getEdge().getCurveParameterExtents(uMinSlot, uMaxSlot);
+				uMin = uMinSlot[0];
+				uMax = uMaxSlot[0];
 			}
 		}
 
@@ -97,22 +97,22 @@ namespace com.renvonix.automation
 			{
 				if (this.isObjectValid())
 				{
-					int[] array = new int[1];
-					int[] array2 = new int[1];
-					int[] array3 = new int[1];
-					bool[] array4 = new bool[1];
-					bool[] array5 = new bool[1];
-					bool[] array6 = new bool[1];
-					bool[] array7 = new bool[1];
+					int[] orderSlot = new int[1];
+					int[] numPolesSlot = new int[1];
+					int[] numKnotsSlot = new int[1];
+					bool[] isRationalSlot = new bool[1];
+					bool[] isClosedSlot = new bool[1];
+					bool[] isPlanarSlot = new bool[1];
+					bool[] isPeriodicSlot = new bool[1];
 					// The out slots are passed in the edge's own argument order, which is not the
 					// order of this method's parameters.
-					this.getEdge().getBsplineCurveDefinition(array, array2, array3, array4, array5, array7, array6);
-					order = array[0];
-					numPoles = array2[0];
-					numKnots = array3[0];
-					isRational = array4[0];
-					isClosed = array5[0];
-					isPlanar = array6[0];
+					this.getEdge().getBsplineCurveDefinition(orderSlot, numPolesSlot, numKnotsSlot, isRationalSlot, isClosedSlot, isPeriodicSlot, isPlanarSlot);
+					order = orderSlot[0];
+					numPoles = numPolesSlot[0];
+					numKnots = numKnotsSlot[0];
+					isRational = isRationalSlot[0];
+					isClosed = isClosedSlot[0];
+					isPlanar = isPlanarSlot[0];
 					// Cached for GetData, which skips weights unless this flag is true.
 					this.isRational = isRational;
 				}
@@ -142,28 +142,28 @@ namespace com.renvonix.automation
 					var safeArray2 = new SafeArray(5, knotVector.GetLength(0));
 					var safeArray3 = new SafeArray(5, pWeights == null ? 0 : pWeights.GetLength(0));
 					this.getEdge().getBsplineCurveData(safeArray, safeArray2, safeArray3);
-					var array = safeArray3.toDoubleArray();
-					var array2 = safeArray.toDoubleArray();
-					var array3 = safeArray2.toDoubleArray();
-					int num = 0;
-					if (pPoles != null && array2 != null)
+					var weightValues = safeArray3.toDoubleArray();
+					var poleValues = safeArray.toDoubleArray();
+					var knotValues = safeArray2.toDoubleArray();
+					int valueCount = 0;
+					if (pPoles != null && poleValues != null)
 					{
-						num = array2.Length;
-						if (pPoles != null && num - 1 == pPoles.GetUpperBound(0))
+						valueCount = poleValues.Length;
+						if (pPoles != null && valueCount - 1 == pPoles.GetUpperBound(0))
 						{
-							pPoles = array2;
+							pPoles = poleValues;
 						}
 						else
 						{
 							throw ExceptionMap.getSingleton().getCustomException(-2147220913);
 						}
 					}
-					if (knotVector != null && array3 != null)
+					if (knotVector != null && knotValues != null)
 					{
-						num = array3.Length;
-						if (knotVector != null && num - 1 == knotVector.GetUpperBound(0))
+						valueCount = knotValues.Length;
+						if (knotVector != null && valueCount - 1 == knotVector.GetUpperBound(0))
 						{
-							knotVector = array3;
+							knotVector = knotValues;
 						}
 						else
 						{
@@ -172,12 +172,12 @@ namespace com.renvonix.automation
 					}
 					// Weights are copied back only for curves that the last GetDefinition call
 					// reported as rational.
-					if (this.isRational == flag && pWeights != null && array != null)
+					if (this.isRational == flag && pWeights != null && weightValues != null)
 					{
-						num = array.Length;
-						if (pWeights != null && num - 1 == pWeights.GetUpperBound(0))
+						valueCount = weightValues.Length;
+						if (pWeights != null && valueCount - 1 == pWeights.GetUpperBound(0))
 						{
-							pWeights = array;
+							pWeights = weightValues;
 						}
 						else
 						{

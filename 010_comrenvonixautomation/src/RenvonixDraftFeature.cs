@@ -137,11 +137,11 @@ namespace com.renvonix.automation
 					com.fenvovio.jgl.ForwardIterator e = faces.start();
 					while (e.hasMoreElements())
 					{
-						System.Object obj = e.get();
+						System.Object faceItem = e.get();
 						// Items that are not faces are skipped silently.
-						if (obj is com.renvonix.topology.IFace)
+						if (faceItem is com.renvonix.topology.IFace)
 						{
-							RenvonixFace face = (RenvonixFace) session.getAutomationWrapper((com.renvonix.topology.IFace) obj);
+							RenvonixFace face = (RenvonixFace) session.getAutomationWrapper((com.renvonix.topology.IFace) faceItem);
 							objectCollector.Add(face);
 						}
 						e.advance();

@@ -183,7 +183,7 @@ namespace com.renvonix.automation
 				System.Array ret = null;
 				if (isObjectValid())
 				{
-					String str = edge.getFullAutograph();
+					String keyText = edge.getFullAutograph();
 					// Body edges get "-1" as prefix, surface edges their state ID, so the key
 					// reads "<prefix>_<autograph>", e.g. "-1_" followed by the autograph.
 					String firstPart = "-1";
@@ -192,8 +192,8 @@ namespace com.renvonix.automation
 						firstPart = StringImpl.valueOf(edge.getStateID());
 					}
 					
-					str = firstPart + "_" + str;
-					ItemKey key = new ItemKey(6, str);
+					keyText = firstPart + "_" + keyText;
+					ItemKey key = new ItemKey(6, keyText);
 					sbyte[] bcArray = key.toCompressedByteArray();
 					byte[] btArray = null;
 					// The signed bytes are converted to unsigned so the key crosses COM as a byte

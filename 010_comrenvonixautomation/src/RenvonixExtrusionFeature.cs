@@ -41,18 +41,18 @@ namespace com.renvonix.automation
 			get
 			{
 				RenvonixExtrusionFeature renvonixExtrusionFeature = this;
-				bool flag;
+				bool isCutout;
 				// Only operator code 1 counts as a cut-out; any other code reports false. A null
 				// operation from an invalid object throws here, since this getter has no catch.
 				if (((com.renvonix.design.IBooleanProducer)renvonixExtrusionFeature.getOperation()).getOperator().operationCode == 1)
 				{
-					flag = true;
+					isCutout = true;
 				}
 				else
 				{
-					flag = false;
+					isCutout = false;
 				}
-				return flag;
+				return isCutout;
 			}
 		}
 
@@ -128,7 +128,7 @@ namespace com.renvonix.automation
 			get
 			{
 				RenvonixExtrusionFeature renvonixExtrusionFeature = this;
-				bool flag;
+				bool isOutward;
 				// With no draft the answer is false, so false means either inward draft or none at
 				// all.
 				if (DraftParameter != null)
@@ -137,25 +137,25 @@ namespace com.renvonix.automation
 					// degrees gives false while 0 gives true.
 					if (((com.renvonix.parametrics.IParameter)((com.renvonix.design.IDraftAngleProducer)renvonixExtrusionFeature.getOperation()).getDraftAngle()).getDoubleValue() < 0.0)
 					{
-						flag = false;
+						isOutward = false;
 					}
 					else
 					{
-						flag = true;
+						isOutward = true;
 					}
 				}
 				else
 				{
-					flag = false;
+					isOutward = false;
 				}
-				return flag;
+				return isOutward;
 			}
 			set
 			{
 				// The draft is changed only by reversing the sign of the existing angle, so
 				// setting a direction never changes its size and does nothing when there is no
 				// draft.
-				bool flag = true;
+				bool outward = true;
 				com.renvonix.engineering.IEngineeringSession engineeringSession = session.getEngineeringSession();
 				com.renvonix.parametrics.IAngleParameter angleParameter = (com.renvonix.parametrics.IAngleParameter)((com.renvonix.design.IDraftAngleProducer)this.getOperation()).getDraftAngle();
 				if (angleParameter != null)
@@ -164,7 +164,7 @@ namespace com.renvonix.automation
 					{
 						// Reverse only when the current direction differs from the requested one;
 						// reversing again would flip it back.
-						if (value == flag)
+						if (value == outward)
 						{
 							if (!IsOutwardDraft)
 							{
@@ -198,9 +198,9 @@ namespace com.renvonix.automation
 				ValreVo.ADPartFeatureEndCondition adpartFeatureEndCondition = (ValreVo.ADPartFeatureEndCondition)(-1);
 				// Checks run in this order and the first matching interface wins, so a condition
 				// that implements several reports the earliest one.
-				bool flag = boundaryCondition is com.renvonix.design.IBlindEndCondition;
+				bool isBlind = boundaryCondition is com.renvonix.design.IBlindEndCondition;
 
-				if (flag)
+				if (isBlind)
 				{
 					adpartFeatureEndCondition = ValreVo.ADPartFeatureEndCondition.ADPartFeatureEndConditionBlind;
 				}
@@ -242,7 +242,7 @@ namespace com.renvonix.automation
 			{
 				RenvonixExtrusionFeature renvonixExtrusionFeature = this;
 				com.renvonix.design.IBoundaryCondition boundaryCondition = ((com.renvonix.design.IBoundaryConditionProducer)renvonixExtrusionFeature.getOperation()).getBoundaryCondition();
-				object obj = null;
+				object targetWrapper = null;
 				com.renvonix.design.IDesignMember designMember = null;
 				RenvonixTargetProxy renvonixTargetProxy = null;
 				RenvonixOccurrence renvonixOccurrence = null;
@@ -250,33 +250,33 @@ namespace com.renvonix.automation
 				{
 					// Only offset-from-location conditions have a target; every other type returns
 					// null.
-					bool flag = boundaryCondition is com.renvonix.design.IOffsetTopologyEndCondition;
-					if (flag)
+					bool isOffsetTopology = boundaryCondition is com.renvonix.design.IOffsetTopologyEndCondition;
+					if (isOffsetTopology)
 					{
 						com.renvonix.net.IRemote topologyTarget = ((com.renvonix.design.IOffsetTopologyEndCondition)boundaryCondition).getTopologyTarget();
 						// A target that is not a face is treated as a design plane; anything else
 						// fails the cast and ends in the catch.
-						bool flag2 = topologyTarget is com.renvonix.topology.IFace;
-						if (flag2)
+						bool isFace = topologyTarget is com.renvonix.topology.IFace;
+						if (isFace)
 						{
-							obj = (RenvonixFace)session.getAutomationWrapper(topologyTarget);
+							targetWrapper = (RenvonixFace)session.getAutomationWrapper(topologyTarget);
 						}
 						else
 						{
-							obj = (ObnoFenPlane)session.getAutomationWrapper(topologyTarget);
+							targetWrapper = (ObnoFenPlane)session.getAutomationWrapper(topologyTarget);
 						}
 						designMember = ((com.renvonix.design.IOffsetTopologyEndCondition)boundaryCondition).getTopologyMember();
 						// The occurrence is filled only when the target comes from another design
 						// member; otherwise the proxy holds a null occurrence.
-						bool flag3 = designMember != null;
-						if (flag3)
+						bool hasDesignMember = designMember != null;
+						if (hasDesignMember)
 						{
 							com.renvonix.design.IDesignInclusion inclusion = ((com.renvonix.design.IMember)designMember).getInclusion();
 							com.renvonix.engineering.IEngineeringSession designSession = ((com.renvonix.design.IDesignComponent)inclusion).getOwner().getDesignSession();
 							RenvonixAssemblySession renvonixAssemblySession = (RenvonixAssemblySession)root.getSessionWrapper(designSession);
 							renvonixOccurrence = renvonixAssemblySession.getOccurrenceForMember(designMember);
 						}
-						renvonixTargetProxy = new RenvonixTargetProxy(renvonixOccurrence, obj);
+						renvonixTargetProxy = new RenvonixTargetProxy(renvonixOccurrence, targetWrapper);
 					}
 				}
 				catch (Exception exception)
@@ -345,15 +345,15 @@ namespace com.renvonix.automation
 			{
 				RenvonixExtrusionFeature renvonixExtrusionFeature = this;
 				RenvonixTargetProxy renvonixTargetProxy = null;
-				object obj = null;
+				object targetWrapper = null;
 				RenvonixOccurrence renvonixOccurrence = null;
 				try
 				{
 					com.renvonix.design.IBoundaryCondition boundaryCondition = ((com.renvonix.design.IBoundaryConditionProducer)renvonixExtrusionFeature.getOperation()).getBoundaryCondition();
 					com.renvonix.design.IDesignMember directionMember = boundaryCondition.getDirectionMember();
 
-					bool flag = directionMember != null;
-					if (flag)
+					bool hasDirectionMember = directionMember != null;
+					if (hasDirectionMember)
 					{
 						com.renvonix.design.IDesignInclusion inclusion = ((com.renvonix.design.IMember)directionMember).getInclusion();
 						com.renvonix.engineering.IEngineeringSession designSession = ((com.renvonix.design.IDesignComponent)inclusion).getOwner().getDesignSession();
@@ -364,19 +364,19 @@ namespace com.renvonix.automation
 					// Without a direction target the result is null even when a direction member
 					// was found.
 					com.renvonix.net.IRemote directionTarget = boundaryCondition.getDirectionTarget();
-					bool flag2 = directionTarget != null;
-					if (flag2)
+					bool hasDirectionTarget = directionTarget != null;
+					if (hasDirectionTarget)
 					{
 						// A target that is not an edge is taken as a design axis.
 						if (directionTarget is com.renvonix.topology.IEdge)
 						{
-							obj = (RenvonixEdge)session.getAutomationWrapper(directionTarget);
+							targetWrapper = (RenvonixEdge)session.getAutomationWrapper(directionTarget);
 						}
 						else
 						{
-							obj = (ObnoFenAxis)session.getAutomationWrapper(directionTarget);
+							targetWrapper = (ObnoFenAxis)session.getAutomationWrapper(directionTarget);
 						}
-						renvonixTargetProxy = new RenvonixTargetProxy(renvonixOccurrence, obj);
+						renvonixTargetProxy = new RenvonixTargetProxy(renvonixOccurrence, targetWrapper);
 					}
 				}
 				catch (Exception exception)
@@ -413,7 +413,7 @@ namespace com.renvonix.automation
 			get
 			{
 				RenvonixExtrusionFeature renvonixExtrusionFeature = this;
-				double num = 0.0;
+				double topologyOffset = 0.0;
 				try
 				{
 					com.renvonix.design.IBoundaryCondition boundaryCondition = ((com.renvonix.design.IBoundaryConditionProducer)renvonixExtrusionFeature.getOperation()).getBoundaryCondition();
@@ -421,14 +421,14 @@ namespace com.renvonix.automation
 					// type reports 0.0.
 					if(EndConditionType.Equals(ValreVo.ADPartFeatureEndCondition.ADPartFeatureEndConditionOffsetFromLocation))
 					{
-						num = ((com.renvonix.design.IOffsetTopologyEndCondition)boundaryCondition).getTopologyOffset();
+						topologyOffset = ((com.renvonix.design.IOffsetTopologyEndCondition)boundaryCondition).getTopologyOffset();
 					}
 				}
 				catch (Exception exception)
 				{
 					ExceptionMap.getSingleton().handleException(ThrowableWrapper.wrapThrowable(exception));
 				}
-				return num;
+				return topologyOffset;
 			}
 		}
 

@@ -64,8 +64,8 @@ namespace com.renvonix.automation
                     {
                         // Faces of a standalone surface have no body, shell or loops, so those
                         // getters fail with E_FAIL, which the catch turns into null.
-                        bool flag = face.belongsToSurface();
-                        if (flag)
+                        bool isSurfaceFace = face.belongsToSurface();
+                        if (isSurfaceFace)
                         {
                             throw new ComFailException(-2147467263);
                         }
@@ -93,8 +93,8 @@ namespace com.renvonix.automation
                 {
                     if (this.isObjectValid())
                     {
-                        bool flag = face.belongsToSurface();
-                        if (flag)
+                        bool isSurfaceFace = face.belongsToSurface();
+                        if (isSurfaceFace)
                         {
                             throw new ComFailException(-2147467263);
                         }
@@ -122,8 +122,8 @@ namespace com.renvonix.automation
                 {
                     if (this.isObjectValid())
                     {
-                        bool flag = face.belongsToSurface();
-                        if (flag)
+                        bool isSurfaceFace = face.belongsToSurface();
+                        if (isSurfaceFace)
                         {
                             throw new ComFailException(-2147467263);
                         }
@@ -199,27 +199,27 @@ namespace com.renvonix.automation
                 Array result;
                 try
                 {
-                    Array array = null;
+                    Array keyBytes = null;
                     if (this.isObjectValid())
                     {
                         // The key is "<state>_<autograph>", with state "-1" for body faces.
                         // Surface faces add their state ID so that the same autograph in different
                         // states gives different keys, e.g. "-1_abc" compared with "7_abc".
-                        string text = this.face.getFullAutograph();
-                        string str2 = "-1";
+                        string keyText = this.face.getFullAutograph();
+                        string stateText = "-1";
                         if (this.face.belongsToSurface())
                         {
-                            str2 = com.ms.vjsharp.lang.StringImpl.valueOf(face.getStateID());
+                            stateText = com.ms.vjsharp.lang.StringImpl.valueOf(face.getStateID());
                         }
-                        text = str2 + "_" + text;
-                        ItemKey key = new ItemKey(3, text);
-                        sbyte[] array2 = key.toCompressedByteArray();
+                        keyText = stateText + "_" + keyText;
+                        ItemKey key = new ItemKey(3, keyText);
+                        sbyte[] compressedKey = key.toCompressedByteArray();
                         byte[] ary = null;
                         // The key is converted from the signed Java bytes to an unsigned byte
                         // array for COM clients.
-                        ary = FileHelper.byteToUbyte(array2);
-                        array = ary;
-                        result = array;
+                        ary = FileHelper.byteToUbyte(compressedKey);
+                        keyBytes = ary;
+                        result = keyBytes;
                         return result;
                     }
                 }
@@ -350,29 +350,29 @@ namespace com.renvonix.automation
                     throw ExceptionMap.getSingleton().getCustomException(-2147220698);
                 }
                 float[] triangleMeshCoordinates = this.face.getTriangleMeshCoordinates(dTolerance);
-                int num = triangleMeshCoordinates.Length;
-                if (num < 0)
+                int coordinateCount = triangleMeshCoordinates.Length;
+                if (coordinateCount < 0)
                 {
                     throw new java.lang.NegativeArraySizeException();
                 }
-                double[] array = new double[num];
+                double[] coordinates = new double[coordinateCount];
                 // Floats are widened to doubles for COM, one value per coordinate in the order the
                 // mesh gives.
                 for (int i = 0; i < triangleMeshCoordinates.Length; i++)
                 {
-                    array[i] = (double)triangleMeshCoordinates[i];
+                    coordinates[i] = (double)triangleMeshCoordinates[i];
                 }
-                result = array;
+                result = coordinates;
             }
             // An invalid face returns an empty double array, never null.
             if (result == null)
             {
-                int num = 0;
-                if (num < 0)
+                int coordinateCount = 0;
+                if (coordinateCount < 0)
                 {
                     throw new java.lang.NegativeArraySizeException();
                 }
-                result = new double[num];
+                result = new double[coordinateCount];
             }
             return result;
         }

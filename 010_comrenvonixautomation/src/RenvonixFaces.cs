@@ -106,13 +106,13 @@ namespace com.renvonix.automation
 
 		private EnumVariant getAutoEnum()
 		{
-			com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Array faceWrappers = new com.fenvovio.jgl.Array();
 			java.util.Enumeration enumeration = faces.elements();
 			while (enumeration.hasMoreElements())
 			{
-				array.add(session.getAutomationWrapper(enumeration.nextElement()));
+				faceWrappers.add(session.getAutomationWrapper(enumeration.nextElement()));
 			}
-			return new EnumVariant(array);
+			return new EnumVariant(faceWrappers);
 		}
 
 		public RenvonixFaces(RenvonixRoot root, RenvonixPartSession session, Sequence faces)

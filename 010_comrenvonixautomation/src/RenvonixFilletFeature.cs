@@ -50,22 +50,22 @@ namespace com.renvonix.automation
 						ForwardIterator forwardIterator = targets.start();
 						while (forwardIterator.hasMoreElements())
 						{
-							System.Object obj = forwardIterator.get();
+							System.Object target = forwardIterator.get();
 							// Targets that are neither edges nor faces are skipped, so the
 							// returned collection can be shorter than the target sequence.
-							if ((obj is IEdge) || (obj is IFace))
+							if ((target is IEdge) || (target is IFace))
 							{
-								if (obj is IEdge)
+								if (target is IEdge)
 								{
 									// The cast assumes the session maps an IEdge to a RenvonixEdge;
 									// a different wrapper type throws here and the whole call
 									// returns null through the catch.
-									RenvonixEdge edge = (RenvonixEdge) this.session.getAutomationWrapper((IEdge) obj);
+									RenvonixEdge edge = (RenvonixEdge) this.session.getAutomationWrapper((IEdge) target);
 									objectCollector.Add(edge);
 								}
 								else
 								{
-									RenvonixFace face = (RenvonixFace) this.session.getAutomationWrapper((IFace) obj);
+									RenvonixFace face = (RenvonixFace) this.session.getAutomationWrapper((IFace) target);
 									objectCollector.Add(face);
 								}
 							}
@@ -150,10 +150,10 @@ namespace com.renvonix.automation
 						ForwardIterator forwardIterator = startRadiuses.start();
 						while (forwardIterator.hasMoreElements())
 						{
-							System.Object obj = forwardIterator.get();
+							System.Object startRadius = forwardIterator.get();
 							// Every element is cast to IDoubleParameter; one of any other type
 							// aborts the whole list, and the method returns null.
-							RenvonixParameter parameter = (RenvonixParameter) this.session.getAutomationWrapper((IDoubleParameter) obj);
+							RenvonixParameter parameter = (RenvonixParameter) this.session.getAutomationWrapper((IDoubleParameter) startRadius);
 							objectCollector.Add(parameter);
 							forwardIterator.advance();
 						}
@@ -185,8 +185,8 @@ namespace com.renvonix.automation
 						ForwardIterator forwardIterator = endRadiuses.start();
 						while (forwardIterator.hasMoreElements())
 						{
-							System.Object obj = forwardIterator.get();
-							RenvonixParameter parameter = (RenvonixParameter) this.session.getAutomationWrapper((IDoubleParameter) obj);
+							System.Object endRadius = forwardIterator.get();
+							RenvonixParameter parameter = (RenvonixParameter) this.session.getAutomationWrapper((IDoubleParameter) endRadius);
 							objectCollector.Add(parameter);
 							forwardIterator.advance();
 						}

@@ -197,7 +197,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
 
     public virtual ValreVo.IADFolderItems EnumConstituents()
     {
-        com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+        com.fenvovio.jgl.Array constituentThumbnails = new com.fenvovio.jgl.Array();
         try
         {
             com.renvonix.admin.UserContext userContext = com.renvonix.client.ClientContext.getSingleton().getUserContext();
@@ -219,7 +219,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
                 // pushed, so the returned collection can hold null entries.
                 com.renvonix.repository.ItemThumbnail thumb = RenvonixFolderItem.getFolderItem(idRVR);
 
-                array.pushBack(thumb);
+                constituentThumbnails.pushBack(thumb);
 
                 ((com.fenvovio.jgl.InputIterator)c).advance();
             }
@@ -231,7 +231,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
             ExceptionMap.getSingleton().handleException(exception);
         }
 
-        return new RenvonixFolderItems(this.root, array);
+        return new RenvonixFolderItems(this.root, constituentThumbnails);
     }
 
     public virtual int get_CurrentVersionID()

@@ -82,23 +82,23 @@ namespace com.renvonix.automation
                 ForwardIterator iterator = targets.start();
                 while (iterator.hasMoreElements())
                 {
-                    object obj2 = iterator.get();
+                    object item = iterator.get();
                     // Only sketches, faces and design points are wrapped; any other kind of target
                     // is silently left out of the result.
-                    if (obj2 is IDesignSketch)
+                    if (item is IDesignSketch)
                     {
-                        RenvonixSketch obj3 = (RenvonixSketch) this.session.getAutomationWrapper((IDesignSketch) obj2);
-                        collector.Add(obj3);
+                        RenvonixSketch sketchWrapper = (RenvonixSketch) this.session.getAutomationWrapper((IDesignSketch) item);
+                        collector.Add(sketchWrapper);
                     }
-                    else if (obj2 is IFace)
+                    else if (item is IFace)
                     {
-                        RenvonixFace obj4 = (RenvonixFace) this.session.getAutomationWrapper((IFace) obj2);
-                        collector.Add(obj4);
+                        RenvonixFace faceWrapper = (RenvonixFace) this.session.getAutomationWrapper((IFace) item);
+                        collector.Add(faceWrapper);
                     }
-                    else if (obj2 is IDesignPoint)
+                    else if (item is IDesignPoint)
                     {
-                        ObnoFenPoint obj5 = (ObnoFenPoint) this.session.getAutomationWrapper((IDesignPoint) obj2);
-                        collector.Add(obj5);
+                        ObnoFenPoint pointWrapper = (ObnoFenPoint) this.session.getAutomationWrapper((IDesignPoint) item);
+                        collector.Add(pointWrapper);
                     }
                     iterator.advance();
                 }
@@ -169,16 +169,16 @@ namespace com.renvonix.automation
                 ForwardIterator iterator = loftableGuideCurves.start();
                 while (iterator.hasMoreElements())
                 {
-                    object obj2 = iterator.get();
-                    if (obj2 is IDesignSketch)
+                    object item = iterator.get();
+                    if (item is IDesignSketch)
                     {
-                        RenvonixSketch obj3 = (RenvonixSketch) this.session.getAutomationWrapper((IDesignSketch) obj2);
-                        collector.Add(obj3);
+                        RenvonixSketch sketchWrapper = (RenvonixSketch) this.session.getAutomationWrapper((IDesignSketch) item);
+                        collector.Add(sketchWrapper);
                     }
-                    else if (obj2 is IDesignSketchXYZ)
+                    else if (item is IDesignSketchXYZ)
                     {
-                        Renvonix3DSketch obj4 = (Renvonix3DSketch) this.session.getAutomationWrapper((IDesignSketchXYZ) obj2);
-                        collector.Add(obj4);
+                        Renvonix3DSketch sketch3DWrapper = (Renvonix3DSketch) this.session.getAutomationWrapper((IDesignSketchXYZ) item);
+                        collector.Add(sketch3DWrapper);
                     }
                     iterator.advance();
                 }
@@ -263,9 +263,9 @@ namespace com.renvonix.automation
                 Sequence tangencyControls = feature.getOperation().getTangencyControls();
                 // Any nonzero tangency control counts as specified; for example 0 gives false and
                 // 2 gives true.
-                int num2 = ((Integer) tangencyControls.at(stageIndex)).intValue();
-                int num3 = (num2 == 0) ? 0 : 1;
-                return (num3 != 0);
+                int tangencyControl = ((Integer) tangencyControls.at(stageIndex)).intValue();
+                int isSpecified = (tangencyControl == 0) ? 0 : 1;
+                return (isSpecified != 0);
             }
             catch (global::System.Exception exception)
             {
@@ -359,7 +359,7 @@ namespace com.renvonix.automation
         {
             RenvonixLoftFeature feature = this;
             Sequence targets;
-            object obj2;
+            object source;
             // Rejects null before any type check, so a null never reaches the index conversions
             // below.
             if (crossSection == null)
@@ -371,10 +371,10 @@ namespace com.renvonix.automation
             if (crossSection is IAdapter)
             {
                 targets = feature.getOperation().getTargets();
-                obj2 = ((IAdapter) crossSection).getSource();
-                if (targets.contains(obj2))
+                source = ((IAdapter) crossSection).getSource();
+                if (targets.contains(source))
                 {
-                    return targets.indexOf(obj2);
+                    return targets.indexOf(source);
                 }
                 throw ExceptionMap.getSingleton().getCustomException(-2147220702);
             }

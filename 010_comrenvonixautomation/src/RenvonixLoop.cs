@@ -138,8 +138,8 @@ namespace com.renvonix.automation
         {
             // Unlike the other queries, this calls the loop directly, with no validity check and
             // no exception mapping.
-            bool flag = this.loop.isOuter();
-            return flag;
+            bool isOuterLoop = this.loop.isOuter();
+            return isOuterLoop;
         }
 
         public virtual object getSource()

@@ -57,8 +57,8 @@ namespace com.renvonix.automation
         public virtual int get_Count()
         {
             // A null sequence counts as empty here, but the enumerators and Item would fail on it.
-            int num = (this.loops != null) ? this.loops.size() : 0;
-            return num;
+            int loopCount = (this.loops != null) ? this.loops.size() : 0;
+            return loopCount;
         }
 
         public virtual DIEnum get_Enum()

@@ -55,8 +55,8 @@ namespace com.renvonix.automation
         public virtual int get_Count()
         {
             // A null sequence counts as empty here only; the other members would fail on it.
-            int num = (this.lumps != null) ? this.lumps.size() : 0;
-            return num;
+            int lumpCount = (this.lumps != null) ? this.lumps.size() : 0;
+            return lumpCount;
         }
 
         public virtual DIEnum get_Enum()

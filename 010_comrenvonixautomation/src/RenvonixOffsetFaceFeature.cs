@@ -50,12 +50,12 @@ namespace com.renvonix.automation
                     ForwardIterator ti = targets.start();
                     while (ti.hasMoreElements())
                     {
-                        object obj = ti.get();
-                        if (obj is IFace)
+                        object target = ti.get();
+                        if (target is IFace)
                         {
                             // Wrappers come from the session, so the same face yields the
                             // session's wrapper object rather than a new one built here.
-                            RenvonixFace face = (RenvonixFace) (object) session.getAutomationWrapper((IFace) obj);
+                            RenvonixFace face = (RenvonixFace) (object) session.getAutomationWrapper((IFace) target);
                             all.Add(face);
                         }
                         ti.advance();

@@ -275,14 +275,14 @@ namespace com.renvonix.automation
 		/// </summary>
 		private EnumVariant getAutoEnum()
 		{
-			com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Array parameterWrappers = new com.fenvovio.jgl.Array();
 			java.util.Enumeration e = getParameters().elements();
 			while (e.hasMoreElements())
 			{
 				IParameter param = (IParameter)e.nextElement();
-				array.add((RenvonixParameter)session.getAutomationWrapper(param));
+				parameterWrappers.add((RenvonixParameter)session.getAutomationWrapper(param));
 			}
-			return new EnumVariant(array);
+			return new EnumVariant(parameterWrappers);
 		}
 		
 		/// <summary>

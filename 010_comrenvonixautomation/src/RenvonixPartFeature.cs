@@ -183,7 +183,7 @@ namespace com.renvonix.automation
 								
 				ValreVo.IADBodies bodies = session.get_Bodies();
 								
-				com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence stateFaces = new com.fenvovio.jgl.Array();
 				
 				if ((bodies != null) && (bodies.Count > 0))
 				{
@@ -209,7 +209,7 @@ namespace com.renvonix.automation
 									
 										if ((iface != null) && (iface.getStateID() == stateID))
 										{
-											array.add(iface);
+											stateFaces.add(iface);
 										}
 									}
 								}
@@ -217,9 +217,9 @@ namespace com.renvonix.automation
 						}
 					}
 					
-					if (array.size() > 0)
+					if (stateFaces.size() > 0)
 					{
-						return new RenvonixFaces((RenvonixRoot)get_Root(), (RenvonixPartSession)get_Session(), array);						
+						return new RenvonixFaces((RenvonixRoot)get_Root(), (RenvonixPartSession)get_Session(), stateFaces);						
 					}
 				}
 			} 

@@ -180,8 +180,8 @@ namespace com.renvonix.automation {
         #region method: get_Count
         public virtual int get_Count() {
             // A null feature list counts as empty rather than failing.
-            int num = this.features != null ? this.features.size() : 0;
-            return num;
+            int featureCount = this.features != null ? this.features.size() : 0;
+            return featureCount;
         }
 
         #endregion
@@ -218,8 +218,8 @@ namespace com.renvonix.automation {
                 // If the walk finds no match, the loop ends holding the first state in the list.
                 // That state is wrapped and returned. With an empty list the unsupported current
                 // state is kept as it is.
-                int num = sequence.size() - 1;
-                for (int i = num; i >= 0; i += -1) {
+                int lastIndex = sequence.size() - 1;
+                for (int i = lastIndex; i >= 0; i += -1) {
                     iDesignState = (IDesignState)sequence.at(i);
                     if (iDesignState != null && !((ISuppressible)iDesignState).isSuppressed() && iDesignState.getOperation() is ITopologyOperation && !(iDesignState.getOperation() is IDefineSketchOperation)) {
                         break;
@@ -386,7 +386,7 @@ namespace com.renvonix.automation {
         public virtual ValreVo.IADChamferFeature AddEdgeChamferFeature(ValreVo.IObjectCollector colEdgesAndFaces, ValreVo.ADEdgeChamferType chamferType, object chamferDistance1, object chamferDistance2, object chamferAngle, bool tangentPropagate, String dist1ParameterName, String dist2ParameterName, String chamferAngleParameterName, String name) {
             RenvonixPartFeatures renvonixPartFeatureS = this;
             IDesignSession designSession = null;
-            Object object1 = null;
+            Object changeToken = null;
             IParameterTransaction parameterTransaction = null;
             Sequence sequence = new Array();
             designSession = (IDesignSession)this.session.getEngineeringSession();
@@ -400,14 +400,14 @@ namespace com.renvonix.automation {
                     ValreVo.DIEnum itemEnum = null;
                     itemEnum = colEdgesAndFaces.Enum;
                     while (itemEnum.HasMoreElements()) {
-                        Object object2 = itemEnum.NextElement();
-                        if (renvonixPartFeatureS.isObjectValid(object2)) {
-                            if (object2 is RenvonixEdge) {
-                                sequence.add(((RenvonixEdge)object2).getEdge());
+                        Object item = itemEnum.NextElement();
+                        if (renvonixPartFeatureS.isObjectValid(item)) {
+                            if (item is RenvonixEdge) {
+                                sequence.add(((RenvonixEdge)item).getEdge());
                                 continue;
                             }
-                            if (object2 is RenvonixFace) {
-                                sequence.add(((RenvonixFace)object2).getFace());
+                            if (item is RenvonixFace) {
+                                sequence.add(((RenvonixFace)item).getFace());
                                 continue;
                             }
                             throw ExceptionMap.getSingleton().getCustomException(-2147220702);
@@ -416,23 +416,23 @@ namespace com.renvonix.automation {
                     }
                     try {
                         if (sequence.size() > 0) {
-                            IDoubleParameter doubleParameter = null;
-                            IDoubleParameter doubleParameter2 = null;
+                            IDoubleParameter distance1Parameter = null;
+                            IDoubleParameter distance2Parameter = null;
                             IAngleParameter angleParameter = null;
                             ITopologyOperation iTopologyOperation = null;
-                            object1 = this.session.startChanging();
+                            changeToken = this.session.startChanging();
                             parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
                             if (isVariantValid(chamferDistance1)) {
-                                doubleParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
-                                renvonixPartFeatureS.processVariant(chamferDistance1, doubleParameter, designSession, false);
+                                distance1Parameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                                renvonixPartFeatureS.processVariant(chamferDistance1, distance1Parameter, designSession, false);
                                 // Values within 1e-06 of zero count as zero. For example,
                                 // 0.0000005 is rejected, while 0.00001 is accepted. The check
                                 // applies to the value after expression evaluation.
-                                if (Math.abs(((IParameter)doubleParameter).getDoubleValue()) <= 1e-06) {
+                                if (Math.abs(((IParameter)distance1Parameter).getDoubleValue()) <= 1e-06) {
                                     throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                                 }
                                 if (dist1ParameterName != null && StringImpl.length(dist1ParameterName) > 0) {
-                                    ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter, dist1ParameterName);
+                                    ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)distance1Parameter, dist1ParameterName);
                                 }
                             }
                             else {
@@ -442,13 +442,13 @@ namespace com.renvonix.automation {
                             // single-distance chamfer overload is used below.
                             if (ValreVo.ADEdgeChamferType.AD_DISTANCE_DISTANCE.Equals(chamferType)) {
                                 if (isVariantValid(chamferDistance2)) {
-                                    doubleParameter2 = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
-                                    renvonixPartFeatureS.processVariant(chamferDistance2, doubleParameter2, designSession, false);
-                                    if (Math.abs(((IParameter)doubleParameter2).getDoubleValue()) <= 1e-06) {
+                                    distance2Parameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                                    renvonixPartFeatureS.processVariant(chamferDistance2, distance2Parameter, designSession, false);
+                                    if (Math.abs(((IParameter)distance2Parameter).getDoubleValue()) <= 1e-06) {
                                         throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                                     }
                                     if (dist2ParameterName != null && StringImpl.length(dist2ParameterName) > 0) {
-                                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter2, dist2ParameterName);
+                                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)distance2Parameter, dist2ParameterName);
                                     }
                                 }
                                 else {
@@ -471,19 +471,19 @@ namespace com.renvonix.automation {
                                     }
                                 }
                             }
-                            if (doubleParameter != null) {
+                            if (distance1Parameter != null) {
                                 IDesignOperationFactory designOperationFactory = designSession.getOperationFactory();
                                 // The overload is chosen by which second value exists: a second
                                 // distance, an angle, or none.
-                                if (doubleParameter2 != null) {
-                                    iTopologyOperation = designOperationFactory.newChamferDDOperation(sequence, doubleParameter, doubleParameter2, tangentPropagate);
+                                if (distance2Parameter != null) {
+                                    iTopologyOperation = designOperationFactory.newChamferDDOperation(sequence, distance1Parameter, distance2Parameter, tangentPropagate);
                                 }
                                 else {
                                     if (angleParameter != null) {
-                                        iTopologyOperation = designOperationFactory.newChamferDDOperation(sequence, doubleParameter, angleParameter, tangentPropagate);
+                                        iTopologyOperation = designOperationFactory.newChamferDDOperation(sequence, distance1Parameter, angleParameter, tangentPropagate);
                                     }
                                     else {
-                                        iTopologyOperation = designOperationFactory.newChamferDDOperation(sequence, doubleParameter, tangentPropagate);
+                                        iTopologyOperation = designOperationFactory.newChamferDDOperation(sequence, distance1Parameter, tangentPropagate);
                                     }
                                 }
                                 ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
@@ -511,7 +511,7 @@ namespace com.renvonix.automation {
                         // cancels the parameter transaction if the code failed before handing it
                         // to newCurrentState, so the parameters created for a failed feature are
                         // discarded.
-                        this.session.stopChanging(object1);
+                        this.session.stopChanging(changeToken);
                         if (parameterTransaction != null) {
                             if (parameterTransaction.isOpen()) {
                                 ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -536,28 +536,28 @@ namespace com.renvonix.automation {
             RenvonixPartFeatures renvonixPartFeatureS = this;
             IDesignSession designSession = null;
             IParameterTransaction parameterTransaction = null;
-            Object object1 = null;
-            Sequence sequence = new Array();
-            IDoubleParameter doubleParameter = null;
-            IDoubleParameter doubleParameter2 = null;
-            IDoubleParameter doubleParameter3 = null;
+            Object changeToken = null;
+            Sequence vertices = new Array();
+            IDoubleParameter distance1Parameter = null;
+            IDoubleParameter distance2Parameter = null;
+            IDoubleParameter distance3Parameter = null;
             // The running product build number is passed to the operation along with the
             // distances.
-            int num = new ProductVersion().getBuildNumber();
+            int buildNumber = new ProductVersion().getBuildNumber();
             designSession = (IDesignSession)this.session.getEngineeringSession();
             if (name == null || StringImpl.length(name) < 1) {
                 name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("DLG_ChamferVertexPage_346"));
             }
             try {
-                object1 = this.session.startChanging();
+                changeToken = this.session.startChanging();
                 parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
                 if (colVertices != null) {
                     ValreVo.DIEnum itemEnum = null;
                     itemEnum = colVertices.Enum;
                     while (itemEnum.HasMoreElements()) {
-                        Object object2 = itemEnum.NextElement();
-                        if (renvonixPartFeatureS.isObjectValid(object2) && object2 is RenvonixVertex) {
-                            sequence.add(((RenvonixVertex)object2).getSource());
+                        Object item = itemEnum.NextElement();
+                        if (renvonixPartFeatureS.isObjectValid(item) && item is RenvonixVertex) {
+                            vertices.add(((RenvonixVertex)item).getSource());
                             continue;
                         }
                         throw ExceptionMap.getSingleton().getCustomException(-2147220702);
@@ -569,38 +569,38 @@ namespace com.renvonix.automation {
                 // All three distances are checked for type before any of them is converted, so a
                 // bad third value fails before the first parameter is created.
                 if (isVariantValid(distance1) && isVariantValid(distance2) && isVariantValid(distance3)) {
-                    doubleParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
-                    renvonixPartFeatureS.processVariant(distance1, doubleParameter, designSession, false);
-                    if (Math.abs(((IParameter)doubleParameter).getDoubleValue()) <= 1e-06) {
+                    distance1Parameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    renvonixPartFeatureS.processVariant(distance1, distance1Parameter, designSession, false);
+                    if (Math.abs(((IParameter)distance1Parameter).getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220944);
                     }
                     // Only the first parameter name is trimmed before its length check. The other
                     // two are used as long as they are non-empty.
                     if (paramName_distance1 != null && StringImpl.length(StringImpl.trim(paramName_distance1)) > 0) {
-                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter, paramName_distance1);
+                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)distance1Parameter, paramName_distance1);
                     }
-                    doubleParameter2 = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
-                    renvonixPartFeatureS.processVariant(distance2, doubleParameter2, designSession, false);
-                    if (Math.abs(((IParameter)doubleParameter2).getDoubleValue()) <= 1e-06) {
+                    distance2Parameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    renvonixPartFeatureS.processVariant(distance2, distance2Parameter, designSession, false);
+                    if (Math.abs(((IParameter)distance2Parameter).getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220944);
                     }
                     if (paramName_distance2 != null && StringImpl.length(paramName_distance2) > 0) {
-                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter2, paramName_distance2);
+                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)distance2Parameter, paramName_distance2);
                     }
-                    doubleParameter3 = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
-                    renvonixPartFeatureS.processVariant(distance3, doubleParameter3, designSession, false);
-                    if (Math.abs(((IParameter)doubleParameter3).getDoubleValue()) <= 1e-06) {
+                    distance3Parameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    renvonixPartFeatureS.processVariant(distance3, distance3Parameter, designSession, false);
+                    if (Math.abs(((IParameter)distance3Parameter).getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220944);
                     }
                     if (paramName_distance3 != null && StringImpl.length(paramName_distance3) > 0) {
-                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter3, paramName_distance3);
+                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)distance3Parameter, paramName_distance3);
                     }
                 }
                 else {
                     throw ExceptionMap.getSingleton().getCustomException(-2147220720);
                 }
                 IDesignOperationFactory designOperationFactory = designSession.getOperationFactory();
-                ITopologyOperation iTopologyOperation = designOperationFactory.newChamferVertexOperation(sequence, doubleParameter, doubleParameter2, doubleParameter3, num);
+                ITopologyOperation iTopologyOperation = designOperationFactory.newChamferVertexOperation(vertices, distance1Parameter, distance2Parameter, distance3Parameter, buildNumber);
                 ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
                 parameterTransaction = null;
                 if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
@@ -616,7 +616,7 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
             finally {
-                this.session.stopChanging(object1);
+                this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
                         ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -637,7 +637,7 @@ namespace com.renvonix.automation {
         /// </summary>
         public virtual ValreVo.IADFilletFeature AddConstantRadiusFilletFeature(ValreVo.IObjectCollector colEdgesandfaces, object vConstRadius, bool bTangentPropagate, String strConstRadParametername, String name) {
             RenvonixPartFeatures renvonixPartFeatureS = this;
-            Object object1 = null;
+            Object changeToken = null;
             IParameterTransaction parameterTransaction = null;
             IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
             if (name == null || StringImpl.equals(name, "")) {
@@ -650,14 +650,14 @@ namespace com.renvonix.automation {
                     ValreVo.DIEnum itemEnum = null;
                     itemEnum = colEdgesandfaces.Enum;
                     while (itemEnum.HasMoreElements()) {
-                        Object object2 = itemEnum.NextElement();
-                        if (renvonixPartFeatureS.isObjectValid(object2)) {
-                            if (object2 is RenvonixEdge || object2 is RenvonixFace) {
-                                if (object2 is RenvonixEdge) {
-                                    sequence.add(((RenvonixEdge)object2).getEdge());
+                        Object item = itemEnum.NextElement();
+                        if (renvonixPartFeatureS.isObjectValid(item)) {
+                            if (item is RenvonixEdge || item is RenvonixFace) {
+                                if (item is RenvonixEdge) {
+                                    sequence.add(((RenvonixEdge)item).getEdge());
                                     continue;
                                 }
-                                sequence.add(((RenvonixFace)object2).getFace());
+                                sequence.add(((RenvonixFace)item).getFace());
                                 continue;
                             }
                             throw ExceptionMap.getSingleton().getCustomException(-2147220702);
@@ -667,7 +667,7 @@ namespace com.renvonix.automation {
                 }
                 // The change bracket and parameter transaction open only after the targets are
                 // validated, so a bad target leaves nothing to undo.
-                object1 = this.session.startChanging();
+                changeToken = this.session.startChanging();
                 parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
                 if (isVariantValid(vConstRadius)) {
                     doubleParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
@@ -696,7 +696,7 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
             finally {
-                this.session.stopChanging(object1);
+                this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
                         ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -720,21 +720,21 @@ namespace com.renvonix.automation {
             IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
             Sequence sequence = new Array();
             IParameterTransaction parameterTransaction = null;
-            Object object1 = null;
+            Object changeToken = null;
             // Targets are collected outside the try block. A bad item here raises the exception
             // directly instead of going through the exception map.
             if (colEdgesAndFaces != null) {
                 ValreVo.DIEnum itemEnum = null;
                 itemEnum = colEdgesAndFaces.Enum;
                 while (itemEnum.HasMoreElements()) {
-                    Object object2 = itemEnum.NextElement();
-                    if (renvonixPartFeatureS.isObjectValid(object2)) {
-                        if (object2 is RenvonixEdge || object2 is RenvonixFace) {
-                            if (object2 is RenvonixEdge) {
-                                sequence.add(((RenvonixEdge)object2).getEdge());
+                    Object item = itemEnum.NextElement();
+                    if (renvonixPartFeatureS.isObjectValid(item)) {
+                        if (item is RenvonixEdge || item is RenvonixFace) {
+                            if (item is RenvonixEdge) {
+                                sequence.add(((RenvonixEdge)item).getEdge());
                                 continue;
                             }
-                            sequence.add(((RenvonixFace)object2).getFace());
+                            sequence.add(((RenvonixFace)item).getFace());
                             continue;
                         }
                         throw ExceptionMap.getSingleton().getCustomException(-2147220702);
@@ -743,42 +743,42 @@ namespace com.renvonix.automation {
                 }
             }
             try {
-                Object[] array = (Object[])pStartRads;
-                Object[] array2 = (Object[])pEndRads;
-                Sequence sequence2 = new Array();
-                Sequence sequence3 = new Array();
-                Object object3 = null;
-                Object object4 = null;
-                IDoubleParameter doubleParameter = null;
-                IDoubleParameter doubleParameter2 = null;
-                object1 = this.session.startChanging();
+                Object[] startRadii = (Object[])pStartRads;
+                Object[] endRadii = (Object[])pEndRads;
+                Sequence startRadiusParameters = new Array();
+                Sequence endRadiusParameters = new Array();
+                Object startRadius = null;
+                Object endRadius = null;
+                IDoubleParameter startRadiusParameter = null;
+                IDoubleParameter endRadiusParameter = null;
+                changeToken = this.session.startChanging();
                 parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
                 if (sequence.size() > 0) {
-                    if (sequence.size() != array.Length || sequence.size() != array2.Length) {
+                    if (sequence.size() != startRadii.Length || sequence.size() != endRadii.Length) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220701);
                     }
                     for (int i = 0; i < sequence.size(); ++i) {
-                        object3 = array[i];
-                        if (isVariantValid(object3)) {
-                            doubleParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                        startRadius = startRadii[i];
+                        if (isVariantValid(startRadius)) {
+                            startRadiusParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
                             // Each parameter is added to its list before its value is checked. The
                             // lists stay aligned by index with the targets, and a later failure
                             // discards them with the transaction.
-                            sequence2.add(doubleParameter);
-                            renvonixPartFeatureS.processVariant(object3, doubleParameter, designSession, false);
-                            if (Math.abs(((IParameter)doubleParameter).getDoubleValue()) <= 1e-06) {
+                            startRadiusParameters.add(startRadiusParameter);
+                            renvonixPartFeatureS.processVariant(startRadius, startRadiusParameter, designSession, false);
+                            if (Math.abs(((IParameter)startRadiusParameter).getDoubleValue()) <= 1e-06) {
                                 throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                             }
                         }
                         else {
                             throw ExceptionMap.getSingleton().getCustomException(-2147220987);
                         }
-                        object4 = array2[i];
-                        if (isVariantValid(object4)) {
-                            doubleParameter2 = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
-                            sequence3.add(doubleParameter2);
-                            renvonixPartFeatureS.processVariant(object4, doubleParameter2, designSession, false);
-                            if (Math.abs(((IParameter)doubleParameter2).getDoubleValue()) <= 1e-06) {
+                        endRadius = endRadii[i];
+                        if (isVariantValid(endRadius)) {
+                            endRadiusParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                            endRadiusParameters.add(endRadiusParameter);
+                            renvonixPartFeatureS.processVariant(endRadius, endRadiusParameter, designSession, false);
+                            if (Math.abs(((IParameter)endRadiusParameter).getDoubleValue()) <= 1e-06) {
                                 throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                             }
                         }
@@ -795,7 +795,7 @@ namespace com.renvonix.automation {
                     name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("DLG_ExtrudeSketchPage_502"));
                 }
                 IDesignOperationFactory designOperationFactory = designSession.getOperationFactory();
-                ITopologyOperation iTopologyOperation = designOperationFactory.newFilletOperation(sequence, sequence2, sequence3, bTangentPropagate);
+                ITopologyOperation iTopologyOperation = designOperationFactory.newFilletOperation(sequence, startRadiusParameters, endRadiusParameters, bTangentPropagate);
                 ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
                 parameterTransaction = null;
                 if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
@@ -811,7 +811,7 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
             finally {
-                this.session.stopChanging(object1);
+                this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
                         ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -832,10 +832,10 @@ namespace com.renvonix.automation {
         /// </summary>
         public virtual ValreVo.IADOffsetFaceFeature AddOffsetFaceFeature(ValreVo.IObjectCollector face, object offset, String name, String offsetParameterName) {
             RenvonixPartFeatures renvonixPartFeatureS = this;
-            Object object1 = null;
+            Object changeToken = null;
             // The change bracket is opened before the try block, so it is always paired with the
             // stopChanging in finally.
-            object1 = this.session.startChanging();
+            changeToken = this.session.startChanging();
             IParameterTransaction parameterTransaction = null;
             IDesignSession designSession = null;
             try {
@@ -844,10 +844,10 @@ namespace com.renvonix.automation {
                     ValreVo.DIEnum itemEnum = null;
                     itemEnum = face.Enum;
                     while (itemEnum.HasMoreElements()) {
-                        Object object2 = itemEnum.NextElement();
-                        if (renvonixPartFeatureS.isObjectValid(object2)) {
-                            if (object2 is RenvonixFace) {
-                                sequence.add(((RenvonixFace)object2).getFace());
+                        Object item = itemEnum.NextElement();
+                        if (renvonixPartFeatureS.isObjectValid(item)) {
+                            if (item is RenvonixFace) {
+                                sequence.add(((RenvonixFace)item).getFace());
                                 continue;
                             }
                             throw ExceptionMap.getSingleton().getCustomException(-2147220702);
@@ -891,7 +891,7 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
             finally {
-                this.session.stopChanging(object1);
+                this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
                         ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -914,8 +914,8 @@ namespace com.renvonix.automation {
         public virtual ValreVo.IADScaleFeature AddScaleFeature(bool scaleAboutCenteroid, bool uniformScaling, object uniformScaleFactor, object scaleFactorX, object scaleFactorY, object scaleFactorZ, String uniformScaleParamName, String scaleFactorXParameterName, String scaleFactorYParameterName, String scaleFactorZParameterName, String name) {
             bool bl = true;
             RenvonixPartFeatures renvonixPartFeatureS = this;
-            Object object1 = null;
-            object1 = this.session.startChanging();
+            Object changeToken = null;
+            changeToken = this.session.startChanging();
             IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
             IParameterTransaction parameterTransaction = null;
             // The transaction is opened before the try block. A failure opening it therefore skips
@@ -1006,7 +1006,7 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
             finally {
-                this.session.stopChanging(object1);
+                this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
                         ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -1034,20 +1034,20 @@ namespace com.renvonix.automation {
             IDesignSession designSession2 = null;
             IAngleParameter angleParameter = null;
             IParameterTransaction parameterTransaction = null;
-            Object object1 = null;
+            Object changeToken = null;
             OperationTargetProxy operationTargetProxy = null;
             Sequence sequence = new Array();
-            Object object2 = null;
+            Object neutralPlaneTarget = null;
             try {
-                object1 = this.session.startChanging();
+                changeToken = this.session.startChanging();
                 designSession2 = (IDesignSession)this.session.getEngineeringSession();
                 if (draftFaces != null) {
                     ValreVo.DIEnum itemEnum = null;
                     itemEnum = draftFaces.Enum;
                     while (itemEnum.HasMoreElements()) {
-                        Object object3 = itemEnum.NextElement();
-                        if (renvonixPartFeatureS.isObjectValid(object3) && object3 is RenvonixFace) {
-                            sequence.add(((RenvonixFace)object3).getFace());
+                        Object item = itemEnum.NextElement();
+                        if (renvonixPartFeatureS.isObjectValid(item) && item is RenvonixFace) {
+                            sequence.add(((RenvonixFace)item).getFace());
                             continue;
                         }
                         throw ExceptionMap.getSingleton().getCustomException(-2147220961);
@@ -1073,12 +1073,12 @@ namespace com.renvonix.automation {
                     }
                     if (draftNeutralPlane is RenvonixFace) {
                         RenvonixFace renvonixFace = (RenvonixFace)draftNeutralPlane;
-                        object2 = renvonixFace.getFace();
+                        neutralPlaneTarget = renvonixFace.getFace();
                     }
                     else {
                         if (draftNeutralPlane is ObnoFenPlane) {
                             ObnoFenPlane obnoFenPlane = (ObnoFenPlane)draftNeutralPlane;
-                            object2 = obnoFenPlane.get_Plane();
+                            neutralPlaneTarget = obnoFenPlane.get_Plane();
                         }
                         else {
                             throw ExceptionMap.getSingleton().getCustomException(-2147220942);
@@ -1087,11 +1087,11 @@ namespace com.renvonix.automation {
                     // The proxy binds the plane to the occurrence, which may be null when no
                     // occurrence is given. When the proxy exists it is what the operation
                     // receives.
-                    operationTargetProxy = ((DesignSession)designSession2).newTargetProxy((IMember)iDesignMember, (IRemote)object2);
+                    operationTargetProxy = ((DesignSession)designSession2).newTargetProxy((IMember)iDesignMember, (IRemote)neutralPlaneTarget);
                 }
                 if (angleParameter != null && RenvonixPartFeatures.checkDraftAngle(angleParameter.getAngle())) {
                     IDesignOperationFactory designOperationFactory = designSession2.getOperationFactory();
-                    ITopologyOperation iTopologyOperation = designOperationFactory.newFaceDraftOperation(sequence, operationTargetProxy == null ? object2 : operationTargetProxy, angleParameter, isOutwardDraft);
+                    ITopologyOperation iTopologyOperation = designOperationFactory.newFaceDraftOperation(sequence, operationTargetProxy == null ? neutralPlaneTarget : operationTargetProxy, angleParameter, isOutwardDraft);
                     ((IDesignSessionReplicated)designSession2).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
                     parameterTransaction = null;
                     if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
@@ -1111,7 +1111,7 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
             finally {
-                this.session.stopChanging(object1);
+                this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
                         ((IEngineeringSessionReplicated)designSession2).cancelParameterTransaction();
@@ -1133,8 +1133,8 @@ namespace com.renvonix.automation {
         /// </summary>
         public virtual ValreVo.IADShellFeature AddShellFeature(ValreVo.IObjectCollector colfaces, object thickness, bool Isshelloutward, ValreVo.IObjectCollector colMultiThickFaces, ref global::System.Array multiThicknesses, String shellParameterName, String name) {
             RenvonixPartFeatures renvonixPartFeatureS = this;
-            Object object1 = null;
-            object1 = this.session.startChanging();
+            Object changeToken = null;
+            changeToken = this.session.startChanging();
             IParameterTransaction parameterTransaction = null;
             IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
             try {
@@ -1148,9 +1148,9 @@ namespace com.renvonix.automation {
                     ValreVo.DIEnum itemEnum = null;
                     itemEnum = colfaces.Enum;
                     while (itemEnum.HasMoreElements()) {
-                        Object object2 = itemEnum.NextElement();
-                        if (renvonixPartFeatureS.isObjectValid(object2) && object2 is RenvonixFace) {
-                            sequence.add(((RenvonixFace)object2).getFace());
+                        Object item = itemEnum.NextElement();
+                        if (renvonixPartFeatureS.isObjectValid(item) && item is RenvonixFace) {
+                            sequence.add(((RenvonixFace)item).getFace());
                             continue;
                         }
                         throw ExceptionMap.getSingleton().getCustomException(-2147220916);
@@ -1163,9 +1163,9 @@ namespace com.renvonix.automation {
                     ValreVo.DIEnum itemEnum = null;
                     itemEnum = colMultiThickFaces.Enum;
                     while (itemEnum.HasMoreElements()) {
-                        Object object3 = itemEnum.NextElement();
-                        if (renvonixPartFeatureS.isObjectValid(object3) && object3 is RenvonixFace) {
-                            sequence2.add(((RenvonixFace)object3).getFace());
+                        Object multiThickItem = itemEnum.NextElement();
+                        if (renvonixPartFeatureS.isObjectValid(multiThickItem) && multiThickItem is RenvonixFace) {
+                            sequence2.add(((RenvonixFace)multiThickItem).getFace());
                             continue;
                         }
                         throw ExceptionMap.getSingleton().getCustomException(-2147220916);
@@ -1237,7 +1237,7 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
             finally {
-                this.session.stopChanging(object1);
+                this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
                         ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -1433,17 +1433,17 @@ namespace com.renvonix.automation {
             bool result;
             if (boundaryCondition != null) {
                 vectorXYZ = boundaryCondition.getDirection();
-                int num2;
+                int isValidDirection;
                 // A null direction is treated as invalid. So is a direction whose dot product with
                 // the sketch normal is exactly 0, meaning it lies in the sketch plane. The
                 // comparison is exact, so a nearly in-plane direction passes.
                 if (vectorXYZ == null || sketchPlane.normal.dotProduct(vectorXYZ) == 0) {
-                    num2 = 0;
+                    isValidDirection = 0;
                 }
                 else {
-                    num2 = 1;
+                    isValidDirection = 1;
                 }
-                result = num2 != 0;
+                result = isValidDirection != 0;
             }
             else {
                 result = false;
@@ -1489,10 +1489,10 @@ namespace com.renvonix.automation {
             }
             EnumVariant enumVariant = (EnumVariant)path.Enum;
             while (enumVariant.HasMoreElements()) {
-                Object object1 = enumVariant.NextElement();
-                if (renvonixPartFeatureS.isObjectValid(object1)) {
-                    if (object1 is RenvonixSketchLine) {
-                        if (!((RenvonixSketchLine)object1).get_Sketch().IsConsumed) {
+                Object item = enumVariant.NextElement();
+                if (renvonixPartFeatureS.isObjectValid(item)) {
+                    if (item is RenvonixSketchLine) {
+                        if (!((RenvonixSketchLine)item).get_Sketch().IsConsumed) {
                             continue;
                         }
                         throw ExceptionMap.getSingleton().getCustomException(-2147220940);
@@ -1510,14 +1510,14 @@ namespace com.renvonix.automation {
         /// rejected.
         /// </summary>
         private static bool checkDraftAngle(AngleUV angle) {
-            int num;
+            int inRange;
             if (!angle.isGreaterThan(DraftSketchConstants.MIN_DRAFT_ANGLE) || !angle.isLessThan(DraftSketchConstants.MAX_DRAFT_ANGLE)) {
-                num = 0;
+                inRange = 0;
             }
             else {
-                num = 1;
+                inRange = 1;
             }
-            return num != 0;
+            return inRange != 0;
         }
 
         #endregion
@@ -1535,19 +1535,19 @@ namespace com.renvonix.automation {
             IDesignMember toGeometryMember = null;
             IDesignSession designSession = null;
             IParameterTransaction parameterTransaction = null;
-            Object object1 = null;
+            Object changeToken = null;
             // Through-all is accepted only for cutouts, that is with the subtraction operator. A
             // through-all boss gets the same "unsupported end condition" error as an unknown
             // value.
             if (endCondition.Equals(ValreVo.ADPartFeatureEndCondition.AD_DISTANCE) || endCondition.Equals(ValreVo.ADPartFeatureEndCondition.AD_MID_PLANE) || endCondition.Equals(ValreVo.ADPartFeatureEndCondition.AD_TO_NEXT) || endCondition.Equals(ValreVo.ADPartFeatureEndCondition.AD_TO_GEOMETRY) || (endCondition.Equals(ValreVo.ADPartFeatureEndCondition.AD_THROUGH_ALL) && @operator == BooleanOperator.SUBTRACTION_OPERATOR)) {
                 if (renvonixPartFeatureS.isSketchValid(sketch)) {
                     try {
-                        object1 = this.session.startChanging();
+                        changeToken = this.session.startChanging();
                         IRemoteVectorProducerXYZ iGeometryProducerXYZ = null;
                         ITopologyObject iTopologyObject = null;
                         IDesignAxis iDesignAxis = null;
                         IRemote iRemote = null;
-                        bool flag = false;
+                        bool negateAngle = false;
                         IDesignMember iDesignMember = null;
                         IDoubleParameter doubleParameter = null;
                         IAngleParameter angleParameter = null;
@@ -1561,9 +1561,9 @@ namespace com.renvonix.automation {
                             // string that has to go through the equation path keeps the sign the
                             // user wrote.
                             if (!IsOutwardDraft) {
-                                flag = true;
+                                negateAngle = true;
                             }
-                            renvonixPartFeatureS.processVariant(draftAngle, angleParameter, designSession, flag);
+                            renvonixPartFeatureS.processVariant(draftAngle, angleParameter, designSession, negateAngle);
                             if (angleParameterName != null && StringImpl.length(angleParameterName) > 0) {
                                 ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)angleParameter, angleParameterName);
                             }
@@ -1706,7 +1706,7 @@ namespace com.renvonix.automation {
                         ExceptionMap.getSingleton().handleException(throwable2);
                     }
                     finally {
-                        this.session.stopChanging(object1);
+                        this.session.stopChanging(changeToken);
                         if (parameterTransaction != null) {
                             if (parameterTransaction.isOpen()) {
                                 ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -1734,10 +1734,10 @@ namespace com.renvonix.automation {
             RenvonixPartFeatures renvonixPartFeatureS = this;
             IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
             IParameterTransaction parameterTransaction = null;
-            Object object1 = null;
+            Object changeToken = null;
             if (renvonixPartFeatureS.isSketchValid(sketch)) {
                 try {
-                    object1 = this.session.startChanging();
+                    changeToken = this.session.startChanging();
                     IRemoteAxisProducerXYZ iAxisProducerXYZ = null;
                     IDesignSketch iDesignSketch = null;
                     AxisXYZ axisXYZ = null;
@@ -1807,7 +1807,7 @@ namespace com.renvonix.automation {
                     ExceptionMap.getSingleton().handleException(throwable2);
                 }
                 finally {
-                    this.session.stopChanging(object1);
+                    this.session.stopChanging(changeToken);
                     if (parameterTransaction != null) {
                         if (parameterTransaction.isOpen()) {
                             ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -1831,9 +1831,9 @@ namespace com.renvonix.automation {
             IDesignMember iDesignMember = null;
             IDesignSession designSession = null;
             IParameterTransaction parameterTransaction = null;
-            Object object1 = null;
+            Object changeToken = null;
             try {
-                object1 = this.session.startChanging();
+                changeToken = this.session.startChanging();
                 IRemote iRemote = null;
                 bool draftOutward = false;
                 Sequence sequence = new Array();
@@ -1841,13 +1841,13 @@ namespace com.renvonix.automation {
                     ValreVo.DIEnum itemEnum = null;
                     itemEnum = pathSketch.Enum;
                     while (itemEnum.HasMoreElements()) {
-                        Object object2 = itemEnum.NextElement();
-                        if (object2 is RenvonixSketch) {
-                            sequence.add((IDesignSketch)((RenvonixSketch)object2).getSource());
+                        Object item = itemEnum.NextElement();
+                        if (item is RenvonixSketch) {
+                            sequence.add((IDesignSketch)((RenvonixSketch)item).getSource());
                             continue;
                         }
-                        if (object2 is RenvonixEdge) {
-                            sequence.add(((RenvonixEdge)object2).getEdge());
+                        if (item is RenvonixEdge) {
+                            sequence.add(((RenvonixEdge)item).getEdge());
                             continue;
                         }
                         throw ExceptionMap.getSingleton().getCustomException(-2147220928);
@@ -1935,7 +1935,7 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
             finally {
-                this.session.stopChanging(object1);
+                this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
                         ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -1955,23 +1955,23 @@ namespace com.renvonix.automation {
         /// plain numbers, not parameters. Only the depth becomes a named model parameter.
         /// </summary>
         private ValreVo.IADHoleFeature executeHole(ValreVo.IADSketch sketch, object depth, object diameter, object drillAngle, object counterDepth, object counterDiameter, object counterAngle, bool isReversed, RenvonixTappedThreadInfo tappedThread, ValreVo.ADHoleDepthCondition depthCondition, ValreVo.IADOccurrence toGeometryOcc, object toGeometryObject, double toGeometryOffset, String name, String depthParameterName, ValreVo.ADHoleType holeType) {
-            bool flag = true;
+            bool invertReversed = true;
             RenvonixPartFeatures renvonixPartFeatureS = this;
             IDesignMember iDesignMember = null;
             IDesignSession designSession = null;
             IParameterTransaction parameterTransaction = null;
-            Object object1 = null;
+            Object changeToken = null;
             try {
-                object1 = this.session.startChanging();
+                changeToken = this.session.startChanging();
                 IRemote iRemote = null;
                 IRemoteVectorProducerXYZ iGeometryProducerXYZ = null;
                 IDoubleParameter doubleParameter = null;
                 designSession = (IDesignSession)this.session.getEngineeringSession();
                 parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
-                // The caller's reversal flag is inverted here, because flag is always true.
+                // The caller's reversal flag is inverted here, because invertReversed is always true.
                 // Passing false builds the hole against the sketch normal, and passing true builds
                 // it along the normal. Every boundary condition below receives the inverted value.
-                isReversed ^= flag;
+                isReversed ^= invertReversed;
                 // Holes require only a valid, unconsumed sketch, not a closed one as extrusions
                 // do.
                 if (renvonixPartFeatureS.isObjectValid(sketch)) {
@@ -2215,7 +2215,7 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
             finally {
-                this.session.stopChanging(object1);
+                this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
                         ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
@@ -2233,14 +2233,14 @@ namespace com.renvonix.automation {
         
         private void throwErrorOfOperation(IDesignOperation operation) {
             if (operation.getState().hasErrors()) {
-                String str;
+                String errorMessage;
                 Sequence errors = operation.getState().getErrors();
                 Enumeration enumeration = errors.elements();
                 while (enumeration.hasMoreElements()) {
                     ErrorState errorState = (ErrorState)enumeration.nextElement();
-                    str = errorState.getMessage();
-                    if (str != null && !StringImpl.trim(str).Equals("")) {
-                        throw ExceptionMap.getSingleton().getCombinedException(-2147220706, str, " : ");
+                    errorMessage = errorState.getMessage();
+                    if (errorMessage != null && !StringImpl.trim(errorMessage).Equals("")) {
+                        throw ExceptionMap.getSingleton().getCombinedException(-2147220706, errorMessage, " : ");
                     }
                 }
                 throw ExceptionMap.getSingleton().getCustomException(-2147220706);
@@ -2256,13 +2256,13 @@ namespace com.renvonix.automation {
         /// </summary>
         private EnumVariant getAutoEnum() {
             try {
-                Array array = new Array();
+                Array featureWrappers = new Array();
                 Enumeration enumeration = this.features.elements();
                 while (enumeration.hasMoreElements()) {
                     IDesignState iDesignState = (IDesignState)enumeration.nextElement();
-                    array.add((RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState));
+                    featureWrappers.add((RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState));
                 }
-                EnumVariant enumVariant = new EnumVariant(array);
+                EnumVariant enumVariant = new EnumVariant(featureWrappers);
                 return enumVariant;
             }
             catch (global::System.Exception throwable) {
@@ -2327,17 +2327,17 @@ namespace com.renvonix.automation {
                     break;
                 }
                 case TypeCode.String: {
-                    String text = __n214b0f1c28eed475ce67c68b.genCastToString(paramVariant);
+                    String valueText = __n214b0f1c28eed475ce67c68b.genCastToString(paramVariant);
                     // The equation is converted to internal form before both the numeric parse and
                     // the expression path, so both see the same text.
-                    text = ParametricsHelper.internalizeEquation(text);
+                    valueText = ParametricsHelper.internalizeEquation(valueText);
                     measurementFormat = parameter is IAngleParameter ? this.angleParser.getFactory().newFormat() : this.distanceParser.getFactory().newFormat();
                     Double value = null;
                     // A failed parse is swallowed on purpose. A null value is the signal to treat
                     // the text as an expression such as a unit-bearing length or a reference to
                     // another parameter.
                     try {
-                        value = Double.valueOf(text);
+                        value = Double.valueOf(valueText);
                     }
                     catch (global::System.Exception throwable) {
                         java.lang.Throwable throwable2 = ThrowableWrapper.wrapThrowable(throwable);
@@ -2345,7 +2345,7 @@ namespace com.renvonix.automation {
                     if (value == null) {
                         DelimiterSet delimiters = null;
                         delimiters = !(parameter is IAngleParameter) ? this.distanceParser.getDelimiters() : this.angleParser.getDelimiters();
-                        IEquationPreprocessor equationPreprocessor = ((IEngineeringSession)designSession).getEquationPreprocessor(parameter.getType(), text, measurementFormat, delimiters);
+                        IEquationPreprocessor equationPreprocessor = ((IEngineeringSession)designSession).getEquationPreprocessor(parameter.getType(), valueText, measurementFormat, delimiters);
                         // If the expression is not legal syntax, no value is set. The parameter
                         // then keeps the zero it was created with, which the callers' zero checks
                         // turn into an error where they have one.
@@ -2435,9 +2435,9 @@ namespace com.renvonix.automation {
                                 break;
                             }
                             case TypeCode.String: {
-                                String text = __n214b0f1c28eed475ce67c68b.genCastToString(paramVariant);
+                                String valueText = __n214b0f1c28eed475ce67c68b.genCastToString(paramVariant);
                                 try {
-                                    doubleValue = Double.parseDouble(text);
+                                    doubleValue = Double.parseDouble(valueText);
                                 }
                                 catch (global::System.Exception throwable) {
                                     java.lang.Throwable throwable2;
@@ -2495,7 +2495,7 @@ namespace com.renvonix.automation {
         #region method: [private, static]checkForValidAngleFromVariant
         [JavaFlags(8)]
         public static bool checkForValidAngleFromVariant(object paramVariant) {
-            bool flag = true;
+            bool invertComparison = true;
             global::System.Type type = paramVariant.GetType();
             int intValue = -1;
             double doubleValue = 0;
@@ -2522,9 +2522,9 @@ namespace com.renvonix.automation {
                             break;
                         }
                         case TypeCode.String: {
-                            String text = __n214b0f1c28eed475ce67c68b.genCastToString(paramVariant);
+                            String valueText = __n214b0f1c28eed475ce67c68b.genCastToString(paramVariant);
                             try {
-                                doubleValue = Double.parseDouble(text);
+                                doubleValue = Double.parseDouble(valueText);
                             }
                             catch (global::System.Exception throwable) {
                                 java.lang.Throwable throwable2;
@@ -2544,7 +2544,7 @@ namespace com.renvonix.automation {
             // zero. Any type that is not numeric or a string falls through as 0 and is therefore
             // reported as not valid. An unparsable string also stays 0 and is rejected the same
             // way.
-            bool result = AngleUV.fromRadians(doubleValue).Equals(AngleUV.ZERO) ^ flag;
+            bool result = AngleUV.fromRadians(doubleValue).Equals(AngleUV.ZERO) ^ invertComparison;
             return result;
         }
 

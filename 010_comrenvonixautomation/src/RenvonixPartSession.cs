@@ -652,10 +652,10 @@ namespace com.renvonix.automation
 					// a null result.
 					if (type == TOPOLOGY_OBJECT_TYPE_A || type == TOPOLOGY_OBJECT_TYPE_B || type == TOPOLOGY_OBJECT_TYPE_C)
 					{
-						string text = key.getKey();
-						int separator = text.IndexOf('_');
-						string stateText = text.Substring(0, separator);
-						string topologyText = text.Substring(separator + 1);
+						string keyText = key.getKey();
+						int separator = keyText.IndexOf('_');
+						string stateText = keyText.Substring(0, separator);
+						string topologyText = keyText.Substring(separator + 1);
 						int stateId = java.lang.Integer.valueOf(stateText).intValue();
 						com.renvonix.design.server.DesignWorkspace workspace = (com.renvonix.design.server.DesignWorkspace)((com.renvonix.design.IDesignSession)session).getWorkspace();
 						com.renvonix.topology.ITopologyObject topologyObject = null;

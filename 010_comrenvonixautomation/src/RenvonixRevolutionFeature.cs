@@ -83,7 +83,7 @@ namespace com.renvonix.automation
 		public virtual ValreVo.IADTargetProxy get_Axis()
 		{
             RenvonixOccurrence renvonixOccurrence = null;
-			object obj = null;
+			object axisWrapper = null;
 		     try
 		     {
 			com.renvonix.geometry.IRemoteAxisProducerXYZ revolveAxisProducer = getOperation().getRevolveAxisProducer();
@@ -92,17 +92,17 @@ namespace com.renvonix.automation
             if (revolveAxisProducer is com.renvonix.design.ISketchLineAxisProducer)
             {
                 com.renvonix.engineering.IBlockPrimitive primitive = ((com.renvonix.design.ISketchLineAxisProducer)revolveAxisProducer).getPrimitive();
-                obj = (RenvonixSketchFigure)session.getAutomationWrapper(primitive);
+                axisWrapper = (RenvonixSketchFigure)session.getAutomationWrapper(primitive);
             }
             else if (revolveAxisProducer is com.renvonix.design.IDesignAxis)
             {
                 com.renvonix.design.IDesignAxis designAxis = (com.renvonix.design.IDesignAxis)revolveAxisProducer;
-                obj = (ObnoFenAxis)session.getAutomationWrapper(designAxis);
+                axisWrapper = (ObnoFenAxis)session.getAutomationWrapper(designAxis);
             }
             else if (revolveAxisProducer is com.renvonix.topology.IEdge)
             {
                 com.renvonix.topology.IEdge edge = (com.renvonix.topology.IEdge)revolveAxisProducer;
-                obj = (RenvonixEdge)session.getAutomationWrapper(edge);
+                axisWrapper = (RenvonixEdge)session.getAutomationWrapper(edge);
             }
 		     } 
 		     catch (System.Exception exception)
@@ -112,7 +112,7 @@ namespace com.renvonix.automation
 		     }
 			// Built even when the axis lookup threw or matched no producer type, so callers always
 			// get a proxy, whose target is then null; the occurrence is always null here.
-			ValreVo.IADTargetProxy val = (ValreVo.IADTargetProxy)new RenvonixTargetProxy(renvonixOccurrence, obj);
+			ValreVo.IADTargetProxy val = (ValreVo.IADTargetProxy)new RenvonixTargetProxy(renvonixOccurrence, axisWrapper);
             return val;
 		}
 

@@ -213,7 +213,7 @@ namespace com.renvonix.automation
 		public virtual void SaveAll(string destination)
 		{
 			string text = null;
-			bool flag = false;
+			bool isVaultDestination = false;
 			com.renvonix.repository.VaultManager singleton = com.renvonix.repository.VaultManager.getSingleton();
 			try
 			{
@@ -236,7 +236,7 @@ namespace com.renvonix.automation
 						text = System.IO.Path.GetFileName(destination);
 						if (singleton.isVaultAvailable(text))
 						{
-							flag = true;
+							isVaultDestination = true;
 						}
 						else
 						{
@@ -253,13 +253,13 @@ namespace com.renvonix.automation
 					text = com.renvonix.repository.RepositoryReference.createReferenceFromFilePath(destination).getItemReference();
 				}
 				com.renvonix.repository.RepositoryVersionReference rootVersionReference = this.session.getEngineeringWorkspace().getCurrentVersion();
-				bool flag3 = this.session.getEngineeringWorkspace() is com.renvonix.design.IDesignWorkspace;
-				if (flag3 && ((com.renvonix.design.IDesignWorkspace)this.session.getEngineeringWorkspace()).getOwnedDesign() is com.renvonix.design.IDesignPart && ((com.renvonix.design.IDesignPart)((com.renvonix.design.IDesignWorkspace)this.session.getEngineeringWorkspace()).getOwnedDesign()).isSheetMetalPart())
+				bool isDesignWorkspace = this.session.getEngineeringWorkspace() is com.renvonix.design.IDesignWorkspace;
+				if (isDesignWorkspace && ((com.renvonix.design.IDesignWorkspace)this.session.getEngineeringWorkspace()).getOwnedDesign() is com.renvonix.design.IDesignPart && ((com.renvonix.design.IDesignPart)((com.renvonix.design.IDesignWorkspace)this.session.getEngineeringWorkspace()).getOwnedDesign()).isSheetMetalPart())
 				{
 					RenvonixAPIHelper.checkSMLicenseAndThrowEx();
 				}
 				
-				if (flag3 && RenvonixAPIHelper.disableSaveForDesign((com.renvonix.design.IDesignSession)this.session))
+				if (isDesignWorkspace && RenvonixAPIHelper.disableSaveForDesign((com.renvonix.design.IDesignSession)this.session))
 				{
 					throw ExceptionMap.getSingleton().getCustomException(-2147220705);
 				}
@@ -269,7 +269,7 @@ namespace com.renvonix.automation
 				com.renvonix.engineering.client.SaveWorkspaceMediator saveWorkspaceMediator = new com.renvonix.engineering.client.SaveWorkspaceMediator(this.session, rootVersionReference, true, true, 0);
 				this.lastSaveMediator = saveWorkspaceMediator;
 				saveWorkspaceMediator.setExportFileMediator(new com.renvonix.engineering.client.ExportFileMediator(this.session));
-				if (flag)
+				if (isVaultDestination)
 				{
 					com.renvonix.repository.IRepository fileVaultRepository = singleton.getFileVaultRepository(this.session.getUserContext());
 					com.renvonix.engineering.client.SaveWorkspaceData rootSaveData = saveWorkspaceMediator.getRootSaveData();
@@ -494,34 +494,34 @@ namespace com.renvonix.automation
 				// Both sizes stay 0 when neither canvas option is set, and the caller's width and
 				// height are then not copied in. The 0 by 0 values go to saveJPGSnapshot
 				// unchanged.
-				int num = 0;
-				int num2 = 0;
+				int imageWidth = 0;
+				int imageHeight = 0;
 				if (bUseCanvasWidthAndHeight)
 				{
-					num = geometryCanvas.getWidth();
-					num2 = geometryCanvas.getHeight();
+					imageWidth = geometryCanvas.getWidth();
+					imageHeight = geometryCanvas.getHeight();
 				}
 				if (bUseCanvasAspectRatio && !bUseCanvasWidthAndHeight)
 				{
-					double num3 = 1.0;
+					double aspectRatio = 1.0;
 					// Ratio is canvas width over height; for example an 800 by 400 canvas gives
 					// 2.0. A ratio at or below 0.01 falls back to 1.0, so a degenerate canvas
 					// cannot drive the computed height far above the requested one.
-					num3 = (double)geometryCanvas.getWidth() / (double)geometryCanvas.getHeight();
-					double num4 = 0.01;
-					if (num3 <= num4)
+					aspectRatio = (double)geometryCanvas.getWidth() / (double)geometryCanvas.getHeight();
+					double minAspectRatio = 0.01;
+					if (aspectRatio <= minAspectRatio)
 					{
-						num3 = 1.0;
+						aspectRatio = 1.0;
 					}
 					// Wide or square canvas: fit the image inside the requested width by height
 					// box and keep the canvas ratio. With ratio 2.0 and a 300 by 500 request the
 					// result is 300 by 150.
-					if (num3 >= 1.0)
+					if (aspectRatio >= 1.0)
 					{
 						if (width <= height)
 						{
-							num = width;
-							num2 = com.ms.vjsharp.util.Utilities.doubleToInt((double)width / num3);
+							imageWidth = width;
+							imageHeight = com.ms.vjsharp.util.Utilities.doubleToInt((double)width / aspectRatio);
 						}
 						else
 						{
@@ -529,12 +529,12 @@ namespace com.renvonix.automation
 							// the request, width becomes the limit instead. With ratio 2.0 and a
 							// 600 by 200 request the result is 400 by 200; with 300 by 200 it is
 							// 300 by 150.
-							num2 = height;
-							num = com.ms.vjsharp.util.Utilities.doubleToInt((double)height * num3);
-							if (num > width)
+							imageHeight = height;
+							imageWidth = com.ms.vjsharp.util.Utilities.doubleToInt((double)height * aspectRatio);
+							if (imageWidth > width)
 							{
-								num = width;
-								num2 = com.ms.vjsharp.util.Utilities.doubleToInt((double)width / num3);
+								imageWidth = width;
+								imageHeight = com.ms.vjsharp.util.Utilities.doubleToInt((double)width / aspectRatio);
 							}
 						}
 					}
@@ -545,24 +545,24 @@ namespace com.renvonix.automation
 						// 500 request the result is 250 by 500.
 						if (width <= height)
 						{
-							num2 = height;
-							num = com.ms.vjsharp.util.Utilities.doubleToInt((double)height * num3);
-							if (num > width)
+							imageHeight = height;
+							imageWidth = com.ms.vjsharp.util.Utilities.doubleToInt((double)height * aspectRatio);
+							if (imageWidth > width)
 							{
-								num = width;
-								num2 = com.ms.vjsharp.util.Utilities.doubleToInt((double)width / num3);
+								imageWidth = width;
+								imageHeight = com.ms.vjsharp.util.Utilities.doubleToInt((double)width / aspectRatio);
 							}
 						}
 						else
 						{
-							num2 = height;
-							num = com.ms.vjsharp.util.Utilities.doubleToInt((double)height * num3);
+							imageHeight = height;
+							imageWidth = com.ms.vjsharp.util.Utilities.doubleToInt((double)height * aspectRatio);
 						}
 					}
 				}
 				// Render before the snapshot so the saved image shows the current scene.
 				geometryCanvas.render();
-				geometryCanvas.saveJPGSnapshot(fullImagePath, num, num2);
+				geometryCanvas.saveJPGSnapshot(fullImagePath, imageWidth, imageHeight);
 			}
 			catch (Exception e)
 			{

@@ -127,13 +127,13 @@ namespace com.renvonix.automation
                         com.fenvovio.jgl.ForwardIterator e = guide.start();
                         while (e.hasMoreElements())
                         {
-                            System.Object obj = e.nextElement();
+                            System.Object guidePrimitive = e.nextElement();
                             // Guide primitives are appended to the display sequence returned by
                             // the block definition, so the figure collection lists display figures
                             // first and guide figures after them. Whether this also changes the
                             // sequence the definition holds depends on whether
                             // getDisplayPrimitives returns a copy.
-                            disp.add(obj);
+                            disp.add(guidePrimitive);
                         }
                         ValreVo.IADSketchFigures _ret = new RenvonixSketchFigures(root, session, this, disp);
                         return _ret;
@@ -477,15 +477,15 @@ namespace com.renvonix.automation
 				while (!e.atEnd())
 				{
 					figuresExist = true;
-					com.renvonix.engineering.IBlockPrimitive obj = (com.renvonix.engineering.IBlockPrimitive) e.nextElement();
-                    extent = extent.add(obj.getFigure().getExtents());
+					com.renvonix.engineering.IBlockPrimitive primitive = (com.renvonix.engineering.IBlockPrimitive) e.nextElement();
+                    extent = extent.add(primitive.getFigure().getExtents());
                 }
 				e = guide.start();
 				while (e.hasMoreElements())
 				{
 					figuresExist = true;
-					com.renvonix.engineering.IBlockPrimitive obj = (com.renvonix.engineering.IBlockPrimitive) e.nextElement();
-					extent = extent.add(obj.getFigure().getExtents());
+					com.renvonix.engineering.IBlockPrimitive primitive = (com.renvonix.engineering.IBlockPrimitive) e.nextElement();
+					extent = extent.add(primitive.getFigure().getExtents());
 				}
 				if (figuresExist)
 				{
@@ -727,8 +727,8 @@ namespace com.renvonix.automation
 				{
                     sketch = (RenvonixSketch)session.getAutomationWrapper(sdefn.getDesignSketch());
 				}
-				com.renvonix.engineering.IBlockPrimitive obj = (com.renvonix.engineering.IBlockPrimitive) argument;
-				com.renvonix.geometry.FigureUV figure = obj.getFigure();
+				com.renvonix.engineering.IBlockPrimitive primitive = (com.renvonix.engineering.IBlockPrimitive) argument;
+				com.renvonix.geometry.FigureUV figure = primitive.getFigure();
 				// Type tests run in order, and the first match wins. Any figure type not listed
 				// falls through to the generic sketch figure wrapper.
 				if (figure is com.renvonix.geometry.NodeUV)

@@ -110,8 +110,8 @@ namespace com.renvonix.automation
 				}
 				catch (System.Exception exception)
 				{
-					Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
-					ExceptionMap.getSingleton().handleException(singleton);
+					Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+					ExceptionMap.getSingleton().handleException(throwable);
 				}
 			}
 			return null;
@@ -175,8 +175,8 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception exception)
 			{
-				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
-				ExceptionMap.getSingleton().handleException(singleton);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(throwable);
 			}
 			return renvonixSketchPoint;
 		}
@@ -217,8 +217,8 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception exception)
 			{
-				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
-				ExceptionMap.getSingleton().handleException(singleton);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(throwable);
 			}
 			return renvonixSketchLine;
 		}
@@ -231,11 +231,11 @@ namespace com.renvonix.automation
 			{
 				if (renvonixSketchFigure.isObjectValid())
 				{
-					double num = 0;
-					num = RenvonixPartFeatures.getdoubleValueFromVariant(radiusVariant);
+					double radius = 0;
+					radius = RenvonixPartFeatures.getdoubleValueFromVariant(radiusVariant);
 					// The threshold is 0.000001, so zero, negative and near-zero radii are all
 					// rejected with -2147220943.
-					if (num <= 0.000001)
+					if (radius <= 0.000001)
 					{
 						throw ExceptionMap.getSingleton().getCustomException(-2147220943);
 					}
@@ -244,7 +244,7 @@ namespace com.renvonix.automation
 					if (currentSketchSession == designSketchSession && designSketchSession != null)
 					{
 						PointUV pointUV = sketch.mapUserUVToSketchUV(new PointUV(xCenter, yCenter));
-						CircleUV circleUV = new CircleUV(pointUV, num);
+						CircleUV circleUV = new CircleUV(pointUV, radius);
 						IBlockPrimitive blockPrimitive = designSketchSession.newPrimitive(circleUV, true, false, new EntityHeaderProperties(0, (EntityHeaderProperties)null));
 						renvonixSketchCircle = (RenvonixSketchCircle)sketch.getAutomationWrapper(blockPrimitive);
 					}
@@ -260,8 +260,8 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception exception)
 			{
-				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
-				ExceptionMap.getSingleton().handleException(singleton);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(throwable);
 			}
 			return renvonixSketchCircle;
 		}
@@ -287,33 +287,33 @@ namespace com.renvonix.automation
 					IDesignSketchSession designSketchSession = ((IDesignSession)session.getEngineeringSession()).getSketchSessionForSketch((IDesignSketch)sketch.getSource());
 					if (currentSketchSession == designSketchSession && designSketchSession != null)
 					{
-						PointUV pointUV = sketch.mapUserUVToSketchUV(new PointUV(xCenter, yCenter));
-						PointUV pointUV1 = sketch.mapUserUVToSketchUV(new PointUV(xStart, yStart));
+						PointUV centerPoint = sketch.mapUserUVToSketchUV(new PointUV(xCenter, yCenter));
+						PointUV startPoint = sketch.mapUserUVToSketchUV(new PointUV(xStart, yStart));
 						// The end point comes from turning the start point about the center by the
 						// given angle, keeping the center-to-start radius. For example, center
 						// (0,0), start (2,0) and angle π/2 give end (0,2). Both points are already
 						// in sketch UV here.
-						double num = pointUV.distance(pointUV1);
-						AngleUV angleUV = pointUV.findAngle(pointUV1);
-						AngleUV angleUV1 = AngleUV.fromRadians(angle);
-						angleUV = angleUV.add(angleUV1);
+						double radius = centerPoint.distance(startPoint);
+						AngleUV angleUV = centerPoint.findAngle(startPoint);
+						AngleUV sweepAngle = AngleUV.fromRadians(angle);
+						angleUV = angleUV.add(sweepAngle);
 						// The end coordinates are narrowed to float, so the end point carries only
 						// single precision even though center and start stay double.
-						float cosine = (float)(pointUV.u + angleUV.getCosine() * num);
-						float sine = (float)(pointUV.v + angleUV.getSine() * num);
-						PointUV pointUV2 = new PointUV(cosine, sine);
-						bool flag = false;
+						float cosine = (float)(centerPoint.u + angleUV.getCosine() * radius);
+						float sine = (float)(centerPoint.v + angleUV.getSine() * radius);
+						PointUV endPoint = new PointUV(cosine, sine);
+						bool useRightHandRule = false;
 						// The sign of the angle picks the sweep direction. Zero counts as
 						// positive.
 						if (angle < 0)
 						{
-							flag = false;
+							useRightHandRule = false;
 						}
 						else
 						{
-							flag = true;
+							useRightHandRule = true;
 						}
-						renvonixSketchCircularArc = renvonixSketchFigure.createArc(pointUV, pointUV1, pointUV2, flag);
+						renvonixSketchCircularArc = renvonixSketchFigure.createArc(centerPoint, startPoint, endPoint, useRightHandRule);
 					}
 					else
 					{
@@ -331,8 +331,8 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception exception)
 			{
-				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
-				ExceptionMap.getSingleton().handleException(singleton);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(throwable);
 			}
 			return renvonixSketchCircularArc;
 		}
@@ -355,17 +355,17 @@ namespace com.renvonix.automation
 				// reports -2147220965.
 				if ((xCenter != xStart || yCenter != yStart) && (xCenter != xEnd || yCenter != yEnd) && renvonixSketchFigure.isObjectValid())
 				{
-					PointUV pointUV = sketch.mapUserUVToSketchUV(new PointUV(xCenter, yCenter));
-					PointUV pointUV1 = sketch.mapUserUVToSketchUV(new PointUV(xStart, yStart));
-					PointUV pointUV2 = sketch.mapUserUVToSketchUV(new PointUV(xEnd, yEnd));
+					PointUV centerPoint = sketch.mapUserUVToSketchUV(new PointUV(xCenter, yCenter));
+					PointUV startPoint = sketch.mapUserUVToSketchUV(new PointUV(xStart, yStart));
+					PointUV endPoint = sketch.mapUserUVToSketchUV(new PointUV(xEnd, yEnd));
 					// Arcs given by center, start and end are always built with the right-hand
 					// rule.
-					bool flag = true;
+					bool useRightHandRule = true;
 					IDesignSketchSession currentSketchSession = ((IDesignSession)session.getEngineeringSession()).getCurrentSketchSession();
 					IDesignSketchSession designSketchSession = ((IDesignSession)session.getEngineeringSession()).getSketchSessionForSketch((IDesignSketch)sketch.getSource());
 					if (currentSketchSession == designSketchSession && designSketchSession != null)
 					{
-						renvonixSketchCircularArc = renvonixSketchFigure.createArc(pointUV, pointUV1, pointUV2, flag);
+						renvonixSketchCircularArc = renvonixSketchFigure.createArc(centerPoint, startPoint, endPoint, useRightHandRule);
 					}
 					else
 					{
@@ -383,8 +383,8 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception exception)
 			{
-				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
-				ExceptionMap.getSingleton().handleException(singleton);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(throwable);
 			}
 			return renvonixSketchCircularArc;
 		}
@@ -435,8 +435,8 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception exception)
 			{
-				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
-				ExceptionMap.getSingleton().handleException(singleton);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(throwable);
 			}
 			return null;
 		}
@@ -448,8 +448,8 @@ namespace com.renvonix.automation
 			{
 				IDesignSketchSession currentSketchSession = ((IDesignSession)session.getEngineeringSession()).getCurrentSketchSession();
 				IDesignSketchSession designSketchSession = ((IDesignSession)session.getEngineeringSession()).getSketchSessionForSketch((IDesignSketch)sketch.getSource());
-				bool flag = false;
-				bool flag1 = false;
+				bool hasNonZeroWeight = false;
+				bool hasNonZeroKnot = false;
 				if (currentSketchSession == designSketchSession && designSketchSession != null)
 				{
 					// At least two orders are needed, and at least as many control points as the
@@ -472,7 +472,7 @@ namespace com.renvonix.automation
 								{
 									if (pWeight[i] != 0)
 									{
-										flag = true;
+										hasNonZeroWeight = true;
 									}
 								}
 							}
@@ -482,17 +482,17 @@ namespace com.renvonix.automation
 								{
 									if (pKnotVector1[i] != 0)
 									{
-										flag1 = true;
+										hasNonZeroKnot = true;
 									}
 								}
 							}
-							if (!flag)
+							if (!hasNonZeroWeight)
 							{
 								pWeight = null;
 							}
 							// A knot vector that is null or all zeros is rejected with
 							// -2147220912.
-							if (!flag1)
+							if (!hasNonZeroKnot)
 							{
 								throw ExceptionMap.getSingleton().getCustomException(-2147220912);
 							}
@@ -532,8 +532,8 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception exception)
 			{
-				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
-				ExceptionMap.getSingleton().handleException(singleton);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(throwable);
 			}
 			return null;
 		}
@@ -559,8 +559,8 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception exception)
 			{
-				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
-				ExceptionMap.getSingleton().handleException(singleton);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(throwable);
 			}
 			return null;
 		}
@@ -573,8 +573,8 @@ namespace com.renvonix.automation
 		{
 			MeasurementFormat measurementFormat = null;
 			int vartype = paramVariant.getvt();
-			int num = -1;
-			double num1;
+			int intValue = -1;
+			double numericValue;
 			switch (vartype)
 			{
 				case (int)VarEnum.VT_I2:
@@ -582,60 +582,60 @@ namespace com.renvonix.automation
 				{
 					if (vartype == (int)VarEnum.VT_I2)
 					{
-						num = paramVariant.getShort();
+						intValue = paramVariant.getShort();
 					}
 					if (vartype == (int)VarEnum.VT_I4)
 					{
-						num = paramVariant.getInt();
+						intValue = paramVariant.getInt();
 					}
-					num1 = (double)num;
+					numericValue = (double)intValue;
 					if (!(parameter is IAngleParameter))
 					{
-						java.lang.Double singleton1 = new java.lang.Double(num1);
-						designSession.setParameterValue(parameter, singleton1);
+						java.lang.Double doubleObject = new java.lang.Double(numericValue);
+						designSession.setParameterValue(parameter, doubleObject);
 					}
 					else
 					{
-						AngleUV angleUV2 = AngleUV.fromRadians(num1);
-						designSession.setParameterValue(parameter, angleUV2);
+						AngleUV angleValue = AngleUV.fromRadians(numericValue);
+						designSession.setParameterValue(parameter, angleValue);
 					}
 					break;
 				}
 				case (int)VarEnum.VT_R4:
 				{
-					float num3 = paramVariant.getFloat();
-					num1 = (double)num3;
+					float floatValue = paramVariant.getFloat();
+					numericValue = (double)floatValue;
 					if (!(parameter is IAngleParameter))
 					{
-						java.lang.Double singleton2 = new java.lang.Double(num1);
-						designSession.setParameterValue(parameter, singleton2);
+						java.lang.Double doubleObject = new java.lang.Double(numericValue);
+						designSession.setParameterValue(parameter, doubleObject);
 					}
 					else
 					{
-						AngleUV angleUV3 = AngleUV.fromRadians(num1);
-						designSession.setParameterValue(parameter, angleUV3);
+						AngleUV angleValue = AngleUV.fromRadians(numericValue);
+						designSession.setParameterValue(parameter, angleValue);
 					}
 					break;
 				}
 				case (int)VarEnum.VT_R8:
 				{
-					num1 = paramVariant.getDouble();
+					numericValue = paramVariant.getDouble();
 					if (!(parameter is IAngleParameter))
 					{
-						java.lang.Double num2 = new java.lang.Double(num1);
-						designSession.setParameterValue(parameter, num2);
+						java.lang.Double doubleObject = new java.lang.Double(numericValue);
+						designSession.setParameterValue(parameter, doubleObject);
 					}
 					else
 					{
-						AngleUV angleUV1 = AngleUV.fromRadians(num1);
-						designSession.setParameterValue(parameter, angleUV1);
+						AngleUV angleValue = AngleUV.fromRadians(numericValue);
+						designSession.setParameterValue(parameter, angleValue);
 					}
 					break;
 				}
 				case (int)VarEnum.VT_BSTR:
 				{
-					string str = paramVariant.getString();
-					str = ParametricsHelper.internalizeEquation(str);
+					string valueText = paramVariant.getString();
+					valueText = ParametricsHelper.internalizeEquation(valueText);
 					if (!(parameter is IAngleParameter))
 					{
 						measurementFormat = distanceParser.getFactory().newFormat();
@@ -644,22 +644,22 @@ namespace com.renvonix.automation
 					{
 						measurementFormat = angleParser.getFactory().newFormat();
 					}
-					java.lang.Double singleton = null;
+					java.lang.Double parsedValue = null;
 					// A failed parse is swallowed. A null value then marks the string as an
 					// expression rather than a plain number.
 					try
 					{
-						singleton = java.lang.Double.valueOf(str);
+						parsedValue = java.lang.Double.valueOf(valueText);
 					}
 					catch (System.Exception exception)
 					{
-						Throwable singleton1 = ThrowableWrapper.wrapThrowable(exception);
+						Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
 					}
-					if (singleton == null)
+					if (parsedValue == null)
 					{
 						// The distance parser's delimiters are used for angle parameters as well.
 						DelimiterSet delimiterSet = distanceParser.getDelimiters();
-						IEquationPreprocessor equationPreprocessor = designSession.getEquationPreprocessor(parameter.getType(), str, measurementFormat, delimiterSet);
+						IEquationPreprocessor equationPreprocessor = designSession.getEquationPreprocessor(parameter.getType(), valueText, measurementFormat, delimiterSet);
 						// An expression with illegal syntax leaves the parameter unchanged and
 						// raises no error.
 						if (equationPreprocessor.isSyntaxLegal())
@@ -672,12 +672,12 @@ namespace com.renvonix.automation
 					}
 					else if (!(parameter is IAngleParameter))
 					{
-						designSession.setParameterValue(parameter, singleton);
+						designSession.setParameterValue(parameter, parsedValue);
 					}
 					else
 					{
 						AngleUV angleUV = null;
-						angleUV = AngleUV.fromRadians(singleton.doubleValue());
+						angleUV = AngleUV.fromRadians(parsedValue.doubleValue());
 						designSession.setParameterValue(parameter, angleUV);
 					}
 					break;
@@ -721,8 +721,8 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception exception)
 			{
-				Throwable singleton = ThrowableWrapper.wrapThrowable(exception);
-				ExceptionMap.getSingleton().handleException(singleton);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(throwable);
 			}
 			return automationWrapper;
 		}

@@ -94,13 +94,13 @@ public class RenvonixVertices : IADVertices
 	
 	private EnumVariant getAutoEnum()
 	{
-		com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+		com.fenvovio.jgl.Array vertexWrappers = new com.fenvovio.jgl.Array();
 		Enumeration enumeration = vertices.elements();
 		while (enumeration.hasMoreElements())
 		{
-			array.add(session.getAutomationWrapper(enumeration.nextElement()));
+			vertexWrappers.add(session.getAutomationWrapper(enumeration.nextElement()));
 		}
-		return new EnumVariant(array);
+		return new EnumVariant(vertexWrappers);
 	}
 	
 	/// <exclude />
