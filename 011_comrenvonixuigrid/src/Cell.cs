@@ -479,32 +479,32 @@ namespace com.renvonix.ui.grid
 		
 		public virtual void drawString(com.ms.wfc.ui.Graphics g, com.ms.wfc.ui.Rectangle r)
 		{
-			String text = getText();
-			if (text == null)
+			String cellText = getText();
+			if (cellText == null)
 			    return;
 			
 			trimCellRect(r, true);
 			g.setTextColor(getCurForeColor());
 			int textAlignment = getTextAlignment();
 			bool wrapText = getWrapText();
-			bool hasNewlines = (text.IndexOf('\n') != -1);
+			bool hasNewlines = (cellText.IndexOf('\n') != -1);
 			tempTextRECT.left = r.x;
 			tempTextRECT.top = r.y;
 			tempTextRECT.right = r.x + r.width;
 			tempTextRECT.bottom = r.y + r.height;
 			int hdc = g.getHandle();
 			com.ms.wfc.win32.Windows.SelectObject(hdc, getFont().getHandle(g));
-			com.ms.wfc.win32.Windows.GetTextExtentPoint32(hdc, text, com.ms.vjsharp.lang.StringImpl.getBytes(text).Length, tempTextSIZE);
+			com.ms.wfc.win32.Windows.GetTextExtentPoint32(hdc, cellText, com.ms.vjsharp.lang.StringImpl.getBytes(cellText).Length, tempTextSIZE);
 			// The fast path runs only for single-line, unwrapped text narrower than the cell.
 			// Ampersands get the no-prefix flag so they are drawn literally rather than as
 			// mnemonic underlines.
 			if ((!wrapText) && (!hasNewlines) && (tempTextSIZE.cx < r.width))
 			{
 			    RectEx.alignRect(r, tempTextSIZE.cx, tempTextSIZE.cy, textAlignment);
-			    if (text.IndexOf('&') != - 1)
-			        com.ms.wfc.win32.Windows.DrawText(hdc, text, - 1, tempTextRECT, DT_NOPREFIX);
+			    if (cellText.IndexOf('&') != - 1)
+			        com.ms.wfc.win32.Windows.DrawText(hdc, cellText, - 1, tempTextRECT, DT_NOPREFIX);
 			    else
-			        com.ms.wfc.win32.Windows.DrawText(hdc, text, - 1, tempTextRECT, 0);
+			        com.ms.wfc.win32.Windows.DrawText(hdc, cellText, - 1, tempTextRECT, 0);
 			}
 			else
 			{
@@ -524,7 +524,7 @@ namespace com.renvonix.ui.grid
 			        if (!hasNewlines)
 			            textFormat |= 32768;
 			    }
-			    com.ms.wfc.win32.Windows.DrawText(hdc, text, - 1, tempTextRECT, textFormat);
+			    com.ms.wfc.win32.Windows.DrawText(hdc, cellText, - 1, tempTextRECT, textFormat);
 			}
 		}
 		

@@ -55,10 +55,10 @@ namespace com.renvonix.ui.grid
 				if (isMethod())
 				{
 					java.lang.reflect.Method m = setMethod;
-					System.Object obj = rec.obj;
+					System.Object target = rec.obj;
 					System.Object[] args = new System.Object[1];
 					args[0] = text;
-					m.invoke(obj, args);
+					m.invoke(target, args);
 				}
 				else
 				{
