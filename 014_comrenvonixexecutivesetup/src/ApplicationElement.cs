@@ -18,8 +18,8 @@ namespace com.renvonix.executive.setup
 		public ApplicationElement(BundleManager bundleManager, System.Xml.XmlElement element, BundleElement parent, java.util.Hashtable componentDeliveryMap, bool installedByInstaller):base(bundleManager, element, parent, componentDeliveryMap, installedByInstaller)
 		{
 			name = element.GetAttribute(ATTRIBUTE_NAME);
-			string str = element.GetAttribute(ATTRIBUTE_DESTINATION);
-			destination = bundleManager.expandMacros(str);
+			string destinationAttribute = element.GetAttribute(ATTRIBUTE_DESTINATION);
+			destination = bundleManager.expandMacros(destinationAttribute);
 			// Throws if the size attribute is absent or not a whole number.
 			size = java.lang.Long.parseLong(element.GetAttribute(ATTRIBUTE_SIZE));
 			arguments = element.GetAttribute(ATTRIBUTE_ARGUMENTS);
@@ -260,8 +260,8 @@ namespace com.renvonix.executive.setup
 		public ApplicationElementAppVersion(BundleManager bundleManager, System.Xml.XmlElement element, BundleElement parent, java.util.Hashtable componentDeliveryMap, bool installedByInstaller):base(bundleManager, element, parent, componentDeliveryMap, installedByInstaller)
 		{
 			name = element.GetAttribute(ATTRIBUTE_NAME);
-			System.String str = element.GetAttribute(ATTRIBUTE_DESTINATION);
-			destination = bundleManager.expandMacros(str);
+			System.String destinationAttribute = element.GetAttribute(ATTRIBUTE_DESTINATION);
+			destination = bundleManager.expandMacros(destinationAttribute);
 			size = java.lang.Long.parseLong(element.GetAttribute(ATTRIBUTE_SIZE));
 			version = element.GetAttribute(ATTRIBUTE_VERSION);
 			targetFile = bundleManager.expandMacros(element.GetAttribute(ATTRIBUTE_TARGET_FILE));

@@ -496,10 +496,10 @@ namespace com.renvonix.executive.setup
 				};
 			}
 			
-			string[] array = new string[vector.size()];
+			string[] clientArguments = new string[vector.size()];
 			
-			vector.copyInto(array);
-			array = (string[])com.ms.wfc.util.Utils.appendArrays(java.lang.Class.FromType(typeof(string)), array, applicationArguments);
+			vector.copyInto(clientArguments);
+			clientArguments = (string[])com.ms.wfc.util.Utils.appendArrays(java.lang.Class.FromType(typeof(string)), clientArguments, applicationArguments);
 
 			RegistryKey registryKey    = Executive.RENVONIX_REGISTRY_ROOT_KEY.getSubKey("Software\\Renvonix, Inc.\\Renvonix Design", true);
 			string homeDirectory       = (string)registryKey.getValue( "HomeDirectory" );
@@ -512,7 +512,7 @@ namespace com.renvonix.executive.setup
 			
 			object[]                     parameters         = new object[1];
 			
-			parameters[0]                                   = array;
+			parameters[0]                                   = clientArguments;
 			
 			method.Invoke(null, parameters);
 		}
@@ -557,14 +557,14 @@ namespace com.renvonix.executive.setup
 			
 			SetupScript setupScript     = (SetupScript)database.getObject( DBID_SETUP_SCRIPT, null );
 			ArrayObject arrayObject     = (ArrayObject)database.getObject( DBID_INSTALLED_BUNDLES, new ArrayObject() );
-			Array       array           = arrayObject.get();
+			Array       installedBundles           = arrayObject.get();
 			
 			Setup2 setup                = new Setup2( false, executive );
 			int    index                = 0;
 			
-			while (index < array.Length)
+			while (index < installedBundles.Length)
 			{
-				Bundle bundle                                   = (Bundle)array.GetValue(index);
+				Bundle bundle                                   = (Bundle)installedBundles.GetValue(index);
 				BundleElement bundleElement                     = bundle.getRootBundleElement();
 				bundleElement.expandDestination(setup.bundleManager);
 				bundleElement.setInstalledByInstallerValue(true);
@@ -585,7 +585,7 @@ namespace com.renvonix.executive.setup
 			newDatabase.removeObject(DBID_SETUP_SCRIPT);
 			newDatabase.removeObject(DBID_INSTALLED_BUNDLES);
 			newDatabase.storeObject(DBID_SETUP_SCRIPT, setupScript);
-			newDatabase.storeObject(DBID_INSTALLED_BUNDLES, new ArrayObject(array));
+			newDatabase.storeObject(DBID_INSTALLED_BUNDLES, new ArrayObject(installedBundles));
 			newDatabase.storeObject(DBID_SETUP_VERSION, new VersionObject(setupScript.currentVersion));
 			newDatabase.storeObject(CONTEXT_INSTALLED_VERSION, new VersionObject(setupScript.currentVersion));
 
@@ -599,13 +599,13 @@ namespace com.renvonix.executive.setup
 			Setup2  setup2      = new Setup2(true, this.executive);
 			ExecutiveDatabase database  = this.database;
 			ArrayObject arrayObject     = (ArrayObject)database.getObject(DBID_INSTALLED_BUNDLES, new ArrayObject());
-			Array       array           = arrayObject.get();
+			Array       installedBundles           = arrayObject.get();
 			for (int i = 0; i < setupScript.fullBundles.Length; i++)
 			{
 				Bundle bundle  = setupScript.fullBundles[i];
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < installedBundles.Length; j++)
 				{
-					Bundle installedBundle = (Bundle)array.GetValue(j);
+					Bundle installedBundle = (Bundle)installedBundles.GetValue(j);
 					if (String.Compare(bundle.name, installedBundle.name, true) == 0)
 					{
 						installedBundle.version = bundle.version;
@@ -617,7 +617,7 @@ namespace com.renvonix.executive.setup
 			database.removeObject(DBID_SETUP_SCRIPT);
 			database.removeObject(DBID_INSTALLED_BUNDLES);
 			database.storeObject(DBID_SETUP_SCRIPT, setupScript);
-			database.storeObject(DBID_INSTALLED_BUNDLES, new ArrayObject(array));
+			database.storeObject(DBID_INSTALLED_BUNDLES, new ArrayObject(installedBundles));
 			database.storeObject(DBID_SETUP_VERSION, new VersionObject(setupScript.currentVersion));
 			database.storeObject(CONTEXT_INSTALLED_VERSION, new VersionObject(setupScript.currentVersion));
 

@@ -14,36 +14,36 @@ namespace com.renvonix.executive.setup
 		/// </summary>
 		public static string getLocalizedString(string resourceID)
 		{
-			string text=SetupStrings.getLocalizedString(resourceID, new object[0]);
-			return text;
+			string localizedString=SetupStrings.getLocalizedString(resourceID, new object[0]);
+			return localizedString;
 		}
 
 		public static string getLocalizedString(string resourceID, object positionalArgument0)
 		{
-			string text=SetupStrings.getLocalizedString(resourceID, new object[1]
+			string localizedString=SetupStrings.getLocalizedString(resourceID, new object[1]
 			{
 				positionalArgument0
 			});
-			return text;
+			return localizedString;
 		}
 
 		public static string getLocalizedString(string resourceID, object positionalArgument0, object positionalArgument1)
 		{
-			object[] array=new object[2];
-			array[0]=positionalArgument0;
-			array[1]=positionalArgument1;
-			string text=SetupStrings.getLocalizedString(resourceID, array);
-			return text;
+			object[] arguments=new object[2];
+			arguments[0]=positionalArgument0;
+			arguments[1]=positionalArgument1;
+			string localizedString=SetupStrings.getLocalizedString(resourceID, arguments);
+			return localizedString;
 		}
 
 		public static string getLocalizedString(string resourceID, object positionalArgument0, object positionalArgument1, object positionalArgument2)
 		{
-			object[] array=new object[3];
-			array[0]=positionalArgument0;
-			array[1]=positionalArgument1;
-			array[2]=positionalArgument2;
-			string text=SetupStrings.getLocalizedString(resourceID, array);
-			return text;
+			object[] arguments=new object[3];
+			arguments[0]=positionalArgument0;
+			arguments[1]=positionalArgument1;
+			arguments[2]=positionalArgument2;
+			string localizedString=SetupStrings.getLocalizedString(resourceID, arguments);
+			return localizedString;
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ namespace com.renvonix.executive.setup
 		/// </summary>
 		private static string getLocalizedString(string resourceID, object[] positionalArguments)
 		{
-			string text=null;
+			string localizedString=null;
 			try
 			{
 				java.lang.Class stringClass=java.lang.Class.forName("com.renvonix.executive.locale.LString");
@@ -67,7 +67,7 @@ namespace com.renvonix.executive.setup
 				invokeArguments[1]=positionalArguments;
 				// A null target works only for a static method; anything else throws and is
 				// handled like a missing class.
-				text=(string)method.invoke(null, invokeArguments);
+				localizedString=(string)method.invoke(null, invokeArguments);
 			}
 			catch (System.Exception ex)
 			{
@@ -76,22 +76,22 @@ namespace com.renvonix.executive.setup
 				java.lang.Throwable ex2=com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 			}
 			// A null result from LString also falls through to the defaults.
-			if (text == null)
+			if (localizedString == null)
 			{
 				for (int i=0; i<SetupStrings.STRING_IDS_AND_DEFAULTS.Length; i++)
 				{
 					if (com.ms.vjsharp.lang.StringImpl.equals(SetupStrings.STRING_IDS_AND_DEFAULTS[i][0], resourceID))
 					{
-						text=SetupStrings.STRING_IDS_AND_DEFAULTS[i][1];
+						localizedString=SetupStrings.STRING_IDS_AND_DEFAULTS[i][1];
 						break;
 					}
 				}
 			}
-			if (text == null)
+			if (localizedString == null)
 			{
 				// An unknown ID comes back as-is with its arguments dropped:
 				// getLocalizedString("X", 5) returns "X".
-				text=resourceID;
+				localizedString=resourceID;
 			}
 			else
 			{
@@ -101,10 +101,10 @@ namespace com.renvonix.executive.setup
 					// with a.txt gives "Could not create file a.txt". Numbers get locale grouping,
 					// so SETUP_KILABYTES with 1500 gives "1,500 kB" under an English locale. A
 					// single quote opens a quoted section and is dropped.
-					text=java.text.MessageFormat.format(text, positionalArguments);
+					localizedString=java.text.MessageFormat.format(localizedString, positionalArguments);
 				}
 			}
-			return text;
+			return localizedString;
 		}
 
 		public new virtual object MemberwiseClone()

@@ -76,8 +76,8 @@ namespace com.renvonix.executive.setup
 		{
 			try
 			{
-				string text=args[0];
-				UnregisterServer.UnregisterSvr(text);
+				string dllPath=args[0];
+				UnregisterServer.UnregisterSvr(dllPath);
 			}
 			catch (System.Exception ex)
 			{
