@@ -131,8 +131,8 @@ namespace com.renvonix.resources {
         // @return a new LString with the text resource
         public virtual LString readLString(String tagName) {
             CustomResourceReader customResourceReader = this;
-            String text = customResourceReader.getAttribute(tagName);
-            return new LString(text);
+            String attributeValue = customResourceReader.getAttribute(tagName);
+            return new LString(attributeValue);
         }
         
         // Reads a Point value from its XML tag string.

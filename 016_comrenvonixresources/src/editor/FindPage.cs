@@ -215,7 +215,7 @@ namespace com.renvonix.resources.editor {
         
         private bool hasWholeWord(string candidate, string searchString)
         {
-            bool flag = true;
+            bool invert = true;
             bool b;
             if (candidate == null || searchString == null)
             {
@@ -242,11 +242,11 @@ namespace com.renvonix.resources.editor {
                         // loop tries later occurrences until one has word boundaries.
                         bool hasCharBefore = matchIndex > 0;
                         bool hasCharAfter = matchIndex + searchString.Length < candidate.Length;
-                        // flag is always true, so XOR with it means each neighbouring character
+                        // invert is always true, so XOR with it means each neighbouring character
                         // must not be a letter or digit. A match at the start or end of the string
                         // has no neighbour on that side, so it passes that test.
-                        bool boundaryBefore = !hasCharBefore || char.IsLetterOrDigit(candidate[matchIndex - 1]) ^ flag;
-                        bool boundaryAfter = !hasCharAfter || char.IsLetterOrDigit(candidate[matchIndex + searchString.Length]) ^ flag;
+                        bool boundaryBefore = !hasCharBefore || char.IsLetterOrDigit(candidate[matchIndex - 1]) ^ invert;
+                        bool boundaryAfter = !hasCharAfter || char.IsLetterOrDigit(candidate[matchIndex + searchString.Length]) ^ invert;
                         int wholeWordBit;
                         if (!boundaryBefore || !boundaryAfter)
                         {

@@ -340,12 +340,12 @@ namespace com.renvonix.resources.editor
 
             public virtual Object execute(Object value)
             {
-                String text = StringUtil.replace((String)value, EUROCITY_VB_STRING, "|");
-                if (text.IndexOf("\\") != -1)
+                String converted = StringUtil.replace((String)value, EUROCITY_VB_STRING, "|");
+                if (converted.IndexOf("\\") != -1)
                 {
-                    text = command.checkString(text);
+                    converted = command.checkString(converted);
                 }
-                return text;
+                return converted;
             }
         }
       }

@@ -127,29 +127,29 @@ namespace com.renvonix.resources.editor
     private Sequence getNewRecords()
     {
       ListItem[] items = this.currentStringsList.getItems();
-      Array array = new Array();
+      Array newRecords = new Array();
       for (int index = 0; index < items.Length; ++index)
-        array.add((object) ((SelectResourceStringsPage.ResourceListItem) items[index]).record);
-      return (Sequence) array;
+        newRecords.add((object) ((SelectResourceStringsPage.ResourceListItem) items[index]).record);
+      return (Sequence) newRecords;
     }
 
     private void initData()
     {
-      Enumeration enumeration1 = this.table.getRecords().elements();
+      Enumeration records = this.table.getRecords().elements();
       HashSet hashSet = new HashSet();
-      while (enumeration1.hasMoreElements())
+      while (records.hasMoreElements())
       {
-        StringRecord stringRecord = (StringRecord) enumeration1.nextElement();
+        StringRecord stringRecord = (StringRecord) records.nextElement();
         // The table's records are cloned so edits on this page stay off the table until OK; Cancel
         // leaves the table untouched.
         this.currentStringsList.addItem(new SelectResourceStringsPage.ResourceListItem((StringRecord) stringRecord.MemberwiseClone()));
         hashSet.add((object) stringRecord.resourceID);
       }
       HashMap sourceMap = this.table.getSourceMap();
-      Enumeration enumeration2 = sourceMap.keys();
-      while (enumeration2.hasMoreElements())
+      Enumeration sourceIDs = sourceMap.keys();
+      while (sourceIDs.hasMoreElements())
       {
-        string @string = (string) enumeration2.nextElement();
+        string @string = (string) sourceIDs.nextElement();
         // Only source IDs not already present among the destination records go to the unused list,
         // so no ID appears in both lists at load time.
         if (hashSet.get((object) @string) == null)
@@ -161,13 +161,13 @@ namespace com.renvonix.resources.editor
           this.availableStringsList.addItem(new SelectResourceStringsPage.ResourceListItem(record));
         }
       }
-      ListItem[] items1 = this.currentStringsList.getItems();
-      ListItem[] items2 = this.availableStringsList.getItems();
-      if (items1 != null && items1.Length > 0)
-        items1[0].setSelected(true);
-      if (items2 == null || items2.Length <= 0)
+      ListItem[] currentItems = this.currentStringsList.getItems();
+      ListItem[] availableItems = this.availableStringsList.getItems();
+      if (currentItems != null && currentItems.Length > 0)
+        currentItems[0].setSelected(true);
+      if (availableItems == null || availableItems.Length <= 0)
         return;
-      items2[0].setSelected(true);
+      availableItems[0].setSelected(true);
     }
 
     private void onAddButtonClick(object source, Event e)
@@ -176,18 +176,18 @@ namespace com.renvonix.resources.editor
       {
         this.availableStringsList.beginUpdate();
         this.currentStringsList.beginUpdate();
-        ListItem[] selectedItems1 = this.availableStringsList.getSelectedItems();
-        ListItem[] selectedItems2 = this.currentStringsList.getSelectedItems();
+        ListItem[] availableSelection = this.availableStringsList.getSelectedItems();
+        ListItem[] currentSelection = this.currentStringsList.getSelectedItems();
         // Clearing the destination selection first means only the newly added items end up
         // selected there.
-        if (selectedItems2 != null)
+        if (currentSelection != null)
         {
-          for (int index = 0; index < selectedItems2.Length; ++index)
-            selectedItems2[index].setSelected(false);
+          for (int index = 0; index < currentSelection.Length; ++index)
+            currentSelection[index].setSelected(false);
         }
-        for (int index = 0; index < selectedItems1.Length; ++index)
+        for (int index = 0; index < availableSelection.Length; ++index)
         {
-          SelectResourceStringsPage.ResourceListItem resourceListItem = (SelectResourceStringsPage.ResourceListItem) selectedItems1[index];
+          SelectResourceStringsPage.ResourceListItem resourceListItem = (SelectResourceStringsPage.ResourceListItem) availableSelection[index];
           this.availableStringsList.removeItem(resourceListItem);
           this.currentStringsList.addItem(resourceListItem);
           resourceListItem.setSelected(true);
@@ -257,16 +257,16 @@ namespace com.renvonix.resources.editor
     /// </summary>
     private void onListFocusChanged(object sender, Event e)
     {
-      ListItem[] selectedItems1 = this.availableStringsList.getSelectedItems();
-      if (selectedItems1.Length == 0 && this.availableStringsList.getItemCount() > 0)
+      ListItem[] availableSelection = this.availableStringsList.getSelectedItems();
+      if (availableSelection.Length == 0 && this.availableStringsList.getItemCount() > 0)
       {
         ListItem listItem = this.availableStringsList.getItem(0);
         listItem.setSelected(true);
         listItem.ensureVisible();
       }
       this.addButton.setEnabled(this.availableStringsList.getSelectedItems().Length > 0);
-      ListItem[] selectedItems2 = this.currentStringsList.getSelectedItems();
-      if (selectedItems2.Length == 0 && this.currentStringsList.getItemCount() > 0)
+      ListItem[] currentSelection = this.currentStringsList.getSelectedItems();
+      if (currentSelection.Length == 0 && this.currentStringsList.getItemCount() > 0)
       {
         ListItem listItem = this.currentStringsList.getItem(0);
         listItem.setSelected(true);
@@ -300,18 +300,18 @@ namespace com.renvonix.resources.editor
       {
         this.availableStringsList.beginUpdate();
         this.currentStringsList.beginUpdate();
-        ListItem[] selectedItems1 = this.currentStringsList.getSelectedItems();
-        ListItem[] selectedItems2 = this.availableStringsList.getSelectedItems();
+        ListItem[] currentSelection = this.currentStringsList.getSelectedItems();
+        ListItem[] availableSelection = this.availableStringsList.getSelectedItems();
         // Clearing the unused-list selection first means only the items just moved back end up
         // selected there.
-        if (selectedItems2 != null)
+        if (availableSelection != null)
         {
-          for (int index = 0; index < selectedItems2.Length; ++index)
-            selectedItems2[index].setSelected(false);
+          for (int index = 0; index < availableSelection.Length; ++index)
+            availableSelection[index].setSelected(false);
         }
-        for (int index = 0; index < selectedItems1.Length; ++index)
+        for (int index = 0; index < currentSelection.Length; ++index)
         {
-          SelectResourceStringsPage.ResourceListItem resourceListItem = (SelectResourceStringsPage.ResourceListItem) selectedItems1[index];
+          SelectResourceStringsPage.ResourceListItem resourceListItem = (SelectResourceStringsPage.ResourceListItem) currentSelection[index];
           this.currentStringsList.removeItem(resourceListItem);
           this.availableStringsList.addItem(resourceListItem);
           resourceListItem.setSelected(true);
@@ -494,13 +494,13 @@ namespace com.renvonix.resources.editor
         {
           // Text width is padded by 10 percent as a margin, for example 100 pixels of text gives a
           // width of 110.
-          int num1 = Utilities.doubleToInt((double) graphics.getTextSize(items[index].getText()).x * 1.1);
-          if (num1 > x)
-            x = num1;
+          int itemWidth = Utilities.doubleToInt((double) graphics.getTextSize(items[index].getText()).x * 1.1);
+          if (itemWidth > x)
+            x = itemWidth;
         }
-        int num2 = x;
+        int columnWidth = x;
         ColumnHeader column = this.getColumn(0);
-        column.setWidth(num2);
+        column.setWidth(columnWidth);
         // The graphics object comes from createGraphics and is released here once measuring is
         // done.
         graphics.dispose();

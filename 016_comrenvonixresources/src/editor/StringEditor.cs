@@ -233,7 +233,7 @@ namespace   com.renvonix.resources.editor
             // unsaved changes; with nothing changed it returns false and never shows a dialog.
             if (isDirty() || dialogEditor.isDirty())
             {
-				System.String text = LString.getLocalizedString("DLG_DesignEditor_413", LocaleCode.toLocalizedLanguage(table.getDestinationLocaleCode().getThreeLetterCode()) + " language resources");
+				System.String prompt = LString.getLocalizedString("DLG_DesignEditor_413", LocaleCode.toLocalizedLanguage(table.getDestinationLocaleCode().getThreeLetterCode()) + " language resources");
 				int buttons = com.ms.wfc.ui.MessageBox.YESNOCANCEL | com.ms.wfc.ui.MessageBox.ICONQUESTION;
 				
 				// Loops so a save that leaves changes behind asks again. The loop ends on Cancel,
@@ -241,7 +241,7 @@ namespace   com.renvonix.resources.editor
 				// the close.
 				for (; ; )
 				{
-					int choice = FlatMessageBox.show(this, text, LString.getLocalizedString("DLG_SecureObjectPolicyPage_87"), buttons);
+					int choice = FlatMessageBox.show(this, prompt, LString.getLocalizedString("DLG_SecureObjectPolicyPage_87"), buttons);
 					
 					if (choice == DialogResult.CANCEL)
 					{

@@ -161,11 +161,11 @@ public partial class StringGrid : Grid, IExtendedObserver
         if (rowPos < StringGrid.FixedRowOffset) {
             return;
         }
-        var text = (@event.text != null ? @event.text : "");
+        var editedText = (@event.text != null ? @event.text : "");
         // Input is trimmed before comparison, so an edit that only adds surrounding spaces changes
         // nothing.
-        text = text.Trim();
-        if (System.String.Equals(text, editRect.getText())) {
+        editedText = editedText.Trim();
+        if (System.String.Equals(editedText, editRect.getText())) {
             return;
         }
         var recordIndex = rowPos - StringGrid.FixedRowOffset;
@@ -173,10 +173,10 @@ public partial class StringGrid : Grid, IExtendedObserver
         var record = this.table.getRecord(recordIndex);
         // A missing record or a translation that fails the check against the formatted source
         // string is dropped without writing anything.
-        if ((record == null) || !this.isInputValid(record.formattedSourceString, text)) {
+        if ((record == null) || !this.isInputValid(record.formattedSourceString, editedText)) {
             return;
         }
-        this.table.setCellValue(recordIndex, valueIndex, text);
+        this.table.setCellValue(recordIndex, valueIndex, editedText);
     }
     /// <summary>
     /// A translation must keep the source's "~" separators (the parts of a menu text), so it has
