@@ -996,7 +996,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
         int edgeList = 0;
         try
         {
-            com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+            com.fenvovio.jgl.Array thicknessEdges = new com.fenvovio.jgl.Array();
             edgeList = getSheetMetalContext().getThicknessEdgesFromFace(face);
             int count = getAcisContext().listCount(edgeList);
             // The list cursor is reset before iteration; listGetNext then yields exactly count
@@ -1004,9 +1004,9 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
             getAcisContext().listInit(edgeList);
             for (int index = 0; index < count; index++)
             {
-                array.add(ACISEdgeAdapter.newInstance(part, getAcisContext().listGetNext(edgeList)));
+                thicknessEdges.add(ACISEdgeAdapter.newInstance(part, getAcisContext().listGetNext(edgeList)));
             }
-            return array;
+            return thicknessEdges;
         }
         catch (Exception exception)
         {

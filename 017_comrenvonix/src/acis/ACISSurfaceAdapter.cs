@@ -81,8 +81,8 @@ namespace com.renvonix.acis
         /// </summary>
         public override bool getIntersectionPoint(PointXYZ rayOrigin, VectorXYZ rayDirection, bool needFirstXion, PointHolderXYZ hitPointHolder)
         {
-            bool flag = ((ACISHelper) HelperXYZ.getSingleton()).intersectSurfaceWithRay(this, rayOrigin, rayDirection, needFirstXion, hitPointHolder);
-            return flag;
+            bool hit = ((ACISHelper) HelperXYZ.getSingleton()).intersectSurfaceWithRay(this, rayOrigin, rayDirection, needFirstXion, hitPointHolder);
+            return hit;
         }
     }
 }

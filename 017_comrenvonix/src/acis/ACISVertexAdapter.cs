@@ -75,8 +75,8 @@ namespace com.renvonix.acis
             // GetHashCode; a string argument is hashed as a Java string but never passes the
             // interface test.
             int matches = ((@object is IACISEntityAdapter) && vertex == ((!(@object is string)) ? ObjectImpl.hashCode(@object) : StringImpl.hashCode((string) @object))) ? 1 : 0;
-            bool flag = matches != 0;
-            return flag;
+            bool isEqual = matches != 0;
+            return isEqual;
         }
 
         public override int GetHashCode()
@@ -192,12 +192,12 @@ namespace com.renvonix.acis
 
         public override bool belongsToSurface()
         {
-            bool flag;
+            bool belongs;
             if (surfaceBody != null)
-                flag = true;
+                belongs = true;
             else
-                flag = false;
-            return flag;
+                belongs = false;
+            return belongs;
         }
         
         public override ISolidBody getOwningBody()

@@ -156,8 +156,8 @@ namespace com.renvonix.acis
             // Matches any IACISEntityAdapter whose hash code equals this wire handle, the same
             // rule the vertex adapter uses.
             int matches = ((@object is IACISEntityAdapter) && wire == ((!(@object is string)) ? ObjectImpl.hashCode(@object) : StringImpl.hashCode((string) @object))) ? 1 : 0;
-            bool flag = matches != 0;
-            return flag;
+            bool isEqual = matches != 0;
+            return isEqual;
         }
         
         public override int GetHashCode()
