@@ -88,9 +88,9 @@ namespace com.renvonix.admin.server {
                 // get no empty batch.
                 if ((updates != null)) {
                     int n = updates.size();
-                    com.renvonix.admin.server.ClientSessionNotifier.Update[] array = new com.renvonix.admin.server.ClientSessionNotifier.Update[n];
-                    updates.copyTo(((object[])(array)));
-                    that.noteChanges(array);
+                    com.renvonix.admin.server.ClientSessionNotifier.Update[] updateArray = new com.renvonix.admin.server.ClientSessionNotifier.Update[n];
+                    updates.copyTo(((object[])(updateArray)));
+                    that.noteChanges(updateArray);
                 }
             }
         }

@@ -109,13 +109,13 @@ namespace com.renvonix.admin.server
                 UserSystemInfo userSystemInfo = null;
                 try
                 {
-                    Array array = new Array();
+                    Array propertyWrappers = new Array();
                     UserPropertyDefinition[] wellKnownProperties = UserPropertyDefinition.WELL_KNWON_PROPERTIES;
                     for (int propertyIndex = 0; propertyIndex < wellKnownProperties.Length; propertyIndex++)
                     {
-                        array.add(new UserPropertyWrapper(new UserProperty(wellKnownProperties[propertyIndex], 0, (System.String)null)));
+                        propertyWrappers.add(new UserPropertyWrapper(new UserProperty(wellKnownProperties[propertyIndex], 0, (System.String)null)));
                     }
-                    int columnCount = 5 + array.size() * 2;
+                    int columnCount = 5 + propertyWrappers.size() * 2;
                     System.String[] colNames = new System.String[columnCount];
                     int columnIndex = 0;
                     colNames[columnIndex++] = "userID";
@@ -123,7 +123,7 @@ namespace com.renvonix.admin.server
                     colNames[columnIndex++] = "userType";
                     colNames[columnIndex++] = "userPrivileges";
                     colNames[columnIndex++] = "userForwardingOptions";
-                    java.util.Enumeration enumeration = array.elements();
+                    java.util.Enumeration enumeration = propertyWrappers.elements();
                     while (enumeration.hasMoreElements())
                     {
                         UserPropertyWrapper userPropertyWrapper = (UserPropertyWrapper)enumeration.nextElement();
@@ -259,12 +259,12 @@ namespace com.renvonix.admin.server
 
         private Sequence createCalendarInsertStatements(System.String attendeeID, SystemCalendarEvent2 @event, HashMap newEventMap, HashMap newEventIDToStatusArrayMap)
         {
-            Array array = new Array();
+            Array insertStatements = new Array();
             bool isRequest = @event is SystemAppointmentRequest2;
             System.String inviteID = @event.getIdentifier().ToString();
             if (isRequest)
             {
-                Array array2 = new Array();
+                Array attendeeStatusList = new Array();
                 SystemAppointmentRequest2 systemAppointmentRequest = (SystemAppointmentRequest2)@event;
                 SystemAppointmentAttendeeStatus2[] attendeeStatuses = systemAppointmentRequest.getAttendeeStatuses();
                 int statusCount = attendeeStatuses.Length;
@@ -273,10 +273,10 @@ namespace com.renvonix.admin.server
                     SystemAppointmentAttendeeStatus2 systemAppointmentAttendeeStatus = attendeeStatuses[j];
                     System.String[] columnNames = new System.String[] { "calendarEventID", "attendeeUserID", "organizerID", "attendeeStatusAttributes" };
                     System.String[] columnValues = new System.String[] { inviteID, systemAppointmentAttendeeStatus.getUserID().ToString(), attendeeID, java.lang.Integer.toString(systemAppointmentAttendeeStatus.getAttributes()) };
-                    array.add(createInsertStatement("RenvonixServer_AppointmentAttendeeStatus", columnNames, columnValues));
-                    array2.add(systemAppointmentAttendeeStatus);
+                    insertStatements.add(createInsertStatement("RenvonixServer_AppointmentAttendeeStatus", columnNames, columnValues));
+                    attendeeStatusList.add(systemAppointmentAttendeeStatus);
                 }
-                newEventIDToStatusArrayMap.put(inviteID, array2);
+                newEventIDToStatusArrayMap.put(inviteID, attendeeStatusList);
             }
             UserAppointmentWrapper userAppointmentWrapper = new UserAppointmentWrapper(inviteID, attendeeID);
             HashMap hashMap = (HashMap)userIDToEventMapMap.get(attendeeID);
@@ -290,13 +290,13 @@ namespace com.renvonix.admin.server
             columnValues1[1] = publishing.getOwnerID().ToString();
             columnValues1[2] = (!publishing.getIsPublishedToAll()) ? "0" : "1";
             columnValues1[3] = (!isRequest) ? "5" : "4";
-            array.add(createInsertStatement("RenvonixServer_Publishing", columnNames1, columnValues1));
+            insertStatements.add(createInsertStatement("RenvonixServer_Publishing", columnNames1, columnValues1));
             java.util.Enumeration enumeration = ((Container)publishing.getPrincipalIDs()).elements();
             while (enumeration.hasMoreElements())
             {
                 System.String[] columnNames2 = new System.String[] { "entityID", "principalID" };
                 System.String[] columnValues2 = new System.String[] { publishingID, ((Guid)enumeration.nextElement()).ToString() };
-                array.add(createInsertStatement("RenvonixServer_Publishing_to_Principal", columnNames2, columnValues2));
+                insertStatements.add(createInsertStatement("RenvonixServer_Publishing_to_Principal", columnNames2, columnValues2));
             }
             System.String appointmentType = !isRequest ? "2" : "1";
             System.String sender = (System.String)@event.getProperty("Sender");
@@ -370,8 +370,8 @@ namespace com.renvonix.admin.server
             strArray3[16] = impersonationID;
             strArray3[17] = publishingID;
             System.String[] columnValues3 = strArray3;
-            array.add(createInsertStatement("RenvonixServer_AppointmentEvent", columnNames3, columnValues3));
-            return array;
+            insertStatements.add(createInsertStatement("RenvonixServer_AppointmentEvent", columnNames3, columnValues3));
+            return insertStatements;
         }
 
         private System.String createDeleteStatement(System.String tableName, System.String[] conditionColumns, System.String[] conditionValues)

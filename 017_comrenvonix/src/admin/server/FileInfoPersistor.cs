@@ -83,8 +83,8 @@ namespace com.renvonix.admin.server
 					
 					Pair pair = (Pair)iterator.get();
 					File file = (File)pair.first;
-					Object obj = pair.second;
-					persistObject(file, obj);
+					Object objectToPersist = pair.second;
+					persistObject(file, objectToPersist);
 					iterator.advance();
 				}
 				changedMap.clear();
@@ -197,25 +197,25 @@ namespace com.renvonix.admin.server
 			// Both the backup root and the local Users directory must exist, otherwise the error
 			// is logged and AdminException is thrown before any user is touched. Per-user failures
 			// after this point are only logged.
-			String text;
+			String errorMessage;
 			if (!backupDir.exists() || !backupDir.isDirectory())
 			{
-				text = "Directory " + backupDir + " does not exist";
-				backupLog.add(text);
-				throw new AdminException(text, false);
+				errorMessage = "Directory " + backupDir + " does not exist";
+				backupLog.add(errorMessage);
+				throw new AdminException(errorMessage, false);
 			}
 			if (!localUsersDirectory.exists() || !localUsersDirectory.isDirectory())
 			{
-				text = "Directory " + localUsersDirectory + " does not exist";
-				backupLog.add(text);
-				throw new AdminException(text, false);
+				errorMessage = "Directory " + localUsersDirectory + " does not exist";
+				backupLog.add(errorMessage);
+				throw new AdminException(errorMessage, false);
 			}
 			File file = new File(backupDir, USERS_DIRECTORY);
 			if (!file.exists() && !file.mkdirs())
 			{
-				text = "Could not create directory " + file;
-				backupLog.add(text);
-				throw new AdminException(text, false);
+				errorMessage = "Could not create directory " + file;
+				backupLog.add(errorMessage);
+				throw new AdminException(errorMessage, false);
 			}
 			for (int i = 0; i < users.Length; i++)
 			{
@@ -385,13 +385,13 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				Array array = new Array();
+				Array repositoryGuids = new Array();
 				File repositoriesDirectory = this.getRepositoriesDirectory(owner);
 				if (repositoriesDirectory.exists())
 				{
-					repositoriesDirectory.list(new ServerRepositoryFilter(this, array));
+					repositoriesDirectory.list(new ServerRepositoryFilter(this, repositoryGuids));
 				}
-				return array;
+				return repositoryGuids;
 			}
 			finally
 			{
@@ -506,14 +506,14 @@ namespace com.renvonix.admin.server
 				// lock is released before the repositories are backed up, so the list is a
 				// snapshot.
 				Sequence ownedRepositoryIdentifiers = userSystemInfo.getOwnedRepositoryIdentifiers();
-				com.renvonix.repository.RepositoryIdentifier[] array = new com.renvonix.repository.RepositoryIdentifier[ownedRepositoryIdentifiers.size()];
-				for (int i = 0; i < array.Length; i++)
+				com.renvonix.repository.RepositoryIdentifier[] repositoryIdentifiers = new com.renvonix.repository.RepositoryIdentifier[ownedRepositoryIdentifiers.size()];
+				for (int i = 0; i < repositoryIdentifiers.Length; i++)
 				{
-					array[i] = (com.renvonix.repository.RepositoryIdentifier)ownedRepositoryIdentifiers.at(i);
+					repositoryIdentifiers[i] = (com.renvonix.repository.RepositoryIdentifier)ownedRepositoryIdentifiers.at(i);
 				}
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < repositoryIdentifiers.Length; j++)
 				{
-					com.renvonix.repository.RepositoryIdentifier repositoryIdentifier = array[j];
+					com.renvonix.repository.RepositoryIdentifier repositoryIdentifier = repositoryIdentifiers[j];
 					File repositoryDirectory = this.getRepositoryDirectory(owner, repositoryIdentifier);
 					File file2 = new File(file, repositoryDirectory.getName());
 					if (!file2.exists() && !file2.mkdirs())
@@ -625,16 +625,16 @@ namespace com.renvonix.admin.server
 				// Team names are encoded the same way as in getTeamFile, so backup file names
 				// match the source names, e.g. "<encoded>.team", ".system" and ".publishing".
 				Sequence ownedTeamNames = userSystemInfo.getOwnedTeamNames();
-				TeamThumbnail[] array = new TeamThumbnail[ownedTeamNames.size()];
-				for (int i = 0; i < array.Length; i++)
+				TeamThumbnail[] teamThumbnails = new TeamThumbnail[ownedTeamNames.size()];
+				for (int i = 0; i < teamThumbnails.Length; i++)
 				{
-					array[i] = new TeamThumbnail((String)ownedTeamNames.at(i));
+					teamThumbnails[i] = new TeamThumbnail((String)ownedTeamNames.at(i));
 				}
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < teamThumbnails.Length; j++)
 				{
-					TeamThumbnail teamThumbnail = array[j];
+					TeamThumbnail teamThumbnail = teamThumbnails[j];
 					String teamName = teamThumbnail.getTeamName();
-					String text = NameEncoder.encodeName(teamName);
+					String encodedTeamName = NameEncoder.encodeName(teamName);
 					// One read lock per team covers all three team files, so they are copied as a
 					// consistent set.
 					synchronizer = synchronizerCallback.getSynchronizer(owner, 3, teamThumbnail);
@@ -645,7 +645,7 @@ namespace com.renvonix.admin.server
 						backedUpSet.put(teamFile);
 						try
 						{
-							File file2 = new File(file, text + TEAM_FILE_EXTENSION);
+							File file2 = new File(file, encodedTeamName + TEAM_FILE_EXTENSION);
 							if (teamFile.exists())
 							{
 								if (!file2.exists() || FileHelper.isArchiveSet(teamFile))
@@ -663,7 +663,7 @@ namespace com.renvonix.admin.server
 						backedUpSet.put(teamSystemInfoFile);
 						try
 						{
-							File file3 = new File(file, text + TEAM_SYSTEM_FILE_EXTENSION);
+							File file3 = new File(file, encodedTeamName + TEAM_SYSTEM_FILE_EXTENSION);
 							if (teamSystemInfoFile.exists())
 							{
 								if (!file3.exists() || FileHelper.isArchiveSet(teamSystemInfoFile))
@@ -681,7 +681,7 @@ namespace com.renvonix.admin.server
 						backedUpSet.put(file4);
 						try
 						{
-							File file5 = new File(file, text + TEAM_PUBLISHING_FILE_EXTENSION);
+							File file5 = new File(file, encodedTeamName + TEAM_PUBLISHING_FILE_EXTENSION);
 							if (file4.exists())
 							{
 								if (!file5.exists() || FileHelper.isArchiveSet(file4))
@@ -709,12 +709,12 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				Object obj = FileHelper.readObjectFromFile(file, null, null);
-				if (!expectedClass.isInstance(obj))
+				Object persistedObject = FileHelper.readObjectFromFile(file, null, null);
+				if (!expectedClass.isInstance(persistedObject))
 				{
 					throw new System.Exception("Persisted file does not contain an object of the expected class");
 				}
-				return obj;
+				return persistedObject;
 			}
 			catch (System.Exception)
 			{
@@ -765,20 +765,20 @@ namespace com.renvonix.admin.server
 		private File getTeamFile(com.renvonix.utils.User owner,TeamThumbnail teamThumbnail)
 		{
 			String teamName = teamThumbnail.getTeamName();
-			String text = NameEncoder.encodeName(teamName);
-			return new File(this.getTeamsDirectory(owner), text + TEAM_FILE_EXTENSION);
+			String encodedTeamName = NameEncoder.encodeName(teamName);
+			return new File(this.getTeamsDirectory(owner), encodedTeamName + TEAM_FILE_EXTENSION);
 		}
 		private File getTeamPublishingFile(com.renvonix.utils.User owner,TeamThumbnail teamThumbnail)
 		{
 			String teamName = teamThumbnail.getTeamName();
-			String text = NameEncoder.encodeName(teamName);
-			return new File(this.getTeamsDirectory(owner), text + TEAM_PUBLISHING_FILE_EXTENSION);
+			String encodedTeamName = NameEncoder.encodeName(teamName);
+			return new File(this.getTeamsDirectory(owner), encodedTeamName + TEAM_PUBLISHING_FILE_EXTENSION);
 		}
 		private File getTeamSystemInfoFile(com.renvonix.utils.User owner,TeamThumbnail teamThumbnail)
 		{
 			String teamName = teamThumbnail.getTeamName();
-			String text = NameEncoder.encodeName(teamName);
-			return new File(this.getTeamsDirectory(owner), text + TEAM_SYSTEM_FILE_EXTENSION);
+			String encodedTeamName = NameEncoder.encodeName(teamName);
+			return new File(this.getTeamsDirectory(owner), encodedTeamName + TEAM_SYSTEM_FILE_EXTENSION);
 		}
 		private File getTeamsDirectory(com.renvonix.utils.User owner)
 		{

@@ -33,13 +33,13 @@ public SystemUserCalendar(IPrincipalExchange authenticator, UserCalendar calenda
     // Only requests and invites are kept; any other kind of calendar event is dropped.
     java.util.Enumeration it = calendar.getCalendarEvents().elements();
     while (it.hasMoreElements()) {
-        object obj = ((object)it.nextElement());
-        if (obj is AppointmentRequest) {
-            AppointmentRequest appointmentRequest = ((AppointmentRequest)obj);
+        object calendarEvent = ((object)it.nextElement());
+        if (calendarEvent is AppointmentRequest) {
+            AppointmentRequest appointmentRequest = ((AppointmentRequest)calendarEvent);
             SystemAppointmentRequest2 systemAppointmentRequest = new SystemAppointmentRequest2(authenticator, appointmentRequest);
             this.calendarEventMap.put(systemAppointmentRequest.getIdentifier(), systemAppointmentRequest);
-        } else if (obj is AppointmentInvite) {
-            AppointmentInvite appointmentInvite = ((AppointmentInvite)obj);
+        } else if (calendarEvent is AppointmentInvite) {
+            AppointmentInvite appointmentInvite = ((AppointmentInvite)calendarEvent);
             SystemAppointmentInvite2 systemAppointmentInvite = new SystemAppointmentInvite2(authenticator, appointmentInvite);
             this.calendarEventMap.put(systemAppointmentInvite.getIdentifier(), systemAppointmentInvite);
         }
@@ -164,9 +164,9 @@ SystemAppointmentInvite2 result;
         if (properties != null) {
             java.util.Enumeration e = properties.elements();
             while (e.hasMoreElements()) {
-                object obj = (object)e.nextElement();
-                if (obj is com.renvonix.utils.NameValuePair) {
-                    com.renvonix.utils.NameValuePair pair = (com.renvonix.utils.NameValuePair)obj;
+                object property = (object)e.nextElement();
+                if (property is com.renvonix.utils.NameValuePair) {
+                    com.renvonix.utils.NameValuePair pair = (com.renvonix.utils.NameValuePair)property;
                     attendeeStatus.setProperty(pair.getName(), pair.getValue());
                 }
             }
@@ -195,9 +195,9 @@ SystemAppointmentInvite2 result;
         if (properties != null) {
             java.util.Enumeration e = properties.elements();
             while (e.hasMoreElements()) {
-                object obj = (object)e.nextElement();
-                if (obj is com.renvonix.utils.NameValuePair) {
-                    com.renvonix.utils.NameValuePair pair = (com.renvonix.utils.NameValuePair)obj;
+                object property = (object)e.nextElement();
+                if (property is com.renvonix.utils.NameValuePair) {
+                    com.renvonix.utils.NameValuePair pair = (com.renvonix.utils.NameValuePair)property;
                     result.setProperty(pair.getName(), pair.getValue());
                 }
             }
@@ -224,9 +224,9 @@ SystemAppointmentRequest2 result;
         if (properties != null) {
             java.util.Enumeration e = properties.elements();
             while (e.hasMoreElements()) {
-                object obj = (object)e.nextElement();
-                if (obj is com.renvonix.utils.NameValuePair) {
-                    com.renvonix.utils.NameValuePair pair = (com.renvonix.utils.NameValuePair)obj;
+                object property = (object)e.nextElement();
+                if (property is com.renvonix.utils.NameValuePair) {
+                    com.renvonix.utils.NameValuePair pair = (com.renvonix.utils.NameValuePair)property;
                     result.setProperty(pair.getName(), pair.getValue());
                 }
             }
@@ -250,12 +250,12 @@ public virtual SystemCalendarEvent2 getEvent(com.renvonix.utils.Guid identifier)
 [com.ms.vjsharp.cor.JavaFlags(32)]
 public virtual Sequence getEvents()
 {
-    com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+    com.fenvovio.jgl.Array eventList = new com.fenvovio.jgl.Array();
     java.util.Enumeration e = this.calendarEventMap.elements();
     while (e.hasMoreElements()) {
-        array.add(e.nextElement());
+        eventList.add(e.nextElement());
     }
-    return array;
+    return eventList;
 }
 /**
 * @return null or zero or more SystemCalendarEvent2 whose start time has passed,
