@@ -1322,10 +1322,10 @@ namespace com.renvonix.constraint.server
             if (currentTerm != null)
             {
                 int index = terms.indexOf(currentTerm);
-                int num = index + 1;
+                int nextIndex = index + 1;
                 // Past the last element, or when the current term is not in the sequence, the
                 // cursor becomes null.
-                currentTerm = (index >= 0 && num < terms.size())? (NonLinearEquationTerm) terms.at(num): null;
+                currentTerm = (index >= 0 && nextIndex < terms.size())? (NonLinearEquationTerm) terms.at(nextIndex): null;
             }
             NonLinearEquationTerm result = currentTerm;
             return result;
