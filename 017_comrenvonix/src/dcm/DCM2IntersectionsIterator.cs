@@ -546,7 +546,7 @@ namespace com.renvonix.dcm
 						PointUV chord = it.getChordPoint();
 						if (point.distance(it.getChordPoint()) < delta)
 						{
-							bool flag = true;
+							bool isNewPoint = true;
 							ForwardIterator fit = buffer.start();
 							// Skips a point that lies within 1e-6 of a point already in the
 							// buffer, so one crossing reached through several refinements is kept
@@ -555,10 +555,10 @@ namespace com.renvonix.dcm
 							{
 								PointUV oldPoint = (PointUV) fit.get();
 								if (oldPoint.subtract(point).getLength() < 0.000001)
-									flag = false;
+									isNewPoint = false;
 								fit.advance();
 							}
-							if (flag)
+							if (isNewPoint)
 							{
 								buffer.add(point);
 							}
@@ -618,16 +618,16 @@ namespace com.renvonix.dcm
 						PointUV point = new PointUV(u[0], v[0]);
 						if (point.distance(it.getChordPoint()) < 0.000001)
 						{
-							bool flag = true;
+							bool isNewPoint = true;
 							ForwardIterator fit = buffer1.start();
 							while (!fit.atEnd())
 							{
 								PointUV oldPoint = (PointUV) fit.get();
 								if (oldPoint.subtract(point).getLength() < 0.000001)
-									flag = false;
+									isNewPoint = false;
 								fit.advance();
 							}
-							if (flag)
+							if (isNewPoint)
 							{
 								buffer1.add(point);
 							}
@@ -652,16 +652,16 @@ namespace com.renvonix.dcm
 						PointUV point = new PointUV(u[0], v[0]);
 						if (point.distance(it.getChordPoint()) < 0.000001)
 						{
-							bool flag = true;
+							bool isNewPoint = true;
 							ForwardIterator fit = buffer2.start();
 							while (!fit.atEnd())
 							{
 								PointUV oldPoint = (PointUV) fit.get();
 								if (oldPoint.subtract(point).getLength() < 0.000001)
-									flag = false;
+									isNewPoint = false;
 								fit.advance();
 							}
-							if (flag)
+							if (isNewPoint)
 							{
 								buffer2.add(point);
 							}

@@ -12,7 +12,7 @@ namespace com.renvonix.dcm
 		public virtual fenvovio.jgl.Sequence getConnectedFigures(fenvovio.jgl.Sequence offsets, fenvovio.jgl.Sequence codes)
 		{
 			DCM2OffsetIterator self = this;
-			fenvovio.jgl.Array array = new fenvovio.jgl.Array();
+			fenvovio.jgl.Array connectedFigures = new fenvovio.jgl.Array();
 			fenvovio.jgl.HashMap hashMap = new fenvovio.jgl.HashMap();
 			fenvovio.jgl.ForwardIterator forwardIterator = offsets.start();
 			while (!forwardIterator.atEnd())
@@ -20,21 +20,21 @@ namespace com.renvonix.dcm
 				geometry.FigureUV key = (geometry.FigureUV)forwardIterator.get();
 				// A figure that appears more than once in the chain maps to one shared entity, so
 				// it gets constraints from every pair it is in but is returned once.
-				object obj = hashMap.get(key);
-				if (obj == null)
+				object entity = hashMap.get(key);
+				if (entity == null)
 				{
-					obj = self.createFigureEntity(key);
-					hashMap.add(key, obj);
+					entity = self.createFigureEntity(key);
+					hashMap.add(key, entity);
 				}
 				// Only the carrying axis or circle is fixed; the end points, bound to it by
 				// coincidence, can still slide along it.
-				if (obj is DCM2OffsetIterator.LineEntity)
+				if (entity is DCM2OffsetIterator.LineEntity)
 				{
-					((DCM2OffsetIterator.LineEntity)obj).getReferenceAxis().fix();
+					((DCM2OffsetIterator.LineEntity)entity).getReferenceAxis().fix();
 				}
-				else if (obj is DCM2OffsetIterator.CircularArcEntity)
+				else if (entity is DCM2OffsetIterator.CircularArcEntity)
 				{
-					((DCM2OffsetIterator.CircularArcEntity)obj).getReferenceCircle().fix();
+					((DCM2OffsetIterator.CircularArcEntity)entity).getReferenceCircle().fix();
 				}
 				forwardIterator.advance();
 			}
@@ -42,10 +42,10 @@ namespace com.renvonix.dcm
 			// solver left them.
 			for (int i = 0; i < offsets.size() - 1; i++)
 			{
-				object obj2 = hashMap.get((geometry.FigureUV)offsets.at(i));
-				object obj3 = hashMap.get((geometry.FigureUV)offsets.at(i + 1));
+				object entityA = hashMap.get((geometry.FigureUV)offsets.at(i));
+				object entityB = hashMap.get((geometry.FigureUV)offsets.at(i + 1));
 				int code = ((java.lang.Integer)codes.at(i)).intValue();
-				self.setConstraints(obj2, obj3, code);
+				self.setConstraints(entityA, entityB, code);
 			}
 			// Results follow the map's enumeration order, not the input order.
 			java.util.Enumeration enumeration = hashMap.elements();
@@ -54,15 +54,15 @@ namespace com.renvonix.dcm
 				object current = enumeration.nextElement();
 				if (current is DCM2OffsetIterator.LineEntity)
 				{
-					array.add(((DCM2OffsetIterator.LineEntity)current).getLine());
+					connectedFigures.add(((DCM2OffsetIterator.LineEntity)current).getLine());
 				}
 				else if (current is DCM2OffsetIterator.CircleEntity)
 				{
-					array.add(((DCM2OffsetIterator.CircleEntity)current).getCircle());
+					connectedFigures.add(((DCM2OffsetIterator.CircleEntity)current).getCircle());
 				}
 				else if (current is DCM2OffsetIterator.CircularArcEntity)
 				{
-					array.add(((DCM2OffsetIterator.CircularArcEntity)current).getCircularArc());
+					connectedFigures.add(((DCM2OffsetIterator.CircularArcEntity)current).getCircularArc());
 				}
 				else
 				{
@@ -73,7 +73,7 @@ namespace com.renvonix.dcm
 			}
 			// The caller receives a shallow copy, so later changes to the local array do not reach
 			// it.
-			fenvovio.jgl.Sequence result = (fenvovio.jgl.Sequence)array.MemberwiseClone();
+			fenvovio.jgl.Sequence result = (fenvovio.jgl.Sequence)connectedFigures.MemberwiseClone();
 			return result;
 		}
 

@@ -59,8 +59,8 @@ namespace com.renvonix.dcm
 			/// </summary>
 			public virtual double getParameter(int localIndex, PointUV point)
 			{
-				double num = 0.0;
-				double num2 = 0.0;
+				double localLength = 0.0;
+				double lengthBeforeIndex = 0.0;
 				double result;
 				if (!isCoincide())
 				{
@@ -68,21 +68,21 @@ namespace com.renvonix.dcm
 					{
 						PointUV pointUV = (PointUV)localPolygon.at(i);
 						PointUV pointUV2 = (PointUV)localPolygon.at(i + 1);
-						double num3 = pointUV.distance(pointUV2);
-						num += num3;
+						double chordLength = pointUV.distance(pointUV2);
+						localLength += chordLength;
 						if (i < localIndex)
 						{
-							num2 += num3;
+							lengthBeforeIndex += chordLength;
 						}
 					}
 					PointUV pointUV3 = (PointUV)globalPolygon.at(globalIndex);
 					PointUV pointUV4 = (PointUV)globalPolygon.at(globalIndex + 1);
 					PointUV pointUV5 = (PointUV)localPolygon.at(0);
 					PointUV pointUV6 = (PointUV)localPolygon.at(((Container)localPolygon).size() - 1);
-					double num4 = pointUV3.distance(pointUV5);
-					double num5 = pointUV6.distance(pointUV4);
-					double num6 = num4 + num + num5;
-					result = (num4 + num2 + point.distance((PointUV)localPolygon.at(localIndex))) / num6;
+					double startGap = pointUV3.distance(pointUV5);
+					double endGap = pointUV6.distance(pointUV4);
+					double totalLength = startGap + localLength + endGap;
+					result = (startGap + lengthBeforeIndex + point.distance((PointUV)localPolygon.at(localIndex))) / totalLength;
 				}
 				else
 				{
