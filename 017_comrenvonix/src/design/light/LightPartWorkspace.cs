@@ -294,11 +294,11 @@ namespace com.renvonix.design.light
 					TopologyContext topologyContextForConfiguration = this.getTopologyContextForConfiguration(configurationId2, false);
 					// Only the body's current state ID is requested, so restoreFromFile is
 					// expected to yield that single state. The first element is taken as it.
-					Array array = new Array();
-					array.add(new Integer(currentStateID));
+					Array stateIdsToRestore = new Array();
+					stateIdsToRestore.add(new Integer(currentStateID));
 					// The last flag is true only when the autograph tables were neither already
 					// loaded nor imported above.
-					Sequence states = topologyContextForConfiguration.restoreFromFile(tempFileName, false, false, array, !autographTablesLoaded);
+					Sequence states = topologyContextForConfiguration.restoreFromFile(tempFileName, false, false, stateIdsToRestore, !autographTablesLoaded);
 					TopologyState topologyState = (TopologyState)states.elements().nextElement();
 					// This entry is what makes isLoaded(configurationId) true for this
 					// configuration from now on.
@@ -900,8 +900,8 @@ namespace com.renvonix.design.light
 							string absolutePath = serializedWorkspace3.getStorageFile().getAbsolutePath();
 							Ole32API.StgOpenStorage(absolutePath, null, STGM.READ | STGM.SHARE_DENY_WRITE, System.IntPtr.Zero, 0u, ref rootStorage);
 							LightSolidBody lightSolidBody = new LightSolidBody(this.outerWorkspace, this.workspace);
-							Array array = new Array();
-							if (this.outerWorkspace.loadLightSolid(rootStorage, configurationId, lightSolidBody, array))
+							Array solidProperties = new Array();
+							if (this.outerWorkspace.loadLightSolid(rootStorage, configurationId, lightSolidBody, solidProperties))
 							{
 								solidBody = lightSolidBody;
 								this.setSolidBodyForConfiguration(solidBody, configurationId);
@@ -1106,12 +1106,12 @@ namespace com.renvonix.design.light
 			{
 				// Returns a copy. The current handle is appended only when it is non-zero, so a
 				// retired (zeroed) handle is not listed twice.
-				Array array = new Array(this.usedMeshFactoryHandles);
+				Array handles = new Array(this.usedMeshFactoryHandles);
 				if (this.meshFactoryHandle != 0)
 				{
-					array.add(new Integer(this.meshFactoryHandle));
+					handles.add(new Integer(this.meshFactoryHandle));
 				}
-				Sequence result = array;
+				Sequence result = handles;
 				return result;
 			}
 			//------------------------------------------------------------------------
@@ -2152,13 +2152,13 @@ namespace com.renvonix.design.light
 				}
 				else
 				{
-					Array array = new Array();
+					Array edgeList = new Array();
 					Enumeration enumeration = this.edges.elements();
 					while (enumeration.hasMoreElements())
 					{
-						array.add(enumeration.nextElement());
+						edgeList.add(enumeration.nextElement());
 					}
-					result = array;
+					result = edgeList;
 				}
 				return result;
 			}
@@ -2240,13 +2240,13 @@ namespace com.renvonix.design.light
 				}
 				else
 				{
-					Array array = new Array();
+					Array faceList = new Array();
 					Enumeration enumeration = this.faces.elements();
 					while (enumeration.hasMoreElements())
 					{
-						array.add(enumeration.nextElement());
+						faceList.add(enumeration.nextElement());
 					}
-					result = array;
+					result = faceList;
 				}
 				return result;
 			}
@@ -2343,13 +2343,13 @@ namespace com.renvonix.design.light
 				}
 				else
 				{
-					Array array = new Array();
+					Array faceList = new Array();
 					Enumeration enumeration = this.faces.elements();
 					while (enumeration.hasMoreElements())
 					{
-						array.add(enumeration.nextElement());
+						faceList.add(enumeration.nextElement());
 					}
-					result = array;
+					result = faceList;
 				}
 				return result;
 			}
@@ -3788,17 +3788,17 @@ namespace com.renvonix.design.light
 					// Loaded edges are mapped back to light edges. Edges without a light
 					// counterpart are dropped from the result.
 					Sequence edges = loadedFace.getEdges();
-					Array array = new Array();
+					Array lightEdges = new Array();
 					ForwardIterator forwardIterator = edges.start();
 					while (!forwardIterator.atEnd())
 					{
 						ITopologyObject mappedLightTopology = this.solidBody.getMappedLightTopology((ITopologyObject)forwardIterator.nextElement());
 						if (mappedLightTopology != null)
 						{
-							array.add(mappedLightTopology);
+							lightEdges.add(mappedLightTopology);
 						}
 					}
-					result = array;
+					result = lightEdges;
 				}
 				else
 				{
@@ -3816,17 +3816,17 @@ namespace com.renvonix.design.light
 				if (loadedFace != null)
 				{
 					Sequence vertices = loadedFace.getVertices();
-					Array array = new Array();
+					Array lightVertices = new Array();
 					ForwardIterator forwardIterator = vertices.start();
 					while (!forwardIterator.atEnd())
 					{
 						ITopologyObject mappedLightTopology = this.solidBody.getMappedLightTopology((ITopologyObject)forwardIterator.nextElement());
 						if (mappedLightTopology != null)
 						{
-							array.add(mappedLightTopology);
+							lightVertices.add(mappedLightTopology);
 						}
 					}
-					result = array;
+					result = lightVertices;
 				}
 				else
 				{
@@ -5444,17 +5444,17 @@ namespace com.renvonix.design.light
 					// Loaded faces are mapped back to light faces. Faces without a light
 					// counterpart are dropped.
 					Sequence faces = loadedEdge.getFaces();
-					Array array = new Array();
+					Array lightFaces = new Array();
 					ForwardIterator forwardIterator = faces.start();
 					while (!forwardIterator.atEnd())
 					{
 						ITopologyObject mappedLightTopology = this.solidBody.getMappedLightTopology((ITopologyObject)forwardIterator.nextElement());
 						if (mappedLightTopology != null)
 						{
-							array.add(mappedLightTopology);
+							lightFaces.add(mappedLightTopology);
 						}
 					}
-					result = array;
+					result = lightFaces;
 				}
 				else
 				{
@@ -5473,17 +5473,17 @@ namespace com.renvonix.design.light
 				if (loadedEdge != null)
 				{
 					Sequence facesForStateIDs = loadedEdge.getFacesForStateIDs(stateIDs);
-					Array array = new Array();
+					Array lightFaces = new Array();
 					ForwardIterator forwardIterator = facesForStateIDs.start();
 					while (!forwardIterator.atEnd())
 					{
 						ITopologyObject mappedLightTopology = this.solidBody.getMappedLightTopology((ITopologyObject)forwardIterator.nextElement());
 						if (mappedLightTopology != null)
 						{
-							array.add(mappedLightTopology);
+							lightFaces.add(mappedLightTopology);
 						}
 					}
-					result = array;
+					result = lightFaces;
 				}
 				else
 				{

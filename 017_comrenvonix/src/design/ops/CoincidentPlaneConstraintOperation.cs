@@ -21,14 +21,14 @@ namespace com.renvonix.design.ops {
 /** @java.lang.Override */
 		public override OperationTargetProxy getStartProxyFromRemote() {
 			OperationTargetProxy result = null;
-			object obj = getFirstTarget();
+			object firstTarget = getFirstTarget();
 			// Sketches and associated planes expose their own proxies, and the first one is used
 			// as the start; any other target gives null.
-			if (obj is IDesignSketch) {
-				IDesignSketch remoteSketch = (IDesignSketch) obj;
+			if (firstTarget is IDesignSketch) {
+				IDesignSketch remoteSketch = (IDesignSketch) firstTarget;
 				result = (OperationTargetProxy) remoteSketch.getAllProxies().at(0);
-			} else if (obj is IDesignAssociatedPlane) {
-				IDesignAssociatedPlane remoteDatum = (IDesignAssociatedPlane) obj;
+			} else if (firstTarget is IDesignAssociatedPlane) {
+				IDesignAssociatedPlane remoteDatum = (IDesignAssociatedPlane) firstTarget;
 				IGeometryProducer producer = remoteDatum.getGeometryProducer();
 				result = (OperationTargetProxy) producer.getAllProxies().at(0);
 			}

@@ -247,7 +247,7 @@ namespace com.renvonix.design.ops
             int sequenceSize = transformations.size();
             TopologyContainer containerWrapGet =
                 transaction.getContext().newContainer();
-            string[] array = convertGUIDsToStringArray(guids);
+            string[] guidStrings = convertGUIDsToStringArray(guids);
             // Turns repeated bodies into indexes into the container, so each distinct body is
             // copied in once and reused.
             int[] map = createBodyTransformMapping(containerWrapGet,
@@ -258,7 +258,7 @@ namespace com.renvonix.design.ops
 
             SolidBody combined =
                 SolidBodyFactory.getSingleton().makeBodyCopiesAndCombine(transaction,
-                    ObjectImpl.hashCode(containerWrapGet), map, subBodyLocations, array, flags);
+                    ObjectImpl.hashCode(containerWrapGet), map, subBodyLocations, guidStrings, flags);
             applyToolToPart(state, transaction, combined);
         }
 

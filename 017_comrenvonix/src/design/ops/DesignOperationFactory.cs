@@ -1321,11 +1321,11 @@ namespace com.renvonix.design.ops
 			features = (com.fenvovio.jgl.Sequence) this.orb.narrowContainer(features);
 			com.renvonix.parametrics.server.DoubleParameter span1 = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(patternSpacing1);
 			com.renvonix.parametrics.server.DoubleParameter span2 = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(patternSpacing2);
-			com.renvonix.parametrics.server.IntegerParameter num1 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount1);
-			com.renvonix.parametrics.server.IntegerParameter num2 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount2);
+			com.renvonix.parametrics.server.IntegerParameter count1 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount1);
+			com.renvonix.parametrics.server.IntegerParameter count2 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount2);
 			com.renvonix.design.ops.OperationTargetProxy otpptr1 = this.session.newTargetProxy(axis1Member, axis1);
 			com.renvonix.design.ops.OperationTargetProxy otpptr2 = this.session.newTargetProxy(axis2Member, axis2);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.LinearPatternOperation(this.workspace, features, span1, span2, num1, num2, otpptr1, otpptr2, isReverse1, isReverse2, patternGeometry);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.LinearPatternOperation(this.workspace, features, span1, span2, count1, count2, otpptr1, otpptr2, isReverse1, isReverse2, patternGeometry);
 			return retValue;
 		}
 
@@ -1335,11 +1335,11 @@ namespace com.renvonix.design.ops
 			com.fenvovio.jgl.Sequence proxies = this.newProxiesForTargets(noCrossFaces, false);
 			com.renvonix.parametrics.server.DoubleParameter span1 = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(patternSpacing1);
 			com.renvonix.parametrics.server.DoubleParameter span2 = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(patternSpacing2);
-			com.renvonix.parametrics.server.IntegerParameter num1 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount1);
-			com.renvonix.parametrics.server.IntegerParameter num2 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount2);
+			com.renvonix.parametrics.server.IntegerParameter count1 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount1);
+			com.renvonix.parametrics.server.IntegerParameter count2 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount2);
 			com.renvonix.design.ops.OperationTargetProxy otpptr3 = this.session.newTargetProxy(axis1Member, axis1);
 			com.renvonix.design.ops.OperationTargetProxy otpptr4 = this.session.newTargetProxy(axis2Member, axis2);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.TopologyLinearPatternOperation(this.workspace, otpptr1, proxies, checkResults, span1, span2, num1, num2, otpptr3, otpptr4, isReverse1, isReverse2);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.TopologyLinearPatternOperation(this.workspace, otpptr1, proxies, checkResults, span1, span2, count1, count2, otpptr3, otpptr4, isReverse1, isReverse2);
 			return retValue;
 		}
 

@@ -268,15 +268,15 @@ namespace com.renvonix.design.ops
       if (secondTargetSet == null)
         return null;
 
-      com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
+      com.fenvovio.jgl.Sequence members = new com.fenvovio.jgl.Array();
       var iterator = ((com.fenvovio.jgl.Container)secondTargetSet).start();
       while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
       {
         com.renvonix.design.ops.MateOperation.MateTarget target = (com.renvonix.design.ops.MateOperation.MateTarget)((java.util.Enumeration)iterator).nextElement();
-        ((com.fenvovio.jgl.Container)array).@add((System.Object)target.getMemberLocal());
+        ((com.fenvovio.jgl.Container)members).@add((System.Object)target.getMemberLocal());
       }
 
-      return array;
+      return members;
     }
 
     public virtual com.renvonix.design.IMember getSecondMemberOriginal()
@@ -286,9 +286,9 @@ namespace com.renvonix.design.ops
 
     public virtual com.fenvovio.jgl.Sequence getSecondMembersOriginal()
     {
-      com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
+      com.fenvovio.jgl.Sequence members = new com.fenvovio.jgl.Array();
       if (secondTargetSet == null)
-        return array;
+        return members;
 
       var iterator = ((com.fenvovio.jgl.Container)secondTargetSet).start();
       while (((java.util.Enumeration)iterator).hasMoreElements())
@@ -296,12 +296,12 @@ namespace com.renvonix.design.ops
         com.renvonix.design.ops.MateOperation.MateTarget target = (com.renvonix.design.ops.MateOperation.MateTarget)((com.fenvovio.jgl.InputIterator)iterator).@get();
         IMember m = target.getMemberOriginal();
         if (m != null)
-          ((com.fenvovio.jgl.Container)array).@add((System.Object)m);
+          ((com.fenvovio.jgl.Container)members).@add((System.Object)m);
 
         iterator.advance();
       }
 
-      return array;
+      return members;
     }
 
     [JavaThrownExceptions("1;com/renvonix/constraint/ConstraintException;")]

@@ -188,7 +188,7 @@ namespace com.renvonix.design.ops
 						IBlockPrimitive referencePrimitive3 = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).newPrimitive(figure3, true, false, new EntityHeaderProperties(0, null));
 						IBlockPrimitive referencePrimitive4 = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).newPrimitive(figure4, true, false, new EntityHeaderProperties(0, null));
 						IBlockPrimitive blockPrimitive1 = ((IBlockDefinitionSession)iDesignSketchSession).newPrimitiveForObject(null, remoteAxisProducer, false, true, true);
-						Array array = new Array();
+						Array relationTargets = new Array();
 						IReferencePointUV referencePointSide1 = null;
 						IReferencePointUV referencePointSide2 = null;
 						bool sketchChanged = false;
@@ -201,46 +201,46 @@ namespace com.renvonix.design.ops
 						// four lines stay joined as a closed rectangle when solved.
 						referencePointSide1 = referencePrimitive1.getReferencePoint(referenceEnd1UV);
 						referencePointSide2 = referencePrimitive2.getReferencePoint(referenceEnd1UV);
-						array.add(referencePointSide1);
-						array.add(referencePointSide2);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, array, sketchChanged);
-						array.clear();
+						relationTargets.add(referencePointSide1);
+						relationTargets.add(referencePointSide2);
+						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						relationTargets.clear();
 						referencePointSide1 = referencePrimitive2.getReferencePoint(referenceEnd2UV);
 						referencePointSide2 = referencePrimitive3.getReferencePoint(referenceEnd2UV);
-						array.add(referencePointSide1);
-						array.add(referencePointSide2);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, array, sketchChanged);
-						array.clear();
+						relationTargets.add(referencePointSide1);
+						relationTargets.add(referencePointSide2);
+						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						relationTargets.clear();
 						referencePointSide1 = referencePrimitive3.getReferencePoint(referenceStart2UV);
 						referencePointSide2 = referencePrimitive4.getReferencePoint(referenceStart2UV);
-						array.add(referencePointSide1);
-						array.add(referencePointSide2);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, array, sketchChanged);
-						array.clear();
+						relationTargets.add(referencePointSide1);
+						relationTargets.add(referencePointSide2);
+						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						relationTargets.clear();
 						referencePointSide1 = referencePrimitive4.getReferencePoint(referenceStart1UV);
 						referencePointSide2 = referencePrimitive1.getReferencePoint(referenceStart1UV);
-						array.add(referencePointSide1);
-						array.add(referencePointSide2);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, array, sketchChanged);
-						array.clear();
+						relationTargets.add(referencePointSide1);
+						relationTargets.add(referencePointSide2);
+						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						relationTargets.clear();
 						// Opposite sides are constrained pairwise, and equal-length relations tie
 						// adjacent sides, so the rectangle keeps its shape under edits.
-						array.add(referencePrimitive1.getReferenceFigures().front());
-						array.add(referencePrimitive3.getReferenceFigures().front());
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(collinear, array, sketchChanged);
-						array.clear();
-						array.add(referencePrimitive2);
-						array.add(referencePrimitive4);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(collinear, array, sketchChanged);
-						array.clear();
-						array.add(referencePrimitive1);
-						array.add(referencePrimitive2);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(equallength, array, sketchChanged);
-						array.clear();
-						array.add(referencePrimitive4);
-						array.add(referencePrimitive1);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(equallength, array, sketchChanged);
-						array.clear();
+						relationTargets.add(referencePrimitive1.getReferenceFigures().front());
+						relationTargets.add(referencePrimitive3.getReferenceFigures().front());
+						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(collinear, relationTargets, sketchChanged);
+						relationTargets.clear();
+						relationTargets.add(referencePrimitive2);
+						relationTargets.add(referencePrimitive4);
+						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(collinear, relationTargets, sketchChanged);
+						relationTargets.clear();
+						relationTargets.add(referencePrimitive1);
+						relationTargets.add(referencePrimitive2);
+						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(equallength, relationTargets, sketchChanged);
+						relationTargets.clear();
+						relationTargets.add(referencePrimitive4);
+						relationTargets.add(referencePrimitive1);
+						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(equallength, relationTargets, sketchChanged);
+						relationTargets.clear();
 						// Commits the current session. If the commit yields null, control falls
 						// through and null is returned.
 						IDesignSketch newSketch = this.session.commitSketchSession(false, false, parent);
@@ -483,7 +483,7 @@ namespace com.renvonix.design.ops
 						IBlockPrimitive referencePrimitive3 = ((IBlockDefinitionSessionReplicated)sketchSession).newPrimitive(figure4, true, false, new EntityHeaderProperties(0, null));
 						LineUV diffFigure = new LineUV(innerStart2, innerEnd2);
 						LineUV diffFigure2 = new LineUV(shiftPointUVStart, shiftPointUVEnd);
-						Array array = new Array();
+						Array relationTargets = new Array();
 						IReferencePointUV referencePoint1 = null;
 						IReferencePointUV referencePoint2 = null;
 						bool sketchChanged = false;
@@ -499,39 +499,39 @@ namespace com.renvonix.design.ops
 						// pattern is used in the tab sketch.
 						referencePoint1 = referencePrimitive0.getReferencePoint(innerEnd2);
 						referencePoint2 = referencePrimitive1.getReferencePoint(innerEnd2);
-						array.add(referencePoint1);
-						array.add(referencePoint2);
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, array, sketchChanged);
-						array.clear();
+						relationTargets.add(referencePoint1);
+						relationTargets.add(referencePoint2);
+						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						relationTargets.clear();
 						referencePoint1 = referencePrimitive1.getReferencePoint(outerEnd2);
 						referencePoint2 = referencePrimitive2.getReferencePoint(outerEnd2);
-						array.add(referencePoint1);
-						array.add(referencePoint2);
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, array, sketchChanged);
-						array.clear();
+						relationTargets.add(referencePoint1);
+						relationTargets.add(referencePoint2);
+						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						relationTargets.clear();
 						referencePoint1 = referencePrimitive2.getReferencePoint(outerStart2);
 						referencePoint2 = referencePrimitive3.getReferencePoint(outerStart2);
-						array.add(referencePoint1);
-						array.add(referencePoint2);
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, array, sketchChanged);
-						array.clear();
+						relationTargets.add(referencePoint1);
+						relationTargets.add(referencePoint2);
+						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						relationTargets.clear();
 						referencePoint1 = referencePrimitive3.getReferencePoint(innerStart2);
 						referencePoint2 = referencePrimitive0.getReferencePoint(innerStart2);
-						array.add(referencePoint1);
-						array.add(referencePoint2);
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, array, sketchChanged);
-						array.clear();
-						array.add(referencePrimitive0.getReferenceFigures().front());
-						array.add(referencePrimitive2.getReferenceFigures().front());
+						relationTargets.add(referencePoint1);
+						relationTargets.add(referencePoint2);
+						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						relationTargets.clear();
+						relationTargets.add(referencePrimitive0.getReferenceFigures().front());
+						relationTargets.add(referencePrimitive2.getReferenceFigures().front());
 						// Inner and outer profile lines are constrained to each other. The next
 						// relation ties the inner line to the inner axis primitive so the profile
 						// follows the bend axis.
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(collinear, array, sketchChanged);
-						array.clear();
-						array.add(referencePrimitive0.getReferenceFigures().front());
-						array.add(innerAxisProducerPrimitive.getReferenceFigures().front());
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(horizontal, array, sketchChanged);
-						array.clear();
+						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(collinear, relationTargets, sketchChanged);
+						relationTargets.clear();
+						relationTargets.add(referencePrimitive0.getReferenceFigures().front());
+						relationTargets.add(innerAxisProducerPrimitive.getReferenceFigures().front());
+						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(horizontal, relationTargets, sketchChanged);
+						relationTargets.clear();
 						DimensionStyle defaultDimStyle = this.workspace.getDefaultDimStyle();
 						DimensionAnnotation annotation = new DimensionAnnotation(defaultDimStyle, this.workspace.getUnitOptions(), new EntityHeaderProperties(0, null), this.workspace.getDistanceFactory().newMeasurement(0.0), new TextBundle(defaultDimStyle.dimTextFont));
 						LinearDimensionUV linearDimensionUV = null;
@@ -637,18 +637,18 @@ namespace com.renvonix.design.ops
 						// instead, so the side lines may take an angle.
 						if (!matchTaper)
 						{
-							array.add(referencePrimitive0);
-							array.add(referencePrimitive1);
-							success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(equallength, array, sketchChanged);
-							array.clear();
-							array.add(referencePrimitive3);
-							array.add(referencePrimitive0);
-							success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(equallength, array, sketchChanged);
-							array.clear();
-							array.add(referencePrimitive1);
-							array.add(referencePrimitive3);
-							success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(collinear, array, sketchChanged);
-							array.clear();
+							relationTargets.add(referencePrimitive0);
+							relationTargets.add(referencePrimitive1);
+							success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(equallength, relationTargets, sketchChanged);
+							relationTargets.clear();
+							relationTargets.add(referencePrimitive3);
+							relationTargets.add(referencePrimitive0);
+							success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(equallength, relationTargets, sketchChanged);
+							relationTargets.clear();
+							relationTargets.add(referencePrimitive1);
+							relationTargets.add(referencePrimitive3);
+							success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(collinear, relationTargets, sketchChanged);
+							relationTargets.clear();
 						}
 						else
 						{

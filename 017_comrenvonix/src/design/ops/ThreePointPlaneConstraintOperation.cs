@@ -27,24 +27,24 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
     [JavaFlags(4)]
     public override com.fenvovio.jgl.Sequence newConstraints()
     {
-        com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+        com.fenvovio.jgl.Array constraints = new com.fenvovio.jgl.Array();
         OperationTargetProxy startProxyFromRemote = this.getStartProxyFromRemote();
         // Only the first three producer proxies are compared; a producer with fewer than three
         // proxies makes the later at() calls fail before a match is found.
         com.fenvovio.jgl.Sequence allProxies = ((IDesignAssociatedGeometry)((IDesignAssociatedPlane)this.getFirstMateTarget().getProxiedTarget())).getGeometryProducer().getAllProxies();
         if (startProxyFromRemote.Equals(allProxies.at(0)))
         {
-            array.add(this.getContext().newCoincidentConstraint(true));
+            constraints.add(this.getContext().newCoincidentConstraint(true));
         }
         else if (startProxyFromRemote.Equals(allProxies.at(1)))
         {
-            array.add(this.getContext().newCoincidentConstraint(true));
+            constraints.add(this.getContext().newCoincidentConstraint(true));
         }
         else if (startProxyFromRemote.Equals(allProxies.at(2)))
         {
-            array.add(this.getContext().newCoincidentConstraint(true));
+            constraints.add(this.getContext().newCoincidentConstraint(true));
         }
-        return (com.fenvovio.jgl.Sequence)array;
+        return (com.fenvovio.jgl.Sequence)constraints;
     }
 
     /// <summary>
@@ -56,7 +56,7 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
     public override com.fenvovio.jgl.Sequence newReferenceFigures()
     {
         OperationTargetProxy startProxyFromRemote = this.getStartProxyFromRemote();
-        com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+        com.fenvovio.jgl.Array referenceFigures = new com.fenvovio.jgl.Array();
         com.fenvovio.jgl.Sequence allProxies = ((IDesignAssociatedGeometry)((IDesignAssociatedPlane)this.getFirstTarget())).getGeometryProducer().getAllProxies();
         IReferenceFigureXYZ referenceFigureXYZ = null;
         IReferenceFigureXYZ referenceFigureXYZ2 = null;
@@ -89,8 +89,8 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
             referenceFigureXYZ2 = this.getContext().newReferencePoint(transform.transform(point3));
         }
         // With no matching proxy both figures stay null and the sequence holds two null entries.
-        array.add(referenceFigureXYZ);
-        array.add(referenceFigureXYZ2);
-        return (com.fenvovio.jgl.Sequence)array;
+        referenceFigures.add(referenceFigureXYZ);
+        referenceFigures.add(referenceFigureXYZ2);
+        return (com.fenvovio.jgl.Sequence)referenceFigures;
     }
 }

@@ -111,8 +111,8 @@ public partial class TopologyCircularPatternOperation : TopologyPatternOperation
         double radians = this.getSpacingAngle().getRadians();
         // Both the spacing and the count are read at execution, so parameter edits take effect on
         // the next rebuild.
-        int num = this.patternCount.getInteger().intValue();
-        solidBodyLocal.circularPatternFaces(transaction, topologyContainer, this.getCheckResults(), radians, axis2, num);
+        int instanceCount = this.patternCount.getInteger().intValue();
+        solidBodyLocal.circularPatternFaces(transaction, topologyContainer, this.getCheckResults(), radians, axis2, instanceCount);
     }
 
     private AxisXYZ getRotationAxis()

@@ -168,11 +168,11 @@ public class TopologyLinearPatternOperation : TopologyPatternOperation, ITopolog
         DesignPart designPart = (DesignPart)this.getWorkspace().getOwnedDesignLocal();
         SolidBody solidBodyLocal = designPart.getSolidBodyLocal();
         TopologyContainer topologyContainer = this.getSeedAndNoCrossFaces(transaction);
-        int num = this.patternCount1.getInteger().intValue();
-        int num2 = this.patternCount2.getInteger().intValue();
+        int count1 = this.patternCount1.getInteger().intValue();
+        int count2 = this.patternCount2.getInteger().intValue();
         // The first direction needs at least two instances; a smaller count is rejected before any
         // geometry is read.
-        if (num < 2)
+        if (count1 < 2)
         {
             throw new TopologyPatternOperation.TopologyPatternException("Count Not Valid", false);
         }
@@ -187,7 +187,7 @@ public class TopologyLinearPatternOperation : TopologyPatternOperation, ITopolog
         // With a second count of 0 or 1 the second offset stays zero, the second direction is
         // never resolved, and a null second proxy causes no failure.
         VectorXYZ vectorXYZ = new VectorXYZ(0.0, 0.0, 0.0);
-        if (num2 > 1)
+        if (count2 > 1)
         {
             vectorXYZ = topologyLinearPatternOperation.getUnitVector2(state);
             vectorXYZ = vectorXYZ.scale(this.patternSpacing2.getDoubleValue());
@@ -197,7 +197,7 @@ public class TopologyLinearPatternOperation : TopologyPatternOperation, ITopolog
             }
         }
         // Both counts go through unchanged, including a second count of 0 or 1.
-        solidBodyLocal.linearPatternFaces(transaction, topologyContainer, this.getCheckResults(), unitVector, vectorXYZ, num, num2);
+        solidBodyLocal.linearPatternFaces(transaction, topologyContainer, this.getCheckResults(), unitVector, vectorXYZ, count1, count2);
     }
 
     [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]

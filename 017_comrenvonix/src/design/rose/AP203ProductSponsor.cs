@@ -56,9 +56,9 @@ namespace com.renvonix.design.rose {
             }
             for (ForwardIterator iter = versions.start(); !iter.atEnd(); iter.advance()) {
                 ProductVersion version = (ProductVersion) iter.get();
-                RoseObject obj = ps.getExportObject(version);
+                RoseObject versionObject = ps.getExportObject(version);
                 // Each exported version points back to this product through "of_product".
-                obj.putObject(entity, "of_product");
+                versionObject.putObject(entity, "of_product");
             }
 
             getConverter().getAP203CMConversionHelper().exportCCDesignAssignments(product.getPersonOrgAssignments(), "_product", "person_organization_item", entity);

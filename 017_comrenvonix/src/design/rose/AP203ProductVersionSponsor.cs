@@ -38,8 +38,8 @@ namespace com.renvonix.design.rose {
             Sequence productDefs = version.getProductDefinitions();
             if (productDefs != null) {
                 for (ForwardIterator iter = productDefs.start(); !iter.atEnd(); iter.advance()) {
-                    RoseObject obj = getExportObject(iter.get());
-                    obj.putObject(entity, "formation");
+                    RoseObject definitionObject = getExportObject(iter.get());
+                    definitionObject.putObject(entity, "formation");
                 }
             }
             

@@ -59,8 +59,8 @@ namespace com.renvonix.design.rose
 				}
 				// ParameterPairAggregateFunction adds the ParameterPair entities built above as
 				// they are, without exporting them again.
-				RoseAggregate array = newExportAggregate("ParameterPair", infos, (new ParameterPairAggregateFunction(this)));
-				entity.putAggregate(array, "parameters");
+				RoseAggregate parameterPairs = newExportAggregate("ParameterPair", infos, (new ParameterPairAggregateFunction(this)));
+				entity.putAggregate(parameterPairs, "parameters");
 			}
 		}
 		

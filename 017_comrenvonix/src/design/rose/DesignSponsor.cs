@@ -98,9 +98,9 @@ namespace com.renvonix.design.rose {
 			com.renvonix.rose.RoseObject currentState = entity.getObject("currentState");
 			com.renvonix.design.server.DesignState currState = null;
 			if (states != null) {
-				int num = states.getCount();
+				int stateCount = states.getCount();
 				int i;
-				for (i = 0; i < num; i++) {
+				for (i = 0; i < stateCount; i++) {
 					com.renvonix.rose.RoseObject stateObject = states.getObject(i);
 					com.renvonix.rose.RoseObject operationObject = stateObject.getObject("operation");
 					com.renvonix.design.ops.DesignOperation importedOperation = (com.renvonix.design.ops.DesignOperation) this.getImportObject(operationObject);
@@ -155,9 +155,9 @@ namespace com.renvonix.design.rose {
 			design.setCurrentSectionView(currentSectionView);
 			com.renvonix.rose.RoseAggregate annotations = entity.getAggregate("annotations");
 			if (annotations != null) {
-				int num = annotations.getCount();
+				int annotationCount = annotations.getCount();
 				int i;
-				for (i = 0; i < num; i++) {
+				for (i = 0; i < annotationCount; i++) {
 					com.renvonix.rose.RoseObject aO = annotations.getObject(i);
 					com.renvonix.engineering.server.AnnotationHolder ah = (com.renvonix.engineering.server.AnnotationHolder) this.getImportObject(aO);
 					// Holders whose annotation, or redline below, failed to import are dropped.
@@ -168,9 +168,9 @@ namespace com.renvonix.design.rose {
 			}
 			com.renvonix.rose.RoseAggregate redlines = entity.getAggregate("redlines");
 			if (redlines != null) {
-				int num = redlines.getCount();
+				int redlineCount = redlines.getCount();
 				int i;
-				for (i = 0; i < num; i++) {
+				for (i = 0; i < redlineCount; i++) {
 					com.renvonix.rose.RoseObject aO = redlines.getObject(i);
 					com.renvonix.engineering.server.RedlineHolder rh = (com.renvonix.engineering.server.RedlineHolder) this.getImportObject(aO);
 					if (rh != null && rh.getRedline() != null) {
@@ -270,9 +270,9 @@ namespace com.renvonix.design.rose {
 			com.renvonix.rose.RoseAggregate configurationList = entity.getAggregate(aggregateConstant);
 			com.renvonix.rose.RoseObject activeConfig = entity.getObject(activeConfigurationConstant);
 			if (configurationList != null) {
-				int num = configurationList.getCount();
+				int configurationCount = configurationList.getCount();
 				int i;
-				for (i = 0; i < num; i++) {
+				for (i = 0; i < configurationCount; i++) {
 					com.renvonix.rose.RoseObject cO = configurationList.getObject(i);
 					string configName = cO.getString("name");
 					// Every imported configuration is created with localControlSetting 2, whatever
@@ -312,9 +312,9 @@ namespace com.renvonix.design.rose {
 				com.renvonix.engineering.server.Configuration primary = (com.renvonix.engineering.server.Configuration) sponsor.getImportObject(layerList.getObject(0));
 				com.renvonix.engineering.server.Configuration defPrimary = configurationContext.getDefaultConfiguration();
 				defPrimary.modifyConfiguration(primary.getInhabitants(), primary.getName(), primary.isHidden(), primary.isLocked(), primary.getColor(), primary.getLinePattern(), primary.getComment());
-				int num;
-				for (num = 1; num < numLayers; num++) {
-					com.renvonix.engineering.server.Configuration secondary = (com.renvonix.engineering.server.Configuration) sponsor.getImportObject(layerList.getObject(num));
+				int layerIndex;
+				for (layerIndex = 1; layerIndex < numLayers; layerIndex++) {
+					com.renvonix.engineering.server.Configuration secondary = (com.renvonix.engineering.server.Configuration) sponsor.getImportObject(layerList.getObject(layerIndex));
 					configurationContext.addConfiguration(secondary);
 				}
 				com.renvonix.engineering.server.Configuration currentLayer = (com.renvonix.engineering.server.Configuration) sponsor.getImportObject(entity.getObject("currentLayer"));

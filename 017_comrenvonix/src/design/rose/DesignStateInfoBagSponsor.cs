@@ -147,8 +147,8 @@ namespace com.renvonix.design.rose
 				int count = sketchDimensionsAgg.getCount();
 				for (int i = 0; i < count; ++i)
 				{
-					RoseObject obj = sketchDimensionsAgg.getObject(i);
-					DesignDimension dim = (DesignDimension)getImportObject(obj);
+					RoseObject dimensionObject = sketchDimensionsAgg.getObject(i);
+					DesignDimension dim = (DesignDimension)getImportObject(dimensionObject);
 					sketchDimensions.add(dim);
 				}
 			}
@@ -159,8 +159,8 @@ namespace com.renvonix.design.rose
 				int count = holeCenterNodesAgg.getCount();
 				for (int i = 0; i < count; ++i)
 				{
-					RoseObject obj = holeCenterNodesAgg.getObject(i);
-					NodeUV node = (NodeUV)getImportObject(obj);
+					RoseObject nodeObject = holeCenterNodesAgg.getObject(i);
+					NodeUV node = (NodeUV)getImportObject(nodeObject);
 					holeCenterNodes.add(node);
 				}
 			}
@@ -175,8 +175,8 @@ namespace com.renvonix.design.rose
 				int count = designDimensionsAgg.getCount();
 				for (int i = 0; i < count; ++i)
 				{
-					RoseObject obj = designDimensionsAgg.getObject(i);
-					DesignDimension dim = (DesignDimension)getImportObject(obj);
+					RoseObject dimensionObject = designDimensionsAgg.getObject(i);
+					DesignDimension dim = (DesignDimension)getImportObject(dimensionObject);
 					designDimensions.add(dim);
 				}
 			}

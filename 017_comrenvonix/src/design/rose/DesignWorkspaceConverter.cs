@@ -62,12 +62,12 @@ namespace com.renvonix.design.rose
 				profileObject = Profiling.pushMethod("DesignWorkspaceConverter.importRepositoryDesign");
 				DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor)getCurrentConversionSponsor("DesignWorkspace");
 				sponsor.setNextWorkspaceVersion(version);
-				Object obj = this.importRootObject(fileName, profile);
+				Object rootObject = this.importRootObject(fileName, profile);
 				// Returns null when the root object is not a DesignWorkspace.
-				if(!(obj is DesignWorkspace))
+				if(!(rootObject is DesignWorkspace))
 					return null;
 
-				return (DesignWorkspace)obj;
+				return (DesignWorkspace)rootObject;
 			}
 			finally
 			{

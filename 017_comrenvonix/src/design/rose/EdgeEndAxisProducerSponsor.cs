@@ -22,14 +22,14 @@ namespace com.renvonix.design.rose
             EdgeEndAxisProducer producer = (EdgeEndAxisProducer) source;			
             
             //OperationTarget
-            System.Object obj2 = producer.getEdgeProxy();
+            System.Object edgeProxy = producer.getEdgeProxy();
             // The attribute names written here must match the names read back in importObject, or
             // the proxies come back null.
-            entity.putObject(getExportObject(obj2), "edgeProxy");
+            entity.putObject(getExportObject(edgeProxy), "edgeProxy");
 
             //OperationTarget
-            System.Object obj3 = producer.getFaceProxy(); 
-            entity.putObject(getExportObject(obj3), "faceProxy"); 
+            System.Object faceProxy = producer.getFaceProxy(); 
+            entity.putObject(getExportObject(faceProxy), "faceProxy"); 
             
         }
 
@@ -43,12 +43,12 @@ namespace com.renvonix.design.rose
             DesignWorkspace workspace = workspaceSponsor.getCurrentImportWorkspace();
 
             //OperationTarget
-            Object obj2 = getImportObject(entity.getObject("edgeProxy"));
-            OperationTargetProxy edgeProxy = (OperationTargetProxy) obj2;
+            Object importedEdgeProxy = getImportObject(entity.getObject("edgeProxy"));
+            OperationTargetProxy edgeProxy = (OperationTargetProxy) importedEdgeProxy;
 
             //OperationTarget
-            Object obj3 = getImportObject(entity.getObject("faceProxy"));
-            OperationTargetProxy faceProxy = (OperationTargetProxy)obj3;
+            Object importedFaceProxy = getImportObject(entity.getObject("faceProxy"));
+            OperationTargetProxy faceProxy = (OperationTargetProxy)importedFaceProxy;
 
             EdgeEndAxisProducer producer = new EdgeEndAxisProducer(edgeProxy, faceProxy);
             // The producer is built without a workspace, so it has to be attached here before the

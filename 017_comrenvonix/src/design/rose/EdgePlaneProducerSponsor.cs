@@ -21,18 +21,18 @@ namespace com.renvonix.design.rose
             EdgePlaneProducer producer = (EdgePlaneProducer) source;			
             
             //OperationTarget
-            System.Object obj2 = producer.getEdgeProxy();
+            System.Object edgeProxy = producer.getEdgeProxy();
             // The attribute is named "edgeProxy1", not "edgeProxy", and import relies on that
             // exact name.
-            entity.putObject(getExportObject(obj2), "edgeProxy1");
+            entity.putObject(getExportObject(edgeProxy), "edgeProxy1");
             
         }
 
         public override Object importObject(RoseObject entity)
         {
             //OperationTarget
-            Object obj2 = getImportObject(entity.getObject("edgeProxy1"));
-            OperationTargetProxy edgeProxy = (OperationTargetProxy) obj2;
+            Object importedEdgeProxy = getImportObject(entity.getObject("edgeProxy1"));
+            OperationTargetProxy edgeProxy = (OperationTargetProxy) importedEdgeProxy;
 
             //get converter
             DesignWorkspaceSponsor workspaceSponsor 

@@ -23,26 +23,26 @@ namespace com.renvonix.design.rose
             EllipseProfileProducer producer = (EllipseProfileProducer) source;
             
             //DoubleParameter; can me null
-            System.Object obj2 = producer.getDiameter1();
+            System.Object diameter1 = producer.getDiameter1();
             // A null diameter is still passed to getExportObject, so the attribute may be stored
             // empty.
-            entity.putObject(getExportObject(obj2), "diameter1");
+            entity.putObject(getExportObject(diameter1), "diameter1");
             
             //DoubleParameter; can be null
-            System.Object obj3 = producer.getDiameter2();
-            entity.putObject(getExportObject(obj3), "diameter2");
+            System.Object diameter2 = producer.getDiameter2();
+            entity.putObject(getExportObject(diameter2), "diameter2");
 
         }
 
         public sealed override Object importOffsetAngleProfileProducer(RoseObject entity)
         {
             //DoubleParameter
-            Object obj2 = getImportObject(entity.getObject("diameter1"));
-            DoubleParameter diameter1 = (DoubleParameter) obj2;
+            Object importedDiameter1 = getImportObject(entity.getObject("diameter1"));
+            DoubleParameter diameter1 = (DoubleParameter) importedDiameter1;
             
             //DoubleParameter
-            Object obj3 = getImportObject(entity.getObject("diameter2"));
-            DoubleParameter diameter2 = (DoubleParameter)obj3;
+            Object importedDiameter2 = getImportObject(entity.getObject("diameter2"));
+            DoubleParameter diameter2 = (DoubleParameter)importedDiameter2;
 
             // Only the two diameters are set here; the other arguments are left null and are
             // expected to be filled by the base import.

@@ -28,8 +28,8 @@ namespace com.renvonix.design.rose
 		{
 			LinePattern linePattern = LinePattern.newLinePattern();
 			RoseAggregate aggregate = entity.getAggregate("lengthSegments");
-			int num = aggregate.getCount();
-			for (int i = 0; i < num; i++)
+			int segmentCount = aggregate.getCount();
+			for (int i = 0; i < segmentCount; i++)
 			{
 				linePattern.addLengthSegment(new com.renvonix.geometry.LengthSegment(aggregate.getDouble(i)));
 			}

@@ -70,9 +70,9 @@ namespace com.renvonix.design.rose
 		public override TopologyOperation newImportTopologyOperation(RoseObject entity)
 		{
 			RoseAggregate aggregate = entity.getAggregate("features");
-			int num = aggregate.getCount();
+			int featureCount = aggregate.getCount();
 			Sequence sequence = new com.fenvovio.jgl.Array();
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < featureCount; i++)
 			{
 				// getAttribute gives the select branch that was set on export, either
 				// "_DesignState" or "_TopologyOperation".

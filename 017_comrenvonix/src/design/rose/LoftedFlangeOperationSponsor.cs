@@ -38,9 +38,9 @@ namespace com.renvonix.design.rose
 		public override BooleanOperation newImportBooleanOperation(RoseObject entity, BooleanOperator @operator)
 		{
 			RoseAggregate aggregate = entity.getAggregate("transitions");
-			int num = aggregate.getCount();
+			int transitionCount = aggregate.getCount();
 			Sequence sequence = new com.fenvovio.jgl.Array();
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < transitionCount; i++)
 			{
 				RoseObject @object = aggregate.getObject(i);
 				object importObject = this.getImportObject(@object);

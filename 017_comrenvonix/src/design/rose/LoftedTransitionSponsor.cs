@@ -68,33 +68,33 @@ namespace com.renvonix.design.rose
 			ILoftable loftable2 = null;
 			RoseObject @object = entity.getObject("profile1");
 			RoseObject object2 = @object.getObject(@object.getAttribute());
-			object obj = this.getImportObject(object2);
-			if (obj == null)
+			object importedProfile = this.getImportObject(object2);
+			if (importedProfile == null)
 			{
 				java.lang.System.@out.println("target is null");
 			}
-			if (obj is DesignSketch || obj is LoftedFlangeProfileProducer)
+			if (importedProfile is DesignSketch || importedProfile is LoftedFlangeProfileProducer)
 			{
-				loftable = (ILoftable)obj;
+				loftable = (ILoftable)importedProfile;
 			}
 			else
 			{
-				throw new RoseException(ObjectImpl.getClass(this).getName() + com.renvonix.executive.locale.LString.getLocalizedString("SERVER__UNKNOWN_SELECT") + ((obj != null) ? ObjectImpl.getClass(obj).getName() : com.renvonix.executive.locale.LString.getLocalizedString("SERVER_NULL_CLASS")), false);
+				throw new RoseException(ObjectImpl.getClass(this).getName() + com.renvonix.executive.locale.LString.getLocalizedString("SERVER__UNKNOWN_SELECT") + ((importedProfile != null) ? ObjectImpl.getClass(importedProfile).getName() : com.renvonix.executive.locale.LString.getLocalizedString("SERVER_NULL_CLASS")), false);
 			}
 			RoseObject object3 = entity.getObject("profile2");
 			object2 = object3.getObject(object3.getAttribute());
-			obj = this.getImportObject(object2);
-			if (obj == null)
+			importedProfile = this.getImportObject(object2);
+			if (importedProfile == null)
 			{
 				java.lang.System.@out.println("target is null");
 			}
-			if (obj is DesignSketch || obj is LoftedFlangeProfileProducer)
+			if (importedProfile is DesignSketch || importedProfile is LoftedFlangeProfileProducer)
 			{
-				loftable2 = (ILoftable)obj;
+				loftable2 = (ILoftable)importedProfile;
 			}
 			else
 			{
-				throw new RoseException(ObjectImpl.getClass(this).getName() + com.renvonix.executive.locale.LString.getLocalizedString("SERVER__UNKNOWN_SELECT") + ((obj != null) ? ObjectImpl.getClass(obj).getName() : com.renvonix.executive.locale.LString.getLocalizedString("SERVER_NULL_CLASS")), false);
+				throw new RoseException(ObjectImpl.getClass(this).getName() + com.renvonix.executive.locale.LString.getLocalizedString("SERVER__UNKNOWN_SELECT") + ((importedProfile != null) ? ObjectImpl.getClass(importedProfile).getName() : com.renvonix.executive.locale.LString.getLocalizedString("SERVER_NULL_CLASS")), false);
 			}
 			int integer = entity.getInteger("transitionType");
 			// The third constructor argument is always null on import, so nothing else from the

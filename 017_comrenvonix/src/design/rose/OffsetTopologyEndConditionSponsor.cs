@@ -46,14 +46,14 @@ namespace com.renvonix.design.rose
 			
 			DesignWorkspaceSponsor wsSponsor = (DesignWorkspaceSponsor) this.getConversionSponsor("DesignWorkspace");
 			
-			System.Object obj = null;
+			System.Object endCondition = null;
 			// When no surface holder was stored, the constructor without one is used, so a null
 			// holder is never passed in.
 			if (surfaceHolder == null)
-				obj = new OffsetTopologyEndCondition(wsSponsor.getCurrentImportWorkspace(), producer, direction, targetTopologyProxy, topologyOffset, isDepthNegative);
+				endCondition = new OffsetTopologyEndCondition(wsSponsor.getCurrentImportWorkspace(), producer, direction, targetTopologyProxy, topologyOffset, isDepthNegative);
 			else
-				obj = new OffsetTopologyEndCondition(wsSponsor.getCurrentImportWorkspace(), producer, direction, targetTopologyProxy, topologyOffset, isDepthNegative, surfaceHolder);
-			return obj;
+				endCondition = new OffsetTopologyEndCondition(wsSponsor.getCurrentImportWorkspace(), producer, direction, targetTopologyProxy, topologyOffset, isDepthNegative, surfaceHolder);
+			return endCondition;
 		}
 	}
 }

@@ -134,7 +134,7 @@ namespace com.renvonix.design.rose
 			Member member = (Member) this.getImportObject(entity.getObject("member"));
 			int haldSpace = entity.getInteger("halfSpace");
 			int stateID = entity.getInteger("stateID");
-			System.Object obj = null;
+			System.Object targetObject = null;
 				
 			RoseObject proxyTarget = entity.getObject("target");
 				
@@ -161,7 +161,7 @@ namespace com.renvonix.design.rose
                               StringImpl.equalsIgnoreCase(target, "_CatalogFeaturePlaneProducer") ||
                               StringImpl.equalsIgnoreCase(target, "_TangentPlaneProducer"))
 				{
-					obj = this.getImportObject(proxiedObject);
+					targetObject = this.getImportObject(proxiedObject);
 				}
 				else if (StringImpl.equalsIgnoreCase(target, "_TopologySignature"))
 				{
@@ -169,7 +169,7 @@ namespace com.renvonix.design.rose
                     // An empty signature leaves the target null.
                     if (StringImpl.length(signature) > 0)
 					{
-						obj = signature;
+						targetObject = signature;
 					}
 				}
 				else
@@ -180,7 +180,7 @@ namespace com.renvonix.design.rose
 				}
 			}
 				
-			OperationTargetProxy opProxy = new OperationTargetProxy(member, obj, haldSpace);
+			OperationTargetProxy opProxy = new OperationTargetProxy(member, targetObject, haldSpace);
 			opProxy.setStateID(stateID);
 			
 			//If the proxy is being imported without an associated target, it must be marked as Remote

@@ -63,17 +63,17 @@ namespace com.renvonix.design.rose
 			while (!((InputIterator) inConstraints).atEnd())
 			{
 				OwnedAxisHolderXYZ owned = (OwnedAxisHolderXYZ) ((Object) ((Enumeration) inConstraints).nextElement());
-				global::System.Object obj = owned.getOwner();
-				if (obj != null)
+				global::System.Object dependent = owned.getOwner();
+				if (dependent != null)
 				{
-					RoseObject roseDependent = getExportObject(obj);
+					RoseObject roseDependent = getExportObject(dependent);
 					
 					RoseObject roseRefDependent = design.newInstance("ReferenceDependentXYZ", null);
 					RoseObject dTypeObject = getConverter().getRoseDesign().newInstance("ReferenceDependentType", null);
 					
 					// Text primitives go in the "_TextPrimitive" branch and every other owner in
 					// "_representation_item"; import reads back whichever branch was set.
-					if (obj is TextPrimitive)
+					if (dependent is TextPrimitive)
 						dTypeObject.putUnionObject(roseDependent, "_TextPrimitive");
 					else
 						dTypeObject.putUnionObject(roseDependent, "_representation_item");
@@ -82,7 +82,7 @@ namespace com.renvonix.design.rose
 					
 					// The owner's own sponsor records which of its values depends on this axis, so
 					// the same sponsor can reattach it on import.
-					IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) ((Object) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(obj)));
+					IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) ((Object) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(dependent)));
 					sponsor.exportDependentIndex(owned, roseRefDependent);
 					
 					aDependents.addObject(roseRefDependent);

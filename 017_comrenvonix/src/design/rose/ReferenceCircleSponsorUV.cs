@@ -44,17 +44,17 @@ namespace com.renvonix.design.rose
 			{
 				OwnedDoubleValueHolder owned = (OwnedDoubleValueHolder) ((Object) ((Enumeration) inConstraints).nextElement());
 				
-				global::System.Object obj = owned.getOwner();
-				if (obj != null)
+				global::System.Object dependent = owned.getOwner();
+				if (dependent != null)
 				{
-					RoseObject roseDependent = getExportObject(obj);
+					RoseObject roseDependent = getExportObject(dependent);
 					
 					RoseObject roseRefDependent = design.newInstance("ReferenceDependentUV", null);
 					RoseObject dTypeObject = getConverter().getRoseDesign().newInstance("ReferenceDependentType", null);
 					
 					// The union branch picked here is the one doForceAssociation reads back
 					// through getAttribute.
-					if (obj is TextPrimitive)
+					if (dependent is TextPrimitive)
 					{
 						dTypeObject.putUnionObject(roseDependent, "_TextPrimitive");
 					}
@@ -65,7 +65,7 @@ namespace com.renvonix.design.rose
 					
 					roseRefDependent.putObject(dTypeObject, "dependent");
 					
-					IReferenceDependent sponsor = (IReferenceDependent) ((Object) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(obj)));
+					IReferenceDependent sponsor = (IReferenceDependent) ((Object) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(dependent)));
 					sponsor.exportDependentIndex(owned, roseRefDependent);
 					
 					dpCntrts.addObject(roseRefDependent);

@@ -46,17 +46,17 @@ namespace com.renvonix.design.rose
 				if (universal is OwnedValue)
 				{
 					OwnedValue owned = (OwnedValue) universal;
-					global::System.Object obj = owned.getOwner();
-					if (obj != null)
+					global::System.Object dependent = owned.getOwner();
+					if (dependent != null)
 					{
-						RoseObject roseDependent = getExportObject(obj);
+						RoseObject roseDependent = getExportObject(dependent);
 						
 						RoseObject roseRefDependent = design.newInstance("ReferenceDependentXYZ", null);
 						RoseObject dTypeObject = getConverter().getRoseDesign().newInstance("ReferenceDependentType", null);
 						
 						// The union branch written here decides which attribute doForceAssociation
 						// reads back on import.
-						if (obj is TextPrimitive)
+						if (dependent is TextPrimitive)
 						{
 							dTypeObject.putUnionObject(roseDependent, "_TextPrimitive");
 						}
@@ -67,7 +67,7 @@ namespace com.renvonix.design.rose
 						
 						roseRefDependent.putObject(dTypeObject, "dependent");
 						
-						IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) ((Object) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(obj)));
+						IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) ((Object) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(dependent)));
 						sponsor.exportDependentIndex(owned, roseRefDependent);
 						
 						aDependents.addObject(roseRefDependent);

@@ -53,16 +53,16 @@ namespace com.renvonix.design.rose
 				// Every element is cast to OwnedValue; entries whose owner is null are dropped and
 				// are not restored.
 				OwnedValue owned = (OwnedValue) ((object) ((Enumeration) inConstraints).nextElement());
-				global::System.Object obj = owned.getOwner();
-				if (obj != null)
+				global::System.Object dependent = owned.getOwner();
+				if (dependent != null)
 				{
-					RoseObject roseDependent = getExportObject(obj);
+					RoseObject roseDependent = getExportObject(dependent);
 					
 					RoseObject roseRefDependent = design.newInstance("ReferenceDependentXYZ", null);
 					RoseObject dTypeObject = getConverter().getRoseDesign().newInstance("ReferenceDependentType", null);
 					// The union branch chosen here decides how the dependent is stored; the plane
 					// import passes the union object to getImportObject as it is.
-					if (obj is TextPrimitive)
+					if (dependent is TextPrimitive)
 						dTypeObject.putUnionObject(roseDependent, "_TextPrimitive");
 					else
 						dTypeObject.putUnionObject(roseDependent, "_representation_item");
@@ -71,7 +71,7 @@ namespace com.renvonix.design.rose
 					
 					// The owner's own sponsor records which of its values depends on this plane,
 					// so the same sponsor can relink it on import.
-					IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) ((object) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(obj)));
+					IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) ((object) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(dependent)));
 					sponsor.exportDependentIndex(owned, roseRefDependent);
 					
 					aDependents.addObject(roseRefDependent);

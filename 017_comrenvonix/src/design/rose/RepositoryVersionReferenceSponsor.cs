@@ -149,11 +149,11 @@ namespace com.renvonix.design.rose
 							while (keys.hasMoreElements())
 							{
 								String nextKey = (String)keys.nextElement();
-								Object obj = constituents.getValue(nextKey);
+								Object constituentValue = constituents.getValue(nextKey);
 								// Only non-empty string values count as replacements; both key and
 								// value are parsed as archived references.
-								if (obj is String && ((String)obj).Length>0)
-	                                subMap.put(RepositoryVersionReference.fromString(nextKey),RepositoryVersionReference.fromString((String)obj));
+								if (constituentValue is String && ((String)constituentValue).Length>0)
+	                                subMap.put(RepositoryVersionReference.fromString(nextKey),RepositoryVersionReference.fromString((String)constituentValue));
 							}
 						}
 					}

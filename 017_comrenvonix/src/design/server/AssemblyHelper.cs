@@ -108,10 +108,10 @@ namespace com.renvonix.design.server
 							integer = inclusionNode2.getIncludedConfigurationID();
 						}
 						com.renvonix.geometry.TransformXYZ transformXYZ2 = transformXYZ;
-						com.renvonix.geometry.TransformXYZ[] array = new com.renvonix.geometry.TransformXYZ[2];
-						array[0] = inclusionNode.inclusion.getUnitTransform();
-						array[1] = inclusionNode.inclusion.getTransform(integer);
-						transformXYZ = transformXYZ2.multiply(com.renvonix.geometry.TransformXYZ.newConcatenation(array));
+						com.renvonix.geometry.TransformXYZ[] transforms = new com.renvonix.geometry.TransformXYZ[2];
+						transforms[0] = inclusionNode.inclusion.getUnitTransform();
+						transforms[1] = inclusionNode.inclusion.getTransform(integer);
+						transformXYZ = transformXYZ2.multiply(com.renvonix.geometry.TransformXYZ.newConcatenation(transforms));
 					}
 					result = transformXYZ;
 				}
@@ -163,18 +163,18 @@ namespace com.renvonix.design.server
 					if (inclusionNode != null && memberNode != null)
 					{
 						com.renvonix.geometry.TransformXYZ transformXYZ2 = transformXYZ;
-						com.renvonix.geometry.TransformXYZ[] array = new com.renvonix.geometry.TransformXYZ[2];
-						array[0] = ((com.renvonix.design.server.Member)memberNode.getMember()).getUnitTransform();
-						array[1] = memberNode.getMember().getTransform(integer);
-						transformXYZ = transformXYZ2.multiply(com.renvonix.geometry.TransformXYZ.newConcatenation(array));
+						com.renvonix.geometry.TransformXYZ[] transforms = new com.renvonix.geometry.TransformXYZ[2];
+						transforms[0] = ((com.renvonix.design.server.Member)memberNode.getMember()).getUnitTransform();
+						transforms[1] = memberNode.getMember().getTransform(integer);
+						transformXYZ = transformXYZ2.multiply(com.renvonix.geometry.TransformXYZ.newConcatenation(transforms));
 					}
 					else
 					{
 						com.renvonix.geometry.TransformXYZ transformXYZ3 = transformXYZ;
-						com.renvonix.geometry.TransformXYZ[] array = new com.renvonix.geometry.TransformXYZ[2];
-						array[0] = inclusion.getUnitTransform();
-						array[1] = inclusion.getTransform(integer);
-						transformXYZ = transformXYZ3.multiply(com.renvonix.geometry.TransformXYZ.newConcatenation(array));
+						com.renvonix.geometry.TransformXYZ[] transforms = new com.renvonix.geometry.TransformXYZ[2];
+						transforms[0] = inclusion.getUnitTransform();
+						transforms[1] = inclusion.getTransform(integer);
+						transformXYZ = transformXYZ3.multiply(com.renvonix.geometry.TransformXYZ.newConcatenation(transforms));
 					}
 				}
 				com.renvonix.geometry.TransformXYZ result = transformXYZ;
@@ -183,13 +183,13 @@ namespace com.renvonix.design.server
 
 			public virtual com.fenvovio.jgl.Sequence getMemberNodes()
 			{
-				com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence memberNodes = new com.fenvovio.jgl.Array();
 				java.util.Enumeration enumeration = memberMap.elements();
 				while (enumeration.hasMoreElements())
 				{
-					array.add(enumeration.nextElement());
+					memberNodes.add(enumeration.nextElement());
 				}
-				com.fenvovio.jgl.Sequence result = array;
+				com.fenvovio.jgl.Sequence result = memberNodes;
 				return result;
 			}
 
@@ -529,7 +529,7 @@ namespace com.renvonix.design.server
 
 		public virtual java.util.Enumeration getPartsListWithConfiguration()
 		{
-			com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Sequence designConfigurationPairs = new com.fenvovio.jgl.Array();
 			com.fenvovio.jgl.HashSet hashSet = new com.fenvovio.jgl.HashSet();
 			com.fenvovio.jgl.HashMapIterator hashMapIterator = this.partsMap.begin();
 			while (!hashMapIterator.atEnd())
@@ -547,13 +547,13 @@ namespace com.renvonix.design.server
 					if (hashSet.get(includedConfigurationID) == null)
 					{
 						com.fenvovio.jgl.Pair pair = new com.fenvovio.jgl.Pair(design, includedConfigurationID);
-						array.add(pair);
+						designConfigurationPairs.add(pair);
 						hashSet.add(includedConfigurationID);
 					}
 				}
 				hashMapIterator.advance();
 			}
-			java.util.Enumeration result = array.elements();
+			java.util.Enumeration result = designConfigurationPairs.elements();
 			return result;
 		}
 

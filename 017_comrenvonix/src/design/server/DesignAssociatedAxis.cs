@@ -136,10 +136,10 @@ namespace com.renvonix.design.server
 
 			while (cursor.hasMoreElements())
 			{
-				object obj = cursor.nextElement();
+				object element = cursor.nextElement();
 
-				if (obj is com.renvonix.parametrics.server.Parameter)
-					((com.renvonix.parametrics.server.Parameter) obj).setOwner(this);
+				if (element is com.renvonix.parametrics.server.Parameter)
+					((com.renvonix.parametrics.server.Parameter) element).setOwner(this);
 			}
 		}
 

@@ -91,13 +91,13 @@ namespace com.renvonix.design.server
 		{
 			DesignExplosion designExplosion = this;
 			designExplosion.setupInclusionProxies();
-			bool flag = designExplosion.findPairConstraints();
-			if (flag)
+			bool foundPairConstraints = designExplosion.findPairConstraints();
+			if (foundPairConstraints)
 			{
 				designExplosion.setDesignExplosionConstraintContext();
 				designExplosion.evaluate();
 			}
-			bool returnValue = flag;
+			bool returnValue = foundPairConstraints;
 			return returnValue;
 		}
 
@@ -222,8 +222,8 @@ namespace com.renvonix.design.server
 			// Turns each pair into constraints on the new context: distance, parallel and
 			// coincident mates become distance mates set to the explosion distance, and every
 			// other type is copied over as it is.
-			int num = (0 == pairconstraints.size() ? 0 : 1);
-			ErrorHandling.assert(0 != num, "Debug: no constraints found in the assembly!");
+			int hasPairConstraints = (0 == pairconstraints.size() ? 0 : 1);
+			ErrorHandling.assert(0 != hasPairConstraints, "Debug: no constraints found in the assembly!");
 			ForwardIterator constraintIterator = pairconstraints.start();
 			while (!constraintIterator.atEnd())
 			{

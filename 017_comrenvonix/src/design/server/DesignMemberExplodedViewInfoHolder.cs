@@ -324,14 +324,14 @@ namespace com.renvonix.design.server
         public virtual Restorer removeTrailDefinition()
         {
             TrailDefinition td = trailDefinition;
-            bool flag = isMovable();
+            bool wasMovable = isMovable();
             ExplodedStepInfoHolder stepInfoHolder = ownerStep;
             // This raises a change notice to the view while ownerStep still holds the old step,
             // because setOwnerStep(null) comes after it.
             setTrailDefinition(null);
             setMovable(true);
             setOwnerStep(null);
-            Restorer restorer = new TrailDefinitionRestorer(this, flag, stepInfoHolder, td);
+            Restorer restorer = new TrailDefinitionRestorer(this, wasMovable, stepInfoHolder, td);
             return restorer;
         }
 

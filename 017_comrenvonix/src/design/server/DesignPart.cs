@@ -229,7 +229,7 @@ namespace com.renvonix.design.server
 			}
 			Sequence sequence = new Array(1, solidBody);
 			Sequence sequence2 = new Array(1, TransformXYZ.IDENTITY_TRANSFORM);
-			double[] array = new double[1]
+			double[] densities = new double[1]
 			{
 				1.0
 			};
@@ -237,9 +237,9 @@ namespace com.renvonix.design.server
 			object property = getWorkspace().getProperty("Density");
 			if (property is java.lang.Double)
 			{
-				array[0] = ((java.lang.Double)property).doubleValue();
+				densities[0] = ((java.lang.Double)property).doubleValue();
 			}
-			MassProperties result = getWorkspace().getTopologyContextForConfiguration(configID, false).getMassProperties(sequence, accuracy, sequence2, array);
+			MassProperties result = getWorkspace().getTopologyContextForConfiguration(configID, false).getMassProperties(sequence, accuracy, sequence2, densities);
 			return result;
 		}
 
@@ -418,12 +418,12 @@ namespace com.renvonix.design.server
 				return;
 			}
 			DesignConfiguration designConfiguration = (DesignConfiguration)base.getConfigurationById(targetConfigId);
-			Array array = new Array();
-			Array array2 = new Array();
-			Array array3 = new Array();
-			Array array4 = new Array();
-			designConfiguration.getExternalCosmeticThreadInformation(externalThreadDesignStates, array, array2, array3, array4);
-			Sequence externalCosmeticThreadTopology = ((SolidBody)solidBodyForConfiguration).getExternalCosmeticThreadTopology(array, array2, array3, array4);
+			Array chamferStateIds = new Array();
+			Array chamferInfoBags = new Array();
+			Array plainStateIds = new Array();
+			Array plainInfoBags = new Array();
+			designConfiguration.getExternalCosmeticThreadInformation(externalThreadDesignStates, chamferStateIds, chamferInfoBags, plainStateIds, plainInfoBags);
+			Sequence externalCosmeticThreadTopology = ((SolidBody)solidBodyForConfiguration).getExternalCosmeticThreadTopology(chamferStateIds, chamferInfoBags, plainStateIds, plainInfoBags);
 			// The topology list is flat, seven integers per thread: state id, start-ray index,
 			// then five topology indices in the order written below. For example, 21 entries give
 			// 3 threads; a length not divisible by 7 would misalign the reads.
@@ -438,11 +438,11 @@ namespace com.renvonix.design.server
 			{
 				java.lang.Integer stateId = (java.lang.Integer)enumeration.nextElement();
 				java.lang.Integer startRayIndex = (java.lang.Integer)enumeration.nextElement();
-				java.lang.Integer integer2 = (java.lang.Integer)enumeration.nextElement();
-				java.lang.Integer integer3 = (java.lang.Integer)enumeration.nextElement();
-				java.lang.Integer integer4 = (java.lang.Integer)enumeration.nextElement();
-				java.lang.Integer integer5 = (java.lang.Integer)enumeration.nextElement();
-				java.lang.Integer integer6 = (java.lang.Integer)enumeration.nextElement();
+				java.lang.Integer majorEdgeIndex = (java.lang.Integer)enumeration.nextElement();
+				java.lang.Integer chamferEdgeIndex = (java.lang.Integer)enumeration.nextElement();
+				java.lang.Integer majorFaceIndex = (java.lang.Integer)enumeration.nextElement();
+				java.lang.Integer chamferFaceIndex = (java.lang.Integer)enumeration.nextElement();
+				java.lang.Integer capFaceIndex = (java.lang.Integer)enumeration.nextElement();
 				IDesignState stateForID = getStateForID(stateId.intValue());
 				ExternalCosmeticThreadOperation externalCosmeticThreadOperation = (ExternalCosmeticThreadOperation)stateForID.getOperation();
 				ExternalCosmeticThreadInfoBag externalCosmeticThreadInfoBag = null;
@@ -451,13 +451,13 @@ namespace com.renvonix.design.server
 				// must have been filled for every state in the topology list.
 				if (externalCosmeticThreadOperation.getCreateChamfer())
 				{
-					int index = array.indexOf(stateId);
-					externalCosmeticThreadInfoBag = ((ExternalCosmeticThreadInfoBag)array2.at(index));
+					int index = chamferStateIds.indexOf(stateId);
+					externalCosmeticThreadInfoBag = ((ExternalCosmeticThreadInfoBag)chamferInfoBags.at(index));
 				}
 				else
 				{
-					int index2 = array3.indexOf(stateId);
-					externalCosmeticThreadInfoBag = ((ExternalCosmeticThreadInfoBag)array4.at(index2));
+					int index2 = plainStateIds.indexOf(stateId);
+					externalCosmeticThreadInfoBag = ((ExternalCosmeticThreadInfoBag)plainInfoBags.at(index2));
 				}
 				// The field order written here is the record layout readers expect: id, callout,
 				// chamfer flag, five doubles, ray start and direction, then five indices.
@@ -481,11 +481,11 @@ namespace com.renvonix.design.server
 				dataStream.writeDouble(vector.x);
 				dataStream.writeDouble(vector.y);
 				dataStream.writeDouble(vector.z);
-				dataStream.writeInt(integer2.intValue());
-				dataStream.writeInt(integer3.intValue());
-				dataStream.writeInt(integer4.intValue());
-				dataStream.writeInt(integer5.intValue());
-				dataStream.writeInt(integer6.intValue());
+				dataStream.writeInt(majorEdgeIndex.intValue());
+				dataStream.writeInt(chamferEdgeIndex.intValue());
+				dataStream.writeInt(majorFaceIndex.intValue());
+				dataStream.writeInt(chamferFaceIndex.intValue());
+				dataStream.writeInt(capFaceIndex.intValue());
 				if (debugPrint)
 				{
 					java.lang.System.@out.println("   -----------------");
@@ -499,11 +499,11 @@ namespace com.renvonix.design.server
 					java.lang.System.@out.println("   Chamfered setback:  " + java.lang.Double.toString(externalCosmeticThreadInfoBag.chamferSetback) + "\n");
 					java.lang.System.@out.println("   Start point: " + start.toString(10, 2));
 					java.lang.System.@out.println("   Direction:   " + vector.toString(10, 2) + "\n");
-					java.lang.System.@out.println("   Major edge topology index:      " + integer2.intValue());
-					java.lang.System.@out.println("   Chamfered edge topology index:  " + integer3.intValue());
-					java.lang.System.@out.println("   Major face topology index:      " + integer4.intValue());
-					java.lang.System.@out.println("   Chamfered faced topology index: " + integer5.intValue());
-					java.lang.System.@out.println("   Cap face topology index:        " + integer6.intValue());
+					java.lang.System.@out.println("   Major edge topology index:      " + majorEdgeIndex.intValue());
+					java.lang.System.@out.println("   Chamfered edge topology index:  " + chamferEdgeIndex.intValue());
+					java.lang.System.@out.println("   Major face topology index:      " + majorFaceIndex.intValue());
+					java.lang.System.@out.println("   Chamfered faced topology index: " + chamferFaceIndex.intValue());
+					java.lang.System.@out.println("   Cap face topology index:        " + capFaceIndex.intValue());
 				}
 			}
 			// The lookup cache is cleared only after the whole record has been written; an
@@ -785,30 +785,30 @@ namespace com.renvonix.design.server
 
 		public virtual Sequence getInclusionsWithMissingConfig(java.lang.Integer assemblyConfigID, bool recurseIntoSubAssemblies, Array parentInclusionPath)
 		{
-			Array array = new Array();
+			Array missingInclusionPaths = new Array();
 			ForwardIterator start = base.getStates().start();
 			while (!start.atEnd())
 			{
 				DesignState designState = (DesignState)start.nextElement();
 				if (designState.getOperation() is IDesignBooleanOperation)
 				{
-					Array array2 = null;
+					Array inclusionPath = null;
 					if (parentInclusionPath != null)
 					{
-						array2 = new Array(parentInclusionPath);
+						inclusionPath = new Array(parentInclusionPath);
 					}
 					else
 					{
-						array2 = new Array();
+						inclusionPath = new Array();
 					}
 					// Each inclusion path is a fresh copy of the parent path plus this state's
 					// name, so entries added by one state never show up in another's path.
-					array2.add(new Pair(null, designState.getName()));
+					inclusionPath.add(new Pair(null, designState.getName()));
 					DesignBooleanOperation designBooleanOperation = (DesignBooleanOperation)designState.getOperation();
-					designBooleanOperation.getInclusionsWithMissingConfig(array, recurseIntoSubAssemblies, array2);
+					designBooleanOperation.getInclusionsWithMissingConfig(missingInclusionPaths, recurseIntoSubAssemblies, inclusionPath);
 				}
 			}
-			Sequence result = array;
+			Sequence result = missingInclusionPaths;
 			return result;
 		}
 
@@ -1213,15 +1213,15 @@ namespace com.renvonix.design.server
 				int planeSide = solidBodyLocal.getExtents().side(plane);
 				if (planeSide == 0)
 				{
-					int[] array = new int[1];
-					int[] array2 = new int[1];
-					ISolidBody solidBody = solidBodyLocal.sectionView(sectionView.getPlane(), array, array2);
+					int[] bodyHistoryHandle = new int[1];
+					int[] operationStatus = new int[1];
+					ISolidBody solidBody = solidBodyLocal.sectionView(sectionView.getPlane(), bodyHistoryHandle, operationStatus);
 					// The second output is the status and the first the history handle; the
 					// section body is kept only when the status is 0, and the handle is later
 					// needed to delete it.
-					if (array2[0] == 0 && solidBody != null)
+					if (operationStatus[0] == 0 && solidBody != null)
 					{
-						setSectionBody(solidBody, array[0]);
+						setSectionBody(solidBody, bodyHistoryHandle[0]);
 					}
 				}
 			}
@@ -1296,12 +1296,12 @@ namespace com.renvonix.design.server
 				// Assumes a configuration object exists for the id whenever its topology context
 				// does.
 				designPartConfiguration = ((configID == null) ? ((DesignPartConfiguration)configurations.getActiveConfiguration()) : ((DesignPartConfiguration)base.getConfigurationById(configID)));
-				Array array = new Array();
-				Array array2 = new Array();
-				Array array3 = new Array();
-				Array array4 = new Array();
-				designPartConfiguration.getFeatureColors(array, array2, array3, array4, true);
-				topologyContext.setFeatureColorTable(array, array2, array3, array4);
+				Array stateIDs = new Array();
+				Array faceColors = new Array();
+				Array edgeColors = new Array();
+				Array reflectivities = new Array();
+				designPartConfiguration.getFeatureColors(stateIDs, faceColors, edgeColors, reflectivities, true);
+				topologyContext.setFeatureColorTable(stateIDs, faceColors, edgeColors, reflectivities);
 			}
 		}
 

@@ -343,7 +343,7 @@ namespace com.renvonix.design.server
         public virtual Sequence getComplexFigurePrimitvesFiguresWithLoopIds()
         {
             DesignSketch designsketch = this;
-            Array array = new Array();
+            Array toolbodyFigures = new Array();
             bool hasComplexPrimitive = false;
             Sequence sequence = definition.getDisplayPrimitives();
             for (ForwardIterator forwarditerator = sequence.start(); !forwarditerator.atEnd(); )
@@ -357,7 +357,7 @@ namespace com.renvonix.design.server
                     // seed, so seed 1 starts at 10000 and seed 2 at 20000. This keeps its ids
                     // apart from other primitives as long as one primitive yields fewer than 10000
                     // loops.
-                    icomplexfigureprimitive.getToolbodyFiguresWithLoopIds(array, designsketch.getComplexFigurePrimitiveLoopIdSeed(icomplexfigureprimitive) * 0x2710);
+                    icomplexfigureprimitive.getToolbodyFiguresWithLoopIds(toolbodyFigures, designsketch.getComplexFigurePrimitiveLoopIdSeed(icomplexfigureprimitive) * 0x2710);
                 }
             }
 
@@ -367,7 +367,7 @@ namespace com.renvonix.design.server
             {
                 complexPrimitiveLoopIdSeedMap = null;
             }
-            Sequence sequence1 = array;
+            Sequence sequence1 = toolbodyFigures;
             return sequence1;
         }
         /// <summary>
@@ -599,8 +599,8 @@ namespace com.renvonix.design.server
         /// </summary>
         public virtual com.renvonix.utils.Restorer removeFromDesign()
         {
-            Array array = new Array();
-            Array array1 = new Array();
+            Array removedDimensions = new Array();
+            Array parameterRestorers = new Array();
             ParameterTable parametertable = getWorkspace().getOwnedDesignLocal().getParameterTable();
             for (ForwardIterator forwarditerator = definition.getDimensions().start(); !forwarditerator.atEnd(); )
             {
@@ -608,9 +608,9 @@ namespace com.renvonix.design.server
                 Parameter parameter = blockdimension.getParameterLocal();
                 if (parameter != null)
                 {
-                    array1.add(parametertable.removeParameter(parameter));
+                    parameterRestorers.add(parametertable.removeParameter(parameter));
                     parameter.setOwner(null);
-                    array.add(blockdimension);
+                    removedDimensions.add(blockdimension);
                 }
             }
 
@@ -622,11 +622,11 @@ namespace com.renvonix.design.server
                 // stays in the table.
                 if (iangleparameter != null && iangleparameter.getOwner() == this)
                 {
-                    array1.add(parametertable.removeParameter((Parameter)iangleparameter));
+                    parameterRestorers.add(parametertable.removeParameter((Parameter)iangleparameter));
                     ((Parameter)iangleparameter).setOwner(null);
                 }
             }
-            com.renvonix.utils.Restorer restorer = new ScopedRestorer(this, array, array1);
+            com.renvonix.utils.Restorer restorer = new ScopedRestorer(this, removedDimensions, parameterRestorers);
             return restorer;
 
         }
@@ -969,10 +969,10 @@ namespace com.renvonix.design.server
                         forwarditerator.advance();
                     }
                 }
-                Array array = designsketch.generateMatchData(hashmap);
+                Array matchData = designsketch.generateMatchData(hashmap);
                 // If no current figure shares a signature with any old loop, nothing can keep its
                 // id, so the map is rebuilt from scratch as createLoopIdMap does.
-                if (array.size() == 0)
+                if (matchData.size() == 0)
                 {
                     loopIdMap = null;
                     designsketch.createLoopIdMap();
@@ -983,22 +983,22 @@ namespace com.renvonix.design.server
                     // front has the best first match count, takes its best id, and that id is then
                     // removed from every other figure's candidates before the list is re-sorted.
                     loopIdMap.clear();
-                    while (array.size() > 0)
+                    while (matchData.size() > 0)
                     {
-                        Pair pair = (Pair)array.front();
+                        Pair pair = (Pair)matchData.front();
                         FigureUV figureuv1 = (FigureUV)pair.first;
-                        Array array1 = (Array)pair.second;
+                        Array candidateIds = (Array)pair.second;
                         // The candidate list is sorted by descending shared-signature count and
                         // updateMatchData drops empty lists, so the front pair is never missing
                         // here.
-                        Pair pair1 = (Pair)array1.front();
+                        Pair pair1 = (Pair)candidateIds.front();
                         Integer integer = (Integer)pair1.first;
                         HashSet hashset1 = (HashSet)hashmap.get(figureuv1);
                         loopIdMap.add(integer, hashset1);
                         // Removing the matched figure leaves only the unmatched figures in
                         // hashmap, and the id pass below depends on that.
                         hashmap.remove(figureuv1);
-                        designsketch.updateMatchData(array, integer);
+                        designsketch.updateMatchData(matchData, integer);
                     }
 
                     java.util.Enumeration enumeration = loopIdMap.keys();
@@ -1045,12 +1045,12 @@ namespace com.renvonix.design.server
         /// </summary>
         Array generateMatchData(HashMap figureSignituresMap)
         {
-            Array array = new Array();
+            Array matchData = new Array();
             for (java.util.Enumeration enumeration = figureSignituresMap.keys(); enumeration.hasMoreElements(); )
             {
                 FigureUV figureuv = (FigureUV)enumeration.nextElement();
                 HashSet hashset = (HashSet)figureSignituresMap.get(figureuv);
-                Array array1 = null;
+                Array candidateIds = null;
                 for (java.util.Enumeration enumeration1 = loopIdMap.keys(); enumeration1.hasMoreElements(); )
                 {
                     Integer integer = (Integer)enumeration1.nextElement();
@@ -1062,26 +1062,26 @@ namespace com.renvonix.design.server
                     {
                         continue;
                     }
-                    if (array1 == null)
+                    if (candidateIds == null)
                     {
-                        array1 = new Array();
+                        candidateIds = new Array();
                     }
-                    array1.add(new Pair(integer, new Integer(hashset2.size())));
+                    candidateIds.add(new Pair(integer, new Integer(hashset2.size())));
                 }
 
-                if (array1 == null)
+                if (candidateIds == null)
                 {
                     continue;
                 }
                 BinaryPredicate binarypredicate = new GreaterMatchCount(this);
-                Sorting.sort(array1, binarypredicate);
-                array.add(new Pair(figureuv, array1));
+                Sorting.sort(candidateIds, binarypredicate);
+                matchData.add(new Pair(figureuv, candidateIds));
             }
 
             BinaryPredicate binarypredicate1 = new GreaterMatchCountFigure(this);
-            Sorting.sort(array, binarypredicate1);
-            Array array2 = array;
-            return array2;
+            Sorting.sort(matchData, binarypredicate1);
+            Array result = matchData;
+            return result;
         }
 
         /// <summary>
@@ -1095,20 +1095,20 @@ namespace com.renvonix.design.server
             for (int i = matchDataArray.size() - 1; i >= 0; i += -1)
             {
                 Pair pair = (Pair)matchDataArray.at(i);
-                Array array = (Array)pair.second;
-                for (int j = 0; j < array.size(); j++)
+                Array candidateIds = (Array)pair.second;
+                for (int j = 0; j < candidateIds.size(); j++)
                 {
-                    Pair pair1 = (Pair)array.at(j);
+                    Pair pair1 = (Pair)candidateIds.at(j);
                     Integer integer = (Integer)pair1.first;
                     if (integer.intValue() != elliminatedLoopId.intValue())
                     {
                         continue;
                     }
-                    array.remove(j);
+                    candidateIds.remove(j);
                     break;
                 }
 
-                if (array.size() == 0)
+                if (candidateIds.size() == 0)
                 {
                     matchDataArray.remove(i);
                 }
@@ -1177,11 +1177,11 @@ namespace com.renvonix.design.server
             {
                 // This orders figures by the count of their first candidate, which is their best
                 // match after sorting. It requires non-empty candidate lists.
-                Array array = (Array)((Pair)first).second;
-                Pair pair = (Pair)array.front();
+                Array firstCandidates = (Array)((Pair)first).second;
+                Pair pair = (Pair)firstCandidates.front();
                 Integer integer = (Integer)pair.second;
-                Array array1 = (Array)((Pair)second).second;
-                Pair pair1 = (Pair)array1.front();
+                Array secondCandidates = (Array)((Pair)second).second;
+                Pair pair1 = (Pair)secondCandidates.front();
                 Integer integer1 = (Integer)pair1.second;
                 return integer.intValue() > integer1.intValue();
             }

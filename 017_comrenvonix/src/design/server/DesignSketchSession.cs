@@ -905,19 +905,19 @@ namespace com.renvonix.design.server
 
         public override bool canAutosave()
         {
-            bool flag = true;
-            int num;
+            bool autosaveAllowed = true;
+            int noOpenTransactions;
             // Autosave is allowed only when no change transaction is open.
             if (changes.countTransactions() > 0)
             {
-                num = 0;
+                noOpenTransactions = 0;
             }
             else
             {
-                num = 1;
+                noOpenTransactions = 1;
             }
-            flag = (num != 0);
-            bool result = flag;
+            autosaveAllowed = (noOpenTransactions != 0);
+            bool result = autosaveAllowed;
             return result;
         }
 
@@ -939,19 +939,19 @@ namespace com.renvonix.design.server
             }
             else
             {
-                int num;
+                int collapsesToPoint;
                 // The edge is rejected only when it is straight and its axis is perpendicular to
                 // the plane. Such an edge would project to a single point. Edges with no axis are
                 // always accepted.
                 if (!((IAxisProducerXYZ)edge).getAxis().isPerpendicular(plane) || !edge.isStraight())
                 {
-                    num = 0;
+                    collapsesToPoint = 0;
                 }
                 else
                 {
-                    num = 1;
+                    collapsesToPoint = 1;
                 }
-                result = ((num == 0) ? true : false);
+                result = ((collapsesToPoint == 0) ? true : false);
             }
             return result;
         }

@@ -95,10 +95,10 @@ public class EdgeEndPlaneProducer : ReferenceGeometryProducer, IEdgeEndPlaneProd
 
 	public override Sequence getAllProxies()
 	{
-		Array array = new Array();
-		array.add((object)edgeProxy);
-		array.add((object)faceProxy);
-		Sequence result = array;
+		Array proxies = new Array();
+		proxies.add((object)edgeProxy);
+		proxies.add((object)faceProxy);
+		Sequence result = proxies;
 		return result;
 	}
 

@@ -81,27 +81,27 @@ namespace com.renvonix.design.server
 			startCenterRays = new Array();
 			threadLength = targetThreadLength;
 			minorDiameter = targetMinorDiameter;
-			bool flag = true;
+			bool isFirstEntry = true;
 			java.util.Enumeration enumEdgeGeometryDataArray = ((Container)edgeGeometryDataArray).elements();
 			while (enumEdgeGeometryDataArray.hasMoreElements())
 			{
-				Array array = (Array)enumEdgeGeometryDataArray.nextElement();
-				double num = ((java.lang.Double)array.at(0)).doubleValue() * 2.0;
-				RayXYZ rayXYZ = (RayXYZ)array.at(1);
+				Array edgeGeometryData = (Array)enumEdgeGeometryDataArray.nextElement();
+				double edgeDiameter = ((java.lang.Double)edgeGeometryData.at(0)).doubleValue() * 2.0;
+				RayXYZ rayXYZ = (RayXYZ)edgeGeometryData.at(1);
 				startCenterRays.pushBack(rayXYZ);
 				// Only the first element sets the major diameter and chamfer; later elements add
 				// just their rays. On an empty sequence the major diameter stays 0 and the chamfer
 				// stays -1.
-				if (flag)
+				if (isFirstEntry)
 				{
-					flag = false;
-					majorDiameter = num;
+					isFirstEntry = false;
+					majorDiameter = edgeDiameter;
 					// A size above 2 is taken to mean both index 2 and index 3 are present; a
 					// three-element array would fail on at(3).
-					if (array.size() > 2)
+					if (edgeGeometryData.size() > 2)
 					{
-						chamferDiameter = ((java.lang.Double)array.at(2)).doubleValue() * 2.0;
-						chamferSetback = ((java.lang.Double)array.at(3)).doubleValue();
+						chamferDiameter = ((java.lang.Double)edgeGeometryData.at(2)).doubleValue() * 2.0;
+						chamferSetback = ((java.lang.Double)edgeGeometryData.at(3)).doubleValue();
 					}
 					else
 					{

@@ -54,43 +54,43 @@ namespace com.renvonix.design.server
 			while (!entries.atEnd())
 			{
 				Pair pair = (Pair)((java.util.Enumeration)entries).nextElement();
-				object[] array = (object[])pair.second;
-				target.addEntry(member, (IFace)array[FACE], (TopologyOperation)array[OPERATION]);
+				object[] entry = (object[])pair.second;
+				target.addEntry(member, (IFace)entry[FACE], (TopologyOperation)entry[OPERATION]);
 			}
 		}
 
 		public static TopologyOperation getOperation(Pair pair)
 		{
-			object[] array = (object[])pair.second;
-			TopologyOperation result = (TopologyOperation)array[OPERATION];
+			object[] entry = (object[])pair.second;
+			TopologyOperation result = (TopologyOperation)entry[OPERATION];
 			return result;
 		}
 
 		public static DesignMember getDesignMember(Pair pair)
 		{
-			object[] array = (object[])pair.second;
-			DesignMember result = (DesignMember)array[MEMBER];
+			object[] entry = (object[])pair.second;
+			DesignMember result = (DesignMember)entry[MEMBER];
 			return result;
 		}
 
 		public static IFace getFace(Pair pair)
 		{
-			object[] array = (object[])pair.second;
-			IFace result = (IFace)array[FACE];
+			object[] entry = (object[])pair.second;
+			IFace result = (IFace)entry[FACE];
 			return result;
 		}
 
 		public virtual TopologyOperation getOperation(IFace face, DesignMember member)
 		{
-			object[] array = (object[])base.get(getKey(member, face));
-			TopologyOperation result = ((array != null) ? ((TopologyOperation)array[OPERATION]) : null);
+			object[] entry = (object[])base.get(getKey(member, face));
+			TopologyOperation result = ((entry != null) ? ((TopologyOperation)entry[OPERATION]) : null);
 			return result;
 		}
 
 		public virtual IFace getValidFace(IFace face, DesignMember member)
 		{
-			object[] array = (object[])base.get(getKey(member, face));
-			IFace result = ((array != null) ? ((IFace)array[FACE]) : null);
+			object[] entry = (object[])base.get(getKey(member, face));
+			IFace result = ((entry != null) ? ((IFace)entry[FACE]) : null);
 			return result;
 		}
 

@@ -55,10 +55,10 @@ namespace com.renvonix.design.rose.v6
                 if (sponsor is DrawingWorkspaceSponsor)
                 {
                     DrawingWorkspace workspace = DrawingWorkspaceSponsor.getImportedWorkspace();
-                    object obj = workspace.getProperties().getValue("Arrow Length");
-                    if (obj is java.lang.Double)
+                    object arrowLength = workspace.getProperties().getValue("Arrow Length");
+                    if (arrowLength is java.lang.Double)
                     {
-                        length = ((java.lang.Double)obj).doubleValue();
+                        length = ((java.lang.Double)arrowLength).doubleValue();
                     }
                 }
                 leader.getArrowHead().setLength(length);

@@ -103,8 +103,8 @@ namespace com.renvonix.design.rose.v6
                         backupContext = lpWorkspace.getTopologyContextForConfiguration(new Integer(0), false);
                         ((DesignPart)design).getWorkspace().setTopologyContext(backupContext);
                         TopologyContainer bodies = backupContext.getAll();
-                        int num = bodies.countContents();
-                        if (num > 0 && stateForFace != null)
+                        int bodyCount = bodies.countContents();
+                        if (bodyCount > 0 && stateForFace != null)
                         {
 
                             solidBody = (SolidBody)bodies.get(0);
@@ -183,8 +183,8 @@ namespace com.renvonix.design.rose.v6
 
                             Sequence recentStates = backupContext.restoreFromFile(sabfilename, false, false, statesToRestore, true);
                             TopologyContainer bodies = backupContext.getAll();
-                            int num = bodies.countContents();
-                            if (num > 0)
+                            int bodyCount = bodies.countContents();
+                            if (bodyCount > 0)
                             {
 
                                 solidBody = (SolidBody)bodies.get(0);

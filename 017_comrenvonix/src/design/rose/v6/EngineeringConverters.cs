@@ -519,22 +519,22 @@ namespace com.renvonix.design.rose.v6 {
             }
             com.renvonix.geometry.IPointProducerXYZ anchorPoint = getImportedAnchorPoint(entity);
             double scale = getScale(entity);
-            string text = (len > 0) ? names[0] : "";
+            string noteText = (len > 0) ? names[0] : "";
             // A first line with no RTF marker is taken as a plain-text note and rebuilt as RTF.
             // Only the first stored line is used as the note text.
-            if (text.IndexOf("{\\rtf") < 0) // legacy note
+            if (noteText.IndexOf("{\\rtf") < 0) // legacy note
             {
                 // convert legacy font to richedit
                 com.ms.wfc.ui.RichEdit richEdit = new com.ms.wfc.ui.RichEdit();
-                richEdit.setText(text);
+                richEdit.setText(noteText);
                 // The legacy text is given a single font whose size is the stored scale, applied
                 // to the whole selection.
                 com.ms.wfc.ui.Font legacy = new com.ms.wfc.ui.Font(DEFAULT_GRAPHIC_FONT_NAME, (float)scale);
                 richEdit.selectAll();
                 richEdit.setFont(legacy);
-                text = richEdit.getRTF();
+                noteText = richEdit.getRTF();
             }
-            com.renvonix.engineering.TextNote tb = new com.renvonix.engineering.TextNote(getAnnotationOptions(), getImportedHeaderProperties(entity), text, anchorPoint);
+            com.renvonix.engineering.TextNote tb = new com.renvonix.engineering.TextNote(getAnnotationOptions(), getImportedHeaderProperties(entity), noteText, anchorPoint);
             com.fenvovio.jgl.Sequence list = getImportedLeaders(entity);
             tb.setLeaders(list);
             tb.setHasLeader(getImportedHasLeader(entity));

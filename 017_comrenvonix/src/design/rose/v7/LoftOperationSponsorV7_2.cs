@@ -65,8 +65,8 @@ namespace com.renvonix.design.rose.v7
             Sequence guideList = new com.fenvovio.jgl.Array();
             if (guideProxies != null)
             {
-                int num = guideProxies.getCount();
-                for (int i = 0; i < num; i++)
+                int guideCount = guideProxies.getCount();
+                for (int i = 0; i < guideCount; i++)
                 {
                     RoseObject re = guideProxies.getObject(i).getObject(guideProxies.getObject(i).getAttribute());
                     Object guideCurve = getImportObject(re);

@@ -42,8 +42,8 @@ namespace com.renvonix.design.rose.v8_2
 
 			// import inclusions
 			RoseAggregate inclusions = entity.getAggregate("inclusions");
-			int num = inclusions.getCount();
-			for (int i=0; i<num; i++)
+			int inclusionCount = inclusions.getCount();
+			for (int i=0; i<inclusionCount; i++)
 			{
 				DesignInclusion designInclusion = 
 					(DesignInclusion) getImportObject(inclusions.getObject(i));
@@ -56,8 +56,8 @@ namespace com.renvonix.design.rose.v8_2
 			// Mating order matters, so each mating is inserted at its saved index. The inclusions
 			// and matings aggregates are required here; unlike the optional lists below, they are
 			// not null-checked.
-			int num1 = matings.getCount();
-			for (int i=0; i<num1; i++)
+			int matingCount = matings.getCount();
+			for (int i=0; i<matingCount; i++)
 			{
 				designAssembly.insertMating(i,
 					(Mating) getImportObject(matings.getObject(i)));
@@ -67,8 +67,8 @@ namespace com.renvonix.design.rose.v8_2
 			RoseAggregate assemblyExplodedViews = entity.getAggregate("assemblyExplodedViews");
 			if (assemblyExplodedViews != null)
 			{
-				int num2 = assemblyExplodedViews.getCount();
-				for (int i = 0; i < num2; i++)
+				int explodedViewCount = assemblyExplodedViews.getCount();
+				for (int i = 0; i < explodedViewCount; i++)
 				{
 					AssemblyExplodedView assemblyExplodedView = (AssemblyExplodedView)
 						getImportObject(assemblyExplodedViews.getObject(i));

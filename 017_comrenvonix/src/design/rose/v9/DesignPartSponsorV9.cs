@@ -152,8 +152,8 @@ namespace com.renvonix.design.rose.v9
             }
             else
             {
-                string text = configuration.getId().ToString() + "_SAB_DATA";
-                result = text;
+                string streamName = configuration.getId().ToString() + "_SAB_DATA";
+                result = streamName;
             }
             return result;
         }
@@ -166,7 +166,7 @@ namespace com.renvonix.design.rose.v9
             DesignPartSponsorV9 designPartSponsorV = (DesignPartSponsorV9)this;
 
             base.importConfigurations("partConfigurations", "activePartConfiguration", entity, design);
-            int num = ((com.renvonix.design.server.DesignPart)design).getWorkspace().getWorkspaceID();
+            int workspaceId = ((com.renvonix.design.server.DesignPart)design).getWorkspace().getWorkspaceID();
             com.renvonix.utils.IStorage rootStorage = base.getConverter().getWorkspaceRootStorage();
             System.Runtime.InteropServices.ComTypes.IStream istream = null;
             string sABMetaData = null;
@@ -181,20 +181,20 @@ namespace com.renvonix.design.rose.v9
             {
                 lightPartWorkspace = (com.renvonix.design.light.LightPartWorkspace)(System.Object)((com.renvonix.design.server.DesignSession)base.getConverter().getTargetSession()).getWorkspaceLocal();
                 ((com.renvonix.design.server.DesignPart)design).getWorkspace().transferWorkspaceID(lightPartWorkspace);
-                num = ((com.renvonix.design.server.DesignPart)design).getWorkspace().getWorkspaceID();
+                workspaceId = ((com.renvonix.design.server.DesignPart)design).getWorkspace().getWorkspaceID();
             }
             if (rootStorage != null)
             {
-                bool flag2 = false;
+                bool tablesLoaded = false;
                 if (lightPartWorkspace != null)
                 {
                     // A light workspace may already hold the tables, so they are loaded only when
                     // missing.
-                    flag2 = com.renvonix.topology.server.HelperXYZ.getSingleton().autographTablesLoaded(num);
+                    tablesLoaded = com.renvonix.topology.server.HelperXYZ.getSingleton().autographTablesLoaded(workspaceId);
                 }
-                if (!flag2)
+                if (!tablesLoaded)
                 {
-                    DesignPartSponsorV9.importAuotgraphTables(num, rootStorage);
+                    DesignPartSponsorV9.importAuotgraphTables(workspaceId, rootStorage);
                 }
             }
             al.Sequence configurations = design.getConfigurations();
@@ -202,11 +202,11 @@ namespace com.renvonix.design.rose.v9
             while (!forwardIterator.atEnd())
             {
                 com.renvonix.topology.server.SolidBody solidBody = null;
-                bool flag3 = false;
+                bool isActiveConfig = false;
                 com.renvonix.design.server.DesignPartConfiguration designPartConfiguration = (com.renvonix.design.server.DesignPartConfiguration)forwardIterator.nextElement();
                 if (designPartConfiguration == design.getConfigurationContext().getActiveConfiguration())
                 {
-                    flag3 = true;
+                    isActiveConfig = true;
                 }
                 com.renvonix.topology.server.TopologyContext topologyContext = null;
                 if (lightPartWorkspace != null)
@@ -226,15 +226,15 @@ namespace com.renvonix.design.rose.v9
                     else
                     {
                         com.renvonix.topology.server.TopologyContainer all = topologyContext.getAll();
-                        int num2 = all.countContents();
-                        if (num2 > 0)
+                        int entityCount = all.countContents();
+                        if (entityCount > 0)
                         {
                             // The first entity in the context is taken as the part's body.
                             solidBody = (com.renvonix.topology.server.SolidBody)all.get(0);
                         }
                         if (solidBody != null)
                         {
-                            if (flag3)
+                            if (isActiveConfig)
                             {
                                 ((com.renvonix.design.server.DesignPart)design).getWorkspace().setTopologyContext(topologyContext);
                                 if (designPartState2 != null)
@@ -259,7 +259,7 @@ namespace com.renvonix.design.rose.v9
                     {
                         com.renvonix.design.server.DesignWorkspace designWorkspace = ((com.renvonix.design.server.DesignPart)design).getWorkspace();
                         topologyContext = designWorkspace.getTopologyContextForConfiguration(designPartConfiguration.getId(), false);
-                        string sABStreamName = designPartSponsorV.getSABStreamName(designPartConfiguration, flag3, design, designPartState2);
+                        string sABStreamName = designPartSponsorV.getSABStreamName(designPartConfiguration, isActiveConfig, design, designPartState2);
                         try
                         {
                             // A missing stream throws. The catch leaves istream null, so the
@@ -284,20 +284,20 @@ namespace com.renvonix.design.rose.v9
                             al.Sequence sequence = new al.Array();
                             // The active configuration restores at the topology-bearing state.
                             // Other configurations restore at their own current state.
-                            int num3 = flag3 ? ((com.renvonix.design.server.DesignState)designPartState2).getStateID() : 0;
-                            if (!flag3)
+                            int restoreStateId = isActiveConfig ? ((com.renvonix.design.server.DesignState)designPartState2).getStateID() : 0;
+                            if (!isActiveConfig)
                             {
                                 com.renvonix.design.server.DesignPartState designPartState3 = (com.renvonix.design.server.DesignPartState)designPartConfiguration.getCurrentState();
-                                num3 = ((com.renvonix.design.server.DesignState)designPartState3).getStateID();
+                                restoreStateId = ((com.renvonix.design.server.DesignState)designPartState3).getStateID();
                             }
-                            sequence.add((System.Object)new java.lang.Integer(num3));
+                            sequence.add((System.Object)new java.lang.Integer(restoreStateId));
                             al.Sequence sequence2 = topologyContext.restoreFromFile(sABMetaData, false, false, sequence, false, true, design, designPartConfiguration.getId(), false);
                             java.lang.System.@out.println(" Read stream namded : " + sABStreamName);
-                            if (flag3)
+                            if (isActiveConfig)
                             {
                                 com.renvonix.topology.server.TopologyContainer all2 = topologyContext.getAll();
-                                int num4 = all2.countContents();
-                                if (num4 > 0)
+                                int restoredEntityCount = all2.countContents();
+                                if (restoredEntityCount > 0)
                                 {
                                     solidBody = (com.renvonix.topology.server.SolidBody)all2.get(0);
                                     designPartState2.setSolidBody((com.renvonix.topology.server.TopologyTransaction)null, solidBody);
@@ -310,7 +310,7 @@ namespace com.renvonix.design.rose.v9
                             {
                                 // Inactive configurations only resynchronise their change recorder
                                 // to the restored state ID.
-                                designPartConfiguration.getDesignChangeRecorder().synchronizeOnImport(num3);
+                                designPartConfiguration.getDesignChangeRecorder().synchronizeOnImport(restoreStateId);
                             }
                         }
                     }
@@ -343,7 +343,7 @@ namespace com.renvonix.design.rose.v9
                 }
                 // Last fallback for the active configuration: rebuild the body from the B-rep
                 // stored in the entity.
-                if (flag3 && solidBody == null)
+                if (isActiveConfig && solidBody == null)
                 {
                     com.renvonix.rose.RoseObject @object = entity.getObject("solidBody");
                     com.renvonix.rose.RoseObject roseObject2 = entity.getObject("topologyTable");
@@ -405,7 +405,7 @@ namespace com.renvonix.design.rose.v9
             }
             // The autograph tables are needed only during the restore, so they are cleared once
             // every configuration is done.
-            com.renvonix.topology.server.HelperXYZ.getSingleton().cleanAutographTables(num);
+            com.renvonix.topology.server.HelperXYZ.getSingleton().cleanAutographTables(workspaceId);
 
             ((com.renvonix.design.server.DesignPart)design).setPreservePreV91Flanges(true);
         }
@@ -421,16 +421,16 @@ namespace com.renvonix.design.rose.v9
             {
                 return;
             }
-            string text = null;
-            bool flag = false;
+            string streamName = null;
+            bool isActiveConfig = false;
             if (((com.renvonix.design.server.DesignConfiguration)configuration).isActive())
             {
-                text = "MESH_DATA";
-                flag = true;
+                streamName = "MESH_DATA";
+                isActiveConfig = true;
             }
             else
             {
-                text = ((com.renvonix.design.server.DesignConfiguration)configuration).getId().ToString() + "_MESH_DATA";
+                streamName = ((com.renvonix.design.server.DesignConfiguration)configuration).getId().ToString() + "_MESH_DATA";
             }
             com.renvonix.design.server.DesignWorkspace workspace = part.getWorkspace();
             System.Runtime.InteropServices.ComTypes.IStream refiStream = null;
@@ -438,56 +438,56 @@ namespace com.renvonix.design.rose.v9
             {
                 int renvonixMeshFactoryHandle = ((com.renvonix.acis.ACISPartAdapter)topologyContext).getRenvonixMeshFactoryHandle();
                 // STGM_CREATE replaces any existing stream of the same name.
-                rootStorage.CreateStream(text, System.Convert.ToUInt32(com.renvonix.utils.STGM.STGM_CREATE | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE | com.renvonix.utils.STGM.STGM_READWRITE), 0, 0, ref refiStream);
-                int num2;
-                if (flag)
+                rootStorage.CreateStream(streamName, System.Convert.ToUInt32(com.renvonix.utils.STGM.STGM_CREATE | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE | com.renvonix.utils.STGM.STGM_READWRITE), 0, 0, ref refiStream);
+                int stateID;
+                if (isActiveConfig)
                 {
                     com.renvonix.design.server.DesignPartState designPartState = (com.renvonix.design.server.DesignPartState)((com.renvonix.design.server.DesignConfiguration)configuration).getCurrentState();
-                    num2 = ((com.renvonix.design.server.DesignState)designPartState).getStateID();
+                    stateID = ((com.renvonix.design.server.DesignState)designPartState).getStateID();
                     // An active state that is missing, invalid, or defines a sketch or reference
                     // geometry is replaced by the state matching the topology context's current
                     // state.
                     if (designPartState == null || !DesignSponsorV9.isStateValid(designPartState) || designPartState.definesSketch() || designPartState.definesRefGeometry())
                     {
                         designPartState = (com.renvonix.design.server.DesignPartState)part.findStateForID(topologyContext.getCurrentState().getID());
-                        num2 = ((com.renvonix.design.server.DesignState)designPartState).getStateID();
+                        stateID = ((com.renvonix.design.server.DesignState)designPartState).getStateID();
                     }
                 }
                 else
                 {
-                    num2 = ((com.renvonix.design.server.DesignPartConfiguration)configuration).getValidTopologyStateForCurrentState();
+                    stateID = ((com.renvonix.design.server.DesignPartConfiguration)configuration).getValidTopologyStateForCurrentState();
                 }
                 al.Sequence faces = solidBody.getFaces();
                 al.Sequence edges = solidBody.getEdges();
-                int[] array = new int[1];
-                int[] array2 = new int[1];
-                int[] array3 = new int[1];
-                solidBody.getTopologyData(array, array2, array3);
+                int[] faceCountHolder = new int[1];
+                int[] edgeCountHolder = new int[1];
+                int[] vertexCountHolder = new int[1];
+                solidBody.getTopologyData(faceCountHolder, edgeCountHolder, vertexCountHolder);
                 // The counts reported by the body size the handle arrays, and a negative count
                 // throws. The face and edge sequences must not hold more items than these counts.
-                int num6 = array[0]; if (num6 < 0) { throw new java.lang.NegativeArraySizeException(); } int[] array4 = new int[num6];
-                int num7 = array2[0]; if (num7 < 0) { throw new java.lang.NegativeArraySizeException(); } int[] array5 = new int[num7];
-                int num8 = 0;
+                int faceCount = faceCountHolder[0]; if (faceCount < 0) { throw new java.lang.NegativeArraySizeException(); } int[] faceHandles = new int[faceCount];
+                int edgeCount = edgeCountHolder[0]; if (edgeCount < 0) { throw new java.lang.NegativeArraySizeException(); } int[] edgeHandles = new int[edgeCount];
+                int handleIndex = 0;
                 al.ForwardIterator forwardIterator = faces.start();
                 while (!forwardIterator.atEnd())
                 {
                     com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)forwardIterator.nextElement();
-                    array4[num8] = face.getHandle();
-                    num8++;
+                    faceHandles[handleIndex] = face.getHandle();
+                    handleIndex++;
                 }
-                num8 = 0;
+                handleIndex = 0;
                 al.ForwardIterator forwardIterator2 = edges.start();
                 while (!forwardIterator2.atEnd())
                 {
                     com.renvonix.topology.IEdge edge = (com.renvonix.topology.IEdge)forwardIterator2.nextElement();
-                    array5[num8] = edge.getHandle();
-                    num8++;
+                    edgeHandles[handleIndex] = edge.getHandle();
+                    handleIndex++;
                 }
-                com.renvonix.design.light.LightPartHelper.Serializer serializer = new com.renvonix.design.light.LightPartHelper.Serializer(meshProviderHandle, renvonixMeshFactoryHandle, array4, array5, array3[0], refiStream);
+                com.renvonix.design.light.LightPartHelper.Serializer serializer = new com.renvonix.design.light.LightPartHelper.Serializer(meshProviderHandle, renvonixMeshFactoryHandle, faceHandles, edgeHandles, vertexCountHolder[0], refiStream);
                 try
                 {
                     serializer.beginSave();
-                    serializer.setStateID(num2);
+                    serializer.setStateID(stateID);
                     serializer.setColor(((com.renvonix.design.server.DesignConfiguration)configuration).getColor((object)part).intValue());
                     serializer.setReflectivity(((com.renvonix.design.server.DesignConfiguration)configuration).getReflectivity((object)part).intValue());
                     serializer.setExtents(((com.renvonix.design.server.DesignPart)part).getExtents(((com.renvonix.design.server.DesignConfiguration)configuration).getId()));

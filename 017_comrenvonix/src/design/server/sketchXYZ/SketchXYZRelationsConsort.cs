@@ -551,13 +551,13 @@ namespace com.renvonix.design.server.sketchXYZ {
         private void addFix(Sequence items, com.renvonix.constraint.server.ConstraintContextXYZ context) {
             com.fenvovio.jgl.ForwardIterator iter = items.start();
             while (!(iter.atEnd())) {
-                Object obj = iter.nextElement();
-                if ((obj is com.renvonix.constraint.IReferenceFigureXYZ)) {
-                    session.recordFixGeometry(((com.renvonix.constraint.IReferenceFigureXYZ)obj));
+                Object item = iter.nextElement();
+                if ((item is com.renvonix.constraint.IReferenceFigureXYZ)) {
+                    session.recordFixGeometry(((com.renvonix.constraint.IReferenceFigureXYZ)item));
                 }
                 else {
-                    if ((obj is FigurePrimitiveXYZ)) {
-                        FigurePrimitiveXYZ fig = ((FigurePrimitiveXYZ)obj);
+                    if ((item is FigurePrimitiveXYZ)) {
+                        FigurePrimitiveXYZ fig = ((FigurePrimitiveXYZ)item);
                         com.renvonix.geometry.FigureXYZ cur = fig.getFigure();
                         bool skipConcentricFig = false;
                         // Non-spline primitives that are among the sketch's normal primitives have
@@ -594,13 +594,13 @@ namespace com.renvonix.design.server.sketchXYZ {
             Sequence constraints = new SList();
             com.fenvovio.jgl.ForwardIterator iter = items.start();
             while (!(iter.atEnd())) {
-                Object obj = iter.nextElement();
-                if ((obj is com.renvonix.constraint.IReferenceAxisXYZ)) {
-                    session.recordConstrainDirection((com.renvonix.constraint.IReferenceFigureXYZ)obj);
+                Object item = iter.nextElement();
+                if ((item is com.renvonix.constraint.IReferenceAxisXYZ)) {
+                    session.recordConstrainDirection((com.renvonix.constraint.IReferenceFigureXYZ)item);
                 }
                 else {
-                    if ((obj is FigurePrimitiveXYZ)) {
-                        FigurePrimitiveXYZ fig = ((FigurePrimitiveXYZ)obj);
+                    if ((item is FigurePrimitiveXYZ)) {
+                        FigurePrimitiveXYZ fig = ((FigurePrimitiveXYZ)item);
                         com.renvonix.geometry.FigureXYZ cur = fig.getFigure();
                         if ((cur is com.renvonix.geometry.LineXYZ)) {
                             // for now, Direction constraints just work on lines...
@@ -763,16 +763,16 @@ namespace com.renvonix.design.server.sketchXYZ {
         private bool checkFix(Sequence items, com.renvonix.constraint.server.ConstraintContextXYZ context) {
             com.fenvovio.jgl.ForwardIterator iter = items.start();
             while (!(iter.atEnd())) {
-                Object obj = iter.get();
-                if ((obj is FigurePrimitiveXYZ)) {
-                    FigurePrimitiveXYZ fig = ((FigurePrimitiveXYZ)(obj));
+                Object item = iter.get();
+                if ((item is FigurePrimitiveXYZ)) {
+                    FigurePrimitiveXYZ fig = ((FigurePrimitiveXYZ)(item));
                     if ((fig.getPrimaryReferenceFigureLocal().isFixed() == true)) {
                         return false;
                     }
                 }
                 else {
-                    if ((obj is com.renvonix.constraint.IReferenceFigureXYZ)) {
-                        com.renvonix.constraint.IReferenceFigureXYZ fig = ((com.renvonix.constraint.IReferenceFigureXYZ)(obj));
+                    if ((item is com.renvonix.constraint.IReferenceFigureXYZ)) {
+                        com.renvonix.constraint.IReferenceFigureXYZ fig = ((com.renvonix.constraint.IReferenceFigureXYZ)(item));
                         if (fig.isFixed()) {
                             return false;
                         }
@@ -1099,13 +1099,13 @@ namespace com.renvonix.design.server.sketchXYZ {
         private bool isAllOfLines(Sequence items) {
             java.util.Enumeration iter = items.elements();
             while (iter.hasMoreElements()) {
-                Object obj = iter.nextElement();
-                if ((obj is com.renvonix.constraint.IReferencePointXYZ)) {
+                Object item = iter.nextElement();
+                if ((item is com.renvonix.constraint.IReferencePointXYZ)) {
                     return false;
                 }
                 else {
-                    if ((obj is FigurePrimitiveXYZ)) {
-                        FigurePrimitiveXYZ cur = ((FigurePrimitiveXYZ)(obj));
+                    if ((item is FigurePrimitiveXYZ)) {
+                        FigurePrimitiveXYZ cur = ((FigurePrimitiveXYZ)(item));
                         if (!(((PrimitiveXYZ)cur).getFigure() is com.renvonix.geometry.LineXYZ)) {
                             return false;
                         }
@@ -1198,17 +1198,17 @@ namespace com.renvonix.design.server.sketchXYZ {
         private void removeFixConstraint(Sequence items) {
             com.fenvovio.jgl.ForwardIterator iter = items.start();
             while (!(iter.atEnd())) {
-                Object obj = iter.nextElement();
-                if ((obj is com.renvonix.constraint.IReferencePointXYZ)) {
-                    com.renvonix.constraint.IReferencePointXYZ refPoint = ((com.renvonix.constraint.IReferencePointXYZ)(obj));
+                Object item = iter.nextElement();
+                if ((item is com.renvonix.constraint.IReferencePointXYZ)) {
+                    com.renvonix.constraint.IReferencePointXYZ refPoint = ((com.renvonix.constraint.IReferencePointXYZ)(item));
                     // The sketch's snap reference point keeps its fix even when it is named here.
                     if (refPoint.isFixed() && (!refPoint.isEqual(session.getSketchLocal().getSnapReferencePoint()))) {
                         session.recordUnfixGeometry(refPoint);
                     }
                 }
                 else {
-                    if ((obj is FigurePrimitiveXYZ)) {
-                        FigurePrimitiveXYZ fig = ((FigurePrimitiveXYZ)(obj));
+                    if ((item is FigurePrimitiveXYZ)) {
+                        FigurePrimitiveXYZ fig = ((FigurePrimitiveXYZ)(item));
                         // Only primitives without a source have their reference figures unfixed.
                         // Primitives with a source keep their fixes.
                         if (fig.getSource() == null) {

@@ -564,13 +564,13 @@ namespace com.renvonix.design.server.sketchXYZ {
 			InsertionOrderedSet refFigures = new InsertionOrderedSet(this);
 			ForwardIterator it = localPrimitives.start();
 			while (!it.atEnd()) {
-				Object obj = ((Enumeration)it).nextElement();
+				Object entry = ((Enumeration)it).nextElement();
 				// Reference points passed directly are kept as they are; any other entry must be a
 				// primitive whose reference figures are collected.
-				if (obj is IReferencePointXYZ) {
-					refFigures.add(obj);
+				if (entry is IReferencePointXYZ) {
+					refFigures.add(entry);
 				} else {
-					PrimitiveXYZ prim = (PrimitiveXYZ)obj;
+					PrimitiveXYZ prim = (PrimitiveXYZ)entry;
 					Sequence ss = prim.getReferenceFigures();
 					if (ss != null) {
 						Copying.copy(ss, refFigures);

@@ -196,10 +196,10 @@ namespace com.renvonix.design.server.sketchXYZ
 				Sequence figures = primitive.getReferenceFigures();
 				for (ForwardIterator it1 = figures.start(); ((java.util.Enumeration)it1).hasMoreElements(); it1.advance())
 				{
-					object obj1 = it1.get();
-					if (obj1 is com.renvonix.dcm.ApplicationPointXYZ)
+					object figureEntry = it1.get();
+					if (figureEntry is com.renvonix.dcm.ApplicationPointXYZ)
 					{
-						com.renvonix.dcm.ApplicationPointXYZ pointXYZ = (com.renvonix.dcm.ApplicationPointXYZ)obj1;
+						com.renvonix.dcm.ApplicationPointXYZ pointXYZ = (com.renvonix.dcm.ApplicationPointXYZ)figureEntry;
 						Sequence constraints = findExternalConstraints((com.renvonix.constraint.IReferenceFigureXYZ)pointXYZ);
 						for (ForwardIterator it2 = constraints.start(); ((java.util.Enumeration)it2).hasMoreElements(); it2.advance())
 						{
@@ -244,13 +244,13 @@ namespace com.renvonix.design.server.sketchXYZ
 			Array constraintSymbols = new com.fenvovio.jgl.Array();
 			for (ForwardIterator iter = collection.start(); !iter.atEnd(); )
 			{
-				object obj = ((java.util.Enumeration)iter).nextElement();
-				if (obj is FigurePrimitiveXYZ)
-					objectArray.add(obj);
-				else if (obj is DimensionPrimitiveXYZ)
-					recordRemoveDimension((DimensionPrimitiveXYZ)obj);
-				else if (obj is com.renvonix.engineering.ConstraintSymbol)
-					constraintSymbols.add(obj);
+				object collectionEntry = ((java.util.Enumeration)iter).nextElement();
+				if (collectionEntry is FigurePrimitiveXYZ)
+					objectArray.add(collectionEntry);
+				else if (collectionEntry is DimensionPrimitiveXYZ)
+					recordRemoveDimension((DimensionPrimitiveXYZ)collectionEntry);
+				else if (collectionEntry is com.renvonix.engineering.ConstraintSymbol)
+					constraintSymbols.add(collectionEntry);
 				else
 					ErrorHandling.errorFound();
 			}
