@@ -381,8 +381,8 @@ namespace com.renvonix.drawing.cgm {
                     while (hasMore()) {
                         values.addElement(new java.lang.Double(readVdc()));
                         values.addElement(new java.lang.Double(readVdc()));
-                        int flag = readEnum();
-                        if (flag == 2 || flag == 3) {
+                        int edgeFlag = readEnum();
+                        if (edgeFlag == 2 || edgeFlag == 3) {
                             // close point: the polygon so far is one of the set
                             p.polygon(toArray(values), true);
                             values.removeAllElements();

@@ -73,9 +73,9 @@ namespace com.renvonix.drawing.rose {
         public override int getWorkspaceCodepage() {
             int codepage = 0;
             if ((DrawingWorkspaceSponsor.workspace != null)) {
-                object obj = DrawingWorkspaceSponsor.workspace.getProperty("codepage");
-                if ((obj is java.lang.Integer)) {
-                    codepage = ((java.lang.Integer)(obj)).intValue();
+                object codepageProperty = DrawingWorkspaceSponsor.workspace.getProperty("codepage");
+                if ((codepageProperty is java.lang.Integer)) {
+                    codepage = ((java.lang.Integer)(codepageProperty)).intValue();
                 }
             }
             return codepage;

@@ -211,7 +211,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		public IBOMCell[] getHeaderCells()
 		{
-			Array array = new Array();
+			Array cells = new Array();
 
 			IBOMTable table = getBOMTable();
 
@@ -247,15 +247,15 @@ namespace com.renvonix.drawing.server
 				if (header.isVisible())
 				{
 					int alignment = table.getHeaderAlignment(visiblilityIndex);
-					string text = header.getDisplayName();
+					string displayName = header.getDisplayName();
 
 					// Hidden columns and empty names produce no cell but still advance left,
 					// keeping later columns in place.
-					if (text != null && StringImpl.length(text) > 0)
+					if (displayName != null && StringImpl.length(displayName) > 0)
 					{
 						ExtentUV extent = new ExtentUV(left, top - headerHeight, left + width, top);
-						IBOMCell cell = new BOMHeaderCell(table, index, extent, text);
-						array.add(cell);
+						IBOMCell cell = new BOMHeaderCell(table, index, extent, displayName);
+						cells.add(cell);
 					}
 				}
 
@@ -265,14 +265,14 @@ namespace com.renvonix.drawing.server
 				visiblilityIndex += 1;
 			}
 
-			IBOMCell[] res = new IBOMCell[array.size()];
-			array.copyTo(res);
+			IBOMCell[] res = new IBOMCell[cells.size()];
+			cells.copyTo(res);
 			return res;
 		}
 
 		public IBOMCell[] getDataCells(Time time)
 		{
-			Array array = new Array();
+			Array cells = new Array();
 
 			IBOMTable table = getBOMTable();
 
@@ -305,9 +305,9 @@ namespace com.renvonix.drawing.server
 
 						if (header.isVisible())
 						{
-							string text = (string)values.at(column);
+							string cellValue = (string)values.at(column);
 
-							if (text != null && StringImpl.length(text) > 0)
+							if (cellValue != null && StringImpl.length(cellValue) > 0)
 							{
 								double width = header.getWidth();
 								int dataType = header.getDataType();
@@ -316,19 +316,19 @@ namespace com.renvonix.drawing.server
 								// from the epoch.
 								if (dataType == 2)
 								{
-									if (text != null && !StringImpl.equals(text, ""))
+									if (cellValue != null && !StringImpl.equals(cellValue, ""))
 									{
-										Long dateTime = new Long(text);
+										Long dateTime = new Long(cellValue);
 										Time scratch = new Time(time);
 										scratch = scratch.add(dateTime.longValue());
-										text = scratch.formatShortDate();
+										cellValue = scratch.formatShortDate();
 									}
 								}
 								double left = lefts[column];
 
 								ExtentUV extent = new ExtentUV(left, line - height, left + width, line);
-								IBOMCell cell = new BOMDataCell(table, column, extent, text);
-								array.add(cell);
+								IBOMCell cell = new BOMDataCell(table, column, extent, cellValue);
+								cells.add(cell);
 							}
 						}
 					}
@@ -337,9 +337,9 @@ namespace com.renvonix.drawing.server
 				line -= height;
 			}
 
-			IBOMCell[] result = new IBOMCell[array.size()];
+			IBOMCell[] result = new IBOMCell[cells.size()];
 
-			array.copyTo(result);
+			cells.copyTo(result);
 			return result;
 		}
 
@@ -532,9 +532,9 @@ namespace com.renvonix.drawing.server
 			{
 				IBOMColumnHeader header = (IBOMColumnHeader)headerEnum.nextElement();
 				int alignment = table.getHeaderAlignment(visibleIndex);
-				string text = header.getDisplayName();
+				string displayName = header.getDisplayName();
 				double width = header.getWidth();
-				Text aText = new Text(PointUV.ORIGIN_UV, new TextBundle(table.getHeaderFont(), 34), text);
+				Text aText = new Text(PointUV.ORIGIN_UV, new TextBundle(table.getHeaderFont(), 34), displayName);
 
 				// 0.35277... is 25.4 / 72, converting points to millimetres; a 10 pt extent
 				// becomes about 3.53 mm.
@@ -601,22 +601,22 @@ namespace com.renvonix.drawing.server
 
 				for (int i = 0; i < lefts.Length; i += 1)
 				{
-					string text = (string)values.at(i);
+					string cellValue = (string)values.at(i);
 					IBOMColumnHeader header = table.getColumnHeader(i);
 					int alignment = table.getDataAlignment(i);
 					double width = header.getWidth();
 					int dataType = header.getDataType();
 					if (dataType == 2)
 					{
-						if (text != null && !StringImpl.equals(text, ""))
+						if (cellValue != null && !StringImpl.equals(cellValue, ""))
 						{
-							Long dateTime = new Long(text);
+							Long dateTime = new Long(cellValue);
 							Time scratch = new Time(time);
 							scratch = scratch.add(dateTime.longValue());
-							text = scratch.formatShortDate();
+							cellValue = scratch.formatShortDate();
 						}
 					}
-					Text aText = new Text(PointUV.ORIGIN_UV, new TextBundle(table.getDataFont(), 34), text);
+					Text aText = new Text(PointUV.ORIGIN_UV, new TextBundle(table.getDataFont(), 34), cellValue);
 					ExtentUV textExtent = aText.getExtents().scale(0.35277777777777775);
 					if (!textExtent.isEmpty())
 					{

@@ -252,8 +252,8 @@ namespace com.renvonix.drawing.server {
         /// </summary>
         private bool isCopyOfReferenceView() {
             com.renvonix.drawing.server.DrawingView reference = this.getReferenceViewLocal();
-            int num = ((this.getHiddenMembers().Equals(reference.getHiddenMembers()) && (this.showWithPerspective() == reference.showWithPerspective())) && (this.showHiddenLines() == reference.showHiddenLines())) && (this.showTangentEdges() == reference.showTangentEdges()) ? (1) : (0);
-            bool copyOfReferenceView = num != 0;
+            int settingsMatch = ((this.getHiddenMembers().Equals(reference.getHiddenMembers()) && (this.showWithPerspective() == reference.showWithPerspective())) && (this.showHiddenLines() == reference.showHiddenLines())) && (this.showTangentEdges() == reference.showTangentEdges()) ? (1) : (0);
+            bool copyOfReferenceView = settingsMatch != 0;
             return copyOfReferenceView;
         }
         

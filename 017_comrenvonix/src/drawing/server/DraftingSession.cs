@@ -555,11 +555,11 @@ namespace com.renvonix.drawing.server
 					
 					Container removedPrimitivesColl = view.getOutdatedPrimitivesToBeDeleted();
 					
-					Container array = new Array();
-					Container array2 = new Array();
+					Container primitivesToRemove = new Array();
+					Container primitivesWithDimensions = new Array();
 					// When associated dimensions are kept, each outdated primitive is tested on
-					// its own. Primitives with no dimensions go into array and are removed; those
-					// still carrying dimensions go into array2 so that their dimensions can be
+					// its own. Primitives with no dimensions go into primitivesToRemove and are removed; those
+					// still carrying dimensions go into primitivesWithDimensions so that their dimensions can be
 					// marked as dissociated instead.
 					if (removeAssociatedDimensions == false )
 					{
@@ -567,19 +567,19 @@ namespace com.renvonix.drawing.server
 						while (iter.atEnd() == false)
 						{
 							
-							object obj = iter.get();
+							object primitive = iter.get();
 							
 							Sequence onePrimSeq = new Array();
-							onePrimSeq.add(obj);
+							onePrimSeq.add(primitive);
 							Sequence primDimSeq = new Array();
 							this.getDimensionsFromPrimitives(onePrimSeq, primDimSeq, new Array());
 							if (primDimSeq.isEmpty())
 							{
-								array.add(obj);
+								primitivesToRemove.add(primitive);
 							}
 							else
 							{
-								array2.add(obj);
+								primitivesWithDimensions.add(primitive);
 							}
 							iter.advance();
 						}
@@ -587,16 +587,16 @@ namespace com.renvonix.drawing.server
 					else
 					{
 						
-						array = Orb.getSingleton().narrowContainer(removedPrimitivesColl);
+						primitivesToRemove = Orb.getSingleton().narrowContainer(removedPrimitivesColl);
 					}
 					
-					removePrimitives(array, removeAssociatedDimensions, removeOutdatedPrimitives, dissociatedDimensions, false, null);
+					removePrimitives(primitivesToRemove, removeAssociatedDimensions, removeOutdatedPrimitives, dissociatedDimensions, false, null);
 					
-					if (! array2.isEmpty())
+					if (! primitivesWithDimensions.isEmpty())
 					{
 						// This replaces whatever removePrimitives collected into
 						// dissociatedDimensions with the dimensions of the kept primitives.
-						dissociatedDimensions = getDissociatedDimensions(array2);
+						dissociatedDimensions = getDissociatedDimensions(primitivesWithDimensions);
 					}
 					
 				}

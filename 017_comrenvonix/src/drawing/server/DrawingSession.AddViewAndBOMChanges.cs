@@ -539,11 +539,11 @@ namespace com.renvonix.drawing.server
 				// restores the primitives on undo.
 				primitiveRestorer = drawingSession.removePrimitives(primitives);
 				DetailingOptions detailingOptions = drawingSession.getWorkspace().getDetailingOptions();
-				com.renvonix.utils.IBusyBodyContextObject obj = null;
+				com.renvonix.utils.IBusyBodyContextObject busyContext = null;
 				// The busy-body context is taken from the base engineering session at apply time
 				// and passed to the view creation.
-				obj = ((com.renvonix.engineering.server.EngineeringSession)drawingSession).getBusyBodyContext();
-				drawingSession.implementAddView(sheet, sectionView, true, detailingOptions.autoCreateCenterMarks, detailingOptions.autoCreateCenterLines, detailingOptions.autoCreateBendCenters, detailingOptions.autoCreateHoleCallouts, detailingOptions.autoCreateExternalThreadCallouts, detailingOptions.autoCreateCosmeticThreads, false, detailingOptions.autoProjectDesignDimensions, false, true, finalOption, obj);
+				busyContext = ((com.renvonix.engineering.server.EngineeringSession)drawingSession).getBusyBodyContext();
+				drawingSession.implementAddView(sheet, sectionView, true, detailingOptions.autoCreateCenterMarks, detailingOptions.autoCreateCenterLines, detailingOptions.autoCreateBendCenters, detailingOptions.autoCreateHoleCallouts, detailingOptions.autoCreateExternalThreadCallouts, detailingOptions.autoCreateCosmeticThreads, false, detailingOptions.autoProjectDesignDimensions, false, true, finalOption, busyContext);
 			}
 
 			public override Restorer implementRemove()
@@ -623,11 +623,11 @@ namespace com.renvonix.drawing.server
 				ForwardIterator iterator = ((Container)sectionView.getAllRecursiveDependentViews()).start();
 				while (((java.util.Enumeration)iterator).hasMoreElements())
 				{
-					object obj = ((java.util.Enumeration)iterator).nextElement();
+					object dependentView = ((java.util.Enumeration)iterator).nextElement();
 					DrawingView drawingView;
-					if (obj is DrawingView)
+					if (dependentView is DrawingView)
 					{
-						drawingView = (DrawingView)obj;
+						drawingView = (DrawingView)dependentView;
 						drawingView.updateDesignProjectionData(false, true, true, drawingView.getIsProjected());
 						// Each dependent view is noted on its own sheet, which may differ from the
 						// section's sheet.
@@ -647,11 +647,11 @@ namespace com.renvonix.drawing.server
 				ForwardIterator iterator = ((Container)sectionView.getAllRecursiveDependentViews()).start();
 				while (((java.util.Enumeration)iterator).hasMoreElements())
 				{
-					object obj = ((java.util.Enumeration)iterator).nextElement();
+					object dependentView = ((java.util.Enumeration)iterator).nextElement();
 					DrawingView drawingView;
-					if (obj is DrawingView)
+					if (dependentView is DrawingView)
 					{
-						drawingView = (DrawingView)obj;
+						drawingView = (DrawingView)dependentView;
 						drawingView.updateDesignProjectionData(false, true, true, drawingView.getIsProjected());
 						drawingSession.getObservationContext().newModifyNote(drawingView, drawingView.getSheet());
 					}

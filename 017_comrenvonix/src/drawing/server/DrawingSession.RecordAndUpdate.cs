@@ -145,12 +145,12 @@ namespace com.renvonix.drawing.server
                 com.fenvovio.jgl.Sequence computedSplitRowsCopy = (com.fenvovio.jgl.Sequence)computedSplitRows.MemberwiseClone();
                 {
                     com.fenvovio.jgl.ForwardIterator computedRowSplitIt = computedSplitRows.start();
-                    Object obj = null;
+                    Object matchedView = null;
                     while (!computedRowSplitIt.atEnd())
                     {
                         com.fenvovio.jgl.Pair split = (com.fenvovio.jgl.Pair)computedRowSplitIt.nextElement();
-                        obj = splitRows.get(split);
-                        if (null != obj)
+                        matchedView = splitRows.get(split);
+                        if (null != matchedView)
                         {
                             // A (0, 0) split is not counted as already shown, so the view stored
                             // under it still gets new bounds from the unmatched splits.
@@ -158,7 +158,7 @@ namespace com.renvonix.drawing.server
                             {
                                 // A view whose current bounds already equal a computed split keeps
                                 // them; only the remaining views and splits are paired up below.
-                                drgViewsCopy.remove(obj);
+                                drgViewsCopy.remove(matchedView);
                                 computedSplitRowsCopy.remove(split);
                             }
                         }
@@ -568,16 +568,16 @@ namespace com.renvonix.drawing.server
                     com.fenvovio.jgl.Sequence computedSplitRowsCopy = (com.fenvovio.jgl.Sequence)computedSplitRows.MemberwiseClone();
 					{
                         com.fenvovio.jgl.ForwardIterator computedRowSplitIt = computedSplitRows.start();
-						Object obj = null;
+						Object matchedView = null;
                         while (!computedRowSplitIt.atEnd())
 						{
 							com.fenvovio.jgl.Pair split = (com.fenvovio.jgl.Pair) computedRowSplitIt.nextElement();
-							obj = splitRows.get(split);
-							if (null != obj)
+							matchedView = splitRows.get(split);
+							if (null != matchedView)
 							{
 								if (((java.lang.Integer) split.first).intValue() != 0 || ((java.lang.Integer) split.second).intValue() != 0)
 								{
-									drgViewsCopy.remove(obj);
+									drgViewsCopy.remove(matchedView);
 									computedSplitRowsCopy.remove(split);
 								}
 							}

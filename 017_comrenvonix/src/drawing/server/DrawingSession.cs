@@ -126,11 +126,11 @@ namespace com.renvonix.drawing.server
         public override object cutObjects(string format, Container collection)
         {
             collection = this.orb.narrowContainer(collection);
-            object obj = this.copyObjects(format, collection);
-            if (obj != null) {
+            object copied = this.copyObjects(format, collection);
+            if (copied != null) {
                 this.deleteObjects(collection);
             }
-            return obj;
+            return copied;
         }
 
         public override Class[] getCutCopyTypes()

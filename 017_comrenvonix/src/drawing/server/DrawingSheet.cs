@@ -336,7 +336,7 @@ namespace com.renvonix.drawing.server
 		
 		public virtual com.fenvovio.jgl.Sequence getInhabitantsForVersion(com.renvonix.repository.RepositoryVersionReference version)
 		{
-			com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Array matchingInhabitants = new com.fenvovio.jgl.Array();
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
@@ -346,10 +346,10 @@ namespace com.renvonix.drawing.server
 				// is null.
 				if (sourceVersion != null && sourceVersion.Equals(version))
 				{
-					array.add(sheetInhabitant);
+					matchingInhabitants.add(sheetInhabitant);
 				}
 			}
-			return array;
+			return matchingInhabitants;
 		}
 		
 		public virtual bool isEmpty()
@@ -382,9 +382,9 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (((java.util.Enumeration)forwardIterator).hasMoreElements())
 			{
-				object obj = forwardIterator.get();
+				object inhabitant = forwardIterator.get();
 				// Returns true on the first drawing view that is not projected.
-				if (obj is com.renvonix.drawing.IDrawingView && !((com.renvonix.drawing.IDrawingView) obj).getIsProjected())
+				if (inhabitant is com.renvonix.drawing.IDrawingView && !((com.renvonix.drawing.IDrawingView) inhabitant).getIsProjected())
 				{
 					return true;
 				}
@@ -398,10 +398,10 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (((java.util.Enumeration)forwardIterator).hasMoreElements())
 			{
-				object obj = forwardIterator.get();
-				if (obj is com.renvonix.drawing.IDrawingView)
+				object inhabitant = forwardIterator.get();
+				if (inhabitant is com.renvonix.drawing.IDrawingView)
 				{
-					com.renvonix.drawing.IDrawingView iDrawingView = (com.renvonix.drawing.IDrawingView) obj;
+					com.renvonix.drawing.IDrawingView iDrawingView = (com.renvonix.drawing.IDrawingView) inhabitant;
 					// A projected view counts only when it also shows hidden lines.
 					if (iDrawingView.getIsProjected() && iDrawingView.showHiddenLines())
 					{
@@ -619,10 +619,10 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = newInhabitants.start();
 			while (((java.util.Enumeration)forwardIterator).hasMoreElements())
 			{
-				object obj = ((java.util.Enumeration)forwardIterator).nextElement();
-				if (obj is com.renvonix.drawing.server.SheetInhabitant)
+				object inhabitant = ((java.util.Enumeration)forwardIterator).nextElement();
+				if (inhabitant is com.renvonix.drawing.server.SheetInhabitant)
 				{
-					com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) obj;
+					com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) inhabitant;
 					// Template inhabitants are also ordinary inhabitants. Entries that are not
 					// SheetInhabitants, or that are already on the sheet, are skipped, so a view
 					// already present is never marked as a template inhabitant.

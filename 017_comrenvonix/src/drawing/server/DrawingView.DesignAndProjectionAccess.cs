@@ -236,15 +236,15 @@ namespace com.renvonix.drawing.server
 		
 		public virtual com.fenvovio.jgl.Sequence getHoleAnnotations()
 		{
-			com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Sequence holeAnnotations = new com.fenvovio.jgl.Array();
 			com.fenvovio.jgl.ForwardIterator iter = this.getAnnotationHolders().start();
 			while (!iter.atEnd())
 			{
 				com.renvonix.engineering.server.AnnotationHolder annLdr = (com.renvonix.engineering.server.AnnotationHolder) iter.nextElement();
 				if (annLdr.getAnnotation() is com.renvonix.engineering.HoleAnnotation)
-					array.add(annLdr);
+					holeAnnotations.add(annLdr);
 			}
-			com.fenvovio.jgl.Sequence return_232 = array;
+			com.fenvovio.jgl.Sequence return_232 = holeAnnotations;
 			return return_232;
 		}
 		

@@ -141,9 +141,9 @@ namespace com.renvonix.drawing.server
 					((Container)((Sequence)(Sequence)(((ArgumentHolder)@out).getArgument()))).add(StringImpl.createString(LString.getLocalizedString("SERVER_FILE_WAS_NOT")));
 					return null;
 				}
-				Sequence array = new com.fenvovio.jgl.Array();
-				((Container)array).add(StringImpl.createString(LString.getLocalizedString("SERVER_FILE_WAS_NOT")));
-				((ArgumentHolder)@out).setArgument(array);
+				Sequence messageArguments = new com.fenvovio.jgl.Array();
+				((Container)messageArguments).add(StringImpl.createString(LString.getLocalizedString("SERVER_FILE_WAS_NOT")));
+				((ArgumentHolder)@out).setArgument(messageArguments);
 				return null;
 			}
 			// Reached when the extension matches none of stp, cgm, dwg or dxf; this exception is
@@ -206,7 +206,7 @@ namespace com.renvonix.drawing.server
 
 		public virtual Sequence getBOMViewsOnActiveSheet()
 		{
-			Sequence array = new com.fenvovio.jgl.Array();
+			Sequence bomViews = new com.fenvovio.jgl.Array();
 			int sheetIndex = 0;
 			// When the active sheet property is missing, the first sheet, index 0, is used.
 			java.lang.Integer activeSheetIndex = (java.lang.Integer)this.getProperty("DrawingActiveSheetIndex");
@@ -223,11 +223,11 @@ namespace com.renvonix.drawing.server
 			{
 				if (forwardIterator.get() is BOMView)
 				{
-					((Container)array).add(forwardIterator.get());
+					((Container)bomViews).add(forwardIterator.get());
 				}
 				forwardIterator.advance();
 			}
-			return array;
+			return bomViews;
 		}
 
 		public virtual DetailingOptions getDetailingOptions()
