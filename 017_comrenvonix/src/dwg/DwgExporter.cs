@@ -125,9 +125,9 @@ namespace com.renvonix.dwg
             this.version = version;
             this.showingAnnotations = isShowingAnnotations;
 
-            System.Object obj = workspace.getProperty("Distance Units");
+            System.Object distanceUnits = workspace.getProperty("Distance Units");
 
-            this.linearUnit = getAutoCADEquivalentUnits((obj is java.lang.Integer) ? ((java.lang.Integer)obj).intValue() : 0);
+            this.linearUnit = getAutoCADEquivalentUnits((distanceUnits is java.lang.Integer) ? ((java.lang.Integer)distanceUnits).intValue() : 0);
 
             int renvonixUnit = workspace.getDistanceUnit();
             int designUnit = workspace.getDefaultUnits();
@@ -180,11 +180,11 @@ namespace com.renvonix.dwg
         */
         public virtual void export()
         {
-            System.Object obj = workspace.getProperty("DrawingActiveSheetIndex");
+            System.Object activeSheetProperty = workspace.getProperty("DrawingActiveSheetIndex");
 
             // A property that is not an Integer throws here, while a missing property falls back
             // to sheet 0.
-            java.lang.Integer intObj = (java.lang.Integer)obj;
+            java.lang.Integer intObj = (java.lang.Integer)activeSheetProperty;
 
             int sheetIndex = 0;
             if (intObj != null)

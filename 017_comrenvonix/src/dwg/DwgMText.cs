@@ -290,9 +290,9 @@ namespace com.renvonix.dwg
             {
                 horizontalAlignment = 1;
             }
-            Array array = new com.fenvovio.jgl.Array();
+            Array textInfos = new com.fenvovio.jgl.Array();
 			com.renvonix.utils.StringHelper.TextInfo textInfo = new com.renvonix.utils.StringHelper.TextInfo(horizontalAlignment, codepage);
-			array.@add(textInfo);
+			textInfos.@add(textInfo);
 			java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
 			com.renvonix.utils.StringHelper.TextStream textStream = new com.renvonix.utils.StringHelper.TextStream(this.mText);
 			while (textStream.hasMoreChar())
@@ -305,7 +305,7 @@ namespace com.renvonix.dwg
 				case '{':
 					break;
 				case '}':
-					this.processMtextGroup(array, stringBuffer, codepage);
+					this.processMtextGroup(textInfos, stringBuffer, codepage);
 					stringBuffer = new java.lang.StringBuffer();
 					break;
 				case '\\':
@@ -319,8 +319,8 @@ namespace com.renvonix.dwg
 					break;
 				}
 			}
-			this.processMtextGroup(array, stringBuffer, codepage);
-			return array;
+			this.processMtextGroup(textInfos, stringBuffer, codepage);
+			return textInfos;
 		}
 
 		/// <summary>

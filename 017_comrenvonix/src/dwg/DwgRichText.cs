@@ -427,9 +427,9 @@ namespace com.renvonix.dwg
 				// Each paragraph ends a line. The length of the longest line so far is kept as the
 				// widest line of the block.
 				appendToCurrentText("\\P");
-				int num= numberOfCharacterPerLine;
-				if(num > maxNumberOfTextPerLine)
-					maxNumberOfTextPerLine= num;
+				int lineCharacterCount= numberOfCharacterPerLine;
+				if(lineCharacterCount > maxNumberOfTextPerLine)
+					maxNumberOfTextPerLine= lineCharacterCount;
 
 				numberOfCharacterPerLine= 0;
 			}

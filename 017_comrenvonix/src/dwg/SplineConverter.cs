@@ -158,18 +158,18 @@ namespace com.renvonix.dwg
 			// skipped.
 			if (points.size() > 1)
 			{
-				double[] array = new double[2 * points.size()];
+				double[] coordinates = new double[2 * points.size()];
 				int index = 0;
 				com.fenvovio.jgl.ForwardIterator iterator = points.start();
 				while (!iterator.atEnd())
 				{
 					com.renvonix.geometry.OwnedPointHolderUV holder = (com.renvonix.geometry.OwnedPointHolderUV) ((java.util.Enumeration) iterator).nextElement();
-					array[index++] = holder.getPoint().u;
-					array[index++] = holder.getPoint().v;
+					coordinates[index++] = holder.getPoint().u;
+					coordinates[index++] = holder.getPoint().v;
 				}
 
 				// convert to a SafeArray
-				System.Array sa = (System.Array) array;
+				System.Array sa = (System.Array) coordinates;
 				DwgAdapter.getDatabase().addSplineEntityToBlock((DWGUTILSLib.DWGPlaceHolder) blockHandle, (DWGUTILSLib.DWGPlaceHolder) layerHandle, (DWGUTILSLib.DWGPlaceHolder) overrideLineTypeHandle, overrideColorIndex, lineTypeScale, sa);
 			}
 		}

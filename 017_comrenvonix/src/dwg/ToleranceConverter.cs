@@ -46,11 +46,11 @@ namespace com.renvonix.dwg
 				
 				PointXYZ ptLoc = new PointXYZ(locX[0], locY[0], locZ[0]);
 				VectorXYZ vecNormal = new VectorXYZ(normX[0], normY[0], normZ[0]);
-				int flag = 32;
+				int alignment = 32;
 
 				// The text size is 12 scaled by the unit conversion factor, not the entity height;
 				// the height only sets the offset below.
-				DwgMText text = new DwgMText(tolString[0], 12 * entity.getParentSpace().getUnitConversionFactor(), flag);
+				DwgMText text = new DwgMText(tolString[0], 12 * entity.getParentSpace().getUnitConversionFactor(), alignment);
 
 				AnnotationOptions aOptions = drawing.getDwgSession().getAnnotationOptions();
 				Annotation ann = text.createGDTAnnotation(aOptions, new EntityHeaderProperties(0, (EntityHeaderProperties) null));
