@@ -1548,10 +1548,10 @@ namespace com.renvonix.engineering.server
             // find the set of primitives that were used to construct its matching atomic figure.
             for (com.fenvovio.jgl.ForwardIterator it = compAtomicSet.start(); !it.atEnd(); )
             {
-                object obj = it.nextElement();
-                if (obj is com.renvonix.geometry.CompositeFigureUV)
+                object candidate = it.nextElement();
+                if (candidate is com.renvonix.geometry.CompositeFigureUV)
                 {
-                    matchingClosedFig = (com.renvonix.geometry.CompositeFigureUV) obj;
+                    matchingClosedFig = (com.renvonix.geometry.CompositeFigureUV) candidate;
                     if (matchingClosedFig.containsEquivalent(seedPrimitive.getFigure(), true))
                     {
                         return thisDef.getDisplayPrimitivesForCompositeFigure(matchingClosedFig);

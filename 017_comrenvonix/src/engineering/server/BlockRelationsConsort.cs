@@ -837,8 +837,8 @@ namespace com.renvonix.engineering.server {
                 for (int i = 1; i < items.size(); i++) {
                     Sequence points = new Array();
                     int constraintSet = 0;
-                    Object obj = items.at(i);
-                    ReferencePointUV secondRef = obj is Primitive ? (ReferencePointUV)((Primitive)obj).getPrimaryReferenceFigureLocal() : (ReferencePointUV)obj;
+                    Object item = items.at(i);
+                    ReferencePointUV secondRef = item is Primitive ? (ReferencePointUV)((Primitive)item).getPrimaryReferenceFigureLocal() : (ReferencePointUV)item;
                     if (type == RELATION_VERTICAL) {
                         // Vertical alignment keeps the point's own v and takes u from the
                         // reference. Example: reference u = 10 and point (4, 7) give the target
@@ -1277,9 +1277,9 @@ namespace com.renvonix.engineering.server {
             Sequence points;
             for (int i = 1; i < items.size(); i++) {
                 points = new Array();
-                object obj = items.at(i);
-                previousRef = obj is Primitive ?
-                              (ReferencePointUV) ((Primitive) obj).getPrimaryReferenceFigureLocal() : (ReferencePointUV) obj;
+                object item = items.at(i);
+                previousRef = item is Primitive ?
+                              (ReferencePointUV) ((Primitive) item).getPrimaryReferenceFigureLocal() : (ReferencePointUV) item;
                 if (type == RELATION_VERTICAL) {
                     points.add(currentRef);
                     points.add(refVertical);

@@ -1405,11 +1405,11 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual void newSubSessionForVersion(RepositoryVersionReference version, java.lang.Integer subSessionConfigID, bool reloadDesignSession) {
-            IBusyBodyContextObject obj = this.broker.getBusyBodyKey();
-            if ((obj == null)) {
-                obj = ((com.renvonix.net.collaboration.IReplicatingSession)(getRootSession())).getBusyBodyContext();
+            IBusyBodyContextObject busyBodyKey = this.broker.getBusyBodyKey();
+            if ((busyBodyKey == null)) {
+                busyBodyKey = ((com.renvonix.net.collaboration.IReplicatingSession)(getRootSession())).getBusyBodyContext();
             }
-            BusyBodyItem currentBody = BusyBodyManager.get(obj);
+            BusyBodyItem currentBody = BusyBodyManager.get(busyBodyKey);
             EngineeringSession rootSession;
             RepositoryVersionReference actualRVR;
             ISerializedWorkspace serializedWorkspace;

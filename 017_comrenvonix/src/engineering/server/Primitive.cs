@@ -164,10 +164,10 @@ namespace com.renvonix.engineering.server
 			java.util.Enumeration it = referenceFigures.elements();
 			while (it.hasMoreElements())
 			{
-				Object obj = it.nextElement();
-				if (obj is ReferenceAxisUV)
+				Object referenceFigure = it.nextElement();
+				if (referenceFigure is ReferenceAxisUV)
 				{
-					ReferenceAxisUV axis = (ReferenceAxisUV) obj;
+					ReferenceAxisUV axis = (ReferenceAxisUV) referenceFigure;
 					double d = axis.getAxis().getPointProjection(point).distance(point);
 					if (d - dist < 0)
 					{
@@ -214,10 +214,10 @@ namespace com.renvonix.engineering.server
 			com.fenvovio.jgl.ForwardIterator it = candidateRefFigures.start();
 			while (!it.atEnd())
 			{
-				Object obj = it.nextElement();
-				if (obj is ReferencePointUV && ((ReferencePointUV) obj).getPoint().Equals(point))
+				Object candidate = it.nextElement();
+				if (candidate is ReferencePointUV && ((ReferencePointUV) candidate).getPoint().Equals(point))
 				{
-					return (ReferencePointUV) obj;
+					return (ReferencePointUV) candidate;
 				}
 			}
 			return null;
@@ -291,12 +291,12 @@ namespace com.renvonix.engineering.server
 			java.util.Enumeration it = candidateReferenceFigures.elements();
 			while (it.hasMoreElements())
 			{
-				Object obj = it.nextElement();
+				Object candidate = it.nextElement();
 
 
-				if (obj is ReferencePointUV)
+				if (candidate is ReferencePointUV)
 				{
-					ReferencePointUV rp = (ReferencePointUV) obj;
+					ReferencePointUV rp = (ReferencePointUV) candidate;
 					double d = rp.getPoint().distance(point);
 					if (d < dist)
 					{

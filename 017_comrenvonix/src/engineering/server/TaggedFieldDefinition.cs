@@ -138,7 +138,7 @@ namespace com.renvonix.engineering.server
                 // A rough width of height times character count, converted points-to-millimetres a
                 // second time. For 10 characters at 12 pt this gives 4.23 * 10 * 0.3528, about
                 // 14.9.
-                double num2 = fontHeight * StringImpl.length(getRenderedText()) * 25.4d / 72d;
+                double estimatedWidth = fontHeight * StringImpl.length(getRenderedText()) * 25.4d / 72d;
                 double u = positionPoint.u * adjustedScale;
                 double v = positionPoint.v * adjustedScale;
                 double top = v;
@@ -151,19 +151,19 @@ namespace com.renvonix.engineering.server
                 {
                     case 2:
                         {
-                            right = u + num2 / 2.0d;
-                            left = u - num2 / 2.0d;
+                            right = u + estimatedWidth / 2.0d;
+                            left = u - estimatedWidth / 2.0d;
                             break;
                         }
                     case 1:
                         {
                             right = u;
-                            left = u - num2;
+                            left = u - estimatedWidth;
                             break;
                         }
                     default:
                         {
-                            right = u + num2;
+                            right = u + estimatedWidth;
                             left = u;
                             break;
                         }

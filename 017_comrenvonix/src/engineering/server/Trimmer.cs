@@ -52,13 +52,13 @@ namespace com.renvonix.engineering.server {
 		/// </summary>
 		public virtual Sequence createReferencePolygon(Sequence polygon) {
 			ForwardIterator iter2 = null;
-			Array array = new Array();
+			Array referencePoints = new Array();
 			for (iter2 = polygon.start(); !iter2.atEnd(); iter2.advance()) {
-				array.add(session.newReferencePoint((PointUV)iter2.get()));
+				referencePoints.add(session.newReferencePoint((PointUV)iter2.get()));
 			}
 			// The result is a shallow MemberwiseClone, so it shares its contents with the local
 			// array.
-			return (Sequence)array.MemberwiseClone();
+			return (Sequence)referencePoints.MemberwiseClone();
 		}
 
 		/// <summary>
