@@ -2697,9 +2697,9 @@ namespace com.renvonix.repository.server
                                         // that many bytes, as writePropertiesAndConstituents
                                         // writes it.
                                         int numBytes = jStream.readInt();
-                                        sbyte[] array = new sbyte[numBytes];
-                                        jStream.readBytes(array, 0, numBytes);
-                                        valueList.add(array);
+                                        sbyte[] valueBytes = new sbyte[numBytes];
+                                        jStream.readBytes(valueBytes, 0, numBytes);
+                                        valueList.add(valueBytes);
                                         break;
                                     }
                             }

@@ -1421,15 +1421,15 @@ namespace com.renvonix.repository.server
                         {
                             StoreProperty propVal = null;
                             propVal = version.getProperty(propertyKey);
-                            Object obj = null;
+                            Object propertyValues = null;
                             if (propVal != null)
                             {
-                                obj = propVal.getValues();
+                                propertyValues = propVal.getValues();
                             }                                                       
                             
-                            if(obj != null)
+                            if(propertyValues != null)
                             {                                
-                                verPassedFilter = checkTextPropertyValueForCriteria(obj, propertyValue.ToString());
+                                verPassedFilter = checkTextPropertyValueForCriteria(propertyValues, propertyValue.ToString());
                             }
                             else
                             {

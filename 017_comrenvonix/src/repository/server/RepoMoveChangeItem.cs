@@ -112,15 +112,15 @@ namespace com.renvonix.repository.server
 			com.fenvovio.jgl.ForwardIterator listIter = ((Container) list).start();
 			while (!((InputIterator) listIter).atEnd())
 			{
-			    Object obj = ((Enumeration) listIter).nextElement();
+			    Object entry = ((Enumeration) listIter).nextElement();
 			    					
-				if (obj is FolderThumbnail)
+				if (entry is FolderThumbnail)
 				{                    
-                    thumbArray[i++] = (FolderThumbnail) obj;
+                    thumbArray[i++] = (FolderThumbnail) entry;
 				}
-				else if (obj is StoreItem)
+				else if (entry is StoreItem)
 				{
-				    thumbArray[i++] = repository.createItemThumbnail((StoreItem) obj);
+				    thumbArray[i++] = repository.createItemThumbnail((StoreItem) entry);
 				}
             }            
             return thumbArray;

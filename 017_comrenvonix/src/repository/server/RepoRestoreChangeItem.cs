@@ -235,14 +235,14 @@ namespace com.renvonix.repository.server
 			com.fenvovio.jgl.ForwardIterator listIter = ((Container) list).start();
 			while (!((InputIterator) listIter).atEnd())
 			{
-				Object obj = ((Enumeration) listIter).nextElement();					
-				if (obj is StoreCollection)
+				Object entry = ((Enumeration) listIter).nextElement();					
+				if (entry is StoreCollection)
 				{
-				    thumbArray[i++] = repository.createRecycledFolderThumbnail((StoreCollection) obj);
+				    thumbArray[i++] = repository.createRecycledFolderThumbnail((StoreCollection) entry);
 				}
-				else if (obj is StoreItem)
+				else if (entry is StoreItem)
 				{
-				    thumbArray[i++] = repository.createRecycledItemThumbnail((StoreItem) obj);
+				    thumbArray[i++] = repository.createRecycledItemThumbnail((StoreItem) entry);
 				}
 			}
             return thumbArray;
@@ -260,16 +260,16 @@ namespace com.renvonix.repository.server
 			com.fenvovio.jgl.ForwardIterator listIter = ((Container) list).start();
 			while (!((InputIterator) listIter).atEnd())
 			{
-				Object obj = ((Enumeration) listIter).nextElement();
-				if (obj is StoreCollection)
+				Object entry = ((Enumeration) listIter).nextElement();
+				if (entry is StoreCollection)
 				{
 				    // Restored folders get their thumbnail from an absolute folder lookup under
 				    // the user context rather than from the collection object.
-				    thumbArray[i++] = repository.doGetFoldersOnlyAbsolute(userContext, ((StoreCollection) obj).getCollectionReference());
+				    thumbArray[i++] = repository.doGetFoldersOnlyAbsolute(userContext, ((StoreCollection) entry).getCollectionReference());
 				}
-				else if (obj is StoreItem)
+				else if (entry is StoreItem)
 				{
-				    thumbArray[i++] = repository.createItemThumbnail((StoreItem) obj);
+				    thumbArray[i++] = repository.createItemThumbnail((StoreItem) entry);
 				}
 			}
             return thumbArray;

@@ -428,10 +428,10 @@ namespace com.renvonix.repository.server
 
 			public virtual  void run()
 			{
-				object obj = null;
+				object profileObject = null;
 				try
 				{
-					obj = com.renvonix.utils.Profiling.pushMethod("REPOSITORY.remoteCopyComplete");
+					profileObject = com.renvonix.utils.Profiling.pushMethod("REPOSITORY.remoteCopyComplete");
 					SList slist = new SList();
 					slist.add(repository.createTempStoreCollectionReference(copyId));
 					try
@@ -459,7 +459,7 @@ namespace com.renvonix.repository.server
 					// even when cleanup fails. Profiling is popped with the handle from
 					// pushMethod, which may still be null if pushMethod itself threw.
 					repository.copyUserMonitor.unregisterCopy(copyId);
-					com.renvonix.utils.Profiling.popMethod(obj);
+					com.renvonix.utils.Profiling.popMethod(profileObject);
 				}
 			}
 

@@ -301,10 +301,10 @@ namespace com.renvonix.repository.server
             ForwardIterator iterator = foldersAndItems.start();
             while (iterator.atEnd() == false)
             {
-                Object obj2 = ((java.util.Enumeration)iterator).nextElement();
-                if (obj2 is StoreCollectionReference)
+                Object folderOrItem = ((java.util.Enumeration)iterator).nextElement();
+                if (folderOrItem is StoreCollectionReference)
                 {
-                    StoreCollectionReference destFolderRef = (StoreCollectionReference)obj2;
+                    StoreCollectionReference destFolderRef = (StoreCollectionReference)folderOrItem;
                     SecureObjectLock3 parentLock = repository.getLockFromSecurityMap(lockMap, destFolderRef);
                     if (parentLock != null)
                     {
@@ -312,9 +312,9 @@ namespace com.renvonix.repository.server
                         list.add(new Pair(destFolderRef, propList));
                     }
                 }
-                else if (obj2 is StoreItemReference)
+                else if (folderOrItem is StoreItemReference)
                 {
-                    StoreItemReference itemRef = (StoreItemReference)obj2;
+                    StoreItemReference itemRef = (StoreItemReference)folderOrItem;
                     SecureObjectLock3 parentLock2 = repository.getLockFromSecurityMap(lockMap, itemRef.getCollectionReference());
                     if (parentLock2 != null)
                     {

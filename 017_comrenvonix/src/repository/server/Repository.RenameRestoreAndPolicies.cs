@@ -263,22 +263,22 @@ namespace com.renvonix.repository.server
 					ForwardIterator iter = versions.start();
 					while(!iter.atEnd())
 					{
-						StoreVersion obj = (StoreVersion) iter.nextElement();
-						StoreVersionReference objr = obj.getVersionReference();
+						StoreVersion storeVersion = (StoreVersion) iter.nextElement();
+						StoreVersionReference objr = storeVersion.getVersionReference();
 						// Only versions strictly above versionNumber are removed; the target
 						// version itself is kept. If versionNumber is at or above the newest
 						// version, nothing is deleted and the sizes are rewritten unchanged.
 						if (objr.getVersionNumber() > versionNumber)
 						{
 							delVersions.add(objr);
-							StoreProperty prop = obj.getProperty("TotalSize");
+							StoreProperty prop = storeVersion.getProperty("TotalSize");
 							if (prop != null)
 							{
 								// Size properties are stored as strings; a non-numeric value
 								// throws and aborts the rollback before anything is deleted.
 								deltaTotalSize += java.lang.Long.parseLong((System.String) prop.getValue());
 							}
-							prop = obj.getProperty("TransferSize");
+							prop = storeVersion.getProperty("TransferSize");
 							if (prop != null)
 							{
 								deltaTransferSize += java.lang.Long.parseLong((System.String) prop.getValue());

@@ -381,11 +381,11 @@ namespace com.renvonix.repository.server
 								Sequence references = (Sequence) whats;
 								Enumeration seq = references.elements ();
 								while (seq.hasMoreElements ()) {
-									Object obj = seq.nextElement ();
+									Object listedReference = seq.nextElement ();
 									RepositoryVersionReference ref2 =
 										null;
-									if (obj is RepositoryVersionReference)
-										ref2 = (RepositoryVersionReference) obj;
+									if (listedReference is RepositoryVersionReference)
+										ref2 = (RepositoryVersionReference) listedReference;
 
 									if (ref2 == null)
 										continue;
@@ -556,11 +556,11 @@ namespace com.renvonix.repository.server
 			SList folders = new SList();
 			for (Enumeration e = createdObjects.elements(); e.hasMoreElements(); )
 			{
-				Object obj = e.nextElement();
-				if (obj is StoreItemReference)
-					itemRefs.add(obj);
-				else if (obj is StoreCollectionReference)
-					folders.add(doGetFoldersOnlyAbsolute(userContext, (StoreCollectionReference) obj));
+				Object createdObject = e.nextElement();
+				if (createdObject is StoreItemReference)
+					itemRefs.add(createdObject);
+				else if (createdObject is StoreCollectionReference)
+					folders.add(doGetFoldersOnlyAbsolute(userContext, (StoreCollectionReference) createdObject));
 			}
 			SList moved = new SList();
 			for (ForwardIterator it = store.getItems(itemRefs, StoreWhere.@where().isActiveVersion(), StoreWhere.ALL, StoreWhere.ALL).start(); !it.atEnd(); )
@@ -751,14 +751,14 @@ namespace com.renvonix.repository.server
 
 				for(Enumeration e = copiedReferences.elements(); e.hasMoreElements();)
 				{
-					Object obj = e.nextElement();
+					Object copiedReference = e.nextElement();
 					// Copied items are read back from the store in one batch; copied folders are
 					// turned into folder thumbnails one by one.
-					if(obj is StoreItemReference)
-						realList.add(obj);
-					else if(obj is StoreCollectionReference)
+					if(copiedReference is StoreItemReference)
+						realList.add(copiedReference);
+					else if(copiedReference is StoreCollectionReference)
 					{
-						StoreCollectionReference collectionRef = (StoreCollectionReference) obj;
+						StoreCollectionReference collectionRef = (StoreCollectionReference) copiedReference;
 						dummyList.add(doGetFoldersOnlyAbsolute(userContext, collectionRef));
 					}
 				}

@@ -240,8 +240,8 @@ namespace com.renvonix.repository.sql
 			HashMap aHashMap = new HashMap();
 			for (int i = 0; i < objectReferences.size(); i++)
 			{
-				bool flag = results[0].at(i) != null;
-				aHashMap.put(objectReferences.at(i), new java.lang.Boolean(flag));
+				bool exists = results[0].at(i) != null;
+				aHashMap.put(objectReferences.at(i), new java.lang.Boolean(exists));
 			}
 			return aHashMap;
 		}
@@ -318,10 +318,10 @@ namespace com.renvonix.repository.sql
 			for (int i = 0; i < storeItemReferences.size(); i++)
 			{
 				com.renvonix.repository.store.StoreItemReference key = (com.renvonix.repository.store.StoreItemReference)storeItemReferences.at(i);
-				System.Object obj = results[0].at(i);
-				if (obj is com.renvonix.repository.store.StoreItem)
+				System.Object foundObject = results[0].at(i);
+				if (foundObject is com.renvonix.repository.store.StoreItem)
 				{
-					com.renvonix.repository.store.StoreItem aStoreItem = (com.renvonix.repository.store.StoreItem)obj;
+					com.renvonix.repository.store.StoreItem aStoreItem = (com.renvonix.repository.store.StoreItem)foundObject;
 					aHashMap.put(key, aStoreItem.getItemReference());
 				}
 			}
@@ -1798,11 +1798,11 @@ namespace com.renvonix.repository.sql
 			public override void setCachePrerequisites(ICacheManipulator cache)
 			{
 				ObjectArray aObjectArray = new ObjectArray(new object[]{this.topCollectionReference});
-				bool flag = (this.setFlags & 1) != 0;
+				bool isRecursive = (this.setFlags & 1) != 0;
 				// For example, setFlags = 3 has bit 1 set, so the levels are int.MaxValue.
 				// setFlags = 2 has bit 1 clear, so the levels are 0.
-				int levels = (!flag) ? 0 : int.MaxValue;
-				cache.needTargets(aObjectArray, levels, (!flag) ? com.renvonix.repository.store.StoreWhere.NONE : com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, false);
+				int levels = (!isRecursive) ? 0 : int.MaxValue;
+				cache.needTargets(aObjectArray, levels, (!isRecursive) ? com.renvonix.repository.store.StoreWhere.NONE : com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, false);
 			}
 
 			public override void updateCache(ICacheManipulator cache)
@@ -1846,9 +1846,9 @@ namespace com.renvonix.repository.sql
 			public override void setCachePrerequisites(ICacheManipulator cache)
 			{
 				ObjectArray aObjectArray = new ObjectArray(new object[]{this.topCollectionReference});
-				bool flag = (this.setFlags & 1) != 0;
-				int levels = (!flag) ? 0 : int.MaxValue;
-				cache.needTargets(aObjectArray, levels, (!flag) ? com.renvonix.repository.store.StoreWhere.NONE : com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, false);
+				bool isRecursive = (this.setFlags & 1) != 0;
+				int levels = (!isRecursive) ? 0 : int.MaxValue;
+				cache.needTargets(aObjectArray, levels, (!isRecursive) ? com.renvonix.repository.store.StoreWhere.NONE : com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, false);
 			}
 			
 			public override void updateCache(ICacheManipulator cache)
