@@ -267,20 +267,20 @@ namespace com.renvonix.rose
         {
             string schema = "Renvonix_schema";
             // -1 marks "no candidate yet". This assumes listed build numbers are never negative.
-            int num = -1;
+            int nearestLaterBuild = -1;
             for(int index = 0; index < schemaList.Length; index++)
             {
-                int num2 = schemaList[index];
-                if(fileBuildNumber == num2)
-                    return "Renvonix" + num2;
+                int schemaBuild = schemaList[index];
+                if(fileBuildNumber == schemaBuild)
+                    return "Renvonix" + schemaBuild;
                 // Only newer builds are candidates, so an older file is read with the nearest
                 // later schema, never an earlier one.
-                if(num2 > fileBuildNumber && (num == -1 || num > num2))
-                    num = num2;
+                if(schemaBuild > fileBuildNumber && (nearestLaterBuild == -1 || nearestLaterBuild > schemaBuild))
+                    nearestLaterBuild = schemaBuild;
             }
 
-            if(num != -1)
-                return "Renvonix" + num;
+            if(nearestLaterBuild != -1)
+                return "Renvonix" + nearestLaterBuild;
             return schema;
         }
 
@@ -624,22 +624,22 @@ namespace com.renvonix.rose
             {
                 string string_ = new StringBuffer().append(determineBestSchema).append(".rose").ToString();
                 string path = null;
-                bool flag = false;
+                bool schemaFileFound = false;
                 com.ms.wfc.app.RegistryKey subKey = com.ms.wfc.app.Registry.LOCAL_MACHINE.getSubKey("Software\\Step Tools, Inc.\\ST-Developer\\9.0", true);
                 // A missing key or ROSE_DB value leaves path null, which goes straight to the
                 // Program directory fallback.
                 if(subKey != null)
                     path = __n214b0f1c28eed475ce67c68b.genCastToString(subKey.getValue("ROSE_DB"));
                 if(path != null)
-                    flag = checkForSchemaFile(new StringBuffer().append(path).append("\\").append(string_).ToString());
+                    schemaFileFound = checkForSchemaFile(new StringBuffer().append(path).append("\\").append(string_).ToString());
                 // The Program directory is also tried when the registry path exists but has no
                 // such schema file.
-                if(path == null || !flag)
+                if(path == null || !schemaFileFound)
                 {
                     path = new StringBuffer().append(ApplicationContext.getHomeDirectoryPath()).append("\\").append("Program").ToString();
-                    flag = checkForSchemaFile(new StringBuffer().append(path).append("\\").append(string_).ToString());
+                    schemaFileFound = checkForSchemaFile(new StringBuffer().append(path).append("\\").append(string_).ToString());
                 }
-                if(flag)
+                if(schemaFileFound)
                 {
                     mustDeleteLoadedDesign = true;
                     schemaName = determineBestSchema;
