@@ -64,8 +64,7 @@ namespace com.renvonix.addon.client
 		/// </summary>
 		public static AddOn newAddOn(string configurationFile)
 		{
-			AddOn addOn = AddOn.newAddOn(null, configurationFile);
-			return addOn;
+			return AddOn.newAddOn(null, configurationFile);
 		}
 		/// <summary>
 		/// A null identifier is allowed; readProperties can set it from an "identifier" property in
@@ -89,13 +88,11 @@ namespace com.renvonix.addon.client
 		}
 		public virtual string getConfigurationFile()
 		{
-			string filePath = configuration.filePath;
-			return filePath;
+			return configuration.filePath;
 		}
 		public virtual string getIdentifier()
 		{
-			string identifier = configuration.identifier;
-			return identifier;
+			return configuration.identifier;
 		}
 		/// <summary>
 		/// Falls back to the identifier when no friendlyName attribute was given; both may be null.
@@ -117,68 +114,55 @@ namespace com.renvonix.addon.client
 		/// </summary>
 		public virtual bool getShowMenu()
 		{
-			bool showMenu = (configuration.menu != null) ;
-			return showMenu;
+			return (configuration.menu != null) ;
 		}
 		public virtual string getMenuText()
 		{
-			string menuText = configuration.menu;
-			return menuText;
+			return configuration.menu;
 		}
 		public virtual string getCopyright()
 		{
-			string copyright = configuration.copyright;
-			return copyright;
+			return configuration.copyright;
 		}
 		public virtual string getDescription()
 		{
-			string description = configuration.description;
-			return description;
+			return configuration.description;
 		}
 		public virtual string getIconFile()
 		{
-			string icon = configuration.iconFile;
-			return icon;
+			return configuration.iconFile;
 		}
 		public virtual string getLink()
 		{
-			string addOnLink = configuration.addOnLink;
-			return addOnLink;
+			return configuration.addOnLink;
 		}
 		public virtual string getAuthorName()
 		{
-			string authorName = configuration.authorName;
-			return authorName;
+			return configuration.authorName;
 		}
 		public virtual string getAuthorLink()
 		{
-			string authorLink = configuration.authorLink;
-			return authorLink;
+			return configuration.authorLink;
 		}
 		public virtual bool showInCommandCenter()
 		{
-			bool commandCenter = configuration.commandCenter;
-			return commandCenter;
+			return configuration.commandCenter;
 		}
 		public virtual bool showInDrawing()
 		{
-			bool drawing = configuration.drawing;
-			return drawing;
+			return configuration.drawing;
 		}
 		public virtual bool showInPart()
 		{
-			bool part = configuration.part;
-			return part;
+			return configuration.part;
 		}
 		public virtual bool showInAssembly()
 		{
-			bool assembly = configuration.assembly;
-			return assembly;
+			return configuration.assembly;
 		}
 		public virtual bool showInSheetMetal()
 		{
-			bool sheetMetal = configuration.sheetMetal;
-			return sheetMetal;
+			return configuration.sheetMetal;
 		}
 		/// <summary>
 		/// The stream name is checked again here, so a cleared or empty name reads as no stream
@@ -186,13 +170,11 @@ namespace com.renvonix.addon.client
 		/// </summary>
 		public virtual bool hasPersistentStream()
 		{
-			bool hasPersistentStream = configuration.hasPersistingStream && configuration.strPersistingStreamName != null && configuration.strPersistingStreamName.Length > 0;
-			return hasPersistentStream;
+			return configuration.hasPersistingStream && configuration.strPersistingStreamName != null && configuration.strPersistingStreamName.Length > 0;
 		}
 		public virtual string getPersistentStreamName()
 		{
-			string persistingStreamName = configuration.strPersistingStreamName;
-			return persistingStreamName;
+			return configuration.strPersistingStreamName;
 		}
 		/// <summary>
 		/// Two add-ons are equal when their configuration paths match without regard to case.

@@ -800,8 +800,7 @@ namespace com.renvonix.addon.client
 		private java.io.File getConfigFile()
 		{
 			System.String path = ApplicationContext.getLocalProfileProductDataPath() + java.io.File.separator + ADDON_SETUP_FILENAME;
-			java.io.File file = new java.io.File(path);
-			return file;
+			return new java.io.File(path);
 		}
 
 
@@ -975,16 +974,14 @@ namespace com.renvonix.addon.client
             // Called for the Java clone check, which throws CloneNotSupportedException since the
             // class does not implement Cloneable.
             ObjectImpl.clone(this);
-            object obj = base.MemberwiseClone();
-            return obj;
+            return base.MemberwiseClone();
         }
 
 
         [JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String str = ObjectImpl.jloToString(this);
-            return str;
+            return ObjectImpl.jloToString(this);
         }
 		
 
@@ -1003,8 +1000,7 @@ namespace com.renvonix.addon.client
             public virtual System.Object execute(System.Object first, System.Object dummy)
             {
                 _enclosing.localSaveAddOnsData((IEngineeringSession)first, meshProviderHandle);                
-                System.Object obj = null;
-                return obj;
+                return null;
             }
 
             public BinaryFunctionAnonymousInnerClassHelper(AddOnContext _enclosing, int meshProviderHandle)
@@ -1022,15 +1018,13 @@ namespace com.renvonix.addon.client
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String str = ObjectImpl.jloToString(this);
-                return str;
+                return ObjectImpl.jloToString(this);
             }
         } // end class BinaryFunctionAnonymousInnerClassHelper
 
@@ -1068,15 +1062,13 @@ namespace com.renvonix.addon.client
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String str = ObjectImpl.jloToString(this);
-                return str;
+                return ObjectImpl.jloToString(this);
             }
         } // end class FilenameFilterAnonymousInnerClassHelper
 	}

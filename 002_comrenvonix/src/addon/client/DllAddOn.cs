@@ -464,8 +464,7 @@ namespace com.renvonix.addon.client
             // Fails when the hook object has no IAutomationHook interface; the pointer is narrowed
             // to 32 bits.
             System.IntPtr ptrHook = Marshal.GetComInterfaceForObject(hook, hook.GetType().GetInterface("IAutomationHook"));
-            System.Int32 pAutomationHook = ptrHook.ToInt32();
-            return pAutomationHook;
+            return ptrHook.ToInt32();
         }
 
         /// <summary>
