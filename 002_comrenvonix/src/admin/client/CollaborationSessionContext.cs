@@ -88,8 +88,7 @@ namespace com.renvonix.admin.client
 		/// </summary>
 		public bool wantUpdate(ExtendedObservable sender, System.Object argument)
 		{
-			bool wantUpdate = true;
-			return wantUpdate;
+			return true;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -159,16 +158,14 @@ namespace com.renvonix.admin.client
 				}
 				iterator.advance();
 			}
-			Sequence sequence = sessions;
-			return sequence;
+			return sessions;
 		}
 
 		public CollaborationContext getCollaborationContextForThumbnail(CollaborationSessionThumbnail thumbnail)
 		{
 			Object context = this.thumbnailToContextMap.get(thumbnail);
 			// Returns null both for an unknown thumbnail and for one not joined.
-			CollaborationContext collabContext = !(context is CollaborationContext) ? null : ((CollaborationContext)(context));
-			return collabContext;
+			return !(context is CollaborationContext) ? null : ((CollaborationContext)(context));
 		}
 
 		public void noteCollaborationContextCreated(CollaborationSessionThumbnail thumbnail, CollaborationContext collaborationContext)

@@ -169,8 +169,7 @@ namespace com.renvonix.admin.client
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string returnString = ObjectImpl.jloToString(this);
-                return returnString;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -231,8 +230,7 @@ namespace com.renvonix.admin.client
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string returnString = ObjectImpl.jloToString(this);
-                return returnString;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -502,8 +500,7 @@ namespace com.renvonix.admin.client
 
         public Sequence getCalenderEvents()
         {
-            Sequence calendarEvents = calendar.getCalendarEvents();
-            return calendarEvents;
+            return calendar.getCalendarEvents();
         }
 
         public Sequence getContacts()
@@ -540,8 +537,7 @@ namespace com.renvonix.admin.client
 
         public int getExtendedStatus()
         {
-            int result = extendedStatus;
-            return result;
+            return extendedStatus;
         }
 
         /// <summary>
@@ -639,8 +635,7 @@ namespace com.renvonix.admin.client
 
         public bool isRenvonixAssistantAssigned(RenvonixAssistant renvonixAssistant)
         {
-            bool result = boundRenvonixAssistantMap.get(renvonixAssistant) != null;
-            return result;
+            return boundRenvonixAssistantMap.get(renvonixAssistant) != null;
         }
 
         /// <summary>
@@ -942,8 +937,7 @@ namespace com.renvonix.admin.client
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string returnString = ObjectImpl.jloToString(this);
-            return returnString;
+            return ObjectImpl.jloToString(this);
         }
     }
 }
