@@ -123,8 +123,7 @@ namespace com.renvonix.client
             public override object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
@@ -183,8 +182,7 @@ namespace com.renvonix.client
             public override object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
@@ -511,8 +509,7 @@ namespace com.renvonix.client
 			{
 				tempInt5 = 1;
 			}
-			bool tempBool = tempInt5 != 0;
-			return tempBool;
+			return tempInt5 != 0;
 		}
 
 		/// <exception cref="NetException">NetException</exception>

@@ -57,8 +57,7 @@ namespace com.renvonix.client
 
 		public virtual BoundUser getCurrentUser()
 		{
-			BoundUser boundUser = userIdentity != null ? userIdentity.user : null;
-			return boundUser;
+			return userIdentity != null ? userIdentity.user : null;
 		}
 
 		public virtual bool getHasStartupCompleted()

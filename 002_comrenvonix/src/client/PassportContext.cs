@@ -40,8 +40,7 @@ namespace com.renvonix.client
 			{
 				singleton = new PassportContext();
 			}
-			PassportContext result = singleton;
-			return result;
+			return singleton;
 		}
 		
 		public virtual void  selfDestruct()
@@ -51,8 +50,7 @@ namespace com.renvonix.client
 		
 		public virtual Passport passportSignIn(User[] userOut)
 		{
-			Passport result = passportSignIn(true, userOut);
-			return result;
+			return passportSignIn(true, userOut);
 		}
 		
 		/// <summary>
@@ -155,8 +153,7 @@ namespace com.renvonix.client
 		
 		public virtual Boolean isSignedInToPassport()
 		{
-			Boolean result = this.passport != null;
-			return result;
+			return this.passport != null;
 		}
 		
 		public virtual void  linkPassport(Passport passport)
@@ -198,14 +195,12 @@ namespace com.renvonix.client
 		public virtual Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		public override String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

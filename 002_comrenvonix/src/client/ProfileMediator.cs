@@ -26,14 +26,12 @@ namespace com.renvonix.client
 		
 		public String getKey()
 		{
-			String result = key;
-			return result;
+			return key;
 		}
 		
 		public Object getValue()
 		{
-			Object result = value;
-			return result;
+			return value;
 		}
 		
 		public void  setValue(Object value)
@@ -54,21 +52,18 @@ namespace com.renvonix.client
 		{
 			Profile defaultProfile = new Profile();
 			setDefaults(defaultProfile);
-			Profile result = defaultProfile;
-			return result;
+			return defaultProfile;
 		}
 		
 		public override Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		public override String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

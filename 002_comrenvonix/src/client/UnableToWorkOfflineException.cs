@@ -19,8 +19,7 @@ namespace com.renvonix.client
 		public override Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 	}
 }

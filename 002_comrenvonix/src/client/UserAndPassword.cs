@@ -59,8 +59,7 @@ namespace com.renvonix.client
 		
 		public override int GetHashCode()
 		{
-			int result = user.GetHashCode();
-			return result;
+			return user.GetHashCode();
 		}
 		
 		public String toRegistryString()
@@ -74,21 +73,18 @@ namespace com.renvonix.client
 			{
 			}
 			
-			String result = user.ToString() + encryptedPasswordSubstr;
-			return result;
+			return user.ToString() + encryptedPasswordSubstr;
 		}
 		
 		public override String ToString()
 		{
-			String result = user.ToString();
-			return result;
+			return user.ToString();
 		}
 
 		public  Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 	}
 }
