@@ -31,50 +31,42 @@ namespace com.renvonix.collaboration.client
 		
 		public virtual bool getAlertOnBatonPass()
 		{
-			bool result = this.alertOnBatonPass;
-			return result;
+			return this.alertOnBatonPass;
 		}
 		
 		public virtual bool getAlertOnBatonRequest()
 		{
-			bool result = this.alertOnBatonRequest;
-			return result;
+			return this.alertOnBatonRequest;
 		}
 		
 		public virtual bool getBeepAlert()
 		{
-			bool result = this.beepAlert;
-			return result;
+			return this.beepAlert;
 		}
 		
 		public virtual bool getCacheData()
 		{
-			bool result = this.cacheData;
-			return result;
+			return this.cacheData;
 		}
 		
 		public virtual bool getPopupDialogAlert()
 		{
-			bool result = this.dialogAlert;
-			return result;
+			return this.dialogAlert;
 		}
 		
 		public virtual bool getTaskTrayAlert()
 		{
-			bool result = this.trayAlert;
-			return result;
+			return this.trayAlert;
 		}
 		
 		public virtual bool getPublishUser()
 		{
-			bool result = this.publishUser;
-			return result;
+			return this.publishUser;
 		}
 		
 		public override bool hasChanged()
 		{
-			bool result = this.dirty;
-			return result;
+			return this.dirty;
 		}
 		
 		public virtual void  setAlertOnBatonPass(bool value)
