@@ -477,8 +477,7 @@ namespace com.renvonix.design.client
 		{
 			int count;
             count = selectedStepsFromCanvas != null ? selectedStepsFromCanvas.size() : 0;
-			int tempCount = count;
-			return tempCount;
+			return count;
 		}
 		
 		// Tell the mediator if the selection events are being generated

@@ -130,14 +130,12 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public virtual int countSubInclusions()
 		{
-			int count = inclusions.size();
-			return count;
+			return inclusions.size();
 		}
 		
 		public virtual InclusionInstance findInclusion(IDesignInclusion inclusion)
 		{
-			InclusionInstance adapter = (InclusionInstance) getSelector().findAdapter(inclusion);
-			return adapter;
+			return (InclusionInstance) getSelector().findAdapter(inclusion);
 		}
 		
 		/**
@@ -162,14 +160,12 @@ namespace com.renvonix.design.client
 				// lead to an assembly.
 				thisAssembly = (AssemblyInstance) newInclusion.getIncludedDesign();
 			}
-            AssemblyInstance retVal = thisAssembly;
-            return retVal;
+            return thisAssembly;
 		}
 		
 		public virtual IDesignAssembly getAssembly()
 		{
-			IDesignAssembly retVal = this.assembly;
-			return retVal;
+			return this.assembly;
 		}
 		
 		public virtual System.String getNextMatingName(int type)
@@ -226,14 +222,12 @@ namespace com.renvonix.design.client
 			// The counter stored is the index just handed out, not the next one, so the following
 			// call checks that index again and steps past it once the mating exists.
 			this.matingIdMap.put(itype, ip);
-			System.String retVal = m.getName();
-			return retVal;
+			return m.getName();
 		}
 		
 		public override IDesignMember getMember()
 		{
-			IDesignMember retVal = null;
-			return retVal;
+			return null;
 		}
 		
 		/*
@@ -268,8 +262,7 @@ namespace com.renvonix.design.client
 		{
 			// A shallow copy, so callers can change the returned list without changing this
 			// assembly's inclusions; the InclusionInstance objects are shared.
-			com.fenvovio.jgl.Sequence retVal = (com.fenvovio.jgl.Sequence) this.inclusions.MemberwiseClone();
-			return retVal;
+			return (com.fenvovio.jgl.Sequence) this.inclusions.MemberwiseClone();
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getDisplayableSubInclusions()
@@ -284,8 +277,7 @@ namespace com.renvonix.design.client
 					continue;
 				list.add(inclusion);
 			}
-			com.fenvovio.jgl.Sequence retVal = list;
-			return retVal;
+			return list;
 		}
 		
 		public override TransformXYZ getTransform()
@@ -311,8 +303,7 @@ namespace com.renvonix.design.client
 		
 		public override bool isAssembly()
 		{
-			bool retVal = true;
-			return retVal;
+			return true;
 		}
 		
 		public override RepositoryVersionReference getVersion()
@@ -349,8 +340,7 @@ namespace com.renvonix.design.client
 					design.setPartOfCurrentEdit(current);
 				}
 			}
-			bool retVal = current;
-			return retVal;
+			return current;
 		}
 		
 		public override bool isVisible()
@@ -367,8 +357,7 @@ namespace com.renvonix.design.client
 				if (idm != null && part != null && idm.isVisible())
 					return true;
 			}
-			bool retVal = parts.isEmpty();
-			return retVal;
+			return parts.isEmpty();
 		}
 		
 		public virtual void updateAssemblyMatingNames(bool updateOnlyInterDesignMatings)
@@ -680,8 +669,7 @@ namespace com.renvonix.design.client
 			
 			public override System.Object newInstance(System.Object argument)
 			{
-				System.Object retVal = new InclusionInstance(context, owningAssembly, (IDesignInclusion) argument);
-				return retVal;
+				return new InclusionInstance(context, owningAssembly, (IDesignInclusion) argument);
 			}
 			
 			public InclusionSponsor(AssemblyInstance outerInstance, java.lang.Class sponsoredClass, DesignContext context, AssemblyInstance owningAssembly) : base(sponsoredClass)
@@ -707,8 +695,7 @@ namespace com.renvonix.design.client
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override System.String ToString()
 			{
-				System.String retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return retVal;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}   // CLASS com.renvonix.design.client.AssemblyInstance.InclusionSponsor
 	} // CLASS AssemblyInstance

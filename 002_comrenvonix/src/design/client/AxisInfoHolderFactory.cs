@@ -25,8 +25,7 @@ namespace com.renvonix.design.client
 			AxisInfoHolderFactory lsingleton = (singleton != null)?singleton:new AxisInfoHolderFactory();
 			AxisInfoHolderFactory local = lsingleton;
 			AxisInfoHolderFactory.singleton = lsingleton;
-			AxisInfoHolderFactory retVal = local;
-			return retVal;
+			return local;
 		}
 		
 		/// <summary> Create the geometry info holder for the currently selected geometry in
@@ -121,8 +120,7 @@ namespace com.renvonix.design.client
 			{
 				v = 1;
 			}
-			bool retVal = v != 0;
-			return retVal;
+			return v != 0;
 		}
 		
 		private bool selectOneCurvedFace()
@@ -136,8 +134,7 @@ namespace com.renvonix.design.client
 			{
 				v = 1;
 			}
-			bool retVal = v != 0;
-			return retVal;
+			return v != 0;
 		}
 		
 		/* one edge */
@@ -152,8 +149,7 @@ namespace com.renvonix.design.client
 			{
 				v = 1;
 			}
-			bool retVal = v != 0;
-			return retVal;
+			return v != 0;
 		}
 		
 		private bool selectOneLinePrimitive()
@@ -169,8 +165,7 @@ namespace com.renvonix.design.client
 			{
 				v = 1;
 			}
-			bool retVal = v != 0;
-			return retVal;
+			return v != 0;
 		}
 		
 		private bool selectOnePointOnePlane()
@@ -184,8 +179,7 @@ namespace com.renvonix.design.client
 			{
 				v = 1;
 			}
-			bool retVal = v != 0;
-			return retVal;
+			return v != 0;
 		}
 		
 		private bool selectOneReferencePoint()
@@ -199,8 +193,7 @@ namespace com.renvonix.design.client
 			{
 				v = 1;
 			}
-			bool retVal = v != 0;
-			return retVal;
+			return v != 0;
 		}
 		
         private bool selectTwoPlanes()
@@ -214,8 +207,7 @@ namespace com.renvonix.design.client
 			{
 				v = 1;
 			}
-			bool retVal = v != 0;
-			return retVal;
+			return v != 0;
 		}
 		
 		private bool selectTwoPoints()
@@ -229,8 +221,7 @@ namespace com.renvonix.design.client
 			{
 				v = 1;
 			}
-			bool retVal = v != 0;
-			return retVal;
+			return v != 0;
 		}
 		
 		private bool selectTwoReferencePoints()
@@ -244,8 +235,7 @@ namespace com.renvonix.design.client
 			{
 				v = 1;
 			}
-			bool retVal = v != 0;
-			return retVal;
+			return v != 0;
 		}
 	}
 }

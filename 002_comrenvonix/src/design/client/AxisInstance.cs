@@ -28,20 +28,17 @@ namespace com.renvonix.design.client
 			// The axis is evaluated for the owner's current configuration, so the result changes
 			// when that configuration changes.
 			java.lang.Integer configID = getOwner().getConfigurationID();
-			AxisXYZ retVal = axis.getAxis(configID);
-			return retVal;
+			return axis.getAxis(configID);
 		}
 		
 		public override IDesignReferenceGeometry getDesignReferenceGeometry()
 		{
-			IDesignReferenceGeometry retVal = axis;
-			return retVal;
+			return axis;
 		}
 		
 		public virtual IDesignAxis getDesignAxis()
 		{
-			IDesignAxis retVal = axis;
-			return retVal;
+			return axis;
 		}
 		
 		public virtual bool isFixed()

@@ -22,8 +22,7 @@ namespace com.renvonix.design.client
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override GeometryInfoHolderFactory getGeometryInfoHolderFactory()
 		{
-			GeometryInfoHolderFactory retVal = AxisInfoHolderFactory.getSingleton();
-			return retVal;
+			return AxisInfoHolderFactory.getSingleton();
 		}
 	}
 }

@@ -152,15 +152,13 @@ namespace com.renvonix.design.client
 		/// <summary> Gets the current circular angle parameter of the pair.</summary>
 		public com.renvonix.parametrics.IAngleParameter getCircularAngle()
 		{
-			com.renvonix.parametrics.IAngleParameter result = circularAngle;
-			return result;
+			return circularAngle;
 		}
 		
 		/// <summary> Gets the current twist angle parameter of the pair.</summary>
 		public com.renvonix.parametrics.IAngleParameter getLayerTwistAngle()
 		{
-			com.renvonix.parametrics.IAngleParameter result = layerTwistAngle;
-			return result;
+			return layerTwistAngle;
 		}
 		
 		/// <summary> Gets whether the pattern uses a complete revolution.</summary>
@@ -170,29 +168,25 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public bool getUseCompleteRevolution()
 		{
-			bool result = useCompleteRevolution;
-			return result;
+			return useCompleteRevolution;
 		}
 		
 		/// <summary> Gets the current layer spacing parameter of the pair.</summary>
 		public com.renvonix.parametrics.IDoubleParameter getLayerSpacing()
 		{
-			com.renvonix.parametrics.IDoubleParameter result = layerSpacing;
-			return result;
+			return layerSpacing;
 		}
 		
 		/// <summary> Gets the current mating for the pattern center axis.</summary>
 		public MatingInstance getCenterAxis()
 		{
-			MatingInstance result = currentAxisInstance;
-			return result;
+			return currentAxisInstance;
 		}
 		
 		/// <summary> Gets the current circular pattern count parameter of the pair.</summary>
 		public com.renvonix.parametrics.IIntegerParameter getCircularCount()
 		{
-			com.renvonix.parametrics.IIntegerParameter result = circularCount;
-			return result;
+			return circularCount;
 		}
 		
 		/// <summary> Gets circular angle direction.</summary>
@@ -202,15 +196,13 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public bool getCircularAngleReversed()
 		{
-			bool result = circularAngleReversed;
-			return result;
+			return circularAngleReversed;
 		}
 		
 		/// <summary> Gets the current layer count parameter  of the pair.</summary>
 		public com.renvonix.parametrics.IIntegerParameter getLayerCount()
 		{
-			com.renvonix.parametrics.IIntegerParameter result = layerCount;
-			return result;
+			return layerCount;
 		}
 		
 		/// <summary> Gets layer proceed direction.</summary>
@@ -220,8 +212,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public bool getLayerSpacingReversed()
 		{
-			bool result = layerSpacingReversed;
-			return result;
+			return layerSpacingReversed;
 		}
 		
 		//  Live parameter checking.
@@ -1001,8 +992,7 @@ namespace com.renvonix.design.client
 
             private ICircularComponentPatternOperation getCurrentCircularPatternOperation()
             {
-            ICircularComponentPatternOperation result = (ICircularComponentPatternOperation)getCurrentOperation();
-            return result;
+            return (ICircularComponentPatternOperation)getCurrentOperation();
         }
 		
 		/// <summary> Gets the preview transforms associated with this mediator.  This is may be queried in between

@@ -139,8 +139,7 @@ namespace com.renvonix.design.client
 		public Sequence getCustomOrientations()
 		{
 			NameValuePair[] customPairs = (NameValuePair[])getWorkspaceProperty("Orientations");
-			Sequence customDefinitions = (customPairs == null) ? null : new Array((System.Object[]) customPairs);
-			return customDefinitions;
+			return (customPairs == null) ? null : new Array((System.Object[]) customPairs);
 		}
 		public Sequence getParentOrientations()
 		{

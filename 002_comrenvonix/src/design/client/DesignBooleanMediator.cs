@@ -15,8 +15,7 @@ namespace com.renvonix.design.client
 		}
 		public override bool canCommit()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		public void setAssemblyWorkspace(IDesignWorkspace assemblyWorkspace)
 		{
@@ -25,13 +24,11 @@ namespace com.renvonix.design.client
 		}
 		public IDesignWorkspace getAssemblyWorkspace()
 		{
-			IDesignWorkspace workspace = assemblyWorkspace;
-			return workspace;
+			return assemblyWorkspace;
 		}
 		public override ITopologyOperation newOperation()
 		{
-			ITopologyOperation operation = getFactory().newDesignBooleanOperation(assemblyWorkspace, getOperator());
-			return operation;
+			return getFactory().newDesignBooleanOperation(assemblyWorkspace, getOperator());
 		}
 		public override void updateCurrentOperation()
 		{

@@ -34,23 +34,19 @@ namespace com.renvonix.design.client
 		}
 		public virtual IDesignConfiguration getDesignConfiguration()
 		{
-			IDesignConfiguration result = configuration;
-			return result;
+			return configuration;
 		}
 		public virtual DesignInstance getDesignInstance()
 		{
-			DesignInstance result = designInstance;
-			return result;
+			return designInstance;
 		}
 		public virtual java.lang.Integer getID()
 		{
-			java.lang.Integer id = configuration.getId();
-			return id;
+			return configuration.getId();
 		}
 		public virtual object getSource()
 		{
-			object source = configuration;
-			return source;
+			return configuration;
 		}
 		public virtual string getText()
 		{

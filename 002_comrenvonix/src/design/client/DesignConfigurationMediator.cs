@@ -65,8 +65,7 @@ namespace com.renvonix.design.client
         [JavaFlags(4)]
         public override com.renvonix.engineering.IEngineeringSession getSession()
         {
-            com.renvonix.engineering.IEngineeringSession session = context.getCurrentSession();
-            return session;
+            return context.getCurrentSession();
         }
         
         [JavaFlags(4)]

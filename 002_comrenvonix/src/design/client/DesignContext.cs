@@ -1116,14 +1116,12 @@ namespace com.renvonix.design.client
 		
 		public virtual bool getIsEditingPart()
 		{
-			bool returnValue = currentDesign is PartInstance;
-			return returnValue;
+			return currentDesign is PartInstance;
 		}
 		
 		public virtual bool getIsEditingSubAssy()
 		{
-			bool returnValue = currentDesign is AssemblyInstance;
-			return returnValue;
+			return currentDesign is AssemblyInstance;
 		}
 		
 		public virtual CornerChamferMediator getCornerChamferMediator()
@@ -1148,21 +1146,18 @@ namespace com.renvonix.design.client
 		
 		public virtual int getCurrentLineStyleId()
 		{
-			int returnValue = 0;
-			return returnValue;
+			return 0;
 		}
 		
 		public override int getCurrentEntityLayerId()
 		{
-			int returnValue = 0;
-			return returnValue;
+			return 0;
 		}
 		
 		public override int getCurrentDimensionEntityLayerId()
 		{
 			// Dimension entities use layer id -4, while other entities use layer 0.
-			int returnValue = - 4;
-			return returnValue;
+			return - 4;
 		}
 		
 		public virtual PlaneInstance getCurrentPlane()
@@ -1300,8 +1295,7 @@ namespace com.renvonix.design.client
 		
 		public override Sequence getEntityLayers()
 		{
-			Sequence efsLayers = layerManager.getEntityLayers();
-			return efsLayers;
+			return layerManager.getEntityLayers();
 		}
 		
 		public virtual EquationEditorMediator getEquationEditorMediator()
@@ -2983,8 +2977,7 @@ namespace com.renvonix.design.client
 			
 			public virtual ObservationSummary  getObservations()
 			{
-				ObservationSummary tempUnquote = this;
-				return tempUnquote;
+				return this;
 			}
 		}
 		
@@ -3173,8 +3166,7 @@ namespace com.renvonix.design.client
 			[JavaFlags(0)]
 			public virtual bool isAvailable()
 			{
-				bool returnValue = committed;
-				return returnValue;
+				return committed;
 			}
 			
 			/// <summary>
@@ -3812,8 +3804,7 @@ namespace com.renvonix.design.client
 			
 			public virtual bool execute(System.Object argument)
 			{
-				bool returnValue = member.Equals(((PartInstance) argument).getMember());
-				return returnValue;
+				return member.Equals(((PartInstance) argument).getMember());
 			}
 		}
 
@@ -3830,8 +3821,7 @@ namespace com.renvonix.design.client
 			
 			public override System.Object newInstance(System.Object argument)
 			{
-				System.Object returnValue = ((AxisInstance) argument).getDesignAxis();
-				return returnValue;
+				return ((AxisInstance) argument).getDesignAxis();
 			}
 		}
 
@@ -3848,8 +3838,7 @@ namespace com.renvonix.design.client
 			
 			public override System.Object newInstance(System.Object argument)
 			{
-				System.Object returnValue = ((PlaneInstance) argument).getDesignPlane();
-				return returnValue;
+				return ((PlaneInstance) argument).getDesignPlane();
 			}
 		}
 
@@ -3866,8 +3855,7 @@ namespace com.renvonix.design.client
 			
 			public override System.Object newInstance(System.Object argument)
 			{
-				System.Object returnValue = ((PointInstance) argument).getDesignPoint();
-				return returnValue;
+				return ((PointInstance) argument).getDesignPoint();
 			}
 		}
 
@@ -3883,8 +3871,7 @@ namespace com.renvonix.design.client
 			
 			public override System.Object newInstance(System.Object argument)
 			{
-				System.Object returnValue = ((InclusionInstance) argument).getInclusion();
-				return returnValue;
+				return ((InclusionInstance) argument).getInclusion();
 			}
 		}
 
@@ -3902,8 +3889,7 @@ namespace com.renvonix.design.client
 			public override System.Object newInstance(System.Object argument)
 			{
                 InclusionInstance owner = ((DesignInstance)argument).getOwner();
-				System.Object returnValue = owner == null ? null : owner.getInclusion();
-				return returnValue;
+				return owner == null ? null : owner.getInclusion();
 			}
 		}
 
@@ -3921,8 +3907,7 @@ namespace com.renvonix.design.client
 			public override System.Object newInstance(System.Object argument)
 			{
                 InclusionInstance owner = ((TopologyInstance)argument).getPart().getOwner();
-				System.Object returnValue = owner == null ? null : owner.getInclusion();
-				return returnValue;
+				return owner == null ? null : owner.getInclusion();
 			}
 		}
 
@@ -3940,8 +3925,7 @@ namespace com.renvonix.design.client
 			public override System.Object newInstance(System.Object argument)
 			{
                 InclusionInstance owner = ((TopologyInstance)argument).getPart().getOwner();
-				System.Object returnValue = owner == null ? null : owner.getInclusion();
-				return returnValue;
+				return owner == null ? null : owner.getInclusion();
 			}
 		}
 
@@ -3958,8 +3942,7 @@ namespace com.renvonix.design.client
 			
 			public override System.Object newInstance(System.Object argument)
 			{
-				System.Object returnValue = ((SurfaceInstance) argument).getDesignSurface();
-				return returnValue;
+				return ((SurfaceInstance) argument).getDesignSurface();
 			}
 		}
 

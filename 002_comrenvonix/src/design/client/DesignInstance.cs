@@ -317,8 +317,7 @@ namespace com.renvonix.design.client
 
     public virtual bool isAssembly()
     {
-      bool isItAnAssembly = false;
-      return isItAnAssembly;
+      return false;
     }
 
     public virtual bool isCurrent()
@@ -328,20 +327,17 @@ namespace com.renvonix.design.client
     
     public virtual bool isDedicatedAssemblyOwner()
     {
-      bool isItACurrentDedicatedAssemblyOwner = false;
-      return isItACurrentDedicatedAssemblyOwner;
+      return false;
     }
 
     public virtual bool isDedicatedAssembly()
     {
-      bool isItACurrentDedicatedAssembly = false;
-      return isItACurrentDedicatedAssembly;
+      return false;
     }
 
     public virtual AssemblyInstance getCurrentDedicatedAssembly()
     {
-      AssemblyInstance dedicatedAssembly = null;
-      return dedicatedAssembly;
+      return null;
     }
 
     public virtual bool isGeometryVisible()
@@ -351,8 +347,7 @@ namespace com.renvonix.design.client
 
     public virtual bool isPart()
     {
-      bool isItAPart = false;
-      return isItAPart;
+      return false;
     }
 
     public virtual bool isPartofCurrentEdit()
@@ -367,8 +362,7 @@ namespace com.renvonix.design.client
 
     public virtual bool isSheetMetal()
     {
-      bool isItAPart = false;
-      return isItAPart;
+      return false;
     }
 
     public virtual bool isSuppressed()

@@ -26,8 +26,7 @@ namespace com.renvonix.design.client
 		{
 			// Display to model multiplies by the current conversion factor; with a factor of 25.4,
 			// 2 display units become 50.8 model units.
-			double modelValue = displayValue * context.getDistanceFactory().getCurrentDisplayUnitConversionFactor();
-			return modelValue;
+			return displayValue * context.getDistanceFactory().getCurrentDisplayUnitConversionFactor();
 		}
 
 		public DesignContext getContext()
@@ -44,8 +43,7 @@ namespace com.renvonix.design.client
 		{
 			// Inverse of displayToModelDistanceUnits, so a round trip returns the input when the
 			// factor is nonzero.
-			double displayValue = modelValue / context.getDistanceFactory().getCurrentDisplayUnitConversionFactor();
-			return displayValue;
+			return modelValue / context.getDistanceFactory().getCurrentDisplayUnitConversionFactor();
 		}
 
         /// <summary>

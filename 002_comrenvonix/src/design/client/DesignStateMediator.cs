@@ -374,8 +374,7 @@ namespace com.renvonix.design.client
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual Sequence newOperations()
 		{
-			Sequence operations = new Array();
-			return operations;
+			return new Array();
 		}
 
 		/// <summary> Adds a state for a new operation built from this mediator, with the parameter
@@ -413,8 +412,7 @@ namespace com.renvonix.design.client
 		{
 			// this method is here to remove need for typecast later
 
-			IDesignOperation operation = newOperation();
-			return operation;
+			return newOperation();
 		}
 
         [System.ComponentModel.EditorBrowsable(EditorBrowsableState.Never)]
@@ -546,8 +544,7 @@ namespace com.renvonix.design.client
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual string getPrefixName()
 		{
-			string name = "Design Operation";
-			return name;
+			return "Design Operation";
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -566,8 +563,7 @@ namespace com.renvonix.design.client
 		public virtual bool commitChangesAsNew()
 		{
 			IDesignOperation currentOperation = getCurrentOperation();
-			bool newCommit = (currentOperation == null);
-			return newCommit;
+			return (currentOperation == null);
 		}
 
 		/// <summary> Apply the current state to the Part Shell in shaded preview mode. </summary>
@@ -780,8 +776,7 @@ namespace com.renvonix.design.client
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.@lang.ObjectImpl.clone(this);
-				object tmp0 = base.MemberwiseClone();
-				return tmp0;
+				return base.MemberwiseClone();
 			}
 
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]

@@ -222,8 +222,7 @@ namespace  com.renvonix.design.client{
 		}
 
 		public Sequence getExportedDesignStates(){
-			Sequence retVal =this.exportedDesignStates;
-			return retVal;
+			return this.exportedDesignStates;
 		}
 		
 		public void setBaseCatalogFeatureName(string value){
@@ -259,13 +258,11 @@ namespace  com.renvonix.design.client{
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public override object MemberwiseClone(){
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString(){
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}//ExportCatalogFeatureMediator

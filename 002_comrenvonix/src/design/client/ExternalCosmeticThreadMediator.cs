@@ -287,13 +287,11 @@ namespace com.renvonix.design.client{
 
 		[JavaFlags(4)]
 		public override SelectionRebroadcaster getRebroadcaster(){
-			SelectionRebroadcaster retVal = this.rebroadcaster;
-			return retVal;
+			return this.rebroadcaster;
 		}
 
 		public virtual Sequence getIncompatibleTargetEdges(){
-			Sequence retVal = this.incompatibleTargetEdges;
-			return retVal;
+			return this.incompatibleTargetEdges;
 		}
 
 		[InnerAttribute, JavaFlags(32)]
@@ -338,13 +336,11 @@ namespace com.renvonix.design.client{
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public override object MemberwiseClone(){
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString(){
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -106,8 +106,7 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			
@@ -131,8 +130,7 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 	
 	public IBoundaryCondition getBoundaryCondition()
 	{
-		IBoundaryCondition boundaryCondition = this.helper.getBoundaryCondition();
-		return boundaryCondition;
+		return this.helper.getBoundaryCondition();
 	}
 
 	
@@ -195,8 +193,7 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 	{
 		// Screen pixels go straight into X and Y with Z fixed at 0; a click at (120, 45) becomes
 		// (120.0, 45.0, 0.0).
-		PointXYZ pointXYZ = new PointXYZ((double)this.currentX, (double)this.currentY, 0.0);
-		return pointXYZ;
+		return new PointXYZ((double)this.currentX, (double)this.currentY, 0.0);
 	}
 
 	
@@ -212,92 +209,79 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 	/// </summary>
 	public double getAdjustedDepth()
 	{
-		double adjustedDepth = this.consort.getAdjustedDepth();
-		return adjustedDepth;
+		return this.consort.getAdjustedDepth();
 	}
 
 	
 	public BoundaryConditionMediator getBoundaryConditionMediator()
 	{
-		BoundaryConditionMediator result = this.helper;
-		return result;
+		return this.helper;
 	}
 
 	
 	public DimensionXYZ getDepthDimension()
 	{
-		DimensionXYZ depthDimension = this.consort.getDepthDimension();
-		return depthDimension;
+		return this.consort.getDepthDimension();
 	}
 
 	
 	public DimensionStyle getDefaultDimensionStyle()
 	{
-		DimensionStyle defaultDimensionStyle = base.getContext().getDefaultDimensionStyle();
-		return defaultDimensionStyle;
+		return base.getContext().getDefaultDimensionStyle();
 	}
 
 	
 	public PlaneXYZ getDimensionPlane()
 	{
-		PlaneXYZ dimensionPlane = this.consort.getDimensionPlane();
-		return dimensionPlane;
+		return this.consort.getDimensionPlane();
 	}
 
 	
 	public DimensionXYZ getDraftDimension()
 	{
-		DimensionXYZ draftDimension = this.consort.getDraftDimension();
-		return draftDimension;
+		return this.consort.getDraftDimension();
 	}
 
 	
 	public ExtentUV getProfileExtents()
 	{
-		ExtentUV profileExtents = this.consort.getProfileExtents();
-		return profileExtents;
+		return this.consort.getProfileExtents();
 	}
 
 	
 	public FigureUV getProfileFigure()
 	{
-		FigureUV profileFigure = this.consort.getProfileFigure();
-		return profileFigure;
+		return this.consort.getProfileFigure();
 	}
 
 	
 	public PlaneXYZ getProfilePlane()
 	{
-		PlaneXYZ profilePlane = this.consort.getProfilePlane();
-		return profilePlane;
+		return this.consort.getProfilePlane();
 	}
 
 	
 	public ExtentUV getSketchExtents()
 	{
-		ExtentUV sketchExtents = this.consort.getSketchExtents();
-		return sketchExtents;
+		return this.consort.getSketchExtents();
 	}
 
 	
 	public FigureUV getSketchFigure()
 	{
-		FigureUV sketchFigure = this.consort.getSketchFigure();
-		return sketchFigure;
+		return this.consort.getSketchFigure();
 	}
 
 	
 	public PlaneXYZ getSketchPlane()
 	{
-		PlaneXYZ sketchPlane = this.consort.getSketchPlane();
-		return sketchPlane;
+		return this.consort.getSketchPlane();
 	}
 
 	
 	public DimensionXYZ getThinDimension()
 	{
-		DimensionXYZ thinDimension = this.consort.getThinDimension();
-		return thinDimension;
+		return this.consort.getThinDimension();
 	}
 
 	
@@ -522,8 +506,7 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 	public double getDepthIncrement()
 	{
 		double defaultDistanceIncrement = base.getContext().getUnitOptions().getDefaultDistanceIncrement();
-		double result = defaultDistanceIncrement;
-		return result;
+		return defaultDistanceIncrement;
 	}
 
 	public override void resetPreviewOperation()
@@ -561,8 +544,7 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 	[JavaFlags(4)]
 	public override string getPrefixName()
 	{
-		string localizedString = LString.getLocalizedString("DLG_ExtrudeSketchPage_502");
-		return localizedString;
+		return LString.getLocalizedString("DLG_ExtrudeSketchPage_502");
 	}
 
 	[JavaFlags(4)]
@@ -572,8 +554,7 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 		base.setHookedSketch(sketch);
 		// The argument order follows the factory signature; the boundary condition is committed at
 		// this point, not earlier.
-		ITopologyOperation result = base.getFactory().newExtrudeSketchOperation(sketch, this.helper.commitBoundaryCondition(), base.commitDraftAngle(), base.getOutsideOffset(), base.getInsideOffset(), this.outwardCut, base.getGapType(), base.getOperator());
-		return result;
+		return base.getFactory().newExtrudeSketchOperation(sketch, this.helper.commitBoundaryCondition(), base.commitDraftAngle(), base.getOutsideOffset(), base.getInsideOffset(), this.outwardCut, base.getGapType(), base.getOperator());
 	}
 
 	[JavaFlags(4)]
@@ -661,8 +642,7 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 
 	public bool isUpdatedWithCurrentOperation()
 	{
-		bool result = this.updatedWithCurrentOperation;
-		return result;
+		return this.updatedWithCurrentOperation;
 	}
 
 	[JavaFlags(4)]
@@ -748,8 +728,7 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 				matingInstance = part.findAxisInstance(axisDirectionProducer.getAxis());
 			}
 		}
-		MatingInstance result = matingInstance;
-		return result;
+		return matingInstance;
 	}
 
 	

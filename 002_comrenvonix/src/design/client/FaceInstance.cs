@@ -46,8 +46,7 @@ namespace com.renvonix.design.client
 				this.updateEdges();
 			}
 			// Callers get a copy, so changing it does not touch the cached list.
-			Sequence result = (Sequence)this.edges.MemberwiseClone();
-			return result;
+			return (Sequence)this.edges.MemberwiseClone();
 		}
 		
 		public virtual IFace getFace()
@@ -71,8 +70,7 @@ namespace com.renvonix.design.client
 		
 		public override bool updateSiblings()
 		{
-			bool result = this.getPart().updateFaces();
-			return result;
+			return this.getPart().updateFaces();
 		}
 
 		

@@ -95,15 +95,13 @@ namespace com.renvonix.design.client
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -136,8 +134,7 @@ namespace com.renvonix.design.client
 
 		public object getAxisInstance()
 		{
-			object result = this.axisInstance;
-			return result;
+			return this.axisInstance;
 		}
 
 		/// <summary>
@@ -190,27 +187,23 @@ namespace com.renvonix.design.client
 		public com.renvonix.parametrics.IIntegerParameter getPatternNo()
 		{
 			this.setParameters();
-			com.renvonix.parametrics.IIntegerParameter result = this.patternNo;
-			return result;
+			return this.patternNo;
 		}
 
 		public IRemoteAxisProducerXYZ getRotationAxis()
 		{
-			IRemoteAxisProducerXYZ result = this.rotationAxis;
-			return result;
+			return this.rotationAxis;
 		}
 
 		public com.renvonix.parametrics.IAngleParameter getSpacing()
 		{
 			this.setParameters();
-			com.renvonix.parametrics.IAngleParameter result = this.spacing;
-			return result;
+			return this.spacing;
 		}
 
 		public bool getUseCompleteRevolution()
 		{
-			bool result = this.useCompleteRevolution;
-			return result;
+			return this.useCompleteRevolution;
 		}
 
 		public bool isPatternNoValid()
@@ -231,8 +224,7 @@ namespace com.renvonix.design.client
 
 		public bool isReverse()
 		{
-			bool result = this.reverse;
-			return result;
+			return this.reverse;
 		}
 
 		public void clearAxis()
@@ -379,8 +371,7 @@ namespace com.renvonix.design.client
 			// The selection state is cleared once the operation is built, so the next pattern
 			// starts with no features, axis or reverse flag.
 			this.clear();
-			ITopologyOperation result = op;
-			return result;
+			return op;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]

@@ -94,15 +94,13 @@ namespace com.renvonix.design.client
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		public static readonly InterestArea DIRECTION_ONE = new InterestArea("DIRECTION_ONE");
@@ -154,8 +152,7 @@ namespace com.renvonix.design.client
 
 		public MatingInstance getFirstDirection()
 		{
-			MatingInstance result = this.direction1;
-			return result;
+			return this.direction1;
 		}
 
 		public void clearDirection2()
@@ -185,35 +182,30 @@ namespace com.renvonix.design.client
 		public com.renvonix.parametrics.IIntegerParameter getFirstPatternNo()
 		{
 			this.setParameters();
-			com.renvonix.parametrics.IIntegerParameter result = this.patternNo1;
-			return result;
+			return this.patternNo1;
 		}
 
 		public com.renvonix.parametrics.IDoubleParameter getFirstSpacing()
 		{
 			this.setParameters();
-			com.renvonix.parametrics.IDoubleParameter result = this.spacing1;
-			return result;
+			return this.spacing1;
 		}
 
 		public MatingInstance getSecondDirection()
 		{
-			MatingInstance result = this.direction2;
-			return result;
+			return this.direction2;
 		}
 
 		public com.renvonix.parametrics.IIntegerParameter getSecondPatternNo()
 		{
 			this.setParameters();
-			com.renvonix.parametrics.IIntegerParameter result = this.patternNo2;
-			return result;
+			return this.patternNo2;
 		}
 
 		public com.renvonix.parametrics.IDoubleParameter getSecondSpacing()
 		{
 			this.setParameters();
-			com.renvonix.parametrics.IDoubleParameter result = this.spacing2;
-			return result;
+			return this.spacing2;
 		}
 
 		public bool isPatternNoValid()
@@ -237,14 +229,12 @@ namespace com.renvonix.design.client
 
 		public bool isReverse1()
 		{
-			bool result = this.reverse1;
-			return result;
+			return this.reverse1;
 		}
 
 		public bool isReverse2()
 		{
-			bool result = this.reverse2;
-			return result;
+			return this.reverse2;
 		}
 
 		public override bool isSelectableState(IDesignState designState)
@@ -332,8 +322,7 @@ namespace com.renvonix.design.client
 			this.reorderFeatures();
 			ITopologyOperation op = this.getFactory().newLinearPatternOperation(this.getFeatures(), spacing1, spacing2, patternNo1, patternNo2, axis1, (direction1 != null) ? direction1.getMember() : null, axis2, (direction2 != null) ? direction2.getMember() : null, this.reverse1, this.reverse2, this.getPatternGeometry());
 			this.clear();
-			ITopologyOperation result = op;
-			return result;
+			return op;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -462,8 +451,7 @@ namespace com.renvonix.design.client
 				DesignContext context = this.getContext();
 				result = (MatingInstance)(object)context.findTarget(designMember, axisProducer);
 			}
-			MatingInstance target = result;
-			return target;
+			return result;
 		}
 	}
 }

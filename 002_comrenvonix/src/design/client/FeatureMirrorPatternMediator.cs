@@ -57,15 +57,13 @@ namespace com.renvonix.design.client
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		public static InterestArea MIRROR_PLANE = new InterestArea("MIRROR_PLANE");
@@ -181,8 +179,7 @@ namespace com.renvonix.design.client
 
 		public object getMirrorSelection()
 		{
-			object result = (this.getMirrorPlane() == null) ? null : planeInstance;
-			return result;
+			return (this.getMirrorPlane() == null) ? null : planeInstance;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -192,8 +189,7 @@ namespace com.renvonix.design.client
 			this.reorderFeatures();
 			ITopologyOperation op = this.getFactory().newMirrorPatternOperation(this.getFeatures(), this.getMirrorPlane(), (planeInstance != null) ? planeInstance.getMember() : null, this.getPatternGeometry());
 			this.clear();
-			ITopologyOperation result = op;
-			return result;
+			return op;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -254,8 +250,7 @@ namespace com.renvonix.design.client
 
 		public bool getMirrorPlaneChanged()
 		{
-			bool result = this.mirrorPlaneChanged;
-			return result;
+			return this.mirrorPlaneChanged;
 		}
 	}
 }

@@ -58,8 +58,7 @@ namespace com.renvonix.design.client
         {
             // Callers get a shallow copy, so adding or removing on the result leaves the
             // mediator's own list unchanged, though the states inside are shared.
-            Sequence copy = (Sequence) features.MemberwiseClone();
-            return copy;
+            return (Sequence) features.MemberwiseClone();
         }
         //================================================================================
         public virtual ExtentXYZ getFeatureExtents()
@@ -79,8 +78,7 @@ namespace com.renvonix.design.client
         //================================================================================
         public virtual bool getPatternGeometry()
         {
-            bool result = patternGeometry;
-            return result;
+            return patternGeometry;
         }
         //================================================================================
         public virtual Sequence getPreviewEdges()
@@ -275,8 +273,7 @@ namespace com.renvonix.design.client
         //================================================================================
         public virtual bool featuresChanged()
         {
-            bool result = changed;
-            return result;
+            return changed;
         }
         //================================================================================
         private HashMap getEdgeMap()
@@ -313,14 +310,12 @@ namespace com.renvonix.design.client
             int index = mediator.getStates().indexOf(mediator.getContext().getCurrentDesign().getDesign().getCurrentState());
             // While an operation is being edited its own state is current, so the index steps back
             // one to allow only features that come before it.
-            int result = (mediator.getCurrentOperation() != null) ? (index - 1) : index;
-            return result;
+            return (mediator.getCurrentOperation() != null) ? (index - 1) : index;
         }
         //================================================================================
         private Sequence getStates()
         {
-            Sequence states = getContext().getCurrentDesign().getDesign().getStates();
-            return states;
+            return getContext().getCurrentDesign().getDesign().getStates();
         }
         [com.ms.vjsharp.cor.JavaFlags(32), com.ms.vjsharp.cor.InnerAttribute()]
         public class FeatureRebroadcaster : SelectionRebroadcaster
@@ -362,8 +357,7 @@ namespace com.renvonix.design.client
             public override object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()

@@ -47,14 +47,12 @@ namespace com.renvonix.design.client
         }
         public bool getTangentPropagate()
         {
-            bool result = tangentPropagate;
-            return result;
+            return tangentPropagate;
         }
         public IDoubleParameter getRadius()
         {
             setParameters();
-            IDoubleParameter result = radius;
-            return result;
+            return radius;
         }
         public IDoubleParameter getStartRadius()
         {
@@ -112,13 +110,11 @@ namespace com.renvonix.design.client
         }
         public int getCurrentIndex()
         {
-            int result = currentInstance;
-            return result;
+            return currentInstance;
         }
         public int getFilletType()
         {
-            int result = filletType;
-            return result;
+            return filletType;
         }
         public Sequence getTopology()
         {
@@ -456,8 +452,7 @@ namespace com.renvonix.design.client
                 {
                     startRadius = mediator.newDoubleParameter(mediator.displayToModelDistanceUnits(mediator.lastStartRadius));
                 }
-                IDoubleParameter result = startRadius;
-                return result;
+                return startRadius;
             }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual IDoubleParameter getEndRadius()
@@ -466,8 +461,7 @@ namespace com.renvonix.design.client
                 {
                     endRadius = mediator.newDoubleParameter(mediator.displayToModelDistanceUnits(mediator.lastEndRadius));
                 }
-                IDoubleParameter result = endRadius;
-                return result;
+                return endRadius;
             }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void removeParameters()
@@ -489,8 +483,7 @@ namespace com.renvonix.design.client
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()

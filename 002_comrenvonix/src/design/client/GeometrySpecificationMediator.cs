@@ -85,8 +85,7 @@ namespace com.renvonix.design.client
 
         public override bool canCommit()
         {
-            bool returnValue = geometryInfoHolder.canCommit();
-            return returnValue;
+            return geometryInfoHolder.canCommit();
         }
 
         public virtual void clearSelectedItems()
@@ -98,22 +97,19 @@ namespace com.renvonix.design.client
 
         public virtual IAngleParameter getAngle()
         {
-            IAngleParameter returnValue = geometryInfoHolder.getAngle();
-            return returnValue;
+            return geometryInfoHolder.getAngle();
         }
 
         public virtual IDoubleParameter getDistance()
         {
-            IDoubleParameter returnValue = geometryInfoHolder.getDistanceOffset();
-            return returnValue;
+            return geometryInfoHolder.getDistanceOffset();
         }
 
         abstract public GeometryInfoHolderFactory getGeometryInfoHolderFactory();
 
         public virtual GeometryInfoHolder getGeometryInfoHolder()
         {
-            GeometryInfoHolder returnValue = geometryInfoHolder;
-            return returnValue;
+            return geometryInfoHolder;
         }
 
         public virtual IGeometryProducer getGeometryProducer()
@@ -124,20 +120,17 @@ namespace com.renvonix.design.client
             {
                 geometryProducer = getSession().getGeometryProducer(geometryInfoHolder);
             }
-            IGeometryProducer returnValue = geometryProducer;
-            return returnValue;
+            return geometryProducer;
         }
 
         public virtual Sequence getSelectedItems()
         {
-            Sequence returnValue = matingInstances;
-            return returnValue;
+            return matingInstances;
         }
 
         public virtual bool isAngleOptionVisible()
         {
-            bool returnValue = geometryInfoHolder.isAngleVisible();
-            return returnValue;
+            return geometryInfoHolder.isAngleVisible();
         }
 
         public virtual bool isAngleReversed()
@@ -145,32 +138,27 @@ namespace com.renvonix.design.client
             // The flag is recomputed from the sign of the current angle value each time, so it
             // cannot drift from the parameter. A value of exactly 0 counts as not reversed.
             angleReversed = geometryInfoHolder.getAngle().getDoubleValue() < 0.0;
-            bool returnValue = angleReversed;
-            return returnValue;
+            return angleReversed;
         }
 
         public virtual bool isCoordinateOptionVisible()
         {
-            bool returnValue = geometryInfoHolder.isCoordinateOptionVisible();
-            return returnValue;
+            return geometryInfoHolder.isCoordinateOptionVisible();
         }
 
         public virtual bool isDirectionOptionVisible()
         {
-            bool returnValue = geometryInfoHolder.isDirectionVisible();
-            return returnValue;
+            return geometryInfoHolder.isDirectionVisible();
         }
 
         public virtual bool isDistanceOptionVisible()
         {
-            bool returnValue = geometryInfoHolder.isDistanceVisible();
-            return returnValue;
+            return geometryInfoHolder.isDistanceVisible();
         }
 
         public virtual bool isReverseOptionVisible()
         {
-            bool returnValue = geometryInfoHolder.isReverseVisible();
-            return returnValue;
+            return geometryInfoHolder.isReverseVisible();
         }
 
         public virtual bool isDistanceReversed()
@@ -178,20 +166,17 @@ namespace com.renvonix.design.client
             // Like the angle, this reads the sign of the live offset. For example, -5.0 is
             // reversed, while 0.0 and 5.0 are not.
             distanceReversed = geometryInfoHolder.getDistanceOffset().getDoubleValue() < 0.0;
-            bool returnValue = distanceReversed;
-            return returnValue;
+            return distanceReversed;
         }
 
         public virtual bool isProjectionOptionVisible()
         {
-            bool returnValue = geometryInfoHolder.isProjectionOptionVisible();
-            return returnValue;
+            return geometryInfoHolder.isProjectionOptionVisible();
         }
 
         public virtual bool isRatioOptionVisible()
         {
-            bool returnValue = geometryInfoHolder.isRatioOptionVisible();
-            return returnValue;
+            return geometryInfoHolder.isRatioOptionVisible();
         }
 
         public override void noteChanges(object argument)
@@ -279,8 +264,7 @@ namespace com.renvonix.design.client
 
         public virtual IDesignAssociatedGeometry getCurrentGeometry()
         {
-            IDesignAssociatedGeometry returnValue = currentGeometry;
-            return returnValue;
+            return currentGeometry;
         }
 
         /// <summary>
@@ -346,8 +330,7 @@ namespace com.renvonix.design.client
 
         public override ITopologyOperation newOperation()
         {
-            ITopologyOperation operation = null;
-            return operation;
+            return null;
         }
 
         public override IDesignOperation newDesignOperation()
@@ -363,8 +346,7 @@ namespace com.renvonix.design.client
             {
                 operation.setGeometryName(getName());
             }
-            IDesignOperation returnValue = operation;
-            return returnValue;
+            return operation;
         }
 
         protected virtual void resetGeometryProducer()
@@ -385,32 +367,27 @@ namespace com.renvonix.design.client
 
         virtual protected Sequence getAxes()
         {
-            Sequence returnValue = axes;
-            return returnValue;
+            return axes;
         }
 
         virtual protected Sequence getCurvedSurfaces()
         {
-            Sequence returnValue = curvedSurfaces;
-            return returnValue;
+            return curvedSurfaces;
         }
 
         virtual protected Sequence getPlanes()
         {
-            Sequence returnValue = planes;
-            return returnValue;
+            return planes;
         }
 
         virtual protected Sequence getPoints()
         {
-            Sequence returnValue = points;
-            return returnValue;
+            return points;
         }
 
         virtual protected Selection getSelection()
         {
-            Selection returnValue = rebroadcaster.getRebroadcastSelection();
-            return returnValue;
+            return rebroadcaster.getRebroadcastSelection();
         }
 
         public override void onActivate()
@@ -524,8 +501,7 @@ namespace com.renvonix.design.client
         {
             // The picked geometry and member are resolved to the context's target. The result is
             // cast, so a non-matching target would fail here.
-            MatingInstance result = (MatingInstance)getContext().findTarget(member, geometry);
-            return result;
+            return (MatingInstance)getContext().findTarget(member, geometry);
         }
 
         /// <summary>

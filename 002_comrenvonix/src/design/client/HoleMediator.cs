@@ -330,8 +330,7 @@ public sealed class HoleMediator : DesignStateMediator
 
         public IBoundaryCondition getCurrentBoundaryCondition()
         {
-            IBoundaryCondition boundaryCondition = helper.getBoundaryCondition();
-            return boundaryCondition;
+            return helper.getBoundaryCondition();
         }
 
         public Hole getCurrentHole()

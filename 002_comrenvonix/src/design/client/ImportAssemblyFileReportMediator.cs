@@ -145,8 +145,7 @@ namespace com.renvonix.design.client {
 		
 		private PartInstance getPartInstanceAtIndex(int index) {
 			ISolidBody body = (ISolidBody)subSessionSolidBodies.at(index);
-			PartInstance pi = (PartInstance)subSessionPartInstanceMap.get(body);
-			return pi;
+			return (PartInstance)subSessionPartInstanceMap.get(body);
 		}
 	}
 }

@@ -76,8 +76,7 @@ namespace com.renvonix.design.client {
             DesignInstance di = this.getContext().getCurrentDesign();
             // Valid only while the context's current design is a part instance.
             ErrorHandling.assert(di is PartInstance);
-            PartInstance pi = (PartInstance)di;
-            return pi;
+            return (PartInstance)di;
         }
         
         public virtual Sequence getCurrentPartInstances() {
@@ -122,8 +121,7 @@ namespace com.renvonix.design.client {
                 else {
                     ForwardIterator iter = seq.start();
                     // Reaches the element by position from the start of the sequence.
-                    ITopologyObject probTopologyrObject = (ITopologyObject)iter.get(this.currentProbTopologyIndex);
-                    return probTopologyrObject;
+                    return (ITopologyObject)iter.get(this.currentProbTopologyIndex);
                 }
             }
         }
@@ -184,13 +182,11 @@ namespace com.renvonix.design.client {
 		}
 
 		public virtual object getSource() {
-			object result = this.inclusion;
-			return result;
+			return this.inclusion;
 		}
 		
 		public virtual String getText() {
-			String result = null;
-			return result;
+			return null;
 		}
 		
 		
@@ -220,33 +216,27 @@ namespace com.renvonix.design.client {
 		}
 		
 		public virtual Integer getDesignConfigurationId(Integer assemblyConfigID) {
-			Integer result = this.owner.getConfigurationID(this, assemblyConfigID);
-			return result;
+			return this.owner.getConfigurationID(this, assemblyConfigID);
 		}
 		
 		public virtual String getDeletedDesignConfigurationName() {
-			String result = this.owner.getDeletedConfigurationName(this);
-			return result;
+			return this.owner.getDeletedConfigurationName(this);
 		}
 		
 		public virtual DesignInstance getIncludedDesign() {
-			DesignInstance result = this.design;
-			return result;
+			return this.design;
 		}
 		
 		public virtual IDesignInclusion getInclusion() {
-			IDesignInclusion result = this.inclusion;
-			return result;
+			return this.inclusion;
 		}
 		
 		public virtual int getIncludedDesignIndex() {
-			int result = this.index;
-			return result;
+			return this.index;
 		}
 		
 		public virtual AssemblyInstance getOwner() {
-			AssemblyInstance result = this.owner;
-			return result;
+			return this.owner;
 		}
 		
 		public virtual InclusionInstance getRoot() {
@@ -259,13 +249,11 @@ namespace com.renvonix.design.client {
 		public virtual int getRootColor() {
 			// Children share the colour of their root inclusion; only the root sets color in
 			// update.
-			int result = this.getRoot().color;
-			return result;
+			return this.getRoot().color;
 		}
 		
 		public virtual IDesignInclusion getRootInclusion() {
-			IDesignInclusion result = this.getRoot().getInclusion();
-			return result;
+			return this.getRoot().getInclusion();
 		}
 		
 		public virtual TransformXYZ getTransform() {
@@ -287,13 +275,11 @@ namespace com.renvonix.design.client {
 		}
 
         public virtual RepositoryVersionReference getVersion() {
-			RepositoryVersionReference ownerRef = ((IDesignInclusion)this.inclusion).getVersion();
-			return ownerRef;
+			return ((IDesignInclusion)this.inclusion).getVersion();
 		}
 		
 		public virtual bool isInUse() {
-			bool result = this.owner.getAssembly().isInclusionInUse((IDesignInclusion)this.inclusion);
-			return result;
+			return this.owner.getAssembly().isInclusionInUse((IDesignInclusion)this.inclusion);
 		}
 		
 		public virtual bool isRoot() {
@@ -304,8 +290,7 @@ namespace com.renvonix.design.client {
 		}
 		
 		public virtual bool isConfigurationAvailable() {
-			bool result = this.isConfigurationAvailable((Integer) null);
-			return result;
+			return this.isConfigurationAvailable((Integer) null);
 		}
 		
 		public virtual bool isConfigurationAvailable(Integer includedDesignConfigID) {
@@ -394,14 +379,12 @@ namespace com.renvonix.design.client {
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 		public virtual object MemberwiseClone() {
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
 		public override String ToString() {
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 	}

@@ -78,18 +78,15 @@ namespace com.renvonix.design.client {
             else {
                 previewing = 1;
             }
-            bool result = previewing != 0;
-            return result;
+            return previewing != 0;
         }
         
         public virtual bool canInferConstraits(object candidate) {
-            bool result = this.consort.canInferConstraits(candidate);
-            return result;
+            return this.consort.canInferConstraits(candidate);
         }
         
         public virtual bool isApplyingCurrentMating() {
-            bool result = this.applyingConstraint;
-            return result;
+            return this.applyingConstraint;
         }
         
         private bool inclusionHasInterdesignRelations(MatingInstance instance) {
@@ -109,13 +106,11 @@ namespace com.renvonix.design.client {
         }
         
         public virtual bool getMatingRegeneratesDesign() {
-            bool result = this.matingRegeneratesDesign;
-            return result;
+            return this.matingRegeneratesDesign;
         }
         
         public virtual com.fenvovio.jgl.Sequence getCurrentInferences() {
-            com.fenvovio.jgl.Sequence result = this.currentInferences;
-            return result;
+            return this.currentInferences;
         }
         
         public virtual com.fenvovio.jgl.Sequence getMatings() {
@@ -130,23 +125,19 @@ namespace com.renvonix.design.client {
                     matings.add(mating);
                 }
             }
-            com.fenvovio.jgl.Sequence result = matings;
-            return result;
+            return matings;
         }
         
         public virtual IDesignMember getMember(object candidate) {
-            IDesignMember result = this.consort.getMember(candidate);
-            return result;
+            return this.consort.getMember(candidate);
         }
         
         public virtual object getFirstObject() {
-            object result = this.firstInputObject;
-            return result;
+            return this.firstInputObject;
         }
         
         public virtual object getSecondObject() {
-            object result = this.secondInputObject;
-            return result;
+            return this.secondInputObject;
         }
         
         public virtual void setFixMemberDuringEvaluate(bool fix) {
@@ -224,14 +215,12 @@ namespace com.renvonix.design.client {
         
         public virtual IMatingInference newInference(MatingInstance first, MatingInstance second, MatingInstanceVisitor visitor, int type) {
             com.renvonix.design.client.InferMatingsMediator med = this;
-            IMatingInference result = new com.renvonix.design.client.MatingInference(med.getContext(), med.getNextInferenceID(), first, second, visitor, type);
-            return result;
+            return new com.renvonix.design.client.MatingInference(med.getContext(), med.getNextInferenceID(), first, second, visitor, type);
         }
         
         public virtual IMatingInference newInference(IMatingInference oldInference, MatingInstance first, MatingInstance second, MatingInstanceVisitor visitor, int type) {
             int id = oldInference.getID();
-            IMatingInference result = new com.renvonix.design.client.MatingInference(this.getContext(), id, first, second, visitor, type);
-            return result;
+            return new com.renvonix.design.client.MatingInference(this.getContext(), id, first, second, visitor, type);
         }
         
         /// <summary>
@@ -243,8 +232,7 @@ namespace com.renvonix.design.client {
         
         [JavaFlags(20)]
         public IDesignOperationFactory getFactory() {
-            IDesignOperationFactory result = this.getContext().getOperationFactory();
-            return result;
+            return this.getContext().getOperationFactory();
         }
         
         private MatingInference findInferenceForID(int id) {
@@ -252,8 +240,7 @@ namespace com.renvonix.design.client {
             while (!itr.atEnd()) {
                 com.renvonix.design.client.MatingInference inference = ((com.renvonix.design.client.MatingInference)(itr.nextElement()));
                 if (inference.getID() == id) {
-                    com.renvonix.design.client.MatingInference result = inference;
-                    return result;
+                    return inference;
                 }
             }
             return null;
@@ -263,8 +250,7 @@ namespace com.renvonix.design.client {
         /// Post-increment: the first call returns 0, then 1, and so on.
         /// </summary>
         private int getNextInferenceID() {
-            int result = this.inferenceIndex++;
-            return result;
+            return this.inferenceIndex++;
         }
         
         private void recordTargetProxies(object first, object second) {
@@ -293,8 +279,7 @@ namespace com.renvonix.design.client {
                     outputInferences.add(modifiedInference);
                 }
             }
-            com.fenvovio.jgl.Sequence result = outputInferences;
-            return result;
+            return outputInferences;
         }
         
         public virtual string getNextMatingName(MatingInference inference) {
@@ -350,8 +335,7 @@ namespace com.renvonix.design.client {
             }
             MatingInferenceSummary inference = this.consort.inferContraints(firstObject, secondObject, this.getCurrentInferences());
             previewed = this.updatePreview(inference);
-            bool result = previewed;
-            return result;
+            return previewed;
         }
         
         public virtual bool updatePreview(MatingInference inference) {
@@ -406,8 +390,7 @@ namespace com.renvonix.design.client {
             // update leaves no open transaction behind.
             med.discardCurrentTransaction();
             this.noteChanges();
-            bool result = retVal;
-            return result;
+            return retVal;
         }
         
         public virtual bool cancelPreviewedMatings() {
@@ -429,8 +412,7 @@ namespace com.renvonix.design.client {
                     this.noteChanges();
                 }
             }
-            bool result = retVal;
-            return result;
+            return retVal;
         }
         
         /// <summary>
@@ -558,8 +540,7 @@ namespace com.renvonix.design.client {
                     this.currentInferences.remove(itr2.nextElement());
                 }
             }
-            bool result = success;
-            return result;
+            return success;
         }
         
         private bool modifyMatings(com.fenvovio.jgl.Sequence matings, bool forPreview) {
@@ -613,8 +594,7 @@ namespace com.renvonix.design.client {
             finally {
                 this.applyingConstraint = false;
             }
-            bool result = success;
-            return result;
+            return success;
         }
         
         private void cancelAngle(MatingInference inference) {

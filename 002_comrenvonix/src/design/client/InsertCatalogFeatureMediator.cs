@@ -213,8 +213,7 @@ namespace com.renvonix.design.client
         
         public MatingInstance getAlignmentRefInstance()
         {
-            MatingInstance returnValue = alignmentRefInstance;
-            return returnValue;
+            return alignmentRefInstance;
         }
         
         /// <summary>
@@ -252,8 +251,7 @@ namespace com.renvonix.design.client
         {
             // setParameters makes sure rotAngParameter exists before it is returned or changed.
             setParameters();
-            IAngleParameter returnValue = rotAngParameter;
-            return returnValue;
+            return rotAngParameter;
         }
         
         public void setRevolveAngle(System.Object target)
@@ -307,8 +305,7 @@ namespace com.renvonix.design.client
 
         public IDesignSketch getBaseSketch()
         {
-            IDesignSketch returnValue = baseSketch;
-            return returnValue;
+            return baseSketch;
         }
         
         public void setCatalogFeature(RepositoryVersionReference targetRVR)
@@ -354,8 +351,7 @@ namespace com.renvonix.design.client
                     // Only the producer operation is recorded. A sketch from a define-sketch
                     // operation adds nothing to the list.
                     operationsToMap.add(operation);
-                    IDesignSketch designSketch = ((IDesignSketchProducer)operation).getSketch();
-                    return designSketch;
+                    return ((IDesignSketchProducer)operation).getSketch();
                 }
             }
             return null;
@@ -446,8 +442,7 @@ namespace com.renvonix.design.client
         
         public MatingInstance getBasePlaneInstance()
         {
-            MatingInstance returnValue = basePlaneInstance;
-            return returnValue;
+            return basePlaneInstance;
         }
         
         /// <summary>

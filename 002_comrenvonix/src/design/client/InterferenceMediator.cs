@@ -239,8 +239,7 @@ namespace com.renvonix.design.client
         public bool isUserGroupMode()
         {
             bool toggle = true;
-			bool result = this.globalCheckMode ^ toggle;
-			return result;
+			return this.globalCheckMode ^ toggle;
         }
 
         public bool isShowAllIntOption()
@@ -312,8 +311,7 @@ namespace com.renvonix.design.client
 			this.componentsG1.clear();
 			this.componentsG2.clear();
 			this.noteChanges();
-			Sequence result = this.interferenceDataArray;
-			return result;
+			return this.interferenceDataArray;
         }
 
         public int getInterferenceCount()
@@ -385,8 +383,7 @@ namespace com.renvonix.design.client
 				}
 				members.add(member);
 			}
-			Sequence result = members;
-			return result;
+			return members;
         }
 
         /// <summary>
@@ -599,8 +596,7 @@ namespace com.renvonix.design.client
 			/// </summary>
 			public override int GetHashCode()
 			{
-				int hash = this.userGroupOption;
-				return hash;
+				return this.userGroupOption;
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -608,8 +604,7 @@ namespace com.renvonix.design.client
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
@@ -654,8 +649,7 @@ namespace com.renvonix.design.client
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]

@@ -396,8 +396,7 @@ namespace com.renvonix.design.client
             {
                 propertiesChanged = true;
             }
-            bool isChanged = propertiesChanged || patternableChanged || nameChanged;
-            return isChanged;
+            return propertiesChanged || patternableChanged || nameChanged;
         }
 
         public override bool areParamsValid()
@@ -495,8 +494,7 @@ namespace com.renvonix.design.client
             // row direction is always required, even for a single row.
             bool columnValid = (columnCount.getInteger().intValue() <= 1) || (currentColumnDirectionInstance != null && this.isValidDirection(currentColumnDirectionInstance));
             bool layerValid = (layerCount.getInteger().intValue() <= 1) || (currentLayerDirectionInstance != null && this.isValidDirection(currentLayerDirectionInstance));
-            bool valid = rowValid && columnValid && layerValid;
-            return valid;
+            return rowValid && columnValid && layerValid;
         }
 
         public override IComponentPatternOperation newOperation()
@@ -509,8 +507,7 @@ namespace com.renvonix.design.client
             IRemote layerTarget = (currentLayerDirectionInstance == null) ? null : currentLayerDirectionInstance.getTarget();
             IMember rowMember = (currentRowDirectionInstance == null) ? null : currentRowDirectionInstance.getMember();
             IRemote rowTarget = (currentRowDirectionInstance == null) ? null : currentRowDirectionInstance.getTarget();
-            ILinearComponentPatternOperation operation = getFactory().newLinearComponentPatternOperation(patternable, rowMember, rowTarget, columnMember, columnTarget, layerMember, layerTarget, rowCount, columnCount, layerCount, rowSpacing, columnSpacing, layerSpacing, rowDirectionReversed, columnDirectionReversed, layerDirectionReversed);
-            return operation;
+            return getFactory().newLinearComponentPatternOperation(patternable, rowMember, rowTarget, columnMember, columnTarget, layerMember, layerTarget, rowCount, columnCount, layerCount, rowSpacing, columnSpacing, layerSpacing, rowDirectionReversed, columnDirectionReversed, layerDirectionReversed);
         }
 
         public override void onActivate()

@@ -300,8 +300,7 @@ namespace com.renvonix.design.client
 
 		public bool getIsClosedBody()
 		{
-			bool result = isClosedBody;
-			return result;
+			return isClosedBody;
 		}
 
 		public void setIsGuideEnabled(bool isGuideEnabled)
@@ -315,8 +314,7 @@ namespace com.renvonix.design.client
 
 		public bool getIsGuideEnabled()
 		{
-			bool result = isGuideEnabled;
-			return result;
+			return isGuideEnabled;
 		}
 
 		public void setIsSimplified(bool isSimplified)
@@ -330,8 +328,7 @@ namespace com.renvonix.design.client
 
 		public bool getIsSimplified()
 		{
-			bool result = isSimplified;
-			return result;
+			return isSimplified;
 		}
 
 		public void setIsMinTwisting(bool isMinTwisting)
@@ -345,8 +342,7 @@ namespace com.renvonix.design.client
 
 		public bool getIsMinTwisting()
 		{
-			bool result = isMinTwisting;
-			return result;
+			return isMinTwisting;
 		}
 
 		public void setIsMinmizeCurvature(bool isMinimizeCurvature)
@@ -360,8 +356,7 @@ namespace com.renvonix.design.client
 
 		public bool getIsMinmizeCurvature()
 		{
-			bool result = isMinimizeCurvature;
-			return result;
+			return isMinimizeCurvature;
 		}
 
 		/// <summary>
@@ -378,8 +373,7 @@ namespace com.renvonix.design.client
 
 		public int getGuideCurveType()
 		{
-			int result = intGuideCurveType;
-			return result;
+			return intGuideCurveType;
 		}
 
 		/// <summary>
@@ -398,8 +392,7 @@ namespace com.renvonix.design.client
 
 		public Sequence getSelectedGuideCurveList()
 		{
-			Sequence result = selectedGuideCurveList;
-			return result;
+			return selectedGuideCurveList;
 		}
 
 		/// <summary>

@@ -2192,8 +2192,7 @@ namespace com.renvonix.design.client
             public override System.Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                System.Object le = base.MemberwiseClone();
-                return le;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
@@ -2225,8 +2224,7 @@ namespace com.renvonix.design.client
             public override System.Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                System.Object le = base.MemberwiseClone();
-                return le;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
@@ -2305,8 +2303,7 @@ namespace com.renvonix.design.client
             public override System.Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                System.Object le = base.MemberwiseClone();
-                return le;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()

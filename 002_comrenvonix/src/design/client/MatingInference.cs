@@ -138,14 +138,12 @@ namespace com.renvonix.design.client
 
 		public virtual bool hasTwoLinearGeometries()
 		{
-			bool result = visitor.hasTwoLinearGeometries();
-			return result;
+			return visitor.hasTwoLinearGeometries();
 		}
 
 		public virtual bool areBothInstancesPlanar()
 		{
-			bool result = visitor.areBothInstancesPlanar();
-			return result;
+			return visitor.areBothInstancesPlanar();
 		}
 
 		public virtual bool isOffsetAvailable()
@@ -179,13 +177,11 @@ namespace com.renvonix.design.client
 
 		public virtual bool useIntrinsicAxis()
 		{
-			bool result = visitor.useIntrinsicAxis();
-			return result;
+			return visitor.useIntrinsicAxis();
 		}
 		public virtual double getTangentOffset()
 		{
-			double result = visitor.getTangentOffset();
-			return result;
+			return visitor.getTangentOffset();
 		}
 
 		/// <summary>
@@ -363,82 +359,68 @@ namespace com.renvonix.design.client
 		}
 		public virtual VectorXYZ getAngleDirection()
 		{
-			VectorXYZ result = this.angleDirection;
-			return result;
+			return this.angleDirection;
 		}
 
 		public virtual int getTangentFlag()
 		{
-			int result = this.type.getTangentFlag();
-			return result;
+			return this.type.getTangentFlag();
 		}
 
 		public virtual Double getOffsetValue()
 		{
-			Double result = this.offsetValue;
-			return result;
+			return this.offsetValue;
 		}
 
 		public virtual AngleUV getAngleValue()
 		{
-			AngleUV result = this.angleValue;
-			return result;
+			return this.angleValue;
 		}
 
 		public virtual MatingInstance getFirstInstance()
 		{
-			MatingInstance result = this.first;
-			return result;
+			return this.first;
 		}
 
 		public virtual MatingInstance getSecondInstance()
 		{
-			MatingInstance result = this.second;
-			return result;
+			return this.second;
 		}
 		public virtual int getID()
 		{
-			int result = this.ID;
-			return result;
+			return this.ID;
 		}
 
 		public virtual string getName()
 		{
-			string result = this.name;
-			return result;
+			return this.name;
 		}
 		public virtual int getType()
 		{
-			int result = this.type.getType();
-			return result;
+			return this.type.getType();
 		}
 
 		public virtual bool getDCMDimensionAlign()
 		{
-			bool result = this.type.getDCMDimensionAlign();
-			return result;
+			return this.type.getDCMDimensionAlign();
 		}
 
 		public virtual bool getCreatedBeforeV11()
 		{
-			bool result = this.createdBeforeV11;
-			return result;
+			return this.createdBeforeV11;
 		}
 
 		public virtual IAngleParameter getAngleParameter()
 		{
-			IAngleParameter result = this.angleParameter;
-			return result;
+			return this.angleParameter;
 		}
 		public virtual IDoubleParameter getOffsetParameter()
 		{
-			IDoubleParameter result = this.offsetParameter;
-			return result;
+			return this.offsetParameter;
 		}
 		public virtual IDesignMateOperation getOperation()
 		{
-			IDesignMateOperation result = this.operation;
-			return result;
+			return this.operation;
 		}
 		public virtual IMating getMating()
 		{
@@ -455,18 +437,15 @@ namespace com.renvonix.design.client
 		}
 		public virtual int getCurrentMatingIndex()
 		{
-			int result = this.currentMatingIndex;
-			return result;
+			return this.currentMatingIndex;
 		}
 		public virtual string getOriginalName()
 		{
-			string result = this.originalName;
-			return result;
+			return this.originalName;
 		}
 		public virtual MatingType getOriginalType()
 		{
-			MatingType result = this.originalType;
-			return result;
+			return this.originalType;
 		}
 
 		public virtual string getHint(int iType)
@@ -475,23 +454,19 @@ namespace com.renvonix.design.client
 			// the inference's own type is left unchanged.
 			MatingType type = visitor.newMatingType(iType, 0, -1, false);
 			type.updateHint(first, second);
-			string result = type.getHint();
-			return result;
+			return type.getHint();
 		}
 		public virtual bool flippable()
 		{
-			bool result = this.type.flippable(this.first, this.second);
-			return result;
+			return this.type.flippable(this.first, this.second);
 		}
 		public virtual bool hasOffset()
 		{
-			bool result = this.type.hasOffset();
-			return result;
+			return this.type.hasOffset();
 		}
 		public virtual bool hasAngle()
 		{
-			bool result = this.type.hasAngle();
-			return result;
+			return this.type.hasAngle();
 		}
 
 		public virtual void setFirstInstance(MatingInstance instance)
@@ -640,8 +615,7 @@ namespace com.renvonix.design.client
 		}
 		public IDesignOperationFactory getFactory()
 		{
-			IDesignOperationFactory result = context.getOperationFactory();
-			return result;
+			return context.getOperationFactory();
 		}
 		/// <summary>
 		/// Uses the plane of a plane instance directly; for other instances it uses the normal
@@ -676,8 +650,7 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public virtual MatingInstanceVisitor getNewVisitor()
 		{
-			MatingInstanceVisitor visitor = new MatingInstanceVisitor(getFirstInstance(), getSecondInstance(), offsetValue.doubleValue(), getTangentFlag());
-			return visitor;
+			return new MatingInstanceVisitor(getFirstInstance(), getSecondInstance(), offsetValue.doubleValue(), getTangentFlag());
 		}
 
 		private void setMatingType(MatingType newType)
@@ -686,8 +659,7 @@ namespace com.renvonix.design.client
 		}
 		private MatingType getMatingType()
 		{
-			MatingType result = this.type;
-			return result;
+			return this.type;
 		}
 
 		/// <summary>
@@ -701,8 +673,7 @@ namespace com.renvonix.design.client
 
 		public virtual bool getSpecifyDCMAlignment()
 		{
-			bool result = this.lb;
-			return result;
+			return this.lb;
 		}
 		#region java.lang.Object
 		public new virtual System.Object MemberwiseClone()

@@ -34,18 +34,15 @@ namespace com.renvonix.design.client
 		}
 		public virtual Sequence getMatingToAdd()
 		{
-			Sequence result = this.matingsToAdd;
-			return result;
+			return this.matingsToAdd;
 		}
 		public virtual Sequence getMatingToModify()
 		{
-			Sequence result = this.matingsToModify;
-			return result;
+			return this.matingsToModify;
 		}
 		public virtual Sequence getMatingsToRemove()
 		{
-			Sequence result = this.matingsToRemove;
-			return result;
+			return this.matingsToRemove;
 		}
 		/// <summary>
 		/// Duplicates are not checked, so adding the same inference twice lists it twice.

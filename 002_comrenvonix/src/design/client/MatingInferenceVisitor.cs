@@ -16,8 +16,7 @@ namespace com.renvonix.design.client
 
 		public virtual Sequence getInferences()
 		{
-			Sequence list = null;
-			return list;
+			return null;
 		}
 		
 		/// <summary>
@@ -375,8 +374,7 @@ namespace com.renvonix.design.client
 			
 			public override bool flippable(Object first, Object second) 
 			{
-				bool returnValue = false; 
-				return returnValue;
+				return false;
 			}
 		}
 		
@@ -406,8 +404,7 @@ namespace com.renvonix.design.client
 			/// </summary>
 			public override bool flippable(Object first, Object second) 
 			{
-				bool retValue = true;
-				return retValue;
+				return true;
 			}
 			
 			public override void updateHint(Object first, Object second) 

@@ -27,40 +27,34 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public virtual Object getSource()
 		{
-			Object returnValue = getTarget();
-			return returnValue;
+			return getTarget();
 		}
 		
 		public abstract IRemote getTarget();
 		
 		public virtual String getText()
 		{
-			String returnValue = text;
-			return returnValue;
+			return text;
 		}
 
 		public virtual IDesignMember getMember()
 		{
-			IDesignMember member = owner.getMember();
-			return member;
+			return owner.getMember();
 		}
 		
 		public virtual IMember getMember(bool returnAny)
 		{
-			IMember member = owner.getMember(returnAny);
-			return member;
+			return owner.getMember(returnAny);
 		}
 
 		public virtual DesignInstance getOwner()
 		{
-			DesignInstance instance = owner;
-			return instance;
+			return owner;
 		}
 		
 		public virtual TransformXYZ getTransform()
 		{
-			TransformXYZ returnValue = owner.getTransform();
-			return returnValue;
+			return owner.getTransform();
 		}
 
 		public virtual void setText(String text)

@@ -87,8 +87,7 @@ namespace com.renvonix.design.client
 
 		private int getTangentFlag()
 		{
-			int result = this.tangentFlag;
-			return result;
+			return this.tangentFlag;
 		}
 
 		/// <summary>
@@ -168,28 +167,24 @@ namespace com.renvonix.design.client
 
 		public virtual bool isAngleFeasible()
 		{
-			bool result = this.isAngleOK();
-			return result;
+			return this.isAngleOK();
 		}
 
 		public virtual bool isAngleOK()
 		{
-			bool result = !(this.isAPoint || this.isAnIrregularSurface || this.isASpherical || this.isAToroid || this.isACone);
-			return result;
+			return !(this.isAPoint || this.isAnIrregularSurface || this.isASpherical || this.isAToroid || this.isACone);
 		}
 
 		public virtual bool isCoincidentOK()
 		{
 			// Coincidence covers a point, a line without a circle or torus, a plain plane, or a
 			// plane with a cylinder or cone.
-			bool result = this.isAPoint || (this.isALine && !this.isACircular && !this.isAToroid) || (this.isAPlane && !this.isACylindrical && !this.isACone && !this.isAToroid) || (this.isACylindrical && this.isAPlane) || (this.isACone && this.isAPlane);
-			return result;
+			return this.isAPoint || (this.isALine && !this.isACircular && !this.isAToroid) || (this.isAPlane && !this.isACylindrical && !this.isACone && !this.isAToroid) || (this.isACylindrical && this.isAPlane) || (this.isACone && this.isAPlane);
 		}
 
 		public virtual bool isConcentricOK()
 		{
-			bool result = !this.isAPlane;
-			return result;
+			return !this.isAPlane;
 		}
 
 		public virtual bool isMateFeasible()
@@ -231,14 +226,12 @@ namespace com.renvonix.design.client
 
 		public virtual bool isAConeAndACylinder()
 		{
-			bool result = this.isACone && this.isACylindrical;
-			return result;
+			return this.isACone && this.isACylindrical;
 		}
 
 		public virtual bool isAConeAndAPlane()
 		{
-			bool result = this.isACone && this.isAPlane;
-			return result;
+			return this.isACone && this.isAPlane;
 		}
 
 		/// <summary>
@@ -297,20 +290,17 @@ namespace com.renvonix.design.client
 			{
 				transformedDirection = direction;
 			}
-			VectorXYZ result = transformedDirection;
-			return result;
+			return transformedDirection;
 		}
 
 		public virtual bool hasTwoLinearGeometries()
 		{
-			bool result = this.hasTwoCylinders || this.hasTwoCones || this.hasTwoLines;
-			return result;
+			return this.hasTwoCylinders || this.hasTwoCones || this.hasTwoLines;
 		}
 
 		public virtual bool areBothInstancesPlanar()
 		{
-			bool result = this.isPlane(this.first) && this.isPlane(this.second);
-			return result;
+			return this.isPlane(this.first) && this.isPlane(this.second);
 		}
 
 		public virtual bool isOrientFeasible()
@@ -343,8 +333,7 @@ namespace com.renvonix.design.client
 
 		public virtual bool isParallelOK()
 		{
-			bool result = !(this.isAPoint || this.isASpherical);
-			return result;
+			return !(this.isAPoint || this.isASpherical);
 		}
 
 		/// <summary>
@@ -423,8 +412,7 @@ namespace com.renvonix.design.client
 			{
 				this.feasibleConstraints += 16;
 			}
-			int result = this.feasibleConstraints;
-			return result;
+			return this.feasibleConstraints;
 		}
 
 		/// <summary>
@@ -455,8 +443,7 @@ namespace com.renvonix.design.client
 			{
 				type = 8;
 			}
-			int result = type;
-			return result;
+			return type;
 		}
 
 		/// <summary>
@@ -488,8 +475,7 @@ namespace com.renvonix.design.client
 					defaultMating = new MatingInstanceVisitor.UndefinedType(this);
 					break;
 			}
-			MatingType result = defaultMating;
-			return result;
+			return defaultMating;
 		}
 
 		/// <summary>
@@ -559,14 +545,12 @@ namespace com.renvonix.design.client
 		/// </summary>
 		private bool hasNonZeroOffset()
 		{
-			bool result = java.lang.Math.abs(this.getOffset()) > 1E-06;
-			return result;
+			return java.lang.Math.abs(this.getOffset()) > 1E-06;
 		}
 
 		private double getOffset()
 		{
-			double result = this.offset;
-			return result;
+			return this.offset;
 		}
 
 		public virtual void initConstants()
@@ -707,16 +691,14 @@ namespace com.renvonix.design.client
 		{
 			bool isAnEdge = instance is EdgeInstance && ((EdgeInstance) instance).getEdge().isStraight();
 			bool isAnAxis = instance is AxisInstance;
-			bool result = isAnEdge || isAnAxis;
-			return result;
+			return isAnEdge || isAnAxis;
 		}
 
 		[JavaFlags(4)]
 		public virtual bool isPerpendicularOK(AngleUV angle)
 		{
 			// Perpendicular means a cosine within 1E-09 of zero.
-			bool result = java.lang.Math.abs(angle.getCosine()) < 1E-09;
-			return result;
+			return java.lang.Math.abs(angle.getCosine()) < 1E-09;
 		}
 
 		/// <summary>
@@ -757,8 +739,7 @@ namespace com.renvonix.design.client
 		[JavaFlags(4)]
 		public virtual bool isPoint(MatingInstance instance)
 		{
-			bool result = instance is VertexInstance || instance is PointInstance;
-			return result;
+			return instance is VertexInstance || instance is PointInstance;
 		}
 
 		[JavaFlags(4)]
@@ -782,15 +763,13 @@ namespace com.renvonix.design.client
 		public virtual Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		[InnerAttribute, JavaFlags(34)]
@@ -814,14 +793,12 @@ namespace com.renvonix.design.client
 
 			public override MatingType flip(Object first, Object second)
 			{
-				MatingType result = null;
-				return result;
+				return null;
 			}
 
 			public override bool flippable(Object first, Object second)
 			{
-				bool result = false;
-				return result;
+				return false;
 			}
 
 			/// <summary>
@@ -836,15 +813,13 @@ namespace com.renvonix.design.client
 			public override Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -920,15 +895,13 @@ namespace com.renvonix.design.client
 			public override Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1097,15 +1070,13 @@ namespace com.renvonix.design.client
 			public override Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1129,29 +1100,25 @@ namespace com.renvonix.design.client
 			/// </summary>
 			public override MatingType flip(Object first, Object second)
 			{
-				MatingType result = null;
-				return result;
+				return null;
 			}
 
 			public override bool flippable(Object first, Object second)
 			{
-				bool result = false;
-				return result;
+				return false;
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public override Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1177,14 +1144,12 @@ namespace com.renvonix.design.client
 			public override MatingType flip(Object first, Object second)
 			{
 				double newAngle = AngleUV.PI.getRadians() + this.getAngle();
-				MatingType result = new MatingInstanceVisitor.DefaultAngle(this.visitor, newAngle, this.getDCMDimensionAlign());
-				return result;
+				return new MatingInstanceVisitor.DefaultAngle(this.visitor, newAngle, this.getDCMDimensionAlign());
 			}
 
 			public override bool flippable(Object first, Object second)
 			{
-				bool result = true;
-				return result;
+				return true;
 			}
 
 			/// <summary>
@@ -1252,15 +1217,13 @@ namespace com.renvonix.design.client
 			public override Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1294,14 +1257,12 @@ namespace com.renvonix.design.client
 				{
 					newtangentFlag = 1;
 				}
-				MatingType result = new MatingInstanceVisitor.DefaultTangent(this.visitor, this.getOffset(), newtangentFlag);
-				return result;
+				return new MatingInstanceVisitor.DefaultTangent(this.visitor, this.getOffset(), newtangentFlag);
 			}
 
 			public override bool flippable(Object first, Object second)
 			{
-				bool result = true;
-				return result;
+				return true;
 			}
 
 			/// <summary>
@@ -1359,15 +1320,13 @@ namespace com.renvonix.design.client
 			public override Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

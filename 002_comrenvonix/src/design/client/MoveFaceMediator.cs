@@ -1262,8 +1262,7 @@ namespace com.renvonix.design.client
 			updatingSelection = true;
 			getContext().select(faceInstance, true);
 			updatingSelection = false;
-			IFace result = null;
-			return result;
+			return null;
 		}
 
 		[JavaFlags(4)]
@@ -1405,8 +1404,7 @@ namespace com.renvonix.design.client
 		/// </summary>
 		private IFace getPushPullFace()
 		{
-			IFace result = (moveFaces.isEmpty() ? null : ((FaceInstance)moveFaces.front()).getFace());
-			return result;
+			return (moveFaces.isEmpty() ? null : ((FaceInstance)moveFaces.front()).getFace());
 		}
 
 		public virtual bool isReferenceValid(MatingInstance reference)

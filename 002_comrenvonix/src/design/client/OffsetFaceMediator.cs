@@ -81,16 +81,14 @@ namespace com.renvonix.design.client
 		public override IDoubleParameter getOffset()
 		{
 			setParameters();
-			IDoubleParameter result = offset;
-			return result;
+			return offset;
 		}
 		
 		
 		public double getRadius()
 		{
 			setParameters();
-			double result = finalRadius.doubleValue();
-			return result;
+			return finalRadius.doubleValue();
 		}
 		
 		
@@ -182,8 +180,7 @@ namespace com.renvonix.design.client
 		
 		public override bool isMoveValid()
 		{
-			bool result = isOffsetValid();
-			return result;
+			return isOffsetValid();
 		}
 		
 		
@@ -216,8 +213,7 @@ namespace com.renvonix.design.client
 		
 		public bool isRadiusControl()
 		{
-			bool result = this.radiusControl;
-			return result;
+			return this.radiusControl;
 		}
 		
 		
@@ -268,15 +264,13 @@ namespace com.renvonix.design.client
 		public override bool canCommit()
 		{
 			// An offset below 1e-9 in magnitude counts as zero, and a zero move is not committed.
-			bool result = isTopologyValid() && isOffsetValid() && System.Math.Abs(offset.getDoubleValue()) >= 1e-9;
-			return result;
+			return isTopologyValid() && isOffsetValid() && System.Math.Abs(offset.getDoubleValue()) >= 1e-9;
 		}
 		
 		
 		public override bool canPushPull()
 		{
-			bool result = isTopologyValid() && isOffsetValid();
-			return result;
+			return isTopologyValid() && isOffsetValid();
 		}
 		
 		
@@ -291,8 +285,7 @@ namespace com.renvonix.design.client
 		
 		public override string getPrefixName()
 		{
-			string prefixName = LString.getLocalizedString("LopOffsetFace");
-			return prefixName;
+			return LString.getLocalizedString("LopOffsetFace");
 		}
 		
 		
@@ -608,8 +601,7 @@ namespace com.renvonix.design.client
 		
 		public bool isRadiusConsistent()
 		{
-			bool result = radiusConsistent;
-			return result;
+			return radiusConsistent;
 		}
 		
 		

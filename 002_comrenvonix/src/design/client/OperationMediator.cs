@@ -30,15 +30,13 @@ namespace com.renvonix.design.client
 		
 		public com.renvonix.design.IDesignOperation getCurrentOperation()
 		{
-			com.renvonix.design.IDesignOperation operation = currentOperation;
-			return operation;
+			return currentOperation;
 		}
 		
 		
 		public string getName()
 		{
-			string result = name;
-			return result;
+			return name;
 		}
 		
 		
@@ -51,15 +49,13 @@ namespace com.renvonix.design.client
 		
 		public com.renvonix.design.IDesignOperationFactory getFactory()
 		{
-			com.renvonix.design.IDesignOperationFactory factory = getContext().getOperationFactory();
-			return factory;
+			return getContext().getOperationFactory();
 		}
 		
 		
 		public bool isOperationValid(com.renvonix.design.IDesignOperation operation)
 		{
-			bool result = validClass.isInstance(operation);
-			return result;
+			return validClass.isInstance(operation);
 		}
 		
 		

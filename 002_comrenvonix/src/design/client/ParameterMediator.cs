@@ -28,8 +28,7 @@ namespace com.renvonix.design.client
 		{
 			// May be null before onActivate, after a commit or discard, or after
 			// onPostCommitReset.
-			var temp = currentTransaction;
-			return temp;
+			return currentTransaction;
 		}
 
 		/// <summary>Commit the current transaction.</summary>
@@ -145,8 +144,7 @@ namespace com.renvonix.design.client
 		/// <param name="value">Initial value.</param>
 		public IAngleParameter newAngleParameter(AngleUV value)
 		{
-			IAngleParameter parameter = ((IEngineeringSessionReplicated)getSession()).newAngleParameter(null, value);
-			return parameter;
+			return ((IEngineeringSessionReplicated)getSession()).newAngleParameter(null, value);
 		}
 
 		/// <summary>Create a new DoubleParameter.</summary>
@@ -173,8 +171,7 @@ namespace com.renvonix.design.client
 		/// <returns>Return value.</returns>
 		public IDoubleParameter newDistanceParameter(double value)
 		{
-			IDoubleParameter parameter = ((IEngineeringSessionReplicated)getSession()).newDistanceParameter(null, new java.lang.Double(value));
-			return parameter;
+			return ((IEngineeringSessionReplicated)getSession()).newDistanceParameter(null, new java.lang.Double(value));
 		}
 
 		/// <summary>Create a new DoubleParameter.</summary>
@@ -199,8 +196,7 @@ namespace com.renvonix.design.client
 		/// <param name="value">Initial value.</param>
 		public IDoubleParameter newDoubleParameter(double value)
 		{
-			IDoubleParameter parameter = ((IEngineeringSessionReplicated)getSession()).newDoubleParameter(null, new java.lang.Double(value));
-			return parameter;
+			return ((IEngineeringSessionReplicated)getSession()).newDoubleParameter(null, new java.lang.Double(value));
 		}
 
 		/// <summary>Create a new IntegerParameter.</summary>
@@ -226,16 +222,14 @@ namespace com.renvonix.design.client
 		/// <param name="value">Initial value.</param>
 		public IIntegerParameter newIntegerParameter(int value)
 		{
-			IIntegerParameter parameter = ((IEngineeringSessionReplicated)getSession()).newIntegerParameter(null, new Integer(value));
-			return parameter;
+			return ((IEngineeringSessionReplicated)getSession()).newIntegerParameter(null, new Integer(value));
 		}
         
 		/// <summary>Create a new ScaleParameter for scaling features or creating drawing sheets.</summary>
 		/// <param name="value">Initial value.</param>
 		public IDoubleParameter newScaleParameter(double value)
 		{
-			IDoubleParameter parameter = ((IEngineeringSessionReplicated)getSession()).newScaleParameter(null, new java.lang.Double(value));
-			return parameter;
+			return ((IEngineeringSessionReplicated)getSession()).newScaleParameter(null, new java.lang.Double(value));
 		}
 
 		/// <summary>Create a new DoubleParameter.</summary>
@@ -364,8 +358,7 @@ namespace com.renvonix.design.client
 
 		public virtual bool getAreParametersSet()
 		{
-			var temp = areParametersSet;
-			return temp;
+			return areParametersSet;
 		}
 
 		public class ChangeObserver : DesignObserver

@@ -123,8 +123,7 @@ public class PartInstance : DesignInstance {
 			AssemblyInstance assemblyInstance = includeInstance.getOwner();
 			includeInstance = assemblyInstance == null ? null : assemblyInstance.getOwner();
 		}
-        Sequence sequence = inclusions;
-        return sequence;
+        return inclusions;
 	}
 
 	public override IDesignMember getMember() {
@@ -208,13 +207,11 @@ public class PartInstance : DesignInstance {
 	}
 
 	public virtual int getTimeStamp() {
-		int solidBodyTimestamp = this.solidBodyTimestamp;
-		return solidBodyTimestamp;
+		return this.solidBodyTimestamp;
 	}
 
 	public override TransformXYZ getTransform() {
-		TransformXYZ transform = this.transform;
-		return transform;
+		return this.transform;
 	}
 
 	public virtual Sequence getVertices() {
@@ -242,8 +239,7 @@ public class PartInstance : DesignInstance {
 			}
 			iter.advance();
 		}
-        Sequence sequence = retVal;
-        return sequence;
+        return retVal;
 	}
 
 	public virtual Sequence getSurfaces() {
@@ -255,18 +251,15 @@ public class PartInstance : DesignInstance {
 			updateSurfacesRequired = true;
 			updateSurfaces(availableDesignSurfaces);
 		}
-		Sequence surfaceInstances = (Sequence)this.surfaceInstances.MemberwiseClone();
-		return surfaceInstances;
+		return (Sequence)this.surfaceInstances.MemberwiseClone();
 	}
 
 	public virtual bool hasInclusions() {
-        bool retValue = getOwner() != null;
-        return retValue;
+        return getOwner() != null;
 	}
 
 	public virtual bool hasSectionBody() {
-        bool retValue = getSectionBody() != null;
-        return retValue;
+        return getSectionBody() != null;
 	}
 
 	/// <summary>
@@ -284,13 +277,11 @@ public class PartInstance : DesignInstance {
 	}
 
 	public override bool isPart() {
-        bool retValue = true;
-        return retValue;
+        return true;
 	}
 
 	public override bool isDedicatedAssemblyOwner() {
-        bool retValue = currentDedicatedAssembly != null;
-        return retValue;
+        return currentDedicatedAssembly != null;
 	}
 
 	public override bool isVisible() {
@@ -306,8 +297,7 @@ public class PartInstance : DesignInstance {
 	// return part's Sheetmetal state
 	public override bool isSheetMetal() 
 	{
-		bool retValue = part.isSheetMetalPart();
-		return retValue;
+		return part.isSheetMetalPart();
 	}
 
 	public override void setDesign(IDesign design) {
@@ -492,8 +482,7 @@ public class PartInstance : DesignInstance {
 
 	private Sequence getAvailableDesignSurfaces(bool includeSuppressed) {
 		Sequence availableSurfaces = part.getSurfaces(includeSuppressed, false);
-        Sequence retVal = availableSurfaces;
-        return retVal;
+        return availableSurfaces;
 	}
 
 	/// <summary>
@@ -539,8 +528,7 @@ public class PartInstance : DesignInstance {
 				iter.advance();
 			}
 		}
-        Sequence sequence = newAllElements;
-        return sequence;
+        return newAllElements;
 	}
 
 	public virtual Sequence updateSurfaceEdges(SurfaceInstance localSurfaceInstance) {
@@ -562,8 +550,7 @@ public class PartInstance : DesignInstance {
 				iter.advance();
 			}
 		}
-        Sequence sequence = newAllElements;
-        return sequence;
+        return newAllElements;
 	}
 
 	public virtual Sequence updateSurfaceVertices(SurfaceInstance localSurfaceInstance) {
@@ -587,15 +574,13 @@ public class PartInstance : DesignInstance {
 				iter.advance();
 			}
 		}
-        Sequence sequence = newAllElements;
-        return sequence;
+        return newAllElements;
 	}
 
 	public virtual SurfaceInstance findSurfaceInstance(IDesignSurface designSurface) {
 		AdapterSelector selector = getSelector();
 		SurfaceInstance retSurface = (SurfaceInstance)selector.findAdapter(designSurface);
-        SurfaceInstance surfaceInstance = retSurface;
-        return surfaceInstance;
+        return retSurface;
 	}
 
 	/** Sets the IDesignMember of this PartInstance. */
@@ -797,8 +782,7 @@ public class PartInstance : DesignInstance {
 		public readonly PartInstance forPart;
 
 		public override object newInstance(object argument) {
-            object edgesFor = new SurfaceInstance(forPart, (IDesignSurface)argument);
-            return edgesFor;
+            return new SurfaceInstance(forPart, (IDesignSurface)argument);
 		}
 
 		public SurfaceSponsor(PartInstance outer, java.lang.Class sponsoredClass, PartInstance forPart) : base(sponsoredClass) {
@@ -815,8 +799,7 @@ public class PartInstance : DesignInstance {
 		public readonly PartInstance forPart;
 
 		public override object newInstance(object argument) {
-            object surfacesFor = new FaceInstance(forPart, (IFace)argument);
-            return surfacesFor;
+            return new FaceInstance(forPart, (IFace)argument);
 		}
 
 		public FaceSponsor(PartInstance outer, java.lang.Class sponsoredClass, PartInstance forPart) : base(sponsoredClass) {
@@ -833,8 +816,7 @@ public class PartInstance : DesignInstance {
 		public readonly PartInstance forPart;
 
 		public override object newInstance(object argument) {
-            object facesFor = new EdgeInstance(forPart, (IEdge)argument);
-            return facesFor;
+            return new EdgeInstance(forPart, (IEdge)argument);
 		}
 
 		public EdgeSponsor(PartInstance outer, java.lang.Class sponsoredClass, PartInstance forPart) : base(sponsoredClass) {
@@ -851,8 +833,7 @@ public class PartInstance : DesignInstance {
 		public readonly PartInstance forPart;
 
 		public override object newInstance(object argument) {
-            object verticesFor = new VertexInstance(forPart, (IVertex)argument);
-            return verticesFor;
+            return new VertexInstance(forPart, (IVertex)argument);
 		}
 
 		public VertexSponsor(PartInstance outer, java.lang.Class sponsoredClass, PartInstance forPart) : base(sponsoredClass) {

@@ -49,15 +49,13 @@ namespace com.renvonix.design.client
 
 		public DimensionStyle getDefaultDimensionStyle()
 		{
-			DimensionStyle dimensionStyle = getContext().getDefaultDimensionStyle();
-			return dimensionStyle;
+			return getContext().getDefaultDimensionStyle();
 		}
 
 		public IAngleParameter getRevolveAngle()
 		{
 			setParameters();
-			IAngleParameter angleParameter = angle;
-			return angleParameter;
+			return angle;
 		}
 
 		public IRemoteAxisProducerXYZ getRevolveAxisProducer()
@@ -141,26 +139,22 @@ namespace com.renvonix.design.client
 
 		public object getAxisSelection()
 		{
-			object result = selectedAxis;
-			return result;
+			return selectedAxis;
 		}
 
 		public PlaneXYZ getDimensionPlane()
 		{
-			PlaneXYZ dimensionPlane = consort.getDimensionPlane();
-			return dimensionPlane;
+			return consort.getDimensionPlane();
 		}
 
 		public DimensionXYZ getRevolveDimension()
 		{
-			DimensionXYZ result = consort.getRevolveDimension();
-			return result;
+			return consort.getRevolveDimension();
 		}
 
 		public ExtentUV getSketchExtents()
 		{
-			ExtentUV sketchExtents = consort.getSketchExtents();
-			return sketchExtents;
+			return consort.getSketchExtents();
 		}
 
 		public FigureUV getSketchFigure()
@@ -179,14 +173,12 @@ namespace com.renvonix.design.client
 
 		public PlaneXYZ getSketchPlane()
 		{
-			PlaneXYZ result = consort.getSketchPlane();
-			return result;
+			return consort.getSketchPlane();
 		}
 
 		public DimensionXYZ getThinDimension()
 		{
-			DimensionXYZ result = consort.getThinDimension();
-			return result;
+			return consort.getThinDimension();
 		}
 
 		public bool isAxisValid()
@@ -272,8 +264,7 @@ namespace com.renvonix.design.client
 			// The previous axis selection is dropped once an operation has been built from the
 			// current one.
 			lastSelectedAxis = null;
-			ITopologyOperation result2 = result;
-			return result2;
+			return result;
 		}
 
 		public override void onActivate()
@@ -347,8 +338,7 @@ namespace com.renvonix.design.client
 				lastSelectedAxis = selectedAxis;
 				selectedAxis = candidate;
 			}
-			object result = candidate;
-			return result;
+			return candidate;
 		}
 
 		/// <summary>
@@ -361,8 +351,7 @@ namespace com.renvonix.design.client
 
 			public override object rebroadcastObject(object candidate)
 			{
-				object possibleAxis = mediator.getPossibleAxis(candidate);
-				return possibleAxis;
+				return mediator.getPossibleAxis(candidate);
 			}
 
 			public AxisSelectionRebroadcaster(RevolveSketchMediator mediator, Notable notable) : base(notable)

@@ -81,29 +81,25 @@ namespace com.renvonix.design.client
 		public virtual IDoubleParameter getScaleFactor()
 		{
 			setParameters();
-			IDoubleParameter result = scaleFactorX;
-			return result;
+			return scaleFactorX;
 		}
 
 		public virtual IDoubleParameter getScaleFactorX()
 		{
 			setParameters();
-			IDoubleParameter result = scaleFactorX;
-			return result;
+			return scaleFactorX;
 		}
 
 		public virtual IDoubleParameter getScaleFactorY()
 		{
 			setParameters();
-			IDoubleParameter result = scaleFactorY;
-			return result;
+			return scaleFactorY;
 		}
 
 		public virtual IDoubleParameter getScaleFactorZ()
 		{
 			setParameters();
-			IDoubleParameter result = scaleFactorZ;
-			return result;
+			return scaleFactorZ;
 		}
 
 		public virtual void setScaleFactor(object scaleFactor)
@@ -209,8 +205,7 @@ namespace com.renvonix.design.client
 
 		public virtual bool getAboutCentroid()
 		{
-			bool result = isAboutCentroid;
-			return result;
+			return isAboutCentroid;
 		}
 
 		public virtual void setAboutCentroid(bool isAboutCentroid)
@@ -221,8 +216,7 @@ namespace com.renvonix.design.client
 
 		public virtual bool getUniform()
 		{
-			bool result = isUniform;
-			return result;
+			return isUniform;
 		}
 
 		public virtual void setUniform(bool isUniform)

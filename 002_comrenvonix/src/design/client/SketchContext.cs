@@ -128,8 +128,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public override bool dimensionStylesEnabled()
 		{
-			bool answer = false;
-			return answer;
+			return false;
 		}
 		
 		/// <summary> <p>This is the subclass method that determines whether this context
@@ -142,8 +141,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public override bool isMarkupOnly()
 		{
-			bool answer = false;
-			return answer;
+			return false;
 		}
 		
 		/// <summary> <p>This returns the best <code>IBlockPrimitive</code> for the source
@@ -220,8 +218,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public override int getCurrentEntityLayerId()
 		{
-			int answer = context.getCurrentEntityLayerId();
-			return answer;
+			return context.getCurrentEntityLayerId();
 		}
 		
 		/// <summary> <p>This subclass method returns the current dimension layer identifier.</p>
@@ -233,8 +230,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public override int getCurrentDimensionEntityLayerId()
 		{
-			int answer = context.getCurrentDimensionEntityLayerId();
-			return answer;
+			return context.getCurrentDimensionEntityLayerId();
 		}
 		
 		/// <summary> <p>This returns the current sketch if there is one.</p>
@@ -246,8 +242,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public virtual IDesignSketch getCurrentSketch()
 		{
-			IDesignSketch answer = currentSketch;
-			return answer;
+			return currentSketch;
 		}
 		
 		/// <summary> <p>This method returns the display plane.</p>
@@ -258,8 +253,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public override com.renvonix.geometry.PlaneXYZ getDisplayPlane()
 		{
-			PlaneXYZ answer = sketchPlane;
-			return answer;
+			return sketchPlane;
 		}
 		
 		/// <summary> <p>This method returns the plane producer associated with the current plane.</p>
@@ -271,8 +265,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public virtual com.renvonix.geometry.IRemotePlaneProducerXYZ getPlaneProducer()
 		{
-			com.renvonix.geometry.IRemotePlaneProducerXYZ answer = currentPlane;
-			return answer;
+			return currentPlane;
 		}
 		
 		/// <summary> <p>This method updates the sketch plane based on the element selected,
@@ -314,8 +307,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public override System.Object getAnnotationOwner()
 		{
-			System.Object answer = null;
-			return answer;
+			return null;
 		}
 		
 		/// <summary> <p>This method returns the conversion factor between
@@ -331,8 +323,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public override double getPreviewUnitConversionFactor()
 		{
-			double answer = 1;
-			return answer;
+			return 1;
 		}
 		
 		/// <summary> <p>This subclass methods returns whether references are to be parenthesized.</p>
@@ -344,8 +335,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public override bool getInsertReferenceDimensionsWithParenthesis()
 		{
-			bool answer = true;
-			return answer;
+			return true;
 		}
 		
 		/// <summary> <p>This is the subclass method that returns a sequence of entity layer instances that
@@ -359,8 +349,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public override Sequence getEntityLayers()
 		{
-			Sequence answer = context.getEntityLayers();
-			return answer;
+			return context.getEntityLayers();
 		}
 		
 		/// <summary> <p>This subclass method performs graphics transformations suitable
@@ -379,8 +368,7 @@ namespace com.renvonix.design.client
 			// The base transform is combined with the current design's transform, so sketch
 			// geometry displays in its true model location.
 			TransformXYZ[] transforms = new TransformXYZ[]{base.getTransform(), context.getCurrentDesign().getTransform()};
-			TransformXYZ answer = TransformXYZ.newConcatenation(transforms);
-			return answer;
+			return TransformXYZ.newConcatenation(transforms);
 		}
 		
 		/// <summary> <p>This is a subclass method that finds an existing
@@ -492,8 +480,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public virtual IDesignSession getDesignSession()
 		{
-			IDesignSession answer = context.getRootSession();
-			return answer;
+			return context.getRootSession();
 		}
 		
 		/// <summary> <p>This method returns the context that pushes this one, the
@@ -505,8 +492,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public virtual DesignContext getDesignContext()
 		{
-			DesignContext answer = context;
-			return answer;
+			return context;
 		}
 		
 		/// <summary> <p>This method returns the transform for the sketch's plane member,
@@ -519,8 +505,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public virtual TransformXYZ getSketchPlaneMemberTransform()
 		{
-			TransformXYZ answer = sketchPlaneMemberTransform;
-			return answer;
+			return sketchPlaneMemberTransform;
 		}
 		
 		/// <summary> <p>This subclass method gets the shared site key for this context.</p>
@@ -533,8 +518,7 @@ namespace com.renvonix.design.client
 		public override System.String getPropertyKey()
 		{
 			
-			System.String answer = "Design Workspace";
-			return answer;
+			return "Design Workspace";
 		}
 		
 		/// <summary> <p>This subclass method is called the very first time the context is pushed.
@@ -764,8 +748,7 @@ namespace com.renvonix.design.client
 		private System.String getNewSketchName()
 		{
 			// The name is indexed against the design's existing sketches to avoid a collision.
-			System.String answer = ObjectDomainNames.createUniqueIndexedName(context.getCurrentDesign().getDesign().getSketches(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_SketchContext_687"));
-			return answer;
+			return ObjectDomainNames.createUniqueIndexedName(context.getCurrentDesign().getDesign().getSketches(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_SketchContext_687"));
 		}
 	}
 }

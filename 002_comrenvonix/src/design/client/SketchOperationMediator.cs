@@ -18,8 +18,7 @@ namespace com.renvonix.design.client
 	{
         virtual public  bool isOverlayControl()
         {
-            bool answer = overlayControl;
-            return answer;
+            return overlayControl;
         }
         virtual public  IDesignSketch getPossibleSketch(System.Object candidate)
         {
@@ -40,8 +39,7 @@ namespace com.renvonix.design.client
 
             // A sketch passes through unchanged, and a state yields its defined sketch, which may
             // be null. Anything else maps to null.
-            IDesignSketch answer = (candidate is IDesignSketch) ? ((IDesignSketch)candidate) : ((candidate is IDesignState) ? ((IDesignState)candidate).getDefinedSketch() : null);
-            return answer;
+            return (candidate is IDesignSketch) ? ((IDesignSketch)candidate) : ((candidate is IDesignState) ? ((IDesignState)candidate).getDefinedSketch() : null);
         }
 
 		//  interest area to gather sketches:
@@ -87,8 +85,7 @@ namespace com.renvonix.design.client
 		/// </returns>
 		public override BooleanOperator getOperator()
 		{
-			BooleanOperator answer = operator_Renamed;
-			return answer;
+			return operator_Renamed;
 		}
 
 		/// <summary> <p>This method gets the last selected sketch.</p>
@@ -158,8 +155,7 @@ namespace com.renvonix.design.client
 		public virtual bool isSketchValid()
 		{
             IDesignSketch sketch = getSketch();
-			bool answer = sketch != null && isSketchAvailable(sketch);
-			return answer;
+			return sketch != null && isSketchAvailable(sketch);
 		}
 		
 		/// <summary> <p>This method removes and clears all the content
@@ -309,8 +305,7 @@ namespace com.renvonix.design.client
 				setIsUpdatingAutoCommit(true);
 				applyPreviewOperation();
 			}
-			bool answer = true;
-			return answer;
+			return true;
 		}
 
 		/// <summary> <p>This subclass method is called by <code>commit()</code>
@@ -335,8 +330,7 @@ namespace com.renvonix.design.client
 			// We broadcast sketches, which are taken from the particular selected objects.
 			public override System.Object rebroadcastObject(System.Object candidate)
 			{
-				System.Object answer = mediator.getPossibleSketch(candidate);
-				return answer;
+				return mediator.getPossibleSketch(candidate);
 			}
 			public SketchRebroadcaster(SketchOperationMediator mediator, com.renvonix.utils.Notable notable):base(notable)
 			{
@@ -352,15 +346,13 @@ namespace com.renvonix.design.client
 			public override System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object answer = base.MemberwiseClone();
-				return answer;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String answer = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return answer;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -29,8 +29,7 @@ namespace com.renvonix.design.client
         }
         virtual public bool getIsSketching()
         {
-            bool answer = isSketching;
-            return answer;
+            return isSketching;
         }
 		[com.ms.vjsharp.cor.JavaInterfaces("1;java/util/Observer;")]
         [com.ms.vjsharp.cor.InnerAttribute]
@@ -65,15 +64,13 @@ namespace com.renvonix.design.client
             public virtual System.Object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object answer = base.MemberwiseClone();
-                return answer;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String answer = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return answer;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 		

@@ -26,14 +26,12 @@ namespace com.renvonix.design.client {
 		/// </summary>
 		public virtual com.renvonix.geometry.SplineXYZ getSpline()
 		{
-			com.renvonix.geometry.SplineXYZ spline = new com.renvonix.geometry.SplineXYZ(parseInputFile());
-			return spline;
+			return new com.renvonix.geometry.SplineXYZ(parseInputFile());
 		}
 
         public virtual com.fenvovio.jgl.Sequence getPoints()
 		{
-			com.fenvovio.jgl.Sequence points = parseInputFile();
-			return points;
+			return parseInputFile();
 		}
 
 		/// <summary>

@@ -48,8 +48,7 @@ namespace com.renvonix.design.client {
 			
 			public override object newInstance(object argument)
 			{
-				object instance = new FaceInstance(part, surface, ((com.renvonix.topology.IFace)(argument)));
-				return instance;
+				return new FaceInstance(part, surface, ((com.renvonix.topology.IFace)(argument)));
 			}
 			
 			public FaceSponsor(SurfaceInstance enclosing_this, java.lang.Class dummy0, PartInstance source, SurfaceInstance subject) : base(dummy0)
@@ -75,8 +74,7 @@ namespace com.renvonix.design.client {
 			
 			public override object newInstance(object argument)
 			{
-				object instance = new EdgeInstance(part, surface, ((com.renvonix.topology.IEdge)(argument)));
-				return instance;
+				return new EdgeInstance(part, surface, ((com.renvonix.topology.IEdge)(argument)));
 			}
 			
 			public EdgeSponsor(SurfaceInstance enclosing_this, java.lang.Class dummy0, PartInstance source, SurfaceInstance subject) : base(dummy0)
@@ -102,8 +100,7 @@ namespace com.renvonix.design.client {
 			
 			public override object newInstance(object argument)
 			{
-				object instance = new VertexInstance(part, surface, ((com.renvonix.topology.IVertex)(argument)));
-				return instance;
+				return new VertexInstance(part, surface, ((com.renvonix.topology.IVertex)(argument)));
 			}
 			
 			public VertexSponsor(SurfaceInstance enclosing_this, java.lang.Class dummy0, PartInstance source, SurfaceInstance subject) : base(dummy0)
@@ -164,14 +161,12 @@ namespace com.renvonix.design.client {
 		
 		public virtual bool canDelete()
 		{
-			bool canDelete = designSurface.canDelete();
-			return canDelete;
+			return designSurface.canDelete();
 		}
 		
 		public override object getSource()
 		{
-			object source = getDesignSurface();
-			return source;
+			return getDesignSurface();
 		}
 		
 		public override string getText()
@@ -181,40 +176,34 @@ namespace com.renvonix.design.client {
 		
 		public virtual IDesignSurface getDesignSurface()
 		{
-			IDesignSurface ds = (IDesignSurface)(designSurface);
-			return ds;
+			return (IDesignSurface)(designSurface);
 		}
 		
 		public override com.renvonix.topology.ITopologyObject getTopology()
 		{
-			com.renvonix.topology.ITopologyObject topology = getSolidBody();
-			return topology;
+			return getSolidBody();
 		}
 		
 		public virtual com.renvonix.topology.ISolidBody getSolidBody()
 		{
 			// The surface body is looked up per configuration of the owning part.
 			java.lang.Integer configId = (java.lang.Integer)(getOwner().getConfigurationID());
-			com.renvonix.topology.ISolidBody body = (com.renvonix.topology.ISolidBody)(designSurface.getSurfaceBody(configId));
-			return body;
+			return (com.renvonix.topology.ISolidBody)(designSurface.getSurfaceBody(configId));
 		}
 		
 		public virtual bool hasTopology()
 		{
-			bool hasTopology = getSolidBody() != null;
-			return hasTopology;
+			return getSolidBody() != null;
 		}
 		
 		public virtual bool isEditable()
 		{
-			bool isEditable = designSurface.isEditable();
-			return isEditable;
+			return designSurface.isEditable();
 		}
 		
 		public override int getStateID()
 		{
-			int hashCode = designSurface.getStateID();
-			return hashCode;
+			return designSurface.getStateID();
 		}
 		
 		public virtual void collectAllSubParts(com.fenvovio.jgl.Container subParts)
@@ -241,27 +230,23 @@ namespace com.renvonix.design.client {
 		
 		public virtual int getTimeStamp()
 		{
-			int timeStamp = solidBodyTimestamp;
-			return timeStamp;
+			return solidBodyTimestamp;
 		}
 		
 		public virtual int getColor()
 		{
-			int color = designSurface.getColor();
-			return color;
+			return designSurface.getColor();
 		}
 		
 		public virtual int getReflectivity()
 		{
-			int reflectivity = designSurface.getReflectivity();
-			return reflectivity;
+			return designSurface.getReflectivity();
 		}
 		
 		public virtual TopologyInstance findTopologyInstance(com.renvonix.topology.ITopologyObject topology)
 		{
 			TopologyInstance instance = getPart().findTopologyInstance(topology);
-			TopologyInstance finalInstance = instance;
-			return finalInstance;
+			return instance;
 		}
 		
 		/// <summary>
@@ -269,8 +254,7 @@ namespace com.renvonix.design.client {
 		/// </summary>
 		public override bool updateSiblings()
 		{
-			bool usModified = true;
-			return usModified;
+			return true;
 		}
 		
 		/// <summary>
@@ -281,24 +265,21 @@ namespace com.renvonix.design.client {
 		{
 			if ((edgeInstances == null) || edgeInstances.isEmpty())
 				updateEdges();
-			com.fenvovio.jgl.Sequence clone = (com.fenvovio.jgl.Sequence)(edgeInstances.MemberwiseClone());
-			return clone;
+			return (com.fenvovio.jgl.Sequence)(edgeInstances.MemberwiseClone());
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getFaces()
 		{
 			if ((faceInstances == null) || faceInstances.isEmpty())
 				updateFaces();
-			com.fenvovio.jgl.Sequence clone = (com.fenvovio.jgl.Sequence)(faceInstances.MemberwiseClone());
-			return clone;
+			return (com.fenvovio.jgl.Sequence)(faceInstances.MemberwiseClone());
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getVertices()
 		{
 			if ((vertexInstances == null) || vertexInstances.isEmpty())
 				updateVertices();
-			com.fenvovio.jgl.Sequence clone = (com.fenvovio.jgl.Sequence)(vertexInstances.MemberwiseClone());
-			return clone;
+			return (com.fenvovio.jgl.Sequence)(vertexInstances.MemberwiseClone());
 		}
 
         /// <summary>
@@ -383,8 +364,7 @@ namespace com.renvonix.design.client {
 		
 		public virtual com.renvonix.utils.AdapterSelector getSelector()
 		{
-			com.renvonix.utils.AdapterSelector sel = (com.renvonix.utils.AdapterSelector)(this.selector);
-			return sel;
+			return (com.renvonix.utils.AdapterSelector)(this.selector);
 		}
 	}
 }

@@ -153,8 +153,7 @@ namespace com.renvonix.design.client {
             if(selectedSurface != null) {
                 targetSurface = selectedSurface.getDesignSurface();
             }
-            ITopologyOperation operation = getFactory().newThickenSurfaceOperation(targetSurface, reversed, bothSides, thickness, getOperator());
-            return operation;
+            return getFactory().newThickenSurfaceOperation(targetSurface, reversed, bothSides, thickness, getOperator());
         }
 
         public override void updateCurrentOperation() {
@@ -186,8 +185,7 @@ namespace com.renvonix.design.client {
         }
 
         private SurfaceInstance getSurfaceForFace(FaceInstance face) {
-            SurfaceInstance surface = face.getSurface();
-            return surface;
+            return face.getSurface();
         }
 
         public class Rebroadcaster: SelectionRebroadcaster {

@@ -40,30 +40,26 @@ namespace com.renvonix.design.client
             // The offset parameters are created lazily through setParameters, so this call must
             // come first or the field may still be null.
             setParameters();
-            IDoubleParameter result = insideOffset;
-            return result;
+            return insideOffset;
         }
 
         [JavaFlags(17)]
         public IDoubleParameter getOutsideOffset()
         {
             setParameters();
-            IDoubleParameter result = outsideOffset;
-            return result;
+            return outsideOffset;
         }
 
         [JavaFlags(17)]
         public int getGapType()
         {
-            int result = gapType;
-            return result;
+            return gapType;
         }
 
         [JavaFlags(17)]
         public bool isThin()
         {
-            bool result = thin;
-            return result;
+            return thin;
         }
 
         public override bool canCommit()
@@ -74,8 +70,7 @@ namespace com.renvonix.design.client
                 byte0 = 1;
             else
                 byte0 = 0;
-            bool result = byte0 != 0;
-            return result;
+            return byte0 != 0;
         }
 
         [JavaFlags(17)]

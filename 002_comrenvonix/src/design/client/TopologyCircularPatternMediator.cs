@@ -103,21 +103,18 @@ namespace com.renvonix.design.client
         public IIntegerParameter getPatternNo()
         {
             setParameters();
-            IIntegerParameter iintegerparameter = patternNo;
-            return iintegerparameter;
+            return patternNo;
         }
 
         public IRemoteAxisProducerXYZ getRotationAxis()
         {
-            IRemoteAxisProducerXYZ iremoteaxisproducerxyz = rotationAxis;
-            return iremoteaxisproducerxyz;
+            return rotationAxis;
         }
 
         public IAngleParameter getSpacing()
         {
             setParameters();
-            IAngleParameter iangleparameter = spacing;
-            return iangleparameter;
+            return spacing;
         }
 
         public bool getUseCompleteRevolution()
@@ -252,8 +249,7 @@ namespace com.renvonix.design.client
                 sequence.clear();
                 ((com.fenvovio.jgl.Container)sequence).add(axisInstance);
             }
-            Sequence sequence1 = sequence;
-            return sequence1;
+            return sequence;
         }
 
         [JavaFlags(4)]
@@ -286,8 +282,7 @@ namespace com.renvonix.design.client
             // Selections are cleared after the operation is built, because they are read above
             // while building it.
             clearData();
-            ITopologyOperation itopologyoperation1 = itopologyoperation;
-            return itopologyoperation1;
+            return itopologyoperation;
         }
 
         [JavaFlags(4)]

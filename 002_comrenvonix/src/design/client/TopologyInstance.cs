@@ -54,8 +54,7 @@ namespace com.renvonix.design.client
         {
             int i = 0;
             // No properties by default; subclasses override this.
-            string[] properties = new string[i];
-            return properties;
+            return new string[i];
         }
 
         public virtual bool isVisible()
@@ -67,14 +66,12 @@ namespace com.renvonix.design.client
 
         public virtual PartInstance getPart()
         {
-            PartInstance partinstance = part;
-            return partinstance;
+            return part;
         }
 
         public virtual SurfaceInstance getSurface()
         {
-            SurfaceInstance surfaceinstance = surface;
-            return surfaceinstance;
+            return surface;
         }
 
         /// <summary>
@@ -88,8 +85,7 @@ namespace com.renvonix.design.client
 
         public override IRemote getTarget()
         {
-            IRemote iremote = getTopology();
-            return iremote;
+            return getTopology();
         }
 
         public virtual void update()

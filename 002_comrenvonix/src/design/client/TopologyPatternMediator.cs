@@ -385,8 +385,7 @@ namespace com.renvonix.design.client
 				DesignContext context = getContext();
 				matingInstance = (MatingInstance)context.findTarget(designMember, target);
 			}
-			MatingInstance matingInstance2 = matingInstance;
-			return matingInstance2;
+			return matingInstance;
 		}
 
 		[JavaFlags(4)]
@@ -513,15 +512,13 @@ namespace com.renvonix.design.client
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object memberwiseClone = base.MemberwiseClone();
-				return memberwiseClone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

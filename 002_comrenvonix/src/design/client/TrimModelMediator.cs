@@ -158,8 +158,7 @@ namespace com.renvonix.design.client
 			{
 				designSurface = surfaceInstance.getDesignSurface();
 			}
-			ITopologyOperation iTopologyOperation = getFactory().newTrimModelOperation(designSurface, reversed);
-			return iTopologyOperation;
+			return getFactory().newTrimModelOperation(designSurface, reversed);
 		}
 
 		[JavaFlags(4)]
@@ -194,8 +193,7 @@ namespace com.renvonix.design.client
 
 		private SurfaceInstance getSurfaceForFace(FaceInstance face)
 		{
-			SurfaceInstance surface = face.getSurface();
-			return surface;
+			return face.getSurface();
 		}
 
 		[InnerAttribute]
@@ -257,15 +255,13 @@ namespace com.renvonix.design.client
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object memberwiseClone = base.MemberwiseClone();
-				return memberwiseClone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -72,28 +72,24 @@ namespace com.renvonix.design.client
 		[JavaFlags(17)]
 		public String getName()
 		{
-			string text = name;
-			return text;
+			return name;
 		}
 
 		public virtual Sequence getExistingConfigurations()
 		{
 			IDesign design = getContext().getCurrentDesign().getDesign();
-			Sequence configurations = design.getConfigurations();
-			return configurations;
+			return design.getConfigurations();
 		}
 
 		public virtual bool isLocked()
 		{
 			// Both isLocked and isUnlocked are false when the locks are mixed.
-			bool result = lockParameters && lockPartData && lockColor && lockRefGeom && lockSectionView;
-			return result;
+			return lockParameters && lockPartData && lockColor && lockRefGeom && lockSectionView;
 		}
 
 		public virtual bool isUnlocked()
 		{
-			bool result = !lockParameters && !lockPartData && !lockColor && !lockRefGeom && !lockSectionView;
-			return result;
+			return !lockParameters && !lockPartData && !lockColor && !lockRefGeom && !lockSectionView;
 		}
 
 		public virtual void lockAll()
@@ -195,8 +191,7 @@ namespace com.renvonix.design.client
 
 		public virtual string getIndexedName(string prefix)
 		{
-			string newConfigurationName = getContext().getCurrentDesign().getDesign().getIndexedNewConfigurationName(prefix);
-			return newConfigurationName;
+			return getContext().getCurrentDesign().getDesign().getIndexedNewConfigurationName(prefix);
 		}
 
 		public virtual bool getActive()
@@ -268,8 +263,7 @@ namespace com.renvonix.design.client
 			{
 				lockMask |= 2048;
 			}
-			int result = lockMask;
-			return result;
+			return lockMask;
 		}
 
 		/// <summary>

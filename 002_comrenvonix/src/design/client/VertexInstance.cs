@@ -35,14 +35,12 @@ namespace com.renvonix.design.client
 
 		public override ITopologyObject getTopology()
 		{
-			ITopologyObject result = vertex;
-			return result;
+			return vertex;
 		}
 
 		public virtual IVertex getVertex()
 		{
-			IVertex result = vertex;
-			return result;
+			return vertex;
 		}
 
 		public override void update()
@@ -69,8 +67,7 @@ namespace com.renvonix.design.client
 
 		public override bool updateSiblings()
 		{
-			bool result = getPart().updateVertices();
-			return result;
+			return getPart().updateVertices();
 		}
 
 		[JavaFlags(0)]

@@ -140,56 +140,47 @@ namespace com.renvonix.design.client.SM
 
 		public virtual bool getAlignmentInside()
 		{
-			bool result = this.alignmentInside;
-			return result;
+			return this.alignmentInside;
 		}
 
 		public virtual com.renvonix.parametrics.IDoubleParameter getDieRadius()
 		{
-			com.renvonix.parametrics.IDoubleParameter result = this.dieRadiusParameter;
-			return result;
+			return this.dieRadiusParameter;
 		}
 
 		public virtual com.renvonix.parametrics.IAngleParameter getDraftAngle()
 		{
-			com.renvonix.parametrics.IAngleParameter result = this.draftAngleParameter;
-			return result;
+			return this.draftAngleParameter;
 		}
 
 		public virtual com.renvonix.parametrics.IDoubleParameter getDepth()
 		{
-			com.renvonix.parametrics.IDoubleParameter result = this.depthParameter;
-			return result;
+			return this.depthParameter;
 		}
 
 		public virtual bool getIncludeRounding()
 		{
-			bool result = this.includeRounding;
-			return result;
+			return this.includeRounding;
 		}
 
 		public virtual bool getMaterialCutOut()
 		{
-			bool result = this.isMaterialCutOut;
-			return result;
+			return this.isMaterialCutOut;
 		}
 
 		public virtual com.renvonix.parametrics.IDoubleParameter getProfileRadius()
 		{
-			com.renvonix.parametrics.IDoubleParameter result = this.profileRadiusParameter;
-			return result;
+			return this.profileRadiusParameter;
 		}
 
 		public virtual com.renvonix.parametrics.IDoubleParameter getPunchRadius()
 		{
-			com.renvonix.parametrics.IDoubleParameter result = this.punchRadiusParameter;
-			return result;
+			return this.punchRadiusParameter;
 		}
 
 		public virtual bool getRoundProfileCorners()
 		{
-			bool result = this.roundProfileCorners;
-			return result;
+			return this.roundProfileCorners;
 		}
 
 		public virtual void setAlignmentInside(bool alignmentInside)
@@ -304,8 +295,7 @@ namespace com.renvonix.design.client.SM
 			// The factory receives the live parameter objects, so later edits through the setters
 			// reach the built operation.
 			com.renvonix.design.ITopologyOperation topologyOperation = getContext().getSheetMetalOperationFactory().newDimpleOperation(sketch, this.depthParameter, this.draftAngleParameter, this.alignmentInside, this.isMaterialCutOut, this.includeRounding, this.dieRadiusParameter, this.punchRadiusParameter, this.roundProfileCorners, this.profileRadiusParameter);
-			com.renvonix.design.ITopologyOperation result = topologyOperation;
-			return result;
+			return topologyOperation;
 		}
 
 		public override void updateCurrentOperation()

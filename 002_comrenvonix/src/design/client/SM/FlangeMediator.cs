@@ -844,8 +844,7 @@ namespace com.renvonix.design.client.SM
             com.renvonix.geometry.PointXYZ thisEnd = thisEdge.getEndPoint();
             com.renvonix.geometry.PointXYZ thatStart = thatEdge.getStartPoint();
             com.renvonix.geometry.PointXYZ thatEnd = thatEdge.getEndPoint();
-            bool isSame = thisStart.Equals(thatStart) && thisEnd.Equals(thatEnd);
-            return isSame;
+            return thisStart.Equals(thatStart) && thisEnd.Equals(thatEnd);
         }
 
         public override com.renvonix.utils.SelectionRebroadcaster getRebroadcaster()

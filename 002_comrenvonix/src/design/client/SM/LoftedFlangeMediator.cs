@@ -430,8 +430,7 @@ namespace com.renvonix.design.client.SM
 			// canCommit guards against.
 			retValue = getContext().getSheetMetalOperationFactory().newLoftedFlangeOperation(transitionMediator.newTransition(), reverseThickness, kFactor);
 			
-			ITopologyOperation topologyOperation = retValue;
-			return topologyOperation;
+			return retValue;
 		}
 		
 		public override void  updateCurrentOperation()
@@ -590,8 +589,7 @@ namespace com.renvonix.design.client.SM
 			IDesignSketch sketch = getSketch();
 			ITopologyOperation retValue = getContext().getSheetMetalOperationFactory().newPunchOperation(sketch);
 			
-			ITopologyOperation topologyOperation = retValue;
-			return topologyOperation;
+			return retValue;
 		}
 		
 		public override void  updateCurrentOperation()

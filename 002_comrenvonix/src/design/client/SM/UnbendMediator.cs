@@ -61,8 +61,7 @@ namespace com.renvonix.design.client.SM {
 			bool @value = true;
 			// XOR with true is a negation, so topology is valid only when at least one bend is
 			// selected.
-			bool isValid = bendRebroadcaster.getRebroadcastSelection().isEmpty() ^ @value;
-			return isValid;
+			return bendRebroadcaster.getRebroadcastSelection().isEmpty() ^ @value;
 		}
 		
 		public virtual void removeAllBends()
@@ -142,8 +141,7 @@ namespace com.renvonix.design.client.SM {
 		
 		public override bool canCommit()
 		{
-			bool canCommit = base.canCommit() && isTopologyValid();
-			return canCommit;
+			return base.canCommit() && isTopologyValid();
 		}
 		
 		/// <summary>

@@ -96,8 +96,7 @@ namespace com.renvonix.design.client.sketchXYZ
 
         public virtual String getGeometryStatus(IReferenceFigureXYZ referenceFigure)
         {
-            String retVal = this.getContext().getSession().getGeometryStatus(referenceFigure);
-            return retVal;
+            return this.getContext().getSession().getGeometryStatus(referenceFigure);
         }
 
 

@@ -90,8 +90,7 @@ namespace com.renvonix.design.client.sketchXYZ
 		/// <summary>Get the transform for the current design instance!</summary>
 		public virtual TransformXYZ getCurrentDesignTransform()
 		{
-			TransformXYZ transform = context.getCurrentDesignInstance().getTransform();
-			return transform;
+			return context.getCurrentDesignInstance().getTransform();
 		}
 		
 		/// <summary>Determine what the final PlaneXYZ should be!</summary>
@@ -111,8 +110,7 @@ namespace com.renvonix.design.client.sketchXYZ
 				finalUVector = baseFinalPlane.getUvector();
 			// The normal always comes from the picked plane. Only the origin and u vector may be
 			// overridden.
-			PlaneXYZ finalPlane = new PlaneXYZ(finalOrigin, baseFinalPlane.normal, finalUVector);
-			return finalPlane;
+			return new PlaneXYZ(finalOrigin, baseFinalPlane.normal, finalUVector);
 		}
 		
 		/// <summary>Get the origin to use for CCS determination!</summary>
@@ -178,8 +176,7 @@ namespace com.renvonix.design.client.sketchXYZ
 		/// <summary>Get the selected origin source object!</summary>
 		public virtual System.Object getSelectedOriginObject()
 		{
-			System.Object localOrigin = this.originSource;
-			return localOrigin;
+			return this.originSource;
 		}
 		
 		/// <summary>Get the XYZ PlaneXYZ for the transform!</summary>
@@ -218,29 +215,25 @@ namespace com.renvonix.design.client.sketchXYZ
 		/// <summary>Get the selected plane definition source object!</summary>
 		public virtual System.Object getSelectedPlanarObject()
 		{
-			System.Object localPlane = this.planeSource;
-			return localPlane;
+			return this.planeSource;
 		}
 		
 		/// <summary>Determine if the normal should be reversed!</summary>
 		public virtual bool getReverseNormal()
 		{
-			bool isFlipped = this.reverseNormal;
-			return isFlipped;
+			return this.reverseNormal;
 		}
 		
 		/// <summary>Determine if the UVector should be reversed!</summary>
 		public virtual bool getReverseUVector()
 		{
-			bool isFlipped = this.reverseUVector;
-			return isFlipped;
+			return this.reverseUVector;
 		}
 		
 		/// <summary>Determine if the origin is to be projected once the plane is defined!</summary>
 		public virtual bool getProjectOrigin()
 		{
-			bool p = this.projectOrigin;
-			return p;
+			return this.projectOrigin;
 		}
 		
 		/// <summary>Get the UVector to use for CCS determination!</summary>
@@ -306,8 +299,7 @@ namespace com.renvonix.design.client.sketchXYZ
 		/// <summary>Get the selected Axis source object!</summary>
 		public virtual System.Object getSelectedAxialObject()
 		{
-			System.Object localUVector = this.uVectorSource;
-			return localUVector;
+			return this.uVectorSource;
 		}
 		
 		/// <summary>Set the selected origin source object!</summary>

@@ -106,8 +106,7 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 	 */
 	public virtual TransformXYZ ccsToWorld()
 	{
-		TransformXYZ localTransformXYZ = currentCoordinateSystem.getTransform();
-		return localTransformXYZ;
+		return currentCoordinateSystem.getTransform();
 	}
 	/**
 	 * @roseuid 3DDF210C0169
@@ -188,42 +187,35 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 	 */
 	public virtual object getAnnotationOwner()
 	{
-		object annotationOwner = null;
-		return annotationOwner;
+		return null;
 	}
 	/**
 	 * @roseuid 3D7ED37203E6
 	 */
 	public virtual DesignInstance getCurrentDesignInstance()
 	{
-		DesignInstance localDesignInstance = designContext.getCurrentDesign();
-		return localDesignInstance;
+		return designContext.getCurrentDesign();
 	}
 	public override int getCurrentEntityLayerId()
 	{
-		int layerId = designContext.getCurrentEntityLayerId();
-		return layerId;
+		return designContext.getCurrentEntityLayerId();
 	}
 	public override int getCurrentDimensionEntityLayerId()
 	{
         // The layer id comes from the design context rather than from the sketch session.
-        int layerId = designContext.getCurrentDimensionEntityLayerId();
-        return layerId;
+        return designContext.getCurrentDimensionEntityLayerId();
 	}
 	public virtual IDesignSketchXYZ getCurrentDesignSketch()
 	{
-		IDesignSketchXYZ sketch = currentDesignSketch;
-		return sketch;
+		return currentDesignSketch;
 	}
 	public override Sequence getEntityLayers()
 	{
-		Sequence layers = designContext.getEntityLayers();
-		return layers;
+		return designContext.getEntityLayers();
 	}
 	public override string getPropertyKey() 
 	{
-		string key = "Design Workspace";
-		return key;
+		return "Design Workspace";
 	}
 	/**
 	 * @roseuid 3D6A68B60075
@@ -283,50 +275,42 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 	}
 	public virtual double getPreviewUnitConversionFactor()
 	{
-		double unitFactor = 1.0;
-		return unitFactor;
+		return 1.0;
 	}
 	public virtual bool getInsertReferenceDimensionsWithParenthesis()
 	{
-		bool value = true;
-		return value;
+		return true;
 	}
 	/**
 	 * @roseuid 3DF6DEEE021B
 	 */
 	public virtual PlaneXYZ getWorkingPlane()
 	{
-		PlaneXYZ localPlaneXYZ = workingPlane;
-		return localPlaneXYZ;
+		return workingPlane;
 	}
 	public override AnnotationOptions getAnnotationOptions()
 	{
-		AnnotationOptions options = this.getSession().getParameterSession().getAnnotationOptions();
-		return options;
+		return this.getSession().getParameterSession().getAnnotationOptions();
 	}
 	public virtual double getArrowHeadScale()
 	{
-		double scale = 1.0;
-		return scale;
+		return 1.0;
 	}
 	/**
 	 * @roseuid 3D45D79BB29A
 	 */
 	public virtual CoordinateSystemXYZ getCCS()
 	{
-		CoordinateSystemXYZ localCoordinateSystemXYZ = currentCoordinateSystem;
-		return localCoordinateSystemXYZ;
+		return currentCoordinateSystem;
 	}
 	// for constraint symbols
 	public virtual ConstraintSymbolConsort getConstraintSymbolConsort()
 	{
-		ConstraintSymbolConsort consort = constraintSymbolConsort;
-		return consort;
+		return constraintSymbolConsort;
 	}
 	public virtual Alerter getCustomChangeAlerter()
 	{
-		Alerter localStandardChangeHandler = customChangeHandler;
-		return localStandardChangeHandler;
+		return customChangeHandler;
 	}
 	public virtual BSplineXYZEndConditionsMediator getBSplineXYZEndConditionsMediator()
 	{
@@ -350,16 +334,14 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 	}
 	public virtual com.renvonix.design.sketchXYZ.ISketchXYZ getDefinition()
 	{
-		com.renvonix.design.sketchXYZ.ISketchXYZ definition = (session == null) ? null : session.getSketch();
-		return definition;
+		return (session == null) ? null : session.getSketch();
 	}
 	public virtual TransformXYZ getGridTransform()
 	{
 		// The working plane is kept in design-instance coordinates. It is mapped to world space
 		// through the current design instance's transform before it becomes the grid transform.
 		PlaneXYZ plane = getTransform().transform(workingPlane);
-		TransformXYZ gridTransform = plane.asTransform();
-		return gridTransform;
+		return plane.asTransform();
 	}
 	/**
 	 *initial implementation does not correctly handle the situation where the plane is not one of the coordinate planes
@@ -418,8 +400,7 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 	}
 	public virtual Sequence getDisplayed2DSketches()
 	{
-		Sequence displayed = displayed2DSketches;
-		return displayed;
+		return displayed2DSketches;
 	}
 	/**
 	 * @roseuid 3D7B2E920397
@@ -430,16 +411,14 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 	}
 	public override UnitOptions getUnitOptions()
 	{
-		UnitOptions options = this.getSession().getParameterSession().getUnitOptions();
-		return options;
+		return this.getSession().getParameterSession().getUnitOptions();
 	}
 	/**
 	 * @roseuid 3DDF210B02BF
 	 */
 	public virtual bool isActive()
 	{
-		bool isActive = (session == null) ? false : true;
-		return isActive;
+		return (session == null) ? false : true;
 	}
 	public virtual void leaveDimensionMode()
 	{
@@ -575,8 +554,7 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 	{
 		// This is the inverse of ccsToWorld. A point taken to world space and back through the
 		// pair returns to its CCS coordinates.
-		TransformXYZ localTransformXYZ = currentCoordinateSystem.getTransform().invert();
-		return localTransformXYZ;
+		return currentCoordinateSystem.getTransform().invert();
 	}
 	public virtual void onFirstTime()
 	{
@@ -778,8 +756,7 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 
 	private string getNewSketchName()
 	{
-		string name = ObjectDomainNames.createUniqueIndexedName(designContext.getCurrentDesign().getDesign().getSketchXYZs(), LString.getLocalizedString("SERVER_SKETCHXYZCONTEXT_3D_SKETCH_NAME"));
-		return name;
+		return ObjectDomainNames.createUniqueIndexedName(designContext.getCurrentDesign().getDesign().getSketchXYZs(), LString.getLocalizedString("SERVER_SKETCHXYZCONTEXT_3D_SKETCH_NAME"));
 	}
 	/**
 	 * @param member the member participating in the associated RSK operator
@@ -787,8 +764,7 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 	 */
 	private bool isValidSelection(IRemote member, IRemote src)
 	{
-		bool valid = true;
-		return valid;
+		return true;
 	}
 
 	#endregion
