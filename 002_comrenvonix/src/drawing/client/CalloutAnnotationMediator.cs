@@ -76,8 +76,7 @@ namespace com.renvonix.drawing.client
 		///  </returns>
 		public virtual CalloutAnnotation getCallout()
 		{
-			CalloutAnnotation calloutAnnotation = (CalloutAnnotation) getAnnotation();
-			return calloutAnnotation;
+			return (CalloutAnnotation) getAnnotation();
 		}
 		
 		public virtual bool isShowingDialog()
@@ -94,8 +93,7 @@ namespace com.renvonix.drawing.client
 		{
 			CalloutAnnotationMediator l_this = this;
 			IBOMTableSession bomTableSession = l_this.getContext().getSession().getBOMTableSession();
-			IBOMTable bomTable = (bomTableSession == null)?null:bomTableSession.getBOMTableWorkspace().getOwnedBOMTable();
-			return bomTable;
+			return (bomTableSession == null)?null:bomTableSession.getBOMTableWorkspace().getOwnedBOMTable();
 		}
 		
 		/// <summary> Here any time we add additional state, we need to worry about copying
@@ -173,14 +171,12 @@ namespace com.renvonix.drawing.client
 		
 		private DrawingContext getContext()
 		{
-			DrawingContext l_context = (DrawingContext) getEngineeringContext();
-			return l_context;
+			return (DrawingContext) getEngineeringContext();
 		}
 		
 		private static EntityHeaderProperties getHeaderProperties(DrawingContext context)
 		{
-			EntityHeaderProperties headerProperties = new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
-			return headerProperties;
+			return new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
 		}
 		
 		/// <returns> workspace
@@ -188,8 +184,7 @@ namespace com.renvonix.drawing.client
 		private IDrawingWorkspace getWorkspace()
 		{
 			CalloutAnnotationMediator l_this = this;
-			IDrawingWorkspace workspace = l_this.getContext().getWorkspace();
-			return workspace;
+			return l_this.getContext().getWorkspace();
 		}
 		public class ItemNumberOrder : BinaryPredicate
 		{

@@ -42,8 +42,7 @@ namespace com.renvonix.drawing.client
 		public override bool canCommit()
 		{
 			bool returnSpaceEater = true;
-			bool bundleChanged = (getCenterLineFigureUV().getCenterlineBundle()).equals(newCenterLineBundle) ^ returnSpaceEater;
-			return bundleChanged;
+			return (getCenterLineFigureUV().getCenterlineBundle()).equals(newCenterLineBundle) ^ returnSpaceEater;
 		}
 		
 		/// <returns> center line figure
@@ -51,8 +50,7 @@ namespace com.renvonix.drawing.client
 		public virtual CenterFigureUV getCenterLineFigureUV()
 		{
 			FigureUV figure = primitive.getUnclippedFigure();
-			CenterFigureUV centerFigureUV = (figure is CenterFigureUV)?(CenterFigureUV) figure:null;
-			return centerFigureUV;
+			return (figure is CenterFigureUV)?(CenterFigureUV) figure:null;
 		}
 		
 		/// <summary> </summary>

@@ -35,8 +35,7 @@ namespace com.renvonix.drawing.client
 		{
 			CompositeFigureUV uvFigure = (CompositeFigureUV) clippingFigure.copy();
 			uvFigure.applyTransform(((ISheetInhabitant) view).viewToSheet().invert());
-			FigureUV figure = uvFigure;
-			return figure;
+			return uvFigure;
 		}
 
 		public virtual void setFigure(CompositeFigureUV clippingFigure)

@@ -51,15 +51,13 @@ public class DrawingDimensionStylesMediatorCommitVisitor : IMediatorCommitVisito
         // Runs the Java clone check before the CLR memberwise copy, so a class not marked
         // cloneable fails as Java code would expect.
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object clone = base.MemberwiseClone();
-        return clone;
+        return base.MemberwiseClone();
     }
     [JavaFlags(4227073)]
     public override System.String ToString()
     {
 
-        System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return result;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
     }
 } // DrawingDimensionStylesMediatorCommitVisitor // DrawingDimensionStylesMediatorCommitVisitor
 }

@@ -54,15 +54,13 @@ public abstract class DrawingObserver : java.util.Observer
     {
 
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object clone = base.MemberwiseClone();
-        return clone;
+        return base.MemberwiseClone();
     }
     [JavaFlags(4227073)]
     public override System.String ToString()
     {
 
-        System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return result;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
     }
 } // DrawingObserver // DrawingObserver
 }

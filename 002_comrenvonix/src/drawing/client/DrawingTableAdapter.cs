@@ -239,15 +239,13 @@ public class DrawingTableAdapter
     {
 
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object clone = base.MemberwiseClone();
-        return clone;
+        return base.MemberwiseClone();
     }
     [JavaFlags(4227073)]
     public override System.String ToString()
     {
 
-        System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return result;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
     }
 } // DrawingTableAdapter
 }

@@ -41,8 +41,7 @@ namespace com.renvonix.drawing.client
 		/// </summary>
 		public static ItemThumbnail getSystemDefaultTemplate()
 		{
-			ItemThumbnail defaultTemplateThumb = getRequiredTemplateInFileDirectory(ApplicationContext.getSystemFilesDirectoryPath() + java.io.File.separator + "Drawing Templates");
-			return defaultTemplateThumb;
+			return getRequiredTemplateInFileDirectory(ApplicationContext.getSystemFilesDirectoryPath() + java.io.File.separator + "Drawing Templates");
 		}
 		
 		/// <summary>

@@ -18,8 +18,7 @@ namespace com.renvonix.drawing.client
 		
 		public virtual FigureUV getFigure()
 		{
-			FigureUV figure = null;
-			return figure;
+			return null;
 		}
 		
 		public override void  setSourceAnnotationHolder(IAnnotationHolder sourceAnnotationHolder)

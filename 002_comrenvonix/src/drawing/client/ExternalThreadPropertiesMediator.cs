@@ -76,8 +76,7 @@ namespace com.renvonix.drawing.client
 		/// <returns> <code>true</code> if commit is allowed, <code>false</code> otherwise </returns>
 		public override bool canCommit()
 		{
-			bool canCommitThreadData = true;
-			return canCommitThreadData;
+			return true;
 		}
 		
 		/// <summary> 

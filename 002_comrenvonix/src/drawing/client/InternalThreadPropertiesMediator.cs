@@ -68,8 +68,7 @@ namespace com.renvonix.drawing.client
 		
 		public override bool canCommit()
 		{
-			bool canCommitThreadData = true;
-			return canCommitThreadData;
+			return true;
 		}
 		
 		/// <summary> 

@@ -21,23 +21,19 @@ namespace com.renvonix.drawing.client
         }
         virtual public int getExternalMinorDiaRadialLayerID()
         {
-            int result=localOptions.externalMinorDiaRadialLayerID;
-            return result;
+            return localOptions.externalMinorDiaRadialLayerID;
         }
         virtual public int getExternalMinorDiaAxialLayerID()
         {
-            int result=localOptions.externalMinorDiaAxialLayerID;
-            return result;
+            return localOptions.externalMinorDiaAxialLayerID;
         }
         virtual public int getExternalThreadEndLayerID()
         {
-            int result=localOptions.externalThreadEndLayerID;
-            return result;
+            return localOptions.externalThreadEndLayerID;
         }
         virtual public bool getExternalRunoutVisible()
         {
-            bool result=localOptions.externalRunoutVisible;
-            return result;
+            return localOptions.externalRunoutVisible;
         }
         /// <summary>
         /// Angles are stored as plain degrees and rebuilt as AngleUV on every read. The getter
@@ -45,33 +41,27 @@ namespace com.renvonix.drawing.client
         /// </summary>
         virtual public com.renvonix.geometry.AngleUV getExternalStartAngle()
         {
-            com.renvonix.geometry.AngleUV result=com.renvonix.geometry.AngleUV.fromDegrees(localOptions.externalStartAngle);
-            return result;
+            return com.renvonix.geometry.AngleUV.fromDegrees(localOptions.externalStartAngle);
         }
         virtual public com.renvonix.geometry.AngleUV getExternalEmptyAngle()
         {
-            com.renvonix.geometry.AngleUV result=com.renvonix.geometry.AngleUV.fromDegrees(localOptions.externalEmptyAngle);
-            return result;
+            return com.renvonix.geometry.AngleUV.fromDegrees(localOptions.externalEmptyAngle);
         }
         virtual public int getInternalMinorDiaRadialLayerID()
         {
-            int result=localOptions.internalMinorDiaRadialLayerID;
-            return result;
+            return localOptions.internalMinorDiaRadialLayerID;
         }
         virtual public int getInternalMinorDiaAxialLayerID()
         {
-            int result=localOptions.internalMinorDiaAxialLayerID;
-            return result;
+            return localOptions.internalMinorDiaAxialLayerID;
         }
         virtual public com.renvonix.geometry.AngleUV getInternalStartAngle()
         {
-            com.renvonix.geometry.AngleUV result=com.renvonix.geometry.AngleUV.fromDegrees(localOptions.internalStartAngle);
-            return result;
+            return com.renvonix.geometry.AngleUV.fromDegrees(localOptions.internalStartAngle);
         }
         virtual public com.renvonix.geometry.AngleUV getInternalEmptyAngle()
         {
-            com.renvonix.geometry.AngleUV result=com.renvonix.geometry.AngleUV.fromDegrees(localOptions.internalEmptyAngle);
-            return result;
+            return com.renvonix.geometry.AngleUV.fromDegrees(localOptions.internalEmptyAngle);
         }
         virtual public void  setExternalMinorDiaRadialLayerID(int externalMinorDiaRadialLayerID)
         {

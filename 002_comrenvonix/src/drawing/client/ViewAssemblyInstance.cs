@@ -21,8 +21,7 @@ namespace com.renvonix.drawing.client
 
             public override object newInstance(System.Object argument)
             {
-                System.Object result=new ViewInclusionInstance(context, ownerAssembly, (com.renvonix.design.IDesignInclusion) argument, view);
-                return result;
+                return new ViewInclusionInstance(context, ownerAssembly, (com.renvonix.design.IDesignInclusion) argument, view);
             }
             
             public  InclusionSponsor(ViewAssemblyInstance enclosing_instance, java.lang.Class sponsoredClass, DrawingContext context, ViewAssemblyInstance ownerAssembly, IDrawingView view):base(sponsoredClass)
@@ -115,19 +114,16 @@ namespace com.renvonix.drawing.client
         
         virtual public int countSubInclusions()
         {
-            int result=this.inclusions.size();
-            return result;
+            return this.inclusions.size();
         }
 
         virtual public com.renvonix.design.IDesignAssembly getAssembly()
         {
-            com.renvonix.design.IDesignAssembly result=this.assembly;
-            return result;
+            return this.assembly;
         }
         public override com.renvonix.design.IDesignMember getMember()
         {
-            com.renvonix.design.IDesignMember result=null;
-            return result;
+            return null;
         }
         /// <summary>
         /// Builds the chain of inclusion GUIDs from the root down to this assembly. pushFront keeps
@@ -163,22 +159,19 @@ namespace com.renvonix.drawing.client
                 }
             }
             
-            com.fenvovio.jgl.Sequence result=path;
-            return result;
+            return path;
         }
         
         virtual public com.fenvovio.jgl.Sequence getSubInclusions()
         {
             // Returns a shallow copy, so callers can't change the list but share the same
             // instances.
-            com.fenvovio.jgl.Sequence result=(com.fenvovio.jgl.Sequence) this.inclusions.MemberwiseClone();
-            return result;
+            return (com.fenvovio.jgl.Sequence) this.inclusions.MemberwiseClone();
         }
         
         virtual public ViewPartInstance getPartInstanceForMember(com.renvonix.design.IDesignMember targetMember)
         {
-            ViewPartInstance result=(ViewPartInstance) this.memberToPartMap.get(targetMember);
-            return result;
+            return (ViewPartInstance) this.memberToPartMap.get(targetMember);
         }
         
         /// <summary>
@@ -201,8 +194,7 @@ namespace com.renvonix.drawing.client
             catch (System.Exception)
             {
             }
-            com.renvonix.geometry.TransformXYZ result=transform;
-            return result;
+            return transform;
         }
         
         /// <summary>
@@ -211,13 +203,11 @@ namespace com.renvonix.drawing.client
         /// </summary>
         public override com.renvonix.geometry.TransformXYZ getTransform()
         {
-            com.renvonix.geometry.TransformXYZ transform=com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM;
-            return transform;
+            return com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM;
         }
         override public bool isAssembly()
         {
-            bool result=true;
-            return result;
+            return true;
         }
         /// <summary>
         /// Fills the map in list order. The map used here decides how a duplicate member is
@@ -253,14 +243,12 @@ namespace com.renvonix.drawing.client
                     bool getMemberVisibilityResult=session.getMemberVisibility(vp.getMember(), vp.getView());
                     if (getMemberVisibilityResult)
                     {
-                        bool visible=true;
-                        return visible;
+                        return true;
                     }
                 }
             }
             
-            bool result=subParts.isEmpty();
-            return result;
+            return subParts.isEmpty();
         }
         
         /// <summary>
@@ -281,14 +269,12 @@ namespace com.renvonix.drawing.client
                     bool getMemberCanSectionCutResult=session.getMemberCanSectionCut(vp.getMember(), vp.getView());
                     if (getMemberCanSectionCutResult)
                     {
-                        bool canCut=true;
-                        return canCut;
+                        return true;
                     }
                 }
             }
             
-            bool result=subParts.isEmpty();
-            return result;
+            return subParts.isEmpty();
         }
         
         /// <summary>

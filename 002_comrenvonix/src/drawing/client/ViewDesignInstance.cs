@@ -53,14 +53,12 @@ namespace com.renvonix.drawing.client
         
         virtual public com.renvonix.design.IDesign getDesign()
         {
-            com.renvonix.design.IDesign result=this.design;
-            return result;
+            return this.design;
         }
         
         virtual public com.renvonix.design.IDesignInclusion getInclusion()
         {
-            com.renvonix.design.IDesignInclusion result=this.owner == null?null:this.owner.getInclusion();
-            return result;
+            return this.owner == null?null:this.owner.getInclusion();
         }
         
         virtual public ViewInclusionInstance getOwner()
@@ -75,8 +73,7 @@ namespace com.renvonix.drawing.client
         /// </summary>
         virtual public com.renvonix.design.IDesignInclusion getRootInclusion()
         {
-            com.renvonix.design.IDesignInclusion result=this.owner == null?null:this.owner.getRootInclusion();
-            return result;
+            return this.owner == null?null:this.owner.getRootInclusion();
         }
         
         virtual public IDrawingView getView()
@@ -88,20 +85,17 @@ namespace com.renvonix.drawing.client
         
         virtual public bool isAssembly()
         {
-            bool result=false;
-            return result;
+            return false;
         }
         
         virtual public bool isPart()
         {
-            bool result=false;
-            return result;
+            return false;
         }
         
         virtual public bool isRoot()
         {
-            bool result=this.owner == null;
-            return result;
+            return this.owner == null;
         }
         
         /// <summary>

@@ -27,58 +27,49 @@ namespace com.renvonix.drawing.client
         
         virtual public System.Object getSource()
         {
-            System.Object result=this.inclusion;
-            return result;
+            return this.inclusion;
         }
 
         virtual public System.String getText()
         {
-            System.String result=null;
-            return result;
+            return null;
         }
 
         virtual public ViewDesignInstance getIncludedDesign()
         {
-            ViewDesignInstance result=this.design;
-            return result;
+            return this.design;
         }
 
         virtual public com.renvonix.design.IDesignInclusion getInclusion()
         {
-            com.renvonix.design.IDesignInclusion result=this.inclusion;
-            return result;
+            return this.inclusion;
         }
 
         virtual public int getIncludedDesignIndex()
         {
-            int result=index;
-            return result;
+            return index;
         }
 
         virtual public ViewAssemblyInstance getOwner()
         {
-            ViewAssemblyInstance result=this.owner;
-            return result;
+            return this.owner;
         }
 
         virtual public ViewInclusionInstance getRoot()
         {
             // Climbs by way of the owner assembly's owner. Stops at the inclusion whose assembly
             // is the root.
-            ViewInclusionInstance result=isRoot()?this:this.owner.getOwner().getRoot();
-            return result;
+            return isRoot()?this:this.owner.getOwner().getRoot();
         }
 
         virtual public com.renvonix.design.IDesignInclusion getRootInclusion()
         {
-            com.renvonix.design.IDesignInclusion result=this.getRoot().getInclusion();
-            return result;
+            return this.getRoot().getInclusion();
         }
         virtual public bool isRoot()
         {
             // Throws if owner is null, which is the case after terminate.
-            bool result=this.owner.getOwner() == null;
-            return result;
+            return this.owner.getOwner() == null;
         }
         
         virtual public void  terminate()

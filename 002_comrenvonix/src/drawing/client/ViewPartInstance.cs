@@ -23,27 +23,23 @@ namespace com.renvonix.drawing.client
         /// </summary>
         virtual public bool hasInclusions()
         {
-            bool result=this.getOwner() != null;
-            return result;
+            return this.getOwner() != null;
         }
         
         override public bool isPart()
         {
-            bool result=true;
-            return result;
+            return true;
         }
         
         override public bool canSectionCut()
         {
             com.renvonix.drawing.IDrawingSession session=this.getContext().getSession();
-            bool result=session.getMemberCanSectionCut(this.member, this.getView());
-            return result;
+            return session.getMemberCanSectionCut(this.member, this.getView());
         }
         
         override public bool isVisible()
         {
-            bool result=this.getContext().getSession().getMemberVisibility(this.member, this.getView());
-            return result;
+            return this.getContext().getSession().getMemberVisibility(this.member, this.getView());
         }
         
         /// <summary>
@@ -110,8 +106,7 @@ namespace com.renvonix.drawing.client
                 owner = viewAssembly == null?null:viewAssembly.getOwner();
             }
             
-            com.fenvovio.jgl.Sequence result=inclusions;
-            return result;
+            return inclusions;
         }
         override public com.renvonix.design.IDesignMember getMember()
         {
@@ -121,8 +116,7 @@ namespace com.renvonix.drawing.client
         }
         virtual public com.renvonix.design.IDesignPart getPart()
         {
-            com.renvonix.design.IDesignPart result=this.part;
-            return result;
+            return this.part;
         }
         
         /// <summary>

@@ -27,8 +27,7 @@ namespace com.renvonix.drawing.client
         
         virtual public int getClippingRegionId()
         {
-            int result=this.clippingRegionId;
-            return result;
+            return this.clippingRegionId;
         }
     }
 }
