@@ -134,8 +134,7 @@ namespace com.renvonix.engineering.client {
         }
         
         private double getDistanceSquared(PointUV start, PointUV end) {
-            double distanceSquared = ((start.u - end.u) * (start.u - end.u)) + ((start.v - end.v) * (start.v - end.v));
-            return distanceSquared;
+            return ((start.u - end.u) * (start.u - end.u)) + ((start.v - end.v) * (start.v - end.v));
         }
     }
 }

@@ -81,8 +81,7 @@ namespace com.renvonix.engineering.client {
         }
         
         public virtual AngleUV getRotationAngle() {
-            AngleUV angle = this.getAnnotation().getRotationAngle();
-            return angle;
+            return this.getAnnotation().getRotationAngle();
         }
         
         /// <summary>
@@ -129,8 +128,7 @@ namespace com.renvonix.engineering.client {
         }
         
         private static EntityHeaderProperties getHeaderProperties(EngineeringContext context) {
-            EntityHeaderProperties header = new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
-            return header;
+            return new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
         }
     }
 }

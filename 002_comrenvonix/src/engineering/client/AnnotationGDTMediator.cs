@@ -82,8 +82,7 @@ namespace com.renvonix.engineering.client {
                     ((Container) collection).add(datumLabel);
                 }
             }
-            Sequence result = collection;
-            return result;
+            return collection;
         }
         
         public override void  setSourceAnnotationHolder(IAnnotationHolder sourceAnnotationHolder) {
@@ -108,8 +107,7 @@ namespace com.renvonix.engineering.client {
         }
         
         private static EntityHeaderProperties getHeaderProperties(EngineeringContext context) {
-            EntityHeaderProperties header = new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
-            return header;
+            return new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
         }
     }
 }

@@ -139,19 +139,16 @@ namespace com.renvonix.engineering.client {
         }
 		
     public virtual bool isConfirm() {
-        bool value = this.confirm;
-        return value;
+        return this.confirm;
     }
 		
     public virtual bool isEditingTextNote() {
-        bool result = this.newAnnotation is TextNote;
-        return result;
+        return this.newAnnotation is TextNote;
     }
 
 		
     public virtual bool isForDesigns() {
-        bool result = (this.getEngineeringContext() is DesignContext);
-        return result;
+        return (this.getEngineeringContext() is DesignContext);
     }
 
 		
@@ -166,76 +163,63 @@ namespace com.renvonix.engineering.client {
         else {
             i0 = 1;
         }
-        bool result = 0 != i0;
-        return result;
+        return 0 != i0;
     }
 
 		
     public virtual bool disableSmartAnchor() {
-        bool value = this.nb;
-        return value;
+        return this.nb;
     }
 
 		
     public virtual Annotation getAnnotation() {
-        Annotation value = this.newAnnotation;
-        return value;
+        return this.newAnnotation;
     }
 		
     public virtual IDraftingComponent getAnnotationOwner() {
-        IDraftingComponent value = this.annotationOwner;
-        return value;
+        return this.annotationOwner;
     }
 
 		
     public virtual int getAlignment() {
-        int value = 0;
-        return value;
+        return 0;
     }
 		
     public virtual PointHolderXYZ getDefaultPosition() {
-        PointHolderXYZ value = this.defaultPosition;
-        return value;
+        return this.defaultPosition;
     }
 
 		
     public virtual bool getHasCommitted() {
-        bool value = this.hasCommitted;
-        return value;
+        return this.hasCommitted;
     }
 		
     public virtual PointHolderXYZ getLastClickedAnchorPt() {
-        PointHolderXYZ value = this.lastClickedAnchorPt;
-        return value;
+        return this.lastClickedAnchorPt;
     }
 
 		
     public virtual IPointProducerXYZ getLastClickedLeaderPt() {
-        IPointProducerXYZ value = this.lastClickedLeaderPt;
-        return value;
+        return this.lastClickedLeaderPt;
     }
 		
     public virtual bool getReInitializeAnnotation() {
-        bool value = this.reInitializeAnnotation;
-        return value;
+        return this.reInitializeAnnotation;
     }
 
 		
     public virtual IAnnotationHolder getSourceAnnotationHolder() {
-        IAnnotationHolder value = this.sourceAnnotationHolder;
-        return value;
+        return this.sourceAnnotationHolder;
     }
 
 		
     public virtual IAdapter getFaceInstance() {
-        IAdapter value = this.faceInstance;
-        return value;
+        return this.faceInstance;
     }
 
 		
     public virtual bool isModifyingAnnotation() {
-        bool value = this.modificationMode;
-        return value;
+        return this.modificationMode;
     }
 
 		
@@ -565,8 +549,7 @@ namespace com.renvonix.engineering.client {
                 }
                 iterator.advance();
             }
-            bool value = result;
-            return value;
+            return result;
         }
 
 		private void  setIsOriginalAnnotationRemoved(bool isOriginalAnnotationRemoved) {

@@ -20,80 +20,67 @@ namespace com.renvonix.engineering.client
 
         public virtual double getAnnotationArrowLength()
         {
-            double annotationArrowLength = localOptions.annotationArrowHead.getLength();
-            return annotationArrowLength;
+            return localOptions.annotationArrowHead.getLength();
         }
 
         public virtual int getAnnotationArrowStyle()
         {
-            int annotationArrowStyle = localOptions.annotationArrowHead.getArrowStyle();
-            return annotationArrowStyle;
+            return localOptions.annotationArrowHead.getArrowStyle();
         }
 
         public virtual double getAnnotationArrowWidth()
         {
-            double annotationArrowWidth = localOptions.annotationArrowHead.getWidth();
-            return annotationArrowWidth;
+            return localOptions.annotationArrowHead.getWidth();
         }
 
         public virtual bool getAnnotationBentLeader()
         {
-            bool annotationBentLeader = localOptions.annotationBentLeader;
-            return annotationBentLeader;
+            return localOptions.annotationBentLeader;
         }
 
         public virtual FontDescription getAnnotationFontDescription()
         {
-            FontDescription annotationFontDescription = localOptions.annotationFont;
-            return annotationFontDescription;
+            return localOptions.annotationFont;
         }
 
         public virtual int getBOMShape()
         {
-            int bomShape = localOptions.bomShape;
-            return bomShape;
+            return localOptions.bomShape;
         }
 
         public virtual double getBOMSize()
         {
-            double bomSize = localOptions.bomSize;
-            return bomSize;
+            return localOptions.bomSize;
         }
 
         public virtual FontDescription getBOMFontDescription()
         {
-            FontDescription bomFontDescription = localOptions.bomFont;
-            return bomFontDescription;
+            return localOptions.bomFont;
         }
 
         public virtual int getDatumArrowStyle()
         {
-            int datumArrowStyle = localOptions.datumArrowStyle;
-            return datumArrowStyle;
+            return localOptions.datumArrowStyle;
         }
 
         public virtual double getDatumArrowWidth()
         {
-            double datumArrowWidth = localOptions.datumArrowWidth;
-            return datumArrowWidth;
+            return localOptions.datumArrowWidth;
         }
 
         public virtual double getDatumTargetPointSize()
         {
-            double datumTargetPointSize = localOptions.datumTargetPointSize;
-            return datumTargetPointSize;
+            return localOptions.datumTargetPointSize;
         }
 
         public virtual int getDatumTargetColor()
         {
-            int datumTargetColor = localOptions.datumTargetColor;
-            return datumTargetColor;
+            return localOptions.datumTargetColor;
         }
 
         public virtual bool getDatumTargetDrawArrowhead()
         {
-            bool datumTargetDrawArrowhead = localOptions.datumTargetDrawArrowhead;
-            return datumTargetDrawArrowhead;
+            return localOptions.datumTargetDrawArrowhead;
         }
 
         /// <summary>

@@ -35,20 +35,17 @@ namespace com.renvonix.engineering.client
             modelFigure.applyTransform(Geometry.TransformUV.newTranslation(new Geometry.PointUV(0.0, 0.0)).multiply(Geometry.TransformUV.newRotation(angle)));
             modelFigure.applyTransform(Geometry.TransformUV.newScale(scaleX, scaleY));
             ((com.renvonix.geometry.CompositeFigureUV)localFigure).addFigure(modelFigure);
-            FigureUV figureUV = localFigure;
-            return figureUV;
+            return localFigure;
         }
 
         public virtual RepositoryIdentifier getRepositoryIdentifier()
         {
-            RepositoryIdentifier repositoryIdentifier = this.repositoryIdentifier;
-            return repositoryIdentifier;
+            return this.repositoryIdentifier;
         }
 
         public virtual IBlockDefinition getSymbolBlockDefinition()
         {
-            IBlockDefinition iBlockDefinition = symbolBlockDefinition;
-            return iBlockDefinition;
+            return symbolBlockDefinition;
         }
 
         /// <summary>
@@ -96,14 +93,12 @@ namespace com.renvonix.engineering.client
                     sequence.add(new Text(iTaggedFieldDefinition.getPositionPoint(), iTaggedFieldDefinition.getTextBundle(), iTaggedFieldDefinition.getTag()));
                 }
             }
-            Sequence sequence2 = sequence;
-            return sequence2;
+            return sequence;
         }
 
         private static EntityHeaderProperties getHeaderProperties(EngineeringContext context)
         {
-            EntityHeaderProperties entityHeaderProperties = new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
-            return entityHeaderProperties;
+            return new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
         }
 
         private IBlockDefinition symbolBlockDefinition;

@@ -74,20 +74,17 @@ namespace com.renvonix.engineering.client
 
         public virtual Sequence getContours()
         {
-            Sequence sequence = contours;
-            return sequence;
+            return contours;
         }
 
         public virtual Sequence getSpacers()
         {
-            Sequence sequence = spacers;
-            return sequence;
+            return spacers;
         }
 
         public virtual Sequence getWeldSymbols()
         {
-            Sequence sequence = weldSymbols;
-            return sequence;
+            return weldSymbols;
         }
 
         /// <summary>
@@ -129,14 +126,12 @@ namespace com.renvonix.engineering.client
             Geometry.TransformUV transform = Geometry.TransformUV.newTranslation(-@new.u, -@new.v);
             localFigure.applyTransform(transform);
             localFigure.applyTransform(Geometry.TransformUV.newScale(SCALE));
-            Geometry.FigureUV figureUV = localFigure;
-            return figureUV;
+            return localFigure;
         }
 
         private static EntityHeaderProperties getHeaderProperties(EngineeringContext context)
         {
-            EntityHeaderProperties entityHeaderProperties = new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
-            return entityHeaderProperties;
+            return new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
         }
 
         private const double SCALE = 0.7;

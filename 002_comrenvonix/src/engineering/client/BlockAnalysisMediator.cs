@@ -60,8 +60,7 @@ namespace com.renvonix.engineering.client
         {
             // The session passed to the constructor is used only when there is no context; a
             // context's session always takes precedence.
-            IBlockDefinitionSession result = getContext() == null ? session : getContext().getSession();
-            return result;
+            return getContext() == null ? session : getContext().getSession();
         }
         /// <summary>
         /// Rebuilds the findings from scratch. The order of the checks fixes the order of the
@@ -214,8 +213,7 @@ namespace com.renvonix.engineering.client
                     analyze();
                 }
             }
-            Sequence lstReport = analysisDataList;
-            return lstReport;
+            return analysisDataList;
         }
         /// <summary>
         /// Heals the selected entry, then reanalyzes. Returns false, and analyzes nothing, when no
@@ -233,48 +231,39 @@ namespace com.renvonix.engineering.client
                 // time.
                 noteChanges(analysisDataList);
             }
-            bool result = healStatus;
-            return result;
+            return healStatus;
         }
         public override bool canCommit()
         {
-            bool result = true;
-            return result;
+            return true;
         }
         public virtual Sequence getAnalysisDataList()
         {
-            Sequence result = analysisDataList;
-            return result;
+            return analysisDataList;
         }
         public virtual int getAnalysisDataListCount()
         {
-            int result = analysisDataList.size();
-            return result;
+            return analysisDataList.size();
         }
         public virtual bool getCheckDegeneracy()
         {
-            bool result = checkDegeneracy;
-            return result;
+            return checkDegeneracy;
         }
         public virtual bool getCheckDisjointEnds()
         {
-            bool result = checkDisjointEnds;
-            return result;
+            return checkDisjointEnds;
         }
         public virtual bool getCheckOpenLoops()
         {
-            bool result = checkOpenLoops;
-            return result;
+            return checkOpenLoops;
         }
         public virtual bool getCheckOverlaps()
         {
-            bool result = checkOverlaps;
-            return result;
+            return checkOverlaps;
         }
         public virtual bool getCheckSelfIntersections()
         {
-            bool result = checkSelfIntersections;
-            return result;
+            return checkSelfIntersections;
         }
         /// <summary>
         /// Returns null when the list is empty, the index is below zero, or the index is at or
@@ -295,13 +284,11 @@ namespace com.renvonix.engineering.client
         }
         public virtual int getCurrentAnalysisDataIndex()
         {
-            int result = currentAnalysisDataIndex;
-            return result;
+            return currentAnalysisDataIndex;
         }
         public virtual double getTolerance()
         {
-            double result = tolerance;
-            return result;
+            return tolerance;
         }
         public virtual void setCheckDegeneracy(bool checkDegeneracy)
         {
@@ -414,8 +401,7 @@ namespace com.renvonix.engineering.client
                     degenerateFiguresData.add(primitive);
                 }
             }
-            Sequence result = degenerateFiguresData;
-            return result;
+            return degenerateFiguresData;
         }
         /// <summary>
         /// Pairs up open figure ends that lie at exactly the same point but have no coincidence
@@ -479,8 +465,7 @@ namespace com.renvonix.engineering.client
                     }
                 }
             }
-            Sequence result = disjointRefPoints;
-            return result;
+            return disjointRefPoints;
         }
         /// <summary>
         /// Returns the end points of open figures that no other open figure shares exactly. Unlike
@@ -543,8 +528,7 @@ namespace com.renvonix.engineering.client
                     }
                 }
             }
-            Sequence result = gaps;
-            return result;
+            return gaps;
         }
         /// <summary>
         /// Compares every figure with every later primitive, so each pair is tested once, i before
@@ -743,8 +727,7 @@ namespace com.renvonix.engineering.client
                     openLoops.add(loop);
                 }
             }
-            Sequence result = openLoops;
-            return result;
+            return openLoops;
         }
         /// <summary>
         /// Groups the end points of open figures by exact point and reports each point where more
@@ -803,8 +786,7 @@ namespace com.renvonix.engineering.client
                 }
                 iter0.advance();
             }
-            Sequence result = multiValueNodes;
-            return result;
+            return multiValueNodes;
         }
         /// <summary>
         /// Matching tolerance for ends: 0.00001 for a pair of lines and 0.0001 otherwise.
@@ -890,36 +872,30 @@ namespace com.renvonix.engineering.client
             }
             public virtual bool canHeal()
             {
-                bool result = false;
-                return result;
+                return false;
             }
             public virtual string getName()
             {
-                string result = name;
-                return result;
+                return name;
             }
             public virtual bool heal()
             {
-                bool result = false;
-                return result;
+                return false;
             }
             public virtual bool isHealingAvailable()
             {
-                bool result = false;
-                return result;
+                return false;
             }
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
         /// <summary>
@@ -943,24 +919,20 @@ namespace com.renvonix.engineering.client
             }
             public override bool canHeal()
             {
-                bool result = true;
-                return result;
+                return true;
             }
             public IBlockPrimitive getPrimitive()
             {
-                IBlockPrimitive result = primitive;
-                return result;
+                return primitive;
             }
             public override bool heal()
             {
                 ((IBlockDefinitionSessionReplicated) mediator.getSession()).removePrimitives(new Array(1, primitive), true, true);
-                bool result = true;
-                return result;
+                return true;
             }
             public override bool isHealingAvailable()
             {
-                bool result = true;
-                return result;
+                return true;
             }
         }
         /// <summary>
@@ -985,24 +957,20 @@ namespace com.renvonix.engineering.client
             }
             public override bool canHeal()
             {
-                bool result = true;
-                return result;
+                return true;
             }
             public Sequence getDisjointReferencePoints()
             {
-                Sequence result = disjointRefPoints;
-                return result;
+                return disjointRefPoints;
             }
             public override bool heal()
             {
                 ((IBlockDefinitionSessionReplicated) mediator.getSession()).connectDisjointEnds(mediator.getSession().getDefinition().getDisplayPrimitives());
-                bool result = true;
-                return result;
+                return true;
             }
             public override bool isHealingAvailable()
             {
-                bool result = true;
-                return result;
+                return true;
             }
         }
         /// <summary>
@@ -1028,21 +996,18 @@ namespace com.renvonix.engineering.client
             {
                 IReferencePointUV refPoint1 = (IReferencePointUV) object1;
                 IReferencePointUV refPoint2 = (IReferencePointUV) object2;
-                bool result = refPoint1.getPoint().distance(rootPoint) < refPoint2.getPoint().distance(rootPoint);
-                return result;
+                return refPoint1.getPoint().distance(rootPoint) < refPoint2.getPoint().distance(rootPoint);
             }
             [JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
         [JavaFlags(49), Inner]
@@ -1067,18 +1032,15 @@ namespace com.renvonix.engineering.client
             }
             public IBlockPrimitive getFirstPrimitive()
             {
-                IBlockPrimitive result = firstPrimitive;
-                return result;
+                return firstPrimitive;
             }
             public Sequence getIntersectionPoints()
             {
-                Sequence result = intersectionPoints;
-                return result;
+                return intersectionPoints;
             }
             public IBlockPrimitive getSecondPrimitive()
             {
-                IBlockPrimitive result = secondPrimitive;
-                return result;
+                return secondPrimitive;
             }
         }
         /// <summary>
@@ -1164,55 +1126,45 @@ namespace com.renvonix.engineering.client
             public override bool canHeal()
             {
                 int healable = canHealStart() || canHealEnd() ? 1 : 0;
-                bool result = healable != 0;
-                return result;
+                return healable != 0;
             }
             public bool canHealEnd()
             {
                 int healable = endAdjacentRefPoint != null ? 1 : 0;
-                bool result = healable != 0;
-                return result;
+                return healable != 0;
             }
             public bool canHealStart()
             {
                 int healable = startAdjacentRefPoint != null ? 1 : 0;
-                bool result = healable != 0;
-                return result;
+                return healable != 0;
             }
             public PointUV getHealPointForEnd()
             {
-                PointUV result = endAdjacentRefPoint == null ? null : endAdjacentRefPoint.getPoint();
-                return result;
+                return endAdjacentRefPoint == null ? null : endAdjacentRefPoint.getPoint();
             }
             public PointUV getHealPointForStart()
             {
-                PointUV result = startAdjacentRefPoint == null ? null : startAdjacentRefPoint.getPoint();
-                return result;
+                return startAdjacentRefPoint == null ? null : startAdjacentRefPoint.getPoint();
             }
             public FigureUV getHealLoopForEnd()
             {
-                FigureUV result = endAdjacentLoop;
-                return result;
+                return endAdjacentLoop;
             }
             public FigureUV getHealLoopForStart()
             {
-                FigureUV result = startAdjacentLoop;
-                return result;
+                return startAdjacentLoop;
             }
             public FigureUV getOpenLoopFigure()
             {
-                FigureUV result = openLoopFigure;
-                return result;
+                return openLoopFigure;
             }
             public IReferencePointUV getLoopEndRefPoint()
             {
-                IReferencePointUV result = openLoopEndRefPoint;
-                return result;
+                return openLoopEndRefPoint;
             }
             public IReferencePointUV getLoopStartRefPoint()
             {
-                IReferencePointUV result = openLoopStartRefPoint;
-                return result;
+                return openLoopStartRefPoint;
             }
             /// <summary>
             /// Joins the chain's ends to their adjacent points with relation 16 inside one
@@ -1279,8 +1231,7 @@ namespace com.renvonix.engineering.client
                 {
                     isHealSuccessful = false;
                 }
-                bool result = isHealSuccessful;
-                return result;
+                return isHealSuccessful;
             }
             /// <summary>
             /// With a single open loop, healing needs a spline or a polyline on its own, since only
@@ -1358,8 +1309,7 @@ namespace com.renvonix.engineering.client
             private bool isHealSelfConnecting()
             {
                 int selfConnecting = startAdjacentRefPoint != null && startAdjacentRefPoint.Equals(openLoopEndRefPoint) ? 1 : 0;
-                bool result = selfConnecting != 0;
-                return result;
+                return selfConnecting != 0;
             }
             /// <summary>
             /// Clears the heal targets, then picks the nearest other open-loop end within tolerance
@@ -1489,18 +1439,15 @@ namespace com.renvonix.engineering.client
             }
             public IBlockPrimitive getFirstPrimitive()
             {
-                IBlockPrimitive result = firstPrimitive;
-                return result;
+                return firstPrimitive;
             }
             public Sequence getOverlapPointsCollection()
             {
-                Sequence result = overlapPointsCollection;
-                return result;
+                return overlapPointsCollection;
             }
             public IBlockPrimitive getSecondPrimitive()
             {
-                IBlockPrimitive result = secondPrimitive;
-                return result;
+                return secondPrimitive;
             }
         }
         /// <summary>
@@ -1527,13 +1474,11 @@ namespace com.renvonix.engineering.client
             }
             public PointUV getNode()
             {
-                PointUV result = node;
-                return result;
+                return node;
             }
             public Sequence getPrimitives()
             {
-                Sequence result = primitives;
-                return result;
+                return primitives;
             }
         }
         [JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryPredicate;"), Inner]
@@ -1544,8 +1489,7 @@ namespace com.renvonix.engineering.client
             public virtual bool execute(object argument)
             {
                 int isSimple = !(argument is IComplexFigurePrimitive) ? 1 : 0;
-                bool result = isSimple != 0;
-                return result;
+                return isSimple != 0;
             }
             public NonComplexFigureFilter(BlockAnalysisMediator mediator)
             {
@@ -1559,14 +1503,12 @@ namespace com.renvonix.engineering.client
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
         /// <summary>
@@ -1593,14 +1535,12 @@ namespace com.renvonix.engineering.client
             public override object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
     }

@@ -81,8 +81,7 @@ namespace com.renvonix.engineering.client
 
 		public virtual bool getApplyToSelection()
 		{
-			bool result = this.applyToSelection;
-			return result;
+			return this.applyToSelection;
 		}
 
 		/// <summary>

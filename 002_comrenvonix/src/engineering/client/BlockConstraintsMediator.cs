@@ -95,8 +95,7 @@ namespace com.renvonix.engineering.client
 			{
 				committable = 0;
 			}
-			bool result = committable != 0;
-			return result;
+			return committable != 0;
 		}
 
 		public virtual void deleteBlockRelation(int constraintType)
@@ -113,14 +112,12 @@ namespace com.renvonix.engineering.client
 
 		public virtual Sequence getConstraints(IReferenceFigureUV refFigure)
 		{
-			Sequence constraints = this.getContext().getSession().findConstraints(refFigure);
-			return constraints;
+			return this.getContext().getSession().findConstraints(refFigure);
 		}
 
 		public virtual int getFeasibleConstraintsTypes()
 		{
-			int result = this.feasibleConstraintsTypes;
-			return result;
+			return this.feasibleConstraintsTypes;
 		}
 
 		public virtual string getDesignStatus()
@@ -156,20 +153,17 @@ namespace com.renvonix.engineering.client
 			// The flag is cleared here, so whichever of the two getters runs first refreshes both
 			// fields.
 			blockConstraintsMediator.isStateChanged = false;
-			int result = blockConstraintsMediator.disagreedTypes;
-			return result;
+			return blockConstraintsMediator.disagreedTypes;
 		}
 
 		public virtual Sequence getEntities()
 		{
-			Sequence result = this.constraintsVisitor.getEntities();
-			return result;
+			return this.constraintsVisitor.getEntities();
 		}
 
 		public virtual Sequence getNonConstrainedGeometries(int type)
 		{
-			Sequence result = this.constraintsVisitor.getNonConstrainedGeometries(type);
-			return result;
+			return this.constraintsVisitor.getNonConstrainedGeometries(type);
 		}
 
 		public virtual Sequence getConstrainedGeometries(int type)
@@ -201,20 +195,17 @@ namespace com.renvonix.engineering.client
 				blockConstraintsMediator.setExistingAndDisagreedTypes();
 			}
 			blockConstraintsMediator.isStateChanged = false;
-			int result = blockConstraintsMediator.existingConstraintsTypes;
-			return result;
+			return blockConstraintsMediator.existingConstraintsTypes;
 		}
 
 		public virtual string getGeometryStatus(IReferenceFigureUV refFigure)
 		{
-			string geometryStatus = this.getContext().getSession().getGeometryStatus(refFigure);
-			return geometryStatus;
+			return this.getContext().getSession().getGeometryStatus(refFigure);
 		}
 
 		public virtual int getInvalidTypes()
 		{
-			int result = this.invalids;
-			return result;
+			return this.invalids;
 		}
 
 		public virtual string getPrimitiveGeometryStatus(IBlockPrimitive primitive)
@@ -341,20 +332,17 @@ namespace com.renvonix.engineering.client
 			{
 				sequence = this.getEntities();
 			}
-			Sequence result = sequence;
-			return result;
+			return sequence;
 		}
 
 		private int getConstraintTypes()
 		{
-			int result = this.types;
-			return result;
+			return this.types;
 		}
 
 		private bool getDOFFlag()
 		{
-			bool result = this.hasDOF;
-			return result;
+			return this.hasDOF;
 		}
 
 		private Sequence getNewRelationSequence(int types)
@@ -418,16 +406,14 @@ namespace com.renvonix.engineering.client
 			{
 				sequence.add(new Integer(8192));
 			}
-			Sequence result = sequence;
-			return result;
+			return sequence;
 		}
 
 		private bool getIndividualType(int constraints, int type)
 		{
 			// Returns true only when every bit of type is set, so a multi-bit type needs all of
 			// its bits.
-			bool result = (constraints & type) == type;
-			return result;
+			return (constraints & type) == type;
 		}
 
 		private Sequence getProperNewConstraintTypes(int newTypes, int existing, int disagreed)
@@ -448,8 +434,7 @@ namespace com.renvonix.engineering.client
 				sequence.add(forwardIterator.get());
 				forwardIterator.advance();
 			}
-			Sequence result = sequence;
-			return result;
+			return sequence;
 		}
 
 		private bool containInvalids()

@@ -54,15 +54,13 @@ namespace com.renvonix.engineering.client
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone((Object)this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String result = ObjectImpl.jloToString((Object)this);
-				return result;
+				return ObjectImpl.jloToString((Object)this);
 			}
 		}
 		
@@ -220,104 +218,87 @@ namespace com.renvonix.engineering.client
 		
 		public virtual AngleInferenceConsort getAngleInferenceConsort()
 		{
-			AngleInferenceConsort retVal = angleInferenceConsort;
-			return retVal;
+			return angleInferenceConsort;
 		}
 		
 		public override AnnotationOptions getAnnotationOptions()
 		{
-			AnnotationOptions retVal = getSession().getParameterSession().getAnnotationOptions();
-			return retVal;
+			return getSession().getParameterSession().getAnnotationOptions();
 		}
 		
 		public virtual double getArrowHeadScale()
 		{
-			double retVal = (double) 1;
-			return retVal;
+			return (double) 1;
 		}
 		
 		public virtual SketchAxisSpecificationMediator getAxisSpecificationMediator()
 		{
-			SketchAxisSpecificationMediator retVal = axisSpecificationMediator;
-			return retVal;
+			return axisSpecificationMediator;
 		}
 		
 		public virtual BlockAnalysisMediator getBlockAnalysisMediator()
 		{
-			BlockAnalysisMediator retVal = blockAnalysisMediator;
-			return retVal;
+			return blockAnalysisMediator;
 		}
 		
 		public virtual BlockAutoDimensionMediator getBlockAutoDimensionMediator()
 		{
-			BlockAutoDimensionMediator retVal = blockAutoDimensionMediator;
-			return retVal;
+			return blockAutoDimensionMediator;
 		}
 		
 		public virtual BlockConstraintsMediator getBlockConstraintsMediator()
 		{
-			BlockConstraintsMediator retVal = constraintsMediator;
-			return retVal;
+			return constraintsMediator;
 		}
 		
 		public virtual BlockRelationsDisplayMediator getBlockRelationsDisplayMediator()
 		{
-			BlockRelationsDisplayMediator retVal = constraintsDisplayMediator;
-			return retVal;
+			return constraintsDisplayMediator;
 		}
 		
 		public virtual BlockOffsetMediator getBlockOffsetMediator()
 		{
-			BlockOffsetMediator retVal = offsetMediator;
-			return retVal;
+			return offsetMediator;
 		}
 		
 		public virtual BlockRotationMediator getBlockRotationMediator()
 		{
-			BlockRotationMediator retVal = blockRotationMediator;
-			return retVal;
+			return blockRotationMediator;
 		}
 		
 		public virtual BlockTranslationMediator getBlockTranslationMediator()
 		{
-			BlockTranslationMediator retVal = blockTranslationMediator;
-			return retVal;
+			return blockTranslationMediator;
 		}
 		
 		public virtual BSplineModificationMediator getBSplineModificationMediator()
 		{
-			BSplineModificationMediator retVal = bsplineModificationMediator;
-			return retVal;
+			return bsplineModificationMediator;
 		}
 		
 		public virtual Chamfer2DMediator getChamfer2DMediator()
 		{
-			Chamfer2DMediator retVal = chamfer2DMediator;
-			return retVal;
+			return chamfer2DMediator;
 		}
 		
 		public virtual CircularPatternMediator getCircularPatternMediator()
 		{
-			CircularPatternMediator retVal = circularPatternMediator;
-			return retVal;
+			return circularPatternMediator;
 		}
 		
 		public virtual Constraints2DMediator getConstraints2DMediator()
 		{
-			Constraints2DMediator retVal = constraints2DMediator;
-			return retVal;
+			return constraints2DMediator;
 		}
 		
 		public virtual ConstraintSymbolConsort getConstraintSymbolConsort()
 		{
-			ConstraintSymbolConsort retVal = constraintSymbolConsort;
-			return retVal;
+			return constraintSymbolConsort;
 		}
 		
 		public virtual Alerter getCustomChangeAlerter()
 		{
-			Alerter retVal = customChangeHandler;
-			return retVal;
+			return customChangeHandler;
 		}
 		
 		/// <summary>
@@ -325,62 +306,52 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public virtual IBlockDefinition getDefinition()
 		{
-			IBlockDefinition retVal = session == null ? (IBlockDefinition) null : session.getDefinition();
-			return retVal;
+			return session == null ? (IBlockDefinition) null : session.getDefinition();
 		}
 		
 		public override DimensionStyle getDefaultDimensionStyle()
 		{
-			DimensionStyle retVal = getSession().getParameterSession().getDefaultDimensionStyle();
-			return retVal;
+			return getSession().getParameterSession().getDefaultDimensionStyle();
 		}
 		
 		public virtual ExtendMediator getExtendMediator()
 		{
-			ExtendMediator retVal = extendMediator;
-			return retVal;
+			return extendMediator;
 		}
 		
 		public virtual Fillet2DMediator getFillet2DMediator()
 		{
-			Fillet2DMediator retVal = fillet2DMediator;
-			return retVal;
+			return fillet2DMediator;
 		}
 		
 		public virtual PointUV getHelperPoint(Object selectedObject)
 		{
-			PointUV retVal = (PointUV) helperPointMap.@get(selectedObject);
-			return retVal;
+			return (PointUV) helperPointMap.@get(selectedObject);
 		}
 		
 		public virtual LinearPatternMediator getLinearPatternMediator()
 		{
-			LinearPatternMediator retVal = linearPatternMediator;
-			return retVal;
+			return linearPatternMediator;
 		}
 		
 		public virtual MediatorContext getMediatorContext()
 		{
-			MediatorContext retVal = mediatorContext;
-			return retVal;
+			return mediatorContext;
 		}
 		
 		public virtual MirrorBlockMediator getMirrorBlockMediator()
 		{
-			MirrorBlockMediator retVal = mirrorBlockMediator;
-			return retVal;
+			return mirrorBlockMediator;
 		}
 		
 		public virtual PolygonMediator getPolygonMediator()
 		{
-			PolygonMediator retVal = polygonMediator;
-			return retVal;
+			return polygonMediator;
 		}
 		
 		public virtual SketchPointSpecificationMediator getPointSpecificationMediator()
 		{
-			SketchPointSpecificationMediator retVal = pointSpecificationMediator;
-			return retVal;
+			return pointSpecificationMediator;
 		}
 		
 		/// <summary>
@@ -389,81 +360,68 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public virtual Selection getPrimitiveSelection()
 		{
-			Selection retVal = ((BaseSelectionRebroadcaster) primitiveRebroadcaster).getRebroadcastSelection();
-			return retVal;
+			return ((BaseSelectionRebroadcaster) primitiveRebroadcaster).getRebroadcastSelection();
 		}
 		
 		public virtual ProjectToSketchMediator getProjectToSketchMediator()
 		{
-			ProjectToSketchMediator retVal = projectToSketchMediator;
-			return retVal;
+			return projectToSketchMediator;
 		}
 		
 		public virtual RotateFiguresMediator getRotateFiguresMediator()
 		{
-			RotateFiguresMediator retVal = rotateFiguresMediator;
-			return retVal;
+			return rotateFiguresMediator;
 		}
 		
 		public virtual SketchPatternMediator getSketchPatternMediator()
 		{
-			SketchPatternMediator retVal = sketchPatternMediator;
-			return retVal;
+			return sketchPatternMediator;
 		}
 		
 		public virtual SketchTextMediator getSketchTextMediator()
 		{
-			SketchTextMediator retVal = sketchTextMediator;
-			return retVal;
+			return sketchTextMediator;
 		}
 		
 		public virtual Sequence getSelectedPrimitives()
 		{
-			Sequence retVal = ((BaseSelectionRebroadcaster) primitiveRebroadcaster).getRebroadcastSelection().getSelectedElements();
-			return retVal;
+			return ((BaseSelectionRebroadcaster) primitiveRebroadcaster).getRebroadcastSelection().getSelectedElements();
 		}
 		
 		public virtual IBlockDefinitionSession getSession()
 		{
-			IBlockDefinitionSession retVal = session;
-			return retVal;
+			return session;
 		}
 		
 		public virtual ISketchConstraintSession getSketchConstraintSession()
 		{
-			ISketchConstraintSession retVal = (ISketchConstraintSession) session;
-			return retVal;
+			return (ISketchConstraintSession) session;
 		}
 		
 		[JavaFlags(17)]
 		public SlotDimensionOptionsMediator getSlotDimensionOptionsMediator()
 		{
-			SlotDimensionOptionsMediator retVal = slotDimensionOptionsMediator;
-			return retVal;
+			return slotDimensionOptionsMediator;
 		}
 		
 		public virtual int getSlotDimensionStyle()
 		{
-			int retVal = slotDimensionStyle;
-			return retVal;
+			return slotDimensionStyle;
 		}
 		
 		public virtual StoredBlockMediator getStoredBlockMediator()
 		{
-			StoredBlockMediator retVal = storedBlockMediator;
-			return retVal;
+			return storedBlockMediator;
 		}
 		
 		public virtual TaggedFieldDefinitionMediator getTaggedFieldDefinitionMediator()
 		{
-			TaggedFieldDefinitionMediator retVal = taggedFieldDefinitionMediator;
-			return retVal;
+			return taggedFieldDefinitionMediator;
 		}
 		
 		public virtual Selection getTaggedFieldSelection()
 		{
-			Selection retVal = ((BaseSelectionRebroadcaster) taggedFieldRebroadcaster).getRebroadcastSelection();
-			return retVal;
+			return ((BaseSelectionRebroadcaster) taggedFieldRebroadcaster).getRebroadcastSelection();
 		}
 		
 		/// <summary>
@@ -471,20 +429,17 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public virtual TransformXYZ getTransform()
 		{
-			TransformXYZ retVal = session.getTransform();
-			return retVal;
+			return session.getTransform();
 		}
 		
 		public virtual TrimMediator getTrimMediator()
 		{
-			TrimMediator retVal = trimMediator;
-			return retVal;
+			return trimMediator;
 		}
 		
 		public override UnitOptions getUnitOptions()
 		{
-			UnitOptions retVal = getSession().getParameterSession().getUnitOptions();
-			return retVal;
+			return getSession().getParameterSession().getUnitOptions();
 		}
 		
 		/// <summary>
@@ -492,8 +447,7 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public virtual bool isActive()
 		{
-			bool retVal = session != null ? true : false;
-			return retVal;
+			return session != null ? true : false;
 		}
 		
 		public virtual void leaveDimensionMode()
@@ -547,15 +501,13 @@ namespace com.renvonix.engineering.client
 		public virtual bool showDOFCallouts()
 		{
 			java.lang.Boolean profileValue = getSketchOptionsValue("Sketch Show DOF Callouts");
-			bool retVal = profileValue != null && profileValue.booleanValue();
-			return retVal;
+			return profileValue != null && profileValue.booleanValue();
 		}
 		
 		public virtual bool showDOFColor()
 		{
 			java.lang.Boolean profileValue = getSketchOptionsValue("Sketch Show DOF Colors");
-			bool retVal = profileValue != null && profileValue.booleanValue();
-			return retVal;
+			return profileValue != null && profileValue.booleanValue();
 		}
 
 		public override void stopSelectingCurrent()
@@ -768,8 +720,7 @@ namespace com.renvonix.engineering.client
 		{
 			Profile profile = ClientContext.getSingleton().getUserProfile();
 			Profile sketchOptions = (Profile) profile.getValue(IUserProfileKeys.SKETCH_OPTIONS_PROFILE_KEY);
-			java.lang.Boolean retVal = (java.lang.Boolean) sketchOptions.getValue(sketchOptionsKey);
-			return retVal;
+			return (java.lang.Boolean) sketchOptions.getValue(sketchOptionsKey);
 		}
 
 		/// <summary>
@@ -854,32 +805,27 @@ namespace com.renvonix.engineering.client
 			
 			public virtual Object copyObjects(string format, Container collection)
 			{
-				Object retVal = ((IStandardEditHandler) owner.session).copyObjects(format, collection);
-				return retVal;
+				return ((IStandardEditHandler) owner.session).copyObjects(format, collection);
 			}
 			
 			public virtual Object cutObjects(string format, Container collection)
 			{
-				Object retVal = ((IStandardEditHandler) owner.session).cutObjects(format, collection);
-				return retVal;
+				return ((IStandardEditHandler) owner.session).cutObjects(format, collection);
 			}
 			
 			public virtual java.lang.Class[] getCutCopyTypes()
 			{
-				java.lang.Class[] retVal = ((IStandardEditHandler) owner.session).getCutCopyTypes();
-				return retVal;
+				return ((IStandardEditHandler) owner.session).getCutCopyTypes();
 			}
 			
 			public virtual java.lang.Class[] getDeleteTypes()
 			{
-				java.lang.Class[] retVal = ((IStandardEditHandler) owner.session).getDeleteTypes();
-				return retVal;
+				return ((IStandardEditHandler) owner.session).getDeleteTypes();
 			}
 			
 			public virtual String[] getPasteFormats()
 			{
-				string[] retVal = ((IStandardEditHandler) owner.session).getPasteFormats();
-				return retVal;
+				return ((IStandardEditHandler) owner.session).getPasteFormats();
 			}
 			
 			public virtual void deleteObjects(Container collection)
@@ -913,8 +859,7 @@ namespace com.renvonix.engineering.client
 			
 			public virtual bool isDeletionValid(Object @object)
 			{
-				bool retVal = ((IStandardEditHandler) owner.session).isDeletionValid(@object);
-				return retVal;
+				return ((IStandardEditHandler) owner.session).isDeletionValid(@object);
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -922,15 +867,13 @@ namespace com.renvonix.engineering.client
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone((Object)this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String result = ObjectImpl.jloToString((Object)this);
-				return result;
+				return ObjectImpl.jloToString((Object)this);
 			}
 		}
 
@@ -955,14 +898,12 @@ namespace com.renvonix.engineering.client
 			
 			public virtual bool canRedo()
 			{
-				bool retVal = ((IStandardChangeHandler) owner.session).canRedo();
-				return retVal;
+				return ((IStandardChangeHandler) owner.session).canRedo();
 			}
 			
 			public virtual bool canUndo()
 			{
-				bool retVal = ((IStandardChangeHandler) owner.session).canUndo();
-				return retVal;
+				return ((IStandardChangeHandler) owner.session).canUndo();
 			}
 			
 			/// <summary>
@@ -991,15 +932,13 @@ namespace com.renvonix.engineering.client
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone((Object)this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String result = ObjectImpl.jloToString((Object)this);
-				return result;
+				return ObjectImpl.jloToString((Object)this);
 			}
 		}
 
@@ -1040,15 +979,13 @@ namespace com.renvonix.engineering.client
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone((Object)this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String result = ObjectImpl.jloToString((Object)this);
-				return result;
+				return ObjectImpl.jloToString((Object)this);
 			}
 		}
 
@@ -1066,8 +1003,7 @@ namespace com.renvonix.engineering.client
 			/// </summary>
 			public override Object newInstance(Object original)
 			{
-				Object retVal = owner.session == null ? null : owner.session.findNodePrimitive((IReferencePointUV) original);
-				return retVal;
+				return owner.session == null ? null : owner.session.findNodePrimitive((IReferencePointUV) original);
 			}
 
 			public ReferencePointSponsor(BlockDefinitionContext context, java.lang.Class dummy0) : base(dummy0)
@@ -1081,15 +1017,13 @@ namespace com.renvonix.engineering.client
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone((Object)this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String result = ObjectImpl.jloToString((Object)this);
-				return result;
+				return ObjectImpl.jloToString((Object)this);
 			}
 		}
 	}

@@ -34,8 +34,7 @@ namespace com.renvonix.engineering.client
 	    /// </summary>
 	    public override bool canCommit()
 	    {
-	        bool defValid = isBlockValid();
-	        return defValid;
+	        return isBlockValid();
 	    }
 
 	    public virtual void clearSelectedItems()
@@ -55,8 +54,7 @@ namespace com.renvonix.engineering.client
 	    // get and set methods
 	    public virtual BlockDefinitionContext getContext()
 	    {
-	        BlockDefinitionContext context = this.context;
-	        return context;
+	        return this.context;
 	    }
 
 	    /// <summary>
@@ -72,8 +70,7 @@ namespace com.renvonix.engineering.client
 	            // Every selected element must be an IBlockPrimitive or the cast throws.
 	            tempFigure.addFigure(((IBlockPrimitive) ((Enumeration)inputs).nextElement()).getFigure());
 	        }
-	        CompositeFigureUV retVal = tempFigure;
-	        return retVal;
+	        return tempFigure;
 	    }
 
 	/// <summary>
@@ -87,8 +84,7 @@ namespace com.renvonix.engineering.client
 
 	    public virtual IBlockDefinitionSession getSession()
 	    {
-	        IBlockDefinitionSession _session = context.getSession();
-	        return _session;
+	        return context.getSession();
 	    }
 
 	    public virtual Sequence getTaggedFieldDefinitions()

@@ -47,38 +47,32 @@ namespace com.renvonix.engineering.client
 
         public virtual int getConstraintType()
         {
-            int result = constraintType;
-            return result;
+            return constraintType;
         }
 
         public virtual FigureUV getFigure()
         {
-            FigureUV result = representationFigure;
-            return result;
+            return representationFigure;
         }
 
         public virtual PointUV getHelpPoint()
         {
-            PointUV result = helpPoint;
-            return result;
+            return helpPoint;
         }
 
         public virtual PointUV getSnapPoint()
         {
-            PointUV result = snapPoint;
-            return result;
+            return snapPoint;
         }
 
         public virtual IBlockPrimitive getSourcePrimitive()
         {
-            IBlockPrimitive result = sourcePrimitive;
-            return result;
+            return sourcePrimitive;
         }
 
         public virtual IReferenceFigureUV getSourceReferenceFigure()
         {
-            IReferenceFigureUV result = sourceReferenceFigure;
-            return result;
+            return sourceReferenceFigure;
         }
 
         public virtual void setConstraintType(int constraintType)
@@ -110,15 +104,13 @@ namespace com.renvonix.engineering.client
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string retVal = ObjectImpl.jloToString(this);
-            return retVal;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -125,8 +125,7 @@ namespace com.renvonix.engineering.client
 	                filteredPrimitives.@add(thisPrimitive);
 	            }
 	        }
-	        Sequence data = filteredPrimitives;
-	        return data;
+	        return filteredPrimitives;
 	    }
 
 	    public virtual bool getValidValues()

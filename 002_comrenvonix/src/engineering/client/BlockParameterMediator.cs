@@ -554,8 +554,7 @@ namespace com.renvonix.engineering.client
 		public virtual bool getAreParametersSet()
 		{
 			
-			bool reply = areParametersSet;
-			return reply;
+			return areParametersSet;
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]

@@ -43,8 +43,7 @@ namespace com.renvonix.engineering.client
 		{
 			// Also throws if the mediator has never been activated, because entities is still null
 			// until onActivate() runs.
-			bool reply = (centerPoint != null && angle != 0.0d && angleIsValid && !(entities.isEmpty()));
-			return reply;
+			return (centerPoint != null && angle != 0.0d && angleIsValid && !(entities.isEmpty()));
 		}
 		
 		/// <summary>  Commits the operation represented by this translation mediator.

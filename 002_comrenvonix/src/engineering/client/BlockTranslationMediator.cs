@@ -47,8 +47,7 @@ namespace com.renvonix.engineering.client
             {
                 tempvar_0 = 1;
             }
-            bool tempvar_1 = tempvar_0 != 0;
-            return tempvar_1;
+            return tempvar_0 != 0;
         }
 
         /// <summary>
@@ -57,8 +56,7 @@ namespace com.renvonix.engineering.client
         public virtual Boolean commitTranslation()
         {
             this.commitPendingChanges();
-            bool tempvar_1 = this.operationStatus;
-            return tempvar_1;
+            return this.operationStatus;
         }
         
         public virtual TransformUV getTransform()
@@ -69,8 +67,7 @@ namespace com.renvonix.engineering.client
         
         public virtual Boolean getTranslateCopy()
         {
-            bool tempvar_0 = this.translateCopy;
-            return tempvar_0;
+            return this.translateCopy;
         }
 
         public virtual Sequence getEntities()

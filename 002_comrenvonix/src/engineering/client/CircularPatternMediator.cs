@@ -134,8 +134,7 @@ using System;
 				c.advance();
 			}
 			
-			com.renvonix.geometry.CompositeFigureUV result = composite;
-			return result;
+			return composite;
 		} // end - getFigures()
 							
 		/// <summary>
@@ -535,8 +534,7 @@ using System;
 					receivedCandidate = true;
 				}
 						
-				object stateChange = (receivedCandidate ? candidate : null);
-				return stateChange;
+				return (receivedCandidate ? candidate : null);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -555,14 +553,12 @@ using System;
 			public override System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

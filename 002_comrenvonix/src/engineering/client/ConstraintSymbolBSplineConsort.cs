@@ -106,8 +106,7 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public override double[] getPlacementParameters()
 		{
-			double[] ps = null;
-			return ps;
+			return null;
 		}
 
 		/// <summary>

@@ -191,8 +191,7 @@ namespace com.renvonix.engineering.client {
 						break;
 					}
 			}
-			int retVal = hv;
-			return retVal;
+			return hv;
 		}
 		
 		public virtual double[] getPlacementParameters(Figure figure) {
@@ -272,8 +271,7 @@ namespace com.renvonix.engineering.client {
 					}
 				}
 			}
-			Sequence retVal = relatedPrimitives;
-			return retVal;
+			return relatedPrimitives;
 		}
 		
 		/// <summary>
@@ -297,8 +295,7 @@ namespace com.renvonix.engineering.client {
 					}
 				}
 			}
-			Sequence retVal = relatedSymbols;
-			return retVal;
+			return relatedSymbols;
 		}
 		
 		public virtual Sequence regenerateSymbols(IBlockPrimitive primitive) {
@@ -318,8 +315,7 @@ namespace com.renvonix.engineering.client {
 			if (figureConsort != null) {
 				figureConsort.processPrimitive(this, primitive, constraints);
 			}
-			Sequence retVal = this.regeneratedSymbols;
-			return retVal;
+			return this.regeneratedSymbols;
 		}
 		
 		public virtual Sequence regenerateSymbols(IFigurePrimitiveXYZ primitive) {
@@ -334,8 +330,7 @@ namespace com.renvonix.engineering.client {
 			if (figureConsort != null) {
 				figureConsort.processPrimitive(this, primitive, constraints);
 			}
-			Sequence retVal = this.regeneratedSymbols;
-			return retVal;
+			return this.regeneratedSymbols;
 		}
 		
 		/// <summary>
@@ -452,8 +447,7 @@ namespace com.renvonix.engineering.client {
 					}
 				}
 			}
-			Sequence retVal = toBeDeleted;
-			return retVal;
+			return toBeDeleted;
 		}
 		
 		public virtual bool isPrimitiveForSnapReferencePt(IBlockPrimitive blockPrimitive) {
@@ -471,8 +465,7 @@ namespace com.renvonix.engineering.client {
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual ISketchConstraintContext getContext() {
-			ISketchConstraintContext retVal = this.context;
-			return retVal;
+			return this.context;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -484,8 +477,7 @@ namespace com.renvonix.engineering.client {
 			else {
 				reqRetVal = this.getProperConstraintType((IConstraintXYZ) constraint);
 			}
-			int retVal = reqRetVal;
-			return retVal;
+			return reqRetVal;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -554,8 +546,7 @@ namespace com.renvonix.engineering.client {
 					break;
 				
 			}
-			int retVal = reqRetVal;
-			return retVal;
+			return reqRetVal;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -608,15 +599,13 @@ namespace com.renvonix.engineering.client {
 					break;
 				
 			}
-			int retVal = reqRetVal;
-			return retVal;
+			return reqRetVal;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227077), com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object MemberwiseClone() {
 			ObjectImpl.clone(this);
-			object retVal = base.MemberwiseClone();
-			return retVal;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -643,8 +632,7 @@ namespace com.renvonix.engineering.client {
 					this.equivalentConstraintCache.add(allRelatedConstraints, allRelatedConstraints);
 				}
 			}
-			Sequence retVal = foundConstraints;
-			return retVal;
+			return foundConstraints;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -667,14 +655,12 @@ namespace com.renvonix.engineering.client {
 			else {
 				reqRetVal = null;
 			}
-			IBlockPrimitive retVal = reqRetVal;
-			return retVal;
+			return reqRetVal;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual IFigurePrimitiveXYZ getOtherPrimitiveInConstraintPair(IConstraintXYZ constraint, IFigurePrimitiveXYZ firstPrimitive) {
-			IFigurePrimitiveXYZ retVal = this.getOtherPrimitiveInConstraintPair(constraint, firstPrimitive, false);
-			return retVal;
+			return this.getOtherPrimitiveInConstraintPair(constraint, firstPrimitive, false);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -695,8 +681,7 @@ namespace com.renvonix.engineering.client {
 			else {
 				reqRetVal = null;
 			}
-			IFigurePrimitiveXYZ retVal = reqRetVal;
-			return retVal;
+			return reqRetVal;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -742,26 +727,22 @@ namespace com.renvonix.engineering.client {
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual bool isPointAtExtremityOfFigure(PointUV point, FigureUV figure) {
 			// Uses Equals on points, so the result depends on how the point types define equality.
-			bool retVal = point.Equals(figure.getStart()) || point.Equals(figure.getEnd())?true:false;
-			return retVal;
+			return point.Equals(figure.getStart()) || point.Equals(figure.getEnd())?true:false;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual bool isPointAtExtremityOfFigure(PointXYZ point, FigureXYZ figure) {
-			bool retVal = point.Equals(figure.getStart()) || point.Equals(figure.getEnd())?true:false;
-			return retVal;
+			return point.Equals(figure.getStart()) || point.Equals(figure.getEnd())?true:false;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual ConstraintSymbol newConstraintSymbol(IBlockPrimitive primitive, int nodeIndex, IConstraintUV keyConstraint, IConstraintUV constraint, double placementParameter, bool flipNormal, int placementZone, int constraintType) {
-			ConstraintSymbol symbol = new ConstraintSymbol(primitive, nodeIndex, keyConstraint, constraint, placementParameter, flipNormal, placementZone, constraintType);
-			return symbol;
+			return new ConstraintSymbol(primitive, nodeIndex, keyConstraint, constraint, placementParameter, flipNormal, placementZone, constraintType);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual ConstraintSymbol newConstraintSymbol(IFigurePrimitiveXYZ primitive, int nodeIndex, IConstraintXYZ keyConstraint, IConstraintXYZ constraint, double placementParameter, bool flipNormal, int placementZone, int constraintType) {
-			ConstraintSymbol symbol = new ConstraintSymbol(primitive, nodeIndex, keyConstraint, constraint, placementParameter, flipNormal, placementZone, constraintType);
-			return symbol;
+			return new ConstraintSymbol(primitive, nodeIndex, keyConstraint, constraint, placementParameter, flipNormal, placementZone, constraintType);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -829,8 +810,7 @@ namespace com.renvonix.engineering.client {
 					break;
 				}
 			}
-			Sequence retVal = constraints;
-			return retVal;
+			return constraints;
 		}
 		
 		/// <summary>
@@ -879,8 +859,7 @@ namespace com.renvonix.engineering.client {
 					}
 				}
 			}
-			Sequence retVal = handledConstraints;
-			return retVal;
+			return handledConstraints;
 		}
 		
 		private Sequence getConstraintsByType(Sequence constraints, int constraintType) {
@@ -892,8 +871,7 @@ namespace com.renvonix.engineering.client {
 					ofType.add(constraint);
 				}
 			}
-			Sequence retVal = ofType;
-			return retVal;
+			return ofType;
 		}
 		
 		private object getFixedItemForSymbol(ConstraintSymbol symbol) {
@@ -908,14 +886,12 @@ namespace com.renvonix.engineering.client {
 					// and 64 give the reference point at the figure's start, end or centroid; any
 					// other zone gives null. A null result makes the symbol unmapped in
 					// fixedItemsMap.
-					object fixedItem = activePlacementZone == 8?((object) primitive):activePlacementZone == 16?((IBlockPrimitive) primitive).getReferencePoint(figure.getStart()):activePlacementZone == 32?((IBlockPrimitive) primitive).getReferencePoint(figure.getEnd()):activePlacementZone == 64?((IBlockPrimitive) primitive).getReferencePoint(figure.getCentroid()):null;
-					return fixedItem;
+					return activePlacementZone == 8?((object) primitive):activePlacementZone == 16?((IBlockPrimitive) primitive).getReferencePoint(figure.getStart()):activePlacementZone == 32?((IBlockPrimitive) primitive).getReferencePoint(figure.getEnd()):activePlacementZone == 64?((IBlockPrimitive) primitive).getReferencePoint(figure.getCentroid()):null;
 				}
 				else
 				if (primitive is IFigurePrimitiveXYZ) {
 					FigureXYZ figure = ((IFigurePrimitiveXYZ) primitive).getFigure();
-					object fixedItem = activePlacementZone == 8?((object) primitive):activePlacementZone == 16?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getStart()):activePlacementZone == 32?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getEnd()):activePlacementZone == 64?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getCentroid()):null;
-					return fixedItem;
+					return activePlacementZone == 8?((object) primitive):activePlacementZone == 16?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getStart()):activePlacementZone == 32?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getEnd()):activePlacementZone == 64?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getCentroid()):null;
 				}
 			}
 			return null;
@@ -987,8 +963,7 @@ namespace com.renvonix.engineering.client {
 		
 		private Sequence getPrimaryPrimitivesInConstraint(IConstraintXYZ constraint) {
 			ConstraintSymbolConsort _this = this;
-			Sequence primitives = _this.getPrimaryPrimitivesInConstraint(constraint, false);
-			return primitives;
+			return _this.getPrimaryPrimitivesInConstraint(constraint, false);
 		}
 		
 		private Sequence getPrimaryPrimitivesInConstraint(IConstraintXYZ constraint, bool ignoreNodes) {
@@ -1063,8 +1038,7 @@ namespace com.renvonix.engineering.client {
 		/// Circles, ellipses and their arcs all share the arc consort.
 		/// </summary>
 		private bool isArcFigure(Figure figure) {
-			bool retVal = figure is CircleUV || figure is CircularArcUV || figure is EllipseUV || figure is EllipticalArcUV || figure is CircularArcXYZ || figure is CircleXYZ?true:false;
-			return retVal;
+			return figure is CircleUV || figure is CircularArcUV || figure is EllipseUV || figure is EllipticalArcUV || figure is CircularArcXYZ || figure is CircleXYZ?true:false;
 		}
 		
 		private void  processConstraintsFromPrimitive(object primitive, int constraintType, Sequence primitivesArray, Sequence constraintsArray) {
@@ -1109,14 +1083,12 @@ namespace com.renvonix.engineering.client {
 					_this.processConstraintsFromPrimitive(primitive, _this.getProperConstraintType(constraint), primitivesArray, constraintsArray);
 				}
 			}
-			Sequence retVal = constraintsArray;
-			return retVal;
+			return constraintsArray;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString() {
-			System.String retVal = ObjectImpl.jloToString(this);
-			return retVal;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -11,8 +11,7 @@ namespace com.renvonix.engineering.client
         /// </summary>
         public virtual com.renvonix.geometry.PointUV getAnchorPoint(ConstraintSymbolConsort consort, com.renvonix.geometry.PointUV point, double offset, double placementParameter, bool flipNormal, int placementZone)
         {
-            com.renvonix.geometry.PointUV anchorPoint = null;
-            return anchorPoint;
+            return null;
         }
 
         public abstract com.renvonix.geometry.PointUV getAnchorPoint(ConstraintSymbolConsort consort, com.renvonix.geometry.FigureUV figure, double offset, double placementParameter, bool flipNormal, int placementZone);
@@ -35,8 +34,7 @@ namespace com.renvonix.engineering.client
         /// </summary>
         public virtual com.fenvovio.jgl.Pair getVacantLocation(int preferredZone)
         {
-            com.fenvovio.jgl.Pair vacantLocation = null;
-            return vacantLocation;
+            return null;
         }
 
 		public ConstraintSymbolFigureConsort()
@@ -48,8 +46,7 @@ namespace com.renvonix.engineering.client
 			// ObjectImpl.clone runs before the shallow copy, and its result is discarded; only
 			// base.MemberwiseClone's copy is returned.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		public override string ToString()

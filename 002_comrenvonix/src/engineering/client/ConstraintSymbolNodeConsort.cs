@@ -38,8 +38,7 @@ namespace com.renvonix.engineering.client
                 com.renvonix.geometry.NodeUV node = (com.renvonix.geometry.NodeUV)figure;
                 com.fenvovio.jgl.Pair scaleFactor = this.getScaleFactor(placementParameter);
                 com.renvonix.geometry.VectorUV offsetVector = (new com.renvonix.geometry.VectorUV(((java.lang.Double)scaleFactor.first).doubleValue(), ((java.lang.Double)scaleFactor.second).doubleValue())).scale(offset);
-                com.renvonix.geometry.PointUV anchorPoint = node.getCentroid().offset(offsetVector);
-                return anchorPoint;
+                return node.getCentroid().offset(offsetVector);
             }
         }
         /// <summary>
@@ -51,8 +50,7 @@ namespace com.renvonix.engineering.client
             {
                 com.fenvovio.jgl.Pair scaleFactor = this.getScaleFactor(placementParameter);
                 com.renvonix.geometry.VectorUV offsetVector = (new com.renvonix.geometry.VectorUV(((java.lang.Double)scaleFactor.first).doubleValue(), ((java.lang.Double)scaleFactor.second).doubleValue())).scale(offset);
-                com.renvonix.geometry.PointUV anchorPoint = point.offset(offsetVector);
-                return anchorPoint;
+                return point.offset(offsetVector);
             }
         }
         /// <summary>
@@ -65,8 +63,7 @@ namespace com.renvonix.engineering.client
                 com.renvonix.geometry.NodeXYZ node = (com.renvonix.geometry.NodeXYZ)figure;
                 com.fenvovio.jgl.Pair scaleFactor = this.getScaleFactor(placementParameter);
                 com.renvonix.geometry.VectorXYZ offsetVector = (new com.renvonix.geometry.VectorXYZ(((java.lang.Double)scaleFactor.first).doubleValue(), ((java.lang.Double)scaleFactor.second).doubleValue(), ((java.lang.Double)scaleFactor.second).doubleValue())).scale(offset);
-                com.renvonix.geometry.PointXYZ anchorPoint = node.getCentroid().add(offsetVector.asPoint());
-                return anchorPoint;
+                return node.getCentroid().add(offsetVector.asPoint());
             }
         }
         public com.renvonix.geometry.PointXYZ getAnchorPoint(com.renvonix.engineering.client.ConstraintSymbolConsort consort, com.renvonix.geometry.PointXYZ point, double offset, double placementParameter, bool flipNormal, int placementZone)
@@ -74,8 +71,7 @@ namespace com.renvonix.engineering.client
             {
                 com.fenvovio.jgl.Pair scaleFactor = this.getScaleFactor(placementParameter);
                 com.renvonix.geometry.VectorXYZ offsetVector = (new com.renvonix.geometry.VectorXYZ(((java.lang.Double)scaleFactor.first).doubleValue(), ((java.lang.Double)scaleFactor.second).doubleValue(), ((java.lang.Double)scaleFactor.second).doubleValue())).scale(offset);
-                com.renvonix.geometry.PointXYZ anchorPoint = point.add(offsetVector.asPoint());
-                return anchorPoint;
+                return point.add(offsetVector.asPoint());
             }
         }
         /// <summary>
@@ -84,8 +80,7 @@ namespace com.renvonix.engineering.client
         /// </summary>
         public override double[] getPlacementParameters()
         {
-            double[] unmodifiableParams = com.renvonix.engineering.client.ConstraintSymbolNodeConsort.@params;
-            return unmodifiableParams;
+            return com.renvonix.engineering.client.ConstraintSymbolNodeConsort.@params;
         }
         /// <summary>
         /// Order matters: the driven (association) symbol, then the fixed symbol, then the rest,

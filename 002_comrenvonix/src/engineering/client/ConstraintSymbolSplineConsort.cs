@@ -77,8 +77,7 @@ namespace com.renvonix.engineering.client
         /// </summary>
         public override double[] getPlacementParameters()
         {
-            double[] unmodifiableParams = null;
-            return unmodifiableParams;
+            return null;
         }
         public override void processPrimitive(com.renvonix.engineering.client.ConstraintSymbolConsort symbolConsort, com.renvonix.engineering.IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
         {

@@ -77,8 +77,7 @@ namespace com.renvonix.engineering.client
         }
         public virtual string getName()
         {
-            string saplingName = ((com.renvonix.engineering.DatumAnnotation)this.getAnnotation()).getName();
-            return saplingName;
+            return ((com.renvonix.engineering.DatumAnnotation)this.getAnnotation()).getName();
         }
         /// <summary>
         /// Names rejected by the session's datum notation check leave the annotation unchanged and
@@ -168,8 +167,7 @@ namespace com.renvonix.engineering.client
         static com.renvonix.engineering.EntityHeaderProperties getHeaderProperties(com.renvonix.engineering.client.EngineeringContext context)
         {
             {
-                com.renvonix.engineering.EntityHeaderProperties props = new com.renvonix.engineering.EntityHeaderProperties(context.getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null);
-                return props;
+                return new com.renvonix.engineering.EntityHeaderProperties(context.getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null);
             }
         }
     }

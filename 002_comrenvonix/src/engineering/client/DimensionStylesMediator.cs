@@ -89,8 +89,7 @@ namespace com.renvonix.engineering.client {
             modifiedWorkspaceDimStyleIds.add(currentWorkspaceDimStyle.getId());
         }
         public override bool canCommit(){
-            bool canSave = true;
-            return canSave;
+            return true;
         }
         /// <summary> True when the given dim style is not currently in use (which implies that it can be
         /// deleted). This method returns false otherwise.</summary>
@@ -109,8 +108,7 @@ namespace com.renvonix.engineering.client {
         /// <summary> Determines whether the user can use diameter instead of radius for radius
         /// dimensions.</summary>
         public virtual bool getAllowDiametricDisplayOption(){
-            bool returnVal = allowDiametricDisplayOption;
-            return returnVal;
+            return allowDiametricDisplayOption;
         }
         /// <summary> Deletes the dim style with the given id, as long as it's not currently in use.</summary>
         public virtual void  deleteDimStyle(java.lang.Integer targetId){
@@ -166,120 +164,98 @@ namespace com.renvonix.engineering.client {
         }
         /// <summary> Gets the measurement units the user has selected for displaying angle measurements.</summary>
         public virtual int getInternalAngleUnits(){
-            int angleUnits = currentWorkspaceDimStyle.getInternalAngleUnits(false);
-            return angleUnits;
+            return currentWorkspaceDimStyle.getInternalAngleUnits(false);
         }
         /// <summary> Gets the number of digits to display after the decimal point for angle measurements.</summary>
         public virtual int getAnglePrecision(){
-            int anglePrecision = currentWorkspaceDimStyle.anglePrecision;
-            return anglePrecision;
+            return currentWorkspaceDimStyle.anglePrecision;
         }
         /// <summary> Gets the current annotation placement option.</summary>
         public virtual int getAnnotationPlacement(){
-            int annotationPlacement = currentWorkspaceDimStyle.annotationPlacement;
-            return annotationPlacement;
+            return currentWorkspaceDimStyle.annotationPlacement;
         }
         /// <summary> Gets the arrow head length for the current dim style.</summary>
         public virtual double getArrowHeadLength(){
-            double arrowLength = currentWorkspaceDimStyle.firstArrowHead.getLength();
-            return arrowLength;
+            return currentWorkspaceDimStyle.firstArrowHead.getLength();
         }
         /// <summary> Gets the arrow width for the current dim style.</summary>
         public virtual double getArrowHeadWidth(){
-            double arrowWidth = currentWorkspaceDimStyle.firstArrowHead.getWidth();
-            return arrowWidth;
+            return currentWorkspaceDimStyle.firstArrowHead.getWidth();
         }
         /// <summary> Gets the diametric dimension option for the current dim style.</summary>
         public virtual int getDiametricDisplayOption(){
-            int fieldValue = currentWorkspaceDimStyle.diametricDimensionOption;
-            return fieldValue;
+            return currentWorkspaceDimStyle.diametricDimensionOption;
         }
         /// <summary> Gets whether to allow change of alignment</summary>
         public virtual bool getAllowAlignmentChange(){
-            bool returnVal = allowAlignmentChange;
-            return returnVal;
+            return allowAlignmentChange;
         }
         /// <summary> Gets the string of the current diameter symbol</summary>
         public virtual string getDiameterSymbol(){
-            string dSymbo = currentWorkspaceDimStyle.diameterSymbol;
-            return dSymbo;
+            return currentWorkspaceDimStyle.diameterSymbol;
         }
         /// <summary> Gets the degree to which all dimension lines are 'overshooting'. This value is measured from the extension line
         /// to the end of the dimension lines.  For radial dimensions, the Dimension Overshoot is always added; the offset
         /// value is not there.</summary>
         public virtual double getDimLineOvershoot(){
-            double dimLineOvershoot = currentWorkspaceDimStyle.dimLineOvershoot;
-            return dimLineOvershoot;
+            return currentWorkspaceDimStyle.dimLineOvershoot;
         }
         /// <summary> Gets the current dim line placement; above, below, or split.</summary>
         public virtual int getDimLinePlacement(){
-            int dimLinePlacement = currentWorkspaceDimStyle.dimLinePlacement;
-            return dimLinePlacement;
+            return currentWorkspaceDimStyle.dimLinePlacement;
         }
         /// <summary> Gets the primary dimension unit options. See the UnitOptions interface for valid return values.</summary>
         public virtual int getDisplayType(){
-            int lengthFormat = currentWorkspaceDimStyle.lengthFormat;
-            return lengthFormat;
+            return currentWorkspaceDimStyle.lengthFormat;
         }
         /// <summary> Gets the dual measurement units the user has selected for displaying angle measurements.</summary>
         public virtual int getInternalDualAngleUnits(){
-            int angleUnits = currentWorkspaceDimStyle.getInternalAngleUnits(true);
-            return angleUnits;
+            return currentWorkspaceDimStyle.getInternalAngleUnits(true);
         }
         /// <summary> Gets the number of digits to display after the decimal point for dual angle measurements.</summary>
         public virtual int getDualAnglePrecision(){
-            int anglePrecision = currentWorkspaceDimStyle.dualAnglePrecision;
-            return anglePrecision;
+            return currentWorkspaceDimStyle.dualAnglePrecision;
         }
         /// <summary> Gets the position of the dual dimension to the primary dimension.</summary>
         public virtual int getDualDimToPrimaryDimPosition(){
-            int dimPosition = currentWorkspaceDimStyle.dualDimPosition;
-            return dimPosition;
+            return currentWorkspaceDimStyle.dualDimPosition;
         }
         /// <summary> Gets the dual dimension unit options. See the UnitOptions interface for valid return values.</summary>
         public virtual int getDualDisplayType(){
-            int lengthFormat = currentWorkspaceDimStyle.dualLengthFormat;
-            return lengthFormat;
+            return currentWorkspaceDimStyle.dualLengthFormat;
         }
         /// <summary> Gets the number of digits to display after the decimal point for dual measurements.</summary>
         public virtual int getDualUnitPrecision(){
-            int lengthPrecision = currentWorkspaceDimStyle.dualLengthPrecision;
-            return lengthPrecision;
+            return currentWorkspaceDimStyle.dualLengthPrecision;
         }
         /// <summary> Gets the current measurement units to use when displaying dimensions. For
         /// possible return values, see the constants defined in the UnitOptions
         /// interface.</summary>
         public virtual int getInternalDualLengthUnits(){
-            int lengthUnits = currentWorkspaceDimStyle.getInternalLengthUnits(true);
-            return lengthUnits;
+            return currentWorkspaceDimStyle.getInternalLengthUnits(true);
         }
         /// <summary> Gets the minimum distance between the geometry being dimensioned and the
         /// beginning of the extension lines. This value is measured from beginning
         /// to beginning, so don't forget to include any part line spacing parameters.</summary>
         public virtual double getExtensionGap(){
-            double extensionGap = currentWorkspaceDimStyle.extensionGap;
-            return extensionGap;
+            return currentWorkspaceDimStyle.extensionGap;
         }
         /// <summary> Gets the degree to which all extension lines are 'overshooting'. This value is measured from the dimension line
         /// to the end of the Extension Lines.</summary>
         public virtual double getExtensionOvershoot(){
-            double extensionOvershoot = currentWorkspaceDimStyle.extensionOvershoot;
-            return extensionOvershoot;
+            return currentWorkspaceDimStyle.extensionOvershoot;
         }
         /// <summary> Gets the arrow style for the first arrow.</summary>
         public virtual int getFirstArrowHeadStyle(){
-            int arrowStyle = currentWorkspaceDimStyle.firstArrowHead.getArrowStyle();
-            return arrowStyle;
+            return currentWorkspaceDimStyle.firstArrowHead.getArrowStyle();
         }
         /// <summary> Gets the font used for displaying dimension measurement text.</summary>
         public virtual FontDescription getFont(){
-            FontDescription dimTextFont = currentWorkspaceDimStyle.dimTextFont;
-            return dimTextFont;
+            return currentWorkspaceDimStyle.dimTextFont;
         }
         /// <summary> Gets the font used for displaying tolerance text.</summary>
         public virtual FontDescription getToleranceFont(){
-            FontDescription toleranceFont = currentWorkspaceDimStyle.toleranceFont;
-            return toleranceFont;
+            return currentWorkspaceDimStyle.toleranceFont;
         }
         /// <summary> Sets the workspace's current dimension style to the one that was
         /// directly passed. 
@@ -307,120 +283,98 @@ namespace com.renvonix.engineering.client {
         }
         /// <summary> Gets the dimension style the user is currently editing.</summary>
         public virtual DimensionStyle getCurrentWorkspaceDimStyle(){
-            DimensionStyle currentStyle = currentWorkspaceDimStyle;
-            return currentStyle;
+            return currentWorkspaceDimStyle;
         }
         /// <summary> Gets the string of the current MAX symbol</summary>
         public virtual string getMAXSymbol(){
-            string maxSym = currentWorkspaceDimStyle.maxSymbol;
-            return maxSym;
+            return currentWorkspaceDimStyle.maxSymbol;
         }
         /// <summary> Gets the string of the current MIN symbol</summary>
         public virtual string getMINSymbol(){
-            string minSym = currentWorkspaceDimStyle.minSymbol;
-            return minSym;
+            return currentWorkspaceDimStyle.minSymbol;
         }
         /// <summary> Gets the next available dim style id.</summary>
         public virtual int getNextDimStyleId(){
-            int nextId = nextDimStyleId;
-            return nextId;
+            return nextDimStyleId;
         }
         /// <summary> Gets the string of the current radius symbol</summary>
         public virtual string getRadiusSymbol(){
-            string radSym = currentWorkspaceDimStyle.radiusSymbol;
-            return radSym;
+            return currentWorkspaceDimStyle.radiusSymbol;
         }
         /// <summary> Gets the arrow style for the second arrow.</summary>
         public virtual int getSecondArrowHeadStyle(){
-            int arrowStyle = currentWorkspaceDimStyle.secondArrowHead.getArrowStyle();
-            return arrowStyle;
+            return currentWorkspaceDimStyle.secondArrowHead.getArrowStyle();
         }
         /// <summary> Indicates whether the user has requested that leading zeros be attached to numbers (when the
         /// number is less than one).
         /// </summary>
         public virtual bool getShowLeadingZero(){
-            bool showZeros = currentWorkspaceDimStyle.showPrimaryLeadingZero;
-            return showZeros;
+            return currentWorkspaceDimStyle.showPrimaryLeadingZero;
         }
         /// <summary> Gets whether dual dimensions are to be displayed</summary>
         public virtual bool getShowDualDimensions(){
-            bool showDuals = currentWorkspaceDimStyle.showDualDimensions;
-            return showDuals;
+            return currentWorkspaceDimStyle.showDualDimensions;
         }
         /// <summary> Gets the current value of the dual leading zero switch.</summary>
         public virtual bool getShowDualDimLeadingZero(){
-            bool showZeros = currentWorkspaceDimStyle.showDualLeadingZero;
-            return showZeros;
+            return currentWorkspaceDimStyle.showDualLeadingZero;
         }
         /// <summary> Gets the length of the shoulder for the leader style.</summary>
         public virtual double getShoulderLength(){
-            double shoulderLength = currentWorkspaceDimStyle.shoulderLength;
-            return shoulderLength;
+            return currentWorkspaceDimStyle.shoulderLength;
         }
         /// <summary> Gets whether parenthesis are to be displayed around dual dimension values</summary>
         public virtual bool getShowParenthesis(){
-            bool showParen = currentWorkspaceDimStyle.showParenthesis;
-            return showParen;
+            return currentWorkspaceDimStyle.showParenthesis;
         }
         /// <summary> Gets the current value of the trailing zero switch.</summary>
         public virtual bool getShowPrimaryDimTrailingZeros(){
-            bool showZeros = currentWorkspaceDimStyle.showPrimaryDimTrailingZeros;
-            return showZeros;
+            return currentWorkspaceDimStyle.showPrimaryDimTrailingZeros;
         }
         /// <summary> Gets the current value of the trailing zero switch.</summary>
         public virtual bool getShowDualDimTrailingZeros(){
-            bool showZeros = currentWorkspaceDimStyle.showDualDimTrailingZeros;
-            return showZeros;
+            return currentWorkspaceDimStyle.showDualDimTrailingZeros;
         }
         /// <summary> Gets whether primary dimension units are to be displayed</summary>
         public virtual bool getShowPrimaryDimUnits(){
-            bool showUnits = currentWorkspaceDimStyle.showDimensionUnits;
-            return showUnits;
+            return currentWorkspaceDimStyle.showDimensionUnits;
         }
         /// <summary> Gets the current text gap.       
         /// </summary>
         public virtual double getTextGap(){
-            double textGap = currentWorkspaceDimStyle.textGap;
-            return textGap;
+            return currentWorkspaceDimStyle.textGap;
         }
         /// <summary> Gets the text string for the current THRU symbol</summary>
         public virtual string getTHRUSymbol(){
-            string slideSym = currentWorkspaceDimStyle.thruSymbol;
-            return slideSym;
+            return currentWorkspaceDimStyle.thruSymbol;
         }
         /// <summary> Gets the tolerance's lower value.</summary>
         public virtual double getToleranceLowerValue(bool isAngleValue){
-            double lowerLimit = currentWorkspaceDimStyle.getToleranceLowerValue(isAngleValue);
-            return lowerLimit;
+            return currentWorkspaceDimStyle.getToleranceLowerValue(isAngleValue);
         }
         /// <summary> Gets the tolerance type selection.</summary>
         public virtual int getToleranceType(){
-            int tolType = currentWorkspaceDimStyle.toleranceType;
-            return tolType;
+            return currentWorkspaceDimStyle.toleranceType;
         }
         /// <summary> Gets the tolerance's upper value.</summary>
         public virtual double getToleranceUpperValue(bool isAngleValue){
-            double upperLimit = currentWorkspaceDimStyle.getToleranceUpperValue(isAngleValue);
-            return upperLimit;
+            return currentWorkspaceDimStyle.getToleranceUpperValue(isAngleValue);
         }
         /// <summary> Gets the current number of dim styles (both new and preexisting).</summary>
         public virtual int getTotalDimStyleCount(){
             // Added and preexisting styles are kept in separate maps, so the total is the sum of
             // both sizes.
-            int totalDimStyleCount = addedDimStylesMap.size() + workspaceDimStylesMap.size();
-            return totalDimStyleCount;
+            return addedDimStylesMap.size() + workspaceDimStylesMap.size();
         }
         /// <summary> Gets the number of digits to display for dimension measurements.</summary>
         public virtual int getUnitPrecision(){
-            int lengthPrecision = currentWorkspaceDimStyle.lengthPrecision;
-            return lengthPrecision;
+            return currentWorkspaceDimStyle.lengthPrecision;
         }
         /// <summary> Gets the current measurement units to use when displaying dimensions. For
         /// possible return values, see the constants defined in the UnitOptions
         /// interface.</summary>
         public virtual int getInternalLengthUnits(){
-            int lengthUnits = currentWorkspaceDimStyle.getInternalLengthUnits(false);
-            return lengthUnits;
+            return currentWorkspaceDimStyle.getInternalLengthUnits(false);
         }
         /// <summary> Sets whether the current style allows diameters instead of radii for
         /// radii dimensions.
@@ -913,8 +867,7 @@ namespace com.renvonix.engineering.client {
         /// <summary> Indicates if we should print double dimensions.      
         /// </summary>
         public virtual bool showDualDimensions(){
-            bool dualDims = currentWorkspaceDimStyle.showDualDimensions;
-            return dualDims;
+            return currentWorkspaceDimStyle.showDualDimensions;
         }
         /// <summary> Discards all of the mediator's unsaved changes.</summary>
         public override void  cancelPendingChanges(){
@@ -940,8 +893,7 @@ namespace com.renvonix.engineering.client {
             private readonly MeasurementParser originalParser;
             public override MeasurementFactory getFactory()
             {
-                MeasurementFactory factory = cloneFactory;
-                return factory;
+                return cloneFactory;
             }
             public ClonedMeasurementParser(MeasurementParser originalParser)
             {
@@ -954,8 +906,7 @@ namespace com.renvonix.engineering.client {
         /// different, so setting NaN over a value is ignored.
         /// </summary>
         private bool isDifferent(double first, double second){
-            bool result = (System.Math.Abs(first - second) > 0d);
-            return result;
+            return (System.Math.Abs(first - second) > 0d);
         }
         /// <summary> Gets the distance format parameters used when dealing with distance tolerance values.
         /// 
@@ -970,8 +921,7 @@ namespace com.renvonix.engineering.client {
                 distanceToleranceFormat = clonedCurrentDistanceParser.getFactory().newFormat().
                     getToleranceMeasurementFormat("", "");
             }
-            MeasurementFormat returnVal = distanceToleranceFormat;
-            return returnVal;
+            return distanceToleranceFormat;
         }
         /// <summary> Gets the angle format parameters used when dealing with angle tolerance values.
         /// 
@@ -987,8 +937,7 @@ namespace com.renvonix.engineering.client {
                 angleToleranceFormat = clonedCurrentAngleParser.getFactory().newFormat().
                     getToleranceMeasurementFormat("", "");
             }
-            MeasurementFormat returnVal = angleToleranceFormat;
-            return returnVal;
+            return angleToleranceFormat;
         }
         /// <summary> Updates the measurement formats to use when dealing with
         /// distance/angle tolerance values, based on the current dimension style
@@ -1063,23 +1012,20 @@ namespace com.renvonix.engineering.client {
         public virtual HashSet getModifiedWorkspaceDimStyleIds(){
             // The live set is returned, not a copy, so changes made by the caller affect what gets
             // committed.
-            HashSet modifiedWorkspaceDimStyleIds = this.modifiedWorkspaceDimStyleIds;
-            return modifiedWorkspaceDimStyleIds;
+            return this.modifiedWorkspaceDimStyleIds;
         }
         /// <summary> Gets the ids of the preexisting dim styles that have been deleted.</summary>
         public virtual HashSet getDeletedWorkspaceDimStyleIds(){
             // The live set is returned, not a copy, so changes made by the caller affect what gets
             // committed.
-            HashSet deletedWorkspaceDimStyleIds = this.deletedWorkspaceDimStyleIds;
-            return deletedWorkspaceDimStyleIds;
+            return this.deletedWorkspaceDimStyleIds;
         }
         /// <summary> Gets all of the preexisting dim styles in the workspace. This does not
         /// include any dim styles that have been subsequently added.
         /// </summary>
         public virtual OrderedMap getExistingWorkspaceDimStyles(){
             // This is null after a commit or cancel until initialize runs again.
-            OrderedMap targetMap = workspaceDimStylesMap;
-            return targetMap;
+            return workspaceDimStylesMap;
         }
         /// <summary> Gets all the newly added dim styles since the workspace's last commit.
         /// 
@@ -1089,8 +1035,7 @@ namespace com.renvonix.engineering.client {
         public virtual OrderedMap getAddedDimStyles(){
             // The live map is returned. clearMembers empties this same instance after a commit or
             // cancel.
-            OrderedMap addedDimStyles = addedDimStylesMap;
-            return addedDimStyles;
+            return addedDimStylesMap;
         }
         public virtual void  setMediatorCommitVisitor(IMediatorCommitVisitor target){
             mediatorCommitVisitor = target;

@@ -155,20 +155,17 @@ namespace com.renvonix.engineering.client
 
         public virtual bool preprocessException(java.lang.Throwable exception)
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         public virtual CollaborationContextHolder getCollaborationContextHolder()
         {
-            CollaborationContextHolder result = collaborationContextHolder;
-            return result;
+            return collaborationContextHolder;
         }
 
         public AnnotationOptionsMediator getAnnotationOptionsMediator()
         {
-            AnnotationOptionsMediator result = annotationOptionsMediator;
-            return result;
+            return annotationOptionsMediator;
         }
 
 
@@ -180,8 +177,7 @@ namespace com.renvonix.engineering.client
         {
             EntityLayerManager manager = new EntityLayerManager(false);
             manager.setEntityLayers(getEntityLayers());
-            EntityLayerManager result = manager;
-            return result;
+            return manager;
         }
     
         /**
@@ -207,8 +203,7 @@ namespace com.renvonix.engineering.client
                     list.add(candidate);
             }
 
-            Sequence result = list;
-            return result;
+            return list;
         }
 
         public void addCurrentSelectionObserver(SelectionObserver observer)
@@ -287,8 +282,7 @@ namespace com.renvonix.engineering.client
          */
         public virtual bool canCreateCustomSymbol()
         {
-            bool result = true;
-            return result;
+            return true;
         }
     
         /**
@@ -326,8 +320,7 @@ namespace com.renvonix.engineering.client
          */
         public virtual bool canRolloverObject(Object candidate)
         {
-            bool result = canSelectObject(candidate);
-            return result;
+            return canSelectObject(candidate);
         }
 
         /**
@@ -339,8 +332,7 @@ namespace com.renvonix.engineering.client
          */
         public virtual bool canShowPopupMenu(Object candidate)
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         /**
@@ -372,8 +364,7 @@ namespace com.renvonix.engineering.client
          */
         public int countCurrentAddedElements()
         {
-            int result = currentSelection.countAddedElements();
-            return result;
+            return currentSelection.countAddedElements();
         }
 
         /**
@@ -382,8 +373,7 @@ namespace com.renvonix.engineering.client
          */
         public int countCurrentRemovedElements()
         {
-            int result = currentSelection.countRemovedElements();
-            return result;
+            return currentSelection.countRemovedElements();
         }
 
         /**
@@ -392,8 +382,7 @@ namespace com.renvonix.engineering.client
          */
         public int countCurrentSelectedElements()
         {
-            int result = currentSelection.countSelectedElements();
-            return result;
+            return currentSelection.countSelectedElements();
         }
 
         /// <summary>
@@ -593,8 +582,7 @@ namespace com.renvonix.engineering.client
         public virtual bool canAutoSave()
         {
 
-            bool result = true;
-            return result;
+            return true;
         }
     
         public virtual void onNormalSave()
@@ -604,14 +592,12 @@ namespace com.renvonix.engineering.client
     
         public MeasurementFactory getAngleFactory()
         {
-            MeasurementFactory result = currentSession.getEngineeringWorkspace().getAngleFactory();
-            return result;
+            return currentSession.getEngineeringWorkspace().getAngleFactory();
         }
     
         public MeasurementParser getAngleParser()
         {
-            MeasurementParser result = angleParser;
-            return result;
+            return angleParser;
         }
 
         public MeasurementFactory getMassFactory()
@@ -621,33 +607,28 @@ namespace com.renvonix.engineering.client
 
         public virtual AnnotationOptions getAnnotationOptions()
         {
-            AnnotationOptions result = (rootSession == null) ? null : rootSession.getAnnotationOptions();
-            return result;
+            return (rootSession == null) ? null : rootSession.getAnnotationOptions();
         }
 
         public AnnotationWeldMediator getAnnotationWeldMediator()
         {
-            AnnotationWeldMediator result = annotationWeldMediator;
-            return result;
+            return annotationWeldMediator;
         }
 
         public AnnotationFinishMediator getAnnotationFinishMediator()
         {
-            AnnotationFinishMediator result = annotationFinishMediator;
-            return result;
+            return annotationFinishMediator;
         }
 
         public AnnotationGDTMediator getAnnotationGDTMediator()
         {
-            AnnotationGDTMediator result = annotationGDTMediator;
-            return result;
+            return annotationGDTMediator;
         }
 
 
         public AnnotationSymbolMediator getAnnotationSymbolMediator()
         {
-            AnnotationSymbolMediator result = annotationSymbolMediator;
-            return result;
+            return annotationSymbolMediator;
         }
 
         /**
@@ -656,80 +637,67 @@ namespace com.renvonix.engineering.client
         */
         public EngineeringContext getBaseContext()
         {
-            EngineeringContext result = baseContext;
-            return result;
+            return baseContext;
         }
 
         public Selection getCurrentSelection()
         {
-            Selection result = currentSelection;
-            return result;
+            return currentSelection;
         }
 
         public virtual RepositoryVersionReference getCurrentVersion()
         {
-            RepositoryVersionReference result = currentSession.getEngineeringWorkspace().getCurrentVersion();
-            return result;
+            return currentSession.getEngineeringWorkspace().getCurrentVersion();
         }
 
         public DatumMediator getDatumMediator()
         {
-            DatumMediator result = datumMediator;
-            return result;
+            return datumMediator;
         }
 
         public DatumTargetMediator getDatumTargetMediator()
         {
-            DatumTargetMediator result = datumTargetMediator;
-            return result;
+            return datumTargetMediator;
         }
 
         public virtual DimensionStyle getDefaultDimensionStyle()
         {
-            DimensionStyle result = (rootSession == null) ? null : rootSession.getDefaultDimensionStyle();
-            return result;
+            return (rootSession == null) ? null : rootSession.getDefaultDimensionStyle();
         }
     
         public virtual MeasurementFactory getDimensionDistanceFactory()
         {
-            MeasurementFactory result = getDistanceFactory();
-            return result;
+            return getDistanceFactory();
         }
     
         public DimensionPropertiesMediator getDimensionPropertiesMediator()
         {
-            DimensionPropertiesMediator result = dimensionPropertiesMediator;
-            return result;
+            return dimensionPropertiesMediator;
         }
 
         public PDFPublishingMediator getPDFPublishingMediator()
         {
-            PDFPublishingMediator result = pdfPublishingMediator;
-            return result;
+            return pdfPublishingMediator;
         }
 
         public virtual MeasurementParser getDistanceParser()
         {
-            MeasurementParser result = distanceParser;
-            return result;
+            return distanceParser;
         }
 
         public virtual MeasurementFactory getDistanceFactory()
         {
-            MeasurementFactory result = currentSession.getEngineeringWorkspace().getDistanceFactory();
-            return result;
+            return currentSession.getEngineeringWorkspace().getDistanceFactory();
         }
 
         public virtual MeasurementFactory getDualDistanceFactory()
         {
-            MeasurementFactory result = currentSession.getEngineeringWorkspace().getDualDistanceFactory();
-            return result;
+            return currentSession.getEngineeringWorkspace().getDualDistanceFactory();
         }
 
         public TextNoteMediator getTextNoteMediator()
         {
-            TextNoteMediator result = textNoteMediator;
-            return result;
+            return textNoteMediator;
         }
 
         /**
@@ -738,8 +706,7 @@ namespace com.renvonix.engineering.client
          */
         public StandardChangeAlerter getChangeAlerter()
         {
-            StandardChangeAlerter result = changeAlerter;
-            return result;
+            return changeAlerter;
         }
 
         /**
@@ -748,8 +715,7 @@ namespace com.renvonix.engineering.client
          */
         public Set getCurrentAddedElements()
         {
-            Set result = currentSelection.getAddedElements();
-            return result;
+            return currentSelection.getAddedElements();
         }
 
         /**
@@ -760,8 +726,7 @@ namespace com.renvonix.engineering.client
          */
         public Object getCurrentFirstSelectedElement()
         {
-            Object result = currentSelection.getFirstSelectedElement();
-            return result;
+            return currentSelection.getFirstSelectedElement();
         }
 
         /**
@@ -770,8 +735,7 @@ namespace com.renvonix.engineering.client
          */
         public Set getCurrentRemovedElements()
         {
-            Set result = currentSelection.getRemovedElements();
-            return result;
+            return currentSelection.getRemovedElements();
         }
 
         /**
@@ -780,8 +744,7 @@ namespace com.renvonix.engineering.client
          */
         public Sequence getCurrentSelectedElements()
         {
-            Sequence result = currentSelection.getSelectedElements();
-            return result;
+            return currentSelection.getSelectedElements();
         }
 
         /**
@@ -807,14 +770,12 @@ namespace com.renvonix.engineering.client
 
         public MeasurementFormat getDefaultAngleFormat()
         {
-            MeasurementFormat result = getAngleFactory().newFormat();
-            return result;
+            return getAngleFactory().newFormat();
         }
 
         public MeasurementFormat getDefaultMassFormat()
         {
-            MeasurementFormat result = getMassFactory().newFormat();
-            return result;
+            return getMassFactory().newFormat();
         }
 
         public MeasurementFormat getDefaultDistanceFormat()
@@ -826,8 +787,7 @@ namespace com.renvonix.engineering.client
 
         public virtual MeasurementFormat getDefaultDistanceFormatForRootWorkspace()
         {
-            MeasurementFormat result = getDefaultDistanceFormat();
-            return result;
+            return getDefaultDistanceFormat();
         }
 
         /// <summary>
@@ -855,26 +815,22 @@ namespace com.renvonix.engineering.client
 
         public MeasurementFormat getDefaultVolumeFormat()
         {
-            MeasurementFormat result = getVolumeFactory().newFormat();
-            return result;
+            return getVolumeFactory().newFormat();
         }
 
         public DimensionOptionsMediator getDimensionOptionsMediator()
         {
-            DimensionOptionsMediator result = dimensionOptionsMediator;
-            return result;
+            return dimensionOptionsMediator;
         }
 
         public DimensionStylesMediator getDimensionStylesMediator()
         {
-            DimensionStylesMediator result = dimensionStylesMediator;
-            return result;
+            return dimensionStylesMediator;
         }
 
         public PropertyGeneralOptionsMediator getGeneralOptionsMediator()
         {
-            PropertyGeneralOptionsMediator result = generalOptionsMediator;
-            return result;
+            return generalOptionsMediator;
         }
 
         /**
@@ -883,8 +839,7 @@ namespace com.renvonix.engineering.client
          */
         public StandardEditAlerter getEditAlerter()
         {
-            StandardEditAlerter result = editAlerter;
-            return result;
+            return editAlerter;
         }
 
         /**
@@ -893,8 +848,7 @@ namespace com.renvonix.engineering.client
          */
         public IEngineeringSession getEngineeringSession()
         {
-            IEngineeringSession result = currentSession;
-            return result;
+            return currentSession;
         }
 
         /**
@@ -904,14 +858,12 @@ namespace com.renvonix.engineering.client
          */
         public virtual Object getFocusedTreeNodeObject()
         {
-            Object result = focusedTreeNodeObject;
-            return result;
+            return focusedTreeNodeObject;
         }
 
         public virtual AutosaveContext getAutosaveContext()
         {
-            AutosaveContext result = this.autosaveContext;
-            return result;
+            return this.autosaveContext;
         }
 
         /**
@@ -920,8 +872,7 @@ namespace com.renvonix.engineering.client
          */
         public virtual bool getUseParentOfFocusedTreeNodeObject()
         {
-            bool result = useParentOfFocusedTreeNodeObject;
-            return result;
+            return useParentOfFocusedTreeNodeObject;
         }
     
         /**
@@ -948,14 +899,12 @@ namespace com.renvonix.engineering.client
 
         public virtual HoleCalloutMediator getHoleCalloutMediator()
         {
-            HoleCalloutMediator result = holeCalloutMediator;
-            return result;
+            return holeCalloutMediator;
         }
 
         public PointXYZ getLastPickedPoint()
         {
-            PointXYZ result = lastPickedPoint;
-            return result;
+            return lastPickedPoint;
         }
     
         /**
@@ -964,8 +913,7 @@ namespace com.renvonix.engineering.client
          */
         public EntityLayerOptionsMediator getEntityLayerOptionsMediator()
         {
-            EntityLayerOptionsMediator result = entityLayerOptionsMediator;
-            return result;
+            return entityLayerOptionsMediator;
         }
 
         /**
@@ -976,8 +924,7 @@ namespace com.renvonix.engineering.client
          */
         public virtual Router getPopupRouter()
         {
-            Router result = popupRouter;
-            return result;
+            return popupRouter;
         }
 
         /**
@@ -987,8 +934,7 @@ namespace com.renvonix.engineering.client
          */
         public virtual RedlineMediator getRedlineMediator()
         {
-            RedlineMediator result = redlineMediator;
-            return result;
+            return redlineMediator;
         }
 
         /**
@@ -999,14 +945,12 @@ namespace com.renvonix.engineering.client
          */
         public Object getRollover()
         {
-            Object result = (rolloverSelection == null) ? null : rolloverSelection.getFirstSelectedElement();
-            return result;
+            return (rolloverSelection == null) ? null : rolloverSelection.getFirstSelectedElement();
         }
     
         public Object getRolloverUnlocked()
         {
-            Object result = passThroughUnlockedLayerFilter(rolloverSelection.getFirstSelectedElement());
-            return result;
+            return passThroughUnlockedLayerFilter(rolloverSelection.getFirstSelectedElement());
         }
 
         /**
@@ -1015,8 +959,7 @@ namespace com.renvonix.engineering.client
          */
         public IEngineeringSession getRootEngineeringSession()
         {
-            IEngineeringSession result = rootSession;
-            return result;
+            return rootSession;
         }
 
         /**
@@ -1039,8 +982,7 @@ namespace com.renvonix.engineering.client
 
         public virtual bool getShowConstraints()
         {
-            bool result = showConstraints;
-            return result;
+            return showConstraints;
         }
 
         /**
@@ -1049,8 +991,7 @@ namespace com.renvonix.engineering.client
          */
         public virtual bool getShowDimensionUnits()
         {
-            bool result = getUnitOptions().getShowDimensionUnits();
-            return result;
+            return getUnitOptions().getShowDimensionUnits();
         }
 
         public virtual bool getShowStatus(String key)
@@ -1058,8 +999,7 @@ namespace com.renvonix.engineering.client
             // Looks up the key under this context's property key. A missing value counts as true.
             // A stored value of any type other than Boolean would fail the cast.
             Object value = ClientContext.getSingleton().getUserProfile().getValue(getPropertyKey() + '\\' + key);
-            bool result = ((value == null) || ((java.lang.Boolean)value).booleanValue());
-            return result;
+            return ((value == null) || ((java.lang.Boolean)value).booleanValue());
         }
 
         public virtual java.lang.Boolean getGeneralOptionBoolean(String key)
@@ -1068,16 +1008,14 @@ namespace com.renvonix.engineering.client
                          getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY + '\\' + key);
             // Returns null for a missing value or one of another type, so callers must supply
             // their own default.
-            java.lang.Boolean result = (value is java.lang.Boolean) ? (java.lang.Boolean)value : null;
-            return result;
+            return (value is java.lang.Boolean) ? (java.lang.Boolean)value : null;
         }
 
         public virtual java.lang.Integer getGeneralOptionInteger(String key)
         {
             Object value = ClientContext.getSingleton().getUserProfile().
                         getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY + '\\' + key);
-            java.lang.Integer result = (value is java.lang.Integer) ? (java.lang.Integer)value : null;
-            return result;
+            return (value is java.lang.Integer) ? (java.lang.Integer)value : null;
         }
 
         /**
@@ -1086,8 +1024,7 @@ namespace com.renvonix.engineering.client
          */
         public EngineeringContext getStackedContext()
         {
-            EngineeringContext result = stackedContext;
-            return result;
+            return stackedContext;
         }
 
         /**
@@ -1096,8 +1033,7 @@ namespace com.renvonix.engineering.client
          */
         public virtual UnitOptions getUnitOptions()
         {
-            UnitOptions result = (rootSession == null) ? null : rootSession.getUnitOptions();
-            return result;
+            return (rootSession == null) ? null : rootSession.getUnitOptions();
         }
 
         /**
@@ -1106,8 +1042,7 @@ namespace com.renvonix.engineering.client
          */
         public UnitOptionsMediator getUnitOptionsMediator()
         {
-            UnitOptionsMediator result = unitOptionsMediator;
-            return result;
+            return unitOptionsMediator;
         }
 
         /**
@@ -1116,8 +1051,7 @@ namespace com.renvonix.engineering.client
          */
         public virtual String getUserProfileKey()
         {
-            String result = userProfileKey;
-            return result;
+            return userProfileKey;
         }
 
         /**
@@ -1126,20 +1060,17 @@ namespace com.renvonix.engineering.client
          */
         public virtual IThreadBroker getUpdateThreadBroker()
         {
-            IThreadBroker result = updateThreadBroker;
-            return result;
+            return updateThreadBroker;
         }
 
         public MeasurementParser getVolumeParser()
         {
-            MeasurementParser result = volumeParser;
-            return result;
+            return volumeParser;
         }
 
         public MeasurementFactory getVolumeFactory()
         {
-            MeasurementFactory result = currentSession.getEngineeringWorkspace().getVolumeFactory();
-            return result;
+            return currentSession.getEngineeringWorkspace().getVolumeFactory();
         }
 
         /**
@@ -1149,8 +1080,7 @@ namespace com.renvonix.engineering.client
          */
         public Object getWorkspaceProperty(String key)
         {
-            Object result = workspaceProperties.getValue(key);
-            return result;
+            return workspaceProperties.getValue(key);
         }
 
         /// <summary>
@@ -1219,14 +1149,12 @@ namespace com.renvonix.engineering.client
          */
         public bool isCurrentlySelected(Object target)
         {
-            bool result = currentSelection.isSelected(target);
-            return result;
+            return currentSelection.isSelected(target);
         }
 
         public virtual bool isAllowingConcurrentFeatureEdit()
         {
-            bool result = allowConcurrentFeatureEdit;
-            return result;
+            return allowConcurrentFeatureEdit;
         }
       
         /**
@@ -1259,8 +1187,7 @@ namespace com.renvonix.engineering.client
             // session, so it covers the whole chain. Without a current session it returns false.
             EngineeringContext engineeringContext = this;
             IEngineeringSession session = engineeringContext.getEngineeringSession();
-            bool result = (session == null) ? false : engineeringContext.isSessionHostingRemoteData(session.getRootSession());
-            return result;
+            return (session == null) ? false : engineeringContext.isSessionHostingRemoteData(session.getRootSession());
         }
 
         /**
@@ -1287,8 +1214,7 @@ namespace com.renvonix.engineering.client
          */
         public bool isStacked()
         {
-            bool result = ((stackedContext != null) ? true : false);
-            return result;
+            return ((stackedContext != null) ? true : false);
         }
 
         /// <summary>
@@ -1297,8 +1223,7 @@ namespace com.renvonix.engineering.client
         /// </summary>
         public virtual bool noteStartChange()
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         public virtual void noteStopChange()
@@ -1307,8 +1232,7 @@ namespace com.renvonix.engineering.client
     
         public virtual Object passThroughUnlockedLayerFilter(Object candidate)
         {
-            Object result = unlockedLayerFilter.execute(candidate);
-            return result;
+            return unlockedLayerFilter.execute(candidate);
         }
 
         /// <summary>
@@ -1317,8 +1241,7 @@ namespace com.renvonix.engineering.client
         /// </summary>
         public virtual Object getPrimarySubstitute(Object target)
         {
-            Object result = target;
-            return result;
+            return target;
         }
 
         /**
@@ -1818,8 +1741,7 @@ namespace com.renvonix.engineering.client
 
         public Selection getRolloverSelection()
         {
-            Selection result = rolloverSelection;
-            return result;
+            return rolloverSelection;
         }
 
         /**
@@ -2230,15 +2152,13 @@ namespace com.renvonix.engineering.client
         public override Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            Object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override String ToString()
         {
-            String result = ObjectImpl.jloToString(this);
-            return result;
+            return ObjectImpl.jloToString(this);
         }
 
         [JavaFlags(32)]
@@ -2286,15 +2206,13 @@ namespace com.renvonix.engineering.client
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override String ToString()
             {
-                String result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -2315,15 +2233,13 @@ namespace com.renvonix.engineering.client
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override String ToString()
             {
-                String result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -2341,8 +2257,7 @@ namespace com.renvonix.engineering.client
             /// </summary>
             public override MeasurementFactory getFactory()
             {
-                MeasurementFactory result = context.getAngleFactory();
-                return result;
+                return context.getAngleFactory();
             }
 
             public AngleParser(EngineeringContext context)
@@ -2359,15 +2274,13 @@ namespace com.renvonix.engineering.client
             public override Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override String ToString()
             {
-                String result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -2381,8 +2294,7 @@ namespace com.renvonix.engineering.client
 
             public override MeasurementFactory getFactory()
             {
-                MeasurementFactory result = context.getDistanceFactory();
-                return result;
+                return context.getDistanceFactory();
             }
 
             public DistanceParser(EngineeringContext context)
@@ -2399,15 +2311,13 @@ namespace com.renvonix.engineering.client
             public override Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override String ToString()
             {
-                String result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -2421,8 +2331,7 @@ namespace com.renvonix.engineering.client
 
             public override MeasurementFactory getFactory()
             {
-                MeasurementFactory result = context.getVolumeFactory();
-                return result;
+                return context.getVolumeFactory();
             }
 
             public VolumeParser(EngineeringContext context)
@@ -2439,15 +2348,13 @@ namespace com.renvonix.engineering.client
             public override Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override String ToString()
             {
-                String result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -2466,8 +2373,7 @@ namespace com.renvonix.engineering.client
             public virtual Object execute(Object first, Object second)
             {
                 context.internalUpdate((IRemoteObservable)first, second);
-                Object result = null;
-                return result;
+                return null;
             }
 
             public VisitUpdateHandler(EngineeringContext context)
@@ -2484,15 +2390,13 @@ namespace com.renvonix.engineering.client
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override String ToString()
             {
-                String result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
 

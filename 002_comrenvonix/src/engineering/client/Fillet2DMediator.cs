@@ -311,8 +311,7 @@ namespace com.renvonix.engineering.client
 
 		private static EntityHeaderProperties getHeaderProperties(EngineeringContext context)
 		{
-			EntityHeaderProperties e = new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
-			return e;
+			return new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
 		}
 
 

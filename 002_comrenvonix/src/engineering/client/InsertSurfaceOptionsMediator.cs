@@ -95,8 +95,7 @@ namespace com.renvonix.engineering.client
 		{
 			// Only setChanged raises this flag, and nothing shown here clears it again,
 			// commitPendingChanges included.
-			bool bRes = this.changed;           
-			return bRes;
+			return this.changed;
 		}
 
 		/// <summary>
@@ -114,8 +113,7 @@ namespace com.renvonix.engineering.client
 		{
 			// Returns the live options object, so changes made by the caller go straight into what
 			// commitPendingChanges writes.
-			InsertSurfaceOperationOptions retOpt = this.insertSurfaceOptions;
-			return retOpt;
+			return this.insertSurfaceOptions;
 		}
 
 		/// <summary>
@@ -123,8 +121,7 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public virtual bool getShowInsertSurfaceOptionsDialog()
 		{
-			bool retValue = this.showInsertSurfaceOptionsDialog;
-			return retValue;
+			return this.showInsertSurfaceOptionsDialog;
 		}
 
 		/// <summary>

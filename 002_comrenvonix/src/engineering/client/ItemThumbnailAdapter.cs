@@ -52,8 +52,7 @@ namespace com.renvonix.engineering.client
 			// Passes false for the second argument, as every load in this class does.
 			ISerializedWorkspace serializedWorkspace = RepositoryContext.getSingleton().getCurrentWorkspace(itemThumbnail.getRepositoryReference(), false);
 			IBlockDefinition blockDefinition = mediator.getEngineeringSession().loadBlockDefinition(serializedWorkspace);
-			IBlockDefinition retVal = blockDefinition;
-			return retVal;
+			return blockDefinition;
 		}
 
 		[JavaThrownExceptions("1;java/lang/Exception;")]
@@ -71,8 +70,7 @@ namespace com.renvonix.engineering.client
 		{
 			ItemThumbnail itemThumbnail = this.getItemThumbnailForCustomSymbols(identifier);
 
-			IWorkspace workspace = getWorkspaceForCustomSymbols(mediator, itemThumbnail, identifier);  
-			return workspace;
+			return getWorkspaceForCustomSymbols(mediator, itemThumbnail, identifier);
 		}
 
 		
@@ -119,8 +117,7 @@ namespace com.renvonix.engineering.client
 			// Goes through getEngineeringContext to reach the session, unlike
 			// getBlockDefinitionForItemThumbnail, which asks the mediator for it directly.
 			IBlockDefinition blockDefinition = mediator.getEngineeringContext().getEngineeringSession().loadBlockDefinition(serializedWorkspace);
-			IBlockDefinition retVal = blockDefinition;
-			return retVal;
+			return blockDefinition;
 		}
 
 
@@ -131,8 +128,7 @@ namespace com.renvonix.engineering.client
 		{
 			ISerializedWorkspace serializedWorkspace = RepositoryContext.getSingleton().getCurrentWorkspace(itemThumbnail.getRepositoryReference(), false);
 			IWorkspace workspace = mediator.getEngineeringSession().loadWorkspace(serializedWorkspace);
-			IWorkspace retVal = workspace;
-			return retVal;
+			return workspace;
 		}
 
 
@@ -143,8 +139,7 @@ namespace com.renvonix.engineering.client
 						
 			ISerializedWorkspace serializedWorkspace = RepositoryContext.getSingleton().getCurrentWorkspace(itemThumbnail.getRepositoryReference(), false);
 			IWorkspace workspace = mediator.getEngineeringContext().getEngineeringSession().loadWorkspace(serializedWorkspace);
-			IWorkspace retVal = workspace;
-			return retVal;
+			return workspace;
 		}
 
 
@@ -153,8 +148,7 @@ namespace com.renvonix.engineering.client
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object newItemThumbnail = base.MemberwiseClone();
-			return newItemThumbnail;
+			return base.MemberwiseClone();
 		}
 	}
 }

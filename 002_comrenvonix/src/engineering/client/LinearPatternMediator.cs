@@ -544,8 +544,7 @@ namespace com.renvonix.engineering.client
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public override System.Object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                System.Object newSelectionRebroadcaster = base.MemberwiseClone();
-                return newSelectionRebroadcaster;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString() {

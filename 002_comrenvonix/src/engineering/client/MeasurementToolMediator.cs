@@ -554,15 +554,13 @@ namespace com.renvonix.engineering.client
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[JavaFlags(32), InnerAttribute]
@@ -614,14 +612,12 @@ namespace com.renvonix.engineering.client
             public override Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
 		}
 

@@ -239,14 +239,12 @@ namespace com.renvonix.engineering.client
             public override Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
 

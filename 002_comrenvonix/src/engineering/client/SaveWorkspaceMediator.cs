@@ -456,8 +456,7 @@ namespace com.renvonix.engineering.client
 		
 		public virtual int getSaveFormat()
 		{
-			int theFormat = this.saveFormat;
-			return theFormat;
+			return this.saveFormat;
 		}
 		
 		public virtual int getSessionTypeIdentifier()
@@ -499,8 +498,7 @@ namespace com.renvonix.engineering.client
 				}
 			}
 			
-			com.fenvovio.jgl.Sequence constituentEngSessions = temp;
-			return constituentEngSessions;
+			return temp;
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getUnavailableRepositories()

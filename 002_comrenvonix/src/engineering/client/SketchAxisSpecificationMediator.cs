@@ -19,8 +19,7 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public override GeometryInfoHolderFactory getGeometryInfoHolderFactory()
 		{
-			GeometryInfoHolderFactory geometryInfoHolderFactory = AxisInfoHolderFactory.getSingleton();
-			return geometryInfoHolderFactory;
+			return AxisInfoHolderFactory.getSingleton();
 		}
 	}
 }

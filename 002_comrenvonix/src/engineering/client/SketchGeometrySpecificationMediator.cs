@@ -177,8 +177,7 @@ namespace com.renvonix.engineering.client
 
 		public override bool canCommit()
 		{
-			bool result = this.geometryInfoHolder.canCommit();
-			return result;
+			return this.geometryInfoHolder.canCommit();
 		}
 
 		/// <summary>
@@ -208,38 +207,32 @@ namespace com.renvonix.engineering.client
 
 		public virtual IDesignAssociatedGeometry getCurrentGeometry()
 		{
-			IDesignAssociatedGeometry result = this.currentGeometry;
-			return result;
+			return this.currentGeometry;
 		}
 
 		public virtual GeometryInfoHolder getGeometryInfoHolder()
 		{
-			GeometryInfoHolder result = this.geometryInfoHolder;
-			return result;
+			return this.geometryInfoHolder;
 		}
 
 		public virtual Sequence getSelectedItems()
 		{
-			Sequence result = this.entities;
-			return result;
+			return this.entities;
 		}
 
 		public virtual IDesignSketch getSketch()
 		{
-			IDesignSketch designSketch = this.getSketchSession().getDesignSketch();
-			return designSketch;
+			return this.getSketchSession().getDesignSketch();
 		}
 
 		public virtual PlaneXYZ getSketchPlane()
 		{
-			PlaneXYZ actualPlane = this.getSketchSession().getActualPlane();
-			return actualPlane;
+			return this.getSketchSession().getActualPlane();
 		}
 
 		public virtual double getOffset()
 		{
-			double result = this.offset;
-			return result;
+			return this.offset;
 		}
 
 		public override void noteChanges(object argument)
@@ -358,20 +351,17 @@ namespace com.renvonix.engineering.client
 
 		private IDesignSession getDesignSession()
 		{
-			IDesignSession designSession = this.getSketchSession().getDesignSession();
-			return designSession;
+			return this.getSketchSession().getDesignSession();
 		}
 
 		private IGeometryProducer getGeometryProducer()
 		{
-			IGeometryProducer geometryProducer = this.getDesignSession().getGeometryProducer(this.geometryInfoHolder);
-			return geometryProducer;
+			return this.getDesignSession().getGeometryProducer(this.geometryInfoHolder);
 		}
 
 		private IDesignSketchSession getSketchSession()
 		{
-			IDesignSketchSession result = (IDesignSketchSession)this.getSession();
-			return result;
+			return (IDesignSketchSession)this.getSession();
 		}
 	}
 }

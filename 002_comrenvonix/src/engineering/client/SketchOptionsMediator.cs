@@ -69,20 +69,17 @@ namespace com.renvonix.engineering.client
 
 		public virtual Sequence getAddtnlAngleSnaps()
 		{
-			Sequence result = this.addtnlAngleSnaps;
-			return result;
+			return this.addtnlAngleSnaps;
 		}
 
 		public virtual double getIncrmntlAngleSnap()
 		{
-			double result = this.incrmntlAngleSnap;
-			return result;
+			return this.incrmntlAngleSnap;
 		}
 
 		public virtual bool getShouldAddtnlAngleSnap()
 		{
-			bool result = this.shouldAddtnlAngleSnap;
-			return result;
+			return this.shouldAddtnlAngleSnap;
 		}
 
 		/// <summary>
@@ -92,20 +89,17 @@ namespace com.renvonix.engineering.client
 		public virtual bool getShouldAddConstriant(string constraintType)
 		{
 			Boolean value = (Boolean)this.constraintMap.get(constraintType);
-			bool result = value.booleanValue();
-			return result;
+			return value.booleanValue();
 		}
 
 		public virtual bool getShouldIncrmntlAngleSnap()
 		{
-			bool result = this.shouldIncrmntlAngleSnap;
-			return result;
+			return this.shouldIncrmntlAngleSnap;
 		}
 
 		public virtual bool getShouldPolarSnap()
 		{
-			bool result = this.shouldPolarSnap;
-			return result;
+			return this.shouldPolarSnap;
 		}
 
 		public virtual void removeAddtnlAngleSnap(AngleUV angle)

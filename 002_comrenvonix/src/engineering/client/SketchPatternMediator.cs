@@ -84,8 +84,7 @@ namespace com.renvonix.engineering.client
 		/// <returns> True if the changes can be applied.</returns>
 		public  override bool canApply()
 		{
-			bool canApply = canCommit();
-			return canApply;
+			return canCommit();
 		}
 		
 		/// <summary> Determines whether or not the current changes can be committed.</summary>
@@ -95,8 +94,7 @@ namespace com.renvonix.engineering.client
 			// Commit is allowed only after the relative pattern point step has been reached.
 			// isPatternValid is evaluated before isShapeValid, so isShapeValid never runs with a
 			// null pattern from here.
-			bool canCommit = (getCurrentInterestArea() == RELATIVE_PATTERN_POINT && isPatternValid() && isShapeValid());
-			return canCommit;
+			return (getCurrentInterestArea() == RELATIVE_PATTERN_POINT && isPatternValid() && isShapeValid());
 		}
 		
 		/// <summary> Commits pending changes currently applied.
@@ -138,8 +136,7 @@ namespace com.renvonix.engineering.client
 		
 		public virtual bool isInEditingMode()
 		{
-			bool result = (editingPrimitive != null);
-			return result;
+			return (editingPrimitive != null);
 		}
 		
 		/// <summary> Returns a boolean saying if the current pattern we
@@ -150,8 +147,7 @@ namespace com.renvonix.engineering.client
 		/// <returns> True if the pattern is valid.</returns>
 		public virtual bool isPatternValid()
 		{
-			bool result = (shapePattern != null);
-			return result;
+			return (shapePattern != null);
 		}
 
         /// <summary>
@@ -163,8 +159,7 @@ namespace com.renvonix.engineering.client
         public virtual bool isShapeValid() {
             // Throws if shapePattern is null. Callers must check isPatternValid first.
             Standard2DShape shape = shapePattern.getShape();
-            bool valid = (shape != null && shape.isValid());
-            return valid;
+            return (shape != null && shape.isValid());
         }
 
         /// <summary> Returns the parameter named diameter.</summary>

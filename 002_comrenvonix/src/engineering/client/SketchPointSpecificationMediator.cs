@@ -14,8 +14,7 @@ namespace com.renvonix.engineering.client {
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override com.renvonix.design.client.GeometryInfoHolderFactory getGeometryInfoHolderFactory() {
             // Returns the shared point factory instance, so every call yields the same object.
-            com.renvonix.design.client.GeometryInfoHolderFactory factory = com.renvonix.design.client.PointInfoHolderFactory.getSingleton();
-            return factory;
+            return com.renvonix.design.client.PointInfoHolderFactory.getSingleton();
         }
     }
 }

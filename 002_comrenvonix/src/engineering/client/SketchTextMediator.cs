@@ -68,8 +68,7 @@ namespace com.renvonix.engineering.client {
         }
         
         public override bool canApply() {
-            bool result = this.canCommit();
-            return result;
+            return this.canCommit();
         }
         
         /// <summary>
@@ -104,8 +103,7 @@ namespace com.renvonix.engineering.client {
             else {
                 explodeAllowed = 1;
             }
-            bool result = (explodeAllowed != 0);
-            return result;
+            return (explodeAllowed != 0);
         }
         
         /// <summary>
@@ -198,13 +196,11 @@ namespace com.renvonix.engineering.client {
             else {
                 editing = 1;
             }
-            bool result = (editing != 0);
-            return result;
+            return (editing != 0);
         }
         
         public virtual ITextPrimitive getEditingPrimitive() {
-            ITextPrimitive result = this.editingPrimitive;
-            return result;
+            return this.editingPrimitive;
         }
         
         /// <summary>
@@ -228,8 +224,7 @@ namespace com.renvonix.engineering.client {
         
         public virtual string getText() {
             string figureText = this.textFigure.getFigureText();
-            string result = figureText;
-            return result;
+            return figureText;
         }
         
         /// <summary>
@@ -238,8 +233,7 @@ namespace com.renvonix.engineering.client {
         public virtual com.renvonix.geometry.TextFigureUV getTextFigure() {
             SketchTextMediator self = this;
             self.syncTextFigureWithParameters();
-            com.renvonix.geometry.TextFigureUV result = this.textFigure;
-            return result;
+            return this.textFigure;
         }
         
         /// <summary>
@@ -280,8 +274,7 @@ namespace com.renvonix.engineering.client {
         }
         
         public virtual com.renvonix.geometry.PointUV getTextLocationPoint() {
-            com.renvonix.geometry.PointUV result = this.textLocationPoint;
-            return result;
+            return this.textLocationPoint;
         }
         
         public virtual void setTextLocationPoint(com.renvonix.geometry.PointUV newLocationPoint) {
@@ -290,8 +283,7 @@ namespace com.renvonix.engineering.client {
         }
         
         public virtual com.renvonix.parametrics.IAngleParameter getTextAngle() {
-            com.renvonix.parametrics.IAngleParameter result = this.textAngleParam;
-            return result;
+            return this.textAngleParam;
         }
         
         /// <summary>
@@ -306,8 +298,7 @@ namespace com.renvonix.engineering.client {
         }
         
         public virtual com.renvonix.parametrics.IDoubleParameter getLineSpacing() {
-            com.renvonix.parametrics.IDoubleParameter result = this.lineSpacingParam;
-            return result;
+            return this.lineSpacingParam;
         }
         
         public virtual void setLineSpacing(object lineSpacing) {
@@ -318,8 +309,7 @@ namespace com.renvonix.engineering.client {
         }
         
         public virtual com.renvonix.parametrics.IDoubleParameter getCharHeight() {
-            com.renvonix.parametrics.IDoubleParameter result = this.charHeightParam;
-            return result;
+            return this.charHeightParam;
         }
         
         public virtual void setCharHeight(object charHeight) {

@@ -18,13 +18,11 @@ namespace com.renvonix.engineering.client {
         /// Always committable, since any style value is accepted as given.
         /// </summary>
         public override bool canCommit() {
-            bool result = true;
-            return result;
+            return true;
         }
         
         public virtual int getSlotDimensionStyle() {
-            int result = this.slotDimensionStyle;
-            return result;
+            return this.slotDimensionStyle;
         }
         
         public virtual void setSlotDimensionStyle(int slotDimensionStyle) {

@@ -67,8 +67,7 @@ namespace com.renvonix.engineering.client {
             else {
                 commitAllowed = 1;
             }
-            bool result = (commitAllowed != 0);
-            return result;
+            return (commitAllowed != 0);
         }
         
         /// <summary>
@@ -85,38 +84,31 @@ namespace com.renvonix.engineering.client {
             transforms[2] = com.renvonix.geometry.TransformUV.newScale(this.scalingFactor);
             transforms[3] = com.renvonix.geometry.TransformUV.newRotation(this.getRotationAngle());
             transforms[4] = com.renvonix.geometry.TransformUV.newTranslation(this.getPositionPoint());
-            com.renvonix.geometry.TransformUV result = com.renvonix.geometry.TransformUV.newConcatenation(transforms);
-            return result;
+            return com.renvonix.geometry.TransformUV.newConcatenation(transforms);
         }
         
         public virtual IBlockDefinition getBlockDefinition() {
-            IBlockDefinition result = this.blockDefinition;
-            return result;
+            return this.blockDefinition;
         }
         
         public virtual com.renvonix.geometry.AngleUV getRotationAngle() {
-            com.renvonix.geometry.AngleUV result = this.rotationAngle;
-            return result;
+            return this.rotationAngle;
         }
         
         public virtual com.fenvovio.jgl.Sequence getTaggedFieldInstances() {
-            com.fenvovio.jgl.Sequence result = this.taggedFieldInstances;
-            return result;
+            return this.taggedFieldInstances;
         }
         
         public virtual com.renvonix.geometry.PointUV getPositionPoint() {
-            com.renvonix.geometry.PointUV result = this.positionPoint;
-            return result;
+            return this.positionPoint;
         }
         
         public virtual double getXScale() {
-            double result = this.xScale;
-            return result;
+            return this.xScale;
         }
         
         public virtual double getYScale() {
-            double result = this.yScale;
-            return result;
+            return this.yScale;
         }
         
         public virtual void setBlockDefinition(IBlockDefinition blockDefinition) {

@@ -102,43 +102,35 @@ namespace com.renvonix.engineering.client {
         }
         
         public virtual string getDefaultValue() {
-            string result = this.defaultValue;
-            return result;
+            return this.defaultValue;
         }
         
         public virtual string getDesignTag() {
-            string result = this.designTag;
-            return result;
+            return this.designTag;
         }
         
         public virtual int getHorizontalAlignment() {
-            int result = this.horizontalAlignment;
-            return result;
+            return this.horizontalAlignment;
         }
         
         public virtual com.renvonix.geometry.PointUV getPositionPoint() {
-            com.renvonix.geometry.PointUV result = this.positionPoint;
-            return result;
+            return this.positionPoint;
         }
         
         public virtual com.renvonix.geometry.AngleUV getRotationAngle() {
-            com.renvonix.geometry.AngleUV result = this.rotationAngle;
-            return result;
+            return this.rotationAngle;
         }
         
         public virtual string getPrompt() {
-            string result = this.prompt;
-            return result;
+            return this.prompt;
         }
         
         public virtual string getTag() {
-            string result = this.tag;
-            return result;
+            return this.tag;
         }
         
         public virtual ITaggedFieldDefinition getTaggedFieldDefinition() {
-            ITaggedFieldDefinition result = this.taggedFieldDefinition;
-            return result;
+            return this.taggedFieldDefinition;
         }
         
         public virtual com.renvonix.utils.TextBundle getTextBundle() {
@@ -147,18 +139,15 @@ namespace com.renvonix.engineering.client {
                 // at first use.
                 this.textBundle = new com.renvonix.utils.TextBundle(this.getContext().getAnnotationOptions().annotationFont, this.getVerticalAlignment(), this.getRotationAngle());
             }
-            com.renvonix.utils.TextBundle result = this.textBundle;
-            return result;
+            return this.textBundle;
         }
         
         public virtual double getTextHeight() {
-            double result = this.getTextBundle().getFont().getSize();
-            return result;
+            return this.getTextBundle().getFont().getSize();
         }
         
         public virtual int getVerticalAlignment() {
-            int result = this.verticalAlignment;
-            return result;
+            return this.verticalAlignment;
         }
         
         public virtual void setDefaultValue(string defaultValue) {

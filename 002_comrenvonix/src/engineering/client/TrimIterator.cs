@@ -107,8 +107,7 @@ namespace com.renvonix.engineering.client
 				trimPairs.add((System.Object) iteratorTriplet.getPair());
 				resultTripletsIterator.advance();
 			}
-			com.fenvovio.jgl.Sequence trimPoints = (com.fenvovio.jgl.Sequence) trimPairs.MemberwiseClone();
-			return trimPoints;
+			return (com.fenvovio.jgl.Sequence) trimPairs.MemberwiseClone();
 		}
 		
 		/// <summary>
@@ -116,8 +115,7 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public virtual com.fenvovio.jgl.Sequence getIteratorTriplets()
 		{
-			com.fenvovio.jgl.Sequence iteratorTriplets = (com.fenvovio.jgl.Sequence) this.iteratorTriplets.MemberwiseClone();
-			return iteratorTriplets;
+			return (com.fenvovio.jgl.Sequence) this.iteratorTriplets.MemberwiseClone();
 		}
 		
 		public virtual TrimIteratorTriplet getStartTriplet()
@@ -141,8 +139,7 @@ namespace com.renvonix.engineering.client
 				trimIndexes.add((System.Object) new java.lang.Integer(trimIteratorTriplet.getIndex()));
 				trimTripletsIterator.advance();
 			}
-			com.fenvovio.jgl.Sequence trimIndexesClone = (com.fenvovio.jgl.Sequence) trimIndexes.MemberwiseClone();
-			return trimIndexesClone;
+			return (com.fenvovio.jgl.Sequence) trimIndexes.MemberwiseClone();
 		}
 		
 		/// <summary>
@@ -162,8 +159,7 @@ namespace com.renvonix.engineering.client
 				trimIntersections.add((System.Object) trimIteratorTriplet.getPair());
 				trimTripletsIterator.advance();
 			}
-			com.fenvovio.jgl.Sequence trimIntersectionsClone = (com.fenvovio.jgl.Sequence) trimIntersections.MemberwiseClone();
-			return trimIntersectionsClone;
+			return (com.fenvovio.jgl.Sequence) trimIntersections.MemberwiseClone();
 		}
 		
 		/// <summary>
@@ -182,14 +178,12 @@ namespace com.renvonix.engineering.client
 				trimParameters.add((System.Object) new java.lang.Double(trimIteratorTriplet.getParameter()));
 				trimTripletsIterator.advance();
 			}
-			com.fenvovio.jgl.Sequence trimParametersClone = (com.fenvovio.jgl.Sequence) trimParameters.MemberwiseClone();
-			return trimParametersClone;
+			return (com.fenvovio.jgl.Sequence) trimParameters.MemberwiseClone();
 		}
 		
 		public virtual bool isRightHanded()
 		{
-			bool rightHanded = this.rightHanded;
-			return rightHanded;
+			return this.rightHanded;
 		}
 
 		/// <summary>
@@ -343,8 +337,7 @@ namespace com.renvonix.engineering.client
 		
 		private com.renvonix.engineering.client.BlockDefinitionContext getContext()
 		{
-			com.renvonix.engineering.client.BlockDefinitionContext context = this.context;
-			return context;
+			return this.context;
 		}
 		
 		private com.fenvovio.jgl.Pair getNewPair(com.fenvovio.jgl.Pair pair)
@@ -363,8 +356,7 @@ namespace com.renvonix.engineering.client
 				// intersection point and swaps the figure for that primitive.
 				if (figure.Equals(definitionDisplayPrimitive.getFigure()))
 				{
-					Pair newPair = new Pair(pair.first, definitionDisplayPrimitive);
-					return newPair;
+					return new Pair(pair.first, definitionDisplayPrimitive);
 				}
 			}
 			// Null means the figure matches no displayed or guide primitive. getTrimTriplets drops
@@ -380,8 +372,7 @@ namespace com.renvonix.engineering.client
 			// center (2,3) and start (2,5), the arguments are (0, -1, 1, 0, -2, -3). Every angle
 			// search below measures angles in the frame this transform produces.
 			com.renvonix.geometry.TransformUV rotationMatrix = new com.renvonix.geometry.TransformUV(angle.getCosine(), - angle.getSine(), angle.getSine(), angle.getCosine(), - center.u, - center.v);
-			com.renvonix.geometry.TransformUV translationMatrix = rotationMatrix;
-			return translationMatrix;
+			return rotationMatrix;
 		}
 		
 		private com.fenvovio.jgl.Sequence getTrimTriplets()
@@ -403,8 +394,7 @@ namespace com.renvonix.engineering.client
 				}
 				resultTripletsIterator.advance();
 			}
-			com.fenvovio.jgl.Sequence trimTripletsClone = (com.fenvovio.jgl.Sequence) trimTriplets.MemberwiseClone();
-			return trimTripletsClone;
+			return (com.fenvovio.jgl.Sequence) trimTriplets.MemberwiseClone();
 		}
 		
 		private void  setRightHanded(bool isRightHanded)

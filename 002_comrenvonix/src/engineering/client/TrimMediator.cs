@@ -237,16 +237,14 @@ namespace com.renvonix.engineering.client
 				}
 			}
 			// Returns a shallow copy of the collected array, not the array itself.
-			Sequence result = (Sequence) resultSequence.MemberwiseClone();
-			return result;
+			return (Sequence) resultSequence.MemberwiseClone();
 		}
 
 		private bool isNeighborhood(PointUV point, TrimIteratorTriplet triplet)
 		{
 			// Points closer than 1e-6 count as coincident; arcs use this to ignore intersections
 			// sitting on their own endpoints.
-			bool result = point.distance((PointUV) triplet.getPair().first) < 0.000001;
-			return result;
+			return point.distance((PointUV) triplet.getPair().first) < 0.000001;
 		}
 
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;"), JavaFlags(32), InnerAttribute]
@@ -267,15 +265,13 @@ namespace com.renvonix.engineering.client
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-				object returnJavaValue = base.MemberwiseClone();
-				return returnJavaValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnJavaValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnJavaValue;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 
 			public virtual void execute(object instance, object argument)
@@ -363,15 +359,13 @@ namespace com.renvonix.engineering.client
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-				object returnJavaValue = base.MemberwiseClone();
-				return returnJavaValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnJavaValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnJavaValue;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -457,16 +451,14 @@ namespace com.renvonix.engineering.client
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnJavaValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnJavaValue;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-				object returnJavaValue = base.MemberwiseClone();
-				return returnJavaValue;
+				return base.MemberwiseClone();
 			}
 
 			public virtual void execute(object instance, object argument)
@@ -524,16 +516,14 @@ namespace com.renvonix.engineering.client
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnJavaValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnJavaValue;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-				object returnJavaValue = base.MemberwiseClone();
-				return returnJavaValue;
+				return base.MemberwiseClone();
 			}
 
 			public virtual void execute(object instance, object argument)
@@ -584,15 +574,13 @@ namespace com.renvonix.engineering.client
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-				object returnJavaValue = base.MemberwiseClone();
-				return returnJavaValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnJavaValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnJavaValue;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 
 			public virtual void execute(object instance, object argument)
@@ -673,15 +661,13 @@ namespace com.renvonix.engineering.client
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-				object returnJavaValue = base.MemberwiseClone();
-				return returnJavaValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnJavaValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnJavaValue;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 
 			public virtual void execute(object instance, object argument)
@@ -799,15 +785,13 @@ namespace com.renvonix.engineering.client
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-				object returnJavaValue = base.MemberwiseClone();
-				return returnJavaValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnJavaValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnJavaValue;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 
 			public virtual void execute(object instance, object argument)

@@ -69,22 +69,19 @@ namespace com.renvonix.engineering.client
 		/// <exclude />
 		public virtual MeasurementParser getAngleParser()
 		{
-			MeasurementParser parser = getLocalAngleParser();
-			return parser;
+			return getLocalAngleParser();
 		}
 
 		/// <exclude />
 		public virtual MeasurementParser getDistanceParser()
 		{
-			MeasurementParser parser = getLocalDistanceParser();
-			return parser;
+			return getLocalDistanceParser();
 		}
 
 		/// <exclude />
 		public virtual MeasurementFormat getDistanceFormat()
 		{
-			MeasurementFormat format = localDistanceFactory.newFormat();
-			return format;
+			return localDistanceFactory.newFormat();
 		}
 
 		/// <exclude />
@@ -100,15 +97,13 @@ namespace com.renvonix.engineering.client
 		/// <exclude />
 		public virtual bool showDualDimensions()
 		{
-			bool result = localDimStyle.showDualDimensions;
-			return result;
+			return localDimStyle.showDualDimensions;
 		}
 
 		/// <exclude />
 		public virtual int getDualDimToPrimaryDimPosition()
 		{
-			int result = localDimStyle.dualDimPosition;
-			return result;
+			return localDimStyle.dualDimPosition;
 		}
 
 		/// <exclude />
@@ -116,29 +111,25 @@ namespace com.renvonix.engineering.client
 		{
 			int precision = localDimStyle.dualLengthPrecision;
 			// Fraction precision n means a denominator of 2^n, so precision 3 shows eighths (8).
-			int denominator = (int) Math.round(Math.pow(2.0, precision));
-			return denominator;
+			return (int) Math.round(Math.pow(2.0, precision));
 		}
 
 		/// <exclude />
 		public virtual int getDualSegmentType()
 		{
-			int result = localDimStyle.dualLengthFormat;
-			return result;
+			return localDimStyle.dualLengthFormat;
 		}
 
 		/// <exclude />
 		public virtual int getDualUnitPrecision()
 		{
-			int result = localDimStyle.dualLengthPrecision;
-			return result;
+			return localDimStyle.dualLengthPrecision;
 		}
 
 		/// <exclude />
 		public virtual bool getShowDualDimLeadingZeros()
 		{
-			bool result = localDimStyle.showDualLeadingZero;
-			return result;
+			return localDimStyle.showDualLeadingZero;
 		}
 
 		/// <exclude />
@@ -146,57 +137,49 @@ namespace com.renvonix.engineering.client
 		{
 			// Trailing zero status is coded as 1 to show and 2 to hide, here and in every factory
 			// call.
-			int result = localDimStyle.showDualDimTrailingZeros ? 1 : 2;
-			return result;
+			return localDimStyle.showDualDimTrailingZeros ? 1 : 2;
 		}
 
 		/// <exclude />
 		public virtual bool getShowEquations()
 		{
-			bool result = showEquations;
-			return result;
+			return showEquations;
 		}
 
 		/// <exclude />
 		public virtual int getDualUnits()
 		{
-			int result = localDimStyle.getExternalLengthUnits(true);
-			return result;
+			return localDimStyle.getExternalLengthUnits(true);
 		}
 
 		/// <exclude />
 		public virtual int getAngleUnits()
 		{
-			int result = localDimStyle.getExternalAngleUnits(false);
-			return result;
+			return localDimStyle.getExternalAngleUnits(false);
 		}
 
 		/// <exclude />
 		public virtual MeasurementParser getLocalAngleParser()
 		{
-			MeasurementParser parser = localAngleParser;
-			return parser;
+			return localAngleParser;
 		}
 
 		/// <exclude />
 		public virtual MeasurementFormat getAngleFormat()
 		{
-			MeasurementFormat format = localAngleFactory.newFormat();
-			return format;
+			return localAngleFactory.newFormat();
 		}
 
 		/// <exclude />
 		public virtual double getAngleIncrements()
 		{
-			double result = angleIncrements;
-			return result;
+			return angleIncrements;
 		}
 
 		/// <exclude />
 		public virtual int getAnglePrecision()
 		{
-			int result = localDimStyle.anglePrecision;
-			return result;
+			return localDimStyle.anglePrecision;
 		}
 
 		/// <exclude />
@@ -205,8 +188,7 @@ namespace com.renvonix.engineering.client
 			int precision = localDimStyle.lengthPrecision;
 			// Fraction precision n means a denominator of 2^n, e.g. precision 4 gives sixteenths
 			// (16).
-			int denominator = (int) Math.round(Math.pow(2.0, precision));
-			return denominator;
+			return (int) Math.round(Math.pow(2.0, precision));
 		}
 
 		/// <exclude />
@@ -216,36 +198,31 @@ namespace com.renvonix.engineering.client
 			double massFactor = localMassFactory.getCurrentDisplayUnitConversionFactor();
 			// Density is mass per length cubed, so the distance factor is cubed; e.g. a distance
 			// factor of 10 and a mass factor of 1 give 1000.
-			double result = distanceFactor * distanceFactor * distanceFactor / massFactor;
-			return result;
+			return distanceFactor * distanceFactor * distanceFactor / massFactor;
 		}
 
 		/// <exclude />
 		public virtual int getDisplayUnits()
 		{
-			int result = localDimStyle.getExternalLengthUnits(false);
-			return result;
+			return localDimStyle.getExternalLengthUnits(false);
 		}
 
 		/// <exclude />
 		public virtual string getDisplayUnitString()
 		{
-			string result = UnitOptions.getUnitStringFromUnitInteger(localDimStyle.getExternalLengthUnits(false));
-			return result;
+			return UnitOptions.getUnitStringFromUnitInteger(localDimStyle.getExternalLengthUnits(false));
 		}
 
 		/// <exclude />
 		public virtual MeasurementParser getLocalDistanceParser()
 		{
-			MeasurementParser parser = localDistanceParser;
-			return parser;
+			return localDistanceParser;
 		}
 
 		/// <exclude />
 		public virtual double getDistanceIncrements()
 		{
-			double result = distanceIncrements;
-			return result;
+			return distanceIncrements;
 		}
 
 		/// <exclude />
@@ -254,57 +231,49 @@ namespace com.renvonix.engineering.client
 			int displayUnitIndex = DelimiterSet.getInternalUnitIndex(getDisplayUnitString());
 			int millimeterIndex = DelimiterSet.getInternalUnitIndex(DelimiterSet.MILLIMETERS_STRING);
 			double factor = DelimiterSet.getConversionFactor(displayUnitIndex, millimeterIndex);
-			double result = distanceIncrements * factor;
-			return result;
+			return distanceIncrements * factor;
 		}
 
 		/// <exclude />
 		public virtual int getDistancePrecision()
 		{
-			int result = localDimStyle.lengthPrecision;
-			return result;
+			return localDimStyle.lengthPrecision;
 		}
 
 		/// <exclude />
 		public virtual int getDistanceSegmentType()
 		{
-			int result = localDimStyle.lengthFormat;
-			return result;
+			return localDimStyle.lengthFormat;
 		}
 
 		/// <exclude />
 		public virtual double getExplodeDistance()
 		{
-			double result = autoExplodeDistance;
-			return result;
+			return autoExplodeDistance;
 		}
 
 		/// <exclude />
 		public virtual MeasurementFactory getDistanceFactory()
 		{
-			MeasurementFactory factory = localDistanceFactory;
-			return factory;
+			return localDistanceFactory;
 		}
 
 		/// <exclude />
 		public virtual int getMassUnits()
 		{
-			int result = massUnits;
-			return result;
+			return massUnits;
 		}
 
 		/// <exclude />
 		public virtual MeasurementFormat getMassFormat()
 		{
-			MeasurementFormat format = localMassFactory.newFormat();
-			return format;
+			return localMassFactory.newFormat();
 		}
 
 		/// <exclude />
 		public virtual double getMassDisplayUnitConversionFactor()
 		{
-			double result = localMassFactory.getCurrentDisplayUnitConversionFactor();
-			return result;
+			return localMassFactory.getCurrentDisplayUnitConversionFactor();
 		}
 
 		/// <exclude />
@@ -335,8 +304,7 @@ namespace com.renvonix.engineering.client
 		/// <exclude />
 		public virtual double getDensity()
 		{
-			double result = density;
-			return result;
+			return density;
 		}
 
 		/// <summary>Computes the density value in the target file units.</summary>
@@ -350,64 +318,55 @@ namespace com.renvonix.engineering.client
 			double distanceFactor = localDistanceFactory.getDelimiters().getConversionFactor(targetDistanceUnit);
 			double toInternal = massFactor / Math.pow(distanceFactor, 3.0);
 			double toTarget = 1.0 / toInternal;
-			double result = density * toTarget;
-			return result;
+			return density * toTarget;
 		}
 
 		/// <exclude />
 		public virtual string getDensityMaterialName()
 		{
-			string result = densityMaterialName;
-			return result;
+			return densityMaterialName;
 		}
 
 		/// <exclude />
 		public virtual int getDensityMaterialIndex()
 		{
-			int result = densityMaterialIndex;
-			return result;
+			return densityMaterialIndex;
 		}
 
 		/// <exclude />
 		public virtual int getDensityMassUnits()
 		{
-			int result = densityMassUnits;
-			return result;
+			return densityMassUnits;
 		}
 
 		/// <exclude />
 		public virtual int getDensityDistanceUnits()
 		{
-			int result = densityDistanceUnits;
-			return result;
+			return densityDistanceUnits;
 		}
 
 		/// <exclude />
 		public virtual bool getUseDensityMaterial()
 		{
-			bool result = useDensityMaterial;
-			return result;
+			return useDensityMaterial;
 		}
 
 		/// <exclude />
 		public virtual int getModelUnits()
 		{
-			int result = getUnitsFromString(modelUnitString);
-			return result;
+			return getUnitsFromString(modelUnitString);
 		}
 
 		/// <exclude />
 		public virtual string getModelUnitString()
 		{
-			string result = modelUnitString;
-			return result;
+			return modelUnitString;
 		}
 
 		/// <exclude />
 		public virtual PhysicalMaterialManager getPhysicalMaterialManager()
 		{
-			PhysicalMaterialManager manager = physicalMaterialManager;
-			return manager;
+			return physicalMaterialManager;
 		}
 
 		private int getPhysicalMaterialIndex(double internalDensity, string densityMaterialName, int densityMassUnits, int densityDistanceUnits)
@@ -441,79 +400,68 @@ namespace com.renvonix.engineering.client
 		/// <exclude />
 		public virtual int getSegmentsPerCircle()
 		{
-			int result = segmentsPerCircle;
-			return result;
+			return segmentsPerCircle;
 		}
 
 		/// <exclude />
 		public virtual bool getShowDimensionUnits()
 		{
-			bool result = localDimStyle.showDimensionUnits;
-			return result;
+			return localDimStyle.showDimensionUnits;
 		}
 
 		/// <exclude />
 		public virtual bool getShowLeadingZeros()
 		{
-			bool result = localDimStyle.showPrimaryLeadingZero;
-			return result;
+			return localDimStyle.showPrimaryLeadingZero;
 		}
 
 		/// <exclude />
 		public virtual double getTextSize()
 		{
-			double result = textSize;
-			return result;
+			return textSize;
 		}
 
 		/// <exclude />
 		public virtual int getTrailingZerosStatus()
 		{
-			int result = localDimStyle.showPrimaryDimTrailingZeros ? 1 : 2;
-			return result;
+			return localDimStyle.showPrimaryDimTrailingZeros ? 1 : 2;
 		}
 
 		/// <exclude />
 		public virtual string getDiameterSymbol()
 		{
-			string result = localDimStyle.diameterSymbol;
-			return result;
+			return localDimStyle.diameterSymbol;
 		}
 
 		/// <exclude />
 		public virtual string getRadiusSymbol()
 		{
-			string result = localDimStyle.radiusSymbol;
-			return result;
+			return localDimStyle.radiusSymbol;
 		}
 
 		/// <exclude />
 		public virtual string getTHRUSymbol()
 		{
-			string result = localDimStyle.thruSymbol;
-			return result;
+			return localDimStyle.thruSymbol;
 		}
 
 		/// <exclude />
 		public virtual string getMINSymbol()
 		{
-			string result = localDimStyle.minSymbol;
-			return result;
+			return localDimStyle.minSymbol;
 		}
 
 		/// <exclude />
 		public virtual string getMAXSymbol()
 		{
-			string result = localDimStyle.maxSymbol;
-			return result;
+			return localDimStyle.maxSymbol;
 		}
 
 		/// <exclude />
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public bool hasUnitsChanged()
 		{
-			bool result = unitsChanged;
-			return result;
+			return unitsChanged;
 		}
 
 		/// <exclude />
@@ -845,8 +793,7 @@ namespace com.renvonix.engineering.client
 		/// <exclude />
 		public virtual double getMassPropertiesAccuracy()
 		{
-			double result = massPropertiesAccuracy;
-			return result;
+			return massPropertiesAccuracy;
 		}
 
 		/// <exclude />
@@ -1012,15 +959,13 @@ namespace com.renvonix.engineering.client
 		/// <exclude />
 		public virtual bool useDualDecimals()
 		{
-			bool result = localDualDistanceFactory.useDecimals();
-			return result;
+			return localDualDistanceFactory.useDecimals();
 		}
 
 		/// <exclude />
 		public virtual bool useDecimals()
 		{
-			bool result = localDistanceFactory.useDecimals();
-			return result;
+			return localDistanceFactory.useDecimals();
 		}
 
 		/// <summary>Reloads the pending values from the workspace: the style and factories are copies, so edits stay local until commit.</summary>
@@ -1085,8 +1030,7 @@ namespace com.renvonix.engineering.client
 		{
 			// Units 3 to 5 are English mode (1). All other values, including unknown ones, are
 			// metric (0).
-			int mode = !isEnglishMode(distanceUnit) ? 0 : 1;
-			return mode;
+			return !isEnglishMode(distanceUnit) ? 0 : 1;
 		}
 
 		private static int getUnitsFromString(string unitString)
@@ -1206,8 +1150,7 @@ namespace com.renvonix.engineering.client
 			// Delimiters are reset to the model unit first, so the format's unit index is read
 			// against the model's delimiter set.
 			factory.setCurrentFormat(internalUnitIndex, localDimStyle.lengthFormat, localDimStyle.lengthPrecision, localDimStyle.showPrimaryDimTrailingZeros ? 1 : 2, localDimStyle.showPrimaryLeadingZero);
-			MeasurementFormat format = factory.newFormat();
-			return format;
+			return factory.newFormat();
 		}
 
 		private void setMassUnitsInternal(int massUnits)
@@ -1540,8 +1483,7 @@ namespace com.renvonix.engineering.client
 				// Parses against the MM distance factory, not the display distance factory, so
 				// parsing follows the formats set in setDistanceAndVolumeDefaultUnits and the
 				// primary zero settings.
-				MeasurementFactory factory = mediator.localMMDistanceFactory;
-				return factory;
+				return mediator.localMMDistanceFactory;
 			}
 
 			public DistanceParser(UnitOptionsMediator mediator)
@@ -1562,8 +1504,7 @@ namespace com.renvonix.engineering.client
 				// Runs the runtime's clone check first, so a clone that the runtime refuses fails
 				// here before the shallow copy is made.
 				ObjectImpl.clone(this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
@@ -1585,8 +1526,7 @@ namespace com.renvonix.engineering.client
 			{
 				// Reads the field on each call, so the parser always uses whatever angle factory
 				// the mediator holds at that moment.
-				MeasurementFactory factory = mediator.localAngleFactory;
-				return factory;
+				return mediator.localAngleFactory;
 			}
 
 			public AngleParser(UnitOptionsMediator mediator)
@@ -1607,8 +1547,7 @@ namespace com.renvonix.engineering.client
 				// Runs the runtime's clone check first, so a clone that the runtime refuses fails
 				// here before the shallow copy is made.
 				ObjectImpl.clone(this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
