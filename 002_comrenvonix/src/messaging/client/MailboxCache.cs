@@ -392,8 +392,7 @@ namespace com.renvonix.messaging.client{
 		//$ Get the full local path for the parent of the given folder.
 		public virtual string getParentMailboxPath(Mailbox mailbox) {
 			Mailbox parentMailbox = mailbox.getParent();
-			string path = getMailboxPath(parentMailbox);
-			return path;
+			return getMailboxPath(parentMailbox);
 		}
 		
 		//$ Update the messages in a particular mailbox.
@@ -665,8 +664,7 @@ namespace com.renvonix.messaging.client{
 			}
 			//$ synchronized mailbox (online change can happen later)
 			public virtual bool getSynchronized() {
-				bool result = mailboxSynchronized;
-				return result;
+				return mailboxSynchronized;
 			}
 			public virtual void setSynchronized(bool mailboxSynchronized) {
 				this.mailboxSynchronized = mailboxSynchronized;
@@ -682,8 +680,7 @@ namespace com.renvonix.messaging.client{
 			}
 			/* override required to make the cached version match the server folder hierarchy */
 			public override Mailbox addChild(string mailboxName) {
-				Mailbox child = addChild(new CachedMailbox(owner, this, mailboxName));
-				return child;
+				return addChild(new CachedMailbox(owner, this, mailboxName));
 			}
 		}
 	}

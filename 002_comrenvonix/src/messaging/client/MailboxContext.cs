@@ -104,15 +104,13 @@ namespace com.renvonix.messaging.client
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -133,8 +131,7 @@ namespace com.renvonix.messaging.client
 				public virtual object execute(object dummy1, object dummy2)
 				{
 					this.owner.listener.onUserMessageReceived(this.newMessage);
-					object result = null;
-					return result;
+					return null;
 				}
 
 				public UserMessageReceivedFunction(MailboxContext.ReceivedMessageListener owner, Message newMessage)
@@ -152,15 +149,13 @@ namespace com.renvonix.messaging.client
 				public virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override string ToString()
 				{
-					string result = ObjectImpl.jloToString(this);
-					return result;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 			
@@ -178,8 +173,7 @@ namespace com.renvonix.messaging.client
 				public virtual object execute(object dummy1, object dummy2)
 				{
 					this.owner.listener.onRepositoryMessageReceived(this.newMessage);
-					object result = null;
-					return result;
+					return null;
 				}
 
 				public RepositoryMessageReceivedFunction(MailboxContext.ReceivedMessageListener owner, Message newMessage)
@@ -195,15 +189,13 @@ namespace com.renvonix.messaging.client
 				public virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override string ToString()
 				{
-					string result = ObjectImpl.jloToString(this);
-					return result;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 		}
@@ -274,15 +266,13 @@ namespace com.renvonix.messaging.client
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(32)]
@@ -299,8 +289,7 @@ namespace com.renvonix.messaging.client
 				public virtual object execute(object dummy1, object dummy2)
 				{
 					this.owner.listener.onMessageRemoved(this.message);
-					object result = null;
-					return result;
+					return null;
 				}
 
 				public MessageRemovedFunction(MailboxContext.MailboxMessageListener owner, Message message)
@@ -316,15 +305,13 @@ namespace com.renvonix.messaging.client
 				public virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override string ToString()
 				{
-					string result = ObjectImpl.jloToString(this);
-					return result;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 
@@ -342,8 +329,7 @@ namespace com.renvonix.messaging.client
 				public virtual object execute(object dummy1, object dummy2)
 				{
 					this.owner.listener.onMessageAdded(this.message);
-					object result = null;
-					return result;
+					return null;
 				}
 
 				public MessageAddedFunction(MailboxContext.MailboxMessageListener owner, Message message)
@@ -359,15 +345,13 @@ namespace com.renvonix.messaging.client
 				public virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override string ToString()
 				{
-					string result = ObjectImpl.jloToString(this);
-					return result;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 		}
@@ -409,8 +393,7 @@ namespace com.renvonix.messaging.client
 				items.add(auditor.newAuditItem("Client Mail Messages Received", this.messagesReceivedCounter.getCount()));
 				items.add(auditor.newAuditItem("Client Mail Messages Sent", this.messagesSentCounter.getCount()));
 			}
-			Sequence result = items;
-			return result;
+			return items;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -576,21 +559,18 @@ namespace com.renvonix.messaging.client
 		{
 			// Looks up the mailbox by its fixed name under the root mailbox. It may return null if
 			// no mailbox has that name.
-			Mailbox inbox = this.getMailboxes().findMailbox("Inbox");
-			return inbox;
+			return this.getMailboxes().findMailbox("Inbox");
 		}
 
 		[JavaThrownExceptions("1;java/lang/Throwable;")]
 		public Mailbox getDeletedItems()
 		{
-			Mailbox deletedItems = this.getMailboxes().findMailbox("Deleted Items");
-			return deletedItems;
+			return this.getMailboxes().findMailbox("Deleted Items");
 		}
 
 		public bool getMailboxVisitedAfterNewMessage()
 		{
-			bool mailboxVisitedAfterNewMessage = this.mailboxVisitedAfterNewMessage;
-			return mailboxVisitedAfterNewMessage;
+			return this.mailboxVisitedAfterNewMessage;
 		}
 
 		/// <summary>
@@ -608,8 +588,7 @@ namespace com.renvonix.messaging.client
 		[JavaThrownExceptions("1;java/lang/Throwable;")]
 		public Mailbox getMailboxes()
 		{
-			Mailbox rootMailbox = mailboxCache.getRootMailbox();
-			return rootMailbox;
+			return mailboxCache.getRootMailbox();
 		}
 
 		/// <summary>
@@ -623,8 +602,7 @@ namespace com.renvonix.messaging.client
 			{
 				throw new IllegalArgumentException(new StringBuffer().append(LString.getLocalizedString("CLIENT_THE_MAILBOX")).append(parentMailbox).append(" may not contain any other mailboxes.").ToString());
 			}
-			Mailbox newMailbox = mailboxCache.createMailbox(parentMailbox, newMailboxName);
-			return newMailbox;
+			return mailboxCache.createMailbox(parentMailbox, newMailboxName);
 		}
 
 		[JavaThrownExceptions("1;java/lang/Throwable;")]
@@ -722,8 +700,7 @@ namespace com.renvonix.messaging.client
 		[JavaThrownExceptions("1;java/lang/Throwable;")]
 		public Message[] readMessages(Mailbox mailbox)
 		{
-			Message[] messages = mailboxCache.readMessages(mailbox);
-			return messages;
+			return mailboxCache.readMessages(mailbox);
 		}
 
 		[JavaFlags(0x408005)]
@@ -731,15 +708,13 @@ namespace com.renvonix.messaging.client
 		public override object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(0x408001)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -36,35 +36,30 @@ namespace com.renvonix.messaging.client
 		/* bool */
 		public virtual bool getOnReceivedBeep()
 		{
-			bool result = this.onReceivedBeep;
-			return result;
+			return this.onReceivedBeep;
 		}
 
 		public virtual bool getOnReceivedPopup()
 		{
-			bool result = this.onReceivedPopup;
-			return result;
+			return this.onReceivedPopup;
 		}
 
 		/* int */
 		public virtual int getForwardWhen()
 		{
-			int result = this.forwardWhen;
-			return result;
+			return this.forwardWhen;
 		}
 
 		/* string */
 		public virtual string getEmailAddress()
 		{
-			string result = this.emailAddress;
-			return result;
+			return this.emailAddress;
 		}
 
 		/* Overrides ProfileMediator.hasChanged() */
 		public override bool hasChanged()
 		{
-			bool result = this.pendingChanges;
-			return result;
+			return this.pendingChanges;
 		}
 		
 		public virtual void setOnReceivedBeep(bool beep)
