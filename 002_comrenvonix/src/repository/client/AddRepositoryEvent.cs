@@ -42,8 +42,7 @@ namespace com.renvonix.repository.client
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		[JavaFlags(4227073)]
 		public override System.String ToString()

@@ -57,8 +57,7 @@ namespace com.renvonix.repository.client
 		public System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		[JavaFlags(4227073)]
 		public override System.String ToString()

@@ -163,8 +163,7 @@ public virtual System.Boolean isLockedNow(RepositoryReference repoReference)
 public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		[JavaFlags(4227073)]
 		public override System.String ToString()

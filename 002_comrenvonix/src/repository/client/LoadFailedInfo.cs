@@ -26,8 +26,7 @@ namespace com.renvonix.repository.client
 		public System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		public readonly LocalRepositoryInfo repositoryInfo;
 		public readonly java.lang.Throwable exception;

@@ -35,16 +35,14 @@ namespace com.renvonix.repository.client
 		}
 		public override System.Int32 GetHashCode()
 		{
-			System.Int32 hash = identifier.GetHashCode();
-			return hash;
+			return identifier.GetHashCode();
 		}
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 [JavaFlags(4227077)]
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		[JavaFlags(4227073)]
 		public override System.String ToString()

@@ -41,8 +41,7 @@ namespace com.renvonix.repository.client
 		public virtual object MemberwiseClone() 
 		{
 			ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]

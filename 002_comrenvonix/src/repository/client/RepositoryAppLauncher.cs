@@ -58,8 +58,7 @@ namespace com.renvonix.repository.client
 			{
 				singleton = new RepositoryAppLauncher();
 			}
-			RepositoryAppLauncher launcher = singleton;
-			return launcher;
+			return singleton;
 		}
 
 		private static String getTempPath(String itemName)
@@ -73,8 +72,7 @@ namespace com.renvonix.repository.client
 			{
 				directory.mkdirs();
 			}
-			String filePath = new java.lang.StringBuffer().append(directoryPath).append(java.io.File.separator).append(itemName).ToString();
-			return filePath;
+			return new java.lang.StringBuffer().append(directoryPath).append(java.io.File.separator).append(itemName).ToString();
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/utils/GeneralUserException;")]
@@ -154,8 +152,7 @@ namespace com.renvonix.repository.client
 
 		private com.ms.lang.Delegate getProcessCompleteInvoker()
 		{
-			com.ms.lang.Delegate completeInvoker = invoker;
-			return completeInvoker;
+			return invoker;
 		}
 	
 		[JavaThrownExceptions("1;java/lang/Exception;")]
@@ -249,8 +246,7 @@ namespace com.renvonix.repository.client
 		public virtual object MemberwiseClone() 
 		{
 			ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
@@ -289,8 +285,7 @@ namespace com.renvonix.repository.client
 				System.Type helperType = GetType().Assembly.GetType("com.renvonix.repository.client.RepositoryAppLauncher+ProcessCompleteInvoker+ProcessCompleteHelper");
 				if (method == null)
 					throw new java.lang.NullPointerException();
-				System.Delegate created = System.Delegate.CreateDelegate(helperType, @object, method);
-				return created;
+				return System.Delegate.CreateDelegate(helperType, @object, method);
 			}
 
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -300,8 +295,7 @@ namespace com.renvonix.repository.client
 				Object[] invokeArgs = new Object[args.Length];
 				ProcessCompleteInvoker.ProcessCompleteHelper helper = (RepositoryAppLauncher.ProcessCompleteInvoker.ProcessCompleteHelper)__sysDelegate;
 				invokeArgs[0] = args[0];
-				Object result = helper.DynamicInvoke(invokeArgs);
-				return result;
+				return helper.DynamicInvoke(invokeArgs);
 			}
 
 			[JavaFlags(32818)]
@@ -339,8 +333,7 @@ namespace com.renvonix.repository.client
 			public virtual object MemberwiseClone() 
 			{
 				ObjectImpl.clone(this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]

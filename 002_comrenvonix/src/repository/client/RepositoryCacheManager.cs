@@ -2282,8 +2282,7 @@ namespace com.renvonix.repository.client
 				com.ms.vm.WeakReference weakReference = (com.ms.vm.WeakReference)this.weakRepositoryMap.get(identifier);
 				// Repositories are held weakly, so the cache never keeps a repository alive. A
 				// collected entry reads as null, the same as a missing one.
-				RepositoryCache repositoryCache = weakReference == null ? null : (RepositoryCache)weakReference.getReferent();
-				return repositoryCache;
+				return weakReference == null ? null : (RepositoryCache)weakReference.getReferent();
 			}
 			
 			public bool haveRepository(Guid forGuid)
@@ -2613,8 +2612,7 @@ namespace com.renvonix.repository.client
 					ownerEntryMap.put(owner, ownerEntry);
 				}
 				
-				VersionCacheNode versionCacheNode = ownerEntry.getVersionCacheNode(this, owner, userContext, versionReference);
-				return versionCacheNode;
+				return ownerEntry.getVersionCacheNode(this, owner, userContext, versionReference);
 				
 			} }
 			

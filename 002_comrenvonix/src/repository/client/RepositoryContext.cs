@@ -203,8 +203,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <throws>  Exception </throws>
 	public virtual IRepository getRepository(UserContext userContext, RepositoryIdentifier identifier)
 	{
-		IRepository repository = getRepository(identifier);
-		return repository;
+		return getRepository(identifier);
 	}
 	/// <summary> Gets the singleton for this class. </summary>
 
@@ -280,8 +279,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		File roamingDirectory = ClientContext.getSingleton().getCurrentUserRoamingDirectory();
 		roamingDirectory.mkdirs();
-		File registryFile = new File(roamingDirectory, REGISTRY_FILENAME);
-		return registryFile;
+		return new File(roamingDirectory, REGISTRY_FILENAME);
 	}
 
 	/// <summary> Gets file for registry of client local repositories for default user. </summary>
@@ -290,8 +288,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		File roamingDirectory = ClientContext.getSingleton().getDefaultUserRoamingDirectory();
 		roamingDirectory.mkdirs();
-		File registryFile = new File(roamingDirectory, REGISTRY_FILENAME);
-		return registryFile;
+		return new File(roamingDirectory, REGISTRY_FILENAME);
 	}
 	
 	/// <summary> Returns true if the repository is managed locally. </summary>
@@ -318,8 +315,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	public virtual bool isLocalRepository(RepositoryIdentifier identifier)
 	{
 		IRepository repository = getRepository(identifier);
-		bool isLocal = isLocalRepository(repository);
-		return isLocal;
+		return isLocalRepository(repository);
 	}
 
 	/// <summary>Returns true if the item's history is cached locally.
@@ -548,8 +544,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		
 		// The single-item overloads wrap the array form of checkInItem and return its first
 		// element.
-		ItemThumbnail thumbnail = this.checkInItem(items, reportConflict)[0];
-		return thumbnail;
+		return this.checkInItem(items, reportConflict)[0];
 	}
 	/// <summary>Checks in an item and replaces it with a new thumbnail.
 	///
@@ -566,8 +561,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		RepositoryReference[] references = new RepositoryReference[] { reference };
 		
-		ItemThumbnail thumbnail = this.checkInItem(references, reportConflict)[0];
-		return thumbnail;
+		return this.checkInItem(references, reportConflict)[0];
 	}
 	/// <summary>Checks out and item and replaces its thumbnail with a new thumbnail containing
 	///		history, status and a 'checked-out' attribute all set.
@@ -585,8 +579,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		ItemThumbnail[] items = new ItemThumbnail[] { item };
 		
-		ItemThumbnail thumbnail = this.checkOutItem(items, reportConflict)[0];
-		return thumbnail;
+		return this.checkOutItem(items, reportConflict)[0];
 	}
 	/// <summary>Checks out and item and replaces its thumbnail with a new thumbnail containing
 	///		history, status and a 'checked-out' attribute all set.
@@ -603,8 +596,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		RepositoryReference[] references = new RepositoryReference[] { reference };
 		
-		ItemThumbnail thumbnail = this.checkOutItem(references, reportConflict)[0];
-		return thumbnail;
+		return this.checkOutItem(references, reportConflict)[0];
 	}
 
 	/// <summary>Checks in items; each thumbnail comes back in the place of its item. </summary>
@@ -1011,13 +1003,11 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			}
 		}
 		
-		Sequence repositoryThumbnails = repositoryThumbnailed;
-		return repositoryThumbnails;
+		return repositoryThumbnailed;
 	}
 	public virtual Sequence getActiveRepositories()
 	{
-		Sequence thumbnails = getActiveRepositories(false);
-		return thumbnails;
+		return getActiveRepositories(false);
 	}
 	/// <summary>Gets the cached search results. </summary>
 
@@ -1145,8 +1135,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			_this.updateItem(thumbnail);
 		}
 		
-		ISerializedWorkspace w = (ISerializedWorkspace) workspacePair.second;
-		return w;
+		return (ISerializedWorkspace) workspacePair.second;
 	}
 
 	/// <summary>Returns the path name of the directory in which repositories should be
@@ -1163,8 +1152,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		File nonRoamingDirectory = ClientContext.getSingleton().getCurrentUserNonRoamingDirectory(false);
 		File repositoriesDirectory = new File(nonRoamingDirectory, "Repositories");
-		string path = repositoriesDirectory.getAbsolutePath();
-		return path;
+		return repositoriesDirectory.getAbsolutePath();
 	}
 	/// <summary>Gets a folder (and any contained folder thumbnails, but not item thumbnails).
 	///
@@ -1200,8 +1188,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			throw new RepositoryException("ERR_REPO_FOLDER_NOT_IN_MAP", folderReference);
 		}
 		
-		FolderThumbnail returnFolder = folder;
-		return returnFolder;
+		return folder;
 	}
 	/// <summary>Gets a folder and its items (but not its subfolders).  If the folder is already
 	///		known and has fully loaded items, then this just returns the folder in the repository
@@ -1263,8 +1250,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			throw new RepositoryException("ERR_REPO_ITEM_NOT_IN_MAP", repoReference.getItemReference());
 		}
 		
-		ItemThumbnail returnItem = item;
-		return returnItem;
+		return item;
 	}
 	/// <summary>If the item exists in the cache, return it.  If not,
 	///		get it from the repository.
@@ -1288,8 +1274,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
             IRepository repo = RepositoryProviderManager.getSingleton().getRepository(userContext, repoReference.getRepositoryIdentifier());
 			item = repo.getItem(userContext, repoReference);
 		}
-		ItemThumbnail returnItem = item;
-		return returnItem;
+		return item;
 	}
 	/// <summary>Gets the path of a local repository given its |identifier|.  |identifier| must correspond
 	/// to an existing local repository.
@@ -1302,8 +1287,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		// This throws if the identifier has no registry entry. That is why it has to name an
 		// existing local repository.
 		LocalRepositoryInfo info = registryFile.registry.get(identifier);
-		string locationLocal = info.location;
-		return locationLocal;
+		return info.location;
 	}
 
 	/// <summary>Scans all active repositories for a match and returns a reference template
@@ -1322,12 +1306,10 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			// its underlying repository.
 			if (thumbnail.getDesignRepository() == repository)
 			{
-				string match = _this.createReferenceTemplate(thumbnail.getIdentifier());
-				return match;
+				return _this.createReferenceTemplate(thumbnail.getIdentifier());
 			}
 		}
-		string defaultMatch = repository.getReferenceTemplate();
-		return defaultMatch;
+		return repository.getReferenceTemplate();
 	}
 	/// <summary>
 	/// Searches each repository (a DesignRepositoryThumbnail) from its root folder down, and gathers
@@ -1464,8 +1446,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	public virtual Enumeration getRootReferenceList()
 	{
-		Enumeration references = rootReferenceList.elements();
-		return references;
+		return rootReferenceList.elements();
 	}
 
 	/// <summary>Gets a workspace from an item's version. </summary>
@@ -1488,8 +1469,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			checkOutItem((RepositoryReference) version, true);
 		}
 		IRepository repo = RepositoryProviderManager.getSingleton().getRepository(userContext, ((RepositoryReference) version).getRepositoryIdentifier());
-		ISerializedWorkspace workspace = (ISerializedWorkspace) repo.getItemVersionWorkspace(userContext, (RepositoryReference) version, version.getVersionNumber(), forUpdate);
-		return workspace;
+		return (ISerializedWorkspace) repo.getItemVersionWorkspace(userContext, (RepositoryReference) version, version.getVersionNumber(), forUpdate);
 	}
 
 	/// <summary>Gets a workspace from an item's version for the specified user. </summary>
@@ -1513,8 +1493,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			checkOutItem(callerContext, (RepositoryReference) version, true);
 		}
 		IRepository repo = RepositoryProviderManager.getSingleton().getRepository(callerContext, ((RepositoryReference) version).getRepositoryIdentifier());
-		ISerializedWorkspace workspace = (ISerializedWorkspace) repo.getItemVersionWorkspace(callerContext, (RepositoryReference) version, version.getVersionNumber(), forUpdate);
-		return workspace;
+		return (ISerializedWorkspace) repo.getItemVersionWorkspace(callerContext, (RepositoryReference) version, version.getVersionNumber(), forUpdate);
 	}
 	/// <summary>Is any active repository writable?
 	///
@@ -1651,8 +1630,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			}
 		}
 		
-		Sequence result = repositoriesLoaded;
-		return result;
+		return repositoriesLoaded;
 	}
 	/// <summary>Move an existing non-recycle-bin folder to a new parent. </summary>
 
@@ -1832,8 +1810,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		{
 			throw new java.lang.Exception("The repository service is not running.");
 		}
-		RepositoryIdentifier identifierOut = _this.openLocalRepository(repositoryService, identifier, repositoryLocation);
-		return identifierOut;
+		return _this.openLocalRepository(repositoryService, identifier, repositoryLocation);
 	}
 	
 	/// <summary>Sends a refresh event to all observers of the repository. </summary>
@@ -1918,8 +1895,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				folderAlerter.noteChanges(new RecycleBinImageEvent(((Thumbnail) parentFolder).getReference(), emptyFolder));
 			}
 		}
-		FolderThumbnail retValue = folder;
-		return retValue;
+		return folder;
 	}
 	/// <summary>Removes an item. </summary>
 
@@ -1927,8 +1903,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		RepositoryReference[] references = new RepositoryReference[] { repoReference };
 		
-		ItemThumbnail thumbnail = this.removeItems(references)[0];
-		return thumbnail;
+		return this.removeItems(references)[0];
 	}
 	/// <summary>Removes items from the cache.</summary>
 
@@ -1971,8 +1946,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			itemAlerter.noteChanges(new RemoveItemEvent(itemList));
 		}
 		
-		ItemThumbnail[] returnList = items;
-		return returnList;
+		return items;
 	}
 	/// <summary>Renames a folder. </summary>
 
@@ -2315,8 +2289,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		RepositoryContext _this = this;
 		bool[] topLevelItemFound = new bool[1];
-		Sequence results = _this.whereUsedInternal(repositoriesToSearch, inputRvr, externalAppID, currentVersionOnly, handleNatively, whereUsedID, topLevelItemFound);
-		return results;
+		return _this.whereUsedInternal(repositoriesToSearch, inputRvr, externalAppID, currentVersionOnly, handleNatively, whereUsedID, topLevelItemFound);
 	}
 
 	/// <param name="topLevelItemFound">An internal array of size 1 used to communicate between methods.
@@ -2834,8 +2807,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	private string createReferenceTemplate(RepositoryIdentifier identifier)
 	{
 		// For example, identifier "X" becomes "X:/".
-		string template = identifier.ToString() + ":" + "/";
-		return template;
+		return identifier.ToString() + ":" + "/";
 	}
 	
 	/// <summary> Server repositories can't be deleted; tells the user so. </summary>
@@ -2885,8 +2857,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		RepositoryContext _this = this;
 		string key = _this.getItemKey(repoReference);
 		ItemThumbnail currentItem = (ItemThumbnail) thumbnailMap.get(key);
-		bool isCached = currentItem != null;
-		return isCached;
+		return currentItem != null;
 	}
 	
 	/// <summary>Just an acquire, no registration. </summary>
@@ -2895,8 +2866,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		RepositoryContext _this = this;
 		IRepository repository = thumbnail.getDesignRepository();
 		string path = _this.createReferenceTemplate(thumbnail.getIdentifier());
-		FolderThumbnail rootFolder = repository.getFoldersOnly(userContext, path);
-		return rootFolder;
+		return repository.getFoldersOnly(userContext, path);
 	}
 	/// <summary>Get a folder, but we don't care if its sub-folders or items have been loaded. </summary>
 	private FolderThumbnail getAnyFolder(string folderReference)
@@ -3023,8 +2993,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			}
 		}
 		
-		Sequence result = pairs;
-		return result;
+		return pairs;
 	}
 	/// <summary>This gets a key for use in the thumbnail map. </summary>
 	/// <throws>  RepositoryException if anything goes wrong. </throws>
@@ -3034,8 +3003,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		RepositoryIdentifier identifier = parser.getRepositoryIdentifier();
 		// For example, the GUID followed by "/a/b" gives one key per folder path. Renaming or
 		// moving a folder changes its key.
-		string key = identifier.guid.ToString() + parser.getFolderPath();
-		return key;
+		return identifier.guid.ToString() + parser.getFolderPath();
 	}
 	/// <summary>Gets the key for what identifies an item in the cache. </summary>
 
@@ -3045,8 +3013,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		// The item key is the repository GUID followed by the item GUID. It is the same for every
 		// version and is not affected by renames. A reference made from a file path has no item GUID (Java's
 		// concatenation takes a null as text; the item is then looked up in its repository).
-		string key = identifier.guid.ToString() + reference.getGuid();
-		return key;
+		return identifier.guid.ToString() + reference.getGuid();
 	}
 	/// <summary>Gets the registry file and content used to persist local repository information
 	///		for the current user. </summary>
@@ -3056,8 +3023,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		File file = getRepositoryRegistryFileForCurrentUser();
 		RepositoryRegistry registry = new RepositoryRegistry();
 		registry.loadFromFile(file);
-		RepositoryContext.RegistryFile registryFile = new RepositoryContext.RegistryFile(registry, file);
-		return registryFile;
+		return new RepositoryContext.RegistryFile(registry, file);
 	}
 	/// <summary>Gets the registry file and content used to persist local repository information
 	///		for the default user. </summary>
@@ -3067,8 +3033,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		File file = getRepositoryRegistryFileForDefaultUser();
 		RepositoryRegistry registry = new RepositoryRegistry();
 		registry.loadFromFile(file);
-		RepositoryContext.RegistryFile registryFile = new RepositoryContext.RegistryFile(registry, file);
-		return registryFile;
+		return new RepositoryContext.RegistryFile(registry, file);
 	}
 	
 	/// <summary>Gets the registry file and content that hold |identifier|: the current user's,
@@ -3124,8 +3089,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		RepositoryContext _this = this;
 		FolderThumbnail rootFolder = _this.acquireRootFolder(thumbnail);
-		FolderThumbnail initializedRootFolder = _this.initializeRepository(thumbnail, rootFolder);
-		return initializedRootFolder;
+		return _this.initializeRepository(thumbnail, rootFolder);
 	}
 	/// <summary>Perform any client-side initialization tasks necessary for a repository.
 	///
@@ -3221,8 +3185,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		DesignRepositoryThumbnail thumbnail = repositoryService.openRepository(userContext.getUser(), identifier, repositoryLocation, repositoryRenameHandler, false, true);
 		RepositoryContext.getSingleton().onAddRepository(thumbnail, false);
-		RepositoryIdentifier identifierOut = thumbnail.getIdentifier();
-		return identifierOut;
+		return thumbnail.getIdentifier();
 	}
 	/// <summary>Resisters a folder thumbnail without including contained folder and item thumbnails. </summary>
 
@@ -3375,8 +3338,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				throw new RepositoryException("ERR_REPO_UNREGISTER_FOLDER_FAILURE", folderReference);
 			}
 		}
-		FolderThumbnail returnFolder = folder;
-		return returnFolder;
+		return folder;
 	}
 	/// <summary>Unregisters an item thumbnail. </summary>
 
@@ -3392,8 +3354,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				throw new RepositoryException("ERR_REPO_UNREGISTER_ITEM_FAILURE", repoReference.getItemReference());
 			}
 		}
-		ItemThumbnail returnItem = item;
-		return returnItem;
+		return item;
 	}
 	/// <summary>Replaces the contents of a cached folder with those of an updated folder.
 	/// </summary>
@@ -3440,8 +3401,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		//re-register cached folder
 		_this.registerChildren(cachedFolder);
 		
-		FolderThumbnail retFolder = cachedFolder;
-		return retFolder;
+		return cachedFolder;
 	}
 	/// <summary>Updates the folder's items in place. </summary>
 	private FolderThumbnail updateFoldersItems(FolderThumbnail updatedFolder)
@@ -3476,8 +3436,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		// it again.
 		cachedFolder.setHaveItemsBeenLoaded(true);
 		
-		FolderThumbnail retFolder = cachedFolder;
-		return retFolder;
+		return cachedFolder;
 	}
 
 	[JavaFlags(34), JavaInterfaces("1;com/renvonix/repository/IRepositoryRenameHandler;"), InnerAttribute]
@@ -3568,8 +3527,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		[JavaFlags(0)]
 		public virtual bool isCancelled()
 		{
-			bool result = cancelled;
-			return result;
+			return cancelled;
 		}
 	}
 	[JavaFlags(34), InnerAttribute]
@@ -3893,8 +3851,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		{
 			// A directory is accepted when it contains a registry file.
 			File subdir = new File(dir.getAbsolutePath() + File.separator + name + File.separator + REGISTRY_FILENAME);
-			bool result = subdir.exists();
-			return result;
+			return subdir.exists();
 		}
 		public RegistryDirectoryFilter(RepositoryContext u)
 		{
@@ -3932,8 +3889,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		private RepositoryContext context;
 		public virtual bool accept(File directory, string name)
 		{
-			bool isNameFile = StringImpl.endsWith(name, ".name");
-			return isNameFile;
+			return StringImpl.endsWith(name, ".name");
 		}
 		public NameSuffixFilter(RepositoryContext u)
 		{

@@ -108,16 +108,14 @@ namespace com.renvonix.repository.client
 			RegistryKey itemKey = restoreIndexKey.getSubKey(restoreFileName);
 			// These getters assume the item exists; for an unindexed name itemKey is null. Check
 			// isItemIndexed first.
-			System.String reference = (System.String) itemKey.getValue(RootKey);
-			return reference;
+			return (System.String) itemKey.getValue(RootKey);
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual Integer getNumFilesAffected(System.String restoreFileName)
 		{
 			RegistryKey itemKey = restoreIndexKey.getSubKey(restoreFileName);
-			Integer numFilesAffected = (Integer) itemKey.getValue(CountKey);
-			return numFilesAffected;
+			return (Integer) itemKey.getValue(CountKey);
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -132,8 +130,7 @@ namespace com.renvonix.repository.client
 		{
 			System.String apath = ApplicationContext.getCommonAppDataDirectoryPath();
 			System.String recoverpath = File.combine(apath, RecoveryFolder);
-			System.String profilepath = File.combine(recoverpath, user.ToString());
-			return profilepath;
+			return File.combine(recoverpath, user.ToString());
 		}
 		
 		/// <summary>
