@@ -54,8 +54,7 @@ public class CabinetFile
     private static int GetPercentage(int value, int total)
     {
         // Guards a zero total; value * 100 can overflow int for folders larger than about 21 MB.
-        int percent = (total == 0) ? 0 : (value * 100) / total;
-        return percent;
+        return (total == 0) ? 0 : (value * 100) / total;
     }
 
     //returns true on success and false on failure

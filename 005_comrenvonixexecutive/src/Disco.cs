@@ -67,8 +67,7 @@ namespace com.renvonix.executive
 
         public virtual string getServer()
         {
-            string result   = server;
-            return result;
+            return server;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]

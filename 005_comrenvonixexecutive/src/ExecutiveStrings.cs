@@ -324,8 +324,7 @@ namespace com.renvonix.executive
 		{
 			// An empty argument array skips MessageFormat, so the text comes back verbatim.
 			// "{0}{1} has been removed" keeps its braces, and "'Update'" keeps its apostrophes.
-			System.String tempString = getLocalizedString(resourceID, new System.Object[0]);
-			return tempString;
+			return getLocalizedString(resourceID, new System.Object[0]);
 		}
 
 		//Overloaded method used to retrieve localized String
@@ -342,8 +341,7 @@ namespace com.renvonix.executive
 			// writes a null argument as "null". A {1} in the text has no argument here and stays
 			// as the literal "{1}". For example, EXECUTIVE_UNINSTALLED with "App" gives "App{1}
 			// has been removed".
-			System.String tempString = getLocalizedString(resourceID, new System.Object[]{positionalArgument0});
-			return tempString;
+			return getLocalizedString(resourceID, new System.Object[]{positionalArgument0});
 		}
 
 		//Overloaded method used to retrieve localized String
@@ -360,8 +358,7 @@ namespace com.renvonix.executive
 			// Two arguments fill {0} and {1}. EXECUTIVE_UNINSTALLING with "Renvonix" and " Update"
 			// gives "Removing Renvonix Update". Because {0}{1} sit side by side in many texts, any
 			// space between them has to come from the arguments.
-			System.String tempString = getLocalizedString(resourceID, new System.Object[]{positionalArgument0, positionalArgument1});
-			return tempString;
+			return getLocalizedString(resourceID, new System.Object[]{positionalArgument0, positionalArgument1});
 		}
 
 		//Overloaded method used to retrieve localized String
@@ -380,8 +377,7 @@ namespace com.renvonix.executive
 			// Arguments beyond the highest placeholder in the text are ignored. None of the
 			// built-in English texts uses {2}, so the third argument only matters for localized
 			// texts that contain it.
-			System.String tempString = getLocalizedString(resourceID, new System.Object[]{positionalArgument0, positionalArgument1, positionalArgument2});
-			return tempString;
+			return getLocalizedString(resourceID, new System.Object[]{positionalArgument0, positionalArgument1, positionalArgument2});
 		}
 		
 		//This internal method returns actual localized text based parameters

@@ -31,8 +31,7 @@ namespace com.renvonix.executive
 
 		public virtual int getTextFormat()
 		{
-			int x = textFormat;
-			return x;		
+			return textFormat;		
 		}
 
 		public override void setText(string text)

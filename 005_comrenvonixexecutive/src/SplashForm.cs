@@ -161,8 +161,7 @@ namespace com.renvonix.executive
       showPage(page);
       // result is an instance field shared by every page; it is copied here before another
       // showPage call can overwrite it.
-      int x = result;
-      return x;
+      return result;
     }
 
     ///<summary>Displays the specified message above a list of items and waits for a button.</summary>
@@ -1423,8 +1422,7 @@ namespace com.renvonix.executive
         }
         // Returning true keeps EnumThreadWindows going through every top-level window of the
         // thread.
-        bool ret = true;
-        return ret;
+        return true;
       }
       #region Constructors
 

@@ -141,8 +141,7 @@ namespace com.renvonix.executive
 		public int getStandardSpacing()
 		{
 			// Integer division: a font height of 13 gives 6.
-			int standardSpacing = getFontHeight() / 2;
-			return standardSpacing;
+			return getFontHeight() / 2;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]

@@ -41,8 +41,7 @@ namespace com.renvonix.executive.locale
 		public override Object MemberwiseClone()
 		{
 			// the clone gets its own copies of location and size through the copying constructor.
-			Object o = new LLayout(layoutID, location, size);
-			return o;
+			return new LLayout(layoutID, location, size);
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]

@@ -83,8 +83,7 @@ namespace com.renvonix.executive.locale
 		public System.String defaultGetMessage()
 		{
 			// Returns the base class message, bypassing the override of getMessage below.
-			System.String t__result = base.getMessage();
-			return t__result;
+			return base.getMessage();
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
@@ -121,8 +120,7 @@ namespace com.renvonix.executive.locale
 		{
 			// Message text is produced by LException, so this class and LException share one
 			// message rule.
-			System.String t__result = LException.getMessage((java.lang.Throwable) this);
-			return t__result;
+			return LException.getMessage((java.lang.Throwable) this);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
@@ -136,8 +134,7 @@ namespace com.renvonix.executive.locale
 		public virtual System.String getResourceID()
 		{
 			// Returns null for exceptions built from a plain message or an inner exception.
-			System.String t__result = (localizedMessage != null)?localizedMessage.localizableString.resourceID:null;
-			return t__result;
+			return (localizedMessage != null)?localizedMessage.localizableString.resourceID:null;
 		}
 		//--------------------------------------------------------------------------------------------------------
 		

@@ -57,8 +57,7 @@ namespace com.renvonix.executive.locale
 		{
 			// Instances come from Localizer, so callers reach an LString through this method
 			// rather than building one per lookup.
-			LString t__result = Localizer.getLString(resourceID);
-			return t__result;
+			return Localizer.getLString(resourceID);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
@@ -122,8 +121,7 @@ namespace com.renvonix.executive.locale
 		public override System.String ToString()
 		{
 			// ToString yields the localized text without arguments.
-			System.String t__result = toLocalizedString();
-			return t__result;
+			return toLocalizedString();
 		}
 	}
 }

@@ -48,8 +48,7 @@ namespace com.renvonix.executive.locale
 		{
 			// Formats on every call, so the result follows the current localization rather than
 			// the one in effect at construction.
-			System.String t__result = localizableString.toLocalizedString(this.positionalArguments);
-			return t__result;
+			return localizableString.toLocalizedString(this.positionalArguments);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		

@@ -41,8 +41,7 @@ namespace com.renvonix.executive.locale
 		{
 			// this hash agrees with Equals because objects that are equal share the same resource
 			// id.
-			int _hashCode =  StringImpl.hashCode(resourceID);
-			return _hashCode;
+			return StringImpl.hashCode(resourceID);
 		}
 
 		public override String ToString()
@@ -59,8 +58,7 @@ namespace com.renvonix.executive.locale
 		{
 			// the lookup goes through Localizer using this object, so a subclass supplies only the
 			// id and the type.
-			Object result = Localizer.getLocalizedObject(this);
-			return result;
+			return Localizer.getLocalizedObject(this);
 		}
 
 		[JavaFlags(4227077)]

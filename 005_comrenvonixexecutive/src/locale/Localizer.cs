@@ -841,8 +841,7 @@ namespace com.renvonix.executive.locale {
             resourceStream.readInt(); //skip hashcode                    
             resourceStream.readString(); //skip filename
             resourceStream.readInt(); //skip header
-            int version = resourceStream.readInt() & 0xFFFF;
-            return version;
+            return resourceStream.readInt() & 0xFFFF;
         }
 
         /// <summary>
