@@ -56,8 +56,7 @@ public partial class BOMCommandFactory
 		}
 		public override bool isRequired()
 {
-			bool _boolean = false;
-			return _boolean;
+			return false;
 		}
 		public PrintPreviewCommand(BOMEditor _enclosing)
 		{

@@ -54,15 +54,13 @@ namespace com.renvonix.BOM.app
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override String ToString()
             {
-                String text = ObjectImpl.jloToString(this);
-                return text;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -189,14 +187,12 @@ namespace com.renvonix.BOM.app
 
         public virtual bool canEnableOk(StandardDialog dialog)
         {
-            bool result = this.enableOK;
-            return result;
+            return this.enableOK;
         }
 
         public virtual Sequence getColumnData()
         {
-            Sequence result = this.columnDataList;
-            return result;
+            return this.columnDataList;
         }
 
         /// <summary>
@@ -245,8 +241,7 @@ namespace com.renvonix.BOM.app
                 this.columnDataList.add(value);
                 i++;
             }
-            bool result = true;
-            return result;
+            return true;
         }
 
         public virtual void processCancel(StandardDialog dialog)
@@ -325,8 +320,7 @@ namespace com.renvonix.BOM.app
 					}
 				}
 			}
-            int result = rowCount;
-            return result;
+            return rowCount;
         }
 
         private void checkRemoveButtonStatus()
@@ -503,16 +497,14 @@ namespace com.renvonix.BOM.app
                                 // The row that was just edited is recorded, not i or j, so focus
                                 // is pulled back to where the user typed the clashing name.
                                 this.duplicateRowIndex = selectedRowIndex;
-                                bool result = true;
-                                return result;
+                                return true;
                             }
                         }
                     }
                 }
                 i++;
             }
-            bool result2 = false;
-            return result2;
+            return false;
         }
 
         private void onPageResize(Object source, Event _event)

@@ -59,8 +59,7 @@ namespace com.renvonix.BOM.app
 		}
 
 		public override bool savePreProcess() {
-			bool result = base.savePreProcess();
-			return result;
+			return base.savePreProcess();
 		}
 
 		private void storeSnapshot() {

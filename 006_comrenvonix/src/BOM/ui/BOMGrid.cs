@@ -307,16 +307,14 @@ public virtual int getHeaderPosition()
 {
 	// When the table is inverted the header row sits below the last record instead of at position
 	// 1. Example: 10 records, inverted, gives header position 11; not inverted, always 1.
-	int headerPosition = bomTable.isInverted() ? bomTable.getRecordCount()+FixedRowOffset : 1;
-	return headerPosition;
+	return bomTable.isInverted() ? bomTable.getRecordCount()+FixedRowOffset : 1;
 }
 //-----------------------------------------------------------------------------
 public virtual int getRowDataOffset()
 {
 	// Grid row at which record 0 is shown: 1 when inverted (records come right after the fixed
 	// row, header last), 2 otherwise (fixed row, then header row).
-	int rowDataOffset = bomTable.isInverted() ? FixedRowOffset : FixedRowOffset+HEADER_COUNT;
-	return rowDataOffset;
+	return bomTable.isInverted() ? FixedRowOffset : FixedRowOffset+HEADER_COUNT;
 }
 //-----------------------------------------------------------------------------
 public virtual com.renvonix.utils.Alerter getSelectionAlerter()
@@ -758,8 +756,7 @@ public override Rectangle getCellEditorRect()
 	// The editor is narrowed by CURSOR_DIST_OFFSET on each side, leaving the column edges free for
 	// the resize cursor.
 	cellRect.inflate(-CURSOR_DIST_OFFSET, 0);
-	Rectangle r = cellRect;
-	return r;
+	return cellRect;
 }
 //-----------------------------------------------------------------------------
 public override void onDoubleClick(com.ms.wfc.core.Event @event)
@@ -986,8 +983,7 @@ private int getRowPosition(int index)
 	// Converts a grid row position to a record index, the inverse of getRowDataOffset. Example:
 	// not inverted, grid row 5 is record 3; inverted, grid row 5 is record 4. Fixed or header rows
 	// give a negative or out-of-range index.
-	int rowPosition = !bomTable.isInverted() ? index-HEADER_COUNT-FixedRowOffset : index-FixedRowOffset;
-	return rowPosition;
+	return !bomTable.isInverted() ? index-HEADER_COUNT-FixedRowOffset : index-FixedRowOffset;
 }
 //-----------------------------------------------------------------------------
 private void initGrid()
@@ -1200,8 +1196,7 @@ private bool validateFont(Font font)
 //-----------------------------------------------------------------------------
 private Font replaceFont(Font font)
 {
-	Font newFont = new Font(font.getFamily(), font.getPitch(), font.getSize(), font.getUnits(), font.getWeight(), font.getItalic(), font.getUnderline(), font.getStrikeout());
-	return newFont;
+	return new Font(font.getFamily(), font.getPitch(), font.getSize(), font.getUnits(), font.getWeight(), font.getItalic(), font.getUnderline(), font.getStrikeout());
 }
 //-----------------------------------------------------------------------------
 private class StripMovement
@@ -1232,8 +1227,7 @@ private class StripMovement
 	//-----------------------------------------------------------------------------
 	public virtual Rectangle getRect()
 	{
-		Rectangle rect = isRow ? new Rectangle(0, this.curStripPixel, this.stripWidth, this.stripHeight) : new Rectangle(this.curStripPixel, 0, this.stripWidth, this.stripHeight);
-		return rect;
+		return isRow ? new Rectangle(0, this.curStripPixel, this.stripWidth, this.stripHeight) : new Rectangle(this.curStripPixel, 0, this.stripWidth, this.stripHeight);
 	}
 	//-----------------------------------------------------------------------------
 	public virtual void updateMousePixel(int mousePixel)

@@ -39,8 +39,7 @@ namespace com.renvonix.BOM.ui
 		
 		public virtual double getSplitValue()
 		{
-			double tmpDouble = splitEdit.getDoubleValue();
-			return tmpDouble;
+			return splitEdit.getDoubleValue();
 		}
 		
 		public virtual void  setSplitValue(double splitValue)
@@ -52,8 +51,7 @@ namespace com.renvonix.BOM.ui
 		
 		public virtual bool canEnableOk(StandardDialog dialog)
 		{
-			bool canEnableOk = true;
-			return canEnableOk;
+			return true;
 		}
 		
 		public virtual void  processCancel(StandardDialog dialog)

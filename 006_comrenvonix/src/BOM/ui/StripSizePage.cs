@@ -32,14 +32,12 @@ namespace com.renvonix.BOM.ui
 
 		public virtual bool getApplyToAll()
 		{
-			bool returnValue = this.applyAllCheckBox.getChecked();
-			return returnValue;
+			return this.applyAllCheckBox.getChecked();
 		}
 
 		public virtual double getRowSize()
 		{
-			double returnSize = this.sizeEdit.getDoubleValue();
-			return returnSize;
+			return this.sizeEdit.getDoubleValue();
 		}
 
 		public virtual void setRowSize(double rowSize)
