@@ -34,8 +34,7 @@ namespace renvonix.Properties
 					ResourceManager temp = new ResourceManager("renvonix.Properties.Resources", typeof(Resources).Assembly);
 					resourceMan = temp;
 				}
-				ResourceManager result = resourceMan;
-				return result;
+				return resourceMan;
 			}
 		}
 
@@ -44,8 +43,7 @@ namespace renvonix.Properties
 		{
 			get
 			{
-				CultureInfo result = resourceCulture;
-				return result;
+				return resourceCulture;
 			}
 			set
 			{
@@ -58,8 +56,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("assembly", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -68,8 +65,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("bom", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -78,8 +74,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("catalog_feature_part", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -88,8 +83,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("catalog_feature_sm", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -98,8 +92,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("CopyLocationorMetaData", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -108,8 +101,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("drawing", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -118,8 +110,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("duplicatefileloc", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -128,8 +119,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("explode_assembly", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -138,8 +128,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("file_copy_warning", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -148,8 +137,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("Folder", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -158,8 +146,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("Meta", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -168,8 +155,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("overwrite_warning", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -178,8 +164,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("part", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -188,8 +173,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("SelectLocation", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -198,8 +182,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("sheetmetal", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -208,8 +191,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("symbol", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -218,8 +200,7 @@ namespace renvonix.Properties
 			get
 			{
 				Object obj = ResourceManager.GetObject("unknown", resourceCulture);
-				Bitmap bitmap = (Bitmap)obj;
-				return bitmap;
+				return (Bitmap)obj;
 			}
 		}
 
@@ -228,15 +209,13 @@ namespace renvonix.Properties
 		public virtual Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }
