@@ -177,8 +177,7 @@ namespace com.renvonix.addon.app
 				throw new com.ms.com.ComFailException(STD_E_UNEXPECTED);
 			}
 			
-			System.Array returnValue = ints;
-			return returnValue;
+			return ints;
 		}
 		
 		
@@ -236,8 +235,7 @@ namespace com.renvonix.addon.app
 				throw new com.ms.com.ComFailException(STD_E_UNEXPECTED);
 			}
 			
-			System.Array returnValue = doubles;
-			return returnValue;
+			return doubles;
 		}
 		
 		
@@ -877,14 +875,12 @@ namespace com.renvonix.addon.app
 		
 		private Point worldToScreenInvoke(com.renvonix.ui.directX.GeometryCanvas canvas,PointXYZ point3d)
 		{
-			Point returnValue = canvas.worldToScreen(point3d);
-			return returnValue;
+			return canvas.worldToScreen(point3d);
 		}
 
         private PointXYZ screenToWorldInvoke(com.renvonix.ui.directX.GeometryCanvas canvas, int[] xyCoordinates)
 		{
-			PointXYZ returnValue = canvas.pointToWorld(xyCoordinates[0],xyCoordinates[1]);
-			return returnValue;
+			return canvas.pointToWorld(xyCoordinates[0],xyCoordinates[1]);
 		}
 		
 		/// <summary>
@@ -908,15 +904,13 @@ namespace com.renvonix.addon.app
 		public new virtual System.Object  MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object returnValue = base.MemberwiseClone();
-			return returnValue;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			String returnString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return returnString;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		[JavaFlags(50)]
@@ -931,15 +925,13 @@ namespace com.renvonix.addon.app
 			
 			public Point invoke(com.renvonix.ui.directX.GeometryCanvas canvas,PointXYZ input)
 			{
-				Point returnValue = ((WorldToScreenDelegate) __sysDelegate).Invoke(canvas,input);
-				return returnValue;
+				return ((WorldToScreenDelegate) __sysDelegate).Invoke(canvas,input);
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				String returnString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnString;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			[JavaFlags(32769)]
@@ -953,8 +945,7 @@ namespace com.renvonix.addon.app
 				{
 					throw new java.lang.NullPointerException();
 				}
-				System.Delegate tempDelegate = System.Delegate.CreateDelegate(type, tempObject, tempMethod);
-				return tempDelegate;
+				return System.Delegate.CreateDelegate(type, tempObject, tempMethod);
 			}
 			
 			[JavaFlags(32769)]
@@ -967,8 +958,7 @@ namespace com.renvonix.addon.app
 				tempObject[0] = args[0] ;
 				tempObject[1] = args[1] ;
 				Object tempDynamicInvokeResult = tempDelegate.DynamicInvoke(tempObject );
-				System.Object tempDynamicInvokeCastResult = tempDynamicInvokeResult;
-				return tempDynamicInvokeCastResult;
+				return tempDynamicInvokeResult;
 			}
 		}
 		
@@ -984,15 +974,13 @@ namespace com.renvonix.addon.app
 			
 			public PointXYZ invoke(com.renvonix.ui.directX.GeometryCanvas canvas,int[] xyCoordinates)
 			{
-				PointXYZ returnValue = ((ScreenToWorldDelegate) __sysDelegate).Invoke(canvas,xyCoordinates);
-				return returnValue;
+				return ((ScreenToWorldDelegate) __sysDelegate).Invoke(canvas,xyCoordinates);
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				String returnString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnString;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			[JavaFlags(32769)]
@@ -1006,8 +994,7 @@ namespace com.renvonix.addon.app
 				{
 					throw new java.lang.NullPointerException();
 				}
-				System.Delegate tempDelegate = System.Delegate.CreateDelegate(type, tempObject, tempMethod);
-				return tempDelegate;
+				return System.Delegate.CreateDelegate(type, tempObject, tempMethod);
 			}
 			
 			[JavaFlags(32769)]
@@ -1019,8 +1006,7 @@ namespace com.renvonix.addon.app
 				tempObject[0] = args[0] ;
 				tempObject[1] = args[1] ;
 				Object tempDynamicInvokeResult = tempDelegate.DynamicInvoke(tempObject );
-				System.Object tempDynamicInvokeCastResult = tempDynamicInvokeResult;
-				return tempDynamicInvokeCastResult;
+				return tempDynamicInvokeResult;
 			}
 		}
 		

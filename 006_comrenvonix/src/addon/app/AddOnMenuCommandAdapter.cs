@@ -59,8 +59,7 @@ namespace com.renvonix.addon.app
 		
 		public override System.String getMenuText()
 		{
-			String menuText = getCommand().getMenuText();
-			return menuText;
+			return getCommand().getMenuText();
 		}
 		
 		public override System.String getContextText()
@@ -71,14 +70,12 @@ namespace com.renvonix.addon.app
 		
 		public override int getShortcut(System.String resourceID)
 		{
-			int shortcut = 0;
-			return shortcut;
+			return 0;
 		}
 		
 		public override MenuCommand newCommand(System.String resourceID)
 		{
-			MenuCommand command = getCommand();
-			return command;
+			return getCommand();
 		}
 	}
 }

@@ -82,14 +82,12 @@ namespace com.renvonix.addon.app
 		
 		public override int getShortcut(System.String resourceID)
 		{
-			int shortcut = 0;
-			return shortcut;
+			return 0;
 		}
 		
 		public override MenuCommand newCommand(System.String resourceID)
 		{
-			MenuCommand command = null;
-			return command;
+			return null;
 		}
 		
 		/// <summary>
