@@ -70,8 +70,7 @@ namespace com.renvonix.admin.app
 		public virtual bool canEnableOk(com.renvonix.ui.StandardDialog dialog)
 		{
 			// OK is allowed whatever the fields hold, including when all three are empty.
-			bool flag = true;
-			return flag;
+			return true;
 		}
 
 		/// <summary>
@@ -110,14 +109,12 @@ namespace com.renvonix.admin.app
 
 		public virtual string getNewPassword()
 		{
-			string str = this.newPassword;
-			return str;
+			return this.newPassword;
 		}
 
 		public virtual string getCurrentPassword()
 		{
-			string str = this.currentPassword;
-			return str;
+			return this.currentPassword;
 		}
 
 		public virtual int showModal(com.ms.wfc.ui.Form owner)
@@ -128,8 +125,7 @@ namespace com.renvonix.admin.app
 			// keeps the closed instance.
 			int dialogResult = this.dialog.showDialog();
 			this.dialog.close();
-			int num1 = dialogResult;
-			return num1;
+			return dialogResult;
 		}
 
 		private void onChanged(object sender, com.ms.wfc.core.Event @event)

@@ -106,8 +106,7 @@ namespace com.renvonix.admin.app
 
         public virtual bool wantUpdate(com.renvonix.utils.ExtendedObservable observable, object @object)
         {
-            bool thisVar = true;
-            return thisVar;
+            return true;
         }
 
         public virtual void commitChanges()
@@ -176,14 +175,12 @@ namespace com.renvonix.admin.app
 
         public virtual bool hasChanges()
         {
-            bool thisVar = this.isDirty;
-            return thisVar;
+            return this.isDirty;
         }
 
         public virtual bool isNonRepositoryOwnerAccessible()
         {
-            bool thisVar = true;
-            return thisVar;
+            return true;
         }
 
         /// <summary>
@@ -228,8 +225,7 @@ namespace com.renvonix.admin.app
                 this.collectUsers(this.policy, principalsWithAccess, true);
                 this.collectTeamsAndRoles(this.policy, principalsWithAccess, principalsWithAccess, true);
             }
-            com.fenvovio.jgl.Sequence thisVar = principalsWithAccess;
-            return thisVar;
+            return principalsWithAccess;
         }
 
         public override void onCreateHandle(Event @event)
@@ -425,8 +421,7 @@ namespace com.renvonix.admin.app
                     newPolicy.setDefaultChildPolicy(this.copyPolicy(childPolicy));
                 }
             }
-            SecureObjectPolicy thisVar = newPolicy;
-            return thisVar;
+            return newPolicy;
         }
 
         /// <summary>
@@ -549,8 +544,7 @@ namespace com.renvonix.admin.app
             {
                 principals.add(enumeration.nextElement());
             }
-            com.fenvovio.jgl.Sequence thisVar = principals;
-            return thisVar;
+            return principals;
         }
 
         private com.fenvovio.jgl.Sequence getPrincipalsFromList()
@@ -563,8 +557,7 @@ namespace com.renvonix.admin.app
                 principals.add(((SecureListItem)items[i]).target);
                 i++;
             }
-            com.fenvovio.jgl.Sequence thisVar = principals;
-            return thisVar;
+            return principals;
         }
 
         /// <summary>
@@ -588,8 +581,7 @@ namespace com.renvonix.admin.app
             {
                 principals.add(enumeration.nextElement());
             }
-            com.fenvovio.jgl.Sequence thisVar = principals;
-            return thisVar;
+            return principals;
         }
 
         /// <summary>
@@ -1385,8 +1377,7 @@ namespace com.renvonix.admin.app
                     }
                     break;
             }
-            com.fenvovio.jgl.Sequence thisVar = principals;
-            return thisVar;
+            return principals;
         }
 
         /// <summary>
@@ -1745,8 +1736,7 @@ namespace com.renvonix.admin.app
             {
                 listItem.parent = this;
                 listItem.remove();
-                com.ms.wfc.ui.ListItem item = base.addItem(listItem);
-                return item;
+                return base.addItem(listItem);
             }
 
             public virtual void addOnSelectionChanged(EventHandler selectionChangedHandler)
@@ -1891,8 +1881,7 @@ namespace com.renvonix.admin.app
             /// </summary>
             public override object MemberwiseClone()
             {
-                object thisVar = new SecureListItem(this.page, this.target);
-                return thisVar;
+                return new SecureListItem(this.page, this.target);
             }
 
             public override bool Equals(object that)
@@ -1932,8 +1921,7 @@ namespace com.renvonix.admin.app
 
             public override string getText()
             {
-                string text = this.ToString();
-                return text;
+                return this.ToString();
             }
 
             public override int GetHashCode()

@@ -58,8 +58,7 @@ namespace com.renvonix.admin.app
 		
 		public virtual bool canEnableOk(StandardDialog dialog)
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		
 		/// <summary>
@@ -96,14 +95,12 @@ namespace com.renvonix.admin.app
 		
 		public virtual string getPassword()
 		{
-			string result = this.password;
-			return result;
+			return this.password;
 		}
 		
 		public virtual bool getMustChangePassword()
 		{
-			bool result = this.mustChangePassword;
-			return result;
+			return this.mustChangePassword;
 		}
 		
 		/// <summary>
@@ -116,8 +113,7 @@ namespace com.renvonix.admin.app
 			this.dialog.setIgnorePlacement(true);
 			int result = this.dialog.showDialog();
 			this.dialog.close();
-			int result2 = result;
-			return result2;
+			return result;
 		}
 		
 		/// <summary>

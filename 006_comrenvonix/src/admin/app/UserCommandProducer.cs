@@ -63,8 +63,7 @@ namespace com.renvonix.admin.app {
         public virtual com.ms.wfc.ui.ContextMenu getContextMenu() {
             // Builds the menu from the cached adapters, so its items always follow the order of
             // the command entries and never the order of the requested IDs.
-            com.ms.wfc.ui.ContextMenu popupMenu = new com.renvonix.ui.PopupMenu(getRequiredAdapters());
-            return popupMenu;
+            return new com.renvonix.ui.PopupMenu(getRequiredAdapters());
         }
         
         /// <summary>
@@ -74,18 +73,15 @@ namespace com.renvonix.admin.app {
         /// <returns> array of MenuCommandAdapters for command producer actions
         /// </returns>
         public virtual com.renvonix.ui.MenuCommandAdapter[] getMenuCommandAdapters() {
-            com.renvonix.ui.MenuCommandAdapter[] menuCommandAdapters = this.getRequiredAdapters();
-            return menuCommandAdapters;
+            return this.getRequiredAdapters();
         }
         
         public virtual com.renvonix.app.ClientShell getShell() {
-            com.renvonix.app.ClientShell temp_shell = this.shell;
-            return temp_shell;
+            return this.shell;
         }
         
         public virtual com.renvonix.ui.MenuCommand getCommand(System.String commandID) {
-            com.renvonix.ui.MenuCommand command = this.getCommandMap().getCommand(commandID);
-            return command;
+            return this.getCommandMap().getCommand(commandID);
         }
         
         /// <summary>
@@ -94,8 +90,7 @@ namespace com.renvonix.admin.app {
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual UserCommandProducer.CommandEntry[] getCommandEntries() {
-            UserCommandProducer.CommandEntry[] temp_commandEntries = this.commandEntries;
-            return temp_commandEntries;
+            return this.commandEntries;
         }
         
         /// <summary>
@@ -107,8 +102,7 @@ namespace com.renvonix.admin.app {
             if (this.commandMap == null) {
                 this.commandMap = new UserCommandProducer.UserCommandMap(this);
             }
-            UserCommandProducer.UserCommandMap temp_commandMap = this.commandMap;
-            return temp_commandMap;
+            return this.commandMap;
         }
         
         /// <summary>
@@ -132,18 +126,15 @@ namespace com.renvonix.admin.app {
                 this.requiredAdapters = new UserCommandProducer.UserListCommandAdapter[size];
                 requiredAdaptersVector.copyTo(((object[])(this.requiredAdapters)));
             }
-            com.renvonix.ui.MenuCommandAdapter[] temp_requiredAdapters = this.requiredAdapters;
-            return temp_requiredAdapters;
+            return this.requiredAdapters;
         }
         
         private static com.renvonix.ui.MenuCommand newSendEmailCommand(UserCommandProducer commandProducer) {
-            com.renvonix.ui.MenuCommand aCommand = new SendEmailCommand(commandProducer);
-            return aCommand;
+            return new SendEmailCommand(commandProducer);
         }
         
         private static com.renvonix.ui.MenuCommand newPublishRepositoryCommand(UserCommandProducer commandProducer) {
-            com.renvonix.ui.MenuCommand aCommand = new PublishRepositoryCommand(commandProducer);
-            return aCommand;
+            return new PublishRepositoryCommand(commandProducer);
         }
         
         /// <summary>
@@ -299,8 +290,7 @@ namespace com.renvonix.admin.app {
         }
         
         private static com.renvonix.admin.BoundUser getCurrentUser() {
-            com.renvonix.admin.BoundUser currentUser = com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser();
-            return currentUser;
+            return com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser();
         }
         
         /// <summary>
@@ -373,14 +363,12 @@ namespace com.renvonix.admin.app {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual System.Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object mc = base.MemberwiseClone();
-            return mc;
+            return base.MemberwiseClone();
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            System.String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         
         [com.ms.vjsharp.cor.JavaFlags(44)]
@@ -398,14 +386,12 @@ namespace com.renvonix.admin.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual System.Object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object mc = base.MemberwiseClone();
-                return mc;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                System.String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return str;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -423,8 +409,7 @@ namespace com.renvonix.admin.app {
             
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual com.renvonix.ui.MenuCommand getCommand(string commandID) {
-                com.renvonix.ui.MenuCommand command = ((com.renvonix.ui.MenuCommand)(this.get(commandID)));
-                return command;
+                return ((com.renvonix.ui.MenuCommand)(this.get(commandID)));
             }
         }
         
@@ -468,8 +453,7 @@ namespace com.renvonix.admin.app {
             
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override int getShortcut(string resourceID) {
-                int p = 0;
-                return p;
+                return 0;
             }
         }
         
@@ -481,8 +465,7 @@ namespace com.renvonix.admin.app {
             /// The argument must be a UserCommandProducer, or the cast throws.
             /// </summary>
             public virtual object execute(object @object) {
-                object p = UserCommandProducer.newSendEmailCommand(((UserCommandProducer)(@object)));
-                return p;
+                return UserCommandProducer.newSendEmailCommand(((UserCommandProducer)(@object)));
             }
             
             public SendEmailCommandFactory() {
@@ -492,14 +475,12 @@ namespace com.renvonix.admin.app {
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object mc = base.MemberwiseClone();
-                return mc;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return str;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -508,8 +489,7 @@ namespace com.renvonix.admin.app {
         [com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         public class PublishRepositoryCommandFactory : com.fenvovio.jgl.UnaryFunction {
             public virtual object execute(object @object) {
-                object p = UserCommandProducer.newPublishRepositoryCommand(((UserCommandProducer)(@object)));
-                return p;
+                return UserCommandProducer.newPublishRepositoryCommand(((UserCommandProducer)(@object)));
             }
             
             public PublishRepositoryCommandFactory() {
@@ -519,14 +499,12 @@ namespace com.renvonix.admin.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object mc = base.MemberwiseClone();
-                return mc;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return str;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -638,8 +616,7 @@ namespace com.renvonix.admin.app {
             /// not throw.
             /// </summary>
             public override bool isAvailable() {
-                bool available = UserCommandProducer.checkRequiredConditions(this.producer, 0);
-                return available;
+                return UserCommandProducer.checkRequiredConditions(this.producer, 0);
             }
             
             public SendEmailCommand(UserCommandProducer producer) {
@@ -673,8 +650,7 @@ namespace com.renvonix.admin.app {
             public override bool isAvailable() {
                 // 65553 is FAIL_SELF_OFFLINE | FAIL_SELECTED_ASSISTANT | 1: online, no assistant
                 // and not the signed-in user in the selection.
-                bool available = UserCommandProducer.checkRequiredConditions(this.producer, 65553);
-                return available;
+                return UserCommandProducer.checkRequiredConditions(this.producer, 65553);
             }
             
             public PublishRepositoryCommand(UserCommandProducer producer) {
@@ -722,14 +698,12 @@ namespace com.renvonix.admin.app {
                 [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
                 public virtual object MemberwiseClone() {
                     com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                    object mc = base.MemberwiseClone();
-                    return mc;
+                    return base.MemberwiseClone();
                 }
                 
                 [com.ms.vjsharp.cor.JavaFlags(4227073)]
                 public override string ToString() {
-                    string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                    return str;
+                    return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
                 }
             }
         }

@@ -22,20 +22,17 @@ namespace com.renvonix.admin.ui
 		
 		public override bool Equals(Object that)
 		{
-			bool result = that is Everyone;
-			return result;
+			return that is Everyone;
 		}
 		
 		public override int GetHashCode()
 		{
-			int result = 1;
-			return result;
+			return 1;
 		}
 		
 		public override System.String ToString()
 		{
-			System.String result = LString.getLocalizedString("DLG_SecureObjectPolicyPage_88");
-			return result;
+			return LString.getLocalizedString("DLG_SecureObjectPolicyPage_88");
 		}
 	}
 }

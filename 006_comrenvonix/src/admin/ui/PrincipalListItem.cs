@@ -31,8 +31,7 @@ namespace com.renvonix.admin.ui
 		/// </summary>
 		public override object MemberwiseClone()
 		{
-			object result = new PrincipalListItem(this.target);
-			return result;
+			return new PrincipalListItem(this.target);
 		}
 		public override bool Equals(object that)
 		{
@@ -52,18 +51,15 @@ namespace com.renvonix.admin.ui
 		}
 		public override int getImageIndex()
 		{
-			int result = SecurityIconsHelper.getIconIndexForObject(this.target);
-			return result;
+			return SecurityIconsHelper.getIconIndexForObject(this.target);
 		}
 		public virtual object getTarget()
 		{
-			object result = this.target;
-			return result;
+			return this.target;
 		}
 		public override System.String getText()
 		{
-			System.String result = this.ToString();
-			return result;
+			return this.ToString();
 		}
 		public override int GetHashCode()
 		{

@@ -107,8 +107,7 @@ namespace com.renvonix.admin.ui
 				PrincipalListItem principalListItem = (PrincipalListItem) selectedItems[i];
 				targets[i] = principalListItem.getTarget();
 			}
-			object[] result = targets;
-			return result;
+			return targets;
 		}
 		public virtual void setProducer(IUserCommandProducer commandProducer)
 		{
@@ -118,8 +117,7 @@ namespace com.renvonix.admin.ui
         public virtual ListItem addItem(PrincipalListItem listItem)
         {
             listItem.parent = this;
-            ListItem result = base.addItem((ListItem)listItem);
-            return result;
+            return base.addItem((ListItem)listItem);
         }
 		
 		public virtual void addOnSelectionChanged(com.ms.wfc.core.EventHandler selectionChangedHandler)
@@ -238,8 +236,7 @@ namespace com.renvonix.admin.ui
 
         public virtual bool wantUpdate(ExtendedObservable observable, object @object)
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         /// <summary>
@@ -299,8 +296,7 @@ namespace com.renvonix.admin.ui
         private static int getRootAncestorHandle(int handle)
         {
             int parent = com.ms.win32.User32.GetParent(handle);
-            int result = parent != 0 ? getRootAncestorHandle(parent) : handle;
-            return result;
+            return parent != 0 ? getRootAncestorHandle(parent) : handle;
         }
 
         /// <summary>

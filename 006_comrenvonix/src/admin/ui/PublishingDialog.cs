@@ -431,8 +431,7 @@ namespace com.renvonix.admin.ui
 		{
 			com.renvonix.net.PeerEndPoint ep = com.renvonix.net.Orb.getSingleton().getLocalPeerEndPoint();
 			com.renvonix.net.PeerEndPoint sep = new com.renvonix.net.PeerEndPoint(ep.domainProcessEndPoint);
-			com.renvonix.admin.server.IServerAdmin serverAdmin = (com.renvonix.admin.server.IServerAdmin) com.renvonix.net.Orb.getSingleton().lookup(sep, "Admin");
-			return serverAdmin;
+			return (com.renvonix.admin.server.IServerAdmin) com.renvonix.net.Orb.getSingleton().lookup(sep, "Admin");
 		}
 		
 		private void  onSelectTeamListSelectionChanged(System.Object source, com.ms.wfc.core.Event @event)

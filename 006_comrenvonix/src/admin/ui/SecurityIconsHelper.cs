@@ -92,8 +92,7 @@ public class SecurityIconsHelper
 
 	public static ImageList getImageList()
 	{
-		ImageList iconsList = LImageList.getLocalizedImageList("SECURITY_ICONS");
-		return iconsList;
+		return LImageList.getLocalizedImageList("SECURITY_ICONS");
 	}
 
 	private static int getIconIndexForUser(BoundUser user)

@@ -58,8 +58,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 
 	public static String getTitle()
 	{
-		String title = LString.getLocalizedString("User_Information");
-		return title;
+		return LString.getLocalizedString("User_Information");
 	}
 
 	public virtual void cancelChanges()
@@ -73,20 +72,17 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 
 	public override String getHelpID()
 	{
-		String helpId = "User_Information";
-		return helpId;
+		return "User_Information";
 	}
 
 	public virtual bool hasChanged()
 	{
-		bool changed = grid.hasChanged();
-		return changed;
+		return grid.hasChanged();
 	}
 
 	public virtual bool canCommit()
 	{
-		bool commit = true;
-		return commit;
+		return true;
 	}
 	
 	public override void dispose()
@@ -102,8 +98,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 
 	public virtual UserProperties getUserProperties()
 	{
-		UserProperties userProperties = grid.getUserProperties();
-		return userProperties;
+		return grid.getUserProperties();
 	}
 	
 	public virtual void showOnlineLable(bool value)
@@ -307,8 +302,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 
 		public virtual bool hasChanged()
 		{
-			bool hasChanged = presenter.hasChanged();
-			return hasChanged;
+			return presenter.hasChanged();
 		}
 
 		public virtual void saveChanges()
@@ -323,8 +317,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 
 		public virtual UserProperties getUserProperties()
 		{
-			UserProperties userProperties = presenter.getUserProperties();
-			return userProperties;
+			return presenter.getUserProperties();
 		}
 
 		/// <summary>
@@ -487,14 +480,12 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 
 		public virtual bool canEdit()
 		{
-			bool canEdit = callback != null ? true : false;
-			return canEdit;
+			return callback != null ? true : false;
 		}
 
 		public virtual bool hasChanged()
 		{
-			bool hasChanged = changed;
-			return hasChanged;
+			return changed;
 		}
 
 		public virtual void saveChanges()
@@ -517,8 +508,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 
 		public virtual UserProperties getUserProperties()
 		{
-			UserProperties userProperties = this.userProperties;
-			return userProperties;
+			return this.userProperties;
 		}
 	}
 }
