@@ -71,8 +71,7 @@ namespace com.renvonix.app {
         /// <returns>Point - The min size for the client area of the page.</returns>
         public override Point getMinTrackSize() {
             // The minimum tracking size matches the client width of 468 set in initForm.
-            Point minSize = new Point(468, 326);
-            return minSize;
+            return new Point(468, 326);
         }
 
         /// <summary>
@@ -146,8 +145,7 @@ namespace com.renvonix.app {
         /// <returns>FlatRichEdit - The control.</returns>
         public virtual FlatRichEdit getEdit()
         {
-            FlatRichEdit edit = versionBox;
-            return edit;
+            return versionBox;
         }
 
         /// <summary>
@@ -319,8 +317,7 @@ namespace com.renvonix.app {
         /// <returns>String - The new operating system description</returns>
         private String getOsVersion()
         {
-            String osProductName = OSAdapter.getSingleton().getVersionText();
-            return osProductName;
+            return OSAdapter.getSingleton().getVersionText();
         }
 
         /// <summary>

@@ -198,8 +198,7 @@ namespace com.renvonix.app
 
         public bool enableAutoSignIn()
         {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
 
         public void enableConnectStatus(bool enable)
@@ -223,20 +222,17 @@ namespace com.renvonix.app
 
         public bool enableHttpUI()
         {
-            bool returnValue = this.startMode == START_CLIENT;
-            return returnValue;
+            return this.startMode == START_CLIENT;
         }
 
         public com.fenvovio.jgl.Sequence getCurrentUserIdentities()
         {
-            com.fenvovio.jgl.Sequence returnValue = OfflineIdentityManager.getSingleton().getIdentities();
-            return returnValue;
+            return OfflineIdentityManager.getSingleton().getIdentities();
         }
 
         public string getUserPassword(com.renvonix.admin.BoundUser user)
         {
-            string returnValue = OfflineIdentityManager.getSingleton().getUserPassword(user);
-            return returnValue;
+            return OfflineIdentityManager.getSingleton().getUserPassword(user);
         }
 
         public void initialize()
@@ -263,14 +259,12 @@ namespace com.renvonix.app
 
         public bool isRunningAutomation()
         {
-            bool returnValue = this.startMode == START_AUTOMATION;
-            return returnValue;
+            return this.startMode == START_AUTOMATION;
         }
 
         public bool haveValidStartUserName()
         {
-            bool returnValue = OfflineIdentityManager.getSingleton().haveValidStartUserName();
-            return returnValue;
+            return OfflineIdentityManager.getSingleton().haveValidStartUserName();
         }
 
         /// <summary>
@@ -391,8 +385,7 @@ namespace com.renvonix.app
         {
             int[] returnValue = new int[1];
             this.threadBroker.execute(null, new ChooseIdentityAction(this, identities, returnValue, userIdentityOut), null, null, true);
-            int returnValue_0 = returnValue[0];
-            return returnValue_0;
+            return returnValue[0];
         }
 
         /// <summary>
@@ -435,8 +428,7 @@ namespace com.renvonix.app
             com.fenvovio.jgl.Array newRepositories = new com.fenvovio.jgl.Array();
             this.threadBroker.execute(null, new KeepUnregisteredRepositoriesAction(this, repositoryInfos, newRepositories), null, null);
 
-            com.fenvovio.jgl.Sequence returnValue = newRepositories;
-            return returnValue;
+            return newRepositories;
         }
 
         /// <summary>
@@ -522,8 +514,7 @@ namespace com.renvonix.app
             int[] result = new int[1];
             this.threadBroker.execute(null, new SignInFailedAction(this, exception, result, clientState), null, null, true);
 
-            int result_0 = result[0];
-            return result_0;
+            return result[0];
         }
 
         /// <summary>
@@ -700,14 +691,12 @@ namespace com.renvonix.app
             }
 
             // Always false, so no message is consumed here and normal dispatch continues.
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
 
         public int getThreadID()
         {
-            int returnValue = this.marshallingThreadId;
-            return returnValue;
+            return this.marshallingThreadId;
         }
 
         public void issueUIThreadMarshallingTipOff()
@@ -754,8 +743,7 @@ namespace com.renvonix.app
                 items.add(auditor.newAuditItem(AUDIT_CLIENT_ONLINE_IDLE_SECONDS, this.totalOnlineIdleMilliseconds / 1000L));
             }
 
-            com.fenvovio.jgl.Sequence returnValue = items;
-            return returnValue;
+            return items;
         }
 
         public int CancelOneShot
@@ -787,8 +775,7 @@ namespace com.renvonix.app
         {
             get
             {
-                int returnValue = 0;
-                return returnValue;
+                return 0;
             }
         }
 
@@ -796,8 +783,7 @@ namespace com.renvonix.app
         {
             get
             {
-                bool returnValue = com.renvonix.executive.SplashForm.getSingleton().isCancelled();
-                return returnValue;
+                return com.renvonix.executive.SplashForm.getSingleton().isCancelled();
             }
         }
 
@@ -805,8 +791,7 @@ namespace com.renvonix.app
         {
             get
             {
-                bool returnValue = false;
-                return returnValue;
+                return false;
             }
         }
 
@@ -814,8 +799,7 @@ namespace com.renvonix.app
         {
             get
             {
-                bool returnValue = false;
-                return returnValue;
+                return false;
             }
         }
 
@@ -927,14 +911,12 @@ namespace com.renvonix.app
 
         public com.renvonix.ui.StandardBrowser getBrowser()
         {
-            com.renvonix.ui.StandardBrowser returnValue = this.commandCenter;
-            return returnValue;
+            return this.commandCenter;
         }
 
         public com.renvonix.web.ui.WebCommand getCommand(string commandID)
         {
-            com.renvonix.web.ui.WebCommand returnValue = webControlCommandMap.getCommand(commandID);
-            return returnValue;
+            return webControlCommandMap.getCommand(commandID);
         }
 
         internal void handleControlCode(int code)
@@ -1154,8 +1136,7 @@ namespace com.renvonix.app
         {
             // Once a command center exists, the host behaves as a client even if started as a
             // service, so every dialog action shows UI. Without one, the real start mode decides.
-            int effectiveStartMode = this.commandCenter == null ? this.startMode : START_CLIENT;
-            return effectiveStartMode;
+            return this.commandCenter == null ? this.startMode : START_CLIENT;
         }
 
         private bool isNativeRenvonixFileType(string filePath)
@@ -1163,8 +1144,7 @@ namespace com.renvonix.app
             string extension = com.ms.wfc.io.File.getExtension(filePath);
             // Type 0 from the extension lookup means not a native file. A missing extension is
             // also treated as not native.
-            bool value = extension != null && com.renvonix.repository.RepositoryReference.getRenvonixFileTypeFromExtension(extension) != 0;
-            return value;
+            return extension != null && com.renvonix.repository.RepositoryReference.getRenvonixFileTypeFromExtension(extension) != 0;
         }
 
         private int launchAutoRecover()
@@ -1376,8 +1356,7 @@ namespace com.renvonix.app
 
         private static com.ms.wfc.ui.Icon getResIcon(string key)
         {
-            com.ms.wfc.ui.Icon returnValue = (com.ms.wfc.ui.Icon)(object)LImage.getLocalizedImage(key);
-            return returnValue;
+            return (com.ms.wfc.ui.Icon)(object)LImage.getLocalizedImage(key);
         }
 
         private void initializeAutomationContext()
@@ -1419,38 +1398,32 @@ namespace com.renvonix.app
 
         private com.renvonix.ui.MenuCommand newExitCommand()
         {
-            com.renvonix.ui.MenuCommand command = new ExitCommand(this);
-            return command;
+            return new ExitCommand(this);
         }
 
         private com.renvonix.ui.MenuCommand newOfflineCommand()
         {
-            com.renvonix.ui.MenuCommand command = new OfflineCommand(this);
-            return command;
+            return new OfflineCommand(this);
         }
 
         private com.renvonix.ui.MenuCommand newOnlineCommand()
         {
-            com.renvonix.ui.MenuCommand command = new OnlineCommand(this);
-            return command;
+            return new OnlineCommand(this);
         }
 
         private com.renvonix.ui.MenuCommand newOpenCommand()
         {
-            com.renvonix.ui.MenuCommand command = new OpenCommand(this);
-            return command;
+            return new OpenCommand(this);
         }
 
         private com.renvonix.ui.MenuCommand newTemp1Command()
         {
-            com.renvonix.ui.MenuCommand command = new Temp1Command(this);
-            return command;
+            return new Temp1Command(this);
         }
 
         private com.renvonix.ui.MenuCommand newToastEnabledCommand()
         {
-            com.renvonix.ui.MenuCommand command = new ToastEnabledCommand(this);
-            return command;
+            return new ToastEnabledCommand(this);
         }
 
         /// <summary>
@@ -1748,8 +1721,7 @@ namespace com.renvonix.app
                         throw new java.lang.NullPointerException();
                     }
 
-                    System.Delegate result = System.Delegate.CreateDelegate(helperType, target, method);
-                    return result;
+                    return System.Delegate.CreateDelegate(helperType, target, method);
                 }
 
                 public override object dynamicInvokeHelper(object[] args)
@@ -1760,8 +1732,7 @@ namespace com.renvonix.app
                     ProcessUpdateHelper helper = (ProcessUpdateHelper)this.__sysDelegate;
                     arguments[0] = ((java.lang.Boolean)args[0]).booleanValue();
                     arguments[1] = ((java.lang.Boolean)args[1]).booleanValue();
-                    object result = helper.DynamicInvoke(arguments);
-                    return result;
+                    return helper.DynamicInvoke(arguments);
                 }
 
                 internal delegate void ProcessUpdateHelper(bool success, bool onStartup);
@@ -1995,8 +1966,7 @@ namespace com.renvonix.app
             /// </summary>
             public override int GetHashCode()
             {
-                int hashCode = this.wParam + this.lParam;
-                return hashCode;
+                return this.wParam + this.lParam;
             }
         }
 
@@ -2098,8 +2068,7 @@ namespace com.renvonix.app
 
             public virtual com.ms.wfc.ui.Icon getIcon()
             {
-                com.ms.wfc.ui.Icon returnValue = getResIcon("TOAST_USER_SIGNIN");
-                return returnValue;
+                return getResIcon("TOAST_USER_SIGNIN");
             }
 
             public virtual string getMessage(com.renvonix.client.ClientAlert alert)
@@ -2131,8 +2100,7 @@ namespace com.renvonix.app
 
             public virtual com.ms.wfc.ui.Icon getIcon()
             {
-                com.ms.wfc.ui.Icon returnValue = getResIcon("TOAST_TEAM_DESIGN");
-                return returnValue;
+                return getResIcon("TOAST_TEAM_DESIGN");
             }
 
             public virtual string getMessage(com.renvonix.client.ClientAlert alert)
@@ -2159,8 +2127,7 @@ namespace com.renvonix.app
 
             public virtual com.ms.wfc.ui.Icon getIcon()
             {
-                com.ms.wfc.ui.Icon returnValue = getResIcon("TOAST_NEW_MESSAGE");
-                return returnValue;
+                return getResIcon("TOAST_NEW_MESSAGE");
             }
 
             public virtual string getMessage(com.renvonix.client.ClientAlert alert)
@@ -2200,15 +2167,13 @@ namespace com.renvonix.app
 
             public virtual com.ms.wfc.ui.Icon getIcon()
             {
-                com.ms.wfc.ui.Icon returnValue = getResIcon("TOAST_PUBLISH_REPOSITORY");
-                return returnValue;
+                return getResIcon("TOAST_PUBLISH_REPOSITORY");
             }
 
             public virtual string getMessage(com.renvonix.client.ClientAlert alert)
             {
                 com.renvonix.repository.client.RepositoryAlert repositoryAlert = (com.renvonix.repository.client.RepositoryAlert)alert;
-                string returnValue = LString.getLocalizedString("APP_HOST_ALERT_REPOSITORY_PUBLISHED", repositoryAlert.thumbnail.getOwner().toShortestString());
-                return returnValue;
+                return LString.getLocalizedString("APP_HOST_ALERT_REPOSITORY_PUBLISHED", repositoryAlert.thumbnail.getOwner().toShortestString());
             }
         }
 
@@ -2223,8 +2188,7 @@ namespace com.renvonix.app
 
             public virtual com.renvonix.repository.RepositoryIdentifier getRepositoryIdentifierForV3Name(string repositoryName)
             {
-                com.renvonix.repository.RepositoryIdentifier returnValue = com.renvonix.repository.client.RepositoryContext.getSingleton().getRepositoryIdentifierForV3Name(repositoryName);
-                return returnValue;
+                return com.renvonix.repository.client.RepositoryContext.getSingleton().getRepositoryIdentifierForV3Name(repositoryName);
             }
         }
 
@@ -2239,8 +2203,7 @@ namespace com.renvonix.app
 
             public virtual object execute(object dummy)
             {
-                object returnValue = com.renvonix.ui.directX.GeometryContext.getDeviceNames();
-                return returnValue;
+                return com.renvonix.ui.directX.GeometryContext.getDeviceNames();
             }
         }
 
@@ -2282,8 +2245,7 @@ namespace com.renvonix.app
                     }
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -2332,8 +2294,7 @@ namespace com.renvonix.app
                         throw new com.renvonix.utils.UserCanceledOperationException();
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -2355,8 +2316,7 @@ namespace com.renvonix.app
                     ClientContext.getSingleton().goOffline();
                 }
 
-                object result = null;
-                return result;
+                return null;
             }
         }
 
@@ -2394,8 +2354,7 @@ namespace com.renvonix.app
                         break;
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -2522,8 +2481,7 @@ namespace com.renvonix.app
                 this.host.onNotIdle();
                 this.host.onIdle(null, null);
                 this.host.updateAuditItems();
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -2589,8 +2547,7 @@ namespace com.renvonix.app
                         break;
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -2627,8 +2584,7 @@ namespace com.renvonix.app
                         break;
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -2673,8 +2629,7 @@ namespace com.renvonix.app
                         break;
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -2716,8 +2671,7 @@ namespace com.renvonix.app
                         break;
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -2795,8 +2749,7 @@ namespace com.renvonix.app
                         break;
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -2883,8 +2836,7 @@ namespace com.renvonix.app
                         throw new com.renvonix.utils.ApplicationTerminatedException("RENVONIX_SIGNIN_FAILED_0", this.exception.getMessage());
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -3033,8 +2985,7 @@ namespace com.renvonix.app
                     com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e).printStackTrace();
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -3063,8 +3014,7 @@ namespace com.renvonix.app
                         break;
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
 
             public class CancelOrbOnCancel : com.renvonix.executive.IOnCancel
@@ -3097,8 +3047,7 @@ namespace com.renvonix.app
             public virtual object execute(object dummy1, object dummy2)
             {
                 this.host.flashTrayIcon(true, this.isChanging);
-                object mthreturn = null;
-                return mthreturn;
+                return null;
             }
         }
 
@@ -3213,8 +3162,7 @@ namespace com.renvonix.app
                     }
                 }
 
-                object returnValue = null;
-                return returnValue;
+                return null;
             }
         }
 
@@ -3257,8 +3205,7 @@ namespace com.renvonix.app
 
             public override bool isAvailable()
             {
-                bool value = this.host.isRunning;
-                return value;
+                return this.host.isRunning;
             }
         }
 
@@ -3285,16 +3232,14 @@ namespace com.renvonix.app
 
             public override bool isAvailable()
             {
-                bool value = this.host.isRunning;
-                return value;
+                return this.host.isRunning;
             }
 
             public override bool isRequired()
             {
                 // Required exactly when online. OnlineCommand is the reverse, so the menu shows
                 // one of the two.
-                bool value = ClientContext.isClassInitialized() && ClientContext.getSingleton().isOnline();
-                return value;
+                return ClientContext.isClassInitialized() && ClientContext.getSingleton().isOnline();
             }
         }
 
@@ -3327,14 +3272,12 @@ namespace com.renvonix.app
 
             public override bool isAvailable()
             {
-                bool value = this.host.isRunning && ClientContext.getSingleton().canGoOnline();
-                return value;
+                return this.host.isRunning && ClientContext.getSingleton().canGoOnline();
             }
 
             public override bool isRequired()
             {
-                bool value = ClientContext.isClassInitialized() && !ClientContext.getSingleton().isOnline();
-                return value;
+                return ClientContext.isClassInitialized() && !ClientContext.getSingleton().isOnline();
             }
         }
 
@@ -3385,8 +3328,7 @@ namespace com.renvonix.app
 
             public override bool isAvailable()
             {
-                bool value = this.host.isRunning;
-                return value;
+                return this.host.isRunning;
             }
         }
 
@@ -3417,8 +3359,7 @@ namespace com.renvonix.app
 
             public override bool isRequired()
             {
-                bool value = false;
-                return value;
+                return false;
             }
         }
 
@@ -3449,14 +3390,12 @@ namespace com.renvonix.app
 
             public override bool isActive()
             {
-                bool value = this.host.isToastEnabled;
-                return value;
+                return this.host.isToastEnabled;
             }
 
             public override bool isAvailable()
             {
-                bool value = this.host.isRunning;
-                return value;
+                return this.host.isRunning;
             }
         }
     }

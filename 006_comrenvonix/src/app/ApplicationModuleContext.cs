@@ -63,8 +63,7 @@ namespace com.renvonix.app
         {
             // Sheet metal counts as installed exactly when the module field has been set; nothing
             // in this class assigns it.
-            bool result = this.sheetMetalModule != null;
-            return result;
+            return this.sheetMetalModule != null;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(0)]

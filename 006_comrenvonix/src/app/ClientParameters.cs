@@ -20,8 +20,7 @@ namespace com.renvonix.app
 		{
 			get
 			{
-				System.String tempAdminHostUrl = adminHostUrl;
-				return tempAdminHostUrl;
+				return adminHostUrl;
 			}
 			
 			set
@@ -37,8 +36,7 @@ namespace com.renvonix.app
 		{
 			get
 			{
-				System.String tempIgnoreCertificateErrors = ignoreCertificateErrors;
-				return tempIgnoreCertificateErrors;
+				return ignoreCertificateErrors;
 			}
 			
 			set
@@ -54,8 +52,7 @@ namespace com.renvonix.app
 		{
 			get
 			{
-				System.String tempLogLevel = logLevel;
-				return tempLogLevel;
+				return logLevel;
 			}
 			
 			set
@@ -71,8 +68,7 @@ namespace com.renvonix.app
 		{
 			get
 			{
-				System.String tempMode = mode;
-				return tempMode;
+				return mode;
 			}
 			
 			set
@@ -88,8 +84,7 @@ namespace com.renvonix.app
 		{
 			get
 			{
-				System.String tempPassword = password;
-				return tempPassword;
+				return password;
 			}
 			
 			set
@@ -105,8 +100,7 @@ namespace com.renvonix.app
 		{
 			get
 			{
-				System.String tempProxyPassword = proxyPassword;
-				return tempProxyPassword;
+				return proxyPassword;
 			}
 			
 			set
@@ -122,8 +116,7 @@ namespace com.renvonix.app
 		{
 			get
 			{
-				System.String tempProxyUserName = proxyUserName;
-				return tempProxyUserName;
+				return proxyUserName;
 			}
 			
 			set
@@ -139,8 +132,7 @@ namespace com.renvonix.app
 		{
 			get
 			{
-				System.String tempSecure = secure;
-				return tempSecure;
+				return secure;
 			}
 			
 			set
@@ -156,8 +148,7 @@ namespace com.renvonix.app
 		{
 			get
 			{
-				System.String tempUserName = userName;
-				return tempUserName;
+				return userName;
 			}
 			
 			set

@@ -65,8 +65,7 @@ namespace com.renvonix.app
 		{
 			com.fenvovio.jgl.Array itemsVector = new com.fenvovio.jgl.Array();
 			itemsVector.add(auditor.newAuditItem(AUDIT_CLIENT_EXCEPTION_COUNT, (long) exceptionCount));
-			Sequence items = itemsVector;
-			return items;
+			return itemsVector;
 		}
 		
 		/// <summary> Just uses the superclass's implementation, but

@@ -279,8 +279,7 @@ namespace com.renvonix.app {
         }
         
         public virtual bool closeBrowser(com.renvonix.ui.StandardBrowser editor) {
-            bool closeIt = this.closeBrowser(editor, true, false);
-            return closeIt;
+            return this.closeBrowser(editor, true, false);
         }
         
         /// <summary>
@@ -564,8 +563,7 @@ namespace com.renvonix.app {
         /// this is the earliest one still open, not necessarily the active one.
         /// </summary>
         public virtual com.renvonix.ui.StandardBrowser getCurrentBrowser() {
-            com.renvonix.ui.StandardBrowser currBrowser = ((com.renvonix.ui.StandardBrowser)((this.browsers.isEmpty() ? null : this.browsers.front())));
-            return currBrowser;
+            return ((com.renvonix.ui.StandardBrowser)((this.browsers.isEmpty() ? null : this.browsers.front())));
         }
         
         /// <summary>
@@ -598,8 +596,7 @@ namespace com.renvonix.app {
         /// </summary>
         public virtual string getNextNewBOMName() {
             string nextStr = com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_1537", new java.lang.Integer(this.nextNewBOMNumber++));
-            string ret = getNewName(nextStr);
-            return ret;
+            return getNewName(nextStr);
         }
         
         /// <summary>
@@ -607,14 +604,12 @@ namespace com.renvonix.app {
         /// same number. This name never goes through the name prompt.
         /// </summary>
         public virtual string getNextNewCatalogFeaturePartName() {
-            string nextStr = com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_1538", new java.lang.Integer(this.nextNewPartNumber++));
-            return nextStr;
+            return com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_1538", new java.lang.Integer(this.nextNewPartNumber++));
         }
         
         public virtual string getNextNewExplodedViewName() {
             string nextStr = com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_1539", new java.lang.Integer(this.nextNewExplodedViewNumber++));
-            string ret = getNewName(nextStr);
-            return ret;
+            return getNewName(nextStr);
         }
         
         /// <summary>
@@ -650,19 +645,16 @@ namespace com.renvonix.app {
         
         public virtual string getNextNewSMPartName(com.renvonix.design.client.DesignContext context) {
             string nextStr = com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_1536", new java.lang.Integer(this.nextNewSMPartNumber++));
-            string ret = getNewName(nextStr);
-            return ret;
+            return getNewName(nextStr);
         }
         
         public virtual string getNextNewDrawingName() {
             string nextStr = com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_188", new java.lang.Integer(this.nextNewDrawingNumber++));
-            string ret = getNewName(nextStr);
-            return ret;
+            return getNewName(nextStr);
         }
         
         public virtual com.renvonix.utils.IThreadBroker getUpdateThreadBroker() {
-            com.renvonix.utils.IThreadBroker ret = this.updateThreadBroker;
-            return ret;
+            return this.updateThreadBroker;
         }
         
         public virtual bool isShowingDebugBrowser() {
@@ -708,8 +700,7 @@ namespace com.renvonix.app {
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual bool isShuttingDown() {
-            bool isShuttingDown = this.inBrowserShutdown;
-            return isShuttingDown;
+            return this.inBrowserShutdown;
         }
         
         /// <summary>
@@ -1612,8 +1603,7 @@ namespace com.renvonix.app {
         
         private com.renvonix.engineering.ui.EditorPluginFactory getEditorPluginFactory() {
             com.renvonix.utils.Profile up = com.renvonix.client.ClientContext.getSingleton().getUserProfile();
-            com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory = new com.renvonix.engineering.ui.EditorPluginFactory(this.moduleContext.getEditorPlugins(up));
-            return editorPluginFactory;
+            return new com.renvonix.engineering.ui.EditorPluginFactory(this.moduleContext.getEditorPlugins(up));
         }
         
         /// <summary>
@@ -1626,8 +1616,7 @@ namespace com.renvonix.app {
             if ((lastRef == null)) {
                 throw new com.renvonix.utils.GeneralUserException("DLG_ClientShell_155", true);
             }
-            com.renvonix.repository.RepositoryVersionReference lastRVR = com.renvonix.repository.client.RepositoryContext.getSingleton().getCurrentVersion(lastRef);
-            return lastRVR;
+            return com.renvonix.repository.client.RepositoryContext.getSingleton().getCurrentVersion(lastRef);
         }
         
         /// <summary>
@@ -1818,8 +1807,7 @@ namespace com.renvonix.app {
         }
         
         public virtual bool preloadRepositorySubSession(com.renvonix.repository.RepositoryVersionReference versionReference, com.renvonix.engineering.IEngineeringSession parentSession) {
-            bool preloadOK = this.preloadRepositorySubSession(versionReference, parentSession, true, true);
-            return preloadOK;
+            return this.preloadRepositorySubSession(versionReference, parentSession, true, true);
         }
         
         /// <summary>
@@ -1863,8 +1851,7 @@ namespace com.renvonix.app {
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
         public virtual bool createDesignVersionMap(com.renvonix.engineering.IEngineeringSession session) {
-            bool createOK = this.createDesignVersionMap(session, true);
-            return createOK;
+            return this.createDesignVersionMap(session, true);
         }
         
         /// <summary>
@@ -1911,8 +1898,7 @@ namespace com.renvonix.app {
         }
         
         public virtual bool setDesignVersionMap(com.renvonix.engineering.IEngineeringSession subSession) {
-            bool createOK = this.setDesignVersionMap(subSession, true, true);
-            return createOK;
+            return this.setDesignVersionMap(subSession, true, true);
         }
         
         /// <summary>
@@ -2094,14 +2080,12 @@ namespace com.renvonix.app {
             
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
             public bool invoke(com.renvonix.engineering.IEngineeringSession session) {
-                bool result = ((ClientShell.VersionStatusInvoker.Callback)(this.__sysDelegate)).Invoke(session);
-                return result;
+                return ((ClientShell.VersionStatusInvoker.Callback)(this.__sysDelegate)).Invoke(session);
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2111,8 +2095,7 @@ namespace com.renvonix.app {
                 if ((method == null)) {
                     throw new java.lang.NullPointerException();
                 }
-                System.Delegate d = System.Delegate.CreateDelegate(t, @object, method);
-                return d;
+                return System.Delegate.CreateDelegate(t, @object, method);
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2121,8 +2104,7 @@ namespace com.renvonix.app {
                 object[] invokeArgs = new object[args.Length];
                 ClientShell.VersionStatusInvoker.Callback d = ((ClientShell.VersionStatusInvoker.Callback)(this.__sysDelegate));
                 invokeArgs[0] = args[0];
-                object result = new java.lang.Boolean(((bool)(d.DynamicInvoke(invokeArgs))));
-                return result;
+                return new java.lang.Boolean(((bool)(d.DynamicInvoke(invokeArgs))));
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2145,8 +2127,7 @@ namespace com.renvonix.app {
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2156,8 +2137,7 @@ namespace com.renvonix.app {
                 if ((method == null)) {
                     throw new java.lang.NullPointerException();
                 }
-                System.Delegate d = System.Delegate.CreateDelegate(t, @object, method);
-                return d;
+                return System.Delegate.CreateDelegate(t, @object, method);
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2167,8 +2147,7 @@ namespace com.renvonix.app {
                 ClientShell.DisplayMessagesInvoker.Callback d = ((ClientShell.DisplayMessagesInvoker.Callback)(this.__sysDelegate));
                 invokeArgs[0] = args[0];
                 invokeArgs[1] = args[1];
-                object result = d.DynamicInvoke(invokeArgs);
-                return result;
+                return d.DynamicInvoke(invokeArgs);
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2191,8 +2170,7 @@ namespace com.renvonix.app {
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2202,8 +2180,7 @@ namespace com.renvonix.app {
                 if ((method == null)) {
                     throw new java.lang.NullPointerException();
                 }
-                System.Delegate d = System.Delegate.CreateDelegate(t, @object, method);
-                return d;
+                return System.Delegate.CreateDelegate(t, @object, method);
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2215,8 +2192,7 @@ namespace com.renvonix.app {
                 // The Boolean boxed by openFiles is unboxed here. Any other type in args[1]
                 // throws.
                 invokeArgs[1] = ((java.lang.Boolean)(args[1])).booleanValue();
-                object result = d.DynamicInvoke(invokeArgs);
-                return result;
+                return d.DynamicInvoke(invokeArgs);
             }
             
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2265,14 +2241,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -2374,14 +2348,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public override object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -2740,14 +2712,12 @@ namespace com.renvonix.app {
                 [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
                 public virtual object MemberwiseClone() {
                     com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                    object result = base.MemberwiseClone();
-                    return result;
+                    return base.MemberwiseClone();
                 }
                 
                 [com.ms.vjsharp.cor.JavaFlags(4227073)]
                 public override string ToString() {
-                    string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                    return result;
+                    return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
                 }
             }
         }
@@ -2780,22 +2750,19 @@ namespace com.renvonix.app {
             }
             
             public virtual com.renvonix.utils.ObservationSummary getObservations() {
-                com.renvonix.utils.ObservationSummary summary = this;
-                return summary;
+                return this;
             }
             
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public new virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -2828,14 +2795,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -2863,14 +2828,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -2898,14 +2861,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -2933,14 +2894,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -2968,14 +2927,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -3003,14 +2960,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -3038,14 +2993,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -3065,8 +3018,7 @@ namespace com.renvonix.app {
             public virtual object execute(object first, object second) {
                 ClientShell.ItemData data = ((ClientShell.ItemData)(second));
                 this.shell.launchDesignEditor(data.busyBodyContext, data.launchContext, data.version, ((com.renvonix.utils.ISerializedWorkspace)(first)), data.editMode);
-                object result = null;
-                return result;
+                return null;
             }
             
             public  DesignLauncher(ClientShell __outer) {
@@ -3080,14 +3032,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -3103,8 +3053,7 @@ namespace com.renvonix.app {
             public virtual object execute(object first, object second) {
                 ClientShell.ItemData data = ((ClientShell.ItemData)(second));
                 this.shell.launchDrawingBrowser(data.busyBodyContext, data.launchContext, data.version, ((com.renvonix.utils.ISerializedWorkspace)(first)), data.editMode);
-                object result = null;
-                return result;
+                return null;
             }
             
             public  DrawingLauncher(ClientShell __outer) {
@@ -3118,14 +3067,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -3146,8 +3093,7 @@ namespace com.renvonix.app {
                 ClientShell.ItemData data = ((ClientShell.ItemData)(second));
                 bool bomsEnabled = com.renvonix.client.ClientContext.getSingleton().mayUseBoms();
                 this.shell.launchBOMEditor(data.busyBodyContext, data.launchContext, data.version, ((com.renvonix.utils.ISerializedWorkspace)(first)), (data.editMode && bomsEnabled));
-                object result = null;
-                return result;
+                return null;
             }
             
             public  BOMLauncher(ClientShell __outer) {
@@ -3161,14 +3107,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -3198,8 +3142,7 @@ namespace com.renvonix.app {
                         com.renvonix.utils.ApplicationContext.report(((java.lang.Throwable)(this.item)));
                     }
                 }
-                object result = null;
-                return result;
+                return null;
             }
             
             public  UpdateDispatcher(ClientShell __outer, object obj) {
@@ -3214,14 +3157,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -3265,14 +3206,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -3340,14 +3279,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -3366,8 +3303,7 @@ namespace com.renvonix.app {
             public readonly com.fenvovio.jgl.Sequence messages;
             
             public virtual com.renvonix.utils.ErrorState[] getErrors() {
-                com.renvonix.utils.ErrorState[] tmpErrors = null;
-                return tmpErrors;
+                return null;
             }
             
             /// <summary>
@@ -3410,13 +3346,11 @@ namespace com.renvonix.app {
             }
             
             public virtual object getSource() {
-                object source = null;
-                return source;
+                return null;
             }
             
             public virtual string getText() {
-                string name = this.titleString;
-                return name;
+                return this.titleString;
             }
             
             public  MessageListAdapter(ClientShell __outer, com.fenvovio.jgl.Sequence errors) {
@@ -3432,14 +3366,12 @@ namespace com.renvonix.app {
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString() {
-                string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
     }

@@ -252,8 +252,7 @@ namespace com.renvonix.app
 
         public override object getSelectedObject()
         {
-            object result = null;
-            return result;
+            return null;
         }
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]

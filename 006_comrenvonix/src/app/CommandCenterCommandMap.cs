@@ -85,8 +85,7 @@ namespace com.renvonix.app{
 	      
 	      // The argument must be a CommandCenter; any other object fails with an invalid cast at
 	      // the moment the command is created, not when the map is built.
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newOpenCommand((CommandCenter)@object);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newOpenCommand((CommandCenter)@object);
 	   }
 	   
 	   public OpenDesignFunction(CommandCenterCommandMap this_inner):base() {
@@ -110,8 +109,7 @@ namespace com.renvonix.app{
 	      // including the declared CloneNotSupportedException, apply first. The copy still shares
 	      // the same commandMap reference.
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 
@@ -120,8 +118,7 @@ namespace com.renvonix.app{
 	      
 	      // Uses the J# form of Object.toString rather than the .NET default, so the text follows
 	      // the Java class-name and hash convention.
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -135,8 +132,7 @@ namespace com.renvonix.app{
 	      
 	      // Builds the command directly with new instead of through a factory, so every call
 	      // returns a new ImportFileCommand.
-	      Object command = new ImportFileCommand((CommandCenter)@object);
-	      return command;
+	      return new ImportFileCommand((CommandCenter)@object);
 	   }
 	   
 	   public CommandCenterImportFileFunction(CommandCenterCommandMap this_inner):base() {
@@ -154,16 +150,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -176,8 +170,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = new ImportFileCommand((CommandCenter)@object);
-	      return command;
+	      return new ImportFileCommand((CommandCenter)@object);
 	   }
 	   
 	   public ImportFileFunction(CommandCenterCommandMap this_inner):base() {
@@ -195,16 +188,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -220,8 +211,7 @@ namespace com.renvonix.app{
 	      // The argument is cast to StandardBrowser rather than CommandCenter. Every MRU, log
 	      // window, exit, close-all, opened-window and window-list entry in this file relies on
 	      // the caller passing an object of that type.
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 0);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 0);
 	   }
 	   
 	   public Mru0Function(CommandCenterCommandMap this_inner):base() {
@@ -239,16 +229,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -261,8 +249,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 1);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 1);
 	   }
 	   
 	   public Mru1Function(CommandCenterCommandMap this_inner):base() {
@@ -280,16 +267,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -302,8 +287,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 2);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 2);
 	   }
 	   
 	   public Mru2Function(CommandCenterCommandMap this_inner):base() {
@@ -321,16 +305,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -343,8 +325,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 3);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 3);
 	   }
 	   
 	   public Mru3Function(CommandCenterCommandMap this_inner):base() {
@@ -362,16 +343,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -384,8 +363,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 4);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 4);
 	   }
 	   
 	   public Mru4Function(CommandCenterCommandMap this_inner):base() {
@@ -403,16 +381,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -425,8 +401,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 5);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 5);
 	   }
 	   
 	   public Mru5Function(CommandCenterCommandMap this_inner):base() {
@@ -444,16 +419,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -466,8 +439,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 6);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 6);
 	   }
 	   
 	   public Mru6Function(CommandCenterCommandMap this_inner):base() {
@@ -485,16 +457,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -507,8 +477,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 7);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 7);
 	   }
 	   
 	   public Mru7Function(CommandCenterCommandMap this_inner):base() {
@@ -527,16 +496,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -549,8 +516,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 8);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 8);
 	   }
 	   
 	   public Mru8Function(CommandCenterCommandMap this_inner):base() {
@@ -568,16 +534,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -590,8 +554,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 9);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newMruCommand((com.renvonix.ui.StandardBrowser)@object, 9);
 	   }
 	   
 	   public Mru9Function(CommandCenterCommandMap this_inner):base() {
@@ -609,16 +572,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -633,8 +594,7 @@ namespace com.renvonix.app{
 	      
 	      // The log-window command comes from the browser factory and takes a StandardBrowser, not
 	      // a CommandCenter.
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newLogWindow((com.renvonix.ui.StandardBrowser)@object);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newLogWindow((com.renvonix.ui.StandardBrowser)@object);
 	   }
 	   
 	   public ShowLogWindowFunction(CommandCenterCommandMap this_inner):base() {
@@ -652,16 +612,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -676,8 +634,7 @@ namespace com.renvonix.app{
 	      
 	      // Exit is constructed directly from a StandardBrowser, unlike the Options command, which
 	      // goes through CommandCenterCommandFactory with a CommandCenter.
-	      Object command = new ApplicationExitCommand((com.renvonix.ui.StandardBrowser)@object);
-	      return command;
+	      return new ApplicationExitCommand((com.renvonix.ui.StandardBrowser)@object);
 	   }
 	   
 	   public ExitApplicationFunction(CommandCenterCommandMap this_inner):base() {
@@ -695,16 +652,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -720,8 +675,7 @@ namespace com.renvonix.app{
 	      // Options, community navigation, e-mail, publishing and constituents all require a
 	      // CommandCenter, whereas the window and recent-file commands accept the broader
 	      // StandardBrowser.
-	      Object command = CommandCenterCommandFactory.newOptionsCommand((CommandCenter)@object);
-	      return command;
+	      return CommandCenterCommandFactory.newOptionsCommand((CommandCenter)@object);
 	   }
 	   
 	   public OptionsFunction(CommandCenterCommandMap this_inner):base() {
@@ -739,16 +693,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -762,8 +714,7 @@ namespace com.renvonix.app{
 	   public virtual Object execute(Object @object) {
 	      
 	      // Built from a StandardBrowser. The object it returns is passed back unchanged.
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newCloseAllWindows((com.renvonix.ui.StandardBrowser)@object);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newCloseAllWindows((com.renvonix.ui.StandardBrowser)@object);
 	   }
 	   
 	   public CloseAllFunction(CommandCenterCommandMap this_inner):base() {
@@ -781,16 +732,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -806,8 +755,7 @@ namespace com.renvonix.app{
 	      // The trailing number is the zero-based position of an open window, so OPENED_WINDOW_0
 	      // maps to 0 and OPENED_WINDOW_5 to 5. Six entries are registered here, against ten for
 	      // the recent files list.
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 0);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 0);
 	   }
 	   
 	   public OpenedWindow0Function(CommandCenterCommandMap this_inner):base() {
@@ -825,16 +773,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -847,8 +793,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 1);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 1);
 	   }
 	   
 	   public OpenedWindow1Function(CommandCenterCommandMap this_inner):base() {
@@ -866,16 +811,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -888,8 +831,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 2);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 2);
 	   }
 	   
 	   public OpenedWindow2Function(CommandCenterCommandMap this_inner):base() {
@@ -907,16 +849,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -929,8 +869,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 3);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 3);
 	   }
 	   
 	   public OpenedWindow3Function(CommandCenterCommandMap this_inner):base() {
@@ -948,16 +887,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -970,8 +907,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 4);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 4);
 	   }
 	   
 	   public OpenedWindow4Function(CommandCenterCommandMap this_inner):base() {
@@ -989,16 +925,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -1011,8 +945,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 5);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newWorkspaceIsOpenCommand((com.renvonix.ui.StandardBrowser)@object, 5);
 	   }
 	   
 	   public OpenedWindow5Function(CommandCenterCommandMap this_inner):base() {
@@ -1030,16 +963,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -1054,8 +985,7 @@ namespace com.renvonix.app{
 	      
 	      // Produces the window-list command that covers windows beyond the fixed OPENED_WINDOW
 	      // slots.
-	      Object command = com.renvonix.ui.BrowserCommandFactory.newWindowListCommand((com.renvonix.ui.StandardBrowser)@object);
-	      return command;
+	      return com.renvonix.ui.BrowserCommandFactory.newWindowListCommand((com.renvonix.ui.StandardBrowser)@object);
 	   }
 	   
 	   public WindowListFunction(CommandCenterCommandMap this_inner):base() {
@@ -1073,16 +1003,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -1097,8 +1025,7 @@ namespace com.renvonix.app{
 	      
 	      // The string literal duplicates the map key registered in the constructor. The two must
 	      // stay equal for the factory to receive the name it was registered under.
-	      Object command = CommandCenterCommandFactory.newUserCommand((CommandCenter)@object, "SEND_EMAIL");
-	      return command;
+	      return CommandCenterCommandFactory.newUserCommand((CommandCenter)@object, "SEND_EMAIL");
 	   }
 	   
 	   public SendEmailFunction(CommandCenterCommandMap this_inner):base() {
@@ -1116,16 +1043,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -1139,8 +1064,7 @@ namespace com.renvonix.app{
 	   public virtual Object execute(Object @object) {
 	      
 	      // As with SEND_EMAIL, this literal repeats the map key and must change together with it.
-	      Object command = CommandCenterCommandFactory.newUserCommand((CommandCenter)@object, "PUBLISH_REPOSITORY");
-	      return command;
+	      return CommandCenterCommandFactory.newUserCommand((CommandCenter)@object, "PUBLISH_REPOSITORY");
 	   }
 	   
 	   public PublishRepositoryFunction(CommandCenterCommandMap this_inner):base() {
@@ -1158,16 +1082,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -1182,8 +1104,7 @@ namespace com.renvonix.app{
 	      
 	      // Back, forward and home each use their own factory method on
 	      // CommandCenterCommandFactory and take no extra arguments.
-	      Object command = CommandCenterCommandFactory.newCommunityBack((CommandCenter)@object);
-	      return command;
+	      return CommandCenterCommandFactory.newCommunityBack((CommandCenter)@object);
 	   }
 	   
 	   public CommunityBackFunction(CommandCenterCommandMap this_inner):base() {
@@ -1201,16 +1122,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -1224,8 +1143,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = CommandCenterCommandFactory.newCommunityForward((CommandCenter)@object);
-	      return command;
+	      return CommandCenterCommandFactory.newCommunityForward((CommandCenter)@object);
 	   }
 	   
 	   public CommunityForwardFunction(CommandCenterCommandMap this_inner):base() {
@@ -1243,16 +1161,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -1265,8 +1181,7 @@ namespace com.renvonix.app{
 	   
 	   public virtual Object execute(Object @object) {
 	      
-	      Object command = CommandCenterCommandFactory.newCommunityHome((CommandCenter)@object);
-	      return command;
+	      return CommandCenterCommandFactory.newCommunityHome((CommandCenter)@object);
 	   }
 	   
 	   public CommunityHomeFunction(CommandCenterCommandMap this_inner):base() {
@@ -1284,16 +1199,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 
@@ -1308,8 +1221,7 @@ namespace com.renvonix.app{
 	      
 	      // The factory method is named as an action but is used here like the other command
 	      // builders, and whatever it returns is passed straight back as the command.
-	      Object command = CommandCenterCommandFactory.showFileConstituents((CommandCenter)@object);
-	      return command;
+	      return CommandCenterCommandFactory.showFileConstituents((CommandCenter)@object);
 	   }
 	   
 	   public ShowConstituentsFunction(CommandCenterCommandMap this_inner):base() {
@@ -1327,16 +1239,14 @@ namespace com.renvonix.app{
 	   public virtual Object MemberwiseClone() {
 	      
 	      ObjectImpl.clone((Object)this);
-	      Object o = base.MemberwiseClone();
-	      return o;
+	      return base.MemberwiseClone();
 	   }
 	   
 	   
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      String string_1 = ObjectImpl.jloToString((Object)this);
-	      return string_1;
+	      return ObjectImpl.jloToString((Object)this);
 	   }
 	}
 

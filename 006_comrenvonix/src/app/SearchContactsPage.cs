@@ -508,8 +508,7 @@ namespace com.renvonix.app
 			public virtual Object execute(Object resultsObject, Object exceptionObject)
 			{
 				this.page.onSearchComplete((Sequence)resultsObject, (Throwable)exceptionObject);
-				Object nullObj = null;
-				return nullObj;
+				return null;
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -530,15 +529,13 @@ namespace com.renvonix.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object returnType = base.MemberwiseClone();
-				return returnType;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String returnType = ObjectImpl.jloToString(this);
-				return returnType;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -550,8 +547,7 @@ namespace com.renvonix.app
 			public virtual Object execute(Object dummy1, Object dummy2)
 			{
 				activeDialog.close();
-				Object nullObj = null;
-				return nullObj;
+				return null;
 			}
 			
 			[JavaFlags(32770)]
@@ -572,15 +568,13 @@ namespace com.renvonix.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object returnType = base.MemberwiseClone();
-				return returnType;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String returnType = ObjectImpl.jloToString(this);
-				return returnType;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -607,8 +601,7 @@ namespace com.renvonix.app
 				bool ascending = (StringImpl.compareTo(leftValue, rightValue) < 0) ? true : false;
 				// With sortDescending false the ascending result is returned unchanged; with it
 				// true the result is negated.
-				bool result = !this.page.sortDescending ? ascending ? true : false : ascending ^ true ? true : false;
-				return result;
+				return !this.page.sortDescending ? ascending ? true : false : ascending ^ true ? true : false;
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -629,15 +622,13 @@ namespace com.renvonix.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object returnType = base.MemberwiseClone();
-				return returnType;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String returnType = ObjectImpl.jloToString(this);
-				return returnType;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		

@@ -103,14 +103,12 @@ namespace com.renvonix.app
             public override bool Equals(System.Object that)
             {
                 SendFilePage.FileItem fileItem = (SendFilePage.FileItem)that;
-                bool samePath = StringImpl.equalsIgnoreCase(file.getAbsolutePath(), fileItem.file.getAbsolutePath());
-                return samePath;
+                return StringImpl.equalsIgnoreCase(file.getAbsolutePath(), fileItem.file.getAbsolutePath());
             }
 
             public override String ToString()
             {
-                String result = file.getName();
-                return result;
+                return file.getName();
             }
 
 		}
@@ -206,8 +204,7 @@ namespace com.renvonix.app
             {
                 num = 1;
             }
-            bool result = num != 0;
-            return result;
+            return num != 0;
         }
 
 		/// <summary>
@@ -362,8 +359,7 @@ namespace com.renvonix.app
                 }
                 stringBuffer.append(StringImpl.charAt(digits, i));
             }
-            String result = stringBuffer.ToString();
-            return result;
+            return stringBuffer.ToString();
         }
 
 		private void  initForm() {
@@ -665,8 +661,7 @@ namespace com.renvonix.app
             public virtual object execute(object dummy1,object dummy2)
             {                
                 page.updateControls(null, null);
-                object result = null;
-                return result;
+                return null;
             }
 
             public UpdateControlsFunction(SendFilePage b)

@@ -89,15 +89,13 @@ namespace com.renvonix.app
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-			return text;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 		}
 	}
 }
