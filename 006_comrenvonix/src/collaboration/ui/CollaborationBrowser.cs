@@ -142,44 +142,37 @@ namespace com.renvonix.collaboration.ui
         /// </summary>
         public static int getColorIndexForParticipantID(int participantID)
         {
-            int colorIndex = (participantID % CollaborationBrowser.userPalette.Length);
-            return colorIndex;
+            return (participantID % CollaborationBrowser.userPalette.Length);
         }
         
         public static Color getColorForParticipantID(int participantID)
         {
-            Color color = CollaborationBrowser.userPalette[CollaborationBrowser.getColorIndexForParticipantID(participantID)];
-            return color;
+            return CollaborationBrowser.userPalette[CollaborationBrowser.getColorIndexForParticipantID(participantID)];
         }
         
         public virtual com.renvonix.utils.Alerter getCollaborationAlerter()
         {
-            com.renvonix.utils.Alerter alerter = this.collaborationAlerter;
-            return alerter;
+            return this.collaborationAlerter;
         }
 
         public virtual com.renvonix.net.collaboration.CollaborationChannel getCollaborationChannel()
         {
-            com.renvonix.net.collaboration.CollaborationChannel channel = this.collaborationContextHolder.getCollaborationChannel();
-            return channel;
+            return this.collaborationContextHolder.getCollaborationChannel();
         }
 
         public virtual com.renvonix.net.collaboration.CollaborationContext getCollaborationContext()
         {
-            com.renvonix.net.collaboration.CollaborationContext context = this.collaborationContext;
-            return context;
+            return this.collaborationContext;
         }
 
         public virtual com.renvonix.net.collaboration.CollaborationContextHolder getCollaborationContextHolder()
         {
-            com.renvonix.net.collaboration.CollaborationContextHolder holder = this.collaborationContextHolder;
-            return holder;
+            return this.collaborationContextHolder;
         }
         
         public virtual com.renvonix.net.collaboration.ICollaborationContextHost getCollaborationContextHost()
         {
-            com.renvonix.net.collaboration.ICollaborationContextHost host = this.collaborationContextHost;
-            return host;
+            return this.collaborationContextHost;
         }
         
         public abstract com.renvonix.net.collaboration.IReplicatingSession getCollaborationTarget();
@@ -199,8 +192,7 @@ namespace com.renvonix.collaboration.ui
         
         public virtual string getTitleString()
         {
-            string title = com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_RENVONIX");
-            return title;
+            return com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_RENVONIX");
         }
         
         /// <summary>
@@ -230,14 +222,12 @@ namespace com.renvonix.collaboration.ui
         
         public virtual bool isChatControlVisible()
         {
-            bool visible = false;
-            return visible;
+            return false;
         }
         
         public virtual bool isChatSession()
         {
-            bool chatSession = false;
-            return chatSession;
+            return false;
         }
 
         public abstract com.renvonix.ui.StandardBrowser getStandardBrowser();
@@ -330,8 +320,7 @@ namespace com.renvonix.collaboration.ui
         
         public virtual bool wantUpdate(com.renvonix.utils.ExtendedObservable sender, object argument)
         {
-            bool want = true;
-            return want;
+            return true;
         }
         
         public virtual int assignSnapshotIndex()
@@ -491,8 +480,7 @@ namespace com.renvonix.collaboration.ui
         [JavaThrownExceptions("1;java/lang/Exception;")]
         public virtual ChannelOrientation getOrientation()
         {
-            ChannelOrientation orientation = null;
-            return orientation;
+            return null;
         }
         
         [JavaFlags(4)]
@@ -721,8 +709,7 @@ namespace com.renvonix.collaboration.ui
         private string getChannelPropertyName(string name)
         {
             int index = name.IndexOf("|", StringComparison.Ordinal);
-            string propertyName = name.Substring(0, index);
-            return propertyName;
+            return name.Substring(0, index);
         }
         
         private com.renvonix.net.collaboration.CollaborationParticipant getCurrentlyFollowingParticipant()
@@ -1066,15 +1053,13 @@ namespace com.renvonix.collaboration.ui
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -1130,15 +1115,13 @@ namespace com.renvonix.collaboration.ui
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -1175,15 +1158,13 @@ namespace com.renvonix.collaboration.ui
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -1218,15 +1199,13 @@ namespace com.renvonix.collaboration.ui
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -1254,8 +1233,7 @@ namespace com.renvonix.collaboration.ui
                 {
                     com.ms.win32.User32.PostMessage(hWindow, 16, 0, 0);
                 }
-                bool cont = true;
-                return cont;
+                return true;
             }
 
             public ScreenSaverWindowCloser(CollaborationBrowser b)
@@ -1272,15 +1250,13 @@ namespace com.renvonix.collaboration.ui
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1306,23 +1282,20 @@ namespace com.renvonix.collaboration.ui
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             
             public virtual object execute(object first, object second)
             {
                 SessionPlaybackDialog dialog = new SessionPlaybackDialog(this.browser, this.player);
                 dialog.show();
-                object result = null;
-                return result;
+                return null;
             }
             
             public PlaybackDialogLauncher(CollaborationBrowser b, com.renvonix.net.collaboration.EventPlayer c)

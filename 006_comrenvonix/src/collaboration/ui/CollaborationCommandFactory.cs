@@ -48,8 +48,7 @@ public partial class CollaborationCommandFactory
 		}
 		public override bool isAvailable()
 {
-			bool _boolean = true;
-			return _boolean;
+			return true;
 		}
 		public EmailSnapshotCommand(ICollaborationBrowser dummy0) : base(dummy0)
 {

@@ -108,8 +108,7 @@ public class ContactConfirmationPage : StandardPage {
     public static int showPageDialog(com.ms.wfc.ui.Form parent, com.renvonix.admin.BoundUser user, String fullName, bool[] blockContactOut, bool[] addToContactsOut) {
         ContactConfirmationPage page = new ContactConfirmationPage(user, fullName, blockContactOut, addToContactsOut);
         StandardDialog dialog = new StandardDialog(parent, page, 67);
-        int result = dialog.showDialog();
-        return result;
+        return dialog.showDialog();
     }
 }
 }

@@ -380,8 +380,7 @@ namespace com.renvonix.collaboration.ui
         Point textSize = graphics.getTextSize(this.message, itemWidth - updateIndexWidth, 16);
         // Rounds up to whole scroll units. For example, text 30 pixels high with 13-pixel units
         // needs 3.
-        int scrollUnits = (textSize.y + verticalScrollUnitHeight - 1) / verticalScrollUnitHeight;
-        return scrollUnits;
+        return (textSize.y + verticalScrollUnitHeight - 1) / verticalScrollUnitHeight;
       }
 
       public override void printItem(PrintWriter printer)
@@ -393,8 +392,7 @@ namespace com.renvonix.collaboration.ui
       {
         if (this.dialog.updateIndexWidth == 0)
           this.dialog.updateIndexWidth = graphics.getTextSize("Event 8888:").x;
-        int updateIndexWidth = this.dialog.updateIndexWidth;
-        return updateIndexWidth;
+        return this.dialog.updateIndexWidth;
       }
     }
   }

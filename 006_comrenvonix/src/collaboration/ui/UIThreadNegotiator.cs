@@ -239,8 +239,7 @@ namespace com.renvonix.collaboration.ui
         // A weak reference, so this map does not keep discarded negotiators alive. A dead entry
         // just drops its tip-off.
         this.negotiatorMap.put((object) new Integer(threadNegotiator.identifier), (object) new com.ms.vm.WeakReference((object) threadNegotiator));
-        IThreadNegotiator result = (IThreadNegotiator) threadNegotiator;
-        return result;
+        return (IThreadNegotiator) threadNegotiator;
       }
 
       public virtual void execute(int customMessageID, int wparam, int lparam)
@@ -296,8 +295,7 @@ namespace com.renvonix.collaboration.ui
 
       public override string ToString()
       {
-        string str = new StringBuffer().append("argument=").append(this.argument).append(",observable=").append((object) this.observable).append(",observer=").append((object) this.observer).ToString();
-        return str;
+        return new StringBuffer().append("argument=").append(this.argument).append(",observable=").append((object) this.observable).append(",observer=").append((object) this.observer).ToString();
       }
 
       public virtual void update()
