@@ -49,13 +49,11 @@ namespace com
 
 						public override bool isActive()
 						{
-							bool b = ViewCommandFactory.getViewer(editor).getCurrentListener() is com.renvonix.design.app.AutoAssemblyListener;
-							return b;
+							return ViewCommandFactory.getViewer(editor).getCurrentListener() is com.renvonix.design.app.AutoAssemblyListener;
 						}
 						public override bool isAvailable()
 						{
-							bool b = editor.getCurrentDesign().isAssembly();
-							return b;
+							return editor.getCurrentDesign().isAssembly();
 						}
 						public AutoAssemblyCommand(IDesignSceneOwner owner, DesignEditor editor):base (owner)
 						{
@@ -90,13 +88,11 @@ namespace com
 
 						public override bool isActive()
 						{
-							bool b = ViewCommandFactory.getViewer(editor).getCurrentListener() is com.renvonix.design.app.QuickConstraintsListener;
-							return b;
+							return ViewCommandFactory.getViewer(editor).getCurrentListener() is com.renvonix.design.app.QuickConstraintsListener;
 						}
 						public override bool isAvailable()
 						{
-							bool b = editor.getCurrentDesign().isAssembly();
-							return b;
+							return editor.getCurrentDesign().isAssembly();
 						}
 						public QuickConstraintsCommand(IDesignSceneOwner owner, DesignEditor editor):base (owner)
 						{
@@ -171,8 +167,7 @@ namespace com
 						public override bool isActive()
 						{
 							DesignExplorer feature = editor.getFeatureViewer();
-							bool b = editor.isLeftDockedControlVisible(feature.getTree());
-							return b;
+							return editor.isLeftDockedControlVisible(feature.getTree());
 						}
 						public FeatureTreeCommand(IDesignSceneOwner owner, DesignEditor editor):base (owner)
 						{
@@ -201,8 +196,7 @@ namespace com
 						}
 						public override bool isActive()
 						{
-							bool b = ViewCommandFactory.getViewer(editor).getCurrentListener() is com.renvonix.design.app.DesignPanListener;
-							return b;
+							return ViewCommandFactory.getViewer(editor).getCurrentListener() is com.renvonix.design.app.DesignPanListener;
 						}
 						public PanCommand(IDesignSceneOwner owner, DesignEditor editor):base (owner)
 						{
@@ -231,8 +225,7 @@ namespace com
 						}
 						public override bool isActive()
 						{
-							bool b = ViewCommandFactory.getViewer(editor).getCurrentListener() is RotateDesignListener;
-							return b;
+							return ViewCommandFactory.getViewer(editor).getCurrentListener() is RotateDesignListener;
 						}
 						public RotateCommand(IDesignSceneOwner owner, DesignEditor editor):base (owner)
 						{
@@ -292,16 +285,14 @@ namespace com
 						/// </summary>
 						public override bool inSet()
 						{
-							bool b = true;
-							return b;
+							return true;
 						}
 						public override bool isActive()
 						{
 							bool b = true;
 							// Orthographic is active exactly when perspective is not, so one of
 							// the two commands is always reported as selected.
-							bool x = (ViewCommandFactory.getViewer(editor2).isUsingPerspective() ^ b);
-							return x;
+							return (ViewCommandFactory.getViewer(editor2).isUsingPerspective() ^ b);
 						}
 						public OrthographicCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -320,13 +311,11 @@ namespace com
 						}
 						public override bool inSet()
 						{
-							bool b = true;
-							return b;
+							return true;
 						}
 						public override bool isActive()
 						{
-							bool b = ViewCommandFactory.getViewer(editor2).isUsingPerspective();
-							return b;
+							return ViewCommandFactory.getViewer(editor2).isUsingPerspective();
 						}
 						public PerspectiveCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -384,8 +373,7 @@ namespace com
 							// must have run since the last change for execute to invert the
 							// current state rather than an older one.
 							isPropertyShown = allShown != 0;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowReferenceGeometryCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -416,8 +404,7 @@ namespace com
 							// the state read by the most recent isActive.
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show Planes");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowPlanesCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -443,8 +430,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show Surfaces");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowSurfacesCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -470,8 +456,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show Axes");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowAxesCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -497,8 +482,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show Points");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowPointsCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -524,8 +508,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show All Matings");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowAllMatingsCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -551,8 +534,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show Matings By Constituent");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowMatingsByConstituentCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -578,8 +560,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show suppressed assm constraints");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowSuppressedConstraintsCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -605,8 +586,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show suppressed assm components");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowSuppressedComponentsCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -632,8 +612,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show suppressed features");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowSuppressedFeaturesCommand(IDesignSceneOwner owner, IDesignSceneOwner editor2):base (owner)
 						{
@@ -653,8 +632,7 @@ namespace com
 						}
 						public override bool inSet()
 						{
-							bool b = true;
-							return b;
+							return true;
 						}
 						public override bool isActive()
 						{
@@ -665,8 +643,7 @@ namespace com
 								sameMode = 1;
 							else
 								sameMode = 0;
-							bool b = (sameMode != 0);
-							return b;
+							return (sameMode != 0);
 						}
 						/// <summary>
 						/// One instance exists per mode value; the value is passed to the viewer
@@ -691,8 +668,7 @@ namespace com
 						}
 						public override bool inSet()
 						{
-							bool b = true;
-							return b;
+							return true;
 						}
 						public override bool isActive()
 						{
@@ -703,8 +679,7 @@ namespace com
 								sameMode = 1;
 							else
 								sameMode = 0;
-							bool b = (sameMode != 0);
-							return b;
+							return (sameMode != 0);
 						}
 						public override bool isAvailable()
 						{
@@ -720,8 +695,7 @@ namespace com
 						}
 						public override bool isRequired()
 						{
-							bool b = true;
-							return b;
+							return true;
 						}
 						public SelectedPartsViewModeCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3, System.Int32 mode):base (owner)
 						{
@@ -745,8 +719,7 @@ namespace com
 						}
 						public override bool inSet()
 						{
-							bool b = true;
-							return b;
+							return true;
 						}
 						public override bool isActive()
 						{
@@ -758,8 +731,7 @@ namespace com
 								flatShown = 0;
 							else
 								flatShown = 1;
-							bool b = flatShown != 0;
-							return b;
+							return flatShown != 0;
 						}
 						public FlatShadingCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -788,8 +760,7 @@ namespace com
 						}
 						public override bool isActive()
 						{
-							bool b = generalOptionsMediator.getShowSilhouetteEdges();
-							return b;
+							return generalOptionsMediator.getShowSilhouetteEdges();
 						}
 						public SilhouetteEdgesCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -814,8 +785,7 @@ namespace com
 						}
 						public override bool inSet()
 						{
-							bool b = true;
-							return b;
+							return true;
 						}
 						public override bool isActive()
 						{
@@ -827,8 +797,7 @@ namespace com
 								gouraudShown = 0;
 							else
 								gouraudShown = 1;
-							bool b = gouraudShown != 0;
-							return b;
+							return gouraudShown != 0;
 						}
 						public GouraudShadingCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -854,8 +823,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show 3D Annotations");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public Show3DAnnotationsCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -894,8 +862,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor.getContext()).getShowStatus("Show Constraints");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowConstraintsCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -921,8 +888,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show Coordinate system");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowCoordinateSystemCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -948,8 +914,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show Markups");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowMarkupsCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -975,8 +940,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show Orientation Glyph");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowOrientationGlyphCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -1002,8 +966,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show Sketches");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowSketchesCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -1029,8 +992,7 @@ namespace com
 							bool y;
 							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show Annotations");
 							b = y;
-							bool x = b;
-							return x;
+							return b;
 						}
 						public ShowAnnotationsCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -1062,13 +1024,11 @@ namespace com
 						}
 						public override bool isActive()
 						{
-							bool b = true;
-							return b;
+							return true;
 						}
 						public override bool inSet()
 						{
-							bool b = true;
-							return b;
+							return true;
 						}
 						public ToggleWireframeCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -1097,8 +1057,7 @@ namespace com
 						}
 						public override bool isActive()
 						{
-							bool b = ViewCommandFactory.getViewer(editor3).getCurrentListener() is com.renvonix.design.app.DesignZoomListener;
-							return b;
+							return ViewCommandFactory.getViewer(editor3).getCurrentListener() is com.renvonix.design.app.DesignZoomListener;
 						}
 						public ZoomCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -1127,8 +1086,7 @@ namespace com
 						}
 						public override bool isActive()
 						{
-							bool b = ViewCommandFactory.getViewer(editor3).getCurrentListener() is com.renvonix.design.app.DesignZoomRectangleListener;
-							return b;
+							return ViewCommandFactory.getViewer(editor3).getCurrentListener() is com.renvonix.design.app.DesignZoomRectangleListener;
 						}
 						public ZoomRectangleCommand(IDesignSceneOwner owner, IDesignSceneOwner editor3):base (owner)
 						{
@@ -1159,13 +1117,11 @@ namespace com
 						}
 						public override bool isActive()
 						{
-							bool b = ViewCommandFactory.getViewer(editor).getCurrentListener() is com.renvonix.design.app.PartInstanceRotationListener;
-							return b;
+							return ViewCommandFactory.getViewer(editor).getCurrentListener() is com.renvonix.design.app.PartInstanceRotationListener;
 						}
 						public override bool isAvailable()
 						{
-							bool b = editor.getCurrentDesign().isAssembly();
-							return b;
+							return editor.getCurrentDesign().isAssembly();
 						}
 						public PartInstanceRotationCommand(IDesignSceneOwner owner, DesignEditor editor):base (owner)
 						{
@@ -1195,8 +1151,7 @@ namespace com
 						}
 						public override bool isActive()
 						{
-							bool b = ViewCommandFactory.getViewer(editor2).getCurrentListener() is com.renvonix.design.app.MeasurementListener;
-							return b;
+							return ViewCommandFactory.getViewer(editor2).getCurrentListener() is com.renvonix.design.app.MeasurementListener;
 						}
 						public MeasurementCommand(IDesignSceneOwner owner, DesignEditor editor2):base (owner)
 						{
