@@ -38,8 +38,7 @@ namespace com.renvonix.design.app
 
             public virtual ErrorState[] getErrors()
             {
-                ErrorState[] result = null;
-                return result;
+                return null;
             }
 
             public virtual string[] getProperties()
@@ -59,14 +58,12 @@ namespace com.renvonix.design.app
 
             public virtual object getSource()
             {
-                object result = null;
-                return result;
+                return null;
             }
 
             public virtual string getText()
             {
-                string result = titleString;
-                return result;
+                return titleString;
             }
         }
         private DesignEditor owner;
@@ -438,8 +435,7 @@ namespace com.renvonix.design.app
 			public override bool processOk(StandardDialog dialog)
 			{
 				// OK succeeds only when apply returns true; false keeps the dialog open.
-				bool result = page.apply();
-				return result;
+				return page.apply();
 			}
 
 			public override void processCancel(StandardDialog dialog)

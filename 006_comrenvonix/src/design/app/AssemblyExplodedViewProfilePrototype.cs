@@ -38,8 +38,7 @@ namespace com.renvonix.design.app
 		
 		public static AssemblyExplodedViewProfilePrototype getSingleton()
 		{
-			AssemblyExplodedViewProfilePrototype result = singleton;
-			return result;
+			return singleton;
 		}
 		
 		/// <summary>

@@ -11,20 +11,17 @@ namespace com.renvonix.design.app
             // The prototype must be in the profile before the plugin is built, because the plugin
             // constructor reads its menu and shortcut values from it.
             addProfilePrototype(userProfile);
-            com.renvonix.engineering.ui.EditorPlugin editorPlugin = new AssemblyPlugin(userProfile);
-            return editorPlugin;
+            return new AssemblyPlugin(userProfile);
         }
 
         public virtual com.renvonix.ui.MenuCommandAdapter getFileNewMenuAdapter()
         {
-            com.renvonix.ui.MenuCommandAdapter result = null;
-            return result;
+            return null;
         }
 
         public virtual com.renvonix.ui.ToolbarCommandAdapter getNewToolbarAdapter()
         {
-            com.renvonix.ui.ToolbarCommandAdapter result = null;
-            return result;
+            return null;
         }
 
         public virtual void addProfilePrototype(com.renvonix.utils.Profile userProfile)
@@ -39,8 +36,7 @@ namespace com.renvonix.design.app
 
         public virtual int getOrdinal()
         {
-            int result = 2;
-            return result;
+            return 2;
         }
     }
 }

@@ -65,8 +65,7 @@ namespace com.renvonix.design.app
 
     public static AssemblyProfilePrototype getSingleton() 
     {
-        AssemblyProfilePrototype me = AssemblyProfilePrototype.singleton;
-        return me;
+        return AssemblyProfilePrototype.singleton;
     }
 
     /// <summary>
@@ -298,8 +297,7 @@ namespace com.renvonix.design.app
         {
             arFrom[ j + assemblyMenu.Length ] = baseMenus[ j ];
         }
-        System.Object[] result = arFrom;
-        return result;
+        return arFrom;
     }
 
     /// <summary>
@@ -452,8 +450,7 @@ namespace com.renvonix.design.app
         {
             arFrom[ j + assemblyPopups.Length ] = basePopups[ j ];
         }
-        NameValuePair[] result = arFrom;
-        return result;
+        return arFrom;
     }
 
     /// <summary>

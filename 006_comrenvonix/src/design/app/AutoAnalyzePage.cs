@@ -202,8 +202,7 @@ namespace com.renvonix.design.app
 			private AutoAnalyzePage page;
 			public virtual System.Boolean canEnableOk(com.renvonix.ui.StandardDialog dialog)
 			{
-				bool b = true;
-				return b;
+				return true;
 			}
 
 			public virtual System.Boolean processOk(com.renvonix.ui.StandardDialog dialog)
@@ -234,8 +233,7 @@ namespace com.renvonix.design.app
 				itsContext.clearSelection();
 				command.execute();
 				itsContext.select(page.sketch);
-				System.Boolean retV = true;
-				return retV;
+				return true;
 			}
 
 			public virtual void processCancel(com.renvonix.ui.StandardDialog dialog)
@@ -245,14 +243,12 @@ namespace com.renvonix.design.app
 
 			public virtual System.Boolean canEnableApply(com.renvonix.ui.StandardDialog dialog)
 			{
-				bool b = true;
-				return b;
+				return true;
 			}
 
 			public virtual System.Boolean processApply(com.renvonix.ui.StandardDialog dialog)
 			{
-				bool b = true;
-				return b;
+				return true;
 			}
 
 			public AutoAnalyzeDialogObserver(AutoAnalyzePage b)

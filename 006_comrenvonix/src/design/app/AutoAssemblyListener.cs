@@ -35,8 +35,7 @@ namespace com.renvonix.design.app
 
 		public override System.Boolean isPartDragging()
 		{
-			bool partDragging = isControlling();
-			return partDragging;
+			return isControlling();
 		}
 
 		public override void onActivate()
@@ -86,8 +85,7 @@ namespace com.renvonix.design.app
 
 		private System.String getName()
 		{
-			string string_ = name;
-			return string_;
+			return name;
 		}
 
 		private IMateOperation getNewOperation(int type)
@@ -154,8 +152,7 @@ namespace com.renvonix.design.app
 
 		private int getType()
 		{
-			int i = type;
-			return i;
+			return type;
 		}
 
 		private com.fenvovio.jgl.Sequence getValidSelections(com.fenvovio.jgl.Sequence selectedItems)
@@ -172,8 +169,7 @@ namespace com.renvonix.design.app
 					second = (MatingInstance)selectedItems.back();
 					if (first.getOwner() != second.getOwner())
 					{
-						com.fenvovio.jgl.Sequence seq = selectedItems;
-						return seq;
+						return selectedItems;
 					}
 				}
 			}
@@ -265,8 +261,7 @@ namespace com.renvonix.design.app
 
 		private System.Boolean useIntrinsicAxis()
 		{
-			bool intrinsicAxis = memberVisitor.useIntrinsicAxis();
-			return intrinsicAxis;
+			return memberVisitor.useIntrinsicAxis();
 		}
 
 		public class AutoAssemblySelectionObserver : com.renvonix.utils.SelectionObserver

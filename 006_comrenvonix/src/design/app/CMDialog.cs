@@ -47,8 +47,7 @@ public class CMDialog : com.renvonix.ui.StandardPage
 
         public virtual Object getClientData()
         {
-            Object return_value = clientData;
-            return return_value;
+            return clientData;
         }
     } // end class ProductTreeNode
 

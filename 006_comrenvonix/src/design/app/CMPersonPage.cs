@@ -159,8 +159,7 @@ namespace com.renvonix.design.app {
                 buff.append(part);
                 buff.append(" ");
             }
-            String joined = buff.ToString();
-            return joined;
+            return buff.ToString();
         }
 
         /// <summary>

@@ -63,20 +63,17 @@ namespace com.renvonix.design.app
         {
             // Parses the raw text, so text that is not a number raises here rather than returning
             // a default.
-            AngleUV angle = AngleUV.fromRadians(java.lang.Double.valueOf(angleEdit.getText()).doubleValue());
-            return angle;
+            return AngleUV.fromRadians(java.lang.Double.valueOf(angleEdit.getText()).doubleValue());
         }
 
         public virtual double getDistance()
         {
-            double distance = java.lang.Double.valueOf(distanceEdit.getText()).doubleValue();
-            return distance;
+            return java.lang.Double.valueOf(distanceEdit.getText()).doubleValue();
         }
 
         public virtual bool getFlip()
         {
-            bool flip = flipCheck.getChecked();
-            return flip;
+            return flipCheck.getChecked();
         }
 
         private void initMediator(ChamferADMediator mediator)

@@ -86,8 +86,7 @@ namespace com.renvonix.design.app
 		/// </summary>
 		public virtual float getDistance()
 		{
-			float distance = java.lang.Float.valueOf(distance1Edit.getText()).floatValue();
-			return distance;
+			return java.lang.Float.valueOf(distance1Edit.getText()).floatValue();
 		}
 
 
@@ -420,8 +419,7 @@ namespace com.renvonix.design.app
 
 			public override IParameter getParameter()
 			{
-				IParameter parameter = page.mediator.getDistance1();
-				return parameter;
+				return page.mediator.getDistance1();
 			}
 
 			public override void setParameterValue(object value)
@@ -441,8 +439,7 @@ namespace com.renvonix.design.app
 
 			public override IParameter getParameter()
 			{
-				IParameter parameter = page.mediator.getDistance2();
-				return parameter;
+				return page.mediator.getDistance2();
 			}
 
 			public override void setParameterValue(object value)
@@ -462,8 +459,7 @@ namespace com.renvonix.design.app
 
 			public override IParameter getParameter()
 			{
-				IParameter parameter = page.mediator.getDistance3();
-				return parameter;
+				return page.mediator.getDistance3();
 			}
 
 			public override void setParameterValue(object value)

@@ -298,8 +298,7 @@ namespace com.renvonix.design.app
 
             public override com.renvonix.parametrics.IParameter getParameter()
             {
-                IParameter param = outer.mediator.getCircularCount();
-                return param;
+                return outer.mediator.getCircularCount();
             }
 
             public override void setParameterValue(object value)

@@ -242,8 +242,7 @@ this.page.checkButtons();
         }
         
         public override Point getMinTrackSize() {
-Point retVal = this.minTrackSize;
-return retVal;
+return this.minTrackSize;
         }
         
         [JavaFlags(4)]
@@ -313,8 +312,7 @@ return retVal;
                         = this.viewsList.getItem(i).ToString().Equals(candidate) , i++) {
                 ;
             }
-bool retVal = inUse;
-return retVal;
+return inUse;
         }
         
         /// <summary>
@@ -584,13 +582,11 @@ return retVal;
             /// OK is always allowed and always accepted; this helper does no validation of its own.
             /// </summary>
             public override bool canEnableOk(StandardDialog dialog) {
-bool retVal = true;
-return retVal;
+return true;
             }
             
             public override bool processOk(StandardDialog dialog) {
-bool retVal = true;
-return retVal;
+return true;
             }
             
             /// <summary>

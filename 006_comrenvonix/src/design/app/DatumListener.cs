@@ -305,22 +305,19 @@ namespace com.renvonix.design.app
 			
 			public  override Annotation  getAnnotation()
 			{
-				Annotation result = (Annotation) ((Annotation) (this.getSource()));
-				return result;
+				return (Annotation) ((Annotation) (this.getSource()));
 			}
 			
 			public  override System.Double  getLeaderScaleFactor()
 			{
-				System.Double result = this.outer.getSceneBuilderForCanvas(this.outer.getActiveCanvas()).getDimensionArrowScale();
-				return result;
+				return this.outer.getSceneBuilderForCanvas(this.outer.getActiveCanvas()).getDimensionArrowScale();
 			}
 			
 			public  override System.Int32  getAnnotationColor()
 			{
 				// -1 is returned for every preview annotation, so none of them takes a
 				// per-annotation color from this adapter.
-				System.Int32 result = -1;
-				return result;
+				return -1;
 			}
 			
 			
@@ -370,15 +367,13 @@ namespace com.renvonix.design.app
 			public  new   object  MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object result = (System.Object) base.MemberwiseClone();
-				return result;
+				return (System.Object) base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public  override System.String  ToString()
 			{
-				System.String result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion

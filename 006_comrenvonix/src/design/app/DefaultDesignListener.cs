@@ -31,8 +31,7 @@ namespace com.renvonix.design.app
 		{
 			// True only when no exploded view session is open, since dragging would conflict with
 			// exploded positions.
-			System.Boolean result = !(getContext().getAssemblyExplodedViewSession() != null) ? true : false;
-			return result;
+			return !(getContext().getAssemblyExplodedViewSession() != null) ? true : false;
 		}
 	}
 }

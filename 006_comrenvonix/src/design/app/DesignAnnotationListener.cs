@@ -233,20 +233,17 @@ namespace com.renvonix.design.app
 			
 			public  override Annotation  getAnnotation()
 			{
-				Annotation result = (Annotation) ((Annotation) (this.getSource()));
-				return result;
+				return (Annotation) ((Annotation) (this.getSource()));
 			}
 			
 			public  override System.Int32  getAnnotationColor()
 			{
-				System.Int32 result = -1;
-				return result;
+				return -1;
 			}
 			
 			public  override System.Double  getLeaderScaleFactor()
 			{
-				System.Double result = this.outer.getSceneBuilderForCanvas(this.outer.getActiveCanvas()).getDimensionArrowScale();
-				return result;
+				return this.outer.getSceneBuilderForCanvas(this.outer.getActiveCanvas()).getDimensionArrowScale();
 			}
 			
 			

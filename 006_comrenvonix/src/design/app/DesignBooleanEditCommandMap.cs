@@ -33,8 +33,7 @@ public class DesignBooleanEditCommandMap : EditCommandMap
 
         public virtual Object execute(Object @object)
         {
-            Object command = DesignCommandFactory.newCommitDesignBooleanOperationCommand((DesignEditor)@object);
-            return command;
+            return DesignCommandFactory.newCommitDesignBooleanOperationCommand((DesignEditor)@object);
         }
 
 
@@ -61,15 +60,13 @@ public class DesignBooleanEditCommandMap : EditCommandMap
             // This call runs before the base copy, so a CloneNotSupportedException from it stops
             // the copy from being made.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object thisObject = base.MemberwiseClone();
-            return thisObject;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return text;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     } // End of Class DesignBooleanEditCommandMap.CommitCommandFunction
 
@@ -81,8 +78,7 @@ public class DesignBooleanEditCommandMap : EditCommandMap
 
         public virtual Object execute(Object @object)
         {
-            Object command = DesignCommandFactory.newCommitDesignBooleanOperationCommand2((DesignEditor)@object);
-            return command;
+            return DesignCommandFactory.newCommitDesignBooleanOperationCommand2((DesignEditor)@object);
         }
 
 
@@ -103,15 +99,13 @@ public class DesignBooleanEditCommandMap : EditCommandMap
         public virtual Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object thisObject = base.MemberwiseClone();
-            return thisObject;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return text;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     } // End of Class DesignBooleanEditCommandMap.Commit2CommandFunction
 
@@ -124,8 +118,7 @@ public class DesignBooleanEditCommandMap : EditCommandMap
 
         public virtual Object execute(Object @object)
         {
-            Object command = DesignCommandFactory.newDiscardDesignBooleanOperationCommand((DesignEditor)@object);
-            return command;
+            return DesignCommandFactory.newDiscardDesignBooleanOperationCommand((DesignEditor)@object);
         }
 
 
@@ -146,15 +139,13 @@ public class DesignBooleanEditCommandMap : EditCommandMap
         public virtual Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object thisObject = base.MemberwiseClone();
-            return thisObject;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return text;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     } // End of Class DesignBooleanEditCommandMap.DiscardCommandFunction
 
@@ -166,8 +157,7 @@ public class DesignBooleanEditCommandMap : EditCommandMap
 
         public virtual Object execute(Object @object)
         {
-            Object command = DesignCommandFactory.newDiscardDesignBooleanOperationCommand2((DesignEditor)@object);
-            return command;
+            return DesignCommandFactory.newDiscardDesignBooleanOperationCommand2((DesignEditor)@object);
         }
 
 
@@ -188,15 +178,13 @@ public class DesignBooleanEditCommandMap : EditCommandMap
         public virtual Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object thisObject = base.MemberwiseClone();
-            return thisObject;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return text;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     } // End of Class DesignBooleanEditCommandMap.Discard2CommandFunction
 

@@ -18,21 +18,18 @@ public class DesignBooleanModule : com.renvonix.engineering.ui.IApplicationModul
         // The prototype is registered before the plugin is built, because the plugin constructor
         // reads its menu and shortcut keys from this profile.
         addProfilePrototype(userProfile);
-        com.renvonix.engineering.ui.EditorPlugin editorPlugin = new DesignBooleanPlugin(userProfile);
-        return editorPlugin;
+        return new DesignBooleanPlugin(userProfile);
     }
 
     public virtual com.renvonix.ui.MenuCommandAdapter getFileNewMenuAdapter()
     {
         // Null means this module adds nothing to the File > New menu.
-        com.renvonix.ui.MenuCommandAdapter menuCommandAdapter = null;
-        return menuCommandAdapter;
+        return null;
     }
 
     public virtual com.renvonix.ui.ToolbarCommandAdapter getNewToolbarAdapter()
     {
-        com.renvonix.ui.ToolbarCommandAdapter toolbarCommandAdapter = null;
-        return toolbarCommandAdapter;
+        return null;
     }
 
     public virtual void addProfilePrototype(com.renvonix.utils.Profile userProfile)
@@ -45,8 +42,7 @@ public class DesignBooleanModule : com.renvonix.engineering.ui.IApplicationModul
 
     public virtual int getOrdinal()
     {
-        int i = 2;
-        return i;
+        return 2;
     }
 
 
@@ -59,15 +55,13 @@ public class DesignBooleanModule : com.renvonix.engineering.ui.IApplicationModul
     public virtual Object MemberwiseClone()
     {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        Object thisObject = base.MemberwiseClone();
-        return thisObject;
+        return base.MemberwiseClone();
     }
 
     [com.ms.vjsharp.cor.JavaFlags(4227073)]
     public override String ToString()
     {
-        String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return text;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
     }
 } // End of Class DesignBooleanModule
 

@@ -54,15 +54,13 @@ namespace com.renvonix.design.app
 						public virtual object MemberwiseClone()
 						{
 								ObjectImpl.clone(this);
-								object result = base.MemberwiseClone();
-								return result;
+								return base.MemberwiseClone();
 						}
 
 						[JavaFlags(4227073)]
 						public override string ToString()
 						{
-								string result = ObjectImpl.jloToString(this);
-								return result;
+								return ObjectImpl.jloToString(this);
 						}
 				}
 
@@ -80,8 +78,7 @@ namespace com.renvonix.design.app
 						// argument fails in the cast and no adapter is built.
 						public virtual object execute(object argument)
 						{
-								object result = new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
-								return result;
+								return new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
 						}
 
 						// The outer editor must not be null; the getClass call below fails before
@@ -98,15 +95,13 @@ namespace com.renvonix.design.app
 						public virtual object MemberwiseClone()
 						{
 								ObjectImpl.clone(this);
-								object result = base.MemberwiseClone();
-								return result;
+								return base.MemberwiseClone();
 						}
 
 						[JavaFlags(4227073)]
 						public override string ToString()
 						{
-								string result = ObjectImpl.jloToString(this);
-								return result;
+								return ObjectImpl.jloToString(this);
 						}
 				}
 
@@ -118,8 +113,7 @@ namespace com.renvonix.design.app
 
 						public virtual object execute(object argument)
 						{
-								object result = new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
-								return result;
+								return new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
 						}
 
 						public HideSelectionMenuAdapterFactory(DesignEditor outer)
@@ -134,15 +128,13 @@ namespace com.renvonix.design.app
 						public virtual object MemberwiseClone()
 						{
 								ObjectImpl.clone(this);
-								object result = base.MemberwiseClone();
-								return result;
+								return base.MemberwiseClone();
 						}
 
 						[JavaFlags(4227073)]
 						public override string ToString()
 						{
-								string result = ObjectImpl.jloToString(this);
-								return result;
+								return ObjectImpl.jloToString(this);
 						}
 				}
 
@@ -154,8 +146,7 @@ namespace com.renvonix.design.app
 
 						public virtual object execute(object argument)
 						{
-								object result = new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
-								return result;
+								return new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
 						}
 
 						public EditPartsSubassemMenuAdapterFactory(DesignEditor outer)
@@ -170,15 +161,13 @@ namespace com.renvonix.design.app
 						public virtual object MemberwiseClone()
 						{
 								ObjectImpl.clone(this);
-								object result = base.MemberwiseClone();
-								return result;
+								return base.MemberwiseClone();
 						}
 
 						[JavaFlags(4227073)]
 						public override string ToString()
 						{
-								string result = ObjectImpl.jloToString(this);
-								return result;
+								return ObjectImpl.jloToString(this);
 						}
 				}
 
@@ -190,8 +179,7 @@ namespace com.renvonix.design.app
 
 						public virtual object execute(object argument)
 						{
-								object result = new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
-								return result;
+								return new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
 						}
 
 						public ViewSelectionMenuAdapterFactory(DesignEditor outer)
@@ -206,15 +194,13 @@ namespace com.renvonix.design.app
 						public virtual object MemberwiseClone()
 						{
 								ObjectImpl.clone(this);
-								object result = base.MemberwiseClone();
-								return result;
+								return base.MemberwiseClone();
 						}
 
 						[JavaFlags(4227073)]
 						public override string ToString()
 						{
-								string result = ObjectImpl.jloToString(this);
-								return result;
+								return ObjectImpl.jloToString(this);
 						}
 				}
 
@@ -230,8 +216,7 @@ namespace com.renvonix.design.app
 
 						public virtual object execute(object argument)
 						{
-								object result = new DesignEditor.SuppressMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
-								return result;
+								return new DesignEditor.SuppressMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
 						}
 
 						public SuppressMenuAdapterFactory(DesignEditor outer)
@@ -246,15 +231,13 @@ namespace com.renvonix.design.app
 						public virtual object MemberwiseClone()
 						{
 								ObjectImpl.clone(this);
-								object result = base.MemberwiseClone();
-								return result;
+								return base.MemberwiseClone();
 						}
 
 						[JavaFlags(4227073)]
 						public override string ToString()
 						{
-								string result = ObjectImpl.jloToString(this);
-								return result;
+								return ObjectImpl.jloToString(this);
 						}
 				}
 
@@ -273,8 +256,7 @@ namespace com.renvonix.design.app
 						// made.
 						public virtual object execute(object argument)
 						{
-								object result = new DesignEditor.LoadedAddOnsMenuAdapterFactory.PartAddOnMenuAdapter(this, this.editor, this.editor.getContext(), __n214b0f1c28eed475ce67c68b.genCastToString(argument));
-								return result;
+								return new DesignEditor.LoadedAddOnsMenuAdapterFactory.PartAddOnMenuAdapter(this, this.editor, this.editor.getContext(), __n214b0f1c28eed475ce67c68b.genCastToString(argument));
 						}
 
 						public LoadedAddOnsMenuAdapterFactory(DesignEditor outer)
@@ -289,15 +271,13 @@ namespace com.renvonix.design.app
 						public virtual object MemberwiseClone()
 						{
 								ObjectImpl.clone(this);
-								object result = base.MemberwiseClone();
-								return result;
+								return base.MemberwiseClone();
 						}
 
 						[JavaFlags(4227073)]
 						public override string ToString()
 						{
-								string result = ObjectImpl.jloToString(this);
-								return result;
+								return ObjectImpl.jloToString(this);
 						}
 
 						[JavaFlags(32), InnerAttribute]
@@ -313,8 +293,7 @@ namespace com.renvonix.design.app
 								[JavaFlags(4)]
 								public override bool mustShowAddOn(AddOn addOn)
 								{
-										bool result = addOn.showInPart();
-										return result;
+										return addOn.showInPart();
 								}
 
 								/// <summary>

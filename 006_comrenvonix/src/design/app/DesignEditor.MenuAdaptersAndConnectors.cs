@@ -85,14 +85,12 @@ namespace com.renvonix.design.app {
       #region methods
       [vjcor.JavaFlags(0x4)]
       public override int getShortcut(String resourceID) {
-        int shortcutKey = shortcut;
-        return shortcutKey;
+        return shortcut;
       } 
       
       [vjcor.JavaFlags(0x4)]
       public override com.renvonix.ui.MenuCommand newCommand(String resourceID) {
-        com.renvonix.ui.MenuCommand command = designEditorHidden.getCommandMap().getCommand(designEditorHidden, resourceID);
-        return command;
+        return designEditorHidden.getCommandMap().getCommand(designEditorHidden, resourceID);
       } 
       #endregion methods
     } 
@@ -174,14 +172,12 @@ namespace com.renvonix.design.app {
         [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public override Object MemberwiseClone() {
           com.ms.vjsharp.lang.ObjectImpl.clone(this);
-          Object clone = base.MemberwiseClone();
-          return clone;
+          return base.MemberwiseClone();
         } 
         
         [vjcor.JavaFlags(0x408001)]
         public override System.String ToString() {
-          System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-          return text;
+          return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         } 
       } 
     } 
@@ -235,20 +231,17 @@ namespace com.renvonix.design.app {
       
       #region methods
       public override System.String getMenuText() {
-        System.String popupMenuText = getContextText();
-        return popupMenuText;
+        return getContextText();
       } 
       
       [vjcor.JavaFlags(0x4)]
       public override int getShortcut(String resourceID) {
-        int shortcutKey = 0;
-        return shortcutKey;
+        return 0;
       } 
       
       [vjcor.JavaFlags(0x4)]
       public override com.renvonix.ui.MenuCommand newCommand(String resourceID) {
-        com.renvonix.ui.MenuCommand command = designEditorHidden.getCommandMap().getCommand(designEditorHidden, resourceID);
-        return command;
+        return designEditorHidden.getCommandMap().getCommand(designEditorHidden, resourceID);
       } 
       #endregion methods
     } 
@@ -296,14 +289,12 @@ namespace com.renvonix.design.app {
       [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        Object clone = base.MemberwiseClone();
-        return clone;
+        return base.MemberwiseClone();
       } 
       
       [vjcor.JavaFlags(0x408001)]
       public override System.String ToString() {
-        System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return text;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
       } 
       #endregion methods
     } 
@@ -330,8 +321,7 @@ namespace com.renvonix.design.app {
         // The numeric creation properties value is passed straight through to StandardBrowser.
         com.renvonix.ui.StandardBrowser.CreationProperties creationProperties = new com.renvonix.ui.StandardBrowser.CreationProperties(160);
         com.renvonix.ui.StandardBrowser designEditorLocal = new DesignEditor(context, (com.renvonix.engineering.ui.EditorPluginFactory)null, tryToSaveOnExit, canEdit, creationProperties);
-        com.renvonix.ui.StandardBrowser browser = designEditorLocal;
-        return browser;
+        return designEditorLocal;
       } 
       
       public override void  postCreateBrowser(com.renvonix.ui.StandardBrowser browser) {
@@ -590,18 +580,15 @@ namespace com.renvonix.design.app {
     public class MissingConfigsPropertyAdapter : com.renvonix.ui.IPropertyAdapter {
       #region methods
       public virtual Object getSource() {
-        Object source = null;
-        return source;
+        return null;
       } 
       
       public virtual System.String getText() {
-        System.String text = this.titleString;
-        return text;
+        return this.titleString;
       } 
       
       public virtual com.renvonix.utils.ErrorState[] getErrors() {
-        com.renvonix.utils.ErrorState[] errors = null;
-        return errors;
+        return null;
       } 
       
       public virtual System.String[] getProperties() {
@@ -634,14 +621,12 @@ namespace com.renvonix.design.app {
       [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        Object clone = base.MemberwiseClone();
-        return clone;
+        return base.MemberwiseClone();
       } 
       
       [vjcor.JavaFlags(0x408001)]
       public override System.String ToString() {
-        System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return text;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
       } 
       #endregion methods
       #region data_declaration_2
@@ -693,14 +678,12 @@ namespace com.renvonix.design.app {
       [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        Object clone = base.MemberwiseClone();
-        return clone;
+        return base.MemberwiseClone();
       } 
       
       [vjcor.JavaFlags(0x408001)]
       public override System.String ToString() {
-        System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return text;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
       } 
     } 
     
@@ -742,14 +725,12 @@ namespace com.renvonix.design.app {
       [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        Object clone = base.MemberwiseClone();
-        return clone;
+        return base.MemberwiseClone();
       } 
       
       [vjcor.JavaFlags(0x408001)]
       public override System.String ToString() {
-        System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return text;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
       } 
     } 
     

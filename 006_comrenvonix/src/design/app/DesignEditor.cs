@@ -467,8 +467,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     }
     
     public virtual bool isSketchXYZPluginAvailable(java.lang.Class pluginClass) {
-        bool available = true;
-        return available;
+        return true;
     }
     
     public virtual bool isEditingAssemblyExplodedView() {

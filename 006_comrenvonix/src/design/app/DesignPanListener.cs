@@ -24,15 +24,13 @@ namespace com.renvonix.design.app
 
 				public override bool isStackable()
 				{
-						bool result = true;
-						return result;
+						return true;
 				}
 
 				[JavaFlags(4)]
 				public override bool executePopupMenuCommand(int currentX, int currentY)
 				{
-						bool result = false;
-						return result;
+						return false;
 				}
 
 				[JavaFlags(4)]
@@ -43,8 +41,7 @@ namespace com.renvonix.design.app
 				[JavaFlags(4)]
 				public override Cursor getCurrentCursor()
 				{
-						Cursor result = Cursor.SIZEALL;
-						return result;
+						return Cursor.SIZEALL;
 				}
 
 				[JavaFlags(4)]

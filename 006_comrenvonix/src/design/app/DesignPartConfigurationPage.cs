@@ -405,8 +405,7 @@ namespace com.renvonix.design.app {
             } finally {
                dialog.setCursor(oldCursor);
             }
-            bool retVal = true;
-            return retVal;
+            return true;
          }
       }
    }

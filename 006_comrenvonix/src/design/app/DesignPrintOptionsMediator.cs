@@ -26,8 +26,7 @@ namespace com.renvonix.design.app {
       }
 
       public virtual bool getPrintWhiteBackground() {
-         bool value = printWhiteBackground;
-         return value;
+         return printWhiteBackground;
       }
 
       [JavaFlags(4)]

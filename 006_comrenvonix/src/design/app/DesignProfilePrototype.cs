@@ -47,8 +47,7 @@ namespace com.renvonix.design.app {
       /// Returns the one instance, made when the class is first used.
       /// </summary>
       public static DesignProfilePrototype getSingleton() {
-         DesignProfilePrototype singleton = DesignProfilePrototype.singleton;
-         return singleton;
+         return DesignProfilePrototype.singleton;
       }
 
 
@@ -94,8 +93,7 @@ namespace com.renvonix.design.app {
          Profile collabOptionsData = new Profile();
          // Collaboration defaults come from ProfileMediator's own setDefaults.
          ProfileMediator.setDefaults(collabOptionsData);
-         Profile collabOptionsData1 = collabOptionsData;
-         return collabOptionsData1;
+         return collabOptionsData;
       }
 
       Profile getStandardDesignOptions() {
@@ -106,65 +104,56 @@ namespace com.renvonix.design.app {
          profile.setValue("Face Color", IEngineeringWorkspace.DEFAULT_FACE_COLOR);
          profile.setValue("Edge Color", IEngineeringWorkspace.DEFAULT_EDGE_COLOR);
          profile.setValue("Face Reflectivity", IEngineeringWorkspace.DEFAULT_FACE_REFLECTIVITY);
-         Profile profile1 = profile;
-         return profile1;
+         return profile;
       }
 
       Profile getGeneralOptions() {
          Profile profile = new Profile();
          GeneralOptionsMediator.setDefaults(profile);
          DesignPrintOptionsMediator.setDefaults(profile);
-         Profile profile1 = profile;
-         return profile1;
+         return profile;
       }
 
       Profile getStandardGridOptions() {
          Profile gridOptionsData = new Profile();
          GridOptionsMediator.setDefaults(gridOptionsData);
-         Profile gridOptionsData1 = gridOptionsData;
-         return gridOptionsData1;
+         return gridOptionsData;
       }
 
       Profile getStandardInteroperabilityOptions() {
          Profile profile = new Profile();
          com.renvonix.engineering.client.ImportOptionsMediator.setDefaults(profile);
-         Profile profile1 = profile;
-         return profile1;
+         return profile;
       }
 
       Profile getStandardInteroperabilityOptionsForSurfaces() {
          Profile profile = new Profile();
          com.renvonix.engineering.client.InsertSurfaceOptionsMediator.setDefaults(profile);
-         Profile profile1 = profile;
-         return profile1;
+         return profile;
       }
 
       Profile getColorSchemeOptions() {
          Profile profile = new Profile();
          com.renvonix.engineering.client.ColorSchemeMediator.setDefaults(profile);
-         Profile profile1 = profile;
-         return profile1;
+         return profile;
       }
 
       Profile getStandardOverlayOptions() {
          Profile overlayOptionData = new Profile();
          OverlayOptionsMediator.setDefaults(overlayOptionData);
-         Profile overlayOptionData1 = overlayOptionData;
-         return overlayOptionData1;
+         return overlayOptionData;
       }
 
       Profile getStandardRecoveryOptions() {
          Profile recoveryOptionsData = new Profile();
          RecoveryOptionsMediator.setDefaults(recoveryOptionsData);
-         Profile recoveryOptionsData1 = recoveryOptionsData;
-         return recoveryOptionsData1;
+         return recoveryOptionsData;
       }
 
       Profile getStandardSketchOptions() {
          Profile sketchOptionsData = new Profile();
          SketchOptionsMediator.setDefaults(sketchOptionsData);
-         Profile sketchOptionsData1 = sketchOptionsData;
-         return sketchOptionsData1;
+         return sketchOptionsData;
       }
    }
 

@@ -190,8 +190,7 @@ namespace com.renvonix.design.app
 
         public virtual bool getOKAvailable()
         {
-            bool tempVar = this.okAvailable;
-            return tempVar;
+            return this.okAvailable;
         }
 
         public virtual void setOKAvailable(bool flag)
@@ -344,8 +343,7 @@ namespace com.renvonix.design.app
         //Return if data changed
         private bool hasCMDataChanged()
         {
-            bool tempVar = this.dirtiedCMData;
-            return tempVar;
+            return this.dirtiedCMData;
         }
 
         // Intialize General Tab Page

@@ -31,16 +31,14 @@ namespace com.renvonix.design.app
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool isStackable()
         {
-            bool rtnValue = true;
-            return rtnValue;
+            return true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [JavaFlags(4)]
         public override bool executePopupMenuCommand(int currentX, int currentY)
         {
-            bool rtnValue = false;
-            return rtnValue;
+            return false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -61,8 +59,7 @@ namespace com.renvonix.design.app
         [JavaFlags(4)]
         public override Cursor getCurrentCursor()
         {
-            Cursor rtnValue = (Cursor) com.renvonix.executive.locale.LImage.getLocalizedImage("ZOOM_CURSOR");
-            return rtnValue;
+            return (Cursor) com.renvonix.executive.locale.LImage.getLocalizedImage("ZOOM_CURSOR");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -34,16 +34,14 @@ namespace com.renvonix.design.app
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool isStackable()
         {
-            bool rtnValue = true;
-            return rtnValue;
+            return true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [JavaFlags(4)]
         public override bool executePopupMenuCommand(int currentX, int currentY)
         {
-            bool rtnValue = false;
-            return rtnValue;
+            return false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -56,8 +54,7 @@ namespace com.renvonix.design.app
         [JavaFlags(4)]
         public override Cursor getCurrentCursor()
         {
-            Cursor rtnValue = (Cursor)LImage.getLocalizedImage("ZOOM_RECTANGLE_CURSOR");
-            return rtnValue;
+            return (Cursor)LImage.getLocalizedImage("ZOOM_RECTANGLE_CURSOR");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

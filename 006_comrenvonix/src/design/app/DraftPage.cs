@@ -308,8 +308,7 @@ namespace com.renvonix.design.app
         private DraftPage page;
         public override IParameter getParameter()
         {
-            IParameter rtnValue = this.page.mediator.getDraftAngle();
-            return rtnValue;
+            return this.page.mediator.getDraftAngle();
         }
         public override void setParameterValue(Object value)
         {

@@ -9,8 +9,7 @@ namespace com.renvonix.design.app {
 		public partial class MakeDrawingOfDesignFunction : UnaryFunction {
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -59,8 +58,7 @@ namespace com.renvonix.design.app {
 			    // is not used; only the copy below is returned.
 			    ObjectImpl.clone(this);
 			    // The copy is shallow, so it shares the same enclosing map as the original.
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			/// <summary>
 			/// The text form uses the Java Object convention, not the .NET default, so any log or
@@ -68,8 +66,7 @@ namespace com.renvonix.design.app {
 			/// </summary>
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -94,13 +91,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -125,13 +120,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -156,13 +149,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -187,13 +178,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -203,8 +192,7 @@ namespace com.renvonix.design.app {
 			public virtual Object execute(Object obj) {
 			    // This works on the editor's current selection as it is at execute time, not at
 			    // construction time, because the function holds no selection of its own.
-			    Object command = DesignCommandFactory.hideSelection((DesignEditor)obj);
-			    return command;
+			    return DesignCommandFactory.hideSelection((DesignEditor)obj);
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -217,13 +205,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -248,13 +234,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -279,13 +263,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -295,8 +277,7 @@ namespace com.renvonix.design.app {
 			public virtual Object execute(Object obj) {
 			    // Trim and thicken (ago) both come from FeatureCommandFactory, like the assembly
 			    // boolean, while the sketch commands below use SketchXYZCommandFactory.
-			    Object command = FeatureCommandFactory.newTrimModel((DesignEditor)obj);
-			    return command;
+			    return FeatureCommandFactory.newTrimModel((DesignEditor)obj);
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -309,13 +290,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -323,8 +302,7 @@ namespace com.renvonix.design.app {
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
 		public class ThickenSurfaceFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
-			    Object command = FeatureCommandFactory.newThickenSurface((DesignEditor)obj);
-			    return command;
+			    return FeatureCommandFactory.newThickenSurface((DesignEditor)obj);
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -337,13 +315,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -368,13 +344,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -397,13 +371,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -429,13 +401,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -458,13 +428,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -489,13 +457,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -518,13 +484,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -547,13 +511,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -576,13 +538,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -605,13 +565,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -634,13 +592,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -665,13 +621,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion
@@ -695,13 +649,11 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual Object MemberwiseClone() {
 			    ObjectImpl.clone(this);
-			    Object clone = base.MemberwiseClone();
-			    return clone;
+			    return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-			    String text = ObjectImpl.jloToString(this);
-			    return text;
+			    return ObjectImpl.jloToString(this);
 			}
 		}
 		#endregion

@@ -17,8 +17,7 @@ namespace com.renvonix.design.app
 			{
 				// The cast throws InvalidCastException for anything that is not a DesignEditor. A
 				// null argument passes the cast and goes to the factory unchanged.
-				object command = com.renvonix.ui.RoutedCommandFactory.newPasteStamper((DesignEditor)@object);
-				return command;
+				return com.renvonix.ui.RoutedCommandFactory.newPasteStamper((DesignEditor)@object);
 			}
 			
 			/// <summary>
@@ -45,16 +44,14 @@ namespace com.renvonix.design.app
 				ObjectImpl.clone(this);
 				// A shallow copy: the clone shares the same enclosing map reference rather than
 				// getting its own.
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
 				// Uses the Java-style object text rather than the .NET default, so callers that
 				// log or compare these strings see the Java format.
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -74,8 +71,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = com.renvonix.ui.RoutedCommandFactory.newSelectAll((DesignEditor)@object);
-				return command;
+				return com.renvonix.ui.RoutedCommandFactory.newSelectAll((DesignEditor)@object);
 			}
 			
 			/// <summary>
@@ -97,14 +93,12 @@ namespace com.renvonix.design.app
 				// Must stay ahead of base.MemberwiseClone so a refused clone never leaves a
 				// half-made copy behind.
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -119,8 +113,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newBossExtrude((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBossExtrude((DesignEditor)@object);
 			}
 			
 			public BossExtrudeFunction(EditCommandMap pThis)
@@ -136,14 +129,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -159,8 +150,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newBossRevolve((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBossRevolve((DesignEditor)@object);
 			}
 			
 			public BossRevolveFunction(EditCommandMap pThis)
@@ -176,14 +166,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -199,8 +187,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newBossSweep((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBossSweep((DesignEditor)@object);
 			}
 			
 			public BossSweepFunction(EditCommandMap pThis)
@@ -216,14 +203,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -238,8 +223,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newBossLoft((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBossLoft((DesignEditor)@object);
 			}
 			
 			public BossLoftFunction(EditCommandMap pThis)
@@ -255,14 +239,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -277,8 +259,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newBossHelix((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBossHelix((DesignEditor)@object);
 			}
 			
 			public BossHelixFunction(EditCommandMap pThis)
@@ -294,14 +275,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -317,8 +296,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newCutExtrude((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutExtrude((DesignEditor)@object);
 			}
 			
 			public CutExtrudeFunction(EditCommandMap pThis)
@@ -334,14 +312,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -356,8 +332,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newCutRevolve((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutRevolve((DesignEditor)@object);
 			}
 			
 			public CutRevolveFunction(EditCommandMap pThis)
@@ -373,14 +348,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -395,8 +368,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newCutSweep((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutSweep((DesignEditor)@object);
 			}
 			
 			public CutSweepFunction(EditCommandMap pThis)
@@ -412,14 +384,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -434,8 +404,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newCutLoft((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutLoft((DesignEditor)@object);
 			}
 			
 			public CutLoftFunction(EditCommandMap pThis)
@@ -451,14 +420,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -473,8 +440,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newCutHelix((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutHelix((DesignEditor)@object);
 			}
 			
 			public CutHelixFunction(EditCommandMap pThis)
@@ -490,14 +456,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -516,8 +480,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newThinBossExtrude((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinBossExtrude((DesignEditor)@object);
 			}
 			
 			public ThinBossExtrudeFunction(EditCommandMap pThis)
@@ -533,14 +496,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -555,8 +516,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newThinBossRevolve((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinBossRevolve((DesignEditor)@object);
 			}
 			
 			public ThinBossRevolveFunction(EditCommandMap pThis)
@@ -572,14 +532,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -594,8 +552,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newThinBossSweep((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinBossSweep((DesignEditor)@object);
 			}
 			
 			public ThinBossSweepFunction(EditCommandMap pThis)
@@ -611,14 +568,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -633,8 +588,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newThinCutExtrude((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinCutExtrude((DesignEditor)@object);
 			}
 			
 			public ThinCutExtrudeFunction(EditCommandMap pThis)
@@ -650,14 +604,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -672,8 +624,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newThinCutRevolve((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinCutRevolve((DesignEditor)@object);
 			}
 			
 			public ThinCutRevolveFunction(EditCommandMap pThis)
@@ -689,14 +640,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -711,8 +660,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newThinCutSweep((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinCutSweep((DesignEditor)@object);
 			}
 			
 			public ThinCutSweepFunction(EditCommandMap pThis)
@@ -728,14 +676,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -755,8 +701,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newBooleanUnite((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBooleanUnite((DesignEditor)@object);
 			}
 			
 			public BooleanUniteFunction(EditCommandMap pThis)
@@ -772,14 +717,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -795,8 +738,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newBooleanSubtract((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBooleanSubtract((DesignEditor)@object);
 			}
 			
 			public BooleanSubtractFunction(EditCommandMap pThis)
@@ -812,14 +754,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -835,8 +775,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newBooleanIntersect((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBooleanIntersect((DesignEditor)@object);
 			}
 			
 			public BooleanIntersectFunction(EditCommandMap pThis)
@@ -852,14 +791,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -875,8 +812,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newCutShell((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutShell((DesignEditor)@object);
 			}
 			
 			public CutShellFunction(EditCommandMap pThis)
@@ -892,14 +828,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -915,8 +849,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newScale((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newScale((DesignEditor)@object);
 			}
 			
 			public ScaleFunction(EditCommandMap pThis)
@@ -934,16 +867,14 @@ namespace com.renvonix.design.app
 				// Each function's clone keeps the same two-step order: the Java clone check first,
 				// then the shallow CLR copy.
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
 				// All functions in this map share this text form, so the strings differ only by
 				// class and instance.
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

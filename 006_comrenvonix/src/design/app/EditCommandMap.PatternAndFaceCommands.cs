@@ -31,8 +31,7 @@ namespace com.renvonix.design.app
 			{
 				// The factory's result is returned unchanged and uncast, so callers receive it as
 				// a plain object.
-				object result = FeatureCommandFactory.newCutHole((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newCutHole((DesignEditor)@object);
 			}
 			
 			/// <summary>
@@ -56,8 +55,7 @@ namespace com.renvonix.design.app
 				ObjectImpl.clone(this);
 				// This is a shallow copy, so the clone shares the same owner map reference as this
 				// instance.
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
@@ -65,8 +63,7 @@ namespace com.renvonix.design.app
 			{
 				// Object-style text comes from the runtime helper rather than from this class's
 				// fields.
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -89,8 +86,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newMoldCavity((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newMoldCavity((DesignEditor)@object);
 			}
 			
 			public MoldCavityFunction(EditCommandMap paramEditCommandMap)
@@ -106,15 +102,13 @@ namespace com.renvonix.design.app
 			{
 				// The runtime clone hook comes first, so a throw there stops the shallow copy.
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -137,8 +131,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newLinearPattern((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newLinearPattern((DesignEditor)@object);
 			}
 			
 			public LinearPatternFunction(EditCommandMap paramEditCommandMap)
@@ -155,15 +148,13 @@ namespace com.renvonix.design.app
 				// The runtime clone hook comes first. The copy that follows is shallow and shares
 				// the owner.
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -186,8 +177,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newTopologyLinearPattern((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newTopologyLinearPattern((DesignEditor)@object);
 			}
 			
 			public TopologyLinearPatternFunction(EditCommandMap paramEditCommandMap)
@@ -202,15 +192,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -233,8 +221,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newCircularPattern((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newCircularPattern((DesignEditor)@object);
 			}
 			
 			public CircularPatternFunction(EditCommandMap paramEditCommandMap)
@@ -249,15 +236,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -280,8 +265,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newTopologyCircularPattern((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newTopologyCircularPattern((DesignEditor)@object);
 			}
 			
 			public TopologyCircularPatternFunction(EditCommandMap paramEditCommandMap)
@@ -296,15 +280,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -326,8 +308,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newMirrorPattern((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newMirrorPattern((DesignEditor)@object);
 			}
 			
 			public MirrorPatternFunction(EditCommandMap paramEditCommandMap)
@@ -342,15 +323,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -373,8 +352,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newInsertAnotherInstance((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newInsertAnotherInstance((DesignEditor)@object);
 			}
 			
 			public InsertAnotherInstanceFunction(EditCommandMap paramEditCommandMap)
@@ -389,15 +367,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -419,8 +395,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newInsertDesign((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newInsertDesign((DesignEditor)@object);
 			}
 			
 			public InsertDesignFunction(EditCommandMap paramEditCommandMap)
@@ -435,15 +410,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -466,8 +439,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newInsertNewPart((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newInsertNewPart((DesignEditor)@object);
 			}
 			
 			public InsertNewPartFunction(EditCommandMap paramEditCommandMap)
@@ -482,15 +454,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -513,8 +483,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newInsertNewSheetMetalPart((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newInsertNewSheetMetalPart((DesignEditor)@object);
 			}
 			
 			public InsertNewSheetMetalPartFunction(EditCommandMap paramEditCommandMap)
@@ -529,15 +498,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -560,8 +527,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newChamferEdge((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newChamferEdge((DesignEditor)@object);
 			}
 			
 			public ChamferEdgeFunction(EditCommandMap paramEditCommandMap)
@@ -576,15 +542,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -606,8 +570,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newExternalCosmeticThread((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newExternalCosmeticThread((DesignEditor)@object);
 			}
 			
 			public ExternalCosmeticThreadFunction(EditCommandMap paramEditCommandMap)
@@ -622,15 +585,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -653,8 +614,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newChamferEdgeForPopupMenu((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newChamferEdgeForPopupMenu((DesignEditor)@object);
 			}
 			
 			public ChamferEdgeForPopupMenuFunction(EditCommandMap paramEditCommandMap)
@@ -669,15 +629,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -699,8 +657,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newChamferVertex((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newChamferVertex((DesignEditor)@object);
 			}
 			
 			public ChamferVertexFunction(EditCommandMap paramEditCommandMap)
@@ -715,15 +672,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -745,8 +700,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newChamferVertexForPopupMenu((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newChamferVertexForPopupMenu((DesignEditor)@object);
 			}
 			
 			public ChamferVertexForPopupMenuFunction(EditCommandMap paramEditCommandMap)
@@ -761,15 +715,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -792,8 +744,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newRemoveFace((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newRemoveFace((DesignEditor)@object);
 			}
 			
 			public RemoveFaceFunction(EditCommandMap paramEditCommandMap)
@@ -808,15 +759,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -838,8 +787,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newOffsetFace((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newOffsetFace((DesignEditor)@object);
 			}
 			
 			public OffsetFaceFunction(EditCommandMap paramEditCommandMap)
@@ -854,15 +802,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -885,8 +831,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newMoveFace((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newMoveFace((DesignEditor)@object);
 			}
 			
 			public MoveFaceFunction(EditCommandMap paramEditCommandMap)
@@ -901,15 +846,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -931,8 +874,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newPushPullFace((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newPushPullFace((DesignEditor)@object);
 			}
 			
 			public PushPullFaceFunction(EditCommandMap paramEditCommandMap)
@@ -947,15 +889,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -977,8 +917,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newMovePocket((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newMovePocket((DesignEditor)@object);
 			}
 			
 			public MovePocketFunction(EditCommandMap paramEditCommandMap)
@@ -993,15 +932,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -1023,8 +960,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newRemoveFeature((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newRemoveFeature((DesignEditor)@object);
 			}
 			
 			public RemoveFeatureFunction(EditCommandMap paramEditCommandMap)
@@ -1039,15 +975,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -1066,8 +1000,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object result = FeatureCommandFactory.newOffsetRadius((DesignEditor)@object);
-				return result;
+				return FeatureCommandFactory.newOffsetRadius((DesignEditor)@object);
 			}
 			
 			public OffsetRadiusFunction(EditCommandMap paramEditCommandMap)
@@ -1084,8 +1017,7 @@ namespace com.renvonix.design.app
 				// The runtime clone hook runs before the shallow copy, so a throw there means no
 				// clone is returned.
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 		}
 	}

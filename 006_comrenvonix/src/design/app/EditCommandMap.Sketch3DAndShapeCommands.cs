@@ -23,8 +23,7 @@ namespace com.renvonix.design.app
 				// The argument must be a DesignEditor or null. Any other type throws
 				// InvalidCastException at this cast, before the factory runs. A null argument
 				// passes the cast and reaches the factory as null.
-				object command = SketchXYZCommandFactory.newSketchInterpolatedSpline((DesignEditor) @object, false);
-				return command;
+				return SketchXYZCommandFactory.newSketchInterpolatedSpline((DesignEditor) @object, false);
 			}
 			public Sketch3DSplineFunction(EditCommandMap owner)
 			{
@@ -45,16 +44,14 @@ namespace com.renvonix.design.app
 				// return value is discarded, and the copy returned is the one from the next line.
 				ObjectImpl.clone(this);
 				// Shallow copy: the clone shares the same outer map reference as this instance.
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
 				// The text comes from the runtime helper, not from the command this object
 				// creates.
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -69,8 +66,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The cast rule is the same as in ahb. Only DesignEditor or null gets past it.
-				object command = SketchXYZCommandFactory.newSketchCircleArc((DesignEditor) @object, false);
-				return command;
+				return SketchXYZCommandFactory.newSketchCircleArc((DesignEditor) @object, false);
 			}
 			public Sketch3DCirculearcCseFunction(EditCommandMap owner)
 			{
@@ -84,14 +80,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -106,8 +100,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The false argument matches the one passed by the spline and other arc tools.
-				object command = SketchXYZCommandFactory.newSketchCircleArcTangent((DesignEditor) @object, false);
-				return command;
+				return SketchXYZCommandFactory.newSketchCircleArcTangent((DesignEditor) @object, false);
 			}
 			public Sketch3DCirculearcTseFunction(EditCommandMap owner)
 			{
@@ -121,14 +114,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -143,8 +134,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newSketchCircleArcStartEndRadius((DesignEditor) @object, false);
-				return command;
+				return SketchXYZCommandFactory.newSketchCircleArcStartEndRadius((DesignEditor) @object, false);
 			}
 			public Sketch3DCirculearcSerFunction(EditCommandMap owner)
 			{
@@ -158,14 +148,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -180,8 +168,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newSketchNode((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newSketchNode((DesignEditor) @object);
 			}
 			public Sketch3DNodeFunction(EditCommandMap owner)
 			{
@@ -195,14 +182,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -217,8 +202,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newSketchFromFile((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newSketchFromFile((DesignEditor) @object);
 			}
 			public Sketch3DImportFunction(EditCommandMap owner)
 			{
@@ -232,14 +216,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -253,8 +235,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newSketchFillet((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newSketchFillet((DesignEditor) @object);
 			}
 			public Sketch3DFilletFunction(EditCommandMap owner)
 			{
@@ -268,14 +249,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -290,8 +269,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newInsertSplineInterpolationPnt((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newInsertSplineInterpolationPnt((DesignEditor) @object);
 			}
 			public Sketch3DSplineInsertInterpPntFunction(EditCommandMap owner)
 			{
@@ -305,14 +283,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -326,8 +302,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newSketchDimension((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newSketchDimension((DesignEditor) @object);
 			}
 			public Sketch3DDimensionFunction(EditCommandMap owner)
 			{
@@ -341,14 +316,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -362,8 +335,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newSketchDirectCoordinateEntry((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newSketchDirectCoordinateEntry((DesignEditor) @object);
 			}
 			public Sketch3DDceFunction(EditCommandMap owner)
 			{
@@ -377,14 +349,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -399,8 +369,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newDefineCCS((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newDefineCCS((DesignEditor) @object);
 			}
 			public Sketch3DCcsFunction(EditCommandMap owner)
 			{
@@ -414,14 +383,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -435,8 +402,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newRotatePlane((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newRotatePlane((DesignEditor) @object);
 			}
 			public Sketch3DRotatePlaneFunction(EditCommandMap owner)
 			{
@@ -450,14 +416,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -471,8 +435,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newElevationMode((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newElevationMode((DesignEditor) @object);
 			}
 			public Sketch3DElevateFunction(EditCommandMap owner)
 			{
@@ -486,14 +449,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -507,8 +468,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newElevationDirectEntry((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newElevationDirectEntry((DesignEditor) @object);
 			}
 			public Sketch3DElevationFunction(EditCommandMap owner)
 			{
@@ -522,14 +482,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -543,8 +501,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = SketchXYZCommandFactory.newShowGuideLines((DesignEditor) @object);
-				return command;
+				return SketchXYZCommandFactory.newShowGuideLines((DesignEditor) @object);
 			}
 			public Sketch3DShowGuidesFunction(EditCommandMap owner)
 			{
@@ -558,14 +515,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -582,8 +537,7 @@ namespace com.renvonix.design.app
 			{
 				// The factory class differs here, so a change to the sketch factory's signatures
 				// does not reach this entry.
-				object command = DesignCommandFactory.newSuppressSelection((DesignEditor) @object);
-				return command;
+				return DesignCommandFactory.newSuppressSelection((DesignEditor) @object);
 			}
 			public SuppressSelectionFunction(EditCommandMap owner)
 			{
@@ -597,14 +551,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -622,8 +574,7 @@ namespace com.renvonix.design.app
 			{
 				// The cast rule is the same as in ahb. A wrong argument type fails here, not
 				// inside the engineering factory.
-				object command = EngineeringCommandFactory.newSketchHoleRound((DesignEditor) @object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchHoleRound((DesignEditor) @object, false);
 			}
 			public SketchShapeRoundFunction(EditCommandMap owner)
 			{
@@ -637,14 +588,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -658,8 +607,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = EngineeringCommandFactory.newSketchHoleSquare((DesignEditor) @object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchHoleSquare((DesignEditor) @object, false);
 			}
 			public SketchShapeSquareFunction(EditCommandMap owner)
 			{
@@ -673,14 +621,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -694,8 +640,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = EngineeringCommandFactory.newSketchHoleObRound((DesignEditor) @object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchHoleObRound((DesignEditor) @object, false);
 			}
 			public SketchShapeObRoundFunction(EditCommandMap owner)
 			{
@@ -709,14 +654,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -730,8 +673,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = EngineeringCommandFactory.newSketchHoleRectangle((DesignEditor) @object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchHoleRectangle((DesignEditor) @object, false);
 			}
 			public SketchShapeRectangleFunction(EditCommandMap owner)
 			{
@@ -745,14 +687,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -767,8 +707,7 @@ namespace com.renvonix.design.app
 			
 			public virtual object execute(object @object)
 			{
-				object command = EngineeringCommandFactory.newSketchHoleRectangleWithRCorner((DesignEditor) @object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchHoleRectangleWithRCorner((DesignEditor) @object, false);
 			}
 			public SketchShapeRectangleWithRFunction(EditCommandMap owner)
 			{
@@ -782,14 +721,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -805,8 +742,7 @@ namespace com.renvonix.design.app
 			{
 				// The false flag here matches the other hole entries. Changing it in one place
 				// leaves the others as they are.
-				object command = EngineeringCommandFactory.newSketchHoleSingleD((DesignEditor) @object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchHoleSingleD((DesignEditor) @object, false);
 			}
 			public SketchShapeSingleDFunction(EditCommandMap owner)
 			{
@@ -820,14 +756,12 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object the_clone = base.MemberwiseClone();
-				return the_clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -32,8 +32,7 @@ namespace com.renvonix.design.app
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				// Shallow copy, so the clone shares the same command map reference rather than
 				// getting its own map.
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			/// <summary>
@@ -43,8 +42,7 @@ namespace com.renvonix.design.app
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // abw
 		
@@ -69,8 +67,7 @@ namespace com.renvonix.design.app
 			{
 				// Explicit cast from object. A non-editor argument fails here, before the factory
 				// is reached.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newInsertNote((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newInsertNote((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -93,8 +90,7 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			/// <summary>
@@ -103,8 +99,7 @@ namespace com.renvonix.design.app
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // abx
 		
@@ -124,8 +119,7 @@ namespace com.renvonix.design.app
 			{
 				// The cast to DesignEditor is the only check on the argument before the factory
 				// call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintHorizontal((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintHorizontal((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -146,15 +140,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // aby
 		
@@ -173,8 +165,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// A wrong argument type throws InvalidCastException here.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintVertical((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintVertical((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -195,15 +186,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // abz
 		
@@ -221,8 +210,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The cast is the only argument check; null passes through to the factory.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintParallel((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintParallel((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -244,15 +232,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // aca
 		
@@ -270,8 +256,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// A non-DesignEditor argument throws InvalidCastException at this cast.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintPerpendicular((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintPerpendicular((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -292,15 +277,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acb
 		
@@ -318,8 +301,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The cast to DesignEditor is the sole check on the argument.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintTangent((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintTangent((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -340,15 +322,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acc
 		
@@ -366,8 +346,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Null passes this cast unchanged; any other non-editor type throws.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintEqual((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintEqual((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -388,15 +367,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acd
 		
@@ -414,8 +391,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The argument must be a DesignEditor or null.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCollinear((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCollinear((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -436,15 +412,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // ace
 		
@@ -462,8 +436,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// A wrong argument type fails at this cast, before the factory runs.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintConcentric((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintConcentric((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -484,15 +457,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acf
 		
@@ -510,8 +481,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The cast is the only argument check.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCoradial((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCoradial((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -532,15 +502,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acg
 		
@@ -558,8 +526,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Null passes the cast; other non-editors throw InvalidCastException.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintMidpoint((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintMidpoint((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -580,15 +547,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // ach
 		
@@ -606,8 +571,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The argument must be a DesignEditor or null.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintSymmetric((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintSymmetric((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -628,15 +592,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // aci
 		
@@ -654,8 +616,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// A wrong argument type throws at this cast.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintIntersection((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintIntersection((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -676,15 +637,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acj
 		
@@ -702,8 +661,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The cast is the only argument check before the factory.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCoincident((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCoincident((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -724,15 +682,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // ack
 		
@@ -750,8 +706,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Null passes this cast; other non-editor types throw.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintFixed((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintFixed((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -772,15 +727,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acl
 		
@@ -798,8 +751,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The argument must be a DesignEditor or null.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchQuickDimension((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchQuickDimension((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -820,15 +772,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acm
 		
@@ -846,8 +796,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// A wrong argument type fails at this cast.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchOrdinateDimension((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchOrdinateDimension((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -868,15 +817,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acn
 		
@@ -894,8 +841,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The cast is the only argument check.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchEdit((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchEdit((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -916,15 +862,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // aco
 		
@@ -942,8 +886,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Null passes the cast; other non-editors throw InvalidCastException.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMode((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMode((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -964,15 +907,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acp
 		
@@ -990,8 +931,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// The argument must be a DesignEditor or null.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchNode((com.renvonix.design.app.DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchNode((com.renvonix.design.app.DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -1012,15 +952,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acq
 		
@@ -1040,8 +978,7 @@ namespace com.renvonix.design.app
 			{
 				// The second argument is always false here, and acs passes the same false.
 				// Changing one without the other makes the two rectangle commands disagree.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRectangleTwoPoint((com.renvonix.design.app.DesignEditor) @object, false);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRectangleTwoPoint((com.renvonix.design.app.DesignEditor) @object, false);
 			}
 			
 			/// <summary>
@@ -1062,15 +999,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // acr
 
@@ -1092,8 +1027,7 @@ namespace com.renvonix.design.app
 			{
 				// Passes false as the second argument, the same value acr passes to its two-point
 				// factory. A non-DesignEditor argument throws at the cast.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRectangleThreePoint((com.renvonix.design.app.DesignEditor) @object, false);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRectangleThreePoint((com.renvonix.design.app.DesignEditor) @object, false);
 			}
 		} // acs
 	} // EditCommandMap

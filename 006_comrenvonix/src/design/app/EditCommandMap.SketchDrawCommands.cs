@@ -29,14 +29,12 @@ namespace com.renvonix.design.app {
         ObjectImpl.clone(this);
         // Object.MemberwiseClone makes a shallow copy, so the copy's commandMap refers to the same
         // EditCommandMap as this one.
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
         // The text comes from ObjectImpl.jloToString, not from any field of this class.
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -83,13 +81,11 @@ namespace com.renvonix.design.app {
         // copy is made and nothing is returned.
         ObjectImpl.clone(this);
         // Shallow copy: the clone's owner points at the same EditCommandMap as the original.
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -119,13 +115,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -154,13 +148,11 @@ namespace com.renvonix.design.app {
       [JavaFlags(4227077)]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -189,13 +181,11 @@ namespace com.renvonix.design.app {
       [JavaFlags(4227077)]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -224,13 +214,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -260,13 +248,11 @@ namespace com.renvonix.design.app {
       [JavaFlags(4227077)]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -296,13 +282,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -331,13 +315,11 @@ namespace com.renvonix.design.app {
       [JavaFlags(4227077)]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -367,13 +349,11 @@ namespace com.renvonix.design.app {
       [JavaFlags(4227077)]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -402,13 +382,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -437,13 +415,11 @@ namespace com.renvonix.design.app {
       [JavaFlags(4227077)]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -472,13 +448,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -507,13 +481,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -542,13 +514,11 @@ namespace com.renvonix.design.app {
       [JavaFlags(4227077)]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -577,13 +547,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -612,13 +580,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -647,13 +613,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -683,13 +647,11 @@ namespace com.renvonix.design.app {
       [JavaFlags(4227077)]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -719,13 +681,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -754,13 +714,11 @@ namespace com.renvonix.design.app {
       [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 
@@ -789,13 +747,11 @@ namespace com.renvonix.design.app {
       [JavaFlags(4227077)]
       public virtual object MemberwiseClone() {    
         ObjectImpl.clone(this);
-        object copy=base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
       [JavaFlags(4227073)]
       public override string ToString() {
-        string text=ObjectImpl.jloToString(this);
-        return text;
+        return ObjectImpl.jloToString(this);
       }
     }
 

@@ -38,8 +38,7 @@ public partial class EditCommandMap : ViewCommandMap
 			// the clone before a copy exists.
 			ObjectImpl.clone(this);
 			// Shallow copy: the copy shares the same owner reference as this instance.
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
@@ -47,8 +46,7 @@ public partial class EditCommandMap : ViewCommandMap
 		{
 			// Text comes from jloToString rather than the .NET default, so callers see the same
 			// format on every class in this map.
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -73,8 +71,7 @@ public partial class EditCommandMap : ViewCommandMap
 		{
 			// The true flag is fixed here. The reference-point spline passes the same value, so
 			// both spline entries build with one setting.
-			object result = EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints((DesignEditor)@object, true);
-			return result;
+			return EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints((DesignEditor)@object, true);
 		}
 
 		/// <summary>
@@ -103,16 +100,14 @@ public partial class EditCommandMap : ViewCommandMap
 			// copy is made.
 			ObjectImpl.clone(this);
 			// Shallow copy: the clone shares commandMap with this instance.
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
 			// Uses jloToString so the text matches the other functions in this map.
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -132,8 +127,7 @@ public partial class EditCommandMap : ViewCommandMap
 		{
 			// The cast needs a DesignEditor; null gets through the cast unchanged. The true flag
 			// matches the B-spline entry above.
-			object result = EngineeringCommandFactory.newSketchSplineFromReferencePoints((DesignEditor)@object, true);
-			return result;
+			return EngineeringCommandFactory.newSketchSplineFromReferencePoints((DesignEditor)@object, true);
 		}
 
 		/// <summary>
@@ -156,15 +150,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -184,8 +176,7 @@ public partial class EditCommandMap : ViewCommandMap
 		{
 			// The factory result is returned unchanged; this function adds no state of its own to
 			// the command.
-			object result = EngineeringCommandFactory.newSketchDirectCoordinateEntry((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchDirectCoordinateEntry((DesignEditor)@object);
 		}
 
 		public DirectCoordinateEntryFunction(EditCommandMap map)
@@ -204,15 +195,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -231,8 +220,7 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object execute(object @object)
 		{
 			// A non-DesignEditor argument throws at the cast before the factory is reached.
-			object result = EngineeringCommandFactory.newSketchTranslation((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchTranslation((DesignEditor)@object);
 		}
 
 		public TranslationFunction(EditCommandMap map)
@@ -251,15 +239,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -278,8 +264,7 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object execute(object @object)
 		{
 			// The cast is the only check on the argument; null reaches the factory as null.
-			object result = EngineeringCommandFactory.newSketchRotation((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchRotation((DesignEditor)@object);
 		}
 
 		public RotationFunction(EditCommandMap map)
@@ -298,15 +283,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -325,8 +308,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = EngineeringCommandFactory.newSketchConvertRegularPrimitives((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchConvertRegularPrimitives((DesignEditor)@object);
 		}
 
 		public ConvertRegularPrimitivesFunction(EditCommandMap map)
@@ -345,15 +327,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -372,8 +352,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = EngineeringCommandFactory.newSketchConvertConstructionPrimitives((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchConvertConstructionPrimitives((DesignEditor)@object);
 		}
 
 		public ConvertConstructionPrimitivesFunction(EditCommandMap map)
@@ -392,15 +371,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -418,8 +395,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = EngineeringCommandFactory.newSketchExtend((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchExtend((DesignEditor)@object);
 		}
 
 		public ExtendFunction(EditCommandMap map)
@@ -438,15 +414,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -464,8 +438,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = EngineeringCommandFactory.newSketchTrim((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchTrim((DesignEditor)@object);
 		}
 
 		public TrimFunction(EditCommandMap map)
@@ -484,15 +457,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -510,8 +481,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = EngineeringCommandFactory.newSketchOffset((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchOffset((DesignEditor)@object);
 		}
 
 		public OffsetFunction(EditCommandMap map)
@@ -530,15 +500,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -556,8 +524,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = EngineeringCommandFactory.newSketchMirror((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchMirror((DesignEditor)@object);
 		}
 
 		public MirrorFunction(EditCommandMap map)
@@ -576,15 +543,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -602,8 +567,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = EngineeringCommandFactory.newSketchFillet((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchFillet((DesignEditor)@object);
 		}
 
 		public FilletFunction(EditCommandMap map)
@@ -622,15 +586,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -650,8 +612,7 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object execute(object @object)
 		{
 			// The argument goes to SketchCommandFactory unchanged after the cast.
-			object result = SketchCommandFactory.newSketchProject((DesignEditor)@object);
-			return result;
+			return SketchCommandFactory.newSketchProject((DesignEditor)@object);
 		}
 
 		public ProjectFunction(EditCommandMap map)
@@ -670,15 +631,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -696,8 +655,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = SketchCommandFactory.newSketchInsertAxis((DesignEditor)@object);
-			return result;
+			return SketchCommandFactory.newSketchInsertAxis((DesignEditor)@object);
 		}
 
 		public InsertAxisFunction(EditCommandMap map)
@@ -716,15 +674,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -742,8 +698,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = SketchCommandFactory.newSketchInsertPoint((DesignEditor)@object);
-			return result;
+			return SketchCommandFactory.newSketchInsertPoint((DesignEditor)@object);
 		}
 
 		public InsertPointFunction(EditCommandMap map)
@@ -762,15 +717,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -788,8 +741,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = EngineeringCommandFactory.newSketchChamfer((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchChamfer((DesignEditor)@object);
 		}
 
 		public ChamferFunction(EditCommandMap map)
@@ -808,15 +760,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -835,8 +785,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = EngineeringCommandFactory.newSketchLinearPattern((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchLinearPattern((DesignEditor)@object);
 		}
 
 		public SketchLinearPatternFunction(EditCommandMap map)
@@ -855,15 +804,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -881,8 +828,7 @@ public partial class EditCommandMap : ViewCommandMap
 
 		public virtual object execute(object @object)
 		{
-			object result = EngineeringCommandFactory.newSketchCircularPattern((DesignEditor)@object);
-			return result;
+			return EngineeringCommandFactory.newSketchCircularPattern((DesignEditor)@object);
 		}
 
 		public SketchCircularPatternFunction(EditCommandMap map)
@@ -901,15 +847,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -930,8 +874,7 @@ public partial class EditCommandMap : ViewCommandMap
 		{
 			// Passes 1 and no other value, so each mode class keeps one fixed number. Reusing a
 			// number would map two commands to the same mode.
-			object result = EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 1);
-			return result;
+			return EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 1);
 		}
 
 		public ModifyBSplineCurveMode1Function(EditCommandMap map)
@@ -950,15 +893,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -974,8 +915,7 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object execute(object @object)
 		{
 			// Passes 2, the next value after the mode 1 class.
-			object result = EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 2);
-			return result;
+			return EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 2);
 		}
 
 		public ModifyBSplineCurveMode2Function(EditCommandMap map)
@@ -994,15 +934,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -1018,8 +956,7 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object execute(object @object)
 		{
 			// Passes 3. Together with 1, 2 and 4 this gives four distinct values, one per class.
-			object result = EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 3);
-			return result;
+			return EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 3);
 		}
 
 		public ModifyBSplineCurveMode3Function(EditCommandMap map)
@@ -1038,15 +975,13 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 
@@ -1065,8 +1000,7 @@ public partial class EditCommandMap : ViewCommandMap
 		public virtual object execute(object @object)
 		{
 			// Passes 4 to the same factory method as the three mode classes above.
-			object result = EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 4);
-			return result;
+			return EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 4);
 		}
 
 		/// <summary>

@@ -21,8 +21,7 @@ namespace com.renvonix.design.app
 				// it means no copy is made, and the copy returned is the shallow one from
 				// base.MemberwiseClone.
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
@@ -30,8 +29,7 @@ namespace com.renvonix.design.app
 			{
 				// The text comes from ObjectImpl.jloToString, not from the base Object.ToString,
 				// so overriding ToString in a subclass is the only way to change it.
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -55,8 +53,7 @@ namespace com.renvonix.design.app
 				// be an instance of both types. An editor that is only a DesignEditor raises
 				// InvalidCastException here, before the factory is reached. A null argument passes
 				// both casts and reaches the factory as null.
-				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((com.renvonix.engineering.app.EngineeringBrowser) (DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((com.renvonix.engineering.app.EngineeringBrowser) (DesignEditor) object_Renamed);
 			}
 			
 			public SketchAnalyzeFunction(EditCommandMap enclosing_instance)
@@ -77,15 +74,13 @@ namespace com.renvonix.design.app
 				// The copy is shallow, so it shares the enclosingMap reference with the original
 				// rather than holding a map of its own.
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -127,15 +122,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -151,8 +144,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newPolarSnapAndConstraintSettings((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newPolarSnapAndConstraintSettings((DesignEditor) object_Renamed);
 			}
 			
 			public PolarSnapAndConstraintSettingsFunction(EditCommandMap enclosing_instance)
@@ -168,15 +160,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -192,8 +182,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newToggleRealTimeDimension((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newToggleRealTimeDimension((DesignEditor) object_Renamed);
 			}
 			
 			public ToggleRealTimeDimensionFunction(EditCommandMap enclosing_instance)
@@ -209,15 +198,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -234,8 +221,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.app.DesignCommandFactory.newToggleGrid((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.app.DesignCommandFactory.newToggleGrid((DesignEditor) object_Renamed);
 			}
 			
 			public ToggleGridFunction(EditCommandMap enclosing_instance)
@@ -251,15 +237,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -275,8 +259,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newNamedBlock((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newNamedBlock((DesignEditor) object_Renamed);
 			}
 			
 			public CreateCustomSymbolFunction(EditCommandMap enclosing_instance)
@@ -292,15 +275,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -316,8 +297,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSmartNote((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSmartNote((DesignEditor) object_Renamed);
 			}
 			
 			public DefineTaggedFieldsFunction(EditCommandMap enclosing_instance)
@@ -333,15 +313,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -357,8 +335,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newLabelText((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newLabelText((DesignEditor) object_Renamed);
 			}
 			
 			public CreateTextnoteFunction(EditCommandMap enclosing_instance)
@@ -374,15 +351,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -398,8 +373,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.app.FeatureCommandFactory.newMateDesigns((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.app.FeatureCommandFactory.newMateDesigns((DesignEditor) object_Renamed);
 			}
 			
 			public MateDesignsFunction(EditCommandMap enclosing_instance)
@@ -415,15 +389,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -439,8 +411,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newEditSelection((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newEditSelection((DesignEditor) object_Renamed);
 			}
 			
 			public ModifySelectionFunction(EditCommandMap enclosing_instance)
@@ -456,15 +427,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -481,8 +450,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.engineering.app.EngineeringCommandFactory.newDelete((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newDelete((DesignEditor) object_Renamed);
 			}
 			
 			public DeleteFunction(EditCommandMap enclosing_instance)
@@ -498,15 +466,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -522,8 +488,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.app.DesignCommandFactory.newDeleteMissingInclusion((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.app.DesignCommandFactory.newDeleteMissingInclusion((DesignEditor) object_Renamed);
 			}
 			
 			public DeleteMissingInclusionFunction(EditCommandMap enclosing_instance)
@@ -539,15 +504,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -563,8 +526,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.app.DesignCommandFactory.newSuppressFeature((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.app.DesignCommandFactory.newSuppressFeature((DesignEditor) object_Renamed);
 			}
 			
 			public SuppressFunction(EditCommandMap enclosing_instance)
@@ -580,15 +542,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -605,8 +565,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.app.DesignCommandFactory.newSnapToGrid((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.app.DesignCommandFactory.newSnapToGrid((DesignEditor) object_Renamed);
 			}
 			
 			public SnapGridFunction(EditCommandMap enclosing_instance)
@@ -622,15 +581,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -646,8 +603,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.app.SketchCommandFactory.newEditDimension((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.app.SketchCommandFactory.newEditDimension((DesignEditor) object_Renamed);
 			}
 			
 			public EditDimensionFunction(EditCommandMap enclosing_instance)
@@ -663,15 +619,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -687,8 +641,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.app.SketchCommandFactory.newExplodeBlock((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.app.SketchCommandFactory.newExplodeBlock((DesignEditor) object_Renamed);
 			}
 			
 			public ExplodeBlockFunction(EditCommandMap enclosing_instance)
@@ -704,15 +657,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -728,8 +679,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.app.DesignCommandFactory.newEditLayers((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.app.DesignCommandFactory.newEditLayers((DesignEditor) object_Renamed);
 			}
 			
 			public LayersFunction(EditCommandMap enclosing_instance)
@@ -745,15 +695,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -769,8 +717,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.ui.ViewCommandFactory.newRename((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.ui.ViewCommandFactory.newRename((DesignEditor) object_Renamed);
 			}
 			
 			public RenameFunction(EditCommandMap enclosing_instance)
@@ -786,15 +733,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -810,8 +755,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.ui.ViewCommandFactory.newQuickConstraintMode((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.ui.ViewCommandFactory.newQuickConstraintMode((DesignEditor) object_Renamed);
 			}
 			
 			public QuickConstraintFunction(EditCommandMap enclosing_instance)
@@ -827,15 +771,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -851,8 +793,7 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object execute(System.Object object_Renamed)
 			{
-				System.Object command = com.renvonix.design.app.DesignCommandFactory.newMemberColor((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.app.DesignCommandFactory.newMemberColor((DesignEditor) object_Renamed);
 			}
 			
 			public SelectColorFunction(EditCommandMap enclosing_instance)
@@ -868,15 +809,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -894,8 +833,7 @@ namespace com.renvonix.design.app
 			{
 				// This is the same factory call with the same argument as in aff. The two classes
 				// differ only in name.
-				System.Object command = com.renvonix.design.app.DesignCommandFactory.newMemberColor((DesignEditor) object_Renamed);
-				return command;
+				return com.renvonix.design.app.DesignCommandFactory.newMemberColor((DesignEditor) object_Renamed);
 			}
 			
 			public SelectMemberColorFunction(EditCommandMap enclosing_instance)
@@ -911,15 +849,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}
@@ -955,15 +891,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 		}

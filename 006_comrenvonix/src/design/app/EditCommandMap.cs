@@ -336,8 +336,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual System.Object execute(System.Object @object)
             {
-                object command = com.renvonix.ui.RoutedCommandFactory.newUndo((DesignEditor)@object);
-                return command;
+                return com.renvonix.ui.RoutedCommandFactory.newUndo((DesignEditor)@object);
             }
 
             public UndoFunction(EditCommandMap owner) : base()
@@ -356,8 +355,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual System.Object execute(System.Object @object)
             {
-                object command = RoutedCommandFactory.newRedo((DesignEditor)@object);
-                return command;
+                return RoutedCommandFactory.newRedo((DesignEditor)@object);
             }
 
             public RedoFunction(EditCommandMap owner) : base()

@@ -602,8 +602,7 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
 
         public override System.String ToString()
         {
-            System.String retVal_72315188 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return retVal_72315188;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
@@ -631,8 +630,7 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
                 ++index;
                 count--;
             }
-            Object invokeResult = (System.Object)invokeDelegate.DynamicInvoke(invokeArgs);
-            return invokeResult;
+            return (System.Object)invokeDelegate.DynamicInvoke(invokeArgs);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]

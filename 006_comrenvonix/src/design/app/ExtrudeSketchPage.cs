@@ -1317,8 +1317,7 @@ namespace com.renvonix.design.app
 			}
 			public override IParameter getParameter()
 			{
-				IParameter depth = page.mediator.getBoundaryConditionMediator().getDepth();
-				return depth;
+				return page.mediator.getBoundaryConditionMediator().getDepth();
 			}
 			public override void setParameterValue(System.Object value)
 			{
@@ -1341,8 +1340,7 @@ namespace com.renvonix.design.app
 			}
 			public override IParameter getParameter()
 			{
-				IParameter insideOffset = page.mediator.getInsideOffset();
-				return insideOffset;
+				return page.mediator.getInsideOffset();
 			}
 			public override void setParameterValue(System.Object value)
 			{
@@ -1365,8 +1363,7 @@ namespace com.renvonix.design.app
 			}
 			public override IParameter getParameter()
 			{
-				IParameter outsideOffset = page.mediator.getOutsideOffset();
-				return outsideOffset;
+				return page.mediator.getOutsideOffset();
 			}
 			public override void setParameterValue(System.Object value)
 			{
@@ -1390,8 +1387,7 @@ namespace com.renvonix.design.app
 			}
 			public override IParameter getParameter()
 			{
-				IParameter draftAngle = page.mediator.getDraftAngle();
-				return draftAngle;
+				return page.mediator.getDraftAngle();
 			}
 			public override void setParameterValue(System.Object v)
 			{

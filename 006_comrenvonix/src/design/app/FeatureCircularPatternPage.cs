@@ -519,8 +519,7 @@ namespace com.renvonix.design.app
 
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter parameter = this.outer.mediator.getSpacing();
-				return parameter;
+				return this.outer.mediator.getSpacing();
 			}
 			
 			public override void  setParameterValue(object value)
@@ -544,8 +543,7 @@ namespace com.renvonix.design.app
 
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter parameter = this.outer.mediator.getPatternNo();
-				return parameter;
+				return this.outer.mediator.getPatternNo();
 			}
 			
 			public override void  setParameterValue(object value)

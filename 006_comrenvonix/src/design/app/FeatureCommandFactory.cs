@@ -1439,8 +1439,7 @@ namespace com.renvonix.design.app {
 
             public override bool isAvailable() {
                 CollaborationContext collaborationContext = ((CollaborationBrowser) designEditor).getCollaborationContext();
-                bool available = ((collaborationContext == null) || (collaborationContext.isBatonHolder()));
-                return available;
+                return ((collaborationContext == null) || (collaborationContext.isBatonHolder()));
             }
 
             public ViewSectioningCommand(DesignEditor editor) {

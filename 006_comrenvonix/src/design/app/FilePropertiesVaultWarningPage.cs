@@ -36,8 +36,7 @@ namespace com.renvonix.design.app
 		{
 			// The value is compared with Equals instead of being unboxed, so a null from the
 			// profile gives false and does not throw.
-			bool result = java.lang.Boolean.FALSE.Equals((java.lang.Boolean)ClientContext.getSingleton().getUserProfile().getValue(profileKeyPath));
-			return result;
+			return java.lang.Boolean.FALSE.Equals((java.lang.Boolean)ClientContext.getSingleton().getUserProfile().getValue(profileKeyPath));
 		}
 
 		private void onShowMsgCheckBox_Changed(Object source, Event e)

@@ -105,8 +105,7 @@ namespace com.renvonix.design.app {
 		/// Always returns true. The page never tracks whether anything was edited.
 		/// </summary>
 		public virtual bool hasChanged() {
-			bool retVal = true;		
-			return retVal;
+			return true;
 		}
 
 		/// <summary>
@@ -132,8 +131,7 @@ namespace com.renvonix.design.app {
 		/// Always returns true. No validation stands between the page and commitChanges.
 		/// </summary>
 		public virtual bool canCommit() {
-			bool retVal = true;
-			return retVal;
+			return true;
 		}
 
 		/// <summary>

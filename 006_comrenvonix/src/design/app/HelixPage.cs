@@ -395,8 +395,7 @@ namespace com.renvonix.design.app
 		{
 			// The sponsor creates adapters for IBlockPrimitive objects, the type shown in the axis
 			// list.
-			FactorySponsor lineSponsor = new LineFactorySponsor(this, java.lang.Class.FromType(typeof(IBlockPrimitive)), selector);
-			return lineSponsor;
+			return new LineFactorySponsor(this, java.lang.Class.FromType(typeof(IBlockPrimitive)), selector);
 		}
 
 		/// <summary> Clean up any resources being used.</summary>
@@ -1156,8 +1155,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			override public IParameter getParameter()
 			{
-				IParameter ret_Object = outerInstance.mediator.getHeight();
-				return ret_Object;
+				return outerInstance.mediator.getHeight();
 			}
 			override public void  setParameterValue(Object value)
 			{
@@ -1175,8 +1173,7 @@ namespace com.renvonix.design.app
 		{
 			override public IParameter getParameter()
 			{
-				IParameter ret_Object = outerInstance.mediator.getPitch();
-				return ret_Object;
+				return outerInstance.mediator.getPitch();
 			}
 			override public void  setParameterValue(Object value)
 			{
@@ -1194,8 +1191,7 @@ namespace com.renvonix.design.app
 		{
 			override public IParameter getParameter()
 			{
-				IParameter ret_Object = outerInstance.mediator.getTaper();
-				return ret_Object;
+				return outerInstance.mediator.getTaper();
 			}
 			override public void  setParameterValue(Object value)
 			{
@@ -1213,8 +1209,7 @@ namespace com.renvonix.design.app
 		{
 			override public IParameter getParameter()
 			{
-				IParameter ret_Object = outerInstance.mediator.getStartTransitionAngle();
-				return ret_Object;
+				return outerInstance.mediator.getStartTransitionAngle();
 			}
 			override public void  setParameterValue(Object value)
 			{
@@ -1232,8 +1227,7 @@ namespace com.renvonix.design.app
 		{
 			override public IParameter getParameter()
 			{
-				IParameter ret_Object = outerInstance.mediator.getStartFlatAngle();
-				return ret_Object;
+				return outerInstance.mediator.getStartFlatAngle();
 			}
 			override public void  setParameterValue(Object value)
 			{
@@ -1251,8 +1245,7 @@ namespace com.renvonix.design.app
 		{
 			override public IParameter getParameter()
 			{
-				IParameter ret_Object = outerInstance.mediator.getEndTransitionAngle();
-				return ret_Object;
+				return outerInstance.mediator.getEndTransitionAngle();
 			}
 			override public void  setParameterValue(Object value)
 			{
@@ -1270,8 +1263,7 @@ namespace com.renvonix.design.app
 		{
 			override public IParameter getParameter()
 			{
-				IParameter ret_Object = outerInstance.mediator.getEndFlatAngle();
-				return ret_Object;
+				return outerInstance.mediator.getEndFlatAngle();
 			}
 			override public void  setParameterValue(Object value)
 			{
@@ -1289,8 +1281,7 @@ namespace com.renvonix.design.app
 		{
 			override public IParameter getParameter()
 			{
-				IParameter ret_Object = outerInstance.mediator.getRevolutions();
-				return ret_Object;
+				return outerInstance.mediator.getRevolutions();
 			}
 			override public void  setParameterValue(Object value)
 			{
@@ -1308,8 +1299,7 @@ namespace com.renvonix.design.app
 		{
 			override public IParameter getParameter()
 			{
-				IParameter ret_Object = outerInstance.mediator.getPitchRatio();
-				return ret_Object;
+				return outerInstance.mediator.getPitchRatio();
 			}
 			override public void  setParameterValue(Object value)
 			{
@@ -1327,8 +1317,7 @@ namespace com.renvonix.design.app
 		{
 			override public IParameter getParameter()
 			{
-				IParameter ret_Object = outerInstance.mediator.getPitchEnd();
-				return ret_Object;
+				return outerInstance.mediator.getPitchEnd();
 			}
 			override public void  setParameterValue(Object value)
 			{
@@ -1352,8 +1341,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			override public Object newInstance(Object source)
 			{
-				Object ret_Object = new TreeAdapter(adapterSelector, source, LString.getLocalizedString("RENVONIX_REFERENCE_LINE"), 0, 0, false);
-				return ret_Object;
+				return new TreeAdapter(adapterSelector, source, LString.getLocalizedString("RENVONIX_REFERENCE_LINE"), 0, 0, false);
 			}
 			private HelixPage outerInstance;
 			public readonly AdapterSelector adapterSelector;

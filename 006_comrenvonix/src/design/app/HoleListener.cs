@@ -269,8 +269,7 @@ namespace com.renvonix.design.app
 		
 		private DesignSceneViewer getViewer()
 		{
-			DesignSceneViewer viewer = getDesignEditor().getActiveSceneViewer();
-			return viewer;
+			return getDesignEditor().getActiveSceneViewer();
 		}
 		
 		private void  updateBasePlane()

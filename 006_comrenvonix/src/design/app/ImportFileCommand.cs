@@ -83,8 +83,7 @@ namespace com.renvonix.design.app
 			
 			public virtual com.renvonix.utils.ErrorState[] getErrors()
 			{
-				com.renvonix.utils.ErrorState[] result = null;
-				return result;
+				return null;
 			}
 			
 			/// <summary>
@@ -105,14 +104,12 @@ namespace com.renvonix.design.app
 			
 			public virtual System.Object getSource()
 			{
-				System.Object result = null;
-				return result;
+				return null;
 			}
 			
 			public virtual System.String getText()
 			{
-				System.String result = this.titleString;
-				return result;
+				return this.titleString;
 			}
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -123,15 +120,13 @@ namespace com.renvonix.design.app
 				// CloneNotSupportedException; the copy itself is the shallow MemberwiseClone
 				// below.
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

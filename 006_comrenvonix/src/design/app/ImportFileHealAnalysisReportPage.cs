@@ -266,8 +266,7 @@ namespace com.renvonix.design.app
             stringbuffer.append(s);
             s = new java.lang.StringBuffer().append(LString.getLocalizedString("RENVONIX_OUTPUT__1_0", numberformat.format(healAnlysisDoubles[44]))).append("\n\n").ToString();
             stringbuffer.append(s);
-            var stringbuffer1 = stringbuffer;
-            return stringbuffer1;
+            return stringbuffer;
         }
 
         /// <summary>
@@ -327,8 +326,7 @@ namespace com.renvonix.design.app
             stringbuffer.append(s);
             s = new java.lang.StringBuffer().append(LString.getLocalizedString("RENVONIX_3_AND_4_1_0", numberformat.format(healAnlysisDoubles[13]))).append("\n\n").ToString();
             stringbuffer.append(s);
-            var stringbuffer1 = stringbuffer;
-            return stringbuffer1;
+            return stringbuffer;
         }
 
         private void initForm() {

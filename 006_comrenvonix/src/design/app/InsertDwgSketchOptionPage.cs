@@ -87,8 +87,7 @@ namespace com.renvonix.design.app
 		private int getValueFromComboBox(FlatComboBox comboBox)
 		{
 			NameValuePair item = ((ComboBoxHelper) comboBox.getSelectedItem());
-			int value = ((java.lang.Integer)item.getValue()).intValue();
-			return value;
+			return ((java.lang.Integer)item.getValue()).intValue();
 		}
 
 		/// <summary>

@@ -103,8 +103,7 @@ namespace com.renvonix.design.app
 
 			public ErrorState[] getErrors()
 			{
-				ErrorState[] errors = null;
-				return errors;
+				return null;
 			}
 
 			/// <summary>
@@ -125,14 +124,12 @@ namespace com.renvonix.design.app
 			
 			public System.Object getSource()
 			{
-				System.Object object_Renamed = null;
-				return object_Renamed;
+				return null;
 			}
 			
 			public String getText()
 			{
-				String text = titleString;
-				return text;
+				return titleString;
 			}
 		}
 	}

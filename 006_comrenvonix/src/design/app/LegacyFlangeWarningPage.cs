@@ -25,8 +25,7 @@ namespace com.renvonix.design.app
         {
             // The box asks not to show the message again, so it is inverted: checked means the
             // warning should be suppressed.
-            bool returnvalue = !ShowMsgCheckBox.getChecked();
-            return returnvalue;
+            return !ShowMsgCheckBox.getChecked();
         }
 
         public override void onCreateHandle(Event @event)

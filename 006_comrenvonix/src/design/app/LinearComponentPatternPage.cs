@@ -1003,8 +1003,7 @@ namespace com.renvonix.design.app
             public override bool processOk(StandardDialog dialog) 
             {
                 inProcessOk = true;
-                bool result = base.processOk(dialog);
-                return result;
+                return base.processOk(dialog);
             }
         }
     }

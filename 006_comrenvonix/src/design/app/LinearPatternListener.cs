@@ -246,8 +246,7 @@ namespace com.renvonix.design.app
             }
 
             // The direction is normalised, so only scale sets the length.
-            VectorXYZ returnValue = instanceAxis != null ? instanceAxis.direction.normalize().scale(scale) : new VectorXYZ(0, 0, 0);
-            return returnValue;
+            return instanceAxis != null ? instanceAxis.direction.normalize().scale(scale) : new VectorXYZ(0, 0, 0);
         }
     }
 }

@@ -21,8 +21,7 @@ public partial class MateDesignsPage : com.renvonix.ui.StandardPage
 		/// </summary>
 		public override IParameter getParameter()
 {
-			IParameter angle = this._enclosing.mediator.getAngle();
-			return angle;
+			return this._enclosing.mediator.getAngle();
 		}
 		/// <summary>
 		/// The value is passed through unchanged; any conversion or checking is the mediator's job.
@@ -45,8 +44,7 @@ public partial class MateDesignsPage : com.renvonix.ui.StandardPage
 		/// </summary>
 		public override IParameter getParameter()
 {
-			IParameter offset = this._enclosing.mediator.getOffset();
-			return offset;
+			return this._enclosing.mediator.getOffset();
 		}
 		public override void  setParameterValue(Object value)
 {

@@ -187,8 +187,7 @@ namespace com.renvonix.design.app
 			// 36 and 6 are the Win32 message box codes for a Yes/No box with a question icon and
 			// for the Yes answer, so this returns true only when Yes is chosen.
 			int returnValue = FlatMessageBox.show(LString.getLocalizedString("DLG_MateDesignsPage_635"), LString.getLocalizedString("DLG_MateDesignsPage_636"), 36);
-			bool yesChosen = returnValue == 6;
-			return yesChosen;
+			return returnValue == 6;
 		}
 
 		/**

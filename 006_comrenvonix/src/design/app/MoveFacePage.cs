@@ -571,8 +571,7 @@ namespace com.renvonix.design.app
 
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter ip = parent.mediator.getMoveX();
-				return ip;
+				return parent.mediator.getMoveX();
 			}
 
 			public override void setParameterValue(Object value)
@@ -632,8 +631,7 @@ namespace com.renvonix.design.app
 
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter ip = parent.mediator.getMoveY();
-				return ip;
+				return parent.mediator.getMoveY();
 			}
 
 			public override void setParameterValue(Object value)
@@ -655,8 +653,7 @@ namespace com.renvonix.design.app
 
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter ip = parent.mediator.getMoveZ();
-				return ip;
+				return parent.mediator.getMoveZ();
 			}
 
 			public override void setParameterValue(Object value)
@@ -678,8 +675,7 @@ namespace com.renvonix.design.app
 
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter ip = parent.mediator.getOffset();
-				return ip;
+				return parent.mediator.getOffset();
 			}
 
 			public override void setParameterValue(Object value)
@@ -705,8 +701,7 @@ namespace com.renvonix.design.app
 
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter ip = parent.mediator.getOffset();
-				return ip;
+				return parent.mediator.getOffset();
 			}
 
 			public override void setParameterValue(Object value)

@@ -662,8 +662,7 @@ namespace com.renvonix.design.app
             {
                 // Apply is allowed when there is no mediator. Otherwise the mediator decides
                 // through canCommit.
-                Boolean ca = this.getMediator() == null || this.getMediator().canCommit() ;
-                return ca;
+                return this.getMediator() == null || this.getMediator().canCommit() ;
             }
 
             public  override bool processApply( StandardOverlay dialog )

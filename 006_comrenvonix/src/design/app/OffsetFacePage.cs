@@ -207,8 +207,7 @@ namespace com.renvonix.design.app
 
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter parameter = this.page.mediator.getOffset();
-				return parameter;
+				return this.page.mediator.getOffset();
 			}
 
 			public override void setParameterValue(System.Object value)

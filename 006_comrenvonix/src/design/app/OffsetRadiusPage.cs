@@ -412,8 +412,7 @@ namespace com.renvonix.design.app
 			{
 				// With no mediator, Apply stays enabled. Otherwise the mediator's canCommit
 				// decides.
-				bool applyEnabled = getMediator() == null || getMediator().canCommit();
-				return applyEnabled;
+				return getMediator() == null || getMediator().canCommit();
 			}
 			public override bool processApply(StandardOverlay dialog)
 			{
@@ -430,8 +429,7 @@ namespace com.renvonix.design.app
 					dialog.setCursor(cursor);
 				}
 				// The result is always true once applyPreviewOperation returns without throwing.
-				bool flag = true;
-				return flag;
+				return true;
 			}
 			public override void processCancelStay(StandardOverlay dialog)
 			{

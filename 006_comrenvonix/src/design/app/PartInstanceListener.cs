@@ -1187,8 +1187,7 @@ namespace com.renvonix.design.app
    face.getFace().getIntersectionPoint(ray.start, ray.getVector(), true, point);
    // The hit is found in local coordinates and mapped back with the member transform, but only
    // when the face belongs to a member.
-   PointHolderXYZ r_PointHolderXYZ = ((MatingInstance)face).getMember()!=null ? new PointHolderXYZ(transform.transform(point.getPoint())) : point;
-   return r_PointHolderXYZ;
+   return ((MatingInstance)face).getMember()!=null ? new PointHolderXYZ(transform.transform(point.getPoint())) : point;
   }
 
   private TransformXYZ getTransform(IDesignMember member)

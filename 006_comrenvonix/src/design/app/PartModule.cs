@@ -16,8 +16,7 @@ public virtual EditorPlugin getEditorPlugin(Profile userProfile)
     // The part prototype must be registered before the plugin is built, because the PartPlugin
     // constructor reads its menu, shortcut and popup values from this profile.
     this.addProfilePrototype(userProfile);
-    EditorPlugin plugin = new PartPlugin(userProfile);
-    return plugin;
+    return new PartPlugin(userProfile);
 } //getEditorPlugin
 
 /// <summary>
@@ -27,8 +26,7 @@ public virtual EditorPlugin getEditorPlugin(Profile userProfile)
     public virtual MenuCommandAdapter getFileNewMenuAdapter()
 {
     // This module offers no File > New menu entry, so callers must accept null.
-    MenuCommandAdapter noAdapter = null;
-    return noAdapter;
+    return null;
 }//getFileNewMenuAdapter
 
 /// <summary>
@@ -37,8 +35,7 @@ public virtual EditorPlugin getEditorPlugin(Profile userProfile)
 /// </summary>
 public virtual ToolbarCommandAdapter getNewToolbarAdapter()
 {
-    ToolbarCommandAdapter noAdapter = null;
-    return noAdapter;
+    return null;
 }
 
 /// <summary>
@@ -61,8 +58,7 @@ public virtual void addProfilePrototype(Profile userProfile)
 /// </summary>
 public virtual int getOrdinal()
 {
-    int ord = 0;
-    return ord;
+    return 0;
 }
 
 }//end of class PartModule

@@ -263,8 +263,7 @@ namespace com.renvonix.design.app
 			private PartScalePage page;
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter scaleFactor = page.mediator.getScaleFactor();
-				return scaleFactor;
+				return page.mediator.getScaleFactor();
 			}
 
 			public override void setParameterValue(object value)
@@ -288,8 +287,7 @@ namespace com.renvonix.design.app
 			private PartScalePage page;
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter scaleFactorX = page.mediator.getScaleFactorX();
-				return scaleFactorX;
+				return page.mediator.getScaleFactorX();
 			}
 
 			public override void setParameterValue(object value)
@@ -312,8 +310,7 @@ namespace com.renvonix.design.app
 			private PartScalePage page;
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter scaleFactorY = page.mediator.getScaleFactorY();
-				return scaleFactorY;
+				return page.mediator.getScaleFactorY();
 			}
 
 			public override void setParameterValue(object value)
@@ -336,8 +333,7 @@ namespace com.renvonix.design.app
 			private PartScalePage page;
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter scaleFactorZ = page.mediator.getScaleFactorZ();
-				return scaleFactorZ;
+				return page.mediator.getScaleFactorZ();
 			}
 
 			public override void setParameterValue(object value)

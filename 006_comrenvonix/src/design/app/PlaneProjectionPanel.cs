@@ -61,15 +61,13 @@ namespace com.renvonix.design.app
 		[JavaFlags(0)]
 		public virtual double getUValue()
 		{
-			double uVal = uValue.getDoubleValue();
-			return uVal;
+			return uValue.getDoubleValue();
 		} //getUValue
 		
 		[JavaFlags(0)]
 		public virtual double getVValue()
 		{
-			double vVal = vValue.getDoubleValue();
-			return vVal;
+			return vValue.getDoubleValue();
 		} //getVValue
 		
 		[JavaFlags(0)]

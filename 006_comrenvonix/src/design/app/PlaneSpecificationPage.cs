@@ -468,8 +468,7 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter angle = mediator.getAngle();
-                return angle;
+                return mediator.getAngle();
             }
 
             public override void setParameterValue(object value)
@@ -507,8 +506,7 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter distance = mediator.getDistance();
-                return distance;
+                return mediator.getDistance();
             }
 
             public override void setParameterValue(object value)

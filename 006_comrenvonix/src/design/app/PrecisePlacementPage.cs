@@ -471,8 +471,7 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter angle = this.page.mediator.getAngle();
-                return angle;
+                return this.page.mediator.getAngle();
             } //method
 
             public override void setParameterValue(object value)
@@ -496,8 +495,7 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter translationDX = this.page.mediator.getTranslationDX();
-                return translationDX;
+                return this.page.mediator.getTranslationDX();
             } //method
 
             public override void setParameterValue(object value)
@@ -517,8 +515,7 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter translationDY = this.page.mediator.getTranslationDY();
-                return translationDY;
+                return this.page.mediator.getTranslationDY();
             } //method
 
             public override void setParameterValue(object value)
@@ -538,8 +535,7 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter translationDZ = this.page.mediator.getTranslationDZ();
-                return translationDZ;
+                return this.page.mediator.getTranslationDZ();
             } //method
 
             public override void setParameterValue(object value)

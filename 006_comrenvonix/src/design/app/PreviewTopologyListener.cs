@@ -44,8 +44,7 @@ namespace com.renvonix.design.app
 
 		public override InterestArea getCurrentInterestArea()
 		{
-			InterestArea currentArea = mediator.getCurrentInterestArea();
-			return currentArea;
+			return mediator.getCurrentInterestArea();
 		}
 		
 		
@@ -55,8 +54,7 @@ namespace com.renvonix.design.app
 
 		public virtual GeometryCanvas getPreviewCanvas()
 		{
-			GeometryCanvas canvas = previewCanvas;
-			return canvas;
+			return previewCanvas;
 		}
 
 		/// <summary>

@@ -21,8 +21,7 @@ public partial class QuickConstraintsPage : com.renvonix.ui.StandardPage
 		/// </summary>
 		public override IParameter getParameter()
 {
-			IParameter angle = this._enclosing.mediator.getAngle();
-			return angle;
+			return this._enclosing.mediator.getAngle();
 		}
 		/// <summary>
 		/// The value goes straight to the mediator with no local checking.
@@ -45,8 +44,7 @@ public partial class QuickConstraintsPage : com.renvonix.ui.StandardPage
 		/// </summary>
 		public override IParameter getParameter()
 {
-			IParameter offset = this._enclosing.mediator.getOffset();
-			return offset;
+			return this._enclosing.mediator.getOffset();
 		}
 		public override void  setParameterValue(Object value)
 {

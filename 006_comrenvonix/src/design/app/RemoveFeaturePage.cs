@@ -67,8 +67,7 @@ namespace com.renvonix.design.app
 			{
 				// With no mediator, Apply stays enabled; otherwise the mediator's commit check
 				// decides.
-				bool applyEnabled = getMediator() == null || getMediator().canCommit();
-				return applyEnabled;
+				return getMediator() == null || getMediator().canCommit();
 			}
 
 			/// <summary>

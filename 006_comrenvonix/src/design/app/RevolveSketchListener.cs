@@ -393,8 +393,7 @@ namespace com.renvonix.design.app
 				((DecalDimensionFrameAdapter)dimensionFrame).setArrowScaleFactor(getSceneBuilderForCanvas(getPreviewCanvas()).getDimensionArrowScale());
 				dimensionFrame.updateSource();
 			}
-			FrameAdapter result = dimensionFrame;
-			return result;
+			return dimensionFrame;
 		}
 	}
 }

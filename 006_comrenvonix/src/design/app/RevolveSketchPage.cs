@@ -30,8 +30,7 @@ namespace com.renvonix.design.app
             {
                 // The parameter is read fresh from the mediator each time, so the decorator always
                 // reflects the current model value.
-                IParameter parameter = this.page.mediator.getRevolveAngle();
-                return parameter;
+                return this.page.mediator.getRevolveAngle();
             }
 
             public override void setParameterValue(Object value)
@@ -59,8 +58,7 @@ namespace com.renvonix.design.app
             {
                 // The cast requires the mediator to be a ThinSketchMediator. The offset decorators
                 // are built in every mode, so this holds even when the page is not thin.
-                IParameter insideOffset = ((ThinSketchMediator)this.page.mediator).getInsideOffset();
-                return insideOffset;
+                return ((ThinSketchMediator)this.page.mediator).getInsideOffset();
             }
 
             public override void setParameterValue(Object value)
@@ -84,8 +82,7 @@ namespace com.renvonix.design.app
 
             public override IParameter getParameter()
             {
-                IParameter outsideOffset = ((ThinSketchMediator)this.page.mediator).getOutsideOffset();
-                return outsideOffset;
+                return ((ThinSketchMediator)this.page.mediator).getOutsideOffset();
             }
 
             public override void setParameterValue(Object value)
@@ -147,8 +144,7 @@ namespace com.renvonix.design.app
                 // The figure is read but not used in building the adapter.
                 FigureUV figure = primitive.getFigure();
                 String lineName = LString.getLocalizedString("RENVONIX_SKETCH_LINE");
-                TreeAdapter adapter = new TreeAdapter(this.selector, source, lineName, 0, 0, true);
-                return adapter;
+                return new TreeAdapter(this.selector, source, lineName, 0, 0, true);
             }
 
             public BlockPrimitiveSponsor(RevolveSketchPage revolveSketchPage, global::java.lang.Class type, AdapterSelector selector)
@@ -551,8 +547,7 @@ namespace com.renvonix.design.app
 
         private FactorySponsor newPrimitiveSponsor(AdapterSelector selector)
         {
-            FactorySponsor sponsor = new BlockPrimitiveSponsor(this, global::java.lang.Class.FromType(typeof(IBlockPrimitive)), selector);
-            return sponsor;
+            return new BlockPrimitiveSponsor(this, global::java.lang.Class.FromType(typeof(IBlockPrimitive)), selector);
         }
 
         // This method encapsulates the design-time layout code.

@@ -56,8 +56,7 @@ namespace com.renvonix.design.app
 		/// </summary>
 		public virtual bool hasChanged()
 		{
-			bool isDirty = true;
-			return isDirty;
+			return true;
 		}
 
 		/// <summary>
@@ -96,14 +95,12 @@ namespace com.renvonix.design.app
 
 		public virtual bool canCommit()
 		{
-			bool canCommit = true;
-			return canCommit;
+			return true;
 		}
 
 		public override string ToString()
 		{
-			string text = getText();
-			return text;
+			return getText();
 		}
 
 		private void initForm()

@@ -89,8 +89,7 @@ namespace com.renvonix.design.app
                 this.owner = owner;
 			}
 			public override IParameter getParameter( ) {
-				IParameter p = owner.mediator.getOffset( );
-				return p;
+				return owner.mediator.getOffset( );
 			}
 
 			public override void setParameterValue( Object value ) {

@@ -34,8 +34,7 @@ namespace com.renvonix.design.app
 			// The return value is whatever the factory returns, with no wrapping.
 			public virtual Object execute(Object @object)
 			{
-				Object command = ViewCommandFactory.newRename((DesignEditor)@object);
-				return command;
+				return ViewCommandFactory.newRename((DesignEditor)@object);
 			}
 
 			// The enclosing map is passed in explicitly because this nested class has no implicit
@@ -64,8 +63,7 @@ namespace com.renvonix.design.app
 				// The runtime clone hook runs first, and only then the shallow CLR copy. The copy
 				// shares outer with the original, which holds no other state.
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			// Gives the Java-style Object text for this instance instead of the CLR type name, so
@@ -73,8 +71,7 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -98,8 +95,7 @@ namespace com.renvonix.design.app
 			// cast throws.
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newBossExtrude((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBossExtrude((DesignEditor)@object);
 			}
 
 			public BossExtrudeFunction(SheetMetalEditCommandMap _this)
@@ -119,15 +115,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -150,8 +144,7 @@ namespace com.renvonix.design.app
 			// argument throws at the cast.
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newBossRevolve((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBossRevolve((DesignEditor)@object);
 			}
 
 			public BossRevolveFunction(SheetMetalEditCommandMap _this)
@@ -171,15 +164,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -200,8 +191,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newBossSweep((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBossSweep((DesignEditor)@object);
 			}
 
 			public BossSweepFunction(SheetMetalEditCommandMap _this)
@@ -221,15 +211,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -250,8 +238,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newBossLoft((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBossLoft((DesignEditor)@object);
 			}
 
 			public BossLoftFunction(SheetMetalEditCommandMap _this)
@@ -271,15 +258,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -301,8 +286,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newCutExtrude((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutExtrude((DesignEditor)@object);
 			}
 
 			public CutExtrudeFunction(SheetMetalEditCommandMap _this)
@@ -322,15 +306,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -351,8 +333,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newCutRevolve((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutRevolve((DesignEditor)@object);
 			}
 
 			public CutRevolveFunction(SheetMetalEditCommandMap _this)
@@ -372,15 +353,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -401,8 +380,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newCutSweep((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutSweep((DesignEditor)@object);
 			}
 
 			public CutSweepFunction(SheetMetalEditCommandMap _this)
@@ -422,15 +400,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -451,8 +427,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newCutLoft((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutLoft((DesignEditor)@object);
 			}
 
 			public CutLoftFunction(SheetMetalEditCommandMap _this)
@@ -472,15 +447,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -502,8 +475,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newThinBossExtrude((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinBossExtrude((DesignEditor)@object);
 			}
 
 			public ThinBossExtrudeFunction(SheetMetalEditCommandMap _this)
@@ -523,15 +495,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -552,8 +522,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newThinBossRevolve((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinBossRevolve((DesignEditor)@object);
 			}
 
 			public ThinBossRevolveFunction(SheetMetalEditCommandMap _this)
@@ -573,15 +542,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -602,8 +569,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newThinBossSweep((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinBossSweep((DesignEditor)@object);
 			}
 
 			public ThinBossSweepFunction(SheetMetalEditCommandMap _this)
@@ -623,15 +589,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -652,8 +616,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newThinCutExtrude((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinCutExtrude((DesignEditor)@object);
 			}
 
 			public ThinCutExtrudeFunction(SheetMetalEditCommandMap _this)
@@ -673,15 +636,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -702,8 +663,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newThinCutRevolve((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinCutRevolve((DesignEditor)@object);
 			}
 
 			public ThinCutRevolveFunction(SheetMetalEditCommandMap _this)
@@ -723,15 +683,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -753,8 +711,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newThinCutSweep((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThinCutSweep((DesignEditor)@object);
 			}
 
 			public ThinCutSweepFunction(SheetMetalEditCommandMap _this)
@@ -774,15 +731,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -803,8 +758,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newBooleanUnite((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBooleanUnite((DesignEditor)@object);
 			}
 
 			public BooleanUniteFunction(SheetMetalEditCommandMap _this)
@@ -824,15 +778,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -853,8 +805,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newBooleanSubtract((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBooleanSubtract((DesignEditor)@object);
 			}
 
 			public BooleanSubtractFunction(SheetMetalEditCommandMap _this)
@@ -874,15 +825,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -903,8 +852,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newBooleanIntersect((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newBooleanIntersect((DesignEditor)@object);
 			}
 
 			public BooleanIntersectFunction(SheetMetalEditCommandMap _this)
@@ -924,15 +872,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -953,8 +899,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newCutShell((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutShell((DesignEditor)@object);
 			}
 
 			public CutShellFunction(SheetMetalEditCommandMap _this)
@@ -974,15 +919,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1003,8 +946,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newCutHole((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutHole((DesignEditor)@object);
 			}
 
 			public CutHoleFunction(SheetMetalEditCommandMap _this)
@@ -1024,15 +966,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1056,8 +996,7 @@ namespace com.renvonix.design.app
 			// The result is identical in kind to CutHoleFunction.execute for the same editor.
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newCutHole((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCutHole((DesignEditor)@object);
 			}
 
 			public SecondCutHoleFunction(SheetMetalEditCommandMap _this)
@@ -1077,15 +1016,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1106,8 +1043,7 @@ namespace com.renvonix.design.app
 
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newTrimModel((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newTrimModel((DesignEditor)@object);
 			}
 
 			public TrimModelFunction(SheetMetalEditCommandMap _this)
@@ -1127,15 +1063,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1157,8 +1091,7 @@ namespace com.renvonix.design.app
 			// from the thicken surface factory.
 			public virtual Object execute(Object @object)
 			{
-				Object command = FeatureCommandFactory.newThickenSurface((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newThickenSurface((DesignEditor)@object);
 			}
 		}
 	}

@@ -15,8 +15,7 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -37,8 +36,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object newPunch = SheetMetalCommandFactory.newPunch((DesignEditor)@object);
-				return newPunch;
+				return SheetMetalCommandFactory.newPunch((DesignEditor)@object);
 			}
 
 			public ExtrudeCutFunction(SheetMetalEditCommandMap this0)
@@ -60,8 +58,7 @@ namespace com.renvonix.design.app
 				// CloneNotSupportedException, no copy exists. The copy itself is shallow and
 				// shares commandMap with the original.
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
@@ -69,8 +66,7 @@ namespace com.renvonix.design.app
 			{
 				// Formatting goes through the J# runtime, so these functors print the same way as
 				// other Java-side objects.
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -85,8 +81,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newUnbend = SheetMetalCommandFactory.newUnbend((DesignEditor)@object);
-				return newUnbend;
+				return SheetMetalCommandFactory.newUnbend((DesignEditor)@object);
 			}
 
 			public UnbendFunction(SheetMetalEditCommandMap this0)
@@ -102,15 +97,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -124,8 +117,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newRebend = SheetMetalCommandFactory.newRebend((DesignEditor)@object);
-				return newRebend;
+				return SheetMetalCommandFactory.newRebend((DesignEditor)@object);
 			}
 
 			public RebendFunction(SheetMetalEditCommandMap this0)
@@ -141,15 +133,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -163,8 +153,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newFlatten = SheetMetalCommandFactory.newFlatten((DesignEditor)@object);
-				return newFlatten;
+				return SheetMetalCommandFactory.newFlatten((DesignEditor)@object);
 			}
 
 			public UnfoldFunction(SheetMetalEditCommandMap this0)
@@ -180,15 +169,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -203,8 +190,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newContourBaseFlange = SheetMetalCommandFactory.newContourBaseFlange((DesignEditor)@object);
-				return newContourBaseFlange;
+				return SheetMetalCommandFactory.newContourBaseFlange((DesignEditor)@object);
 			}
 
 			public InsertContourFlangeFunction(SheetMetalEditCommandMap this0)
@@ -220,15 +206,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -242,8 +226,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newLoftedFlange = SheetMetalCommandFactory.newLoftedFlange((DesignEditor)@object);
-				return newLoftedFlange;
+				return SheetMetalCommandFactory.newLoftedFlange((DesignEditor)@object);
 			}
 
 			public InsertLoftedFlangeFunction(SheetMetalEditCommandMap this0)
@@ -259,15 +242,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -282,8 +263,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newExplodeState = DesignCommandFactory.newExplodeState((DesignEditor)@object);
-				return newExplodeState;
+				return DesignCommandFactory.newExplodeState((DesignEditor)@object);
 			}
 
 			public ExplodeStatesFunction(SheetMetalEditCommandMap this0)
@@ -299,15 +279,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -322,8 +300,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newMakeDrawing = DesignCommandFactory.newMakeDrawing((DesignEditor)@object);
-				return newMakeDrawing;
+				return DesignCommandFactory.newMakeDrawing((DesignEditor)@object);
 			}
 
 			public MakeDrawingOfDesignFunction(SheetMetalEditCommandMap this0)
@@ -339,15 +316,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -364,8 +339,7 @@ namespace com.renvonix.design.app
 			{
 				// Both flags are fixed to false. This entry gives callers no way to vary them per
 				// call.
-				object saveDesignCommand = new SaveDesignCommand((DesignEditor)@object, false, false);
-				return saveDesignCommand;
+				return new SaveDesignCommand((DesignEditor)@object, false, false);
 			}
 
 			public SaveDesignFunction(SheetMetalEditCommandMap this0)
@@ -381,15 +355,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -403,8 +375,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newUndo = RoutedCommandFactory.newUndo((DesignEditor)@object);
-				return newUndo;
+				return RoutedCommandFactory.newUndo((DesignEditor)@object);
 			}
 
 			public UndoFunction(SheetMetalEditCommandMap this0)
@@ -420,15 +391,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -442,8 +411,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newRedo = RoutedCommandFactory.newRedo((DesignEditor)@object);
-				return newRedo;
+				return RoutedCommandFactory.newRedo((DesignEditor)@object);
 			}
 
 			public RedoFunction(SheetMetalEditCommandMap this0)
@@ -459,15 +427,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -481,8 +447,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newCut = RoutedCommandFactory.newCut((DesignEditor)@object);
-				return newCut;
+				return RoutedCommandFactory.newCut((DesignEditor)@object);
 			}
 
 			public CutFunction(SheetMetalEditCommandMap this0)
@@ -498,15 +463,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -521,8 +484,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newPaste = RoutedCommandFactory.newPaste((DesignEditor)@object);
-				return newPaste;
+				return RoutedCommandFactory.newPaste((DesignEditor)@object);
 			}
 
 			public PasteFunction(SheetMetalEditCommandMap this0)
@@ -538,15 +500,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -561,8 +521,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newPasteStamper = RoutedCommandFactory.newPasteStamper((DesignEditor)@object);
-				return newPasteStamper;
+				return RoutedCommandFactory.newPasteStamper((DesignEditor)@object);
 			}
 
 			public PasteStamperFunction(SheetMetalEditCommandMap this0)
@@ -578,15 +537,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -601,8 +558,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object newDelete = EngineeringCommandFactory.newDelete((DesignEditor)@object);
-				return newDelete;
+				return EngineeringCommandFactory.newDelete((DesignEditor)@object);
 			}
 
 			public DeleteFunction(SheetMetalEditCommandMap this0)
@@ -618,15 +574,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -656,15 +610,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -678,8 +630,7 @@ namespace com.renvonix.design.app
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object)
 			{
-				object result = EngineeringCommandFactory.newEditSelection((DesignEditor)@object);
-				return result;
+				return EngineeringCommandFactory.newEditSelection((DesignEditor)@object);
 			}
 
 			public ModifySelectionFunction(SheetMetalEditCommandMap this0)
@@ -695,15 +646,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -734,15 +683,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -772,15 +719,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -810,15 +755,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -850,15 +793,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -889,15 +830,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -39,8 +39,7 @@ namespace com.renvonix.design.app
 				// before any copy is made.
 				ObjectImpl.clone(this);
 				// This is a shallow copy, so the clone shares the same owner map reference.
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
@@ -50,8 +49,7 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -76,8 +74,7 @@ namespace com.renvonix.design.app
 			{
 				// Returns whatever the factory builds, typed as object so the result fits the
 				// UnaryFunction contract.
-				object command = FeatureCommandFactory.newFilletEdge((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newFilletEdge((DesignEditor)@object);
 			}
 
 			
@@ -100,16 +97,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -131,8 +126,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newFilletEdgeForPopupMenu((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newFilletEdgeForPopupMenu((DesignEditor)@object);
 			}
 
 			
@@ -151,16 +145,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -178,8 +170,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newChamferEdge((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newChamferEdge((DesignEditor)@object);
 			}
 
 			
@@ -198,16 +189,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -225,8 +214,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newChamferEdgeForPopupMenu((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newChamferEdgeForPopupMenu((DesignEditor)@object);
 			}
 
 			
@@ -245,16 +233,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -272,8 +258,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newChamferVertex((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newChamferVertex((DesignEditor)@object);
 			}
 
 			
@@ -292,16 +277,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -319,8 +302,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newChamferVertexForPopupMenu((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newChamferVertexForPopupMenu((DesignEditor)@object);
 			}
 
 			
@@ -339,16 +321,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -366,8 +346,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newLinearPattern((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newLinearPattern((DesignEditor)@object);
 			}
 
 			
@@ -386,16 +365,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -413,8 +390,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newCircularPattern((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newCircularPattern((DesignEditor)@object);
 			}
 
 			
@@ -433,16 +409,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -461,8 +435,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newTopologyLinearPattern((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newTopologyLinearPattern((DesignEditor)@object);
 			}
 
 			
@@ -481,16 +454,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -508,8 +479,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newTopologyCircularPattern((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newTopologyCircularPattern((DesignEditor)@object);
 			}
 
 			
@@ -528,16 +498,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -555,8 +523,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newMirrorPattern((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newMirrorPattern((DesignEditor)@object);
 			}
 
 			
@@ -575,16 +542,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -602,8 +567,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newRemoveFace((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newRemoveFace((DesignEditor)@object);
 			}
 
 			
@@ -622,16 +586,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -649,8 +611,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newOffsetFace((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newOffsetFace((DesignEditor)@object);
 			}
 
 			
@@ -669,16 +630,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -696,8 +655,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newMoveFace((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newMoveFace((DesignEditor)@object);
 			}
 
 			
@@ -716,16 +674,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -743,8 +699,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newInsertCatalogFeature((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newInsertCatalogFeature((DesignEditor)@object);
 			}
 
 			
@@ -763,16 +718,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -790,8 +743,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newExportCatalogFeature((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newExportCatalogFeature((DesignEditor)@object);
 			}
 
 			
@@ -810,16 +762,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -837,8 +787,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newFaceAndEdgeTaper((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newFaceAndEdgeTaper((DesignEditor)@object);
 			}
 
 			
@@ -857,16 +806,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -884,8 +831,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newFaceAndEdgeTaperForPopupMenu((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newFaceAndEdgeTaperForPopupMenu((DesignEditor)@object);
 			}
 
 			
@@ -904,16 +850,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -932,8 +876,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = DesignCommandFactory.newEditLayers((DesignEditor)@object);
-				return command;
+				return DesignCommandFactory.newEditLayers((DesignEditor)@object);
 			}
 
 			
@@ -952,16 +895,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -980,8 +921,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newToggleAutoRegeneration((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newToggleAutoRegeneration((DesignEditor)@object);
 			}
 
 			
@@ -1000,16 +940,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1027,8 +965,7 @@ namespace com.renvonix.design.app
 
 			public virtual object execute(object @object)
 			{
-				object command = FeatureCommandFactory.newToggleUpdateOnActivateConfiguration((DesignEditor)@object);
-				return command;
+				return FeatureCommandFactory.newToggleUpdateOnActivateConfiguration((DesignEditor)@object);
 			}
 
 			
@@ -1047,16 +984,14 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1078,8 +1013,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				object command = DesignCommandFactory.newRegenerate((DesignEditor)@object);
-				return command;
+				return DesignCommandFactory.newRegenerate((DesignEditor)@object);
 			}
 
 			

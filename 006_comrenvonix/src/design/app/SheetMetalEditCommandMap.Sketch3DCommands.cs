@@ -9,8 +9,7 @@ namespace com.renvonix.design.app {
 			[JavaFlags(4227073)]
 			public override string ToString() {
 				// Uses the runtime's default object text rather than any command name.
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -32,8 +31,7 @@ namespace com.renvonix.design.app {
 			/// a null editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchEdit((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchEdit((DesignEditor)(@object));
 			}
 
 			/// <summary>
@@ -53,14 +51,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -75,8 +71,7 @@ namespace com.renvonix.design.app {
 			/// argument to DesignEditor and returns the factory's result unchanged as an object.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newParallelConstraint((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newParallelConstraint((DesignEditor)(@object));
 			}
 
 			public Sketch3DConstraintParallelFunction(SheetMetalEditCommandMap b) :  base() {
@@ -90,14 +85,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -111,8 +104,7 @@ namespace com.renvonix.design.app {
 			/// Builds a perpendicular constraint command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newPerpendicularConstraint((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newPerpendicularConstraint((DesignEditor)(@object));
 			}
 
 			public Sketch3DConstraintPerpendicularFunction(SheetMetalEditCommandMap b) :  base() {
@@ -126,14 +118,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -148,8 +138,7 @@ namespace com.renvonix.design.app {
 			/// from the plain tangent constraint in azs.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newTangentContinuousConstraint((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newTangentContinuousConstraint((DesignEditor)(@object));
 			}
 
 			public Sketch3DConstraintTangentContinuousFunction(SheetMetalEditCommandMap b) :  base() {
@@ -163,14 +152,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -184,8 +171,7 @@ namespace com.renvonix.design.app {
 			/// Builds a plain tangent constraint command. The tangent-continuous variant is in azr.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newTangentConstraint((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newTangentConstraint((DesignEditor)(@object));
 			}
 
 			public Sketch3DConstraintTangentFunction(SheetMetalEditCommandMap b) :  base() {
@@ -199,14 +185,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -220,8 +204,7 @@ namespace com.renvonix.design.app {
 			/// Builds a collinear constraint command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newCollinearConstraint((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newCollinearConstraint((DesignEditor)(@object));
 			}
 
 			public Sketch3DConstraintCollinearFunction(SheetMetalEditCommandMap b) :  base() {
@@ -235,14 +218,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -256,8 +237,7 @@ namespace com.renvonix.design.app {
 			/// Builds a fixed constraint command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newFixedConstraint((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newFixedConstraint((DesignEditor)(@object));
 			}
 
 			public Sketch3DConstraintAnchorFunction(SheetMetalEditCommandMap b) :  base() {
@@ -271,14 +251,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -292,8 +270,7 @@ namespace com.renvonix.design.app {
 			/// Builds a direction constraint command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newDirectionConstraint((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newDirectionConstraint((DesignEditor)(@object));
 			}
 
 			public Sketch3DConstraintDirectionFunction(SheetMetalEditCommandMap b) :  base() {
@@ -307,14 +284,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -328,8 +303,7 @@ namespace com.renvonix.design.app {
 			/// Builds a coincident constraint command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newCoincidentConstraint((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newCoincidentConstraint((DesignEditor)(@object));
 			}
 
 			public Sketch3DConstraintCoincidentFunction(SheetMetalEditCommandMap b) :  base() {
@@ -343,14 +317,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -363,8 +335,7 @@ namespace com.renvonix.design.app {
 			public virtual object execute(object @object) {
 				// Same factory call as azy except for the final flag, which is false here and true
 				// there. Keep the two classes paired if the flag's meaning changes.
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)(@object), false);
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)(@object), false);
 			}
 
 			public Sketch3DLineFunction(SheetMetalEditCommandMap b) :  base() {
@@ -378,14 +349,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -398,8 +367,7 @@ namespace com.renvonix.design.app {
 			public virtual object execute(object @object) {
 				// Passes true where azx passes false; otherwise the two commands are built the
 				// same way.
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)(@object), true);
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)(@object), true);
 			}
 
 			public Sketch3DReferenceLineFunction(SheetMetalEditCommandMap b) :  base() {
@@ -413,14 +381,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -434,8 +400,7 @@ namespace com.renvonix.design.app {
 			/// Builds an interpolated spline command with the flag set to false.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchInterpolatedSpline((DesignEditor)(@object), false);
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchInterpolatedSpline((DesignEditor)(@object), false);
 			}
 
 			public Sketch3DSplineFunction(SheetMetalEditCommandMap b) :  base() {
@@ -449,14 +414,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -470,8 +433,7 @@ namespace com.renvonix.design.app {
 			/// Builds a circle-arc command with the flag set to false.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArc((DesignEditor)(@object), false);
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArc((DesignEditor)(@object), false);
 			}
 
 			public Sketch3DCirculearcCseFunction(SheetMetalEditCommandMap b) :  base() {
@@ -485,14 +447,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -506,8 +466,7 @@ namespace com.renvonix.design.app {
 			/// Builds a tangent circle-arc command with the flag set to false.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArcTangent((DesignEditor)(@object), false);
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArcTangent((DesignEditor)(@object), false);
 			}
 
 			public Sketch3DCirculearcTseFunction(SheetMetalEditCommandMap b) :  base() {
@@ -521,14 +480,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -542,8 +499,7 @@ namespace com.renvonix.design.app {
 			/// Builds a start-end-radius circle-arc command with the flag set to false.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArcStartEndRadius((DesignEditor)(@object), false);
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArcStartEndRadius((DesignEditor)(@object), false);
 			}
 
 			public Sketch3DCirculearcSerFunction(SheetMetalEditCommandMap b) :  base() {
@@ -557,14 +513,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -578,8 +532,7 @@ namespace com.renvonix.design.app {
 			/// Builds a sketch node command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchNode((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchNode((DesignEditor)(@object));
 			}
 
 			public Sketch3DNodeFunction(SheetMetalEditCommandMap b) :  base() {
@@ -593,14 +546,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -614,8 +565,7 @@ namespace com.renvonix.design.app {
 			/// Builds a sketch fillet command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchFillet((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchFillet((DesignEditor)(@object));
 			}
 
 			public Sketch3DFilletFunction(SheetMetalEditCommandMap b) :  base() {
@@ -629,14 +579,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -650,8 +598,7 @@ namespace com.renvonix.design.app {
 			/// Builds the command that inserts an interpolation point into a spline.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newInsertSplineInterpolationPnt((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newInsertSplineInterpolationPnt((DesignEditor)(@object));
 			}
 
 			public Sketch3DSplineInsertInterpPntFunction(SheetMetalEditCommandMap b) :  base() {
@@ -665,14 +612,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -686,8 +631,7 @@ namespace com.renvonix.design.app {
 			/// Builds a sketch dimension command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchDimension((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchDimension((DesignEditor)(@object));
 			}
 
 			public Sketch3DDimensionFunction(SheetMetalEditCommandMap b) :  base() {
@@ -701,14 +645,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -722,8 +664,7 @@ namespace com.renvonix.design.app {
 			/// Builds the direct coordinate entry command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchDirectCoordinateEntry((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchDirectCoordinateEntry((DesignEditor)(@object));
 			}
 
 			public Sketch3DDceFunction(SheetMetalEditCommandMap b) :  base() {
@@ -737,14 +678,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}
@@ -758,8 +697,7 @@ namespace com.renvonix.design.app {
 			/// Builds the newDefineCCS command for the given editor.
 			/// </summary>
 			public virtual object execute(object @object) {
-				object command = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newDefineCCS((DesignEditor)(@object));
-				return command;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newDefineCCS((DesignEditor)(@object));
 			}
 
 			public Sketch3DCcsFunction(SheetMetalEditCommandMap b) :  base() {
@@ -773,14 +711,12 @@ namespace com.renvonix.design.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}

@@ -27,8 +27,7 @@ namespace com.renvonix.design.app
                 // The argument must be a DesignEditor, otherwise the cast throws
                 // InvalidCastException; a null argument passes the cast and reaches the factory as
                 // null.
-                object retContext = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newRotatePlane((com.renvonix.design.app.DesignEditor)editorObject);
-                return retContext;
+                return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newRotatePlane((com.renvonix.design.app.DesignEditor)editorObject);
             }
         }
 
@@ -45,8 +44,7 @@ namespace com.renvonix.design.app
             {
                 // Same contract as RotatePlaneFunction: the argument must be a DesignEditor and
                 // the factory result is returned without checks.
-                object retContext = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newElevationMode((com.renvonix.design.app.DesignEditor)editorObject);
-                return retContext;
+                return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newElevationMode((com.renvonix.design.app.DesignEditor)editorObject);
             }
         }
 
@@ -63,8 +61,7 @@ namespace com.renvonix.design.app
             {
                 // The factory result is returned as the command context, typed as object to fit
                 // the UnaryFunction signature.
-                object retContext = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newElevationDirectEntry((com.renvonix.design.app.DesignEditor)editorObject);
-                return retContext;
+                return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newElevationDirectEntry((com.renvonix.design.app.DesignEditor)editorObject);
             }
         }
 
@@ -79,8 +76,7 @@ namespace com.renvonix.design.app
 
             public virtual object execute(object editorObject)
             {
-                object retContext = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newShowGuideLines((com.renvonix.design.app.DesignEditor)editorObject);
-                return retContext;
+                return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newShowGuideLines((com.renvonix.design.app.DesignEditor)editorObject);
             }
         }
 
@@ -97,8 +93,7 @@ namespace com.renvonix.design.app
             {
                 // Only the editor is passed; anything about which file to read is left to the
                 // factory.
-                object retContext = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchFromFile((com.renvonix.design.app.DesignEditor)editorObject);
-                return retContext;
+                return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchFromFile((com.renvonix.design.app.DesignEditor)editorObject);
             }
         }
     }

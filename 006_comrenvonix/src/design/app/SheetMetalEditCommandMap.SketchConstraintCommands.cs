@@ -20,8 +20,7 @@ namespace com.renvonix.design.app
 				// Called only for its checks, its result is discarded; the returned copy comes
 				// from base.MemberwiseClone on the next line.
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			/// <summary>
@@ -31,8 +30,7 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -60,8 +58,7 @@ namespace com.renvonix.design.app
 			{
 				// A new horizontal constraint command is built on every call; nothing is cached,
 				// so two calls give two separate commands.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintHorizontal((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintHorizontal((DesignEditor)@object);
 			}
 			
 			/// <summary>
@@ -84,15 +81,13 @@ namespace com.renvonix.design.app
 				// Same clone contract as above: the runtime check comes before the shallow copy,
 				// and the copy shares the same commandMap reference.
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -111,8 +106,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh vertical constraint command for the given editor on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintVertical((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintVertical((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsVerticalFunction(SheetMetalEditCommandMap map)
@@ -129,15 +123,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -152,8 +144,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh parallel constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintParallel((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintParallel((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsParallelFunction(SheetMetalEditCommandMap map)
@@ -168,15 +159,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -191,8 +180,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh perpendicular constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintPerpendicular((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintPerpendicular((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsPerpendicularFunction(SheetMetalEditCommandMap map)
@@ -207,15 +195,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -230,8 +216,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh tangent constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintTangent((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintTangent((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsTangentFunction(SheetMetalEditCommandMap map)
@@ -246,15 +231,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -269,8 +252,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh equal constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintEqual((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintEqual((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsEqualFunction(SheetMetalEditCommandMap map)
@@ -285,15 +267,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -308,8 +288,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh collinear constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCollinear((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCollinear((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsCollinearFunction(SheetMetalEditCommandMap map)
@@ -324,15 +303,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -347,8 +324,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh concentric constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintConcentric((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintConcentric((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsConcentricFunction(SheetMetalEditCommandMap map)
@@ -363,15 +339,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -387,8 +361,7 @@ namespace com.renvonix.design.app
 			{
 				// Builds a fresh coradial constraint command; the kind is chosen only by which
 				// factory method is called.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCoradial((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCoradial((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsCoradialFunction(SheetMetalEditCommandMap map)
@@ -403,15 +376,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -426,8 +397,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh midpoint constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintMidpoint((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintMidpoint((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsMidpointFunction(SheetMetalEditCommandMap map)
@@ -442,15 +412,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -465,8 +433,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh symmetric constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintSymmetric((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintSymmetric((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsSymmetricFunction(SheetMetalEditCommandMap map)
@@ -481,15 +448,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -504,8 +469,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh intersection constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintIntersection((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintIntersection((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsIntersectionFunction(SheetMetalEditCommandMap map)
@@ -520,15 +484,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -543,8 +505,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh coincident constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCoincident((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCoincident((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsCoincidentFunction(SheetMetalEditCommandMap map)
@@ -559,15 +520,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -582,8 +541,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Builds a fresh fixed constraint command on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintFixed((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintFixed((DesignEditor)@object);
 			}
 			
 			public SketchConstraintsFixedFunction(SheetMetalEditCommandMap map)
@@ -598,15 +556,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -622,8 +578,7 @@ namespace com.renvonix.design.app
 			{
 				// Dimension factory: creates a quick dimension command, not a constraint. The cast
 				// rule on the argument is the same.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchQuickDimension((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchQuickDimension((DesignEditor)@object);
 			}
 			
 			public SketchQuickDimensionFunction(SheetMetalEditCommandMap map)
@@ -638,15 +593,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -661,8 +614,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Creates an ordinate dimension command for the editor on each call.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchOrdinateDimension((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchOrdinateDimension((DesignEditor)@object);
 			}
 			
 			public SketchOrdinateDimensionFunction(SheetMetalEditCommandMap map)
@@ -677,15 +629,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -701,8 +651,7 @@ namespace com.renvonix.design.app
 			{
 				// Creates a sketch edit command. Like every factory here it ignores commandMap and
 				// depends only on the editor passed in.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchEdit((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchEdit((DesignEditor)@object);
 			}
 			
 			public SelectSketchFunction(SheetMetalEditCommandMap map)
@@ -717,15 +666,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -740,8 +687,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Creates a sketch mode command for the given editor.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMode((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMode((DesignEditor)@object);
 			}
 			
 			public SketchModeFunction(SheetMetalEditCommandMap map)
@@ -756,15 +702,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -779,8 +723,7 @@ namespace com.renvonix.design.app
 			public virtual object execute(object @object)
 			{
 				// Creates a sketch node command for the given editor.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchNode((DesignEditor)@object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchNode((DesignEditor)@object);
 			}
 			
 			public SketchNodeFunction(SheetMetalEditCommandMap map)
@@ -795,15 +738,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -823,8 +764,7 @@ namespace com.renvonix.design.app
 			{
 				// The second argument is fixed at false here, so this map never asks for the true
 				// variant of the two-point rectangle.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRectangleTwoPoint((DesignEditor)@object, false);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRectangleTwoPoint((DesignEditor)@object, false);
 			}
 			
 			public SketchRectangleTwoPointFunction(SheetMetalEditCommandMap map)
@@ -839,15 +779,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute]
@@ -866,8 +804,7 @@ namespace com.renvonix.design.app
 			{
 				// Keep this flag in step with the two-point rectangle, because both entries fix it
 				// at false.
-				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRectangleThreePoint((DesignEditor)@object, false);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRectangleThreePoint((DesignEditor)@object, false);
 			}
 			
 			/// <summary>
@@ -886,15 +823,13 @@ namespace com.renvonix.design.app
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -34,8 +34,7 @@ namespace com.renvonix.design.app
 			{
 				// The false flag is the only difference from axo.execute. Which of the two modes
 				// runs depends only on which of the two classes is called.
-				Object command = EngineeringCommandFactory.newSketchEllipse((DesignEditor)@object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchEllipse((DesignEditor)@object, false);
 			}
 
 			
@@ -61,8 +60,7 @@ namespace com.renvonix.design.app
 				// object always comes from base.MemberwiseClone. That is a shallow copy, so the
 				// clone shares the same owner reference.
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
@@ -70,8 +68,7 @@ namespace com.renvonix.design.app
 			{
 				// The text comes from the J# runtime helper, not from the CLR Object.ToString, so
 				// its form is whatever that helper produces.
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -92,8 +89,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchEllipseArc((DesignEditor)@object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchEllipseArc((DesignEditor)@object, false);
 			}
 
 			
@@ -112,15 +108,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -143,8 +137,7 @@ namespace com.renvonix.design.app
 			{
 				// The cast rule is the same as in axb.execute: a non-DesignEditor argument throws
 				// before the factory runs.
-				Object command = EngineeringCommandFactory.newSketchPolygon((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchPolygon((DesignEditor)@object, true);
 			}
 
 			
@@ -163,15 +156,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -191,8 +182,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchCircle((DesignEditor)@object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchCircle((DesignEditor)@object, false);
 			}
 
 			
@@ -211,15 +201,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -239,8 +227,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchCircleArc((DesignEditor)@object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchCircleArc((DesignEditor)@object, false);
 			}
 
 			
@@ -259,15 +246,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -287,8 +272,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchCircleArcThreePoint((DesignEditor)@object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchCircleArcThreePoint((DesignEditor)@object, false);
 			}
 
 			
@@ -307,15 +291,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -335,8 +317,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchCircleArcTangent((DesignEditor)@object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchCircleArcTangent((DesignEditor)@object, false);
 			}
 
 			
@@ -355,15 +336,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -384,8 +363,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchLine((DesignEditor)@object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchLine((DesignEditor)@object, false);
 			}
 
 			
@@ -404,15 +382,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -433,8 +409,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchBSplineFromControlPoints((DesignEditor)@object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchBSplineFromControlPoints((DesignEditor)@object, false);
 			}
 
 			
@@ -453,15 +428,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -482,8 +455,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints((DesignEditor)@object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints((DesignEditor)@object, false);
 			}
 
 			
@@ -502,15 +474,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -531,8 +501,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchSplineFromReferencePoints((DesignEditor)@object, false);
-				return command;
+				return EngineeringCommandFactory.newSketchSplineFromReferencePoints((DesignEditor)@object, false);
 			}
 
 			
@@ -551,15 +520,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -582,8 +549,7 @@ namespace com.renvonix.design.app
 			{
 				// axm and axn differ only in which rectangle factory they call. The flag is true
 				// in both.
-				Object command = EngineeringCommandFactory.newSketchRectangleTwoPoint((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchRectangleTwoPoint((DesignEditor)@object, true);
 			}
 
 			
@@ -602,15 +568,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -630,8 +594,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchRectangleThreePoint((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchRectangleThreePoint((DesignEditor)@object, true);
 			}
 
 			
@@ -650,15 +613,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -678,8 +639,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchEllipse((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchEllipse((DesignEditor)@object, true);
 			}
 
 			
@@ -698,15 +658,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -726,8 +684,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchEllipseArc((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchEllipseArc((DesignEditor)@object, true);
 			}
 
 			
@@ -746,15 +703,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -774,8 +729,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchCircle((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchCircle((DesignEditor)@object, true);
 			}
 
 			
@@ -794,15 +748,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -822,8 +774,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchCircleArc((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchCircleArc((DesignEditor)@object, true);
 			}
 
 			
@@ -842,15 +793,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -870,8 +819,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchCircleArcThreePoint((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchCircleArcThreePoint((DesignEditor)@object, true);
 			}
 
 			
@@ -890,15 +838,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -918,8 +864,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchCircleArcTangent((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchCircleArcTangent((DesignEditor)@object, true);
 			}
 
 			
@@ -938,15 +883,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -966,8 +909,7 @@ namespace com.renvonix.design.app
 			
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchLine((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchLine((DesignEditor)@object, true);
 			}
 
 			
@@ -986,15 +928,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1017,8 +957,7 @@ namespace com.renvonix.design.app
 			public virtual Object execute(Object @object)
 			{
 				// This line is identical to axu.execute: newSketchLine with the flag true.
-				Object command = EngineeringCommandFactory.newSketchLine((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchLine((DesignEditor)@object, true);
 			}
 
 			
@@ -1037,15 +976,13 @@ namespace com.renvonix.design.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1066,8 +1003,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual Object execute(Object @object)
 			{
-				Object command = EngineeringCommandFactory.newSketchBSplineFromControlPoints((DesignEditor)@object, true);
-				return command;
+				return EngineeringCommandFactory.newSketchBSplineFromControlPoints((DesignEditor)@object, true);
 			}
 
 			

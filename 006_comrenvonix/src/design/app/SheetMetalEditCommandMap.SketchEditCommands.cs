@@ -22,8 +22,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchLinearPattern((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchLinearPattern((DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -56,8 +55,7 @@ namespace com.renvonix.design.app
 				ObjectImpl.clone((System.Object) this);
 				// The copy is shallow, so the clone shares the same enclosing command map
 				// reference.
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
@@ -65,8 +63,7 @@ namespace com.renvonix.design.app
 			{
 				// The text comes from the J# object helper, so it follows the Java style of naming
 				// an object rather than the .NET default.
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -86,8 +83,7 @@ namespace com.renvonix.design.app
 			{
 				// Same cast rule as the other entries: the argument must be a DesignEditor or
 				// null.
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchCircularPattern((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchCircularPattern((DesignEditor) @object);
 			}
 			
 			public SketchCircularPatternFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -105,15 +101,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -134,8 +128,7 @@ namespace com.renvonix.design.app
 				// Two casts apply in turn. The argument must be a DesignEditor, and that same
 				// object must also be an EngineeringBrowser. Failing either cast throws
 				// InvalidCastException. A null passes both casts.
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((com.renvonix.engineering.app.EngineeringBrowser) ((DesignEditor) @object));
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((com.renvonix.engineering.app.EngineeringBrowser) ((DesignEditor) @object));
 			}
 			
 			public SketchAnalyzeFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -153,15 +146,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -178,8 +169,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAutoDimension((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAutoDimension((DesignEditor) @object);
 			}
 			
 			public SketchAutoDimensionFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -197,15 +187,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -222,8 +210,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newPolarSnapAndConstraintSettings((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newPolarSnapAndConstraintSettings((DesignEditor) @object);
 			}
 			
 			public PolarSnapAndConstraintSettingsFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -241,15 +228,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -269,8 +254,7 @@ namespace com.renvonix.design.app
 			{
 				// The mode is fixed per class, so each menu entry keeps its own function object.
 				// Changing this literal silently swaps which reshaping action the entry triggers.
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 1);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 1);
 			}
 			
 			public SketchBSplineModCtrlPtFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -288,15 +272,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -315,8 +297,7 @@ namespace com.renvonix.design.app
 			{
 				// Mode 2 must stay distinct from the 1, 3 and 4 used by the neighbouring classes,
 				// or two entries would run the same action.
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 2);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 2);
 			}
 			
 			public SketchBSplineModCrvPtFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -334,15 +315,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -360,8 +339,7 @@ namespace com.renvonix.design.app
 			public virtual System.Object execute(System.Object @object)
 			{
 				// Mode 3 is passed as a literal; the neighbouring classes cover 1, 2 and 4.
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 3);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 3);
 			}
 			
 			public SketchBSplineModInsKnotFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -379,15 +357,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -406,8 +382,7 @@ namespace com.renvonix.design.app
 			public virtual System.Object execute(System.Object @object)
 			{
 				// Mode 4 is passed as a literal; it completes the set 1 to 4 used by this map.
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 4);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 4);
 			}
 			
 			public SketchBSplineModRemKnotFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -425,15 +400,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -451,8 +424,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.design.app.DesignCommandFactory.newEditEquation((DesignEditor) @object);
-				return result;
+				return com.renvonix.design.app.DesignCommandFactory.newEditEquation((DesignEditor) @object);
 			}
 			
 			public EquationFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -470,15 +442,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -495,8 +465,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchDirectCoordinateEntry((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchDirectCoordinateEntry((DesignEditor) @object);
 			}
 			
 			public DirectCoordinateEntryFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -514,15 +483,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -539,8 +506,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchTranslation((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchTranslation((DesignEditor) @object);
 			}
 			
 			public SketchTranslationFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -558,15 +524,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -583,8 +547,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRotation((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRotation((DesignEditor) @object);
 			}
 			
 			public SketchRotationFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -602,15 +565,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -628,8 +589,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = SketchCommandFactory.newEditDimension((DesignEditor) @object);
-				return result;
+				return SketchCommandFactory.newEditDimension((DesignEditor) @object);
 			}
 			
 			public EditDimensionFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -647,15 +607,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -672,8 +630,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newShowProperties((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newShowProperties((DesignEditor) @object);
 			}
 			
 			public EngineeringPropertiesFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -691,15 +648,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -716,8 +671,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSetLayerSelection((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSetLayerSelection((DesignEditor) @object);
 			}
 			
 			public SetLayerFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -735,15 +689,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -761,8 +713,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newToggleRealTimeDimension((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newToggleRealTimeDimension((DesignEditor) @object);
 			}
 			
 			public ToggleRealTimeDimensionFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -780,15 +731,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -805,8 +754,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.design.app.DesignCommandFactory.newSnapToGrid((DesignEditor) @object);
-				return result;
+				return com.renvonix.design.app.DesignCommandFactory.newSnapToGrid((DesignEditor) @object);
 			}
 			
 			public SnapGridFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -824,15 +772,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -849,8 +795,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newNamedBlock((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newNamedBlock((DesignEditor) @object);
 			}
 			
 			public CreateCustomSymbolFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -868,15 +813,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -893,8 +836,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newLabelText((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newLabelText((DesignEditor) @object);
 			}
 			
 			public CreateTextnoteFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -912,15 +854,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -937,8 +877,7 @@ namespace com.renvonix.design.app
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSmartNote((DesignEditor) @object);
-				return result;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSmartNote((DesignEditor) @object);
 			}
 			
 			public DefineTaggedFieldsFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -956,15 +895,13 @@ namespace com.renvonix.design.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -982,8 +919,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public virtual System.Object execute(System.Object @object)
 			{
-				System.Object result = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchMode((DesignEditor) @object);
-				return result;
+				return com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchMode((DesignEditor) @object);
 			}
 			
 			/// <summary>
@@ -1007,8 +943,7 @@ namespace com.renvonix.design.app
 				// As in the other entries, this call runs before the shallow copy and its result
 				// is not used.
 				ObjectImpl.clone((System.Object) this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			/// <summary>
 			/// The field is set only in the constructor, and a clone shares it with the original.

@@ -14,22 +14,19 @@ namespace com.renvonix.design.app
             // The prototype is added before the plugin is constructed, so the sheet-metal defaults
             // are already in the profile when SheetMetalPlugin receives it.
             addProfilePrototype(userProfile);
-            com.renvonix.engineering.ui.EditorPlugin editorPlugin = ((com.renvonix.engineering.ui.EditorPlugin)new SheetMetalPlugin(userProfile));
-            return editorPlugin;
+            return ((com.renvonix.engineering.ui.EditorPlugin)new SheetMetalPlugin(userProfile));
         }
 
         public virtual com.renvonix.ui.MenuCommandAdapter getFileNewMenuAdapter()
         {
             // Returning null means this module adds no entry to the File New menu.
-            MenuCommandAdapter ret = null;
-            return ret;
+            return null;
         }
 
         public virtual com.renvonix.ui.ToolbarCommandAdapter getNewToolbarAdapter()
         {
             // Likewise null, so no toolbar button for creating a new document.
-            ToolbarCommandAdapter ret = null;
-            return ret;
+            return null;
         }
 
         /**
@@ -48,8 +45,7 @@ namespace com.renvonix.design.app
         public virtual int getOrdinal()
         {
             // Fixed value 1 for every instance.
-            int rc = 1;
-            return rc;
+            return 1;
         }
     }
 }

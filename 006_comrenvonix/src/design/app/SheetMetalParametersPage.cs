@@ -408,8 +408,7 @@ namespace com.renvonix.design.app
             
             public override IParameter getParameter()
             {
-                IParameter thickness = this.page.mediator.getThickness();
-                return thickness;
+                return this.page.mediator.getThickness();
             }
             
             /// <summary>
@@ -444,8 +443,7 @@ namespace com.renvonix.design.app
             
             public override IParameter getParameter()
             {
-                IParameter minimumBendRadius = this.page.mediator.getMinimumBendRadius();
-                return minimumBendRadius;
+                return this.page.mediator.getMinimumBendRadius();
             }
             
             public override void setParameterValue(object value)
@@ -476,8 +474,7 @@ namespace com.renvonix.design.app
             
             public override IParameter getParameter()
             {
-                IParameter globalBendRadius = this.page.mediator.getGlobalBendRadius();
-                return globalBendRadius;
+                return this.page.mediator.getGlobalBendRadius();
             }
             
             public override void setParameterValue(object value)
@@ -508,8 +505,7 @@ namespace com.renvonix.design.app
             
             public override IParameter getParameter()
             {
-                IParameter kFactor = this.page.mediator.getKFactor();
-                return kFactor;
+                return this.page.mediator.getKFactor();
             }
             
             public override void setParameterValue(object value)
@@ -540,8 +536,7 @@ namespace com.renvonix.design.app
             
             public override IParameter getParameter()
             {
-                IParameter bendReliefWidth = this.page.mediator.getBendReliefWidth();
-                return bendReliefWidth;
+                return this.page.mediator.getBendReliefWidth();
             }
             
             public override void setParameterValue(object value)
@@ -572,8 +567,7 @@ namespace com.renvonix.design.app
             
             public override IParameter getParameter()
             {
-                IParameter bendReliefDepth = this.page.mediator.getBendReliefDepth();
-                return bendReliefDepth;
+                return this.page.mediator.getBendReliefDepth();
             }
             
             public override void setParameterValue(object value)

@@ -48,8 +48,7 @@ ViewCommandMap
    // ObjectImpl.clone runs before the base copy, and its result is discarded; only the base copy
    // is returned.
    ObjectImpl.clone(this);
-   object clone=base.MemberwiseClone();
-   return clone;
+   return base.MemberwiseClone();
    
   }
   [com.ms.vjsharp.cor.JavaFlags(4227073)]

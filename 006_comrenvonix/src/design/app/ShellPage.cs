@@ -495,8 +495,7 @@ StandardPage
   [com.ms.vjsharp.cor.JavaFlags(32770)]
   private com.renvonix.design.app.ShellPage page;
   public override IParameter getParameter(){
-   IParameter iParameter=this.page.mediator.getThickness();
-   return iParameter;
+   return this.page.mediator.getThickness();
    
   }
   public override void setParameterValue(object value){

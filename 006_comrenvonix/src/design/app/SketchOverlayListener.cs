@@ -217,8 +217,7 @@ namespace com.renvonix.design.app
 
         public override Cursor getCurrentCursor()
         {
-            Cursor cursor = Cursor.ARROW;
-            return cursor;
+            return Cursor.ARROW;
         }
 
         public virtual void setSketchCommitted(bool committed)
@@ -324,8 +323,7 @@ namespace com.renvonix.design.app
             {
                 // Accepts valid sketch targets and also design states. States are let through so
                 // that processSelection can clear them.
-                bool accepted = ((listener.isSelectionValid(selectedObject) == false) && (!(selectedObject is IDesignState))) ? false : true;
-                return accepted;
+                return ((listener.isSelectionValid(selectedObject) == false) && (!(selectedObject is IDesignState))) ? false : true;
             }
 
             public SketchPlaneSelectionFilter(SketchOverlayListener listener)

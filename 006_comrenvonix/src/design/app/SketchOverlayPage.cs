@@ -156,8 +156,7 @@ namespace com.renvonix.design.app
 
             public override bool canEnableOk(StandardOverlay overlay)
             {
-                bool enabled = true;
-                return enabled;
+                return true;
             }
 
             /// <summary>
@@ -166,14 +165,12 @@ namespace com.renvonix.design.app
             /// </summary>
             public override bool canEnableApply(StandardOverlay overlay)
             {
-                bool enabled = outerPage.mediator.getIsSketching();
-                return enabled;
+                return outerPage.mediator.getIsSketching();
             }
 
             public override bool canEnableCancelStay(StandardOverlay overlay)
             {
-                bool enabled = outerPage.mediator.getIsSketching();
-                return enabled;
+                return outerPage.mediator.getIsSketching();
             }
 
             /// <summary>
@@ -198,8 +195,7 @@ namespace com.renvonix.design.app
                 {
                     overlay.setCursor(savedCursor);
                 }
-                bool result = true;
-                return result;
+                return true;
             }
 
             /// <summary>
@@ -244,8 +240,7 @@ namespace com.renvonix.design.app
                 {
                     overlay.setCursor(savedCursor);
                 }
-                bool result = true;
-                return result;
+                return true;
             }
 
             public override void processCancel(StandardOverlay overlay)

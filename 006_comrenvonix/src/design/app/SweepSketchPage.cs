@@ -573,8 +573,7 @@ namespace com.renvonix.design.app
 		{
 			public override IParameter getParameter()
 			{
-				IParameter parameter = page.mediator.getInsideOffset();
-				return parameter;
+				return page.mediator.getInsideOffset();
 			}
 
 			public override void  setParameterValue(System.Object value)
@@ -597,8 +596,7 @@ namespace com.renvonix.design.app
 		{
 			public override IParameter getParameter()
 			{
-				IParameter parameter = page.mediator.getOutsideOffset();
-				return parameter;
+				return page.mediator.getOutsideOffset();
 			}
 			public override void  setParameterValue(System.Object value)
 			{
@@ -619,8 +617,7 @@ namespace com.renvonix.design.app
 		{
 			public override IParameter getParameter()
 			{
-				IParameter parameter = page.mediator.getDraftAngle();
-				return parameter;
+				return page.mediator.getDraftAngle();
 			}
 
 			public override void  setParameterValue(System.Object value)

@@ -72,8 +72,7 @@ namespace com.renvonix.design.app
             
 			override public com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter thickness = page.mediator.getThickness();
-				return thickness;
+				return page.mediator.getThickness();
 			}
 			
 			override public void  setParameterValue(object value)

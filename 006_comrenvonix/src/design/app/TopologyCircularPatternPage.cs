@@ -388,8 +388,7 @@ namespace com.renvonix.design.app
             Bitmap bmp = (Bitmap)LImage.getLocalizedImage(bitmapName);
             bmp.setTransparentColor(Color.WHITE);
             bmp.setTransparent(true);
-            Bitmap test = bmp;
-            return test;
+            return bmp;
         }
 
         private void initForm()

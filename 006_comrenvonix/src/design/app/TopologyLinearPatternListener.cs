@@ -281,8 +281,7 @@ namespace com.renvonix.design.app
 			
 			// A missing axis yields a zero vector, so every copy in that direction lands on the
 			// original and the extents stay unchanged.
-			VectorXYZ offset = axis!=null?axis.direction.normalize().scale(scale):new VectorXYZ(0,0,0);
-			return offset;
+			return axis!=null?axis.direction.normalize().scale(scale):new VectorXYZ(0,0,0);
 		}
 		
 	}

@@ -24,8 +24,7 @@ namespace com.renvonix.design.ui
 		}
 		public override System.String ToString()
 		{
-			System.String label = LString.getLocalizedString("CONSTRAINTS");
-			return label;
+			return LString.getLocalizedString("CONSTRAINTS");
 		}
 		public override bool Equals(System.Object that)
 		{
@@ -47,8 +46,7 @@ namespace com.renvonix.design.ui
 			showSuppressed = ((EngineeringContext) this.design.getContext()).getShowStatus("Show suppressed assm constraints");
 			
 			Sequence allMatings = this.parent.getAssembly().getMatingsToDisplay(showSuppressed);
-			Sequence assocMatings = associatedMatings(allMatings);
-			return assocMatings;
+			return associatedMatings(allMatings);
 		}
 		public override bool hasSubSources()
 		{
@@ -58,18 +56,15 @@ namespace com.renvonix.design.ui
 			Sequence allMatings = this.parent.getAssembly().getMatingsToDisplay(showSuppressed);
 			// Stops at the first match, so asking whether the node has children costs no more than
 			// building the full list.
-			bool anyMatings = hasAnyAssociatedMatings(allMatings);
-			return anyMatings;
+			return hasAnyAssociatedMatings(allMatings);
 		}
 		public override Container getSubSources()
 		{
-			Container cont = getAssociatedMatings();
-			return cont;
+			return getAssociatedMatings();
 		}
 		public override bool canSelect()
 		{
-			bool canSelect_Renamed = false;
-			return canSelect_Renamed;
+			return false;
 		}
 		
 		

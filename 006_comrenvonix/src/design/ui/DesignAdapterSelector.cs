@@ -384,18 +384,15 @@ namespace com.renvonix.design.ui
 		
 		public virtual Container updateEdgeAdapters(com.renvonix.design.client.PartInstance part)
 		{
-			Container container = getUpdater(part).updateEdgeAdapters();
-			return container;
+			return getUpdater(part).updateEdgeAdapters();
 		}
 		public virtual Container updateFaceAdapters(com.renvonix.design.client.PartInstance part)
 		{
-			Container container = getUpdater(part).updateFaceAdapters();
-			return container;
+			return getUpdater(part).updateFaceAdapters();
 		}
 		public virtual Container updateVertexAdapters(com.renvonix.design.client.PartInstance part)
 		{
-			Container container = getUpdater(part).updateVertexAdapters();
-			return container;
+			return getUpdater(part).updateVertexAdapters();
 		}
 		/// <summary>
 		/// Relabels edges, faces and vertices in that order. Each kind is skipped if its cache
@@ -409,18 +406,15 @@ namespace com.renvonix.design.ui
 		}
 		public virtual Container updateSurfaceInstanceEdgeAdapters(com.renvonix.design.client.SurfaceInstance surfaceinstance)
 		{
-			Container container = getSurfaceInstanceUpdater(surfaceinstance).updateEdgeAdapters();
-			return container;
+			return getSurfaceInstanceUpdater(surfaceinstance).updateEdgeAdapters();
 		}
 		public virtual Container updateSurfaceInstanceFaceAdapters(com.renvonix.design.client.SurfaceInstance surfaceinstance)
 		{
-			Container container = getSurfaceInstanceUpdater(surfaceinstance).updateFaceAdapters();
-			return container;
+			return getSurfaceInstanceUpdater(surfaceinstance).updateFaceAdapters();
 		}
 		public virtual Container updateSurfaceInstanceVertexAdapters(com.renvonix.design.client.SurfaceInstance surfaceinstance)
 		{
-			Container container = getSurfaceInstanceUpdater(surfaceinstance).updateVertexAdapters();
-			return container;
+			return getSurfaceInstanceUpdater(surfaceinstance).updateVertexAdapters();
 		}
 		
 		/// <summary>

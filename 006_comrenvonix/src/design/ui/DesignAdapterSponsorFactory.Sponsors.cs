@@ -24,8 +24,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.RedlineTreeAdapter(this.selector,source,this.imageIndex,this.imageIndex,true);
-			return adapter;
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.RedlineTreeAdapter(this.selector,source,this.imageIndex,this.imageIndex,true);
 		}
 		public RedlineSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -38,8 +37,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceAxisTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return adapter;
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceAxisTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
 		}
 		public ReferenceAxisSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -52,8 +50,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object  source)
 		{
-			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.AssemblyTreeAdapter(selector,(com.renvonix.design.client.AssemblyInstance) source);
-			return adapter;
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.AssemblyTreeAdapter(selector,(com.renvonix.design.client.AssemblyInstance) source);
 		}
 		public AssemblySponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass){
 			this.selector=selector;}
@@ -85,8 +82,7 @@ public partial class DesignAdapterSponsorFactory
 				else // just 1 setback value
 					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx));
 			}
-			System.Object x_1 = properties;
-			return x_1;
+			return properties;
 		}
 		public ChamferPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -220,8 +216,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignConfigurationTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return adapter;
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignConfigurationTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
 		}
 		public DesignConfigurationSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -446,8 +441,7 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IDraftOperation d
 				= (com.renvonix.design.IDraftOperation) argument;
-			System.Object x = null;
-			return x;
+			return null;
 		}
 		public DraftFacesPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -460,8 +454,7 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IDraftOperation d
 				= (com.renvonix.design.IDraftOperation) argument;
-			System.Object x = null;
-			return x;
+			return null;
 		}
 		public DraftAnglePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -474,8 +467,7 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IRemoveFaceOperation operation
 				= (com.renvonix.design.IRemoveFaceOperation) argument;
-			System.Object x = null;
-			return x;
+			return null;
 		}
 		public RemoveFacePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -488,8 +480,7 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IMoveFaceOperation operation
 				= (com.renvonix.design.IMoveFaceOperation) argument;
-			System.Object x = null;
-			return x;
+			return null;
 		}
 		public MoveFacePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -502,8 +493,7 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IOffsetFaceOperation operation
 				= (com.renvonix.design.IOffsetFaceOperation) argument;
-			System.Object x = null;
-			return x;
+			return null;
 		}
 		public OffsetFacePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{
@@ -741,8 +731,7 @@ public partial class DesignAdapterSponsorFactory
 		public override System.Object newInstance(System.Object source)
 		{
 			com.renvonix.design.ToolInfoHolder toolInfoHolder = (com.renvonix.design.ToolInfoHolder) source;
-			System.Object adapter = new ToolInfoTreeAdapter(this,selector,source,null,imageIndex,imageIndex,false,false,toolInfoHolder);
-			return adapter;
+			return new ToolInfoTreeAdapter(this,selector,source,null,imageIndex,imageIndex,false,false,toolInfoHolder);
 		}
 		public ToolInfoSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -769,8 +758,7 @@ public partial class DesignAdapterSponsorFactory
 				return selectable;
 			}
 			public override System.String getText(){
-				System.String displayText = toolInfoHolder.getName();
-				return displayText;
+				return toolInfoHolder.getName();
 			}
 			/// <summary>
 			/// The operation's own state takes precedence: if it is present and not fully applied,
@@ -828,8 +816,7 @@ public partial class DesignAdapterSponsorFactory
 				return subSources;
 			}
 			public override com.ms.wfc.ui.Font getFont(){
-				com.ms.wfc.ui.Font font = !toolInfoHolder.isMissing() ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
-				return font;
+				return !toolInfoHolder.isMissing() ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
 			}
 			/// <summary>
 			/// A missing tool always gets the generic part feature icon, whatever its tool type.
@@ -914,8 +901,7 @@ public partial class DesignAdapterSponsorFactory
 			// design's adapter is forced now, so it exists before the inclusion node uses it.
 			com.renvonix.design.client.DesignInstance dinst = ((com.renvonix.design.client.InclusionInstance) source).getIncludedDesign();
 			DesignAdapterSponsorFactory.DesignTreeAdapter adp = dinst == null ? null :	 ((com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignTreeAdapter) (System.Object) this.selector.forceAdapter(dinst));
-			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.InclusionTreeAdapter(this.selector,(com.renvonix.design.client.InclusionInstance) source,adp);
-			return adapter;
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.InclusionTreeAdapter(this.selector,(com.renvonix.design.client.InclusionInstance) source,adp);
 		}
 		public InclusionSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -999,8 +985,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object adapter = new ExplodedViewTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true);
-			return adapter;
+			return new ExplodedViewTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true);
 		}
 		public ExplodedViewSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1026,8 +1011,7 @@ public partial class DesignAdapterSponsorFactory
 				return properties;
 			}
 			public override System.String getText(){
-				System.String displayText = ((com.renvonix.utils.INameProducer) getSource()).getName();
-				return displayText;
+				return ((com.renvonix.utils.INameProducer) getSource()).getName();
 			}
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IAssemblyExplodedView state = (com.renvonix.design.IAssemblyExplodedView) getSource();
@@ -1051,8 +1035,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetTreeAdapter(this.selector,(com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetWrapper) source);
-			return adapter;
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetTreeAdapter(this.selector,(com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetWrapper) source);
 		}
 		public ConstraintMateTargetSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1065,8 +1048,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.PartInstanceFullPathTreeAdapter(this.selector,(com.renvonix.design.ui.PartInstanceFullPathWrapper) source);
-			return adapter;
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.PartInstanceFullPathTreeAdapter(this.selector,(com.renvonix.design.ui.PartInstanceFullPathWrapper) source);
 		}
 		public PartInstanceFullPathSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1219,14 +1201,12 @@ public partial class DesignAdapterSponsorFactory
 			public override com.ms.wfc.ui.Font getFont(){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				System.Boolean hasErrors = mating.hasErrors();
-				com.ms.wfc.ui.Font font = !hasErrors ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
-				return font;
+				return !hasErrors ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
 			}
 			public override int getIconIndex(){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				System.Boolean applied = mating.isApplied();
-				int iconIndex = !applied ? base.getIconIndex() : base.getIconIndex();
-				return iconIndex;
+				return !applied ? base.getIconIndex() : base.getIconIndex();
 			}
 			/// <summary>
 			/// -1 means no state icon. The error icon is shown only when the mating has errors.
@@ -1234,12 +1214,10 @@ public partial class DesignAdapterSponsorFactory
 			public override int getStateIconIndex(){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				System.Boolean hasErrors = mating.hasErrors();
-				int stateIcon = !hasErrors ? -1 : LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_STATE");
-				return stateIcon;
+				return !hasErrors ? -1 : LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_STATE");
 			}
 			public override string getText(){
-				System.String displayText = ((com.renvonix.utils.INameProducer) (com.renvonix.design.IMating) getSource()).getName();
-				return displayText;
+				return ((com.renvonix.utils.INameProducer) (com.renvonix.design.IMating) getSource()).getName();
 			}
 			/// <summary>
 			/// Only suppression greys a mating. Whether it is applied does not change the colour.
@@ -1247,8 +1225,7 @@ public partial class DesignAdapterSponsorFactory
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				System.Boolean applied = mating.isApplied();
-				com.ms.wfc.ui.Color textColor = ((com.renvonix.engineering.ISuppressible) mating).isSuppressed() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
-				return textColor;
+				return ((com.renvonix.engineering.ISuppressible) mating).isSuppressed() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 			}
 			public MatingTreeAdapter(MatingSponsor parent, com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,bool flag2):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1,flag2){this.parent=parent;}
 		}
@@ -1277,8 +1254,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.PartTreeAdapter(this.selector,(com.renvonix.design.client.PartInstance) source);
-			return adapter;
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.PartTreeAdapter(this.selector,(com.renvonix.design.client.PartInstance) source);
 		}
 		public PartSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1323,8 +1299,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePlaneTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return adapter;
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePlaneTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
 		}
 		public ReferencePlaneSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1353,8 +1328,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePointTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
-			return adapter;
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePointTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
 		}
 		public ReferencePointSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1619,8 +1593,7 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.IDesignSketch sketch =
 			((com.renvonix.design.IDesignSketch) source);
-			System.Object adapter = new SketchTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true,sketch);
-			return adapter;
+			return new SketchTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true,sketch);
 		}
 		public SketchSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1670,8 +1643,7 @@ public partial class DesignAdapterSponsorFactory
 				return iconIndex;
 			}
 			public override System.String getText(){
-				System.String displayText = ((com.renvonix.utils.INameProducer) sketch).getName();
-				return displayText;
+				return ((com.renvonix.utils.INameProducer) sketch).getName();
 			}
 			/// <summary>
 			/// A null state keeps the default colour. Any state that is not fully applied, or is
@@ -1680,8 +1652,7 @@ public partial class DesignAdapterSponsorFactory
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IDesignState state =
 				((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
-				com.ms.wfc.ui.Color textColor = state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
-				return textColor;
+				return state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 			}
 			/// <summary>
 			/// The count adds open and closed figures. For example, 2 closed plus 1 open gives 3,
@@ -1711,8 +1682,7 @@ public partial class DesignAdapterSponsorFactory
 		{
 			com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketchXYZ =
 			((com.renvonix.design.sketchXYZ.IDesignSketchXYZ) source);
-			System.Object adapter = new SketchXYZTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true,sketchXYZ);
-			return adapter;
+			return new SketchXYZTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true,sketchXYZ);
 		}
 		public SketchXYZSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1759,14 +1729,12 @@ public partial class DesignAdapterSponsorFactory
 				return iconIndex;
 			}
 			public override System.String getText(){
-				System.String displayText = ((com.renvonix.utils.INameProducer) sketchXYZ).getName();
-				return displayText;
+				return ((com.renvonix.utils.INameProducer) sketchXYZ).getName();
 			}
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IDesignState state =
 				((com.renvonix.design.IDesignOperation)sketchXYZ.getOperation()).getState();
-				com.ms.wfc.ui.Color textColor = state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
-				return textColor;
+				return state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 			}
 			/// <summary>
 			/// The count adds open and closed 3D figures, in the same way as for 2D sketches.
@@ -1821,8 +1789,7 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignState) source);
 			com.renvonix.design.IDesignOperation operation = state.getOperation();
 			imageIndex = DesignAdapterSponsorFactory.getIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(operation));
-			System.Object adapter = new DesignStateTreeAdapter(this,selector,source,null,0,0,true,state);
-			return adapter;
+			return new DesignStateTreeAdapter(this,selector,source,null,0,0,true,state);
 		}
 		public DesignStateSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector, com.renvonix.utils.SponsoredFactory propertiesFactory):base(sourceClass)
 		{
@@ -1912,23 +1879,20 @@ public partial class DesignAdapterSponsorFactory
 					= list.size();
 				com.renvonix.utils.ErrorState[] errors = new com.renvonix.utils.ErrorState[errorCount];
 				list.copyTo(errors);
-				com.renvonix.utils.ErrorState[] x_1 = errors;
-				return x_1;
+				return errors;
 			}
 			public override System.String[] getProperties(){
 				// The properties factory picks the summary sponsor by the operation's class. The
 				// result is cast to a string array, so every properties sponsor it returns must
 				// produce a string array. A null result passes through unchanged.
-				System.String[] properties = (System.String[]) this.parent.propertiesFactory.newInstance(state.getOperation());
-				return properties;
+				return (System.String[]) this.parent.propertiesFactory.newInstance(state.getOperation());
 			}
 			/// <summary>
 			/// Italics flag a state that has either errors or warnings. The error state icon,
 			/// however, appears only for errors.
 			/// </summary>
 			public override com.ms.wfc.ui.Font getFont(){
-				com.ms.wfc.ui.Font font = !state.hasErrors() && !state.hasWarnings()? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
-				return font;
+				return !state.hasErrors() && !state.hasWarnings()? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
 			}
 			/// <summary>
 			/// Precedence, highest first: a sheet-metal hole, then the Boolean sketch icon, then
@@ -1965,8 +1929,7 @@ public partial class DesignAdapterSponsorFactory
 				return iconIndex;
 			}
 			public override int getStateIconIndex(){
-				int stateIcon = !state.hasErrors() ? -1 : LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_STATE");
-				return stateIcon;
+				return !state.hasErrors() ? -1 : LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_STATE");
 			}
 			/// <summary>
 			/// The order is sketches, then 3D sketches, then tool info holders, then child states,
@@ -1984,16 +1947,14 @@ public partial class DesignAdapterSponsorFactory
 				return subSources;
 			}
 			public override System.String getText(){
-				System.String displayText = ((com.renvonix.utils.INameProducer) state).getName();
-				return displayText;
+				return ((com.renvonix.utils.INameProducer) state).getName();
 			}
 			/// <summary>
 			/// Text is greyed when the state is not applied, is suppressed, or is pending. Here the
 			/// state is assumed to be non-null, unlike in the sketch adapters.
 			/// </summary>
 			public override com.ms.wfc.ui.Color getTextColor(){
-				com.ms.wfc.ui.Color textColor = !state.isApplied() || state.isSuppressed() || state.isPending() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
-				return textColor;
+				return !state.isApplied() || state.isSuppressed() || state.isPending() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 			}
 			public DesignStateTreeAdapter(DesignStateSponsor parent,com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,com.renvonix.design.IDesignState state):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;this.state=state;}
 		}
@@ -2052,8 +2013,7 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			System.Object timeLineBar = new TimeLineBar();
-			return timeLineBar;
+			return new TimeLineBar();
 		}
 		public TimeLineBarSponsor(java.lang.Class sourceClass):base(sourceClass)
 		{

@@ -810,8 +810,7 @@ namespace com.renvonix.design.ui
 				}
 				public override Boolean canSelect()
 				{
-					bool returnValue = false;
-					return returnValue;
+					return false;
 				}
 				public explodedViewsCategory(AssemblyTreeAdapter divid, com.renvonix.design.client.AssemblyInstance assembly)
 				{
@@ -870,8 +869,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean canSelect()
 				{
-					bool returnValue = false;
-					return returnValue;
+					return false;
 				}
 				public booleanToolsCategory(AssemblyTreeAdapter divid, com.renvonix.design.client.AssemblyInstance assembly, DesignAdapterSelector selector)
 				{
@@ -1524,8 +1522,7 @@ namespace com.renvonix.design.ui
 				{
 					// The configurations node is always visible, unlike the other categories,
 					// which follow display settings.
-					bool returnValue = true;
-					return returnValue;
+					return true;
 				}
 				public configurationsCategory(DesignTreeAdapter divid, com.renvonix.design.client.DesignInstance dummy0, com.renvonix.design.client.DesignInstance design) : base(dummy0)
 				{
@@ -1561,8 +1558,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean isVisible()
 				{
-					bool returnValue = ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Planes");
-					return returnValue;
+					return ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Planes");
 				}
 				public planesCategory(DesignTreeAdapter divid, com.renvonix.design.client.DesignInstance design, DesignAdapterSelector selector)
 				{
@@ -1596,8 +1592,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean isVisible()
 				{
-					bool returnValue = ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Points");
-					return returnValue;
+					return ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Points");
 				}
 				public pointsCategory(DesignTreeAdapter divid, com.renvonix.design.client.DesignInstance design, DesignAdapterSelector selector)
 				{
@@ -1631,8 +1626,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean isVisible()
 				{
-					bool returnValue = ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Axes");
-					return returnValue;
+					return ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Axes");
 				}
 				public axesCategory(DesignTreeAdapter divid, com.renvonix.design.client.DesignInstance design, DesignAdapterSelector selector)
 				{
@@ -1679,8 +1673,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean isVisible()
 				{
-					bool returnValue = ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Surfaces");
-					return returnValue;
+					return ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Surfaces");
 				}
 				public surfacesCategory(DesignTreeAdapter divid, com.renvonix.design.client.DesignInstance design, DesignAdapterSelector selector)
 				{
@@ -1721,8 +1714,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean isVisible()
 				{
-					bool returnValue = ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Markups");
-					return returnValue;
+					return ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Markups");
 				}
 				public redlinesCategory(DesignTreeAdapter divid, DesignAdapterSelector selector)
 				{
@@ -1916,8 +1908,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean canSelect()
 				{
-					bool returnValue = false;
-					return returnValue;
+					return false;
 				}
 				public statesCategory(DesignTreeAdapter divid, DesignAdapterSelector selector, com.renvonix.design.client.DesignInstance design)
 				{
@@ -2557,8 +2548,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean canSelect()
 				{
-					bool returnValue = false;
-					return returnValue;
+					return false;
 				}
 				public surfaceEdgesCategory(ReferenceSurfaceTreeAdapter divid, com.renvonix.design.client.SurfaceInstance instance, DesignAdapterSelector selector)
 				{
@@ -2595,8 +2585,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean canSelect()
 				{
-					bool returnValue = false;
-					return returnValue;
+					return false;
 				}
 				public surfaceFacesCategory(ReferenceSurfaceTreeAdapter divid, com.renvonix.design.client.SurfaceInstance instance, DesignAdapterSelector selector)
 				{
@@ -2633,8 +2622,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean canSelect()
 				{
-					bool returnValue = false;
-					return returnValue;
+					return false;
 				}
 				public surfaceVerticesCategory(ReferenceSurfaceTreeAdapter divid, com.renvonix.design.client.SurfaceInstance instance, DesignAdapterSelector selector)
 				{
@@ -2762,8 +2750,7 @@ namespace com.renvonix.design.ui
 				/// </returns>
 				public override Boolean canSelect()
 				{
-					bool returnValue = false;
-					return returnValue;
+					return false;
 				}
 				public partEdgesCategory(PartTreeAdapter divid, com.renvonix.design.client.PartInstance part, DesignAdapterSelector selector)
 				{
@@ -2788,8 +2775,7 @@ namespace com.renvonix.design.ui
 				}
 				public override Boolean canSelect()
 				{
-					bool returnValue = false;
-					return returnValue;
+					return false;
 				}
 				public partFacesCategory(PartTreeAdapter divid, com.renvonix.design.client.PartInstance part, DesignAdapterSelector selector)
 				{
@@ -2814,8 +2800,7 @@ namespace com.renvonix.design.ui
 				}
 				public override Boolean canSelect()
 				{
-					bool returnValue = false;
-					return returnValue;
+					return false;
 				}
 				public partVerticesCategory(PartTreeAdapter divid, com.renvonix.design.client.PartInstance part, DesignAdapterSelector selector)
 				{

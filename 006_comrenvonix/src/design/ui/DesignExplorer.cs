@@ -303,8 +303,7 @@ public class DesignExplorer:ContextExplorer
 	
 	public override Object getRootObject()
 	{
-		Object rootDesign = getContext().getRootDesign();
-		return rootDesign;
+		return getContext().getRootDesign();
 	}
 	
 	/// <summary>
@@ -321,13 +320,11 @@ public class DesignExplorer:ContextExplorer
 			IDesignOperation op = state.getOperation();
 			if (op is IDefineSketchOperation)
 			{
-				IDesignSketch defSketch = state.getDefinedSketch();
-				return defSketch;
+				return state.getDefinedSketch();
 			}
 			else if (op is IDefineSketchXYZOperation)
 			{
-				com.renvonix.design.sketchXYZ.IDesignSketchXYZ defSketchXYZ = ((IDefineSketchXYZOperation) op).getDefinedSketchXYZ();
-				return defSketchXYZ;
+				return ((IDefineSketchXYZOperation) op).getDefinedSketchXYZ();
 			}
 		}
 		return candidate;
@@ -913,8 +910,7 @@ public class DesignExplorer:ContextExplorer
 	
     public virtual DesignContext getContext()
     {
-        DesignContext designcontext = (DesignContext)getEngineeringContext();
-        return designcontext;
+        return (DesignContext)getEngineeringContext();
     }
 	
 	/// <summary> Provide the node which was acted upon.</summary>
@@ -962,8 +958,7 @@ public class DesignExplorer:ContextExplorer
 			}
 		}
 		
-		AdaptedTreeNode returnValue = found?node:null;
-		return returnValue;
+		return found?node:null;
 	}
 
 	/// <summary> Evaluates if the data being dragged is valid to be dragged onto the Explorer
@@ -973,8 +968,7 @@ public class DesignExplorer:ContextExplorer
 	{
 		// Only two kinds of drag data are accepted: a TimeLineBar (roll back) or a DesignPartState
 		// (reorder). Anything else is ignored by drop and refused by drag-over.
-		bool returnValue = (@event.data.getDataPresent(java.lang.Class.FromType(typeof(TimeLineBar))))?true:(@event.data.getDataPresent(java.lang.Class.FromType(typeof(DesignPartState))));
-		return returnValue;
+		return (@event.data.getDataPresent(java.lang.Class.FromType(typeof(TimeLineBar))))?true:(@event.data.getDataPresent(java.lang.Class.FromType(typeof(DesignPartState))));
 	}
 
 	public override void  onBeforeTreeLabelEdit(NodeLabelEditEvent @event)

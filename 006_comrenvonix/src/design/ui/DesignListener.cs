@@ -89,26 +89,22 @@ namespace com.renvonix.design.ui
 
         public virtual DesignContext getContext()
         {
-            DesignContext designContext = (DesignContext)viewer.getContext();
-            return designContext;
+            return (DesignContext)viewer.getContext();
         }
 
         public virtual DesignInstance getDesign()
         {
-            DesignInstance instance = (DesignInstance)getContext().getCurrentDesign();
-            return instance;
+            return (DesignInstance)getContext().getCurrentDesign();
         }
 
         public virtual IDesignSession getSession()
         {
-            IDesignSession session = (IDesignSession)getContext().getCurrentSession();
-            return session;
+            return (IDesignSession)getContext().getCurrentSession();
         }
 
         public virtual DesignSceneViewer getViewer()
         {
-            DesignSceneViewer sceneViewer = (DesignSceneViewer)viewer;
-            return sceneViewer;
+            return (DesignSceneViewer)viewer;
         }
 
         public void disableSectionPicking()
@@ -161,8 +157,7 @@ namespace com.renvonix.design.ui
             Leader leader = (Leader)annotation.getLeaders().front();
             IPointProducerXYZ toPoint = leader.getToPoint();
             PointXYZ point = toPoint.getPoint();
-            PointXYZ pointXYZ = getAnnotationAnchorPoint(point, currentX, currentY);
-            return pointXYZ;
+            return getAnnotationAnchorPoint(point, currentX, currentY);
         }
 
         public virtual PointXYZ getAnnotationAnchorPoint(PointXYZ root, int currentX, int currentY)
@@ -172,16 +167,14 @@ namespace com.renvonix.design.ui
             // in a plane facing the viewer at the root's depth.
             PlaneXYZ planeXYZ = new PlaneXYZ(root, ray.getVector());
             PointXYZ rayIntersectXYZ = planeXYZ.getRayIntersectXYZ(ray);
-            PointXYZ pointXYZ = rayIntersectXYZ;
-            return pointXYZ;
+            return rayIntersectXYZ;
         }
 
         public virtual ExtentXYZ getPreviewExtents()
         {
             // Returning null here means no preview extents; subclasses override this to supply
             // them.
-            ExtentXYZ extentXYZ = null;
-            return extentXYZ;
+            return null;
         }
 
         public override void onActivate()
@@ -194,8 +187,7 @@ namespace com.renvonix.design.ui
 
         public override bool rotateViewAroundPickedPoint()
         {
-            bool flag = true;
-            return flag;
+            return true;
         }
 
         public override void wheelRoll(double delta)

@@ -277,8 +277,7 @@ namespace com.renvonix.design.ui {
                 } else {
                     edgesShown = 1;
                 }
-                bool result = edgesShown != 0;
-                return result;
+                return edgesShown != 0;
             }
             private bool showFaces() {
                 int facesShown;
@@ -289,8 +288,7 @@ namespace com.renvonix.design.ui {
                 } else {
                     facesShown = 1;
                 }
-                bool result = facesShown != 0;
-                return result;
+                return facesShown != 0;
             }
         }
         [com.ms.vjsharp.cor.JavaFlags(32)]
@@ -424,8 +422,7 @@ namespace com.renvonix.design.ui {
             }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual int getVisibleColor() {
-                int color = visibleFrame.getColor();
-                return color;
+                return visibleFrame.getColor();
             }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual com.renvonix.ui.directX.FrameAdapter getPrimaryHighlightFrame() {
@@ -465,13 +462,11 @@ namespace com.renvonix.design.ui {
                         ((com.fenvovio.jgl.Container)topologies).@add((object)TimeStampedTopology.newInstance((object)instance.getTopology()));
                     }
                 }
-                com.fenvovio.jgl.Sequence result = topologies;
-                return result;
+                return topologies;
             }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual com.renvonix.design.client.SurfaceInstance getSurfaceInstance() {
-                com.renvonix.design.client.SurfaceInstance result = surface;
-                return result;
+                return surface;
             }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void refreshSolidBody(bool refinementsWereSet, com.renvonix.utils.IBusyBodyContextObject key, bool rebuildScene) {
@@ -684,8 +679,7 @@ namespace com.renvonix.design.ui {
                 } else {
                     edgesShown = 1;
                 }
-                bool result = edgesShown != 0;
-                return result;
+                return edgesShown != 0;
             }
             private bool showFaces() {
                 int facesShown;
@@ -694,8 +688,7 @@ namespace com.renvonix.design.ui {
                 } else {
                     facesShown = 1;
                 }
-                bool result = facesShown != 0;
-                return result;
+                return facesShown != 0;
             }
         }
         [com.ms.vjsharp.cor.InnerAttribute]
@@ -713,8 +706,7 @@ namespace com.renvonix.design.ui {
                 updateSource();
             }
             public override object getSource() {
-                object result = trailSegment;
-                return result;
+                return trailSegment;
             }
             public override void updateSource() {
                 // Old meshes are released before the figure is remeshed, so repeated updates do
@@ -792,8 +784,7 @@ namespace com.renvonix.design.ui {
                 updateSource();
             }
             public override object getSource() {
-                object result = displayAxis;
-                return result;
+                return displayAxis;
             }
             public override void updateSource() {
                 releaseAllMeshes();

@@ -346,8 +346,7 @@ namespace com.renvonix.design.ui {
             
             [JavaFlags(0)]
             public virtual int getVisibleColor() {
-                int currentColor = this.visibleFrame.getColor();
-                return currentColor;
+                return this.visibleFrame.getColor();
             }
             
             /// <summary>
@@ -358,8 +357,7 @@ namespace com.renvonix.design.ui {
                 ISolidBody body = this.part.getSolidBody();
                 if (((body != null) 
                             && this.part.isVisible())) {
-                    long result = this.sceneBuilder.topologyBuilder.getTopologyCount(body);
-                    return result;
+                    return this.sceneBuilder.topologyBuilder.getTopologyCount(body);
                 }
                 return 0L;
             }
@@ -582,8 +580,7 @@ namespace com.renvonix.design.ui {
             lines[2] = new LineUV(new PointUV((0 - 0.040), 0), new PointUV((0 - 0.020), 0));
             lines[3] = new LineUV(new PointUV((0 - 0.020), 0.020), new PointUV(0, 0));
             lines[4] = new LineUV(new PointUV((0 - 0.020), 0), new PointUV(0, 0.020));
-            CompositeFigureUV result = new CompositeFigureUV(new Array(lines));
-            return result;
+            return new CompositeFigureUV(new Array(lines));
         }
         
         /// <summary>
@@ -621,8 +618,7 @@ namespace com.renvonix.design.ui {
             lines[17] = new LineXYZ(new PointXYZ((0 - 0.005), 0, (side + 0.030)), new PointXYZ(0.005, 0, (side + 0.030)));
             lines[18] = new LineXYZ(new PointXYZ(0.005, 0, (side + 0.030)), new PointXYZ(0, 0, (side + 0.035)));
             lines[19] = new LineXYZ(new PointXYZ((0 - 0.005), 0, (side + 0.030)), new PointXYZ(0, 0, (side + 0.035)));
-            CompositeFigureXYZ result = new CompositeFigureXYZ(new Array(lines));
-            return result;
+            return new CompositeFigureXYZ(new Array(lines));
         }
     }
 }

@@ -42,8 +42,7 @@ namespace com.renvonix.design.ui
 			
 			public override object getSource()
 			{
-				object result = (AxisInstance)this.sourceAxis;
-				return result;
+				return (AxisInstance)this.sourceAxis;
 			}
 			
 			public override void updateSource()
@@ -170,23 +169,20 @@ namespace com.renvonix.design.ui
 			
 			public override object getSource()
 			{
-				object result = (PlaneInstance)this.sourcePlane;
-				return result;
+				return (PlaneInstance)this.sourcePlane;
 			}
 			
 			
 			public virtual TransformXYZ getDesignTransform()
 			{
 				DesignInstance design = ((MatingInstance)this.sourcePlane).getOwner();
-				TransformXYZ result = design.getTransform();
-				return result;
+				return design.getTransform();
 			}
 			
 			
 			public virtual FrameAdapter getHighLightFrame()
 			{
-				FrameAdapter result = this.highLightFrame;
-				return result;
+				return this.highLightFrame;
 			}
 			
 			
@@ -402,8 +398,7 @@ namespace com.renvonix.design.ui
 			
 			public override object getSource()
 			{
-				object result = (PointInstance)this.sourcePoint;
-				return result;
+				return (PointInstance)this.sourcePoint;
 			}
 			
 			
@@ -544,15 +539,13 @@ namespace com.renvonix.design.ui
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -566,8 +559,7 @@ namespace com.renvonix.design.ui
 			{
 				// Each factory below builds its adapter on the scene builder's current canvas at
 				// the moment of creation.
-				object result = new TrailSegmentFrameAdapter(this.sceneBuilder, sceneBuilder.getCanvas(), source);
-				return result;
+				return new TrailSegmentFrameAdapter(this.sceneBuilder, sceneBuilder.getCanvas(), source);
 			}
 			
 			
@@ -586,15 +578,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -604,8 +594,7 @@ namespace com.renvonix.design.ui
 		{
 			public override object newInstance(object source)
 			{
-				object result = new CoordinateSystemFrameAdapter(this.sceneBuilder, sceneBuilder.getCanvas(), (CoordinateSystemXYZ)source);
-				return result;
+				return new CoordinateSystemFrameAdapter(this.sceneBuilder, sceneBuilder.getCanvas(), (CoordinateSystemXYZ)source);
 			}
 			
 			
@@ -624,15 +613,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -643,8 +630,7 @@ namespace com.renvonix.design.ui
 		{
 			public override object newInstance(object source)
 			{
-				object result = new DisplayAxisFrameAdapter(sceneBuilder, sceneBuilder.getCanvas(), source);
-				return result;
+				return new DisplayAxisFrameAdapter(sceneBuilder, sceneBuilder.getCanvas(), source);
 			}
 			
 			
@@ -663,15 +649,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -681,8 +665,7 @@ namespace com.renvonix.design.ui
 		{
 			public override object newInstance(object source)
 			{
-				object result = new PlaneInstanceFrameAdapter(this.sceneBuilder, sceneBuilder.getCanvas(), source);
-				return result;
+				return new PlaneInstanceFrameAdapter(this.sceneBuilder, sceneBuilder.getCanvas(), source);
 			}
 			
 			
@@ -701,15 +684,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -720,8 +701,7 @@ namespace com.renvonix.design.ui
 		{
 			public override object newInstance(object source)
 			{
-				object result = new AxisInstanceFrameAdapter(this.sceneBuilder, sceneBuilder.getCanvas(), source);
-				return result;
+				return new AxisInstanceFrameAdapter(this.sceneBuilder, sceneBuilder.getCanvas(), source);
 			}
 			
 			
@@ -740,15 +720,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -759,8 +737,7 @@ namespace com.renvonix.design.ui
 		{
 			public override object newInstance(object source)
 			{
-				object result = new PointInstanceFrameAdapter(this.sceneBuilder, sceneBuilder.getCanvas(), source);
-				return result;
+				return new PointInstanceFrameAdapter(this.sceneBuilder, sceneBuilder.getCanvas(), source);
 			}
 			
 			
@@ -779,15 +756,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -800,8 +775,7 @@ namespace com.renvonix.design.ui
 			{
 				// The adapter receives the sponsor, not the scene builder, and reaches the scene
 				// builder through it for the leader scale.
-				object result = new DecalAnnotationAdapter(this, sceneBuilder.getCanvas(), source, null);
-				return result;
+				return new DecalAnnotationAdapter(this, sceneBuilder.getCanvas(), source, null);
 			}
 			
 			
@@ -820,15 +794,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			[JavaFlags(32)]
@@ -837,23 +809,20 @@ namespace com.renvonix.design.ui
 			{
 				public override Annotation getAnnotation()
 				{
-					Annotation decorator = ((IAnnotationHolder)getSource()).getAnnotation();
-					return decorator;
+					return ((IAnnotationHolder)getSource()).getAnnotation();
 				}
 				
 				public override int getAnnotationColor()
 				{
 					// Annotations drawn here are always white, whatever the source.
-					int color = Color.White.ToArgb();
-					return color;
+					return Color.White.ToArgb();
 				}
 				
 				public override double getLeaderScaleFactor()
 				{
 					// Leader size follows the scene builder's dimension arrow scale, so
 					// annotations and dimensions scale together.
-					double arrowScale = this.sponsor.sceneBuilder.getDimensionArrowScale();
-					return arrowScale;
+					return this.sponsor.sceneBuilder.getDimensionArrowScale();
 				}
 				
 				public DecalAnnotationAdapter(DesignSceneBuilder.AnnotationSponsor b, GeometryCanvas d1, object d2, FrameAdapter d3) : 
@@ -876,8 +845,7 @@ namespace com.renvonix.design.ui
 		{
 			public override object newInstance(object source)
 			{
-				object result = new RedlineAdapter(this, sceneBuilder.getCanvas(), source, null);
-				return result;
+				return new RedlineAdapter(this, sceneBuilder.getCanvas(), source, null);
 			}
 			
 			
@@ -896,15 +864,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			[JavaFlags(32)]
@@ -913,16 +879,14 @@ namespace com.renvonix.design.ui
 			{
 				public override Redline getRedline()
 				{
-					Redline redline = ((IRedlineHolder)this.getSource()).getRedline();
-					return redline;
+					return ((IRedlineHolder)this.getSource()).getRedline();
 				}
 				
 				public override com.ms.wfc.ui.Point getScreenPoint(PointXYZ point)
 				{
 					// Redline points are projected to screen coordinates through this adapter's
 					// canvas.
-					com.ms.wfc.ui.Point screenPoint = this.getCanvas().worldToScreen(point);
-					return screenPoint;
+					return this.getCanvas().worldToScreen(point);
 				}
 				
 				public RedlineAdapter(DesignSceneBuilder.RedlineSponsor b, GeometryCanvas d1, object d2, FrameAdapter d3) : 
@@ -946,8 +910,7 @@ namespace com.renvonix.design.ui
 			{
 				// Parts get a full wrapper rather than a simple frame adapter. The wrapper owns
 				// the vertex hot spot list.
-				object result = new DesignPartInstanceWrapper(this.sceneBuilder, (PartInstance)source);
-				return result;
+				return new DesignPartInstanceWrapper(this.sceneBuilder, (PartInstance)source);
 			}
 			
 			
@@ -966,15 +929,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -985,8 +946,7 @@ namespace com.renvonix.design.ui
 		{
 			public override object newInstance(object source)
 			{
-				object result = new SurfaceInstanceWrapper(this.sceneBuilder, (SurfaceInstance)source);
-				return result;
+				return new SurfaceInstanceWrapper(this.sceneBuilder, (SurfaceInstance)source);
 			}
 			
 			
@@ -1005,15 +965,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -1027,8 +985,7 @@ namespace com.renvonix.design.ui
 				FrameAdapter adapter = new DecalTaggedFieldAdapter(this, sceneBuilder.getCanvas(), (ITaggedFieldDefinition)source, null);
 				// Tagged fields are drawn at dimension priority.
 				adapter.setDefaultMeshID(DIMENSION_MESH_PRIORITY);
-				object result = adapter;
-				return result;
+				return adapter;
 			}
 			
 			
@@ -1047,15 +1004,13 @@ namespace com.renvonix.design.ui
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			[JavaFlags(32)]
@@ -1065,8 +1020,7 @@ namespace com.renvonix.design.ui
 				public override bool useDecal()
 				{
 					// Tagged fields from this sponsor are always drawn as decals.
-					bool r = true;
-					return r;
+					return true;
 				}
 			}
 		}

@@ -40,8 +40,7 @@ namespace com.renvonix.design.ui
 		
 		public virtual Sequence getMatings()
 		{
-			Sequence matings = assembly.getAssembly().getMatingsToDisplay();
-			return matings;
+			return assembly.getAssembly().getMatingsToDisplay();
 		}
 
 		public override bool hasSubSources()
@@ -59,8 +58,7 @@ namespace com.renvonix.design.ui
 		{
 			bool showSuppressed = true;
 			showSuppressed = assembly.getContext().getShowStatus("Show suppressed assm constraints");
-			Container matings = assembly.getAssembly().getMatingsToDisplay(showSuppressed);
-			return matings;
+			return assembly.getAssembly().getMatingsToDisplay(showSuppressed);
 		}
 		
 		public override bool canSelect()

@@ -92,8 +92,7 @@ namespace com.renvonix.design.ui
 
 		public virtual bool getShowPreview() 
 {
-			bool rst = this.showPreview;
-			return rst;
+			return this.showPreview;
 		}
 
 		/// <summary>
@@ -122,15 +121,13 @@ namespace com.renvonix.design.ui
 
 		public override bool isStackable() 
 {
-			bool rst = true;
-			return rst;
+			return true;
 		}
 
 		[JavaFlags(4)]
 		public override bool executePopupMenuCommand(int currentX, int currentY) 
 {
-			bool rst = false;
-			return rst;
+			return false;
 		}
 
 		[JavaFlags(4)]
@@ -426,8 +423,7 @@ namespace com.renvonix.design.ui
 					clickedPoint);
 				clickedPoint = newClickedPoint;
 			}
-			PointXYZ rst = clickedPoint;
-			return rst;
+			return clickedPoint;
 		}
 
 		/// <summary>
@@ -437,8 +433,7 @@ namespace com.renvonix.design.ui
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		private bool getIsCommiting() 
 {
-			bool rst = this.isCommiting;
-			return rst;
+			return this.isCommiting;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]

@@ -132,8 +132,7 @@ namespace com.renvonix.design.ui
 
 		public virtual IDesignState getState() 
 {
-			IDesignState rst = this.state;
-			return rst;
+			return this.state;
 		}
 
 		public override com.ms.wfc.ui.Color getTextColor() 

@@ -57,8 +57,7 @@ namespace com.renvonix.design.ui
 		[JavaFlags(4)]
 		public override bool executePopupMenuCommand(int currentX, int currentY) 
 {
-			bool rst = false;
-			return rst;
+			return false;
 		}
 
 		[JavaFlags(4)]

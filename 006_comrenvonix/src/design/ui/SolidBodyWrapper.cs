@@ -581,8 +581,7 @@ namespace com.renvonix.design.ui
 				}
 			}
 			System.Object timeStampedSource = TimeStampedTopology.newInstance(target, (com.renvonix.utils.IMeshProducer) source, isIneligibleForBooleanOp ^ forwardTimeStamping, processForDrawings);
-			com.fenvovio.jgl.Pair timeStampedTopologyResult = new com.fenvovio.jgl.Pair(timeStampedSource, new com.fenvovio.jgl.Pair(new java.lang.Boolean(isSectionModified), new java.lang.Boolean(isIneligibleForBooleanOp)));
-			return timeStampedTopologyResult;
+			return new com.fenvovio.jgl.Pair(timeStampedSource, new com.fenvovio.jgl.Pair(new java.lang.Boolean(isSectionModified), new java.lang.Boolean(isIneligibleForBooleanOp)));
 		}
 		
 		private bool updateTopologySet(com.renvonix.ui.directX.FrameAdapter setFrame, com.renvonix.ui.directX.FrameAdapter ineligibleSetFrame, com.renvonix.ui.directX.FrameAdapter sectionModifiedSetFrame, com.fenvovio.jgl.Sequence topologies, com.fenvovio.jgl.HashSet tangentTopologies, com.renvonix.ui.directX.FrameAdapter tangentHostFrame, bool processForDrawings, com.renvonix.utils.IBusyBodyContextObject busyBodyCntxtObj, System.String progressText)

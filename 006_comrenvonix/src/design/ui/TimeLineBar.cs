@@ -107,8 +107,7 @@ namespace com.renvonix.design.ui
 		
 		public static TimeStampedTopology newInstance(System.Object source)
 		{
-			TimeStampedTopology topology = newInstance(source, false);
-			return topology;
+			return newInstance(source, false);
 		} //newInstance
 		
 		public static TimeStampedTopology newInstance(System.Object source, bool processForDrawing)
@@ -130,8 +129,7 @@ namespace com.renvonix.design.ui
 		
 		public static TimeStampedTopology newInstance(System.Object source, com.renvonix.utils.IMeshProducer meshProducer, bool isValid)
 		{
-			TimeStampedTopology topology = newInstance(source, meshProducer, isValid, false);
-			return topology;
+			return newInstance(source, meshProducer, isValid, false);
 		} //newInstance
 		
 		public static TimeStampedTopology newInstance(System.Object source, com.renvonix.utils.IMeshProducer meshProducer, bool isValid, bool processForDrawing)
@@ -205,27 +203,23 @@ namespace com.renvonix.design.ui
 			// The producer is left out of the hash, which stays consistent with Equals because
 			// equal objects share stamp and topology. The long stamp is cut to int before adding,
 			// and the sum may wrap.
-			int hash = (int) this.timeStamp + this.topology.GetHashCode();
-			return hash;
+			return (int) this.timeStamp + this.topology.GetHashCode();
 		} //GetHashCode
 
 		public virtual bool isValid()
 		{
-			bool result = this.valid;
-			return result;
+			return this.valid;
 		} //isValid
 		
 		public new virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		} //MemberwiseClone
 		
 		public  override System.String ToString()
 		{
-			System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		} //ToString
 		
 		[com.ms.vjsharp.cor.JavaFlags(41)]

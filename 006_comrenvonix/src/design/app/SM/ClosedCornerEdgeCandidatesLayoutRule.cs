@@ -199,24 +199,19 @@ namespace com.renvonix.design.app.SM {
 			}
 		}
 		public override string getBackGroundImage() {
-			string image = "LOFTED_FLANGE_CIRCLE_TO_CIRCLE_BACKGROUND";
-			return image;
+			return "LOFTED_FLANGE_CIRCLE_TO_CIRCLE_BACKGROUND";
 		}
 		public override string getActiveIconImage() {
-			string image = "LOFTED_FLANGE_CIRCLE_TO_CIRCLE_ICON_ACTIVE";
-			return image;
+			return "LOFTED_FLANGE_CIRCLE_TO_CIRCLE_ICON_ACTIVE";
 		}
 		public override string getInactiveIconImage() {
-			string image = "LOFTED_FLANGE_CIRCLE_TO_CIRCLE_ICON";
-			return image;
+			return "LOFTED_FLANGE_CIRCLE_TO_CIRCLE_ICON";
 		}
 		public override string getHoverIconImage() {
-			string image = "LOFTED_FLANGE_CIRCLE_TO_CIRCLE_ICON_HOVER";
-			return image;
+			return "LOFTED_FLANGE_CIRCLE_TO_CIRCLE_ICON_HOVER";
 		}
 		public override string getDisabledIconImage() {
-			string image = "LOFTED_FLANGE_CIRCLE_TO_CIRCLE_ICON_DISABLED";
-			return image;
+			return "LOFTED_FLANGE_CIRCLE_TO_CIRCLE_ICON_DISABLED";
 		}
 		/// <summary>
 		/// Linking is always on for both circular profiles in this consort.
@@ -261,8 +256,7 @@ namespace com.renvonix.design.app.SM {
 			}
 		}
 		public override java.lang.Integer getTransitionType() {
-			java.lang.Integer transitionType = com.renvonix.design.SM.ILoftedFlangeOperation.TRANSITION_CIRCLE_CIRCLE;
-			return transitionType;
+			return com.renvonix.design.SM.ILoftedFlangeOperation.TRANSITION_CIRCLE_CIRCLE;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void initializeDimensions() {

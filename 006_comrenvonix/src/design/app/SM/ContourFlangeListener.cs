@@ -218,15 +218,13 @@ namespace com.renvonix.design.app.SM
 			ExtentXYZ orientationLineExtent = new ExtentXYZ(new PointXYZ(sketchExtents.upper.u, sketchExtents.upper.v, 0.0), new PointXYZ(hr, hr, hr));
 			ExtentXYZ sketchLineExtent = new ExtentXYZ(new PointXYZ(hr, hr, hr), new PointXYZ(sketchExtents.lower.u, sketchExtents.lower.v, 0.0));
 			ExtentXYZ localExtent = orientationLineExtent.add(sketchLineExtent);
-			ExtentXYZ transformedExtent = planeTransform.transform(localExtent);
-			return transformedExtent;
+			return planeTransform.transform(localExtent);
 		}
 
 		[JavaFlags(4)]
 		public virtual bool showHotSpot()
 		{
-			bool show = true;
-			return show;
+			return true;
 		}
 
 		[JavaFlags(4)]
@@ -721,15 +719,13 @@ namespace com.renvonix.design.app.SM
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -779,14 +775,12 @@ namespace com.renvonix.design.app.SM
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -282,8 +282,7 @@ namespace com.renvonix.design.app.SM
 
 			public override IParameter getParameter()
 			{
-				IParameter result = this .page.mediator.getRadius ();
-				return result ;
+				return this .page.mediator.getRadius ();
 			}
 
 			public override void setParameterValue(object value)

@@ -1058,8 +1058,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter legLength = page.mediator.getLegLength();
-                return legLength;
+                return page.mediator.getLegLength();
             }
 
             public override void setParameterValue(Object value)
@@ -1079,8 +1078,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter bendAngle = page.mediator.getBendAngle();
-                return bendAngle;
+                return page.mediator.getBendAngle();
             }
 
             public override void setParameterValue(Object value)
@@ -1100,8 +1098,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter bendRadius = page.mediator.getBendRadius();
-                return bendRadius;
+                return page.mediator.getBendRadius();
             }
 
             public override void setParameterValue(Object value)
@@ -1121,8 +1118,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter bendReliefWidth = page.mediator.getBendReliefWidth();
-                return bendReliefWidth;
+                return page.mediator.getBendReliefWidth();
             }
 
             public override void setParameterValue(Object value)
@@ -1142,8 +1138,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter bendReliefDepth = page.mediator.getBendReliefDepth();
-                return bendReliefDepth;
+                return page.mediator.getBendReliefDepth();
             }
 
             public override void setParameterValue(Object value)
@@ -1163,8 +1158,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter kFactor = page.mediator.getKFactor();
-                return kFactor;
+                return page.mediator.getKFactor();
             }
 
             public override void setParameterValue(Object value)
@@ -1192,8 +1186,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter unfoldLength = page.mediator.getUnfoldLength();
-                return unfoldLength;
+                return page.mediator.getUnfoldLength();
             }
 
             public override void setParameterValue(Object value)

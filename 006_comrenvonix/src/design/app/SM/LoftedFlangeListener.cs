@@ -242,8 +242,7 @@ namespace com.renvonix.design.app.SM
 			public virtual bool execute(object item)
 			{
 				// Accepts no item at all.
-				bool b = false;
-				return b;
+				return false;
 			}
 			
 			public LayerEdgeFilter(LoftedFlangeListener listener)

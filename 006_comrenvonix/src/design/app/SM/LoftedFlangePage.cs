@@ -229,8 +229,7 @@ namespace com.renvonix.design.app.SM
 			
 			public virtual java.lang.Integer getTransitionType()
 			{
-				java.lang.Integer r = this.type;
-				return r;
+				return this.type;
 			}
 		}
 		
@@ -403,8 +402,7 @@ namespace com.renvonix.design.app.SM
 			private LoftedFlangePage page;
 			public override IParameter getParameter()
 			{
-				IParameter kFactor = page.mediator.getKFactor();
-				return kFactor;
+				return page.mediator.getKFactor();
 			}
 			
 			public override void  setParameterValue(System.Object value)

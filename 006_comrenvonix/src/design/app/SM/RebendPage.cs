@@ -379,8 +379,7 @@ namespace com.renvonix.design.app.SM
 
                 public string getText()
                 {
-                    string text = "...";
-                    return text;
+                    return "...";
                 }
 
                 public IAdapterSequenceItem(Sequence list)

@@ -437,8 +437,7 @@ namespace com.renvonix.design.app.SM
 
 			public override string ToString()
 			{
-				string text = getText();
-				return text;
+				return getText();
 			}
 
 			private UnbendPage Enclosing_Instance;
@@ -462,8 +461,7 @@ namespace com.renvonix.design.app.SM
 
 				public virtual string getText()
 				{
-					string text = "...";
-					return text;
+					return "...";
 				}
 
 				public IAdapterImpl(BendItem enclosing, Sequence congruentFaces)

@@ -106,15 +106,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
@@ -415,8 +413,7 @@ namespace com.renvonix.design.app.sketchXYZ
         [JavaFlags(4)]
 		public virtual BSplineXYZEndConditionsMediator getMediator()
 		{
-			BSplineXYZEndConditionsMediator tmp1554 = mediator;
-			return tmp1554;
+			return mediator;
 		}
 	}
 }

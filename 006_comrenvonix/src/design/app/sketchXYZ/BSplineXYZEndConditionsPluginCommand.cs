@@ -26,16 +26,14 @@ namespace com.renvonix.design.app.sketchXYZ
 		
 		public override bool isAvailable()
 		{
-			bool available = editor.isSketchingXYZ();
-			return available;
+			return editor.isSketchingXYZ();
 		}
 		
 		[JavaFlags(4)]
 		public override int getMinPrimitiveCount()
 		{
 			// At least one primitive is required.
-			int minPrimitiveCount = 1;
-			return minPrimitiveCount;
+			return 1;
 		}
 	}
 }

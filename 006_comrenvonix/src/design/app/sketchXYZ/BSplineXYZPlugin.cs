@@ -110,8 +110,7 @@ namespace com.renvonix.design.app.sketchXYZ
             refEnd = null;
             lastRefPoint = null;
             setCurrentInterestArea(PICK_FIRST_POINT);
-            bool result = true;
-            return result;
+            return true;
         }
 
 		/// <summary>
@@ -155,14 +154,12 @@ namespace com.renvonix.design.app.sketchXYZ
 
         public virtual Sequence getControlPoints()
         {
-            Sequence result = controlPoints;
-            return result;
+            return controlPoints;
         }
 
         public virtual int getDegree()
         {
-            int result = degree;
-            return result;
+            return degree;
         }
 
         /// <summary>
@@ -171,20 +168,17 @@ namespace com.renvonix.design.app.sketchXYZ
         /// </summary>
         public virtual int getMinControlPoints()
         {
-            int result = degree + 1;
-            return result;
+            return degree + 1;
         }
 
         public virtual int getNumControlPoints()
         {
-            int result = controlPoints.size();
-            return result;
+            return controlPoints.size();
         }
 
         public virtual BSplineCurveXYZ getSpline()
         {
-            BSplineCurveXYZ result = spline;
-            return result;
+            return spline;
         }
 
         public override void initialize(SketchXYZListener listener)

@@ -60,8 +60,7 @@ namespace com.renvonix.design.app.sketchXYZ
             arc = null;
             removeCrossHairs();
             setCurrentInterestArea(PICK_CENTER_POINT);
-            bool result = true;
-            return result;
+            return true;
         }
 
 		/// <summary>
@@ -69,14 +68,12 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public virtual PointUV inferRelations(PointUV pickPoint, double worldThreshold, IBlockPrimitive coincidencePrimitive, Sequence alignmentHints)
         {
-            PointUV result = pickPoint;
-            return result;
+            return pickPoint;
         }
 
         public override string getDefaultCursorID()
         {
-            string result = (!isDisplay() ? "CONSTRUCTION_CIRCULARARC_CURSOR" : "CIRCULARARC_CURSOR");
-            return result;
+            return (!isDisplay() ? "CONSTRUCTION_CIRCULARARC_CURSOR" : "CIRCULARARC_CURSOR");
         }
 
         public override void previewSelectedPoint(PointXYZ selectedPoint)
@@ -353,8 +350,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 vectorPoint = new VectorXYZ(refCenter.getPoint(), refPoint.getPoint()).normalize();
             }
             PointXYZ endPoint = vectorPoint.scale(radius).asPoint().add(refCenter.getPoint());
-            PointXYZ intersect = endPoint;
-            return intersect;
+            return endPoint;
         }
     }
 }

@@ -24,14 +24,12 @@ namespace com.renvonix.design.app.sketchXYZ
         {
             base.reInitialize();
             setCurrentInterestArea(PICK_FIRST);
-            bool result = true;
-            return result;
+            return true;
         }
 
         public override string getDefaultCursorID()
         {
-            string result = "COINCIDENT_CURSOR";
-            return result;
+            return "COINCIDENT_CURSOR";
         }
 
         /// <summary>
@@ -40,20 +38,17 @@ namespace com.renvonix.design.app.sketchXYZ
         /// </summary>
         public override bool canApply()
         {
-            bool result = getEntities().size() == 2;
-            return result;
+            return getEntities().size() == 2;
         }
 
         public override int getConstraintType()
         {
-            int result = 64;
-            return result;
+            return 64;
         }
 
         public override int getSelectionFilter()
         {
-            int result = base.getSelectionFilter() | 32768 | 32 | 131458 | 8192 | 524288 | 278544 | 268435456 | 536870912;
-            return result;
+            return base.getSelectionFilter() | 32768 | 32 | 131458 | 8192 | 524288 | 278544 | 268435456 | 536870912;
         }
 
         public override void initialize(SketchXYZListener listener)

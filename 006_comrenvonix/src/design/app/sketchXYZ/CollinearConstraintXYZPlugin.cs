@@ -50,8 +50,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		
 		public override int getConstraintType()
 		{
-			int CONSTRAINT_TYPE_COLLINEAR = 1 << 25;
-			return CONSTRAINT_TYPE_COLLINEAR;
+			return 1 << 25;
 		}
 		
 		

@@ -410,8 +410,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				// The listener's elevation is set to zero before the base OK processing runs, so
 				// the accepted plane is not offset by an earlier elevation.
 				enclosing.listener.setElevation(0d);
-				bool result = base.processOk(dialog);
-				return result;
+				return base.processOk(dialog);
 			} //processOk
 		} //Helper
 	} //DefinePlaneXYZPage

@@ -42,8 +42,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public virtual Mediator getMediator()
 		{
-			Mediator result = mediator;
-			return result;
+			return mediator;
 		} // getMediator
 
 		/// <summary>
@@ -53,8 +52,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override  int getSelectionFilter()
 		{
 			// This is the selection filter bit mask, which is passed through unchanged.
-			int result = 990888370;
-			return result;
+			return 990888370;
 		} // getSelectionFilter
 		
 		/// <summary>
@@ -62,8 +60,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public override  bool isSelectAllAllowed()
 		{
-			bool result = false;
-			return result;
+			return false;
 		} // isSelectAllAllowed
 
 		public override  void  initialize(SketchXYZListener listener)
@@ -118,8 +115,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		// Previews remain on screen after termination
 		public override  bool  clearPreviewOnTerminate()
 		{
-			bool result = false;
-			return result;
+			return false;
 		} // clearPreviewOnTerminate
 		
 		public override  void  terminate()

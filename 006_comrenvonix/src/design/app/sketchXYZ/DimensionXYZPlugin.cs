@@ -545,8 +545,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 {
                     this.dimensionPlane = this.createDimensionPlane();
                 }
-                com.renvonix.geometry.PlaneXYZ dimensionPlane = this.dimensionPlane;
-                return dimensionPlane;
+                return this.dimensionPlane;
             } //getDimensionPlane
             
             public virtual com.renvonix.geometry.PlaneXYZ createDimensionPlane()
@@ -1105,8 +1104,7 @@ namespace com.renvonix.design.app.sketchXYZ
             {
                 com.renvonix.engineering.DimensionStyle dimensionStyle = ((com.renvonix.engineering.client.EngineeringContext)this.plugin.getListener().getContext()).getDefaultDimensionStyle();
                 com.renvonix.engineering.UnitOptions unitOptions = this.plugin.getListener().getContext().getUnitOptions();
-                com.renvonix.engineering.DimensionAnnotation dimensionAnnotation = new com.renvonix.engineering.DimensionAnnotation(dimensionStyle, unitOptions, this.plugin.getHeaderProperties(), dimensionMeasurement, textBundle);
-                return dimensionAnnotation;
+                return new com.renvonix.engineering.DimensionAnnotation(dimensionStyle, unitOptions, this.plugin.getHeaderProperties(), dimensionMeasurement, textBundle);
             } //createDimensionAnnotation
             
             public override com.renvonix.geometry.PlaneXYZ createDimensionPlane()
@@ -1132,8 +1130,7 @@ namespace com.renvonix.design.app.sketchXYZ
                     com.renvonix.geometry.PointXYZ tempPoint = this.firstPoint.add(projectionNormal.asPoint());
                     this.dimensionPlane = com.renvonix.geometry.PlaneXYZ.fromThreePoints(this.firstPoint, this.secondPoint, tempPoint);
                 }
-                com.renvonix.geometry.PlaneXYZ dimensionPlane = this.dimensionPlane;
-                return dimensionPlane;
+                return this.dimensionPlane;
             } //createDimensionPlane
             
             public virtual bool makeParallel()

@@ -24,15 +24,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			base.reInitialize();
 			setCurrentInterestArea(PICK_FIRST);
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		[JavaFlags(0)]
 		public override System.String getDefaultCursorID()
 		{
-			System.String result = "FIXED_DIRECTION_CURSOR";
-			return result;
+			return "FIXED_DIRECTION_CURSOR";
 		}
 
 		[JavaFlags(4)]
@@ -77,8 +75,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override int getConstraintType()
 		{
 			// Constraint type code passed to the base constraint plugin for this tool.
-			int result = 16777216;
-			return result;
+			return 16777216;
 		}
 
 		[JavaFlags(4)]
@@ -137,8 +134,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override bool isValidSelection(System.Object entity, com.fenvovio.jgl.Sequence collection)
 		{
 			// Always accepts; filtering is left to isValidRollover and canApply.
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		[JavaFlags(4)]

@@ -138,16 +138,14 @@ namespace com.renvonix.design.app.sketchXYZ
 			// Callers must check isColorOverrideOn first; the same rule holds for the pattern and
 			// width getters.
 			com.renvonix.utils.ErrorHandling.assert(isColorOverrideOn());
-			int result = color;
-			return result;
+			return color;
 		}
 
 		/// <summary>Returns the figure for this symbol.
 		/// </summary>
 		public virtual FigureXYZ getFigure()
 		{
-			FigureXYZ result = figureXYZ;
-			return result;
+			return figureXYZ;
 		}
 
 		/// <summary>Gets the linepattern local to this instance.
@@ -155,8 +153,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual ILinePattern getLinePattern()
 		{
 			com.renvonix.utils.ErrorHandling.assert(isLinePatternOverrideOn());
-			ILinePattern result = linePattern;
-			return result;
+			return linePattern;
 		}
 
 		/// <summary>Gets the pen width for this display symbol.
@@ -164,8 +161,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual int getPenWidth()
 		{
 			com.renvonix.utils.ErrorHandling.assert(isPenWidthOverrideOn());
-			int result = penWidth;
-			return result;
+			return penWidth;
 		}
 
 		/// <summary>Is True if color override switch is on.
@@ -173,8 +169,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual bool isColorOverrideOn()
 		{
 			DisplaySymbolXYZ tempThis = this;
-			bool result = tempThis.isOverrideSet(OVERRIDE_COLOR);
-			return result;
+			return tempThis.isOverrideSet(OVERRIDE_COLOR);
 		}
 
 		/// <summary>Is true if LinePattern override is on.
@@ -182,8 +177,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual bool isLinePatternOverrideOn()
 		{
 			DisplaySymbolXYZ tempThis = this;
-			bool result = tempThis.isOverrideSet(OVERRIDE_LINEPATTERN);
-			return result;
+			return tempThis.isOverrideSet(OVERRIDE_LINEPATTERN);
 		}
 
 		/// <summary>Is True if pen width overrid is on.
@@ -191,8 +185,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual bool isPenWidthOverrideOn()
 		{
 			DisplaySymbolXYZ tempThis = this;
-			bool result = tempThis.isOverrideSet(OVERRIDE_PENWIDTH);
-			return result;
+			return tempThis.isOverrideSet(OVERRIDE_PENWIDTH);
 		}
 
 		/// <summary>This method sets the color attribute for this DisplaySymbol, regardless
@@ -237,8 +230,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		private bool isOverrideSet(int overrideBit)
 		{
 			// True only when every bit in overrideBit is set in the mask.
-			bool result = ((overrideMask & overrideBit) == overrideBit?1:0) != 0;
-			return result;
+			return ((overrideMask & overrideBit) == overrideBit?1:0) != 0;
 		}
 
 		private void  setOverride(int overrideBit, bool on)
@@ -261,15 +253,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

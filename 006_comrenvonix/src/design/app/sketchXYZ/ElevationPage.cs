@@ -121,8 +121,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		
 		private SketchXYZListener getSketchXYZListener()
 		{
-			SketchXYZListener result = owner.getSketchXYZListener();
-			return result;
+			return owner.getSketchXYZListener();
 		}
 		
 		private void  onChangeElevation(System.Object source, Event e)

@@ -9,8 +9,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public override bool isSelectAllAllowed()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		
 		/// <summary>Gets the cursorID associated with this plugin 
@@ -19,8 +18,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(0)]
 		public override System.String getDefaultCursorID()
 		{
-			System.String cursorID = "ELEVATE_CURSOR";
-			return cursorID;
+			return "ELEVATE_CURSOR";
 		}
 		
 		public override void  terminate()

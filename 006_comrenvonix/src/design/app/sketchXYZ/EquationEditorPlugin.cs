@@ -80,15 +80,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object g = base.MemberwiseClone();
-				return g;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String g = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return g;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -57,14 +57,12 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override bool isDirectCoordinateEntryAllowed()
 		{
-			bool allowed = true;
-			return allowed;
+			return true;
 		}
 
 		public override bool isInPointPickMode()
 		{
-			bool pointPickMode = true;
-			return pointPickMode;
+			return true;
 		}
 
 		/// <summary>
@@ -236,8 +234,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual IReferencePointXYZ getReferencePoint(int currentX, int currentY)
 		{
-			IReferencePointXYZ referencePoint = this.getListener().getReferencePoint(currentX, currentY, true, false);
-			return referencePoint;
+			return this.getListener().getReferencePoint(currentX, currentY, true, false);
 		}
 
 		[JavaFlags(4)]
@@ -246,8 +243,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// The inherited filter is first masked and then fixed bits are ORed in, so the
 			// constants added here always stay set whatever the base returns.
 			int combinedFilter = base.getSelectionFilter() & 622624 | 278544 | -1140851121 | 33554432 | 268435456;
-			int result = combinedFilter;
-			return result;
+			return combinedFilter;
 		}
 
 		[JavaFlags(4)]
@@ -280,8 +276,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual bool isInConstructionMode()
 		{
-			bool constructionMode = this.constructionMode;
-			return constructionMode;
+			return this.constructionMode;
 		}
 
 		/// <summary>
@@ -291,8 +286,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual bool isDisplay()
 		{
 			bool flag = true;
-			bool display = this.constructionMode ^ flag;
-			return display;
+			return this.constructionMode ^ flag;
 		}
 
 		[JavaFlags(4)]

@@ -31,8 +31,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override IParameter getParameter()
 			{
-				IParameter radiusParameter = this.page.filletMediator.getRadiusParameter();
-				return radiusParameter;
+				return this.page.filletMediator.getRadiusParameter();
 			}
 
 			public override void setParameterValue(object value)
@@ -95,8 +94,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					this.page.processError();
 				}
-				bool result = true;
-				return result;
+				return true;
 			}
 
 			public FilletPageHelper(FilletXYZPage page, UserControl dummy0, Mediator dummy1) : base(dummy0, dummy1)

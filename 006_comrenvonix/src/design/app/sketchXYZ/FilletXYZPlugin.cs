@@ -75,27 +75,23 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public SketchXYZMediator getMediator()
 		{
-			SketchXYZMediator result = this.mediator;
-			return result;
+			return this.mediator;
 		}
 
 		public override bool getMultiSelect()
 		{
-			bool multiSelect = true;
-			return multiSelect;
+			return true;
 		}
 
 		public override bool isSelectAllAllowed()
 		{
-			bool selectAllAllowed = false;
-			return selectAllAllowed;
+			return false;
 		}
 
 		[JavaFlags(0)]
 		public override string getDefaultCursorID()
 		{
-			string cursorId = "FILLET2D_CURSOR";
-			return cursorId;
+			return "FILLET2D_CURSOR";
 		}
 
 		[JavaFlags(4)]

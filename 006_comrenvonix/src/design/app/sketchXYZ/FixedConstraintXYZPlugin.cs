@@ -26,30 +26,26 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			base.reInitialize();
 			base.setCurrentInterestArea(FixedConstraintXYZPlugin.PICK_FIRST);
-			bool flag = true;
-			return flag;
+			return true;
 		}
 
 		[JavaFlags(0)]
 		public override string getDefaultCursorID()
 		{
-			string cursorId = "FIXED_CURSOR";
-			return cursorId;
+			return "FIXED_CURSOR";
 		}
 
 		[JavaFlags(4)]
 		public override bool canApply()
 		{
 			bool hasEntities = this.getEntities().size() > 0;
-			bool flag2 = hasEntities;
-			return flag2;
+			return hasEntities;
 		}
 
 		[JavaFlags(4)]
 		public override int getConstraintType()
 		{
-			int constraintType = 2097152;
-			return constraintType;
+			return 2097152;
 		}
 
 		[JavaFlags(4)]
@@ -70,8 +66,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public override bool isValidSelection(object entity, Sequence collection)
 		{
-			bool valid = true;
-			return valid;
+			return true;
 		}
 
 		[JavaFlags(4)]

@@ -81,8 +81,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual IRemoteNameProducer getOwner()
 		{
-			IRemoteNameProducer b = owner;
-			return b;
+			return owner;
 		}
 
 		private void removeConstraintSymbols()

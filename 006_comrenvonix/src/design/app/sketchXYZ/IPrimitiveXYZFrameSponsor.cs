@@ -40,8 +40,7 @@ namespace com.renvonix.design.app.sketchXYZ
         [com.ms.vjsharp.cor.JavaFlags(0x408001)]
         public override String ToString()
         {
-            String retValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return retValue;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         [com.ms.vjsharp.cor.JavaFlags(0x408005)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -50,8 +49,7 @@ namespace com.renvonix.design.app.sketchXYZ
             // The clone call comes first so its CloneNotSupportedException check runs before the
             // shallow copy is made.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object target = base.MemberwiseClone();
-            return target;
+            return base.MemberwiseClone();
         }
     }
 }

@@ -25,8 +25,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual Sequence getInferencedPrimitives(IFigurePrimitiveXYZ newPrimitive)
 		{
 			com.fenvovio.jgl.Array inferencedPrimitives = new com.fenvovio.jgl.Array();
-			Sequence sequence = inferencedPrimitives;
-			return sequence;
+			return inferencedPrimitives;
 		}
 
 		[JavaFlags(0)]

@@ -55,8 +55,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					c = 1;
 				}
-				bool isBSpline = c != 0;
-				return isBSpline;
+				return c != 0;
 			}
 		}
 		public InsertSplineInterpolationPntPlugin()

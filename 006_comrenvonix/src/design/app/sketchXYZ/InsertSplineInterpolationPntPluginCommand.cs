@@ -35,8 +35,7 @@ public class InsertSplineInterpolationPntPluginCommand : SketchXYZPluginCommand
 	/// </summary>
 	public override int getMinPrimitiveCount()
 	{
-		int minPrimitiveCount = 1;
-		return minPrimitiveCount;
+		return 1;
 	}
 }
 }

@@ -25,8 +25,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		}
 		public override string getDefaultCursorID()
 		{
-			string cursorId = !isDisplay() ? "CONSTRUCTION_SPLINE_CURSOR" : "SPLINE_CURSOR";
-			return cursorId;
+			return !isDisplay() ? "CONSTRUCTION_SPLINE_CURSOR" : "SPLINE_CURSOR";
 		}
 
 		public override void previewSelectedVector(com.renvonix.geometry.VectorXYZ selectedVector)
@@ -59,8 +58,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				inVectorMode = 1;
 			}
 			// Point pick mode is the exact complement of vector pick mode.
-			bool pointPickMode = (inVectorMode ^ 1) != 0;
-			return pointPickMode;
+			return (inVectorMode ^ 1) != 0;
 		}
 
 		public override bool isInVectorPickMode()
@@ -75,8 +73,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				inVectorMode = 1;
 			}
-			bool vectorPickMode = inVectorMode != 0;
-			return vectorPickMode;
+			return inVectorMode != 0;
 		}
 
 		public override void onEscape()
@@ -105,8 +102,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			c.nCurrentInterpolationPoints = 0;
 			c.coincidentRefPoint = null;
 			coincidentRefPoints.clear();
-			bool b = true;
-			return b;
+			return true;
 		}
 
 		public override com.renvonix.constraint.IReferencePointXYZ getBestPickPoint(com.renvonix.constraint.IReferencePointXYZ targetRefPoint)
@@ -334,8 +330,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			curve = com.renvonix.utils.CalculatorXYZ.getSingleton().createBSplineByInterpolation(coordinates, getDegree(), startSlope, endSlope, g, i, null, null);
 
 			coordinates = null;
-			com.renvonix.geometry.BSplineCurveXYZ s = curve;
-			return s;
+			return curve;
 		}
 
 		private static readonly InterestArea PICK_START_VECTOR = new InterestArea();

@@ -30,14 +30,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			refEnd = null;
 			isLastRefEndSaved = false;
 			setCurrentInterestArea(FigurePrimitivePlugin.PICK_FIRST_POINT);
-			bool b = true;
-			return b;
+			return true;
 		}
 
 		public override string getDefaultCursorID()
 		{
-			string cursorId = !isDisplay() ? "CONSTRUCTION_LINE_CURSOR" : "LINE_CURSOR";
-			return cursorId;
+			return !isDisplay() ? "CONSTRUCTION_LINE_CURSOR" : "LINE_CURSOR";
 		}
 
 		public override com.renvonix.geometry.PointXYZ inferRelations(com.renvonix.geometry.PointXYZ pickPoint, double worldThreshold, com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ coincidencePrimitive, com.fenvovio.jgl.Sequence alignmentHints)
@@ -214,8 +212,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 crossHair.setHotSpotType(3);
             }
 
-            var hotSpot = crossHair;
-            return hotSpot;
+            return crossHair;
         }
 
         private void removeCrossHairs()

@@ -16,8 +16,7 @@ namespace com.renvonix.design.app.sketchXYZ
 	{
 		public override string getDefaultCursorID()
 		{
-			string cursorId = "POINT_CURSOR";
-			return cursorId;
+			return "POINT_CURSOR";
 		}
 
 		public override bool reInitialize()

@@ -33,8 +33,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override string getDefaultCursorID()
 		{
-			string cursorId = "PARALLEL_CURSOR";
-			return cursorId;
+			return "PARALLEL_CURSOR";
 		}
 
 		/// <summary>
@@ -65,20 +64,17 @@ namespace com.renvonix.design.app.sketchXYZ
 			Sequence sequence = new com.fenvovio.jgl.Array();
 			sequence.add(this.getEntities().at(entityCount - 2));
 			sequence.add(this.getEntities().at(entityCount - 1));
-			Sequence result = sequence;
-			return result;
+			return sequence;
 		}
 
 		public override int getConstraintType()
 		{
-			int result = 16;
-			return result;
+			return 16;
 		}
 
 		public override int getSelectionFilter()
 		{
-			int result = base.getSelectionFilter() | 32 | 131458;
-			return result;
+			return base.getSelectionFilter() | 32 | 131458;
 		}
 
 		public override void initialize(SketchXYZListener listener)
@@ -164,8 +160,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public override bool mustUseContinuousMode()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		/// <summary>

@@ -32,8 +32,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override string getDefaultCursorID()
 		{
-			string cursorId = "PERPENDICULAR_CURSOR";
-			return cursorId;
+			return "PERPENDICULAR_CURSOR";
 		}
 
 		/// <summary>
@@ -55,14 +54,12 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public override int getConstraintType()
 		{
-			int result = 32;
-			return result;
+			return 32;
 		}
 
 		public override int getSelectionFilter()
 		{
-			int result = base.getSelectionFilter() | 32 | 131458;
-			return result;
+			return base.getSelectionFilter() | 32 | 131458;
 		}
 
 		/// <summary>

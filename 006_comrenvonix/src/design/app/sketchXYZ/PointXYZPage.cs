@@ -96,8 +96,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
         public virtual com.renvonix.ui.StandardDialog getDialog()
         {
-            com.renvonix.ui.StandardDialog result = this.dialog;
-            return result;
+            return this.dialog;
         }
 
         public virtual void setCartesianCoordinates(double x, double y, double z)
@@ -187,8 +186,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 {
                     this.getSketchXYZListener().onEscape();
                 }
-                bool result = true;
-                return result;
+                return true;
             }
             else
             {
@@ -206,8 +204,7 @@ namespace com.renvonix.design.app.sketchXYZ
         /// </summary>
         private SketchXYZListener getSketchXYZListener()
         {
-            SketchXYZListener result = this.owner.getSketchXYZListener();
-            return result;
+            return this.owner.getSketchXYZListener();
         }
 
         private void initUIScheme()
@@ -266,8 +263,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 absPoint = listener.getContext().ccsToWorld().transform(absPoint);
                 listener.previewSelectedPoint(absPoint);
             }
-            com.renvonix.geometry.PointXYZ result = absPoint;
-            return result;
+            return absPoint;
         }
 
         /// <summary>
@@ -516,8 +512,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
             public override bool canEnableOk(com.renvonix.ui.StandardDialog dialog)
             {
-                bool result = true;
-                return result;
+                return true;
             }
 
             public override bool processOk(com.renvonix.ui.StandardDialog dialog)
@@ -526,8 +521,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 // relative point, so the preview shows where the next point would go.
                 page.applyCoordinates(false);
                 page.previewCoordinates(true);
-                bool result = true;
-                return result;
+                return true;
             }
 
             public override void processCancel(com.renvonix.ui.StandardDialog dialog)

@@ -87,8 +87,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 		}
 
@@ -128,8 +127,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(0)]
 		public override string getDefaultCursorID()
 		{
-			string cursorId = "EDITSKETCH_CURSOR";
-			return cursorId;
+			return "EDITSKETCH_CURSOR";
 		}
 		
 		public override bool reInitialize()
@@ -138,8 +136,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			this.previewFigure = null;
 			this.dragRefFigure = null;
 			this.dragSelection.clear();
-			bool result = true;
-			return result;
+			return true;
 		}
 		
 		[JavaFlags(4)]
@@ -463,15 +460,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual bool isDraggingObject()
 		{
-			bool dragging = this.draggingObject;
-			return dragging;
+			return this.draggingObject;
 		}
 		
 		[JavaFlags(4)]
 		public override string updateCursorHint(PointXYZ location)
 		{
-			string hint = null;
-			return hint;
+			return null;
 		}
 		
 		[JavaFlags(4)]
@@ -571,8 +566,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				figure.addFigure(primitive.getFigure());
 				((InputIterator) iterator).advance();
 			}
-			CompositeFigureXYZ result = figure;
-			return result;
+			return figure;
 		}
 		
 		/// <summary>
@@ -603,8 +597,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				}
 			}
 			this.dragSelection = selection.isEmpty() ? (Sequence) new Array() : (Sequence) ((Array) selection.MemberwiseClone());
-			bool result = this.dragSelection.isEmpty() ? false : found;
-			return result;
+			return this.dragSelection.isEmpty() ? false : found;
 		}
 		
 		/// <summary>
@@ -680,8 +673,7 @@ namespace com.renvonix.design.app.sketchXYZ
 							this.removeCoincidentConstraintsOnDrag((IReferencePointXYZ) this.dragRefFigure);
 							if (!this.getSession().getReferencePoints().contains(this.dragRefFigure))
 							{
-								bool dragStarted = false;
-								return dragStarted;
+								return false;
 							}
 						}
 					}
@@ -716,8 +708,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				this.getSession().startReferenceFigureTransform(this.dragRefFigure, (PointXYZ) listener.getPointXYZ(currentX, currentY));
 			}
-			bool started = true;
-			return started;
+			return true;
 		}
 		
 		private void onDragTimer(object sender, Event evt)

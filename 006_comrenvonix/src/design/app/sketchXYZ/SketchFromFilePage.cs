@@ -345,8 +345,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				// Always reports finished, so the dialog closes after every commit.
 				page.mediator.commit();
-				bool finished = true;
-				return finished;
+				return true;
 			}
 
 			public SketchFromFilePageHelper(SketchFromFilePage page, com.ms.wfc.ui.UserControl control, com.renvonix.utils.Mediator pageMediator): base(control, pageMediator)

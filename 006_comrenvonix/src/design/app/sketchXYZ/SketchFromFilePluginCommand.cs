@@ -33,8 +33,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override int getMinPrimitiveCount()
         {
 			// No preselected primitives are needed, since the points come from a file.
-			int minPrimitiveCount = 0;
-			return minPrimitiveCount;
+			return 0;
 		}
 	} // End of SketchFromFilePluginCommand
 } // End of root namespace

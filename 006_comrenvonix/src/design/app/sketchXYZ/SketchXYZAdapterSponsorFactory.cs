@@ -49,15 +49,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -99,53 +97,45 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		private static FactorySponsor newIReferencePointXYZSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new ReferencePointXYZSponsor(Class.FromType(typeof(IReferencePointXYZ)), selector, keeper);
-			return sponsor;
+			return new ReferencePointXYZSponsor(Class.FromType(typeof(IReferencePointXYZ)), selector, keeper);
 		}
 
 		private static FactorySponsor newInstanceSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new AdapterSponsor(Class.FromType(typeof(IAdapter)), listener, selector);
-			return sponsor;
+			return new AdapterSponsor(Class.FromType(typeof(IAdapter)), listener, selector);
 		}
 
 		private static FactorySponsor newDimensionSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper idKeeper)
 		{
-			FactorySponsor sponsor = new DimensionSponsor(Class.FromType(typeof(IDimensionPrimitiveXYZ)), selector, idKeeper);
-			return sponsor;
+			return new DimensionSponsor(Class.FromType(typeof(IDimensionPrimitiveXYZ)), selector, idKeeper);
 		}
 
 		private static FactorySponsor newFigurePrimitiveSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper referenceFigureIDKeeper, IDKeeper figureIDKeeper)
 		{
-			FactorySponsor sponsor = new FigurePrimitiveSponsor(Class.FromType(typeof(IFigurePrimitiveXYZ)), listener, referenceFigureIDKeeper, figureIDKeeper, selector);
-			return sponsor;
+			return new FigurePrimitiveSponsor(Class.FromType(typeof(IFigurePrimitiveXYZ)), listener, referenceFigureIDKeeper, figureIDKeeper, selector);
 		}
 
 		private static FactorySponsor newBlockPrimitiveSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper figureIDKeeper)
 		{
-			FactorySponsor sponsor = new BlockPrimitiveSponsor(Class.FromType(typeof(SketchBlockPrimitive)), figureIDKeeper, selector);
-			return sponsor;
+			return new BlockPrimitiveSponsor(Class.FromType(typeof(SketchBlockPrimitive)), figureIDKeeper, selector);
 		}
 
 		private static FactorySponsor newBlockPointSponsor(AdapterSelector selector, SketchXYZListener listener, IDKeeper figureIDKeeper)
 		{
-			FactorySponsor sponsor = new BlockPointSponsor(Class.FromType(typeof(SketchBlockPoint)), figureIDKeeper, selector);
-			return sponsor;
+			return new BlockPointSponsor(Class.FromType(typeof(SketchBlockPoint)), figureIDKeeper, selector);
 		}
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 		public virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			var clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 
 		[JavaFlags(42)]
@@ -327,8 +317,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				int figureID = figureIDKeeper.getID(point);
 				System.String pointString = System.String.Concat(new System.String[]{((System.String) ((INameProducer) sketch).getName()), (System.String)":", (System.String) LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(figureID))});
 
-				Object treeAdapter = new TreeAdapter(selector, instance, pointString, -1, -1, true);
-				return treeAdapter;
+				return new TreeAdapter(selector, instance, pointString, -1, -1, true);
 			}
 
 			public BlockPointSponsor(Class dummy0, SketchXYZAdapterSponsorFactory.IDKeeper figureIDKeeper, AdapterSelector selector) : base(dummy0)
@@ -341,15 +330,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -374,8 +361,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				// figure type.
 				int figureID = figureIDKeeper.getID(figure);
 
-				Object treeAdapter = new TreeAdapter(selector, instance, figureString != null?LString.getLocalizedString("SERVER_LABEL", figureString, new java.lang.Integer(figureID)):LString.getLocalizedString("SERVER_UNKNOWN_0", new java.lang.Integer(figureID)), -1, -1, true);
-				return treeAdapter;
+				return new TreeAdapter(selector, instance, figureString != null?LString.getLocalizedString("SERVER_LABEL", figureString, new java.lang.Integer(figureID)):LString.getLocalizedString("SERVER_UNKNOWN_0", new java.lang.Integer(figureID)), -1, -1, true);
 			}
 
 			public BlockPrimitiveSponsor(Class dummy0, SketchXYZAdapterSponsorFactory.IDKeeper figureIDKeeper, AdapterSelector selector) : base(dummy0)
@@ -388,15 +374,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -428,8 +412,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 				// With a type label the text is the localized "type number" form; without one it
 				// falls back to a generic form that holds only the number.
-				Object treeAdapter = new TreeAdapter(selector, instance, figureString != null?LString.getLocalizedString("SERVER_LABEL", figureString, new java.lang.Integer(id)):LString.getLocalizedString("SERVER_UNKNOWN_0", new java.lang.Integer(id)), -1, -1, true);
-				return treeAdapter;
+				return new TreeAdapter(selector, instance, figureString != null?LString.getLocalizedString("SERVER_LABEL", figureString, new java.lang.Integer(id)):LString.getLocalizedString("SERVER_UNKNOWN_0", new java.lang.Integer(id)), -1, -1, true);
 			}
 
 			public FigurePrimitiveSponsor(Class dummy0, SketchXYZListener listener, IDKeeper referenceFigureIDKeeper, IDKeeper figureIDKeeper, AdapterSelector selector) : base(dummy0)
@@ -444,15 +427,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -466,8 +447,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override Object newInstance(Object source)
 			{
-				Object adapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(keeper.getID(source))), -1, -1, true);
-				return adapter;
+				return new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(keeper.getID(source))), -1, -1, true);
 			}
 
 			public ReferencePointXYZSponsor(Class dummy0, AdapterSelector selector, SketchXYZAdapterSponsorFactory.IDKeeper keeper) : base(dummy0)
@@ -480,15 +460,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -508,15 +486,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -536,15 +512,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -564,15 +538,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -586,8 +558,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override Object newInstance(Object source)
 			{
-				Object adapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_935", new java.lang.Integer(keeper.getID(source))), -1, -1, true);
-				return adapter;
+				return new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_935", new java.lang.Integer(keeper.getID(source))), -1, -1, true);
 			}
 
 			public DimensionSponsor(Class dummy0, AdapterSelector selector, SketchXYZAdapterSponsorFactory.IDKeeper keeper) : base(dummy0)
@@ -600,15 +571,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -624,8 +593,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				System.String adapterText = listener.getEditor().getAdapterSelector().forceAdapter(source).getText();
 				// Unlike the other sponsors, this one passes 0 and 0 rather than -1 and -1.
-				Object adapter = new TreeAdapter(selector, source, adapterText, 0, 0, true);
-				return adapter;
+				return new TreeAdapter(selector, source, adapterText, 0, 0, true);
 			}
 
 			public AdapterSponsor(Class dummy0, SketchXYZListener listener, AdapterSelector selector) : base(dummy0)
@@ -638,15 +606,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -666,15 +632,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -694,15 +658,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -722,15 +684,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -750,15 +710,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -778,15 +736,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -806,15 +762,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -834,15 +788,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -862,15 +814,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -890,15 +840,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -918,15 +866,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -946,15 +892,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -974,15 +918,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1002,15 +944,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1030,15 +970,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1058,15 +996,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1086,15 +1022,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1114,15 +1048,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1142,15 +1074,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

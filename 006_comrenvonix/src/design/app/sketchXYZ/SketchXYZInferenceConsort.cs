@@ -43,18 +43,15 @@ namespace com.renvonix.design.app.sketchXYZ
         public virtual PointXYZ calculateHintLines(PointXYZ pickPoint, FigureXYZ checkFigure, double worldThreshold, Sequence hintLines)
         {
             // This overload passes no source points: a count of zero and a null list.
-            PointXYZ pointXYZ = this.calculateHintLines(pickPoint, checkFigure, worldThreshold, 0, null, hintLines);
-            return pointXYZ;
+            return this.calculateHintLines(pickPoint, checkFigure, worldThreshold, 0, null, hintLines);
         }
         public virtual PointXYZ calculateHintLines(PointXYZ pickPoint, FigureXYZ checkFigure, double worldThreshold, int numPoints, Sequence hintSourcePoints, Sequence hintLines)
         {
-            PointXYZ result = null;
-            return result;
+            return null;
         }
         public virtual Sequence getInferences()
         {
-            Sequence result = this.sketchXYZInferences;
-            return result;
+            return this.sketchXYZInferences;
         }
         public virtual void inferConstraintsOnCircle(PointXYZ center, PointXYZ pickPoint, double worldThreshold, IFigurePrimitiveXYZ coincidencePrimitive)
         {
@@ -173,13 +170,11 @@ namespace com.renvonix.design.app.sketchXYZ
         {
             // This is the squared distance, which avoids a square root. From (0,0,0) to (1,2,2) it
             // gives 9.
-            double result = (start.x - end.x) * (start.x - end.x) + (start.y - end.y) * (start.y - end.y) + (start.z - end.z) * (start.z - end.z);
-            return result;
+            return (start.x - end.x) * (start.x - end.x) + (start.y - end.y) * (start.y - end.y) + (start.z - end.z) * (start.z - end.z);
         }
         private Sequence inferLinePrimitiveConstraint(IFigurePrimitiveXYZ sourcePrimitive, PointXYZ rootPoint, PointXYZ pickPoint, double worldThreshold, bool supressParallelPerp, bool suppressCollinear, bool supressEqual, IFigurePrimitiveXYZ coincidencePrimitive)
         {
-            Sequence result = null;
-            return result;
+            return null;
         }
         private SketchXYZInference inferVerticalHorizontal(PointXYZ rootPoint, PointXYZ pickPoint, double worldThreshold)
         {
@@ -288,14 +283,12 @@ namespace com.renvonix.design.app.sketchXYZ
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string result = ObjectImpl.jloToString(this);
-            return result;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -485,8 +485,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual FrameAdapter getCurrentHotSpotFrame()
 		{
 			SketchXYZListener sketchXyzListener = this;
-			FrameAdapter hotSpotFrame = sketchXyzListener.getSubSceneForCanvas(sketchXyzListener.getActiveCanvas()).hotSpotFrame;
-			return hotSpotFrame;
+			return sketchXyzListener.getSubSceneForCanvas(sketchXyzListener.getActiveCanvas()).hotSpotFrame;
 		}
 
 		public virtual Sequence getDisplayPrimitives()
@@ -540,8 +539,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual EquationEditorMediator getEquationEditorMediator()
 		{
-			EquationEditorMediator equationEditorMediator = this.equationEditorMediator;
-			return equationEditorMediator;
+			return this.equationEditorMediator;
 		}
 
 		public virtual Alerter getInferenceAlerter()
@@ -874,8 +872,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual SketchXYZInferenceConsort getInferenceConsort()
 		{
-			SketchXYZInferenceConsort inferenceConsort = this.inferenceConsort;
-			return inferenceConsort;
+			return this.inferenceConsort;
 		}
 
 		public virtual IReferencePointXYZ getReferencePoint(int screenX, int screenY)
@@ -886,8 +883,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual IReferencePointXYZ getReferencePoint(PointXYZ targetPoint)
 		{
-			IReferencePointXYZ referencePoint = session.newReferencePoint(targetPoint);
-			return referencePoint;
+			return session.newReferencePoint(targetPoint);
 		}
 
 		/// <summary>
@@ -1061,8 +1057,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual double getUnitConversionFactorFromListener()
 		{
-			double unitConversionFactorInListener = this.unitConversionFactorInListener;
-			return unitConversionFactorInListener;
+			return this.unitConversionFactorInListener;
 		}
 
 		public virtual bool getIncludeReferencePointsInSelectionArea()
@@ -1953,16 +1948,14 @@ namespace com.renvonix.design.app.sketchXYZ
 			// The scene builder is re-bound to the last canvas on each call, so rollovers follow
 			// the canvas the mouse is over.
 			this.rolloverHelper.setSceneBuilder(getSceneBuilderForCanvas(getLastCanvas()));
-			RolloverHelper rolloverHelper = this.rolloverHelper;
-			return rolloverHelper;
+			return this.rolloverHelper;
 		}
 
 		[JavaFlags(4)]
 		public virtual FrameAdapter getSubScenePreviewFrame()
 		{
 			SketchXYZListener sketchXyzListener = this;
-			FrameAdapter previewFrame = sketchXyzListener.getSubSceneForCanvas(sketchXyzListener.getActiveCanvas()).previewFrame;
-			return previewFrame;
+			return sketchXyzListener.getSubSceneForCanvas(sketchXyzListener.getActiveCanvas()).previewFrame;
 		}
 
 		[JavaFlags(4)]

@@ -313,8 +313,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(16)]
 		public java.util.Observer getPositionObserver()
 		{
-			java.util.Observer positionObserver = this.positionObserver;
-			return positionObserver;
+			return this.positionObserver;
 		}
 
 		[JavaFlags(0)]
@@ -503,8 +502,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual System.Boolean getChangeTransactionStatus()
 		{
-			System.Boolean isReadyToCloseTransaction = this.isReadyToCloseTransaction;
-			return isReadyToCloseTransaction;
+			return this.isReadyToCloseTransaction;
 		}
 
 		[JavaFlags(4)]
@@ -525,15 +523,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual ExtentXYZ getSelectionBox()
 		{
-			ExtentXYZ selectionBox = this.selectionBox;
-			return selectionBox;
+			return this.selectionBox;
 		}
 
 		[JavaFlags(4)]
 		public virtual InterestArea getCurrentInterestArea()
 		{
-			InterestArea currentInterestArea = this.currentInterestArea;
-			return currentInterestArea;
+			return this.currentInterestArea;
 		}
 
 		[JavaFlags(4)]
@@ -557,8 +553,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual SketchXYZListener getListener()
 		{
-			SketchXYZListener listener = this.listener;
-			return listener;
+			return this.listener;
 		}
 
 		[JavaFlags(4)]

@@ -99,27 +99,23 @@ namespace com.renvonix.design.app.sketchXYZ
 		
 		public override bool isRequired()
 		{
-			bool result = editor.isRequired();
-			return result;
+			return editor.isRequired();
 		}
 		
 		public virtual renvonix.design.client.sketchXYZ.SketchXYZContext getSketchXYZContext()
 		{
-			SketchXYZContext result = this.context;
-			return result;
+			return this.context;
 		}
 		
 		public override renvonix.utils.Alerter getAlerter()
 		{
 			GeometryListener listener = editor.getViewer().getCurrentListener();
-			com.renvonix.utils.Alerter alerter = editor.getViewer().getAlerter();
-			return alerter;
+			return editor.getViewer().getAlerter();
 		}
 		
 		public override bool isStateful()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		
 		/// <summary>
@@ -129,8 +125,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual int getMinPrimitiveCount()
 		{
-			int result = 0;
-			return result;
+			return 0;
 		}
 	}
 }

@@ -184,29 +184,25 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual com.renvonix.design.client.sketchXYZ.SketchXYZContext getContext()
 		{
-			com.renvonix.design.client.sketchXYZ.SketchXYZContext result_01 = listener.getContext();
-			return result_01;
+			return listener.getContext();
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getConstraintHotSpots()
 		{
 			// The caller gets a memberwise clone, not the field itself.
-			com.fenvovio.jgl.Sequence result_02 = (com.fenvovio.jgl.Sequence) constraintHotSpots.MemberwiseClone();
-			return result_02;
+			return (com.fenvovio.jgl.Sequence) constraintHotSpots.MemberwiseClone();
 		}
 
 		public virtual int getDimensionColor()
 		{
-			int result_03 = dimensionColor;
-			return result_03;
+			return dimensionColor;
 		}
 
 		public virtual int getPrimitivePenWidth()
 		{
 			// Fixed at 2. It is shared by the primitive sponsor and the primitive and centre-line
 			// frames.
-			int result_04 = 2;
-			return result_04;
+			return 2;
 		}
 
 		public virtual void registerFrame(com.renvonix.ui.directX.FrameAdapter frame)
@@ -572,8 +568,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override object newInstance(object source)
 			{
-				object result_04 = new com.renvonix.design.app.sketchXYZ.SketchXYZSubScene.HintLineFigureSponsor.HintLineOverlayAdapter(this, canvas, source, false);
-				return result_04;
+				return new com.renvonix.design.app.sketchXYZ.SketchXYZSubScene.HintLineFigureSponsor.HintLineOverlayAdapter(this, canvas, source, false);
 			}
 
 			public class HintLineOverlayAdapter : com.renvonix.ui.directX.FigureOverlayAdapter
@@ -585,14 +580,12 @@ namespace com.renvonix.design.app.sketchXYZ
 				/// </summary>
 				public override FigureUV getFigure()
 				{
-					FigureUV result_07 = null;
-					return result_07;
+					return null;
 				}
 
 				public override bool isHit(int x, int y, int priority)
 				{
-					bool result_08 = false;
-					return result_08;
+					return false;
 				}
 
 				public override void render()
@@ -622,8 +615,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			/// </summary>
 			public override object newInstance(object source)
 			{
-				object result_05 = new com.renvonix.design.app.sketchXYZ.SketchXYZSubScene.DecalDimensionXYZFrameAdapter(subScene, subScene.getCanvas(), (IDimensionPrimitiveXYZ) source);
-				return result_05;
+				return new com.renvonix.design.app.sketchXYZ.SketchXYZSubScene.DecalDimensionXYZFrameAdapter(subScene, subScene.getCanvas(), (IDimensionPrimitiveXYZ) source);
 			}
 
 			public DimensionPrimitiveFrameSponsor(SketchXYZSubScene outer_SketchXYZSubScene, java.lang.Class sponsoredClass) : base(sponsoredClass)
@@ -654,8 +646,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			/// </summary>
 			public override bool mustReInitialize(object @object)
 			{
-				bool result_10 = reinitialize;
-				return result_10;
+				return reinitialize;
 			}
 
 			public override void update(com.renvonix.ui.directX.FrameAdapter frame, object @object)
@@ -679,8 +670,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override LineStyle getLineStyle(object @object)
 			{
 				IDimensionPrimitiveXYZ prim = (IDimensionPrimitiveXYZ) @object;
-				LineStyle result_08 = prim.getDimension().getHeaderProperties().getLineStyle(subScene.listener.getEntityLayerManager());
-				return result_08;
+				return prim.getDimension().getHeaderProperties().getLineStyle(subScene.listener.getEntityLayerManager());
 			}
 
 			public override void initialize(com.renvonix.ui.directX.FrameAdapter frame, object @object)
@@ -735,8 +725,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				// Always true, so initialize() runs again for every component on every update.
 				// That is also what refreshes hotspots.
-				bool result_12 = true;
-				return result_12;
+				return true;
 			}
 
 			public ComponentSpecializer(SketchXYZSubScene outer_SketchXYZSubScene, int c)
@@ -759,8 +748,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override bool mustReInitialize(object @object)
 			{
-				bool result_14 = false;
-				return result_14;
+				return false;
 			}
 
 			public override void update(com.renvonix.ui.directX.FrameAdapter frame, object @object)
@@ -799,8 +787,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override bool mustReInitialize(object @object)
 			{
-				bool result_16 = false;
-				return result_16;
+				return false;
 			}
 
 			public override void update(com.renvonix.ui.directX.FrameAdapter frame, object @object)
@@ -833,8 +820,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override double getDimensionTextScaleFactor()
 			{
 				// Dimension text is never scaled here.
-				double result_09 = 1.0;
-				return result_09;
+				return 1.0;
 			}
 
 			public override DimensionUV getDimension()
@@ -848,8 +834,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					dimension = primitive.getDimension();
 					dimension.setParameterString(det.getParameterString());
 				}
-				DimensionUV result_13 = dimension;
-				return result_13;
+				return dimension;
 			}
 
 			public override int getDimensionTextColor()
@@ -921,8 +906,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					measurementString = measurement.getPrimaryMeasurement().getDisplayString(measurement.getShowDimensionUnits());
 				}
 				// For example, the name "d1" and the text "25" give "d1=25".
-				string parameterString = parameterName + "=" + measurementString;
-				return parameterString;
+				return parameterName + "=" + measurementString;
 			}
 		}
 	}

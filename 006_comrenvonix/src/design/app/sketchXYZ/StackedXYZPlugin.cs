@@ -12,8 +12,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		
 		public virtual SketchXYZPlugin getBasePlugin()
 		{
-			SketchXYZPlugin result = this.basePlugin;
-			return result;
+			return this.basePlugin;
 		}
 		
 		/// <summary>

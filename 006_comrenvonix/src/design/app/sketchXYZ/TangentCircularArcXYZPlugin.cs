@@ -30,8 +30,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			removeCrossHairs();
 			getListener().removeAlignmentVisuals();
 			setCurrentInterestArea(PICK_SOURCE);
-			bool result = true;
-			return result;
+			return true;
 		}
 		
 		/// <summary>
@@ -41,15 +40,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		public PointUV inferRelations(PointUV pickPoint, double worldThreshold, renvonix.engineering.IBlockPrimitive
 			 coincidencePrimitive, Sequence alignmentHints)
 		{
-			PointUV result = pickPoint;
-			return result;
+			return pickPoint;
 		}
 		
 		[JavaFlags(0)]
 		public override string getDefaultCursorID()
 		{
-			string result = isDisplay() ? "CIRCULARARC_CURSOR" :  "CONSTRUCTION_CIRCULARARC_CURSOR";
-			return result;
+			return isDisplay() ? "CIRCULARARC_CURSOR" :  "CONSTRUCTION_CIRCULARARC_CURSOR";
 		}
 		
 		[JavaFlags(4)]
@@ -191,8 +188,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		
 		private com.renvonix.ui.directX.HotSpotXYZ createCrossHair(IReferencePointXYZ refPoint)
 		{
-			HotSpotXYZ crosshair = getListener().newHotSpotXYZ(null, refPoint.getPoint());
-			return crosshair;
+			return getListener().newHotSpotXYZ(null, refPoint.getPoint());
 		}
 		
 		/// <summary>

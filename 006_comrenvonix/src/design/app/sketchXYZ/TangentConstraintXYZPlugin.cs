@@ -22,15 +22,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			base.reInitialize();
 			base.setCurrentInterestArea(PICK_FIRST);
-			bool result = true;
-			return result;
+			return true;
 		}
 		
 		[JavaFlags(0)]
 		public override string getDefaultCursorID()
 		{
-			string result = "TANGENT_CURSOR";
-			return result;
+			return "TANGENT_CURSOR";
 		}
 		
 		[JavaFlags(4)]
@@ -52,15 +50,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public override int getConstraintType()
 		{
-			int result = 128;
-			return result;
+			return 128;
 		}
 		
 		public override int getSelectionFilter()
 		{
 			// Clears the 32 and 256 bits from the inherited selection filter.
-			int result = ((base.getSelectionFilter() & ~32) & ~256);
-			return result;
+			return ((base.getSelectionFilter() & ~32) & ~256);
 		}
 		
 		/// <summary>
@@ -193,8 +189,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public override IFigurePrimitiveXYZ newPrimitiveForObject(System.Object source, PointXYZ pickPoint)
 		{
-			IFigurePrimitiveXYZ result = getListener().getContext().newPrimitiveForObject(source, false, true, true);
-			return result;
+			return getListener().getContext().newPrimitiveForObject(source, false, true, true);
 		}
 		
 		[JavaFlags(4)]

@@ -19,20 +19,17 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			base.reInitialize();
 			setCurrentInterestArea(PICK_FIRST);
-			bool returnResult = true;
-			return returnResult;
+			return true;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public override System.String getDefaultCursorID()
 		{
-			System.String returnResult = "TANGENT_CONTINUOUS_CURSOR";
-			return returnResult;
+			return "TANGENT_CONTINUOUS_CURSOR";
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override System.Object findExistingPrimitiveForObject(System.Object object_Renamed, com.renvonix.geometry.PointXYZ helperPoint)
 		{
-			System.Object returnResult = getListener().getContext().findPrimitiveWithEdgeEndAxisProducer(object_Renamed, helperPoint, false, true, true);
-			return returnResult;
+			return getListener().getContext().findPrimitiveWithEdgeEndAxisProducer(object_Renamed, helperPoint, false, true, true);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override bool canApply()
@@ -42,15 +39,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override int getConstraintType()
 		{
-			int returnResult = 67108864;
-			return returnResult;
+			return 67108864;
 		}
 		public override int getSelectionFilter()
 		{
 			// Clears bits 32 and 256 from the inherited filter, so those selection kinds can never
 			// be picked by this tool.
-			int filter = base.getSelectionFilter() & ~32 & ~256;
-			return filter;
+			return base.getSelectionFilter() & ~32 & ~256;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override System.Object getSubstituteSelection(System.Object selectedObject)
@@ -186,8 +181,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ newPrimitiveForObject(System.Object source, com.renvonix.geometry.PointXYZ pickPoint)
 		{
-			com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ returnResult = getListener().getContext().newPrimitiveForObject(source, false, true, true, pickPoint);
-			return returnResult;
+			return getListener().getContext().newPrimitiveForObject(source, false, true, true, pickPoint);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void terminate()
@@ -236,8 +230,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String returnString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnString;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

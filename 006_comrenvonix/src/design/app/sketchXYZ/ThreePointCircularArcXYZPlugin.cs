@@ -37,8 +37,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			refIntermediate = null;
 			removeCrossHairs();
 			setCurrentInterestArea(com.renvonix.design.app.sketchXYZ.FigurePrimitivePlugin.PICK_START_POINT);
-			bool returnResult = true;
-			return returnResult;
+			return true;
 		}
 		/// <summary>
 		/// Returns the pick point unchanged; no relation is inferred here.
@@ -46,14 +45,12 @@ namespace com.renvonix.design.app.sketchXYZ
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public com.renvonix.geometry.PointUV inferRelations(com.renvonix.geometry.PointUV pickPoint, double worldThreshold, com.renvonix.engineering.IBlockPrimitive coincidencePrimitive, com.fenvovio.jgl.Sequence alignmentHints)
 		{
-			com.renvonix.geometry.PointUV returnResult = pickPoint;
-			return returnResult;
+			return pickPoint;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public override System.String getDefaultCursorID()
 		{
-			System.String returnResult = ((!isDisplay())?"CONSTRUCTION_CIRCULARARC_CURSOR":"CIRCULARARC_CURSOR");
-			return returnResult;
+			return ((!isDisplay())?"CONSTRUCTION_CIRCULARARC_CURSOR":"CIRCULARARC_CURSOR");
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public override void previewSelectedPoint(com.renvonix.geometry.PointXYZ selectedPoint)
@@ -181,8 +178,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		}
 		private com.renvonix.ui.directX.HotSpotXYZ createCrossHair(com.renvonix.constraint.IReferencePointXYZ refPoint)
 		{
-			com.renvonix.ui.directX.HotSpotXYZ result = getListener().newHotSpotXYZ(null, refPoint.getPoint());
-			return result;
+			return getListener().newHotSpotXYZ(null, refPoint.getPoint());
 		}
 		/// <summary>
 		/// Circumcentre of three points, worked out in the UV frame of their plane. csA is twice
