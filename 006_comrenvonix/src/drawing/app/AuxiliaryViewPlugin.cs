@@ -87,8 +87,7 @@ namespace com.renvonix.drawing.app
 		{
 			// Bit mask of pickable object kinds, handed to the viewer as is; change it only
 			// together with the kinds accepted in isClickingOnRightObject.
-			int selectionFilter = 27264;
-			return selectionFilter;
+			return 27264;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -321,8 +320,7 @@ namespace com.renvonix.drawing.app
 		public override bool isFirstMove()
 		{
 			// Always false, so the plug-in never asks for first-move setup.
-			bool firstMove = false;
-			return firstMove;
+			return false;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]

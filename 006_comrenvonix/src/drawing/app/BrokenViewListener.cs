@@ -80,15 +80,13 @@ namespace com.renvonix.drawing.app
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tempObject = base.MemberwiseClone();
-				return tempObject;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tempString;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -106,8 +104,7 @@ namespace com.renvonix.drawing.app
 		
 		public virtual DisplaySymbol getPreviewSymbol(FigureUV figure)
 		{
-			DisplaySymbol previewSymbol = new DisplaySymbol(figure);
-			return previewSymbol;
+			return new DisplaySymbol(figure);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]

@@ -187,8 +187,7 @@ namespace com.renvonix.drawing.app
                                                                                                                 bitmapName);
             bitmap.setTransparentColor(com.ms.wfc.ui.Color.WHITE);
             bitmap.setTransparent(true);
-            com.ms.wfc.ui.Bitmap transparentBitmap = bitmap;
-            return transparentBitmap;
+            return bitmap;
         }
 
         public override void dispose()

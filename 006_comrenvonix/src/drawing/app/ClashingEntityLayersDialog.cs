@@ -96,8 +96,7 @@ namespace com.renvonix.drawing.app
         #region IDialogObserver
         public virtual bool canEnableOk(StandardDialog/*!*/ dialog)
         {
-            bool enableOk = true;
-            return enableOk;
+            return true;
         }
 
         /// <summary>
@@ -106,8 +105,7 @@ namespace com.renvonix.drawing.app
         public virtual bool processOk(StandardDialog/*!*/ dialog)
         {
             dialog.close();
-            bool continueClosing = true;
-            return continueClosing;
+            return true;
         }
 
         public virtual void processCancel(StandardDialog dialog)
@@ -120,14 +118,12 @@ namespace com.renvonix.drawing.app
 
         public virtual bool canEnableApply(StandardDialog/*!*/ dialog)
         {
-            bool enableApply = true;
-            return enableApply;
+            return true;
         }
 
         public virtual bool processApply(StandardDialog/*!*/ dialog)
         {
-            bool continueClosing = true;
-            return continueClosing;
+            return true;
         }
         #endregion IDialogObserver
 

@@ -111,8 +111,7 @@ namespace com.renvonix.drawing.app
 
         public bool canEnableOk(StandardDialog dialog)
         {
-            bool result = true;
-            return result;
+            return true;
         } //IDialogObserver::canEnableOk
 
         /// <summary>
@@ -122,8 +121,7 @@ namespace com.renvonix.drawing.app
         public bool processOk(StandardDialog dialog)
         {
             dialog.close();
-            bool result = true;
-            return result;
+            return true;
         } //IDialogObserver::processOk
 
         public void processCancel(StandardDialog dialog)
@@ -137,14 +135,12 @@ namespace com.renvonix.drawing.app
 
         public bool canEnableApply(StandardDialog dialog)
         {
-            bool result = true;
-            return result;
+            return true;
         } //IDialogObserver::canEnableApply
 
         public bool processApply(StandardDialog dialog)
         {
-            bool result = true;
-            return result;
+            return true;
         } //IDialogObserver::processApply
 
         #endregion

@@ -49,8 +49,7 @@ namespace com.renvonix.drawing.app
             // 0 instead of 0.5.
             double scale = sheet.getScaleNumerator() / sheet.getScaleDenominator();
             int viewUnits = ((IDesignComponent)getDesign()).getOwner().getDefaultUnits();
-            double result = DelimiterSet.getUnitConversionFactor(viewUnits) * scale;
-            return result;
+            return DelimiterSet.getUnitConversionFactor(viewUnits) * scale;
         }
 
         public virtual IDesign getDesign() 

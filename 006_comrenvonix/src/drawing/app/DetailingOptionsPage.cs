@@ -99,8 +99,7 @@ namespace com.renvonix.drawing.app {
         }
 
         public virtual bool hasChanged() {
-            bool hasChanged = mediator.hasDataChanged();
-            return hasChanged;
+            return mediator.hasDataChanged();
         }
 
         /// <summary>
@@ -164,8 +163,7 @@ namespace com.renvonix.drawing.app {
         /// and its line pattern name.
         /// </summary>
         string getLayerLinePatternString(com.renvonix.engineering.EntityLayer layer) {
-            string returnString = com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_DETAIL_VIEW_BORDER_LAYER_NAME_AND_LINEPATTERN", layer.getName(), layer.getLinePattern().getName());
-            return returnString;
+            return com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_DETAIL_VIEW_BORDER_LAYER_NAME_AND_LINEPATTERN", layer.getName(), layer.getLinePattern().getName());
         }
 
         /// <summary>

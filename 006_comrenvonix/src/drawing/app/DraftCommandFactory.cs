@@ -132,8 +132,7 @@ namespace com.renvonix.drawing.app
 
          public override Alerter getAlerter ()
          {
-            Alerter alerter = browser.getActiveSheetViewer().getAlerter();
-            return alerter;
+            return browser.getActiveSheetViewer().getAlerter();
          }
 
          public override bool isAvailable ()

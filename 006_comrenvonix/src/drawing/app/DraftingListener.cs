@@ -212,8 +212,7 @@ namespace com.renvonix.drawing.app
 
         public override double getDisplayUnitConversionFactorFromListener()
         {
-            double result = base.getDisplayUnitConversionFactorFromListener() * this.drawingViewScale;
-            return result;
+            return base.getDisplayUnitConversionFactorFromListener() * this.drawingViewScale;
         }
 
         public override IBlockPrimitive getReferencePrimitive(IBlockPrimitive primitive, LineUV refLine)
@@ -221,38 +220,32 @@ namespace com.renvonix.drawing.app
             LineUV lineUV = (LineUV)((IBlockComponent)primitive).getFigure();
             // The new line runs from the reference line's end to the start of the primitive's
             // line. The entity header uses type 2.
-            IBlockPrimitive result = ((IBlockDefinitionSessionReplicated)this.getSession()).newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), ((IPrimitive)primitive).getReferencePoint(lineUV.getStart()), true, false, true, new EntityHeaderProperties(2, null));
-            return result;
+            return ((IBlockDefinitionSessionReplicated)this.getSession()).newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), ((IPrimitive)primitive).getReferencePoint(lineUV.getStart()), true, false, true, new EntityHeaderProperties(2, null));
         }
 
         public override double getUnitConversionFactorFromListener()
         {
-            double result = base.getUnitConversionFactorFromListener() * this.drawingViewScale;
-            return result;
+            return base.getUnitConversionFactorFromListener() * this.drawingViewScale;
         }
 
         public override IBlockDefinitionSession getSession()
         {
-            IBlockDefinitionSession draftingSession = this.context.getDraftingSession();
-            return draftingSession;
+            return this.context.getDraftingSession();
         }
 
         public virtual IBlockDefinitionSession getSession(IDrawingView view)
         {
-            IBlockDefinitionSession draftingSession = this.context.getDraftingSession(view);
-            return draftingSession;
+            return this.context.getDraftingSession(view);
         }
 
         public virtual IDrawingSheet getSheet()
         {
-            IDrawingSheet result = this.sheet;
-            return result;
+            return this.sheet;
         }
 
         public override bool isRequiredForDelay()
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         public override bool isSketching()
@@ -266,14 +259,12 @@ namespace com.renvonix.drawing.app
             {
                 sketching = 0;
             }
-            bool result = sketching != 0;
-            return result;
+            return sketching != 0;
         }
 
         public override bool displayGuidePrimitives()
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         public virtual void lockViewOrSheet(bool @lock)
@@ -463,8 +454,7 @@ namespace com.renvonix.drawing.app
 
         public override bool canSelectDecoratorPrimitives()
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         public override void deactivateSubScenes()
@@ -521,8 +511,7 @@ namespace com.renvonix.drawing.app
             {
                 adjustmentFactor = 1.0;
             }
-            Sequence dimensions = definition.getDimensions(this.getClipperSet(), adjustmentFactor);
-            return dimensions;
+            return definition.getDimensions(this.getClipperSet(), adjustmentFactor);
         }
 
         public override double getDistanceSpinnerIncrement()
@@ -549,8 +538,7 @@ namespace com.renvonix.drawing.app
 
         public override int getPrimitivePenWidth()
         {
-            int result = 1;
-            return result;
+            return 1;
         }
 
         public override BlockSubScene getSubSceneForCanvas(GeometryCanvas canvas)
@@ -587,14 +575,12 @@ namespace com.renvonix.drawing.app
                 blockSubScene.attachToScene();
             }
             this.subScene = blockSubScene;
-            BlockSubScene result = blockSubScene;
-            return result;
+            return blockSubScene;
         }
 
         public override TransformUV getViewToSheetTransform()
         {
-            TransformUV correctivePlaneTransform = this.getCorrectivePlaneTransform();
-            return correctivePlaneTransform;
+            return this.getCorrectivePlaneTransform();
         }
 
         public override bool isBlockEvent(Object @event)
@@ -680,8 +666,7 @@ namespace com.renvonix.drawing.app
 
         public override bool showReferenceNodes()
         {
-            bool showReferenceNodes = this.context.getEngineeringSession().getEngineeringWorkspace().getShowReferenceNodes();
-            return showReferenceNodes;
+            return this.context.getEngineeringSession().getEngineeringWorkspace().getShowReferenceNodes();
         }
 
         public override void updateAfterTerminatePlugin()
@@ -780,8 +765,7 @@ namespace com.renvonix.drawing.app
 
         private PointUV getSheetPoint(int currentX, int currentY)
         {
-            PointUV result = this.getCorrectivePlaneTransform().transform(this.getPoint(currentX, currentY));
-            return result;
+            return this.getCorrectivePlaneTransform().transform(this.getPoint(currentX, currentY));
         }
 
         private void startDraggingDimesion(int currentX, int currentY)

@@ -154,8 +154,7 @@ namespace com.renvonix.drawing.app
         {
             // A right click cancels the paste and reports the command as handled.
             this.onEscape();
-            bool result = true;
-            return result;
+            return true;
         }
         [JavaFlags(0x4)]
         public virtual void erasePreview()

@@ -215,8 +215,7 @@ namespace com.renvonix.drawing.app
 		
 		public override bool allowTextColor()
 		{
-			bool allow = true;
-			return allow;
+			return true;
 		}
 		
 		public virtual bool areAnyViewsWithDefaultUpdate()
@@ -249,14 +248,12 @@ namespace com.renvonix.drawing.app
 		
 		public override bool canSelectAll()
 		{
-			bool canSelect = true;
-			return canSelect;
+			return true;
 		}
 		
 		public override bool checkPrimitiveCountToEnableDimensioning()
 		{
-			bool check = false;
-			return check;
+			return false;
 		}
 		
 		public override void clearDirty()
@@ -269,52 +266,44 @@ namespace com.renvonix.drawing.app
 		
 		public virtual com.renvonix.drawing.ui.SheetViewer getActiveSheetViewer()
 		{
-			com.renvonix.drawing.ui.SheetViewer viewer = sheetViewer;
-			return viewer;
+			return sheetViewer;
 		}
 		
 		public override com.renvonix.engineering.client.BlockDefinitionContext getBlockDefinitionContext()
 		{
 			// Asking for the block context creates the drafting listener as a side effect, with
 			// updates not suspended.
-			com.renvonix.engineering.client.BlockDefinitionContext blockContext = createDraftingListener().getContext();
-			return blockContext;
+			return createDraftingListener().getContext();
 		}
 		
 		public override com.renvonix.engineering.app.BlockListener getBlockListener()
 		{
-			com.renvonix.engineering.app.BlockListener listener = draftingListener;
-			return listener;
+			return draftingListener;
 		}
 		
 		public virtual com.renvonix.utils.Alerter getBOMAlerter()
 		{
-			com.renvonix.utils.Alerter alerter = bOMAlerter;
-			return alerter;
+			return bOMAlerter;
 		}
 		
 		public virtual com.renvonix.drawing.ui.DrawingExplorer getComponentViewer()
 		{
-			com.renvonix.drawing.ui.DrawingExplorer viewer = componentViewer;
-			return viewer;
+			return componentViewer;
 		}
 		
 		public virtual com.renvonix.drawing.client.DrawingContext getContext()
 		{
-			com.renvonix.drawing.client.DrawingContext drawingContext = context;
-			return drawingContext;
+			return context;
 		}
 		
 		public override com.renvonix.utils.ColorScheme getColorScheme()
 		{
-			com.renvonix.utils.ColorScheme colorScheme = sheetViewer.getSceneBuilder().getColorScheme();
-			return colorScheme;
+			return sheetViewer.getSceneBuilder().getColorScheme();
 		}
 		
 		public override com.renvonix.engineering.client.EngineeringContext getEngineeringContext()
 		{
-			com.renvonix.engineering.client.EngineeringContext engineeringContext = getContext();
-			return engineeringContext;
+			return getContext();
 		}
 		
 		public virtual string getExportDirectory()
@@ -329,16 +318,14 @@ namespace com.renvonix.drawing.app
 			{
 				exportDirectory = com.renvonix.utils.ApplicationContext.getMyDocumentsDirectoryPath();
 			}
-			string directory = exportDirectory;
-			return directory;
+			return exportDirectory;
 		}
 		
 		public override com.renvonix.engineering.IEngineeringSession getParameterSession()
 		{
 			// The drafting listener's parameter session takes precedence once one exists. Before
 			// that, the drawing session is used.
-			com.renvonix.engineering.IEngineeringSession session = draftingListener != null ? draftingListener.getParameterSession() : getContext().getSession();
-			return session;
+			return draftingListener != null ? draftingListener.getParameterSession() : getContext().getSession();
 		}
 		
 		public virtual bool getShowViewDesignInExplorer(IDrawingView view)
@@ -361,8 +348,7 @@ namespace com.renvonix.drawing.app
 		
 		public override com.renvonix.ui.StandardBrowser getStandardBrowser()
 		{
-			com.renvonix.ui.StandardBrowser browser = this;
-			return browser;
+			return this;
 		}
 		
 		public override com.renvonix.utils.IAdapter getTarget(com.renvonix.engineering.client.AnnotationMediator mediator)
@@ -385,44 +371,37 @@ namespace com.renvonix.drawing.app
 		
 		public override string getTitleString()
 		{
-			string title = new java.lang.StringBuffer().append((object)getAdapterSelector().getAdapter((object)context.getDrawing())).append(getTitleExtension()).append(" - ").append(com.renvonix.ui.StandardBrowser.getProductTitle()).ToString();
-			return title;
+			return new java.lang.StringBuffer().append((object)getAdapterSelector().getAdapter((object)context.getDrawing())).append(getTitleExtension()).append(" - ").append(com.renvonix.ui.StandardBrowser.getProductTitle()).ToString();
 		}
 		
 		public override string getFileName()
 		{
-			string fileName = new java.lang.StringBuffer().append((object)getAdapterSelector().getAdapter((object)context.getDrawing())).append(getTitleExtension()).ToString();
-			return fileName;
+			return new java.lang.StringBuffer().append((object)getAdapterSelector().getAdapter((object)context.getDrawing())).append(getTitleExtension()).ToString();
 		}
 		
 		public override string getTutorialFileName()
 		{
-			string tutorialFileName = com.renvonix.tutorial.client.TutorialContext.getSingleton().getTutorialFileForWorkspace("drawing");
-			return tutorialFileName;
+			return com.renvonix.tutorial.client.TutorialContext.getSingleton().getTutorialFileForWorkspace("drawing");
 		}
 		
 		public override com.renvonix.engineering.ui.ContextViewer getViewer()
 		{
-			com.renvonix.engineering.ui.ContextViewer viewer = getActiveSheetViewer();
-			return viewer;
+			return getActiveSheetViewer();
 		}
 		
 		public override object getWorkspaceProperty(string key)
 		{
-			object property = ((com.renvonix.engineering.client.EngineeringContext)getContext()).getWorkspaceProperty(key);
-			return property;
+			return ((com.renvonix.engineering.client.EngineeringContext)getContext()).getWorkspaceProperty(key);
 		}
 		
 		public virtual bool hasDesignLoaded()
 		{
-			bool loaded = context.hasDesignLoaded();
-			return loaded;
+			return context.hasDesignLoaded();
 		}
 		
 		public virtual bool isDialogDocked()
 		{
-			bool docked = dialogDocked;
-			return docked;
+			return dialogDocked;
 		}
 		
 		public override bool isDirty()
@@ -435,28 +414,24 @@ namespace com.renvonix.drawing.app
 				// last stored flag is returned.
 				setDirty(session.isDirty());
 			}
-			bool dirty = base.isDirty();
-			return dirty;
+			return base.isDirty();
 		}
 		
 		public override bool isRequired()
 		{
-			bool required = true;
-			return required;
+			return true;
 		}
 		
 		public override bool isSketching()
 		{
 			// Sketching requires both a drafting listener and that listener being the viewer's
 			// current listener. A listener left over after switching back is not counted.
-			bool sketching = draftingListener != null && (object)getViewer().getCurrentListener() is DraftingListener;
-			return sketching;
+			return draftingListener != null && (object)getViewer().getCurrentListener() is DraftingListener;
 		}
 		
 		public override bool isSketchingXYZ()
 		{
-			bool sketchingXYZ = false;
-			return sketchingXYZ;
+			return false;
 		}
 		
 		public override void onClosing(com.ms.wfc.core.CancelEvent @event)
@@ -918,8 +893,7 @@ namespace com.renvonix.drawing.app
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override bool allowAnnotation()
 		{
-			bool allow = true;
-			return allow;
+			return true;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -971,36 +945,31 @@ namespace com.renvonix.drawing.app
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.ui.MenuCommandAdapter createMenuCommandAdapter(string resourceID)
 		{
-			com.renvonix.ui.MenuCommandAdapter adapter = new DrawingBrowser.DrawingMenuCommandAdapter(this, resourceID);
-			return adapter;
+			return new DrawingBrowser.DrawingMenuCommandAdapter(this, resourceID);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.ui.MenuCommandAdapter createMenuCommandAdapter(string resourceID, com.renvonix.ui.MenuCommandAdapter[] subAdapters)
 		{
-			com.renvonix.ui.MenuCommandAdapter adapter = new DrawingBrowser.DrawingMenuCommandAdapter(this, resourceID, subAdapters);
-			return adapter;
+			return new DrawingBrowser.DrawingMenuCommandAdapter(this, resourceID, subAdapters);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.ui.MenuCommandAdapter createPopupCommandAdapter(string resourceID)
 		{
-			com.renvonix.ui.MenuCommandAdapter adapter = new DrawingBrowser.DrawingPopupCommandAdapter(this, resourceID);
-			return adapter;
+			return new DrawingBrowser.DrawingPopupCommandAdapter(this, resourceID);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.ui.MenuCommandAdapter createPopupCommandAdapter(string resourceID, com.renvonix.ui.MenuCommandAdapter[] subAdapters)
 		{
-			com.renvonix.ui.MenuCommandAdapter adapter = new DrawingBrowser.DrawingPopupCommandAdapter(this, resourceID, subAdapters);
-			return adapter;
+			return new DrawingBrowser.DrawingPopupCommandAdapter(this, resourceID, subAdapters);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override int getNonSketchingPrimitiveCount()
 		{
-			int count = 0;
-			return count;
+			return 0;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -1044,15 +1013,13 @@ namespace com.renvonix.drawing.app
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override int getSketchingXYZPrimitiveCount()
 		{
-			int count = 0;
-			return count;
+			return 0;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override int getNonSketchingXYZPrimitiveCount()
 		{
-			int count = 0;
-			return count;
+			return 0;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -1157,8 +1124,7 @@ namespace com.renvonix.drawing.app
 			com.ms.wfc.ui.Control control = getActiveSheetViewer().getControl();
 			bool mouseInside = control.getClientRect().contains(control.pointToClient(com.ms.wfc.ui.Control.getMousePosition()));
 			bool somethingPicked = ((com.renvonix.engineering.ui.SceneListener)(object)getActiveSheetViewer().getListenerContext().getCurrentListener()).hasSomethingPicked();
-			bool available = mouseInside && somethingPicked;
-			return available;
+			return mouseInside && somethingPicked;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -1214,8 +1180,7 @@ namespace com.renvonix.drawing.app
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override bool is2DWorkspace()
 		{
-			bool is2D = true;
-			return is2D;
+			return true;
 		}
 		
 		private com.fenvovio.jgl.Sequence addToSelect(com.fenvovio.jgl.Sequence list, com.fenvovio.jgl.Sequence selectItems)
@@ -1254,8 +1219,7 @@ namespace com.renvonix.drawing.app
 		
 		private DraftingListener createDraftingListener()
 		{
-			DraftingListener listener = createDraftingListener(false);
-			return listener;
+			return createDraftingListener(false);
 		}
 		
 		private DraftingListener createDraftingListener(bool suspendUpdates)
@@ -1267,8 +1231,7 @@ namespace com.renvonix.drawing.app
 				draftingListener = new DraftingListener(this, new com.renvonix.drawing.client.DraftingContext(getContext()), suspendUpdates);
 				refreshCommandMap();
 			}
-			DraftingListener listener = draftingListener;
-			return listener;
+			return draftingListener;
 		}
 		
 		private void buildAll()
@@ -1353,15 +1316,13 @@ namespace com.renvonix.drawing.app
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override int getShortcut(string resourceID)
 			{
-				int result = shortcut;
-				return result;
+				return shortcut;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override com.renvonix.ui.MenuCommand newCommand(string resourceID)
 			{
-				com.renvonix.ui.MenuCommand command = browser.getCommandMap().getCommand(browser, resourceID);
-				return command;
+				return browser.getCommandMap().getCommand(browser, resourceID);
 			}
 		}
 		
@@ -1453,23 +1414,20 @@ namespace com.renvonix.drawing.app
 			public override string getMenuText()
 			{
 				// Popup menu text is the context text, not the menu text.
-				string menuText = getContextText();
-				return menuText;
+				return getContextText();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override int getShortcut(string resourceID)
 			{
 				// Popup entries never carry a shortcut.
-				int result = 0;
-				return result;
+				return 0;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override com.renvonix.ui.MenuCommand newCommand(string resourceID)
 			{
-				com.renvonix.ui.MenuCommand command = browser.getCommandMap().getCommand(browser, resourceID);
-				return command;
+				return browser.getCommandMap().getCommand(browser, resourceID);
 			}
 		}
 		
@@ -1544,8 +1502,7 @@ namespace com.renvonix.drawing.app
 				{
 					throw new java.lang.NullPointerException();
 				}
-				System.Delegate helper = System.Delegate.CreateDelegate(helperType, @object, method);
-				return helper;
+				return System.Delegate.CreateDelegate(helperType, @object, method);
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1557,8 +1514,7 @@ namespace com.renvonix.drawing.app
 				DrawingBrowser.UpdateContextViewerInvoker.Helper helper = (DrawingBrowser.UpdateContextViewerInvoker.Helper)(object)__sysDelegate;
 				invokeArgs[0] = args[0];
 				invokeArgs[1] = args[1];
-				object result = (object)helper.DynamicInvoke(invokeArgs);
-				return result;
+				return (object)helper.DynamicInvoke(invokeArgs);
 			}
 			
 			[com.ms.vjsharp.cor.InnerAttribute]
@@ -1589,8 +1545,7 @@ namespace com.renvonix.drawing.app
 				{
 					throw new java.lang.NullPointerException();
 				}
-				System.Delegate helper = System.Delegate.CreateDelegate(helperType, @object, method);
-				return helper;
+				return System.Delegate.CreateDelegate(helperType, @object, method);
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1600,8 +1555,7 @@ namespace com.renvonix.drawing.app
 				object[] invokeArgs = new object[args.Length];
 				DrawingBrowser.DefaultUpdateDialogInvoker.Helper helper = (DrawingBrowser.DefaultUpdateDialogInvoker.Helper)(object)__sysDelegate;
 				invokeArgs[0] = args[0];
-				object result = (object)helper.DynamicInvoke(invokeArgs);
-				return result;
+				return (object)helper.DynamicInvoke(invokeArgs);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32818)]
@@ -1632,8 +1586,7 @@ namespace com.renvonix.drawing.app
 				{
 					throw new java.lang.NullPointerException();
 				}
-				System.Delegate helper = System.Delegate.CreateDelegate(helperType, @object, method);
-				return helper;
+				return System.Delegate.CreateDelegate(helperType, @object, method);
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1643,8 +1596,7 @@ namespace com.renvonix.drawing.app
 				object[] invokeArgs = new object[args.Length];
 				DrawingBrowser.SetTitleInvoker.Helper helper = (DrawingBrowser.SetTitleInvoker.Helper)(object)__sysDelegate;
 				invokeArgs[0] = args[0];
-				object result = (object)helper.DynamicInvoke(invokeArgs);
-				return result;
+				return (object)helper.DynamicInvoke(invokeArgs);
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2224,8 +2176,7 @@ namespace com.renvonix.drawing.app
 
 			public virtual object execute(object argument)
 			{
-				object adapter = new DrawingBrowser.SelectionTextMenuAdapter(browser, (string)argument);
-				return adapter;
+				return new DrawingBrowser.SelectionTextMenuAdapter(browser, (string)argument);
 			}
 			
 			public ModifySelectionAdapterFactory(DrawingBrowser browser)
@@ -2245,8 +2196,7 @@ namespace com.renvonix.drawing.app
 			
 			public virtual object execute(object argument)
 			{
-				object adapter = new DrawingBrowser.SelectionTextMenuAdapter(browser, (string)argument);
-				return adapter;
+				return new DrawingBrowser.SelectionTextMenuAdapter(browser, (string)argument);
 			}
 			
 			public HideSelectionAdapterFactory(DrawingBrowser browser)
@@ -2266,8 +2216,7 @@ namespace com.renvonix.drawing.app
 			
 			public virtual object execute(object argument)
 			{
-				object adapter = new DrawingBrowser.LoadedAddOnsAdapterFactory.DrawingLoadedAddOnMenuAdapter(this, browser, browser.getContext(), (string)argument);
-				return adapter;
+				return new DrawingBrowser.LoadedAddOnsAdapterFactory.DrawingLoadedAddOnMenuAdapter(this, browser, browser.getContext(), (string)argument);
 			}
 			
 			public LoadedAddOnsAdapterFactory(DrawingBrowser browser)
@@ -2286,8 +2235,7 @@ namespace com.renvonix.drawing.app
 				[com.ms.vjsharp.cor.JavaFlags(4)]
 				public override bool mustShowAddOn(com.renvonix.addon.client.AddOn addOn)
 				{
-					bool show = addOn.showInDrawing();
-					return show;
+					return addOn.showInDrawing();
 				}
 				
 				public DrawingLoadedAddOnMenuAdapter(DrawingBrowser.LoadedAddOnsAdapterFactory factory, com.renvonix.ui.StandardBrowser browser, com.renvonix.engineering.client.EngineeringContext engineeringContext, string resourceID) : base(browser, engineeringContext, resourceID)

@@ -326,8 +326,7 @@ namespace com.renvonix.drawing.app
             public override double getLeaderScaleFactor()
             {
                 // The preview draws leaders at unit scale regardless of sheet scale.
-                double defaultScale = 1.0;
-                return defaultScale;
+                return 1.0;
             }
 		/// <summary>
 		/// As with the observer, a null listener is rejected at construction instead of when the

@@ -81,8 +81,7 @@ namespace com.renvonix.drawing.app
 				DrawingTableListener drawingTableListener = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
 				// Offered only when the rolled-over cell is a column label cell; this assumes the
 				// current listener is a DrawingTableListener with a rolled-over cell.
-				bool isColumnLabel = drawingTableListener.getRolledoverCellAdapter().getTableCell().isColumnLabelCell();
-				return isColumnLabel;
+				return drawingTableListener.getRolledoverCellAdapter().getTableCell().isColumnLabelCell();
 			}
 
 
@@ -107,8 +106,7 @@ namespace com.renvonix.drawing.app
 			public override bool isAvailable()
 			{
 				DrawingTableListener drawingTableListener = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
-				bool isColumnLabel = drawingTableListener.getRolledoverCellAdapter().getTableCell().isColumnLabelCell();
-				return isColumnLabel;
+				return drawingTableListener.getRolledoverCellAdapter().getTableCell().isColumnLabelCell();
 			}
 
 
@@ -311,8 +309,7 @@ namespace com.renvonix.drawing.app
 				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
 				// Only the first selected element is tested, so a view followed by other items
 				// still qualifies.
-				bool isDrawingView = selectedElement is IDrawingView;
-				return isDrawingView;
+				return selectedElement is IDrawingView;
 			}
 
 			public InsertCentersForViewCommand(DrawingBrowser b)
@@ -532,8 +529,7 @@ namespace com.renvonix.drawing.app
 			public override bool isAvailable()
 			{
 				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				bool isDrawingView = selectedElement is IDrawingView;
-				return isDrawingView;
+				return selectedElement is IDrawingView;
 			}
 
 			public InsertCosmeticThreadsForViewCommand(DrawingBrowser b)
@@ -722,8 +718,7 @@ namespace com.renvonix.drawing.app
 			public override bool isAvailable()
 			{
 				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				bool isDrawingView = selectedElement is IDrawingView;
-				return isDrawingView;
+				return selectedElement is IDrawingView;
 			}
 
 			public InsertHoleAnnotationsForViewCommand(DrawingBrowser b)

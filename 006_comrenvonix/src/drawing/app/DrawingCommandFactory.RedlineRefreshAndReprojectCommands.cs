@@ -344,8 +344,7 @@ namespace com.renvonix.drawing.app
 
             public override Alerter getAlerter()
             {
-                Alerter alerter = ((EngineeringContext)browser.getContext()).getChangeAlerter();
-                return alerter;
+                return ((EngineeringContext)browser.getContext()).getChangeAlerter();
             }
 
             public override bool isAvailable()
@@ -419,8 +418,7 @@ namespace com.renvonix.drawing.app
 
             public override bool isAvailable()
             {
-                bool amRequired = true;
-                return amRequired;
+                return true;
             }
 
             public override System.Boolean isRequired()
@@ -462,8 +460,7 @@ namespace com.renvonix.drawing.app
 
             public override bool isAvailable()
             {
-                bool amRequired = true; 
-                return amRequired;
+                return true;
             }
 
             public override System.Boolean isRequired()
@@ -489,8 +486,7 @@ namespace com.renvonix.drawing.app
 
                 }
                 // The command is required only while some unprojected view is queued.
-                bool retValue = draftViewsToProject.isEmpty() ? false : true;
-                return retValue;
+                return draftViewsToProject.isEmpty() ? false : true;
             }
 		}
 
@@ -616,8 +612,7 @@ namespace com.renvonix.drawing.app
 
             public override Alerter getAlerter()
             {
-                Alerter alerter = ((EngineeringContext)browser.getContext()).getChangeAlerter();
-                return alerter;
+                return ((EngineeringContext)browser.getContext()).getChangeAlerter();
             }
 
 
@@ -739,8 +734,7 @@ namespace com.renvonix.drawing.app
             }
             public override Alerter getAlerter()
             {
-                Alerter alerter = ((EngineeringContext)browser.getContext()).getChangeAlerter();
-                return alerter;
+                return ((EngineeringContext)browser.getContext()).getChangeAlerter();
             }
             public override bool isAvailable()
             {
@@ -805,8 +799,7 @@ namespace com.renvonix.drawing.app
              }
             public override Alerter getAlerter()
             {
-                Alerter alerter = ((EngineeringContext)browser.getContext()).getChangeAlerter();
-                return alerter;
+                return ((EngineeringContext)browser.getContext()).getChangeAlerter();
             }
 
             public override bool isAvailable()

@@ -23,8 +23,7 @@ namespace com.renvonix.drawing.app
 					}
 					// Required only when a callout was found for the selected edge and that
 					// callout is currently visible.
-					bool b = externalThreadCallout != null && ((com.renvonix.engineering.Annotation)externalThreadCallout).isVisible();
-					return b;
+					return externalThreadCallout != null && ((com.renvonix.engineering.Annotation)externalThreadCallout).isVisible();
 				}
 			}
 			/// <summary>
@@ -88,8 +87,7 @@ namespace com.renvonix.drawing.app
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
 				{
-					com.renvonix.utils.Alerter ator = browser.getActiveSheetViewer().getAlerter();
-					return ator;
+					return browser.getActiveSheetViewer().getAlerter();
 				}
 			}
 			public override bool isAvailable()
@@ -97,8 +95,7 @@ namespace com.renvonix.drawing.app
 				{
 					// Available only when the first selected element is a drawing view, matching
 					// the check execute makes before inserting.
-					bool isDrawingView = ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement() is IDrawingView;
-					return isDrawingView;
+					return ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement() is IDrawingView;
 				}
 			}
 
@@ -211,8 +208,7 @@ namespace com.renvonix.drawing.app
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
 				{
-					com.renvonix.utils.Alerter ator = browser.getActiveSheetViewer().getAlerter();
-					return ator;
+					return browser.getActiveSheetViewer().getAlerter();
 				}
 			}
 
@@ -227,8 +223,7 @@ namespace com.renvonix.drawing.app
 			public override bool isStateful()
 			{
 				{
-					bool str = true;
-					return str;
+					return true;
 				}
 			}
 			/// <summary>
@@ -238,8 +233,7 @@ namespace com.renvonix.drawing.app
 			{
 				{
 					com.renvonix.ui.directX.GeometryListener glstnr = browser.getActiveSheetViewer().getCurrentListener();
-					bool b = glstnr is com.renvonix.engineering.app.RedlineListener && ((com.renvonix.engineering.app.RedlineListener)glstnr).getPlugin() is com.renvonix.engineering.app.RedlineEllipsePlugin;
-					return b;
+					return glstnr is com.renvonix.engineering.app.RedlineListener && ((com.renvonix.engineering.app.RedlineListener)glstnr).getPlugin() is com.renvonix.engineering.app.RedlineEllipsePlugin;
 				}
 			}
 
@@ -265,8 +259,7 @@ namespace com.renvonix.drawing.app
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
 				{
-					com.renvonix.utils.Alerter ator = browser.getActiveSheetViewer().getAlerter();
-					return ator;
+					return browser.getActiveSheetViewer().getAlerter();
 				}
 			}
 
@@ -278,16 +271,14 @@ namespace com.renvonix.drawing.app
 			public override bool isStateful()
 			{
 				{
-					bool he = true;
-					return he;
+					return true;
 				}
 			}
 			public override bool isActive()
 			{
 				{
 					com.renvonix.ui.directX.GeometryListener gl = browser.getActiveSheetViewer().getCurrentListener();
-					bool he = gl is com.renvonix.engineering.app.RedlineListener && ((com.renvonix.engineering.app.RedlineListener)gl).getPlugin() is com.renvonix.engineering.app.RedlineFreehandPlugin;
-					return he;
+					return gl is com.renvonix.engineering.app.RedlineListener && ((com.renvonix.engineering.app.RedlineListener)gl).getPlugin() is com.renvonix.engineering.app.RedlineFreehandPlugin;
 				}
 			}
 
@@ -316,8 +307,7 @@ namespace com.renvonix.drawing.app
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
 				{
-					com.renvonix.utils.Alerter ator = browser.getActiveSheetViewer().getAlerter();
-					return ator;
+					return browser.getActiveSheetViewer().getAlerter();
 				}
 			}
 
@@ -329,16 +319,14 @@ namespace com.renvonix.drawing.app
 			public override bool isStateful()
 			{
 				{
-					bool he = true;
-					return he;
+					return true;
 				}
 			}
 			public override bool isActive()
 			{
 				{
 					com.renvonix.ui.directX.GeometryListener gl = browser.getActiveSheetViewer().getCurrentListener();
-					bool he = gl is com.renvonix.engineering.app.RedlineListener && ((com.renvonix.engineering.app.RedlineListener)gl).getPlugin() is com.renvonix.engineering.app.RedlineNotePlugin;
-					return he;
+					return gl is com.renvonix.engineering.app.RedlineListener && ((com.renvonix.engineering.app.RedlineListener)gl).getPlugin() is com.renvonix.engineering.app.RedlineNotePlugin;
 				}
 			}
 		}
@@ -363,8 +351,7 @@ namespace com.renvonix.drawing.app
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
 				{
-					com.renvonix.utils.Alerter ator = browser.getActiveSheetViewer().getAlerter();
-					return ator;
+					return browser.getActiveSheetViewer().getAlerter();
 				}
 			}
 
@@ -376,16 +363,14 @@ namespace com.renvonix.drawing.app
 			public override bool isStateful()
 			{
 				{
-					bool he = true;
-					return he;
+					return true;
 				}
 			}
 			public override bool isActive()
 			{
 				{
 					com.renvonix.ui.directX.GeometryListener gl = browser.getActiveSheetViewer().getCurrentListener();
-					bool he = gl is com.renvonix.engineering.app.RedlineListener && ((com.renvonix.engineering.app.RedlineListener)gl).getPlugin() is com.renvonix.engineering.app.RedlineRectanglePlugin;
-					return he;
+					return gl is com.renvonix.engineering.app.RedlineListener && ((com.renvonix.engineering.app.RedlineListener)gl).getPlugin() is com.renvonix.engineering.app.RedlineRectanglePlugin;
 				}
 			}
 
@@ -414,8 +399,7 @@ namespace com.renvonix.drawing.app
 				{
 					DrawingTableListener dtl = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
 					// Row insertion is offered only when the rolled-over cell is a row label cell.
-					bool isRowLabel = dtl.getRolledoverCellAdapter().getTableCell().isRowLabelCell();
-					return isRowLabel;
+					return dtl.getRolledoverCellAdapter().getTableCell().isRowLabelCell();
 				}
 			}
 
@@ -444,8 +428,7 @@ namespace com.renvonix.drawing.app
 			{
 				{
 					DrawingTableListener dtl = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
-					bool isRowLabel = dtl.getRolledoverCellAdapter().getTableCell().isRowLabelCell();
-					return isRowLabel;
+					return dtl.getRolledoverCellAdapter().getTableCell().isRowLabelCell();
 				}
 			}
 
@@ -509,8 +492,7 @@ namespace com.renvonix.drawing.app
 			public override bool isAvailable()
 			{
 				{
-					bool str = true;
-					return str;
+					return true;
 				}
 			}
 
@@ -550,8 +532,7 @@ namespace com.renvonix.drawing.app
 			public override bool isAvailable()
 			{
 				{
-					bool adjacentCellsSelected = this.listener.areAdjacentCellsSelected();
-					return adjacentCellsSelected;
+					return this.listener.areAdjacentCellsSelected();
 				}
 			}
 			/// <summary>
@@ -647,8 +628,7 @@ namespace com.renvonix.drawing.app
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
 				{
-					com.renvonix.utils.Alerter ator = browser.getActiveSheetViewer().getAlerter();
-					return ator;
+					return browser.getActiveSheetViewer().getAlerter();
 				}
 			}
 
@@ -883,15 +863,13 @@ namespace com.renvonix.drawing.app
 				public virtual System.Object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					System.Object o = base.MemberwiseClone();
-					return o;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override System.String ToString()
 				{
-					string str = ObjectImpl.jloToString(this);
-					return str;
+					return ObjectImpl.jloToString(this);
 				}
 
 			}

@@ -246,14 +246,12 @@ namespace com.renvonix.drawing.app
 
 			public virtual bool hasModified()
 			{
-				bool result = this.modified;
-				return result;
+				return this.modified;
 			}
 
 			public virtual bool isCreatingEmptyDrawing()
 			{
-				bool result = this.creatingEmptyDrawing;
-				return result;
+				return this.creatingEmptyDrawing;
 			}
 
 			public virtual void setIgnoreDialogPlacement(bool ignorePlacement)
@@ -505,15 +503,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -543,8 +539,7 @@ namespace com.renvonix.drawing.app
 
 			public override bool isActive()
 			{
-				bool result = this.browser.isSketching();
-				return result;
+				return this.browser.isSketching();
 			}
 
 			public ActivateSheetCommand(DrawingBrowser b)
@@ -580,8 +575,7 @@ namespace com.renvonix.drawing.app
 
 			public override bool isStateful()
 			{
-				bool result = true;
-				return result;
+				return true;
 			}
 
 			public override bool isActive()
@@ -669,8 +663,7 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				Alerter result = this.browser.getContext().getChangeAlerter();
-				return result;
+				return this.browser.getContext().getChangeAlerter();
 			}
 
 			public override bool isAvailable()
@@ -728,15 +721,13 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				Alerter result = this.browser.getContext().getChangeAlerter();
-				return result;
+				return this.browser.getContext().getChangeAlerter();
 			}
 
 			public override bool isActive()
 			{
 				CalloutAnnotationMediator tempCalloutAnnotationMediator = this.browser.getContext().getCalloutAnnotationMediator();
-				bool result = ((Mediator) tempCalloutAnnotationMediator).isActive();
-				return result;
+				return ((Mediator) tempCalloutAnnotationMediator).isActive();
 			}
 
 			public override bool isAvailable()
@@ -775,8 +766,7 @@ namespace com.renvonix.drawing.app
 
 			public override bool isStateful()
 			{
-				bool result = true;
-				return result;
+				return true;
 			}
 
 			public BOMInsertCalloutCommand(DrawingBrowser b)
@@ -847,8 +837,7 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				Alerter result = this.browser.getContext().getChangeAlerter();
-				return result;
+				return this.browser.getContext().getChangeAlerter();
 			}
 
 			public override bool isAvailable()

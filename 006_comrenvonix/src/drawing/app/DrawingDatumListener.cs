@@ -640,8 +640,7 @@ namespace com.renvonix.drawing.app
             /// </summary>
             public override Annotation getAnnotation()
             {
-                Annotation ann = (Annotation)this.getSource();
-                return ann;
+                return (Annotation)this.getSource();
             }
             public override int getAnnotationColor()
             {
@@ -669,8 +668,7 @@ namespace com.renvonix.drawing.app
             public override double getLeaderScaleFactor()
             {
                 // Leaders are drawn at a fixed scale of 1 in the preview.
-                double leaderscale = 1;
-                return leaderscale;
+                return 1;
             }
 
             public ClassAnnotationFrame(DrawingDatumListener enclosingInstance, GeometryCanvas dummy0, object dummy1, FrameAdapter dummy2, int Param0, int Param1)

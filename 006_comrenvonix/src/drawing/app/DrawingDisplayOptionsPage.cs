@@ -67,8 +67,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public virtual bool hasChanged()
 		{
-			Boolean b = mediator.hasDataChanged();
-			return b;
+			return mediator.hasDataChanged();
 		} //hasChanged
 		
 		/// <summary>
@@ -77,8 +76,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public virtual bool canCommit()
 		{
-			Boolean b = true;
-			return b;
+			return true;
 		} //canCommit
 		
 		public override void dispose()
@@ -240,8 +238,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public override bool canEnableOk(StandardDialog dialog)
 			{
-				Boolean b = ((Mediator) pageMediator).canCommit();
-				return b;
+				return ((Mediator) pageMediator).canCommit();
 			} //canEnableOk
 			
 			public override void updatePageHelper(Object argument)

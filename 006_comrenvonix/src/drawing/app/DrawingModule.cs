@@ -23,8 +23,7 @@ namespace com.renvonix.drawing.app
 			// The prototype is added before the plugin is built, because the DrawingPlugin
 			// constructor reads its menu, shortcut and popup keys from this profile.
 			addProfilePrototype(userProfile);
-			EditorPlugin editorPlugin = new DrawingPlugin(userProfile);
-			return editorPlugin;
+			return new DrawingPlugin(userProfile);
 		} //getEditorPlugin
 		
 		/// <returns> null 
@@ -32,8 +31,7 @@ namespace com.renvonix.drawing.app
 		public virtual MenuCommandAdapter getFileNewMenuAdapter()
 		{
 			// Drawings offer no File New entry through this module.
-			MenuCommandAdapter menuCommandAdapter = null;
-			return menuCommandAdapter;
+			return null;
 		} //getFileNewMenuAdapter
 		
 		/// <returns> null 
@@ -41,8 +39,7 @@ namespace com.renvonix.drawing.app
 		public virtual ToolbarCommandAdapter getNewToolbarAdapter()
 		{
 			// Drawings offer no new-document toolbar button through this module.
-			ToolbarCommandAdapter toolbarCommandAdapter = null;
-			return toolbarCommandAdapter;
+			return null;
 		} //getNewToolbarAdapter
 		
 		public virtual void  addProfilePrototype(Profile userProfile)
@@ -57,8 +54,7 @@ namespace com.renvonix.drawing.app
 		/// </returns>
 		public virtual int getOrdinal()
 		{
-			int i = 3;
-			return i;
+			return 3;
 		} //getOrdinal
 
         ///
@@ -70,8 +66,7 @@ namespace com.renvonix.drawing.app
         public virtual Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            Object obj = base.MemberwiseClone();
-            return obj;
+            return base.MemberwiseClone();
         } //MemberwiseClone
 
         ///
@@ -81,8 +76,7 @@ namespace com.renvonix.drawing.app
         [JavaFlags(4227073)]
         public override String ToString()
         {
-            String str = ObjectImpl.jloToString(this);
-            return str;
+            return ObjectImpl.jloToString(this);
         } //ToString
     } // end of class DrawingModule   
 } // end of namespace com.renvonix.drawing.app

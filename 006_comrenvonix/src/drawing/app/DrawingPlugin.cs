@@ -171,8 +171,7 @@ namespace com.renvonix.drawing.app
 		/// </returns>
 		public override bool hasExplorerPopups()
 		{
-			bool b = true;
-			return b;
+			return true;
 		} //hasExplorerPopups
 		
 		/// <summary>
@@ -180,8 +179,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public override bool isAssociatedPlugin(EngineeringContext context)
 		{
-			bool b = context is DrawingContext;
-			return b;
+			return context is DrawingContext;
 		} //isAssociatedPlugin
 
 		/// <summary>
@@ -190,14 +188,12 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public override bool isEditCommandMap(CommandMap map)
 		{
-			bool b = map is EditDrawingCommandMap;
-			return b;
+			return map is EditDrawingCommandMap;
 		} //isEditCommandMap
 		
 		public override bool isMarkupCommandMap(CommandMap map)
 		{
-			bool b = map is MarkupDrawingCommandMap;
-			return b;
+			return map is MarkupDrawingCommandMap;
 		} //isMarkupCommandMap
         
         public override string getAdDiscoveryResource()

@@ -40,32 +40,27 @@ namespace com.renvonix.drawing.app
 		
 		public virtual bool getCollate()
 		{
-			bool b = collate;
-			return b;
+			return collate;
 		} //getCollate
 		
 		public virtual bool getScaleToFit()
 		{
-			bool b = scaleToFit;
-			return b;
+			return scaleToFit;
 		} //getScaleToFit
 		
 		public virtual bool getPrintBlackAndWhite()
 		{
-			bool b = printBlackAndWhite;
-			return b;
+			return printBlackAndWhite;
 		} //getPrintBlackAndWhite
 		
 		public virtual bool getPrintScreen()
 		{
-			bool b = printScreen;
-			return b;
+			return printScreen;
 		} //getPrintScreen
 		
 		public override bool hasChanged()
 		{
-			bool b = dataChanged;
-			return b;
+			return dataChanged;
 		} //hasChanged
 		
 		/// <summary>
@@ -127,15 +122,13 @@ namespace com.renvonix.drawing.app
         public override Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            Object obj = base.MemberwiseClone();
-            return obj;
+            return base.MemberwiseClone();
         } //MemberwiseClone
 
         [JavaFlags(4227073)]
         public override String ToString()
         {
-            String str = ObjectImpl.jloToString(this);
-            return str;
+            return ObjectImpl.jloToString(this);
         } //ToString
 	} //DrawingPrintOptionsMediator
 }

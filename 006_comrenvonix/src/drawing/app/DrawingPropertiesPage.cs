@@ -107,14 +107,12 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual MeasurementParser getAngleParser()
 			{
-				MeasurementParser parser = null;
-				return parser;
+				return null;
 			}
 			
 			public virtual MeasurementParser getDistanceParser()
 			{
-				MeasurementParser parser = spinnerDistanceParser;
-				return parser;
+				return spinnerDistanceParser;
 			}
 
 			public class SpinnerDistanceParser : MeasurementParser
@@ -125,8 +123,7 @@ namespace com.renvonix.drawing.app
 				
 				public override MeasurementFactory getFactory()
 				{
-					MeasurementFactory factory = this.unitOptionsMediator.getDistanceFactory();
-					return factory;
+					return this.unitOptionsMediator.getDistanceFactory();
 				}
 
 				public SpinnerDistanceParser(SpinnerParserProvider f, UnitOptionsMediator f1)
@@ -196,8 +193,7 @@ namespace com.renvonix.drawing.app
 
 			public virtual bool canEnableOk(StandardDialog dialog)
 			{
-				bool pageOKAvailable = page.getOKAvailable();
-				return pageOKAvailable;
+				return page.getOKAvailable();
 			}
 
 			public virtual bool processOk(StandardDialog dialog)
@@ -352,8 +348,7 @@ namespace com.renvonix.drawing.app
 
 		public virtual bool getOKAvailable()
 		{
-			bool flag = this.okAvailable;
-			return flag;
+			return this.okAvailable;
 		}
 
         public virtual void setOKAvailable(bool flag)

@@ -96,14 +96,12 @@ namespace com.renvonix.drawing.app
 
         public override bool canUseDefaultCopy()
         {
-            bool useDefaultCopy = false;
-            return useDefaultCopy;
+            return false;
         }
 
         public override bool canUseDefaultPaste()
         {
-            bool useDefaultPaste = false;
-            return useDefaultPaste;
+            return false;
         }
 
         public override com.fenvovio.jgl.Pair getCopyData(bool cutExisting)
@@ -147,8 +145,7 @@ namespace com.renvonix.drawing.app
 
         public override System.String getPasteFormat()
         {
-            System.String result = "RENVONIX_TABLE_CELL";
-            return result;
+            return "RENVONIX_TABLE_CELL";
         }
 
         public override void pasteObjects(System.String format, System.Object clipboardObject)
@@ -302,14 +299,12 @@ namespace com.renvonix.drawing.app
 
         public DrawingTableAdapter getDrawingTableAdapter()
         {
-            DrawingTableAdapter result = drgTableAdapter;
-            return result;
+            return drgTableAdapter;
         }
 
         public TableCellAdapter getRolledoverCellAdapter()
         {
-            TableCellAdapter result = rolledOverCellAdapter;
-            return result;
+            return rolledOverCellAdapter;
         }
 
         /// <summary>
@@ -317,20 +312,17 @@ namespace com.renvonix.drawing.app
         /// </summary>
         public com.fenvovio.jgl.HashSet getSelectedCells()
         {
-            com.fenvovio.jgl.HashSet result = getSelectedCells(true);
-            return result;
+            return getSelectedCells(true);
         }
 
         public com.fenvovio.jgl.HashSet getSelectedCellAdapters()
         {
-            com.fenvovio.jgl.HashSet res = drgTableMediator == null ? new com.fenvovio.jgl.HashSet() : drgTableMediator.getSelectedCellAdapters();
-            return res;
+            return drgTableMediator == null ? new com.fenvovio.jgl.HashSet() : drgTableMediator.getSelectedCellAdapters();
         }
 
         public bool isEditingRowColumnSize()
         {
-            bool result = !editBoxesMap.isEmpty() ? true : false;
-            return result;
+            return !editBoxesMap.isEmpty() ? true : false;
         }
 
         public void setRowColumnSize(int parameter)
@@ -502,8 +494,7 @@ namespace com.renvonix.drawing.app
             {
                 ((EngineeringContext) getContext()).popupObject(popupTarget, new com.renvonix.ui.PopupMenu.Context(getActiveCanvas(), new Point(currentX, currentY)));
             }
-            bool result = true;
-            return result;
+            return true;
         }
 
         public override void onActivate()
@@ -834,8 +825,7 @@ namespace com.renvonix.drawing.app
 
         protected override bool updateMoveAfterDrag()
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         public override void updateMoveLocation(int currentX, int currentY)

@@ -124,8 +124,7 @@ namespace com.renvonix.drawing.app
 		{
 			// The context menu cancels placement; returning true marks the event as handled.
 			this.onEscape();
-			bool ign = true;
-			return ign;
+			return true;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual void  erasePreview()

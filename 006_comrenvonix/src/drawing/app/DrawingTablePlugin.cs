@@ -65,8 +65,7 @@ namespace com.renvonix.drawing.app
 		{
 			// Movement runs from the origin to the last placement point, so it equals that point's
 			// coordinates.
-			VectorUV vector = new VectorUV(PointUV.ORIGIN_UV, getViewPlacementLastPoint());
-			return vector;
+			return new VectorUV(PointUV.ORIGIN_UV, getViewPlacementLastPoint());
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -110,15 +109,13 @@ namespace com.renvonix.drawing.app
 		{
 			// Any object under the cursor is accepted, so clicks are never rejected by what lies
 			// beneath.
-			bool ca = true;
-			return ca;
+			return true;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
         public override bool isFirstMove()
 		{
-			bool ca = firstMovePending;
-			return ca;
+			return firstMovePending;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]

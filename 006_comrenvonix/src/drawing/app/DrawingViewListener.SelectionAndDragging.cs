@@ -114,8 +114,7 @@ namespace com.renvonix.drawing.app
         public override bool canUseDefaultPaste()
         {
             // Default paste is never used. pasteObjects handles all pasting.
-            bool result = false;
-            return result;
+            return false;
         }
 
         public override void pasteObjects(String format, Object clipboardObject)
@@ -183,8 +182,7 @@ namespace com.renvonix.drawing.app
             // The popup opens even when nothing is under the cursor, with a null object. An
             // unselected rollover is selected first so the menu acts on it.
             getContext().popupObject(rolloverObject, new com.renvonix.ui.PopupMenu.Context(getActiveCanvas(), new com.ms.wfc.ui.Point(currentX, currentY)));
-            bool result = true;
-            return result;
+            return true;
         }
 
         private void addEditors()
@@ -611,8 +609,7 @@ namespace com.renvonix.drawing.app
             }
             // The anchor and leader end points are copied first, so the new annotation does not
             // share point objects with the original.
-            com.renvonix.engineering.Annotation result = notation.copyTransform(leaderEndPoints, notationAP);
-            return result;
+            return notation.copyTransform(leaderEndPoints, notationAP);
         }
 
         private void checkToSelectDrawingEntities(IDraftingComponent viewOrSheet, com.fenvovio.jgl.Sequence candidateItems, com.fenvovio.jgl.Sequence itemsToSelect, com.renvonix.geometry.PointUV startPoint, com.renvonix.geometry.PointUV endPoint, bool checkOnlyForContainment)
@@ -773,8 +770,7 @@ namespace com.renvonix.drawing.app
             DrawingBrowser browser = (DrawingBrowser)getViewer().getBrowser().getStandardBrowser();
             com.renvonix.ui.StandardDialog dialog = new LayerDialog(this, browser, layerPage);
             dialog.setBorderStyle(com.ms.wfc.ui.FormBorderStyle.SIZABLE_TOOLWINDOW);
-            bool result = (dialog.showDialog(browser, null) == com.ms.wfc.ui.DialogResult.OK) ? true : false;
-            return result;
+            return (dialog.showDialog(browser, null) == com.ms.wfc.ui.DialogResult.OK) ? true : false;
         }
 
         private com.fenvovio.jgl.Container getAnnotations(com.fenvovio.jgl.Container container)
@@ -788,8 +784,7 @@ namespace com.renvonix.drawing.app
                     ((com.fenvovio.jgl.Container)annotations).add(o);
                 }
             }
-            com.fenvovio.jgl.Container result = annotations;
-            return result;
+            return annotations;
         }
 
         private Object getEntityToSelect(Object entity, IDraftingComponent viewOrSheet, com.renvonix.geometry.ExtentUV selectArea, bool checkOnlyForContainment)
@@ -881,8 +876,7 @@ namespace com.renvonix.drawing.app
                     ((com.fenvovio.jgl.Container)projectedSegments).add(projEdge);
                 }
             }
-            com.fenvovio.jgl.Container result = projectedSegments;
-            return result;
+            return projectedSegments;
         }
 
         private void registerSetLayerConnectors()
@@ -897,8 +891,7 @@ namespace com.renvonix.drawing.app
             com.renvonix.ui.directX.FigureOverlayAdapter adapter = getViewer().getCanvas().newFigureOverlayForObject(figure);
             adapter.setColor(sceneBuilder.getColorScheme().getColor(com.renvonix.utils.ColorScheme.SKETCH_COLOR_INDEX));
             adapter.setPenStyle(com.renvonix.ui.directX.FigureOverlayAdapter.PENSTYLE_DOT);
-            com.renvonix.ui.directX.FigureOverlayAdapter result = adapter;
-            return result;
+            return adapter;
         }
 
         /// <summary>
@@ -944,8 +937,7 @@ namespace com.renvonix.drawing.app
             inPickEndMode = false;
             startPoint = null;
             endPoint = null;
-            bool result = true;
-            return result;
+            return true;
         }
 
         public void setMMPerPixel()
@@ -974,8 +966,7 @@ namespace com.renvonix.drawing.app
                 com.renvonix.geometry.PointUV p = getPoint(currentX, currentY);
                 processLassoPoint(p);
             }
-            bool result = isDraggingLasso;
-            return result;
+            return isDraggingLasso;
         }
 
         /// <summary>
@@ -1170,8 +1161,7 @@ namespace com.renvonix.drawing.app
                     tl = tl.add(new com.renvonix.geometry.PointUV(matchInfo.deltaValue, 0));
                     horizontalAlignMatchInfo = matchInfo;
                 }
-                com.renvonix.geometry.PointXYZ newAlignmentVector = new com.renvonix.geometry.PointXYZ(tl.u - dragStart.u, tl.v - dragStart.v, 0);
-                return newAlignmentVector;
+                return new com.renvonix.geometry.PointXYZ(tl.u - dragStart.u, tl.v - dragStart.v, 0);
             }
         }
 
@@ -1467,8 +1457,7 @@ namespace com.renvonix.drawing.app
 
             public override Object newInstance(Object instance)
             {
-                Object result = com.renvonix.executive.locale.LImage.getLocalizedImage(cursorName);
-                return result;
+                return com.renvonix.executive.locale.LImage.getLocalizedImage(cursorName);
             }
         }
 
@@ -1490,8 +1479,7 @@ namespace com.renvonix.drawing.app
 
             public virtual com.renvonix.geometry.ExtentUV getAlignExtentUV()
             {
-                com.renvonix.geometry.ExtentUV result = extents;
-                return result;
+                return extents;
             }
 
             /// <summary>
@@ -1516,8 +1504,7 @@ namespace com.renvonix.drawing.app
                     ((com.fenvovio.jgl.Container)result).add(new java.lang.Double(extents.upper.v));
                     ((com.fenvovio.jgl.Container)result).add(new java.lang.Double(extents.lower.v));
                 }
-                com.fenvovio.jgl.Sequence result_1 = result;
-                return result_1;
+                return result;
             }
 
             public virtual com.fenvovio.jgl.Sequence getHorizontalBoundaryValues()
@@ -1528,8 +1515,7 @@ namespace com.renvonix.drawing.app
                     ((com.fenvovio.jgl.Container)result).add(new java.lang.Double(extents.upper.u));
                     ((com.fenvovio.jgl.Container)result).add(new java.lang.Double(extents.lower.u));
                 }
-                com.fenvovio.jgl.Sequence result_1 = result;
-                return result_1;
+                return result;
             }
 
             public virtual com.fenvovio.jgl.Array getCenterPoints()
@@ -1549,8 +1535,7 @@ namespace com.renvonix.drawing.app
                 {
                     ((com.fenvovio.jgl.Container)result).add(new java.lang.Double(extents.getCenter().v));
                 }
-                com.fenvovio.jgl.Sequence result_1 = result;
-                return result_1;
+                return result;
             }
 
             public virtual com.fenvovio.jgl.Sequence getHorizontalCenterValues()
@@ -1560,8 +1545,7 @@ namespace com.renvonix.drawing.app
                 {
                     ((com.fenvovio.jgl.Container)result).add(new java.lang.Double(extents.getCenter().u));
                 }
-                com.fenvovio.jgl.Sequence result_1 = result;
-                return result_1;
+                return result;
             }
         }
 
@@ -1757,8 +1741,7 @@ namespace com.renvonix.drawing.app
 
             public override Object newInstance(Object source)
             {
-                Object result = listener.getViewer().getRolloverHelper().getCursor(((com.renvonix.engineering.IPrimitive)source).getFullFigure());
-                return result;
+                return listener.getViewer().getRolloverHelper().getCursor(((com.renvonix.engineering.IPrimitive)source).getFullFigure());
             }
 
             public PrimitiveCursorSponsor(DrawingViewListener listener, java.lang.Class sponsorClass)
@@ -1778,8 +1761,7 @@ namespace com.renvonix.drawing.app
 
             public override com.renvonix.engineering.Annotation getAnnotation()
             {
-                com.renvonix.engineering.Annotation result = (com.renvonix.engineering.Annotation)getSource();
-                return result;
+                return (com.renvonix.engineering.Annotation)getSource();
             }
 
             public override int getAnnotationColor()
@@ -1799,8 +1781,7 @@ namespace com.renvonix.drawing.app
 
             public override double getScaleFactor()
             {
-                double result = listener.sceneBuilder.getSceneScaleFactor();
-                return result;
+                return listener.sceneBuilder.getSceneScaleFactor();
             }
 
             public PreviewAnnotationFrameAdapter(DrawingViewListener listener, com.renvonix.ui.directX.GeometryCanvas canvas, Object source, com.renvonix.ui.directX.FrameAdapter parent)

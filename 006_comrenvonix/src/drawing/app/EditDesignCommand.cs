@@ -19,8 +19,7 @@ namespace com.renvonix.drawing.app
         /// </summary>
         public override bool isAvailable()
         {
-            bool res = true;
-            return res;
+            return true;
         }
     }
 }

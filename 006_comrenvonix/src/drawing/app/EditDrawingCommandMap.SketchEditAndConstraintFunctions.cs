@@ -46,8 +46,7 @@ namespace com.renvonix.drawing.app
 				ObjectImpl.clone((object)this);
 				// The copy is shallow, so it shares the same owning map reference as this
 				// instance.
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
@@ -82,8 +81,7 @@ namespace com.renvonix.drawing.app
 			{
 				// If the Java clone check throws, the shallow copy on the next line never happens.
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
@@ -100,8 +98,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Builds a spline command from control points. The false flag is passed as the
 				// line tool passes it.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchBSplineFromControlPoints(((DrawingBrowser)@object), false);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchBSplineFromControlPoints(((DrawingBrowser)@object), false);
 			}
 			public SketchBSplineCpFunction(EditDrawingCommandMap map)
 			{
@@ -119,8 +116,7 @@ namespace com.renvonix.drawing.app
 				// The clone check must stay ahead of the shallow copy so that an object that
 				// refuses cloning is never copied.
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
@@ -137,8 +133,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Builds a spline command from interpolation points, which is a different factory
 				// entry from the control point variant above.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints(((DrawingBrowser)@object), false);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints(((DrawingBrowser)@object), false);
 			}
 			public SketchBSplineInterpFunction(EditDrawingCommandMap map)
 			{
@@ -155,8 +150,7 @@ namespace com.renvonix.drawing.app
 				// The result of the clone check is dropped; only the copy from the next line is
 				// returned.
 				ObjectImpl.clone((object)this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
@@ -172,8 +166,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a spline command from reference points, again with the false flag.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchSplineFromReferencePoints(((DrawingBrowser)@object), false);
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchSplineFromReferencePoints(((DrawingBrowser)@object), false);
 			}
 			public SketchSplineRefFunction(EditDrawingCommandMap map)
 			{
@@ -206,8 +199,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Builds a sketch offset command for the browser. The argument must be a
 				// DrawingBrowser.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchOffset(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchOffset(((DrawingBrowser)@object));
 			}
 			public OffsetSketchFunction(EditDrawingCommandMap map)
 			{
@@ -238,8 +230,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a sketch mirror command for the browser.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMirror(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMirror(((DrawingBrowser)@object));
 			}
 			public MirrorSketchFunction(EditDrawingCommandMap map)
 			{
@@ -271,8 +262,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Builds a linear pattern command. This is separate from the circular pattern,
 				// which uses its own factory entry.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchLinearPattern(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchLinearPattern(((DrawingBrowser)@object));
 			}
 			public SketchLinearPatternFunction(EditDrawingCommandMap map)
 			{
@@ -303,8 +293,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a circular pattern command for the browser.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchCircularPattern(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchCircularPattern(((DrawingBrowser)@object));
 			}
 			public SketchCircularPatternFunction(EditDrawingCommandMap map)
 			{
@@ -336,8 +325,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Converts the selection to regular primitives. The next class converts it to
 				// construction primitives instead.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConvertRegularPrimitives(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConvertRegularPrimitives(((DrawingBrowser)@object));
 			}
 			public SketchConvertPrimitiveRegularFunction(EditDrawingCommandMap map)
 			{
@@ -400,8 +388,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a sketch extend command for the browser.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchExtend(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchExtend(((DrawingBrowser)@object));
 			}
 			public SketchExtendFunction(EditDrawingCommandMap map)
 			{
@@ -432,8 +419,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a sketch trim command for the browser.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchTrim(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchTrim(((DrawingBrowser)@object));
 			}
 			public TrimSketchFunction(EditDrawingCommandMap map)
 			{
@@ -464,8 +450,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a sketch fillet command for the browser.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchFillet(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchFillet(((DrawingBrowser)@object));
 			}
 			public SketchFilletFunction(EditDrawingCommandMap map)
 			{
@@ -496,8 +481,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a sketch chamfer command for the browser.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchChamfer(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchChamfer(((DrawingBrowser)@object));
 			}
 			public SketchChamferFunction(EditDrawingCommandMap map)
 			{
@@ -529,8 +513,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Builds a horizontal constraint command. The constraint tools from here on each
 				// map to one factory entry.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintHorizontal(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintHorizontal(((DrawingBrowser)@object));
 			}
 			public SketchConstraintsHorizontalFunction(EditDrawingCommandMap map)
 			{
@@ -561,8 +544,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a vertical constraint command.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintVertical(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintVertical(((DrawingBrowser)@object));
 			}
 			public SketchConstraintsVerticalFunction(EditDrawingCommandMap map)
 			{
@@ -593,8 +575,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a parallel constraint command.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintParallel(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintParallel(((DrawingBrowser)@object));
 			}
 			public SketchConstraintsParallelFunction(EditDrawingCommandMap map)
 			{
@@ -625,8 +606,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a perpendicular constraint command.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintPerpendicular(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintPerpendicular(((DrawingBrowser)@object));
 			}
 			public SketchConstraintsPerpendicularFunction(EditDrawingCommandMap map)
 			{
@@ -657,8 +637,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a tangent constraint command.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintTangent(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintTangent(((DrawingBrowser)@object));
 			}
 			public SketchConstraintsTangentFunction(EditDrawingCommandMap map)
 			{
@@ -689,8 +668,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds an equal constraint command.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintEqual(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintEqual(((DrawingBrowser)@object));
 			}
 			public SketchConstraintsEqualFunction(EditDrawingCommandMap map)
 			{
@@ -721,8 +699,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// Builds a collinear constraint command.
-				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCollinear(((DrawingBrowser)@object));
-				return command;
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCollinear(((DrawingBrowser)@object));
 			}
 			public SketchConstraintsCollinearFunction(EditDrawingCommandMap map)
 			{

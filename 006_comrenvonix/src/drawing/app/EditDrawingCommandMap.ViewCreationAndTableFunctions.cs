@@ -617,8 +617,7 @@ namespace com.renvonix.drawing.app
 				// This calls the same factory method as the class above, so both entries give a
 				// broken-view command. They differ only by class, and either can be bound where a
 				// broken-view entry is expected.
-				object obj = (object)DraftCommandFactory.newBrokenView((DrawingBrowser)@object);
-				return obj;
+				return (object)DraftCommandFactory.newBrokenView((DrawingBrowser)@object);
 			}
 
 			public BrokenViewItemFunction(EditDrawingCommandMap commandMap)

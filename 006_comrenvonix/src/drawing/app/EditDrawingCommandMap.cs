@@ -176,8 +176,7 @@ namespace com.renvonix.drawing.app {
 		public virtual object execute(object @object) {
 			// A null argument passes the cast unchanged, so what happens on null is decided by the
 			// factory.
-			object _result = RoutedCommandFactory.newCut((DrawingBrowser) @object);
-			return _result;
+			return RoutedCommandFactory.newCut((DrawingBrowser) @object);
 		} // execute
 
 		/// <summary>
@@ -197,8 +196,7 @@ namespace com.renvonix.drawing.app {
 	public class PasteFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
-			object _result = RoutedCommandFactory.newPaste((DrawingBrowser) @object);
-			return _result;
+			return RoutedCommandFactory.newPaste((DrawingBrowser) @object);
 		} // execute
 
 		public PasteFunction(EditDrawingCommandMap b)
@@ -215,8 +213,7 @@ namespace com.renvonix.drawing.app {
 	public class PasteStamperFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
-			object _result = RoutedCommandFactory.newPasteStamper((DrawingBrowser) @object);
-			return _result;
+			return RoutedCommandFactory.newPasteStamper((DrawingBrowser) @object);
 		} // execute
 
 		public PasteStamperFunction(EditDrawingCommandMap b)
@@ -233,8 +230,7 @@ namespace com.renvonix.drawing.app {
 	public class UndoFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
-			object _result = RoutedCommandFactory.newUndo((DrawingBrowser) @object);
-			return _result;
+			return RoutedCommandFactory.newUndo((DrawingBrowser) @object);
 		} // execute
 
 		public UndoFunction(EditDrawingCommandMap b)
@@ -250,8 +246,7 @@ namespace com.renvonix.drawing.app {
 	public class RedoFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
-			object _result = RoutedCommandFactory.newRedo((DrawingBrowser) @object);
-			return _result;
+			return RoutedCommandFactory.newRedo((DrawingBrowser) @object);
 		} // execute
 
 		public RedoFunction(EditDrawingCommandMap b)
@@ -270,8 +265,7 @@ namespace com.renvonix.drawing.app {
 		public virtual object execute(object @object) {
 			// This uses the engineering factory, not RoutedCommandFactory. It still receives the
 			// drawing browser, cast the same way.
-			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newNamedBlock((DrawingBrowser) @object);
-			return _result;
+			return com.renvonix.engineering.app.EngineeringCommandFactory.newNamedBlock((DrawingBrowser) @object);
 		} // execute
 
 		public CreateCustomSymbolFunction(EditDrawingCommandMap b)
@@ -288,8 +282,7 @@ namespace com.renvonix.drawing.app {
 	public class InsertCustomSymbolFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
-			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newInsertBlock((DrawingBrowser) @object);
-			return _result;
+			return com.renvonix.engineering.app.EngineeringCommandFactory.newInsertBlock((DrawingBrowser) @object);
 		} // execute
 
 		public InsertCustomSymbolFunction(EditDrawingCommandMap b)
@@ -305,8 +298,7 @@ namespace com.renvonix.drawing.app {
 	public class ModifySelectionFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
-			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newEditSelection((DrawingBrowser) @object);
-			return _result;
+			return com.renvonix.engineering.app.EngineeringCommandFactory.newEditSelection((DrawingBrowser) @object);
 		} // execute
 
 		public ModifySelectionFunction(EditDrawingCommandMap b)
@@ -323,8 +315,7 @@ namespace com.renvonix.drawing.app {
 	public class SetLayerFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
-			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newSetLayerSelection((DrawingBrowser) @object);
-			return _result;
+			return com.renvonix.engineering.app.EngineeringCommandFactory.newSetLayerSelection((DrawingBrowser) @object);
 		} // execute
 
 		public SetLayerFunction(EditDrawingCommandMap b)
@@ -340,8 +331,7 @@ namespace com.renvonix.drawing.app {
 	public class InsertNoteFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
-			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newInsertNote((DrawingBrowser) @object);
-			return _result;
+			return com.renvonix.engineering.app.EngineeringCommandFactory.newInsertNote((DrawingBrowser) @object);
 		} // execute
 
 		public InsertNoteFunction(EditDrawingCommandMap b)
@@ -357,8 +347,7 @@ namespace com.renvonix.drawing.app {
 	public class InsertDatumFunction : UnaryFunction	{
 		private EditDrawingCommandMap owner;
 		public virtual object execute(object @object) {
-			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newInsertDatum((DrawingBrowser) @object);
-			return _result;
+			return com.renvonix.engineering.app.EngineeringCommandFactory.newInsertDatum((DrawingBrowser) @object);
 		} // execute
 
 		public InsertDatumFunction(EditDrawingCommandMap b)
@@ -378,8 +367,7 @@ namespace com.renvonix.drawing.app {
 		/// must be a DrawingBrowser or null, otherwise the cast throws InvalidCastException.
 		/// </summary>
 		public virtual object execute(object @object) {
-			object _result = com.renvonix.engineering.app.EngineeringCommandFactory.newInsertDatumTarget((DrawingBrowser) @object);
-			return _result;
+			return com.renvonix.engineering.app.EngineeringCommandFactory.newInsertDatumTarget((DrawingBrowser) @object);
 		} // execute
 
 		public InsertDatumTargetFunction(EditDrawingCommandMap b)

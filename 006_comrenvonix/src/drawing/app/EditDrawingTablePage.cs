@@ -262,8 +262,7 @@ namespace com.renvonix.drawing.app {
                 FontDescription fdProduct = ((FontDescription)(dmWorkspace.getProperty("Drawing Table Font Description")));
                 fontFamilyStr = fdProduct.getFont().getName();
             }
-            Font currentFont = new Font(fontFamilyStr, fontSize, fontUnits, ((this.boldButton.getChecked() == false) ? 400 : 700), this.italicButton.getChecked(), this.underlineButton.getChecked(), this.strikeoutButton.getChecked());
-            return currentFont;
+            return new Font(fontFamilyStr, fontSize, fontUnits, ((this.boldButton.getChecked() == false) ? 400 : 700), this.italicButton.getChecked(), this.underlineButton.getChecked(), this.strikeoutButton.getChecked());
         }
         
         /// <summary>
@@ -272,8 +271,7 @@ namespace com.renvonix.drawing.app {
         /// </summary>
         private double getMMPerPixel() {
             ExtentUV uv = this.listener.getActiveCanvas().getViewportExtents();
-            double mmPerPixelX = (uv.getWidth() / ((GeometryCanvas)(this.listener.getActiveCanvas())).getSize().x);
-            return mmPerPixelX;
+            return (uv.getWidth() / ((GeometryCanvas)(this.listener.getActiveCanvas())).getSize().x);
         }
         
         private void initMediator(DrawingTableMediator drawingTableMediator) {

@@ -130,8 +130,7 @@ namespace com.renvonix.drawing.app
         {
             // The list text combines the layer name with its line pattern name, using a localized
             // format string.
-            string layerText = com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_DETAIL_VIEW_BORDER_LAYER_NAME_AND_LINEPATTERN", layer.getName(), layer.getLinePattern().getName());
-            return layerText;
+            return com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_DETAIL_VIEW_BORDER_LAYER_NAME_AND_LINEPATTERN", layer.getName(), layer.getLinePattern().getName());
         }
 
         /// <summary>
@@ -143,8 +142,7 @@ namespace com.renvonix.drawing.app
             com.ms.wfc.ui.Bitmap bitmap = (com.ms.wfc.ui.Bitmap)com.renvonix.executive.locale.LImage.getLocalizedImage(bitmapName);
             bitmap.setTransparentColor(ms.wfc.ui.Color.WHITE);
             bitmap.setTransparent(true);
-            com.ms.wfc.ui.Bitmap imageBitmap = bitmap;
-            return imageBitmap;
+            return bitmap;
         }
 
 		/// <summary>

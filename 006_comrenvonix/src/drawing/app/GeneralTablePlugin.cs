@@ -43,8 +43,7 @@ namespace com.renvonix.drawing.app
       // The table is created on the active sheet using the stored counts and sizes, with no
       // further check here; positivity is enforced only by the dialog.
       IDrawingTable drawingTable = ((IDrawingSessionReplicated)session).newGeneralTable(getDrawingContext().getActiveDrawingSheet(), nRows, nColumns, rowHeight, columnWidth);
-      com.fenvovio.jgl.Sequence views = new com.fenvovio.jgl.Array(1, drawingTable);
-      return views;
+      return new com.fenvovio.jgl.Array(1, drawingTable);
     }
   }
 }

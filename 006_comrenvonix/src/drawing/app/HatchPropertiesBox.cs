@@ -78,22 +78,19 @@ namespace com.renvonix.drawing.app{
         //---------------------------------------------------------
 
         public virtual double getHatchingAngle() {
-            double hatchingAngle = angleEdit.getAngle().getDegrees();
-            return hatchingAngle;
+            return angleEdit.getAngle().getDegrees();
         } //end method getHatchingAngle
 
         //---------------------------------------------------------
 
         public virtual double getHatchingScale() {
-            double spacing = this.hatchingScale.getDoubleValue();
-            return spacing;
+            return this.hatchingScale.getDoubleValue();
         } //end method getHatchingScale
 
         //---------------------------------------------------------
 
         public virtual string getSelectedHatchPattern() {
-            string pattern = (string) (this.flatComboBoxPattern.getSelectedItem());
-            return pattern;
+            return (string) (this.flatComboBoxPattern.getSelectedItem());
         } //end method getpattern
 
         //---------------------------------------------------------
@@ -101,8 +98,7 @@ namespace com.renvonix.drawing.app{
         public virtual bool hasHatchPropertiesBoxChanged() {
             // changed becomes true on any edit sent to the mediator; initialize resets it to false
             // once its own edits are done.
-            bool hatchChanged = this.changed;
-            return hatchChanged;
+            return this.changed;
         } //end method hasHatchPropertiesBoxChanged
 
         //---------------------------------------------------------

@@ -67,8 +67,7 @@ namespace com.renvonix.drawing.app
 
 		public override bool reInitialize()
 		{
-			bool retVal = true;
-			return retVal;
+			return true;
 		}
 
 		[JavaFlags(4)]
@@ -88,8 +87,7 @@ namespace com.renvonix.drawing.app
 		public bool canCommit()
 		{
 			Sequence selected = getContext().getSelectedPrimitives();
-			bool retVal = selected != null && !selected.isEmpty();
-			return retVal;
+			return selected != null && !selected.isEmpty();
 		}
 		
 		[JavaFlags(4)]

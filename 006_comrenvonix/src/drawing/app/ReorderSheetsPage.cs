@@ -123,8 +123,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public virtual Sequence getSheetsAfterReordering()
 		{			
-			Sequence s = sheetsAfterReordering;
-			return s;
+			return sheetsAfterReordering;
 		}
 		
 		/// <summary>
@@ -132,8 +131,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public virtual Sequence getSheetsBeforeReordering()
 		{
-			Sequence s = sheetsBeforeReordering;
-			return s;
+			return sheetsBeforeReordering;
 		}
 		
 		/// <summary>
@@ -143,8 +141,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public virtual bool canEnableOk(StandardDialog dialog)
 		{
-			bool result = true;
-			return result;			
+			return true;			
 		}
 
 		/// <summary>
@@ -173,8 +170,7 @@ namespace com.renvonix.drawing.app
 				sheetsAfterReordering.add((IDrawingSheet) cbh.getValue());
 			}
 			
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		/// <summary>

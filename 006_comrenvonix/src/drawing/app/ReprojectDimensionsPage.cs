@@ -85,8 +85,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		protected internal virtual bool addOnlyNew()
 		{
-			bool result = this.radioButtonNew.getChecked();
-			return result;
+			return this.radioButtonNew.getChecked();
 		}
 
 		private void InitUIScheme()

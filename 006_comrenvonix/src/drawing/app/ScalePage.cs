@@ -112,14 +112,12 @@ namespace com.renvonix.drawing.app
 		
 		public virtual double getScaleDenominator()
 		{
-			double s = this.scaleDenominator;
-			return s;
+			return this.scaleDenominator;
 		}
 		
 		public virtual double getScaleNumerator()
 		{
-			double s = this.scaleNumerator;
-			return s;
+			return this.scaleNumerator;
 		}
 
 

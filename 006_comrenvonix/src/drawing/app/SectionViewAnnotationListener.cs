@@ -96,8 +96,7 @@ namespace com.renvonix.drawing.app
             else {
                 _tmp = 1;
             }
-            bool _retValue = (_tmp != 0);
-            return _retValue;
+            return (_tmp != 0);
         }
         
         public virtual void switchToViewOrSheet(IDraftingComponent viewOrSheet) {

@@ -334,8 +334,7 @@ namespace com.renvonix.drawing.app {
     
         PointUV getPointHolderOnPlane(int currentX, int currentY) {
             PointXYZ pointXY = this.getListener().getActiveCanvas().pointToWorld(currentX, currentY);
-            PointUV currentPoint = new PointUV(pointXY.x, pointXY.y);
-            return currentPoint;
+            return new PointUV(pointXY.x, pointXY.y);
         }
         
         bool isAssociatedFigureOpenNonIntersecting(IBlockPrimitive selectedPrimitive) {

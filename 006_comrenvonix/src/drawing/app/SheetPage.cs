@@ -59,8 +59,7 @@ namespace com.renvonix.drawing.app
             /// </summary>
             public override String ToString()
             {
-                String text = name;
-                return text;
+                return name;
             }
 
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -68,8 +67,7 @@ namespace com.renvonix.drawing.app
             public virtual Object MemberwiseClone()
             {
                 global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
 
             private String name;
@@ -161,15 +159,13 @@ namespace com.renvonix.drawing.app
             public virtual Object MemberwiseClone()
             {
                 global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                String text = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
 
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -210,8 +206,7 @@ namespace com.renvonix.drawing.app
                     ApplicationContext.report(exception);
                 }
 
-                bool result = true;
-                return result;
+                return true;
             }
 
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -219,15 +214,13 @@ namespace com.renvonix.drawing.app
             public virtual Object MemberwiseClone()
             {
                 global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                String text = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
 
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -348,8 +341,7 @@ namespace com.renvonix.drawing.app
         {
             // The most-recently-used state is saved on OK only; Cancel saves nothing.
             this.mediator.persistMRU();
-            bool result = true;
-            return result;
+            return true;
         }
 
         public virtual void processCancel(StandardDialog dialog)
@@ -382,8 +374,7 @@ namespace com.renvonix.drawing.app
 
         public virtual bool isCreatingEmptyDrawing()
         {
-            bool result = this.creatingEmptyDrawing;
-            return result;
+            return this.creatingEmptyDrawing;
         }
 
         /// <summary>

@@ -188,8 +188,7 @@ namespace com.renvonix.drawing.app
 			ViewGenerationThread thread = new Standard3ViewPlugin.ViewGenerationThread(this);
 			thread.run();
 
-			com.fenvovio.jgl.Sequence createdViews = new com.fenvovio.jgl.Array();
-			return createdViews;
+			return new com.fenvovio.jgl.Array();
 		}
 
 		public override void commitDrawingViewPosition()

@@ -476,8 +476,7 @@ namespace com.renvonix.drawing.app
 		
 		private IDesignSession getSubDesignSession()
 		{
-            IDesignSession session = getSubDesignSession(null);
-            return session;
+            return getSubDesignSession(null);
 		}
 
         /// <summary>

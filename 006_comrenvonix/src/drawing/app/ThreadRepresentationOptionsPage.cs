@@ -150,8 +150,7 @@ namespace com.renvonix.drawing.app {
       /// Asks the mediator whether any value differs from its stored data.
       /// </summary>
       public virtual bool hasChanged() {
-         bool result = ((EngineeringPropertiesMediator) mediator).hasDataChanged();
-         return result;
+         return ((EngineeringPropertiesMediator) mediator).hasDataChanged();
       }
 
       /// <summary>
@@ -159,8 +158,7 @@ namespace com.renvonix.drawing.app {
       /// helper.
       /// </summary>
       public virtual bool canCommit() {
-         bool result = true;
-         return result;
+         return true;
       }
 
 /* ______ Private Non Accessors ______ */
@@ -168,8 +166,7 @@ namespace com.renvonix.drawing.app {
       private string getLayerLinePatternString(EntityLayer layer) {
          // Builds the combo box text from the layer name and its line pattern name, in the order
          // the localized format expects.
-         string layerString = LString.getLocalizedString("RENVONIX_DETAIL_VIEW_BORDER_LAYER_NAME_AND_LINEPATTERN", layer.getName(), layer.getLinePattern().getName());
-         return layerString;
+         return LString.getLocalizedString("RENVONIX_DETAIL_VIEW_BORDER_LAYER_NAME_AND_LINEPATTERN", layer.getName(), layer.getLinePattern().getName());
       }
 
       private Bitmap getTransparentBitmap(string bitmapName) {

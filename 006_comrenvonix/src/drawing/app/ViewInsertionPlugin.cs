@@ -56,13 +56,11 @@ namespace com.renvonix.drawing.app {
         }
 
         public override bool reInitialize() {
-            bool result = true;
-            return result;
+            return true;
         }
 
         public virtual com.fenvovio.jgl.Sequence getViews() {
-            com.fenvovio.jgl.Sequence result = this.views;
-            return result;
+            return this.views;
         }
 
         public override void onEscape() {
@@ -162,8 +160,7 @@ namespace com.renvonix.drawing.app {
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual com.renvonix.drawing.app.DraftingListener getDraftingListener() {
-            DraftingListener listener = (DraftingListener)this.getListener();
-            return listener;
+            return (DraftingListener)this.getListener();
         }
 
         public virtual bool getEnableFHL() {
@@ -171,8 +168,7 @@ namespace com.renvonix.drawing.app {
            var draftingContext = (com.renvonix.drawing.client.DraftingContext)listener.getContext();
            var drawingContext = draftingContext.getDrawingContext();
            var workspace = drawingContext.getWorkspace();
-           bool enabled = workspace.getEnableFHL();
-           return enabled;
+           return workspace.getEnableFHL();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -188,8 +184,7 @@ namespace com.renvonix.drawing.app {
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual com.fenvovio.jgl.Sequence getPrimitives() {
-            com.fenvovio.jgl.Sequence sequence = this.primitives;
-            return sequence;
+            return this.primitives;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -206,26 +201,22 @@ namespace com.renvonix.drawing.app {
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual com.renvonix.geometry.PointUV getViewPlacementStartPoint() {
-            com.renvonix.geometry.PointUV pointUV = this.viewPlacementStartPoint;
-            return pointUV;
+            return this.viewPlacementStartPoint;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual com.renvonix.geometry.PointUV getViewPlacementLastPoint() {
-            com.renvonix.geometry.PointUV pointUV = this.viewPlacementLastPoint;
-            return pointUV;
+            return this.viewPlacementLastPoint;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual bool getTransactionOpened() {
-            bool opened = this.transactionOpened;
-            return opened;
+            return this.transactionOpened;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual bool isShuttingDownPlugin() {
-            bool shuttingDown = this.shuttingDownPlugin;
-            return shuttingDown;
+            return this.shuttingDownPlugin;
         }
 
         /// <summary>

@@ -24,18 +24,15 @@ namespace com.renvonix.drawing.app {
         }
 
         public virtual bool getPrintScaleToFit() {
-            bool result = this.scaleToFit;
-            return result;
+            return this.scaleToFit;
         }
 
         public virtual bool getThirdAngleProjection() {
-            bool result = this.useThirdAngleProjection;
-            return result;
+            return this.useThirdAngleProjection;
         }
 
         public override bool hasChanged() {
-            bool result = this.changed;
-            return result;
+            return this.changed;
         }
 
         public virtual void setPrintScaleToFit(bool scaleToFit) {

@@ -36,8 +36,7 @@ namespace com.renvonix.drawing.app {
         }
 
         public override bool isInPickStartMode() {
-            bool result = false;
-            return result;
+            return false;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -59,8 +58,7 @@ namespace com.renvonix.drawing.app {
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override com.renvonix.utils.InterestArea getCurrentInterestArea() {
-            com.renvonix.utils.InterestArea currentInterestArea = base.getCurrentInterestArea();
-            return currentInterestArea;
+            return base.getCurrentInterestArea();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -72,20 +70,17 @@ namespace com.renvonix.drawing.app {
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual bool getDialogControl() {
-            bool result = this.hasDialogControl;
-            return result;
+            return this.hasDialogControl;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override bool isClickingOnRightObject(object rolloverObject) {
-            bool result = false;
-            return result;
+            return false;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override bool isFirstMove() {
-            bool result = false;
-            return result;
+            return false;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -218,8 +213,7 @@ namespace com.renvonix.drawing.app {
                 com.ms.wfc.ui.CreateParams createParams = base.getCreateParams();
                 // 2048 is the raw class-style value passed to the window.
                 createParams.classStyle = 2048;
-                com.ms.wfc.ui.CreateParams createParams2 = createParams;
-                return createParams2;
+                return createParams;
             }
 
             /// <summary>

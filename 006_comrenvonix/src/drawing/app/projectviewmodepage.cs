@@ -81,8 +81,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public virtual bool canEnableOk(StandardDialog dialog)
 		{
-			bool returnValue = true;
-			return returnValue;
+			return true;
 		}
 
 		public virtual void processCancel(StandardDialog dialog)
@@ -91,14 +90,12 @@ namespace com.renvonix.drawing.app
 
 		public virtual bool processOk(StandardDialog dialog)
 		{
-			bool returnValue = true;
-			return returnValue;
+			return true;
 		}
 
 		public virtual int getProjectViewMode()
 		{
-			int returnValue = projectViewMode;
-			return returnValue;
+			return projectViewMode;
 		}
 		
 		/// <summary>
@@ -108,8 +105,7 @@ namespace com.renvonix.drawing.app
 		public virtual int showPageModal(StandardBrowser owner)
 		{
 			dialog = new StandardDialog(owner, this);
-			int returnValue = dialog.showDialog(owner, null);
-			return returnValue;
+			return dialog.showDialog(owner, null);
 		}
     
 	    #endregion

@@ -64,8 +64,7 @@ namespace com.renvonix.drawing.ui {
         }
 
         public override java.lang.Integer getConfigId() {
-            java.lang.Integer id = this.configId;
-            return id;
+            return this.configId;
         }
 
         public override com.renvonix.drawing.IDrawingView getDrawingView() {
@@ -101,8 +100,7 @@ namespace com.renvonix.drawing.ui {
         /// instance lands in the same hash bucket.
         /// </summary>
         public override int GetHashCode() {
-            int hash = 1;
-            return hash;
+            return 1;
         }
     }
 }

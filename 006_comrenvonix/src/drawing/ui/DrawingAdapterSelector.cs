@@ -33,14 +33,12 @@ namespace com.renvonix.drawing.ui {
                 com.renvonix.utils.IAdapter iAdapter = this.forceAdapter(element);
                 sequence.add(iAdapter);
             }
-            com.fenvovio.jgl.Sequence sequence2 = sequence;
-            return sequence2;
+            return sequence;
         }
 
         public override object newInstance(object source) {
             object instance = base.newInstance(source);
-            object result = instance;
-            return result;
+            return instance;
         }
 
         public virtual void setViewer(com.renvonix.drawing.ui.SheetViewer viewer) {
@@ -48,8 +46,7 @@ namespace com.renvonix.drawing.ui {
         }
 
         public virtual com.renvonix.drawing.ui.SheetViewer getViewer() {
-            com.renvonix.drawing.ui.SheetViewer sheetViewer = this.viewer;
-            return sheetViewer;
+            return this.viewer;
         }
     }
 }

@@ -72,8 +72,7 @@ namespace com.renvonix.drawing.ui
 		/// </summary>
 		public static TreeAdapter adaptCategory(DrawingAdapterSelector selector, System.String text, int imageIndex, bool isExpanded, Category category)
 		{
-			TreeAdapter categoryAdapter = new CategoryTreeAdapter(selector, category, text, imageIndex, isExpanded);
-			return categoryAdapter;
+			return new CategoryTreeAdapter(selector, category, text, imageIndex, isExpanded);
 		}
 
 		/// <summary>
@@ -135,110 +134,92 @@ namespace com.renvonix.drawing.ui
 			{
 				iconKey = "DRAWING_DRAWING_ICON"; //$NON-NLS-1$
 			}
-			int index = LInteger.getLocalizedInteger((System.String) iconKey);
-			return index;
+			return LInteger.getLocalizedInteger((System.String) iconKey);
 		}
 
 		public static System.String getString(System.String identifier)
 		{
-			System.String localString = LString.getLocalizedString(identifier);
-			return localString;
+			return LString.getLocalizedString(identifier);
 		}
 
 		private static FactorySponsor newAnnotationSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new TreeAdapterSponsor(Class.FromType(typeof(IAnnotationHolder)), selector);
-			return sponsor;
+			return new TreeAdapterSponsor(Class.FromType(typeof(IAnnotationHolder)), selector);
 		}
 
 		private static FactorySponsor newAssemblySponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new AssemblyAdapterSponsor(Class.FromType(typeof(ViewAssemblyInstance)), selector);
-			return sponsor;
+			return new AssemblyAdapterSponsor(Class.FromType(typeof(ViewAssemblyInstance)), selector);
 		}
 
 		private static FactorySponsor newBOMViewSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new BOMViewAdapterSponsor(Class.FromType(typeof(IBOMView)), selector);
-			return sponsor;
+			return new BOMViewAdapterSponsor(Class.FromType(typeof(IBOMView)), selector);
 		}
 
 		private static FactorySponsor newImageViewSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new ImageViewAdapterSponsor(Class.FromType(typeof(IImageView)), selector);
-			return sponsor;
+			return new ImageViewAdapterSponsor(Class.FromType(typeof(IImageView)), selector);
 		}
 
 		private static FactorySponsor newDrawingSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new DrawingAdapterSponsor(Class.FromType(typeof(IDrawing)), selector);
-			return sponsor;
+			return new DrawingAdapterSponsor(Class.FromType(typeof(IDrawing)), selector);
 		}
 
 		private static FactorySponsor newInclusionSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new InclusionAdapterSponsor(Class.FromType(typeof(ViewInclusionInstance)), selector);
-			return sponsor;
+			return new InclusionAdapterSponsor(Class.FromType(typeof(ViewInclusionInstance)), selector);
 		}
 
 		private static FactorySponsor newPartSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new PartAdapterSponsor(Class.FromType(typeof(ViewPartInstance)), selector);
-			return sponsor;
+			return new PartAdapterSponsor(Class.FromType(typeof(ViewPartInstance)), selector);
 		}
 
 		private static FactorySponsor newPointSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new PointAdapterSponsor(Class.FromType(typeof(PointXYZ)), selector);
-			return sponsor;
+			return new PointAdapterSponsor(Class.FromType(typeof(PointXYZ)), selector);
 		}
 
 		private static FactorySponsor newSheetSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new SheetAdapterSponsor(Class.FromType(typeof(IDrawingSheet)), selector);
-			return sponsor;
+			return new SheetAdapterSponsor(Class.FromType(typeof(IDrawingSheet)), selector);
 		}
 
 		private static FactorySponsor newViewSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new DrawingViewAdapterSponsor(Class.FromType(typeof(IDrawingView)), selector);
-			return sponsor;
+			return new DrawingViewAdapterSponsor(Class.FromType(typeof(IDrawingView)), selector);
 		}
 
 		private static FactorySponsor newProjectedSegmentSponsor(DrawingAdapterSelector selector, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new ProjectedAdapterSponsor(Class.FromType(typeof(IProjectedSegment)), selector, keeper);
-			return sponsor;
+			return new ProjectedAdapterSponsor(Class.FromType(typeof(IProjectedSegment)), selector, keeper);
 		}
 
 		private static FactorySponsor newDimensionSponsor(DrawingAdapterSelector selector, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new DimensionSponsor(Class.FromType(typeof(IViewDimension)), selector, keeper);
-			return sponsor;
+			return new DimensionSponsor(Class.FromType(typeof(IViewDimension)), selector, keeper);
 		}
 
 		private static FactorySponsor newBlockPrimitiveSponsor(DrawingAdapterSelector selector, IDKeeper guidePrimitiveKeeper, IDKeeper blockPrimitiveKeeper)
 		{
-			FactorySponsor sponsor = new BlockPrimitiveSponsor(Class.FromType(typeof(IBlockPrimitive)), selector, guidePrimitiveKeeper, blockPrimitiveKeeper);
-			return sponsor;
+			return new BlockPrimitiveSponsor(Class.FromType(typeof(IBlockPrimitive)), selector, guidePrimitiveKeeper, blockPrimitiveKeeper);
 		}
 
 		private static FactorySponsor newDecoratorPrimitiveSponsor(DrawingAdapterSelector selector, IDKeeper decoratorPrimitiveKeeper)
 		{
-			FactorySponsor sponsor = new DecoratorPrimitiveSponsor(Class.FromType(typeof(IDecoratorPrimitive)), selector, decoratorPrimitiveKeeper);
-			return sponsor;
+			return new DecoratorPrimitiveSponsor(Class.FromType(typeof(IDecoratorPrimitive)), selector, decoratorPrimitiveKeeper);
 		}
 
 		private static FactorySponsor newTaggedFieldSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new TaggedFieldSponsor(Class.FromType(typeof(ITaggedFieldDefinition)), selector);
-			return sponsor;
+			return new TaggedFieldSponsor(Class.FromType(typeof(ITaggedFieldDefinition)), selector);
 		}
 
 		private static FactorySponsor newTaggedFieldInstanceSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new TaggedFieldInstanceSponsor(Class.FromType(typeof(TaggedFieldInstance)), selector);
-			return sponsor;
+			return new TaggedFieldInstanceSponsor(Class.FromType(typeof(TaggedFieldInstance)), selector);
 		}
 
 		/// <summary>
@@ -341,8 +322,7 @@ namespace com.renvonix.drawing.ui
 			{
 				// True when the first class is the same as, or a supertype of, the second. Both
 				// arguments must be Class objects, or the casts throw.
-				bool predicate = ((Class) first).isAssignableFrom((Class) second);
-				return predicate;
+				return ((Class) first).isAssignableFrom((Class) second);
 			}
 		}
 
@@ -356,20 +336,17 @@ namespace com.renvonix.drawing.ui
 			public virtual bool hasSubSources()
 			{
 				// Builds the whole sub source container on every call.
-				bool result = getSubSources().size() > 0;
-				return result;
+				return getSubSources().size() > 0;
 			}
 
 			public virtual bool isVisible()
 			{
-				bool result = true;
-				return result;
+				return true;
 			}
 
 			public virtual bool canSelect()
 			{
-				bool result = true;
-				return result;
+				return true;
 			}
 		}
 
@@ -402,15 +379,13 @@ namespace com.renvonix.drawing.ui
 
 			public override bool hasDescendants(AdaptedTreeNode parentNode)
 			{
-				bool result = category.hasSubSources();
-				return result;
+				return category.hasSubSources();
 			}
 
 			public override Color getTextColor()
 			{
 				// Hidden categories are greyed out.
-				Color color = !category.isVisible() ? Color.LIGHTGRAY : base.getTextColor();
-				return color;
+				return !category.isVisible() ? Color.LIGHTGRAY : base.getTextColor();
 			}
 		}
 
@@ -891,8 +866,7 @@ namespace com.renvonix.drawing.ui
 			{
 				// Only drawing views show children. The list returned is the category adapter's
 				// descendants, not the category adapter itself.
-				Container result = !showViewDesign ? new Array() : (Container) designAdapter.getDescendants().MemberwiseClone();
-				return result;
+				return !showViewDesign ? new Array() : (Container) designAdapter.getDescendants().MemberwiseClone();
 			}
 
 			public override System.String getText()
@@ -1055,8 +1029,7 @@ namespace com.renvonix.drawing.ui
 
             public override Container getDescendants()
 			{
-				Container descendants = this.getDescendants(false, false);
-				return descendants;
+				return this.getDescendants(false, false);
 			}
 			public virtual Container getDescendants(bool inclusionSuppressed, bool inclusionIsBlankPart)
 			{
@@ -1167,8 +1140,7 @@ namespace com.renvonix.drawing.ui
             /// </summary>
             public override bool hasDescendants(AdaptedTreeNode parentNode)
 			{
-				bool hasDescendants = true;
-				return hasDescendants;
+				return true;
 			}
 		}
         private abstract class DesignTreeAdapter : TreeAdapter
@@ -1290,8 +1262,7 @@ namespace com.renvonix.drawing.ui
             /// <returns>True if this TreeAdapter is the root of the tree, false otherwise.</returns>
             public virtual bool isRoot()
             {
-                bool result = design.isRoot();
-                return result;
+                return design.isRoot();
             }
 
         }
@@ -1312,8 +1283,7 @@ namespace com.renvonix.drawing.ui
 
                 public override Container getSubSources()
                 {
-                    Container result = drawing.getSheets();
-                    return result;
+                    return drawing.getSheets();
                 }
             }
 
@@ -1376,8 +1346,7 @@ namespace com.renvonix.drawing.ui
             public override bool hasDescendants(AdaptedTreeNode parentNode)
             {
                 // Always reports children, so the drawing node can always be expanded.
-                bool hasDescendants = true;
-                return hasDescendants;
+                return true;
             }
 
             /// <summary>
@@ -1491,8 +1460,7 @@ namespace com.renvonix.drawing.ui
                 ViewInclusionInstance inclusion = (ViewInclusionInstance)getSource();
                 ViewDesignInstance design = inclusion.getIncludedDesign();
                 // The text is greyed out when the included design is missing or hidden.
-                Color result = (design == null || !design.isVisible()) ? Color.LIGHTGRAY : StyleSheet.getSingleton().getStandardTextColor();
-                return result;
+                return (design == null || !design.isVisible()) ? Color.LIGHTGRAY : StyleSheet.getSingleton().getStandardTextColor();
             }
 
             /// <summary>
@@ -1520,14 +1488,12 @@ namespace com.renvonix.drawing.ui
             public override bool hasDescendants(AdaptedTreeNode parentNode)
             {
                 // Without a design adapter the inclusion never has children.
-                bool result = designAdapter != null && designAdapter.hasDescendants(parentNode);
-                return result;
+                return designAdapter != null && designAdapter.hasDescendants(parentNode);
             }
 
             public override bool isMultiSelectable()
             {
-                bool result = true;
-                return result;
+                return true;
             }
             public override int getIconIndex()
             {
@@ -1631,8 +1597,7 @@ namespace com.renvonix.drawing.ui
 
                 public override Container getSubSources()
                 {
-                    Container subInhabitants = sheet.getInhabitants();
-                    return subInhabitants;
+                    return sheet.getInhabitants();
                 }
             }
 
@@ -1659,8 +1624,7 @@ namespace com.renvonix.drawing.ui
             public override System.String getText()
             {
                 // The sheet name is shown with no fallback.
-                System.String localString = drawingSheet.getName();
-                return localString;
+                return drawingSheet.getName();
             }
 
             /// <summary>
@@ -1671,16 +1635,14 @@ namespace com.renvonix.drawing.ui
             public override bool hasDescendants(AdaptedTreeNode parentNode)
             {
                 // The sheet can be expanded only when it has inhabitants.
-                bool result = (drawingSheet.getInhabitants().size() > 0) ? true : false;
-                return result;
+                return (drawingSheet.getInhabitants().size() > 0) ? true : false;
             }
 
 
             public override Container getDescendants()
             {
                 // Returns the descendants of the views category, not the category node itself.
-                Container result = (Container)viewsAdapter.getDescendants().MemberwiseClone();
-                return result;
+                return (Container)viewsAdapter.getDescendants().MemberwiseClone();
             }
             public virtual bool isSubAdapter()
             {

@@ -116,8 +116,7 @@ namespace com.renvonix.drawing.ui
 		{
 			
 			// Category nodes give no rollover; every other node does.
-			bool canUse = !(candidate is DrawingAdapterSponsorFactory.Category);
-			return canUse;
+			return !(candidate is DrawingAdapterSponsorFactory.Category);
 			
 		}  //  end of override 'canRollover'.
 		
@@ -161,14 +160,12 @@ namespace com.renvonix.drawing.ui
 		
 		public override bool  implementTreeItemDrag(com.ms.wfc.ui.MouseEvent @event, ITreeAdapter targetAdapter)
 		{
-			bool dragged = false;
-			return dragged;
+			return false;
 		}  //  end of override 'implementTreeItemDrag'.
 		
 		public override bool  overridePaint(AdaptedTreeNode node, com.ms.wfc.ui.Graphics graphics, bool lastPeer)
 		{
-			bool painted = false;
-			return painted;
+			return false;
 		}  //  end of override 'overridePaint'.
 		
 		public override void  selectNode(AdaptedTreeNode node, bool clearFirst)
@@ -227,8 +224,7 @@ namespace com.renvonix.drawing.ui
 				member = ((com.renvonix.drawing.client.ViewInclusionInstance)member).getIncludedDesign();
 			}
 			
-			bool selected = selectedItems.contains(member);
-			return selected;
+			return selectedItems.contains(member);
 		}  //  end of override 'shouldDrawSelected'.
 		
 		private bool  isTreeInhabitant(Object @object)

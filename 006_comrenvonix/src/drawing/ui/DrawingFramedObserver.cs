@@ -586,13 +586,11 @@ namespace com.renvonix.drawing.ui
 			object owner = parameter.getOwner();
 			if (owner is com.renvonix.engineering.IBlockDimension)
 			{
-				Sequence result = new com.fenvovio.jgl.Array(1, new com.fenvovio.jgl.Pair(((com.renvonix.engineering.IBlockDimension)owner), getSubstituteTransform(owner)));
-				return result;
+				return new com.fenvovio.jgl.Array(1, new com.fenvovio.jgl.Pair(((com.renvonix.engineering.IBlockDimension)owner), getSubstituteTransform(owner)));
 			}
 			else
 			{
-				Sequence result = getPrimarySubstitutes(owner);
-				return result;
+				return getPrimarySubstitutes(owner);
 			}
 		}
 
@@ -600,8 +598,7 @@ namespace com.renvonix.drawing.ui
 		{
 			com.renvonix.geometry.PointUV worldOrigin = drawingView.getProjectedWorldOrigin();
 			double designUnitAdjustedScale = drawingView.getDesignUnitAdjustedScale();
-			com.renvonix.geometry.TransformXYZ transformWorldToScreen = com.renvonix.geometry.TransformXYZ.newScale(designUnitAdjustedScale).multiply(com.renvonix.geometry.TransformUV.newTranslation(worldOrigin).asXYZ());
-			return transformWorldToScreen;
+			return com.renvonix.geometry.TransformXYZ.newScale(designUnitAdjustedScale).multiply(com.renvonix.geometry.TransformUV.newTranslation(worldOrigin).asXYZ());
 		}
 	}
 }

@@ -386,8 +386,7 @@ namespace com.renvonix.drawing.ui
 			EngineeringContext context = viewer.getBrowser().getEngineeringContext();
 			com.renvonix.drawing.client.DrawingContext drawingContext = (com.renvonix.drawing.client.DrawingContext)context;
 			IDrawingWorkspace workspace = drawingContext.getWorkspace();
-			bool fhl = workspace.getEnableFHL();
-			return fhl;
+			return workspace.getEnableFHL();
 		} // getEnableFHL
 		
 		virtual public PointHolderXYZ  getPointHolderOnPlane(System.Int32 currentX, System.Int32 currentY)
@@ -395,8 +394,7 @@ namespace com.renvonix.drawing.ui
 			
 			// Z is flattened to 0 so the point lies on the sheet plane.
 			PointXYZ point = getActiveCanvas().pointToWorld(currentX, currentY);
-			PointHolderXYZ pointHolder = new PointHolderXYZ(new PointXYZ(point.x, point.y, 0.0d));
-			return pointHolder;
+			return new PointHolderXYZ(new PointXYZ(point.x, point.y, 0.0d));
 			
 		}  //  end of 'getPointHolderOnPlane' method.
 

@@ -29,14 +29,12 @@ namespace com.renvonix.drawing.ui
 		
 		public override bool  executePopupMenuCommand(System.Int32 currentX, System.Int32 currentY)
 		{
-			bool executed = false;
-			return executed;
+			return false;
 		}  //  end of override 'executePopupMenuCommand'.
 		
 		public override com.ms.wfc.ui.Cursor  getCurrentCursor()
 		{
-			com.ms.wfc.ui.Cursor cursor = com.ms.wfc.ui.Cursor.SIZEALL;
-			return cursor;
+			return com.ms.wfc.ui.Cursor.SIZEALL;
 		}  //  end of override 'getCurrentCursor'.
 		
 		public override void  onActivate()

@@ -57,8 +57,7 @@ namespace com.renvonix.drawing.ui
 		
 		virtual public IDesignMember  getMember()
 		{
-			IDesignMember member = designMember;
-			return member;
+			return designMember;
 		}  //  end of 'getMember' method.
 		
 		public abstract java.lang.Integer  getConfigId();
@@ -93,13 +92,11 @@ namespace com.renvonix.drawing.ui
 					// member's transform for viewConfigId is used.
 					if (explodedAssembly != null)
 					{
-						TransformXYZ transform = explodedAssembly.getTransform(designMember);
-						return transform;
+						return explodedAssembly.getTransform(designMember);
 					}
 					else
 					{
-						TransformXYZ transform = designMember.getTransform(new java.lang.Integer(viewConfigId));
-						return transform;
+						return designMember.getTransform(new java.lang.Integer(viewConfigId));
 					}
 					
 				}
@@ -143,18 +140,15 @@ namespace com.renvonix.drawing.ui
 				}
 				
 				ISectionView viewAssemblyCutSection = (ISectionView)drawingView;
-				com.renvonix.topology.ISolidBody solidBody = viewAssemblyCutSection.getProjectedSolidBody(memberGuid);
-				return solidBody;
+				return viewAssemblyCutSection.getProjectedSolidBody(memberGuid);
 			}
 			else if (drawingView is IDrawingView && drawingView.isFlatViewOfSheetMetalPart())
 			{
-				com.renvonix.topology.ISolidBody solidBody = drawingView.getFlattenedProjectionBody();
-				return solidBody;
+				return drawingView.getFlattenedProjectionBody();
 			}
 			else if (designPart != null)
 			{
-				com.renvonix.topology.ISolidBody solidBody = designPart.getSolidBodyForConfiguration(getConfigId());
-				return solidBody;
+				return designPart.getSolidBodyForConfiguration(getConfigId());
 			}
 			else
 			{
@@ -167,8 +161,7 @@ namespace com.renvonix.drawing.ui
 				// skips the lookup.
 				isSheetMetal = actualDesignPart.isSheetMetalPart();
 				java.lang.Integer configId = ((java.lang.Integer)configIdSequence.front());
-				com.renvonix.topology.ISolidBody solidBody = actualDesignPart.getSolidBodyForConfiguration(configId);
-				return solidBody;
+				return actualDesignPart.getSolidBodyForConfiguration(configId);
 			}
 			
 		}  //  end of 'getSolidBody' method.
@@ -177,21 +170,18 @@ namespace com.renvonix.drawing.ui
 		{
 			if (designPart != null)
 			{
-				bool isSheetMetalPart = designPart.isSheetMetalPart();
-				return isSheetMetalPart;
+				return designPart.isSheetMetalPart();
 			}
 			else if (isSheetMetal != null)
 			{
-				bool isSheetMetalPart = isSheetMetal.Value;
-				return isSheetMetalPart;
+				return isSheetMetal.Value;
 			}
 			else
 			{
 				com.fenvovio.jgl.Array configIdSequence = new com.fenvovio.jgl.Array();
 				IDesignPart actualDesignPart = designMember.getPart(getConfigId(), configIdSequence);
 				isSheetMetal = actualDesignPart.isSheetMetalPart();
-				bool isSheetMetalPart = isSheetMetal.Value;
-				return isSheetMetalPart;
+				return isSheetMetal.Value;
 			}
 			
 		}  //  end of 'isSheetMetalPart' method.

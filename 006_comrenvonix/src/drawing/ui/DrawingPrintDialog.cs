@@ -111,31 +111,25 @@ namespace com.renvonix.drawing.ui {
 		// ACCESSOR METHODS
 		// -----
 		public virtual int[] getPrintedSheets() {
-			int[] lvarRet = printedSheets;
-			return lvarRet;
+			return printedSheets;
 		}
 		public virtual int getPrinterDC() {
-			int lvarRet = printerDC;
-			return lvarRet;
+			return printerDC;
 		}
 		public virtual bool getScaleToFit() {
-			bool lvarRet = scaleToFit;
-			return lvarRet;
+			return scaleToFit;
 		}
 		
 		public virtual bool getCollate() {
-			bool lvarRet = collate;
-			return lvarRet;
+			return collate;
 		}
 		
 		public virtual bool getPrintBlackAndWhite() {
-			bool lvarRet = printBlackAndWhite;
-			return lvarRet;
+			return printBlackAndWhite;
 		}
 		
 		public virtual bool getPrintScreen() {
-			bool lvarRet = printScreen;
-			return lvarRet;
+			return printScreen;
 		}
 		
 		public virtual int showDialog(Form parent, DrawingContext drawingContext) {
@@ -159,8 +153,7 @@ namespace com.renvonix.drawing.ui {
 			}
 			// release the drawing context
 			this.drawingContext = null;
-			int retResult = result;
-			return retResult;
+			return result;
 		}
 		
 		[JavaFlags(0x4)] 
@@ -239,8 +232,7 @@ namespace com.renvonix.drawing.ui {
 			if (result == 1) {
 				printerDC = dlg.getPrinterDC();
 			}
-			int lvarRet = result;
-			return lvarRet;
+			return result;
 		}
 		[JavaFlags(0x4)] 
 		public virtual int showPrintDialog(Form parent, ExtentUV extents) {
@@ -251,8 +243,7 @@ namespace com.renvonix.drawing.ui {
 			if (result == 1) {
 				printerDC = dlg.getPrinterDC();
 			}
-			int lvarRet = result;
-			return lvarRet;
+			return result;
 		}
 		
 		[JavaFlags(0x4)] 

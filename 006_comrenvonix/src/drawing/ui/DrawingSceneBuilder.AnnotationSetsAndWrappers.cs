@@ -267,15 +267,13 @@ namespace com.renvonix.drawing.ui
 		        [com.ms.vjsharp.cor.JavaFlags(0)]
 				   public virtual Ui.FrameAdapter getDimensionSetFrame()
 		        {
-		            Ui.FrameAdapter local = dimensionSetFrame;
-		            return local;
+		            return dimensionSetFrame;
 		        }
 
 		        [com.ms.vjsharp.cor.JavaFlags(0)]
 				   public virtual IDraftingComponent getOwner()
 		        {
-		            IDraftingComponent drafting = owner;
-		            return drafting;
+		            return owner;
 		        }
 
 		        [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -668,45 +666,38 @@ namespace com.renvonix.drawing.ui
 
 		        public virtual Ui.FrameAdapter getAnnotationSetFrame()
 		        {
-		            Ui.FrameAdapter local = annotationSetFrame;
-		            return local;
+		            return annotationSetFrame;
 		        }
 
 		        public virtual Ui.FrameAdapter getUnscaledFrame()
 		        {
 		            // The sheet has no unscaled frame; callers always get null.
-		            Ui.FrameAdapter local = null;
-		            return local;
+		            return null;
 		        }
 
 		        public virtual Ui.FrameAdapter getHighlightFrame()
 		        {
-		            Ui.FrameAdapter local = sheetSizeFrame;
-		            return local;
+		            return sheetSizeFrame;
 		        }
 
 		        public virtual IDrawingSheet getSheet()
 		        {
-		            IDrawingSheet local = sheet;
-		            return local;
+		            return sheet;
 		        }
 
 		        public virtual Geometry.ExtentUV getViewportExtents()
 		        {
-		            Geometry.ExtentUV local = viewportExtents;
-		            return local;
+		            return viewportExtents;
 		        }
 
 		        public virtual Ui.FrameAdapter getViewSetFrame()
 		        {
-		            Ui.FrameAdapter local = viewSetFrame;
-		            return local;
+		            return viewSetFrame;
 		        }
 
 		        public virtual Ui.FrameAdapter getBackgroundSetFrame()
 		        {
-		            Ui.FrameAdapter local = backgroundSetFrame;
-		            return local;
+		            return backgroundSetFrame;
 		        }
 
 		        public virtual void highlightActiveDraftingComponent(IDraftingComponent activeDraftingComponent)

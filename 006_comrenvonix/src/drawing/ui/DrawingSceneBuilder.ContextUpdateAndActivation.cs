@@ -775,8 +775,7 @@ namespace com.renvonix.drawing.ui
 
 		public override bool isListenerInGridMode()
 		{
-		   bool retVal = getCanvas().getListener() is com.renvonix.drawing.app.DraftingListener && !((com.renvonix.drawing.app.DraftingListener) getCanvas().getListener()).isInSilentMode();
-		   return retVal;
+		   return getCanvas().getListener() is com.renvonix.drawing.app.DraftingListener && !((com.renvonix.drawing.app.DraftingListener) getCanvas().getListener()).isInSilentMode();
 		}
 
 		/// <summary>
@@ -924,14 +923,12 @@ namespace com.renvonix.drawing.ui
 
 		private com.renvonix.ui.directX.FrameSpecializer getStandardFrameSpecializer()
 		{
-		   com.renvonix.ui.directX.FrameSpecializer retVal = new UpdateSourceSpecializer(this);
-		   return retVal;
+		   return new UpdateSourceSpecializer(this);
 		}
 
 		private com.renvonix.ui.directX.FrameSpecializer getViewFrameSpecializer(System.Object argument, bool update, bool oldRecreateDimensionBitmaps, bool updateAll, int updateTaggedFieldInstances, bool updateMeshData, bool repositionDimension, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
 		{
-		   com.renvonix.ui.directX.FrameSpecializer retVal = new ConditionalViewSpecializer(this, update, argument, oldRecreateDimensionBitmaps, updateAll, updateTaggedFieldInstances, updateMeshData, repositionDimension, busyBodyContextObject);
-		   return retVal;
+		   return new ConditionalViewSpecializer(this, update, argument, oldRecreateDimensionBitmaps, updateAll, updateTaggedFieldInstances, updateMeshData, repositionDimension, busyBodyContextObject);
 		}
 	}
 }

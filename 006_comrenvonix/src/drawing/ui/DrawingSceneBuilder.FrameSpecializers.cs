@@ -201,14 +201,12 @@ namespace com.renvonix.drawing.ui
 			public new virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object tempVar = base.MemberwiseClone();
-				return tempVar;
+				return base.MemberwiseClone();
 			}
 			
 			public override System.String ToString()
 			{
-				System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -227,8 +225,7 @@ namespace com.renvonix.drawing.ui
 				IBlockDimension blockDimension = viewDimension.getBlockDimension();
 				DimensionUV dim = ((IDimensionProducer) blockDimension).getDimension();
 				EntityHeaderProperties ehp = dim.getHeaderProperties();
-				LineStyle ls = ehp.getLineStyle(sceneBuilder.getLayerManager());
-				return ls;
+				return ehp.getLineStyle(sceneBuilder.getLayerManager());
 			}
 			
 			public override void  initialize(FrameAdapter frame, Object object_Renamed)

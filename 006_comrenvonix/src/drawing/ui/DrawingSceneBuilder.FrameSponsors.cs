@@ -75,8 +75,7 @@ namespace com.renvonix.drawing.ui
 						figureUV2 = figureUV4.clipFigure(figureUV2);
 					}
 				}
-				System.Object result = (System.Object) new SegmentMeshAdapter(sceneBuilder, local, figureUV2);
-				return result;
+				return (System.Object) new SegmentMeshAdapter(sceneBuilder, local, figureUV2);
 			}
 
 			/// <summary>
@@ -101,8 +100,7 @@ namespace com.renvonix.drawing.ui
 
 			override public System.Object newInstance(System.Object source)
 			{
-				System.Object result = new ProjectedVertexFrameAdapter(sceneBuilder, (IProjectedVertex) source);
-				return result;
+				return new ProjectedVertexFrameAdapter(sceneBuilder, (IProjectedVertex) source);
 			}
 
 			public ProjectedVertexSponsor(DrawingSceneBuilder b, java.lang.Class dummy0)
@@ -122,8 +120,7 @@ namespace com.renvonix.drawing.ui
 
 			override public System.Object newInstance(System.Object source)
 			{
-				System.Object result = new BlockDefinitionWrapper(sceneBuilder, (com.renvonix.engineering.IBlockDefinition) source);
-				return result;
+				return new BlockDefinitionWrapper(sceneBuilder, (com.renvonix.engineering.IBlockDefinition) source);
 			}
 
 			public BlockDefinitionSponsor(DrawingSceneBuilder b, java.lang.Class dummy0)
@@ -151,8 +148,7 @@ namespace com.renvonix.drawing.ui
 				{
 					componentFrameAdapter.setOwner(((com.renvonix.drawing.client.DraftingContext)((com.renvonix.drawing.app.DraftingListener) sceneBuilder.getCanvas().getListener()).getContext()).getActiveDraftingComponent());
 				}
-				System.Object result = componentFrameAdapter;
-				return result;
+				return componentFrameAdapter;
 			}
 
 			public BlockComponentSponsor(DrawingSceneBuilder b, com.renvonix.ui.directX.GeometryCanvas dummy0, com.renvonix.ui.directX.GeometryListener dummy1, java.lang.Class dummy2, int dummy3)
@@ -177,8 +173,7 @@ namespace com.renvonix.drawing.ui
 				{
 					componentFrameAdapter.setOwner(((com.renvonix.drawing.client.DraftingContext)((com.renvonix.drawing.app.DraftingListener) sceneBuilder.getCanvas().getListener()).getContext()).getActiveDraftingComponent());
 				}
-				System.Object result = componentFrameAdapter;
-				return result;
+				return componentFrameAdapter;
 			}
 
 			public BlockInstanceSponsor(DrawingSceneBuilder b, com.renvonix.ui.directX.GeometryCanvas dummy0, com.renvonix.ui.directX.GeometryListener dummy1, java.lang.Class dummy2, int dummy3)
@@ -240,8 +235,7 @@ namespace com.renvonix.drawing.ui
 
 				public  override com.renvonix.ui.directX.FrameAdapter getHighlightFrame()
 				{
-					com.renvonix.ui.directX.FrameAdapter result = highlightFrame;
-					return result;
+					return highlightFrame;
 				}
 
 				public BlockInstanceFrameAdapter(BlockInstanceSponsor b, com.renvonix.ui.directX.GeometryCanvas dummy0, com.renvonix.engineering.IBlockComponent dummy1) : base(dummy0, dummy1)
@@ -280,8 +274,7 @@ namespace com.renvonix.drawing.ui
 				{
 					referencePointFrameAdapter.setOwner(((com.renvonix.drawing.client.DraftingContext)((com.renvonix.drawing.app.DraftingListener) sceneBuilder.getCanvas().getListener()).getContext()).getActiveDraftingComponent());
 				}
-				System.Object result = referencePointFrameAdapter;
-				return result;
+				return referencePointFrameAdapter;
 			}
 
 			public ReferencePointSponsor(DrawingSceneBuilder b, java.lang.Class dummy0)
@@ -303,8 +296,7 @@ namespace com.renvonix.drawing.ui
 			{
 				com.renvonix.ui.directX.FrameAdapter frameAdapter = new RedlineHolderFrameAdapter(this, sceneBuilder.getCanvas(), source, null);
 				frameAdapter.setDefaultMeshID(REDLINE_MESH_PRIORITY);
-				System.Object result = frameAdapter;
-				return result;
+				return frameAdapter;
 			}
 
 			public RedlineSponsor(DrawingSceneBuilder b, java.lang.Class dummy0)
@@ -323,28 +315,24 @@ namespace com.renvonix.drawing.ui
 
 				public override com.renvonix.engineering.Redline getRedline()
 				{
-					com.renvonix.engineering.Redline redline = ((com.renvonix.engineering.IRedlineHolder) getSource()).getRedline();
-					return redline;
+					return ((com.renvonix.engineering.IRedlineHolder) getSource()).getRedline();
 				}
 
 				public override com.ms.wfc.ui.Point getScreenPoint(com.renvonix.geometry.PointXYZ point)
 				{
 					// Only x and y are kept when mapping to the drawing plane, and z is ignored.
 					com.renvonix.geometry.PointUV pointUV = new com.renvonix.geometry.PointUV(point.x, point.y);
-					com.ms.wfc.ui.Point point2 =  planeToScreen(pointUV);
-					return point2;
+					return planeToScreen(pointUV);
 				}
 
 				public override double getScaleFactor()
 				{
-					double scaleFactor = base.getScaleFactor();
-					return scaleFactor;
+					return base.getScaleFactor();
 				}
 
 				public override double getTextScaleFactor()
 				{
-					double textScaleFactor = base.getTextScaleFactor();
-					return textScaleFactor;
+					return base.getTextScaleFactor();
 				}
 
 				public RedlineHolderFrameAdapter(RedlineSponsor b, com.renvonix.ui.directX.GeometryCanvas dummy0, System.Object dummy1, com.renvonix.ui.directX.FrameAdapter dummy2) : base(dummy0, dummy1, dummy2)
@@ -371,8 +359,7 @@ namespace com.renvonix.drawing.ui
 				// general annotation priority.
 				bool isTextNote = (System.Object) ((com.renvonix.engineering.IAnnotationHolder) source).getAnnotation() is com.renvonix.engineering.TextNote;
 				frameAdapter.setDefaultMeshID(!isTextNote ? ANNOTATION_MESH_PRIORITY : TEXT_NOTE_MESH_PRIORITY);
-				System.Object result = frameAdapter;
-				return result;
+				return frameAdapter;
 			}
 
 			public AnnotationSponsor(DrawingSceneBuilder b, java.lang.Class dummy0)
@@ -391,8 +378,7 @@ namespace com.renvonix.drawing.ui
 
 				public override com.renvonix.engineering.Annotation getAnnotation()
 				{
-					com.renvonix.engineering.Annotation annotation = ((com.renvonix.engineering.IAnnotationHolder) getSource()).getAnnotation();
-					return annotation;
+					return ((com.renvonix.engineering.IAnnotationHolder) getSource()).getAnnotation();
 				}
 
 				/// <summary>
@@ -436,8 +422,7 @@ namespace com.renvonix.drawing.ui
 				public override double getLeaderScaleFactor()
 				{
 					// Leaders are drawn at a fixed unit scale, whatever the scene scale is.
-					double result = 1.0;
-					return result;
+					return 1.0;
 				}
 
 				public AnnotationHolderFrameAdapter(AnnotationSponsor b, com.renvonix.ui.directX.GeometryCanvas dummy0, System.Object dummy1, com.renvonix.ui.directX.FrameAdapter dummy2) : base(dummy0, dummy1, dummy2)
@@ -457,8 +442,7 @@ namespace com.renvonix.drawing.ui
 
 			override public System.Object newInstance(System.Object source)
 			{
-				System.Object result = new SceneHatchFrameAdapter(this, sceneBuilder.getCanvas(), source, null);
-				return result;
+				return new SceneHatchFrameAdapter(this, sceneBuilder.getCanvas(), source, null);
 			}
 
 			public HatchSponsor(DrawingSceneBuilder b, java.lang.Class dummy0)
@@ -478,14 +462,12 @@ namespace com.renvonix.drawing.ui
 
 				public override double getScaleFactor()
 				{
-					double result = parentSponsor.sceneBuilder.getSceneScaleFactor();
-					return result;
+					return parentSponsor.sceneBuilder.getSceneScaleFactor();
 				}
 
 				public override int getHatchColor()
 				{
-					int result = hatchColor;
-					return result;
+					return hatchColor;
 				}
 
 				public SceneHatchFrameAdapter(HatchSponsor b, com.renvonix.ui.directX.GeometryCanvas dummy0, System.Object dummy1, com.renvonix.ui.directX.FrameAdapter dummy2) : base(dummy0, dummy1, dummy2)
@@ -508,8 +490,7 @@ namespace com.renvonix.drawing.ui
 
 			override public System.Object newInstance(System.Object source)
 			{
-				System.Object result = new ViewDimensionFrameAdapter(this, sceneBuilder.getCanvas(), source, null);
-				return result;
+				return new ViewDimensionFrameAdapter(this, sceneBuilder.getCanvas(), source, null);
 			}
 
 			public DimensionSponsor(DrawingSceneBuilder b, java.lang.Class dummy0)
@@ -529,21 +510,18 @@ namespace com.renvonix.drawing.ui
 
 				public override com.renvonix.engineering.DimensionUV getDimension()
 				{
-					com.renvonix.engineering.DimensionUV dimension = ((ViewDimension) getSource()).getDimension();
-					return dimension;
+					return ((ViewDimension) getSource()).getDimension();
 				}
 
 				public virtual com.ms.wfc.ui.Point getScreenPoint(com.renvonix.geometry.PointXYZ point)
 				{
 					com.renvonix.geometry.PointUV pointUV = new com.renvonix.geometry.PointUV(point.x, point.y);
-					com.ms.wfc.ui.Point point2 =  planeToScreen(pointUV);
-					return point2;
+					return planeToScreen(pointUV);
 				}
 
 				public override double getDimensionTextScaleFactor()
 				{
-					double result = parentSponsor.sceneBuilder.getSceneTextScaleFactor();
-					return result;
+					return parentSponsor.sceneBuilder.getSceneTextScaleFactor();
 				}
 
 				/// <summary>
@@ -682,8 +660,7 @@ namespace com.renvonix.drawing.ui
 				{
 					frameAdapter.setOwner(((com.renvonix.drawing.client.DraftingContext)((com.renvonix.drawing.app.DraftingListener) sceneBuilder.getCanvas().getListener()).getContext()).getActiveDraftingComponent());
 				}
-				System.Object result = frameAdapter;
-				return result;
+				return frameAdapter;
 			}
 
 			public TaggedFieldDefinitionSponsor(DrawingSceneBuilder b, java.lang.Class dummy0)
@@ -705,8 +682,7 @@ namespace com.renvonix.drawing.ui
 				/// </summary>
 				public override bool useDecal()
 				{
-					bool flag = false;
-					return flag;
+					return false;
 				}
 
 				public TaggedFieldDefinitionFrameAdapter(TaggedFieldDefinitionSponsor b, com.renvonix.ui.directX.GeometryCanvas dummy0, com.renvonix.engineering.ITaggedFieldDefinition dummy1, com.renvonix.ui.directX.FrameAdapter dummy2) : base(dummy0, dummy1, dummy2)
@@ -726,8 +702,7 @@ namespace com.renvonix.drawing.ui
 
 			override public System.Object newInstance(System.Object source)
 			{
-				System.Object result = new TaggedFieldInstanceFrameAdapter(this, sceneBuilder.getCanvas(), (com.renvonix.engineering.TaggedFieldInstance) source, null);
-				return result;
+				return new TaggedFieldInstanceFrameAdapter(this, sceneBuilder.getCanvas(), (com.renvonix.engineering.TaggedFieldInstance) source, null);
 			}
 
 			public TaggedFieldInstanceSponsor(DrawingSceneBuilder b, java.lang.Class dummy0)
@@ -746,8 +721,7 @@ namespace com.renvonix.drawing.ui
 
 				public override bool useDecal()
 				{
-					bool flag = false;
-					return flag;
+					return false;
 				}
 
 				public TaggedFieldInstanceFrameAdapter(TaggedFieldInstanceSponsor b, com.renvonix.ui.directX.GeometryCanvas dummy0, com.renvonix.engineering.TaggedFieldInstance dummy1, com.renvonix.ui.directX.FrameAdapter dummy2) : base(dummy0, dummy1, dummy2)

@@ -137,8 +137,7 @@ namespace com.renvonix.drawing.ui
             }
             private com.fenvovio.jgl.Sequence getAnnotationHolders()
             {
-                com.fenvovio.jgl.Sequence holders = ((IDraftingComponent)sheet).getAnnotationHolders();
-                return holders;
+                return ((IDraftingComponent)sheet).getAnnotationHolders();
             }
             private void updateCameraSetback()
             {
@@ -738,13 +737,11 @@ namespace com.renvonix.drawing.ui
             }
             public virtual com.renvonix.ui.directX.FrameAdapter getAnnotationSetFrame()
             {
-                com.renvonix.ui.directX.FrameAdapter result = annotationSetFrame;
-                return result;
+                return annotationSetFrame;
             }
             public virtual com.renvonix.ui.directX.FrameAdapter getUnscaledFrame()
             {
-                com.renvonix.ui.directX.FrameAdapter result = unscaledFrame;
-                return result;
+                return unscaledFrame;
             }
             [JavaFlags(0)]
             public virtual com.renvonix.ui.directX.FrameAdapter getMemberSegmentsSetFrame(com.renvonix.utils.Guid memberGuid, bool useBoxes)
@@ -795,14 +792,12 @@ namespace com.renvonix.drawing.ui
             [JavaFlags(0)]
             public virtual com.renvonix.ui.directX.FrameAdapter getUnStyledEdges()
             {
-                com.renvonix.ui.directX.FrameAdapter result = unStyledVisibleEdgeSetFrame;
-                return result;
+                return unStyledVisibleEdgeSetFrame;
             }
             [JavaFlags(0)]
             public virtual com.renvonix.ui.directX.FrameAdapter getExtentsFrame()
             {
-                com.renvonix.ui.directX.FrameAdapter result = extentsFrame;
-                return result;
+                return extentsFrame;
             }
         }
     }

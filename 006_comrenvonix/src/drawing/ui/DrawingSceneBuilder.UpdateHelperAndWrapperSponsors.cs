@@ -409,8 +409,7 @@ namespace com.renvonix.drawing.ui
 				/// </summary>
 				public override bool mustReInitialize(object source)
 				{
-          bool flag = true;
-          return flag;
+          return true;
 				}
 
         public ViewVertexSpecializer(DrawingViewWrapper wrapper)
@@ -474,8 +473,7 @@ namespace com.renvonix.drawing.ui
 
 			public override object newInstance(object source)
 			{
-				object result = new ConfiguredPartInstanceWrapper(sceneBuilder, (ConfiguredPartInstanceIdentifier)source);
-				return result;
+				return new ConfiguredPartInstanceWrapper(sceneBuilder, (ConfiguredPartInstanceIdentifier)source);
 			}
 
 			public ConfiguredPartInstanceWrapperSponsor(DrawingSceneBuilder builder, Class sponsoredClass): base(sponsoredClass)
@@ -494,8 +492,7 @@ namespace com.renvonix.drawing.ui
 
 			public override object newInstance(object source)
 			{
-				object result = new OrientedPartInstanceWrapper(sceneBuilder, (OrientedPartInstanceIdentifier)source);
-				return result;
+				return new OrientedPartInstanceWrapper(sceneBuilder, (OrientedPartInstanceIdentifier)source);
 			}
 
 			public OrientedPartInstanceWrapperSponsor(DrawingSceneBuilder builder, Class sponsoredClass): base(sponsoredClass)
@@ -514,8 +511,7 @@ namespace com.renvonix.drawing.ui
 
 			public override object newInstance(object source)
 			{
-				object result = new SilhouetteEdgeMeshAdapter(sceneBuilder, (IProjectedFHLSilhouetteEdge)source);
-				return result;
+				return new SilhouetteEdgeMeshAdapter(sceneBuilder, (IProjectedFHLSilhouetteEdge)source);
 			}
 
 			public SilhouetteEdgeMeshAdapterSponsor(DrawingSceneBuilder builder, Class sponsoredClass): base(sponsoredClass)
@@ -534,8 +530,7 @@ namespace com.renvonix.drawing.ui
 
 			public override object newInstance(object source)
 			{
-				object result = new PlanarClippingBodyWrapper(sceneBuilder, (DrawingViewPlanarClippingBodyIdentifier)source);
-				return result;
+				return new PlanarClippingBodyWrapper(sceneBuilder, (DrawingViewPlanarClippingBodyIdentifier)source);
 			}
 
 			public PlanarClippingBodyWrapperSponsor(DrawingSceneBuilder builder, Class sponsoredClass): base(sponsoredClass)
@@ -577,8 +572,7 @@ namespace com.renvonix.drawing.ui
 
 			public override object newInstance(object source)
 			{
-				object result = new DrawingTableFrameAdapter(sceneBuilder.getCanvas(), (DrawingTableAdapter)source);
-				return result;
+				return new DrawingTableFrameAdapter(sceneBuilder.getCanvas(), (DrawingTableAdapter)source);
 			}
 
       public DrawingTableFrameAdapterSponsor(DrawingSceneBuilder builder, Class sponsoredClass): base(sponsoredClass)
@@ -597,8 +591,7 @@ namespace com.renvonix.drawing.ui
 
 			public override object newInstance(object source)
 			{
-				object result = new TableBoundaryFrameAdapter(sceneBuilder.getCanvas(), (TableBoundaryAdapter)source);
-				return result;
+				return new TableBoundaryFrameAdapter(sceneBuilder.getCanvas(), (TableBoundaryAdapter)source);
 			}
 
       public TableBoundaryFrameAdapterSponsor(DrawingSceneBuilder builder, Class sponsoredClass): base(sponsoredClass)
@@ -617,8 +610,7 @@ namespace com.renvonix.drawing.ui
 
 			public override object newInstance(object source)
 			{
-				object result = new TableCellFrameAdapter(sceneBuilder.getCanvas(), (TableCellAdapter)source);
-				return result;
+				return new TableCellFrameAdapter(sceneBuilder.getCanvas(), (TableCellAdapter)source);
 			}
 
       public TableCellFrameAdapterSponsor(DrawingSceneBuilder builder, Class sponsoredClass): base(sponsoredClass)
@@ -637,8 +629,7 @@ namespace com.renvonix.drawing.ui
 
 			public override object newInstance(object source)
 			{
-				object result = new ImageViewWrapper(sceneBuilder.getCanvas(), (IImageView)source);
-				return result;
+				return new ImageViewWrapper(sceneBuilder.getCanvas(), (IImageView)source);
 			}
 
 			public ImageViewWrapperSponsor(DrawingSceneBuilder builder, Class sponsoredClass): base(sponsoredClass)

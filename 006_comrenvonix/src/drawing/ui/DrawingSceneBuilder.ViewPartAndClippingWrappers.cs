@@ -500,15 +500,13 @@ namespace com.renvonix.drawing.ui
 			public virtual int addReference()
 			{
 				references++;
-				int num = references;
-				return num;
+				return references;
 			}
 
 			public virtual int removeReference()
 			{
 				references += -1;
-				int num = references;
-				return num;
+				return references;
 			}
 
 			[JavaFlags(0)]
@@ -658,8 +656,7 @@ namespace com.renvonix.drawing.ui
 			[JavaFlags(0)]
 			public virtual FrameAdapter getSilhouetteEdgeSet()
 			{
-				FrameAdapter result = consodidatedSilhouetteEdgeMeshHolderFrame;
-				return result;
+				return consodidatedSilhouetteEdgeMeshHolderFrame;
 			}
 		}
 

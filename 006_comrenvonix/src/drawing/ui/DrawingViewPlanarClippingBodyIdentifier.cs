@@ -17,23 +17,19 @@ namespace com.renvonix.drawing.ui {
 		}
 		
 		public virtual int getClippingRegionId() {
-			int lvarRet = clippingRegionId;
-			return lvarRet;
+			return clippingRegionId;
 		}
 		
 		public virtual ISolidBody getPlanarClippingBody() {
-			ISolidBody lvarRet = drawingView.getPlanarClippingBody(clippingRegionId);
-			return lvarRet;
+			return drawingView.getPlanarClippingBody(clippingRegionId);
 		}
 		
 		public virtual IDrawingView getDrawingView() {
-			IDrawingView lvarRet = drawingView;
-			return lvarRet;
+			return drawingView;
 		}
 		
 		public virtual TransformXYZ getTransform() {
-			TransformXYZ lvarRet = drawingView.getClippedModelTransform(clippingRegionId);
-			return lvarRet;
+			return drawingView.getClippedModelTransform(clippingRegionId);
 		}
 		
 		public override bool Equals(Object other) {
@@ -60,8 +56,7 @@ namespace com.renvonix.drawing.ui {
 		/// A constant hash agrees with Equals but puts every instance in the same hash bucket.
 		/// </summary>
 		public override int GetHashCode() {
-			int lvarRet = 1;
-			return lvarRet;
+			return 1;
 		}
 	}
 }

@@ -15,13 +15,11 @@ namespace com.renvonix.drawing.ui {
 		}
 		
 		public override bool isStackable() {
-			bool lvarRet = true;
-			return lvarRet;
+			return true;
 		}
 		[JavaFlags(0x4)] 
 		public override bool executePopupMenuCommand(int currentX, int currentY) {
-			bool lvarRet = false;
-			return lvarRet;
+			return false;
 		}
 		[JavaFlags(0x4)] 
 		public override void cancelDragging() {
@@ -31,8 +29,7 @@ namespace com.renvonix.drawing.ui {
 		}
 		[JavaFlags(0x4)] 
 		public override Cursor getCurrentCursor() {
-			Cursor lvarRet = (Cursor) LImage.getLocalizedImage("ZOOM_CURSOR");
-			return lvarRet;
+			return (Cursor) LImage.getLocalizedImage("ZOOM_CURSOR");
 		}
 		[JavaFlags(0x4)] 
 		public override void onActivate() {

@@ -20,18 +20,15 @@ namespace com.renvonix.drawing.ui {
 		}
 		
 		public override bool isStackable() {
-			bool lvarRet = true;
-			return lvarRet;
+			return true;
 		}
 		[JavaFlags(0x4)] 
 		public override bool executePopupMenuCommand(int currentX, int currentY) {
-			bool lvarRet = false;
-			return lvarRet;
+			return false;
 		}
 		[JavaFlags(0x4)] 
 		public override Cursor getCurrentCursor() {
-			Cursor lvarRet = (Cursor) LImage.getLocalizedImage("ZOOM_RECTANGLE_CURSOR");
-			return lvarRet;
+			return (Cursor) LImage.getLocalizedImage("ZOOM_RECTANGLE_CURSOR");
 		}
 		[JavaFlags(0x4)] 
 		public override void onActivate() {

@@ -36,8 +36,7 @@ namespace com.renvonix.drawing.ui {
 		public override java.lang.Integer getConfigId() {
 			// The configuration id is read from the view on each call, so it follows the view's
 			// current active configuration.
-			java.lang.Integer lvarRet = new java.lang.Integer(drawingView.getActiveConfigurationID());
-			return lvarRet;
+			return new java.lang.Integer(drawingView.getActiveConfigurationID());
 		}
 		
 		public override bool Equals(Object other) {
@@ -56,14 +55,12 @@ namespace com.renvonix.drawing.ui {
 		}
 		
 		public override IDrawingView getDrawingView() {
-			IDrawingView lvarRet = drawingView;
-			return lvarRet;
+			return drawingView;
 		}
 		
 		[JavaFlags(0x0)] 
 		public virtual PlaneXYZ getViewPlane() {
-			PlaneXYZ lvarRet = drawingView.getPlane();
-			return lvarRet;
+			return drawingView.getPlane();
 		}
 		
 		[JavaFlags(0x0)] 
@@ -73,8 +70,7 @@ namespace com.renvonix.drawing.ui {
 			if (getMember() != null) {
 				memberGuid = getMember().getGuid();
 			}
-			Sequence lvarRet = drawingView.getProjectedFHLSilhouetteEdges(memberGuid);
-			return lvarRet;
+			return drawingView.getProjectedFHLSilhouetteEdges(memberGuid);
 		}
 		
 		[JavaFlags(0x0)] 
@@ -85,28 +81,24 @@ namespace com.renvonix.drawing.ui {
 			if (solidBody != null) {
 				faceSubset = solidBody.getFacesByGeometry(30, getViewVector());
 			}
-			Sequence lvarRet = faceSubset;
-			return lvarRet;
+			return faceSubset;
 		}
 		
 		[JavaFlags(0x0)] 
 		public virtual VectorXYZ getViewVector() {
-			VectorXYZ lvarRet = drawingView.getViewVector(getMember());
-			return lvarRet;
+			return drawingView.getViewVector(getMember());
 		}
 		
 		[JavaFlags(0x0)] 
 		public virtual bool showTangentEdges() {
-			bool lvarRet = drawingView.showTangentEdges();
-			return lvarRet;
+			return drawingView.showTangentEdges();
 		}
 		
 		/// <summary>
 		/// A constant hash agrees with Equals but gives every instance the same hash code.
 		/// </summary>
 		public override int GetHashCode() {
-			int lvarRet = 1;
-			return lvarRet;
+			return 1;
 		}
 	}
 }

@@ -34,8 +34,7 @@ namespace com.renvonix.drawing.ui
       SectionLineComboItem item = (SectionLineComboItem)getSelectedItem();
       // With nothing selected, style 0 is returned, so this cannot tell an empty selection from
       // style 0.
-      int style = item != null ? ((SectionLineComboItem)getSelectedItem()).style : 0;
-      return style;
+      return item != null ? ((SectionLineComboItem)getSelectedItem()).style : 0;
     }
 
     /**

@@ -81,20 +81,17 @@ public class SheetViewer : SceneViewer
 
     public override AdapterSelector getAdapterSelector()
     {
-        AdapterSelector adapterSelector = this.getBrowser().getAdapterSelector();
-        return adapterSelector;
+        return this.getBrowser().getAdapterSelector();
     }
 
     public override SceneBuilder getSceneBuilder()
     {
-        SceneBuilder sceneBuilder = this.getDrawingSceneBuilder();
-        return sceneBuilder;
+        return this.getDrawingSceneBuilder();
     }
 
     public override SceneBuilder getSceneBuilderForCanvas(GeometryCanvas canvas)
     {
-        SceneBuilder sceneBuilder = this.getDrawingSceneBuilderForCanvas(canvas);
-        return sceneBuilder;
+        return this.getDrawingSceneBuilderForCanvas(canvas);
     }
 
     /// <summary>
@@ -104,8 +101,7 @@ public class SheetViewer : SceneViewer
     public override RolloverHelper getRolloverHelper()
     {
         this.rolloverHelper.setSceneBuilder(this.getSceneBuilderForCanvas(this.getListenerContext().getLastCanvas()));
-        RolloverHelper helper = rolloverHelper;
-        return helper;
+        return rolloverHelper;
     }
 
     public override void activateDefaultListener()
@@ -116,62 +112,52 @@ public class SheetViewer : SceneViewer
 
     public override GeometryCanvas getActiveCanvas()
     {
-        GeometryCanvas activeCanvas = this.getListenerContext().getActiveCanvas();
-        return activeCanvas;
+        return this.getListenerContext().getActiveCanvas();
     }
 
     public virtual IDrawingSheet getActiveSheet()
     {
-        IDrawingSheet activeSheet = this.getContext().getActiveDrawingSheet();
-        return activeSheet;
+        return this.getContext().getActiveDrawingSheet();
     }
 
     public virtual GeometryCanvas getCanvas()
     {
-        GeometryCanvas activeCanvas = this.getListenerContext().getActiveCanvas();
-        return activeCanvas;
+        return this.getListenerContext().getActiveCanvas();
     }
 
     public virtual DrawingContext getContext()
     {
-        DrawingContext context = (DrawingContext) this.getEngineeringContext();
-        return context;
+        return (DrawingContext) this.getEngineeringContext();
     }
 
     public virtual DrawingSceneBuilder getDrawingSceneBuilder()
     {
-        DrawingSceneBuilder sceneBuilder = this.getDrawingSceneBuilderForCanvas(this.getListenerContext().getActiveCanvas());
-        return sceneBuilder;
+        return this.getDrawingSceneBuilderForCanvas(this.getListenerContext().getActiveCanvas());
     }
 
     public virtual HatchPattern getHatchPattern()
     {
-        HatchPattern hatchPattern = this.getDrawingSceneBuilder().getHatchPattern();
-        return hatchPattern;
+        return this.getDrawingSceneBuilder().getHatchPattern();
     }
 
     public virtual Observer getModeObserver()
     {
-        Observer observer = modeObserver;
-        return observer;
+        return modeObserver;
     }
 
     public virtual com.renvonix.ui.directX.FrameAdapter getSceneFrame()
     {
-        com.renvonix.ui.directX.FrameAdapter sceneFrame = this.getSceneBuilder().getSceneFrame();
-        return sceneFrame;
+        return this.getSceneBuilder().getSceneFrame();
     }
 
     public virtual int getSplitterOrientation()
     {
-        int orientation = this.splitterOrientation;
-        return orientation;
+        return this.splitterOrientation;
     }
 
     public override ViewPoint getViewPoint()
     {
-        ViewPoint viewPoint = new ViewPoint(this.isUsingPerspective(), this.getCanvas().getSceneTransform(), this.getCanvas().getViewportExtents());
-        return viewPoint;
+        return new ViewPoint(this.isUsingPerspective(), this.getCanvas().getSceneTransform(), this.getCanvas().getViewportExtents());
     }
 
     /// <summary>
@@ -203,8 +189,7 @@ public class SheetViewer : SceneViewer
 
     public virtual bool isUsingPerspective()
     {
-        bool usingPerspective = false;
-        return usingPerspective;
+        return false;
     }
 
     public virtual void saveBitmapSnapshot(Bitmap bitmap)
@@ -938,8 +923,7 @@ public class SheetViewer : SceneViewer
 
         // processAllCanvases overwrites this field once for each canvas, so the result comes from
         // the last canvas processed.
-        bool updated = this.canvasUpdated;
-        return updated;
+        return this.canvasUpdated;
     }
 
     private sealed class DrawingViewCursorSponsor : FactorySponsor
