@@ -78,8 +78,7 @@ namespace com.renvonix.engineering.app
 		public virtual bool processOk(StandardDialog dialog)
 		{
 			// Always accepts; name checking is done through canEnableOk alone.
-			bool approved = true;
-			return approved;
+			return true;
 		}
 		
 		private bool isNameValid(System.String name)

@@ -901,8 +901,7 @@ override bool processOk(StandardDialog dialog)
 {
     // OK commits the current annotation and always closes the dialog.
     page.mediator.commitCurrentAnnotation();
-    bool flag = true;
-    return flag;
+    return true;
 }
 
 /// <summary>Method canEnableOk.</summary>
@@ -911,8 +910,7 @@ public
 override bool canEnableOk(StandardDialog dialog)
 {
     // OK is enabled only while the mediator reports that it can commit.
-    bool mediatorCanCommit = page.mediator.canCommit();
-    return mediatorCanCommit;
+    return page.mediator.canCommit();
 }
 
 /// <summary>Method FinishPageHelper.</summary>

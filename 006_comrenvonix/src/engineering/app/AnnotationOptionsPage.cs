@@ -51,8 +51,7 @@ namespace com.renvonix.engineering.app
 			/// </summary>
 			public override bool canEnableOk(StandardDialog dialog)
 			{
-				bool mediatorCanCommit = annotationMediator.canCommit();
-				return mediatorCanCommit;
+				return annotationMediator.canCommit();
 			}
 			
 			/// <summary>
@@ -282,14 +281,12 @@ namespace com.renvonix.engineering.app
 		
 		public virtual bool hasChanged()
 		{
-			bool dataChanged = mediator.hasDataChanged();
-			return dataChanged;
+			return mediator.hasDataChanged();
 		}
 		
 		public virtual bool canCommit()
 		{
-			bool flag = true;
-			return flag;
+			return true;
 		}
 		
 		/// <summary>

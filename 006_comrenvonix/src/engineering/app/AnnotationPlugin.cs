@@ -171,8 +171,7 @@ namespace com.renvonix.engineering.app
 
             public override Annotation getAnnotation()
             {
-                Annotation annotation = (Annotation) getSource();
-                return annotation;
+                return (Annotation) getSource();
             }
 
             public override int getAnnotationColor()
@@ -194,8 +193,7 @@ namespace com.renvonix.engineering.app
 
 			public override double getScaleFactor()
 			{
-				double sceneScaleFactor = _hts.getListener().getSceneBuilder().getSceneScaleFactor();
-				return sceneScaleFactor;
+				return _hts.getListener().getSceneBuilder().getSceneScaleFactor();
 			}
 
 			public AnnotationFrameAdapter(AnnotationPlugin b, com.renvonix.ui.directX.GeometryCanvas dummy0, object dummy1, com.renvonix.ui.directX.FrameAdapter dummy2)
@@ -273,8 +271,7 @@ namespace com.renvonix.engineering.app
             // Z is dropped so every picked point lies on the z = 0 plane of the grid space. For
             // example, a transformed point (12.5, 4.0, 3.2) becomes (12.5, 4.0, 0.0).
             PointXYZ point = new PointXYZ(rawPosition.x, rawPosition.y, 0.0);
-            PointHolderXYZ pointHolder = new PointHolderXYZ(point);
-            return pointHolder;
+            return new PointHolderXYZ(point);
         }
     }
 }

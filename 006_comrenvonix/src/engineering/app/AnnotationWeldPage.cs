@@ -41,8 +41,7 @@ namespace com.renvonix.engineering.app
 			public override bool processOk(StandardDialog dialog)
 			{
 				page.mediator.commitCurrentAnnotation();
-				bool result = true;
-				return result;
+				return true;
 			}
 
 			/// <summary>
@@ -50,8 +49,7 @@ namespace com.renvonix.engineering.app
 			/// </summary>
 			public override bool canEnableOk(StandardDialog dialog)
 			{
-				bool result = page.mediator.canCommit();
-				return result;
+				return page.mediator.canCommit();
 			}
 
 			public WeldPageHelper(AnnotationWeldPage weldPage, UserControl dummy0, Mediator dummy1)

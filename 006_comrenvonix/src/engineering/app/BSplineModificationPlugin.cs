@@ -100,8 +100,7 @@ namespace com.renvonix.engineering.app
 		{
 			unchecked
 			{
-				int results = mediator.getModificationMode();
-				return results;
+				return mediator.getModificationMode();
 			}
 		}
 		
@@ -109,8 +108,7 @@ namespace com.renvonix.engineering.app
 		{
 			unchecked
 			{
-				IBlockPrimitive results = mediator.getSelectedPrimitive();
-				return results;
+				return mediator.getSelectedPrimitive();
 			}
 		}
 		
@@ -806,8 +804,7 @@ namespace com.renvonix.engineering.app
 		{
 			unchecked
 			{
-				bool results = BSplineModificationMediator.INT_MOVE_CONTROLPT.Equals(mediator.getCurrentInterestArea()) && dragControlPointIndex > 0?true:false;
-				return results;
+				return BSplineModificationMediator.INT_MOVE_CONTROLPT.Equals(mediator.getCurrentInterestArea()) && dragControlPointIndex > 0?true:false;
 			}
 		}
 		
@@ -815,8 +812,7 @@ namespace com.renvonix.engineering.app
 		{
 			unchecked
 			{
-				bool results = BSplineModificationMediator.INT_MOVE_CURVEPT.Equals(mediator.getCurrentInterestArea()) && mediator.getSelectedCurveParameter() >= 0?true:false;
-				return results;
+				return BSplineModificationMediator.INT_MOVE_CURVEPT.Equals(mediator.getCurrentInterestArea()) && mediator.getSelectedCurveParameter() >= 0?true:false;
 			}
 		}
 		

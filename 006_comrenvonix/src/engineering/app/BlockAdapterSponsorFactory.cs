@@ -135,14 +135,12 @@ namespace com.renvonix.engineering.app
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //IDKeeper
 
@@ -177,50 +175,42 @@ namespace com.renvonix.engineering.app
 
 		private static FactorySponsor newAnnotationSponsor(AdapterSelector selector, BlockListener listener, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new AnnotationSponsor(Class.FromType(typeof(IAnnotationHolder)), selector);
-			return sponsor;
+			return new AnnotationSponsor(Class.FromType(typeof(IAnnotationHolder)), selector);
 		} //newAnnotationSponsor
 
 		private static FactorySponsor newIReferencePointUVSponsor(AdapterSelector selector, BlockListener listener, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new ReferencePointSponsor(Class.FromType(typeof(IReferencePointUV)), selector, keeper);
-			return sponsor;
+			return new ReferencePointSponsor(Class.FromType(typeof(IReferencePointUV)), selector, keeper);
 		} //newIReferencePointUVSponsor
 
 		private static FactorySponsor newInstanceSponsor(AdapterSelector selector, BlockListener listener, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new InstanceSponsor(Class.FromType(typeof(IAdapter)), listener, selector);
-			return sponsor;
+			return new InstanceSponsor(Class.FromType(typeof(IAdapter)), listener, selector);
 		} //newInstanceSponsor
 
 		private static FactorySponsor newDimensionSponsor(AdapterSelector selector, BlockListener listener, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new DimensionSponsor(Class.FromType(typeof(IBlockDimension)), selector, keeper);
-			return sponsor;
+			return new DimensionSponsor(Class.FromType(typeof(IBlockDimension)), selector, keeper);
 		} //newDimensionSponsor
 
 		private static FactorySponsor newBlockPrimitiveSponsor(AdapterSelector selector, BlockListener listener, IDKeeper guidePrimitiveKeeper, IDKeeper blockPrimitiveKeeper)
 		{
-			FactorySponsor sponsor = new BlockPrimitiveSponsor(Class.FromType(typeof(IBlockPrimitive)), listener, guidePrimitiveKeeper, blockPrimitiveKeeper, selector);
-			return sponsor;
+			return new BlockPrimitiveSponsor(Class.FromType(typeof(IBlockPrimitive)), listener, guidePrimitiveKeeper, blockPrimitiveKeeper, selector);
 		} //newBlockPrimitiveSponsor
 
 		private static FactorySponsor newDecoratorPrimitiveSponsor(AdapterSelector selector, BlockListener listener, IDKeeper decoratorPrimitiveKeeper)
 		{
-			FactorySponsor sponsor = new DecoratorPrimitiveSponsor(Class.FromType(typeof(IDecoratorPrimitive)), decoratorPrimitiveKeeper, selector);
-			return sponsor;
+			return new DecoratorPrimitiveSponsor(Class.FromType(typeof(IDecoratorPrimitive)), decoratorPrimitiveKeeper, selector);
 		} //newDecoratorPrimitiveSponsor
 
 		private static FactorySponsor newTaggedFieldSponsor(AdapterSelector selector, BlockListener listener, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new TaggedFieldSponsor(Class.FromType(typeof(ITaggedFieldDefinition)), selector);
-			return sponsor;
+			return new TaggedFieldSponsor(Class.FromType(typeof(ITaggedFieldDefinition)), selector);
 		} //newTaggedFieldSponsor
 
 		private static FactorySponsor newTaggedFieldInstanceSponsor(AdapterSelector selector, BlockListener listener, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new TaggedFieldInstanceSponsor(Class.FromType(typeof(TaggedFieldInstance)), selector);
-			return sponsor;
+			return new TaggedFieldInstanceSponsor(Class.FromType(typeof(TaggedFieldInstance)), selector);
 		} //newTaggedFieldInstanceSponsor
 
 		public class LabelSponsor938 : FactorySponsor
@@ -235,21 +225,18 @@ namespace com.renvonix.engineering.app
 			/// </summary>
 			public override object newInstance(object instance)
 			{
-				object returned_newInstance = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_938");
-				return returned_newInstance;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_938");
 			} //newInstance
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor938
 
@@ -261,21 +248,18 @@ namespace com.renvonix.engineering.app
 
 			public override object newInstance(object instance)
 			{
-				object returned_newInstance = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_939");
-				return returned_newInstance;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_939");
 			} //newInstance
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor939
 
@@ -287,21 +271,18 @@ namespace com.renvonix.engineering.app
 
 			public override object newInstance(object instance)
 			{
-				object returned_newInstance = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_940");
-				return returned_newInstance;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_940");
 			} //newInstance
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor940
 
@@ -313,21 +294,18 @@ namespace com.renvonix.engineering.app
 
 			public override object newInstance(object instance)
 			{
-				object returned_newInstance = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_941");
-				return returned_newInstance;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_941");
 			} //newInstance
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor941
 
@@ -340,20 +318,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_942");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_942");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor942
 
@@ -366,20 +341,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_943");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_943");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor943
 
@@ -392,20 +364,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_944A");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_944A");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor944A
 
@@ -418,20 +387,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_944B");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_944B");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor944B
 
@@ -444,8 +410,7 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
@@ -457,8 +422,7 @@ namespace com.renvonix.engineering.app
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //CenterLineLabelSponsor
 
@@ -471,8 +435,7 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
@@ -482,8 +445,7 @@ namespace com.renvonix.engineering.app
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //CenterMarkLabelSponsor
 
@@ -496,8 +458,7 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
@@ -507,8 +468,7 @@ namespace com.renvonix.engineering.app
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //CosmeticThreadLabelSponsor
 
@@ -521,8 +481,7 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
@@ -532,8 +491,7 @@ namespace com.renvonix.engineering.app
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //BendCenterLabelSponsor
 
@@ -546,20 +504,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_945");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_945");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor945
 
@@ -572,20 +527,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_946");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_946");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor946
 
@@ -598,20 +550,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_947");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_947");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor947
 
@@ -624,20 +573,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_948");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_948");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor948
 
@@ -654,20 +600,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_947");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_947");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //RepeatedLabelSponsor947
 
@@ -680,20 +623,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_949");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_949");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor949
 
@@ -706,20 +646,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_950");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_950");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor950
 
@@ -732,20 +669,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_951A");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_951A");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor951A
 
@@ -758,20 +692,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_951B");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_951B");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor951B
 
@@ -784,20 +715,17 @@ namespace com.renvonix.engineering.app
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override object newInstance(object instance)
 			{
-				object label = LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_952");
-				return label;
+				return LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_952");
 			}
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 		} //LabelSponsor952
 
@@ -812,21 +740,18 @@ namespace com.renvonix.engineering.app
 			{
 				// Annotation holders get a null label text, so any text displayed comes from
 				// TreeAdapter's own handling.
-				object adapter = new TreeAdapter(selector, source, null, 0, 0, true);
-				return adapter;
+				return new TreeAdapter(selector, source, null, 0, 0, true);
 			}
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 
 			[JavaFlags(16)]
@@ -847,21 +772,18 @@ namespace com.renvonix.engineering.app
 			{
 				// The reference point number comes from a keeper only these points use. Reference
 				// points therefore count 1, 2, 3 in the order their adapters are created.
-				object adapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(keeper.getID(source))), 0, 0, true);
-				return adapter;
+				return new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(keeper.getID(source))), 0, 0, true);
 			}
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 
 			[JavaFlags(16)]
@@ -882,21 +804,18 @@ namespace com.renvonix.engineering.app
 				// for the source, not from the selector held by this sponsor. This chain requires
 				// the listener, the editor and the forced adapter all to be non-null.
 				string adapterText = blockListener.getEditor().getAdapterSelector().forceAdapter(source).getText();
-				object tmp = new TreeAdapter(selector, source, adapterText, 0, 0, true);
-				return tmp;
+				return new TreeAdapter(selector, source, adapterText, 0, 0, true);
 			}
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 
 			[JavaFlags(16)]
@@ -919,21 +838,18 @@ namespace com.renvonix.engineering.app
 			{
 				// Dimensions are numbered from their own keeper, and the counter is advanced by
 				// the exact class of each dimension.
-				object adapter = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_935", new java.lang.Integer(keeper.getID(source))), 0, 0, true);
-				return adapter;
+				return new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_935", new java.lang.Integer(keeper.getID(source))), 0, 0, true);
 			}
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 
 			[JavaFlags(16)]
@@ -971,21 +887,18 @@ namespace com.renvonix.engineering.app
 				// When the label factory finds no sponsor for the figure, labeltext is null and
 				// the generic unknown label is used with the same ID. For example, the third
 				// unlabeled figure of an unmatched class shows up as unknown number 3.
-				object adapter = new TreeAdapter(selector, source, (labeltext != null)?LString.getLocalizedString("SERVER_LABEL", labeltext, new java.lang.Integer(ID)):LString.getLocalizedString("SERVER_UNKNOWN_0", new java.lang.Integer(ID)), 0, 0, true);
-				return adapter;
+				return new TreeAdapter(selector, source, (labeltext != null)?LString.getLocalizedString("SERVER_LABEL", labeltext, new java.lang.Integer(ID)):LString.getLocalizedString("SERVER_UNKNOWN_0", new java.lang.Integer(ID)), 0, 0, true);
 			} //newInstance
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 
 			[JavaFlags(16)]
@@ -1015,21 +928,18 @@ namespace com.renvonix.engineering.app
 				int ID = keeper.getID(source);
 				// When no label is found, the decorator falls back to its own decorator text
 				// rather than the unknown text used for block primitives.
-				object adapter = new TreeAdapter(selector, source, (labeltext != null)?LString.getLocalizedString("SERVER_LABEL", labeltext, new java.lang.Integer(ID)):LString.getLocalizedString("RENVONIX_DECORATOR", new java.lang.Integer(ID)), 0, 0, true);
-				return adapter;
+				return new TreeAdapter(selector, source, (labeltext != null)?LString.getLocalizedString("SERVER_LABEL", labeltext, new java.lang.Integer(ID)):LString.getLocalizedString("RENVONIX_DECORATOR", new java.lang.Integer(ID)), 0, 0, true);
 			}
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 
 			[JavaFlags(16)]
@@ -1070,21 +980,18 @@ namespace com.renvonix.engineering.app
 				
 				// Whatever happened above, the label is always built, even when the field text is
 				// empty.
-				object tmp = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_936", textValue), 0, 0, true);
-				return tmp;
+				return new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_936", textValue), 0, 0, true);
 			}
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 
 			[JavaFlags(16)]
@@ -1104,21 +1011,18 @@ namespace com.renvonix.engineering.app
 				// called on the same cast source.
 				String tag = ((TaggedFieldInstance) source).getTag();
 				String fieldValue = ((TaggedFieldInstance) source).getValue();
-				object tmp = new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_937", tag, fieldValue), 0, 0, true);
-				return tmp;
+				return new TreeAdapter(selector, source, LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_937", tag, fieldValue), 0, 0, true);
 			}
 
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object obj = base.MemberwiseClone();
-				return obj;
+				return base.MemberwiseClone();
 			} //MemberwiseClone
 
 			public override System.String ToString()
 			{
-				System.String _retval = ObjectImpl.jloToString(this);
-				return _retval;
+				return ObjectImpl.jloToString(this);
 			} //ToString
 
 			[JavaFlags(16)]
@@ -1132,14 +1036,12 @@ namespace com.renvonix.engineering.app
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		} //MemberwiseClone
 
 		public override System.String ToString()
 		{
-			System.String _retval = ObjectImpl.jloToString(this);
-			return _retval;
+			return ObjectImpl.jloToString(this);
 		} //ToString
 	} //BlockAdapterSponsorFactory
 } //com.renvonix.engineering.app

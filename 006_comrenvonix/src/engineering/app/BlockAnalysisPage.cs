@@ -389,14 +389,12 @@ namespace com.renvonix.engineering.app
 		
 		private Point getNormalSize()
 		{
-			Point normalSize = new Point(465, 200);
-			return normalSize;
+			return new Point(465, 200);
 		}
 		
 		private Point getExpandedSize()
 		{
-			Point expandedSize = new Point(465, 223);
-			return expandedSize;
+			return new Point(465, 223);
 		}
 		
 		/// <summary>

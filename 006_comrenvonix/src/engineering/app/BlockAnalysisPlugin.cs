@@ -300,8 +300,7 @@ namespace com.renvonix.engineering.app {
             private BlockAnalysisPlugin plugin;
 
             public virtual bool execute(object candidate) {
-                bool retValue = false;
-                return retValue;
+                return false;
             }
 
             public RolloverFilter(BlockAnalysisPlugin plugin) {

@@ -196,8 +196,7 @@ namespace com.renvonix.engineering.app {
                 finally {
                     this.page.helper.getDialog().setCursor(cursor);
                 }
-                bool retValue = true;
-                return retValue;
+                return true;
             }
 
             public AutoDimensionHelper(BlockAutoDimensionPage page, UserControl control, Mediator mediator) : 

@@ -25,8 +25,7 @@ namespace com.renvonix.engineering.app {
         /// Multi-select lets several figures be picked for apply-to-selection.
         /// </summary>
         public override bool getMultiSelect() {
-            bool retValue = true;
-            return retValue;
+            return true;
         }
         
         public override void initialize(BlockListener listener) {

@@ -17,8 +17,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public override int getMinPrimitiveCount()
         {
-            int minPrimitiveCount = 1;
-            return minPrimitiveCount;
+            return 1;
         }
     }
 }

@@ -91,8 +91,7 @@ namespace com.renvonix.engineering.app
     /// </summary>
     private bool isTypeContained( int existingConstraints, int type )
     {
-      bool isTypeContained = ( ( existingConstraints & type ) == type );
-      return isTypeContained;
+      return ( ( existingConstraints & type ) == type );
     }
 
 
@@ -757,8 +756,7 @@ namespace com.renvonix.engineering.app
       public override bool processOk( StandardDialog dialog )
       {
         blockMediator.apply();
-        bool flag = true;
-        return flag;
+        return true;
       }
 
       public override void processCancel( StandardDialog dialog )

@@ -274,13 +274,11 @@ namespace com.renvonix.engineering.app
          * Returns the default cursor.
          */
         public virtual Cursor getDefaultCursor() {
-            Cursor cursor = (Cursor) LImage.getLocalizedImage(getDefaultCursorID());
-            return cursor;
+            return (Cursor) LImage.getLocalizedImage(getDefaultCursorID());
         }
 
         public virtual string getDefaultCursorID() {
-            string defaultCursorID = "";
-            return defaultCursorID;
+            return "";
         }
 
         public java.util.Observer getPositionObserver() {
@@ -746,8 +744,7 @@ namespace com.renvonix.engineering.app
         }
 
         public virtual BlockDefinitionContext getContext() {
-            BlockDefinitionContext context = listener.getContext();
-            return context;
+            return listener.getContext();
         }
 
         public virtual InterestArea getCurrentInterestArea() {
@@ -784,8 +781,7 @@ namespace com.renvonix.engineering.app
         }
 
         public virtual IBlockDefinitionSession getSession() {
-            IBlockDefinitionSession session = listener.getSession();
-            return session;
+            return listener.getSession();
         }
 
         /**

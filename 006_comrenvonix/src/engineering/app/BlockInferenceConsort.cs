@@ -463,13 +463,11 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
     */
     public virtual bool shouldApplyInference(int constraintType)
     {
-        bool applyInference = shouldApplyInference(constraintType, false);
-        return applyInference;
+        return shouldApplyInference(constraintType, false);
     }
     public virtual bool shouldApplyInference(int constraintType, bool isConstraintBetweenNodes)
     {
-        bool applyInference = shouldApplyInference(constraintType, isConstraintBetweenNodes, true);
-        return applyInference;
+        return shouldApplyInference(constraintType, isConstraintBetweenNodes, true);
     }
     /// <summary>
     /// Decides whether a constraint type should be inferred. In a drafting context the built-in
@@ -1493,14 +1491,12 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
     public virtual System.Object MemberwiseClone()
     {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object o = base.MemberwiseClone();
-        return o;
+        return base.MemberwiseClone();
     }
     [com.ms.vjsharp.cor.JavaFlags(4227073)]
     public override System.String ToString()
     {
-        System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-        return s;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
     }
 
     

@@ -44,8 +44,7 @@ namespace com.renvonix.engineering.app
 				}
 			}
 			((Container)sequence).add(newPrimitive);
-			Sequence result = sequence;
-			return result;
+			return sequence;
 		}
 
 		/// <code>Processes an external keypress event.
@@ -161,8 +160,7 @@ namespace com.renvonix.engineering.app
 		[JavaFlags(4)]
 		public virtual bool canApplyHorzVertConstraints()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		/// <summary>
@@ -190,8 +188,7 @@ namespace com.renvonix.engineering.app
 		[JavaFlags(4)]
 		public virtual Sequence getPreviewDisplaySymbols(FigureUV newFigure)
 		{
-			Sequence result = getPreviewDisplaySymbols(newFigure, null);
-			return result;
+			return getPreviewDisplaySymbols(newFigure, null);
 		}
 
 		/// <code>Returns a sequence of the symbols to use for live preview of the

@@ -122,8 +122,7 @@ namespace com.renvonix.engineering.app
 		}
 		public override Sequence getClipperSet()
 		{
-			Sequence clipset = base.getClipperSet();
-			return clipset;
+			return base.getClipperSet();
 		}
 		public override Cursor getCurrentCursor()
 		{
@@ -211,8 +210,7 @@ namespace com.renvonix.engineering.app
 		}
 		public virtual BlockDefinitionPlugin getInitialPlugin()
 		{
-			BlockDefinitionPlugin definition = new DefaultPlugin();
-			return definition;
+			return new DefaultPlugin();
 		}
 		protected override bool handleKeyDown(KeyEvent @event)
 		{
@@ -755,8 +753,7 @@ namespace com.renvonix.engineering.app
 			AngleUV angle = normal.findAngle(
 				new VectorXYZ(displayTransform.m20, displayTransform.m21, displayTransform.m22)).subtract(
 				AngleUV.HALF_PI);
-			bool retVal = (java.lang.Math.abs(angle.getDegrees()) > 7) ? true : false;
-			return retVal;
+			return (java.lang.Math.abs(angle.getDegrees()) > 7) ? true : false;
 		}
 		private void  processAllSubScenes(BlockListener.IBlockSubSceneFunction function)
 		{

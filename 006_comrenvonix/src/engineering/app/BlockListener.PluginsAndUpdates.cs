@@ -4,8 +4,7 @@ namespace com.renvonix.engineering.app
 	{
 		public virtual bool getSuspendUpdates()
 		{
-			bool _retval = suspendUpdates;
-			return _retval;
+			return suspendUpdates;
 		}
 		/// <summary>
 		/// Resolves a screen position to a reference point on the snapped grid. A point already
@@ -61,13 +60,11 @@ namespace com.renvonix.engineering.app
 		}
 		public virtual double getUnitConversionFactorFromListener()
 		{
-			double _retval = unitConversionFactorInListener;
-			return _retval;
+			return unitConversionFactorInListener;
 		}
 		public virtual bool getIncludeReferencePointsInSelectionArea()
 		{
-			bool _retval = referencePointsInSelectionArea;
-			return _retval;
+			return referencePointsInSelectionArea;
 		}
 		public virtual void  includeReferencePointsInSelectionArea(bool include)
 		{
@@ -84,8 +81,7 @@ namespace com.renvonix.engineering.app
 		}
 		public virtual bool isInSilentMode()
 		{
-			bool _retval = isinSilentPluginMode;
-			return _retval;
+			return isinSilentPluginMode;
 		}
 		/// <summary>
 		/// Any plugin that is not an AnnotationPlugin counts as sketching, and so does a null
@@ -93,8 +89,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual bool isSketching()
 		{
-			bool _retval = !(activePlugin is AnnotationPlugin);
-			return _retval;
+			return !(activePlugin is AnnotationPlugin);
 		}
 		public virtual com.renvonix.ui.directX.HotSpotUV  newHotSpotUV(object source, com.renvonix.geometry.PointUV hotSpotPoint)
 		{
@@ -102,8 +97,7 @@ namespace com.renvonix.engineering.app
 			// moment. It is not rebuilt when the view changes later.
 			com.renvonix.ui.directX.HotSpotUV hotSpot = new com.renvonix.ui.directX.HotSpotUV(getActiveCanvas(), source, hotSpotPoint, 536870912, context.getDisplayPlane(), getCorrectivePlaneTransform());
 			hotSpot.setColor(PREVIEW_COLOR_LIGHT);
-			com.renvonix.ui.directX.HotSpotUV  result = hotSpot;
-			return result;
+			return hotSpot;
 		}
 		public virtual void  onStartChangingView()
 		{
@@ -146,8 +140,7 @@ namespace com.renvonix.engineering.app
 			// The rollover must be read from the context after the helper has run, or the end
 			// points would be highlighted for the entity from the previous rollover.
 			that.highlightEndPoints(entity, currentX, currentY);
-			object  result = entity;
-			return result;
+			return entity;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public  void  rolloverObject(object @object)
@@ -379,8 +372,7 @@ namespace com.renvonix.engineering.app
 		}
 		public virtual bool showingPointPage()
 		{
-			bool _retval = owner.isPointPageShowing();
-			return _retval;
+			return owner.isPointPageShowing();
 		}
 		public virtual void  shutdownSilentPlugin()
 		{
@@ -697,8 +689,7 @@ namespace com.renvonix.engineering.app
 				shutdownSilentPlugin();
 			}
 			
-			bool  result_ = result;
-			return result_;
+			return result;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public  void  updateListener(object @event)
@@ -842,8 +833,7 @@ namespace com.renvonix.engineering.app
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual com.renvonix.utils.IAdapter adaptObject(object source)
 		{
-			com.renvonix.utils.IAdapter _retval = selector.forceAdapter(source);
-			return _retval;
+			return selector.forceAdapter(source);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void  clearBlockInferences()
@@ -853,20 +843,17 @@ namespace com.renvonix.engineering.app
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual double getAngleSnapThreshold()
 		{
-			double _retval = angleSnapThreshold;
-			return _retval;
+			return angleSnapThreshold;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual com.renvonix.geometry.PointUV getHelperPoint(object selectedObject)
 		{
-			com.renvonix.geometry.PointUV  _retval = context.getHelperPoint(selectedObject);
-			return _retval;
+			return context.getHelperPoint(selectedObject);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual double getPickThreshold()
 		{
-			double _retval = worldThreshold;
-			return _retval;
+			return worldThreshold;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void  removeConstraintHotSpots()
@@ -878,15 +865,13 @@ namespace com.renvonix.engineering.app
 		}
 		public virtual BlockInferenceConsort getInferenceConsort()
 		{
-			BlockInferenceConsort _retval = inferenceConsort;
-			return _retval;
+			return inferenceConsort;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual bool isGuidePrimitive(IBlockPrimitive primitive)
 		{
 			IBlockDefinition definition = context.getDefinition();
-			bool _retval = definition == null?false:definition.getGuidePrimitives().contains(primitive);
-			return _retval;
+			return definition == null?false:definition.getGuidePrimitives().contains(primitive);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void  addCanvas(com.renvonix.ui.directX.GeometryCanvas canvas)

@@ -478,8 +478,7 @@ namespace com.renvonix.engineering.app
 
 		private string updateLocationText(com.renvonix.geometry.PointUV location)
 		{
-			string locationString = com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_LOCATION_TEXT", (object)getFormattedMeasurement(location.u, false), (object)getFormattedMeasurement(location.v, false));
-			return locationString;
+			return com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_LOCATION_TEXT", (object)getFormattedMeasurement(location.u, false), (object)getFormattedMeasurement(location.v, false));
 		} //updateLocationText
 
 		private void setLastPoint(com.renvonix.geometry.PointUV lastPoint)

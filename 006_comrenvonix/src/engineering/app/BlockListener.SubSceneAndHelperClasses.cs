@@ -178,8 +178,7 @@ namespace com.renvonix.engineering.app
 
         public virtual GeometryCanvas getSubSceneCanvas()
 		{
-			GeometryCanvas subSceneCanvas = canvas;
-			return subSceneCanvas;
+			return canvas;
 		}
 
         /// <summary>
@@ -311,48 +310,39 @@ namespace com.renvonix.engineering.app
           }
           public virtual Sequence getDependentPoints()
           {
-            Sequence sequence = null;
-            return sequence;
+            return null;
           }
           public virtual double distance(IReferencePointUV point)
           {
-            double distance = 0;
-            return distance;
+            return 0;
           }
           public virtual double distance(PointUV point)
           {
-            double distance = 0.0;
-            return distance;
+            return 0.0;
           }
           public virtual PointUV getPoint()
           {
-            PointUV pointUV = new PointUV(0.0, 0.0);
-            return pointUV;
+            return new PointUV(0.0, 0.0);
           }
           public virtual int getStatus()
           {
-            int status = 0;
-            return status;
+            return 0;
           }
           public virtual int getDOFStatus()
           {
-            int dofStatus = IReferenceFigureUV.UNDER_DEFINED;
-            return dofStatus;
+            return IReferenceFigureUV.UNDER_DEFINED;
           }
           public virtual bool isConstrained()
           {
-            bool isConstrained = false;
-            return isConstrained;
+            return false;
           }
           public virtual bool isEqual(IReferenceFigureUV other)
           {
-            bool isEqual = false;
-            return isEqual;
+            return false;
           }
           public virtual bool isFixed()
           {
-            bool isFixed = false;
-            return isFixed;
+            return false;
           }
         }
 
@@ -441,8 +431,7 @@ namespace com.renvonix.engineering.app
 			}
 			public override object newInstance(object source)
 			{
-				object instance = new AnonymousClassHatchFrameAdapter(this, enclosingInstance.getActiveCanvas(), source, null);
-				return instance;
+				return new AnonymousClassHatchFrameAdapter(this, enclosingInstance.getActiveCanvas(), source, null);
 			}
 
         /// <summary>
@@ -474,13 +463,11 @@ namespace com.renvonix.engineering.app
           private int hatchColor;
           public override int getHatchColor()
           {
-            int hatchColor = this.hatchColor;
-            return hatchColor;
+            return this.hatchColor;
           }
           public override double getScaleFactor()
           {
-            double scaleFactor = Enclosing_Instance.enclosingInstance.getSceneBuilder().getSceneScaleFactor();
-            return scaleFactor;
+            return Enclosing_Instance.enclosingInstance.getSceneBuilder().getSceneScaleFactor();
           }
         }//end class Anonymous HatchFrameAdapter
     }// AnonymousClassFactorySponsor

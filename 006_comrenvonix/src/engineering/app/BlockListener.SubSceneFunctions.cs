@@ -39,13 +39,11 @@ namespace com.renvonix.engineering.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute()]
@@ -125,13 +123,11 @@ namespace com.renvonix.engineering.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute()]
@@ -250,13 +246,11 @@ namespace com.renvonix.engineering.app {
 			[JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[JavaFlags(32)]
@@ -283,13 +277,11 @@ namespace com.renvonix.engineering.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[JavaInterfaces("1;com/renvonix/engineering/app/BlockListener+IBlockSubSceneFunction;")]
@@ -328,13 +320,11 @@ namespace com.renvonix.engineering.app {
 			[JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute()]
@@ -365,13 +355,11 @@ namespace com.renvonix.engineering.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[JavaFlags(32)]
@@ -408,13 +396,11 @@ namespace com.renvonix.engineering.app {
 			[JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[JavaFlags(32)]
@@ -445,13 +431,11 @@ namespace com.renvonix.engineering.app {
 			[JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 			[InnerAttribute()]
 			[JavaFlags(32)]
@@ -465,8 +449,7 @@ namespace com.renvonix.engineering.app {
 					// Assumes the dimension implements IDimensionProducer and that its header
 					// properties are non-null. Either failing throws instead of falling back to a
 					// default style.
-					LineStyle ls = ((IDimensionProducer) this.owner.dimension).getDimension().getHeaderProperties().getLineStyle(this.owner.listener.getEntityLayerManager());
-					return ls;
+					return ((IDimensionProducer) this.owner.dimension).getDimension().getHeaderProperties().getLineStyle(this.owner.listener.getEntityLayerManager());
 				}
 				/// <summary>
 				/// initialize sets the arrow scale and then defers to update, so the mesh ID,
@@ -571,13 +554,11 @@ namespace com.renvonix.engineering.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 			[InnerAttribute()]
 			[JavaFlags(32)]
@@ -605,13 +586,11 @@ namespace com.renvonix.engineering.app {
 				[JavaFlags(4227077)]
 				public virtual object MemberwiseClone() {
 					ObjectImpl.clone(this);
-					object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				[JavaFlags(4227073)]
 				public override string ToString() {
-					string result = ObjectImpl.jloToString(this);
-					return result;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 		}
@@ -638,13 +617,11 @@ namespace com.renvonix.engineering.app {
 			[JavaFlags(4227077)]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute()]
@@ -673,13 +650,11 @@ namespace com.renvonix.engineering.app {
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone() {
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString() {
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[InnerAttribute()]
@@ -693,8 +668,7 @@ namespace com.renvonix.engineering.app {
 				// Used as a UnaryFunction only for its side effect on the selector. The return
 				// value is always null.
 				this.listener.selector.forceAdapter(argument);
-				object result = null;
-				return result;
+				return null;
 			}
 			public AdaptObjectFunction(BlockListener outer) {
 				this.listener = outer;

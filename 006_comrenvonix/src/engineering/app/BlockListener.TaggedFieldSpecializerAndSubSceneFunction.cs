@@ -22,8 +22,7 @@ namespace com.renvonix.engineering.app
 				EntityHeaderProperties properties=headerOwner.getHeaderProperties();
 				// The line style is resolved through the owner's layer manager, so the same header
 				// can draw differently per layer setup.
-				com.renvonix.geometry.LineStyle lineStyle=properties.getLineStyle(owner.getEntityLayerManager());
-				return lineStyle;
+				return properties.getLineStyle(owner.getEntityLayerManager());
 			}
 			/// <summary>
 			/// Initial setup is the same work as a later update.

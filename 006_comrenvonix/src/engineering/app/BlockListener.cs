@@ -326,8 +326,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual bool canSwitchToSketchPlugin(Class newPluginClass)
 		{
-			bool allowPluginChange = true;
-			return allowPluginChange;
+			return true;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
@@ -378,8 +377,7 @@ namespace com.renvonix.engineering.app
 					((com.fenvovio.jgl.Container)engineeringPrimitives).add(sceneObject);
 				}
 			}
-			com.fenvovio.jgl.Container result = engineeringPrimitives;
-			return result;
+			return engineeringPrimitives;
 		}
 
 		/// <summary>
@@ -425,8 +423,7 @@ namespace com.renvonix.engineering.app
 
 		public virtual IBlockPrimitive findFirstPrimitive(int screenX, int screenY)
 		{
-			com.renvonix.engineering.IBlockPrimitive result = this.findFirstPrimitive(this.findObjectsAtLocation(screenX, screenY));
-			return result;
+			return this.findFirstPrimitive(this.findObjectsAtLocation(screenX, screenY));
 		}
 
 		/// <summary>
@@ -466,8 +463,7 @@ namespace com.renvonix.engineering.app
 					((com.fenvovio.jgl.Container)returnValue).add(engPrim);
 				}
 			}
-			com.fenvovio.jgl.Sequence result = returnValue;
-			return result;
+			return returnValue;
 		}
 
 		/// <summary>
@@ -546,8 +542,7 @@ namespace com.renvonix.engineering.app
 					((com.fenvovio.jgl.Container)refPoints).add(refPoint);
 				}
 			}
-			com.fenvovio.jgl.Sequence result = refPoints;
-			return result;
+			return refPoints;
 		}
 
 		public virtual void forceTaggedFieldInstanceBitmapRecreation(bool recreate)
@@ -567,14 +562,12 @@ namespace com.renvonix.engineering.app
 
 		public virtual com.renvonix.utils.ColorScheme getColorScheme()
 		{
-			com.renvonix.utils.ColorScheme result = this.getSceneBuilder().getColorScheme();
-			return result;
+			return this.getSceneBuilder().getColorScheme();
 		}
 
 		public virtual com.fenvovio.jgl.Pair getSketchNodeImageIdInfo(bool useMediumNodeSize)
 		{
-			com.fenvovio.jgl.Pair result = this.getSceneBuilder().getSketchNodeImageIdInfo(useMediumNodeSize);
-			return result;
+			return this.getSceneBuilder().getSketchNodeImageIdInfo(useMediumNodeSize);
 		}
 
 		/// <summary>
@@ -654,14 +647,12 @@ namespace com.renvonix.engineering.app
 		{
 			// Returns a copy, so callers can iterate or change the result without altering the
 			// listener's own hot-spot list.
-			com.fenvovio.jgl.Sequence result = (com.fenvovio.jgl.Sequence)this.constraintHotSpots.MemberwiseClone();
-			return result;
+			return (com.fenvovio.jgl.Sequence)this.constraintHotSpots.MemberwiseClone();
 		}
 
 		public virtual com.renvonix.engineering.client.ConstraintSymbolConsort getConstraintSymbolConsort()
 		{
-			com.renvonix.engineering.client.ConstraintSymbolConsort result = this.getContext().getConstraintSymbolConsort();
-			return result;
+			return this.getContext().getConstraintSymbolConsort();
 		}
 
 		public virtual com.renvonix.utils.Alerter getConstraintSymbolAlerter()
@@ -671,8 +662,7 @@ namespace com.renvonix.engineering.app
 
 		public virtual com.fenvovio.jgl.Sequence getDisplayPrimitives()
 		{
-			com.fenvovio.jgl.Sequence result = this.getSession().getDefinition().getDisplayPrimitives();
-			return result;
+			return this.getSession().getDefinition().getDisplayPrimitives();
 		}
 
 		public virtual com.renvonix.engineering.client.EquationEditorMediator getEquationEditorMediator()
@@ -682,15 +672,13 @@ namespace com.renvonix.engineering.app
 
 		public virtual com.fenvovio.jgl.Sequence getGuidePrimitives()
 		{
-			com.fenvovio.jgl.Sequence result = this.getSession().getDefinition().getGuidePrimitives();
-			return result;
+			return this.getSession().getDefinition().getGuidePrimitives();
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getHintLines()
 		{
 			// A copy for the same reason: the internal hint-line list stays owned by the listener.
-			com.fenvovio.jgl.Sequence result = (com.fenvovio.jgl.Sequence)this.hintLines.MemberwiseClone();
-			return result;
+			return (com.fenvovio.jgl.Sequence)this.hintLines.MemberwiseClone();
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getHighlightPoints()
@@ -736,8 +724,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual double getMaximumExtents()
 		{
-			double result = (this.getActiveCanvas().getScreenExtents().getHeight() + this.getActiveCanvas().getScreenExtents().getWidth()) / this.getActiveCanvas().getScaleFactor();
-			return result;
+			return (this.getActiveCanvas().getScreenExtents().getHeight() + this.getActiveCanvas().getScreenExtents().getWidth()) / this.getActiveCanvas().getScaleFactor();
 		}
 
 		/// <summary>
@@ -766,26 +753,22 @@ namespace com.renvonix.engineering.app
 
 		public virtual com.renvonix.ui.directX.FrameAdapter getPreviewFrame()
 		{
-			com.renvonix.ui.directX.FrameAdapter frame = this.getSubScenePreviewFrame();
-			return frame;
+			return this.getSubScenePreviewFrame();
 		}
 
 		public virtual int getLightPreviewColor()
 		{
-			int color = PREVIEW_COLOR_LIGHT;
-			return color;
+			return PREVIEW_COLOR_LIGHT;
 		}
 
 		public virtual int getDarkPreviewColor()
 		{
-			int color = PREVIEW_COLOR_DARK;
-			return color;
+			return PREVIEW_COLOR_DARK;
 		}
 
 		public virtual int getBlockSelectPreviewColor()
 		{
-			int color = PREVIEW_BLOCKSELECT_COLOR;
-			return color;
+			return PREVIEW_BLOCKSELECT_COLOR;
 		}
 
 		/// <summary>
@@ -800,8 +783,7 @@ namespace com.renvonix.engineering.app
 			com.fenvovio.jgl.Sequence pointPair = new com.fenvovio.jgl.Array(1, (System.Object)refPoint);
 			((com.fenvovio.jgl.Container)pointPair).add(newReference);
 			((com.renvonix.engineering.IBlockDefinitionSessionReplicated)session).addBlockRelations(16, pointPair, true);
-			com.renvonix.constraint.IReferencePointUV result = newReference;
-			return result;
+			return newReference;
 		}
 
 		public virtual double getDisplayUnitConversionFactorFromListener()
@@ -828,20 +810,17 @@ namespace com.renvonix.engineering.app
 				bool displayDistanceUnits = this.getContext().getUnitOptions().getDefaultShowDimensionUnits();
 				distanceString = statusBarDistanceFormat.getLineString(displayDistanceUnits);
 			}
-			string result = distanceString;
-			return result;
+			return distanceString;
 		}
 
 		public virtual com.renvonix.constraint.IReferencePointUV getReferencePoint(int screenX, int screenY)
 		{
-			com.renvonix.constraint.IReferencePointUV refPoint = this.getReferencePoint(screenX, screenY, false, false);
-			return refPoint;
+			return this.getReferencePoint(screenX, screenY, false, false);
 		}
 
 		public virtual com.renvonix.constraint.IReferencePointUV getReferencePoint(int screenX, int screenY, bool leaveConstrained, bool addHotSpot)
 		{
-			com.renvonix.constraint.IReferencePointUV refPoint = this.getReferencePoint(screenX, screenY, leaveConstrained, addHotSpot, false);
-			return refPoint;
+			return this.getReferencePoint(screenX, screenY, leaveConstrained, addHotSpot, false);
 		}
 
 		/// <summary>
@@ -1007,8 +986,7 @@ namespace com.renvonix.engineering.app
 		public virtual com.renvonix.engineering.IBlockPrimitive getReferencePrimitive(IBlockPrimitive primitive, com.renvonix.geometry.LineUV refLine)
 		{
 			com.renvonix.geometry.LineUV line = (com.renvonix.geometry.LineUV)primitive.getFigure();
-			com.renvonix.engineering.IBlockPrimitive result = ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)this.getSession()).newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), primitive.getReferencePoint(line.getStart()), false, false, true, new com.renvonix.engineering.EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null));
-			return result;
+			return ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)this.getSession()).newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), primitive.getReferencePoint(line.getStart()), false, false, true, new com.renvonix.engineering.EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null));
 		}
 
 		public virtual com.renvonix.engineering.client.BlockDefinitionContext getContext()
@@ -1035,8 +1013,7 @@ namespace com.renvonix.engineering.app
 
 		public virtual int getSelectionFilter()
 		{
-			int filter = sceneProvider.getSelectionFilter();
-			return filter;
+			return sceneProvider.getSelectionFilter();
 		}
 
 		public virtual com.renvonix.engineering.IBlockDefinitionSession getSession()
@@ -1046,8 +1023,7 @@ namespace com.renvonix.engineering.app
 
 		public virtual ISketchConstraintSession getSketchConstraintSession()
 		{
-			ISketchConstraintSession result = (ISketchConstraintSession)(object)this.session;
-			return result;
+			return (ISketchConstraintSession)(object)this.session;
 		}
 
 		public virtual System.Object getSubstituteObject()

@@ -250,8 +250,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private com.renvonix.engineering.EntityHeaderProperties getHeaderProperties()
 		{
-			com.renvonix.engineering.EntityHeaderProperties props = new com.renvonix.engineering.EntityHeaderProperties(((com.renvonix.engineering.client.EngineeringContext) this.getListener().getContext()).getCurrentDimensionEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties) null);
-			return props;
+			return new com.renvonix.engineering.EntityHeaderProperties(((com.renvonix.engineering.client.EngineeringContext) this.getListener().getContext()).getCurrentDimensionEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties) null);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -282,8 +281,7 @@ namespace com.renvonix.engineering.app
 		private bool isLineDirectionFixed()
 		{
 			com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort angleConsort = this.getPreviewConsort(LINE_ANGLE);
-			bool fixed_Renamed = (angleConsort != null && angleConsort.isParameterFixed());
-			return fixed_Renamed;
+			return (angleConsort != null && angleConsort.isParameterFixed());
 		}
 		
 		/// <summary>
@@ -311,15 +309,13 @@ namespace com.renvonix.engineering.app
 		
 		public virtual com.renvonix.engineering.client.AngleInferenceConsort getAngleInferenceConsort()
 		{
-			com.renvonix.engineering.client.AngleInferenceConsort returnValue_ = this.getContext().getAngleInferenceConsort();
-			return returnValue_;
+			return this.getContext().getAngleInferenceConsort();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual com.fenvovio.jgl.HashMap getEditBoxesMap()
 		{
-			com.fenvovio.jgl.HashMap returnValue_ = this.editBoxesMap;
-			return returnValue_;
+			return this.editBoxesMap;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -327,22 +323,19 @@ namespace com.renvonix.engineering.app
 		{
 			com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort pc = this.getPreviewConsort(parameterType);
 			com.renvonix.parametrics.IParameter parameter = ((pc == null))?null:pc.getParameter();
-			com.fenvovio.jgl.Pair parameterValue = (parameter == null || !(parameter.hasEquation()))?null:new com.fenvovio.jgl.Pair((System.Object) parameter.getEquation(), (System.Object) parameter.getExpression());
-			return parameterValue;
+			return (parameter == null || !(parameter.hasEquation()))?null:new com.fenvovio.jgl.Pair((System.Object) parameter.getEquation(), (System.Object) parameter.getExpression());
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort getPreviewConsort(java.lang.Integer parameter)
 		{
-			com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort previewConsort = (com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort) this.previewConsortsMap.get((System.Object) parameter);
-			return previewConsort;
+			return (com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort) this.previewConsortsMap.get((System.Object) parameter);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual com.renvonix.geometry.FigureUV getPreviewPrimitiveFigure()
 		{
-			com.renvonix.geometry.FigureUV returnValue_ = null;
-			return returnValue_;
+			return null;
 		}
 		
 		/// <summary>
@@ -354,8 +347,7 @@ namespace com.renvonix.engineering.app
 			com.renvonix.utils.Profile userProfile = com.renvonix.client.ClientContext.getSingleton().getUserProfile();
 			com.renvonix.utils.Profile sketchProfile = (com.renvonix.utils.Profile) userProfile.getValue(com.renvonix.client.IUserProfileKeys.SKETCH_OPTIONS_PROFILE_KEY);
 			java.lang.Boolean sketchRealTimeDimensioning = (java.lang.Boolean) sketchProfile.getValue("Sketch Real Time Dimensioning");
-			bool returnValue_ = (sketchRealTimeDimensioning == null || sketchRealTimeDimensioning.booleanValue());
-			return returnValue_;
+			return (sketchRealTimeDimensioning == null || sketchRealTimeDimensioning.booleanValue());
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -393,8 +385,7 @@ namespace com.renvonix.engineering.app
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual bool isValidPrimitiveFigure()
 		{
-			bool returnValue_ = true;
-			return returnValue_;
+			return true;
 		}
 		
 		/// <summary>
@@ -536,8 +527,7 @@ namespace com.renvonix.engineering.app
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual bool shouldRemoveConstraint(com.renvonix.engineering.client.BlockInference blockInference)
 		{
-			bool returnValue_ = true;
-			return returnValue_;
+			return true;
 		}
 		
 		/// <summary>
@@ -749,8 +739,7 @@ namespace com.renvonix.engineering.app
 			
 			public virtual com.renvonix.geometry.PointUV getDimensionPoint()
 			{
-				com.renvonix.geometry.PointUV returnValue_ = null;
-				return returnValue_;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(1024)]
@@ -758,8 +747,7 @@ namespace com.renvonix.engineering.app
 			
 			public virtual com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter returnValue_ = this.parameter;
-				return returnValue_;
+				return this.parameter;
 			}
 			
 			/// <summary>
@@ -786,26 +774,22 @@ namespace com.renvonix.engineering.app
 			
 			public virtual com.renvonix.geometry.LineUV getReferenceLine()
 			{
-				com.renvonix.geometry.LineUV returnValue_ = null;
-				return returnValue_;
+				return null;
 			}
 			
 			public virtual System.Object getValue()
 			{
-				System.Object returnValue_ = this.parameterValue;
-				return returnValue_;
+				return this.parameterValue;
 			}
 			
 			public virtual bool isRightHandRule()
 			{
-				bool returnValue_ = this.rightHandRule;
-				return returnValue_;
+				return this.rightHandRule;
 			}
 			
 			public virtual bool isParameterFixed()
 			{
-				bool returnValue_ = this.parameterFixed;
-				return returnValue_;
+				return this.parameterFixed;
 			}
 			
 			public virtual void setIsActive(bool isActive)
@@ -919,8 +903,7 @@ namespace com.renvonix.engineering.app
 				
 				public override com.renvonix.parametrics.IParameter getParameter()
 				{
-					com.renvonix.parametrics.IParameter returnValue_ = this.consort.parameter;
-					return returnValue_;
+					return this.consort.parameter;
 				}
 				
 				/// <summary>
@@ -984,8 +967,7 @@ namespace com.renvonix.engineering.app
 			
 			public override com.renvonix.geometry.PointUV getDimensionLocation()
 			{
-				com.renvonix.geometry.PointUV returnValue_ = this.previewLength.getCentroid();
-				return returnValue_;
+				return this.previewLength.getCentroid();
 			}
 			
 			public override void  getPreviewLines(com.fenvovio.jgl.Sequence previewFigures)
@@ -1089,14 +1071,12 @@ namespace com.renvonix.engineering.app
 			{
 				// The text sits at the leader end when outside the arc, otherwise at the arc
 				// midpoint.
-				com.renvonix.geometry.PointUV returnValue_ = (!this.isInsideArc)?this.previewAngleLine.getEnd():this.previewArc.getMidpoint(true);
-				return returnValue_;
+				return (!this.isInsideArc)?this.previewAngleLine.getEnd():this.previewArc.getMidpoint(true);
 			}
 			
 			public override com.renvonix.geometry.PointUV getDimensionPoint()
 			{
-				com.renvonix.geometry.PointUV returnValue_ = this.previewArc.getMidpoint(true);
-				return returnValue_;
+				return this.previewArc.getMidpoint(true);
 			}
 			
 			public override void  getPreviewLines(com.fenvovio.jgl.Sequence previewFigures)
@@ -1120,8 +1100,7 @@ namespace com.renvonix.engineering.app
 			
 			public override com.renvonix.geometry.LineUV getReferenceLine()
 			{
-				com.renvonix.geometry.LineUV returnValue_ = this.refLine;
-				return returnValue_;
+				return this.refLine;
 			}
 			
 			public override void  updateParameterEditBox(bool updateLocation, bool forceFindRightHandRule)
@@ -1266,8 +1245,7 @@ namespace com.renvonix.engineering.app
 			
 			public override com.renvonix.geometry.PointUV getDimensionLocation()
 			{
-				com.renvonix.geometry.PointUV returnValue_ = this.previewDiameter.getCentroid();
-				return returnValue_;
+				return this.previewDiameter.getCentroid();
 			}
 			
 			public override void  getPreviewLines(com.fenvovio.jgl.Sequence previewFigures)
@@ -1347,8 +1325,7 @@ namespace com.renvonix.engineering.app
 			
 			public override com.renvonix.geometry.PointUV getDimensionLocation()
 			{
-				com.renvonix.geometry.PointUV returnValue_ = this.previewRadius.getEnd();
-				return returnValue_;
+				return this.previewRadius.getEnd();
 			}
 			
 			public override void  getPreviewLines(com.fenvovio.jgl.Sequence previewFigures)

@@ -61,14 +61,12 @@ namespace com.renvonix.engineering.app
 
         public override bool isDirectCoordinateEntryAllowed()
         {
-            bool allowed = true;
-            return allowed;
+            return true;
         }
 
         public override bool isInPointPickMode()
         {
-            bool pickMode = true;
-            return pickMode;
+            return true;
         }
 
         /// <summary>
@@ -99,8 +97,7 @@ namespace com.renvonix.engineering.app
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual bool checkForObjectsAtLocation()
         {
-            bool check = false;
-            return check;
+            return false;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -132,8 +129,7 @@ namespace com.renvonix.engineering.app
         {
             // The three flags are passed to the listener unchanged and their meaning lives there.
             // Subclasses that override this change what every click snaps to.
-            com.renvonix.constraint.IReferencePointUV referencePoint = getListener().getReferencePoint(currentX, currentY, true, false, true);
-            return referencePoint;
+            return getListener().getReferencePoint(currentX, currentY, true, false, true);
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -170,8 +166,7 @@ namespace com.renvonix.engineering.app
         {
             // Construction geometry is not display geometry, so this is the inverse of the
             // construction flag.
-            bool display = !constructionMode;
-            return display;
+            return !constructionMode;
         }
 
         /// <summary>
@@ -281,8 +276,7 @@ namespace com.renvonix.engineering.app
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual bool isInConstructionMode()
         {
-            bool inConstructionMode = constructionMode;
-            return inConstructionMode;
+            return constructionMode;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]

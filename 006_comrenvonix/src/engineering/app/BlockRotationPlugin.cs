@@ -31,20 +31,17 @@ namespace com.renvonix.engineering.app
 
 		public override bool getRestrictPick()
         {
-            bool doIt = false;
-            return doIt;
+            return false;
         }
 
         public override bool getMultiSelect()
         {
-            bool doIt = true;
-            return doIt;
+            return true;
         }
 
         public override bool isDirectCoordinateEntryAllowed()
         {
-            bool doIt = true;
-            return doIt;
+            return true;
         }
 
         public class RolloverFilter : UnaryPredicate
@@ -71,13 +68,11 @@ namespace com.renvonix.engineering.app
 				bool isPickingCenterPoint = BlockRotationMediator.PICK_CENTER_POINT.Equals(area);
 				if (isPickingCenterPoint)
 				{
-					bool isCenterCandidate = candidate is IReferencePointUV || candidate is IDesignPoint || (candidate is IBlockPrimitive && ((IBlockPrimitive)candidate).getFigure() is NodeUV);
-					return isCenterCandidate;
+					return candidate is IReferencePointUV || candidate is IDesignPoint || (candidate is IBlockPrimitive && ((IBlockPrimitive)candidate).getFigure() is NodeUV);
 				}
 				else
 				{
-					bool isRotationCandidate = candidate is IBlockPrimitive || candidate is IReferencePointUV;
-					return isRotationCandidate;
+					return candidate is IBlockPrimitive || candidate is IReferencePointUV;
 				}
 			}
 

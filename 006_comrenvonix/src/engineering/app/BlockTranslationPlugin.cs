@@ -34,20 +34,17 @@ namespace com.renvonix.engineering.app
 
         public override bool getRestrictPick()
         {
-            bool flag = false;
-            return flag;
+            return false;
         }
 
         public override bool getMultiSelect()
         {
-            bool flag = true;
-            return flag;
+            return true;
         }
 
         public override bool isDirectCoordinateEntryAllowed()
         {
-            bool flag = true;
-            return flag;
+            return true;
         }
 
         public override void click(int currentX, int currentY)

@@ -78,8 +78,7 @@ namespace com.renvonix.engineering.app {
         
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public override string getDefaultCursorID() {
-            string cursorId = (this.isDisplay()) ? "CIRCLE_CURSOR" : "CONSTRUCTION_CIRCLE_CURSOR";
-            return cursorId;
+            return (this.isDisplay()) ? "CIRCLE_CURSOR" : "CONSTRUCTION_CIRCLE_CURSOR";
         }
         
         [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -108,8 +107,7 @@ namespace com.renvonix.engineering.app {
             // Returning to the center pick also rebuilds the edit boxes and hints through
             // setCurrentInterestArea.
             this.setCurrentInterestArea(BlockPrimitivePlugin.PICK_CENTER_POINT);
-            bool ok = true;
-            return ok;
+            return true;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -131,8 +129,7 @@ namespace com.renvonix.engineering.app {
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override com.renvonix.geometry.FigureUV getPreviewPrimitiveFigure() {
-            com.renvonix.geometry.FigureUV figs = this.circle;
-            return figs;
+            return this.circle;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -261,8 +258,7 @@ namespace com.renvonix.engineering.app {
         
         private bool isDiameterFixed() {
             BlockPrimitiveDimensionPreviewPlugin.PreviewConsort entryConsort = this.getPreviewConsort(BlockPrimitiveDimensionPreviewPlugin.CIRCLE_DIAMETER);
-            bool diameterFlag = (entryConsort != null) && entryConsort.isParameterFixed();
-            return diameterFlag;
+            return (entryConsort != null) && entryConsort.isParameterFixed();
         }
         
         public CirclePlugin() : 

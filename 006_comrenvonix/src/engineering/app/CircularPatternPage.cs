@@ -17,8 +17,7 @@ namespace com.renvonix.engineering.app{
         /// </summary>
         private PageHelper getHelper()
         {
-            PageHelper tmpValue56 = this.helper;
-            return tmpValue56;
+            return this.helper;
         }
         // callback handler for page helper after model has been changed
         public class CircularPatternPageHelper : PageHelper

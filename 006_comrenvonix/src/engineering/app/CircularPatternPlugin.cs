@@ -70,14 +70,12 @@ namespace com.renvonix.engineering.app{
         MediatorObserver helper;
         public override bool getMultiSelect()
         {
-            bool MS_Result318 = true;
-            return MS_Result318;
+            return true;
         }
 
         public override String getDefaultCursorID()
         {
-            String MS_Result319 = "CIRCULARPATTERN_CURSOR";
-            return MS_Result319;
+            return "CIRCULARPATTERN_CURSOR";
         }
 
 

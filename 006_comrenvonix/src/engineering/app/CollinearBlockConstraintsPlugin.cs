@@ -87,8 +87,7 @@ namespace com.renvonix.engineering.app
 		 /** @java.lang.Override */
 		 public override int getConstraintType()
 		{
-			int status = 4;
-			return status;
+			return 4;
 		}
 
 		/*
@@ -147,8 +146,7 @@ namespace com.renvonix.engineering.app
 		{
 			// Continuous mode keeps the tool picking after each constraint so lines can be chained
 			// one after another.
-			bool status = true;
-			return status;
+			return true;
 		}
 
 		/*

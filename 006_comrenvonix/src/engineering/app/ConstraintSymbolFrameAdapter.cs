@@ -18,15 +18,13 @@ namespace com.renvonix.engineering.app
 		
 		public virtual MeshAdapter getMesh()
 		{
-			MeshAdapter retVal = mesh;
-			return retVal;
+			return mesh;
 		}
 		
 		public override MeshAdapter newDecalMesh(Bitmap bitmap)
 		{
 			mesh = base.newDecalMesh(bitmap);
-			MeshAdapter retVal = mesh;
-			return retVal;
+			return mesh;
 		}
 		
 		public virtual void  setMesh(MeshAdapter mesh)

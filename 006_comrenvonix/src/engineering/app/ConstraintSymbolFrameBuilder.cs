@@ -1152,8 +1152,7 @@ namespace com.renvonix.engineering.app
 		{
 			// The result starts from an empty set, so every primitive reached by the recursive
 			// walk is collected exactly once, whichever changed entity led to it.
-			HashSet collection = collectModifiedPrimitives(originalEntities, new HashSet());
-			return collection;
+			return collectModifiedPrimitives(originalEntities, new HashSet());
 		}
 		
 		/// <summary> When a symbol requires substitutes (mainly for UV constraints)
@@ -1295,8 +1294,7 @@ namespace com.renvonix.engineering.app
 		private PointXYZ getWorldAnchorPoint(PointUV anchorPoint)
 		{
 			// A null anchor stays null.
-			PointXYZ p =(anchorPoint==null?null:new PointXYZ(anchorPoint.u,anchorPoint.v,0));
-			return p;
+			return (anchorPoint==null?null:new PointXYZ(anchorPoint.u,anchorPoint.v,0));
 		}
 		/// <summary> Runs through the process symbol process. If visualPreference is
 		/// NO_VISUAL, the symbol is not shown. With DEFAULT_VISUAL

@@ -20,8 +20,7 @@ namespace com.renvonix.engineering.app
 		public override System.Object newInstance(System.Object source)
 		{
 			// The source must be a ConstraintSymbol or the cast throws.
-			System.Object frame = new ConstraintSymbolFrameAdapter(canvas, (ConstraintSymbol) source);
-			return frame;
+			return new ConstraintSymbolFrameAdapter(canvas, (ConstraintSymbol) source);
 		}
 		
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1804:RemoveUnusedLocals")]
@@ -30,15 +29,13 @@ namespace com.renvonix.engineering.app
 		{
 			// Runs the J# clone hook before the shallow copy so Java clone semantics hold.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object tempVar = base.MemberwiseClone();
-			return tempVar;
+			return base.MemberwiseClone();
 		}
 		
 		public override System.String ToString()
 		{
 			// Delegates to the J# runtime so the string matches Java's Object.toString form.
-			System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return s;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

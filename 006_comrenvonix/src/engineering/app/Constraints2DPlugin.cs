@@ -59,8 +59,7 @@ namespace com.renvonix.engineering.app
 		private UnaryPredicate rolloverCallback;
 		public override bool isSelectAllAllowed()
 		{
-			bool retVal = false;
-			return retVal;
+			return false;
 		}
 		
 		public override bool reInitialize()
@@ -74,29 +73,25 @@ namespace com.renvonix.engineering.app
 		[JavaFlags(4)]
 		public virtual bool canApply()
 		{
-			bool retVal = false;
-			return retVal;
+			return false;
 		}
 		
 		[JavaFlags(4)]
 		public virtual Sequence getConstrainingEntities()
 		{
-			Sequence retVal = entities;
-			return retVal;
+			return entities;
 		}
 		
 		[JavaFlags(4)]
 		public virtual int getConstraintType()
 		{
-			int retVal = 8;
-			return retVal;
+			return 8;
 		}
 		
 		[JavaFlags(4)]
 		public virtual Sequence getEntities()
 		{
-			Sequence retVal = entities;
-			return retVal;
+			return entities;
 		}
 		
 		[JavaFlags(4)]
@@ -109,15 +104,13 @@ namespace com.renvonix.engineering.app
 			{
 				temp |= 26240;
 			}
-			int retVal = temp;
-			return retVal;
+			return temp;
 		}
 		
 		[JavaFlags(4)]
 		public virtual object getSubstituteSelection(object selectedObject)
 		{
-			object retVal = null;
-			return retVal;
+			return null;
 		}
 		
 		[JavaFlags(4)]
@@ -159,8 +152,7 @@ namespace com.renvonix.engineering.app
 		[JavaFlags(4)]
 		public virtual bool isNodePrimitive(object @object)
 		{
-			bool retVal = @object is com.renvonix.engineering.IBlockPrimitive && ((com.renvonix.engineering.IBlockComponent) (com.renvonix.engineering.IBlockPrimitive) @object).getFigure() is com.renvonix.geometry.NodeUV;
-			return retVal;
+			return @object is com.renvonix.engineering.IBlockPrimitive && ((com.renvonix.engineering.IBlockComponent) (com.renvonix.engineering.IBlockPrimitive) @object).getFigure() is com.renvonix.geometry.NodeUV;
 		}
 		
 		[JavaFlags(4)]
@@ -171,22 +163,19 @@ namespace com.renvonix.engineering.app
 			// isValidSelection, either directly or through their substitute, and must not be
 			// picked already. Model, view and projected edges, vertices, axes and points always
 			// qualify, so they can be projected when they are picked.
-			bool retVal = (entity is com.renvonix.engineering.IBlockPrimitive || entity is com.renvonix.constraint.IReferencePointUV) && !entities.contains(entity) && (_this.isValidSelection(entity, entities) || _this.isValidSubstituteSelection(getSubstituteSelection(entity), entities)) || entity is EdgeInstance || entity is VertexInstance || entity is AxisInstance || entity is PointInstance || entity is com.renvonix.drawing.IProjectedSegment || entity is com.renvonix.drawing.IProjectedVertex || entity is com.renvonix.drawing.IProjectedFHLSilhouetteEdge || entity is ViewEdgeInstance || entity is com.renvonix.drawing.IViewVertex;
-			return retVal;
+			return (entity is com.renvonix.engineering.IBlockPrimitive || entity is com.renvonix.constraint.IReferencePointUV) && !entities.contains(entity) && (_this.isValidSelection(entity, entities) || _this.isValidSubstituteSelection(getSubstituteSelection(entity), entities)) || entity is EdgeInstance || entity is VertexInstance || entity is AxisInstance || entity is PointInstance || entity is com.renvonix.drawing.IProjectedSegment || entity is com.renvonix.drawing.IProjectedVertex || entity is com.renvonix.drawing.IProjectedFHLSilhouetteEdge || entity is ViewEdgeInstance || entity is com.renvonix.drawing.IViewVertex;
 		}
 		
 		[JavaFlags(4)]
 		public virtual bool isValidSelection(object entity, Sequence collection)
 		{
-			bool retVal = false;
-			return retVal;
+			return false;
 		}
 		
 		[JavaFlags(4)]
 		public virtual bool mustUseContinuousMode()
 		{
-			bool retVal = false;
-			return retVal;
+			return false;
 		}
 		
 		[JavaFlags(4)]
@@ -314,8 +303,7 @@ namespace com.renvonix.engineering.app
 				if (point != null)
 					((Container) retVal).add(new Pair(entity, point));
 			}
-			Sequence retVal2 = retVal;
-			return retVal2;
+			return retVal;
 		}
 		
 		private Sequence getPreviewDisplaySymbols()
@@ -327,8 +315,7 @@ namespace com.renvonix.engineering.app
 				if (o is com.renvonix.engineering.IBlockPrimitive)
 					((Container) temp).add(getPreviewSolidSymbol(((com.renvonix.engineering.IBlockComponent) ((com.renvonix.engineering.IBlockPrimitive) o)).getFigure()));
 			}
-			Sequence retVal = temp;
-			return retVal;
+			return temp;
 		}
 		
 		private void  initMediator()
@@ -340,8 +327,7 @@ namespace com.renvonix.engineering.app
 		private bool isValidSubstituteSelection(object substitute, Sequence collection)
 		{
 			// A null substitute is never valid, so isValidSelection is never called with null.
-			bool retVal = substitute != null ? isValidSelection(substitute, collection) : false;
-			return retVal;
+			return substitute != null ? isValidSelection(substitute, collection) : false;
 		}
 		
 		private void  processError()
@@ -587,8 +573,7 @@ namespace com.renvonix.engineering.app
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public override System.Object MemberwiseClone()
 			{
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
@@ -627,8 +612,7 @@ namespace com.renvonix.engineering.app
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()

@@ -46,14 +46,12 @@ namespace com.renvonix.engineering.app
 
             nCurrentControlPoints = 0;
 
-            bool bRet = true;
-            return bRet;
+            return true;
         }
 
         public override String getDefaultCursorID()
         {
-            String strRet = (!isDisplay()) ? "CONSTRUCTION_SPLINE_CURSOR" : "SPLINE_CURSOR";
-            return strRet;
+            return (!isDisplay()) ? "CONSTRUCTION_SPLINE_CURSOR" : "SPLINE_CURSOR";
         }
 
         public override PointUV inferRelations(PointUV pickPoint, double worldThreshold, IBlockPrimitive coincidencePrimitive, Sequence alignmentHints)
@@ -358,8 +356,7 @@ namespace com.renvonix.engineering.app
                 PointUV ep1 = (PointUV)this.controlPoints.at(0);
                 PointUV ep2 = (PointUV)this.controlPoints.at(1);
                 AxisUV baseline = new LineUV(ep1, ep2).getPerpendicularLine().asAxis();
-                PointUV reflectedEp2 = ep2.reflect(baseline);
-                return reflectedEp2;
+                return ep2.reflect(baseline);
             }
             return null;
         }

@@ -308,13 +308,11 @@ namespace com.renvonix.engineering.app
             public override bool processOk(com.renvonix.ui.StandardDialog dialog)
             {
                 page.mediator.commitCurrentAnnotation();
-                bool b0 = true;
-                return b0;
+                return true;
             }
             public override bool canEnableOk(com.renvonix.ui.StandardDialog dialog)
             {
-                bool mediatorCanCommit = page.mediator.canCommit();
-                return mediatorCanCommit;
+                return page.mediator.canCommit();
             }
             public DatumTargetPageHelper(DatumTargetPage page, com.ms.wfc.ui.UserControl control, com.renvonix.utils.Mediator pageMediator) :base(control, pageMediator)
             {

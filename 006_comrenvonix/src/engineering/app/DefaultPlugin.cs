@@ -10,8 +10,7 @@ namespace com.renvonix.engineering.app
         public override int getSelectionFilter()
         {
             int baseFilter = base.getSelectionFilter();
-            int combinedFilter = baseFilter | 0x40000000 | 67108864;
-            return combinedFilter;
+            return baseFilter | 0x40000000 | 67108864;
         }
         public override void initialize(BlockListener listener)
         {
@@ -24,8 +23,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public override bool getRestrictPick()
         {
-            bool b0 = false;
-            return b0;
+            return false;
         }
     }
 }

@@ -149,8 +149,7 @@ namespace com.renvonix.engineering.app
 		
 		public virtual bool hasChanged()
 		{
-			bool ret = mediator.hasDataChanged();
-			return ret;
+			return mediator.hasDataChanged();
 		}
 
 		/// <summary>
@@ -159,8 +158,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual bool canCommit()
 		{
-			bool ret = true;
-			return ret;
+			return true;
 		}
 
 		/// <summary>
@@ -210,8 +208,7 @@ namespace com.renvonix.engineering.app
 			com.ms.wfc.ui.Bitmap bitmap = ((com.ms.wfc.ui.Bitmap) com.renvonix.executive.locale.LImage.getLocalizedImage(bitmapName));
 			bitmap.setTransparentColor(com.ms.wfc.ui.Color.WHITE);
 			bitmap.setTransparent(true);
-			com.ms.wfc.ui.Bitmap bitmap2 = bitmap;
-			return bitmap2;
+			return bitmap;
 		}
 		
 		/// <summary>
@@ -846,8 +843,7 @@ namespace com.renvonix.engineering.app
 			/// </summary>
 			public override bool canEnableOk(StandardDialog dialog)
 			{
-				bool ret = mediator.canCommit();
-				return ret;
+				return mediator.canCommit();
 			}
 
 			public override void updatePageHelper(System.Object argument)

@@ -105,8 +105,7 @@ namespace com.renvonix.engineering.app
 			// Replaces the class style outright rather than adding to it, so any class style from
 			// the base is dropped.
 			parameters.classStyle = CS_SAVEBITS;
-			com.ms.wfc.ui.CreateParams result = parameters;
-			return result;
+			return parameters;
 		}
 
 		public virtual void  resetValue()
@@ -145,8 +144,7 @@ namespace com.renvonix.engineering.app
 			// showDialog returns only after the form closes. The return value is false only when
 			// the user cancelled.
 			dispose();
-			bool showRetval = cancelDimensioning?false:true;
-			return showRetval;
+			return cancelDimensioning?false:true;
 		}
 
 		public override void  onActivate(com.ms.wfc.core.Event eventObject)
@@ -375,8 +373,7 @@ namespace com.renvonix.engineering.app
 			
 			public override com.renvonix.parametrics.IParameter getParameter()
 			{
-				com.renvonix.parametrics.IParameter result = window.parameter;
-				return result;
+				return window.parameter;
 			}
 
 			public override void  setParameterValue(System.Object value)

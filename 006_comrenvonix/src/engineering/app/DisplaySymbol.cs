@@ -93,46 +93,39 @@ namespace com.renvonix.engineering.app
 		public virtual int getColor()
 		{
 			com.renvonix.utils.ErrorHandling.assert(isColorOverrideOn());
-			int result = color;
-			return result;
+			return color;
 		}
 
 		public virtual com.renvonix.geometry.FigureUV getFigure()
 		{
-			com.renvonix.geometry.FigureUV result = figureUV;
-			return result;
+			return figureUV;
 		}
 
 		public virtual com.renvonix.geometry.ILinePattern getLinePattern()
 		{
 			com.renvonix.utils.ErrorHandling.assert(isLinePatternOverrideOn());
-			com.renvonix.geometry.ILinePattern result = linePattern;
-			return result;
+			return linePattern;
 		}
 
 		public virtual int getPenWidth()
 		{
 			com.renvonix.utils.ErrorHandling.assert(isPenWidthOverrideOn());
-			int result = penWidth;
-			return result;
+			return penWidth;
 		}
 
 		public virtual bool isColorOverrideOn()
 		{
-			bool result = isOverrideSet(OVERRIDE_COLOR);
-			return result;
+			return isOverrideSet(OVERRIDE_COLOR);
 		}
 
 		public virtual bool isLinePatternOverrideOn()
 		{
-			bool result = isOverrideSet(OVERRIDE_LINEPATTERN);
-			return result;
+			return isOverrideSet(OVERRIDE_LINEPATTERN);
 		}
 
 		public virtual bool isPenWidthOverrideOn()
 		{
-			bool result = isOverrideSet(OVERRIDE_PENWIDTH);
-			return result;
+			return isOverrideSet(OVERRIDE_PENWIDTH);
 		}
 
 		public virtual void  setColor(int newColor)
@@ -166,8 +159,7 @@ namespace com.renvonix.engineering.app
 
 		private bool isOverrideSet(int overrideBit)
 		{
-			bool result = ((overrideMask & overrideBit) == overrideBit?true:false);
-			return result;
+			return ((overrideMask & overrideBit) == overrideBit?true:false);
 		}
 
 		private void  setOverride(int overrideBit, bool on)
@@ -185,14 +177,12 @@ namespace com.renvonix.engineering.app
 		public new virtual object  MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		public override System.String ToString()
 		{
-			System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString((object) this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object) this);
 		}
 	}
 }

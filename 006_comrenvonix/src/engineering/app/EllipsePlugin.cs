@@ -289,8 +289,7 @@ namespace com.renvonix.engineering.app
             IReferencePointUV refPoint
         )
         {
-            HotSpotUV hotSpot = getListener().newHotSpotUV(null, refPoint.getPoint());
-            return hotSpot;
+            return getListener().newHotSpotUV(null, refPoint.getPoint());
         }
 
         private void processMoveLocation(IReferencePointUV refPoint)

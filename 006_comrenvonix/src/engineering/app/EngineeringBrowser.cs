@@ -398,8 +398,7 @@ namespace com.renvonix.engineering.app
 			String dofText = panelItemForDOF.getText();
 			// True only for non-null, non-empty text; panelItemForDOF exists only after
 			// onCreateControl.
-			bool hasText = (dofText != null) ? (dofText.Length==0 ? false : true) : false;
-			return hasText;
+			return (dofText != null) ? (dofText.Length==0 ? false : true) : false;
 		}
 
 		public virtual void insertCoordinatesTextPanel()

@@ -72,56 +72,47 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newAdvancedPick(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.AdvancedPickCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.AdvancedPickCommand(engineeringBrowserIn);
         }
 
         public static MenuCommand newDelete(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.DeleteCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.DeleteCommand(engineeringBrowserIn);
         }
 
         public static MenuCommand newEditSelection(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.EditSelectionCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.EditSelectionCommand(engineeringBrowserIn);
         }
 
         public static MenuCommand newInsertDatum(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.InsertDatumCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.InsertDatumCommand(engineeringBrowserIn);
         }
 
         public static MenuCommand newInsertDatumTarget(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.InsertDatumTargetCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.InsertDatumTargetCommand(engineeringBrowserIn);
         }
 
         public static MenuCommand newInsertNote(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.InsertNoteCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.InsertNoteCommand(engineeringBrowserIn);
         }
 
         public static MenuCommand newInsertFinish(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.InsertFinishCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.InsertFinishCommand(engineeringBrowserIn);
         }
 
         public static MenuCommand newInsertGDT(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.InsertGDTCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.InsertGDTCommand(engineeringBrowserIn);
         }
 
         public static MenuCommand newInsertWeld(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.InsertWeldCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.InsertWeldCommand(engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -523,8 +514,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newInsertBlock(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.InsertBlockCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.InsertBlockCommand(engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -560,8 +550,7 @@ namespace com.renvonix.engineering.app
 
             override public Alerter getAlerter()
             {
-                Alerter alerter = this.browser.getViewer().getAlerter();
-                return alerter;
+                return this.browser.getViewer().getAlerter();
             }
 
             public InsertBlockCommand(EngineeringBrowser browser)
@@ -645,15 +634,13 @@ namespace com.renvonix.engineering.app
                 new virtual public Object MemberwiseClone()
                 {
                     ObjectImpl.clone(this);
-                    Object o = base.MemberwiseClone();
-                    return o;
+                    return base.MemberwiseClone();
                 }
 
                 [JavaFlags(4227073)]
                 override public String ToString()
                 {
-                    String stro = ObjectImpl.jloToString(this);
-                    return stro;
+                    return ObjectImpl.jloToString(this);
                 }
             }
         }
@@ -686,8 +673,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newLabelText(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.LabelTextCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(LabelTextPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.LabelTextCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(LabelTextPlugin)), engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -745,8 +731,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public NamedBlockCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -757,8 +742,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newNamedBlock(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.NamedBlockCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(NamedBlockPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.NamedBlockCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(NamedBlockPlugin)), engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -786,8 +770,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newPolarSnapAndConstraintSettings(EngineeringBrowser browser)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.SnapAndConstraintSettingsCommand(browser);
-            return cmd;
+            return new EngineeringCommandFactory.SnapAndConstraintSettingsCommand(browser);
         }
 
         [InnerAttribute]
@@ -815,8 +798,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSmartNote(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.SmartNoteCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(TaggedFieldDefinitionPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.SmartNoteCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(TaggedFieldDefinitionPlugin)), engineeringBrowserIn);
         }
 
         public static MenuCommand newSketchAnalyzeBlock(EngineeringBrowser engineeringBrowserIn)
@@ -847,8 +829,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public AnalyzeBlockCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser, bool analyzeOnOpen) : base(browserIn, pluginClass)
@@ -860,8 +841,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchAnalyzeBlock(EngineeringBrowser engineeringBrowserIn, bool analyzeOnOpen)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.AnalyzeBlockCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(BlockAnalysisPlugin)), engineeringBrowserIn, analyzeOnOpen);
-            return cmd;
+            return new EngineeringCommandFactory.AnalyzeBlockCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(BlockAnalysisPlugin)), engineeringBrowserIn, analyzeOnOpen);
         }
 
         [InnerAttribute]
@@ -884,8 +864,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public AutoDimensionCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -896,8 +875,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchAutoDimension(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.AutoDimensionCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(BlockAutoDimensionPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.AutoDimensionCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(BlockAutoDimensionPlugin)), engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -917,8 +895,7 @@ namespace com.renvonix.engineering.app
             {
                 // This is required everywhere except drawing browsers, where isAvailable is always
                 // false as well.
-                bool required = !(this.browser is DrawingBrowser);
-                return required;
+                return !(this.browser is DrawingBrowser);
             }
 
             override public bool isAvailable()
@@ -970,8 +947,7 @@ namespace com.renvonix.engineering.app
 
             override public bool isRequired()
             {
-                bool required = !(this.browser is DrawingBrowser);
-                return required;
+                return !(this.browser is DrawingBrowser);
             }
 
             override public bool isAvailable()
@@ -1008,14 +984,12 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchConvertConstructionPrimitives(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.ConvertConstructionPrimitivesCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.ConvertConstructionPrimitivesCommand(engineeringBrowserIn);
         }
 
         public static MenuCommand newSketchConvertRegularPrimitives(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.ConvertRegularPrimitivesCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.ConvertRegularPrimitivesCommand(engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -1081,8 +1055,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchDirectCoordinateEntry(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.DirectCoordinateEntryCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.DirectCoordinateEntryCommand(engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -1105,8 +1078,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public ChamferCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -1117,8 +1089,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchChamfer(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.ChamferCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(Chamfer2DPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.ChamferCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(Chamfer2DPlugin)), engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -1128,8 +1099,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public ExtendCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass) : base(browserIn, pluginClass)
@@ -1139,8 +1109,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchExtend(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.ExtendCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ExtendPlugin)));
-            return cmd;
+            return new EngineeringCommandFactory.ExtendCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ExtendPlugin)));
         }
 
         [JavaFlags(32)]
@@ -1163,8 +1132,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public FilletCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -1175,8 +1143,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchFillet(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.FilletCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(Fillet2DPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.FilletCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(Fillet2DPlugin)), engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -1186,8 +1153,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public TrimCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass) : base(browserIn, pluginClass)
@@ -1197,14 +1163,12 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchTrim(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.TrimCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(TrimPlugin)));
-            return cmd;
+            return new EngineeringCommandFactory.TrimCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(TrimPlugin)));
         }
 
         public static MenuCommand newSketchModifyBSplineCurve(EngineeringBrowser engineeringBrowserIn, int modificationMode)
         {
-            MenuCommand cmd = new BSplineModificationPluginCommand(engineeringBrowserIn, modificationMode);
-            return cmd;
+            return new BSplineModificationPluginCommand(engineeringBrowserIn, modificationMode);
         }
 
         [JavaFlags(32)]
@@ -1219,8 +1183,7 @@ namespace com.renvonix.engineering.app
             {
                 // When the browser does not require a primitive count to enable dimensioning, the
                 // minimum is 0.
-                int count = (this.browser.checkPrimitiveCountToEnableDimensioning()? 1 : 0);
-                return count;
+                return (this.browser.checkPrimitiveCountToEnableDimensioning()? 1 : 0);
             }
 
             public QuickDimensionCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -1231,8 +1194,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchQuickDimension(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.QuickDimensionCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(QuickDimensionPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.QuickDimensionCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(QuickDimensionPlugin)), engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -1245,8 +1207,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = (this.browser.checkPrimitiveCountToEnableDimensioning()? 1 : 0);
-                return count;
+                return (this.browser.checkPrimitiveCountToEnableDimensioning()? 1 : 0);
             }
 
             public OrdinateDimensionCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -1257,110 +1218,92 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchOrdinateDimension(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.OrdinateDimensionCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(OrdinateDimensionPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.OrdinateDimensionCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(OrdinateDimensionPlugin)), engineeringBrowserIn);
         }
 
         public static MenuCommand newSketchConstraintHorizontal(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HorizontalBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HorizontalBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintVertical(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(VerticalBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(VerticalBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintParallel(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ParallelBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ParallelBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintPerpendicular(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(PerpendicularBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(PerpendicularBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintTangent(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(TangentBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(TangentBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintEqual(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(EqualBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(EqualBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintCollinear(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CollinearBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CollinearBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintConcentric(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ConcentricBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ConcentricBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintCoradial(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CoradialBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CoradialBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintMidpoint(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(MidpointBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(MidpointBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintSymmetric(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(SymmetricBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(SymmetricBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintIntersection(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(IntersectionBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(IntersectionBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintCoincident(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CoincidentBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CoincidentBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchConstraintFixed(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(FixedBlockConstraintsPlugin)));
-            return cmd;
+            return new BlockConstraintPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(FixedBlockConstraintsPlugin)));
         }
 
         public static MenuCommand newSketchCircleArc(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CircularArcPlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CircularArcPlugin)), true, isConstruction);
         }
 
         public static MenuCommand newSketchCircleArcThreePoint(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ThreePointCircularArcPlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ThreePointCircularArcPlugin)), true, isConstruction);
         }
 
         public static MenuCommand newSketchCircleArcTangent(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(TangentCircularArcPlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(TangentCircularArcPlugin)), true, isConstruction);
         }
 
         [InnerAttribute]
@@ -1379,38 +1322,32 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchCircle(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.CircleCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CirclePlugin)), true, isConstruction);
-            return cmd;
+            return new EngineeringCommandFactory.CircleCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CirclePlugin)), true, isConstruction);
         }
 
         public static MenuCommand newSketchEdit(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(DefaultPlugin)), true);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(DefaultPlugin)), true);
         }
 
         public static MenuCommand newSketchEllipseArc(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(EllipticalArcPlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(EllipticalArcPlugin)), true, isConstruction);
         }
 
         public static MenuCommand newSketchEllipse(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(EllipsePlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(EllipsePlugin)), true, isConstruction);
         }
 
         public static MenuCommand newSketchLine(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(LinePlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(LinePlugin)), true, isConstruction);
         }
 
         public static MenuCommand newSketchNode(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(NodePlugin)));
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(NodePlugin)));
         }
 
         [InnerAttribute]
@@ -1434,8 +1371,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public MirrorCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -1450,8 +1386,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public static MenuCommand newSketchMirror(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.MirrorCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(MirrorBlockPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.MirrorCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(MirrorBlockPlugin)), engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -1509,8 +1444,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchMode(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.SketchModeCommand(engineeringBrowserIn, engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.SketchModeCommand(engineeringBrowserIn, engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -1534,8 +1468,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public OffsetCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -1546,8 +1479,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchOffset(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.OffsetCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(BlockOffsetPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.OffsetCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(BlockOffsetPlugin)), engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -1571,8 +1503,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public LinearPatternCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -1583,8 +1514,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchLinearPattern(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.LinearPatternCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(LinearPatternPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.LinearPatternCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(LinearPatternPlugin)), engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -1608,8 +1538,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public CircularPatternCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -1620,8 +1549,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchCircularPattern(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.CircularPatternCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CircularPatternPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.CircularPatternCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(CircularPatternPlugin)), engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -1650,38 +1578,32 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchPolygon(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.PolygonCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(PolygonPlugin)), true, isConstruction, engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.PolygonCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(PolygonPlugin)), true, isConstruction, engineeringBrowserIn);
         }
 
         public static MenuCommand newSketchRectangleTwoPoint(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(RectanglePlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(RectanglePlugin)), true, isConstruction);
         }
 
         public static MenuCommand newSketchRectangleThreePoint(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ThreePointRectanglePlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ThreePointRectanglePlugin)), true, isConstruction);
         }
 
         public static MenuCommand newSketchSplineFromReferencePoints(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(SplinePlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(SplinePlugin)), true, isConstruction);
         }
 
         public static MenuCommand newSketchBSplineFromControlPoints(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ControlPointBSplinePlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(ControlPointBSplinePlugin)), true, isConstruction);
         }
 
         public static MenuCommand newSketchBSplineFromInterpolationPoints(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(InterpolationPointBSplinePlugin)), true, isConstruction);
-            return cmd;
+            return new SketchPluginCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(InterpolationPointBSplinePlugin)), true, isConstruction);
         }
 
         [InnerAttribute]
@@ -1705,8 +1627,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public RotationCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -1717,8 +1638,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchRotation(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.RotationCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(BlockRotationPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.RotationCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(BlockRotationPlugin)), engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -1742,8 +1662,7 @@ namespace com.renvonix.engineering.app
             [JavaFlags(4)]
             override public int getMinPrimitiveCount()
             {
-                int count = 1;
-                return count;
+                return 1;
             }
 
             public TranslationCommand(EngineeringBrowser browserIn, java.lang.Class pluginClass, EngineeringBrowser browser) : base(browserIn, pluginClass)
@@ -1754,8 +1673,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchTranslation(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.TranslationCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(BlockTranslationPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.TranslationCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(BlockTranslationPlugin)), engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -1822,8 +1740,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newShowProperties(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.ShowPropertiesCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(TaggedFieldDefinitionPlugin)), engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.ShowPropertiesCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(TaggedFieldDefinitionPlugin)), engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -1930,8 +1847,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSetLayerSelection(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.SetLayerSelectionCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.SetLayerSelectionCommand(engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -1951,8 +1867,7 @@ namespace com.renvonix.engineering.app
             {
                 // An empty selection disables viewing, so execute always has a first element to
                 // pass to viewObject.
-                bool available = (this.context.countCurrentSelectedElements() > 0);
-                return available;
+                return (this.context.countCurrentSelectedElements() > 0);
             }
 
             public ViewSelectionCommand(EngineeringContext context)
@@ -1966,8 +1881,7 @@ namespace com.renvonix.engineering.app
             // The context is captured once when the command is built, so later calls keep using
             // this browser's engineering context.
             EngineeringContext ctx = engineeringBrowserIn.getEngineeringContext();
-            MenuCommand cmd = new EngineeringCommandFactory.ViewSelectionCommand(ctx);
-            return cmd;
+            return new EngineeringCommandFactory.ViewSelectionCommand(ctx);
         }
 
         [InnerAttribute]
@@ -1995,8 +1909,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchHoleRound(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.HoleRoundCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleRoundPlugin)), true, isConstruction, engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.HoleRoundCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleRoundPlugin)), true, isConstruction, engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -2024,8 +1937,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchHoleSquare(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.HoleSquareCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleSquarePlugin)), true, isConstruction, engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.HoleSquareCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleSquarePlugin)), true, isConstruction, engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -2053,8 +1965,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchHoleRectangle(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.HoleRectangleCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleRectanglePlugin)), true, isConstruction, engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.HoleRectangleCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleRectanglePlugin)), true, isConstruction, engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -2082,14 +1993,12 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchHoleObRound(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.HoleObRoundCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleObRoundPlugin)), true, isConstruction, engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.HoleObRoundCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleObRoundPlugin)), true, isConstruction, engineeringBrowserIn);
         }
 
         public static MenuCommand newSketchHoleRectangleWithRCorner(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.HoleRectangleWithRCornerCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleRectangleWithRCornerPlugin)), true, isConstruction, engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.HoleRectangleWithRCornerCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleRectangleWithRCornerPlugin)), true, isConstruction, engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -2140,8 +2049,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchHoleSingleD(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.HoleSingleDCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleSingleDPlugin)), true, isConstruction, engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.HoleSingleDCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleSingleDPlugin)), true, isConstruction, engineeringBrowserIn);
         }
 
         [InnerAttribute]
@@ -2169,8 +2077,7 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchHoleDoubleD(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.HoleDoubleDCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleDoubleDPlugin)), true, isConstruction, engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.HoleDoubleDCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(HoleDoubleDPlugin)), true, isConstruction, engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -2198,14 +2105,12 @@ namespace com.renvonix.engineering.app
 
         public static MenuCommand newSketchText(EngineeringBrowser engineeringBrowserIn, bool isConstruction)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.SketchTextCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(SketchTextPlugin)), true, isConstruction, engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.SketchTextCommand(engineeringBrowserIn, java.lang.Class.FromType(typeof(SketchTextPlugin)), true, isConstruction, engineeringBrowserIn);
         }
 
         public static MenuCommand newToggleRealTimeDimension(EngineeringBrowser engineeringBrowserIn)
         {
-            MenuCommand cmd = new EngineeringCommandFactory.ToggleRealTimeDimensionCommand(engineeringBrowserIn);
-            return cmd;
+            return new EngineeringCommandFactory.ToggleRealTimeDimensionCommand(engineeringBrowserIn);
         }
 
         [JavaFlags(32)]
@@ -2254,27 +2159,23 @@ namespace com.renvonix.engineering.app
 
             override public bool isAvailable()
             {
-                bool avail = this.browser.isSketching();
-                return avail;
+                return this.browser.isSketching();
             }
 
             override public bool isActive()
             {
                 EngineeringCommandFactory.ToggleRealTimeDimensionCommand thisOne = this;
-                bool useRealTimeDim = thisOne.getUseRealTimeDimensioning();
-                return useRealTimeDim;
+                return thisOne.getUseRealTimeDimensioning();
             }
 
             override public bool isStateful()
             {
-                bool stateful = true;
-                return stateful;
+                return true;
             }
 
             override public Alerter getAlerter()
             {
-                Alerter alerter = this.browser.getEditAlerter();
-                return alerter;
+                return this.browser.getEditAlerter();
             }
 
             private bool getUseRealTimeDimensioning()
@@ -2283,8 +2184,7 @@ namespace com.renvonix.engineering.app
                 Profile options = (Profile)appProf.getValue(IUserProfileKeys.SKETCH_OPTIONS_PROFILE_KEY);
                 java.lang.Boolean bResult = (java.lang.Boolean)options.getValue("Sketch Real Time Dimensioning");
                 //default to true if there is no value in the profile
-                bool useRealTimeDim = (bResult == null || bResult.booleanValue());
-                return useRealTimeDim;
+                return (bResult == null || bResult.booleanValue());
             }
 
             public ToggleRealTimeDimensionCommand(EngineeringBrowser browser)
@@ -2305,15 +2205,13 @@ namespace com.renvonix.engineering.app
         new virtual public Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            Object o = base.MemberwiseClone();
-            return o;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         override public String ToString()
         {
-            String stro = ObjectImpl.jloToString(this);
-            return stro;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -133,8 +133,7 @@ namespace com.renvonix.engineering.app
 		
 		public virtual bool hasChanged ()
 		{
-			bool changed = mediator.hasChanged();
-			return changed;
+			return mediator.hasChanged();
 		}
 
 		/// <summary>

@@ -58,8 +58,7 @@ namespace com.renvonix.engineering.app
             {
                 ((MeasurementEdit)component).commitCurrentValue();
             }
-            bool gridChanged = this.gridMediator.hasChanged();
-            return gridChanged;
+            return this.gridMediator.hasChanged();
         }
 
         public virtual void cancelChanges()
@@ -77,8 +76,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public virtual bool canCommit()
         {
-            bool flag = true;
-            return flag;
+            return true;
         }
 
         public static void show(Control owner)
@@ -267,8 +265,7 @@ namespace com.renvonix.engineering.app
                 conversionFactor /= DelimiterSet.getUnitConversionFactor(activeViewForGrid.getDesignModelUnits());
             }
 
-            double convertedValue = displayUnitValue * conversionFactor;
-            return convertedValue;
+            return displayUnitValue * conversionFactor;
         }
 
         private double convertFromModelToDisplayUnits(double modelUnitValue)
@@ -287,8 +284,7 @@ namespace com.renvonix.engineering.app
                 conversionFactor *= DelimiterSet.getUnitConversionFactor(activeViewForGrid.getDesignModelUnits());
             }
 
-            double convertedValue = modelUnitValue * conversionFactor;
-            return convertedValue;
+            return modelUnitValue * conversionFactor;
         }
 
         /// <summary>

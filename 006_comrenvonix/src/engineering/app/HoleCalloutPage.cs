@@ -486,8 +486,7 @@ namespace com.renvonix.engineering.app
 				tmp.select(currentPosition, totalLength);
 			}
 			int hiddenNumberLength = getHiddenNumberLength(tmp.getSelRTF());
-			int result = protectedTextLength + hiddenNumberLength;
-			return result;
+			return protectedTextLength + hiddenNumberLength;
 		}
 
 		/// <summary>

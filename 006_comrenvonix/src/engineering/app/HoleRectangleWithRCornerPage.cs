@@ -250,8 +250,7 @@ namespace com.renvonix.engineering.app
 			public readonly SketchPatternMediator mediator;
 			public override IParameter getParameter()
 			{
-				IParameter result = mediator.getLength();
-				return result;
+				return mediator.getLength();
 			}
 
 			public override void  setParameterValue(object value)
@@ -277,8 +276,7 @@ namespace com.renvonix.engineering.app
 			public readonly SketchPatternMediator mediator;
 			public override IParameter getParameter()
 			{
-				IParameter result = mediator.getWidth();
-				return result;
+				return mediator.getWidth();
 			}
 
 			public override void  setParameterValue(object value)
@@ -304,8 +302,7 @@ namespace com.renvonix.engineering.app
 			public readonly SketchPatternMediator mediator;
 			public override IParameter getParameter()
 			{
-				IParameter result = mediator.getRadius();
-				return result;
+				return mediator.getRadius();
 			}
 
 			public override void  setParameterValue(object value)
@@ -332,8 +329,7 @@ namespace com.renvonix.engineering.app
 			public readonly SketchPatternMediator mediator;
 			public override IParameter getParameter()
 			{
-				IParameter result = mediator.getShapeAngle();
-				return result;
+				return mediator.getShapeAngle();
 			}
 
 			public override void  setParameterValue(object value)

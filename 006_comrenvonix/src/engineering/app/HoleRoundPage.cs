@@ -137,8 +137,7 @@ namespace com.renvonix.engineering.app
 			public readonly SketchPatternMediator mediator;
 			public override IParameter getParameter()
 			{
-				IParameter result = mediator.getDiameter();
-				return result;
+				return mediator.getDiameter();
 			}
 
 			public override void  setParameterValue(object value)

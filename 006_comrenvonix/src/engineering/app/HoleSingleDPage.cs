@@ -218,8 +218,7 @@ namespace com.renvonix.engineering.app
 
             public override IParameter getParameter()
             {
-                IParameter param = sketchPatternMediator.getLength();
-                return param;
+                return sketchPatternMediator.getLength();
             }
 
             public override void setParameterValue(Object value)
@@ -243,8 +242,7 @@ namespace com.renvonix.engineering.app
 
             public override IParameter getParameter()
             {
-                IParameter param = sketchPatternMediator.getWidth();
-                return param;
+                return sketchPatternMediator.getWidth();
             }
 
 
@@ -270,8 +268,7 @@ namespace com.renvonix.engineering.app
 
             public override IParameter getParameter()
             {
-                IParameter param = sketchPatternMediator.getShapeAngle();
-                return param;
+                return sketchPatternMediator.getShapeAngle();
             }
 
 

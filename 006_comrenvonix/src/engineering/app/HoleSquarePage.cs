@@ -184,8 +184,7 @@ namespace com.renvonix.engineering.app
 
             public override IParameter getParameter()
             {
-                IParameter param = sketchPatternMediator.getLength();
-                return param;
+                return sketchPatternMediator.getLength();
             }
 
             public override void setParameterValue(Object value)
@@ -209,8 +208,7 @@ namespace com.renvonix.engineering.app
 
             public override IParameter getParameter()
             {
-                IParameter param = sketchPatternMediator.getShapeAngle();
-                return param;
+                return sketchPatternMediator.getShapeAngle();
             }
 
 

@@ -145,8 +145,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual bool hasFillableTaggedFieldDefinitions()
 		{
-			bool result = taggedFieldListBox.getItemCount() > 0;
-			return result;
+			return taggedFieldListBox.getItemCount() > 0;
 		}
 		/// <summary>
 		/// Each setter updates the control and the mediator together under the guard, so the edits'
@@ -629,18 +628,15 @@ namespace com.renvonix.engineering.app
 			}
 			public virtual ITaggedFieldDefinition getTaggedFieldDefinition()
 			{
-				ITaggedFieldDefinition result = definition;
-				return result;
+				return definition;
 			}
 			public virtual System.String getValue()
 			{
-				System.String result = instance.getValue();
-				return result;
+				return instance.getValue();
 			}
 			public virtual System.String getPrompt()
 			{
-				System.String result = definition.getPrompt();
-				return result;
+				return definition.getPrompt();
 			}
 		}
 

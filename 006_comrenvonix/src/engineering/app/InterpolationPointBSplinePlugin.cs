@@ -69,8 +69,7 @@ namespace com.renvonix.engineering.app
 
 		public override string getDefaultCursorID()
 		{
-			string cursor = (isDisplay()) ? "SPLINE_CURSOR" : "CONSTRUCTION_SPLINE_CURSOR";
-			return cursor;
+			return (isDisplay()) ? "SPLINE_CURSOR" : "CONSTRUCTION_SPLINE_CURSOR";
 		}
 
 		public override void previewSelectedVector(VectorUV selectedVector)
@@ -118,15 +117,13 @@ namespace com.renvonix.engineering.app
 		public override bool isInPointPickMode()
 		{
 			InterestArea ia = this.getCurrentInterestArea();
-			bool isInPointPickMode = !PICK_START_VECTOR.Equals(ia) && !PICK_END_VECTOR.Equals(ia);
-			return isInPointPickMode;
+			return !PICK_START_VECTOR.Equals(ia) && !PICK_END_VECTOR.Equals(ia);
 		}
 
 		public override bool isInVectorPickMode()
 		{
 			InterestArea ia = this.getCurrentInterestArea();
-			bool isInVectorPickMode = PICK_START_VECTOR.Equals(ia) || PICK_END_VECTOR.Equals(ia);
-			return isInVectorPickMode;
+			return PICK_START_VECTOR.Equals(ia) || PICK_END_VECTOR.Equals(ia);
 		}
 
 		public override void onEscape()
@@ -180,14 +177,12 @@ namespace com.renvonix.engineering.app
 			nCurrentInterpolationPoints = 0;
 			coincidentRefPoint = null;
 			coincidentRefPoints.clear();
-			bool reInitialize = true;
-			return reInitialize;
+			return true;
 		}
 
 		public override bool checkForObjectsAtLocation()
 		{
-			bool val = this.getCurrentInterestArea() == PICK_NEXT_POINT;
-			return val;
+			return this.getCurrentInterestArea() == PICK_NEXT_POINT;
 		}
 
 		public override void click(int currentX, int currentY)

@@ -17,14 +17,12 @@ namespace com.renvonix.engineering.app
 		{
 			base.reInitialize();
 			base.setCurrentInterestArea(PICK_FIRST);
-			bool reInitialize = true;
-			return reInitialize;
+			return true;
 		}
 
 		 public override string getDefaultCursorID()
 		 {
-			 string cursor="INTERSECTION_CURSOR";
-			 return cursor;
+			 return "INTERSECTION_CURSOR";
 		 }
 
 		/// <summary>
@@ -42,8 +40,7 @@ namespace com.renvonix.engineering.app
 		public override int getConstraintType()
 		{
 			// Constraint type code used for the intersection constraint.
-			int cType = 2048;
-			return cType;
+			return 2048;
 		}
 
 		public override void initialize(BlockListener listener)

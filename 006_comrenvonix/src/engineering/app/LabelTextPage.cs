@@ -173,8 +173,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public override Point getMinTrackSize()
         {
-            Point size = new Point(400, 220);
-            return size;
+            return new Point(400, 220);
         }
 
         public override void onCreateHandle(Event e)

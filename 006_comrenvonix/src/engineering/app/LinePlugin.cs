@@ -103,8 +103,7 @@ namespace com.renvonix.engineering.app
 
         public override FigureUV getPreviewPrimitiveFigure()
         {
-            FigureUV tmp = line;
-            return tmp;
+            return line;
         }
 
         /// <summary>

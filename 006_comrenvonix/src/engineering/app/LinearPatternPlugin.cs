@@ -51,13 +51,11 @@ namespace com.renvonix.engineering.app {
         }
 
         public sealed override bool getMultiSelect() {
-            bool tmp = true;
-            return tmp;
+            return true;
         }
 
         public sealed override string getDefaultCursorID() {
-            string tmp = "LINEARPATTERN_CURSOR";
-            return tmp;
+            return "LINEARPATTERN_CURSOR";
         }
 
         /// <summary>
@@ -116,8 +114,7 @@ namespace com.renvonix.engineering.app {
         }
 
         public sealed override string updateCursorHint(PointUV location) {
-            string tmp = null;
-            return tmp;
+            return null;
         }
 
         public sealed override void updateMoveLocation(int currentX, int currentY) {

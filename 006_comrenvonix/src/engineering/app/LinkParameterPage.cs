@@ -65,8 +65,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public virtual bool processOk(StandardDialog dialog)
         {
-            bool retVal = true;
-            return retVal;   
+            return true;   
         }
         public virtual void processCancel(StandardDialog dialog)
         {

@@ -22,8 +22,7 @@ namespace com.renvonix.engineering.app {
 		private com.renvonix.utils.MediatorObserver helper;
 		
 		public override bool getMultiSelect() {
-			bool multiSelect = true;
-			return multiSelect;
+			return true;
 		}
 		
 		public override void  click(int currentX, int currentY) {

@@ -60,15 +60,13 @@ namespace com.renvonix.engineering.app {
 		}
 		
 		public virtual string getNewSchemeName() {
-			string newSchemeName = this.nameEdit.getText();
-			return newSchemeName;
+			return this.nameEdit.getText();
 		}
 		
 		public virtual string getCopyFromSchemeName() {
 			// The combo holds only the existing scheme names, so the selected item is one of them,
 			// or null if copyFromSchemeName matched none.
-			string copyFromSchemeName = ((string)this.copyFromCombo.getSelectedItem());
-			return copyFromSchemeName;
+			return ((string)this.copyFromCombo.getSelectedItem());
 		}
 		
 		public virtual bool haveValidName() {

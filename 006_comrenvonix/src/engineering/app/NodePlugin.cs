@@ -16,8 +16,7 @@ namespace com.renvonix.engineering.app {
 		private NodeUV node;
 		
 		public override string getDefaultCursorID() {
-			string cursorID = "POINT_CURSOR";
-			return cursorID;
+			return "POINT_CURSOR";
 		}
 		
 		public override bool reInitialize() {
@@ -25,8 +24,7 @@ namespace com.renvonix.engineering.app {
 			// Clears the reference so the next pick starts fresh. It always reports success.
 			this.refNode = null;
 			this.setCurrentInterestArea(BlockPrimitivePlugin.PICK_POINT);
-			bool isEverythingValid = true;
-			return isEverythingValid;
+			return true;
 		}
 		
 		public override void  previewSelectedPoint(PointUV selectedPoint) {

@@ -316,14 +316,12 @@ namespace com.renvonix.engineering.app
 
 		private IReferenceFigureUV createRefFigure(Object pickedObject)
 		{
-			IReferenceFigureUV rvReferenceFigure = (pickedObject is IReferenceFigureUV)? (IReferenceFigureUV) pickedObject:(primitive == null)?null:primitive.getPrimaryReferenceFigure();
-			return rvReferenceFigure;
+			return (pickedObject is IReferenceFigureUV)? (IReferenceFigureUV) pickedObject:(primitive == null)?null:primitive.getPrimaryReferenceFigure();
 		}
 		
 		private EntityHeaderProperties getHeaderProperties()
 		{
-			EntityHeaderProperties headerProperties = new EntityHeaderProperties(getContext().getCurrentDimensionEntityLayerId(), null);
-			return headerProperties;
+			return new EntityHeaderProperties(getContext().getCurrentDimensionEntityLayerId(), null);
 		}
 		
 		/// <summary>The picked primitive's figure when it is a circle or an arc.</summary>

@@ -112,8 +112,7 @@ namespace com.renvonix.engineering.app
 		}
 		public virtual StandardDialog getDialog()
 		{
-			StandardDialog dlg = this.dialog;
-			return dlg;
+			return this.dialog;
 		}
 		/// <summary>
 		/// Values set here go through the same preview path as typed input, using whichever
@@ -248,8 +247,7 @@ namespace com.renvonix.engineering.app
 		}
 		private BlockListener getBlockListener()
 		{
-			BlockListener listener = this.owner.getBlockListener();
-			return listener;
+			return this.owner.getBlockListener();
 		}
 		private void initUIScheme()
 		{

@@ -146,8 +146,7 @@ namespace com.renvonix.engineering.app
 				// OK always succeeds once the polygon is committed; the return value does not
 				// depend on the commit.
 				this.polygonMediator.commitPolygon();
-				bool ok = true;
-				return ok;
+				return true;
 			}
 			public PolygonPageHelper(com.renvonix.engineering.app.PolygonPage page, com.ms.wfc.ui.UserControl control, com.renvonix.utils.Mediator baseMediator, com.renvonix.engineering.client.PolygonMediator polygonMediator):base(control, baseMediator)
 			{

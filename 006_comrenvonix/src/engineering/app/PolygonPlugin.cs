@@ -86,8 +86,7 @@ namespace com.renvonix.engineering.app
 			base.reInitialize();
 			this.removeCrossHairs();
 			this.setCurrentInterestArea(PICK_CENTER_POINT);
-			bool useCrosshairs = true;
-			return useCrosshairs;
+			return true;
 		}
 		public void  processInferences(com.renvonix.engineering.IBlockPrimitive circlePrimitive)
 		{

@@ -757,8 +757,7 @@ namespace com.renvonix.engineering.app
       this.page.mediator.applyValues();
       this.getMediator().commit();
       dialog.close();
-      bool returnVal = true;
-      return returnVal;
+      return true;
     }
 
     public SurfacePageHelper(PositionSurfacePage page, UserControl dummy0, Mediator dummy1) : base(dummy0, dummy1) {

@@ -53,8 +53,7 @@ namespace com.renvonix.engineering.app
 		{
 			// Any ID not equal to FIRST_PRECEDENCE_ID, null excepted, gets the second map; a null
 			// ID throws before the comparison.
-			HashMap precedenceConstraints = precedenceID.Equals(FIRST_PRECEDENCE_ID) ? firstPrecedenceConstraintsMap : secondPrecedenceConstraintsMap;
-			return precedenceConstraints;
+			return precedenceID.Equals(FIRST_PRECEDENCE_ID) ? firstPrecedenceConstraintsMap : secondPrecedenceConstraintsMap;
 		}
 	}
 }

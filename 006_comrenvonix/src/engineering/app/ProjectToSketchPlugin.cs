@@ -28,8 +28,7 @@ namespace com.renvonix.engineering.app
 
 		public override bool getRestrictPick()
 		{
-			bool restrictPick = false;
-			return restrictPick;
+			return false;
 		}		
 
 		public override int getSelectionFilter()
@@ -47,8 +46,7 @@ namespace com.renvonix.engineering.app
 		}
 		public override bool getMultiSelect()
 		{
-			bool multiSelect = true;
-			return multiSelect;
+			return true;
 		}
 		public override void initialize(BlockListener listener)
 		{

@@ -266,8 +266,7 @@ namespace com.renvonix.engineering.app
             }
             DimensionWindow window = new DimensionWindow(this, annotation, blockDimension, edit, "", isEditing);
             window.setOwner(this.getActiveCanvas().getForm());
-            bool result = window.show(com.ms.wfc.ui.Control.getMousePosition(), true);
-            return result;
+            return window.show(com.ms.wfc.ui.Control.getMousePosition(), true);
         }
 
         public virtual void resetEditingDimension()
@@ -310,14 +309,12 @@ namespace com.renvonix.engineering.app
         
         public virtual double getDistanceSpinnerIncrement()
         {
-            double incrementValue = this.getBlockDefinitionContext().getUnitOptions().getDefaultDistanceIncrement();
-            return incrementValue;
+            return this.getBlockDefinitionContext().getUnitOptions().getDefaultDistanceIncrement();
         }
         
         public virtual IBlockDimension getEditingDimension()
         {
-            IBlockDimension editingDimension = this.editingDimension;
-            return editingDimension;
+            return this.editingDimension;
         }
 
         protected override void processClickCommand()
@@ -445,14 +442,12 @@ namespace com.renvonix.engineering.app
             double snappedAngleDegrees = Math.Floor(angleDegrees / 5.0 + 0.5) * 5.0;
             
             // The dimension line runs perpendicular to that direction, so a quarter turn is added.
-            AngleUV snappedAngle = AngleUV.fromDegrees(snappedAngleDegrees).add(AngleUV.HALF_PI);
-            return snappedAngle;
+            return AngleUV.fromDegrees(snappedAngleDegrees).add(AngleUV.HALF_PI);
         }
 
         private EntityHeaderProperties getHeaderProperties()
         {
-            EntityHeaderProperties header = new EntityHeaderProperties(this.getBlockDefinitionContext().getCurrentDimensionEntityLayerId(), null);
-            return header;
+            return new EntityHeaderProperties(this.getBlockDefinitionContext().getCurrentDimensionEntityLayerId(), null);
         }
 
         private Object getPropertyValue(DOFPropertyAnnotation annotation)

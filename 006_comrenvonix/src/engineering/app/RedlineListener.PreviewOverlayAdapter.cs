@@ -27,8 +27,7 @@ namespace com.renvonix.engineering.app
 				// The figure is re-placed at the anchor's current screen point each call at scale
 				// 1.0, so it follows panning and zooming.
 				r.setTransformedFigure(new PointUV(pt.x, pt.y), 1.0);
-				FigureUV fig = r.getTransformedFigure();
-				return fig;
+				return r.getTransformedFigure();
 			}
 
 			public PreviewOverlayAdapter(RedlineListener listener, GeometryCanvas canvas, Redline source) : base(canvas, (Object) source, false)

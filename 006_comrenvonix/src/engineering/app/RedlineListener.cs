@@ -160,8 +160,7 @@ namespace com.renvonix.engineering.app
       WinPoint zeroPoint = getScreenPoint(PointXYZ.ORIGIN_XYZ);
       // Screen y grows downward, so v is flipped relative to the screen position of the world
       // origin.
-      PointUV current = new PointUV(currentX - zeroPoint.x, zeroPoint.y - currentY);
-      return current;
+      return new PointUV(currentX - zeroPoint.x, zeroPoint.y - currentY);
     }
 
     private void initMediator(RedlineMediator mediator)
@@ -277,14 +276,12 @@ namespace com.renvonix.engineering.app
         Redline r = (Redline) getSource();
         PointUV relNotePt = r.getTextPosition(note);
         WinPoint zeroPoint = redlineListener.getScreenPoint(r.getAnchorPoint().getPoint());
-        WinPoint finalPt = new WinPoint(zeroPoint.x + Utilities.doubleToInt(relNotePt.u), zeroPoint.y + Utilities.doubleToInt(relNotePt.v));
-        return finalPt;
+        return new WinPoint(zeroPoint.x + Utilities.doubleToInt(relNotePt.u), zeroPoint.y + Utilities.doubleToInt(relNotePt.v));
       }
 
       public override string getText()
       {
-        string value = textObject.getString();
-        return value;
+        return textObject.getString();
       }
 
       public override void render()

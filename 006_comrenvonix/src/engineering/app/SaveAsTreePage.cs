@@ -313,8 +313,7 @@ namespace com.renvonix.engineering.app
 				{
 					control = control.getParent();
 				}
-				StandardDialog standardDialog = (StandardDialog) control;
-				return standardDialog;
+				return (StandardDialog) control;
 			}
 
 			private void  OnAfterTreeLabelEdit(System.Object source, NodeLabelEditEvent e)
@@ -627,8 +626,7 @@ namespace com.renvonix.engineering.app
                 [vjcor::JavaFlags(0x409001)]
                 public override System.String ToString()
                 {
-                    System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                    return text;
+                    return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
                 }
             } // End of class SaveAsMediatorObserver
 

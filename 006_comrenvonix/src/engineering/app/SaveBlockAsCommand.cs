@@ -80,8 +80,7 @@ namespace com.renvonix.engineering.app
 
         public virtual object getSession()
         {
-            object session = context.getSession();
-            return session;
+            return context.getSession();
         }
 
         public virtual Object getWorkspaceProperty(string key)
@@ -176,20 +175,17 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public virtual RepositoryVersionReference getRepositoryReference()
         {
-            RepositoryVersionReference reference = repository.getCurrentRepositoryReference(ClientContext.getSingleton().getUserContext(), newItem.getRepositoryReference());
-            return reference;
+            return repository.getCurrentRepositoryReference(ClientContext.getSingleton().getUserContext(), newItem.getRepositoryReference());
         }
 
         public virtual ms.wfc.ui.Form getBrowser()
         {
-            Form parentForm = browser;
-            return parentForm;
+            return browser;
         }
 
         public virtual int getDialog()
         {
-            int value = getStandardSaveDialog();
-            return value;
+            return getStandardSaveDialog();
         }
 
         /// <summary>
@@ -241,8 +237,7 @@ namespace com.renvonix.engineering.app
                 saveAsPropertiesPage.setVersionCheckEnabled(false);
 
             }
-            SaveAsPropertiesPage value = saveAsPropertiesPage;
-            return value;
+            return saveAsPropertiesPage;
         }
         public virtual SaveAsFilePage getSaveAsFilePage()
         {
@@ -250,8 +245,7 @@ namespace com.renvonix.engineering.app
             {
                 saveAsFilePage = new SaveAsFilePage(getSaveAsFilePropertiesPage(), null);
             }
-            SaveAsFilePage value = saveAsFilePage;
-            return value;
+            return saveAsFilePage;
         }
         public virtual SaveAsFilePropertiesPage getSaveAsFilePropertiesPage()
         {
@@ -259,8 +253,7 @@ namespace com.renvonix.engineering.app
             {
                 saveAsFilePropertiesPage = new SaveAsFilePropertiesPage();
             }
-            SaveAsFilePropertiesPage value = saveAsFilePropertiesPage;
-            return value;
+            return saveAsFilePropertiesPage;
         }
 
         public virtual SaveAsPage getSaveAsPage()
@@ -271,14 +264,12 @@ namespace com.renvonix.engineering.app
                 saveAsPage.getRepositoryItemViewer().setFilterMask(8);
                 saveAsPage.setText(LString.getLocalizedString("DLG_SAVE_CUSTOM_SYMBOL"));
             }
-            SaveAsPage value = saveAsPage;
-            return value;
+            return saveAsPage;
         }
 
         public virtual int showDialog()
         {
-            int value = getDialog();
-            return value;
+            return getDialog();
         }
 
 

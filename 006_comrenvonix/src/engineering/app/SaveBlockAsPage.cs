@@ -94,8 +94,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 			bool isWritableFolder = this.isWritable(this.currentSelectedFolderReference);
 			// OK needs all three: a folder, a writable folder and a name. isWritable runs first
 			// and returns false for a null folder, so the null check is only a guard.
-			bool canEnableOk =((this.currentSelectedFolderReference != (null))&&(isWritableFolder)&&(this.currentSelectedName != (null)));
-			return canEnableOk;
+			return ((this.currentSelectedFolderReference != (null))&&(isWritableFolder)&&(this.currentSelectedName != (null)));
 		} // end of method canEnableOk
 		
 		public virtual bool processOk(StandardDialog dialog)
@@ -107,8 +106,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 			// returned.
 			this.saveLastUsedFolderReferences();
 			this.setDialogResult(DialogResult.OK);
-			bool success= true;
-			return success;
+			return true;
 		} // end of method processOk
 		
 		public virtual void processCancel(StandardDialog dialog)
@@ -124,14 +122,12 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 		
 		public override String getName()
 		{
-			String returnString = this.currentSelectedName;
-			return returnString;
+			return this.currentSelectedName;
 		} // end of method getName
 		
 		public virtual String getSelectedFolderReference()
 		{
-			String selectedFolderReference = this.currentSelectedFolderReference;
-			return selectedFolderReference;
+			return this.currentSelectedFolderReference;
 		} // end of method getSelectedFolderReference
 		
 		public virtual void setFilterMask(int filterMask)

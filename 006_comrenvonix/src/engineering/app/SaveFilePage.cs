@@ -363,8 +363,7 @@ namespace com.renvonix.engineering.app
             newRow.Cells[COLUMN_STATUS_INDEX].Value = status;
             newRow.Cells[COLUMN_ROW_INDEX].Value = new Integer(rows);
             grdSaveAsData.Rows.Add(newRow);
-            int returnrows = rows + 1;
-            return returnrows;
+            return rows + 1;
         }
         /// <summary>
 		/// Function to get the status message for the save action of the document.
@@ -436,8 +435,7 @@ namespace com.renvonix.engineering.app
                 newRow.Cells[COLUMN_WARNING_INDEX].Tag = (String.Empty);
             }
             grdSaveAsData.Rows.Add(newRow);
-            int returnrows = rows + 1;
-            return returnrows;
+            return rows + 1;
         }
         /// <summary>
 		/// Function to get the folder location from folder Ref

@@ -63,8 +63,7 @@ namespace com.renvonix.engineering.app{
 			this.dialog.dispose();
 		}
 		public virtual bool canEnableOk(StandardDialog dialog) {
-			bool canEnable = true;
-			return canEnable;
+			return true;
 		}
 			/// <summary>
 			/// Both OK and Cancel save the checkbox state, so "do not notify" takes effect
@@ -72,8 +71,7 @@ namespace com.renvonix.engineering.app{
 			/// </summary>
 			public virtual bool processOk(StandardDialog dialog) {
 				updateProfile();
-				bool result = true;
-				return result;
+				return true;
 		}
 		public virtual void processCancel(StandardDialog dialog) {
 				updateProfile();

@@ -48,8 +48,7 @@ namespace com.renvonix.engineering.app{
 			this.setLayout(0);
 		}
 		public virtual bool canEnableOk(StandardDialog dialog) {
-			bool canEnable = true;
-			return canEnable;
+			return true;
 		}
 			/// <summary>
 			/// Edits are copied into the shared save data only on OK; Cancel leaves the save data
@@ -59,8 +58,7 @@ namespace com.renvonix.engineering.app{
 				this.saveData.setComment(propertiesPage.getComment());
 				this.saveData.setDescription(propertiesPage.getDescription());
 				this.saveData.setNumber(propertiesPage.getNumber());
-				bool result = true;
-				return result;
+				return true;
 		}
 		public virtual void processCancel(StandardDialog dialog) {
 		}

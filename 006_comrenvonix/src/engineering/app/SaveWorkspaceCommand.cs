@@ -248,12 +248,10 @@ namespace com.renvonix.engineering.app{
 		}
 		public override com.renvonix.utils.Alerter getAlerter() {
 			StandardBrowser browser = editor.getStandardBrowser();
-			com.renvonix.utils.Alerter browserDirty = browser.getChangeAlerter();
-			return browserDirty;
+			return browser.getChangeAlerter();
 		}
 		public override bool isAvailable() {
-			bool isAvailable = this.IsSessionSaveRequired(true);
-			return isAvailable;
+			return this.IsSessionSaveRequired(true);
 		}
 		/* Checks if the session is required to be saved*/
 		private bool IsSessionSaveRequired(bool checkAddOnsAlso){
@@ -327,8 +325,7 @@ namespace com.renvonix.engineering.app{
 			return true;		
 		}
 		public virtual com.ms.wfc.ui.Form getBrowser() {
-				com.ms.wfc.ui.Form browser = (com.ms.wfc.ui.Form)editor;
-				return browser;
+				return (com.ms.wfc.ui.Form)editor;
 		}
 		public virtual bool isSaveAs() {
 				return saveAs;
@@ -438,8 +435,7 @@ namespace com.renvonix.engineering.app{
 			// Only the repository target uses the page dialog; every other target uses the
 			// file-system dialog.
 			if(mediator.getCurrentSaveTarget() == SaveWorkspaceMediator.SAVE_TARGET_AD_REPOSITORY){
-				int  result = getDialog().showDialog();
-				return result;
+				return getDialog().showDialog();
 			}else{
 				return getStandardSaveDialog();
 			}			

@@ -91,8 +91,7 @@ namespace com.renvonix.engineering.app
 		 */
 		public override string getDefaultCursorID()
 		{
-			string cursor = "EDITSKETCH_CURSOR";
-			return cursor;
+			return "EDITSKETCH_CURSOR";
 		}
 		
 		public override bool reInitialize()
@@ -277,8 +276,7 @@ namespace com.renvonix.engineering.app
 		
 		public override string updateCursorHint(PointUV location)
 		{	// flow past
-			string hintString = getListener().getCursorHint();
-			return hintString;
+			return getListener().getCursorHint();
 		}
 		
 		public override void updateMoveLocation(int currentX, int currentY)

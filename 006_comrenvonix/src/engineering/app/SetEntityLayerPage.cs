@@ -178,8 +178,7 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 		components.dispose();
 	}
 	public virtual bool hasChanged() {
-		bool retBool = ((EngineeringPropertiesMediator) mediator).hasChanged();
-		return retBool;
+		return ((EngineeringPropertiesMediator) mediator).hasChanged();
 	}
 
 	/// <summary>
@@ -837,8 +836,7 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 				// When ascending, the base result is kept (less ^ false). When descending, it is
 				// negated (less ^ true). For example, scales 2.0 and 1.0 give less = true, so 2.0
 				// sorts first when ascending and last when descending.
-				bool retBool = presenter.sortAscending ? less ^ !ASCENDING : less ^ ASCENDING;
-				return retBool;
+				return presenter.sortAscending ? less ^ !ASCENDING : less ^ ASCENDING;
 			}
 			public LayerComparator(SetEntityLayerPage.EntityLayerPresenter newPresenter) {
 				this.presenter = newPresenter;

@@ -40,15 +40,13 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public override SketchGeometrySpecificationMediator getGeometryMediator()
         {
-            SketchGeometrySpecificationMediator mediator = getListener().getContext().getAxisSpecificationMediator();
-            return mediator;
+            return getListener().getContext().getAxisSpecificationMediator();
         }
 
         public override string getHelpString()
         {
             // Used both as the localized page title key and as the help ID.
-            string help = "Insert_Axis";
-            return help;
+            return "Insert_Axis";
         }
     }
 }

@@ -15,8 +15,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public override bool getMultiSelect()
 		{
-			bool multiSelect = true;
-			return multiSelect;
+			return true;
 		}
 
 		public override void  initialize(BlockListener listener)
@@ -28,8 +27,7 @@ namespace com.renvonix.engineering.app
 		{
 			// Must return the same mediator the axis page uses, so the plugin's picks and the
 			// dialog's list stay in step.
-			SketchGeometrySpecificationMediator mediator = getContext().getAxisSpecificationMediator();
-			return mediator;
+			return getContext().getAxisSpecificationMediator();
 		}
 	}
 }

@@ -61,8 +61,7 @@ namespace com.renvonix.engineering.app
 
         public override bool isStateful()
         {
-            bool state = true;
-            return state;
+            return true;
         }
 
         /// <summary>

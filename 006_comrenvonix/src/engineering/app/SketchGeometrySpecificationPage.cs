@@ -58,14 +58,12 @@ namespace com.renvonix.engineering.app
 
         public virtual BlockListener getListener()
         {
-            BlockListener result = listener;
-            return result;
+            return listener;
         }
 
         public virtual PageHelper getPageHelper()
         {
-            PageHelper result = helper;
-            return result;
+            return helper;
         }
 
         public override void onCreateHandle(com.ms.wfc.core.Event e)

@@ -38,8 +38,7 @@ namespace com.renvonix.engineering.app
 		
 		public override System.String getDefaultCursorID()
 		{
-			System.String result = "EDITSKETCH_CURSOR";
-			return result;
+			return "EDITSKETCH_CURSOR";
 		}
 
 		public override void onEscape()
@@ -54,8 +53,7 @@ namespace com.renvonix.engineering.app
 		
 		public override bool activateDefaultOnPopupMenu()
 		{
-			bool done = true;
-			return done;
+			return true;
 		}
 
 		public override void  initialize(BlockListener listener)
@@ -295,8 +293,7 @@ namespace com.renvonix.engineering.app
 			{
 				bool done = true;
 				// Tagged fields show as decals only when the scene is not built for drawings.
-				bool shouldUseDecal = !Enclosing_Instance.getListener().getSceneBuilder().isForDrawings() && done;
-				return shouldUseDecal;
+				return !Enclosing_Instance.getListener().getSceneBuilder().isForDrawings() && done;
 			}
 			private SketchPastePlugin enclosingInstance;
 			public SketchPastePlugin Enclosing_Instance

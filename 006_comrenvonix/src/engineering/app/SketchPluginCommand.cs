@@ -117,21 +117,18 @@ namespace com.renvonix.engineering.app
 
 		public override bool isRequired()
 		{
-			bool isRequired = engineeringBrowser.isRequired();
-			return isRequired;
+			return engineeringBrowser.isRequired();
 		}
  
 		public virtual BlockDefinitionContext getBlockDefinitionContext()
 		{
-			BlockDefinitionContext ret = context;
-			return ret;
+			return context;
 		}
 
 		//we add getMinPrimitiveCount() here
 		public virtual int getMinPrimitiveCount()
 		{
-			int ret = 0;
-			return ret;
+			return 0;
 		}
 	}
 }

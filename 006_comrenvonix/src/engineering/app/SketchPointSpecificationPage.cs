@@ -44,16 +44,14 @@ namespace com.renvonix.engineering.app
 
         public override SketchGeometrySpecificationMediator getGeometryMediator()
         {
-            SketchGeometrySpecificationMediator pointMediator = getListener().getContext().getPointSpecificationMediator();
-            return pointMediator;
+            return getListener().getContext().getPointSpecificationMediator();
         }
 		/// <summary>
 		/// Key of the help topic for this page.
 		/// </summary>
 		public override String getHelpString()
 		{
-			String result = "DLG_INSERT_POINT";
-			return result;
+			return "DLG_INSERT_POINT";
 		}
    }
 }

@@ -16,8 +16,7 @@ namespace com.renvonix.engineering.app
     {
 		public override bool getMultiSelect()
 		{
-			bool ret = true;
-			return ret;
+			return true;
 		}
 
 		public override void initialize(BlockListener listener)

@@ -644,8 +644,7 @@ namespace com.renvonix.engineering.app
 			Bitmap bitmap = (Bitmap)LImage.getLocalizedImage(bitmapName);
 			bitmap.setTransparentColor(Color.WHITE);
 			bitmap.setTransparent(true);
-			Bitmap result = bitmap;
-			return result;
+			return bitmap;
 		}
 
 		private void initForm()
@@ -973,8 +972,7 @@ namespace com.renvonix.engineering.app
 			/// </summary>
 			public override IParameter getParameter()
 			{
-				IParameter result = sketchTextMediator.getCharHeight();
-				return result;
+				return sketchTextMediator.getCharHeight();
 			}
 
 			public override void setParameterValue(Object value)
@@ -1011,8 +1009,7 @@ namespace com.renvonix.engineering.app
 			/// </summary>
 			public override IParameter getParameter()
 			{
-				IParameter result = sketchTextMediator.getLineSpacing();
-				return result;
+				return sketchTextMediator.getLineSpacing();
 			}
 
 			public override void setParameterValue(Object value)
@@ -1048,8 +1045,7 @@ namespace com.renvonix.engineering.app
 			/// </summary>
 			public override IParameter getParameter()
 			{
-				IParameter result = sketchTextMediator.getTextAngle();
-				return result;
+				return sketchTextMediator.getTextAngle();
 			}
 
 			public override void setParameterValue(Object value)
@@ -1103,8 +1099,7 @@ namespace com.renvonix.engineering.app
 				{
 					this.sketchTextMediator.apply();
 				}
-				bool result = true;
-				return result;
+				return true;
 			}
 
 			public SketchTextPage_helper(SketchTextPage this2, UserControl control, Mediator mediator, SketchTextMediator sketchTextMediator)

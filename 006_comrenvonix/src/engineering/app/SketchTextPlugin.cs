@@ -61,8 +61,7 @@ namespace com.renvonix.engineering.app
 
 		public override InterestArea getCurrentInterestArea()
 		{
-			InterestArea interestArea=sketchTextMediator.getCurrentInterestArea();
-			return interestArea;
+			return sketchTextMediator.getCurrentInterestArea();
 		}
 		public override void initialize(BlockListener listener)
 		{

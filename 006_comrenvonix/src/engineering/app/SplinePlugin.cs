@@ -88,8 +88,7 @@ namespace com.renvonix.engineering.app
 		}
 		public override com.renvonix.constraint.IReferencePointUV getReferencePoint(int currentX, int currentY)
 		{
-			IReferencePointUV referencePoint = getListener().getReferencePoint(currentX, currentY, true, true);
-			return referencePoint;
+			return getListener().getReferencePoint(currentX, currentY, true, true);
 		}
 		/// <summary> Button click for plugin (picking of location)</summary>
 		public override void processPoint(com.renvonix.constraint.IReferencePointUV point, bool isFigureAtPoint)

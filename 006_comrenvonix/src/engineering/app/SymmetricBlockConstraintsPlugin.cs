@@ -40,16 +40,14 @@ namespace com.renvonix.engineering.app
 			// Starts at the prompt for the first symmetric item rather than the axis; updateHint
 			// switches it back to PICK_AXIS when nothing is picked yet.
 			setCurrentInterestArea(PICK_FIRST);
-			bool returnBool = true;
-			return returnBool;
+			return true;
 		}
 		
 		/* method public string getDefaultCursorID() */
 		[JavaFlags(0x0/*ACC_NONE*/)]
 		public override System.String getDefaultCursorID()
 		{
-			System.String returnString = "SYMMETRIC_CURSOR";
-			return returnString;
+			return "SYMMETRIC_CURSOR";
 		}
 		
 		/* method protected boolean canApply() */
@@ -74,8 +72,7 @@ namespace com.renvonix.engineering.app
 		[JavaFlags(0x4/*ACC_PROTECTED*/)]
 		public override int getConstraintType()
 		{
-			int returnInt = 4096;
-			return returnInt;
+			return 4096;
 		}
 		
 		/* method protected void initialize(com.renvonix.client.BlockListener listener) */

@@ -335,8 +335,7 @@ namespace com.renvonix.engineering.app
 		{
 			// A free radius derives the center from the tangent start and the cursor; a fixed
 			// radius keeps the current center.
-			PointUV center = (isRadiusFixed() == false) ? getCenter(refStart.getPoint(), arcEnd) : refCenter.getPoint();
-			return center;
+			return (isRadiusFixed() == false) ? getCenter(refStart.getPoint(), arcEnd) : refCenter.getPoint();
 		}
 		
 		/// <summary>
@@ -373,8 +372,7 @@ namespace com.renvonix.engineering.app
 		private bool isRadiusFixed()
 		{
 			PreviewConsort previewConsort = getPreviewConsort(ARC_RADIUS);
-			bool isFixed = (previewConsort != null) && previewConsort.isParameterFixed();
-			return isFixed;
+			return (previewConsort != null) && previewConsort.isParameterFixed();
 		}
 		
 		private void modifyArc(PointUV center, PointUV end)

@@ -129,8 +129,7 @@ public class TextNotePage : SymbolInsertionPage
     /// </summary>
     public override Point getMinTrackSize()
     {
-        Point size = new Point(420, 260);
-        return size;
+        return new Point(420, 260);
     }
 
     /// <summary>

@@ -34,8 +34,7 @@ namespace com.renvonix.engineering.app {
          this.refIntermediate = null;
          removeCrossHairs();
          setCurrentInterestArea(BlockPrimitivePlugin.PICK_START_POINT);
-         bool toReturn = true;
-         return toReturn;
+         return true;
       }
       
       public override com.renvonix.geometry.PointUV inferRelations(/*readonly*/ com.renvonix.geometry.PointUV pickPoint, double worldThreshold, IBlockPrimitive coincidencePrimitive, com.fenvovio.jgl.Sequence alignmentHints) {
@@ -94,8 +93,7 @@ namespace com.renvonix.engineering.app {
       }
       
       public override string getDefaultCursorID() {
-         string toReturn = (!isDisplay()) ? "CONSTRUCTION_CIRCULARARC_CURSOR" : "CIRCULARARC_CURSOR";
-         return toReturn;
+         return (!isDisplay()) ? "CONSTRUCTION_CIRCULARARC_CURSOR" : "CIRCULARARC_CURSOR";
       }
       
       public override void previewSelectedPoint(/*readonly*/ com.renvonix.geometry.PointUV selectedPoint) {
@@ -339,8 +337,7 @@ namespace com.renvonix.engineering.app {
       }
       
       private com.renvonix.ui.directX.HotSpotUV createCrossHair(/*readonly*/ com.renvonix.constraint.IReferencePointUV refPoint) {
-         com.renvonix.ui.directX.HotSpotUV toReturn = getListener().newHotSpotUV(null, refPoint.getPoint());
-         return toReturn;
+         return getListener().newHotSpotUV(null, refPoint.getPoint());
       }
 
       /*
@@ -391,14 +388,12 @@ namespace com.renvonix.engineering.app {
 
       private bool isRadiusFixed() {
          BlockPrimitiveDimensionPreviewPlugin.PreviewConsort consort = getPreviewConsort(BlockPrimitiveDimensionPreviewPlugin.ARC_RADIUS);
-         bool toReturn = consort != null && consort.isParameterFixed();
-         return toReturn;
+         return consort != null && consort.isParameterFixed();
       }
       
       private bool isLengthFixed() {
          BlockPrimitiveDimensionPreviewPlugin.PreviewConsort consort = getPreviewConsort(BlockPrimitiveDimensionPreviewPlugin.LINE_LENGTH);
-         bool toReturn = consort != null && consort.isParameterFixed();
-         return toReturn;
+         return consort != null && consort.isParameterFixed();
       }
       
       private void modifyChord() {

@@ -229,14 +229,12 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual bool hasChanged()
 		{
-		    bool hasChanged = ((EngineeringPropertiesMediator)mediator).hasDataChanged();
-		    return hasChanged;
+		    return ((EngineeringPropertiesMediator)mediator).hasDataChanged();
 		}
 		
 		public virtual bool canCommit()
 		{
-			bool canCommit = true;
-			return canCommit;
+			return true;
 		}
 		
 		/// <summary>

@@ -81,8 +81,7 @@ namespace com.renvonix.engineering.app
 		public virtual int showPageModal(Form owner)
 		{
 			StandardDialog d = new StandardDialog(owner, this);
-			int nReturn = d.showDialog();
-			return nReturn;
+			return d.showDialog();
 		} //showPageModal
 
 		private void initDialogFields()

@@ -101,8 +101,7 @@ namespace com.renvonix.engineering.ui
 		{
 			// Returns the count HashSet.remove reports, zero when the target was not held. The
 			// caches keep the target until updateCache runs.
-			int foundTarget = alignmentTargets.remove(removeTarget);
-			return foundTarget;
+			return alignmentTargets.remove(removeTarget);
 		}
 		
 		/// <summary> Creates match infos representing all alignments within the alignment
@@ -786,15 +785,13 @@ namespace com.renvonix.engineering.ui
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object i = base.MemberwiseClone();
-			return i;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String i = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return i;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
@@ -828,15 +825,13 @@ namespace com.renvonix.engineering.ui
 			public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object i = base.MemberwiseClone();
-				return i;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String i = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return i;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -870,15 +865,13 @@ namespace com.renvonix.engineering.ui
 			public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object i = base.MemberwiseClone();
-				return i;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String i = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return i;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -913,15 +906,13 @@ namespace com.renvonix.engineering.ui
 			public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object i = base.MemberwiseClone();
-				return i;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String i = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return i;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -965,15 +956,13 @@ namespace com.renvonix.engineering.ui
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object i = base.MemberwiseClone();
-				return i;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String i = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return i;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -1027,44 +1016,37 @@ namespace com.renvonix.engineering.ui
 			
 			public virtual Sequence getVerticalBoundaryValues()
 			{
-				Sequence ic = verticalBoundaryValues;
-				return ic;
+				return verticalBoundaryValues;
 			}
 			
 			public virtual Sequence getHorizontalBoundaryValues()
 			{
-				Sequence ic = horizontalBoundaryValues;
-				return ic;
+				return horizontalBoundaryValues;
 			}
 			
 			public virtual Sequence getVerticalCenterValues()
 			{
-				Sequence ic = verticalCenterValues;
-				return ic;
+				return verticalCenterValues;
 			}
 			
 			public virtual Sequence getHorizontalCenterValues()
 			{
-				Sequence ic = horizontalCenterValues;
-				return ic;
+				return horizontalCenterValues;
 			}
 			
 			public virtual Array getBoundaryPoints()
 			{
-				Array ic = boundaryPoints;
-				return ic;
+				return boundaryPoints;
 			}
 			
 			public virtual Array getCenterPoints()
 			{
-				Array ic = centerPoints;
-				return ic;
+				return centerPoints;
 			}
 			
 			public virtual ExtentUV getAlignExtentUV()
 			{
-				ExtentUV ic = extentUV;
-				return ic;
+				return extentUV;
 			}
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -1072,15 +1054,13 @@ namespace com.renvonix.engineering.ui
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object i = base.MemberwiseClone();
-				return i;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String i = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return i;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

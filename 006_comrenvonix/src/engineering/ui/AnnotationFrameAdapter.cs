@@ -16,19 +16,16 @@ namespace com.renvonix.engineering.ui
 		public abstract Annotation getAnnotation();
 		public virtual double getScaleFactor()
 		{
-			double factor = 1.0d;
-			return factor;
+			return 1.0d;
 		}
 		public virtual double getLeaderScaleFactor()
 		{
-			double factor = 1.0d;
-			return factor;
+			return 1.0d;
 		}
 		public virtual double getTextScaleFactor()
 		{
 			// Text follows the general scale factor unless a subclass overrides this.
-			double factor = getScaleFactor();
-			return factor;
+			return getScaleFactor();
 		}
 		[JavaFlags(4)]
 		public virtual Figure getLeaderFigure(VectorXYZ perpendicularVector)
@@ -59,8 +56,7 @@ namespace com.renvonix.engineering.ui
 			PointUV ap = text.getAnchorPoint();
 			// convert from mm to inches
 			PointUV newPlanarPoint = ap.scale(1.0d / 25.4d);
-			PointXYZ point = planeToWorld(newPlanarPoint);
-			return point;
+			return planeToWorld(newPlanarPoint);
 		}
 		public AnnotationFrameAdapter(GeometryCanvas canvas, object source, FrameAdapter parent) : base(canvas, source, parent)
 		{

@@ -34,8 +34,7 @@ namespace com.renvonix.engineering.ui
 		public virtual int getSelectedArrowStyle()
 		{
 			// With nothing selected the style reported is 12.
-			int orient = getSelectedItem() != null?((ArrowComboBox.ArrowComboItem)getSelectedItem()).arrowStyle:12;
-			return orient;
+			return getSelectedItem() != null?((ArrowComboBox.ArrowComboItem)getSelectedItem()).arrowStyle:12;
 		}
 		/// <summary>
 		/// Iterates over all the items and selects the first one with a matching style.
@@ -122,8 +121,7 @@ namespace com.renvonix.engineering.ui
 			PointUV end1 = new PointUV(ArrowComboBox.DummyArrow.toPoint.u + tailLengthClearingHead, ArrowComboBox.DummyArrow.toPoint.v);
 			// The tail always ends at two thirds of the length, u = 2, whatever the head size.
 			PointUV end2 = new PointUV(ArrowComboBox.DummyArrow.toPoint.u +(ArrowComboBox.DummyArrow.length * 2 / 3), ArrowComboBox.DummyArrow.toPoint.v);
-			LineUV returnFigure = new LineUV(end1, end2);
-			return returnFigure;
+			return new LineUV(end1, end2);
 		}
 
 		/// <summary>

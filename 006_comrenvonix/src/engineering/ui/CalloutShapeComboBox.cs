@@ -20,8 +20,7 @@ namespace com.renvonix.engineering.ui
 		public virtual int getSelectedCalloutShape()
 		{
 			// With nothing selected the shape reported is 0.
-			int orient = getSelectedItem() != null?((CalloutShapeComboBox.CalloutShapeComboItem)getSelectedItem()).shape:0;
-			return orient;
+			return getSelectedItem() != null?((CalloutShapeComboBox.CalloutShapeComboItem)getSelectedItem()).shape:0;
 		}
 		/// <summary>
 		/// Iterates over all the items and selects the first one with a matching shape.

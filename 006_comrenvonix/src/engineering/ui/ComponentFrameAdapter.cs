@@ -31,8 +31,7 @@ namespace com.renvonix.engineering.ui
 		}
 		public virtual FrameAdapter getHighlightFrame()
 		{
-			FrameAdapter highlightFrame = this;
-			return highlightFrame;
+			return this;
 		}
 		[JavaFlags(4)]
 		public override void onFrameRemove(bool deferComCalls)

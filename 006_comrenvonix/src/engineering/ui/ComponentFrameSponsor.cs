@@ -41,15 +41,13 @@ namespace com.renvonix.engineering.ui
 		{
 			// Runs the J# clone hook before the shallow copy so Java clone semantics hold.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object tempVar = base.MemberwiseClone();
-			return tempVar;
+			return base.MemberwiseClone();
 		}
 		
 		public override System.String ToString()
 		{
 			// Delegates to the J# runtime so the string matches Java's Object.toString form.
-			System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return s;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -197,14 +197,12 @@ namespace com.renvonix.engineering.ui {
     }
 
     public virtual bool shouldDrawSelected(Sequence selectedItems, ITreeAdapter candidateAdapter) {
-      bool result = selectedItems.contains(candidateAdapter.getSource());
-      return result;
+      return selectedItems.contains(candidateAdapter.getSource());
     }
 
     public virtual bool isPreviewing(ITreeAdapter candidateAdapter) {
       System.Object source = candidateAdapter.getSource();
-      bool result = source is com.renvonix.design.IMating && ((com.renvonix.design.IMating)source).isPreviewMating();
-      return result;
+      return source is com.renvonix.design.IMating && ((com.renvonix.design.IMating)source).isPreviewMating();
     }
 
     private void executeEdit() {
@@ -450,8 +448,7 @@ namespace com.renvonix.engineering.ui {
     }
 
     public virtual bool isDraggingItem() {
-      bool result = this.draggingTreeItem;
-      return result;
+      return this.draggingTreeItem;
     }
 
     private void onTreeDragDrop(System.Object sender, DragEvent @event) {

@@ -25,8 +25,7 @@ namespace com.renvonix.engineering.ui
 			
 			public override FigureUV getFigure()
 			{
-				FigureUV figure = (FigureUV) base.getSource();
-				return figure;
+				return (FigureUV) base.getSource();
 			}
 		}
 
@@ -66,8 +65,7 @@ namespace com.renvonix.engineering.ui
 			public override Point getPosition()
 			{
 				// Overlay position is in whole pixels.
-				Point point = new Point(com.ms.vjsharp.util.Utilities.doubleToInt(position.u), com.ms.vjsharp.util.Utilities.doubleToInt(position.v));
-				return point;
+				return new Point(com.ms.vjsharp.util.Utilities.doubleToInt(position.u), com.ms.vjsharp.util.Utilities.doubleToInt(position.v));
 			}
 			
 			

@@ -79,8 +79,7 @@ namespace com.renvonix.engineering.ui
             RectangleUV figureRect = (RectangleUV) figureAdapter.getFigure();
             // The label starts 20 units right of the box, half the box height down; with a 15 box
             // that is offset (35, 7.5).
-            PointUV textPosition = figureRect.getStart().offset(figureRect.getWidth() + TEXT_SPACING, figureRect.getHeight() / 2.0);
-            return textPosition;
+            return figureRect.getStart().offset(figureRect.getWidth() + TEXT_SPACING, figureRect.getHeight() / 2.0);
         }
 
         private void initialize()
@@ -118,8 +117,7 @@ namespace com.renvonix.engineering.ui
         [JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return tmp;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
 
         private static readonly PointUV LEGEND_ORIGIN = PointUV.ORIGIN_UV;

@@ -211,8 +211,7 @@ namespace com.renvonix.engineering.ui
 		private TransformXYZ getTextTransform()
 		{	
 			// Annotation text sits at the dimension's text point with no rotation or scale.
-			TransformXYZ textTransform = TransformXYZ.newTranslation(this.getDimension().getTextPoint().asXYZ());
-			return textTransform;
+			return TransformXYZ.newTranslation(this.getDimension().getTextPoint().asXYZ());
 		}
 		
 		private void  prepareDimensionAnnotation()

@@ -70,8 +70,7 @@ namespace com.renvonix.engineering.ui
 				{
 					throw new java.lang.NullPointerException();
 				}
-				Delegate result = Delegate.CreateDelegate(type, object0, method);
-				return result;
+				return Delegate.CreateDelegate(type, object0, method);
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -83,16 +82,14 @@ namespace com.renvonix.engineering.ui
 				System.Object[] args_CS_ComVisible_Temp = (System.Object[])Array.CreateInstance(typeof(System.Object), args.Length);
 				al dummy = (al)__sysDelegate;
 				args_CS_ComVisible_Temp[0] = args[0];
-				System.Object result = (System.Object)dummy.DynamicInvoke(args_CS_ComVisible_Temp);
-				return result;
+				return (System.Object)dummy.DynamicInvoke(args_CS_ComVisible_Temp);
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // end of delegate com.renvonix.engineering.ui.DimensionPropertiesPage.SetTextMethod
 
@@ -200,14 +197,12 @@ namespace com.renvonix.engineering.ui
 				// Runs the Java clone check first, so a failure there stops the copy before it is
 				// made.
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -222,16 +217,14 @@ namespace com.renvonix.engineering.ui
 			public virtual bool canEnableOk(com.renvonix.ui.StandardDialog dialog) 
 			{
 				// OK stays disabled until the new style page holds a valid name.
-				bool result = newStylePage.haveValidName();
-				return result;
+				return newStylePage.haveValidName();
 			}
 			
 			public virtual bool processOk(com.renvonix.ui.StandardDialog dialog) 
 			{
 				// Always accepts, so the name check in canEnableOk is the only gate on closing
 				// with OK.
-				bool result = true;
-				return result;
+				return true;
 			}
 			
 			public virtual void  processCancel(com.renvonix.ui.StandardDialog dialog) 
@@ -253,14 +246,12 @@ namespace com.renvonix.engineering.ui
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		

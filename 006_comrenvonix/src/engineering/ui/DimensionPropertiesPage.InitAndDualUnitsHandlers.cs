@@ -155,8 +155,7 @@ namespace com.renvonix.engineering.ui
 		private int getEntryFromComboBox(FlatComboBox comboBox)
 		{
 			NameValuePair pair = (NameValuePair) comboBox.getSelectedItem();
-			int value = ((java.lang.Integer) pair.getValue()).intValue();
-			return value;
+			return ((java.lang.Integer) pair.getValue()).intValue();
 		}
 		
 		private static Bitmap getTransparentBitmap(String bitmapName)
@@ -165,8 +164,7 @@ namespace com.renvonix.engineering.ui
 			Bitmap newit = (Bitmap) LImage.getLocalizedImage(bitmapName);
 			newit.setTransparentColor(Color.WHITE);
 			newit.setTransparent(true);
-			Bitmap newTrans =  newit;
-			return newTrans;
+			return newit;
 		}
 		
 		private void initDialogFields()

@@ -43,8 +43,7 @@ namespace com.renvonix.engineering.ui
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tmp;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             [EditorBrowsable(EditorBrowsableState.Never)]
             [JavaFlags(32769)]
@@ -58,8 +57,7 @@ namespace com.renvonix.engineering.ui
                 // created.
                 if (method == null)
                     throw new java.lang.NullPointerException();
-                System.Delegate tmp = System.Delegate.CreateDelegate(assembly, target, methodName);
-                return tmp;
+                return System.Delegate.CreateDelegate(assembly, target, methodName);
             }
             [JavaFlags(32769)]
             [EditorBrowsable(EditorBrowsableState.Never)]
@@ -70,8 +68,7 @@ namespace com.renvonix.engineering.ui
                 Object[] args_local = new Object[args.Length];
                 DimensionStylesPage.SetTextMethod.TextHandler internal_delegate = (DimensionStylesPage.SetTextMethod.TextHandler) __sysDelegate;
                 args_local[0] = args[0];
-                Object tmp = internal_delegate.DynamicInvoke(args_local);
-                return tmp;
+                return internal_delegate.DynamicInvoke(args_local);
             }
             [JavaFlags(32818)]
             [InnerAttribute()]
@@ -155,8 +152,7 @@ namespace com.renvonix.engineering.ui
             
             public virtual bool canEnableOk(StandardDialog dialog)
             {
-                bool tmp = newStylePage.haveValidName();
-                return tmp;
+                return newStylePage.haveValidName();
             }
             
             /// <summary>
@@ -164,8 +160,7 @@ namespace com.renvonix.engineering.ui
             /// </summary>
             public virtual bool processOk(StandardDialog dialog)
             {
-                bool tmp = true;
-                return tmp;
+                return true;
             }
             
             public virtual void  processCancel(StandardDialog dialog)
@@ -192,8 +187,7 @@ namespace com.renvonix.engineering.ui
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tmp;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         

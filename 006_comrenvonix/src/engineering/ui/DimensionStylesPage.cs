@@ -473,8 +473,7 @@ namespace com.renvonix.engineering.ui
         {
             // This requires a selected ComboBoxHelper item holding an Integer. With no selection,
             // or with an item of another type, the casts or the dereference throw.
-            int value = ((Integer)((NameValuePair)((ComboBoxHelper)comboBox.getSelectedItem())).getValue()).intValue();
-            return value;
+            return ((Integer)((NameValuePair)((ComboBoxHelper)comboBox.getSelectedItem())).getValue()).intValue();
         }
         #endregion
 

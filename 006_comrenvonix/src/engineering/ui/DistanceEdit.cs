@@ -43,8 +43,7 @@ namespace com.renvonix.engineering.ui
         {
             System.Object value_Renamed = getValue();
             // Any value that is not a Double, such as unparsed or empty input, reads as 0.
-            double tmp = (value_Renamed is java.lang.Double)?((java.lang.Double) value_Renamed).doubleValue():0;
-            return tmp;
+            return (value_Renamed is java.lang.Double)?((java.lang.Double) value_Renamed).doubleValue():0;
         }
         
         /// <summary>

@@ -54,8 +54,7 @@ namespace com.renvonix.engineering.ui
             public override DelimiterSet copy()
             {
                 // Copying builds a fresh empty set rather than duplicating the added delimiters.
-                DelimiterSet copy = new DoubleEdit.DoubleDelimiterSet();
-                return copy;
+                return new DoubleEdit.DoubleDelimiterSet();
             }
             
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -69,8 +68,7 @@ namespace com.renvonix.engineering.ui
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tmp;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         /// <summary>
@@ -90,8 +88,7 @@ namespace com.renvonix.engineering.ui
                 // doubleFactory is static and shared by all DoubleEdit instances, so precision is
                 // set again here before each use.
                 DoubleEdit.doubleFactory.setCurrentPrecision(owner.getPrecision());
-                MeasurementFactory tmp = DoubleEdit.doubleFactory;
-                return tmp;
+                return DoubleEdit.doubleFactory;
             }
             
             public DoubleMeasurementParser(DoubleEdit b)
@@ -114,8 +111,7 @@ namespace com.renvonix.engineering.ui
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tmp;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -137,8 +133,7 @@ namespace com.renvonix.engineering.ui
         public override double getDoubleValue()
         {
             System.Object value_Renamed = getValue();
-            double tmp = (value_Renamed is java.lang.Double)?((java.lang.Double) value_Renamed).doubleValue():0;
-            return tmp;
+            return (value_Renamed is java.lang.Double)?((java.lang.Double) value_Renamed).doubleValue():0;
         }
         
         public virtual int getPrecision()
@@ -151,8 +146,7 @@ namespace com.renvonix.engineering.ui
         /// </summary>
         public override double getSpinnerIncrement()
         {
-            double tmp = this.spinnerIncrement;
-            return tmp;
+            return this.spinnerIncrement;
         }
         
         public virtual void  setPrecision(int precision)
@@ -213,8 +207,7 @@ namespace com.renvonix.engineering.ui
         public override MeasurementParser getParser(IParserProvider parserProvider)
         {
             // The provider argument is ignored; the per-instance parser is always returned.
-            MeasurementParser tmp = doubleParser;
-            return tmp;
+            return doubleParser;
         }
     }
 }

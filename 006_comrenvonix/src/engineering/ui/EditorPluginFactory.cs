@@ -44,8 +44,7 @@ namespace com.renvonix.engineering.ui
 
 		[JavaFlags(4227073)]
 		public override string ToString() {
-			string tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return tmp;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
     }
 }

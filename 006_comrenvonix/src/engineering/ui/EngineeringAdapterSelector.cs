@@ -16,8 +16,7 @@ namespace com.renvonix.engineering.ui
         {
             // Calls forceAdapter for every source, so getAdapter never applies any other selection
             // logic of its own.
-            IAdapter result = forceAdapter(source);
-            return result;
+            return forceAdapter(source);
         }
 
         [JavaFlags(4227077)]
@@ -31,8 +30,7 @@ namespace com.renvonix.engineering.ui
         [JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String tmp = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return tmp;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -305,8 +305,7 @@ namespace com.renvonix.engineering.ui
 		/// <summary>Most of our dialog's width is client area.</summary>
 		public override ui.Point getMinTrackSize()
 		{
-			ui.Point p = new ui.Point(348, 385);
-			return p;
+			return new ui.Point(348, 385);
 		}
 
 		/// <summary>Gets the parameters that are visible with the current filter.</summary>
@@ -1978,8 +1977,7 @@ namespace com.renvonix.engineering.ui
 
 			public override IParameter getParameter()
 			{
-				IParameter parameter = editorPage.getCurrentSelectedParameter();
-				return parameter;
+				return editorPage.getCurrentSelectedParameter();
 			}
 
 			/// <summary>Does the work of setting the direct parameter.</summary>
@@ -2722,8 +2720,7 @@ namespace com.renvonix.engineering.ui
 			{
 				// The argument is ignored; the name box text, trimmed, is what gets checked.
 				name = nameEdit.getText().Trim();
-				bool result = ParametricsHelper.isNameValid(name);
-				return result;
+				return ParametricsHelper.isNameValid(name);
 			}
 
 			private void nameEditTextChanged(object source, Event e)
@@ -2885,8 +2882,7 @@ namespace com.renvonix.engineering.ui
 
 				public override IParameter getParameter()
 				{
-					IParameter parameter = panel.editingParameter;
-					return parameter;
+					return panel.editingParameter;
 				}
 
 				/// <summary>Does the work of setting the direct parameter.</summary>
@@ -3097,8 +3093,7 @@ namespace com.renvonix.engineering.ui
 			private static bool checkProfileForShow()
 			{
 				// Only a stored Boolean TRUE counts, so a missing profile value means false.
-				bool showAgain = java.lang.Boolean.TRUE.Equals(ClientContext.getSingleton().getUserProfile().getValue(profileKeyPath));
-				return showAgain;
+				return java.lang.Boolean.TRUE.Equals(ClientContext.getSingleton().getUserProfile().getValue(profileKeyPath));
 			}
 
 			private void initResources()
@@ -3178,8 +3173,7 @@ namespace com.renvonix.engineering.ui
 				{
 					editorPage.allowCommit = false;
 				}
-				bool result = base.processDialogKey(keyData);
-				return result;
+				return base.processDialogKey(keyData);
 			}
 		}
 

@@ -119,8 +119,7 @@ namespace com.renvonix.engineering.ui
             /// Always false here, so an item is never drawn filled.
             /// </summary>
             public virtual bool isFilled() {
-                System.Boolean returnBoolean = false;
-                return returnBoolean;
+                return false;
             }
             
             public override System.String ToString() {
@@ -131,8 +130,7 @@ namespace com.renvonix.engineering.ui
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
         }
     }

@@ -19,8 +19,7 @@ namespace com.renvonix.engineering.ui
 
 			public override FigureUV getFigure()
 			{
-				FigureUV fig = (FigureUV) getSource();
-				return fig;
+				return (FigureUV) getSource();
 			}
 			
 			public override void  render()
@@ -60,8 +59,7 @@ namespace com.renvonix.engineering.ui
 		public override System.Object newInstance(System.Object source)
 		{
 			// New overlays are created with the flag false.
-			System.Object frame = new FigureOverlaySponsor.FigureOverlayAdapter(this, canvas, source, false);
-			return frame;
+			return new FigureOverlaySponsor.FigureOverlayAdapter(this, canvas, source, false);
 		}
 		
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1804:RemoveUnusedLocals")]
@@ -70,15 +68,13 @@ namespace com.renvonix.engineering.ui
 		{
 			// Runs the J# clone hook before the shallow copy so Java clone semantics hold.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object tempVar = base.MemberwiseClone();
-			return tempVar;
+			return base.MemberwiseClone();
 		}
 		
 		public override System.String ToString()
 		{
 			// Delegates to the J# runtime so the string matches Java's Object.toString form.
-			System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return s;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -31,14 +31,12 @@ namespace com.renvonix.engineering.ui
                 ExtentUV extentuv = getFigure().getExtents();
                 // The screen anchor is the lower-u, upper-v corner of the hatch figure's extents,
                 // mapped from the plane to the screen.
-                Point point = owner.planeToScreen(new PointUV(extentuv.lower.u, extentuv.upper.v));
-                return point;
+                return owner.planeToScreen(new PointUV(extentuv.lower.u, extentuv.upper.v));
             }
 
             public virtual FigureUV getFigure()
             {
-                FigureUV figureuv = owner.hatchFigure;
-                return figureuv;
+                return owner.hatchFigure;
             }
 
             /// <summary>
@@ -62,13 +60,11 @@ namespace com.renvonix.engineering.ui
                 // pattern.
                 if (image == null || invalid)
                 {
-                    bool banswer = true;
-                    return banswer;
+                    return true;
                 }
                 else
                 {
-                    bool banswer = false;
-                    return banswer;
+                    return false;
                 }
             }
 

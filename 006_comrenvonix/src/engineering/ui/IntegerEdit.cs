@@ -32,8 +32,7 @@ namespace com.renvonix.engineering.ui
         }
         
         public override double getSpinnerIncrement() {
-            double increment = (double)1.0;
-            return increment;
+            return (double)1.0;
         }
         
         /// <summary>
@@ -102,20 +101,17 @@ namespace com.renvonix.engineering.ui
             /// Returns a fresh set rather than a copy of the current delimiters.
             /// </summary>
             public override com.renvonix.engineering.DelimiterSet copy() {
-                com.renvonix.engineering.DelimiterSet delimiterSet = new com.renvonix.engineering.ui.IntegerEdit.IntegerDelimiterSet();
-                return delimiterSet;
+                return new com.renvonix.engineering.ui.IntegerEdit.IntegerDelimiterSet();
             }
             [JavaFlags(4227077)]
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public new virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString() {
-                System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return description;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         [InnerAttribute]
@@ -125,20 +121,17 @@ namespace com.renvonix.engineering.ui
                 // Forces zero decimal places on the shared factory each time it is fetched, since
                 // other code may have changed its precision.
                 com.renvonix.engineering.ui.IntegerEdit.integerFactory.setCurrentPrecision(0);
-                com.renvonix.engineering.MeasurementFactory measurementFactory = com.renvonix.engineering.ui.IntegerEdit.integerFactory;
-                return measurementFactory;
+                return com.renvonix.engineering.ui.IntegerEdit.integerFactory;
             }
             [JavaFlags(4227077)]
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public override object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString() {
-                System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return description;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             public IntegerMeasurementParser() {
             }

@@ -111,8 +111,7 @@ namespace com.renvonix.engineering.ui
         {
             double value = this.getDoubleValue();
             this.getMeasurement().setValue(value);
-            string returnValue = this.getMeasurement().getEditString();
-            return returnValue;
+            return this.getMeasurement().getEditString();
         }
 
         public virtual int getEditorHeight()
@@ -252,8 +251,7 @@ namespace com.renvonix.engineering.ui
         //
         public virtual string returnText()
         {
-            string returnVal =  editor.getText();
-            return returnVal;
+            return editor.getText();
         }
 
         /**
@@ -429,8 +427,7 @@ namespace com.renvonix.engineering.ui
 
         public virtual bool valueIsValid()
         {
-           bool returnVal = dup;
-           return returnVal;
+           return dup;
         } 
         /**
            use this method to override from the original background color. this is
@@ -445,8 +442,7 @@ namespace com.renvonix.engineering.ui
 
         public virtual bool checkValidEquation(string equation)
         {
-            bool checkValidVal = true;
-            return checkValidVal;
+            return true;
         }
 
         public override void childGotFocus(Control child)

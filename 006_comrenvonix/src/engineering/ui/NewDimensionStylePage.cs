@@ -76,16 +76,14 @@ namespace com.renvonix.engineering.ui
 		
 		public virtual String getNewDimStyleName()
 		{
-			String dimStyleName = nameEdit.getText();
-			return dimStyleName;
+			return nameEdit.getText();
 		}
 
 		public virtual Integer getCopyFromId()
 		{
 			// Returns null when nothing is selected or when the combo was never filled because no
 			// initial id was given.
-			Integer result = (Integer) copyFromCombo.getSelectedHelperObject();
-			return result;
+			return (Integer) copyFromCombo.getSelectedHelperObject();
 		}
 
 		/// <summary>

@@ -83,8 +83,7 @@ namespace com.renvonix.engineering.ui
 
             private Point getSize()
             {
-                Point size = sizeInPIX;
-                return size;
+                return sizeInPIX;
             }
 
             /// <summary>
@@ -126,8 +125,7 @@ namespace com.renvonix.engineering.ui
 
             public override int getFormat()
             {
-                int format = text.getBundle().getFormat();
-                return format;
+                return text.getBundle().getFormat();
             }
 
             public override Font getFont()
@@ -144,14 +142,12 @@ namespace com.renvonix.engineering.ui
                 FontDescription fontDescription = text.getBundle().getFont();
                 FontDescription fontDescription1 = new FontDescription(fontDescription);
                 fontDescription1.setSize(fontDescription.getSize() * (float) zoomScale);
-                Font font = base.getCanvas().getFont(fontDescription1);
-                return font;
+                return base.getCanvas().getFont(fontDescription1);
             }
 
             public override string getText()
             {
-                string scale = text.getString();
-                return scale;
+                return text.getString();
             }
 
             public override Point getPosition()
@@ -165,14 +161,12 @@ namespace com.renvonix.engineering.ui
                 point = new PointUV(point.u * zoomScale, -point.v * zoomScale);
                 PointUV textPosition = redline.getTextPosition(point);
                 Point screenPoint = owner.getScreenPoint(redline.getAnchorPoint().getPoint());
-                Point point2 = new Point(screenPoint.x + Utilities.doubleToInt(textPosition.u), screenPoint.y + Utilities.doubleToInt(textPosition.v));
-                return point2;
+                return new Point(screenPoint.x + Utilities.doubleToInt(textPosition.u), screenPoint.y + Utilities.doubleToInt(textPosition.v));
             }
 
             public override double getZoomScale()
             {
-                double textScaleFactor = owner.getTextScaleFactor();
-                return textScaleFactor;
+                return owner.getTextScaleFactor();
             }
 
             public override bool isHit(int x, int y, int priority)

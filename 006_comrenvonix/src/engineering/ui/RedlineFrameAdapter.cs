@@ -54,8 +54,7 @@ namespace com.renvonix.engineering.ui
 
 		public virtual double getTextScaleFactor()
 		{
-			double scaleFactor = this.getScaleFactor();
-			return scaleFactor;
+			return this.getScaleFactor();
 		}
 
 

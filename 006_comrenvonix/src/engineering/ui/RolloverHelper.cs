@@ -45,36 +45,31 @@ namespace com.renvonix.engineering.ui
 			Cursor cursor = this.implementGetCursor(object_Renamed);
 			// Falls back to the default cursor when no registered sponsor supplies one for the
 			// object.
-			Cursor result = (Object) cursor != null ? cursor : this.defaultCursor;
-			return result;
+			return (Object) cursor != null ? cursor : this.defaultCursor;
 		}
 
 
 		public Cursor getDefaultCursor()
 		{
-			Cursor result = this.defaultCursor;
-			return result;
+			return this.defaultCursor;
 		}
 
 
 		public int getRolloverX()
 		{
-			int result = this.rolloverX;
-			return result;
+			return this.rolloverX;
 		}
 
 
 		public int getRolloverY()
 		{
-			int result = this.rolloverY;
-			return result;
+			return this.rolloverY;
 		}
 
 
 		public bool getIsEditingContext()
 		{
-			bool result = this.isEditingContext;
-			return result;
+			return this.isEditingContext;
 		}
 
 
@@ -183,8 +178,7 @@ namespace com.renvonix.engineering.ui
 		{
 			// The sponsors give the cursor images of the resources, which become cursors here.
 			Object cursor = this.rolloverCursorFactory.newPossibleInstance(object_Renamed);
-			Cursor result = cursor is com.ms.wfc.ui.Image ? (Cursor)(com.ms.wfc.ui.Image)cursor : (Cursor)cursor;
-			return result;
+			return cursor is com.ms.wfc.ui.Image ? (Cursor)(com.ms.wfc.ui.Image)cursor : (Cursor)cursor;
 		}
 
 
@@ -297,16 +291,14 @@ namespace com.renvonix.engineering.ui
 		public new Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			Object result_Renamed = base.MemberwiseClone();
-			return result_Renamed;
+			return base.MemberwiseClone();
 		}
 
 
 		[JavaFlags(0x408001)]
 		public override String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -21,15 +21,13 @@ namespace com.renvonix.engineering.ui
 
 		public virtual System.String getStatusHint()
 		{
-			System.String result = this.StatusHint;
-			return result;
+			return this.StatusHint;
 		}
 
 
 		public virtual System.String getCursorHint()
 		{
-			System.String result = this.CursorHint;
-			return result;
+			return this.CursorHint;
 		}
 
 
@@ -38,16 +36,14 @@ namespace com.renvonix.engineering.ui
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object result_Renamed = base.MemberwiseClone();
-			return result_Renamed;
+			return base.MemberwiseClone();
 		}
 
 
 		[JavaFlags(0x408001)]
 		public override System.String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

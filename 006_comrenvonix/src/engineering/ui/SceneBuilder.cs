@@ -449,8 +449,7 @@ public partial class SceneBuilder : FrameBuilder {
         }
 
         public override Object newInstance(Object source) {
-            FrameAdapter frame = new PlainTaggedFieldInstanceAdapter(this, sceneBuilder.getCanvas(), (TaggedFieldInstance)source, null);
-            return frame;
+            return new PlainTaggedFieldInstanceAdapter(this, sceneBuilder.getCanvas(), (TaggedFieldInstance)source, null);
         }
 
         public class PlainTaggedFieldInstanceAdapter : TaggedFieldInstanceAdapter {
@@ -958,8 +957,7 @@ public partial class SceneBuilder : FrameBuilder {
      */
     public virtual Object findPickedObject(GeometryPickPath pickPath) {
         IVisualAdapter frame = pickPath.getLastFrame();
-        Object o = frame.getSource();
-        return o;
+        return frame.getSource();
     }
 
 
@@ -1110,8 +1108,7 @@ public partial class SceneBuilder : FrameBuilder {
     public virtual Object getRotationObject() {
         // When no rotation object is set, the default point is returned, never null while that
         // default is non-null.
-        Object rotationTarget = (rotationObject != null) ? rotationObject : defaultRotationPoint;
-        return rotationTarget;
+        return (rotationObject != null) ? rotationObject : defaultRotationPoint;
     }
 
     public virtual int getSelectionFilter() {
@@ -1135,8 +1132,7 @@ public partial class SceneBuilder : FrameBuilder {
         // the grid's plane and origin.
         PointXYZ gridPoint = gridTransform.invert().transform(targetPoint);
         PointXYZ snappedPoint = grid.findClosestGridPoint(gridPoint);
-        PointXYZ finalPoint = gridTransform.transform(snappedPoint);
-        return finalPoint;
+        return gridTransform.transform(snappedPoint);
     }
 
     public virtual PointUV getUnsnappedGridPoint(int screenX, int screenY) {
@@ -1167,8 +1163,7 @@ public partial class SceneBuilder : FrameBuilder {
     }
 
     public virtual Sequence getSelectionFilters() {
-        Sequence output = new Array();
-        return output;
+        return new Array();
     }
 
     /**

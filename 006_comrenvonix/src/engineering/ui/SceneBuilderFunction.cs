@@ -20,8 +20,7 @@ namespace com.renvonix.engineering.ui
 		public Object execute(Object object_Renamed)
 		{
 			this.executeBuilder((SceneBuilder) object_Renamed);
-			Object result_Renamed = object_Renamed;
-			return result_Renamed;
+			return object_Renamed;
 		}
 
 
@@ -30,16 +29,14 @@ namespace com.renvonix.engineering.ui
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object result_Renamed = base.MemberwiseClone();
-			return result_Renamed;
+			return base.MemberwiseClone();
 		}
 
 
 		[JavaFlags(0x408001)]
 		public override System.String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -54,14 +54,12 @@ namespace com.renvonix.engineering.ui
         
         public virtual bool canPreviousView()
         {
-            bool b = this.viewStack.canUndo();
-            return b;
+            return this.viewStack.canUndo();
         }
         
         public virtual bool canNextView()
         {
-            bool b = this.viewStack.canRedo();
-            return b;
+            return this.viewStack.canRedo();
         }
         
         /// <summary>Goes back to the view before the last recorded view change.</summary>
@@ -86,20 +84,17 @@ namespace com.renvonix.engineering.ui
         {
             // The view history doubles as the change alerter, so listeners hear about undo and
             // redo of views.
-            com.renvonix.utils.Alerter b = this.viewStack;
-            return b;
+            return this.viewStack;
         }
         
         public virtual int getSelectionFilter()
         {
-            int b = this.selectionFilter;
-            return b;
+            return this.selectionFilter;
         }
         
         public virtual com.fenvovio.jgl.Sequence getSelectionFilters()
         {
-            com.fenvovio.jgl.Sequence b = this.getSceneBuilder().getSelectionFilters();
-            return b;
+            return this.getSceneBuilder().getSelectionFilters();
         }
         
         public virtual void setSelectionFilter(int filter)

@@ -317,21 +317,18 @@ namespace com.renvonix.engineering.ui
             
             public override string ToString()
             {
-                string v1 = this.name;
-                return v1;
+                return this.name;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(2)]
             public virtual int getValue()
             {
-                int v1 = this.value;
-                return v1;
+                return this.value;
             }
             
             private string getName()
             {
-                string v1 = this.name;
-                return v1;
+                return this.name;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -339,8 +336,7 @@ namespace com.renvonix.engineering.ui
             public virtual object MemberwiseClone()
             {
                 lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
         }
     }

@@ -246,8 +246,7 @@ namespace com.renvonix.engineering.ui
 
 		private TextFigureUV getSourceTextFigure()
 		{
-			TextFigureUV sourceTextFigure = (TextFigureUV) getSource();
-			return sourceTextFigure;
+			return (TextFigureUV) getSource();
 		}
 	}
 }

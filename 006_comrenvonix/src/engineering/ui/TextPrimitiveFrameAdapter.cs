@@ -42,8 +42,7 @@ namespace com.renvonix.engineering.ui
 					FrameAdapter child = getChild(childIndex);
 					if (child is TextFigureFrameAdapter)
 					{
-						TextFigureFrameAdapter textFigureFrameAdapter = (TextFigureFrameAdapter) child;
-						return textFigureFrameAdapter;
+						return (TextFigureFrameAdapter) child;
 					}
 				}
 			}
@@ -52,8 +51,7 @@ namespace com.renvonix.engineering.ui
 
 		private ITextPrimitive getSourceTextPrimitive()
 		{
-			ITextPrimitive sourceTextPrimitive = (ITextPrimitive) getSource();
-			return sourceTextPrimitive;
+			return (ITextPrimitive) getSource();
 		}
 
 		public override void setDefaultMeshID(int defaultMeshID)

@@ -20,29 +20,25 @@ namespace com.renvonix.engineering.ui
 		{
 			// Applying moves the scene to the later view point.
 			sceneViewer.setViewPoint(pointAfter, true, true);
-			System.Object result = null;
-			return result;
+			return null;
 		}
 
 		public override System.Object implementUnapply()
 		{
 			// Undoing restores the earlier view point, so the same item serves redo and undo.
 			sceneViewer.setViewPoint(pointBefore, true, true);
-			System.Object result = null;
-			return result;
+			return null;
 		}
 
 		public new virtual System.Object MemberwiseClone()
 		{
 			// The clone is shallow, so both copies share the scene and view points.
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		public override string ToString()
 		{
-			string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }
