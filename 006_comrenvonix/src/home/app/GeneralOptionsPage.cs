@@ -115,8 +115,7 @@ namespace com.renvonix.home.app
 		{
 			// isDirty is set only by the change handlers and is not cleared anywhere in this
 			// class.
-			bool changed = isDirty;
-			return changed;
+			return isDirty;
 		}
 
 
@@ -126,8 +125,7 @@ namespace com.renvonix.home.app
 
 		public virtual bool canCommit()
 		{
-			bool canCommit = true;
-			return canCommit;
+			return true;
 		}
 		
 		

@@ -63,8 +63,7 @@ namespace com.renvonix.home.app
         // always want to process an update
         public virtual bool  wantUpdate(ExtendedObservable observable, System.Object argument)
         {
-            bool wantUpdate = true;
-            return wantUpdate;
+            return true;
         }
         
         public override void  dispose()
