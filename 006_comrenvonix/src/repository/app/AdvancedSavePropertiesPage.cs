@@ -52,8 +52,7 @@ namespace com.renvonix.repository.app
         
         public virtual String getDescription()
         {
-            String desc = this.descriptionEdit.getText();
-            return desc;
+            return this.descriptionEdit.getText();
         }
         
         /// <summary>
@@ -61,8 +60,7 @@ namespace com.renvonix.repository.app
         /// </summary>
         public virtual String getNumber()
         {
-            String number = this.numberEdit.getText();
-            return number;
+            return this.numberEdit.getText();
         }
         
         /// <summary>

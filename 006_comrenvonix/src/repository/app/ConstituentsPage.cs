@@ -63,8 +63,7 @@ namespace com.renvonix.repository.app
         public override com.ms.wfc.ui.Point getMinTrackSize()
         {
             // Smallest size the dialog can be dragged to, in pixels.
-            com.ms.wfc.ui.Point min = new com.ms.wfc.ui.Point(176, 172);
-            return min;
+            return new com.ms.wfc.ui.Point(176, 172);
         }
         
         public virtual void showPage(StandardBrowser editor)

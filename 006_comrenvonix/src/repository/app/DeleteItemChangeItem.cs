@@ -98,14 +98,12 @@ namespace com.renvonix.repository.app {
         [JavaFlags(4227077)]
         public new virtual Object MemberwiseClone() {
             ObjectImpl.clone(this);
-            var clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override String ToString() {
-            String text = ObjectImpl.jloToString(this);
-            return text;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

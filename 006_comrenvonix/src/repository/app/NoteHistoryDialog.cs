@@ -78,8 +78,7 @@ public class NoteHistoryDialog : StandardPage {
 	
 	public virtual int getNoteCount() {
 		ListItem[] items = noteListView.getItems();
-		int count = items.Length;
-		return count;
+		return items.Length;
 	}
 	
 	private void addButton_click(Object source, Event e) {
@@ -250,13 +249,11 @@ public class NoteHistoryDialog : StandardPage {
 		/// This ID identifies the note when destroyNote is called.
 		/// </summary>
 		public virtual long getNoteID() {
-			long id = note.getID();
-			return id;
+			return note.getID();
 		}
 		
 		public virtual String getNoteText() {
-			String noteText = note.getNote();
-			return noteText;
+			return note.getNote();
 		}
 	}
 } //end of class NoteHistoryDialog

@@ -128,8 +128,7 @@ namespace com.renvonix.repository.app
 		{
 			com.ms.wfc.ui.TreeNode newNode = appList.getSelectedNode();
 			/* boolean */
-			bool c = (newNode != null ? 1 : 0) != 0;
-			return c;
+			return (newNode != null ? 1 : 0) != 0;
 		}
 
 		public virtual void processCancel(com.renvonix.ui.StandardDialog dialog)
@@ -143,22 +142,19 @@ namespace com.renvonix.repository.app
 			OpenWithPage.AppTreeNode selectedNode = (OpenWithPage.AppTreeNode)appList.getSelectedNode();
 			application = selectedNode.appInfo.appPath;
 			/* boolean */
-			bool b = true;
-			return b;
+			return true;
 		}
 
 		public virtual string getSelectedApplication()
 		{
-			string result = application;
-			return result;
+			return application;
 		}
 
 		public virtual /* int */ int showPageModal(com.renvonix.ui.DialogResultHandler handler)
 		{
 			dialog = new com.renvonix.ui.StandardDialog(owner, this, this, 0x43);
 			/* int */
-			int systemReturnCode = dialog.showDialog(owner, handler);
-			return systemReturnCode;
+			return dialog.showDialog(owner, handler);
 		}
 
 		private string getApplicationDescription(string appPath)
@@ -390,8 +386,7 @@ namespace com.renvonix.repository.app
 					applications.@add(appInfo);
 				}
 			}
-			com.fenvovio.jgl.Sequence result = applications;
-			return result;
+			return applications;
 		}
 
 		private void onAppList_afterSelect(object sender, com.ms.wfc.ui.TreeViewEvent e)
@@ -427,36 +422,31 @@ namespace com.renvonix.repository.app
 		public static /* int */ int ExpandEnvironmentStrings(/* String */ string lpSrc, java.lang.StringBuffer lpDst, /* int */ int nSize)
 		{
 			/* int */
-			int count = ExpandEnvironmentStringsNative(lpSrc, com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(lpDst), nSize);
-			return count;
+			return ExpandEnvironmentStringsNative(lpSrc, com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(lpDst), nSize);
 		}
 
 		public static /* int */ int ExtractIconEx(/* String */ string lpszFile, /* int */ int nIconIndex, [In] [Out] /* int[]{} */ int[] phiconLarge, [In] [Out] /* int[]{} */ int[] phiconSmall, /* int */ int nIcons)
 		{
 			/* int */
-			int count = ExtractIconExNative(lpszFile, nIconIndex, phiconLarge, phiconSmall, nIcons);
-			return count;
+			return ExtractIconExNative(lpszFile, nIconIndex, phiconLarge, phiconSmall, nIcons);
 		}
 
 		public static /* int */ int GetFileVersionInfoSize(java.lang.StringBuffer filename, [In] [Out] /* int[]{} */ int[] blah)
 		{
 			/* int */
-			int size = GetFileVersionInfoSizeNative(com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(filename), blah);
-			return size;
+			return GetFileVersionInfoSizeNative(com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(filename), blah);
 		}
 
 		public static /* int */ int GetFileVersionInfo(java.lang.StringBuffer filename, /* int */ int ignored, /* int */ int bufferSize, /* int */ int data)
 		{
 			/* int */
-			int status = GetFileVersionInfoNative(com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(filename), ignored, bufferSize, data);
-			return status;
+			return GetFileVersionInfoNative(com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(filename), ignored, bufferSize, data);
 		}
 
 		public static /* int */ int VerQueryValue(/* int */ int data, java.lang.StringBuffer value, [In] [Out] /* int[]{} */ int[] buffer, [In] [Out] /* int[]{} */ int[] length)
 		{
 			/* int */
-			int status = VerQueryValueNative(data, com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(value), buffer, length);
-			return status;
+			return VerQueryValueNative(data, com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(value), buffer, length);
 		}
 
 		/// <summary>

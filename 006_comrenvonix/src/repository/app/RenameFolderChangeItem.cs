@@ -59,8 +59,7 @@ namespace com.renvonix.repository.app
 				repository.redo(userContext, browserID, getTransactionID());
 			}
 			repositoryContext.renameFolder(originalReference, newFolderName);
-			object returnValue = null;
-			return returnValue;
+			return null;
 		}
 
 		public override object implementUnapply()
@@ -69,8 +68,7 @@ namespace com.renvonix.repository.app
 			// The context is renamed from the new reference back to the original folder name,
 			// mirroring apply.
 			repositoryContext.renameFolder(newReference, originalName);
-			object returnValue = null;
-			return returnValue;
+			return null;
 		}
 	}
 }

@@ -633,8 +633,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public override bool isRequired() 
             {
-                bool result = ClientContext.getSingleton().mayCreateRepositories();
-                return result;
+                return ClientContext.getSingleton().mayCreateRepositories();
             }
             
             public CreateRepositoryCommand(RepositoryBrowser browser) : base()
@@ -809,8 +808,7 @@ namespace com.renvonix.repository.app
             
             public override bool isAvailable() 
             {
-                bool result = RepositoryCommandFactory.canEnableWhereUsed(this.browser);
-                return result;
+                return RepositoryCommandFactory.canEnableWhereUsed(this.browser);
             }
             
             public WhereUsedMode1Command(RepositoryBrowser browser) : base()
@@ -848,8 +846,7 @@ namespace com.renvonix.repository.app
             
             public override bool isAvailable() 
             {
-                bool result = RepositoryCommandFactory.canEnableWhereUsed(this.browser);
-                return result;
+                return RepositoryCommandFactory.canEnableWhereUsed(this.browser);
             }
             
             public WhereUsedMode2Command(RepositoryBrowser browser) : base()
@@ -887,8 +884,7 @@ namespace com.renvonix.repository.app
             
             public override bool isAvailable() 
             {
-                bool result = RepositoryCommandFactory.canEnableWhereUsed(this.browser);
-                return result;
+                return RepositoryCommandFactory.canEnableWhereUsed(this.browser);
             }
             
             public WhereUsedMode3Command(RepositoryBrowser browser) : base()
@@ -926,8 +922,7 @@ namespace com.renvonix.repository.app
             
             public override bool isAvailable() 
             {
-                bool result = RepositoryCommandFactory.canEnableWhereUsed(this.browser);
-                return result;
+                return RepositoryCommandFactory.canEnableWhereUsed(this.browser);
             }
             
             public WhereUsedMode4Command(RepositoryBrowser browser) : base()

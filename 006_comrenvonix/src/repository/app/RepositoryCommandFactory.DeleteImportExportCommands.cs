@@ -223,8 +223,7 @@ namespace com.renvonix.repository.app
             }
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
-				com.renvonix.utils.Alerter alerter = browser.getAlerter();
-				return alerter;
+				return browser.getAlerter();
 			}
 			/// <summary>
 			/// The enabled state follows which pane has focus. A repository can be deleted only
@@ -434,8 +433,7 @@ namespace com.renvonix.repository.app
 			}
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
-				com.renvonix.utils.Alerter alerter = browser.getAlerter();
-				return alerter;
+				return browser.getAlerter();
 			}
 			/// <summary>
 			/// Export needs exactly one selected item whose secureObjectType is 32. Under version
@@ -503,8 +501,7 @@ namespace com.renvonix.repository.app
 			}
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
-				com.renvonix.utils.Alerter alerter = browser.getAlerter();
-				return alerter;
+				return browser.getAlerter();
 			}
 			public override bool isAvailable()
 			{
@@ -567,8 +564,7 @@ namespace com.renvonix.repository.app
 			}
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
-				com.renvonix.utils.Alerter alerter = browser.getAlerter();
-				return alerter;
+				return browser.getAlerter();
 			}
 			/// <summary>
 			/// Folders can be labelled unless they are the recycle bin; items need at least one
@@ -718,8 +714,7 @@ namespace com.renvonix.repository.app
 			}
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
-				com.renvonix.utils.Alerter alerter = browser.getAlerter();
-				return alerter;
+				return browser.getAlerter();
 			}
 			/// <summary>
 			/// Editing needs exactly one selected item whose secureObjectType is not 8. Like

@@ -34,13 +34,11 @@ public abstract partial class RepositoryCommandFactory
     }
 
     public override Alerter getAlerter() {
-      Alerter alerter = browser.getAlerter();
-      return alerter;
+      return browser.getAlerter();
     }
 
     public override bool isAvailable() {
-      bool bl = true;
-      return bl;
+      return true;
     }
 
     public RestoreRepositoryCommand(RepositoryBrowser repositoryBrowser) {
@@ -354,8 +352,7 @@ public abstract partial class RepositoryCommandFactory
     }
 
     public override Alerter getAlerter() {
-      Alerter alerter = this.browser.getAlerter();
-      return alerter;
+      return this.browser.getAlerter();
     }
 
     public override bool isAvailable() {
@@ -453,22 +450,19 @@ public abstract partial class RepositoryCommandFactory
     public override Alerter getAlerter() {
       // The change context itself serves as the alerter, so the redo entry follows changes to the
       // redo stack.
-      Alerter alerter = this.browser.getChangeContext();
-      return alerter;
+      return this.browser.getChangeContext();
     }
 
     public override string getMenuText() {
       ChangeContext changeContext = this.browser.getChangeContext();
       // With nothing to redo, a fixed localized label is shown, so getCurrentRedo is called only
       // after canRedo is true.
-      string redoText = changeContext.canRedo() ? changeContext.getCurrentRedo().getRedoText() : LString.getLocalizedString("DLG_RepositoryCommandFactory_1281");
-      return redoText;
+      return changeContext.canRedo() ? changeContext.getCurrentRedo().getRedoText() : LString.getLocalizedString("DLG_RepositoryCommandFactory_1281");
     }
 
     public override bool isAvailable() {
       ChangeContext changeContext = this.browser.getChangeContext();
-      bool bl = changeContext.canRedo();
-      return bl;
+      return changeContext.canRedo();
     }
 
     public RedoCommand(RepositoryBrowser repositoryBrowser) {
@@ -543,8 +537,7 @@ public abstract partial class RepositoryCommandFactory
     }
 
     public override Alerter getAlerter() {
-      Alerter alerter = this.browser.getAlerter();
-      return alerter;
+      return this.browser.getAlerter();
     }
 
     public override bool isAvailable() {
@@ -557,22 +550,19 @@ public abstract partial class RepositoryCommandFactory
           folderThumbnail = this.browser.getSelectedFolder();
           // Only the owner of a repository may rename it.
           repositoryIdentifier = folderThumbnail.getRepositoryIdentifier();
-          bool bl = RepositoryContext.getSingleton().isOwner(repositoryIdentifier);
-          return bl;
+          return RepositoryContext.getSingleton().isOwner(repositoryIdentifier);
         }
         if (this.browser.isFocusOnFolder()) {
           folderThumbnail = this.browser.getSelectedFolder();
           if (folderThumbnail != null) {
             // The recycle bin and root folder keep fixed names and cannot be renamed.
             int n = !folderThumbnail.isRecycleBin() && !folderThumbnail.isRootFolder() ? 1 : 0;
-            bool bl = n != 0;
-            return bl;
+            return n != 0;
           }
         } else if (this.browser.isFocusOnItem()) {
           ItemThumbnail[] arritemThumbnail = this.browser.getSelectedItems();
           // Items are renamed one at a time; several selected items disable the command.
-          bool bl = arritemThumbnail.Length == 1;
-          return bl;
+          return arritemThumbnail.Length == 1;
         }
       }
       catch (RepositoryException) {
@@ -719,8 +709,7 @@ public abstract partial class RepositoryCommandFactory
       bool bl = this.browser.isFocusOnRecycleBin();
       if (bl) {
         arrthumbnail = this.browser.getSelectedRecycledItems();
-        bool bl2 = arrthumbnail.Length > 0;
-        return bl2;
+        return arrthumbnail.Length > 0;
       }
       return false;
     }
@@ -764,8 +753,7 @@ public abstract partial class RepositoryCommandFactory
     }
 
     public override Alerter getAlerter() {
-      Alerter alerter = this.browser.getAlerter();
-      return alerter;
+      return this.browser.getAlerter();
     }
 
     public override bool isAvailable() {

@@ -709,8 +709,7 @@ namespace com.renvonix.repository.app
             }
             public override com.renvonix.utils.Alerter getAlerter()
             {
-                com.renvonix.utils.Alerter candidate = browser.getAlerter();
-                return candidate;
+                return browser.getAlerter();
             }
             /// <summary> Enable/Disable Command
             /// 
@@ -782,8 +781,7 @@ namespace com.renvonix.repository.app
             public readonly RepositoryBrowser browser;
             public override com.renvonix.utils.Alerter getAlerter()
             {
-                com.renvonix.utils.Alerter candidate = browser.getAlerter();
-                return candidate;
+                return browser.getAlerter();
             }
 
             public override bool isAvailable()
@@ -879,8 +877,7 @@ namespace com.renvonix.repository.app
             /// </returns>
             public override com.renvonix.utils.Alerter getAlerter()
             {
-                com.renvonix.utils.Alerter candidate = browser.getAlerter();
-                return candidate;
+                return browser.getAlerter();
             }
             /// <summary> Enable/Disable Command
             /// 

@@ -145,8 +145,7 @@ namespace com.renvonix.repository.app
 
 			public override Alerter getAlerter()
 			{
-				Alerter alerter = browser.getAlerter();
-				return alerter;
+				return browser.getAlerter();
 			}
 
 			/// <summary>
@@ -425,8 +424,7 @@ namespace com.renvonix.repository.app
 
 			public override Alerter getAlerter()
 			{
-				Alerter alerter = browser.getAlerter();
-				return alerter;
+				return browser.getAlerter();
 			}
 
 
@@ -620,8 +618,7 @@ namespace com.renvonix.repository.app
 
 			public override Alerter getAlerter()
 			{
-				Alerter alerter = browser.getAlerter();
-				return alerter;
+				return browser.getAlerter();
 			}
 
 			/// <summary>
@@ -807,8 +804,7 @@ namespace com.renvonix.repository.app
 
 			public override Alerter getAlerter()
 			{
-				Alerter alerter = browser.getAlerter();
-				return alerter;
+				return browser.getAlerter();
 			}
 
 			/// <summary>

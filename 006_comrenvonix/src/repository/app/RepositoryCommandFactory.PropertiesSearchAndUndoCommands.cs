@@ -69,8 +69,7 @@ public abstract partial class RepositoryCommandFactory {
         }
 
         public override com.renvonix.utils.Alerter getAlerter() {
-            com.renvonix.utils.Alerter alerter = browser.getAlerter();
-            return alerter;
+            return browser.getAlerter();
         }
 
         public ShowConstituentsCommand(RepositoryBrowser browser) {
@@ -294,26 +293,22 @@ public abstract partial class RepositoryCommandFactory {
         }
 
         public override bool isActive() {
-            bool visible = browser.isPropertiesVisible();
-            return visible;
+            return browser.isPropertiesVisible();
         }
 
         public override bool isAvailable() {
-            bool available = true;
-            return available;
+            return true;
         }
 
         public override com.renvonix.utils.Alerter getAlerter() {
-            com.renvonix.utils.Alerter alerter = browser.getAlerter();
-            return alerter;
+            return browser.getAlerter();
         }
 
         /// <summary>
         /// A stateful command is drawn with a check mark that follows isActive.
         /// </summary>
         public override bool isStateful() {
-            bool stateful = true;
-            return stateful;
+            return true;
         }
 
         public ToggleShowPropertiesCommand(RepositoryBrowser browser) {
@@ -356,8 +351,7 @@ public abstract partial class RepositoryCommandFactory {
         }
 
         public override bool isAvailable() {
-            bool available = true;
-            return available;
+            return true;
         }
 
         public SearchCommand(RepositoryBrowser browser) {
@@ -373,8 +367,7 @@ public abstract partial class RepositoryCommandFactory {
         }
 
         public override bool isAvailable() {
-            bool available = true;
-            return available;
+            return true;
         }
 
         public ShowLastSearchResultsCommand(RepositoryBrowser browser) {
@@ -404,23 +397,19 @@ public abstract partial class RepositoryCommandFactory {
         }
 
         public override bool isActive() {
-            bool visible = browser.isVersionHistoryVisible();
-            return visible;
+            return browser.isVersionHistoryVisible();
         }
 
         public override bool isAvailable() {
-            bool available = true;
-            return available;
+            return true;
         }
 
         public override com.renvonix.utils.Alerter getAlerter() {
-            com.renvonix.utils.Alerter alerter = browser.getAlerter();
-            return alerter;
+            return browser.getAlerter();
         }
 
         public override bool isStateful() {
-            bool stateful = true;
-            return stateful;
+            return true;
         }
 
         public ToggleVersionHistoryCommand(RepositoryBrowser browser) {
@@ -458,18 +447,15 @@ public abstract partial class RepositoryCommandFactory {
         public override String getMenuText() {
             ChangeContext changeContext = browser.getChangeContext();
             if (changeContext.canUndo()) {
-                String undoText = changeContext.getCurrentUndo().getUndoText();
-                return undoText;
+                return changeContext.getCurrentUndo().getUndoText();
             }
-            String defaultText = LString.getLocalizedString("DLG_RepositoryCommandFactory_1300");
-            return defaultText;
+            return LString.getLocalizedString("DLG_RepositoryCommandFactory_1300");
         }
 
         public override com.renvonix.utils.Alerter getAlerter() {
             // The change context itself is the alerter here, so the enabled state and label
             // refresh whenever the undo stack changes.
-            com.renvonix.utils.Alerter alerter = browser.getChangeContext();
-            return alerter;
+            return browser.getChangeContext();
         }
 
         public UndoCommand(RepositoryBrowser browser) {
@@ -521,8 +507,7 @@ public abstract partial class RepositoryCommandFactory {
         }
 
         public override com.renvonix.utils.Alerter getAlerter() {
-            com.renvonix.utils.Alerter alerter = browser.getAlerter();
-            return alerter;
+            return browser.getAlerter();
         }
 
         public CheckInCommand(RepositoryBrowser browser) {

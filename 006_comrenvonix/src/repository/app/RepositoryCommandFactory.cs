@@ -56,8 +56,7 @@ namespace com.renvonix.repository.app
         {
             // Each factory method below wraps the browser in a new command instance. No command is
             // shared or cached between calls.
-            MenuCommand result = new AdministrateCommand(editorIn);
-            return result;
+            return new AdministrateCommand(editorIn);
         }
 
 			/// <summary>
@@ -67,8 +66,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand backupRepository(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new BackupRepositoryCommand(editorIn);
-            return result;
+            return new BackupRepositoryCommand(editorIn);
         }
 
 			/// <summary>
@@ -78,8 +76,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand caching(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CachingOptionsCommand(editorIn);
-            return result;
+            return new CachingOptionsCommand(editorIn);
         }
 
 			/// <summary>
@@ -89,8 +86,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand checkInItem(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CheckInCommand(editorIn);
-            return result;
+            return new CheckInCommand(editorIn);
         }
 
 			/// <summary>
@@ -100,8 +96,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand checkOutItem(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CheckOutCommand(editorIn);
-            return result;
+            return new CheckOutCommand(editorIn);
         }
 
 			/// <summary>
@@ -111,8 +106,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand copy(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CopyCommand(editorIn);
-            return result;
+            return new CopyCommand(editorIn);
         }
 
 			/// <summary>
@@ -122,8 +116,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand createRepository(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CreateRepositoryCommand(editorIn);
-            return result;
+            return new CreateRepositoryCommand(editorIn);
         }
 
 			/// <summary>
@@ -133,8 +126,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand createFolder(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new NewFolderCommand(editorIn);
-            return result;
+            return new NewFolderCommand(editorIn);
         }
 
 			/// <summary>
@@ -144,8 +136,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand newCustomToolbars(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CustomizeToolbarsCommand(editorIn);
-            return result;
+            return new CustomizeToolbarsCommand(editorIn);
         }
 
 			/// <summary>
@@ -155,8 +146,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand newWhereUsedTopLevel(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new WhereUsedMode1Command(editorIn);
-            return result;
+            return new WhereUsedMode1Command(editorIn);
         }
 
 			/// <summary>
@@ -166,8 +156,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand newWhereUsedImmediateParent(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new WhereUsedMode2Command(editorIn);
-            return result;
+            return new WhereUsedMode2Command(editorIn);
         }
 
 			/// <summary>
@@ -177,8 +166,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand newWhereUsedDrawings(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new WhereUsedMode3Command(editorIn);
-            return result;
+            return new WhereUsedMode3Command(editorIn);
         }
 
 			/// <summary>
@@ -188,8 +176,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand newWhereUsedBoms(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new WhereUsedMode4Command(editorIn);
-            return result;
+            return new WhereUsedMode4Command(editorIn);
         }
 
 			/// <summary>
@@ -199,8 +186,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand delete(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new DeleteCommand(editorIn);
-            return result;
+            return new DeleteCommand(editorIn);
         }
 
 			/// <summary>
@@ -244,8 +230,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand emptyRecycleBin(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new EmptyRecycleBinCommand(editorIn);
-            return result;
+            return new EmptyRecycleBinCommand(editorIn);
         }
 
 			/// <summary>
@@ -255,8 +240,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand exportItem(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ExportItemCommand(editorIn);
-            return result;
+            return new ExportItemCommand(editorIn);
         }
 
 			/// <summary>
@@ -266,8 +250,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand importItem(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ImportItemCommand(editorIn);
-            return result;
+            return new ImportItemCommand(editorIn);
         }
 
 			/// <summary>
@@ -277,8 +260,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand label(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new LabelCommand(editorIn);
-            return result;
+            return new LabelCommand(editorIn);
         }
 
 			/// <summary>
@@ -288,8 +270,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand launchEditor(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new LaunchEditorCommand(editorIn);
-            return result;
+            return new LaunchEditorCommand(editorIn);
         }
 
 			/// <summary>
@@ -493,8 +474,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand launchViewer(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new LaunchViewerCommand(editorIn);
-            return result;
+            return new LaunchViewerCommand(editorIn);
         }
 
 			/// <summary>
@@ -504,16 +484,14 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand move(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new MoveCommand(editorIn);
-            return result;
+            return new MoveCommand(editorIn);
         }
         /// <summary>
         /// This creates the OpenWith command for the given browser.
         /// </summary>
         public static MenuCommand openWith(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new OpenWithCommand(editorIn);
-            return result;
+            return new OpenWithCommand(editorIn);
         }
 
 
@@ -524,8 +502,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand options(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new OptionsCommand(editorIn);
-            return result;
+            return new OptionsCommand(editorIn);
         }
 
 			/// <summary>
@@ -535,8 +512,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand purge(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new PurgeCommand(editorIn);
-            return result;
+            return new PurgeCommand(editorIn);
         }
 
 			/// <summary>
@@ -546,8 +522,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand restoreRepository(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new RestoreRepositoryCommand(editorIn);
-            return result;
+            return new RestoreRepositoryCommand(editorIn);
         }
 
 			/// <summary>
@@ -557,8 +532,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewAllTypes(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new FilterOffCommand(editorIn);
-            return result;
+            return new FilterOffCommand(editorIn);
         }
 
 			/// <summary>
@@ -568,8 +542,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewBillOfMaterials(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new FilterToggle64Command(editorIn);
-            return result;
+            return new FilterToggle64Command(editorIn);
         }
 
 			/// <summary>
@@ -579,8 +552,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewDesigns(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new FilterToggle2Command(editorIn);
-            return result;
+            return new FilterToggle2Command(editorIn);
         }
 
 			/// <summary>
@@ -590,8 +562,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewDrawings(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new FilterToggle4Command(editorIn);
-            return result;
+            return new FilterToggle4Command(editorIn);
         }
 
 			/// <summary>
@@ -601,8 +572,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewSymbols(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new FilterToggle8Command(editorIn);
-            return result;
+            return new FilterToggle8Command(editorIn);
         }
 
 			/// <summary>
@@ -612,8 +582,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewNotes(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ViewNotesCommand(editorIn);
-            return result;
+            return new ViewNotesCommand(editorIn);
         }
 
 			/// <summary>
@@ -623,8 +592,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewUnknown(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new FilterToggle32Command(editorIn);
-            return result;
+            return new FilterToggle32Command(editorIn);
         }
 
 			/// <summary>
@@ -634,8 +602,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand redo(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new RedoCommand(editorIn);
-            return result;
+            return new RedoCommand(editorIn);
         }
 
 			/// <summary>
@@ -645,8 +612,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand refresh(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new RefreshCommand(editorIn);
-            return result;
+            return new RefreshCommand(editorIn);
         }
 
 			/// <summary>
@@ -656,8 +622,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand rename(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new RenameCommand(editorIn);
-            return result;
+            return new RenameCommand(editorIn);
         }
 
 			/// <summary>
@@ -667,8 +632,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand restore(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new RestoreRecycledCommand(editorIn);
-            return result;
+            return new RestoreRecycledCommand(editorIn);
         }
 
 			/// <summary>
@@ -678,8 +642,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand rollback(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new RollbackCommand(editorIn);
-            return result;
+            return new RollbackCommand(editorIn);
         }
 
 			/// <summary>
@@ -689,8 +652,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showConstituents(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ShowConstituentsCommand(editorIn);
-            return result;
+            return new ShowConstituentsCommand(editorIn);
         }
 
 			/// <summary>
@@ -700,8 +662,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showPropertiesDialog(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ShowPropertiesCommand(editorIn);
-            return result;
+            return new ShowPropertiesCommand(editorIn);
         }
 
 			/// <summary>
@@ -899,8 +860,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showPropertiesWindow(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ToggleShowPropertiesCommand(editorIn);
-            return result;
+            return new ToggleShowPropertiesCommand(editorIn);
         }
 
 			/// <summary>
@@ -910,8 +870,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showRepositoryCustomPropertiesDialog(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new AddCustomPropertiesCommand(editorIn);
-            return result;
+            return new AddCustomPropertiesCommand(editorIn);
         }
 
 			/// <summary>
@@ -921,8 +880,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showSearchDialog(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new SearchCommand(editorIn);
-            return result;
+            return new SearchCommand(editorIn);
         }
 
 			/// <summary>
@@ -932,8 +890,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showLastSearchResults(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ShowLastSearchResultsCommand(editorIn);
-            return result;
+            return new ShowLastSearchResultsCommand(editorIn);
         }
 
 			/// <summary>
@@ -943,8 +900,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showVersionHistory(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ToggleVersionHistoryCommand(editorIn);
-            return result;
+            return new ToggleVersionHistoryCommand(editorIn);
         }
 
 			/// <summary>
@@ -954,8 +910,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand undo(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new UndoCommand(editorIn);
-            return result;
+            return new UndoCommand(editorIn);
         }
 
 			/// <summary>
@@ -965,8 +920,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand undoCheckOutItem(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CheckInCommand(editorIn);
-            return result;
+            return new CheckInCommand(editorIn);
         }
 
 			/// <summary>

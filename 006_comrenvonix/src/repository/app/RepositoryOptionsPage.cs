@@ -57,8 +57,7 @@ namespace com.renvonix.repository.app
 		/// </summary>
 		public virtual bool getOverwriteVersion()
 		{			
-			bool answer = generalPage.getOverwriteVersion();
-			return answer;
+			return generalPage.getOverwriteVersion();
 		}
 	
 		/// <summary>

@@ -248,8 +248,7 @@ namespace com.renvonix.repository.app
 		{
 			// The order here is the order the popups are handed out, and it differs from the order
 			// of the fields.
-			NameValuePair[] answer = new NameValuePair[] {folderMenu,itemMenu,recycleBinMenu,versionMenu,recycleBinFolderMenu};
-			return answer;
+			return new NameValuePair[] {folderMenu,itemMenu,recycleBinMenu,versionMenu,recycleBinFolderMenu};
 		}
 		
 		private Profile getStandardToolbars() 

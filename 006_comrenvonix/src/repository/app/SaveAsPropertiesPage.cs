@@ -96,8 +96,7 @@ namespace com.renvonix.repository.app
         
         public override string  getName()
         {
-            string retobj = this.nameEdit.getText();
-            return retobj;
+            return this.nameEdit.getText();
         }
         
         /// <summary>
@@ -106,8 +105,7 @@ namespace com.renvonix.repository.app
         public virtual int getSelectedFileFormatIndex()
         {
             // Gives 0, the same as the first format, when there is no combo box.
-            int retobj = (fileOptionsComboBox != null) ? fileOptionsComboBox.getSelectedIndex() : 0;
-            return retobj;
+            return (fileOptionsComboBox != null) ? fileOptionsComboBox.getSelectedIndex() : 0;
         }
         
         public override void  selectNameControl()
@@ -450,16 +448,14 @@ namespace com.renvonix.repository.app
                 // Applies Java clone rules before the memberwise copy. As the declared exception
                 // shows, this can throw CloneNotSupportedException.
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retobj = base.MemberwiseClone();
-                return retobj;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString()
             {
                 // Gives the Java-style class-name-and-hash text rather than the .NET default.
-                string retobj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retobj;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
     }

@@ -164,8 +164,7 @@ namespace com.renvonix.repository.app
 		/// <summary> Return the name of the repository on this page</summary>
 		public virtual System.String getRepositoryName()
 		{
-			System.String ownerName = (identifier != null)?identifier.getLocalizedName():"";
-			return ownerName;
+			return (identifier != null)?identifier.getLocalizedName():"";
 		}
 		
 		/// <summary> Returns a vector of the repository shared principals on this page</summary>

@@ -193,15 +193,13 @@ namespace com.renvonix.repository.app
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object LO0 = base.MemberwiseClone();
-			return LO0;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String LS0 = ObjectImpl.jloToString(this);
-			return LS0;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -94,8 +94,7 @@ namespace com.renvonix.repository.ui
 			// The dialog reference is kept here because this is the first point where the page
 			// receives it; updateControls needs it to re-run checkOk.
 			this.dialog = dialog;
-			bool actualBoolResult = this.backupFileEdit != null && !this.isArchiving && StringImpl.length(StringImpl.trim(this.backupFileEdit.getText())) != 0;
-			return actualBoolResult;
+			return this.backupFileEdit != null && !this.isArchiving && StringImpl.length(StringImpl.trim(this.backupFileEdit.getText())) != 0;
 		}
 
 		public virtual void processCancel(StandardDialog dialog)

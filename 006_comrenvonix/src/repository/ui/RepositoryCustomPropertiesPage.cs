@@ -30,16 +30,14 @@ namespace com.renvonix.repository.ui {
         public virtual bool canEnableOk(StandardDialog dialog) {
             int[] checkedItemsIndices = this.customPropertiesList.getCheckedIndices();
             // A null or empty index array both count as nothing ticked, which keeps OK disabled.
-            bool retVal = checkedItemsIndices != null && checkedItemsIndices.Length > 0;
-            return retVal;
+            return checkedItemsIndices != null && checkedItemsIndices.Length > 0;
         }
         /**
          * Overrides com.renvonix.ui.StandardPage.processOk ()
          */
         public virtual bool processOk(StandardDialog dialog) {
             // Properties already set in ResourceView.
-            bool retVal = true;
-            return retVal;
+            return true;
         }
         /**
          * Overrides com.renvonix.ui.StandardPage.processCancel ()

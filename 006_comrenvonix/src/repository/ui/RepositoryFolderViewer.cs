@@ -65,8 +65,7 @@ namespace com.renvonix.repository.ui
 
 		public virtual bool wantUpdate(ExtendedObservable sender, Object argument)
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		/*******************************
@@ -310,8 +309,7 @@ namespace com.renvonix.repository.ui
 				ReferenceParser parser = new ReferenceParser(thumbnail.getReference());
 				RepositoryIdentifier identifier = parser.getRepositoryIdentifier();
 
-				IRepository repository = repositoryContext.getRepository(identifier);
-				return repository;
+				return repositoryContext.getRepository(identifier);
 		}
 
 		public virtual GenericTreeNode[] getRootNodes()
@@ -1333,8 +1331,7 @@ namespace com.renvonix.repository.ui
 		{
 			ReferenceParser parser = new ReferenceParser(folderReference);
 			RepositoryIdentifier identifier = parser.getRepositoryIdentifier();
-			String folderKey = identifier.guid + parser.getFolderPath();
-			return folderKey;
+			return identifier.guid + parser.getFolderPath();
 		}
 
 		private void onAfterFolderSelect(Object Object, TreeViewEvent e)

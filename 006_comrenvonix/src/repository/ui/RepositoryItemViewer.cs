@@ -183,8 +183,7 @@ namespace com.renvonix.repository.ui
 
         public virtual bool wantUpdate( ExtendedObservable sender, Object argument ) 
         {
-            bool havUpdate = true;
-            return havUpdate;
+            return true;
         }
 
         /// <summary>
@@ -362,14 +361,12 @@ namespace com.renvonix.repository.ui
         
         public virtual String getCurrentFolderReference()
         {
-            String currentFolderReference = this.currentFolderReference;
-            return currentFolderReference;
+            return this.currentFolderReference;
         }
         
         public virtual int getFilterMask()
         {
-            int filterMask = this.filterMask;
-            return filterMask;
+            return this.filterMask;
         }
         
         public virtual ItemThumbnail getSelectedItem()
@@ -428,56 +425,47 @@ namespace com.renvonix.repository.ui
 
         public virtual HistoryThumbnail getSelectedVersion()
         {
-            HistoryThumbnail thumbnail = (HistoryThumbnail)versionHistoryPage.getSelectedVersion();
-            return thumbnail;
+            return (HistoryThumbnail)versionHistoryPage.getSelectedVersion();
         }
 
         public virtual int getSubtypeFilterMask()
         {
-            int subtypeFilterMask = this.subtypeFilterMask;
-            return subtypeFilterMask;
+            return this.subtypeFilterMask;
         }
 
         public virtual bool isFocusOnFolderItem()
         {
-            bool havFocus = folderItemList.getFocused();
-            return havFocus;
+            return folderItemList.getFocused();
         }
         
         public virtual bool isFocusOnRecycleBin()
         {
-            bool havFocus = recycleBinList.getFocused();
-            return havFocus;
+            return recycleBinList.getFocused();
         }
 
         public virtual bool isFocusOnVersionHistory()
         {
-            bool havFocus = versionHistoryPage.getVersionHistoryList().getFocused();
-            return havFocus;
+            return versionHistoryPage.getVersionHistoryList().getFocused();
         }
 
         public virtual bool isFolderItemListVisible()
         {
-            bool visible = folderItemList.getVisible();
-            return visible;
+            return folderItemList.getVisible();
         }
 
         public virtual bool isPropertiesVisible()
         {
-            bool visible = propertiesPage.getVisible();
-            return visible;
+            return propertiesPage.getVisible();
         }
 
         public virtual bool isRecycleBinListVisible()
         {
-            bool visible = recycleBinList.getVisible();
-            return visible;
+            return recycleBinList.getVisible();
         }
 
         public virtual bool isVersionHistoryVisible()
         {
-            bool visible = versionHistoryPage.getVisible();
-            return visible;
+            return versionHistoryPage.getVisible();
         }
         
         /// <summary>

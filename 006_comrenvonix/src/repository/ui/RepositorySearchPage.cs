@@ -331,8 +331,7 @@ namespace com.renvonix.repository.ui
     }
     public static Cursor getSearchWaitCursor()
     {
-      Cursor waitCursor = Cursor.WAIT;
-      return waitCursor;
+      return Cursor.WAIT;
     }
     /// <summary>
     /// Shows the wait cursor for the whole search and always restores the previous cursor. In
@@ -1127,8 +1126,7 @@ namespace com.renvonix.repository.ui
       abstract public System.String collectSearchCriteria(FlatEdit[] editBox);
       public virtual bool canEnableOk(com.renvonix.ui.StandardDialog dialog)
       {
-        bool value = true;
-        return value;
+        return true;
       }
       /// <summary>
       /// OK closes only if the last collectSearchCriteria left outer.isInputValid true. The summary
@@ -2481,8 +2479,7 @@ namespace com.renvonix.repository.ui
       public override System.String ToString()
       {
         // A null repository gives null display text.
-        System.String displayText = (this.repository == null?null:this.repository.getIdentifier().getLocalizedName());
-        return displayText;
+        return (this.repository == null?null:this.repository.getIdentifier().getLocalizedName());
       }
       public virtual DesignRepositoryThumbnail getRepository()
       {

@@ -194,14 +194,12 @@ namespace com.renvonix.repository.ui
 
 		public virtual bool areAnyOutdated()
 		{
-			bool outdated = mediator.areAnyOutdated();
-			return outdated;
+			return mediator.areAnyOutdated();
 		}
 
 		public virtual bool areAnyNotfound()
 		{
-			bool notFound = mediator.areAnyNotFound();
-			return notFound;
+			return mediator.areAnyNotFound();
 		}
 
 		/// <summary>
@@ -289,8 +287,7 @@ namespace com.renvonix.repository.ui
 
 		public virtual bool isRootCurrent()
 		{
-			bool isCurrent = mediator.isRootCurrent();
-			return isCurrent;
+			return mediator.isRootCurrent();
 		}
 
 		/// <summary>
@@ -1466,8 +1463,7 @@ namespace com.renvonix.repository.ui
 			{
 				Long units=(Long)unitsObject;
 				page.progressBar.setValue(page.progressBar.getValue() + units.longValue());
-				Object returnValue = null;
-				return returnValue;
+				return null;
 			}
 			public ConsumeFunction(VersionStatusPage page)
 			{
@@ -1481,8 +1477,7 @@ namespace com.renvonix.repository.ui
 			public virtual Object execute(Object textObject, Object unused)
 			{
 				page.progressLabel.setText((String)textObject);
-				Object returnValue = null;
-				return returnValue;
+				return null;
 			}
 			public ProgressTextFunction(VersionStatusPage page)
 			{
@@ -1497,8 +1492,7 @@ namespace com.renvonix.repository.ui
 			{
 				Long units=(Long)unitsObject;
 				page.progressBar.setMaximum(units.longValue());
-				Object returnValue = null;
-				return returnValue;
+				return null;
 			}
 			public StartFunction(VersionStatusPage page)
 			{
@@ -1668,8 +1662,7 @@ namespace com.renvonix.repository.ui
 				page.processSelect(null, null);
 				page.enableSearchControls(page.areAnyNotfound());
 
-				Object returnValue = null;
-				return returnValue;
+				return null;
 			}
 
 			public SearchCompleteFunction(VersionStatusPage page)
