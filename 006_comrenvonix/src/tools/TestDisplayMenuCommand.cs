@@ -52,8 +52,7 @@ namespace com.renvonix.tools
 		{
 			// The command is offered only while the rotate-viewport method is registered with the
 			// profiler.
-			bool required = Profiling.isMethodRegistered("TestDisplay.rotateViewport");
-			return required;
+			return Profiling.isMethodRegistered("TestDisplay.rotateViewport");
 		} // end isRequired()
 	} // end TestDisplayMenuCommand
 }
