@@ -153,8 +153,7 @@ namespace com.renvonix.tutorial.ui
 			/// </summary>
 			public override bool hasDescendants(AdaptedTreeNode parentNode)
 			{
-				bool hasDescendants = (((TutorialFolderWrapper) getSource()).getTutorialFolder().getTutorialCount() > 0);
-				return hasDescendants;
+				return (((TutorialFolderWrapper) getSource()).getTutorialFolder().getTutorialCount() > 0);
 			}
 		} // end class TutorialFolderWrapperAdapter
 		
@@ -208,8 +207,7 @@ namespace com.renvonix.tutorial.ui
 			/// </summary>
 			public override bool hasDescendants(AdaptedTreeNode parentNode)
 			{
-				bool hasDescendants = false;
-				return hasDescendants;
+				return false;
 			}
 		} // end class TutorialWrapperAdapter
 		

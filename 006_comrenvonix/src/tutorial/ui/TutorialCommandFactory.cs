@@ -26,32 +26,27 @@ namespace com.renvonix.tutorial.ui
 
         public static MenuCommand newCheckForUpdates(ITutorialProvider tutorialProvider, bool userRequested)
         {
-            MenuCommand command = new com.renvonix.tutorial.ui.TutorialCommandFactory.CheckForUpdatesCommand(userRequested, tutorialProvider);
-            return command;
+            return new com.renvonix.tutorial.ui.TutorialCommandFactory.CheckForUpdatesCommand(userRequested, tutorialProvider);
         }
 
         public static MenuCommand newDownloadTutorial(ITutorialProvider tutorialProvider, bool runOnDownload)
         {
-            MenuCommand command = new TutorialCommandFactory.DownloadTutorialCommand(tutorialProvider, runOnDownload);
-            return command;
+            return new TutorialCommandFactory.DownloadTutorialCommand(tutorialProvider, runOnDownload);
         }
 
         public static MenuCommand newDeleteTutorial(ITutorialProvider tutorialProvider)
         {
-            MenuCommand command = new TutorialCommandFactory.DeleteTutorialCommand(tutorialProvider);
-            return command;
+            return new TutorialCommandFactory.DeleteTutorialCommand(tutorialProvider);
         }
 
         public static MenuCommand newOpenTutorial(ITutorialProvider tutorialProvider)
         {
-            MenuCommand command = new TutorialCommandFactory.OpenTutorialCommand(tutorialProvider);
-            return command;
+            return new TutorialCommandFactory.OpenTutorialCommand(tutorialProvider);
         }
 
         public static MenuCommand showProperties(ITutorialProvider tutorialProvider)
         {
-            MenuCommand command = new TutorialCommandFactory.PropertiesCommand(tutorialProvider);
-            return command;
+            return new TutorialCommandFactory.PropertiesCommand(tutorialProvider);
         }
 
         /// <summary>
@@ -160,15 +155,13 @@ namespace com.renvonix.tutorial.ui
                 public virtual c MemberwiseClone()
                 {
                     vjj.ObjectImpl.clone(this);
-                    c clone = base.MemberwiseClone();
-                    return clone;
+                    return base.MemberwiseClone();
                 }
 
                 [vjcor.JavaFlags(4227073)]
                 public override string ToString()
                 {
-                    string text = vjj.ObjectImpl.jloToString(this);
-                    return text;
+                    return vjj.ObjectImpl.jloToString(this);
                 }
             }
             [vjcor.Inner, vjcor.JavaInterfaces("1;java/lang/Runnable;"), vjcor.JavaFlags(32)]
@@ -263,15 +256,13 @@ namespace com.renvonix.tutorial.ui
                 public virtual c MemberwiseClone()
                 {
                     vjj.ObjectImpl.clone(this);
-                    c clone = base.MemberwiseClone();
-                    return clone;
+                    return base.MemberwiseClone();
                 }
 
                 [vjcor.JavaFlags(4227073)]
                 public override string ToString()
                 {
-                    string text = vjj.ObjectImpl.jloToString(this);
-                    return text;
+                    return vjj.ObjectImpl.jloToString(this);
                 }
                 [vjcor.Inner, vjcor.JavaFlags(32), vjcor.JavaInterfaces("1;com/fenvovio/jgl/BinaryFunction;")]
                 public class ManifestCurrentMessage : BinaryFunction
@@ -302,15 +293,13 @@ namespace com.renvonix.tutorial.ui
                     public virtual c MemberwiseClone()
                     {
                         vjj.ObjectImpl.clone(this);
-                        c clone = base.MemberwiseClone();
-                        return clone;
+                        return base.MemberwiseClone();
                     }
 
                     [vjcor.JavaFlags(4227073)]
                     public override string ToString()
                     {
-                        string text = vjj.ObjectImpl.jloToString(this);
-                        return text;
+                        return vjj.ObjectImpl.jloToString(this);
                     }
                 }
                 [vjcor.Inner, vjcor.JavaFlags(32), vjcor.JavaInterfaces("1;com/fenvovio/jgl/BinaryFunction;")]
@@ -342,15 +331,13 @@ namespace com.renvonix.tutorial.ui
                     public virtual c MemberwiseClone()
                     {
                         vjj.ObjectImpl.clone(this);
-                        c clone = base.MemberwiseClone();
-                        return clone;
+                        return base.MemberwiseClone();
                     }
 
                     [vjcor.JavaFlags(4227073)]
                     public override string ToString()
                     {
-                        string text = vjj.ObjectImpl.jloToString(this);
-                        return text;
+                        return vjj.ObjectImpl.jloToString(this);
                     }
                 }
             }
@@ -600,15 +587,13 @@ namespace com.renvonix.tutorial.ui
                 public virtual c MemberwiseClone()
                 {
                     vjj.ObjectImpl.clone(this);
-                    c clone = base.MemberwiseClone();
-                    return clone;
+                    return base.MemberwiseClone();
                 }
 
                 [vjcor.JavaFlags(4227073)]
                 public override string ToString()
                 {
-                    string text = vjj.ObjectImpl.jloToString(this);
-                    return text;
+                    return vjj.ObjectImpl.jloToString(this);
                 }
                 [vjcor.JavaInterfaces("1;com/fenvovio/jgl/BinaryFunction;"), vjcor.JavaFlags(32), vjcor.Inner]
                 public class DownloadCompleteMessage : BinaryFunction
@@ -639,15 +624,13 @@ namespace com.renvonix.tutorial.ui
                     public virtual c MemberwiseClone()
                     {
                         vjj.ObjectImpl.clone(this);
-                        c clone = base.MemberwiseClone();
-                        return clone;
+                        return base.MemberwiseClone();
                     }
 
                     [vjcor.JavaFlags(4227073)]
                     public override string ToString()
                     {
-                        string text = vjj.ObjectImpl.jloToString(this);
-                        return text;
+                        return vjj.ObjectImpl.jloToString(this);
                     }
                 }
             }

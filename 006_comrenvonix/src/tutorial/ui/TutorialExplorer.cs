@@ -108,28 +108,24 @@ namespace com.renvonix.tutorial.ui
 			object source = getSelectedTreeNodeSource();
 			// Null when nothing is selected or when the selected node is a folder or anything else
 			// but a tutorial.
-			com.renvonix.tutorial.client.Tutorial tutorial = (source is TutorialWrapper)?((TutorialWrapper) source).getTutorial():null;
-			return tutorial;
+			return (source is TutorialWrapper)?((TutorialWrapper) source).getTutorial():null;
 		}
 		
 		public virtual com.renvonix.tutorial.client.TutorialFolder getSelectedTutorialFolder()
 		{
 			object source = getSelectedTreeNodeSource();
-			com.renvonix.tutorial.client.TutorialFolder folder = (source is TutorialFolderWrapper)?((TutorialFolderWrapper) source).getTutorialFolder():null;
-			return folder;
+			return (source is TutorialFolderWrapper)?((TutorialFolderWrapper) source).getTutorialFolder():null;
 		}
 		
 		public virtual AdaptedTreeNode getSelectedTreeNode()
 		{
-			AdaptedTreeNode node = (AdaptedTreeNode) treeView.getSelectedNode();
-			return node;
+			return (AdaptedTreeNode) treeView.getSelectedNode();
 		}
 		
 		public virtual object getSelectedTreeNodeSource()
 		{
 			AdaptedTreeNode node = (AdaptedTreeNode) treeView.getSelectedNode();
-			object source = (node != null)?node.getAdapter().getSource():null;
-			return source;
+			return (node != null)?node.getAdapter().getSource():null;
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
