@@ -164,8 +164,7 @@ namespace com.renvonix.ui
 		{
 			// This throws if rootNodes exists but is empty; null is returned only before any roots
 			// are set or after the handle is destroyed.
-			AdaptedTreeNode retVal = (rootNodes == null) ? null : (AdaptedTreeNode)(rootNodes.at(0));
-			return retVal;
+			return (rootNodes == null) ? null : (AdaptedTreeNode)(rootNodes.at(0));
 		}
 
 		// getAdaptedRoots
@@ -174,8 +173,7 @@ namespace com.renvonix.ui
 
 		public virtual com.fenvovio.jgl.Sequence getAdaptedRoots()
 		{
-			com.fenvovio.jgl.Sequence retVal = rootNodes;
-			return retVal;
+			return rootNodes;
 		}
 
 		// isUpdating
@@ -185,8 +183,7 @@ namespace com.renvonix.ui
 
 		public virtual bool isUpdating()
 		{
-			bool upd = (updateLevel > 0) ? true : false;
-			return upd;
+			return (updateLevel > 0) ? true : false;
 		}
 
 		// setAdaptedRoot

@@ -49,14 +49,12 @@ namespace com.renvonix.ui
 
         public virtual com.renvonix.web.ui.WebCommand getCommand(string commandID)
         {
-            com.renvonix.web.ui.WebCommand webCommand = null;
-            return webCommand;
+            return null;
         }
 
         public virtual StandardBrowser getBrowser()
         {
-            StandardBrowser standardBrowser = null;
-            return standardBrowser;
+            return null;
         }
 
         public override void dispose()
@@ -67,8 +65,7 @@ namespace com.renvonix.ui
 
         public virtual com.ms.wfc.ui.Control getContent()
         {
-            com.ms.wfc.ui.Control contents = this.contents;
-            return contents;
+            return this.contents;
         }
 
         public virtual void setAdPosition(bool bottomPosition)
@@ -242,8 +239,7 @@ namespace com.renvonix.ui
 			/// </summary>
 			public virtual bool wantUpdate(com.renvonix.utils.ExtendedObservable sender, object argument)
 			{
-				bool b = true;
-				return b;
+				return true;
 			}
 			
 			public virtual void update(com.renvonix.utils.ExtendedObservable sender, object argument)
@@ -275,8 +271,7 @@ namespace com.renvonix.ui
                 if (!com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(this.url, this.owner.adControl.getStoredURL()))
                     this.owner.adControl.setStoredURL(this.url);
 
-                object obj = null;
-                return obj;
+                return null;
             }
 
             public StoreUrlFunction(AdvertisingDecorator owner, string url)

@@ -85,8 +85,7 @@ namespace com.renvonix.ui
 		{
             System.Boolean tmpBool;
             System.Boolean copy_1 = tmpBool = timer;
-            System.Boolean result = tmpBool;
-            return result;
+            return tmpBool;
         }
 
 		/// <include file='doc\Animation.uex' path='docs/doc[@for="Animation.setUseTimer"]/*' />
@@ -113,8 +112,7 @@ namespace com.renvonix.ui
 		{
             System.Boolean tmpBool;
             System.Boolean copy_1 = tmpBool = transparent;
-            System.Boolean result = tmpBool;
-            return result;
+            return tmpBool;
         }
 
 		/// <include file='doc\Animation.uex' path='docs/doc[@for="Animation.setTransparent"]/*' />

@@ -412,8 +412,7 @@ namespace com.renvonix.ui
         private static Point getPositionedOrigin(ExtentUV extents)
 		{
             ExtentUV points = extents.scale(scaleFactor * MM_TO_POINT_RATIO);
-            Point origin = new Point(-(int)java.lang.Math.round(points.lower.u), (int)java.lang.Math.round(points.upper.v));
-            return origin;
+            return new Point(-(int)java.lang.Math.round(points.lower.u), (int)java.lang.Math.round(points.upper.v));
 		}
 
         [JavaFlags(8)]

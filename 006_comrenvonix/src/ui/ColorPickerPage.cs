@@ -172,8 +172,7 @@ namespace com.renvonix.ui
 		/// <returns>true if the dialog should be closed, false if the dialog should remain open</returns>
 		public virtual bool processOk(StandardDialog dialog)
 		{
-			bool shouldClose = true;
-			return shouldClose;
+			return true;
 		} //processOk
 		/// <summary>
 		/// Called by the owning dialog when the cancel button is pressed

@@ -116,8 +116,7 @@ using com.fenvovio.jgl;
 				// The runtime clone hook runs first, and its result is not used; the returned copy
 				// always comes from base.MemberwiseClone.
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			/// <summary>

@@ -22,8 +22,7 @@ namespace com.renvonix.ui
             format.setMaximumFractionDigits(0);
             format.setGroupingSize(3);
             format.setGroupingUsed(true);
-            string kb = LString.getLocalizedString("DLG_FORMATTING_KILOBYTE_EXT", format.format(kilobytes));
-            return kb;
+            return LString.getLocalizedString("DLG_FORMATTING_KILOBYTE_EXT", format.format(kilobytes));
         }
 
         /// <summary>

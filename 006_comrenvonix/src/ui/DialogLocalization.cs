@@ -43,13 +43,11 @@ namespace com.renvonix.ui
       }
       public static bool canRedoEdit(ILocalizableDialog dialog)
       {
-         bool b = getSingleton().canRedoEditWorker(dialog);
-         return b;
+         return getSingleton().canRedoEditWorker(dialog);
       }
       public static bool canUndoEdit(ILocalizableDialog dialog)
       {
-         bool b = getSingleton().canUndoEditWorker(dialog);
-         return b;
+         return getSingleton().canUndoEditWorker(dialog);
       }
       public static void deleteLocalizationObserver(IExtendedObserver observer)
       {
@@ -57,13 +55,11 @@ namespace com.renvonix.ui
       }
       public static LDialog[] getChanges()
       {
-         LDialog[] b = getSingleton().getChangesWorker();
-         return b;
+         return getSingleton().getChangesWorker();
       }
       public static LDialog getCurrentDialogResource(ILocalizableDialog dialog)
       {
-         LDialog b = getSingleton().getCurrentDialogResourceWorker(dialog);
-         return b;
+         return getSingleton().getCurrentDialogResourceWorker(dialog);
       }
       /// <summary>
       /// The resource ID is the runtime class name, so two instances of one dialog class share one
@@ -71,38 +67,31 @@ namespace com.renvonix.ui
       /// </summary>
       public static string getDialogResourceID(ILocalizableDialog dialog)
       {
-         string b = com.ms.vjsharp.lang.ObjectImpl.getClass(dialog).getName();
-         return b;
+         return com.ms.vjsharp.lang.ObjectImpl.getClass(dialog).getName();
       }
       public static bool haveChanges()
       {
-         bool b = getSingleton().haveChangesWorker();
-         return b;
+         return getSingleton().haveChangesWorker();
       }
       public static bool hasDialogBeenEdited(ILocalizableDialog dialog)
       {
-         bool b = getSingleton().hasDialogBeenEditedWorker(dialog);
-         return b;
+         return getSingleton().hasDialogBeenEditedWorker(dialog);
       }
       public static bool isEditing()
       {
-         bool b = getSingleton().isEditingWorker();
-         return b;
+         return getSingleton().isEditingWorker();
       }
       public static bool isEditingDialog(ILocalizableDialog dialog)
       {
-         bool b = getSingleton().isEditingDialogWorker(dialog);
-         return b;
+         return getSingleton().isEditingDialogWorker(dialog);
       }
       public static bool isEditingParentDialog(ILocalizableDialog dialog)
       {
-         bool b = getSingleton().isEditingParentDialogWorker(dialog);
-         return b;
+         return getSingleton().isEditingParentDialogWorker(dialog);
       }
       public static bool isEditingPossible()
       {
-         bool b = getSingleton().isEditingPossibleWorker();
-         return b;
+         return getSingleton().isEditingPossibleWorker();
       }
       public static void noteDialogEdited(LDialog dialogResource)
       {
@@ -258,8 +247,7 @@ namespace com.renvonix.ui
          {
             c = LDialog.getLocalizedDialog(b);
          }
-         LDialog g = c;
-         return g;
+         return c;
       }
       [MethodImpl(MethodImplOptions.Synchronized)]
       private bool haveChangesWorker()
@@ -293,15 +281,13 @@ namespace com.renvonix.ui
       [MethodImpl(MethodImplOptions.Synchronized)]
       private bool isEditingWorker()
       {
-         bool b = editing;
-         return b;
+         return editing;
       }
       [MethodImpl(MethodImplOptions.Synchronized)]
       private bool isEditingDialogWorker(ILocalizableDialog dialog)
       {
          // Reference comparison: a different instance of the same dialog class does not match.
-         bool b = (object)editingDialog == (object)dialog;
-         return b;
+         return (object)editingDialog == (object)dialog;
       }
       [MethodImpl(MethodImplOptions.Synchronized)]
       private bool isEditingParentDialogWorker(ILocalizableDialog dialog)
@@ -324,13 +310,11 @@ namespace com.renvonix.ui
       [MethodImpl(MethodImplOptions.Synchronized)]
       private bool isEditingPossibleWorker()
       {
-         bool b = editingPossible;
-         return b;
+         return editingPossible;
       }
       private object makeIdentityKey(object @object)
       {
-         object b = new java.lang.Integer(java.lang.System.identityHashCode(@object));
-         return b;
+         return new java.lang.Integer(java.lang.System.identityHashCode(@object));
       }
       [MethodImpl(MethodImplOptions.Synchronized)]
       private void noteDialogEditedWorker(LDialog dialogResource)
@@ -440,14 +424,12 @@ namespace com.renvonix.ui
       public override object MemberwiseClone()
       {
          com.ms.vjsharp.lang.ObjectImpl.clone(this);
-         object b = base.MemberwiseClone();
-         return b;
+         return base.MemberwiseClone();
       }
       [com.ms.vjsharp.cor.JavaFlags(4227073)]
       public override string ToString()
       {
-         string b = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-         return b;
+         return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
       }
       [com.ms.vjsharp.cor.JavaFlags(41)]
       public class Note
@@ -468,14 +450,12 @@ namespace com.renvonix.ui
          public virtual object MemberwiseClone()
          {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object b = base.MemberwiseClone();
-            return b;
+            return base.MemberwiseClone();
          }
          [com.ms.vjsharp.cor.JavaFlags(4227073)]
          public override string ToString()
          {
-            string b = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return b;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
          }
       }
       [com.ms.vjsharp.cor.JavaFlags(41)]
@@ -487,14 +467,12 @@ namespace com.renvonix.ui
          public virtual bool canRedo()
          {
             // Example: 3 entries with current 1 can redo once, to index 2.
-            bool b = frame.size() > (current + 1);
-            return b;
+            return frame.size() > (current + 1);
          }
          [com.ms.vjsharp.cor.JavaFlags(0)]
          public virtual LDialog getCurrent()
          {
-            LDialog b = current != -1 ? (LDialog)(frame.at(current)) : null;
-            return b;
+            return current != -1 ? (LDialog)(frame.at(current)) : null;
          }
          [com.ms.vjsharp.cor.JavaFlags(0)]
          public virtual void push(LDialog change)
@@ -539,14 +517,12 @@ namespace com.renvonix.ui
          public virtual object MemberwiseClone()
          {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object b = base.MemberwiseClone();
-            return b;
+            return base.MemberwiseClone();
          }
          [com.ms.vjsharp.cor.JavaFlags(4227073)]
          public override string ToString()
          {
-            string b = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return b;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
          }
       }
    }

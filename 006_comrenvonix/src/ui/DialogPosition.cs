@@ -81,15 +81,13 @@ namespace com.renvonix.ui
       {
          com.ms.wfc.ui.Point b = SystemInformation.getPrimaryMonitorMaximizedWindowSize();
          com.ms.wfc.ui.Point c = SystemInformation.getPrimaryMonitorSize();
-         int e = SystemInformation.getMonitorCount() + (!SystemInformation.getMonitorsSameDisplayFormat() ? 0 : 1) + b.x + b.y + c.x + c.y;
-         return e;
+         return SystemInformation.getMonitorCount() + (!SystemInformation.getMonitorsSameDisplayFormat() ? 0 : 1) + b.x + b.y + c.x + c.y;
       }
       public virtual int X
       {
          get
          {
-            int b = x;
-            return b;
+            return x;
          }
          set
          {
@@ -100,8 +98,7 @@ namespace com.renvonix.ui
       {
          get
          {
-            int b = y;
-            return b;
+            return y;
          }
          set
          {
@@ -112,8 +109,7 @@ namespace com.renvonix.ui
       {
          get
          {
-            int b = width;
-            return b;
+            return width;
          }
          set
          {
@@ -124,8 +120,7 @@ namespace com.renvonix.ui
       {
          get
          {
-            int b = height;
-            return b;
+            return height;
          }
          set
          {
@@ -136,8 +131,7 @@ namespace com.renvonix.ui
       {
          get
          {
-            int b = checksum;
-            return b;
+            return checksum;
          }
          set
          {
@@ -149,28 +143,23 @@ namespace com.renvonix.ui
       }
       public virtual int getCheckSum()
       {
-         int b = checksum;
-         return b;
+         return checksum;
       }
       public virtual int getX()
       {
-         int b = x;
-         return b;
+         return x;
       }
       public virtual int getY()
       {
-         int b = y;
-         return b;
+         return y;
       }
       public virtual int getWidth()
       {
-         int b = width;
-         return b;
+         return width;
       }
       public virtual int getHeight()
       {
-         int b = height;
-         return b;
+         return height;
       }
       public virtual void setX(int x)
       {
@@ -192,14 +181,12 @@ namespace com.renvonix.ui
       public virtual object MemberwiseClone()
       {
          com.ms.vjsharp.lang.ObjectImpl.clone(this);
-         object b = base.MemberwiseClone();
-         return b;
+         return base.MemberwiseClone();
       }
       [com.ms.vjsharp.cor.JavaFlags(4227073)]
       public override string ToString()
       {
-         string b = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-         return b;
+         return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
       }
    }
 }

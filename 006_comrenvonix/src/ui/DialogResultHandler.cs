@@ -34,14 +34,12 @@ namespace com.renvonix.ui
       public virtual object MemberwiseClone()
       {
          com.ms.vjsharp.lang.ObjectImpl.clone(this);
-         object b = base.MemberwiseClone();
-         return b;
+         return base.MemberwiseClone();
       }
       [com.ms.vjsharp.cor.JavaFlags(4227073)]
       public override string ToString()
       {
-         string b = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-         return b;
+         return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
       }
    }
 }

@@ -418,8 +418,7 @@ public class DirectionChooser
 		//The axis.Z is the axis itself.
 		PointXYZ pickPoint = normalizedAxis.getPointProjection(selPoint);
 
-		bool success = setupArrows(pickPoint, projectXYZ, normalizedAxis.direction);
-		return success;
+		return setupArrows(pickPoint, projectXYZ, normalizedAxis.direction);
 	} //end createTriadOnAxis
 	
 	/// <summary>
@@ -678,8 +677,7 @@ public class DirectionChooser
 		// The scale grows with the visible span of the view, which together with the 0.01 mesh
 		// scale keeps the arrows a roughly constant size on screen; processZoom reapplies it
 		// without touching the translation.
-		double visibleSpan = listener.getActiveCanvas().getVisibleSpan();
-		return visibleSpan;
+		return listener.getActiveCanvas().getVisibleSpan();
 	}
 
 	/// <summary>
@@ -804,38 +802,32 @@ public class DirectionChooser
        
 		public virtual IntArray getFaceData()
 		{
-			IntArray retValue = new IntArray(this.faceData);
-			return retValue;
+			return new IntArray(this.faceData);
 		}
         
 		public virtual int getFaceDataSize()
 		{
-			int retValue = this.faceData.Length;
-			return retValue;
+			return this.faceData.Length;
 		}
         
 		public virtual int getNormalCount()
 		{
-			int retValue = this.normalData.Length / DirectionChooser.FLOATS_PER_VERTEX;
-			return retValue;
+			return this.normalData.Length / DirectionChooser.FLOATS_PER_VERTEX;
 		}
         
 		public virtual FloatArray getNormalData()
 		{
-			FloatArray retValue = new FloatArray(this.normalData);
-			return retValue;
+			return new FloatArray(this.normalData);
 		}
 
 		public virtual int getVertexCount()
 		{
-			int retValue = this.vertexData.Length / DirectionChooser.FLOATS_PER_VERTEX;
-			return retValue;
+			return this.vertexData.Length / DirectionChooser.FLOATS_PER_VERTEX;
 		}
         
 		public virtual FloatArray getVertexData()
 		{
-			FloatArray retValue = new FloatArray(this.vertexData);
-			return retValue;
+			return new FloatArray(this.vertexData);
 		}
         
 		public virtual VectorXYZ getDirectionVector()
@@ -1077,8 +1069,7 @@ public class DirectionChooser
 		{
 			// Adapters are created for the canvas that is active at the time the visual is
 			// requested, not the one active when the chooser was built.
-			System.Object retValue = new MoveArrowFrameAdapter(outerDirectionChooser, outerDirectionChooser.listener.getActiveCanvas(), source);
-			return retValue;
+			return new MoveArrowFrameAdapter(outerDirectionChooser, outerDirectionChooser.listener.getActiveCanvas(), source);
 		}
 	} // end inner class MoveArrowSponsor
 
@@ -1097,8 +1088,7 @@ public class DirectionChooser
 
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object retValue = new RotateArrowFrameAdapter(outerDirectionChooser, outerDirectionChooser.listener.getActiveCanvas(), source);
-			return retValue;
+			return new RotateArrowFrameAdapter(outerDirectionChooser, outerDirectionChooser.listener.getActiveCanvas(), source);
 		}
 	} // end inner class RotateArrowSponsor
 

@@ -70,8 +70,7 @@ namespace com.renvonix.ui{
 		
 		public virtual string getPath()
 			{ 
-			string path=directoryPage.getPath();
-			return path;
+			return directoryPage.getPath();
 		}
 		
 		public virtual void  setPath(string path)
@@ -82,8 +81,7 @@ namespace com.renvonix.ui{
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual bool canEnableOK()
 			{ 
-			bool status=true;
-			return status;
+			return true;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]

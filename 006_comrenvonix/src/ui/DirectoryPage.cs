@@ -1415,15 +1415,13 @@ namespace com.renvonix.ui
 				public virtual System.Object MemberwiseClone()
 				{
 					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-					System.Object o = base.MemberwiseClone();
-					return o;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override System.String ToString()
 				{
-					System.String str = ObjectImpl.jloToString((System.Object) this);
-					return str;
+					return ObjectImpl.jloToString((System.Object) this);
 				}
 
 				public SHITEMIDHelper()
@@ -1446,15 +1444,13 @@ namespace com.renvonix.ui
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				System.String str = ObjectImpl.jloToString((System.Object) this);
-				return str;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1489,8 +1485,7 @@ namespace com.renvonix.ui
 					this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
 				}
 				System.Runtime.InteropServices.Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-				System.IntPtr intPtr = this._addr_of_struct_fld;
-				return intPtr;
+				return this._addr_of_struct_fld;
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1570,15 +1565,13 @@ namespace com.renvonix.ui
 				public virtual System.Object MemberwiseClone()
 				{
 					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-					System.Object o = base.MemberwiseClone();
-					return o;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override System.String ToString()
 				{
-					System.String str = ObjectImpl.jloToString((System.Object) this);
-					return str;
+					return ObjectImpl.jloToString((System.Object) this);
 				}
 
 				public SHFILEINFOHelper()
@@ -1609,15 +1602,13 @@ namespace com.renvonix.ui
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				System.String str = ObjectImpl.jloToString((System.Object) this);
-				return str;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1654,8 +1645,7 @@ namespace com.renvonix.ui
 					this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
 				}
 				System.Runtime.InteropServices.Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-				System.IntPtr intPtr = this._addr_of_struct_fld;
-				return intPtr;
+				return this._addr_of_struct_fld;
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1727,15 +1717,13 @@ namespace com.renvonix.ui
 				public virtual System.Object MemberwiseClone()
 				{
 					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-					System.Object o = base.MemberwiseClone();
-					return o;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override System.String ToString()
 				{
-					System.String str = ObjectImpl.jloToString((System.Object) this);
-					return str;
+					return ObjectImpl.jloToString((System.Object) this);
 				}
 
 				public ITEMIDLISTHelper()
@@ -1756,15 +1744,13 @@ namespace com.renvonix.ui
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				System.String str = ObjectImpl.jloToString((System.Object) this);
-				return str;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1793,8 +1779,7 @@ namespace com.renvonix.ui
 					this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
 				}
 				System.Runtime.InteropServices.Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-				System.IntPtr intPtr = this._addr_of_struct_fld;
-				return intPtr;
+				return this._addr_of_struct_fld;
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1877,15 +1862,13 @@ namespace com.renvonix.ui
 				public virtual System.Object MemberwiseClone()
 				{
 					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-					System.Object o = base.MemberwiseClone();
-					return o;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override System.String ToString()
 				{
-					System.String str = ObjectImpl.jloToString((System.Object) this);
-					return str;
+					return ObjectImpl.jloToString((System.Object) this);
 				}
 
 				public BROWSEINFOHelper()
@@ -1914,15 +1897,13 @@ namespace com.renvonix.ui
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				System.String str = ObjectImpl.jloToString((System.Object) this);
-				return str;
+				return ObjectImpl.jloToString((System.Object) this);
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1970,8 +1951,7 @@ namespace com.renvonix.ui
 					this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
 				}
 				System.Runtime.InteropServices.Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-				System.IntPtr intPtr = this._addr_of_struct_fld;
-				return intPtr;
+				return this._addr_of_struct_fld;
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -2071,8 +2051,7 @@ namespace com.renvonix.ui
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			public RepositoryReference remoteReference;
@@ -2115,8 +2094,7 @@ namespace com.renvonix.ui
 
 			public virtual System.String getDisplayString()
 			{
-				System.String displayString = machineName + relativePath;
-				return displayString;
+				return machineName + relativePath;
 			}
 
 			public override System.String ToString()
@@ -2128,8 +2106,7 @@ namespace com.renvonix.ui
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x8002), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]

@@ -320,8 +320,7 @@ namespace com.renvonix.ui
       _propsString[2] = _timeString;
       _propsString[3] = _attributeString;
 
-      ListItem _listItem = new FileListItem(this, inputFileName, iconIndex, fileTime, attributes, fileSize, _propsString, type);
-      return _listItem;
+      return new FileListItem(this, inputFileName, iconIndex, fileTime, attributes, fileSize, _propsString, type);
     }
 
     private int getImageIndexForFile(string inputPath)

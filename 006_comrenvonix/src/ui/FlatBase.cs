@@ -300,8 +300,7 @@ namespace com.renvonix.ui
 		{
 			float bright = color.getBrightness();
 			bright = java.lang.Math.min(bright * scale, 1f);
-			Color newColor = Color.fromHSB(color.getHue(), color.getSaturation(), bright);
-			return newColor;
+			return Color.fromHSB(color.getHue(), color.getSaturation(), bright);
 		}
 		
 		/// <summary>

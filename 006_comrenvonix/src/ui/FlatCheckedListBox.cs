@@ -18,14 +18,12 @@ namespace com.renvonix.ui
 
 		public virtual int getAttributes()
 		{
-			int b = 2;
-			return b;
+			return 2;
 		}
 
 		public virtual string getControlID()
 		{
-			string b = aggregate.getControlID();
-			return b;
+			return aggregate.getControlID();
 		}
 
 		public virtual void  setBackgroundPainter(PaintEventHandler handler)

@@ -32,14 +32,12 @@ namespace com.renvonix.ui
 
 		public virtual int getAttributes()
 		{
-			int attribMask = (int)0x02;
-			return attribMask;
+			return (int)0x02;
 		}
 
 		public virtual string getControlID()
 		{
-			string id = aggregate.getControlID();
-			return id;
+			return aggregate.getControlID();
 		}
 
 		public virtual void setBackgroundPainter(com.ms.wfc.ui.PaintEventHandler handler)

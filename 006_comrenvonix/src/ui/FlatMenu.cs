@@ -182,8 +182,7 @@ namespace com.renvonix.ui
         [JavaFlags(4)]
         public virtual int countAdapters()
         {
-            int count = adapters.Length;
-            return count;
+            return adapters.Length;
         }
 
         [JavaFlags(4)]
@@ -251,22 +250,19 @@ namespace com.renvonix.ui
                 throw new java.lang.NegativeArraySizeException();
             arradapter = new MenuCommandAdapter[count];
             arrsResult.copyTo(arradapter);
-            MenuCommandAdapter[] requiredAdapters = arradapter;
-            return requiredAdapters;
+            return arradapter;
         }
 
         [JavaFlags(4)]
         public virtual int getSelectedIndex()
         {
-            int index = selectedIndex;
-            return index;
+            return selectedIndex;
         }
 
         [JavaFlags(4)]
         public virtual FlatMenu getSubMenu()
         {
-            FlatMenu menu = subMenu;
-            return menu;
+            return subMenu;
         }
 
         [JavaFlags(4)]
@@ -420,8 +416,7 @@ namespace com.renvonix.ui
         {
             ObjectImpl.clone(this);
 
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(0x29)]
@@ -455,8 +450,7 @@ namespace com.renvonix.ui
             {
                 ObjectImpl.clone(this);
 
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(0x408001)]
@@ -490,8 +484,7 @@ namespace com.renvonix.ui
             {
                 ObjectImpl.clone(this);
 
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(0x408001)]

@@ -35,14 +35,12 @@ namespace com.renvonix.ui {
 	public virtual int getAttributes()
 	{
 	    // Attribute flags reported to the localization system; the value is fixed at 2.
-	    int flags = 2;
-	    return flags;
+	    return 2;
 	}
 
 	public virtual String getControlID()
 	{
-	    String controlID = aggregate.getControlID();
-	    return controlID;
+	    return aggregate.getControlID();
 	}
 
 	/// <summary>
@@ -96,8 +94,7 @@ namespace com.renvonix.ui {
 	public override Object MemberwiseClone()
 	{
 	    ObjectImpl.clone(this);
-	    Object v = base.MemberwiseClone();
-	    return v;
+	    return base.MemberwiseClone();
 	}
 
 	[JavaFlags(0x29)]
@@ -120,15 +117,13 @@ namespace com.renvonix.ui {
 	    public override Object MemberwiseClone()
 	    {
 		ObjectImpl.clone(this);
-		Object v = base.MemberwiseClone();
-		return v;
+		return base.MemberwiseClone();
 	    }
 
 	    [JavaFlags(0x408001)]
 	    public override string ToString()
 	    {
-		string s = ObjectImpl.jloToString(this);
-		return s;
+		return ObjectImpl.jloToString(this);
 	    }
 	}
     }

@@ -25,14 +25,12 @@ namespace com.renvonix.ui
 	public virtual int getAttributes()
 	{
 	    // Fixed attribute flags, the same value as FlatPanel returns.
-	    int flags = 2;
-	    return flags;
+	    return 2;
 	}
 
 	public virtual String getControlID()
 	{
-	    String controlID = aggregate.getControlID();
-	    return controlID;
+	    return aggregate.getControlID();
 	}
 
 	/// <summary>
@@ -52,8 +50,7 @@ namespace com.renvonix.ui
 	public override Object MemberwiseClone()
 	{
 	    ObjectImpl.clone(this);
-	    Object v = base.MemberwiseClone();
-	    return v;
+	    return base.MemberwiseClone();
 	}
 
 	[JavaFlags(0x29)]
@@ -75,15 +72,13 @@ namespace com.renvonix.ui
 	    public override Object MemberwiseClone()
 	    {
 		ObjectImpl.clone(this);
-		Object v = base.MemberwiseClone();
-		return v;
+		return base.MemberwiseClone();
 	    }
 
 	    [JavaFlags(0x408001)]
 	    public override string ToString()
 	    {
-		string s = ObjectImpl.jloToString(this);
-		return s;
+		return ObjectImpl.jloToString(this);
 	    }
 	}
     }

@@ -121,32 +121,27 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
 
         public virtual Color getBorderColor()
         {
-            Color result = borderColor;
-            return result;
+            return borderColor;
         }
 
         public virtual long getMaximum()
         {
-            long result = maximum;
-            return result;
+            return maximum;
         }
 
         public virtual long getMinimum()
         {
-            long result = minimum;
-            return result;
+            return minimum;
         }
 
         public virtual long getStep()
         {
-            long result = stepSize;
-            return result;
+            return stepSize;
         }
 
         public virtual long getValue()
         {
-            long result = progress;
-            return result;
+            return progress;
         }
 
         /// <summary>
@@ -287,8 +282,7 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
             {
                 backgroundBrush = new Brush(this.getBackColor());
             }
-            Brush result = backgroundBrush;
-            return result;
+            return backgroundBrush;
         }
 
         [JavaFlags(4)]
@@ -298,8 +292,7 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
             {
                 borderPen = new Pen(getBorderColor());
             }
-            Pen result = borderPen;
-            return result;
+            return borderPen;
         }
 
         [JavaFlags(4)]
@@ -309,8 +302,7 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
             {
                 progressBrush = new Brush(this.getForeColor());
             }
-            Brush result = progressBrush;
-            return result;
+            return progressBrush;
         }
     
 			/// <summary>

@@ -49,14 +49,12 @@ public class ClassInfo : RadioButton.ClassInfo
 
         public virtual int getAttributes()
         {
-            int result = (1 + 1);
-            return result;
+            return (1 + 1);
         }
 
         public virtual string getControlID()
         {
-            string result = aggregate.getControlID();
-            return result;
+            return aggregate.getControlID();
         }
 	
         public virtual void setBackgroundPainter(PaintEventHandler handler)

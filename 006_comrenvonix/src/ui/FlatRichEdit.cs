@@ -83,14 +83,12 @@ public class ClassInfo : RichEdit.ClassInfo
 
         public virtual int getAttributes()
         {
-            int result = (1 + 1);
-            return result;
+            return (1 + 1);
         }
 
         public virtual string getControlID()
         {
-            string result = aggregate.getControlID();
-            return result;
+            return aggregate.getControlID();
         }
 	
         public virtual void setBackgroundPainter(PaintEventHandler handler)
@@ -147,8 +145,7 @@ public class ClassInfo : RichEdit.ClassInfo
         {
             String text = base.getText();
             int ansiCodePage = Application.getCurrentLocale().getDefaultAnsiCodePage();
-            String unicodeString = CharacterEncoder.getUnicodeString(text, ansiCodePage);
-            return unicodeString;
+            return CharacterEncoder.getUnicodeString(text, ansiCodePage);
         }
 
         public virtual void paintToGraphics(Graphics targetGraphics)
@@ -295,8 +292,7 @@ public class ClassInfo : RichEdit.ClassInfo
                     s = s.Substring(0, tildeIndex);
                 }
             }
-            string result = s;
-            return result;
+            return s;
         }
 
 		[JavaFlags(4)]

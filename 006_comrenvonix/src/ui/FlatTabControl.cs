@@ -91,8 +91,7 @@ namespace com.renvonix.ui
 		/// </summary>
 		public virtual string getControlID()
 		{
-			string tmp = aggregate.getControlID();
-			return tmp;
+			return aggregate.getControlID();
 		}
 
 		public virtual void setBackgroundPainter(PaintEventHandler handler)

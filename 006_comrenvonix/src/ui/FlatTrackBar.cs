@@ -25,8 +25,7 @@ namespace com.renvonix.ui
 
 		public virtual string getControlID()
 		{
-			string tmp = aggregate.getControlID();
-			return tmp;
+			return aggregate.getControlID();
 		}
 
 		/// <summary>

@@ -34,8 +34,7 @@ namespace com.renvonix.ui
 
 		public virtual string getControlID()
 		{
-			string tmp = aggregate.getControlID();
-			return tmp;
+			return aggregate.getControlID();
 		}
 
 		public virtual void setBackgroundPainter(PaintEventHandler handler)

@@ -346,8 +346,7 @@ namespace com.renvonix.ui
 				y = iteratedPoint.v + LENGTH * realAngle.getSine();
 				endPoint = new PointUV(x, y);
 			}
-			LineUV hatchLine = new LineUV(startPoint, endPoint);
-			return hatchLine;
+			return new LineUV(startPoint, endPoint);
 		}
 
 		private Sequence getIntersectionPoints(int iterator, HatchSegment hatchSegment, 
@@ -368,16 +367,14 @@ namespace com.renvonix.ui
 			// the rotation to the hatch angle.
 			double x = origStartPoint.u + iterator * scaleFactor * hatchSegment.getDeltaX();
 			double y = origStartPoint.v + iterator * scaleFactor * hatchSegment.getDeltaY(); 
-			PointUV pattern = new PointUV(x, y);
-			return pattern;
+			return new PointUV(x, y);
 		}
 
 		private PointUV getOrigStartPoint(HatchSegment hatchSegment)
 		{
 			PointUV patternStartPoint = hatchSegment.getStartPoint();
 			PointUV rotatedStart = TransformUV.newRotation(addedAngle).transform(patternStartPoint);
-			PointUV origStartPoint = rotatedStart.scale(scaleFactor);
-			return origStartPoint;
+			return rotatedStart.scale(scaleFactor);
 		}
 
 		private PointUV[] getTransformedIntersectionPoints(Sequence intersectionPoints, TransformUV transform)
@@ -406,8 +403,7 @@ namespace com.renvonix.ui
 			TransformUV rotater = TransformUV.newRotation(rotatedAngle);
 			PointUV transformedPoint = origin.multiply(rotater).transform(sourcePoint);
 			TransformUV originInverter =	TransformUV.newTranslation(originPoint.u, originPoint.v);
-			PointUV inverTransformedPoint = originInverter.transform(transformedPoint);
-			return inverTransformedPoint;
+			return originInverter.transform(transformedPoint);
 		}		
 
 		private int validateNumberOfIntersection(int numberOfIntersection, int numberOfFigure) 

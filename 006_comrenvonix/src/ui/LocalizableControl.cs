@@ -18,16 +18,14 @@ namespace com.renvonix.ui {
 		/// Always reports attribute value 2, independent of the aggregate.
 		/// </summary>
 		public virtual int getAttributes() {
-			int aggregateResult = 2;
-			return aggregateResult;
+			return 2;
 		}
 
 		/**
 		 * <p>Returns the control's ID.</p>
 		 */
 		public override System.String getControlID() {
-			System.String aggregateResult = aggregate.getControlID();
-			return aggregateResult;
+			return aggregate.getControlID();
 		}
 
 		/// <summary>
@@ -49,8 +47,7 @@ namespace com.renvonix.ui {
 
 		public override System.Object MemberwiseClone() {
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object aggregateResult = base.MemberwiseClone();
-			return aggregateResult;
+			return base.MemberwiseClone();
 		}
 
 		public class ClassInfo : com.ms.wfc.ui.Control.ClassInfo {
@@ -70,13 +67,11 @@ namespace com.renvonix.ui {
 
 			public override System.Object MemberwiseClone() {
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object aggregateResult = base.MemberwiseClone();
-				return aggregateResult;
+				return base.MemberwiseClone();
 			}
 
 			public override System.String ToString() {
-				System.String aggregateResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return aggregateResult;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

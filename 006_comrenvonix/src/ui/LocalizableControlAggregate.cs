@@ -48,13 +48,11 @@ namespace com.renvonix.ui {
 		#region java.lang.Object methods
 		public System.Object MemberwiseClone() {
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object aggregateResult = base.MemberwiseClone();
-			return aggregateResult;
+			return base.MemberwiseClone();
 		}
 
 		public override System.String ToString() {
-			System.String aggregateResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return aggregateResult;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		#endregion java.lang.Object methods
 		#endregion methods

@@ -52,13 +52,11 @@ namespace com.renvonix.ui {
 		#region methods
 		#region com.renvonix.ui.LocalizableDialogAggregate methods
 		public System.Int32 getLayout() {
-			System.Int32 aggregateResult = layoutID;
-			return aggregateResult;
+			return layoutID;
 		}
 
 		public System.Int32 getLocalizationMode() {
-			System.Int32 aggregateResult = localizationMode;
-			return aggregateResult;
+			return localizationMode;
 		}
 
 		public void noteEdited() {
@@ -159,8 +157,7 @@ namespace com.renvonix.ui {
 		}
 
 		public System.Boolean wantUpdate(com.renvonix.utils.ExtendedObservable observable, System.Object argument) {
-			System.Boolean aggregateResult = true;
-			return aggregateResult;
+			return true;
 		}
 
 		public void checkEditState() {
@@ -203,8 +200,7 @@ namespace com.renvonix.ui {
 			// The bitmap graphics gets its previous brush back before being disposed.
 			graphics.setBrush(brwhat);
 			graphics.dispose();
-			com.ms.wfc.ui.Brush tb =   new com.ms.wfc.ui.Brush(bm);
-			return tb;
+			return new com.ms.wfc.ui.Brush(bm);
 		}
 
 		/// <summary>
@@ -223,8 +219,7 @@ namespace com.renvonix.ui {
 		}
 
 		private com.ms.wfc.ui.Control getDialogAsControl() {
-			com.ms.wfc.ui.Control aggregateResult =  (com.ms.wfc.ui.Control)localizableDialog;
-			return aggregateResult;
+			return (com.ms.wfc.ui.Control)localizableDialog;
 		}
 
 		private void layoutControl(LDialog dialogResource, System.Int32 layoutID, com.ms.wfc.ui.Control control) {
@@ -379,13 +374,11 @@ namespace com.renvonix.ui {
 		#region java.lang.Object methods
 		public System.Object MemberwiseClone() {
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object aggregateResult = base.MemberwiseClone();
-			return aggregateResult;
+			return base.MemberwiseClone();
 		}
 
 		public override System.String ToString() {
-			System.String aggregateResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return aggregateResult;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		#endregion java.lang.Object methods
 		#endregion methods
@@ -417,8 +410,7 @@ namespace com.renvonix.ui {
 							this.localDialog.addControl(controlID, com.ms.vjsharp.lang.ObjectImpl.getClass(localizableControl).getName());
 					}
 				}
-				System.Object aggregateResult = null;
-				return aggregateResult;
+				return null;
 			}
 			#endregion com.fenvovio.jgl.UnaryFunction methods
 			#endregion methods
@@ -426,13 +418,11 @@ namespace com.renvonix.ui {
 			#region java.lang.Object methods
 			public System.Object MemberwiseClone() {
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object aggregateResult = base.MemberwiseClone();
-				return aggregateResult;
+				return base.MemberwiseClone();
 			}
 
 			public override System.String ToString() {
-				System.String aggregateResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return aggregateResult;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			#endregion java.lang.Object methods
 
@@ -458,21 +448,18 @@ namespace com.renvonix.ui {
 			public System.Object execute(System.Object @object) {
 				com.ms.wfc.ui.Control control = (com.ms.wfc.ui.Control)@object;
 				outer.layoutControl(this.dialogResource, outer.layoutID, control);
-				System.Object aggregateResult = null;
-				return aggregateResult;
+				return null;
 			}
 			#endregion com.fenvovio.jgl.UnaryFunction methods
 			
 			#region java.lang.Object methods
 			public System.Object MemberwiseClone() {
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object aggregateResult = base.MemberwiseClone();
-				return aggregateResult;
+				return base.MemberwiseClone();
 			}
 			
 			public override System.String ToString() {
-				System.String aggregateResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return aggregateResult;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			#endregion java.lang.Object methods
 			#endregion methods
@@ -503,21 +490,18 @@ namespace com.renvonix.ui {
 					if (controlID != null)
 						this.controlMap.put(controlID, localizableControl);
 				}
-				System.Object aggregateResult = null;
-				return aggregateResult;
+				return null;
 			}
 			#endregion com.fenvovio.jgl.UnaryFunction methods
 			
 			#region java.lang.Object methods
 			public System.Object MemberwiseClone() {
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object aggregateResult = base.MemberwiseClone();
-				return aggregateResult;
+				return base.MemberwiseClone();
 			}
 			
 			public override System.String ToString() {
-				System.String aggregateResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return aggregateResult;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			#endregion java.lang.Object methods
 			#endregion methods
@@ -543,21 +527,18 @@ namespace com.renvonix.ui {
 				com.ms.wfc.ui.Control control = (com.ms.wfc.ui.Control)@object;
 				// Records every visited control's color, including ones that are not localizable.
 				outer.controlColorMap.put(control, control.getBackColor());
-				System.Object aggregateResult = null;
-				return aggregateResult;
+				return null;
 			}
 			#endregion com.fenvovio.jgl.UnaryFunction methods
 			
 			#region java.lang.Object methods
 			public System.Object MemberwiseClone() {
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object aggregateResult = base.MemberwiseClone();
-				return aggregateResult;
+				return base.MemberwiseClone();
 			}
 			
 			public override System.String ToString() {
-				System.String aggregateResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return aggregateResult;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			#endregion java.lang.Object methods
 			#endregion methods
@@ -582,21 +563,18 @@ namespace com.renvonix.ui {
 			public System.Object execute(System.Object @object) {
 				com.ms.wfc.ui.Control control = (com.ms.wfc.ui.Control)@object;
 				outer.updateEditState(control, this.isEditing);
-				System.Object aggregateResult = null;
-				return aggregateResult;
+				return null;
 			}
 			#endregion com.fenvovio.jgl.UnaryFunction methods
 			
 			#region java.lang.Object methods
 			public System.Object MemberwiseClone() {
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object aggregateResult = base.MemberwiseClone();
-				return aggregateResult;
+				return base.MemberwiseClone();
 			}
 			
 			public override System.String ToString() {
-				System.String aggregateResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return aggregateResult;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			#endregion java.lang.Object methods
 			#endregion methods

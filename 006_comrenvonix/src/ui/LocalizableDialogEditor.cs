@@ -55,8 +55,7 @@ namespace com.renvonix.ui
       ExtendedObservable observable, 
       object argument)
     {
-      bool rv = true;
-      return rv;
+      return true;
     } //wantUpdate
 
     /// <summary>
@@ -104,15 +103,13 @@ namespace com.renvonix.ui
       if (!captureStack.isEmpty()) {
         c = (Control) captureStack.top();
       } //if
-      bool rv = (c == control) ? true : false;
-      return rv;
+      return (c == control) ? true : false;
     } //isCapturing
 
     private bool isSelected(
       Control control)
     {
-      bool rv = (editContext != null && editContext.isSelected(control)) ? true : false;
-      return rv;
+      return (editContext != null && editContext.isSelected(control)) ? true : false;
     } //isSelected
 
     private void onBeginEditing(object sender, Event @event)
@@ -723,8 +720,7 @@ namespace com.renvonix.ui
 
       private Control getDialogAsControl()
       {
-        Control rv = (Control)dialog;
-        return rv;
+        return (Control)dialog;
       } //getDialogAsControl
 
       private Rectangle getDialogScreenRect()
@@ -772,8 +768,7 @@ namespace com.renvonix.ui
 
       private bool isLocationDialogShowing()
       {
-        bool rv = locationDialogShowing;
-        return rv;
+        return locationDialogShowing;
       } //isLocationDialogShowing
 
       private bool isControlSelected(
@@ -782,8 +777,7 @@ namespace com.renvonix.ui
         EditContext proc = this;
 
         ILocalizableControl localizable = proc.pointToControl(point);
-        bool rv = (localizable != null) ? true : false;
-        return rv;
+        return (localizable != null) ? true : false;
       } //isControlSelected
 
       private void onDialogClosed(object sender, Event @event)
@@ -843,8 +837,7 @@ namespace com.renvonix.ui
         proc.forEachControl(
           proc.getDialogAsControl(), 
           new ControlAtPointFinder(this, point, rvs));
-        ILocalizableControl rv = (ILocalizableControl) rvs[0];
-        return rv;
+        return (ILocalizableControl) rvs[0];
       } //pointToControl
 
       // inner classes

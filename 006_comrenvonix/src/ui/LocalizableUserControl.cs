@@ -30,14 +30,12 @@ namespace com.renvonix.ui
 			override public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object jlo = base.MemberwiseClone();
-				return jlo;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String jls = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return jls;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -56,13 +54,11 @@ namespace com.renvonix.ui
 		{
 			// Every instance reports the fixed attribute value 2; subclasses must override to
 			// report anything else.
-			int attribute = 2;
-			return attribute;
+			return 2;
 		}
 		override public System.String getControlID()
 		{
-			System.String controlID = aggregate.getControlID();
-			return controlID;
+			return aggregate.getControlID();
 		}
 		/// <summary>
 		/// Left empty, so a background painter passed in here has no effect on this control.
@@ -79,8 +75,7 @@ namespace com.renvonix.ui
 		override public System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object jlo = base.MemberwiseClone();
-			return jlo;
+			return base.MemberwiseClone();
 		}
 	}
 }

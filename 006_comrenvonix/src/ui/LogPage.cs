@@ -46,8 +46,7 @@ namespace com.renvonix.ui
 		/// </summary>
 		virtual public int getLogLevel()
 		{
-			int logLevel = logViewer.getLogLevel();
-			return logLevel;
+			return logViewer.getLogLevel();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		override public void  onResize(com.ms.wfc.core.Event event_Renamed)

@@ -57,8 +57,7 @@ namespace com.renvonix.ui
 				com.ms.wfc.ui.Point stringSize = graphics.getTextSize(message, itemWidth - timeWidth, TEXT_WORD_BREAK);
 				// Rounds the wrapped text height up to whole scroll units; for example 30 pixels
 				// with 13-pixel units needs 3 units.
-				int verticalUnitsRequired = (stringSize.y + verticalScrollUnitHeight - 1) / verticalScrollUnitHeight;
-				return verticalUnitsRequired;
+				return (stringSize.y + verticalScrollUnitHeight - 1) / verticalScrollUnitHeight;
 			}
 			override public void  printItem(java.io.PrintWriter printWriter)
 			{
@@ -80,8 +79,7 @@ namespace com.renvonix.ui
 					// widest time text.
 					owner.timeWidth = graphics.getTextSize("88:88.88  ").x;
 				}
-				int timeWidth = owner.timeWidth;
-				return timeWidth;
+				return owner.timeWidth;
 			}
 		}
 
@@ -203,14 +201,12 @@ namespace com.renvonix.ui
 		
 		virtual public int getLogLevel()
 		{
-			int logLevel = this.logLevel;
-			return logLevel;
+			return this.logLevel;
 		}
 		
 		virtual public java.io.File saveContentsInFile()
 		{
-			java.io.File logFile = logList.getLogFile();
-			return logFile;
+			return logList.getLogFile();
 		}
 		
 		private void  initForm()

@@ -35,8 +35,7 @@ namespace com.renvonix.ui
 		override public System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object jlo = base.MemberwiseClone();
-			return jlo;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -17,8 +17,7 @@ namespace com.renvonix.ui
 		
 		virtual public MenuCommandAdapter getAdapter()
 		{
-			MenuCommandAdapter adapter = this.adapter;
-			return adapter;
+			return this.adapter;
 		}
 		
 		/// <summary>
@@ -26,16 +25,14 @@ namespace com.renvonix.ui
 		/// </summary>
 		virtual public com.ms.wfc.ui.Menu getMenu()
 		{
-			com.ms.wfc.ui.Menu menu = adapter.getMenuItem();
-			return menu;
+			return adapter.getMenuItem();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		override public System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object jlo = base.MemberwiseClone();
-			return jlo;
+			return base.MemberwiseClone();
 		}
 	}
 }

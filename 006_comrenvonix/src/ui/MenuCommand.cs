@@ -13,53 +13,44 @@ namespace com.renvonix.ui
 		public abstract void  execute();
 		public virtual bool inSet()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		public virtual bool isActive()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		public virtual bool isAvailable()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		public virtual bool isRequired()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		public virtual bool isStateful()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		public virtual com.renvonix.utils.Alerter getAlerter()
 		{
-			com.renvonix.utils.Alerter alerter = null;
-			return alerter;
+			return null;
 		}
 		public virtual System.String getMenuText()
 		{
 			// Null means the command supplies no text of its own.
-			System.String menuText = null;
-			return menuText;
+			return null;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String jls = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return jls;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
 		public new virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object jlo = base.MemberwiseClone();
-			return jlo;
+			return base.MemberwiseClone();
 		}
 	}
 }

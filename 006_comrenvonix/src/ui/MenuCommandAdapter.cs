@@ -27,20 +27,17 @@ namespace com.renvonix.ui
 		
 		public virtual int getShortcut()
 		{
-			int tempAux = getShortcut(resourceID);
-			return tempAux;
+			return getShortcut(resourceID);
 		}
 		
 		public virtual com.renvonix.ui.MenuCommand newCommand()
 		{
-			com.renvonix.ui.MenuCommand tempAux = newCommand(resourceID);
-			return tempAux;
+			return newCommand(resourceID);
 		}
 		
 		public virtual com.renvonix.ui.MenuCommand getCommand()
 		{
-			com.renvonix.ui.MenuCommand tempAux = this.command;
-			return tempAux;
+			return this.command;
 		}
 
 		public virtual void  setCommand(com.renvonix.ui.MenuCommand menuCommand)
@@ -56,8 +53,7 @@ namespace com.renvonix.ui
 		
 		public virtual com.ms.wfc.ui.MenuItem getMenuItem()
 		{
-			com.ms.wfc.ui.MenuItem tempAux = this.item;
-			return tempAux;
+			return this.item;
 		}
 
 		public virtual void  setMenuItem(com.ms.wfc.ui.MenuItem menuItem)
@@ -67,14 +63,12 @@ namespace com.renvonix.ui
 		
 		public virtual System.String getMenuText()
 		{
-			System.String tempAux = this.menuText;
-			return tempAux;
+			return this.menuText;
 		}
 		
 		public virtual com.renvonix.ui.MenuCommandAdapter[] getSubAdapters()
 		{
-			com.renvonix.ui.MenuCommandAdapter[] tempAux = this.subAdapters;
-			return tempAux;
+			return this.subAdapters;
 		}
 		
 		public virtual void  setSubAdapters(com.renvonix.ui.MenuCommandAdapter[] subAdapters)
@@ -193,8 +187,7 @@ namespace com.renvonix.ui
 		
 		public override System.String ToString()
 		{
-			System.String temp = new System.Text.StringBuilder().Append(com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName()).Append(": ").Append(getMenuText()).ToString();
-			return temp;
+			return new System.Text.StringBuilder().Append(com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName()).Append(": ").Append(getMenuText()).ToString();
 		}
 		
 		/// <summary>
@@ -355,8 +348,7 @@ namespace com.renvonix.ui
 		public new virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -21,8 +21,7 @@ namespace com.renvonix.ui
 		
 		public virtual com.renvonix.ui.MenuCommandAdapter getAdapter()
 		{
-			com.renvonix.ui.MenuCommandAdapter tempAux = this.adapter;
-			return tempAux;
+			return this.adapter;
 		}
 		
 		/// <summary>

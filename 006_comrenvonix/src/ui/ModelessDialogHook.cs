@@ -102,8 +102,7 @@ namespace com.renvonix.ui
         public new virtual System.Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
         public override System.String ToString()
         {
@@ -143,8 +142,7 @@ namespace com.renvonix.ui
             }
 			public override System.Delegate createCallbackHelper()
 			{
-				System.Delegate temp = new MessageHookCallback(this.callback);
-				return temp;
+				return new MessageHookCallback(this.callback);
 			}
 			internal delegate int MessageHookCallback(int code, int wParam, int lParam);
 		}

@@ -224,13 +224,11 @@ namespace com.renvonix.ui
 			}
 			public override int getShortcut(System.String resourceID)
 			{
-				int tempAux = shortcut;
-				return tempAux;
+				return shortcut;
 			}
 			public override com.renvonix.ui.MenuCommand newCommand(System.String resourceID)
 			{
-				com.renvonix.ui.MenuCommand tempAux = enclosingInstance.getCommandMap().getCommand(enclosingInstance, resourceID);
-				return tempAux;
+				return enclosingInstance.getCommandMap().getCommand(enclosingInstance, resourceID);
 			}
 		}
 	}

@@ -39,8 +39,7 @@ namespace com.renvonix.ui
 
 		public virtual System.String getName()
 		{
-			System.String res = txtName.Text;
-			return res;
+			return txtName.Text;
 		}
 
 		private  void  btnOK_Click(System.Object sender, System.EventArgs e)

@@ -107,8 +107,7 @@ namespace com.renvonix.ui
 
 		public virtual System.String getName()
 		{
-			System.String res = txtName.Text;
-			return res;
+			return txtName.Text;
 		}
 
 		public virtual bool isDockRight()
@@ -125,8 +124,7 @@ namespace com.renvonix.ui
 		public virtual System.String getToolbarToCopy()
 		{
 			// Null when no toolbar was chosen. DropDownList means only listed names can come back.
-			System.String res = cboCopyFrom.SelectedItem!=null?cboCopyFrom.SelectedItem.ToString():null;
-			return res;
+			return cboCopyFrom.SelectedItem!=null?cboCopyFrom.SelectedItem.ToString():null;
 		}
 
 		private void InitializeComponent()

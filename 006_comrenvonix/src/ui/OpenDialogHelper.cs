@@ -69,8 +69,7 @@ namespace com.renvonix.ui
 
 		public virtual System.Windows.Forms.DialogResult getDialogResult()
 		{
-			System.Windows.Forms.DialogResult res = result;
-			return res;
+			return result;
 		}
 
 		public virtual void  setDialogResult(System.Windows.Forms.DialogResult dlgResult)

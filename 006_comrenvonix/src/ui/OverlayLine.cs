@@ -258,8 +258,7 @@ namespace com.renvonix.ui
 					referencePoint[0] = newPoint;
 				}
 			}
-			double newLength = totalLength;
-			return newLength;
+			return totalLength;
 		}
 		
 		private geometry.PointUV getNewPoint(geometry.PointUV referencePoint, 

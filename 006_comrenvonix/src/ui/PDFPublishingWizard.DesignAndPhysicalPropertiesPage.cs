@@ -115,8 +115,7 @@ namespace com.renvonix.ui
 			/// <returns>True if required, otherwise false.</returns>
 			public override bool isRequired()
 			{
-				bool required = this.pdfPublisher.selectedTemplate == 5;
-				return required;
+				return this.pdfPublisher.selectedTemplate == 5;
 			}
 
 			/// <summary>
@@ -342,8 +341,7 @@ namespace com.renvonix.ui
 					CreateParams createParams = base.getCreateParams();
 					// The flag is ORed in, so every style set by the base class is kept.
 					createParams.style = createParams.style | 8192;
-					CreateParams result = createParams;
-					return result;
+					return createParams;
 				}
 
 				public EditStyleLabel(com.renvonix.ui.PDFPublishingWizard.DesignAndPhysicalPropertiesPage page)
@@ -428,8 +426,7 @@ namespace com.renvonix.ui
 			public override bool isRequired()
 			{
 				// This page is required only when the wizard's executedFrom value is PUBLISH_TO_HTML.
-				bool required = this.wizard.executedFrom == PublishPDFCommandFactory.PUBLISH_TO_HTML;
-				return required;
+				return this.wizard.executedFrom == PublishPDFCommandFactory.PUBLISH_TO_HTML;
 			}
 		}
 	}

@@ -68,8 +68,7 @@ namespace com.renvonix.ui
             private PDFPublishingWizard wizard;
             public virtual ErrorState[] getErrors()
             {
-                ErrorState[] text = null;
-                return text;
+                return null;
             }
             public virtual string[] getProperties()
             {
@@ -96,8 +95,7 @@ namespace com.renvonix.ui
             }
             public virtual string getText()
             {
-                string typeName = titleString;
-                return typeName;
+                return titleString;
             }
             /// <summary>
             /// The title is looked up once at construction, so a later locale change does not alter

@@ -507,8 +507,7 @@ namespace com.renvonix.ui
 					dwgName = pdfPublisher.getExplodedViewName();
 				else
 					dwgName = pdfPublisher.getSessionName();
-				String defaultFileName = initialSaveLocation + "\\" + dwgName + ".pdf";
-				return defaultFileName;
+				return initialSaveLocation + "\\" + dwgName + ".pdf";
 			}
 			#endregion Wrapped Methods
 

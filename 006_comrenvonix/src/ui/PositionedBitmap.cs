@@ -32,8 +32,7 @@ namespace com.renvonix.ui {
 		/// Always returns null.
 		/// </summary>
 		public virtual Bitmap getBitmap() {
-			Bitmap result = null;
-			return result;
+			return null;
 		}
 		
 		public virtual Point getPoint() { 

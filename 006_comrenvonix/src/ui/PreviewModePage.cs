@@ -57,8 +57,7 @@ namespace com.renvonix.ui
 		public virtual bool canEnableOk(StandardDialog dialog)
 		{
 			// OK is always allowed, because this page has no input that could be invalid.
-			bool canEnableOk = true;
-			return canEnableOk;
+			return true;
 		}
 		
 		public virtual void  processCancel(StandardDialog dialog)
@@ -71,8 +70,7 @@ namespace com.renvonix.ui
 		{
 			// Settings are applied as the checkbox changes and committed on destroy, so OK has
 			// nothing left to do.
-			bool okPressed = true;
-			return okPressed;
+			return true;
 		}
 		/// <summary>
 		/// StandardPage method

@@ -72,14 +72,12 @@ namespace com.renvonix.ui
 		}
 		public virtual bool getCancelButtonVisible()
 		{
-			bool visible = this.cancelButton.getVisible();
-			return visible;
+			return this.cancelButton.getVisible();
 		}
 
 		public virtual long getProgress()
 		{
-			long progress = this.progressBar.getValue();
-			return progress;
+			return this.progressBar.getValue();
 		}
 
 		/// <summary>

@@ -53,26 +53,22 @@ namespace com.renvonix.ui
 		
 		public virtual long getProgress()
 		{
-			long progress = this.progressBar.getValue();
-			return progress;
+			return this.progressBar.getValue();
 		}
 		
 		public virtual StatusBarItem getProgressItem()
 		{
-			StatusBarItem itemToReturn = progressItem;
-			return itemToReturn;
+			return progressItem;
 		}
 		
 		public virtual FlatProgressBar getProgressBar()
 		{
-			FlatProgressBar barToReturn = progressBar;
-			return barToReturn;
+			return progressBar;
 		}
 		
 		public virtual Control getProgressCancelControl()
 		{
-			Control itemToReturn = cancelControl;
-			return itemToReturn;
+			return cancelControl;
 		}
 		
 		/// <summary> Resets the progress panel to it's initial state.</summary>
@@ -97,8 +93,7 @@ namespace com.renvonix.ui
 		
 		public virtual System.String getHint()
 		{
-			System.String hint = hintItem.getText();
-			return hint;
+			return hintItem.getText();
 		}
 		
 		public virtual void  setProgress(long progress)

@@ -23,23 +23,19 @@ namespace com.renvonix.ui
 		}
 
 		public static MenuCommand newPublishToPDFCommand(StandardBrowser editorIn) {
-			MenuCommand command = new FirstPublishPDFCommand(editorIn);
-			return command;
+			return new FirstPublishPDFCommand(editorIn);
 		}
 		
 		public static MenuCommand newContinuePublishingCommand(StandardBrowser editorIn) {
-			MenuCommand command = new SecondPublishPDFCommand(editorIn);
-			return command;
+			return new SecondPublishPDFCommand(editorIn);
 		}
 
 		public static MenuCommand newPublishHTMLCommand(StandardBrowser editorIn) {
-			MenuCommand command = new ThirdPublishPDFCommand(editorIn);
-			return command;
+			return new ThirdPublishPDFCommand(editorIn);
 		}
 
 		public static MenuCommand newSendForReviewCommand(StandardBrowser editorIn) {
-			MenuCommand command = new NullCommand();
-			return command;
+			return new NullCommand();
 		}
 
 		private static readonly string MESSAGE_BOX_TITLE = LString.getLocalizedString("DELIVERY_AND_RESUBMIT");

@@ -44,13 +44,11 @@ namespace com.renvonix.ui {
 		}
 		
 		public virtual int getLayout() {
-			int retValue = aggregate.getLayout();
-			return retValue;
+			return aggregate.getLayout();
 		}
 		
 		public virtual int getLocalizationMode() {
-			int retValue = aggregate.getLocalizationMode();
-			return retValue;
+			return aggregate.getLocalizationMode();
 		}
 		
 		public virtual void noteEdited() {

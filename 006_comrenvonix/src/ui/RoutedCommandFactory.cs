@@ -26,56 +26,49 @@ namespace com.renvonix.ui
 		/// </returns>
 		public static MenuCommand newCopy(StandardBrowser editor)
 		{
-			MenuCommand command = new CopyCommand(editor);
-			return command;
+			return new CopyCommand(editor);
 		}
 		
 		/// <returns> MenuCommand
 		/// </returns>
 		public static MenuCommand newCut(StandardBrowser editor)
 		{
-			MenuCommand command = new CutCommand(editor);
-			return command;
+			return new CutCommand(editor);
 		}
 		
 		/// <returns> MenuCommand
 		/// </returns>
 		public static MenuCommand newPaste(StandardBrowser editor)
 		{
-			MenuCommand command = new PasteCommand(editor);
-			return command;
+			return new PasteCommand(editor);
 		}
 		
 		/// <returns> MenuCommand
 		/// </returns>
 		public static MenuCommand newPasteStamper(StandardBrowser editor)
 		{
-			MenuCommand command = new PasteStamperCommand(editor);
-			return command;
+			return new PasteStamperCommand(editor);
 		}
 		
 		/// <returns> MenuCommand
 		/// </returns>
 		public static MenuCommand newRedo(StandardBrowser editor)
 		{
-			MenuCommand command = new RedoCommand(editor);
-			return command;
+			return new RedoCommand(editor);
 		}
 		
 		/// <returns> MenuCommand
 		/// </returns>
 		public static MenuCommand newSelectAll(StandardBrowser editor)
 		{
-			MenuCommand command = new SelectAllCommand(editor);
-			return command;
+			return new SelectAllCommand(editor);
 		}
 		
 		/// <returns> MenuCommand
 		/// </returns>
 		public static MenuCommand newUndo(StandardBrowser editor)
 		{
-			MenuCommand command = new UndoCommand(editor);
-			return command;
+			return new UndoCommand(editor);
 		}
 		
 		/// <returns> String
@@ -101,14 +94,12 @@ namespace com.renvonix.ui
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object tmp1113 = base.MemberwiseClone();
-			return tmp1113;
+			return base.MemberwiseClone();
 		}
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string tmp1114 = ObjectImpl.jloToString(this);
-			return tmp1114;
+			return ObjectImpl.jloToString(this);
 		}
 		[InnerAttribute]
 		[JavaFlags(0x20)]

@@ -109,8 +109,7 @@ namespace com.renvonix.ui {
             // The copy shares the helper, the pin handle and the nested size and offset objects
             // with the original.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object _jret = base.MemberwiseClone();
-            return _jret;
+            return base.MemberwiseClone();
         }
         
         /// <summary>
@@ -121,8 +120,7 @@ namespace com.renvonix.ui {
         [JavaFlags(0x408001)]
         public override string ToString() {
             // Java-style string form, the class name and hash, rather than the field values.
-            string _jret = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return _jret;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         
         /// <summary>
@@ -192,8 +190,7 @@ namespace com.renvonix.ui {
             // The current helper contents are written into the pinned block on every call. false
             // means nothing previously there is released first.
             System.Runtime.InteropServices.Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-            System.IntPtr _jret = this._addr_of_struct_fld;
-            return _jret;
+            return this._addr_of_struct_fld;
         }
         
         /// <summary>
@@ -326,8 +323,7 @@ namespace com.renvonix.ui {
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public new object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object _jret = base.MemberwiseClone();
-                return _jret;
+                return base.MemberwiseClone();
             }
             
             /// <summary>
@@ -337,8 +333,7 @@ namespace com.renvonix.ui {
             /// </returns>
             [JavaFlags(0x408001)]
             public override string ToString() {
-                string _jret = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return _jret;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
     }

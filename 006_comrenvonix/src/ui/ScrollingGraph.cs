@@ -423,8 +423,7 @@ namespace com.renvonix.ui
 		{
 			// The logical index counts from the oldest sample and wraps around the ring buffer.
 			int index = (firstAt + at) % MAX_QUEUE_SIZE;
-			long[] sample = (long[]) sampleQueue[index];
-			return sample;
+			return (long[]) sampleQueue[index];
 		}
 		
 		private void  rescale()

@@ -103,8 +103,7 @@ namespace com.renvonix.ui {
         /// <para>the current value of the text.</para>
         /// </returns>
         public virtual string getEditText() {
-            string _jret = this.edit.getText();
-            return _jret;
+            return this.edit.getText();
         }
         
         /// <summary>

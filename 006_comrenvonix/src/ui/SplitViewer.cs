@@ -97,8 +97,7 @@ namespace com.renvonix.ui
 		///  return the size of the contents control
 		/// </summary>
 		public virtual Point getContentsSize(){
-			Point size = contents.getSize();
-			return size;
+			return contents.getSize();
 		}// getContentsSize
 
 		/// <summary>
@@ -123,8 +122,7 @@ namespace com.renvonix.ui
 		public virtual int getOrientation(){
 			//returns the int representing the current orientation of 
 			//the split
-			int tempVar = orientation;
-			return tempVar;
+			return orientation;
 		}// getOrientation
 
 		/// <summary>
@@ -210,8 +208,7 @@ namespace com.renvonix.ui
 		/// return the integral split value of this split.
 		/// </summary>
 		public virtual int getSplit(){
-			int tempVar = split;
-			return tempVar;
+			return split;
 		}// getSplit
 
 		/// <summary>

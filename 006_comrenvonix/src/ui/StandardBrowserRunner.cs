@@ -60,8 +60,7 @@ namespace com.renvonix.ui {
         }
 
         public virtual StandardBrowser createBrowser() {
-            StandardBrowser b = null;
-            return b;
+            return null;
         }
 
         public virtual void postCreateBrowser(StandardBrowser browser) {

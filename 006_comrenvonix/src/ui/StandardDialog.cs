@@ -154,8 +154,7 @@ namespace com.renvonix.ui {
 		}
 
 		public override bool goOffline(bool allowCancel) {
-			bool retVal = page.goOffline(allowCancel);
-			return retVal;
+			return page.goOffline(allowCancel);
 		}
 
 		public override void goOnline() {
@@ -163,8 +162,7 @@ namespace com.renvonix.ui {
 		}
 
 		public virtual bool isHelpEnabled() {
-			bool retVal = com.renvonix.utils.ApplicationContext.isHelpAvailable();
-			return retVal;
+			return com.renvonix.utils.ApplicationContext.isHelpAvailable();
 		}
 
 		public virtual void resetAcceptButton() {
@@ -282,8 +280,7 @@ namespace com.renvonix.ui {
 		}
 
 		public virtual bool getHandleReturn() {
-			bool retVal = handleReturn;
-			return retVal;
+			return handleReturn;
 		}
 
 		public virtual void rehook() {
@@ -297,8 +294,7 @@ namespace com.renvonix.ui {
 		}
 
 		public virtual bool isTopMostDialog() {
-			bool retVal = topMostDialog;
-			return retVal;
+			return topMostDialog;
 		}
 
 		public virtual void doNotCloseOnCancel(bool value) {
@@ -332,8 +328,7 @@ namespace com.renvonix.ui {
 		public override com.ms.wfc.ui.CreateParams getCreateParams() {
 			com.ms.wfc.ui.CreateParams cp = base.getCreateParams();
 			cp.classStyle = cp.classStyle | 2112;
-			com.ms.wfc.ui.CreateParams result_in_getCreateParams = cp;
-			return result_in_getCreateParams;
+			return cp;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -439,8 +434,7 @@ namespace com.renvonix.ui {
 					helpURLIn = new java.lang.StringBuffer().append(helpURLIn).append("#").append(suffix).ToString();
 				}
 			}
-			System.String helpURL = helpURLIn;
-			return helpURL;
+			return helpURLIn;
 		}
 
 		void loadHelpUrl(bool startUpIfNotRunning) {
@@ -764,26 +758,22 @@ namespace com.renvonix.ui {
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/ui/IDialogObserver;")]
 		public class DefaultDialogObserver : IDialogObserver {
 			public virtual bool canEnableOk(StandardDialog dialog) {
-				bool retVal = true;
-				return retVal;
+				return true;
 			}
 
 			public virtual bool processOk(StandardDialog dialog) {
-				bool retVal = true;
-				return retVal;
+				return true;
 			}
 
 			public virtual void processCancel(StandardDialog dialog) {
 			}
 
 			public virtual bool canEnableApply(StandardDialog dialog) {
-				bool retVal = true;
-				return retVal;
+				return true;
 			}
 
 			public virtual bool processApply(StandardDialog dialog) {
-				bool retVal = true;
-				return retVal;
+				return true;
 			}
 
 			public DefaultDialogObserver() {
@@ -795,14 +785,12 @@ namespace com.renvonix.ui {
 				// The cloneability check runs first, so non-cloneable objects throw before the
 				// copy is made.
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object retVal = base.MemberwiseClone();
-				return retVal;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString() {
-				System.String retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return retVal;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -872,14 +872,12 @@ namespace com.renvonix.ui{
         {
             public virtual bool canEnableOk(StandardOverlay overlay)
             {
-                bool b = true;
-                return b;
+                return true;
             }
 
             public virtual bool processOk(StandardOverlay overlay)
             {
-                bool b = true;
-                return b;
+                return true;
             }
 
             public virtual void processCancel(StandardOverlay overlay)
@@ -892,32 +890,27 @@ namespace com.renvonix.ui{
 
             public virtual bool canEnableApply(StandardOverlay overlay)
             {
-                bool b = true;
-                return b;
+                return true;
             }
 
             public virtual bool processApply(StandardOverlay overlay)
             {
-                bool b = true;
-                return b;
+                return true;
             }
 
             public virtual bool canEnableCancel(StandardOverlay overlay)
             {
-                bool b = true;
-                return b;
+                return true;
             }
 
             public virtual bool canEnableCancelStay(StandardOverlay overlay)
             {
-                bool b = true;
-                return b;
+                return true;
             }
 
             public virtual bool canEnableAutoApply(StandardOverlay overlay)
             {
-                bool b = true;
-                return b;
+                return true;
             }
 
             public virtual void processAutoApply(bool autoapply)
@@ -926,8 +919,7 @@ namespace com.renvonix.ui{
 
             public virtual bool canEnableRefresh(StandardOverlay overlay)
             {
-                bool b = true;
-                return b;
+                return true;
             }
 
             public virtual void processRefresh(StandardOverlay overlay)
@@ -970,8 +962,7 @@ namespace com.renvonix.ui{
                     ((Control)_StandardOverlay).setLocation(0, initialY + pos * currDisplacement);
                 }
 
-                bool b = true;
-                return b;
+                return true;
             }
 
             public SlideAnimation(StandardOverlay paramInner, int maxMovement)
@@ -1014,8 +1005,7 @@ namespace com.renvonix.ui{
                     ((Control)_StandardOverlay).setHeight(initialY + pos * currDisplacement);
                 }
 
-                bool b = true;
-                return b;
+                return true;
             }
 
             public ResizeAnimation(StandardOverlay paramInner, int maxMovement)

@@ -57,8 +57,7 @@ base.onCreateHandle(@event);
 
 /**get the location for the Application page if custom.  null if regular*/
 public virtual Point getCustomLocation(){
-Point customLocation = null;
-return customLocation;
+return null;
 }
 
 
@@ -88,8 +87,7 @@ return this.ignorePlacement;
 /// Null means no minimum track size is imposed on the window.
 /// </summary>
 public override Point getMinTrackSize(){
-Point min = null;
-return min;
+return null;
 }
 
 
@@ -99,8 +97,7 @@ return min;
 /// allowCancel is set.
 /// </summary>
 public virtual bool goOffline(bool allowCancel){
-bool success = true;
-return success;
+return true;
 }
 public virtual void goOnline(){
 

@@ -35,12 +35,10 @@ namespace com.renvonix.ui {
 				commandMap = null;
 			}
 			public override int getShortcut(string resourceID) {
-				int shortcut = 0;
-				return shortcut;
+				return 0;
 			}
 			public override MenuCommand newCommand(string resourceID) {
-				MenuCommand command = commandMap.getCommand(owner, resourceID);
-				return command;
+				return commandMap.getCommand(owner, resourceID);
 			}
 		}//private class CommandAdapter extends MenuCommandAdapter 
  
@@ -180,12 +178,10 @@ namespace com.renvonix.ui {
 				initialize("ViewCommandAdapter" + tabPage.GetHashCode(), null);
 			}
 			public override String getMenuText() {
-				String tabText = ((Control) tabPage).getText();
-				return tabText;
+				return ((Control) tabPage).getText();
 			}
 			public override MenuCommand newCommand(String resourceID) {
-				MenuCommand command = new SelectTabCommand(this);
-				return command;
+				return new SelectTabCommand(this);
 			}
 
 			public class SelectTabCommand : MenuCommand {
@@ -203,8 +199,7 @@ namespace com.renvonix.ui {
 				/// The View entry for the selected tab reports itself active.
 				/// </summary>
 				public override bool isActive() {
-					bool active = (adapter.owner.tabControl.getSelectedTab() == adapter.tabPage);
-					return active;
+					return (adapter.owner.tabControl.getSelectedTab() == adapter.tabPage);
 				}
 			}
 		}
@@ -217,8 +212,7 @@ namespace com.renvonix.ui {
 				initialize("TabCommandAdapter" + tabPage.GetHashCode(), subAdapters);
 			}
 			public override String getMenuText() {
-				String tabText = ((Control) tabPage).getText();
-				return tabText;
+				return ((Control) tabPage).getText();
 			}
 		}
  

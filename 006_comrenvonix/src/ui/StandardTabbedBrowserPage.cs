@@ -11,16 +11,14 @@ namespace com.renvonix.ui {
 		 *	Defaults to null. */
 		public virtual CommandMap getCommandMap() {
 			// Null means the page supplies no command map of its own.
-			CommandMap map = null;
-			return map;
+			return null;
 		}
 		
 		/** Get a profile prototype that may be used to store menu and
 		 *	toolbar information for this page. */
 		public virtual ProfilePrototype getProfilePrototype() {
 			// Null means the page has no stored menu or toolbar profile.
-			ProfilePrototype prototype = null;
-			return prototype;
+			return null;
 		}
 	}//abstract public class StandardTabbedBrowserPage 
 }

@@ -322,8 +322,7 @@ namespace com.renvonix.ui
         // The result of this call is discarded. The returned object is the shallow member-wise
         // copy, so the copy shares brush, pen, color and font instances with the original.
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        Object clone = base.MemberwiseClone();
-        return clone;
+        return base.MemberwiseClone();
       }
     }
 
@@ -1224,8 +1223,7 @@ namespace com.renvonix.ui
       {
         HIGHCONTRAST highContrast = new HIGHCONTRAST();
         User32.SystemParametersInfo(User32.SPI_GETHIGHCONTRAST, highContrast.cbSize, highContrast, 0);
-        bool highContrastOn = ((highContrast.dwFlags & HIGHCONTRAST.HCF_HIGHCONTRASTON) == HIGHCONTRAST.HCF_HIGHCONTRASTON);
-        return highContrastOn;
+        return ((highContrast.dwFlags & HIGHCONTRAST.HCF_HIGHCONTRASTON) == HIGHCONTRAST.HCF_HIGHCONTRASTON);
       }
       catch (System.Exception thrown)
       {

@@ -43,15 +43,13 @@ namespace com.renvonix.ui
         public virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object o = base.MemberwiseClone();
-            return o;
+            return base.MemberwiseClone();
         }
         
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return s;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

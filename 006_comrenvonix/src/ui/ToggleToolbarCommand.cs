@@ -18,8 +18,7 @@ namespace com.renvonix.ui {
 		}
 
 		public override bool isActive() {
-			bool showing = browser.isToolbarShowing(toolbarID);
-			return showing;
+			return browser.isToolbarShowing(toolbarID);
 		}
 	}
 }

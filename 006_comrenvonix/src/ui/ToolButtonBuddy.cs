@@ -173,8 +173,7 @@ public class ToolButtonBuddy : ToolButton, java.util.Observer
 	}
 
 	/* package */ public virtual ToolButton lookupButton(String resourceID) {
-		ToolButton toolbutton = (ToolButton)adapterButtons.get(resourceID);
-		return toolbutton;
+		return (ToolButton)adapterButtons.get(resourceID);
 	}
 	
 	private void createHashTable() {

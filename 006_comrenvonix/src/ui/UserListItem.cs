@@ -66,8 +66,7 @@ namespace com.renvonix.ui
 		{
 			// Returning false by default lets the viewer keep offering the click to the next
 			// visible entry.
-			bool retValue = false;
-			return retValue;
+			return false;
 		}
 		// end of onLeftClick
 		/// <summary>
@@ -78,8 +77,7 @@ namespace com.renvonix.ui
 		{
 			// Returning false means this entry does not want mouse capture. The viewer releases
 			// capture when no entry claims the move.
-			bool retValue = false;
-			return retValue;
+			return false;
 		}
 		// end of onMouseMove()
 		/// <summary>
@@ -88,8 +86,7 @@ namespace com.renvonix.ui
 		
 		public virtual  bool onRightClick(UserListViewer userListViewer, Rectangle itemRect, Point cursorAt, HashMap properties)
 		{
-			bool retValue = false;
-			return retValue;
+			return false;
 		}
 		// end onRightClick
 	}

@@ -434,8 +434,7 @@ namespace com.renvonix.ui
 			// The cursor is read at handling time and converted to client coordinates. It is not
 			// taken from the event.
 			User32.ScreenToClient(getHandle(), point);
-			Point retValue = new Point(point);
-			return retValue;
+			return new Point(point);
 		}
 		
 		/// <summary>
@@ -581,8 +580,7 @@ namespace com.renvonix.ui
 				bl outerInstance = (bl) __sysDelegate;
 
 				objects[0] = args[0];
-				System.Object retValue = outerInstance.DynamicInvoke(objects);
-				return retValue;
+				return outerInstance.DynamicInvoke(objects);
 			}
 		}
 		

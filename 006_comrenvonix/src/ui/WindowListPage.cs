@@ -28,8 +28,7 @@ namespace com.renvonix.ui
 		public virtual  bool canEnableOk(StandardDialog dialog)
 		{
 			// OK is enabled only while a list row is selected.
-			bool retValue = (windowList.getSelectedIndex() > - 1)?true:false;
-			return retValue;
+			return (windowList.getSelectedIndex() > - 1)?true:false;
 		}
 		/// <summary>
 		/// Attemps to process the choice of OK on behalf of the defining window. Always returns true. If multiple pages are associated with a dialog then only the last page is questioned to determine the return value for processOK.
@@ -65,15 +64,13 @@ namespace com.renvonix.ui
 		/// </summary>
 		public virtual  int showPageModal(Form owner)
 		{
-			int result = showPageModal(owner, 3);
-			return result;
+			return showPageModal(owner, 3);
 		}
 		
 		public virtual  int showPageModal(Form owner, int buttons)
 		{
 			dialog = new StandardDialog(owner, this, this, buttons);
-			int result = dialog.showDialog(owner, null);
-			return result;
+			return dialog.showDialog(owner, null);
 		}
 		
 		public virtual  StandardBrowser getSelectedBrowser()

@@ -41,29 +41,25 @@ namespace com.renvonix.ui.directX
 		
 		public virtual int getConsolidatedMeshHandle()
 		{
-			int tempVar = this.consolidatedMeshHandle;
-			return tempVar;
+			return this.consolidatedMeshHandle;
 		}
 		
 		public override int GetHashCode()
 		{
 			// Returns the same constant for every instance, which stays consistent with Equals
 			// because equal handles always share a hash code.
-			int retval = 1;
-			return retval;
+			return 1;
 		}
 
 		public virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object tempVar = base.MemberwiseClone();
-			return tempVar;
+			return base.MemberwiseClone();
 		}
 		
 		public override String ToString()
 		{
-			String tempVar = ObjectImpl.jloToString(this);
-			return tempVar;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

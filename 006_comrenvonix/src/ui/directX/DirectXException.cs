@@ -82,8 +82,7 @@ namespace com.renvonix.ui.directX
 		{
 			// The hash is the HRESULT, so Equals below compares two ComFailException-wrapping
 			// errors by code alone.
-			int retval = this.exception is com.ms.com.ComFailException ? ((com.ms.com.ComException) ((com.ms.com.ComFailException) this.exception)).getHResult() : base.GetHashCode();
-			return retval;
+			return this.exception is com.ms.com.ComFailException ? ((com.ms.com.ComException) ((com.ms.com.ComFailException) this.exception)).getHResult() : base.GetHashCode();
 		}
 		
 		public override bool Equals(Object that)
@@ -109,8 +108,7 @@ namespace com.renvonix.ui.directX
 		public override Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object tempVar = base.MemberwiseClone();
-			return tempVar;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -61,8 +61,7 @@ namespace com.renvonix.ui.directX
 		{
 			FigureUV figure = getFigure();
 			// With no figure a 2 by 2 bitmap is returned, so callers always get a bitmap.
-			Bitmap m = (figure != null)?getCanvas().createFigureBitmap(figure, getColor(), PenStyle.SOLID, penWidth, false):new Bitmap(2, 2);
-			return m;
+			return (figure != null)?getCanvas().createFigureBitmap(figure, getColor(), PenStyle.SOLID, penWidth, false):new Bitmap(2, 2);
 		}
 		
 		public virtual int getPenStyle()

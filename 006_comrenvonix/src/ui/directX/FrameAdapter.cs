@@ -114,8 +114,7 @@ namespace com.renvonix.ui.directX
             String fullname = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             // Only the text after the last dot is kept; without a dot the whole string is used.
             String indexname = com.ms.vjsharp.lang.StringImpl.substring(fullname, com.ms.vjsharp.lang.StringImpl.lastIndexOf(fullname, ".") + 1);	// toss the package part off if it exists.
-            String result = "Frame (" + indexname + ")<" + ID + ">:" + (source != null ? source.ToString() : "null") + " pattern override=" + (isLinePatternOverrideOn() ? "true" : "false") + (getLinePattern() != null ? getLinePattern().ToString() : "null");
-            return result;
+            return "Frame (" + indexname + ")<" + ID + ">:" + (source != null ? source.ToString() : "null") + " pattern override=" + (isLinePatternOverrideOn() ? "true" : "false") + (getLinePattern() != null ? getLinePattern().ToString() : "null");
         }
 
         public virtual void  updateSource()
@@ -169,20 +168,17 @@ namespace com.renvonix.ui.directX
         
         public virtual int countChildren()
         {
-            int size = childFrames != null ? childFrames.size() : 0;
-            return size;
+            return childFrames != null ? childFrames.size() : 0;
         }
         
         public virtual int countVisualFrames()
         {
-            int size = visualFrames != null ? visualFrames.size() : 0;
-            return size;
+            return visualFrames != null ? visualFrames.size() : 0;
         }
         
         public virtual int countVisualMeshes()
         {
-            int size = visualMeshes!=null? visualMeshes.size() : 0;
-            return size;
+            return visualMeshes!=null? visualMeshes.size() : 0;
         }
 
         public virtual void dump()
@@ -200,96 +196,81 @@ namespace com.renvonix.ui.directX
 
         public virtual FrameAdapter getChild(int index)
         {
-            FrameAdapter child = (FrameAdapter) childFrames.at(index);
-            return child;
+            return (FrameAdapter) childFrames.at(index);
         }
         
         public virtual int getColor()
         {
-            int backingColor = dxContext.getFrameColor(handle);
-            return backingColor;
+            return dxContext.getFrameColor(handle);
         }
         
         public virtual int getDefaultMeshID()
         {
-            int result = defaultMeshID;
-            return result;
+            return defaultMeshID;
         }
         
         public virtual int getFrame()
         {
-            int frameHandle = handle;
-            return frameHandle;
+            return handle;
         }
         
         public virtual HatchPattern getHatchPattern()
         {
-            HatchPattern result = hatchPattern;
-            return result;
+            return hatchPattern;
         }
 
         public virtual int getID()
         {
-            int dxContextID = dxContext.getAppData(handle);
-            return dxContextID;
+            return dxContext.getAppData(handle);
         }
 
         public virtual com.renvonix.geometry.ILinePattern getLinePattern()
         {
             // The stored pattern is reported only while the line pattern override is on; otherwise
             // the line counts as continuous.
-            com.renvonix.geometry.ILinePattern result = isLinePatternOverrideOn() ? pattern : null;
-            return result;
+            return isLinePatternOverrideOn() ? pattern : null;
         }
         
         public virtual int getPenWidth()
         {
             // Without the override the pen width reported is 1 pixel, and the mm width is 0.
-            int width = isPenWidthOverrideOn() ? penWidth : 1;
-            return width;
+            return isPenWidthOverrideOn() ? penWidth : 1;
         }
         
         public virtual double getPenWidthMM()
         {
-            double width = isPenWidthMMOverrideOn() ? penWidthMM : 0.0;
-            return width;
+            return isPenWidthMMOverrideOn() ? penWidthMM : 0.0;
         }
         
         public virtual FrameAdapter getParent()
         {
-            FrameAdapter result = this.parent;
-            return result;
+            return this.parent;
         }
 
         public virtual com.fenvovio.jgl.Set getVisualMeshes()
         {
             // A shallow copy is returned so callers can iterate without changing this frame's set.
-            com.fenvovio.jgl.Set result = (visualMeshes != null) ? (com.fenvovio.jgl.Set)visualMeshes.MemberwiseClone() : null;
-            return result;
+            return (visualMeshes != null) ? (com.fenvovio.jgl.Set)visualMeshes.MemberwiseClone() : null;
         }
 
         public virtual bool getVisible()
         {
-            bool result = visible;
-            return result;
+            return visible;
         }
 
         public virtual com.fenvovio.jgl.HashSet getVisualFrames()
         {
-            com.fenvovio.jgl.HashSet result = visualFrames;
-            return result;
+            return visualFrames;
         }
         
         public virtual bool getZBufferOverride()
         {
-            bool result = zBufferOverride;
-            return result;
+            return zBufferOverride;
         }
 
         public override int GetHashCode()
         {
-            int result = handle;
-            return result;
+            return handle;
         }
 
         public virtual bool hasLineStyle(com.renvonix.geometry.LineStyle lineStyle)
@@ -313,38 +294,32 @@ namespace com.renvonix.ui.directX
 
         public virtual bool isColorOverrideOn()
         {
-            bool overrideOn = ((overrideMask & OVERRIDE_COLOR) == OVERRIDE_COLOR) ? true : false;
-            return overrideOn;
+            return ((overrideMask & OVERRIDE_COLOR) == OVERRIDE_COLOR) ? true : false;
         }
         
         public virtual bool isInvalid()
         {
-            bool invalid2 = invalid;
-            return invalid2;
+            return invalid;
         }
 
         public virtual bool isLinePatternOverrideOn()
         {
-            bool result = isOverrideSet(OVERRIDE_LINEPATTERN);
-            return result;
+            return isOverrideSet(OVERRIDE_LINEPATTERN);
         }
 
         public virtual bool isNull()
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         public virtual bool isPenWidthOverrideOn()
         {
-            bool result = isOverrideSet(OVERRIDE_PENWIDTH);
-            return result;
+            return isOverrideSet(OVERRIDE_PENWIDTH);
         }
 
         public virtual bool isPenWidthMMOverrideOn()
         {
-            bool result = isOverrideSet(OVERRIDE_PENWIDTHMM);
-            return result;
+            return isOverrideSet(OVERRIDE_PENWIDTHMM);
         }
         
         public virtual FrameAdapter newChild()
@@ -359,8 +334,7 @@ namespace com.renvonix.ui.directX
         {
             Point size = bitmap.getSize();
             // The decal is anchored at its centre; integer division rounds odd sizes down.
-            MeshAdapter result = newDecalMesh(bitmap, size.x / 2, size.y / 2);
-            return result;
+            return newDecalMesh(bitmap, size.x / 2, size.y / 2);
         }
         
         public virtual MeshAdapter newDecalMesh(Bitmap bitmap, int anchorX, int anchorY)
@@ -370,8 +344,7 @@ namespace com.renvonix.ui.directX
                 addVisualMesh(mesh);
                 invalidate();
             }
-            MeshAdapter result = mesh;
-            return result;
+            return mesh;
         }
         
         public virtual MeshAdapter newDecalMesh(Bitmap bitmap, ExtentUV extents)
@@ -381,8 +354,7 @@ namespace com.renvonix.ui.directX
                 addVisualMesh(mesh);
                 invalidate();
             }
-            MeshAdapter result = mesh;
-            return result;
+            return mesh;
         }
         
         public virtual MeshAdapter newPreloadedBillboardMesh(int imageID, int anchorX, int anchorY)
@@ -393,8 +365,7 @@ namespace com.renvonix.ui.directX
                 addVisualMesh(mesh);
                 invalidate();
             }
-            MeshAdapter result = mesh;
-            return result;
+            return mesh;
         }
         
         public virtual MeshAdapter newDotMesh(com.renvonix.utils.IMeshProducer producer)
@@ -404,8 +375,7 @@ namespace com.renvonix.ui.directX
                 addVisualMesh(mesh);
                 invalidate();
             }
-            MeshAdapter result = mesh;
-            return result;
+            return mesh;
         }
         
         public virtual MeshAdapter newGrillMesh(GridUV grid)
@@ -416,8 +386,7 @@ namespace com.renvonix.ui.directX
                 addVisualMesh(mesh);
                 invalidate();
             }
-            MeshAdapter result = mesh;
-            return result;
+            return mesh;
         }
         
         public virtual MeshAdapter newSolidMesh(com.renvonix.utils.IMeshProducer producer)
@@ -427,14 +396,12 @@ namespace com.renvonix.ui.directX
                 addVisualMesh(mesh);
                 invalidate();
             }
-            MeshAdapter result = mesh;
-            return result;
+            return mesh;
         }
         
         public virtual MeshAdapter newWireMesh(com.renvonix.utils.IMeshProducer producer)
         {
-            MeshAdapter result = newWireMesh(producer, false);
-            return result;
+            return newWireMesh(producer, false);
         }
         public virtual MeshAdapter newWireMesh(com.renvonix.utils.IMeshProducer producer, bool possiblyRemedial)
         {
@@ -444,8 +411,7 @@ namespace com.renvonix.ui.directX
                 mesh.setPossiblyRemedial(possiblyRemedial);
                 invalidate();
             }
-            MeshAdapter result = mesh;
-            return result;
+            return mesh;
         }
         
         public virtual MeshAdapter newHatchMesh(com.renvonix.utils.IMeshProducer producer)
@@ -456,21 +422,18 @@ namespace com.renvonix.ui.directX
                 addVisualMesh(mesh);
                 invalidate();
             }
-            MeshAdapter result = mesh;
-            return result;
+            return mesh;
         }
         
         public virtual Point planeToScreen(PointUV point)
         {
-            Point screen = canvas.worldToScreen(planeToWorld(point));
-            return screen;
+            return canvas.worldToScreen(planeToWorld(point));
         }
 
         public virtual PointXYZ planeToWorld(PointUV planarPoint)
         {
             FrameAdapter _this = this;
-            PointXYZ worldPoint = _this.getWorldTransform().transform(planarPoint.asXYZ());
-            return worldPoint;
+            return _this.getWorldTransform().transform(planarPoint.asXYZ());
         }
         
         public void  release()
@@ -752,8 +715,7 @@ namespace com.renvonix.ui.directX
         
         public com.fenvovio.jgl.HashSet removeAllVisualsAndReturnFrames()
         {
-            com.fenvovio.jgl.HashSet result = removeAllVisualsAndReturnFrames(false);
-            return result;
+            return removeAllVisualsAndReturnFrames(false);
         }
         
         public void  removeChild(FrameAdapter child)
@@ -979,8 +941,7 @@ namespace com.renvonix.ui.directX
 
         public override String ToString()
         {
-            String text = getText();
-            return text;
+            return getText();
         }
         
 
@@ -1000,8 +961,7 @@ namespace com.renvonix.ui.directX
 
         public virtual GeometryCanvas getCanvas()
         {
-            GeometryCanvas result = canvas;
-            return result;
+            return canvas;
         }
 
         public virtual void onConnect()
@@ -1526,8 +1486,7 @@ namespace com.renvonix.ui.directX
         
         private bool isOverrideSet(int overrideBit)
         {
-            bool set = ((overrideMask & overrideBit) == overrideBit) ? true : false;
-            return set;
+            return ((overrideMask & overrideBit) == overrideBit) ? true : false;
         }
 
         private void removeViewer(FrameAdapter viewer)
@@ -1569,8 +1528,7 @@ namespace com.renvonix.ui.directX
         public virtual Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object tempObject = base.MemberwiseClone();
-            return tempObject;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/BinaryPredicate;")]
@@ -1580,8 +1538,7 @@ namespace com.renvonix.ui.directX
         {
             public virtual bool execute(Object first, Object second)
             {
-                bool rslt = first.Equals(second);
-                return rslt;
+                return first.Equals(second);
             }
             
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -1589,14 +1546,12 @@ namespace com.renvonix.ui.directX
             public virtual Object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object tempObject = base.MemberwiseClone();
-                return tempObject;
+                return base.MemberwiseClone();
             }
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override System.String ToString()
             {
-                String className = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return className;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -1607,8 +1562,7 @@ namespace com.renvonix.ui.directX
             public override FrameAdapter newChild()
             {
                 // The root skips the placement update and invalidation done by the base newChild.
-                FrameAdapter child = new FrameAdapter(getCanvas(), null, this);
-                return child;
+                return new FrameAdapter(getCanvas(), null, this);
             }
             public RootFrame(GeometryCanvas canvas) : base(canvas)
             {

@@ -215,8 +215,7 @@ namespace com.renvonix.ui.directX
 		{
 			lock(this)
 			{
-				Sequence s = findOverlayAdapters(figureOverlays, x, y);
-				return s;
+				return findOverlayAdapters(figureOverlays, x, y);
 			}
 		}
 		
@@ -224,8 +223,7 @@ namespace com.renvonix.ui.directX
 		{
 			lock(this)
 			{
-				Sequence s = findOverlayAdapters(imageOverlays, x, y);
-				return s;
+				return findOverlayAdapters(imageOverlays, x, y);
 			}
 		}
 		
@@ -272,8 +270,7 @@ namespace com.renvonix.ui.directX
 			lock(this)
 			{
 				Object adapter = visualSelector.findAdapter(@object);
-				FrameAdapter frameAdapter = adapter is FrameAdapter ? (FrameAdapter) adapter : null;
-				return frameAdapter;
+				return adapter is FrameAdapter ? (FrameAdapter) adapter : null;
 			}
 		}
 		
@@ -281,8 +278,7 @@ namespace com.renvonix.ui.directX
 		{
 			lock(this)
 			{
-				IVisualAdapter visualAdapter = (IVisualAdapter) visualSelector.findAdapter(@object);
-				return visualAdapter;
+				return (IVisualAdapter) visualSelector.findAdapter(@object);
 			}
 		}
 		
@@ -317,8 +313,7 @@ namespace com.renvonix.ui.directX
 		{
 			lock(this)
 			{
-				Sequence s = findOverlayAdapters(textOverlays, x, y);
-				return s;
+				return findOverlayAdapters(textOverlays, x, y);
 			}
 		}
 		
@@ -343,8 +338,7 @@ namespace com.renvonix.ui.directX
 		{
 			lock(this)
 			{
-				IVisualAdapter adapter = (IVisualAdapter) visualSelector.forceAdapter(@object);
-				return adapter;
+				return (IVisualAdapter) visualSelector.forceAdapter(@object);
 			}
 		}
 		
@@ -451,8 +445,7 @@ namespace com.renvonix.ui.directX
 					minV = Math.Min(minV, frontPoints[i].v);
 					maxV = Math.Max(maxV, frontPoints[i].v);
 				}
-				ExtentUV frontExtents = new ExtentUV(minU, minV, maxU, maxV);
-				return frontExtents;
+				return new ExtentUV(minU, minV, maxU, maxV);
 			}
 		}
 
@@ -562,8 +555,7 @@ namespace com.renvonix.ui.directX
 		{
 			lock(this)
 			{
-				IVisualAdapter visualAdapter = (IVisualAdapter) visualSelector.getAdapter(@object);
-				return visualAdapter;
+				return (IVisualAdapter) visualSelector.getAdapter(@object);
 			}
 		}
 		
@@ -766,8 +758,7 @@ namespace com.renvonix.ui.directX
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public Bitmap getSnapshot(Bitmap bitmap)
 		{
-			Bitmap result = getSnapshot(bitmap, true);
-			return result;
+			return getSnapshot(bitmap, true);
 		}
 
 		/**
@@ -832,8 +823,7 @@ namespace com.renvonix.ui.directX
 		{
 			lock(this)
 			{
-				FigureOverlayAdapter figureOverlayAdapter = (FigureOverlayAdapter) figureOverlaySelector.getAdapter(@object);
-				return figureOverlayAdapter;
+				return (FigureOverlayAdapter) figureOverlaySelector.getAdapter(@object);
 			}
 		}
 		
@@ -841,8 +831,7 @@ namespace com.renvonix.ui.directX
 		{
 			lock(this)
 			{
-				ImageOverlayAdapter imageOverlayAdapter = (ImageOverlayAdapter) imageOverlaySelector.getAdapter(@object);
-				return imageOverlayAdapter;
+				return (ImageOverlayAdapter) imageOverlaySelector.getAdapter(@object);
 			}
 		}
 	}

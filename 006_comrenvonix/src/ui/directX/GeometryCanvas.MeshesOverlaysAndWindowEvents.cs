@@ -85,8 +85,7 @@ namespace com.renvonix.ui.directX
 			com.ms.wfc.ui.Point lowerScreen = this.worldToScreen(lowerWorld);
 			// The result keeps the input order, upper corner first and lower corner second, so
 			// after the Y flip "upper" may no longer be the larger screen value.
-			com.renvonix.geometry.ExtentUV extent = new com.renvonix.geometry.ExtentUV(new com.renvonix.geometry.PointUV((double)upperScreen.x, (double)upperScreen.y), new com.renvonix.geometry.PointUV((double)lowerScreen.x, (double)lowerScreen.y));
-			return extent;
+			return new com.renvonix.geometry.ExtentUV(new com.renvonix.geometry.PointUV((double)upperScreen.x, (double)upperScreen.y), new com.renvonix.geometry.PointUV((double)lowerScreen.x, (double)lowerScreen.y));
 		}
 
 		
@@ -97,8 +96,7 @@ namespace com.renvonix.ui.directX
 			com.renvonix.geometry.PointXYZ endWorld = new com.renvonix.geometry.PointXYZ(lineUV.getEnd().u, lineUV.getEnd().v, 0.0);
 			com.ms.wfc.ui.Point startScreen = this.worldToScreen(startWorld);
 			com.ms.wfc.ui.Point endScreen = this.worldToScreen(endWorld);
-			com.renvonix.geometry.LineUV line = new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV((double)startScreen.x, (double)startScreen.y), new com.renvonix.geometry.PointUV((double)endScreen.x, (double)endScreen.y));
-			return line;
+			return new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV((double)startScreen.x, (double)startScreen.y), new com.renvonix.geometry.PointUV((double)endScreen.x, (double)endScreen.y));
 		}
 
 
@@ -163,16 +161,14 @@ namespace com.renvonix.ui.directX
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public Sequence getInitializedControllers()
 		{
-			Sequence __return = this.initializedControllers;
-			return __return;
+			return this.initializedControllers;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		public int getViewportHandle()
 		{
-			int __return = this.viewport;
-			return __return;
+			return this.viewport;
 		}
 		/// <summary>
 		/// Returns the mid-point (in model space) that intersects with the spile whose center is on the given Logical location (x, y).
@@ -373,8 +369,7 @@ namespace com.renvonix.ui.directX
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public object[] newDecalMeshData(com.ms.wfc.ui.Bitmap decalBitmap, int anchorX, int anchorY)
 		{
-			object[] data = this.context.newDecalData(decalBitmap, anchorX, anchorY);
-			return data;
+			return this.context.newDecalData(decalBitmap, anchorX, anchorY);
 		}
 
 		/// <summary> Wraps the context's <code>newDecalData</code> method.
@@ -385,8 +380,7 @@ namespace com.renvonix.ui.directX
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public object[] newDecalMeshData(com.ms.wfc.ui.Bitmap decalBitmap, com.renvonix.geometry.ExtentUV extents)
 		{
-			object[] data = this.context.newDecalData(decalBitmap, extents);
-			return data;
+			return this.context.newDecalData(decalBitmap, extents);
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -554,16 +548,14 @@ namespace com.renvonix.ui.directX
 			// The private device context keeps the same DC for the window's whole lifetime, which
 			// the DirectX rendering on this control relies on.
 			ctp.classStyle = ctp.classStyle | 32; // CS_OWNDC
-			CreateParams result = ctp;
-			return result;
+			return ctp;
 		}
 		/// <summary> Treats every key as an input key.</summary>
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaFlags(36)]
 		public override bool isInputKey(int keyData)
 		{
-			bool __return = true;
-			return __return;
+			return true;
 		}
 
 		/// <summary> Obtains the rendering context and creates the frames of the canvas.</summary>

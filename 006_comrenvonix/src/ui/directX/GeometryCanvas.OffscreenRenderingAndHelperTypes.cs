@@ -264,8 +264,7 @@ namespace com.renvonix.ui.directX
 				{
 					i = 1;
 				}
-				bool b = i != 0;
-				return b;
+				return i != 0;
 			}
 			
 			public override int GetHashCode()
@@ -273,8 +272,7 @@ namespace com.renvonix.ui.directX
 				// The hash packs style, width and color into one int, for example style 1, width
 				// 2, color 3 gives 10203. Different definitions can collide, but equal ones always
 				// hash alike, as Equals requires.
-				int i = (style * 10000 + width * 100 + color);
-				return i;
+				return (style * 10000 + width * 100 + color);
 			}
 		}
 		
@@ -328,15 +326,13 @@ namespace com.renvonix.ui.directX
 				{
 					w = clientWidth - x + width * 8;
 				}
-				com.ms.wfc.ui.Rectangle r = new com.ms.wfc.ui.Rectangle(x, y, w, Y_UNIT);
-				return r;
+				return new com.ms.wfc.ui.Rectangle(x, y, w, Y_UNIT);
 			}
 			
 			[JavaFlags(0)]
 			public virtual bool getVisible()
 			{
-				bool visible = isVisible;
-				return visible;
+				return isVisible;
 			}
 			
 			[JavaFlags(0)]
@@ -351,8 +347,7 @@ namespace com.renvonix.ui.directX
 				{
 					i = 1;
 				}
-				bool b = i != 0;
-				return b;
+				return i != 0;
 			}
 			
 			[JavaFlags(0)]
@@ -377,15 +372,13 @@ namespace com.renvonix.ui.directX
 			{
 				// The size is read from the image each time this is called, so the rectangle
 				// follows any change to the image.
-				com.ms.wfc.ui.Rectangle r = new com.ms.wfc.ui.Rectangle(location.x, location.y, image.getSize().x, image.getSize().y);
-				return r;
+				return new com.ms.wfc.ui.Rectangle(location.x, location.y, image.getSize().x, image.getSize().y);
 			}
 			
 			[JavaFlags(0)]
 			public virtual bool getVisible()
 			{
-				bool visible = isVisible;
-				return visible;
+				return isVisible;
 			}
 			
 			[JavaFlags(0)]
@@ -575,38 +568,31 @@ namespace com.renvonix.ui.directX
 			}
 			public virtual int getLightType()
 			{
-				int ret = lightType;
-				return ret;
+				return lightType;
 			}
 			public virtual int getDiffuseColor()
 			{
-				int ret = diffuseColor;
-				return ret;
+				return diffuseColor;
 			}
 			public virtual int getSpecularColor()
 			{
-				int ret = specularColor;
-				return ret;
+				return specularColor;
 			}
 			public virtual com.renvonix.geometry.VectorXYZ getDirection()
 			{
-				com.renvonix.geometry.VectorXYZ ret = direction;
-				return ret;
+				return direction;
 			}
 			public virtual com.renvonix.geometry.PointXYZ getPosition()
 			{
-				com.renvonix.geometry.PointXYZ ret = position;
-				return ret;
+				return position;
 			}
 			public virtual bool getLocateRelativeToCamera()
 			{
-				bool ret = locateRelativeToCamera;
-				return ret;
+				return locateRelativeToCamera;
 			}
 			public virtual float getRange()
 			{
-				float ret = range;
-				return ret;
+				return range;
 			}
 			/// <summary>
 			/// The array always holds constant, linear and quadratic attenuation, in that order.
@@ -623,13 +609,11 @@ namespace com.renvonix.ui.directX
 			{
 				// Theta and phi are null for ambient, directional and point lights, so the pair
 				// can hold nulls.
-				com.fenvovio.jgl.Pair ret = new com.fenvovio.jgl.Pair(theta, phi);
-				return ret;
+				return new com.fenvovio.jgl.Pair(theta, phi);
 			}
 			public virtual float getFallOff()
 			{
-				float ret = fallOff;
-				return ret;
+				return fallOff;
 			}
 		}
 		
@@ -640,8 +624,7 @@ namespace com.renvonix.ui.directX
 			{
 				// Each call wraps the given source in a new FrameAdapter bound to this sponsor's
 				// canvas.
-				object o = new FrameAdapter(outerCanvas, source, (FrameAdapter) null);
-				return o;
+				return new FrameAdapter(outerCanvas, source, (FrameAdapter) null);
 			}
 			public FrameAdapterSponsor(GeometryCanvas b, java.lang.Class dummy0):base(dummy0)
 			{

@@ -552,8 +552,7 @@ namespace com.renvonix.ui.directX
             double[] transformData = (double[])dxContext.getCameraTransform(viewport);
             // The twelve values are the 3x3 rotation rows followed by the translation row. This is
             // the same order setSceneTransform writes.
-            TransformXYZ transform = new TransformXYZ(transformData[0], transformData[1], transformData[2], transformData[3], transformData[4], transformData[5], transformData[6], transformData[7], transformData[8], transformData[9], transformData[10], transformData[11]);
-            return transform;
+            return new TransformXYZ(transformData[0], transformData[1], transformData[2], transformData[3], transformData[4], transformData[5], transformData[6], transformData[7], transformData[8], transformData[9], transformData[10], transformData[11]);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]

@@ -136,14 +136,12 @@ namespace com.renvonix.ui.directX
 
         public int getAttributes()
         {
-            int attributes = 2;
-            return attributes;
+            return 2;
         }
 
         public System.String getControlID()
         {
-            System.String controlID = aggregate.getControlID();
-            return controlID;
+            return aggregate.getControlID();
         }
 
         public void setBackgroundPainter(PaintEventHandler handler)
@@ -395,8 +393,7 @@ namespace com.renvonix.ui.directX
         {
             // While the static print override is on, every colour resolves to black, whatever
             // colour was passed in.
-            com.ms.wfc.ui.Color newColor = !printOverrideColor ? color : com.ms.wfc.ui.Color.BLACK;
-            return newColor;
+            return !printOverrideColor ? color : com.ms.wfc.ui.Color.BLACK;
         }
 
         public static void handleException(ComFailException exception)
@@ -433,8 +430,7 @@ namespace com.renvonix.ui.directX
         {
             FactorySponsor sponsor = new GeometryCanvas.FrameAdapterSponsor(this, sponsorClass);
             registerVisualSponsor(sponsor);
-            FactorySponsor result = sponsor;
-            return result;
+            return sponsor;
         }
 
         public void addOnOverrideRender(PaintEventHandler value)

@@ -36,16 +36,14 @@ public class GeometryPick
 
 	public virtual int countPickPaths()
 	{
-		int result = this.pickPaths.size();
-		return result;
+		return this.pickPaths.size();
 	}
 
 	public virtual GeometryPickPath getPickPath(int index)
 	{
 		// A new wrapper is made on each call, so an overrideMeshID set on one returned path is not
 		// seen by the next.
-		PickPath result = new GeometryPick.PickPath((Sequence) this.pickPaths.at(index));
-		return result;
+		return new GeometryPick.PickPath((Sequence) this.pickPaths.at(index));
 	}
 
 	public virtual void debugDump(string prefixString)
@@ -92,8 +90,7 @@ public class GeometryPick
 		{
 			// Size minus 4 trailing entries plus 2. For a path of size 7 this gives 5, so frame
 			// indexes 0..4 reach up to the mesh entry.
-			int result = this.path.size() + -4 + 2;
-			return result;
+			return this.path.size() + -4 + 2;
 		}
 
 		public override  void  debugDump(string prefixString)
@@ -136,31 +133,26 @@ public class GeometryPick
 		}
 		public override  IVisualAdapter getFrame(int index)
 		{
-			IVisualAdapter result = (IVisualAdapter) this.path.at(index);
-			return result;
+			return (IVisualAdapter) this.path.at(index);
 		}
 		public override  int getPathMeshID()
 		{
-			int result = ((MeshAdapter) this.path.at(this.path.size() + -3)).getID();
-			return result;
+			return ((MeshAdapter) this.path.at(this.path.size() + -3)).getID();
 		}
 		public override  PointXYZ getPickPoint()
 		{
 			Pair pickPointAndFlag = (Pair) this.path.at(this.path.size() + -2);
-			PointXYZ result = (PointXYZ) pickPointAndFlag.first;
-			return result;
+			return (PointXYZ) pickPointAndFlag.first;
 		}
 		public override  bool getIgnoreDistance()
 		{
 			Pair pickPointAndFlag = (Pair) this.path.at(this.path.size() + -2);
 			// Comparing through Boolean.TRUE.Equals treats null or any non-Boolean value as false.
-			bool result = Boolean.TRUE.Equals(pickPointAndFlag.second);
-			return result;
+			return Boolean.TRUE.Equals(pickPointAndFlag.second);
 		}
 		public override  double getPickThreshold()
 		{
-			double result = ((Double) this.path.at(this.path.size() + -1)).doubleValue();
-			return result;
+			return ((Double) this.path.at(this.path.size() + -1)).doubleValue();
 		}
 
 		/// <summary>
@@ -168,8 +160,7 @@ public class GeometryPick
 		/// </summary>
 		public override  bool isPrecise()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
     }
 }

@@ -25,8 +25,7 @@ public abstract class GeometryPickPath
     public virtual IVisualAdapter getLastFrame()
     {
         // The last frame is at countFrames() - 1; an empty path causes an out-of-range index.
-        IVisualAdapter result = getFrame(countFrames() - 1);
-        return result;
+        return getFrame(countFrames() - 1);
     }
 
     [JavaFlags(1028)]
@@ -35,8 +34,7 @@ public abstract class GeometryPickPath
     [JavaFlags(0x11)]
     public           int getMeshID()
     {
-        int ID = overrideSet ? overrideID : getPathMeshID();
-        return ID;
+        return overrideSet ? overrideID : getPathMeshID();
     }
 
     public abstract bool getIgnoreDistance();

@@ -78,8 +78,7 @@ namespace com.renvonix.ui.directX
 
         public virtual FigureUV getFigure()
         {
-            FigureUV var_loc2 = null;
-            return var_loc2;
+            return null;
         }
 
         public virtual Image getMesh()

@@ -130,13 +130,11 @@ public partial class MeshAdapter:IVisualAdapter
     }
 	virtual public object getSource()
 	{
-		object result = this.source;
-		return result;
+		return this.source;
 	}
 	virtual public System.String getText()
 	{
-		System.String result = "MeshAdapter:" + this.source.ToString();
-		return result;
+		return "MeshAdapter:" + this.source.ToString();
 	}
 	public virtual void  updateSource()
 	{
@@ -150,23 +148,19 @@ public partial class MeshAdapter:IVisualAdapter
 	/// </summary>
 	public override bool Equals(System.Object that)
 	{
-		bool result = (that is MeshAdapter)?((MeshAdapter) that).handle == this.handle:false;
-		return result;
+		return (that is MeshAdapter)?((MeshAdapter) that).handle == this.handle:false;
 	}
 	virtual public int getID()
 	{
-		int result = this.ID;
-		return result;
+		return this.ID;
 	}
 	public override int GetHashCode()
 	{
-		int result = this.handle;
-		return result;
+		return this.handle;
 	}
 	virtual public bool getVisible()
 	{
-		bool result = this.visible;
-		return result;
+		return this.visible;
 	}
 	public virtual void refresh()
 	{
@@ -207,8 +201,7 @@ public partial class MeshAdapter:IVisualAdapter
 	}
 	public override System.String ToString()
 	{
-		System.String result = "Mesh<" + getID().ToString() + ">: " + (this.source == null ? "null" : this.source.ToString());
-		return result;
+		return "Mesh<" + getID().ToString() + ">: " + (this.source == null ? "null" : this.source.ToString());
 	}
 	
     public virtual void setScale(double scale)
@@ -295,14 +288,12 @@ public partial class MeshAdapter:IVisualAdapter
     [JavaFlags(0x0)]
     virtual public int getMesh()
     {
-        int result = this.handle;
-        return result;
+        return this.handle;
     }
     [JavaFlags(0x0)]
     virtual public bool isPrimaryWrapper()
     {
-        bool result = this.primaryWrapper;
-        return result;
+        return this.primaryWrapper;
     }
 	virtual public void debugGraph(System.String prefix, int contentBits, int levelLimit, int parentLevel)
 	{
@@ -350,26 +341,22 @@ public partial class MeshAdapter:IVisualAdapter
     [JavaFlags(0x0)]
     public virtual int getHandle()
     {
-        int result = this.handle;
-        return result;
+        return this.handle;
     }
     [JavaFlags(0x4)]
     public virtual GeometryCanvas getCanvas()
     {
-        GeometryCanvas result = this.canvas;
-        return result;
+        return this.canvas;
     }
     [JavaFlags(0x4)]
     public virtual bool getOverrideRemedial()
     {
-        bool result = overrideRemedial_;
-        return result;
+        return overrideRemedial_;
     }
     [JavaFlags(0x4)]
     public virtual PointXYZ[] getVertices(TransformXYZ visualTransform)
     {
-        PointXYZ[] result = this.vertices;
-        return result;
+        return this.vertices;
     }
     [JavaFlags(0x4)]
     public virtual int[] getFaceData(TransformXYZ visualTransform)
@@ -423,8 +410,7 @@ public partial class MeshAdapter:IVisualAdapter
         PointXYZ startPoint = transform.transform(vertices[startIndex]);
         PointXYZ stopPoint = transform.transform(vertices[stopIndex]);
         LineXYZ lineXYZ = new LineXYZ(startPoint, stopPoint);
-        PointXYZ targetPoint = lineXYZ.getCentroid(); 
-        return targetPoint;
+        return lineXYZ.getCentroid();
     }
 
     private com.ms.wfc.ui.Point[] intArrayToPointArray(int[] integers)

@@ -19,14 +19,12 @@ public class NullFrame:FrameAdapter
 	}
 	public override bool isNull()
 	{
-		bool result = true;
-		return result;
+		return true;
 	}
 	public override com.ms.wfc.ui.Point planeToScreen(PointUV point)
 	{
 		// Adding 0.5 rounds to the nearest pixel, for example u = 2.6 gives 3.
-		com.ms.wfc.ui.Point result = new com.ms.wfc.ui.Point(Utilities.doubleToInt(point.u + 0.5), Utilities.doubleToInt(point.v + 0.5));
-		return result;
+		return new com.ms.wfc.ui.Point(Utilities.doubleToInt(point.u + 0.5), Utilities.doubleToInt(point.v + 0.5));
 	}
 
 	[JavaFlags(4)]

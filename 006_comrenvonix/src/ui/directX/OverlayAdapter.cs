@@ -61,8 +61,7 @@ namespace com.renvonix.ui.directX
 		public virtual Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object object_Renamed = base.MemberwiseClone();
-			return object_Renamed;
+			return base.MemberwiseClone();
 		}
 		/// <summary> Deselects this collectible part.  Part will unhighlight during
 		/// next render().
@@ -129,8 +128,7 @@ namespace com.renvonix.ui.directX
 		/// </summary>
 		public virtual String[] getProperties()
 		{
-			String[] temp_StringArray = null;
-			return temp_StringArray;
+			return null;
 		}
 
 		/// <summary> Overrides ´java.lang.Object.hashCode()´.
@@ -157,8 +155,7 @@ namespace com.renvonix.ui.directX
 		public virtual bool isHit(int x, int y, int priority)
 		{
 			// Never a hit unless a subclass overrides this.
-			bool temp_boolean = false;
-			return temp_boolean;
+			return false;
 		}
 
 		/// <summary> Return whether or not this part is currently selected.
@@ -256,8 +253,7 @@ namespace com.renvonix.ui.directX
 			public virtual new Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				Object object_Renamed = base.MemberwiseClone();
-				return object_Renamed;
+				return base.MemberwiseClone();
 			}
 
 			/// <summary> Overrides ´com.fenvovio.jgl.UnaryFunction.execute(java.lang.Object)´.

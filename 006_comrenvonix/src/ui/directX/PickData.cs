@@ -87,8 +87,7 @@ namespace com.renvonix.ui.directX
 			// Copies only the references, so the copy shares the same picked object and pick point
 			// as this instance.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object object_Renamed = base.MemberwiseClone();
-			return object_Renamed;
+			return base.MemberwiseClone();
 		}
 	}
 }

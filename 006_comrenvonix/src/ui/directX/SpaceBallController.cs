@@ -131,15 +131,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -271,8 +269,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -327,15 +324,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -439,8 +434,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -508,15 +502,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -632,8 +624,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -728,15 +719,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -890,8 +879,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -1088,15 +1076,13 @@ namespace com.renvonix.ui.directX
             public override object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
         }
@@ -1146,15 +1132,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -1259,8 +1243,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -1333,15 +1316,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -1458,8 +1439,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -1519,15 +1499,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -1626,8 +1604,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -1692,15 +1669,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
 
             #endregion java methods
@@ -1798,8 +1773,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -1860,15 +1834,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -1957,8 +1929,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -2015,15 +1986,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -2113,8 +2082,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -2176,15 +2144,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -2275,8 +2241,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -2335,15 +2300,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
             #region members of IJavaStruct
@@ -2433,8 +2396,7 @@ namespace com.renvonix.ui.directX
   				public virtual object MemberwiseClone()
   				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-  					object retVal = base.MemberwiseClone();
-  					return retVal;
+  					return base.MemberwiseClone();
   				}
   				
   				[JavaFlags(0x408001)]
@@ -2470,15 +2432,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
         }
@@ -2520,15 +2480,13 @@ namespace com.renvonix.ui.directX
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object retVal = base.MemberwiseClone();
-                return retVal;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion java methods
         }
@@ -2547,8 +2505,7 @@ namespace com.renvonix.ui.directX
             [JavaFlags(0x408001)]
             public override String ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             
             [JavaFlags(0x8001)]
@@ -2564,8 +2521,7 @@ namespace com.renvonix.ui.directX
                 {
                     throw new java.lang.NullPointerException();
                 }
-                System.Delegate retVal = System.Delegate.CreateDelegate(helperType, target, methodName);
-                return retVal;
+                return System.Delegate.CreateDelegate(helperType, target, methodName);
             }
             
             [JavaFlags(0x8001)]
@@ -2579,8 +2535,7 @@ namespace com.renvonix.ui.directX
                 SpaceBallController.SpaceBallButtonHandler.ButtonCallback callback = (SpaceBallController.SpaceBallButtonHandler.ButtonCallback)(object) this.__sysDelegate;
                 array[0] = args[0];
                 array[1] = args[1];
-                object retVal = callback.DynamicInvoke(array);
-                return retVal;
+                return callback.DynamicInvoke(array);
             }
             
             [InnerAttribute()]
@@ -2602,8 +2557,7 @@ namespace com.renvonix.ui.directX
             [JavaFlags(0x408001)]
             public override String ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             
             [JavaFlags(0x8001)]
@@ -2619,8 +2573,7 @@ namespace com.renvonix.ui.directX
                 {
                     throw new java.lang.NullPointerException();
                 }
-                System.Delegate retVal = System.Delegate.CreateDelegate(helperType, target, methodName);
-                return retVal;
+                return System.Delegate.CreateDelegate(helperType, target, methodName);
             }
             
             [JavaFlags(0x8001)]
@@ -2633,8 +2586,7 @@ namespace com.renvonix.ui.directX
                 SpaceBallController.SpaceBallMoveHandler.MoveCallback callback = (SpaceBallController.SpaceBallMoveHandler.MoveCallback)(object) this.__sysDelegate;
                 array[0] = args[0];
                 array[1] = args[1];
-                object retVal = callback.DynamicInvoke(array);
-                return retVal;
+                return callback.DynamicInvoke(array);
             }
             
             [InnerAttribute()]
@@ -2656,8 +2608,7 @@ namespace com.renvonix.ui.directX
             [JavaFlags(0x408001)]
             public override String ToString()
             {
-                string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return retVal;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             
             [JavaFlags(0x8001)]
@@ -2673,8 +2624,7 @@ namespace com.renvonix.ui.directX
                 {
                     throw new java.lang.NullPointerException();
                 }
-                System.Delegate retVal = System.Delegate.CreateDelegate(helperType, target, methodName);
-                return retVal;
+                return System.Delegate.CreateDelegate(helperType, target, methodName);
             }
             
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x8001)]
@@ -2685,8 +2635,7 @@ namespace com.renvonix.ui.directX
                 SpaceBallController.SpaceBallResetHandler.ResetCallback callback = (SpaceBallController.SpaceBallResetHandler.ResetCallback)(object) this.__sysDelegate;
                 array[0] = args[0];
                 array[1] = args[1];
-                object retVal = callback.DynamicInvoke(array);
-                return retVal;
+                return callback.DynamicInvoke(array);
             }
             
             [EditorBrowsable(EditorBrowsableState.Never), InnerAttribute(), JavaFlags(0x8032)]
@@ -2993,15 +2942,13 @@ namespace com.renvonix.ui.directX
         public object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object retVal = base.MemberwiseClone();
-            return retVal;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(0x408001)]
         public override String ToString()
         {
-            string retVal = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return retVal;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
 
     }
