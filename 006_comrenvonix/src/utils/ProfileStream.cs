@@ -16,8 +16,7 @@ namespace com.renvonix.utils
 		public virtual System.String getExtension()
 		{
 			// Returns null, so no file extension is applied.
-			System.String ext = null;
-			return ext;
+			return null;
 		}
 		
 		public virtual void  save(IDataStream stream)
