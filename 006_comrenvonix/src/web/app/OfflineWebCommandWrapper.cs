@@ -63,8 +63,7 @@ namespace com.renvonix.web.app
 
 		public virtual Boolean wantUpdate(ExtendedObservable observable, Object @object)
 		{
-			Boolean result = true;
-			return result;
+			return true;
 		}
 
 		[JavaFlags(4227077)]
@@ -72,15 +71,13 @@ namespace com.renvonix.web.app
 		public virtual Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		[InnerAttribute]
@@ -99,8 +96,7 @@ namespace com.renvonix.web.app
 			public virtual Object execute(Object dummy1, Object dummy2)
 			{
 				wrapper.command.execute(wrapper.@event);
-				Object result = null;
-				return result;
+				return null;
 			}
 
 			public ExecuteCommandFunction(OfflineWebCommandWrapper wrapper)
@@ -119,15 +115,13 @@ namespace com.renvonix.web.app
 			public virtual Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

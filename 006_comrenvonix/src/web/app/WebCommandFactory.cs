@@ -17,26 +17,22 @@ namespace com.renvonix.web.app
 
 		public static WebCommand newActivateHomeTab()
 		{
-			WebCommand cmd = new ActivateHomeTabCommand();
-			return cmd;
+			return new ActivateHomeTabCommand();
 		}
 
 		public static WebCommand newImportFile()
 		{
-			WebCommand cmd = new ImportFileCommand();
-			return cmd;
+			return new ImportFileCommand();
 		}
 
 		public static WebCommand newLaunchHelpBrowser()
 		{
-			WebCommand cmd = new LaunchHelpBrowserCommand();
-			return cmd;
+			return new LaunchHelpBrowserCommand();
 		}
 
 		public static WebCommand newShowRepository()
 		{
-			WebCommand cmd = new ShowRepositoryCommand();
-			return cmd;
+			return new ShowRepositoryCommand();
 		}
 
 		/// <summary>
@@ -54,8 +50,7 @@ namespace com.renvonix.web.app
 			{
 				isWeb = 0;
 			}
-			Boolean result = isWeb != 0;
-			return result;
+			return isWeb != 0;
 		}
 
 		public WebCommandFactory()
@@ -67,15 +62,13 @@ namespace com.renvonix.web.app
 		public virtual Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		[InnerAttribute]

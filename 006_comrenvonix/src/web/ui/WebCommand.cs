@@ -14,8 +14,7 @@ namespace com.renvonix.web.ui
 		/// </summary>
 		public virtual String getText()
 		{
-			String result = null;
-			return result;
+			return null;
 		}
 
 		/// <summary>
@@ -24,14 +23,12 @@ namespace com.renvonix.web.ui
 		/// </summary>
 		public virtual Boolean isAvailable()
 		{
-			Boolean result = true;
-			return result;
+			return true;
 		}
 
 		public virtual Boolean isOnlineType()
 		{
-			Boolean result = false;
-			return result;
+			return false;
 		}
 
 		public WebCommand()
@@ -43,15 +40,13 @@ namespace com.renvonix.web.ui
 		public virtual Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

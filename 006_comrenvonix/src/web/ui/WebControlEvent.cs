@@ -45,14 +45,12 @@ namespace com.renvonix.web.ui
 		/// </summary>
 		public virtual Object getEventObject()
 		{
-			Object result = @object;
-			return result;
+			return @object;
 		}
 
 		public virtual IWebCommandInfoProvider getInfoProvider()
 		{
-			IWebCommandInfoProvider result = infoProvider;
-			return result;
+			return infoProvider;
 		}
 
 		[JavaFlags(4227077)]
@@ -60,15 +58,13 @@ namespace com.renvonix.web.ui
 		public override Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override String ToString()
 		{
-			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -50,20 +50,17 @@ namespace com.renvonix.web.ui
 		public virtual Int32 getAttributes()
 		{
 			// Returns a fixed value of 2 for ILocalizableControl.
-			Int32 result = 2;
-			return result;
+			return 2;
 		}
 
 		public virtual String getControlID()
 		{
-			String result = aggregate.getControlID();
-			return result;
+			return aggregate.getControlID();
 		}
 
 		public virtual String getStoredURL()
 		{
-			String result = myURL;
-			return result;
+			return myURL;
 		}
 
 		public virtual void setBackgroundPainter(PaintEventHandler handler)
@@ -167,8 +164,7 @@ namespace com.renvonix.web.ui
 
 		private String decode(String eventURL)
 		{
-			String result = URLDecoder.decode(eventURL);
-			return result;
+			return URLDecoder.decode(eventURL);
 		}
 
 		/// <summary>
@@ -186,8 +182,7 @@ namespace com.renvonix.web.ui
 			{
 				needsConnection = 0;
 			}
-			Boolean result = needsConnection != 0;
-			return result;
+			return needsConnection != 0;
 		}
 
 		[JavaFlags(2)]
@@ -333,8 +328,7 @@ namespace com.renvonix.web.ui
 		public override Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(41)]
@@ -351,15 +345,13 @@ namespace com.renvonix.web.ui
 			public override Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}
