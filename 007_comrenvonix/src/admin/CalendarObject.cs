@@ -106,8 +106,7 @@ namespace com.renvonix.admin
 		}
 		public virtual System.Object getProperty(System.String key)
 		{
-			System.Object value = propertyMap.get(key);
-			return value;
+			return propertyMap.get(key);
 		}
 		public virtual System.String[] getPropertyKeys()
 		{

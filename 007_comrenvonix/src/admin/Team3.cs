@@ -89,8 +89,7 @@ namespace com.renvonix.admin
         /// </summary>
         public static string getInvalidTeamNameCharacters()
         {
-            string chars = "\\ / : * ? \" < > |";
-            return chars;
+            return "\\ / : * ? \" < > |";
         }
 
         public string Name
@@ -137,8 +136,7 @@ namespace com.renvonix.admin
             // Returns a new sequence of users in member order; changing it does not change the
             // team.
             UnaryFunction bf = new Team3.MemberToUser();
-            Sequence useMembers = (Sequence) Transforming.collect(members, bf);
-            return useMembers;
+            return (Sequence) Transforming.collect(members, bf);
         } //getMembers()
 
         public void onXmlSerializedClassRegistration()
@@ -170,8 +168,7 @@ namespace com.renvonix.admin
         {
             // A shallow clone of the role list; the role strings are shared, but adding to or
             // removing from the clone leaves the team as it is.
-            Sequence useClone = (Sequence) roles.MemberwiseClone();
-            return useClone;
+            return (Sequence) roles.MemberwiseClone();
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -258,8 +255,7 @@ namespace com.renvonix.admin
         {
             // Keeps members who hold the role (exact case), then maps them to their users.
             Sequence useMembers = (Sequence) Filtering.select(members, new Team3.HasRole(role));
-            Sequence memberUsers = (Sequence) Transforming.collect(useMembers, new Team3.RoleMemberToUser());
-            return memberUsers;
+            return (Sequence) Transforming.collect(useMembers, new Team3.RoleMemberToUser());
         } //getMembersOfRole()
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -270,8 +266,7 @@ namespace com.renvonix.admin
         {
             TeamMember teamMember = getMemberForUser(user);
             // A user who is not a member gets 0, the same value as a member with no privileges.
-            int privilegeMask = (teamMember == null) ? 0 : teamMember.privilegeMask;
-            return privilegeMask;
+            return (teamMember == null) ? 0 : teamMember.privilegeMask;
         } //getPrivileges()
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -279,8 +274,7 @@ namespace com.renvonix.admin
         {
             TeamMember teamMember = getMemberForUser(user);
             // Returns null rather than an empty sequence for a user who is not a member.
-            Sequence useClone = (teamMember == null) ? null : (Sequence) teamMember.roles.MemberwiseClone();
-            return useClone;
+            return (teamMember == null) ? null : (Sequence) teamMember.roles.MemberwiseClone();
         }
 
         public override int GetHashCode()
@@ -369,8 +363,7 @@ namespace com.renvonix.admin
         private TeamMember getMemberForUser(BoundUser user)
         {
             // Linear search by user equality; returns null when no member matches.
-            TeamMember member = (TeamMember) Finding.detect(members, new Team3.DetectUser(user));
-            return member;
+            return (TeamMember) Finding.detect(members, new Team3.DetectUser(user));
         } //getMemberForUser()
 
         [System.Serializable]
@@ -457,8 +450,7 @@ namespace com.renvonix.admin
             public virtual object execute(object @object)
             {
                 TeamMember teamMember = (TeamMember) @object;
-                BoundUser user = teamMember.user;
-                return user;
+                return teamMember.user;
             } //execute()
         }
 
@@ -483,8 +475,7 @@ namespace com.renvonix.admin
             public virtual object execute(object @object)
             {
                 TeamMember teamMember = (TeamMember) @object;
-                BoundUser user = teamMember.user;
-                return user;
+                return teamMember.user;
             } //execute()
         }
 
