@@ -53,8 +53,7 @@ namespace bratenia.Properties
 			{
 				System.Globalization.CultureInfo culture = resourceCulture;
 				System.Object obj = ResourceManager.GetObject("renvonix_unicode_lin", culture);
-				System.Byte[] obj1 = (System.Byte[]) obj;
-				return obj1;
+				return (System.Byte[]) obj;
 			}
 		}
 		
@@ -64,8 +63,7 @@ namespace bratenia.Properties
 			{
 				System.Globalization.CultureInfo culture = resourceCulture;
 				System.Object obj = ResourceManager.GetObject("renvonix_unicode_mtl", culture);
-				System.Byte[] obj1 = (System.Byte[]) obj;
-				return obj1;
+				return (System.Byte[]) obj;
 			}
 		}
 		
@@ -75,8 +73,7 @@ namespace bratenia.Properties
 			{
 				System.Globalization.CultureInfo culture = resourceCulture;
 				System.Object obj = ResourceManager.GetObject("renvonix_unicode_pat", culture);
-				System.Byte[] obj1 = (System.Byte[]) obj;
-				return obj1;
+				return (System.Byte[]) obj;
 			}
 		}
 		
@@ -86,8 +83,7 @@ namespace bratenia.Properties
 			{
 				System.Globalization.CultureInfo culture = resourceCulture;
 				System.Object obj = ResourceManager.GetObject("renvonix_unicode_thd", culture);
-				System.Byte[] obj1 = (System.Byte[]) obj;
-				return obj1;
+				return (System.Byte[]) obj;
 			}
 		}
 		
@@ -97,15 +93,13 @@ namespace bratenia.Properties
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object result_Renamed = base.MemberwiseClone();
-			return result_Renamed;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String result_Renamed = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result_Renamed;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }
