@@ -25,18 +25,15 @@ namespace com.renvonix.design {
         /// curved edge gives no single axis direction.
         /// </summary>
         public override bool canCommit() {
-            bool returnValue = !(edge != null) || edge.isStraight();
-            return returnValue;
+            return !(edge != null) || edge.isStraight();
         }
         
         public virtual com.renvonix.topology.IEdge getEdge() {
-            com.renvonix.topology.IEdge returnValue = edge;
-            return returnValue;
+            return edge;
         }
         
         public virtual IMember getEdgeMember() {
-            IMember returnValue = edgeMember;
-            return returnValue;
+            return edgeMember;
         }
         
         /// <summary>
@@ -44,8 +41,7 @@ namespace com.renvonix.design {
         /// null here.
         /// </summary>
         public virtual com.renvonix.geometry.PointXYZ getSelectionPoint() {
-            com.renvonix.geometry.PointXYZ returnValue = selectionPoint != null ? selectionPoint : edge.getStartPoint();
-            return returnValue;
+            return selectionPoint != null ? selectionPoint : edge.getStartPoint();
         }
         
         /// <summary>
@@ -53,13 +49,11 @@ namespace com.renvonix.design {
         /// the edge alone.
         /// </summary>
         public override bool isAngleVisible() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
         
         public override bool isDistanceVisible() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
     }
 }

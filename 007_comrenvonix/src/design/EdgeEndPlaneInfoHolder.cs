@@ -44,8 +44,7 @@ namespace com.renvonix.design {
         /// Always commits, whether or not a face or selection point was given.
         /// </summary>
         public override bool canCommit() {
-            bool returnValue = true;
-            return returnValue;
+            return true;
         }
         
         /// <summary>
@@ -53,60 +52,49 @@ namespace com.renvonix.design {
         /// object.
         /// </summary>
         public virtual com.renvonix.net.IRemote getAxis() {
-            com.renvonix.net.IRemote returnValue = edge;
-            return returnValue;
+            return edge;
         }
         
         public virtual IMember getAxisMember() {
-            IMember returnValue = edgeMember;
-            return returnValue;
+            return edgeMember;
         }
         
         public virtual com.renvonix.net.IRemote getEdge() {
-            com.renvonix.net.IRemote returnValue = edge;
-            return returnValue;
+            return edge;
         }
         
         public virtual IMember getEdgeMember() {
-            IMember returnValue = edgeMember;
-            return returnValue;
+            return edgeMember;
         }
         
         public virtual com.renvonix.geometry.PointXYZ getSelectionPoint() {
             // The cast requires the stored edge to be an IEdge when no selection point was given;
             // any other IRemote throws here.
-            com.renvonix.geometry.PointXYZ returnValue = selectionPoint != null ? selectionPoint : ((com.renvonix.topology.IEdge)(edge)).getStartPoint();
-            return returnValue;
+            return selectionPoint != null ? selectionPoint : ((com.renvonix.topology.IEdge)(edge)).getStartPoint();
         }
         
         public virtual com.renvonix.net.IRemote getFace() {
-            com.renvonix.net.IRemote returnValue = face;
-            return returnValue;
+            return face;
         }
         
         public virtual IMember getFaceMember() {
-            IMember returnValue = faceMember;
-            return returnValue;
+            return faceMember;
         }
         
         public virtual bool getIsReversed() {
-            bool returnValue = isReversed;
-            return returnValue;
+            return isReversed;
         }
         
         public override bool isAngleVisible() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
         
         public override bool isDirectionVisible() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
         
         public override bool isDistanceVisible() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
         
         /// <summary>
@@ -114,8 +102,7 @@ namespace com.renvonix.design {
         /// this reference.
         /// </summary>
         public override bool isReverseVisible() {
-            bool returnValue = true;
-            return returnValue;
+            return true;
         }
         
         public virtual void  setIsReversed(bool isReversed) {

@@ -70,8 +70,7 @@ namespace com.renvonix.design {
         }
         
         public double getAdjustedDepth() {
-            double returnValue = adjustedDepth;
-            return returnValue;
+            return adjustedDepth;
         }
 
         /// <summary>
@@ -90,58 +89,47 @@ namespace com.renvonix.design {
             if (thinDimensionXYZ != null)
                 seq.add(thinDimensionXYZ);
             
-            com.fenvovio.jgl.Sequence returnValue = seq;
-            return returnValue;
+            return seq;
         }
 
         public com.renvonix.engineering.DimensionXYZ getDepthDimension() {
-            com.renvonix.engineering.DimensionXYZ returnValue = depthDimensionXYZ;
-            return returnValue;
+            return depthDimensionXYZ;
         }
 
         public com.renvonix.geometry.PlaneXYZ getDimensionPlane() {
-            com.renvonix.geometry.PlaneXYZ returnValue = dimensionPlane;
-            return returnValue;
+            return dimensionPlane;
         }
 
         public com.renvonix.engineering.DimensionXYZ getDraftDimension() {
-            com.renvonix.engineering.DimensionXYZ returnValue = draftDimensionXYZ;
-            return returnValue;
+            return draftDimensionXYZ;
         }
 
         public com.renvonix.geometry.ExtentUV getProfileExtents() {
-            com.renvonix.geometry.ExtentUV returnValue = profileExtents;
-            return returnValue;
+            return profileExtents;
         }
 
         public com.renvonix.geometry.FigureUV getProfileFigure() {
-            com.renvonix.geometry.FigureUV returnValue = profileFigure;
-            return returnValue;
+            return profileFigure;
         }
 
         public com.renvonix.geometry.PlaneXYZ getProfilePlane() {
-            com.renvonix.geometry.PlaneXYZ returnValue = profilePlane;
-            return returnValue;
+            return profilePlane;
         }
 
         public com.renvonix.geometry.ExtentUV getSketchExtents() {
-            com.renvonix.geometry.ExtentUV returnValue = sketchExtents;
-            return returnValue;
+            return sketchExtents;
         }
 
         public com.renvonix.geometry.FigureUV getSketchFigure() {
-            com.renvonix.geometry.FigureUV returnValue = sketchFigure;
-            return returnValue;
+            return sketchFigure;
         }
 
         public com.renvonix.geometry.PlaneXYZ getSketchPlane() {
-            com.renvonix.geometry.PlaneXYZ returnValue = sketchPlane;
-            return returnValue;
+            return sketchPlane;
         }
 
         public com.renvonix.engineering.DimensionXYZ getThinDimension() {
-            com.renvonix.engineering.DimensionXYZ returnValue = thinDimensionXYZ;
-            return returnValue;
+            return thinDimensionXYZ;
         }
 
         /// <summary>
@@ -368,8 +356,7 @@ namespace com.renvonix.design {
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString() {
-			string returnValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return returnValue;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
     }
 }

@@ -18,51 +18,42 @@ namespace com.renvonix.design {
         public abstract bool isDistanceVisible();
         
         public virtual com.renvonix.parametrics.IAngleParameter getAngle() {
-            com.renvonix.parametrics.IAngleParameter returnValue = angle;
-            return returnValue;
+            return angle;
         }
         
         public virtual com.renvonix.parametrics.IDoubleParameter getDistanceOffset() {
-            com.renvonix.parametrics.IDoubleParameter returnValue = distanceOffset;
-            return returnValue;
+            return distanceOffset;
         }
         
         /// <summary>
         /// No helper figures by default; subclasses that draw previews override this.
         /// </summary>
         public virtual com.renvonix.geometry.CompositeFigureXYZ getPreviewHelperFigures(double extent) {
-            com.renvonix.geometry.CompositeFigureXYZ returnValue = null;
-            return returnValue;
+            return null;
         }
         
         public virtual bool isDirectionVisible() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
         
         public virtual bool isCoordinateOptionVisible() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
         
         public virtual bool isReverseVisible() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
         
         public virtual bool isNull() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
         
         public virtual bool isProjectionOptionVisible() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
 
         public virtual bool isRatioOptionVisible() {
-            bool returnValue = false;
-            return returnValue;
+            return false;
         }
 
         public virtual void  setAngle(com.renvonix.parametrics.IAngleParameter angle) {
@@ -78,8 +69,7 @@ namespace com.renvonix.design {
             com.renvonix.geometry.AxisXYZ returnValue = null;
             if (@object is com.renvonix.geometry.IRemoteAxisProducerXYZ)
                 returnValue = ((com.renvonix.geometry.IAxisProducerXYZ)(com.renvonix.geometry.IRemoteAxisProducerXYZ)(@object)).getAxis();
-            com.renvonix.geometry.AxisXYZ returnValue2 = returnValue;
-            return returnValue2;
+            return returnValue;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -87,8 +77,7 @@ namespace com.renvonix.design {
             com.renvonix.geometry.PlaneXYZ returnValue = null;
             if (@object is com.renvonix.geometry.IRemotePlaneProducerXYZ)
                 returnValue = ((com.renvonix.geometry.IPlaneProducerXYZ)(com.renvonix.geometry.IRemotePlaneProducerXYZ)(@object)).getPlane();
-            com.renvonix.geometry.PlaneXYZ returnValue2 = returnValue;
-            return returnValue2;
+            return returnValue;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -96,8 +85,7 @@ namespace com.renvonix.design {
             com.renvonix.geometry.PointXYZ returnValue = null;
             if (@object is com.renvonix.geometry.IRemotePointProducerXYZ)
                 returnValue = ((com.renvonix.geometry.IPointProducerXYZ)(com.renvonix.geometry.IRemotePointProducerXYZ)(@object)).getPoint();
-            com.renvonix.geometry.PointXYZ returnValue2 = returnValue;
-            return returnValue2;
+            return returnValue;
         }
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -111,8 +99,7 @@ namespace com.renvonix.design {
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString() {
-			string returnValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return returnValue;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
     }
 }

@@ -49,8 +49,7 @@ namespace com.renvonix.design
 		/// </summary>
 		public virtual Hole copy()
 		{
-			Hole cloneHole = this.copyTransform(TransformXYZ.IDENTITY_TRANSFORM, false);
-			return cloneHole;
+			return this.copyTransform(TransformXYZ.IDENTITY_TRANSFORM, false);
 		}
 		public abstract Hole copyTransform(TransformXYZ transform, bool isGeometryPatternInstance);
 		/// <summary>

@@ -73,8 +73,7 @@ namespace com.renvonix.design
 			{
 				this.rootPoint = this.rootPointProducer.getPoint();
 			}
-			com.renvonix.geometry.PointXYZ pointXYZ = this.rootPoint != null? this.rootPoint:com.renvonix.geometry.PointXYZ.ORIGIN_XYZ;
-			return pointXYZ;
+			return this.rootPoint != null? this.rootPoint:com.renvonix.geometry.PointXYZ.ORIGIN_XYZ;
 		}
 		virtual public com.renvonix.geometry.IPointProducerXYZ getRootPointProducer()
 		{

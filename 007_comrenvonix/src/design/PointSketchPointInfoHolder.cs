@@ -19,8 +19,7 @@ namespace com.renvonix.design
         /// </returns>
         override public bool canCommit()
         {
-            bool isValid = true;
-            return isValid;
+            return true;
         }
 
         public virtual com.renvonix.constraint.IReferencePointUV getReferencePoint()

@@ -21,8 +21,7 @@ namespace com.renvonix.design
 
         override public bool canCommit()
         {
-            bool enable = true;
-            return enable;
+            return true;
         }
 
         public virtual IFace getCurvedSurface()

@@ -17,36 +17,28 @@ namespace com.renvonix.design {
             this.isAtEnd = isAtEnd;
         }
         public override bool canCommit() {
-            bool result = true;
-            return result;
+            return true;
         }
         public virtual com.renvonix.design.sketchXYZ.IDesignSketchXYZ getSketch() {
-            com.renvonix.design.sketchXYZ.IDesignSketchXYZ result = designSketch;
-            return result;
+            return designSketch;
         }
         public virtual IMember getSketchMember() {
-            IMember result = sketchMember;
-            return result;
+            return sketchMember;
         }
         public virtual bool getIsAtEnd() {
-            bool result = isAtEnd;
-            return result;
+            return isAtEnd;
         }
         public override bool isAngleVisible() {
-            bool result = false;
-            return result;
+            return false;
         }
         public override bool isDirectionVisible() {
-            bool result = false;
-            return result;
+            return false;
         }
         public override bool isDistanceVisible() {
-            bool result = false;
-            return result;
+            return false;
         }
         public override bool isReverseVisible() {
-            bool result = true;
-            return result;
+            return true;
         }
         public virtual void setIsAtEnd(bool isAtEnd) {
             this.isAtEnd = isAtEnd;

@@ -29,8 +29,7 @@ namespace com.renvonix.design
 			TaperedDrilledHole t = new TaperedDrilledHole(majorDiameter, minorDiameter, drillAngle, boundaryCondition);
 			t.setTappedThread((getTappedThread() != null)? getTappedThread().copy():null);
 			t.setThreadDiameterSource(getThreadDiameterSource());
-			Hole copy = t;
-			return copy;
+			return t;
 		}
 		
 		// getter methods

@@ -25,8 +25,7 @@ namespace  com.renvonix.design
 			TaperedHole t = new TaperedHole(majorDiameter, minorDiameter, boundaryCondition);
 			t.setTappedThread((getTappedThread() != null)? getTappedThread().copy():null);
 			t.setThreadDiameterSource(getThreadDiameterSource());
-			Hole copy = t;
-			return copy;
+			return t;
 		}
 	}
 }

@@ -116,8 +116,7 @@ namespace  com.renvonix.design
 		public virtual System.Object MemberwiseClone()
 		{
 			lang.ObjectImpl.clone(this);
-			System.Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		[cor.JavaFlags(4227073)]

@@ -10,8 +10,7 @@ namespace com.renvonix.design.SM {
             primitiveID = -1;
         }
         public virtual int getPrimitiveID() {
-            int result = primitiveID;
-            return result;
+            return primitiveID;
         }
         public virtual void setPrimitiveID(int value) {
             primitiveID = value;

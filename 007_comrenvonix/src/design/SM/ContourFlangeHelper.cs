@@ -138,8 +138,7 @@ namespace com.renvonix.design.SM {
             com.fenvovio.jgl.Sequence allFlanges = new com.fenvovio.jgl.Array();
             flangeMap.clear();
             flangeMap = self.computeFlangeData();
-            com.fenvovio.jgl.Sequence result = getAllFlanges(flangeMap);
-            return result;
+            return getAllFlanges(flangeMap);
         }
         /// <summary>
         /// Returns null for null input. Each flange is added before its attached flanges are copied
@@ -446,8 +445,7 @@ namespace com.renvonix.design.SM {
                     flange.setRadius(arcRadius);
                 }
             }
-            ContourChildFlange result = flange;
-            return result;
+            return flange;
         }
         /// <summary>Locates the edge of the part along which the first point of the sketch was drawn</summary>
         /// <param name="startRef">The start point of the sketch</param>
@@ -521,12 +519,10 @@ namespace com.renvonix.design.SM {
             return part;
         }
         private IDesignSession getDesignSession() {
-            IDesignSession session = workspace.getDesignSession();
-            return session;
+            return workspace.getDesignSession();
         }
         public virtual IDesignSketch getSketch() {
-            IDesignSketch sketch = profileSketch;
-            return sketch;
+            return profileSketch;
         }
         private com.renvonix.geometry.PlaneXYZ getSketchPlane() {
             IDesignSketch sketch = getSketch();
@@ -551,12 +547,10 @@ namespace com.renvonix.design.SM {
             return normal;
         }
         public virtual com.renvonix.engineering.IBlockPrimitive getTabPrimitive() {
-            com.renvonix.engineering.IBlockPrimitive primitive = tabPrimitive;
-            return primitive;
+            return tabPrimitive;
         }
         public virtual com.renvonix.geometry.VectorXYZ getTabMaterialDirection() {
-            com.renvonix.geometry.VectorXYZ direction = tabMaterialDirXYZ;
-            return direction;
+            return tabMaterialDirXYZ;
         }
         /// <summary>
         /// Returns figure1's end point that is shared with figure2, checking figure1's start first,
@@ -642,8 +636,7 @@ namespace com.renvonix.design.SM {
             throw new ContourFlangeHelper.ContourFlangeException();
         }
         public virtual string getError() {
-            string result = error;
-            return result;
+            return error;
         }
         /// <summary>Computes the included angle for an arc from the start point to the end point on it</summary>
         /// <param name="arc">The arc figure</param>
@@ -654,8 +647,7 @@ namespace com.renvonix.design.SM {
             com.renvonix.geometry.VectorUV startVector = new com.renvonix.geometry.VectorUV(((com.renvonix.geometry.CircularFigureUV)arc).getCenter(), start);
             com.renvonix.geometry.VectorUV endVector = new com.renvonix.geometry.VectorUV(((com.renvonix.geometry.CircularFigureUV)arc).getCenter(), end);
             com.renvonix.geometry.AngleUV angle = self.computeAngleBetweenVectors(startVector, endVector);
-            com.renvonix.geometry.AngleUV result = angle;
-            return result;
+            return angle;
         }
         /// <summary>
         /// The angle is endAngle minus startAngle and can be negative; callers take the absolute
@@ -689,8 +681,7 @@ namespace com.renvonix.design.SM {
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {

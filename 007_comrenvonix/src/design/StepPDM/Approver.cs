@@ -99,8 +99,7 @@ namespace com.renvonix.design.StepPDM
 			public virtual object execute(object arg1, object arg2)
 			{
 				((com.fenvovio.jgl.Sequence) arg1).pushBack(((DateTimeAssignment) arg2).MemberwiseClone());
-				object result = arg1;
-				return result;
+				return arg1;
 			}
 		}
 

@@ -12,8 +12,7 @@ namespace com.renvonix.design.StepPDM
 		
 		public override System.Object MemberwiseClone()
 		{
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 	}
 }

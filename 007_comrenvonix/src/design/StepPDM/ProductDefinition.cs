@@ -64,8 +64,7 @@ namespace com.renvonix.design.StepPDM
 			Approver x_approver = new Approver(new global::com.fenvovio.jgl.Pair(x_approvalRole, x_personOrgApprover), new global::com.fenvovio.jgl.Array());
 			approvers.add(x_approver);
 			Approval x_approval = new Approval("not_yet_approved", IStepPDMDefaultValues.PRODUCTDEF_APPROVAL_LEVEL, DateTime.newDateTime(), approvers);
-			ProductDefinition x_ProductDefinition = new ProductDefinition(IStepPDMDefaultValues.PRODUCTDEF_ID, IStepPDMDefaultValues.PRODUCTDEF_DESC, personOrgAssignments, dateTimeAssignments, x_approval);
-			return x_ProductDefinition;
+			return new ProductDefinition(IStepPDMDefaultValues.PRODUCTDEF_ID, IStepPDMDefaultValues.PRODUCTDEF_DESC, personOrgAssignments, dateTimeAssignments, x_approval);
 		}
 
 		public virtual void addPersonOrgAssignment(PersonOrganizationAssignment personOrgAssignment)
@@ -116,20 +115,17 @@ namespace com.renvonix.design.StepPDM
 
 		public virtual Approval getApproval()
 		{
-			Approval result = this.approval;
-			return result;
+			return this.approval;
 		}
 
 		public virtual string getDescription()
 		{
-			string result = this.description;
-			return result;
+			return this.description;
 		}
 
 		public virtual string getID()
 		{
-			string result = this.id;
-			return result;
+			return this.id;
 		}
 
 		/// <summary>
@@ -152,8 +148,7 @@ namespace com.renvonix.design.StepPDM
 		/// </summary>
 		public virtual bool isShapeNeeded()
 		{
-			bool result = this.shapeNeeded;
-			return result;
+			return this.shapeNeeded;
 		}
 
 		public virtual void setDescription(string description)
@@ -187,8 +182,7 @@ namespace com.renvonix.design.StepPDM
 		[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		/// <summary>
@@ -206,8 +200,7 @@ namespace com.renvonix.design.StepPDM
 				global::com.fenvovio.jgl.Sequence target = (global::com.fenvovio.jgl.Sequence)arg1;
 				object copy = ((PersonOrganizationAssignment)arg2).MemberwiseClone();
 				target.pushBack(copy);
-				object result = arg1;
-				return result;
+				return arg1;
 			}
 
 			/// <summary>
@@ -227,15 +220,13 @@ namespace com.renvonix.design.StepPDM
 			public virtual object MemberwiseClone()
 			{
 				global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -253,8 +244,7 @@ namespace com.renvonix.design.StepPDM
 				global::com.fenvovio.jgl.Sequence target = (global::com.fenvovio.jgl.Sequence)arg1;
 				object copy = ((DateTimeAssignment)arg2).MemberwiseClone();
 				target.pushBack(copy);
-				object result = arg1;
-				return result;
+				return arg1;
 			}
 
 			public DateTimeAssignmentCloner(ProductDefinition outer)
@@ -270,15 +260,13 @@ namespace com.renvonix.design.StepPDM
 			public virtual object MemberwiseClone()
 			{
 				global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 

@@ -15,8 +15,7 @@ namespace com.renvonix.design.StepPDM
 
 		public override object MemberwiseClone()
 		{
-			object result = (ProductRelatedCategory)base.MemberwiseClone();
-			return result;
+			return (ProductRelatedCategory)base.MemberwiseClone();
 		}
 	}
 }

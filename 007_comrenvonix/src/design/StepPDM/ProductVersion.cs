@@ -128,26 +128,22 @@ namespace com.renvonix.design.StepPDM
 
 		public virtual Approval getApproval()
 		{
-			Approval result = this.approval;
-			return result;
+			return this.approval;
 		}
 
 		public virtual string getDescription()
 		{
-			string result = this.description;
-			return result;
+			return this.description;
 		}
 
 		public virtual string getID()
 		{
-			string result = this.id;
-			return result;
+			return this.id;
 		}
 
 		public virtual string getMakeOrBuy()
 		{
-			string result = this.makeOrBuy;
-			return result;
+			return this.makeOrBuy;
 		}
 
 		/// <summary>
@@ -155,8 +151,7 @@ namespace com.renvonix.design.StepPDM
 		/// </summary>
 		public virtual SecurityClassification getSecurityClassification()
 		{
-			SecurityClassification result = (SecurityClassification)this.classifications.front();
-			return result;
+			return (SecurityClassification)this.classifications.front();
 		}
 
 		public virtual global::com.fenvovio.jgl.Sequence getSecurityClassifications()
@@ -176,8 +171,7 @@ namespace com.renvonix.design.StepPDM
 		/// </summary>
 		public virtual ProductDefinition getProductDefinition()
 		{
-			ProductDefinition result = (ProductDefinition)this.definitions.front();
-			return result;
+			return (ProductDefinition)this.definitions.front();
 		}
 
 		public virtual global::com.fenvovio.jgl.Sequence getProductDefinitions()
@@ -216,8 +210,7 @@ namespace com.renvonix.design.StepPDM
 		[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		/// <summary>
@@ -234,8 +227,7 @@ namespace com.renvonix.design.StepPDM
 				global::com.fenvovio.jgl.Sequence target = (global::com.fenvovio.jgl.Sequence)arg1;
 				object copy = ((PersonOrganizationAssignment)arg2).MemberwiseClone();
 				target.pushBack(copy);
-				object result = arg1;
-				return result;
+				return arg1;
 			}
 
 			public PersonOrgAssignmentCloner(ProductVersion outer)
@@ -251,15 +243,13 @@ namespace com.renvonix.design.StepPDM
 			public virtual object MemberwiseClone()
 			{
 				global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -277,8 +267,7 @@ namespace com.renvonix.design.StepPDM
 				global::com.fenvovio.jgl.Sequence target = (global::com.fenvovio.jgl.Sequence)arg1;
 				object copy = ((SecurityClassification)arg2).MemberwiseClone();
 				target.pushBack(copy);
-				object result = arg1;
-				return result;
+				return arg1;
 			}
 
 			public SecurityClassificationCloner(ProductVersion outer)
@@ -294,15 +283,13 @@ namespace com.renvonix.design.StepPDM
 			public virtual object MemberwiseClone()
 			{
 				global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -320,8 +307,7 @@ namespace com.renvonix.design.StepPDM
 				global::com.fenvovio.jgl.Sequence target = (global::com.fenvovio.jgl.Sequence)arg1;
 				object copy = ((ProductDefinition)arg2).MemberwiseClone();
 				target.pushBack(copy);
-				object result = arg1;
-				return result;
+				return arg1;
 			}
 
 			/// <summary>
@@ -340,15 +326,13 @@ namespace com.renvonix.design.StepPDM
 			public virtual object MemberwiseClone()
 			{
 				global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 

@@ -35,8 +35,7 @@ namespace com.renvonix.design.StepPDM
 
 		public virtual string getRoleName()
 		{
-			string result = this.roleName;
-			return result;
+			return this.roleName;
 		}
 
 		public virtual void setRoleName(string roleName)
@@ -47,8 +46,7 @@ namespace com.renvonix.design.StepPDM
 		[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		object System.ICloneable.Clone()

@@ -51,8 +51,7 @@ namespace com.renvonix.design.StepPDM
 			dateTimeAssignments.add(dateAssignment);
 			
 			// Level is fixed to "unclassified" here rather than read from the default values.
-			SecurityClassification classification = new SecurityClassification(com.renvonix.design.StepPDM.IStepPDMDefaultValues.SECURITYCLASS_NAME, com.renvonix.design.StepPDM.IStepPDMDefaultValues.SECURITYCLASS_PURPOSE, "unclassified", dateTimeAssignments, classifiers, defaultApproval);
-			return classification;
+			return new SecurityClassification(com.renvonix.design.StepPDM.IStepPDMDefaultValues.SECURITYCLASS_NAME, com.renvonix.design.StepPDM.IStepPDMDefaultValues.SECURITYCLASS_PURPOSE, "unclassified", dateTimeAssignments, classifiers, defaultApproval);
 		}
 		
 		public virtual void  addDateTimeAssignment(System.String roleName, DateTime dateTime)
@@ -191,8 +190,7 @@ namespace com.renvonix.design.StepPDM
 			public virtual System.Object execute(System.Object arg1, System.Object arg2)
 			{
 				((com.fenvovio.jgl.Sequence) arg1).pushBack(((DateTimeAssignment) arg2).MemberwiseClone());
-				System.Object result = arg1;
-				return result;
+				return arg1;
 			}
 			
 			public DateTimeAssignmentCopier(SecurityClassification _enclosing)
@@ -207,8 +205,7 @@ namespace com.renvonix.design.StepPDM
 			public virtual System.Object MemberwiseClone()
 			{
 				lang.ObjectImpl.clone(this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[cor.JavaFlags(4227073)]
@@ -231,8 +228,7 @@ namespace com.renvonix.design.StepPDM
 			public virtual System.Object execute(System.Object arg1, System.Object arg2)
 			{
 				((com.fenvovio.jgl.Sequence) arg1).pushBack(((PersonOrganizationAssignment) arg2).MemberwiseClone());
-				System.Object result = arg1;
-				return result;
+				return arg1;
 			}
 			
 			public PersonOrgAssignmentCopier(SecurityClassification _enclosing)
@@ -246,8 +242,7 @@ namespace com.renvonix.design.StepPDM
 			public virtual System.Object MemberwiseClone()
 			{
 				lang.ObjectImpl.clone(this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[cor.JavaFlags(4227073)]
