@@ -91,39 +91,33 @@ namespace com.renvonix.drawing
 
 		public virtual AngleUV getBrokenViewAngle()
 		{
-			AngleUV bVAngle = this.brokenViewAngle;
-			return bVAngle;
+			return this.brokenViewAngle;
 		}
 
 		public virtual int getBrokenViewStyle()
 		{
-			int bVStyle = this.brokenViewStyle;
-			return bVStyle;
+			return this.brokenViewStyle;
 		}
 
 		public virtual double getBrokenViewWidth()
 		{
-			double bVWidth = this.brokenViewWidth;
-			return bVWidth;
+			return this.brokenViewWidth;
 		}
 
 		public virtual Sequence getClipperSet()
 		{
 			BrokenViewAnnotation annotation = this;
-			Sequence clipperSet = annotation.generateClippers();
-			return clipperSet;
+			return annotation.generateClippers();
 		}
 
 		public virtual double getFigure1Offset()
 		{
-			double figure1Offset = this.figure1Offset;
-			return figure1Offset;
+			return this.figure1Offset;
 		}
 
 		public virtual double getFigure2Offset()
 		{
-			double figure2Offset = this.figure2Offset;
-			return figure2Offset;
+			return this.figure2Offset;
 		}
 
 		/// <summary>
@@ -131,14 +125,12 @@ namespace com.renvonix.drawing
 		/// </summary>
 		public override Sequence createTextObjects()
 		{
-			Sequence textObjects = new com.fenvovio.jgl.Array();
-			return textObjects;
+			return new com.fenvovio.jgl.Array();
 		}
 
 		public virtual IDrawingView getOwnerView()
 		{
-			IDrawingView ownerView = this.ownerView;
-			return ownerView;
+			return this.ownerView;
 		}
 
 		public override CompositeFigureUV getOverriddenLeaderFigure()
@@ -221,14 +213,12 @@ namespace com.renvonix.drawing
 			// The drag point's displacement from the box centre is projected onto the control
 			// direction. For example, at angle zero, a point 12 units right of the centre gives
 			// 12.
-			double newFigureOffset = annotation.getCtlLineDirection().dotProduct( annotation.getNewMovingVector( currentPosition, viewCenter ) );
-			return newFigureOffset;
+			return annotation.getCtlLineDirection().dotProduct( annotation.getNewMovingVector( currentPosition, viewCenter ) );
 		}
 
 		public virtual VectorUV getNewMovingVector( PointUV currentPosition, PointUV center )
 		{
-			VectorUV newMovingVector = new VectorUV( currentPosition.u - center.u, currentPosition.v - center.v );
-			return newMovingVector;
+			return new VectorUV( currentPosition.u - center.u, currentPosition.v - center.v );
 		}
 
 		public override bool hasOverriddenLeaderFigure()
@@ -322,8 +312,7 @@ namespace com.renvonix.drawing
 		public override FigureUV getAnnotationFigure()
 		{
 			CompositeFigureUV figList = new CompositeFigureUV();
-			CompositeFigureUV annotationFigure = figList;
-			return annotationFigure;
+			return figList;
 		}
 
 		/// <summary>
@@ -405,8 +394,7 @@ namespace com.renvonix.drawing
 
 		private VectorUV getCtlLineDirection()
 		{
-			VectorUV ctlDirection = this.getBrokenViewAngle().asVector().normalize();
-			return ctlDirection;
+			return this.getBrokenViewAngle().asVector().normalize();
 		}
 
 		private CompositeFigureUV generateBrokenViewFigure( LineUV intersectionLine )
@@ -461,8 +449,7 @@ namespace com.renvonix.drawing
 					break;
 				}
 			}
-			CompositeFigureUV annotationFigure = bVFigure;
-			return annotationFigure;
+			return bVFigure;
 		}
 
 		private Sequence generateClippers()
@@ -517,8 +504,7 @@ namespace com.renvonix.drawing
 			TransformUV translation = TransformUV.newTranslation( annotation.getCtlLineDirection().scale( offset ).asPoint() );
 			LineUV inSecLine = annotation.getSectionLineFromCenter( viewBoundingBox );
 			inSecLine.applyTransform( translation );
-			LineUV secLine = inSecLine;
-			return secLine;
+			return inSecLine;
 		}
 
 		private LineUV getIntersectionLine( RectangleUV viewBoundingBox, double offset )
@@ -551,8 +537,7 @@ namespace com.renvonix.drawing
 		private VectorUV getSectionLineDirection()
 		{
 			BrokenViewAnnotation annotation = this;
-			VectorUV s2LineDirection = annotation.getCtlLineDirection().perpendicular();
-			return s2LineDirection;
+			return annotation.getCtlLineDirection().perpendicular();
 		}
 
 		private LineUV getSectionLineFromCenter( RectangleUV viewBoundingBox )
@@ -565,8 +550,7 @@ namespace com.renvonix.drawing
 			double liftFigure = (double)2 * (annotation.maxDistanceInCtlVerticalDirection - annotation.minDistanceInCtlVerticalDirection);
 			PointUV start = cutLineDirection.scale( annotation.minDistanceInCtlVerticalDirection - liftFigure ).asPoint().@add( viewBoundingBox.getCentroid() );
 			PointUV end = cutLineDirection.scale( annotation.maxDistanceInCtlVerticalDirection + liftFigure ).asPoint().@add( viewBoundingBox.getCentroid() );
-			LineUV cutLine = new LineUV( start, end );
-			return cutLine;
+			return new LineUV( start, end );
 		}
 
 		/// <summary>
@@ -576,8 +560,7 @@ namespace com.renvonix.drawing
 		private RectangleUV getViewBoundingBox()
 		{
 			ExtentUV viewBounding = ((IDraftingComponent)this.ownerView).getTightExtents();
-			RectangleUV viewBoundingBox = new RectangleUV( viewBounding.expandAsPercentage( 0.1 ) );
-			return viewBoundingBox;
+			return new RectangleUV( viewBounding.expandAsPercentage( 0.1 ) );
 		}
 
 		public virtual VectorUV getViewClipper2Offset()

@@ -47,8 +47,7 @@ namespace com.renvonix.drawing {
 				}
 			}
 			// With no match the offset stays 0, so the result is the cell's own height.
-			double height = tableCell.getHeight() + rowLabelOffset;	
-			return height;
+			return tableCell.getHeight() + rowLabelOffset;
 		}
 
 		/**
@@ -145,8 +144,7 @@ namespace com.renvonix.drawing {
 				dv = -dv;
 			}
 
-			VectorUV offset = new VectorUV(du, dv);
-			return offset;
+			return new VectorUV(du, dv);
 		}
 
 		/**
@@ -179,8 +177,7 @@ namespace com.renvonix.drawing {
 					}
 				}
 			}
-			double width =  tableCell.getWidth() + columnLabelOffset;
-			return width;
+			return tableCell.getWidth() + columnLabelOffset;
 		}
 
 		public new virtual object MemberwiseClone() {

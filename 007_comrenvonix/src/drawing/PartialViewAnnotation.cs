@@ -95,8 +95,7 @@ namespace com.renvonix.drawing {
 		 */
 		public virtual CompositeFigureUV getViewDefinitionFigure() {
 			// This returns the stored figure itself, not a copy.
-			CompositeFigureUV definitionFigure = viewDefinitionFigure;
-			return definitionFigure;
+			return viewDefinitionFigure;
 		}
 
 		/*
@@ -118,8 +117,7 @@ namespace com.renvonix.drawing {
 		 * Creates the text objects for this annotation
 		 */
 		public override Sequence createTextObjects() {
-			Sequence textObjects = new Array();
-			return textObjects;
+			return new Array();
 		}
 
 		/**
@@ -137,8 +135,7 @@ namespace com.renvonix.drawing {
 			PointXYZ savedCentroid3D = getAnchorPoint().getPoint();
 			// Only x and y of the anchor are used; z is dropped.
 			PointUV savedCentroid = new PointUV(savedCentroid3D.x, savedCentroid3D.y);
-			CompositeFigureUV definitionFigure = getCenteredViewDefinitionFigure(savedCentroid);
-			return definitionFigure;
+			return getCenteredViewDefinitionFigure(savedCentroid);
 		}
 
 		// Private methods

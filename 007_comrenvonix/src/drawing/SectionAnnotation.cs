@@ -316,8 +316,7 @@ namespace com.renvonix.drawing
 		public override bool showBentLeader()
 		{
 			// The leaders are always straight.
-			bool output = false;
-			return output;
+			return false;
 		}
 
 		public override Sequence createTextObjects()
@@ -444,8 +443,7 @@ namespace com.renvonix.drawing
 			TransformUV t = TransformUV.newScale(getScale());
 			TransformUV a = TransformUV.newRotation(getEndArrowAngle());
 			TransformUV r = TransformUV.newTranslation(offset);
-			TransformUV combined = t.multiply(a).multiply(r);
-			return combined;
+			return t.multiply(a).multiply(r);
 		}
 
 		private CompositeFigureUV getOrderedViewDefinitionFigure()
@@ -557,8 +555,7 @@ namespace com.renvonix.drawing
 		{
 			TransformUV s = TransformUV.newScale(getScale());
 			TransformUV a = TransformUV.newRotation(getStartArrowAngle());
-			TransformUV combined = s.multiply(a);
-			return combined;
+			return s.multiply(a);
 		}
 
 		private void positionLeader(Leader leader, TransformUV transform)
@@ -608,8 +605,7 @@ namespace com.renvonix.drawing
 			public override Sequence createTextObjects()
 			{
 				TextBundle tBundle = new TextBundle(getFont(), 34);
-				Sequence objects = new Array(1, new Text(PointUV.ORIGIN_UV, tBundle, getName()));
-				return objects;
+				return new Array(1, new Text(PointUV.ORIGIN_UV, tBundle, getName()));
 			}
 
 			public override FigureUV getAnnotationFigure()
@@ -619,8 +615,7 @@ namespace com.renvonix.drawing
 
 			public override bool hasChildAnnotations()
 			{
-				bool output = false;
-				return output;
+				return false;
 			}
 		}
 	}
