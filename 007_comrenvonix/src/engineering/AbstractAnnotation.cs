@@ -156,8 +156,7 @@ namespace com.renvonix.engineering
         public virtual com.renvonix.geometry.PointUV getTextPosition(com.renvonix.geometry.PointUV textPoint)
         {
             // Offsets by half a unit in u and v, for example (2, 3) becomes (2.5, 3.5).
-            com.renvonix.geometry.PointUV pt = new com.renvonix.geometry.PointUV(textPoint.u + 0.5, textPoint.v + 0.5);
-            return pt;
+            return new com.renvonix.geometry.PointUV(textPoint.u + 0.5, textPoint.v + 0.5);
         }
 
         /// <summary> Returns the set of text elements of this annotation, creating it if it has

@@ -48,8 +48,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public override DelimiterSet copy()
 		{
-			DelimiterSet delimiterSet = new AngleDelimiterSet(this.getDefaultUnitString());
-			return delimiterSet;
+			return new AngleDelimiterSet(this.getDefaultUnitString());
 		}
 
 		public static int getInternalUnitIndexForUnitOptionsTerm(int index)
@@ -67,8 +66,7 @@ namespace com.renvonix.engineering
 
 		public override DelimiterSet getDefaultSet()
 		{
-			DelimiterSet defaultSet = AngleDelimiterSet.DEFAULT_SET;
-			return defaultSet;
+			return AngleDelimiterSet.DEFAULT_SET;
 		}
 
 		public override DelimiterSet.DelimiterEntry[] getDelimiterEntries()
@@ -133,8 +131,7 @@ namespace com.renvonix.engineering
 				temp[43] = new AngleDelimiterSet.DelimiterEntry(LString.getLocalizedString("DOM_SEXTANT"), RADIANS_PER_SEXTANT, 111);
 				unitTable = temp;
 			}
-			AngleDelimiterSet.DelimiterEntry[] returnValue = AngleDelimiterSet.unitTable;
-			return returnValue;
+			return AngleDelimiterSet.unitTable;
 		}
 	}
 }

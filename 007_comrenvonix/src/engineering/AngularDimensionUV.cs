@@ -85,8 +85,7 @@ namespace com.renvonix.engineering
 
 		public override DimensionUV copy()
 		{
-			DimensionUV result = this.copyTransform(TransformUV.IDENTITY_TRANSFORM, this.getDimensionStyle(), this.getMeasurementAnnotation().getUnitOptions());
-			return result;
+			return this.copyTransform(TransformUV.IDENTITY_TRANSFORM, this.getDimensionStyle(), this.getMeasurementAnnotation().getUnitOptions());
 		}
 
 		public override DimensionUV copyTransform(TransformUV transform, DimensionStyle targetDimStyle, UnitOptions unitOptions)
@@ -135,14 +134,12 @@ namespace com.renvonix.engineering
 				dimensionUV.setDualAnnotation(dimensionAnnotation2);
 				dimensionAnnotation2.updateForModifiedDimensionStyle(dimensionUV);
 			}
-			DimensionUV result = dimensionUV;
-			return result;
+			return dimensionUV;
 		}
 
 		public int getAngleStatus()
 		{
-			int result = this.angleStatus;
-			return result;
+			return this.angleStatus;
 		}
 
 		public override Sequence getAxisHolders()
@@ -156,45 +153,38 @@ namespace com.renvonix.engineering
 			{
 				axisHolders.add(this.endAxisHolder);
 			}
-			Sequence result = axisHolders;
-			return result;
+			return axisHolders;
 		}
 
 		public AngleUV getDisplayAngle()
 		{
-			AngleUV result = AngleUV.fromRadians(this.getCalculator().calculate());
-			return result;
+			return AngleUV.fromRadians(this.getCalculator().calculate());
 		}
 
 		public override Sequence getDoubleValueHolders()
 		{
 			Array doubleValueHolders = new Array();
-			Sequence result = doubleValueHolders;
-			return result;
+			return doubleValueHolders;
 		}
 
 		public AxisUV getEndAxis()
 		{
-			AxisUV result = this.endAxisHolder.getAxis();
-			return result;
+			return this.endAxisHolder.getAxis();
 		}
 
 		public IAxisHolderUV getEndAxisHolder()
 		{
-			IAxisHolderUV result = this.endAxisHolder;
-			return result;
+			return this.endAxisHolder;
 		}
 
 		public IPointHolderUV getEndPointHolder()
 		{
-			IPointHolderUV result = this.endPointHolder;
-			return result;
+			return this.endPointHolder;
 		}
 
 		public double getDimensionArcRadius()
 		{
-			double result = this.dimensionArcRadius;
-			return result;
+			return this.dimensionArcRadius;
 		}
 
 		public override ExtentUV getExtents(bool includeReferenceGeometry)
@@ -232,8 +222,7 @@ namespace com.renvonix.engineering
 			{
 				pointHolders.add(this.endPointHolder);
 			}
-			Sequence result = pointHolders;
-			return result;
+			return pointHolders;
 		}
 
 		public FigureUV generateFigure(AxisUV dimStartAxis, AxisUV dimEndAxis, double dimArrowScale, bool checkForValidFigure)
@@ -287,26 +276,22 @@ namespace com.renvonix.engineering
 
 		public AxisUV getStartAxis()
 		{
-			AxisUV result = this.startAxisHolder.getAxis();
-			return result;
+			return this.startAxisHolder.getAxis();
 		}
 
 		public IAxisHolderUV getStartAxisHolder()
 		{
-			IAxisHolderUV result = this.startAxisHolder;
-			return result;
+			return this.startAxisHolder;
 		}
 
 		public IPointHolderUV getStartPointHolder()
 		{
-			IPointHolderUV result = this.startPointHolder;
-			return result;
+			return this.startPointHolder;
 		}
 
 		public AngleUV getTextAngle()
 		{
-			AngleUV result = this.textPositionAngle;
-			return result;
+			return this.textPositionAngle;
 		}
 
 		/// <summary>
@@ -340,8 +325,7 @@ namespace com.renvonix.engineering
 			double textOffset = (this.textPositionAngle.radians > AngleUV.PI.radians) ? (-angularDimensionUV.calculateTextOffset()) : angularDimensionUV.calculateTextOffset();
 			// When the axes are parallel there is no arc, so the text is placed midway between the
 			// two measured points.
-			PointUV result = (pointUV != null) ? pointUV.getRadialPoint(this.textPositionAngle, this.dimensionArcRadius + textOffset) : this.startPointHolder.getPoint().midPoint(this.endPointHolder.getPoint());
-			return result;
+			return (pointUV != null) ? pointUV.getRadialPoint(this.textPositionAngle, this.dimensionArcRadius + textOffset) : this.startPointHolder.getPoint().midPoint(this.endPointHolder.getPoint());
 		}
 
 		/// <summary>
@@ -350,8 +334,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool inFirstOrThirdQuadrant()
 		{
-			bool result = (this.angleStatus & 3) == 3 || (this.angleStatus & 3) == 0;
-			return result;
+			return (this.angleStatus & 3) == 3 || (this.angleStatus & 3) == 0;
 		}
 
 		public override bool isRemovedByClipping(Sequence clipperSet, double paperSpaceScale)
@@ -519,8 +502,7 @@ namespace com.renvonix.engineering
 			{
 				this.generateFigure(clipperSet, false);
 			}
-			FigureUV[] result = this.arrowHeadFigures;
-			return result;
+			return this.arrowHeadFigures;
 		}
 
 		[JavaFlags(4)]
@@ -532,8 +514,7 @@ namespace com.renvonix.engineering
 			{
 				angularDimensionUV.calculateArcRadius();
 			}
-			FigureUV result = angularDimensionUV.generateFigure(checkForValidFigure);
-			return result;
+			return angularDimensionUV.generateFigure(checkForValidFigure);
 		}
 
 		private void calculateArcRadius()
@@ -579,8 +560,7 @@ namespace com.renvonix.engineering
 		private PointUV getClippedCenterPoint(PointUV centerPoint)
 		{
 			PointUV clippedPoint = centerPoint.getClippedPoint(this.getClipperSet());
-			PointUV result = (clippedPoint == null) ? centerPoint : clippedPoint;
-			return result;
+			return (clippedPoint == null) ? centerPoint : clippedPoint;
 		}
 
 		/// <summary>
@@ -645,32 +625,27 @@ namespace com.renvonix.engineering
 
 		private PointUV findCenter()
 		{
-			PointUV result = AxisUV.findIntersection(this.startAxisHolder.getAxis(), this.endAxisHolder.getAxis());
-			return result;
+			return AxisUV.findIntersection(this.startAxisHolder.getAxis(), this.endAxisHolder.getAxis());
 		}
 
 		private bool isEndPositive()
 		{
-			bool result = (this.angleStatus & 2) == 2;
-			return result;
+			return (this.angleStatus & 2) == 2;
 		}
 
 		private bool isSet()
 		{
-			bool result = (this.angleStatus & 8) == 8;
-			return result;
+			return (this.angleStatus & 8) == 8;
 		}
 
 		private bool isStartPositive()
 		{
-			bool result = (this.angleStatus & 1) == 1;
-			return result;
+			return (this.angleStatus & 1) == 1;
 		}
 
 		private bool isClockwise()
 		{
-			bool result = (this.angleStatus & 4) == 4;
-			return result;
+			return (this.angleStatus & 4) == 4;
 		}
 
 		[Serializable, JavaFlags(0x22), InnerAttribute]
@@ -1151,13 +1126,11 @@ namespace com.renvonix.engineering
 						{
 							if (figureMaker.findNeighborPoints(centerPoint, arrowPoints[j], textClipPoints[k], rightHandOptions[i], arrowPoints[(j + 1) % 2], textClipPoints[(k + 1) % 2]))
 							{
-								CircularArcUV result = new CircularArcUV(centerPoint, arrowPoints[j], textClipPoints[k], rightHandOptions[i]);
-								return result;
+								return new CircularArcUV(centerPoint, arrowPoints[j], textClipPoints[k], rightHandOptions[i]);
 							}
 							if (figureMaker.findNeighborPoints(centerPoint, textClipPoints[k], arrowPoints[j], rightHandOptions[i], textClipPoints[(k + 1) % 2], arrowPoints[(j + 1) % 2]))
 							{
-								CircularArcUV result = new CircularArcUV(centerPoint, textClipPoints[k], arrowPoints[j], rightHandOptions[i]);
-								return result;
+								return new CircularArcUV(centerPoint, textClipPoints[k], arrowPoints[j], rightHandOptions[i]);
 							}
 						}
 					}
@@ -1177,8 +1150,7 @@ namespace com.renvonix.engineering
 				{
 					v = 1;
 				}
-				bool result = v != 0;
-				return result;
+				return v != 0;
 			}
 
 			private CircularArcUV makeLongerArc(PointUV centerPoint, PointUV from, PointUV to, bool isRightHand)
@@ -1187,16 +1159,14 @@ namespace com.renvonix.engineering
 				CircularArcUV circularArcUV2 = new CircularArcUV(centerPoint, to, from, isRightHand);
 				// On equal lengths the longer-arc helper returns the from-to arc, while the
 				// shorter-arc helper returns the to-from arc.
-				CircularArcUV result = (!(circularArcUV.getLength() < circularArcUV2.getLength())) ? circularArcUV : circularArcUV2;
-				return result;
+				return (!(circularArcUV.getLength() < circularArcUV2.getLength())) ? circularArcUV : circularArcUV2;
 			}
 
 			private CircularArcUV makeShorterArc(PointUV centerPoint, PointUV from, PointUV to, bool isRightHand)
 			{
 				CircularArcUV circularArcUV = new CircularArcUV(centerPoint, from, to, isRightHand);
 				CircularArcUV circularArcUV2 = new CircularArcUV(centerPoint, to, from, isRightHand);
-				CircularArcUV result = (!(circularArcUV.getLength() < circularArcUV2.getLength())) ? circularArcUV2 : circularArcUV;
-				return result;
+				return (!(circularArcUV.getLength() < circularArcUV2.getLength())) ? circularArcUV2 : circularArcUV;
 			}
 
 			[JavaFlags(2)]
@@ -1212,15 +1182,13 @@ namespace com.renvonix.engineering
 			public virtual new object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -38,32 +38,27 @@ namespace com.renvonix.engineering
 		
 		public virtual AngularDimensionUV getAngularDimension()
 		{
-			AngularDimensionUV result = (AngularDimensionUV) getDimension();
-			return result;
+			return (AngularDimensionUV) getDimension();
 		}
 		
 		public virtual com.renvonix.geometry.IAxisHolderXYZ getEndAxisHolder()
 		{
-			com.renvonix.geometry.IAxisHolderXYZ result = endAxisHolderXYZ;
-			return result;
+			return endAxisHolderXYZ;
 		}
 		
 		public virtual com.renvonix.geometry.IPointHolderXYZ getEndHolder()
 		{
-			com.renvonix.geometry.IPointHolderXYZ result = endHolderXYZ;
-			return result;
+			return endHolderXYZ;
 		}
 		
 		public virtual com.renvonix.geometry.IAxisHolderXYZ getStartAxisHolder()
 		{
-			com.renvonix.geometry.IAxisHolderXYZ result = startAxisHolderXYZ;
-			return result;
+			return startAxisHolderXYZ;
 		}
 		
 		public virtual com.renvonix.geometry.IPointHolderXYZ getStartHolder()
 		{
-			com.renvonix.geometry.IPointHolderXYZ result = startHolderXYZ;
-			return result;
+			return startHolderXYZ;
 		}
 		
 		public virtual void  initialize(AngularDimensionUV angularDimension, com.renvonix.geometry.PlaneXYZ plane, com.renvonix.parametrics.IParameter parameter, com.renvonix.geometry.PointXYZ start, com.renvonix.geometry.PointXYZ end, com.renvonix.geometry.AxisXYZ startAxis, com.renvonix.geometry.AxisXYZ endAxis)
@@ -169,8 +164,7 @@ namespace com.renvonix.engineering
 						angle = com.renvonix.geometry.AngleUV.PI.subtract(angle);
 					}
 				}
-				double radians = angle.getRadians();
-				return radians;
+				return angle.getRadians();
 			}
 		}
 	}

@@ -116,14 +116,12 @@ namespace com.renvonix.engineering
 		
 		public virtual bool bentLeader()
 		{
-			bool result = hasLeader() && getAnnotationOptions(OVERRIDE_BENT_LEADER).annotationBentLeader;
-			return result;
+			return hasLeader() && getAnnotationOptions(OVERRIDE_BENT_LEADER).annotationBentLeader;
 		}
 		
 		public virtual int containsRichText()
 		{
-			int result = DOES_NOT_CONTAIN_RICH_TEXT;
-			return result;
+			return DOES_NOT_CONTAIN_RICH_TEXT;
 		}
 		
 		virtual public System.Object MemberwiseClone()
@@ -156,14 +154,12 @@ namespace com.renvonix.engineering
 		
 		public virtual bool deriveSmartAnchorPoint()
 		{
-			bool result = smart;
-			return result;
+			return smart;
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getAllLeaders()
 		{
-			com.fenvovio.jgl.Sequence result = leaders;
-			return result;
+			return leaders;
 		}
 		
 		public virtual AnnotationOptions getAnnotationOptions()
@@ -174,14 +170,12 @@ namespace com.renvonix.engineering
 				// rather than null.
 				com.renvonix.utils.ErrorHandling.assert((System.Object) defaultAnnotationOptions != (System.Object) null, System.Convert.ToString(new System.Text.StringBuilder("AnnotationOptions not set for ").Append(this.ToString())));
 			}
-			AnnotationOptions result = (defaultAnnotationOptions != null)?defaultAnnotationOptions:new AnnotationOptions();
-			return result;
+			return (defaultAnnotationOptions != null)?defaultAnnotationOptions:new AnnotationOptions();
 		}
 		
 		protected internal virtual AnnotationOptions getAnnotationOptionsInternal()
 		{
-			AnnotationOptions result = defaultAnnotationOptions;
-			return result;
+			return defaultAnnotationOptions;
 		}
 		
 		public virtual ArrowHead getArrowHead()
@@ -189,26 +183,22 @@ namespace com.renvonix.engineering
 			// The override options are used for the arrow only when its flag is set; otherwise the
 			// defaults apply.
 			AnnotationOptions annotationOption = ((getOverrideFlags() & OVERRIDE_ARROW) != OVERRIDE_ARROW || getOverrideAnnotationOptions() == null)?getAnnotationOptions():getOverrideAnnotationOptions();
-			ArrowHead result = annotationOption.annotationArrowHead;
-			return result;
+			return annotationOption.annotationArrowHead;
 		}
 		
 		public virtual int getAttachmentPointIndex()
 		{
-			int result = currentAttachmentOption;
-			return result;
+			return currentAttachmentOption;
 		}
 		
 		public virtual PointUV getAttachmentPoint()
 		{
-			PointUV result = null;
-			return result;
+			return null;
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getChildAnnotations()
 		{
-			com.fenvovio.jgl.Sequence result = null;
-			return result;
+			return null;
 		}
 		
 		public virtual ExtentUV getExtents()
@@ -238,8 +228,7 @@ namespace com.renvonix.engineering
 		
 		public override FigureUV getFigure()
 		{
-			FigureUV result = (visible) ? getAnnotationFigure() : null;
-			return result;
+			return (visible) ? getAnnotationFigure() : null;
 		}
 		
 		public virtual FontDescription getFont()
@@ -258,14 +247,12 @@ namespace com.renvonix.engineering
 		
 		public virtual EntityHeaderProperties getHeaderProperties()
 		{
-			EntityHeaderProperties result = headerProperties;
-			return result;
+			return headerProperties;
 		}
 		
 		public virtual EntityHeaderProperties getCachedHeaderProperties()
 		{
-			EntityHeaderProperties result = cachedHeaderProperties;
-			return result;
+			return cachedHeaderProperties;
 		}
 		
 		public virtual ExtentUV getHighlightExtents()
@@ -273,30 +260,26 @@ namespace com.renvonix.engineering
 			ExtentUV extentsInMillimetersWithoutLeader = getExtentsInMillimetersWithoutLeader();
 			// The margin is 5% of the smaller side; a 20 by 10 box grows by 0.5 on each side.
 			double overallSize = System.Math.Min(extentsInMillimetersWithoutLeader.getWidth(), extentsInMillimetersWithoutLeader.getHeight());
-			ExtentUV highlightExtents = extentsInMillimetersWithoutLeader.expand(overallSize * 0.05);
-			return highlightExtents;
+			return extentsInMillimetersWithoutLeader.expand(overallSize * 0.05);
 		}
 		
 		public virtual ExtentUV getHighlightExtents(ExtentUV extentsInMillimetersWithoutLeader)
 		{
 			double overallSize = System.Math.Min(extentsInMillimetersWithoutLeader.getWidth(), extentsInMillimetersWithoutLeader.getHeight());
-			ExtentUV highlightExtents = extentsInMillimetersWithoutLeader.expand(overallSize * 0.05);
-			return highlightExtents;
+			return extentsInMillimetersWithoutLeader.expand(overallSize * 0.05);
 		}
 		
 		public virtual System.String getImageID()
 		{
 			com.fenvovio.jgl.Pair details = getPropertyDetails();
-			System.String result = (details == null)?null:(System.String) details.second;
-			return result;
+			return (details == null)?null:(System.String) details.second;
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getLeaders()
 		{
 			// Hidden annotations report no leaders, so loops over getLeaders do nothing while
 			// invisible.
-			com.fenvovio.jgl.Sequence result = (leaders != null && visible)?leaders:new com.fenvovio.jgl.Array();
-			return result;
+			return (leaders != null && visible)?leaders:new com.fenvovio.jgl.Array();
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getLeadersRoots()
@@ -314,20 +297,17 @@ namespace com.renvonix.engineering
 					results.add((System.Object) new PointXYZ(point.x, point.y, point.z));
 				}
 			}
-			com.fenvovio.jgl.Sequence result = results;
-			return result;
+			return results;
 		}
 		
 		public virtual CompositeFigureUV getOverriddenLeaderFigure()
 		{
-			CompositeFigureUV result = null;
-			return result;
+			return null;
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getOverriddenLeaders()
 		{
-			com.fenvovio.jgl.Sequence result = null;
-			return result;
+			return null;
 		}
 		
 		public virtual AnnotationOptions getOverrideAnnotationOptions()
@@ -338,50 +318,42 @@ namespace com.renvonix.engineering
 				// fields keep their default values.
 				overrideAnnotationOptions = (AnnotationOptions) defaultAnnotationOptions.MemberwiseClone();
 			}
-			AnnotationOptions result = overrideAnnotationOptions;
-			return result;
+			return overrideAnnotationOptions;
 		}
 		
 		public virtual int getOverrideFlags()
 		{
-			int result = overrideFlags;
-			return result;
+			return overrideFlags;
 		}
 		
 		public virtual System.String[] getPossibleAttachmentPoints()
 		{
-			System.String[] result = null;
-			return result;
+			return null;
 		}
 		
 		public virtual com.fenvovio.jgl.Pair getPropertyDetails()
 		{
-			com.fenvovio.jgl.Pair result = null;
-			return result;
+			return null;
 		}
 		
 		public override AngleUV getRotationAngle()
 		{
-			AngleUV result = rotationAngle;
-			return result;
+			return rotationAngle;
 		}
 		
 		public override double getScale()
 		{
-			double result = getFont().getSizeInPoints();
-			return result;
+			return getFont().getSizeInPoints();
 		}
 		
 		public virtual PointXYZ getSmartPoint(PlaneXYZ annotationPlane, bool attachToRight)
 		{
-			PointXYZ result = null;
-			return result;
+			return null;
 		}
 		
 		public virtual int getStatus()
 		{
-			int result = status;
-			return result;
+			return status;
 		}
 		
 		public override com.fenvovio.jgl.Sequence getTextObjects()
@@ -401,20 +373,17 @@ namespace com.renvonix.engineering
 		public override PointUV getTextPosition(PointUV textPoint)
 		{
 			// The text is offset by half a unit in both u and v.
-			PointUV result = new PointUV(textPoint.u + 0.5, textPoint.v + 0.5);
-			return result;
+			return new PointUV(textPoint.u + 0.5, textPoint.v + 0.5);
 		}
 		
 		public override FigureUV getTransformedFigure()
 		{
-			FigureUV result = transformedFigure;
-			return result;
+			return transformedFigure;
 		}
 		
 		public virtual bool hasLeader()
 		{
-			bool result = leaderEnabled;
-			return result;
+			return leaderEnabled;
 		}
 		
 		public virtual bool hasAssociatedLeader()
@@ -436,38 +405,32 @@ namespace com.renvonix.engineering
 		
 		public virtual bool hasChildAnnotations()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		
 		public virtual bool hasOverriddenLeaderFigure()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		
 		public virtual bool isLeaderToTheRight()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		
 		public virtual bool isLeaderToTheCenter()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		
 		public virtual bool isVisible()
 		{
-			bool result = visible;
-			return result;
+			return visible;
 		}
 		
 		public virtual bool regenerateFigureAfterLeaderChange()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		
 		public virtual void  removeLeader(Leader leader)
@@ -664,14 +627,12 @@ namespace com.renvonix.engineering
 
 		public virtual bool showBentLeader()
 		{
-			bool result = bentLeader();
-			return result;
+			return bentLeader();
 		}
 		
 		public virtual bool smartAnchor()
 		{
-			bool result = smart;
-			return result;
+			return smart;
 		}
 		
 		public virtual void  superCopy(Annotation newAnnotation)
@@ -690,8 +651,7 @@ namespace com.renvonix.engineering
 		protected internal virtual AnnotationOptions getAnnotationOptions(int overrideFlag)
 		{
 			// Returns the overrides only if that flag is set, and the defaults otherwise.
-			AnnotationOptions annotationOption = ((getOverrideFlags() & overrideFlag) == overrideFlag && getOverrideAnnotationOptions() != null)?overrideAnnotationOptions:defaultAnnotationOptions;
-			return annotationOption;
+			return ((getOverrideFlags() & overrideFlag) == overrideFlag && getOverrideAnnotationOptions() != null)?overrideAnnotationOptions:defaultAnnotationOptions;
 		}
 		
 		protected internal virtual com.fenvovio.jgl.Sequence leadersCopyTransform(com.fenvovio.jgl.Sequence roots, PointXYZ shoulder)
@@ -735,8 +695,7 @@ namespace com.renvonix.engineering
 		
 		public virtual bool updateLeaderWithAnchorPt()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 	}
 }

@@ -195,8 +195,7 @@ namespace com.renvonix.engineering
 			// A figure with no vertices yields an empty composite rather than a null.
 			if ((vertexData == null) || (vertexData.Length == 0))
 			{
-				CompositeFigureXYZ cf = new CompositeFigureXYZ();
-				return cf;
+				return new CompositeFigureXYZ();
 			}
 			CompositeFigureXYZ localComposite = new CompositeFigureXYZ();
 			// Vertex data is read as triples, of which only the first two are used as u and v. For

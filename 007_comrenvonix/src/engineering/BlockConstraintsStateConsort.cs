@@ -195,8 +195,7 @@ namespace com.renvonix.engineering {
         }
 
         private bool areAllLines() {
-            bool dummy = allLines;
-            return dummy;
+            return allLines;
         }
 
         private bool constraintMatches(int type, HashMap targetedContainer, com.renvonix.constraint.IReferenceFigureUV referenceFigure) {

@@ -331,29 +331,25 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
     
     public override int getMode() {
         {
-            int result = this.mode;
-            return result;
+            return this.mode;
         }
     }
     
     public override int getType() {
         {
-            int result = this.type;
-            return result;
+            return this.type;
         }
     }
     
     public override MeasurementPreviewData getMeasurementPreviewData() {
         {
-            MeasurementPreviewData result = this.measurementPreviewData;
-            return result;
+            return this.measurementPreviewData;
         }
     }
     
     public override Sequence getMeasurementSummary() {
         {
-            com.fenvovio.jgl.Sequence result = this.measurementSummary;
-            return result;
+            return this.measurementSummary;
         }
     }
     
@@ -927,8 +923,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
     }
     
     private BlockMeasurementToolVisitor.MeasurementData makeMeasurement(double value, int format) {
-        BlockMeasurementToolVisitor.MeasurementData md = new BlockMeasurementToolVisitor.MeasurementData(value, format);
-        return md;
+        return new BlockMeasurementToolVisitor.MeasurementData(value, format);
     }
     
     private BlockMeasurementToolVisitor.MeasurementData getPointPointMeasurement(PointUV src, PointUV dst, bool addPreview) {

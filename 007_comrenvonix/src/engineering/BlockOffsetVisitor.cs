@@ -187,8 +187,7 @@ namespace com.renvonix.engineering{
 				}
 				p.advance();
 			}
-			Sequence sol = figures;
-			return sol;
+			return figures;
 
 		}
 		
@@ -261,8 +260,7 @@ namespace com.renvonix.engineering{
 			double offsetY = distance * lineComplimentAngle.getSine();
 			PointUV offsetValueA = new PointUV(valueA.u + offsetX, valueA.v + offsetY);
 			PointUV offsetValueB = new PointUV(valueB.u + offsetX, valueB.v + offsetY);
-			FigureUV offset = new LineUV(offsetValueA, offsetValueB);
-			return offset;
+			return new LineUV(offsetValueA, offsetValueB);
 		}
 		
 		/// <summary>Calculate the offset of a circle figure.</summary>
@@ -280,8 +278,7 @@ namespace com.renvonix.engineering{
 				distance = -distance;
 			}
 			double radius = distance + center.distance(start);
-			FigureUV offset = new CircleUV(center, radius);
-			return offset;
+			return new CircleUV(center, radius);
 		}
 		
 		/// <summary>Calculate the offset of a circular arc figure.</summary>
@@ -309,8 +306,7 @@ namespace com.renvonix.engineering{
 			// are unchanged.
 			PointUV offsetStart = center.getRadialPoint(startAngle, distance);
 			PointUV offsetEnd = center.getRadialPoint(endAngle, distance);
-			FigureUV offset = new CircularArcUV(center, offsetStart, offsetEnd, parentArc.isRightHandRule());
-			return offset;
+			return new CircularArcUV(center, offsetStart, offsetEnd, parentArc.isRightHandRule());
 		}
 		
 		/// <summary>Determines the connection code between two adjacent disjoint figures to indicate a connection.  Logic expects that its incoming figures can be only either lines or circular arcs. If another figure is used this algorithm will fail.</summary>
@@ -406,8 +402,7 @@ namespace com.renvonix.engineering{
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		[JavaFlags(0x408001)]
 		public override System.String ToString()

@@ -74,8 +74,7 @@ namespace com.renvonix.engineering{
 		/// <returns>owned axis holder of this dimension instance.</returns>
 		public virtual IAxisHolderUV getAxisHolder()
 		{
-			IAxisHolderUV axisHolder = this.axisHolder;
-			return axisHolder;
+			return this.axisHolder;
 		}
 		
 		/// <summary>Retrieves a collection of all axesholders underneath THIS specific object</summary>
@@ -87,16 +86,14 @@ namespace com.renvonix.engineering{
 			if (axisHolder != null) {
 				axisHolders.add(axisHolder);
 			}
-			Sequence axisNumbers = axisHolders;
-			return axisNumbers;
+			return axisHolders;
 		}
 		
 		/// <summary>Used to retrieve the distance value of this cartesian dimension.</summary>
 		/// <returns>computed or actual distance value of this dimension instance</returns>
 		public virtual double getDistance()
 		{
-			double distance = getDoubleValue();
-			return distance;
+			return getDoubleValue();
 		}
 		
 		/// <summary>Used to retrieve the double value holders of this dimension instance.</summary>
@@ -105,24 +102,21 @@ namespace com.renvonix.engineering{
 		{
 			Array doubleHolders = new Array();
 
-			Sequence doubleNumbers = doubleHolders;
-			return doubleNumbers;
+			return doubleHolders;
 		}
 		
 		/// <summary>Used to retrieve the second (ending) point of this dimension instance.</summary>
 		/// <returns>the end <code>PointUV</code> of this dimension.</returns>
 		public virtual PointUV getEndPoint()
 		{
-			PointUV endPoint = endHolder.getPoint();
-			return endPoint;
+			return endHolder.getPoint();
 		}
 		
 		/// <summary>Used to retrieve the owned point holder of the end point of this dimension instance.</summary>
 		/// <returns>owned point holder of the end point of this dimension instance.</returns>
 		public override IPointHolderUV getEndHolder()
 		{
-			IPointHolderUV endHolder = this.endHolder;
-			return endHolder;
+			return this.endHolder;
 		}
 		
 		/// <summary>Retrieves a collection of all pointholders underneath THIS specific object. This is different than the getPointHolder() which gets all data attached to this object.</summary>
@@ -137,24 +131,21 @@ namespace com.renvonix.engineering{
 			if (endHolder != null) {
 				pointHolders.add(endHolder);
 			}
-			Sequence pointNumbers = pointHolders;
-			return pointNumbers;
+			return pointHolders;
 		}
 		
 		/// <summary>Used to retrieve the first (starting) point of this dimension instance.</summary>
 		/// <returns>the start <code>PointUV</code> of this dimension.</returns>
 		public virtual PointUV getStartPoint()
 		{
-			PointUV startPoint = startHolder.getPoint();
-			return startPoint;
+			return startHolder.getPoint();
 		}
 		
 		/// <summary>Used to retrieve the owned point holder of the starting point of this dimension instance.</summary>
 		/// <returns>owned point holder of the start point of this dimension instance.</returns>
 		public override IPointHolderUV getStartHolder()
 		{
-			IPointHolderUV startHolder = this.startHolder;
-			return startHolder;
+			return this.startHolder;
 		}
 		
 		/// <summary>Used to retrieve the point used to place the text of this dimension.</summary>
@@ -167,8 +158,7 @@ namespace com.renvonix.engineering{
 			// degrees give (10,3). Moving the end to (20,0) gives (20,3).
 			this.textPoint = getEndPoint().getRadialPoint(getDimensionLineAngle().add(textPointDimensionRelativeAngle), textPointEndPointOffset);
 
-			PointUV textPoint = this.textPoint;
-			return textPoint;
+			return this.textPoint;
 		}
 		
 		/// <summary>Used to determine whether or not this dimension instance can be moved to a certain plane in the 3-dimension space</summary>
@@ -179,8 +169,7 @@ namespace com.renvonix.engineering{
 		{
 			CartesianDimensionUV dim = this;
 
-			bool solution = activeViewPlane.isParallel(dim.getDimensionVector(sourceViewPlane));
-			return solution;
+			return activeViewPlane.isParallel(dim.getDimensionVector(sourceViewPlane));
 		}
 		
 		/// <summary>Used to query whether or not this dimension instance is horizontal.</summary>
@@ -302,15 +291,13 @@ namespace com.renvonix.engineering{
 			AxisUV axis = getAxis();
 			PointUV startProjection = axis.getPointProjection(getStartPoint());
 			PointUV endProjection = axis.getPointProjection(getEndPoint());
-			double result = startProjection.distance(endProjection);
-			return result;
+			return startProjection.distance(endProjection);
 		}
 		
 		[JavaFlags(4)]
 		public virtual OwnedAxisHolderUV getAxisHolderLocal()
 		{
-			OwnedAxisHolderUV axisHolder = this.axisHolder;
-			return axisHolder;
+			return this.axisHolder;
 		}
 		
 		[JavaFlags(4)]
@@ -318,8 +305,7 @@ namespace com.renvonix.engineering{
 		{
 			// This is the straight distance between the points, ignoring the axis, so for (0,0) to
 			// (3,4) it is 5 even when the dimension is horizontal.
-			double convertedDoubleValue = startHolder.getPoint().distance(endHolder.getPoint());
-			return convertedDoubleValue;
+			return startHolder.getPoint().distance(endHolder.getPoint());
 		}
 		
 		/// <summary>Used to retrieve the angle of the current dimension line.</summary>
@@ -357,8 +343,7 @@ namespace com.renvonix.engineering{
 		{
 			// isEligibleToMove uses this direction mapped into 3D to test whether it lies parallel
 			// to the target view plane.
-			VectorXYZ dimensionVector = viewPlane.mapUVtoXYZ(this.getAxis().findAngle().asVector());
-			return dimensionVector;
+			return viewPlane.mapUVtoXYZ(this.getAxis().findAngle().asVector());
 		}
 	}
 }

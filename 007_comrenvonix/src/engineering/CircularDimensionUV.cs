@@ -175,21 +175,18 @@ namespace com.renvonix.engineering
 		
 		public override com.fenvovio.jgl.Sequence getAxisHolders()
 		{
-			Sequence holders = new com.fenvovio.jgl.Array();
-			return holders;
+			return new com.fenvovio.jgl.Array();
 		}
 
 		public virtual IPointHolderUV getCenterHolder()
 		{
-			IPointHolderUV centerHolder = this.centerHolder;
-			return centerHolder;
+			return this.centerHolder;
 		}
 		
 		
 		public virtual AngleUV getCachedDimensionLineAngle()
 		{
-			AngleUV dimensionLineAngle = this.dimensionLineAngle;
-			return dimensionLineAngle;
+			return this.dimensionLineAngle;
 		}
 		
 		public virtual int getDiametricOption()
@@ -303,8 +300,7 @@ namespace com.renvonix.engineering
 		
 		public virtual IPlanarFigureProducer getArcProducer()
 		{
-			IPlanarFigureProducer arcProducer = this.arcProducer;
-			return arcProducer;
+			return this.arcProducer;
 		}
 		
 		public override com.fenvovio.jgl.Sequence getPointHolders()
@@ -349,14 +345,12 @@ namespace com.renvonix.engineering
 		
 		public virtual double getRadius()
 		{
-			double radius = radiusHolder.getValue();
-			return radius;
+			return radiusHolder.getValue();
 		}
 		
 		public virtual IDoubleValueHolder getRadiusHolder()
 		{
-			IDoubleValueHolder radiusHolder = this.radiusHolder;
-			return radiusHolder;
+			return this.radiusHolder;
 		}
 		
 		public override AngleUV getTextOrientationAngle()
@@ -377,20 +371,17 @@ namespace com.renvonix.engineering
 		
 		public virtual PointUV getTextOffset()
 		{
-			PointUV textOffset = this.textOffset;
-			return textOffset;
+			return this.textOffset;
 		}
 		
 		public override PointUV getTextPoint()
 		{
-			PointUV textPoint=((IPointProducerUV) getCenterHolder()).getPoint().add(textOffset);
-			return textPoint;
+			return ((IPointProducerUV) getCenterHolder()).getPoint().add(textOffset);
 		}
 		
 		public virtual bool isLinearDiametric()
 		{
-			bool isLinearDiametric = (getDiametricOption() == 2);
-			return isLinearDiametric;
+			return (getDiametricOption() == 2);
 		}
 		
 		public virtual bool isRadial()
@@ -452,8 +443,7 @@ namespace com.renvonix.engineering
 		{
 			// The text offset is measured from the unclipped center, so text exactly on the circle
 			// counts as inside.
-			bool textOutside = (getRadius() < textOffset.getLength());
-			return textOutside;
+			return (getRadius() < textOffset.getLength());
 		}
 		
 		public override bool mapMembersForClone(DimensionUV sourceDimensionUV, com.fenvovio.jgl.HashMap parameterMap, com.fenvovio.jgl.HashMap primitiveMap, com.fenvovio.jgl.HashMap constraintMap)
@@ -580,8 +570,7 @@ namespace com.renvonix.engineering
 		
 		public virtual int getLocalDiametricOption()
 		{
-			int localDiametricOption = this.localDiametricOption;
-			return localDiametricOption;
+			return this.localDiametricOption;
 		}
 		
 		public virtual void  setRadiusHolder(OwnedDoubleValueHolder radiusHolder)
@@ -613,8 +602,7 @@ namespace com.renvonix.engineering
 			double radius = radiusHolder.getValue();
 			// Radial dimensions measure the radius and all others the diameter. For example, a
 			// radius of 5 measures 10.
-			double measurement = isRadial() ? radius : radius * 2.0;
-			return measurement;
+			return isRadial() ? radius : radius * 2.0;
 		}
 		
 		[JavaFlags(4)]
@@ -772,14 +760,12 @@ namespace com.renvonix.engineering
 		
 		private PointUV getStartPoint()
 		{
-			PointUV start = centerHolder.getPoint().getRadialPoint(dimensionLineAngle, getRadius());
-			return start;
+			return centerHolder.getPoint().getRadialPoint(dimensionLineAngle, getRadius());
 		}
 
 		private PointUV getEndPoint()
 		{
-			PointUV end = centerHolder.getPoint().getRadialPoint(dimensionLineAngle, - getRadius());
-			return end;
+			return centerHolder.getPoint().getRadialPoint(dimensionLineAngle, - getRadius());
 		}
 		
 		private FigureUV generateLinearDiametricFigure(double paperSpaceScale)

@@ -41,24 +41,20 @@ namespace com.renvonix.engineering
 		
 		public virtual CircularDimensionUV getCircularDimension()
 		{
-			CircularDimensionUV dim = (CircularDimensionUV) getDimension();
-			return dim;
+			return (CircularDimensionUV) getDimension();
 		}
 		
 		public virtual com.renvonix.geometry.IDoubleValueHolder getRadiusHolder()
 		{
-			com.renvonix.geometry.IDoubleValueHolder holder = radiusHolderXYZ;
-			return holder;
+			return radiusHolderXYZ;
 		}
 		public virtual com.renvonix.geometry.IPointHolderXYZ getCenterHolder()
 		{
-			com.renvonix.geometry.IPointHolderXYZ holder = centerHolder;
-			return holder;
+			return centerHolder;
 		}
 		public virtual com.renvonix.geometry.IPlaneHolderXYZ getPlaneHolder()
 		{
-			com.renvonix.geometry.IPlaneHolderXYZ holder = planeHolder;
-			return holder;
+			return planeHolder;
 		}
 		/// <summary>
 		/// The start of a circular dimension is its center, so this returns the same holder as
@@ -66,8 +62,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public virtual com.renvonix.geometry.IPointHolderXYZ getStartHolder()
 		{
-			com.renvonix.geometry.IPointHolderXYZ holder = centerHolder;
-			return holder;
+			return centerHolder;
 		}
 		/// <summary>
 		/// Second-stage setup for instances built with the no-argument constructor; the dimension
@@ -118,8 +113,7 @@ namespace com.renvonix.engineering
 			}
 			public virtual com.renvonix.geometry.PlaneXYZ getPlane()
 			{
-				com.renvonix.geometry.PlaneXYZ plane = enclosingDimension.getPlane();
-				return plane;
+				return enclosingDimension.getPlane();
 			}
 			/// <summary>
 			/// Changing the plane makes any cached UV data stale, so it is reset whenever a
@@ -139,8 +133,7 @@ namespace com.renvonix.engineering
 			public new virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(((object)(this)));
-				System.Object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]

@@ -35,43 +35,35 @@ namespace com.renvonix.engineering
 		}
 		public virtual com.renvonix.constraint.IConstraint getConstraint()
 		{
-			com.renvonix.constraint.IConstraint value = this.constraint;
-			return value;
+			return this.constraint;
 		}
 		public virtual int getConstraintType()
 		{
-			int value = constraintType;
-			return value;
+			return constraintType;
 		}
 		public virtual bool getIsNormalFlipped()
 		{
-			bool value = flipNormal;
-			return value;
+			return flipNormal;
 		}
 		public virtual com.renvonix.constraint.IConstraint getKeyConstraint()
 		{
-			com.renvonix.constraint.IConstraint value = keyConstraint;
-			return value;
+			return keyConstraint;
 		}
 		public virtual int getNodeIndex()
 		{
-			int value = nodeIndex;
-			return value;
+			return nodeIndex;
 		}
 		public virtual double getPlacementParameter()
 		{
-			double value = placementParameter;
-			return value;
+			return placementParameter;
 		}
 		public virtual int getPlacementZone()
 		{
-			int value = placementZone;
-			return value;
+			return placementZone;
 		}
 		public virtual System.Object getPrimitive()
 		{
-			System.Object value = primitive;
-			return value;
+			return primitive;
 		}
 		
 		/* bridge */
@@ -80,8 +72,7 @@ namespace com.renvonix.engineering
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(((object)(this)));
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]

@@ -67,13 +67,11 @@ namespace com.renvonix.engineering
 			DOFPropertyAnnotation st = new DOFPropertyAnnotation(primitive, getPropertyType(), getAnnotationOptions(), getHeaderProperties().copy());
 			superCopy(st);
 			st.setAttachmentPointIndex(getAttachmentPointIndex());
-			Annotation returnValue = st;
-			return returnValue;
+			return st;
 		}
 		public virtual IBlockPrimitive getPrimitive()
 		{
-			IBlockPrimitive p = primitive;
-			return p;
+			return primitive;
 		}
 		public override Pair getPropertyDetails()
 		{
@@ -103,33 +101,28 @@ namespace com.renvonix.engineering
 				imageName = (getStatus() != 3)?"MINOR_RADIUS_NOT_DEFINED_IMAGE":"MAJOR_RADIUS_NOT_DEFINED_IMAGE";
 			}
 			// Figures of any other type yield null rather than a pair with empty names.
-			Pair returnValue = (name == null)?null:new Pair(name, imageName);
-			return returnValue;
+			return (name == null)?null:new Pair(name, imageName);
 		}
 		public override System.String ToString()
 		{
-			System.String returnValue = LString.getLocalizedString("DOF_PROPERTY_ANNOTATION");
-			return returnValue;
+			return LString.getLocalizedString("DOF_PROPERTY_ANNOTATION");
 		}
 		[global::com.ms.vjsharp.cor.JavaFlags(4)]
 		public override Sequence createTextObjects()
 		{
 			// No text objects are drawn; the leader and image carry the information.
 			Sequence retVal = new global::com.fenvovio.jgl.Array();
-			Sequence returnType = retVal;
-			return returnType;
+			return retVal;
 		}
 		[global::com.ms.vjsharp.cor.JavaFlags(4)]
 		public override FigureUV getAnnotationFigure()
 		{
-			FigureUV annotationFigure = this.annotationFigure;
-			return annotationFigure;
+			return this.annotationFigure;
 		}
 		[global::com.ms.vjsharp.cor.JavaFlags(4)]
 		public override bool updateLeaderWithAnchorPt()
 		{
-			bool returnType = false;
-			return returnType;
+			return false;
 		}
 	}
 }

@@ -72,20 +72,17 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public override bool deriveSmartAnchorPoint()
 		{
-			bool didModify = false;
-			return didModify;
+			return false;
 		}
 		
 		public virtual com.renvonix.geometry.PointUV getAnchorOffset()
 		{
-			com.renvonix.geometry.PointUV offset = anchorOffset;
-			return offset;
+			return anchorOffset;
 		}
 		
 		public override ArrowHead getArrowHead()
 		{
-			ArrowHead arrow = getAnnotationOptions(1).datumArrowHead;
-			return arrow;
+			return getAnnotationOptions(1).datumArrowHead;
 		}
 		
 		public override com.renvonix.geometry.PointUV getAttachmentPoint()
@@ -120,20 +117,17 @@ namespace com.renvonix.engineering
 		
 		public virtual System.String getName()
 		{
-			System.String tmpName = name;
-			return tmpName;
+			return name;
 		}
 		
 		public override System.String[] getPossibleAttachmentPoints()
 		{
-			System.String[] options = attachmentOptions;
-			return options;
+			return attachmentOptions;
 		}
 		
 		public virtual int getStandard()
 		{
-			int tmpStandard = standard;
-			return tmpStandard;
+			return standard;
 		}
 		
 		public override bool isLeaderToTheRight()
@@ -239,14 +233,12 @@ namespace com.renvonix.engineering
 				bent = 0;
 			else
 				bent = 1;
-			bool showBent = bent != 0;
-			return showBent;
+			return bent != 0;
 		}
 		
 		public override System.String ToString()
 		{
-			System.String tmpDatumString = com.renvonix.executive.locale.LString.getLocalizedString("DOM_DATUM");
-			return tmpDatumString;
+			return com.renvonix.executive.locale.LString.getLocalizedString("DOM_DATUM");
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]public override com.renvonix.geometry.FigureUV getAnnotationFigure()
@@ -257,8 +249,7 @@ namespace com.renvonix.engineering
 			com.renvonix.geometry.FigureUV tmpDatumRect = new com.renvonix.geometry.RectangleUV(new com.renvonix.geometry.PointUV(- 0.5, - 1), new com.renvonix.geometry.PointUV(0.5, - 1), new com.renvonix.geometry.PointUV(0.5, 1));
 			tmpDatumRect.applyTransform(com.renvonix.geometry.TransformUV.newScale(tmpScale * (com.ms.vjsharp.lang.StringImpl.length(name) + 1), tmpScale));
 			
-			com.renvonix.geometry.FigureUV rect = tmpDatumRect;
-			return rect;
+			return tmpDatumRect;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]public override com.fenvovio.jgl.Sequence createTextObjects()
@@ -268,8 +259,7 @@ namespace com.renvonix.engineering
 			
 			Text text = new Text(com.renvonix.geometry.PointUV.ORIGIN_UV, textBundle, name);
 			
-			com.fenvovio.jgl.Sequence sequence = new com.fenvovio.jgl.Array(1, (System.Object) text);
-			return sequence;
+			return new com.fenvovio.jgl.Array(1, (System.Object) text);
 		}
 		
 		private com.renvonix.geometry.PointUV[] getAttachmentPointsArray()

@@ -31,8 +31,7 @@ namespace com.renvonix.engineering
 			}
 			
 			copy.MCIndex = MCIndex;
-			DatumFrame result = copy;
-			return result;
+			return copy;
 		}
 		
 		public virtual void  addDatum(System.String datum)
@@ -49,14 +48,12 @@ namespace com.renvonix.engineering
 		
 		public virtual com.fenvovio.jgl.Sequence getDatums()
 		{
-			com.fenvovio.jgl.Sequence tmpDatums = datums;
-			return tmpDatums;
+			return datums;
 		}
 		
 		public virtual int getMCIndex()
 		{
-			int tmpMCIndex = MCIndex;
-			return tmpMCIndex;
+			return MCIndex;
 		}
 		
 		/// <summary>
@@ -79,8 +76,7 @@ namespace com.renvonix.engineering
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(((object)(this)));
-			System.Object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]

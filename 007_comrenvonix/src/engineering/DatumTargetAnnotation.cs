@@ -136,8 +136,7 @@ namespace com.renvonix.engineering
 
 		public virtual com.renvonix.geometry.IPointProducerXYZ getRootPoint()
 		{
-			com.renvonix.geometry.IPointProducerXYZ toPoint = ((com.renvonix.engineering.Leader)((object)getLeaders().front())).getToPoint();
-			return toPoint;
+			return ((com.renvonix.engineering.Leader)((object)getLeaders().front())).getToPoint();
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getDatumRefs()

@@ -914,8 +914,7 @@ namespace com.renvonix.engineering {
         
         [JavaFlags(4)]
         public virtual com.renvonix.geometry.FigureUV createAnnotationFigure() {
-            com.renvonix.geometry.FigureUV figure = null;
-            return figure;
+            return null;
         }
         
         [JavaFlags(4)]
@@ -1196,8 +1195,7 @@ namespace com.renvonix.engineering {
             factory.setCurrentShowLeadingZero(((!isDual) ? dimStyle.showPrimaryLeadingZero : dimStyle.showDualLeadingZero));
             // Trailing zero status is 1 when zeros are shown and 2 when they are hidden.
             factory.setCurrentTrailingZerosStatus(((showTrailingZeros) ? 1 : 2));
-            com.renvonix.engineering.MeasurementFormat measureFormat = factory.newFormat();
-            return measureFormat;
+            return factory.newFormat();
         }
         
         private static com.renvonix.engineering.MeasurementFormat getCircularDimensionFormat(com.renvonix.engineering.Measurement measurement, com.renvonix.engineering.DimensionStyle dimStyle, bool isDual, bool isRadial) {
@@ -1211,8 +1209,7 @@ namespace com.renvonix.engineering {
         /// </summary>
         private static com.renvonix.engineering.MeasurementFormat getLinearDimensionFormat(com.renvonix.engineering.Measurement measurement, com.renvonix.engineering.DimensionStyle dimStyle, bool isDual) {
             com.renvonix.engineering.MeasurementFormat measureFormat = measurement.getFormat();
-            com.renvonix.engineering.MeasurementFormat newMeasureFormat = measureFormat.makeNewDistanceFormat(dimStyle.getInternalLengthUnits(isDual), ((!isDual) ? dimStyle.showPrimaryLeadingZero : dimStyle.showDualLeadingZero), ((!isDual) ? dimStyle.lengthFormat : dimStyle.dualLengthFormat), ((!isDual) ? dimStyle.lengthPrecision : dimStyle.dualLengthPrecision), ((!isDual) ? dimStyle.showPrimaryDimTrailingZeros : dimStyle.showDualDimTrailingZeros));
-            return newMeasureFormat;
+            return measureFormat.makeNewDistanceFormat(dimStyle.getInternalLengthUnits(isDual), ((!isDual) ? dimStyle.showPrimaryLeadingZero : dimStyle.showDualLeadingZero), ((!isDual) ? dimStyle.lengthFormat : dimStyle.dualLengthFormat), ((!isDual) ? dimStyle.lengthPrecision : dimStyle.dualLengthPrecision), ((!isDual) ? dimStyle.showPrimaryDimTrailingZeros : dimStyle.showDualDimTrailingZeros));
         }
         
         /// <summary>
@@ -1262,8 +1259,7 @@ namespace com.renvonix.engineering {
                 string[] s = new string[2];
                 s[0] = ((!dimensionAnnotation.getShowParenthesis()) ? "" : ")");
                 s[1] = dimensionAnnotation.getSuffixString();
-                string finalString = com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 0, dimensionAnnotation.getFont());
-                return finalString;
+                return com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 0, dimensionAnnotation.getFont());
             }
             
             private static string getMeasurementString(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
@@ -1276,8 +1272,7 @@ namespace com.renvonix.engineering {
                 string[] s = new string[2];
                 s[0] = dimensionAnnotation.getPrefixString();
                 s[1] = ((!dimensionAnnotation.getShowParenthesis()) ? "" : "(");
-                string finalString = com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 1, dimensionAnnotation.getFont());
-                return finalString;
+                return com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 1, dimensionAnnotation.getFont());
             }
             
             private BasicToleranceStrategy() {
@@ -1341,16 +1336,14 @@ namespace com.renvonix.engineering {
                 s[3] = toleranceValue;
                 s[4] = dimensionAnnotation.getSuffixString();
                 measurementString = com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 2, dimensionAnnotation.getFont());
-                string wholeString = measurementString;
-                return wholeString;
+                return measurementString;
             }
             
             private static string getSymmetricToleranceString(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 // Symmetric tolerance shows only the upper value, and the lower value is never
                 // read.
                 double toleranceValue = dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceUpper();
-                string symmetricTolerance = dimensionAnnotation.getToleranceString(toleranceValue);
-                return symmetricTolerance;
+                return dimensionAnnotation.getToleranceString(toleranceValue);
             }
             
             private SymmetricToleranceStrategy() {
@@ -1412,8 +1405,7 @@ namespace com.renvonix.engineering {
                 string[] s = new string[2];
                 s[0] = ((!dimensionAnnotation.getShowParenthesis()) ? "" : ")");
                 s[1] = dimensionAnnotation.getSuffixString();
-                string finalString = com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 0, dimensionAnnotation.getFont());
-                return finalString;
+                return com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 0, dimensionAnnotation.getFont());
             }
             
             private static com.renvonix.engineering.Text getLowerToleranceText(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
@@ -1429,8 +1421,7 @@ namespace com.renvonix.engineering {
                 com.renvonix.engineering.Measurement boundsMeasurement = new com.renvonix.engineering.Measurement(lowerBound, format);
                 bool showDimensionUnits = dimensionAnnotation.getShowDimensionUnits();
                 string lowerToleranceString = com.renvonix.utils.RichTextHelper.simpleMakeRichText(boundsMeasurement.getLineString(showDimensionUnits), 2, dimensionAnnotation.getFont());
-                com.renvonix.engineering.Text lowerToleranceText = new com.renvonix.engineering.Text(new com.renvonix.geometry.PointUV(0, (-dimensionAnnotation.getScale() * com.renvonix.engineering.DimensionAnnotation.LimitToleranceStrategy.TOLERANCE_LINE_PAD)), dimensionAnnotation.getPrimaryToleranceBundle(), lowerToleranceString);
-                return lowerToleranceText;
+                return new com.renvonix.engineering.Text(new com.renvonix.geometry.PointUV(0, (-dimensionAnnotation.getScale() * com.renvonix.engineering.DimensionAnnotation.LimitToleranceStrategy.TOLERANCE_LINE_PAD)), dimensionAnnotation.getPrimaryToleranceBundle(), lowerToleranceString);
             }
             
             private static com.renvonix.engineering.Text getUpperToleranceText(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
@@ -1444,16 +1435,14 @@ namespace com.renvonix.engineering {
                 com.renvonix.engineering.Measurement boundsMeasurement = new com.renvonix.engineering.Measurement(upperBound, format);
                 bool showDimensionUnits = dimensionAnnotation.getShowDimensionUnits();
                 string upperToleranceString = com.renvonix.utils.RichTextHelper.simpleMakeRichText(boundsMeasurement.getLineString(showDimensionUnits), 2, dimensionAnnotation.getFont());
-                com.renvonix.engineering.Text upperToleranceText = new com.renvonix.engineering.Text(new com.renvonix.geometry.PointUV(0, (dimensionAnnotation.getScale() * com.renvonix.engineering.DimensionAnnotation.LimitToleranceStrategy.TOLERANCE_LINE_PAD)), dimensionAnnotation.getPrimaryToleranceBundle(), upperToleranceString);
-                return upperToleranceText;
+                return new com.renvonix.engineering.Text(new com.renvonix.geometry.PointUV(0, (dimensionAnnotation.getScale() * com.renvonix.engineering.DimensionAnnotation.LimitToleranceStrategy.TOLERANCE_LINE_PAD)), dimensionAnnotation.getPrimaryToleranceBundle(), upperToleranceString);
             }
             
             private static string getPrefixedString(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 string[] s = new string[2];
                 s[0] = dimensionAnnotation.getPrefixString();
                 s[1] = ((!dimensionAnnotation.getShowParenthesis()) ? "" : "(");
-                string finalString = com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 1, dimensionAnnotation.getFont());
-                return finalString;
+                return com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 1, dimensionAnnotation.getFont());
             }
             
             private LimitToleranceStrategy() {
@@ -1550,8 +1539,7 @@ namespace com.renvonix.engineering {
                 string[] s = new string[2];
                 s[0] = ((!dimensionAnnotation.getShowParenthesis()) ? "" : ")");
                 s[1] = dimensionAnnotation.getSuffixString();
-                string finalString = com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 0, dimensionAnnotation.getFont());
-                return finalString;
+                return com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 0, dimensionAnnotation.getFont());
             }
             
             private static string getPrimaryString(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
@@ -1559,8 +1547,7 @@ namespace com.renvonix.engineering {
                 s[0] = dimensionAnnotation.getPrefixString();
                 s[1] = ((!dimensionAnnotation.getShowParenthesis()) ? "" : "(");
                 s[2] = dimensionAnnotation.getPrimaryMeasurement().getDisplayString(dimensionAnnotation.getShowDimensionUnits());
-                string primaryString = com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 1, dimensionAnnotation.getFont());
-                return primaryString;
+                return com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 1, dimensionAnnotation.getFont());
             }
             
             private static com.renvonix.engineering.Text getUpperToleranceSign(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation, string toleranceSign) {
@@ -1568,28 +1555,24 @@ namespace com.renvonix.engineering {
                 // The upper row is raised by one tolerance font size in points. The amounts start
                 // half a font size to the right of their signs.
                 com.renvonix.geometry.PointUV anchorPoint = new com.renvonix.geometry.PointUV(0.0, dimensionAnnotation.getToleranceFont().getSizeInPoints());
-                com.renvonix.engineering.Text upperToleranceSignText = new com.renvonix.engineering.Text(anchorPoint, dimensionAnnotation.getPrimaryToleranceBundle(), upperToleranceSign);
-                return upperToleranceSignText;
+                return new com.renvonix.engineering.Text(anchorPoint, dimensionAnnotation.getPrimaryToleranceBundle(), upperToleranceSign);
             }
             
             private static com.renvonix.engineering.Text getUpperToleranceText(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation, string toleranceString) {
                 string upperText = com.renvonix.utils.RichTextHelper.makeRichText(toleranceString, 0, dimensionAnnotation.getToleranceFont());
                 com.renvonix.geometry.PointUV anchorPoint = new com.renvonix.geometry.PointUV((dimensionAnnotation.getToleranceFont().getSizeInPoints() / (2F)), dimensionAnnotation.getToleranceFont().getSizeInPoints());
-                com.renvonix.engineering.Text upperToleranceText = new com.renvonix.engineering.Text(anchorPoint, dimensionAnnotation.getPrimaryToleranceBundle(), upperText);
-                return upperToleranceText;
+                return new com.renvonix.engineering.Text(anchorPoint, dimensionAnnotation.getPrimaryToleranceBundle(), upperText);
             }
             
             private static com.renvonix.engineering.Text getLowerToleranceSign(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation, string toleranceString) {
                 string lowerToleranceSign = com.renvonix.utils.RichTextHelper.makeRichText(toleranceString, 0, dimensionAnnotation.getToleranceFont());
-                com.renvonix.engineering.Text lowerToleranceSignText = new com.renvonix.engineering.Text(new com.renvonix.geometry.PointUV(0.0, 0.0), dimensionAnnotation.getPrimaryToleranceBundle(), lowerToleranceSign);
-                return lowerToleranceSignText;
+                return new com.renvonix.engineering.Text(new com.renvonix.geometry.PointUV(0.0, 0.0), dimensionAnnotation.getPrimaryToleranceBundle(), lowerToleranceSign);
             }
             
             private static com.renvonix.engineering.Text getLowerToleranceText(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation, string toleranceString) {
                 string lowerText = com.renvonix.utils.RichTextHelper.makeRichText(toleranceString, 0, dimensionAnnotation.getToleranceFont());
                 com.renvonix.geometry.PointUV anchorPoint = new com.renvonix.geometry.PointUV((dimensionAnnotation.getToleranceFont().getSizeInPoints() / (2F)), 0.0);
-                com.renvonix.engineering.Text lowerToleranceText = new com.renvonix.engineering.Text(anchorPoint, dimensionAnnotation.getPrimaryToleranceBundle(), lowerText);
-                return lowerToleranceText;
+                return new com.renvonix.engineering.Text(anchorPoint, dimensionAnnotation.getPrimaryToleranceBundle(), lowerText);
             }
             
             /// <summary>
@@ -1639,32 +1622,27 @@ namespace com.renvonix.engineering {
         private class MinusMinusToleranceStrategy : com.renvonix.engineering.DimensionAnnotation.DeviationToleranceStrategy {
             
             public static com.fenvovio.jgl.Sequence createTextObjects(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
-                com.fenvovio.jgl.Sequence textObjects_ = com.renvonix.engineering.DimensionAnnotation.DeviationToleranceStrategy.createTextObjects(dimensionAnnotation, getUpperToleranceSign(), getUpperToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceUpper(), dimensionAnnotation), getLowerToleranceSign(), getLowerToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceLower(), dimensionAnnotation));
-                return textObjects_;
+                return com.renvonix.engineering.DimensionAnnotation.DeviationToleranceStrategy.createTextObjects(dimensionAnnotation, getUpperToleranceSign(), getUpperToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceUpper(), dimensionAnnotation), getLowerToleranceSign(), getLowerToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceLower(), dimensionAnnotation));
             }
             
             private static string getUpperToleranceMarkerString(double toleranceValue, com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 string measurementString = dimensionAnnotation.getToleranceString(toleranceValue);
                 com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(toleranceValue, dimensionAnnotation.getToleranceFormat());
-                string toleranceMarkerString = measurement.getLineString(false, true);
-                return toleranceMarkerString;
+                return measurement.getLineString(false, true);
             }
             
             private static string getLowerToleranceMarkerString(double toleranceValue, com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 string measurementString = dimensionAnnotation.getToleranceString(toleranceValue);
                 com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(toleranceValue, dimensionAnnotation.getToleranceFormat());
-                string toleranceMarkerString = measurement.getLineString(false, true);
-                return toleranceMarkerString;
+                return measurement.getLineString(false, true);
             }
             
             private static string getUpperToleranceSign() {
-                string toleranceSignString = "-";
-                return toleranceSignString;
+                return "-";
             }
             
             private static string getLowerToleranceSign() {
-                string toleranceSignString = "-";
-                return toleranceSignString;
+                return "-";
             }
             
             private MinusMinusToleranceStrategy() {
@@ -1675,32 +1653,27 @@ namespace com.renvonix.engineering {
         public class PlusMinusToleranceStrategy : com.renvonix.engineering.DimensionAnnotation.DeviationToleranceStrategy {
             
             public static com.fenvovio.jgl.Sequence createTextObjects(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
-                com.fenvovio.jgl.Sequence textObjects_ = com.renvonix.engineering.DimensionAnnotation.DeviationToleranceStrategy.createTextObjects(dimensionAnnotation, getUpperToleranceSign(), getUpperToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceUpper(), dimensionAnnotation), getLowerToleranceSign(), getLowerToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceLower(), dimensionAnnotation));
-                return textObjects_;
+                return com.renvonix.engineering.DimensionAnnotation.DeviationToleranceStrategy.createTextObjects(dimensionAnnotation, getUpperToleranceSign(), getUpperToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceUpper(), dimensionAnnotation), getLowerToleranceSign(), getLowerToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceLower(), dimensionAnnotation));
             }
             
             private static string getUpperToleranceMarkerString(double toleranceValue, com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 string measurementString = dimensionAnnotation.getToleranceString(toleranceValue);
                 com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(toleranceValue, dimensionAnnotation.getToleranceFormat());
-                string toleranceMarkerString = measurement.getLineString(false, true);
-                return toleranceMarkerString;
+                return measurement.getLineString(false, true);
             }
             
             private static string getLowerToleranceMarkerString(double toleranceValue, com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 string measurementString = dimensionAnnotation.getToleranceString(toleranceValue);
                 com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(toleranceValue, dimensionAnnotation.getToleranceFormat());
-                string toleranceMarkerString = measurement.getLineString(false, true);
-                return toleranceMarkerString;
+                return measurement.getLineString(false, true);
             }
             
             private static string getUpperToleranceSign() {
-                string toleranceSignString = "+";
-                return toleranceSignString;
+                return "+";
             }
             
             private static string getLowerToleranceSign() {
-                string toleranceSignString = "-";
-                return toleranceSignString;
+                return "-";
             }
 
             public PlusMinusToleranceStrategy() {
@@ -1711,32 +1684,27 @@ namespace com.renvonix.engineering {
         private class PlusPlusToleranceStrategy : com.renvonix.engineering.DimensionAnnotation.DeviationToleranceStrategy {
             
             public static com.fenvovio.jgl.Sequence createTextObjects(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
-                com.fenvovio.jgl.Sequence textObjects_ = com.renvonix.engineering.DimensionAnnotation.DeviationToleranceStrategy.createTextObjects(dimensionAnnotation, getUpperToleranceSign(), getUpperToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceUpper(), dimensionAnnotation), getLowerToleranceSign(), getLowerToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceLower(), dimensionAnnotation));
-                return textObjects_;
+                return com.renvonix.engineering.DimensionAnnotation.DeviationToleranceStrategy.createTextObjects(dimensionAnnotation, getUpperToleranceSign(), getUpperToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceUpper(), dimensionAnnotation), getLowerToleranceSign(), getLowerToleranceMarkerString(dimensionAnnotation.getPrimaryMeasurement().getTolerance().getToleranceLower(), dimensionAnnotation));
             }
             
             private static string getUpperToleranceMarkerString(double toleranceValue, com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 string measurementString = dimensionAnnotation.getToleranceString(toleranceValue);
                 com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(toleranceValue, dimensionAnnotation.getToleranceFormat());
-                string toleranceMarkerString = measurement.getLineString(false, true);
-                return toleranceMarkerString;
+                return measurement.getLineString(false, true);
             }
             
             private static string getLowerToleranceMarkerString(double toleranceValue, com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 string measurementString = dimensionAnnotation.getToleranceString(toleranceValue);
                 com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(toleranceValue, dimensionAnnotation.getToleranceFormat());
-                string toleranceMarkerString = measurement.getLineString(false, true);
-                return toleranceMarkerString;
+                return measurement.getLineString(false, true);
             }
             
             private static string getUpperToleranceSign() {
-                string toleranceSignString = "+";
-                return toleranceSignString;
+                return "+";
             }
             
             private static string getLowerToleranceSign() {
-                string toleranceSignString = "+";
-                return toleranceSignString;
+                return "+";
             }
 
             private PlusPlusToleranceStrategy() {
@@ -1800,8 +1768,7 @@ namespace com.renvonix.engineering {
             
             public static com.fenvovio.jgl.Sequence createTextObjects(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 com.renvonix.engineering.DimensionAnnotation.MAXToleranceStrategy strategy = new com.renvonix.engineering.DimensionAnnotation.MAXToleranceStrategy();
-                com.fenvovio.jgl.Sequence textObjects_ = strategy.createTextObjectsIfNeeded(dimensionAnnotation);
-                return textObjects_;
+                return strategy.createTextObjectsIfNeeded(dimensionAnnotation);
             }
             
             [JavaFlags(4)]
@@ -1835,8 +1802,7 @@ namespace com.renvonix.engineering {
             
             public static com.fenvovio.jgl.Sequence createTextObjects(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 com.renvonix.engineering.DimensionAnnotation.MINToleranceStrategy strategy = new com.renvonix.engineering.DimensionAnnotation.MINToleranceStrategy();
-                com.fenvovio.jgl.Sequence textObjects_ = strategy.createTextObjectsIfNeeded(dimensionAnnotation);
-                return textObjects_;
+                return strategy.createTextObjectsIfNeeded(dimensionAnnotation);
             }
             
             [JavaFlags(4)]
@@ -1868,8 +1834,7 @@ namespace com.renvonix.engineering {
             
             public static com.fenvovio.jgl.Sequence createTextObjects(com.renvonix.engineering.DimensionAnnotation dimensionAnnotation) {
                 com.renvonix.engineering.DimensionAnnotation.NoToleranceStrategy strategy = new com.renvonix.engineering.DimensionAnnotation.NoToleranceStrategy();
-                com.fenvovio.jgl.Sequence textObjects_ = strategy.createTextObjectsIfNeeded(dimensionAnnotation);
-                return textObjects_;
+                return strategy.createTextObjectsIfNeeded(dimensionAnnotation);
             }
             
             [JavaFlags(4)]

@@ -532,8 +532,7 @@ namespace com.renvonix.engineering
 			// For example, an increment of 0.1 with an old factor of 1 and a new factor of 25.4
 			// gives 0.1 / (1 / 25.4) = 2.54. A new factor of zero makes factorMod infinite and the
 			// result zero.
-			double normalizedDistanceIncr = oldDistanceIncrement / factorMod;
-			return normalizedDistanceIncr;
+			return oldDistanceIncrement / factorMod;
 		}
 
 		/// <summary> writes the dim style settings together with the distance, volume, angle and
@@ -1073,8 +1072,7 @@ namespace com.renvonix.engineering
 		{
 			// An ignore mask of 0 compares every property that has a bit. The id and name are
 			// never compared.
-			bool result = this.isEqualTo(thatDimStyle, 0);
-			return result;
+			return this.isEqualTo(thatDimStyle, 0);
 		}
 
 		/// <summary> compares dim style settings not ignored by the passed bitmask.  Use  <code>setDifferentDimPropBits<code> to obtain

@@ -39,8 +39,7 @@ namespace com.renvonix.engineering
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object object2 = base.MemberwiseClone();
-				return object2;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
@@ -57,8 +56,7 @@ namespace com.renvonix.engineering
 			[JavaFlags(0)]
 			public override double calculate()
 			{
-				double result = owner.calculateMeasurement();
-				return result;
+				return owner.calculateMeasurement();
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -412,14 +410,12 @@ namespace com.renvonix.engineering
 
 		public virtual IPointHolderUV getEndHolder()
 		{
-			IPointHolderUV result = null;
-			return result;
+			return null;
 		}
 
 		public virtual EntityHeaderProperties getHeaderProperties()
 		{
-			EntityHeaderProperties result = headerProperties;
-			return result;
+			return headerProperties;
 		}
 
 		/// <summary>
@@ -455,8 +451,7 @@ namespace com.renvonix.engineering
 
 		public virtual int getAnnotationPlacement()
 		{
-			int annotationPlacement = dimStyle.annotationPlacement;
-			return annotationPlacement;
+			return dimStyle.annotationPlacement;
 		}
 
 		public virtual PointUV getClippedPoint(PointUV originalPoint)
@@ -475,8 +470,7 @@ namespace com.renvonix.engineering
 
 		public virtual Sequence getClipperSet()
 		{
-			Sequence sequence = clipperSet;
-			return sequence;
+			return clipperSet;
 		}
 
 		public virtual PointUV getClipperAdjustedTextPoint()
@@ -497,38 +491,32 @@ namespace com.renvonix.engineering
 
 		public virtual int getDimLinePlacement()
 		{
-			int dimLinePlacement = dimStyle.dimLinePlacement;
-			return dimLinePlacement;
+			return dimStyle.dimLinePlacement;
 		}
 
 		public virtual DimensionStyle getDimensionStyle()
 		{
-			DimensionStyle result = dimStyle;
-			return result;
+			return dimStyle;
 		}
 
 		public virtual java.lang.Integer getDimensionStyleId()
 		{
-			java.lang.Integer result = dimStyleId;
-			return result;
+			return dimStyleId;
 		}
 
 		public virtual double getDimLineOvershoot()
 		{
-			double dimLineOvershoot = dimStyle.dimLineOvershoot;
-			return dimLineOvershoot;
+			return dimStyle.dimLineOvershoot;
 		}
 
 		public virtual double getDoubleValue()
 		{
-			double result = ((measurementAnnotation != null) ? measurementAnnotation.getPrimaryMeasurement().getValue() : 0.0);
-			return result;
+			return ((measurementAnnotation != null) ? measurementAnnotation.getPrimaryMeasurement().getValue() : 0.0);
 		}
 
 		public virtual object getDriver()
 		{
-			object result = driver;
-			return result;
+			return driver;
 		}
 
 		public virtual ExtentUV getAlignedExtents()
@@ -553,38 +541,32 @@ namespace com.renvonix.engineering
 
 		public virtual ExtentUV getAnnotationExtents()
 		{
-			ExtentUV result = ((measurementAnnotation == null) ? ExtentUV.EMPTY_UV : getMeasurementAnnotation().getAnnotationExtents().scale(scaleFactor));
-			return result;
+			return ((measurementAnnotation == null) ? ExtentUV.EMPTY_UV : getMeasurementAnnotation().getAnnotationExtents().scale(scaleFactor));
 		}
 
 		public virtual double getExtensionGap()
 		{
-			double extensionGap = dimStyle.extensionGap;
-			return extensionGap;
+			return dimStyle.extensionGap;
 		}
 
 		public virtual double getExtensionOvershoot()
 		{
-			double extensionOvershoot = dimStyle.extensionOvershoot;
-			return extensionOvershoot;
+			return dimStyle.extensionOvershoot;
 		}
 
 		public virtual ExtentUV getExtents()
 		{
-			ExtentUV extents = getExtents(true);
-			return extents;
+			return getExtents(true);
 		}
 
 		public virtual ArrowHead getFirstArrowHead()
 		{
-			ArrowHead firstArrowHead = dimStyle.firstArrowHead;
-			return firstArrowHead;
+			return dimStyle.firstArrowHead;
 		}
 
 		public virtual FigureUV getFigure(double arrowheadScale, Sequence clipperSet)
 		{
-			FigureUV figure = getFigure(arrowheadScale, clipperSet, false);
-			return figure;
+			return getFigure(arrowheadScale, clipperSet, false);
 		}
 
 		public virtual FigureUV getFigure(double arrowheadScale, Sequence clipperSet, bool checkForValidFigure)
@@ -592,45 +574,38 @@ namespace com.renvonix.engineering
 			// The scale is stored as a side effect and stays in use by later extent, witness and
 			// break calculations.
 			scaleFactor = arrowheadScale;
-			FigureUV result = generateFigure(clipperSet, checkForValidFigure);
-			return result;
+			return generateFigure(clipperSet, checkForValidFigure);
 		}
 
 		public virtual FigureUV[] getFilledArrowHeadFigures(double arrowheadScale, Sequence clipperSet)
 		{
 			scaleFactor = arrowheadScale;
-			FigureUV[] result = generateArrowHeadFigures(clipperSet);
-			return result;
+			return generateArrowHeadFigures(clipperSet);
 		}
 
 		public virtual double getShoulderLength()
 		{
-			double shoulderLength = dimStyle.shoulderLength;
-			return shoulderLength;
+			return dimStyle.shoulderLength;
 		}
 
 		public virtual bool getSuppressFirstExtensionLine()
 		{
-			bool result = suppressFirstExtensionLine;
-			return result;
+			return suppressFirstExtensionLine;
 		}
 
 		public virtual bool getSuppressFirstDimensionLine()
 		{
-			bool result = suppressFirstDimensionLine;
-			return result;
+			return suppressFirstDimensionLine;
 		}
 
 		public virtual bool getSuppressSecondExtensionLine()
 		{
-			bool result = suppressSecondExtensionLine;
-			return result;
+			return suppressSecondExtensionLine;
 		}
 
 		public virtual bool getSuppressSecondDimensionLine()
 		{
-			bool result = suppressSecondDimensionLine;
-			return result;
+			return suppressSecondDimensionLine;
 		}
 
 		/// <summary>
@@ -644,8 +619,7 @@ namespace com.renvonix.engineering
 			bits = (suppressSecondDimensionLine ? (bits | 2) : bits);
 			bits = (suppressFirstExtensionLine ? (bits | 4) : bits);
 			bits = (suppressSecondExtensionLine ? (bits | 8) : bits);
-			int result = bits;
-			return result;
+			return bits;
 		}
 
 		/// <summary>
@@ -661,14 +635,12 @@ namespace com.renvonix.engineering
 
 		public virtual MeasurementFormat getFormat()
 		{
-			MeasurementFormat result = ((measurementAnnotation == null) ? null : measurementAnnotation.getPrimaryMeasurement().getFormat());
-			return result;
+			return ((measurementAnnotation == null) ? null : measurementAnnotation.getPrimaryMeasurement().getFormat());
 		}
 
 		public virtual int getIntSegmentType()
 		{
-			int result = ((measurementAnnotation != null) ? measurementAnnotation.getPrimaryMeasurement().getFormat().getPrimarySegmentType() : 0);
-			return result;
+			return ((measurementAnnotation != null) ? measurementAnnotation.getPrimaryMeasurement().getFormat().getPrimarySegmentType() : 0);
 		}
 
 		public virtual DimensionAnnotation getMeasurementAnnotation()
@@ -676,56 +648,47 @@ namespace com.renvonix.engineering
 			// This getter also sets the annotation's rotation to the current text angle. It
 			// requires a non-null annotation.
 			measurementAnnotation.setRotationAngle(getTextOrientationAngle());
-			DimensionAnnotation result = measurementAnnotation;
-			return result;
+			return measurementAnnotation;
 		}
 
 		public virtual int getDualDimToPrimaryDimPosition()
 		{
-			int dualDimToPrimaryDimPosition = measurementAnnotation.getDualDimToPrimaryDimPosition();
-			return dualDimToPrimaryDimPosition;
+			return measurementAnnotation.getDualDimToPrimaryDimPosition();
 		}
 
 		public virtual MeasurementFormat getDualFormat()
 		{
-			MeasurementFormat result = ((getDualMeasurementAnnotation() == null) ? null : getDualMeasurementAnnotation().getPrimaryMeasurement().getFormat());
-			return result;
+			return ((getDualMeasurementAnnotation() == null) ? null : getDualMeasurementAnnotation().getPrimaryMeasurement().getFormat());
 		}
 
 		public virtual int getDualIntSegmentType()
 		{
-			int result = ((getDualMeasurementAnnotation() != null) ? getDualMeasurementAnnotation().getPrimaryMeasurement().getFormat().getPrimarySegmentType() : 0);
-			return result;
+			return ((getDualMeasurementAnnotation() != null) ? getDualMeasurementAnnotation().getPrimaryMeasurement().getFormat().getPrimarySegmentType() : 0);
 		}
 
 		public virtual DimensionAnnotation getDualMeasurementAnnotation()
 		{
-			DimensionAnnotation dualAnnotation = measurementAnnotation.getDualAnnotation();
-			return dualAnnotation;
+			return measurementAnnotation.getDualAnnotation();
 		}
 
 		public virtual Sequence getDualSegmentFormats()
 		{
-			Sequence result = ((getDualMeasurementAnnotation() != null) ? getDualMeasurementAnnotation().getPrimaryMeasurement().getFormat().getSegmentFormats() : null);
-			return result;
+			return ((getDualMeasurementAnnotation() != null) ? getDualMeasurementAnnotation().getPrimaryMeasurement().getFormat().getSegmentFormats() : null);
 		}
 
 		public virtual PointUV getDualTextOffset()
 		{
-			PointUV dualTextOffset = measurementAnnotation.getDualTextOffset();
-			return dualTextOffset;
+			return measurementAnnotation.getDualTextOffset();
 		}
 
 		public virtual PointUV getDualTextPoint()
 		{
-			PointUV result = getTextPoint().add(getDualTextOffset());
-			return result;
+			return getTextPoint().add(getDualTextOffset());
 		}
 
 		public virtual ArrowHead getSecondArrowHead()
 		{
-			ArrowHead secondArrowHead = dimStyle.secondArrowHead;
-			return secondArrowHead;
+			return dimStyle.secondArrowHead;
 		}
 
 		public virtual Sequence getSegmentFormats()
@@ -737,26 +700,22 @@ namespace com.renvonix.engineering
 
 		public virtual IPointHolderUV getStartHolder()
 		{
-			IPointHolderUV result = null;
-			return result;
+			return null;
 		}
 
 		public virtual object getValue()
 		{
-			object value = new java.lang.Double(getDoubleValue());
-			return value;
+			return new java.lang.Double(getDoubleValue());
 		}
 
 		public virtual RectangleUV getTextBox()
 		{
-			RectangleUV result = new RectangleUV(getAnnotationExtents().offset(getTextPoint()));
-			return result;
+			return new RectangleUV(getAnnotationExtents().offset(getTextPoint()));
 		}
 
 		public virtual double getTextGap()
 		{
-			double textGap = dimStyle.textGap;
-			return textGap;
+			return dimStyle.textGap;
 		}
 
 		public virtual LineUV getWitness(PointUV dimensionPoint, PointUV leaderPoint)
@@ -771,29 +730,25 @@ namespace com.renvonix.engineering
 			double value2 = getExtensionGap() * angleUV.getSine() * scaleFactor;
 			double value3 = getExtensionOvershoot() * angleUV.getCosine() * scaleFactor;
 			double value4 = getExtensionOvershoot() * angleUV.getSine() * scaleFactor;
-			LineUV result = new LineUV(new PointUV(dimensionPoint.u + value, dimensionPoint.v + value2), new PointUV(leaderPoint.u + value3, leaderPoint.v + value4));
-			return result;
+			return new LineUV(new PointUV(dimensionPoint.u + value, dimensionPoint.v + value2), new PointUV(leaderPoint.u + value3, leaderPoint.v + value4));
 		}
 
 		public virtual bool isDegenerate()
 		{
 			// Values within 1E-06 of zero count as degenerate.
-			bool result = System.Math.Abs(getDoubleValue()) < 1E-06;
-			return result;
+			return System.Math.Abs(getDoubleValue()) < 1E-06;
 		}
 
 		public virtual bool isDriving()
 		{
 			int noDriver = ((driver == null) ? 1 : 0);
-			bool result = (byte)((noDriver == 0) ? 1u : 0u) != 0;
-			return result;
+			return (byte)((noDriver == 0) ? 1u : 0u) != 0;
 		}
 
 		public virtual bool isEligibleToMove(PlaneXYZ sourceViewPlane, PlaneXYZ activeViewPlane)
 		{
 			// A dimension may move only between views whose plane normals are parallel.
-			bool result = activeViewPlane.normal.isParallel(sourceViewPlane.normal);
-			return result;
+			return activeViewPlane.normal.isParallel(sourceViewPlane.normal);
 		}
 
 		public virtual bool mapMembersForClone(DimensionUV sourceDimensionUV, HashMap parameterMap, HashMap primitiveMap, HashMap constraintMap)
@@ -931,8 +886,7 @@ namespace com.renvonix.engineering
 			{
 				differentDimPropBits |= 140737488355328L;
 			}
-			long result = differentDimPropBits;
-			return result;
+			return differentDimPropBits;
 		}
 
 		public virtual void setDimensionStyle(DimensionStyle targetDimStyle)
@@ -1100,8 +1054,7 @@ namespace com.renvonix.engineering
 
 		public virtual bool showDualDimension()
 		{
-			bool result = measurementAnnotation.showDualDimension();
-			return result;
+			return measurementAnnotation.showDualDimension();
 		}
 
 		public virtual void syncAnnotationDimStyles()
@@ -1112,8 +1065,7 @@ namespace com.renvonix.engineering
 		[JavaFlags(0)]
 		public virtual MeasurementCalculator getCalculator()
 		{
-			MeasurementCalculator result = calculator;
-			return result;
+			return calculator;
 		}
 
 		[JavaFlags(0)]
@@ -1128,8 +1080,7 @@ namespace com.renvonix.engineering
 			// Only placement 2 gets an offset, and it equals the depth of the annotation below its
 			// baseline. For a lower extent v of -0.3 the offset is 0.3; a lower v at or above 0
 			// gives 0.
-			double result = ((getAnnotationPlacement() == 2) ? System.Math.Max(0.0, 0.0 - getAnnotationExtents().lower.v) : 0.0);
-			return result;
+			return ((getAnnotationPlacement() == 2) ? System.Math.Max(0.0, 0.0 - getAnnotationExtents().lower.v) : 0.0);
 		}
 
 		[JavaFlags(4)]
@@ -1140,8 +1091,7 @@ namespace com.renvonix.engineering
 			// extents.
 			extentUV = extentUV.expandAsPercentage(0.15000000000000002, 0.1);
 			RectangleUV rectangleUV = new RectangleUV(extentUV);
-			RectangleUV result = rectangleUV;
-			return result;
+			return rectangleUV;
 		}
 
 		[JavaFlags(4)]
@@ -1163,8 +1113,7 @@ namespace com.renvonix.engineering
 				// scale.
 				result = new RectangleUV(getTextBox().getExtents().expand(getTextGap() * getPaperSpaceScale()));
 			}
-			RectangleUV result2 = result;
-			return result2;
+			return result;
 		}
 
 		[JavaFlags(4)]
@@ -1286,8 +1235,7 @@ namespace com.renvonix.engineering
 		[JavaFlags(4)]
 		public virtual double getPaperSpaceScale()
 		{
-			double result = scaleFactor;
-			return result;
+			return scaleFactor;
 		}
 
 		[JavaFlags(4)]
@@ -1296,8 +1244,7 @@ namespace com.renvonix.engineering
 			double radians = rawAngle.radians;
 			// Angles in (90°, 270°] get 180° added so the text never reads upside down. For
 			// example, 200° is turned to point along 20°.
-			AngleUV result = ((radians > AngleUV.HALF_PI.radians && radians <= 3.0 * AngleUV.HALF_PI.radians) ? rawAngle.add(AngleUV.PI) : rawAngle);
-			return result;
+			return ((radians > AngleUV.HALF_PI.radians && radians <= 3.0 * AngleUV.HALF_PI.radians) ? rawAngle.add(AngleUV.PI) : rawAngle);
 		}
 
 		[JavaFlags(4)]
@@ -1345,8 +1292,7 @@ namespace com.renvonix.engineering
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]

@@ -37,8 +37,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual IDimensionProducer getBaseDimension()
 		{
-			IDimensionProducer baseDimension = null;
-			return baseDimension;
+			return null;
 		}
 		public virtual global::com.fenvovio.jgl.Sequence getDependentDimensionSet()
 		{
@@ -47,8 +46,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual DimensionFormatter getDimensionFormatter()
 		{
-			DimensionFormatter formatter = null;
-			return formatter;
+			return null;
 		}
 		public virtual DimensionUV getDimension()
 		{
@@ -56,13 +54,11 @@ namespace com.renvonix.engineering
 		}
 		public virtual IParameter getParameter()
 		{
-			IParameter p = parameter;
-			return p;
+			return parameter;
 		}
 		public virtual PlaneXYZ getPlane()
 		{
-			PlaneXYZ p = plane;
-			return p;
+			return plane;
 		}
 		/// <summary>
 		/// Only the wrapped 2D dimension's cache is cleared; with no dimension set this does
@@ -76,8 +72,7 @@ namespace com.renvonix.engineering
 		public virtual object getDriver()
 		{
 			// Null when no 2D dimension is attached, so callers must handle a missing driver.
-			object driver = dimension != null?dimension.getDriver():null;
-			return driver;
+			return dimension != null?dimension.getDriver():null;
 		}
 		public virtual void setDimension(DimensionUV dimension)
 		{
@@ -112,15 +107,13 @@ namespace com.renvonix.engineering
 		public virtual object MemberwiseClone()
 		{
 			global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object returnType = base.MemberwiseClone();
-			return returnType;
+			return base.MemberwiseClone();
 		}
 		
 		[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string returnType = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return returnType;
+			return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		[global::com.ms.vjsharp.cor.InnerAttribute]
@@ -199,8 +192,7 @@ namespace com.renvonix.engineering
 			}
 			public virtual IAxisHolderUV getDependentAxis()
 			{
-				IAxisHolderUV dependentAxis = this.dependentAxis;
-				return dependentAxis;
+				return this.dependentAxis;
 			}
 			
 			[global::com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -208,15 +200,13 @@ namespace com.renvonix.engineering
 			public new virtual object MemberwiseClone()
 			{
 				global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object returnType = base.MemberwiseClone();
-				return returnType;
+				return base.MemberwiseClone();
 			}
 			
 			[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnType = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnType;
+				return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // end of class: DimensionAxisHolderXYZ
 		
@@ -262,15 +252,13 @@ namespace com.renvonix.engineering
 			public new virtual object MemberwiseClone()
 			{
 				global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object returnType = base.MemberwiseClone();
-				return returnType;
+				return base.MemberwiseClone();
 			}
 			
 			[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnType = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return returnType;
+				return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // end of class: DimensionPointHolderXYZ
 	}

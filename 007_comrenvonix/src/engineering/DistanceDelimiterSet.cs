@@ -49,21 +49,18 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public static int getInternalUnitIndexForUnitOptionsTerm(int index)
 		{
-			int retValue = index >= 100?(DelimiterSet.isValidDistanceUnits(index)?index:- 1):index + 200;
-			return retValue;
+			return index >= 100?(DelimiterSet.isValidDistanceUnits(index)?index:- 1):index + 200;
 		}
 
 		public override DelimiterSet copy()
 		{
 			// Only the default unit string is carried over to the copy.
-			DelimiterSet dsCopy = new DistanceDelimiterSet(getDefaultUnitString());
-			return dsCopy;
+			return new DistanceDelimiterSet(getDefaultUnitString());
 		}
 		[global::com.ms.vjsharp.cor.JavaFlags(4)]
 		public override DelimiterSet getDefaultSet()
 		{
-			DelimiterSet defaultSet = DEFAULT_SET;
-			return defaultSet;
+			return DEFAULT_SET;
 		}
 		[global::com.ms.vjsharp.cor.JavaFlags(4)]
 		public override DelimiterSet.DelimiterEntry[] getDelimiterEntries()
@@ -133,8 +130,7 @@ namespace com.renvonix.engineering
 					new DelimiterSet.DelimiterEntry(LString.getLocalizedString("DOM_FURLONG"), MM_PER_FURLONG, 217)
 				};
 			}
-			DelimiterSet.DelimiterEntry[] entries = unitTable;
-			return entries;
+			return unitTable;
 		}
 	}
 }

@@ -30,23 +30,19 @@ namespace com.renvonix.engineering
 		
 		public virtual double getLength()
 		{
-			double length = this.length;
-			return length;
+			return this.length;
 		}
 		public virtual double getWidth()
 		{
-			double width = this.width;
-			return width;
+			return this.width;
 		}
 		public override double getShapeLength()
 		{
-			double length = this.length;
-			return length;
+			return this.length;
 		}
 		public override double getShapeWidth()
 		{
-			double width = this.width;
-			return width;
+			return this.width;
 		}
 		/// <summary>
 		/// Valid only when both sizes are positive and length is at least width; equal sizes give a
@@ -74,8 +70,7 @@ namespace com.renvonix.engineering
 			}
 			else
 				u0 = cont1;
-			bool isValid = u0 != 0;
-			return isValid;
+			return u0 != 0;
 		}
 		
 		public virtual void  setLength(double length)
@@ -117,8 +112,7 @@ namespace com.renvonix.engineering
 			returnValue.addFigure(arc1);
 			returnValue.addFigure(arc2);
 			
-			FigureUV returnType = returnValue;
-			return returnType;
+			return returnValue;
 		}
 		public override void setIndexedParameters(HashMap indexedParameters)
 		{

@@ -28,8 +28,7 @@ namespace com.renvonix.engineering
         /// </summary>
         public virtual object MemberwiseClone()
         {
-            object returnValue = new EngineeringProperty(uniqueID, dataType, propertyType);
-            return returnValue;
+            return new EngineeringProperty(uniqueID, dataType, propertyType);
         }
 		
 		public override bool Equals(object that)
@@ -47,39 +46,32 @@ namespace com.renvonix.engineering
 		}
 		public virtual string getDisplayName()
 		{
-			string displayName = this.displayName;
-			return displayName;
+			return this.displayName;
 		}
 		public virtual string getID()
 		{
-			string uniqueID = this.uniqueID;
-			return uniqueID;
+			return this.uniqueID;
 		}
 		public virtual int getDataType()
 		{
-			int dataType = this.dataType;
-			return dataType;
+			return this.dataType;
 		}
 		public virtual int getPropertyType()
 		{
-			int propertyType = this.propertyType;
-			return propertyType;
+			return this.propertyType;
 		}
 		public virtual object getValue()
 		{
-			object value = this.value;
-			return value;
+			return this.value;
 		}
 		public override int GetHashCode()
 		{
-			int returnType = global::com.ms.vjsharp.lang.StringImpl.hashCode(uniqueID);
-			return returnType;
+			return global::com.ms.vjsharp.lang.StringImpl.hashCode(uniqueID);
 		}
 		public virtual bool isValueEqual(object otherValue)
 		{
 			// Throws when otherValue is null, even if the stored value is also null.
-			bool returnType = otherValue.Equals((object) this.value);
-			return returnType;
+			return otherValue.Equals((object) this.value);
 		}
 		public virtual void  setDisplayName(string displayName)
 		{
@@ -103,15 +95,13 @@ namespace com.renvonix.engineering
 				prefix = "";
 			
 			string retVal = prefix + "  displayName                    uniqueID                 dataType  propertyType       value" + '\n' + prefix + "--------------- ---------------------------------------- ---------- ------------ -------------------------";
-			string returnType = retVal;
-			return returnType;
+			return retVal;
 		}
 		
 		[global::com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string returnType = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return returnType;
+			return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		object System.ICloneable.Clone()

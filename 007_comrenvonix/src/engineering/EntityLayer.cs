@@ -231,8 +231,7 @@ namespace com.renvonix.engineering
 
         public override System.String ToString()
         {
-            System.String result = "Name: " + name + " " + lineStyle.ToString();
-            return result;
+            return "Name: " + name + " " + lineStyle.ToString();
         }
     }
 }

@@ -93,8 +93,7 @@ namespace com.renvonix.engineering {
 
 			// The boolean and residue are boxed as Java objects because the JGL Pair holds
 			// objects; callers unbox first for the flag and second for the residue.
-			Pair pairResult = new Pair ( (object)new java.lang.Boolean(resultPairCompareResult), (object)new java.lang.Double(resultPairResidue) );
-			return pairResult;
+			return new Pair ( (object)new java.lang.Boolean(resultPairCompareResult), (object)new java.lang.Double(resultPairResidue) );
 		}
 
 		/// <summary>

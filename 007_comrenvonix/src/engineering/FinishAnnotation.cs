@@ -204,8 +204,7 @@ namespace com.renvonix.engineering {
 			PointUV fixedUV = ( !attachToRight ? LEFT_ANCHOR : RIGHT_ANCHOR ).scale ( ( this.getScale () ) * MILLIMETER_PER_POINTS );
 			PointUV resultUV = annotationPlane.mapXYZtoUV ( this.getAnchorPoint ().getPoint () );
 
-			PointXYZ result = annotationPlane.mapUVtoXYZ ( resultUV.add ( fixedUV ) );
-			return result;
+			return annotationPlane.mapUVtoXYZ ( resultUV.add ( fixedUV ) );
 		}
 
 		public virtual int getStandard () {
@@ -302,8 +301,7 @@ namespace com.renvonix.engineering {
 
 		public override bool isLeaderToTheRight () {
 			// Any index above zero counts as attached to the right.
-			bool result = ( this.getAttachmentPointIndex () > 0 );
-			return result;
+			return ( this.getAttachmentPointIndex () > 0 );
 		}
 
 		public virtual void setLay ( int lay ) {
@@ -494,8 +492,7 @@ namespace com.renvonix.engineering {
 
 		private FigureUV textureSymbol () {
 			// Runs from the tip of the long arm to 4.732, which is tan(60) plus 3.
-			LineUV symbol = new LineUV ( new PointUV ( TAN_60, 3 ), new PointUV ( 4.732, 3 ) );
-			return symbol;
+			return new LineUV ( new PointUV ( TAN_60, 3 ), new PointUV ( 4.732, 3 ) );
 		}
 	}
 }

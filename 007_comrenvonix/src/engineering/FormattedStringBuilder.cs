@@ -177,8 +177,7 @@ namespace com.renvonix.engineering
             shifted = shifted >= 0 ? (shifted + 0.5) : (shifted - 0.5);
             shifted = shifted >= 0 ? System.Math.Floor(shifted) : System.Math.Ceiling(shifted);
             double result = shifted / System.Math.Pow(10.0, (double)(precision));
-            double retVal = result;
-            return retVal;
+            return result;
         }
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual void resetAllValues()
@@ -268,14 +267,12 @@ namespace com.renvonix.engineering
         public new virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object retValue = base.MemberwiseClone();
-            return retValue;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            string retValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return retValue;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -18,8 +18,7 @@ namespace com.renvonix.engineering
         public static FractionalStringBuilder getInstance()
         {
             com.renvonix.engineering.FractionalStringBuilder.instance.resetAllValues();
-            FractionalStringBuilder retVal = com.renvonix.engineering.FractionalStringBuilder.instance;
-            return retVal;
+            return com.renvonix.engineering.FractionalStringBuilder.instance;
         }
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void setFields(double inputValue, MeasurementSegmentFormat format)
@@ -102,8 +101,7 @@ namespace com.renvonix.engineering
                 value = value + ")";
             }
             value = value + format.getSuffixString();
-            string retValue = value;
-            return retValue;
+            return value;
         }
 
         static FractionalStringBuilder()

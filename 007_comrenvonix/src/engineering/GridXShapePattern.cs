@@ -45,8 +45,7 @@ namespace com.renvonix.engineering
 					v.add(new Pair(new java.lang.Integer(j), new java.lang.Integer(i)), shape.transform(shapeOriginMoveVector.add(vect), AngleUV.ZERO));
 				}
 			}
-			HashMap v_1 = v;
-			return v_1;
+			return v;
 		}
 	}
 }

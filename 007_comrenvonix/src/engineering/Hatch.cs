@@ -170,8 +170,7 @@ namespace com.renvonix.engineering
 			try
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object v = (Hatch) base.MemberwiseClone();
-				return v;
+				return (Hatch) base.MemberwiseClone();
 			}
 			catch (java.lang.CloneNotSupportedException e)
 			{

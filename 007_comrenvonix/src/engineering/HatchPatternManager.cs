@@ -63,8 +63,7 @@ namespace com.renvonix.engineering
 				}
 			}
 			
-			HatchPattern v_1 = null;
-			return v_1;
+			return null;
 		}
 		
 		

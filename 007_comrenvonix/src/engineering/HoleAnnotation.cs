@@ -869,40 +869,35 @@ namespace com.renvonix.engineering
 			}
 			// designPart must be an IDesignComponent with an owner, or the cast or the owner
 			// lookup fails.
-			double modelValue = value * ((IDesignComponent) designPart).getOwner().getUnitOptions().getCurrentDistanceFactory().getDelimiters().getConversionFactor(distDimensionType);
-			return modelValue;
+			return value * ((IDesignComponent) designPart).getOwner().getUnitOptions().getCurrentDistanceFactory().getDelimiters().getConversionFactor(distDimensionType);
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass
 		/// </returns>
 		private string getHoleCBoreDepthText(double cBoreDepth)
 		{
-			string output = FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, holeInfoProvider == null ? cBoreDepth : holeInfoProvider.getCBoreDepth());
-			return output;
+			return FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, holeInfoProvider == null ? cBoreDepth : holeInfoProvider.getCBoreDepth());
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass
 		/// </returns>
 		private string getHoleCSinkAngleText(double cSinkAngle)
 		{
-			string out_Renamed = FormattedStringBuilder.getFormattedString(getUnitOptions().getCurrentAngleFactory().newFormat(), getUnitOptions().getCurrentUnitMode(), false, false, holeInfoProvider == null ? cSinkAngle : holeInfoProvider.getCounterSinkAngle().getRadians());
-			return out_Renamed;
+			return FormattedStringBuilder.getFormattedString(getUnitOptions().getCurrentAngleFactory().newFormat(), getUnitOptions().getCurrentUnitMode(), false, false, holeInfoProvider == null ? cSinkAngle : holeInfoProvider.getCounterSinkAngle().getRadians());
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass
 		/// </returns>
 		private string getHoleCBoreDiaText(double cBoreDiameter)
 		{
-			string out_Renamed = FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, holeInfoProvider == null ? cBoreDiameter : holeInfoProvider.getCounterDiameter());
-			return out_Renamed;
+			return FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, holeInfoProvider == null ? cBoreDiameter : holeInfoProvider.getCounterDiameter());
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass
 		/// </returns>
 		private string getHoleDiaText(double diameter)
 		{
-			string out_Renamed = FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, holeInfoProvider == null ? diameter : holeInfoProvider.getDiameter());
-			return out_Renamed;
+			return FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, holeInfoProvider == null ? diameter : holeInfoProvider.getDiameter());
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass
@@ -930,8 +925,7 @@ namespace com.renvonix.engineering
 		{
 			// An invalid thread still prints the DASH text, followed by an empty class.
 			string value = (!tappedThread.isValidThread()) ? "" : tappedThread.getThreadClass();
-			string output = new java.lang.StringBuffer().append(getConstantTokenText(IHoleInfoProvider.DASH)).append(value).ToString();
-			return output;
+			return new java.lang.StringBuffer().append(getConstantTokenText(IHoleInfoProvider.DASH)).append(value).ToString();
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass
@@ -974,8 +968,7 @@ namespace com.renvonix.engineering
 				// converted as if it had the thread's units.
 				value = holeInfoProvider == null ? ((java.lang.Double) holeData.at(DIAMETER_INDEX)).doubleValue() : holeInfoProvider.getDiameter();
 			}
-			string output = FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, convertToModelUnits(value, tappedThread.getThreadType()));
-			return output;
+			return FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, convertToModelUnits(value, tappedThread.getThreadType()));
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass
@@ -992,8 +985,7 @@ namespace com.renvonix.engineering
 			{
 				value = holeInfoProvider == null ? ((java.lang.Double) holeData.at(DIAMETER_INDEX)).doubleValue() : holeInfoProvider.getDiameter();
 			}
-			string output = FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, convertToModelUnits(value, tappedThread.getThreadType()));
-			return output;
+			return FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, convertToModelUnits(value, tappedThread.getThreadType()));
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass
@@ -1010,8 +1002,7 @@ namespace com.renvonix.engineering
 			{
 				value = holeInfoProvider == null ? ((java.lang.Double) holeData.at(DIAMETER_INDEX)).doubleValue() : holeInfoProvider.getDiameter();
 			}
-			string output = FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, convertToModelUnits(value, tappedThread.getThreadType()));
-			return output;
+			return FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, convertToModelUnits(value, tappedThread.getThreadType()));
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass
@@ -1028,8 +1019,7 @@ namespace com.renvonix.engineering
 			{
 				value = holeInfoProvider == null ? ((java.lang.Double) holeData.at(DIAMETER_INDEX)).doubleValue() : holeInfoProvider.getDiameter();
 			}
-			string output = FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, convertToModelUnits(value, tappedThread.getThreadType()));
-			return output;
+			return FormattedStringBuilder.getFormattedString(distanceFormat, getUnitOptions().getCurrentUnitMode(), suppressDistanceUnits, false, convertToModelUnits(value, tappedThread.getThreadType()));
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass
@@ -1109,8 +1099,7 @@ namespace com.renvonix.engineering
 		{
 			// User tokens index customStrings from USER_DEFINED_TOKEN_OFFSET. For example, offset
 			// + 2 gives the third string. A token below the offset gives a negative index.
-			string out_Renamed = customStrings.at(token - IHoleInfoProvider.USER_DEFINED_TOKEN_OFFSET).ToString();
-			return out_Renamed;
+			return customStrings.at(token - IHoleInfoProvider.USER_DEFINED_TOKEN_OFFSET).ToString();
 		}
 		
 		private PointUV[] getAttachmentPointsArray()

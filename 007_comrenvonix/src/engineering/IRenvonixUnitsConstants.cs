@@ -215,8 +215,7 @@ namespace com.renvonix.engineering
 				
 				char deg = (char) degInt;
 				
-				string degreeStr = com.ms.vjsharp.lang.StringImpl.valueOf(deg);
-				return degreeStr;
+				return com.ms.vjsharp.lang.StringImpl.valueOf(deg);
 			}
 			
 			public DegreeGetter()
@@ -238,8 +237,7 @@ namespace com.renvonix.engineering
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -108,8 +108,7 @@ namespace com.renvonix.engineering
 			// is dropped here.
 			string[] fileNames = new string[1];
 			
-			IEngineeringSession newEngSession = importFile(remoteFile, importFileOptions, @out, fileNames);
-			return newEngSession;
+			return importFile(remoteFile, importFileOptions, @out, fileNames);
 		}
 		
 		/// <summary>Imports the specified file: a drawing that this program wrote to STEP, and a file
@@ -252,8 +251,7 @@ namespace com.renvonix.engineering
 				}
 			}
 			
-			string result = extension;
-			return result;
+			return extension;
 		}
 		
 		private bool isRenvonixNativeDrawing(RemoteFile remoteFile, string fileExtension)
@@ -310,8 +308,7 @@ namespace com.renvonix.engineering
 			}
 
 			
-			bool result = drawingWorkspace;
-			return result;
+			return drawingWorkspace;
 		}
 		
 		/// <summary>
@@ -406,8 +403,7 @@ namespace com.renvonix.engineering
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		//CHECKSTYLE:ON
 	}

@@ -260,8 +260,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getHealOnImport()
 		{
-			bool result = healOnImport;
-			return result;
+			return healOnImport;
 		}
 		
 		/// <summary>Specifies if tolerance is to occur on import
@@ -277,8 +276,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getMakeTolerantOnImport()
 		{
-			bool result = makeTolerantOnImport;
-			return result;
+			return makeTolerantOnImport;
 		}
 
 		/// <summary>Specifies if discarding of non solid faces is to occur on import
@@ -294,8 +292,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getDiscardNonSolidFaces()
 		{
-			bool result = discardNonSolidFaces;
-			return result;
+			return discardNonSolidFaces;
 		}
 		
 		/// <summary>Specifies if stitching is to occur on import
@@ -311,8 +308,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getStitchOnImport()
 		{
-			bool result = stitchOnImport;
-			return result;
+			return stitchOnImport;
 		}
 		
 		/// <summary>Specifies if unstitching is to occur on import
@@ -328,8 +324,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getUnStitchOnImport()
 		{
-			bool result = unstitchOnImport;
-			return result;
+			return unstitchOnImport;
 		}
 		
 		/// <summary>Specifies if units are to be overridden on import
@@ -345,8 +340,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getOverrideUnits()
 		{
-			bool result = overrideUnits;
-			return result;
+			return overrideUnits;
 		}
 		
 		/// <summary>Specifies units to be used if overridden
@@ -363,8 +357,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public int getOverrideUnitsCode()
 		{
-			int result = overrideUnitsCode;
-			return result;
+			return overrideUnitsCode;
 		}
 		
 		/// <summary>Specifies if a check body report should be created
@@ -380,8 +373,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getCreateCheckBodyReport()
 		{
-			bool result = createCheckBodyReport;
-			return result;
+			return createCheckBodyReport;
 		}
 		
 		/// <summary>Specifies if a healing report should be created
@@ -397,8 +389,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getCreateHealingReport()
 		{
-			bool result = createHealingReport;
-			return result;
+			return createHealingReport;
 		}
 		
 		/// <summary>Specifies if a conversion log should be created
@@ -414,8 +405,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getCreateConversionLog()
 		{
-			bool result = createConversionLog;
-			return result;
+			return createConversionLog;
 		}
 		
 		/// <summary>Returns the unit to be used in import operation
@@ -423,8 +413,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public int getUnit()
 		{
-			int result = unit;
-			return result;
+			return unit;
 		}
 		
 		/// <summary>Sets the unit to be used in import operation
@@ -441,8 +430,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getAcadMaintainViewportProjection()
 		{
-			bool result = this.acadMaintainViewportProjection;
-			return result;
+			return this.acadMaintainViewportProjection;
 		}
 		
 		/// <summary>Sets if ProjectAlongZAxis projection is to be respected during acad import operation
@@ -458,8 +446,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getAcadImportOnlyVisibleLayers()
 		{
-			bool result = this.acadImportOnlyVisibleLayers;
-			return result;
+			return this.acadImportOnlyVisibleLayers;
 		}
 		
 		/// <summary>Sets if only visible layers are to be imported
@@ -483,8 +470,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getShowImportAdvisor()
 		{
-			bool result = showImportAdvisor;
-			return result;
+			return showImportAdvisor;
 		}
 		
 		/// <summary>Specifies the check body level to be performed
@@ -500,8 +486,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public int getCheckBodyLevel()
 		{
-			int result = checkBodyLevel;
-			return result;
+			return checkBodyLevel;
 		}
 		
 		/// <summary>Returns the type of the file that is about to be imported
@@ -509,8 +494,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public int getFileType()
 		{
-			int result = fileType;
-			return result;
+			return fileType;
 		}
 		
 		/// <summary>Specifies the type of the file that is about to be imported
@@ -535,8 +519,7 @@ namespace com.renvonix.engineering
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

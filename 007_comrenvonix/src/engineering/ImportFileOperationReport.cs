@@ -102,8 +102,7 @@ namespace com.renvonix.engineering
 		public Sequence getBadTopologyObjects()
 		{
 			// Returns the live list, so changes made by the caller change this report.
-			Sequence result = badTopologyObjects;
-			return result;
+			return badTopologyObjects;
 		}
 		
 		/// <summary>Returns a new list holding the bad topology objects generated during import
@@ -123,8 +122,7 @@ namespace com.renvonix.engineering
 				result.add(iter.nextElement());
 			}
 			
-			Sequence sequence = result;
-			return sequence;
+			return result;
 		}
 		
 		/// <summary>
@@ -132,8 +130,7 @@ namespace com.renvonix.engineering
 		/// <p> <p> <p> Returns the check topology description that was generated during import  </p> </p> </p></summary>
 		public CheckTopologyDescription getCheckTopologyDescription()
 		{
-			CheckTopologyDescription result = checkTopologyDescription;
-			return result;
+			return checkTopologyDescription;
 		}
 		
 		/// <summary>Returns the healing analysis that was generated during import
@@ -142,8 +139,7 @@ namespace com.renvonix.engineering
 		public double[] getHealingAnalysis()
 		{
 			// Returns the stored array itself, not a copy.
-			double[] result = healingAnalysis;
-			return result;
+			return healingAnalysis;
 		}
 		
 		/// <summary>Sets the healing analysis array that is to be returned
@@ -173,8 +169,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public string getImportAdvisorKey()
 		{
-			string result = importAdvisorKey;
-			return result;
+			return importAdvisorKey;
 		}
 		
 		/// <summary>Sets the suggested import options (if any) for the given import operation
@@ -194,8 +189,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getSuggestHeal()
 		{
-			bool result = suggestHeal;
-			return result;
+			return suggestHeal;
 		}
 		
 		/// <summary>Returns whether or not we should suggest to the user that Make Tolerant on Import should have been turned on before importing
@@ -203,8 +197,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getSuggestMakeTolerant()
 		{
-			bool result = suggestMakeTolerant;
-			return result;
+			return suggestMakeTolerant;
 		}
 		
 		/// <summary>Returns whether or not we should suggest to the user that Discard Non Solid Faces should have been turned on before importing
@@ -212,8 +205,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getSuggestDiscardNonSolidFaces()
 		{
-			bool result = suggestDiscardNonSolidFaces;
-			return result;
+			return suggestDiscardNonSolidFaces;
 		}
 		
 		/// <summary>Returns whether or not we should suggest to the user that Stitch should have been turned on before importing
@@ -221,8 +213,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getSuggestStitch()
 		{
-			bool result = suggestStitch;
-			return result;
+			return suggestStitch;
 		}
 		
 		/// <summary>Returns whether or not we should suggest to the user that Unstitch should have been turned on before importing
@@ -230,8 +221,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getSuggestUnstitch()
 		{
-			bool result = suggestUnstitch;
-			return result;
+			return suggestUnstitch;
 		}
 		
 		/// <summary>Returns whether or not we've shown this report to a user yet
@@ -239,8 +229,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getPreviouslyShown()
 		{
-			bool result = previouslyShown;
-			return result;
+			return previouslyShown;
 		}
 		
 		/// <summary>Sets whether or not we've shown this report to a user yet
@@ -292,8 +281,7 @@ namespace com.renvonix.engineering
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

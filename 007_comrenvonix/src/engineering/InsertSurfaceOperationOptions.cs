@@ -169,8 +169,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public int getStitchOnInsert()
 		{
-			int result = stitchOnInsert;
-			return result;
+			return stitchOnInsert;
 		}
 		
 		/// <summary>Specifies if healing is to occur on insert
@@ -186,8 +185,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getHealOnInsert()
 		{
-			bool result = healOnInsert;
-			return result;
+			return healOnInsert;
 		}
 		
 		/// <summary>Specifies if tolerance is to occur on insert
@@ -203,8 +201,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getMakeTolerantOnInsert()
 		{
-			bool result = makeTolerantOnInsert;
-			return result;
+			return makeTolerantOnInsert;
 		}
 		
 		/// <summary>Specifies if units are to be overridden on insert
@@ -220,8 +217,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getOverrideUnits()
 		{
-			bool result = overrideUnits;
-			return result;
+			return overrideUnits;
 		}
 		
 		/// <summary>Specifies units to be used if overridden
@@ -237,8 +233,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public int getOverrideUnitsCode()
 		{
-			int result = overrideUnitsCode;
-			return result;
+			return overrideUnitsCode;
 		}
 		
 		/// <summary>Specifies if the surface insert options dialog should be shown
@@ -254,8 +249,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getShowOptionsOnInsert()
 		{
-			bool result = showOptionsOnInsert;
-			return result;
+			return showOptionsOnInsert;
 		}
 		
 		/// <summary>Returns the unit to be used in insert operation
@@ -263,8 +257,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public int getUnit()
 		{
-			int result = unit;
-			return result;
+			return unit;
 		}
 		
 		/// <summary>Sets the unit to be used in insert operation
@@ -280,8 +273,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public int getFileType()
 		{
-			int result = fileType;
-			return result;
+			return fileType;
 		}
 		
 		/// <summary>Specifies the type of the file that is about to be imported
@@ -297,8 +289,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool getisTextFlag()
 		{
-			bool result = isText;
-			return result;
+			return isText;
 		}
 		
 		/// <summary>Specifies if the text flag should be set to true
@@ -322,8 +313,7 @@ namespace com.renvonix.engineering
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -69,8 +69,7 @@ namespace com.renvonix.engineering
 		
 		public virtual FigureUV getFigure(PlaneXYZ plane, double fontHeight)
 		{
-			FigureUV fig = getFigure(plane, fontHeight, 0);
-			return fig;
+			return getFigure(plane, fontHeight, 0);
 		}
 		
 		public virtual FigureUV getFigure(PlaneXYZ plane, double fontHeight, double shoulderLength)

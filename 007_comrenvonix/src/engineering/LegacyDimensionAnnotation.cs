@@ -279,8 +279,7 @@ namespace com.renvonix.engineering {
 		public virtual TextBundle getPrimaryMeasurementBundle() {
 			// A new bundle is built on each call, so changing the font of the returned bundle does
 			// not change the font kept by this annotation.
-			TextBundle tb = new TextBundle(getFont(), 34);
-			return tb;
+			return new TextBundle(getFont(), 34);
 		}
 
 		public virtual TextBundle getPrimaryToleranceBundle() {
@@ -304,13 +303,11 @@ namespace com.renvonix.engineering {
 		/// <summary>Get the unit options</summary>
 		public virtual UnitOptions getUnitOptions() {
 
-            UnitOptions uo = this.unitOptions;
-            return uo;
+            return this.unitOptions;
         }
 
 		public virtual string getUpperText() {
-			string upperText = !this.hasUpperText() ? "" : RichTextHelper.makeRichText(this.upperText, 32, this.getPrimaryMeasurementBundle().getFont());
-			return upperText;
+			return !this.hasUpperText() ? "" : RichTextHelper.makeRichText(this.upperText, 32, this.getPrimaryMeasurementBundle().getFont());
 		}
 
 		public override Sequence getTextObjects() {
@@ -350,8 +347,7 @@ namespace com.renvonix.engineering {
 
         /// <summary>Gets the parameter string.</summary>
         public virtual string getParameterString() {
-		    string result = this.parameterString;
-		    return result;
+		    return this.parameterString;
 		}
 
 		/// <summary>Tests whether the prefix string has text.</summary>
@@ -667,8 +663,7 @@ namespace com.renvonix.engineering {
 		}
 
 		public virtual FigureUV createAnnotationFigure() {
-			FigureUV annotationFigure = null;
-			return annotationFigure;
+			return null;
 		}
 
 		public virtual ExtentUV getAnnotationExtents() {
@@ -718,8 +713,7 @@ namespace com.renvonix.engineering {
 		}
 
         public virtual LegacyDimensionAnnotation getDualAnnotation() {
-            LegacyDimensionAnnotation dA = this.dualAnnotation;
-            return dA;
+            return this.dualAnnotation;
         }
 
 		public virtual PointUV getDualTextOffset() {

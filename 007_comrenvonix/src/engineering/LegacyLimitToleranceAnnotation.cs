@@ -32,8 +32,7 @@ namespace com.renvonix.engineering
 
         public override Annotation copyTransform(com.fenvovio.jgl.Sequence roots, PointXYZ shoulder)
         {
-            Annotation returnAnnotation = null;
-            return returnAnnotation;
+            return null;
         }
 
         public override com.fenvovio.jgl.Sequence createTextObjects()
@@ -83,8 +82,7 @@ namespace com.renvonix.engineering
         /// </summary>
         private string getFinalString()
         {
-            string result = RichTextHelper.appendRichTextStrings(new string[] { (getShowParenthesis()) ? ")" : "", getSuffixString() }, 0, getFont());
-            return result;
+            return RichTextHelper.appendRichTextStrings(new string[] { (getShowParenthesis()) ? ")" : "", getSuffixString() }, 0, getFont());
         }
 
         private Text getLowerToleranceText()
@@ -104,8 +102,7 @@ namespace com.renvonix.engineering
             Measurement vSource = new Measurement(displayValue, format);
             bool showDimensionUnits = getShowDimensionUnits();
             string dimensionString = RichTextHelper.simpleMakeRichText(vSource.getLineString(showDimensionUnits), 2, getFont());
-            Text toleranceTextObject = new Text(new PointUV(0, -getScale() * TOLERANCE_LINE_PAD), getPrimaryToleranceBundle(), dimensionString);
-            return toleranceTextObject;
+            return new Text(new PointUV(0, -getScale() * TOLERANCE_LINE_PAD), getPrimaryToleranceBundle(), dimensionString);
         }
 
         private Text getUpperToleranceText()
@@ -120,15 +117,13 @@ namespace com.renvonix.engineering
             Measurement vSource = new Measurement(displayValue, format);
             bool showDimensionUnits = getShowDimensionUnits();
             string dimensionString = RichTextHelper.simpleMakeRichText(vSource.getLineString(showDimensionUnits), 2, getFont());
-            Text toleranceTextObject = new Text(new PointUV(0, (getScale() * TOLERANCE_LINE_PAD)), getPrimaryToleranceBundle(), dimensionString);
-            return toleranceTextObject;
+            return new Text(new PointUV(0, (getScale() * TOLERANCE_LINE_PAD)), getPrimaryToleranceBundle(), dimensionString);
         }
 
         private string getPrefixedString()
         {
             // Opening parenthesis comes after the prefix so the prefix stays outside the brackets.
-            string result = RichTextHelper.appendRichTextStrings(new string[] { getPrefixString(), (getShowParenthesis()) ? "(" : "" }, 1, getFont());
-            return result;
+            return RichTextHelper.appendRichTextStrings(new string[] { getPrefixString(), (getShowParenthesis()) ? "(" : "" }, 1, getFont());
         }
     }
 
@@ -228,16 +223,14 @@ namespace com.renvonix.engineering
             // Only the value passed in is formatted; the sign comes from the tolerance format, not
             // from the value.
             Measurement toleranceSpec = new Measurement(toleranceValue, getToleranceFormat("-"));
-            string finalDimensionString = toleranceSpec.getLineString(false, true);
-            return finalDimensionString;
+            return toleranceSpec.getLineString(false, true);
         }
 
         public override string getLowerToleranceMarkerString(double toleranceValue)
         {
             string toleranceDimensionString = getToleranceString("-", getPrimaryMeasurement().getTolerance().getToleranceUpper());
             Measurement toleranceSpec = new Measurement(toleranceValue, getToleranceFormat("-"));
-            string finalDimensionString = toleranceSpec.getLineString(false, true);
-            return finalDimensionString;
+            return toleranceSpec.getLineString(false, true);
         }
 
     }
@@ -293,16 +286,14 @@ namespace com.renvonix.engineering
         {
             string toleranceDimensionString = getToleranceString("+", getPrimaryMeasurement().getTolerance().getToleranceUpper());
             Measurement toleranceSpec = new Measurement(toleranceValue, getToleranceFormat("+"));
-            string finalDimensionString = toleranceSpec.getLineString(false, true);
-            return finalDimensionString;
+            return toleranceSpec.getLineString(false, true);
         }
 
         public override string getLowerToleranceMarkerString(double toleranceValue)
         {
             string toleranceDimensionString = getToleranceString("-", getPrimaryMeasurement().getTolerance().getToleranceUpper());
             Measurement toleranceSpec = new Measurement(toleranceValue, getToleranceFormat("-"));
-            string finalDimensionString = toleranceSpec.getLineString(false, true);
-            return finalDimensionString;
+            return toleranceSpec.getLineString(false, true);
         }
 
     }
@@ -329,16 +320,14 @@ namespace com.renvonix.engineering
         {
             string toleranceDimensionString = getToleranceString("+", getPrimaryMeasurement().getTolerance().getToleranceUpper());
             Measurement toleranceSpec = new Measurement(toleranceValue, getToleranceFormat("+"));
-            string finalDimensionString = toleranceSpec.getLineString(false, true);
-            return finalDimensionString;
+            return toleranceSpec.getLineString(false, true);
         }
 
         public override string getLowerToleranceMarkerString(double toleranceValue)
         {
             string toleranceDimensionString = getToleranceString("+", getPrimaryMeasurement().getTolerance().getToleranceUpper());
             Measurement toleranceSpec = new Measurement(toleranceValue, getToleranceFormat("+"));
-            string finalDimensionString = toleranceSpec.getLineString(false, true);
-            return finalDimensionString;
+            return toleranceSpec.getLineString(false, true);
         }
 
     }
@@ -370,8 +359,7 @@ namespace com.renvonix.engineering
 
         public override Annotation copyTransform(com.fenvovio.jgl.Sequence roots, PointXYZ shoulder)
         {
-            Annotation returnAnnotation = null;
-            return returnAnnotation;
+            return null;
         }
 
         public override com.fenvovio.jgl.Sequence createTextObjects()
@@ -434,8 +422,7 @@ namespace com.renvonix.engineering
 
         public override Annotation copyTransform(com.fenvovio.jgl.Sequence roots, PointXYZ shoulder)
         {
-            Annotation returnAnnotation = null;
-            return returnAnnotation;
+            return null;
         }
 
         public override com.fenvovio.jgl.Sequence createTextObjects()
@@ -476,8 +463,7 @@ namespace com.renvonix.engineering
         {
             // Only the upper tolerance is read, so a differing lower tolerance never appears in
             // this form.
-            string dimensionString = getToleranceString("", getPrimaryMeasurement().getTolerance().getToleranceUpper());
-            return dimensionString;
+            return getToleranceString("", getPrimaryMeasurement().getTolerance().getToleranceUpper());
         }
     }
 
@@ -491,14 +477,12 @@ namespace com.renvonix.engineering
 
         public virtual string getLibraryID()
         {
-            string returnString_ = libraryID;
-            return returnString_;
+            return libraryID;
         }
 
         public virtual string getSymbolID()
         {
-            string returnString_ = symbolID;
-            return returnString_;
+            return symbolID;
         }
 
         public LibrarySymbolPair()
@@ -518,14 +502,12 @@ namespace com.renvonix.engineering
         public new virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object returnObject = base.MemberwiseClone();
-            return returnObject;
+            return base.MemberwiseClone();
         }
 
         public override string ToString()
         {
-            string thisString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return thisString;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -37,8 +37,7 @@ namespace com.renvonix.engineering
         /// </returns>
         public override DelimiterSet copy()
         {
-            DelimiterSet delimiterSet = new MassDelimiterSet(getDefaultUnitString());
-            return delimiterSet;
+            return new MassDelimiterSet(getDefaultUnitString());
         }
 
         /// <summary> A utility method that maps "options menu" indices to the internal

@@ -49,8 +49,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public Measurement getMeasurement()
 		{
-			Measurement value = hasMeasurement ? measurement : null;
-			return value;
+			return hasMeasurement ? measurement : null;
 		}
 
 		/// <summary>

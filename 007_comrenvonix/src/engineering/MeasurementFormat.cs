@@ -95,8 +95,7 @@ namespace com.renvonix.engineering
 			{
 				originalFormat = new com.renvonix.engineering.MeasurementFormat();
 			}
-			com.renvonix.engineering.MeasurementFormat outFormat = originalFormat.makeNewFormat(internalUnitIndex, conversionFactor, newSegmentType, newPrecision, newTrailingZerosStatus, newShowLeadingZero, delimiters);
-			return outFormat;
+			return originalFormat.makeNewFormat(internalUnitIndex, conversionFactor, newSegmentType, newPrecision, newTrailingZerosStatus, newShowLeadingZero, delimiters);
 		}
 
 		public virtual void addSegmentFormat(MeasurementSegmentFormat segmentFormat)
@@ -261,8 +260,7 @@ namespace com.renvonix.engineering
 			// The primary-segment getters fall back to fixed defaults when there are no segments.
 			// getTrailingPrecision and getTrailingZerosStatus read from the last segment instead
 			// of the first.
-			double conversionFactor = !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getConversionFactor() : 1;
-			return conversionFactor;
+			return !segmentFormats.isEmpty() ? ((MeasurementSegmentFormat) segmentFormats.at(0)).getConversionFactor() : 1;
 		}
 
 		public virtual double getDisplayUnitConversionFactor()
@@ -426,8 +424,7 @@ namespace com.renvonix.engineering
 			}
 			// The new format copies only the prefix, suffix and parenthesis flag from this one.
 			// nationalStandard starts at 0.
-			MeasurementFormat newFormat = new com.renvonix.engineering.MeasurementFormat(newSegmentFormats, prefixString, suffixString, showParenthesis);
-			return newFormat;
+			return new com.renvonix.engineering.MeasurementFormat(newSegmentFormats, prefixString, suffixString, showParenthesis);
 		}
 
 		/// <summary>

@@ -108,8 +108,7 @@ namespace com.renvonix.engineering
 		public virtual int getNationalStandard()
 		{
 
-			int result = nationalStandard;
-			return result;
+			return nationalStandard;
 		}
 
 		
@@ -117,8 +116,7 @@ namespace com.renvonix.engineering
 		public virtual string getPrefixString()
 		{
 
-			string result = prefixString;
-			return result;
+			return prefixString;
 		}
 
 		
@@ -190,8 +188,7 @@ namespace com.renvonix.engineering
 
 			// Shallow copy: adding or removing entries in the returned list leaves this format's
 			// list unchanged, but the segment objects are shared.
-			Sequence result = (Sequence)segmentFormats.MemberwiseClone();
-			return result;
+			return (Sequence)segmentFormats.MemberwiseClone();
 		}
 
 		
@@ -199,8 +196,7 @@ namespace com.renvonix.engineering
 		public virtual string getSuffixString()
 		{
 
-			string result = suffixString;
-			return result;
+			return suffixString;
 		}
 
 		
@@ -208,8 +204,7 @@ namespace com.renvonix.engineering
 		public virtual bool hasParenthesis()
 		{
 
-			bool result = parenthesis;
-			return result;
+			return parenthesis;
 		}
 
 		
@@ -217,8 +212,7 @@ namespace com.renvonix.engineering
 		{
 
 			// Passes the live list rather than a copy; national standard is not passed on.
-			MeasurementFormat result = new MeasurementFormat(segmentFormats, prefixString, suffixString, parenthesis);
-			return result;
+			return new MeasurementFormat(segmentFormats, prefixString, suffixString, parenthesis);
 		}
 
 		

@@ -103,32 +103,28 @@ namespace com.renvonix.engineering
 		public virtual DelimiterSet getDelimiters()
 		{
 
-			DelimiterSet result = getFactory().getDelimiters();
-			return result;
+			return getFactory().getDelimiters();
 		}
 
 		
 		public virtual string getInputString()
 		{
 
-			string result = inputString;
-			return result;
+			return inputString;
 		}
 
 		
 		public virtual double getOutputValue()
 		{
 
-			double result = outputValue;
-			return result;
+			return outputValue;
 		}
 
 		
 		public virtual bool isInputStringValid()
 		{
 
-			bool result = inputStringValid;
-			return result;
+			return inputStringValid;
 		}
 
 		
@@ -179,8 +175,7 @@ namespace com.renvonix.engineering
 
 			Delimiter delimiter = getDelimiters().findDelimiter(unitString);
 			// An unknown unit string leaves the value unscaled, with a factor of 1.
-			double result = inputValue * ((delimiter == null) ? 1.0 : delimiter.getConversionFactor());
-			return result;
+			return inputValue * ((delimiter == null) ? 1.0 : delimiter.getConversionFactor());
 		}
 
 		
@@ -490,8 +485,7 @@ namespace com.renvonix.engineering
 		{
 
 			double value = format.getPhysicalToDisplayUnitConversionFactor();
-			string result = convertToModelUnits(inputString, parser, format, value);
-			return result;
+			return convertToModelUnits(inputString, parser, format, value);
 		}
 
 		
@@ -566,8 +560,7 @@ namespace com.renvonix.engineering
 		{
 
 			double value = format.getPhysicalToDisplayUnitConversionFactor();
-			string result = convertToDisplayUnits(inputString, format, value);
-			return result;
+			return convertToDisplayUnits(inputString, format, value);
 		}
 
 		
@@ -714,8 +707,7 @@ namespace com.renvonix.engineering
 			{
 				throw new NumberFormatException("Invalid Number");
 			}
-			double result = @double.doubleValue();
-			return result;
+			return @double.doubleValue();
 		}
 
 		

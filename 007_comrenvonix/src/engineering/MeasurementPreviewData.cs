@@ -29,8 +29,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual int getNumLinears()
 		{
-			int retVal = (linears.size() / 2);
-			return retVal;
+			return (linears.size() / 2);
 		}
 		public virtual void addAngular(PointXYZ start, PointXYZ end, PointXYZ center)
 		{
@@ -40,8 +39,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual int getNumAngulars()
 		{
-			int retVal = (angulars.size() / 3);
-			return retVal;
+			return (angulars.size() / 3);
 		}
 		public virtual void  addLinearUV(PointUV start, PointUV end)
 		{
@@ -56,8 +54,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual int getNumLinearsUV()
 		{
-			int retVal = (linearsUV.size() / 2);
-			return retVal;
+			return (linearsUV.size() / 2);
 		}
 		/// <summary>
 		/// Returns null for an index past the end; a negative index is not checked here.
@@ -125,8 +122,7 @@ namespace com.renvonix.engineering
 		}
 		public virtual int getNumAngularsUV()
 		{
-			int retVal = (angularsUV.size() / 3);
-			return retVal;
+			return (angularsUV.size() / 3);
 		}
 		/// <summary>
 		/// Clears all previews data.

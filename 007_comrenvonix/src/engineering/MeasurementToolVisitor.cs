@@ -25,8 +25,7 @@ namespace com.renvonix.engineering
 		}
 		public static com.renvonix.topology.IHelperXYZ getHelperXYZ()
 		{
-			com.renvonix.topology.IHelperXYZ retValue = MeasurementToolVisitor.acisHelper;
-			return retValue;
+			return MeasurementToolVisitor.acisHelper;
 		}
 	}
 }

@@ -20,8 +20,7 @@ namespace com.renvonix.engineering
 		/// </returns>
 		public virtual double getLength()
 		{
-			double retValue = length;
-			return retValue;
+			return length;
 		}
 		/// <summary> Get the maximum width of this OB shape.
 		/// </summary>
@@ -29,18 +28,15 @@ namespace com.renvonix.engineering
 		/// </returns>
 		public virtual double getWidth()
 		{
-			double retValue = width;
-			return retValue;
+			return width;
 		}
 		public override double getShapeLength()
 		{
-			double retValue = length;
-			return retValue;
+			return length;
 		}
 		public override double getShapeWidth()
 		{
-			double retValue = width;
-			return retValue;
+			return width;
 		}
 		/// <summary>
 		/// Valid only when both sizes are positive and length is at least width; otherwise the arc
@@ -58,8 +54,7 @@ namespace com.renvonix.engineering
 			{
 				validFlag = 0;
 			}
-			bool retValue = validFlag != 0;
-			return retValue;
+			return validFlag != 0;
 		}
 		/// <summary> Set the length of this OB shape.
 		/// </summary>
@@ -112,8 +107,7 @@ namespace com.renvonix.engineering
 			obround.addFigure(line2);
 			obround.addFigure(a1);
 			obround.addFigure(a2);
-			FigureUV retValue = obround;
-			return retValue;
+			return obround;
 		}
 		/// <summary>
 		/// Base parameters are applied first; a missing length or width key keeps the current

@@ -39,8 +39,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public bool equalsDoubleValues(double first, double second)
 		{
-			bool retValue = System.Math.Abs(first - second) < 0.000001;
-			return retValue;
+			return System.Math.Abs(first - second) < 0.000001;
 		}
 		/// <summary>
 		/// These readers return the default both when the key is absent and when the stored value
@@ -49,38 +48,32 @@ namespace com.renvonix.engineering
 		public bool getWorkspacePropertyBooleanValue(com.renvonix.utils.Profile properties, System.String key, bool defaultValue)
 		{
 			object oValue = properties.getValue(key);
-			bool retValue = oValue is java.lang.Boolean?((java.lang.Boolean) oValue).booleanValue():defaultValue;
-			return retValue;
+			return oValue is java.lang.Boolean?((java.lang.Boolean) oValue).booleanValue():defaultValue;
 		}
 		public double getWorkspacePropertyDoubleValue(com.renvonix.utils.Profile properties, System.String key, double defaultValue)
 		{
 			object oValue = properties.getValue(key);
-			double retValue = oValue is java.lang.Double?((java.lang.Double) oValue).doubleValue():defaultValue;
-			return retValue;
+			return oValue is java.lang.Double?((java.lang.Double) oValue).doubleValue():defaultValue;
 		}
 		public com.renvonix.utils.FontDescription getWorkspacePropertyFontDescriptionValue(com.renvonix.utils.Profile properties, System.String key, com.renvonix.utils.FontDescription defaultValue)
 		{
 			object oValue = properties.getValue(key);
-			com.renvonix.utils.FontDescription retValue = oValue is com.renvonix.utils.FontDescription?((com.renvonix.utils.FontDescription) oValue):defaultValue;
-			return retValue;
+			return oValue is com.renvonix.utils.FontDescription?((com.renvonix.utils.FontDescription) oValue):defaultValue;
 		}
 		public int getWorkspacePropertyIntValue(com.renvonix.utils.Profile properties, System.String key, int defaultValue)
 		{
 			object oValue = properties.getValue(key);
-			int retValue = oValue is java.lang.Integer?((java.lang.Integer) oValue).intValue():defaultValue;
-			return retValue;
+			return oValue is java.lang.Integer?((java.lang.Integer) oValue).intValue():defaultValue;
 		}
 		public com.fenvovio.jgl.Sequence getWorkspacePropertySequenceValue(com.renvonix.utils.Profile properties, System.String key, com.fenvovio.jgl.Sequence defaultValue)
 		{
 			object oValue = properties.getValue(key);
-			com.fenvovio.jgl.Sequence retValue = oValue is com.fenvovio.jgl.Sequence?((com.fenvovio.jgl.Sequence) oValue):defaultValue;
-			return retValue;
+			return oValue is com.fenvovio.jgl.Sequence?((com.fenvovio.jgl.Sequence) oValue):defaultValue;
 		}
 		public System.String getWorkspacePropertyStringValue(com.renvonix.utils.Profile properties, System.String key, System.String defaultValue)
 		{
 			object oValue = properties.getValue(key);
-			System.String retValue = !(oValue is System.String)?defaultValue:((System.String) oValue);
-			return retValue;
+			return !(oValue is System.String)?defaultValue:((System.String) oValue);
 		}
 		/// <summary>
 		/// Java's clone: each options class copies its own fields.

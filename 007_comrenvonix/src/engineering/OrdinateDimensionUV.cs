@@ -157,8 +157,7 @@ namespace com.renvonix.engineering
         /// </summary>
         public override int getAnnotationPlacement()
         {
-            int annotation = 1;
-            return annotation;
+            return 1;
         }
 
         
@@ -190,8 +189,7 @@ namespace com.renvonix.engineering
         /// </summary>
         public override com.renvonix.geometry.AngleUV getTextOrientationAngle()
         {
-            var angle = this.getViewableAngle(this.getDimensionLineAngle().add(com.renvonix.geometry.AngleUV.HALF_PI));
-            return angle;
+            return this.getViewableAngle(this.getDimensionLineAngle().add(com.renvonix.geometry.AngleUV.HALF_PI));
         }
 
         

@@ -286,8 +286,7 @@ namespace com.renvonix.engineering {
         public override int GetHashCode() {
             // The hash is constant, which keeps it consistent with Equals because that compares
             // mutable fields. Every item lands in the same bucket.
-            int hashValue = 1;
-            return hashValue;
+            return 1;
         }
         
         /// <summary>

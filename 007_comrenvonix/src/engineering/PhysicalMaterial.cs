@@ -35,23 +35,19 @@ namespace com.renvonix.engineering {
         }
         
         public virtual string getName() {
-            string name = this.name;
-            return name;
+            return this.name;
         }
         
         public virtual double getDensity() {
-            double density = this.density;
-            return density;
+            return this.density;
         }
         
         public virtual int getMassUnitIndex() {
-            int massUnitIndex = this.massUnitIndex;
-            return massUnitIndex;
+            return this.massUnitIndex;
         }
         
         public virtual int getDistanceUnitIndex() {
-            int distanceUnitIndex = this.distanceUnitIndex;
-            return distanceUnitIndex;
+            return this.distanceUnitIndex;
         }
         
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]

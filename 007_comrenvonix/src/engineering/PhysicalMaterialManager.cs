@@ -30,8 +30,7 @@ namespace com.renvonix.engineering
         }
         
         public virtual Sequence getPhysicalMaterials() {
-            Sequence physicalMaterials = this.physicalMaterials;
-            return physicalMaterials;
+            return this.physicalMaterials;
         }
         
         private void readMaterialFile() {

@@ -85,8 +85,7 @@ namespace com.renvonix.engineering
 			// Override to get rid of PPM
 			double PPM = getScale() * MILLIMETER_PER_POINTS;
 			// A zero scale makes the divisor zero, giving infinite extents.
-			ExtentUV retVal = (base.getExtentsInMillimetersWithoutLeader()).scale(1.0 / PPM);
-			return retVal;
+			return (base.getExtentsInMillimetersWithoutLeader()).scale(1.0 / PPM);
 		}
 		
 		public override FigureUV getFigure()

@@ -38,8 +38,7 @@ namespace com.renvonix.engineering
 		public override FigureUV getFigure()
 		{
 			// The radius is half the diameter; for example, diameter 6 gives radius 3.
-			FigureUV retVal = new CircleUV(getShapeOrigin(), 0.5 * m_Diameter);
-			return retVal;
+			return new CircleUV(getShapeOrigin(), 0.5 * m_Diameter);
 		}
 		
 		public override bool isValid()

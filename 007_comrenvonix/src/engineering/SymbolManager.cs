@@ -65,8 +65,7 @@ namespace com.renvonix.engineering
 				{
 					if (currentLibrary.getSymbol(symbolID) != null)
 					{
-						Symbol returnSymbol = currentLibrary.getSymbol(symbolID);
-						return returnSymbol;
+						return currentLibrary.getSymbol(symbolID);
 					}
 					break;
 				}

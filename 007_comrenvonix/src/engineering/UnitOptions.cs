@@ -473,8 +473,7 @@ namespace com.renvonix.engineering{
 			// Log base 2 of the clamped denominator, truncated toward zero: 8 gives 3 and 256
 			// gives 8. The divisor is a hair below ln 2, so the quotient lands just above a whole
 			// number and truncation cannot drop an exact power to the one below.
-			int pwr = com.ms.vjsharp.util.Utilities.doubleToInt(java.lang.Math.log(denominator) / java.lang.Math.log(2.0 - EPSILON));
-			return pwr;
+			return com.ms.vjsharp.util.Utilities.doubleToInt(java.lang.Math.log(denominator) / java.lang.Math.log(2.0 - EPSILON));
 		}
 
 		/// <summary> gets the unit string from the unitOptions integer definition</summary>

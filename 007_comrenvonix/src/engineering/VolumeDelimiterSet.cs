@@ -25,15 +25,13 @@ namespace com.renvonix.engineering
         {
             // The copy keeps only the default unit. The unit table itself is shared through the
             // static field.
-            com.renvonix.engineering.DelimiterSet set = new VolumeDelimiterSet(this.getDefaultUnitString());
-            return set;
+            return new VolumeDelimiterSet(this.getDefaultUnitString());
         }
         
         public override com.renvonix.engineering.DelimiterSet getDefaultSet()
         {
             // Always returns the shared instance, never a new set.
-            com.renvonix.engineering.DelimiterSet result = VolumeDelimiterSet.DEFAULT_SET;
-            return result;
+            return VolumeDelimiterSet.DEFAULT_SET;
         }
         
         public override com.renvonix.engineering.DelimiterSet.DelimiterEntry[] getDelimiterEntries()
@@ -74,8 +72,7 @@ namespace com.renvonix.engineering
                 // not alter the cached table.
                 VolumeDelimiterSet.unitTable = entries;
             }
-            com.renvonix.engineering.DelimiterSet.DelimiterEntry[] result = VolumeDelimiterSet.unitTable;
-            return result;
+            return VolumeDelimiterSet.unitTable;
         }
     }
 }

@@ -947,25 +947,21 @@ namespace com.renvonix.engineering {
 
         private bool isNearFillet() {
             // Weld indices 4 and 21 are treated as fillets.
-            bool result = this.weldNearIndex == 4 || this.weldNearIndex == 21 ? true : false;
-            return result;
+            return this.weldNearIndex == 4 || this.weldNearIndex == 21 ? true : false;
         }
 
         private bool isNearISO() {
             // Indices 19 and up are treated as ISO, which flips every vertical offset computed
             // from the near side.
-            bool result = this.weldNearIndex >= 19 ? true : false;
-            return result;
+            return this.weldNearIndex >= 19 ? true : false;
         }
 
         private bool isFarFillet() {
-            bool result = this.weldFarIndex == 4 || this.weldFarIndex == 21 ? true : false;
-            return result;
+            return this.weldFarIndex == 4 || this.weldFarIndex == 21 ? true : false;
         }
 
         private bool isFarISO() {
-            bool result = this.weldFarIndex >= 19 ? true : false;
-            return result;
+            return this.weldFarIndex >= 19 ? true : false;
         }
     }
 }
