@@ -69,8 +69,7 @@ namespace com.renvonix.messaging
 		
 		public virtual Mailbox addChild(string childMailboxName)
 		{
-			Mailbox retValue = addChild(new Mailbox(this, childMailboxName));
-			return retValue;
+			return addChild(new Mailbox(this, childMailboxName));
 		}
 		
 		/// <summary>
@@ -98,14 +97,12 @@ namespace com.renvonix.messaging
 		
 		public override string ToString()
 		{
-			string retValue = getName();
-			return retValue;
+			return getName();
 		}
 		
 		public virtual bool mayContainChildMailboxes()
 		{
-			bool retValue = true;
-			return retValue;
+			return true;
 		}
 		
 		/// <summary>
@@ -145,50 +142,42 @@ namespace com.renvonix.messaging
 			{
 				children = new com.fenvovio.jgl.Array();
 			}
-			Sequence retValue = children;
-			return retValue;
+			return children;
 		}
 		
 		public virtual string getDisplayName()
 		{
-			string retValue = getDisplayName(name);
-			return retValue;
+			return getDisplayName(name);
 		}
 		
 		public virtual string getName()
 		{
-			string retValue = name;
-			return retValue;
+			return name;
 		}
 		
 		public virtual Mailbox getParent()
 		{
-			Mailbox retValue = parent;
-			return retValue;
+			return parent;
 		}
 		
 		public virtual bool hasChildren()
 		{
-			bool retValue = getChildren().size() > 0;
-			return retValue;
+			return getChildren().size() > 0;
 		}
 		
 		public virtual bool isInbox()
 		{
-			bool retValue = StringImpl.equalsIgnoreCase(name, Mailbox.INBOX_MAILBOX_NAME);
-			return retValue;
+			return StringImpl.equalsIgnoreCase(name, Mailbox.INBOX_MAILBOX_NAME);
 		}
 		
 		public virtual bool isSentMailbox()
 		{
-			bool retValue = StringImpl.equalsIgnoreCase(name, Mailbox.SENT_MAILBOX_NAME);
-			return retValue;
+			return StringImpl.equalsIgnoreCase(name, Mailbox.SENT_MAILBOX_NAME);
 		}
 		
 		public virtual bool isDeletedMailbox()
 		{
-			bool retValue = StringImpl.equalsIgnoreCase(name, Mailbox.DELETED_MAILBOX_NAME);
-			return retValue;
+			return StringImpl.equalsIgnoreCase(name, Mailbox.DELETED_MAILBOX_NAME);
 		}
 		
 		/// <summary>
@@ -206,8 +195,7 @@ namespace com.renvonix.messaging
 			{
 				isRoot = 1;
 			}
-			bool retValue = isRoot != 0;
-			return retValue;
+			return isRoot != 0;
 		}
 		
 		/// <summary>
@@ -226,8 +214,7 @@ namespace com.renvonix.messaging
 			{
 				isSystem = 1;
 			}
-			bool retValue = isSystem != 0;
-			return retValue;
+			return isSystem != 0;
 		}
 		
 		/// <summary>
@@ -260,8 +247,7 @@ namespace com.renvonix.messaging
 		public virtual bool mayRename()
 		{
 			bool ret = true;
-			bool retValue = !isSystemMailbox() && ret;
-			return retValue;
+			return !isSystemMailbox() && ret;
 		}
 		
 		/// <summary>
@@ -315,8 +301,7 @@ namespace com.renvonix.messaging
 		public virtual bool mayMove()
 		{
 			bool ret = true;
-			bool retValue = !isSystemMailbox() && ret;
-			return retValue;
+			return !isSystemMailbox() && ret;
 		}
 		
 		/// <summary>
@@ -334,8 +319,7 @@ namespace com.renvonix.messaging
 			{
 				movable = 1;
 			}
-			bool retValue = movable != 0;
-			return retValue;
+			return movable != 0;
 		}
 		
 		/// <summary>
@@ -368,8 +352,7 @@ namespace com.renvonix.messaging
 		public virtual bool mayDelete()
 		{
 			bool ret = true;
-			bool retValue = !isSystemMailbox() && ret;
-			return retValue;
+			return !isSystemMailbox() && ret;
 		}
 		
 		/// <summary>
@@ -396,14 +379,12 @@ namespace com.renvonix.messaging
 		public virtual bool mayContainMessages()
 		{
 			bool ret = true;
-			bool retValue = !isRootMailbox() && ret;
-			return retValue;
+			return !isRootMailbox() && ret;
 		}
 		
 		public virtual bool mayEmpty()
 		{
-			bool retValue = isDeletedMailbox();
-			return retValue;
+			return isDeletedMailbox();
 		}
 		
 		/// <summary>

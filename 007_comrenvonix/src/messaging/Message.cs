@@ -174,8 +174,7 @@ namespace com.renvonix.messaging
 			try
 			{
 				ObjectImpl.clone(this);
-				object ret = base.MemberwiseClone();
-				return ret;
+				return base.MemberwiseClone();
 			}
 			catch (java.lang.CloneNotSupportedException e)
 			{
@@ -202,8 +201,7 @@ namespace com.renvonix.messaging
 
 		public virtual java.util.Date getSendTime()
 		{
-			java.util.Date retValue = timestamp;
-			return retValue;
+			return timestamp;
 		}
 		
 		public virtual void setSendTime(java.util.Date sendTime)
@@ -213,8 +211,7 @@ namespace com.renvonix.messaging
 		
 		public virtual long getMessageId()
 		{
-			long retValue = messageId;
-			return retValue;
+			return messageId;
 		}
 		
 		public virtual void setMessageId(long messageId)
@@ -234,14 +231,12 @@ namespace com.renvonix.messaging
 			{
 				textPresent = 1;
 			}
-			bool retValue = textPresent != 0;
-			return retValue;
+			return textPresent != 0;
 		}
 		
 		public virtual string getTextMessage()
 		{
-			string retValue = textMessage;
-			return retValue;
+			return textMessage;
 		}
 		
 		public virtual void setTextMessage(string textMessage)
@@ -261,14 +256,12 @@ namespace com.renvonix.messaging
 			{
 				voicePresent = 1;
 			}
-			bool retValue = voicePresent != 0;
-			return retValue;
+			return voicePresent != 0;
 		}
 		
 		public virtual AudioTrack getVoiceMessage()
 		{
-			AudioTrack retValue = voiceMessage;
-			return retValue;
+			return voiceMessage;
 		}
 		
 		public virtual void setVoiceMessage(AudioTrack voiceMessage)
@@ -278,8 +271,7 @@ namespace com.renvonix.messaging
 		
 		public virtual long getMessageMask()
 		{
-			long retValue = messageMask;
-			return retValue;
+			return messageMask;
 		}
 		
 		public virtual void setMessageMask(long mask)
@@ -289,8 +281,7 @@ namespace com.renvonix.messaging
 		
 		public virtual BoundUser getSender()
 		{
-			BoundUser retValue = sender;
-			return retValue;
+			return sender;
 		}
 		
 		public virtual void setSender(BoundUser sender)
@@ -300,20 +291,17 @@ namespace com.renvonix.messaging
 		
 		public virtual Sequence getRoleRecipients()
 		{
-			Sequence retValue = roleRecipients;
-			return retValue;
+			return roleRecipients;
 		}
 		
 		public virtual Sequence getTeamRecipients()
 		{
-			Sequence retValue = teamRecipients;
-			return retValue;
+			return teamRecipients;
 		}
 		
 		public virtual Sequence getUserRecipients()
 		{
-			Sequence retValue = userRecipients;
-			return retValue;
+			return userRecipients;
 		}
 		
 		/// <summary>
@@ -375,8 +363,7 @@ namespace com.renvonix.messaging
 					domains.add(recipient.getDomainName());
 				}
 			}
-			java.util.Enumeration retValue = domains.elements();
-			return retValue;
+			return domains.elements();
 		}
 		
 		public virtual void addRoleRecipient(Role roleRecipient)
@@ -436,8 +423,7 @@ namespace com.renvonix.messaging
 			{
 				recipientsPresent = 1;
 			}
-			bool retValue = recipientsPresent != 0;
-			return retValue;
+			return recipientsPresent != 0;
 		}
 		
 		public virtual bool hasRepositoryReference()
@@ -451,14 +437,12 @@ namespace com.renvonix.messaging
 			{
 				referencePresent = 1;
 			}
-			bool retValue = referencePresent != 0;
-			return retValue;
+			return referencePresent != 0;
 		}
 		
 		public virtual RepositoryReference getRepositoryReference()
 		{
-			RepositoryReference retValue = repositoryReference;
-			return retValue;
+			return repositoryReference;
 		}
 		
 		public virtual void setRepositoryReference(RepositoryReference reference)
@@ -468,8 +452,7 @@ namespace com.renvonix.messaging
 		
 		public virtual int getSecureObjectType()
 		{
-			int retValue = secureObjectType;
-			return retValue;
+			return secureObjectType;
 		}
 		
 		public virtual void setSecureObjectType(int secureObjectType)
@@ -479,8 +462,7 @@ namespace com.renvonix.messaging
 		
 		public virtual Mailbox getMailbox()
 		{
-			Mailbox retValue = mailbox;
-			return retValue;
+			return mailbox;
 		}
 		
 		/// <summary>
@@ -489,15 +471,13 @@ namespace com.renvonix.messaging
 		public virtual bool mayReplyToSender()
 		{
 			bool ret = true;
-			bool retValue = !StringImpl.equalsIgnoreCase(sender.getUserName(), SYSTEM_USER_NAME) && ret;
-			return retValue;
+			return !StringImpl.equalsIgnoreCase(sender.getUserName(), SYSTEM_USER_NAME) && ret;
 		}
 		
 		public virtual bool mayReplyToAll()
 		{
 			bool ret = true;
-			bool retValue = !StringImpl.equalsIgnoreCase(sender.getUserName(), SYSTEM_USER_NAME) && ret;
-			return retValue;
+			return !StringImpl.equalsIgnoreCase(sender.getUserName(), SYSTEM_USER_NAME) && ret;
 		}
 		
 		/// <summary>
@@ -571,8 +551,7 @@ namespace com.renvonix.messaging
 		
 		public virtual string getSubject()
 		{
-			string retValue = subject;
-			return retValue;
+			return subject;
 		}
 		
 		public virtual void setSubject(string subject)
@@ -597,14 +576,12 @@ namespace com.renvonix.messaging
 		
 		public virtual java.util.Enumeration attachments()
 		{
-			java.util.Enumeration retValue = getAttachments().elements();
-			return retValue;
+			return getAttachments().elements();
 		}
 		
 		public virtual bool hasAttachments()
 		{
-			bool retValue = getAttachments().size() > 0;
-			return retValue;
+			return getAttachments().size() > 0;
 		}
 		
 		/// <summary>
@@ -713,8 +690,7 @@ namespace com.renvonix.messaging
 				// spacer, then the original body.
 				n.setTextMessage(RichTextHelper.appendRichTextStrings(new string[]{originalMessageInfo.ToString(), subjectString, messageBody.ToString(), originalMessageBody.ToString()}));
 			}
-			Message retValue = n;
-			return retValue;
+			return n;
 		}
 		
 		[JavaFlags(4)] 
@@ -724,15 +700,13 @@ namespace com.renvonix.messaging
 			{
 				attachmentList = new com.fenvovio.jgl.Array();
 			}
-			Sequence retValue = attachmentList;
-			return retValue;
+			return attachmentList;
 		}
 		
 		[JavaFlags(4227073)] 
 		public override string ToString()
 		{
-			string retValue = ObjectImpl.jloToString(this);
-			return retValue;
+			return ObjectImpl.jloToString(this);
 		}
 		
 		[JavaFlags(1545)] 

@@ -47,14 +47,12 @@ namespace com.renvonix.messaging
 		
 		public virtual Message getMessage()
 		{
-			Message retValue = message;
-			return retValue;
+			return message;
 		}
 		
 		public virtual Mailbox getMailbox()
 		{
-			Mailbox retValue = mailbox;
-			return retValue;
+			return mailbox;
 		}
 		
 		public virtual void setMessage(Message message)
@@ -64,8 +62,7 @@ namespace com.renvonix.messaging
 		
 		public virtual long getMessageId()
 		{
-			long retValue = messageId;
-			return retValue;
+			return messageId;
 		}
 		
 		/// <summary>
@@ -74,8 +71,7 @@ namespace com.renvonix.messaging
 		/// </summary>
 		public virtual int getHashCode()
 		{
-			int retValue = (int)messageId;
-			return retValue;
+			return (int)messageId;
 		}
 		
 		[JavaFlags(4)] 
@@ -95,8 +91,7 @@ namespace com.renvonix.messaging
 		[JavaFlags(4227073)] 
 		public override string ToString()
 		{
-			string retValue = ObjectImpl.jloToString(this);
-			return retValue;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

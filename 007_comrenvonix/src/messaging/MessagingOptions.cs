@@ -39,8 +39,7 @@ namespace com.renvonix.messaging
 		[JavaFlags(4227073)] 
 		public override string ToString()
 		{
-			string retValue = ObjectImpl.jloToString(this);
-			return retValue;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }
