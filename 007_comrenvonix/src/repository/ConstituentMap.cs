@@ -303,15 +303,13 @@ namespace com.renvonix.repository
 				}
 			}
 			
-			com.fenvovio.jgl.Sequence ret_sequence = l;
-			return ret_sequence;
+			return l;
 		}
 
 		// ---------------------------------------------------------------------------
 		public virtual System.Object getConstituents(RepositoryVersionReference reference)
 		{
-			System.Object constituents = this.constituentMap.get(reference);
-			return constituents;
+			return this.constituentMap.get(reference);
 		}
 
 		// ---------------------------------------------------------------------------
@@ -321,15 +319,13 @@ namespace com.renvonix.repository
 			/// document. In that case null is returned. The calling code should check
 			/// for this case.
 			/// </summary>
-			com.fenvovio.jgl.HashMap constituents = (com.fenvovio.jgl.HashMap) this.referencedMinorVersionMap.get(reference);
-			return constituents;
+			return (com.fenvovio.jgl.HashMap) this.referencedMinorVersionMap.get(reference);
 		}
 
 		// ---------------------------------------------------------------------------
 		public virtual java.lang.Integer getCurrentMinorVersion(RepositoryVersionReference reference)
 		{
-			java.lang.Integer currentMinorVersion = (java.lang.Integer) this.currentMinorVersionMap.get(reference);
-			return currentMinorVersion;
+			return (java.lang.Integer) this.currentMinorVersionMap.get(reference);
 		}
 
 		// ---------------------------------------------------------------------------
@@ -348,8 +344,7 @@ namespace com.renvonix.repository
 		// ---------------------------------------------------------------------------
 		public virtual RepositoryVersionReference getRootReference()
 		{
-			RepositoryVersionReference rootReference = this.rootReference;
-			return rootReference;
+			return this.rootReference;
 		}
 
 		// ---------------------------------------------------------------------------
@@ -505,8 +500,7 @@ namespace com.renvonix.repository
 				RepositoryVersionReference rvr = (RepositoryVersionReference) j.nextElement();
 				setStatus(rvr, STATUS_REPO_NOT_AVAILABLE);
 			}
-			com.fenvovio.jgl.Sequence repoIDsSequence = repoIDs;
-			return repoIDsSequence;
+			return repoIDs;
 		}
 
 		// ---------------------------------------------------------------------------
@@ -534,8 +528,7 @@ namespace com.renvonix.repository
 					}
 				}
 			}
-			com.fenvovio.jgl.Sequence rvrs = unloadedRepos;
-			return rvrs;
+			return unloadedRepos;
 		}
 
 		// ---------------------------------------------------------------------------

@@ -655,8 +655,7 @@ namespace com.renvonix.repository
 		
 		public virtual System.String getTempLocationForRepo(RepositoryIdentifier identifier)
 		{
-			System.String tempLocation = (System.String) tempLocations.get(identifier);
-			return tempLocation;
+			return (System.String) tempLocations.get(identifier);
 		}
 		
 		public virtual java.util.Enumeration getTempRepositoryIdentifiers()

@@ -52,8 +52,7 @@ namespace com.renvonix.repository
         public virtual com.renvonix.repository.IRepository getDesignRepository()
         {
 
-            com.renvonix.repository.IRepository iRepository = repository;
-            return iRepository;
+            return repository;
         }
 
         /// <summary>
@@ -85,15 +84,13 @@ namespace com.renvonix.repository
         public virtual com.renvonix.repository.RepositoryIdentifier getIdentifier()
         {
 
-            com.renvonix.repository.RepositoryIdentifier result = identifier;
-            return result;
+            return identifier;
         }
 
         public virtual com.renvonix.admin.BoundUser getOwner()
         {
 
-            com.renvonix.admin.BoundUser result = owner;
-            return result;
+            return owner;
         }
 
         /// <summary>
@@ -104,8 +101,7 @@ namespace com.renvonix.repository
 
             com.renvonix.net.Orb orb = com.renvonix.net.Orb.getSingleton();
             com.renvonix.net.PeerEndPoint peerEndPoint = orb.getPeerEndPointOfObject(repository);
-            com.renvonix.net.PeerEndPoint result = peerEndPoint;
-            return result;
+            return peerEndPoint;
         }
 
         /// <summary>
@@ -120,15 +116,13 @@ namespace com.renvonix.repository
         public virtual bool isReadOnly()
         {
 
-            bool result = readOnly;
-            return result;
+            return readOnly;
         }
 
         public override System.String ToString()
         {
 
-            System.String name = identifier.name;
-            return name;
+            return identifier.name;
         }
 
         /// <java-throws>
@@ -138,8 +132,7 @@ namespace com.renvonix.repository
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             System.Object @object = base.MemberwiseClone();
-            System.Object result = @object;
-            return result;
+            return @object;
         }
     }
 }

@@ -23,8 +23,7 @@ namespace com.renvonix.repository
         public virtual System.String getItemDisplayString()
         {
 
-            System.String result = itemDisplayString;
-            return result;
+            return itemDisplayString;
         }
     }
 }

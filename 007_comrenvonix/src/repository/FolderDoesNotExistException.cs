@@ -21,8 +21,7 @@ namespace com.renvonix.repository
         public virtual System.String getFolderReference()
         {
 
-            System.String result = folderReference;
-            return result;
+            return folderReference;
         }
     }
 }

@@ -46,43 +46,37 @@ namespace com.renvonix.repository
                 guid = oSAdapter.createNewGuid();
                 copyGuid = guid;
             }
-            com.renvonix.utils.Guid result = copyGuid;
-            return result;
+            return copyGuid;
         }
 
         public virtual bool getIsPinned()
         {
 
-            bool result = isPinned;
-            return result;
+            return isPinned;
         }
 
         public virtual com.renvonix.repository.NoteHistory getNoteHistory()
         {
 
-            com.renvonix.repository.NoteHistory result = noteHistory;
-            return result;
+            return noteHistory;
         }
 
         public virtual System.Int32 getPinnedVersionNumber()
         {
 
-            System.Int32 result = pinnedVersionNumber;
-            return result;
+            return pinnedVersionNumber;
         }
 
         public virtual com.renvonix.utils.Guid getGuid()
         {
 
-            com.renvonix.utils.Guid result = guid;
-            return result;
+            return guid;
         }
 
         public virtual com.renvonix.repository.VersionHistoryExportData getVersionHistoryData()
         {
 
-            com.renvonix.repository.VersionHistoryExportData result = versionHistoryData;
-            return result;
+            return versionHistoryData;
         }
 
         /// <summary>
@@ -92,8 +86,7 @@ namespace com.renvonix.repository
         {
 
             com.renvonix.utils.ISerializedWorkspace serializedWorkspace = versionHistoryData.getWorkspace();
-            com.renvonix.utils.ISerializedWorkspace result = serializedWorkspace;
-            return result;
+            return serializedWorkspace;
         }
 
         public virtual void setCopyGuid(com.renvonix.utils.Guid guid)
@@ -109,8 +102,7 @@ namespace com.renvonix.repository
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             System.Object @object = base.MemberwiseClone();
-            System.Object result = @object;
-            return result;
+            return @object;
         }
 
         public override System.String ToString()

@@ -79,36 +79,31 @@ namespace com.renvonix.repository
         public virtual System.Int32 getAssemblyCount()
         {
 
-            System.Int32 result = assemblyCount;
-            return result;
+            return assemblyCount;
         }
 
         public virtual System.Int32 getBillOfMaterialCount()
         {
 
-            System.Int32 result = bomCount;
-            return result;
+            return bomCount;
         }
 
         public virtual System.Int32 getCatalogFeatureCount()
         {
 
-            System.Int32 result = catalogFeatureCount;
-            return result;
+            return catalogFeatureCount;
         }
 
         public virtual System.Int32 getDrawingCount()
         {
 
-            System.Int32 result = drawingCount;
-            return result;
+            return drawingCount;
         }
 
         public virtual System.Int32 getFolderCount()
         {
 
-            System.Int32 result = folderCount;
-            return result;
+            return folderCount;
         }
 
         /// <summary>
@@ -118,44 +113,38 @@ namespace com.renvonix.repository
         public virtual System.Int32 getItemCount()
         {
 
-            System.Int32 result = assemblyCount + partCount + drawingCount + symbolCount + unknownCount + bomCount + catalogFeatureCount + sheetMetalCount;
-            return result;
+            return assemblyCount + partCount + drawingCount + symbolCount + unknownCount + bomCount + catalogFeatureCount + sheetMetalCount;
         }
 
         public virtual System.Int32 getPartCount()
         {
 
-            System.Int32 result = partCount;
-            return result;
+            return partCount;
         }
 
         public virtual System.Int32 getSheetMetalCount()
         {
 
-            System.Int32 result = sheetMetalCount;
-            return result;
+            return sheetMetalCount;
         }
 
         public virtual System.Int64 getSizeInBytes()
         {
 
             System.Int64 l = sizeInBytes;
-            System.Int64 result = l;
-            return result;
+            return l;
         }
 
         public virtual System.Int32 getSymbolCount()
         {
 
-            System.Int32 result = symbolCount;
-            return result;
+            return symbolCount;
         }
 
         public virtual System.Int32 getUnknownCount()
         {
 
-            System.Int32 result = unknownCount;
-            return result;
+            return unknownCount;
         }
 
         public virtual void incrementFolderCount()
@@ -171,8 +160,7 @@ namespace com.renvonix.repository
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             System.Object @object = base.MemberwiseClone();
-            System.Object result = @object;
-            return result;
+            return @object;
         }
 
         public override System.String ToString()

@@ -138,8 +138,7 @@ namespace com.renvonix.repository
         public virtual bool canRead()
         {
 
-            bool result = readAllowed;
-            return result;
+            return readAllowed;
         }
 
         /// <summary>
@@ -186,8 +185,7 @@ namespace com.renvonix.repository
                         }
                     }
                 }
-                com.renvonix.repository.FolderThumbnail result = folderThumbnail;
-                return result;
+                return folderThumbnail;
             }
             catch (com.renvonix.repository.RepositoryException)
             {
@@ -208,8 +206,7 @@ namespace com.renvonix.repository
                 com.fenvovio.jgl.SList sList = new com.fenvovio.jgl.SList();
                 folders = sList;
             }
-            com.fenvovio.jgl.Sequence sequence = folders;
-            return sequence;
+            return folders;
         }
 
         /// <summary>
@@ -230,8 +227,7 @@ namespace com.renvonix.repository
                 com.fenvovio.jgl.SList sList = new com.fenvovio.jgl.SList();
                 items = sList;
             }
-            com.fenvovio.jgl.Sequence sequence = items;
-            return sequence;
+            return items;
         }
 
         /// <summary>
@@ -253,8 +249,7 @@ namespace com.renvonix.repository
         public virtual System.String getName()
         {
 
-            System.String result = name;
-            return result;
+            return name;
         }
 
         public virtual void setName(System.String name)
@@ -266,22 +261,19 @@ namespace com.renvonix.repository
         public virtual bool hasBeenExpanded()
         {
 
-            bool result = expanded;
-            return result;
+            return expanded;
         }
 
         public virtual bool haveSubfoldersBeenLoaded()
         {
 
-            bool result = subfoldersLoaded;
-            return result;
+            return subfoldersLoaded;
         }
 
         public virtual bool haveItemsBeenLoaded()
         {
 
-            bool result = itemsLoaded;
-            return result;
+            return itemsLoaded;
         }
 
         /// <summary>
@@ -290,8 +282,7 @@ namespace com.renvonix.repository
         public virtual bool isRecycleBin()
         {
 
-            bool result = com.ms.vjsharp.lang.StringImpl.equals(name, com.renvonix.repository.IRepository.RECYCLE_BIN_FOLDER);
-            return result;
+            return com.ms.vjsharp.lang.StringImpl.equals(name, com.renvonix.repository.IRepository.RECYCLE_BIN_FOLDER);
         }
 
         /// <java-throws>

@@ -20,8 +20,7 @@ namespace com.renvonix.repository
         public virtual com.renvonix.repository.RepositoryReference getRepositoryReference()
         {
 
-            com.renvonix.repository.RepositoryReference result = repoReference;
-            return result;
+            return repoReference;
         }
     }
 }

@@ -36,53 +36,46 @@ namespace com.renvonix.repository
         public virtual System.String getComment()
         {
 
-            System.String result = comment;
-            return result;
+            return comment;
         }
 
         public virtual com.renvonix.repository.RepositoryVersionReference getRepositoryReference()
         {
 
-            com.renvonix.repository.RepositoryVersionReference repositoryVersionReference = versionReference;
-            return repositoryVersionReference;
+            return versionReference;
         }
 
         public virtual java.util.Date getTimestamp()
         {
 
-            java.util.Date result = timestamp;
-            return result;
+            return timestamp;
         }
 
         public virtual System.Int64 getTotalSizeInBytes()
         {
 
             System.Int64 l = totalSizeInBytes;
-            System.Int64 result = l;
-            return result;
+            return l;
         }
 
         public virtual System.Int64 getTransferSizeInBytes()
         {
 
             System.Int64 l = transferSizeInBytes;
-            System.Int64 result = l;
-            return result;
+            return l;
         }
 
         public virtual com.renvonix.admin.BoundUser getUser()
         {
 
-            com.renvonix.admin.BoundUser result = user;
-            return result;
+            return user;
         }
 
         public virtual System.Int32 getVersionID()
         {
 
             System.Int32 num = versionID;
-            System.Int32 result = num;
-            return result;
+            return num;
         }
 
         /// <summary>

@@ -19,15 +19,13 @@ namespace com.renvonix.repository
         public virtual System.String getItemName()
         {
 
-            System.String result = itemName;
-            return result;
+            return itemName;
         }
 
         public virtual com.renvonix.repository.RepositoryReference getRepositoryReference()
         {
 
-            com.renvonix.repository.RepositoryReference repositoryReference = reference;
-            return repositoryReference;
+            return reference;
         }
     }
 }

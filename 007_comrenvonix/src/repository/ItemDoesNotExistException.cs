@@ -14,8 +14,7 @@ namespace com.renvonix.repository
         public virtual com.renvonix.repository.RepositoryReference getReference()
         {
 
-            com.renvonix.repository.RepositoryReference repositoryReference = reference;
-            return repositoryReference;
+            return reference;
         }
     }
 }

@@ -35,8 +35,7 @@ namespace com.renvonix.repository
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             System.Object @object = base.MemberwiseClone();
-            System.Object result = @object;
-            return result;
+            return @object;
         }
 
         /// <java-flags>4227073</java-flags>

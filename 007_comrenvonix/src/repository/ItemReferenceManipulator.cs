@@ -39,8 +39,7 @@ namespace com.renvonix.repository
 
             System.Int32 prefixLength = itemReference.Length;
             System.Int32 fullLength = extendedItemReference.Length;
-            System.String result = extendedItemReference.Substring(prefixLength, fullLength - prefixLength);
-            return result;
+            return extendedItemReference.Substring(prefixLength, fullLength - prefixLength);
         }
 
         /// <summary>
@@ -88,15 +87,13 @@ namespace com.renvonix.repository
                     }
                 }
             }
-            System.String result = extension;
-            return result;
+            return extension;
         }
 
         public static System.String getItemType(com.renvonix.utils.Profile properties)
         {
 
-            System.String result = getExtension(properties);
-            return result;
+            return getExtension(properties);
         }
 
         /// <summary>
@@ -158,8 +155,7 @@ namespace com.renvonix.repository
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             System.Object @object = base.MemberwiseClone();
-            System.Object result = @object;
-            return result;
+            return @object;
         }
 
         public override System.String ToString()

@@ -171,8 +171,7 @@ namespace com.renvonix.repository
         {
             try
             {
-                ItemThumbnail itemThumbnail = new ItemThumbnail(name, lockUser, lockTimestamp, currentVersionID, properties, hasNotesFlag, repositoryReference, totalSizeInBytes, transferSizeInBytes);
-                return itemThumbnail;
+                return new ItemThumbnail(name, lockUser, lockTimestamp, currentVersionID, properties, hasNotesFlag, repositoryReference, totalSizeInBytes, transferSizeInBytes);
             }
             catch (RepositoryException)
             {
@@ -182,14 +181,12 @@ namespace com.renvonix.repository
 
         public virtual VersionThumbnail getCurrentVersion()
         {
-            VersionThumbnail versionThumbnail = getVersionForID(currentVersionID);
-            return versionThumbnail;
+            return getVersionForID(currentVersionID);
         }
 
         public virtual int getCurrentVersionID()
         {
-            int currentVersionID2 = currentVersionID;
-            return currentVersionID2;
+            return currentVersionID;
         }
 
         public virtual int getEarliestVersionID()
@@ -197,76 +194,64 @@ namespace com.renvonix.repository
             if (history == null)
                 throw new RepositoryException("ERR_REPO_NO_HISTORY", true);
             VersionThumbnail baseThumbnail = (VersionThumbnail)history.back();
-            int earliestVersion = baseThumbnail.getVersionID();
-            return earliestVersion;
+            return baseThumbnail.getVersionID();
         }
 
         public virtual com.renvonix.utils.Guid getGuid()
         {
-            com.renvonix.utils.Guid guid = repositoryReference.getGuid();
-            return guid;
+            return repositoryReference.getGuid();
         }
 
         public virtual int getItemType()
         {
-            int itemType = RepositoryReference.determineItemType(properties);
-            return itemType;
+            return RepositoryReference.determineItemType(properties);
         }
 
         public virtual Sequence getHistory()
         {
             if (history == null)
                 history = new SList();
-            Sequence _history = history;
-            return _history;
+            return history;
         }
 
         public virtual BoundUser getLockUser()
         {
-            BoundUser _lockUser = lockUser;
-            return _lockUser;
+            return lockUser;
         }
 
         public virtual Date getLockTimestamp()
         {
-            Date _lockTimestamp = lockTimestamp;
-            return _lockTimestamp;
+            return lockTimestamp;
         }
 
         public virtual String getName()
         {
-            String _name = name;
-            return _name;
+            return name;
         }
 
         public virtual String getExtendedName()
         {
-            String extendedName = new java.lang.StringBuffer().append(name).append(getItemType()).ToString();
-            return extendedName;
+            return new java.lang.StringBuffer().append(name).append(getItemType()).ToString();
         }
 
         public virtual Profile getProfile()
         {
-            Profile _properties = properties;
-            return _properties;
+            return properties;
         }
 
         public virtual RepositoryReference getRepositoryReference()
         {
-            RepositoryReference _repositoryReference = repositoryReference;
-            return _repositoryReference;
+            return repositoryReference;
         }
 
         public virtual long getTotalSizeInBytes()
         {
-            long _totalSizeInBytes = totalSizeInBytes;
-            return _totalSizeInBytes;
+            return totalSizeInBytes;
         }
 
         public virtual long getTransferSizeInBytes()
         {
-            long _transferSizeInBytes = transferSizeInBytes;
-            return _transferSizeInBytes;
+            return transferSizeInBytes;
         }
 
         public virtual VersionThumbnail getVersionForID(int ID)
@@ -280,8 +265,7 @@ namespace com.renvonix.repository
                     VersionThumbnail vThumb = (VersionThumbnail)element;
                     if (ID == vThumb.getVersionID())
                     {
-                        VersionThumbnail returnVal = vThumb;
-                        return returnVal;
+                        return vThumb;
                     }
                 }
                 enumerator.advance();
@@ -291,8 +275,7 @@ namespace com.renvonix.repository
 
         public virtual bool hasNotes()
         {
-            bool _hasNotes = hasNotesFlag;
-            return _hasNotes;
+            return hasNotesFlag;
         }
 
         public override bool Equals(Object that)

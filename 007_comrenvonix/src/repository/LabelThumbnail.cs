@@ -16,8 +16,7 @@ namespace com.renvonix.repository
 
         public virtual String getLabel()
         {
-            String returnVal = label;
-            return returnVal;
+            return label;
         }
 
         public override void dump()

@@ -15,8 +15,7 @@ namespace com.renvonix.repository
 
         public virtual BoundUser getUserWithLock()
         {
-            BoundUser userWithLock = user;
-            return userWithLock;
+            return user;
         }
     }
 }

@@ -36,8 +36,7 @@ namespace com.renvonix.repository
 		public virtual String getOriginalName()
 		{
 			ReferenceParser rp = new ReferenceParser(originalLocation);
-			String originalName = rp.getFolderName();
-			return originalName;
+			return rp.getFolderName();
 		}
 
 		public virtual long getSizeInBytes()

@@ -39,8 +39,7 @@ namespace com.renvonix.repository
 		public virtual String getOriginalName()
 		{
 			ReferenceParser rp = new ReferenceParser(originalLocation);
-			String originalName = rp.getItemName();
-			return originalName;
+			return rp.getItemName();
 		}
 
 		public virtual java.util.Date getTimeOfDeletion()

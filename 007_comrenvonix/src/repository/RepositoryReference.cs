@@ -315,14 +315,12 @@ namespace com.renvonix.repository {
                 Console.WriteLine("canHaveConstituents itemType was NOT AVAILABLE");
                 return true;
             }
-            bool isFileReference = (((itemType == TYPE_ASSEMBLY) || (itemType == TYPE_PART) || (itemType == TYPE_SHEET_METAL) || (itemType == TYPE_DRAWING) || (itemType == TYPE_BOM))?1:0) == 1;
-            return isFileReference;
+            return (((itemType == TYPE_ASSEMBLY) || (itemType == TYPE_PART) || (itemType == TYPE_SHEET_METAL) || (itemType == TYPE_DRAWING) || (itemType == TYPE_BOM))?1:0) == 1;
         }
         public virtual bool checkAccess(int desiredAccess) {
             // Access is granted when any requested bit is set in the mask, not only when all of
             // them are.
-            bool accessAllowed = !(((desiredAccess & accessMask) == 0));
-            return accessAllowed;
+            return !(((desiredAccess & accessMask) == 0));
         }
         /// <summary>
         /// When both references carry a guid, only the guids are compared. Otherwise the item
@@ -357,12 +355,10 @@ namespace com.renvonix.repository {
             string suffix = getFileExtensionFromItemType(fType);
             ReferenceParser parser = new ReferenceParser(getItemReference());
             fullFilePath = new System.Text.StringBuilder().Append(parser.getFolderReferenceForDisplay()).Append(parser.getItemName()).Append(suffix).ToString();
-            string toReturn = fullFilePath;
-            return toReturn;
+            return fullFilePath;
         }
         public virtual Guid getGuid() {
-            Guid gd = guid;
-            return gd;
+            return guid;
         }
         public virtual string getItemReference() {
             return itemReference;
@@ -430,8 +426,7 @@ namespace com.renvonix.repository {
         /// </summary>
         public virtual string getRelativeItemReference() {
             int index = itemReference.IndexOf(":");
-            string relativeRef = itemReference.Substring(index + 1);
-            return relativeRef;
+            return itemReference.Substring(index + 1);
         }
         /// <summary>
         /// Must agree with Equals: hashes the guid when present, and otherwise hashes reference
@@ -521,12 +516,10 @@ namespace com.renvonix.repository {
             }
         }
         public override string ToString() {
-            string reference = itemReference;
-            return reference;
+            return itemReference;
         }
         public virtual long getAccessMask() {
-            long toReturn = accessMask;
-            return toReturn;
+            return accessMask;
         }
         public virtual void setAccessMask(long accessMask) {
             this.accessMask = accessMask;

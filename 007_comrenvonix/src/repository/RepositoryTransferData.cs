@@ -29,8 +29,7 @@ namespace com.renvonix.repository {
         /// Counts workspaces only, which matches the other lists only while they are kept aligned.
         /// </summary>
         public virtual int getCount() {
-            int n = workspaceList.size();
-            return n;
+            return workspaceList.size();
         }
         /// <summary>
         /// Items come out in the order they were added.
@@ -39,16 +38,13 @@ namespace com.renvonix.repository {
             return (string) (commentList.popFront());
         }
         public virtual java.util.Date popTimestamp() {
-            java.util.Date ts = (java.util.Date) (timestampList.popFront());
-            return ts;
+            return (java.util.Date) (timestampList.popFront());
         }
         public virtual string popUserID() {
-            string id = (string) (userIDList.popFront());
-            return id;
+            return (string) (userIDList.popFront());
         }
         public virtual com.renvonix.utils.ISerializedWorkspace popWorkspace() {
-            com.renvonix.utils.ISerializedWorkspace sw = (com.renvonix.utils.ISerializedWorkspace) (workspaceList.popFront());
-            return sw;
+            return (com.renvonix.utils.ISerializedWorkspace) (workspaceList.popFront());
         }
     }
 }

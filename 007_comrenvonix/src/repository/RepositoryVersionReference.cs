@@ -204,8 +204,7 @@ namespace com.renvonix.repository {
 
         public virtual System.String getName()
         {
-			System.String name = this.toDisplayString();
-			return name;
+			return this.toDisplayString();
 		}
 		
 		
@@ -216,8 +215,7 @@ namespace com.renvonix.repository {
 		/// <returns> 
 		/// </returns>
         public  override bool Equals(Object that) {
-			bool same = this.equals(that, true);
-			return same;
+			return this.equals(that, true);
 		}
 		
 		
@@ -263,8 +261,7 @@ namespace com.renvonix.repository {
 		}
 		
 		public virtual int getVersionNumber() {
-			int version = this.versionNumber;
-			return version;
+			return this.versionNumber;
 		}
 		
 		/// <summary>
@@ -336,16 +333,14 @@ namespace com.renvonix.repository {
 		public override int GetHashCode() {
 			// Adds the version to the base hash, so versions 3 and 4 of the same item hash to
 			// different values.
-			int hash = base.GetHashCode() + this.versionNumber;
-			return hash;
+			return base.GetHashCode() + this.versionNumber;
 		}
 		
 		/// <summary>
 		/// Version -1 marks the current-version, temporary form.
 		/// </summary>
 		public override bool isTemporaryReference() {
-			bool isTemp = this.versionNumber == - 1;
-			return isTemp;
+			return this.versionNumber == - 1;
 		}
 		
 		/// <summary>
@@ -365,8 +360,7 @@ namespace com.renvonix.repository {
 			}
 		}
 		public virtual RepositoryVersionReference getOriginalReference() {
-			RepositoryVersionReference tmpReference = this.originalReference;
-			return tmpReference;
+			return this.originalReference;
 		}
 		
 		public virtual bool IsRestoreItem() {
@@ -377,8 +371,7 @@ namespace com.renvonix.repository {
         {
 			// Appends the version after the base archive form, so the version is always the last
 			// field.
-			String archivedString = base.toArchivableString() + DELIMINATOR + versionNumber;
-			return archivedString;
+			return base.toArchivableString() + DELIMINATOR + versionNumber;
 		}
 		
 		public override void debugDump(System.String prefix) {

@@ -41,16 +41,14 @@ namespace com.renvonix.repository {
         /// old version reference.
         /// </summary>
         public RepositoryVersionReference getRelatedRVR(RepositoryVersionReference versionReference) {
-            RepositoryVersionReference tmpRef = (RepositoryVersionReference) oldReferenceCurrentReferenceMap.get(versionReference);
-            return tmpRef;
+            return (RepositoryVersionReference) oldReferenceCurrentReferenceMap.get(versionReference);
         }
 
         /// <summary>
         /// Matches the keys stored when ignoreVersions is true.
         /// </summary>
         public RepositoryVersionReference getRelatedRVR(RepositoryReference repoReference) {
-            RepositoryVersionReference tmpRef = (RepositoryVersionReference) oldReferenceCurrentReferenceMap.get(repoReference);
-            return tmpRef;
+            return (RepositoryVersionReference) oldReferenceCurrentReferenceMap.get(repoReference);
         }
 
         /// <summary>

@@ -36,8 +36,7 @@ namespace com.renvonix.repository {
 		/// </returns>
         public virtual Thumbnail getParent()
         {
-			Thumbnail tmpParent = this.parent;
-			return tmpParent;
+			return this.parent;
 		}
 		
 		/// <summary> retrieves a reference to this thumbnail (a reference is a unique
@@ -52,8 +51,7 @@ namespace com.renvonix.repository {
 		public virtual System.String getReference() {
 			java.lang.StringBuffer refBuf = new java.lang.StringBuffer();
 			this.buildNameComponent(refBuf);
-			System.String reference = refBuf.ToString();
-			return reference;
+			return refBuf.ToString();
 		}
 		
 		/// <summary> Sets as parent the specified Thumbnail.
@@ -89,16 +87,14 @@ namespace com.renvonix.repository {
 		*/
         public override System.String ToString()
         {
-			System.String reference = this.getReference();
-			return reference;
+			return this.getReference();
         }
 		
 		/// presently, this field is only used to built prepaths
 		/// in the version retriever
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual System.String getPrepath() {
-			System.String prepath = this.prepath;
-			return prepath;
+			return this.prepath;
         }
 		
 		/// presently, this field is only used to built prepaths

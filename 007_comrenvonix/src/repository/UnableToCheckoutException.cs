@@ -34,8 +34,7 @@ namespace com.renvonix.repository {
 			if (references == null)
 				references = new SList();
 			
-			Sequence tmpReferences = references;
-			return tmpReferences;
+			return references;
 		}
 		
 		/// <summary>

@@ -34,8 +34,7 @@ namespace com.renvonix.repository
 		// copy metacards properties
 		public virtual object copyProperties(object sourceProps, string nameProp, string vaultName)
 		{
-			object retObj = copyMVaultPropertiesObject(sourceProps, nameProp, vaultName);
-			return retObj;
+			return copyMVaultPropertiesObject(sourceProps, nameProp, vaultName);
 		}
 
 		// copy common profile properties
@@ -112,8 +111,7 @@ namespace com.renvonix.repository
 		// get name property
 		public virtual string getNameProperty(object properties)
 		{
-			string name = getStringPropertyInMVaultPropertiesObject((PropertyValues) properties, 0);
-			return name;
+			return getStringPropertyInMVaultPropertiesObject((PropertyValues) properties, 0);
 		}
 
 		// set name property
@@ -765,8 +763,7 @@ namespace com.renvonix.repository
 					conditions.Add(0, Condition1);
 		
 					// search
-					ValueListItemSearchResults searchResult = (ValueListItemSearchResults)((IVaultValueListItemOperations)vault.ValueListItemOperations).SearchForValueListItems(valueListID, conditions, true, MFilesAPI.MFExternalDBRefreshType.MFExternalDBRefreshTypeNone);
-					return searchResult;
+					return (ValueListItemSearchResults)((IVaultValueListItemOperations)vault.ValueListItemOperations).SearchForValueListItems(valueListID, conditions, true, MFilesAPI.MFExternalDBRefreshType.MFExternalDBRefreshTypeNone);
 				}
 				catch(System.Exception e)
 				{
@@ -885,8 +882,7 @@ namespace com.renvonix.repository
 					// path.
 					ObjectFile objFile = ((IObjectFiles) vault.ObjectFileOperations.GetFiles(objVer))[1];
 					FileVer fileVer = objFile.FileVer;
-					string filePath = vault.ObjectFileOperations.GetPathInDefaultView(objVer.ObjID, -1, fileVer.ID, -1, MFLatestSpecificBehavior.MFLatestSpecificBehaviorAllowModified,true);
-					return filePath;
+					return vault.ObjectFileOperations.GetPathInDefaultView(objVer.ObjID, -1, fileVer.ID, -1, MFLatestSpecificBehavior.MFLatestSpecificBehaviorAllowModified,true);
 				}
 				catch(System.Exception e)
 				{
@@ -970,8 +966,7 @@ namespace com.renvonix.repository
 
 					// 
 					ObjectSearchResults objectTypeSearchResults = (ObjectSearchResults)((IVaultObjectSearchOperations)vault.ObjectSearchOperations).SearchForObjectsByConditions(conditions, MFSearchFlags.MFSearchFlagNone, true);
-					ObjectVersions objVers =  objectTypeSearchResults.ObjectVersions;
-					return objVers;
+					return objectTypeSearchResults.ObjectVersions;
 				}
 				catch(System.Exception e)
 				{
@@ -1218,8 +1213,7 @@ namespace com.renvonix.repository
 					objID.SetIDs(0, iD);
 					ObjVer objVer =  vault.ObjectOperations.GetLatestObjVer(objID, true, false);
 					ObjectFile propFile = ((IObjectFiles)vault.ObjectFileOperations.GetFiles(objVer))[1];
-					string retPath = vault.ObjectFileOperations.GetPathInDefaultView(objID, -1, propFile.FileVer.ID, -1, MFilesAPI.MFLatestSpecificBehavior.MFLatestSpecificBehaviorAllowModified, true);
-					return retPath;
+					return vault.ObjectFileOperations.GetPathInDefaultView(objID, -1, propFile.FileVer.ID, -1, MFilesAPI.MFLatestSpecificBehavior.MFLatestSpecificBehaviorAllowModified, true);
 				}
 				catch(System.Exception)
 				{	
@@ -1235,8 +1229,7 @@ namespace com.renvonix.repository
 				try
 				{
 					ObjectFile propFile = ((IObjectFiles)vault.ObjectFileOperations.GetFiles(objVer))[1];
-					string filePath = vault.ObjectFileOperations.GetPathInDefaultView(objVer.ObjID, -1, propFile.FileVer.ID, -1, MFilesAPI.MFLatestSpecificBehavior.MFLatestSpecificBehaviorAllowModified, true);
-					return filePath;
+					return vault.ObjectFileOperations.GetPathInDefaultView(objVer.ObjID, -1, propFile.FileVer.ID, -1, MFilesAPI.MFLatestSpecificBehavior.MFLatestSpecificBehaviorAllowModified, true);
 				}
 				catch(System.Exception e)
 				{
@@ -1353,8 +1346,7 @@ namespace com.renvonix.repository
 				objID.SetIDs(0, iD);
 				// Objects are looked up as type 0 by the ID parsed from the file name, at their
 				// latest version.
-				ObjectVersionAndProperties objVersionProps = vault.ObjectOperations.GetLatestObjectVersionAndProperties(objID, true, false);
-				return objVersionProps;
+				return vault.ObjectOperations.GetLatestObjectVersionAndProperties(objID, true, false);
 			}
 
 			private int getDocumentIdFromFilePath(string filePath)
@@ -1371,8 +1363,7 @@ namespace com.renvonix.repository
 				// not parse, and Integer.valueOf throws to the caller.
 				tProjectPath = com.ms.vjsharp.lang.StringImpl.substring(tProjectPath,com.ms.vjsharp.lang.StringImpl.lastIndexOf(tProjectPath, "(ID ") + 4);
 				tProjectPath = com.ms.vjsharp.lang.StringImpl.substring(tProjectPath, 0 , com.ms.vjsharp.lang.StringImpl.lastIndexOf(tProjectPath, ")"));
-				int id = java.lang.Integer.valueOf(tProjectPath).intValue();
-				return id;
+				return java.lang.Integer.valueOf(tProjectPath).intValue();
 			}
 		}
 		// copy metacard properties to profile
@@ -1624,8 +1615,7 @@ namespace com.renvonix.repository
 		public static MFilesAPI.ValueListItemSearchResults getList(int property, string adValue, string vaultName)
 		{
 			VaultManager.MVault mVault = getSingleton().checkMFilesVault(vaultName);
-			MFilesAPI.ValueListItemSearchResults listSearchResult = mVault.getValueList(property, adValue);
-			return listSearchResult;
+			return mVault.getValueList(property, adValue);
 		}
 
 		// add list item
@@ -1633,8 +1623,7 @@ namespace com.renvonix.repository
 		{
 			// add
 			VaultManager.MVault mVault = getSingleton().checkMFilesVault(vaultName);
-			int newitemid = mVault.addListItem(propertyDef, adValue);
-			return newitemid;
+			return mVault.addListItem(propertyDef, adValue);
 		}
 	
 
