@@ -369,8 +369,7 @@ public class AuthenticatedState:SecurityState
             {
                 // Unrecognized security requests get an exception response instead of being
                 // dropped, so the requester is not left waiting.
-                ResponseMessage response = new ExceptionResponse(request, new java.lang.Exception(new java.lang.StringBuffer().append("Unknown security message: ").append(request).ToString()));
-                return response;
+                return new ExceptionResponse(request, new java.lang.Exception(new java.lang.StringBuffer().append("Unknown security message: ").append(request).ToString()));
             }
             [JavaFlags(4227077)]
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
