@@ -42,8 +42,7 @@ public sealed class BooleanOperator:IBooleanOperator
 			{
 				tempAux = true;
 			}
-			bool tempAux2 = tempAux;
-			return tempAux2;
+			return tempAux;
 		}
 		
 		public  override int GetHashCode()
