@@ -75,15 +75,13 @@ namespace com.renvonix.app
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 		}
 	}
 }
