@@ -75,15 +75,13 @@ namespace com.renvonix.audio
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object copy = base.MemberwiseClone();
-            return copy;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String description = ObjectImpl.jloToString(this);
-            return description;
+            return ObjectImpl.jloToString(this);
         }
 
     }

@@ -31,8 +31,7 @@ namespace com.renvonix.audio
         public override System.Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            System.Object copy = base.MemberwiseClone();
-            return copy;
+            return base.MemberwiseClone();
         }
 
     }

@@ -38,15 +38,13 @@ namespace com.renvonix.audio
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object shallowCopy = base.MemberwiseClone();
-            return shallowCopy;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String description = ObjectImpl.jloToString(this);
-            return description;
+            return ObjectImpl.jloToString(this);
         }
 
 

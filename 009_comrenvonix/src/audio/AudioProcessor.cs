@@ -98,8 +98,7 @@ namespace com.renvonix.audio
 
         public static int getRecordingLevel(sbyte[] buffer)
         {
-            int recordingLevel = AudioProcessor.getRecordingLevel(buffer, 0, buffer.Length);
-            return recordingLevel;
+            return AudioProcessor.getRecordingLevel(buffer, 0, buffer.Length);
         }
 
         /// <summary>
@@ -143,8 +142,7 @@ namespace com.renvonix.audio
 
         public bool  wantUpdate(ExtendedObservable observable, object argument)
         {
-            bool wanted = true;
-            return wanted;
+            return true;
         }
 
         /// <summary>
@@ -155,8 +153,7 @@ namespace com.renvonix.audio
             {
                 waitUntilInitialized();
                 
-                bool inputPresent = isWaveInputDevicePresent;
-                return inputPresent;
+                return isWaveInputDevicePresent;
             }
         }
 
@@ -165,8 +162,7 @@ namespace com.renvonix.audio
             {
                 waitUntilInitialized();
                 
-                bool outputPresent = isWaveOutputDevicePresent;
-                return outputPresent;
+                return isWaveOutputDevicePresent;
             }
         }
 
@@ -176,8 +172,7 @@ namespace com.renvonix.audio
             {
                 // The player field is cleared only by its terminated event, so this stays true
                 // while a stop is still in progress.
-                bool playing = player != null;
-                return playing;
+                return player != null;
             }
         }
 
@@ -185,8 +180,7 @@ namespace com.renvonix.audio
         public bool  isRecording()
         {
             {
-                bool recorderActive = recorder != null;
-                return recorderActive;
+                return recorder != null;
             }
         }
 
@@ -519,15 +513,13 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString(this);
-                return description;
+                return ObjectImpl.jloToString(this);
             }
             
             private AudioProcessor owner;
@@ -571,15 +563,13 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString(this);
-                return description;
+                return ObjectImpl.jloToString(this);
             }
             
             private AudioProcessor owner;
@@ -623,15 +613,13 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString(this);
-                return description;
+                return ObjectImpl.jloToString(this);
             }
             
             private AudioProcessor owner;
@@ -674,15 +662,13 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString(this);
-                return description;
+                return ObjectImpl.jloToString(this);
             }
             
             private AudioProcessor owner;
@@ -725,15 +711,13 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString(this);
-                return description;
+                return ObjectImpl.jloToString(this);
             }
             
             private AudioProcessor owner;
@@ -776,15 +760,13 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString(this);
-                return description;
+                return ObjectImpl.jloToString(this);
             }
             
             private AudioProcessor owner;
@@ -827,15 +809,13 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString(this);
-                return description;
+                return ObjectImpl.jloToString(this);
             }
             
             private AudioProcessor owner;
@@ -885,15 +865,13 @@ namespace com.renvonix.audio
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString(this);
-                return description;
+                return ObjectImpl.jloToString(this);
             }
             
             private AudioProcessor owner;

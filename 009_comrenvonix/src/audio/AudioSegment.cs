@@ -141,8 +141,7 @@ namespace com.renvonix.audio
                 throw new com.renvonix.audio.AudioException("CORE_END_OF_AUDIO", true);
             }
             this.compressIfNecessary();
-            sbyte[] samples = this.compressedSamples;
-            return samples;
+            return this.compressedSamples;
         }
 
         /// <java-throws> com.renvonix.audio.AudioException </java-throws>
@@ -154,8 +153,7 @@ namespace com.renvonix.audio
                 throw new com.renvonix.audio.AudioException("CORE_END_OF_AUDIO", true);
             }
             this.uncompressIfNecessary();
-            sbyte[] samples = this.uncompressedSamples;
-            return samples;
+            return this.uncompressedSamples;
         }
 
         public bool isEndOfTrack()
@@ -223,14 +221,12 @@ namespace com.renvonix.audio
         public object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object copy = base.MemberwiseClone();
-            return copy;
+            return base.MemberwiseClone();
         }
 
         public override string ToString()
         {
-            System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return description;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -89,20 +89,17 @@ namespace com.renvonix.audio
 
         public virtual java.util.Enumeration getSegments()
         {
-            java.util.Enumeration elements = this.segments.elements();
-            return elements;
+            return this.segments.elements();
         }
 
         public virtual AudioSegment getSegment(int segmentIndex)
         {
-            AudioSegment segment = (com.renvonix.audio.AudioSegment)this.segments.at(segmentIndex);
-            return segment;
+            return (com.renvonix.audio.AudioSegment)this.segments.at(segmentIndex);
         }
 
         public virtual int getSegmentCount()
         {
-            System.Int32 count = this.segments.size();
-            return count;
+            return this.segments.size();
         }
 
         /// <summary>
@@ -226,8 +223,7 @@ namespace com.renvonix.audio
             {
                 stringBuffer.append((char) byteArray[i]);
             }
-            System.String converted = stringBuffer.ToString();
-            return converted;
+            return stringBuffer.ToString();
         }
 
         /// <java-throws> com.renvonix.audio.AudioException </java-throws>
@@ -581,14 +577,12 @@ namespace com.renvonix.audio
         public virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object copy = base.MemberwiseClone();
-            return copy;
+            return base.MemberwiseClone();
         }
 
         public override string ToString()
         {
-            System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return description;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

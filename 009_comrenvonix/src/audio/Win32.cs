@@ -246,8 +246,7 @@ namespace com.renvonix.audio
 		{
 			// The text is written into the StringBuilder that the marshal helper returns, and
 			// cchText bounds how many characters WINMM may write.
-			int result = waveInGetErrorTextNative(mmrError, com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(pszText), cchText);
-			return result;
+			return waveInGetErrorTextNative(mmrError, com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(pszText), cchText);
 		}
 		
 		/// <summary>UINT waveInGetID( * HWAVEIN hwi, * UINT* puDeviceID */
@@ -360,8 +359,7 @@ namespace com.renvonix.audio
 		public static int waveOutGetErrorText(int mmrError, java.lang.StringBuffer pszText, int cchText)
 		{
 			// The text lands in the StringBuilder made from pszText, as in the input variant.
-			int result = waveOutGetErrorTextNative(mmrError, com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(pszText), cchText);
-			return result;
+			return waveOutGetErrorTextNative(mmrError, com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(pszText), cchText);
 		}
 		
 		/// <summary>UINT waveOutGetID( * HWAVEOUT hwo, * UINT* puDeviceID */
