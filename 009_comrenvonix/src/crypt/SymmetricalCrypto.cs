@@ -85,8 +85,7 @@ namespace com.renvonix.crypt {
             byte[] _message = this.byteToUByte(message);
             System.Security.Cryptography.SHA1 sha1 = new System.Security.Cryptography.SHA1Managed();
             byte[] _digest = sha1.ComputeHash(_message);
-            sbyte[] digest = this.ubyteToByte(_digest);
-            return digest;
+            return this.ubyteToByte(_digest);
         }
         [JavaThrownExceptions("1;java/lang/Exception;")]
         private sbyte[] encryptMessage(sbyte[] message, CryptoKey key) {
@@ -98,8 +97,7 @@ namespace com.renvonix.crypt {
             encodeStream.Write(encodingBytes, 0, encodingBytes.Length);
             encodeStream.FlushFinalBlock();
             byte[] encodedBytes = memoryStream.ToArray();
-            sbyte[] encodedMessage = this.ubyteToByte(encodedBytes);
-            return encodedMessage;
+            return this.ubyteToByte(encodedBytes);
         }
         [JavaThrownExceptions("1;java/lang/Exception;")]
         private sbyte[] decryptMessage(sbyte[] message, CryptoKey key) {
