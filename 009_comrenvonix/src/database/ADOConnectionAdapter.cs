@@ -81,8 +81,7 @@ namespace com.renvonix.database {
             int start = this.connectionString.ToLower().IndexOf(name, System.StringComparison.Ordinal);
             if (start == -1) throw new java.lang.Exception();
             int end = this.connectionString.IndexOf(";", start + name.Length, System.StringComparison.Ordinal);
-            System.String value = end != -1 ? this.connectionString.Substring(start + name.Length, end - (start + name.Length)) : this.connectionString.Substring(start + name.Length);
-            return value;
+            return end != -1 ? this.connectionString.Substring(start + name.Length, end - (start + name.Length)) : this.connectionString.Substring(start + name.Length);
         }
     }
 }

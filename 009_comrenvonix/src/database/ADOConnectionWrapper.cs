@@ -19,8 +19,7 @@ namespace com.renvonix.database {
             throw new java.lang.RuntimeException("Backup operation not supported");
         }
         public int beginTrans() {
-            int retType = this.connection.beginTrans();
-            return retType;
+            return this.connection.beginTrans();
         }
         public void close() {
             this.connection.close();
@@ -29,12 +28,10 @@ namespace com.renvonix.database {
             this.connection.commitTrans();
         }
         public IADORecordset execute(System.String commandText, int options) {
-            IADORecordset retType_x = new ADORecordsetWrapper(this.connection.execute(commandText, options));
-            return retType_x;
+            return new ADORecordsetWrapper(this.connection.execute(commandText, options));
         }
         public IADOProperties getProperties() {
-            IADOProperties retType_x = new ADOPropertiesWrapper(this.connection.getProperties());
-            return retType_x;
+            return new ADOPropertiesWrapper(this.connection.getProperties());
         }
         public void open() {
             this.connection.open();
@@ -43,8 +40,7 @@ namespace com.renvonix.database {
             this.connection.open(connectionString);
         }
         public IADORecordset openSchema(int schema) {
-            IADORecordset retType_x = new ADORecordsetWrapper(this.connection.openSchema(schema));
-            return retType_x;
+            return new ADORecordsetWrapper(this.connection.openSchema(schema));
         }
         public void rollbackTrans() {
             this.connection.rollbackTrans();

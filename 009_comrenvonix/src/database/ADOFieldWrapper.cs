@@ -11,40 +11,31 @@ namespace com.renvonix.database {
             this.field = field;
         }
         public bool getBoolean() {
-            bool retType = this.field.getBoolean();
-            return retType;
+            return this.field.getBoolean();
         }
         public sbyte getByte() {
-            sbyte retType = this.field.getByte();
-            return retType;
+            return this.field.getByte();
         }
         public double getDouble() {
-            double retType = this.field.getDouble();
-            return retType;
+            return this.field.getDouble();
         }
         public float getFloat() {
-            float retType = this.field.getFloat();
-            return retType;
+            return this.field.getFloat();
         }
         public int getInt() {
-            int retType = this.field.getInt();
-            return retType;
+            return this.field.getInt();
         }
         public long getLong() {
-            long retType = this.field.getLong();
-            return retType;
+            return this.field.getLong();
         }
         public short getShort() {
-            short retType = this.field.getShort();
-            return retType;
+            return this.field.getShort();
         }
         public System.String getString() {
-            System.String retType = this.field.getString();
-            return retType;
+            return this.field.getString();
         }
         public bool isNull() {
-            bool retType = this.field.isNull();
-            return retType;
+            return this.field.isNull();
         }
         public void setDouble(double value) {
             this.field.setDouble(value);

@@ -10,12 +10,10 @@ namespace com.renvonix.database {
             return this.adoProperties.getCount();
         }
         public virtual IADOProperty getItem(int index) {
-            IADOProperty retType = new ADOPropertyWrapper(this.adoProperties.getItem(index));
-            return retType;
+            return new ADOPropertyWrapper(this.adoProperties.getItem(index));
         }
         public virtual IADOProperty getItem(System.String index) {
-            IADOProperty retType = new ADOPropertyWrapper(this.adoProperties.getItem(index));
-            return retType;
+            return new ADOPropertyWrapper(this.adoProperties.getItem(index));
         }
     }
 }

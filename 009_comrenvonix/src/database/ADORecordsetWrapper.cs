@@ -37,34 +37,29 @@ namespace com.renvonix.database
 
 		public bool getEOF()
 		{
-			bool eof = recordset.getEOF();
-			return eof;
+			return recordset.getEOF();
 		}
 
 		public IADOField getField(int index)
 		{
 			// Each call builds a new field wrapper, so two calls for the same index return
 			// distinct objects.
-			IADOField field = new com.renvonix.database.ADOFieldWrapper(recordset.getField(index));
-			return field;
+			return new com.renvonix.database.ADOFieldWrapper(recordset.getField(index));
 		}
 
 		public IADOField getField(string columnName)
 		{
-			IADOField field = new com.renvonix.database.ADOFieldWrapper(recordset.getField(columnName));
-			return field;
+			return new com.renvonix.database.ADOFieldWrapper(recordset.getField(columnName));
 		}
 
 		public IADOProperties getProperties()
 		{
-			IADOProperties properties = new com.renvonix.database.ADOPropertiesWrapper(recordset.getProperties());
-			return properties;
+			return new com.renvonix.database.ADOPropertiesWrapper(recordset.getProperties());
 		}
 
 		public int getRecordCount()
 		{
-			int count = recordset.getRecordCount();
-			return count;
+			return recordset.getRecordCount();
 		}
 
 		public void moveNext()
@@ -120,15 +115,13 @@ namespace com.renvonix.database
 			// The J# clone call runs first, presumably for its checks, and its result is
 			// discarded; the copy returned is the shallow MemberwiseClone.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		private readonly com.ms.wfc.data.Recordset recordset;

@@ -32,8 +32,7 @@ namespace com.renvonix.database
 			{
 				nullable = 1;
 			}
-			bool result = nullable != 0;
-			return result;
+			return nullable != 0;
 		}
 
 		public override string ToString()
@@ -84,8 +83,7 @@ namespace com.renvonix.database
 				}
 				buffer.append("UNIQUE");
 			}
-			string definitionText = buffer.ToString();
-			return definitionText;
+			return buffer.ToString();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -93,8 +91,7 @@ namespace com.renvonix.database
 		public object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		public readonly string name;

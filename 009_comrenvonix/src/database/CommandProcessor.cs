@@ -120,8 +120,7 @@ namespace com.renvonix.database
 		public com.renvonix.database.RowSet execute()
 		{
 			command.prepare();
-			com.renvonix.database.RowSet rowSet = command.execute();
-			return rowSet;
+			return command.execute();
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]

@@ -435,8 +435,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public bool backup(IBackupArchive archive)
 		{
-			bool retVal = this.file.backup(archive);
-			return retVal;
+			return this.file.backup(archive);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -466,8 +465,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public bool isReadOnly()
 		{
-			bool retVal = this.file.isReadOnly();
-			return retVal;
+			return this.file.isReadOnly();
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -475,8 +473,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		public long length(Subfile subfile)
 		{
-			long retVal = this.subfileRecords[subfile.identifier].length;
-			return retVal;
+			return this.subfileRecords[subfile.identifier].length;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -805,8 +802,7 @@ namespace com.renvonix.database
 			this.file.seek(offset);
 			this.file.read(buffer);
 
-			BlockHeader blockHeader = new BlockHeader(buffer);
-			return blockHeader;
+			return new BlockHeader(buffer);
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -879,15 +875,13 @@ namespace com.renvonix.database
 		public object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-			object retVal = base.MemberwiseClone();
-			return retVal;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(42)]
@@ -1074,8 +1068,7 @@ namespace com.renvonix.database
 			[com.ms.vjsharp.cor.JavaFlags(0)]
 			public virtual bool isValid()
 			{
-				bool retVal = this.valid;
-				return retVal;
+				return this.valid;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -1090,15 +1083,13 @@ namespace com.renvonix.database
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
-				object retVal = base.MemberwiseClone();
-				return retVal;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 

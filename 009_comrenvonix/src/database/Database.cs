@@ -569,15 +569,13 @@ namespace com.renvonix.database
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			
-			System.Object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(42)]
@@ -601,15 +599,13 @@ namespace com.renvonix.database
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				
-				System.Object shallowCopy = base.MemberwiseClone();
-				return shallowCopy;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -649,15 +645,13 @@ namespace com.renvonix.database
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				
-				System.Object shallowCopy = base.MemberwiseClone();
-				return shallowCopy;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

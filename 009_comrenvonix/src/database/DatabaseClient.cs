@@ -12,8 +12,7 @@ namespace com.renvonix.database
 		public virtual System.Object getTransactionData(int identifier)
 		{
 			// Returns null by default, so callers must allow for missing transaction data.
-			System.Object tmp = null;
-			return tmp;
+			return null;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -37,15 +36,13 @@ namespace com.renvonix.database
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			
-			System.Object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -31,8 +31,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public java.io.File allocateTempFile(System.String prefix)
 		{
-			java.io.File file = getDatabase().allocateTempFile(prefix);
-			return file;
+			return getDatabase().allocateTempFile(prefix);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -104,8 +103,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		public RowSet execute(System.String commandText)
 		{
-			RowSet tmp = getDatabase().execute(commandText, this);
-			return tmp;
+			return getDatabase().execute(commandText, this);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -113,8 +111,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public Sequence getTableNames()
 		{
-			Sequence tmp = getDatabase().getTableNames();
-			return tmp;
+			return getDatabase().getTableNames();
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -122,8 +119,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		public TableDefinition getTableDefinition(System.String tableName)
 		{
-			TableDefinition tmp = getDatabase().getTableDefinition(tableName);
-			return tmp;
+			return getDatabase().getTableDefinition(tableName);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -136,8 +132,7 @@ namespace com.renvonix.database
 				transactionDataArray.setSize(identifier + 1);
 			}
 			
-			System.Object tmp = transactionDataArray.at(identifier);
-			return tmp;
+			return transactionDataArray.at(identifier);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -151,8 +146,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public bool isTableDefined(System.String forTableName)
 		{
-			bool tmp = getDatabase().isTableDefined(forTableName);
-			return tmp;
+			return getDatabase().isTableDefined(forTableName);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -189,8 +183,7 @@ namespace com.renvonix.database
 				throw new java.lang.Exception("Database connection is closed");
 			}
 			
-			Database tmp = this.database;
-			return tmp;
+			return this.database;
 		}
 	}
 }

@@ -45,8 +45,7 @@ namespace com.renvonix.database
 			}
 			// A delete returns no row set.
 			rawTable.deleteRows(connection, rowsToDelete);
-			RowSet tmp = null;
-			return tmp;
+			return null;
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]

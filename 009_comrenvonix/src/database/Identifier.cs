@@ -17,8 +17,7 @@ namespace com.renvonix.database
 		
 		public override System.String ToString()
 		{
-			System.String tmp = identifier;
-			return tmp;
+			return identifier;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -27,8 +26,7 @@ namespace com.renvonix.database
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			
-			System.Object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -63,13 +63,11 @@ namespace com.renvonix.database {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object memberwiseClone = base.MemberwiseClone();
-            return memberwiseClone;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string toString = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-            return toString;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
         }
     }
 }

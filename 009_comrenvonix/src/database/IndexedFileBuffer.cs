@@ -98,8 +98,7 @@ namespace com.renvonix.database {
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         public virtual int getCount() {
             this.checkOpen();
-            int count = this.count;
-            return count;
+            return this.count;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -295,13 +294,11 @@ namespace com.renvonix.database {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object memberwiseClone = base.MemberwiseClone();
-            return memberwiseClone;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string toString = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-            return toString;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
         }
     }
 }

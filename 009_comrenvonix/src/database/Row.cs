@@ -80,8 +80,7 @@ namespace com.renvonix.database {
 		 */
 		public ColumnDefinition getColumnDefinition(string columnName) {
 			// A null out-array is passed because only the definition is wanted, not the index.
-			ColumnDefinition columnDefinition = tableDefinition.getColumnDefinition(columnName, (int[]) null);
-			return columnDefinition;
+			return tableDefinition.getColumnDefinition(columnName, (int[]) null);
 		}
 
 		/**
@@ -97,13 +96,11 @@ namespace com.renvonix.database {
 		public object getField(string columnName) {
 			int[] columnIndex = new int[1];
 			tableDefinition.getColumnDefinition(columnName, columnIndex);
-			object value = getField(columnIndex[0]);
-			return value;
+			return getField(columnIndex[0]);
 		}
 
 		public string getTableName() {
-			string tableName = tableDefinition.name;
-			return tableName;
+			return tableDefinition.name;
 		}
 
 		/**
@@ -453,8 +450,7 @@ namespace com.renvonix.database {
 		/// Shallow copy: the clone shares the fields array and record buffer with this row.
 		/// </summary>
 		public new object MemberwiseClone() {
-			object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 	}
 }

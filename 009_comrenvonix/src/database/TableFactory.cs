@@ -218,14 +218,12 @@ namespace com.renvonix.database
 
         public object getTransactionData(string key)
         {
-            object ret = null;
-            return ret;
+            return null;
         }
 
         public override bool inTransaction()
         {
-            bool ret = false;
-            return ret;
+            return false;
         }
 
         public void setTransactionData(string key, object data)
@@ -265,8 +263,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public bool backup(IBackupArchive archive)
 		{
-			bool ret = compoundFile.backup(archive);
-			return ret;
+			return compoundFile.backup(archive);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -374,8 +371,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public bool isReadOnly()
 		{
-			bool ret = compoundFile.isReadOnly();
-			return ret;
+			return compoundFile.isReadOnly();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]

@@ -950,8 +950,7 @@ namespace com.renvonix.database
 			[JavaFlags(0)]
 			public virtual bool hasBeenUpdatedInTransaction(long identifier)
 			{
-				bool result = updatedIdentifierMap.get(new Long(identifier)) != null;
-				return result;
+				return updatedIdentifierMap.get(new Long(identifier)) != null;
 			}
 
 			[JavaFlags(0)]

@@ -121,14 +121,12 @@ namespace com.renvonix.database
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object tempCloneObject = base.MemberwiseClone();
-			return tempCloneObject;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String tempToStringResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return tempToStringResult;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }
@@ -176,14 +174,12 @@ namespace com.renvonix.database
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object tempCloneObject = base.MemberwiseClone();
-			return tempCloneObject;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String tempToStringResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return tempToStringResult;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

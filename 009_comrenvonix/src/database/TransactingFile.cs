@@ -216,8 +216,7 @@ namespace com.renvonix.database
 		{
 			lock (this)
 			{
-				var returnValue = this.dataFile.exists();
-				return returnValue;
+				return this.dataFile.exists();
 			}
 		}
 
@@ -241,8 +240,7 @@ namespace com.renvonix.database
 
 		public bool isReadOnly()
 		{
-			var returnValue = (this.flags & 1) != 0;
-			return returnValue;
+			return (this.flags & 1) != 0;
 		}
 
 		[JavaThrownExceptions("1;java/lang/Exception;")]
@@ -309,8 +307,7 @@ namespace com.renvonix.database
 				// because rollback may truncate the file.
 				this.currentDataFileSize = this.recovery.recover(this.dataFile, this.hDataFile, this.currentDataFileSize, oldRecoveryID);
 				this.flush();
-				var returnValue = this.recovery.recoveryID;
-				return returnValue;
+				return this.recovery.recoveryID;
 			}
 		}
 
@@ -332,8 +329,7 @@ namespace com.renvonix.database
 			lock (this)
 			{
 				this.assertOpen();
-				var returnValue = this.currentDataFileSize;
-				return returnValue;
+				return this.currentDataFileSize;
 			}
 		}
 
@@ -341,8 +337,7 @@ namespace com.renvonix.database
 		{
 			lock (this)
 			{
-				var returnValue = this.dataFile.ToString();
-				return returnValue;
+				return this.dataFile.ToString();
 			}
 		}
 
@@ -427,8 +422,7 @@ namespace com.renvonix.database
 		public object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			var clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(42)]
@@ -593,22 +587,19 @@ namespace com.renvonix.database
 			{
 				// Not the size at begin: buffers flushed mid-transaction are on disk already and no
 				// longer in the write buffers, so reads must take them from the file.
-				var returnValue = this.flushedDataFileSize;
-				return returnValue;
+				return this.flushedDataFileSize;
 			}
 
 			[JavaFlags(0)]
 			public virtual bool inTransaction()
 			{
-				var returnValue = this.transactionActive;
-				return returnValue;
+				return this.transactionActive;
 			}
 
 			[JavaFlags(0)]
 			public virtual bool isBuffering()
 			{
-				var returnValue = (object)this.recoveryFile != (object)null && this.transactionActive;
-				return returnValue;
+				return (object)this.recoveryFile != (object)null && this.transactionActive;
 			}
 
 			[JavaFlags(0)]
@@ -742,8 +733,7 @@ namespace com.renvonix.database
 							com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Recovery failed for file ").append(dataFile).ToString());
 						}
 					}
-				var returnValue = currentDataFileSize;
-				return returnValue;
+				return currentDataFileSize;
 			}
 
 			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
@@ -787,23 +777,20 @@ namespace com.renvonix.database
 				// Only the low 16 bits of the clock are kept. Zero is replaced with 1, so a valid
 				// ID is never zero.
 				var id = (short) java.lang.System.currentTimeMillis();
-				var returnValue = (short) (id != 0 ? id : 1);
-				return returnValue;
+				return (short) (id != 0 ? id : 1);
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				var description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -839,8 +826,7 @@ namespace com.renvonix.database
 					buffer = new sbyte[bufferLength];
 					stream.readFully(buffer);
 				}
-				var record = new TransactingFile.RecoveryRecord(recoveryID, position, buffer);
-				return record;
+				return new TransactingFile.RecoveryRecord(recoveryID, position, buffer);
 			}
 
 			[JavaFlags(0), JavaThrownExceptions("1;java/io/IOException;")]
@@ -860,15 +846,13 @@ namespace com.renvonix.database
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				var description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -957,23 +941,20 @@ namespace com.renvonix.database
 					this.pBuffer = com.ms.dll.DllLib.allocHGlobal(size);
 					this.bufferSize = size;
 				}
-				var returnValue = this.pBuffer;
-				return returnValue;
+				return this.pBuffer;
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				var clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				var description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}
