@@ -114,8 +114,7 @@ namespace com.renvonix.email.mapi
         [DebuggerHidden, PInvokeHelperNameAttribute("MAPILogon<PInvokeHelper>mapi32"), JavaFlags(0x109)]
         public static int MAPILogon(int uiParam, string profileName, string password, int flags, int reserved, [In, Out] int[] pSession)
         {
-            int returnCode = logonNative(uiParam, profileName, password, flags, reserved, pSession);
-            return returnCode;
+            return logonNative(uiParam, profileName, password, flags, reserved, pSession);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never), DllImport("mapi32", EntryPoint="MAPILogon", CharSet=CharSet.Ansi), JavaFlags(0x810a)]
@@ -123,8 +122,7 @@ namespace com.renvonix.email.mapi
         [DebuggerHidden, PInvokeHelperNameAttribute("MAPIResolveName<PInvokeHelper>mapi32"), JavaFlags(0x109)]
         public static int MAPIResolveName(int session, int uiParam, string name, int flags, int reserved, [In, Out] int[] pMapiRecipient)
         {
-            int returnCode = resolveNameNative(session, uiParam, name, flags, reserved, pMapiRecipient);
-            return returnCode;
+            return resolveNameNative(session, uiParam, name, flags, reserved, pMapiRecipient);
         }
 
         [DllImport("mapi32", EntryPoint="MAPIResolveName", CharSet=CharSet.Ansi), JavaFlags(0x810a), EditorBrowsable(EditorBrowsableState.Never)]
@@ -132,8 +130,7 @@ namespace com.renvonix.email.mapi
         [JavaFlags(0x109), PInvokeHelperNameAttribute("MAPISendDocuments<PInvokeHelper>mapi32"), DebuggerHidden]
         public static int MAPISendDocuments(int uiParam, string delimiter, string fullPaths, string fileNames, int reserved)
         {
-            int returnCode = sendDocumentsNative(uiParam, delimiter, fullPaths, fileNames, reserved);
-            return returnCode;
+            return sendDocumentsNative(uiParam, delimiter, fullPaths, fileNames, reserved);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x810a), DllImport("mapi32", EntryPoint="MAPISendDocuments", CharSet=CharSet.Ansi)]
@@ -143,15 +140,13 @@ namespace com.renvonix.email.mapi
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object copy = base.MemberwiseClone();
-            return copy;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(0x408001)]
         public override string ToString()
         {
-            string description = ObjectImpl.jloToString(this);
-            return description;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -51,15 +51,13 @@ namespace com.renvonix.email.mapi
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object shallowCopy = base.MemberwiseClone();
-            return shallowCopy;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(0x408001)]
         public override string ToString()
         {
-            string description = ObjectImpl.jloToString(this);
-            return description;
+            return ObjectImpl.jloToString(this);
         }
 
         [JavaFlags(0x8001), EditorBrowsable(EditorBrowsableState.Never)]
@@ -109,8 +107,7 @@ namespace com.renvonix.email.mapi
                 this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(MapiFileDescHelper)));
             }
             Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-            IntPtr ptr = this._addr_of_struct_fld;
-            return ptr;
+            return this._addr_of_struct_fld;
         }
 
         [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x8001)]
@@ -186,15 +183,13 @@ namespace com.renvonix.email.mapi
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object shallowCopy = base.MemberwiseClone();
-                return shallowCopy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(0x408001)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString(this);
-                return description;
+                return ObjectImpl.jloToString(this);
             }
         }
     }
