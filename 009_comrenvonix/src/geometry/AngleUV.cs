@@ -54,8 +54,7 @@ namespace com.renvonix.geometry
     
     public VectorUV asVector()
     {
-      VectorUV vectorUV1 = new VectorUV(getCosine(), getSine());
-      return vectorUV1;
+      return new VectorUV(getCosine(), getSine());
     }
     
     public AngleUV divideBy(double divisor)
@@ -82,8 +81,7 @@ namespace com.renvonix.geometry
     
     public static AngleUV fromCosine(double value)
     {
-      AngleUV angleUV1 = new AngleUV(Math.Acos(value));
-      return angleUV1;
+      return new AngleUV(Math.Acos(value));
     }
     
     public static AngleUV fromDegrees(double degrees)
@@ -112,14 +110,12 @@ namespace com.renvonix.geometry
     
     public static AngleUV fromSine(double value)
     {
-      AngleUV angleUV1 = new AngleUV(Math.Asin(value));
-      return angleUV1;
+      return new AngleUV(Math.Asin(value));
     }
     
     public static AngleUV fromTangent(double value)
     {
-      AngleUV angleUV1 = new AngleUV(Math.Atan(value));
-      return angleUV1;
+      return new AngleUV(Math.Atan(value));
     }
     
     public double getRadians()
@@ -308,8 +304,7 @@ namespace com.renvonix.geometry
     {
       int tenthsOfDegree = com.ms.vjsharp.util.Utilities.doubleToInt(getDegrees() * 10.0);
       // Truncates to tenths of a degree for display, e.g. 45.678 degrees prints as 45.6.
-      string description = new java.lang.StringBuffer().append("AngleUV(").append((double) tenthsOfDegree / 10.0).append(")").ToString();
-      return description;
+      return new java.lang.StringBuffer().append("AngleUV(").append((double) tenthsOfDegree / 10.0).append(")").ToString();
     }
     
     public static double normalizeRadians(double radians)

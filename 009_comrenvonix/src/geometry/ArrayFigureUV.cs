@@ -34,8 +34,7 @@ namespace com.renvonix.geometry
     
     public override FigureUV copy()
     {
-      FigureUV figureUV = getArrayedFigure().copy();
-      return figureUV;
+      return getArrayedFigure().copy();
     }
     
     /// <summary>
@@ -44,8 +43,7 @@ namespace com.renvonix.geometry
     /// </summary>
     public override double getLength()
     {
-      double totalLength = (double) (uNumber * vNumber) * sourceFigure.getLength();
-      return totalLength;
+      return (double) (uNumber * vNumber) * sourceFigure.getLength();
     }
     
     public FigureUV getArrayedFigure()
@@ -93,32 +91,27 @@ namespace com.renvonix.geometry
           offsetV = patternOrigin.v - sourceOrigin.v + vStepV * (double) (rowIndex + 1);
         }
       }
-      FigureUV figureUV1 = arrayedFigure;
-      return figureUV1;
+      return arrayedFigure;
     }
     
     public override PointUV getCentroid()
     {
-      PointUV pointUV = getArrayedFigure().getCentroid();
-      return pointUV;
+      return getArrayedFigure().getCentroid();
     }
     
     public override FigureUV getOffsetFigure(double distance, bool isOutside)
     {
-      FigureUV figureUV = getArrayedFigure().getOffsetFigure(distance, isOutside);
-      return figureUV;
+      return getArrayedFigure().getOffsetFigure(distance, isOutside);
     }
     
     public FigureUV getSourceFigure()
     {
-      FigureUV figureUV = sourceFigure;
-      return figureUV;
+      return sourceFigure;
     }
     
     public override bool isDegenerate()
     {
-      bool degenerate = getArrayedFigure().isDegenerate();
-      return degenerate;
+      return getArrayedFigure().isDegenerate();
     }
     
     public void modifyArray(FigureUV sourceFigure, PointUV sourceOrigin, PointUV patternOrigin, double uSpacing, double vSpacing, int uNumber, int vNumber, AngleUV patternAngle)

@@ -83,38 +83,32 @@ namespace com.renvonix.geometry
     
     public virtual OwnedPointHolderXYZ getArrowheadPoint()
     {
-      OwnedPointHolderXYZ ownedPointHolderXYZ = arrowheadPoint;
-      return ownedPointHolderXYZ;
+      return arrowheadPoint;
     }
     
     public override PointXYZ getCentroid()
     {
-      PointXYZ pointXYZ = arrowheadPoint.getPoint();
-      return pointXYZ;
+      return arrowheadPoint.getPoint();
     }
     
     public virtual VectorXYZ getDirectionVector()
     {
-      VectorXYZ vectorXYZ = directionVector;
-      return vectorXYZ;
+      return directionVector;
     }
     
     public override PointXYZ getEnd()
     {
-      PointXYZ pointXYZ = endPoint;
-      return pointXYZ;
+      return endPoint;
     }
     
     public virtual double getScale()
     {
-      double num = scale;
-      return num;
+      return scale;
     }
     
     public override PointXYZ getStart()
     {
-      PointXYZ pointXYZ = arrowheadPoint.getPoint();
-      return pointXYZ;
+      return arrowheadPoint.getPoint();
     }
     
     public virtual void setArrowheadPoint(OwnedPointHolderXYZ arrowheadPoint)

@@ -152,8 +152,7 @@ namespace com.renvonix.geometry
     
     public AxisUV perpendicular()
     {
-      AxisUV perpendicularAxis = new AxisUV(origin, direction.perpendicular());
-      return perpendicularAxis;
+      return new AxisUV(origin, direction.perpendicular());
     }
     
     public override string ToString()

@@ -387,8 +387,7 @@ namespace com.renvonix.geometry
 
 		public override Sequence getIntersections(FigureUV that)
 		{
-			var intersections = getIntersections(that, new Array(), new Array());
-			return intersections;
+			return getIntersections(that, new Array(), new Array());
 		}
 
 		public override Sequence getOpenFigures()
@@ -431,8 +430,7 @@ namespace com.renvonix.geometry
 
 		public override Sequence getSelfIntersections()
 		{
-			Sequence iSequence = new Array();
-			return iSequence;
+			return new Array();
 		}
 
 		/// <summary>
@@ -441,8 +439,7 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public override PointUV getStart()
 		{
-			var pointUV = new PointUV(controlPoints[0], controlPoints[1]);
-			return pointUV;
+			return new PointUV(controlPoints[0], controlPoints[1]);
 		}
 
 		public override PointUV getEnd()
@@ -592,8 +589,7 @@ namespace com.renvonix.geometry
 					maxV = v;
 				}
 			}
-			var extentUV = new ExtentUV(minU, minV, maxU, maxV);
-			return extentUV;
+			return new ExtentUV(minU, minV, maxU, maxV);
 		}
 
 		public override bool isClosed()
@@ -1573,8 +1569,7 @@ namespace com.renvonix.geometry
 				knotValues[k] = numControlPoints - degree;
 				k++;
 			}
-			double[] result = knotValues;
-			return result;
+			return knotValues;
 		}
 
 		static double weightedDistanceSquare(double x1, double y1, double w1, double x2, double y2, double w2)
@@ -1583,8 +1578,7 @@ namespace com.renvonix.geometry
 			y1 *= w1;
 			x2 *= w2;
 			y2 *= w2;
-			var distanceSquare = (x2 - x1) * (x2 - x1) + ((y2 - y1) * (y2 - y1)) + (((w2 - w1) * (w2 - w1)));
-			return distanceSquare;
+			return (x2 - x1) * (x2 - x1) + ((y2 - y1) * (y2 - y1)) + (((w2 - w1) * (w2 - w1)));
 		}
 	}
 }

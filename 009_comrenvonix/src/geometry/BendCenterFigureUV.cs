@@ -27,38 +27,32 @@ namespace com.renvonix.geometry
     public static BendCenterFigureUV createBendCenterFigureUV(FigureUV locator, CenterLineBundle centerLineBundle, double paperScale)
     {
       // Only a line locator is accepted; any other figure gives null.
-      BendCenterFigureUV bendCenterFigureUV = !(locator is LineUV) ? (BendCenterFigureUV) null : new BendCenterFigureUV(locator, centerLineBundle, paperScale);
-      return bendCenterFigureUV;
+      return !(locator is LineUV) ? (BendCenterFigureUV) null : new BendCenterFigureUV(locator, centerLineBundle, paperScale);
     }
     
     public virtual CenterLineBundle getCenterlineBundle()
     {
-      CenterLineBundle centerLineBundle1 = centerLineBundle;
-      return centerLineBundle1;
+      return centerLineBundle;
     }
     
     public virtual PointUV getLineStart()
     {
-      PointUV pointUV = lineStart;
-      return pointUV;
+      return lineStart;
     }
     
     public virtual PointUV getLineEnd()
     {
-      PointUV pointUV = lineEnd;
-      return pointUV;
+      return lineEnd;
     }
     
     public virtual FigureUV getLocator()
     {
-      FigureUV figureUV = locator;
-      return figureUV;
+      return locator;
     }
     
     public virtual double getPaperScale()
     {
-      double num = paperScale;
-      return num;
+      return paperScale;
     }
     
     public virtual void setCenterlineBundle(CenterLineBundle centerLineBundle)

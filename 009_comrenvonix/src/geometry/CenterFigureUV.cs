@@ -40,18 +40,15 @@ namespace com.renvonix.geometry
 		}
 		public virtual CenterLineBundle getCenterlineBundle()
 		{
-			CenterLineBundle rc = centerLineBundle;
-			return rc;
+			return centerLineBundle;
 		}
 		public virtual FigureUV getLocator()
 		{
-			FigureUV rc = locator;
-			return rc;
+			return locator;
 		}
 		public virtual double getPaperScale()
 		{
-			double rc = paperScale;
-			return rc;
+			return paperScale;
 		}
 		public virtual void setCenterlineBundle(CenterLineBundle centerLineBundle)
 		{

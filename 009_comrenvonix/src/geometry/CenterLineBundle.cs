@@ -60,33 +60,27 @@ namespace com.renvonix.geometry
 			{
 				a = 1;
 			}
-			bool rc = a != 0;
-			return rc;
+			return a != 0;
 		}
 		public virtual int getCenterMarkStyle()
 		{
-			int rc = centerMarkStyle;
-			return rc;
+			return centerMarkStyle;
 		}
 		public virtual AngleUV getDirection()
 		{
-			AngleUV rc = direction;
-			return rc;
+			return direction;
 		}
 		public virtual double getExtension()
 		{
-			double rc = extension;
-			return rc;
+			return extension;
 		}
 		public virtual double getGap()
 		{
-			double rc = gap;
-			return rc;
+			return gap;
 		}
 		public virtual double getShortDash()
 		{
-			double rc = shortDash;
-			return rc;
+			return shortDash;
 		}
 		public virtual void setCenterMarkStyle(int centerMarkStyle)
 		{
@@ -114,8 +108,7 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual bool areDoubleValuesEqual(double a, double b)
 		{
-			bool rc = (System.Math.Abs(a - b) < 0.000001 ? 1 : 0) != 0;
-			return rc;
+			return (System.Math.Abs(a - b) < 0.000001 ? 1 : 0) != 0;
 		}
 	}
 }

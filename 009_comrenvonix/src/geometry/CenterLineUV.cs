@@ -23,14 +23,12 @@ namespace com.renvonix.geometry
 
       public PointUV getLineStart()
       {
-         PointUV start = lineStart;
-         return start;
+         return lineStart;
       }
 
       public PointUV getLineEnd()
       {
-         PointUV end = lineEnd;
-         return end;
+         return lineEnd;
       }
 
       public override void generateFigure()

@@ -56,26 +56,22 @@ namespace com.renvonix.geometry
 
       public virtual PointUV getXPositiveEndPoint()
       {
-         PointUV endPoint = xPlus;
-         return endPoint;
+         return xPlus;
       }
 
       public virtual PointUV getXNegativeEndPoint()
       {
-         PointUV endPoint = xMinus;
-         return endPoint;
+         return xMinus;
       }
 
       public virtual PointUV getYPositiveEndPoint()
       {
-         PointUV endPoint = yPlus;
-         return endPoint;
+         return yPlus;
       }
 
       public virtual PointUV getYNegativeEndPoint()
       {
-         PointUV endPoint = yMinus;
-         return endPoint;
+         return yMinus;
       }
 
       public override void generateFigure()

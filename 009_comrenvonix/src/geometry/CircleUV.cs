@@ -31,8 +31,7 @@ namespace com.renvonix.geometry
       public override FigureUV copy()
       {
          // Rebuilt from the radius point, so the copy's reference point is that point.
-         FigureUV circle = new CircleUV(getCenter(), getStart());
-         return circle;
+         return new CircleUV(getCenter(), getStart());
       }
 
       public override void dump()
@@ -45,14 +44,12 @@ namespace com.renvonix.geometry
 
       public override PointUV getCentroid()
       {
-         PointUV centroid = getCenter();
-         return centroid;
+         return getCenter();
       }
 
       public override Sequence getClosedFigures()
       {
-         Sequence closedFigures = new Array(1, this);
-         return closedFigures;
+         return new Array(1, this);
       }
 
       public override ExtentUV getExtents()
@@ -60,14 +57,12 @@ namespace com.renvonix.geometry
          PointUV center = getCenter();
          double radius = getRadius();
          // Axis-aligned box. Example: centre (2,3), radius 1 gives (1,2)-(3,4).
-         ExtentUV extents = new ExtentUV(center.u - radius, center.v - radius, center.u + radius, center.v + radius);
-         return extents;
+         return new ExtentUV(center.u - radius, center.v - radius, center.u + radius, center.v + radius);
       }
 
       public override ExtentUV getExtentsFromAnalyticalData()
       {
-         ExtentUV extents = getExtents();
-         return extents;
+         return getExtents();
       }
 
       public override FigureUV getOffsetFigure(double distance, bool isOutside)
@@ -88,33 +83,28 @@ namespace com.renvonix.geometry
          AngleUV angle = center.findAngle(start);
          double dU = distance * angle.getCosine();
          double dV = distance * angle.getSine();
-         FigureUV tempCircle = new CircleUV(center, new PointUV(center.u + dU, center.v + dV));
-         return tempCircle;
+         return new CircleUV(center, new PointUV(center.u + dU, center.v + dV));
       }
 
       public override Sequence getReferencePoints()
       {
-         Sequence referencePoints = new Array(1, getCenter());
-         return referencePoints;
+         return new Array(1, getCenter());
       }
 
       public override PointUV getStart()
       {
-         PointUV start = getRadiusPoint();
-         return start;
+         return getRadiusPoint();
       }
 
       public PointUV getStartReferencePt()
       {
-         PointUV referencePt = startReferencePt;
-         return referencePt;
+         return startReferencePt;
       }
 
       public override FigureXYZ mapToFigureXYZ(PlaneXYZ figurePlane)
       {
          PlaneXYZ plane = new PlaneXYZ(figurePlane.mapUVtoXYZ(getCenter()), figurePlane.normal);
-         FigureXYZ circle = new CircleXYZ(plane, getRadius());
-         return circle;
+         return new CircleXYZ(plane, getRadius());
       }
 
       public void modifyCircle(PointUV center, PointUV start)
@@ -135,15 +125,13 @@ namespace com.renvonix.geometry
 
       public sealed override double getLength()
       {
-         double length = 6.2831853071795862D * getRadius();
-         return length;
+         return 6.2831853071795862D * getRadius();
       }
 
       public sealed override double getArea()
       {
          double radius = getRadius();
-         double area = 3.1415926535897931D * radius * radius;
-         return area;
+         return 3.1415926535897931D * radius * radius;
       }
 
       public override void generateMeshData()

@@ -18,14 +18,12 @@ namespace com.renvonix.geometry
          CircleXYZ circle = new CircleXYZ(getBasePlane(), getRadius());
          // The constructor takes only plane and radius, so the centre is copied separately.
          circle.setCenter(getCenter());
-         FigureXYZ result = circle;
-         return result;
+         return circle;
       }
 
       public override Sequence getClosedFigures()
       {
-         Sequence closedFigures = new Array(1, this);
-         return closedFigures;
+         return new Array(1, this);
       }
 
       public override void generateMeshData()
@@ -59,8 +57,7 @@ namespace com.renvonix.geometry
       public override PointXYZ getEnd()
       {
          // A full circle starts and ends at the same point.
-         PointXYZ end = getStart();
-         return end;
+         return getStart();
       }
 
       public override PointXYZ getStart()
@@ -70,8 +67,7 @@ namespace com.renvonix.geometry
          double radius = getRadius();
          // The start lies one radius along the plane's U direction from the centre.
          VectorXYZ offsetVector = basePlane.getUvector().normalize().scale(radius);
-         PointXYZ start = center.add(offsetVector.asPoint());
-         return start;
+         return center.add(offsetVector.asPoint());
       }
    }
 }

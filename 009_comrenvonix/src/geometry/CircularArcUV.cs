@@ -45,8 +45,7 @@ namespace com.renvonix.geometry
 
       public override bool isRightHandRule()
       {
-         bool isRight = rightHandRule;
-         return isRight;
+         return rightHandRule;
       }
 
       public void setRightHandRule(bool direction)
@@ -76,20 +75,17 @@ namespace com.renvonix.geometry
 
       public CircleUV asCircle()
       {
-         CircleUV circle = new CircleUV(getCenter(), getRadius());
-         return circle;
+         return new CircleUV(getCenter(), getRadius());
       }
 
       public CircularArcXYZ asXYZ()
       {
-         CircularArcXYZ arc = new CircularArcXYZ(getCenter().asXYZ(), getStart().asXYZ(), getEnd().asXYZ(), rightHandRule);
-         return arc;
+         return new CircularArcXYZ(getCenter().asXYZ(), getStart().asXYZ(), getEnd().asXYZ(), rightHandRule);
       }
 
       public override FigureUV copy()
       {
-         FigureUV arc = new CircularArcUV(getCenter(), getStart(), getEnd(), rightHandRule);
-         return arc;
+         return new CircularArcUV(getCenter(), getStart(), getEnd(), rightHandRule);
       }
 
       public override void dump()
@@ -105,8 +101,7 @@ namespace com.renvonix.geometry
 
       public override PointUV getCentroid()
       {
-         PointUV centroid = getCenter();
-         return centroid;
+         return getCenter();
       }
 
       public override Sequence getClosedFigures()
@@ -119,28 +114,24 @@ namespace com.renvonix.geometry
             closedFigures.add(this);
          }
 
-         Sequence result = closedFigures;
-         return result;
+         return closedFigures;
       }
 
       public override PointUV getEnd()
       {
-         PointUV end = endHolder.getPoint();
-         return end;
+         return endHolder.getPoint();
       }
 
       public override IPointHolderUV getEndHolder()
       {
-         IPointHolderUV holder = endHolder;
-         return holder;
+         return endHolder;
       }
 
       public AngleUV getEndAngle()
       {
          PointUV center = getCenter();
          PointUV end = getEnd();
-         AngleUV endAngle = center.findAngle(end);
-         return endAngle;
+         return center.findAngle(end);
       }
 
       public override Sequence getEndPoints()
@@ -148,8 +139,7 @@ namespace com.renvonix.geometry
          Sequence endPoints = new Array();
          endPoints.add(getStart());
          endPoints.add(getEnd());
-         Sequence result = endPoints;
-         return result;
+         return endPoints;
       }
 
       public override ExtentUV getExtentsFromAnalyticalData()
@@ -201,8 +191,7 @@ namespace com.renvonix.geometry
             yMax1 = Math.max(start.v, end.v);
          }
          double yMax = yMax1;
-         ExtentUV extents = new ExtentUV(xMin, yMin, xMax, yMax);
-         return extents;
+         return new ExtentUV(xMin, yMin, xMax, yMax);
       }
 
       public override AngleUV getIncludedAngle()
@@ -220,8 +209,7 @@ namespace com.renvonix.geometry
 		  {
 			  adjustedAngle = deltaAngle.subtract(AngleUV.TWO_PI);
 		  }
-		  AngleUV includedAngle = adjustedAngle;
-		  return includedAngle;
+		  return adjustedAngle;
       }
 
       public sealed override double getLength()
@@ -234,14 +222,12 @@ namespace com.renvonix.geometry
             includedAngle = AngleUV.TWO_PI.subtract(includedAngle);
          }
 
-         double length = includedAngle.getRadians() * getRadius();
-         return length;
+         return includedAngle.getRadians() * getRadius();
       }
 
       public override PointUV getMidpoint()
       {
-         PointUV midpoint = getMidpoint(false);
-         return midpoint;
+         return getMidpoint(false);
       }
 
       public PointUV getMidpoint(bool adjustForRightHandRule)
@@ -264,8 +250,7 @@ namespace com.renvonix.geometry
          PointUV center = getCenter();
          // Half the included angle is added to the start angle.
          AngleUV midAngle = includedAngle.divideBy(2.0D).add(getStartAngle());
-         PointUV midpoint = new PointUV(center.u + midAngle.getCosine() * getRadius(), center.v + midAngle.getSine() * getRadius());
-         return midpoint;
+         return new PointUV(center.u + midAngle.getCosine() * getRadius(), center.v + midAngle.getSine() * getRadius());
       }
 
       public override Sequence getOpenFigures()
@@ -278,8 +263,7 @@ namespace com.renvonix.geometry
             openFigures.add(this);
          }
 
-         Sequence result = openFigures;
-         return result;
+         return openFigures;
       }
 
       public override Sequence getPointHolders()
@@ -287,8 +271,7 @@ namespace com.renvonix.geometry
          Sequence pointHolders = base.getPointHolders();
          pointHolders.add(startHolder);
          pointHolders.add(endHolder);
-         Sequence result = pointHolders;
-         return result;
+         return pointHolders;
       }
 
       public override Sequence getReferencePoints()
@@ -297,34 +280,29 @@ namespace com.renvonix.geometry
          referencePoints.add(getStart());
          referencePoints.add(getEnd());
          referencePoints.add(getCenter());
-         Sequence result = referencePoints;
-         return result;
+         return referencePoints;
       }
 
       public override PointUV getStart()
       {
-         PointUV start = startHolder.getPoint();
-         return start;
+         return startHolder.getPoint();
       }
 
       public override AngleUV getStartAngle()
       {
          PointUV center = getCenter();
          PointUV start = getStart();
-         AngleUV startAngle = center.findAngle(start);
-         return startAngle;
+         return center.findAngle(start);
       }
 
       public override IPointHolderUV getStartHolder()
       {
-         IPointHolderUV holder = startHolder;
-         return holder;
+         return startHolder;
       }
 
       public override bool hasMidpoint()
       {
-         bool result = true;
-         return result;
+         return true;
       }
 
       /// <summary>
@@ -378,8 +356,7 @@ namespace com.renvonix.geometry
          PointXYZ center = figurePlane.mapUVtoXYZ(getCenter());
          PointXYZ start = figurePlane.mapUVtoXYZ(startHolder.getPoint());
          PointXYZ end = figurePlane.mapUVtoXYZ(endHolder.getPoint());
-         FigureXYZ arc = new CircularArcXYZ(center, start, end, rightHandRule);
-         return arc;
+         return new CircularArcXYZ(center, start, end, rightHandRule);
       }
 
       public void modifyCircularArc(PointUV center, PointUV start, PointUV end, bool rightHandRule)

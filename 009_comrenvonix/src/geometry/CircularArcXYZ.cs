@@ -44,8 +44,7 @@ namespace com.renvonix.geometry {
             this.setBasePlane(new PlaneXYZ(basePlane));
         }
         public bool isRightHandRule() {
-            bool result = this.rightHandRule;
-            return result;
+            return this.rightHandRule;
         }
         public void setRightHandRule(bool direction) {
             this.rightHandRule = direction;
@@ -57,8 +56,7 @@ namespace com.renvonix.geometry {
         public override FigureXYZ mirror(PlaneXYZ plane) {
             PlaneXYZ basePlane = this.getBasePlane().mirror(plane);
             TransformXYZ transformXYZ = plane.mirrorAbout();
-            FigureXYZ result = (new CircularArcXYZ(transformXYZ.transform(this.getCenter()), transformXYZ.transform(this.getStart()), transformXYZ.transform(this.getEnd()), basePlane, this.isRightHandRule()));
-            return result;
+            return (new CircularArcXYZ(transformXYZ.transform(this.getCenter()), transformXYZ.transform(this.getStart()), transformXYZ.transform(this.getEnd()), basePlane, this.isRightHandRule()));
         }
         /// <summary>
         /// The plane is transformed first so that later angle queries map the new points into the
@@ -69,13 +67,11 @@ namespace com.renvonix.geometry {
             this.modifyCircularArc(transform.transform(this.getCenter()), transform.transform(this.getStart()), transform.transform(this.getEnd()), this.isRightHandRule());
         }
         public CircleXYZ asCircle() {
-            CircleXYZ result = new CircleXYZ(this.getBasePlane(), this.getRadius());
-            return result;
+            return new CircleXYZ(this.getBasePlane(), this.getRadius());
         }
         public override FigureXYZ
             copy() {
-            FigureXYZ result = (new CircularArcXYZ(this.getCenter(), this.getStart(), this.getEnd(), this.getBasePlane(), this.rightHandRule));
-            return result;
+            return (new CircularArcXYZ(this.getCenter(), this.getStart(), this.getEnd(), this.getBasePlane(), this.rightHandRule));
         }
         public void dump() {
             java.lang.System.@out.println("CircularArcXYZ.dump()");
@@ -87,12 +83,10 @@ namespace com.renvonix.geometry {
             java.lang.System.@out.println("      getRadiusHolder().getValue() = " + java.lang.Double.toString(this.getRadiusHolder().getValue()));
         }
         public CircularArcUV get2DArc() {
-            CircularArcUV result = new CircularArcUV(this.getCenter().get2DPoint(), this.getStart().get2DPoint(), this.getEnd().get2DPoint(), this.rightHandRule);
-            return result;
+            return new CircularArcUV(this.getCenter().get2DPoint(), this.getStart().get2DPoint(), this.getEnd().get2DPoint(), this.rightHandRule);
         }
         public override PointXYZ getCentroid() {
-            PointXYZ result = this.getCenter();
-            return result;
+            return this.getCenter();
         }
         /// <summary>
         /// Only a full-turn arc counts as closed; the test is exact equality with TWO_PI, so a
@@ -106,12 +100,10 @@ namespace com.renvonix.geometry {
             return sequence;
         }
         public override PointXYZ getEnd() {
-            PointXYZ result = this.endHolder.getPoint();
-            return result;
+            return this.endHolder.getPoint();
         }
         public override IPointHolderXYZ getEndHolder() {
-            IPointHolderXYZ result = this.endHolder;
-            return result;
+            return this.endHolder;
         }
         /// <summary>
         /// Angle of the end point about the center, measured in the base plane's UV coordinates.
@@ -120,8 +112,7 @@ namespace com.renvonix.geometry {
             PlaneXYZ basePlane = this.getBasePlane();
             PointUV centerUV = basePlane.mapXYZtoUV(this.getCenter());
             PointUV endUV = basePlane.mapXYZtoUV(this.getEnd());
-            AngleUV result = centerUV.findAngle(endUV);
-            return result;
+            return centerUV.findAngle(endUV);
         }
         /// <summary>
         /// Tangent is normal x (end - center), unit length; it is flipped when rightHandRule is
@@ -134,8 +125,7 @@ namespace com.renvonix.geometry {
             if (!this.rightHandRule) {
                 tangent = tangent.negate();
             }
-            AxisXYZ result = new AxisXYZ(this.getEnd(), tangent);
-            return result;
+            return new AxisXYZ(this.getEnd(), tangent);
         }
         /// <summary>
         /// End angle minus start angle, shifted by a full turn up or down by direction; the result
@@ -200,8 +190,7 @@ namespace com.renvonix.geometry {
             PlaneXYZ basePlane = this.getBasePlane();
             PointUV centerUV = basePlane.mapXYZtoUV(this.getCenter());
             PointUV midpointUV = new PointUV(centerUV.u + midAngle.getCosine() * this.getRadius(), centerUV.v + midAngle.getSine() * this.getRadius());
-            PointXYZ result = basePlane.mapUVtoXYZ(midpointUV);
-            return result;
+            return basePlane.mapUVtoXYZ(midpointUV);
         }
         public override Sequence getOpenFigures() {
             Sequence sequence = new Array();
@@ -228,8 +217,7 @@ namespace com.renvonix.geometry {
             return sequence;
         }
         public override PointXYZ getStart() {
-            PointXYZ result = this.startHolder.getPoint();
-            return result;
+            return this.startHolder.getPoint();
         }
         /// <summary>
         /// Same construction as getEndTangent, taken at the start point.
@@ -241,23 +229,19 @@ namespace com.renvonix.geometry {
             if (!this.rightHandRule) {
                 tangent = tangent.negate();
             }
-            AxisXYZ result = new AxisXYZ(this.getStart(), tangent);
-            return result;
+            return new AxisXYZ(this.getStart(), tangent);
         }
         public AngleUV getStartAngle() {
             PlaneXYZ basePlane = this.getBasePlane();
             PointUV centerUV = basePlane.mapXYZtoUV(this.getCenter());
             PointUV startUV = basePlane.mapXYZtoUV(this.getStart());
-            AngleUV result = centerUV.findAngle(startUV);
-            return result;
+            return centerUV.findAngle(startUV);
         }
         public override IPointHolderXYZ getStartHolder() {
-            IPointHolderXYZ result = this.startHolder;
-            return result;
+            return this.startHolder;
         }
         public bool hasMidpoint() {
-            bool result = true;
-            return result;
+            return true;
         }
         public bool isPointOnArc(PointXYZ point) {
             PointXYZ start = this.getStart();

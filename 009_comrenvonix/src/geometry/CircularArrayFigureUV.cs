@@ -30,41 +30,33 @@ namespace com.renvonix.geometry {
         /// </summary>
         public override FigureUV
             copy() {
-            FigureUV result = this.getCircularArrayedFigure().copy();
-            return result;
+            return this.getCircularArrayedFigure().copy();
         }
         public FigureUV getSourceFigure() {
-            FigureUV result = this.sourceFigure;
-            return result;
+            return this.sourceFigure;
         }
         public PointUV getPatternSeed() {
-            PointUV result = this.patternSeed;
-            return result;
+            return this.patternSeed;
         }
         public override AngleUV
             getIncludedAngle() {
-            AngleUV result = this.includedAngle;
-            return result;
+            return this.includedAngle;
         }
         public int getNumberCopies() {
-            int result = this.numberCopies;
-            return result;
+            return this.numberCopies;
         }
         public PointUV getPatternCenter() {
-            PointUV result = this.patternCenter;
-            return result;
+            return this.patternCenter;
         }
         /// <summary>
         /// Counts every copy at the source figure's length; zero copies gives zero.
         /// </summary>
         public override double getLength() {
-            double result = this.numberCopies * this.sourceFigure.getLength();
-            return result;
+            return this.numberCopies * this.sourceFigure.getLength();
         }
         public override PointUV
             getCentroid() {
-            PointUV result = this.getCircularArrayedFigure().getCentroid();
-            return result;
+            return this.getCircularArrayedFigure().getCentroid();
         }
         public FigureUV getCircularArrayedFigure() {
             FigureUV result;
@@ -98,21 +90,17 @@ namespace com.renvonix.geometry {
         }
         public override PointUV
             getEnd() {
-            PointUV result = this.getCircularArrayedFigure().getEnd();
-            return result;
+            return this.getCircularArrayedFigure().getEnd();
         }
         public override FigureUV getOffsetFigure(double distance, bool isOutside) {
-            FigureUV result = this.getCircularArrayedFigure().getOffsetFigure(distance, isOutside);
-            return result;
+            return this.getCircularArrayedFigure().getOffsetFigure(distance, isOutside);
         }
         public override PointUV
             getStart() {
-            PointUV result = this.getCircularArrayedFigure().getStart();
-            return result;
+            return this.getCircularArrayedFigure().getStart();
         }
         public override bool isDegenerate() {
-            bool result = this.getCircularArrayedFigure().isDegenerate();
-            return result;
+            return this.getCircularArrayedFigure().isDegenerate();
         }
         /// <summary>
         /// Any change to the pattern clears the cache so the next query rebuilds the copies.

@@ -17,28 +17,23 @@ namespace com.renvonix.geometry {
         }
         public PointUV
             getCenter() {
-            PointUV result = this.centerHolder.getPoint();
-            return result;
+            return this.centerHolder.getPoint();
         }
         public IPointHolderUV getCenterHolder() {
-            IPointHolderUV result = this.centerHolder;
-            return result;
+            return this.centerHolder;
         }
         public override Sequence getPointHolders() {
-            Sequence sequence = new Array(1, this.centerHolder);
-            return sequence;
+            return new Array(1, this.centerHolder);
         }
         public override Sequence getDoubleValueHolders() {
-            Sequence sequence = new Array(1, this.radiusHolder);
-            return sequence;
+            return new Array(1, this.radiusHolder);
         }
         /// <summary>
         /// Distance from the extents' center to the circle center as a multiple of the radius; a
         /// zero radius divides by zero.
         /// </summary>
         public override double getLengthFromExtentsToCenter(ExtentUV figureExtents) {
-            double result = figureExtents.getCenter().distance(this.getCenter()) / this.getRadius();
-            return result;
+            return figureExtents.getCenter().distance(this.getCenter()) / this.getRadius();
         }
         /// <summary>
         /// Maps a point to a 0..1 parameter by its angle about the center; the distance from the
@@ -99,37 +94,30 @@ namespace com.renvonix.geometry {
             double[] range = new double[2];
             range[0] = 0.0;
             range[1] = 1.0;
-            double[] result = range;
-            return result;
+            return range;
         }
         public double getRadius() {
-            double result = this.radiusHolder.getValue();
-            return result;
+            return this.radiusHolder.getValue();
         }
         public PointUV getRadiusPoint() {
-            PointUV result = this.centerHolder.getPoint().add(new PointUV(this.getRadius(), 0.0));
-            return result;
+            return this.centerHolder.getPoint().add(new PointUV(this.getRadius(), 0.0));
         }
         public IDoubleValueHolder getRadiusHolder() {
-            IDoubleValueHolder result = this.radiusHolder;
-            return result;
+            return this.radiusHolder;
         }
         public override PointUV
             getReferencePoint() {
-            PointUV result = this.getCenter();
-            return result;
+            return this.getCenter();
         }
         public override Sequence getSelfIntersections() {
-            Sequence sequence = new Array();
-            return sequence;
+            return new Array();
         }
         /// <summary>
         /// Radius under 1e-6 is treated as a point.
         /// </summary>
         public override bool
              isDegenerate() {
-            bool result = this.radiusHolder.getValue() < 0.000001;
-            return result;
+            return this.radiusHolder.getValue() < 0.000001;
         }
         /// <summary>
         /// Equal when both are circular with equal centers and radii within 1e-6; arc extents and

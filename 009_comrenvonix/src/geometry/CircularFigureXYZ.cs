@@ -28,20 +28,16 @@ namespace com.renvonix.geometry {
             this.modifyCircularFigure(transform.transform(this.getCenter()), transform.transform(this.getRadiusPoint()));
         }
         public PointXYZ getCenter() {
-            PointXYZ result = this.centerHolder.getPoint();
-            return result;
+            return this.centerHolder.getPoint();
         }
         public IPointHolderXYZ getCenterHolder() {
-            IPointHolderXYZ result = this.centerHolder;
-            return result;
+            return this.centerHolder;
         }
         public virtual Sequence getPointHolders() {
-            Sequence sequence = new Array(1, this.centerHolder);
-            return sequence;
+            return new Array(1, this.centerHolder);
         }
         public virtual Sequence getDoubleValueHolders() {
-            Sequence sequence = new Array(1, this.radiusHolder);
-            return sequence;
+            return new Array(1, this.radiusHolder);
         }
         public override PointXYZ getParametricPoint(double param) {
             PointXYZ result;
@@ -69,32 +65,26 @@ namespace com.renvonix.geometry {
             double[] range = new double[2];
             range[0] = 0.0;
             range[1] = 1.0;
-            double[] result = range;
-            return result;
+            return range;
         }
         public double getRadius() {
-            double result = this.radiusHolder.getValue();
-            return result;
+            return this.radiusHolder.getValue();
         }
         public PointXYZ getRadiusPoint() {
-            PointXYZ result = this.centerHolder.getPoint().add(new PointXYZ(this.getRadius(), 0.0, 0.0));
-            return result;
+            return this.centerHolder.getPoint().add(new PointXYZ(this.getRadius(), 0.0, 0.0));
         }
         public IDoubleValueHolder getRadiusHolder() {
-            IDoubleValueHolder result = this.radiusHolder;
-            return result;
+            return this.radiusHolder;
         }
         public virtual Sequence getSelfIntersections() {
-            Sequence sequence = new Array();
-            return sequence;
+            return new Array();
         }
         /// <summary>
         /// Radius under 1e-6 is treated as a point.
         /// </summary>
         public virtual bool
              isDegenerate() {
-            bool result = this.radiusHolder.getValue() < 0.000001;
-            return result;
+            return this.radiusHolder.getValue() < 0.000001;
         }
         public void modifyCircularFigure(PointXYZ center, PointXYZ start) {
             this.modifyCircularFigure(center, center.distance(start));

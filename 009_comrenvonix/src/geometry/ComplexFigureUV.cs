@@ -10,8 +10,7 @@ namespace com.renvonix.geometry {
         /// Always null; the signature exists only on the primitives.
         /// </summary>
         public sealed override string getSignature() {
-            string result = null;
-            return result;
+            return null;
         }
         /// <summary>
         /// A null signature leaves the primitives untouched.
@@ -35,8 +34,7 @@ namespace com.renvonix.geometry {
             /// </summary>
             public virtual object execute(FigureUV figure) {
                 figure.setSignature(this.signature + "." + this.counter[0]++);
-                object result = null;
-                return result;
+                return null;
             }
             public SignatureFunction(ComplexFigureUV owner, string signature, int[] counter) {
                 this.owner = owner;

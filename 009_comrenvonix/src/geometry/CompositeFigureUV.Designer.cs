@@ -291,8 +291,7 @@ public class CompositeFigureUV : ComplexFigureUV
                 }
             };
         }
-        com.fenvovio.jgl.Sequence nonZeroWindingPoints = pointCollection.getPoints();
-        return nonZeroWindingPoints;
+        return pointCollection.getPoints();
     }
 
     // -----------------------------------------------------------------------
@@ -450,8 +449,7 @@ public class CompositeFigureUV : ComplexFigureUV
                 }
             };
         }
-        com.fenvovio.jgl.Sequence nonZeroWindingPoints = pointCollection.getPoints();
-        return nonZeroWindingPoints;
+        return pointCollection.getPoints();
     }
 
     // -----------------------------------------------------------------------
@@ -792,8 +790,7 @@ public class CompositeFigureUV : ComplexFigureUV
     // -----------------------------------------------------------------------
     public override PointUV getEnd()
     {
-        PointUV _r__value = !this.figures.isEmpty() ? ((FigureUV)this.figures.back()).getEnd() : null;
-        return _r__value;
+        return !this.figures.isEmpty() ? ((FigureUV)this.figures.back()).getEnd() : null;
     }
 
     // -----------------------------------------------------------------------
@@ -870,8 +867,7 @@ public class CompositeFigureUV : ComplexFigureUV
     // -----------------------------------------------------------------------
     public override PointUV getStart()
     {
-        PointUV _r__value = !this.figures.isEmpty() ? ((FigureUV)this.figures.front()).getStart() : null;
-        return _r__value;
+        return !this.figures.isEmpty() ? ((FigureUV)this.figures.front()).getStart() : null;
     }
 
     // -----------------------------------------------------------------------
@@ -962,8 +958,7 @@ public class CompositeFigureUV : ComplexFigureUV
     public override bool isDegenerate()
     {
         bool isDegenerate = false;
-        bool _r__value = isDegenerate;
-        return _r__value;
+        return isDegenerate;
     }
 
     // -----------------------------------------------------------------------
@@ -1257,8 +1252,7 @@ public class CompositeFigureUV : ComplexFigureUV
     // -----------------------------------------------------------------------
     private bool removePoint(com.fenvovio.jgl.Sequence points, PointUV pointToRemove)
     {
-        bool _r__value = points.remove((object)pointToRemove) > 0;
-        return _r__value;
+        return points.remove((object)pointToRemove) > 0;
     }
 
     // -----------------------------------------------------------------------
@@ -1370,8 +1364,7 @@ public class CompositeFigureUV : ComplexFigureUV
         {
             ExtentUV firstExtents = ((FigureUV)first).getExtents();
             ExtentUV secondExtents = ((FigureUV)second).getExtents();
-            bool _r__value = firstExtents.getArea() > secondExtents.getArea();
-            return _r__value;
+            return firstExtents.getArea() > secondExtents.getArea();
         }
 
         public GreaterFigureExtent(CompositeFigureUV outer)
@@ -1388,15 +1381,13 @@ public class CompositeFigureUV : ComplexFigureUV
         public object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object _r__value = base.MemberwiseClone();
-            return _r__value;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string _r__value = ObjectImpl.jloToString(this);
-            return _r__value;
+            return ObjectImpl.jloToString(this);
         }
     }
 
@@ -1424,8 +1415,7 @@ public class CompositeFigureUV : ComplexFigureUV
         public virtual bool execute(object @object)
         {
             FigureUV figure = (FigureUV)@object;
-            bool _r__value = sharedPoint.Equals(figure.getStart()) || sharedPoint.Equals(figure.getEnd());
-            return _r__value;
+            return sharedPoint.Equals(figure.getStart()) || sharedPoint.Equals(figure.getEnd());
         }
 
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -1433,15 +1423,13 @@ public class CompositeFigureUV : ComplexFigureUV
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object _r__value = base.MemberwiseClone();
-            return _r__value;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string _r__value = ObjectImpl.jloToString(this);
-            return _r__value;
+            return ObjectImpl.jloToString(this);
         }
 
         // -----------------------------------
@@ -1468,8 +1456,7 @@ public class CompositeFigureUV : ComplexFigureUV
             {
                 ((FigureUV)@object).processPrimitives(function);
             }
-            object _r__value = @object;
-            return _r__value;
+            return @object;
         }
 
         // -----------------------------------
@@ -1488,15 +1475,13 @@ public class CompositeFigureUV : ComplexFigureUV
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object _r__value = base.MemberwiseClone();
-            return _r__value;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string _r__value = ObjectImpl.jloToString(this);
-            return _r__value;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -50,8 +50,7 @@ namespace com.renvonix.geometry {
         {
             // Hash mixes the axis hash with the radius, so equal cylinders, which share both, give
             // equal hashes.
-            int hash = Utilities.doubleToInt((double) this.axis.GetHashCode() + this.radius * 1.5);
-            return hash;
+            return Utilities.doubleToInt((double) this.axis.GetHashCode() + this.radius * 1.5);
         }
 
         public PlaneXYZ getPlane()
@@ -140,15 +139,13 @@ namespace com.renvonix.geometry {
         public object MemberwiseClone()
         {
             ObjectImpl.clone((object) this);
-            object clone = (object) base.MemberwiseClone();
-            return clone;
+            return (object) base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string description = ObjectImpl.jloToString((object) this);
-            return description;
+            return ObjectImpl.jloToString((object) this);
         }
     }
 }

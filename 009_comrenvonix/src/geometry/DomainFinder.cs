@@ -39,8 +39,7 @@ namespace com.renvonix.geometry {
 	    DomainFinder _this = this;
 	    // The connector writes the domain field as a side effect. It is read back right after.
 	    this.router.execute((object) figure, (object) point);
-	    int i = _this.getDomain();
-	    return i;
+	    return _this.getDomain();
         }
 
         private void findDomain(FigureUV arc, PointUV point)
@@ -114,14 +113,12 @@ namespace com.renvonix.geometry {
 
         private int getDomain()
         {
-	    int result = this.domain;
-	    return result;
+	    return this.domain;
         }
 
         private bool isRightHanded()
         {
-	    bool result = this.rightHanded;
-	    return result;
+	    return this.rightHanded;
         }
 
         private TransformUV getTransform(PointUV center, PointUV start)
@@ -133,8 +130,7 @@ namespace com.renvonix.geometry {
 			    new TransformUV(angleUv.getCosine(), -angleUv.getSine(), angleUv.getSine(), angleUv.getCosine(),
                                     -center.u, -center.v);
 	    PointUV pointUv = transformUv.transform(start);
-	    TransformUV transformUV = transformUv;
-	    return transformUV;
+	    return transformUv;
         }
 
         private void setRightHanded(bool isRightHanded)
@@ -147,15 +143,13 @@ namespace com.renvonix.geometry {
         public virtual object MemberwiseClone()
         {
 	    ObjectImpl.clone((object) this);
-	    object clone = (object) base.MemberwiseClone();
-	    return clone;
+	    return (object) base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-	    string description = ObjectImpl.jloToString((object) this);
-	    return description;
+	    return ObjectImpl.jloToString((object) this);
         }
 
         [JavaFlags(32)]
@@ -188,15 +182,13 @@ namespace com.renvonix.geometry {
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone((object) this);
-                object clone = (object) base.MemberwiseClone();
-                return clone;
+                return (object) base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString((object) this);
-                return description;
+                return ObjectImpl.jloToString((object) this);
             }
         }
 
@@ -243,15 +235,13 @@ namespace com.renvonix.geometry {
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone((object) this);
-                object clone = (object) base.MemberwiseClone();
-                return clone;
+                return (object) base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString((object) this);
-                return description;
+                return ObjectImpl.jloToString((object) this);
             }
         }
 
@@ -297,15 +287,13 @@ namespace com.renvonix.geometry {
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone((object) this);
-                object clone = (object) base.MemberwiseClone();
-                return clone;
+                return (object) base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString((object) this);
-                return description;
+                return ObjectImpl.jloToString((object) this);
             }
         }
     }

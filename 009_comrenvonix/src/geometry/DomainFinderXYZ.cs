@@ -40,8 +40,7 @@ namespace com.renvonix.geometry {
 	    // The connector sets the domain field. getDomain then returns whatever value that field
 	    // holds.
 	    this.router.execute((object) figure, (object) point);
-	    int i = _this.getDomain();
-	    return i;
+	    return _this.getDomain();
         }
 
         private void findDomain(FigureXYZ arc, PointXYZ point)
@@ -51,21 +50,18 @@ namespace com.renvonix.geometry {
 
         private int getDomain()
         {
-	    int result = this.domain;
-	    return result;
+	    return this.domain;
         }
 
         private bool isRightHanded()
         {
-	    bool result = this.rightHanded;
-	    return result;
+	    return this.rightHanded;
         }
 
         private TransformXYZ getTransform(PointXYZ center, PointXYZ start)
         {
 	    TransformXYZ transform = null;
-	    TransformXYZ transformXYZ = transform;
-	    return transformXYZ;
+	    return transform;
         }
 
         private void setRightHanded(bool isRightHanded)
@@ -78,15 +74,13 @@ namespace com.renvonix.geometry {
         public virtual object MemberwiseClone()
         {
 	    ObjectImpl.clone((object) this);
-	    object clone = (object) base.MemberwiseClone();
-	    return clone;
+	    return (object) base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-	    string description = ObjectImpl.jloToString((object) this);
-	    return description;
+	    return ObjectImpl.jloToString((object) this);
         }
 
         [JavaFlags(32)]
@@ -121,15 +115,13 @@ namespace com.renvonix.geometry {
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone((object) this);
-                object clone = (object) base.MemberwiseClone();
-                return clone;
+                return (object) base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString((object) this);
-                return description;
+                return ObjectImpl.jloToString((object) this);
             }
         }
 
@@ -159,15 +151,13 @@ namespace com.renvonix.geometry {
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone((object) this);
-                object clone = (object) base.MemberwiseClone();
-                return clone;
+                return (object) base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString((object) this);
-                return description;
+                return ObjectImpl.jloToString((object) this);
             }
         }
 
@@ -213,15 +203,13 @@ namespace com.renvonix.geometry {
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone((object) this);
-                object clone = (object) base.MemberwiseClone();
-                return clone;
+                return (object) base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string description = ObjectImpl.jloToString((object) this);
-                return description;
+                return ObjectImpl.jloToString((object) this);
             }
         }
     }

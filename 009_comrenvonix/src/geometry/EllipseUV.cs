@@ -29,47 +29,40 @@ namespace com.renvonix.geometry {
 
         public override PointUV getCentroid()
         {
-            PointUV centroid = this.getCenter();
-            return centroid;
+            return this.getCenter();
         }
 
         public override Sequence getClosedFigures()
         {
             // A full ellipse is its own single closed figure.
-            Sequence figures = (Sequence) new com.fenvovio.jgl.Array(1, (object) this);
-            return figures;
+            return (Sequence) new com.fenvovio.jgl.Array(1, (object) this);
         }
 
         public override Sequence getReferencePoints()
         {
-            Sequence points = (Sequence) new com.fenvovio.jgl.Array(1, (object) this.getCenter());
-            return points;
+            return (Sequence) new com.fenvovio.jgl.Array(1, (object) this.getCenter());
         }
 
         public override PointUV getStart()
         {
-            PointUV start = this.getMajorRadiusPoint();
-            return start;
+            return this.getMajorRadiusPoint();
         }
 
         public override double getLength()
         {
             // Perimeter is the partial length taken over the whole 0 to 2π range.
-            double length = this.getLength(0.0, 6.283185307179586);
-            return length;
+            return this.getLength(0.0, 6.283185307179586);
         }
 
         public override double getArea()
         {
             // Area is π times the two radii. For example, radii 3 and 2 give 6π, about 18.85.
-            double area = this.getMajorRadius() * this.getMinorRadius() * 3.141592653589793;
-            return area;
+            return this.getMajorRadius() * this.getMinorRadius() * 3.141592653589793;
         }
 
         public override ExtentUV getExtentsFromAnalyticalData()
         {
-	    ExtentUV extentUv = new ExtentUV(this.getBoundingPoints());
-	    return extentUv;
+	    return new ExtentUV(this.getBoundingPoints());
         }
 
         [JavaFlags(4)]
@@ -135,8 +128,7 @@ namespace com.renvonix.geometry {
 	    PointXYZ center = figurePlane.mapUVtoXYZ(this.getCenter());
 	    PointXYZ majorRadiusPoint = figurePlane.mapUVtoXYZ(this.getMajorRadiusHolder().getPoint());
 	    PointXYZ minorRadiusPoint = figurePlane.mapUVtoXYZ(this.getMinorRadiusHolder().getPoint());
-	    FigureXYZ figureXyz = (FigureXYZ) new EllipseXYZ(center, majorRadiusPoint, minorRadiusPoint);
-	    return figureXyz;
+	    return (FigureXYZ) new EllipseXYZ(center, majorRadiusPoint, minorRadiusPoint);
         }
 
         public override void modifyFigure(PointUV referencePoint)

@@ -22,14 +22,12 @@ namespace com.renvonix.geometry {
                                                 this.getMinorRadiusPoint());
             // The base plane is carried over so the copy meshes in the same plane.
             ellipse.setBasePlane(this.getBasePlane());
-            FigureXYZ figure = (FigureXYZ) ellipse;
-            return figure;
+            return (FigureXYZ) ellipse;
         }
 
         public override Sequence getClosedFigures()
         {
-            Sequence figures = (Sequence) new com.fenvovio.jgl.Array(1, (object) this);
-            return figures;
+            return (Sequence) new com.fenvovio.jgl.Array(1, (object) this);
         }
 
         [JavaFlags(4)]

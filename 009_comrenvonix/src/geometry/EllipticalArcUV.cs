@@ -108,8 +108,7 @@ namespace com.renvonix.geometry
 				end += AngleUV.TWO_PI.radians;
 			}
 			
-			double length = getLength(start, end);
-			return length;
+			return getLength(start, end);
 		}
 		
 		public override Sequence getClosedFigures()
@@ -143,8 +142,7 @@ namespace com.renvonix.geometry
 		
 		virtual public AngleUV getEndAngle()
 		{
-			AngleUV angle = getCenter().findAngle(getEnd()).subtract(getMajorAxisAngle());
-			return angle;
+			return getCenter().findAngle(getEnd()).subtract(getMajorAxisAngle());
 		}
 		
 		public override Sequence getEndPoints()
@@ -208,8 +206,7 @@ namespace com.renvonix.geometry
 		
 		public override AngleUV getStartAngle()
 		{
-			AngleUV angle = getCenter().findAngle(getStart()).subtract(getMajorAxisAngle());
-			return angle;
+			return getCenter().findAngle(getStart()).subtract(getMajorAxisAngle());
 		}
 		
 		public override ExtentUV getExtentsFromAnalyticalData()
@@ -461,16 +458,14 @@ namespace com.renvonix.geometry
 					break;
 				}
 			
-			AngleUV parametricAngle = AngleUV.fromRadians(tanTheta);
-			return parametricAngle;
+			return AngleUV.fromRadians(tanTheta);
 		}
 		
 		private AngleUV getParametricEndAngle()
 		{
 			EllipticalArcUV eArc = this;
 			
-			AngleUV endAngle = eArc.calculateParametricAngle(getEndAngle());
-			return endAngle;
+			return eArc.calculateParametricAngle(getEndAngle());
 		}
 		
 		private AngleUV getParametricIncludedAngle()
@@ -495,8 +490,7 @@ namespace com.renvonix.geometry
 		{
 			EllipticalArcUV eArc = this;
 			
-			AngleUV startAngle = eArc.calculateParametricAngle(getStartAngle());
-			return startAngle;
+			return eArc.calculateParametricAngle(getStartAngle());
 		}
 		
 		public override FigureXYZ mapToFigureXYZ(PlaneXYZ figurePlane)

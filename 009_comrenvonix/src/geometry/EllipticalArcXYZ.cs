@@ -343,16 +343,14 @@ namespace com.renvonix.geometry
 					break;
 				}
 			
-			AngleUV parametricAngle = AngleUV.fromRadians(tanTheta);
-			return parametricAngle;
+			return AngleUV.fromRadians(tanTheta);
 		}
 		
 		private AngleUV getParametricEndAngle()
 		{
 			EllipticalArcXYZ eArc = this;
 			
-			AngleUV endAngle = eArc.calculateParametricAngle(getEndAngle().subtract(getMajorAxisAngle()));
-			return endAngle;
+			return eArc.calculateParametricAngle(getEndAngle().subtract(getMajorAxisAngle()));
 		}
 		
 		private AngleUV getParametricIncludedAngle()
@@ -377,8 +375,7 @@ namespace com.renvonix.geometry
 		{
 			EllipticalArcXYZ eArc = this;
 			
-			AngleUV startAngle = eArc.calculateParametricAngle(getStartAngle().subtract(getMajorAxisAngle()));
-			return startAngle;
+			return eArc.calculateParametricAngle(getStartAngle().subtract(getMajorAxisAngle()));
 		}
 		
 		/// <summary>

@@ -95,8 +95,7 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual PointUV getCenter()
 		{
-			PointUV result = this.centerHolder.getPoint();
-			return result;
+			return this.centerHolder.getPoint();
 		}
 
 		/// <summary>
@@ -105,8 +104,7 @@ namespace com.renvonix.geometry
 		/// <returns></returns>
 		public virtual IPointHolderUV getCenterHolder()
 		{
-			IPointHolderUV result = this.centerHolder;
-			return result;
+			return this.centerHolder;
 		}
 
 		/// <summary>
@@ -254,8 +252,7 @@ namespace com.renvonix.geometry
 		/// <returns></returns>
 		public sealed override double getLengthFromExtentsToCenter(ExtentUV figureExtents)
 		{
-			double result = (figureExtents.getCenter().distance(this.getCenter())) / this.getMajorRadius();
-			return result;
+			return (figureExtents.getCenter().distance(this.getCenter())) / this.getMajorRadius();
 		}
 
 		/// <summary>
@@ -267,16 +264,14 @@ namespace com.renvonix.geometry
 		/// <returns>The angle created by the center and the major axis holder.</returns>
 		public virtual AngleUV getMajorAxisAngle()
 		{
-			AngleUV result = this.centerHolder.getPoint().findAngle(this.majorRadiusHolder.getPoint());
-			return result;
+			return this.centerHolder.getPoint().findAngle(this.majorRadiusHolder.getPoint());
 		}
 
 
 		/// <returns>A line that is aligned with the major radius.</returns>
 		public virtual LineUV getMajorAxis()
 		{
-			LineUV result = new LineUV(this.centerHolder.getPoint(), this.majorRadiusHolder.getPoint());
-			return result;
+			return new LineUV(this.centerHolder.getPoint(), this.majorRadiusHolder.getPoint());
 		}
     
 		/// <summary>
@@ -286,8 +281,7 @@ namespace com.renvonix.geometry
 		/// <returns>The distance between center and the majer radius holder.</returns>
 		public virtual double getMajorRadius()
 		{
-			double result = this.centerHolder.getPoint().distance(this.majorRadiusHolder.getPoint());
-			return result;
+			return this.centerHolder.getPoint().distance(this.majorRadiusHolder.getPoint());
 		}
     
 		/// <summary>
@@ -299,8 +293,7 @@ namespace com.renvonix.geometry
 		/// <returns>the radius point for the elliptical figure (the most distant of the two points)</returns>
 		public override PointUV getMajorRadiusPoint()
 		{
-			PointUV result = this.majorRadiusHolder.getPoint();
-			return result;
+			return this.majorRadiusHolder.getPoint();
 		}
 
 		/// <summary>
@@ -309,8 +302,7 @@ namespace com.renvonix.geometry
 		/// <returns></returns>
 		public virtual IPointHolderUV getMajorRadiusHolder()
 		{
-			IPointHolderUV result = this.majorRadiusHolder;
-			return result;
+			return this.majorRadiusHolder;
 		}
     
 		/// <summary>
@@ -319,8 +311,7 @@ namespace com.renvonix.geometry
 		/// <returns>a line coincident with the minor axis</returns>
 		public virtual LineUV getMinorAxis()
 		{
-			LineUV result = new LineUV(this.centerHolder.getPoint(), this.minorRadiusHolder.getPoint());
-			return result;
+			return new LineUV(this.centerHolder.getPoint(), this.minorRadiusHolder.getPoint());
 		}
     
 		/// <summary>
@@ -335,8 +326,7 @@ namespace com.renvonix.geometry
 			AngleUV angleBetweenMinorAndMajorAxes = this.centerHolder.getPoint().findAngle(this.minorRadiusHolder.getPoint()).subtract(this.getMajorAxisAngle());
 			double radius = this.centerHolder.getPoint().distance(this.minorRadiusHolder.getPoint());
 
-			double result = java.lang.Math.abs(angleBetweenMinorAndMajorAxes.getSine() * radius);
-			return result;
+			return java.lang.Math.abs(angleBetweenMinorAndMajorAxes.getSine() * radius);
 		}
 
 		/// <summary>
@@ -348,8 +338,7 @@ namespace com.renvonix.geometry
 		/// <returns>the minor radius point for the elliptical figure</returns>
 		public override PointUV getMinorRadiusPoint()
 		{
-			PointUV result = this.minorRadiusHolder.getPoint();
-			return result;
+			return this.minorRadiusHolder.getPoint();
 		}
 
 		/// <summary>
@@ -358,8 +347,7 @@ namespace com.renvonix.geometry
 		/// <returns></returns>
 		public virtual IPointHolderUV getMinorRadiusHolder()
 		{
-			IPointHolderUV result = this.minorRadiusHolder;
-			return result;
+			return this.minorRadiusHolder;
 		}
 
 		/// <summary>
@@ -400,8 +388,7 @@ namespace com.renvonix.geometry
 		/// </remarks>
 		public override double getParameterAtPoint(PointUV candidatePoint)
 		{
-			double result = this.getParameterAtPoint(candidatePoint, true);
-			return result;
+			return this.getParameterAtPoint(candidatePoint, true);
 		}
 
 		/// <summary>
@@ -531,8 +518,7 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public override PointUV getReferencePoint()
 		{
-			PointUV result = this.getCenter();
-			return result;
+			return this.getCenter();
 		}
 
 		/// <summary>
@@ -540,8 +526,7 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public override Sequence getSelfIntersections()
 		{
-			Sequence result = new Array();
-			return result;
+			return new Array();
 		}
 
 		/// <summary>
@@ -553,8 +538,7 @@ namespace com.renvonix.geometry
 			// The figure is degenerate only when both radii are under 1e-6. A flat ellipse with
 			// one zero radius is not treated as degenerate.
 			bool radiiZero = this.getMajorRadius() < 1e-06 && this.getMinorRadius() < 1e-06;
-			bool result = radiiZero;
-			return result;
+			return radiiZero;
 		}
 
 		/// <summary>
@@ -707,8 +691,7 @@ namespace com.renvonix.geometry
 			double r_len = ( 5 * dist_A + 8 * dist_B + 5 * dist_C ) / 9.0;
 			r_len = r_len * ( end - start ) / 2.0;
 			
-			double result = r_len;
-			return result;
+			return r_len;
 		}
 	      
 		/// <summary>

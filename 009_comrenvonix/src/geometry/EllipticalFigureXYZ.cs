@@ -84,8 +84,7 @@ namespace com.renvonix.geometry
 		/// <returns></returns>
 		public virtual PointXYZ getCenter()
 		{
-			PointXYZ result = this.centerHolder.getPoint();
-			return result;
+			return this.centerHolder.getPoint();
 		}
 
 		/// <summary>
@@ -94,35 +93,30 @@ namespace com.renvonix.geometry
 		/// <returns></returns>
 		public virtual IPointHolderXYZ getCenterHolder()
 		{
-			IPointHolderXYZ result = this.centerHolder;
-			return result;
+			return this.centerHolder;
 		}
 
 		/// <returns>A line that is aligned with the major radius.</returns>
 		public virtual LineXYZ getMajorAxis()
 		{
-			LineXYZ result = new LineXYZ(this.centerHolder.getPoint(), this.majorRadiusHolder.getPoint());
-			return result;
+			return new LineXYZ(this.centerHolder.getPoint(), this.majorRadiusHolder.getPoint());
 		}
 
 		public virtual double getMajorRadius()
 		{
-			double result = this.centerHolder.getPoint().distance(this.majorRadiusHolder.getPoint());
-			return result;
+			return this.centerHolder.getPoint().distance(this.majorRadiusHolder.getPoint());
 		}
 
 		public virtual double getMinorRadius()
 		{
 			// This is the straight distance from the centre to the minor holder, not the
 			// perpendicular distance used by the UV class.
-			double result = this.centerHolder.getPoint().distance(this.minorRadiusHolder.getPoint());
-			return result;
+			return this.centerHolder.getPoint().distance(this.minorRadiusHolder.getPoint());
 		}
     
 		public virtual LineXYZ getMinorAxis()
 		{
-			LineXYZ result = new LineXYZ(this.centerHolder.getPoint(), this.minorRadiusHolder.getPoint());
-			return result;
+			return new LineXYZ(this.centerHolder.getPoint(), this.minorRadiusHolder.getPoint());
 		}
     
 		/// <summary>
@@ -134,8 +128,7 @@ namespace com.renvonix.geometry
 		/// <returns>the major radius point for the elliptical figure</returns>
 		public override PointXYZ getMajorRadiusPoint()
 		{
-			PointXYZ result = this.majorRadiusHolder.getPoint();
-			return result;
+			return this.majorRadiusHolder.getPoint();
 		}
 
 		/// <summary>
@@ -144,14 +137,12 @@ namespace com.renvonix.geometry
 		/// <returns></returns>
 		public virtual IPointHolderXYZ getMajorRadiusHolder()
 		{
-			IPointHolderXYZ result = this.majorRadiusHolder;
-			return result;
+			return this.majorRadiusHolder;
 		}
 
 		public override PointXYZ getMinorRadiusPoint()
 		{
-			PointXYZ result = this.minorRadiusHolder.getPoint();
-			return result;
+			return this.minorRadiusHolder.getPoint();
 		}
 
 		/// <summary>
@@ -160,8 +151,7 @@ namespace com.renvonix.geometry
 		/// <returns></returns>
 		public virtual IPointHolderXYZ getMinorRadiusHolder()
 		{
-			IPointHolderXYZ result = this.minorRadiusHolder;
-			return result;
+			return this.minorRadiusHolder;
 		}
 
 		/// <summary>
@@ -178,8 +168,7 @@ namespace com.renvonix.geometry
 			PlaneXYZ basePlane = this.getBasePlane();
 			PointUV mappedCenter = basePlane.mapXYZtoUV(this.centerHolder.getPoint());
 			PointUV mappedMajorRadius = basePlane.mapXYZtoUV(this.majorRadiusHolder.getPoint());
-			AngleUV result = mappedCenter.findAngle(mappedMajorRadius);
-			return result;
+			return mappedCenter.findAngle(mappedMajorRadius);
 		}
 
 		/// <summary>
@@ -241,8 +230,7 @@ namespace com.renvonix.geometry
 			double axisAngle = this.getMajorAxisAngle().getRadians();
 			double t = angle - axisAngle;
 			PointUV finalPoint = new PointUV(finalCenter.u + this.getMajorRadius() * java.lang.Math.cos(t) * java.lang.Math.cos(axisAngle) - this.getMinorRadius() * java.lang.Math.sin(t) * java.lang.Math.sin(axisAngle), finalCenter.v + this.getMajorRadius() * java.lang.Math.cos(t) * java.lang.Math.sin(axisAngle) + this.getMinorRadius() * java.lang.Math.sin(t) * java.lang.Math.cos(axisAngle));
-			PointXYZ result = this.getBasePlane().mapUVtoXYZ(finalPoint);
-			return result;
+			return this.getBasePlane().mapUVtoXYZ(finalPoint);
 		}
     
 		/// <summary>

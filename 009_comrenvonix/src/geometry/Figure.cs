@@ -50,54 +50,45 @@ namespace com.renvonix.geometry {
         }
 
         public virtual Boolean isFigureEmpty() {
-            Boolean returnValue = ((this.getVertexCount() < 1) ? true : false);
-            return returnValue;
+            return ((this.getVertexCount() < 1) ? true : false);
         }
 
         public virtual IntArray getFaceData() {
             this.checkMeshData();
-            IntArray returnValue = new com.fenvovio.jgl.adapters.IntArray(this.faceData);
-            return returnValue;
+            return new com.fenvovio.jgl.adapters.IntArray(this.faceData);
         }
 
         public virtual int getFaceDataSize() {
             this.checkMeshData();
-            int returnValue = this.faceData.Length;
-            return returnValue;
+            return this.faceData.Length;
         }
 
         public virtual int getNormalCount() {
             this.checkMeshData();
-            int returnValue = ((int)(this.normalData.Length / 3));
-            return returnValue;
+            return ((int)(this.normalData.Length / 3));
         }
 
         public virtual FloatArray getNormalData() {
             this.checkMeshData();
-            FloatArray returnValue = new com.fenvovio.jgl.adapters.FloatArray(this.normalData);
-            return returnValue;
+            return new com.fenvovio.jgl.adapters.FloatArray(this.normalData);
         }
 
         public virtual int getVertexCount() {
             this.checkMeshData();
-            int returnValue = ((int)(this.vertexData.Length / 3));
-            return returnValue;
+            return ((int)(this.vertexData.Length / 3));
         }
 
         public virtual FloatArray getVertexData() {
             this.checkMeshData();
-            FloatArray returnValue = new com.fenvovio.jgl.adapters.FloatArray(this.vertexData);
-            return returnValue;
+            return new com.fenvovio.jgl.adapters.FloatArray(this.vertexData);
         }
 
         public virtual int getSegmentCount() {
-            int returnValue = this.segmentCount;
-            return returnValue;
+            return this.segmentCount;
         }
 
         public virtual Boolean isCachedDataReset() {
-            Boolean returnValue = ((this.faceData == null) ? true : false);
-            return returnValue;
+            return ((this.faceData == null) ? true : false);
         }
 
         public virtual void normalize() {
@@ -116,13 +107,11 @@ namespace com.renvonix.geometry {
         }
 
         public static double max(double first, double second) {
-            double returnValue = (first > second) ? first : second;
-            return returnValue;
+            return (first > second) ? first : second;
         }
 
         public static double min(double first, double second) {
-            double returnValue = (first < second) ? first : second;
-            return returnValue;
+            return (first < second) ? first : second;
         }
 
         [JavaFlags(4)]
@@ -172,8 +161,7 @@ namespace com.renvonix.geometry {
         ///     </summary>
         [JavaFlags(4)]
         public virtual Boolean isMeshReady() {
-            Boolean returnValue = ((this.faceData == null) ? false : true);
-            return returnValue;
+            return ((this.faceData == null) ? false : true);
         }
 
         ///<summary>
@@ -212,14 +200,12 @@ namespace com.renvonix.geometry {
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
         public virtual Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object returnObject = base.MemberwiseClone();
-            return returnObject;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(0x408001)]
         public override string ToString() {
-            string returnValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return returnValue;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 
@@ -254,13 +240,11 @@ namespace com.renvonix.geometry {
         }
 
         public static BSplineCurveUV convertToBSpline(CircularFigureUV figure) {
-            BSplineCurveUV returnValue = FigureBSplineTransformer.convertCircularArcToBSpline(figure);
-            return returnValue;
+            return FigureBSplineTransformer.convertCircularArcToBSpline(figure);
         }
 
         public static BSplineCurveUV convertToBSpline(EllipticalFigureUV figure) {
-            BSplineCurveUV returnValue = FigureBSplineTransformer.convertEllipticalArcToBSpline(figure);
-            return returnValue;
+            return FigureBSplineTransformer.convertEllipticalArcToBSpline(figure);
         }
 
         private static BSplineCurveUV convertCircularArcToBSpline(CircularFigureUV figure) {
@@ -702,28 +686,24 @@ namespace com.renvonix.geometry {
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
             public virtual Object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object returnObject = base.MemberwiseClone();
-                return returnObject;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(0x408001)]
             public override string ToString() {
-                string returnValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return returnValue;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
         public Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object returnObject = base.MemberwiseClone();
-            return returnObject;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(0x408001)]
         public override string ToString() {
-            string returnValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return returnValue;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
 
     }

@@ -43,19 +43,16 @@ namespace com.renvonix.geometry {
 				PointUV object2UV = (PointUV)(Object)object2;
 				// This returns true when the first point is farther from the root, so sorting with
 				// it puts points in descending distance from the root.
-				bool retVal = object1UV.distance(this.rootPoint) > object2UV.distance(this.rootPoint);
-				return retVal;
+				return object1UV.distance(this.rootPoint) > object2UV.distance(this.rootPoint);
 			}
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")] [com.ms.vjsharp.cor.JavaFlags(4227077)]
 			public virtual Object MemberwiseClone() {
 				ObjectImpl.clone((Object)this);
-				Object retVal = base.MemberwiseClone();
-				return retVal;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				string retVal = ObjectImpl.jloToString((Object)this);
-				return retVal;
+				return ObjectImpl.jloToString((Object)this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/BinaryPredicate;")] [com.ms.vjsharp.cor.JavaFlags(41)]
@@ -73,19 +70,16 @@ namespace com.renvonix.geometry {
 				} else {
 					retVal = 1;
 				}
-				bool isOrdered = retVal != 0;
-				return isOrdered;
+				return retVal != 0;
 			}
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")] [com.ms.vjsharp.cor.JavaFlags(4227077)]
 			public virtual Object MemberwiseClone() {
 				ObjectImpl.clone((Object)this);
-				Object retVal = base.MemberwiseClone();
-				return retVal;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				string retVal = ObjectImpl.jloToString((Object)this);
-				return retVal;
+				return ObjectImpl.jloToString((Object)this);
 			}
 		}
 		public abstract void applyTransform(com.renvonix.geometry.TransformUV transform);
@@ -270,8 +264,7 @@ namespace com.renvonix.geometry {
 			// The closed state and extents of the clipping figure are passed in, so they are
 			// computed once instead of for every segment.
 			result = figureToBeClipped.addClipResult(this, result, this.isClosed(), this.getExtents());
-			CompositeFigureUV retVal = result;
-			return retVal;
+			return result;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(25)]
 		public static com.renvonix.geometry.CompositeFigureUV clipFigureMeshes(com.renvonix.geometry.FigureUV firstClosedFigure, com.renvonix.geometry.FigureUV secondClosedFigure) {
@@ -377,8 +370,7 @@ namespace com.renvonix.geometry {
 					}
 				}
 			}
-			Sequence retVal = result;
-			return retVal;
+			return result;
 		}
 		public virtual com.renvonix.geometry.FigureUV clipByFigureAndTransformSet(com.fenvovio.jgl.Sequence clipSet) {
 			if (!clipSet.isEmpty()) {
@@ -433,11 +425,9 @@ namespace com.renvonix.geometry {
 					// Each exclusive clipper in turn narrows the accumulated composite.
 					desiredViewComposite = (CompositeFigureUV)exclusiveFigure.clipFigure(desiredViewComposite);
 				}
-				FigureUV retVal = desiredViewComposite;
-				return retVal;
+				return desiredViewComposite;
 			} else {
-				FigureUV retVal = this;
-				return retVal;
+				return this;
 			}
 		}
 		public virtual void  dump() {
@@ -449,28 +439,22 @@ namespace com.renvonix.geometry {
 		public virtual double getArea() {
 			FigureUV thisUV = this;
 			thisUV.updatePolygonProperties();
-			double retVal = this.area;
-			return retVal;
+			return this.area;
 		}
 		public virtual com.fenvovio.jgl.Sequence getClosedFigures() {
-			Sequence retVal = new Array();
-			return retVal;
+			return new Array();
 		}
 		public virtual com.fenvovio.jgl.Sequence getDoubleValueHolders() {
-			Sequence retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.renvonix.geometry.PointUV getEnd() {
-			PointUV retVal = this.getStart();
-			return retVal;
+			return this.getStart();
 		}
 		public virtual com.renvonix.geometry.IPointHolderUV getEndHolder() {
-			IPointHolderUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.fenvovio.jgl.Sequence getEndPoints() {
-			Sequence retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.renvonix.geometry.ExtentUV getExtents() {
 			if (this.meshExtents == null) {
@@ -498,12 +482,10 @@ namespace com.renvonix.geometry {
 				// This value is cached until resetCachedData clears it.
 				this.meshExtents = new ExtentUV(minx, miny, maxx, maxy);
 			}
-			ExtentUV retVal = this.meshExtents;
-			return retVal;
+			return this.meshExtents;
 		}
 		public virtual com.renvonix.geometry.AngleUV getIncludedAngle() {
-			AngleUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.fenvovio.jgl.Sequence getIntersections(com.renvonix.geometry.FigureUV that) {
 			Sequence retVal = new Array();
@@ -942,16 +924,13 @@ namespace com.renvonix.geometry {
 			return retVal;
 		}
 		public virtual com.renvonix.geometry.PointUV getMajorRadiusPoint() {
-			PointUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.renvonix.geometry.PointUV getMidpoint() {
-			PointUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.renvonix.geometry.PointUV getMinorRadiusPoint() {
-			PointUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.renvonix.geometry.IPointHolderUV getNearestEndHolder(com.renvonix.geometry.PointUV testPoint) {
 			IPointHolderUV firstEndPoint = this.getStartHolder();
@@ -1025,12 +1004,10 @@ namespace com.renvonix.geometry {
 				offsetPoly.addHead(lt.getStart());
 				offsetPoly.addTail(llt.getEnd());
 			}
-			FigureUV retVal = offsetPoly;
-			return retVal;
+			return offsetPoly;
 		}
 		public virtual com.fenvovio.jgl.Sequence getOpenFigures() {
-			Sequence retVal = new Array();
-			return retVal;
+			return new Array();
 		}
 		public virtual bool hasNonDegenerateOpenFigures() {
 			ForwardIterator questionableOpenFiguresIter = this.getOpenFigures().start();
@@ -1045,43 +1022,34 @@ namespace com.renvonix.geometry {
 				}
 				questionableOpenFiguresIter.advance();
 			}
-			bool retVal = false;
-			return retVal;
+			return false;
 		}
 		public virtual double getParameterAtPoint(com.renvonix.geometry.PointUV candidatePoint) {
-			double retVal = 0;
-			return retVal;
+			return 0;
 		}
 		public virtual com.renvonix.geometry.PointUV getParametricPoint(double parameter) {
-			PointUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual double[] getParametricRange() {
-			double[] retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.fenvovio.jgl.Sequence getPointHolders() {
-			Sequence retVal = null;
-			return retVal;
+			return null;
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public virtual com.renvonix.geometry.PointUV getPolygonCentroid() {
 			FigureUV thisUV = this;
 			thisUV.updatePolygonProperties();
-			PointUV retVal = this.centroid;
-			return retVal;
+			return this.centroid;
 		}
 		public virtual bool hasPolyvalentPoints() {
-			bool retVal = false;
-			return retVal;
+			return false;
 		}
 		public virtual com.renvonix.geometry.PointUV getReferencePoint() {
-			PointUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.fenvovio.jgl.Sequence getReferencePoints() {
-			Sequence retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.fenvovio.jgl.Sequence getSelfIntersections() {
 			Sequence retVal = new Array();
@@ -1124,8 +1092,7 @@ namespace com.renvonix.geometry {
 		}
 		public virtual int getSolidFaceDataSize() {
 			this.checkSolidMeshData();
-			int retVal = this.solidFaceData.Length;
-			return retVal;
+			return this.solidFaceData.Length;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual void  generateSolidMeshData() {
@@ -1183,60 +1150,48 @@ namespace com.renvonix.geometry {
 			}
 		}
 		public virtual com.renvonix.geometry.ExtentUV getExtentsFromAnalyticalData() {
-			ExtentUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.fenvovio.jgl.adapters.FloatArray getSolidNormalData() {
 			this.checkSolidMeshData();
-			FloatArray retVal = new FloatArray(this.solidNormalData);
-			return retVal;
+			return new FloatArray(this.solidNormalData);
 		}
 		public virtual com.fenvovio.jgl.adapters.FloatArray getSolidVertexData() {
 			this.checkSolidMeshData();
-			FloatArray retVal = new FloatArray(this.solidVertexData);
-			return retVal;
+			return new FloatArray(this.solidVertexData);
 		}
 		public virtual int getSolidVertexCount() {
 			this.checkSolidMeshData();
-			int retVal = this.solidVertexData.Length / 3;
-			return retVal;
+			return this.solidVertexData.Length / 3;
 		}
 		public virtual int getSolidNormalCount() {
 			this.checkSolidMeshData();
-			int retVal = this.solidNormalData.Length / 3;
-			return retVal;
+			return this.solidNormalData.Length / 3;
 		}
 		public virtual com.fenvovio.jgl.adapters.IntArray getSolidFaceData() {
 			this.checkSolidMeshData();
-			IntArray retVal = new IntArray(this.solidFaceData);
-			return retVal;
+			return new IntArray(this.solidFaceData);
 		}
 		public virtual com.renvonix.geometry.PointUV getStart() {
-			PointUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.renvonix.geometry.AngleUV getStartAngle() {
-			AngleUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual com.renvonix.geometry.IPointHolderUV getStartHolder() {
-			IPointHolderUV retVal = null;
-			return retVal;
+			return null;
 		}
 		public virtual double getLengthFromExtentsToCenter(com.renvonix.geometry.ExtentUV figureExtents) {
-			double retVal = 0;
-			return retVal;
+			return 0;
 		}
 		public virtual bool hasMidpoint() {
-			bool retVal = false;
-			return retVal;
+			return false;
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public virtual bool isClockwise() {
 			FigureUV thisUV = this;
 			thisUV.updatePolygonProperties();
-			bool retVal = this.fz;
-			return retVal;
+			return this.fz;
 		}
 		public virtual bool isClosed() {
 			float[] vertices = this.getVertexData().get();
@@ -1251,34 +1206,27 @@ namespace com.renvonix.geometry {
 			return retVal;
 		}
 		public virtual bool isDoubleSided() {
-			bool retVal = true;
-			return retVal;
+			return true;
 		}
 		public virtual bool isEquivalent(com.renvonix.geometry.FigureUV figure) {
-			bool retVal = this.Equals(figure);
-			return retVal;
+			return this.Equals(figure);
 		}
 		public virtual bool isInsideExtents(com.renvonix.geometry.ExtentUV extents) {
-			bool retVal = extents.includes(this.getExtents().upper) && extents.includes(this.getExtents().lower);
-			return retVal;
+			return extents.includes(this.getExtents().upper) && extents.includes(this.getExtents().lower);
 		}
 		public virtual bool isIntersectingExtents(com.renvonix.geometry.ExtentUV extents) {
-			bool retVal = !this.getIntersections(new RectangleUV(extents)).isEmpty();
-			return retVal;
+			return !this.getIntersections(new RectangleUV(extents)).isEmpty();
 		}
 		public virtual bool isOpen() {
-			bool retVal = !this.isClosed();
-			return retVal;
+			return !this.isClosed();
 		}
 		public virtual bool isPolygon() {
 			// The vertex count includes any repeated closing point, so a closed triangle of four
 			// points already counts as a polygon.
-			bool retVal = this.getVertexCount() > 3;
-			return retVal;
+			return this.getVertexCount() > 3;
 		}
 		public virtual bool isPointInFigure(com.renvonix.geometry.PointUV point) {
-			bool retVal = this.isPointInFigure(point, this.isClosed(), this.getExtents());
-			return retVal;
+			return this.isPointInFigure(point, this.isClosed(), this.getExtents());
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual bool isPointInFigure(com.renvonix.geometry.PointUV point, bool isClosed, com.renvonix.geometry.ExtentUV extents) {
@@ -1305,12 +1253,10 @@ namespace com.renvonix.geometry {
 			return retVal;
 		}
 		public virtual bool isRightHandRule() {
-			bool retVal = true;
-			return retVal;
+			return true;
 		}
 		public virtual bool isBSpline() {
-			bool retVal = this is BSplineCurveUV;
-			return retVal;
+			return this is BSplineCurveUV;
 		}
 		public virtual void  modifyFigure(com.renvonix.geometry.PointUV referencePoint) {
 		}
@@ -1325,8 +1271,7 @@ namespace com.renvonix.geometry {
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public com.fenvovio.jgl.Sequence clipLine(com.renvonix.geometry.LineUV lineToBeClipped) {
-			Sequence retVal = this.clipLineToMeshData(lineToBeClipped, this.isClosed(), this.getExtents());
-			return retVal;
+			return this.clipLineToMeshData(lineToBeClipped, this.isClosed(), this.getExtents());
 		}
 		private com.fenvovio.jgl.Sequence clipLineToMeshData(com.renvonix.geometry.LineUV lineToBeClipped, bool isClosed, com.renvonix.geometry.ExtentUV extents) {
 			Sequence lineMeshData = new Array();

@@ -20,16 +20,13 @@ namespace com.renvonix.geometry {
         /// </summary>
         public virtual PointXYZ getParametricPoint(double param) {
             VectorXYZ vector = new VectorXYZ(getStart(), getEnd());
-            PointXYZ result = getStart().asVector().add(vector.scale(param)).asPoint();
-            return result;
+            return getStart().asVector().add(vector.scale(param)).asPoint();
         }
         public virtual AxisXYZ getEndTangent() {
-            AxisXYZ tangentAxis = null;
-            return tangentAxis;
+            return null;
         }
         public virtual AxisXYZ getStartTangent() {
-            AxisXYZ tangentAxis = null;
-            return tangentAxis;
+            return null;
         }
         public abstract PointXYZ getStart();
         /// <summary>
@@ -59,12 +56,10 @@ namespace com.renvonix.geometry {
         }
         public virtual FigureXYZ mirror(PlaneXYZ plane) {
             TransformXYZ transform = plane.mirrorAbout();
-            FigureXYZ figureCopy = copyTransform(transform);
-            return figureCopy;
+            return copyTransform(transform);
         }
         public virtual String getSignature() {
-            String theSignature = signature;
-            return theSignature;
+            return signature;
         }
         /// <summary>
         /// A figure counts as closed when its first and last vertices agree to within 1e-06 on each
@@ -92,12 +87,10 @@ namespace com.renvonix.geometry {
             this.signature = signature;
         }
         public virtual com.fenvovio.jgl.Sequence getClosedFigures() {
-            com.fenvovio.jgl.Sequence closedFigures = new com.fenvovio.jgl.Array();
-            return closedFigures;
+            return new com.fenvovio.jgl.Array();
         }
         public virtual com.fenvovio.jgl.Sequence getOpenFigures() {
-            com.fenvovio.jgl.Sequence openFigures = new com.fenvovio.jgl.Array();
-            return openFigures;
+            return new com.fenvovio.jgl.Array();
         }
         /// <summary>
         /// Extents are computed once and cached until resetCachedData clears them. Three floats are
@@ -120,12 +113,10 @@ namespace com.renvonix.geometry {
             return meshExtents;
         }
         public virtual IPointHolderXYZ getEndHolder() {
-            IPointHolderXYZ nearEndHolder = null;
-            return nearEndHolder;
+            return null;
         }
         public virtual PointXYZ getMinorRadiusPoint() {
-            PointXYZ minorRadiusPoint = null;
-            return minorRadiusPoint;
+            return null;
         }
         /// <summary>
         /// Returns null unless both end holders exist. On a tie in distance the end holder is
@@ -150,12 +141,10 @@ namespace com.renvonix.geometry {
             return resultHolder;
         }
         public virtual IPointHolderXYZ getStartHolder() {
-            IPointHolderXYZ nearStartHolder = null;
-            return nearStartHolder;
+            return null;
         }
         public virtual PointXYZ getMajorRadiusPoint() {
-            PointXYZ majorRadiusPoint = null;
-            return majorRadiusPoint;
+            return null;
         }
     }
 }

@@ -20,30 +20,26 @@ namespace com.renvonix.geometry
         /// references are copied.
         /// </summary>
         public override FigureXYZ copy() {
-            FigureXYZ frustrum = new FrustrumXYZ(baseRectangle, topRectangle, height, basePlaneHolder.getPlane());
-            return frustrum;
+            return new FrustrumXYZ(baseRectangle, topRectangle, height, basePlaneHolder.getPlane());
         }
 
         public virtual void setBaseRectangle(RectangleUV baseRectangle) {
             this.baseRectangle = baseRectangle;
         }
         public virtual RectangleUV getBaseRectangle() {
-            RectangleUV rectangleBase = baseRectangle;
-            return rectangleBase;
+            return baseRectangle;
         }
         public virtual void setTopRectangle(RectangleUV topRectangle) {
             this.topRectangle = topRectangle;
         }
         public virtual RectangleUV getTopRectangle() {
-            RectangleUV rectangleTop = topRectangle;
-            return rectangleTop;
+            return topRectangle;
         }
         public virtual void setHeight(double height) {
             this.height = height;
         }
         public virtual double getHeight() {
-            double heightFrustrum = height;
-            return heightFrustrum;
+            return height;
         }
     }
 }

@@ -63,14 +63,12 @@ namespace com.renvonix.geometry
 
         public virtual com.fenvovio.jgl.adapters.IntArray getFaceData() {
             checkMeshData();
-            com.fenvovio.jgl.adapters.IntArray meshFaceData = new com.fenvovio.jgl.adapters.IntArray(faceData);
-            return meshFaceData;
+            return new com.fenvovio.jgl.adapters.IntArray(faceData);
         }
 
         public virtual int getFaceDataSize() {
             checkMeshData();
-            int faceSize = faceDataSize;
-            return faceSize;
+            return faceDataSize;
         }
 
         /// <summary>
@@ -78,36 +76,30 @@ namespace com.renvonix.geometry
         /// </summary>
         public virtual int getNormalCount() {
             checkMeshData();
-            int meshNormalCount = 0;
-            return meshNormalCount;
+            return 0;
         }
 
         public virtual com.fenvovio.jgl.adapters.FloatArray getNormalData() {
             checkMeshData();
-            com.fenvovio.jgl.adapters.FloatArray meshNormalData = new com.fenvovio.jgl.adapters.FloatArray(normalData);
-            return meshNormalData;
+            return new com.fenvovio.jgl.adapters.FloatArray(normalData);
         }
 
         public virtual int getVertexCount() {
             checkMeshData();
-            int meshVertexCount = vertexCount;
-            return meshVertexCount;
+            return vertexCount;
         }
 
         public virtual com.fenvovio.jgl.adapters.FloatArray getVertexData() {
             checkMeshData();
-            com.fenvovio.jgl.adapters.FloatArray meshVertexData = new com.fenvovio.jgl.adapters.FloatArray(vertexData);
-            return meshVertexData;
+            return new com.fenvovio.jgl.adapters.FloatArray(vertexData);
         }
 
         public virtual bool hasMeshHandle() {
-            bool hasMeshHandle = false;
-            return hasMeshHandle;
+            return false;
         }
 
         public virtual int getMeshHandle() {
-            int meshHandle = 0;
-            return meshHandle;
+            return 0;
         }
 
         public virtual PointUV findClosestGridPoint(PointUV pickPoint) {
@@ -122,8 +114,7 @@ namespace com.renvonix.geometry
                 numberOfUIntervals = -numberOfUIntervals;
             if (pickPoint.v - origin.v < 0.0)
                 numberOfVIntervals = -numberOfVIntervals;
-            PointUV closestPoint = new PointUV(origin.u + numberOfUIntervals * adjustedUSpacing, origin.v + numberOfVIntervals * adjustedVSpacing);
-            return closestPoint;
+            return new PointUV(origin.u + numberOfUIntervals * adjustedUSpacing, origin.v + numberOfVIntervals * adjustedVSpacing);
         }
 
         /// <summary>
@@ -141,13 +132,11 @@ namespace com.renvonix.geometry
                 numberOfVIntervals = -numberOfVIntervals;
             if (pickPoint.z < 0.0)
                 numberOfWIntervals = -numberOfWIntervals;
-            PointXYZ closestPoint = new PointXYZ(getOrigin().u + numberOfUIntervals * getAdjustedDisplayedUSpacing(), getOrigin().v + numberOfVIntervals * getAdjustedDisplayedVSpacing(), numberOfWIntervals * getAdjustedDisplayedWSpacing());
-            return closestPoint;
+            return new PointXYZ(getOrigin().u + numberOfUIntervals * getAdjustedDisplayedUSpacing(), getOrigin().v + numberOfVIntervals * getAdjustedDisplayedVSpacing(), numberOfWIntervals * getAdjustedDisplayedWSpacing());
         }
 
         public virtual double getHeight() {
-            double gridHeight = height;
-            return gridHeight;
+            return height;
         }
 
         public virtual ExtentUV getMeshExtents() {
@@ -157,38 +146,31 @@ namespace com.renvonix.geometry
                 // height.
                 meshExtents = new ExtentUV(origin.subtract(new PointUV(width / 2, height / 2)), origin.add(new PointUV(width / 2, height / 2)));
             }
-            ExtentUV theMeshExtents = meshExtents;
-            return theMeshExtents;
+            return meshExtents;
         }
 
         public virtual PointUV getOrigin() {
-            PointUV gridOrigin = origin;
-            return gridOrigin;
+            return origin;
         }
 
         public virtual double getScaleFactor() {
-            double gridScaleFactor = scaleFactor;
-            return gridScaleFactor;
+            return scaleFactor;
         }
 
         public virtual double getUSpacing() {
-            double gridUSpacing = uSpacing;
-            return gridUSpacing;
+            return uSpacing;
         }
 
         public virtual double getVSpacing() {
-            double gridVSpacing = vSpacing;
-            return gridVSpacing;
+            return vSpacing;
         }
 
         public virtual double getWSpacing() {
-            double gridWSpacing = wSpacing;
-            return gridWSpacing;
+            return wSpacing;
         }
 
         public virtual double getWidth() {
-            double gridWidth = width;
-            return gridWidth;
+            return width;
         }
 
         /// <summary>
@@ -443,8 +425,7 @@ namespace com.renvonix.geometry
         public virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            Object copy = base.MemberwiseClone();
-            return copy;
+            return base.MemberwiseClone();
         }
         #endregion
 
@@ -452,8 +433,7 @@ namespace com.renvonix.geometry
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String description = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-            return description;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
         }
         #endregion
 

@@ -36,14 +36,12 @@ namespace com.renvonix.geometry
 
         public virtual string getID() 
         {
-            string theID = this.id;
-            return theID;
+            return this.id;
         }
 
         public virtual com.fenvovio.jgl.Sequence getHatchSegments() 
         {
-            com.fenvovio.jgl.Sequence hatchSegments = this.hatchSegments;
-            return hatchSegments;
+            return this.hatchSegments;
         }
 
         /// <summary>
@@ -64,8 +62,7 @@ namespace com.renvonix.geometry
 
         public virtual string getName() 
         {
-            string theName = this.name;
-            return theName;
+            return this.name;
         }
 
         /// <summary>
@@ -146,8 +143,7 @@ namespace com.renvonix.geometry
         public virtual Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            Object shallowCopy = base.MemberwiseClone();
-            return shallowCopy;
+            return base.MemberwiseClone();
         }
         #endregion
 

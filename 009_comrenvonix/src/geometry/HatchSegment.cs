@@ -66,38 +66,32 @@ namespace com.renvonix.geometry
 
         public virtual AngleUV getAngle() 
         {
-            AngleUV angle = this.angle;
-            return angle;
+            return this.angle;
         }
 
         public virtual double getDeltaX() 
         {
-            double deltaX = this.deltaX;
-            return deltaX;
+            return this.deltaX;
         }
 
         public virtual double getDeltaY() 
         {
-            double deltaY = this.deltaY;
-            return deltaY;
+            return this.deltaY;
         }
 
         public virtual LinePattern getLinePattern() 
         {
-            LinePattern linePattern = this.linePattern;
-            return linePattern;
+            return this.linePattern;
         }
 
         public virtual PointUV getStartPoint() 
         {
-            PointUV startPoint = this.startPoint;
-            return startPoint;
+            return this.startPoint;
         }
 
         public virtual bool hasDashedLines() 
         {
-            bool dashedLines = this.dashedLines;
-            return dashedLines;
+            return this.dashedLines;
         }
 
         public virtual void setAngle(AngleUV angle) 
@@ -157,8 +151,7 @@ namespace com.renvonix.geometry
         public virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object copy = base.MemberwiseClone();
-            return copy;
+            return base.MemberwiseClone();
         }
         #endregion
 

@@ -48,8 +48,7 @@ namespace com.renvonix.geometry
                 collected.add(triplet.getIntersection());
                 iterator.advance();
             }
-            com.fenvovio.jgl.Sequence intersections = (com.fenvovio.jgl.Sequence)collected.MemberwiseClone();
-            return intersections;
+            return (com.fenvovio.jgl.Sequence)collected.MemberwiseClone();
         }
 
         /// <summary>
@@ -65,8 +64,7 @@ namespace com.renvonix.geometry
                 collected.add(new java.lang.Integer(triplet.getFirstIndex()));
                 iterator.advance();
             }
-            com.fenvovio.jgl.Sequence parameters = (com.fenvovio.jgl.Sequence)collected.MemberwiseClone();
-            return parameters;
+            return (com.fenvovio.jgl.Sequence)collected.MemberwiseClone();
         }
 
         /// <summary>
@@ -83,8 +81,7 @@ namespace com.renvonix.geometry
                 collected.add(new java.lang.Double(triplet.getFirstParameter()));
                 iterator.advance();
             }
-            com.fenvovio.jgl.Sequence parameters = (com.fenvovio.jgl.Sequence)collected.MemberwiseClone();
-            return parameters;
+            return (com.fenvovio.jgl.Sequence)collected.MemberwiseClone();
         }
 
         /// <summary>
@@ -93,8 +90,7 @@ namespace com.renvonix.geometry
         /// </summary>
         public virtual com.fenvovio.jgl.Sequence getTriplets() 
         {
-            com.fenvovio.jgl.Sequence triplets = intersectionTriplets;
-            return triplets;
+            return intersectionTriplets;
         }
 
         #region Java class Object
@@ -105,8 +101,7 @@ namespace com.renvonix.geometry
         public virtual Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object shallowCopy = base.MemberwiseClone();
-            return shallowCopy;
+            return base.MemberwiseClone();
         }
         #endregion
 
@@ -114,8 +109,7 @@ namespace com.renvonix.geometry
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            String description = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-            return description;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
         }
         #endregion
 

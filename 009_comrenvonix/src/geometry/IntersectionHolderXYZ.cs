@@ -43,8 +43,7 @@ namespace com.renvonix.geometry
 				returnValue.add(triplet.getIntersection());
 				triplets.advance();
 			}
-			com.fenvovio.jgl.Sequence clReturnValue = (com.fenvovio.jgl.Sequence) (returnValue.MemberwiseClone());
-			return clReturnValue;
+			return (com.fenvovio.jgl.Sequence) (returnValue.MemberwiseClone());
 		}
 
 		/// <summary>
@@ -61,8 +60,7 @@ namespace com.renvonix.geometry
 				returnValue.add(new java.lang.Integer(triplet.getFirstIndex()));
 				triplets.advance();
 			}
-			com.fenvovio.jgl.Sequence clReturnValue = (com.fenvovio.jgl.Sequence) (returnValue.MemberwiseClone());
-			return clReturnValue;
+			return (com.fenvovio.jgl.Sequence) (returnValue.MemberwiseClone());
 		}
 
 		/// <summary>
@@ -79,8 +77,7 @@ namespace com.renvonix.geometry
 				returnValue.add(new java.lang.Double(triplet.getFirstParameter()));
 				triplets.advance();
 			}
-			com.fenvovio.jgl.Sequence clReturnValue = (com.fenvovio.jgl.Sequence) (returnValue.MemberwiseClone());
-			return clReturnValue;
+			return (com.fenvovio.jgl.Sequence) (returnValue.MemberwiseClone());
 		}
 
 		/// <summary>
@@ -88,23 +85,20 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual com.fenvovio.jgl.Sequence getTriplets()
 		{
-			com.fenvovio.jgl.Sequence clReturnValue = (com.fenvovio.jgl.Sequence) (intersectionTriplets);
-			return clReturnValue;
+			return (com.fenvovio.jgl.Sequence) (intersectionTriplets);
 		}
 
 
 		public virtual Object MemberwiseClone()
 		{
 			base.MemberwiseClone();
-			Object returnValue = base.MemberwiseClone();
-			return returnValue;
+			return base.MemberwiseClone();
 		}
 
 
 		public override System.String ToString()
 		{
-			System.String returnValue = GetType().FullName + "@" + GetHashCode().ToString("x");
-			return returnValue;
+			return GetType().FullName + "@" + GetHashCode().ToString("x");
 		}
 
 		private com.fenvovio.jgl.Sequence intersectionTriplets;

@@ -60,53 +60,45 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual PointUV getIntersection()
 		{
-			PointUV returnValue = new PointUV(point.u,point.v);
-			return returnValue;
+			return new PointUV(point.u,point.v);
 		}
 
 		public virtual System.Int32 getFirstIndex()
 		{
-			System.Int32 returnValue = index1;
-			return returnValue;
+			return index1;
 		}
 
 		public virtual System.Double getFirstParameter()
 		{
-			System.Double returnValue = parameter1;
-			return returnValue;
+			return parameter1;
 		}
 
 		public virtual System.Int32 getSecondIndex()
 		{
-			System.Int32 returnValue = index2;
-			return returnValue;
+			return index2;
 		}
 
 		public virtual System.Double getSecondParameter()
 		{
-			System.Double returnValue = parameter2;
-			return returnValue;
+			return parameter2;
 		}
 
 		public virtual System.Int32 getCaseNumber()
 		{
-			System.Int32 returnValue = caseNumber;
-			return returnValue;
+			return caseNumber;
 		}
 
 
 		public virtual Object MemberwiseClone()
 		{
 			base.MemberwiseClone();
-			Object returnValue = base.MemberwiseClone();
-			return returnValue;
+			return base.MemberwiseClone();
 		}
 
 
 		public override System.String ToString()
 		{
-			System.String returnValue = GetType().FullName + "@" + GetHashCode().ToString("x");
-			return returnValue;
+			return GetType().FullName + "@" + GetHashCode().ToString("x");
 		}
 
 		private PointUV point;

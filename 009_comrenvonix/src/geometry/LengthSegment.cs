@@ -22,8 +22,7 @@ namespace com.renvonix.geometry
 
 		public virtual System.Double getLength()
 		{
-			System.Double returnValue = length;
-			return returnValue;
+			return length;
 		}
 
 		public virtual void setLength(System.Double length)
@@ -35,15 +34,13 @@ namespace com.renvonix.geometry
 		public virtual Object MemberwiseClone()
 		{
 			base.MemberwiseClone();
-			Object returnValue = base.MemberwiseClone();
-			return returnValue;
+			return base.MemberwiseClone();
 		}
 
 
 		public override System.String ToString()
 		{
-			System.String returnValue = GetType().FullName + "@" + GetHashCode().ToString("x");
-			return returnValue;
+			return GetType().FullName + "@" + GetHashCode().ToString("x");
 		}
 
 		private System.Double length;

@@ -50,8 +50,7 @@ namespace com.renvonix.geometry
 
         public static LinePattern  newLinePattern()
         {
-		    LinePattern returnValue = new LinePattern(); 			  
-		    return returnValue;
+		    return new LinePattern();
 		}
 
 		public static com.fenvovio.jgl.Sequence getDefaultLinePatterns()
@@ -108,8 +107,7 @@ namespace com.renvonix.geometry
             linePattern.name = name;
             linePattern.lengthSegments = (com.fenvovio.jgl.Sequence)
 				(lengthSegments); // Want a shallow copy
-            Object returnValue = linePattern;
-            return returnValue;
+            return linePattern;
         }
         
 		/// <summary>
@@ -188,8 +186,7 @@ namespace com.renvonix.geometry
 
         public virtual System.String getID()
         {
-            System.String returnValue = id;
-            return returnValue;
+            return id;
         }
 
 
@@ -255,14 +252,12 @@ namespace com.renvonix.geometry
         /// </summary>
         public virtual com.fenvovio.jgl.Sequence  getLengthSegments()
         {
-            com.fenvovio.jgl.Sequence returnValue = lengthSegments;
-            return returnValue;
+            return lengthSegments;
         }
 
         public virtual System.String getName()
         {
-            System.String returnValue = name;
-            return returnValue;
+            return name;
         }
         
 		/// <summary>
@@ -277,8 +272,7 @@ namespace com.renvonix.geometry
                 LengthSegment segment = (LengthSegment) segments.nextElement();
                 length += Math.Abs(segment.getLength());
             }
-            System.Double returnValue = length;
-            return returnValue;
+            return length;
         }
 
         /// <summary>
@@ -296,8 +290,7 @@ namespace com.renvonix.geometry
 					segments.nextElement()).getLength() * 100.0 );
 
             }
-            System.Int32 returnValue = hashCodeSum;
-            return returnValue;
+            return hashCodeSum;
         }
 
         public virtual void  setID(System.String id)

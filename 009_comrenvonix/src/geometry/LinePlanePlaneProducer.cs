@@ -31,14 +31,12 @@ namespace com.renvonix.geometry
 
 		public virtual LineUV getLine()
 		{
-			LineUV returnValue = line;
-			return returnValue;
+			return line;
 		}
 
 		public virtual IPlaneProducerXYZ getSourcePlaneProducer()
 		{
-			IPlaneProducerXYZ returnValue = sourcePlaneProducer;
-			return returnValue;
+			return sourcePlaneProducer;
 		}
 
 		public virtual void setLine(LineUV line)
@@ -55,15 +53,13 @@ namespace com.renvonix.geometry
 		public virtual Object MemberwiseClone()
 		{
 			base.MemberwiseClone();
-			Object returnValue = base.MemberwiseClone();
-			return returnValue;
+			return base.MemberwiseClone();
 		}
 
 
 		public override System.String ToString()
 		{
-			System.String returnValue = GetType().FullName + "@" + GetHashCode().ToString("x");
-			return returnValue;
+			return GetType().FullName + "@" + GetHashCode().ToString("x");
 		}
 
 		private IPlaneProducerXYZ sourcePlaneProducer;

@@ -180,8 +180,7 @@ namespace com.renvonix.geometry
 		public virtual Object MemberwiseClone()
 		{
 			base.MemberwiseClone();
-			Object returnValue = base.MemberwiseClone();
-			return returnValue;
+			return base.MemberwiseClone();
 		}
 
 		private System.Boolean isVisible;

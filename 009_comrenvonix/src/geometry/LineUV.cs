@@ -630,8 +630,7 @@ public class LineUV : SimpleFigureUV
 
     public virtual bool isHorizontal()
     {
-        var retVal = (Math.abs(getStart().v - getEnd().v) < 1.0e-6) ? true : false;
-        return retVal;   
+        return (Math.abs(getStart().v - getEnd().v) < 1.0e-6) ? true : false;   
     }
     
     /// <summary>

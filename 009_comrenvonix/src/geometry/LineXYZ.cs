@@ -32,8 +32,7 @@ public class LineXYZ : PathXYZ
 
    public virtual AxisXYZ asAxis()
    {
-      var ret = new AxisXYZ(getStart(), getEnd());
-      return ret;
+      return new AxisXYZ(getStart(), getEnd());
    }
 
    /// <summary>
@@ -181,8 +180,7 @@ public class LineXYZ : PathXYZ
 
    public override Sequence getOpenFigures()
    {
-      var retVal = new Array(1, this);
-      return retVal;
+      return new Array(1, this);
    }
    
    /// <summary>

@@ -32,8 +32,7 @@ namespace com.renvonix.geometry
 		{
 			// The copy gets its own holder owned by the copy, so edits to either figure never
 			// reset the other's cache.
-			FigureXYZ node = new NodeXYZ(nodeHolder.getPoint());
-			return node;
+			return new NodeXYZ(nodeHolder.getPoint());
 		}
 		
 		public override PointXYZ getCentroid()
@@ -76,8 +75,7 @@ namespace com.renvonix.geometry
 		{
 			// One-element list; the holder itself is returned, so setting a point on it edits this
 			// figure.
-			Sequence list = new com.fenvovio.jgl.Array(1, nodeHolder);
-			return list;
+			return new com.fenvovio.jgl.Array(1, nodeHolder);
 		}
 
 		public override PointXYZ getStart()
@@ -92,8 +90,7 @@ namespace com.renvonix.geometry
 		/// </returns>
 		public virtual Sequence getReferencePoints()
 		{
-			Sequence list = new com.fenvovio.jgl.Array(1, getStart());
-			return list;
+			return new com.fenvovio.jgl.Array(1, getStart());
 		}
 		
 		public virtual Sequence getSelfIntersections()

@@ -145,8 +145,7 @@ namespace com.renvonix.geometry
 			// moves their tips and not only the origin.
 			VectorXYZ newNormal = new VectorXYZ(newPoint, rotationTransform.transform(origin.add(normal.asPoint())));
 			VectorXYZ newUVector = new VectorXYZ(newPoint, rotationTransform.transform(origin.add(uVector.asPoint())));
-			PlaneXYZ retv = new PlaneXYZ(newPoint, newNormal, newUVector);
-			return retv;
+			return new PlaneXYZ(newPoint, newNormal, newUVector);
 		}
 		
 		/// <summary> returns a new plane which is rotated so as to align it to the axes
@@ -177,8 +176,7 @@ namespace com.renvonix.geometry
 				// normalized by the constructor.
 				newUAxis = VectorXYZ.UNIT_NORMAL_Y.crossProduct(normal);
 			}
-			PlaneXYZ retv = new PlaneXYZ(origin, normal, newUAxis);
-			return retv;
+			return new PlaneXYZ(origin, normal, newUAxis);
 		}
 		
 		/// <summary> returns the transform built from the plane's u vector,
@@ -224,8 +222,7 @@ namespace com.renvonix.geometry
 			TransformXYZ rotationTransform = TransformXYZ.newRotationAboutAxis(angle, axis);
 			VectorXYZ newNormal = new VectorXYZ(origin, rotationTransform.transform(origin.add(normal.asPoint())));
 			VectorXYZ newUVector = new VectorXYZ(origin, rotationTransform.transform(origin.add(uVector.asPoint())));
-			PlaneXYZ retv = new PlaneXYZ(point, newNormal, newUVector);
-			return retv;
+			return new PlaneXYZ(point, newNormal, newUVector);
 		}
 		
 		/// <summary>
@@ -265,8 +262,7 @@ namespace com.renvonix.geometry
 		/// </returns>
 		public AxisXYZ getAxisPerpendicular(PointXYZ point)
 		{
-			AxisXYZ retv = new AxisXYZ(point, normal);
-			return retv;
+			return new AxisXYZ(point, normal);
 		}
 		
 		/// <summary> returns an axis parallel to the given one, moved by offset
@@ -306,8 +302,7 @@ namespace com.renvonix.geometry
 			// projected, and the origin is subtracted from it. The result runs from the origin to
 			// the projected tip, so it follows the projection of the input direction.
 			VectorXYZ newVector = intersect(getAxisPerpendicular(axis.direction.add(newOrigin.asVector()).asPoint())).subtract(newOrigin).asVector();
-			AxisXYZ newAxis = new AxisXYZ(newOrigin, newVector);
-			return newAxis;
+			return new AxisXYZ(newOrigin, newVector);
 		}
 		
 		/// <summary> returns a point on the plane which intersects with the specified Ray
@@ -391,20 +386,17 @@ namespace com.renvonix.geometry
 		/// </returns>
 		public PointUV getRayIntersectUV(RayXYZ ray)
 		{
-			PointUV retv = mapXYZtoUV(getRayIntersectXYZ(ray));
-			return retv;
+			return mapXYZtoUV(getRayIntersectXYZ(ray));
 		}
 		
 		public VectorXYZ getUvector()
 		{
-			VectorXYZ retv = uVector;
-			return retv;
+			return uVector;
 		}
 		
 		public VectorXYZ getVvector()
 		{
-			VectorXYZ retv = normal.crossProduct(uVector);
-			return retv;
+			return normal.crossProduct(uVector);
 		}
 		
 		/// <summary>
@@ -416,8 +408,7 @@ namespace com.renvonix.geometry
 		/// </returns>
 		public  override int GetHashCode()
 		{
-			int retv = origin.GetHashCode() + normal.GetHashCode() + uVector.GetHashCode();
-			return retv;
+			return origin.GetHashCode() + normal.GetHashCode() + uVector.GetHashCode();
 		}
 		
 		/// <summary>
@@ -431,8 +422,7 @@ namespace com.renvonix.geometry
 		/// </returns>
 		public PointXYZ intersect(AxisXYZ axis)
 		{
-			PointXYZ retv = intersect(new LineXYZ(axis.origin, axis.direction));
-			return retv;
+			return intersect(new LineXYZ(axis.origin, axis.direction));
 		}
 		
 		/// <summary>
@@ -534,8 +524,7 @@ namespace com.renvonix.geometry
 		{
 			// Passing this plane's normal tests whether it lies within that plane, which holds
 			// when the two planes are perpendicular.
-			bool retv = that.isParallel(normal);
-			return retv;
+			return that.isParallel(normal);
 		}
 		
 		/// <summary>
@@ -549,8 +538,7 @@ namespace com.renvonix.geometry
 		/// </returns>
 		public bool isParallel(AxisXYZ axis)
 		{
-			bool retv = isParallel(axis.direction);
-			return retv;
+			return isParallel(axis.direction);
 		}
 		
 		/// <summary>
@@ -564,8 +552,7 @@ namespace com.renvonix.geometry
 		/// </returns>
 		public bool isParallel(PlaneXYZ that)
 		{
-			bool retv = normal.isParallel(that.normal);
-			return retv;
+			return normal.isParallel(that.normal);
 		}
 		
 		/// <summary>
@@ -581,8 +568,7 @@ namespace com.renvonix.geometry
 		{
 			// A vector is parallel to the plane when it has almost no component along the normal
 			// (|dot| at or below 1e-6).
-			bool retv = System.Math.Abs(vector.dotProduct(normal)) <= 0.000001D?true:false;
-			return retv;
+			return System.Math.Abs(vector.dotProduct(normal)) <= 0.000001D?true:false;
 		}
 		
 		/// <summary>
@@ -692,8 +678,7 @@ namespace com.renvonix.geometry
 		/// </returns>
 		public VectorXYZ mapUVtoXYZ(VectorUV vector)
 		{
-			VectorXYZ retv = mapUVtoXYZ(vector.asPoint()).subtract(origin).asVector();
-			return retv;
+			return mapUVtoXYZ(vector.asPoint()).subtract(origin).asVector();
 		}
 		
 		/// <summary> maps a 3d point into the plane
@@ -749,8 +734,7 @@ namespace com.renvonix.geometry
 		{
 			// The vector is shifted to the origin and mapped, so it is mapped as a displacement
 			// rather than as a position.
-			VectorUV retv = mapXYZtoUV(vector.asPoint().add(origin)).asVector();
-			return retv;
+			return mapXYZtoUV(vector.asPoint().add(origin)).asVector();
 		}
 		
 		/// <summary> map an axis into this plane
@@ -839,8 +823,7 @@ namespace com.renvonix.geometry
 		{
 			// Mapping to UV drops the normal component, so the round trip is the orthogonal
 			// projection onto the plane.
-			PointXYZ retv = mapUVtoXYZ(mapXYZtoUV(point));
-			return retv;
+			return mapUVtoXYZ(mapXYZtoUV(point));
 		}
 		
 		public TransformXYZ mirrorAbout()
@@ -872,16 +855,14 @@ namespace com.renvonix.geometry
 			PointXYZ newNormal = newOrigin.subtract(transform.transform(outerEdge1));
 			PointXYZ newUVector = transform.transform(outerEdge2).subtract(newOrigin);
 			
-			PlaneXYZ retv = new PlaneXYZ(newOrigin, newNormal.asVector(), newUVector.asVector());
-			return retv;
+			return new PlaneXYZ(newOrigin, newNormal.asVector(), newUVector.asVector());
 		}
 		
 		public PlaneXYZ offset(double offset)
 		{
 			// Moves along the unit normal, so offset is a distance in world units; a negative
 			// value moves against the normal.
-			PlaneXYZ retv = new PlaneXYZ(new PointXYZ(origin.x + (offset * normal.x), origin.y + (offset * normal.y), origin.z + (offset * normal.z)), normal, uVector);
-			return retv;
+			return new PlaneXYZ(new PointXYZ(origin.x + (offset * normal.x), origin.y + (offset * normal.y), origin.z + (offset * normal.z)), normal, uVector);
 		}
 		
 		/// <summary> returns if the point is on this side of the plane (normal)
@@ -896,8 +877,7 @@ namespace com.renvonix.geometry
 		{
 			// Signed distance n·p − n·o; points within 1e-6 of the plane count as on it.
 			double dist = normal.dotProduct(vector.asVector()) - origin.asVector().dotProduct(normal);
-			int retv = (System.Math.Abs(dist) < 0.000001D)?0:((dist > 0.0D)?1:- 1);
-			return retv;
+			return (System.Math.Abs(dist) < 0.000001D)?0:((dist > 0.0D)?1:- 1);
 		}
 		
 		/// <summary> returns the distance the point is from this plane
@@ -966,8 +946,7 @@ namespace com.renvonix.geometry
 				newUVector = new VectorXYZ(point1, point3);
 			}
 			
-			PlaneXYZ retv = new PlaneXYZ(point1, newNormal, newUVector);
-			return retv;
+			return new PlaneXYZ(point1, newNormal, newUVector);
 		}
 		
 		/// <summary> Convert this PlaneXYZ object to string
@@ -1054,8 +1033,7 @@ namespace com.renvonix.geometry
 		public  Object MemberwiseClone()
 		{
 			ObjectImpl.clone((Object) this);
-			Object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -61,20 +61,17 @@ namespace com.renvonix.geometry
 		
 		public virtual int countPoints()
 		{
-			int retv = points.size();
-			return retv;
+			return points.size();
 		}
 		
 		public virtual PointUV getPoint(int index)
 		{
-			PointUV retv = (PointUV) points.at(index);
-			return retv;
+			return (PointUV) points.at(index);
 		}
 		
 		public virtual Sequence getPoints()
 		{
-			Sequence retv = points;
-			return retv;
+			return points;
 		}
 		
 		/// <summary> Convert this PointCollectionUV object to string
@@ -84,8 +81,7 @@ namespace com.renvonix.geometry
 		/// </returns>
 		public override System.String ToString()
 		{
-			System.String retv = "(PointCollectionUV : " + points + ")";
-			return retv;
+			return "(PointCollectionUV : " + points + ")";
 		}
 		
 		/// <summary>
@@ -119,8 +115,7 @@ namespace com.renvonix.geometry
 		public virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone((Object) this);
-			Object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -24,8 +24,7 @@ namespace com.renvonix.geometry
 		
 		public virtual PointXYZ getPoint()
 		{
-			PointXYZ retv = point;
-			return retv;
+			return point;
 		}
 		
 		/// <summary>
@@ -54,8 +53,7 @@ namespace com.renvonix.geometry
 		public virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone((Object) this);
-			Object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 		
 		/// <summary> Convert this PointHolderXYZ object to string

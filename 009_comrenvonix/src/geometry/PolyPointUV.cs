@@ -157,8 +157,7 @@ namespace com.renvonix.geometry
 
 		public override IPointHolderUV getEndHolder()
 		{
-			OwnedPointHolderUV ownedPointHolder = (OwnedPointHolderUV)polyPoints.back();
-			return ownedPointHolder;
+			return (OwnedPointHolderUV)polyPoints.back();
 		}
 
 		public override Sequence getOpenFigures()
@@ -188,8 +187,7 @@ namespace com.renvonix.geometry
 
 		public override Sequence getReferencePoints()
 		{
-			Sequence sequence = new Array(asPoints());
-			return sequence;
+			return new Array(asPoints());
 		}
 
 		public override PointUV getStart()
@@ -200,8 +198,7 @@ namespace com.renvonix.geometry
 
 		public override IPointHolderUV getStartHolder()
 		{
-			OwnedPointHolderUV ownedPointHolder = (OwnedPointHolderUV)polyPoints.front();
-			return ownedPointHolder;
+			return (OwnedPointHolderUV)polyPoints.front();
 		}
 
 		/// <summary>

@@ -135,8 +135,7 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual Sequence getPoints()
 		{
-			Sequence sequence = new Array(asPoints());
-			return sequence;
+			return new Array(asPoints());
 		}
 
 		public override PointXYZ getStart()

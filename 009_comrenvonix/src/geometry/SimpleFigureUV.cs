@@ -12,8 +12,7 @@ namespace com.renvonix.geometry
 
         public sealed override string getSignature()
         {
-            string result = signature;
-            return result;
+            return signature;
         }
 
         public sealed override void setSignature(string signature)

@@ -28,14 +28,12 @@ namespace com.renvonix.geometry
 
         public Sequence getParameterizedClosedFigures(bool isBackwards)
         {
-            Sequence paramFigures = this.getClosedFigures();
-            return paramFigures;
+            return this.getClosedFigures();
         }
 
         public Sequence getParameterizedOpenedFigures(bool isBackwards)
         {
-            Sequence paramFigures = this.getOpenedFigures();
-            return paramFigures;
+            return this.getOpenedFigures();
         }
         
         private Chain getChainedFigures()
@@ -51,8 +49,7 @@ namespace com.renvonix.geometry
             // chain.
             if (current is CircleUV || current is EllipseUV || this.getPool().size() == 0)
             {
-                Chain signletonChain = new SignletonChain(this, chainElement);
-                return signletonChain;
+                return new SignletonChain(this, chainElement);
             }
 
             Sequence elements = new Array();
@@ -142,12 +139,10 @@ namespace com.renvonix.geometry
             {
                 ((ChainElement)elements.front()).addHead(backFigureChain, connectionType);
                 ((ChainElement)elements.back()).addTail(frontFigureChain, 2);
-                Chain closedChain = new ClosedChain(this, elements);
-                return closedChain;
+                return new ClosedChain(this, elements);
             }
 
-            Chain openedChain = new OpenedChain(this, elements);
-            return openedChain;
+            return new OpenedChain(this, elements);
         }
         
         /// <summary>
@@ -394,14 +389,12 @@ namespace com.renvonix.geometry
         public new object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
 
         public override string ToString()
         {
-            string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return description;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         
         /// <summary>
@@ -426,8 +419,7 @@ namespace com.renvonix.geometry
             
             public virtual Pool copy()
             {
-                Pool newPool = new Pool(owner, getFigures());
-                return newPool;
+                return new Pool(owner, getFigures());
             }
             
             /// <summary>
@@ -441,8 +433,7 @@ namespace com.renvonix.geometry
                 {
                     figures.remove(firstFigure);
                 }
-                FigureUV figure = (FigureUV)firstFigure;
-                return figure;
+                return (FigureUV)firstFigure;
             }
             
             /// <summary>
@@ -450,8 +441,7 @@ namespace com.renvonix.geometry
             /// </summary>
             public virtual Sequence getFigures()
             {
-                Sequence outputFigures = (Sequence)figures.MemberwiseClone();
-                return outputFigures;
+                return (Sequence)figures.MemberwiseClone();
             }
 
             public virtual void remove(object figure)
@@ -461,21 +451,18 @@ namespace com.renvonix.geometry
             
             public virtual int size()
             {
-                int size = figures.size();
-                return size;
+                return figures.size();
             }
 
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return description;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -525,21 +512,18 @@ namespace com.renvonix.geometry
             
             public virtual int size()
             {
-                int size = elements.size();
-                return size;
+                return elements.size();
             }
 
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return description;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -592,8 +576,7 @@ namespace com.renvonix.geometry
             
             public virtual FigureUV getFigure()
             {
-                FigureUV figure = ((ChainElement)elements.front()).getFigure();
-                return figure;
+                return ((ChainElement)elements.front()).getFigure();
             }
         }
 
@@ -634,57 +617,48 @@ namespace com.renvonix.geometry
             
             public virtual FigureUV getTail()
             {
-                FigureUV outputTail = tail;
-                return outputTail;
+                return tail;
             }
             
             public virtual int getTailCode()
             {
-                int outputTailCode = tailCode;
-                return outputTailCode;
+                return tailCode;
             }
             
             public virtual PointUV getEnd()
             {
-                PointUV end = element.getEnd();
-                return end;
+                return element.getEnd();
             }
             
             public virtual FigureUV getFigure()
             {
-                FigureUV figure = element;
-                return figure;
+                return element;
             }
             
             public virtual FigureUV getHead()
             {
-                FigureUV outputHead = head;
-                return outputHead;
+                return head;
             }
             
             public virtual int getHeadCode()
             {
-                int outputHeadCode = headCode;
-                return outputHeadCode;
+                return headCode;
             }
 
             public virtual PointUV getStart()
             {
-                PointUV start = element.getStart();
-                return start;
+                return element.getStart();
             }
 
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object clone = base.MemberwiseClone();
-                return clone;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return description;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
     }

@@ -99,21 +99,18 @@ namespace com.renvonix.geometry
         {
             // The hash combines the center's hash with 1.5 × radius and truncates the result to
             // int. Spheres that are equal under Equals therefore hash alike.
-            int hashCode = com.ms.vjsharp.util.Utilities.doubleToInt(center.GetHashCode() + radius * 1.5);
-            return hashCode;
+            return com.ms.vjsharp.util.Utilities.doubleToInt(center.GetHashCode() + radius * 1.5);
         }
 
         public new object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
         
         public override string ToString()
         {
-            string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return description;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -48,8 +48,7 @@ namespace com.renvonix.geometry
         }
         public override double getLength()
         {
-            double length = 0;
-            return length;
+            return 0;
         }
         /// <summary>
         /// Derivative of the position basis in calculateSplinePosition with respect to t: a, b and
@@ -87,13 +86,11 @@ namespace com.renvonix.geometry
             double[] u = new double [1];
             double[] v = new double [1];
             calculateSplinePosition(i, t, u, v);
-            PointUV pointOnSpline = new PointUV(u[0], v[0]);
-            return pointOnSpline;
+            return new PointUV(u[0], v[0]);
         }
         public override PointUV getReferencePoint()
         {
-            PointUV p = ((OwnedPointHolderUV) getPointHolders().front()).getPoint();
-            return p;
+            return ((OwnedPointHolderUV) getPointHolders().front()).getPoint();
         }
         /// <summary>
         /// Evaluates segment i at local t in [0,1] in cubic Hermite form. h1 is 0 at t=0 and 1 at
@@ -115,8 +112,7 @@ namespace com.renvonix.geometry
         }
         public override FigureUV copy()
         {
-            FigureUV copy = new SplineUV(asPoints());
-            return copy;
+            return new SplineUV(asPoints());
         }
         /// <summary>
         /// Two splines are equivalent when they have the same number of holders and their points
@@ -173,8 +169,7 @@ namespace com.renvonix.geometry
         }
         public virtual SplineUV.DisplayInterval getDisplayInterval()
         {
-            SplineUV.DisplayInterval displayInterval = this.displayInterval;
-            return displayInterval;
+            return this.displayInterval;
         }
         /// <summary>
         /// Returns the first segment index whose sampled chord has the point strictly inside the
@@ -214,8 +209,7 @@ namespace com.renvonix.geometry
         }
         public override double getParameterAtPoint(PointUV candidatePoint)
         {
-            double param = getLocationParameter(candidatePoint);
-            return param;
+            return getLocationParameter(candidatePoint);
         }
         /// <summary>
         /// Same test as getLocationIndex, but the last matching chord wins, not the first. The
@@ -642,28 +636,23 @@ namespace com.renvonix.geometry
             }
             public virtual int getStartIndex()
             {
-                int startIndex = index0;
-                return startIndex;
+                return index0;
             }
             public virtual int getEndIndex()
             {
-                int endIndex = index1;
-                return endIndex;
+                return index1;
             }
             public virtual PointUV getStartPoint()
             {
-                PointUV startPoint = point0;
-                return startPoint;
+                return point0;
             }
             public virtual PointUV getEndPoint()
             {
-                PointUV endPoint = point1;
-                return endPoint;
+                return point1;
             }
             public virtual bool hasDisplayInterval()
             {
-                bool hasDisplayInterval = hasIntervalDefined;
-                return hasDisplayInterval;
+                return hasIntervalDefined;
             }
             /// <summary>
             /// Once this is set, prepareMesh draws only from point0 in segment index0 to point1 in
@@ -683,14 +672,12 @@ namespace com.renvonix.geometry
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
     }

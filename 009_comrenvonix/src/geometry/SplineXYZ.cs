@@ -142,8 +142,7 @@ namespace com.renvonix.geometry {
 			double x = cx / pointsSize;
 			double y = cy / pointsSize;
 			double z = cz / pointsSize;
-			PointXYZ centroid = new PointXYZ(x, y, z);
-			return centroid;
+			return new PointXYZ(x, y, z);
 		}
 		
 		/// <summary>

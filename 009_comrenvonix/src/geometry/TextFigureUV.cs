@@ -191,26 +191,22 @@ namespace com.renvonix.geometry
         //
         public override double getLength()
         {
-            double length = 0;
-            return length;
+            return 0;
         }
 
         public override PointUV getCentroid()
         {
-            PointUV centroid = PointUV.ORIGIN_UV;
-            return centroid;
+            return PointUV.ORIGIN_UV;
         }
 
         public override bool isDegenerate()
         {
-            bool ret = false;
-            return ret;
+            return false;
         }
 
         public override bool isClosed()
         {
-            bool ret = true;
-            return ret;
+            return true;
         }
 
         //
@@ -218,14 +214,12 @@ namespace com.renvonix.geometry
         //
         public virtual int getTextOrientation()
         {
-            int orientation = textBundle.getFont().getOrientation();
-            return orientation;
+            return textBundle.getFont().getOrientation();
         }
 
         public virtual double getCharacterHeight()
         {
-            double charH = charHeight;
-            return charH;
+            return charHeight;
         }
 
         public virtual void setCharacterHeight(double targetHeight)
@@ -240,8 +234,7 @@ namespace com.renvonix.geometry
 
         public virtual double getLineSpacing()
         {
-            double spacing = lineSpacing;
-            return spacing;
+            return lineSpacing;
         }
 
         public virtual void setLineSpacing(double targetSpacing)
@@ -255,8 +248,7 @@ namespace com.renvonix.geometry
 
         public virtual int getControlingDimension()
         {
-            int controller = controlingDimension;
-            return controller;
+            return controlingDimension;
         }
 
         public virtual void setControlingDimension(int targetVal)
@@ -270,20 +262,17 @@ namespace com.renvonix.geometry
 
         public virtual System.Drawing.FontFamily getFontFamily()
         {
-            System.Drawing.FontFamily family = fontFamily;
-            return family;
+            return fontFamily;
         }
 
         public virtual string getFontName()
         {
-            string fontName = textBundle.getFont().getFontName();
-            return fontName;
+            return textBundle.getFont().getFontName();
         }
 
         public virtual int getHorizontalAlignment()
         {
-            int alignment = textBundle.getHorizontalAlignment();
-            return alignment;
+            return textBundle.getHorizontalAlignment();
         }
 
         public virtual com.ms.wfc.ui.Font getWFCFont(float targetSize, int targetUnits)
@@ -312,15 +301,13 @@ namespace com.renvonix.geometry
             }
             // Trailing spaces do not count as text.
             string formattedString = figureText.TrimEnd(' ');
-            bool ret = formattedString.Length > 0;
-            return ret;
+            return formattedString.Length > 0;
         }
 
         public virtual bool canExplode()
         {
             string formattedString = figureText.TrimEnd(' ');
-            bool ret = formattedString.Length > 0;
-            return ret;
+            return formattedString.Length > 0;
         }
 
         //
@@ -358,20 +345,17 @@ namespace com.renvonix.geometry
         {
             System.Drawing.FontStyle fontStyle = getFontStyle();
             int emHeight = fontFamily.GetEmHeight(fontStyle);
-            System.Drawing.Font font = new System.Drawing.Font(fontFamily, emHeight, fontStyle);
-            return font;
+            return new System.Drawing.Font(fontFamily, emHeight, fontStyle);
         }
 
         public virtual string getFigureText()
         {
-            string currentText = figureText;
-            return currentText;
+            return figureText;
         }
 
         public virtual TransformUV getFigureTransform()
         {
-            TransformUV transform = figureTransform;
-            return transform;
+            return figureTransform;
         }
 
         /// <summary>
@@ -383,8 +367,7 @@ namespace com.renvonix.geometry
             {
                 ((TextLine)textLines.at(i)).getDisplayFigure();
             }
-            com.fenvovio.jgl.HashMap glyphMap = glyphFiguresMap;
-            return glyphMap;
+            return glyphFiguresMap;
         }
 
         public virtual TextLine getTextLine(int targetLineIndex)
@@ -403,8 +386,7 @@ namespace com.renvonix.geometry
 
         public virtual com.fenvovio.jgl.Array getTextLines()
         {
-            com.fenvovio.jgl.Array lines = textLines;
-            return lines;
+            return textLines;
         }
 
         //
@@ -565,14 +547,12 @@ namespace com.renvonix.geometry
 
         public override FigureUV copy()
         {
-            FigureUV copyFigure = new TextFigureUV(this);
-            return copyFigure;
+            return new TextFigureUV(this);
         }
 
         public virtual bool getIsBold()
         {
-            bool isBold = (textBundle.getFont().getWeight() == FontDescription.WEIGHT_BOLD);
-            return isBold;
+            return (textBundle.getFont().getWeight() == FontDescription.WEIGHT_BOLD);
         }
 
         public virtual void setIsBold(bool isBold)
@@ -591,8 +571,7 @@ namespace com.renvonix.geometry
 
         public virtual bool getIsItalic()
         {
-            bool isItalic = textBundle.getFont().getItalic();
-            return isItalic;
+            return textBundle.getFont().getItalic();
         }
 
         public virtual void setIsItalic(bool isItalic)
@@ -647,14 +626,12 @@ namespace com.renvonix.geometry
 
         public virtual AngleUV getTextAngle()
         {
-            AngleUV angle = textBundle.getAngle();
-            return angle;
+            return textBundle.getAngle();
         }
 
         public virtual TextBundle getTextBundle()
         {
-            TextBundle tb = textBundle;
-            return tb;
+            return textBundle;
         }
 
         public virtual void setTextAngle(AngleUV targetAngle)
@@ -976,8 +953,7 @@ namespace com.renvonix.geometry
             com.fenvovio.jgl.Array results = new com.fenvovio.jgl.Array();
             // A seed of -1 means no loop ids are assigned.
             getPositionedGlyphFigures(results, " ", -1);
-            CompositeFigureUV actualFigure = new CompositeFigureUV((com.fenvovio.jgl.Sequence)results);
-            return actualFigure;
+            return new CompositeFigureUV((com.fenvovio.jgl.Sequence)results);
         }
 
         //
@@ -985,8 +961,7 @@ namespace com.renvonix.geometry
         //
         public virtual FigureUV getDisplayFigure()
         {
-            FigureUV displayFigureCopy = getDisplayFigure(true);
-            return displayFigureCopy;
+            return getDisplayFigure(true);
         }
 
         public virtual FigureUV getDisplayFigure(bool makeIndependentCopy)
@@ -1086,8 +1061,7 @@ namespace com.renvonix.geometry
 
             if (makeIndependentCopy)
             {
-                FigureUV resultCopy = (FigureUV)displayFigure.copy();
-                return resultCopy;
+                return (FigureUV)displayFigure.copy();
             }
             else
             {
@@ -1254,8 +1228,7 @@ namespace com.renvonix.geometry
         
             public virtual string getLineString() 
             {
-                string result = lineString;
-                return result;
+                return lineString;
             }
         
             public virtual void setLineString(string targetString) 
@@ -1284,8 +1257,7 @@ namespace com.renvonix.geometry
         
             public virtual int[] getCharOffsets() 
             {
-                int[] result = charOffsets;
-                return result;
+                return charOffsets;
             }
         
             public virtual ExtentUV getExtents()
@@ -1345,8 +1317,7 @@ namespace com.renvonix.geometry
                         positionedFigures.pushBack(glyphCopy);
                     }
                 }
-                int _return_local = nlIdRef[0];
-                return _return_local;
+                return nlIdRef[0];
             }
         
             //
@@ -1394,8 +1365,7 @@ namespace com.renvonix.geometry
                         displayFigure.addFigure(glyphCopy);
                     }
                 }
-                FigureUV result = displayFigure;
-                return result;
+                return displayFigure;
             }
 
             private void updateCharOffsets() 

@@ -81,8 +81,7 @@ namespace com.renvonix.geometry
         /// </summary>
         public override FigureXYZ copy()
         {
-            FigureXYZ figureXYZ = new ToroidXYZ(getCenter(), getNormal(), getMajorRadius(), getMinorRadius());
-            return figureXYZ;
+            return new ToroidXYZ(getCenter(), getNormal(), getMajorRadius(), getMinorRadius());
         }
 
         /// <summary>
@@ -132,8 +131,7 @@ namespace com.renvonix.geometry
 
         public virtual PointXYZ getCenter()
         {
-            PointXYZ pointXYZ = center;
-            return pointXYZ;
+            return center;
         }
 
         /// <summary>
@@ -142,8 +140,7 @@ namespace com.renvonix.geometry
         /// </summary>
         public override PointXYZ getCentroid()
         {
-            PointXYZ pointXYZ = center.asVector().add(unitNormal.scale(minorRadius)).asPoint();
-            return pointXYZ;
+            return center.asVector().add(unitNormal.scale(minorRadius)).asPoint();
         }
 
         public override PointXYZ getEnd()
@@ -153,8 +150,7 @@ namespace com.renvonix.geometry
 
         public virtual VectorXYZ getNormal()
         {
-            VectorXYZ vectorXYZ = unitNormal;
-            return vectorXYZ;
+            return unitNormal;
         }
 
         public virtual double getMajorRadius()

@@ -6,8 +6,7 @@ namespace com.renvonix.geometry {
     /// </summary>
     public sealed class TransformXYZIterator {
         public TransformXYZ getIncTransform(TransformXYZ currentTransform, TransformXYZ targetTransform, int numIncrements) {
-            com.renvonix.geometry.TransformXYZ result = getIncTransform(currentTransform, targetTransform, (com.renvonix.geometry.PointXYZ)null, numIncrements);
-            return result;
+            return getIncTransform(currentTransform, targetTransform, (com.renvonix.geometry.PointXYZ)null, numIncrements);
         }
 
         /// <summary>
@@ -46,8 +45,7 @@ namespace com.renvonix.geometry {
             parts[1] = incTranslation;
             // Rotation comes first and translation second, so the pivot turns in place before it
             // is shifted; swapping them would rotate about a displaced point.
-            com.renvonix.geometry.TransformXYZ result = com.renvonix.geometry.TransformXYZ.newConcatenation(parts);
-            return result;
+            return com.renvonix.geometry.TransformXYZ.newConcatenation(parts);
         }
 
         public TransformXYZIterator() {
@@ -57,14 +55,12 @@ namespace com.renvonix.geometry {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string result = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
         }
     }
 }

@@ -18,8 +18,7 @@ namespace com.renvonix.geometry {
         }
 
         public virtual com.renvonix.geometry.VectorXYZ getVector() {
-            com.renvonix.geometry.VectorXYZ result = vector;
-            return result;
+            return vector;
         }
 
         /// <summary>
@@ -32,22 +31,19 @@ namespace com.renvonix.geometry {
                 transformed = transform.transform(transformed);
             }
 
-            com.renvonix.geometry.IVectorProducerXYZ result = new com.renvonix.geometry.VectorHolderXYZ(transformed);
-            return result;
+            return new com.renvonix.geometry.VectorHolderXYZ(transformed);
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            string result = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
         }
     }
 }

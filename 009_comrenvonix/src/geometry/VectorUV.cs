@@ -46,13 +46,11 @@ namespace com.renvonix.geometry {
         }
 
         public com.renvonix.geometry.VectorUV add(com.renvonix.geometry.VectorUV that) {
-            com.renvonix.geometry.VectorUV result = new com.renvonix.geometry.VectorUV(u + that.u, v + that.v);
-            return result;
+            return new com.renvonix.geometry.VectorUV(u + that.u, v + that.v);
         }
 
         public com.renvonix.geometry.PointUV asPoint() {
-            com.renvonix.geometry.PointUV result = new com.renvonix.geometry.PointUV(u, v);
-            return result;
+            return new com.renvonix.geometry.PointUV(u, v);
         }
 
         /// <summary>
@@ -78,23 +76,19 @@ namespace com.renvonix.geometry {
                 angle = angle.add(com.renvonix.geometry.AngleUV.TWO_PI);
             }
 
-            com.renvonix.geometry.AngleUV result = angle;
-            return result;
+            return angle;
         }
 
         public com.renvonix.geometry.VectorXYZ crossProduct(com.renvonix.geometry.VectorUV that) {
-            com.renvonix.geometry.VectorXYZ result = new com.renvonix.geometry.VectorXYZ(0.0, 0.0, u * that.v - v * that.u);
-            return result;
+            return new com.renvonix.geometry.VectorXYZ(0.0, 0.0, u * that.v - v * that.u);
         }
 
         public com.renvonix.geometry.VectorUV divide(double divisor) {
-            com.renvonix.geometry.VectorUV result = new com.renvonix.geometry.VectorUV(u / divisor, v / divisor);
-            return result;
+            return new com.renvonix.geometry.VectorUV(u / divisor, v / divisor);
         }
 
         public double dotProduct(com.renvonix.geometry.VectorUV that) {
-            double result = u * that.u + v * that.v;
-            return result;
+            return u * that.u + v * that.v;
         }
 
         public override bool Equals(object @object) {
@@ -125,21 +119,18 @@ namespace com.renvonix.geometry {
             return v;
         }
         public double getLength() {
-            double result = java.lang.Math.sqrt(getLengthSquared());
-            return result;
+            return java.lang.Math.sqrt(getLengthSquared());
         }
 
         [com.ms.vjsharp.cor.JavaFlags(17)]
         public double getLengthSquared() {
-            double result = u * u + v * v;
-            return result;
+            return u * u + v * v;
         }
 
         public override int GetHashCode() {
             // Uses the truncated sum (u+v)*1000, so equal vectors always hash alike, while (1,2)
             // and (2,1) collide.
-            int result = com.ms.vjsharp.util.Utilities.doubleToInt((u + v) * 1000.0);
-            return result;
+            return com.ms.vjsharp.util.Utilities.doubleToInt((u + v) * 1000.0);
         }
 
         public bool isParallel(com.renvonix.geometry.VectorUV that) {
@@ -155,51 +146,43 @@ namespace com.renvonix.geometry {
                 parallel = 1;
             }
 
-            bool result = parallel != 0;
-            return result;
+            return parallel != 0;
         }
 
         public com.renvonix.geometry.VectorUV normalize() {
             double length = getLength();
             // A length within localEpsilon of zero yields UNIT_NORMAL_U instead of dividing by
             // zero; a vector already of length exactly 1 is returned itself.
-            com.renvonix.geometry.VectorUV result = !(java.lang.Math.abs(length) < localEpsilon) ? (length != 1.0 ? new com.renvonix.geometry.VectorUV(u / length, v / length) : this) : com.renvonix.geometry.VectorUV.UNIT_NORMAL_U;
-            return result;
+            return !(java.lang.Math.abs(length) < localEpsilon) ? (length != 1.0 ? new com.renvonix.geometry.VectorUV(u / length, v / length) : this) : com.renvonix.geometry.VectorUV.UNIT_NORMAL_U;
         }
 
         public com.renvonix.geometry.VectorUV reverse() {
-            com.renvonix.geometry.VectorUV result = new com.renvonix.geometry.VectorUV(-u, -v);
-            return result;
+            return new com.renvonix.geometry.VectorUV(-u, -v);
         }
 
         public com.renvonix.geometry.VectorUV perpendicular() {
             // The perpendicular is built from the angle, so it has unit length whatever the input
             // length.
-            com.renvonix.geometry.VectorUV result = asAngle().add(com.renvonix.geometry.AngleUV.HALF_PI).asVector();
-            return result;
+            return asAngle().add(com.renvonix.geometry.AngleUV.HALF_PI).asVector();
         }
 
         public com.renvonix.geometry.VectorUV scale(double scaleFactor) {
-            com.renvonix.geometry.VectorUV result = new com.renvonix.geometry.VectorUV(u * scaleFactor, v * scaleFactor);
-            return result;
+            return new com.renvonix.geometry.VectorUV(u * scaleFactor, v * scaleFactor);
         }
 
         public com.renvonix.geometry.VectorUV subtract(com.renvonix.geometry.VectorUV that) {
-            com.renvonix.geometry.VectorUV result = new com.renvonix.geometry.VectorUV(u - that.u, v - that.v);
-            return result;
+            return new com.renvonix.geometry.VectorUV(u - that.u, v - that.v);
         }
 
         public override string ToString() {
-            string result = new java.lang.StringBuffer().append("VectorUV(").append(u).append(",").append(v).append(")").ToString();
-            return result;
+            return new java.lang.StringBuffer().append("VectorUV(").append(u).append(",").append(v).append(")").ToString();
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
     }
 }

@@ -33,28 +33,23 @@ namespace com.renvonix.geometry {
         }
 
         public com.renvonix.geometry.VectorXYZ add(com.renvonix.geometry.VectorXYZ that) {
-            com.renvonix.geometry.VectorXYZ result = new com.renvonix.geometry.VectorXYZ(x + that.x, y + that.y, z + that.z);
-            return result;
+            return new com.renvonix.geometry.VectorXYZ(x + that.x, y + that.y, z + that.z);
         }
 
         public com.renvonix.geometry.PointXYZ asPoint() {
-            com.renvonix.geometry.PointXYZ result = new com.renvonix.geometry.PointXYZ(x, y, z);
-            return result;
+            return new com.renvonix.geometry.PointXYZ(x, y, z);
         }
 
         public com.renvonix.geometry.VectorXYZ divide(double divisor) {
-            com.renvonix.geometry.VectorXYZ result = new com.renvonix.geometry.VectorXYZ(x / divisor, y / divisor, z / divisor);
-            return result;
+            return new com.renvonix.geometry.VectorXYZ(x / divisor, y / divisor, z / divisor);
         }
 
         public com.renvonix.geometry.VectorXYZ crossProduct(com.renvonix.geometry.VectorXYZ that) {
-            com.renvonix.geometry.VectorXYZ result = new com.renvonix.geometry.VectorXYZ(y * that.z - that.y * z, z * that.x - that.z * x, x * that.y - that.x * y);
-            return result;
+            return new com.renvonix.geometry.VectorXYZ(y * that.z - that.y * z, z * that.x - that.z * x, x * that.y - that.x * y);
         }
 
         public double dotProduct(com.renvonix.geometry.VectorXYZ that) {
-            double result = x * that.x + y * that.y + z * that.z;
-            return result;
+            return x * that.x + y * that.y + z * that.z;
         }
 
         public override bool Equals(object @object) {
@@ -85,36 +80,30 @@ namespace com.renvonix.geometry {
             double crossZ = x * that.y - y * that.x;
             // atan2 of the cross length and the dot product keeps its accuracy near 0 and 180
             // degrees, where acos of a normalized dot would lose it; the result lies in [0, PI].
-            com.renvonix.geometry.AngleUV result = com.renvonix.geometry.AngleUV.fromRadians(java.lang.Math.abs(java.lang.Math.atan2(java.lang.Math.sqrt(crossX * crossX + crossY * crossY + crossZ * crossZ), dotProduct(that))));
-            return result;
+            return com.renvonix.geometry.AngleUV.fromRadians(java.lang.Math.abs(java.lang.Math.atan2(java.lang.Math.sqrt(crossX * crossX + crossY * crossY + crossZ * crossZ), dotProduct(that))));
         }
 
         public double getLength() {
-            double result = java.lang.Math.sqrt(getLengthSquared());
-            return result;
+            return java.lang.Math.sqrt(getLengthSquared());
         }
 
         [com.ms.vjsharp.cor.JavaFlags(17)]
         public double getLengthSquared() {
-            double result = x * x + y * y + z * z;
-            return result;
+            return x * x + y * y + z * z;
         }
 
         public override int GetHashCode() {
             // Hashes the truncated (x+y+z)*1000. Vectors that count as equal within 1e-10 can
             // still fall on either side of a truncation boundary and hash differently.
-            int result = com.ms.vjsharp.util.Utilities.doubleToInt((x + y + z) * 1000.0);
-            return result;
+            return com.ms.vjsharp.util.Utilities.doubleToInt((x + y + z) * 1000.0);
         }
 
         public bool isNullVector() {
-            bool result = (getLength() < 1e-006 ? 1 : 0) != 0;
-            return result;
+            return (getLength() < 1e-006 ? 1 : 0) != 0;
         }
 
         public bool isParallel(com.renvonix.geometry.VectorXYZ that) {
-            bool result = isParallel(that, 1e-010);
-            return result;
+            return isParallel(that, 1e-010);
         }
 
         public bool isParallel(com.renvonix.geometry.VectorXYZ that, double tolerance) {
@@ -130,13 +119,11 @@ namespace com.renvonix.geometry {
                 parallel = 1;
             }
 
-            bool result = parallel != 0;
-            return result;
+            return parallel != 0;
         }
 
         public com.renvonix.geometry.VectorXYZ negate() {
-            com.renvonix.geometry.VectorXYZ result = new com.renvonix.geometry.VectorXYZ(-x, -y, -z);
-            return result;
+            return new com.renvonix.geometry.VectorXYZ(-x, -y, -z);
         }
 
         public com.renvonix.geometry.VectorXYZ normalize() {
@@ -152,8 +139,7 @@ namespace com.renvonix.geometry {
 
             com.renvonix.utils.ErrorHandling.assert(nonZero != 0);
             // A vector already of length exactly 1.0 is returned as the same instance.
-            com.renvonix.geometry.VectorXYZ result = length != 1.0 ? new com.renvonix.geometry.VectorXYZ(x / length, y / length, z / length) : this;
-            return result;
+            return length != 1.0 ? new com.renvonix.geometry.VectorXYZ(x / length, y / length, z / length) : this;
         }
 
         /// <summary>
@@ -176,36 +162,30 @@ namespace com.renvonix.geometry {
         }
 
         public com.renvonix.geometry.VectorXYZ reverse() {
-            com.renvonix.geometry.VectorXYZ result = new com.renvonix.geometry.VectorXYZ(-x, -y, -z);
-            return result;
+            return new com.renvonix.geometry.VectorXYZ(-x, -y, -z);
         }
 
         public com.renvonix.geometry.VectorXYZ scale(double scaleFactor) {
-            com.renvonix.geometry.VectorXYZ result = new com.renvonix.geometry.VectorXYZ(x * scaleFactor, y * scaleFactor, z * scaleFactor);
-            return result;
+            return new com.renvonix.geometry.VectorXYZ(x * scaleFactor, y * scaleFactor, z * scaleFactor);
         }
 
         public com.renvonix.geometry.VectorXYZ subtract(com.renvonix.geometry.VectorXYZ that) {
-            com.renvonix.geometry.VectorXYZ result = new com.renvonix.geometry.VectorXYZ(x - that.x, y - that.y, z - that.z);
-            return result;
+            return new com.renvonix.geometry.VectorXYZ(x - that.x, y - that.y, z - that.z);
         }
 
         public override string ToString() {
-            string result = new java.lang.StringBuffer().append("VectorXYZ(").append(x).append(",").append(y).append(",").append(z).append(")").ToString();
-            return result;
+            return new java.lang.StringBuffer().append("VectorXYZ(").append(x).append(",").append(y).append(",").append(z).append(")").ToString();
         }
 
         public string toString(int valueWidth, int behindDecimal) {
-            string result = new java.lang.StringBuffer().append("VectorXYZ(").append(com.renvonix.utils.ApplicationContext.formatNumber(x, behindDecimal, valueWidth)).append(", ").append(com.renvonix.utils.ApplicationContext.formatNumber(y, behindDecimal, valueWidth)).append(", ").append(com.renvonix.utils.ApplicationContext.formatNumber(z, behindDecimal, valueWidth)).append(")").ToString();
-            return result;
+            return new java.lang.StringBuffer().append("VectorXYZ(").append(com.renvonix.utils.ApplicationContext.formatNumber(x, behindDecimal, valueWidth)).append(", ").append(com.renvonix.utils.ApplicationContext.formatNumber(y, behindDecimal, valueWidth)).append(", ").append(com.renvonix.utils.ApplicationContext.formatNumber(z, behindDecimal, valueWidth)).append(")").ToString();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
     }
 }
