@@ -135,8 +135,7 @@ namespace com.renvonix.net
 		public virtual new System.Object MemberwiseClone()
 		{
 			// We make it safe for subclasses to clone as us.
-			IpAddress theClone = new IpAddress(this);
-			return theClone;
+			return new IpAddress(this);
 		}
 		
 		/// <summary> Checks this IP address to have the same value as the given IP address.
@@ -211,8 +210,7 @@ namespace com.renvonix.net
 		{
 			// Returns a plain IpAddress copy for subclasses, so callers can hold a value of the
 			// exact base type.
-			IpAddress ret = !GetType().Equals(typeof(IpAddress)) ? new IpAddress(this) : this;
-			return ret;
+			return !GetType().Equals(typeof(IpAddress)) ? new IpAddress(this) : this;
 		}
 		
 		/// <summary> Checks if this IP address is a null IP address (0.0.0.0).

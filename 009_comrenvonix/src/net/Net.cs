@@ -108,12 +108,10 @@ public sealed class Net : com.renvonix.net.NetComponent
         localPeerEndPoint = context.getLocalPeerEndPoint();
     }
     public static Net createClientNet(com.renvonix.utils.ThreadPool threadPool, ProcessUrl domainProcessUrl, int flags, sbyte[] quickSecret, int connectTimeout, System.String proxyUserName, System.String proxyPassword, com.renvonix.utils.IStandardStatusHandler connectStatusHandler) {
-        Net net = createNet(threadPool, null, null, domainProcessUrl, flags, quickSecret, connectTimeout, proxyUserName, proxyPassword, connectStatusHandler);
-        return net;
+        return createNet(threadPool, null, null, domainProcessUrl, flags, quickSecret, connectTimeout, proxyUserName, proxyPassword, connectStatusHandler);
     }
     public static Net createServerNet(com.renvonix.utils.ThreadPool threadPool, ProcessEndPoint bindProcessEndPoint, ProcessEndPoint contactProcessEndPoint, int flags, sbyte[] quickSecret) {
-        Net net = createNet(threadPool, bindProcessEndPoint, contactProcessEndPoint, null, flags, quickSecret, 0, null, null, null);
-        return net;
+        return createNet(threadPool, bindProcessEndPoint, contactProcessEndPoint, null, flags, quickSecret, 0, null, null, null);
     }
     public static System.String formatTransferRate(long rate) {
         System.String unitsKey = "CORE_RATE_BPS";
@@ -142,8 +140,7 @@ public sealed class Net : com.renvonix.net.NetComponent
             }
             sb.append(rateString[i]);
         }
-        System.String result = com.renvonix.executive.locale.LString.getLocalizedString(unitsKey, sb);
-        return result;
+        return com.renvonix.executive.locale.LString.getLocalizedString(unitsKey, sb);
     }
     public void bindObject(com.renvonix.net.IRemote @object, System.String marker) {
         dom.bindObject(@object, marker);
@@ -158,27 +155,22 @@ public sealed class Net : com.renvonix.net.NetComponent
         transport.enableDomainConnections(domainProcessEndPoint, enable, secret);
     }
     public NetClock getClock() {
-        NetClock clock = context.clock;
-        return clock;
+        return context.clock;
     }
     public System.String getPeerProtocol(PeerEndPoint peerEndPoint) {
-        System.String protocol = transport.getPeerProtocol(peerEndPoint);
-        return protocol;
+        return transport.getPeerProtocol(peerEndPoint);
     }
     public PeerEndPoint getLocalPeerEndPoint() {
-        PeerEndPoint result = context.getLocalPeerEndPoint();
-        return result;
+        return context.getLocalPeerEndPoint();
     }
     public long getPeerEffectiveTransferRate(PeerEndPoint peerEndPoint) {
         // Uses the peer's process endpoint, so all peers in one remote process share one
         // transfer-rate figure.
-        long result = context.performanceCounter.getConnectionEffectiveTransferRate(peerEndPoint.peerProcessEndPoint);
-        return result;
+        return context.performanceCounter.getConnectionEffectiveTransferRate(peerEndPoint.peerProcessEndPoint);
     }
     public PerformanceCounter getPerformanceCounter() {
         // Returns a shallow copy so callers get a snapshot detached from the live counter object.
-        PerformanceCounter result = (PerformanceCounter)context.performanceCounter.MemberwiseClone();
-        return result;
+        return (PerformanceCounter)context.performanceCounter.MemberwiseClone();
     }
     public override void  getProperties(com.renvonix.utils.PropertyTree propertyTree) {
         com.renvonix.utils.PropertyTree contextSubtree = propertyTree.addSubtree(PROPERTY_CONTEXT, PROPERTY_CONTEXT);
@@ -192,15 +184,13 @@ public sealed class Net : com.renvonix.net.NetComponent
         dom.invokeOneWay(@object, methodName, argumentClasses, arguments);
     }
     public com.renvonix.net.IRemote lookupObject(PeerEndPoint peerEndPoint, System.String marker) {
-        com.renvonix.net.IRemote result = dom.getObjectForMarker(peerEndPoint, marker);
-        return result;
+        return dom.getObjectForMarker(peerEndPoint, marker);
     }
     public void moveObjectLocal(com.renvonix.net.IRemote @object) {
         dom.moveObjectLocal(@object);
     }
     public com.renvonix.net.IRemote narrowObject(com.renvonix.net.IRemote @object) {
-        com.renvonix.net.IRemote result = dom.narrowObject(@object);
-        return result;
+        return dom.narrowObject(@object);
     }
     public void setClientCodeVersionRange(int[] minimumVersion, int[] maximumVersion) {
         transport.setClientCodeVersionRange(minimumVersion, maximumVersion);
@@ -242,12 +232,10 @@ public sealed class Net : com.renvonix.net.NetComponent
         context.performanceCounter.setRoutedMessageCounter(counter);
     }
     public override System.String ToString() {
-        System.String result = new java.lang.StringBuffer().append(com.renvonix.net.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": ").append(context.getLocalPeerEndPoint()).ToString();
-        return result;
+        return new java.lang.StringBuffer().append(com.renvonix.net.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": ").append(context.getLocalPeerEndPoint()).ToString();
     }
     public PeerEndPoint translatePeerEndPoint(ProcessUrl processUrl) {
-        PeerEndPoint result = transport.translatePeerEndPoint(processUrl);
-        return result;
+        return transport.translatePeerEndPoint(processUrl);
     }
     public void unbindObject(System.String marker) {
         dom.unbindObject(marker);
@@ -389,12 +377,10 @@ public sealed class Net : com.renvonix.net.NetComponent
         }
         public virtual System.Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
         public override System.String ToString() {
-            System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }
@@ -425,8 +411,7 @@ public sealed class NetClock:com.renvonix.utils.ExtendedObservable, com.renvonix
     /// objects are ignored.
     /// </summary>
     public bool wantUpdate(com.renvonix.utils.ExtendedObservable observable, System.Object argument) {
-        bool result = observable is com.renvonix.utils.Clock;
-        return result;
+        return observable is com.renvonix.utils.Clock;
     }
     /// <summary>
     /// Hands each clock tick on to the wrapped observers, whose own intervals throttle it.
@@ -463,8 +448,7 @@ public sealed class NetClock:com.renvonix.utils.ExtendedObservable, com.renvonix
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         private NetClock net;
         public override System.String ToString() {
-            System.String result = new java.lang.StringBuffer().append(base.ToString()).append(": eventTime=").append(eventTime).ToString();
-            return result;
+            return new java.lang.StringBuffer().append(base.ToString()).append(": eventTime=").append(eventTime).ToString();
         }
         public ClockEvent(NetClock net) {
         this.net = net;
@@ -524,29 +508,24 @@ public sealed class NetClock:com.renvonix.utils.ExtendedObservable, com.renvonix
             System.Object o = observer;
             // Hashes through the J# runtime so the hash matches equality on the wrapped observer,
             // including strings by value.
-            int result = o is System.String?com.ms.vjsharp.lang.StringImpl.hashCode((System.String)o):com.ms.vjsharp.lang.ObjectImpl.hashCode(o);
-            return result;
+            return o is System.String?com.ms.vjsharp.lang.StringImpl.hashCode((System.String)o):com.ms.vjsharp.lang.ObjectImpl.hashCode(o);
         }
         public virtual System.Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
         public override System.String ToString() {
-            System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }
 public abstract class NetEvent {
     public override System.String ToString() {
-        System.String result = com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName();
-        return result;
+        return com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName();
     }
     public virtual System.Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object result = base.MemberwiseClone();
-        return result;
+        return base.MemberwiseClone();
     }
     public NetEvent() {
     }
@@ -571,13 +550,11 @@ public class NetException:com.renvonix.executive.locale.LRuntimeException {
     public NetException(System.Exception exception):this(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception)) {
     }
     public override System.String ToString() {
-        System.String result = new java.lang.StringBuffer().append("NetException: ").append(getMessage()).append(errorCode == NO_ERROR_CODE? "":new java.lang.StringBuffer().append(", error code = ").append(errorCode).ToString()).ToString();
-        return result;
+        return new java.lang.StringBuffer().append("NetException: ").append(getMessage()).append(errorCode == NO_ERROR_CODE? "":new java.lang.StringBuffer().append(", error code = ").append(errorCode).ToString()).ToString();
     }
     public override System.Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object result = base.MemberwiseClone();
-        return result;
+        return base.MemberwiseClone();
     }
 }
 }

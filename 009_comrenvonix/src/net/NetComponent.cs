@@ -122,8 +122,7 @@ namespace com.renvonix.net
 		}
 		public virtual bool wantUpdate(ExtendedObservable observable, object argument)
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		public virtual void addObserver(NetComponent component)
 		{

@@ -635,8 +635,7 @@ namespace com.renvonix.net
 		{
 			Net net = connectState.getNet();
 			// While offline this falls back to NULL_PEER_END_POINT's process end point.
-			ProcessEndPoint processEndPoint = (net != null)?net.bindProcessEndPoint:selfPeerEndPoint.peerProcessEndPoint;
-			return processEndPoint;
+			return (net != null)?net.bindProcessEndPoint:selfPeerEndPoint.peerProcessEndPoint;
 		}
 		
 		public System.String getLocalHostnameUrl()
@@ -741,8 +740,7 @@ namespace com.renvonix.net
 				throw new OrbException("Peer not found", false);
 			}
 			
-			System.String urlName = urlInfo.hostnameUrl;
-			return urlName;
+			return urlInfo.hostnameUrl;
 		}
 		
 		public IRemote getPeerPointOfContact(PeerEndPoint peerEndPoint)
@@ -751,33 +749,28 @@ namespace com.renvonix.net
 			// There is no null check here. This needs a live Net and a peer that has the Orb bound
 			// under ORB_MARKER.
 			IOrb peerOrb = (IOrb) net.lookupObject(peerEndPoint, ORB_MARKER);
-			IRemote pointOfContact = peerOrb.getPointOfContact();
-			return pointOfContact;
+			return peerOrb.getPointOfContact();
 		}
 		
 		public PerformanceCounter getPerformanceCounter()
 		{
 			Net net = connectState.getNet();
-			PerformanceCounter performanceCounter = (net != null)?net.getPerformanceCounter():new PerformanceCounter(false, selfPeerEndPoint.peerProcessEndPoint);
-			return performanceCounter;
+			return (net != null)?net.getPerformanceCounter():new PerformanceCounter(false, selfPeerEndPoint.peerProcessEndPoint);
 		}
 		
 		public Sequence getServices()
 		{
-			Sequence sequence = localUrlInfo.getServices();
-			return sequence;
+			return localUrlInfo.getServices();
 		}
 		
 		public long getTotalBytesReceived()
 		{
-			long totalByteReceived = rawReceivedByteCounter.getCount();
-			return totalByteReceived;
+			return rawReceivedByteCounter.getCount();
 		}
 		
 		public long getTotalBytesSent()
 		{
-			long totalBytesSent = rawSentByteCounter.getCount();
-			return totalBytesSent;
+			return rawSentByteCounter.getCount();
 		}
 		
 		public bool isLocalObject(IRemote remoteObject)
@@ -797,14 +790,12 @@ namespace com.renvonix.net
 		
 		public bool isReconnecting()
 		{
-			bool result = this.connectState.getWasDisconnectedAbnormally();
-			return result;
+			return this.connectState.getWasDisconnectedAbnormally();
 		}
 		
 		public bool isSecure()
 		{
-			bool result = ((flags & 256) != 0);
-			return result;
+			return ((flags & 256) != 0);
 		}
 		
 		public IRemote narrow(IRemote remoteObject)
@@ -817,8 +808,7 @@ namespace com.renvonix.net
 				{
 					// Returns null when the Net cannot narrow the object. Non-Proxy objects are
 					// returned unchanged without taking the lock.
-					IRemote remote = ((remoteObject != null) && (net != null))?net.narrowObject(remoteObject):remoteObject;
-					return remote;
+					return ((remoteObject != null) && (net != null))?net.narrowObject(remoteObject):remoteObject;
 				}
 				catch (NetException netException)
 				{
@@ -839,8 +829,7 @@ namespace com.renvonix.net
 		public Container narrowContainer(Container container)
 		{
 			// A null container gives null. Items that are not IRemote are kept as they are.
-			Container result = (container != null)?Transforming.collect(container, new NarrowFunction(this)):null;
-			return result;
+			return (container != null)?Transforming.collect(container, new NarrowFunction(this)):null;
 		}
 		
 		public void  setClientCodeVersionRange(int[] minimumVersion, int[] maximumVersion)
@@ -1481,50 +1470,43 @@ namespace com.renvonix.net
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			public virtual bool getIsAttemptingBackgroundConnect()
 			{
-				bool result = isAttemptingBackgroundConnect;
-				return result;
+				return isAttemptingBackgroundConnect;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			public virtual bool getIsAutoConnectEnabled()
 			{
-				bool result = isAutoConnectEnabled;
-				return result;
+				return isAutoConnectEnabled;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			public virtual bool getIsConnecting()
 			{
-				bool result = isConnecting;
-				return result;
+				return isConnecting;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			public virtual bool getIsHandshake()
 			{
-				bool result = isHandshake;
-				return result;
+				return isHandshake;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			public virtual bool getIsTimeToConnect()
 			{
-				bool isTime = java.lang.System.currentTimeMillis() > nextConnectAttemptAt;
-				return isTime;
+				return java.lang.System.currentTimeMillis() > nextConnectAttemptAt;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			public virtual Net getNet()
 			{
-				Net result = this.net;
-				return result;
+				return this.net;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			public virtual bool getWasDisconnectedAbnormally()
 			{
-				bool result = wasDisconnectedAbnormally;
-				return result;
+				return wasDisconnectedAbnormally;
 			}
 			
 			// synchronized setters
@@ -1923,8 +1905,7 @@ namespace com.renvonix.net
 			
 			public override System.String ToString()
 			{
-				System.String result = peerEndPoint.ToString();
-				return result;
+				return peerEndPoint.ToString();
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -1996,8 +1977,7 @@ namespace com.renvonix.net
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			public virtual bool removeService(System.String marker)
 			{
-				bool removedIt = (markerToServiceMap.remove(marker) != null)?(true):(false);
-				return removedIt;
+				return (markerToServiceMap.remove(marker) != null)?(true):(false);
 			}
 		}
 		
@@ -2029,8 +2009,7 @@ namespace com.renvonix.net
 
 			public virtual System.Object execute(System.Object item)
 			{
-				System.Object result = (!(item is IRemote))?item:owner.narrow((IRemote) item);
-				return result;
+				return (!(item is IRemote))?item:owner.narrow((IRemote) item);
 			}
 
 			public NarrowFunction(Orb owner)
@@ -2121,8 +2100,7 @@ namespace com.renvonix.net
 				// Only Proxy observers on the closed peer are deleted. Local observers are always
 				// kept.
 				int shouldDelete = ((remoteObserver is Proxy) && (owner.getPeerEndPointOfObject(remoteObserver).Equals(closedPeerEndPoint)))?1:0;
-				bool result = (shouldDelete != 0);
-				return result;
+				return (shouldDelete != 0);
 			}
 
 			public ObserverPeerPredicate(Orb owner, PeerEndPoint closedPeerEndPoint)

@@ -112,8 +112,7 @@ namespace com.renvonix.net
 		/// </summary>
 		public virtual com.fenvovio.jgl.HashSet getTravelLog()
 		{
-			com.fenvovio.jgl.HashSet clone = (com.fenvovio.jgl.HashSet)travelLog.MemberwiseClone();
-			return clone;
+			return (com.fenvovio.jgl.HashSet)travelLog.MemberwiseClone();
 		}
 
 		/// <summary>
@@ -123,8 +122,7 @@ namespace com.renvonix.net
 		public new virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -121,14 +121,12 @@ namespace com.renvonix.net
 		/// </summary>
 		public static int createInstanceId()
 		{
-			int instanceId = ((int)java.lang.System.currentTimeMillis() & 0xFFFF) + 1;
-			return instanceId;
+			return ((int)java.lang.System.currentTimeMillis() & 0xFFFF) + 1;
 		}
 
 		public PeerEndPoint getDomainPeerEndPoint()
 		{
-			PeerEndPoint domainPeerEndPoint = new PeerEndPoint(domainProcessEndPoint);
-			return domainPeerEndPoint;
+			return new PeerEndPoint(domainProcessEndPoint);
 		}
 
 		/// <summary>
@@ -141,20 +139,17 @@ namespace com.renvonix.net
 
 		public java.net.InetAddress getInetAddress()
 		{
-			java.net.InetAddress inetAddress = peerProcessEndPoint.getInetAddress();
-			return inetAddress;
+			return peerProcessEndPoint.getInetAddress();
 		}
 
 		public string getName()
 		{
-			string address = peerProcessEndPoint.getAddressAsString();
-			return address;
+			return peerProcessEndPoint.getAddressAsString();
 		}
 
 		public int getPort()
 		{
-			int port = peerProcessEndPoint.port;
-			return port;
+			return peerProcessEndPoint.port;
 		}
 
 		/// <summary>
@@ -190,8 +185,7 @@ namespace com.renvonix.net
 
 		public bool isDomainServer()
 		{
-			bool isDomainServer = (peerProcessEndPoint.Equals(domainProcessEndPoint));
-			return isDomainServer;
+			return (peerProcessEndPoint.Equals(domainProcessEndPoint));
 		}
 
 		/// <summary>

@@ -79,8 +79,7 @@ namespace com.renvonix.net
 			// snapshot's map entries.
 			Applying.forEach(peerMap, new PeerMapCloner(this, counter));
 			Applying.forEach(connectionMap, new ConnectionMapCloner(this, counter));
-			object MemberwiseCloneRet = counter;
-			return MemberwiseCloneRet;
+			return counter;
 		}
 		 object System.ICloneable.Clone()
 		{
@@ -108,8 +107,7 @@ namespace com.renvonix.net
 			// 8000 is 8 bits per byte times 1000. Because rounding happens first, the result is
 			// always a multiple of 8000.
 			transferRate *= 8000;
-			long getConnectionEffectiveTransferRateRet = transferRate;
-			return getConnectionEffectiveTransferRateRet;
+			return transferRate;
 		}
 		 /// <summary>
 		 /// This and the other per-connection getters below look the entry up with
@@ -118,14 +116,12 @@ namespace com.renvonix.net
 		 public long getConnectionCreationTime(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getConnectionCreationTimeRet = _dummy_this.getConnectionCounter(processEndPoint).getCreationTime();
-			return getConnectionCreationTimeRet;
+			return _dummy_this.getConnectionCounter(processEndPoint).getCreationTime();
 		}
 		 public int getConnectionRequestCount(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			int getConnectionRequestCountRet = _dummy_this.getConnectionCounter(processEndPoint).getRequestCount();
-			return getConnectionRequestCountRet;
+			return _dummy_this.getConnectionCounter(processEndPoint).getRequestCount();
 		}
 		 /// <summary>
 		 /// Returns a new array built from the keys, so callers may keep or change it freely. The
@@ -142,50 +138,42 @@ namespace com.renvonix.net
 				if ((!(processEndPoint.Equals(localProcessEndPoint))))
 					sequence.add(processEndPoint);
 			}
-			Sequence getConnectionsRet = sequence;
-			return getConnectionsRet;
+			return sequence;
 		}
 		 public long getConnectionTerminationTime(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getConnectionTerminationTimeRet = _dummy_this.getConnectionCounter(processEndPoint).getTerminationTime();
-			return getConnectionTerminationTimeRet;
+			return _dummy_this.getConnectionCounter(processEndPoint).getTerminationTime();
 		}
 		 public long getConnectionTotalBytesReceived(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getConnectionTotalBytesReceivedRet = _dummy_this.getConnectionCounter(processEndPoint).getTotalBytesReceived();
-			return getConnectionTotalBytesReceivedRet;
+			return _dummy_this.getConnectionCounter(processEndPoint).getTotalBytesReceived();
 		}
 		 public long getConnectionTotalBytesSent(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getConnectionTotalBytesSentRet = _dummy_this.getConnectionCounter(processEndPoint).getTotalBytesSent();
-			return getConnectionTotalBytesSentRet;
+			return _dummy_this.getConnectionCounter(processEndPoint).getTotalBytesSent();
 		}
 		 public long getConnectionTotalInvokeTime(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getConnectionTotalInvokeTimeRet = _dummy_this.getConnectionCounter(processEndPoint).getTotalInvokeTime();
-			return getConnectionTotalInvokeTimeRet;
+			return _dummy_this.getConnectionCounter(processEndPoint).getTotalInvokeTime();
 		}
 		 public long getConnectionTotalRequestBytes(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getConnectionTotalRequestBytesRet = _dummy_this.getConnectionCounter(processEndPoint).getTotalRequestBytes();
-			return getConnectionTotalRequestBytesRet;
+			return _dummy_this.getConnectionCounter(processEndPoint).getTotalRequestBytes();
 		}
 		 public long getConnectionTotalResponseBytes(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getConnectionTotalResponseBytesRet = _dummy_this.getConnectionCounter(processEndPoint).getTotalResponseBytes();
-			return getConnectionTotalResponseBytesRet;
+			return _dummy_this.getConnectionCounter(processEndPoint).getTotalResponseBytes();
 		}
 		 public long getConnectionTotalTravelTime(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getConnectionTotalTravelTimeRet = _dummy_this.getConnectionCounter(processEndPoint).getTotalTravelTime();
-			return getConnectionTotalTravelTimeRet;
+			return _dummy_this.getConnectionCounter(processEndPoint).getTotalTravelTime();
 		}
 		 /// <summary>
 		 /// This and the other per-peer getters below look the entry up with getPeerCounter, which
@@ -194,20 +182,17 @@ namespace com.renvonix.net
 		 public long getPeerCreationTime(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getPeerCreationTimeRet = _dummy_this.getPeerCounter(processEndPoint).getCreationTime();
-			return getPeerCreationTimeRet;
+			return _dummy_this.getPeerCounter(processEndPoint).getCreationTime();
 		}
 		 public int getPeerHttpTransactionCount(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			int getPeerHttpTransactionCountRet = _dummy_this.getPeerCounter(processEndPoint).getHttpTransactionCount();
-			return getPeerHttpTransactionCountRet;
+			return _dummy_this.getPeerCounter(processEndPoint).getHttpTransactionCount();
 		}
 		 public string getPeerProtocol(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			string getPeerProtocolRet = _dummy_this.getPeerCounter(processEndPoint).getProtocol();
-			return getPeerProtocolRet;
+			return _dummy_this.getPeerCounter(processEndPoint).getProtocol();
 		}
 		 /// <summary>
 		 /// Unlike getConnections, this list includes every key, the local endpoint among them.
@@ -221,50 +206,42 @@ namespace com.renvonix.net
 			{
 				sequence.add(keys.nextElement());
 			}
-			Sequence getPeersRet = sequence;
-			return getPeersRet;
+			return sequence;
 		}
 		 public long getPeerTerminationTime(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getPeerTerminationTimeRet = _dummy_this.getPeerCounter(processEndPoint).getTerminationTime();
-			return getPeerTerminationTimeRet;
+			return _dummy_this.getPeerCounter(processEndPoint).getTerminationTime();
 		}
 		 public long getPeerTotalBytesReceived(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getPeerTotalBytesReceivedRet = _dummy_this.getPeerCounter(processEndPoint).getTotalBytesReceived();
-			return getPeerTotalBytesReceivedRet;
+			return _dummy_this.getPeerCounter(processEndPoint).getTotalBytesReceived();
 		}
 		 public long getPeerTotalBytesSent(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getPeerTotalBytesSentRet = _dummy_this.getPeerCounter(processEndPoint).getTotalBytesSent();
-			return getPeerTotalBytesSentRet;
+			return _dummy_this.getPeerCounter(processEndPoint).getTotalBytesSent();
 		}
 		 public long getPeerTotalHttpRequestMessagesCount(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getPeerTotalHttpRequestMessagesCountRet = _dummy_this.getPeerCounter(processEndPoint).getTotalHttpRequestMessagesCount();
-			return getPeerTotalHttpRequestMessagesCountRet;
+			return _dummy_this.getPeerCounter(processEndPoint).getTotalHttpRequestMessagesCount();
 		}
 		 public long getPeerTotalHttpRequestMessagesLength(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getPeerTotalHttpRequestMessagesLengthRet = _dummy_this.getPeerCounter(processEndPoint).getTotalHttpRequestMessagesLength();
-			return getPeerTotalHttpRequestMessagesLengthRet;
+			return _dummy_this.getPeerCounter(processEndPoint).getTotalHttpRequestMessagesLength();
 		}
 		 public long getPeerTotalHttpResponseMessagesCount(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getPeerTotalHttpResponseMessagesCountRet = _dummy_this.getPeerCounter(processEndPoint).getTotalHttpResponseMessagesCount();
-			return getPeerTotalHttpResponseMessagesCountRet;
+			return _dummy_this.getPeerCounter(processEndPoint).getTotalHttpResponseMessagesCount();
 		}
 		 public long getPeerTotalHttpResponseMessagesLength(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter _dummy_this = this;
-			long getPeerTotalHttpResponseMessagesLengthRet = _dummy_this.getPeerCounter(processEndPoint).getTotalHttpResponseMessagesLength();
-			return getPeerTotalHttpResponseMessagesLengthRet;
+			return _dummy_this.getPeerCounter(processEndPoint).getTotalHttpResponseMessagesLength();
 		}
 		/// <summary>
 		/// A repeated creation for a known endpoint reuses the existing entry. It keeps the
@@ -563,18 +540,15 @@ namespace com.renvonix.net
 		 private PerformanceCounter.ConnectionCounter getConnectionCounter(ProcessEndPoint processEndPoint)
 		{
 			PerformanceCounter.ConnectionCounter connectionCounter = (PerformanceCounter.ConnectionCounter) connectionMap.get(processEndPoint);
-			PerformanceCounter.ConnectionCounter getConnectionCounterRet = connectionCounter;
-			return getConnectionCounterRet;
+			return connectionCounter;
 		}
 		 private PerformanceCounter.PeerCounter getPeerCounter(ProcessEndPoint processEndPoint)
 		{
-			PerformanceCounter.PeerCounter getPeerCounterRet = (PerformanceCounter.PeerCounter) peerMap.get(processEndPoint);
-			return getPeerCounterRet;
+			return (PerformanceCounter.PeerCounter) peerMap.get(processEndPoint);
 		}
 		 public override string ToString()
 		{
-			string toStringRet = ObjectImpl.jloToString(this);
-			return toStringRet;
+			return ObjectImpl.jloToString(this);
 		}
 
 		 /// <summary>
@@ -603,8 +577,7 @@ namespace com.renvonix.net
 			 public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object MemberwiseCloneRet = base.MemberwiseClone();
-				return MemberwiseCloneRet;
+				return base.MemberwiseClone();
 			}
 			 object System.ICloneable.Clone()
 			{
@@ -624,23 +597,19 @@ namespace com.renvonix.net
 			}
 			 public virtual long getCreationTime()
 			{
-				long getCreationTimeRet = this.createdAt;
-				return getCreationTimeRet;
+				return this.createdAt;
 			}
 			 public virtual long getTerminationTime()
 			{
-				long getTerminationTimeRet = this.terminatedAt;
-				return getTerminationTimeRet;
+				return this.terminatedAt;
 			}
 			 public virtual long getTotalBytesReceived()
 			{
-				long getTotalBytesReceivedRet = this.totalBytesReceived;
-				return getTotalBytesReceivedRet;
+				return this.totalBytesReceived;
 			}
 			 public virtual long getTotalBytesSent()
 			{
-				long getTotalBytesSentRet = this.totalBytesSent;
-				return getTotalBytesSentRet;
+				return this.totalBytesSent;
 			}
 			 public virtual void setTerminationTime(long time)
 			{
@@ -649,8 +618,7 @@ namespace com.renvonix.net
 			}
 			 public override string ToString()
 			{
-				string toStringRet = ObjectImpl.jloToString(this);
-				return toStringRet;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -669,33 +637,27 @@ namespace com.renvonix.net
 			}
 			 public virtual int getHttpTransactionCount()
 			{
-				int getHttpTransactionCountRet = this.httpTransactionCount;
-				return getHttpTransactionCountRet;
+				return this.httpTransactionCount;
 			}
 			 public virtual long getTotalHttpRequestMessagesCount()
 			{
-				long getTotalHttpRequestMessagesCountRet = this.totalHttpRequestMessagesCount;
-				return getTotalHttpRequestMessagesCountRet;
+				return this.totalHttpRequestMessagesCount;
 			}
 			 public virtual long getTotalHttpRequestMessagesLength()
 			{
-				long getTotalHttpRequestMessagesLengthRet = this.totalHttpRequestMessagesLength;
-				return getTotalHttpRequestMessagesLengthRet;
+				return this.totalHttpRequestMessagesLength;
 			}
 			 public virtual long getTotalHttpResponseMessagesCount()
 			{
-				long getTotalHttpResponseMessagesCountRet = this.totalHttpResponseMessagesCount;
-				return getTotalHttpResponseMessagesCountRet;
+				return this.totalHttpResponseMessagesCount;
 			}
 			 public virtual long getTotalHttpResponseMessagesLength()
 			{
-				long getTotalHttpResponseMessagesLengthRet = this.totalHttpResponseMessagesLength;
-				return getTotalHttpResponseMessagesLengthRet;
+				return this.totalHttpResponseMessagesLength;
 			}
 			 public virtual string getProtocol()
 			{
-				string getProtocolRet = this.protocol;
-				return getProtocolRet;
+				return this.protocol;
 			}
 			 /// <summary>
 			 /// Only the counts and lengths are added up. requestTime and responseTime are accepted
@@ -725,28 +687,23 @@ namespace com.renvonix.net
 			}
 			 public virtual int getRequestCount()
 			{
-				int getRequestCountRet = this.requestCount;
-				return getRequestCountRet;
+				return this.requestCount;
 			}
 			 public virtual long getTotalInvokeTime()
 			{
-				long getTotalInvokeTimeRet = this.totalInvokeTime;
-				return getTotalInvokeTimeRet;
+				return this.totalInvokeTime;
 			}
 			 public virtual long getTotalTravelTime()
 			{
-				long getTotalTravelTimeRet = this.totalTravelTime;
-				return getTotalTravelTimeRet;
+				return this.totalTravelTime;
 			}
 			 public virtual long getTotalRequestBytes()
 			{
-				long getTotalRequestBytesRet = this.totalRequestBytes;
-				return getTotalRequestBytesRet;
+				return this.totalRequestBytes;
 			}
 			 public virtual long getTotalResponseBytes()
 			{
-				long getTotalResponseBytesRet = this.totalResponseBytes;
-				return getTotalResponseBytesRet;
+				return this.totalResponseBytes;
 			}
 			 /// <summary>
 			 /// A sample with any value below 1 is counted only in reportingErrorCount and leaves
@@ -790,8 +747,7 @@ namespace com.renvonix.net
 				catch (System.Exception)
 				{
 				}
-				object executeRet = null;
-				return executeRet;
+				return null;
 			}
 			 public PeerMapCloner(PerformanceCounter counter, PerformanceCounter counter1) : base()
 			{
@@ -802,13 +758,11 @@ namespace com.renvonix.net
 			 public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object MemberwiseCloneRet = base.MemberwiseClone();
-				return MemberwiseCloneRet;
+				return base.MemberwiseClone();
 			}
 			 public override string ToString()
 			{
-				string toStringRet = ObjectImpl.jloToString(this);
-				return toStringRet;
+				return ObjectImpl.jloToString(this);
 			}
 			 private PerformanceCounter owner;
 		}
@@ -831,8 +785,7 @@ namespace com.renvonix.net
 				catch (System.Exception)
 				{
 				}
-				object executeRet = null;
-				return executeRet;
+				return null;
 			}
 			 public ConnectionMapCloner(PerformanceCounter counter, PerformanceCounter counter1) : base()
 			{
@@ -843,13 +796,11 @@ namespace com.renvonix.net
 			 public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object MemberwiseCloneRet = base.MemberwiseClone();
-				return MemberwiseCloneRet;
+				return base.MemberwiseClone();
 			}
 			 public override string ToString()
 			{
-				string toStringRet = ObjectImpl.jloToString(this);
-				return toStringRet;
+				return ObjectImpl.jloToString(this);
 			}
 			 private PerformanceCounter owner;
 		}

@@ -132,8 +132,7 @@ namespace com.renvonix.net
 		{
 			// The copy is a ProcessUrl, not a ProcessEndPoint, so it is built from the printed
 			// address and goes through ProcessUrl parsing.
-			IProcessUrl target = new ProcessUrl(new StringBuffer("//").append(base.ToString()).append(':').append(port).ToString());
-			return target;
+			return new ProcessUrl(new StringBuffer("//").append(base.ToString()).append(':').append(port).ToString());
 		}
 		
 		/// <summary> 
@@ -142,8 +141,7 @@ namespace com.renvonix.net
 		/// <returns> The name of the process, a string.</returns>
 		public virtual System.String getName()
 		{
-			System.String result = getAddressAsString();
-			return result;
+			return getAddressAsString();
 		}
 		
 		/// <summary> 
@@ -152,15 +150,13 @@ namespace com.renvonix.net
 		/// <returns> port the port number of process</returns>
 		public virtual int getPort()
 		{
-			int result = port;
-			return result;
+			return port;
 		}
 		
 		/// <summary> Make a copy of this process end point.</summary>
 		public override System.Object MemberwiseClone()
 		{
-			System.Object result = new ProcessEndPoint(this);
-			return result;
+			return new ProcessEndPoint(this);
 		}
 		
 		/// <summary> Compare two process end point.</summary>
@@ -203,8 +199,7 @@ namespace com.renvonix.net
 		/// <returns> A string</returns>
 		public override System.String ToString()
 		{
-			System.String result = new StringBuffer("//").append(base.ToString()).append(':').append(port).ToString();
-			return result;
+			return new StringBuffer("//").append(base.ToString()).append(':').append(port).ToString();
 		}
 		
 		
@@ -228,8 +223,7 @@ namespace com.renvonix.net
 			{
 				throw new NetException("CORE_INVALID_URL_FORMAT", true);
 			}
-			System.String result = StringImpl.substring(processEndPointString, startIndex, endIndex);
-			return result;
+			return StringImpl.substring(processEndPointString, startIndex, endIndex);
 		}
 		
 		/// <summary>

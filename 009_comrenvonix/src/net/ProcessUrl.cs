@@ -67,8 +67,7 @@ namespace com.renvonix.net
 		{
 			// The copy is built by printing and reparsing, so the new port is range-checked and a
 			// bad port throws.
-			IProcessUrl newUrl = new ProcessUrl(new StringBuffer().append("//").append(name).append(":").append(port).ToString());
-			return newUrl;
+			return new ProcessUrl(new StringBuffer().append("//").append(name).append(":").append(port).ToString());
 		}
 		
 		/// <summary> Get the <code>InetAddress</code> which corresponds to the <code>name</code> of
@@ -110,8 +109,7 @@ namespace com.renvonix.net
 		/// </seealso>
 		public System.String getName()
 		{
-			System.String result = name;
-			return result;
+			return name;
 		}
 		
 		/// <summary> Get process port number.
@@ -121,8 +119,7 @@ namespace com.renvonix.net
 		/// </returns>
 		public int getPort()
 		{
-			int result = port;
-			return result;
+			return port;
 		}
 		
 		/// <summary> Override the <code>equals()</code> method inherited from <code>Object</code>.
@@ -162,8 +159,7 @@ namespace com.renvonix.net
 		{
 			// The hash uses only the port, which stays consistent with the case-insensitive name
 			// comparison in Equals.
-			int result = port;
-			return result;
+			return port;
 		}
 		
 		/// <summary> Override <code>toString()</code> method inherited from <code>Object</code>.
@@ -173,8 +169,7 @@ namespace com.renvonix.net
 		/// </returns>
 		public override System.String ToString()
 		{
-			System.String result = new StringBuffer().append("//").append(name).append(":").append(port).ToString();
-			return result;
+			return new StringBuffer().append("//").append(name).append(":").append(port).ToString();
 		}
 		
 		/// <summary>
@@ -193,8 +188,7 @@ namespace com.renvonix.net
 			{
 				throw new NetException("CORE_INVALID_URL_FORMAT", true);
 			}
-			System.String name = StringImpl.substring(url, startIndex, endIndex);
-			return name;
+			return StringImpl.substring(url, startIndex, endIndex);
 		}
 		
 		private static int parsePort(System.String url)
@@ -230,8 +224,7 @@ namespace com.renvonix.net
 		public System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 	}
 }

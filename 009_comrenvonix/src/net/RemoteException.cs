@@ -21,8 +21,7 @@ namespace com.renvonix.net
 		
 		public override System.String ToString()
 		{
-			System.String result = new StringBuffer().append("RemoteException: ").append(formattedException).ToString();
-			return result;
+			return new StringBuffer().append("RemoteException: ").append(formattedException).ToString();
 		}
 	}
 }

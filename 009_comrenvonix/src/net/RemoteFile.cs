@@ -235,8 +235,7 @@ namespace com.renvonix.net
 		/// </returns>
 		public virtual java.io.File getFile()
 		{
-			java.io.File result = getFile(null);
-			return result;
+			return getFile(null);
 		}
 		
 		/// <summary> Get the file of this file</summary>
@@ -397,8 +396,7 @@ namespace com.renvonix.net
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
         /// <summary>
@@ -408,8 +406,7 @@ namespace com.renvonix.net
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -120,14 +120,12 @@ namespace com.renvonix.net
         public virtual bool addObserver(IRemoteObserver observer)
         {
             // The result comes from ExtendedObservable.addObserver and is passed back unchanged.
-            bool rv = observableAdapter.addObserver(new ObserverAdapter(this, observer));
-            return rv;
+            return observableAdapter.addObserver(new ObserverAdapter(this, observer));
         }
 
         public virtual bool addWeakObserver(IRemoteObserver observer)
         {
-            bool rv = observableAdapter.addWeakObserver(new ObserverAdapter(this, observer));
-            return rv;
+            return observableAdapter.addWeakObserver(new ObserverAdapter(this, observer));
         }
 
         /// <summary>
@@ -141,8 +139,7 @@ namespace com.renvonix.net
 
         public virtual int countObservers()
         {
-            int rv = observableAdapter.countObservers();
-            return rv;
+            return observableAdapter.countObservers();
         }
 
         public virtual void deleteObservers()
@@ -165,8 +162,7 @@ namespace com.renvonix.net
 
         public virtual bool hasChanged()
         {
-            bool rv = observableAdapter.hasChanged();
-            return rv;
+            return observableAdapter.hasChanged();
         }
 
         /// <summary>
@@ -219,15 +215,13 @@ namespace com.renvonix.net
             // Called for its clone check before the memberwise copy; both copies then share the
             // same observableAdapter.
             ObjectImpl.clone(this);
-            object rv = base.MemberwiseClone();
-            return rv;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string rv = ObjectImpl.jloToString(this);
-            return rv;
+            return ObjectImpl.jloToString(this);
         }
 
         #endregion
@@ -268,8 +262,7 @@ namespace com.renvonix.net
                 // Every observer registered through the outer class is an ObserverAdapter, so this
                 // cast holds unless something registers on the inner adapter directly.
                 RemoteObservable.ObserverAdapter observerAdapter = (RemoteObservable.ObserverAdapter)((object)observer);
-                bool rv = auxiliaryNotifier.notify(observerAdapter.observer, outer, argument);
-                return rv;
+                return auxiliaryNotifier.notify(observerAdapter.observer, outer, argument);
             }
 
             #region Method references generator
@@ -279,15 +272,13 @@ namespace com.renvonix.net
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object rv = base.MemberwiseClone();
-                return rv;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string rv = ObjectImpl.jloToString(this);
-                return rv;
+                return ObjectImpl.jloToString(this);
             }
 
             #endregion
@@ -440,20 +431,17 @@ namespace com.renvonix.net
             /// </summary>
             public virtual bool wantUpdate(ExtendedObservable observable, object argument)
             {
-                bool rv = true;
-                return rv;
+                return true;
             }
 
             public virtual string getName()
             {
-                string rv = "RemoteObserverAdapter";
-                return rv;
+                return "RemoteObserverAdapter";
             }
 
             public virtual object getTarget()
             {
-                object rv = observer;
-                return rv;
+                return observer;
             }
 
             public override bool Equals(object that)
@@ -461,8 +449,7 @@ namespace com.renvonix.net
                 // Assumes that the argument is an ObserverAdapter: any other type throws on the
                 // cast, and a null argument throws when its field is read.
                 RemoteObservable.ObserverAdapter observerAdapter = (RemoteObservable.ObserverAdapter)that;
-                bool rv = observerAdapter.observer.Equals(observer);
-                return rv;
+                return observerAdapter.observer.Equals(observer);
             }
 
             public override int GetHashCode()
@@ -470,8 +457,7 @@ namespace com.renvonix.net
                 IRemoteObserver observerI = observer;
                 // Uses the Java string hash when the observer is a string, so it stays consistent
                 // with string equality.
-                int rv = (((object)observerI is String) ? StringImpl.hashCode((string)(object)observerI) : ObjectImpl.hashCode(observerI));
-                return rv;
+                return (((object)observerI is String) ? StringImpl.hashCode((string)(object)observerI) : ObjectImpl.hashCode(observerI));
             }
 
             #region Method references generator
@@ -481,15 +467,13 @@ namespace com.renvonix.net
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object rv = base.MemberwiseClone();
-                return rv;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string rv = ObjectImpl.jloToString(this);
-                return rv;
+                return ObjectImpl.jloToString(this);
             }
 
             #endregion
@@ -514,8 +498,7 @@ namespace com.renvonix.net
             public virtual bool execute(object @object)
             {
                 RemoteObservable.ObserverAdapter observerAdapter = (RemoteObservable.ObserverAdapter)@object;
-                bool rv = predicate.execute(observerAdapter.observer);
-                return rv;
+                return predicate.execute(observerAdapter.observer);
             }
 
             public ObserverUnaryPredicate(RemoteObservable outer, UnaryPredicate predicate)
@@ -536,15 +519,13 @@ namespace com.renvonix.net
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object rv = base.MemberwiseClone();
-                return rv;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string rv = ObjectImpl.jloToString(this);
-                return rv;
+                return ObjectImpl.jloToString(this);
             }
 
             #endregion
@@ -568,8 +549,7 @@ namespace com.renvonix.net
             public virtual bool execute(object observerObject, object argumentObject)
             {
                 RemoteObservable.ObserverAdapter observerAdapter = (RemoteObservable.ObserverAdapter)observerObject;
-                bool rv = predicate.execute(observerAdapter.observer, argumentObject);
-                return rv;
+                return predicate.execute(observerAdapter.observer, argumentObject);
             }
 
             public ObserverBinaryPredicate(RemoteObservable outer, BinaryPredicate predicate)
@@ -590,15 +570,13 @@ namespace com.renvonix.net
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object rv = base.MemberwiseClone();
-                return rv;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string rv = ObjectImpl.jloToString(this);
-                return rv;
+                return ObjectImpl.jloToString(this);
             }
 
             #endregion

@@ -76,22 +76,19 @@ namespace com.renvonix.net
         /// <seealso cref="Orb"/>
         public virtual int getAllocationMode()
         {
-            int rv = this.allocationMode;
-            return rv;
+            return this.allocationMode;
         }
 
         public virtual IBusyBodyContextObject getBusyBodyContextObject()
         {
-            IBusyBodyContextObject rv = this.busyBodyContextObject;
-            return rv;
+            return this.busyBodyContextObject;
         }
 
         public virtual string getHostnameUrl()
         {
             // Both the hostname and the end point come from the Orb singleton, so they describe
             // the local ORB, not this instance alone.
-            string rv = Orb.getSingleton().getLocalHostnameUrl();
-            return rv;
+            return Orb.getSingleton().getLocalHostnameUrl();
         }
 
         /// <summary>
@@ -104,8 +101,7 @@ namespace com.renvonix.net
         /// </remarks>
         public virtual PeerEndPoint getServicePeerEndPoint()
         {
-            PeerEndPoint rv = Orb.getSingleton().getLocalPeerEndPoint();
-            return rv;
+            return Orb.getSingleton().getLocalPeerEndPoint();
         }
 
         /// <summary>
@@ -114,8 +110,7 @@ namespace com.renvonix.net
         /// <returns>The service marker.</returns>
         public virtual string getMarker()
         {
-            string rv = this.marker;
-            return rv;
+            return this.marker;
         }
 
         /// <summary>
@@ -170,15 +165,13 @@ namespace com.renvonix.net
         /// <returns>True if accessible by both external and local ORB's, false for only local ORB access.</returns>
         public virtual bool getPublic()
         {
-            bool rv = true;
-            return rv;
+            return true;
         }
 
         [JavaFlags(4)]
         public virtual PropertyTree getServicePropertyTree()
         {
-            PropertyTree rv = this.servicePropertyTree;
-            return rv;
+            return this.servicePropertyTree;
         }
 
         #endregion
@@ -205,8 +198,7 @@ namespace com.renvonix.net
         [JavaFlags(0)]
         public virtual PropertyTreeChanges getPropertyTreeChanges()
         {
-            PropertyTreeChanges rv = this.servicePropertyTree.getPropertyTreeChanges();
-            return rv;
+            return this.servicePropertyTree.getPropertyTreeChanges();
         }
 
         /// <summary>
@@ -247,8 +239,7 @@ namespace com.renvonix.net
 
             public virtual bool execute(object observer, object argument)
             {
-                bool rv = observer is ServicesMonitor;
-                return rv;
+                return observer is ServicesMonitor;
             }
 
             public MonitoredPropertiesPredicate(ServiceAdapter outer)
@@ -267,15 +258,13 @@ namespace com.renvonix.net
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object rv = base.MemberwiseClone();
-                return rv;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string rv = ObjectImpl.jloToString(this);
-                return rv;
+                return ObjectImpl.jloToString(this);
             }
 
             #endregion
@@ -297,8 +286,7 @@ namespace com.renvonix.net
 
             public virtual bool execute(object observer, object argument)
             {
-                bool rv = observer is ServicesMonitor;
-                return rv;
+                return observer is ServicesMonitor;
             }
 
             public PropertyTreeChangesPredicate(ServiceAdapter outer)
@@ -317,15 +305,13 @@ namespace com.renvonix.net
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object rv = base.MemberwiseClone();
-                return rv;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string rv = ObjectImpl.jloToString(this);
-                return rv;
+                return ObjectImpl.jloToString(this);
             }
 
             #endregion

@@ -39,8 +39,7 @@ namespace com.renvonix.net
         /// <returns>The value of the monitored property or instance methods parameters.</returns>
         public virtual object getServiceEventArgument()
         {
-            object rv = this.serviceEventArgument;
-            return rv;
+            return this.serviceEventArgument;
         }
 
         /// <summary>
@@ -49,8 +48,7 @@ namespace com.renvonix.net
         /// <returns>The host name where the service originates.</returns>
         public virtual string getServiceHostnameUrl()
         {
-            string rv = this.serviceHostnameUrl;
-            return rv;
+            return this.serviceHostnameUrl;
         }
 
         #region Method references generator
@@ -60,15 +58,13 @@ namespace com.renvonix.net
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object rv = base.MemberwiseClone();
-            return rv;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            string rv = ObjectImpl.jloToString(this);
-            return rv;
+            return ObjectImpl.jloToString(this);
         }
 
         #endregion

@@ -36,8 +36,7 @@ namespace com.renvonix.net
         public override string ToString()
         {
             // The exception is appended even when null.
-            string rv = new java.lang.StringBuffer().append(base.ToString()).append(": exception=").append((object)this.exception).ToString();
-            return rv;
+            return new java.lang.StringBuffer().append(base.ToString()).append(": exception=").append((object)this.exception).ToString();
         }
 
         public readonly NetException exception;

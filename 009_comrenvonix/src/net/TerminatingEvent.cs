@@ -34,8 +34,7 @@ namespace com.renvonix.net
 
         public override string ToString()
         {
-            string rv = new java.lang.StringBuffer().append(ObjectImpl.jloToString(this)).append(": exception=").append((object)this.exception).ToString();
-            return rv;
+            return new java.lang.StringBuffer().append(ObjectImpl.jloToString(this)).append(": exception=").append((object)this.exception).ToString();
         }
 
         #region Method references generator
@@ -44,8 +43,7 @@ namespace com.renvonix.net
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object rv = base.MemberwiseClone();
-            return rv;
+            return base.MemberwiseClone();
         }
         #endregion
 

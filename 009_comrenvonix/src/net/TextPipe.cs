@@ -154,24 +154,21 @@ namespace com.renvonix.net
 			{
 				throw new java.io.EOFException();
 			}
-			char data = (char) ch;
-			return data;
+			return (char) ch;
 		}
 
 		
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public virtual int read(char[] buffer)
 		{
-			int result = in_Renamed.read(buffer);
-			return result;
+			return in_Renamed.read(buffer);
 		}
 
 		
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public virtual int read(char[] buffer, int start, int length)
 		{
-			int result = in_Renamed.read(buffer, start, length);
-			return result;
+			return in_Renamed.read(buffer, start, length);
 		}
 
 		
@@ -185,8 +182,7 @@ namespace com.renvonix.net
 			{
 				java.lang.System.@out.println(data);
 			}
-			string result = data;
-			return result;
+			return data;
 		}
 
 		
@@ -249,8 +245,7 @@ namespace com.renvonix.net
 			while (state != length);
 			// The returned string excludes the terminator; an empty target would fail on
 			// target[0].
-			string result = lineBuffer.ToString();
-			return result;
+			return lineBuffer.ToString();
 		}
 
 		
@@ -259,15 +254,13 @@ namespace com.renvonix.net
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

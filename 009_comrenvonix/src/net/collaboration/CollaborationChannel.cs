@@ -31,21 +31,18 @@ namespace com.renvonix.net.collaboration {
         }
 
         public override int GetHashCode() {
-            int result = channel;
-            return result;
+            return channel;
         }
 
         public override string ToString() {
-            string result = new java.lang.StringBuffer().append("Channel ").append(channel).append(" ").append(name).ToString();
-            return result;
+            return new java.lang.StringBuffer().append("Channel ").append(channel).append(" ").append(name).ToString();
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-            object clone = base.MemberwiseClone();
-            return clone;
+            return base.MemberwiseClone();
         }
     }
 }

@@ -86,8 +86,7 @@ namespace com.renvonix.net.collaboration
 
 		//**//Collaboration.c31
 		public override bool addObserver(IExtendedObserver observer) {
-			bool result = base.addObserver(observer);
-			return result;
+			return base.addObserver(observer);
 		}
 
 		//**//Collaboration.c34

@@ -174,8 +174,7 @@ namespace com.renvonix.net.collaboration
 
 		public virtual int getIdentifier()
 		{
-			int identifier = java.lang.System.identityHashCode(this);
-			return identifier;
+			return java.lang.System.identityHashCode(this);
 		}
 		public virtual Sequence getInvitees()
 		{
@@ -471,8 +470,7 @@ namespace com.renvonix.net.collaboration
 				}
 			}
 			
-			CollaborationParticipant participant = (CollaborationParticipant) memberData.member;
-			return participant;
+			return (CollaborationParticipant) memberData.member;
 		}
 		private CollaborationMember getLocalMember(CollaborationMember member)
 		{
@@ -503,13 +501,11 @@ namespace com.renvonix.net.collaboration
 			{
 				throw new CollaborationUserException(LString.getLString("CORE_ATTEMPT_TO_ACCESS_NON_MEMBER"));
 			}
-			CollaborationMember result = memberData.member;
-			return result;
+			return memberData.member;
 		}
 		public CollaborationChannel getFirstChannel()
 		{
-			CollaborationChannel channel = this.channelManager.getFirstChannel();
-			return channel;
+			return this.channelManager.getFirstChannel();
 		}
 		private void noteChanges(System.Object argument)
 		{
@@ -712,8 +708,7 @@ namespace com.renvonix.net.collaboration
 					throw new CollaborationException("Agent not found", false);
 				}
 				
-				CollaborationChannel result = agentData.channel;
-				return result;
+				return agentData.channel;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized), JavaFlags(32)]
 			public virtual CollaborationChannel[] getChannels()
@@ -744,8 +739,7 @@ namespace com.renvonix.net.collaboration
 					ChannelRouter channelRouter = (ChannelRouter) channelElements.nextElement();
 					if (channelRouter.channel.channel != 0)
 					{
-						CollaborationChannel result = channelRouter.channel;
-						return result;
+						return channelRouter.channel;
 					}
 				}
 				
@@ -759,8 +753,7 @@ namespace com.renvonix.net.collaboration
 				if (channelRouter == null)
 					throw new CollaborationException("Channel not found", false);
 				
-				ICollaborationSessionAgent leadingAgent = channelRouter.leadingAgent;
-				return leadingAgent;
+				return channelRouter.leadingAgent;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized), JavaFlags(32)]
 			public virtual User getUserForAgent(ICollaborationSessionAgent agent)
@@ -770,8 +763,7 @@ namespace com.renvonix.net.collaboration
 				if (agentData == null)
 					throw new CollaborationException("Agent not found", false);
 				
-				User result = agentData.user;
-				return result;
+				return agentData.user;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized), JavaFlags(32)]
 			public virtual void issueReplicationUpdate(ICollaborationSessionAgent agent, ReplicationUpdate[] replicationUpdates)
@@ -889,8 +881,7 @@ namespace com.renvonix.net.collaboration
 			[JavaFlags(0)]
 			public virtual Enumeration enumerateAgents()
 			{
-				Enumeration iterator = this.agentList.elements();
-				return iterator;
+				return this.agentList.elements();
 			}
 			[JavaFlags(0)]
 			public virtual void issueReplicationUpdate(ICollaborationSessionAgent agent, ReplicationUpdate[] replicationUpdates)
@@ -1055,8 +1046,7 @@ namespace com.renvonix.net.collaboration
 			{
 				member = new CollaborationParticipant(member, attributes, moderator.nextParticipantID++);
 				
-				CollaborationParticipant result = (CollaborationParticipant) member;
-				return result;
+				return (CollaborationParticipant) member;
 			}
 			[JavaFlags(0)]
 			public virtual void setProperty(MemberProperty property)
@@ -1101,14 +1091,12 @@ namespace com.renvonix.net.collaboration
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 			[JavaFlags(32)][InnerAttribute]
 			[JavaInterfaces("1;com/fenvovio/jgl/UnaryPredicate;")]
@@ -1129,8 +1117,7 @@ namespace com.renvonix.net.collaboration
 				public virtual bool execute(System.Object @object)
 				{
 					MemberProperty memberProperty = (MemberProperty) @object;
-					bool result = com.ms.vjsharp.lang.StringImpl.equals(memberProperty.name, propertyName);
-					return result;
+					return com.ms.vjsharp.lang.StringImpl.equals(memberProperty.name, propertyName);
 				}
 				
 				
@@ -1148,14 +1135,12 @@ namespace com.renvonix.net.collaboration
 				public virtual System.Object MemberwiseClone()
 				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-					System.Object result = base.MemberwiseClone();
-					return result;
+					return base.MemberwiseClone();
 				}
 				[JavaFlags(4227073)]
 				public override System.String ToString()
 				{
-					System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-					return result;
+					return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				}
 			}
 		}

@@ -31,14 +31,12 @@ namespace com.renvonix.net.collaboration
       com.ms.vjsharp.lang.ObjectImpl.clone(this);
       // The copy is shallow, so user and argument are shared with the original rather than
       // duplicated.
-      object copy = base.MemberwiseClone();
-      return copy;
+      return base.MemberwiseClone();
     }
 
     public override string ToString()
     {
-      string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-      return description;
+      return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
     }
   }
 }

@@ -209,8 +209,7 @@ namespace com.renvonix.net.collaboration
 		[JavaFlags(17)]
 		public int addSession(IReplicatingSession session)
 		{
-			int sessionID = sessionManager.addSession(session);
-			return sessionID;
+			return sessionManager.addSession(session);
 		}
 		
 		[JavaFlags(17)]
@@ -237,22 +236,19 @@ namespace com.renvonix.net.collaboration
 			// Only the leader adds applied updates to sessionManager's history (see
 			// invokeReplicationUpdate), so on a follower this history would be incomplete.
 			ErrorHandling.assert(isLeader, "getReplicationHistory: called when not leader");
-			Sequence replicationHistory = sessionManager.getReplicationHistory(checksumOut, sizeOut);
-			return replicationHistory;
+			return sessionManager.getReplicationHistory(checksumOut, sizeOut);
 		}
 		
 		[JavaFlags(17)]
 		public int getReplicationLevel()
 		{
-			int level = replicationLevel;
-			return level;
+			return replicationLevel;
 		}
 		
 		[JavaFlags(17)]
 		public bool isReplicating()
 		{
-			bool replicating = replicationLevel > 0;
-			return replicating;
+			return replicationLevel > 0;
 		}
 		
 		[JavaFlags(17)]
@@ -273,8 +269,7 @@ namespace com.renvonix.net.collaboration
 		[JavaFlags(17), JavaThrownExceptions("1;com/renvonix/net/collaboration/ReplicationException;")]
 		public ReplicatingSession lookupSession(int sessionID)
 		{
-			ReplicatingSession session = sessionManager.lookupSession(sessionID);
-			return session;
+			return sessionManager.lookupSession(sessionID);
 		}
 		
 		[JavaFlags(17)]
@@ -462,8 +457,7 @@ namespace com.renvonix.net.collaboration
 		
 		public virtual IRemoteFileCallback getRemoteFileCallback()
 		{
-			IRemoteFileCallback remoteFileCallback = this.remoteFileCallback;
-			return remoteFileCallback;
+			return this.remoteFileCallback;
 		}
 		
 		public override global::System.String ToString()
@@ -486,8 +480,7 @@ namespace com.renvonix.net.collaboration
 		[JavaFlags(4)]
 		public virtual ICollaborationModerator getModerator()
 		{
-			ICollaborationModerator moderator = this.moderator;
-			return moderator;
+			return this.moderator;
 		}
 		
 		[JavaFlags(4)]
@@ -1008,8 +1001,7 @@ namespace com.renvonix.net.collaboration
 					}
 					// Returns a shallow copy, so later additions do not show in the caller's
 					// sequence, while the update objects themselves are shared.
-					Sequence replicationHistoryClone = (Sequence) this.replicationHistory.MemberwiseClone();
-					return replicationHistoryClone;
+					return (Sequence) this.replicationHistory.MemberwiseClone();
 				}
 			}
 			[MethodImpl(MethodImplOptions.Synchronized), JavaFlags(32)]
@@ -1017,8 +1009,7 @@ namespace com.renvonix.net.collaboration
 			{
 				lock (this)
 				{
-					ReplicatingSession session = (ReplicatingSession) this.sessionMap.get(new Integer(sessionID));
-					return session;
+					return (ReplicatingSession) this.sessionMap.get(new Integer(sessionID));
 				}
 			}
 			

@@ -144,8 +144,7 @@ namespace com.renvonix.net.collaboration {
 		
 		public override string ToString() {
 			string className = com.ms.wfc.util.Utils.stripClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName());
-			string description = (className + "(sessionID=" + sessionID + ')');
-			return description;
+			return (className + "(sessionID=" + sessionID + ')');
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -240,8 +239,7 @@ namespace com.renvonix.net.collaboration {
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				string identityText = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return identityText;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -45,8 +45,7 @@ namespace com.renvonix.net.collaboration {
 		}
 		
 		public override int GetHashCode() {
-			int hc = tokenValue.GetHashCode();
-			return hc;
+			return tokenValue.GetHashCode();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -57,8 +56,7 @@ namespace com.renvonix.net.collaboration {
 		}
 		
 		public override string ToString() {
-			string description = (new java.lang.StringBuffer().append(sessionID).append("-").append(tokenValue).ToString());
-			return description;
+			return (new java.lang.StringBuffer().append(sessionID).append("-").append(tokenValue).ToString());
 		}
 	}
 }

@@ -102,13 +102,11 @@ namespace com.renvonix.net.collaboration {
 		
 		public override int GetHashCode() {
 			object o = origin;
-			int r = (!(o is string) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(o) : com.ms.vjsharp.lang.StringImpl.hashCode((string)o));
-			return r;
+			return (!(o is string) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(o) : com.ms.vjsharp.lang.StringImpl.hashCode((string)o));
 		}
 		
 		public override string ToString() {
-			string description = (new java.lang.StringBuffer().append("ReplicationUpdate: ").append("sequenceNumber=").append(sequenceNumber).append(",methodName=").append(methodName).append(",sessionID=").append(sessionID).ToString());
-			return description;
+			return (new java.lang.StringBuffer().append("ReplicationUpdate: ").append("sequenceNumber=").append(sequenceNumber).append(",methodName=").append(methodName).append(",sessionID=").append(sessionID).ToString());
 		}
 		
 		/// <returns> true if remote files have been added to this replication update
@@ -116,8 +114,7 @@ namespace com.renvonix.net.collaboration {
 		/// </returns>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public bool hasRemoteFiles() {
-			bool pmgdO = remoteFileAgents != null;
-			return pmgdO;
+			return remoteFileAgents != null;
 		}
 		
 		/// <exception cref="Exception">bloody damn well anything, okay?</exception>
@@ -158,8 +155,7 @@ namespace com.renvonix.net.collaboration {
 				index = remoteFileAgents.size();
 				remoteFileAgents.add(remoteFileAgent);
 			}
-			RemoteFileAgentToken token = new RemoteFileAgentToken(index);
-			return token;
+			return new RemoteFileAgentToken(index);
 		}
 		
 		/// <summary><p> Adds remote file to list of remote files referenced by arguments. </p></summary>
@@ -173,8 +169,7 @@ namespace com.renvonix.net.collaboration {
 		}
 		
 		private IRemoteFileAgent getRemoteFileAgent(RemoteFileAgentToken remoteFileAgentToken) {
-			IRemoteFileAgent remoteFileAgent = (IRemoteFileAgent)remoteFileAgents.at(remoteFileAgentToken.index);
-			return remoteFileAgent;
+			return (IRemoteFileAgent)remoteFileAgents.at(remoteFileAgentToken.index);
 		}
 		
 		/// <param name="stream"></param>
@@ -266,8 +261,7 @@ namespace com.renvonix.net.collaboration {
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -298,8 +292,7 @@ namespace com.renvonix.net.collaboration {
 				else if (@object is RemoteFileAgentToken) {
 					@object = update.getRemoteFileAgent((RemoteFileAgentToken)@object);
 				}
-				object r = @object;
-				return r;
+				return @object;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -311,8 +304,7 @@ namespace com.renvonix.net.collaboration {
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -23,8 +23,7 @@ namespace com.renvonix.net.collaboration {
 		/// </returns>
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString() {
-			string r = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return r;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -83,8 +83,7 @@ namespace com.renvonix.net.collaboration
 			}
 			public virtual int setupHandoff()
 			{
-				int result = this.synchronizer.setupHandoff();
-				return result;
+				return this.synchronizer.setupHandoff();
 			}
 			public virtual void unlock()
 			{
@@ -98,8 +97,7 @@ namespace com.renvonix.net.collaboration
 			private ThreadNegotiatorFactory outer;
 			public virtual IThreadNegotiator newNegotiator()
 			{
-				IThreadNegotiator result = new ThreadNegotiatorFactory.DefaultThreadNegotiator(this.outer);
-				return result;
+				return new ThreadNegotiatorFactory.DefaultThreadNegotiator(this.outer);
 			}
 			public DefaultProducer(ThreadNegotiatorFactory outer)
 			{
@@ -124,8 +122,7 @@ namespace com.renvonix.net.collaboration
 			}
 			public override string ToString()
 			{
-				string result = new StringBuffer().append("argument=").append(this.argument).append(",observable=").append(this.observable).append(",observer=").append(this.observer).ToString();
-				return result;
+				return new StringBuffer().append("argument=").append(this.argument).append(",observable=").append(this.observable).append(",observer=").append(this.observer).ToString();
 			}
 			public virtual void update()
 			{
@@ -169,8 +166,7 @@ namespace com.renvonix.net.collaboration
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public IThreadNegotiator newNegotiator()
 		{
-			IThreadNegotiator result = this.producer.newNegotiator();
-			return result;
+			return this.producer.newNegotiator();
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void setProducer(ThreadNegotiatorFactory.IProducer producer)
@@ -179,8 +175,7 @@ namespace com.renvonix.net.collaboration
 		}
 		public override string ToString()
 		{
-			string result = ObjectImpl.jloToString(this);
-			return result;
+			return ObjectImpl.jloToString(this);
 		}
 
 		private ThreadNegotiatorFactory()

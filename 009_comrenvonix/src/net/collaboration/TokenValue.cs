@@ -31,13 +31,11 @@ namespace com.renvonix.net.collaboration
 		public override int GetHashCode()
 		{
 			object originValue = this.origin;
-			int result = ((originValue is string) ? StringImpl.hashCode((string)originValue) : ObjectImpl.hashCode(originValue)) + this.objectID;
-			return result;
+			return ((originValue is string) ? StringImpl.hashCode((string)originValue) : ObjectImpl.hashCode(originValue)) + this.objectID;
 		}
 		public override string ToString()
 		{
-			string result = new StringBuffer().append(this.origin).append("-").append(this.objectID).ToString();
-			return result;
+			return new StringBuffer().append(this.origin).append("-").append(this.objectID).ToString();
 		}
 	}
 }

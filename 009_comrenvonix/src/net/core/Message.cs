@@ -49,8 +49,7 @@ namespace com.renvonix.net.core
 		}
 		public override string ToString()
 		{
-			string result = new StringBuffer().append(NetComponent.getShortClassName(ObjectImpl.getClass(this))).append(",sequenceNumber=").append((int)this.sequenceNumber).ToString();
-			return result;
+			return new StringBuffer().append(NetComponent.getShortClassName(ObjectImpl.getClass(this))).append(",sequenceNumber=").append((int)this.sequenceNumber).ToString();
 		}
 		public override void toStream(NetDataOutputStream stream)
 		{

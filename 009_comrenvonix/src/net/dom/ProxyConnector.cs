@@ -68,8 +68,7 @@ namespace com.renvonix.net.dom
 			// calls made on a thread where it is set.
 			Boolean oneway = (Boolean) ThreadPool.getThreadProperty(PROPERTY_INVOKE_ONEWAY);
 			// A missing or non-TRUE value means a normal two-way call.
-			System.Object result = processProxy.onInvoke(objectReference, methodName, argumentClasses, arguments, oneway != null && Boolean.TRUE.Equals(oneway)?true:false);
-			return result;
+			return processProxy.onInvoke(objectReference, methodName, argumentClasses, arguments, oneway != null && Boolean.TRUE.Equals(oneway)?true:false);
 		}
 		
 		/// <summary>

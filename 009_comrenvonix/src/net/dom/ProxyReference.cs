@@ -52,15 +52,13 @@ namespace com.renvonix.net.dom
 			
 			ProxyReference thatProxyReference = (ProxyReference) that;
 			// Both the peer endpoint and the identity hash must match.
-			bool ret = peerEndPoint.Equals(thatProxyReference.peerEndPoint) && identityHashCode == thatProxyReference.identityHashCode ? true : false;
-			return ret;
+			return peerEndPoint.Equals(thatProxyReference.peerEndPoint) && identityHashCode == thatProxyReference.identityHashCode ? true : false;
 		}
 		
 		override public int GetHashCode()
 		{
 			// Consistent with Equals, since equal references share the identity hash.
-			int ret = identityHashCode;
-			return ret;
+			return identityHashCode;
 		}
 
 		override public void toStream(NetDataOutputStream stream)
@@ -79,8 +77,7 @@ namespace com.renvonix.net.dom
 		
 		public override System.String ToString()
 		{
-			System.String msg = new System.Text.StringBuilder().Append("ProxyReference: peerEndPoint=").Append(peerEndPoint).Append(" identityHashCode=").Append(identityHashCode).ToString();
-			return msg;
+			return new System.Text.StringBuilder().Append("ProxyReference: peerEndPoint=").Append(peerEndPoint).Append(" identityHashCode=").Append(identityHashCode).ToString();
 		}
 		
 		public void  getProperties(PropertyTree propertyTree)

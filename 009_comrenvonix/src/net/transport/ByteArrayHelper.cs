@@ -113,15 +113,13 @@ namespace com.renvonix.net.transport
 			}
 			// An escape byte at the very end of input is silently discarded, since no second byte
 			// follows.
-			ManagedByteArray result = managedByteArrayOutputStream.getByteArray();
-			return result;
+			return managedByteArrayOutputStream.getByteArray();
 		}
 
 		[JavaThrownExceptions("1;java/lang/Exception;")]
 		public static ManagedByteArray decodeFromUrl(ManagedByteArray managedByteArray)
 		{
-			ManagedByteArray result = decodeFromUrl(managedByteArray, 0, managedByteArray.getLength());
-			return result;
+			return decodeFromUrl(managedByteArray, 0, managedByteArray.getLength());
 		}
 
 		[JavaThrownExceptions("1;java/lang/Exception;")]
@@ -132,8 +130,7 @@ namespace com.renvonix.net.transport
 			ManagedByteArray managedByteArray = decodeFromUrl(stringToByteArray(@string));
 			string result = byteArrayToString(managedByteArray);
 			managedByteArray.release();
-			string result_Renamed = result;
-			return result_Renamed;
+			return result;
 		}
 
 		/// <summary>
@@ -177,8 +174,7 @@ namespace com.renvonix.net.transport
 					managedByteArrayOutputStream.write(value);
 				}
 			}
-			ManagedByteArray result = managedByteArrayOutputStream.getByteArray();
-			return result;
+			return managedByteArrayOutputStream.getByteArray();
 		}
 
 		public static string encodeToUrl(string @string)
@@ -186,8 +182,7 @@ namespace com.renvonix.net.transport
 			ManagedByteArray managedByteArray = encodeToUrl(stringToByteArray(@string));
 			string result = byteArrayToString(managedByteArray);
 			managedByteArray.release();
-			string result_Renamed = result;
-			return result_Renamed;
+			return result;
 		}
 
 		/// <summary>
@@ -216,8 +211,7 @@ namespace com.renvonix.net.transport
 				++i;
 			}
 			// i has moved just past the match, so subtracting the pattern length gives its start.
-			int result = state != searchArray.Length?-1:i - searchArray.Length;
-			return result;
+			return state != searchArray.Length?-1:i - searchArray.Length;
 		}
 
 		public static int indexOfIgnoreCase(ManagedByteArray managedByteArray, int startAt, sbyte[] searchArray)
@@ -241,8 +235,7 @@ namespace com.renvonix.net.transport
 				}
 				++i;
 			}
-			int result = state != searchArray.Length?-1:i - searchArray.Length;
-			return result;
+			return state != searchArray.Length?-1:i - searchArray.Length;
 		}
 
 		public static string byteArrayToString(ManagedByteArray managedByteArray, int startAt, int endAt)
@@ -255,8 +248,7 @@ namespace com.renvonix.net.transport
 				// 0x80-0xFF.
 				stringBuffer.append((char) (byteArray[i] & 0xFF));
 			}
-			string result = stringBuffer.ToString();
-			return result;
+			return stringBuffer.ToString();
 		}
 
 		public static string byteArrayToString(ManagedByteArray managedByteArray)
@@ -283,15 +275,13 @@ namespace com.renvonix.net.transport
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

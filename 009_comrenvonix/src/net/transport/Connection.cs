@@ -86,8 +86,7 @@ namespace com.renvonix.net.transport
 
 		public override int GetHashCode()
 		{
-			int result = this.peerEndPoint.GetHashCode();
-			return result;
+			return this.peerEndPoint.GetHashCode();
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/net/core/NetException;")]
@@ -119,16 +118,14 @@ namespace com.renvonix.net.transport
 
 		public override string ToString()
 		{
-			string result = new java.lang.StringBuffer().append(NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append("(peerEndPoint=").append(this.peerEndPoint).append(")").ToString();
-			return result;
+			return new java.lang.StringBuffer().append(NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append("(peerEndPoint=").append(this.peerEndPoint).append(")").ToString();
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/net/core/NetException;")]
 		public virtual ResponseMessage transact(RequestMessage request)
 		{
 			Connection _this = this;
-			ResponseMessage result = _this.getPeer().transact(request);
-			return result;
+			return _this.getPeer().transact(request);
 		}
 
 		public virtual void deliverMessage(Message message)
@@ -158,22 +155,19 @@ namespace com.renvonix.net.transport
 						throw new NetException("Destination response is null", false);
 					}
 				}
-				ResponseMessage result = request.response;
-				return result;
+				return request.response;
 			}
 			catch (System.Exception exception)
 			{
 				Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
-				ResponseMessage result = new ExceptionResponse(request, throwable);
-				return result;
+				return new ExceptionResponse(request, throwable);
 			}
 		}
 
 		[JavaFlags(0)]
 		public virtual bool hasPeer()
 		{
-			bool result = this.peer != null;
-			return result;
+			return this.peer != null;
 		}
 
 		/// <summary>
@@ -221,8 +215,7 @@ namespace com.renvonix.net.transport
 			{
 				this.transport.acquirePeerForConnection(this.peerEndPoint, this);
 			}
-			Peer result = this.peer;
-			return result;
+			return this.peer;
 		}
 
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
@@ -259,15 +252,13 @@ namespace com.renvonix.net.transport
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -310,15 +301,13 @@ namespace com.renvonix.net.transport
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

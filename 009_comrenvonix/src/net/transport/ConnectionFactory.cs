@@ -26,8 +26,7 @@ namespace com.renvonix.net.transport
 			{
 				throw new RuntimeException("ConnectionFactory has not been initialized.");
 			}
-			IConnectionFactory result = singleton;
-			return result;
+			return singleton;
 		}
 
 		/// <summary>
@@ -47,15 +46,13 @@ namespace com.renvonix.net.transport
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -63,8 +63,7 @@ namespace com.renvonix.net.transport
 
 		public override int GetHashCode()
 		{
-			int result = this.domainPeerEndPoint.GetHashCode();
-			return result;
+			return this.domainPeerEndPoint.GetHashCode();
 		}
 
 		/// <summary>
@@ -88,8 +87,7 @@ namespace com.renvonix.net.transport
 
 		public override string ToString()
 		{
-			string result = new java.lang.StringBuffer().append("ForeignDomain: domainPeerEndPoint=").append(this.domainPeerEndPoint).append(",distance=").append(this.distance).ToString();
-			return result;
+			return new java.lang.StringBuffer().append("ForeignDomain: domainPeerEndPoint=").append(this.domainPeerEndPoint).append(",distance=").append(this.distance).ToString();
 		}
 	}
 }

@@ -388,18 +388,15 @@ namespace com.renvonix.net.transport {
         }
         
         public virtual long getTransactionCount() {
-            long result = this.transactionCounter.getCount();
-            return result;
+            return this.transactionCounter.getCount();
         }
         
         public sealed override Pipe.IConnector getPipeConnector() {
-            Pipe.IConnector result = connector;
-            return result;
+            return connector;
         }
         
         public sealed override string ToString() {
-            string result = com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName();
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -438,8 +435,7 @@ namespace com.renvonix.net.transport {
             finally {
                 System.Threading.Monitor.Exit(monitorTarget);
             }
-            bool result = collectedSendRequest;
-            return result;
+            return collectedSendRequest;
         }
         
         public virtual void dumpTransactions(string comment) {
@@ -458,8 +454,7 @@ namespace com.renvonix.net.transport {
         }
 
         public virtual bool isNormalPriorityMessagePending() {
-            bool result = this.normalPriorityMessagePending;
-            return result;
+            return this.normalPriorityMessagePending;
         }
         
         /// <summary>
@@ -745,8 +740,7 @@ namespace com.renvonix.net.transport {
             public virtual object execute(object @object) {
                 HttpPipe.SendRequest sendRequest = ((HttpPipe.SendRequest)@object);
                 sendRequest.reportException(this.exception);
-                object result = null;
-                return result;
+                return null;
             }
             
             public ExceptionReporter(NetException exception) {
@@ -768,8 +762,7 @@ namespace com.renvonix.net.transport {
                 if ((!(sendRequest.message is com.renvonix.net.core.ILowPriorityMessage)))
                     this.pipe.normalPriorityMessagePending = true;
                 this.pipe.pendingSendRequests.pushBack(sendRequest);
-                object result = null;
-                return result;
+                return null;
             }
             
             public SendRequestRequeuer(HttpPipe pipe) {

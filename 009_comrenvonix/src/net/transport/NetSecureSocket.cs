@@ -50,16 +50,14 @@ namespace com.renvonix.net.transport
 		public override java.io.InputStream getInputStream() {
 			NetSecureSocket netSecureSocket = this;
 			netSecureSocket.checkStream();
-			java.io.InputStream io = inputStream;
-			return io;
+			return inputStream;
 		}
 		
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public override java.io.OutputStream getOutputStream() {
 			NetSecureSocket netSecureSocket = this;
 			netSecureSocket.checkStream();
-			java.io.OutputStream io = outputStream;
-			return io;
+			return outputStream;
 		}
 		
 		[JavaThrownExceptions("1;java/lang/Exception;")]

@@ -29,8 +29,7 @@ namespace com.renvonix.net.transport
 			// implAccept fills the pre-made NetSocket, so the accepted connection keeps the
 			// NetSocket subclass and its counting streams.
 			implAccept(netSocket);
-			java.net.Socket socket = netSocket;
-			return socket;
+			return netSocket;
 		}
 		
 		public virtual void setContext(NetContext context){
@@ -39,16 +38,14 @@ namespace com.renvonix.net.transport
 		
 		[JavaFlags(4)]
 		public virtual NetContext getNetContext(){
-			NetContext netContext = this.context;
-			return netContext;
+			return this.context;
 		}
 		
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227077)]
 		public override object MemberwiseClone(){
 			ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -44,8 +44,7 @@ namespace com.renvonix.net.transport
 				// one byte count.
 				inputStream = new SocketInputStream(this, getInputStream());
 			}
-			java.io.InputStream io = inputStream;
-			return io;
+			return inputStream;
 		}
 		
 		[JavaThrownExceptions("1;java/io/IOException;")]
@@ -54,16 +53,14 @@ namespace com.renvonix.net.transport
 				setTcpNoDelay(true);
 				outputStream = new SocketOutputStream(this, getOutputStream());
 			}
-			java.io.OutputStream io = outputStream;
-			return io;
+			return outputStream;
 		}
 		
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227077)]
 		public override object MemberwiseClone(){
 			ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(34)][InnerAttribute]
@@ -114,14 +111,12 @@ namespace com.renvonix.net.transport
 			[JavaFlags(4227077)]
 			public override object MemberwiseClone(){
 				ObjectImpl.clone(this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString(){
-				string description = ObjectImpl.jloToString(this);
-				return description;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -156,14 +151,12 @@ namespace com.renvonix.net.transport
 			[JavaFlags(4227077)]
 			public override object MemberwiseClone(){
 				ObjectImpl.clone(this);
-				object copy = base.MemberwiseClone();
-				return copy;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString(){
-				string description = ObjectImpl.jloToString(this);
-				return description;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

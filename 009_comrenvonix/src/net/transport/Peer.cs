@@ -638,8 +638,7 @@ namespace com.renvonix.net.transport
 				{
 					throw exception;
 				}
-				ResponseMessage result = response;
-				return result;
+				return response;
 			}
 
 			[JavaFlags(0)]
@@ -692,15 +691,13 @@ namespace com.renvonix.net.transport
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object shallowCopy = base.MemberwiseClone();
-				return shallowCopy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String description = ObjectImpl.jloToString(this);
-				return description;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -735,15 +732,13 @@ namespace com.renvonix.net.transport
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object shallowCopy = base.MemberwiseClone();
-				return shallowCopy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String description = ObjectImpl.jloToString(this);
-				return description;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -778,15 +773,13 @@ namespace com.renvonix.net.transport
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object shallowCopy = base.MemberwiseClone();
-				return shallowCopy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String description = ObjectImpl.jloToString(this);
-				return description;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -821,15 +814,13 @@ namespace com.renvonix.net.transport
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object shallowCopy = base.MemberwiseClone();
-				return shallowCopy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String description = ObjectImpl.jloToString(this);
-				return description;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -40,16 +40,14 @@ namespace com.renvonix.net.transport
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public sbyte getConnectTestStatus()
 		{
-				sbyte result = this.connectTestStatus;
-				return result;
+				return this.connectTestStatus;
 		}
 		
 		[JavaFlags(32)]
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public sbyte getConnectType()
 		{
-				sbyte result = this.connectType;
-				return result;
+				return this.connectType;
 		}
 		
 		[JavaFlags(32)]
@@ -87,16 +85,14 @@ namespace com.renvonix.net.transport
 					this.firstTryProtocol = Protocols.STREAM;
 			}
 			
-			string result = this.firstTryProtocol;
-			return result;
+			return this.firstTryProtocol;
 		}
 		
 		[JavaFlags(32)]
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public sbyte getReverseConnectTestStatus()
 		{
-				sbyte result = this.reverseConnectTestStatus;
-				return result;
+				return this.reverseConnectTestStatus;
 		}
 		
 		[JavaFlags(32)]
@@ -207,15 +203,13 @@ namespace com.renvonix.net.transport
 		{
 				
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -46,8 +46,7 @@ namespace com.renvonix.net.transport
 
 		public override System.String ToString()
 		{
-			System.String returnString = (new StringBuffer()).append(NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": targetPeerEndPoint=").append((object) targetPeerEndPoint).ToString();
-			return returnString;
+			return (new StringBuffer()).append(NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": targetPeerEndPoint=").append((object) targetPeerEndPoint).ToString();
 		}
 
 		//##################################################################################################

@@ -57,8 +57,7 @@ namespace com.renvonix.net.transport
 
 		public virtual Message getTerminationMessage()
 		{
-			Message result = terminationMessage;
-			return result;
+			return terminationMessage;
 		}
 
 		public virtual void  setTerminationMessage(Message terminationMessage)
@@ -407,8 +406,7 @@ namespace com.renvonix.net.transport
 						buffer.append('.');
 					buffer.append(version[i]);
 				}
-				System.String result = buffer.ToString();
-				return result;
+				return buffer.ToString();
 			}
 
 			public BaseAcceptor()

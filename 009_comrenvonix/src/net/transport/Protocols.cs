@@ -10,8 +10,7 @@ namespace com.renvonix.net.transport
 
 		public static bool isValidProtocol(System.String protocol)
 		{
-			bool result = StringImpl.equalsIgnoreCase(protocol, STREAM) || StringImpl.equalsIgnoreCase(protocol, HTTP);
-			return result;
+			return StringImpl.equalsIgnoreCase(protocol, STREAM) || StringImpl.equalsIgnoreCase(protocol, HTTP);
 		}
 
 		public Protocols()

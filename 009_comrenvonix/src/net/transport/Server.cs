@@ -297,8 +297,7 @@ namespace com.renvonix.net.transport
 			/// {@inheritDoc}
 			public override string ToString()
 			{
-				string description = new java.lang.StringBuffer().append(base.ToString()).append("pipe=").append((System.Object) pipe).append(')').ToString();
-				return description;
+				return new java.lang.StringBuffer().append(base.ToString()).append("pipe=").append((System.Object) pipe).append(')').ToString();
 			}
 		}
 		

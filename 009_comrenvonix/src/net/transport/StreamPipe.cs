@@ -100,8 +100,7 @@ namespace com.renvonix.net.transport
 					socketHandler.writeMessage(new IdentityMessage(context.getLocalPeerEndPoint(), destinationPeerEndPoint, null));
 					socketHandler.writeMessage(new PingMessage(context));
 					Tracer.setThreadExtra(savedThreadExtra, "StreamPipe.Acceptor:getPipeForSocket");
-					StreamPipe pipe = getPipeForSocket(context, socketHandler, destinationPeerEndPoint);
-					return pipe;
+					return getPipeForSocket(context, socketHandler, destinationPeerEndPoint);
 
 				} catch (System.Exception exception) {
 

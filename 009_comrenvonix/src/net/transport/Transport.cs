@@ -218,8 +218,7 @@ namespace com.renvonix.net.transport {
         
         public string getPeerProtocol(PeerEndPoint peerEndPoint) {
             Peer peer = peerManager.getPeer(peerEndPoint);
-            string theProtocol = ((peer == null) ? null : peer.getProtocol());
-            return theProtocol;
+            return ((peer == null) ? null : peer.getProtocol());
         }
         
         public override void getProperties(com.renvonix.utils.PropertyTree propertyTree) {
@@ -251,16 +250,14 @@ namespace com.renvonix.net.transport {
         }
         
         public override string ToString() {
-            string theString = new java.lang.StringBuffer().append(com.renvonix.net.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": ").append(context.getLocalPeerEndPoint()).ToString();
-            return theString;
+            return new java.lang.StringBuffer().append(com.renvonix.net.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": ").append(context.getLocalPeerEndPoint()).ToString();
         }
         
         /// <summary>
         /// Returns null for any URL other than the domain URL given at construction.
         /// </summary>
         public PeerEndPoint translatePeerEndPoint(ProcessUrl processUrl) {
-            PeerEndPoint peerEndPoint = ((PeerEndPoint)(translateMap.get(processUrl)));
-            return peerEndPoint;
+            return ((PeerEndPoint)(translateMap.get(processUrl)));
         }
         
         /// <summary>
@@ -523,8 +520,7 @@ namespace com.renvonix.net.transport {
         private Peer getLocalDomainPeer() {
             com.renvonix.utils.ErrorHandling.assert(!context.isDomainServer, 
                 "Transport.getLocalDomainPeer: cannot be called by domain server transport");
-            Peer localDomainPeer = peerManager.localDomainPeer;
-            return localDomainPeer;
+            return peerManager.localDomainPeer;
         }
         
         /// <summary>
