@@ -23,8 +23,7 @@ namespace com.renvonix.objectWeb
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 		/// <summary>
@@ -57,8 +56,7 @@ namespace com.renvonix.objectWeb
 				buffer.append(extended);
 				buffer.append(')');
 			}
-			string str = buffer.ToString();
-			return str;
+			return buffer.ToString();
 		}
 
 		/// <summary>

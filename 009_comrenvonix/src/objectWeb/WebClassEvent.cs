@@ -24,8 +24,7 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int currentCount = instanceCount;
-			return currentCount;
+			return instanceCount;
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -34,23 +33,20 @@ namespace com.renvonix.objectWeb
 			// The component ID is mapped through the class to a position in the components array,
 			// so the array must follow the class's component order.
 			int componentIndex = this.objectClass.getComponentIndex(componentID);
-			object componentValue = this.components[componentIndex];
-			return componentValue;
+			return this.components[componentIndex];
 		}
 
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string objString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return objString;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		/// <summary>

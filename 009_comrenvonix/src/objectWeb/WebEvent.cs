@@ -27,8 +27,7 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int currentCount = instanceCount;
-			return currentCount;
+			return instanceCount;
 		}
 
 		/// <summary>
@@ -46,37 +45,32 @@ namespace com.renvonix.objectWeb
 			// The component getters resolve the component ID through the class of the object in
 			// question. The current object is valid only after setCurrentObject.
 			int componentIndex = this.currentObject.objectClass.getComponentIndex(componentID);
-			object componentValue = this.currentObject.components[componentIndex];
-			return componentValue;
+			return this.currentObject.components[componentIndex];
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public object getOriginatorComponent(int componentID)
 		{
 			int componentIndex = this.originator.objectClass.getComponentIndex(componentID);
-			object componentValue = this.originator.components[componentIndex];
-			return componentValue;
+			return this.originator.components[componentIndex];
 		}
 
 		public int getOriginatorQualifier()
 		{
-			int qualifier = this.originator.getQualifier();
-			return qualifier;
+			return this.originator.getQualifier();
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public object getPeerComponent(int componentID)
 		{
 			int componentIndex = this.peer.objectClass.getComponentIndex(componentID);
-			object componentValue = this.peer.components[componentIndex];
-			return componentValue;
+			return this.peer.components[componentIndex];
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public int getPeerQualifier()
 		{
-			int qualifier = this.peer.getQualifier();
-			return qualifier;
+			return this.peer.getQualifier();
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -105,15 +99,13 @@ namespace com.renvonix.objectWeb
 		public object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string objString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return objString;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		private static int instanceCount;

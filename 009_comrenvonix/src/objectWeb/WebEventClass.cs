@@ -22,8 +22,7 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int currentCount = instanceCount;
-			return currentCount;
+			return instanceCount;
 		}
 
 		public const int EVENT_SET_LINK = 0;

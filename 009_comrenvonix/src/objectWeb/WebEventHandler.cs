@@ -27,8 +27,7 @@ namespace com.renvonix.objectWeb
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string objString = ObjectImpl.jloToString(this);
-			return objString;
+			return ObjectImpl.jloToString(this);
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32769)]
@@ -38,8 +37,7 @@ namespace com.renvonix.objectWeb
 			{
 				throw new java.lang.NullPointerException();
 			}
-			System.Delegate delegate2 = System.Delegate.CreateDelegate(typeof(Callback), @object, method);
-			return delegate2;
+			return System.Delegate.CreateDelegate(typeof(Callback), @object, method);
 		}
 
 		/// <summary>
@@ -50,8 +48,7 @@ namespace com.renvonix.objectWeb
 		{
 			object[] parameters = new object[args.Length];
 			parameters[0] = args[0];
-			object returnValue = ((Callback) this.__sysDelegate).DynamicInvoke(parameters);
-			return returnValue;
+			return ((Callback) this.__sysDelegate).DynamicInvoke(parameters);
 		}
 
 		[JavaFlags(32818), EditorBrowsable(EditorBrowsableState.Never), Inner]

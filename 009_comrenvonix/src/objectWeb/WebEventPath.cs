@@ -25,8 +25,7 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int currentCount = instanceCount;
-			return currentCount;
+			return instanceCount;
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -35,8 +34,7 @@ namespace com.renvonix.objectWeb
 			// Code 0x15 is ERROR_HOOK_ALREADY_TERMINATED, so no segment may be added after end().
 			assert(!this.isTerminated, "addSegment", 0x15);
 			this.segments.add(new WebEventPathNode(objectClassID, linkClassID, linkDirection));
-			WebEventPath path = this;
-			return path;
+			return this;
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -51,8 +49,7 @@ namespace com.renvonix.objectWeb
 				assert(o.objectClassID == this.destinationObjectClassID, "end", 0x16);
 			}
 			this.isTerminated = true;
-			WebEventPath path = this;
-			return path;
+			return this;
 		}
 
 		/// <summary>
@@ -81,8 +78,7 @@ namespace com.renvonix.objectWeb
 			}
 			WebEventPathNode[] anArray = new WebEventPathNode[length];
 			this.segments.copyTo(anArray);
-			WebEventPathNode[] nodeArray2 = anArray;
-			return nodeArray2;
+			return anArray;
 		}
 
 		private static int instanceCount;

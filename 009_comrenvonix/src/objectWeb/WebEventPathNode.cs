@@ -22,8 +22,7 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int currentCount = instanceCount;
-			return currentCount;
+			return instanceCount;
 		}
 
 		public override bool Equals(object that)
@@ -44,8 +43,7 @@ namespace com.renvonix.objectWeb
 		/// </summary>
 		public override int GetHashCode()
 		{
-			int hash = this.objectClassID + this.linkClassID;
-			return hash;
+			return this.objectClassID + this.linkClassID;
 		}
 
 		private static int instanceCount;

@@ -28,8 +28,7 @@ namespace com.renvonix.objectWeb
 
 		public static int getInstanceCount()
 		{
-			int currentCount = instanceCount;
-			return currentCount;
+			return instanceCount;
 		}
 
 		[JavaFlags(0), JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -41,8 +40,7 @@ namespace com.renvonix.objectWeb
 			Integer key = this.getNodeKey(node);
 			EventPathNode eventPathNode = (EventPathNode) this.nodeMap.get(key);
 			assert(eventPathNode != null, "descend", 0);
-			WebEventPathNode childNode = eventPathNode.getChild(new WebEventPathNode(objectClassID, linkClassID, linkDirection));
-			return childNode;
+			return eventPathNode.getChild(new WebEventPathNode(objectClassID, linkClassID, linkDirection));
 		}
 
 		[JavaFlags(0)]
@@ -109,8 +107,7 @@ namespace com.renvonix.objectWeb
 		/// </summary>
 		private Integer getNodeKey(WebEventPathNode node)
 		{
-			Integer key = new Integer(java.lang.System.identityHashCode(node));
-			return key;
+			return new Integer(java.lang.System.identityHashCode(node));
 		}
 
 		private static int instanceCount;
@@ -141,15 +138,13 @@ namespace com.renvonix.objectWeb
 					this.owner.nodeMap.put(this.owner.getNodeKey(it), it);
 					this.children.put(it);
 				}
-				EventPathNode childNode = it;
-				return childNode;
+				return it;
 			}
 
 			[JavaFlags(0)]
 			public virtual WebEventTree.EventPathNode getChild(WebEventPathNode node)
 			{
-				EventPathNode eventPathNode = (EventPathNode) this.children.get(node);
-				return eventPathNode;
+				return (EventPathNode) this.children.get(node);
 			}
 
 			/// <summary>

@@ -23,8 +23,7 @@ namespace com.renvonix.objectWeb
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string objString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return objString;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		[JavaFlags(32769), EditorBrowsable(EditorBrowsableState.Never)]
@@ -34,8 +33,7 @@ namespace com.renvonix.objectWeb
 			{
 				throw new java.lang.NullPointerException();
 			}
-			System.Delegate delegate2 = System.Delegate.CreateDelegate(typeof(Callback), @object, method);
-			return delegate2;
+			return System.Delegate.CreateDelegate(typeof(Callback), @object, method);
 		}
 
 		/// <summary>
@@ -46,8 +44,7 @@ namespace com.renvonix.objectWeb
 		{
 			object[] parameters = new object[args.Length];
 			parameters[0] = args[0];
-			object returnValue = ((Callback) this.__sysDelegate).DynamicInvoke(parameters);
-			return returnValue;
+			return ((Callback) this.__sysDelegate).DynamicInvoke(parameters);
 		}
 
 		[JavaFlags(32818), Inner, EditorBrowsable(EditorBrowsableState.Never)]
