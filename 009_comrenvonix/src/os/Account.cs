@@ -306,8 +306,7 @@ public Account ()
         }
         public virtual bool getStorageLimited()
         {
-            bool toReturn = ((this.storageLimit >= 0)? 1 : 0) != 0;
-            return toReturn;
+            return ((this.storageLimit >= 0)? 1 : 0) != 0;
         }
         public virtual int getStorageLimit()
         {

@@ -124,8 +124,7 @@ namespace com.renvonix.os
 		[JavaThrownExceptions("1;com/ms/dll/Win32Exception;")]
 		public virtual Credential[] getCredentials()
 		{
-			Credential[] credentials = this.getCredentials(null);
-			return credentials;
+			return this.getCredentials(null);
 		}
 
 		public virtual Credential[] getCredentials(String filter)
@@ -263,8 +262,7 @@ namespace com.renvonix.os
 			{
 				TargetInfo.copyToJavaStruct(helper1);
 			}
-			bool returnValue = succeeded;
-			return returnValue;
+			return succeeded;
 		}
 
 		[DebuggerHidden, PInvokeHelperName("CredRename<PInvokeHelper>Advapi32"), JavaFlags(265)]
@@ -302,8 +300,7 @@ namespace com.renvonix.os
 			{
 				Credential.copyToJavaStruct(helper1);
 			}
-			bool returnValue = succeeded;
-			return returnValue;
+			return succeeded;
 		}
 
 		[DebuggerHidden, PInvokeHelperName("CredWriteDomainCredentials<PInvokeHelper>Advapi32"), JavaFlags(265)]
@@ -341,8 +338,7 @@ namespace com.renvonix.os
 			{
 				Credential.copyToJavaStruct(helper3);
 			}
-			bool returnValue = succeeded;
-			return returnValue;
+			return succeeded;
 		}
 
 		[JavaFlags(265)]
@@ -460,15 +456,13 @@ namespace com.renvonix.os
 		public new virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			Object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override String ToString()
 		{
-			String description = ObjectImpl.jloToString(this);
-			return description;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

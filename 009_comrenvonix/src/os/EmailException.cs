@@ -48,8 +48,7 @@ namespace com.renvonix.os
 		public override Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			Object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 	}
 }

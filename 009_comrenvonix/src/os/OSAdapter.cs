@@ -261,8 +261,7 @@ namespace com.renvonix.os {
 			versionInfo.dwOSVersionInfoSize = com.ms.dll.DllLib.sizeOf(java.lang.Class.FromType(typeof(OSVERSIONINFO))); 
 			Kernel32.GetVersionEx(versionInfo);
 			// Only the 95/98/Me platform id matches; NT-family systems return false.
-			bool isWin = (versionInfo.dwPlatformId == VER_PLATFORM_WIN32_WINDOWS);
-			return isWin;
+			return (versionInfo.dwPlatformId == VER_PLATFORM_WIN32_WINDOWS);
 		}// isWindows9x()
 		 
 		public virtual  bool isWindows98orLater() {
@@ -360,13 +359,11 @@ namespace com.renvonix.os {
 		 
 		public virtual  bool supportsClientSidePassport() {
 			// Both capability checks depend only on the version being XP or later.
-			bool supported = windowsXPOrLater();
-			return supported;
+			return windowsXPOrLater();
 		}// supportsClientSidePassport()
 		 
 		public virtual  bool supportsCredentialManager() {
-			bool supported = windowsXPOrLater();
-			return supported;
+			return windowsXPOrLater();
 		}// supportsCredentialManager()
 		 
 		/// <summary>
@@ -376,8 +373,7 @@ namespace com.renvonix.os {
 			OSVERSIONINFO versionInfo = new OSVERSIONINFO();
 			versionInfo.dwOSVersionInfoSize = com.ms.dll.DllLib.sizeOf(java.lang.Class.FromType(typeof(OSVERSIONINFO))); 
 			Kernel32.GetVersionEx(versionInfo);
-			bool isWin = versionInfo.dwPlatformId == VER_PLATFORM_WIN32_NT;
-			return isWin;
+			return versionInfo.dwPlatformId == VER_PLATFORM_WIN32_NT;
 		}// windowsNTOrLater()
 		 
 		public virtual  bool windowsXPOrLater() {
@@ -552,8 +548,7 @@ namespace com.renvonix.os {
 				}
 			// An unknown platform id or an unlisted 9x version yields an empty string, not an
 			// exception.
-			String versionText = sb.ToString();
-			return versionText;
+			return sb.ToString();
 		}// getVersionText()
 		 
 		//throws EmailException

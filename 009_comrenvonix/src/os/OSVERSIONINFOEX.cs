@@ -88,16 +88,14 @@ namespace com.renvonix.os
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object var_var = base.MemberwiseClone();
-			return var_var;
+			return base.MemberwiseClone();
 		}
 		
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String var_var = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return var_var;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		
@@ -150,8 +148,7 @@ namespace com.renvonix.os
                 this._addr_of_struct_fld = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(typeof(com.renvonix.os.OSVERSIONINFOEX.OSVERSIONINFOEXHelper)));
             }
             System.Runtime.InteropServices.Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-            System.IntPtr var_var = this._addr_of_struct_fld;
-            return var_var;
+            return this._addr_of_struct_fld;
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
@@ -274,16 +271,14 @@ namespace com.renvonix.os
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object var_var = base.MemberwiseClone();
-				return var_var;
+				return base.MemberwiseClone();
 			}
 			
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String var_var = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return var_var;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -20,8 +20,7 @@ namespace com.renvonix.os
 		
 		public static System.String makeRandomPassword()
 		{
-			System.String var_var = com.renvonix.os.PasswordHelper.makeRandomPassword(8);
-			return var_var;
+			return com.renvonix.os.PasswordHelper.makeRandomPassword(8);
 		}
 
 
@@ -116,16 +115,14 @@ namespace com.renvonix.os
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object var_var = base.MemberwiseClone();
-			return var_var;
+			return base.MemberwiseClone();
 		}
 		
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String var_var = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return var_var;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -95,8 +95,7 @@ namespace com.renvonix.os
 				flags |= com.renvonix.os.UserAccount.FLAG_PASSWORD_NOT_REQUIRED;
 			if (account.accountLocked)
 				flags |= com.renvonix.os.UserAccount.FLAG_LOCKOUT;
-            System.Int32 stackVar = flags;
-            return stackVar;
+            return flags;
 		}
 		
 		
@@ -107,8 +106,7 @@ namespace com.renvonix.os
 				_temp0 = false;
 			else
 				_temp0 = true;
-            System.Boolean stackVar = _temp0;
-            return stackVar;
+            return _temp0;
 		}
 		
 		
@@ -119,8 +117,7 @@ namespace com.renvonix.os
 				_temp0 = false;
 			else
 				_temp0 = true;
-            System.Boolean stackVar = _temp0;
-            return stackVar;
+            return _temp0;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -128,16 +125,14 @@ namespace com.renvonix.os
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object var_var = base.MemberwiseClone();
-			return var_var;
+			return base.MemberwiseClone();
 		}
 		
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String var_var = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return var_var;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -93,14 +93,12 @@ namespace com.renvonix.os.win32
 			// Access mask 0 is ignored because DUPLICATE_SAME_ACCESS copies the source rights; the
 			// new handle is owned by the caller, who must release it with CloseHandle.
 			DuplicateHandle(hProcess, hThread, hProcess, hResult, 0, false, DUPLICATE_SAME_ACCESS);
-			int hReturn = hResult[0];
-			return hReturn;
+			return hResult[0];
 		}
 		
 		public override int getCurrentThreadID()
 		{
-			int x = GetCurrentThreadId();
-			return x;
+			return GetCurrentThreadId();
 		}
 		[System.Runtime.InteropServices.DllImport("Kernel32", EntryPoint = "FormatMessage", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
 		private static extern int FormatMessage(System.Int32 flags, System.Int32 pSource, System.Int32 messageID, System.Int32 languageID, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] int[] pBufferOut, System.Int32 maxBufferSize, System.Int32 pInserts);
@@ -144,13 +142,11 @@ namespace com.renvonix.os.win32
 			{
 				throw new com.renvonix.os.OSAdapter.OSAdapterException("Could not get current user");
 			}
-			com.renvonix.utils.User vUser = new com.renvonix.utils.User(null, user);
-			return vUser;
+			return new com.renvonix.utils.User(null, user);
 		}
 		public override System.String getHostname()
 		{
-			System.String name = com.ms.wfc.app.SystemInformation.getComputerName();
-			return name;
+			return com.ms.wfc.app.SystemInformation.getComputerName();
 		}
 		[System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "GetExitCodeThread", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
 		public static extern bool GetExitCodeThread(System.Int32 hThread, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] int[] lpExitCode);
@@ -164,8 +160,7 @@ namespace com.renvonix.os.win32
 			{
 				throw new com.renvonix.os.OSAdapter.OSAdapterException("Adapter.getOSRootDirectoryPath: GetWindowsDirectory failed");
 			}
-			System.String newPath = buff.ToString();
-			return newPath;
+			return buff.ToString();
 		}
 		/// <summary>
 		/// With a null extension the system picks the name; otherwise names of the form directory +
@@ -227,8 +222,7 @@ namespace com.renvonix.os.win32
 		{
 			java.lang.StringBuffer nameBuffer = new java.lang.StringBuffer(MAX_PATH);
 			GetTempPath(nameBuffer.capacity(), nameBuffer);
-			System.String tempDir = nameBuffer.ToString();
-			return tempDir;
+			return nameBuffer.ToString();
 		}
 		/// <summary>
 		/// The handle needs query access, such as one from getCurrentThreadHandle.

@@ -93,14 +93,12 @@ namespace com.renvonix.os.winnt
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object res = base.MemberwiseClone();
-				return res;
+				return base.MemberwiseClone();
 			} //end of method MemberwiseClone()
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 			} //end of method ToString()
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32772)]
@@ -262,14 +260,12 @@ namespace com.renvonix.os.winnt
 				public virtual System.Object MemberwiseClone()
 				{
 					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-					System.Object res = base.MemberwiseClone();
-					return res;
+					return base.MemberwiseClone();
 				} //end of method MemberwiseClone()
 				[com.ms.vjsharp.cor.JavaFlags(4227073)]
 				public override System.String ToString()
 				{
-					System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-					return result;
+					return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 				} //end of method ToString()
 			} //end of class DOMAIN_CONTROLLER_INFOHelper
 			[com.ms.vjsharp.cor.JavaFlags(32777)]
@@ -382,14 +378,12 @@ namespace com.renvonix.os.winnt
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object res = base.MemberwiseClone();
-				return res;
+				return base.MemberwiseClone();
 			} //end of method MemberwiseClone()
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 			} //end of method ToString()
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32769)]
@@ -465,14 +459,12 @@ namespace com.renvonix.os.winnt
 				public virtual System.Object MemberwiseClone()
 				{
 					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-					System.Object res = base.MemberwiseClone();
-					return res;
+					return base.MemberwiseClone();
 				} //end of method MemberwiseClone()
 				[com.ms.vjsharp.cor.JavaFlags(4227073)]
 				public override System.String ToString()
 				{
-					System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-					return result;
+					return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 				} //end of method ToString()
 			} //end of class GROUP_INFO_1Helper
 			[com.ms.vjsharp.cor.JavaFlags(32777)]
@@ -566,14 +558,12 @@ namespace com.renvonix.os.winnt
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
-				System.Object res = base.MemberwiseClone();
-				return res;
+				return base.MemberwiseClone();
 			} //end of method MemberwiseClone()
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
 			} //end of method ToString()
 			[com.ms.vjsharp.cor.JavaFlags(32769)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -647,8 +637,7 @@ namespace com.renvonix.os.winnt
 		[System.Diagnostics.DebuggerHidden()]
 		private static int NetUserGetGroups(System.String serverName, System.String userName, System.Int32 level, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OutAttribute()] System.Int32[] pGroupInfo, System.Int32 preferredMaximumLength, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OutAttribute()] System.Int32[] entriesRead, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OutAttribute()] System.Int32[] totalEntries)
 		{
-			int _retVal_ = netapi32_NetUserGetGroups(serverName, userName, level, pGroupInfo, preferredMaximumLength, entriesRead, totalEntries);
-			return _retVal_;
+			return netapi32_NetUserGetGroups(serverName, userName, level, pGroupInfo, preferredMaximumLength, entriesRead, totalEntries);
 		} //end of method NetUserGetGroups(String, String, Int32, Int32[], Int32, Int32[], Int32[])
 		
 		/// <summary>
@@ -661,8 +650,7 @@ namespace com.renvonix.os.winnt
 		[System.Diagnostics.DebuggerHidden()]
 		private static int NetUserSetInfo(System.String serverName, System.String userName, System.Int32 level, System.Int32 pUserInfo, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OutAttribute()] System.Int32[] parmErr)
 		{
-			int _retVal_ = netapi32_NetUserSetInfo(serverName, userName, level, pUserInfo, parmErr);
-			return _retVal_;
+			return netapi32_NetUserSetInfo(serverName, userName, level, pUserInfo, parmErr);
 		} //end of method NetUserSetInfo(String, String, Int32, Int32, Int32[])
 		
 		/// <summary>
@@ -674,8 +662,7 @@ namespace com.renvonix.os.winnt
 		[System.Diagnostics.DebuggerHidden()]
 		private static int NetUserGetLocalGroups(System.String serverName, System.String userName, System.Int32 level, System.Int32 flags, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OutAttribute()] System.Int32[] pGroupInfo, System.Int32 preferredMaximumLength, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OutAttribute()] System.Int32[] entriesRead, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OutAttribute()] System.Int32[] totalEntries)
 		{
-			int _retVal_ = netapi32_NetUserGetLocalGroups(serverName, userName, level, flags, pGroupInfo, preferredMaximumLength, entriesRead, totalEntries);
-			return _retVal_;
+			return netapi32_NetUserGetLocalGroups(serverName, userName, level, flags, pGroupInfo, preferredMaximumLength, entriesRead, totalEntries);
 		} //end of method NetUserGetLocalGroups(String, String, Int32, Int32, Int32[], Int32, Int32[], Int32[])
 		
 		/// <summary>
@@ -687,8 +674,7 @@ namespace com.renvonix.os.winnt
 		[com.ms.vjsharp.cor.JavaFlags(266)]
 		private static int NetUserGetInfo(System.String serverName, System.String userName, System.Int32 level, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OutAttribute()] System.Int32[] pUserInfo)
 		{
-			int _retVal_ = netapi32_NetUserGetInfo(serverName, userName, level, pUserInfo);
-			return _retVal_;
+			return netapi32_NetUserGetInfo(serverName, userName, level, pUserInfo);
 		} //end of method NetUserGetInfo(String, String, Int32, Int32[])
 		
 		public Adapter()

@@ -44,15 +44,13 @@ namespace com.renvonix.os.winnt
 				// ObjectImpl.clone runs the Java clone checks before the shallow copy is made. The
 				// copy shares its helper and its cached address with the original.
 				ObjectImpl.clone(this);
-				object thisArray = base.MemberwiseClone();
-				return thisArray;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String thisArray = ObjectImpl.jloToString(this);
-				return thisArray;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -99,8 +97,7 @@ namespace com.renvonix.os.winnt
 				// before is not freed first.
 				Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
 
-				IntPtr thisArray = _addr_of_struct_fld;
-				return thisArray;
+				return _addr_of_struct_fld;
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -122,8 +119,7 @@ namespace com.renvonix.os.winnt
 					b = this._helper_struct;
 					this._status_field = 0;
 				}
-				Object thisArray = b;
-				return thisArray;
+				return b;
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -150,8 +146,7 @@ namespace com.renvonix.os.winnt
 				// The new wrapper's public fields are still at their defaults. Copying the helper
 				// into itself fills them from the native values.
 				LOCALGROUP_MEMBERS_INFO_0.copyToJavaStruct(LOCALGROUP_MEMBERS_INFO_0._helper_struct);
-				Object thisArray = LOCALGROUP_MEMBERS_INFO_0;
-				return thisArray;
+				return LOCALGROUP_MEMBERS_INFO_0;
 			}
 
 			/// <summary>
@@ -177,15 +172,13 @@ namespace com.renvonix.os.winnt
 				public virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object thisArray = base.MemberwiseClone();
-					return thisArray;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(4227073)]
 				public override String ToString()
 				{
-					String thisArray = ObjectImpl.jloToString(this);
-					return thisArray;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 
@@ -249,15 +242,13 @@ namespace com.renvonix.os.winnt
 				// The clone is shallow, so it shares the helper and the cached address
 				// with the original.
 				ObjectImpl.clone(this);
-				Object thisArray = base.MemberwiseClone();
-				return thisArray;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String thisArray = ObjectImpl.jloToString(this);
-				return thisArray;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -306,8 +297,7 @@ namespace com.renvonix.os.winnt
 				}
 				Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
 
-				IntPtr thisArray = _addr_of_struct_fld;
-				return thisArray;
+				return _addr_of_struct_fld;
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -330,8 +320,7 @@ namespace com.renvonix.os.winnt
 					b = this._helper_struct;
 					this._status_field = 0;
 				}
-				Object thisArray = b;
-				return thisArray;
+				return b;
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -358,8 +347,7 @@ namespace com.renvonix.os.winnt
 				// This fills the public name, SID and SID-usage fields from the helper that was
 				// just read.
 				LOCALGROUP_MEMBERS_INFO_1.copyToJavaStruct(LOCALGROUP_MEMBERS_INFO_1._helper_struct);
-				Object thisArray = LOCALGROUP_MEMBERS_INFO_1;
-				return thisArray;
+				return LOCALGROUP_MEMBERS_INFO_1;
 			}
 
 			/// <summary>
@@ -397,15 +385,13 @@ namespace com.renvonix.os.winnt
 				public virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object thisArray = base.MemberwiseClone();
-					return thisArray;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(4227073)]
 				public override String ToString()
 				{
-					String thisArray = ObjectImpl.jloToString(this);
-					return thisArray;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 
@@ -464,15 +450,13 @@ namespace com.renvonix.os.winnt
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object thisArray = base.MemberwiseClone();
-				return thisArray;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String thisArray = ObjectImpl.jloToString(this);
-				return thisArray;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -516,8 +500,7 @@ namespace com.renvonix.os.winnt
 				}
 				Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
 
-				IntPtr thisArray = _addr_of_struct_fld;
-				return thisArray;
+				return _addr_of_struct_fld;
 			}
 
 			[JavaFlags(32769)]
@@ -540,8 +523,7 @@ namespace com.renvonix.os.winnt
 					b = this._helper_struct;
 					this._status_field = 0;
 				}
-				Object thisArray = b;
-				return thisArray;
+				return b;
 			}
 
 			[JavaFlags(32772)]
@@ -566,8 +548,7 @@ namespace com.renvonix.os.winnt
 						.LOCALGROUP_MEMBERS_INFO_2)), (IntPtr)_obj)));
 				// This fills the public domain-and-name, SID and SID-usage fields from the helper.
 				LOCALGROUP_MEMBERS_INFO_2.copyToJavaStruct(LOCALGROUP_MEMBERS_INFO_2._helper_struct);
-				Object thisArray = LOCALGROUP_MEMBERS_INFO_2;
-				return thisArray;
+				return LOCALGROUP_MEMBERS_INFO_2;
 			}
 
 			/// <summary>
@@ -604,15 +585,13 @@ namespace com.renvonix.os.winnt
 				public virtual object MemberwiseClone()
 				{
 					ObjectImpl.clone(this);
-					object thisArray = base.MemberwiseClone();
-					return thisArray;
+					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(4227073)]
 				public override String ToString()
 				{
-					String thisArray = ObjectImpl.jloToString(this);
-					return thisArray;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 
@@ -674,15 +653,13 @@ namespace com.renvonix.os.winnt
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object thisArray = base.MemberwiseClone();
-				return thisArray;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				String thisArray = ObjectImpl.jloToString(this);
-				return thisArray;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 

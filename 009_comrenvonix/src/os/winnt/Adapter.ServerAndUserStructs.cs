@@ -88,8 +88,7 @@ namespace com.renvonix.os.winnt {
                     // native code always sees the latest helper values. Passing false means
                     // existing native strings at that address are not freed first.
                     Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
-                    IntPtr retValue = _addr_of_struct_fld;
-                    return retValue;
+                    return _addr_of_struct_fld;
                 }
                 [JavaFlags(32769)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
@@ -170,15 +169,13 @@ namespace com.renvonix.os.winnt {
                         // Runs the runtime's Java clone check first, so a non-cloneable object
                         // throws CloneNotSupportedException before any copy is made.
                         ObjectImpl.clone(this);
-                        object retValue = base.MemberwiseClone();
-                        return retValue;
+                        return base.MemberwiseClone();
                     }
                     
                     [JavaFlags(4227073)]
                     public  override string ToString() {
                         // Produces the Java-style class@hash text and not the field values.
-                        string retValue = ObjectImpl.jloToString(this);
-                        return retValue;
+                        return ObjectImpl.jloToString(this);
                     }
                 }
                 
@@ -213,14 +210,12 @@ namespace com.renvonix.os.winnt {
             [JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                object retValue = base.MemberwiseClone();
-                return retValue;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string retValue = ObjectImpl.jloToString(this);
-                return retValue;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -253,8 +248,7 @@ namespace com.renvonix.os.winnt {
                         this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(_helper_struct));
                     }
                     Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
-                    IntPtr retValue = _addr_of_struct_fld;
-                    return retValue;
+                    return _addr_of_struct_fld;
                 }
                 [JavaFlags(32769)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
@@ -310,14 +304,12 @@ namespace com.renvonix.os.winnt {
                     [JavaFlags(4227077)]
                     public virtual object MemberwiseClone() {
                         ObjectImpl.clone(this);
-                        object retValue = base.MemberwiseClone();
-                        return retValue;
+                        return base.MemberwiseClone();
                     }
                     
                     [JavaFlags(4227073)]
                     public  override string ToString() {
-                        string retValue = ObjectImpl.jloToString(this);
-                        return retValue;
+                        return ObjectImpl.jloToString(this);
                     }
                 }
                 
@@ -389,8 +381,7 @@ namespace com.renvonix.os.winnt {
                         this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(_helper_struct));
                     }
                     Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
-                    IntPtr retValue = _addr_of_struct_fld;
-                    return retValue;
+                    return _addr_of_struct_fld;
                 }
                 [JavaFlags(32769)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
@@ -476,14 +467,12 @@ namespace com.renvonix.os.winnt {
                     [JavaFlags(4227077)]
                     public virtual object MemberwiseClone() {
                         ObjectImpl.clone(this);
-                        object retValue = base.MemberwiseClone();
-                        return retValue;
+                        return base.MemberwiseClone();
                     }
                     
                     [JavaFlags(4227073)]
                     public  override string ToString() {
-                        string retValue = ObjectImpl.jloToString(this);
-                        return retValue;
+                        return ObjectImpl.jloToString(this);
                     }
                 }
                 
@@ -513,14 +502,12 @@ namespace com.renvonix.os.winnt {
             [JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                object retValue = base.MemberwiseClone();
-                return retValue;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string retValue = ObjectImpl.jloToString(this);
-                return retValue;
+                return ObjectImpl.jloToString(this);
             }
         }
              
@@ -576,14 +563,12 @@ namespace com.renvonix.os.winnt {
             [JavaFlags(4227077)]
             public virtual object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                object retValue = base.MemberwiseClone();
-                return retValue;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string retValue = ObjectImpl.jloToString(this);
-                return retValue;
+                return ObjectImpl.jloToString(this);
             }
         
         }

@@ -186,8 +186,7 @@ namespace com.renvonix.os.winnt
 				// Values changed since the last call are therefore seen by native code. The false
 				// argument means no earlier contents of the block are freed first.
 				System.Runtime.InteropServices.Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
-				System.IntPtr result = _addr_of_struct_fld;
-				return result;
+				return _addr_of_struct_fld;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32769)]
@@ -377,8 +376,7 @@ namespace com.renvonix.os.winnt
 				// Because the nested struct is inline, the current nested values go out to native
 				// memory on every call.
 				System.Runtime.InteropServices.Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
-				System.IntPtr result = _addr_of_struct_fld;
-				return result;
+				return _addr_of_struct_fld;
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -554,8 +552,7 @@ namespace com.renvonix.os.winnt
 				// The string fields are marshalled into newly allocated native strings on each
 				// call. The false argument means earlier ones are not released here.
 				System.Runtime.InteropServices.Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
-				System.IntPtr result = _addr_of_struct_fld;
-				return result;
+				return _addr_of_struct_fld;
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]

@@ -524,8 +524,7 @@ namespace com.renvonix.os.winnt
                             USER_INFO_3 usrInfo3 = (USER_INFO_3)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(USER_INFO_3)), USER_INFO_3_Pointer);
                             // The account is built before the finally block frees the native
                             // buffer, so the returned object does not depend on it.
-                            UserAccount UserAccount_r = p.userInfoToUserAccount(usrInfo3);
-                            return UserAccount_r;
+                            return p.userInfoToUserAccount(usrInfo3);
                         }
                     case (int)NERR.NERR_UserNotFound:
                         {

@@ -76,15 +76,13 @@ namespace com.renvonix.os.winnt
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = ObjectImpl.jloToString(this);
-			return description;
+			return ObjectImpl.jloToString(this);
 		}
 
 		[JavaFlags(32769)]
@@ -130,8 +128,7 @@ namespace com.renvonix.os.winnt
 			}
 			// Passing false skips freeing the strings written by an earlier call to this address.
 			Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-			IntPtr result = this._addr_of_struct_fld;
-			return result;
+			return this._addr_of_struct_fld;
 		}
 
 		[JavaFlags(32769)]
@@ -223,15 +220,13 @@ namespace com.renvonix.os.winnt
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object shallowCopy = base.MemberwiseClone();
-				return shallowCopy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string description = ObjectImpl.jloToString(this);
-				return description;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

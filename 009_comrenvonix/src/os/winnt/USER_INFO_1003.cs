@@ -64,15 +64,13 @@ namespace com.renvonix.os.winnt
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = ObjectImpl.jloToString(this);
-			return description;
+			return ObjectImpl.jloToString(this);
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -111,8 +109,7 @@ namespace com.renvonix.os.winnt
 				this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(USER_INFO_1003.USER_INFO_1003Helper)));
 			}
 			Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-			IntPtr result = this._addr_of_struct_fld;
-			return result;
+			return this._addr_of_struct_fld;
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -183,15 +180,13 @@ namespace com.renvonix.os.winnt
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object shallowCopy = base.MemberwiseClone();
-				return shallowCopy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string description = ObjectImpl.jloToString(this);
-				return description;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

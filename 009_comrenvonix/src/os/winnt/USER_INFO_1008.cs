@@ -72,15 +72,13 @@ namespace com.renvonix.os.winnt
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = ObjectImpl.jloToString(this);
-			return description;
+			return ObjectImpl.jloToString(this);
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -118,8 +116,7 @@ namespace com.renvonix.os.winnt
 				this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
 			}
 			Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-			IntPtr result = this._addr_of_struct_fld;
-			return result;
+			return this._addr_of_struct_fld;
 		}
 
 		[JavaFlags(32769)]
@@ -189,15 +186,13 @@ namespace com.renvonix.os.winnt
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object shallowCopy = base.MemberwiseClone();
-				return shallowCopy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string description = ObjectImpl.jloToString(this);
-				return description;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -66,14 +66,12 @@ public class USER_INFO_3 : com.renvonix.os.winnt.USER_INFO, com.ms.vjsharp.@stru
 		// CloneNotSupportedException. The copy itself is shallow, so the clone shares the helper and
 		// the stored address.
 		com.ms.vjsharp.lang.ObjectImpl.clone(this);
-		System.Object jlo_clone = base.MemberwiseClone();
-		return jlo_clone;
+		return base.MemberwiseClone();
 	}
 
 	[com.ms.vjsharp.cor.JavaFlagsAttribute(4227073)]
 	public override System.String ToString()    {
-		System.String jlo_toString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-		return jlo_toString;
+		return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 	}
 
 	[com.ms.vjsharp.cor.JavaFlagsAttribute(32769)]
@@ -178,8 +176,7 @@ public class USER_INFO_3 : com.renvonix.os.winnt.USER_INFO, com.ms.vjsharp.@stru
 			// memory matches the helper as it is now. The false argument means strings written
 			// there by an earlier call are not released first.
 			Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-			System.IntPtr jlo_getAddr = this._addr_of_struct_fld;
-			return jlo_getAddr;
+			return this._addr_of_struct_fld;
 		}
 
 	[com.ms.vjsharp.cor.JavaFlagsAttribute(32769)]
@@ -231,8 +228,7 @@ public class USER_INFO_3 : com.renvonix.os.winnt.USER_INFO, com.ms.vjsharp.@stru
 				jlo_getUrtStruct = this._helper_struct;
 				this._status_field = 0;
 			}
-			System.Object jlo_getUrtStruct1 = jlo_getUrtStruct;
-			return jlo_getUrtStruct1;
+			return jlo_getUrtStruct;
 		}
 
 	[com.ms.vjsharp.cor.JavaFlagsAttribute(32772)]
@@ -260,8 +256,7 @@ public class USER_INFO_3 : com.renvonix.os.winnt.USER_INFO, com.ms.vjsharp.@stru
 				_jls_obj.copyToJavaStruct(_jls_obj._helper_struct);
 				jlo_toJavaStruct = _jls_obj;
 			}
-			System.Object jlo_toJavaStruct1 = jlo_toJavaStruct;
-			return jlo_toJavaStruct1;
+			return jlo_toJavaStruct;
 		}
 
 
@@ -438,14 +433,12 @@ public class USER_INFO_3 : com.renvonix.os.winnt.USER_INFO, com.ms.vjsharp.@stru
         public virtual System.Object MemberwiseClone()        {
             // The result is not used; the call runs only for its check before the shallow copy.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object jlo_clone = base.MemberwiseClone();
-            return jlo_clone;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlagsAttribute(4227073)]
         public override System.String ToString()        {
-            System.String jlo_toString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return jlo_toString;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 
