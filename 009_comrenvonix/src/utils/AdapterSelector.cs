@@ -81,8 +81,7 @@ namespace com.renvonix.utils
 		public static Container getAllSources(Container adapters)
 		{
 			
-			Container res = global::com.fenvovio.jgl.algorithms.Transforming.collect(adapters, new AdapterSourceGetter());
-			return res;
+			return global::com.fenvovio.jgl.algorithms.Transforming.collect(adapters, new AdapterSourceGetter());
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -165,8 +164,7 @@ namespace com.renvonix.utils
 			// A null source has no class to look up, so the result is null rather than an
 			// exception.
 			HashMap adaptersForClass = source == null?null:((HashMap) this.adapterMaps.get(global::com.ms.vjsharp.lang.ObjectImpl.getClass(source)));
-			com.renvonix.utils.IAdapter adapter = adaptersForClass == null?null:((IAdapter) adaptersForClass.get(source));
-			return adapter;
+			return adaptersForClass == null?null:((IAdapter) adaptersForClass.get(source));
 		}
 		
 		public virtual com.renvonix.utils.IAdapter forceAdapter(global::System.Object source)
@@ -264,8 +262,7 @@ namespace com.renvonix.utils
 		public virtual Container getAllAdapters(Container sources)
 		{
 			
-			Container res = global::com.fenvovio.jgl.algorithms.Transforming.collect(sources, new SourceAdapterGetter(this));
-			return res;
+			return global::com.fenvovio.jgl.algorithms.Transforming.collect(sources, new SourceAdapterGetter(this));
 		}
 		
 		/// <summary>
@@ -274,8 +271,7 @@ namespace com.renvonix.utils
 		/// </summary>
 		public virtual com.renvonix.utils.IAdapter newAdapter(global::System.Object source)
 		{
-			com.renvonix.utils.IAdapter res = (com.renvonix.utils.IAdapter) this.newInstance(source);
-			return res;
+			return (com.renvonix.utils.IAdapter) this.newInstance(source);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -550,8 +546,7 @@ namespace com.renvonix.utils
 			// The purger always returns null, so the walk covers the whole list and drops every
 			// dead reference before the count is taken.
 			this.forEach(new DecayedObserverPurger(this), null);
-			int res = this.observers.size();
-			return res;
+			return this.observers.size();
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]

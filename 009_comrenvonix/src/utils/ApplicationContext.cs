@@ -517,8 +517,7 @@ namespace com.renvonix.utils
 		/// <returns>the RegistryKey obj for the key</returns>
 		public static RegistryKey getRenvonixHelpRegistryKeyFromLocalMachine(System.Boolean @readonly)
 		{
-			RegistryKey helpRegKey = Registry.LOCAL_MACHINE.getSubKey(RENVONIX_HELP_REGISTRY_KEY_PATH, @readonly);
-			return helpRegKey;
+			return Registry.LOCAL_MACHINE.getSubKey(RENVONIX_HELP_REGISTRY_KEY_PATH, @readonly);
 		}
 
 		/// <summary>
@@ -697,8 +696,7 @@ namespace com.renvonix.utils
 		{
 			System.String appDataPath = getLocalProfileDataPath() + System.IO.Path.DirectorySeparatorChar + "Renvonix Design";
 
-			System.String appPathDirectoryPath = checkDirectory(appDataPath);
-			return appPathDirectoryPath;
+			return checkDirectory(appDataPath);
 		}
 
 		/// <summary>
@@ -801,8 +799,7 @@ namespace com.renvonix.utils
 
 		public static System.String getServerHelpUrl()
 		{
-			System.String url = Configurator.getSingleton().getProperty("HelpURL");
-			return url;
+			return Configurator.getSingleton().getProperty("HelpURL");
 		}
 
 		public static System.String getShortClassNameAndHash(System.Object obj)
@@ -841,8 +838,7 @@ namespace com.renvonix.utils
 
 			System.Int32 lastDot = fullName.LastIndexOf(".");
 
-			System.String className = fullName.Substring(lastDot + 1);
-			return className;
+			return fullName.Substring(lastDot + 1);
 		}
 
 		public static System.String padString(System.Double target, System.Int32 targetLength)
@@ -889,14 +885,12 @@ namespace com.renvonix.utils
 				// A target longer than targetLength is cut to targetLength - 3 characters plus
 				// "...". targetLength must be at least 3, and padding is limited by the
 				// 75-character pad string.
-				System.String shortTarget = target.Substring(0, targetLength - 3) + "...";
-				return shortTarget;
+				return target.Substring(0, targetLength - 3) + "...";
 			}
 			if (target.Length < targetLength)
 			{
 				System.Int32 padFactor = targetLength - target.Length;
-				System.String longTarget = target + padAmount.Substring(0, padFactor);
-				return longTarget;
+				return target + padAmount.Substring(0, padFactor);
 			}
 			return target;
 		}
@@ -912,8 +906,7 @@ namespace com.renvonix.utils
 			nf.setMaximumFractionDigits(numBehindDecimal);
 			nf.setMinimumFractionDigits(numBehindDecimal);
 			System.String str = nf.format(target);
-			System.String padded = prefixString(str, totalLength);
-			return padded;
+			return prefixString(str, totalLength);
 		}
 
 		public static System.String prefixString(System.Double target, System.Int32 targetLength)
@@ -959,14 +952,12 @@ namespace com.renvonix.utils
 			{
 				// Same rules as padString: lengths below 3 fail when the string is too long, and
 				// pad widths above 75 fail.
-				System.String shortTarget = target.Substring(0, targetLength - 3) + "...";
-				return shortTarget;
+				return target.Substring(0, targetLength - 3) + "...";
 			}
 			if (target.Length < targetLength)
 			{
 				System.Int32 padFactor = targetLength - target.Length;
-				System.String longTarget = padAmount.Substring(0, padFactor) + target;
-				return longTarget;
+				return padAmount.Substring(0, padFactor) + target;
 			}
 			return target;
 		}
@@ -1463,8 +1454,7 @@ namespace com.renvonix.utils
 
 		public System.Object getInstanceProperty(System.String name)
 		{
-			System.Object val = instanceProperties.get(name);
-			return val;
+			return instanceProperties.get(name);
 		}
 
 		/// <summary>Returns the current log level, one of LOG_LEVEL_NONE, LOG_LEVEL_ADVISORY, LOG_LEVEL_TRACE,

@@ -411,15 +411,13 @@ namespace com.renvonix.utils
 		public object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = ObjectImpl.jloToString(this);
-			return description;
+			return ObjectImpl.jloToString(this);
 		}
 
 		/**
@@ -446,8 +444,7 @@ namespace com.renvonix.utils
 		 */
 			public virtual string getIdentifier()
 			{
-				string ret0 = IDENTIFIER;
-				return ret0;
+				return IDENTIFIER;
 			}
 
 			/**
@@ -495,15 +492,13 @@ namespace com.renvonix.utils
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object shallowCopy = base.MemberwiseClone();
-				return shallowCopy;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string description = ObjectImpl.jloToString(this);
-				return description;
+				return ObjectImpl.jloToString(this);
 			}
 
 		} // ExecuteMonitor

@@ -47,8 +47,7 @@ namespace com.renvonix.utils
 		{
 			// This runs the Java clone check before the shallow copy is made.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 
 	} // ApplicationTerminatedException

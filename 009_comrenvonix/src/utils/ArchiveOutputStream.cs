@@ -54,15 +54,13 @@ namespace com.renvonix.utils
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = ObjectImpl.jloToString(this);
-			return description;
+			return ObjectImpl.jloToString(this);
 		}
 
 	} // ArchiveOutputStream

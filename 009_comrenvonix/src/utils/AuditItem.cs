@@ -119,8 +119,7 @@ namespace com.renvonix.utils
 		public override int GetHashCode()
 		{
 			// The hash uses the name only, which keeps it consistent with Equals.
-			int returnHashcode = StringImpl.hashCode(name);
-			return returnHashcode;
+			return StringImpl.hashCode(name);
 		}
 
 		/**
@@ -129,8 +128,7 @@ namespace com.renvonix.utils
 		public override string ToString()
 		{
 			// The string form is just the name, and is null when the name is null.
-			string rtn = name;
-			return rtn;
+			return name;
 		}
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -138,8 +136,7 @@ namespace com.renvonix.utils
 		public object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object copy = base.MemberwiseClone();
-			return copy;
+			return base.MemberwiseClone();
 		}
 
 	} // AuditItem

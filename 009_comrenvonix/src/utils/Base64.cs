@@ -29,8 +29,7 @@ namespace com.renvonix.utils{
 			// Converts the string to bytes with the J# runtime's string conversion and encodes
 			// those bytes, so the result depends on that conversion rather than on the .NET
 			// string's UTF-16 code units.
-			System.String ret = encode(com.ms.vjsharp.lang.StringImpl.getBytes(data));
-			return ret;
+			return encode(com.ms.vjsharp.lang.StringImpl.getBytes(data));
 		}
 		
 		/// <summary> Decodes the value of data.
@@ -44,8 +43,7 @@ namespace com.renvonix.utils{
 		{
 			// Decodes the bytes of the Base64 text and returns raw signed bytes; callers turn them
 			// back into text themselves.
-			sbyte[] ret = decode(com.ms.vjsharp.lang.StringImpl.getBytes(data));
-			return ret;
+			return decode(com.ms.vjsharp.lang.StringImpl.getBytes(data));
 		}
 		
 		/// <summary> Encodes the bytes, three to four characters, padding the last group with '='.

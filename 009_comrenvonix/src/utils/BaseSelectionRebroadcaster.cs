@@ -35,8 +35,7 @@ namespace com.renvonix.utils{
 		/// </returns>
 		public virtual Selection getRebroadcastSelection()
 		{
-			Selection ret = rebroadcastSelection;
-			return ret;
+			return rebroadcastSelection;
 		}
 		
 		/// <summary> Overrideable hook. A subclass must override this method to provide the object 
@@ -52,8 +51,7 @@ namespace com.renvonix.utils{
 		
 		public virtual System.Object rebroadcastObject(System.Object candidate)
 		{
-			System.Object ret = candidate;
-			return ret;
+			return candidate;
 		}
 		
 		/// <summary> (non-Javadoc)

@@ -96,8 +96,7 @@ namespace com.renvonix.utils{
 		/// </returns>
 		public virtual int getBitLength()
 		{
-			int ret = bitLength;
-			return ret;
+			return bitLength;
 		}
 		
 		/// <summary> Gets bits from the buffer.</summary>
@@ -144,8 +143,7 @@ namespace com.renvonix.utils{
 					}
 				}
 			}
-			int ret = result;
-			return ret;
+			return result;
 		}
 		
 		/// <summary> Moves the current bit insertion point in the buffer by the specified amount. </summary>

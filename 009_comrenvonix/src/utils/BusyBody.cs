@@ -119,21 +119,18 @@ public abstract class BusyBody:IBusyBody
 			// This is the share of one unit, and it becomes the block of any nested level. For
 			// example, start(4) under an empty stack gives 25; a nested start(5) then moves 5 per
 			// unit.
-			float result = percentBlock / maxUnits;
-			return result;
+			return percentBlock / maxUnits;
 		}
 		
 		override public float getPercentConsumed()
 		{
 			// This can exceed percentBlock when more units are consumed than were started.
-			float result = (float) consumedUnits / (float) maxUnits * percentBlock;
-			return result;
+			return (float) consumedUnits / (float) maxUnits * percentBlock;
 		}
 		
 		override public bool isDone()
 		{
-			bool ret = (consumedUnits >= maxUnits);
-			return ret;
+			return (consumedUnits >= maxUnits);
 		}
 	}
 
@@ -213,8 +210,7 @@ public abstract class BusyBody:IBusyBody
 		
 		override public bool isDone()
 		{
-			bool ret = (consumedUnits >= maxUnits);
-			return ret;
+			return (consumedUnits >= maxUnits);
 		}
 	}
 	
@@ -347,8 +343,7 @@ public abstract class BusyBody:IBusyBody
 	public static int getPercentConsumed()
 	{
 		// With no busy body registered, the work counts as complete.
-		int ret = singleton == null?100:singleton.getPercentConsumedInternal();
-		return ret;
+		return singleton == null?100:singleton.getPercentConsumedInternal();
 	}
 	
 	/// <summary> Static access method for retrieving the current registered busy body.
@@ -359,8 +354,7 @@ public abstract class BusyBody:IBusyBody
 	
 	public static IBusyBody getSingleton()
 	{
-		IBusyBody ret = singleton;
-		return ret;
+		return singleton;
 	}
 	
 	/// <summary> Static access method for checking state of singleton
@@ -370,8 +364,7 @@ public abstract class BusyBody:IBusyBody
 	public static bool isInitialized()
 	{
 		System.Boolean success = singleton != null?true:false;
-		bool ret = success;
-		return ret;
+		return success;
 	}
 	
 	/// <summary> Progress is reset to zero percent (stack height is unaffected):<br>
@@ -468,8 +461,7 @@ public abstract class BusyBody:IBusyBody
 	public static bool getCanceled()
 	{
 		// While disabled, this reports not canceled even if a cancel is pending.
-		bool ret = (singleton != null && enabled)?singleton.getCanceledInternal():false;
-		return ret;
+		return (singleton != null && enabled)?singleton.getCanceledInternal():false;
 	}
 	
 	/// <summary> Starts a level of process feedback (typically equivalent to a method).
@@ -834,16 +826,14 @@ public abstract class BusyBody:IBusyBody
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	public bool getCanceledInternal()
 	{
-		bool ret = canceled;
-		return ret;
+		return canceled;
 	}
 	
 	/// <summary> Pseudoprivate method used by <code>BusyBody.getAllowCancel( )</code> method.
 	/// </summary>
 	public bool getAllowCancel()
 	{
-		bool ret = allowCancel;
-		return ret;
+		return allowCancel;
 	}
 	public abstract void  onConsume(long units);
 	public abstract void  onReset();

@@ -321,8 +321,7 @@ namespace com.renvonix.utils
         {
             // Returns the last value that was displayed, not a fresh sum of the stack. It can lag
             // behind the true value between major steps.
-            int percent = this.currentProgress;
-            return percent;
+            return this.currentProgress;
         }
 
         /// <summary> Returns true if the SmartProgress item will automatically attempt to
@@ -331,8 +330,7 @@ namespace com.renvonix.utils
         /// </returns>
         public virtual bool getShowAnimation()
         {
-            bool shown = this.showAnimation;
-            return shown;
+            return this.showAnimation;
         }
 
         /// <summary> Resets the progress indicator to its original state.</summary>
@@ -362,8 +360,7 @@ namespace com.renvonix.utils
         /// </returns>
         public virtual String getProgressText()
         {
-            String txt = this.progressText;
-            return txt;
+            return this.progressText;
         }
 
         /// <summary> Sets the text displayed to the secondary text.</summary>
@@ -981,8 +978,7 @@ namespace com.renvonix.utils
         [MethodImplAttribute(MethodImplOptions.Synchronized)]
         public bool getCanceledInternal()
         {
-            bool IS_CANCELED = canceled;
-            return IS_CANCELED;
+            return canceled;
         }
 
         /// <summary> Returns true when the next start() call will produce a user interface output.
@@ -1007,8 +1003,7 @@ namespace com.renvonix.utils
         /// <summary> Method that returns the IsBackgroundProcess flag. </summary>
         public virtual bool IsBackgroundProcess()
         {
-            bool value = backgroundProcess;
-            return value;
+            return backgroundProcess;
         }
 
         [JavaFlags(20)]
@@ -1024,15 +1019,13 @@ namespace com.renvonix.utils
         public virtual Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            Object shallowCopy = base.MemberwiseClone();
-            return shallowCopy;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override String ToString()
         {
-            String description = ObjectImpl.jloToString(this);
-            return description;
+            return ObjectImpl.jloToString(this);
         }
 
         //
@@ -1067,15 +1060,13 @@ namespace com.renvonix.utils
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                Object shallowCopy = base.MemberwiseClone();
-                return shallowCopy;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override String ToString()
             {
-                String description = ObjectImpl.jloToString(this);
-                return description;
+                return ObjectImpl.jloToString(this);
             }
         }
         //
@@ -1135,22 +1126,19 @@ namespace com.renvonix.utils
             {
                 // The share of the whole that one unit stands for. Child blocks use it as their
                 // own size.
-                float percent = percentBlock / maxUnits;
-                return percent;
+                return percentBlock / maxUnits;
             }
 
             public override float getPercentConsumed()
             {
                 // Not capped, so consuming more than maxUnits pushes the block's share past
                 // percentBlock. The caller clamps the sum.
-                float percent = (((float)consumedUnits) / maxUnits) * percentBlock;
-                return percent;
+                return (((float)consumedUnits) / maxUnits) * percentBlock;
             }
 
             public override bool isDone()
             {
-                bool IsDone = (consumedUnits >= maxUnits);
-                return IsDone;
+                return (consumedUnits >= maxUnits);
             }
 
             public override void dump()
@@ -1226,8 +1214,7 @@ namespace com.renvonix.utils
                 }
                 // A major update is reported only for blocks that cover at least one percent.
                 // Smaller nested blocks never trigger a redraw.
-                bool isMajor = (percentBlock >= 1) ? true : false;
-                return isMajor;
+                return (percentBlock >= 1) ? true : false;
             }
 
             /// <summary>
@@ -1236,21 +1223,18 @@ namespace com.renvonix.utils
             public override float getSubPercentage()
             {
                 int next = java.lang.Math.min(consumedUnits, unitIncrements.Length - 1);
-                float percent = (unitIncrements[next] / 100.0f) * percentBlock;
-                return percent;
+                return (unitIncrements[next] / 100.0f) * percentBlock;
             }
 
             public override float getPercentConsumed()
             {
                 // Example: 40 of 100 percent consumed in a 50 percent block gives 20.
-                float percent = (consumedAmount / 100.0f) * percentBlock;
-                return percent;
+                return (consumedAmount / 100.0f) * percentBlock;
             }
 
             public override bool isDone()
             {
-                bool IsDone = (consumedUnits >= maxUnits);
-                return IsDone;
+                return (consumedUnits >= maxUnits);
             }
 
             public override void dump()

@@ -23,8 +23,7 @@ namespace com.renvonix.utils
         public override object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            Object shallowCopy = base.MemberwiseClone();
-            return shallowCopy;
+            return base.MemberwiseClone();
         }
     }
 }

@@ -41,8 +41,7 @@ namespace com.renvonix.utils {
 		public static BusyBodyItem get( IBusyBodyContextObject  busyBodyContextObject) {
 		    // This overload falls back to the default item, so every static call below acts on the
 		    // default when the context has no item registered.
-		    BusyBodyItem busyBodyItem = get(busyBodyContextObject, true);
-		    return busyBodyItem;
+		    return get(busyBodyContextObject, true);
 		}
 		
 		/// <summary>

@@ -51,8 +51,7 @@ namespace com.renvonix.utils
 		public static CalculatorUV getSingleton()
 		{
 			// Returns null until initializeClass has supplied an implementation.
-			CalculatorUV tmpCalc = singleton;
-			return tmpCalc;
+			return singleton;
 		}
 		
 		/// <summary>

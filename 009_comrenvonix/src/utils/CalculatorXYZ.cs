@@ -74,8 +74,7 @@ namespace com.renvonix.utils
 		public static CalculatorXYZ getSingleton()
 		{
 			// Returns null until initializeClass has supplied an implementation.
-			CalculatorXYZ tmpCalc = singleton;
-			return tmpCalc;
+			return singleton;
 		}
 		
 		public static void  initializeClass(CalculatorXYZ singleton)

@@ -23,14 +23,12 @@ namespace com.renvonix.utils
         public virtual String getRedoText()
         {
             // With no text given, the localized default text is used.
-            String redoText = this.redoText != null ? this.redoText : LString.getLocalizedString("CORE_REDO");
-            return redoText;
+            return this.redoText != null ? this.redoText : LString.getLocalizedString("CORE_REDO");
         }
 
         public virtual String getUndoText()
         {
-            String undoText = this.undoText != null ? this.undoText : LString.getLocalizedString("CORE_UNDO");
-            return undoText;
+            return this.undoText != null ? this.undoText : LString.getLocalizedString("CORE_UNDO");
         }
 
         public virtual void clear()
@@ -39,16 +37,14 @@ namespace com.renvonix.utils
 
         public Object apply()
         {
-            Object ret = this.implementApply();
-            return ret;
+            return this.implementApply();
         }
 
         public abstract Object implementApply();
 
         public Object unapply()
         {
-            Object ret = this.implementUnapply();
-            return ret;
+            return this.implementUnapply();
         }
 
         public abstract Object implementUnapply();

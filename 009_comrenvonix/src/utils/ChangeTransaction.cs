@@ -47,20 +47,17 @@ namespace com.renvonix.utils
 
         public virtual String getRedoText()
         {
-            String redoText = this.redoText != null ? this.redoText : LString.getLocalizedString("CORE_REDO");
-            return redoText;
+            return this.redoText != null ? this.redoText : LString.getLocalizedString("CORE_REDO");
         }
 
         public virtual String getUndoText()
         {
-            String undoText = this.undoText != null ? this.undoText : LString.getLocalizedString("CORE_UNDO");
-            return undoText;
+            return this.undoText != null ? this.undoText : LString.getLocalizedString("CORE_UNDO");
         }
 
         public virtual bool isActive()
         {
-            bool active = this.context != null ? true : false;
-            return active;
+            return this.context != null ? true : false;
         }
 
         public virtual void setRedoText(String redoText)
@@ -77,8 +74,7 @@ namespace com.renvonix.utils
 
         public virtual ChangeContext getContext()
         {
-            ChangeContext context = this.context;
-            return context;
+            return this.context;
         }
 
         public virtual DList neutralize()
@@ -86,8 +82,7 @@ namespace com.renvonix.utils
             // Detaches the transaction from its context, so isActive becomes false, and hands back
             // the saved history for the context to restore.
             this.context = null;
-            DList undoHistory = this.undoHistory;
-            return undoHistory;
+            return this.undoHistory;
         }
 
         private ChangeContext context = null;

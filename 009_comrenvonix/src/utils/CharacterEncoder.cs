@@ -267,8 +267,7 @@ return result;
             public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-Object _jCloneResult = base.MemberwiseClone();
-return _jCloneResult;
+return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override String ToString()
@@ -282,8 +281,7 @@ return _jCloneResult;
         public virtual Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-Object _jCloneResult = base.MemberwiseClone();
-return _jCloneResult;
+return base.MemberwiseClone();
         }
         [JavaFlags(4227073)]
         public override String ToString()

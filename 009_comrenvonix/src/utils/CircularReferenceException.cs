@@ -23,8 +23,7 @@ namespace com.renvonix.utils
         public override Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-Object _jCloneResult = base.MemberwiseClone();
-return _jCloneResult;
+return base.MemberwiseClone();
         }
     }
 }

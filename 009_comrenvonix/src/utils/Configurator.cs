@@ -98,8 +98,7 @@ public string localizer;
 			// The constructor is private, so this is the only way callers obtain a Configurator;
 			// the instance is created on first use.
 			initializeClass();
-			Configurator tempVar = singleton;
-			return tempVar;
+			return singleton;
 		}
 		
 		/// <summary>
@@ -270,8 +269,7 @@ public virtual void  addRuntimeProperty(string nameValue)
         {
             // Searches all four tables through the defaults chain and returns null when no table
             // has the key.
-            string rval = runtimeProperties.getProperty(StringImpl.toLowerCase(name));
-            return rval;
+            return runtimeProperties.getProperty(StringImpl.toLowerCase(name));
         }
 		
 		
@@ -283,8 +281,7 @@ public virtual void  addRuntimeProperty(string nameValue)
         {
             // Passes the shared ConfigurationProperties.encodedProperties list as the keys to
             // encode.
-            string formattedProperties = getAllPropertiesFormatted(ConfigurationProperties.encodedProperties);
-            return formattedProperties;
+            return getAllPropertiesFormatted(ConfigurationProperties.encodedProperties);
         }
 		
 		
@@ -337,8 +334,7 @@ public virtual void  addRuntimeProperty(string nameValue)
             else
             {
                 // Otherwise, parse it according to ','s and return the array
-                string[] parsedValues = localVar0.parseMultiValueString(mvString);
-                return parsedValues;
+                return localVar0.parseMultiValueString(mvString);
             }
 
 		}

@@ -19,8 +19,7 @@ namespace com.renvonix.utils
 		[com.ms.vjsharp.cor.JavaFlags((uint)4)]
 		public virtual object getTarget()
 		{
-			object result = target;
-			return result;
+			return target;
 		}
 		
 		public override void restore()

@@ -22,26 +22,22 @@ namespace com.renvonix.utils
 		}
 		public virtual com.fenvovio.jgl.adapters.IntArray getFaceData()
 		{
-			com.fenvovio.jgl.adapters.IntArray result = faceData;
-			return result;
+			return faceData;
 		}
 		
 		public virtual int getFaceDataSize()
 		{
-			int result = faceData.size();
-			return result;
+			return faceData.size();
 		}
 		
 		public virtual int getNormalCount()
 		{
-			int result = normalData.size();
-			return result;
+			return normalData.size();
 		}
 		
 		public virtual com.fenvovio.jgl.adapters.FloatArray getNormalData()
 		{
-			com.fenvovio.jgl.adapters.FloatArray result = normalData;
-			return result;
+			return normalData;
 		}
 		
 		public virtual float[] getTriangleMeshCoordinates()
@@ -91,35 +87,30 @@ namespace com.renvonix.utils
 					}
 				}
 			}
-			float[] result = meshCoords;
-			return result;
+			return meshCoords;
 		}
 		
 		public virtual int getVertexCount()
 		{
-			int result = vertexData.size();
-			return result;
+			return vertexData.size();
 		}
 		
 		public virtual com.fenvovio.jgl.adapters.FloatArray getVertexData()
 		{
-			com.fenvovio.jgl.adapters.FloatArray result = vertexData;
-			return result;
+			return vertexData;
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags((uint)4227077)]
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags((uint)4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -43,8 +43,7 @@ namespace com.renvonix.utils
 			{
 				strongReference = ((object)weakReference != null) ? weakReference.getReferent() : null;
 			}
-			object result = strongReference;
-			return result;
+			return strongReference;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -75,23 +74,20 @@ namespace com.renvonix.utils
 				com.renvonix.utils.ApplicationContext.getSingleton();
 				com.renvonix.utils.ApplicationContext.assignThreadTo(new DecayingReference.WeakExpirationNotifier(this), "DecayingReference.checkReference (2)");
 			}
-			bool expired = strongReference == null && weakReference == null ? false : true;
-			return expired;
+			return strongReference == null && weakReference == null ? false : true;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags((uint)4227077), com.ms.vjsharp.cor.JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
 		public object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags((uint)4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags((uint)42), com.ms.vjsharp.cor.JavaInterfaces(@"2;com/renvonix/utils/IAutoSingleton;com/renvonix/utils/IExtendedObserver;")]
@@ -194,8 +190,7 @@ namespace com.renvonix.utils
 			}
 			public virtual bool wantUpdate(com.renvonix.utils.ExtendedObservable observable, object argument)
 			{
-				bool result = (object)observable is com.renvonix.utils.Clock;
-				return result;
+				return (object)observable is com.renvonix.utils.Clock;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized), com.ms.vjsharp.cor.JavaFlags((uint)40)]
@@ -230,15 +225,13 @@ namespace com.renvonix.utils
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags((uint)4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags((uint)32), com.ms.vjsharp.cor.JavaInterfaces(@"1;java/lang/Runnable;"), com.ms.vjsharp.cor.InnerAttribute()]
@@ -262,15 +255,13 @@ namespace com.renvonix.utils
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags((uint)4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags((uint)32), com.ms.vjsharp.cor.JavaInterfaces(@"1;java/lang/Runnable;"), com.ms.vjsharp.cor.InnerAttribute()]
@@ -294,15 +285,13 @@ namespace com.renvonix.utils
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags((uint)4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -22,8 +22,7 @@ namespace com.renvonix.utils
 		
 		public bool isTimerOn()
 		{
-			bool result = timerIsOn;
-			return result;
+			return timerIsOn;
 		}
 		
 		public void setDelay(int delay)
@@ -70,15 +69,13 @@ namespace com.renvonix.utils
 		public object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags((uint)4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -18,16 +18,14 @@ namespace com.renvonix.utils
 		
 		public override string ToString()
 		{
-			string result = new java.lang.StringBuffer().append("root rirectory = ").append(rootDirectory).append(", total number of bytes = ").append(totalNumberOfBytes).append(", total number of free bytes = ").append(totalNumberOfFreeBytes).ToString();
-			return result;
+			return new java.lang.StringBuffer().append("root rirectory = ").append(rootDirectory).append(", total number of bytes = ").append(totalNumberOfBytes).append(", total number of free bytes = ").append(totalNumberOfFreeBytes).ToString();
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags((uint)4227077)]
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 	}
 }

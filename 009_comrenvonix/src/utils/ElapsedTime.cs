@@ -12,14 +12,12 @@ namespace com.renvonix.utils
 		
 		public virtual long getInterval()
 		{
-			long result = stopTime - startTime;
-			return result;
+			return stopTime - startTime;
 		}
 		
 		public virtual bool isRunning()
 		{
-			bool result = running;
-			return result;
+			return running;
 		}
 		
 		public virtual void start()
@@ -41,16 +39,14 @@ namespace com.renvonix.utils
 		public override string ToString()
 		{
 			this.stop();
-			string result = new java.lang.StringBuffer().append(this.getInterval() / 1000).append("s (").append(this.getInterval()).append(")").ToString();
-			return result;
+			return new java.lang.StringBuffer().append(this.getInterval() / 1000).append("s (").append(this.getInterval()).append(")").ToString();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags((uint)4227077), com.ms.vjsharp.cor.JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -14,16 +14,14 @@ namespace com.renvonix.utils
 		public java.math.BigInteger[] doKeyAgreementWithRespectToSelf()
 		{
 			java.math.BigInteger[] triple = new java.math.BigInteger[] {myModulus, myKeyAgreementBase, myKeyAgreementY};
-			java.math.BigInteger[] result = triple;
-			return result;
+			return triple;
 		}
 		
 		
 		
 		public java.math.BigInteger doKeyAgreementWithRespectToCaller(java.math.BigInteger callerModulus, java.math.BigInteger callerKeyAgreementBase)
 		{
-			java.math.BigInteger result = callerKeyAgreementBase.modPow(myKeyAgreementX, callerModulus);
-			return result;
+			return callerKeyAgreementBase.modPow(myKeyAgreementX, callerModulus);
 		}
 		
 		public string decrypt(com.renvonix.utils.IEncryptor peer, string encryptedString)
@@ -87,8 +85,7 @@ namespace com.renvonix.utils
 			{
 				localResult = new java.lang.StringBuffer().append(localResult).append((char)bytes[i]).ToString();
 			}
-			string result = localResult;
-			return result;
+			return localResult;
 		}
 		
 		private sbyte[] rawStringToBytes(string @string)
@@ -99,8 +96,7 @@ namespace com.renvonix.utils
 			{
 				localResult[i] = (sbyte)com.ms.vjsharp.lang.StringImpl.charAt(@string, i);
 			}
-			sbyte[] result = localResult;
-			return result;
+			return localResult;
 		}
 		
 		public Encryptor()
@@ -116,15 +112,13 @@ namespace com.renvonix.utils
 		public object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags((uint)4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

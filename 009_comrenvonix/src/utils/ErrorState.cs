@@ -20,39 +20,33 @@ namespace com.renvonix.utils
 		
 		public virtual string getHelpUrl()
 		{
-			string result = helpUrl;
-			return result;
+			return helpUrl;
 		}
 		
 		public virtual int getId()
 		{
-			int result = id;
-			return result;
+			return id;
 		}
 		
 		public virtual string getMessage()
 		{
-			string result = message;
-			return result;
+			return message;
 		}
 		
 		public virtual int getSource()
 		{
-			int result = source;
-			return result;
+			return source;
 		}
 		public override string ToString()
 		{
-			string result = this.getMessage();
-			return result;
+			return this.getMessage();
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags((uint)4227077)]
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 	}
 }

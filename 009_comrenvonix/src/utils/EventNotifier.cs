@@ -21,8 +21,7 @@ namespace com.renvonix.utils
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual int getEventMarker()
 		{
-			int outerInstance = counter;
-			return outerInstance;
+			return counter;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -45,15 +44,13 @@ namespace com.renvonix.utils
 		public virtual int waitForEvent()
 		{
 			// Reads the current marker under the lock, so only a later signal ends the wait.
-			int outerInstance = waitForEvent(counter);
-			return outerInstance;
+			return waitForEvent(counter);
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual int waitForEvent(long timeout)
 		{
-			int outerInstance = waitForEvent(counter, timeout);
-			return outerInstance;
+			return waitForEvent(counter, timeout);
 		}
 
 		/// <summary>
@@ -110,14 +107,12 @@ namespace com.renvonix.utils
 		public new virtual object MemberwiseClone()
 		{
 			global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object outerInstance = base.MemberwiseClone();
-			return outerInstance;
+			return base.MemberwiseClone();
 		}
 
 		public override string ToString()
 		{
-			string outerInstance = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return outerInstance;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		private readonly bool isInterruptable;

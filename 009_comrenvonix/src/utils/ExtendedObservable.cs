@@ -137,8 +137,7 @@ using _System = System;
      * asynchronous updates.
      */
     public virtual bool addObserver(IExtendedObserver observer) {
-        bool result = addObserver(observer, false, (IThreadBroker)null, false);
-        return result;
+        return addObserver(observer, false, (IThreadBroker)null, false);
     }
 
     /**
@@ -146,13 +145,11 @@ using _System = System;
      * to request asynchronous updates.  The observer is held strongly.
      */
     public virtual bool addObserver(IExtendedObserver observer, IThreadBroker threadBroker, bool asyncUpdates) {
-        bool result = addObserver(observer, false, threadBroker, asyncUpdates);
-        return result;
+        return addObserver(observer, false, threadBroker, asyncUpdates);
     }
 
     public virtual bool addWeakObserver(IExtendedObserver observer) {
-        bool result = addObserver(observer, true, (IThreadBroker)null, false);
-        return result;
+        return addObserver(observer, true, (IThreadBroker)null, false);
     }
 
     /**
@@ -282,22 +279,19 @@ using _System = System;
     }
 
 	public virtual bool noteChanges() {
-		bool result = noteChanges(null);
-		return result;
+		return noteChanges(null);
 	}
 
 	public virtual bool noteChanges(System.Object argument) {
         ExtendedObservable fThis = this;
 		setChanged();
-		bool result = fThis.notifyObservers(argument, false, 0, (com.fenvovio.jgl.BinaryPredicate)null, true);
-		return result;
+		return fThis.notifyObservers(argument, false, 0, (com.fenvovio.jgl.BinaryPredicate)null, true);
 	}
 
 	public virtual bool noteChanges(System.Object argument, int overrideExtensions) {
         ExtendedObservable fThis = this;
 		setChanged();
-		bool result = fThis.notifyObservers(argument, true, overrideExtensions, (com.fenvovio.jgl.BinaryPredicate)null, true);
-		return result;
+		return fThis.notifyObservers(argument, true, overrideExtensions, (com.fenvovio.jgl.BinaryPredicate)null, true);
 	}
 
     /**
@@ -307,8 +301,7 @@ using _System = System;
     public virtual bool noteChanges(System.Object argument, bool @override, int overrideExtensions, com.fenvovio.jgl.BinaryPredicate where) {
         ExtendedObservable fThis = this;
         setChanged();
-        bool result = fThis.notifyObservers(argument, @override, overrideExtensions, where, false);
-        return result;
+        return fThis.notifyObservers(argument, @override, overrideExtensions, where, false);
     }
 
 	public virtual void notifyObservers() {
@@ -316,13 +309,11 @@ using _System = System;
 	}
 
 	public virtual bool notifyObservers(System.Object argument) {
-		bool result = notifyObservers(argument, false, 0, (com.fenvovio.jgl.BinaryPredicate)null);
-		return result;
+		return notifyObservers(argument, false, 0, (com.fenvovio.jgl.BinaryPredicate)null);
 	}
 
 	public virtual bool notifyObservers(System.Object argument, int overrideExtensions) {
-		bool result = notifyObservers(argument, true, overrideExtensions, (com.fenvovio.jgl.BinaryPredicate)null);
-		return result;
+		return notifyObservers(argument, true, overrideExtensions, (com.fenvovio.jgl.BinaryPredicate)null);
 	}
 
 	/**
@@ -331,8 +322,7 @@ using _System = System;
 	 */
     public virtual bool notifyObservers(System.Object argument, bool @override, int overrideExtensions, com.fenvovio.jgl.BinaryPredicate where) {
         ExtendedObservable fThis = this;
-        bool result = fThis.notifyObservers(argument, @override, overrideExtensions, where, false);
-        return result;
+        return fThis.notifyObservers(argument, @override, overrideExtensions, where, false);
     }
 
 	[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -454,8 +444,7 @@ using _System = System;
             }
         }
         
-        bool result = okToUpdate;
-        return result;
+        return okToUpdate;
     }
 
     [com.ms.vjsharp.cor.JavaThrownExceptions("2;java/lang/ClassNotFoundException;java/io/IOException;")]
@@ -500,16 +489,14 @@ using _System = System;
             // list empty.
             lastElement = observerList.size() == 0  ? true : false;
         }
-        bool result = lastElement;
-        return result;
+        return lastElement;
     }
 
 	[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	[com.ms.vjsharp.cor.JavaFlags(4227077)]
     public virtual System.Object MemberwiseClone() {
 		com.ms.vjsharp.lang.ObjectImpl.clone(this); // for protected clone() method access
-		System.Object result = base.MemberwiseClone();
-		return result;
+		return base.MemberwiseClone();
 	}
 
 	/**
@@ -517,8 +504,7 @@ using _System = System;
 	 */
 	[com.ms.vjsharp.cor.JavaFlags(4227073)]
     public override System.String ToString() {
-		System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-		return result;
+		return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 	}
 
     //----- Inner Classes: ObserverEntry
@@ -568,8 +554,7 @@ using _System = System;
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual System.Object MemberwiseClone() {
 			com.ms.vjsharp.lang.ObjectImpl.clone(this); // for protected clone() method access
-			System.Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		/**
@@ -577,8 +562,7 @@ using _System = System;
 		 */
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override System.String ToString() {
-			System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
     }
 
@@ -790,14 +774,12 @@ using _System = System;
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual System.Object MemberwiseClone() {
 			com.ms.vjsharp.lang.ObjectImpl.clone(this); // for protected clone() method access
-			System.Object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override System.String ToString() {
-			System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
         [com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/BinaryFunction;")]
@@ -820,8 +802,7 @@ using _System = System;
                         "ExtendedObservable.Notifier.update: " + t);
                         t.printStackTrace();
                 }
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [com.ms.vjsharp.cor.JavaFlags(16)]
@@ -841,14 +822,12 @@ using _System = System;
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual System.Object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this); // for protected clone() method access
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override System.String ToString() {
-                System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
 
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -871,8 +850,7 @@ using _System = System;
                         "ExtendedObservable.Notifier.update: " + t);
                         t.printStackTrace();
                 }
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [com.ms.vjsharp.cor.JavaFlags(16)]
@@ -892,14 +870,12 @@ using _System = System;
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual System.Object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this); // for protected clone() method access
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override System.String ToString() {
-                System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return result;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
 
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -942,14 +918,12 @@ using _System = System;
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual System.Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this); // for protected clone() method access
-            System.Object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override System.String ToString() {
-            System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 
@@ -986,14 +960,12 @@ using _System = System;
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual System.Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this); // for protected clone() method access
-            System.Object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override System.String ToString() {
-            System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return result;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
     

@@ -226,8 +226,7 @@ namespace com.renvonix.utils
 
 				}
 				System.Runtime.InteropServices.Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
-				System.IntPtr a = this._addr_of_struct_fld;
-				return a;
+				return this._addr_of_struct_fld;
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), 
 			com.ms.vjsharp.cor.JavaFlags(32769)]
@@ -321,8 +320,7 @@ namespace com.renvonix.utils
 		
 		public static String getAppDescription(String appPath)
 		{
-			String description = null;
-			return description;
+			return null;
 		}
 
 		public static Sequence getOpenSessions() {

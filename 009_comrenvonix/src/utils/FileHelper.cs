@@ -389,8 +389,7 @@ namespace com.renvonix.utils
 					i = i + 5;
 				}
 			}
-			String decodedName = sb.ToString();
-			return decodedName;
+			return sb.ToString();
 		}
 
 
@@ -458,15 +457,13 @@ namespace com.renvonix.utils
 				}
 
 			}
-			String codedName = sb.ToString();
-			return codedName;
+			return sb.ToString();
 		}
 
 		public static bool isArchiveSet(File file)
 		{
 			int attributes = com.ms.wfc.io.File.getAttributes(file.getAbsolutePath());
-			bool isSet = ((attributes & 0x20) != 0);
-			return isSet;
+			return ((attributes & 0x20) != 0);
 		}
 
 		[JavaThrownExceptions("1;java/io/IOException;")]
@@ -497,8 +494,7 @@ namespace com.renvonix.utils
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public static long getFileChecksum(String filePath)
 		{
-			long result = FileHelper.getFileChecksum(new File(filePath));
-			return result;
+			return FileHelper.getFileChecksum(new File(filePath));
 		}
 
 		public static void moveDirectoryTree(String oldPath, String newPath)
@@ -553,8 +549,7 @@ namespace com.renvonix.utils
 		[JavaThrownExceptions("1;System/Exception;")]
 		public static object readObjectFromFile(File file, long[] checksumOut)
 		{
-			object retVal = readObjectFromFile(file, checksumOut, null);
-			return retVal;
+			return readObjectFromFile(file, checksumOut, null);
 		}
 
 		[JavaThrownExceptions("1;System/Exception;")]
@@ -564,8 +559,7 @@ namespace com.renvonix.utils
 			try
 			{
 				fileStream = new FileStream(file.getAbsolutePath(), FileMode.Open, FileAccess.Read);
-				object retVal = FileHelper.readObjectFromFile(fileStream, checksumOut, surrogateSelector);
-				return retVal;
+				return FileHelper.readObjectFromFile(fileStream, checksumOut, surrogateSelector);
 			}
 			finally
 			{
@@ -576,29 +570,25 @@ namespace com.renvonix.utils
 		[JavaThrownExceptions("1;System/Exception;")]
 		public static object readObjectFromFile(String filePath, long[] checksumOut)
 		{
-			object retVal = readObjectFromFile(new File(filePath), checksumOut);
-			return retVal;
+			return readObjectFromFile(new File(filePath), checksumOut);
 		}
 
 		[JavaThrownExceptions("1;System/Exception;")]
 		public static object readObjectFromFile(File file)
 		{
-			object retVal = FileHelper.readObjectFromFile(file, null, null);
-			return retVal;
+			return FileHelper.readObjectFromFile(file, null, null);
 		}
 
 		[JavaThrownExceptions("1;System/Exception;")]
 		public static object readObjectFromFile(File file, System.Runtime.Serialization.SurrogateSelector surrogateSelector)
 		{
-			object retVal = FileHelper.readObjectFromFile(file, null, surrogateSelector);
-			return retVal;
+			return FileHelper.readObjectFromFile(file, null, surrogateSelector);
 		}
 
 		[JavaThrownExceptions("1;System/Exception;")]
 		public static object readObjectFromFile(String filePath)
 		{
-			object retVal = FileHelper.readObjectFromFile(new File(filePath), null, null);
-			return retVal;
+			return FileHelper.readObjectFromFile(new File(filePath), null, null);
 		}
 
 		public static void removeDirectoryTree(String directoryPath)
@@ -627,15 +617,13 @@ namespace com.renvonix.utils
 		[JavaThrownExceptions("1;System/Exception;")]
 		public static long writeObjectToFile(object obj, File file)
 		{
-			long checkSum = FileHelper.writeObjectToFile(obj, file, null);
-			return checkSum;
+			return FileHelper.writeObjectToFile(obj, file, null);
 		}
 
 		[JavaThrownExceptions("1;System/Exception;")]
 		public static long writeObjectToFile(object obj, FileStream fileStream)
 		{
-			long checkSum = FileHelper.writeObjectToFile(obj, fileStream, null);
-			return checkSum;
+			return FileHelper.writeObjectToFile(obj, fileStream, null);
 		}
 
 		[JavaThrownExceptions("1;System/Exception;")]
@@ -667,15 +655,13 @@ namespace com.renvonix.utils
 		[JavaThrownExceptions("1;System/Exception;")]
 		public static long writeObjectToFile(object obj, String filePath)
 		{
-			long checkSum = FileHelper.writeObjectToFile(obj, filePath, null);
-			return checkSum;
+			return FileHelper.writeObjectToFile(obj, filePath, null);
 		}
 
 		[JavaThrownExceptions("1;System/Exception;")]
 		public static long writeObjectToFile(object obj, String filePath, SurrogateSelector surrogateSelector)
 		{
-			long checkSum = FileHelper.writeObjectToFile(obj, new File(filePath), surrogateSelector);
-			return checkSum;
+			return FileHelper.writeObjectToFile(obj, new File(filePath), surrogateSelector);
 		}
 
 		[JavaThrownExceptions("1;System/Exception;")]
@@ -767,8 +753,7 @@ namespace com.renvonix.utils
 		[JavaThrownExceptions("1;System/IO/IOException;")]
 		public static sbyte[] fileToByteArray(string filePath)
 		{
-			sbyte[] result = ubyteToByte(FileHelper.fileToUByteArray(filePath));
-			return result;
+			return ubyteToByte(FileHelper.fileToUByteArray(filePath));
 		}
 
 		[JavaThrownExceptions("1;System/IO/IOException;")]

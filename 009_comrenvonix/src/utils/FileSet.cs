@@ -22,8 +22,7 @@ namespace com.renvonix.utils
 
 		public virtual bool contains(File file)
 		{
-			bool containsFile = (fileSet.get(file.getAbsolutePath().ToLower()) != null);
-			return containsFile;
+			return (fileSet.get(file.getAbsolutePath().ToLower()) != null);
 		}
 
 		public virtual Enumeration elements()

@@ -53,8 +53,7 @@ namespace com.renvonix.utils
 			assertOpen();
 			File file = new File(currentDir, fileName);
 			// Opening the stream creates or truncates the file; the size argument is not used.
-			OutputStream outStream = new FileOutputStream(file);
-			return outStream;
+			return new FileOutputStream(file);
 		}
 		
 		/// <exception> IOException
@@ -75,8 +74,7 @@ namespace com.renvonix.utils
 		{
 			assertOpen();
 			File dirFile = new File(currentDir, dirName);
-			bool result = dirFile.exists() && dirFile.isDirectory();
-			return result;
+			return dirFile.exists() && dirFile.isDirectory();
 		}
 		
 		/// <exception> IOException
@@ -86,8 +84,7 @@ namespace com.renvonix.utils
 		{
 			assertOpen();
 			File file = new File(currentDir, fileName);
-			bool result = file.exists() && file.isFile();
-			return result;
+			return file.exists() && file.isFile();
 		}
 		
 		/// <exception> IOException
@@ -98,8 +95,7 @@ namespace com.renvonix.utils
 			assertOpen();
 			// list() returns null for an unreadable or missing directory; an empty array is
 			// returned instead.
-			System.String[] result = currentDir.list() != null?currentDir.list():new System.String[0];
-			return result;
+			return currentDir.list() != null?currentDir.list():new System.String[0];
 		}
 		
 		/// <exception> IOException
@@ -108,8 +104,7 @@ namespace com.renvonix.utils
 		public virtual InputStream openFileStream(System.String fileName)
 		{
 			assertOpen();
-			InputStream result = new FileInputStream(new File(currentDir, fileName));
-			return result;
+			return new FileInputStream(new File(currentDir, fileName));
 		}
 		
 		/// <exception> IOException

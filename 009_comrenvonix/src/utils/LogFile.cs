@@ -41,14 +41,12 @@ namespace com.renvonix.utils
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object c = base.MemberwiseClone();
-				return c;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		public static readonly java.lang.Integer EVENT_OPEN = new java.lang.Integer(1);
@@ -96,8 +94,7 @@ namespace com.renvonix.utils
 		}
 		public override int GetHashCode()
 		{
-			int pathHash = com.ms.vjsharp.lang.StringImpl.hashCode(this.basePath);
-			return pathHash;
+			return com.ms.vjsharp.lang.StringImpl.hashCode(this.basePath);
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void print(string @string)
@@ -136,8 +133,7 @@ namespace com.renvonix.utils
 		}
 		public override string ToString()
 		{
-			string path = this.basePath;
-			return path;
+			return this.basePath;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized), com.ms.vjsharp.cor.JavaFlags(32)]
 		public void checkDay()
@@ -244,8 +240,7 @@ namespace com.renvonix.utils
 			// one tick more gives 3.
 			long plusALittle = asLong + oneDayInWin32 - 1L;
 			long dividedByEachDay = plusALittle / 864000000000L;
-			int mangled = (int) dividedByEachDay;
-			return mangled;
+			return (int) dividedByEachDay;
 		}
 		/// <summary>
 		/// Index 0 is basePath; for log.txt index 2 is log.2.txt.

@@ -12,8 +12,7 @@ namespace com.renvonix.utils
 		private long sequence;
 		public string getIdentifier()
 		{
-			string identifier = IDENTIFIER;
-			return identifier;
+			return IDENTIFIER;
 		}
 		public void initialize(long sequence)
 		{
@@ -108,14 +107,12 @@ namespace com.renvonix.utils
 		public object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object c = base.MemberwiseClone();
-			return c;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -64,8 +64,7 @@ namespace com.renvonix.utils
 						ManagedByteArray.ByteArrayManager.currentAllocatedSize += byteArray.Length;
 					}
 					ManagedByteArray.ByteArrayManager.onChange();
-					sbyte[] result = byteArray;
-					return result;
+					return byteArray;
 				}
 				finally
 				{
@@ -147,14 +146,12 @@ namespace com.renvonix.utils
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object c = base.MemberwiseClone();
-				return c;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(42)]
@@ -172,21 +169,18 @@ namespace com.renvonix.utils
 			[com.ms.vjsharp.cor.JavaFlags(0)]
 			public virtual sbyte[] getByteArray()
 			{
-				sbyte[] result = (sbyte[]) this.reference.getReferent();
-				return result;
+				return (sbyte[]) this.reference.getReferent();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077), com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object c = base.MemberwiseClone();
-				return c;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return description;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		private static readonly sbyte[] EMPTY_BYTE_ARRAY = new sbyte[0];
@@ -226,8 +220,7 @@ namespace com.renvonix.utils
 				notReleased = 1;
 			}
 			com.renvonix.utils.ErrorHandling.assert(notReleased != 0, "Method cannot be called after releasing");
-			sbyte[] result = this.byteArray;
-			return result;
+			return this.byteArray;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public int getLength()
@@ -242,8 +235,7 @@ namespace com.renvonix.utils
 				notReleased = 1;
 			}
 			com.renvonix.utils.ErrorHandling.assert(notReleased != 0, "Method cannot be called after releasing");
-			int result = this.length;
-			return result;
+			return this.length;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized), com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public void readFully(java.io.InputStream fromStream, int length)
@@ -350,21 +342,18 @@ namespace com.renvonix.utils
 			// Returns a copy of exactly length bytes, independent of the pool.
 			sbyte[] copy = new sbyte[size];
 			java.lang.System.arraycopy(this.byteArray, 0, copy, 0, this.length);
-			sbyte[] result = copy;
-			return result;
+			return copy;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227077), com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object c = base.MemberwiseClone();
-			return c;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

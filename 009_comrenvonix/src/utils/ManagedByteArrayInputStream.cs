@@ -25,8 +25,7 @@ namespace com.renvonix.utils
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override int available()
 		{
-			int result = this.endPosition - this.currentPosition;
-			return result;
+			return this.endPosition - this.currentPosition;
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override void close()
@@ -39,8 +38,7 @@ namespace com.renvonix.utils
 		}
 		public override bool markSupported()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		public override int read()
 		{
@@ -126,21 +124,18 @@ namespace com.renvonix.utils
 				throw new java.io.IOException("skip called with argument beyond EOF");
 			}
 			this.currentPosition = (int) newPosition;
-			long result = count;
-			return result;
+			return count;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227077), com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object c = base.MemberwiseClone();
-			return c;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

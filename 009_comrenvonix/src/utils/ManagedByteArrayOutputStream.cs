@@ -18,8 +18,7 @@ namespace com.renvonix.utils
 		}
 		public com.renvonix.utils.ManagedByteArray getByteArray()
 		{
-			com.renvonix.utils.ManagedByteArray result = this.managedByteArray;
-			return result;
+			return this.managedByteArray;
 		}
 		public void reset()
 		{
@@ -29,8 +28,7 @@ namespace com.renvonix.utils
 		}
 		public int size()
 		{
-			int result = this.currentPosition;
-			return result;
+			return this.currentPosition;
 		}
 		public override void write(int aByte)
 		{
@@ -71,14 +69,12 @@ namespace com.renvonix.utils
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object c = base.MemberwiseClone();
-			return c;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -14,8 +14,7 @@ namespace com.renvonix.utils
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override int available()
 		{
-			int result = this.innerStream.available();
-			return result;
+			return this.innerStream.available();
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override void close()
@@ -30,27 +29,23 @@ namespace com.renvonix.utils
 		}
 		public override bool markSupported()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override int read()
 		{
-			int result = this.innerStream.read();
-			return result;
+			return this.innerStream.read();
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override int read(sbyte[] buffer)
 		{
 			// Passed as a range read so the inner stream's three-argument read does the work.
-			int result = this.innerStream.read(buffer, 0, buffer.Length);
-			return result;
+			return this.innerStream.read(buffer, 0, buffer.Length);
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override int read(sbyte[] buffer, int offset, int count)
 		{
-			int result = this.innerStream.read(buffer, offset, count);
-			return result;
+			return this.innerStream.read(buffer, offset, count);
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override void reset()
@@ -60,21 +55,18 @@ namespace com.renvonix.utils
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override long skip(long count)
 		{
-			long result = this.innerStream.skip(count);
-			return result;
+			return this.innerStream.skip(count);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227077), com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object c = base.MemberwiseClone();
-			return c;
+			return base.MemberwiseClone();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return description;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

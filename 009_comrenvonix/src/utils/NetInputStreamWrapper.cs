@@ -23,8 +23,7 @@ namespace com.renvonix.utils
 		/// </summary>
 		public override int available()
 		{
-			int available = 0;
-			return available;
+			return 0;
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
@@ -51,8 +50,7 @@ namespace com.renvonix.utils
 		
 		public override bool markSupported()
 		{
-			bool markSupported = false;
-			return markSupported;
+			return false;
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
@@ -74,8 +72,7 @@ namespace com.renvonix.utils
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
 		public override int read(sbyte[] buffer)
 		{
-			int readByteCount = read(buffer, 0, buffer.Length);
-			return readByteCount;
+			return read(buffer, 0, buffer.Length);
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
@@ -122,8 +119,7 @@ namespace com.renvonix.utils
 		public override long skip(long count)
 		{
 			long startPosition = netStream.Position;
-			long skipCount = netStream.Seek(count, System.IO.SeekOrigin.Current) - startPosition;
-			return skipCount;
+			return netStream.Seek(count, System.IO.SeekOrigin.Current) - startPosition;
 		}
 	}
 }

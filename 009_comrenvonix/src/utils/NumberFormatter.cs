@@ -8,8 +8,7 @@ namespace com.renvonix.utils
 	{
 		public static System.String format(System.String value)
 		{
-			System.String str = format(value, (NUMBERFMT) null);
-			return str;
+			return format(value, (NUMBERFMT) null);
 		}
 		
 		/// <summary>
@@ -20,8 +19,7 @@ namespace com.renvonix.utils
 		{
 			NUMBERFMT userFormat = getUserFormat();
 			userFormat.NumDigits = fractionalDigits;
-			System.String str = format(value, userFormat);
-			return str;
+			return format(value, userFormat);
 		}
 
         /// <summary>
@@ -42,20 +40,17 @@ namespace com.renvonix.utils
 		
 		public static System.String formatAsDouble(double value, int fractionalDigits)
 		{
-			System.String str = format(java.lang.Double.toString(value), fractionalDigits);
-			return str;
+			return format(java.lang.Double.toString(value), fractionalDigits);
 		}
 		
 		public static System.String formatAsInt(System.String value)
 		{
-			System.String str = format(value, 0);
-			return str;
+			return format(value, 0);
 		}
 		
 		public static System.String formatAsInt(long value)
 		{
-			System.String str = format(java.lang.Long.toString(value), 0);
-			return str;
+			return format(java.lang.Long.toString(value), 0);
 		}
 		
 		public static NUMBERFMT getUserFormat()

@@ -45,8 +45,7 @@ namespace com.renvonix.utils
 				}
 			}
 			// MessageFormat puts the index in as a string, so it is not grouped by locale.
-			System.String uniqueName = java.text.MessageFormat.format(format, new System.Object[]{Convert.ToString(lowestIndex)});
-			return uniqueName;
+			return java.text.MessageFormat.format(format, new System.Object[]{Convert.ToString(lowestIndex)});
 		}
 		
 		/// <summary>
@@ -111,8 +110,7 @@ namespace com.renvonix.utils
 			{
 				lowestIndex = getLowestUniqueIndex((System.String) domainNames.at(i), format, lowestIndex);
 			}
-			System.String uniqueName = java.text.MessageFormat.format(format, new System.Object[]{Convert.ToString(lowestIndex)});
-			return uniqueName;
+			return java.text.MessageFormat.format(format, new System.Object[]{Convert.ToString(lowestIndex)});
 		}
 	}
 }

@@ -19,13 +19,11 @@ namespace com.renvonix.utils
 
 	    public override bool Equals(System.Object that)
 	    {
-	        bool equal = ((that is ObservationAdjective) && ((ObservationAdjective) that).ID == ID);
-	        return equal;
+	        return ((that is ObservationAdjective) && ((ObservationAdjective) that).ID == ID);
 	    }
 	    public override int GetHashCode()
 	    {
-	        int code = ID;
-	        return code;
+	        return ID;
 	    }
 		
 		public ObservationAdjective()

@@ -24,8 +24,7 @@ namespace com.renvonix.utils
 		
 		public virtual ObservationNote getNote(int index)
 		{
-			ObservationNote observationNote = (ObservationNote) notes.at(index);
-			return observationNote;
+			return (ObservationNote) notes.at(index);
 		}
 		
 		/// <summary>

@@ -133,8 +133,7 @@ namespace com.renvonix.utils
 		public string getIdentifier()
 		{
 			// The same key is used for update.setData in query.
-			string identifier = "PerformanceMonitor";
-			return identifier;
+			return "PerformanceMonitor";
 		}
 
 		public void initialize(long sequence)
@@ -635,8 +634,7 @@ namespace com.renvonix.utils
 
 		private static int PdhAddCounter(int hQuery, string szFullCounterPath, int dwUserData, int[] phCounter)
 		{
-			int result = PerformanceMonitor.PdhAddCounterNative(hQuery, szFullCounterPath, dwUserData, phCounter);
-			return result;
+			return PerformanceMonitor.PdhAddCounterNative(hQuery, szFullCounterPath, dwUserData, phCounter);
 		}
 
 		private static int PdhGetFormattedCounterValue(int hCounter, int dwFormat, int[] lpdwType, PDH_FMT_COUNTERVALUE pFormattedData)
@@ -658,8 +656,7 @@ namespace com.renvonix.utils
 
 		private static int PdhOpenQuery(string szDataSource, int dwUserData, int[] phQuery)
 		{
-			int result = PerformanceMonitor.PdhOpenQueryNative(szDataSource, dwUserData, phQuery);
-			return result;
+			return PerformanceMonitor.PdhOpenQueryNative(szDataSource, dwUserData, phQuery);
 		}
 
 		public PerformanceMonitor()

@@ -103,8 +103,7 @@ namespace com.renvonix.utils
         public virtual int[] getFullVersion()
         {
             // Returns a clone so callers cannot alter this instance's elements.
-            int[] copy = (int[]) versionElements.Clone();
-            return copy;
+            return (int[]) versionElements.Clone();
         }
 
         public virtual string getShortVersionNumber()
@@ -131,8 +130,7 @@ namespace com.renvonix.utils
                 buffer.append(versionElements[i]);
             }
 
-            string ret = buffer.ToString();
-            return ret;
+            return buffer.ToString();
         }
 
 

@@ -69,8 +69,7 @@ namespace com.renvonix.utils {
         
         public virtual com.renvonix.utils.LinearMap Mapping {
             get {
-                com.renvonix.utils.LinearMap mapping = this.mapping;
-                return mapping;
+                return this.mapping;
             }
             set {
                 this.mapping = value;
@@ -79,8 +78,7 @@ namespace com.renvonix.utils {
         
         public virtual com.renvonix.utils.Profile Prototype {
             get {
-                com.renvonix.utils.Profile prototype = this.prototype;
-                return prototype;
+                return this.prototype;
             }
             set {
                 this.prototype = value;
@@ -140,8 +138,7 @@ namespace com.renvonix.utils {
             removeCircularReferences();
             com.renvonix.utils.Profile profile = new com.renvonix.utils.Profile();
             profile.setValues(this);
-            System.Object result = profile;
-            return result;
+            return profile;
         }
         public virtual void debugDumpProfile() {
             debugDumpProfile(0, "key", null, null);
@@ -218,12 +215,10 @@ namespace com.renvonix.utils {
             System.Console.Out.WriteLine(new System.Text.StringBuilder().Append(indentString).Append("==== END ==== ").Append(pathInMe).Append(" (").Append(ApplicationContext.getShortClassNameAndHash(this)).Append(")").ToString());
         }
         public virtual System.Object getBuildNumber() {
-            System.Object buildNumber = getValue(BUILD_NUMBER_STRING);
-            return buildNumber;
+            return getValue(BUILD_NUMBER_STRING);
         }
         public virtual Enumeration getKeys() {
-            Enumeration keys = getKeys(null);
-            return keys;
+            return getKeys(null);
         }
         /// <summary>
         /// Returns local keys first and then the prototype's keys, so a key that exists at several
@@ -250,16 +245,14 @@ namespace com.renvonix.utils {
                     result.add(key);
                 }
             }
-            Enumeration resultElements = result.elements();
-            return resultElements;
+            return result.elements();
         }
         [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual bool isModified() {
             removeCircularReferences();
             // True when this profile or any profile further along the prototype chain is marked
             // modified.
-            bool result = !modified ? prototype != null ? prototype.isModified() : false : true;
-            return result;
+            return !modified ? prototype != null ? prototype.isModified() : false : true;
         }
         /// <summary>
         /// Entries are cleared only when a prototype exists to fall back to; without one only the
@@ -426,16 +419,14 @@ namespace com.renvonix.utils {
                 if (value != null)
                     fromPrototype[0] = true;
             }
-            System.Object result = value;
-            return result;
+            return value;
         }
         [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual Sequence getFlattenedProfile() {
             removeCircularReferences();
             Sequence flattenedProfile = new Array();
             flatten(flattenedProfile, null, this);
-            Sequence result = flattenedProfile;
-            return result;
+            return flattenedProfile;
         }
         
         /// <summary>

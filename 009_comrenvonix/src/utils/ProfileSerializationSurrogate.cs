@@ -29,20 +29,17 @@ namespace com.renvonix.utils {
             profile.onDeserializingChild();
             profile.Mapping = (com.renvonix.utils.LinearMap) info.GetValue(SERIALIZATION_ID_LINEAR_MAP, typeof(com.renvonix.utils.LinearMap));
             profile.Prototype = (com.renvonix.utils.Profile) info.GetValue(SERIALIZATION_ID_PROTOTYPE, typeof(com.renvonix.utils.Profile));
-            System.Object returnObj = null;
-            return returnObj;
+            return null;
         }
         [JavaFlags(4227077)]
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual System.Object MemberwiseClone() {
             ObjectImpl.clone(this);
-            System.Object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
         [JavaFlags(4227073)]
         public override System.String ToString() {
-            System.String result = ObjectImpl.jloToString(this);
-            return result;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

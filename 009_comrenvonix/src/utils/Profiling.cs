@@ -85,8 +85,7 @@ namespace com.renvonix.utils {
                     stack = new Profiling.MethodStack();
                     threadMap.put(Thread.currentThread(), stack);
                 }
-                System.Object result = stack.pushMethod(methodID);
-                return result;
+                return stack.pushMethod(methodID);
             }
             finally {
                 System.Threading.Monitor.Exit(lockObject);
@@ -97,8 +96,7 @@ namespace com.renvonix.utils {
             RegistryKey renvonixProfilingKeyCU;
             try {
                 renvonixProfilingKeyCU = ApplicationContext.getRenvonixRegistryKeyFromCurrentUser(true);
-                RegistryKey profilingKey = renvonixProfilingKeyCU.getSubKey(Profiling.PROFILING_KEY);
-                return profilingKey;
+                return renvonixProfilingKeyCU.getSubKey(Profiling.PROFILING_KEY);
             }
             catch (System.Exception exception) {
                 com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
@@ -133,13 +131,11 @@ namespace com.renvonix.utils {
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual System.Object MemberwiseClone() {
             ObjectImpl.clone(this);
-            System.Object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
         [JavaFlags(4227073)]
         public override System.String ToString() {
-            System.String result = ObjectImpl.jloToString(this);
-            return result;
+            return ObjectImpl.jloToString(this);
         }
         [JavaFlags(42)]
         private class MethodStack {
@@ -177,8 +173,7 @@ namespace com.renvonix.utils {
                 // The depth in the log is stack.size() + 1 because the entry has already been
                 // popped.
                 ApplicationContext.logProfiling(new System.Text.StringBuilder().Append("PROFILING[").Append(currentThreadID).Append("]: POP[").Append(stack.size() + 1).Append("] ").Append(methodInfo.methodID).Append("  M+D(C) = ").Append(timeDelta).Append("  M(C) = ").Append(methodM).Append("  M+D(T) = ").Append(newMethodMD).Append("  M(T) = ").Append(newMethodM).ToString());
-                bool isEmpty = stack.isEmpty();
-                return isEmpty;
+                return stack.isEmpty();
             }
             [JavaFlags(0)]
             public virtual System.Object pushMethod(System.String methodID) {
@@ -186,8 +181,7 @@ namespace com.renvonix.utils {
                 stack.push(methodInfo);
                 int currentThreadID = Kernel32.GetCurrentThreadId();
                 ApplicationContext.logProfiling(new System.Text.StringBuilder().Append("PROFILING[").Append(currentThreadID).Append("]: PUSH[").Append(stack.size()).Append("] ").Append(methodID).ToString());
-                System.Object result = methodInfo;
-                return result;
+                return methodInfo;
             }
             [JavaFlags(2)]
             public MethodStack() {
@@ -197,13 +191,11 @@ namespace com.renvonix.utils {
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString() {
-                System.String result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
         [JavaFlags(42)]
@@ -227,13 +219,11 @@ namespace com.renvonix.utils {
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString() {
-                System.String result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
     }

@@ -24,8 +24,7 @@ namespace com.renvonix.utils
 			// The runtime clone check runs first, so an object that does not allow cloning throws
 			// before any copy is made.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object shallowCopy = base.MemberwiseClone();
-			return shallowCopy;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -76,8 +76,7 @@ namespace com.renvonix.utils
 		{
 			// Key is the local peer end point, a slash, and the identity hash, for example
 			// "host:port/12345"; it is unique only while the object lives.
-			System.String result = new java.lang.StringBuffer().append(com.renvonix.net.Orb.getSingleton().getLocalPeerEndPoint().ToString()).append('/').append(java.lang.System.identityHashCode(@object)).ToString();
-			return result;
+			return new java.lang.StringBuffer().append(com.renvonix.net.Orb.getSingleton().getLocalPeerEndPoint().ToString()).append('/').append(java.lang.System.identityHashCode(@object)).ToString();
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -250,22 +249,19 @@ namespace com.renvonix.utils
 		
 		public virtual System.String getTreeKey()
 		{
-			System.String result = treeKey;
-			return result;
+			return treeKey;
 		}
 		
 		public virtual System.String getTreeName()
 		{
-			System.String result = treeName;
-			return result;
+			return treeName;
 		}
 		
 		public override int GetHashCode()
 		{
 			// Equal trees have equal paths and so equal depths, which keeps this in line with
 			// Equals.
-			int result = selfDepth;
-			return result;
+			return selfDepth;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -274,8 +270,7 @@ namespace com.renvonix.utils
 			System.String[] subTreeReference = subTree.getSelfReference();
 			// Looks up this tree's own path to the other tree; this only works when both trees
 			// share the same root keys.
-			bool result2 = referenceToSubTree(subTreeReference) != null;
-			return result2;
+			return referenceToSubTree(subTreeReference) != null;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -352,8 +347,7 @@ namespace com.renvonix.utils
 				// gives "".
 				resultBuffer.append(new java.lang.StringBuffer().append(com.ms.vjsharp.lang.StringImpl.toString(reference[counter])).append('/').ToString());
 			}
-			System.String resultString = resultBuffer.ToString();
-			return resultString;
+			return resultBuffer.ToString();
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized), com.ms.vjsharp.cor.JavaFlags(32)]
@@ -402,8 +396,7 @@ namespace com.renvonix.utils
 		private PropertyTreeChanges getChanges()
 		{
 			// Climbs to the first tree that has a log; a parentless tree with no log throws here.
-			PropertyTreeChanges result = (changes != null)?changes:parentTree.getChanges();
-			return result;
+			return (changes != null)?changes:parentTree.getChanges();
 		}
 		
 		private System.String[] getSelfReference()

@@ -28,8 +28,7 @@ namespace com.renvonix.utils
 		
 		public virtual Guid getTransactionID()
 		{
-			Guid result = transactionID;
-			return result;
+			return transactionID;
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -37,15 +36,13 @@ namespace com.renvonix.utils
 		{
 			// Subclasses do the work in implementApply and implementUnapply; these calls add
 			// nothing around them.
-			System.Object returnValue = implementApply();
-			return returnValue;
+			return implementApply();
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public virtual System.Object performUnapply()
 		{
-			System.Object returnValue = implementUnapply();
-			return returnValue;
+			return implementUnapply();
 		}
 	}
 }

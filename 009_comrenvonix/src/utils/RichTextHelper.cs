@@ -87,8 +87,7 @@ namespace com.renvonix.utils
 		/// <returns></returns>
 		public static string appendRichTextStrings(string[] richTextStrings, int alignment, FontDescription fontDescription)
 		{
-			string combined = getSingleton().internalAppendRichTextStrings(richTextStrings, alignment, fontDescription);
-			return combined;
+			return getSingleton().internalAppendRichTextStrings(richTextStrings, alignment, fontDescription);
 		}
 
 		/// <summary>
@@ -98,8 +97,7 @@ namespace com.renvonix.utils
 		/// <param name="fontDescription"></param>
 		/// <returns></returns>
 		public static string appendRichTextStrings(string[] richTextStrings, FontDescription fontDescription){
-			string combined = getSingleton().internalAppendRichTextStrings(richTextStrings, 0, fontDescription);
-			return combined;
+			return getSingleton().internalAppendRichTextStrings(richTextStrings, 0, fontDescription);
 		}
 
 		/// <summary>
@@ -109,8 +107,7 @@ namespace com.renvonix.utils
 		/// <returns></returns>
 		public static string appendRichTextStrings(string[] richTextStrings)
 		{
-			String combined = getSingleton().internalAppendRichTextStrings(richTextStrings, 0, null);
-			return combined;
+			return getSingleton().internalAppendRichTextStrings(richTextStrings, 0, null);
 		}
 
 		public static string clearTextOnRTF(string richTextString)
@@ -347,8 +344,7 @@ namespace com.renvonix.utils
 		/// <param name="fontDescription">The font description for the text.</param>
 		/// <returns>The .Net extents for the given string object.</returns>
 		public static ExtentUV getTextExtents(string plainText, int alignment, FontDescription fontDescription) {
-			ExtentUV extents = getTextExtents(plainText, alignment, fontDescription, false);
-			return extents;
+			return getTextExtents(plainText, alignment, fontDescription, false);
 		}
 
 		public static ExtentUV getTextExtents(string plainText, int alignment, FontDescription fontDescription,
@@ -390,8 +386,7 @@ namespace com.renvonix.utils
 		/// into account.</param>
 		/// <returns>The .Net extents for the string object set on the edit control.</returns>
 		public static ExtentUV getTextExtents(RichEdit edit, int alignment) {
-			ExtentUV extents = getTextExtents(edit, alignment, false);
-			return extents;
+			return getTextExtents(edit, alignment, false);
 		}
 
 		public static ExtentUV getTextExtents(RichEdit edit, int alignment, bool useFontScaleFactor)
@@ -437,8 +432,7 @@ namespace com.renvonix.utils
 				vertShift = -uv.getHeight()/2.0D;
 			else if ( (alignment & TOP) == TOP )
 				vertShift = -uv.getHeight();
-			ExtentUV alignedUV = uv.offset(horzShift, vertShift);
-			return alignedUV;
+			return uv.offset(horzShift, vertShift);
 		}
 
 		/// <summary>
@@ -460,8 +454,7 @@ namespace com.renvonix.utils
 
 		public static string makeRichText(string text, int alignment, FontDescription fontDescription)
 		{
-			string rtfString = makeRichText(text, alignment, fontDescription, null);
-			return rtfString;
+			return makeRichText(text, alignment, fontDescription, null);
 		}
 
 		/// <summary>
@@ -564,8 +557,7 @@ namespace com.renvonix.utils
 		{
 			// The decoder will accept rtf from any source and parse it out - Make sure the input
 			// text was derived from RichTextHelper.
-			string plainText = RtfToPlainText.decode(rtfString);
-			return plainText;
+			return RtfToPlainText.decode(rtfString);
 		}
 		/// <summary>
 		/// This function concatenates multiple rich text strings into one rich text string.
@@ -752,8 +744,7 @@ namespace com.renvonix.utils
 
 		private ExtentUV getTextExtentsForPreparedFonts(string text, Integer alignment, FontDescription fontDescription)
 		{
-			ExtentUV extents = getTextExtentsForPreparedFonts(text, alignment, fontDescription, false);
-			return extents;
+			return getTextExtentsForPreparedFonts(text, alignment, fontDescription, false);
 		}
 
 		/// <summary>
@@ -825,20 +816,17 @@ namespace com.renvonix.utils
 	
 		public static string simpleMakeRichText(string text)
 		{
-			string rtext = simpleMakeRichText(text, 0, new FontDescription(), 0, true);
-			return rtext;
+			return simpleMakeRichText(text, 0, new FontDescription(), 0, true);
 		}
 
 		public static string simpleMakeRichText(string text, int alignment, FontDescription font)
 		{
-			string rtext = simpleMakeRichText(text, alignment, font, 0, true);
-			return rtext;
+			return simpleMakeRichText(text, alignment, font, 0, true);
 		}
 
 		public static string simpleMakeRichText(string text, FontDescription font, bool terminateWithPar)
 		{
-			string rtext = simpleMakeRichText(text, 0, font, 0, terminateWithPar);
-			return rtext;
+			return simpleMakeRichText(text, 0, font, 0, terminateWithPar);
 		}
 		public static string simpleMakeRichText(string text, int alignment, FontDescription fontDescription, int codepage)
 		{

@@ -39,8 +39,7 @@ namespace com.renvonix.utils
 		public virtual bool execute(System.Object instance)
 		{
 			// No argument is passed, so connectors receive null.
-			bool result = execute(instance, null);
-			return result;
+			return execute(instance, null);
 		}
 
 		/// <summary>
@@ -71,8 +70,7 @@ namespace com.renvonix.utils
 		public virtual bool isRouteConnectorAvailable(System.Object instance)
 		{
 			// This lookup takes no lock, unlike execute.
-			bool result = (instance == null)? (nullConnector != null) : (routerRoot == null)? false : routerRoot.isRouteConnectorAvailable(instance);
-			return result;
+			return (instance == null)? (nullConnector != null) : (routerRoot == null)? false : routerRoot.isRouteConnectorAvailable(instance);
 		}
 
 		/// <summary>

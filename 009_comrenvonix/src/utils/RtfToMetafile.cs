@@ -494,8 +494,7 @@ namespace com.renvonix.utils
 
 			metaGraphics.setCoordinateSystem(oldCoordinateSystem);
 
-			Point returnPoint = new Point((int)(point.x * xScale), (int)(point.y * yScale));
-			return returnPoint;		
+			return new Point((int)(point.x * xScale), (int)(point.y * yScale));		
 		}
 
 		/// <summary>
@@ -569,8 +568,7 @@ namespace com.renvonix.utils
 			double factorY = ((Windows.GetDeviceCaps(graphics.getHandle(),10)/(double) Windows.GetDeviceCaps(graphics.getHandle(),6)))/1.00D;
 			// Logical units per inch are divided by physical pixels per mm and by 25.4 mm per
 			// inch, giving the ratio of logical to physical resolution.
-			PointUV scalePoint = new PointUV(pixelLocations.x / factorX / 25.4D,pixelLocations.y / factorY / 25.4D);
-			return scalePoint;
+			return new PointUV(pixelLocations.x / factorX / 25.4D,pixelLocations.y / factorY / 25.4D);
 		}
  
 		/// <summary>

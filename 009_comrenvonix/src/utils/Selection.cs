@@ -157,58 +157,48 @@ namespace com.renvonix.utils{
         // the Set is ordered such that the first object to be added is the front element and the last object to be added is the back element.
         public virtual com.fenvovio.jgl.Set getAddedElements() {
             // Returns a clone so callers cannot change the recorded additions.
-            com.fenvovio.jgl.Set addedCopy = ((com.fenvovio.jgl.Set)(this.addedElements.MemberwiseClone()));
-            return addedCopy;
+            return ((com.fenvovio.jgl.Set)(this.addedElements.MemberwiseClone()));
         }
         
         public virtual com.renvonix.utils.ISelectionContext getContext() {
-            com.renvonix.utils.ISelectionContext temp = this.context;
-            return temp;
+            return this.context;
         }
         
         //  Returns the front element in the Selection, or null if it is empty.
         public virtual object getFirstSelectedElement() {
-            object temp = (!(this.elements.isEmpty())) ? this.elements.front() : null;
-            return temp;
+            return (!(this.elements.isEmpty())) ? this.elements.front() : null;
         }
         
         //  Returns a Set containing each object that has been removed from this Selection (in the current or last Selecting state);
         // the Set is ordered such that the first object to be removed is the front element and the last is the back element.
         public virtual com.fenvovio.jgl.Set getRemovedElements() {
-            com.fenvovio.jgl.Set removedCopy = ((com.fenvovio.jgl.Set)(this.removedElements.MemberwiseClone()));
-            return removedCopy;
+            return ((com.fenvovio.jgl.Set)(this.removedElements.MemberwiseClone()));
         }
         
         // Returns a copy of the Sequence of all objects in this Selection.
         public virtual com.fenvovio.jgl.Sequence getSelectedElements() {
-            com.fenvovio.jgl.Sequence elementsCopy = ((com.fenvovio.jgl.Sequence)(this.elements.MemberwiseClone()));
-            return elementsCopy;
+            return ((com.fenvovio.jgl.Sequence)(this.elements.MemberwiseClone()));
         }
         
         public virtual bool isActive() {
-            bool temp = this.active;
-            return temp;
+            return this.active;
         }
         
         public virtual bool isClearLater() {
-            bool temp = this.clearLater;
-            return temp;
+            return this.clearLater;
         }
         
         public virtual bool isEmpty() {
-            bool temp = this.elements.isEmpty();
-            return temp;
+            return this.elements.isEmpty();
         }
         
         // Whether or not an object is selected in this Selection.
         public virtual bool isSelected(object @object) {
-            bool selected = this.elements.contains(@object);
-            return selected;
+            return this.elements.contains(@object);
         }
         
         public virtual bool isSelecting() {
-            bool temp = (this.selectingLevel > 0);
-            return temp;
+            return (this.selectingLevel > 0);
         }
         
         //  Removes the specified object from the current Selection.

@@ -12,14 +12,12 @@ namespace com.renvonix.utils{
         /// Always true here; subclasses override it to filter which candidates are rebroadcast.
         /// </summary>
         public virtual bool canRebroadcast(object candidate) {
-            bool canBroadcast = true;
-            return canBroadcast;
+            return true;
         }
         
         public override object rebroadcastObject(object candidate) {
             // A candidate that cannot be rebroadcast becomes null.
-            object temp = (!(this.canRebroadcast(candidate))) ? null : candidate;
-            return temp;
+            return (!(this.canRebroadcast(candidate))) ? null : candidate;
         }
     }
 }

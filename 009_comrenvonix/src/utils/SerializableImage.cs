@@ -164,28 +164,23 @@ namespace com.renvonix.utils{
         /// Returns the internal array, not a copy, so callers must not modify it.
         /// </summary>
         public virtual sbyte[] toCompressedByteArray() {
-            sbyte[] temp = compressedSource;
-            return temp;
+            return compressedSource;
         }
         
         public virtual sbyte[] toByteArray() {
-            sbyte[] returnBArray = this.decompress(compressedSource);
-            return returnBArray;
+            return this.decompress(compressedSource);
         }
         
         public virtual com.ms.wfc.ui.Image getImage() {
-            com.ms.wfc.ui.Image temp = image;
-            return temp;
+            return image;
         }
         
         public virtual string getName() {
-            string temp = name;
-            return temp;
+            return name;
         }
         
         public virtual int getType() {
-            int temp = type;
-            return temp;
+            return type;
         }
         
         //  After calling this, this image can no longer be used.
@@ -243,8 +238,7 @@ namespace com.renvonix.utils{
         
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object shallowCopy = base.MemberwiseClone();
-            return shallowCopy;
+            return base.MemberwiseClone();
         }
         
         public override string ToString() {

@@ -41,20 +41,17 @@ namespace com.renvonix.utils{
         }
         
         public virtual com.ms.wfc.app.Time getTime() {
-            com.ms.wfc.app.Time temp = inputTime;
-            return temp;
+            return inputTime;
         }
         
         public override string ToString() {
             // A null time prints as an empty string.
-            string stg = ((object)(inputTime) == null) ? "" : inputTime.ToString();
-            return stg;
+            return ((object)(inputTime) == null) ? "" : inputTime.ToString();
         }
         
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object copy = base.MemberwiseClone();
-            return copy;
+            return base.MemberwiseClone();
         }
     }
 }

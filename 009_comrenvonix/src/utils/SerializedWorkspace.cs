@@ -35,16 +35,14 @@ namespace com.renvonix.utils{
         
         public virtual com.renvonix.utils.Profile getProperties() {
             // Returns a clone so callers cannot change these properties through the result.
-            com.renvonix.utils.Profile temp = ((com.renvonix.utils.Profile)(this.properties.MemberwiseClone()));
-            return temp;
+            return ((com.renvonix.utils.Profile)(this.properties.MemberwiseClone()));
         }
         
         /// <summary>
         /// Nothing in this class assigns the blob, so it stays null unless set elsewhere.
         /// </summary>
         public virtual com.renvonix.utils.CompressedByteArray getCompressedWorkspaceBlob() {
-            com.renvonix.utils.CompressedByteArray temp = this.compressedWorkspaceBlob;
-            return temp;
+            return this.compressedWorkspaceBlob;
         }
         
         public virtual void setCallback(com.renvonix.net.IRemoteFileCallback callback) {
@@ -60,8 +58,7 @@ namespace com.renvonix.utils{
         }
         
         public virtual com.renvonix.net.RemoteFile getRemoteStorageFile() {
-            com.renvonix.net.RemoteFile temp = this.remoteStorageFile;
-            return temp;
+            return this.remoteStorageFile;
         }
         
         /// <summary>
@@ -69,14 +66,12 @@ namespace com.renvonix.utils{
         /// when there is no remote file.
         /// </summary>
         public virtual java.io.File getStorageFile() {
-            java.io.File temp = (this.remoteStorageFile != null) ? this.remoteStorageFile.getFile(this.callback) : null;
-            return temp;
+            return (this.remoteStorageFile != null) ? this.remoteStorageFile.getFile(this.callback) : null;
         }
         
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object copy = base.MemberwiseClone();
-            return copy;
+            return base.MemberwiseClone();
         }
         
         public override string ToString() {

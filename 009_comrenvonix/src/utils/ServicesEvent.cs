@@ -26,8 +26,7 @@ namespace com.renvonix.utils{
         
         public virtual object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object copy = base.MemberwiseClone();
-            return copy;
+            return base.MemberwiseClone();
         }
         
         public override string ToString() {

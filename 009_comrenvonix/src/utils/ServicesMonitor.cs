@@ -120,8 +120,7 @@ namespace com.renvonix.utils
         /// </summary>
         public System.String getIdentifier()
         {
-            System.String identifier = IDENTIFIER;
-            return identifier;
+            return IDENTIFIER;
         }
         /// <summary>
         /// Query the service monitor service data. In this case service data consists of running services and their properties.

@@ -265,8 +265,7 @@ namespace com.renvonix.utils
 		public com.fenvovio.jgl.Sequence getSketchDeletableObjects()
 		{
 			// Unlike getDeletableObjects, this does not require a handler and never returns null.
-			Sequence sdeletables = filterOutLockedObjects(sketchDeleteRebroadcaster.getRebroadcastSelection().getSelectedElements());
-			return sdeletables;
+			return filterOutLockedObjects(sketchDeleteRebroadcaster.getRebroadcastSelection().getSelectedElements());
 		}
 		/// <summary> Pastes objects to clipBoard that pass the paste filter and that are paste format compatible
 		/// with data sent by the argument paste client. Only the first such client object is handled and should be a
@@ -436,8 +435,7 @@ namespace com.renvonix.utils
 		{
 			// Unlike filterObject, a missing sponsor yields null, so only sponsored types become
 			// sketch deletables.
-			System.Object filtered = sketchFilter.newPossibleInstance(original);
-			return filtered;
+			return sketchFilter.newPossibleInstance(original);
 		}
 		#endregion
 
@@ -481,8 +479,7 @@ namespace com.renvonix.utils
 			public override object rebroadcastObject(System.Object candidate)
 			{
 				System.Object filteredCandidate = enclosingInstance.filterObject(candidate);
-				object returnObject = (enclosingInstance.canDeleteObject(candidate, filteredCandidate)) ? filteredCandidate : null;
-				return returnObject;
+				return (enclosingInstance.canDeleteObject(candidate, filteredCandidate)) ? filteredCandidate : null;
 			}
 			
 			public DeleteSelectionRebroadcaster(StandardEditAlerter enclosingInstance, Notable host):base(host)

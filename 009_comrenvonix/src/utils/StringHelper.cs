@@ -62,19 +62,16 @@ namespace com.renvonix.utils
             public virtual int getRed()
             {
                 // The third byte of color is red; for example 0x336699 gives 51.
-                int result = ((this.color >> 16) & 255);
-                return result;
+                return ((this.color >> 16) & 255);
             }
             public virtual int getGreen()
             {
-                int result = ((this.color >> 8) & 255);
-                return result;
+                return ((this.color >> 8) & 255);
             }
             public virtual int getBlue()
             {
                 // The low byte of color is blue; for example 0x336699 gives 102.
-                int result = (this.color & 255);
-                return result;
+                return (this.color & 255);
             }
             public virtual void setColorIndex(int colorIndex)
             {
@@ -150,21 +147,18 @@ namespace com.renvonix.utils
                     }
                 }
                 stringBuffer.append(closingWords.ToString());
-                string result = stringBuffer.ToString();
-                return result;
+                return stringBuffer.ToString();
             }
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
         [com.ms.vjsharp.cor.JavaFlags(41)]
@@ -241,26 +235,22 @@ namespace com.renvonix.utils
                 stringBuffer.append(this.generateColorTable());
                 stringBuffer.append(this.generateViewkind());
                 stringBuffer.append("}");
-                string result = stringBuffer.ToString();
-                return result;
+                return stringBuffer.ToString();
             }
             /// <summary>
             /// This always returns an empty string, whatever baseTextHeight is.
             /// </summary>
             public virtual string getAsMtext(double baseTextHeight)
             {
-                string result = "";
-                return result;
+                return "";
             }
             public virtual int getStackingCode()
             {
-                int result = this.stackingCode;
-                return result;
+                return this.stackingCode;
             }
             public virtual com.fenvovio.jgl.Sequence getTextMarkups()
             {
-                com.fenvovio.jgl.Sequence result = this.textMarkups;
-                return result;
+                return this.textMarkups;
             }
             public virtual void setStackingCode(int stackingCode)
             {
@@ -279,8 +269,7 @@ namespace com.renvonix.utils
                     stringBuffer.append(";");
                 }
                 stringBuffer.append("}");
-                string result = stringBuffer.ToString();
-                return result;
+                return stringBuffer.ToString();
             }
             private string generateFontTable()
             {
@@ -299,8 +288,7 @@ namespace com.renvonix.utils
                     stringBuffer.append(tableFontName);
                     stringBuffer.append(";}");
                 }
-                string result = stringBuffer.ToString();
-                return result;
+                return stringBuffer.ToString();
             }
             private string generateViewkind()
             {
@@ -341,8 +329,7 @@ namespace com.renvonix.utils
                     stringBuffer.append(markup.toRTF(this.codepage));
                 }
                 stringBuffer.append("\\par");
-                string result = stringBuffer.ToString();
-                return result;
+                return stringBuffer.ToString();
             }
             /// <summary>
             /// Returns 0, the default font, when the name is not found.
@@ -362,14 +349,12 @@ namespace com.renvonix.utils
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
         [com.ms.vjsharp.cor.JavaFlags(41)]
@@ -398,8 +383,7 @@ namespace com.renvonix.utils
             }
             public virtual bool hasMoreChar()
             {
-                bool result = this.__index < StringImpl.length(this.text);
-                return result;
+                return this.__index < StringImpl.length(this.text);
             }
             /// <summary>
             /// No bounds check here; stepping back from 0 makes the index negative, and getChar
@@ -413,14 +397,12 @@ namespace com.renvonix.utils
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
         public const int RTF_FORMAT = 0;
@@ -472,21 +454,18 @@ namespace com.renvonix.utils
                     break;
                 }
             }
-            bool result = hasContent;
-            return result;
+            return hasContent;
         }
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]
         public object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            string result = ObjectImpl.jloToString(this);
-            return result;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -27,21 +27,18 @@ namespace com.renvonix.utils
             }
             public virtual int getIndex()
             {
-                int result = this.index;
-                return result;
+                return this.index;
             }
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string result = ObjectImpl.jloToString(this);
-                return result;
+                return ObjectImpl.jloToString(this);
             }
         }
         [com.ms.vjsharp.cor.JavaFlags(34), com.ms.vjsharp.cor.InnerAttribute]
@@ -77,13 +74,11 @@ namespace com.renvonix.utils
             }
             public virtual int getLength()
             {
-                int result = StringImpl.length(this.pattern);
-                return result;
+                return StringImpl.length(this.pattern);
             }
             public virtual string getPattern()
             {
-                string result = this.pattern;
-                return result;
+                return this.pattern;
             }
         }
         private readonly int PATTERN_NORM = 0;
@@ -185,8 +180,7 @@ namespace com.renvonix.utils
             {
                 isMatch = false;
             }
-            bool result = isMatch;
-            return result;
+            return isMatch;
         }
         private void decodePatternString(string pattern)
         {
@@ -309,14 +303,12 @@ namespace com.renvonix.utils
         public object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            string result = ObjectImpl.jloToString(this);
-            return result;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -82,8 +82,7 @@ namespace com.renvonix.utils
         {
             // CompareString returns 1, 2 or 3 for less, equal or greater; taking away 2 gives -1,
             // 0 or 1. The compare uses the user's default locale.
-            int result = Kernel32.CompareString(Locale.getUserDefaultLocale().getLCID(), 0, first, StringImpl.length(first), second, StringImpl.length(second)) - 2;
-            return result;
+            return Kernel32.CompareString(Locale.getUserDefaultLocale().getLCID(), 0, first, StringImpl.length(first), second, StringImpl.length(second)) - 2;
         }
         [com.ms.vjsharp.cor.JavaFlags(25)]
         public static string decapitalize(string s)
@@ -131,8 +130,7 @@ namespace com.renvonix.utils
                 // length of 4 with vowelStart true gives vowel, consonant, vowel, consonant.
                 vowelStart ^= toggle;
             }
-            string result = generatedName;
-            return result;
+            return generatedName;
         }
         [com.ms.vjsharp.cor.JavaFlags(25)]
         public static java.lang.StringBuffer remove(string body, string removeString)
@@ -153,8 +151,7 @@ namespace com.renvonix.utils
                     stringBuffer.append(StringImpl.charAt(body, i));
                 }
             }
-            java.lang.StringBuffer result = stringBuffer;
-            return result;
+            return stringBuffer;
         }
         [com.ms.vjsharp.cor.JavaFlags(25)]
         public static void remove(java.lang.StringBuffer s, char removeChar)
@@ -187,8 +184,7 @@ namespace com.renvonix.utils
             char[] remainingChars = new char[newLength];
             StringImpl.getChars(s, 0, startPos, remainingChars, 0);
             StringImpl.getChars(s, endPos, StringImpl.length(s), remainingChars, startPos);
-            string result = StringImpl.createString(remainingChars);
-            return result;
+            return StringImpl.createString(remainingChars);
         }
         /// <summary>
         /// Replaces every match left to right, in one pass. The initial buffer size only affects
@@ -212,8 +208,7 @@ namespace com.renvonix.utils
                 position = found + StringImpl.length(findString);
             }
             stringBuffer.append(value, position, value.Length - position);
-            string result = stringBuffer.ToString();
-            return result;
+            return stringBuffer.ToString();
         }
         [com.ms.vjsharp.cor.JavaFlags(25)]
         public static int substringCount(string a, string b)
@@ -249,14 +244,12 @@ namespace com.renvonix.utils
         public virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object result = base.MemberwiseClone();
-            return result;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            string result = ObjectImpl.jloToString(this);
-            return result;
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -86,8 +86,7 @@ namespace com.renvonix.utils
 			{
 				throw new java.lang.RuntimeException("Could not get temporary directory path, error = " + Kernel32.GetLastError());
 			}
-			System.String result = lpBuffer.ToString();
-			return result;
+			return lpBuffer.ToString();
 		}
 		public static System.String getTemporaryFileName()
 		{

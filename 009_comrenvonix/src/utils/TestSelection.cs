@@ -12,8 +12,7 @@ namespace com.renvonix.utils
 			private Selection currentSelection;
 			public virtual Selection getCurrentSelection()
 			{
-				Selection result = currentSelection;
-				return result;
+				return currentSelection;
 			}
             public virtual void setCurrentSelection(Selection currentSelection)
 			{

@@ -56,8 +56,7 @@ namespace com.renvonix.utils
 		/// </summary>
 		public virtual System.Object MemberwiseClone()
 		{
-			System.Object result = new TextBundle(font, format, angle);
-			return result;
+			return new TextBundle(font, format, angle);
 		}
 		/// <summary>
 		/// Equals is overridden without GetHashCode, so equal bundles may hash differently.
@@ -79,28 +78,23 @@ namespace com.renvonix.utils
 		}
 		public virtual AngleUV getAngle()
 		{
-			AngleUV result = angle;
-			return result;
+			return angle;
 		}
 		public virtual FontDescription getFont()
 		{
-			FontDescription result = font;
-			return result;
+			return font;
 		}
 		public virtual int getFormat()
 		{
-			int result = format;
-			return result;
+			return format;
 		}
 		public virtual int getHorizontalFormat()
 		{
-			int result = format & HORIZONTAL_MASK;
-			return result;
+			return format & HORIZONTAL_MASK;
 		}
 		public virtual int getVerticalFormat()
 		{
-			int result = format & VERTICAL_MASK;
-			return result;
+			return format & VERTICAL_MASK;
 		}
 		/// <summary>
 		/// Sets every horizontal bit and clears every vertical bit, giving 15.

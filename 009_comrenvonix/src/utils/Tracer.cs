@@ -1108,8 +1108,7 @@ public sealed class Tracer : IAutoSingleton, IExtendedObserver
         buffer.Append(scale);
         
         // return the result
-        String result = buffer.ToString();
-        return result;
+        return buffer.ToString();
     }
     
     /// <summary>

@@ -393,8 +393,7 @@ namespace com.renvonix.utils
 		} //--Clone
 		
 		public override System.String ToString() {
-			System.String description = ObjectImpl.jloToString(this);
-			return description;
+			return ObjectImpl.jloToString(this);
 		} //--ToString
 		
 	} //--XMLSerializable
