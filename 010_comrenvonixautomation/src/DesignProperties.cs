@@ -38,26 +38,22 @@ namespace com.renvonix.automation
 			// Unit getters assume the design's owner is an IEngineeringWorkspace; any other owner
 			// makes the cast throw. The unit value is cast straight to ADUnits, so both sides must
 			// share numbering.
-			ValreVo.ADUnits uNITS = (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getMassFactory().getCurrentUnits();
-			return uNITS;
+			return (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getMassFactory().getCurrentUnits();
 		}
 		
 		public virtual ValreVo.ADUnits get_ModelUnits()
 		{
-			ValreVo.ADUnits uNITS = (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getDefaultUnits();
-			return uNITS;
+			return (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getDefaultUnits();
 		}
 		
 		public virtual ValreVo.ADUnits get_LengthDisplayUnits()
 		{
-			ValreVo.ADUnits uNITS = (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getDistanceFactory().getCurrentUnits();
-			return uNITS;
+			return (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getDistanceFactory().getCurrentUnits();
 		}
 		
 		public virtual ValreVo.ADUnits get_AngleDisplayUnits()
 		{
-			ValreVo.ADUnits uNITS = (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getAngleFactory().getCurrentUnits();
-			return uNITS;
+			return (ValreVo.ADUnits) ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) this.design).getOwner()).getAngleFactory().getCurrentUnits();
 		}
 		
 		/// <summary>
@@ -97,8 +93,7 @@ namespace com.renvonix.automation
 		
 		public virtual string get_Number()
 		{
-			string number = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("number"));
-			return number;
+			return com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("number"));
 		}
 		
 		public virtual void set_Description(string pDescription)
@@ -109,8 +104,7 @@ namespace com.renvonix.automation
 		
 		public virtual string get_Description()
 		{
-			string description = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("description"));
-			return description;
+			return com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("description"));
 		}
 		
 		/// <summary>
@@ -203,8 +197,7 @@ namespace com.renvonix.automation
 					if (hasText)
 					{
 						object valueObject = valueText;
-						object result = valueObject;
-						return result;
+						return valueObject;
 					}
 				}
 			}

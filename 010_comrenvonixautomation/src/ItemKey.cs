@@ -133,8 +133,7 @@ namespace com.renvonix.automation {
 			attStart = attStart + attStr.Length;
 			attStr = "\"" + ' ';
 			int attEnd = str.IndexOf(attStr, attStart);
-			String attributeValue = str.Substring(attStart, (attEnd)-(attStart));
-			return attributeValue;
+			return str.Substring(attStart, (attEnd)-(attStart));
 		}
 
 		[JavaFlags(4227077)]

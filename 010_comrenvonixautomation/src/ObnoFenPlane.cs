@@ -363,8 +363,7 @@ namespace com.renvonix.automation
 							(parameterRef);
 						objColl.Add(wrapperParameter);
 					}
-					ValreVo.IObjectCollector rv = objColl;
-					return rv;
+					return objColl;
 				}
 			}
 			catch (System.Exception ex)
@@ -390,8 +389,7 @@ namespace com.renvonix.automation
 					IGeometryProducer gp = pln.getGeometryProducer();
 					ObjectCollector objColl = new ObjectCollector();
 					this.sourceRouter.execute(gp, objColl);
-					ValreVo.IObjectCollector rv = objColl;
-					return rv;
+					return objColl;
 				}
 			}
 			catch (System.Exception ex)

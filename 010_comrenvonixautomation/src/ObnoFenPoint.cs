@@ -182,8 +182,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual IADRoot get_Root()
 		{
-			IADRoot helper = root; 
-			return helper;
+			return root;
 		}
 
 		/// <summary>
@@ -205,8 +204,7 @@ namespace com.renvonix.automation
 		/// Get the point object.
 		/// </summary>
 		public virtual IDesignPoint get_Point(){
-			IDesignPoint spo = point; 
-			return spo;
+			return point;
 		}
 
 		/// <summary>
@@ -268,8 +266,7 @@ namespace com.renvonix.automation
 					// new automation point from the session's geometry factory, so later edits to
 					// the model don't change the returned object.
 					com.renvonix.geometry.PointXYZ p = ((IPointProducerXYZ)point).getPoint();
-					IADPoint res = session.get_GeometryFactory().CreatePoint(p.x, p.y, p.z);
-					return res;
+					return session.get_GeometryFactory().CreatePoint(p.x, p.y, p.z);
 				}
 			}catch(System.Exception exception){
 				Throwable vjsharpException;
@@ -287,8 +284,7 @@ namespace com.renvonix.automation
 			// There is no try block here, unlike the setter, so a failed cast or a failed call
 			// surfaces directly. An invalid object yields null.
 			if (isObjectValid()){
-				string res = ((INameProducer)point).getName(); 
-				return res;
+				return ((INameProducer)point).getName();
 			}
 			return null; 
 		}
@@ -329,8 +325,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual System.String getText() {
 			// This always returns null.
-			System.String res = null;
-			return res; 
+			return null; 
 		} 
 
 		/// <summary>
@@ -364,8 +359,7 @@ namespace com.renvonix.automation
 		{
 			// Validity is decided by the session for this wrapper. Every guarded member depends on
 			// it.
-			bool valid = session.isObjectValid(this);
-			return valid; 
+			return session.isObjectValid(this); 
 		}
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]

@@ -86,8 +86,7 @@ namespace com.renvonix.automation
 								int comparison = string.CompareOrdinal(pointName, target.getName());
 								if (comparison == 0)
 								{
-									ObnoFenPoint objectResult = (ObnoFenPoint)this.session.getAutomationWrapper(target);
-									return objectResult;
+									return (ObnoFenPoint)this.session.getAutomationWrapper(target);
 								}
 							}
 						}
@@ -111,8 +110,7 @@ namespace com.renvonix.automation
 				try
 				{
 					IDesignPoint target = (IDesignPoint)this.designPoints.at(pointIndex);
-					ObnoFenPoint objectResult = (ObnoFenPoint)this.session.getAutomationWrapper(target);
-					return objectResult;
+					return (ObnoFenPoint)this.session.getAutomationWrapper(target);
 				}
 				catch (System.Exception exception2)
 				{
@@ -195,8 +193,7 @@ namespace com.renvonix.automation
 				transaction = null;
 				if (point != null)
 				{
-					ObnoFenPoint objectResult = (ObnoFenPoint)this.session.getAutomationWrapper(point);
-					return objectResult;
+					return (ObnoFenPoint)this.session.getAutomationWrapper(point);
 				}
 			}
 			catch (System.Exception exception)
@@ -260,8 +257,7 @@ namespace com.renvonix.automation
 					transaction = null;
 					if (point != null)
 					{
-						ObnoFenPoint objectResult = (ObnoFenPoint)this.session.getAutomationWrapper(point);
-						return objectResult;
+						return (ObnoFenPoint)this.session.getAutomationWrapper(point);
 					}
 				}
 				catch (System.Exception exception)
@@ -308,8 +304,7 @@ namespace com.renvonix.automation
 					IDesignPoint target = (IDesignPoint)enumeration.nextElement();
 					wrappers.add(this.session.getAutomationWrapper(target));
 				}
-				EnumVariant enum2 = new EnumVariant(wrappers);
-				return enum2;
+				return new EnumVariant(wrappers);
 			}
 			catch (System.Exception exception)
 			{
@@ -342,8 +337,7 @@ namespace com.renvonix.automation
 			public override MeasurementFactory getFactory()
 			{
 				// The factory comes from the current engineering workspace at call time.
-				MeasurementFactory factory = this.owner.session.getEngineeringSession().getEngineeringWorkspace().getDistanceFactory();
-				return factory;
+				return this.owner.session.getEngineeringSession().getEngineeringWorkspace().getDistanceFactory();
 			}
 
 			public DistanceParser(ObnoFenPoints owner)

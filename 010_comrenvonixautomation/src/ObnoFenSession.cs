@@ -543,8 +543,7 @@ namespace com.renvonix.automation
             }
             // When the session is invalid or loading fails, the properties wrapper is still built,
             // but around a null design.
-            DesignProperties props = new DesignProperties(design);
-            return props;
+            return new DesignProperties(design);
         }
 
         public virtual ValreVo.IADPhysicalProperties PhysicalProperties(ValreVo.ADAccuracySetting accuracy)

@@ -37,8 +37,7 @@ namespace com.renvonix.automation {
         ///  </summary>
         public virtual double X {
             get {
-                double result = x_;
-                return result;
+                return x_;
             }
         }
 
@@ -46,8 +45,7 @@ namespace com.renvonix.automation {
         ///  </summary>
         public virtual double Y {
             get {
-                double result = y_;
-                return result;
+                return y_;
             }
         }
 

@@ -37,8 +37,7 @@ namespace com.renvonix.automation {
         ///  </summary>
         public virtual ADObjectType Type {
             get {
-                ADObjectType result = ADObjectType.adPart3DSketch;
-                return result;
+                return ADObjectType.adPart3DSketch;
             }
         }
 
@@ -103,8 +102,7 @@ namespace com.renvonix.automation {
         ///  </summary>
         public virtual IADRoot Root {
             get {
-                IADRoot result = root;
-                return result;
+                return root;
             }
         }
 
@@ -112,8 +110,7 @@ namespace com.renvonix.automation {
         ///  </summary>
         public virtual IADDesignSession Session {
             get {
-                IADDesignSession result = session;
-                return result;
+                return session;
             }
         }
 
@@ -123,8 +120,7 @@ namespace com.renvonix.automation {
             get {
                 // A sketch counts as consumed when its operation is no longer the define
                 // operation; an invalid sketch also counts as consumed.
-                bool consumed = isConsumedSketch();
-                return consumed;
+                return isConsumedSketch();
             }
 
         }
@@ -285,8 +281,7 @@ namespace com.renvonix.automation {
 
         public virtual string getText() {
             // This adapter provides no text; it always returns null.
-            string result = null;
-            return result;
+            return null;
         }
         
         [JavaFlags(0)]

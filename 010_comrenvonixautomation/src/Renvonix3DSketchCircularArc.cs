@@ -143,8 +143,7 @@ namespace com.renvonix.automation {
         public virtual ADGeometryType FigureType {
             get {
                 // Arcs are reported with the circle geometry type; there is no separate arc type.
-                ADGeometryType result = ADGeometryType.adGeomCircle;
-                return result;
+                return ADGeometryType.adGeomCircle;
             }
         }
 
@@ -179,8 +178,7 @@ namespace com.renvonix.automation {
         /// </summary>
         public virtual IUnknown NewEnum {
             get {
-                IUnknown result = __IUnknown_Helper.AttemptQI(getAutoEnum());
-                return result;
+                return __IUnknown_Helper.AttemptQI(getAutoEnum());
             }
         }
 
@@ -276,22 +274,19 @@ namespace com.renvonix.automation {
         public virtual int Count {
             get {
                 // A null sequence counts as empty.
-                int result = sketches != null ? sketches.size() : 0;
-                return result;
+                return sketches != null ? sketches.size() : 0;
             }
         }
 
         public virtual DIEnum Enum {
             get {
-                DIEnum result = getAutoEnum();
-                return result;
+                return getAutoEnum();
             }
         }
 
         public virtual IADDesignSession Session {
             get {
-                IADDesignSession result = (IADDesignSession) session;
-                return result;
+                return (IADDesignSession) session;
             }
         }
 

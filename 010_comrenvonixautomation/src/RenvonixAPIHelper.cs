@@ -837,8 +837,7 @@ namespace com.renvonix.automation
 		public static bool checkValidLicense()
 		{
 			LicenseKey licenseKey = LicenseAgent.getLicenseKey();
-			bool value = licenseKey != null && licenseKey.isLicenseValidNow();
-			return value;
+			return licenseKey != null && licenseKey.isLicenseValidNow();
 		}
 		/// <summary>
 		/// Requires a license key that is valid now. When mayUseSheetMetal is true, the client
@@ -857,8 +856,7 @@ namespace com.renvonix.automation
 					value = clientContext.mayUseSheetMetal();
 				}
 			}
-			bool value2 = isValid && value;
-			return value2;
+			return isValid && value;
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public static void checkSMLicenseAndThrowEx()

@@ -70,8 +70,7 @@ namespace com.renvonix.automation
 
 		public virtual DIEnum get_Enum()
 		{
-			EnumVariant enumerator = this.getAutoEnum();
-			return enumerator;
+			return this.getAutoEnum();
 		}
 
 		public virtual IADAssemblyConstraint Item(object vIndex)
@@ -102,8 +101,7 @@ namespace com.renvonix.automation
 						{
 							constraint = allConstraints.at(index);
 							IDesignMating data = (IDesignMating) constraint;
-							IADAssemblyConstraint rc = (RenvonixAssemblyConstraint) this.session.getAutomationWrapper(data);
-							return rc;
+							return (RenvonixAssemblyConstraint) this.session.getAutomationWrapper(data);
 						}
 						catch(System.Exception ex)
 						{
@@ -127,8 +125,7 @@ namespace com.renvonix.automation
 								int compare = string.CompareOrdinal(key, ((INameProducer) data).getName());
 								if (compare == 0)
 								{
-									IADAssemblyConstraint rc = (RenvonixAssemblyConstraint) this.session.getAutomationWrapper(data);
-									return rc;
+									return (RenvonixAssemblyConstraint) this.session.getAutomationWrapper(data);
 								}
 							}
 						}
@@ -165,8 +162,7 @@ namespace com.renvonix.automation
 					constraintWrappers.add(this.session.getAutomationWrapper(mating));
 				}
 
-				EnumVariant rc = new EnumVariant(constraintWrappers);
-				return rc;
+				return new EnumVariant(constraintWrappers);
 			}
 			catch(System.Exception ex)
 			{

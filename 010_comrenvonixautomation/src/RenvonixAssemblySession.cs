@@ -2133,8 +2133,7 @@ namespace com.renvonix.automation
 		public virtual int getRGBColor(int color) {
 			// Masking keeps only the low 24 bits, dropping whatever is packed above them. For
 			// example, 0x7F00FF00 becomes 0x0000FF00.
-			int rgb = color & 0xFFFFFF;
-			return rgb;
+			return color & 0xFFFFFF;
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]

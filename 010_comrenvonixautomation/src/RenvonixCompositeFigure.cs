@@ -99,8 +99,7 @@ namespace com.renvonix.automation {
               try
               {
                 object figure = this.figures.at((int)i);
-                RenvonixOwnedSketchFigure fig = createOwnedFigure((FigureUV)figure);
-                return fig;
+                return createOwnedFigure((FigureUV)figure);
               }
               catch(System.Exception e_)
               {

@@ -81,8 +81,7 @@ namespace com.renvonix.automation {
               try
               {
                 IDesignConfiguration configuration = (IDesignConfiguration) configurations.at((int)i);
-                RenvonixConfiguration config = (RenvonixConfiguration)session.getAutomationWrapper(configuration);
-                return config;
+                return (RenvonixConfiguration)session.getAutomationWrapper(configuration);
               }
               catch(System.Exception e_)
               {
@@ -105,8 +104,7 @@ namespace com.renvonix.automation {
                int res = StringImpl.compareTo(name, designConfiguration.getName());
                if(res == 0)
                {
-                 RenvonixConfiguration config = (RenvonixConfiguration)session.getAutomationWrapper(designConfiguration);
-                 return config;
+                 return (RenvonixConfiguration)session.getAutomationWrapper(designConfiguration);
                }
              }
            }
@@ -171,8 +169,7 @@ namespace com.renvonix.automation {
         designConfiguration = designSession.getWorkspace().getOwnedDesign().getConfigurationById(configId);
         if(designConfiguration != null)
         {
-          ValreVo.IADConfiguration config = (ValreVo.IADConfiguration)session.getAutomationWrapper(designConfiguration);
-          return config;
+          return (ValreVo.IADConfiguration)session.getAutomationWrapper(designConfiguration);
         }
       }
       catch(System.Exception e_)

@@ -38,8 +38,7 @@ namespace com.renvonix.automation
 			RenvonixDimensions value_Renamed = this;
 			// The COM enumerator is built fresh on each call, so it is a snapshot of the wrappers
 			// at the moment of the call.
-			com.ms.com.IUnknown tempCall = (com.ms.com.IUnknown) com.ms.com.JCW.__IUnknown_Helper.AttemptQI(value_Renamed.getAutoEnum());
-			return tempCall;
+			return (com.ms.com.IUnknown) com.ms.com.JCW.__IUnknown_Helper.AttemptQI(value_Renamed.getAutoEnum());
 		}
 		
 		public virtual System.Collections.IEnumerator GetEnumerator()
@@ -59,8 +58,7 @@ namespace com.renvonix.automation
 		{
 			// A null sequence counts as zero dimensions; other members read the sequence without
 			// this guard.
-			int count = (dimensions != null)?dimensions.size():0;
-			return count;
+			return (dimensions != null)?dimensions.size():0;
 		}
 		
 		public virtual ValreVo.DIEnum get_Enum()

@@ -236,8 +236,7 @@ namespace com.renvonix.automation
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]

@@ -167,8 +167,7 @@ namespace com.renvonix.automation
 			{
 				// A new filter object is built on every call, bound to the sheet viewer active at
 				// that moment.
-				ValreVo.IADDrawingSelectionFilter filter = new RenvonixDrawingSelectionFilter(this);
-				return filter;
+				return new RenvonixDrawingSelectionFilter(this);
 			}
 			catch (Exception ex)
 			{
@@ -181,8 +180,7 @@ namespace com.renvonix.automation
 
 		public override System.Object getSource()
 		{
-			object source = getEngineeringSession();
-			return source;
+			return getEngineeringSession();
 		}
 
 		public override System.String getText()

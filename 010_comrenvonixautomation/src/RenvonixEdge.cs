@@ -81,8 +81,7 @@ namespace com.renvonix.automation
 						throw new ComFailException(-2147467263);
 					}
 					
-					ValreVo.IADBody body = (RenvonixBody) session.getAutomationWrapper(edge.getOwningBody());
-					return body;
+					return (RenvonixBody) session.getAutomationWrapper(edge.getOwningBody());
 				}
 			}
 			catch (Exception ex)
@@ -99,8 +98,7 @@ namespace com.renvonix.automation
 			{
 				if (isObjectValid())
 				{
-					ValreVo.IADFaces faces = new RenvonixFaces(root, session, edge.getFaces());
-					return faces;
+					return new RenvonixFaces(root, session, edge.getFaces());
 				}
 			}
 			catch (Exception ex)
@@ -354,8 +352,7 @@ namespace com.renvonix.automation
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object clone = base.MemberwiseClone();
-			return clone;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]

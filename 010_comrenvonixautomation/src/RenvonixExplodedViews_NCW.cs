@@ -33,8 +33,7 @@ namespace com.renvonix.automation
         public virtual object getWrappedObject()
         {
             // Returns the constructor's instance itself, not a copy.
-            System.Object __result = _java_obj;
-            return __result;
+            return _java_obj;
         }
     }
 }

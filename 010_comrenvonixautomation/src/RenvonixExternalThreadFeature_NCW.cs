@@ -33,8 +33,7 @@ namespace com.renvonix.automation
         [com.ms.vjsharp.cor.JavaFlags(32769)]
         public virtual object getWrappedObject()
         {
-            System.Object __result = _java_obj;
-            return __result;
+            return _java_obj;
         }
     }
 }

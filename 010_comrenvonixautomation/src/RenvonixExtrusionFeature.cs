@@ -438,8 +438,7 @@ namespace com.renvonix.automation
 		}
 		public override String getText()
 		{
-			string text = null;
-			return text;
+			return null;
 		}
 		/// <summary>
 		/// Returns null once the session reports this wrapper as no longer valid; callers then fail

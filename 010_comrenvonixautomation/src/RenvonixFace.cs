@@ -48,8 +48,7 @@ namespace com.renvonix.automation
         {
             get
             {
-                ValreVo.IADPartSession iADPartSession = this.session;
-                return iADPartSession;
+                return this.session;
             }
         }
 

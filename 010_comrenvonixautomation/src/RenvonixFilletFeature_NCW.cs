@@ -33,8 +33,7 @@ namespace com.renvonix.automation
         public virtual object getWrappedObject()
         {
             // Returns the held instance itself, or null if null was passed in.
-            System.Object __result = _java_obj;
-            return __result;
+            return _java_obj;
         }
     }
 }

@@ -724,8 +724,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
         try
         {
             com.renvonix.repository.client.RepositoryContext repoContext = com.renvonix.repository.client.RepositoryContext.getSingleton();
-            com.renvonix.repository.IRepository localRepo = repoContext.getRepository(((com.renvonix.repository.FolderThumbnail) this.folderItem.getParent()).getRepositoryIdentifier());
-            return localRepo;
+            return repoContext.getRepository(((com.renvonix.repository.FolderThumbnail) this.folderItem.getParent()).getRepositoryIdentifier());
         }
         catch (System.Exception ex)
         {
@@ -742,8 +741,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
         try
         {
             com.renvonix.repository.client.RepositoryContext repoContext = com.renvonix.repository.client.RepositoryContext.getSingleton();
-            com.renvonix.repository.RepositoryVersionReference rvr = repoContext.getCurrentVersion(this.folderItem.getRepositoryReference());
-            return rvr;
+            return repoContext.getCurrentVersion(this.folderItem.getRepositoryReference());
         }
         catch (System.Exception ex)
         {

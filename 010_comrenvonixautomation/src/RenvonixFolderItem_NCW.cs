@@ -33,8 +33,7 @@ namespace com.renvonix.automation
         public virtual object getWrappedObject()
         {
             // Returns the constructor's object, not a copy, so callers act on that same instance.
-            System.Object __result = _java_obj;
-            return __result;
+            return _java_obj;
         }
     }
 }

@@ -23,8 +23,7 @@ namespace com.renvonix.automation
 		{
 			// This value is always the helix feature type, regardless of whether the object is
 			// still valid.
-			ValreVo.ADPartFeatureType ret_ = ValreVo.ADPartFeatureType.AD_PART_FEATURE_HELIX;
-			return ret_;
+			return ValreVo.ADPartFeatureType.AD_PART_FEATURE_HELIX;
 		}
 		public virtual ValreVo.IADSketch get_Sketch()
 		{
@@ -55,22 +54,19 @@ namespace com.renvonix.automation
 			RenvonixHelicalFeature this_ = this;
 			// A stale object reads as false rather than raising, so false can mean either "not
 			// clockwise" or "no longer valid".
-			bool ret_ = this_.isObjectValid() ? this_.getOperation().getClockwise() : false;
-			return ret_;
+			return this_.isObjectValid() ? this_.getOperation().getClockwise() : false;
 		}
 		public virtual bool get_IsParallelOriented()
 		{
 			RenvonixHelicalFeature this_ = this;
 			// As with IsClockwise, false is returned for an invalid object.
-			bool ret_ = this_.isObjectValid() ? this_.getOperation().getParallelOrientation() : false;
-			return ret_;
+			return this_.isObjectValid() ? this_.getOperation().getParallelOrientation() : false;
 		}
 		public virtual bool get_IsReverse()
 		{
 			RenvonixHelicalFeature this_ = this;
 			// As with IsClockwise, false is returned for an invalid object.
-			bool ret_ = this_.isObjectValid() ? this_.getOperation().getReverse() : false;
-			return ret_;
+			return this_.isObjectValid() ? this_.getOperation().getReverse() : false;
 		}
 		public virtual ValreVo.IADParameter get_Pitch()
 		{
@@ -100,8 +96,7 @@ namespace com.renvonix.automation
 			// Operator code 1 is treated as a cutout, and every other code reads as false. This
 			// getter does not check validity and has no try/catch, so any exception reaches the
 			// caller.
-			bool ret_ = ((com.renvonix.design.IBooleanProducer)this_.getOperation()).getOperator().operationCode == 1 ? true : false;
-			return ret_;
+			return ((com.renvonix.design.IBooleanProducer)this_.getOperation()).getOperator().operationCode == 1 ? true : false;
 		}
 		public virtual ValreVo.IADSketchLine get_Axis()
 		{
@@ -476,29 +471,25 @@ namespace com.renvonix.automation
 		{
 			// The source is the design state given at construction, not the operation taken from
 			// it.
-			object ret_ = this.state;
-			return ret_;
+			return this.state;
 		}
 		public override string getText()
 		{
 			// This feature supplies no text, so null is returned.
-			string ret_ = null;
-			return ret_;
+			return null;
 		}
 		private com.renvonix.design.IHelixOperation getOperation()
 		{
 			RenvonixHelicalFeature this_ = this;
 			// The cast to IHelixOperation assumes the design state of this wrapper always holds a
 			// helix operation. Null is returned once the session reports the object invalid.
-			com.renvonix.design.IHelixOperation ret_ = this_.isObjectValid() ? (com.renvonix.design.IHelixOperation)(object)this.state.getOperation() : null;
-			return ret_;
+			return this_.isObjectValid() ? (com.renvonix.design.IHelixOperation)(object)this.state.getOperation() : null;
 		}
 		private bool isObjectValid()
 		{
 			// The session decides whether this wrapper still refers to a live object. Every getter
 			// checks this before touching the operation.
-			bool ret_ = this.session.isObjectValid(this);
-			return ret_;
+			return this.session.isObjectValid(this);
 		}
 		[System.NonSerialized]
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]

@@ -33,8 +33,7 @@ namespace com.renvonix.automation
         public virtual ValreVo.ADPartFeatureType FeatureType {
             get {
                 // The feature type is fixed for this class, whatever the state holds.
-                ValreVo.ADPartFeatureType retVal = ValreVo.ADPartFeatureType.PART_FEATURE_HOLE;
-                return retVal;
+                return ValreVo.ADPartFeatureType.PART_FEATURE_HOLE;
             }
         }
     
@@ -615,8 +614,7 @@ namespace com.renvonix.automation
     
         public override string getText() {
             // This feature supplies no display text.
-            string retVal = null;
-            return retVal;
+            return null;
         }
     
         /// <summary>

@@ -34,8 +34,7 @@ namespace com.renvonix.automation
         {
             // Returns the held options object itself, so changes made through it act on that same
             // instance.
-            System.Object __result = _java_obj;
-            return __result;
+            return _java_obj;
         }
     }
 }

@@ -73,8 +73,7 @@ namespace com.renvonix.automation
 			if (interferenceArray.size() > 0)
 			{
                 InterferenceData data = (InterferenceData)interferenceArray.at(index);
-				IADInterference interference = new RenvonixInterference(root, session, data);
-				return interference;
+				return new RenvonixInterference(root, session, data);
 			}
 			return null;
 		}

@@ -138,8 +138,7 @@ namespace com.renvonix.automation
         {
             // Unlike the other queries, this calls the loop directly, with no validity check and
             // no exception mapping.
-            bool isOuterLoop = this.loop.isOuter();
-            return isOuterLoop;
+            return this.loop.isOuter();
         }
 
         public virtual object getSource()

@@ -33,8 +33,7 @@ namespace com.renvonix.automation
         public virtual object getWrappedObject()
         {
             // Hands back the stored reference itself, or null if null was given.
-            System.Object __result = _java_obj;
-            return __result;
+            return _java_obj;
         }
     }
 }

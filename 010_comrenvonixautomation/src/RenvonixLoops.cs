@@ -57,8 +57,7 @@ namespace com.renvonix.automation
         public virtual int get_Count()
         {
             // A null sequence counts as empty here, but the enumerators and Item would fail on it.
-            int loopCount = (this.loops != null) ? this.loops.size() : 0;
-            return loopCount;
+            return (this.loops != null) ? this.loops.size() : 0;
         }
 
         public virtual DIEnum get_Enum()

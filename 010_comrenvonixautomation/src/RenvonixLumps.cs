@@ -55,8 +55,7 @@ namespace com.renvonix.automation
         public virtual int get_Count()
         {
             // A null sequence counts as empty here only; the other members would fail on it.
-            int lumpCount = (this.lumps != null) ? this.lumps.size() : 0;
-            return lumpCount;
+            return (this.lumps != null) ? this.lumps.size() : 0;
         }
 
         public virtual DIEnum get_Enum()

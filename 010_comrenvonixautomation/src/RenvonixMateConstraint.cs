@@ -23,8 +23,7 @@ namespace com.renvonix.automation
         {
             // The offset is exactly the base constraint's parameter; no separate offset value is
             // stored here.
-            IADParameter parameter = base.getParameter();
-            return parameter;
+            return base.getParameter();
         }
         ValreVo.IADParameter ValreVo.IADMateConstraint.Offset { get { return get_Offset(); } }
     }

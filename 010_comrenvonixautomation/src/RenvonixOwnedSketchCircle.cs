@@ -73,8 +73,7 @@ namespace com.renvonix.automation
         private com.renvonix.geometry.CircleUV getCircle()
         {
             // This does not check validity itself, so callers must call isObjectValid first.
-            com.renvonix.geometry.CircleUV circle = (com.renvonix.geometry.CircleUV) (object) getCompositeSubFigure();
-            return circle;
+            return (com.renvonix.geometry.CircleUV) (object) getCompositeSubFigure();
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]

@@ -34,8 +34,7 @@ namespace com.renvonix.automation
         {
             // Returns the constructor's instance itself, not a copy, so a null passed in stays
             // null.
-            System.Object __result = _java_obj;
-            return __result;
+            return _java_obj;
         }
     }
 }

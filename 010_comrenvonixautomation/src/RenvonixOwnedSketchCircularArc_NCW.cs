@@ -32,8 +32,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Returns the stored object as object, so callers must cast it back.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

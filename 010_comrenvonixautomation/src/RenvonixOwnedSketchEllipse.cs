@@ -81,8 +81,7 @@ namespace com.renvonix.automation {
                 if (ellipse != null) {
                     // Minor over major, so normally in (0, 1]; e.g. radii 2 and 4 give 0.5. A zero
                     // major radius yields infinity or NaN rather than an exception.
-                    double ratio = ellipse.getMinorRadius()/ellipse.getMajorRadius();
-                    return ratio;
+                    return ellipse.getMinorRadius()/ellipse.getMajorRadius();
                 }
             }
             catch (Exception e) {

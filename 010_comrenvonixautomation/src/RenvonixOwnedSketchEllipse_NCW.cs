@@ -33,8 +33,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Typed as object; callers cast to the inner type.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

@@ -82,8 +82,7 @@ namespace com.renvonix.automation
                     {
                         // Normally in (0, 1]; e.g. radii 1.5 and 3 give 0.5. A zero major radius
                         // gives infinity or NaN, not an exception.
-                        double ratio = (ellipticalArc.getMinorRadius() / ellipticalArc.getMajorRadius());
-                        return ratio;
+                        return (ellipticalArc.getMinorRadius() / ellipticalArc.getMajorRadius());
                     }
                 }
             }

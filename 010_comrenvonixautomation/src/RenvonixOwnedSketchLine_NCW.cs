@@ -34,8 +34,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Returned as object; callers must cast back to the inner type.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

@@ -49,8 +49,7 @@ namespace com.renvonix.automation
 
         public virtual bool get_IsSketchNode() {
             // Always false.
-            bool result = false;
-            return result;
+            return false;
         }
 
         public override ValreVo.ADGeometryType get_FigureType() {

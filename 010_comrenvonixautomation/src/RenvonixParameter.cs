@@ -775,16 +775,13 @@ namespace com.renvonix.automation
 					{
 						String inputUnitForm = processor.getUnitCompletedForm();
 						String modelUnitForm = processor.getFinalNormalizedModelUnitForm();
-						com.fenvovio.jgl.Pair valPair = new com.fenvovio.jgl.Pair(modelUnitForm, inputUnitForm);
-						return valPair;
+						return new com.fenvovio.jgl.Pair(modelUnitForm, inputUnitForm);
 					}
 					// Text that is not legal is still stored as a pair holding the raw input
 					// twice, rather than being rejected here.
-					com.fenvovio.jgl.Pair junkPair = new com.fenvovio.jgl.Pair(inputString, inputString);
-					return junkPair;
+					return new com.fenvovio.jgl.Pair(inputString, inputString);
 				}
-				com.fenvovio.jgl.Pair noInputPair = new com.fenvovio.jgl.Pair(inputString, inputString);
-				return noInputPair;
+				return new com.fenvovio.jgl.Pair(inputString, inputString);
 			}
 			return val;
 		}

@@ -34,8 +34,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Null if the wrapper was built around null.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

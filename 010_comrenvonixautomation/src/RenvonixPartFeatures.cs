@@ -136,8 +136,7 @@ namespace com.renvonix.automation {
                         }
                         try {
                             IDesignState iDesignState = (IDesignState)this.features.at(index);
-                            RenvonixPartFeature renvonixPartFeature = (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState);
-                            return renvonixPartFeature;
+                            return (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState);
                         }
                         catch (global::System.Exception throwable) {
                             java.lang.Throwable throwable2 = ThrowableWrapper.wrapThrowable(throwable);
@@ -155,8 +154,7 @@ namespace com.renvonix.automation {
                                 // feature with a matching name wins if names repeat.
                                 int comparison = StringImpl.compareTo(name, ((INameProducer)iDesignState2).getName());
                                 if (comparison == 0) {
-                                    RenvonixPartFeature renvonixPartFeature2 = (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState2);
-                                    return renvonixPartFeature2;
+                                    return (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState2);
                                 }
                             }
                         }
@@ -180,8 +178,7 @@ namespace com.renvonix.automation {
         #region method: get_Count
         public virtual int get_Count() {
             // A null feature list counts as empty rather than failing.
-            int featureCount = this.features != null ? this.features.size() : 0;
-            return featureCount;
+            return this.features != null ? this.features.size() : 0;
         }
 
         #endregion
@@ -212,8 +209,7 @@ namespace com.renvonix.automation {
                 Sequence sequence = ((IDesignSession)this.session.getEngineeringSession()).getAllStates();
                 IDesignState iDesignState = ((IDesignSession)this.session.getEngineeringSession()).getWorkspace().getOwnedDesign().getCurrentState();
                 if (this.session.isStateSupported(iDesignState)) {
-                    RenvonixPartFeature renvonixPartFeature = (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState);
-                    return renvonixPartFeature;
+                    return (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState);
                 }
                 // If the walk finds no match, the loop ends holding the first state in the list.
                 // That state is wrapped and returned. With an empty list the unsupported current
@@ -226,8 +222,7 @@ namespace com.renvonix.automation {
                     }
                 }
                 RenvonixPartFeature renvonixPartFeature2 = iDesignState == null ? null : (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState);
-                RenvonixPartFeature renvonixPartFeature3 = renvonixPartFeature2;
-                return renvonixPartFeature3;
+                return renvonixPartFeature2;
             }
             catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2 = ThrowableWrapper.wrapThrowable(throwable);
@@ -495,8 +490,7 @@ namespace com.renvonix.automation {
                                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                                 }
                                 ValreVo.IADChamferFeature iADChamferFeature = iTopologyOperation == null ? null : (RenvonixChamferFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                                ValreVo.IADChamferFeature iADChamferFeature2 = iADChamferFeature;
-                                return iADChamferFeature2;
+                                return iADChamferFeature;
                             }
                         }
                     }
@@ -607,8 +601,7 @@ namespace com.renvonix.automation {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
                 ValreVo.IADVertexChamferFeature iADVertexChamferFeature = iTopologyOperation == null ? null : (RenvonixChamferFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                ValreVo.IADVertexChamferFeature iADVertexChamferFeature2 = iADVertexChamferFeature;
-                return iADVertexChamferFeature2;
+                return iADVertexChamferFeature;
             }
             catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
@@ -687,8 +680,7 @@ namespace com.renvonix.automation {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
                 ValreVo.IADFilletFeature iADFilletFeature = iTopologyOperation == null ? null : (RenvonixFilletFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                ValreVo.IADFilletFeature iADFilletFeature2 = iADFilletFeature;
-                return iADFilletFeature2;
+                return iADFilletFeature;
             }
             catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
@@ -802,8 +794,7 @@ namespace com.renvonix.automation {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
                 ValreVo.IADFilletFeature iADFilletFeature = iTopologyOperation == null ? null : (RenvonixFilletFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                ValreVo.IADFilletFeature iADFilletFeature2 = iADFilletFeature;
-                return iADFilletFeature2;
+                return iADFilletFeature;
             }
             catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
@@ -882,8 +873,7 @@ namespace com.renvonix.automation {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
                 ValreVo.IADOffsetFaceFeature iADOffsetFaceFeature = iTopologyOperation == null ? null : (RenvonixOffsetFaceFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                ValreVo.IADOffsetFaceFeature iADOffsetFaceFeature2 = iADOffsetFaceFeature;
-                return iADOffsetFaceFeature2;
+                return iADOffsetFaceFeature;
             }
             catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
@@ -996,8 +986,7 @@ namespace com.renvonix.automation {
                         renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                     }
                     ValreVo.IADScaleFeature iADScaleFeature = (RenvonixScaleFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                    ValreVo.IADScaleFeature iADScaleFeature2 = iADScaleFeature;
-                    return iADScaleFeature2;
+                    return iADScaleFeature;
                 }
             }
             catch (global::System.Exception throwable) {
@@ -1098,8 +1087,7 @@ namespace com.renvonix.automation {
                         renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                     }
                     ValreVo.IADDraftFeature iADDraftFeature = iTopologyOperation == null ? null : (RenvonixDraftFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                    ValreVo.IADDraftFeature iADDraftFeature2 = iADDraftFeature;
-                    return iADDraftFeature2;
+                    return iADDraftFeature;
                 }
                 else {
                     throw ExceptionMap.getSingleton().getCustomException(-2147220939);
@@ -1228,8 +1216,7 @@ namespace com.renvonix.automation {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
                 ValreVo.IADShellFeature iADShellFeature = iTopologyOperation == null ? null : (RenvonixShellFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                ValreVo.IADShellFeature iADShellFeature2 = iADShellFeature;
-                return iADShellFeature2;
+                return iADShellFeature;
             }
             catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
@@ -1291,8 +1278,7 @@ namespace com.renvonix.automation {
             }
             // The tapered hole passes the minor diameter as the hole diameter and the major
             // diameter in the counter-diameter slot.
-            ValreVo.IADHoleFeature iADHoleFeature = renvonixPartFeatureS.executeHole(pSketch, depth, MinorDiameter, null, null, MajorDiameter, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
-            return iADHoleFeature;
+            return renvonixPartFeatureS.executeHole(pSketch, depth, MinorDiameter, null, null, MajorDiameter, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
         }
 
         #endregion
@@ -1306,8 +1292,7 @@ namespace com.renvonix.automation {
                 Name = designSession.getWorkspace().getOwnedDesign().getIndexedNewStateName(LString.getLocalizedString("HOLE"));
             }
             // Same slot mapping as the plain tapered hole, with the drill angle added.
-            ValreVo.IADHoleFeature iADHoleFeature = renvonixPartFeatureS.executeHole(pSketch, depth, MinorDiameter, DrillAngle, null, MajorDiameter, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
-            return iADHoleFeature;
+            return renvonixPartFeatureS.executeHole(pSketch, depth, MinorDiameter, DrillAngle, null, MajorDiameter, null, isReversed, (RenvonixTappedThreadInfo)TappedThread, depthCondition, toGeometryOcc, toGeometryObject, toGeometryOffset, Name, depthParameterName, aDHoleType);
         }
 
         #endregion
@@ -1414,8 +1399,7 @@ namespace com.renvonix.automation {
                 // matching values.
                 TappedThread tappedThread = new TappedThread(Name, Pitch, TapDrillDiameter, MajorDiameter, MinorDiameter, PitchDiameter, (int)ThreadType, ThreadClass, true, ThreadLength);
                 RenvonixTappedThreadInfo renvonixTappedThreadInfo = new RenvonixTappedThreadInfo(tappedThread);
-                RenvonixTappedThreadInfo renvonixTappedThreadInfo2 = renvonixTappedThreadInfo;
-                return renvonixTappedThreadInfo2;
+                return renvonixTappedThreadInfo;
             }
             catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
@@ -1689,8 +1673,7 @@ namespace com.renvonix.automation {
                                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                                 }
                                 ValreVo.IADExtrusionFeature iADExtrusionFeature = iTopologyOperation == null ? null : (RenvonixExtrusionFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                                ValreVo.IADExtrusionFeature iADExtrusionFeature2 = iADExtrusionFeature;
-                                return iADExtrusionFeature2;
+                                return iADExtrusionFeature;
                             }
                             else {
                                 throw ExceptionMap.getSingleton().getCustomException(-2147220937);
@@ -1789,8 +1772,7 @@ namespace com.renvonix.automation {
                                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                                 }
                                 ValreVo.IADRevolutionFeature iADRevolutionFeature = iTopologyOperation == null ? null : (RenvonixRevolutionFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                                ValreVo.IADRevolutionFeature iADRevolutionFeature2 = iADRevolutionFeature;
-                                return iADRevolutionFeature2;
+                                return iADRevolutionFeature;
                             }
                             else {
                                 throw ExceptionMap.getSingleton().getCustomException(-2147220939);
@@ -1921,8 +1903,7 @@ namespace com.renvonix.automation {
                             renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                         }
                         ValreVo.IADSweepFeature iADSweepFeature = iTopologyOperation == null ? null : (RenvonixSweepFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                        ValreVo.IADSweepFeature iADSweepFeature2 = iADSweepFeature;
-                        return iADSweepFeature2;
+                        return iADSweepFeature;
                     }
                     else {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220939);
@@ -2206,8 +2187,7 @@ namespace com.renvonix.automation {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
                 ValreVo.IADHoleFeature iADHoleFeature = iTopologyOperation == null ? null : (RenvonixHoleFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
-                ValreVo.IADHoleFeature iADHoleFeature2 = iADHoleFeature;
-                return iADHoleFeature2;
+                return iADHoleFeature;
             }
             catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
@@ -2262,8 +2242,7 @@ namespace com.renvonix.automation {
                     IDesignState iDesignState = (IDesignState)enumeration.nextElement();
                     featureWrappers.add((RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState));
                 }
-                EnumVariant enumVariant = new EnumVariant(featureWrappers);
-                return enumVariant;
+                return new EnumVariant(featureWrappers);
             }
             catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
@@ -2544,8 +2523,7 @@ namespace com.renvonix.automation {
             // zero. Any type that is not numeric or a string falls through as 0 and is therefore
             // reported as not valid. An unparsable string also stays 0 and is rejected the same
             // way.
-            bool result = AngleUV.fromRadians(doubleValue).Equals(AngleUV.ZERO) ^ invertComparison;
-            return result;
+            return AngleUV.fromRadians(doubleValue).Equals(AngleUV.ZERO) ^ invertComparison;
         }
 
         #endregion

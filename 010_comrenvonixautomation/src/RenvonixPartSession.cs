@@ -83,8 +83,7 @@ namespace com.renvonix.automation
 		{ 
 			get 
 			{
-				System.Array refRetval = get_FacetData();
-				return refRetval; 
+				return get_FacetData(); 
 			} 
 		}
 
@@ -94,8 +93,7 @@ namespace com.renvonix.automation
 		{ 
 			get 
 			{
-				int refRetval = get_Color();
-				return refRetval; 
+				return get_Color(); 
 			} 
 			set 
 			{
@@ -109,8 +107,7 @@ namespace com.renvonix.automation
 		{ 
 			get 
 			{
-				int refRetval = get_Transparency();
-				return refRetval; 
+				return get_Transparency(); 
 			} 
 			set 
 			{
@@ -124,8 +121,7 @@ namespace com.renvonix.automation
 		{ 
 			get 
 			{
-				int refRetval = get_Reflectivity();
-				return refRetval; 
+				return get_Reflectivity(); 
 			} 
 			set 
 			{
@@ -139,8 +135,7 @@ namespace com.renvonix.automation
 		{ 
 			get 
 			{
-				ValreVo.IADSketches refRetval = get_Sketches();
-				return refRetval; 
+				return get_Sketches(); 
 			} 
 		}
 
@@ -150,8 +145,7 @@ namespace com.renvonix.automation
 		{ 
 			get 
 			{
-				ValreVo.IAD3DSketches refRetval = get_Sketches3D();
-				return refRetval; 
+				return get_Sketches3D(); 
 			} 
 		}
 
@@ -161,8 +155,7 @@ namespace com.renvonix.automation
 		{ 
 			get 
 			{
-				ValreVo.IADBodies refRetval = get_Bodies();
-				return refRetval; 
+				return get_Bodies(); 
 			} 
 		}
 
@@ -172,8 +165,7 @@ namespace com.renvonix.automation
 		{ 
 			get 
 			{
-				ValreVo.IADDesignSurfaces refRetval = get_DesignSurfaces();
-				return refRetval; 
+				return get_DesignSurfaces(); 
 			} 
 		}
 
@@ -183,8 +175,7 @@ namespace com.renvonix.automation
 		{ 
 			get 
 			{
-				int refRetval = get_FeatureCount();
-				return refRetval; 
+				return get_FeatureCount(); 
 			} 
 		}
 
@@ -194,8 +185,7 @@ namespace com.renvonix.automation
 		{ 
 			get 
 			{
-				ValreVo.IADPartFeatures refRetval = get_Features();
-				return refRetval; 
+				return get_Features(); 
 			} 
 		}
 

@@ -32,8 +32,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Cast required: the object comes back typed as object.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

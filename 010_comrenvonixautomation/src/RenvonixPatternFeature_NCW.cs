@@ -33,8 +33,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Returns whatever the constructor received, typed as object.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

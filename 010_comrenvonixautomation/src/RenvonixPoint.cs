@@ -34,8 +34,7 @@ namespace com.renvonix.automation
 		{
 			get
 			{
-				double x = pntXYZ.x;
-				return x;
+				return pntXYZ.x;
 			}
 			
 		}
@@ -44,8 +43,7 @@ namespace com.renvonix.automation
 		{
 			get
 			{
-				double y = pntXYZ.y;
-				return y;
+				return pntXYZ.y;
 			}
 			
 		}
@@ -54,8 +52,7 @@ namespace com.renvonix.automation
 		{
 			get
 			{
-				double z = pntXYZ.z;
-				return z;
+				return pntXYZ.z;
 			}
 			
 		}

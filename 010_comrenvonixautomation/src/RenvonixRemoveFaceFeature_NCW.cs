@@ -33,8 +33,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Typed object; cast to the inner type before use.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

@@ -33,8 +33,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Callers receive object and must cast it back.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

@@ -48,8 +48,7 @@ namespace com.renvonix.automation
 		{
 			get
 			{
-				System.String name = this.repository.getIdentifier().name;
-				return name;
+				return this.repository.getIdentifier().name;
 			}
 			
 		}

@@ -34,8 +34,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Null when the wrapper was built around null; otherwise the constructor's argument.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

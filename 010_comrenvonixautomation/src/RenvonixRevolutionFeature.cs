@@ -124,8 +124,7 @@ namespace com.renvonix.automation
 		public override string getText()
 		{
 			// This feature supplies no display text.
-			string result = null;
-			return result;
+			return null;
 		}
 
 		/// <summary>
@@ -136,8 +135,7 @@ namespace com.renvonix.automation
 		{
 			if (isObjectValid())
 			{
-                com.renvonix.design.IRevolveSketchOperation operation = (com.renvonix.design.IRevolveSketchOperation)state.getOperation();
-                return operation;
+                return (com.renvonix.design.IRevolveSketchOperation)state.getOperation();
 			}
 			return null;
 		}

@@ -33,8 +33,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Returned typed as object; cast to the inner type to use it.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

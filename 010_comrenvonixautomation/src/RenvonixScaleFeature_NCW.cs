@@ -32,8 +32,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Comes back as object, so the caller must cast it.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

@@ -441,8 +441,7 @@ namespace com.renvonix.automation
 			com.ms.wfc.ole32.PICTDESC pictdesc = bitmap.getPICTDESC();
 			// The picture is returned as a COM IUnknown built from the bitmap's picture
 			// description.
-			com.ms.com.IUnknown iUnknown = com.ms.wfc.win32.Windows.OleCreatePictureIndirect(pictdesc, riid, true);
-			return iUnknown;
+			return com.ms.wfc.win32.Windows.OleCreatePictureIndirect(pictdesc, riid, true);
 		}
 		
 		public virtual void SaveCurrentViewSnapshot(string fullImagePath, int width, int height, bool bUseCanvasAspectRatio, bool bUseCanvasWidthAndHeight)
@@ -642,14 +641,12 @@ namespace com.renvonix.automation
 										{
 											com.ms.wfc.win32.Windows.SetWindowPos(standardBrowser.getHandle(), 0, 0, 0, 0, 0, 3);
 											com.ms.win32.User32.SetActiveWindow(standardBrowser.getHandle());
-											bool result = true;
-											return result;
+											return true;
 										}
 										else
 										{
 											standardBrowser.setWindowState(0);
-											bool result = true;
-											return result;
+											return true;
 										}
 									}
 								}
@@ -1078,8 +1075,7 @@ namespace com.renvonix.automation
 									// resolves to the window of its root document.
 									if (rootSession == engineeringSession2)
 									{
-										com.renvonix.ui.StandardBrowser result = standardBrowser;
-										return result;
+										return standardBrowser;
 									}
 								}
 							}
@@ -1098,8 +1094,7 @@ namespace com.renvonix.automation
 		public virtual string getTempFileNameWithSameExtn(string filename, string directoryPath, string namePrefix)
 		{
 			string extension = com.ms.wfc.io.File.getExtension(filename);
-			string tempFileName = com.renvonix.os.OSAdapter.getSingleton().getTempFileName(directoryPath, namePrefix, extension);
-			return tempFileName;
+			return com.renvonix.os.OSAdapter.getSingleton().getTempFileName(directoryPath, namePrefix, extension);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0), com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]

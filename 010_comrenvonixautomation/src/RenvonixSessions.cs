@@ -31,8 +31,7 @@ namespace com.renvonix.automation
             RenvonixSessions _this = this;
             // The COM enumerator is the same snapshot as get_Enum, queried for IUnknown so COM
             // clients can iterate it.
-            com.ms.com.IUnknown val = com.ms.com.JCW.__IUnknown_Helper.AttemptQI(_this.getAutoEnum());
-            return val;
+            return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(_this.getAutoEnum());
         }
         
         public virtual System.Collections.IEnumerator GetEnumerator()
@@ -73,8 +72,7 @@ namespace com.renvonix.automation
         {
             // The parts-list list is optional and counts as zero when it was not given. The design
             // and drawing lists must not be null.
-            int result = ((com.fenvovio.jgl.Container) designSessionList).size() + ((com.fenvovio.jgl.Container) drawingSessionList).size() + ((com.fenvovio.jgl.Container) bomSessionList).size();
-            return result;
+            return ((com.fenvovio.jgl.Container) designSessionList).size() + ((com.fenvovio.jgl.Container) drawingSessionList).size() + ((com.fenvovio.jgl.Container) bomSessionList).size();
         }
 
         public virtual ValreVo.DIEnum get_Enum()

@@ -32,8 +32,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// The static type drops to object here; callers cast to recover it.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

@@ -127,23 +127,20 @@ namespace com.renvonix.automation
         public virtual object getSource()
         {
             // Callers use the adapter source to get back to the underlying topology shell.
-            object result = this.shell;
-            return result;
+            return this.shell;
         }
 
         public virtual string getText()
         {
             // Shells have no display text, so this is always null.
-            string result = null;
-            return result;
+            return null;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual bool isObjectValid()
         {
             // Validity is decided by the part session for this wrapper, not by the shell itself.
-            bool result = this.session.isObjectValid(this);
-            return result;
+            return this.session.isObjectValid(this);
         }
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

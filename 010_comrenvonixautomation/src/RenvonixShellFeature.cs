@@ -162,8 +162,7 @@ namespace com.renvonix.automation
         public override object getSource()
         {
             // The adapter source is the design state, not the operation.
-            object result = this.state;
-            return result;
+            return this.state;
         }
         
         public override string getText()

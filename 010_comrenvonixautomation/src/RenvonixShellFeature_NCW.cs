@@ -33,8 +33,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Returns the same object on every call.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

@@ -32,8 +32,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Callers get object and cast it to reach the inner type's members.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

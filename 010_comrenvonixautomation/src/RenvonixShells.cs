@@ -42,8 +42,7 @@ namespace com.renvonix.automation
         {
             // A null shell sequence counts as zero here. The other members dereference it without
             // that check.
-            int result = (shells != null) ? ((com.fenvovio.jgl.Container) shells).size() : 0;
-            return result;
+            return (shells != null) ? ((com.fenvovio.jgl.Container) shells).size() : 0;
         }
 
         public virtual ValreVo.DIEnum get_Enum()
@@ -87,8 +86,7 @@ namespace com.renvonix.automation
         public virtual ValreVo.IADPartSession get_Session()
         {
             // Returns the part session these shells were taken from, not a copy.
-            ValreVo.IADPartSession result = this.session;
-            return result;
+            return this.session;
         }
         
         /// <summary>

@@ -135,8 +135,7 @@ namespace com.renvonix.automation
                             // getDisplayPrimitives returns a copy.
                             disp.add(guidePrimitive);
                         }
-                        ValreVo.IADSketchFigures _ret = new RenvonixSketchFigures(root, session, this, disp);
-                        return _ret;
+                        return new RenvonixSketchFigures(root, session, this, disp);
                     }
                 }
                 catch (System.Exception __e)
@@ -236,8 +235,7 @@ namespace com.renvonix.automation
 							RenvonixAssemblySession otherSession = (RenvonixAssemblySession)root.getSessionWrapper(owningSession);
                             occur = otherSession.getOccurrenceForMember(member);
                         }
-                        RenvonixTargetProxy proxy = new RenvonixTargetProxy(occur, plane);
-                        return proxy;
+                        return new RenvonixTargetProxy(occur, plane);
                     }
                 }
                 catch (System.Exception __e)
@@ -447,8 +445,7 @@ namespace com.renvonix.automation
                     {
                         com.renvonix.engineering.IBlockDefinition @def = sketch.getBlockDefinition();
                         com.fenvovio.jgl.Sequence dims = @def.getDimensions();
-                        ValreVo.IADDimensions _ret = new RenvonixDimensions(root, session, this, dims);
-                        return _ret;
+                        return new RenvonixDimensions(root, session, this, dims);
                     }
                 }
                 catch (System.Exception __e)
@@ -610,8 +607,7 @@ namespace com.renvonix.automation
 				// UV, so figure coordinates always end up in sketch space.
 				com.renvonix.geometry.PointXYZ ptXYZ = userPlane.mapUVtoXYZ(point);
 				com.renvonix.geometry.PlaneXYZ tempPlane = ((com.renvonix.design.IDesignSketch) getSource()).getPlane();
-				com.renvonix.geometry.PointUV pt = tempPlane.mapXYZtoUV(ptXYZ);
-				return pt;
+				return tempPlane.mapXYZtoUV(ptXYZ);
 			}
 			else
 			{

@@ -35,8 +35,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Null if null was passed in.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

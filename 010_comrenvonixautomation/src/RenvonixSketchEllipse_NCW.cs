@@ -33,8 +33,7 @@ namespace com.renvonix.automation
 		public virtual object getWrappedObject()
 		{
 			// Returns the constructor's argument as object; callers must cast.
-			object result = _java_obj;
-			return result;
+			return _java_obj;
 		}
 	}
 }

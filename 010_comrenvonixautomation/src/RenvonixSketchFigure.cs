@@ -119,13 +119,11 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
             com.renvonix.engineering.IBlockDefinition def = this.getBlockSession().getDefinition();
             if (def.getDisplayPrimitives().contains(this.displayPrimitive))
             {
-                bool retValue = false;
-                return retValue;
+                return false;
             }
             else
             {
-                bool retValue = true;
-                return retValue;
+                return true;
             }
         }
         catch (System.Exception e)
@@ -176,8 +174,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
     {
         if (this.isObjectValid())
         {
-            bool isFixed = ((com.renvonix.engineering.IPrimitive)this.displayPrimitive).getPrimaryReferenceFigure().isFixed();
-            return isFixed;
+            return ((com.renvonix.engineering.IPrimitive)this.displayPrimitive).getPrimaryReferenceFigure().isFixed();
         }
         else
         {
@@ -237,8 +234,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
         {
             com.renvonix.design.IDesignSketchSession sketchSession = ((com.renvonix.design.IDesignSession)this.session.getEngineeringSession()).getSketchSessionForSketch((com.renvonix.design.IDesignSketch)this.sketch.getSource());
             com.renvonix.engineering.IBlockDefinitionSession blockSession = sketchSession;
-            com.renvonix.engineering.IBlockDefinitionSession retValue = blockSession;
-            return retValue;
+            return blockSession;
         }
         else
         {
@@ -254,8 +250,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
     {
         if ((object)this.displayPrimitive != null)
         {
-            bool isSessionValid = this.session.isObjectValid(this);
-            return isSessionValid;
+            return this.session.isObjectValid(this);
         }
         else
         {

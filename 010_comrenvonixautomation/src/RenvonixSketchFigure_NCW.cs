@@ -33,8 +33,7 @@ namespace com.renvonix.automation
         public virtual object getWrappedObject()
         {
             // Returns the same instance that was passed in, not a copy.
-            System.Object __result = _java_obj;
-            return __result;
+            return _java_obj;
         }
     }
 }

@@ -105,8 +105,7 @@ namespace com.renvonix.automation
 				try
 				{
 					IBlockPrimitive blockPrimitive = (IBlockPrimitive)displayPrimitives.at(input);
-					IADSketchFigure automationWrapper = (RenvonixSketchFigure)sketch.getAutomationWrapper(blockPrimitive);
-					return automationWrapper;
+					return (RenvonixSketchFigure)sketch.getAutomationWrapper(blockPrimitive);
 				}
 				catch (System.Exception exception)
 				{
@@ -269,8 +268,7 @@ namespace com.renvonix.automation
 		public virtual IADSketchCircularArc AddCircularArc(double xCenter, double yCenter, double xStart, double yStart, double angle)
 		{
 			// Same as AddCircularArcByCenterStartAngle; the angle is taken in radians.
-			IADSketchCircularArc circularArcByCenterStartAngle = this.AddCircularArcByCenterStartAngle(xCenter, yCenter, xStart, yStart, angle);
-			return circularArcByCenterStartAngle;
+			return this.AddCircularArcByCenterStartAngle(xCenter, yCenter, xStart, yStart, angle);
 		}
 
 		public virtual IADSketchCircularArc AddCircularArcByCenterStartAngle(double xCenter, double yCenter, double xStart, double yStart, double angle)
@@ -341,8 +339,7 @@ namespace com.renvonix.automation
 		{
 			// Despite the name, the first point is the center, as in
 			// AddCircularArcByCenterStartEnd.
-			IADSketchCircularArc circularArcByCenterStartEnd = this.AddCircularArcByCenterStartEnd(xCenter, yCenter, xStart, yStart, xEnd, yEnd);
-			return circularArcByCenterStartEnd;
+			return this.AddCircularArcByCenterStartEnd(xCenter, yCenter, xStart, yStart, xEnd, yEnd);
 		}
 
 		public virtual IADSketchCircularArc AddCircularArcByCenterStartEnd(double xCenter, double yCenter, double xStart, double yStart, double xEnd, double yEnd)
@@ -418,8 +415,7 @@ namespace com.renvonix.automation
 							{
 								objectCollector.Add(sketch.getAutomationWrapper(forwardIterator.nextElement()));
 							}
-							IObjectCollector automationWrapper = objectCollector;
-							return automationWrapper;
+							return objectCollector;
 						}
 						return null;
 					}
@@ -503,8 +499,7 @@ namespace com.renvonix.automation
 								sketch.mapUserUVToSketchUV(pCtlPoint);
 								BSplineCurveUV bSplineCurveUV = new BSplineCurveUV((order - 1), false, renvonixSketchFigure.isClosed(pCtlPoints), numCtlPoints, pCtlPoint, pWeight, pKnotVector1);
 								IBlockPrimitive blockPrimitive = designSketchSession.newPrimitive(bSplineCurveUV, true, false, new EntityHeaderProperties(0, (EntityHeaderProperties)null));
-								RenvonixSketchBspline automationWrapper = (RenvonixSketchBspline)sketch.getAutomationWrapper(blockPrimitive);
-								return automationWrapper;
+								return (RenvonixSketchBspline)sketch.getAutomationWrapper(blockPrimitive);
 							}
 							else
 							{
@@ -554,8 +549,7 @@ namespace com.renvonix.automation
 					IBlockPrimitive blockPrimitive = (IBlockPrimitive)enumeration.nextElement();
 					wrappers.add(sketch.getAutomationWrapper(blockPrimitive));
 				}
-				EnumVariant enumVariant = new EnumVariant(wrappers);
-				return enumVariant;
+				return new EnumVariant(wrappers);
 			}
 			catch (System.Exception exception)
 			{

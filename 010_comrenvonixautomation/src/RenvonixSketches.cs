@@ -86,8 +86,7 @@ public class RenvonixSketches : ValreVo.IADSketches
                 try
                 {
                     com.renvonix.design.IDesignSketch node = (com.renvonix.design.IDesignSketch)this.sketches.at(index);
-                    RenvonixSketch retValue = (RenvonixSketch)this.session.getAutomationWrapper(node);
-                    return retValue;
+                    return (RenvonixSketch)this.session.getAutomationWrapper(node);
                 }
                 catch (System.Exception e)
                 {
@@ -111,8 +110,7 @@ public class RenvonixSketches : ValreVo.IADSketches
                         int compareResult = com.ms.vjsharp.lang.StringImpl.compareTo(name, ((com.renvonix.utils.INameProducer)sketch).getName());
                         if (compareResult == 0)
                         {
-                            RenvonixSketch retValue = (RenvonixSketch)this.session.getAutomationWrapper(sketch);
-                            return retValue;
+                            return (RenvonixSketch)this.session.getAutomationWrapper(sketch);
                         }
                     }
                 }
@@ -136,8 +134,7 @@ public class RenvonixSketches : ValreVo.IADSketches
     public virtual int get_Count()
     {
         // A null sequence is treated as an empty collection.
-        int result = (object)this.sketches != null?this.sketches.size():0;
-        return result;
+        return (object)this.sketches != null?this.sketches.size():0;
     }
     
     public virtual ValreVo.DIEnum get_Enum()
@@ -214,8 +211,7 @@ public class RenvonixSketches : ValreVo.IADSketches
                 // The new sketch is committed immediately, so the caller receives a finished
                 // sketch rather than an open editing session.
                 resultSketch = engSession.commitSketchSession(true, true);
-                RenvonixSketch retValue = (object)resultSketch == null?null:(RenvonixSketch)this.session.getAutomationWrapper(resultSketch);
-                return retValue;
+                return (object)resultSketch == null?null:(RenvonixSketch)this.session.getAutomationWrapper(resultSketch);
             }
         }
         catch (System.Exception e)
@@ -246,8 +242,7 @@ public class RenvonixSketches : ValreVo.IADSketches
                 com.renvonix.design.IDesignSketch node = (com.renvonix.design.IDesignSketch)valueEnum.nextElement();
                 enums.@add(this.session.getAutomationWrapper(node));
             }
-            EnumVariant retValue = new EnumVariant(enums);
-            return retValue;
+            return new EnumVariant(enums);
         }
         catch (System.Exception e)
         {
@@ -266,8 +261,7 @@ public class RenvonixSketches : ValreVo.IADSketches
     {
         com.renvonix.design.IDesignSession engSession = (com.renvonix.design.IDesignSession)this.session.getEngineeringSession();
         com.fenvovio.jgl.Sequence sketches = engSession.getWorkspace().getOwnedDesign().getSketches();
-        System.String newName = com.renvonix.utils.ObjectDomainNames.createUniqueIndexedName(sketches, com.renvonix.executive.locale.LString.getLocalizedString("DLG_SketchContext_687"));
-        return newName;
+        return com.renvonix.utils.ObjectDomainNames.createUniqueIndexedName(sketches, com.renvonix.executive.locale.LString.getLocalizedString("DLG_SketchContext_687"));
     }
     
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
