@@ -35,8 +35,7 @@ namespace com.renvonix.ui.grid
 				throw new java.lang.NullPointerException();
 			// The helper type is looked up by name, so renaming the nested delegate breaks
 			// binding.
-			System.Delegate d = System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.AfterEditEventHandler+InvokeHelper"), @object, method);
-			return d;
+			return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.AfterEditEventHandler+InvokeHelper"), @object, method);
 		} // createDelegateHelper(...)
 
 		[com.ms.vjsharp.cor.JavaFlags(32769)]

@@ -35,8 +35,7 @@ namespace com.renvonix.ui.grid
 			if(method == null)
 				throw new java.lang.NullPointerException();
 			// Looked up by its full nested name; this must match the private delegate type.
-			System.Delegate d = System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.BeforeEditEventHandler+InvokeHelper"), @object, method);
-			return d;
+			return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.BeforeEditEventHandler+InvokeHelper"), @object, method);
 		} // createDelegateHelper(...)
 
 		[com.ms.vjsharp.cor.JavaFlags(32769)]

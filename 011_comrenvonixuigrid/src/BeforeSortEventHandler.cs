@@ -35,8 +35,7 @@ namespace com.renvonix.ui.grid
 				throw new java.lang.NullPointerException();
 			// The nested helper type is resolved by name, so its name and signature must stay in
 			// step.
-			System.Delegate d = System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.BeforeSortEventHandler+InvokeHelper"), @object, method);
-			return d;
+			return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.BeforeSortEventHandler+InvokeHelper"), @object, method);
 		} // createDelegateHelper(...)
 
 		[com.ms.vjsharp.cor.JavaFlags(32769)]

@@ -39,8 +39,7 @@ namespace com.renvonix.ui.grid
             {
                 // XOR flips bit 1 of the base editor style, turning it off if the base sets it and
                 // on if it does not.
-                int result = base.getStyle() ^ 1;
-                return result;
+                return base.getStyle() ^ 1;
 	        }
 	        	        
 		    public override System.Object getValueFromText(String value) {

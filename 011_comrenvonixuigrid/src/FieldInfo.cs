@@ -126,8 +126,7 @@ namespace com.renvonix.ui.grid
 
 	    public virtual bool getOrder()
 	    {
-	        bool result = ( order == 1);
-	        return  result;
+	        return ( order == 1);
 	    } 
 
 	    public virtual void setOrder(bool value) 

@@ -220,8 +220,7 @@ namespace com.renvonix.ui.grid{
         public virtual int toRowPos(int recordPos){
             // With 1 fixed row, record 1 maps to grid row 1 and record 5 to row 5; with 2 fixed
             // rows, record 1 maps to row 2.
-            int i = recordPos + this.grid.getFixedRows() - 1;
-            return i;
+            return recordPos + this.grid.getFixedRows() - 1;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]

@@ -93,8 +93,7 @@ namespace com.renvonix.ui.grid{
             com.ms.wfc.ui.Rectangle rect = new com.ms.wfc.ui.Rectangle();
             // An invalid range returns an empty rectangle instead of throwing.
             if (!this.valid()) {
-                com.ms.wfc.ui.Rectangle emptyRect = rect;
-                return emptyRect;
+                return rect;
             }
             rect.x = this.grid.columns.getFirstPixel(colStart);
             rect.y = this.grid.rows.getFirstPixel(rowStart);
@@ -135,8 +134,7 @@ namespace com.renvonix.ui.grid{
         /// </summary>
         public override bool Equals(object value){
             if (!(value is GridRect)) {
-                bool notEqual = false;
-                return notEqual;
+                return false;
             }
             GridRect rect = (GridRect)value;
             int equalFlag;

@@ -28,8 +28,7 @@ namespace com.renvonix.ui.grid{
             }
             // The nested Helper type is looked up by name, so it must match this class and its
             // Helper delegate if either is renamed.
-            System.Delegate result = System.Delegate.CreateDelegate(this.GetType().Assembly.GetType("com.renvonix.ui.grid.HoverCellEventHandler+Helper"), @object, method);
-            return result;
+            return System.Delegate.CreateDelegate(this.GetType().Assembly.GetType("com.renvonix.ui.grid.HoverCellEventHandler+Helper"), @object, method);
         }
 
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never),

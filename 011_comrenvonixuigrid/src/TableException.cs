@@ -38,8 +38,7 @@ namespace com.renvonix.ui.grid
 		public static java.lang.RuntimeException recordCreationException()
 		{
 			// newInstance needs a public constructor with no arguments on the record class.
-			java.lang.RuntimeException v = new java.lang.RuntimeException("The objects the table holds must have an empty constructor for loading functionality");
-			return v;
+			return new java.lang.RuntimeException("The objects the table holds must have an empty constructor for loading functionality");
 		}
 
 		[JavaFlags(4227077)]
