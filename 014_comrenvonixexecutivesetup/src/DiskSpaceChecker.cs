@@ -43,8 +43,7 @@ namespace com.renvonix.executive.setup
 			long free = realsic * x3[0];
 			// The caller-available value and the total free value are the same number, because
 			// this call reports only one free count.
-			DiskSpaceChecker c = new DiskSpaceChecker((long) free, (long) total, (long) free);
-			return c;
+			return new DiskSpaceChecker((long) free, (long) total, (long) free);
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

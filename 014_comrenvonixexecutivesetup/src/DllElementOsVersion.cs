@@ -147,8 +147,7 @@ public class DllElementOsVersion : BundleElement
 	/// </summary>
 	public override /*virtual*/ int GetHashCode()
 	{
-		int hash = com.ms.vjsharp.lang.StringImpl.hashCode(name);
-		return hash;
+		return com.ms.vjsharp.lang.StringImpl.hashCode(name);
 	}
 	
 	
@@ -178,8 +177,7 @@ public class DllElementOsVersion : BundleElement
 		// originaldestination instead.
 		java.io.File file = new java.io.File(new System.Text.StringBuilder().Append(tempdestination).Append(java.io.File.separator).Append(name).ToString());
 		getDirectory(file, true);
-		java.io.OutputStream stream = openOutputStream(file, size);
-		return stream;
+		return openOutputStream(file, size);
 	}
 	
 	
@@ -215,13 +213,11 @@ public class DllElementOsVersion : BundleElement
 			// produced name exactly. For example, "windows 2000" matches on Windows 2000.
 			if (com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(currentOs, ((System.String) requiredOsVersions.elementAt(i))))
 			{
-				bool found = true;
-				return found;
+				return true;
 			}
 		}
 		// An empty osversion list, or an OS that getOsVersion does not name, always yields false.
-		bool notFound = false;
-		return notFound;
+		return false;
 	}
 	
 	
@@ -416,8 +412,7 @@ public class DllElementOsVersion : BundleElement
 				ok = false;
 			}
 		}
-		bool result = ok;
-		return result;
+		return ok;
 	}
 	
 	

@@ -112,8 +112,7 @@ namespace com.renvonix.executive.setup
             // folder exists before the stream is opened.
             getDirectory(destFile, true);
             // The declared size is handed to the stream opener together with the target file.
-            java.io.OutputStream result = openOutputStream(destFile, size);
-            return result;
+            return openOutputStream(destFile, size);
         }
 
         /// <exception cref="Exception"/>

@@ -58,8 +58,7 @@ namespace com.renvonix.executive.setup
 			// its last state. Until the page closes it returns false.
 			this.dontShowAgain = dontShowAgainCheck.getChecked();
 			// Closing is always allowed, whatever the result code.
-			bool result100 = true;
-			return result100;
+			return true;
 		}
 
 		[JavaFlags(0)]

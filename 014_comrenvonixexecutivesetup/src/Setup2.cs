@@ -758,8 +758,7 @@ namespace com.renvonix.executive.setup
 			cancelButtonID  = setupToSplashButtonIDs(cancelButtonID);
 			closeResultID   = setupToSplashButtonIDs(closeResultID);
 			int splashResult = userInterface.displayMessage(message, buttonIDs, acceptButtonID, cancelButtonID, closeResultID);
-			int result      = splashToSetupButtonIDs(splashResult);
-			return result;
+			return splashToSetupButtonIDs(splashResult);
 		}
 		
 		public virtual int displayMessageWithList(string message, java.util.Vector list, int buttonIDs, int acceptButtonID, int cancelButtonID, int closeResultID)
@@ -769,8 +768,7 @@ namespace com.renvonix.executive.setup
 			cancelButtonID  = setupToSplashButtonIDs(cancelButtonID);
 			closeResultID   = setupToSplashButtonIDs(closeResultID);
 			int splashResult = userInterface.displayMessageWithList(message, list, buttonIDs, acceptButtonID, cancelButtonID, closeResultID);
-			int result      = splashToSetupButtonIDs(splashResult);
-			return result;
+			return splashToSetupButtonIDs(splashResult);
 		}
 		
 		public virtual void displaySimpleProgress(string message, IOnCancel onCancel)
@@ -1110,16 +1108,14 @@ namespace com.renvonix.executive.setup
 					int licensedMinor  = licenseKey.getAppMinorVersion();
 					if (availableMajor > licensedMajor || (availableMajor == licensedMajor && availableMinor > licensedMinor))
 					{
-						bool result = false;
-						return result;
+						return false;
 					}
 				}
 			}
 			catch (Exception)
 			{
 			}
-			bool allowed = true;
-			return allowed;
+			return true;
 		}
 		
 		private java.io.File getAddonDir()
@@ -1672,8 +1668,7 @@ namespace com.renvonix.executive.setup
 			{
 				if (String.Compare(array[i], element, true) == 0)
 				{
-					bool result = true;
-					return result;
+					return true;
 				}
 			}
 			
@@ -1829,8 +1824,7 @@ namespace com.renvonix.executive.setup
                     this.fileVector.addElement(file.getAbsolutePath().ToLower());
                 }
 
-                bool result         = false;
-                return result;
+                return false;
             }
 
             public FileListingFilter( java.util.Vector fileVector )
@@ -1850,20 +1844,17 @@ namespace com.renvonix.executive.setup
 					string bundleName = bundle.name;
 					if (!bundleName.ToLower().StartsWith(RESOURCE_BUNDLE_PREFIX))
 					{
-						bool result = false;
-						return result;
+						return false;
 					}
 					string locale       = bundleName.Substring(RESOURCE_BUNDLE_PREFIX.Length);
 					string resourceName = new java.lang.StringBuffer().append(STRING_RESOURCES_BASE_NAME).append("_").append(locale).append(".resources").ToString();
 					java.io.File     file     = new java.io.File(this.setup2.getResourceDir(), resourceName);
 
-					bool exists     = file.exists();
-					return exists;
+					return file.exists();
 				}
 				catch (Exception)
 				{
-					bool failed = false;
-					return failed;
+					return false;
 				}
 			}
 
@@ -1884,8 +1875,7 @@ namespace com.renvonix.executive.setup
 					int bundleId = java.lang.Integer.parseInt(bundle.data);
 					if (bundleId != OPT_BUNDLE_ID_MODEL_PRESS_UPGRADE)
 					{
-						bool result = false;
-						return result;
+						return false;
 					}
 					
 					string dllPath = this.setup2.executive.programDir.getAbsolutePath() + "\\Addons\\ModelPress\\" + MODEL_PRESS_DLL_FILE;
@@ -1893,8 +1883,7 @@ namespace com.renvonix.executive.setup
 				}
 				catch (Exception)
 				{
-					bool failed            = false;
-					return failed;
+					return false;
 				}
 			}
 
@@ -1920,8 +1909,7 @@ namespace com.renvonix.executive.setup
 				}
 				catch (Exception)
 				{
-					bool failed             = false;
-					return failed;
+					return false;
 				}
 			}
 

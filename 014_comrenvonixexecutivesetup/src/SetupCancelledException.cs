@@ -10,8 +10,7 @@ namespace com.renvonix.executive.setup
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object obj=base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 
 		public SetupCancelledException()

@@ -14,8 +14,7 @@ namespace com.renvonix.executive.setup
 		/// </summary>
 		public static string getLocalizedString(string resourceID)
 		{
-			string localizedString=SetupStrings.getLocalizedString(resourceID, new object[0]);
-			return localizedString;
+			return SetupStrings.getLocalizedString(resourceID, new object[0]);
 		}
 
 		public static string getLocalizedString(string resourceID, object positionalArgument0)
@@ -32,8 +31,7 @@ namespace com.renvonix.executive.setup
 			object[] arguments=new object[2];
 			arguments[0]=positionalArgument0;
 			arguments[1]=positionalArgument1;
-			string localizedString=SetupStrings.getLocalizedString(resourceID, arguments);
-			return localizedString;
+			return SetupStrings.getLocalizedString(resourceID, arguments);
 		}
 
 		public static string getLocalizedString(string resourceID, object positionalArgument0, object positionalArgument1, object positionalArgument2)
@@ -42,8 +40,7 @@ namespace com.renvonix.executive.setup
 			arguments[0]=positionalArgument0;
 			arguments[1]=positionalArgument1;
 			arguments[2]=positionalArgument2;
-			string localizedString=SetupStrings.getLocalizedString(resourceID, arguments);
-			return localizedString;
+			return SetupStrings.getLocalizedString(resourceID, arguments);
 		}
 
 		/// <summary>
@@ -110,14 +107,12 @@ namespace com.renvonix.executive.setup
 		public new virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object obj=base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 
 		public override string ToString()
 		{
-			string text=com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		public SetupStrings()

@@ -93,14 +93,12 @@ namespace com.renvonix.executive.setup
 		public new virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object obj=base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 
 		public override string ToString()
 		{
-			string text=com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		private const int S_OK=0;
