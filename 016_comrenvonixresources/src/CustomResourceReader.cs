@@ -197,8 +197,7 @@ namespace com.renvonix.resources {
             XmlElement currentElement = (XmlElement)this.elementStack.top();
             // A missing attribute makes the indexer return null, and reading Value on it throws;
             // the methods above give no default for an absent key.
-            String value = currentElement.Attributes[tagName].Value;
-            return value;
+            return currentElement.Attributes[tagName].Value;
         }
 
         [JavaFlags(4227077), 

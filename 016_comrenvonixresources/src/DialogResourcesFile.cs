@@ -107,8 +107,7 @@ namespace com.renvonix.resources {
                     throw new java.lang.Exception(
                         "Invalid dialog resources file");
                 }
-                XmlNodeList dialogNodes = rootElement.ChildNodes;
-                return dialogNodes;
+                return rootElement.ChildNodes;
             } finally {
                 FileHelper.closeStream(textIn2);
                 FileHelper.closeStream(textIn);

@@ -37,8 +37,7 @@ namespace com.renvonix.resources.editor {
         public virtual object MemberwiseClone() {
             // The copy is built from the three strings only. The flags are recomputed, so
             // isSourceChanged and wasSourceChanged are not carried over to the copy.
-            object copy = new StringRecord(com.ms.vjsharp.lang.StringImpl.createString(resourceID), com.ms.vjsharp.lang.StringImpl.createString(sourceString), com.ms.vjsharp.lang.StringImpl.createString(destinationString));
-            return copy;
+            return new StringRecord(com.ms.vjsharp.lang.StringImpl.createString(resourceID), com.ms.vjsharp.lang.StringImpl.createString(sourceString), com.ms.vjsharp.lang.StringImpl.createString(destinationString));
         }
         public virtual object Clone() {
             return MemberwiseClone();
@@ -404,8 +403,7 @@ namespace com.renvonix.resources.editor {
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
             // Uses the Java-style default text for objects, not the record's fields.
-            string text = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-            return text;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
         }
     }
 }

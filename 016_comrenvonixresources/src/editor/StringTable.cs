@@ -521,8 +521,7 @@ namespace com.renvonix.resources.editor
 		{
 			// There is one profile per destination language, named by its three-letter code in the
 			// resource directory.
-			System.String languageProfilePath = Localizer.getResourceDirectoryPath() + System.IO.Path.DirectorySeparatorChar + destinationLocaleCode.getThreeLetterCode() + PROFILE_EXTENSION;
-			return languageProfilePath;
+			return Localizer.getResourceDirectoryPath() + System.IO.Path.DirectorySeparatorChar + destinationLocaleCode.getThreeLetterCode() + PROFILE_EXTENSION;
 		}
 		
 		private com.renvonix.utils.Restorer mruSortInternal()
@@ -563,8 +562,7 @@ namespace com.renvonix.resources.editor
 			records = (Array) orderedRecordsIDs.MemberwiseClone();
 			
 			//Return a Restorer representing the old mru status of the records.
-			Restorer result = new MruSortRestorer(this,oldRecords);
-			return result;
+			return new MruSortRestorer(this,oldRecords);
 		}
 		
 		private Profile readLanguageProfile()
@@ -680,8 +678,7 @@ namespace com.renvonix.resources.editor
 			sortAscending = ascending;
 			Sorting.sort(records, sortPredicate);
 			
-			Restorer result = new SortRestorer(this,oldRecords, oldColumnIndex, oldSortAscending, columnIndex, ascending);
-			return result;
+			return new SortRestorer(this,oldRecords, oldColumnIndex, oldSortAscending, columnIndex, ascending);
 		}
 		
 		private com.renvonix.utils.Restorer sortTranslatedInternal()
@@ -753,8 +750,7 @@ namespace com.renvonix.resources.editor
 			records = (Array) tmpRecords.MemberwiseClone();
 			
 			//Return a Restorer representing the old mru status of the records.
-			Restorer result = new SortTranslatedRestorer(this,oldRecords);
-			return result;
+			return new SortTranslatedRestorer(this,oldRecords);
 		}
 
 		public class RecordComparator:com.fenvovio.jgl.BinaryPredicate
