@@ -274,8 +274,7 @@ namespace com.renvonix.BOM.server
 
 		public virtual int getColumnHeaderCount()
 		{
-			int size = columns.size();
-			return size;
+			return columns.size();
 		}
 
 		public virtual Sequence getColumnHeaders(bool onlyVisibleOnes)
@@ -306,21 +305,18 @@ namespace com.renvonix.BOM.server
 
 		public virtual RepositoryVersionReference getDesignVersion()
 		{
-			RepositoryVersionReference designVersion = this.designVersion;
-			return designVersion;
+			return this.designVersion;
 		}
 
 		public virtual int getConfigurationID()
 		{
 			// -1 means no configuration has been set.
-			int configurationID = (this.configurationID == null) ? -1 : this.configurationID.intValue();
-			return configurationID;
+			return (this.configurationID == null) ? -1 : this.configurationID.intValue();
 		}
 
 		public virtual IDesignWorkspace getDesignWorkspace()
 		{
-			IDesignWorkspace designWorkspace = this.designWorkspace;
-			return designWorkspace;
+			return this.designWorkspace;
 		}
 
 		public virtual double getHeaderRowHeight()
@@ -360,8 +356,7 @@ namespace com.renvonix.BOM.server
 
 		public virtual int getTableStyle()
 		{
-			int tableStyle = this.tableStyle;
-			return tableStyle;
+			return this.tableStyle;
 		}
 
 		public virtual string getItemNumberForBOMRecordID(BOMRecordID bomRecordID)
@@ -510,8 +505,7 @@ namespace com.renvonix.BOM.server
 
 		public virtual int getRecordCount()
 		{
-			int size = records.size();
-			return size;
+			return records.size();
 		}
 
 		public virtual Sequence getRecords(bool onlyVisibleOnes)
@@ -580,14 +574,12 @@ namespace com.renvonix.BOM.server
 
 		public virtual int numberOfColumns()
 		{
-			int size = columns.size();
-			return size;
+			return columns.size();
 		}
 
 		public virtual int numberOfRows()
 		{
-			int size = records.size();
-			return size;
+			return records.size();
 		}
 
 		/// <summary>
@@ -2139,8 +2131,7 @@ namespace com.renvonix.BOM.server
 
 			public virtual double getWidth()
 			{
-				double width = this.width;
-				return width;
+				return this.width;
 			}
 
 			public virtual bool isVisible()
@@ -2516,8 +2507,7 @@ namespace com.renvonix.BOM.server
 
 			public virtual bool isDeletable()
 			{
-				bool deletable = this.deletable;
-				return deletable;
+				return this.deletable;
 			}
 
 			public virtual bool isVisible()
@@ -2528,20 +2518,17 @@ namespace com.renvonix.BOM.server
 
 			public virtual bool isUserRecord()
 			{
-				bool userRecord = this.userRecord;
-				return userRecord;
+				return this.userRecord;
 			}
 
 			public virtual BOMRecordID getBOMRecordID()
 			{
-				BOMRecordID recordID = this.recordID;
-				return recordID;
+				return this.recordID;
 			}
 
 			public virtual RepositoryVersionReference getConstituentRef()
 			{
-				RepositoryVersionReference constituentRef = this.constituentRef;
-				return constituentRef;
+				return this.constituentRef;
 			}
 
 			public virtual void hide()
