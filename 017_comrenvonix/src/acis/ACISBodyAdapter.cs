@@ -56,8 +56,7 @@ namespace com.renvonix.acis
         public static ACISBodyAdapter newInstance(ACISPartAdapter part, int body)
         {
             // The two-argument form always registers a newly created adapter with the part.
-            ACISBodyAdapter adapter = ACISBodyAdapter.newInstance(part, body, true);
-            return adapter;
+            return ACISBodyAdapter.newInstance(part, body, true);
         }
 
         [com.ms.vjsharp.cor.JavaFlags((Int32)(0x8))]
@@ -130,15 +129,13 @@ namespace com.renvonix.acis
         /// <returns>Returns an autorgraph string of the SolidBody.</returns>
         public override System.String getAutograph()
         {
-            System.String result = ACISEntityAdapter.getAutographForEntity(part, body);
-            return result;
+            return ACISEntityAdapter.getAutographForEntity(part, body);
         }
 
         /// <returns>String</returns>
         public override System.String getTopologyTables()
         {
-            System.String result = part.getPart().getAutographTables();
-            return result;
+            return part.getPart().getAutographTables();
         }
 
         /// <summary>
@@ -148,26 +145,22 @@ namespace com.renvonix.acis
         /// <returns>String</returns>
         public override System.String getFullAutograph()
         {
-            System.String result = ACISEntityAdapter.getFullAutographForEntity(part, body);
-            return result;
+            return ACISEntityAdapter.getFullAutographForEntity(part, body);
         }
 
         public override int getStateID()
         {
-            int result = ACISEntityAdapter.getStateIDForEntity(part, body);
-            return result;
+            return ACISEntityAdapter.getStateIDForEntity(part, body);
         }
 
         public override int getSubStateID()
         {
-            int result = ACISEntityAdapter.getSubStateIDForEntity(part, body);
-            return result;
+            return ACISEntityAdapter.getSubStateIDForEntity(part, body);
         }
 
         public override double getDistance(TransformXYZ transform1, ITopologyObject entity2, TransformXYZ transform2, PointXYZ[] pos1, PointXYZ[] pos2)
         {
-            double result = ACISEntityAdapter.getDistanceForEntity(this, transform1, entity2, transform2, pos1, pos2);
-            return result;
+            return ACISEntityAdapter.getDistanceForEntity(this, transform1, entity2, transform2, pos1, pos2);
         }
 
         public override int getTimeStamp()
@@ -187,8 +180,7 @@ namespace com.renvonix.acis
         /// <returns>String Renvonix scheme for storing persistent id</returns>
         public override System.String getPersistantAttributes()
         {
-            System.String result = ACISEntityAdapter.getPersistantAttributesForEntity(part, body);
-            return result;
+            return ACISEntityAdapter.getPersistantAttributesForEntity(part, body);
         }
 
         public override System.String rememberAutograph()
@@ -222,8 +214,7 @@ namespace com.renvonix.acis
 
         public override int getPersistentID()
         {
-            int result = 0;
-            return result;
+            return 0;
         }
 
         /// <summary>
@@ -237,14 +228,12 @@ namespace com.renvonix.acis
 
         public override Sequence getEdges()
         {
-            Sequence edges = ACISEntityAdapter.getEdgesForEntity(part, null, body);
-            return edges;
+            return ACISEntityAdapter.getEdgesForEntity(part, null, body);
         }
 
         public override com.fenvovio.jgl.HashSet getTangentEdges()
         {
-            com.fenvovio.jgl.HashSet tangentEdges = ACISEntityAdapter.getTangentEdgesForEntity(part, null, body);
-            return tangentEdges;
+            return ACISEntityAdapter.getTangentEdgesForEntity(part, null, body);
         }
 
         public override Sequence getEdges(System.Boolean updateTimeStamps)
@@ -294,8 +283,7 @@ namespace com.renvonix.acis
         /// </summary>
         public override Sequence getFaces()
         {
-            Sequence topos = ACISEntityAdapter.getFacesForEntity(part, null, body);
-            return topos;
+            return ACISEntityAdapter.getFacesForEntity(part, null, body);
         }
 
         /// <summary> Get the faces that make up this body that are in the given stateId.
@@ -304,26 +292,22 @@ namespace com.renvonix.acis
         /// <param name="stateIDs"></param>
         public override Sequence getFacesForStateIDs(Sequence stateIDs)
         {
-            Sequence topos = ACISEntityAdapter.getFacesForEntityStateIDs(part, null, stateIDs, body);
-            return topos;
+            return ACISEntityAdapter.getFacesForEntityStateIDs(part, null, stateIDs, body);
         }
 
         public override Sequence getFacesAndEgesForStateIDs(Sequence stateIDs, System.Boolean getSectionViewData)
         {
-            Sequence topos = ACISEntityAdapter.getFacesAndEdgesForStateIDs(part, stateIDs, body, getSectionViewData);
-            return topos;
+            return ACISEntityAdapter.getFacesAndEdgesForStateIDs(part, stateIDs, body, getSectionViewData);
         }
 
     	public override Sequence getLumps()
         {
-            Sequence topos = ACISEntityAdapter.getLumpsForEntity(part, null, body);
-            return topos;
+            return ACISEntityAdapter.getLumpsForEntity(part, null, body);
         }
 
     	public override Sequence getShells()
         {
-            Sequence topos = ACISEntityAdapter.getShellsForEntity(part, null, body);
-            return topos;
+            return ACISEntityAdapter.getShellsForEntity(part, null, body);
         }
 
         /// <summary> Return the source "handle" of this body.
@@ -336,8 +320,7 @@ namespace com.renvonix.acis
 
         public override Sequence getFaces(System.Boolean updateTimeStamps)
         {
-            Sequence topos = getFaces(updateTimeStamps, true);
-            return topos;
+            return getFaces(updateTimeStamps, true);
         }
 
         public override Sequence getFaces(System.Boolean updateTimeStamps, System.Boolean checkForPartLoadState)
@@ -356,21 +339,18 @@ namespace com.renvonix.acis
 
         public override Sequence getFacesByGeometry(int targetGeometryFlags)
         {
-            Sequence ret = ACISEntityAdapter.getFacesForEntityByGeometry(part, null, this.body, targetGeometryFlags, null);
-            return ret;
+            return ACISEntityAdapter.getFacesForEntityByGeometry(part, null, this.body, targetGeometryFlags, null);
         }
 
         public override Sequence getFacesByGeometry(int targetGeometryFlags, VectorXYZ restrictedConeAxis)
         {
-            Sequence ret = ACISEntityAdapter.getFacesForEntityByGeometry(part, null, this.body, targetGeometryFlags, restrictedConeAxis);
-            return ret;
+            return ACISEntityAdapter.getFacesForEntityByGeometry(part, null, this.body, targetGeometryFlags, restrictedConeAxis);
         }		
 
         /// <summary> Provide a Sequence of Vertex objects belonging to this object.</summary>
         public override Sequence getVertices()
         {
-            Sequence topos = ACISEntityAdapter.getVerticesForEntity(part, null, body);
-            return topos;
+            return ACISEntityAdapter.getVerticesForEntity(part, null, body);
         }
 
         /// <summary> Get a guid for a body.</summary>
@@ -501,20 +481,17 @@ namespace com.renvonix.acis
 
         public override TopologySummary getTopologySummary(int filter)
         {
-            TopologySummary summary = ACISEntityAdapter.getTopologySummary(body, filter, part);
-            return summary;
+            return ACISEntityAdapter.getTopologySummary(body, filter, part);
         }
 
         public override IShell getOutside()
         {
-            IShell outside = null;
-            return outside;
+            return null;
         }
 
         public override Sequence getInsides()
         {
-            Sequence insides = null;
-            return insides;
+            return null;
         }
 
         public override IFace getIntersectedFace(PointXYZ rayOrigin, VectorXYZ rayDirection, System.Boolean needFirstFace, PointHolderXYZ hitPointHolder)
@@ -571,14 +548,12 @@ namespace com.renvonix.acis
 
         public override TransformXYZ getTransform()
         {
-            TransformXYZ transform = null;
-            return transform;
+            return null;
         }
 
         public override System.Boolean hasScrap()
         {
-            System.Boolean result = part.getPart().bodyHasScrap(body);
-            return result;
+            return part.getPart().bodyHasScrap(body);
         }
 
         public override System.Boolean hasInsides()
@@ -843,8 +818,7 @@ namespace com.renvonix.acis
 
     	public virtual ACISPartAdapter getPart()
         {
-            ACISPartAdapter partAdapter = this.part;
-            return partAdapter;
+            return this.part;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -922,8 +896,7 @@ namespace com.renvonix.acis
         {
             int newHndl = part.getPart().entityCopyEntity(body);
 
-            SolidBody newBody = newInstance(part, newHndl);
-            return newBody;
+            return newInstance(part, newHndl);
         }
 
         //ACIS to Renvonix
@@ -988,8 +961,7 @@ namespace com.renvonix.acis
 
         public override TopologyContext getContext()
         {
-            TopologyContext context = this.part;
-            return context;
+            return this.part;
         }
 
         /// <summary>
@@ -998,8 +970,7 @@ namespace com.renvonix.acis
         /// </summary>
         public override int GetHashCode()
         {
-            int h = this.body;
-            return h;
+            return this.body;
         }
 
         // also used by template interference detection.
@@ -1026,8 +997,7 @@ namespace com.renvonix.acis
 
         public virtual float convertDoubleToFloat(double input)
         {
-            float result = (float)input;
-            return result;
+            return (float)input;
         }
 
         /// <summary>
@@ -1209,8 +1179,7 @@ namespace com.renvonix.acis
         public override float[] getTriangleMeshCoordinates()
         {
             com.renvonix.utils.DataMeshHolder meshHolder = createMesh();
-            float[] trianglecoordinates = meshHolder.getTriangleMeshCoordinates();
-            return trianglecoordinates;
+            return meshHolder.getTriangleMeshCoordinates();
         }
 
         /// <summary>
@@ -1625,8 +1594,7 @@ namespace com.renvonix.acis
         /// </summary>
         private static ACISUTILSLib.IACISContext getAcisContext()
         {
-            ACISUTILSLib.IACISContext acisContext = ACISPackage.getSingleton().getContext();
-            return acisContext;
+            return ACISPackage.getSingleton().getContext();
         }
     }
 }

@@ -95,27 +95,23 @@ namespace com.renvonix.acis
 		
 		public com.renvonix.geometry.IParametricCurve getParametricCurve()
 		{
-			com.renvonix.geometry.IParametricCurve retval = null;
-			return retval;
+			return null;
 		}
 		
 		public bool isReversed()
 		{
 			// The kernel's sense flag is returned unchanged as the reversed state.
-			bool retval = getPart().getPart().coedgeGetSense(coedge);
-			return retval;
+			return getPart().getPart().coedgeGetSense(coedge);
 		}
 		
 		public com.renvonix.topology.ISolidBody getOwningBody()
 		{
-			com.renvonix.topology.ISolidBody retval = getBody();
-			return retval;
+			return getBody();
 		}
 		
 		public ACISBodyAdapter getBody()
 		{
-			ACISBodyAdapter retval = getBodyForEntity(getPart(), coedge);
-			return retval;
+			return getBodyForEntity(getPart(), coedge);
 		}
 	}
 }

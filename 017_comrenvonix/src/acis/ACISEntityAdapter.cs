@@ -81,45 +81,39 @@ namespace com.renvonix.acis
 		public virtual string getAutograph()
 		{
 			// This uses op-code 0; getAutographUsingSMOpcode passes an explicit one.
-			string tempString = getAutographForEntity(part, entity);
-			return tempString;
+			return getAutographForEntity(part, entity);
 		}
 		
 		/// <summary> method to get autograph using given opcode irrespective of the Last Used Op-code
 		/// </summary>
 		public virtual string getAutographUsingSMOpcode(int nSMOpCode)
 		{
-			string tempString = getAutographForEntityWithSMOpcode(part, entity, nSMOpCode);
-			return tempString;
+			return getAutographForEntityWithSMOpcode(part, entity, nSMOpCode);
 		}
 		
 		/// <summary> Method inherited from ITopologyObject</summary>
 		public virtual string getFullAutograph()
 		{
-			string tempString = getFullAutographForEntity(part, entity);
-			return tempString;
+			return getFullAutographForEntity(part, entity);
 		}
 		
 		/// <summary> Method inherited from ITopologyObject</summary>
 		public virtual int getStateID()
 		{
-			int tempInt = getStateIDForEntity(part, entity);
-			return tempInt;
+			return getStateIDForEntity(part, entity);
 		}
 
 		public virtual double getDistance(com.renvonix.geometry.TransformXYZ transform1, com.renvonix.topology.ITopologyObject entity2, com.renvonix.geometry.TransformXYZ transform2, com.renvonix.geometry.PointXYZ[] pos1, com.renvonix.geometry.PointXYZ[] pos2)
 		{
 			// All distance work is delegated to the HelperXYZ singleton. The pos1 and pos2 arrays
 			// are handed through for it to fill.
-			System.Double retVal = getDistanceForEntity(this, transform1, entity2, transform2, pos1, pos2);
-			return retVal;
+			return getDistanceForEntity(this, transform1, entity2, transform2, pos1, pos2);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(8)]
 		public static double getDistanceForEntity(com.renvonix.topology.ITopologyObject entity1, com.renvonix.geometry.TransformXYZ transform1, com.renvonix.topology.ITopologyObject entity2, com.renvonix.geometry.TransformXYZ transform2, com.renvonix.geometry.PointXYZ[] pos1, com.renvonix.geometry.PointXYZ[] pos2)
 		{
-			double tempDouble = com.renvonix.topology.server.HelperXYZ.getSingleton().getDistance(entity1, transform1, entity2, transform2, pos1, pos2);
-			return tempDouble;
+			return com.renvonix.topology.server.HelperXYZ.getSingleton().getDistance(entity1, transform1, entity2, transform2, pos1, pos2);
 		}
 
 		
@@ -185,20 +179,17 @@ namespace com.renvonix.acis
 
 		public virtual int getSubStateID()
 		{
-			int tempInt = getSubStateIDForEntity(part, entity);
-			return tempInt;
+			return getSubStateIDForEntity(part, entity);
 		}
 		
 		public virtual int getTimeStamp()
 		{
-			int tempInt = getTimeStampForEntity(part, entity);
-			return tempInt;
+			return getTimeStampForEntity(part, entity);
 		}
 		
 		public virtual string getPersistantAttributes()
 		{
-			string attrString = getPersistantAttributesForEntity(part, entity);
-			return attrString;
+			return getPersistantAttributesForEntity(part, entity);
 		}
 		
 		/// <summary>
@@ -206,20 +197,17 @@ namespace com.renvonix.acis
 		/// </summary>
 		public virtual int getPersistentID()
 		{
-			int returnID = 0;
-			return returnID;
+			return 0;
 		}
 		
 		public virtual string rememberAutograph()
 		{
-			string returnAutograph = rememberAutograph((com.renvonix.topology.ISolidBody) null);
-			return returnAutograph;
+			return rememberAutograph((com.renvonix.topology.ISolidBody) null);
 		}
 		
 		public virtual string rememberAutograph(com.renvonix.topology.ISolidBody rememberInBody)
 		{
-			string returnValue = rememberAutographForEntity(part, entity, rememberInBody);
-			return returnValue;
+			return rememberAutographForEntity(part, entity, rememberInBody);
 		}
 
 		public virtual void resetTimeStamp()
@@ -234,8 +222,7 @@ namespace com.renvonix.acis
 
 		public virtual ACISPartAdapter getPart()
 		{
-			ACISPartAdapter returnResult = part;
-			return returnResult;
+			return part;
 		}
 		
 		public  override bool Equals(object @object)
@@ -257,8 +244,7 @@ namespace com.renvonix.acis
 			// The hash is the raw kernel handle, which keeps it consistent with Equals. The
 			// HashSet in getTangentEdgesForEntity and the contains checks in checkEntity both
 			// depend on this.
-			int returnResult = entity;
-			return returnResult;
+			return entity;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(8)]
@@ -421,8 +407,7 @@ namespace com.renvonix.acis
 		{
 			try
 			{
-				string tempString = part.getPart().entityGetAutograph(entity, nSMOpCode);
-				return tempString;
+				return part.getPart().entityGetAutograph(entity, nSMOpCode);
 			}
 			catch (System.Exception ex)
 			{
@@ -438,8 +423,7 @@ namespace com.renvonix.acis
 			{
 				// Op-code 0 means no explicit op-code; the variant above passes the caller's own
 				// op-code.
-				string tempString = part.getPart().entityGetAutograph(entity, 0);
-				return tempString;
+				return part.getPart().entityGetAutograph(entity, 0);
 			}
 			catch (System.Exception ex)
 			{
@@ -501,8 +485,7 @@ namespace com.renvonix.acis
 		
 		public virtual com.renvonix.geometry.ExtentXYZ getExtents()
 		{
-			com.renvonix.geometry.ExtentXYZ extents = getExtentsForEntity(part, entity);
-			return extents;
+			return getExtentsForEntity(part, entity);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(8)]
@@ -510,8 +493,7 @@ namespace com.renvonix.acis
 		{
 			try
 			{
-				string tempString = part.getPart().entityGetFullAutograph(entity);
-				return tempString;
+				return part.getPart().entityGetFullAutograph(entity);
 			}
 			catch (System.Exception ex)
 			{
@@ -527,8 +509,7 @@ namespace com.renvonix.acis
 			{
 				// The state value is narrowed to a signed 16-bit value before widening back to
 				// int. For example, 70000 becomes 4464, and 40000 becomes -25536.
-				int tempInt = (System.Int16)part.getPart().entityGetState(entity);
-				return tempInt;
+				return (System.Int16)part.getPart().entityGetState(entity);
 			}
 			catch (System.Exception ex)
 			{
@@ -545,8 +526,7 @@ namespace com.renvonix.acis
 		{
 			try
 			{
-				int tempInt = part.getPart().entityGetSubState(entity);
-				return tempInt;
+				return part.getPart().entityGetSubState(entity);
 			}
 			catch (System.Exception ex)
 			{
@@ -1663,8 +1643,7 @@ namespace com.renvonix.acis
 			// is what the cast below relies on.
 			com.renvonix.geometry.Figure tempFigure = null;
 			tempFigure = generateFigureFromDefinitionData(projectionPlane, figureType, figureDefinitionData);
-			com.renvonix.geometry.FigureUV returnValue = (com.renvonix.geometry.FigureUV) tempFigure;
-			return returnValue;
+			return (com.renvonix.geometry.FigureUV) tempFigure;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(8)]
@@ -1990,13 +1969,11 @@ namespace com.renvonix.acis
 						
 						if (returnUV)
 						{
-							com.renvonix.geometry.BSplineCurveUV bSegTemp = new com.renvonix.geometry.BSplineCurveUV(tDegree, tOpenStart > 0, tOpenEnd > 0, numOfPoints, points, weights, knots);
-							return bSegTemp;
+							return new com.renvonix.geometry.BSplineCurveUV(tDegree, tOpenStart > 0, tOpenEnd > 0, numOfPoints, points, weights, knots);
 						}
 						else
 						{
-							com.renvonix.geometry.BSplineCurveXYZ bSegTemp = new com.renvonix.geometry.BSplineCurveXYZ(tDegree, tOpenStart > 0, tOpenEnd > 0, numOfPoints, points, weights, knots);
-							return bSegTemp;
+							return new com.renvonix.geometry.BSplineCurveXYZ(tDegree, tOpenStart > 0, tOpenEnd > 0, numOfPoints, points, weights, knots);
 						}
 					}
 				}
@@ -2426,8 +2403,7 @@ namespace com.renvonix.acis
 		/// </summary>
 		private static ACISUTILSLib.IACISContext getAcisContext()
 		{
-			ACISUTILSLib.IACISContext acisContext = com.renvonix.acis.ACISPackage.getSingleton().getContext();
-			return acisContext;
+			return com.renvonix.acis.ACISPackage.getSingleton().getContext();
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

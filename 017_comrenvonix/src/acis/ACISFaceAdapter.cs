@@ -131,8 +131,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override string getAutograph()
     {
-        string autograph = ACISEntityAdapter.getAutographForEntity(part, face);
-        return autograph;
+        return ACISEntityAdapter.getAutographForEntity(part, face);
     }
 
     public override LineXYZ getBendCenterLine()
@@ -146,26 +145,22 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
         getSheetMetalContext().getBendCenterLine(face, ref startX[0], ref startY[0], ref startZ[0], ref endX[0], ref endY[0], ref endZ[0]);
         PointXYZ startPoint = new PointXYZ(startX[0], startY[0], startZ[0]);
         PointXYZ endPoint = new PointXYZ(endX[0], endY[0], endZ[0]);
-        LineXYZ lineXYZ = new LineXYZ(startPoint, endPoint);
-        return lineXYZ;
+        return new LineXYZ(startPoint, endPoint);
     }
 
     public override Sequence getFHLSilhouetteEdges(TransformXYZ transf, PointXYZ fromPt, PointXYZ toPt, bool needParallelProj)
     {
-        Sequence sequence = ACISEntityAdapter.getFHLSilhouetteEdgesForEntity(part, face, transf, fromPt, toPt, needParallelProj);
-        return sequence;
+        return ACISEntityAdapter.getFHLSilhouetteEdgesForEntity(part, face, transf, fromPt, toPt, needParallelProj);
     }
 
     public override string getFullAutograph()
     {
-        string autograph = ACISEntityAdapter.getFullAutographForEntity(part, face);
-        return autograph;
+        return ACISEntityAdapter.getFullAutographForEntity(part, face);
     }
 
     public override int getStateID()
     {
-        int stateID = getStateID(true);
-        return stateID;
+        return getStateID(true);
     }
 
     /// <summary>
@@ -188,14 +183,12 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override double getDistance(TransformXYZ transform1, ITopologyObject entity2, TransformXYZ transform2, PointXYZ[] pos1, PointXYZ[] pos2)
     {
-        double distance = ACISEntityAdapter.getDistanceForEntity(this, transform1, entity2, transform2, pos1, pos2);
-        return distance;
+        return ACISEntityAdapter.getDistanceForEntity(this, transform1, entity2, transform2, pos1, pos2);
     }
 
     public override int getSubStateID()
     {
-        int subStateID = ACISEntityAdapter.getSubStateIDForEntity(part, face);
-        return subStateID;
+        return ACISEntityAdapter.getSubStateIDForEntity(part, face);
     }
 
     /// <summary>
@@ -213,26 +206,22 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override string getPersistantAttributes()
     {
-        string attributes = ACISEntityAdapter.getPersistantAttributesForEntity(part, face);
-        return attributes;
+        return ACISEntityAdapter.getPersistantAttributesForEntity(part, face);
     }
 
     public override int getPersistentID()
     {
-        int persistentID = part.getPart().entityGetPersistentID(face);
-        return persistentID;
+        return part.getPart().entityGetPersistentID(face);
     }
 
     public override string rememberAutograph()
     {
-        string autograph = rememberAutograph(null);
-        return autograph;
+        return rememberAutograph(null);
     }
 
     public override string rememberAutograph(ISolidBody rememberInBody)
     {
-        string autograph = ACISEntityAdapter.rememberAutographForEntity(part, face, rememberInBody);
-        return autograph;
+        return ACISEntityAdapter.rememberAutographForEntity(part, face, rememberInBody);
     }
 
     public override void resetTimeStamp()
@@ -307,8 +296,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
             PointXYZ pointXYZ = new PointXYZ(rootX[0], rootY[0], rootZ[0]);
             VectorXYZ axisVector = new VectorXYZ(axisX[0], axisY[0], axisZ[0]);
             VectorXYZ majorVector = new VectorXYZ(majorX[0], majorY[0], majorZ[0]);
-            ConeXYZ coneXYZ = new ConeXYZ(pointXYZ, axisVector, majorVector, coneData1[0], coneData2[0], coneData3[0]);
-            return coneXYZ;
+            return new ConeXYZ(pointXYZ, axisVector, majorVector, coneData1[0], coneData2[0], coneData3[0]);
         }
         catch (Exception)
         {
@@ -318,8 +306,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override ExtentXYZ getExtents()
     {
-        ExtentXYZ extentXYZ = ACISEntityAdapter.getExtentsForEntity(part, face);
-        return extentXYZ;
+        return ACISEntityAdapter.getExtentsForEntity(part, face);
     }
 
     public override PlaneXYZ getNormalPlane()
@@ -385,14 +372,12 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override bool isConical()
     {
-        bool conical = part.getPart().faceIsConical(face);
-        return conical;
+        return part.getPart().faceIsConical(face);
     }
 
     public override bool isCylindrical()
     {
-        bool cylindrical = part.getPart().faceIsCylindrical(face);
-        return cylindrical;
+        return part.getPart().faceIsCylindrical(face);
     }
 
     /// <summary>
@@ -401,8 +386,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
     public override bool isLayerFace()
     {
         isLayer = getSheetMetalContext().isSMLayerFace(face);
-        bool layerFace = isLayer == 1;
-        return layerFace;
+        return isLayer == 1;
     }
 
     /// <summary>
@@ -688,8 +672,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override Sequence getEdges()
     {
-        Sequence sequence = ACISEntityAdapter.getEdgesForEntity(part, surfaceBody, face);
-        return sequence;
+        return ACISEntityAdapter.getEdgesForEntity(part, surfaceBody, face);
     }
 
     public override int getHandle()
@@ -699,8 +682,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override int getMeshFactoryHandle()
     {
-        int handle = part.getRenvonixMeshFactoryHandle();
-        return handle;
+        return part.getRenvonixMeshFactoryHandle();
     }
 
     public override bool getSurfaceIntersectionPoint(PointXYZ rayOrigin, VectorXYZ rayDirection, bool needFirstXion, PointHolderXYZ hitPointHolder)
@@ -764,8 +746,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override ISurface getSurface()
     {
-        ISurface isurface = null;
-        return isurface;
+        return null;
     }
 
     public override com.renvonix.topology.server.Surface getSurfaceCopy()
@@ -787,8 +768,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override Sequence getLoops()
     {
-        Sequence sequence = ACISEntityAdapter.getLoopsForEntity(part, surfaceBody, face);
-        return sequence;
+        return ACISEntityAdapter.getLoopsForEntity(part, surfaceBody, face);
     }
 
     public override Sequence getSMCongruentBendFaces()
@@ -826,14 +806,12 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override ISolidBody getOwningBody()
     {
-        ISolidBody isolidBody = getBody();
-        return isolidBody;
+        return getBody();
     }
 
     public override Sequence getVertices()
     {
-        Sequence sequence = ACISEntityAdapter.getVerticesForEntity(part, surfaceBody, face);
-        return sequence;
+        return ACISEntityAdapter.getVerticesForEntity(part, surfaceBody, face);
     }
 
     public override double[] getParameterAtPoint(PointXYZ point)
@@ -853,8 +831,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
         double[] pointY = new double[1];
         double[] pointZ = new double[1];
         part.getPart().faceGetPointAtParam(face, uParam, vParam, ref pointX[0], ref pointY[0], ref pointZ[0]);
-        PointXYZ pointXYZ = new PointXYZ(pointX[0], pointY[0], pointZ[0]);
-        return pointXYZ;
+        return new PointXYZ(pointX[0], pointY[0], pointZ[0]);
     }
 
     public override void getParameterExtents(double[] uMin, double[] uMax, double[] vMin, double[] vMax)
@@ -952,8 +929,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
             double[] radius = new double[1];
             part.getPart().faceGetSphereData(face, ref centerX[0], ref centerY[0], ref centerZ[0], ref radius[0]);
             PointXYZ pointXYZ = new PointXYZ(centerX[0], centerY[0], centerZ[0]);
-            SphereXYZ sphereXYZ = new SphereXYZ(pointXYZ, radius[0]);
-            return sphereXYZ;
+            return new SphereXYZ(pointXYZ, radius[0]);
         }
         catch (Exception)
         {
@@ -972,8 +948,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
     public override bool isOnBend()
     {
         bool[] unbent = new bool[1];
-        bool onBend = getSheetMetalContext().isSMBendFace(face, ref unbent[0]);
-        return onBend;
+        return getSheetMetalContext().isSMBendFace(face, ref unbent[0]);
     }
 
     /// <summary>
@@ -1048,8 +1023,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
             // The axis is normalised here because ToroidXYZ receives it as is and the kernel
             // direction need not have unit length.
             vectorXYZ = vectorXYZ.normalize();
-            ToroidXYZ toroidXYZ = new ToroidXYZ(pointXYZ, vectorXYZ, majorRadius[0], minorRadius[0]);
-            return toroidXYZ;
+            return new ToroidXYZ(pointXYZ, vectorXYZ, majorRadius[0], minorRadius[0]);
         }
         catch (Exception)
         {
@@ -1063,8 +1037,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
     /// </summary>
     public override bool Equals(object @object)
     {
-        bool equal = @object is IACISEntityAdapter && face == @object.GetHashCode();
-        return equal;
+        return @object is IACISEntityAdapter && face == @object.GetHashCode();
     }
 
     /// <summary>
@@ -1077,8 +1050,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override VectorXYZ getNormal()
     {
-        VectorXYZ vectorXYZ = getNormalPlane().normal;
-        return vectorXYZ;
+        return getNormalPlane().normal;
     }
 
     public override double getPerimeter(double[] innerPerimeter)
@@ -1119,8 +1091,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
     /// <summary>A cylindrical face that goes all the way round its axis.</summary>
     public override bool isFullCylinder()
     {
-        bool fullCylinder = isCylindrical() && hasFullCircle(null);
-        return fullCylinder;
+        return isCylindrical() && hasFullCircle(null);
     }
 
     /// <summary>
@@ -1166,8 +1137,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public ACISBodyAdapter getBody()
     {
-        ACISBodyAdapter acisbodyadapter = ACISEntityAdapter.getBodyForEntity(part, face);
-        return acisbodyadapter;
+        return ACISEntityAdapter.getBodyForEntity(part, face);
     }
 
     /// <summary>
@@ -1189,8 +1159,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
 
     public override bool getSense()
     {
-        bool sense = part.getPart().faceGetSense(face);
-        return sense;
+        return part.getPart().faceGetSense(face);
     }
 
     /// <summary>
@@ -1208,8 +1177,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
             forwardIterator.advance();
         }
         topologyContainer.getPatternBump();
-        Sequence sequence = topologyContainer.getAll();
-        return sequence;
+        return topologyContainer.getAll();
     }
 
     /// <summary>
@@ -1217,8 +1185,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
     /// </summary>
     public override int getIsPointOnFace(PointXYZ point)
     {
-        int relation = part.getPart().entityGetPointRelation(face, point.x, point.y, point.z);
-        return relation;
+        return part.getPart().entityGetPointRelation(face, point.x, point.y, point.z);
     }
 
     public override VectorXYZ getPlaneNormal()
@@ -1306,8 +1273,7 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
     public override float[] getTriangleMeshCoordinates(double dTolerance)
     {
         DataMeshHolder datameshholder = createMesh(dTolerance);
-        float[] coordinates = datameshholder.getTriangleMeshCoordinates();
-        return coordinates;
+        return datameshholder.getTriangleMeshCoordinates();
     }
 
     /// <summary>
@@ -1315,14 +1281,12 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
     /// </summary>
     private static ISMACISContext getSheetMetalContext()
     {
-        ISMACISContext ismacisContext = ACISPackage.getSingleton().getSheetMetalContext();
-        return ismacisContext;
+        return ACISPackage.getSingleton().getSheetMetalContext();
     }
 
     private static IACISContext getAcisContext()
     {
-        IACISContext iacisContext = ACISPackage.getSingleton().getContext();
-        return iacisContext;
+        return ACISPackage.getSingleton().getContext();
     }
 }
 }

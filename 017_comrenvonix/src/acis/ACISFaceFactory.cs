@@ -74,8 +74,7 @@ namespace com.renvonix.acis
 
 	    private static ACISUTILSLib.IACISContext getAcisContext()
 	    {
-	        ACISUTILSLib.IACISContext context = ACISPackage.getSingleton().getContext();
-	        return context;
+	        return ACISPackage.getSingleton().getContext();
 	    }
         public static void forceClassInitialization()
         {

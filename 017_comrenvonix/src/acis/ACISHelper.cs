@@ -355,8 +355,7 @@ namespace com.renvonix.acis
 
 	    public override string formatFullAutographString(string fullAutographString, string prefix)
 	    {
-	        string outputString = ACISEntityAdapter.formatFullAutographString(fullAutographString, prefix);
-	        return outputString;
+	        return ACISEntityAdapter.formatFullAutographString(fullAutographString, prefix);
 	    }
 
 	    public override void restoreAutographTablesFromFile(string fileName, int workspaceID)
@@ -371,8 +370,7 @@ namespace com.renvonix.acis
 
 	    public override bool autographTablesLoaded(int workspaceID)
 	    {
-	        bool bLoaded = getAcisContext().autographTablesLoaded(workspaceID);
-	        return bLoaded;
+	        return getAcisContext().autographTablesLoaded(workspaceID);
 	    }
 
 	    public override void cleanAutographTables(int workspaceID)
@@ -716,8 +714,7 @@ namespace com.renvonix.acis
 	
 	public override double getTolerance()
 	{
-	    double tolerance = getAcisContext().getTolerance();
-	    return tolerance;
+	    return getAcisContext().getTolerance();
 	}
 	
 	/// <summary>
@@ -766,14 +763,12 @@ namespace com.renvonix.acis
 
     private static ACISUTILSLib.IACISContext getAcisContext()
 	{
-	    ACISUTILSLib.IACISContext context = ACISPackage.getSingleton().getContext();
-	    return context;
+	    return ACISPackage.getSingleton().getContext();
 	}
 
     private static EdgeFactory getEdgeFactory()
 	{
-	    EdgeFactory edgeFactory = EdgeFactory.getSingleton();
-	    return edgeFactory;
+	    return EdgeFactory.getSingleton();
 	}
         public static void forceClassInitialization()
         {

@@ -58,32 +58,27 @@ namespace com.renvonix.acis
 		
 		public Sequence getEdgeReferences()
 		{
-			Sequence edgeReferences = ACISEntityAdapter.getCoedgesForEntity(getPart(), surfaceBody, loop);
-			return edgeReferences;
+			return ACISEntityAdapter.getCoedgesForEntity(getPart(), surfaceBody, loop);
 		}
 		
 		public Sequence getEdges()
 		{
-			Sequence edges = ACISEntityAdapter.getEdgesForEntity(getPart(), surfaceBody, loop);
-			return edges;
+			return ACISEntityAdapter.getEdgesForEntity(getPart(), surfaceBody, loop);
 		}
 		
 		public ISolidBody getOwningBody()
 		{
-			ISolidBody body = getBody();
-			return body;
+			return getBody();
 		}
 		
 		public bool isOuter()
 		{
-			bool isOuter = getPart().getPart().loopGetIsOuter(loop);
-			return isOuter;
+			return getPart().getPart().loopGetIsOuter(loop);
 		}
 		
 		public ACISBodyAdapter getBody()
 		{
-			ACISBodyAdapter body = ACISEntityAdapter.getBodyForEntity(getPart(), loop);
-			return body;
+			return ACISEntityAdapter.getBodyForEntity(getPart(), loop);
 		}
 	}
 }

@@ -45,32 +45,27 @@ namespace com.renvonix.acis
 		
 		public Sequence getShells()
 		{
-			Sequence shells = ACISEntityAdapter.getShellsForEntity(getPart(), surfaceBody, lump);
-			return shells;
+			return ACISEntityAdapter.getShellsForEntity(getPart(), surfaceBody, lump);
 		}
 		
 		public Sequence getFaces()
 		{
-			Sequence faces = ACISEntityAdapter.getFacesForEntity(getPart(), surfaceBody, lump);
-			return faces;
+			return ACISEntityAdapter.getFacesForEntity(getPart(), surfaceBody, lump);
 		}
 		
 		public Sequence getEdges()
 		{
-			Sequence edges = ACISEntityAdapter.getEdgesForEntity(getPart(), surfaceBody, lump);
-			return edges;
+			return ACISEntityAdapter.getEdgesForEntity(getPart(), surfaceBody, lump);
 		}
 		
 		public ISolidBody getOwningBody()
 		{
-			ISolidBody body = getBody();
-			return body;
+			return getBody();
 		}
 		
 		public ACISBodyAdapter getBody()
 		{
-			ACISBodyAdapter body = ACISEntityAdapter.getBodyForEntity(getPart(), lump);
-			return body;
+			return ACISEntityAdapter.getBodyForEntity(getPart(), lump);
 		}
 	}
 }

@@ -34,29 +34,25 @@ namespace com.renvonix.acis
 		public override int GetHashCode()
 		{
 			// The hash is the raw mesh handle, so two producers for the same handle hash alike.
-			int hashcode = mesh;
-			return hashcode;
+			return mesh;
 		}
 		
 		public override bool Equals(object other)
 		{
 			// Equality compares hashes only, meaning two producers are equal exactly when they
 			// wrap the same mesh handle.
-			bool equals = ((other is ACISMeshProducer) && (ObjectImpl.hashCode(other) == GetHashCode()));
-			return equals;
+			return ((other is ACISMeshProducer) && (ObjectImpl.hashCode(other) == GetHashCode()));
 		}
 		
 		public int getFaceDataSize()
 		{
-			int getFaceDataSize = getFaceData().size();
-			return getFaceDataSize;
+			return getFaceData().size();
 		}
 		
 		public int getNormalCount()
 		{
 			// Normals are stored as flat x, y, z triples, so 12 floats give 4 normals.
-			int getNormalCount = getNormalData().size() / 3;
-			return getNormalCount;
+			return getNormalData().size() / 3;
 		}
 		
 		public FloatArray getNormalData()
@@ -69,8 +65,7 @@ namespace com.renvonix.acis
 		public int getVertexCount()
 		{
 			// Vertices are flat x, y, z triples too: 9 floats make 3 vertices.
-			int getVertexCount = getVertexData().size() / 3;
-			return getVertexCount;
+			return getVertexData().size() / 3;
 		}
 		
 		public FloatArray getVertexData()
@@ -88,14 +83,12 @@ namespace com.renvonix.acis
 		
 		public int getMeshHandle()
 		{
-			int getMeshHandle = mesh;
-			return getMeshHandle;
+			return mesh;
 		}
 		
 		private static IACISContext getAcisContext()
 		{
-			IACISContext context = ACISPackage.getSingleton().getContext();
-			return context;
+			return ACISPackage.getSingleton().getContext();
 		}
 		
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

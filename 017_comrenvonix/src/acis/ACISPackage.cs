@@ -119,8 +119,7 @@ namespace com.renvonix.acis
 		{
 			lock (typeof(com.renvonix.acis.ACISPackage))
 			{
-				bool isClassInitialized = (singleton != null);
-				return isClassInitialized;
+				return (singleton != null);
 			}
 		}
 		
@@ -137,14 +136,12 @@ namespace com.renvonix.acis
 		
 		public IACISContext getContext()
 		{
-			IACISContext context = com.renvonix.acis.ACISPackage.context;
-			return context;
+			return com.renvonix.acis.ACISPackage.context;
 		}
 		
 		public SMACISCONTEXTSERVERLib.ISMACISContext getSheetMetalContext()
 		{
-			SMACISCONTEXTSERVERLib.ISMACISContext sheetMetalContext = com.renvonix.acis.ACISPackage.sheetMetalContext;
-			return sheetMetalContext;
+			return com.renvonix.acis.ACISPackage.sheetMetalContext;
 		}
 		
 		public System.String getExceptionString(System.Exception exception)

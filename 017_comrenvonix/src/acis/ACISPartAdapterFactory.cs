@@ -32,8 +32,7 @@ namespace com.renvonix.acis
             // A new kernel part is requested on every call, so each returned adapter wraps its own
             // part for the given workspace ID.
             IACISPart part = context.newPart(workspaceID);
-            TopologyContext result = new ACISPartAdapter(part);
-            return result;
+            return new ACISPartAdapter(part);
         }
 
         /// <summary>

@@ -77,8 +77,7 @@ namespace com.renvonix.acis
         /// </summary>
         private static ISMACISContext getSheetMetalContext()
         {
-            ISMACISContext result = ACISPackage.getSingleton().getSheetMetalContext();
-            return result;
+            return ACISPackage.getSingleton().getSheetMetalContext();
         }
 
         public static void forceClassInitialization()

@@ -54,26 +54,22 @@ namespace com.renvonix.acis
         {
             // surfaceBody stays null unless the three-argument factory set it; that null is passed
             // on to the query.
-            jgl.Sequence result = getEdgesForEntity(getPart(), surfaceBody, shell);
-            return result;
+            return getEdgesForEntity(getPart(), surfaceBody, shell);
         }
 
         public jgl.Sequence getFaces()
         {
-            jgl.Sequence result = getFacesForEntity(getPart(), surfaceBody, shell);
-            return result;
+            return getFacesForEntity(getPart(), surfaceBody, shell);
         }
 
         public jgl.Sequence getFacesForStateIDs(jgl.Sequence stateIDs)
         {
-            jgl.Sequence result = getFacesForEntityStateIDs(getPart(), surfaceBody, stateIDs, shell);
-            return result;
+            return getFacesForEntityStateIDs(getPart(), surfaceBody, stateIDs, shell);
         }
 
         public jgl.Sequence getVertices()
         {
-            jgl.Sequence result = getVerticesForEntity(getPart(), surfaceBody, shell);
-            return result;
+            return getVerticesForEntity(getPart(), surfaceBody, shell);
         }
 
         public ILump getLump()
@@ -94,20 +90,17 @@ namespace com.renvonix.acis
         public ISolidBody getSolidBody()
         {
             // Always null here; getOwningBody is the way to reach the body.
-            ISolidBody result = null;
-            return result;
+            return null;
         }
 
         public ISolidBody getOwningBody()
         {
-            ISolidBody result = getBody();
-            return result;
+            return getBody();
         }
         
         public ACISBodyAdapter getBody()
         {
-            ACISBodyAdapter result = getBodyForEntity(getPart(), shell); 
-            return result;
+            return getBodyForEntity(getPart(), shell);
         }
     }
 }

@@ -42,26 +42,22 @@ namespace com.renvonix.acis
 
         public virtual IEdge getPrimaryAdjacentEdge()
         {
-            IEdge result = primaryAdjacentEdge;
-            return result;
+            return primaryAdjacentEdge;
         }
 
         public virtual IEdge getSecondaryAdjacentEdge()
         {
-            IEdge result = secondaryAdjacentEdge;
-            return result;
+            return secondaryAdjacentEdge;
         }
 
         public virtual IFace getSilhouetteFace()
         {
-            IFace result = silhouetteFace;
-            return result;
+            return silhouetteFace;
         } 
 
         public virtual int getIdentifierIndex()
         {
-            int result = identifierIndex;
-            return result;
+            return identifierIndex;
         }
     }
 }

@@ -50,8 +50,7 @@ namespace com.renvonix.acis {
 
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         public override SolidBody newPlanarBodyByFigures(TopologyTransaction transaction, PlaneXYZ plane, Sequence figures) {
-            SolidBody body = this.newPlanarBodyByFigures(transaction, (TopologyContext)null, plane, figures, false);
-            return body;
+            return this.newPlanarBodyByFigures(transaction, (TopologyContext)null, plane, figures, false);
         }
 
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -170,14 +169,12 @@ namespace com.renvonix.acis {
                 com.ms.com.SafeArray curveIdSafeArray = null;
                 curveIdSafeArray = new com.ms.com.SafeArray(8, numLoopdIds);
                 curveIdSafeArray.fromStringArray(curveIdArray);
-                Pair idInformation = new Pair(loopControlSafeArray, curveIdSafeArray);
-                return idInformation;
+                return new Pair(loopControlSafeArray, curveIdSafeArray);
             }
         }
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         public override SolidBody extrudeAlongVector(TopologyTransaction transaction, SolidBody planarBody, VectorXYZ vector, AngleUV draftAngle, IRemote uptogeometry) {
-            SolidBody body = this.extrudeAlongVector(transaction, planarBody, vector, draftAngle, uptogeometry, (TransformXYZ)null, (HashMap)null);
-            return body;
+            return this.extrudeAlongVector(transaction, planarBody, vector, draftAngle, uptogeometry, (TransformXYZ)null, (HashMap)null);
         }
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         public override SolidBody extrudeAlongVector(TopologyTransaction transaction, SolidBody planarBody, VectorXYZ vector, AngleUV draftAngle, IRemote uptogeometry, TransformXYZ geometryPatternInstanceTransform, HashMap loopIdMap) {
@@ -356,8 +353,7 @@ namespace com.renvonix.acis {
                 System.Array takeOffVectorsRef = takeOffVectorArray;
                 System.Array takeOffAnglesRef = takeOffAngleArray;
                 int bodyHandle = getAcisContext().advancedLoft((ACISPart)topologyContextAdapter.getPart(), targetProfiles.GetHashCode(), ref takeOffVectorsRef, ref takeOffFactorsRef, ref takeOffAnglesRef, lngSkinOptions, intGuideCurveType, targetGuides.countContents(), targetGuides.GetHashCode());
-                SolidBody returnBody = ACISBodyAdapter.newInstance(topologyContextAdapter, bodyHandle);
-                return returnBody;
+                return ACISBodyAdapter.newInstance(topologyContextAdapter, bodyHandle);
             } catch (System.Exception e) {
                 throw new ACISException(e);
             }
@@ -395,8 +391,7 @@ namespace com.renvonix.acis {
                 System.Array bodyTransformMappingRef = bodyTransformMapping;
                 System.Array guidArrayRef = guidStringArray;
                 int hNewBody = getAcisContext().makeBodyCopiesAndCombine((ACISPart)topologyContextAdapter.getPart(), hToolEntityList, ref bodyTransformMappingRef, ref pTransformBuf, ref guidArrayRef, numTransforms, options);
-                SolidBody newBody = ACISBodyAdapter.newInstance(topologyContextAdapter, hNewBody);
-                return newBody;
+                return ACISBodyAdapter.newInstance(topologyContextAdapter, hNewBody);
             } catch (System.Exception e) {
                 throw new ACISException(e);
             }
@@ -575,8 +570,7 @@ namespace com.renvonix.acis {
 
             System.Array transformVectorsRef = transformVectors;
             ACISPartAdapter topologyContextAdapter = (ACISPartAdapter)transaction.getContext();
-            SolidBody unitedBody = ACISBodyAdapter.newInstance(topologyContextAdapter, getAcisContext().uniteBodies(bodyContainer.GetHashCode(), ref transformVectorsRef));
-            return unitedBody;
+            return ACISBodyAdapter.newInstance(topologyContextAdapter, getAcisContext().uniteBodies(bodyContainer.GetHashCode(), ref transformVectorsRef));
         }
 
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -702,12 +696,10 @@ namespace com.renvonix.acis {
         /// cached.
         /// </summary>
         private static IACISContext getAcisContext() {
-            IACISContext context = ACISPackage.getSingleton().getContext();
-            return context;
+            return ACISPackage.getSingleton().getContext();
         }
         private static SMACISCONTEXTSERVERLib.ISMACISContext getSheetMetalContext() {
-            SMACISCONTEXTSERVERLib.ISMACISContext context = ACISPackage.getSingleton().getSheetMetalContext();
-            return context;
+            return ACISPackage.getSingleton().getSheetMetalContext();
         }
         public static void forceClassInitialization() {
         }

@@ -24,8 +24,7 @@ namespace com.renvonix.acis
         
         public static ACISSurfaceAdapter newInstance(int surfaceHandle)
         {
-            ACISSurfaceAdapter acisSurfaceAdapter = new ACISSurfaceAdapter(surfaceHandle);
-            return acisSurfaceAdapter;
+            return new ACISSurfaceAdapter(surfaceHandle);
         }
 
         public static ACISSurfaceAdapter newInstance(sbyte[] surfaceBytes)
@@ -39,20 +38,17 @@ namespace com.renvonix.acis
             surface = ((ACISHelper) HelperXYZ.getSingleton()).getSurfaceFromBytes(numArray);
             // The cast assumes the helper returns this adapter type for ACIS bytes; any other
             // Surface throws InvalidCastException.
-            ACISSurfaceAdapter acisSurfaceAdapter = (ACISSurfaceAdapter) surface;
-            return acisSurfaceAdapter;
+            return (ACISSurfaceAdapter) surface;
         }
         
         public sbyte[] getAsBytes()
         {
-            sbyte[] anArray = ((ACISHelper) HelperXYZ.getSingleton()).getSurfaceAsBytes(this);
-            return anArray;
+            return ((ACISHelper) HelperXYZ.getSingleton()).getSurfaceAsBytes(this);
         }
         
         public override int getHandle()
         {
-            int i = surfaceHandle;
-            return i;
+            return surfaceHandle;
         }
         
         public void delete()
@@ -71,8 +67,7 @@ namespace com.renvonix.acis
         
         public override Surface copyTransform(TransformXYZ transform)
         {
-            Surface surface = ((ACISHelper) HelperXYZ.getSingleton()).copySurface(this, transform);
-            return surface;
+            return ((ACISHelper) HelperXYZ.getSingleton()).copySurface(this, transform);
         }
         
         /// <summary>
@@ -81,8 +76,7 @@ namespace com.renvonix.acis
         /// </summary>
         public override bool getIntersectionPoint(PointXYZ rayOrigin, VectorXYZ rayDirection, bool needFirstXion, PointHolderXYZ hitPointHolder)
         {
-            bool hit = ((ACISHelper) HelperXYZ.getSingleton()).intersectSurfaceWithRay(this, rayOrigin, rayDirection, needFirstXion, hitPointHolder);
-            return hit;
+            return ((ACISHelper) HelperXYZ.getSingleton()).intersectSurfaceWithRay(this, rayOrigin, rayDirection, needFirstXion, hitPointHolder);
         }
     }
 }

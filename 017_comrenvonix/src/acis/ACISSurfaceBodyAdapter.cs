@@ -23,8 +23,7 @@ namespace com.renvonix.acis
         [JavaFlags(8)]
         public static ACISSurfaceBodyAdapter newInstance(ACISPartAdapter part, int surfaceBody, int stateID)
         {
-            ACISSurfaceBodyAdapter acisSurfaceBodyAdapter = ACISSurfaceBodyAdapter.newInstance(part, surfaceBody, stateID, true);
-            return acisSurfaceBodyAdapter;
+            return ACISSurfaceBodyAdapter.newInstance(part, surfaceBody, stateID, true);
         }
         
         [JavaFlags(8)]
@@ -52,8 +51,7 @@ namespace com.renvonix.acis
                 // discarded.
                 acisSurfaceBodyAdapter.getTimeStamp();
             }
-            ACISSurfaceBodyAdapter result = acisSurfaceBodyAdapter;
-            return result;
+            return acisSurfaceBodyAdapter;
         }
         
         public override int getStateID()
@@ -64,8 +62,7 @@ namespace com.renvonix.acis
             {
                 stateID = base.getStateID();
             }
-            int i = stateID;
-            return i;
+            return stateID;
         }
         
         public override bool belongsToSurface()
@@ -77,8 +74,7 @@ namespace com.renvonix.acis
         {
             // GetHashCode is passed as the entity key because the base class uses it to identify
             // the kernel body.
-            Sequence sequence = ACISEntityAdapter.getEdgesForEntity(getPart(), this, GetHashCode());
-            return sequence;
+            return ACISEntityAdapter.getEdgesForEntity(getPart(), this, GetHashCode());
         }
         
         public override Sequence getEdges(bool updateTimeStamps)
@@ -97,8 +93,7 @@ namespace com.renvonix.acis
         
         public override Sequence getFaces()
         {
-            Sequence sequence = ACISEntityAdapter.getFacesForEntity(getPart(), this, GetHashCode());
-            return sequence;
+            return ACISEntityAdapter.getFacesForEntity(getPart(), this, GetHashCode());
         }
         
         public override Sequence getFaces(bool updateTimeStamps)
@@ -117,8 +112,7 @@ namespace com.renvonix.acis
         
         public override Sequence getVertices()
         {
-            Sequence sequence = ACISEntityAdapter.getVerticesForEntity(getPart(), this, GetHashCode());
-            return sequence;
+            return ACISEntityAdapter.getVerticesForEntity(getPart(), this, GetHashCode());
         }
     }
 }

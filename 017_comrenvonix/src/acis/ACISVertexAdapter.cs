@@ -41,8 +41,7 @@ namespace com.renvonix.acis
             {
                 part.addVertex(acisVertexAdapter = new ACISVertexAdapter(part, vertex));
             }
-            ACISVertexAdapter result = acisVertexAdapter;
-            return result;
+            return acisVertexAdapter;
         }
         
         [JavaFlags(8)]
@@ -53,8 +52,7 @@ namespace com.renvonix.acis
             {
                 part.addVertex(acisVertexAdapter = new ACISVertexAdapter(part, vertex, vertexPosition));
             }
-            ACISVertexAdapter result = acisVertexAdapter;
-            return result;
+            return acisVertexAdapter;
         }
         
         [JavaFlags(8)]
@@ -65,8 +63,7 @@ namespace com.renvonix.acis
             {
                 acisVertexAdapter.surfaceBody = surfaceBody;
             }
-            ACISVertexAdapter result = acisVertexAdapter;
-            return result;
+            return acisVertexAdapter;
         }
         
         public override bool Equals(object @object)
@@ -75,14 +72,12 @@ namespace com.renvonix.acis
             // GetHashCode; a string argument is hashed as a Java string but never passes the
             // interface test.
             int matches = ((@object is IACISEntityAdapter) && vertex == ((!(@object is string)) ? ObjectImpl.hashCode(@object) : StringImpl.hashCode((string) @object))) ? 1 : 0;
-            bool isEqual = matches != 0;
-            return isEqual;
+            return matches != 0;
         }
 
         public override int GetHashCode()
         {
-            int i = vertex;
-            return i;
+            return vertex;
         }
         
         public override int getStateID()
@@ -98,14 +93,12 @@ namespace com.renvonix.acis
             {
                 i = ACISEntityAdapter.getStateIDForEntity(part, vertex);
             }
-            int stateID = i;
-            return stateID;
+            return i;
         }
 
         public override double getDistance(TransformXYZ transform1, ITopologyObject entity2, TransformXYZ transform2, PointXYZ[] pos1, PointXYZ[] pos2)
         {
-            double d = ACISEntityAdapter.getDistanceForEntity(this, transform1, entity2, transform2, pos1, pos2);
-            return d;
+            return ACISEntityAdapter.getDistanceForEntity(this, transform1, entity2, transform2, pos1, pos2);
         }
         
         public override bool isSectioned()
@@ -118,8 +111,7 @@ namespace com.renvonix.acis
         /// </summary>
         public override int getTimeStamp()
         {
-            int i = -1;
-            return i;
+            return -1;
         }
         
         public override void resetTimeStamp()
@@ -128,8 +120,7 @@ namespace com.renvonix.acis
 
         public override string getFullAutograph()
         {
-            string str = ACISEntityAdapter.getFullAutographForEntity(part, vertex);
-            return str;
+            return ACISEntityAdapter.getFullAutographForEntity(part, vertex);
         }
         
         /// <summary>
@@ -137,8 +128,7 @@ namespace com.renvonix.acis
         /// </summary>
         public override int getPersistentID()
         {
-            int i = 0;
-            return i;
+            return 0;
         }
         
         [JavaThrownExceptions("1;com/renvonix/topology/IntegrityException;")]
@@ -148,20 +138,17 @@ namespace com.renvonix.acis
         
         public override int getSubStateID()
         {
-            int i = ACISEntityAdapter.getSubStateIDForEntity(part, vertex);
-            return i;
+            return ACISEntityAdapter.getSubStateIDForEntity(part, vertex);
         }
         
         public override string rememberAutograph()
         {
-            string str = this.rememberAutograph(null);
-            return str;
+            return this.rememberAutograph(null);
         }
         
         public override string rememberAutograph(ISolidBody rememberInBody)
         {
-            string str = ACISEntityAdapter.rememberAutographForEntity(part, vertex, rememberInBody);
-            return str;
+            return ACISEntityAdapter.rememberAutographForEntity(part, vertex, rememberInBody);
         }
         
         public override void setIsSectioned(bool isSectioned)
@@ -170,14 +157,12 @@ namespace com.renvonix.acis
         
         public override string getAutograph()
         {
-            string str = ACISEntityAdapter.getAutographForEntity(part, vertex);
-            return str;
+            return ACISEntityAdapter.getAutographForEntity(part, vertex);
         }
         
         public override string getPersistantAttributes()
         {
-            string str = ACISEntityAdapter.getPersistantAttributesForEntity(part, vertex);
-            return str;
+            return ACISEntityAdapter.getPersistantAttributesForEntity(part, vertex);
         }
 
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -202,8 +187,7 @@ namespace com.renvonix.acis
         
         public override ISolidBody getOwningBody()
         {
-            ISolidBody solidBody = this.getBody();
-            return solidBody;
+            return this.getBody();
         }
         
         public override PointXYZ getPoint()
@@ -252,8 +236,7 @@ namespace com.renvonix.acis
             PointXYZ pointXYZ;
             // Always asks the kernel again and overwrites the cache that getPoint returns.
             vertexPosition = pointXYZ = new PointXYZ(x[0], y[0], z[0]);
-            PointXYZ result = pointXYZ;
-            return result;
+            return pointXYZ;
         }
 
         /// <summary>
@@ -286,46 +269,39 @@ namespace com.renvonix.acis
             vectorXYZArray[0] = new VectorXYZ(firstX[0], firstY[0], firstZ[0]);
             vectorXYZArray[1] = new VectorXYZ(secondX[0], secondY[0], secondZ[0]);
             vectorXYZArray[2] = new VectorXYZ(thirdX[0], thirdY[0], thirdZ[0]);
-            VectorXYZ[] result = vectorXYZArray;
-            return result;
+            return vectorXYZArray;
         }
         
         public override Sequence getFaces()
         {
             // surfaceBody may be null here; in that case the base class resolves faces from the
             // part alone.
-            Sequence sequence = ACISEntityAdapter.getFacesForEntity(part, surfaceBody, vertex);
-            return sequence;
+            return ACISEntityAdapter.getFacesForEntity(part, surfaceBody, vertex);
         }
         
         public override Sequence getFacesForStateIDs(Sequence stateIDs)
         {
-            Sequence sequence = ACISEntityAdapter.getFacesForEntityStateIDs(part, surfaceBody, stateIDs, vertex);
-            return sequence;
+            return ACISEntityAdapter.getFacesForEntityStateIDs(part, surfaceBody, stateIDs, vertex);
         }
 
         public override Sequence getEdges()
         {
-            Sequence sequence = ACISEntityAdapter.getEdgesForEntity(this.getPart(), surfaceBody, vertex);
-            return sequence;
+            return ACISEntityAdapter.getEdgesForEntity(this.getPart(), surfaceBody, vertex);
         }
         
         public ACISPartAdapter getPart()
         {
-            ACISPartAdapter part = this.part;
-            return part;
+            return this.part;
         }
         
         public override ExtentXYZ getExtents()
         {
-            ExtentXYZ extentXYZ = ACISEntityAdapter.getExtentsForEntity(part, vertex);
-            return extentXYZ;
+            return ACISEntityAdapter.getExtentsForEntity(part, vertex);
         }
 
         public ACISBodyAdapter getBody()
         {
-            ACISBodyAdapter body = ACISEntityAdapter.getBodyForEntity(part, vertex);
-            return body;
+            return ACISEntityAdapter.getBodyForEntity(part, vertex);
         }
     }
 }

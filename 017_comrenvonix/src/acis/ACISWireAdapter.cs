@@ -29,8 +29,7 @@ namespace com.renvonix.acis
         {
             // Each call makes a new adapter, so two adapters for one wire differ as objects but
             // are equal by handle.
-            ACISWireAdapter acisWireAdapter = new ACISWireAdapter(part, wire);
-            return acisWireAdapter;
+            return new ACISWireAdapter(part, wire);
         }
         
         [JavaThrownExceptions("1;com/renvonix/topology/IntegrityException;")]
@@ -45,32 +44,27 @@ namespace com.renvonix.acis
         
         public override string getAutograph()
         {
-            string str = ACISEntityAdapter.getAutographForEntity(part, wire);
-            return str;
+            return ACISEntityAdapter.getAutographForEntity(part, wire);
         }
         
         public override string getFullAutograph()
         {
-            string str = ACISEntityAdapter.getFullAutographForEntity(part, wire);
-            return str;
+            return ACISEntityAdapter.getFullAutographForEntity(part, wire);
         }
         
         public override int getStateID()
         {
-            int i = ACISEntityAdapter.getStateIDForEntity(part, wire);
-            return i;
+            return ACISEntityAdapter.getStateIDForEntity(part, wire);
         }
         
         public override int getSubStateID()
         {
-            int i = ACISEntityAdapter.getSubStateIDForEntity(part, wire);
-            return i;
+            return ACISEntityAdapter.getSubStateIDForEntity(part, wire);
         }
         
         public override double getDistance(TransformXYZ transform1, ITopologyObject entity2, TransformXYZ transform2, PointXYZ[] pos1, PointXYZ[] pos2)
         {
-            double d = ACISEntityAdapter.getDistanceForEntity(this, transform1, entity2, transform2, pos1, pos2);
-            return d;
+            return ACISEntityAdapter.getDistanceForEntity(this, transform1, entity2, transform2, pos1, pos2);
         }
 
         /// <summary>
@@ -78,26 +72,22 @@ namespace com.renvonix.acis
         /// </summary>
         public override ExtentXYZ getExtents()
         {
-            ExtentXYZ extentXYZ = null;
-            return extentXYZ;
+            return null;
         }
         
         public override int getTimeStamp()
         {
-            int i = ACISEntityAdapter.getTimeStampForEntity(part, wire);
-            return i;
+            return ACISEntityAdapter.getTimeStampForEntity(part, wire);
         }
         
         public override string getPersistantAttributes()
         {
-            string str = ACISEntityAdapter.getPersistantAttributesForEntity(part, wire);
-            return str;
+            return ACISEntityAdapter.getPersistantAttributesForEntity(part, wire);
         }
         
         public override int getPersistentID()
         {
-            int i = 0;
-            return i;
+            return 0;
         }
         
         /// <summary>
@@ -131,14 +121,12 @@ namespace com.renvonix.acis
         public override Sequence getEdges()
         {
             // A null body is passed because a wire has no owning surface body.
-            Sequence sequence = ACISEntityAdapter.getEdgesForEntity(part, null, wire);
-            return sequence;
+            return ACISEntityAdapter.getEdgesForEntity(part, null, wire);
         }
         
         public ACISPartAdapter getPart()
         {
-            ACISPartAdapter part = this.part;
-            return part;
+            return this.part;
         }
         
         /// <summary>
@@ -147,8 +135,7 @@ namespace com.renvonix.acis
         public override Sequence getEdgeSequence()
         {
             ErrorHandling.notYetImplemented();
-            Sequence sequence = null;
-            return sequence;
+            return null;
         }
 
         public override bool Equals(object @object)
@@ -156,14 +143,12 @@ namespace com.renvonix.acis
             // Matches any IACISEntityAdapter whose hash code equals this wire handle, the same
             // rule the vertex adapter uses.
             int matches = ((@object is IACISEntityAdapter) && wire == ((!(@object is string)) ? ObjectImpl.hashCode(@object) : StringImpl.hashCode((string) @object))) ? 1 : 0;
-            bool isEqual = matches != 0;
-            return isEqual;
+            return matches != 0;
         }
         
         public override int GetHashCode()
         {
-            int i = wire;
-            return i;
+            return wire;
         }
         
         public override bool isSectioned()

@@ -32,8 +32,7 @@ namespace com.renvonix.acis
         public override Wire newInstance(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure)
         {
             // The edges are first built as a collection on the plane, then joined into one wire.
-            Wire wire = this.newInstance(transaction, (TopologyContainer) edgeFactory.newCollection(transaction, plane, figure));
-            return wire;
+            return this.newInstance(transaction, (TopologyContainer) edgeFactory.newCollection(transaction, plane, figure));
         }
 
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -134,8 +133,7 @@ namespace com.renvonix.acis
         
         private static ACISUTILSLib.IACISContext getAcisContext()
         {
-            ACISUTILSLib.IACISContext acisContext = ACISPackage.getSingleton().getContext();
-            return acisContext;
+            return ACISPackage.getSingleton().getContext();
         }
         
         public static void forceClassInitialization()

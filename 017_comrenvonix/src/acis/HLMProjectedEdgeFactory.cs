@@ -27,8 +27,7 @@ namespace com.renvonix.acis
         
         public static HLMProjectedEdgeFactory getSingleton()
         {
-            HLMProjectedEdgeFactory hLMProjectedEdgeFactory = singleton;
-            return hLMProjectedEdgeFactory;
+            return singleton;
         }
         
         /// <summary>
@@ -38,8 +37,7 @@ namespace com.renvonix.acis
         public ProjectedEdge getProjectedEdge(Guid memberGuid, bool isSilhouette, bool isTangent, int topologyIndex, int primaryAdjacentEdgeIndex, int secondaryAdjacentEdgeIndex, int identifierIndex)
         {
             ProjectedEdge projectedEdge = new ProjectedEdge(memberGuid, isSilhouette, isTangent, topologyIndex, primaryAdjacentEdgeIndex, secondaryAdjacentEdgeIndex, identifierIndex);
-            ProjectedEdge result = projectedEdge;
-            return result;
+            return projectedEdge;
         }
         
         public static void forceClassInitialization()

@@ -27,8 +27,7 @@ namespace com.renvonix.acis
 
         public static HLMProjectedSegmentFactory getSingleton()
         {
-            HLMProjectedSegmentFactory hLMProjectedSegmentFactory = singleton;
-            return hLMProjectedSegmentFactory;
+            return singleton;
         }
         
         public static void forceClassInitialization()

@@ -25,8 +25,7 @@ namespace com.renvonix.acis
         
         public static ProjectedVertexFactory getSingleton()
         {
-            ProjectedVertexFactory projectedVertexFactory = singleton;
-            return projectedVertexFactory;
+            return singleton;
         }
         
         public static void forceClassInitialization()
