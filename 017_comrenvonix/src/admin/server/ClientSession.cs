@@ -360,8 +360,7 @@ namespace com.renvonix.admin.server {
 			}
 		}
 		bool isUpdatedObject(object @object) {
-			bool isUpdatedObject = ((updatedObjectSet != null) && (updatedObjectSet.get(@object) != null));
-			return isUpdatedObject;
+			return ((updatedObjectSet != null) && (updatedObjectSet.get(@object) != null));
 		}
 		void onUserPropertiesChange(BoundUser user) {
 			bool wakeUpThread = false;
@@ -615,8 +614,7 @@ namespace com.renvonix.admin.server {
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)][C.JavaFlags(32)]
 			public virtual bool hasChanged() {
-				bool changed = this.changed;
-				return changed;
+				return this.changed;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)][C.JavaFlags(32)]
 			public virtual void requestUserStatusUpdate(BoundUser user, bool needUserProperties) {

@@ -58,8 +58,7 @@ namespace com.renvonix.admin.server{
 			{
 				// The null test cannot succeed after construction, because the constructor always
 				// assigns a set.
-				bool condition = recipientSet == null || recipientSet.get(user) != null;
-				return condition;
+				return recipientSet == null || recipientSet.get(user) != null;
 			}
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()

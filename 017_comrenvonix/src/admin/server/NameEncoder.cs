@@ -52,8 +52,7 @@ namespace com.renvonix.admin.server{
 					}
 				}
 			}
-			System.String buffy = buffer.ToString();
-			return buffy;
+			return buffer.ToString();
 		}
 		/*package*/public static System.String decodeName(System.String name)
 		{
@@ -97,8 +96,7 @@ namespace com.renvonix.admin.server{
 					}
 				}
 			}
-			System.String buffy = buffer.ToString();
-			return buffy;
+			return buffer.ToString();
 		}
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public System.Object MemberwiseClone()

@@ -114,8 +114,7 @@ namespace com.renvonix.admin.server
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			get
 			{
-				bool __temp_object_3 = isPublishedToAll;
-				return __temp_object_3;
+				return isPublishedToAll;
 			}
 
 			
@@ -144,8 +143,7 @@ namespace com.renvonix.admin.server
 			get
 			{
 				// Each read returns a new wrapper, so changing it leaves ownerID unchanged.
-				GuidXmlWrapper __temp_object_3 = new GuidXmlWrapper(ownerID);
-				return __temp_object_3;
+				return new GuidXmlWrapper(ownerID);
 			}
 
 			
@@ -190,8 +188,7 @@ namespace com.renvonix.admin.server
 				{
 					result[i] = new GuidXmlWrapper((Guid) principalIDs.at(i));
 				}
-				GuidXmlWrapper[] __temp_object_1 = result;
-				return __temp_object_1;
+				return result;
 			}
 
 			

@@ -52,8 +52,7 @@ namespace com.renvonix.admin.server {
 
             public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		} /* class TeamPolicy */
 		
@@ -122,8 +121,7 @@ namespace com.renvonix.admin.server {
         public bool checkAccess(UserContext userContext, long requestedAccessMask, object ownedContainerReference)
 		{
 			// Always returns false, whatever the user or mask.
-			bool result = false;
-			return result;
+			return false;
 		}
 		
 		/// <summary>get a list of the teamIds that should be notified when a specific notification mask is processed
@@ -228,8 +226,7 @@ namespace com.renvonix.admin.server {
         [JavaFlags(0)]
         public long getDefaultUserAccess()
 		{
-			long result = defaultUserAccessMask;
-			return result;
+			return defaultUserAccessMask;
 		}
 		
         [JavaFlags(0)]
@@ -263,8 +260,7 @@ namespace com.renvonix.admin.server {
 				tPolicy = (TeamPolicy) teamPolicies.get(teamId);
 			}
 			// An unknown team, or no policies at all, reads as a 0 mask.
-			long result = (tPolicy != null) ? tPolicy.getAccessMask() : 0L;
-			return result;
+			return (tPolicy != null) ? tPolicy.getAccessMask() : 0L;
 		}
 		
         [JavaFlags(0)]
@@ -275,8 +271,7 @@ namespace com.renvonix.admin.server {
 			{
 				tPolicy = (TeamPolicy) teamPolicies.get(teamId);
 			}
-			long result = (tPolicy != null) ? tPolicy.getNotificationMask() : 0L;
-			return result;
+			return (tPolicy != null) ? tPolicy.getNotificationMask() : 0L;
 		}
 		
         [JavaFlags(0)]

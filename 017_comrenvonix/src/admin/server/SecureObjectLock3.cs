@@ -40,8 +40,7 @@ namespace com.renvonix.admin.server {
 
             public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		} // class Policy
 		
@@ -68,8 +67,7 @@ namespace com.renvonix.admin.server {
 
             public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		} // class ServerPolicy
 
@@ -143,8 +141,7 @@ namespace com.renvonix.admin.server {
 
             public override string ToString()
 		    {
-		        string result = ObjectImpl.jloToString(this);
-		        return result;
+		        return ObjectImpl.jloToString(this);
 		    }
 		} // class NotificationCollector
 
@@ -416,8 +413,7 @@ namespace com.renvonix.admin.server {
         [JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
         public Sequence getPrincipalIDsToNotify(long requestedMessageMask)
 		{
-		    Sequence result = getPrincipalIDsToNotify(null, requestedMessageMask);
-		    return result;
+		    return getPrincipalIDsToNotify(null, requestedMessageMask);
 		}
 
 		/// <summary>Returns the notification mask specified for the principal in the specified server's policy.</summary>

@@ -56,8 +56,7 @@ namespace com.renvonix.admin.server
         {
             get
             {
-                GuidXmlWrapper userID = new GuidXmlWrapper(this.userID);
-                return userID;
+                return new GuidXmlWrapper(this.userID);
             }
             set
             {

@@ -85,8 +85,7 @@ namespace com.renvonix.admin.server
 			{
 				SystemAppointmentAttendeeStatus2 status;
 				status = attendeeStatus;
-				SystemAppointmentAttendeeStatus2 result = status;
-				return result;
+				return status;
 			}
 			set
 			{
@@ -104,8 +103,7 @@ namespace com.renvonix.admin.server
 				{
 					wrappers[i] = ((Guid)attendees.at(i)).toXmlWrapper();
 				}
-				GuidXmlWrapper[] result = wrappers;
-				return result;
+				return wrappers;
 			}
 			set
 			{

@@ -48,8 +48,7 @@ namespace com.renvonix.admin.server
 		{
 			get
 			{
-				SystemAppointmentAttendeeStatus2[] statuses = getAttendeeStatuses();
-				return statuses;
+				return getAttendeeStatuses();
 			}
 			set
 			{
@@ -104,8 +103,7 @@ namespace com.renvonix.admin.server
 		public virtual SystemAppointmentAttendeeStatus2 getAttendeeStatus(Guid userID)
 		{
 			// Returns null when no status is recorded for the given user.
-			SystemAppointmentAttendeeStatus2 status = (SystemAppointmentAttendeeStatus2)attendeeStatusMap.get(userID);
-			return status;
+			return (SystemAppointmentAttendeeStatus2)attendeeStatusMap.get(userID);
 		}
 
 		[JavaFlags(0)]

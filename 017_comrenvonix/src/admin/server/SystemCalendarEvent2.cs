@@ -72,8 +72,7 @@ namespace com.renvonix.admin.server
 		{
 			get
 			{
-				GuidXmlWrapper wrapper = new GuidXmlWrapper(identifier);
-				return wrapper;
+				return new GuidXmlWrapper(identifier);
 			}
 			set
 			{
@@ -88,8 +87,7 @@ namespace com.renvonix.admin.server
 			{
 				CalendarBlock current;
 				current = block;
-				CalendarBlock result = current;
-				return result;
+				return current;
 			}
 			set
 			{
@@ -103,8 +101,7 @@ namespace com.renvonix.admin.server
 			{
 				Publishing3 current;
 				current = this.publishing;
-				Publishing3 result = current;
-				return result;
+				return current;
 			}
 			set
 			{
@@ -118,8 +115,7 @@ namespace com.renvonix.admin.server
 			{
 				Reminder[] current;
 				current = reminders;
-				Reminder[] result = current;
-				return result;
+				return current;
 			}
 			set
 			{

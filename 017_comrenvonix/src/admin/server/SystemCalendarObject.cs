@@ -67,8 +67,7 @@ namespace com.renvonix.admin.server
 			{
 				int current;
 				current = attributes;
-				int result = current;
-				return result;
+				return current;
 			}
 			set
 			{
@@ -92,8 +91,7 @@ namespace com.renvonix.admin.server
 					wrappers[j++] = new NameValuePairXmlWrapper(nvp);
 					iter.advance();
 				}
-				NameValuePairXmlWrapper[] result = wrappers;
-				return result;
+				return wrappers;
 			}
 			set
 			{
@@ -133,8 +131,7 @@ namespace com.renvonix.admin.server
 		[JavaFlags(0)]
 		public virtual object getProperty(string key)
 		{
-			object property = propertyMap.get(key);
-			return property;
+			return propertyMap.get(key);
 		}
 
 		[JavaFlags(0)]
