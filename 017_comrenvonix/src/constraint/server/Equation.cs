@@ -27,8 +27,7 @@ namespace com.renvonix.constraint.server
 		public Sequence getTerms()
 		{
 			// Returns a clone of the array so callers cannot reorder or change the stored terms.
-			com.fenvovio.jgl.Array rval = (com.fenvovio.jgl.Array) terms.MemberwiseClone();
-			return rval;
+			return (com.fenvovio.jgl.Array) terms.MemberwiseClone();
 		}
 
 		/// <java-flags>16</java-flags>

@@ -27,33 +27,27 @@ namespace com.renvonix.constraint.server
 		}
 		public virtual bool isConstant()
 		{
-			bool a = constantEquation;
-			return a;
+			return constantEquation;
 		}
 		public virtual bool isLinear()
 		{
-			bool a = linearEquation;
-			return a;
+			return linearEquation;
 		}
 		public virtual bool isNonLinear()
 		{
-			bool a = nonLinearEquation;
-			return a;
+			return nonLinearEquation;
 		}
 		public virtual double getConstant()
 		{
-			double a = constant;
-			return a;
+			return constant;
 		}
 		public virtual com.fenvovio.jgl.Sequence getLinearTerms()
 		{
-			com.fenvovio.jgl.Sequence a = (com.fenvovio.jgl.Sequence)linearTerms.MemberwiseClone();
-			return a;
+			return (com.fenvovio.jgl.Sequence)linearTerms.MemberwiseClone();
 		}
 		public virtual com.fenvovio.jgl.Sequence getNonLinearTerms()
 		{
-			com.fenvovio.jgl.Sequence a = (com.fenvovio.jgl.Sequence)nonLinearTerms.MemberwiseClone();
-			return a;
+			return (com.fenvovio.jgl.Sequence)nonLinearTerms.MemberwiseClone();
 		}
 		/// <summary>
 		/// Tries the text both as a linear and as a non-linear equation, and a failure of either
@@ -166,8 +160,7 @@ namespace com.renvonix.constraint.server
 				}
 				a.getNextToken();
 			}
-			System.String c = b;
-			return c;
+			return b;
 		}
 		/// <summary>
 		/// Rejects an empty term list. It also rejects a term that occurs twice in the list, where
@@ -1107,8 +1100,7 @@ if (token == 39 && (token = a.getBasicFunctionToken(a.tokenVariable)) == 8)
 	test = token;
 }
 			
-			int test1 = test;
-			return test1;
+			return test;
 		}
 		/// <summary>
 		/// Consumes the longest run of identifier characters into tokenVariable. The loop stops

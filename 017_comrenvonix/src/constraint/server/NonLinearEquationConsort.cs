@@ -52,8 +52,7 @@ namespace com.renvonix.constraint.server
                 // Lets operators that bind tighter than minPriority extend the right operand
                 // before this operator is applied.
                 right = consort.finishExpression(right, minPriority);
-                double value = evaluateBinary(left, right);
-                return value;
+                return evaluateBinary(left, right);
             }
 
             public abstract double evaluateBinary(double left, double right);
@@ -73,8 +72,7 @@ namespace com.renvonix.constraint.server
                 Dimensionality rightValue = next.evaluateDimensionality(consort, null, getPriority() + 1);
                 NonLinearEquationTerm finishedTerm = consort.getNextTerm();
                 rightValue = consort.finishDimensionality(rightValue, minPriority);
-                Dimensionality value = evaluateBinaryDimensionality(leftValue, rightValue);
-                return value;
+                return evaluateBinaryDimensionality(leftValue, rightValue);
             }
 
             public abstract Dimensionality evaluateBinaryDimensionality(Dimensionality left, Dimensionality right);
@@ -104,8 +102,7 @@ namespace com.renvonix.constraint.server
                 }
                 // The cursor is not advanced here; the caller's getNextTerm steps past the
                 // argument's last term, for example the closing ")".
-                double value = evaluateFunction(next.evaluate(consort, 0.0, 1));
-                return value;
+                return evaluateFunction(next.evaluate(consort, 0.0, 1));
             }
 
             public abstract double evaluateFunction(double value);
@@ -118,8 +115,7 @@ namespace com.renvonix.constraint.server
                 {
                     throw new ConsortException("SERVER_INCOMPLETE_BINARY_EXPRESSION", true);
                 }
-                Dimensionality value = evaluateFunctionDimensionality(next.evaluateDimensionality(consort, null, 1));
-                return value;
+                return evaluateFunctionDimensionality(next.evaluateDimensionality(consort, null, 1));
             }
 
             public abstract Dimensionality evaluateFunctionDimensionality(Dimensionality dimensionalityValue);
@@ -147,8 +143,7 @@ namespace com.renvonix.constraint.server
             public override Dimensionality evaluateFunctionDimensionality(Dimensionality value)
             {
                 value.assertDimensionless();
-                Dimensionality result = new DistanceDimensionality();
-                return result;
+                return new DistanceDimensionality();
             }
         }
 
@@ -165,8 +160,7 @@ namespace com.renvonix.constraint.server
 
             public override Dimensionality evaluateFunctionDimensionality(Dimensionality value)
             {
-                Dimensionality result = value.copy();
-                return result;
+                return value.copy();
             }
         }
 
@@ -218,8 +212,7 @@ namespace com.renvonix.constraint.server
                 {
                     throw new ConsortException("SERVER_UNDEFINED", true);
                 }
-                double value = Math.Pow(left, right);
-                return value;
+                return Math.Pow(left, right);
             }
 
             /// <summary>
@@ -250,8 +243,7 @@ namespace com.renvonix.constraint.server
                 next = consort.getNextTerm();
                 NonLinearEquationTerm lastTerm = next;
                 valueValue = consort.finishExpression(valueValue, minPriority);
-                Dimensionality value = leftValue.power(valueValue);
-                return value;
+                return leftValue.power(valueValue);
             }
 
             /// <summary>
@@ -273,8 +265,7 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateFunction(double value)
             {
-                double result = Math.Abs(value);
-                return result;
+                return Math.Abs(value);
             }
         }
 
@@ -292,8 +283,7 @@ namespace com.renvonix.constraint.server
                 {
                     throw new ConsortException("SERVER_UNDEFINED", true);
                 }
-                double result = Math.Acos(value);
-                return result;
+                return Math.Acos(value);
             }
         }
 
@@ -306,14 +296,12 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateBinary(double left, double right)
             {
-                double evaluateValue = left + right;
-                return evaluateValue;
+                return left + right;
             }
 
             public override Dimensionality evaluateBinaryDimensionality(Dimensionality left, Dimensionality right)
             {
-                Dimensionality evaluateValue = left.add(right);
-                return evaluateValue;
+                return left.add(right);
             }
         }
 
@@ -330,8 +318,7 @@ namespace com.renvonix.constraint.server
                 {
                     throw new ConsortException("SERVER_UNDEFINED", true);
                 }
-                double result = Math.Asin(value);
-                return result;
+                return Math.Asin(value);
             }
         }
 
@@ -344,8 +331,7 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateFunction(double value)
             {
-                double result = Math.Atan(value);
-                return result;
+                return Math.Atan(value);
             }
         }
 
@@ -358,8 +344,7 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateFunction(double value)
             {
-                double result = Math.Cos(value);
-                return result;
+                return Math.Cos(value);
             }
         }
 
@@ -377,14 +362,12 @@ namespace com.renvonix.constraint.server
                 {
                     throw new ConsortException("SERVER_UNDEFINED", true);
                 }
-                double evaluateValue = left / right;
-                return evaluateValue;
+                return left / right;
             }
 
             public override Dimensionality evaluateBinaryDimensionality(Dimensionality left, Dimensionality right)
             {
-                Dimensionality evaluateValue = left.divideBy(right);
-                return evaluateValue;
+                return left.divideBy(right);
             }
         }
 
@@ -397,8 +380,7 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateFunction(double value)
             {
-                double evaluateValue = Math.Exp(value);
-                return evaluateValue;
+                return Math.Exp(value);
             }
         }
 
@@ -416,8 +398,7 @@ namespace com.renvonix.constraint.server
             public override double evaluateFunction(double value)
             {
                 int dividend = (int) Math.Floor(Math.Abs(value));
-                double evaluateValue = value - dividend * getSign(value);
-                return evaluateValue;
+                return value - dividend * getSign(value);
             }
         }
 
@@ -431,8 +412,7 @@ namespace com.renvonix.constraint.server
             public override double evaluateFunction(double value)
             {
                 // Truncates toward zero. For example, -3.75 gives -3.
-                double evaluateValue = getSign(value)* Math.Floor(Math.Abs(value));
-                return evaluateValue;
+                return getSign(value)* Math.Floor(Math.Abs(value));
             }
         }
 
@@ -450,8 +430,7 @@ namespace com.renvonix.constraint.server
                 {
                     throw new ConsortException("SERVER_UNDEFINED", true);
                 }
-                double evaluateValue = Math.Log(value);
-                return evaluateValue;
+                return Math.Log(value);
             }
         }
 
@@ -469,8 +448,7 @@ namespace com.renvonix.constraint.server
                     throw new ConsortException("SERVER_UNDEFINED", true);
                 }
                 // Base-10 logarithm via the change-of-base rule. For example, 1000 gives 3.
-                double evaluateValue = Math.Log(value) / Math.Log(10.0);
-                return evaluateValue;
+                return Math.Log(value) / Math.Log(10.0);
             }
         }
 
@@ -483,14 +461,12 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateBinary(double left, double right)
             {
-                double evaluateValue = left * right;
-                return evaluateValue;
+                return left * right;
             }
 
             public override Dimensionality evaluateBinaryDimensionality(Dimensionality left, Dimensionality right)
             {
-                Dimensionality evaluateValue = left.multiply(right);
-                return evaluateValue;
+                return left.multiply(right);
             }
         }
 
@@ -504,8 +480,7 @@ namespace com.renvonix.constraint.server
             public override double evaluateFunction(double value)
             {
                 // Converts degrees to radians. For example, 180 gives pi.
-                double evaluateValue = (Math.PI * value) / 180.0;
-                return evaluateValue;
+                return (Math.PI * value) / 180.0;
             }
         }
 
@@ -529,8 +504,7 @@ namespace com.renvonix.constraint.server
                 int dividend = (int) Math.Floor(Math.Abs(left / right));
                 double iLeft   = getSign(left);
                 double iRight  = getSign(right);
-                double evaluateValue = left - (iLeft * iRight) * (dividend * right);
-                return evaluateValue;
+                return left - (iLeft * iRight) * (dividend * right);
             }
 
             public override Dimensionality evaluateBinaryDimensionality(Dimensionality left, Dimensionality right)
@@ -538,8 +512,7 @@ namespace com.renvonix.constraint.server
                 // The divisor must be dimensionless; the result keeps the units of the left
                 // operand.
                 right.assertDimensionless();
-                Dimensionality evaluateValue = left.copy();
-                return evaluateValue;
+                return left.copy();
             }
         }
 
@@ -552,8 +525,7 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateFunction(double value)
             {
-                double evaluateValue = value;
-                return evaluateValue;
+                return value;
             }
 
             /// <summary>
@@ -561,8 +533,7 @@ namespace com.renvonix.constraint.server
             /// </summary>
             public override Dimensionality evaluateFunctionDimensionality(Dimensionality value)
             {
-                Dimensionality evaluateValue = new DistanceDimensionality(0);
-                return evaluateValue;
+                return new DistanceDimensionality(0);
             }
         }
 
@@ -575,8 +546,7 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateFunction(double value)
             {
-                double evaluateValue = getSign(value);
-                return evaluateValue;
+                return getSign(value);
             }
         }
 
@@ -589,8 +559,7 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateFunction(double value)
             {
-                double evaluateValue = Math.Sin(value);
-                return evaluateValue;
+                return Math.Sin(value);
             }
         }
 
@@ -608,14 +577,12 @@ namespace com.renvonix.constraint.server
                 {
                     throw new ConsortException("SERVER_UNDEFINED", true);
                 }
-                double evaluateValue = Math.Sqrt(value);
-                return evaluateValue;
+                return Math.Sqrt(value);
             }
 
             public override Dimensionality evaluateFunctionDimensionality(Dimensionality value)
             {
-                Dimensionality evaluateValue = value.sqrt();
-                return evaluateValue;
+                return value.sqrt();
             }
         }
 
@@ -628,15 +595,13 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateBinary(double left, double right)
             {
-                double evaluateValue = left - right;
-                return evaluateValue;
+                return left - right;
             }
 
             public override Dimensionality evaluateBinaryDimensionality(Dimensionality left, Dimensionality right)
             {
                 // Uses add, the same as AddTerm, so both operands must have matching units.
-                Dimensionality evaluateValue = left.add(right);
-                return evaluateValue;
+                return left.add(right);
             }
         }
 
@@ -649,8 +614,7 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateFunction(double value)
             {
-                double evaluateValue = Math.Tan(value);
-                return evaluateValue;
+                return Math.Tan(value);
             }
         }
 
@@ -663,8 +627,7 @@ namespace com.renvonix.constraint.server
 
             public override double evaluateFunction(double value)
             {
-                double evaluateValue = -value;
-                return evaluateValue;
+                return -value;
             }
 
             public virtual bool requiresBracket()
@@ -735,8 +698,7 @@ namespace com.renvonix.constraint.server
                 consort.getNextTerm();
                 double secondValue = consort.evaluateExpression();
                 // A test within 1e-9 of zero counts as false.
-                double value = (Math.Abs(testValue) > MINIMUM_VALUE)? firstValue: secondValue;
-                return value;
+                return (Math.Abs(testValue) > MINIMUM_VALUE)? firstValue: secondValue;
             }
 
             public override Dimensionality evaluateDimensionality(NonLinearEquationConsort consort,
@@ -744,8 +706,7 @@ namespace com.renvonix.constraint.server
             {
                 // Returns null, so any equation that contains a conditional fails the unit check
                 // in calculateDimensionality.
-                Dimensionality value = null;
-                return value;
+                return null;
             }
         }
 
@@ -761,16 +722,14 @@ namespace com.renvonix.constraint.server
 
             public override double evaluate(NonLinearEquationConsort consort, double initialValue, int minPriority)
             {
-                double value = numberValue;
-                return value;
+                return numberValue;
             }
 
 
             public override Dimensionality evaluateDimensionality(NonLinearEquationConsort consort,
             Dimensionality initialValue, int minPriority)
             {
-                Dimensionality value = new NumberDimensionality();
-                return value;
+                return new NumberDimensionality();
             }
         }
 
@@ -783,15 +742,13 @@ namespace com.renvonix.constraint.server
 
             public override double evaluate(NonLinearEquationConsort consort, double initialValue, int minPriority)
             {
-                double value = Math.PI;
-                return value;
+                return Math.PI;
             }
 
             public override Dimensionality evaluateDimensionality(NonLinearEquationConsort consort,
             Dimensionality initialValue, int minPriority)
             {
-                Dimensionality value = new NumberDimensionality();
-                return value;
+                return new NumberDimensionality();
             }
         }
 
@@ -808,15 +765,13 @@ namespace com.renvonix.constraint.server
             /// </summary>
             public override double evaluate(NonLinearEquationConsort consort, double initialValue, int minPriority)
             {
-                double value = 1;
-                return value;
+                return 1;
             }
 
             public override Dimensionality evaluateDimensionality(NonLinearEquationConsort consort,
             Dimensionality initialValue, int minPriority)
             {
-                Dimensionality value = new DistanceDimensionality(1);
-                return value;
+                return new DistanceDimensionality(1);
             }
         }
 
@@ -829,15 +784,13 @@ namespace com.renvonix.constraint.server
 
             public override double evaluate(NonLinearEquationConsort consort, double initialValue, int minPriority)
             {
-                double value = 1;
-                return value;
+                return 1;
             }
 
             public override Dimensionality evaluateDimensionality(NonLinearEquationConsort consort,
             Dimensionality initialValue, int minPriority)
             {
-                Dimensionality value = new DistanceDimensionality(0);
-                return value;
+                return new DistanceDimensionality(0);
             }
         }
 
@@ -855,197 +808,165 @@ namespace com.renvonix.constraint.server
             {
                 // Reads the variable's value at the time of evaluation, so each new residual
                 // computation sees the solver's latest value.
-                double value = variableValue.getCurrentValue();
-                return value;
+                return variableValue.getCurrentValue();
             }
 
             public override Dimensionality evaluateDimensionality(NonLinearEquationConsort consort,
             Dimensionality initialValue, int minPriority)
             {
-                Dimensionality value = new DistanceDimensionality(variableValue.getDimensionalityValue());
-                return value;
+                return new DistanceDimensionality(variableValue.getDimensionalityValue());
             }
         }
 
 
         public static NonLinearEquationTerm newABS()
         {
-            NonLinearEquationTerm term = new AbsTerm(ABS, "ABS");
-            return term;
+            return new AbsTerm(ABS, "ABS");
         }
 
         public static NonLinearEquationTerm newACOS()
         {
-            NonLinearEquationTerm term = new AcosTerm(ACOS, "ACOS");
-            return term;
+            return new AcosTerm(ACOS, "ACOS");
         }
 
         public static NonLinearEquationTerm newADD()
         {
-            NonLinearEquationTerm term = new AddTerm(ADD, "+");
-            return term;
+            return new AddTerm(ADD, "+");
         }
 
         public static NonLinearEquationTerm newASSIGNMENT()
         {
-            NonLinearEquationTerm term = new PassThroughTerm(ASSIGNMENT, "=");
-            return term;
+            return new PassThroughTerm(ASSIGNMENT, "=");
         }
 
         public static NonLinearEquationTerm newASIN()
         {
-            NonLinearEquationTerm term = new AsinTerm(ASIN, "ASIN");
-            return term;
+            return new AsinTerm(ASIN, "ASIN");
         }
 
         public static NonLinearEquationTerm newATAN()
         {
-            NonLinearEquationTerm term = new AtanTerm(ATAN, "ATAN");
-            return term;
+            return new AtanTerm(ATAN, "ATAN");
         }
 
         public static NonLinearEquationTerm newColon()
         {
-            NonLinearEquationTerm term = new PassThroughTerm(COLON, ":");
-            return term;
+            return new PassThroughTerm(COLON, ":");
         }
 
         public static NonLinearEquationTerm newCOS()
         {
-            NonLinearEquationTerm term = new CosTerm(COS, "COS");
-            return term;
+            return new CosTerm(COS, "COS");
         }
 
         public static NonLinearEquationTerm newDIVIDE()
         {
-            NonLinearEquationTerm term = new DivideTerm(DIVIDE, "/");
-            return term;
+            return new DivideTerm(DIVIDE, "/");
         }
 
         public static NonLinearEquationTerm newEXP()
         {
-            NonLinearEquationTerm term = new ExpTerm(EXP, "EXP");
-            return term;
+            return new ExpTerm(EXP, "EXP");
         }
 
         public static NonLinearEquationTerm newFRAC()
         {
-            NonLinearEquationTerm term = new FracTerm(FRAC, "FRAC");
-            return term;
+            return new FracTerm(FRAC, "FRAC");
         }
 
         public static NonLinearEquationTerm newINT()
         {
-            NonLinearEquationTerm term = new IntTerm(INT, "INT");
-            return term;
+            return new IntTerm(INT, "INT");
         }
 
         public static NonLinearEquationTerm newLOG()
         {
-            NonLinearEquationTerm term = new LnTerm(LOG, "LN");
-            return term;
+            return new LnTerm(LOG, "LN");
         }
 
         public static NonLinearEquationTerm newLOG10()
         {
-            NonLinearEquationTerm term = new Log10Term(LOG10, "LOG");
-            return term;
+            return new Log10Term(LOG10, "LOG");
         }
 
         public static NonLinearEquationTerm newMULTIPLY()
         {
-            NonLinearEquationTerm term = new MultiplyTerm(MULTIPLY, "*");
-            return term;
+            return new MultiplyTerm(MULTIPLY, "*");
         }
 
         public static NonLinearEquationTerm newPOW()
         {
-            NonLinearEquationTerm term = new PowerOperatorTerm();
-            return term;
+            return new PowerOperatorTerm();
         }
 
         public static NonLinearEquationTerm newRadian()
         {
-            NonLinearEquationTerm term = new RadianTerm(RADIAN, "rad");
-            return term;
+            return new RadianTerm(RADIAN, "rad");
         }
 
         public static NonLinearEquationTerm newREMAINDER()
         {
-            NonLinearEquationTerm term = new RemainderTerm(REMAINDER, "%");
-            return term;
+            return new RemainderTerm(REMAINDER, "%");
         }
 
         public static NonLinearEquationTerm newSCALAR()
         {
-            NonLinearEquationTerm term = new ScalarTerm(SCALAR, "SCALAR");
-            return term;
+            return new ScalarTerm(SCALAR, "SCALAR");
         }
 
         public static NonLinearEquationTerm newSign()
         {
-            NonLinearEquationTerm term = new SignTerm(SIGN, "SIGN");
-            return term;
+            return new SignTerm(SIGN, "SIGN");
         }
 
         public static NonLinearEquationTerm newSIN()
         {
-            NonLinearEquationTerm term = new SinTerm(SIN, "SIN");
-            return term;
+            return new SinTerm(SIN, "SIN");
         }
 
         public static NonLinearEquationTerm newSQRT()
         {
-            NonLinearEquationTerm term = new SqrtTerm(SQRT, "SQRT");
-            return term;
+            return new SqrtTerm(SQRT, "SQRT");
         }
 
         public static NonLinearEquationTerm newSUBTRACT()
         {
-            NonLinearEquationTerm term = new SubtractTerm(SUBTRACT, "-");
-            return term;
+            return new SubtractTerm(SUBTRACT, "-");
         }
 
         public static NonLinearEquationTerm newTAN()
         {
-            NonLinearEquationTerm term = new TanTerm(TAN, "TAN");
-            return term;
+            return new TanTerm(TAN, "TAN");
         }
 
         public static NonLinearEquationTerm newUnaryMinus()
         {
-            NonLinearEquationTerm term = new UnaryMinusTerm(UNARY_MINUS, "-");
-            return term;
+            return new UnaryMinusTerm(UNARY_MINUS, "-");
         }
 
         public static NonLinearEquationTerm newLeftBracket()
         {
-            NonLinearEquationTerm term = new LeftBracketTerm(null, LEFT_BRACKET, "(");
-            return term;
+            return new LeftBracketTerm(null, LEFT_BRACKET, "(");
         }
 
         public static NonLinearEquationTerm newQuestionMark()
         {
-            NonLinearEquationTerm term = new ConditionalTerm(null, QUESTION_MARK, "?");
-            return term;
+            return new ConditionalTerm(null, QUESTION_MARK, "?");
         }
 
         public static NonLinearEquationTerm newRightBracket()
         {
-            NonLinearEquationTerm term = new PassThroughTerm(RIGHT_BRACKET, ")");
-            return term;
+            return new PassThroughTerm(RIGHT_BRACKET, ")");
         }
 
         public static NonLinearEquationTerm newNumber(double number)
         {
-            NonLinearEquationTerm term = new NumberTerm(null, NUMBER, java.lang.Double.toString(number), number);
-            return term;
+            return new NumberTerm(null, NUMBER, java.lang.Double.toString(number), number);
         }
 
         public static NonLinearEquationTerm newPI(double number)
         {
-            NonLinearEquationTerm term = new PiTerm(null, PI, "PI");
-            return term;
+            return new PiTerm(null, PI, "PI");
         }
 
         public static NonLinearEquationTerm newDimensionality(double number)
@@ -1064,8 +985,7 @@ namespace com.renvonix.constraint.server
 
         public static NonLinearEquationTerm newVariable(Variable newVariable)
         {
-            NonLinearEquationTerm term = new VariableTerm(newVariable, VARIABLE, newVariable.ToString(), newVariable);
-            return term;
+            return new VariableTerm(newVariable, VARIABLE, newVariable.ToString(), newVariable);
         }
 
         /// <summary>
@@ -1307,8 +1227,7 @@ namespace com.renvonix.constraint.server
 
         public virtual NonLinearEquationTerm getCurrentTerm()
         {
-            NonLinearEquationTerm result = currentTerm;
-            return result;
+            return currentTerm;
         }
 
         /// <summary>
@@ -1327,8 +1246,7 @@ namespace com.renvonix.constraint.server
                 // cursor becomes null.
                 currentTerm = (index >= 0 && nextIndex < terms.size())? (NonLinearEquationTerm) terms.at(nextIndex): null;
             }
-            NonLinearEquationTerm result = currentTerm;
-            return result;
+            return currentTerm;
         }
 
         private void resetCurrentTerm(NonLinearEquationTerm currentTerm)
@@ -1343,8 +1261,7 @@ namespace com.renvonix.constraint.server
         /// </summary>
         public static double getSign(double x)
         {
-            double result = (x > 0.0 || (Math.Abs(x) < MINIMUM_VALUE))? 1: -1;
-            return result;
+            return (x > 0.0 || (Math.Abs(x) < MINIMUM_VALUE))? 1: -1;
         }
     }
 }

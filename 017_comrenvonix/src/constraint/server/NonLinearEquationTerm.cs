@@ -60,15 +60,13 @@ namespace com.renvonix.constraint.server
         [JavaFlags(17)]
         public int getType()
         {
-            int i = this.type ;
-            return i;
+            return this.type ;
         }
 
         [JavaFlags(17)]
         public String getToken()
         {
-            String str = this.token ;
-            return str;
+            return this.token ;
         }
     }
 }
