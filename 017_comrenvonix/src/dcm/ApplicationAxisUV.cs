@@ -42,29 +42,25 @@ namespace com.renvonix.dcm
 		/// <returns> Geometry </returns>
 		public virtual System.Object getFigure()
 		{
-			System.Object result = axis;
-			return result;
+			return axis;
 		}
 		
 		/// <returns> AxisUV </returns>
 		public virtual com.renvonix.geometry.AxisUV getAxis()
 		{
-			com.renvonix.geometry.AxisUV result = axis;
-			return result;
+			return axis;
 		}
 		
 		/// <returns> VectorUV </returns>
 		public virtual com.renvonix.geometry.VectorUV getDirection()
 		{
-			com.renvonix.geometry.VectorUV result = axis.direction;
-			return result;
+			return axis.direction;
 		}
 		
 		/// <returns> PointUV </returns>
 		public virtual com.renvonix.geometry.PointUV getOrigin()
 		{
-			com.renvonix.geometry.PointUV result = axis.origin;
-			return result;
+			return axis.origin;
 		}
 		
 		public virtual void  addDependentAxis(com.renvonix.geometry.IAxisHolderUV dependent)
@@ -139,8 +135,7 @@ namespace com.renvonix.dcm
 		
 		public virtual double getLowerBound()
 		{
-			double result = lowerBound;
-			return result;
+			return lowerBound;
 		}
 		
 		public virtual void  getStart(double[] u, double[] v, double[] u1, double[] v1, double[] u2, double[] v2)
@@ -155,8 +150,7 @@ namespace com.renvonix.dcm
 		
 		public virtual double getUpperBound()
 		{
-			double result = upperBound;
-			return result;
+			return upperBound;
 		}
 		
 		/// <summary>
@@ -185,16 +179,14 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.geometry.PointUV implementGetBasePoint()
 		{
-			com.renvonix.geometry.PointUV result = axis.origin;
-			return result;
+			return axis.origin;
 		}
 		
 		/// <returns> VectorUV </returns>
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.geometry.VectorUV implementGetLineDirection()
 		{
-			com.renvonix.geometry.VectorUV result = axis.direction;
-			return result;
+			return axis.direction;
 		}
 		
 		/// <summary> Updated the geometry with the given transform.

@@ -25,20 +25,17 @@ namespace com.renvonix.dcm
 		
 		public virtual VectorXYZ getDirection()
 		{
-			VectorXYZ result = axis.direction;
-			return result;
+			return axis.direction;
 		}
 		
 		public virtual PointXYZ getOrigin()
 		{
-			PointXYZ result = axis.origin;
-			return result;
+			return axis.origin;
 		}
 		
 		public virtual AxisXYZ getAxis()
 		{
-			AxisXYZ result = axis;
-			return result;
+			return axis;
 		}
 		
 		public virtual com.renvonix.constraint.IReferenceAxisXYZ copyTransform(TransformXYZ transform)
@@ -52,8 +49,7 @@ namespace com.renvonix.dcm
 			AxisXYZ axis = transform.transform(this.axis);
 			// The copy shares the owner context but gets a new object, so it has no dependents of
 			// its own.
-			com.renvonix.constraint.IReferenceAxisXYZ result = new ApplicationAxisXYZ(getOwner(), axis);
-			return result;
+			return new ApplicationAxisXYZ(getOwner(), axis);
 		}
 		
 		/// <summary> Add an IReferenceFigureXYZ object that depends on this geometry.
@@ -81,8 +77,7 @@ namespace com.renvonix.dcm
 		/// </param>
 		public virtual bool removeDependentAxis(IAxisHolderXYZ axis)
 		{
-			bool result = removeDependent(axis);
-			return result;
+			return removeDependent(axis);
 		}
 		
 		public virtual void  setAxis(AxisXYZ inputAxis)
@@ -98,8 +93,7 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override PointXYZ implementGetBasePoint()
 		{
-			PointXYZ result = axis.origin;
-			return result;
+			return axis.origin;
 		}
 		
 		/// <returns> VectorXYZ
@@ -108,8 +102,7 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override VectorXYZ implementGetLineDirection()
 		{
-			VectorXYZ result = axis.direction;
-			return result;
+			return axis.direction;
 		}
 		
 		/// <summary> Updated the geometry with the given transform.

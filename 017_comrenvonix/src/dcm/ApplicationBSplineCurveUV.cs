@@ -24,8 +24,7 @@ namespace com.renvonix.dcm
 		/// <returns> BSplineCurveUV </returns>
 		public virtual com.renvonix.geometry.BSplineCurveUV getBSpline()
 		{
-			com.renvonix.geometry.BSplineCurveUV result = curve;
-			return result;
+			return curve;
 		}
 		
 		public override void  applyScale(com.renvonix.geometry.ScaleFactor scaleFactor)
@@ -47,14 +46,12 @@ namespace com.renvonix.dcm
 		
 		public virtual double getLowerBound()
 		{
-			double result = lowerBound;
-			return result;
+			return lowerBound;
 		}
 		
 		public virtual double getUpperBound()
 		{
-			double result = upperBound;
-			return result;
+			return upperBound;
 		}
 		
 		public virtual void  setBSpline(com.renvonix.geometry.BSplineCurveUV curve)

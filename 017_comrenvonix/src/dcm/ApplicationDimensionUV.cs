@@ -748,8 +748,7 @@ namespace com.renvonix.dcm
 			{
 				directed = 1;
 			}
-			bool temp = directed != 0;
-			return temp;
+			return directed != 0;
 		}
 		
 		/// <summary>
@@ -1022,14 +1021,12 @@ namespace com.renvonix.dcm
 				{
 					isParameter = 1;
 				}
-				bool temp = isParameter != 0;
-				return temp;
+				return isParameter != 0;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(17)] public bool isHelpPointData()
 			{
-				bool temp = (type == HELP_POINT_DATA?1:0) != 0;
-				return temp;
+				return (type == HELP_POINT_DATA?1:0) != 0;
 			}
 			
 			/// <summary>

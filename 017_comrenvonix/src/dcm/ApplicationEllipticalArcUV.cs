@@ -121,8 +121,7 @@ namespace com.renvonix.dcm {
       }
 
       public virtual double getLowerBound() {
-         double ret_ar_double= lB;
-         return ret_ar_double;
+         return lB;
       }
 
       /// <summary>
@@ -157,8 +156,7 @@ namespace com.renvonix.dcm {
       }
 
       public virtual double getUpperBound() {
-         double ret_ar_double= uB;
-         return ret_ar_double;
+         return uB;
       }
 
       /// <summary>

@@ -56,14 +56,12 @@ namespace com.renvonix.dcm {
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public double getEquationDerivativeValue(int variableReference) {
-         double ret_ar_double= 0;
-         return ret_ar_double;
+         return 0;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public double getEquationResidual() {
-         double ret_ar_double= implementResidual();
-         return ret_ar_double;
+         return implementResidual();
       }
 
       /// <summary>
@@ -80,26 +78,22 @@ namespace com.renvonix.dcm {
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public double getEquationConstantTerm() {
-         double ret_ar_double= constant;
-         return ret_ar_double;
+         return constant;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public int getStatus() {
-         int ret_ar_int= status;
-         return ret_ar_int;
+         return status;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public int getReference() {
-         int ret_ar_int= reference;
-         return ret_ar_int;
+         return reference;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public int getType() {
-         int ret_ar_int= type;
-         return ret_ar_int;
+         return type;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
@@ -212,8 +206,7 @@ namespace com.renvonix.dcm {
 
       [com.ms.vjsharp.cor.JavaFlags(4)]
       public virtual double implementResidual() {
-         double ret_ar_double= 0;
-         return ret_ar_double;
+         return 0;
       }
 
       /// <summary>

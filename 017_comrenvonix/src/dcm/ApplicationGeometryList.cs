@@ -39,8 +39,7 @@ namespace com.renvonix.dcm {
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public int getReference() {
-         int ret_ar_int= reference;
-         return ret_ar_int;
+         return reference;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
@@ -50,14 +49,12 @@ namespace com.renvonix.dcm {
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public int getType() {
-         int ret_ar_int= type;
-         return ret_ar_int;
+         return type;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(17)]
       public string getListName() {
-         string ret_ar_java_lang_String= name;
-         return ret_ar_java_lang_String;
+         return name;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(4227077)]

@@ -63,15 +63,13 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public com.renvonix.constraint.IReferenceFigureUV getReferenceFigure()
 		{
-			com.renvonix.constraint.IReferenceFigureUV result = refFigure;
-			return result;
+			return refFigure;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public int getStatus()
 		{
-			int result = status;
-			return result;
+			return status;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
@@ -79,29 +77,25 @@ namespace com.renvonix.dcm
 		{
 			// True while anything holds a reference, whether a fix, a forced inclusion or an
 			// external constraint.
-			bool result = (referenceCount > 0 ? 1 : 0) != 0;
-			return result;
+			return (referenceCount > 0 ? 1 : 0) != 0;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public bool isEqual(com.renvonix.constraint.IReferenceFigureUV other)
 		{
-			bool result = Equals((object)other);
-			return result;
+			return Equals((object)other);
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public bool isFixed()
 		{
-			bool result = @fixed;
-			return result;
+			return @fixed;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public int getReference()
 		{
-			int result = reference;
-			return result;
+			return reference;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
@@ -113,8 +107,7 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public int getType()
 		{
-			int result = type;
-			return result;
+			return type;
 		}
 
 		// The solver's queries: each hands the implement method's answer back through the
@@ -191,8 +184,7 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public double getCircleRadius()
 		{
-			double result = implementGetCircleRadius();
-			return result;
+			return implementGetCircleRadius();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
@@ -204,15 +196,13 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public double getEllipseMajorRadius()
 		{
-			double result = implementGetEllipseMajorRadius();
-			return result;
+			return implementGetEllipseMajorRadius();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public double getEllipseMinorRadius()
 		{
-			double result = implementGetEllipseMinorRadius();
-			return result;
+			return implementGetEllipseMinorRadius();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
@@ -266,15 +256,13 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public int getDOF()
 		{
-			int result = 0;
-			return result;
+			return 0;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public int getDOFStatus()
 		{
-			int result = dofStatus;
-			return result;
+			return dofStatus;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
@@ -335,8 +323,7 @@ namespace com.renvonix.dcm
 
 		public virtual com.renvonix.constraint.server.ConstraintContextUV getConstraintContext()
 		{
-			com.renvonix.constraint.server.ConstraintContextUV result = context;
-			return result;
+			return context;
 		}
 
 		public virtual bool evaluator(double t, double[] u, double[] v, double[] u1, double[] v1, double[] u2, double[] v2)
@@ -348,22 +335,19 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public DimensionSystemAdapterUV getOwner()
 		{
-			DimensionSystemAdapterUV result = context;
-			return result;
+			return context;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public bool isForcedInSolution()
 		{
-			bool result = forceInSolution;
-			return result;
+			return forceInSolution;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public bool isUnderdefined()
 		{
-			bool result = underdefined;
-			return result;
+			return underdefined;
 		}
 
 		public virtual void includeInSolution()
@@ -426,8 +410,7 @@ namespace com.renvonix.dcm
 		{
 			// The handle must be a callback wrapper built by this class, as in fix and unfix, or
 			// the casts throw.
-			ApplicationGeometryUV result = (ApplicationGeometryUV)(object)((COMCallbackWrappers.dcm.ApplicationGeometryUVCallback)(object)geom).getHandler();
-			return result;
+			return (ApplicationGeometryUV)(object)((COMCallbackWrappers.dcm.ApplicationGeometryUVCallback)(object)geom).getHandler();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(16)]
@@ -499,40 +482,35 @@ namespace com.renvonix.dcm
 			// value such as the origin, zero or a unit U direction. This needs a non-null context,
 			// so the call fails if the item holds no references.
 			context.invalidInvocation();
-			com.renvonix.geometry.PointUV result = com.renvonix.geometry.PointUV.ORIGIN_UV;
-			return result;
+			return com.renvonix.geometry.PointUV.ORIGIN_UV;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual com.renvonix.geometry.PointUV implementGetCircleCenter()
 		{
 			context.invalidInvocation();
-			com.renvonix.geometry.PointUV result = com.renvonix.geometry.PointUV.ORIGIN_UV;
-			return result;
+			return com.renvonix.geometry.PointUV.ORIGIN_UV;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual double implementGetCircleRadius()
 		{
 			context.invalidInvocation();
-			double result = 0.0;
-			return result;
+			return 0.0;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual com.renvonix.geometry.VectorUV implementGetLineDirection()
 		{
 			context.invalidInvocation();
-			com.renvonix.geometry.VectorUV result = new com.renvonix.geometry.VectorUV(1.0, 0.0);
-			return result;
+			return new com.renvonix.geometry.VectorUV(1.0, 0.0);
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual com.renvonix.geometry.PointUV implementGetPointPoint()
 		{
 			context.invalidInvocation();
-			com.renvonix.geometry.PointUV result = com.renvonix.geometry.PointUV.ORIGIN_UV;
-			return result;
+			return com.renvonix.geometry.PointUV.ORIGIN_UV;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -545,16 +523,14 @@ namespace com.renvonix.dcm
 		public virtual double implementGetEllipseMajorRadius()
 		{
 			context.invalidInvocation();
-			double result = 0.0;
-			return result;
+			return 0.0;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual double implementGetEllipseMinorRadius()
 		{
 			context.invalidInvocation();
-			double result = 0.0;
-			return result;
+			return 0.0;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -573,8 +549,7 @@ namespace com.renvonix.dcm
 		public virtual com.renvonix.geometry.PointUV implementGetEllipseCenter()
 		{
 			context.invalidInvocation();
-			com.renvonix.geometry.PointUV result = com.renvonix.geometry.PointUV.ORIGIN_UV;
-			return result;
+			return com.renvonix.geometry.PointUV.ORIGIN_UV;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -593,8 +568,7 @@ namespace com.renvonix.dcm
 		public virtual com.renvonix.geometry.AngleUV implementGetEllipseMajorAxisAngle()
 		{
 			context.invalidInvocation();
-			com.renvonix.geometry.AngleUV result = com.renvonix.geometry.AngleUV.ZERO;
-			return result;
+			return com.renvonix.geometry.AngleUV.ZERO;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -690,8 +664,7 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 		}
 	}
 }

@@ -1079,8 +1079,7 @@ namespace com.renvonix.dcm
 			string shortName = theName.Substring(lastIndexOf + 1);
 			// The identity hash code is used instead of GetHashCode so that overridden equality
 			// cannot change what is printed.
-			string retVal = new StringBuilder().Append(shortName).Append(" : ").Append(java.lang.System.identityHashCode(obj)).ToString();
-			return retVal;
+			return new StringBuilder().Append(shortName).Append(" : ").Append(java.lang.System.identityHashCode(obj)).ToString();
 		}
 
 		/// <summary>

@@ -208,8 +208,7 @@ namespace com.renvonix.dcm
 		{
 			PointUV start = line.getStart();
 			PointUV end = line.getEnd();
-			VectorUV lV = new VectorUV(end.u - start.u, end.v - start.v);
-			return lV;
+			return new VectorUV(end.u - start.u, end.v - start.v);
 		}
 
 		/// <summary>

@@ -39,8 +39,7 @@ namespace com.renvonix.dcm {
         /// values), which the terms work out themselves.
         /// </summary>
         public override double implementResidual() {
-            double residual = consort.calculateResidual();
-            return residual;
+            return consort.calculateResidual();
         }
     }
 }

@@ -65,14 +65,12 @@ namespace com.renvonix.dcm {
 
         [JavaFlags(17)]
         public int getReference() {
-            int result = this.reference;
-            return result;
+            return this.reference;
         }
 
         [JavaFlags(17)]
         public double getValue() {
-            double result = this.value;
-            return result;
+            return this.value;
         }
 
         [JavaFlags(17)]
@@ -90,8 +88,7 @@ namespace com.renvonix.dcm {
 
         [JavaFlags(17)]
         public bool isFixed() {
-            bool result = this.@fixed;
-            return result;
+            return this.@fixed;
         }
 
         [JavaFlags(17)]

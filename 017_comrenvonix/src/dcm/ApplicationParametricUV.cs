@@ -228,8 +228,7 @@ namespace com.renvonix.dcm {
             }
 
             public virtual double getTValue() {
-                double result = this.value;
-                return result;
+                return this.value;
             }
 
             [JavaFlags(4227077)]

@@ -30,18 +30,15 @@ namespace com.renvonix.dcm {
         }
 
         public virtual VectorXYZ getNormal() {
-            VectorXYZ result = this.plane.normal;
-            return result;
+            return this.plane.normal;
         }
 
         public virtual PointXYZ getOrigin() {
-            PointXYZ result = this.plane.origin;
-            return result;
+            return this.plane.origin;
         }
 
         public virtual PlaneXYZ getPlane() {
-            PlaneXYZ result = this.plane;
-            return result;
+            return this.plane;
         }
 
         public virtual void removeDependentNormalAxisHolder(
@@ -65,14 +62,12 @@ namespace com.renvonix.dcm {
 
         [JavaFlags(4)]
         public override PointXYZ implementGetPlanePoint() {
-            PointXYZ result = this.plane.origin;
-            return result;
+            return this.plane.origin;
         }
 
         [JavaFlags(4)]
         public override VectorXYZ implementGetPlaneNormal() {
-            VectorXYZ result = this.plane.normal;
-            return result;
+            return this.plane.normal;
         }
 
         /// <summary>

@@ -39,28 +39,23 @@ namespace com.renvonix.dcm {
             if ((this.dependents != null)) {
                 Copying.copy(this.dependents, ptArray);
             }
-            Sequence result = ptArray;
-            return result;
+            return ptArray;
         }
 
         public virtual double distance(IReferencePointUV point) {
-            double result = this.getPoint().distance(point.getPoint());
-            return result;
+            return this.getPoint().distance(point.getPoint());
         }
 
         public virtual double distance(PointUV point) {
-            double result = this.getPoint().distance(point);
-            return result;
+            return this.getPoint().distance(point);
         }
 
         public virtual bool isEqual(IReferencePointUV point) {
-            bool result = this.getPoint().Equals(point.getPoint());
-            return result;
+            return this.getPoint().Equals(point.getPoint());
         }
 
         public virtual PointUV getPoint() {
-            PointUV result = this.point;
-            return result;
+            return this.point;
         }
 
         public virtual void removeAllDependentPoints() {
@@ -103,8 +98,7 @@ namespace com.renvonix.dcm {
 
         [JavaFlags(4)]
         public override PointUV implementGetPointPoint() {
-            PointUV result = this.point;
-            return result;
+            return this.point;
         }
 
         /// <summary>

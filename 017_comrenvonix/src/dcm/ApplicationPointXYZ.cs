@@ -31,8 +31,7 @@ namespace com.renvonix.dcm {
         }
 
         public virtual PointXYZ getPoint() {
-            PointXYZ result = this.implementGetPointPoint();
-            return result;
+            return this.implementGetPointPoint();
         }
 
         public virtual void setPoint(PointXYZ point) {
@@ -42,14 +41,12 @@ namespace com.renvonix.dcm {
         }
 
         public virtual bool removeDependentPoint(IPointHolderXYZ point) {
-            bool result = this.removeDependent(point);
-            return result;
+            return this.removeDependent(point);
         }
 
         [JavaFlags(4)]
         public override PointXYZ implementGetPointPoint() {
-            PointXYZ result = this.point;
-            return result;
+            return this.point;
         }
 
         /// <summary>

@@ -27,21 +27,18 @@ namespace com.renvonix.dcm
 		[JavaFlags(17)]
 		public int getReference()
 		{
-			int r = reference;
-			return r;
+			return reference;
 		}
 		[JavaFlags(17)]
 		public int getVariableStartSign()
 		{
 			// Always zero here, whatever the value.
-			int r = 0;
-			return r;
+			return 0;
 		}
 		[JavaFlags(17)]
 		public double getStartValue()
 		{
-			double r = initialValue;
-			return r;
+			return initialValue;
 		}
 		[JavaFlags(17)]
 		public void  setReference(int reference)
@@ -61,18 +58,15 @@ namespace com.renvonix.dcm
 		}
 		public override double getDimensionalityValue()
 		{
-			double r = dimensionalityValue;
-			return r;
+			return dimensionalityValue;
 		}
 		public override bool getIsInteger()
 		{
-			bool r = isInteger;
-			return r;
+			return isInteger;
 		}
 		public override double getInitialValue()
 		{
-			double r = initialValue;
-			return r;
+			return initialValue;
 		}
 		public  override double getCurrentValue()
 		{
@@ -89,8 +83,7 @@ namespace com.renvonix.dcm
 		}
 		public virtual int getType()
 		{
-			int r = - 1;
-			return r;
+			return - 1;
 		}
 		public override void  setInitialValue(double initialValue)
 		{

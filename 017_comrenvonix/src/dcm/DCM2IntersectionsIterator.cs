@@ -30,14 +30,12 @@ namespace com.renvonix.dcm
 			
 			public virtual int getBlobalIndex()
 			{
-				int result = globalIndex;
-				return result;
+				return globalIndex;
 			}
 			
 			public virtual Sequence getPolygon()
 			{
-				Sequence result = localPolygon;
-				return result;
+				return localPolygon;
 			}
 			
 			/// <summary>
@@ -58,8 +56,7 @@ namespace com.renvonix.dcm
 			{
 				PointUV leftPoint = (PointUV) globalPolygon.at(index);
 				PointUV rightPoint = (PointUV) globalPolygon.at(index + 1);
-				double result = leftPoint.distance(rightPoint);
-				return result;
+				return leftPoint.distance(rightPoint);
 			}
 			
 			/// <summary>
@@ -112,8 +109,7 @@ namespace com.renvonix.dcm
 				double d2 = endLocalPoint.distance(endGlobalPoint);
 				double d12 = d1 + totalLength + d2;
 				double _localLength = localLength + point.distance((PointUV) localPolygon.at(localIndex));
-				double result = (localLength + point.distance((PointUV) localPolygon.at(localIndex))) / d12;
-				return result;
+				return (localLength + point.distance((PointUV) localPolygon.at(localIndex))) / d12;
 			}
 			
 			/// <summary>
@@ -137,8 +133,7 @@ namespace com.renvonix.dcm
 						if (local.distance(global_Renamed) > 0.000001)
 							isCoincident = false;
 					}
-					bool result2 = isCoincident;
-					return result2;
+					return isCoincident;
 				}
 			}
 			
@@ -168,32 +163,27 @@ namespace com.renvonix.dcm
 			
 			public virtual double getChordIntersectionParameter()
 			{
-				double result = parameter;
-				return result;
+				return parameter;
 			}
 			
 			public virtual PointUV getChordPoint()
 			{
-				PointUV result = chordPoint;
-				return result;
+				return chordPoint;
 			}
 			
 			public virtual double getLeftBound()
 			{
-				double result = p0;
-				return result;
+				return p0;
 			}
 			
 			public virtual double getRightBound()
 			{
-				double result = p1;
-				return result;
+				return p1;
 			}
 			
 			public virtual int getSegmentIndex()
 			{
-				int result = knot;
-				return result;
+				return knot;
 			}
 			
 			private double parameter;
@@ -685,8 +675,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public virtual Sequence getIntersections()
 		{
-			Sequence result = (!intersections.isEmpty()?intersections:null);
-			return result;
+			return (!intersections.isEmpty()?intersections:null);
 		}
 		
 		/// <summary>
@@ -766,8 +755,7 @@ namespace com.renvonix.dcm
 					}
 				}
 			}
-			Sequence result = (!interList.isEmpty()?(Sequence) interList.MemberwiseClone():null);
-			return result;
+			return (!interList.isEmpty()?(Sequence) interList.MemberwiseClone():null);
 		}
 		
 		/// <summary>
@@ -907,8 +895,7 @@ namespace com.renvonix.dcm
 						buffer.add(temp);
 				}
 			}
-			Sequence result = (!buffer.isEmpty()?(Sequence) buffer.MemberwiseClone():null);
-			return result;
+			return (!buffer.isEmpty()?(Sequence) buffer.MemberwiseClone():null);
 		}
 		
 		private Sequence removeEllipticalArcMisses(EllipticalArcUV ellipticalArc, Sequence candidates)
@@ -924,8 +911,7 @@ namespace com.renvonix.dcm
 						buffer.add(temp);
 				}
 			}
-			Sequence result = (!buffer.isEmpty()?(Sequence) buffer.MemberwiseClone():null);
-			return result;
+			return (!buffer.isEmpty()?(Sequence) buffer.MemberwiseClone():null);
 		}
 		
 		private Sequence removeLineMisses(LineUV line, Sequence candidates)
@@ -941,8 +927,7 @@ namespace com.renvonix.dcm
 						buffer.add(temp);
 				}
 			}
-			Sequence result = (!buffer.isEmpty()?(Sequence) buffer.MemberwiseClone():null);
-			return result;
+			return (!buffer.isEmpty()?(Sequence) buffer.MemberwiseClone():null);
 		}
 		/// <summary>
 		/// Shared result set, overwritten by solver calls and replaced by the filters.

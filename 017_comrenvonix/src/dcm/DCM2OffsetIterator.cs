@@ -73,8 +73,7 @@ namespace com.renvonix.dcm
 			}
 			// The caller receives a shallow copy, so later changes to the local array do not reach
 			// it.
-			fenvovio.jgl.Sequence result = (fenvovio.jgl.Sequence)connectedFigures.MemberwiseClone();
-			return result;
+			return (fenvovio.jgl.Sequence)connectedFigures.MemberwiseClone();
 		}
 
 		public virtual void terminate()
@@ -265,14 +264,12 @@ namespace com.renvonix.dcm
 			
 			public virtual constraint.server.ReferencePointUV getReferenceStart()
 			{
-				constraint.server.ReferencePointUV result = this.start;
-				return result;
+				return this.start;
 			}
 			
 			public virtual constraint.server.ReferencePointUV getReferenceEnd()
 			{
-				constraint.server.ReferencePointUV result = this.end;
-				return result;
+				return this.end;
 			}
 		}
 
@@ -295,14 +292,12 @@ namespace com.renvonix.dcm
 			
 			public virtual constraint.server.ReferenceFigureUV getReferenceFigure()
 			{
-				constraint.server.ReferenceFigureUV result = this.axis;
-				return result;
+				return this.axis;
 			}
 			
 			public virtual constraint.server.ReferenceAxisUV getReferenceAxis()
 			{
-				constraint.server.ReferenceAxisUV result = this.axis;
-				return result;
+				return this.axis;
 			}
 			
 			/// <summary>
@@ -311,8 +306,7 @@ namespace com.renvonix.dcm
 			/// </summary>
 			public virtual geometry.LineUV getLine()
 			{
-				geometry.LineUV result = new geometry.LineUV(this.start.getPoint(), this.end.getPoint());
-				return result;
+				return new geometry.LineUV(this.start.getPoint(), this.end.getPoint());
 			}
 		}
 
@@ -335,14 +329,12 @@ namespace com.renvonix.dcm
 			
 			public virtual constraint.server.ReferenceFigureUV getReferenceFigure()
 			{
-				constraint.server.ReferenceFigureUV result = this.circle;
-				return result;
+				return this.circle;
 			}
 			
 			public virtual constraint.server.ReferenceCircleUV getReferenceCircle()
 			{
-				constraint.server.ReferenceCircleUV result = this.circle;
-				return result;
+				return this.circle;
 			}
 			
 			/// <summary>
@@ -350,8 +342,7 @@ namespace com.renvonix.dcm
 			/// </summary>
 			public virtual geometry.CircleUV getCircle()
 			{
-				geometry.CircleUV result = new geometry.CircleUV(this.circle.getCenter(), this.circle.getRadius());
-				return result;
+				return new geometry.CircleUV(this.circle.getCenter(), this.circle.getRadius());
 			}
 		}
 
@@ -378,14 +369,12 @@ namespace com.renvonix.dcm
 			
 			public virtual constraint.server.ReferenceFigureUV getReferenceFigure()
 			{
-				constraint.server.ReferenceFigureUV result = this.circle;
-				return result;
+				return this.circle;
 			}
 			
 			public virtual constraint.server.ReferenceCircleUV getReferenceCircle()
 			{
-				constraint.server.ReferenceCircleUV result = this.circle;
-				return result;
+				return this.circle;
 			}
 			
 			/// <summary>
@@ -393,8 +382,7 @@ namespace com.renvonix.dcm
 			/// </summary>
 			public virtual geometry.CircularArcUV getCircularArc()
 			{
-				geometry.CircularArcUV result = new geometry.CircularArcUV(this.circle.getCenter(), this.start.getPoint(), this.end.getPoint(), this.isRightRule);
-				return result;
+				return new geometry.CircularArcUV(this.circle.getCenter(), this.start.getPoint(), this.end.getPoint(), this.isRightRule);
 			}
 		}
 	}

@@ -311,8 +311,7 @@ namespace com.renvonix.dcm
 
 		virtual public com.renvonix.constraint.server.ConstraintContextUV getContext()
 		{
-			com.renvonix.constraint.server.ConstraintContextUV result = context;
-			return result;
+			return context;
 		}
 
 		virtual public com.fenvovio.jgl.Sequence intersectionAxisAndEllipse(com.renvonix.geometry.AxisUV axis, com.renvonix.geometry.EllipseUV ellipse)
@@ -681,8 +680,7 @@ namespace com.renvonix.dcm
 			com.renvonix.geometry.PointUV direction = axis.direction.normalize().asPoint();
 			com.renvonix.geometry.PointUV origin = axis.origin;
 			com.renvonix.geometry.PointUV offset = point.subtract(origin);
-			com.renvonix.geometry.PointUV projection = new com.renvonix.geometry.PointUV(origin.add(direction.scale(direction.dotProduct(offset))));
-			return projection;
+			return new com.renvonix.geometry.PointUV(origin.add(direction.scale(direction.dotProduct(offset))));
 		}
 
 		private com.renvonix.geometry.LineUV getSuitableLineFromIntersectingAxis(com.renvonix.geometry.AxisUV axis, com.renvonix.geometry.FigureUV figure)

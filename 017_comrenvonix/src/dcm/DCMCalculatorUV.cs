@@ -939,8 +939,7 @@ namespace com.renvonix.dcm
 					forwardIterator.advance();
 				}
 			}
-			Sequence result = ((!candidates.isEmpty()) ? ((Sequence)candidates.MemberwiseClone()) : null);
-			return result;
+			return ((!candidates.isEmpty()) ? ((Sequence)candidates.MemberwiseClone()) : null);
 		}
 
 		private PointUV getPointProjection(AxisUV axis, PointUV point)

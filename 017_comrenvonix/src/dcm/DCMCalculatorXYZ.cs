@@ -64,8 +64,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override CircularArcXYZ getFillet(com.renvonix.geometry.AxisXYZ axisA, com.renvonix.geometry.AxisXYZ axisB, double radius, com.renvonix.geometry.PointXYZ indicator1, com.renvonix.geometry.PointXYZ indicator2, com.renvonix.geometry.PointXYZ[] help1, com.renvonix.geometry.PointXYZ[] help2, int[] startPointIndicator)
 		{
-			CircularArcXYZ circularArc = null;
-			return circularArc;
+			return null;
 		}
 		public override BSplineCurveXYZ createBSplineByInterpolation(double[] points, int degree, com.renvonix.geometry.VectorXYZ slopeAtStart, com.renvonix.geometry.VectorXYZ slopeAtEnd, com.renvonix.geometry.VectorXYZ curvatureAtStart, com.renvonix.geometry.VectorXYZ curvatureAtEnd, java.lang.Double startDerivMagnitude, java.lang.Double endDerviMagnitude)
 		{
@@ -108,8 +107,7 @@ namespace com.renvonix.dcm
 			// The handlers do not return anything. Whatever the routing reaches appends its points
 			// to intersectionsArray, and that array is what the holder below is built from.
 			this.startRouter.execute(first, second);
-			IntersectionHolderXYZ result = new IntersectionHolderXYZ(this.intersectionsArray);
-			return result;
+			return new IntersectionHolderXYZ(this.intersectionsArray);
 		}
 		private void addIntersectionPoints(com.renvonix.geometry.AxisXYZ axisA, com.renvonix.geometry.AxisXYZ axisB)
 		{
@@ -298,8 +296,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		private com.renvonix.geometry.PointXYZ getFilletCenter(com.renvonix.geometry.AxisXYZ axisA, com.renvonix.geometry.AxisXYZ axisB, double radius, com.renvonix.geometry.PointXYZ indicator1, com.renvonix.geometry.PointXYZ indicator2)
 		{
-			com.renvonix.geometry.PointXYZ center = null;
-			return center;
+			return null;
 		}
 		/// <summary>
 		/// Returns null, not an empty sequence, when no points were collected, so callers must test
@@ -307,16 +304,14 @@ namespace com.renvonix.dcm
 		/// </summary>
 		private Sequence getIntersections()
 		{
-			Sequence result = (!this.intersectionsArray.isEmpty()) ? this.intersectionsArray : null;
-			return result;
+			return (!this.intersectionsArray.isEmpty()) ? this.intersectionsArray : null;
 		}
 		/// <summary>
 		/// Always returns null.
 		/// </summary>
 		private Sequence getPolygonIntersections(DCMCalculatorXYZ.LocalPolygonData lpData, object figure)
 		{
-			Sequence result = null;
-			return result;
+			return null;
 		}
 		/// <summary>
 		/// The direction is normalised first, so the dot product is the signed distance along the
@@ -328,8 +323,7 @@ namespace com.renvonix.dcm
 			com.renvonix.geometry.PointXYZ axisDirection = axis.direction.normalize().asPoint();
 			com.renvonix.geometry.PointXYZ axisOrigin = axis.origin;
 			com.renvonix.geometry.PointXYZ e = point.subtract(axisOrigin);
-			com.renvonix.geometry.PointXYZ result = new com.renvonix.geometry.PointXYZ(axisOrigin.add(axisDirection.scale(axisDirection.dotProduct(e))));
-			return result;
+			return new com.renvonix.geometry.PointXYZ(axisOrigin.add(axisDirection.scale(axisDirection.dotProduct(e))));
 		}
 		/// <summary>
 		/// Empties the current array in place. This affects any holder already built on the same
@@ -440,21 +434,18 @@ namespace com.renvonix.dcm
 			}
 			public int getGlobalIndex()
 			{
-				int result = this.globalIndex;
-				return result;
+				return this.globalIndex;
 			}
 			/// <summary>
 			/// Divides the stored factor by the same value that is stored in alpha.
 			/// </summary>
 			public double getConvergentFactor()
 			{
-				double result = this.convergentFactor / 1.678;
-				return result;
+				return this.convergentFactor / 1.678;
 			}
 			public com.fenvovio.jgl.Sequence getPolygon()
 			{
-				com.fenvovio.jgl.Sequence result = this.localPolygon;
-				return result;
+				return this.localPolygon;
 			}
 			/// <summary>
 			/// Returns the arc-length fraction of the point along the global segment, measured
@@ -510,8 +501,7 @@ namespace com.renvonix.dcm
 			}
 			private bool isCoincide()
 			{
-				bool result = (this.globalIndex < 0) ? true : false;
-				return result;
+				return (this.globalIndex < 0) ? true : false;
 			}
             [JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public object MemberwiseClone()
@@ -555,33 +545,27 @@ namespace com.renvonix.dcm
 			}
 			public double getChordIntersectionParameter()
 			{
-				double result = this.parameter;
-				return result;
+				return this.parameter;
 			}
 			public com.renvonix.geometry.PointXYZ getChordPoint()
 			{
-				com.renvonix.geometry.PointXYZ result = this.chordPoint;
-				return result;
+				return this.chordPoint;
 			}
 			public double getConvergentFactor()
 			{
-				double result = this.convergentFactor;
-				return result;
+				return this.convergentFactor;
 			}
 			public double getLeftBound()
 			{
-				double result = this.p0;
-				return result;
+				return this.p0;
 			}
 			public double getRightBound()
 			{
-				double result = this.p1;
-				return result;
+				return this.p1;
 			}
 			public int getSegmentIndex()
 			{
-				int result = this.knot;
-				return result;
+				return this.knot;
 			}
             [JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public object MemberwiseClone()

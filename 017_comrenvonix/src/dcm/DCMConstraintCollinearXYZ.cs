@@ -35,8 +35,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override AngleUV getAngle()
 		{
-			AngleUV retVal = AngleUV.ZERO;
-			return retVal;
+			return AngleUV.ZERO;
 		}
 
 		public override ApplicationDimensionXYZ getDimension()
@@ -46,8 +45,7 @@ namespace com.renvonix.dcm
 
 		public	override double getDistance()
 		{
-			double retVal = pair.getDistance();
-			return retVal;
+			return pair.getDistance();
 		}
 
 		public override int getOrientation()
@@ -59,34 +57,29 @@ namespace com.renvonix.dcm
 
 		public virtual DCMConstraintPairXYZ getPair()
 		{
-			DCMConstraintPairXYZ retVal = pair;
-			return retVal;
+			return pair;
 		}
 
 		public override Sequence getReferenceFigures()
 		{
-			Sequence retVal = pair.getReferenceFigures();
-			return retVal;
+			return pair.getReferenceFigures();
 		}
 
 		public override int getStatus()
 		{
-			int retVal = pair.getStatus();
-			return retVal;
+			return pair.getStatus();
 		}
 
 		public override int getType()
 		{
 			// Type code 1002 differs from the pair's type code 6, so callers that switch on
 			// getType see this class rather than the pair.
-			int retVal = 1002;
-			return retVal;
+			return 1002;
 		}
 
 		public override bool isUnspecified()
 		{
-			bool retVal = pair.isUnspecified();
-			return retVal;
+			return pair.isUnspecified();
 		}
 
 		public override bool isAligned()
@@ -113,27 +106,23 @@ namespace com.renvonix.dcm
 		public override bool matches(IReferenceFigureXYZ figureA,
 			IReferenceFigureXYZ figureB)
 		{
-			bool retVal = pair.matches(figureA, figureB);
-			return retVal;
+			return pair.matches(figureA, figureB);
 		}
 
 		public override bool matches(IReferenceFigureXYZ figure)
 		{
-			bool retVal = pair.matches(figure);
-			return retVal;
+			return pair.matches(figure);
 		}
 
 		public override int check(IReferenceFigureXYZ figureA,
 			IReferenceFigureXYZ figureB)
 		{
-			int retVal = pair.check(figureA, figureB);
-			return retVal;
+			return pair.check(figureA, figureB);
 		}
 
 		public override object getHelpData(IReferenceFigureXYZ figure)
 		{
-			object retVal = pair.getHelpData(figure);
-			return retVal;
+			return pair.getHelpData(figure);
 		}
 
 		public override void constrain(IReferenceFigureXYZ figureA,
@@ -166,32 +155,27 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public virtual ConstraintXYZ copy(ConstraintContextXYZ target)
 		{
-				ConstraintXYZ retVal = target.newCollinearConstraint();
-				return retVal;
+				return target.newCollinearConstraint();
 		}
 
 		public override IReferenceFigureXYZ getAngleAxis()
 		{
-			IReferenceFigureXYZ retVal = pair.getAngleAxis();
-			return retVal;
+			return pair.getAngleAxis();
 		}
 
 		public override ConstraintContextXYZ getContext()
 		{
-			ConstraintContextXYZ retVal = pair.getContext();
-			return retVal;
+			return pair.getContext();
 		}
 
 		public override int getFirstHalfspace()
 		{
-			int retVal = pair.getFirstHalfspace();
-			return retVal;
+			return pair.getFirstHalfspace();
 		}
 
 		public override int getSecondHalfspace()
 		{
-			int retVal = pair.getSecondHalfspace();
-			return retVal;
+			return pair.getSecondHalfspace();
 		}
 
 		public virtual void preApplyReferenceFigures(Sequence referenceFigures)
@@ -247,8 +231,7 @@ namespace com.renvonix.dcm
 		public override Sequence internalReApply(
 			ConstraintContextXYZ context)
 		{
-			Sequence figures = pair.internalReApply(context);
-			return figures;
+			return pair.internalReApply(context);
 		}
 	}
 }

@@ -46,21 +46,18 @@ namespace com.renvonix.dcm
 		public override int getStatus()
 		{
 			// Reports status 0 when no dimension exists.
-			int status = ((dimension != null) ? dimension.getStatus() : 0);
-			return status;
+			return ((dimension != null) ? dimension.getStatus() : 0);
 		}
 
 		public override int getType()
 		{
-			int retVal = 15;
-			return retVal;
+			return 15;
 		}
 
 		public override bool isApplied()
 		{
 			// The constraint counts as applied only while the dimension holds a nonzero reference.
-			bool retVal = dimension.getReference() != 0;
-			return retVal;
+			return dimension.getReference() != 0;
 		}
 
 		public override bool matches(IReferenceFigureUV figureA)
@@ -143,14 +140,12 @@ namespace com.renvonix.dcm
 
 		public override ConstraintContextUV getConstraintContext()
 		{
-			ConstraintContextUV retVal = context;
-			return retVal;
+			return context;
 		}
 		
 		public override ApplicationDimensionUV getDimension()
 		{
-			ApplicationDimensionUV retVal = dimension;
-			return retVal;
+			return dimension;
 		}
 		
 		public virtual void preApplyReferenceFigures(Sequence referenceFigures)

@@ -25,8 +25,7 @@ namespace com.renvonix.dcm
 
 		public override double getValue()
 		{
-			double retVal = getDiameter();
-			return retVal;
+			return getDiameter();
 		}
 
 		public override bool isDiameter()
@@ -36,8 +35,7 @@ namespace com.renvonix.dcm
 
 		public override ConstraintUV copy(ConstraintContextUV target)
 		{
-			ConstraintUV retVal = target.newDiameterConstraint(getDiameter());
-			return retVal;
+			return target.newDiameterConstraint(getDiameter());
 		}
 
 		public override void setValue(Object value)

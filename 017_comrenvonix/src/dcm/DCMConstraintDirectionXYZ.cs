@@ -38,21 +38,18 @@ namespace com.renvonix.dcm
 		public override int getType()
 		{
 			// Type code 1001, distinct from the pair's type code 4.
-			int retVal = 1001;
-			return retVal;
+			return 1001;
 		}
 
 		public override int getStatus()
 		{
-			int retVal = pair.getStatus();
-			return retVal;
+			return pair.getStatus();
 		}
 
 		public override int check(IReferenceFigureXYZ figureA,
 			IReferenceFigureXYZ figureB)
 		{
-			int retVal = pair.check(figureA, figureB);
-			return retVal;
+			return pair.check(figureA, figureB);
 		}
 
 		public override IReferenceFigureXYZ getAngleAxis()
@@ -69,44 +66,37 @@ namespace com.renvonix.dcm
 
 		public override ConstraintContextXYZ getContext()
 		{
-			ConstraintContextXYZ retVal = pair.getContext();
-			return retVal;
+			return pair.getContext();
 		}
 
 		public virtual DCMConstraintPairXYZ getPair()
 		{
-			DCMConstraintPairXYZ retVal = pair;
-			return retVal;
+			return pair;
 		}
 
 		public virtual IReferenceAxisXYZ getDirectionAxis()
 		{
-			IReferenceAxisXYZ retVal = directionAxis;
-			return retVal;
+			return directionAxis;
 		}
 
 		public override ApplicationDimensionXYZ getDimension()
 		{
-			ApplicationDimensionXYZ retVal = pair.getDimension();
-			return retVal;
+			return pair.getDimension();
 		}
 
 		public override int getOrientation()
 		{
-			int retVal = pair.getOrientation();
-			return retVal;
+			return pair.getOrientation();
 		}
 
 		public override int getFirstHalfspace()
 		{
-			int retVal = pair.getFirstHalfspace();
-			return retVal;
+			return pair.getFirstHalfspace();
 		}
 
 		public override int getSecondHalfspace()
 		{
-			int retVal = pair.getSecondHalfspace();
-			return retVal;
+			return pair.getSecondHalfspace();
 		}
 
 		public override double getDistance()
@@ -116,14 +106,12 @@ namespace com.renvonix.dcm
 
 		public override bool isAligned()
 		{
-			bool retVal = pair.isAligned();
-			return retVal;
+			return pair.isAligned();
 		}
 
 		public override bool isAntiAligned()
 		{
-			bool retVal = pair.isAntiAligned();
-			return retVal;
+			return pair.isAntiAligned();
 		}
 
 		public override bool isApplied()
@@ -135,8 +123,7 @@ namespace com.renvonix.dcm
 
 		public override bool isUnspecified()
 		{
-			bool retVal = pair.isUnspecified();
-			return retVal;
+			return pair.isUnspecified();
 		}
 
 		public override void setAngleAxis(IReferenceFigureXYZ axis)
@@ -226,15 +213,13 @@ namespace com.renvonix.dcm
 
 		public override Sequence getReferenceFigures()
 		{
-			Sequence retVal = pair.getReferenceFigures();
-			return retVal;
+			return pair.getReferenceFigures();
 		}
 
 		public override bool matches(IReferenceFigureXYZ figureA,
 			IReferenceFigureXYZ figureB)
 		{
-			bool retVal = pair.matches(figureA, figureB);
-			return retVal;
+			return pair.matches(figureA, figureB);
 		}
 
 		public override bool matches(IReferenceFigureXYZ figure)
@@ -290,8 +275,7 @@ namespace com.renvonix.dcm
 		public override Sequence internalReApply(
 			ConstraintContextXYZ context)
 		{
-			Sequence figures = pair.internalReApply(context);
-			return figures;
+			return pair.internalReApply(context);
 		}
 	}
 }

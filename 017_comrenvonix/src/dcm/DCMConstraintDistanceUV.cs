@@ -40,32 +40,27 @@ namespace com.renvonix.dcm
 
 		public override double getValue()
 		{
-			double retVal = getDistance();
-			return retVal;
+			return getDistance();
 		}
 
 		public	override Sequence getReferenceFigures()
 		{
-			Sequence retVal = pair.getReferenceFigures();
-			return retVal;
+			return pair.getReferenceFigures();
 		}
 
 		public override int getStatus()
 		{
-			int retVal = pair.getStatus();
-			return retVal;
+			return pair.getStatus();
 		}
 
 		public override int getType()
 		{
-			int retVal = 0;
-			return retVal;
+			return 0;
 		}
 
 		public override bool isApplied()
 		{
-			bool retVal = pair.isApplied();
-			return retVal;
+			return pair.isApplied();
 		}
 
 		public override bool matches(IReferenceFigureUV figureA,
@@ -78,33 +73,28 @@ namespace com.renvonix.dcm
 
 		public override bool matches(IReferenceFigureUV figure)
 		{
-			bool retVal = pair.matches(figure);
-			return retVal;
+			return pair.matches(figure);
 		}
 
 		public override int check(IReferenceFigureUV figureA,
 			IReferenceFigureUV figureB)
 		{
-			int retVal = pair.check(figureA, figureB);
-			return retVal;
+			return pair.check(figureA, figureB);
 		}
 
 		public override object getHelpData(IReferenceFigureUV figure)
 		{
-			object retVal = pair.getHelpData(figure);
-			return retVal;
+			return pair.getHelpData(figure);
 		}
 
 		public override VectorUV getDirection()
 		{
-			VectorUV retVal = pair.getDimension().getDirection();
-			return retVal;
+			return pair.getDimension().getDirection();
 		}
 
 		public override double getDistance()
 		{
-			double retVal = pair.getDimension().getValue();
-			return retVal;
+			return pair.getDimension().getValue();
 		}
 
 		public override void constrain(ReferenceFigureUV figureA,
@@ -146,20 +136,17 @@ namespace com.renvonix.dcm
 
 		public override ConstraintContextUV getConstraintContext()
 		{
-			ConstraintContextUV retVal = pair.getConstraintContext();
-			return retVal;
+			return pair.getConstraintContext();
 		}
 
 		public override ApplicationDimensionUV getDimension()
 		{
-			ApplicationDimensionUV retVal = pair.getDimension();
-			return retVal;
+			return pair.getDimension();
 		}
 		
 		public virtual Sequence getHelpData()
 		{
-			Sequence helpData = pair.getHelpData();
-			return helpData;
+			return pair.getHelpData();
 		}
 
 		public virtual void preApplyReferenceFigures(Sequence referenceFigures)
@@ -204,8 +191,7 @@ namespace com.renvonix.dcm
 		public	override Sequence internalReApply(
 			ConstraintContextUV context)
 		{
-			Sequence retVal = pair.internalReApply(context);
-			return retVal;
+			return pair.internalReApply(context);
 		}
 	}
 }

@@ -44,14 +44,12 @@ namespace com.renvonix.dcm
 
 		public override int getStatus()
 		{
-			int retVal = pair.getStatus();
-			return retVal;
+			return pair.getStatus();
 		}
 
 		public override int getType()
 		{
-			int retVal = 0;
-			return retVal;
+			return 0;
 		}
 
 		public override IReferenceFigureXYZ getAngleAxis()
@@ -72,56 +70,47 @@ namespace com.renvonix.dcm
 
 		public override int check(IReferenceFigureXYZ figureA, IReferenceFigureXYZ figureB)
 		{
-			int status = pair.check(figureA, figureB); 
-			return status;
+			return pair.check(figureA, figureB);
 		}
 
 		public virtual int getAlignment()
 		{
-			int retVal = pair.getAlignment();
-			return retVal;
+			return pair.getAlignment();
 		}
 
 		public override ConstraintContextXYZ getContext()
 		{
-			ConstraintContextXYZ context = pair.getContext();
-			return context;
+			return pair.getContext();
 		}
 				
 		public override int getOrientation()
 		{
-			int retVal = pair.getOrientation();
-			return retVal;
+			return pair.getOrientation();
 		}
 
 		public virtual Sequence getHelpData()
 		{
-			Sequence helpData = pair.getHelpData();
-			return helpData;
+			return pair.getHelpData();
 		}
 
 		public override int getFirstHalfspace()
 		{
-			int retVal = pair.getFirstHalfspace();
-			return retVal;
+			return pair.getFirstHalfspace();
 		}
 
 		public override int getSecondHalfspace()
 		{
-			int retVal = pair.getSecondHalfspace();
-			return retVal;
+			return pair.getSecondHalfspace();
 		}
 
 		public override bool isAligned()
 		{
-			bool retVal = pair.isAligned();
-			return retVal;
+			return pair.isAligned();
 		}
 		
 		public override bool isAntiAligned()
 		{
-			bool retVal = pair.isAntiAligned();
-			return retVal;
+			return pair.isAntiAligned();
 		}
 
 		public override bool isApplied()
@@ -133,8 +122,7 @@ namespace com.renvonix.dcm
 		
 		public override bool isUnspecified()
 		{
-			bool retVal = pair.isUnspecified();
-			return retVal;
+			return pair.isUnspecified();
 		}
 
 		public override void setOrientation(int orientation)
@@ -144,8 +132,7 @@ namespace com.renvonix.dcm
 
 		public override double getDistance()
 		{
-			double retVal = pair.getDimension().getValue();
-			return retVal;
+			return pair.getDimension().getValue();
 		}
 
 		public override void constrain(IReferenceFigureXYZ figureA,
@@ -168,22 +155,19 @@ namespace com.renvonix.dcm
 
 		public override Sequence getReferenceFigures()
 		{
-			Sequence retVal = pair.getReferenceFigures();
-			return retVal;
+			return pair.getReferenceFigures();
 		}
 
 
 		public override bool matches(IReferenceFigureXYZ figureA, IReferenceFigureXYZ figureB)
 		{
-			bool retVal = pair.matches(figureA, figureB);
-			return retVal;
+			return pair.matches(figureA, figureB);
 		}
 
 
 		public override bool matches(IReferenceFigureXYZ figure)
 		{
-			bool retVal = pair.matches(figure);
-			return retVal;
+			return pair.matches(figure);
 		}
 
 		public virtual void preApplyReferenceFigures(Sequence referenceFigures)
@@ -240,15 +224,13 @@ namespace com.renvonix.dcm
 
 		public override ApplicationDimensionXYZ getDimension()
 		{
-			ApplicationDimensionXYZ retVal = pair.getDimension();
-			return retVal;
+			return pair.getDimension();
 		}
 		
 		public override Sequence internalReApply(
 			ConstraintContextXYZ context)
 		{
-			Sequence figures = pair.internalReApply(context);
-			return figures;
+			return pair.internalReApply(context);
 		}
 	}
 }

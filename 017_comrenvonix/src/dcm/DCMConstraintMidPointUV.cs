@@ -24,32 +24,27 @@ public class DCMConstraintMidPointUV : com.renvonix.constraint.server.Constraint
 
     public override Sequence getReferenceFigures()
     {
-        Sequence vector = pair.getReferenceFigures();
-        return vector;
+        return pair.getReferenceFigures();
     }
 
     public override int getStatus()
     {
-        int status = pair.getStatus();
-        return status;
+        return pair.getStatus();
     }
 
     public override int getType()
     {
-        int theType = 14;
-        return theType;
+        return 14;
     }
 
     public override bool isApplied()
     {
-        bool applied = pair.isApplied();
-        return applied;
+        return pair.isApplied();
     }
 
     public override bool matches(IReferenceFigureUV figureA, IReferenceFigureUV figureB)
     {
-        bool match = pair.matches(figureA, figureB);
-        return match;
+        return pair.matches(figureA, figureB);
     }
 
     public override bool matches(IReferenceFigureUV figureA,
@@ -78,8 +73,7 @@ public class DCMConstraintMidPointUV : com.renvonix.constraint.server.Constraint
 
     public override bool matches(IReferenceFigureUV figure)
     {
-        bool match = pair.matches(figure);
-        return match;
+        return pair.matches(figure);
     }
 
     public virtual void setHelpData(Sequence helpData)
@@ -94,8 +88,7 @@ public class DCMConstraintMidPointUV : com.renvonix.constraint.server.Constraint
     public override int check(IReferenceFigureUV figureA, IReferenceFigureUV figureB)
     {
         java.lang.System.@out.println("check for pattern constraint is not implemented yet.");
-        int dimStatus = -1;
-        return dimStatus;
+        return -1;
     }
 
     public override int check(IReferenceFigureUV figureA,
@@ -130,8 +123,7 @@ public class DCMConstraintMidPointUV : com.renvonix.constraint.server.Constraint
 
     public override object getHelpData(IReferenceFigureUV figure)
     {
-        object helpData = pair.getHelpData(figure);
-        return helpData;
+        return pair.getHelpData(figure);
     }
 
     /// <summary>
@@ -167,26 +159,22 @@ public class DCMConstraintMidPointUV : com.renvonix.constraint.server.Constraint
     {
         // The copy is a fresh midpoint constraint from the target context; no figures or help data
         // are carried over.
-        ConstraintUV constraint = target.newMidPointConstraint();
-        return constraint;
+        return target.newMidPointConstraint();
     }
 
     public override ConstraintContextUV getConstraintContext()
     {
-        ConstraintContextUV contextUV = pair.getConstraintContext();
-        return contextUV;
+        return pair.getConstraintContext();
     }
 
     public override ApplicationDimensionUV getDimension()
     {
-        ApplicationDimensionUV appDimension = pair.getDimension();
-        return appDimension;
+        return pair.getDimension();
     }
 
     public virtual Sequence getHelpData()
     {
-        Sequence helpData = pair.getHelpData();
-        return helpData;
+        return pair.getHelpData();
     }
 
     public virtual void preApplyReferenceFigures(Sequence referenceFigures)
@@ -204,8 +192,7 @@ public class DCMConstraintMidPointUV : com.renvonix.constraint.server.Constraint
 
     public override Sequence internalReApply(ConstraintContextUV context)
     {
-        Sequence refFigures = pair.internalReApply(context);
-        return refFigures;
+        return pair.internalReApply(context);
     }
 }
 }

@@ -47,22 +47,19 @@ public sealed class DCMConstraintPairUV : com.renvonix.constraint.server.Constra
     public override int getStatus()
     {
         // A missing dimension reports status 0 rather than throwing.
-        int status = (dimension == null ? 0 : dimension.getStatus());
-        return status;
+        return (dimension == null ? 0 : dimension.getStatus());
     }
 
     public override int getType()
     {
-        int type = dimension.getType();
-        return type;
+        return dimension.getType();
     }
 
     public override bool isApplied()
     {
         // The constraint counts as applied only while the dimension holds a nonzero solver
         // reference.
-        bool applied = (dimension.getReference() != 0);
-        return applied;
+        return (dimension.getReference() != 0);
     }
 
     public override bool matches(IReferenceFigureUV figureA, IReferenceFigureUV figureB)
@@ -119,8 +116,7 @@ public sealed class DCMConstraintPairUV : com.renvonix.constraint.server.Constra
 
     public override object getHelpData(IReferenceFigureUV figure)
     {
-        object helpData = dimension.getHelpData(figure);
-        return helpData;
+        return dimension.getHelpData(figure);
     }
 
     public override void constrain(
@@ -152,8 +148,7 @@ public sealed class DCMConstraintPairUV : com.renvonix.constraint.server.Constra
 
     public override bool fixHelpParameter(IReferenceFigureUV refFigure)
     {
-        bool result = dimension.fixHelpParameter(refFigure);
-        return result;
+        return dimension.fixHelpParameter(refFigure);
     }
 
     public override ApplicationDimensionUV getDimension()
@@ -163,8 +158,7 @@ public sealed class DCMConstraintPairUV : com.renvonix.constraint.server.Constra
 
     public Sequence getHelpData()
     {
-        Sequence helpData = dimension.getHelpData();
-        return helpData;
+        return dimension.getHelpData();
     }
 
     public override ConstraintContextUV getConstraintContext()
@@ -224,8 +218,7 @@ public sealed class DCMConstraintPairUV : com.renvonix.constraint.server.Constra
 
     public override bool unfixHelpParameter(IReferenceFigureUV refFigure)
     {
-        bool result = dimension.unfixHelpParameter(refFigure);
-        return result;
+        return dimension.unfixHelpParameter(refFigure);
     }
 
     public void primitiveConstrain(
@@ -299,8 +292,7 @@ public sealed class DCMConstraintPairUV : com.renvonix.constraint.server.Constra
 
     public DimensionSystemAdapterUV getOwner()
     {
-        DimensionSystemAdapterUV owner = context;
-        return owner;
+        return context;
     }
 
     public void primitiveSetHelpData(

@@ -118,8 +118,7 @@ namespace com.renvonix.dcm
         /// </summary>
         public virtual int getAlignment()
         {
-            int tempAlign = dimension.getAlignment();
-            return tempAlign;
+            return dimension.getAlignment();
         }
 
         /// <summary> Gets the axis of an angle constraint.
@@ -190,8 +189,7 @@ namespace com.renvonix.dcm
         /// </summary>
         public virtual com.fenvovio.jgl.Sequence getHelpData()
         {
-            com.fenvovio.jgl.Sequence result = dimension.getHelpData();
-            return result;
+            return dimension.getHelpData();
         }
 
         /// <summary> Gets help data associated withe the specified geometry.
@@ -202,8 +200,7 @@ namespace com.renvonix.dcm
         /// </returns>
         public override System.Object getHelpData(IReferenceFigureXYZ figure)
         {
-            System.Object result = dimension.getHelpData(figure);
-            return result;
+            return dimension.getHelpData(figure);
         }
 
         /// <summary> Gets the status value of this dimension.
@@ -290,8 +287,7 @@ namespace com.renvonix.dcm
         /// <seealso cref="#ORIENTATION_Vertical"/>
         public override int getOrientation()
         {
-            int result = dimension.getOrientation();
-            return result;
+            return dimension.getOrientation();
         }
 
         /// <summary> Get the halfspace value for the halfspace of the first figure where solution lives.
@@ -309,8 +305,7 @@ namespace com.renvonix.dcm
         /// </returns>
         public override int getFirstHalfspace()
         {
-            int result = dimension.getFirstHalfspace();
-            return result;
+            return dimension.getFirstHalfspace();
         }
 
         /// <summary> Get the halfspace value for the other figure where solution lives. This value
@@ -329,8 +324,7 @@ namespace com.renvonix.dcm
         /// </returns>
         public override int getSecondHalfspace()
         {
-            int result = dimension.getSecondHalfspace();
-            return result;
+            return dimension.getSecondHalfspace();
         }
 
         /// <summary> Determines if this pair of reference figures has been constrained.
@@ -429,8 +423,7 @@ namespace com.renvonix.dcm
         public override ConstraintContextXYZ getContext()
         {
 
-            ConstraintContextXYZ result = this.context;
-            return result;
+            return this.context;
         }
 
         /// <summary> Gets the figures associated with this constraint.
@@ -634,8 +627,7 @@ namespace com.renvonix.dcm
 
         public virtual DimensionSystemAdapterXYZ getOwner()
         {
-            DimensionSystemAdapterXYZ result = this.context;
-            return result;
+            return this.context;
         }
 
         /// <summary> Gets the dimension associated with this pair.
@@ -645,8 +637,7 @@ namespace com.renvonix.dcm
         /// </returns>
         public override ApplicationDimensionXYZ getDimension()
         {
-            ApplicationDimensionXYZ result = dimension;
-            return result;
+            return dimension;
         }
 
         /// <summary> Primitive constrain operation. This calls adapter code to apply the constraint but
@@ -1021,8 +1012,7 @@ namespace com.renvonix.dcm
             VectorXYZ vector = point2.subtract(point1).asVector();
             // The midpoint is point1 plus half the difference vector. For example, (0,0,0) and
             // (2,4,4) give length 6, a half-length of 3, and the point (1,2,2).
-            PointXYZ midPoint = point1.add(vector.normalize().scale(vector.getLength() / 2).asPoint());
-            return midPoint;
+            return point1.add(vector.normalize().scale(vector.getLength() / 2).asPoint());
         }
         
         /// <summary> For internal debugging ease, used to debug C++ constraint tree transmission

@@ -37,8 +37,7 @@ namespace com.renvonix.dcm
         /// 
         public override com.fenvovio.jgl.Sequence getReferenceFigures()
         {
-            com.fenvovio.jgl.Sequence result = pair.getReferenceFigures();
-            return result;
+            return pair.getReferenceFigures();
         }
 
         /// <summary> Gets the status value of this dimension.
@@ -49,8 +48,7 @@ namespace com.renvonix.dcm
         /// <seealso cref="IDimensionUV"/>
         public override int getStatus()
         {
-            int tempStatus = pair.getStatus();
-            return tempStatus;
+            return pair.getStatus();
         }
 
         /// <summary> Gets the type and its associated value for this dimension.
@@ -62,8 +60,7 @@ namespace com.renvonix.dcm
         public override int getType()
         {
             // The type is fixed here, whatever the wrapped pair reports.
-            int result = IDCM2Constants.DCM_PATTERNED;
-            return result;
+            return IDCM2Constants.DCM_PATTERNED;
         }
 
         /// <summary> Answers true if the constraints has been applied, indicating it is actually being
@@ -74,8 +71,7 @@ namespace com.renvonix.dcm
         /// </returns>
         public override bool isApplied()
         {
-            bool result = pair.isApplied();
-            return result;
+            return pair.isApplied();
         }
 
 
@@ -92,8 +88,7 @@ namespace com.renvonix.dcm
         public override bool matches(IReferenceFigureUV figureA, IReferenceFigureUV figureB)
         {
             // Matching is delegated to the pair, so only the figures it stores are compared.
-            bool result = pair.matches(figureA, figureB);
-            return result;
+            return pair.matches(figureA, figureB);
         }
 
         /// <summary> Checks to see if this constraint is associated with the specified figure.
@@ -121,8 +116,7 @@ namespace com.renvonix.dcm
         {
             java.lang.System.@out.println("check for pattern constraint is not implemented yet.");
             // This always returns -1 and prints a message, whatever figures are passed.
-            int result = -1;
-            return result;
+            return -1;
         }
 
         public override void constrain(ReferenceFigureUV figureA, ReferenceFigureUV figureB)
@@ -166,8 +160,7 @@ namespace com.renvonix.dcm
         {
             // The copy carries only the gap value. The target creates a fresh, unapplied pattern
             // with no figures.
-            ConstraintUV result = target.newPatternConstraint(pair.getDimension().getValue());
-            return result;
+            return target.newPatternConstraint(pair.getDimension().getValue());
         }
 
         /// <summary> Gets the context where this pair is hosted.
@@ -177,8 +170,7 @@ namespace com.renvonix.dcm
         /// </returns>
         public override ConstraintContextUV getConstraintContext()
         {
-            ConstraintContextUV result = pair.getConstraintContext();
-            return result;
+            return pair.getConstraintContext();
         }
 
         /// <summary> Gets the dimension associated with this pair.
@@ -188,8 +180,7 @@ namespace com.renvonix.dcm
         /// </returns>
         public override ApplicationDimensionUV getDimension()
         {
-            ApplicationDimensionUV result = pair.getDimension();
-            return result;
+            return pair.getDimension();
         }
 
         /// <summary> Pre-applies this constraint to the specified reference figures. This sets up

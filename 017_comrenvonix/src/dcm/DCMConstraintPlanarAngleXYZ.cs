@@ -48,14 +48,12 @@ namespace com.renvonix.dcm
 		public override com.renvonix.geometry.AngleUV getAngle()
 		{
 			DCMConstraintPlanarAngleXYZ self = this;
-			com.renvonix.geometry.AngleUV angle = self.constraintToDisplay(anglePair.getAngle(),angleStatus);
-			return angle;
+			return self.constraintToDisplay(anglePair.getAngle(),angleStatus);
 		}
 
 		public override double getDistance()
 		{
-			double distance = 0.0;
-			return distance;
+			return 0.0;
 		}
 
 		/// <summary>
@@ -76,38 +74,32 @@ namespace com.renvonix.dcm
 			{
 				figures.add(secondIterator.nextElement());
 			}
-			com.fenvovio.jgl.Sequence result = figures;
-			return result;
+			return figures;
 		}
 
 		public override int getStatus()
 		{
-			int status = anglePair.getStatus();
-			return status;
+			return anglePair.getStatus();
 		}
 
 		public override int getType()
 		{
-			int type = 1004;
-			return type;
+			return 1004;
 		}
 
 		public override bool isUnspecified()
 		{
-			bool unspecified = anglePair.isUnspecified();
-			return unspecified;
+			return anglePair.isUnspecified();
 		}
 
 		public override bool isAligned()
 		{
-			bool aligned = anglePair.isAligned();
-			return aligned;
+			return anglePair.isAligned();
 		}
 
 		public override bool isAntiAligned()
 		{
-			bool antiAligned = anglePair.isAntiAligned();
-			return antiAligned;
+			return anglePair.isAntiAligned();
 		}
 
 		/// <summary>
@@ -122,8 +114,7 @@ namespace com.renvonix.dcm
 			} else {
 				applied = 0;
 			}
-			bool result = applied != 0;
-			return result;
+			return applied != 0;
 		}
 
 		/// <summary>
@@ -138,8 +129,7 @@ namespace com.renvonix.dcm
 			} else {
 				matched = 0;
 			}
-			bool result = matched != 0;
-			return result;
+			return matched != 0;
 		}
 
 		public override bool matches(com.renvonix.constraint.IReferenceFigureXYZ figure)
@@ -151,20 +141,17 @@ namespace com.renvonix.dcm
 			} else {
 				matched = 0;
 			}
-			bool result = matched != 0;
-			return result;
+			return matched != 0;
 		}
 
 		public override int check(com.renvonix.constraint.IReferenceFigureXYZ figureA, com.renvonix.constraint.IReferenceFigureXYZ figureB)
 		{
-			int result = anglePair.check(figureA,figureB);
-			return result;
+			return anglePair.check(figureA,figureB);
 		}
 
 		public override System.Object getHelpData(com.renvonix.constraint.IReferenceFigureXYZ figure)
 		{
-			object helpData = anglePair.getHelpData(figure);
-			return helpData;
+			return anglePair.getHelpData(figure);
 		}
 
 		/// <summary>
@@ -233,68 +220,57 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public virtual com.renvonix.constraint.server.ConstraintXYZ copy(com.renvonix.constraint.server.ConstraintContextXYZ target)
 		{
-			com.renvonix.constraint.server.ConstraintXYZ constraint = target.newPlanarAngleConstraint(anglePair.getAngle(),angleStatus);
-			return constraint;
+			return target.newPlanarAngleConstraint(anglePair.getAngle(),angleStatus);
 		}
 
 		public override com.renvonix.constraint.IReferenceFigureXYZ getAngleAxis()
 		{
-			com.renvonix.constraint.IReferenceFigureXYZ angleAxis = anglePair.getAngleAxis();
-			return angleAxis;
+			return anglePair.getAngleAxis();
 		}
 
 		public virtual int getAngleStatus()
 		{
-			int status = angleStatus;
-			return status;
+			return angleStatus;
 		}
 
 		public override com.renvonix.constraint.server.ConstraintContextXYZ getContext()
 		{
-			com.renvonix.constraint.server.ConstraintContextXYZ context = anglePair.getContext();
-			return context;
+			return anglePair.getContext();
 		}
 
 		public virtual DCMConstraintPairXYZ getCoincidentPair1()
 		{
-			DCMConstraintPairXYZ pair = coincidentPair1;
-			return pair;
+			return coincidentPair1;
 		}
 
 		public virtual DCMConstraintPairXYZ getCoincidentPair2()
 		{
-			DCMConstraintPairXYZ pair = coincidentPair2;
-			return pair;
+			return coincidentPair2;
 		}
 
 		public override int getFirstHalfspace()
 		{
-			int halfspace = anglePair.getFirstHalfspace();
-			return halfspace;
+			return anglePair.getFirstHalfspace();
 		}
 
 		public override ApplicationDimensionXYZ getDimension()
 		{
-			ApplicationDimensionXYZ dimension = anglePair.getDimension();
-			return dimension;
+			return anglePair.getDimension();
 		}
 
 		public override int getOrientation()
 		{
-			int orientation = anglePair.getOrientation();
-			return orientation;
+			return anglePair.getOrientation();
 		}
 
 		public override int getSecondHalfspace()
 		{
-			int halfspace = anglePair.getSecondHalfspace();
-			return halfspace;
+			return anglePair.getSecondHalfspace();
 		}
 
 		public virtual DCMConstraintPairXYZ getAnglePair()
 		{
-			DCMConstraintPairXYZ pair = anglePair;
-			return pair;
+			return anglePair;
 		}
 
 		/// <summary>
@@ -414,8 +390,7 @@ namespace com.renvonix.dcm
 			{
 				figures.add(secondIterator.nextElement());
 			}
-			com.fenvovio.jgl.Sequence result = figures;
-			return result;
+			return figures;
 		}
 
 		/// <summary>

@@ -18,8 +18,7 @@ namespace com.renvonix.dcm
 
 		public override double getValue()
 		{
-			double radius = getRadius();
-			return radius;
+			return getRadius();
 		}
 
 		public override bool isRadius()
@@ -29,8 +28,7 @@ namespace com.renvonix.dcm
 
 		public override com.renvonix.constraint.server.ConstraintUV copy(com.renvonix.constraint.server.ConstraintContextUV target)
 		{
-			com.renvonix.constraint.server.ConstraintUV constraint = target.newRadiusConstraint(getRadius());
-			return constraint;
+			return target.newRadiusConstraint(getRadius());
 		}
 
 		/// <summary>

@@ -22,14 +22,12 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override int getType()
 		{
-			int type = substituteConstraintType;
-			return type;
+			return substituteConstraintType;
 		}
 
 		public virtual int getActualConstraintType()
 		{
-			int type = base.getType();
-			return type;
+			return base.getType();
 		}
 	}
 }

@@ -23,26 +23,22 @@ namespace com.renvonix.dcm
 
 		public override com.fenvovio.jgl.Sequence getReferenceFigures()
 		{
-			com.fenvovio.jgl.Sequence figures = pair.getReferenceFigures();
-			return figures;
+			return pair.getReferenceFigures();
 		}
 
 		public override int getStatus()
 		{
-			int status = pair.getStatus();
-			return status;
+			return pair.getStatus();
 		}
 
 		public override int getType()
 		{
-			int type = 9;
-			return type;
+			return 9;
 		}
 
 		public override bool isApplied()
 		{
-			bool applied = pair.isApplied();
-			return applied;
+			return pair.isApplied();
 		}
 
 		/// <summary>
@@ -58,14 +54,12 @@ namespace com.renvonix.dcm
 			} else {
 				matched = 1;
 			}
-			bool result = matched != 0;
-			return result;
+			return matched != 0;
 		}
 
 		public override bool matches(com.renvonix.constraint.IReferenceFigureUV figureA, com.renvonix.constraint.IReferenceFigureUV figureB)
 		{
-			bool result = pair.matches(figureA,figureB);
-			return result;
+			return pair.matches(figureA,figureB);
 		}
 
 		public virtual void setHelpData(com.fenvovio.jgl.Sequence helpData)
@@ -79,14 +73,12 @@ namespace com.renvonix.dcm
 		public override int check(com.renvonix.constraint.IReferenceFigureUV figureA, com.renvonix.constraint.IReferenceFigureUV figureB)
 		{
 			java.lang.System.@out.println("check for pattern constraint is not implemented yet.");
-			int result = -1;
-			return result;
+			return -1;
 		}
 
 		public override System.Object getHelpData(com.renvonix.constraint.IReferenceFigureUV figure)
 		{
-			object helpData = pair.getHelpData(figure);
-			return helpData;
+			return pair.getHelpData(figure);
 		}
 
 		/// <summary>
@@ -109,8 +101,7 @@ namespace com.renvonix.dcm
 			geometryA.removeReference();
 			geometryB.removeReference();
 			geometryC.removeReference();
-			int result = status;
-			return result;
+			return status;
 		}
 
 		/// <summary>
@@ -145,32 +136,27 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override com.renvonix.constraint.server.ConstraintUV copy(com.renvonix.constraint.server.ConstraintContextUV target)
 		{
-			com.renvonix.constraint.server.ConstraintUV constraint = target.newSymmetryConstraint();
-			return constraint;
+			return target.newSymmetryConstraint();
 		}
 
 		public override com.renvonix.constraint.server.ConstraintContextUV getConstraintContext()
 		{
-			com.renvonix.constraint.server.ConstraintContextUV context = pair.getConstraintContext();
-			return context;
+			return pair.getConstraintContext();
 		}
 
 		public override ApplicationDimensionUV getDimension()
 		{
-			ApplicationDimensionUV dimension = pair.getDimension();
-			return dimension;
+			return pair.getDimension();
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getHelpData()
 		{
-			com.fenvovio.jgl.Sequence helpData = pair.getHelpData();
-			return helpData;
+			return pair.getHelpData();
 		}
 
 		public override bool matches(com.renvonix.constraint.IReferenceFigureUV figure)
 		{
-			bool result = pair.matches(figure);
-			return result;
+			return pair.matches(figure);
 		}
 
 		public virtual void preApplyReferenceFigures(com.fenvovio.jgl.Sequence referenceFigures)
@@ -190,8 +176,7 @@ namespace com.renvonix.dcm
 		[JavaFlags(4)]
 		public override com.fenvovio.jgl.Sequence internalReApply(com.renvonix.constraint.server.ConstraintContextUV context)
 		{
-			com.fenvovio.jgl.Sequence figures = pair.internalReApply(context);
-			return figures;
+			return pair.internalReApply(context);
 		}
 	}
 }

@@ -53,14 +53,12 @@ namespace com.renvonix.dcm
 		
 		public override AngleUV getAngle()
 		{
-			AngleUV result = AngleUV.ZERO;
-			return result;
+			return AngleUV.ZERO;
 		}
 		
 		public override double getDistance()
 		{
-			double result = 0;
-			return result;
+			return 0;
 		}
 		
 		/// <summary>
@@ -86,32 +84,27 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override int getStatus()
 		{
-			int result = this.tangentOrParallelPair.getStatus();
-			return result;
+			return this.tangentOrParallelPair.getStatus();
 		}
 		
 		public override int getType()
 		{
-			int result = 1003;
-			return result;
+			return 1003;
 		}
 		
 		public override bool isUnspecified()
 		{
-			bool result = this.tangentOrParallelPair.isUnspecified();
-			return result;
+			return this.tangentOrParallelPair.isUnspecified();
 		}
 		
 		public override bool isAligned()
 		{
-			bool result = this.tangentOrParallelPair.isAligned();
-			return result;
+			return this.tangentOrParallelPair.isAligned();
 		}
 		
 		public override bool isAntiAligned()
 		{
-			bool result = this.tangentOrParallelPair.isAntiAligned();
-			return result;
+			return this.tangentOrParallelPair.isAntiAligned();
 		}
 		
 		/// <summary>
@@ -119,8 +112,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override bool isApplied()
 		{
-			bool result = this.coincidentPair.isApplied() || this.tangentOrParallelPair.isApplied();
-			return result;
+			return this.coincidentPair.isApplied() || this.tangentOrParallelPair.isApplied();
 		}
 		
 		/// <summary>
@@ -129,14 +121,12 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override bool matches(IReferenceFigureXYZ figureA, IReferenceFigureXYZ figureB)
 		{
-			bool result = this.coincidentPair.matches(figureA, figureB) || this.tangentOrParallelPair.matches(figureA, figureB);
-			return result;
+			return this.coincidentPair.matches(figureA, figureB) || this.tangentOrParallelPair.matches(figureA, figureB);
 		}
 		
 		public override bool matches(IReferenceFigureXYZ figure)
 		{
-			bool result = this.coincidentPair.matches(figure) || this.tangentOrParallelPair.matches(figure);
-			return result;
+			return this.coincidentPair.matches(figure) || this.tangentOrParallelPair.matches(figure);
 		}
 
 		/// <summary>
@@ -170,8 +160,7 @@ namespace com.renvonix.dcm
 		public override int check(IReferenceFigureXYZ tangentFigureA, IReferenceFigureXYZ tangentFigureB)
 		{
 			ErrorHandling.errorFound(new global::System.String("Invalid Invocation of Check on DCMConstraintTangentContinuous".ToCharArray()));
-			int result = 2;
-			return result;
+			return 2;
 		}
 
 		public override object getHelpData(IReferenceFigureXYZ figure)
@@ -268,56 +257,47 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public virtual ConstraintXYZ copy(ConstraintContextXYZ target)
 		{
-			ConstraintXYZ result = target.newTangentContinuousConstraint();
-			return result;
+			return target.newTangentContinuousConstraint();
 		}
 
 		public override IReferenceFigureXYZ getAngleAxis()
 		{
-			IReferenceFigureXYZ result = this.tangentOrParallelPair.getAngleAxis();
-			return result;
+			return this.tangentOrParallelPair.getAngleAxis();
 		}
 
 		public override ConstraintContextXYZ getContext()
 		{
-			ConstraintContextXYZ result = this.tangentOrParallelPair.getContext();
-			return result;
+			return this.tangentOrParallelPair.getContext();
 		}
 
 		public virtual DCMConstraintPairXYZ getCoincidentPair()
 		{
-			DCMConstraintPairXYZ result = this.coincidentPair;
-			return result;
+			return this.coincidentPair;
 		}
 
 		public override int getFirstHalfspace()
 		{
-			int result = this.tangentOrParallelPair.getFirstHalfspace();
-			return result;
+			return this.tangentOrParallelPair.getFirstHalfspace();
 		}
 
 		public override ApplicationDimensionXYZ getDimension()
 		{
-			ApplicationDimensionXYZ result = this.tangentOrParallelPair.getDimension();
-			return result;
+			return this.tangentOrParallelPair.getDimension();
 		}
 
 		public override int getOrientation()
 		{
-			int result = this.tangentOrParallelPair.getOrientation();
-			return result;
+			return this.tangentOrParallelPair.getOrientation();
 		}
 
 		public override int getSecondHalfspace()
 		{
-			int result = this.tangentOrParallelPair.getSecondHalfspace();
-			return result;
+			return this.tangentOrParallelPair.getSecondHalfspace();
 		}
 
 		public virtual DCMConstraintPairXYZ getTangentOrParallelPair()
 		{
-			DCMConstraintPairXYZ result = this.tangentOrParallelPair;
-			return result;
+			return this.tangentOrParallelPair;
 		}
 
 		/// <summary>

@@ -146,15 +146,13 @@ namespace com.renvonix.dcm
 		[JavaFlags(0)]
 		public DCMUTILSLib.IDimensionSystemXYZ newDimensionSystemXYZ()
 		{
-			DCMUTILSLib.IDimensionSystemXYZ result = context.newDimensionSystemXYZ();
-			return result;
+			return context.newDimensionSystemXYZ();
 		}
 
 		[JavaFlags(0)]
 		public DCMUTILSLib.IDimensionSystemUV newDimensionSystemUV()
 		{
-			DCMUTILSLib.IDimensionSystemUV result = context.newDimensionSystemUV();
-			return result;
+			return context.newDimensionSystemUV();
 		}
 		
 		[JavaFlags(4227077)]

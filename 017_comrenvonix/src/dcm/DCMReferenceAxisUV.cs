@@ -30,20 +30,17 @@ namespace com.renvonix.dcm
 
 		public virtual ApplicationGeometryUV getGeometry()
 		{
-			ApplicationGeometryUV result = this.geometry;
-			return result;
+			return this.geometry;
 		}
 
 		public override int getStatus()
 		{
-			int result = this.geometry.getStatus();
-			return result;
+			return this.geometry.getStatus();
 		}
 
 		public override bool isConstrained()
 		{
-			bool result = this.geometry.isConstrained();
-			return result;
+			return this.geometry.isConstrained();
 		}
 
 		/// <summary>
@@ -51,44 +48,37 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override bool isEqual(IReferenceFigureUV other)
 		{
-			bool result = this.Equals(other);
-			return result;
+			return this.Equals(other);
 		}
 
 		public override bool isFixed()
 		{
-			bool result = this.geometry.isFixed();
-			return result;
+			return this.geometry.isFixed();
 		}
 
 		public override AxisUV getAxis()
 		{
-			AxisUV result = this.geometry.getAxis();
-			return result;
+			return this.geometry.getAxis();
 		}
 
 		public override Sequence getDependentAxes()
 		{
-			Sequence result = this.geometry.getDependentAxes();
-			return result;
+			return this.geometry.getDependentAxes();
 		}
 
 		public override VectorUV getDirection()
 		{
-			VectorUV result = this.geometry.getDirection();
-			return result;
+			return this.geometry.getDirection();
 		}
 
 		public override int getDOFStatus()
 		{
-			int result = this.geometry.getDOFStatus();
-			return result;
+			return this.geometry.getDOFStatus();
 		}
 
 		public override PointUV getOrigin()
 		{
-			PointUV result = this.geometry.getOrigin();
-			return result;
+			return this.geometry.getOrigin();
 		}
 
 		public override void addDependentAxis(IAxisHolderUV dependent)
@@ -102,8 +92,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override ReferenceFigureUV copy(ConstraintContextUV target)
 		{
-			ReferenceFigureUV result = target.newReferenceAxis(getAxis());
-			return result;
+			return target.newReferenceAxis(getAxis());
 		}
 
 		public override void fix()
@@ -113,8 +102,7 @@ namespace com.renvonix.dcm
 
 		public override ConstraintContextUV getConstraintContext()
 		{
-			ConstraintContextUV result = this.geometry.getConstraintContext();
-			return result;
+			return this.geometry.getConstraintContext();
 		}
 
 		public override void includeInSolution()
@@ -124,8 +112,7 @@ namespace com.renvonix.dcm
 
 		public override bool isForcedInSolution()
 		{
-			bool result = this.geometry.isForcedInSolution();
-			return result;
+			return this.geometry.isForcedInSolution();
 		}
 
 		/// <summary>
@@ -138,8 +125,7 @@ namespace com.renvonix.dcm
 
 		public override bool removeDependentAxis(IAxisHolderUV dependent)
 		{
-			bool result = this.geometry.removeDependentAxis(dependent);
-			return result;
+			return this.geometry.removeDependentAxis(dependent);
 		}
 
 		public override void removeFromSolution()

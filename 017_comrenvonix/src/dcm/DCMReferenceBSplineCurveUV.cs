@@ -24,38 +24,32 @@ namespace com.renvonix.dcm
 
 		public virtual ApplicationGeometryUV getGeometry()
 		{
-			ApplicationGeometryUV result = this.geometry;
-			return result;
+			return this.geometry;
 		}
 
 		public override int getStatus()
 		{
-			int result = this.geometry.getStatus();
-			return result;
+			return this.geometry.getStatus();
 		}
 
 		public override bool isConstrained()
 		{
-			bool result = this.geometry.isConstrained();
-			return result;
+			return this.geometry.isConstrained();
 		}
 
 		public override bool isEqual(IReferenceFigureUV other)
 		{
-			bool result = this.Equals(other);
-			return result;
+			return this.Equals(other);
 		}
 
 		public override bool isFixed()
 		{
-			bool result = this.geometry.isFixed();
-			return result;
+			return this.geometry.isFixed();
 		}
 
 		public override BSplineCurveUV getBSpline()
 		{
-			BSplineCurveUV result = this.geometry.getBSpline();
-			return result;
+			return this.geometry.getBSpline();
 		}
 
 		/// <summary>
@@ -64,8 +58,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override ReferenceFigureUV copy(ConstraintContextUV target)
 		{
-			ReferenceFigureUV result = target.newReferenceBSpline((BSplineCurveUV) this.getBSpline().copy());
-			return result;
+			return target.newReferenceBSpline((BSplineCurveUV) this.getBSpline().copy());
 		}
 
 		public override void fix()
@@ -75,14 +68,12 @@ namespace com.renvonix.dcm
 
 		public override ConstraintContextUV getConstraintContext()
 		{
-			ConstraintContextUV result = this.geometry.getConstraintContext();
-			return result;
+			return this.geometry.getConstraintContext();
 		}
 
 		public override int getDOFStatus()
 		{
-			int result = this.geometry.getDOFStatus();
-			return result;
+			return this.geometry.getDOFStatus();
 		}
 
 		public override void includeInSolution()
@@ -92,8 +83,7 @@ namespace com.renvonix.dcm
 
 		public override bool isForcedInSolution()
 		{
-			bool result = this.geometry.isForcedInSolution();
-			return result;
+			return this.geometry.isForcedInSolution();
 		}
 
 		/// <summary>

@@ -26,56 +26,47 @@ namespace com.renvonix.dcm
 
 		public virtual ApplicationGeometryUV getGeometry()
 		{
-			ApplicationGeometryUV result = this.geometry;
-			return result;
+			return this.geometry;
 		}
 
 		public override int getStatus()
 		{
-			int result = this.geometry.getStatus();
-			return result;
+			return this.geometry.getStatus();
 		}
 
 		public override bool isConstrained()
 		{
-			bool result = this.geometry.isConstrained();
-			return result;
+			return this.geometry.isConstrained();
 		}
 
 		public override bool isEqual(IReferenceFigureUV other)
 		{
-			bool result = this.Equals(other);
-			return result;
+			return this.Equals(other);
 		}
 
 		public override bool isFixed()
 		{
-			bool result = this.geometry.isFixed();
-			return result;
+			return this.geometry.isFixed();
 		}
 
 		public override Sequence getDependentValues()
 		{
-			Sequence result = this.geometry.getDependentValues();
-			return result;
+			return this.geometry.getDependentValues();
 		}
 
 		public override CircleUV getCircle()
 		{
-			CircleUV result = this.geometry.getCircle();
-			return result;
+			return this.geometry.getCircle();
 		}
 
 		public override PointUV getCenter()
 		{
-			PointUV result = this.geometry.getCenter();
-			return result;
+			return this.geometry.getCenter();
 		}
 
 		public override double getRadius()
 		{
-			double result = this.geometry.getRadius();
-			return result;
+			return this.geometry.getRadius();
 		}
 
 		public override void addDependentValue(IDoubleValueHolder dependent)
@@ -89,8 +80,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override ReferenceFigureUV copy(ConstraintContextUV target)
 		{
-			ReferenceFigureUV result = target.newReferenceCircle((CircularFigureUV) this.getCircle());
-			return result;
+			return target.newReferenceCircle((CircularFigureUV) this.getCircle());
 		}
 
 		public override void fix()
@@ -100,14 +90,12 @@ namespace com.renvonix.dcm
 
 		public override ConstraintContextUV getConstraintContext()
 		{
-			ConstraintContextUV result = this.geometry.getConstraintContext();
-			return result;
+			return this.geometry.getConstraintContext();
 		}
 
 		public override int getDOFStatus()
 		{
-			int result = this.geometry.getDOFStatus();
-			return result;
+			return this.geometry.getDOFStatus();
 		}
 
 		public override void includeInSolution()
@@ -117,8 +105,7 @@ namespace com.renvonix.dcm
 
 		public override bool isForcedInSolution()
 		{
-			bool result = this.geometry.isForcedInSolution();
-			return result;
+			return this.geometry.isForcedInSolution();
 		}
 
 		/// <summary>
@@ -131,8 +118,7 @@ namespace com.renvonix.dcm
 
 		public override bool removeDependentValue(IDoubleValueHolder dependent)
 		{
-			bool result = this.geometry.removeDependentValue(dependent);
-			return result;
+			return this.geometry.removeDependentValue(dependent);
 		}
 
 		public override void removeFromSolution()

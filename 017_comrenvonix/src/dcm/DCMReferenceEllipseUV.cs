@@ -25,38 +25,32 @@ namespace com.renvonix.dcm
 
 		public virtual ApplicationGeometryUV getGeometry()
 		{
-			ApplicationGeometryUV result = this.geometry;
-			return result;
+			return this.geometry;
 		}
 
 		public override int getStatus()
 		{
-			int result = this.geometry.getStatus();
-			return result;
+			return this.geometry.getStatus();
 		}
 
 		public override bool isConstrained()
 		{
-			bool result = this.geometry.isConstrained();
-			return result;
+			return this.geometry.isConstrained();
 		}
 
 		public override bool isEqual(IReferenceFigureUV other)
 		{
-			bool result = this.Equals(other);
-			return result;
+			return this.Equals(other);
 		}
 
 		public override bool isFixed()
 		{
-			bool result = this.geometry.isFixed();
-			return result;
+			return this.geometry.isFixed();
 		}
 
 		public override EllipseUV getEllipse()
 		{
-			EllipseUV result = this.geometry.getEllipse();
-			return result;
+			return this.geometry.getEllipse();
 		}
 
 		/// <summary>
@@ -65,8 +59,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override ReferenceFigureUV copy(ConstraintContextUV target)
 		{
-			ReferenceFigureUV result = target.newReferenceEllipse((EllipticalFigureUV) this.getEllipse());
-			return result;
+			return target.newReferenceEllipse((EllipticalFigureUV) this.getEllipse());
 		}
 
 		public override void fix()
@@ -76,14 +69,12 @@ namespace com.renvonix.dcm
 
 		public override ConstraintContextUV getConstraintContext()
 		{
-			ConstraintContextUV result = this.geometry.getConstraintContext();
-			return result;
+			return this.geometry.getConstraintContext();
 		}
 
 		public override int getDOFStatus()
 		{
-			int result = this.geometry.getDOFStatus();
-			return result;
+			return this.geometry.getDOFStatus();
 		}
 
 		public override void includeInSolution()
@@ -93,8 +84,7 @@ namespace com.renvonix.dcm
 
 		public override bool isForcedInSolution()
 		{
-			bool result = this.geometry.isForcedInSolution();
-			return result;
+			return this.geometry.isForcedInSolution();
 		}
 
 		/// <summary>

@@ -555,8 +555,7 @@ namespace com.renvonix.dcm
 		{
 			int[] constraintIssue = new int[1];
 			system.dynamicEvaluateRayDrag((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geometry), pt.x, pt.y, pt.z, dir.x, dir.y, dir.z, ((minimumMove == true)?RAYDRAG_MINIMUM_MOVE:RAYDRAG_NORMAL_MOVE), EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_NORMAL, ref constraintIssue[0]);
-			bool result = constraintIssue[0] == 0;
-			return result;
+			return constraintIssue[0] == 0;
 		}
 		
 		public override bool evaluateRayDrag(com.fenvovio.jgl.Sequence geometries, com.renvonix.geometry.PointXYZ pt, com.renvonix.geometry.PointXYZ dir, bool minimumMove)
@@ -565,8 +564,7 @@ namespace com.renvonix.dcm
 			DCMUTILSLib.IApplicationGeometryList list = CreateGeometryList(geometries, null);
 		    system.dynamicEvaluateRayDragMultiple(list, pt.x, pt.y, pt.z, dir.x, dir.y, dir.z, ((minimumMove == true)?RAYDRAG_MINIMUM_MOVE:RAYDRAG_NORMAL_MOVE), EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_NORMAL, ref constraintIssue[0]);
 		    system.removeGeometryList(list);
-		    bool result = constraintIssue[0] == 0;
-		    return result;
+		    return constraintIssue[0] == 0;
 		}
 		
 		/// <summary>
@@ -857,8 +855,7 @@ namespace com.renvonix.dcm
 		
 		public override int getGeometryStatus(com.renvonix.constraint.IReferenceFigureXYZ figure)
 		{
-			int status = system.getGeometryNodeStatus((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) ((ApplicationGeometryXYZ) figure)));
-			return status;
+			return system.getGeometryNodeStatus((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) ((ApplicationGeometryXYZ) figure)));
 		}
 		
 		/// <summary>
@@ -985,8 +982,7 @@ namespace com.renvonix.dcm
 		    double resolution = 0;
 		    double size = 0;
 		    system.transform((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) ((ApplicationGeometryXYZ) pGeometry)), ref  m00[0], ref  m01[0], ref  m02[0], ref  m03[0], ref  m10[0], ref  m11[0], ref  m12[0], ref  m13[0], ref  m20[0], ref  m21[0], ref  m22[0], ref  m23[0], ref  m30[0], ref  m31[0], ref  m32[0], ref  m33[0], ref  resolution, ref  size);
-		    com.renvonix.geometry.TransformXYZ result = new com.renvonix.geometry.TransformXYZ(m00[0], m10[0], m20[0], m01[0], m11[0], m21[0], m02[0], m12[0], m22[0], m03[0], m13[0], m23[0]);
-		    return result;
+		    return new com.renvonix.geometry.TransformXYZ(m00[0], m10[0], m20[0], m01[0], m11[0], m21[0], m02[0], m12[0], m22[0], m03[0], m13[0], m23[0]);
 		}
 		
 		/// <summary>
@@ -1303,8 +1299,7 @@ namespace com.renvonix.dcm
 				int[] mGNodeHandles = (int[]) pGNodeHandles;
 				double[] mWeights = (double[]) pWeights;
 				int[] mDurations = (int[]) pDurations;
-				DCM3BSplineData splineData = DCM3BSplineData.fromData(numIPs[0], mTypes, mParameters, mVectors, mGNodeHandles, mDurations, mWeights);
-				return splineData;
+				return DCM3BSplineData.fromData(numIPs[0], mTypes, mParameters, mVectors, mGNodeHandles, mDurations, mWeights);
 			}
 		}
 		
@@ -1312,38 +1307,32 @@ namespace com.renvonix.dcm
 		{
 			// The angle constraint is built with unspecified alignment and orientation. Only the
 			// overloads with booleans set them to same or opposite.
-			com.renvonix.constraint.server.ConstraintAngleXYZ constraint = new DCMConstraintAngleXYZ(this, (ApplicationGeometryXYZ) geometry, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, angle);
-			return constraint;
+			return new DCMConstraintAngleXYZ(this, (ApplicationGeometryXYZ) geometry, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, angle);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintAngleXYZ newAngleConstraint(com.renvonix.constraint.IReferenceFigureXYZ geometry, com.renvonix.geometry.AngleUV angle, bool oriented)
 		{
-			com.renvonix.constraint.server.ConstraintAngleXYZ constraint = new DCMConstraintAngleXYZ(this, (ApplicationGeometryXYZ) geometry, ALIGNMENT_UNSPECIFIED, ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), angle);
-			return constraint;
+			return new DCMConstraintAngleXYZ(this, (ApplicationGeometryXYZ) geometry, ALIGNMENT_UNSPECIFIED, ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), angle);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintAngleXYZ newAngleConstraint(com.renvonix.constraint.IReferenceFigureXYZ geometry, com.renvonix.geometry.AngleUV angle, bool aligned, bool oriented)
 		{
-			com.renvonix.constraint.server.ConstraintAngleXYZ constraint = new DCMConstraintAngleXYZ(this, (ApplicationGeometryXYZ) geometry, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), angle);
-			return constraint;
+			return new DCMConstraintAngleXYZ(this, (ApplicationGeometryXYZ) geometry, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), angle);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newCoincidentConstraint()
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, COINCIDENCE, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, COINCIDENCE, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newCoincidentConstraint(bool oriented)
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, COINCIDENCE, ALIGNMENT_UNSPECIFIED, ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, COINCIDENCE, ALIGNMENT_UNSPECIFIED, ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newCoincidentConstraint(bool aligned, bool oriented)
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, COINCIDENCE, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, COINCIDENCE, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), 0);
 		}
 		
 		/// <summary>
@@ -1358,86 +1347,72 @@ namespace com.renvonix.dcm
 		
 		public override com.renvonix.constraint.server.ConstraintCollinearXYZ newCollinearConstraint()
 		{
-			com.renvonix.constraint.server.ConstraintCollinearXYZ constraint = new DCMConstraintCollinearXYZ(this);
-			return constraint;
+			return new DCMConstraintCollinearXYZ(this);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newConcentricConstraint()
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, CONCENTRICITY, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, CONCENTRICITY, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newConcentricConstraint(bool aligned)
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, CONCENTRICITY, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ORIENTATION_UNSPECIFIED, 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, CONCENTRICITY, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ORIENTATION_UNSPECIFIED, 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintCircularXYZ newDiameterConstraint(double diameter)
 		{
-			com.renvonix.constraint.server.ConstraintCircularXYZ constraint = new DCMConstraintDiameterXYZ(this, diameter);
-			return constraint;
+			return new DCMConstraintDiameterXYZ(this, diameter);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintDirectionXYZ newDirectionConstraint()
 		{
-			com.renvonix.constraint.server.ConstraintDirectionXYZ constraint = new DCMConstraintDirectionXYZ(this);
-			return constraint;
+			return new DCMConstraintDirectionXYZ(this);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintDistanceXYZ newDistanceConstraint(double distance)
 		{
-			com.renvonix.constraint.server.ConstraintDistanceXYZ constraint = new DCMConstraintDistanceXYZ(this, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, distance);
-			return constraint;
+			return new DCMConstraintDistanceXYZ(this, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, distance);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintDistanceXYZ newDistanceConstraint(double distance, bool oriented)
 		{
-			com.renvonix.constraint.server.ConstraintDistanceXYZ constraint = new DCMConstraintDistanceXYZ(this, ALIGNMENT_UNSPECIFIED, ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), distance);
-			return constraint;
+			return new DCMConstraintDistanceXYZ(this, ALIGNMENT_UNSPECIFIED, ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), distance);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintDistanceXYZ newDistanceConstraint(double distance, bool aligned, bool oriented)
 		{
-			com.renvonix.constraint.server.ConstraintDistanceXYZ constraint = new DCMConstraintDistanceXYZ(this, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), distance);
-			return constraint;
+			return new DCMConstraintDistanceXYZ(this, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), distance);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newEqualRadiusConstraint()
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, EQUAL_RADIUS, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, EQUAL_RADIUS, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newParallelConstraint()
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, PARALLELISM, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, PARALLELISM, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newParallelConstraint(bool aligned)
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, PARALLELISM, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ORIENTATION_UNSPECIFIED, 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, PARALLELISM, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ORIENTATION_UNSPECIFIED, 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newParallelConstraint(bool aligned, bool oriented)
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, PARALLELISM, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, PARALLELISM, ((aligned == true)?ALIGNMENT_SAME:ALIGNMENT_OPPOSITE), ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newPerpendicularConstraint()
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, PERPENDICULARITY, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, PERPENDICULARITY, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintCircularXYZ newRadiusConstraint(double radius)
 		{
-			com.renvonix.constraint.server.ConstraintCircularXYZ constraint = new DCMConstraintRadiusXYZ(this, radius);
-			return constraint;
+			return new DCMConstraintRadiusXYZ(this, radius);
 		}
 		
 		/// <summary>
@@ -1446,28 +1421,24 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newSmartParallelConstraint(int actualConstraintType)
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintSmartPairXYZ(this, actualConstraintType, PARALLELISM, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
-			return constraint;
+			return new DCMConstraintSmartPairXYZ(this, actualConstraintType, PARALLELISM, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newSmartPerpendicularConstraint(int actualConstraintType)
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintSmartPairXYZ(this, actualConstraintType, PERPENDICULARITY, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
-			return constraint;
+			return new DCMConstraintSmartPairXYZ(this, actualConstraintType, PERPENDICULARITY, ALIGNMENT_UNSPECIFIED, ORIENTATION_UNSPECIFIED, 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newTangentConstraint()
 		{
 			// The default tangency fixes both alignment and orientation to opposite. The bool
 			// overload leaves alignment unspecified.
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, TANGENCY, ALIGNMENT_OPPOSITE, ORIENTATION_OPPOSITE, 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, TANGENCY, ALIGNMENT_OPPOSITE, ORIENTATION_OPPOSITE, 0);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newTangentConstraint(bool oriented)
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = new DCMConstraintPairXYZ(this, TANGENCY, ALIGNMENT_UNSPECIFIED, ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), 0);
-			return constraint;
+			return new DCMConstraintPairXYZ(this, TANGENCY, ALIGNMENT_UNSPECIFIED, ((oriented == true)?ORIENTATION_SAME:ORIENTATION_OPPOSITE), 0);
 		}
 		
 		/// <summary>
@@ -1475,112 +1446,94 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override com.renvonix.constraint.server.ConstraintTangentContinuousXYZ newTangentContinuousConstraint()
 		{
-			com.renvonix.constraint.server.ConstraintTangentContinuousXYZ constraint = newTangentContinuousConstraint(false);
-			return constraint;
+			return newTangentContinuousConstraint(false);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintTangentContinuousXYZ newTangentContinuousConstraint(bool createParallel)
 		{
-			com.renvonix.constraint.server.ConstraintTangentContinuousXYZ constraint = new DCMConstraintTangentContinuousXYZ(this, createParallel);
-			return constraint;
+			return new DCMConstraintTangentContinuousXYZ(this, createParallel);
 		}
 		
 		public override com.renvonix.constraint.server.ConstraintPlanarAngleXYZ newPlanarAngleConstraint(com.renvonix.geometry.AngleUV angle, int angleStatus)
 		{
-			com.renvonix.constraint.server.ConstraintPlanarAngleXYZ constraint = new DCMConstraintPlanarAngleXYZ(this, angle, angleStatus);
-			return constraint;
+			return new DCMConstraintPlanarAngleXYZ(this, angle, angleStatus);
 		}
 		
 		public override com.renvonix.constraint.IReferenceAxisXYZ newReferenceAxis(com.renvonix.geometry.AxisXYZ axis)
 		{
-			com.renvonix.constraint.IReferenceAxisXYZ refFigure = new ApplicationAxisXYZ(this, axis);
-			return refFigure;
+			return new ApplicationAxisXYZ(this, axis);
 		}
 		
 		public override com.renvonix.constraint.IReferenceAxisXYZ newReferenceAxis(com.renvonix.geometry.PointXYZ start, com.renvonix.geometry.PointXYZ end)
 		{
-			com.renvonix.constraint.IReferenceAxisXYZ refFigure = new ApplicationAxisXYZ(this, new com.renvonix.geometry.AxisXYZ(start, end));
-			return refFigure;
+			return new ApplicationAxisXYZ(this, new com.renvonix.geometry.AxisXYZ(start, end));
 		}
 		
 		public override com.renvonix.constraint.IReferenceBSplineCurveXYZ newReferenceInterpolatedBSpline(com.renvonix.geometry.BSplineCurveXYZ curve, com.fenvovio.jgl.Sequence interpolatedRefGeometry)
 		{
-			com.renvonix.constraint.IReferenceBSplineCurveXYZ refFigure = new ApplicationInterpolatedBSplineCurveXYZ(this, curve, interpolatedRefGeometry);
-			return refFigure;
+			return new ApplicationInterpolatedBSplineCurveXYZ(this, curve, interpolatedRefGeometry);
 		}
 		
 		public override com.renvonix.constraint.IReferenceBSplineCurveXYZ newReferenceControlPointBSpline(com.renvonix.geometry.BSplineCurveXYZ curve)
 		{
-			com.renvonix.constraint.IReferenceBSplineCurveXYZ refFigure = new ApplicationControlPointBSplineCurveXYZ(this, curve);
-			return refFigure;
+			return new ApplicationControlPointBSplineCurveXYZ(this, curve);
 		}
 		
 		public override com.renvonix.constraint.IReferenceCircleXYZ newReferenceCircleXYZ(com.renvonix.geometry.CircleXYZ circle)
 		{
-			com.renvonix.constraint.IReferenceCircleXYZ refFigure = new ApplicationCircleXYZ(this, circle);
-			return refFigure;
+			return new ApplicationCircleXYZ(this, circle);
 		}
 		
 		public override com.renvonix.constraint.IReferenceCircleXYZ newReferenceCircleXYZ(com.renvonix.geometry.CircularFigureXYZ circular)
 		{
-			com.renvonix.constraint.IReferenceCircleXYZ refFigure = new ApplicationCircleXYZ(this, circular);
-			return refFigure;
+			return new ApplicationCircleXYZ(this, circular);
 		}
 		
 		public override com.renvonix.constraint.IReferenceEllipseXYZ newReferenceEllipseXYZ(com.renvonix.geometry.PointXYZ center, com.renvonix.geometry.PointXYZ majorRadius, com.renvonix.geometry.PointXYZ minorRadius)
 		{
 			// The three points are wrapped in an ellipse and routed through the elliptical
 			// overload, so both paths build the same figure type.
-			com.renvonix.constraint.IReferenceEllipseXYZ refFigure = newReferenceEllipseXYZ((com.renvonix.geometry.EllipticalFigureXYZ) new com.renvonix.geometry.EllipseXYZ(center, majorRadius, minorRadius));
-			return refFigure;
+			return newReferenceEllipseXYZ((com.renvonix.geometry.EllipticalFigureXYZ) new com.renvonix.geometry.EllipseXYZ(center, majorRadius, minorRadius));
 		}
 		
 		public override com.renvonix.constraint.IReferenceEllipseXYZ newReferenceEllipseXYZ(com.renvonix.geometry.EllipticalFigureXYZ elliptical)
 		{
-			com.renvonix.constraint.IReferenceEllipseXYZ refFigure = new ApplicationEllipseXYZ(this, elliptical);
-			return refFigure;
+			return new ApplicationEllipseXYZ(this, elliptical);
 		}
 		
 		public override com.renvonix.constraint.IReferenceConeXYZ newReferenceCone(com.renvonix.geometry.ConeXYZ cone)
 		{
-			com.renvonix.constraint.IReferenceConeXYZ refFigure = new ApplicationConeXYZ(this, cone);
-			return refFigure;
+			return new ApplicationConeXYZ(this, cone);
 		}
 		
 		public override com.renvonix.constraint.IReferenceCylinderXYZ newReferenceCylinder(com.renvonix.geometry.CylinderXYZ cylinder)
 		{
-			com.renvonix.constraint.IReferenceCylinderXYZ refFigure = new ApplicationCylinderXYZ(this, cylinder);
-			return refFigure;
+			return new ApplicationCylinderXYZ(this, cylinder);
 		}
 		
 		public override com.renvonix.constraint.IReferenceSphereXYZ newReferenceSphere(com.renvonix.geometry.SphereXYZ sphere)
 		{
-			com.renvonix.constraint.IReferenceSphereXYZ refFigure = new ApplicationSphereXYZ(this, sphere);
-			return refFigure;
+			return new ApplicationSphereXYZ(this, sphere);
 		}
 		
 		public override com.renvonix.constraint.IReferencePlaneXYZ newReferencePlane(com.renvonix.geometry.PlaneXYZ plane)
 		{
-			com.renvonix.constraint.IReferencePlaneXYZ refFigure = new ApplicationPlaneXYZ(this, plane);
-			return refFigure;
+			return new ApplicationPlaneXYZ(this, plane);
 		}
 		
 		public override com.renvonix.constraint.IReferencePointXYZ newReferencePoint(com.renvonix.geometry.PointXYZ point)
 		{
-			com.renvonix.constraint.IReferencePointXYZ refFigure = new ApplicationPointXYZ(this, point);
-			return refFigure;
+			return new ApplicationPointXYZ(this, point);
 		}
 		
 		public override com.renvonix.constraint.IReferenceSetXYZ newReferenceSet()
 		{
-			com.renvonix.constraint.IReferenceSetXYZ refSet = new ApplicationSetXYZ(this);
-			return refSet;
+			return new ApplicationSetXYZ(this);
 		}
 		
 		public override com.renvonix.constraint.IReferenceToroidXYZ newReferenceToroid(com.renvonix.geometry.ToroidXYZ toroid)
 		{
-			com.renvonix.constraint.IReferenceToroidXYZ refFigure = new ApplicationToroidXYZ(this, toroid);
-			return refFigure;
+			return new ApplicationToroidXYZ(this, toroid);
 		}
 		
 		/// <summary>
@@ -1863,8 +1816,7 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual int getUnderdefinedStatus(com.renvonix.constraint.IReferenceFigureXYZ geometry)
 		{
-			int status = system.getUnderdefinedStatus((DCMUTILSLib.IApplicationGeometryXYZ) geometry);
-			return status;
+			return system.getUnderdefinedStatus((DCMUTILSLib.IApplicationGeometryXYZ) geometry);
 		}
 		
 		/// <summary>
@@ -1915,8 +1867,7 @@ namespace com.renvonix.dcm
 			{
 				decimalPart = "0" + decimalPart;
 			}
-			System.String result = (temp / shift) + "." + decimalPart;
-			return result;
+			return (temp / shift) + "." + decimalPart;
 		}
 		
 		/// <summary>
@@ -1981,8 +1932,7 @@ namespace com.renvonix.dcm
 		{
 			System.String name = com.ms.vjsharp.lang.ObjectImpl.getClass(obj).getName();
 			int lastCommaIndex = com.ms.vjsharp.lang.StringImpl.lastIndexOf(name, ".");
-			System.String result = com.ms.vjsharp.lang.StringImpl.substring(name, lastCommaIndex + 1, com.ms.vjsharp.lang.StringImpl.length(name))+" : "+ java.lang.System.identityHashCode(obj);
-			return result;
+			return com.ms.vjsharp.lang.StringImpl.substring(name, lastCommaIndex + 1, com.ms.vjsharp.lang.StringImpl.length(name))+" : "+ java.lang.System.identityHashCode(obj);
 		}
 		
 		/// <summary>
