@@ -129,16 +129,14 @@ namespace com.renvonix.design.light
 			{
 				{
 					ObjectImpl.clone(this);
-					object tmp = base.MemberwiseClone();
-					return tmp;
+					return base.MemberwiseClone();
 				}
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
 				{
-					string tmp = ObjectImpl.jloToString(this);
-					return tmp;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 		} // end of class
@@ -247,29 +245,25 @@ namespace com.renvonix.design.light
 			public virtual int getMeshFactoryHandle()
 			{
 				{
-					int tmp = getMeshPersistPool().getMeshFactoryHandle();
-					return tmp;
+					return getMeshPersistPool().getMeshFactoryHandle();
 				}
 			}
 			public virtual int getNoOfFaces()
 			{
 				{
-					int tmp = getMeshPersistPool().getNoOfFaces();
-					return tmp;
+					return getMeshPersistPool().getNoOfFaces();
 				}
 			}
 			public virtual int getNoOfEdges()
 			{
 				{
-					int tmp = getMeshPersistPool().getNoOfEdges();
-					return tmp;
+					return getMeshPersistPool().getNoOfEdges();
 				}
 			}
 			public virtual int getNoOfVertices()
 			{
 				{
-					int tmp = getMeshPersistPool().getNoOfVertices();
-					return tmp;
+					return getMeshPersistPool().getNoOfVertices();
 				}
 			}
 			public virtual void getFaceIDs(int[] pFaceIDs)
@@ -357,16 +351,14 @@ namespace com.renvonix.design.light
 			{
 				{
 					ObjectImpl.clone(this);
-					object tmp = base.MemberwiseClone();
-					return tmp;
+					return base.MemberwiseClone();
 				}
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
 				{
-					string tmp = ObjectImpl.jloToString(this);
-					return tmp;
+					return ObjectImpl.jloToString(this);
 				}
 			}
 		} // end of class
@@ -422,16 +414,14 @@ namespace com.renvonix.design.light
 		{
 			{
 				ObjectImpl.clone(this);
-				object tmp = base.MemberwiseClone();
-				return tmp;
+				return base.MemberwiseClone();
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
 			{
-				string tmp = ObjectImpl.jloToString(this);
-				return tmp;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	} // end of class

@@ -76,8 +76,7 @@ namespace com.renvonix.design.light
 		//------------------------------------------------------------------------
 		public DesignSession getSession()
 		{
-			DesignSession targetSession = (DesignSession) this.session;
-			return targetSession;
+			return (DesignSession) this.session;
 		}
 		//------------------------------------------------------------------------
 		// getTopologyContext
@@ -101,8 +100,7 @@ namespace com.renvonix.design.light
 		//------------------------------------------------------------------------
 		public int getLoadState()
 		{
-			int result = this.loadState;
-			return result;
+			return this.loadState;
 		}
 		//------------------------------------------------------------------------
 		// getActiveTopologyState
@@ -110,16 +108,14 @@ namespace com.renvonix.design.light
 		public TopologyState getActiveTopologyState()
 		{
 			Integer activeConfigurationId = ((LightPart)this.getOwnedDesignLocal()).getActiveConfigurationId();
-			TopologyState result = this.getActiveTopologyState(activeConfigurationId);
-			return result;
+			return this.getActiveTopologyState(activeConfigurationId);
 		}
 		//------------------------------------------------------------------------
 		// getActiveTopologyState
 		//------------------------------------------------------------------------
 		public TopologyState getActiveTopologyState(Integer configurationId)
 		{
-			TopologyState result = (TopologyState)this.topologyStateMap.get(configurationId);
-			return result;
+			return (TopologyState)this.topologyStateMap.get(configurationId);
 		}
 		//------------------------------------------------------------------------
 		// isLoaded
@@ -514,8 +510,7 @@ namespace com.renvonix.design.light
 		public virtual bool exportBOMData(string filename)
 		{
 			ApplicationContext.getSingleton().getProblemReporter().report(new java.lang.Exception("exportBOMData not supported by LightPartWorkspace"));
-			bool result = false;
-			return result;
+			return false;
 		}
 		//------------------------------------------------------------------------
 		// exportToAP203
@@ -644,8 +639,7 @@ namespace com.renvonix.design.light
 		//------------------------------------------------------------------------
 		public override ITopologyObject findTopologyObject(string signature, ISolidBody findInBody)
 		{
-			ITopologyObject result = this.findTopologyObject(signature, null, findInBody);
-			return result;
+			return this.findTopologyObject(signature, null, findInBody);
 		}
 		//------------------------------------------------------------------------
 		// findTopologyObject
@@ -698,8 +692,7 @@ namespace com.renvonix.design.light
 		//------------------------------------------------------------------------
 		public override StringBuffer getConversionLogBuffer()
 		{
-			StringBuffer result = null;
-			return result;
+			return null;
 		}
 		//------------------------------------------------------------------------
 		// getMappedLightTopology
@@ -725,8 +718,7 @@ namespace com.renvonix.design.light
 		//------------------------------------------------------------------------
 		public override IWorkspace copy()
 		{
-			IWorkspace result = null;
-			return result;
+			return null;
 		}
 
 		/////////////////////////////////////////////////////////////
@@ -800,16 +792,14 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public override Design copyIntoWorkspace(DesignWorkspace workspace)
 			{
-				Design result = null;
-				return result;
+				return null;
 			}
 			//------------------------------------------------------------------------
 			// getActiveConfigurationId
 			//------------------------------------------------------------------------
 			public Integer getActiveConfigurationId()
 			{
-				Integer result = this.activeConfigurationId;
-				return result;
+				return this.activeConfigurationId;
 			}
 			//------------------------------------------------------------------------
 			// getCachedConfigurationBodies
@@ -824,8 +814,7 @@ namespace com.renvonix.design.light
 				{
 					sequence.add(forwardIterator.nextElement());
 				}
-				Sequence result = sequence;
-				return result;
+				return sequence;
 			}
 			//------------------------------------------------------------------------
 			// setSolidBodyForConfiguration
@@ -857,16 +846,14 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public DesignState newState(com.renvonix.design.ops.TopologyOperation operation, int designStateID)
 			{
-				DesignState result = null;
-				return result;
+				return null;
 			}
 			//------------------------------------------------------------------------
 			// getSolidBody
 			//------------------------------------------------------------------------
 			public override ISolidBody getSolidBody()
 			{
-				ISolidBody result = this.solidBody;
-				return result;
+				return this.solidBody;
 			}
 			//------------------------------------------------------------------------
 			// getSolidBodyForConfiguration
@@ -929,16 +916,14 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public override ExtentXYZ getExtents()
 			{
-				ExtentXYZ extents = this.solidBody.getExtents();
-				return extents;
+				return this.solidBody.getExtents();
 			}
 			//------------------------------------------------------------------------
 			// getExtentsAll
 			//------------------------------------------------------------------------
 			public override ExtentXYZ getExtentsAll(IAssemblyExplodedView assemblyExplodedView)
 			{
-				ExtentXYZ result = this.getExtents();
-				return result;
+				return this.getExtents();
 			}
 			//------------------------------------------------------------------------
 			// getMassProperties
@@ -956,8 +941,7 @@ namespace com.renvonix.design.light
 				{
 					massProperties = null;
 				}
-				MassProperties result = massProperties;
-				return result;
+				return massProperties;
 			}
 			//------------------------------------------------------------------------
 			// getTopologyData
@@ -985,8 +969,7 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public int getCurrentStateID()
 			{
-				int currentStateID = this.solidBody.getCurrentStateID();
-				return currentStateID;
+				return this.solidBody.getCurrentStateID();
 			}
 			//------------------------------------------------------------------------
 			// isSheetMetalPart
@@ -1064,40 +1047,35 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public int getColor()
 			{
-				int result = this.color;
-				return result;
+				return this.color;
 			}
 			//------------------------------------------------------------------------
 			// getConfigurationId
 			//------------------------------------------------------------------------
 			public Integer getConfigurationId()
 			{
-				Integer result = this.configurationId;
-				return result;
+				return this.configurationId;
 			}
 			//------------------------------------------------------------------------
 			// getCurrentStateID
 			//------------------------------------------------------------------------
 			public int getCurrentStateID()
 			{
-				int result = this.stateID;
-				return result;
+				return this.stateID;
 			}
 			//------------------------------------------------------------------------
 			// getEdgeColor
 			//------------------------------------------------------------------------
 			public int getEdgeColor()
 			{
-				int result = this.edgeColor;
-				return result;
+				return this.edgeColor;
 			}
 			//------------------------------------------------------------------------
 			// getMeshFactoryHandle
 			//------------------------------------------------------------------------
 			public int getMeshFactoryHandle()
 			{
-				int result = this.meshFactoryHandle;
-				return result;
+				return this.meshFactoryHandle;
 			}
 			//------------------------------------------------------------------------
 			// getUsedMeshFactoryHandles
@@ -1111,16 +1089,14 @@ namespace com.renvonix.design.light
 				{
 					handles.add(new Integer(this.meshFactoryHandle));
 				}
-				Sequence result = handles;
-				return result;
+				return handles;
 			}
 			//------------------------------------------------------------------------
 			// getWorkspace
 			//------------------------------------------------------------------------
 			public LightPartWorkspace getWorkspace()
 			{
-				LightPartWorkspace result = this.workspace;
-				return result;
+				return this.workspace;
 			}
 
 			//------------------------------------------------------------------------
@@ -1254,24 +1230,21 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public int getReflectivity()
 			{
-				int result = this.reflectivity;
-				return result;
+				return this.reflectivity;
 			}
 			//------------------------------------------------------------------------
 			// isLoaded
 			//------------------------------------------------------------------------
 			public bool isLoaded()
 			{
-				bool result = this.getWorkspace().isLoaded();
-				return result;
+				return this.getWorkspace().isLoaded();
 			}
 			//------------------------------------------------------------------------
 			// isLoaded
 			//------------------------------------------------------------------------
 			public bool isLoaded(Integer configId)
 			{
-				bool result = this.getWorkspace().isLoaded(configId);
-				return result;
+				return this.getWorkspace().isLoaded(configId);
 			}
 
 			//------------------------------------------------------------------------
@@ -1314,16 +1287,14 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public ITopologyObject getOriginal()
 			{
-				ITopologyObject loadedSolidBody = this.getLoadedSolidBody();
-				return loadedSolidBody;
+				return this.getLoadedSolidBody();
 			}
 			//------------------------------------------------------------------------
 			// belongsToSurface
 			//------------------------------------------------------------------------
 			public bool belongsToSurface()
 			{
-				bool result = false;
-				return result;
+				return false;
 			}
 			//------------------------------------------------------------------------
 			// createMesh
@@ -1336,8 +1307,7 @@ namespace com.renvonix.design.light
 					ISolidBody loadedSolidBody = this.getLoadedSolidBody();
 					dataMeshHolder = (loadedSolidBody != null) ? loadedSolidBody.createMesh() : null;
 				}
-				DataMeshHolder result = dataMeshHolder;
-				return result;
+				return dataMeshHolder;
 			}
 			//------------------------------------------------------------------------
 			// getTriangleMeshCoordinates
@@ -1440,8 +1410,7 @@ namespace com.renvonix.design.light
 			public IDesignMember getMember(IDesignAssembly design)
 			{
 				ISolidBody loadedSolidBody = this.getLoadedSolidBody();
-				IDesignMember result = (loadedSolidBody != null) ? loadedSolidBody.getMember(design) : null;
-				return result;
+				return (loadedSolidBody != null) ? loadedSolidBody.getMember(design) : null;
 			}
 			//------------------------------------------------------------------------
 			// getOutside
@@ -1764,8 +1733,7 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public Sequence getBendFaces()
 			{
-				Sequence result = new Array();
-				return result;
+				return new Array();
 			}
 			//------------------------------------------------------------------------
 			// getFullAutograph
@@ -1807,8 +1775,7 @@ namespace com.renvonix.design.light
 			public int getPersistentID()
 			{
 				// The body itself has no persistent ID of its own here. It always reports 0.
-				int result = 0;
-				return result;
+				return 0;
 			}
 			//------------------------------------------------------------------------
 			// getStateID
@@ -2191,16 +2158,14 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public Sequence getFaces()
 			{
-				Sequence result = this.getFaces(false);
-				return result;
+				return this.getFaces(false);
 			}
 			//------------------------------------------------------------------------
 			// getFaces
 			//------------------------------------------------------------------------
 			public Sequence getFaces(bool updateTimeStamps)
 			{
-				Sequence result = this.getFaces(updateTimeStamps, true);
-				return result;
+				return this.getFaces(updateTimeStamps, true);
 			}
 			//------------------------------------------------------------------------
 			// getFaces
@@ -2255,8 +2220,7 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public Sequence getFacesByGeometry(int targetGeometryFlags)
 			{
-				Sequence result = this.getFacesByGeometry(targetGeometryFlags, null);
-				return result;
+				return this.getFacesByGeometry(targetGeometryFlags, null);
 			}
 			//------------------------------------------------------------------------
 			// getFacesByGeometry
@@ -2319,8 +2283,7 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public Sequence getEdges()
 			{
-				Sequence result = this.getEdges(false);
-				return result;
+				return this.getEdges(false);
 			}
 			//------------------------------------------------------------------------
 			// getFacesForStateIDs
@@ -2412,32 +2375,28 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public bool belongsToSurface()
 			{
-				bool result = false;
-				return result;
+				return false;
 			}
 			//------------------------------------------------------------------------
 			// getOriginal
 			//------------------------------------------------------------------------
 			public ITopologyObject getOriginal()
 			{
-				ITopologyObject originalFase = this.getLoadedFace();
-				return originalFase;
+				return this.getLoadedFace();
 			}
 			//------------------------------------------------------------------------
 			// isLoaded
 			//------------------------------------------------------------------------
 			public bool isLoaded()
 			{
-				bool result = this.outerWorkspace.isLoaded();
-				return result;
+				return this.outerWorkspace.isLoaded();
 			}
 			//------------------------------------------------------------------------
 			// isLoaded
 			//------------------------------------------------------------------------
 			public bool isLoaded(Integer configId)
 			{
-				bool result = this.outerWorkspace.isLoaded(configId);
-				return result;
+				return this.outerWorkspace.isLoaded(configId);
 			}
 			//------------------------------------------------------------------------
 			// getExtents
@@ -3272,16 +3231,14 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public int getPersistentID()
 			{
-				int result = this.meshHandle;
-				return result;
+				return this.meshHandle;
 			}
 			//------------------------------------------------------------------------
 			// getStateID
 			//------------------------------------------------------------------------
 			public int getStateID()
 			{
-				int result = this.getStateID(true);
-				return result;
+				return this.getStateID(true);
 			}
 			//------------------------------------------------------------------------
 			// getStateID
@@ -3735,8 +3692,7 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public LineXYZ getBendCenterLine()
 			{
-				LineXYZ result = null;
-				return result;
+				return null;
 			}
 			//------------------------------------------------------------------------
 			// getHandle
@@ -3931,8 +3887,7 @@ namespace com.renvonix.design.light
 				{
 					this.loadedFace = (IFace)this.solidBody.getWorkspace().getTopologyContextForConfiguration(configurationId, false).getTopologyFromPersistentID(3, this.meshHandle);
 				}
-				IFace result = this.loadedFace;
-				return result;
+				return this.loadedFace;
 			}
 		}
 		/////////////////////////////////////////////////////////////
@@ -3960,32 +3915,28 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public bool belongsToSurface()
 			{
-				bool result = false;
-				return result;
+				return false;
 			}
 			//------------------------------------------------------------------------
 			// getOriginal
 			//------------------------------------------------------------------------
 			public ITopologyObject getOriginal()
 			{
-				ITopologyObject loadedEdge = this.getLoadedEdge();
-				return loadedEdge;
+				return this.getLoadedEdge();
 			}
 			//------------------------------------------------------------------------
 			// isLoaded
 			//------------------------------------------------------------------------
 			public bool isLoaded()
 			{
-				bool result = this.outerWorkspace.isLoaded();
-				return result;
+				return this.outerWorkspace.isLoaded();
 			}
 			//------------------------------------------------------------------------
 			// isLoaded
 			//------------------------------------------------------------------------
 			public bool isLoaded(Integer configId)
 			{
-				bool result = this.outerWorkspace.isLoaded(configId);
-				return result;
+				return this.outerWorkspace.isLoaded(configId);
 			}
 			//------------------------------------------------------------------------
 			// getAllSeamEdges
@@ -4028,8 +3979,7 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public AxisXYZ getCoedgeStartTangent(int face)
 			{
-				AxisXYZ result = this.getCoedgeStartTangent(face, false);
-				return result;
+				return this.getCoedgeStartTangent(face, false);
 			}
 			//------------------------------------------------------------------------
 			// getCoedgeStartTangent
@@ -4806,8 +4756,7 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public int getPersistentID()
 			{
-				int result = this.meshHandle;
-				return result;
+				return this.meshHandle;
 			}
 			//------------------------------------------------------------------------
 			// getStateID
@@ -5619,8 +5568,7 @@ namespace com.renvonix.design.light
 				{
 					this.loadedEdge = (IEdge)this.solidBody.getWorkspace().getTopologyContextForConfiguration(configurationId, false).getTopologyFromPersistentID(4, this.meshHandle);
 				}
-				IEdge result = this.loadedEdge;
-				return result;
+				return this.loadedEdge;
 			}
 		}
 	}

@@ -42,8 +42,7 @@ namespace com.renvonix.design.ops
 			// parameters see it last.
 			Sequence superParams = base.getParameters();
 			superParams.add(angle);
-			Sequence result = superParams;
-			return result;
+			return superParams;
 		}
 
         public override IAngleParameter getAngle()
@@ -58,8 +57,7 @@ namespace com.renvonix.design.ops
 		{
 			// A fresh angle constraint is built from the parameter's current angle on each call,
 			// so edits to the angle take effect the next time constraints are made.
-			ConstraintPairXYZ result = getContext().newAngleConstraint(null, angle.getAngle());
-			return result;
+			return getContext().newAngleConstraint(null, angle.getAngle());
 		}
 	}
 }

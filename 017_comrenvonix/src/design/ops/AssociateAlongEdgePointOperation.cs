@@ -53,8 +53,7 @@ namespace com.renvonix.design.ops
 				t.printStackTrace();
 				throw;
 			}
-			Sequence result = refFigures;
-			return result;
+			return refFigures;
 		}
 
 		[JavaFlags(4)]
@@ -63,8 +62,7 @@ namespace com.renvonix.design.ops
 			// One coincident constraint, matching the single reference figure built above.
 			Sequence constraints = new Array();
 			constraints.add(getContext().newCoincidentConstraint());
-			Sequence result = constraints;
-			return result;
+			return constraints;
 		}
 
 		[JavaFlags(4)]

@@ -44,8 +44,7 @@ namespace com.renvonix.design.ops
 			AngleUV angleVal = producer.getAngle().getAngle();
 			angleVal = enclosingInstance.convertAngle(angleVal);
 			constraints.add(getContext().newAngleConstraint(null, angleVal));
-			Sequence result = constraints;
-			return result;
+			return constraints;
 		}
 
 		/// <summary>

@@ -82,8 +82,7 @@ namespace com.renvonix.design.ops
 			Sequence constraints = new Array();
 			constraints.add(getContext().newCoincidentConstraint());
 			constraints.add(getContext().newCoincidentConstraint());
-			Sequence result = constraints;
-			return result;
+			return constraints;
 		}
 	}
 }

@@ -48,8 +48,7 @@ namespace com.renvonix.design.ops
             {
                 throw;
             }
-            Sequence result = refFigures;
-            return result;
+            return refFigures;
         }
 
         [JavaFlags(4)]
@@ -57,8 +56,7 @@ namespace com.renvonix.design.ops
         {
             Sequence constraints = new Array();
             constraints.add(getContext().newCoincidentConstraint());
-            Sequence result = constraints;
-            return result;
+            return constraints;
         }
 
         [JavaFlags(4)]

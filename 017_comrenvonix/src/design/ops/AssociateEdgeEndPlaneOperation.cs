@@ -59,8 +59,7 @@ namespace com.renvonix.design.ops
 			// Only one figure is produced even though there are two targets, so execute pairs just
 			// the edge target with the single constraint.
 			refFigures.add(refFigure);
-			Sequence result = refFigures;
-			return result;
+			return refFigures;
 		}
 
 		[JavaFlags(4)]
@@ -87,8 +86,7 @@ namespace com.renvonix.design.ops
 			DesignAssociatedPlane plane = (DesignAssociatedPlane)getAssociatedGeometry();
 			EdgeEndPlaneProducer producer = (EdgeEndPlaneProducer)plane.getGeometryProducer();
 			constraints.add(getContext().newCoincidentConstraint());
-			Sequence result = constraints;
-			return result;
+			return constraints;
 		}
 	}
 }

@@ -129,8 +129,7 @@ namespace com.renvonix.design.ops
 
         public virtual IDesignAssociatedGeometry getAssociatedGeometry()
 		{
-			IDesignAssociatedGeometry result = ownerGeometry;
-			return result;
+			return ownerGeometry;
 		}
 
         public override Sequence getTargetProxies()
@@ -156,8 +155,7 @@ namespace com.renvonix.design.ops
 				OperationTargetProxy target = (OperationTargetProxy)iter2.nextElement();
 				targets.remove(target);
 			}
-			Sequence result = targets;
-			return result;
+			return targets;
 		}
 
 		[JavaFlags(4)]
@@ -165,8 +163,7 @@ namespace com.renvonix.design.ops
 		{
 			// This returns null because associate operations build their constraints through
 			// newConstraints instead.
-			ConstraintPairXYZ constraint = null;
-			return constraint;
+			return null;
 		}
 
 		[JavaFlags(4)]
@@ -183,8 +180,7 @@ namespace com.renvonix.design.ops
 				MateOperation.MateTarget target = (MateOperation.MateTarget)iter.nextElement();
 				refFigures.add(target.getReferenceFigure());
 			}
-			Sequence result = refFigures;
-			return result;
+			return refFigures;
 		}
 
 		[JavaFlags(4)]

@@ -55,8 +55,7 @@ namespace com.renvonix.design.ops
 				constraint = getContext().newDistanceConstraint(direction, true);
 			}
 			constraints.add(constraint);
-			Sequence result = constraints;
-			return result;
+			return constraints;
 		}
 	}
 }

@@ -49,8 +49,7 @@ namespace com.renvonix.design.ops
 			{
 				throw;
 			}
-			Sequence result = refFigures;
-			return result;
+			return refFigures;
 		}
 
 		[JavaFlags(4)]
@@ -58,8 +57,7 @@ namespace com.renvonix.design.ops
 		{
 			Sequence constraints = new Array();
 			constraints.add(getContext().newCoincidentConstraint());
-			Sequence result = constraints;
-			return result;
+			return constraints;
 		}
 
 		[JavaFlags(4)]

@@ -41,8 +41,7 @@ namespace com.renvonix.design.ops
 			PlaneXYZ plane2 = ((IPlaneProducerXYZ)producer.getSourcePlane()).getPlane();
 			constraints.add(getContext().newParallelConstraint());
 			constraints.add(getContext().newCoincidentConstraint());
-			Sequence result = constraints;
-			return result;
+			return constraints;
 		}
 	}
 }

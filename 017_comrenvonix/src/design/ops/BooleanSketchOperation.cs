@@ -100,8 +100,7 @@ namespace com.renvonix.design.ops
 		public override bool includesSketch(DesignSketch sketch)
 		{
 			// Compares by reference, not by Equals.
-			bool result = (this.sketch == sketch);
-			return result;
+			return (this.sketch == sketch);
 		}
 		
 		/// <summary> Subclasses should override this method if they can support sketches
@@ -336,8 +335,7 @@ namespace com.renvonix.design.ops
         /// <exception cref="TopologyException">  </exception>
         protected internal virtual SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure)
         {
-            SolidBody body = this.newClosedFigureToolBody(transaction, plane, figure, null);
-            return body;
+            return this.newClosedFigureToolBody(transaction, plane, figure, null);
         }
 
         /// <exception cref="TopologyException">  </exception>

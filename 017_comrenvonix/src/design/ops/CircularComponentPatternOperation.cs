@@ -183,8 +183,7 @@ namespace com.renvonix.design.ops
 		
 		public virtual com.renvonix.parametrics.IAngleParameter getLayerTwist()
 		{
-			com.renvonix.parametrics.IAngleParameter result = layerTwist;
-			return result;
+			return layerTwist;
 		}
 		
 		

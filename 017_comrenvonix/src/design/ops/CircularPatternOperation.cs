@@ -48,23 +48,19 @@ namespace com.renvonix.design.ops {
 		}
 
 		public virtual IIntegerParameter getPatternNo() {
-			IIntegerParameter result = patternCount;
-			return result;
+			return patternCount;
 		}
 
 		public virtual IAngleParameter getSpacing() {
-			IAngleParameter result = patternSpacing;
-			return result;
+			return patternSpacing;
 		}
 
 		public virtual bool isReverse() {
-			bool result = anx;
-			return result;
+			return anx;
 		}
 		
 		public virtual OperationTargetProxy getAxisProxy() { 
-			OperationTargetProxy result = axisProxy;
-			return result;
+			return axisProxy;
 		}
 
 		public override Sequence getTargetProxies() { 

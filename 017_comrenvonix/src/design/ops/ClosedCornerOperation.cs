@@ -33,14 +33,12 @@ namespace com.renvonix.design.ops
 
 
 		public virtual int getCornerType() {
-			int result = jointType;
-			return result;
+			return jointType;
 		}
 
 
 		public virtual OperationTargetProxy getEdgeProxy() {
-			OperationTargetProxy result = edgeProxy;
-			return result;
+			return edgeProxy;
 		}
 
 
@@ -77,8 +75,7 @@ namespace com.renvonix.design.ops
 		public override TopologyOperation mirror(PlaneXYZ plane) {
 			// Mirroring yields no operation, the same as copyTransform, so patterns and mirrors
 			// skip this corner.
-			TopologyOperation resultOp = null;
-			return resultOp;
+			return null;
 		}
 
 

@@ -88,26 +88,22 @@ namespace com.renvonix.design.ops
 		 */
 		public virtual Sequence getAllPatternElements()
 		{
-			Sequence allElements = patternHolder.getAllPatternElements();
-			return allElements;
+			return patternHolder.getAllPatternElements();
 		}
 
 		public virtual Sequence getCachedPatternDimensionsForAllConfigs()
 		{
-			Sequence pairs = patternHolder.getCachedPatternDimensionsForAllConfigs();
-			return pairs;
+			return patternHolder.getCachedPatternDimensionsForAllConfigs();
 		}
 
 		public virtual ComponentPatternElement[][][][] getComponentPatternElementArray()
 		{
-			ComponentPatternElement[][][][] componentArray = patternHolder.getComponentPatternElementArray();
-			return componentArray;
+			return patternHolder.getComponentPatternElementArray();
 		}
 
 		public virtual Sequence getElementDimensions()
 		{
-			Sequence configVals = patternHolder.getElementDimensions();
-			return configVals;
+			return patternHolder.getElementDimensions();
 		}
 
 		/** 
@@ -122,14 +118,12 @@ namespace com.renvonix.design.ops
 			{
 				transforms.add(((ComponentPatternElement)start.nextElement()).getTransform());
 			}
-			Array result = transforms;
-			return result;
+			return transforms;
 		}
 
 		public virtual Sequence getInclusionsForAllConfigurations()
 		{
-			Sequence allInclusions = patternHolder.getInclusions();
-			return allInclusions;
+			return patternHolder.getInclusions();
 		}
 
 		public virtual Sequence getInclusions(int dim0, int dim1, int dim2)
@@ -148,8 +142,7 @@ namespace com.renvonix.design.ops
 				inclusions.add(new Pair(it.get(), null));
 				it.advance();
 			}
-			Sequence result = inclusions;
-			return result;
+			return inclusions;
 		}
 
 		public virtual IDesignInclusion getSeedInclusion()
@@ -168,20 +161,17 @@ namespace com.renvonix.design.ops
 
 		public virtual Sequence getPatternElements()
 		{
-			Sequence components = patternHolder.getPatternElements();
-			return components;
+			return patternHolder.getPatternElements();
 		}
 
 		public virtual IReferenceSetXYZ getReferenceSet()
 		{
-			IReferenceSetXYZ refs = patternSeed.getReferenceSet();
-			return refs;
+			return patternSeed.getReferenceSet();
 		}
 
 		public virtual IPatternable getPatternSeed()
 		{
-			IPatternable seed = patternSeed;
-			return seed;
+			return patternSeed;
 		}
 
 		/// <summary>
@@ -237,8 +227,7 @@ namespace com.renvonix.design.ops
 				patternSeed.unRegisterTransformListener(this);
 			}
 			ComponentPatternOperation op = this;
-			Restorer restorer = new SeedListenerRestorer(this, op, parentChanges);
-			return restorer;
+			return new SeedListenerRestorer(this, op, parentChanges);
 		}
 
 		/** 
@@ -327,8 +316,7 @@ namespace com.renvonix.design.ops
 		public override bool wasExecuted()
 		{
 			// Counts as executed only if the base run is done and the geometry is not out of date.
-			bool executed = base.wasExecuted() && !isGeometryOutOfDate();
-			return executed;
+			return base.wasExecuted() && !isGeometryOutOfDate();
 		}
 
 		public virtual int getPatternSeedSize()
@@ -412,8 +400,7 @@ namespace com.renvonix.design.ops
 				maxFirstDim, 
 				maxSecondDim
 			};
-			int[] result = maxDims;
-			return result;
+			return maxDims;
 		}
 
 		[System.Serializable]
@@ -462,20 +449,17 @@ namespace com.renvonix.design.ops
 
 			public virtual Sequence getPatternElements()
 			{
-				Sequence components = getElements(false, false);
-				return components;
+				return getElements(false, false);
 			}
 
 			public virtual Sequence getInclusions()
 			{
-				Sequence inclusions = getElements(true, false);
-				return inclusions;
+				return getElements(true, false);
 			}
 
 			public virtual Sequence getAllPatternElements()
 			{
-				Sequence components = getElements(false, true);
-				return components;
+				return getElements(false, true);
 			}
 
 			public virtual void initializeAfterSerialization(Sequence existingElements)
@@ -602,14 +586,12 @@ namespace com.renvonix.design.ops
 
 			public virtual int getDimension(int dimensionNumber)
 			{
-				int dimension = getDimension(dimensionNumber, null);
-				return dimension;
+				return getDimension(dimensionNumber, null);
 			}
 
 			public virtual Sequence getCachedPatternDimensionsForAllConfigs()
 			{
-				Sequence previousPatternDim = configIdDimValsPairs;
-				return previousPatternDim;
+				return configIdDimValsPairs;
 			}
 
 			public virtual int getDimension(int dimensionNumber, ComponentPatternElement[][][][] inputArray)
@@ -647,8 +629,7 @@ namespace com.renvonix.design.ops
 
 			public virtual ComponentPatternElement[][][][] getComponentPatternElementArray()
 			{
-				ComponentPatternElement[][][][] result = patternElements;
-				return result;
+				return patternElements;
 			}
 
 			public virtual void setPatternElementArray(ComponentPatternElement[][][][] inputArray)
@@ -689,8 +670,7 @@ namespace com.renvonix.design.ops
 						}
 					}
 				}
-				Sequence result = components;
-				return result;
+				return components;
 			}
 
 			public virtual Sequence getElements(int dim0, int dim1, int dim2, bool returnInclusions, bool returnDeleted)
@@ -727,8 +707,7 @@ namespace com.renvonix.design.ops
 						}
 					}
 				}
-				Sequence result = components;
-				return result;
+				return components;
 			}
 
 			private int getZeroDimension(ComponentPatternElement[][][][] inputArray)
@@ -963,14 +942,12 @@ namespace com.renvonix.design.ops
 
 			private IPatternable getPatternSeed()
 			{
-				IPatternable patternSeed = operation.getPatternSeed();
-				return patternSeed;
+				return operation.getPatternSeed();
 			}
 
 			private int getPatternSeedSize()
 			{
-				int patternSeedInclusionsSize = operation.getPatternSeedSize();
-				return patternSeedInclusionsSize;
+				return operation.getPatternSeedSize();
 			}
 
 			/// <summary>
@@ -1090,8 +1067,7 @@ namespace com.renvonix.design.ops
 
 			public virtual ComponentPatternElement[][][][] getSavedComponentArray()
 			{
-				ComponentPatternElement[][][][] result = savedComponentArray;
-				return result;
+				return savedComponentArray;
 			}
 		}
 

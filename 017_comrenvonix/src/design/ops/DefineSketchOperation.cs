@@ -48,22 +48,19 @@ namespace com.renvonix.design.ops
         public override Sequence getSketches()
         {
             // A one-element sequence; this operation never owns more than its own sketch.
-            Sequence sketches = new Array(1, this.sketch);
-            return sketches;
+            return new Array(1, this.sketch);
         }
 
         /// <summary> <p>Returns the Sketch that this operation defines.</p></summary>
         public virtual IDesignSketch getDefinedSketch()
         {
-            IDesignSketch def = (IDesignSketch)sketch;
-            return def;
+            return (IDesignSketch)sketch;
         }
 
         /// <summary> <p>Returns the Sketch that this operation defines.</p></summary>
         public virtual DesignSketch getDefinedSketchLocal()
         {
-            DesignSketch def = (DesignSketch)sketch;
-            return def;
+            return (DesignSketch)sketch;
         }
 
         public override Sequence getTargetProxies()
@@ -78,8 +75,7 @@ namespace com.renvonix.design.ops
             {
                 proxies.add(iter.nextElement());
             }
-            Sequence g_proxies = proxies;
-            return g_proxies;
+            return proxies;
         }
 
         /// <summary> <p>Sketches return <code>true</code> for <code>includeSketch()</code>
@@ -87,8 +83,7 @@ namespace com.renvonix.design.ops
         public override bool includesSketch(DesignSketch sketch)
         {
             // Reference identity, not equality: only this exact sketch instance counts.
-            bool include = (this.sketch == sketch);
-            return include;
+            return (this.sketch == sketch);
         }
 
         /// <summary> <p>Removes the sketch from the Design in which it lives.</p></summary> 
@@ -96,8 +91,7 @@ namespace com.renvonix.design.ops
         {
             // Removal is delegated to the sketch, and the restorer it returns is passed back so
             // the removal can be undone.
-            Restorer result = sketch.removeFromDesign();
-            return result;
+            return sketch.removeFromDesign();
         }
 
         /// <summary> <p>DefineSketchOperations return true if the DesignSlave is associated

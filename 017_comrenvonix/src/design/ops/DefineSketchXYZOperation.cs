@@ -73,8 +73,7 @@ namespace com.renvonix.design.ops
                 // nextElement().
                 iter.advance();
             }
-            Sequence target_proxies = proxiesSequence;
-            return target_proxies;
+            return proxiesSequence;
         }
 
         /// <summary> <p>Returns the DesignSketchXYZs that this operation is owning and
@@ -82,8 +81,7 @@ namespace com.renvonix.design.ops
         public override Sequence getSketchXYZs()
         {
             // A one-element sequence holding only the owned 3D sketch.
-            Sequence sketchXYZs = new Array(1, this.sketchXYZ);
-            return sketchXYZs;
+            return new Array(1, this.sketchXYZ);
         }
 
         public virtual DesignSketchXYZ getDefinedSketchLocal()

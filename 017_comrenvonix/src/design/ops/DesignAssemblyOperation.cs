@@ -58,14 +58,12 @@ namespace com.renvonix.design.ops
 
         public virtual IMating getMating()
         {
-            IMating matingF = (IMating)mating;
-            return matingF;
+            return (IMating)mating;
         }
 
         public virtual Mating getMatingLocal()
         {
-            Mating matingF = (Mating)mating;
-            return matingF;
+            return (Mating)mating;
         }
 
         /// <summary>
@@ -73,8 +71,7 @@ namespace com.renvonix.design.ops
         /// </summary>
         public virtual bool targetOutOfDate()
         {
-            bool outOfDate = false;
-            return outOfDate;
+            return false;
         }
 
         /// <summary> <p>Sets the Mating that owns this operation.</p> </summary>

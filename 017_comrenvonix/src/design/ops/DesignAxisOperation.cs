@@ -75,8 +75,7 @@ namespace com.renvonix.design.ops
         /// <summary> <p>Returns the DesignAxis operation owns.</p> </summary>
         public virtual IDesignAxis getAxis()
         {
-            IDesignAxis design = (IDesignAxis)axis;
-            return design;
+            return (IDesignAxis)axis;
         }
 
         /// <summary> <p>Updates the geometry cache.</p> </summary>
@@ -108,8 +107,7 @@ namespace com.renvonix.design.ops
 
         public override Sequence getParameters()
         {
-            Sequence parameters = this.axis.getParameters();
-            return parameters;
+            return this.axis.getParameters();
         }
     }
 } /* class */

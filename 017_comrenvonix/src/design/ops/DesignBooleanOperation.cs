@@ -68,8 +68,7 @@ namespace com.renvonix.design.ops
 
         public virtual IDesignWorkspace getAssemblyWorkspace()
         {
-            IDesignWorkspace workspace = assemblyWorkspace;
-            return workspace;
+            return assemblyWorkspace;
         }
 
         /// <summary> <p>Returns a set of all tool versions in use by the boolean operation.</p> </summary>
@@ -102,8 +101,7 @@ namespace com.renvonix.design.ops
                     }
                 }
             }
-            Container getConfigIds = configIds;
-            return getConfigIds;
+            return configIds;
         }
 
         public virtual void getAllToolVersionsAndConfigurations(HashMap rvrConfigIdMap)
@@ -313,8 +311,7 @@ namespace com.renvonix.design.ops
                 solidBodiesIter.advance();
                 ++counter;
             }
-            int[] transReturnValue = transMapping;
-            return transReturnValue;
+            return transMapping;
         }
 
         private string[] convertGUIDsToStringArray(Sequence instanceGUIDs)

@@ -88,8 +88,7 @@ namespace com.renvonix.design.ops
                     targetProxies.add(iter.nextElement());
                 }
             }
-            Sequence g_targetProxies = targetProxies;
-            return g_targetProxies;
+            return targetProxies;
         }
     }
 } /* class */

@@ -68,8 +68,7 @@ namespace com.renvonix.design.ops
 				// This runs the Java clone check first, which can throw the declared
 				// CloneNotSupportedException before any shallow copy is made.
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
@@ -77,8 +76,7 @@ namespace com.renvonix.design.ops
 			{
 				// This gives Java Object.toString formatting (class name and hash) instead of the
 				// .NET default.
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -101,8 +99,7 @@ namespace com.renvonix.design.ops
 				// The session is read at call time, not at construction, so each sponsor sees the
 				// factory's current session. The argument must be an OperationTargetProxy, or the
 				// cast throws.
-				object _result = new com.renvonix.design.ops.AssociateAxisAnglePlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateAxisAnglePlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public AxisAnglePlaneSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -120,15 +117,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -141,8 +136,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateOffsetPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateOffsetPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public OffsetPlaneSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -160,15 +154,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -181,8 +173,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateOffsetPointPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateOffsetPointPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public OffsetPointPlaneSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -200,15 +191,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -221,8 +210,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociatePointAxisPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociatePointAxisPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public PointAxisPlaneSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -240,15 +228,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -261,8 +247,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateTangentSlopePlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateTangentSlopePlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public TangentSlopePlaneSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -280,15 +265,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -301,8 +284,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateTwoAxesPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateTwoAxesPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public TwoAxesPlaneSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -320,15 +302,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -341,8 +321,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateThreePointPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateThreePointPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public ThreePointPlaneSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -360,15 +339,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -381,8 +358,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateEdgeEndPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateEdgeEndPlaneOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public EdgeEndPlaneSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -400,15 +376,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -423,8 +397,7 @@ namespace com.renvonix.design.ops
 			{
 				// This sponsor is registered for CylinderFaceAxisProducer but builds the same
 				// AssociateRevolvedFaceAxisOperation as RevolvedFaceAxisSponsor.
-				object _result = new com.renvonix.design.ops.AssociateRevolvedFaceAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateRevolvedFaceAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public CylinderFaceAxisSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -442,15 +415,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -465,8 +436,7 @@ namespace com.renvonix.design.ops
 			{
 				// This builds the same operation type as CylinderFaceAxisSponsor, registered here
 				// for RevolvedFaceAxisProducer.
-				object _result = new com.renvonix.design.ops.AssociateRevolvedFaceAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateRevolvedFaceAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public RevolvedFaceAxisSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -484,15 +454,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -505,8 +473,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateOneEdgeAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateOneEdgeAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public OneEdgeAxisSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -524,15 +491,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -545,8 +510,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociatePointPlaneAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociatePointPlaneAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public PointPlaneAxisSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -564,15 +528,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -585,8 +547,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateTwoPlaneAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateTwoPlaneAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public TwoPlaneAxisSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -604,15 +565,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -625,8 +584,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateTwoPointAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateTwoPointAxisOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public TwoPointAxisSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -644,15 +602,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -665,8 +621,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateAlongEdgePointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateAlongEdgePointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public AlongEdgePointSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -684,15 +639,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -705,8 +658,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateCenterPointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateCenterPointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public CenterPointSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -724,15 +676,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -745,8 +695,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateToroidPointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateToroidPointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public ToroidPointSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -764,15 +713,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -785,8 +732,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateOffsetPointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateOffsetPointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public OffsetPointSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -804,15 +750,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -825,8 +769,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociatePlaneAxisPointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociatePlaneAxisPointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public PlaneAxisPointSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -844,15 +787,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -865,8 +806,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateThreePlanePointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateThreePlanePointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public ThreePlanePointSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -884,15 +824,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -905,8 +843,7 @@ namespace com.renvonix.design.ops
 
 			public override object newInstance(object argument)
 			{
-				object _result = new com.renvonix.design.ops.AssociateTwoAxisPointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
-				return _result;
+				return new com.renvonix.design.ops.AssociateTwoAxisPointOperation((com.renvonix.design.ops.OperationTargetProxy) argument, factory.session.getWorkspaceLocal());
 			}
 			
 			public TwoAxisPointSponsor(DesignOperationFactory factory, java.lang.Class producerClass)
@@ -924,15 +861,13 @@ namespace com.renvonix.design.ops
 			public override object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object _result = base.MemberwiseClone();
-				return _result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -961,8 +896,7 @@ namespace com.renvonix.design.ops
 			// The angle is narrowed to the server parameter so the operation binds to the live
 			// server object, not a remote stub. The direction vector is passed through as is.
 			com.renvonix.parametrics.server.AngleParameter aptr = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(angle);
-			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.AngleMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aptr, angleAxisDirection);
-			return retValue;
+			return new com.renvonix.design.ops.AngleMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aptr, angleAxisDirection);
 		}
 
 		public com.renvonix.design.IAssociateMateOperation newAssociateMateOperation(com.renvonix.design.IDesignAssociatedGeometry geometry)
@@ -970,14 +904,12 @@ namespace com.renvonix.design.ops
 			// The cast throws if the sponsor built an operation that is not an
 			// IAssociateMateOperation. A null result, meaning no sponsor or non-associated
 			// geometry, passes through as null.
-			com.renvonix.design.IAssociateMateOperation retValue = (com.renvonix.design.IAssociateMateOperation) this.associateOperationSponsoredFactory.newInstance(geometry);
-			return retValue;
+			return (com.renvonix.design.IAssociateMateOperation) this.associateOperationSponsoredFactory.newInstance(geometry);
 		}
 
 		public com.renvonix.design.ITopologyOperation newBaseCatalogFeatureOperation(com.renvonix.geometry.PointXYZ upperCorner, com.renvonix.geometry.PointXYZ lowerCorner)
 		{
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.BaseCatalogFeatureOperation(this.workspace, upperCorner, lowerCorner);
-			return retValue;
+			return new com.renvonix.design.ops.BaseCatalogFeatureOperation(this.workspace, upperCorner, lowerCorner);
 		}
 
 		public com.fenvovio.jgl.Sequence newCatalogFeatureOperations(com.fenvovio.jgl.Sequence operationsToMap, com.fenvovio.jgl.HashMap sketchMap, com.fenvovio.jgl.HashMap parameterMap, com.renvonix.geometry.TransformXYZ oldSCStoNewSCS)
@@ -1036,8 +968,7 @@ namespace com.renvonix.design.ops
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter left = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(leftSetback);
 			com.renvonix.parametrics.server.DoubleParameter right = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(rightSetback);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, left, right, tangentPropagate);
-			return retValue;
+			return new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, left, right, tangentPropagate);
 		}
 
 		/// <summary>
@@ -1049,8 +980,7 @@ namespace com.renvonix.design.ops
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter setback = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(leftSetback);
 			com.renvonix.parametrics.server.AngleParameter ang = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(angle);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, setback, ang, tangentPropagate);
-			return retValue;
+			return new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, setback, ang, tangentPropagate);
 		}
 
 		/// <summary>
@@ -1060,8 +990,7 @@ namespace com.renvonix.design.ops
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter left = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, left, tangentPropagate);
-			return retValue;
+			return new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, left, tangentPropagate);
 		}
 
 		public com.renvonix.design.ITopologyOperation newExternalCosmeticThreadOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter minorDiameter, com.renvonix.parametrics.IDoubleParameter threadLength, bool createChamfer, string calloutString)
@@ -1069,8 +998,7 @@ namespace com.renvonix.design.ops
 			selection = this.newProxiesForTargets(selection, false);
 			// The parameters are cast directly, not narrowed through the Orb, so callers must
 			// already pass server DoubleParameter instances or the cast throws.
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ExternalCosmeticThreadOperation(this.workspace, selection, ((com.renvonix.parametrics.server.DoubleParameter) minorDiameter), ((com.renvonix.parametrics.server.DoubleParameter) threadLength), createChamfer, calloutString);
-			return retValue;
+			return new com.renvonix.design.ops.ExternalCosmeticThreadOperation(this.workspace, selection, ((com.renvonix.parametrics.server.DoubleParameter) minorDiameter), ((com.renvonix.parametrics.server.DoubleParameter) threadLength), createChamfer, calloutString);
 		}
 
 		public com.renvonix.design.ITopologyOperation newChamferVertexOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter setback1, com.renvonix.parametrics.IDoubleParameter setback2, com.renvonix.parametrics.IDoubleParameter setback3, int version)
@@ -1080,8 +1008,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.DoubleParameter sb2 = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback2);
 			com.renvonix.parametrics.server.DoubleParameter sb3 = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback3);
 			// version is passed through unchanged to ChamferVertexOperation.
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferVertexOperation(this.workspace, selection, sb1, sb2, sb3, version);
-			return retValue;
+			return new com.renvonix.design.ops.ChamferVertexOperation(this.workspace, selection, sb1, sb2, sb3, version);
 		}
 
 		public com.renvonix.design.ICircularComponentPatternOperation newCircularComponentPatternOperation(com.renvonix.design.IPatternable patternSeed, com.renvonix.design.IMember axisMember, com.renvonix.net.IRemote axisTarget, com.renvonix.parametrics.IAngleParameter iAngleParam, com.renvonix.parametrics.IIntegerParameter iCircularNumber, com.renvonix.parametrics.IIntegerParameter iLayerNumber, com.renvonix.parametrics.IDoubleParameter iLayerSpacing, com.renvonix.parametrics.IAngleParameter iLayerTwist, bool angleDirectionReversed, bool layerDirectionReversed)
@@ -1092,42 +1019,36 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.DoubleParameter spacing = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(iLayerSpacing);
 			com.renvonix.parametrics.server.AngleParameter twist = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(iLayerTwist);
 			// patternSeed is passed as given. Only the axis is wrapped in a target proxy.
-			com.renvonix.design.ICircularComponentPatternOperation retValue = new com.renvonix.design.ops.CircularComponentPatternOperation(this.workspace, patternSeed, this.session.newTargetProxy(axisMember, axisTarget), angle, circular, layer, spacing, twist, angleDirectionReversed, layerDirectionReversed);
-			return retValue;
+			return new com.renvonix.design.ops.CircularComponentPatternOperation(this.workspace, patternSeed, this.session.newTargetProxy(axisMember, axisTarget), angle, circular, layer, spacing, twist, angleDirectionReversed, layerDirectionReversed);
 		}
 
 		public com.renvonix.design.IDesignMateOperation newCoincidentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
-			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.CoincidentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
-			return retValue;
+			return new com.renvonix.design.ops.CoincidentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
 		}
 
 		public com.renvonix.design.IDesignMateOperation newConcentricMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
-			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.ConcentricMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
-			return retValue;
+			return new com.renvonix.design.ops.ConcentricMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
 		}
 
 		public com.renvonix.design.IDesignMateOperation newDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
 			// This delegates with createdBeforeV11 set to false, so new mates take the current
 			// behaviour.
-			com.renvonix.design.IDesignMateOperation retValue = this.newDistanceMateOperation(type, firstMember, firstTarget, secondMember, secondTarget, distance, aligned, oriented, nonspecified, preferTargetAxis, false);
-			return retValue;
+			return this.newDistanceMateOperation(type, firstMember, firstTarget, secondMember, secondTarget, distance, aligned, oriented, nonspecified, preferTargetAxis, false);
 		}
 
 		public com.renvonix.design.IDesignMateOperation newDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis, bool createdBeforeV11)
 		{
 			com.renvonix.parametrics.server.DoubleParameter dpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(distance);
-			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.DistanceMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), dpptr, aligned, oriented, nonspecified, preferTargetAxis, createdBeforeV11);
-			return retValue;
+			return new com.renvonix.design.ops.DistanceMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), dpptr, aligned, oriented, nonspecified, preferTargetAxis, createdBeforeV11);
 		}
 
 		public com.renvonix.design.IDesignMateOperation newParallelDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
 			com.renvonix.parametrics.server.DoubleParameter dpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(distance);
-			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.ParallelDistanceMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), dpptr, aligned, oriented, nonspecified, preferTargetAxis);
-			return retValue;
+			return new com.renvonix.design.ops.ParallelDistanceMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), dpptr, aligned, oriented, nonspecified, preferTargetAxis);
 		}
 
 		public com.renvonix.design.ITopologyOperation newEdgeDraftOperation(com.fenvovio.jgl.Sequence faceProxies, com.fenvovio.jgl.Sequence edgeProxies, object directionPlane, com.renvonix.parametrics.IAngleParameter draftAngle)
@@ -1138,8 +1059,7 @@ namespace com.renvonix.design.ops
 			faceProxies = this.newProxiesForTargets(faceProxies, false);
 			edgeProxies = this.newProxiesForTargets(edgeProxies, false);
 			com.renvonix.parametrics.server.AngleParameter aptr = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(draftAngle);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.EdgeBasedDraftOperation(this.workspace, faceProxies, edgeProxies, directionPlane, aptr);
-			return retValue;
+			return new com.renvonix.design.ops.EdgeBasedDraftOperation(this.workspace, faceProxies, edgeProxies, directionPlane, aptr);
 		}
 
 		public com.renvonix.design.ITopologyOperation newExtrudeSketchOperation(IDesignSketch sketch, com.renvonix.design.IBoundaryCondition boundaryCondition, com.renvonix.parametrics.IAngleParameter draftAngle, com.renvonix.parametrics.IDoubleParameter outsideOffset, com.renvonix.parametrics.IDoubleParameter insideOffset, bool isInward, int gapType, com.renvonix.topology.BooleanOperator @operator)
@@ -1151,8 +1071,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.design.server.BoundaryCondition condition = (com.renvonix.design.server.BoundaryCondition) this.orb.narrow(boundaryCondition);
 			// The extrude is built from the narrowed sketch and does not take this.workspace.
 			// isInward is accepted but not passed on.
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ExtrudeSketchOperation(dsptr, condition, angle, outside, inside, gapType, @operator);
-			return retValue;
+			return new com.renvonix.design.ops.ExtrudeSketchOperation(dsptr, condition, angle, outside, inside, gapType, @operator);
 		}
 
 		private com.renvonix.design.ITopologyOperation newExtrudeSketchOperation(com.renvonix.design.IExtrudeSketchOperation extrudeInterface, com.fenvovio.jgl.HashMap sketchMap, com.fenvovio.jgl.HashMap parameterMap, com.renvonix.geometry.TransformXYZ oldSCStoNewSCS)
@@ -1190,8 +1109,7 @@ namespace com.renvonix.design.ops
 			// The boundary condition is rebuilt through the session with the same maps and
 			// transform, so it refers to the new sketch and parameters.
 			com.renvonix.design.server.BoundaryCondition newCondition =(com.renvonix.design.server.BoundaryCondition) this.session.newBoundaryCondition(oldCondition, sketchMap, parameterMap, oldSCStoNewSCS);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ExtrudeSketchOperation(sketch, newCondition, aptr, outside, inside, gapType, @operator);
-			return retValue;
+			return new com.renvonix.design.ops.ExtrudeSketchOperation(sketch, newCondition, aptr, outside, inside, gapType, @operator);
 		}
 
 		public com.renvonix.design.ITopologyOperation newFaceDraftOperation(com.fenvovio.jgl.Sequence faceProxies, object draftNeutralPlane, com.renvonix.parametrics.IAngleParameter draftAngle, bool isDraftReversed)
@@ -1203,16 +1121,14 @@ namespace com.renvonix.design.ops
 			}
 			faceProxies = this.newProxiesForTargets(faceProxies, false);
 			com.renvonix.parametrics.server.AngleParameter aptr = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(draftAngle);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.FaceBasedDraftOperation(this.workspace, faceProxies, draftNeutralPlane, aptr, isDraftReversed);
-			return retValue;
+			return new com.renvonix.design.ops.FaceBasedDraftOperation(this.workspace, faceProxies, draftNeutralPlane, aptr, isDraftReversed);
 		}
 
 		public com.renvonix.design.ITopologyOperation newFilletOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter setback, bool tangentPropagate)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter fpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.FilletOperation(this.workspace, selection, fpptr, tangentPropagate);
-			return retValue;
+			return new com.renvonix.design.ops.FilletOperation(this.workspace, selection, fpptr, tangentPropagate);
 		}
 
 
@@ -1223,8 +1139,7 @@ namespace com.renvonix.design.ops
 		public com.renvonix.design.ITopologyOperation newFilletOperation(com.fenvovio.jgl.Sequence selection, com.fenvovio.jgl.Sequence startRadiuses, com.fenvovio.jgl.Sequence endRadiuses, bool tangentPropagate)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.FilletOperation(this.workspace, selection, startRadiuses, endRadiuses, tangentPropagate);
-			return retValue;
+			return new com.renvonix.design.ops.FilletOperation(this.workspace, selection, startRadiuses, endRadiuses, tangentPropagate);
 		}
 
 		public com.renvonix.design.ITopologyOperation newHelixOperation(com.renvonix.topology.BooleanOperator @operator, IDesignSketch sketch, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.parametrics.IDoubleParameter height, com.renvonix.parametrics.IDoubleParameter pitch, com.renvonix.parametrics.IDoubleParameter revolutions, com.renvonix.parametrics.IDoubleParameter pitchRatio, com.renvonix.parametrics.IDoubleParameter pitchEnd, com.renvonix.parametrics.IAngleParameter taper, com.renvonix.parametrics.IAngleParameter startTransitionAngle, com.renvonix.parametrics.IAngleParameter startFlatAngle, com.renvonix.parametrics.IAngleParameter endTransitionAngle, com.renvonix.parametrics.IAngleParameter endFlatAngle, bool clockwise, bool reverse, bool parallelOrientation, int helixType, int pitchType, int startConditionType, int endConditionType)
@@ -1242,8 +1157,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.AngleParameter efaptr = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(endFlatAngle);
 			// The axis proxy has no member.
 			com.renvonix.design.ops.OperationTargetProxy otpptr = this.session.newTargetProxy(null, axis);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.HelixOperation(@operator, dsptr, otpptr, hptr, pptr, revsptr, ptptr, pdptr, taperptr, stransptr, sfaptr, etransptr, efaptr, clockwise, reverse, parallelOrientation, helixType, pitchType, startConditionType, endConditionType);
-			return retValue;
+			return new com.renvonix.design.ops.HelixOperation(@operator, dsptr, otpptr, hptr, pptr, revsptr, ptptr, pdptr, taperptr, stransptr, sfaptr, etransptr, efaptr, clockwise, reverse, parallelOrientation, helixType, pitchType, startConditionType, endConditionType);
 		}
 
 		public com.renvonix.design.ITopologyOperation newHoleOperation(IDesignSketch holeLocatingSketch, com.renvonix.design.Hole hole)
@@ -1257,8 +1171,7 @@ namespace com.renvonix.design.ops
 			// producer the condition had before.
 			clientBC.setDirectionProducer(dsptr.getNormalProducer());
 			hole.setBoundaryCondition((com.renvonix.design.IBoundaryCondition) clientBC);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.HoleOperation(dsptr, hole);
-			return retValue;
+			return new com.renvonix.design.ops.HoleOperation(dsptr, hole);
 		}
 
 		private com.renvonix.design.ITopologyOperation newHoleOperation(com.renvonix.design.IHoleOperation holeInterface, com.fenvovio.jgl.HashMap sketchMap, com.fenvovio.jgl.HashMap parameterMap, com.renvonix.geometry.TransformXYZ oldSCStoNewSCS)
@@ -1278,8 +1191,7 @@ namespace com.renvonix.design.ops
 			// As in the public overload, the direction comes from the mapped sketch's normal.
 			newCondition.setDirectionProducer(sketch.getNormalProducer());
 			newHole.setBoundaryCondition((com.renvonix.design.IBoundaryCondition) newCondition);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.HoleOperation(sketch, newHole);
-			return retValue;
+			return new com.renvonix.design.ops.HoleOperation(sketch, newHole);
 		}
 
 		public com.renvonix.design.ITopologyOperation newCircularPatternOperation(com.fenvovio.jgl.Sequence features, com.renvonix.parametrics.IAngleParameter patternSpacing, com.renvonix.parametrics.IIntegerParameter patternCount, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.design.IDesignMember axisMember, bool isReverse, bool patternGeometry)
@@ -1296,8 +1208,7 @@ namespace com.renvonix.design.ops
 			}
 			com.renvonix.parametrics.server.IntegerParameter aptr = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount);
 			com.renvonix.design.ops.OperationTargetProxy otpptr = this.session.newTargetProxy(axisMember, axis);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.CircularPatternOperation(this.workspace, features, patternSpan, aptr, otpptr, isReverse, patternGeometry);
-			return retValue;
+			return new com.renvonix.design.ops.CircularPatternOperation(this.workspace, features, patternSpan, aptr, otpptr, isReverse, patternGeometry);
 		}
 
 		public com.renvonix.design.ITopologyOperation newTopologyCircularPatternOperation(com.renvonix.topology.IFace seedFace, com.fenvovio.jgl.Sequence noCrossFaces, bool checkResults, com.renvonix.parametrics.IAngleParameter patternSpacing, com.renvonix.parametrics.IIntegerParameter patternCount, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.design.IDesignMember axisMember, bool isReverse)
@@ -1312,8 +1223,7 @@ namespace com.renvonix.design.ops
 			}
 			com.renvonix.parametrics.server.IntegerParameter aptr = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount);
 			com.renvonix.design.ops.OperationTargetProxy otpptr2 = this.session.newTargetProxy(axisMember, axis);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.TopologyCircularPatternOperation(this.workspace, otpptr1, proxies, checkResults, patternSpan, aptr, otpptr2, isReverse);
-			return retValue;
+			return new com.renvonix.design.ops.TopologyCircularPatternOperation(this.workspace, otpptr1, proxies, checkResults, patternSpan, aptr, otpptr2, isReverse);
 		}
 
 		public com.renvonix.design.ITopologyOperation newLinearPatternOperation(com.fenvovio.jgl.Sequence features, com.renvonix.parametrics.IDoubleParameter patternSpacing1, com.renvonix.parametrics.IDoubleParameter patternSpacing2, com.renvonix.parametrics.IIntegerParameter patternCount1, com.renvonix.parametrics.IIntegerParameter patternCount2, com.renvonix.geometry.IRemoteAxisProducerXYZ axis1, com.renvonix.design.IDesignMember axis1Member, com.renvonix.geometry.IRemoteAxisProducerXYZ axis2, com.renvonix.design.IDesignMember axis2Member, bool isReverse1, bool isReverse2, bool patternGeometry)
@@ -1325,8 +1235,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.IntegerParameter count2 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount2);
 			com.renvonix.design.ops.OperationTargetProxy otpptr1 = this.session.newTargetProxy(axis1Member, axis1);
 			com.renvonix.design.ops.OperationTargetProxy otpptr2 = this.session.newTargetProxy(axis2Member, axis2);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.LinearPatternOperation(this.workspace, features, span1, span2, count1, count2, otpptr1, otpptr2, isReverse1, isReverse2, patternGeometry);
-			return retValue;
+			return new com.renvonix.design.ops.LinearPatternOperation(this.workspace, features, span1, span2, count1, count2, otpptr1, otpptr2, isReverse1, isReverse2, patternGeometry);
 		}
 
 		public com.renvonix.design.ITopologyOperation newTopologyLinearPatternOperation(com.renvonix.topology.IFace seedFace, com.fenvovio.jgl.Sequence noCrossFaces, bool checkResults, com.renvonix.parametrics.IDoubleParameter patternSpacing1, com.renvonix.parametrics.IDoubleParameter patternSpacing2, com.renvonix.parametrics.IIntegerParameter patternCount1, com.renvonix.parametrics.IIntegerParameter patternCount2, com.renvonix.geometry.IRemoteAxisProducerXYZ axis1, com.renvonix.design.IDesignMember axis1Member, com.renvonix.geometry.IRemoteAxisProducerXYZ axis2, com.renvonix.design.IDesignMember axis2Member, bool isReverse1, bool isReverse2)
@@ -1339,8 +1248,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.IntegerParameter count2 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount2);
 			com.renvonix.design.ops.OperationTargetProxy otpptr3 = this.session.newTargetProxy(axis1Member, axis1);
 			com.renvonix.design.ops.OperationTargetProxy otpptr4 = this.session.newTargetProxy(axis2Member, axis2);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.TopologyLinearPatternOperation(this.workspace, otpptr1, proxies, checkResults, span1, span2, count1, count2, otpptr3, otpptr4, isReverse1, isReverse2);
-			return retValue;
+			return new com.renvonix.design.ops.TopologyLinearPatternOperation(this.workspace, otpptr1, proxies, checkResults, span1, span2, count1, count2, otpptr3, otpptr4, isReverse1, isReverse2);
 		}
 
 		public com.renvonix.design.ILinearComponentPatternOperation newLinearComponentPatternOperation(com.renvonix.design.IPatternable patternSeed, com.renvonix.design.IMember rowDirectionMember, com.renvonix.net.IRemote rowDirectionTarget, com.renvonix.design.IMember columnDirectionMember, com.renvonix.net.IRemote columnDirectionTarget, com.renvonix.design.IMember layerDirectionMember, com.renvonix.net.IRemote layerDirectionTarget, com.renvonix.parametrics.IIntegerParameter iRowNumber, com.renvonix.parametrics.IIntegerParameter iColumnNumber, com.renvonix.parametrics.IIntegerParameter iLayerNumber, com.renvonix.parametrics.IDoubleParameter iRowSpacing, com.renvonix.parametrics.IDoubleParameter iColumnSpacing, com.renvonix.parametrics.IDoubleParameter iLayerSpacing, bool rowDirectionReversed, bool columnDirectionReversed, bool layerDirectionReversed)
@@ -1353,15 +1261,13 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.DoubleParameter lspacing = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(iLayerSpacing);
 			// One proxy is made per direction. A null target is passed to newTargetProxy just as
 			// given.
-			com.renvonix.design.ILinearComponentPatternOperation retValue = new com.renvonix.design.ops.LinearComponentPatternOperation(this.workspace, patternSeed, this.session.newTargetProxy(rowDirectionMember, rowDirectionTarget), this.session.newTargetProxy(columnDirectionMember, columnDirectionTarget), this.session.newTargetProxy(layerDirectionMember, layerDirectionTarget), row, column, layer, rspacing, cspacing, lspacing, rowDirectionReversed, columnDirectionReversed, layerDirectionReversed);
-			return retValue;
+			return new com.renvonix.design.ops.LinearComponentPatternOperation(this.workspace, patternSeed, this.session.newTargetProxy(rowDirectionMember, rowDirectionTarget), this.session.newTargetProxy(columnDirectionMember, columnDirectionTarget), this.session.newTargetProxy(layerDirectionMember, layerDirectionTarget), row, column, layer, rspacing, cspacing, lspacing, rowDirectionReversed, columnDirectionReversed, layerDirectionReversed);
 		}
 
 		public com.renvonix.design.ITopologyOperation newMirrorPatternOperation(com.fenvovio.jgl.Sequence features, com.renvonix.geometry.IRemotePlaneProducerXYZ plane, com.renvonix.design.IDesignMember planeMember, bool patternGeometry)
 		{
 			features = (com.fenvovio.jgl.Sequence) this.orb.narrowContainer(features);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MirrorPatternOperation(this.workspace, features, this.session.newTargetProxy(planeMember, plane), patternGeometry);
-			return retValue;
+			return new com.renvonix.design.ops.MirrorPatternOperation(this.workspace, features, this.session.newTargetProxy(planeMember, plane), patternGeometry);
 		}
 
 		public com.renvonix.design.ITopologyOperation newLoftOperation(com.fenvovio.jgl.Sequence targets, com.fenvovio.jgl.Sequence SelectedGuideCurveElements, com.fenvovio.jgl.Sequence tangencyControlArray, com.fenvovio.jgl.Sequence takeOffAngleArray, com.fenvovio.jgl.Sequence takeOffFactorArray, bool isSimplified, bool isMinTwisting, bool isClosedBody, bool isMinimizeCurvature, int guideCurveType, com.renvonix.topology.BooleanOperator Operator)
@@ -1370,14 +1276,12 @@ namespace com.renvonix.design.ops
 			// narrowed instead of proxied.
 			com.fenvovio.jgl.Sequence xptr1 = this.newProxiesForTargets(targets, true);
 			com.fenvovio.jgl.Sequence xptr2 = this.newProxiesForTargets(SelectedGuideCurveElements, true);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.LoftOperation(this.workspace, xptr1, xptr2, tangencyControlArray, takeOffAngleArray, takeOffFactorArray, isSimplified, isMinTwisting, isClosedBody, isMinimizeCurvature, guideCurveType, Operator);
-			return retValue;
+			return new com.renvonix.design.ops.LoftOperation(this.workspace, xptr1, xptr2, tangencyControlArray, takeOffAngleArray, takeOffFactorArray, isSimplified, isMinTwisting, isClosedBody, isMinimizeCurvature, guideCurveType, Operator);
 		}
 
 		public com.renvonix.design.ITopologyOperation newDesignBooleanOperation(com.renvonix.design.IDesignWorkspace assemblyWorkspace, com.renvonix.topology.BooleanOperator Operator)
 		{
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.DesignBooleanOperation(this.workspace, (com.renvonix.design.server.DesignWorkspace) assemblyWorkspace, Operator);
-			return retValue;
+			return new com.renvonix.design.ops.DesignBooleanOperation(this.workspace, (com.renvonix.design.server.DesignWorkspace) assemblyWorkspace, Operator);
 		}
 
 		public com.renvonix.design.ITopologyOperation newMoldCavityOperation(com.fenvovio.jgl.Sequence plugs, com.fenvovio.jgl.Sequence blanks)
@@ -1386,42 +1290,36 @@ namespace com.renvonix.design.ops
 			blanks = (com.fenvovio.jgl.Sequence) this.orb.narrowContainer(blanks);
 			// The constructor takes the blanks before the plugs, the reverse of this method's
 			// parameter order.
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoldCavityOperation(this.workspace, blanks, plugs);
-			return retValue;
+			return new com.renvonix.design.ops.MoldCavityOperation(this.workspace, blanks, plugs);
 		}
 
 		public com.renvonix.design.IDesignMateOperation newParallelMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
-			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.ParallelMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
-			return retValue;
+			return new com.renvonix.design.ops.ParallelMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
 		}
 
 		public com.renvonix.design.IDesignMateOperation newPerpendicularMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget)
 		{
-			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.PerpendicularMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget));
-			return retValue;
+			return new com.renvonix.design.ops.PerpendicularMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget));
 		}
 
 		public com.renvonix.design.ITopologyOperation newRemoveFaceOperation(com.fenvovio.jgl.Sequence selection)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.RemoveFaceOperation(this.workspace, selection);
-			return retValue;
+			return new com.renvonix.design.ops.RemoveFaceOperation(this.workspace, selection);
 		}
 
 		public com.renvonix.design.ITopologyOperation newOffsetFaceOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter offset)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.OffsetFaceOperation(this.workspace, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
-			return retValue;
+			return new com.renvonix.design.ops.OffsetFaceOperation(this.workspace, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
 		}
 
 
 		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.parametrics.IDoubleParameter moveX, com.renvonix.parametrics.IDoubleParameter moveY, com.renvonix.parametrics.IDoubleParameter moveZ)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveX), (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveY), (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveZ));
-			return retValue;
+			return new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveX), (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveY), (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveZ));
 		}
 
 		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.parametrics.IDoubleParameter offset)
@@ -1429,15 +1327,13 @@ namespace com.renvonix.design.ops
 			selection = this.newProxiesForTargets(selection, false);
 			// The axis proxy has no member.
 			com.renvonix.design.ops.OperationTargetProxy otpptr = this.session.newTargetProxy(null, axis);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, otpptr, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
-			return retValue;
+			return new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, otpptr, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
 		}
 
 		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.geometry.TransformXYZ directMoveTransform, com.renvonix.geometry.VectorXYZ directMoveVector)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, directMoveTransform, directMoveVector);
-			return retValue;
+			return new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, directMoveTransform, directMoveVector);
 		}
 
 		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.geometry.IRemotePlaneProducerXYZ plane, com.renvonix.geometry.IRemotePointProducerXYZ fromPoint, com.renvonix.geometry.IRemotePointProducerXYZ toPoint)
@@ -1446,15 +1342,13 @@ namespace com.renvonix.design.ops
 			com.renvonix.design.ops.OperationTargetProxy planeProxy = this.session.newTargetProxy(null, plane);
 			com.renvonix.design.ops.OperationTargetProxy fromProxy = this.session.newTargetProxy(null, fromPoint);
 			com.renvonix.design.ops.OperationTargetProxy toProxy = this.session.newTargetProxy(null, toPoint);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, planeProxy, fromProxy, toProxy);
-			return retValue;
+			return new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, planeProxy, fromProxy, toProxy);
 		}
 
 		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.parametrics.IDoubleParameter offset)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
-			return retValue;
+			return new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
 		}
 
 		public com.renvonix.design.ITopologyOperation newRevolveSketchOperation(IDesignSketch sketch, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.parametrics.IAngleParameter angle, com.renvonix.parametrics.IDoubleParameter outsideOffset, com.renvonix.parametrics.IDoubleParameter insideOffset, int gapType, com.renvonix.topology.BooleanOperator @operator)
@@ -1464,8 +1358,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.DoubleParameter outside = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(outsideOffset);
 			com.renvonix.parametrics.server.DoubleParameter inside = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(insideOffset);
 			com.renvonix.design.ops.OperationTargetProxy otpptr = this.session.newTargetProxy(null, axis);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.RevolveSketchOperation(dsptr, otpptr, aptr, outside, inside, gapType, @operator);
-			return retValue;
+			return new com.renvonix.design.ops.RevolveSketchOperation(dsptr, otpptr, aptr, outside, inside, gapType, @operator);
 		}
 
 		public com.renvonix.design.ITopologyOperation newShellOperation(com.fenvovio.jgl.Sequence removedFaces, com.renvonix.parametrics.IDoubleParameter thickness, com.fenvovio.jgl.Sequence multiThickFaces, com.fenvovio.jgl.adapters.DoubleArray thicknesses, bool shellInside)
@@ -1473,15 +1366,13 @@ namespace com.renvonix.design.ops
 			removedFaces = this.newProxiesForTargets(removedFaces, false);
 			com.renvonix.parametrics.server.DoubleParameter dptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(thickness);
 			multiThickFaces = this.newProxiesForTargets(multiThickFaces, false);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ShellOperation(this.workspace, removedFaces, dptr, multiThickFaces, thicknesses, shellInside);
-			return retValue;
+			return new com.renvonix.design.ops.ShellOperation(this.workspace, removedFaces, dptr, multiThickFaces, thicknesses, shellInside);
 		}
 
 		public com.renvonix.design.ITopologyOperation newScaleOperation(com.renvonix.parametrics.IDoubleParameter scaleFactor, bool isAboutCentroid)
 		{
 			com.renvonix.parametrics.server.DoubleParameter scale = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactor);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ScaleOperation(this.workspace, scale, isAboutCentroid);
-			return retValue;
+			return new com.renvonix.design.ops.ScaleOperation(this.workspace, scale, isAboutCentroid);
 		}
 
 		public com.renvonix.design.ITopologyOperation newScaleOperation(com.renvonix.parametrics.IDoubleParameter scaleFactorX, com.renvonix.parametrics.IDoubleParameter scaleFactorY, com.renvonix.parametrics.IDoubleParameter scaleFactorZ, bool isAboutCentroid)
@@ -1489,14 +1380,12 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.DoubleParameter sx = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactorX);
 			com.renvonix.parametrics.server.DoubleParameter sy = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactorY);
 			com.renvonix.parametrics.server.DoubleParameter sz = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactorZ);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ScaleOperation(this.workspace, sx, sy, sz, isAboutCentroid);
-			return retValue;
+			return new com.renvonix.design.ops.ScaleOperation(this.workspace, sx, sy, sz, isAboutCentroid);
 		}
 
 		public com.renvonix.design.ITopologyOperation newSolidPrimitiveOperation(com.renvonix.geometry.FigureXYZ figure, com.renvonix.topology.BooleanOperator @operator)
 		{
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.SolidPrimitiveOperation(this.workspace, figure, @operator);
-			return retValue;
+			return new com.renvonix.design.ops.SolidPrimitiveOperation(this.workspace, figure, @operator);
 		}
 
 		public com.renvonix.design.ITopologyOperation newSweepSketchOperation(IDesignSketch sketch, com.fenvovio.jgl.Sequence pathObjects, com.renvonix.parametrics.IAngleParameter draftAngle, com.renvonix.parametrics.IDoubleParameter outsideOffset, com.renvonix.parametrics.IDoubleParameter insideOffset, bool isRigid, int gapType, com.renvonix.topology.BooleanOperator @operator, int sweepType, com.renvonix.design.IDesignMember toGeometryMember, com.renvonix.net.IRemote toGeometryTarget, double toGeometryOffset)
@@ -1546,14 +1435,12 @@ namespace com.renvonix.design.ops
 			// figures are appended after them, whatever their original order.
 			pathObjects = this.newProxiesForTargets(holderArr1, false);
 			com.fenvovio.jgl.algorithms.Copying.copy(holderArr2, pathObjects);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.SweepSketchOperation(dsptr, pathObjects, aptr, outside, inside, isRigid, gapType, @operator, condition);
-			return retValue;
+			return new com.renvonix.design.ops.SweepSketchOperation(dsptr, pathObjects, aptr, outside, inside, isRigid, gapType, @operator, condition);
 		}
 
 		public com.renvonix.design.IDesignMateOperation newTangentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, int tangentFlag, bool aligned, bool oriented, bool nonspecified)
 		{
-			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.TangentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), tangentFlag, aligned, oriented, nonspecified);
-			return retValue;
+			return new com.renvonix.design.ops.TangentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), tangentFlag, aligned, oriented, nonspecified);
 		}
 
 		public com.renvonix.design.IDesignMateOperation newTangentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, int tangentFlag, com.renvonix.parametrics.IDoubleParameter distance, double tangentOffset, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
@@ -1561,8 +1448,7 @@ namespace com.renvonix.design.ops
 			// This form adds a distance parameter and a plain tangentOffset to the basic tangent
 			// mate.
 			com.renvonix.parametrics.server.DoubleParameter dpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(distance);
-			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.TangentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), tangentFlag, dpptr, tangentOffset, aligned, oriented, nonspecified, preferTargetAxis);
-			return retValue;
+			return new com.renvonix.design.ops.TangentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), tangentFlag, dpptr, tangentOffset, aligned, oriented, nonspecified, preferTargetAxis);
 		}
 
 		public com.renvonix.design.IDesignGeometryOperation newDesignGeometryOperation(com.renvonix.design.IDesignAssociatedGeometry geometry, com.renvonix.design.IGeometryProducer geometryProducer)
@@ -1588,15 +1474,13 @@ namespace com.renvonix.design.ops
 				this.session.modifyDesignSurface(surface, transform);
 			else
 				surface = this.session.newDesignSurface(entityStringWrapper, transform);
-			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.InsertSurfaceOperation((com.renvonix.design.server.DesignSurface) surface);
-			return retValue;
+			return new com.renvonix.design.ops.InsertSurfaceOperation((com.renvonix.design.server.DesignSurface) surface);
 		}
 
 		public com.renvonix.design.ITrimModelOperation newTrimModelOperation(com.renvonix.design.IDesignSurface surface, bool isReversed)
 		{
 			com.renvonix.design.ops.OperationTargetProxy surfaceProxy = this.session.newTargetProxy(null, surface);
-			com.renvonix.design.ITrimModelOperation retValue = new com.renvonix.design.ops.TrimModelOperation(this.workspace, surfaceProxy, isReversed);
-			return retValue;
+			return new com.renvonix.design.ops.TrimModelOperation(this.workspace, surfaceProxy, isReversed);
 		}
 
 		public com.renvonix.design.IThickenSurfaceOperation newThickenSurfaceOperation(com.renvonix.design.IDesignSurface surface, bool isReversed, bool isBothSides, com.renvonix.parametrics.IDoubleParameter dThickness, com.renvonix.topology.BooleanOperator @operator)
@@ -1604,8 +1488,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.design.ops.OperationTargetProxy surfaceProxy = this.session.newTargetProxy(null, surface);
 			// dThickness is cast directly without narrowing, so it must already be a server
 			// DoubleParameter.
-			com.renvonix.design.IThickenSurfaceOperation retValue = new com.renvonix.design.ops.ThickenSurfaceOperation(this.workspace, surfaceProxy, isReversed, isBothSides, (com.renvonix.parametrics.server.DoubleParameter) dThickness, @operator);
-			return retValue;
+			return new com.renvonix.design.ops.ThickenSurfaceOperation(this.workspace, surfaceProxy, isReversed, isBothSides, (com.renvonix.parametrics.server.DoubleParameter) dThickness, @operator);
 		}
 
 		private void initAssociateOperationSponsors()
@@ -1688,15 +1571,13 @@ namespace com.renvonix.design.ops
 			// This runs the Java clone check first, which can throw the declared
 			// CloneNotSupportedException before any shallow copy is made.
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object _result = base.MemberwiseClone();
-			return _result;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string _result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return _result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -51,8 +51,7 @@ namespace com.renvonix.design.ops
         }
         public virtual IDesignPlane getPlane()
         {
-            IDesignPlane local = plane;
-            return local;
+            return plane;
         }
         public override void updateGeometry()
         {
@@ -74,16 +73,14 @@ namespace com.renvonix.design.ops
         }
         public override IDesignReferenceGeometry getGeometry()
         {
-            IDesignReferenceGeometry local = this.getPlane();
-            return local;
+            return this.getPlane();
         }
         /// <summary>
         /// Returns the plane's own parameter list; this operation adds none of its own.
         /// </summary>
         public override com.fenvovio.jgl.Sequence getParameters()
         {
-            com.fenvovio.jgl.Sequence local = plane.getParameters();
-            return local;
+            return plane.getParameters();
         }
     }
 }

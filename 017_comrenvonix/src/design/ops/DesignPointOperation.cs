@@ -51,8 +51,7 @@ namespace com.renvonix.design.ops
         }
         public virtual IDesignPoint getPoint()
         {
-            IDesignPoint local = point;
-            return local;
+            return point;
         }
         public override void updateGeometry()
         {
@@ -74,16 +73,14 @@ namespace com.renvonix.design.ops
         }
         public override IDesignReferenceGeometry getGeometry()
         {
-            IDesignReferenceGeometry local = this.getPoint();
-            return local;
+            return this.getPoint();
         }
         /// <summary>
         /// Returns the point's own parameter list; this operation adds none of its own.
         /// </summary>
         public override com.fenvovio.jgl.Sequence getParameters()
         {
-            com.fenvovio.jgl.Sequence local = point.getParameters();
-            return local;
+            return point.getParameters();
         }
     }
 }

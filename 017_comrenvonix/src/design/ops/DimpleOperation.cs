@@ -161,28 +161,23 @@ namespace com.renvonix.design.ops
         }
         public virtual IDoubleParameter getDepth()
         {
-            IDoubleParameter local = depth;
-            return local;
+            return depth;
         }
         public virtual IDoubleParameter getDieRadius()
         {
-            IDoubleParameter local = dieRadius;
-            return local;
+            return dieRadius;
         }
         public virtual IAngleParameter getDraftAngle()
         {
-            IAngleParameter local = draftAngle;
-            return local;
+            return draftAngle;
         }
         public virtual bool getIncludeRounding()
         {
-            bool local = includeRounding;
-            return local;
+            return includeRounding;
         }
         public virtual bool getMaterialCutOut()
         {
-            bool local = cutoutMaterial;
-            return local;
+            return cutoutMaterial;
         }
         /// <summary>
         /// Null parameters are skipped, so the list length varies with which options were supplied.
@@ -210,28 +205,23 @@ namespace com.renvonix.design.ops
             {
                 sequence.add(profileCornerRadius);
             }
-            Sequence local1 = sequence;
-            return local1;
+            return sequence;
         }
         public virtual IDoubleParameter getProfileRadius()
         {
-            IDoubleParameter local = profileCornerRadius;
-            return local;
+            return profileCornerRadius;
         }
         public virtual IDoubleParameter getPunchRadius()
         {
-            IDoubleParameter local = punchRadius;
-            return local;
+            return punchRadius;
         }
         public virtual bool getRoundProfileCorners()
         {
-            bool local = roundProfileCorners;
-            return local;
+            return roundProfileCorners;
         }
         public virtual bool getSketchAlignmentInside()
         {
-            bool local = sketchAlignmentInside;
-            return local;
+            return sketchAlignmentInside;
         }
 
     /// <summary>
@@ -257,8 +247,7 @@ namespace com.renvonix.design.ops
             MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object tmp14 = base.MemberwiseClone();
-            return tmp14;
+            return base.MemberwiseClone();
         }
 
 
@@ -285,8 +274,7 @@ namespace com.renvonix.design.ops
             MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            object tmp14 = base.MemberwiseClone();
-            return tmp14;
+            return base.MemberwiseClone();
         }
 
 

@@ -38,13 +38,11 @@ namespace com.renvonix.design.ops
         {
             Sequence sequence = base.getParameters();
             sequence.add(distance);
-            Sequence local1 = sequence;
-            return local1;
+            return sequence;
         }
         public override IDoubleParameter getDistance()
         {
-            IDoubleParameter local = distance;
-            return local;
+            return distance;
         }
         public virtual void setCreatedBeforeV11(bool value)
         {
@@ -52,8 +50,7 @@ namespace com.renvonix.design.ops
         }
         public virtual bool getCreatedBeforeV11()
         {
-            bool local = createdBeforeV11;
-            return local;
+            return createdBeforeV11;
         }
         /// <summary>
         /// Non-specified mates ignore the aligned flag; otherwise aligned chooses the direction of
@@ -63,8 +60,7 @@ namespace com.renvonix.design.ops
         [JavaThrownExceptions("1;com/renvonix/constraint/ConstraintException;")]
         public override ConstraintPairXYZ newConstraint()
         {
-            ConstraintPairXYZ local = !getNonSpecified() ? getContext().newDistanceConstraint(distance.getDoubleValue (), getAligned()) : getContext().newDistanceConstraint(distance.getDoubleValue());
-            return local;
+            return !getNonSpecified() ? getContext().newDistanceConstraint(distance.getDoubleValue (), getAligned()) : getContext().newDistanceConstraint(distance.getDoubleValue());
         }
     }
 }

@@ -30,21 +30,18 @@ namespace com.renvonix.design.ops
         }
         public virtual IAngleParameter getAngleParameter()
         {
-            IAngleParameter local = draftAngle;
-            return local;
+            return draftAngle;
         }
         public override Sequence getParameters()
         {
             Sequence sequence = base.getParameters();
             sequence.add(this.draftAngle);
-            Sequence local1 = sequence;
-            return local1;
+            return sequence;
         }
         [JavaFlags(4)]
         public virtual AngleUV getAngle()
         {
-            AngleUV local = this.draftAngle.getAngle();
-            return local;
+            return this.draftAngle.getAngle();
         }
         /// <summary>
         /// Resolves a stored target proxy in the given workspace; a target that cannot be found
@@ -54,8 +51,7 @@ namespace com.renvonix.design.ops
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         public virtual ITopologyObject getTopologyObject(DesignWorkspace workspace, OperationTargetProxy proxy)
         {
-            ITopologyObject local = proxy.findTopologyTarget(workspace);
-            return local;
+            return proxy.findTopologyTarget(workspace);
         }
     }
 }

@@ -36,8 +36,7 @@ namespace com.renvonix.design.ops
             {
                 sequence.add(draftAngle);
             }
-            Sequence local1 = sequence;
-            return local1;
+            return sequence;
         }
         /// <summary>
         /// Yields zero when there is no parameter and otherwise clamps the stored angle into the
@@ -59,16 +58,14 @@ namespace com.renvonix.design.ops
         }
         public virtual IAngleParameter getDraftAngle()
         {
-            IAngleParameter local = draftAngle;
-            return local;
+            return draftAngle;
         }
         /// <summary>
         /// Returns an independent copy, or null when there is no angle.
         /// </summary>
         public virtual AngleParameter getDraftAngleCopy()
         {
-            AngleParameter local = draftAngle == null ? null : draftAngle.copy();
-            return local;
+            return draftAngle == null ? null : draftAngle.copy();
         }
     }
 }

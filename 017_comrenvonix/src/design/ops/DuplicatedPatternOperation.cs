@@ -34,8 +34,7 @@ namespace com.renvonix.design.ops
         [JavaFlags(4)]
         public override TopologyOperation nextPatternOperation(TopologyOperation operation)
         {
-            TopologyOperation local = operation;
-            return local;
+            return operation;
         }
     }
 }

@@ -58,8 +58,7 @@ namespace com.renvonix.design.ops
         public virtual object getDirectionPlane()
         {
             EdgeBasedDraftOperation edgeBasedDraftOperation = this;
-            object local = edgeBasedDraftOperation.getPlaneObject();
-            return local;
+            return edgeBasedDraftOperation.getPlaneObject();
         }
         /// <summary>
         /// These return shallow copies of the objects resolved by the last execution, and are empty
@@ -67,13 +66,11 @@ namespace com.renvonix.design.ops
         /// </summary>
         public virtual Sequence getEdgeProxies()
         {
-            Sequence local = (Sequence)this.edgeProxiesObject.MemberwiseClone();
-            return local;
+            return (Sequence)this.edgeProxiesObject.MemberwiseClone();
         }
         public virtual Sequence getFaceProxies()
         {
-            Sequence local = (Sequence)this.faceProxiesObject.MemberwiseClone();
-            return local;
+            return (Sequence)this.faceProxiesObject.MemberwiseClone();
         }
         /// <summary>
         /// Needs the part's solid body; the taper is skipped silently when any face or edge target
@@ -109,8 +106,7 @@ namespace com.renvonix.design.ops
             {
                 edgeBasedDraftOperation.setPlaneObject();
             }
-            VectorXYZ local = edgeBasedDraftOperation.getPlane().normal;
-            return local;
+            return edgeBasedDraftOperation.getPlane().normal;
         }
         /// <summary>
         /// Rebuilds the resolved edge list on each call; any failed target makes the whole result
@@ -168,8 +164,7 @@ namespace com.renvonix.design.ops
         private PlaneXYZ getPlane()
         {
             EdgeBasedDraftOperation edgeBasedDraftOperation = this;
-            PlaneXYZ local = ((IPlaneProducerXYZ)((IFace)edgeBasedDraftOperation.getPlaneObject())).getPlane();
-            return local;
+            return ((IPlaneProducerXYZ)((IFace)edgeBasedDraftOperation.getPlaneObject())).getPlane();
         }
         /// <summary>
         /// The plane target is resolved once and cached; a failed resolve returns null and is
@@ -189,8 +184,7 @@ namespace com.renvonix.design.ops
             {
                 return null;
             }
-            object local1 = this.planeObject;
-            return local1;
+            return this.planeObject;
         }
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         private void setPlaneObject()

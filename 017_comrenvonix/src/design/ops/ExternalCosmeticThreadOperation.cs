@@ -38,14 +38,12 @@ namespace com.renvonix.design.ops
 		
 		public virtual com.renvonix.parametrics.IDoubleParameter getThreadLength()
 		{
-			com.renvonix.parametrics.IDoubleParameter def = this.threadLength;
-			return def;
+			return this.threadLength;
 		}
 		
 		public virtual ExternalCosmeticThreadInfoBag getThreadInfoBag()
 		{
-			ExternalCosmeticThreadInfoBag etib = this.threadInfoBag;
-			return etib;
+			return this.threadInfoBag;
 		}
 		
 		public virtual void  setThreadInfoBag(ExternalCosmeticThreadInfoBag targetThreadInfoBag)
@@ -55,8 +53,7 @@ namespace com.renvonix.design.ops
 		
 		public virtual com.renvonix.parametrics.IDoubleParameter getMinorDiameter()
 		{
-			com.renvonix.parametrics.IDoubleParameter def = this.minorDiameter;
-			return def;
+			return this.minorDiameter;
 		}
 		
 		public override com.fenvovio.jgl.Sequence getParameters()
@@ -69,20 +66,17 @@ namespace com.renvonix.design.ops
 		
 		public virtual System.String getCalloutString()
 		{
-			System.String callout = this.calloutString;
-			return callout;
+			return this.calloutString;
 		}
 		
 		public virtual double getMajorDiameter()
 		{
-			double majordia = this.majorDiameter;
-			return majordia;
+			return this.majorDiameter;
 		}
 		
 		public virtual bool getCreateChamfer()
 		{
-			bool createChamfer = this.createChamfer;
-			return createChamfer;
+			return this.createChamfer;
 		}
 		
 		/// <summary>
@@ -93,8 +87,7 @@ namespace com.renvonix.design.ops
 		public virtual double getSetbackValue()
 		{
 			double minorDia = this.minorDiameter.getDoubleValue();
-			double setback = (this.majorDiameter - minorDia) / 2.0d;
-			return setback;
+			return (this.majorDiameter - minorDia) / 2.0d;
 		}
 		
 		/// <summary>
@@ -225,8 +218,7 @@ namespace com.renvonix.design.ops
 			
 			public new System.Object MemberwiseClone()
 			{
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 		}
 	}

@@ -45,12 +45,10 @@ public sealed class ExtrudeSketchOperation : DraftSketchOperation, IExtrudeSketc
         return parameters;
     }
     public DimensionStyle getDefaultDimensionStyle() {
-        DimensionStyle result = getWorkspace().getDefaultDimStyle();
-        return result;
+        return getWorkspace().getDefaultDimStyle();
     }
     public override TopologyOperation copyTransform(TransformXYZ transform) {
-            TopologyOperation result = copyTransform(transform, false);
-            return result;
+            return copyTransform(transform, false);
     }
     public override TopologyOperation copyTransform(TransformXYZ transform, bool isGeometryPatternInstance) {
         DesignSketch sketch = getSketchLocal().copyTransform(transform);
@@ -100,8 +98,7 @@ public sealed class ExtrudeSketchOperation : DraftSketchOperation, IExtrudeSketc
         return  targetProxies;
     }
     public override TopologyOperation mirror(PlaneXYZ plane) {
-            TopologyOperation result = mirror(plane, false);
-            return result;
+            return mirror(plane, false);
     }
     public override TopologyOperation mirror(PlaneXYZ plane, bool isGeometryPatternInstance) {
         DesignSketch sketch = getSketchLocal().mirror(plane);

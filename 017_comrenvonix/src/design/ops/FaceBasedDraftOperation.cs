@@ -55,12 +55,10 @@ public class FaceBasedDraftOperation : DraftOperation, IFaceDraftOperation
     //--- IFaceDraftOperation ---
     public virtual Sequence getFaceProxies() {
         // A shallow clone; callers can reorder the list, but the proxies themselves are shared.
-        Sequence faceProxies = (Sequence) this.faceProxies.MemberwiseClone();
-        return faceProxies;
+        return (Sequence) this.faceProxies.MemberwiseClone();
     }
     public virtual object getNeutralPlaneProxy() {
-        object proxy = draftNeutralPlane;
-        return proxy;
+        return draftNeutralPlane;
     }
     public virtual Sequence getFaces() {
         try {
@@ -71,8 +69,7 @@ public class FaceBasedDraftOperation : DraftOperation, IFaceDraftOperation
         }
     }
     public virtual IMember getNeutralPlaneMember() {
-        IMember neutralPlaneMember = ((OperationTargetProxy) draftNeutralPlane).getMemberOriginal(false);
-        return neutralPlaneMember;
+        return ((OperationTargetProxy) draftNeutralPlane).getMemberOriginal(false);
     }
     public virtual object getNeutralPlane() {
         try {
@@ -90,12 +87,10 @@ public class FaceBasedDraftOperation : DraftOperation, IFaceDraftOperation
         }
     }
     public virtual PlaneXYZ getNeutralPlaneCache() {
-        PlaneXYZ neutralPlaneCache = this.neutralPlaneCache;
-        return neutralPlaneCache;
+        return this.neutralPlaneCache;
     }
     public virtual bool isDraftReversed() {
-        bool result = aod;
-        return result;
+        return aod;
     }
     public override TopologyOperation copyTransform(TransformXYZ transform) {
         PlaneXYZ transformedNeutralPlaneCache = null;
@@ -146,8 +141,7 @@ public class FaceBasedDraftOperation : DraftOperation, IFaceDraftOperation
     private VectorXYZ getDirection() {
         FaceBasedDraftOperation self = this;
         PlaneXYZ plane = self.getPlane();
-        VectorXYZ direction = plane == null ? null : plane.normal;
-        return direction;
+        return plane == null ? null : plane.normal;
     }
     private TopologyContainer getFaces(TopologyTransaction transaction) {
         TopologyContainer faces = transaction.getContext().newContainer();
@@ -158,14 +152,12 @@ public class FaceBasedDraftOperation : DraftOperation, IFaceDraftOperation
         return faces;
     }
     private PlaneXYZ getPlane() {
-        PlaneXYZ plane = ((OperationTargetProxy) draftNeutralPlane).findPlane(getWorkspace());
-        return plane;
+        return ((OperationTargetProxy) draftNeutralPlane).findPlane(getWorkspace());
     }
     private PointXYZ getPosition() {
         FaceBasedDraftOperation self = this;
         PlaneXYZ plane = self.getPlane();
-        PointXYZ point = plane == null ? null : plane.origin;
-        return point;
+        return plane == null ? null : plane.origin;
     }
     private Sequence getTopologyFaceInstances() {
         Sequence faceInstances = new Array();
@@ -174,8 +166,7 @@ public class FaceBasedDraftOperation : DraftOperation, IFaceDraftOperation
             object topologyObj = getTopologyObject(getWorkspace(), proxy);
             faceInstances.add(topologyObj);
         }
-        Sequence clonedSequence = (Sequence) faceInstances.MemberwiseClone();
-        return clonedSequence;
+        return (Sequence) faceInstances.MemberwiseClone();
     }
 }
 }

@@ -75,29 +75,25 @@ namespace com.renvonix.design.ops {
       //**************************************************************************
       // return the current radius parameter associated with this operation
       public IDoubleParameter getRadius() {
-         IDoubleParameter param = radius;
-         return param;
+         return radius;
       }
       
       //**************************************************************************
       // return the current startRadiuses container associated with this operation
       public com.fenvovio.jgl.Sequence getStartRadiuses() {
-         com.fenvovio.jgl.Sequence param = startRadiuses;
-         return param;
+         return startRadiuses;
       }
 
        //**************************************************************************
       // return the current endRadiuses container associated with this operation
       public com.fenvovio.jgl.Sequence getEndRadiuses() {
-         com.fenvovio.jgl.Sequence param = endRadiuses;
-         return param;
+         return endRadiuses;
       }
       
       //**************************************************************************
       // return the current tangentPropagate setting associated with this operation
       public bool getTangentPropagate() {
-         bool param = tangentPropagate;
-         return param;
+         return tangentPropagate;
       }
             
       //**************************************************************************

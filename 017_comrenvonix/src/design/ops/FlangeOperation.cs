@@ -115,14 +115,12 @@ namespace com.renvonix.design.ops
 
         public override TopologyOperation copyTransform(com.renvonix.geometry.TransformXYZ transform)
         {
-            TopologyOperation op = null;
-            return op;
+            return null;
         }
 
         public override TopologyOperation mirror(com.renvonix.geometry.PlaneXYZ plane)
         {
-            TopologyOperation op = null;
-            return op;
+            return null;
         }
 
         public virtual com.renvonix.topology.IEdge getEdge()
@@ -130,70 +128,59 @@ namespace com.renvonix.design.ops
             com.renvonix.topology.IEdge result = null;
             if (edgeProxy != null)
             {
-                com.renvonix.topology.IEdge t = (com.renvonix.topology.IEdge)(edgeProxy.findSimpleTarget((IDesignWorkspace)getWorkspace()));
-                return t;
+                return (com.renvonix.topology.IEdge)(edgeProxy.findSimpleTarget((IDesignWorkspace)getWorkspace()));
             }
             return result;
         }
 
         public virtual OperationTargetProxy getEdgeProxy()
         {
-            OperationTargetProxy result = this.edgeProxy;
-            return result;
+            return this.edgeProxy;
         }
 
         public virtual int getLegLengthType()
         {
-            int result = this.legLengthType;
-            return result;
+            return this.legLengthType;
         }
 
         public virtual IDoubleParameter getLegLength()
         {
-            IDoubleParameter result = this.legLength;
-            return result;
+            return this.legLength;
         }
 
         public virtual IDoubleParameter getBendRadius()
         {
-            IDoubleParameter result = this.bendRadius;
-            return result;
+            return this.bendRadius;
         }
 
         public virtual IAngleParameter getBendAngle()
         {
-            IAngleParameter result = this.bendAngle;
-            return result;
+            return this.bendAngle;
         }
 
         public virtual int getBendAlignmentType()
         {
-            int result = this.bendAlignmentType;
-            return result;
+            return this.bendAlignmentType;
         }
 
         public virtual bool getReversed()
         {
-            bool result = this.reversed;
-            return result;
+            return this.reversed;
         }
 
         public virtual bool getIsBendOnly()
         {
-            bool result = this.isBendOnly;
-            return result;
+            return this.isBendOnly;
         }
 
         public virtual bool getMatchTaper()
         {
-            bool result = this.matchTaper;
-            return result;
+            return this.matchTaper;
         }
 
         public virtual bool getUseUnfoldLength()
         {
-            bool result = this.useUnfoldLength;
-            return result;
+            return this.useUnfoldLength;
         }
 
         /// <summary>
@@ -207,8 +194,7 @@ namespace com.renvonix.design.ops
                 kFactor = (DoubleParameter)((getWorkspace().getEngineeringSession().newScaleParameter((string)null, new java.lang.Double(((DoubleParameter)((DesignPart)getDesign()).getSheetMetalAnchor().getKFactor()).getDoubleValue()))));
                 kFactor.setOwner(this);
             }
-            IDoubleParameter result = this.kFactor;
-            return result;
+            return this.kFactor;
         }
 
         /// <summary>
@@ -221,8 +207,7 @@ namespace com.renvonix.design.ops
                 unfoldLength = (DoubleParameter)((getWorkspace().getEngineeringSession().newDoubleParameter((string)null, new java.lang.Double(1d))));
                 unfoldLength.setOwner(this);
             }
-            IDoubleParameter result = this.unfoldLength;
-            return result;
+            return this.unfoldLength;
         }
 
         /// <summary>
@@ -273,14 +258,12 @@ namespace com.renvonix.design.ops
 
         public virtual bool getTrimSideBends()
         {
-            bool result = trimSideBends;
-            return result;
+            return trimSideBends;
         }
 
         public virtual bool getisV6Flange()
         {
-            bool result = this.isV6Flange;
-            return result;
+            return this.isV6Flange;
         }
 
         public virtual void setisV6Flange(bool isV6Flange)
@@ -290,8 +273,7 @@ namespace com.renvonix.design.ops
 
         public virtual bool getisPreV91Flange()
         {
-            bool result = this.isFlangePreV91;
-            return result;
+            return this.isFlangePreV91;
         }
 
         /// <summary>
@@ -432,8 +414,7 @@ namespace com.renvonix.design.ops
             PointXYZ thatEnd = thatEdge.getEndPoint();
             // Endpoints are compared in order, so the same edge stored with reversed direction
             // does not count as the same.
-            bool result = thisStart.Equals(thatStart) && thisEnd.Equals(thatEnd);
-            return result;
+            return thisStart.Equals(thatStart) && thisEnd.Equals(thatEnd);
         }
 
         protected internal override void applyBooleanToPart(DesignPartState state, com.renvonix.topology.server.TopologyTransaction transaction) 

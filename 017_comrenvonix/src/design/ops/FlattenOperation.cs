@@ -12,14 +12,12 @@ namespace com.renvonix.design.ops
 
         public override TopologyOperation copyTransform(com.renvonix.geometry.TransformXYZ transform)
         {
-            TopologyOperation op = null;
-            return op;
+            return null;
         }
 
         public override TopologyOperation mirror(com.renvonix.geometry.PlaneXYZ plane)
         {
-            TopologyOperation op = null;
-            return op;
+            return null;
         }
         
         /// <summary>

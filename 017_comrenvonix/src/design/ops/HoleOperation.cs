@@ -73,8 +73,7 @@ namespace com.renvonix.design.ops
 
         public override TopologyOperation copyTransform(com.renvonix.geometry.TransformXYZ transform)
         {
-            TopologyOperation op = copyTransform(transform, false);
-            return op;
+            return copyTransform(transform, false);
         }
 
         public override TopologyOperation copyTransform(com.renvonix.geometry.TransformXYZ transform, bool isGeometryPatternInstance)
@@ -110,8 +109,7 @@ namespace com.renvonix.design.ops
 
         public virtual Sequence getHoleCenterNodes()
         {
-            Sequence nodes = getHoleCenterNodes(getDesign().getActiveConfiguration().getId());
-            return nodes;
+            return getHoleCenterNodes(getDesign().getActiveConfiguration().getId());
         }
 
         /// <summary>
@@ -207,20 +205,17 @@ namespace com.renvonix.design.ops
 
         public virtual PlaneXYZ getHoleDefinitionPlane()
         {
-            PlaneXYZ plane = getSketch().getPlane();
-            return plane;
+            return getSketch().getPlane();
         }
 
         public virtual double getLargestDiameter()
         {
-            double n = hole.getLargestDiameter();
-            return n;
+            return hole.getLargestDiameter();
         }
 
         public virtual TappedThread getTappedThread()
         {
-            TappedThread thread = hole.getTappedThread();
-            return thread;
+            return hole.getTappedThread();
         }
 
         public override Sequence getTargetProxies()
@@ -251,8 +246,7 @@ namespace com.renvonix.design.ops
 
         public virtual VectorXYZ getHoleLengthVector()
         {
-            VectorXYZ result = getHoleLengthVector(getDesign().getActiveConfiguration().getId());
-            return result;
+            return getHoleLengthVector(getDesign().getActiveConfiguration().getId());
         }
 
         /// <summary>
@@ -280,14 +274,12 @@ namespace com.renvonix.design.ops
         {
             //the center node for the thread is the same as the corresponding
             //hole center node
-            Sequence nodes = this.getHoleCenterNodes(configurationId);
-            return nodes;
+            return this.getHoleCenterNodes(configurationId);
         }
 
         public virtual VectorXYZ getThreadLengthVector()
         {
-            VectorXYZ result = getThreadLengthVector(getDesign().getActiveConfiguration().getId());
-            return result;
+            return getThreadLengthVector(getDesign().getActiveConfiguration().getId());
         }
 
         /// <summary>
@@ -368,8 +360,7 @@ namespace com.renvonix.design.ops
             PlaneXYZ sketchPlane = getSketch().getPlane();
             // The threads start below the sketch plane by the shaft start depth, for example after
             // a counterbore.
-            PlaneXYZ threadStart = sketchPlane.offset(hole.getShaftStartDepth());
-            return threadStart;
+            return sketchPlane.offset(hole.getShaftStartDepth());
         }
 
         //this is the taper for the minor diameter in the threaded region
@@ -402,14 +393,12 @@ namespace com.renvonix.design.ops
 
         public virtual bool hasTappedThread()
         {
-            bool result = (hole.getTappedThread() != null) && (hole.getTappedThread().isValidThread()) == true;
-            return result;
+            return (hole.getTappedThread() != null) && (hole.getTappedThread().isValidThread()) == true;
         }
 
         public virtual bool isFaceTapped(IFace face)
         {
-            bool result = (hasTappedThread() == true) && (isMajorFace(face) == true);
-            return result;
+            return (hasTappedThread() == true) && (isMajorFace(face) == true);
         }
 
         public virtual bool isMajorFace(IFace face)
@@ -426,8 +415,7 @@ namespace com.renvonix.design.ops
 
         public override TopologyOperation mirror(PlaneXYZ plane)
         {
-            TopologyOperation op = mirror(plane, false);
-            return op;
+            return mirror(plane, false);
         }
 
         public override TopologyOperation mirror(PlaneXYZ plane, bool isGeometryPatternInstance)
@@ -459,24 +447,21 @@ namespace com.renvonix.design.ops
         {
             // The defaults depend on how many holes there are, counted in the active
             // configuration.
-            Sequence calloutStructure = hole.getDefaultCalloutStructure(getHoleCenterNodes().size());
-            return calloutStructure;
+            return hole.getDefaultCalloutStructure(getHoleCenterNodes().size());
         }
 
         /** return a vector with names of all possible callouts to display */
 
         public virtual Sequence getAvailableCalloutStructure()
         {
-            Sequence calloutStructure = hole.getAvailableCalloutStructure();
-            return calloutStructure;
+            return hole.getAvailableCalloutStructure();
         }
 
         public virtual String getThreadClass()
         {
             // Thread name and class are empty strings whenever there is no valid tapped thread,
             // never null.
-            string result = (!hasTappedThread() == true) ? "" : hole.getTappedThread().getThreadClass();
-            return result;
+            return (!hasTappedThread() == true) ? "" : hole.getTappedThread().getThreadClass();
         }
 
         public virtual double getCBoreDepth()
@@ -498,8 +483,7 @@ namespace com.renvonix.design.ops
 
         public virtual double getDiameter()
         {
-            double dia = hole.getDiameter();
-            return dia;
+            return hole.getDiameter();
         }
 
         public virtual AngleUV getCounterSinkAngle()
@@ -521,8 +505,7 @@ namespace com.renvonix.design.ops
         {
             // Unlike the vector, this returns the raw thread length, so -1 can still come back for
             // a full-length thread.
-            double length = (!this.hasTappedThread() == true) ? 0.0 : hole.getTappedThread().getThreadLength();
-            return length;
+            return (!this.hasTappedThread() == true) ? 0.0 : hole.getTappedThread().getThreadLength();
         }
 
         public virtual double getTapDrill()
@@ -545,14 +528,12 @@ namespace com.renvonix.design.ops
 
         public virtual double getCounterDiameter()
         {
-            double dia = hole.getCounterDiameter();
-            return dia;
+            return hole.getCounterDiameter();
         }
 
         public virtual String getThreadName()
         {
-            string result = (!hasTappedThread() == true) ? "" : hole.getTappedThread().getName();
-            return result;
+            return (!hasTappedThread() == true) ? "" : hole.getTappedThread().getName();
         }
 
         public virtual double getHoleDepth()

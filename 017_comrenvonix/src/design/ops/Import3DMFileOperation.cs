@@ -56,8 +56,7 @@ namespace com.renvonix.design.ops {
         }
         
         public override string getTempFileName() {
-            string  filename = TemporaryFile.getTemporaryFileName(".3dm");
-            return filename;
+            return TemporaryFile.getTemporaryFileName(".3dm");
         }
     }
 }

@@ -121,14 +121,12 @@ namespace com.renvonix.design.ops
 
 		public virtual ImportFileOperationOptions getImportFileOperationOptions()
 		{
-			ImportFileOperationOptions tmp = importFileOptions;
-			return tmp;
+			return importFileOptions;
 		}
 
 		public virtual ImportFileOperationReport getImportFileOperationReport()
 		{
-			ImportFileOperationReport tmp = importFileReport;
-			return tmp;
+			return importFileReport;
 		}
 
 		/// <summary>
@@ -293,8 +291,7 @@ namespace com.renvonix.design.ops
 			{
 				
 			}
-			File result = sabFile = new File(sabPath);
-			return result;
+			return sabFile = new File(sabPath);
 		}
 
 		/// <summary>

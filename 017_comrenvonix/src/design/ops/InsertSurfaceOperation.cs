@@ -64,8 +64,7 @@ namespace com.renvonix.design.ops
 
 		public override com.fenvovio.jgl.Sequence getTargetProxies()
 		{
-			com.fenvovio.jgl.Sequence myProxies = base.getTargetProxies();
-			return myProxies;
+			return base.getTargetProxies();
 		}
 
 

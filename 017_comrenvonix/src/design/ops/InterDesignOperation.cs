@@ -170,8 +170,7 @@ namespace com.renvonix.design.ops{
 			// Reset runs before the base removal, so the reset still happens while this operation
 			// is part of the design.
 			reset(true, resetToOldPosition);
-			com.renvonix.utils.Restorer restorer = base.removeFromDesign();
-			return restorer;
+			return base.removeFromDesign();
 		}
 		
 		/// <summary>
@@ -395,15 +394,13 @@ namespace com.renvonix.design.ops{
 					com.renvonix.utils.ApplicationContext.logException(e);
 				}
 			}
-			com.renvonix.geometry.TransformXYZ adjustedTransform = transform;
-			return adjustedTransform;
+			return transform;
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/constraint/ConstraintException;")]
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.constraint.server.ConstraintPairXYZ newConstraint()
 		{
-			com.renvonix.constraint.server.ConstraintPairXYZ constraint = null;
-			return constraint;
+			return null;
 		}
 		/// <summary>
 		/// Returns the inclusion of the first master in the assembly whose GUID equals masterGuid,

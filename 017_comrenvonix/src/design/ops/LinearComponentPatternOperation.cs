@@ -212,8 +212,7 @@ namespace com.renvonix.design.ops {
          int layerNum = ((Integer)dimVals.at(2)).intValue();
          if (layerNum <= 0) { layerNum = 1; }
 
-         Sequence val = getInclusions(rowNum, columnNum, layerNum);
-         return val;
+         return getInclusions(rowNum, columnNum, layerNum);
 		}
 
       public virtual IIntegerParameter getLayerCount()
@@ -293,8 +292,7 @@ namespace com.renvonix.design.ops {
 
       public virtual AxisXYZ getRowDirection()
 		{
-	      AxisXYZ val = currentRowAxis;
-	      return val;
+	      return currentRowAxis;
       }
 
       public virtual IMember getRowDirectionMember()

@@ -280,8 +280,7 @@ namespace com.renvonix.design.ops
 			{
 				initialVersion = state.getVersion();
 			}
-			TopologyOperation newOperation = operation.copyTransform(stepTransform, getPatternGeometry(), initialVersion);
-			return newOperation;
+			return operation.copyTransform(stepTransform, getPatternGeometry(), initialVersion);
 		}
 
 		/// <summary>

@@ -268,14 +268,12 @@ namespace com.renvonix.design.ops
         {
             // MemberwiseClone makes a new sequence object. Callers should not assume the
             // underlying storage or the elements are copied.
-            Sequence arrStages = ((Sequence)loftStages.MemberwiseClone());
-            return arrStages;
+            return ((Sequence)loftStages.MemberwiseClone());
         }
 
         public virtual Sequence getLoftableGuideCurves()
         {
-            Sequence aGuideCurves = (Sequence)guideCurves.MemberwiseClone();
-            return aGuideCurves;
+            return (Sequence)guideCurves.MemberwiseClone();
         }
 
         /// <summary>
@@ -303,20 +301,17 @@ namespace com.renvonix.design.ops
 
         public virtual Sequence getTakeOffValues()
         {
-            Sequence arrTakeOffValues = ((Sequence)takeOffValues.MemberwiseClone());
-            return arrTakeOffValues;
+            return ((Sequence)takeOffValues.MemberwiseClone());
         }
 
         public virtual Sequence getTakeOffAngles()
         {
-            Sequence arrTakeOffAngles = ((Sequence)takeOffAngles.MemberwiseClone());
-            return arrTakeOffAngles;
+            return ((Sequence)takeOffAngles.MemberwiseClone());
         }
 
         public virtual Sequence getTangencyControls()
         {
-            Sequence arrTangencyControls = ((Sequence)tangencyControls.MemberwiseClone());
-            return arrTangencyControls;
+            return ((Sequence)tangencyControls.MemberwiseClone());
         }
 
         /// <summary>

@@ -55,8 +55,7 @@ namespace com.renvonix.design.ops
     {
       // A shallow copy is returned so that callers cannot add to or remove from the operation's
       // own list. The constraint objects inside are shared.
-      com.fenvovio.jgl.Sequence copy = (com.fenvovio.jgl.Sequence)constraints.MemberwiseClone();
-      return copy;
+      return (com.fenvovio.jgl.Sequence)constraints.MemberwiseClone();
     }
 
     public virtual com.renvonix.design.IMember getFirstMember()
@@ -770,8 +769,7 @@ namespace com.renvonix.design.ops
       public override System.Object MemberwiseClone()
       {
         com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
-        System.Object copy = base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
     }
 
@@ -788,8 +786,7 @@ namespace com.renvonix.design.ops
       public override System.Object MemberwiseClone()
       {
         com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
-        System.Object copy = base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
     }
 
@@ -806,8 +803,7 @@ namespace com.renvonix.design.ops
       public override System.Object MemberwiseClone()
       {
         com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
-        System.Object copy = base.MemberwiseClone();
-        return copy;
+        return base.MemberwiseClone();
       }
     }
   }

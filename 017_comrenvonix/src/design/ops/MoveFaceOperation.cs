@@ -141,14 +141,12 @@ namespace com.renvonix.design.ops
 		
 		public override TopologyOperation copyTransform(TransformXYZ transform)
 		{
-			TopologyOperation operation = null;
-			return operation;
+			return null;
 		}
 
 		public override TopologyOperation mirror(PlaneXYZ plane)
 		{
-			TopologyOperation operation = null;
-			return operation;
+			return null;
 		}
 
 		public override Sequence getTargetProxies()

@@ -22,8 +22,7 @@ public MultiFeatureOperation(DesignWorkspace workspace) : base(workspace)
 
 private DesignSession getDesignSession()
 {
-	DesignSession designSession = (DesignSession)getWorkspace().getEngineeringSession();
-	return designSession;
+	return (DesignSession)getWorkspace().getEngineeringSession();
 }
 
 /// <summary>
@@ -34,14 +33,12 @@ public abstract Sequence getNextOperationAndName(int index);
 
 public virtual Sequence getChildOperations()
 {
-	Sequence result = childOperations;
-	return result;
+	return childOperations;
 }
 
 public virtual Restorer removeChildStateDependencies()
 {
-	Restorer result = null;
-	return result;
+	return null;
 }
 
 /// <summary>
@@ -86,8 +83,7 @@ public abstract void postCreateChildState(DesignState childState);
 
 public virtual bool inputsHaveChanged()
 {
-	bool result = true;
-	return result;
+	return true;
 }
 
 private void removeChildStates()
@@ -202,8 +198,7 @@ public virtual IDoubleParameter newDoubleParameter(object @object)
 
 public IDoubleParameter newDoubleParameter(double value)
 {
-	IDoubleParameter result = getDesignSession().newDoubleParameter(null, new java.lang.Double(value));
-	return result;
+	return getDesignSession().newDoubleParameter(null, new java.lang.Double(value));
 }
 
 public virtual com.renvonix.parametrics.IAngleParameter newAngleParameter(object @object)
@@ -235,8 +230,7 @@ public com.renvonix.parametrics.IAngleParameter newAngleParameter(com.renvonix.g
 
 public IDoubleParameter newScaleParameter(double value)
 {
-	IDoubleParameter result = getDesignSession().newScaleParameter(null, new java.lang.Double(value));
-	return result;
+	return getDesignSession().newScaleParameter(null, new java.lang.Double(value));
 }
 
 /// <summary>
@@ -273,8 +267,7 @@ public virtual IIntegerParameter newIntegerParameter(object @object)
 
 public IIntegerParameter newIntegerParameter(int value)
 {
-	IIntegerParameter result = getDesignSession().newIntegerParameter(null, new java.lang.Integer(value));
-	return result;
+	return getDesignSession().newIntegerParameter(null, new java.lang.Integer(value));
 }
 
 public virtual IDoubleParameter newScaleParameter(object @object)

@@ -28,8 +28,7 @@ public override Sequence getTargetProxies()
 
 public virtual Container getEdges()
 {
-	Container result = getEdges(false, false);
-	return result;
+	return getEdges(false, false);
 }
 
 /// <summary>
@@ -95,8 +94,7 @@ public virtual Container getEdges(bool tangentPropagate, bool smPropagate)
 			}
 		}
 	}
-	Container result = edges;
-	return result;
+	return edges;
 }
 }
 }

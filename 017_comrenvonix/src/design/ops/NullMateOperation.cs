@@ -14,8 +14,7 @@ public NullMateOperation(DesignWorkspace workspace) : base(workspace)
 
 public override ConstraintPairXYZ newConstraint()
 {
-	ConstraintPairXYZ result = null;
-	return result;
+	return null;
 }
 
 public override void execute(Mating mating, bool evaluate)

@@ -30,14 +30,12 @@ public OffsetFaceOperation(DesignWorkspace workspace, Sequence targetProxies, Do
 
 public override TopologyOperation copyTransform(TransformXYZ transform)
 {
-	TopologyOperation result = null;
-	return result;
+	return null;
 }
 
 public override TopologyOperation mirror(PlaneXYZ plane)
 {
-	TopologyOperation result = null;
-	return result;
+	return null;
 }
 
 public override Sequence getTargetProxies()
@@ -49,8 +47,7 @@ public override Sequence getTargetProxies()
 
 public virtual IDoubleParameter getOffset()
 {
-	IDoubleParameter result = offset;
-	return result;
+	return offset;
 }
 
 public override void executePart(DesignPartState state, TopologyTransaction transaction)

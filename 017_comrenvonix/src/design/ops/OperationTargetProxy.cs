@@ -179,8 +179,7 @@ namespace com.renvonix.design.ops
 
 		public virtual com.renvonix.topology.ISolidBody getSolidBody()
 		{
-			com.renvonix.topology.ISolidBody result = solidBody;
-			return result;
+			return solidBody;
 		}
 
 		/// <summary>
@@ -541,8 +540,7 @@ namespace com.renvonix.design.ops
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		public virtual com.fenvovio.jgl.Sequence findProjectionTarget(object source)
 		{
-			com.fenvovio.jgl.Sequence sequence = findProjectionTarget(source, false);
-			return sequence;
+			return findProjectionTarget(source, false);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -565,32 +563,27 @@ namespace com.renvonix.design.ops
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace)
 		{
-			com.renvonix.net.IRemote remote = findSimpleTarget(workspace, (com.renvonix.topology.ISolidBody)null, true, (java.lang.Integer)null, true, (com.renvonix.design.server.DesignMember)null);
-			return remote;
+			return findSimpleTarget(workspace, (com.renvonix.topology.ISolidBody)null, true, (java.lang.Integer)null, true, (com.renvonix.design.server.DesignMember)null);
 		}
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace, com.renvonix.topology.ISolidBody body)
 		{
-			com.renvonix.net.IRemote remote = findSimpleTarget(workspace, body, true, (java.lang.Integer)null, true, (com.renvonix.design.server.DesignMember)null);
-			return remote;
+			return findSimpleTarget(workspace, body, true, (java.lang.Integer)null, true, (com.renvonix.design.server.DesignMember)null);
 		}
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace, com.renvonix.topology.ISolidBody body, bool remember)
 		{
-			com.renvonix.net.IRemote remote = findSimpleTarget(workspace, body, remember, (java.lang.Integer)null, true, (com.renvonix.design.server.DesignMember)null);
-			return remote;
+			return findSimpleTarget(workspace, body, remember, (java.lang.Integer)null, true, (com.renvonix.design.server.DesignMember)null);
 		}
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace, com.renvonix.topology.ISolidBody body, bool remember, java.lang.Integer designConfigId)
 		{
-			com.renvonix.net.IRemote remote = findSimpleTarget(workspace, body, remember, designConfigId, true, (com.renvonix.design.server.DesignMember)null);
-			return remote;
+			return findSimpleTarget(workspace, body, remember, designConfigId, true, (com.renvonix.design.server.DesignMember)null);
 		}
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace, com.renvonix.topology.ISolidBody body, bool remember, java.lang.Integer designConfigId, bool refreshProxyTimeStamp)
 		{
-			com.renvonix.net.IRemote remote = findSimpleTarget(workspace, body, remember, designConfigId, refreshProxyTimeStamp, (com.renvonix.design.server.DesignMember)null);
-			return remote;
+			return findSimpleTarget(workspace, body, remember, designConfigId, refreshProxyTimeStamp, (com.renvonix.design.server.DesignMember)null);
 		}
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace, com.renvonix.topology.ISolidBody body, bool remember, java.lang.Integer designConfigId, bool refreshProxyTimeStamp, com.renvonix.design.server.DesignMember overrideMember)
@@ -819,8 +812,7 @@ namespace com.renvonix.design.ops
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		public virtual com.renvonix.topology.ITopologyObject findTopologyTarget(IDesignWorkspace workspace)
 		{
-			com.renvonix.topology.ITopologyObject topologyObject = findTopologyTarget(workspace, solidBody);
-			return topologyObject;
+			return findTopologyTarget(workspace, solidBody);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -877,14 +869,12 @@ namespace com.renvonix.design.ops
 
 		public virtual int getHalfspace()
 		{
-			int i = halfspace;
-			return i;
+			return halfspace;
 		}
 
 		public virtual com.renvonix.net.IRemote getProxyOriginal()
 		{
-			com.renvonix.net.IRemote remote = original;
-			return remote;
+			return original;
 		}
 
 		public virtual void setProxyOriginal(com.renvonix.net.IRemote targetOriginal)
@@ -894,8 +884,7 @@ namespace com.renvonix.design.ops
 
 		public virtual int getStateID()
 		{
-			int i = stateID;
-			return i;
+			return stateID;
 		}
 
 		public virtual void setStateID(int stateID)
@@ -905,8 +894,7 @@ namespace com.renvonix.design.ops
 
 		public virtual com.renvonix.design.server.DesignMember getMemberLocal()
 		{
-			com.renvonix.design.server.DesignMember designMember = (com.renvonix.design.server.DesignMember)getMemberLocal(false);
-			return designMember;
+			return (com.renvonix.design.server.DesignMember)getMemberLocal(false);
 		}
 
 		public virtual com.renvonix.design.server.Member getMemberLocal(bool returnAny)
@@ -941,8 +929,7 @@ namespace com.renvonix.design.ops
 
 		public virtual IDesignMember getMemberOriginal()
 		{
-			IDesignMember designMember = (IDesignMember)getMemberOriginal(false);
-			return designMember;
+			return (IDesignMember)getMemberOriginal(false);
 		}
 
 		public virtual IMember getMemberOriginal(bool returnSubAssemblyMember)
@@ -1027,15 +1014,13 @@ namespace com.renvonix.design.ops
 			{
 				target = original;
 			}
-			object result = target;
-			return result;
+			return target;
 		}
 
 		public virtual bool hasTopologyAutoGraph()
 		{
 			// An autograph is any non-null identifier that fails the GUID test.
-			bool result = topologyAutographOrGuid != null && !isStringAGuid(topologyAutographOrGuid);
-			return result;
+			return topologyAutographOrGuid != null && !isStringAGuid(topologyAutographOrGuid);
 		}
 
 		public virtual bool hasGuid()
@@ -1131,14 +1116,12 @@ namespace com.renvonix.design.ops
 			{
 				originalHash = 0;
 			}
-			int result = s + originalHash + halfspace;
-			return result;
+			return s + originalHash + halfspace;
 		}
 
 		public virtual bool isNull()
 		{
-			bool result = topologyAutographOrGuid == null && original == null;
-			return result;
+			return topologyAutographOrGuid == null && original == null;
 		}
 
 		/// <summary>
@@ -1282,8 +1265,7 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public virtual string translateProxyString(IDesignWorkspace workspace)
 		{
-			string result = workspace.translateProxyString(topologyAutographOrGuid);
-			return result;
+			return workspace.translateProxyString(topologyAutographOrGuid);
 		}
 
 		public override string ToString()
@@ -1418,8 +1400,7 @@ namespace com.renvonix.design.ops
 					com.renvonix.design.server.DesignPartState designPartState = (com.renvonix.design.server.DesignPartState)forwardIterator.nextElement();
 					if (((com.renvonix.design.server.DesignState)designPartState).getStateID() == stateID)
 					{
-						IDesignOperation operation = ((com.renvonix.design.server.DesignState)designPartState).getOperation();
-						return operation;
+						return ((com.renvonix.design.server.DesignState)designPartState).getOperation();
 					}
 				}
 			}
@@ -1469,8 +1450,7 @@ namespace com.renvonix.design.ops
 				// when null, so the caller's lookup still sees one entry in the holder.
 				configurationIdHolder.add(designConfigId);
 			}
-			IDesignWorkspace result = designWorkspace;
-			return result;
+			return designWorkspace;
 		}
 
 		public virtual java.lang.Integer getMemberConfigurationID(java.lang.Integer assemblyConfigID)
@@ -1570,8 +1550,7 @@ namespace com.renvonix.design.ops
 						{
 							solidBody = designPartState.getSolidBody();
 						}
-						com.renvonix.topology.ISolidBody result = solidBody;
-						return result;
+						return solidBody;
 					}
 				}
 			}

@@ -418,15 +418,13 @@ public abstract class PatternOperation : TopologyOperation, IPatternOperation
         public virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object obj = base.MemberwiseClone();
-            return obj;
+            return base.MemberwiseClone();
         }
         
         [java::JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return str;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     } //PatternOperation.StateOrderPredicate
     
@@ -451,8 +449,7 @@ public abstract class PatternOperation : TopologyOperation, IPatternOperation
         public override object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            object obj = base.MemberwiseClone();
-            return obj;
+            return base.MemberwiseClone();
         }
     } //PatternException
 

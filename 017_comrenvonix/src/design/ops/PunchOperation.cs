@@ -74,8 +74,7 @@ namespace com.renvonix.design.ops
 		}
 		public override bool supportsComplexFigurePrimitives()
 		{
-			bool supports = true;
-			return supports;
+			return true;
 		}
 		[JavaFlags(4), JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		protected internal override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap)
@@ -97,8 +96,7 @@ namespace com.renvonix.design.ops
 			if (this.isReversed)
 				direction = direction.reverse();
 			// The extrusion uses a zero draft angle, so the punch walls are straight.
-			SolidBody punchTool = SolidBodyFactory.getSingleton().createTab(transaction, body, direction, AngleUV.ZERO, null);
-			return punchTool;
+			return SolidBodyFactory.getSingleton().createTab(transaction, body, direction, AngleUV.ZERO, null);
 		}
 
 		[JavaFlags(36), InnerAttribute()]

@@ -57,8 +57,7 @@ namespace com.renvonix.design.ops
 			Sequence tProxies = base.getTargetProxies();
 			// Appends this operation's proxies to whatever the base class reports.
 			Copying.copy(this.targetProxies, tProxies);
-			Sequence retval = tProxies;
-			return retval;
+			return tProxies;
 		}
 
 		public virtual Sequence getBendFaces()
@@ -66,8 +65,7 @@ namespace com.renvonix.design.ops
 			// Resolves the stored proxies to the faces they currently name; proxies that no longer
 			// resolve make the result shorter than the proxy list.
 			Sequence bendFaces = this.getTargetsFromProxies(this.getTargetProxies());
-			Sequence sw = bendFaces;
-			return sw;
+			return bendFaces;
 		}
 
 		private Sequence unBentFaces(Sequence bendFaces)
@@ -87,8 +85,7 @@ namespace com.renvonix.design.ops
 					unbentFaces.add(face);
 				}
 			}
-			Sequence retval = unbentFaces;
-			return retval;
+			return unbentFaces;
 		}
 
 		[JavaFlags(4), JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]

@@ -50,16 +50,14 @@ namespace com.renvonix.design.ops
 		{
 			Sequence tProxies = base.getTargetProxies();
 			Copying.copy(this.targetProxies, tProxies);
-			Sequence retval = tProxies;
-			return retval;
+			return tProxies;
 		}
 
 		public virtual Sequence getFaces()
 		{
 			// Uses only this operation's own proxies, not the base class proxies included in
 			// getTargetProxies.
-			Sequence removeFaces = this.getTargetsFromProxies(this.targetProxies);
-			return removeFaces;
+			return this.getTargetsFromProxies(this.targetProxies);
 		}
 
 		[JavaFlags(4), JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]

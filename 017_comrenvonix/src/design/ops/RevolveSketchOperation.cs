@@ -81,14 +81,12 @@ namespace com.renvonix.design.ops
 
 		public virtual com.renvonix.engineering.DimensionStyle getDefaultDimensionStyle()
 		{
-			com.renvonix.engineering.DimensionStyle dimStyle = this.getWorkspace().getDefaultDimStyle();
-			return dimStyle;
+			return this.getWorkspace().getDefaultDimStyle();
 		}
 
 		public virtual com.renvonix.parametrics.IAngleParameter getRevolveAngle()
 		{
-			com.renvonix.parametrics.IAngleParameter revolveAngle = this.angle;
-			return revolveAngle;
+			return this.angle;
 		}
 
 
@@ -112,8 +110,7 @@ namespace com.renvonix.design.ops
 
 		public virtual AxisXYZ getRevolveAxisCache()
 		{
-			AxisXYZ cache = this.revolveAxisCache;
-			return cache;
+			return this.revolveAxisCache;
 		}
 
 
@@ -283,8 +280,7 @@ namespace com.renvonix.design.ops
 
 		public virtual OperationTargetProxy getAxisProxy()
 		{
-			OperationTargetProxy aProxy = this.axisProxy;
-			return aProxy;
+			return this.axisProxy;
 		}
 
 
@@ -332,8 +328,7 @@ namespace com.renvonix.design.ops
 			}
 			// The loop id map passed by the caller takes precedence, and the sketch's own map is
 			// used only when it is null.
-			SolidBody revolveBody = com.renvonix.topology.server.SolidBodyFactory.getSingleton().sweepAroundAxis(transaction, body, revolveAxis.origin, revolveAxis.direction, this.angle.getAngle(), (loopIdMap != null) ? loopIdMap : this.getSketch().getLoopIdMap());
-			return revolveBody;
+			return com.renvonix.topology.server.SolidBodyFactory.getSingleton().sweepAroundAxis(transaction, body, revolveAxis.origin, revolveAxis.direction, this.angle.getAngle(), (loopIdMap != null) ? loopIdMap : this.getSketch().getLoopIdMap());
 		}
 
 		[JavaFlags(41)]

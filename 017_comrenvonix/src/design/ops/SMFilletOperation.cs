@@ -53,8 +53,7 @@ namespace com.renvonix.design.ops
       /// <returns>Radius</returns>
       public IDoubleParameter getRadius()
       {
-         IDoubleParameter val = this.radius;
-         return val;
+         return this.radius;
       }
       /// <summary>
       /// Provides a copy of an operation transformed into a part. Used for pattern operations.
@@ -65,8 +64,7 @@ namespace com.renvonix.design.ops
       {
          // The radius is copied, so changing it on the pattern instance leaves the source feature
          // alone.
-         TopologyOperation op = new SMFilletOperation(this.getWorkspace(), TopologyOperation.copyTransformTargets(transform, this.getTargetProxies()), this.radius.copy());
-         return op;
+         return new SMFilletOperation(this.getWorkspace(), TopologyOperation.copyTransformTargets(transform, this.getTargetProxies()), this.radius.copy());
       }
       /// <summary>
       /// Provides the model a mirrored set of operation targets

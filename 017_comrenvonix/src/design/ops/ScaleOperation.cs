@@ -55,33 +55,28 @@ namespace com.renvonix.design.ops
 		}
 		public virtual com.renvonix.parametrics.IDoubleParameter getScaleFactorX()
 		{
-			com.renvonix.parametrics.IDoubleParameter dParam = this.scaleFactorX;
-			return dParam;
+			return this.scaleFactorX;
 		}
 
 		public virtual com.renvonix.parametrics.IDoubleParameter getScaleFactorY()
 		{
-			com.renvonix.parametrics.IDoubleParameter dParam = this.scaleFactorY;
-			return dParam;
+			return this.scaleFactorY;
 		}
 
 		public virtual com.renvonix.parametrics.IDoubleParameter getScaleFactorZ()
 		{
-			com.renvonix.parametrics.IDoubleParameter dParam = this.scaleFactorZ;
-			return dParam;
+			return this.scaleFactorZ;
 		}
 
 		public virtual bool isAboutCentroid()
 		{
-			bool isCentroid = this.aboutCentroid;
-			return isCentroid;
+			return this.aboutCentroid;
 		}
 		public virtual bool isUniform()
 		{
 			// A uniform scale is detected by Y or Z being null; X alone is then applied to all
 			// three axes.
-			bool uni = (this.scaleFactorY == null) || (this.scaleFactorZ == null);
-			return uni;
+			return (this.scaleFactorY == null) || (this.scaleFactorZ == null);
 		}
 		[JavaFlags(4), JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		public override void executePart(DesignPartState state, TopologyTransaction transaction)

@@ -49,8 +49,7 @@ namespace com.renvonix.design.ops
 		{
 			// The tab keeps the narrowed local sketch, not the interface passed in.
 			DesignSketch remoteSketch = (DesignSketch)this.orb.narrow(sketch);
-			ITopologyOperation tabOp = new TabOperation(remoteSketch, isReversed);
-			return tabOp;
+			return new TabOperation(remoteSketch, isReversed);
 		}
 
 		public ITopologyOperation newTabOperation(ITabOperation tabInterface, HashMap sketchMap, HashMap parameterMap, TransformXYZ oldSCStoNewSCS)
@@ -60,8 +59,7 @@ namespace com.renvonix.design.ops
 			// The new tab uses the sketch that sketchMap maps from the old operation's sketch. A
 			// missing entry gives the operation a null sketch.
 			DesignSketch sketch = (DesignSketch)sketchMap.get(iSketch);
-			ITopologyOperation tabOperation = new TabOperation(sketch, tabOp.getReversed());
-			return tabOperation;
+			return new TabOperation(sketch, tabOp.getReversed());
 		}
 
 		/// <summary>
@@ -277,8 +275,7 @@ namespace com.renvonix.design.ops
 		{
 			// Forwards with no parent state and with sketch replaced by null, so a new sketch is
 			// always built.
-			IDesignSketch iDesignSketch = this.GetSketchForFlangeCreation(null, sketchName, innerEdge, outerEdge, legLengthType, legLengthParameter, bendRadiusParameter, bendAngleParameter, bendAlignmentType, reversed, isBendOnly, matchTaper, useUnfoldLength, kFactorParameter, unfoldLengthParameter, bendReliefTypeParameter, bendReliefDepthParameter, bendReliefWidthParameter, trimSideBends, null);
-			return iDesignSketch;
+			return this.GetSketchForFlangeCreation(null, sketchName, innerEdge, outerEdge, legLengthType, legLengthParameter, bendRadiusParameter, bendAngleParameter, bendAlignmentType, reversed, isBendOnly, matchTaper, useUnfoldLength, kFactorParameter, unfoldLengthParameter, bendReliefTypeParameter, bendReliefDepthParameter, bendReliefWidthParameter, trimSideBends, null);
 		}
 
 		private IDesignSketch GetSketchForFlangeCreation(IDesignSketch sketch, string sketchName, IEdge innerEdge, IEdge outerEdge, int legLengthType, IDoubleParameter legLengthParameter, IDoubleParameter bendRadiusParameter, IAngleParameter bendAngleParameter, int bendAlignmentType, bool reversed, bool isBendOnly, bool matchTaper, bool useUnfoldLength, IDoubleParameter kFactorParameter, IDoubleParameter unfoldLengthParameter, IIntegerParameter bendReliefTypeParameter, IDoubleParameter bendReliefDepthParameter, IDoubleParameter bendReliefWidthParameter, bool trimSideBends, IDesignState parent)
@@ -725,8 +722,7 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public ITopologyOperation newFlangeOperation(IEdge edgeForFlange, int legLengthType, IDoubleParameter legLengthParameter, IDoubleParameter bendRadiusParameter, IAngleParameter bendAngleParameter, int bendAlignmentType, bool reversed, bool isBendOnly, bool matchTaper, bool useUnfoldLength, IDoubleParameter kFactorParameter, IDoubleParameter unfoldLengthParameter, IIntegerParameter bendReliefTypeParameter, IDoubleParameter bendReliefDepthParameter, IDoubleParameter bendReliefWidthParameter, bool trimSideBends, string sketchName)
 		{
-			ITopologyOperation iTopologyOperation = this.newFlangeOperation(edgeForFlange, legLengthType, legLengthParameter, bendRadiusParameter, bendAngleParameter, bendAlignmentType, reversed, isBendOnly, matchTaper, useUnfoldLength, kFactorParameter, unfoldLengthParameter, bendReliefTypeParameter, bendReliefDepthParameter, bendReliefWidthParameter, trimSideBends, sketchName, null);
-			return iTopologyOperation;
+			return this.newFlangeOperation(edgeForFlange, legLengthType, legLengthParameter, bendRadiusParameter, bendAngleParameter, bendAlignmentType, reversed, isBendOnly, matchTaper, useUnfoldLength, kFactorParameter, unfoldLengthParameter, bendReliefTypeParameter, bendReliefDepthParameter, bendReliefWidthParameter, trimSideBends, sketchName, null);
 		}
 
 		/// <summary>
@@ -839,8 +835,7 @@ namespace com.renvonix.design.ops
 			DoubleParameter newUnfoldLengthParameter = (DoubleParameter)this.orb.narrow(unfoldLengthParameter);
 			DoubleParameter newDepthParameter = (DoubleParameter)this.orb.narrow(depth);
 			BlockPrimitive newSeedPrimitive = (BlockPrimitive)this.orb.narrow(seedPrimitive);
-			ITopologyOperation flangeOperation = new ContourFlangeOperation((DesignSketch)sketch, edgeProxy, reverseThickness, newDepthParameter, depthType, newBendRadiusParameter, seedAutomatic, newSeedPrimitive, useUnfoldLength, newKFactorParameter, newUnfoldLengthParameter, true);
-			return flangeOperation;
+			return new ContourFlangeOperation((DesignSketch)sketch, edgeProxy, reverseThickness, newDepthParameter, depthType, newBendRadiusParameter, seedAutomatic, newSeedPrimitive, useUnfoldLength, newKFactorParameter, newUnfoldLengthParameter, true);
 		}
 
 		/// <summary>
@@ -854,8 +849,7 @@ namespace com.renvonix.design.ops
 			DoubleParameter newDieRadiusParameter = (DoubleParameter)this.orb.narrow(dieRadiusParameter);
 			DoubleParameter newPunchRadiusParameter = (DoubleParameter)this.orb.narrow(punchRadiusParameter);
 			DoubleParameter newProfileRadiusParameter = (DoubleParameter)this.orb.narrow(profileRadiusParameter);
-			ITopologyOperation dimpleOp = new DimpleOperation(newSketch, newDepthParameter, newDraftAngleParameter, alignmentInside, isMaterialCutout, includeRounding, newDieRadiusParameter, newPunchRadiusParameter, roundProfileCorners, newProfileRadiusParameter);
-			return dimpleOp;
+			return new DimpleOperation(newSketch, newDepthParameter, newDraftAngleParameter, alignmentInside, isMaterialCutout, includeRounding, newDieRadiusParameter, newPunchRadiusParameter, roundProfileCorners, newProfileRadiusParameter);
 		}
 
 		public ITopologyOperation newDimpleOperation(IDimpleOperation dimpleInterface, HashMap sketchMap, HashMap parameterMap, TransformXYZ oldSCStoNewSCS)
@@ -895,8 +889,7 @@ namespace com.renvonix.design.ops
 			{
 				draftAngle = (AngleParameter)parameterMap.get(iDraftAngle);
 			}
-			ITopologyOperation dimpleOperation = new DimpleOperation(sketch, depth, draftAngle, dOp.getSketchAlignmentInside(), dOp.getMaterialCutOut(), dOp.getIncludeRounding(), dieRad, punchRad, dOp.getRoundProfileCorners(), profRad);
-			return dimpleOperation;
+			return new DimpleOperation(sketch, depth, draftAngle, dOp.getSketchAlignmentInside(), dOp.getMaterialCutOut(), dOp.getIncludeRounding(), dieRad, punchRad, dOp.getRoundProfileCorners(), profRad);
 		}
 
 		/// <summary>
@@ -905,8 +898,7 @@ namespace com.renvonix.design.ops
 		public ITopologyOperation newPunchOperation(IDesignSketch sketch)
 		{
 			DesignSketch newSketch = (DesignSketch)this.orb.narrow(sketch);
-			ITopologyOperation punchOp = new PunchOperation(newSketch);
-			return punchOp;
+			return new PunchOperation(newSketch);
 		}
 
 		public ITopologyOperation newPunchOperation(IPunchOperation punchInterface, HashMap sketchMap, HashMap parameterMap, TransformXYZ oldSCStoNewSCS)
@@ -915,8 +907,7 @@ namespace com.renvonix.design.ops
 			IDesignSketch iSketch = pOp.getSketch();
 			// The copy keeps only the remapped sketch, since a punch carries no other inputs here.
 			DesignSketch sketch = (DesignSketch)sketchMap.get(iSketch);
-			ITopologyOperation punchOperation = new PunchOperation(sketch);
-			return punchOperation;
+			return new PunchOperation(sketch);
 		}
 
 		/// <summary>
@@ -929,8 +920,7 @@ namespace com.renvonix.design.ops
 			// proxy.
 			OperationTargetProxy referenceFace2 = (OperationTargetProxy)iOpFactory.newProxyForTarget(referenceFace, false);
 			Sequence bendFaces2 = iOpFactory.newProxiesForTargets(bendFaces, false);
-			ITopologyOperation unbendOperation = new UnbendOperation(this.workspace, referenceFace2, bendFaces2);
-			return unbendOperation;
+			return new UnbendOperation(this.workspace, referenceFace2, bendFaces2);
 		}
 
 		/// <summary>
@@ -940,8 +930,7 @@ namespace com.renvonix.design.ops
 		{
 			SheetMetalOperationFactory iOpFactory = this;
 			Sequence bendFaces2 = iOpFactory.newProxiesForTargets(bendFaces, false);
-			ITopologyOperation rebendOperation = new RebendOperation(this.workspace, bendFaces2);
-			return rebendOperation;
+			return new RebendOperation(this.workspace, bendFaces2);
 		}
 
 		/// <summary>
@@ -955,8 +944,7 @@ namespace com.renvonix.design.ops
 			OperationTargetProxy edgeProxy = this.session.newTargetProxyWithSMOpcode(null, seamEdge, 102);
 			// The seam edge is wrapped with the same sheet-metal proxy opcode that the flanges
 			// use.
-			ITopologyOperation cornerReliefOperation = new ClosedCornerOperation(this.workspace, edgeProxy, nJointType);
-			return cornerReliefOperation;
+			return new ClosedCornerOperation(this.workspace, edgeProxy, nJointType);
 		}
 
 		/// <summary>
@@ -969,8 +957,7 @@ namespace com.renvonix.design.ops
 			DoubleParameter newLength = (DoubleParameter)this.orb.narrow(length);
 			DoubleParameter newBendRadius = (DoubleParameter)this.orb.narrow(bendRadius);
 			AngleParameter newBendAngle = (AngleParameter)this.orb.narrow(bendAngle);
-			IMockFlangeOperation flangeOperation = new MockFlangeOperation(this.workspace, targetProxy, newLength, newBendRadius, newBendAngle, isReversed);
-			return flangeOperation;
+			return new MockFlangeOperation(this.workspace, targetProxy, newLength, newBendRadius, newBendAngle, isReversed);
 		}
 
 		/// <summary>
@@ -985,8 +972,7 @@ namespace com.renvonix.design.ops
 			selection = iOpFactory.newProxiesForTargets(selection, false);
 			DoubleParameter leftDD = (DoubleParameter)this.orb.narrow(leftSetback);
 			DoubleParameter rightDD = (DoubleParameter)this.orb.narrow(rightSetback);
-			ITopologyOperation ddChamferOperation = new SMChamferDDOperation(this.workspace, selection, leftDD, rightDD);
-			return ddChamferOperation;
+			return new SMChamferDDOperation(this.workspace, selection, leftDD, rightDD);
 		}
 
 		/// <summary>
@@ -1001,8 +987,7 @@ namespace com.renvonix.design.ops
 			selection = iOpFactory.newProxiesForTargets(selection, false);
 			DoubleParameter leftDD = (DoubleParameter)this.orb.narrow(leftSetback);
 			AngleParameter rightDD = (AngleParameter)this.orb.narrow(angle);
-			ITopologyOperation ddChamferOperation = new SMChamferDDOperation(this.workspace, selection, leftDD, rightDD);
-			return ddChamferOperation;
+			return new SMChamferDDOperation(this.workspace, selection, leftDD, rightDD);
 		}
 
 		/// <summary>
@@ -1015,8 +1000,7 @@ namespace com.renvonix.design.ops
 			SheetMetalOperationFactory iOpFactory = this;
 			selection = iOpFactory.newProxiesForTargets(selection, false);
 			DoubleParameter newDDSetback = (DoubleParameter)this.orb.narrow(setback);
-			ITopologyOperation ddChamferOperation = new SMChamferDDOperation(this.workspace, selection, newDDSetback);
-			return ddChamferOperation;
+			return new SMChamferDDOperation(this.workspace, selection, newDDSetback);
 		}
 
 		/// <summary>
@@ -1029,8 +1013,7 @@ namespace com.renvonix.design.ops
 			SheetMetalOperationFactory iOpFactory = this;
 			selection = iOpFactory.newProxiesForTargets(selection, false);
 			DoubleParameter newRadiusParameter = (DoubleParameter)this.orb.narrow(radiusParameter);
-			ITopologyOperation smFilletOperation = new SMFilletOperation(this.workspace, selection, newRadiusParameter);
-			return smFilletOperation;
+			return new SMFilletOperation(this.workspace, selection, newRadiusParameter);
 		}
 
 		/// <summary>
@@ -1038,8 +1021,7 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public ITopologyOperation newFlattenOperation()
 		{
-			ITopologyOperation flattenOperation = new FlattenOperation(this.workspace);
-			return flattenOperation;
+			return new FlattenOperation(this.workspace);
 		}
 
 		/// <summary>
@@ -1049,8 +1031,7 @@ namespace com.renvonix.design.ops
 		{
 			LoftedTransition newTransition = (LoftedTransition)transition;
 			DoubleParameter newKFactor = (DoubleParameter)this.orb.narrow(kFactor);
-			ITopologyOperation loftedFlangeOperation = new LoftedFlangeOperation(this.workspace, newTransition, reverseThickness, newKFactor);
-			return loftedFlangeOperation;
+			return new LoftedFlangeOperation(this.workspace, newTransition, reverseThickness, newKFactor);
 		}
 
 		/// <summary>
@@ -1058,8 +1039,7 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public ILoftedTransition newLoftedTransition(ILoftable profile1, ILoftable profile2, IDoubleParameter seamWidth, Integer type)
 		{
-			ILoftedTransition loftedTransition = new LoftedTransition(profile1, profile2, seamWidth, type);
-			return loftedTransition;
+			return new LoftedTransition(profile1, profile2, seamWidth, type);
 		}
 
 		public void updateProfilePlane(ILoftedFlangeProfileProducer profile, IRemote basePlane, IMember planeMember)
@@ -1150,12 +1130,10 @@ namespace com.renvonix.design.ops
 				IFace face = (IFace)f.nextElement();
 				if (face.isLayerFace())
 				{
-					IFace layerFace = face;
-					return layerFace;
+					return face;
 				}
 			}
-			IFace noFace = null;
-			return noFace;
+			return null;
 		}
 
 		/// <summary>
@@ -1172,12 +1150,10 @@ namespace com.renvonix.design.ops
 				IFace face = (IFace)f.nextElement();
 				if (!face.isLayerFace())
 				{
-					IFace nonLayerFace = face;
-					return nonLayerFace;
+					return face;
 				}
 			}
-			IFace noFace = null;
-			return noFace;
+			return null;
 		}
 
 		/// <summary>
@@ -1192,16 +1168,14 @@ namespace com.renvonix.design.ops
 			IFace nonLayerFace = iOpFactory.getNonLayerFace(edge);
 			if (nonLayerFace == null)
 			{
-				IEdge noEdge = null;
-				return noEdge;
+				return null;
 			}
 			IFace layerFace = iOpFactory.getLayerFace(edge);
 			// An edge on an unbent layer face has no opposing edge to pair with, so null is
 			// returned. The flange builders then return null.
 			if (layerFace.isUnbent())
 			{
-				IEdge noEdge = null;
-				return noEdge;
+				return null;
 			}
 			// Single-element arrays act as output slots for getSheetMetalIDs.
 			int[] bends = new int[1];
@@ -1230,14 +1204,12 @@ namespace com.renvonix.design.ops
 						// the matching edge from the other layer edges on the face.
 						if (System.Math.Abs(diff) <= 1E-06)
 						{
-							IEdge opposingEdge = layerEdge;
-							return opposingEdge;
+							return layerEdge;
 						}
 					}
 				}
 			}
-			IEdge notFound = null;
-			return notFound;
+			return null;
 		}
 
 		/// <summary>

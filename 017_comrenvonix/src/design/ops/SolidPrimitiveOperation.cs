@@ -40,8 +40,7 @@ namespace com.renvonix.design.ops
       /// <returns>The figure</returns>
       public virtual FigureXYZ getFigure()
       {
-         FigureXYZ fig = this.figure;
-         return fig;
+         return this.figure;
       }
       /// <summary>
       /// Apply a boolean with a tool body.

@@ -32,8 +32,7 @@ namespace com.renvonix.design.ops
         public virtual bool getReversed()
         {
 
-            bool _retval = isReversed;
-            return _retval;
+            return isReversed;
         }
         public override TopologyOperation mirror(com.renvonix.geometry.PlaneXYZ plane)
         {

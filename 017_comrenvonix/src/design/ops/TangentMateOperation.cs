@@ -59,26 +59,22 @@ namespace com.renvonix.design.ops
         public override com.renvonix.parametrics.IDoubleParameter getDistance()
         {
 
-            com.renvonix.parametrics.IDoubleParameter _retval = distance;
-            return _retval;
+            return distance;
         }
         public virtual bool isTangentOffset()
         {
 
-            bool _retval = tangentOffsetType;
-            return _retval;
+            return tangentOffsetType;
         }
         public virtual int getTangentFlag()
         {
 
-            int _retval = tangentFlag;
-            return _retval;
+            return tangentFlag;
         }
         public virtual double getTangentOffset()
         {
 
-            double _retval = tangentOffset;
-            return _retval;
+            return tangentOffset;
         }
         [JavaThrownExceptions(
             "1;com/renvonix/constraint/ConstraintException;")]
@@ -178,8 +174,7 @@ namespace com.renvonix.design.ops
             {
                 answer = firstRadius - secondRadius - offset;
             }
-            double _retval = answer;
-            return _retval;
+            return answer;
         }
     }
 }

@@ -34,20 +34,17 @@ namespace com.renvonix.design.ops
         public virtual bool isReversed()
         {
 
-            bool _retval = reversed;
-            return _retval;
+            return reversed;
         }
         public virtual bool isBothSides()
         {
 
-            bool _retval = bothSides;
-            return _retval;
+            return bothSides;
         }
         public virtual com.renvonix.parametrics.IDoubleParameter getThickness()
         {
 
-            com.renvonix.parametrics.IDoubleParameter _retval = dThickness;
-            return _retval;
+            return dThickness;
         }
         public override com.fenvovio.jgl.Sequence getTargetProxies()
         {
@@ -61,8 +58,7 @@ namespace com.renvonix.design.ops
         public virtual OperationTargetProxy getSurfaceProxy()
         {
 
-            OperationTargetProxy _retval = surfaceProxy;
-            return _retval;
+            return surfaceProxy;
         }
         public override com.fenvovio.jgl.Sequence getTargets()
         {
@@ -102,8 +98,7 @@ namespace com.renvonix.design.ops
         {
 
             IDesignSurface srfTarget = getTargetFromProxy(surfaceProxy);
-            string _retval = ((com.renvonix.utils.INameProducer)srfTarget).getName();
-            return _retval;
+            return ((com.renvonix.utils.INameProducer)srfTarget).getName();
         }
         [JavaFlags(4)]
         [JavaThrownExceptions(

@@ -53,29 +53,25 @@ namespace com.renvonix.design.ops
                 ((com.fenvovio.jgl.Container)parameters).add((object)insideOffset);
             }
 
-            com.fenvovio.jgl.Sequence _retval = parameters;
-            return _retval;
+            return parameters;
         }
         [JavaFlags(17)]
         public com.renvonix.parametrics.IDoubleParameter getInsideOffset()
         {
 
-            com.renvonix.parametrics.IDoubleParameter _retval = insideOffset;
-            return _retval;
+            return insideOffset;
         }
         [JavaFlags(17)]
         public com.renvonix.parametrics.IDoubleParameter getOutsideOffset()
         {
 
-            com.renvonix.parametrics.IDoubleParameter _retval = outsideOffset;
-            return _retval;
+            return outsideOffset;
         }
         [JavaFlags(17)]
         public int getGapType()
         {
 
-            int _retval = gapType;
-            return _retval;
+            return gapType;
         }
         [JavaFlags(17)]
         public bool isThin()
@@ -89,8 +85,7 @@ namespace com.renvonix.design.ops
             {
                 thin = 1;
             }
-            bool _retval = thin != 0;
-            return _retval;
+            return thin != 0;
         }
         public override bool supportsComplexFigurePrimitives()
         {
@@ -103,8 +98,7 @@ namespace com.renvonix.design.ops
             {
                 supported = true;
             }
-            bool _retval = supported;
-            return _retval;
+            return supported;
         }
         [JavaFlags(20)]
         protected internal sealed override bool isSharedEndPointsSketchValid()
@@ -227,8 +221,7 @@ namespace com.renvonix.design.ops
                 throw new BooleanSketchOperation.InvalidGeometryForOperationException(this);
             }
 
-            com.renvonix.topology.server.SolidBody _retval = body;
-            return _retval;
+            return body;
         }
         [InnerAttribute]
         [JavaFlags(36)]

@@ -143,8 +143,7 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public virtual fenvovio.jgl.Sequence getTargetsFromExternalProxies(fenvovio.jgl.Sequence proxies)
 		{
-			fenvovio.jgl.Sequence targets = this.getTargetsFromProxies(proxies);
-			return targets;
+			return this.getTargetsFromProxies(proxies);
 		}
 		
 		/// <summary>
@@ -168,14 +167,12 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public virtual fenvovio.jgl.Sequence getSketches()
 		{
-			fenvovio.jgl.Sequence sketches = new fenvovio.jgl.Array();
-			return sketches;
+			return new fenvovio.jgl.Array();
 		}
 		
 		public virtual fenvovio.jgl.Sequence getSketchXYZs()
 		{
-			fenvovio.jgl.Sequence sketchXYZs = new fenvovio.jgl.Array();
-			return sketchXYZs;
+			return new fenvovio.jgl.Array();
 		}
 		
 		/// <summary>
@@ -184,8 +181,7 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public virtual fenvovio.jgl.Sequence getTargets()
 		{
-			fenvovio.jgl.Sequence targets = this.getTargetsFromProxies(this.getTargetProxies());
-			return targets;
+			return this.getTargetsFromProxies(this.getTargetProxies());
 		}
 		
 		/// <summary>
@@ -194,8 +190,7 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public virtual TopologyOperation copyTransform(geometry.TransformXYZ transform)
 		{
-			TopologyOperation copy = (TopologyOperation) null;
-			return copy;
+			return (TopologyOperation) null;
 		}
 		
 		/// <summary>
@@ -220,8 +215,7 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public virtual TopologyOperation copyTransform(geometry.TransformXYZ transform, bool isGeometryPatternInstance, utils.ProductVersion patternVersion)
 		{
-			TopologyOperation copy = this.copyTransform(transform, isGeometryPatternInstance);
-			return copy;
+			return this.copyTransform(transform, isGeometryPatternInstance);
 		}
 		
 		/// <summary>
@@ -261,20 +255,17 @@ namespace com.renvonix.design.ops
 		
 		public virtual bool includesSketch(server.DesignSketch sketch)
 		{
-			bool include = (bool) false;
-			return include;
+			return (bool) false;
 		}
 		
 		public virtual bool includesSketchXYZ(server.sketchXYZ.DesignSketchXYZ sketch)
 		{
-			bool include = (bool) false;
-			return include;
+			return (bool) false;
 		}
 		
 		public virtual TopologyOperation mirror(geometry.PlaneXYZ plane)
 		{
-			TopologyOperation copy = (TopologyOperation) null;
-			return copy;
+			return (TopologyOperation) null;
 		}
 		
 		/// <summary>
@@ -297,8 +288,7 @@ namespace com.renvonix.design.ops
 		
 		public virtual TopologyOperation mirror(geometry.PlaneXYZ plane, bool isGeometryPatternInstance, utils.ProductVersion patternVersion)
 		{
-			TopologyOperation copy = this.mirror(plane, isGeometryPatternInstance);
-			return copy;
+			return this.mirror(plane, isGeometryPatternInstance);
 		}
 		
 		/// <summary>
@@ -339,8 +329,7 @@ namespace com.renvonix.design.ops
 		public override utils.Restorer removeFromDesign()
 		{
 			this.setState((server.DesignState) null);
-			utils.Restorer restorer = base.removeFromDesign();
-			return restorer;
+			return base.removeFromDesign();
 		}
 		
 		/// <summary>
@@ -537,8 +526,7 @@ namespace com.renvonix.design.ops
 		[JavaFlags(0x04)]
 		public virtual bool getIsGeometryPatternInstance()
 		{
-			bool isGeometryPatternInstance = (bool) this.isGeometryPatternInstance;
-			return isGeometryPatternInstance;
+			return (bool) this.isGeometryPatternInstance;
 		}
 		
 		[JavaFlags(0x04)]
@@ -550,8 +538,7 @@ namespace com.renvonix.design.ops
 		[JavaFlags(0x04)]
 		public virtual geometry.TransformXYZ getGeometryPatternTransform()
 		{
-			geometry.TransformXYZ geometryPatternTransform = (geometry.TransformXYZ) this.geometryPatternTransform;
-			return geometryPatternTransform;
+			return (geometry.TransformXYZ) this.geometryPatternTransform;
 		}
 		
 		[JavaFlags(0x04)]
@@ -563,8 +550,7 @@ namespace com.renvonix.design.ops
 		[JavaFlags(0x04)]
 		public virtual TopologyOperation getOriginalOperation()
 		{
-			TopologyOperation originalOperation = (TopologyOperation) this.originalOperation;
-			return originalOperation;
+			return (TopologyOperation) this.originalOperation;
 		}
 		
 		[JavaFlags(0x04)]
@@ -580,8 +566,7 @@ namespace com.renvonix.design.ops
 		
 		public virtual bool isShadedPreview()
 		{
-			bool isShadedPreview = (bool) this.shadedPreview;
-			return isShadedPreview;
+			return (bool) this.shadedPreview;
 		}
 		
 		/// <summary>
@@ -608,8 +593,7 @@ namespace com.renvonix.design.ops
 			[JavaFlags(0x408005)]
 			public override object MemberwiseClone()
 			{
-				object objectclone = ObjectImpl.clone((object) this);
-				return objectclone;
+				return ObjectImpl.clone((object) this);
 			}
 		}
 		
@@ -636,8 +620,7 @@ namespace com.renvonix.design.ops
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public override object MemberwiseClone()
 			{
-				object objectclone = ObjectImpl.clone((object) this);
-				return objectclone;
+				return ObjectImpl.clone((object) this);
 			}
 		}
 		
@@ -664,8 +647,7 @@ namespace com.renvonix.design.ops
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public override object MemberwiseClone()
 			{
-				object objectclone = ObjectImpl.clone((object) this);
-				return objectclone;
+				return ObjectImpl.clone((object) this);
 			}
 		}
 	}

@@ -97,8 +97,7 @@ namespace com.renvonix.design.ops
 		
 		public virtual bool getCheckResults()
 		{
-			bool check = (bool) this.checkResults;
-			return check;
+			return (bool) this.checkResults;
 		}
 		
 		/// <summary>
@@ -123,28 +122,24 @@ namespace com.renvonix.design.ops
 		
 		public override TopologyOperation copyTransform(geometry.TransformXYZ transform)
 		{
-			TopologyOperation copy = (TopologyOperation) null;
-			return copy;
+			return (TopologyOperation) null;
 		}
 		
 		[JavaFlags(0x11)]
 		public override sealed TopologyOperation copyTransform(geometry.TransformXYZ transform, bool isGeometryPatternInstance, utils.ProductVersion patternVersion)
 		{
-			TopologyOperation copy = (TopologyOperation) null;
-			return copy;
+			return (TopologyOperation) null;
 		}
 		
 		public override TopologyOperation mirror(geometry.PlaneXYZ plane)
 		{
-			TopologyOperation copy = (TopologyOperation) null;
-			return copy;
+			return (TopologyOperation) null;
 		}
 		
 		[JavaFlags(0x11)]
 		public override sealed TopologyOperation mirror(geometry.PlaneXYZ plane, bool isGeometryPatternInstance, utils.ProductVersion patternVersion)
 		{
-			TopologyOperation copy = (TopologyOperation) null;
-			return copy;
+			return (TopologyOperation) null;
 		}
 		
 		[JavaThrownExceptions("2;java/io/IOException;java/lang/ClassNotFoundException;")]
@@ -165,8 +160,7 @@ namespace com.renvonix.design.ops
 			[JavaFlags(0x408005)]
 			public override object MemberwiseClone()
 			{
-				object objectclone = ObjectImpl.clone((object) this);
-				return objectclone;
+				return ObjectImpl.clone((object) this);
 			}
 		}
 	}

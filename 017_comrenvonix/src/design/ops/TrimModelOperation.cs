@@ -27,8 +27,7 @@ namespace com.renvonix.design.ops
 		
 		public virtual bool isReversed()
 		{
-			bool reversed = (bool) this.reversed;
-			return reversed;
+			return (bool) this.reversed;
 		}
 		
 		public override fenvovio.jgl.Sequence getTargetProxies()
@@ -40,8 +39,7 @@ namespace com.renvonix.design.ops
 		
 		public virtual OperationTargetProxy getSurfaceProxy()
 		{
-			OperationTargetProxy surfaceProxy = (OperationTargetProxy) this.surfaceProxy;
-			return surfaceProxy;
+			return (OperationTargetProxy) this.surfaceProxy;
 		}
 		
 		/// <summary>
@@ -84,8 +82,7 @@ namespace com.renvonix.design.ops
 		public virtual string getSurfaceBodyName()
 		{
 			IDesignSurface surface = (IDesignSurface) this.getTargetFromProxy((OperationTargetProxy) this.surfaceProxy);
-			string surfaceName = (string) ((utils.INameProducer) surface).getName();
-			return surfaceName;
+			return (string) ((utils.INameProducer) surface).getName();
 		}
 		
 		[JavaFlags(0x04)]
@@ -109,8 +106,7 @@ namespace com.renvonix.design.ops
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		private IDesignSurface getTargetFromProxy(OperationTargetProxy surfaceProxy)
 		{
-			IDesignSurface surface = (IDesignSurface) surfaceProxy.findSurface(this.getWorkspace());
-			return surface;
+			return (IDesignSurface) surfaceProxy.findSurface(this.getWorkspace());
 		}
 		
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -121,8 +117,7 @@ namespace com.renvonix.design.ops
 			// result depends on which configuration is active when this runs.
 			IDesign design = (IDesign) ((IDesignComponent) this.getState()).getOwner().getOwnedDesign();
 			java.lang.Integer configurationID = (java.lang.Integer) ((IDesign) design).getActiveConfiguration().getId();
-			topology.ISolidBody surfaceBody = (topology.ISolidBody) surface.getSurfaceBody(configurationID);
-			return surfaceBody;
+			return (topology.ISolidBody) surface.getSurfaceBody(configurationID);
 		}
 	}
 }

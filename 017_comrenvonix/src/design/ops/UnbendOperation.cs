@@ -48,18 +48,15 @@ namespace com.renvonix.design.ops {
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getBendFaces() {
-			com.fenvovio.jgl.Sequence bendFaces = getTargetsFromProxies(targetProxies);
-			return bendFaces;
+			return getTargetsFromProxies(targetProxies);
 		}
 		
 		public virtual com.renvonix.topology.IFace getFixedFace() {
-			com.renvonix.topology.IFace fixedFace = ((com.renvonix.topology.IFace)(referenceFaceProxy.findSimpleTarget(getWorkspace())));
-			return fixedFace;
+			return ((com.renvonix.topology.IFace)(referenceFaceProxy.findSimpleTarget(getWorkspace())));
 		}
 		
 		public virtual com.renvonix.design.ops.OperationTargetProxy getFixedTopology() {
-			com.renvonix.design.ops.OperationTargetProxy fixedTopology = referenceFaceProxy;
-			return fixedTopology;
+			return referenceFaceProxy;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]

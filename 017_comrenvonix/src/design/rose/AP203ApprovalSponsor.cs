@@ -120,8 +120,7 @@ namespace com.renvonix.design.rose
 				RoseObject dateTimeObj = approvalDateTimeObj.getObject("date_time");
 				// getAttribute gives the select member currently set, so this works whichever
 				// member of the date_time_select holds the value.
-				com.renvonix.design.StepPDM.DateTime dateTime = (com.renvonix.design.StepPDM.DateTime) getImportObject(dateTimeObj.getObject(dateTimeObj.getAttribute()));
-				return dateTime;
+				return (com.renvonix.design.StepPDM.DateTime) getImportObject(dateTimeObj.getObject(dateTimeObj.getAttribute()));
 			}
 			return null;
 		}

@@ -99,14 +99,12 @@ namespace com.renvonix.design.rose
 			// Filled only by buildApprovalDateTimeMap, so this returns null until
 			// importAP203CMData has run. If several approval_date_time entities refer to the same
 			// approval, the last one wins.
-			RoseObject approvalDateTime = (RoseObject) approvalDateTimeMap.get(approval);
-			return approvalDateTime;
+			return (RoseObject) approvalDateTimeMap.get(approval);
 		}
 		//------------------------------------------------------------------------
 		public com.fenvovio.jgl.Sequence getApprovalPersonOrgs(RoseObject approval)
 		{
-			com.fenvovio.jgl.Sequence approvalPersonOrgs = (com.fenvovio.jgl.Sequence) approvalPersonOrgMap.get(approval);
-			return approvalPersonOrgs;
+			return (com.fenvovio.jgl.Sequence) approvalPersonOrgMap.get(approval);
 		}
 		//------------------------------------------------------------------------
 		public com.fenvovio.jgl.Sequence getApprovals(RoseObject parent)
@@ -128,8 +126,7 @@ namespace com.renvonix.design.rose
 
 		public RoseObject getBody()
 		{
-			RoseObject body = this.body;
-			return body;
+			return this.body;
 		}
 		public com.fenvovio.jgl.Sequence getDateTimeAssignments(RoseObject parent)
 		{
@@ -151,8 +148,7 @@ namespace com.renvonix.design.rose
 		//------------------------------------------------------------------------
 		public RoseObject getFinalExportedProductDefinition(RoseObject product)
 		{
-			RoseObject productDefinition = (RoseObject) productToProductDefinitionMap.get(product);
-			return productDefinition;
+			return (RoseObject) productToProductDefinitionMap.get(product);
 		}
 		//------------------------------------------------------------------------
 		public com.fenvovio.jgl.Sequence getProductVersions(RoseObject roseProduct)
@@ -421,15 +417,13 @@ namespace com.renvonix.design.rose
 			// The result of ObjectImpl.clone is not used; the returned copy comes from
 			// base.MemberwiseClone. As a shallow copy, it shares every map with the original.
 			ObjectImpl.clone(this);
-			System.Object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(0x408001)]
 		public override System.String ToString()
 		{
-			System.String s = ObjectImpl.jloToString(this);
-			return s;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -45,8 +45,7 @@ namespace com.renvonix.design.rose
          */
         public override string getSchema()
         {
-            string id = "config_control_design";
-            return id;
+            return "config_control_design";
         }
 
         /*
@@ -54,8 +53,7 @@ namespace com.renvonix.design.rose
          */
         public override string getRootObject()
         {
-            string id = "advanced_brep_shape_representation";
-            return id;
+            return "advanced_brep_shape_representation";
         }
 
         /*
@@ -363,8 +361,7 @@ namespace com.renvonix.design.rose
         {
             // Only valid for entities already imported; the helper builds the Product from the
             // STEP CM data.
-            Product product2 = this.getAP203CMConversionHelper().importAP203CMData(product);
-            return product2;
+            return this.getAP203CMConversionHelper().importAP203CMData(product);
         }
 
         /* Find the STEP advanced_brep_shape_representation instance */
@@ -404,8 +401,7 @@ namespace com.renvonix.design.rose
                 rose = roseDesign.findObject("shape_representation");
             }
 
-            com.renvonix.rose.RoseObject rose_2 = rose;
-            return rose_2;
+            return rose;
         }
 
         /* Walk the assembly to create config data */

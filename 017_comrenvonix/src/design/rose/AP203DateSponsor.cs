@@ -33,8 +33,7 @@ namespace com.renvonix.design.rose
 			int day = entity.getInteger("day_component");
 			// The constructor takes day, month, year, the reverse of the order read from the
 			// entity.
-			Object returns = new Date(day, month, year);
-			return returns;
+			return new Date(day, month, year);
 		}
 	}
 }

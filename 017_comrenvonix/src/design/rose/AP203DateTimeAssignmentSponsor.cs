@@ -32,8 +32,7 @@ namespace com.renvonix.design.rose
 			// assignment is built.
 			DateTimeRole role = (DateTimeRole)this.getImportObject(entity.getObject("role"));
 			DateTime dateTime = (DateTime)this.getImportObject(entity.getObject("assigned_date_and_time"));
-			Object returns = new DateTimeAssignment(role, dateTime);
-			return returns;
+			return new DateTimeAssignment(role, dateTime);
 		}
 	}
 }

@@ -28,8 +28,7 @@ namespace com.renvonix.design.rose
 		{
 			// The STEP name becomes the role name; no other attribute is read.
 			string name = entity.getString("name");
-			Object returns = new DateTimeRole(name);
-			return returns;
+			return new DateTimeRole(name);
 		}
 	}
 }

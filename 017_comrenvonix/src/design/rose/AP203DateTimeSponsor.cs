@@ -33,8 +33,7 @@ namespace com.renvonix.design.rose
 			// Casts assume the date and time sponsors return Date and Time objects.
 			Date date = (Date)this.getImportObject(dateComponent);
 			Time time = (Time)this.getImportObject(timeComponent);
-			Object returns = new DateTime(date, time);
-			return returns;
+			return new DateTime(date, time);
 		}
 	}
 }

@@ -32,8 +32,7 @@ namespace com.renvonix.design.rose
 			string id = entity.getString("id");
 			string name = entity.getString("name");
 			string description = entity.getString("description");
-			Object returns = new Organization(id, name, description);
-			return returns;
+			return new Organization(id, name, description);
 		}
 	}
 }

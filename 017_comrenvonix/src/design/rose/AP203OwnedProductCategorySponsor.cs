@@ -30,15 +30,13 @@ namespace com.renvonix.design.rose
 		[vjsharp.cor.JavaFlags(0x4)]
 		public virtual string getImportedName(RoseObject entity)
 		{
-			string name = entity.getString("name");
-			return name;
+			return entity.getString("name");
 		}
 
 		[vjsharp.cor.JavaFlags(0x4)]
 		public virtual string getImportedDescription(RoseObject entity)
 		{
-			string description = entity.getString("description");
-			return description;
+			return entity.getString("description");
 		}
 	}
 }

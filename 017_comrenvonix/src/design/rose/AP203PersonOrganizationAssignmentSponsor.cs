@@ -32,8 +32,7 @@ namespace com.renvonix.design.rose
 			// assignment.
 			PersonOrganizationRole personRole = (PersonOrganizationRole)this.getImportObject(entity.getObject("role"));
 			PersonOrganization personOrg = (PersonOrganization)this.getImportObject(entity.getObject("assigned_person_and_organization"));
-			Object returns = new PersonOrganizationAssignment(personRole, personOrg);
-			return returns;
+			return new PersonOrganizationAssignment(personRole, personOrg);
 		}
 	}
 }

@@ -34,8 +34,7 @@ namespace com.renvonix.design.rose
 			// objects.
 			Person importedPerson = (Person)this.getImportObject(person);
 			Organization importedOrganization = (Organization)this.getImportObject(organization);
-			Object returns = new PersonOrganization(importedPerson, importedOrganization);
-			return returns;
+			return new PersonOrganization(importedPerson, importedOrganization);
 		}
 	}
 }

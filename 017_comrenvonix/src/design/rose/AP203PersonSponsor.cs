@@ -49,8 +49,7 @@ namespace com.renvonix.design.rose
 			string lastName = entity.getString("last_name");
 			string firstName = entity.getString("first_name");
 			// Missing or empty lists import as null, so an exported empty list comes back as null.
-			Object returns = new Person(id, lastName, firstName, sponsor.importStrings(entity, "middle_names"), sponsor.importStrings(entity, "prefix_titles"), sponsor.importStrings(entity, "suffix_titles"));
-			return returns;
+			return new Person(id, lastName, firstName, sponsor.importStrings(entity, "middle_names"), sponsor.importStrings(entity, "prefix_titles"), sponsor.importStrings(entity, "suffix_titles"));
 		}
 
 		private RoseAggregate exportStringList(string[] strings)
@@ -64,8 +63,7 @@ namespace com.renvonix.design.rose
 				aggLst.addString(strings[i]);
 			}
 
-			RoseAggregate returns = aggLst;
-			return returns;
+			return aggLst;
 		}
 
 		private string[] importStrings(RoseObject entity, string listName)

@@ -42,8 +42,7 @@ namespace com.renvonix.design.rose
 			// On import the relationship is attached to the parent category as a side effect,
 			// restoring the link that export read through getParent.
 			category.addLinkToSubcategory(pcr);
-			Object returns = pcr;
-			return returns;
+			return pcr;
 		}
 	}
 }

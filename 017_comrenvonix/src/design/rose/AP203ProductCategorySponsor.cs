@@ -22,8 +22,7 @@ namespace com.renvonix.design.rose
 		{
 			// Builds the category from the base-class hooks, so name and description handling can
 			// be changed there.
-			Object returns = new ProductCategory(this.getImportedName(entity), this.getImportedDescription(entity));
-			return returns;
+			return new ProductCategory(this.getImportedName(entity), this.getImportedDescription(entity));
 		}
 	}
 }

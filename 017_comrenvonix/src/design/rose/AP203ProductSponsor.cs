@@ -120,8 +120,7 @@ namespace com.renvonix.design.rose {
             // design has been imported.
             Product product = new Product(id, name, description, versions, personOrgAssignments);
             ps.setProductCategory(entity, product);
-            Object obj = product;
-            return obj;
+            return product;
         }
         
         /// <summary>

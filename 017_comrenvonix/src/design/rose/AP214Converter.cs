@@ -411,8 +411,7 @@ namespace com.renvonix.design.rose
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override  Product getCMProduct(RoseObject product)
     	{
-    	    StepPDM.Product prod = null;
-    	    return prod;
+    	    return null;
     	}
 
         [com.ms.vjsharp.cor.JavaFlags(4)]

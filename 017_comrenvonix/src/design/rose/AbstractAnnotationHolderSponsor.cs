@@ -18,8 +18,7 @@ namespace com.renvonix.design.rose {
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual com.renvonix.engineering.AbstractAnnotation getAbstractAnnotation(com.renvonix.rose.RoseObject entity) {
-			com.renvonix.engineering.AbstractAnnotation annotation = ((com.renvonix.engineering.AbstractAnnotation)(getImportObject(entity.getObject("abstractAnnotation"))));
-			return annotation;
+			return ((com.renvonix.engineering.AbstractAnnotation)(getImportObject(entity.getObject("abstractAnnotation"))));
 		}
 	}
 }

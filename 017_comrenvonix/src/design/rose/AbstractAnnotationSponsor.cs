@@ -41,14 +41,12 @@ namespace com.renvonix.design.rose {
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public com.renvonix.geometry.IPointProducerXYZ getImportedAnchorPoint(com.renvonix.rose.RoseObject entity) {
-			com.renvonix.geometry.IPointProducerXYZ anchorPoint = helper.getImportObject(entity.getObject("anchorPoint"));
-			return anchorPoint;
+			return helper.getImportObject(entity.getObject("anchorPoint"));
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public double getScale(com.renvonix.rose.RoseObject entity) {
-			double scale = entity.getDouble("scale");
-			return scale;
+			return entity.getDouble("scale");
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]

@@ -25,8 +25,7 @@ namespace com.renvonix.design.rose {
 			double ratio = entity.getDouble("ratio");
 			com.renvonix.design.server.ReferenceGeometryProducer producer = new com.renvonix.design.server.AlongEdgePointProducer(edgeProxy, ratio);
 			producer.setWorkspace(workspace);
-			object result = producer;
-			return result;
+			return producer;
 		}
 	}
 }

@@ -30,8 +30,7 @@ namespace com.renvonix.design.rose {
 			angleMateOperation.setOriented(oriented);
 			angleMateOperation.setNonspecified(unspecified);
 			angleMateOperation.setPreferTargetAxis(preferAxis);
-			com.renvonix.design.ops.DesignMateOperation result = angleMateOperation;
-			return result;
+			return angleMateOperation;
 		}
 	}
 }

@@ -33,8 +33,7 @@ namespace com.renvonix.design.rose {
 					radians = -twoPi;
 				}
 			}
-			object angle = com.renvonix.geometry.AngleUV.fromRadians(radians);
-			return angle;
+			return com.renvonix.geometry.AngleUV.fromRadians(radians);
 		}
 	}
 }

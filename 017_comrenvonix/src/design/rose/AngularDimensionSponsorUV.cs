@@ -104,8 +104,7 @@ namespace com.renvonix.design.rose {
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override object makeObject(com.renvonix.rose.RoseObject source) {
 			// Created with a null header; doForceAssociation fills in the fields later.
-			object dimension = new com.renvonix.engineering.AngularDimensionUV(getDimensionStyle(), ((com.renvonix.engineering.EntityHeaderProperties)(null)));
-			return dimension;
+			return new com.renvonix.engineering.AngularDimensionUV(getDimensionStyle(), ((com.renvonix.engineering.EntityHeaderProperties)(null)));
 		}
 	}
 }

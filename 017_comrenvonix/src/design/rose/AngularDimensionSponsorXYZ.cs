@@ -106,8 +106,7 @@ namespace com.renvonix.design.rose {
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override object makeObject(com.renvonix.rose.RoseObject entity) {
-			object dimension = new com.renvonix.engineering.AngularDimensionXYZ();
-			return dimension;
+			return new com.renvonix.engineering.AngularDimensionXYZ();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]

@@ -82,8 +82,7 @@ namespace com.renvonix.design.rose
 		[JavaFlags(0x14)]
 		public bool getImportedHasLeader(RoseObject entity)
 		{
-			bool importedHasLeader = entity.getBoolean("hasLeader");
-			return importedHasLeader;
+			return entity.getBoolean("hasLeader");
 		}
 		//------------------------------------------------------------------------
 		[JavaFlags(0x14)]
@@ -147,8 +146,7 @@ namespace com.renvonix.design.rose
 		[JavaFlags(0x14)]
 		public bool getIsVisible(RoseObject entity)
 		{
-			bool isVisible = entity.getBoolean("isVisible");
-			return isVisible;
+			return entity.getBoolean("isVisible");
 		}
 		//------------------------------------------------------------------------
 	}

@@ -111,15 +111,13 @@ namespace com.renvonix.design.rose
       // The runtime clone check runs first so a class without clone support throws before any copy
       // is made.
       ObjectImpl.clone((object)this);
-      object clone = base.MemberwiseClone();
-      return clone;
+      return base.MemberwiseClone();
     }
 
     [JavaFlags(4227073)]
     public override string ToString()
     {
-      string text = ObjectImpl.jloToString((object)this);
-      return text;
+      return ObjectImpl.jloToString((object)this);
     }
   }
 }

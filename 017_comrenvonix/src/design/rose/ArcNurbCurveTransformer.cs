@@ -18,14 +18,12 @@ namespace com.renvonix.design.rose
 
         public static NurbCurveUV newNurbCurveUV(CircularArcUV arc)
         {
-            NurbCurveUV result = convertCircularArcToNurbUV(arc);
-            return result;
+            return convertCircularArcToNurbUV(arc);
         }
 
         public static NurbCurveUV newNurbCurveUV(EllipticalArcUV arc)
         {
-            NurbCurveUV result = convertEllipticalArcToNurbUV(arc);
-            return result;
+            return convertEllipticalArcToNurbUV(arc);
         }
 
         public static CircularArcUV convertToCircularArc(NurbCurveUV nurbCurve)

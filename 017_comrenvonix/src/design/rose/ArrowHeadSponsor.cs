@@ -30,8 +30,7 @@ namespace com.renvonix.design.rose
             double length = entity.getDouble("arrowHeadLength");
             double width = entity.getDouble("width");
             int arrowStyle = entity.getInteger("style");
-            Object result = new ArrowHead(length, width, arrowStyle);
-            return result;
+            return new ArrowHead(length, width, arrowStyle);
         }
 
     }

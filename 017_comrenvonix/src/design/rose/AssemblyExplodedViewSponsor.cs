@@ -342,8 +342,7 @@ namespace com.renvonix.design.rose
 		[JavaFlags(4)]
 		override public com.renvonix.design.ops.MateOperation newImportMateOperation(com.renvonix.rose.RoseObject entity, com.renvonix.design.ops.OperationTargetProxy firstProxy, Sequence secondProxyList)
 		{
-			com.renvonix.design.ops.MateOperation op = newImportAssociateMateOperation(entity, firstProxy);
-			return op;
+			return newImportAssociateMateOperation(entity, firstProxy);
 		}
 	}
 	

@@ -63,8 +63,7 @@ namespace com.renvonix.design.rose
 			DesignWorkspaceSponsor workspaceSponsor = (com.renvonix.design.rose.DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
 			// Constructor argument order is workspace, proxy, member, axis, which differs from the
 			// order the attributes are written.
-			Object importedObject = new com.renvonix.design.server.AxisDirectionProducer(workspaceSponsor.getCurrentImportWorkspace(), axisProxy, axisMember, axis);
-			return importedObject;
+			return new com.renvonix.design.server.AxisDirectionProducer(workspaceSponsor.getCurrentImportWorkspace(), axisProxy, axisMember, axis);
 		}
 	}
 }

@@ -26,8 +26,7 @@ namespace com.renvonix.design.rose
         ///</param>
         public static AxisSponsor newInstanceUV(STEPConverter converter)
         {
-            AxisSponsor sponsor = new AxisSponsor(converter, java.lang.Class.FromType(typeof(AxisUV)));
-            return sponsor;
+            return new AxisSponsor(converter, java.lang.Class.FromType(typeof(AxisUV)));
         }
         /// <summary>
         /// This static factory creates AxisSponsors for instances of AxisXYZ
@@ -37,8 +36,7 @@ namespace com.renvonix.design.rose
         ///</returns>
         public static AxisSponsor newInstanceXYZ(STEPConverter converter)
         {
-            AxisSponsor sponsor = new AxisSponsor(converter, java.lang.Class.FromType(typeof(AxisXYZ)));
-            return sponsor;
+            return new AxisSponsor(converter, java.lang.Class.FromType(typeof(AxisXYZ)));
         }
 
         /// <summary>

@@ -31,16 +31,14 @@ namespace com.renvonix.design.rose
         // Schema information
         public override String getSchema()
         {
-            String tempSchema = "Renvonix_schema";
-            return tempSchema;
+            return "Renvonix_schema";
         }
 
         public override String getRootObject()
         {
             // The root object name is a fixed placeholder; no sponsor here handles an entity of
             // that name.
-            String tempSchema = "dummy";
-            return tempSchema;
+            return "dummy";
         }
     }
 }

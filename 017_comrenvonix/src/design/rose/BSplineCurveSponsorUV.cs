@@ -49,8 +49,7 @@ namespace com.renvonix.design.rose
         [JavaFlags(4)]
         public override Object importObject(RoseObject entity)
         {
-            Object objExt = new ArcImportHelper().importObject(entity);
-            return objExt;
+            return new ArcImportHelper().importObject(entity);
         }
 
         // help functions
@@ -86,8 +85,7 @@ namespace com.renvonix.design.rose
         
         private static String getCurveForm(BSplineCurveUV bSpline) 
         {
-            String curveForm = NurbCurveUV.UNSPECIFIED;
-            return curveForm;
+            return NurbCurveUV.UNSPECIFIED;
         }
         
         /// <summary>

@@ -49,8 +49,7 @@ namespace com.renvonix.design.rose
         [JavaFlags(4)]
         public override Object importObject(RoseObject entity)
         {
-            Object objExt = new ArcImportHelperXYZ().importObject(entity);
-            return objExt;
+            return new ArcImportHelperXYZ().importObject(entity);
         }
 
         // help functions
@@ -83,8 +82,7 @@ namespace com.renvonix.design.rose
         
         private static String getCurveForm(BSplineCurveXYZ bSpline) 
         {
-            String curveForm = NurbCurveXYZ.UNSPECIFIED;
-            return curveForm;
+            return NurbCurveXYZ.UNSPECIFIED;
         }
         
         private static String getKnotType(BSplineCurveXYZ bSpline) 

@@ -53,8 +53,7 @@ namespace com.renvonix.design.rose
 
 			// Constructor order is locator, bundle, scale, which differs from the order the
 			// attributes are written.
-			Object importedObject = new BendCenterFigureUV(locator,bundle,paperScale);
-			return importedObject;
+			return new BendCenterFigureUV(locator,bundle,paperScale);
 		}
 	}
 }

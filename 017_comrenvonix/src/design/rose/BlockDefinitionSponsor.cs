@@ -62,8 +62,7 @@ namespace com.renvonix.design.rose
 
 			tmp.fillBlockDefinition(entity, definition);
 
-			Object importedObject = definition;
-			return importedObject;
+			return definition;
 
 		}
 

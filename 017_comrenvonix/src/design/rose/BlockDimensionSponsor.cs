@@ -51,8 +51,7 @@ namespace com.renvonix.design.rose
 			com.renvonix.engineering.DimensionUV dimension = (com.renvonix.engineering.DimensionUV)getImportObject(entity.getObject("dimension"));
 			com.renvonix.parametrics.server.Parameter parameter = (com.renvonix.parametrics.server.Parameter)getImportObject(entity.getObject("parameter"));
 			// On import the dimension is expected to be a DimensionUV.
-			Object importedObject = new BlockDimension(dimension, parameter);
-			return importedObject;
+			return new BlockDimension(dimension, parameter);
 		}
 	}
 }

@@ -100,8 +100,7 @@ namespace com.renvonix.design.rose
             bool angleVector = entity.getBoolean("applyAngleVector");
             // Constructor order is shape, radius, start angle, pitch angle, count, flag, which
             // differs from the order the attributes are written.
-            Object importedObject = new ArcShapePattern(principalShape, radius, angle, pitchAngle, shapeCount, angleVector);
-            return importedObject;
+            return new ArcShapePattern(principalShape, radius, angle, pitchAngle, shapeCount, angleVector);
         }
     }
 }

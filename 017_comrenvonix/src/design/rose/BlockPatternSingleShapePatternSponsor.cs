@@ -77,8 +77,7 @@ namespace com.renvonix.design.rose
         public override Object importObject(RoseObject entity) 
         {
             Standard2DShape principalShape = ((Standard2DShape)(this.getImportObject(entity.getObject("principalShape"))));
-            Object shape = new SingleShapePattern(principalShape);
-            return shape;
+            return new SingleShapePattern(principalShape);
         }
     }
 }

@@ -42,8 +42,7 @@ namespace com.renvonix.design.rose
             PointUV origin = ((PointUV)(this.getImportObject(entity.getObject("shapeOrigin"))));
             // The constructor takes its arguments in a different order from the export order:
             // origin, angle, offsetType, side.
-            Object shape = new SquareShape(origin, angle, offsetType, side);
-            return shape;
+            return new SquareShape(origin, angle, offsetType, side);
         }
     }
 }

@@ -21,14 +21,12 @@ namespace com.renvonix.design.rose
         // Schema information
         public override String getSchema()
         {
-            String tempSchema = "Renvonix_schema";
-            return tempSchema;
+            return "Renvonix_schema";
         }
 
         public override String getRootObject()
         {
-            String tempSchema = "BlockWorkspace";
-            return tempSchema;
+            return "BlockWorkspace";
         }
 
         /// <summary>
@@ -38,8 +36,7 @@ namespace com.renvonix.design.rose
         public virtual BlockWorkspace importRepositoryBlock(String fileName, Profile profile, RepositoryVersionReference version)
         {        
             Object repImport = this.importRootObject(fileName, profile);
-            BlockWorkspace importPart = ((repImport is BlockWorkspace) ? ((BlockWorkspace)repImport) : null);
-            return importPart;
+            return ((repImport is BlockWorkspace) ? ((BlockWorkspace)repImport) : null);
         }
     }
 }

@@ -29,8 +29,7 @@ namespace com.renvonix.design.rose
         public virtual DesignSketch importDesignSketch(RoseObject entity)
         {
             // The cast assumes the "sketch" attribute imports as a DesignSketch.
-            DesignSketch sketch = (DesignSketch)this.getImportObject(entity.getObject("sketch"));
-            return sketch;
+            return (DesignSketch)this.getImportObject(entity.getObject("sketch"));
         }
     }
 }

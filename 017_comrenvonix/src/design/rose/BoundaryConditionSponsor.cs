@@ -44,8 +44,7 @@ namespace com.renvonix.design.rose
         [JavaFlags(4)]
         public virtual IPointProducerXYZ importPointProducer(RoseObject entity)
         {
-            IPointProducerXYZ pointProducer = this.pointProducerHelper.getImportObject(entity.getObject("rootPointProducer"));
-            return pointProducer;
+            return this.pointProducerHelper.getImportObject(entity.getObject("rootPointProducer"));
         }
 
         /// <summary>
@@ -55,22 +54,19 @@ namespace com.renvonix.design.rose
         [JavaFlags(4)]
         public virtual VectorXYZ importDirection(RoseObject entity)
         {
-            VectorXYZ direction = ((VectorXYZ)(this.getImportObject(entity.getObject("direction"))));
-            return direction;
+            return ((VectorXYZ)(this.getImportObject(entity.getObject("direction"))));
         }
         
         [JavaFlags(4)]
         public virtual IVectorProducerXYZ importDirectionProducer(RoseObject entity)
         {
-            IVectorProducerXYZ directionProducer = this.vectorProducerHelper.getImportObject(entity.getObject("direction"));
-            return directionProducer;
+            return this.vectorProducerHelper.getImportObject(entity.getObject("direction"));
         }
             
         [JavaFlags(4)]
         public virtual bool importIsDepthNegative(RoseObject entity)
         {
-            bool isDepthNegative = entity.getBoolean("isDepthNegative");
-            return isDepthNegative;
+            return entity.getBoolean("isDepthNegative");
         }
     }
 }

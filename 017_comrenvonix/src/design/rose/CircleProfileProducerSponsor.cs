@@ -33,8 +33,7 @@ namespace com.renvonix.design.rose {
 
             // Every argument except the diameter is null here, so those values must be supplied
             // elsewhere, since this method only reads the diameter.
-            Object producer = new CircleProfileProducer( null, null, null, null, null, diameter, null );
-            return producer;
+            return new CircleProfileProducer( null, null, null, null, null, diameter, null );
         }
 
     }

@@ -72,8 +72,7 @@ namespace com.renvonix.design.rose {
             // The center is set after construction because the constructor only takes the plane
             // and radius.
             circle.setCenter( center );
-            CircularFigureXYZ result = circle;
-            return result;
+            return circle;
         }
     }
 

@@ -115,8 +115,7 @@ namespace com.renvonix.design.rose {
             // constructor derives from the points.
             arc.setRadius( radius );
 
-            CircularFigureXYZ result = arc;
-            return result;
+            return arc;
         }
 
         /// <summary>

@@ -139,8 +139,7 @@ namespace com.renvonix.design.rose
         [JavaFlags(0x4)]
         public override System.Object makeObject(RoseObject source)
         {
-            System.Object result = new CircularDimensionUV(getDimensionStyle(), (EntityHeaderProperties)null);
-            return result;
+            return new CircularDimensionUV(getDimensionStyle(), (EntityHeaderProperties)null);
         }
 	}
 }

@@ -101,8 +101,7 @@ namespace com.renvonix.design.rose
 		[JavaFlags(0x4)]
 		public override System.Object makeObject(RoseObject entity)
 		{
-			System.Object result = new CircularDimensionXYZ();
-			return result;
+			return new CircularDimensionXYZ();
 		}
 		
 		/// <summary>

@@ -35,8 +35,7 @@ namespace com.renvonix.design.rose
 		public override PlanarFigureXYZ newImportPlanarFigure(RoseObject entity, PlaneXYZ basePlane)
 		{
 			importCircularFigureData(entity);
-			PlanarFigureXYZ result = newImportCircularFigure(entity, basePlane, center, radius);
-			return result;
+			return newImportCircularFigure(entity, basePlane, center, radius);
 		}
 		
 		private void  importCircularFigureData(RoseObject entity)

@@ -34,8 +34,7 @@ namespace com.renvonix.design.rose
 			DesignWorkspace designWorkspace = workspaceSponsor.getCurrentImportWorkspace();
 			OperationTargetProxy edgeProxy = (OperationTargetProxy) getImportObject(entity.getObject("edgeProxy"));
 			int cornerType = entity.getInteger("nJointType");
-			TopologyOperation result = new ClosedCornerOperation(designWorkspace, edgeProxy, cornerType);
-			return result;
+			return new ClosedCornerOperation(designWorkspace, edgeProxy, cornerType);
 		}
 	}
 }

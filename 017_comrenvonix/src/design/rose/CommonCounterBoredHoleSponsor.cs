@@ -28,15 +28,13 @@ namespace com.renvonix.design.rose
 		[JavaFlags(0x4)]
 		public virtual double getBoreDepth(RoseObject entity)
 		{
-			double result = entity.getDouble("cBoreDepth");
-			return result;
+			return entity.getDouble("cBoreDepth");
 		}
 		
 		[JavaFlags(0x4)]
 		public virtual double getBoreDiameter(RoseObject entity)
 		{
-			double result = entity.getDouble("cBoreDiameter");
-			return result;
+			return entity.getDouble("cBoreDiameter");
 		}
 	}
 }

@@ -31,22 +31,19 @@ namespace com.renvonix.design.rose
 		[JavaFlags(0x4)]
 		public virtual double getCounterDrillDepth(RoseObject entity)
 		{
-			double result = entity.getDouble("counterDrillDepth");
-			return result;
+			return entity.getDouble("counterDrillDepth");
 		}
 		
 		[JavaFlags(0x4)]
 		public virtual double getCounterDrillDiameter(RoseObject entity)
 		{
-			double result = entity.getDouble("counterDrillDiameter");
-			return result;
+			return entity.getDouble("counterDrillDiameter");
 		}
 		
 		[JavaFlags(0x4)]
 		public virtual System.Object getCounterDrillAngle(RoseObject entity)
 		{
-			System.Object result = getImportObject(entity.getObject("counterDrillAngle"));
-			return result;
+			return getImportObject(entity.getObject("counterDrillAngle"));
 		}
 	}
 }

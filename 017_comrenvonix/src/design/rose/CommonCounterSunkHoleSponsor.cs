@@ -31,15 +31,13 @@ namespace com.renvonix.design.rose
 		[JavaFlags(0x4)]
 		public virtual double getCounterSunkDiameter(RoseObject entity)
 		{
-			double result = entity.getDouble("counterSinkDiameter");
-			return result;
+			return entity.getDouble("counterSinkDiameter");
 		}
 		
 		[JavaFlags(0x4)]
 		public virtual System.Object getCounterSunkAngle(RoseObject entity)
 		{
-			System.Object result = getImportObject(entity.getObject("counterSinkAngle"));
-			return result;
+			return getImportObject(entity.getObject("counterSinkAngle"));
 		}
 	}
 }

@@ -35,8 +35,7 @@ namespace com.renvonix.design.rose
 		[JavaFlags(0x4)]
 		public virtual PointUV getImportPoint(RoseObject entity)
 		{
-			PointUV result = new PointUV(entity.getDouble("u"), entity.getDouble("v"));
-			return result;
+			return new PointUV(entity.getDouble("u"), entity.getDouble("v"));
 		}
 
         /// <summary>

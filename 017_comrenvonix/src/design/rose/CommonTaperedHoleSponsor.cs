@@ -27,8 +27,7 @@ namespace com.renvonix.design.rose
 		public virtual double getMajorDiameter(RoseObject entity) {
 			// Reads the attribute exportObject wrote under the same "majorDiameter" name; both
 			// names must match.
-			double majorDiameter = entity.getDouble("majorDiameter");
-			return majorDiameter;
+			return entity.getDouble("majorDiameter");
 		}
 	}
 }

@@ -29,8 +29,7 @@ namespace com.renvonix.design.rose
             bool deleted = entity.getBoolean("isDeleted");
             com.renvonix.design.server.DesignInclusion inclusion = (com.renvonix.design.server.DesignInclusion)getImportObject(entity.getObject("ownedInclusion"));
             com.renvonix.design.server.ComponentPatternElement element = new com.renvonix.design.server.ComponentPatternElement(inclusion, deleted);
-            object target = element;
-            return target;
+            return element;
         }
     }
 }

@@ -166,8 +166,7 @@ namespace com.renvonix.design.rose
             DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor)this.getConversionSponsor("DesignWorkspace");
             DesignWorkspace currentWorkspace = sponsor.getCurrentImportWorkspace();
             ComponentPatternOperation operation = this.newImportComponentPatternOperation(entity, currentWorkspace, patternSeeds, importedPatternElements);
-            DesignAssemblyOperation result = operation;
-            return result;
+            return operation;
         }
 
         public class PatternSeedExportFunction : com.renvonix.rose.AggregateFunction

@@ -29,8 +29,7 @@ namespace com.renvonix.design.rose
             // figures.
             Sequence curveList = new Array();
             getImportAggregate(entity.getAggregate("figures"), curveList);
-            object target = new CompositeFigureUV(curveList);
-            return target;
+            return new CompositeFigureUV(curveList);
         }
     }
 }

@@ -26,8 +26,7 @@ namespace com.renvonix.design.rose
             // constructor takes the whole list.
             Sequence curveList = new Array();
             getImportAggregate(entity.getAggregate("figures"), curveList);
-            object target = new CompositeFigureXYZ(curveList);
-            return target;
+            return new CompositeFigureXYZ(curveList);
         }
     }
 }

@@ -28,8 +28,7 @@ namespace com.renvonix.design.rose
         {
             DCMConstraintPairXYZ pair = (DCMConstraintPairXYZ)getImportObject(entity.getObject("anglePair"));
             DCMConstraintAngleXYZ constraint = new DCMConstraintAngleXYZ(pair);
-            object target = constraint;
-            return target;
+            return constraint;
         }
     }
 }

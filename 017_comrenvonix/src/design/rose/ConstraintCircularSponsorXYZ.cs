@@ -37,8 +37,7 @@ namespace com.renvonix.design.rose
             chiralityHelpData.add(getImportObject(entity.getObject("endHelpData")));
             constraint.setHelpData(chiralityHelpData);
             constraint.preApplyReferenceFigures(getImportReferenceFigures(entity));
-            object target = constraint;
-            return target;
+            return constraint;
         }
     }
 }

@@ -34,8 +34,7 @@ namespace com.renvonix.design.rose
             chiralityHelpData.add(getImportObject(entity.getObject("endHelpData")));
             constraint.setHelpData(chiralityHelpData);
             constraint.preApplyReferenceFigures(this.getImportReferenceFigures(entity));
-            object target = constraint;
-            return target;
+            return constraint;
         }
     }
 }

@@ -31,8 +31,7 @@ namespace com.renvonix.design.rose
         {
             DCMConstraintPairXYZ pair = (DCMConstraintPairXYZ)getImportObject(entity.getObject("coincidentPair"));
             DCMConstraintCollinearXYZ constraint = new DCMConstraintCollinearXYZ(pair);
-            object target = constraint;
-            return target;
+            return constraint;
         }
     }
 }

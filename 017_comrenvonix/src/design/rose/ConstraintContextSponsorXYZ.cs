@@ -39,8 +39,7 @@ namespace com.renvonix.design.rose
 
         public override object importObject(com.renvonix.rose.RoseObject entity)
         {
-            object target = null;
-            return target;
+            return null;
         }
     }
 }

@@ -30,8 +30,7 @@ namespace com.renvonix.design.rose
         {
             double diameter = entity.getDouble("diameter");
             DCMConstraintDiameterXYZ constraint = new DCMConstraintDiameterXYZ(null, diameter);
-            DCMConstraintCircularXYZ target = constraint;
-            return target;
+            return constraint;
         }
     }
 }

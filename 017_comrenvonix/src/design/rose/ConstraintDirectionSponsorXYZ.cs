@@ -32,8 +32,7 @@ namespace com.renvonix.design.rose
             IReferenceAxisXYZ directionAxis = (IReferenceAxisXYZ)getImportObject(entity.getObject("directionAxis"));
             DCMConstraintPairXYZ pair = (DCMConstraintPairXYZ)getImportObject(entity.getObject("coincidentPair"));
             DCMConstraintDirectionXYZ constraint = new DCMConstraintDirectionXYZ(directionAxis, pair);
-            object target = constraint;
-            return target;
+            return constraint;
         }
     }
 }

@@ -63,8 +63,7 @@ namespace com.renvonix.design.rose
 			DCMConstraintEqualDistanceUV constraint = new DCMConstraintEqualDistanceUV(null, axisIndex);
 			constraint.setHelpData(helpData);
 			constraint.preApplyReferenceFigures(importRefFigures);
-			object importedConstraint = constraint;
-			return importedConstraint;
+			return constraint;
 		}
 	}
 }

@@ -43,8 +43,7 @@ public sealed class ConstraintPlanarAngleSponsorXYZ : ConstraintSponsorXYZ
         int status = entity.getInteger("angleStatus");
         // The pairs come from their own sponsors, so each nested entity has to be importable as a
         // DCMConstraintPairXYZ.
-        DCMConstraintPlanarAngleXYZ constraint = new DCMConstraintPlanarAngleXYZ(pair1, pair2, anglePair, status);
-        return constraint;
+        return new DCMConstraintPlanarAngleXYZ(pair1, pair2, anglePair, status);
     }
 
 }}

@@ -31,8 +31,7 @@ public sealed class ConstraintRadiusSponsorXYZ : ConstraintCircularSponsorXYZ
     public override DCMConstraintCircularXYZ getCircularConstraint(RoseObject entity)
     {
         double radius = entity.getDouble("radius");
-        DCMConstraintRadiusXYZ constraint = new DCMConstraintRadiusXYZ(null, radius);
-        return constraint;
+        return new DCMConstraintRadiusXYZ(null, radius);
     }
 
 }}

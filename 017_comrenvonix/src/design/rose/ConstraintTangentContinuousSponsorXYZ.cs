@@ -34,8 +34,7 @@ public sealed class ConstraintTangentContinuousSponsorXYZ : ConstraintSponsorXYZ
     {
         DCMConstraintPairXYZ pair1 = (DCMConstraintPairXYZ)getImportObject(entity.getObject("coincidentPair"));
         DCMConstraintPairXYZ pair2 = (DCMConstraintPairXYZ)getImportObject(entity.getObject("tangentPair"));
-        DCMConstraintTangentContinuousXYZ constraint = new DCMConstraintTangentContinuousXYZ(pair1, pair2);
-        return constraint;
+        return new DCMConstraintTangentContinuousXYZ(pair1, pair2);
     }
 
 }}

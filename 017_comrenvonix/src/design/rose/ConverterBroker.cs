@@ -24,8 +24,7 @@ public class ConverterBroker
     }
 
     public virtual AP203CMConversionHelper getConversionHelper() {
-        AP203CMConversionHelper resultObject = designWorkspaceConverter.getAP203CMConversionHelper();
-        return resultObject;
+        return designWorkspaceConverter.getAP203CMConversionHelper();
     }
 
     private void initializeConverters() {

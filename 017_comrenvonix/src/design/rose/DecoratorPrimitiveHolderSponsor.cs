@@ -27,8 +27,7 @@ public class DecoratorPrimitiveHolderSponsor : ConversionSponsor
 	/// </summary>
 	public override object importObject( RoseObject entity )
 	{
-		DecoratorPrimitiveHolder result = new DecoratorPrimitiveHolder();
-		return result;
+		return new DecoratorPrimitiveHolder();
 	}
 }
 }

@@ -45,8 +45,7 @@ public sealed class DesignAnglePlaneSponsor : DesignPlaneSponsor
         OperationTargetProxy axisTarget =  (OperationTargetProxy)getImportObject(entity.getObject("axisProxy"));
         AngleParameter angle = (AngleParameter)getImportObject(entity.getObject("angle"));
 
-        DesignPlane designPlane = new DesignAnglePlane(importWorkspace, plane, planeTarget, axisTarget, angle, name);
-        return designPlane;
+        return new DesignAnglePlane(importWorkspace, plane, planeTarget, axisTarget, angle, name);
 
     }
 }; // DesignAnglePlaneSponsor

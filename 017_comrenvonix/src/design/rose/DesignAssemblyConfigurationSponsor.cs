@@ -212,8 +212,7 @@ public class DesignAssemblyConfigurationSponsor : DesignConfigurationSponsor
     /// </summary>
     public override System.Object importObject(RoseObject entity)
     {
-        System.Object configuration = null;
-        return configuration;
+        return null;
     }
 
     /// <summary>

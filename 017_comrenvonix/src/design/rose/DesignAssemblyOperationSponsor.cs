@@ -30,8 +30,7 @@ public abstract class DesignAssemblyOperationSponsor : DesignOperationSponsor
 
 	public override DesignOperation newImportDesignOperation(RoseObject entity)
 	{
-		DesignOperation op = newImportDesignAssemblyOperation(entity);
-		return op;
+		return newImportDesignAssemblyOperation(entity);
 	}
 	
 	

@@ -56,8 +56,7 @@ public class DesignAssociatedAxisSponsor : DesignAxisSponsor
 
         bool isUnHealthy = entity.getBoolean("isUnHealthy");
 
-        DesignAxis designAxis = new DesignAssociatedAxis(importWorkspace, name, (IGeometryXYZ)axis, producer, isUnHealthy);
-        return designAxis;
+        return new DesignAssociatedAxis(importWorkspace, name, (IGeometryXYZ)axis, producer, isUnHealthy);
 
     }
 }; // DesignAssociatedAxisSponsor

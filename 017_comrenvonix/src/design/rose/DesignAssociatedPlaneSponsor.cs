@@ -54,8 +54,7 @@ public class DesignAssociatedPlaneSponsor : DesignPlaneSponsor
         
         bool isUnHealthy = entity.getBoolean("isUnHealthy");
 
-        DesignPlane designPlane = new DesignAssociatedPlane(importWorkspace, name, (IGeometryXYZ)plane, producer, isUnHealthy);
-        return designPlane;
+        return new DesignAssociatedPlane(importWorkspace, name, (IGeometryXYZ)plane, producer, isUnHealthy);
     }
 }; // DesignAssociatedPlaneSponsor
 } // namespace com.renvonix.design.rose

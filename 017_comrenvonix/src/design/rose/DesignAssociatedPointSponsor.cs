@@ -55,8 +55,7 @@ public class DesignAssociatedPointSponsor : DesignPointSponsor
 
         bool isUnHealthy = entity.getBoolean("isUnHealthy");
 
-        DesignPoint designPoint = new DesignAssociatedPoint(importWorkspace, (IGeometryXYZ)point, name, producer, isUnHealthy);
-        return designPoint;
+        return new DesignAssociatedPoint(importWorkspace, (IGeometryXYZ)point, name, producer, isUnHealthy);
     }
 }; // DesignAssociatedPointSponsor
 } // namespace com.renvonix.design.rose

@@ -80,8 +80,7 @@ public sealed class DesignBooleanOperationSponsor : BooleanOperationSponsor
         
         
         
-        BooleanOperation boolOp = new DesignBooleanOperation(importWorkspace, dedicatedWorkspace, opcode);
-        return boolOp;
+        return new DesignBooleanOperation(importWorkspace, dedicatedWorkspace, opcode);
         
     }
     

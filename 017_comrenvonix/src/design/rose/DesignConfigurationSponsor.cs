@@ -578,8 +578,7 @@ namespace com.renvonix.design.rose {
         /// </summary>
         public override Object importObject(RoseObject entity) {
             // done in force association
-            Object result = null;
-            return result;
+            return null;
         }
 
         /// <summary>

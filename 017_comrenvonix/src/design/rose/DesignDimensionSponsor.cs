@@ -42,8 +42,7 @@ namespace com.renvonix.design.rose
             IParameter parameter = (IParameter)getImportObject(entity.getObject("parameter"));
             // The dimension is built only after all three references are resolved, since the
             // constructor takes them together.
-            object result = new DesignDimension(dimensionUV, planeXYZ, parameter);
-            return result;
+            return new DesignDimension(dimensionUV, planeXYZ, parameter);
         }
     }
 }

@@ -31,8 +31,7 @@ namespace com.renvonix.design.rose
             OperationTargetProxy proxy = (OperationTargetProxy)getImportObject(entity.getObject("proxy"));
             // The inclusion is null here; DesignInclusionSponsor sets it for each master it keeps.
             // The guid string is parsed as is, so it must be present.
-            object result = new DesignMaster(null, new Guid(guidStr), proxy);
-            return result;
+            return new DesignMaster(null, new Guid(guidStr), proxy);
         }
     }
 }

@@ -32,8 +32,7 @@ namespace com.renvonix.design.rose
             // The mating belongs to the assembly of the workspace being imported.
             DesignMating designMating = new DesignMating((DesignAssembly)(object)designWorkspaceSponsor.getCurrentImportWorkspace().getOwnedDesignLocal(), operation);
             ((NamedDesignInhabitant)designMating).setName(entity.getString("name", getWorkspaceCodepage()));
-            object result = designMating;
-            return result;
+            return designMating;
         }
 
         /// <summary>
@@ -45,8 +44,7 @@ namespace com.renvonix.design.rose
         {
             string rootObject = getConverter().getRootObject();
             ConversionSponsor conversionSponsor = getConversionSponsor(rootObject);
-            int result = ((!((object)conversionSponsor is EngineeringWorkspaceSponsor)) ? 0 : ((EngineeringWorkspaceSponsor)(object)conversionSponsor).getWorkspaceCodepage());
-            return result;
+            return ((!((object)conversionSponsor is EngineeringWorkspaceSponsor)) ? 0 : ((EngineeringWorkspaceSponsor)(object)conversionSponsor).getWorkspaceCodepage());
         }
     }
 }

@@ -37,8 +37,7 @@ namespace com.renvonix.design.rose
             OperationTargetProxy axisProxy = (OperationTargetProxy)getImportObject(entity.getObject("axisProxy"));
             comalibreparametricsserver.DoubleParameter offset = (comalibreparametricsserver.DoubleParameter)getImportObject(entity.getObject("offset"));
             // The plane belongs to the workspace currently being imported.
-            DesignPlane designPlane = new DesignOffsetPlane(currentImportWorkspace, plane, planeProxy, offset, name);
-            return designPlane;
+            return new DesignOffsetPlane(currentImportWorkspace, plane, planeProxy, offset, name);
         }
     }
 }

@@ -44,15 +44,13 @@ namespace com.renvonix.design.rose
         public sealed override object importObject(RoseObject entity)
         {
             // Always null; creation goes through makeObject.
-            object result = null;
-            return result;
+            return null;
         }
 
         [JavaFlags(20)]
         public sealed override object makeObject(RoseObject entity)
         {
-            object result = newImportDesignOperation(entity);
-            return result;
+            return newImportDesignOperation(entity);
         }
     }
 }

@@ -33,8 +33,7 @@ namespace com.renvonix.design.rose
         {
             // Always null; the object is expected to come from the base sponsor's creation path,
             // not from here.
-            object result = null;
-            return result;
+            return null;
         }
     }
 }

@@ -273,8 +273,7 @@ namespace com.renvonix.design.rose
 		/// </summary>
 		public static bool importAuotgraphTables(int workSpaceID, com.renvonix.utils.IStorage rootStorage)
 		{
-			bool initializationOk = deserializeAuotgraphTables(workSpaceID, rootStorage, false);
-			return initializationOk;
+			return deserializeAuotgraphTables(workSpaceID, rootStorage, false);
 		}
 
 		/// <summary>
@@ -283,8 +282,7 @@ namespace com.renvonix.design.rose
 		/// </summary>
 		public static bool resetAuotgraphTables(int workSpaceID, com.renvonix.utils.IStorage rootStorage)
 		{
-			bool initializationOk = deserializeAuotgraphTables(workSpaceID, rootStorage, true);
-			return initializationOk;
+			return deserializeAuotgraphTables(workSpaceID, rootStorage, true);
 		}
 
 		/// <summary>

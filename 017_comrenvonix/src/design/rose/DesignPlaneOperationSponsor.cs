@@ -29,8 +29,7 @@ namespace com.renvonix.design.rose
             // The plane goes through getImportObject, so it is resolved through the converter
             // rather than built here.
             com.renvonix.design.server.DesignPlane plane = (com.renvonix.design.server.DesignPlane)getImportObject(entity.getObject("plane"));
-            com.renvonix.design.ops.DesignOperation op = new com.renvonix.design.ops.DesignPlaneOperation(plane);
-            return op;
+            return new com.renvonix.design.ops.DesignPlaneOperation(plane);
         }    
     }
 }

@@ -28,8 +28,7 @@ namespace com.renvonix.design.rose
         {
             // The point is resolved through getImportObject rather than built here.
             com.renvonix.design.server.DesignPoint point = (com.renvonix.design.server.DesignPoint)getImportObject(entity.getObject("point"));
-            com.renvonix.design.ops.DesignOperation op = new com.renvonix.design.ops.DesignPointOperation(point);
-            return op;
+            return new com.renvonix.design.ops.DesignPointOperation(point);
         }    
     }
 }

@@ -17,8 +17,7 @@ namespace com.renvonix.design.rose
         {
             DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
             com.renvonix.design.server.DesignWorkspace workspace = sponsor.getCurrentImportWorkspace();
-            com.renvonix.design.server.DesignAxis axism = new com.renvonix.design.server.DesignPrimaryAxis(workspace, axis, name);
-            return axism;
+            return new com.renvonix.design.server.DesignPrimaryAxis(workspace, axis, name);
         }    
     }
 }

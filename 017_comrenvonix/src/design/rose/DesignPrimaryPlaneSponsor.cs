@@ -17,8 +17,7 @@ namespace com.renvonix.design.rose
         {
             DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
             com.renvonix.design.server.DesignWorkspace workspace = sponsor.getCurrentImportWorkspace();
-            com.renvonix.design.server.DesignPlane planem = new com.renvonix.design.server.DesignPrimaryPlane(workspace, plane, name);
-            return planem;
+            return new com.renvonix.design.server.DesignPrimaryPlane(workspace, plane, name);
         }    
     }
 }

@@ -17,8 +17,7 @@ namespace com.renvonix.design.rose
         {
             DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
             com.renvonix.design.server.DesignWorkspace workspace = sponsor.getCurrentImportWorkspace();
-            com.renvonix.design.server.DesignPoint pointm = new com.renvonix.design.server.DesignPrimaryPoint(workspace, point, name);
-            return pointm;
+            return new com.renvonix.design.server.DesignPrimaryPoint(workspace, point, name);
         }    
     }
 }

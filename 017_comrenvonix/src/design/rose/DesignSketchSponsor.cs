@@ -54,8 +54,7 @@ namespace com.renvonix.design.rose
         }
         
         public virtual bool adjustPlane() {
-            bool boxIt = true;
-            return boxIt;
+            return true;
         }
     }
 }

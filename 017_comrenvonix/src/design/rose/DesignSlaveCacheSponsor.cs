@@ -24,8 +24,7 @@ namespace com.renvonix.design.rose
         {
             com.renvonix.geometry.ExtentXYZ extent = (com.renvonix.geometry.ExtentXYZ)getImportObject(entity.getObject("extent"));
             // The owner is not set here; the slave sponsor sets it when it attaches the cache.
-            com.renvonix.design.server.DesignSlaveCache cache = new com.renvonix.design.server.DesignSlaveCache(extent);
-            return cache;
+            return new com.renvonix.design.server.DesignSlaveCache(extent);
         }    
     }
 }

@@ -33,8 +33,7 @@ namespace com.renvonix.design.rose
 
 			// A missing axisProxy entity passes a null proxy to the axis.
 			OperationTargetProxy axisProxy = (OperationTargetProxy)getImportObject(entity.getObject("axisProxy"));
-			DesignAxis axis2 =  new DesignSymmetryAxis(workspace, axis, axisProxy, name);
-			return axis2;
+			return new DesignSymmetryAxis(workspace, axis, axisProxy, name);
 		}
 	}
 }

@@ -35,8 +35,7 @@ namespace com.renvonix.design.rose
 
 			OperationTargetProxy firstProxy = (OperationTargetProxy)getImportObject(entity.getObject("firstProxy"));
 			OperationTargetProxy secondProxy = (OperationTargetProxy)getImportObject(entity.getObject("secondProxy"));
-			DesignAxis axis2 =  new DesignVertexAxis(workspace, axis, firstProxy, secondProxy, name);
-			return axis2;
+			return new DesignVertexAxis(workspace, axis, firstProxy, secondProxy, name);
 		}
 	}
 }

@@ -29,8 +29,7 @@ namespace com.renvonix.design.rose
             // during a design workspace import, after that workspace exists.
             DesignWorkspaceSponsor workSponsor = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
             com.renvonix.design.server.DesignWorkspace workspace = workSponsor.getCurrentImportWorkspace();
-            Object dimXYZ = new DimensionPrimitiveXYZ(dimension, parameter, workspace);
-            return dimXYZ;
+            return new DimensionPrimitiveXYZ(dimension, parameter, workspace);
         }
     }
 }

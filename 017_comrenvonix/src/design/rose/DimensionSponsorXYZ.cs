@@ -33,8 +33,7 @@ namespace com.renvonix.design.rose
 
 			com.renvonix.geometry.PlaneXYZ plane = (com.renvonix.geometry.PlaneXYZ) getImportObject(entity.getObject("plane"));
 			IParameter driver = (IParameter) getImportObject(entity.getObject("parameter"));
-			object result = new DesignDimension(dimension, plane, driver);
-			return result;
+			return new DesignDimension(dimension, plane, driver);
 		}
 	}
 }

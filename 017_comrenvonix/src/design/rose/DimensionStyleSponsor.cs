@@ -124,8 +124,7 @@ namespace com.renvonix.design.rose
 			result.dualAnglePrecision = entity.getInteger("dualAnglePrecision");
 			result.showDualLeadingZero = entity.getBoolean("showDualLeadingZero");
 			result.showDualDimTrailingZeros = entity.getBoolean("showDualDimTrailingZeros");
-			object bogus = result;
-			return bogus;
+			return result;
 		}
 	}
 }

@@ -48,8 +48,7 @@ namespace com.renvonix.design.rose
 			bool roundProfileCorners = entity.getBoolean("roundProfileCorners");
 			DoubleParameter profileRadius = (DoubleParameter) getImportObject(entity.getObject("profileCornerRadius"));
 			DimpleOperation result = new DimpleOperation(sketch, depth, draftAngle, sketchAlignInside, cutoutMaterial, includeRounding, dieRadius, punchRadius, roundProfileCorners, profileRadius);
-			BooleanOperation wrongUnusedResult = result;
-			return wrongUnusedResult;
+			return result;
 		}
 	}
 }

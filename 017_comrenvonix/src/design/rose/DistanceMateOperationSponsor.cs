@@ -31,8 +31,7 @@ namespace com.renvonix.design.rose
 			DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
 			bool createdBeforeV11 = entity.getBoolean("createdBeforeV11");
 			com.renvonix.design.ops.DistanceMateOperation result = new DistanceMateOperation(sponsor.getCurrentImportWorkspace(), type, firstProxy, secondProxy, distance, aligned, oriented, unspecified, preferAxis, createdBeforeV11);
-			DesignMateOperation bogus = result;
-			return bogus;
+			return result;
 		}
 	}
 }

@@ -26,8 +26,7 @@ namespace com.renvonix.design.rose
 			// Creates the draft in the design workspace that is currently being imported.
 			AngleParameter angle = (AngleParameter) getImportObject(entity.getObject("draftAngle"));
 			DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
-			com.renvonix.design.ops.TopologyOperation result = new DraftOperation(sponsor.getCurrentImportWorkspace(), angle);
-			return result;
+			return new DraftOperation(sponsor.getCurrentImportWorkspace(), angle);
 		}
 	}
 }

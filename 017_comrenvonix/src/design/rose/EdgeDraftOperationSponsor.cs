@@ -37,8 +37,7 @@ namespace com.renvonix.design.rose
 			PlaneXYZ plane = (PlaneXYZ) getImportObject(entity.getObject("PlaneXYZ"));
 			AngleParameter angle = (AngleParameter) getImportObject(entity.getObject("draftAngle"));
 			DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
-			com.renvonix.design.ops.TopologyOperation result = new EdgeBasedDraftOperation(sponsor.getCurrentImportWorkspace(), edgeProxies, faceProxies, plane, angle);
-			return result;
+			return new EdgeBasedDraftOperation(sponsor.getCurrentImportWorkspace(), edgeProxies, faceProxies, plane, angle);
 		}
 	}
 }

@@ -100,8 +100,7 @@ namespace com.renvonix.design.rose
         public override Object importObject(RoseObject entity)
         {
             // The curve is read back through ArcImportHelper, not by reversing the export here.
-            Object newArc = (new ArcImportHelper()).importObject(entity);
-            return newArc;
+            return (new ArcImportHelper()).importObject(entity);
         }
 	}
 }

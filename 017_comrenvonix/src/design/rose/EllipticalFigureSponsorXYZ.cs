@@ -34,8 +34,7 @@ public abstract class EllipticalFigureSponsorXYZ : PlanarFigureSponsorXYZ {
     // receives the values.
     myself.importEllipticalFigureData(entity);
 
-    PlanarFigureXYZ cs = myself.newImportEllipticalFigure(entity, basePlane, center, majorRadiusPoint, minorRadiusPoint);
-    return cs;
+    return myself.newImportEllipticalFigure(entity, basePlane, center, majorRadiusPoint, minorRadiusPoint);
   }
 
   /// <summary>

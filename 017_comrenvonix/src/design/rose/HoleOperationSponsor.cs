@@ -43,8 +43,7 @@ namespace com.renvonix.design.rose
 				hole.setBoundaryCondition(new ThroughAllEndCondition(sketch.getWorkspace(), new com.renvonix.geometry.PointHolderXYZ(com.renvonix.geometry.PointXYZ.ORIGIN_XYZ), sketch.getNormalProducer(), true));
 			}
 						
-			BooleanOperation op = new HoleOperation(sketch, hole);
-			return op;
+			return new HoleOperation(sketch, hole);
 		}
 	}
 }

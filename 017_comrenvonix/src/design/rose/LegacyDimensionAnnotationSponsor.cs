@@ -19,8 +19,7 @@ namespace com.renvonix.design.rose
 
 		public override System.Object importObject(com.renvonix.rose.RoseObject entity)
 		{
-			System.Object dimensionAnnotation = null;
-			return dimensionAnnotation;
+			return null;
 		}
 
 		/// <summary>
@@ -29,62 +28,52 @@ namespace com.renvonix.design.rose
 		/// </summary>
 		public virtual com.renvonix.engineering.DimensionOptions getImportedOverrideDimensionOptions(com.renvonix.rose.RoseObject entity)
 		{
-			com.renvonix.engineering.DimensionOptions options = (com.renvonix.engineering.DimensionOptions)getImportObject(entity.getObject("overrideDimensionOptions"));
-			return options;
+			return (com.renvonix.engineering.DimensionOptions)getImportObject(entity.getObject("overrideDimensionOptions"));
 		}
 
 		public virtual com.renvonix.engineering.Measurement getMeasurement(com.renvonix.rose.RoseObject dimensionAnnotation)
 		{
-			com.renvonix.engineering.Measurement measurement = (com.renvonix.engineering.Measurement)getImportObject(dimensionAnnotation.getObject("measurement"));
-			return measurement; 
+			return (com.renvonix.engineering.Measurement)getImportObject(dimensionAnnotation.getObject("measurement")); 
 		} 
 
 		public virtual com.renvonix.utils.TextBundle getMeasurementBundle(com.renvonix.rose.RoseObject dimensionAnnotation)
 		{
-			com.renvonix.utils.TextBundle bundle = (com.renvonix.utils.TextBundle)getImportObject(dimensionAnnotation.getObject("measurementBundle"));
-			return bundle;
+			return (com.renvonix.utils.TextBundle)getImportObject(dimensionAnnotation.getObject("measurementBundle"));
 		}
 
 		public virtual bool getShowDimensionUnits(com.renvonix.rose.RoseObject dimensionAnnotation)
 		{
-			bool showDimensionUnits = dimensionAnnotation.getBoolean("showDimensionUnits");
-			return showDimensionUnits;
+			return dimensionAnnotation.getBoolean("showDimensionUnits");
 		}
 
 		public virtual bool getShowParenthesis(com.renvonix.rose.RoseObject dimensionAnnotation)
 		{
-			bool showParenthesis = dimensionAnnotation.getBoolean("showParenthesis");
-			return showParenthesis;
+			return dimensionAnnotation.getBoolean("showParenthesis");
 		}
 
 		public virtual System.String getPrefixString(com.renvonix.rose.RoseObject dimensionAnnotation)
 		{
-			System.String prefixString = dimensionAnnotation.getString("prefixString");
-			return prefixString;
+			return dimensionAnnotation.getString("prefixString");
 		}
 
 		public virtual System.String getSuffixString(com.renvonix.rose.RoseObject dimensionAnnotation)
 		{
-			System.String suffixString = dimensionAnnotation.getString("suffixString");
-			return suffixString;
+			return dimensionAnnotation.getString("suffixString");
 		}
 
 		public virtual System.String getLowerText(com.renvonix.rose.RoseObject dimensionAnnotation)
 		{
-			System.String lowerText = dimensionAnnotation.getString("lowerText");
-			return lowerText;
+			return dimensionAnnotation.getString("lowerText");
 		}
 
 		public virtual System.String getUpperText(com.renvonix.rose.RoseObject dimensionAnnotation)
 		{
-			System.String upperText = dimensionAnnotation.getString("upperText");
-			return upperText;
+			return dimensionAnnotation.getString("upperText");
 		}
 
 		public virtual com.renvonix.utils.TextBundle getToleranceBundle(com.renvonix.rose.RoseObject dimensionAnnotation)
 		{
-			com.renvonix.utils.TextBundle bundle = (com.renvonix.utils.TextBundle)getImportObject(dimensionAnnotation.getObject("toleranceBundle"));
-			return bundle;
+			return (com.renvonix.utils.TextBundle)getImportObject(dimensionAnnotation.getObject("toleranceBundle"));
 		}
 
 		/// <summary>

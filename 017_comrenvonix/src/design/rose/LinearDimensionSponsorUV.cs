@@ -88,8 +88,7 @@ namespace com.renvonix.design.rose
 		{
 			// Created with null header properties; the real values are filled in by
 			// doForceAssociation when the entity is associated.
-			System.Object dim = new com.renvonix.engineering.LinearDimensionUV(getDimensionStyle(), (com.renvonix.engineering.EntityHeaderProperties)null);
-			return dim;
+			return new com.renvonix.engineering.LinearDimensionUV(getDimensionStyle(), (com.renvonix.engineering.EntityHeaderProperties)null);
 		}
 	}
 }

@@ -97,8 +97,7 @@ namespace com.renvonix.design.rose
 			DesignWorkspaceSponsor conversionSponsor = (DesignWorkspaceSponsor)this.getConversionSponsor("DesignWorkspace");
 			DesignWorkspace currentImportWorkspace = conversionSponsor.getCurrentImportWorkspace();
 			bool patternGeometry = entity.getBoolean("patternGeometry");
-			TopologyOperation result = new LinearPatternOperation(currentImportWorkspace, sequence, spacing, spacing2, patternNo, patternNo2, edgeProxy, edgeProxy2, isReverse, isReverse2, patternGeometry);
-			return result;
+			return new LinearPatternOperation(currentImportWorkspace, sequence, spacing, spacing2, patternNo, patternNo2, edgeProxy, edgeProxy2, isReverse, isReverse2, patternGeometry);
 		}
 	}
 }

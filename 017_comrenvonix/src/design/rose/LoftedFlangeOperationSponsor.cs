@@ -65,8 +65,7 @@ namespace com.renvonix.design.rose
 			DoubleParameter kFactor = (DoubleParameter)this.getImportObject(entity.getObject("kFactor"));
 			DesignWorkspaceSponsor conversionSponsor = (DesignWorkspaceSponsor)this.getConversionSponsor("DesignWorkspace");
 			DesignWorkspace currentImportWorkspace = conversionSponsor.getCurrentImportWorkspace();
-			BooleanOperation result = new LoftedFlangeOperation(currentImportWorkspace, sequence, reverseThickness, kFactor);
-			return result;
+			return new LoftedFlangeOperation(currentImportWorkspace, sequence, reverseThickness, kFactor);
 		}
 		/// <summary>
 		/// Exports each transition by reference through the owning sponsor.

@@ -99,8 +99,7 @@ namespace com.renvonix.design.rose
 			int integer = entity.getInteger("transitionType");
 			// The third constructor argument is always null on import, so nothing else from the
 			// entity fills it.
-			LoftedTransition result = new LoftedTransition(loftable, loftable2, null, new java.lang.Integer(integer));
-			return result;
+			return new LoftedTransition(loftable, loftable2, null, new java.lang.Integer(integer));
 		}
 	}
 }

@@ -63,8 +63,7 @@ namespace com.renvonix.design.rose
                 newItem.setFont(this.getImportedOverrideDimensionOptions(
                         entity).dimTextFont);
             }
-            object elementId = newItem;
-            return elementId;
+            return newItem;
         }
     }
 }

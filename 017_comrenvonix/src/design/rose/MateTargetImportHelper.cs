@@ -39,20 +39,17 @@ namespace com.renvonix.design.rose
         
         public int getHalfSpace()
         {
-            int result = this.halfSpace;
-            return result;
+            return this.halfSpace;
         }
         
         public DesignMember getMember()
         {
-            DesignMember result = this.designMember;
-            return result;
+            return this.designMember;
         }
         
         public OperationTargetProxy getTarget()
         {
-            OperationTargetProxy result = this.targetProxy;
-            return result;
+            return this.targetProxy;
         }
     }
 }

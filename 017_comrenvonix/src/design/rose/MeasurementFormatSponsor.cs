@@ -55,8 +55,7 @@ namespace com.renvonix.design.rose
             measureFormat.setNationalStandard(Utilities.doubleToInt(entity.getDouble("nationalStandard")));
             measureFormat.setShowParenthesis(entity.getBoolean("parenthesis"));
             
-            object id = measureFormat;
-            return id;
+            return measureFormat;
         }
         
         /// <summary>

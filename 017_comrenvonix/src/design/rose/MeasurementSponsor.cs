@@ -45,8 +45,7 @@ namespace com.renvonix.design.rose
             measurement.setOverrideString(entity.getString("overrideString"));
             measurement.setDimensionFormatOverriden(entity.getBoolean("isDimensionFormatOverriden"));
             measurement.setIsDimValueOverridden(entity.getBoolean("isDimensionValueOverriden"));
-            object id = measurement;
-            return id;
+            return measurement;
         }
     }
 }

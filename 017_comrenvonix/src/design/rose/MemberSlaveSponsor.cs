@@ -48,8 +48,7 @@ namespace com.renvonix.design.rose
                 guid = Guid.NULL_GUID.ToString();
             }
             MemberSlave mappedItem = new MemberSlave(guid, objectId);
-            object id = mappedItem;
-            return id;
+            return mappedItem;
         }
     }
 }

@@ -51,8 +51,7 @@ namespace com.renvonix.design.rose
 			// The condition is bound to whichever workspace is currently being imported, so this
 			// must run during an active workspace import.
 			DesignWorkspaceSponsor designWorkspaceSponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
-			Object objectBack = new MidPlaneCondition(designWorkspaceSponsor.getCurrentImportWorkspace(), pointProducer, directionProducer, depth, isDepthNegative);
-			return objectBack;
+			return new MidPlaneCondition(designWorkspaceSponsor.getCurrentImportWorkspace(), pointProducer, directionProducer, depth, isDepthNegative);
 		}
 	}
 }

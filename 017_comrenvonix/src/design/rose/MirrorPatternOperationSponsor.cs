@@ -112,8 +112,7 @@ namespace com.renvonix.design.rose
 			bool patternGeometry = entity.getBoolean("patternGeometry");
 			PlaneXYZ actualPlane = (PlaneXYZ) getImportObject(entity.getObject("actualPlane"));
 			// Features keep the order they had in the file, which is the order export wrote them.
-			TopologyOperation objectBack = new MirrorPatternOperation(workSpace, features, planeProxy, patternGeometry, actualPlane);
-			return objectBack;
+			return new MirrorPatternOperation(workSpace, features, planeProxy, patternGeometry, actualPlane);
 		}
 	}
 }

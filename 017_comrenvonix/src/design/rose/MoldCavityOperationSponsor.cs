@@ -61,8 +61,7 @@ namespace com.renvonix.design.rose
 			}
 			DesignWorkspaceSponsor designWorkspaceSponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
 			// The operation is built in the workspace currently being imported.
-			TopologyOperation objectBack = new MoldCavityOperation(designWorkspaceSponsor.getCurrentImportWorkspace(), blanks, cavities);
-			return objectBack;
+			return new MoldCavityOperation(designWorkspaceSponsor.getCurrentImportWorkspace(), blanks, cavities);
 		}
 	}
 }

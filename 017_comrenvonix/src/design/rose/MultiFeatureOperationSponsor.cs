@@ -28,8 +28,7 @@ namespace com.renvonix.design.rose
 		{
 			// The import is handed to subclasses, which build the specific multi-feature
 			// operation.
-			TopologyOperation topologyOperation = newImportMultiFeatureOperation(entity);
-			return topologyOperation;
+			return newImportMultiFeatureOperation(entity);
 		}
 
 		/// <summary>

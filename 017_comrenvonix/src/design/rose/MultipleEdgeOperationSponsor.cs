@@ -46,8 +46,7 @@ namespace com.renvonix.design.rose
 			Sequence targetProxies = new com.fenvovio.jgl.Array();
 			getImportAggregate(entity.getAggregate("targetProxies"), targetProxies);
 			DoubleParameter setBack = (DoubleParameter) getImportObject(entity.getObject("setBack"));
-			TopologyOperation multipleEdgeOperation = newImportMultipleEdgeOperation(entity, setBack, targetProxies);
-			return multipleEdgeOperation;
+			return newImportMultipleEdgeOperation(entity, setBack, targetProxies);
 		}
 
 		/// <summary>

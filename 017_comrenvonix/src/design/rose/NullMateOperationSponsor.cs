@@ -26,8 +26,7 @@ namespace com.renvonix.design.rose
 			// the workspace is used.
 			DesignWorkspaceSponsor designWorkspaceSponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
 			NullMateOperation nullMateOperation = new NullMateOperation(designWorkspaceSponsor.getCurrentImportWorkspace());
-			MateOperation objectBack = nullMateOperation;
-			return objectBack;
+			return nullMateOperation;
 		}
 	}
 }

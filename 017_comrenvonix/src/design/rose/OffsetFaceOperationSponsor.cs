@@ -44,8 +44,7 @@ namespace com.renvonix.design.rose
 			this.getImportAggregate(entity.getAggregate("offsetProxies"), proxies);			
 			DoubleParameter offset = (DoubleParameter) this.getImportObject(entity.getObject("offset"));
 
-			TopologyOperation newOp = new OffsetFaceOperation(workspace, proxies, offset);
-			return newOp;
+			return new OffsetFaceOperation(workspace, proxies, offset);
 		}
 	}
 }

@@ -32,8 +32,7 @@ namespace com.renvonix.design.rose
 			double offset = source.getDouble("offsetDistance");
 			// The proxies are left null here; the primitive proxy is set later in
 			// doForceAssociation, and the sketch proxy is left to the base sponsor.
-			System.Object producer = new OneLineSketchAxisProducer(null, null, null, offset);
-			return producer;
+			return new OneLineSketchAxisProducer(null, null, null, offset);
 		}
 
 		[JavaFlags(4)]

@@ -103,8 +103,7 @@ namespace com.renvonix.design.rose
 		{
 			// Only creates an empty dimension with the current style; its fields are filled in by
 			// doForceAssociation.
-			System.Object dim = new OrdinateDimensionUV(this.getDimensionStyle(), (EntityHeaderProperties) null);
-			return dim;
+			return new OrdinateDimensionUV(this.getDimensionStyle(), (EntityHeaderProperties) null);
 		}
 	}
 }

@@ -36,8 +36,7 @@ namespace com.renvonix.design.rose
          DesignWorkspaceSponsor designWorkspaceSponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
          DesignWorkspace workspace = designWorkspaceSponsor.getCurrentImportWorkspace();
          
-         DesignMateOperation operation = new ParallelDistanceMateOperation(workspace, type, firstProxy, secondProxy, dParam, aligned, oriented, unspecified, preferAxis);
-         return operation;
+         return new ParallelDistanceMateOperation(workspace, type, firstProxy, secondProxy, dParam, aligned, oriented, unspecified, preferAxis);
       } //newImportDesignMateOperation 
 
    } //ParallelDistanceMateOperationSponsor 

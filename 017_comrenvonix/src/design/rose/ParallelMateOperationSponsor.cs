@@ -24,8 +24,7 @@ namespace com.renvonix.design.rose
          DesignWorkspaceSponsor designWorkspaceSponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
          DesignWorkspace workspace = designWorkspaceSponsor.getCurrentImportWorkspace();
          
-         DesignMateOperation operation = new ParallelMateOperation(workspace, type, firstProxy, secondProxy, aligned, oriented, unspecified, preferAxis);
-         return operation;
+         return new ParallelMateOperation(workspace, type, firstProxy, secondProxy, aligned, oriented, unspecified, preferAxis);
       } //newImportDesignMateOperation 
 
    } //ParallelMateOperationSponsor 

@@ -39,8 +39,7 @@ namespace com.renvonix.design.rose
          PatternMating patterned = new PatternMating((DesignAssembly) workspace.getOwnedDesignLocal(), operation);
          patterned.setName(entity.getString("name", getWorkspaceCodepage()));
          
-         object instance = patterned;
-         return instance;
+         return patterned;
       } //importObject 
 
 

@@ -31,8 +31,7 @@ namespace com.renvonix.design.rose
       public sealed override object importObject(RoseObject entity)
       {
          PlanarFigureSponsorXYZ this_ = this;
-         object instance = newImportPlanarFigure(entity, this_.importBasePlane(entity));
-         return instance;
+         return newImportPlanarFigure(entity, this_.importBasePlane(entity));
       } //importObject 
 
 
@@ -40,8 +39,7 @@ namespace com.renvonix.design.rose
       {
          PlaneXYZ basePlane = (PlaneXYZ) getImportObject(entity.getObject("basePlane"));
          
-         PlaneXYZ plane = basePlane;
-         return plane;
+         return basePlane;
       } //importBasePlane 
 
    } //PlanarFigureSponsorXYZ 

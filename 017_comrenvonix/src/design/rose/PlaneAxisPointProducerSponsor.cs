@@ -43,8 +43,7 @@ namespace com.renvonix.design.rose
          ReferenceGeometryProducer producer = new PlaneAxisPointProducer(planeProxy, axisProxy);
          producer.setWorkspace(workspace);
          
-         object instance = producer;
-         return instance;
+         return producer;
       } //importObject 
 
    } //PlaneAxisPointProducerSponsor 

@@ -60,8 +60,7 @@ namespace com.renvonix.design.rose
 
       public override PlanarFigureXYZ newImportPlanarFigure(RoseObject entity, PlaneXYZ basePlane)
       {
-         PlanarFigureXYZ planarFigure = new PlaneFigureXYZ(basePlane);
-         return planarFigure;
+         return new PlaneFigureXYZ(basePlane);
       } //newImportPlanarFigure 
 
    } //PlaneFigureSponsorXYZ 

@@ -30,8 +30,7 @@ namespace com.renvonix.design.rose
          DesignWorkspaceSponsor designWorkspaceSponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
          
          // The workspace is passed to the constructor here rather than set after construction.
-         object instance = new PlaneNormalProducer(designWorkspaceSponsor.getCurrentImportWorkspace(), planeProxy);
-         return instance;
+         return new PlaneNormalProducer(designWorkspaceSponsor.getCurrentImportWorkspace(), planeProxy);
       } //importObject 
 
    } //PlaneNormalProducerSponsor 

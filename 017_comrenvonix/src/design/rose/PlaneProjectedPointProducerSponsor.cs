@@ -48,8 +48,7 @@ namespace com.renvonix.design.rose
          // This constructor takes no workspace, so the workspace is set after construction.
          producer.setWorkspace(workspace);
          
-         object instance = producer;
-         return instance;
+         return producer;
       } //importObject 
 
    } //PlaneProjectedPointProducerSponsor 

@@ -51,8 +51,7 @@ namespace com.renvonix.design.rose
 
          PointXYZ point = (PointXYZ) getImportObject(axis2Placement3D.getObject("location"));
 
-         object instance = new PlaneXYZ(point, normalVector, uVector);
-         return instance;
+         return new PlaneXYZ(point, normalVector, uVector);
       } //importObject 
 
    } //PlaneSponsorXYZ 

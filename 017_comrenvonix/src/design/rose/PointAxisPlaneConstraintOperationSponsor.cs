@@ -25,8 +25,7 @@ namespace com.renvonix.design.rose
          // preferAxis is passed to the constructor and also set explicitly as the target-axis
          // preference.
          operation.setPreferTargetAxis(preferAxis);
-         InterDesignOperation result = operation;
-         return result;
+         return operation;
       } //newImportInterDesignOperation 
 
    } //PointAxisPlaneConstraintOperationSponsor 

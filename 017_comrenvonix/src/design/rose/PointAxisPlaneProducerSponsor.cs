@@ -44,8 +44,7 @@ namespace com.renvonix.design.rose
          // one.
          producer.setWorkspace(workspace);
          
-         object instance = producer;
-         return instance;
+         return producer;
       } //importObject 
 
    } //PointAxisPlaneProducerSponsor 

@@ -27,8 +27,7 @@ namespace com.renvonix.design.rose {
         override public Object makeObject(RoseObject source) {
             // The nulls are placeholders; the real sketch and point proxies are set later in
             // doForceAssociation.
-            Object object_Renamed = new PointNormalSketchAxisProducer(null, null, null);
-            return object_Renamed;
+            return new PointNormalSketchAxisProducer(null, null, null);
         }
         [JavaFlags(4)]
         override public void doForceAssociation(com.renvonix.rose.RoseObject roseObject, Object target) {

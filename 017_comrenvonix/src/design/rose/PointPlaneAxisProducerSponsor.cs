@@ -35,8 +35,7 @@ namespace com.renvonix.design.rose{
             // proxies.
             PointPlaneAxisProducer axisProducer = new PointPlaneAxisProducer(pointProxy, planeProxy);
             axisProducer.setWorkspace(workspace);
-            Object object_Renamed = axisProducer;
-            return object_Renamed;
+            return axisProducer;
         }
     }
 }

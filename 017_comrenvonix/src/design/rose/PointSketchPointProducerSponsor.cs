@@ -23,8 +23,7 @@ namespace com.renvonix.design.rose {
         [JavaFlags(4)]
         override public Object makeObject(RoseObject source) {
             // The nulls are placeholders; the proxies are supplied later in doForceAssociation.
-            Object object_Renamed = new PointSketchPointProducer(null, null, null);
-            return object_Renamed;
+            return new PointSketchPointProducer(null, null, null);
         }
         [JavaFlags(4)]
         override public void doForceAssociation(com.renvonix.rose.RoseObject roseObject, Object target) {

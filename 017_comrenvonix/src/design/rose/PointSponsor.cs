@@ -13,12 +13,10 @@ namespace com.renvonix.design.rose {
         {
         }
         public static PointSponsor newInstanceUV(STEPConverter converter) {
-            PointSponsor object_Renamed = new PointSponsor(converter, java.lang.Class.FromType(typeof(PointUV)));
-            return object_Renamed;
+            return new PointSponsor(converter, java.lang.Class.FromType(typeof(PointUV)));
         }
         public static PointSponsor newInstanceXYZ(STEPConverter converter) {
-            PointSponsor object_Renamed = new PointSponsor(converter, java.lang.Class.FromType(typeof(PointXYZ)));
-            return object_Renamed;
+            return new PointSponsor(converter, java.lang.Class.FromType(typeof(PointXYZ)));
         }
         [JavaFlags(4)]
         override public void exportObject(com.renvonix.rose.RoseObject entity, object source) {

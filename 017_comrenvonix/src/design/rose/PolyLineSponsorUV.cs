@@ -19,8 +19,7 @@ namespace com.renvonix.design.rose {
             com.renvonix.geometry.PolyLineUV polyLine = new com.renvonix.geometry.PolyLineUV();
             com.renvonix.rose.RoseAggregate aggregateCartesianPoints = entity.getAggregate("points");
             addPointsToPolyPoint(polyLine, aggregateCartesianPoints);
-            object result = polyLine;
-            return result;
+            return polyLine;
         }
     }
 }

@@ -28,8 +28,7 @@ namespace com.renvonix.design.rose {
                 // were written.
                 points.add((com.renvonix.geometry.PointXYZ)getImportObject(aggregateOfCartesianPoints.getObject(i)));
             }
-            Sequence result = points;
-            return result;
+            return points;
         }
     }
 }

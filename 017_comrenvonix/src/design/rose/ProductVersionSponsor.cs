@@ -17,8 +17,7 @@ namespace com.renvonix.design.rose {
         [JavaFlags(4)]
         override public object importObject(com.renvonix.rose.RoseObject entity) {
             String version = entity.getString("versionString");
-            object object_Renamed = new ProductVersion(version);
-            return object_Renamed;
+            return new ProductVersion(version);
         }
     }
 }

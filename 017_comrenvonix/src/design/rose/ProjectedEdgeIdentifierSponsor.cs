@@ -44,8 +44,7 @@ namespace com.renvonix.design.rose {
         }
         [JavaFlags(4)]
         override public Object makeObject(RoseObject source) {
-            Object object_Renamed = new ProjectedEdgeIdentifier();
-            return object_Renamed;
+            return new ProjectedEdgeIdentifier();
         }
         [JavaFlags(4)]
         override public void doForceAssociation(RoseObject entity, Object target)

@@ -23,8 +23,7 @@ namespace com.renvonix.design.rose {
         }
         [JavaFlags(4)]
         override public Object makeObject(RoseObject source) {
-            Object object_Renamed = new ProjectedFHLEdgeIdentifier();
-            return object_Renamed;
+            return new ProjectedFHLEdgeIdentifier();
         }
         [JavaFlags(4)]
         override public void doForceAssociation(RoseObject entity, Object target)

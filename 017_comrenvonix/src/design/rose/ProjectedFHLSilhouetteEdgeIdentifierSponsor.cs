@@ -34,8 +34,7 @@ namespace com.renvonix.design.rose {
         }
         [JavaFlags(4)]
         override public Object makeObject(RoseObject source) {
-            Object object_Renamed = new ProjectedFHLSilhouetteEdgeIdentifier();
-            return object_Renamed;
+            return new ProjectedFHLSilhouetteEdgeIdentifier();
         }
         [JavaFlags(4)]
         override public void doForceAssociation(RoseObject entity, Object target)

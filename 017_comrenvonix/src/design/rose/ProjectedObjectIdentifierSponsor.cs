@@ -16,8 +16,7 @@ namespace com.renvonix.design.rose {
         [JavaFlags(4)]
         override public object importObject(RoseObject entity) {
             ErrorHandling.assert(false, "No entrance in importing ProjectedObjectIdentifier");
-            object result = null;
-            return result;
+            return null;
         }
     }
 }

@@ -24,8 +24,7 @@ namespace com.renvonix.design.rose {
         }
         [JavaFlags(4)]
         override public Object makeObject(RoseObject source) {
-            Object object_Renamed = new ProjectedSegmentIdentifier();
-            return object_Renamed;
+            return new ProjectedSegmentIdentifier();
         }
         [JavaFlags(4)]
         override public void doForceAssociation(com.renvonix.rose.RoseObject entity, Object target)

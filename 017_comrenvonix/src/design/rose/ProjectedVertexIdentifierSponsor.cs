@@ -34,8 +34,7 @@ namespace com.renvonix.design.rose
 		{
 			// Returns a bare identifier. Its fields are set in doForceAssociation, once the
 			// entities it refers to can be imported.
-			System.Object curve = new com.renvonix.topology.server.ProjectedVertexIdentifier();
-			return curve;
+			return new com.renvonix.topology.server.ProjectedVertexIdentifier();
 		}
 		public override void doForceAssociation(com.renvonix.rose.RoseObject entity, System.Object target)
 		{

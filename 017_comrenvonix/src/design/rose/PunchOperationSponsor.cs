@@ -23,8 +23,7 @@ namespace com.renvonix.design.rose
 		public override com.renvonix.design.ops.BooleanOperation newImportBooleanOperation(com.renvonix.rose.RoseObject entity, com.renvonix.topology.BooleanOperator @operator)
 		{
 			com.renvonix.design.server.DesignSketch profile = importDesignSketch(entity);
-			com.renvonix.design.ops.BooleanOperation po = new com.renvonix.design.ops.PunchOperation(profile);
-			return po;
+			return new com.renvonix.design.ops.PunchOperation(profile);
 		}
 	}
 }

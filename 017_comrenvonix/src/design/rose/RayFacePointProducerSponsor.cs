@@ -26,8 +26,7 @@ namespace com.renvonix.design.rose
 			com.renvonix.geometry.RayXYZ ray = (com.renvonix.geometry.RayXYZ) getImportObject(entity.getObject("ray"));
 			com.renvonix.design.ops.OperationTargetProxy proxy = (com.renvonix.design.ops.OperationTargetProxy) getImportObject(entity.getObject("faceProxy"));
 			DesignWorkspaceSponsor workspaceSponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
-			System.Object producer = new com.renvonix.design.server.RayFacePointProducer(workspaceSponsor.getCurrentImportWorkspace(), ray, proxy);
-			return producer;
+			return new com.renvonix.design.server.RayFacePointProducer(workspaceSponsor.getCurrentImportWorkspace(), ray, proxy);
 		}
 	}
 }

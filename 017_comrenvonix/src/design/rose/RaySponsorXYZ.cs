@@ -22,8 +22,7 @@ namespace com.renvonix.design.rose
 		{
 			com.renvonix.geometry.PointXYZ start = (com.renvonix.geometry.PointXYZ) getImportObject(entity.getObject("startPoint"));
 			com.renvonix.geometry.PointXYZ end = (com.renvonix.geometry.PointXYZ) getImportObject(entity.getObject("endPoint"));
-			System.Object ray = new com.renvonix.geometry.RayXYZ(start, end);
-			return ray;
+			return new com.renvonix.geometry.RayXYZ(start, end);
 		}
 	}
 }

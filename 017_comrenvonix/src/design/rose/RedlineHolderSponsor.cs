@@ -19,8 +19,7 @@ namespace com.renvonix.design.rose
 		public override System.Object importObject(RoseObject entity)
 		{
 			AbstractAnnotation abstractAnnotation = getAbstractAnnotation(entity);
-			object redlineHolder = (object) new RedlineHolder((Redline) abstractAnnotation);
-			return redlineHolder;
+			return (object) new RedlineHolder((Redline) abstractAnnotation);
 		}
 	}
 }

@@ -103,8 +103,7 @@ namespace com.renvonix.design.rose
 		{
 			PointUV origin = (PointUV) this.getImportObject(entity.getObject("origin"));
 			VectorUV direction = (VectorUV) this.getImportObject(entity.getObject("direction"));
-			com.renvonix.geometry.AxisUV axis = new com.renvonix.geometry.AxisUV(origin, direction);
-			return axis;
+			return new com.renvonix.geometry.AxisUV(origin, direction);
 		}
 	}
 }

@@ -41,8 +41,7 @@ namespace com.renvonix.design.rose
 			
 			forceAssociation(entity, refAxis);
 			
-			com.renvonix.constraint.server.ReferenceFigureUV return_ = refAxis;
-			return return_;
+			return refAxis;
 		}
 		
 		private void fillReferenceAxisUV(RoseObject entity, com.renvonix.constraint.server.ReferenceAxisUV refAxis)
@@ -68,8 +67,7 @@ namespace com.renvonix.design.rose
 		{
 			com.renvonix.geometry.PointUV origin = (com.renvonix.geometry.PointUV) getImportObject(entity.getObject("origin"));
 			com.renvonix.geometry.VectorUV dir = (com.renvonix.geometry.VectorUV) getImportObject(entity.getObject("direction"));
-			com.renvonix.geometry.AxisUV axis = new com.renvonix.geometry.AxisUV(origin, dir);
-			return axis;
+			return new com.renvonix.geometry.AxisUV(origin, dir);
 		}
 	}
 }

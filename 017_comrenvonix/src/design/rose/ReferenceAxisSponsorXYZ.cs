@@ -134,8 +134,7 @@ namespace com.renvonix.design.rose
 			
 			PointXYZ origin = (PointXYZ) getImportObject(entity.getObject("origin"));
 			VectorXYZ direction = (VectorXYZ) getImportObject(entity.getObject("direction"));
-			AxisXYZ axis = new AxisXYZ(origin, direction);
-			return axis;
+			return new AxisXYZ(origin, direction);
 		}
 	}
 }

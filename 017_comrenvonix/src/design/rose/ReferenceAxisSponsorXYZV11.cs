@@ -39,8 +39,7 @@ namespace com.renvonix.design.rose
 			
 			forceAssociation(entity, refAxis);
 			
-			ApplicationGeometryXYZ return_ = refAxis;
-			return return_;
+			return refAxis;
 		}
 		
 		private void fillReferenceAxisXYZ(RoseObject entity, ApplicationAxisXYZ refAxis)
@@ -65,8 +64,7 @@ namespace com.renvonix.design.rose
 		{
 			com.renvonix.geometry.PointXYZ origin = (com.renvonix.geometry.PointXYZ) getImportObject(entity.getObject("origin"));
 			com.renvonix.geometry.VectorXYZ dir = (com.renvonix.geometry.VectorXYZ) getImportObject(entity.getObject("direction"));
-			com.renvonix.geometry.AxisXYZ axis = new com.renvonix.geometry.AxisXYZ(origin, dir);
-			return axis;
+			return new com.renvonix.geometry.AxisXYZ(origin, dir);
 		}
 	}
 }

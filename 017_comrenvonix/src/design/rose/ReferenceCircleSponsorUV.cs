@@ -118,8 +118,7 @@ namespace com.renvonix.design.rose
 			// Only the circle geometry is read here; context, dependents and fixed state are left
 			// to doForceAssociation.
 			CircleUV cirFigure = (CircleUV) getImportObject(entity.getObject("circle"));
-			DCMReferenceCircleUV arc = new DCMReferenceCircleUV(null, cirFigure);
-			return arc;
+			return new DCMReferenceCircleUV(null, cirFigure);
 		}
 	}
 }

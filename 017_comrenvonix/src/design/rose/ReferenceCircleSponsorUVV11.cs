@@ -64,8 +64,7 @@ namespace com.renvonix.design.rose
 		{
 			com.renvonix.geometry.CircleUV circle = (com.renvonix.geometry.CircleUV) getImportObject(entity.getObject("circle"));
 			com.renvonix.dcm.DCMReferenceCircleUV aRefCircle = new com.renvonix.dcm.DCMReferenceCircleUV(null, circle);
-			System.Object return_ = aRefCircle;
-			return return_;
+			return aRefCircle;
 		}
 	}
 }

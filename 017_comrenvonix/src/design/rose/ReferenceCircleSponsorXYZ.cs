@@ -121,8 +121,7 @@ namespace com.renvonix.design.rose
 			CircleXYZ cirFigure = (CircleXYZ) getImportObject(entity.getObject("circle"));
 			// The null context is cast so the right constructor overload is chosen;
 			// doForceAssociation sets the real one.
-			ApplicationCircleXYZ acirXYZ = new ApplicationCircleXYZ((DimensionSystemAdapterXYZ) null, cirFigure);
-			return acirXYZ;
+			return new ApplicationCircleXYZ((DimensionSystemAdapterXYZ) null, cirFigure);
 		}
 	}
 }

@@ -59,8 +59,7 @@ namespace com.renvonix.design.rose
 			// doForceAssociation.
 			com.renvonix.geometry.CircleXYZ circle = (com.renvonix.geometry.CircleXYZ) getImportObject(entity.getObject("circle"));
 			ApplicationCircleXYZ refCircle = new ApplicationCircleXYZ((com.renvonix.dcm.DimensionSystemAdapterXYZ) null, circle);
-			System.Object return_ = refCircle;
-			return return_;
+			return refCircle;
 		}
 	}
 }

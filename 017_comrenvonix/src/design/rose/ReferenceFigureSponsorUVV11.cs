@@ -39,8 +39,7 @@ namespace com.renvonix.design.rose
 		{
 			com.renvonix.constraint.server.ReferenceFigureUV refFig = importReferenceFigure(entity);
 			((IApplicationGeometryHolderUV) refFig).getGeometry().preApplyFixed(entity.getBoolean("isFixed"));
-			System.Object return_ = refFig;
-			return return_;
+			return refFig;
 		}
 	}
 }

@@ -38,8 +38,7 @@ namespace com.renvonix.design.rose
 			{
 				refFig.preApplyFixed(entity.getBoolean("isFixed"));
 			}
-			System.Object return_ = refFig;
-			return return_;
+			return refFig;
 		}
 	}
 }

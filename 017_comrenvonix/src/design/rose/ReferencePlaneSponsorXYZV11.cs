@@ -41,8 +41,7 @@ namespace com.renvonix.design.rose
 			
 			forceAssociation(entity, refPlane);
 			
-			ApplicationGeometryXYZ return_ = refPlane;
-			return return_;
+			return refPlane;
 		}
 		
 		private void  fillReferencePlane(RoseObject entity, ApplicationPlaneXYZ refPlane)

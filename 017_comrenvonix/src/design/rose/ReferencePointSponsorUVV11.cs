@@ -40,8 +40,7 @@ namespace com.renvonix.design.rose
 			
 			forceAssociation(entity, refPoint);
 			
-			com.renvonix.constraint.server.ReferenceFigureUV return_ = refPoint;
-			return return_;
+			return refPoint;
 		}
 		
 		private void  fillReferencePoint(RoseObject entity, com.renvonix.constraint.server.ReferencePointUV refPoint)

@@ -40,8 +40,7 @@ namespace com.renvonix.design.rose
 			
 			forceAssociation(entity, refPoint);
 			
-			ApplicationGeometryXYZ return_ = refPoint;
-			return return_;
+			return refPoint;
 		}
 		
 		private void  fillReferencePoint(RoseObject entity, ApplicationPointXYZ refPoint)

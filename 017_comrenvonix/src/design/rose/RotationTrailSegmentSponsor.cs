@@ -41,8 +41,7 @@ namespace com.renvonix.design.rose
             AngleUV angle = (AngleUV)getImportObject(entity.getObject("angle"));
             // The axis and angle are imported before the segment is built; their attribute order
             // in the file does not matter.
-            TrailSegment rot = new RotationTrailSegment(axis, angle);
-            return rot;
+            return new RotationTrailSegment(axis, angle);
         } //importTrailSegment()
 	} // class
 } // namespace

@@ -31,8 +31,7 @@ namespace com.renvonix.design.rose
 		{
 			com.renvonix.design.ops.SMChamferDDOperation chamfer = (com.renvonix.design.ops.SMChamferDDOperation) source;
 			// The left setback is handed to the base class as the common setback value.
-			com.renvonix.parametrics.server.DoubleParameter tmp = (com.renvonix.parametrics.server.DoubleParameter) chamfer.getLeftSetback();
-			return tmp;
+			return (com.renvonix.parametrics.server.DoubleParameter) chamfer.getLeftSetback();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]

@@ -26,8 +26,7 @@ namespace com.renvonix.design.rose
 		{
 			com.renvonix.design.ops.SMFilletOperation fillet = (com.renvonix.design.ops.SMFilletOperation) source;
 			// The radius is returned as the setback so the base writes and reads it as that value.
-			com.renvonix.parametrics.server.DoubleParameter tmp = (com.renvonix.parametrics.server.DoubleParameter) fillet.getRadius();
-			return tmp;
+			return (com.renvonix.parametrics.server.DoubleParameter) fillet.getRadius();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]

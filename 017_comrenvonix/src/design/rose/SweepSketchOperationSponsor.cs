@@ -75,8 +75,7 @@ namespace com.renvonix.design.rose
 			}
 			
 			// The operator comes from the boolean base; the sketch and path are imported first.
-			com.renvonix.design.ops.BooleanOperation op = new com.renvonix.design.ops.SweepSketchOperation(sketch, path, draftAngle, outsideOffset, insideOffset, isRigid, gapType, @operator, endCondition);
-			return op;
+			return new com.renvonix.design.ops.SweepSketchOperation(sketch, path, draftAngle, outsideOffset, insideOffset, isRigid, gapType, @operator, endCondition);
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]

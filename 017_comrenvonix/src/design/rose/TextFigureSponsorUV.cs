@@ -310,8 +310,7 @@ namespace com.renvonix.design.rose
 			}
 			
 			TextFigureUV figure = new TextFigureUV(figureString, textBundle, fontEMHeight, charHeight, lineSpacing, controlingDim, figureTransform, tempLineStrings, tempCharOffsets, glyphFiguresMap);
-			System.Object newTextFigure = figure;
-			return newTextFigure;
+			return figure;
 		}
 	}
 }

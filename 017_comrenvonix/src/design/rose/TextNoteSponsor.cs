@@ -133,8 +133,7 @@ namespace com.renvonix.design.rose
 					textAnnotation.setBentLeader(overrideOptions.annotationBentLeader);
 				}
 			}
-			System.Object annotation = textAnnotation;
-			return annotation;
+			return textAnnotation;
 		}
 		static TextNoteSponsor()
 		{

@@ -93,8 +93,7 @@ namespace com.renvonix.design.rose
 			
 			textPrimitive.setIsHelper(entity.getBoolean("isHelper"));
 			
-			System.Object newTextPrimitive = textPrimitive;
-			return newTextPrimitive;
+			return textPrimitive;
 		}
 
 		/// <summary>

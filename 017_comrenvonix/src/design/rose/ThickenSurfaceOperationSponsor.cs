@@ -45,8 +45,7 @@ namespace com.renvonix.design.rose
 			bool reversed = entity.getBoolean("isReversed");
 			bool bothSides = entity.getBoolean("isBothSides");
 			com.renvonix.parametrics.server.DoubleParameter thickness = (com.renvonix.parametrics.server.DoubleParameter) getImportObject(entity.getObject("dThickness"));
-			BooleanOperation thickenOp = new ThickenSurfaceOperation(designWorkspace, surfaceBody, reversed, bothSides, thickness, @operator);
-			return thickenOp;
+			return new ThickenSurfaceOperation(designWorkspace, surfaceBody, reversed, bothSides, thickness, @operator);
 		}
 	}
 }

@@ -45,8 +45,7 @@ namespace com.renvonix.design.rose
 			bool runoutVisible = entity.getBoolean("runoutVisible");
 			// Created as an axial figure, with the runout flag as stored, the end flag false and
 			// no angles.
-			System.Object threadFigure = ThreadFigureUV.createThreadFigureUV(locator, runoutVisible, minorDiameter, majorDiameter, chamferDiameter, chamferHeight, false, null, null);
-			return threadFigure;
+			return ThreadFigureUV.createThreadFigureUV(locator, runoutVisible, minorDiameter, majorDiameter, chamferDiameter, chamferHeight, false, null, null);
 		}
 	}
 }

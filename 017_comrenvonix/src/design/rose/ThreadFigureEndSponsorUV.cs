@@ -37,8 +37,7 @@ namespace com.renvonix.design.rose
 			double majorDiameter = entity.getDouble("majorDiameter");
 			// Chamfer values of -1, runout false and the end flag true select the end variant. No
 			// angles are passed.
-			System.Object threadFigure = ThreadFigureUV.createThreadFigureUV(locator, false, minorDiameter, majorDiameter, - 1, - 1, true, null, null);
-			return threadFigure;
+			return ThreadFigureUV.createThreadFigureUV(locator, false, minorDiameter, majorDiameter, - 1, - 1, true, null, null);
 		}
 	}
 }

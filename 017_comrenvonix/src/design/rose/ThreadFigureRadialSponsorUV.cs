@@ -42,8 +42,7 @@ namespace com.renvonix.design.rose
 			com.renvonix.geometry.AngleUV emptyAngle = (com.renvonix.geometry.AngleUV) getImportObject(entity.getObject("emptyAngle"));
 			// The major diameter and both chamfer values are -1, and the angles are supplied. The
 			// end flag is false.
-			System.Object threadFigure = ThreadFigureUV.createThreadFigureUV(locator, false, minorDiameter, - 1, - 1, - 1, false, startAngle, emptyAngle);
-			return threadFigure;
+			return ThreadFigureUV.createThreadFigureUV(locator, false, minorDiameter, - 1, - 1, - 1, false, startAngle, emptyAngle);
 		}
 	}
 }

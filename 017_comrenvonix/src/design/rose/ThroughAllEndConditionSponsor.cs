@@ -24,8 +24,7 @@ namespace com.renvonix.design.rose
 			IVectorProducerXYZ directionProducer = importDirectionProducer(entity);
 			bool depthNegative = importIsDepthNegative(entity);
 			DesignWorkspaceSponsor ds = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
-			BoundaryCondition condition = new ThroughAllEndCondition(ds.getCurrentImportWorkspace(), originProducer, directionProducer, depthNegative);
-			return condition;
+			return new ThroughAllEndCondition(ds.getCurrentImportWorkspace(), originProducer, directionProducer, depthNegative);
 		}
 	}
 }

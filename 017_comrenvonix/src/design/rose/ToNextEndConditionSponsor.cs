@@ -24,8 +24,7 @@ namespace com.renvonix.design.rose
 			bool depthNegative = importIsDepthNegative(entity);
 			DesignWorkspaceSponsor ds = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
 			// The condition is tied to the workspace being imported at the time of this call.
-			BoundaryCondition condition = new ToNextEndCondition(ds.getCurrentImportWorkspace(), originProducer, directionProducer, depthNegative);
-			return condition;
+			return new ToNextEndCondition(ds.getCurrentImportWorkspace(), originProducer, directionProducer, depthNegative);
 		}
 	}
 }

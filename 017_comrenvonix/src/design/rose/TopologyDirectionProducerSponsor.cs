@@ -28,8 +28,7 @@ namespace com.renvonix.design.rose
 			DesignMember member = (DesignMember)getImportObject(entity.getObject("topologyMember"));
 			DesignWorkspaceSponsor workspaceSponsor = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
 			// Uses the workspace currently being imported rather than one saved with the record.
-			TopologyDirectionProducer producer = new TopologyDirectionProducer( workspaceSponsor.getCurrentImportWorkspace(), proxy, member);
-			return producer;
+			return new TopologyDirectionProducer( workspaceSponsor.getCurrentImportWorkspace(), proxy, member);
 		}
 	}
 }

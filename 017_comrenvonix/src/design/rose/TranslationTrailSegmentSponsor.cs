@@ -21,8 +21,7 @@ namespace com.renvonix.design.rose
 			VectorXYZ movevec = (VectorXYZ)getImportObject(entity.getObject("moveVector"));
 
 			// Visibility is still unset here; TrailSegmentSponsor applies it after this returns.
-			TrailSegment segment = new TranslationTrailSegment(movevec);
-			return segment;
+			return new TranslationTrailSegment(movevec);
 		}
 	}
 }

@@ -32,8 +32,7 @@ namespace com.renvonix.design.rose
 			// preferAxis goes to the constructor and is also set explicitly afterwards; keep both
 			// when changing either.
 			op.setPreferTargetAxis(preferAxis);
-			InterDesignOperation newOp = op;
-			return newOp;
+			return op;
 		}
 	}
 }

@@ -40,8 +40,7 @@ namespace com.renvonix.design.rose
 			// The producer is not usable until it has a workspace, so the import workspace must be
 			// set before returning.
 			producer.setWorkspace(currentImportWorkspace);
-			object obj = producer;
-			return obj;
+			return producer;
 		}
 	}
 }

@@ -38,8 +38,7 @@ namespace com.renvonix.design.rose
 			com.renvonix.design.ops.OperationTargetProxy axis2Proxy = (com.renvonix.design.ops.OperationTargetProxy) getImportObject(entity.getObject("axis2Proxy"));
 			ReferenceGeometryProducer producer = new TwoAxisPointProducer(axis1Proxy, axis2Proxy);
 			producer.setWorkspace(currentImportWorkspace);
-			object obj = producer;
-			return obj;
+			return producer;
 		}
 	}
 }

@@ -32,8 +32,7 @@ namespace com.renvonix.design.rose
 		[JavaFlags(0x4)]
 		public override object makeObject(com.renvonix.rose.RoseObject source)
 		{
-			object newProducer = new TwoFigureSketchPointProducer(null, null, null, null);
-			return newProducer;
+			return new TwoFigureSketchPointProducer(null, null, null, null);
 		}
 		[JavaFlags(0x4)]
 		public override void doForceAssociation(com.renvonix.rose.RoseObject roseObject, object target)

@@ -38,8 +38,7 @@ namespace com.renvonix.design.rose
 			com.renvonix.design.ops.OperationTargetProxy plane2Proxy = (com.renvonix.design.ops.OperationTargetProxy) getImportObject(entity.getObject("plane2Proxy"));
 			ReferenceGeometryProducer producer = new TwoPlaneAxisProducer(plane1Proxy, plane2Proxy);
 			producer.setWorkspace(currentImportWorkspace);
-			object obj = producer;
-			return obj;
+			return producer;
 		}
 	}
 }

@@ -39,8 +39,7 @@ namespace com.renvonix.design.rose
 			com.renvonix.design.ops.OperationTargetProxy point2Proxy = (com.renvonix.design.ops.OperationTargetProxy) getImportObject(entity.getObject("point2Proxy"));
 			ReferenceGeometryProducer producer = new TwoPointAxisProducer(point1Proxy, point2Proxy);
 			producer.setWorkspace(currentImportWorkspace);
-			object obj = producer;
-			return obj;
+			return producer;
 		}
 	}
 }

@@ -33,8 +33,7 @@ namespace com.renvonix.design.rose
 		[JavaFlags(0x4)]
 		public override object makeObject(com.renvonix.rose.RoseObject source)
 		{
-			object newProducer = new TwoPointSketchAxisProducer(null, null, null, null);
-			return newProducer;
+			return new TwoPointSketchAxisProducer(null, null, null, null);
 		}
 
 		[JavaFlags(0x4)]

@@ -45,8 +45,7 @@ namespace com.renvonix.design.rose
 			Sequence targetProxies = new Array();
 			getImportAggregate(entity.getAggregate("targetProxies"), targetProxies);
 			com.renvonix.design.ops.OperationTargetProxy fixedFaceProxy = (com.renvonix.design.ops.OperationTargetProxy) getImportObject(entity.getObject("referenceFaceProxy"));
-			TopologyOperation newOp = new UnbendOperation(currentImportWorkspace, fixedFaceProxy, targetProxies);
-			return newOp;
+			return new UnbendOperation(currentImportWorkspace, fixedFaceProxy, targetProxies);
 		}
 	}
 }

@@ -32,8 +32,7 @@ namespace com.renvonix.design.rose
             // Import always builds a new holder around the imported vector.
             VectorXYZ vectorXYZ = (VectorXYZ)getImportObject(entity.getObject("VectorHolder"));
             VectorHolderXYZ holder = new VectorHolderXYZ(vectorXYZ);
-            object result = holder;
-            return result;
+            return holder;
         }
     }
 }

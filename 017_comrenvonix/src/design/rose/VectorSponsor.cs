@@ -19,14 +19,12 @@ namespace com.renvonix.design.rose
       
         public static VectorSponsor newInstanceUV(STEPConverter converter)
         {
-            VectorSponsor vectorSponsor = new VectorSponsor(converter, Class.FromType(typeof(VectorUV)));
-            return vectorSponsor;
+            return new VectorSponsor(converter, Class.FromType(typeof(VectorUV)));
         }
       
         public static VectorSponsor newInstanceXYZ(STEPConverter converter)
         {
-            VectorSponsor vectorSponsor = new VectorSponsor(converter, Class.FromType(typeof(VectorXYZ)));
-            return vectorSponsor;
+            return new VectorSponsor(converter, Class.FromType(typeof(VectorXYZ)));
         }
 
         /// <summary>
@@ -80,8 +78,7 @@ namespace com.renvonix.design.rose
                 double x = magnitude * dirRatios.getDouble(0);
                 double y = magnitude * dirRatios.getDouble(1);
                 double z = magnitude * dirRatios.getDouble(2);
-                object result = new VectorXYZ(x, y, z);
-                return result;
+                return new VectorXYZ(x, y, z);
             }
             else
             {

@@ -36,8 +36,7 @@ namespace com.renvonix.design.rose
             OperationTargetProxy proxy = (OperationTargetProxy)getImportObject(entity.getObject("point1Proxy"));
             ReferenceGeometryProducer rgp = new VertexPointProducer(proxy);
             rgp.setWorkspace(importWorkspace);
-            object result = rgp;
-            return result;
+            return rgp;
         }
     }
 }

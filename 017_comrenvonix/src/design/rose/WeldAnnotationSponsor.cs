@@ -130,8 +130,7 @@ namespace com.renvonix.design.rose
                 }
             }
         
-            object result = ann;
-            return result;
+            return ann;
         }
     }
 }

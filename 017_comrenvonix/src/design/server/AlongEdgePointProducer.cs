@@ -34,29 +34,25 @@ namespace com.renvonix.design.server
             TransformXYZ transform = edgeProxy.getTransform();
             PointXYZ pt1 = transform.transform(getEdgeProducer(edgeProxy).getStartPoint());
             PointXYZ pt2 = transform.transform(getEdgeProducer(edgeProxy).getEndPoint());
-            PointXYZ pt = pt1.@add((pt2.subtract(pt1)).scale(ratio));
-            return pt;
+            return pt1.@add((pt2.subtract(pt1)).scale(ratio));
         }
 
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         public override IGeometryXYZ calculateGeometry()
         {
-            IGeometryXYZ geometry = getPoint();
-            return geometry;
+            return getPoint();
         }
 
         public override Sequence getAllProxies()
         {
             com.fenvovio.jgl.Array proxies = new com.fenvovio.jgl.Array();
             proxies.@add(edgeProxy);
-            Sequence result = proxies;
-            return result;
+            return proxies;
         }
 
         public override string getAttributeName()
         {
-            string attributeName = "_AlongEdgePointProducer";
-            return attributeName;
+            return "_AlongEdgePointProducer";
         }
 
         /// <summary>
@@ -64,20 +60,17 @@ namespace com.renvonix.design.server
         /// </summary>
         public override Sequence getParameters()
         {
-            Sequence parameters = new com.fenvovio.jgl.Array();
-            return parameters;
+            return new com.fenvovio.jgl.Array();
         }
       
         public virtual OperationTargetProxy getEdgeProxy()
         {
-            OperationTargetProxy result = edgeProxy;
-            return result;
+            return edgeProxy;
         }
       
         public virtual double getRatio()
         {
-            double result = ratio;
-            return result;
+            return ratio;
         }
       
         /// <summary>
@@ -97,8 +90,7 @@ namespace com.renvonix.design.server
       
         public virtual IMember getEdgeMember()
         {
-            IMember result = edgeProxy.getMemberOriginal();
-            return result;
+            return edgeProxy.getMemberOriginal();
         }
       
         private OperationTargetProxy edgeProxy;

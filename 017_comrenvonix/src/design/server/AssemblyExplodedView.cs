@@ -277,8 +277,7 @@ namespace com.renvonix.design.server
 			{
 				java.lang.Integer stepCount_0 = (java.lang.Integer)(java.lang.Integer)first;
 				java.lang.Integer stepCount_1 = (java.lang.Integer)(java.lang.Integer)second;
-				bool result = stepCount_0.intValue() < stepCount_1.intValue();
-				return result;
+				return stepCount_0.intValue() < stepCount_1.intValue();
 			}
 
 			public StepIndexComparator(AssemblyExplodedView a)
@@ -295,15 +294,13 @@ namespace com.renvonix.design.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-				object temp = base.MemberwiseClone();
-				return temp;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string temp = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-				return temp;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 			}
 		}
 
@@ -506,20 +503,17 @@ namespace com.renvonix.design.server
 
 		public virtual bool canDelete()
 		{
-			bool retVal = true;
-			return retVal;
+			return true;
 		}
 
 		public virtual com.renvonix.utils.Guid getId()
 		{
-			com.renvonix.utils.Guid retVal = this.configId;
-			return retVal;
+			return this.configId;
 		}
 
 		public virtual DesignMemberExplodedViewInfoHolder getMemberInfoHolder(DesignMember inputMember)
 		{
-			DesignMemberExplodedViewInfoHolder retMember = (DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get((object)inputMember);
-			return retMember;
+			return (DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get((object)inputMember);
 		}
 
 		public virtual IDesignMemberExplodedViewInfoHolder getMemberInfoHolder(IDesignMember inputMember)
@@ -527,14 +521,12 @@ namespace com.renvonix.design.server
 			// Remote member references are narrowed to the local object, because the map is keyed
 			// by local members.
 			DesignMember inputMemberLocal = (DesignMember)(DesignMember)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)inputMember);
-			IDesignMemberExplodedViewInfoHolder retMember = (IDesignMemberExplodedViewInfoHolder)(IDesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get((object)inputMemberLocal);
-			return retMember;
+			return (IDesignMemberExplodedViewInfoHolder)(IDesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get((object)inputMemberLocal);
 		}
 
 		public virtual bool getGlobalTrailVisibility()
 		{
-			bool retVal = this.trailVisibility;
-			return retVal;
+			return this.trailVisibility;
 		}
 
 		public virtual com.renvonix.geometry.TransformXYZ getTransform(DesignMember inputMember)
@@ -550,14 +542,12 @@ namespace com.renvonix.design.server
 		public virtual com.renvonix.geometry.TransformXYZ getTransform(IDesignMember inputMember)
 		{
 			DesignMember inputMemberLocal = (DesignMember)(DesignMember)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)inputMember);
-			com.renvonix.geometry.TransformXYZ retVal = this.getTransform(inputMemberLocal);
-			return retVal;
+			return this.getTransform(inputMemberLocal);
 		}
 
 		public virtual bool isAutoExploded()
 		{
-			bool retVal = this.autoExploded;
-			return retVal;
+			return this.autoExploded;
 		}
 
 		/// <summary>
@@ -579,14 +569,12 @@ namespace com.renvonix.design.server
 
 		public virtual java.util.Enumeration getAllMemberInfoHolders()
 		{
-			java.util.Enumeration retVal = this.memberToConfigMap.elements();
-			return retVal;
+			return this.memberToConfigMap.elements();
 		}
 
 		public virtual java.util.Enumeration getAllMembers()
 		{
-			java.util.Enumeration retVal = this.memberToConfigMap.keys();
-			return retVal;
+			return this.memberToConfigMap.keys();
 		}
 
 		public virtual void setAutoExploded(bool isExploded)

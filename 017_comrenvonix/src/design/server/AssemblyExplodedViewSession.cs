@@ -523,8 +523,7 @@ namespace com.renvonix.design.server
 		public override System.Object MemberwiseClone()
 		{
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object tempObject = base.MemberwiseClone();
-            return tempObject;
+            return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -539,8 +538,7 @@ namespace com.renvonix.design.server
 			
 			public override Restorer implementRemove()
 			{
-				Restorer restorer = enclosing.implementRemoveExplosionFromExplodedView(memberList);
-				return restorer;
+				return enclosing.implementRemoveExplosionFromExplodedView(memberList);
 			}
 			
 			virtual public void  implementRestor(Restorer restorer)
@@ -555,13 +553,11 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object tempObject = base.MemberwiseClone();
-                return tempObject;
+                return base.MemberwiseClone();
 			}
 			public override System.String ToString()
 			{
-                System.String tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tempString;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			private AssemblyExplodedViewSession enclosing;
 		}
@@ -576,15 +572,13 @@ namespace com.renvonix.design.server
 			public override System.Object implementApply()
 			{
 				this.trailDefinitionStepPairs = enclosing.implementRestoreParts(redoMemberList);
-				System.Object returnChange = null;
-				return returnChange;
+				return null;
 			}
 			
 			public override System.Object implementUnapply()
 			{
 				enclosing.implementUnRestoreParts(redoMemberList, trailDefinitionStepPairs);
-				System.Object returnChange = null;
-				return returnChange;
+				return null;
 			}
 			
 			public RestorePartsChange(AssemblyExplodedViewSession enclosing_Renamed, Sequence memberList)
@@ -595,13 +589,11 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object tempObject = base.MemberwiseClone();
-                return tempObject;
+                return base.MemberwiseClone();
 			}
 			public override System.String ToString()
 			{
-                System.String tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tempString;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			private AssemblyExplodedViewSession enclosing;
 		}
@@ -620,8 +612,7 @@ namespace com.renvonix.design.server
 				{
 					enclosing.assemblyExplodedView.setTrailVisibility(memberList, visibility);
 				}
-				System.Object returnObj = null;
-				return returnObj;
+				return null;
 			}
 			
 			public override System.Object implementUnapply()
@@ -630,8 +621,7 @@ namespace com.renvonix.design.server
 				{
 					enclosing.assemblyExplodedView.setTrailVisibility(memberList, oldVisibility);
 				}
-				System.Object returnObj = null;
-				return returnObj;
+				return null;
 			}
 			
 			public TrailVisibilityChange(AssemblyExplodedViewSession enclosing_Renamed, Sequence memberList, bool newVisibility, bool oldVisibility)
@@ -644,13 +634,11 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object tempObject = base.MemberwiseClone();
-                return tempObject;
+                return base.MemberwiseClone();
 			}
 			public override System.String ToString()
 			{
-                System.String tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tempString;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			private AssemblyExplodedViewSession enclosing;
 		}
@@ -668,8 +656,7 @@ namespace com.renvonix.design.server
 				{
 					enclosing.assemblyExplodedView.setGlobalTrailVisibility(newVisibility);
 				}
-				System.Object returnObj = null;
-				return returnObj;
+				return null;
 			}
 			
 			public override System.Object implementUnapply()
@@ -678,8 +665,7 @@ namespace com.renvonix.design.server
 				{
 					enclosing.assemblyExplodedView.setGlobalTrailVisibility(oldVisibility);
 				}
-				System.Object returnObj = null;
-				return returnObj;
+				return null;
 			}
 			
 			public GlobalTrailVisibilityChange(AssemblyExplodedViewSession enclosing_Renamed, bool newVisibility, bool oldVisibility)
@@ -691,13 +677,11 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object tempObject = base.MemberwiseClone();
-                return tempObject;
+                return base.MemberwiseClone();
 			}
 			public override System.String ToString()
 			{
-                System.String tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tempString;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			private AssemblyExplodedViewSession enclosing;
 		}
@@ -718,15 +702,13 @@ namespace com.renvonix.design.server
 			public override System.Object implementApply()
 			{
 				enclosing.implementMoveMember(memberList, undoMoveVector);
-				System.Object returnChange = null;
-				return returnChange;
+				return null;
 			}
 			
 			public override System.Object implementUnapply()
 			{
 				enclosing.implementMoveMember(memberList, redoMoveVector);
-				System.Object returnChange = null;
-				return returnChange;
+				return null;
 			}
 			
 			public MoveMemberChange(AssemblyExplodedViewSession enclosing_Renamed, Sequence memberList, VectorXYZ redoVector, VectorXYZ undoVector)
@@ -739,13 +721,11 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object tempObject = base.MemberwiseClone();
-                return tempObject;
+                return base.MemberwiseClone();
 			}
 			public override System.String ToString()
 			{
-                System.String tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tempString;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			private AssemblyExplodedViewSession enclosing;
 		}
@@ -760,15 +740,13 @@ namespace com.renvonix.design.server
 			public override System.Object implementApply()
 			{
 				enclosing.implementScaleExplodedView(scaleFactor);
-				System.Object returnObj = null;
-				return returnObj;
+				return null;
 			}
 			
 			public override System.Object implementUnapply()
 			{
 				enclosing.implementScaleExplodedView(oldFactor);
-				System.Object returnObj = null;
-				return returnObj;
+				return null;
 			}
 			
 			public ScaleExplosionChange(AssemblyExplodedViewSession enclosing_Renamed, double scaleFactor, double oldFactor)
@@ -780,13 +758,11 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object tempObject = base.MemberwiseClone();
-                return tempObject;
+                return base.MemberwiseClone();
 			}
 			public override System.String ToString()
 			{
-                System.String tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tempString;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			private AssemblyExplodedViewSession enclosing;
 		}
@@ -801,15 +777,13 @@ namespace com.renvonix.design.server
 			public override System.Object implementApply()
 			{
 				enclosing.assemblyExplodedView.setStepsSequence(redoStepHolders);
-				System.Object returnObj = null;
-				return returnObj;
+				return null;
 			}
 			
 			public override System.Object implementUnapply()
 			{
 				enclosing.assemblyExplodedView.setStepsSequence(oldStepHolders);
-				System.Object returnObj = null;
-				return returnObj;
+				return null;
 			}
 			
 			public ModifyStepsChange(AssemblyExplodedViewSession enclosing_Renamed, Sequence redoStepHolders, Sequence oldHolders)
@@ -822,13 +796,11 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object tempObject = base.MemberwiseClone();
-                return tempObject;
+                return base.MemberwiseClone();
 			}
 			public override System.String ToString()
 			{
-                System.String tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tempString;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			private AssemblyExplodedViewSession enclosing;
 		}
@@ -847,15 +819,13 @@ namespace com.renvonix.design.server
 			public override System.Object implementApply()
 			{
 				enclosing.assemblyExplodedView.mergeSteps(stepNames);
-				System.Object returnObj = null;
-				return returnObj;
+				return null;
 			}
 			
 			public override System.Object implementUnapply()
 			{
 				enclosing.assemblyExplodedView.setStepsSequence(stepInfoHolders);
-				System.Object returnObj = null;
-				return returnObj;
+				return null;
 			}
 			
 			public MergeStepsChange(AssemblyExplodedViewSession enclosing_Renamed, string[] steps, Sequence holders)
@@ -867,13 +837,11 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object tempObject = base.MemberwiseClone();
-                return tempObject;
+                return base.MemberwiseClone();
 			}
 			public override System.String ToString()
 			{
-                System.String tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tempString;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			private AssemblyExplodedViewSession enclosing;
 		}
@@ -900,13 +868,11 @@ namespace com.renvonix.design.server
 			public override System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object tempObject = base.MemberwiseClone();
-                return tempObject;
+                return base.MemberwiseClone();
 			}
 			public override System.String ToString()
 			{
-                System.String tempString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return tempString;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			private AssemblyExplodedViewSession enclosing;
 		}

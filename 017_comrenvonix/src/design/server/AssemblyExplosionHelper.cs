@@ -141,8 +141,7 @@ namespace com.renvonix.design.server
 				}
 			}
 
-			Sequence ret = this.getExplodedMemberList();
-			return ret;
+			return this.getExplodedMemberList();
 		}
 
 		/// <summary>

@@ -63,8 +63,7 @@ namespace com.renvonix.design.server
 
 			public virtual com.renvonix.design.server.DesignInclusion getInclusion()
 			{
-				com.renvonix.design.server.DesignInclusion result = inclusion;
-				return result;
+				return inclusion;
 			}
 
 			public virtual bool isSuppressed()
@@ -85,8 +84,7 @@ namespace com.renvonix.design.server
 
 			public virtual int getLevel()
 			{
-				int result = nestLevel;
-				return result;
+				return nestLevel;
 			}
 
 			public virtual com.renvonix.geometry.TransformXYZ getRootTransform()
@@ -177,8 +175,7 @@ namespace com.renvonix.design.server
 						transformXYZ = transformXYZ3.multiply(com.renvonix.geometry.TransformXYZ.newConcatenation(transforms));
 					}
 				}
-				com.renvonix.geometry.TransformXYZ result = transformXYZ;
-				return result;
+				return transformXYZ;
 			}
 
 			public virtual com.fenvovio.jgl.Sequence getMemberNodes()
@@ -189,14 +186,12 @@ namespace com.renvonix.design.server
 				{
 					memberNodes.add(enumeration.nextElement());
 				}
-				com.fenvovio.jgl.Sequence result = memberNodes;
-				return result;
+				return memberNodes;
 			}
 
 			public virtual com.renvonix.design.server.AssemblyHelper.InclusionNode getParentNode()
 			{
-				com.renvonix.design.server.AssemblyHelper.InclusionNode result = parentNode;
-				return result;
+				return parentNode;
 			}
 
 			public virtual void setSupressed(bool suppressionState)
@@ -206,8 +201,7 @@ namespace com.renvonix.design.server
 
 			public virtual java.lang.Integer getIncludedConfigurationID()
 			{
-				java.lang.Integer result = includedConfigurationID;
-				return result;
+				return includedConfigurationID;
 			}
 
 			public virtual void setIncludedConfigurationID(java.lang.Integer includedConfigurationID)
@@ -219,15 +213,13 @@ namespace com.renvonix.design.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -259,14 +251,12 @@ namespace com.renvonix.design.server
 
 			public virtual com.renvonix.design.server.AssemblyHelper.InclusionNode getInclusionNode()
 			{
-				com.renvonix.design.server.AssemblyHelper.InclusionNode result = inclusionNode;
-				return result;
+				return inclusionNode;
 			}
 
 			public virtual com.renvonix.design.server.DesignMember getMember()
 			{
-				com.renvonix.design.server.DesignMember result = member;
-				return result;
+				return member;
 			}
 
 			public virtual com.renvonix.design.server.AssemblyHelper.MemberNode getRootMemberNode()
@@ -276,20 +266,17 @@ namespace com.renvonix.design.server
 				{
 					memberNode = memberNode.upperMemberNode;
 				}
-				com.renvonix.design.server.AssemblyHelper.MemberNode result = memberNode;
-				return result;
+				return memberNode;
 			}
 
 			public virtual com.renvonix.design.server.AssemblyHelper.MemberNode getLowerMemberNode()
 			{
-				com.renvonix.design.server.AssemblyHelper.MemberNode result = lowerMemberNode;
-				return result;
+				return lowerMemberNode;
 			}
 
 			public virtual com.renvonix.design.server.AssemblyHelper.MemberNode getUpperMemberNode()
 			{
-				com.renvonix.design.server.AssemblyHelper.MemberNode result = upperMemberNode;
-				return result;
+				return upperMemberNode;
 			}
 
 			private void setLowerMemberNode(com.renvonix.design.server.AssemblyHelper.MemberNode node)
@@ -301,15 +288,13 @@ namespace com.renvonix.design.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -523,8 +508,7 @@ namespace com.renvonix.design.server
 
 		public virtual java.util.Enumeration getPartsList()
 		{
-			java.util.Enumeration result = this.partsMap.keys();
-			return result;
+			return this.partsMap.keys();
 		}
 
 		public virtual java.util.Enumeration getPartsListWithConfiguration()
@@ -553,8 +537,7 @@ namespace com.renvonix.design.server
 				}
 				hashMapIterator.advance();
 			}
-			java.util.Enumeration result = designConfigurationPairs.elements();
-			return result;
+			return designConfigurationPairs.elements();
 		}
 
 		public virtual int getPartOccurrenceCount(com.renvonix.design.IDesign part)
@@ -593,14 +576,12 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			int result = occurrenceCount;
-			return result;
+			return occurrenceCount;
 		}
 
 		public virtual com.renvonix.design.IDesignAssembly getRootAssembly()
 		{
-			com.renvonix.design.IDesignAssembly result = this.rootAssembly;
-			return result;
+			return this.rootAssembly;
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -1351,15 +1332,13 @@ namespace com.renvonix.design.server
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object result = base.MemberwiseClone();
-			return result;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return result;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -45,8 +45,7 @@ namespace com.renvonix.design.server
 		/// <exception cref="com.renvonix.topology.TopologyException">In the event of a topologic error during calculation.</exception>
 		public override com.renvonix.geometry.IGeometryXYZ calculateGeometry()
 		{
-			com.renvonix.geometry.IGeometryXYZ point = getPoint();
-			return point;
+			return getPoint();
 		} //calculateGeometry
 		
 		/// <summary>
@@ -58,8 +57,7 @@ namespace com.renvonix.design.server
 			// The edge is the only source, so the sequence always holds exactly one proxy.
 			com.fenvovio.jgl.Array allProxies = new com.fenvovio.jgl.Array();
 			allProxies.add(edgeProxy);
-			com.fenvovio.jgl.Sequence producedProxies = allProxies;
-			return producedProxies;
+			return allProxies;
 		} //getAllProxies
 		
 		/// <summary>
@@ -68,8 +66,7 @@ namespace com.renvonix.design.server
 		/// <returns>String containing attribute name.</returns>
 		public override String getAttributeName()
 		{
-			String name = "_AtEdgeParameterPointProducer";
-			return name;
+			return "_AtEdgeParameterPointProducer";
 		} //getAttributeName
 		
 		/// <summary>
@@ -79,8 +76,7 @@ namespace com.renvonix.design.server
 		public override com.fenvovio.jgl.Sequence getParameters()
 		{
 			// This producer exposes no editable parameters; the edge parameter is not listed.
-			com.fenvovio.jgl.Sequence list = new com.fenvovio.jgl.Array();
-			return list;
+			return new com.fenvovio.jgl.Array();
 		} //getParameters
 		
 		/// <summary>
@@ -89,8 +85,7 @@ namespace com.renvonix.design.server
 		/// <returns>OperationTargetProxy object.</returns>
 		public virtual com.renvonix.design.ops.OperationTargetProxy getEdgeProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy proxy = edgeProxy;
-			return proxy;
+			return edgeProxy;
 		} //getEdgeProxy
 		
 		/// <summary>
@@ -101,8 +96,7 @@ namespace com.renvonix.design.server
 		{
 			// The stored edge parameter is returned as the ratio; it is the same value passed to
 			// the constructor.
-			double ratio = targetParameter;
-			return ratio;
+			return targetParameter;
 		} //getRatio
 		
 		/// <summary>
@@ -125,8 +119,7 @@ namespace com.renvonix.design.server
 		
 		public virtual IMember getEdgeMember()
 		{
-			IMember edgeMember = (IMember) edgeProxy.getMemberOriginal();
-			return edgeMember;
+			return (IMember) edgeProxy.getMemberOriginal();
 		} //getEdgeMember
 		
 	} //class AtEdgeParameterPointProducer

@@ -175,8 +175,7 @@ namespace com.renvonix.design.server
 			com.fenvovio.jgl.Array allProxies = new com.fenvovio.jgl.Array();
 			allProxies.add(planeProxy);
 			allProxies.add(axisProxy);
-			com.fenvovio.jgl.Sequence producedProxies = allProxies;
-			return producedProxies;
+			return allProxies;
 		} //getAllProxies
 		
 		/// <summary>
@@ -185,8 +184,7 @@ namespace com.renvonix.design.server
 		/// <returns>String containing attribute name.</returns>
 		public override String getAttributeName()
 		{
-			String name = "_AxisAnglePlaneProducer";
-			return name;
+			return "_AxisAnglePlaneProducer";
 		} //getAttributeName
 		
 		/// <summary>
@@ -195,8 +193,7 @@ namespace com.renvonix.design.server
 		/// <returns>IMember Object</returns>
 		public virtual IMember getBasePlaneMember()
 		{
-			IMember planeMember = (IMember) planeProxy.getMemberOriginal();
-			return planeMember;
+			return (IMember) planeProxy.getMemberOriginal();
 		} //getBasePlaneMember
 		
 		/// <summary>
@@ -205,8 +202,7 @@ namespace com.renvonix.design.server
 		/// <returns>IMember Object</returns>
 		public virtual IMember getAxisMember()
 		{
-			IMember axisMember = (IMember) axisProxy.getMemberOriginal();
-			return axisMember;
+			return (IMember) axisProxy.getMemberOriginal();
 		} //getAxisMember
 		
 		/// <summary>
@@ -217,8 +213,7 @@ namespace com.renvonix.design.server
 		{
 			// The stored angle is narrowed through the Orb on every read, so callers get the
 			// remote form of the parameter.
-			IAngleParameter param = (IAngleParameter) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) angle);
-			return param;
+			return (IAngleParameter) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) angle);
 		} //getAngle
 		
 		/// <summary>
@@ -238,8 +233,7 @@ namespace com.renvonix.design.server
 		/// <returns>OperationTargetProxy object.</returns>
 		public virtual com.renvonix.design.ops.OperationTargetProxy getPlaneProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy proxy = planeProxy;
-			return proxy;
+			return planeProxy;
 		} //getPlaneProxy
 		
 		/// <summary>
@@ -253,8 +247,7 @@ namespace com.renvonix.design.server
 		
 		public virtual bool getAlignOption()
 		{
-			bool alignOption = this.alignOption;
-			return alignOption;
+			return this.alignOption;
 		} //getAlignOption
 		
 		public virtual void setAlignOption(bool newAlignOption)
@@ -268,8 +261,7 @@ namespace com.renvonix.design.server
 		/// <returns>OperationTargetProxy object.</returns>
 		public virtual com.renvonix.design.ops.OperationTargetProxy getAxisProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy proxy = axisProxy;
-			return proxy;
+			return axisProxy;
 		} //getAxisProxy
 		
 		/// <summary>
@@ -323,8 +315,7 @@ namespace com.renvonix.design.server
 		
 		public virtual bool isPlaneReversed()
 		{
-			bool isReversed = planeReversalRequired;
-			return isReversed;
+			return planeReversalRequired;
 		} //isPlaneReversed
 		
 		/// <summary>

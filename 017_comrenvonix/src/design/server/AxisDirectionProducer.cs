@@ -58,32 +58,27 @@ namespace com.renvonix.design.server
 		
 		public virtual IDesignAxis getAxis()
 		{
-			IDesignAxis designAxis = this.designAxis;
-			return designAxis;
+			return this.designAxis;
 		} //getAxis
 
 		public com.renvonix.geometry.VectorXYZ getVector()
 		{
-			com.renvonix.geometry.VectorXYZ vector = getDirection();
-			return vector;
+			return getDirection();
 		} //getVector
 
 		public com.renvonix.design.ops.OperationTargetProxy getAxisProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy proxy = axisProxy;
-			return proxy;
+			return axisProxy;
 		} //getAxisProxy
 		
 		public DesignMember getAxisMember()
 		{
-			DesignMember member = axisMember;
-			return member;
+			return axisMember;
 		} //getAxisMember
 		
 		public IDesignWorkspace getWorkspace()
 		{
-			IDesignWorkspace workspace = this.workspace;
-			return workspace;
+			return this.workspace;
 		} //getWorkspace
 		
 		public virtual com.renvonix.geometry.IVectorProducerXYZ copyTransform(com.renvonix.geometry.TransformXYZ transform)

@@ -40,8 +40,7 @@ namespace com.renvonix.design.server
 			// The axis is projected onto the plane before the offset is applied, so the offset is
 			// measured within the plane.
 			axisXYZ = planeXYZ.getProjectedAxis(axisXYZ);
-			com.renvonix.geometry.IGeometryXYZ newAxis = planeXYZ.getAxisWithOffset(axisXYZ, ((com.renvonix.parametrics.IParameter) getOffset()).getDoubleValue());
-			return newAxis;
+			return planeXYZ.getAxisWithOffset(axisXYZ, ((com.renvonix.parametrics.IParameter) getOffset()).getDoubleValue());
 		} //calculateGeometry
 		
 		public override com.renvonix.geometry.LineXYZ getLine()
@@ -124,8 +123,7 @@ namespace com.renvonix.design.server
 			com.fenvovio.jgl.Array allProxies = new com.fenvovio.jgl.Array();
 			allProxies.add(planeProxy);
 			allProxies.add(axisProxy);
-			com.fenvovio.jgl.Sequence producedProxies = allProxies;
-			return producedProxies;
+			return allProxies;
 		} //getAllProxies
 		
 		/// <summary>
@@ -134,8 +132,7 @@ namespace com.renvonix.design.server
 		/// <returns>String containing attribute name.</returns>
 		public override String getAttributeName()
 		{
-			String name = "_AxisPlaneAxisProducer";
-			return name;
+			return "_AxisPlaneAxisProducer";
 		} //getAttributeName
 		
 		/// <summary>
@@ -144,8 +141,7 @@ namespace com.renvonix.design.server
 		/// <returns>OperationTargetProxy object.</returns>
 		public virtual com.renvonix.design.ops.OperationTargetProxy getAxisProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy proxy = axisProxy;
-			return proxy;
+			return axisProxy;
 		} //getAxisProxy
 		
 		/// <summary>
@@ -156,8 +152,7 @@ namespace com.renvonix.design.server
 		{
 			// The offset is narrowed through the Orb on each read, like the angle in the plane
 			// producer.
-			com.renvonix.parametrics.IDoubleParameter param = (com.renvonix.parametrics.IDoubleParameter) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) distanceOffset);
-			return param;
+			return (com.renvonix.parametrics.IDoubleParameter) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) distanceOffset);
 		} //getOffset
 		
 		/// <summary>
@@ -166,8 +161,7 @@ namespace com.renvonix.design.server
 		/// <returns>OperationTargetProxy object.</returns>
 		public virtual com.renvonix.design.ops.OperationTargetProxy getPlaneProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy proxy = planeProxy;
-			return proxy;
+			return planeProxy;
 		} //getPlaneProxy
 		
 		/// <summary>
@@ -208,8 +202,7 @@ namespace com.renvonix.design.server
 		/// <returns>IMember Object</returns>
 		public virtual IMember getPlaneMember()
 		{
-			IMember planeMember = (IMember) planeProxy.getMemberOriginal();
-			return planeMember;
+			return (IMember) planeProxy.getMemberOriginal();
 		} //getPlaneMember
 		
 		/// <summary>
@@ -218,8 +211,7 @@ namespace com.renvonix.design.server
 		/// <returns>IMember Object</returns>
 		public virtual IMember getAxisMember()
 		{
-			IMember axisMember = (IMember) axisProxy.getMemberOriginal();
-			return axisMember;
+			return (IMember) axisProxy.getMemberOriginal();
 		} //getAxisMember
 		
 		/// <summary>

@@ -86,8 +86,7 @@ namespace com.renvonix.design.server
 
         public IDoubleParameter getDepth()
         {
-            IDoubleParameter result = getDepthLocal();
-            return result;
+            return getDepthLocal();
         }
 
         /// <summary>
@@ -119,8 +118,7 @@ namespace com.renvonix.design.server
 
         public IVectorProducerXYZ getDirectionProducer()
         {
-            IVectorProducerXYZ result = directionProducer;
-            return result;
+            return directionProducer;
         }
 
         /// <summary>
@@ -146,8 +144,7 @@ namespace com.renvonix.design.server
 
         public IPointProducerXYZ getRootPointProducer()
         {
-            IPointProducerXYZ result = rootPointProducer;
-            return result;
+            return rootPointProducer;
         }
 
         /// <summary>
@@ -168,14 +165,12 @@ namespace com.renvonix.design.server
 
         public virtual DoubleParameter getDepthLocal()
         {
-            DoubleParameter result = null;
-            return result;
+            return null;
         }
 
         public virtual OperationTargetProxy getTargetTopologyProxy()
         {
-            OperationTargetProxy result = null;
-            return result;
+            return null;
         }
 
         /// <summary>
@@ -189,8 +184,7 @@ namespace com.renvonix.design.server
 
         public virtual bool getIsDepthNegative()
         {
-            bool result = isDepthNegative;
-            return result;
+            return isDepthNegative;
         }
 
         public virtual void setIsDepthNegative(bool isDepthNegative)
@@ -250,8 +244,7 @@ namespace com.renvonix.design.server
 
         public virtual bool getIsGeometryPatternInstance()
         {
-            bool result = isGeometryPatternInstance;
-            return result;
+            return isGeometryPatternInstance;
         }
 
         public virtual void setGeometryPatternInstanceTrue()
@@ -261,8 +254,7 @@ namespace com.renvonix.design.server
 
         public virtual TransformXYZ getGeometryPatternTransform()
         {
-            TransformXYZ result = geometryPatternTransform;
-            return result;
+            return geometryPatternTransform;
         }
 
         public virtual void setGeometryPatternTransform(TransformXYZ value)

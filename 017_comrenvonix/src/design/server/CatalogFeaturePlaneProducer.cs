@@ -116,8 +116,7 @@ namespace com.renvonix.design.server
 
             // create a new plane and return it
             PlaneXYZ modifiedPlane = new PlaneXYZ(tmpOrigin, plane.normal, uVector);
-            IGeometryXYZ examplePlaneGeometry = modifiedPlane;
-            return examplePlaneGeometry;
+            return modifiedPlane;
         }
 
         /// <summary>
@@ -166,14 +165,12 @@ namespace com.renvonix.design.server
             {
               tmp.add(axisProxy);
             }
-            Sequence proxySequence = tmp;
-            return proxySequence;
+            return tmp;
         }
 
         public override string getAttributeName()
         {
-            string attributeName = "_CatalogFeaturePlaneProducer";
-            return attributeName;
+            return "_CatalogFeaturePlaneProducer";
         }
 
         /// <summary>
@@ -184,8 +181,7 @@ namespace com.renvonix.design.server
             Sequence tmp = new Array();
             // The angle is added even when it is null, so callers may see a null entry.
             tmp.add(getAngle());
-            Sequence parameters = tmp;
-            return parameters;
+            return tmp;
         }
 
         /// <summary>
@@ -194,8 +190,7 @@ namespace com.renvonix.design.server
         /// <returns> The basePlaneMember</returns>
         public virtual IMember getBasePlaneMember()
         {
-            IMember result = planeProxy.getMemberOriginal();
-            return result;
+            return planeProxy.getMemberOriginal();
         }
 
         /// <summary>
@@ -205,8 +200,7 @@ namespace com.renvonix.design.server
         public virtual IMember getAxisMember()
         {
           // This throws if the plane was built without an axis, because axisProxy is then null.
-          IMember result = axisProxy.getMemberOriginal();
-          return result;
+          return axisProxy.getMemberOriginal();
         }
 
         /// <summary>
@@ -215,8 +209,7 @@ namespace com.renvonix.design.server
         /// <returns> The angle. </returns>
         public override IAngleParameter getAngle()
         {
-            IAngleParameter result = (IAngleParameter)Orb.getSingleton().narrow((IRemote)angle);
-            return result;
+            return (IAngleParameter)Orb.getSingleton().narrow((IRemote)angle);
         }
 
         /// <summary>
@@ -225,8 +218,7 @@ namespace com.renvonix.design.server
         /// <returns> The planeProxy. </returns>
         public virtual OperationTargetProxy getPlaneProxy()
         {
-            OperationTargetProxy result = planeProxy;
-            return result;
+            return planeProxy;
         }
 
         /// <summary>
@@ -235,8 +227,7 @@ namespace com.renvonix.design.server
         /// <returns> The axisProxy. </returns>
         public virtual OperationTargetProxy getAxisProxy()
         {
-            OperationTargetProxy result = axisProxy;
-            return result;
+            return axisProxy;
         }
 
         /// <summary>
@@ -278,8 +269,7 @@ namespace com.renvonix.design.server
         /// </summary>
         public virtual IAngleParameter getAngleOffset()
         {
-            IAngleParameter angleOffset = getAngle();
-            return angleOffset;
+            return getAngle();
         }
 
         /// <summary>
@@ -287,8 +277,7 @@ namespace com.renvonix.design.server
         /// </summary>
         public virtual VectorXYZ getLCSOriginOffset()
         {
-            VectorXYZ lcsOriginOffset = originOffset;
-            return lcsOriginOffset;
+            return originOffset;
         }
 
         public virtual VectorXYZ getOriginOffset()
@@ -310,8 +299,7 @@ namespace com.renvonix.design.server
         public virtual bool isOnLayerFace()
         {
             IRemotePlaneProducerXYZ plane = getPlaneProducer(planeProxy);
-            bool isOnLayerFace = plane is IFace && ((IFace)plane).isLayerFace();
-            return isOnLayerFace;
+            return plane is IFace && ((IFace)plane).isLayerFace();
         }
 
         /// <summary>

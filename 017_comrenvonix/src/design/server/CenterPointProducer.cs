@@ -42,22 +42,19 @@ namespace com.renvonix.design.server
 
             // The edge center is computed in the edge's own space, then moved into the assembly by
             // the proxy transform.
-            IGeometryXYZ tmpPoint = transform.transform(((IGeometrySource)getEdgeProducer(edgeProxy)).getCenter());
-            return tmpPoint;
+            return transform.transform(((IGeometrySource)getEdgeProducer(edgeProxy)).getCenter());
         }
 
         public override Sequence getAllProxies()
         {
             Array t = new Array();
             t.add(edgeProxy);
-            Sequence proxySequence = t;
-            return proxySequence;
+            return t;
         }
 
         public override string getAttributeName()
         {
-            string attributeName = "_CenterPointProducer";
-            return attributeName;
+            return "_CenterPointProducer";
         }
 
         /// <summary>
@@ -67,8 +64,7 @@ namespace com.renvonix.design.server
         {
             // There are no user-editable parameters, so the list is always empty.
             Sequence tmp = new Array();
-            Sequence parameters = tmp;
-            return parameters;
+            return tmp;
         }
 
         /// <summary>
@@ -77,8 +73,7 @@ namespace com.renvonix.design.server
         /// </summary>
         public virtual OperationTargetProxy getEdgeProxy()
         {
-            OperationTargetProxy result = edgeProxy;
-            return result;
+            return edgeProxy;
         }
 
         /// <summary>
@@ -105,8 +100,7 @@ namespace com.renvonix.design.server
         /// <returns> The edgeMember</returns>
         public virtual IMember getEdgeMember()
         {
-          IMember result = edgeProxy.getMemberOriginal();
-          return result;
+          return edgeProxy.getMemberOriginal();
         }
     }
 }

@@ -58,15 +58,13 @@ namespace com.renvonix.design.server
     //-------------------------------------------------------------------------
     public virtual IDoubleParameter getDiameter()
     {
-      IDoubleParameter result = this.diameter;
-      return result;
+      return this.diameter;
     }
     
     //-------------------------------------------------------------------------
     public virtual IDoubleParameter getSeamWidth()
     {
-      IDoubleParameter result = this.seamWidth;
-      return result;
+      return this.seamWidth;
     }
 
     //-------------------------------------------------------------------------
@@ -124,8 +122,7 @@ namespace com.renvonix.design.server
         tmp.add(arc);
       }
 
-      Sequence profileFigures = tmp;
-      return profileFigures;
+      return tmp;
     }
     //-------------------------------------------------------------------------
   }

@@ -32,20 +32,17 @@ public class ComponentPatternElement : IComponentPatternElement
 
   public virtual bool getDeleted()
   {
-    bool result = isDeleted;
-    return result;
+    return isDeleted;
   }
 
   public virtual IDesignInclusion getInclusion()
   {
-        IDesignInclusion result = inclusion;
-        return result;
+        return inclusion;
   }
 
   public virtual DesignInclusion getInclusionLocal()
   {
-        DesignInclusion result = inclusion;
-        return result;
+        return inclusion;
   }
 
   public virtual com.renvonix.geometry.TransformXYZ getTransform()

@@ -13,8 +13,7 @@ namespace com.renvonix.design.server
 
       public override bool isConstraintMating()
       {
-         bool result = true;
-         return result;
+         return true;
       }
 
       /// <summary>
@@ -70,14 +69,12 @@ namespace com.renvonix.design.server
       {
          // By default the removed components stay where they are rather than going back to their
          // old positions.
-         Restorer result = removeFromAssembly(false);
-         return result;
+         return removeFromAssembly(false);
       }
 
       public virtual Restorer removeFromAssembly(bool resetToOldPosition)
       {
-         Restorer result = ((MateOperation) getOperationLocal()).removeFromDesign(resetToOldPosition);
-         return result;
+         return ((MateOperation) getOperationLocal()).removeFromDesign(resetToOldPosition);
       }
    }
 }

@@ -80,8 +80,7 @@ namespace com.renvonix.design.server
                     }
 
                     direction = direction.normalize().scale(distance);
-                    LineXYZ line = new LineXYZ(extents[0].subtract(direction.asPoint()), extents[1].add(direction.asPoint()));
-                    return line;
+                    return new LineXYZ(extents[0].subtract(direction.asPoint()), extents[1].add(direction.asPoint()));
                 }
 
                 return null;
@@ -97,14 +96,12 @@ namespace com.renvonix.design.server
         {
             Array t = new Array();
             t.add(faceProxy);
-            Sequence proxySequence = t;
-            return proxySequence;
+            return t;
         }
 
         public override string getAttributeName()
         {
-            string attributeName = "_CylinderFaceAxisProducer";
-            return attributeName;
+            return "_CylinderFaceAxisProducer";
         }
 
         /// <summary>
@@ -113,8 +110,7 @@ namespace com.renvonix.design.server
         public override Sequence getParameters()
         {
             Sequence tmp = new Array();
-            Sequence parameters = tmp;
-            return parameters;
+            return tmp;
         }
 
         /// <summary>
@@ -123,8 +119,7 @@ namespace com.renvonix.design.server
         /// </summary>
         public virtual OperationTargetProxy getFaceProxy()
         {
-            OperationTargetProxy result = faceProxy;
-            return result;
+            return faceProxy;
         }
 
         /// <summary>
@@ -150,8 +145,7 @@ namespace com.renvonix.design.server
         /// <returns> The faceMember</returns>
         public virtual IMember getFaceMember()
         {
-            IMember result = faceProxy.getMemberOriginal();
-            return result;
+            return faceProxy.getMemberOriginal();
         }
     }
 }

@@ -39,21 +39,18 @@ namespace com.renvonix.design.server
         public override bool isValid()
         {
             // Any nonzero depth is valid. This throws when depth is null, unlike getActualDepth.
-            bool valid = (java.lang.Math.abs(depth.getDoubleValue()) > java.lang.Double.MIN_VALUE);
-            return valid;
+            return (java.lang.Math.abs(depth.getDoubleValue()) > java.lang.Double.MIN_VALUE);
         }
 
         public override DoubleParameter getDepthLocal()
         {
-            DoubleParameter result = depth;
-            return result;
+            return depth;
         }
 
         public virtual DoubleParameter getDepthCopy()
         {
             // The returned copy can be edited without changing this condition's depth.
-            DoubleParameter result = depth.copy();
-            return result;
+            return depth.copy();
         }
     }
 }

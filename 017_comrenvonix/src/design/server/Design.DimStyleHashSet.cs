@@ -50,13 +50,11 @@ namespace com.renvonix.design.server
 					DimensionStyle existingDS = ((DimensionStyle)(dimEnums.nextElement()));
 					if (candidate.isEqualTo(existingDS))
 					{
-						DimensionStyle result = existingDS;
-						return result;
+						return existingDS;
 					}
 				}
 				dimStylesList.add(candidate);
-				DimensionStyle result1 = null;
-				return result1;
+				return null;
 			}
 		}
 	}

@@ -94,8 +94,7 @@ namespace com.renvonix.design.server
 
 		public virtual Sequence activateParametersForConfiguration(java.lang.Integer configurationId, Sequence ownerUpdateRequiredValues)
 		{
-			Sequence newUpdateRequiredParms = getConfigurationContext().activateParametersForConfiguration(configurationId, ownerUpdateRequiredValues);
-			return newUpdateRequiredParms;
+			return getConfigurationContext().activateParametersForConfiguration(configurationId, ownerUpdateRequiredValues);
 		}
 
 		/// <summary>
@@ -125,8 +124,7 @@ namespace com.renvonix.design.server
 
 		public virtual int countSectionViews()
 		{
-			int count = sectionViews.size();
-			return count;
+			return sectionViews.size();
 		}
 
 		/// <summary>
@@ -143,114 +141,95 @@ namespace com.renvonix.design.server
 				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
 				if (state.isAvailable() && state.getOperationLocal().includesDimension(targetDimension))
 				{
-					IRemote candidateSource = state;
-					return candidateSource;
+					return state;
 				}
 			}
-			IRemote candidateSource1 = null;
-			return candidateSource1;
+			return null;
 		}
 
 		public virtual Sequence getAnnotationHolders()
 		{
-			Sequence result = getVisibleDesignInhabitants(annotations);
-			return result;
+			return getVisibleDesignInhabitants(annotations);
 		}
 
 		public virtual Sequence getAxes()
 		{
-			Sequence result = getAxesFromStates();
-			return result;
+			return getAxesFromStates();
 		}
 
 		public virtual Sequence getAxesAndStates()
 		{
-			Sequence result = getAxesFromStates(true);
-			return result;
+			return getAxesFromStates(true);
 		}
 
 		public virtual IDesignConfiguration getActiveConfiguration()
 		{
-			IDesignConfiguration result = getConfigurationContext().getActiveConfiguration();
-			return result;
+			return getConfigurationContext().getActiveConfiguration();
 		}
 
 		public virtual IDesignConfiguration getConfiguration(java.lang.Integer configID)
 		{
-			IDesignConfiguration result = (((object)configID) == null) ? null : getConfigurationContext().getConfiguration(configID);
-			return result;
+			return (((object)configID) == null) ? null : getConfigurationContext().getConfiguration(configID);
 		}
 
 		public virtual Sequence getConfigurations()
 		{
-			Sequence result = getConfigurationContext().getConfigurations();
-			return result;
+			return getConfigurationContext().getConfigurations();
 		}
 
 		public virtual int getConfigurationCount()
 		{
-			int result = getConfigurationContext().getConfigurationCount();
-			return result;
+			return getConfigurationContext().getConfigurationCount();
 		}
 
 		public virtual IDesignConfiguration getConfigurationById(java.lang.Integer configurationID)
 		{
-			IDesignConfiguration result = getConfigurationContext().findConfigurationById(configurationID);
-			return result;
+			return getConfigurationContext().findConfigurationById(configurationID);
 		}
 
 		public virtual int getColor()
 		{
-			int result = NOCOLOR;
-			return result;
+			return NOCOLOR;
 		}
 
 		public virtual int getColor(java.lang.Integer configurationID)
 		{
-			int result = NOCOLOR;
-			return result;
+			return NOCOLOR;
 		}
 
 		public virtual int getConfigurationsControlMode()
 		{
-			int result = getConfigurationContext().getGlobalControlSetting();
-			return result;
+			return getConfigurationContext().getGlobalControlSetting();
 		}
 
 		public virtual int getReflectivity()
 		{
-			int result = NOCOLOR;
-			return result;
+			return NOCOLOR;
 		}
 
 		public virtual int getReflectivity(java.lang.Integer configurationID)
 		{
-			int result = NOCOLOR;
-			return result;
+			return NOCOLOR;
 		}
 
 		public virtual int getEdgeColor()
 		{
-			int result = NOCOLOR;
-			return result;
+			return NOCOLOR;
 		}
 
 		public virtual int getEdgeColor(java.lang.Integer configurationID)
 		{
-			int result = NOCOLOR;
-			return result;
+			return NOCOLOR;
 		}
 
 		public virtual bool isHidingFeatureColors(java.lang.Integer configurationID)
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 
 		public virtual IDesignState getCurrentState()
 		{
-			IDesignState result = getCurrentStateLocal();
-			return result;
+			return getCurrentStateLocal();
 		}
 
 		/// <summary>
@@ -263,8 +242,7 @@ namespace com.renvonix.design.server
 			{
 				declassifiedConfigurationID = getActiveConfiguration().getId();
 			}
-			java.lang.Integer result = declassifiedConfigurationID;
-			return result;
+			return declassifiedConfigurationID;
 		}
 
 		public virtual void setDeclassifiedConfigurationID(java.lang.Integer targetID)
@@ -274,14 +252,12 @@ namespace com.renvonix.design.server
 
 		public virtual IBlockDefinitionLibrary getDefinitions()
 		{
-			IBlockDefinitionLibrary result = library;
-			return result;
+			return library;
 		}
 
 		public virtual Sequence getRedlineHolders()
 		{
-			Sequence result = getVisibleDesignInhabitants(redlines);
-			return result;
+			return getVisibleDesignInhabitants(redlines);
 		}
 
 		public abstract Design copyIntoWorkspace(DesignWorkspace workspace);
@@ -294,16 +270,14 @@ namespace com.renvonix.design.server
 
 		public virtual object getHatchFigures(object sectionBodiesContainer, VectorXYZ viewDirection, PlaneXYZ projectionPlane, bool getMemberInfo)
 		{
-			object result = getWorkspace().getTopologyContext().getHatchFigures(((TopologyContainer)(sectionBodiesContainer)), viewDirection, projectionPlane, getMemberInfo);
-			return result;
+			return getWorkspace().getTopologyContext().getHatchFigures(((TopologyContainer)(sectionBodiesContainer)), viewDirection, projectionPlane, getMemberInfo);
 		}
 
 		public virtual Sequence getSectionViews()
 		{
 			// A shallow copy, so callers can change the returned list without touching
 			// sectionViews. The views themselves are shared.
-			Sequence result = (Sequence)sectionViews.MemberwiseClone();
-			return result;
+			return (Sequence)sectionViews.MemberwiseClone();
 		}
 
 		/// <summary>
@@ -322,14 +296,12 @@ namespace com.renvonix.design.server
 					Copying.copy(((Container)(state.getOperation().getDimensions())), ((Container)(result)));
 				}
 			}
-			Sequence result1 = result;
-			return result1;
+			return result;
 		}
 
 		public virtual com.renvonix.geometry.ExtentXYZ getExtentForSketches()
 		{
-			com.renvonix.geometry.ExtentXYZ result = getExtentForSketches(true, true, true, true);
-			return result;
+			return getExtentForSketches(true, true, true, true);
 		}
 
 		/// <summary>
@@ -350,15 +322,13 @@ namespace com.renvonix.design.server
 				extentXYZ = extentXYZ.add(new com.renvonix.geometry.ExtentXYZ(plane.mapUVtoXYZ(extentUV.getCorners())));
 				iterator.advance();
 			}
-			com.renvonix.geometry.ExtentXYZ result = extentXYZ;
-			return result;
+			return extentXYZ;
 		}
 
 
 		public virtual com.renvonix.geometry.ExtentXYZ getExtentForSketchesNoOrigin()
 		{
-			com.renvonix.geometry.ExtentXYZ result = getExtentForSketchesNoOrigin(true, true, true, true);
-			return result;
+			return getExtentForSketchesNoOrigin(true, true, true, true);
 		}
 
 		/// <summary>
@@ -386,8 +356,7 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			com.renvonix.geometry.ExtentXYZ result = extentXYZ;
-			return result;
+			return extentXYZ;
 		}
 		
 		/// <summary>
@@ -416,20 +385,17 @@ namespace com.renvonix.design.server
 				}
 				index++;
 			}
-			Sequence result1 = result;
-			return result1;
+			return result;
 		}
 		
 		public virtual MassProperties getImportedFileMassProperties()
 		{
-			MassProperties result = fileMassProperties;
-			return result;
+			return fileMassProperties;
 		}
 		
 		public virtual int getImportedFileSolidCount()
 		{
-			int result = solidCount;
-			return result;
+			return solidCount;
 		}
 
 		/// <summary>
@@ -439,14 +405,12 @@ namespace com.renvonix.design.server
 		public virtual java.lang.Integer getNextAvailableConfigurationId()
 		{
 			int intValue = configurationIDCounter++;
-			java.lang.Integer result = new java.lang.Integer(intValue);
-			return result;
+			return new java.lang.Integer(intValue);
 		}
 
 		public virtual int getConfigurationIDCounter()
 		{
-			int result = configurationIDCounter;
-			return result;
+			return configurationIDCounter;
 		}
 
 		public virtual void overrideConfigurationIDCounter(int targetVal)
@@ -456,8 +420,7 @@ namespace com.renvonix.design.server
 
 		public virtual int getSectionViewIDCounter()
 		{
-			int result = sectionViewIDCounter;
-			return result;
+			return sectionViewIDCounter;
 		}
 
 		public virtual void overrideSectionViewIDCounter(int targetVal)
@@ -467,32 +430,27 @@ namespace com.renvonix.design.server
 
 		public virtual Sequence getParameters()
 		{
-			Sequence result = parameters.getParameters();
-			return result;
+			return parameters.getParameters();
 		}
 
 		public virtual Sequence getPlanes()
 		{
-			Sequence result = getPlanesFromStates();
-			return result;
+			return getPlanesFromStates();
 		}
 
 		public virtual Sequence getPlanesAndStates()
 		{
-			Sequence result = getPlanesFromStates(true);
-			return result;
+			return getPlanesFromStates(true);
 		}
 
 		public virtual Sequence getPoints()
 		{
-			Sequence result = getPointsFromStates();
-			return result;
+			return getPointsFromStates();
 		}
 
 		public virtual Sequence getPointsAndStates()
 		{
-			Sequence result = getPointsFromStates(true);
-			return result;
+			return getPointsFromStates(true);
 		}
 
 		/// <summary>
@@ -528,8 +486,7 @@ namespace com.renvonix.design.server
 					Copying.copy(((Container)(((TopologyOperation)(operation)).getSketches())), ((Container)(sketches)));
 				}
 			}
-			Sequence result = sketches;
-			return result;
+			return sketches;
 		}
 		
 		public virtual Sequence getSketchXYZs()
@@ -545,8 +502,7 @@ namespace com.renvonix.design.server
 					Copying.copy(((Container)(((DefineSketchXYZOperation)(operation)).getSketchXYZs())), ((Container)(sketchXYZs)));
 				}
 			}
-			Sequence result = sketchXYZs;
-			return result;
+			return sketchXYZs;
 		}
 
 		/// <summary>
@@ -577,14 +533,12 @@ namespace com.renvonix.design.server
 					break;
 				}
 			}
-			Sequence result = foundFeatures;
-			return result;
+			return foundFeatures;
 		}
 
 		public virtual int getStateCount()
 		{
-			int result = states.size();
-			return result;
+			return states.size();
 		}
 
 		/// <summary>
@@ -597,8 +551,7 @@ namespace com.renvonix.design.server
 			DListIterator iterator = states.end();
 			if (iterator.atBegin())
 			{
-				int result = -1;
-				return result;
+				return -1;
 			}
 
 			do
@@ -607,20 +560,17 @@ namespace com.renvonix.design.server
 				DesignState state = ((DesignState)(iterator.get()));
 				if (state.isAvailable() && state.getTopologyState() != null)
 				{
-					int result = findStateIndex(state);
-					return result;
+					return findStateIndex(state);
 				}
 			}
 			while (!iterator.atBegin());
 			
-			int result1 = -1;
-			return result1;
+			return -1;
 		}
 
 		public virtual Sequence getStates()
 		{
-			Sequence states = getStates(false);
-			return states;
+			return getStates(false);
 		}
 
 		/// <summary>
@@ -651,20 +601,17 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			Sequence result = availableStates;
-			return result;
+			return availableStates;
 		}
 
 		public virtual bool containsState(IDesignState targetState)
 		{
-			bool result = states.contains(targetState);
-			return result;
+			return states.contains(targetState);
 		}
 
 		public virtual IDesignState getStateForID(int stateID)
 		{
-			IDesignState result = findStateForID(stateID);
-			return result;
+			return findStateForID(stateID);
 		}
 
 		/// <summary>
@@ -774,14 +721,12 @@ namespace com.renvonix.design.server
 
 		public virtual bool hasComponentLayerNames()
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 
 		public virtual bool hasSlaves()
 		{
-			bool result = slaves.size() > 0;
-			return result;
+			return slaves.size() > 0;
 		}
 
 		/// <summary>
@@ -834,14 +779,12 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual com.renvonix.utils.Restorer onParameterChanging(IParameter parameter, System.Object newValue)
 		{
-			com.renvonix.utils.Restorer restorer = configurations.onParameterChanging(parameter, newValue);
-			return restorer;
+			return configurations.onParameterChanging(parameter, newValue);
 		}
 
 		public virtual com.renvonix.utils.Restorer onParameterRemoved(IParameter parameter)
 		{
-			com.renvonix.utils.Restorer restorer = configurations.onDelete(parameter);
-			return restorer;
+			return configurations.onDelete(parameter);
 		}
 
 		public virtual void addAbstractAnnotationHolder(AnnotationHolder annotation)
@@ -938,13 +881,11 @@ namespace com.renvonix.design.server
 				DesignAxis axis = ((DesignAxis)(iterator.get()));
 				if (target.Equals(axis.getAxis()))
 				{
-					DesignAxis result = axis;
-					return result;
+					return axis;
 				}
 				iterator.advance();
 			}
-			DesignAxis result1 = null;
-			return result1;
+			return null;
 		}
 
 		/// <summary>
@@ -960,13 +901,11 @@ namespace com.renvonix.design.server
 				DesignPlane plane = ((DesignPlane)(iterator.get()));
 				if (targetTransform.Equals(plane.getPlane().asTransform()))
 				{
-					DesignPlane result = plane;
-					return result;
+					return plane;
 				}
 				iterator.advance();
 			}
-			DesignPlane result1 = null;
-			return result1;
+			return null;
 		}
 
 		/// <summary>
@@ -987,8 +926,7 @@ namespace com.renvonix.design.server
 		public virtual com.renvonix.utils.Guid findGuidForRemote(IRemote remote)
 		{
 			System.Object results = guidTable.get(remote);
-			com.renvonix.utils.Guid result = (com.renvonix.utils.Guid)results;
-			return result;
+			return (com.renvonix.utils.Guid)results;
 		}
 
 		public virtual DesignPoint findPoint(PointXYZ target)
@@ -999,13 +937,11 @@ namespace com.renvonix.design.server
 				DesignPoint point = ((DesignPoint)(iterator.get()));
 				if (target.Equals(point.getPoint()))
 				{
-					DesignPoint result = point;
-					return result;
+					return point;
 				}
 				iterator.advance();
 			}
-			DesignPoint result1 = null;
-			return result1;
+			return null;
 		}
 
 		public virtual DesignSlave findSlaveForGuid(com.renvonix.utils.Guid guid)
@@ -1016,18 +952,15 @@ namespace com.renvonix.design.server
 				DesignSlave candidate = ((DesignSlave)(((java.util.Enumeration)iterator).nextElement()));
 				if (guid.Equals(candidate.getGuid()))
 				{
-					DesignSlave result = candidate;
-					return result;
+					return candidate;
 				}
 			}
-			DesignSlave result1 = null;
-			return result1;
+			return null;
 		}
 
 		public virtual DesignSlave findSlaveForMaster(IDesignMaster master)
 		{
-			DesignSlave result = findSlaveForGuid(master.getGuid());
-			return result;
+			return findSlaveForGuid(master.getGuid());
 		}
 
 		/// <summary>
@@ -1042,8 +975,7 @@ namespace com.renvonix.design.server
 				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
 				if (state.getStateID() == stateID)
 				{
-					DesignState result = state;
-					return result;
+					return state;
 				}
 				
 				DesignState result1 = (DesignState)(state.getChildStateWithID(stateID));
@@ -1052,14 +984,12 @@ namespace com.renvonix.design.server
 					return result1;
 				}
 			}
-			DesignState result2 = null;
-			return result2;
+			return null;
 		}
 
 		public virtual DesignSectionView findSectionViewAtIndex(int index)
 		{
-			DesignSectionView view = (index >= sectionViews.size()) ? null : ((DesignSectionView)(sectionViews.at(index)));
-			return view;
+			return (index >= sectionViews.size()) ? null : ((DesignSectionView)(sectionViews.at(index)));
 		}
 
 		/// <summary>
@@ -1087,14 +1017,12 @@ namespace com.renvonix.design.server
 
 		public virtual Sequence getAllAnnotationHolders()
 		{
-			Sequence result = (Sequence)annotations.MemberwiseClone();
-			return result;
+			return (Sequence)annotations.MemberwiseClone();
 		}
 
 		public virtual Sequence getAllAxes()
 		{
-			Sequence result = getAxesFromStates();
-			return result;
+			return getAxesFromStates();
 		}
 
 		public virtual Sequence getAllGuidTableEntries()
@@ -1107,26 +1035,22 @@ namespace com.renvonix.design.server
 				candidate = (System.Object)(((java.util.Enumeration)iterator).nextElement());
 				((Container)(result)).add(candidate);
 			}
-			Sequence result1 = result;
-			return result1;
+			return result;
 		}
 
 		public virtual Sequence getAllPlanes()
 		{
-			Sequence result = getPlanesFromStates();
-			return result;
+			return getPlanesFromStates();
 		}
 
 		public virtual Sequence getAllPoints()
 		{
-			Sequence result = getPointsFromStates();
-			return result;
+			return getPointsFromStates();
 		}
 
 		public virtual Sequence getAllRedlineHolders()
 		{
-			Sequence result = (Sequence)redlines.MemberwiseClone();
-			return result;
+			return (Sequence)redlines.MemberwiseClone();
 		}
 
 		/// <summary>
@@ -1165,14 +1089,12 @@ namespace com.renvonix.design.server
 				}
 				iterator.advance();
 			}
-			Sequence result1 = result;
-			return result1;
+			return result;
 		}
 
 		public virtual Sequence getAllStates()
 		{
-			Sequence result = (Sequence)states.MemberwiseClone();
-			return result;
+			return (Sequence)states.MemberwiseClone();
 		}
 
 		/// <summary>
@@ -1181,8 +1103,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual DList getAllUnclonedStates()
 		{
-			DList result = states;
-			return result;
+			return states;
 		}
 
 		public virtual int getStateCountWithErrors()
@@ -1194,38 +1115,32 @@ namespace com.renvonix.design.server
 				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
 				count += state.hasErrors() ? 1 : 0;	
 			}
-			int result = count;
-			return result;
+			return count;
 		}
 
 		public virtual Container getAllVersions()
 		{
-			Container result = new HashSet();
-			return result;
+			return new HashSet();
 		}
 
 		public virtual Container getAllToolVersions()
 		{
-			Container result = new HashSet();
-			return result;
+			return new HashSet();
 		}
 
 		public virtual bool processInclusions(UnaryPredicate predicate)
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
 
 		public virtual Sequence getIncludedWorkspaces()
 		{
-			Sequence result = new Array();
-			return result;
+			return new Array();
 		}
 
 		public virtual BlockDefinitionLibrary getDefinitionsLocal()
 		{
-			BlockDefinitionLibrary result = library;
-			return result;
+			return library;
 		}
 
 		public virtual IDefineSketchOperation getDefineSketchOperationForSketch(IDesignSketch targetSketch)
@@ -1256,14 +1171,12 @@ namespace com.renvonix.design.server
 
 		public virtual DesignConfigurationContext getConfigurationContext()
 		{
-			DesignConfigurationContext result = configurations;
-			return result;
+			return configurations;
 		}
 
 		public virtual com.renvonix.parametrics.server.ParameterTable getParameterTable()
 		{
-			com.renvonix.parametrics.server.ParameterTable result = parameters;
-			return result;
+			return parameters;
 		}
 
 		/// <summary>
@@ -1277,12 +1190,10 @@ namespace com.renvonix.design.server
 				DesignState state = findIndexedState(index);
 				if (state != null && state.isAvailable())
 				{
-					DesignState result = state;
-					return result;
+					return state;
 				}
 			}
-			DesignState result1 = null;
-			return result1;
+			return null;
 		}
 
 		public virtual int getSectionViewIndex(DesignSectionView section)
@@ -1298,20 +1209,17 @@ namespace com.renvonix.design.server
 
 		public virtual int getStateIDCounter()
 		{
-			int result = stateIDCounter;
-			return result;
+			return stateIDCounter;
 		}
 
 		public virtual int getSketchIDCounter()
 		{
-			int result = sketchIDCounter;
-			return result;
+			return sketchIDCounter;
 		}
 
 		public virtual HashSet getSlaves()
 		{
-			HashSet result = slaves;
-			return result;
+			return slaves;
 		}
 
 		/// <summary>
@@ -1322,8 +1230,7 @@ namespace com.renvonix.design.server
 		{
 			int left = findStateIndex(leftState);
 			int right = findStateIndex(rightState);
-			bool result = left > right;
-			return result;
+			return left > right;
 		}
 		
 		public virtual bool isStateInPattern(DesignState target)
@@ -1337,13 +1244,11 @@ namespace com.renvonix.design.server
 				{
 					if (((PatternOperation)(operation)).includesFeature(target))
 					{
-						bool result = true;
-						return result;
+						return true;
 					}
 				}
 			}
-			bool result1 = false;
-			return result1;
+			return false;
 		}
 
 		public virtual Sequence findPatternedStates(DesignState seedState)
@@ -1362,8 +1267,7 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			Sequence result1 = result;
-			return result1;
+			return result;
 		}
 
 		/// <summary>
@@ -1396,13 +1300,11 @@ namespace com.renvonix.design.server
 					OperationTargetProxy proxy = ((OperationTargetProxy)(((java.util.Enumeration)oIterator).nextElement()));
 					if(isDependent(proxy, target))
 					{
-						DesignState result = candidateState;
-						return result;
+						return candidateState;
 					}
 				}
 			}
-			DesignState result1 = null;
-			return result1;
+			return null;
 		}
 		
 		/// <summary>
@@ -1453,8 +1355,7 @@ namespace com.renvonix.design.server
 				result = newSlaveForGuid(targetGuid);
 			}
 			result.updateSlave(master, true, null);
-			DesignSlave result1 = result;
-			return result1;
+			return result;
 		}
 
 		public virtual void insertSectionView(int index, DesignSectionView sectionView)
@@ -1464,8 +1365,7 @@ namespace com.renvonix.design.server
 
 		public virtual DesignState newCurrentState(DesignOperation operation, System.String name)
 		{
-			DesignState result = newCurrentState(operation, name, null);
-			return result;
+			return newCurrentState(operation, name, null);
 		}
 
 		/// <summary>
@@ -1504,8 +1404,7 @@ namespace com.renvonix.design.server
 				}
 			}
 			
-			DesignState result = candidate;
-			return result;	
+			return candidate;	
 		}
 
 		/// <summary>
@@ -1531,8 +1430,7 @@ namespace com.renvonix.design.server
 			{
 				setCurrentState(sibling);
 			}
-			com.renvonix.utils.Restorer result = new ExplodeStateRestorer(this, states, removeStateRestorer, state);
-			return result;
+			return new ExplodeStateRestorer(this, states, removeStateRestorer, state);
 		}
 
 		/// <summary>
@@ -1547,14 +1445,12 @@ namespace com.renvonix.design.server
 
 		public virtual DesignState newSketch(PlaneXYZ actualPlane, OperationTargetProxy planeProxy, BlockDefinition blockDefinition, System.String name)
 		{
-			DesignState result = newSketch(actualPlane, planeProxy, blockDefinition, name, true);
-			return result;
+			return newSketch(actualPlane, planeProxy, blockDefinition, name, true);
 		}
 
 		public virtual DesignState newSketch(PlaneXYZ actualPlane, OperationTargetProxy planeProxy, BlockDefinition blockDefinition, System.String name, bool adjustPlane)
 		{
-			DesignState result = newSketch(actualPlane, planeProxy, blockDefinition, name, adjustPlane, null);
-			return result;
+			return newSketch(actualPlane, planeProxy, blockDefinition, name, adjustPlane, null);
 		}
 
 		public virtual DesignState newSketch(PlaneXYZ actualPlane, OperationTargetProxy planeProxy, BlockDefinition blockDefinition, System.String name, bool adjustPlane, DesignState parent)
@@ -1565,8 +1461,7 @@ namespace com.renvonix.design.server
 			sketch = new DesignSketch(getWorkspace(), actualPlane, planeProxy, blockDefinition, id, adjustPlane);
 			blockDefinition.setOwner(sketch);
 			DefineSketchOperation operation = new DefineSketchOperation(sketch);
-			DesignState result = newCurrentState(operation, name, parent);
-			return result;	
+			return newCurrentState(operation, name, parent);	
 		}
 		
 		public virtual DesignState newSketchXYZ(SketchXYZ sketchDefinition, System.String name)
@@ -1576,16 +1471,14 @@ namespace com.renvonix.design.server
 			DesignSketchXYZ sketch = null;
 			sketch = new DesignSketchXYZ(getWorkspace(), sketchDefinition, id);
 			DefineSketchXYZOperation operation = new DefineSketchXYZOperation(sketch);
-			DesignState result = newCurrentState(operation, name);
-			return result;
+			return newCurrentState(operation, name);
 		}
 
 		public virtual DesignSlave newSlaveForGuid(com.renvonix.utils.Guid guid)
 		{
 			DesignSlave result = new DesignSlave(this, guid);
 			slaves.add(result);
-			DesignSlave result1 = result;
-			return result1;
+			return result;
 		}
 
 		/// <summary>
@@ -1680,14 +1573,12 @@ namespace com.renvonix.design.server
 		
 		public virtual com.renvonix.utils.Restorer removeAnnotationHolder(IAnnotationHolder annotation)
 		{
-			com.renvonix.utils.Restorer result = getRemoveDesignInhabitantRestorer(annotations, annotation);
-			return result;
+			return getRemoveDesignInhabitantRestorer(annotations, annotation);
 		}
 
 		public virtual com.renvonix.utils.Restorer removeRedlineHolder(IRedlineHolder redline)
 		{
-			com.renvonix.utils.Restorer result = getRemoveDesignInhabitantRestorer(redlines, redline);
-			return result;
+			return getRemoveDesignInhabitantRestorer(redlines, redline);
 		}
 
 		public virtual void replaceVersion(RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion)
@@ -1727,14 +1618,12 @@ namespace com.renvonix.design.server
 
 		public virtual bool setActiveConfiguration(DesignConfiguration configuration, bool updateOnActivation, DesignSession session)
 		{
-			bool result = setActiveConfiguration(configuration, updateOnActivation, session, false, true);
-			return result;
+			return setActiveConfiguration(configuration, updateOnActivation, session, false, true);
 		}
 
 		public virtual bool setActiveConfiguration(DesignConfiguration configuration, bool updateOnActivation, DesignSession session, bool bWantSilentUpdate)
 		{
-			bool result = setActiveConfiguration(configuration, updateOnActivation, session, bWantSilentUpdate, true);
-			return result;
+			return setActiveConfiguration(configuration, updateOnActivation, session, bWantSilentUpdate, true);
 		}
 
 		/// <summary>
@@ -1747,14 +1636,12 @@ namespace com.renvonix.design.server
 		{
 			if (configuration == null)
 			{
-				bool result = false;
-				return result;
+				return false;
 			}
 			DesignConfiguration previousConfig = configurations.getActiveConfiguration();
 			if (configuration == previousConfig)
 			{
-				bool result = false;
-				return result;
+				return false;
 			}
 			configurations.setActivatingConfiguration(true);
 			if (previousConfig != null)
@@ -1854,14 +1741,12 @@ namespace com.renvonix.design.server
 				}
 				
 				configurations.setActivatingConfiguration(false);
-				bool result = true;
-				return result;
+				return true;
 			}
 			else
 			{
 				configurations.setActivatingConfiguration(false);
-				bool result = false;
-				return result;
+				return false;
 			}
 		}
 
@@ -1931,14 +1816,12 @@ namespace com.renvonix.design.server
 				temp = false;
 			else
 				temp = true;
-			bool result = temp;
-			return result;
+			return temp;
 		}
 
 		public virtual DesignSectionView getCurrentSectionView()
 		{
-			DesignSectionView result = getCurrentSectionView(false);
-			return result;
+			return getCurrentSectionView(false);
 		}
 		
 		/// <summary>
@@ -1946,8 +1829,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual DesignSectionView getCurrentSectionView(bool forDrawings)
 		{
-			DesignSectionView result = (forDrawings == false) ? currentDesignSectionView : null;
-			return result;
+			return (forDrawings == false) ? currentDesignSectionView : null;
 		}
 
 		/// <summary>
@@ -1978,8 +1860,7 @@ namespace com.renvonix.design.server
 					IGeometryProducer producer = ((DesignAssociatedPlane)(plane)).getGeometryProducer();
 					if (producer is ReferenceGeometryProducer && ((ReferenceGeometryProducer)(producer)).isAffectedBySlave(slave))
 					{
-						bool result = true;
-						return result;
+						return true;
 					}
 				}
 			}
@@ -1993,8 +1874,7 @@ namespace com.renvonix.design.server
 					IGeometryProducer producer = ((DesignAssociatedAxis)(axis)).getGeometryProducer();
 					if (producer is ReferenceGeometryProducer && ((ReferenceGeometryProducer)(producer)).isAffectedBySlave(slave))
 					{
-						bool result = true;
-						return result;
+						return true;
 					}
 				}
 			}
@@ -2008,13 +1888,11 @@ namespace com.renvonix.design.server
 					IGeometryProducer producer = ((DesignAssociatedPoint)(point)).getGeometryProducer();
 					if (producer is ReferenceGeometryProducer && ((ReferenceGeometryProducer)(producer)).isAffectedBySlave(slave))
 					{
-						bool result = true;
-						return result;
+						return true;
 					}
 				}
 			}
-			bool result1 = false;
-			return result1;
+			return false;
 		}
 
 		/// <summary>
@@ -2054,12 +1932,10 @@ namespace com.renvonix.design.server
 				IDesignOperation operation = candidate.getOperation();
 				if (operation is IDesignGeometryOperation && (((IDesignGeometryOperation)(operation)).getGeometry() == (IDesignReferenceGeometry)geometry))
 				{
-					IDesignState result = candidate;
-					return result;
+					return candidate;
 				}
 			}
-			IDesignState result1 = null;
-			return result1;
+			return null;
 		}
 
 		public virtual IDesignState findDesignSurfaceState(IDesignSurface surface)
@@ -2071,13 +1947,11 @@ namespace com.renvonix.design.server
 				IDesignOperation operation = candidate.getOperation();
 				if (operation is IInsertSurfaceOperation && (((IInsertSurfaceOperation)(operation)).getSurface() == surface))
 				{
-					IDesignState result = candidate;
-					return result;
+					return candidate;
 
 				}
 			}
-			IDesignState result1 = null;
-			return result1;
+			return null;
 		}
 
 		/// <summary>
@@ -2118,20 +1992,17 @@ namespace com.renvonix.design.server
 
 		public virtual int countStates()
 		{
-			int result = states.size();
-			return result;
+			return states.size();
 		}
 
 		public virtual DesignState findIndexedState(int index)
 		{
-			DesignState result = (index < 0 || index >= states.size()) ? null : ((DesignState)(states.at(index)));
-			return result;
+			return (index < 0 || index >= states.size()) ? null : ((DesignState)(states.at(index)));
 		}
 
 		public virtual int findStateIndex(DesignState state)
 		{
-			int result = (state != null) ? states.indexOf(state) : -1;
-			return result;
+			return (state != null) ? states.indexOf(state) : -1;
 		}
 		
 		/// <summary>
@@ -2307,8 +2178,7 @@ namespace com.renvonix.design.server
 				}
 				configurations.onSetCurrentState();
 			}
-			com.renvonix.utils.Restorer result = new RemoveStateRestorer(this, removedIndex, state, priorCurrentIndex, operationRestorer, finalGuid);
-			return result;
+			return new RemoveStateRestorer(this, removedIndex, state, priorCurrentIndex, operationRestorer, finalGuid);
 		}
 
 		public virtual void removeFromGuidTable(IRemote newObject)
@@ -2351,8 +2221,7 @@ namespace com.renvonix.design.server
 			{
 				candidateName = prefix + "<" + (++index) + ">";
 			}
-			System.String result = candidateName;
-			return result;
+			return candidateName;
 		}
 
 		/// <summary>
@@ -2370,8 +2239,7 @@ namespace com.renvonix.design.server
 					count++;
 				}
 			}
-			int result = count;
-			return result;
+			return count;
 		}
 
 		/// <summary>
@@ -2382,16 +2250,14 @@ namespace com.renvonix.design.server
 		{
 			int temp = (new java.lang.Integer(configurationIDCounter)).intValue();
 			int index = temp + 1;
-			System.String result = prefix + "<" + index + ">";
-			return result;
+			return prefix + "<" + index + ">";
 		}
 
 		public virtual System.String getIndexedNewSectionViewName(System.String prefix)
 		{
 			int temp = (new java.lang.Integer(sectionViewIDCounter)).intValue();
 			int index = temp;
-			System.String result = prefix + "<" + index + ">";
-			return result;
+			return prefix + "<" + index + ">";
 		}
 
 		/// <summary>
@@ -2407,12 +2273,10 @@ namespace com.renvonix.design.server
 			int index = sectionViews.indexOf(section);
 			if (index < 0)
 			{
-				com.renvonix.utils.Restorer result = null;
-				return result;
+				return null;
 			}
 			sectionViews.remove(section);
-			com.renvonix.utils.Restorer result1 = new RemoveSectionViewRestorer(this, index, section);
-			return result1;
+			return new RemoveSectionViewRestorer(this, index, section);
 		}
 
 		public virtual void updateDependencies()
@@ -2589,8 +2453,7 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			HashMap result = stylizedDims;
-			return result;
+			return stylizedDims;
 		}
 
 		/// <summary>
@@ -2669,8 +2532,7 @@ namespace com.renvonix.design.server
 				}
 			}
 			updatedState.invalidate();
-			DesignState result = updatedState;
-			return result;
+			return updatedState;
 		}
 		
 		/// <summary>
@@ -2708,8 +2570,7 @@ namespace com.renvonix.design.server
 				}
 			}
 			updatedState.invalidate();
-			DesignState result = updatedState;
-			return result;
+			return updatedState;
 		}
 
 		public abstract com.renvonix.geometry.ExtentXYZ getExtents();
@@ -2738,8 +2599,7 @@ namespace com.renvonix.design.server
 				}
 				((Container)(result)).add(annotation);
 			}
-			Sequence result1 = result;
-			return result1;
+			return result;
 		}
 		
 		public virtual void resetTopology()
@@ -2749,8 +2609,7 @@ namespace com.renvonix.design.server
 
 		public virtual bool restoreTopology()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		/// <summary>
@@ -2763,8 +2622,7 @@ namespace com.renvonix.design.server
 			IRemote target = candidateProxy.findSimpleTarget(getWorkspace());
 			if (target == source)
 			{
-				bool result = true;
-				return result;
+				return true;
 			}
 			
 			Sequence proxies = new Array();
@@ -2783,13 +2641,11 @@ namespace com.renvonix.design.server
 				}
 				if (isDependent(proxy, source))
 				{
-					bool result = true;
-					return result;
+					return true;
 				}
 
 			}
-			bool result1 = false;
-			return result1;
+			return false;
 		}
 		
 		private void ensureBaseStateReadiness(PatternOperation pattern)
@@ -2837,15 +2693,13 @@ namespace com.renvonix.design.server
 					result = candidate;
 				}
 			}
-			DesignState result1 = result;
-			return result1;
+			return result;
 		}
 
 		private com.renvonix.utils.Restorer getRemoveDesignInhabitantRestorer(DList collection, IRemote target)
 		{
 			com.renvonix.utils.Restorer result = new DListRemovalRestorer(collection, target);
-			com.renvonix.utils.Restorer result1 = result;
-			return result1;
+			return result;
 		}
 
 		private bool hasSlaves(Sequence proxyList)
@@ -2856,12 +2710,10 @@ namespace com.renvonix.design.server
 				OperationTargetProxy proxy = ((OperationTargetProxy)(((java.util.Enumeration)iterator).nextElement()));
 				if (proxy.getProxiedTarget() is DesignSlave)
 				{
-					bool result = true;
-					return result;
+					return true;
 				}
 			}
-			bool result1 = false;
-			return result1;
+			return false;
 		}
 
 		/// <summary>
@@ -2890,13 +2742,11 @@ namespace com.renvonix.design.server
 					OperationTargetProxy proxy = ((OperationTargetProxy)(((java.util.Enumeration)iterator).nextElement()));
 					if (proxy.getProxiedTarget() is DesignSlave)
 					{
-						bool result = true;
-						return result;
+						return true;
 					}
 				}
 			}
-			bool result1 = false;
-			return result1;
+			return false;
 		}
 		
 		/// <summary>
@@ -2955,8 +2805,7 @@ namespace com.renvonix.design.server
 
 		private Sequence getPlanesFromStates()
 		{
-			Sequence result = getPlanesFromStates(false);
-			return result;
+			return getPlanesFromStates(false);
 		}
 		
 		private Sequence getPlanesFromStates(bool asPlaneStatePairs)
@@ -2985,14 +2834,12 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			Sequence result1 = result;
-			return result1;
+			return result;
 		}
 
 		private Sequence getAxesFromStates()
 		{
-			Sequence result = getAxesFromStates(false);
-			return result;
+			return getAxesFromStates(false);
 		}
 		
 		private Sequence getAxesFromStates(bool asAxisStatePairs)
@@ -3019,14 +2866,12 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			Sequence result1 = result;
-			return result1;
+			return result;
 		}
 
 		private Sequence getPointsFromStates()
 		{
-			Sequence result = getPointsFromStates(false);
-			return result;
+			return getPointsFromStates(false);
 		}
 		
 		private Sequence getPointsFromStates(bool asPointStatePairs)
@@ -3053,8 +2898,7 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			Sequence result1 = result;
-			return result1;
+			return result;
 		}
 
 		/// <summary>
@@ -3067,13 +2911,11 @@ namespace com.renvonix.design.server
 			{
 				if (candidate.Equals(((INameProducer)(((DesignState)(((InputIterator)(iterator)).get())))).getName()))
 				{
-					bool result = false;
-					return result;
+					return false;
 				}
 				iterator.advance();
 			}
-			bool result1 = true;
-			return result1;
+			return true;
 		}
 	}
 }

@@ -49,14 +49,12 @@ namespace com.renvonix.design.server
 
 		public IDesignMember getAxisMember()
 		{
-			IDesignMember axis = axisProxy.getMemberOriginal();
-			return axis;
+			return axisProxy.getMemberOriginal();
 		}
 
 		public IDesignMember getBasePlaneMember()
 		{
-			IDesignMember basePlane = planeProxy.getMemberOriginal();
-			return basePlane;
+			return planeProxy.getMemberOriginal();
 		}
 
 		public OperationTargetProxy getAxisProxy()

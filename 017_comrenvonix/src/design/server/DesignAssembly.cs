@@ -114,14 +114,12 @@ namespace com.renvonix.design.server {
 
 		public virtual int countInclusions()
 		{
-			int returnValue = inclusions.size();
-			return returnValue;
+			return inclusions.size();
 		}
 		
 		public virtual int countMatings()
 		{
-			int returnValue = matings.size();
-			return returnValue;
+			return matings.size();
 		}
 		
 		public override void  dump(bool forFutureUse)
@@ -325,8 +323,7 @@ namespace com.renvonix.design.server {
 		
 		public override com.renvonix.geometry.ExtentXYZ getExtents()
 		{
-			com.renvonix.geometry.ExtentXYZ returnValue = getExtents((IAssemblyExplodedView) null);
-			return returnValue;
+			return getExtents((IAssemblyExplodedView) null);
 		}
 		
 		public virtual com.renvonix.geometry.ExtentXYZ getExtents(IAssemblyExplodedView explodedView)
@@ -419,8 +416,7 @@ namespace com.renvonix.design.server {
 			com.renvonix.utils.ErrorHandling.assert((solidBodiesSequence.size() == transformationSequence.size()));
 			
 			com.renvonix.topology.server.TopologyContext context = getWorkspace().getTopologyContext();
-			com.renvonix.topology.MassProperties theMassProperties = context.getMassProperties(solidBodiesSequence, accuracy, transformationSequence, thisAssembly.getDensities());
-			return theMassProperties;
+			return context.getMassProperties(solidBodiesSequence, accuracy, transformationSequence, thisAssembly.getDensities());
 		}
 		
 		public virtual Sequence findConstraints(com.renvonix.constraint.IReferenceFigureXYZ figureA, com.renvonix.constraint.IReferenceFigureXYZ figureB)
@@ -428,8 +424,7 @@ namespace com.renvonix.design.server {
 			figureA = (com.renvonix.constraint.IReferenceFigureXYZ)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureA);
 			figureB = (com.renvonix.constraint.IReferenceFigureXYZ)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureB);
 			
-			Sequence returnValue = constraintContext.findConstraints(figureA, figureB);
-			return returnValue;
+			return constraintContext.findConstraints(figureA, figureB);
 		}
 		
 		public virtual IAssemblyExplodedView findAssemblyExplodedView(com.renvonix.utils.Guid inputGuid)
@@ -672,8 +667,7 @@ namespace com.renvonix.design.server {
 
 		public virtual Sequence getDesignSubAssemblyMembers()
 		{
-			Sequence returnValue = (Sequence) designSubAssemblyMembers.MemberwiseClone();
-			return returnValue;
+			return (Sequence) designSubAssemblyMembers.MemberwiseClone();
 		}
 
 		private HashSet getAllSubDesigns()
@@ -767,32 +761,27 @@ namespace com.renvonix.design.server {
 		public virtual int getIndexOfMating(IMating inputMating)
 		{
 			Mating mating = (Mating)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)inputMating);
-			int returnValue = matings.indexOf(mating);
-			return returnValue;
+			return matings.indexOf(mating);
 		}
 		
 		public virtual int getNumberOfAssemblyExplodedViews()
 		{
-			int returnValue = assemblyExplodedViewList.size();
-			return returnValue;
+			return assemblyExplodedViewList.size();
 		}
 		
 		public virtual int getNumberOfMatings()
 		{
-			int returnValue = matings.size();
-			return returnValue;
+			return matings.size();
 		}
 		
 		public virtual AssemblyExplodedView getCurrentAssemblyExplodedView()
 		{
-			AssemblyExplodedView returnValue = currentAssemblyExplodedView;
-			return returnValue;
+			return currentAssemblyExplodedView;
 		}
 		
 		public virtual Sequence getAssemblyExplodedViews()
 		{
-			Sequence returnValue = (Sequence) assemblyExplodedViewList.MemberwiseClone();
-			return returnValue;
+			return (Sequence) assemblyExplodedViewList.MemberwiseClone();
 		}
 		
 		public virtual Sequence getAssociatedMatings(IDesignAssociatedGeometry inputGeometry)
@@ -892,8 +881,7 @@ namespace com.renvonix.design.server {
 		public virtual double getExplosionDistance()
 		{
 			DesignWorkspace workspace = getWorkspace();
-			double returnValue = ((java.lang.Double) workspace.getProperty("Auto Explode Distance")).doubleValue() * workspace.getDistanceFactory().getCurrentModelUnitConversionFactor();
-			return returnValue;
+			return ((java.lang.Double) workspace.getProperty("Auto Explode Distance")).doubleValue() * workspace.getDistanceFactory().getCurrentModelUnitConversionFactor();
 		}
 		
 		/// <summary>
@@ -1074,8 +1062,7 @@ namespace com.renvonix.design.server {
 		
 		public virtual Sequence getInclusions()
 		{
-			Sequence returnValue = getVisibleDesignInhabitants(inclusions);
-			return returnValue;
+			return getVisibleDesignInhabitants(inclusions);
 		}
 		
 		public override Container getAllToolVersions()
@@ -1092,20 +1079,17 @@ namespace com.renvonix.design.server {
 				}
 			}
 			
-			Container returnValue = versions;
-			return returnValue;
+			return versions;
 		}
 		
 		public virtual Sequence getMatings()
 		{
-			Sequence returnValue = getVisibleDesignInhabitants(matings);
-			return returnValue;
+			return getVisibleDesignInhabitants(matings);
 		}
 		
 		public virtual Sequence getMatingsToDisplay()
 		{
-			Sequence returnValue = getMatingsToDisplay(true);
-			return returnValue;
+			return getMatingsToDisplay(true);
 		}
 
 		public virtual Sequence getMatingsToDisplay(bool includeUserSuppressed)
@@ -1288,8 +1272,7 @@ namespace com.renvonix.design.server {
 
 		public virtual IDesignExplosion newExplosion(double distance)
 		{
-			IDesignExplosion returnValue = new DesignExplosion(this, distance);
-			return returnValue;
+			return new DesignExplosion(this, distance);
 		}
 		
 		/// <summary>
@@ -1307,8 +1290,7 @@ namespace com.renvonix.design.server {
 				iter.advance();
 			}
 			
-			Design returnValueAsDesign = returnValue;
-			return returnValueAsDesign;
+			return returnValue;
 		}
 		
 		/// <summary>
@@ -1347,8 +1329,7 @@ namespace com.renvonix.design.server {
 		
 		public virtual Sequence getAllInclusions()
 		{
-			Sequence returnValue = (Sequence) inclusions.MemberwiseClone();
-			return returnValue;
+			return (Sequence) inclusions.MemberwiseClone();
 		}
 		
 		public virtual void  getAllRecursiveInclusions(Sequence allInclusions, bool onlySubAssemblyInclusions)
@@ -1372,14 +1353,12 @@ namespace com.renvonix.design.server {
 
 		public virtual Sequence getAllMatings()
 		{
-			Sequence returnValue = (Sequence) matings.MemberwiseClone();
-			return returnValue;
+			return (Sequence) matings.MemberwiseClone();
 		}
 		
 		public virtual Sequence getAllMembers()
 		{
-			Sequence returnValue = getAllMembers(false);
-			return returnValue;
+			return getAllMembers(false);
 		}
 		
 		public virtual Sequence getAllMembers(bool includeSuppressedInclusions)
@@ -1393,15 +1372,13 @@ namespace com.renvonix.design.server {
 		
 		public virtual Sequence getAllMembers(bool includeSuppressedInclusions, bool includedInclusionsWithMissingConfig)
 		{
-			Sequence returnValue = getAllMembers(includeSuppressedInclusions, includedInclusionsWithMissingConfig, null);
-			return returnValue;
+			return getAllMembers(includeSuppressedInclusions, includedInclusionsWithMissingConfig, null);
 		}
 		
 		public virtual Sequence getAllMembers(bool includeSuppressedInclusions, bool includedInclusionsWithMissingConfig, java.lang.Integer configurationID)
 		{
 			DesignAssembly thisAssembly = this;
-			Sequence returnValue = thisAssembly.getAllMembers(includeSuppressedInclusions, includedInclusionsWithMissingConfig, configurationID, false);
-			return returnValue;
+			return thisAssembly.getAllMembers(includeSuppressedInclusions, includedInclusionsWithMissingConfig, configurationID, false);
 		}
 		
 		/// <summary>
@@ -1449,8 +1426,7 @@ namespace com.renvonix.design.server {
 		
 		public virtual Sequence getAllMembersForDrawings(bool includeSuppressedInclusions, bool includedInclusionsWithMissingConfig, java.lang.Integer configurationID)
 		{
-			Sequence returnValue = getAllMembersForDrawings(includeSuppressedInclusions, includedInclusionsWithMissingConfig, true, configurationID);
-			return returnValue;
+			return getAllMembersForDrawings(includeSuppressedInclusions, includedInclusionsWithMissingConfig, true, configurationID);
 		}
 		
 		public virtual Sequence getAllMembersForDrawings(bool includeSuppressedInclusions, bool includedInclusionsWithMissingConfig, bool checkForSuppressed, java.lang.Integer configurationID)
@@ -1600,14 +1576,12 @@ namespace com.renvonix.design.server {
 
 		public override Sequence getInclusionsWithMissingConfig(java.lang.Integer assemblyConfigID, bool recurseIntoSubAssemblies)
 		{
-			Sequence returnValue = getInclusionsWithMissingConfig(assemblyConfigID, recurseIntoSubAssemblies, null);
-			return returnValue;
+			return getInclusionsWithMissingConfig(assemblyConfigID, recurseIntoSubAssemblies, null);
 		}
 		
 		public virtual Sequence getInclusionsWithMissingConfig(java.lang.Integer assemblyConfigID, bool recurseIntoSubAssemblies, Array parentInclusionPath)
 		{
-			Sequence returnValue = getInclusionsWithMissingConfig(assemblyConfigID, recurseIntoSubAssemblies, parentInclusionPath, inclusions);
-			return returnValue;
+			return getInclusionsWithMissingConfig(assemblyConfigID, recurseIntoSubAssemblies, parentInclusionPath, inclusions);
 		}
 		
 		/// <summary>
@@ -1819,14 +1793,12 @@ namespace com.renvonix.design.server {
 		
 		public virtual com.renvonix.constraint.server.ConstraintContextXYZ getConstraintContext()
 		{
-			com.renvonix.constraint.server.ConstraintContextXYZ returnValue = constraintContext;
-			return returnValue;
+			return constraintContext;
 		}
 		
 		public virtual bool getObselete()
 		{
-			bool returnValue = isObselete;
-			return returnValue;
+			return isObselete;
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -1843,8 +1815,7 @@ namespace com.renvonix.design.server {
 			com.renvonix.utils.ErrorHandling.assert((solidBodiesSequence.size() == transformationSequence.size()));
 			com.renvonix.utils.ErrorHandling.assert((solidBodiesSequence.size() == colorsSequence.size()));
 			com.renvonix.topology.server.TopologyContext context = getWorkspace().getTopologyContext();
-			com.renvonix.topology.server.ProjectionContext returnValue = context.getProjection(solidBodiesSequence, transformationSequence, colorsSequence, needOccluded, eyePosition, targetPosition, needPerspective, needHiddenLines, needTangentEdges, projectionPlane, edgeSet, vertexSet, inSeparateThread, busyBodyContextObject);
-			return returnValue;
+			return context.getProjection(solidBodiesSequence, transformationSequence, colorsSequence, needOccluded, eyePosition, targetPosition, needPerspective, needHiddenLines, needTangentEdges, projectionPlane, edgeSet, vertexSet, inSeparateThread, busyBodyContextObject);
 		}
 		
 		/// <summary>
@@ -1902,8 +1873,7 @@ namespace com.renvonix.design.server {
 			
 			assemblyExplodedViewList.add(theNewAssemblyExplodedView);
 			
-			AssemblyExplodedView returnValue = theNewAssemblyExplodedView;
-			return returnValue;
+			return theNewAssemblyExplodedView;
 		}
 		
 		public virtual void  insertAssemblyExplodedView(int index, AssemblyExplodedView inputExplodedView)
@@ -1948,8 +1918,7 @@ namespace com.renvonix.design.server {
 		
 		public virtual Mating newMating(DesignAssemblyOperation operation, System.String name, bool evaluate, DesignMaster matingMaster)
 		{
-			Mating returnValue = newMating(operation, name, evaluate, matingMaster, matings.size());
-			return returnValue;
+			return newMating(operation, name, evaluate, matingMaster, matings.size());
 		}
 		
 		public virtual Mating newMating(DesignAssemblyOperation operation, System.String name, bool evaluate, DesignMaster matingMaster, int index)
@@ -1976,8 +1945,7 @@ namespace com.renvonix.design.server {
 			
 			addedMating.apply(evaluate);
 			
-			Mating returnValue = addedMating;
-			return returnValue;
+			return addedMating;
 		}
 		
 		/// <summary>
@@ -2113,8 +2081,7 @@ namespace com.renvonix.design.server {
 		
 		public virtual DesignInclusion newVersionInclusion(com.renvonix.repository.RepositoryVersionReference version, com.renvonix.geometry.TransformXYZ transformMatrix)
 		{
-			DesignInclusion returnValue = newVersionInclusion(version, transformMatrix, null);
-			return returnValue;
+			return newVersionInclusion(version, transformMatrix, null);
 		}
 		
 		/// <summary>
@@ -2720,8 +2687,7 @@ namespace com.renvonix.design.server {
 				}
 			}
 
-			com.renvonix.utils.Restorer returnValueRestorer = new DesignAssembly.AutoExplosionRestorer(this, inputExplodedView, returnValue);
-			return returnValueRestorer;
+			return new DesignAssembly.AutoExplosionRestorer(this, inputExplodedView, returnValue);
 		}
 		
 		/// <summary>
@@ -2766,8 +2732,7 @@ namespace com.renvonix.design.server {
 			// The inclusions list and the inclusion are passed to the list removal restorer as the
 			// container and element to put back. The removal from the list itself is left to that
 			// base type.
-			com.renvonix.utils.Restorer returnValue = new DesignAssembly.InclusionRemovalRestorer(this, inclusions, inclusion, inclusion, fix, removedMatings, removedMatingRestorer);
-			return returnValue;
+			return new DesignAssembly.InclusionRemovalRestorer(this, inclusions, inclusion, inclusion, fix, removedMatings, removedMatingRestorer);
 		}
 		
 		/// <summary>
@@ -2791,8 +2756,7 @@ namespace com.renvonix.design.server {
 
 			Sequence removersListForRestoring = (Sequence) removersList.MemberwiseClone();
 
-			com.renvonix.utils.Restorer returnValue = new DesignAssembly.InclusionsRemovalRestorer(this, removersListForRestoring);
-			return returnValue;
+			return new DesignAssembly.InclusionsRemovalRestorer(this, removersListForRestoring);
 		}
 		
 		public virtual void  restoreMatings(Sequence matingList, Sequence matingRestorerList)
@@ -2910,8 +2874,7 @@ namespace com.renvonix.design.server {
 				com.renvonix.utils.ApplicationContext.report(t);
 			}
 			
-			bool returnValue = madeChanges;
-			return returnValue;
+			return madeChanges;
 		}
 		
 		public override void  replaceVersion(com.renvonix.repository.RepositoryVersionReference oldVersion, com.renvonix.repository.RepositoryVersionReference newVersion)
@@ -3581,8 +3544,7 @@ namespace com.renvonix.design.server {
         
         public virtual bool isDedicatedAssembly()
         {
-            bool returnValue = dedicatedAssembly;
-            return returnValue;
+            return dedicatedAssembly;
         }
         
         public virtual void  setDesignMemberToUniqueGuidMap(HashMap memberToUniqueGuidMap)
@@ -3796,8 +3758,7 @@ namespace com.renvonix.design.server {
 				returnValue.add(removeAssemblyExplodedView(curExplosion));
 			}
 			
-			Sequence returnValueAsSequence = returnValue;
-			return returnValueAsSequence;
+			return returnValue;
 		}
 		
 		/// <summary>
@@ -3873,8 +3834,7 @@ namespace com.renvonix.design.server {
 			
 			evaluateMatings();
 			
-			Sequence returnValueAsSequence = returnValue;
-			return returnValueAsSequence;
+			return returnValue;
 		}
 		
 		/// <summary>
@@ -3952,8 +3912,7 @@ namespace com.renvonix.design.server {
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override DesignState newState(DesignOperation operation, int designStateID)
 		{
-			DesignState returnValue = new DesignAssemblyState(this, operation, designStateID);
-			return returnValue;
+			return new DesignAssemblyState(this, operation, designStateID);
 		}
 		
 		/// <summary>
@@ -4178,8 +4137,7 @@ namespace com.renvonix.design.server {
 				}
 			}
 
-			double[] returnValueAsDoubleArray = returnValue;
-			return returnValueAsDoubleArray;
+			return returnValue;
 		}
 
 		private void updateInclusionMasters(DesignSession masterSession, bool bWantSilentUpdate)

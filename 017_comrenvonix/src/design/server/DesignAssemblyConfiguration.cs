@@ -60,8 +60,7 @@ namespace com.renvonix.design.server
 
         public override IAssemblyExplodedView getAssemblyExplodedView()
         {
-            IAssemblyExplodedView retView = assemblyExplodedView;
-            return retView;
+            return assemblyExplodedView;
         }
 
         public virtual Sequence getFlexibleInclusions()

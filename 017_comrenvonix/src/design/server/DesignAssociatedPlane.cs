@@ -103,14 +103,12 @@ public class DesignAssociatedPlane : com.renvonix.design.server.DesignPlane, com
 			java.lang.Throwable e = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 			ApplicationContext.logException(e);
 		}
-		com.renvonix.geometry.ExtentUV result = extents;
-		return result;
+		return extents;
 	}
 
 	public virtual com.renvonix.design.IGeometryProducer getGeometryProducer()
 	{
-		com.renvonix.design.IGeometryProducer result = geometryProducer;
-		return result;
+		return geometryProducer;
 	}
 
 	public override com.fenvovio.jgl.Sequence getParameters()
@@ -128,14 +126,12 @@ public class DesignAssociatedPlane : com.renvonix.design.server.DesignPlane, com
 				parameters.add(param);
 			}
 		}
-		com.fenvovio.jgl.Sequence result = parameters;
-		return result;
+		return parameters;
 	}
 
 	public virtual com.renvonix.constraint.IReferenceSetXYZ getReferenceSet()
 	{
-		com.renvonix.constraint.IReferenceSetXYZ result = referenceSet;
-		return result;
+		return referenceSet;
 	}
 
 	/// <summary>
@@ -143,8 +139,7 @@ public class DesignAssociatedPlane : com.renvonix.design.server.DesignPlane, com
 	/// </summary>
 	public virtual com.renvonix.geometry.TransformXYZ getTransform()
 	{
-		com.renvonix.geometry.TransformXYZ result = com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM;
-		return result;
+		return com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM;
 	}
 
 	public virtual bool isConstrainable()
@@ -273,8 +268,7 @@ public class DesignAssociatedPlane : com.renvonix.design.server.DesignPlane, com
 
 	public virtual bool isUnHealthy()
 	{
-		bool result = unHealthy;
-		return result;
+		return unHealthy;
 	}
 
 	public virtual void selfConstrain()

@@ -83,8 +83,7 @@ public class DesignAssociatedPoint : com.renvonix.design.server.DesignPoint, com
 
 	public virtual com.renvonix.design.IGeometryProducer getGeometryProducer()
 	{
-		com.renvonix.design.IGeometryProducer result = geometryProducer;
-		return result;
+		return geometryProducer;
 	}
 
 	public override com.fenvovio.jgl.Sequence getParameters()
@@ -98,20 +97,17 @@ public class DesignAssociatedPoint : com.renvonix.design.server.DesignPoint, com
 				parameters.add(iterator.nextElement());
 			}
 		}
-		com.fenvovio.jgl.Sequence result = parameters;
-		return result;
+		return parameters;
 	}
 
 	public virtual com.renvonix.constraint.IReferenceSetXYZ getReferenceSet()
 	{
-		com.renvonix.constraint.IReferenceSetXYZ result = referenceSet;
-		return result;
+		return referenceSet;
 	}
 
 	public virtual com.renvonix.geometry.TransformXYZ getTransform()
 	{
-		com.renvonix.geometry.TransformXYZ result = com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM;
-		return result;
+		return com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM;
 	}
 
 	public virtual bool isConstrainable()
@@ -167,8 +163,7 @@ public class DesignAssociatedPoint : com.renvonix.design.server.DesignPoint, com
 
 	public virtual bool isUnHealthy()
 	{
-		bool result = unHealthy;
-		return result;
+		return unHealthy;
 	}
 
 	/// <summary>

@@ -50,8 +50,7 @@ public abstract class DesignAxis : DesignReferenceGeometry, IDesignAxis
 	[com.ms.vjsharp.cor.JavaFlags(17)]
 	public com.renvonix.geometry.AxisXYZ getAxis()
 	{
-		com.renvonix.geometry.AxisXYZ result = axis;
-		return result;
+		return axis;
 	}
 
 	/// <summary>
@@ -65,8 +64,7 @@ public abstract class DesignAxis : DesignReferenceGeometry, IDesignAxis
 		IDesign workingDesign = state.getOwner().getOwnedDesign();
 		if (workingDesign.getActiveConfiguration().getId().Equals(configurationID))
 		{
-			com.renvonix.geometry.AxisXYZ result = axis;
-			return result;
+			return axis;
 		}
 		else
 		{
@@ -76,8 +74,7 @@ public abstract class DesignAxis : DesignReferenceGeometry, IDesignAxis
 				com.renvonix.geometry.IGeometryXYZ configGeometry = config.getGeometryXYZForState(state);
 				if (configGeometry is com.renvonix.geometry.AxisXYZ)
 				{
-					com.renvonix.geometry.AxisXYZ configAxis = (com.renvonix.geometry.AxisXYZ)configGeometry;
-					return configAxis;
+					return (com.renvonix.geometry.AxisXYZ)configGeometry;
 				}
 			}
 			return null;
@@ -87,14 +84,12 @@ public abstract class DesignAxis : DesignReferenceGeometry, IDesignAxis
 	[com.ms.vjsharp.cor.JavaFlags(17)]
 	public sealed override bool hasDependencies()
 	{
-		bool result = getWorkspace().getOwnedDesignLocal().isInUse(this);
-		return result;
+		return getWorkspace().getOwnedDesignLocal().isInUse(this);
 	}
 
 	public override bool isEditable()
 	{
-		bool result = true;
-		return result;
+		return true;
 	}
 
 	public virtual void applyScale(com.renvonix.geometry.ScaleFactor scaleFactor)
@@ -125,14 +120,12 @@ public abstract class DesignAxis : DesignReferenceGeometry, IDesignAxis
 	/// </summary>
 	public virtual DesignAxis mirror(com.renvonix.geometry.PlaneXYZ plane)
 	{
-		DesignAxis result = copyTransform(plane.mirrorAbout());
-		return result;
+		return copyTransform(plane.mirrorAbout());
 	}
 
 	public virtual com.renvonix.geometry.LineXYZ getLine()
 	{
-		com.renvonix.geometry.LineXYZ result = line;
-		return result;
+		return line;
 	}
 
 	public virtual void setLine(com.renvonix.geometry.LineXYZ line)

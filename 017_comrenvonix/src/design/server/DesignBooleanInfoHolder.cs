@@ -46,20 +46,17 @@ public class DesignBooleanInfoHolder : IDesignBooleanInfoHolder
 
 	public virtual IDesignAssembly getDedicatedAssembly()
 	{
-		IDesignAssembly result = dedicatedAssembly;
-		return result;
+		return dedicatedAssembly;
 	}
 
 	public virtual IDesignPart getParentPart()
 	{
-		IDesignPart result = parentPart;
-		return result;
+		return parentPart;
 	}
 
 	public virtual IDesignOperation getOperation()
 	{
-		IDesignOperation result = operation;
-		return result;
+		return operation;
 	}
 
 	public virtual void setOperation(IDesignOperation operation)
@@ -69,8 +66,7 @@ public class DesignBooleanInfoHolder : IDesignBooleanInfoHolder
 
 	public virtual bool isEditing()
 	{
-		bool result = editing;
-		return result;
+		return editing;
 	}
 
 	public virtual void setIsEditing(bool isEditing)
@@ -80,8 +76,7 @@ public class DesignBooleanInfoHolder : IDesignBooleanInfoHolder
 
 	public virtual string getName()
 	{
-		string result = name;
-		return result;
+		return name;
 	}
 
 	/// <summary>
@@ -89,14 +84,12 @@ public class DesignBooleanInfoHolder : IDesignBooleanInfoHolder
 	/// </summary>
 	public virtual int getBooleanOperator()
 	{
-		int result = operationCode;
-		return result;
+		return operationCode;
 	}
 
 	public virtual bool isInDesignBooleanWorkspace()
 	{
-		bool result = inDesignBooleanWorkspace;
-		return result;
+		return inDesignBooleanWorkspace;
 	}
 
 	public virtual void setIsInDesignBooleanWorkspace(bool isInDesignBooleanWorkspace)
@@ -106,8 +99,7 @@ public class DesignBooleanInfoHolder : IDesignBooleanInfoHolder
 
 	public virtual bool isCommited()
 	{
-		bool result = commited;
-		return result;
+		return commited;
 	}
 
 	public virtual void setIsCommited(bool isCommited)
@@ -117,8 +109,7 @@ public class DesignBooleanInfoHolder : IDesignBooleanInfoHolder
 
 	public virtual bool isReturnToRoot()
 	{
-		bool result = returnToRoot;
-		return result;
+		return returnToRoot;
 	}
 
 	public virtual void setIsReturnToRoot(bool isReturnToRoot)
@@ -135,15 +126,13 @@ public class DesignBooleanInfoHolder : IDesignBooleanInfoHolder
 	public virtual object MemberwiseClone()
 	{
 		com.ms.vjsharp.lang.ObjectImpl.clone(this);
-		object result = base.MemberwiseClone();
-		return result;
+		return base.MemberwiseClone();
 	}
 
 	[com.ms.vjsharp.cor.JavaFlags(4227073)]
 	public override string ToString()
 	{
-		string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-		return result;
+		return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 	}
 }
 

@@ -23,14 +23,12 @@ public abstract class DesignComponent : com.renvonix.net.collaboration.Replicata
 
 	public virtual bool canSuppress()
 	{
-		bool result = false;
-		return result;
+		return false;
 	}
 
 	public virtual IDesignWorkspace getOwner()
 	{
-		IDesignWorkspace result = workspace;
-		return result;
+		return workspace;
 	}
 
 	/// <summary>
@@ -38,14 +36,12 @@ public abstract class DesignComponent : com.renvonix.net.collaboration.Replicata
 	/// </summary>
 	public virtual bool isOwnedBy(IDesignWorkspace workspace)
 	{
-		bool result = this.workspace.Equals(workspace);
-		return result;
+		return this.workspace.Equals(workspace);
 	}
 
 	public virtual bool isSuppressed()
 	{
-		bool result = false;
-		return result;
+		return false;
 	}
 
 	[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -56,8 +52,7 @@ public abstract class DesignComponent : com.renvonix.net.collaboration.Replicata
 
 	public virtual com.renvonix.design.server.DesignWorkspace getWorkspace()
 	{
-		com.renvonix.design.server.DesignWorkspace result = workspace;
-		return result;
+		return workspace;
 	}
 
 	/// <summary>
@@ -77,15 +72,13 @@ public abstract class DesignComponent : com.renvonix.net.collaboration.Replicata
 	public override object MemberwiseClone()
 	{
 		com.ms.vjsharp.lang.ObjectImpl.clone(this);
-		object result = base.MemberwiseClone();
-		return result;
+		return base.MemberwiseClone();
 	}
 
 	[com.ms.vjsharp.cor.JavaFlags(4227073)]
 	public override string ToString()
 	{
-		string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-		return result;
+		return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 	}
 }
 

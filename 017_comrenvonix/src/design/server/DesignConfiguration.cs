@@ -103,8 +103,7 @@ namespace com.renvonix.design.server
 		public virtual bool canDelete()
 		{
 			// The active configuration cannot be deleted.
-			bool result = !isActive();
-			return result;
+			return !isActive();
 		}
 		
 		public virtual IAssemblyExplodedView getAssemblyExplodedView()
@@ -181,8 +180,7 @@ namespace com.renvonix.design.server
 		
 		public virtual bool isDirty()
 		{
-			bool result = dirty;
-			return result;
+			return dirty;
 		}
 		
 		public virtual bool isDeclassifiedWithPeers()
@@ -1320,8 +1318,7 @@ namespace com.renvonix.design.server
 		
 		public virtual bool isInDesignTable()
 		{
-			bool result = inDesignTable;
-			return result;
+			return inDesignTable;
 		}
 		
 		public virtual bool isObjectSuppressed(System.Object @object)
@@ -1498,16 +1495,14 @@ namespace com.renvonix.design.server
 				// is exactly targetLength wide. For example, a 20-character name padded to 15
 				// keeps 12 characters and adds "...". targetLength must be at least 3 or Substring
 				// throws.
-				System.String result = target.Substring(0, (targetLength - 3) - (0)) + "...";
-				return result;
+				return target.Substring(0, (targetLength - 3) - (0)) + "...";
 			}
 			else if (target.Length < targetLength)
 			{
 				// A short value is padded from the filler with margin spaces. margin cannot exceed
 				// the filler's length, so targetLength is bounded by that filler.
 				int margin = targetLength - target.Length;
-				System.String result = target + (filler.Substring(0, (margin) - (0)));
-				return result;
+				return target + (filler.Substring(0, (margin) - (0)));
 			}
 			return target;
 		}

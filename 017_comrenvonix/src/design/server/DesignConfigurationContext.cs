@@ -79,38 +79,32 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual DesignConfiguration findConfigurationById(Integer configurationId)
 		{
-			DesignConfiguration configuration = (DesignConfiguration) configurationsMap.get(configurationId);
-			return configuration;
+			return (DesignConfiguration) configurationsMap.get(configurationId);
 		}
 		
 		public virtual DesignConfiguration getActiveConfiguration()
 		{
-			DesignConfiguration result = activeConfiguration;
-			return result;
+			return activeConfiguration;
 		}
 		
 		public virtual bool getActivatingConfiguration()
 		{
-			bool result = activatingConfiguration;
-			return result;
+			return activatingConfiguration;
 		}
 
 		public virtual DesignConfiguration getConfiguration(Integer configID)
 		{
-			DesignConfiguration result = (DesignConfiguration) configurationsMap.get(configID);
-			return result;
+			return (DesignConfiguration) configurationsMap.get(configID);
 		}
 		
 		public virtual int getConfigurationCount()
 		{
-			int result = configurationsMap.size();
-			return result;
+			return configurationsMap.size();
 		}
 		
 		public virtual Sequence getConfigurations()
 		{
-			Sequence result = getConfigurations(false);
-			return result;
+			return getConfigurations(false);
 		}
 		
 		/// <summary>
@@ -171,14 +165,12 @@ namespace com.renvonix.design.server
 				
 				configArray.add(configuration);
 			}
-			Sequence result = configArray;
-			return result;
+			return configArray;
 		}
 		
 		public virtual int getGlobalControlSetting()
 		{
-			int result = globalControlSetting;
-			return result;
+			return globalControlSetting;
 		}
 		
 		//--------------------------------------------------------------------------
@@ -269,8 +261,7 @@ namespace com.renvonix.design.server
 				} 
 			}
 			
-			DesignConfigurationContext.EdgeColorRestorer result = new DesignConfigurationContext.EdgeColorRestorer(this, undoValueHolder, colorForQueries);
-			return result;
+			return new DesignConfigurationContext.EdgeColorRestorer(this, undoValueHolder, colorForQueries);
 		}
 
 		/// <summary>
@@ -313,8 +304,7 @@ namespace com.renvonix.design.server
 				} 
 			}
 			
-			DesignConfigurationContext.ColorRestorer result = new DesignConfigurationContext.ColorRestorer(this, undoValueHolder, colorForQueries);
-			return result;
+			return new DesignConfigurationContext.ColorRestorer(this, undoValueHolder, colorForQueries);
 		}
 
 		/// <summary>
@@ -491,8 +481,7 @@ namespace com.renvonix.design.server
 				}
 			}
 			
-			DesignConfigurationContext.DeleteRestorer result = new DesignConfigurationContext.DeleteRestorer (this, isParameter, dependencyList, item, recorderList, deletedItemIndex, activeCurrentStateList, suppressedList, visibilityList, flexibilityList, colorList, inclusionSectionList, inclusionList, currentSectionViewList, explodedViewList);
-			return result;
+			return new DesignConfigurationContext.DeleteRestorer (this, isParameter, dependencyList, item, recorderList, deletedItemIndex, activeCurrentStateList, suppressedList, visibilityList, flexibilityList, colorList, inclusionSectionList, inclusionList, currentSectionViewList, explodedViewList);
 		}
 
 		/// <summary>
@@ -567,8 +556,7 @@ namespace com.renvonix.design.server
 				}
 			}
 
-			DesignConfigurationContext.InclusionConfigurationRestorer result = new DesignConfigurationContext.InclusionConfigurationRestorer(this, selectionHolder, targetInclusion);
-			return result;
+			return new DesignConfigurationContext.InclusionConfigurationRestorer(this, selectionHolder, targetInclusion);
 		}
 
 		// This method is for creating a new Design State
@@ -643,8 +631,7 @@ namespace com.renvonix.design.server
 				matingRestorers.add( onNewMating(mating) );
 			}
 			DesignConfigurationContext.NewMatingsRestorer restorer = new DesignConfigurationContext.NewMatingsRestorer(this, matingRestorers);
-			DesignConfigurationContext.NewMatingsRestorer result = restorer;
-			return result;
+			return restorer;
 		}
 
 		/// <summary>
@@ -776,8 +763,7 @@ namespace com.renvonix.design.server
 			
 			DesignConfigurationContext.NewMatingRestorer restorer = new DesignConfigurationContext.NewMatingRestorer (this, suppressedList, mating,
 			                                                                         dirtyList, virtualList, inclusionList );
-			DesignConfigurationContext.NewMatingRestorer result = restorer;
-			return result;
+			return restorer;
 		}
 		
 		/// <summary>
@@ -981,8 +967,7 @@ namespace com.renvonix.design.server
 					recorderList.add(configuration);
 				}
 			}
-			DesignConfigurationContext.ModifyDesignStateRestorer result = new DesignConfigurationContext.ModifyDesignStateRestorer(this, recorderList, stateIndex);
-			return result;
+			return new DesignConfigurationContext.ModifyDesignStateRestorer(this, recorderList, stateIndex);
 		}
 
 		/// <summary>
@@ -1021,8 +1006,7 @@ namespace com.renvonix.design.server
 				}
 			}
 			
-			DesignConfigurationContext.InclusionFlexibilityRestorer result = new DesignConfigurationContext.InclusionFlexibilityRestorer(this, inclusionRestorers, isFlexible);
-			return result;
+			return new DesignConfigurationContext.InclusionFlexibilityRestorer(this, inclusionRestorers, isFlexible);
 		}
 
 		/// <summary>
@@ -1197,8 +1181,7 @@ namespace com.renvonix.design.server
 
 			// All cached values may now be stale, so the whole cache is dropped.
 			cachedParameterValues.clear();
-			DesignConfigurationContext.ParameterRestorer result = new DesignConfigurationContext.ParameterRestorer(this, expressionList, parameter, dirtyList);
-			return result;
+			return new DesignConfigurationContext.ParameterRestorer(this, expressionList, parameter, dirtyList);
 		}
 
 		/// <summary>
@@ -1386,8 +1369,7 @@ namespace com.renvonix.design.server
 				} 
 			}
 			
-			DesignConfigurationContext.ReflectivityRestorer result = new DesignConfigurationContext.ReflectivityRestorer(this, undoValueHolder, reflectivityForQueries);
-			return result;
+			return new DesignConfigurationContext.ReflectivityRestorer(this, undoValueHolder, reflectivityForQueries);
 		}
 
 		/// <summary>
@@ -1431,8 +1413,7 @@ namespace com.renvonix.design.server
 				} 
 			}
 			
-			DesignConfigurationContext.HideFeatureColorsRestorer result = new DesignConfigurationContext.HideFeatureColorsRestorer(this, undoValueHolder, hideFeatureColors);
-			return result;
+			return new DesignConfigurationContext.HideFeatureColorsRestorer(this, undoValueHolder, hideFeatureColors);
 		}
 
 		/// <summary>
@@ -1480,8 +1461,7 @@ namespace com.renvonix.design.server
 				} 
 			}
 			
-			DesignConfigurationContext.UsePartColorRestorer result = new DesignConfigurationContext.UsePartColorRestorer(this, undoValueHolder, usePartColor);
-			return result;
+			return new DesignConfigurationContext.UsePartColorRestorer(this, undoValueHolder, usePartColor);
 		}
 
 		/// <summary>
@@ -1599,8 +1579,7 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			DesignConfigurationContext.SectionViewRestorer result = new DesignConfigurationContext.SectionViewRestorer(this, selectionHolder, newSectionView);
-			return result;
+			return new DesignConfigurationContext.SectionViewRestorer(this, selectionHolder, newSectionView);
 		}
 
 		/// <summary>
@@ -1762,8 +1741,7 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			DesignConfigurationContext.VisibilityRestorer result = new DesignConfigurationContext.VisibilityRestorer(this, selectionList);
-			return result;
+			return new DesignConfigurationContext.VisibilityRestorer(this, selectionList);
 		}
 		
 		// This allows a special case strategy for figuring out what an object looks like (like when using sheet metal libraries)
@@ -1776,8 +1754,7 @@ namespace com.renvonix.design.server
 			if (currentConfig == null)
 				return null;
 			
-			DesignConfiguration.DesignSlaveInfoBag info = currentConfig.getInfoBagForSlave(targetSlave);
-			return info;
+			return currentConfig.getInfoBagForSlave(targetSlave);
 		}
 		
 		// This method is for removing a configuration with the given name
@@ -1797,8 +1774,7 @@ namespace com.renvonix.design.server
 			cachedParameterValues.remove(configuration.getId());
 			
 			DesignConfigurationContext.RemoveConfigurationRestorer removeRestorer = new DesignConfigurationContext.RemoveConfigurationRestorer(this, configuration, isInConfigTable);
-			DesignConfigurationContext.RemoveConfigurationRestorer result = removeRestorer;
-			return result;
+			return removeRestorer;
 		}
 
 		// This method goes through all configurations and resets their sync flag with the

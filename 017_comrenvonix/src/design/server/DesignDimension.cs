@@ -45,8 +45,7 @@ namespace com.renvonix.design.server
 		{
 			// Only the 2D dimension is copied; the plane and the parameter are shared with the
 			// original, so the copy keeps the same id as the original.
-			DesignDimension newDimension = new DesignDimension(getDimension().copy(), getPlane(), getParameter());
-			return newDimension;
+			return new DesignDimension(getDimension().copy(), getPlane(), getParameter());
 		}
 
 		[JavaFlags(17)]
@@ -69,15 +68,13 @@ namespace com.renvonix.design.server
 		public override object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object var_object = base.MemberwiseClone();
-			return var_object;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string returnValue = ObjectImpl.jloToString(this);
-			return returnValue;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

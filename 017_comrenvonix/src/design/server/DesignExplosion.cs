@@ -97,8 +97,7 @@ namespace com.renvonix.design.server
 				designExplosion.setDesignExplosionConstraintContext();
 				designExplosion.evaluate();
 			}
-			bool returnValue = foundPairConstraints;
-			return returnValue;
+			return foundPairConstraints;
 		}
 
 		public virtual TransformXYZ getMemberTransform(IDesignMember member)
@@ -119,8 +118,7 @@ namespace com.renvonix.design.server
 				TransformXYZ[] transforms = {designMember.getLocalTransform(), inclusionProxy.inclusion.getUnitTransform(), inclusionProxy.getTransform()};
 				memberTransform = TransformXYZ.newConcatenation(transforms);
 			}
-			TransformXYZ returnValue = memberTransform;
-			return returnValue;
+			return memberTransform;
 		}
 
 		public virtual void stepExecutedExplosion(Sequence parts, Sequence subAssemblies, Sequence axes, double distance)
@@ -365,8 +363,7 @@ namespace com.renvonix.design.server
 		{
 			// Rounds to three decimals for display, for example 2.34567 becomes 2.345 if
 			// doubleToInt cuts off the fraction.
-			string returnValue = java.lang.Double.toString(Utilities.doubleToInt(value * 1000.0) / 1000.0);
-			return returnValue;
+			return java.lang.Double.toString(Utilities.doubleToInt(value * 1000.0) / 1000.0);
 		}
 
 		/// <summary>
@@ -406,8 +403,7 @@ namespace com.renvonix.design.server
 
 			public virtual TransformXYZ getTransform()
 			{
-				TransformXYZ returnValue = transform;
-				return returnValue;
+				return transform;
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -415,15 +411,13 @@ namespace com.renvonix.design.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object var_object = base.MemberwiseClone();
-				return var_object;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnValue = ObjectImpl.jloToString(this);
-				return returnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -491,8 +485,7 @@ namespace com.renvonix.design.server
 					}
 					iter.advance();
 				}
-				Sequence finalReturnValue = returnValue;
-				return finalReturnValue;
+				return returnValue;
 			}
 
 			[JavaFlags(0)]
@@ -523,8 +516,7 @@ namespace com.renvonix.design.server
 					}
 					iter.advance();
 				}
-				Sequence finalReturnValue = returnValue;
-				return finalReturnValue;
+				return returnValue;
 			}
 
 			[JavaFlags(0)]
@@ -642,15 +634,13 @@ namespace com.renvonix.design.server
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object var_object = base.MemberwiseClone();
-				return var_object;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string returnValue = ObjectImpl.jloToString(this);
-				return returnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -659,15 +649,13 @@ namespace com.renvonix.design.server
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object var_object = base.MemberwiseClone();
-			return var_object;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string returnValue = ObjectImpl.jloToString(this);
-			return returnValue;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

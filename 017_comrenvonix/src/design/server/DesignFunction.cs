@@ -52,8 +52,7 @@ namespace com.renvonix.design.server
 			ErrorHandling.errorFound();
 			// The argument is returned unchanged, so the result of a handler is never passed back
 			// to the caller.
-			object var_object = @object;
-			return var_object;
+			return @object;
 		}
 
 		public abstract void assemblyExecute(DesignAssembly assembly);
@@ -65,15 +64,13 @@ namespace com.renvonix.design.server
 		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object var_object = base.MemberwiseClone();
-			return var_object;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string returnValue = ObjectImpl.jloToString(this);
-			return returnValue;
+			return ObjectImpl.jloToString(this);
 		}
 
 		public DesignFunction() : base()

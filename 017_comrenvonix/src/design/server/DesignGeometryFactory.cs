@@ -102,8 +102,7 @@ namespace com.renvonix.design.server
             // If routing stores nothing, the value left from an earlier call is returned, or null
             // before any call has stored one. The result always passes through the field, so each
             // call must finish routing before the field is read.
-            NamedDesignInhabitant returnValue = designGeometry;
-            return returnValue;
+            return designGeometry;
         }
 
         /// <summary>

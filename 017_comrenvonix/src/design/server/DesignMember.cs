@@ -330,8 +330,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual com.renvonix.geometry.TransformXYZ getReferenceFrame()
 		{
-			com.renvonix.geometry.TransformXYZ result = getTransform();
-			return result;
+			return getTransform();
 		}
 		public override com.renvonix.geometry.TransformXYZ getTransform()
 		{

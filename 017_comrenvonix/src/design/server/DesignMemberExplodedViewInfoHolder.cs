@@ -122,14 +122,12 @@ namespace com.renvonix.design.server
 
         public virtual ExplodedStepInfoHolder getOwnerStep()
         {
-            ExplodedStepInfoHolder t = ownerStep;
-            return t;
+            return ownerStep;
         }
 
         public virtual IExplodedStepInfoHolder getOwnerStepLocal()
         {
-            IExplodedStepInfoHolder t = ownerStep;
-            return t;
+            return ownerStep;
         }
 
         public virtual void setOwnerView(AssemblyExplodedView explodedView)
@@ -139,8 +137,7 @@ namespace com.renvonix.design.server
 
         public virtual AssemblyExplodedView getOwnerView()
         {
-            AssemblyExplodedView t = ownerView;
-            return t;
+            return ownerView;
         }
 
         /// <summary>
@@ -236,14 +233,12 @@ namespace com.renvonix.design.server
 
         public virtual bool isMovable()
         {
-            bool b = movable;
-            return b;
+            return movable;
         }
 
         public virtual TransformXYZ getInitialPositionTransform()
         {
-            TransformXYZ t = initialPositionTransform;
-            return t;
+            return initialPositionTransform;
         }
 
         /// <summary>
@@ -269,14 +264,12 @@ namespace com.renvonix.design.server
 
         public virtual TrailDefinition getTrailDefinitionLocal()
         {
-            TrailDefinition t = trailDefinition;
-            return t;
+            return trailDefinition;
         }
 
         public virtual ITrailDefinition getTrailDefinition()
         {
-            ITrailDefinition t = trailDefinition;
-            return t;
+            return trailDefinition;
         }
 
         /// <summary>
@@ -284,26 +277,22 @@ namespace com.renvonix.design.server
         /// </summary>
         public virtual VectorXYZ getTrailOrigin()
         {
-            VectorXYZ v = null;
-            return v;
+            return null;
         }
 
         public virtual bool getVisibility()
         {
-            bool b = isVisible;
-            return b;
+            return isVisible;
         }
 
         public virtual IDesignMember getMember()
         {
-            IDesignMember idm = member;
-            return idm;
+            return member;
         }
 
         public virtual DesignMember getMemberLocal()
         {
-            DesignMember dm = member;
-            return dm;
+            return member;
         }
 
         /// <summary>
@@ -313,8 +302,7 @@ namespace com.renvonix.design.server
         public virtual Restorer removeMove(VectorXYZ inputVector)
         {
             addMove(inputVector.negate(), getOwnerStep());
-            Restorer restorer = new MoveRestorer(this, inputVector);
-            return restorer;
+            return new MoveRestorer(this, inputVector);
         }
 
         /// <summary>
@@ -331,8 +319,7 @@ namespace com.renvonix.design.server
             setTrailDefinition(null);
             setMovable(true);
             setOwnerStep(null);
-            Restorer restorer = new TrailDefinitionRestorer(this, wasMovable, stepInfoHolder, td);
-            return restorer;
+            return new TrailDefinitionRestorer(this, wasMovable, stepInfoHolder, td);
         }
 
         public virtual void setInitialPositionTransform(TransformXYZ inputTransform)
@@ -374,8 +361,7 @@ namespace com.renvonix.design.server
         [JavaFlags(4227073)]
         public override System.String ToString()
         {
-            String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return text;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
 
         [InnerAttribute()]
@@ -405,14 +391,12 @@ namespace com.renvonix.design.server
             public override System.Object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -455,14 +439,12 @@ namespace com.renvonix.design.server
             public override System.Object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object copy = base.MemberwiseClone();
-                return copy;
+                return base.MemberwiseClone();
             }
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 	}

@@ -52,14 +52,12 @@ namespace com.renvonix.design.server
 
         public IDesignMember getBasePlaneMember()
         {
-            IDesignMember t = planeProxy.getMemberOriginal();
-            return t;
+            return planeProxy.getMemberOriginal();
         }
 
         public IDoubleParameter getOffset()
         {
-            IDoubleParameter t = offset;
-            return t;
+            return offset;
         }
 
         /// <summary>
@@ -84,8 +82,7 @@ namespace com.renvonix.design.server
 
         public OperationTargetProxy getPlaneProxy()
         {
-            OperationTargetProxy t = planeProxy;
-            return t;
+            return planeProxy;
         }
 
         /// <summary>

@@ -30,8 +30,7 @@ namespace com.renvonix.design.server
 		{
 			HelperXYZ helper = HelperXYZ.getSingleton();
 			// Without a kernel helper (no engine loaded) the ACIS default resolution is used.
-			double result = (helper != null) ? helper.getTolerance() : 1.0E-6;
-			return result;
+			return (helper != null) ? helper.getTolerance() : 1.0E-6;
 		}
 
 		/// <summary>

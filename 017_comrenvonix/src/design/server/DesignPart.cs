@@ -91,22 +91,19 @@ namespace com.renvonix.design.server
 		[JavaFlags(8)]
 		public static DesignPart createPart(DesignWorkspace workspace)
 		{
-			DesignPart result = new DesignPart(workspace, false, null);
-			return result;
+			return new DesignPart(workspace, false, null);
 		}
 
 		[JavaFlags(8)]
 		public static DesignPart createNewSheetMetal(DesignWorkspace workspace, Profile userProfile)
 		{
-			DesignPart result = new DesignPart(workspace, true, userProfile);
-			return result;
+			return new DesignPart(workspace, true, userProfile);
 		}
 
 		[JavaFlags(8)]
 		public static DesignPart createSheetMetal(DesignWorkspace workspace)
 		{
-			DesignPart result = new DesignPart(workspace, true, null);
-			return result;
+			return new DesignPart(workspace, true, null);
 		}
 
 		public virtual void setupSheetMetal()
@@ -120,8 +117,7 @@ namespace com.renvonix.design.server
 
 		public override int getColor()
 		{
-			int result = getColor(null);
-			return result;
+			return getColor(null);
 		}
 
 		public override int getColor(java.lang.Integer configurationID)
@@ -167,14 +163,12 @@ namespace com.renvonix.design.server
 				designConfiguration = (DesignConfiguration)base.getConfigurationById(configurationID);
 			}
 			// Unlike the colour getters, this does not check for a missing configuration.
-			bool result = designConfiguration.isHideFeatureColorsBitSet(this);
-			return result;
+			return designConfiguration.isHideFeatureColorsBitSet(this);
 		}
 
 		public override int getEdgeColor()
 		{
-			int result = getEdgeColor(null);
-			return result;
+			return getEdgeColor(null);
 		}
 
 		public override int getEdgeColor(java.lang.Integer configurationID)
@@ -239,8 +233,7 @@ namespace com.renvonix.design.server
 			{
 				densities[0] = ((java.lang.Double)property).doubleValue();
 			}
-			MassProperties result = getWorkspace().getTopologyContextForConfiguration(configID, false).getMassProperties(sequence, accuracy, sequence2, densities);
-			return result;
+			return getWorkspace().getTopologyContextForConfiguration(configID, false).getMassProperties(sequence, accuracy, sequence2, densities);
 		}
 
 		public virtual ExtentXYZ getExtentsForState(int stateID)
@@ -257,14 +250,12 @@ namespace com.renvonix.design.server
 					extentXYZ = extentXYZ.add(face.getExtents());
 				}
 			}
-			ExtentXYZ result = extentXYZ;
-			return result;
+			return extentXYZ;
 		}
 
 		public override ExtentXYZ getExtents()
 		{
-			ExtentXYZ extents = getExtents(null);
-			return extents;
+			return getExtents(null);
 		}
 
 		public virtual ExtentXYZ getExtents(java.lang.Integer configID)
@@ -338,8 +329,7 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			ExtentXYZ result = extentXYZ;
-			return result;
+			return extentXYZ;
 		}
 
 		public override ExtentXYZ getExtentsAll(IAssemblyExplodedView assemblyExplodedView)
@@ -373,8 +363,7 @@ namespace com.renvonix.design.server
 			}
 			// An empty combined extent is reported as null, so callers must handle null for a part
 			// with no geometry.
-			ExtentXYZ result = ((extentXYZ != null && !extentXYZ.isEmpty()) ? extentXYZ : null);
-			return result;
+			return ((extentXYZ != null && !extentXYZ.isEmpty()) ? extentXYZ : null);
 		}
 
 		public virtual ExtentXYZ getExtentsForSketchXYZs()
@@ -392,8 +381,7 @@ namespace com.renvonix.design.server
 			}
 			// Sketches with empty extents are skipped, and null is returned when nothing
 			// contributes.
-			ExtentXYZ result = ((!extentXYZ.isEmpty()) ? extentXYZ : null);
-			return result;
+			return ((!extentXYZ.isEmpty()) ? extentXYZ : null);
 		}
 
 		public virtual void getExternalCosmeticThreadOperationsDataForConfiguration(java.lang.Integer targetConfigId, MemoryStream dataStream, bool debugPrint)
@@ -600,8 +588,7 @@ namespace com.renvonix.design.server
 
 		public virtual ISolidBody getSectionBody()
 		{
-			ISolidBody result = sectionBody;
-			return result;
+			return sectionBody;
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -630,8 +617,7 @@ namespace com.renvonix.design.server
 
 		public override int getReflectivity()
 		{
-			int result = getReflectivity(null);
-			return result;
+			return getReflectivity(null);
 		}
 
 		public override int getReflectivity(java.lang.Integer configurationID)
@@ -676,26 +662,22 @@ namespace com.renvonix.design.server
 					Copying.copy(((TopologyOperation)operationLocal).getSketchXYZs(), sequence);
 				}
 			}
-			Sequence result = sequence;
-			return result;
+			return sequence;
 		}
 
 		public virtual ISolidBody getSolidBody()
 		{
-			ISolidBody result = solidBody;
-			return result;
+			return solidBody;
 		}
 
 		public virtual Sequence getSurfaces()
 		{
-			Sequence surfaces = getSurfaces(false, true, null);
-			return surfaces;
+			return getSurfaces(false, true, null);
 		}
 
 		public virtual Sequence getSurfaces(bool includeSuppressed, bool includePending)
 		{
-			Sequence surfaces = getSurfaces(includeSuppressed, includePending, null);
-			return surfaces;
+			return getSurfaces(includeSuppressed, includePending, null);
 		}
 
 		/// <summary>
@@ -723,15 +705,13 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			Sequence result = surfaceList;
-			return result;
+			return surfaceList;
 		}
 
 		public override FaceOperationAssociator getFaceOperationPairs(java.lang.Class operationClassType, java.lang.Integer configId)
 		{
 			ISolidBody solidBodyForConfiguration = getSolidBodyForConfiguration(configId, false);
-			FaceOperationAssociator faceOperationPairs = getFaceOperationPairs(getOperationCheckPredicate(operationClassType), solidBodyForConfiguration);
-			return faceOperationPairs;
+			return getFaceOperationPairs(getOperationCheckPredicate(operationClassType), solidBodyForConfiguration);
 		}
 
 		private FaceOperationAssociator getFaceOperationPairs(BinaryPredicate predicate, ISolidBody configSoldBody)
@@ -779,8 +759,7 @@ namespace com.renvonix.design.server
 
 		public override Sequence getInclusionsWithMissingConfig(java.lang.Integer assemblyConfigID, bool recurseIntoSubAssemblies)
 		{
-			Sequence inclusionsWithMissingConfig = getInclusionsWithMissingConfig(assemblyConfigID, recurseIntoSubAssemblies, null);
-			return inclusionsWithMissingConfig;
+			return getInclusionsWithMissingConfig(assemblyConfigID, recurseIntoSubAssemblies, null);
 		}
 
 		public virtual Sequence getInclusionsWithMissingConfig(java.lang.Integer assemblyConfigID, bool recurseIntoSubAssemblies, Array parentInclusionPath)
@@ -808,8 +787,7 @@ namespace com.renvonix.design.server
 					designBooleanOperation.getInclusionsWithMissingConfig(missingInclusionPaths, recurseIntoSubAssemblies, inclusionPath);
 				}
 			}
-			Sequence result = missingInclusionPaths;
-			return result;
+			return missingInclusionPaths;
 		}
 
 		public virtual DesignState getNextTopologyGeneratingState(DesignState startingState)
@@ -863,8 +841,7 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			Container result = hashSet;
-			return result;
+			return hashSet;
 		}
 
 		public virtual HashMap getAllToolVersionsAndConfigurations()
@@ -880,8 +857,7 @@ namespace com.renvonix.design.server
 					designBooleanOperation.getAllToolVersionsAndConfigurations(hashMap);
 				}
 			}
-			HashMap result = hashMap;
-			return result;
+			return hashMap;
 		}
 
 		public override bool processInclusions(UnaryPredicate predicate)
@@ -917,8 +893,7 @@ namespace com.renvonix.design.server
 					allAccepted = predicate.execute(currentDesignBooleanInfoHolder.getDedicatedAssembly());
 				}
 			}
-			bool result = allAccepted;
-			return result;
+			return allAccepted;
 		}
 
 		public override Sequence getIncludedWorkspaces()
@@ -934,8 +909,7 @@ namespace com.renvonix.design.server
 					sequence.add(designBooleanOperation.getAssemblyWorkspace());
 				}
 			}
-			Sequence result = sequence;
-			return result;
+			return sequence;
 		}
 
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -959,8 +933,7 @@ namespace com.renvonix.design.server
 		{
 			// The copy gets a copy of the solid body and the same sheet-metal flag, but a fresh
 			// sheet-metal anchor, not the original's settings.
-			Design result = new DesignPart(workspace, (solidBody != null) ? solidBody.copy() : null, isSheetMetalPart());
-			return result;
+			return new DesignPart(workspace, (solidBody != null) ? solidBody.copy() : null, isSheetMetalPart());
 		}
 
 		public virtual void setColorOnActiveConfiguration(int color)
@@ -988,26 +961,22 @@ namespace com.renvonix.design.server
 
 		public virtual SolidBody getSolidBodyLocal()
 		{
-			SolidBody result = solidBody;
-			return result;
+			return solidBody;
 		}
 
 		public virtual bool isSolidBodyAvailable()
 		{
-			bool result = solidBody != null;
-			return result;
+			return solidBody != null;
 		}
 
 		public virtual ISheetMetalAnchor getSheetMetalAnchor()
 		{
-			ISheetMetalAnchor result = sheetMetalAnchor;
-			return result;
+			return sheetMetalAnchor;
 		}
 
 		public virtual bool isSheetMetalPart()
 		{
-			bool result = sheetMetalAnchor != null;
-			return result;
+			return sheetMetalAnchor != null;
 		}
 
 		public virtual bool isFlattenableSheetMetalPart()
@@ -1067,14 +1036,12 @@ namespace com.renvonix.design.server
 			// For the active configuration the live body is returned directly; any other id, or no
 			// active configuration, goes through the per-configuration topology context and may
 			// create it.
-			ISolidBody solidBodyForConfiguration = ((activeConfiguration == null || !activeConfiguration.getId().Equals(configurationId)) ? getSolidBodyForConfiguration(configurationId, true) : solidBody);
-			return solidBodyForConfiguration;
+			return ((activeConfiguration == null || !activeConfiguration.getId().Equals(configurationId)) ? getSolidBodyForConfiguration(configurationId, true) : solidBody);
 		}
 
 		public virtual ISolidBody getSolidBodyForConfiguration(java.lang.Integer configurationId, bool createIfNeeded)
 		{
-			ISolidBody solidBodyForConfiguration = getSolidBodyForConfiguration(configurationId, createIfNeeded, false);
-			return solidBodyForConfiguration;
+			return getSolidBodyForConfiguration(configurationId, createIfNeeded, false);
 		}
 
 		public virtual ISolidBody getSolidBodyForConfiguration(java.lang.Integer configurationId, bool createIfNeeded, bool forceCompute)
@@ -1104,8 +1071,7 @@ namespace com.renvonix.design.server
 			{
 				solidBody = (ISolidBody)all.get(0);
 			}
-			ISolidBody result = solidBody;
-			return result;
+			return solidBody;
 		}
 
 		public virtual void setSolidBody(SolidBody solidBody)
@@ -1120,8 +1086,7 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignAssembly getCurrentDedicatedAssembly()
 		{
-			IDesignAssembly result = currentDedicatedAssembly;
-			return result;
+			return currentDedicatedAssembly;
 		}
 
 		public override void replaceVersion(RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion)
@@ -1230,8 +1195,7 @@ namespace com.renvonix.design.server
 		[JavaFlags(4)]
 		public override DesignState newState(DesignOperation operation, int designStateID)
 		{
-			DesignState result = new DesignPartState(this, operation, designStateID);
-			return result;
+			return new DesignPartState(this, operation, designStateID);
 		}
 
 		[JavaFlags(4)]
@@ -1465,8 +1429,7 @@ namespace com.renvonix.design.server
 
 		public virtual bool getPreservePreV91Flanges()
 		{
-			bool result = bPreservePreV91Flanges;
-			return result;
+			return bPreservePreV91Flanges;
 		}
 
 		public virtual void setPreservePreV91Flanges(bool value)

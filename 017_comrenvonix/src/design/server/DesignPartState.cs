@@ -256,14 +256,12 @@ public class DesignPartState : com.renvonix.design.server.DesignState, IDesignPa
 
   public override Design getDesign()
   {
-    Design result = part;
-    return result;
+    return part;
   }
 
   public virtual bool getIsSolidBodyChanged()
   {
-    bool result = isSolidBodyChanged;
-    return result;
+    return isSolidBodyChanged;
   }
 
   public virtual bool hasPreviousSolidBody()
@@ -284,8 +282,7 @@ public class DesignPartState : com.renvonix.design.server.DesignState, IDesignPa
 
   public virtual SolidBody getSolidBody()
   {
-    SolidBody result = part.getSolidBodyLocal();
-    return result;
+    return part.getSolidBodyLocal();
   }
 
   /// <summary>
@@ -356,8 +353,7 @@ public class DesignPartState : com.renvonix.design.server.DesignState, IDesignPa
 	/// </summary>
 	public virtual bool canRollover()
 	{
-		bool		result	= (getSolidBody() == null && getTopologyState() == null) ? false : true;
-		return result;
+		return (getSolidBody() == null && getTopologyState() == null) ? false : true;
 	}
 
   /// <summary>

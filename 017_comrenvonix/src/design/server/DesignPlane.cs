@@ -40,8 +40,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
 	{
 		bool	a	= true;
 		bool	b	= hasDependencies();
-		bool	c	= !b && a;
-		return		c;
+		return !b && a;
 	}
 
   /// <summary>
@@ -92,8 +91,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
 
   sealed public override  bool hasDependencies()
   {
-    bool	result	= getWorkspace().getOwnedDesignLocal().isInUse(this);
-    return	result;
+    return getWorkspace().getOwnedDesignLocal().isInUse(this);
   }
 
 
@@ -132,8 +130,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
   {
     // Always gives a new unnamed primary plane, even when mirroring would leave the plane
     // unchanged.
-    DesignPlane result = new DesignPrimaryPlane(getWorkspace(), plane.mirror(mirrorPlane), null);
-    return result;
+    return new DesignPrimaryPlane(getWorkspace(), plane.mirror(mirrorPlane), null);
   }
 
   public virtual void setExtents(ExtentUV extents)
@@ -143,8 +140,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
 
   public virtual ExtentUV getExtents()
   {
-    ExtentUV result = extents;
-    return result;
+    return extents;
   }
 
   public void setPlane(PlaneXYZ plane)

@@ -31,8 +31,7 @@ public abstract class DesignPoint : DesignReferenceGeometry, IDesignPoint
 	{
 		bool	a	= true;
 		bool	b	= hasDependencies();
-		bool	c	= !b && a;
-		return		c;
+		return !b && a;
 	}
 
 	/// <summary>
@@ -90,8 +89,7 @@ public abstract class DesignPoint : DesignReferenceGeometry, IDesignPoint
 
 	sealed public override  bool hasDependencies()
 	{
-		bool	result	= getWorkspace().getOwnedDesignLocal().isInUse(this);
-		return	result;
+		return getWorkspace().getOwnedDesignLocal().isInUse(this);
 	}
 
 	public override bool isEditable()
@@ -130,8 +128,7 @@ public abstract class DesignPoint : DesignReferenceGeometry, IDesignPoint
   {
     // Goes through copyTransform, so a mirror transform that is the identity returns this same
     // point.
-    DesignPoint		result	= copyTransform(mirrorPlane.mirrorAbout());
-    return	result;
+    return copyTransform(mirrorPlane.mirrorAbout());
   }
 
   public void setPoint(PointXYZ point)

@@ -17,14 +17,12 @@ public sealed class DesignPrimaryAxis : DesignAxis, IDesignPrimaryAxis
 
 	public override bool canDelete()
 	{
-		bool	result	= false;
-		return	result;
+		return false;
 	}
 
 	public override bool isEditable()
 	{
-		bool	result	= false;
-		return	result;
+		return false;
 	}
   public override void updateAxis()
   {

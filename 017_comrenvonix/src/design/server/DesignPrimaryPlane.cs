@@ -20,14 +20,12 @@ public sealed class DesignPrimaryPlane : DesignPlane, IDesignPrimaryPlane
 
 	public override bool canDelete()
 	{
-		bool	result	= false;
-		return	result;
+		return false;
 	}
 
 	public override bool isEditable()
 	{
-		bool	result	= false;
-		return	result;
+		return false;
 	}
 
 	public override void    updatePlane()

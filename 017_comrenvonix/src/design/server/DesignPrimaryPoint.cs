@@ -18,8 +18,7 @@ public sealed class DesignPrimaryPoint : DesignPoint, IDesignPrimaryPoint
 
 	public override bool canDelete()
 	{
-		bool	result	= false;
-		return	result;
+		return false;
 	}
 
 	public override bool isEditable()

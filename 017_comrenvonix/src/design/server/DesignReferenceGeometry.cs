@@ -50,14 +50,12 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 	{
 		bool	a	= true;
 		bool	b	= this.hasDependencies();
-		bool	c	= !b && a;
-		return		c;
+		return !b && a;
 	}
 
 	public virtual bool dependsOnSketch(IDesignSketch designSketch)
 	{
-		bool	result	= false;
-		return	result;
+		return false;
 	}
 
   public override String getName()
@@ -90,16 +88,14 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
   {
     DesignWorkspace workspace = getWorkspace();
     Design designLocal = workspace.getOwnedDesignLocal();
-    Restorer restorer = designLocal.getConfigurationContext().onParameterChanging(parameter, newValue);
-    return restorer;
+    return designLocal.getConfigurationContext().onParameterChanging(parameter, newValue);
   }
 
   public virtual   Restorer    onParameterRemoved(IParameter parameter)
   {
     DesignWorkspace workspace = getWorkspace();
     Design designLocal = workspace.getOwnedDesignLocal();
-    Restorer restorer = designLocal.getConfigurationContext().onDelete(parameter);
-    return restorer;
+    return designLocal.getConfigurationContext().onDelete(parameter);
   }
 
   /// <summary>
@@ -126,15 +122,13 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 	// For DesignPrimaryPoint, since they cannot be edited, this should return null.
 	public virtual IDesignOperation    getOwningDesignOperation()
 	{
-		IDesignOperation result = owningDesignOperation;
-		return result;
+		return owningDesignOperation;
 	}
 
     // Inhabitant impelmentation
 	public virtual IDesignReferenceGeometry getDesignReferenceGeometry()
 	{
-		IDesignReferenceGeometry	result	= this;
-		return	result;
+		return this;
 	}
 
 	/// <summary>
@@ -143,14 +137,12 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 	/// </summary>
 	public virtual Sequence    getParameters()
 	{
-		Sequence	result	= new com.fenvovio.jgl.Array();
-		return result;
+		return new com.fenvovio.jgl.Array();
 	}
 
 	public virtual bool isVisible()
 	{
-    bool result = this.isVisible(null);
-    return result;
+    return this.isVisible(null);
   }
 
 	/// <summary>
@@ -176,8 +168,7 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 
 	public virtual bool	getLegacyVisibility()
 	{
-		bool	result	= legacyVisibility;
-		return result;
+		return legacyVisibility;
 	}
 
 	/// <summary>

@@ -363,14 +363,12 @@ namespace com.renvonix.design.server
 
         private bool loadLightPartBodiesInternal() {
             DesignSession current = this;
-            bool loaded = current.loadLightPartBodiesInternal(false, null);
-            return loaded;
+            return current.loadLightPartBodiesInternal(false, null);
         }
 
         private bool loadLightPartBodiesInternal(bool loadFullWorkspace, java.lang.Integer configurationID) {
             DesignSession current = this;
-            bool loaded = current.loadLightPartBodiesInternal(loadFullWorkspace, true, configurationID, false);
-            return loaded;
+            return current.loadLightPartBodiesInternal(loadFullWorkspace, true, configurationID, false);
         }
 
         /// <summary>
@@ -879,8 +877,7 @@ namespace com.renvonix.design.server
 
         private Sequence unapplyViewingParameters() {
             DesignSession current = this;
-            Sequence viewingParameters = current.unapplyViewingParameters(false, false);
-            return viewingParameters;
+            return current.unapplyViewingParameters(false, false);
         }
 
         /// <summary>

@@ -31,34 +31,29 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
     {
         // A clone is returned so callers cannot change the session's own inclusion path; with no
         // current edit an empty Array is returned, never null.
-        Sequence retVal = this.inclusionPathOfCurrentEdit == null?new Array():(Sequence)inclusionPathOfCurrentEdit.MemberwiseClone();
-        return retVal;
+        return this.inclusionPathOfCurrentEdit == null?new Array():(Sequence)inclusionPathOfCurrentEdit.MemberwiseClone();
     }
 
     public virtual SerializedWorkspace getInitializeWorkspace()
     {
-        SerializedWorkspace retVal = initializeWorkspace;
-        return retVal;
+        return initializeWorkspace;
     }
 
     public virtual IDesignOperationFactory getOperationFactory()
     {
-        IDesignOperationFactory retVal = operationFactory;
-        return retVal;
+        return operationFactory;
     }
 
     public virtual IGeometryProducer getGeometryProducer(GeometryInfoHolder geometryInfoHolder)
     {
         // A fresh producer factory is made for every call, chosen from the info holder.
-        IGeometryProducer retVal = geometryProducerFactoryMaker.newGeometryProducerFactory(geometryInfoHolder).getGeometryProducer(geometryInfoHolder);
-        return retVal;
+        return geometryProducerFactoryMaker.newGeometryProducerFactory(geometryInfoHolder).getGeometryProducer(geometryInfoHolder);
     }
 
     public virtual ISketchFigureProducer getSketchFigureProducer(IMember sketchMember, IDesignSketch sketch, string primitiveId)
     {
         OperationTargetProxy proxy = newTargetProxy(sketchMember, sketch);
-        ISketchFigureProducer retVal = new SketchFigureProducer(proxy, primitiveId);
-        return retVal;
+        return new SketchFigureProducer(proxy, primitiveId);
     }
 
     public virtual ISheetMetalAnchor getSheetMetalAnchor()
@@ -78,20 +73,17 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
 
     public virtual ISheetMetalOperationFactory getSheetMetalOperationFactory()
     {
-        ISheetMetalOperationFactory retVal = sheetMetalOperationFactory;
-        return retVal;
+        return sheetMetalOperationFactory;
     }
 
     public virtual IDesignWorkspace getWorkspace()
     {
-        IDesignWorkspace retVal = workspace;
-        return retVal;
+        return workspace;
     }
 
     public virtual IDesignSketch getLastImplementedSketch()
     {
-        IDesignSketch retVal = lastImplementedDesignSketch;
-        return retVal;
+        return lastImplementedDesignSketch;
     }
 
     public virtual void initializeLightPartWorkspace(RepositoryVersionReference version, SerializedWorkspace workspace)
@@ -224,8 +216,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
             rootPointProducer = (IPointProducerXYZ)orb.narrow((IRemote)rootPointProducer);
         }
         DoubleParameter doubleParameter = (DoubleParameter)orb.narrow((IRemote)depth);
-        IBlindEndCondition result = new BlindEndCondition(workspace, rootPointProducer, direction, doubleParameter, isDepthNegative);
-        return result;
+        return new BlindEndCondition(workspace, rootPointProducer, direction, doubleParameter, isDepthNegative);
     }
 
     public virtual IDesignSubAssemblyMember newDesignSubAssemblyMember(RepositoryVersionReference rvr, Sequence guidPath)
@@ -263,8 +254,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
             rootPointProducer = (IPointProducerXYZ)orb.narrow((IRemote)rootPointProducer);
         }
         DoubleParameter doubleParameter = (DoubleParameter)orb.narrow((IRemote)depth);
-        IMidPlaneCondition result = new MidPlaneCondition(workspace, rootPointProducer, direction, doubleParameter, isDepthNegative);
-        return result;
+        return new MidPlaneCondition(workspace, rootPointProducer, direction, doubleParameter, isDepthNegative);
     }
 
     public virtual IOffsetTopologyEndCondition newOffsetTopologyEndCondition(IPointProducerXYZ rootPointProducer, IVectorProducerXYZ direction, IDesignMember member, IRemote target, double surfaceOffset, bool isDepthNegative)
@@ -274,8 +264,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
             rootPointProducer = (IPointProducerXYZ)orb.narrow((IRemote)rootPointProducer);
         }
         OperationTargetProxy proxy = newTargetProxy(member, target);
-        IOffsetTopologyEndCondition result = new OffsetTopologyEndCondition(workspace, rootPointProducer, direction, proxy, surfaceOffset, isDepthNegative);
-        return result;
+        return new OffsetTopologyEndCondition(workspace, rootPointProducer, direction, proxy, surfaceOffset, isDepthNegative);
     }
 
     public virtual BoundaryCondition newBoundaryCondition(IBoundaryCondition oldBoundaryCondition, HashMap sketchMap, HashMap parameterMap, TransformXYZ oldSCStoNewSCS)
@@ -329,14 +318,12 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
     {
         OperationTargetProxy proxy = newTargetProxy(member, topology);
         DesignMember partAssemblyToBeMoved = (DesignMember)orb.narrow((IRemote)member);
-        IRemoteVectorProducerXYZ result = new TopologyDirectionProducer(workspace, proxy, partAssemblyToBeMoved);
-        return result;
+        return new TopologyDirectionProducer(workspace, proxy, partAssemblyToBeMoved);
     }
 
     public virtual IAssemblyExplodedViewSession getCurrentAssemblyExplodedViewSession()
     {
-        IAssemblyExplodedViewSession retVal = currentAssemblyExplodedViewSession;
-        return retVal;
+        return currentAssemblyExplodedViewSession;
     }
 
     public virtual void setCurrentDesignBooleanInfoHolder(IDesignBooleanInfoHolder designBooleanInfoHolder)
@@ -346,8 +333,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
 
     public virtual IDesignBooleanInfoHolder getCurrentDesignBooleanInfoHolder()
     {
-        IDesignBooleanInfoHolder retVal = currentDesignBooleanInfoHolder;
-        return retVal;
+        return currentDesignBooleanInfoHolder;
     }
 
     private bool aqc;
@@ -359,36 +345,31 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
 
     public virtual bool isDedicatedAssemblySession()
     {
-        bool retVal = aqc;
-        return retVal;
+        return aqc;
     }
 
     public virtual IRemoteVectorProducerXYZ newAxisDirectionProducer(IDesignMember axisMember, IRemote target, IDesignAxis designAxis)
     {
         OperationTargetProxy proxy = newTargetProxy(axisMember, target);
         DesignMember partAssemblyToBeMoved = (DesignMember)orb.narrow((IRemote)axisMember);
-        IRemoteVectorProducerXYZ result = new AxisDirectionProducer(workspace, proxy, partAssemblyToBeMoved, designAxis);
-        return result;
+        return new AxisDirectionProducer(workspace, proxy, partAssemblyToBeMoved, designAxis);
     }
 
     public virtual IRemotePlaneProducerXYZ newEdgePlaneProducer(IEdge edge, IDesignMember edgeMember)
     {
         OperationTargetProxy proxy = newTargetProxy(edgeMember, edge);
-        IRemotePlaneProducerXYZ result = new EdgePlaneProducer(workspace, proxy);
-        return result;
+        return new EdgePlaneProducer(workspace, proxy);
     }
 
     public virtual IRayFacePointProducerXYZ newRayFacePointProducer(RayXYZ ray, IFace face, IDesignMember member)
     {
-        IRayFacePointProducerXYZ result = new RayFacePointProducer(workspace, ray, newTargetProxy(member, face));
-        return result;
+        return new RayFacePointProducer(workspace, ray, newTargetProxy(member, face));
     }
 
     public virtual IDesignSketchSession newSketchSession(IDesignMember member, IRemotePlaneProducerXYZ planeProducer, string name)
     {
         // The short form always begins sketch mode and adjusts the plane.
-        IDesignSketchSession isess = this.newSketchSession(member, planeProducer, name, true, true);
-        return isess;
+        return this.newSketchSession(member, planeProducer, name, true, true);
     }
 
     public virtual IDesignSketchSession newSketchSession(IDesignMember member, IRemotePlaneProducerXYZ planeProducer, string name, bool beginSketchMode, bool adjustPlane)
@@ -398,22 +379,19 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         // The plane is moved by the target proxy's transform so the sketch lies in this design's
         // coordinates rather than the member's own.
         PlaneXYZ base_Renamed = transform.transform(planeProducer.getPlane());
-        IDesignSketchSession sketchSession = this.newSketchSessionInternal(base_Renamed, proxy, name, null, beginSketchMode, adjustPlane);
-        return sketchSession;
+        return this.newSketchSessionInternal(base_Renamed, proxy, name, null, beginSketchMode, adjustPlane);
     }
 
     public virtual ISketchXYZSession newSketchXYZSession(string name, bool beginSketchMode)
     {
-        ISketchXYZSession sketchSession = newSketchXYZSessionInternal(name, beginSketchMode);
-        return sketchSession;
+        return newSketchXYZSessionInternal(name, beginSketchMode);
     }
 
     public virtual IRemoteAxisProducerXYZ newSketchLineAxisProducer(IDesignSketch sketch, IBlockPrimitive primitive)
     {
         DesignSketch sketchToFindLine = (DesignSketch)orb.narrow((IRemote)sketch);
         BlockPrimitive primitiveLineToFind = (BlockPrimitive)orb.narrow((IRemote)primitive);
-        IRemoteAxisProducerXYZ sketchLineAxisProducer = new SketchLineAxisProducer(sketchToFindLine, primitiveLineToFind);
-        return sketchLineAxisProducer;
+        return new SketchLineAxisProducer(sketchToFindLine, primitiveLineToFind);
     }
 
     public virtual IDesignSketchSession modifySketchPlane(IDesignMember member, IRemotePlaneProducerXYZ planeProducer, IDesignSketch sketch)
@@ -422,8 +400,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         TransformXYZ transform = proxy.getTransform();
         PlaneXYZ base_Renamed = transform.transform(planeProducer.getPlane());
         DesignSketch sketchToModify = (DesignSketch)orb.narrow((IRemote)sketch);
-        IDesignSketchSession sketchSession = this.modifySketchPlaneInternal(base_Renamed, proxy, sketchToModify);
-        return sketchSession;
+        return this.modifySketchPlaneInternal(base_Renamed, proxy, sketchToModify);
     }
 
     private void clearCurrentSectionView()
@@ -499,8 +476,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
     {
         // Autosave passes false here so an open sketch session is not committed while the user is
         // still working in it; an explicit save commits both sketch sessions first.
-        ISerializedWorkspace retVal = newSerializedWorkspace(meshProviderHandle, strPrevFilePath, !this.isAutosaving);
-        return retVal;
+        return newSerializedWorkspace(meshProviderHandle, strPrevFilePath, !this.isAutosaving);
     }
 
     [JavaThrownExceptions("1;System/Exception;")]
@@ -589,8 +565,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
             // them without committing the session.
             modifySketchXYZInternal();
         }
-        ISerializedWorkspace retVal = SerializedWorkspaceFactory.newInstance(workspace, meshProviderHandle, strPrevFilePath);
-        return retVal;
+        return SerializedWorkspaceFactory.newInstance(workspace, meshProviderHandle, strPrevFilePath);
     }
 
     public virtual IThroughAllEndCondition newThroughAllEndCondition(IPointProducerXYZ rootPointProducer, IVectorProducerXYZ direction, bool isDepthNegative)
@@ -599,8 +574,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         {
             rootPointProducer = (IPointProducerXYZ)orb.narrow((IRemote)rootPointProducer);
         }
-        IThroughAllEndCondition result = new ThroughAllEndCondition(workspace, rootPointProducer, direction, isDepthNegative);
-        return result;
+        return new ThroughAllEndCondition(workspace, rootPointProducer, direction, isDepthNegative);
     }
 
     public virtual IToNextEndCondition newToNextEndCondition(IPointProducerXYZ rootPointProducer, IVectorProducerXYZ direction, bool isDepthNegative)
@@ -609,8 +583,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         {
             rootPointProducer = (IPointProducerXYZ)orb.narrow((IRemote)rootPointProducer);
         }
-        IToNextEndCondition result = new ToNextEndCondition(workspace, rootPointProducer, direction, isDepthNegative);
-        return result;
+        return new ToNextEndCondition(workspace, rootPointProducer, direction, isDepthNegative);
     }
 
     public virtual void setPerformActionLocally(bool performActionLocally)

@@ -434,8 +434,7 @@ namespace com.renvonix.design.server
         private Restorer implementRemoveMatings(Sequence matingList, bool resetToOldPosition)
         {
             DesignSession thisSession = this;
-            Restorer restorerList = thisSession.implementRemoveMatings(null, matingList, resetToOldPosition); ;
-            return restorerList;
+            return thisSession.implementRemoveMatings(null, matingList, resetToOldPosition); ;
         }
 
         private Restorer implementRemoveMatings(IDesignMember fixedMember, Sequence matingList, bool resetToOldPosition)

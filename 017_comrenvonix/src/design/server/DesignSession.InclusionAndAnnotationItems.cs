@@ -36,8 +36,7 @@ namespace com.renvonix.design.server
 			public override System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
-				System.Object localResultsCloned = base.MemberwiseClone();
-				return localResultsCloned;
+				return base.MemberwiseClone();
 			}
 		}
 		
@@ -81,8 +80,7 @@ namespace com.renvonix.design.server
 			/// </summary>
 			public virtual DesignInclusion getDesignInclusion()
 			{
-				DesignInclusion javaReturnResult = inclusion;
-				return javaReturnResult;
+				return inclusion;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -100,8 +98,7 @@ namespace com.renvonix.design.server
 			{
 				com.renvonix.utils.Restorer res = designSession.implementRemoveInclusion(inclusion);
 				configurationRestorer.restore();
-				com.renvonix.utils.Restorer javaReturnResult = res;
-				return javaReturnResult;
+				return res;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -117,15 +114,13 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
-				System.Object localResultsCloned = base.MemberwiseClone();
-				return localResultsCloned;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String javaReturnResult = com.ms.vjsharp.lang.ObjectImpl.jloToString( this);
-				return javaReturnResult;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString( this);
 			}
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -476,8 +471,7 @@ namespace com.renvonix.design.server
 				// sees the final parameter state.
 				this.designSession.updateParameterChanges(parameterTransaction);
 				
-				System.Object localResults = null;
-				return localResults;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -494,8 +488,7 @@ namespace com.renvonix.design.server
 				previousRestorers = this.designSession.updateRecordingParameterOwners(previousRestorers);
 				this.designSession.updateParameterChanges(parameterTransaction);
 				
-				System.Object localResults = null;
-				return localResults;
+				return null;
 			}
 			
 			/// <summary>
@@ -654,8 +647,7 @@ namespace com.renvonix.design.server
 				sectionView.setMembers(newMembers);
 				this.designSession.reapplyViewingParameters(localResults);
 				
-				System.Object res = null;
-				return res;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -680,8 +672,7 @@ namespace com.renvonix.design.server
 				sectionView.setMembers(oldMembers);
 				this.designSession.reapplyViewingParameters(localResults);
 				
-				System.Object res = null;
-				return res;
+				return null;
 			}
 			
 			/// <summary>
@@ -740,8 +731,7 @@ namespace com.renvonix.design.server
 			{
 				this.designSession.implementFixInclusion(inclusion, isFixed);
 				
-				System.Object localResults = null;
-				return localResults;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -750,8 +740,7 @@ namespace com.renvonix.design.server
 				bool flag = true;
 				this.designSession.implementFixInclusion(inclusion, isFixed ^ flag);
 				
-				System.Object localResults = null;
-				return localResults;
+				return null;
 			}
 			
 			/// <summary>
@@ -891,8 +880,7 @@ namespace com.renvonix.design.server
 				else
 					configurationRestorer = this.designSession.design.getConfigurationContext().onModifyDesignState(designState);
 				
-				System.Object localResults = null;
-				return localResults;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -915,8 +903,7 @@ namespace com.renvonix.design.server
 				this.designSession.updateGeometryAssociationAndConstraints(newOperation, oldOperation);
 				configurationRestorer.restore();
 				
-				System.Object localResults = null;
-				return localResults;
+				return null;
 			}
 			
 			/// <summary>

@@ -71,8 +71,7 @@ namespace com.renvonix.design.server
 				// The member passed is null and the transform is null, so only the mating's
 				// member, operation and name change here.
 				previousRestorer = session.implementModifyMating(newFixMember, (IDesignMember) null, (com.renvonix.geometry.TransformXYZ) null, previousRestorer, designMating, newAssemblyOperation, newMatingName, false);
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -101,8 +100,7 @@ namespace com.renvonix.design.server
 				}
 				
 				previousRestorer = session.implementModifyMating(oldFixMember, (IDesignMember) null, (com.renvonix.geometry.TransformXYZ) null, previousRestorer, designMating, oldAssemblyOperation, oldMatingName, false);
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			public ModifyMatingItem(DesignSession session, com.renvonix.utils.ChangeContext parameterChanges, IMember newMember, Mating mating, com.renvonix.design.ops.DesignAssemblyOperation newOperation, string newName, IMember oldMember, com.renvonix.design.ops.DesignAssemblyOperation oldOperation, string oldName)
@@ -127,15 +125,13 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String dataStr = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return dataStr;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -226,8 +222,7 @@ namespace com.renvonix.design.server
 				previousRestorer = session.implementModifyCircularPatternMating(previousRestorer, patternMating, newMatingName, newPatternSeed, newAxisProxy, newAngleDirectionReversed, newLayerDirectionReversed, newCircularAngle);
 				session.design.getConfigurationContext().onModifyPatternMating(patternMating, pdims);
 				
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -260,8 +255,7 @@ namespace com.renvonix.design.server
 				previousRestorer = session.implementModifyCircularPatternMating(previousRestorer, patternMating, oldMatingName, oldPatternSeed, oldAxisProxy, oldAngleDirectionReversed, oldLayerDirectionReversed, oldCircularAngle);
 				session.design.getConfigurationContext().onModifyPatternMating(patternMating, pdims);
 				
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			public ModifyCircularPatternMatingItem(DesignSession session, com.renvonix.utils.ChangeContext parameterChanges, PatternMating mating, string newName, IPatternable newPatternable, com.renvonix.design.ops.OperationTargetProxy newTarget, bool newFirstOption, bool newSecondOption, com.renvonix.parametrics.IAngleParameter newAngle, string oldName, IPatternable oldPatternable, com.renvonix.design.ops.OperationTargetProxy oldTarget, bool oldFirstOption, bool oldSecondOption, com.renvonix.parametrics.IAngleParameter oldAngle)
@@ -293,15 +287,13 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String dataStr = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return dataStr;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -363,8 +355,7 @@ namespace com.renvonix.design.server
 				// Observers are notified after every change in this item has been made, so they
 				// see a single, complete modification.
 				session.getObservationContext().newModifyNote((System.Object) partConfiguration, null);
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -381,8 +372,7 @@ namespace com.renvonix.design.server
 					session.implementUnapplySetActiveDesignConfiguration(partConfiguration, previousConfiguration);
 				
 				session.getObservationContext().newModifyNote((System.Object) partConfiguration, null);
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			public ModifyPartConfigurationItem(DesignSession session, DesignPartConfiguration configuration, string newName, int newCustomLocks, int newDefaultColor, bool changeActive, DesignConfiguration otherConfiguration, string oldName, int oldCustomLocks, int oldDefaultColor)
@@ -406,15 +396,13 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String dataStr = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return dataStr;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -471,8 +459,7 @@ namespace com.renvonix.design.server
 					session.implementApplySetActiveDesignConfiguration(assemblyConfiguration, previousConfiguration);
 				
 				session.getObservationContext().newModifyNote((System.Object) assemblyConfiguration, null);
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -488,8 +475,7 @@ namespace com.renvonix.design.server
 					session.implementUnapplySetActiveDesignConfiguration(assemblyConfiguration, previousConfiguration);
 				
 				session.getObservationContext().newModifyNote((System.Object) assemblyConfiguration, null);
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			public ModifyAssemblyConfigurationItem(DesignSession session, DesignAssemblyConfiguration configuration, string newName, int newCustomLocks, int newDefaultColor, bool changeActive, DesignConfiguration otherConfiguration, string oldName, int oldCustomLocks, int oldDefaultColor)
@@ -513,15 +499,13 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String dataStr = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return dataStr;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -622,8 +606,7 @@ namespace com.renvonix.design.server
 				previousRestorer = session.implementModifyLinearPatternMating(previousRestorer, patternMating, newMatingName, newPatternSeed, newRowDirectionProxy, newColumnDirectionProxy, newLayerDirectionProxy, newRowDirectionReversed, newColumnDirectionReversed, newLayerDirectionReversed);
 				session.design.getConfigurationContext().onModifyPatternMating(patternMating, pdims);
 				
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -653,8 +636,7 @@ namespace com.renvonix.design.server
 				previousRestorer = session.implementModifyLinearPatternMating(previousRestorer, patternMating, oldMatingName, oldPatternSeed, oldRowDirectionProxy, oldColumnDirectionProxy, oldLayerDirectionProxy, oldRowDirectionReversed, oldColumnDirectionReversed, oldLayerDirectionReversed);
 				session.design.getConfigurationContext().onModifyPatternMating(patternMating, pdims);
 				
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			public ModifyLinearPatternMatingItem(DesignSession session, com.renvonix.utils.ChangeContext parameterChanges, PatternMating mating, string newName, IPatternable newPatternable, com.renvonix.design.ops.OperationTargetProxy newFirstTarget, com.renvonix.design.ops.OperationTargetProxy newSecondTarget, com.renvonix.design.ops.OperationTargetProxy newThirdTarget, bool newFirstOption, bool newSecondOption, bool newThirdOption, string oldName, IPatternable oldPatternable, com.renvonix.design.ops.OperationTargetProxy oldFirstTarget, com.renvonix.design.ops.OperationTargetProxy oldSecondTarget, com.renvonix.design.ops.OperationTargetProxy oldThirdTarget, bool oldFirstOption, bool oldSecondOption, bool oldThirdOption)
@@ -690,15 +672,13 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String dataStr = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return dataStr;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -766,8 +746,7 @@ namespace com.renvonix.design.server
 				// The design is passed with the note so that observers can relate the modified
 				// annotation to its design.
 				session.getObservationContext().newModifyNote((System.Object) movedAnnotation, (System.Object) session.design);
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -788,8 +767,7 @@ namespace com.renvonix.design.server
 				}
 				
 				session.getObservationContext().newModifyNote((System.Object) movedAnnotation, (System.Object) session.design);
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			public MoveAnnotationItem(DesignSession session, com.renvonix.engineering.Annotation annotation, com.renvonix.geometry.IPointProducerXYZ anchorPoint, com.renvonix.geometry.IPointProducerXYZ fromPoint, int leaderIndex, com.renvonix.geometry.IPointProducerXYZ toPoint)
@@ -809,15 +787,13 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String dataStr = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return dataStr;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -850,8 +826,7 @@ namespace com.renvonix.design.server
 				// that context is updated for exactly the states affected by this move.
 				com.fenvovio.jgl.Sequence pdims = session.implementMoveState(movedState, targetState);
 				session.design.getConfigurationContext().onMoveDesignState(pdims);
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -860,8 +835,7 @@ namespace com.renvonix.design.server
 				// Undo is the same move with the old position as its target.
 				com.fenvovio.jgl.Sequence pdims = session.implementMoveState(movedState, previousState);
 				session.design.getConfigurationContext().onMoveDesignState(pdims);
-				object dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			public MoveStateItem(DesignSession session, DesignState state, DesignState newPosition, DesignState oldPosition)
@@ -879,15 +853,13 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String dataStr = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return dataStr;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -932,8 +904,7 @@ namespace com.renvonix.design.server
 				// implementRestore.
 				com.renvonix.utils.Restorer stateRestorer = session.implementRemoveState(state);
 				configurationRestorer.restore();
-				com.renvonix.utils.Restorer result = stateRestorer;
-				return result;
+				return stateRestorer;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -960,15 +931,13 @@ namespace com.renvonix.design.server
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				object clone = base.MemberwiseClone();
-				return clone;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String dataStr = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return dataStr;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -1015,8 +984,7 @@ namespace com.renvonix.design.server
 				// afterwards. The state's restorer is returned.
 				com.renvonix.utils.Restorer stateRestorer = session.implementRemoveState(state);
 				configurationRestorer.restore();
-				com.renvonix.utils.Restorer result = stateRestorer;
-				return result;
+				return stateRestorer;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32770)]

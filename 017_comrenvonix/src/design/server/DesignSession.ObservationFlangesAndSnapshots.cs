@@ -109,15 +109,13 @@ namespace com.renvonix.design.server
 		{
 			public virtual com.renvonix.utils.ObservationSummary getObservations()
 			{
-				com.renvonix.utils.ObservationSummary wsThis = this;
-				return wsThis;
+				return this;
 			}
 			
 			public override System.String ToString()
 			{
 				// This assumes at least one note. An empty summary makes at(0) fail.
-				System.String str =  "First note in Summary = " + ((com.renvonix.utils.ObservationNote) getAllNotes().at(0)).ToString() + " # notes = " + countNotes();
-				return str;
+				return "First note in Summary = " + ((com.renvonix.utils.ObservationNote) getAllNotes().at(0)).ToString() + " # notes = " + countNotes();
 			}
 			
 			public DesignObservationSummary():base()
@@ -152,8 +150,7 @@ namespace com.renvonix.design.server
 			// the new one, and held as a constant. Later changes to the source no longer follow.
 			com.renvonix.geometry.VectorXYZ newVector = oldSCStoNewSCS.transform(oldVector);
 			
-			com.renvonix.geometry.IVectorProducerXYZ newVectorProducer = new com.renvonix.geometry.VectorHolderXYZ(newVector);
-			return newVectorProducer;
+			return new com.renvonix.geometry.VectorHolderXYZ(newVector);
 		}
 
 	    /*
@@ -163,8 +160,7 @@ namespace com.renvonix.design.server
 		{
 			AxisAnglePlaneProducer newAxisAnglePlaneProducer = new AxisAnglePlaneProducer(planeProxy, axisProxy, angle, alignOption);
 			newAxisAnglePlaneProducer.setWorkspace(this.getWorkspace());
-			AxisAnglePlaneProducer wsReturnObject = newAxisAnglePlaneProducer;
-			return wsReturnObject;
+			return newAxisAnglePlaneProducer;
 		}
 		
 		/*
@@ -181,8 +177,7 @@ namespace com.renvonix.design.server
 			updatedAxisAnglePlaneProducer.setAngle(angle);
 			updatedAxisAnglePlaneProducer.setAlignOption(alignOption);
 
-			AxisAnglePlaneProducer wsReturnObject = updatedAxisAnglePlaneProducer;
-			return wsReturnObject;
+			return updatedAxisAnglePlaneProducer;
 		}
 
 
@@ -278,8 +273,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 
 			TangentPlaneProducer newTangentPlaneProducer = new TangentPlaneProducer(faceProxy, pointProxy);
 			
-			TangentPlaneProducer wsReturnObject = newTangentPlaneProducer;
-			return wsReturnObject;
+			return newTangentPlaneProducer;
 		}
 
 
@@ -293,8 +287,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 				updatedTangentPlaneProducer.setFaceProxy(faceProxy);
 				updatedTangentPlaneProducer.setPointProxy(pointProxy);
 
-			TangentPlaneProducer wsReturnObject = updatedTangentPlaneProducer;
-			return wsReturnObject;
+			return updatedTangentPlaneProducer;
 		}
 
 		public virtual void  setPlaneProxyOnSketch(OperationTargetProxy planeProxy, DesignSketch sketch)
@@ -393,8 +386,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		public virtual AxisAnglePlaneProducer getAxisAnglePlaneProducer(AxisAnglePlaneProducer edgeAnglePlaneProducer, OperationTargetProxy edgeProxy, com.renvonix.parametrics.server.AngleParameter angleParameter)
 		{
 			// The three-argument form always passes false for the align option.
-			AxisAnglePlaneProducer retVal = this.getAxisAnglePlaneProducer(edgeAnglePlaneProducer, edgeProxy, angleParameter, false);
-			return retVal;
+			return this.getAxisAnglePlaneProducer(edgeAnglePlaneProducer, edgeProxy, angleParameter, false);
 		}
 
 
@@ -474,8 +466,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		{
 			// The owned design must be a part. An assembly workspace fails the cast.
 			com.renvonix.design.IDesignPart designPart = (com.renvonix.design.IDesignPart) this.getWorkspace().getOwnedDesign();
-			bool result = designPart.getPreservePreV91Flanges();
-			return result;
+			return designPart.getPreservePreV91Flanges();
 		}
 
 		public virtual void  setPreservePreV91Flanges(bool value)
@@ -587,8 +578,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 			com.renvonix.constraint.server.AssemblySnapshotManager mySnapShotGenerator = new com.renvonix.constraint.server.AssemblySnapshotManager(TopLevelAssembly);
 			AssemblyAndDropCount = mySnapShotGenerator.getSnapshot(this);
 			
-			com.fenvovio.jgl.Sequence wsValue = AssemblyAndDropCount;
-			return wsValue;
+			return AssemblyAndDropCount;
 		}
 		
 		/*

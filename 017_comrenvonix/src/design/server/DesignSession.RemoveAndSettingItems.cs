@@ -27,8 +27,7 @@ namespace com.renvonix.design.server
 		[JavaFlags(4)]
 		public override Restorer implementRemove() 
 		{
-			com.renvonix.utils.Restorer restorer = this.session.implementRemovePlane(this.plane);
-			return restorer;
+			return this.session.implementRemovePlane(this.plane);
 		}
 		[JavaFlags(4)]
 		public override void implementRestore(Restorer restorer) 
@@ -49,8 +48,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 	}
 
@@ -71,8 +69,7 @@ namespace com.renvonix.design.server
 		[JavaFlags(4)]
 		public override Restorer implementRemove() 
 		{
-			com.renvonix.utils.Restorer restorer = this.session.implementRemovePoint(this.point);
-			return restorer;
+			return this.session.implementRemovePoint(this.point);
 		}
 		[JavaFlags(4)]
 		public override void implementRestore(Restorer restorer) 
@@ -90,8 +87,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -132,8 +128,7 @@ namespace com.renvonix.design.server
 			{
 				this.configContextRestorer.restore();
 			}
-			com.renvonix.utils.Restorer restorer = this.session.implementRemoveDesignSectionView(this.sectionView);
-			return restorer;
+			return this.session.implementRemoveDesignSectionView(this.sectionView);
 		}
 		[JavaFlags(4)]
 		public override void implementRestore(Restorer restorer) 
@@ -163,8 +158,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -203,8 +197,7 @@ namespace com.renvonix.design.server
 			{
 				this.configContextRestorer.restore();
 			}
-			com.renvonix.utils.Restorer restorer = this.session.implementRemoveState(this.state);
-			return restorer;
+			return this.session.implementRemoveState(this.state);
 		}
 		[JavaFlags(4)]
 		public override void implementRestore(Restorer restorer) 
@@ -224,8 +217,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -276,8 +268,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -306,8 +297,7 @@ namespace com.renvonix.design.server
 		public override Object implementApply() 
 		{
 			this.session.implementSetAutoRegenerate(this.autoRegenerate);
-			Object result = null;
-			return result;
+			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
@@ -317,8 +307,7 @@ namespace com.renvonix.design.server
 			bool flip = true;
 			bool previous = this.autoRegenerate ^ flip;
 			this.session.implementSetAutoRegenerate(previous);
-			Object result = null;
-			return result;
+			return null;
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(32770)]
@@ -330,8 +319,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -360,8 +348,7 @@ namespace com.renvonix.design.server
 		public override Object implementApply() 
 		{
 			this.session.updateActivatedConfiguration = this.updateActivated;
-			Object result = null;
-			return result;
+			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
@@ -371,8 +358,7 @@ namespace com.renvonix.design.server
 			bool flip = true;
 			bool previous = this.updateActivated ^ flip;
 			this.session.updateActivatedConfiguration = previous;
-			Object result = null;
-			return result;
+			return null;
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(32770)]
@@ -384,8 +370,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -458,8 +443,7 @@ namespace com.renvonix.design.server
 			this.session.design.regenerate(this.session);
 			this.session.reapplyViewingParameters(viewingParameters);
 			this.session.getObservationContext().newModifyNote(this.inclusion, null, IDesignSession.CHANGEINSTANCECONFIGURATION);
-			Object result = null;
-			return result;
+			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
@@ -480,8 +464,7 @@ namespace com.renvonix.design.server
 			this.session.design.regenerate(this.session);
 			this.session.reapplyViewingParameters(viewingParameters);
 			this.session.getObservationContext().newModifyNote(this.inclusion, null, IDesignSession.CHANGEINSTANCECONFIGURATION);
-			Object result = null;
-			return result;
+			return null;
 		}
 		private Restorer togglingRestorer;
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -502,8 +485,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -535,8 +517,7 @@ namespace com.renvonix.design.server
 		{
 			DesignState state = this.session.findIndexedState(this.newStateIndex);
 			this.session.implementSetCurrentState(state);
-			Object result = null;
-			return result;
+			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
@@ -568,8 +549,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -609,8 +589,7 @@ namespace com.renvonix.design.server
 				this.configurationRestorer.restore();
 			}
 			this.session.implementSetInclusionFlexibility(this.inclusions, this.flexible);
-			Object result = null;
-			return result;
+			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
@@ -621,8 +600,7 @@ namespace com.renvonix.design.server
 			this.configurationRestorer.restore();
 			bool previous = this.flexible ^ flip;
 			this.session.implementSetInclusionFlexibility(this.inclusions, previous);
-			Object result = null;
-			return result;
+			return null;
 		}
 		private Restorer configurationRestorer;
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -637,8 +615,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -680,16 +657,14 @@ namespace com.renvonix.design.server
 			// The modify note has no specific object and names the whole design, so observers
 			// refresh the design as a whole.
 			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
-			Object result = null;
-			return result;
+			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
 		{
 			this.togglingRestorer.restore();
 			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
-			Object result = null;
-			return result;
+			return null;
 		}
 		private Restorer togglingRestorer;
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -702,8 +677,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -739,16 +713,14 @@ namespace com.renvonix.design.server
 				this.togglingRestorer.restore();
 			}
 			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
-			Object result = null;
-			return result;
+			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
 		{
 			this.togglingRestorer.restore();
 			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
-			Object result = null;
-			return result;
+			return null;
 		}
 		private Restorer togglingRestorer;
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -761,8 +733,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -798,16 +769,14 @@ namespace com.renvonix.design.server
 				this.togglingRestorer.restore();
 			}
 			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
-			Object result = null;
-			return result;
+			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
 		{
 			this.togglingRestorer.restore();
 			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
-			Object result = null;
-			return result;
+			return null;
 		}
 		private Restorer togglingRestorer;
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -820,8 +789,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -857,16 +825,14 @@ namespace com.renvonix.design.server
 				this.togglingRestorer.restore();
 			}
 			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
-			Object result = null;
-			return result;
+			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
 		{
 			this.togglingRestorer.restore();
 			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
-			Object result = null;
-			return result;
+			return null;
 		}
 		private Restorer togglingRestorer;
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -879,8 +845,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]
@@ -924,16 +889,14 @@ namespace com.renvonix.design.server
 				this.togglingRestorer.restore();
 			}
 			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
-			Object result = null;
-			return result;
+			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
 		{
 			this.togglingRestorer.restore();
 			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
-			Object result = null;
-			return result;
+			return null;
 		}
 		private Restorer togglingRestorer;
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -954,8 +917,7 @@ namespace com.renvonix.design.server
 		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
-              Object clone = base.MemberwiseClone();
-              return clone;
+              return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(4227073)]

@@ -421,8 +421,7 @@ namespace com.renvonix.design.server
             DesignAssembly rootDesign = (DesignAssembly) this.design;
             // The flag is flipped with XOR against true before it is passed on, so a caller's true
             // arrives as false and false arrives as true.
-            bool completed = implementTransformMembers(copyMembers, moveToPoint, transform, point, direction, transformFlag, figure, rotationAxis, updateMemberOnly, transformFromOrigin ^ dummy, useMinimumMove, firstTime, createNote, needsRegeneration);
-            return completed;
+            return implementTransformMembers(copyMembers, moveToPoint, transform, point, direction, transformFlag, figure, rotationAxis, updateMemberOnly, transformFromOrigin ^ dummy, useMinimumMove, firstTime, createNote, needsRegeneration);
         }
 
         public virtual void transformMemberWithoutReplication(IDesignMember member, TransformXYZ transform, int transformFlag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool updateMemberOnly, bool resetContext, bool useMinimumMove, bool createNote)
@@ -541,8 +540,7 @@ namespace com.renvonix.design.server
 
             // The restorer holds the proxy, the original slave and the earlier dirty flag, which
             // is everything needed to put the proxy back.
-            Restorer restorer = new SlaveTargetRestorer(this, targetProxy, proxiedSlave, wasSessionDirty);
-            return restorer;
+            return new SlaveTargetRestorer(this, targetProxy, proxiedSlave, wasSessionDirty);
         }
 
         public virtual IDesignMaster makeMaster(IDesignInclusion inclusion, IMember member, IRemote target)
@@ -566,8 +564,7 @@ namespace com.renvonix.design.server
         {
 
             // Creating the slave is left to the design.
-            IDesignSlave result = design.makeSlave(master);
-            return result;
+            return design.makeSlave(master);
         }
 
         public virtual void regenerateDesignWithoutNotification()

@@ -38,8 +38,7 @@ namespace com.renvonix.design.server
 
 		public virtual string getImportFilePath()
 		{
-			string path = this.filePath;
-			return path;
+			return this.filePath;
 		}
 
 		/// <summary>
@@ -236,8 +235,7 @@ namespace com.renvonix.design.server
         //- - - - - - - - - - - - - - - - - - - - - - - -
 		public virtual DesignWorkspace getWorkspaceLocal()
 		{
-			DesignWorkspace workspace = this.workspace;
-			return workspace;
+			return this.workspace;
 		}
 
 		public virtual Design getDesign()
@@ -250,8 +248,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual bool isRootMember(IDesignMember member)
 		{
-			bool isRoot = (bool) (member == this.rootMember);
-			return isRoot;
+			return (bool) (member == this.rootMember);
 		}
 
 		public virtual void setInclusionPath(com.fenvovio.jgl.Sequence newPath)
@@ -321,8 +318,7 @@ namespace com.renvonix.design.server
 		{
 			// Returns null when no sketch plane proxy is set; otherwise the planar target is
 			// resolved against the workspace, which may throw TopologyException.
-			RemotePlaneProducerXYZ currentPlane = this.currentSketchPlaneProxy == null ? null : this.currentSketchPlaneProxy.findPlanarTarget(getWorkspace());
-			return currentPlane;
+			return this.currentSketchPlaneProxy == null ? null : this.currentSketchPlaneProxy.findPlanarTarget(getWorkspace());
 		}
 
 		/// <summary>
@@ -438,20 +434,17 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignSketch commitSketchSession()
 		{
-			IDesignSketch sketch = commitSketchSession(true);
-			return sketch;
+			return commitSketchSession(true);
 		}
 
 		public virtual IDesignSketch commitSketchSession(bool adjustSketchPlane)
 		{
-			IDesignSketch sketch = commitSketchSession(adjustSketchPlane, false);
-			return sketch;
+			return commitSketchSession(adjustSketchPlane, false);
 		}
 
 		public virtual IDesignSketch commitSketchSession(bool adjustSketchPlane, bool keepEmptySketch)
 		{
-			IDesignSketch sketch = commitSketchSession(adjustSketchPlane, keepEmptySketch, (IDesignState) null);
-			return sketch;
+			return commitSketchSession(adjustSketchPlane, keepEmptySketch, (IDesignState) null);
 		}
 
 		/// <summary>
@@ -564,8 +557,7 @@ namespace com.renvonix.design.server
 				((DesignAssembly) this.design).newMating(operation, matingName, false, master);
 			}
 
-			IDesignMaster newMaster = master;
-			return newMaster;
+			return master;
 		}
 
 		public virtual void rememberAutographInternal(OperationTargetProxy proxy)
@@ -788,8 +780,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual object createNewProxyObject(IMember targetMember, IRemote targetObject)
 		{
-			object proxy = newTargetProxy(targetMember, targetObject);
-			return proxy;
+			return newTargetProxy(targetMember, targetObject);
 		}
 		/// <summary>
 		///  Builds a target proxy for the member and object, taking the

@@ -114,8 +114,7 @@ namespace com.renvonix.design.server
 	            this.currentSketchSession.setupSketchSession(sketchLocal,sketchLocal.getPlane(),true);
 	            getObservationContext().newModifyNote(sketch, this.design, IDesignSession.BEGINSKETCHMODE);
 	
-				var dss = this.currentSketchSession;
-				return dss;
+				return this.currentSketchSession;
 	        }
 	
 	        public virtual ISketchXYZSession modifySketchXYZSession(IDesignSketchXYZ sketchXYZ)
@@ -135,8 +134,7 @@ namespace com.renvonix.design.server
 	            this.currentSketchXYZSession.setupSketchSession(designSketchXYZ);
 	            getObservationContext().newModifyNote(sketchXYZ, this.design, IDesignSession.BEGINSKETCHXYZMODE);
 	
-	            var session = this.currentSketchXYZSession;
-	            return session;
+	            return this.currentSketchXYZSession;
 	        }
     
 	        // ANNOTATION

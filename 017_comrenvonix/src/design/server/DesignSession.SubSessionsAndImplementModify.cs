@@ -473,8 +473,7 @@ namespace com.renvonix.design.server {
                 // Removes the first index from rootPath, so each call uses up one level of the
                 // path given by the caller.
                 int index = ((Integer)rootPath.popFront()).intValue();
-                DesignInclusion nextInclusion = (DesignInclusion)inclusions.at(index);
-                return nextInclusion;
+                return (DesignInclusion)inclusions.at(index);
             }
             return null;
         }
@@ -550,8 +549,7 @@ namespace com.renvonix.design.server {
                     parentDesign = localInclusion.getIncludedDesign();
                     parentSession = (IDesignSessionServerOnly)getSessionForWorkspace(((IDesignComponent)parentDesign).getOwner());
                 }
-                DesignSlave result = (DesignSlave)makeSlave(master);
-                return result;
+                return (DesignSlave)makeSlave(master);
             }
             return null;
         }

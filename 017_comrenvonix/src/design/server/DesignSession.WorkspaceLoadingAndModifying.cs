@@ -93,8 +93,7 @@ namespace com.renvonix.design.server
         public override IEngineeringSession createEmptyDesignSubSession()
         {
             ((EngineeringSession)this.getRootSession()).setSessionLoadingStatus(true);
-            IEngineeringSession session = sessionFactory.newEmptySubSession(getUserContext(), this);
-            return session;
+            return sessionFactory.newEmptySubSession(getUserContext(), this);
         }
 
         /// <summary>

@@ -175,8 +175,7 @@ namespace com.renvonix.design.server
 
         public virtual bool loadLightPartBodies(java.lang.Integer configurationID)
         {
-            bool success = loadLightPartBodies(true, configurationID);
-            return success;
+            return loadLightPartBodies(true, configurationID);
         }
 
         /// <summary>
@@ -463,8 +462,7 @@ namespace com.renvonix.design.server
                 toolTransforms,
                 fileNames,
                 unionBlanks);
-            bool result = proceed;
-            return result;
+            return proceed;
         }//end method
 
         /// <summary>
@@ -514,8 +512,7 @@ namespace com.renvonix.design.server
 
             sortNotations(names);
 
-            Sequence result = names;
-            return result;
+            return names;
         }// end getExistingDatums method
 
         // override from IDesignSessionServerOnly
@@ -658,8 +655,7 @@ namespace com.renvonix.design.server
                     }
                 }
             }
-            Sequence result = failedFiles;
-            return result;
+            return failedFiles;
         }// end getConstituentsFailedLoading method
 
         // override from IEngineeringSessionServerOnly
@@ -873,15 +869,13 @@ namespace com.renvonix.design.server
         // override from IDesignSessionServerOnly
         public virtual bool getAutoRegenerate()
         {
-            bool result = autoRegenerate;
-            return result;
+            return autoRegenerate;
         }
 
         // override from IDesignSessionServerOnly
         public virtual bool getUpdateActivatedConfiguration()
         {
-            bool result = updateActivatedConfiguration;
-            return result;
+            return updateActivatedConfiguration;
         }
 
         public virtual void addGuidForRemote(IRemote original, Guid newGuid)
@@ -1011,14 +1005,12 @@ namespace com.renvonix.design.server
         // override from DesignSessionServerOnly
         public virtual IDesignSketchSession getCurrentSketchSession()
         {
-            IDesignSketchSession result = currentSketchSession;
-            return result;
+            return currentSketchSession;
         }
 
         public virtual com.renvonix.design.sketchXYZ.ISketchXYZSession getCurrentSketchXYZSession()
         {
-            com.renvonix.design.sketchXYZ.ISketchXYZSession result = currentSketchXYZSession;
-            return result;
+            return currentSketchXYZSession;
         }
 
         // override from DesignSessionServerOnly
@@ -1036,8 +1028,7 @@ namespace com.renvonix.design.server
             lDesignSketchSession.setupSketchSession(narrowDesignSketch
                 , narrowDesignSketch.getPlane(), true);
 
-            IDesignSketchSession result = lDesignSketchSession;
-            return result;
+            return lDesignSketchSession;
         }//end method
 
 
@@ -1054,8 +1045,7 @@ namespace com.renvonix.design.server
             /* This is to recapture sketchSession from sketch, if the sketch has been regenerated */
             lDesignSketchSession.setupSketchSession(narrowDesignSketch);
 
-            com.renvonix.design.sketchXYZ.ISketchXYZSession result = lDesignSketchSession;
-            return result;
+            return lDesignSketchSession;
         }//end method
 
 

@@ -18,8 +18,7 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignSession newEmptyAssemblySession(UserContext userContext, Profile userProfile, System.String defaultName, IEngineeringSession parentSession)
 		{
-			IDesignSession result = newEmptyAssemblySession(userContext, userProfile, defaultName, parentSession, (System.String) null);
-			return result;
+			return newEmptyAssemblySession(userContext, userProfile, defaultName, parentSession, (System.String) null);
 		}
 
 		public virtual IDesignSession newEmptyAssemblySession(UserContext userContext, Profile userProfile, System.String defaultName, IEngineeringSession parentSession, System.String modelUnitsString)
@@ -33,8 +32,7 @@ namespace com.renvonix.design.server
 				parentSession.addChildSession(session);
 			session.initializeEmptyAssembly(userProfile, defaultName, modelUnitsString);
 			addSession(session);
-			IDesignSession result = session;
-			return result;
+			return session;
 		}
 
 		public virtual IDesignSession newEmptyPartSession(UserContext userContext, Profile userProfile, System.String defaultName, bool isSheetMetal, IEngineeringSession parentSession)
@@ -44,8 +42,7 @@ namespace com.renvonix.design.server
 			if (parentSession != null)
 				parentSession.addChildSession(session);
 			addSession(session);
-			IDesignSession result = session;
-			return result;
+			return session;
 		}
 
 		public virtual IDesignSession newEmptySubSession(UserContext userContext, IEngineeringSession parentSession)
@@ -56,8 +53,7 @@ namespace com.renvonix.design.server
 			if (parentSession != null)
 				parentSession.addChildSession(session);
 			addSession(session);
-			IDesignSession result = session;
-			return result;
+			return session;
 		}
 
 		public virtual IDesignSession newImportedSession(UserContext userContext, Profile userProfile, RemoteFile remoteFile, IEngineeringSession parentSession, ImportFileOperationOptions importFileOptions, Out @out, java.lang.Exception[] throwedException, IBusyBodyContextObject busyBodyKey)
@@ -92,8 +88,7 @@ namespace com.renvonix.design.server
 			DesignSession session = DesignSession.newInstance(this, userContext, null, 1);
 
 			addSession(session);
-			IDesignSession result = session;
-			return result;
+			return session;
 		}
 
 		public virtual IDesignSession newSubSession(IDesignWorkspace workspace, IEngineeringSession parentSession)
@@ -111,8 +106,7 @@ namespace com.renvonix.design.server
 				session.makeDirty();
 				addSession(session);
 			}
-			IDesignSession result = session;
-			return result;
+			return session;
 		}
 
 		public virtual IDesignSession newReplicatedSession(ICollaborationModerator collaborationModerator, UserContext userContext, Profile userProfile, RepositoryVersionReference copyVersion)
@@ -132,8 +126,7 @@ namespace com.renvonix.design.server
 				com.renvonix.net.Orb.getSingleton().moveObjectLocal(serializedWorkspace);
 				session.setReplicationCopy((SerializedWorkspace)com.renvonix.net.Orb.getSingleton().narrow(serializedWorkspace));
 			}
-			IDesignSession result = session;
-			return result;
+			return session;
 		}
 
 		public virtual IDesignSession newRepositorySession(UserContext userContext, RepositoryVersionReference version, ISerializedWorkspace workspace, IEngineeringSession parentSession, IBusyBodyContextObject busyBodyKey)
@@ -154,8 +147,7 @@ namespace com.renvonix.design.server
 			// the stored version.
 			if (session.getWorkspaceLocal().getDirtyWhenLoading())
 				session.makeDirty();
-			IDesignSession result = session;
-			return result;
+			return session;
 		}
 
 		public virtual IDesignSession newLightPartSession(UserContext userContext, RepositoryVersionReference version, ISerializedWorkspace workspace, IEngineeringSession parentSession)

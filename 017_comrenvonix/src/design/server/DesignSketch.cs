@@ -123,8 +123,7 @@ namespace com.renvonix.design.server
         {
             Sequence sequence = new Array();
             sequence.add(getPlaneProxy());
-            Sequence sequence1 = sequence;
-            return sequence1;
+            return sequence;
         }
 
         public virtual Sequence getPrimitiveProxies()
@@ -152,15 +151,13 @@ namespace com.renvonix.design.server
 
             }
 
-            Sequence sequence1 = sequence;
-            return sequence1;
+            return sequence;
 
         }
 
         public virtual IBlockDefinition getBlockDefinition()
         {
-            IBlockDefinition blockdefinition = definition;
-            return blockdefinition;
+            return definition;
         }
 
         public virtual Sequence getDimensions()
@@ -184,8 +181,7 @@ namespace com.renvonix.design.server
 
                 }
             }
-            Sequence sequence2 = sequence;
-            return sequence2;
+            return sequence;
         }
 
         Sequence getDimensionsFromConfiguration()
@@ -209,15 +205,13 @@ namespace com.renvonix.design.server
                     }
                 }
             }
-            Sequence sequence1 = sequence;
-            return sequence1;
+            return sequence;
         }
 
         public virtual FigureUV getFigure()
         {
             DesignSketch designsketch = this;
-            FigureUV figureuv = designsketch.getFigure(false);
-            return figureuv;
+            return designsketch.getFigure(false);
         }
 
         /// <summary>
@@ -266,8 +260,7 @@ namespace com.renvonix.design.server
                 figureuv = definition.getFigure();
             }
             // Callers can rely on a non-null figure.
-            FigureUV figureuv1 = figureuv != null ? figureuv : new CompositeFigureUV();
-            return figureuv1;
+            return figureuv != null ? figureuv : new CompositeFigureUV();
 
         }
 
@@ -295,8 +288,7 @@ namespace com.renvonix.design.server
                     }
                 }
             }
-            FigureUV figureuv1 = figureuv;
-            return figureuv1;
+            return figureuv;
         }
 
         /// <summary>
@@ -315,8 +307,7 @@ namespace com.renvonix.design.server
             {
                 figureuv = definition.getFigure();
             }
-            FigureUV figureuv1 = figureuv != null ? figureuv : new CompositeFigureUV();
-            return figureuv1;
+            return figureuv != null ? figureuv : new CompositeFigureUV();
         }
 
         public virtual bool hasComplexFigures()
@@ -336,8 +327,7 @@ namespace com.renvonix.design.server
         /// <returns> A FigureUV </returns>
         public virtual FigureUV getNonComplexFigurePrimitivesFigure()
         {
-            FigureUV figureuv = definition.getFigure(new NonComplexFigurePredicate(this));
-            return figureuv;
+            return definition.getFigure(new NonComplexFigurePredicate(this));
         }
 
         public virtual Sequence getComplexFigurePrimitvesFiguresWithLoopIds()
@@ -367,8 +357,7 @@ namespace com.renvonix.design.server
             {
                 complexPrimitiveLoopIdSeedMap = null;
             }
-            Sequence sequence1 = toolbodyFigures;
-            return sequence1;
+            return toolbodyFigures;
         }
         /// <summary>
         /// Seeds are kept per primitive id so a primitive keeps its id block across calls. The
@@ -393,8 +382,7 @@ namespace com.renvonix.design.server
                 designsketch.updateComplexePrimitiveLoopIdSeedMap();
                 integer2 = (Integer)complexPrimitiveLoopIdSeedMap.get(integer1);
             }
-            int i = integer2.intValue();
-            return i;
+            return integer2.intValue();
 
         }
 
@@ -453,24 +441,21 @@ namespace com.renvonix.design.server
         /// <returns> An operation </returns>
         public virtual ITopologyOperation getOperation()
         {
-            ITopologyOperation itopologyoperation = operation;
-            return itopologyoperation;
+            return operation;
         }
 
         public virtual IDefineSketchOperation getDefineSketchOperation()
         {
             if (operation is IDefineSketchOperation)
             {
-                IDefineSketchOperation idefinesketchoperation = (IDefineSketchOperation)operation;
-                return idefinesketchoperation;
+                return (IDefineSketchOperation)operation;
             }
             if (operation != null)
             {
                 IDesignState idesignstate = operation.getState();
                 if (idesignstate is DesignPartState)
                 {
-                    IDefineSketchOperation idefinesketchoperation1 = ((DesignPartState)idesignstate).getDesign().getDefineSketchOperationForSketch(this);
-                    return idefinesketchoperation1;
+                    return ((DesignPartState)idesignstate).getDesign().getDefineSketchOperationForSketch(this);
                 }
             }
             return null;
@@ -479,32 +464,27 @@ namespace com.renvonix.design.server
         /// returns_ A loop Id map
         public virtual HashMap getLoopIdMap()
         {
-            HashMap hashmap = loopIdMap;
-            return hashmap;
+            return loopIdMap;
         }
 
         public virtual HashMap getComplexPrimitiveLoopIdSeedMap()
         {
-            HashMap hashmap = complexPrimitiveLoopIdSeedMap;
-            return hashmap;
+            return complexPrimitiveLoopIdSeedMap;
         }
 
         public virtual IRemoteVectorProducerXYZ getNormalProducer()
         {
-            IRemoteVectorProducerXYZ iremotevectorproducerxyz = new SketchNormalProducer(this);
-            return iremotevectorproducerxyz;
+            return new SketchNormalProducer(this);
         }
 
         public virtual PlaneXYZ getPlane()
         {
-            PlaneXYZ planexyz = plane;
-            return planexyz;
+            return plane;
         }
 
         public virtual IDesignMember getPlaneMember()
         {
-            IDesignMember idesignmember = planeProxy != null ? planeProxy.getMemberOriginal() : null;
-            return idesignmember;
+            return planeProxy != null ? planeProxy.getMemberOriginal() : null;
         }
 
         /// <summary>
@@ -515,8 +495,7 @@ namespace com.renvonix.design.server
         {
             try
             {
-                IRemotePlaneProducerXYZ iremoteplaneproducerxyz = planeProxy != null ? planeProxy.findPlanarTarget(getWorkspace()) : null;
-                return iremoteplaneproducerxyz;
+                return planeProxy != null ? planeProxy.findPlanarTarget(getWorkspace()) : null;
             }
             catch (TopologyException)
             {
@@ -527,20 +506,17 @@ namespace com.renvonix.design.server
         /// <returns> A point producer </returns>
         public virtual IRemotePointProducerXYZ getSketchCentroidProducer()
         {
-            IRemotePointProducerXYZ iremotepointproducerxyz = new SketchCentroidProducerXYZ(this);
-            return iremotepointproducerxyz;
+            return new SketchCentroidProducerXYZ(this);
         }
 
         public virtual Sequence getTaggedFieldDefinitions()
         {
-            Sequence sequence = definition.getTaggedFieldDefinitions();
-            return sequence;
+            return definition.getTaggedFieldDefinitions();
         }
 
         public virtual int getSketchID()
         {
-            int i = sketchID;
-            return i;
+            return sketchID;
         }
 
         public virtual DesignSketch copyTransform(TransformXYZ transform)
@@ -551,22 +527,19 @@ namespace com.renvonix.design.server
             // patterns resolve in one step. The copy gets no plane proxy and never adjusts its
             // plane.
             designsketch1.patternSeedSketch = patternSeedSketch != null ? patternSeedSketch : this;
-            DesignSketch designsketch = designsketch1;
-            return designsketch;
+            return designsketch1;
         }
 
         /// <returns> An int </returns>
         public virtual int countDisplayPrimitives()
         {
-            int i = definition.countDisplayPrimitives();
-            return i;
+            return definition.countDisplayPrimitives();
         }
 
         /// <returns> An int </returns>
         public virtual int countGuidePrimitives()
         {
-            int i = definition.countGuidePrimitives();
-            return i;
+            return definition.countGuidePrimitives();
         }
 
         public virtual DesignSketch mirror(PlaneXYZ mirrorPlane)
@@ -576,20 +549,17 @@ namespace com.renvonix.design.server
             // Same seed rule as copyTransform, so a mirrored copy also reads the seed's
             // configuration figure.
             designsketch1.patternSeedSketch = patternSeedSketch != null ? patternSeedSketch : this;
-            DesignSketch designsketch = designsketch1;
-            return designsketch;
+            return designsketch1;
         }
 
         public virtual BlockDefinition getDefinition()
         {
-            BlockDefinition blockdefinition = definition;
-            return blockdefinition;
+            return definition;
         }
 
         public virtual OperationTargetProxy getPlaneProxy()
         {
-            OperationTargetProxy operationtargetproxy = planeProxy;
-            return operationtargetproxy;
+            return planeProxy;
         }
 
         /// <summary>
@@ -626,8 +596,7 @@ namespace com.renvonix.design.server
                     ((Parameter)iangleparameter).setOwner(null);
                 }
             }
-            com.renvonix.utils.Restorer restorer = new ScopedRestorer(this, removedDimensions, parameterRestorers);
-            return restorer;
+            return new ScopedRestorer(this, removedDimensions, parameterRestorers);
 
         }
         public virtual void setAdjustPlane(bool adjustPlane)
@@ -646,14 +615,12 @@ namespace com.renvonix.design.server
 
         public virtual com.renvonix.utils.Restorer onParameterChanging(IParameter parameter, object newValue)
         {
-            com.renvonix.utils.Restorer restorer = getWorkspace().getOwnedDesignLocal().getConfigurationContext().onParameterChanging(parameter, newValue);
-            return restorer;
+            return getWorkspace().getOwnedDesignLocal().getConfigurationContext().onParameterChanging(parameter, newValue);
         }
 
         public virtual com.renvonix.utils.Restorer onParameterRemoved(IParameter parameter)
         {
-            com.renvonix.utils.Restorer restorer = getWorkspace().getOwnedDesignLocal().getConfigurationContext().onDelete(parameter);
-            return restorer;
+            return getWorkspace().getOwnedDesignLocal().getConfigurationContext().onDelete(parameter);
         }
 
         /// <summary>
@@ -766,8 +733,7 @@ namespace com.renvonix.design.server
 
         static double getUnitBasedExtents(DesignWorkspace workspace)
         {
-            double d = 11.965940000000002D;
-            return d;
+            return 11.965940000000002D;
         }
 
         /// <summary>
@@ -806,8 +772,7 @@ namespace com.renvonix.design.server
             PointXYZ pointxyz = axisxyz.direction.normalize().scale(d).asPoint();
             PointXYZ pointxyz1 = axisxyz.direction.normalize().scale(d1).asPoint();
             LineXYZ linexyz = new LineXYZ(axisxyz.origin.add(pointxyz), axisxyz.origin.subtract(pointxyz1));
-            LineXYZ linexyz1 = linexyz;
-            return linexyz1;
+            return linexyz;
         }
 
         /// <summary>
@@ -1080,8 +1045,7 @@ namespace com.renvonix.design.server
 
             BinaryPredicate binarypredicate1 = new GreaterMatchCountFigure(this);
             Sorting.sort(matchData, binarypredicate1);
-            Array result = matchData;
-            return result;
+            return matchData;
         }
 
         /// <summary>

@@ -36,8 +36,7 @@ namespace com.renvonix.design.server
             [JavaFlags(4)]
             public override ObservationSummary newSummary()
             {
-                ObservationSummary observationSummary = new SketchObservationSummary();
-                return observationSummary;
+                return new SketchObservationSummary();
             }
 
             [JavaFlags(4)]
@@ -107,8 +106,7 @@ namespace com.renvonix.design.server
                 this.owner.session.getObservationContext().newModifyNote(this.axis, this.design);
                 this.owner.session.getObservationContext().stopObserving();
                 this.owner.session.updateCurrentInhabitants();
-                object result = null;
-                return result;
+                return null;
             }
 
             /// <summary>
@@ -125,8 +123,7 @@ namespace com.renvonix.design.server
                 this.owner.session.getObservationContext().newModifyNote(this.axis, this.design);
                 this.owner.session.getObservationContext().stopObserving();
                 this.owner.session.updateCurrentInhabitants();
-                object result = null;
-                return result;
+                return null;
             }
 
             public AxisModification(DesignSketchSession owner, DesignAssociatedAxis axis, IGeometryProducer newProducer, DesignState state, Design design, IGeometryProducer previousProducer, DesignOperation previousOperation)
@@ -177,8 +174,7 @@ namespace com.renvonix.design.server
                 this.owner.session.getObservationContext().newModifyNote(this.point, this.design);
                 this.owner.session.getObservationContext().stopObserving();
                 this.owner.session.updateCurrentInhabitants();
-                object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -191,8 +187,7 @@ namespace com.renvonix.design.server
                 this.owner.session.getObservationContext().newModifyNote(this.point, this.design);
                 this.owner.session.getObservationContext().stopObserving();
                 this.owner.session.updateCurrentInhabitants();
-                object result = null;
-                return result;
+                return null;
             }
 
             public PointModification(DesignSketchSession owner, DesignAssociatedPoint point, IGeometryProducer newProducer, DesignState state, Design design, IGeometryProducer previousProducer, DesignOperation previousOperation)
@@ -232,8 +227,7 @@ namespace com.renvonix.design.server
                 // The created state is kept so that unapply can remove exactly that state.
                 this.state = this.design.newCurrentState(this.operation, this.axis.getName());
                 this.owner.session.getObservationContext().newAddNote(this.state, this.design);
-                object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -241,8 +235,7 @@ namespace com.renvonix.design.server
             {
                 this.design.removeState(this.state);
                 this.owner.session.getObservationContext().newRemoveNote(this.state, this.design);
-                object result = null;
-                return result;
+                return null;
             }
 
             public NewAxisChange(DesignSketchSession owner, Design design, DesignAxisOperation operation, DesignAxis axis)
@@ -278,8 +271,7 @@ namespace com.renvonix.design.server
             {
                 this.state = this.design.newCurrentState(this.operation, this.point.getName());
                 this.owner.session.getObservationContext().newAddNote(this.state, this.design);
-                object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -287,8 +279,7 @@ namespace com.renvonix.design.server
             {
                 this.design.removeState(this.state);
                 this.owner.session.getObservationContext().newRemoveNote(this.state, this.design);
-                object result = null;
-                return result;
+                return null;
             }
 
             public NewPointChange(DesignSketchSession owner, Design design, DesignPointOperation operation, DesignPoint point)
@@ -335,14 +326,12 @@ namespace com.renvonix.design.server
 
         public override bool canRedo()
         {
-            bool result = changes != null && changes.canRedo();
-            return result;
+            return changes != null && changes.canRedo();
         }
 
         public override bool canUndo()
         {
-            bool result = changes != null && changes.canUndo();
-            return result;
+            return changes != null && changes.canUndo();
         }
 
         public override void resetChanges()
@@ -447,26 +436,22 @@ namespace com.renvonix.design.server
 
         public override int getModelUnitsIndex()
         {
-            int internalUnitIndex = DelimiterSet.getInternalUnitIndex(session.getWorkspace().getDefaultUnitString());
-            return internalUnitIndex;
+            return DelimiterSet.getInternalUnitIndex(session.getWorkspace().getDefaultUnitString());
         }
 
         public override double getModelUnitConversionFactor()
         {
-            double currentModelUnitConversionFactor = session.getWorkspaceLocal().getDistanceFactory().getCurrentModelUnitConversionFactor();
-            return currentModelUnitConversionFactor;
+            return session.getWorkspaceLocal().getDistanceFactory().getCurrentModelUnitConversionFactor();
         }
 
         public override TransformXYZ getTransform()
         {
-            TransformXYZ transformXYZ = actualPlane.asTransform();
-            return transformXYZ;
+            return actualPlane.asTransform();
         }
 
         public override bool isDeletionValid(object @object)
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         public override void openChangeTransaction()
@@ -559,8 +544,7 @@ namespace com.renvonix.design.server
                     recordNewPoint((DesignPoint)(object)namedDesignInhabitant);
                 }
             }
-            IDesignAssociatedGeometry result = (IDesignAssociatedGeometry)(object)namedDesignInhabitant;
-            return result;
+            return (IDesignAssociatedGeometry)(object)namedDesignInhabitant;
         }
 
         public virtual void modifyReferenceGeometry(IDesignAssociatedGeometry geometry, IGeometryProducer geometryProducer)
@@ -658,20 +642,17 @@ namespace com.renvonix.design.server
 
         public virtual PlaneXYZ getActualPlane()
         {
-            PlaneXYZ result = actualPlane;
-            return result;
+            return actualPlane;
         }
 
         public virtual IDesignSession getDesignSession()
         {
-            IDesignSession result = session;
-            return result;
+            return session;
         }
 
         public virtual IDesignSketch getDesignSketch()
         {
-            IDesignSketch result = sketch;
-            return result;
+            return sketch;
         }
 
         public virtual bool isProjectionToSketchValid(IRemote context, IRemote source, bool checkForValidFace)
@@ -733,8 +714,7 @@ namespace com.renvonix.design.server
         public override IBlockPrimitive newPrimitiveForObject(IRemote context, IRemote source, IRemote sourceView, com.renvonix.utils.Guid sourceMemberGuid, bool display, bool rememberAssociation, bool isHelper)
         {
             ErrorHandling.assert(true);
-            IBlockPrimitive result = null;
-            return result;
+            return null;
         }
 
         public override IBlockPrimitive newPrimitiveForObject(IRemote context, IRemote source, bool display, bool rememberAssociation, bool isHelper)
@@ -751,8 +731,7 @@ namespace com.renvonix.design.server
                 FigureUV figureUV = ((IEdge)(object)source).mapToFigureUV(plane);
                 if (figureUV == null)
                 {
-                    IBlockPrimitive result = null;
-                    return result;
+                    return null;
                 }
                 // The figure is rescaled only when the member transform carries a nonzero scale. A
                 // scale within 1e-06 of zero is treated as none, and the figure is left unscaled
@@ -804,8 +783,7 @@ namespace com.renvonix.design.server
                 // projection fails, such as a face, return null with no side effects.
                 setPrimitiveSource(blockPrimitive, operationTargetProxy, rememberAssociation, isHelper);
             }
-            IBlockPrimitive result2 = blockPrimitive;
-            return result2;
+            return blockPrimitive;
         }
 
         public virtual void setActualPlane(PlaneXYZ actualPlane)
@@ -826,14 +804,12 @@ namespace com.renvonix.design.server
 
         public override int countCurrentChangeTransactions()
         {
-            int result = changes.countTransactions();
-            return result;
+            return changes.countTransactions();
         }
 
         public override BlockDefinitionLibrary getLibrary()
         {
-            BlockDefinitionLibrary definitionsLocal = session.getWorkspaceLocal().getOwnedDesignLocal().getDefinitionsLocal();
-            return definitionsLocal;
+            return session.getWorkspaceLocal().getOwnedDesignLocal().getDefinitionsLocal();
         }
 
         [JavaFlags(0)]
@@ -892,15 +868,13 @@ namespace com.renvonix.design.server
 
         public override ObservationContext getObservationContext()
         {
-            ObservationContext result = observations;
-            return result;
+            return observations;
         }
 
         [JavaFlags(4)]
         public override object getObservationNoteParent()
         {
-            object result = sketch;
-            return result;
+            return sketch;
         }
 
         public override bool canAutosave()
@@ -917,8 +891,7 @@ namespace com.renvonix.design.server
                 noOpenTransactions = 1;
             }
             autosaveAllowed = (noOpenTransactions != 0);
-            bool result = autosaveAllowed;
-            return result;
+            return autosaveAllowed;
         }
 
         private bool canProjectAxisToSketch(IDesignAxis axis, PlaneXYZ plane)
@@ -926,8 +899,7 @@ namespace com.renvonix.design.server
             bool flag = true;
             // An axis perpendicular to the sketch plane would collapse to a point, so projection
             // is refused.
-            bool result = (!((IAxisProducerXYZ)axis).getAxis().isPerpendicular(plane)) ? flag : false;
-            return result;
+            return (!((IAxisProducerXYZ)axis).getAxis().isPerpendicular(plane)) ? flag : false;
         }
 
         private bool canProjectEdgeToSketch(IEdge edge, PlaneXYZ plane)
@@ -962,15 +934,13 @@ namespace com.renvonix.design.server
             {
                 if (!((IGeometrySource)face).hasNormalPlane())
                 {
-                    bool result = false;
-                    return result;
+                    return false;
                 }
                 // A face whose normal is exactly orthogonal to the plane normal is seen edge-on
                 // and is rejected. The comparison is exact, with no tolerance.
                 if (face.getNormal().dotProduct(plane.normal) == 0.0)
                 {
-                    bool result = false;
-                    return result;
+                    return false;
                 }
             }
             // A face projects only if every one of its edges projects. A face with no edges
@@ -980,18 +950,15 @@ namespace com.renvonix.design.server
             {
                 if (!canProjectEdgeToSketch((IEdge)(object)((Enumeration)forwardIterator).nextElement(), plane))
                 {
-                    bool result = false;
-                    return result;
+                    return false;
                 }
             }
-            bool result2 = true;
-            return result2;
+            return true;
         }
 
         private double getUnitBasedExtents()
         {
-            double result = 11.965940000000002;
-            return result;
+            return 11.965940000000002;
         }
 
         private void initializeConstraintConsorts()
@@ -1072,8 +1039,7 @@ namespace com.renvonix.design.server
             PointXYZ other2 = axis.direction.normalize().scale(endScale).asPoint();
             // The start point lies startScale along the direction and the end point lies endScale against it.
             LineXYZ lineXYZ = new LineXYZ(axis.origin.add(other), axis.origin.subtract(other2));
-            LineXYZ result = lineXYZ;
-            return result;
+            return lineXYZ;
         }
 
         private void recordNewAxis(DesignAxis axis)

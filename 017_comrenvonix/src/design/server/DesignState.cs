@@ -226,14 +226,12 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignSketch getDefinedSketch()
 		{
-			IDesignSketch result = getDefinedSketchLocal();
-			return result;
+			return getDefinedSketchLocal();
 		}
 
 		public virtual com.renvonix.design.sketchXYZ.IDesignSketchXYZ getDefinedSketchXYZ()
 		{
-			IDesignSketchXYZ result = operation is DefineSketchXYZOperation ? ((DefineSketchXYZOperation)operation).getDefinedSketchXYZ() : null;
-			return result;
+			return operation is DefineSketchXYZOperation ? ((DefineSketchXYZOperation)operation).getDefinedSketchXYZ() : null;
 		}
 		
 		/// <summary>
@@ -244,8 +242,7 @@ namespace com.renvonix.design.server
 		{
 			// A shallow copy is returned, so callers can change the list without touching this
 			// state's errors. The ErrorState objects themselves are shared.
-			Sequence errors = (Sequence) this.errors.MemberwiseClone();
-			return errors;
+			return (Sequence) this.errors.MemberwiseClone();
 		}
 
 		/// <summary>
@@ -264,8 +261,7 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignOperation getOperation()
 		{
-			IDesignOperation operation = this.operation;
-			return operation;
+			return this.operation;
 		}
 
 		/// <summary>
@@ -290,8 +286,7 @@ namespace com.renvonix.design.server
 		/// <returns>the removed bodies</returns>
 		public virtual Sequence getScrap()
 		{
-			Sequence scrap = this.scrap;
-			return scrap;
+			return this.scrap;
 		}
 
 		/// <summary>
@@ -319,8 +314,7 @@ namespace com.renvonix.design.server
 		/// <returns>a sequence of error states</returns>
 		public virtual Sequence getWarnings()
 		{
-			Sequence warnings = (Sequence)this.warnings.MemberwiseClone();
-			return warnings;
+			return (Sequence)this.warnings.MemberwiseClone();
 		}
 		
 		public virtual bool hasErrors()
@@ -349,8 +343,7 @@ namespace com.renvonix.design.server
 		/// <returns>true if applied</returns>
 		public virtual bool isApplied()
 		{
-			bool applied = this.applied;
-			return applied;
+			return this.applied;
 		}
 
 		/// <summary>
@@ -358,8 +351,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual bool isCurrent()
 		{
-			bool current = (this == getDesign().getCurrentStateLocal());
-			return current;
+			return (this == getDesign().getCurrentStateLocal());
 		}
 
 		/// <summary>
@@ -368,8 +360,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual bool isFirst()
 		{
-			bool isFirst = getDesign().findStateIndex(this) == 0;
-			return isFirst;
+			return getDesign().findStateIndex(this) == 0;
 		}
 
 		/// <summary>
@@ -380,8 +371,7 @@ namespace com.renvonix.design.server
 		[JavaFlags(0x11)]
 		public bool isInPattern()
 		{
-			bool inPattern = getDesign().isStateInPattern(this);
-			return inPattern;
+			return getDesign().isStateInPattern(this);
 		}
 
 		/// <summary>
@@ -392,8 +382,7 @@ namespace com.renvonix.design.server
 		{
 			Design design = getDesign();
 			int sequenceLength = design.countStates();
-			bool isLast = sequenceLength > 0 && design.findStateIndex(this) == sequenceLength - 1;
-			return isLast;
+			return sequenceLength > 0 && design.findStateIndex(this) == sequenceLength - 1;
 		}
 		
 		/// <summary>
@@ -414,8 +403,7 @@ namespace com.renvonix.design.server
 			Design design = getDesign();
 			// A state is pending when it sits after the design's current state, meaning it has
 			// been undone.
-			bool pending = (design.findStateIndex(this) > design.findStateIndex(design.getCurrentStateLocal()));
-			return pending;
+			return (design.findStateIndex(this) > design.findStateIndex(design.getCurrentStateLocal()));
 		}
 
 		public virtual bool isSketchAvailable(IDesignSketch sketch)
@@ -525,26 +513,22 @@ namespace com.renvonix.design.server
 		
 		public virtual DesignSketch getDefinedSketchLocal()
 		{
-			DesignSketch result = definesSketch() ? ((DefineSketchOperation) (operation)).getDefinedSketchLocal() : null;
-			return result;
+			return definesSketch() ? ((DefineSketchOperation) (operation)).getDefinedSketchLocal() : null;
 		}
 
 		public virtual com.renvonix.design.server.sketchXYZ.DesignSketchXYZ getDefinedSketchXYZLocal()
 		{
-			com.renvonix.design.server.sketchXYZ.DesignSketchXYZ result = definesSketchXYZ() ? ((DefineSketchXYZOperation)operation).getDefinedSketchLocal() : null;
-			return result;
+			return definesSketchXYZ() ? ((DefineSketchXYZOperation)operation).getDefinedSketchLocal() : null;
 		}
 
 		public virtual DesignOperation getOperationLocal()
 		{
-			DesignOperation result = operation;
-			return result;
+			return operation;
 		}
 		
 		public virtual TopologyState getTopologyState()
 		{
-			TopologyState state = this.state;
-			return state;
+			return this.state;
 		}
 
 		public virtual void setTopologyState(TopologyState state)
@@ -554,8 +538,7 @@ namespace com.renvonix.design.server
 
 		public virtual ProductVersion getVersion()
 		{
-			ProductVersion version = stateVersion;
-			return version;
+			return stateVersion;
 		}
 
 		/// <summary>
@@ -840,14 +823,12 @@ namespace com.renvonix.design.server
 
 		public virtual bool updateSlave(DesignSlave slave)
 		{
-			bool updated = operation.updateSlave(slave);
-			return updated;
+			return operation.updateSlave(slave);
 		}
 		
 		public virtual bool usesProxiedObject(System.Object @object)
 		{
-			bool result = operation.usesProxiedObject(@object);
-			return result;
+			return operation.usesProxiedObject(@object);
 		}
 		
 		//
@@ -875,8 +856,7 @@ namespace com.renvonix.design.server
 		/// <returns></returns>
 		public virtual bool isChildState()
 		{
-			bool result = (parent != null);
-			return result;
+			return (parent != null);
 		}
 
 		/// <summary>
@@ -885,8 +865,7 @@ namespace com.renvonix.design.server
 		/// <returns></returns>
 		public virtual IDesignState getParent()
 		{
-			IDesignState parent = this.parent;
-			return parent;
+			return this.parent;
 		}
 		
 		/// <summary>
@@ -953,8 +932,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual Sequence getAllChildStates()
 		{
-			Sequence resultChildStates = (Sequence) childStates.MemberwiseClone();
-			return resultChildStates;
+			return (Sequence) childStates.MemberwiseClone();
 		}
 		
 		//
@@ -1062,8 +1040,7 @@ namespace com.renvonix.design.server
 		public virtual DesignState getCurrentChildState()
 		{
 			// Returns null when no child is current, that is, when the index is -1.
-			DesignState currentChildState = (DesignState) findIndexedState(currentChildStateIndex);
-			return currentChildState;
+			return (DesignState) findIndexedState(currentChildStateIndex);
 		}
 
 		/// <summary>
@@ -1072,14 +1049,12 @@ namespace com.renvonix.design.server
 		/// <returns></returns>
 		public virtual int findChildStateIndex(DesignState state)
 		{
-			int index = state != null ? childStates.indexOf(state) : -1;
-			return index;
+			return state != null ? childStates.indexOf(state) : -1;
 		}
 		
 		public virtual IDesignState findIndexedState(int index)
 		{
-			IDesignState result = (index < 0 || index >= childStates.size()) ? null : (DesignState) (childStates.at(index));
-			return result;
+			return (index < 0 || index >= childStates.size()) ? null : (DesignState) (childStates.at(index));
 		}
 
 		/// <summary>

@@ -78,8 +78,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public override System.String getName()
 		{
-			System.String result = name;
-			return result;
+			return name;
 		}
 
 		/// <summary> Forwards the named change onto the design state that owns it,
@@ -177,8 +176,7 @@ namespace com.renvonix.design.server
 		public virtual ISolidBody getSurfaceBody(java.lang.Integer configID)
 		{
 			// Uses the overload with false for its flag.
-			ISolidBody result = getSurfaceBody(configID, false);
-			return result;
+			return getSurfaceBody(configID, false);
 		}
 
 		/// <summary> Retrieves the transform of the surface.
@@ -205,8 +203,7 @@ namespace com.renvonix.design.server
 
 		public virtual TransformXYZ getTransform()
 		{
-			TransformXYZ result = transform;
-			return result;
+			return transform;
 		}
 
 		/// <summary> Returns the color for the design surface.
@@ -255,8 +252,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual IEntityStringWrapper getEntityWrapperObject()
 		{
-			IEntityStringWrapper result = entityStringWrapper;
-			return result;
+			return entityStringWrapper;
 		}
 
 		/// <summary> Sets the transform for the surface.

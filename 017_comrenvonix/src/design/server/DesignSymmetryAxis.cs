@@ -47,14 +47,12 @@ namespace com.renvonix.design.server
 		public IDesignMember getSymmetryMember()
 		{
 			// Returns null when no proxy was given.
-			IDesignMember result = (axisProxy == null)?null:axisProxy.getMemberOriginal();
-			return result;
+			return (axisProxy == null)?null:axisProxy.getMemberOriginal();
 		}
 		
 		public OperationTargetProxy getSymmetryProxy()
 		{
-			OperationTargetProxy result = axisProxy;
-			return result;
+			return axisProxy;
 		}
 
 		/// <summary> Updates the axis from the symmetry target and its transform.

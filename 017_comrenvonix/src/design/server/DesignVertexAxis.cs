@@ -56,26 +56,22 @@ namespace com.renvonix.design.server
 		public IDesignMember getFirstVertexMember()
 		{
 			// Reads through the proxy given at construction.
-			IDesignMember result = firstProxy.getMemberOriginal();
-			return result;
+			return firstProxy.getMemberOriginal();
 		}
 		
 		public IDesignMember getSecondVertexMember()
 		{
-			IDesignMember result = secondProxy.getMemberOriginal();
-			return result;
+			return secondProxy.getMemberOriginal();
 		}
 		
 		public OperationTargetProxy getFirstVertexProxy()
 		{
-			OperationTargetProxy result = firstProxy;
-			return result;
+			return firstProxy;
 		}
 		
 		public OperationTargetProxy getSecondVertexProxy()
 		{
-			OperationTargetProxy result = secondProxy;
-			return result;
+			return secondProxy;
 		}
 
 		/// <summary> Updates the axis from the two vertex targets and their transforms.

@@ -82,8 +82,7 @@ namespace com.renvonix.design.server
 
 		public static DesignWorkspace newEmptyAssemblyWorkspace(Profile userProfile, RepositoryVersionReference originalVersion, System.String defaultName)
 		{
-			DesignWorkspace defaultWorkspace = newEmptyAssemblyWorkspace(userProfile, originalVersion, defaultName, (System.String)null);
-			return defaultWorkspace;
+			return newEmptyAssemblyWorkspace(userProfile, originalVersion, defaultName, (System.String)null);
 		}
 
 		/// <summary>
@@ -106,8 +105,7 @@ namespace com.renvonix.design.server
 
 		public static DesignWorkspace newEmptyPartWorkspace(RepositoryVersionReference originalVersion, Profile userProfile, System.String defaultName, bool isSheetMetal)
 		{
-			DesignWorkspace workspace = newEmptyPartWorkspace(originalVersion, userProfile, defaultName, isSheetMetal, true);
-			return workspace;
+			return newEmptyPartWorkspace(originalVersion, userProfile, defaultName, isSheetMetal, true);
 		}
 
 		/// <summary>
@@ -159,8 +157,7 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignSession getDesignSession()
 		{
-			IDesignSession designSession = (IDesignSession) getEngineeringSession();
-			return designSession;
+			return (IDesignSession) getEngineeringSession();
 		}
 
 		/// <summary>
@@ -238,14 +235,12 @@ namespace com.renvonix.design.server
 
 		public virtual ITopologyObject findTopologyObject(System.String signature, ISolidBody findInBody)
 		{
-			ITopologyObject topoObj = topologyContext.findTopologyObject(signature, findInBody);
-			return topoObj;
+			return topologyContext.findTopologyObject(signature, findInBody);
 		}
 
 		public virtual ITopologyObject findTopologyObject(System.String signature, java.lang.Integer configurationId)
 		{
-			ITopologyObject topoObj = findTopologyObject(signature, configurationId, (ISolidBody) null);
-			return topoObj;
+			return findTopologyObject(signature, configurationId, (ISolidBody) null);
 		}
 
 		/// <summary>
@@ -260,14 +255,12 @@ namespace com.renvonix.design.server
 				cID = this.design.getActiveConfiguration().getId();
 			}
 			TopologyContext tc = getTopologyContextForConfiguration(cID, true);
-			ITopologyObject topoObj = tc!=null?tc.findTopologyObject(signature, findInBody):null;
-			return topoObj;
+			return tc!=null?tc.findTopologyObject(signature, findInBody):null;
 		}
 
 		public virtual System.String translateProxyString(System.String signature)
 		{
-			System.String fsignature = topologyContext.translateProxyString(signature);
-			return fsignature;
+			return topologyContext.translateProxyString(signature);
 		}
 
 		public virtual int getTimeStamp()
@@ -298,20 +291,17 @@ namespace com.renvonix.design.server
 
 		public override Container getAllVersions()
 		{
-			Container ga = this.design.getAllVersions();
-			return ga;
+			return this.design.getAllVersions();
 		}
 
 		public override Container getAllToolVersions()
 		{
-			Container ga = this.design.getAllToolVersions();
-			return ga;
+			return this.design.getAllToolVersions();
 		}
 
 		public override Sequence getIncludedWorkspaces()
 		{
-			Sequence iws = this.design.getIncludedWorkspaces();
-			return iws;
+			return this.design.getIncludedWorkspaces();
 		}
 
 		/// <summary>
@@ -354,8 +344,7 @@ namespace com.renvonix.design.server
 
 		private TopologyContext createTopologyContextForWorkspace()
 		{
-			TopologyContext topologyContext = TopologyContextFactory.getSingleton().newInstance(workspaceID);
-			return topologyContext;
+			return TopologyContextFactory.getSingleton().newInstance(workspaceID);
 		}
 
 		/// <summary>
@@ -414,8 +403,7 @@ namespace com.renvonix.design.server
 
 		public virtual TopologyContext getTopologyContextForConfiguration(java.lang.Integer configurationId, bool generateBodyIfNeeded)
 		{
-			TopologyContext topologyContext = getTopologyContextForConfiguration(configurationId, generateBodyIfNeeded, false);
-			return topologyContext;
+			return getTopologyContextForConfiguration(configurationId, generateBodyIfNeeded, false);
 		}
 
 		/// <summary>
@@ -499,8 +487,7 @@ namespace com.renvonix.design.server
 
 		public override ParameterTable getParameterTable()
 		{
-			ParameterTable pt = this.design != null?this.design.getParameterTable():null;
-			return pt;
+			return this.design != null?this.design.getParameterTable():null;
 		}
 
 		public virtual int getWorkspaceID()
@@ -562,8 +549,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual com.renvonix.topology.ISolidBody reconstructSilhouetteEdgesFromOneFace(com.renvonix.topology.ISolidBody body, System.String faceFullAutograph, com.renvonix.geometry.TransformXYZ referenceFrame, double entityTolerance)
 		{
-			com.renvonix.topology.ISolidBody result = body;
-			return result;
+			return body;
 		}
 
 		/// <summary>
@@ -572,8 +558,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual com.renvonix.topology.ISolidBody reconstructSilhouetteEdgesFromManifoldFaces(com.renvonix.topology.ISolidBody body, System.String faceAutograph, System.String otherFaceAutograph, com.renvonix.geometry.TransformXYZ referenceFrame, double entityTolerance)
 		{
-			com.renvonix.topology.ISolidBody result = body;
-			return result;
+			return body;
 		}
 
 		public virtual bool exportBOMData(System.String filename)
@@ -694,8 +679,7 @@ namespace com.renvonix.design.server
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual sbyte[] exportToSATByteArray(int version)
 		{
-			sbyte[] satData = exportToSATByteArray(version, true, true);
-			return satData;
+			return exportToSATByteArray(version, true, true);
 		}
 
 		/// <summary>

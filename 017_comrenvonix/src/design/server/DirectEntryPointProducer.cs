@@ -39,14 +39,12 @@ public class DirectEntryPointProducer : ReferenceGeometryProducer, IDirectEntryP
 	/// </summary>
 	public override IGeometryXYZ calculateGeometry()
 	{
-		IGeometryXYZ result = new PointXYZ(getXParameter().getDoubleValue(), getYParameter().getDoubleValue(), getZParameter().getDoubleValue());
-		return result;
+		return new PointXYZ(getXParameter().getDoubleValue(), getYParameter().getDoubleValue(), getZParameter().getDoubleValue());
 	}
 
 	public override string getAttributeName()
 	{
-		string result = "_DirectEntryPointProducer";
-		return result;
+		return "_DirectEntryPointProducer";
 	}
 
 	/// <summary>
@@ -62,8 +60,7 @@ public class DirectEntryPointProducer : ReferenceGeometryProducer, IDirectEntryP
 			coordinates[0] = getXParameter();
 			coordinates[1] = getYParameter();
 			coordinates[2] = getZParameter();
-			IDoubleParameter[] result = coordinates;
-			return result;
+			return coordinates;
 		}
 		throw new NegativeArraySizeException();
 	}
@@ -73,8 +70,7 @@ public class DirectEntryPointProducer : ReferenceGeometryProducer, IDirectEntryP
 	/// </summary>
 	public override Sequence getParameters()
 	{
-		Sequence result = new Array((object[])getCoordinates());
-		return result;
+		return new Array((object[])getCoordinates());
 	}
 
 	/// <summary>
@@ -83,20 +79,17 @@ public class DirectEntryPointProducer : ReferenceGeometryProducer, IDirectEntryP
 	/// </summary>
 	public virtual DoubleParameter getXParameter()
 	{
-		DoubleParameter result = (DoubleParameter)(object)Orb.getSingleton().narrow((IRemote)xParameter);
-		return result;
+		return (DoubleParameter)(object)Orb.getSingleton().narrow((IRemote)xParameter);
 	}
 
 	public virtual DoubleParameter getYParameter()
 	{
-		DoubleParameter result = (DoubleParameter)(object)Orb.getSingleton().narrow((IRemote)yParameter);
-		return result;
+		return (DoubleParameter)(object)Orb.getSingleton().narrow((IRemote)yParameter);
 	}
 
 	public virtual DoubleParameter getZParameter()
 	{
-		DoubleParameter result = (DoubleParameter)(object)Orb.getSingleton().narrow((IRemote)zParameter);
-		return result;
+		return (DoubleParameter)(object)Orb.getSingleton().narrow((IRemote)zParameter);
 	}
 }
 }

@@ -89,8 +89,7 @@ public class EdgeEndAxisProducer : ReferenceGeometryProducer, IGeometryProducer,
 
 	public override LineXYZ getLine()
 	{
-		LineXYZ result = null;
-		return result;
+		return null;
 	}
 
 	/// <summary>
@@ -101,32 +100,27 @@ public class EdgeEndAxisProducer : ReferenceGeometryProducer, IGeometryProducer,
 		Array proxies = new Array();
 		proxies.add((object)edgeProxy);
 		proxies.add((object)faceProxy);
-		Sequence result = proxies;
-		return result;
+		return proxies;
 	}
 
 	public override string getAttributeName()
 	{
-		string result = "_EdgeEndAxisProducer";
-		return result;
+		return "_EdgeEndAxisProducer";
 	}
 
 	public override Sequence getParameters()
 	{
-		Array result = new Array();
-		return result;
+		return new Array();
 	}
 
 	public virtual object getEdgeProxy()
 	{
-		object result = edgeProxy;
-		return result;
+		return edgeProxy;
 	}
 
 	public virtual object getFaceProxy()
 	{
-		object result = faceProxy;
-		return result;
+		return faceProxy;
 	}
 }
 }

@@ -66,8 +66,7 @@ public class EdgeEndPlaneProducer : ReferenceGeometryProducer, IEdgeEndPlaneProd
 		coedgeStartTangent = transform.transform(coedgeStartTangent);
 		// The transformed tangent direction becomes the plane normal, so the plane passes through
 		// the coedge start and is square to the edge there.
-		PlaneXYZ result = new PlaneXYZ(coedgeStartTangent.origin, coedgeStartTangent.direction);
-		return result;
+		return new PlaneXYZ(coedgeStartTangent.origin, coedgeStartTangent.direction);
 	}
 
 	/// <summary>
@@ -89,8 +88,7 @@ public class EdgeEndPlaneProducer : ReferenceGeometryProducer, IEdgeEndPlaneProd
 
 	public override LineXYZ getLine()
 	{
-		LineXYZ result = null;
-		return result;
+		return null;
 	}
 
 	public override Sequence getAllProxies()
@@ -98,32 +96,27 @@ public class EdgeEndPlaneProducer : ReferenceGeometryProducer, IEdgeEndPlaneProd
 		Array proxies = new Array();
 		proxies.add((object)edgeProxy);
 		proxies.add((object)faceProxy);
-		Sequence result = proxies;
-		return result;
+		return proxies;
 	}
 
 	public override string getAttributeName()
 	{
-		string result = "_EdgeEndPlaneProducer";
-		return result;
+		return "_EdgeEndPlaneProducer";
 	}
 
 	public override Sequence getParameters()
 	{
-		Array result = new Array();
-		return result;
+		return new Array();
 	}
 
 	public virtual object getEdgeProxy()
 	{
-		object result = edgeProxy;
-		return result;
+		return edgeProxy;
 	}
 
 	public virtual object getFaceProxy()
 	{
-		object result = faceProxy;
-		return result;
+		return faceProxy;
 	}
 
 	/// <summary>

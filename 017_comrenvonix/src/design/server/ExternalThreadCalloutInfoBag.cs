@@ -49,44 +49,37 @@ namespace com.renvonix.design.server
 
 		public virtual int getMajorFaceIndex()
 		{
-			int result = majorFaceIndex;
-			return result;
+			return majorFaceIndex;
 		}
 
 		public virtual int getMajorEdgeIndex()
 		{
-			int result = majorEdgeIndex;
-			return result;
+			return majorEdgeIndex;
 		}
 
 		public virtual int getChamferFaceIndex()
 		{
-			int result = chamferFaceIndex;
-			return result;
+			return chamferFaceIndex;
 		}
 
 		public virtual int getChamferEdgeIndex()
 		{
-			int result = chamferEdgeIndex;
-			return result;
+			return chamferEdgeIndex;
 		}
 
 		public virtual int getCapFaceIndex()
 		{
-			int result = capFaceIndex;
-			return result;
+			return capFaceIndex;
 		}
 
 		public virtual int getStateID()
 		{
-			int result = stateID;
-			return result;
+			return stateID;
 		}
 
 		public virtual string getThreadCalloutString()
 		{
-			string result = threadCalloutString;
-			return result;
+			return threadCalloutString;
 		}
 
 		/// <summary>

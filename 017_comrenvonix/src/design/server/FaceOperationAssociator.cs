@@ -62,42 +62,36 @@ namespace com.renvonix.design.server
 		public static TopologyOperation getOperation(Pair pair)
 		{
 			object[] entry = (object[])pair.second;
-			TopologyOperation result = (TopologyOperation)entry[OPERATION];
-			return result;
+			return (TopologyOperation)entry[OPERATION];
 		}
 
 		public static DesignMember getDesignMember(Pair pair)
 		{
 			object[] entry = (object[])pair.second;
-			DesignMember result = (DesignMember)entry[MEMBER];
-			return result;
+			return (DesignMember)entry[MEMBER];
 		}
 
 		public static IFace getFace(Pair pair)
 		{
 			object[] entry = (object[])pair.second;
-			IFace result = (IFace)entry[FACE];
-			return result;
+			return (IFace)entry[FACE];
 		}
 
 		public virtual TopologyOperation getOperation(IFace face, DesignMember member)
 		{
 			object[] entry = (object[])base.get(getKey(member, face));
-			TopologyOperation result = ((entry != null) ? ((TopologyOperation)entry[OPERATION]) : null);
-			return result;
+			return ((entry != null) ? ((TopologyOperation)entry[OPERATION]) : null);
 		}
 
 		public virtual IFace getValidFace(IFace face, DesignMember member)
 		{
 			object[] entry = (object[])base.get(getKey(member, face));
-			IFace result = ((entry != null) ? ((IFace)entry[FACE]) : null);
-			return result;
+			return ((entry != null) ? ((IFace)entry[FACE]) : null);
 		}
 
 		private object[] getEntry(DesignMember member, IFace face)
 		{
-			object[] result = (object[])base.get(getKey(member, face));
-			return result;
+			return (object[])base.get(getKey(member, face));
 		}
 
 		/// <summary>
@@ -109,8 +103,7 @@ namespace com.renvonix.design.server
 			Guid guid = (member != null) ? member.getGuid() : Guid.NULL_GUID;
 			string autograph = (face != null) ? face.getFullAutograph() : "";
 			java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
-			string result = stringBuffer.append(guid).append(SEPARATOR).append(autograph).ToString();
-			return result;
+			return stringBuffer.append(guid).append(SEPARATOR).append(autograph).ToString();
 		}
 	}
 }

@@ -120,8 +120,7 @@ namespace com.renvonix.design.server
 
 		public virtual string getAttributeName()
 		{
-			string result = "_FlangeAxisProducer";
-			return result;
+			return "_FlangeAxisProducer";
 		}
 
 		/// <summary>
@@ -245,8 +244,7 @@ namespace com.renvonix.design.server
 
 		public virtual OperationTargetProxy GetEdgeProxy()
 		{
-			OperationTargetProxy result = edgeProxy;
-			return result;
+			return edgeProxy;
 		}
 
 		/// <summary>
@@ -261,8 +259,7 @@ namespace com.renvonix.design.server
 
 		public virtual PointXYZ GetStartPoint()
 		{
-			PointXYZ result = StartPoint;
-			return result;
+			return StartPoint;
 		}
 
 		public virtual void SetStartPoint(PointXYZ xStartPoint)
@@ -272,8 +269,7 @@ namespace com.renvonix.design.server
 
 		public virtual PointXYZ GetEndPoint()
 		{
-			PointXYZ result = EndPoint;
-			return result;
+			return EndPoint;
 		}
 
 		public virtual void SetEndPoint(PointXYZ xEndPoint)
@@ -283,8 +279,7 @@ namespace com.renvonix.design.server
 
 		public virtual AngleParameter getBendAngle()
 		{
-			AngleParameter result = BendAngleInRadians;
-			return result;
+			return BendAngleInRadians;
 		}
 
 		public virtual void setBendAngle(AngleParameter xBendAngleInRadians)
@@ -294,8 +289,7 @@ namespace com.renvonix.design.server
 
 		public virtual int getBendAlignmentType()
 		{
-			int result = BendAlignmentType;
-			return result;
+			return BendAlignmentType;
 		}
 
 		public virtual void setBendAlignmentType(int nBendAlignmentType)
@@ -305,8 +299,7 @@ namespace com.renvonix.design.server
 
 		public virtual DoubleParameter getBendRadius()
 		{
-			DoubleParameter result = BendRadius;
-			return result;
+			return BendRadius;
 		}
 
 		public virtual void setBendRadius(DoubleParameter dblBendRadius)
@@ -316,8 +309,7 @@ namespace com.renvonix.design.server
 
 		public virtual DoubleParameter getThickness()
 		{
-			DoubleParameter result = Thickness;
-			return result;
+			return Thickness;
 		}
 
 		public virtual void setThickness(DoubleParameter dblThickness)
@@ -327,8 +319,7 @@ namespace com.renvonix.design.server
 
 		public virtual bool GetUseUnFoldLength()
 		{
-			bool result = UseUnFoldLength;
-			return result;
+			return UseUnFoldLength;
 		}
 
 		public virtual void SetUseUnFoldLength(bool bUseUnFoldLength)
@@ -338,8 +329,7 @@ namespace com.renvonix.design.server
 
 		public virtual DoubleParameter GetKFactor()
 		{
-			DoubleParameter result = KFactor;
-			return result;
+			return KFactor;
 		}
 
 		public virtual void SetKFactor(DoubleParameter dblKFactor)
@@ -349,8 +339,7 @@ namespace com.renvonix.design.server
 
 		public virtual DoubleParameter GetUnfoldLength()
 		{
-			DoubleParameter result = UnfoldLength;
-			return result;
+			return UnfoldLength;
 		}
 
 		public virtual void SetUnfoldLength(DoubleParameter dblUnfoldLength)
@@ -364,8 +353,7 @@ namespace com.renvonix.design.server
 
 		public virtual bool GetIsMatchTaper()
 		{
-			bool result = IsMatchTaper;
-			return result;
+			return IsMatchTaper;
 		}
 
 		public virtual void SetIsMatchTaper(bool bIsMatchTaper)
@@ -375,8 +363,7 @@ namespace com.renvonix.design.server
 
 		public virtual bool GetIsTrimSideBends()
 		{
-			bool result = IsTrimSideBends;
-			return result;
+			return IsTrimSideBends;
 		}
 
 		public virtual void SetIsTrimSideBends(bool bIsTrimSideBends)
@@ -399,8 +386,7 @@ namespace com.renvonix.design.server
 
 		public virtual int GetAxisType()
 		{
-			int result = axisType;
-			return result;
+			return axisType;
 		}
 
 		public virtual void SetPlaneNormal(VectorXYZ planeNormal)

@@ -29,8 +29,7 @@ namespace com.renvonix.design.server
 			router.execute(geometryInfoHolder);
 			// If no connector matched, this returns whatever factory the previous call left
 			// behind, or null on the first call, so calls are not independent of each other.
-			IGeometryProducerFactory tmp = geometryProducerFactory;
-			return tmp;
+			return geometryProducerFactory;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual void setGeometryProducerFactory(IGeometryProducerFactory geometryProducerFactory)

@@ -18,8 +18,7 @@ namespace com.renvonix.design.server
 		}
 		public override bool isInterDesignMating()
 		{
-			bool tmp = true;
-			return tmp;
+			return true;
 		}
 		// /////////////////////////////////////////////////////////////////////////////////////
         // Name:           isOutOfDate()
@@ -56,8 +55,7 @@ namespace com.renvonix.design.server
 		}
 		public virtual DesignMaster getMaster()
 		{
-			DesignMaster tmp = master;
-			return tmp;
+			return master;
 		}
 		// /////////////////////////////////////////////////////////////////////////////////////
         // Name:           update()

@@ -49,25 +49,21 @@ namespace com.renvonix.design.server
 		public virtual ExtentUV getExtents()
 		{
 			// No extents are provided by default.
-			ExtentUV tmp = null;
-			return tmp;
+			return null;
 		}
 		public virtual IMember getBasePlaneMember()
 		{
-			IMember tmp = basePlaneProxy.getMemberOriginal();
-			return tmp;
+			return basePlaneProxy.getMemberOriginal();
 		}
 		public virtual IRemote getBasePlane()
 		{
 			// Resolves against the workspace set by setWorkspace, so that must be set before this
 			// is called.
-			IRemote tmp = basePlaneProxy.findPlanarTarget(workspace);
-			return tmp;
+			return basePlaneProxy.findPlanarTarget(workspace);
 		}
 		public virtual OperationTargetProxy getbasePlaneProxy()
 		{
-			OperationTargetProxy tmp = basePlaneProxy;
-			return tmp;
+			return basePlaneProxy;
 		}
 		public virtual void  setbasePlaneProxy(OperationTargetProxy newbasePlaneProxy)
 		{
@@ -75,8 +71,7 @@ namespace com.renvonix.design.server
 		}
 		public virtual DesignWorkspace getWorkspace()
 		{
-			DesignWorkspace tmp = workspace;
-			return tmp;
+			return workspace;
 		}
 		public virtual void  setWorkspace(DesignWorkspace workspace)
 		{

@@ -28,18 +28,15 @@ namespace com.renvonix.design.server
 		}
 		public virtual com.renvonix.topology.ILoftable getProfile1()
 		{
-			com.renvonix.topology.ILoftable tmp = profile1;
-			return tmp;
+			return profile1;
 		}
 		public virtual com.renvonix.topology.ILoftable getProfile2()
 		{
-			com.renvonix.topology.ILoftable tmp = profile2;
-			return tmp;
+			return profile2;
 		}
 		public virtual java.lang.Integer getType()
 		{
-			java.lang.Integer tmp = type;
-			return tmp;
+			return type;
 		}
 		public virtual SolidBody getLoftedTransitionBody(TopologyTransaction transaction)
 		{
@@ -122,8 +119,7 @@ namespace com.renvonix.design.server
 		}
 		private Design getDesign()
 		{
-			Design tmp = operation.getDesign();
-			return tmp;
+			return operation.getDesign();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]

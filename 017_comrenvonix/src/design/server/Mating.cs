@@ -25,8 +25,7 @@ namespace com.renvonix.design.server
 		}
 		public override bool canSuppress()
 		{
-			bool tmp = true;
-			return tmp;
+			return true;
 		}
 		public abstract bool isConstraintMating();
 		public abstract bool isInterDesignMating();
@@ -45,44 +44,37 @@ namespace com.renvonix.design.server
 		private bool previewMating;
 		public virtual IDesignAssembly getAssembly()
 		{
-			IDesignAssembly tmp = assembly;
-			return tmp;
+			return assembly;
 		}
 		public virtual com.fenvovio.jgl.Sequence getErrors()
 		{
 			// Always one element, which is null when there is no error.
 			com.fenvovio.jgl.Sequence tmp = new com.fenvovio.jgl.Array();
 			tmp.add(error);
-			com.fenvovio.jgl.Sequence tmp2 = tmp;
-			return tmp2;
+			return tmp;
 		}
 		public virtual com.fenvovio.jgl.Sequence getInclusionsAndMembers()
 		{
-			com.fenvovio.jgl.Sequence tmp = operation.getInclusionsAndMembers();
-			return tmp;
+			return operation.getInclusionsAndMembers();
 		}
 		public virtual IDesignAssemblyOperation getOperation()
 		{
-			IDesignAssemblyOperation tmp = operation;
-			return tmp;
+			return operation;
 		}
 		public virtual bool hasErrors()
 		{
 			// Only one error is held at a time.
-			bool tmp = ((error == null)?false:true);
-			return tmp;
+			return ((error == null)?false:true);
 		}
 		public virtual bool isApplied()
 		{
 			// Applied only when the operation executed and the mating is neither hidden nor
 			// obsolete.
-			bool tmp = ((!operation.wasExecuted() || isMatingHidden() || isObselete())?false:true);
-			return tmp;
+			return ((!operation.wasExecuted() || isMatingHidden() || isObselete())?false:true);
 		}
 		public override bool isSuppressed()
 		{
-			bool tmp = isSuppressed(assembly.getConfigurationContext().getActiveConfiguration().getId());
-			return tmp;
+			return isSuppressed(assembly.getConfigurationContext().getActiveConfiguration().getId());
 		}
 		public virtual int getSuppressState()
 		{
@@ -159,18 +151,15 @@ namespace com.renvonix.design.server
 		}
 		public virtual DesignAssembly getAssemblyLocal()
 		{
-			DesignAssembly tmp = assembly;
-			return tmp;
+			return assembly;
 		}
 		public virtual com.renvonix.design.ops.DesignAssemblyOperation getOperationLocal()
 		{
-			com.renvonix.design.ops.DesignAssemblyOperation tmp = operation;
-			return tmp;
+			return operation;
 		}
 		public virtual bool isObselete()
 		{
-			bool tmp = obselete;
-			return tmp;
+			return obselete;
 		}
 		/// <summary>
 		/// Same tests as getSuppressState for a given owner configuration, returning as soon as one
@@ -252,8 +241,7 @@ namespace com.renvonix.design.server
 		}
 		public virtual bool usesProxiedObject(object @object)
 		{
-			bool tmp = operation.usesProxiedObject(@object);
-			return tmp;
+			return operation.usesProxiedObject(@object);
 		}
 		public virtual void  setPreview(bool value)
 		{
@@ -261,8 +249,7 @@ namespace com.renvonix.design.server
 		}
 		public virtual bool isPreviewMating()
 		{
-			bool tmp = previewMating;
-			return tmp;
+			return previewMating;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(1024)]
 		public abstract com.renvonix.utils.Restorer removeFromAssembly();
@@ -275,14 +262,12 @@ namespace com.renvonix.design.server
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual bool targetOutOfDate()
 		{
-			bool tmp = operation.targetOutOfDate();
-			return tmp;
+			return operation.targetOutOfDate();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual bool isMatingHidden()
 		{
-			bool tmp = matingHidden;
-			return tmp;
+			return matingHidden;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void  unhideMating()

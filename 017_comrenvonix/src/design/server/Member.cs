@@ -45,32 +45,27 @@ namespace com.renvonix.design.server
 		}
 		public virtual IDesignInclusion getInclusion()
 		{
-			IDesignInclusion retval = getInclusionLocal();
-			return retval;
+			return getInclusionLocal();
 		}
 		public virtual Guid getGuid()
 		{
-			Guid retval = guid;
-			return retval;
+			return guid;
 		}
 		public virtual Sequence getPath()
 		{
 			// Returns a shallow clone, so callers cannot change this member's path list, though
 			// the elements are shared.
-			Sequence retval = (Sequence) path.MemberwiseClone();
-			return retval;
+			return (Sequence) path.MemberwiseClone();
 		}
 		public virtual TransformXYZ getUnitTransform()
 		{
 			// With no inclusion, the member is treated as unplaced and uses the identity
 			// transform.
-			TransformXYZ retval = getInclusion() == null?TransformXYZ.IDENTITY_TRANSFORM:inclusion.getUnitTransform();
-			return retval;
+			return getInclusion() == null?TransformXYZ.IDENTITY_TRANSFORM:inclusion.getUnitTransform();
 		}
 		public virtual DesignInclusion getInclusionLocal()
 		{
-			DesignInclusion retval = inclusion;
-			return retval;
+			return inclusion;
 		}
 		public virtual void  setInclusion(DesignInclusion inclusion)
 		{

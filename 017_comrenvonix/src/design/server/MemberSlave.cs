@@ -97,16 +97,14 @@ namespace com.renvonix.design.server
                 fhlIdentifier = ProjectedFHLSilhouetteEdgeIdentifier.fromProjectedEdgeIdentifier(
                     (ProjectedEdgeIdentifier)(sourceMemberSlave.getProjectedObjectIdentifier()));
 
-                MemberSlave memberSlave = new MemberSlave(sourceMemberSlave.getGuid(), fhlIdentifier);
-                return memberSlave;
+                return new MemberSlave(sourceMemberSlave.getGuid(), fhlIdentifier);
             }
             return null;
         }
 
         public virtual Sequence getProjectionTarget(object source)
         {
-            Sequence retval = getProjectionTarget(source, false);
-            return retval;
+            return getProjectionTarget(source, false);
         }
 
         /// <summary>
@@ -238,26 +236,22 @@ namespace com.renvonix.design.server
 
         public virtual Guid getGuid()
         {
-            Guid retval = guid;
-            return retval;
+            return guid;
         }
         public virtual ProjectedObjectIdentifier getProjectedObjectIdentifier()
         {
-            ProjectedObjectIdentifier retval = projectedObjectIdentifier;
-            return retval;
+            return projectedObjectIdentifier;
         }
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String retval = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return retval;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

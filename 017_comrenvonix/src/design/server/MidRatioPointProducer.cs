@@ -31,8 +31,7 @@ namespace com.renvonix.design.server
 			// Linear interpolation p1 + (p2 - p1) * ratio. Example: p1 = (0,0,0), p2 = (10,0,0),
 			// ratio 0.25 gives (2.5,0,0). The ratio is not clamped, so values outside 0..1
 			// extrapolate.
-			IGeometryXYZ retval = point1.add(point2.subtract(point1).scale(ratio));
-			return retval;
+			return point1.add(point2.subtract(point1).scale(ratio));
 		}
 		public override Sequence getAllProxies()
 		{
@@ -40,19 +39,16 @@ namespace com.renvonix.design.server
 			Array proxyList = new Array();
 			proxyList.add(point1Proxy);
 			proxyList.add(point2Proxy);
-			Sequence retval = proxyList;
-			return retval;
+			return proxyList;
 		}
 		public override System.String getAttributeName()
 		{
-			System.String retval = "_MidRatioPointProducer";
-			return retval;
+			return "_MidRatioPointProducer";
 		}
 		public override Sequence getParameters()
 		{
 			// No parameters: the ratio is a plain double, not a parametric value.
-			Sequence retval = new Array();
-			return retval;
+			return new Array();
 		}
 		public virtual IRemotePointProducerXYZ getSourcePoint1()
 		{
@@ -68,13 +64,11 @@ namespace com.renvonix.design.server
 		}
 		public virtual IMember getPointMember1()
 		{
-			IMember member = point1Proxy.getMemberOriginal();
-			return member;
+			return point1Proxy.getMemberOriginal();
 		}
 		public virtual OperationTargetProxy getPoint1Proxy()
 		{
-			OperationTargetProxy retval = point1Proxy;
-			return retval;
+			return point1Proxy;
 		}
 		public virtual IRemotePointProducerXYZ getSourcePoint2()
 		{
@@ -89,18 +83,15 @@ namespace com.renvonix.design.server
 		}
 		public virtual IMember getPointMember2()
 		{
-			IMember member = point2Proxy.getMemberOriginal();
-			return member;
+			return point2Proxy.getMemberOriginal();
 		}
 		public virtual OperationTargetProxy getPoint2Proxy()
 		{
-			OperationTargetProxy retval = point2Proxy;
-			return retval;
+			return point2Proxy;
 		}
 		public virtual double getRatio()
 		{
-			double retval = ratio;
-			return retval;
+			return ratio;
 		}
 		
 		private OperationTargetProxy point1Proxy;

@@ -16,8 +16,7 @@ namespace com.renvonix.design.server
 		}
 		public virtual System.String getName()
 		{
-			System.String retval = name;
-			return retval;
+			return name;
 		}
 		public virtual void  setName(System.String name)
 		{

@@ -114,28 +114,23 @@ namespace com.renvonix.design.server
 		{
 			Array result = new Array();
 			result.add(planeProxy);
-			Sequence retval = result;
-			return retval;
+			return result;
 		}
 		public override System.String getAttributeName()
 		{
-			System.String retval = "_AxisAnglePlaneProducer";
-			return retval;
+			return "_AxisAnglePlaneProducer";
 		}
 		public virtual IMember getBasePlaneMember()
 		{
-			IMember member = planeProxy.getMemberOriginal();
-			return member;
+			return planeProxy.getMemberOriginal();
 		}
 		public override IAngleParameter getAngle()
 		{
-			IAngleParameter retval = (IAngleParameter) Orb.getSingleton().narrow(angle);
-			return retval;
+			return (IAngleParameter) Orb.getSingleton().narrow(angle);
 		}
 		public override IDoubleParameter getOffset()
 		{
-			IDoubleParameter retval = (IDoubleParameter) Orb.getSingleton().narrow(offset);
-			return retval;
+			return (IDoubleParameter) Orb.getSingleton().narrow(offset);
 		}
 		public virtual void  setOffset(IDoubleParameter newOffset)
 		{
@@ -147,8 +142,7 @@ namespace com.renvonix.design.server
 		}
 		public virtual OperationTargetProxy getPlaneProxy()
 		{
-			OperationTargetProxy retval = planeProxy;
-			return retval;
+			return planeProxy;
 		}
 		public virtual void  setPlaneProxy(OperationTargetProxy newplaneProxy)
 		{

@@ -30,28 +30,23 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public override ExtentUV getExtents()
 		{
-			ExtentUV retval = null;
-			return retval;
+			return null;
 		}
 		public virtual IAngleParameter getAngle()
 		{
-			IAngleParameter retval = (IAngleParameter) Orb.getSingleton().narrow(angle);
-			return retval;
+			return (IAngleParameter) Orb.getSingleton().narrow(angle);
 		}
 		public virtual IDoubleParameter getOffset()
 		{
-			IDoubleParameter retval = offset;
-			return retval;
+			return offset;
 		}
 		public virtual IDoubleParameter getCenterOffsetU()
 		{
-			IDoubleParameter retval = centerOffsetU;
-			return retval;
+			return centerOffsetU;
 		}
 		public virtual IDoubleParameter getCenterOffsetV()
 		{
-			IDoubleParameter retval = centerOffsetV;
-			return retval;
+			return centerOffsetV;
 		}
 		public override void  setbasePlaneProxy(OperationTargetProxy newbasePlaneProxy)
 		{
@@ -90,8 +85,7 @@ namespace com.renvonix.design.server
 				// The workspace is set before getPlane is first called.
 				planeProducer.setWorkspace(getWorkspace());
 			}
-			PlaneXYZ retval = planeProducer.getPlane();
-			return retval;
+			return planeProducer.getPlane();
 		}
 		
 		[JavaFlags(0)]

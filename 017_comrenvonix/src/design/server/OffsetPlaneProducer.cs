@@ -84,8 +84,7 @@ namespace com.renvonix.design.server{
         }
 
         public override System.String getAttributeName() {            
-            String RPRODUCER_ATTRIBUTE_NAME = "_OffsetPlaneProducer";
-            return RPRODUCER_ATTRIBUTE_NAME;
+            return "_OffsetPlaneProducer";
         }
        
         //********* interface methods *********

@@ -61,14 +61,12 @@ namespace com.renvonix.design.server {
 
         public override System.String getAttributeName()
         {
-            String RPRODUCER_ATTRIBUTE_NAME = "_OffsetPointPlaneProducer";
-            return RPRODUCER_ATTRIBUTE_NAME;
+            return "_OffsetPointPlaneProducer";
         }
         
         public override Sequence getParameters()
         {
-            Sequence paramList = new Array();
-            return paramList;
+            return new Array();
         }
         
         //********* interface methods *********
@@ -159,8 +157,7 @@ namespace com.renvonix.design.server {
 
         public override System.String getAttributeName()
         {
-            String RPRODUCER_ATTRIBUTE_NAME = "_OffsetPointProducer";
-            return RPRODUCER_ATTRIBUTE_NAME;
+            return "_OffsetPointProducer";
         }
 
         public virtual IDoubleParameter[] getCoordinates()
@@ -198,8 +195,7 @@ namespace com.renvonix.design.server {
 	    public override Sequence getParameters()
 	    {
 		    // Parameters are listed in x, y, z order, matching getCoordinates.
-		    Sequence list = new Array(getCoordinates());
-		    return list;
+		    return new Array(getCoordinates());
 	    }
 
         //********* interface methods *********

@@ -81,8 +81,7 @@ namespace com.renvonix.design.server {
 
         public override System.String getAttributeName()
         {
-            String RPRODUCER_ATTRIBUTE_NAME = "_OneEdgeAxisProducer";           
-            return RPRODUCER_ATTRIBUTE_NAME;
+            return "_OneEdgeAxisProducer";
         }
 
         public override Sequence getParameters()

@@ -66,14 +66,12 @@ namespace com.renvonix.design.server {
         }
 
         public override System.String getAttributeName(){
-            String RPRODUCER_ATTRIBUTE_NAME = "_OneLineSketchAxisProducer";
-            return RPRODUCER_ATTRIBUTE_NAME;
+            return "_OneLineSketchAxisProducer";
         }
 
         public override Sequence getParameters()
 	    {
-            Sequence list = new Array();
-            return list;
+            return new Array();
         }
 
         /** calculate the line here. the line is visualized in the GUI.

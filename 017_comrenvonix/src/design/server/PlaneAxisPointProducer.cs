@@ -51,8 +51,7 @@ namespace com.renvonix.design.server
 			com.fenvovio.jgl.Array proxies = new com.fenvovio.jgl.Array();
 			proxies.add(planeProxy);
 			proxies.add(axisProxy);
-			com.fenvovio.jgl.Sequence Proxies = proxies;
-			return Proxies;
+			return proxies;
 		}
 
 		public override System.String getAttributeName()
@@ -65,20 +64,17 @@ namespace com.renvonix.design.server
 		public override com.fenvovio.jgl.Sequence getParameters()
 		{
 			// This producer has no numeric parameters, so the list is always empty.
-			com.fenvovio.jgl.Sequence parameters = new com.fenvovio.jgl.Array();
-			return parameters;
+			return new com.fenvovio.jgl.Array();
 		}
 
 		public virtual com.renvonix.design.ops.OperationTargetProxy getPlaneProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy Proxy = this.planeProxy;
-			return Proxy;
+			return this.planeProxy;
 		}
 
 		public virtual com.renvonix.design.ops.OperationTargetProxy getAxisProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy Proxy = this.axisProxy;
-			return Proxy;
+			return this.axisProxy;
 		}
 
 		/// <summary>
@@ -101,8 +97,7 @@ namespace com.renvonix.design.server
 
 		public virtual IMember getPlaneMember()
 		{
-			IMember PlaneMember = this.planeProxy.getMemberOriginal();
-			return PlaneMember;
+			return this.planeProxy.getMemberOriginal();
 		}
 
 		public virtual com.renvonix.geometry.IRemoteAxisProducerXYZ getSourceAxis()
@@ -121,8 +116,7 @@ namespace com.renvonix.design.server
 
 		public virtual IMember getAxisMember()
 		{
-			IMember AxisMember = this.axisProxy.getMemberOriginal();
-			return AxisMember;
+			return this.axisProxy.getMemberOriginal();
 		}
 	}
 }

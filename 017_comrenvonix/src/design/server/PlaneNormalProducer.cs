@@ -51,8 +51,7 @@ namespace com.renvonix.design.server
 				this.direction = new com.renvonix.geometry.VectorXYZ((plane).normal);
 			}
 			// This is null until a plane has been found once or setDirection was called.
-			com.renvonix.geometry.VectorXYZ VectorXYZ = this.direction;
-			return VectorXYZ;
+			return this.direction;
 		}
 
 		public virtual void setDirection(com.renvonix.geometry.VectorXYZ direction)
@@ -63,22 +62,19 @@ namespace com.renvonix.design.server
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public com.renvonix.geometry.VectorXYZ getVector()
 		{
-			com.renvonix.geometry.VectorXYZ direction = this.getDirection();
-			return direction;
+			return this.getDirection();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public DesignWorkspace getWorkspace()
 		{
-			DesignWorkspace Workspace = this.workspace;
-			return Workspace;
+			return this.workspace;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public com.renvonix.design.ops.OperationTargetProxy getPlaneProxy()
 		{
-			com.renvonix.design.ops.OperationTargetProxy Proxy = this.planeProxy;
-			return Proxy;
+			return this.planeProxy;
 		}
 
 		public virtual com.renvonix.geometry.IVectorProducerXYZ copyTransform(com.renvonix.geometry.TransformXYZ transform)

@@ -143,8 +143,7 @@ namespace com.renvonix.design.server
                 // The J# clone hook runs before the shallow copy. The factory field is copied by
                 // reference, so a clone shares the same factory.
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
@@ -225,14 +224,12 @@ namespace com.renvonix.design.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion
         }
@@ -282,14 +279,12 @@ namespace com.renvonix.design.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion
         }
@@ -338,14 +333,12 @@ namespace com.renvonix.design.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion
         }
@@ -396,14 +389,12 @@ namespace com.renvonix.design.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion
         }
@@ -454,14 +445,12 @@ namespace com.renvonix.design.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion
         }
@@ -510,14 +499,12 @@ namespace com.renvonix.design.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion
         }
@@ -566,14 +553,12 @@ namespace com.renvonix.design.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion
         }
@@ -627,14 +612,12 @@ namespace com.renvonix.design.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion
         }
@@ -721,14 +704,12 @@ namespace com.renvonix.design.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion
         }
@@ -767,14 +748,12 @@ namespace com.renvonix.design.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
             #endregion
         }

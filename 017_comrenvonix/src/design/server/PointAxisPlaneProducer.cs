@@ -69,8 +69,7 @@ namespace com.renvonix.design.server
 			// gives a plane origin on that axis that still lies in the plane through the point.
 			PointXYZ projectionPoint = normalAxis.getPointProjection(point);
 			
-			PlaneXYZ pointPlane = new PlaneXYZ(projectionPoint, normalAxis.direction);
-			return pointPlane;
+			return new PlaneXYZ(projectionPoint, normalAxis.direction);
 		} 
 
 		public override Sequence getAllProxies()
@@ -95,8 +94,7 @@ namespace com.renvonix.design.server
 		public override Sequence getParameters()
 		{
 			// This plane has no parameters, so the sequence is always empty.
-			Sequence parameters = new Array();
-			return parameters;
+			return new Array();
 		}
 		
 		////////////////////////////////////////////////////////////

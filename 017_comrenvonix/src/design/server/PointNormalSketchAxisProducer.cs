@@ -71,8 +71,7 @@ namespace com.renvonix.design.server
 		{
 			
 			// The sequence holds only the point proxy; the sketch proxy is kept by the base class.
-			Sequence proxies = new Array(1, pointProxy);
-			return proxies;
+			return new Array(1, pointProxy);
 		}
 		
 		// from ReferenceGeometryProducer}.
@@ -86,8 +85,7 @@ namespace com.renvonix.design.server
 		public override Sequence getParameters()
 		{
 			
-			Sequence parameters = new Array();
-			return parameters;
+			return new Array();
 		}
 		
 		/// <seealso cref="com.renvonix.design.ops.ISketchReferenceProducer.getLine()">

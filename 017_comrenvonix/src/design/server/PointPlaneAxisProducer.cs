@@ -119,8 +119,7 @@ namespace com.renvonix.design.server
 		public override Sequence getParameters()
 		{
 			// This axis has no parameters, so the sequence is always empty.
-			Sequence parameters = new Array();
-			return parameters;
+			return new Array();
 		}
 		
 		////////////////////////////////////////////////////////////

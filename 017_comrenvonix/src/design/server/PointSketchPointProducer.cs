@@ -126,16 +126,14 @@ namespace com.renvonix.design.server
 		{
 			// The cast assumes calculateGeometry returns a PointXYZ; a null result passes through
 			// as null.
-			PointXYZ pxyz = (PointXYZ) this.calculateGeometry();
-			return pxyz;
+			return (PointXYZ) this.calculateGeometry();
 		}
 		
 		public override Sequence getAllProxies()
 		{
 			// The point proxy is the only dependency reported, so isAffectedBySlave reacts only to
 			// changes in that target.
-			Sequence allProxyList = (Sequence) new Array(1, (System.Object) this.pointProxy);
-			return allProxyList;
+			return (Sequence) new Array(1, (System.Object) this.pointProxy);
 		}
 		
 		public virtual IDesignSketch getSupportingDesignSketch()
@@ -156,14 +154,12 @@ namespace com.renvonix.design.server
 		}
 		public override string getAttributeName()
 		{
-			string jPROverloadLift0 = "_PointSketchPointProducer";
-			return jPROverloadLift0;
+			return "_PointSketchPointProducer";
 		}
 		public override Sequence getParameters()
 		{
 			// This producer has no parameters of its own, so an empty sequence is returned.
-			Sequence parms = (Sequence) new Array();
-			return parms;
+			return (Sequence) new Array();
 		}
 		public virtual IReferencePointUV getReferencePoint()
 		{
@@ -183,8 +179,7 @@ namespace com.renvonix.design.server
 		}
 		public virtual OperationTargetProxy getReferencePointProxy()
 		{
-			OperationTargetProxy jPROverloadLift0 = this.pointProxy;
-			return jPROverloadLift0;
+			return this.pointProxy;
 		}
 	}
 }

@@ -51,8 +51,7 @@ namespace com.renvonix.design.server
 		}
 		public virtual DesignMember getMember()
 		{
-			DesignMember jPROverloadLift0 = this.faceProxy.getMemberLocal();
-			return jPROverloadLift0;
+			return this.faceProxy.getMemberLocal();
 		}
 		public virtual VectorXYZ getNormal()
 		{
@@ -62,32 +61,27 @@ namespace com.renvonix.design.server
 			if ((face == null))
 				return null;
 			VectorXYZ normalBeforeTransform = face.findPointNormal(this.getPointBeforeTransform());
-			VectorXYZ normalAfterTransform = this.faceProxy.getTransform().transform(normalBeforeTransform);
-			return normalAfterTransform;
+			return this.faceProxy.getTransform().transform(normalBeforeTransform);
 		}
 		
 		public virtual PointXYZ getPoint()
 		{
-			PointXYZ pointAfterTransform = this.faceProxy.getTransform().transform(this.getPointBeforeTransform());
-			return pointAfterTransform;
+			return this.faceProxy.getTransform().transform(this.getPointBeforeTransform());
 		}
 		public virtual OperationTargetProxy getFaceProxy()
 		{
-			OperationTargetProxy jPROverloadLift1 = this.faceProxy;
-			return jPROverloadLift1;
+			return this.faceProxy;
 		}
 		public virtual PointUV getPlanarPoint()
 		{
 			IFace face = this.getFace();
 			// Only faces with a normal plane are cast to IPlaneProducerXYZ; any other face, or no
 			// face, gives the UV origin.
-			PointUV result = ((face != null) && face.hasNormalPlane()) ? ((IPlaneProducerXYZ) face).getPlane().getRayIntersectUV(this.ray) : PointUV.ORIGIN_UV;
-			return result;
+			return ((face != null) && face.hasNormalPlane()) ? ((IPlaneProducerXYZ) face).getPlane().getRayIntersectUV(this.ray) : PointUV.ORIGIN_UV;
 		}
 		public virtual RayXYZ getRay()
 		{
-			RayXYZ jPROverloadLift0 = this.ray;
-			return jPROverloadLift0;
+			return this.ray;
 		}
 		public virtual bool hasValidTopology()
 		{
@@ -127,8 +121,7 @@ namespace com.renvonix.design.server
 			IFace face = this.getFace();
 			// When there is no face or no intersection, the result silently falls back to the
 			// origin, which cannot be told apart from a real hit at the origin.
-			PointXYZ result = ((face != null) && face.getIntersectionPoint(rayStart, rayVector, true, holder)) ? holder.getPoint() : PointXYZ.ORIGIN_XYZ;
-			return result;
+			return ((face != null) && face.getIntersectionPoint(rayStart, rayVector, true, holder)) ? holder.getPoint() : PointXYZ.ORIGIN_XYZ;
 		}
 		
 		private static OperationTargetProxy newFaceProxy(DesignMember member, IFace face)

@@ -59,26 +59,22 @@ namespace com.renvonix.design.server
 		
 		public virtual IDoubleParameter getRectangleWidth()
 		{
-			IDoubleParameter jPROverloadLift0 = this.width;
-			return jPROverloadLift0;
+			return this.width;
 		}
 		
 		public virtual IDoubleParameter getRectangleHeight()
 		{
-			IDoubleParameter jPROverloadLift1 = this.height;
-			return jPROverloadLift1;
+			return this.height;
 		}
 		
 		public virtual IDoubleParameter getRoundRadius()
 		{
-			IDoubleParameter jPROverloadLift2 = this.roundRadius;
-			return jPROverloadLift2;
+			return this.roundRadius;
 		}
 		
 		public virtual IDoubleParameter getSeamWidth()
 		{
-			IDoubleParameter jPROverloadLift3 = this.seamWidth;
-			return jPROverloadLift3;
+			return this.seamWidth;
 		}
 		public virtual double getSeamWidthValue()
 		{

@@ -41,8 +41,7 @@ namespace com.renvonix.design.server
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String jPROverloadLift0 = ObjectImpl.jloToString(this);
-			return jPROverloadLift0;
+			return ObjectImpl.jloToString(this);
 		}
 		
 		[JavaThrownExceptions(
@@ -93,31 +92,26 @@ namespace com.renvonix.design.server
 		
 		public virtual Sequence getAllProxies()
 		{
-			Sequence jPROverloadLift3 = new Array();
-			return jPROverloadLift3;
+			return new Array();
 		}
 		
 		public virtual IAngleParameter getAngle()
 		{
-			IAngleParameter jPROverloadLift4 = null;
-			return jPROverloadLift4;
+			return null;
 		}
 		
 		public virtual IDoubleParameter getOffset()
 		{
-			IDoubleParameter jPROverloadLift5 = null;
-			return jPROverloadLift5;
+			return null;
 		}
 		
 		public virtual ExtentUV getExtents()
 		{
-			ExtentUV jPROverloadLift6 = null;
-			return jPROverloadLift6;
+			return null;
 		}
 		public virtual bool hasNaturalExtents()
 		{
-			bool jPROverloadLift7 = naturalExtents;
-			return jPROverloadLift7;
+			return naturalExtents;
 		}
 		public virtual void setHasNaturalExtents(bool hasNaturalExtents)
 		{
@@ -204,8 +198,7 @@ namespace com.renvonix.design.server
 
         public virtual LineXYZ getLine()
 		{
-			LineXYZ jPROverloadLift8 = null;
-			return jPROverloadLift8;
+			return null;
 		}
 		
 		/// <summary>
@@ -240,8 +233,7 @@ namespace com.renvonix.design.server
 		{
 			// These lookups need the workspace set through setWorkspace first; the ray/face and
 			// sketch producers handle that themselves.
-			IRemoteAxisProducerXYZ jPROverloadLift9 = proxy.findAxisTarget(this.workspace);
-			return jPROverloadLift9;
+			return proxy.findAxisTarget(this.workspace);
 		}
 		
 		[JavaThrownExceptions(
@@ -249,8 +241,7 @@ namespace com.renvonix.design.server
 		[JavaFlags(4)]
 		public virtual IFace getFaceProducer(OperationTargetProxy proxy)
 		{
-			IFace jPROverloadLift10 = (IFace) proxy.findTopologyTarget(this.workspace);
-			return jPROverloadLift10;
+			return (IFace) proxy.findTopologyTarget(this.workspace);
 		}
 		
 		[JavaThrownExceptions(
@@ -258,8 +249,7 @@ namespace com.renvonix.design.server
 		[JavaFlags(4)]
 		public virtual IEdge getEdgeProducer(OperationTargetProxy proxy)
 		{
-			IEdge jPROverloadLift11 = (IEdge) proxy.findTopologyTarget(this.workspace);
-			return jPROverloadLift11;
+			return (IEdge) proxy.findTopologyTarget(this.workspace);
 		}
 		
 		[JavaThrownExceptions(
@@ -267,8 +257,7 @@ namespace com.renvonix.design.server
 		[JavaFlags(4)]
 		public virtual IRemotePlaneProducerXYZ getPlaneProducer(OperationTargetProxy proxy)
 		{
-			IRemotePlaneProducerXYZ jPROverloadLift12 = proxy.findPlanarTarget(this.workspace);
-			return jPROverloadLift12;
+			return proxy.findPlanarTarget(this.workspace);
 		}
 		
 		[JavaThrownExceptions(
@@ -276,15 +265,13 @@ namespace com.renvonix.design.server
 		[JavaFlags(4)]
 		public virtual IRemotePointProducerXYZ getPointProducer(OperationTargetProxy proxy)
 		{
-			IRemotePointProducerXYZ jPROverloadLift13 = proxy.findPointTarget(this.workspace);
-			return jPROverloadLift13;
+			return proxy.findPointTarget(this.workspace);
 		}
 		
 		[JavaFlags(4)]
 		public virtual IDesignWorkspace getWorkspace()
 		{
-			IDesignWorkspace jPROverloadLift14 = this.workspace;
-			return jPROverloadLift14;
+			return this.workspace;
 		}
 	}
 }

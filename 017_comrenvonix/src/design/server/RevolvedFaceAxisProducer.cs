@@ -40,8 +40,7 @@ namespace com.renvonix.design.server
 		{
 			AxisXYZ axisBeforeTransform = this.getFaceProducer(this.faceProxy).getSymmetryAxis();
 			// A face with no symmetry axis gives null instead of a transformed axis.
-			IGeometryXYZ axisAfterTransform = (axisBeforeTransform != null) ? this.faceProxy.getTransform().transform(axisBeforeTransform) : null;
-			return axisAfterTransform;
+			return (axisBeforeTransform != null) ? this.faceProxy.getTransform().transform(axisBeforeTransform) : null;
 		}
 		
 		public override LineXYZ getLine()
@@ -87,23 +86,19 @@ namespace com.renvonix.design.server
 		{
 			Array arr = new Array();
 			arr.add(this.faceProxy);
-			Sequence jPROverloadLift1 = arr;
-			return jPROverloadLift1;
+			return arr;
 		}
 		public override string getAttributeName()
 		{
-			string jPROverloadLift2 = "_RevolvedFaceAxisProducer";
-			return jPROverloadLift2;
+			return "_RevolvedFaceAxisProducer";
 		}
 		public override Sequence getParameters()
 		{
-			Sequence emptyArray = new Array();
-			return emptyArray;
+			return new Array();
 		}
 		public virtual OperationTargetProxy getFaceProxy()
 		{
-			OperationTargetProxy jPROverloadLift3 = this.faceProxy;
-			return jPROverloadLift3;
+			return this.faceProxy;
 		}
 		public virtual IFace getSourceFace()
 		{
@@ -122,8 +117,7 @@ namespace com.renvonix.design.server
 		}
 		public virtual IMember getFaceMember()
 		{
-			IMember jPROverloadLift5 = this.faceProxy.getMemberOriginal();
-			return jPROverloadLift5;
+			return this.faceProxy.getMemberOriginal();
 		}
 	}
 }

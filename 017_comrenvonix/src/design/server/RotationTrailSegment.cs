@@ -40,34 +40,29 @@ namespace com.renvonix.design.server
 		
 		public virtual AngleUV getAngle()
 		{
-			AngleUV jPROverloadLift0 = this.angle;
-			return jPROverloadLift0;
+			return this.angle;
 		}
 		
 		public virtual AxisXYZ getAxis()
 		{
-			AxisXYZ jPROverloadLift1 = this.axis;
-			return jPROverloadLift1;
+			return this.axis;
 		}
 		
 		public override FigureXYZ getFigure()
 		{
 			// A rotation has no swept figure of its own, so it returns null here and in the
 			// projected case.
-			FigureXYZ jPROverloadLift2 = null;
-			return jPROverloadLift2;
+			return null;
 		}
 		
 		public override FigureUV getProjectedFigure(PlaneXYZ projectionPlane)
 		{
-			FigureUV jPROverloadLift3 = null;
-			return jPROverloadLift3;
+			return null;
 		}
 		
 		public override TransformXYZ getTransform()
 		{
-			TransformXYZ jPROverloadLift4 = TransformXYZ.newRotationAboutAxis(this.angle, this.axis);
-			return jPROverloadLift4;
+			return TransformXYZ.newRotationAboutAxis(this.angle, this.axis);
 		}
 		/// <summary>
 		/// Rotation does not depend on scale, so scaling does nothing.
@@ -81,8 +76,7 @@ namespace com.renvonix.design.server
 			// The start point is still recorded in the base class, but unlike the figure-based
 			// segments, no end point is returned.
 			base.setStartPoint(startPoint);
-			PointXYZ jPROverloadLift5 = null;
-			return jPROverloadLift5;
+			return null;
 		}
 	}
 }

@@ -237,8 +237,7 @@ namespace com.renvonix.design.server
         {
             // This returns null if initialize has not created the parameter. The same holds for
             // the getters below.
-            com.renvonix.parametrics.IDoubleParameter parameter = (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_THICKNESS_PARAMETER_STRING);
-            return parameter;
+            return (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_THICKNESS_PARAMETER_STRING);
         }
         
         /* (non-Javadoc)
@@ -246,8 +245,7 @@ namespace com.renvonix.design.server
         */
         public virtual com.renvonix.parametrics.IDoubleParameter getMinimumBendRadius()
         {
-            com.renvonix.parametrics.IDoubleParameter parameter = (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_MINIMUM_BEND_RADIUS_STRING);
-            return parameter;
+            return (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_MINIMUM_BEND_RADIUS_STRING);
         }
 
         /* (non-Javadoc)
@@ -255,8 +253,7 @@ namespace com.renvonix.design.server
         */
         public virtual com.renvonix.parametrics.IDoubleParameter getGlobalBendRadius()
         {
-            com.renvonix.parametrics.IDoubleParameter parameter = (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_GLOBAL_BEND_RADIUS_STRING);
-            return parameter;
+            return (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_GLOBAL_BEND_RADIUS_STRING);
         }
 
         /* (non-Javadoc)
@@ -264,8 +261,7 @@ namespace com.renvonix.design.server
         */
         public virtual com.renvonix.parametrics.IDoubleParameter getBendReliefWidth()
         {
-            com.renvonix.parametrics.IDoubleParameter parameter = (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_BEND_RELIEF_WIDTH_STRING);
-            return parameter;
+            return (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_BEND_RELIEF_WIDTH_STRING);
         }
 
         /* (non-Javadoc)
@@ -273,8 +269,7 @@ namespace com.renvonix.design.server
         */
         public virtual com.renvonix.parametrics.IDoubleParameter getBendReliefDepth()
         {
-            com.renvonix.parametrics.IDoubleParameter parameter = (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_BEND_RELIEF_DEPTH_STRING);
-            return parameter;
+            return (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_BEND_RELIEF_DEPTH_STRING);
         }
 
         /* (non-Javadoc)
@@ -282,8 +277,7 @@ namespace com.renvonix.design.server
         */
         public virtual com.renvonix.parametrics.IDoubleParameter getKFactor()
         {
-            com.renvonix.parametrics.IDoubleParameter parameter = (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_KFACTOR_STRING);
-            return parameter;
+            return (com.renvonix.parametrics.IDoubleParameter)design.getParameterTable().findParameter(AD_KFACTOR_STRING);
         }
 
         /* (non-Javadoc)
@@ -291,8 +285,7 @@ namespace com.renvonix.design.server
         */
         public virtual com.renvonix.parametrics.IIntegerParameter getBendReliefType()
         {
-            com.renvonix.parametrics.IIntegerParameter parameter = (com.renvonix.parametrics.IIntegerParameter)design.getParameterTable().findParameter(AD_BEND_RELIEF_TYPE_STRING);
-            return parameter;
+            return (com.renvonix.parametrics.IIntegerParameter)design.getParameterTable().findParameter(AD_BEND_RELIEF_TYPE_STRING);
         }
 
         /// <summary> Utility method for providing access to all parameters.
@@ -342,8 +335,7 @@ namespace com.renvonix.design.server
             {
                 parameters.add(currentParameter);
             }
-            com.fenvovio.jgl.Sequence result = parameters;
-            return result;
+            return parameters;
         }
     }
 }

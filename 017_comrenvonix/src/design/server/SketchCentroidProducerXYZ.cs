@@ -24,8 +24,7 @@ namespace com.renvonix.design.server
             com.renvonix.geometry.FigureUV figure = sketch.getFigure();
             com.renvonix.geometry.ExtentUV extents = figure.getExtents();
             com.renvonix.geometry.PointUV centerUV = extents.getCenter();
-            com.renvonix.geometry.PointXYZ centerXYZ = plane.mapUVtoXYZ(centerUV);
-            return centerXYZ;
+            return plane.mapUVtoXYZ(centerUV);
         }
         
         // @see com.renvonix.design.ISketchCentroidProducerXYZ#getCriticalPoints()
@@ -54,8 +53,7 @@ namespace com.renvonix.design.server
                 result.add(plane.mapUVtoXYZ(startPoint));
                 ofi.advance();
             }
-            com.fenvovio.jgl.Sequence seq = result;
-            return seq;
+            return result;
         }
 
         /// <summary>
@@ -63,14 +61,12 @@ namespace com.renvonix.design.server
         /// </summary>
         public com.renvonix.geometry.PointXYZ getPoint()
         {
-            com.renvonix.geometry.PointXYZ point = this.getCentroid();
-            return point;
+            return this.getCentroid();
         }
         
         public DesignSketch getSketch()
         {
-            DesignSketch result = this.sketch;
-            return result;
+            return this.sketch;
         }
     }
 }

@@ -36,8 +36,7 @@ namespace com.renvonix.design.server
             {
                 throw new SketchReferenceGeometryProducer.PrimitiveUnavailableException(sketchProxy);
             }
-            com.renvonix.geometry.IGeometryXYZ geometry = point;
-            return geometry;
+            return point;
         }
         
         // @see com.renvonix.design.server.ReferenceGeometryProducer#getAllProxies()
@@ -45,15 +44,13 @@ namespace com.renvonix.design.server
         {
             com.fenvovio.jgl.Array proxies = new com.fenvovio.jgl.Array();
             proxies.add(sketchProxy);
-            com.fenvovio.jgl.Sequence seq = proxies;
-            return seq;
+            return proxies;
         }
         
         // @see com.renvonix.design.server.SketchReferenceGeometryProducer#getAttributeName()
         public override System.String getAttributeName()
         {
-            System.String result = "_SketchFigurePointProducer";
-            return result;
+            return "_SketchFigurePointProducer";
         }
         
         // @see com.renvonix.design.server.ReferenceGeometryProducer#getParameters()
@@ -61,8 +58,7 @@ namespace com.renvonix.design.server
         {
             // This producer has no parameters of its own, so the result is always an empty
             // sequence.
-            com.fenvovio.jgl.Sequence result = new com.fenvovio.jgl.Array();
-            return result;
+            return new com.fenvovio.jgl.Array();
         }
         
         // @see com.renvonix.design.ISupportingDesignSketch#getSupportingDesignSketch()
@@ -143,28 +139,24 @@ namespace com.renvonix.design.server
         // @see com.renvonix.design.ISketchFigurePointProducer#getSketchProxy()
         public virtual com.renvonix.design.ops.OperationTargetProxy getSketchProxy()
         {
-            com.renvonix.design.ops.OperationTargetProxy theSketchProxy = sketchProxy;
-            return theSketchProxy;
+            return sketchProxy;
         }
         
         // @see com.renvonix.design.ISketchFigurePointProducer#getParameterValue()
         public virtual double getParameterValue()
         {
-            double theParameterValue = parameterValue;
-            return theParameterValue;
+            return parameterValue;
         }
         
         // @see com.renvonix.design.ISketchFigurePointProducer#getPrimitiveId()
         public virtual System.String getPrimitiveId()
         {
-            System.String thePrimitiveId = this.primitiveId;
-            return thePrimitiveId;
+            return this.primitiveId;
         }
         
         public virtual IMember getSketchMember()
         {
-            IMember member = sketchProxy.getMemberOriginal();
-            return member;
+            return sketchProxy.getMemberOriginal();
         }
     }
 }

@@ -79,15 +79,13 @@ namespace com.renvonix.design.server
         {
             com.fenvovio.jgl.Array proxies = new com.fenvovio.jgl.Array();
             proxies.add(sketchProxy);
-            com.fenvovio.jgl.Sequence seq = proxies;
-            return seq;
+            return proxies;
         }
 
         // @see com.renvonix.design.server.SketchReferenceGeometryProducer#getAttributeName()
         public override System.String getAttributeName()
         {
-            System.String result = "_SketchFigureProducer";
-            return result;
+            return "_SketchFigureProducer";
         }
 
         // @see com.renvonix.design.ISupportingDesignSketch#getSupportingDesignSketch()
@@ -111,28 +109,24 @@ namespace com.renvonix.design.server
         {
             // This producer has no parameters of its own, so the result is always an empty
             // sequence.
-            com.fenvovio.jgl.Sequence result = new com.fenvovio.jgl.Array();
-            return result;
+            return new com.fenvovio.jgl.Array();
         }
 
         // @see com.renvonix.design.ISketchFigureProducer#getPrimitiveId()
         public virtual System.String getPrimitiveId()
         {
-            System.String primitiveId = this.primitiveId;
-            return primitiveId;
+            return this.primitiveId;
         }
 
         // @see com.renvonix.design.ISketchFigureProducer#getSketchProxy()
         public virtual com.renvonix.design.ops.OperationTargetProxy getSketchProxy()
         {
-            com.renvonix.design.ops.OperationTargetProxy sketchProxy = this.sketchProxy;
-            return sketchProxy;
+            return this.sketchProxy;
         }
         
         public virtual IMember getSketchMember()
         {
-            IMember member = sketchProxy.getMemberOriginal();
-            return member;
+            return sketchProxy.getMemberOriginal();
         }
     }
 }

@@ -31,22 +31,19 @@ namespace com.renvonix.design.server
             com.renvonix.geometry.PlaneXYZ plane = sketch.getPlane();
             // The axis runs from the line's start to its end, both mapped onto the sketch plane,
             // so its direction follows the line's direction.
-            com.renvonix.geometry.AxisXYZ axis = new com.renvonix.geometry.AxisXYZ(plane.mapUVtoXYZ(startUV), plane.mapUVtoXYZ(endUV));
-            return axis;
+            return new com.renvonix.geometry.AxisXYZ(plane.mapUVtoXYZ(startUV), plane.mapUVtoXYZ(endUV));
         }
         
         // @see com.renvonix.design.ISketchLineAxisProducer#getPrimitive()
         public virtual com.renvonix.engineering.IBlockPrimitive getPrimitive()
         {
-            com.renvonix.engineering.IBlockPrimitive result = this.primitive;
-            return result;
+            return this.primitive;
         }
         
         // @see com.renvonix.design.ISketchLineAxisProducer#getSketch()
         public virtual IDesignSketch getSketch()
         {
-            IDesignSketch result = this.sketch;
-            return result;
+            return this.sketch;
         }
     }
 }

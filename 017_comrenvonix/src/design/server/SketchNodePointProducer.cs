@@ -19,8 +19,7 @@ namespace com.renvonix.design.server
         
         public virtual com.renvonix.geometry.NodeUV getNode()
         {
-            com.renvonix.geometry.NodeUV result = this.node;
-            return result;
+            return this.node;
         }
         
         // @see com.renvonix.geometry.IPointProducerXYZ#getPoint()
@@ -42,14 +41,12 @@ namespace com.renvonix.design.server
                     break;
                 }
             }
-            com.renvonix.geometry.PointXYZ result = sketch.getPlane().mapUVtoXYZ(node.getStart());
-            return result;
+            return sketch.getPlane().mapUVtoXYZ(node.getStart());
         }
         
         public virtual IDesignSketch getSketch()
         {
-            IDesignSketch result = this.sketch;
-            return result;
+            return this.sketch;
         }
     }
 }

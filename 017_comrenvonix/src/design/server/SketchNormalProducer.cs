@@ -28,21 +28,18 @@ namespace com.renvonix.design.server
 		/// </summary>
 		virtual public VectorXYZ getDirection()
 		{
-			VectorXYZ local = sketch.getPlane().normal;
-			return local;
+			return sketch.getPlane().normal;
 		}
 
 		[JavaFlags(0x11)]
 		public VectorXYZ getVector()
 		{
-			VectorXYZ local = getDirection();
-			return local;
+			return getDirection();
 		}
 
 		virtual public IDesignSketch getSketch()
 		{
-			IDesignSketch local = sketch;
-			return local;
+			return sketch;
 		}
 
 		/// <summary>
@@ -69,15 +66,13 @@ namespace com.renvonix.design.server
 		virtual public object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object local = base.MemberwiseClone();
-			return local;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(0x408001)]
 		public override string ToString()
 		{
-			string local = ObjectImpl.jloToString(this);
-			return local;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

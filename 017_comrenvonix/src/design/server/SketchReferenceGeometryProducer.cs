@@ -33,8 +33,7 @@ namespace com.renvonix.design.server
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object local = base.MemberwiseClone();
-				return local;
+				return base.MemberwiseClone();
 			}
 		}
 		
@@ -88,14 +87,12 @@ namespace com.renvonix.design.server
 
 		virtual public PlaneXYZ getSketchPlane()
 		{
-			PlaneXYZ local = sketchPlane;
-			return local;
+			return sketchPlane;
 		}
 
 		virtual public OperationTargetProxy getSketchProxy()
 		{
-			OperationTargetProxy local = sketchProxy;
-			return local;
+			return sketchProxy;
 		}
 
 		virtual public void setSketchProxy(OperationTargetProxy sketchProxy)
@@ -111,24 +108,21 @@ namespace com.renvonix.design.server
 		[JavaFlags(0x4)]
 		virtual public IBlockPrimitive findPrimitive(OperationTargetProxy proxy)
 		{
-			IBlockPrimitive local = proxy.findPrimitive(getWorkspace());
-			return local;
+			return proxy.findPrimitive(getWorkspace());
 		}
 
 		[JavaFlags(0x4)]
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		virtual public IReferencePointUV findReferencePoint(OperationTargetProxy proxy)
 		{
-			IReferencePointUV local = proxy.findReferencePointUV(getWorkspace());
-			return local;
+			return proxy.findReferencePointUV(getWorkspace());
 		}
 
 		[JavaFlags(0x4)]
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		virtual public IDesignSketch findSketch()
 		{
-			IDesignSketch local = sketchProxy.findSketch(getWorkspace());
-			return local;
+			return sketchProxy.findSketch(getWorkspace());
 		}
 
 		/// <summary>

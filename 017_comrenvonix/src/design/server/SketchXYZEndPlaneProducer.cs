@@ -29,8 +29,7 @@ namespace com.renvonix.design.server
 			public override object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object local = base.MemberwiseClone();
-				return local;
+				return base.MemberwiseClone();
 			}
 		}
 		private OperationTargetProxy sketchProxy;
@@ -107,28 +106,24 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public override LineXYZ getLine()
 		{
-			LineXYZ local = null;
-			return local;
+			return null;
 		}
 
 		public override Sequence getAllProxies()
 		{
 			Array seq = new Array();
 			seq.add(sketchProxy);
-			Sequence local = seq;
-			return local;
+			return seq;
 		}
 
 		public override string getAttributeName()
 		{
-			string local = "_SketchXYZEndPlaneProducer";
-			return local;
+			return "_SketchXYZEndPlaneProducer";
 		}
 
 		public override Sequence getParameters()
 		{
-			Sequence local = new Array();
-			return local;
+			return new Array();
 		}
 
 		virtual public bool isAtEnd()
@@ -151,14 +146,12 @@ namespace com.renvonix.design.server
 
 		virtual public OperationTargetProxy getSketchProxy()
 		{
-			OperationTargetProxy local = sketchProxy;
-			return local;
+			return sketchProxy;
 		}
 
 		virtual public IMember getSketchMember()
 		{
-			IMember mem = sketchProxy.getMemberOriginal();
-			return mem;
+			return sketchProxy.getMemberOriginal();
 		}
 	}
 }

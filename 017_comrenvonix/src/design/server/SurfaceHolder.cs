@@ -90,14 +90,12 @@ namespace com.renvonix.design.server
 		
 		public virtual PlaneXYZ getPlane()
 		{
-			PlaneXYZ retFigure = planeXYZ;
-			return retFigure;
+			return planeXYZ;
 		}
 		
 		public virtual Surface getSurface()
 		{
-			Surface retSurface = surface;
-			return retSurface;
+			return surface;
 		}
 		
 		public virtual Object getHeldObject()

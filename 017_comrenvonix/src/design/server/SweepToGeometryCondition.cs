@@ -103,8 +103,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public override ISweepTerminationCondition copyTransform(TransformXYZ transform, bool isGeometryPatternInstance)
 		{
-			SweepToGeometryCondition copy = new SweepToGeometryCondition((DesignWorkspace) ((DesignComponent) this).getOwner(), geometryTargetProxy, geometryOffset, surfaceHolder.copyTransform(transform, isGeometryPatternInstance));
-			return copy;
+			return new SweepToGeometryCondition((DesignWorkspace) ((DesignComponent) this).getOwner(), geometryTargetProxy, geometryOffset, surfaceHolder.copyTransform(transform, isGeometryPatternInstance));
 		}
 	}
 }

@@ -20,8 +20,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public override ISweepTerminationCondition copyTransform(TransformXYZ transform, bool isGeometryPatternInstance)
 		{
-			SweepToNextCondition copy = new SweepToNextCondition((DesignWorkspace) ((DesignComponent) this).getOwner());
-			return copy;
+			return new SweepToNextCondition((DesignWorkspace) ((DesignComponent) this).getOwner());
 		}
 	}
 }

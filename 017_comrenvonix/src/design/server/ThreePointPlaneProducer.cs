@@ -52,8 +52,7 @@ namespace com.renvonix.design.server
 			// origin, so it is the plane's closest point to the origin. Example: normal (0,0,1)
 			// and point1 (3,4,5) give origin (0,0,5).
 			PointXYZ alignedPoint = axis.getPointProjection(point1);
-			IGeometryXYZ returnPlane = new PlaneXYZ(alignedPoint, normalVector);
-			return returnPlane;
+			return new PlaneXYZ(alignedPoint, normalVector);
 		} //end calculateGeometry
 		
 		public override Sequence getAllProxies()
@@ -85,8 +84,7 @@ namespace com.renvonix.design.server
 		
 		public virtual OperationTargetProxy[] getProxies()
 		{
-			OperationTargetProxy[] proxies = new OperationTargetProxy[]{point1Proxy, point2Proxy, point3Proxy};
-			return proxies;
+			return new OperationTargetProxy[]{point1Proxy, point2Proxy, point3Proxy};
 		} //end getProxies
 		
 		public virtual IRemotePointProducerXYZ getSourcePoint1()

@@ -32,8 +32,7 @@ namespace com.renvonix.design.server
 				copyRootPoint = transform.transform(copyRootPoint);
 			}
 			PointHolderXYZ pointHolder = new PointHolderXYZ(copyRootPoint);
-			IBoundaryCondition copy = new ThroughAllEndCondition(getWorkspace(), !keepProducers ? pointHolder : getRootPointProducer(), getDirectionProducer() == null ? null : getDirectionProducer().copyTransform(transform), getIsDepthNegative());
-			return copy;
+			return new ThroughAllEndCondition(getWorkspace(), !keepProducers ? pointHolder : getRootPointProducer(), getDirectionProducer() == null ? null : getDirectionProducer().copyTransform(transform), getIsDepthNegative());
 		} //end copyTransform
 		
 		/// <summary>

@@ -35,14 +35,12 @@ namespace com.renvonix.design.server
 				rootPoint = transform.transform(rootPoint);
 			}
 			PointHolderXYZ rootPointProducer = new PointHolderXYZ(rootPoint);
-			IBoundaryCondition copy = new ToNextEndCondition(this.getWorkspace(), ((keepProducers) ? ((IPointProducerXYZ)(this.getRootPointProducer())) : ((IPointProducerXYZ)(rootPointProducer))), this.getDirectionProducer().copyTransform(transform), this.getIsDepthNegative());
-			return copy;
+			return new ToNextEndCondition(this.getWorkspace(), ((keepProducers) ? ((IPointProducerXYZ)(this.getRootPointProducer())) : ((IPointProducerXYZ)(rootPointProducer))), this.getDirectionProducer().copyTransform(transform), this.getIsDepthNegative());
 		}
 
 		public override bool isValid()
 		{
-			bool retVal = this.isValid((BooleanOperator)null);
-			return retVal;
+			return this.isValid((BooleanOperator)null);
 		}
 
 		/// <summary>
@@ -111,8 +109,7 @@ namespace com.renvonix.design.server
 
 		public override double getActualDepth()
 		{
-			double retVal = this.getPositiveDepth();
-			return retVal;
+			return this.getPositiveDepth();
 		}
 
 		/// <summary>

@@ -96,14 +96,12 @@ namespace com.renvonix.design.server
 
 		public VectorXYZ getVector()
 		{
-			VectorXYZ returnable = this.getDirection();
-			return returnable;
+			return this.getDirection();
 		}
 
 		public OperationTargetProxy getTopoProxy()
 		{
-			OperationTargetProxy returnable = this.topologyProxy;
-			return returnable;
+			return this.topologyProxy;
 		}
 
 		public virtual ITopologyObject getTopology()
@@ -123,14 +121,12 @@ namespace com.renvonix.design.server
 
 		public DesignMember getTopoMember()
 		{
-			DesignMember returnable = this.topologyMember;
-			return returnable;
+			return this.topologyMember;
 		}
 
 		public IDesignWorkspace getWorkspace()
 		{
-			IDesignWorkspace retVal = workspace;
-			return retVal;
+			return workspace;
 		}
 
 		public virtual IVectorProducerXYZ copyTransform(TransformXYZ transform)

@@ -32,8 +32,7 @@ namespace com.renvonix.design.server
 				// Unlike getSourceFace, a TopologyException here is not caught and reaches the
 				// caller.
 				ToroidXYZ originRef = this.getFaceProducer(faceProxy).getToroid();
-				IGeometryXYZ newOrigin = transform.transform(originRef.getCenter());
-				return newOrigin;
+				return transform.transform(originRef.getCenter());
 			}
 		}
 
@@ -49,8 +48,7 @@ namespace com.renvonix.design.server
 		public override string getAttributeName()
 		{
 			{
-				string returnable = "_ToroidPointProducer";
-				return returnable;
+				return "_ToroidPointProducer";
 			}
 		}
 
@@ -60,15 +58,13 @@ namespace com.renvonix.design.server
 		public override Sequence getParameters()
 		{
 			{
-				Sequence returnable = new Array();
-				return returnable;
+				return new Array();
 			}
 		}
 
 		public virtual OperationTargetProxy getFaceProxy()
 		{
-			OperationTargetProxy returnable = this.faceProxy;
-			return returnable;
+			return this.faceProxy;
 		}
 
 		/// <summary>
@@ -78,8 +74,7 @@ namespace com.renvonix.design.server
 		{
 			try
 			{
-				IFace returnable = this.getFaceProducer(faceProxy);
-				return returnable;
+				return this.getFaceProducer(faceProxy);
 			}
 			catch (TopologyException)
 			{
@@ -90,8 +85,7 @@ namespace com.renvonix.design.server
 
 		public virtual IMember getFaceMember()
 		{
-			IMember retVal = this.faceProxy.getMemberOriginal();
-			return retVal;
+			return this.faceProxy.getMemberOriginal();
 		}
 	}
 }

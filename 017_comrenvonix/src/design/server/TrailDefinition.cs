@@ -103,8 +103,7 @@ namespace com.renvonix.design.server
 
 		public override object MemberwiseClone()
 		{
-			object copy = new TrailDefinition(this);
-			return copy;
+			return new TrailDefinition(this);
 		}
 
 		public virtual int getNumberOfSegments()
@@ -123,8 +122,7 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignMemberExplodedViewInfoHolder getParent()
 		{
-			IDesignMemberExplodedViewInfoHolder returnable = this.parent;
-			return returnable;
+			return this.parent;
 		}
 
 		public virtual TrailSegment getSegment(int index)
@@ -144,8 +142,7 @@ namespace com.renvonix.design.server
 
 		public virtual Sequence getSegments()
 		{
-			Sequence returnable = segmentList;
-			return returnable;
+			return segmentList;
 		}
 
 		/// <summary>
@@ -198,8 +195,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual bool getLocalIsVisible()
 		{
-			bool retVal = this.isVisible;
-			return retVal;
+			return this.isVisible;
 		}
 
 		public virtual void scale(double inputScale)

@@ -28,8 +28,7 @@ namespace com.renvonix.design.server
 
 		public virtual TrailDefinition getParent()
 		{
-			TrailDefinition returnable = this.parent;
-			return returnable;
+			return this.parent;
 		}
 
 		/// <summary>
@@ -37,14 +36,12 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual ITrailDefinition getRemoteParent()
 		{
-			ITrailDefinition returnable = (ITrailDefinition)(this.parent);
-			return returnable;
+			return (ITrailDefinition)(this.parent);
 		}
 
 		public virtual bool isVisible()
 		{
-			bool returnable = this.are;
-			return returnable;
+			return this.are;
 		}
 
 		/// <summary>
@@ -54,8 +51,7 @@ namespace com.renvonix.design.server
 		public virtual PointXYZ setStartPoint(PointXYZ startPoint)
 		{
 			this.startPoint = startPoint;
-			PointXYZ returnable = null;
-			return returnable;
+			return null;
 		}
 
 		public virtual void setVisible(bool visibility)
@@ -70,8 +66,7 @@ namespace com.renvonix.design.server
 
 		public virtual TrailDefinition getTrailDefinition()
 		{
-			TrailDefinition returnable = parent;
-			return returnable;
+			return parent;
 		}
 
 		// Methods that have to be implemented by derived classes

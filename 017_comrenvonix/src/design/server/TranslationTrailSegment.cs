@@ -37,8 +37,7 @@ namespace com.renvonix.design.server
 			TranslationTrailSegment newSegment = new TranslationTrailSegment(this.getVector(), this.getParent());
 			newSegment.setVisible(this.isVisible());
 			newSegment.startPoint = startPoint;
-			object copy = newSegment;
-			return copy;
+			return newSegment;
 		}
 
 		/// <summary>
@@ -56,8 +55,7 @@ namespace com.renvonix.design.server
 
 		public override FigureXYZ getFigure()
 		{
-			FigureXYZ returnable = new LineXYZ(startPoint, this.getVector());
-			return returnable;
+			return new LineXYZ(startPoint, this.getVector());
 		}
 
 		public override FigureUV getProjectedFigure(PlaneXYZ projectionPlane)
@@ -65,20 +63,17 @@ namespace com.renvonix.design.server
 			LineXYZ transFigure = (LineXYZ)(this.getFigure());
 			PointUV projectedStart = projectionPlane.mapXYZtoUV(transFigure.getStart());
 			PointUV projectedEnd = projectionPlane.mapXYZtoUV(transFigure.getEnd());
-			FigureUV returnable = new LineUV(projectedStart, projectedEnd);
-			return returnable;
+			return new LineUV(projectedStart, projectedEnd);
 		}
 
 		public override TransformXYZ getTransform()
 		{
-			TransformXYZ returnable = TransformXYZ.newTranslation(vector);
-			return returnable;
+			return TransformXYZ.newTranslation(vector);
 		}
 
 		public virtual VectorXYZ getVector()
 		{
-			VectorXYZ retVal = vector;
-			return retVal;
+			return vector;
 		}
 
 		/// <summary>
@@ -100,8 +95,7 @@ namespace com.renvonix.design.server
 		{
 			LineXYZ asLine = new LineXYZ(startPoint, this.getVector());
 			base.setStartPoint(startPoint);
-			PointXYZ endPoint = asLine.getEnd();
-			return endPoint;
+			return asLine.getEnd();
 		}
 
 		public virtual void setVector(VectorXYZ inputVector)

@@ -43,8 +43,7 @@ namespace com.renvonix.design.server
 				AxisXYZ axis2 = axis2Proxy.getTransform().transform(((IAxisProducerXYZ)self.getAxisProducer(axis2Proxy)).getAxis());
 				PointXYZ origin = self.getOrigin(axis1, axis2);
 				VectorXYZ direction = self.getDirection(axis1, axis2);
-				IGeometryXYZ result = new PlaneXYZ(origin, direction);
-				return result;
+				return new PlaneXYZ(origin, direction);
 			}
 		}
 
@@ -135,32 +134,28 @@ namespace com.renvonix.design.server
 		public override string getAttributeName()
 		{
 			{
-				string returnable = "_TwoAxesPlaneProducer";
-				return returnable;
+				return "_TwoAxesPlaneProducer";
 			}
 		}
 
 		public override Sequence getParameters()
 		{
 			{
-				Sequence returnable = new Array();
-				return returnable;
+				return new Array();
 			}
 		}
 
 		public virtual IMember getAxisMember(OperationTargetProxy axisProxy)
 		{
 			{
-				IMember returnable = axisProxy.getMemberOriginal();
-				return returnable;
+				return axisProxy.getMemberOriginal();
 			}
 		}
 
 		public virtual OperationTargetProxy[] getAxisProxies()
 		{
 			{
-				OperationTargetProxy[] returnable = new OperationTargetProxy[] {axis1Proxy, axis2Proxy};
-				return returnable;
+				return new OperationTargetProxy[] {axis1Proxy, axis2Proxy};
 			}
 		}
 
@@ -168,8 +163,7 @@ namespace com.renvonix.design.server
 		{
 			try
 			{
-				IRemoteAxisProducerXYZ returnable = this.getAxisProducer(axis1Proxy);
-				return returnable;
+				return this.getAxisProducer(axis1Proxy);
 			}
 			catch (TopologyException)
 			{
@@ -182,8 +176,7 @@ namespace com.renvonix.design.server
 		{
 			try
 			{
-				IRemoteAxisProducerXYZ returnable = this.getAxisProducer(axis2Proxy);
-				return returnable;
+				return this.getAxisProducer(axis2Proxy);
 			}
 			catch (TopologyException)
 			{
@@ -194,14 +187,12 @@ namespace com.renvonix.design.server
 
 		public virtual IMember getAxisMember1()
 		{
-			IMember retVal = this.getAxisMember(axis1Proxy);
-			return retVal;
+			return this.getAxisMember(axis1Proxy);
 		}
 
 		public virtual IMember getAxisMember2()
 		{
-			IMember retVal = this.getAxisMember(axis2Proxy);
-			return retVal;
+			return this.getAxisMember(axis2Proxy);
 		}
 
 		/// <summary>

@@ -34,8 +34,7 @@ namespace com.renvonix.design.rose.rc1
 
 			// The direction is wrapped in a holder because the condition takes a VectorHolderXYZ,
 			// not a raw vector.
-			System.Object bec = new com.renvonix.design.server.BlindEndCondition(ws, pt, new com.renvonix.geometry.VectorHolderXYZ(dir), dep, false);
-			return bec;
+			return new com.renvonix.design.server.BlindEndCondition(ws, pt, new com.renvonix.geometry.VectorHolderXYZ(dir), dep, false);
 		}
 	}
 }

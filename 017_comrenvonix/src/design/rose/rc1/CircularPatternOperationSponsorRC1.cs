@@ -51,8 +51,7 @@ namespace com.renvonix.design.rose.rc1
 			com.renvonix.design.ops.OperationTargetProxy axisProxy = (com.renvonix.design.ops.OperationTargetProxy) getImportObject(entity.getObject("axisProxy"));
 			bool isReverse = entity.getBoolean("isReverse");
 
-			com.renvonix.design.ops.TopologyOperation op = new com.renvonix.design.ops.CircularPatternOperation(workspace, features, spacing, patternNo, axisProxy, isReverse, false);
-			return op;
+			return new com.renvonix.design.ops.CircularPatternOperation(workspace, features, spacing, patternNo, axisProxy, isReverse, false);
 		}
 	}
 }

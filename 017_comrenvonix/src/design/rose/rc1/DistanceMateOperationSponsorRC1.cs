@@ -35,8 +35,7 @@ namespace com.renvonix.design.rose.rc1
 			// The stored distance becomes a new named parameter in the parameter table of the
 			// design being imported.
 			com.renvonix.parametrics.server.DoubleParameter distance = parameters.newDoubleParameter(newDoubleName(), null, new java.lang.Double(entity.getDouble("distance")), false);
-			com.renvonix.design.ops.MateOperation mate = new com.renvonix.design.ops.DistanceMateOperation(((com.renvonix.design.rose.DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace(), type, firstProxy, secondProxy, distance, aligned, oriented, unspecified, preferAxis, false);
-			return mate;
+			return new com.renvonix.design.ops.DistanceMateOperation(((com.renvonix.design.rose.DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace(), type, firstProxy, secondProxy, distance, aligned, oriented, unspecified, preferAxis, false);
 		}
 	}
 }

@@ -30,8 +30,7 @@ namespace com.renvonix.design.rose.rc1
 			com.renvonix.parametrics.server.DoubleParameter outsideOffset = (inside == 0 && outside_Renamed == 0)?(null):(parameters.newDoubleParameter(newDoubleName(), null, new java.lang.Double(outside_Renamed), true));
 			com.renvonix.parametrics.server.DoubleParameter insideOffset = (inside == 0 && outside_Renamed == 0)?(null):(parameters.newDoubleParameter(newDoubleName(), null, new java.lang.Double(inside), true));
 
-			com.renvonix.design.ops.BooleanOperation ope = new com.renvonix.design.ops.ExtrudeSketchOperation(sketch, def, draftAngle, outsideOffset, insideOffset, 2, @operator);
-			return ope;
+			return new com.renvonix.design.ops.ExtrudeSketchOperation(sketch, def, draftAngle, outsideOffset, insideOffset, 2, @operator);
 		}
 	}
 }

@@ -53,8 +53,7 @@ namespace com.renvonix.design.rose.rc1
 			com.renvonix.design.rose.DesignWorkspaceSponsor ws = (com.renvonix.design.rose.DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
 			com.renvonix.design.server.DesignWorkspace workspace = ws.getCurrentImportWorkspace();
 
-			com.renvonix.design.ops.TopologyOperation op = new com.renvonix.design.ops.LinearPatternOperation(workspace, features, spacing1, spacing2, patternNo1, patternNo2, edgeProxy1, edgeProxy2, isReverse1, isReverse2, false);
-			return op;
+			return new com.renvonix.design.ops.LinearPatternOperation(workspace, features, spacing1, spacing2, patternNo1, patternNo2, edgeProxy1, edgeProxy2, isReverse1, isReverse2, false);
 		}
 	}
 }

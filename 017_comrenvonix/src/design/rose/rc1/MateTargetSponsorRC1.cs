@@ -28,8 +28,7 @@ namespace com.renvonix.design.rose.rc1
 
 			// Import yields a helper tagged "RC1", not a MateTarget, so whatever consumes it must
 			// expect that helper type.
-			System.Object mt = new MateTargetImportHelper(dm, proxy, "RC1", 0);
-			return mt;
+			return new MateTargetImportHelper(dm, proxy, "RC1", 0);
 		}
 	}
 }

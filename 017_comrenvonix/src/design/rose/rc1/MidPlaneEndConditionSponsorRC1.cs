@@ -29,8 +29,7 @@ namespace com.renvonix.design.rose.rc1
 			// Each import adds a freshly named depth parameter to the parameter table of the
 			// design being imported.
 			com.renvonix.parametrics.server.DoubleParameter dep = parms.newDoubleParameter(newDoubleName(), null, new java.lang.Double(entity.getDouble("depth")), false);
-			System.Object mec = new com.renvonix.design.server.MidPlaneCondition(((com.renvonix.design.rose.DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace(), pt, new com.renvonix.geometry.VectorHolderXYZ(dir), dep, false);
-			return mec;
+			return new com.renvonix.design.server.MidPlaneCondition(((com.renvonix.design.rose.DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace(), pt, new com.renvonix.geometry.VectorHolderXYZ(dir), dep, false);
 		}
 	}
 }

@@ -223,8 +223,7 @@ public sealed class ShellOperationSponsorRC1:TopologyOperationSponsor
 		// sketch operations, which pass true.
 		DoubleParameter thickness1 = parameterTable.newDoubleParameter(this.newDoubleName(), (string) null, new java.lang.Double(entity.getDouble("thickness")), false); //$NON-NLS-1$
 		DesignWorkspace dw = (DesignWorkspace) ((DesignWorkspaceSponsor) this.getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace();
-		com.renvonix.design.ops.TopologyOperation shellOperation = (com.renvonix.design.ops.TopologyOperation) new com.renvonix.design.ops.ShellOperation(dw, removedProxies, thickness1, multiThickProxies, thicknesses, insideShell);
-		return shellOperation;
+		return (com.renvonix.design.ops.TopologyOperation) new com.renvonix.design.ops.ShellOperation(dw, removedProxies, thickness1, multiThickProxies, thicknesses, insideShell);
 	}
 }
 

@@ -37,8 +37,7 @@ namespace com.renvonix.design.rose.v1
 			// attribute.
 			angular.setTextPoint((com.renvonix.geometry.PointUV) getImportObject(entity.getObject("textPoint")));
 			
-			System.Object return_ = angular;
-			return return_;
+			return angular;
 		}
 	}
 }

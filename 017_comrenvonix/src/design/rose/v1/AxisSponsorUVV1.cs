@@ -29,8 +29,7 @@ namespace com.renvonix.design.rose.v1
 			com.renvonix.geometry.VectorUV direction = (com.renvonix.geometry.VectorUV) getImportObject(entity.getObject("direction"));
 			System.Object aAxis = new com.renvonix.geometry.AxisUV(origin, direction);
 			
-			System.Object return_ = aAxis;
-			return return_;
+			return aAxis;
 		}
 	}
 }

@@ -29,8 +29,7 @@ namespace com.renvonix.design.rose.v1
 			com.renvonix.geometry.VectorXYZ direction = (com.renvonix.geometry.VectorXYZ) getImportObject(entity.getObject("direction"));
 			System.Object aAxis = new com.renvonix.geometry.AxisXYZ(origin, direction);
 			
-			System.Object return_ = aAxis;
-			return return_;
+			return aAxis;
 		}
 	}
 }

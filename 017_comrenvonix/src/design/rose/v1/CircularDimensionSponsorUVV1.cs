@@ -39,8 +39,7 @@ namespace com.renvonix.design.rose.v1
 			{
 				circular.setDiametricOption(getDimensionStyle().diametricDimensionOption);
 			}
-			System.Object return_ = circular;
-			return return_;
+			return circular;
 		}
 	}
 }

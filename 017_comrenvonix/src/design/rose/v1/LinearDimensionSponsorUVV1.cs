@@ -35,8 +35,7 @@ namespace com.renvonix.design.rose.v1
 			((com.renvonix.engineering.CartesianDimensionUV) linear).setAxisHolder((com.renvonix.geometry.OwnedAxisHolderUV) getImportObject(entity.getObject("axisHolder")));
 			((com.renvonix.engineering.CartesianDimensionUV) linear).setTextPoint((com.renvonix.geometry.PointUV) getImportObject(entity.getObject("textPoint")));
 			
-			System.Object return_ = linear;
-			return return_;
+			return linear;
 		}
 	}
 }

@@ -119,8 +119,7 @@ namespace com.renvonix.design.rose.v10
 					holeAnnotation.setBentLeader(importedOverrideOptions.annotationBentLeader);
 				}
 			}
-			object importedObject = holeAnnotation;
-			return importedObject;
+			return holeAnnotation;
 		}
 	}
 }

@@ -33,8 +33,7 @@ namespace com.renvonix.design.rose.v10_1
 			DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
 			// The trailing true is passed for all mates read from this format.
 			DistanceMateOperation op = new DistanceMateOperation(sponsor.getCurrentImportWorkspace(), type, firstProxy, secondProxy, distance, aligned, oriented, unspecified, preferAxis, true);
-			DesignMateOperation newOp = op;
-			return newOp;
+			return op;
 		}
 	}
 }

@@ -45,8 +45,7 @@ namespace com.renvonix.design.rose.v10_1
 			// Must run after all saved layers are added so existing layers -1, -3 and -4 are kept
 			// and not replaced.
 			sponsorV10sp.updateLayersToCurrentStandardSet(entityLayerManager);
-			object newEntityLayerManager = entityLayerManager;
-			return newEntityLayerManager;
+			return entityLayerManager;
 		}
 
 		private void updateLayersToCurrentStandardSet(EntityLayerManager entityLayerManager)

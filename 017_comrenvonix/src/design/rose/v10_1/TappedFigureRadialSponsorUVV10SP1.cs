@@ -35,8 +35,7 @@ namespace com.renvonix.design.rose.v10_1
 			AngleUV planarOffset = useDegreeMeasure ? AngleUV.fromDegrees(80.0) : AngleUV.ZERO;
 			// No orientation figure is stored in this format, so it is null with a zero angle and
 			// false flag.
-			object tappedFigure = TappedFigureUV.createTappedFigureUV(locator, thread, null, AngleUV.ZERO, false, spanAngle, planarOffset);
-			return tappedFigure;
+			return TappedFigureUV.createTappedFigureUV(locator, thread, null, AngleUV.ZERO, false, spanAngle, planarOffset);
 		}
 	}
 }

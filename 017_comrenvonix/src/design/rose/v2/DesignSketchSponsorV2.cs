@@ -17,8 +17,7 @@ namespace com.renvonix.design.rose.v2
 			// present time, so we will not actually adjust the plane. In other words, the .STP file will mean to
 			// place all groups in their original planes, and not attempt to declare that we've fiddled with
 			// their planes.
-			bool adjustPlane = false;
-			return adjustPlane;
+			return false;
 		}
 	}
 }

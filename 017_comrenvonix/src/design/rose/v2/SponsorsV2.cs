@@ -233,8 +233,7 @@ namespace com.renvonix.design.rose.v2 {
         private AxisUV getAxis(RoseObject entity)  {
             PointUV origin     = (PointUV) this.getImportObject(entity.getObject("origin"));
            VectorUV direction = (VectorUV) this.getImportObject(entity.getObject("direction"));
-            AxisUV axisUV = new AxisUV(origin, direction);
-            return axisUV;
+            return new AxisUV(origin, direction);
         }
     }
     /// <summary>

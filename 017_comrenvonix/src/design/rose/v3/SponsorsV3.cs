@@ -54,20 +54,16 @@ namespace com.renvonix.design.rose.v3 {
         }
         //========================================================================
         public IPointProducerXYZ getImportedAnchorPoint(RoseObject entity)  {
-            IPointProducerXYZ point = helper.getImportObject(entity.getObject("anchorPoint"));
-            return point;
+            return helper.getImportObject(entity.getObject("anchorPoint"));
         }
         public Boolean getImportedBentLeader(RoseObject entity)  {
-            Boolean bentLeader = entity.getBoolean("bentLeader");
-            return bentLeader;
+            return entity.getBoolean("bentLeader");
         }
         public Boolean getImportedHasLeader(RoseObject entity)  {
-            Boolean hasLeader = entity.getBoolean("hasLeader");
-            return hasLeader;
+            return entity.getBoolean("hasLeader");
         }
         public double getScale(RoseObject entity)  {
-            double scale = entity.getDouble("scale");
-            return scale;
+            return entity.getDouble("scale");
         }
         //========================================================================
         public Sequence getImportedLeaders(RoseObject entity)  {

@@ -53,8 +53,7 @@ namespace com.renvonix.design.rose.v4
 				entityObject.setTaggedFieldInstances(taggedFields);
 			}
 
-			object entityToReturn = entityObject;
-			return entityToReturn;
+			return entityObject;
 		}
 	}
 }

@@ -48,8 +48,7 @@ namespace com.renvonix.design.rose.v4
 			newEnt.setHeaderProperties(new com.renvonix.engineering.EntityHeaderProperties(entity.getInteger("lineStyleId"), null));
 			newEnt.setIsHelper(entity.getBoolean("isHelper"));
 
-			object objectToReturn = newEnt;
-			return objectToReturn;
+			return newEnt;
 		}
 	}
 }

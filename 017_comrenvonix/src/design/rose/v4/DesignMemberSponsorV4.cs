@@ -31,8 +31,7 @@ namespace com.renvonix.design.rose.v4
 				com.renvonix.utils.Guid guid = new com.renvonix.utils.Guid(guidString);
 				pdesignMember.setGuid(guid);
 			}
-			object entityToReturn = pdesignMember;
-			return entityToReturn;
+			return pdesignMember;
 		}
 
 		public override void exportObject(com.renvonix.rose.RoseObject entity, object source) {

@@ -283,8 +283,7 @@ namespace com.renvonix.design.rose.v4
 			// Regeneration needs both the workspace sponsor to allow it and the file either to
 			// have no recorded version or to match that one version string, compared without
 			// regard to case.
-			bool shouldRegen = (wsponsor.shouldRegen() && (stepversion == null || string.Equals(stepversion, "PRODUCTVERSION 0,0,5,85", System.StringComparison.OrdinalIgnoreCase)));
-			return shouldRegen;
+			return (wsponsor.shouldRegen() && (stepversion == null || string.Equals(stepversion, "PRODUCTVERSION 0,0,5,85", System.StringComparison.OrdinalIgnoreCase)));
 		}
 
 		/// <summary>
@@ -436,8 +435,7 @@ namespace com.renvonix.design.rose.v4
 		}
 
 		public virtual bool isStateValid(com.renvonix.design.server.DesignState state) {
-			bool returnVal = (state != null && !state.hasErrors());
-			return returnVal;
+			return (state != null && !state.hasErrors());
 		}
 	}
 }

@@ -39,8 +39,7 @@ namespace com.renvonix.design.rose.v5_1
                 }
             }
 			// The final true argument is fixed for every imported distance mate.
-			DistanceMateOperation operation = new DistanceMateOperation(designWorkspaceSponsor.getCurrentImportWorkspace(), type, firstProxy, secondProxy, distance, aligned, oriented, unspecified, preferAxis, true);
-			return operation;
+			return new DistanceMateOperation(designWorkspaceSponsor.getCurrentImportWorkspace(), type, firstProxy, secondProxy, distance, aligned, oriented, unspecified, preferAxis, true);
 		}
 	}
 }

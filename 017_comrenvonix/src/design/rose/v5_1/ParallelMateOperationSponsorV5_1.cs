@@ -22,8 +22,7 @@ namespace com.renvonix.design.rose.v5_1
 			
 			// The current import workspace must already be set by the DesignWorkspace sponsor when
 			// this runs.
-			com.renvonix.design.ops.ParallelMateOperation result = new com.renvonix.design.ops.ParallelMateOperation(workspaceSponsor.getCurrentImportWorkspace(), type, firstProxy, secondProxy, aligned, oriented, unspecified, preferAxis);
-			return result;
+			return new com.renvonix.design.ops.ParallelMateOperation(workspaceSponsor.getCurrentImportWorkspace(), type, firstProxy, secondProxy, aligned, oriented, unspecified, preferAxis);
 		} //newImportMateOperation
 	} //ParallelMateOperationSponsorV5_1
 }

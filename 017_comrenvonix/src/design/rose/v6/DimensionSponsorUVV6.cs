@@ -247,8 +247,7 @@ namespace com.renvonix.design.rose.v6
 		[JavaFlags(20)]
 		public DimensionOptions getImportedOverrideDimensionOptions(RoseObject entity)
 		{
-			DimensionOptions dimensionOptions = (DimensionOptions)this.getImportObject(entity.getObject("overrideDimensionOptions"));
-			return dimensionOptions;
+			return (DimensionOptions)this.getImportObject(entity.getObject("overrideDimensionOptions"));
 		}
 	}
 }

@@ -37,8 +37,7 @@ namespace com.renvonix.design.rose.v6
 					secondProxy.setHalfspace(0);
 				}
 			}
-			DesignMateOperation result = new DistanceMateOperation(designWorkspaceSponsor.getCurrentImportWorkspace(), type, firstProxy, secondProxy, distance, aligned, oriented, unspecified, preferAxis, true);
-			return result;
+			return new DistanceMateOperation(designWorkspaceSponsor.getCurrentImportWorkspace(), type, firstProxy, secondProxy, distance, aligned, oriented, unspecified, preferAxis, true);
 		}
 	}
 }

@@ -79,8 +79,7 @@ namespace com.renvonix.design.rose.v6 {
         public override object makeObject(com.renvonix.rose.RoseObject source) {
             // The dimension is created with the current dimension style and no header properties.
             // Its geometry is filled in later by doForceAssociation.
-            com.renvonix.engineering.LinearDimensionUV result = new com.renvonix.engineering.LinearDimensionUV(getDimensionStyle(), (com.renvonix.engineering.EntityHeaderProperties)null);
-            return result;
+            return new com.renvonix.engineering.LinearDimensionUV(getDimensionStyle(), (com.renvonix.engineering.EntityHeaderProperties)null);
         }
     }
     public class MAXToleranceAnnotationSponsorV6 : LegacyDimensionAnnotationSponsor {
@@ -490,8 +489,7 @@ namespace com.renvonix.design.rose.v6 {
             if ((tbFormat & 240) == 0) {
                 tbFormat = tbFormat | 32;
             }
-            com.renvonix.utils.TextBundle tb = new com.renvonix.utils.TextBundle(fd, tbFormat, textangle);
-            return tb;
+            return new com.renvonix.utils.TextBundle(fd, tbFormat, textangle);
         }
     }
     public class TextNoteSponsorV6 : AnnotationSponsor {

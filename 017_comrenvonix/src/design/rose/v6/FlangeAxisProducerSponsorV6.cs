@@ -51,8 +51,7 @@ namespace com.renvonix.design.rose.v6
 			FlangeAxisProducer flangeAxisProducer = new FlangeAxisProducer(workspace, axis, "", edgeProxy, bendAngleInRadians, bendAlignmentType, bendRadius, thickness, useUnfoldLength, kFactor, unfoldLength, matchTaper, trimSideBends, coolAxisProducer);
 			// The workspace is set again with the concrete DesignWorkspace after construction.
 			flangeAxisProducer.setWorkspace(currentImportWorkspace);
-			DesignAxis result = flangeAxisProducer;
-			return result;
+			return flangeAxisProducer;
 		}
 	}
 }

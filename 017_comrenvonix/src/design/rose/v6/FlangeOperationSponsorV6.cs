@@ -59,8 +59,7 @@ namespace com.renvonix.design.rose.v6
 			FlangeOperation flangeOperation = new FlangeOperation(designSketch, edgeProxy, legLengthType, legLength, bendRadius, bendAngle, bendAlignmentType, reversed, bendOnly, matchTaper, useUnfoldLength, kFactor, unfoldLength, bendReliefType, bendReliefDepth, bendReliefWidth, trimSideBends);
 			// Marks the flange as coming from a version-6 file.
 			flangeOperation.setisV6Flange(true);
-			BooleanOperation result = flangeOperation;
-			return result;
+			return flangeOperation;
 		}
 	}
 }

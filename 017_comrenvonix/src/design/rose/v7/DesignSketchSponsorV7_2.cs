@@ -66,8 +66,7 @@ namespace com.renvonix.design.rose.v7{
       /// </summary>
       public virtual bool adjustPlane()
       {
-         bool fAdjustPlane = true;
-         return fAdjustPlane;
+         return true;
       }
 
    }

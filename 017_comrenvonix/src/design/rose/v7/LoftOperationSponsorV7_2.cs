@@ -136,8 +136,7 @@ namespace com.renvonix.design.rose.v7
             DesignWorkspace designWorkspace = workspaceSponsor.getCurrentImportWorkspace();
 
             // Angles are passed before values, which is the reverse of the order they are read in.
-            BooleanOperation bop = new LoftOperation(designWorkspace, profileList, guideList, null, takeOffsAnglesList, takeOffsValuesList, useSimplified, minimizeTwist, closedBody, isMinimizeCurvature, guideCurveType, op);
-            return bop;
+            return new LoftOperation(designWorkspace, profileList, guideList, null, takeOffsAnglesList, takeOffsValuesList, useSimplified, minimizeTwist, closedBody, isMinimizeCurvature, guideCurveType, op);
         }
     }
 }

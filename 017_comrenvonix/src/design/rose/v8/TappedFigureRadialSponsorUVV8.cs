@@ -23,8 +23,7 @@ namespace com.renvonix.design.rose.v8
             // tapped figure.
             FigureUV locator = (FigureUV)getImportObject(entity.getObject("locator"));
             ITappedThread thread = (ITappedThread)getImportObject(entity.getObject("thread"));
-            Object tappedFigureUV = TappedFigureUV.createTappedFigureUV(locator, thread);
-            return tappedFigureUV;
+            return TappedFigureUV.createTappedFigureUV(locator, thread);
         }
     }
 }

@@ -263,8 +263,7 @@ public abstract class DesignSponsorV8_2 : ConversionSponsor
 		string stepFileVersion = (string) conversionSponsor.getCurrentImportWorkspace().getProperty("stepFileVersion");
 		// Regeneration follows the workspace sponsor's choice unless the file declares a
 		// stepFileVersion other than PRODUCTVERSION 0,0,5,85. A missing version also allows it.
-		bool shouldRegen = conversionSponsor.shouldRegen() == true && (stepFileVersion == null || string.Equals(stepFileVersion, "PRODUCTVERSION 0,0,5,85", StringComparison.OrdinalIgnoreCase) == false);
-		return shouldRegen;
+		return conversionSponsor.shouldRegen() == true && (stepFileVersion == null || string.Equals(stepFileVersion, "PRODUCTVERSION 0,0,5,85", StringComparison.OrdinalIgnoreCase) == false);
 	}
 
 	public static DesignState getLastValidState(Design design)
@@ -292,8 +291,7 @@ public abstract class DesignSponsorV8_2 : ConversionSponsor
 		ConversionSponsor workspaceSponsor = getConversionSponsor(rootObject);
 		if (workspaceSponsor is EngineeringWorkspaceSponsor)
 		{
-			int codePage = ((EngineeringWorkspaceSponsor)workspaceSponsor).getWorkspaceCodepage();
-			return codePage;
+			return ((EngineeringWorkspaceSponsor)workspaceSponsor).getWorkspaceCodepage();
 		}
 		// 0 is returned when the root sponsor is not an engineering workspace sponsor.
 		return 0;

@@ -136,8 +136,7 @@ namespace com.renvonix.design.rose.v9
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override System.Object makeObject(com.renvonix.rose.RoseObject source)
         {
-            System.Object circularDimensionUV = (System.Object)new com.renvonix.engineering.CircularDimensionUV(base.getDimensionStyle(), (com.renvonix.engineering.EntityHeaderProperties)null);
-            return circularDimensionUV;
+            return (System.Object)new com.renvonix.engineering.CircularDimensionUV(base.getDimensionStyle(), (com.renvonix.engineering.EntityHeaderProperties)null);
         }
     }
 }

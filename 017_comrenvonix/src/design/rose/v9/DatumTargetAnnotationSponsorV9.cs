@@ -77,8 +77,7 @@ namespace com.renvonix.design.rose.v9
                     ((com.renvonix.engineering.Annotation)datumTargetAnnotation).setBentLeader(importedOverrideAnnotationOptions.annotationBentLeader);
                 }
             }
-            System.Object result = datumTargetAnnotation;
-            return result;
+            return datumTargetAnnotation;
         }
     }
 }

@@ -108,8 +108,7 @@ namespace com.renvonix.design.rose.v9
         public override object makeObject(RoseObject source)
         {
             // Created with a null header; header data is applied later by the base import.
-            OrdinateDimensionUV dim = new OrdinateDimensionUV(getDimensionStyle(), (EntityHeaderProperties)null);
-            return dim;
+            return new OrdinateDimensionUV(getDimensionStyle(), (EntityHeaderProperties)null);
         }
     }
 }

@@ -120,15 +120,13 @@ namespace com.renvonix.design.server.sketchXYZ
 		virtual public object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object local = base.MemberwiseClone();
-			return local;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(0x408001)]
 		public override string ToString()
 		{
-			string local = ObjectImpl.jloToString(this);
-			return local;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

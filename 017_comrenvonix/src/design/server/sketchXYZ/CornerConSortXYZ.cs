@@ -24,8 +24,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		[JavaFlags(0x4)]
 		virtual public SketchXYZSession getSession()
 		{
-			SketchXYZSession local = session;
-			return local;
+			return session;
 		}
 
 		/// <summary>
@@ -73,15 +72,13 @@ namespace com.renvonix.design.server.sketchXYZ
 		virtual public object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			object local = base.MemberwiseClone();
-			return local;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(0x408001)]
 		public override string ToString()
 		{
-			string local = ObjectImpl.jloToString(this);
-			return local;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -40,14 +40,12 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual Sequence getAllProxies()
 		{
-			Sequence local = this.sketchXYZ.getAllProxies();
-			return local;
+			return this.sketchXYZ.getAllProxies();
 		}
 
 		public virtual ISketchXYZ getSketchXYZ()
 		{
-			ISketchXYZ local = this.sketchXYZ;
-			return local;
+			return this.sketchXYZ;
 		}
 
 		/// <summary>
@@ -79,8 +77,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				local = ((DesignConfiguration)configuration).getFigureForSketchXYZ(this);
 			}
-			FigureXYZ figure = local;
-			return figure;
+			return local;
 		}
 
 		public virtual FigureXYZ getFigureXYZ(bool updateSignature)
@@ -92,14 +89,12 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual ITopologyOperation getOperation()
 		{
-			ITopologyOperation local = topologyOperation;
-			return local;
+			return topologyOperation;
 		}
 
 		public virtual int getSketchID()
 		{
-			int local = sketchID;
-			return local;
+			return sketchID;
 		}
 		
 		/// <summary>

@@ -48,8 +48,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual FigureUV getPlanarFigure(PlaneXYZ plane)
 		{
-			FigureUV result = null;
-			return result;
+			return null;
 		}
 
 		public virtual void addToDependentDimensionSet(IDimensionProducer dependent)
@@ -59,51 +58,43 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual IDimensionProducer getBaseDimension()
 		{
-			IDimensionProducer result = baseDimension;
-			return result;
+			return baseDimension;
 		}
 
 		public virtual ISketchXYZ getSketch()
 		{
-			ISketchXYZ result = sketch;
-			return result;
+			return sketch;
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getDependentDimensionSet()
 		{
-			com.fenvovio.jgl.Sequence result = dependentDimensionSet;
-			return result;
+			return dependentDimensionSet;
 		}
 
 		public virtual DimensionUV getDimension()
 		{
-			DimensionUV result = (DimensionUV) dimension.getDimension();
-			return result;
+			return (DimensionUV) dimension.getDimension();
 		}
 
 		public virtual IDimensionXYZ getDimensionXYZ()
 		{
-			IDimensionXYZ result = dimension;
-			return result;
+			return dimension;
 		}
 
 		public virtual DimensionFormatter getDimensionFormatter()
 		{
-			DimensionFormatter result = dimensionFormatter;
-			return result;
+			return dimensionFormatter;
 		}
 
 		public virtual com.renvonix.utils.Guid getGuid()
 		{
 			// Null when no parameter is attached, so callers must handle a null Guid.
-			com.renvonix.utils.Guid result = parameter != null ? parameter.getGuid() : null;
-			return result;
+			return parameter != null ? parameter.getGuid() : null;
 		}
 
 		public virtual IParameter getParameter()
 		{
-			IParameter result = parameter;
-			return result;
+			return parameter;
 		}
 
 		/// <summary>
@@ -119,20 +110,17 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual FigureXYZ getFigure()
 		{
-			FigureXYZ result = new CompositeFigureXYZ();
-			return result;
+			return new CompositeFigureXYZ();
 		}
 
 		public virtual LineStyle getLineStyle(EntityLayerManager manager)
 		{
-			LineStyle result = getHeaderProperties().getLineStyle(manager);
-			return result;
+			return getHeaderProperties().getLineStyle(manager);
 		}
 
 		public virtual Parameter getParameterLocal()
 		{
-			Parameter result = parameter;
-			return result;
+			return parameter;
 		}
 
 		public virtual bool isDriven()
@@ -179,14 +167,12 @@ namespace com.renvonix.design.server.sketchXYZ
 		/// </summary>
 		public virtual Restorer onParameterChanging(IParameter parameter, Object newValue)
 		{
-			Restorer result = getWorkspace().getOwnedDesignLocal().getConfigurationContext().onParameterChanging(parameter, newValue);
-			return result;
+			return getWorkspace().getOwnedDesignLocal().getConfigurationContext().onParameterChanging(parameter, newValue);
 		}
 
 		public virtual Restorer onParameterRemoved(IParameter parameter)
 		{
-			Restorer  result = getWorkspace().getOwnedDesignLocal().getConfigurationContext().onDelete(parameter);
-			return result;
+			return getWorkspace().getOwnedDesignLocal().getConfigurationContext().onDelete(parameter);
 		}
 
 		public virtual void resetDimensionDriver(Object driver)
@@ -196,8 +182,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual Restorer remove()
 		{
-			Restorer result = remove(true);
-			return result;
+			return remove(true);
 		}
 
 		//** Kind of dicey. Sometimes want to remove the dimension but keep the parameter,
@@ -211,8 +196,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				parameter.setOwner(null);
 			}
 			DimensionPrimitiveXYZ thisDimension = this;
-			Restorer result = new OwnerRestorer(this, thisDimension);
-			return result;
+			return new OwnerRestorer(this, thisDimension);
 		}
 
 		public virtual void removeFromDependentDimensionSet(IDimensionProducer dependent)
@@ -268,8 +252,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual EntityHeaderProperties getHeaderProperties()
 		{
-			EntityHeaderProperties result = dimension.getDimension().getHeaderProperties();
-			return result;
+			return dimension.getDimension().getHeaderProperties();
 		}
 		
 		public virtual void setHeaderProperties(EntityHeaderProperties headerProperties)

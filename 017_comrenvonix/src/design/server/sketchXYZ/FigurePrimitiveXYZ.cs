@@ -19,8 +19,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual IFigurePrimitiveXYZ getTransformedCopy(TransformXYZ transform)
 		{
-			IFigurePrimitiveXYZ result = null;
-			return result;
+			return null;
 		}
 	}
 }

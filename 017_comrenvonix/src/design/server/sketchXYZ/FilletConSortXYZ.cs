@@ -144,8 +144,7 @@ public class FilletConSortXYZ:CornerConSortXYZ {
         PointXYZ intersection,
         PlaneXYZ basePlane)
     {
-        bool filletArcOrientation = false;
-        return filletArcOrientation;
+        return false;
     }
 
     private PlaneXYZ getBasePlane(
@@ -156,8 +155,7 @@ public class FilletConSortXYZ:CornerConSortXYZ {
         VectorXYZ v1 = new VectorXYZ(indicator1, intersection);
         VectorXYZ v2 = new VectorXYZ(indicator2, intersection);
         VectorXYZ normal = v2.crossProduct(v1);
-        PlaneXYZ basePlane = new PlaneXYZ(intersection, normal);
-        return basePlane;
+        return new PlaneXYZ(intersection, normal);
     }
 
     private PointXYZ getIntersection()

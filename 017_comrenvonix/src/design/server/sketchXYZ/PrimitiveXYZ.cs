@@ -323,8 +323,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			System.String name = figure.ToString();
 			// As in the class-name helper, this drops everything up to the last dot; if there is
 			// no dot the whole string is kept. It throws if the figure is null.
-			System.String shortName = com.ms.vjsharp.lang.StringImpl.substring(name, com.ms.vjsharp.lang.StringImpl.lastIndexOf(name, ".") + 1);
-			return shortName;
+			return com.ms.vjsharp.lang.StringImpl.substring(name, com.ms.vjsharp.lang.StringImpl.lastIndexOf(name, ".") + 1);
 		}
 	}
 }

@@ -20,8 +20,7 @@ namespace com.renvonix.design.server.sketchXYZ
         public static SketchXYZ newInstance()
         {
             // The constructor is private, so instances are only created through this method.
-            SketchXYZ sketch = new SketchXYZ();
-            return sketch;
+            return new SketchXYZ();
         }//end-newInstance
 
 		//Constructor
@@ -70,8 +69,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			public override System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object copy = base.MemberwiseClone();;
-				return copy;
+				return base.MemberwiseClone();;
 			} /*MemberwiseClone*/
 		} /*SketchXYZAssociationException*/
 		[Inner, JavaFlags(34)]
@@ -92,8 +90,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			public override System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object copy = base.MemberwiseClone();;
-				return copy;
+				return base.MemberwiseClone();;
 			} /*MemberwiseClone*/
 		} /*SketchXYZResizerException*/
 
@@ -130,13 +127,11 @@ namespace com.renvonix.design.server.sketchXYZ
 		} /*applyScale*/
 		public virtual System.String getName()
 		{
-			System.String fetchValue = name;;
-			return fetchValue;
+			return name;;
 		}
 		public virtual int countNormalPrimitives()
 		{
-			int fetchValue = getNormalPrimitives().size();;
-			return fetchValue;
+			return getNormalPrimitives().size();;
 		}
 
 		private static System.String getShortClassNameAndHash(System.Object obj)
@@ -149,8 +144,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
 			// The identity hash tells apart instances of the same class in the dump, even if
 			// hashCode is overridden.
-			System.String result = "" + tmp + " : " + java.lang.System.identityHashCode(obj);
-			return result;
+			return "" + tmp + " : " + java.lang.System.identityHashCode(obj);
 		} /*getShortClassNameAndHash*/
 
 		/// <summary>
@@ -288,28 +282,24 @@ namespace com.renvonix.design.server.sketchXYZ
 
         public virtual Sequence getAttachedPrimitives(IPrimitiveXYZ seedPrimitive, int typeFlag) 
 		{
-			Sequence result = new Array();
-			return result;
+			return new Array();
         }
 
         public virtual Sequence getBlockComponentsByLineStyle(com.renvonix.geometry.LineStyle lineStyle, EntityLayerManager layerManager) 
 		{
-			Sequence result = new Array();
-			return result;
+			return new Array();
         }
 
         public virtual ConstraintContextXYZ getConstraintContext() 
         {
-            ConstraintContextXYZ fetchValue = constraintContext;;
-            return fetchValue;
+            return constraintContext;;
         }
 
         public virtual Sequence getDimensions()
         {
             // The returned sequence is a copy of the list. Adding to it or removing from it does
             // not change the sketch, but its elements are the same objects.
-            Sequence result = (Sequence)dimensionPrimitives.MemberwiseClone();
-            return result;
+            return (Sequence)dimensionPrimitives.MemberwiseClone();
         }
 
         public virtual Sequence getDimensions(Sequence clipperSet, double paperSpaceScale) 
@@ -320,8 +310,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual Sequence getDegeneratePrimitives()
 		{
-			Sequence result = new Array();
-			return result;
+			return new Array();
 		}
 
         public virtual Sequence getSupporting2DSketches()
@@ -387,8 +376,7 @@ namespace com.renvonix.design.server.sketchXYZ
         public virtual ExtentXYZ getExtents()
         {
             // The default includes every group.
-            ExtentXYZ fetchValue = getExtents(true, true, true, true);
-            return fetchValue;
+            return getExtents(true, true, true, true);
         }
 
         /// <summary>
@@ -508,14 +496,12 @@ namespace com.renvonix.design.server.sketchXYZ
         public virtual Sequence getReferencePoints()
         {
             // Reference points come from the constraint context, not from the primitive lists.
-            Sequence result = getConstraintContext().getReferencePoints();
-            return result;
+            return getConstraintContext().getReferencePoints();
         }
 
         public virtual IReferencePointXYZ getSnapReferencePoint()
         {
-            IReferencePointXYZ result = null;
-            return result;
+            return null;
         }
 
         public virtual bool hasDegeneratePrimitives()
@@ -542,8 +528,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
         public virtual IPrimitiveXYZ locate(PointXYZ locatePoint, double tolerance)
         {
-            IPrimitiveXYZ result = null;
-            return result;
+            return null;
         }
 
         public virtual void updateDimensions()
@@ -651,16 +636,14 @@ public virtual com.renvonix.utils.Restorer removeConstructionPrimitive(FigurePri
 
 public override System.Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object copy = base.MemberwiseClone();;
-        return copy;
+        return base.MemberwiseClone();;
         }
 
 
 [JavaFlags(4227073)] 
 
 public override System.String ToString() {
-        System.String _retval = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
-        return _retval;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
         }
 
 //-- Inner Classes ---------------
@@ -681,8 +664,7 @@ public class WrappedTopologyException : com.renvonix.topology.TopologyException 
 
 public override System.Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object copy = base.MemberwiseClone();;
-        return copy;
+        return base.MemberwiseClone();;
         }
     } /*WrappedTopologyException*/
 
@@ -719,16 +701,14 @@ public override void restore() {
 
 public override System.Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object copy = base.MemberwiseClone();;
-        return copy;
+        return base.MemberwiseClone();;
         }
 
 
 [JavaFlags(4227073)] 
 
 public override System.String ToString() {
-        System.String _retval = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
-        return _retval;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
         }
     } /*NormalPrimitiveRestorer*/
 
@@ -761,16 +741,14 @@ public override void restore() {
 
 public override System.Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object copy = base.MemberwiseClone();;
-        return copy;
+        return base.MemberwiseClone();;
         }
 
 
 [JavaFlags(4227073)] 
 
 public override System.String ToString() {
-        System.String _retval = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
-        return _retval;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
         }
     } /*ConstructionPrimitiveRestorer*/
 
@@ -803,16 +781,14 @@ public override void restore() {
 
 public override System.Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object copy = base.MemberwiseClone();;
-        return copy;
+        return base.MemberwiseClone();;
         }
 
 
 [JavaFlags(4227073)] 
 
 public override System.String ToString() {
-        System.String _retval = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
-        return _retval;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
         }
     } /*DimensionPrimitiveRestorer*/
 
@@ -845,16 +821,14 @@ public override void restore() {
 
 public override System.Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object copy = base.MemberwiseClone();;
-        return copy;
+        return base.MemberwiseClone();;
         }
 
 
 [JavaFlags(4227073)] 
 
 public override System.String ToString() {
-        System.String _retval = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
-        return _retval;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
         }
     } /*NormalFigurePrimitiveRestorer*/
 
@@ -887,16 +861,14 @@ public override void restore() {
 
 public override System.Object MemberwiseClone() {
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
-        System.Object copy = base.MemberwiseClone();;
-        return copy;
+        return base.MemberwiseClone();;
         }
 
 
 [JavaFlags(4227073)] 
 
 public override System.String ToString() {
-        System.String _retval = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
-        return _retval;
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);;
         }
     } /*ConstructionFigurePrimitiveRestorer*/
 

@@ -255,8 +255,7 @@ namespace com.renvonix.design.server.sketchXYZ {
         }
         
         public virtual bool checkStatus(Sequence items) {
-            bool returnv = this.checkStatus(items, false);
-            return returnv;
+            return this.checkStatus(items, false);
         }
         
         /// <summary>
@@ -387,8 +386,7 @@ namespace com.renvonix.design.server.sketchXYZ {
                 }
                 iter.advance();
             }
-            Sequence constraintsClone = ((Sequence)(constraints.MemberwiseClone()));
-            return constraintsClone;
+            return ((Sequence)(constraints.MemberwiseClone()));
         }
         
         /// <summary>
@@ -415,15 +413,13 @@ namespace com.renvonix.design.server.sketchXYZ {
                 }
                 iter.advance();
             }
-            Sequence filteredConstraintsClone = filteredConstraints;
-            return filteredConstraintsClone;
+            return filteredConstraints;
         }
         
         private com.renvonix.constraint.server.ConstraintXYZ addCoincident(Sequence items, Sequence helpPoints, bool fixHelpParam, com.renvonix.constraint.server.ConstraintContextXYZ context) {
             this.getCoincidentConstraintConsort().setHelpPoints(helpPoints);
             this.getCoincidentConstraintConsort().setFixHelpParam(fixHelpParam);
-            com.renvonix.constraint.server.ConstraintXYZ constraint = this.getCoincidentConstraintConsort().recordConstraint(items);
-            return constraint;
+            return this.getCoincidentConstraintConsort().recordConstraint(items);
         }
         
         /// <summary>
@@ -628,8 +624,7 @@ namespace com.renvonix.design.server.sketchXYZ {
             }
             this.getTangentContinuousConsort().setHelpPoints(helpPoints);
             this.getTangentContinuousConsort().setFixHelpParam(fixHelpParam);
-            com.renvonix.constraint.server.ConstraintXYZ constraint = this.getTangentContinuousConsort().recordConstraint(primitive1, primitive2);
-            return constraint;
+            return this.getTangentContinuousConsort().recordConstraint(primitive1, primitive2);
         }
         
         /// <summary>
@@ -668,8 +663,7 @@ namespace com.renvonix.design.server.sketchXYZ {
         
         private bool checkCoincident(Sequence items, Sequence helpPoints, com.renvonix.constraint.server.ConstraintContextXYZ context) {
             this.getCoincidentConstraintConsort().setHelpPoints(helpPoints);
-            bool returnv = this.getCoincidentConstraintConsort().checkRelations(items);
-            return returnv;
+            return this.getCoincidentConstraintConsort().checkRelations(items);
         }
         
         /// <summary>
@@ -788,8 +782,7 @@ namespace com.renvonix.design.server.sketchXYZ {
         /// their status in addRelations.
         /// </summary>
         private bool checkFixDirection(Sequence items, com.renvonix.constraint.server.ConstraintContextXYZ context) {
-            bool returnv = true;
-            return returnv;
+            return true;
         }
         
         /// <summary>
@@ -865,8 +858,7 @@ namespace com.renvonix.design.server.sketchXYZ {
                     Copying.copy(endFigures, figures);
                 }
             }
-            Sequence figureClone = ((Sequence)(figures.MemberwiseClone()));
-            return figureClone;
+            return ((Sequence)(figures.MemberwiseClone()));
         }
         
         /// <summary>
@@ -1328,24 +1320,21 @@ namespace com.renvonix.design.server.sketchXYZ {
             if ((this.coincidentConstraintConsort == null)) {
                 this.coincidentConstraintConsort = session.getCoincidentConsort();
             }
-            CoincidentConstraintXYZConsort returnv = this.coincidentConstraintConsort;
-            return returnv;
+            return this.coincidentConstraintConsort;
         }
         
         private TangentXYZConsort getTangentConsort() {
             if ((this.tangentConsort == null)) {
                 this.tangentConsort = session.getTangentConsort();
             }
-            TangentXYZConsort returnv = this.tangentConsort;
-            return returnv;
+            return this.tangentConsort;
         }
         
         private TangentContinuousXYZConsort getTangentContinuousConsort() {
             if ((this.tangentContinuousConsort == null)) {
                 this.tangentContinuousConsort = session.getTangentContinuousConsort();
             }
-            TangentContinuousXYZConsort returnv = this.tangentContinuousConsort;
-            return returnv;
+            return this.tangentContinuousConsort;
         }
     }
 }

@@ -33,8 +33,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				modification_succeeded = contextXYZ.modifyInterpolatedBSplineGeometry(curve, splineData.dataMask, splineData);
 				curve.setSplineGeometryChanged();
 				enclosingInstance.getObservationContext().newAddNote(refFigure, enclosingInstance.getObservationNoteParent());
-				System.Object result = null;
-				return result;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override System.Object implementUnapply()
@@ -55,8 +54,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					curve.setSplineGeometryChanged();
 					enclosingInstance.getObservationContext().newRemoveNote(refFigure, primitive);
 				}
-				System.Object result = null;
-				return result;
+				return null;
 			}
 			public InsertInterpolationPointChangeItem(SketchXYZSession enclosingInstance, com.renvonix.dcm.ApplicationInterpolatedBSplineCurveXYZ curve, com.renvonix.constraint.IReferencePointXYZ refFigure, double parameter, PrimitiveXYZ primitive, com.renvonix.constraint.server.ConstraintContextXYZ contextXYZ, int oldDegree):base(enclosingInstance)
 			{
@@ -101,8 +99,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				dcm3BSplineData.dataMask = 253952;
 				modification_succeeded = contextXYZ.modifyInterpolatedBSplineGeometry(newCurve, dcm3BSplineData.dataMask, dcm3BSplineData);
 				enclosingInstance.getObservationContext().newModifyNote(primitive, enclosingInstance.getObservationNoteParent());
-				System.Object result = null;
-				return result;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override System.Object implementUnapply()
@@ -117,8 +114,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					modification_succeeded = contextXYZ.modifyInterpolatedBSplineGeometry(newCurve, dcm3BSplineData.dataMask, dcm3BSplineData);
 					enclosingInstance.getObservationContext().newModifyNote(primitive, enclosingInstance.getObservationNoteParent());
 				}
-				System.Object result = null;
-				return result;
+				return null;
 			}
 			public DerivativeMagnitudesChangeItem(SketchXYZSession enclosingInstance, com.renvonix.dcm.ApplicationInterpolatedBSplineCurveXYZ newCurve, java.lang.Double newStartMagnitude, java.lang.Double newEndMagnitude, com.renvonix.geometry.BSplineCurveXYZ newGeometry, com.renvonix.constraint.server.ConstraintContextXYZ contextXYZ, PrimitiveXYZ primitive, java.lang.Double oldStartMagnitude, java.lang.Double oldEndMagnitude, com.renvonix.geometry.BSplineCurveXYZ oldGeometry):base(enclosingInstance)
 			{

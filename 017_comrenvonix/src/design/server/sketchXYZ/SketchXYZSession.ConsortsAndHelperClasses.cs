@@ -160,8 +160,7 @@ namespace com.renvonix.design.server.sketchXYZ
         /// </summary>
         private com.renvonix.constraint.server.ConstraintXYZ recordProperConstraint(com.renvonix.constraint.server.ConstraintXYZ constraint, com.fenvovio.jgl.Sequence figures, com.renvonix.constraint.IReferenceFigureXYZ figure1, Object helpData1, com.renvonix.constraint.IReferenceFigureXYZ figure2, Object helpData2)
         {
-            com.renvonix.constraint.server.ConstraintXYZ c = null;
-            return c;
+            return null;
         }
         
         /// <summary>
@@ -335,8 +334,7 @@ namespace com.renvonix.design.server.sketchXYZ
             {
                 this.relations = (SketchXYZRelationsConsort) this.createConstraintConsort(1);
             }
-            SketchXYZRelationsConsort c = this.relations;
-            return c;
+            return this.relations;
         }
         
         public virtual FilletConSortXYZ getFilletConsort()
@@ -345,8 +343,7 @@ namespace com.renvonix.design.server.sketchXYZ
             {
                 this.filletConsort = (FilletConSortXYZ) this.createConstraintConsort(4);
             }
-            FilletConSortXYZ c = this.filletConsort;
-            return c;
+            return this.filletConsort;
         }
         
         public virtual TangentXYZConsort getTangentConsort()
@@ -355,8 +352,7 @@ namespace com.renvonix.design.server.sketchXYZ
             {
                 this.tangentConsort = (TangentXYZConsort) this.createConstraintConsort(7);
             }
-            TangentXYZConsort c = this.tangentConsort;
-            return c;
+            return this.tangentConsort;
         }
         
         public virtual TangentContinuousXYZConsort getTangentContinuousConsort()
@@ -366,8 +362,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // This one uses the named constant, while the other getters pass literal codes.
                 this.tangentContinuousConsort = (TangentContinuousXYZConsort) this.createConstraintConsort(TANGENT_CONTINUOUS_CONSORT);
             }
-            TangentContinuousXYZConsort c = this.tangentContinuousConsort;
-            return c;
+            return this.tangentContinuousConsort;
         }
         
         public virtual CoincidentConstraintXYZConsort getCoincidentConsort()
@@ -376,8 +371,7 @@ namespace com.renvonix.design.server.sketchXYZ
             {
                 this.coincidentConsort = (CoincidentConstraintXYZConsort) this.createConstraintConsort(9);
             }
-            CoincidentConstraintXYZConsort c = this.coincidentConsort;
-            return c;
+            return this.coincidentConsort;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -385,8 +379,7 @@ namespace com.renvonix.design.server.sketchXYZ
         public override object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            Object o = base.MemberwiseClone();
-            return o;
+            return base.MemberwiseClone();
         }
 
         private void updateParentSession(com.renvonix.engineering.IEngineeringSession parentSession, Object argument)
@@ -434,8 +427,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
             public virtual com.renvonix.utils.ObservationSummary getObservations()
             {
-                com.renvonix.utils.ObservationSummary observations = this;
-                return observations;
+                return this;
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -443,15 +435,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -508,8 +498,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 public virtual Object execute(Object first, Object second)
                 {
                     this.this_SketchXYZObservable.this_SketchXYZSession.updateParentSession((com.renvonix.engineering.IEngineeringSession) first, second);
-                    Object o = null;
-                    return o;
+                    return null;
                 }
 
                 public SketchXYZSessionSketchXYZObservableAnonymous0(SketchXYZObservable parent)
@@ -522,23 +511,20 @@ namespace com.renvonix.design.server.sketchXYZ
                 public virtual Object MemberwiseClone()
                 {
                     com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                    Object o = base.MemberwiseClone();
-                    return o;
+                    return base.MemberwiseClone();
                 }
 
                 [com.ms.vjsharp.cor.JavaFlags(4227073)]
                 public override string ToString()
                 {
-                    string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                    return s;
+                    return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
                 }
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -546,8 +532,7 @@ namespace com.renvonix.design.server.sketchXYZ
             public override object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
         }
 
@@ -572,15 +557,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -605,15 +588,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
         
@@ -637,8 +618,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 {
                     a.getPrimaryReferenceFigureLocal().includeInSolution();
                 }
-                Object o = null;
-                return o;
+                return null;
             }
 
             public SketchXYZSessionAnonymous0(SketchXYZSession parent)
@@ -649,8 +629,7 @@ namespace com.renvonix.design.server.sketchXYZ
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -658,8 +637,7 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual Object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
         }
         
@@ -674,8 +652,7 @@ namespace com.renvonix.design.server.sketchXYZ
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override com.renvonix.utils.ObservationSummary newSummary()
             {
-                com.renvonix.utils.ObservationSummary o = (com.renvonix.utils.ObservationSummary) new SketchXYZSession.SketchObservationSummary();
-                return o;
+                return (com.renvonix.utils.ObservationSummary) new SketchXYZSession.SketchObservationSummary();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -694,15 +671,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                Object o = base.MemberwiseClone();
-                return o;
+                return base.MemberwiseClone();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return s;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
 
@@ -753,8 +728,7 @@ namespace com.renvonix.design.server.sketchXYZ
                             theIntersection.add(currObject);
                         }
                     }
-                    SketchXYZSession.InsertionOrderedSet o = theIntersection;
-                    return o;
+                    return theIntersection;
                 }
             }
 

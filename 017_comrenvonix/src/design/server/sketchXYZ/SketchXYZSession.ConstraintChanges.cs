@@ -49,8 +49,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				// Add and remove notes for reference links use the primitive as parent, not the
 				// session note parent.
 				this.outer.getObservationContext().newAddNote(this.figure, this.primitive);
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
@@ -66,8 +65,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				}
 
 				this.outer.getObservationContext().newRemoveNote(this.figure, this.primitive);
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -94,15 +92,13 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				this.constraint.constrain(this.axis1, this.axis2);
 				this.outer.getObservationContext().newAddNote(this.constraint, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				this.constraint.remove();
 				this.outer.getObservationContext().newRemoveNote(this.constraint, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -126,15 +122,13 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				this.constraint.constrain(this.circle);
 				this.outer.getObservationContext().newAddNote(this.constraint, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				this.constraint.remove();
 				this.outer.getObservationContext().newRemoveNote(this.constraint, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -158,15 +152,13 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				this.constraint.constrain(this.figure);
 				this.outer.getObservationContext().newAddNote(this.constraint, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				this.constraint.remove();
 				this.outer.getObservationContext().newRemoveNote(this.constraint, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -203,15 +195,13 @@ namespace com.renvonix.design.server.sketchXYZ
 				// pairs changes which ends are joined.
 				this.constraint.constrain(this.curve1, this.exitPoint1, this.point1, this.curve2, this.exitPoint2, this.point2);
 				this.outer.getObservationContext().newAddNote(this.constraint, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				this.constraint.remove();
 				this.outer.getObservationContext().newRemoveNote(this.constraint, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -238,8 +228,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					this.figure.fix();
 				}
 				this.outer.getObservationContext().newModifyNote(this.figure, this.outer.getObservationNoteParent(), ISketchXYZSession.FIX_GEOMETRY);
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
@@ -250,8 +239,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					this.figure.unfix();
 				}
 				this.outer.getObservationContext().newModifyNote(this.figure, this.outer.getObservationNoteParent(), ISketchXYZSession.UNFIX_GEOMETRY);
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -279,8 +267,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				// unfixes what this step fixed and leaves a parameter that was already fixed
 				// alone.
 				this.@fixed = this.constraint.fixHelpParameter(this.figure);
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
@@ -288,8 +275,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				{
 					this.constraint.unfixHelpParameter(this.figure);
 				}
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -312,15 +298,13 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				this.figure.includeInSolution();
 				this.outer.getObservationContext().newModifyNote(this.figure, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				this.figure.removeFromSolution();
 				this.outer.getObservationContext().newModifyNote(this.figure, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -348,8 +332,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					this.constraint.remove();
 				}
 				this.outer.getObservationContext().newRemoveNote(this.constraint, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
@@ -360,8 +343,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					this.constraint.constrain(this.constraint.getReferenceFigures());
 				}
 				this.outer.getObservationContext().newAddNote(this.constraint, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -391,8 +373,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					this.point.removeDependentPoint(this.pointHolder);
 				}
 				this.outer.getObservationContext().newRemoveNote(this.point, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
@@ -401,8 +382,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				// again.
 				this.unapplied = true;
 				this.outer.getObservationContext().newAddNote(this.point, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -428,15 +408,13 @@ namespace com.renvonix.design.server.sketchXYZ
 				this.lastSource = this.primitive.getSource();
 				this.primitive.setSource(null);
 				this.outer.getObservationContext().newModifyNote(this.primitive, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				this.primitive.setSource(this.lastSource);
 				this.outer.getObservationContext().newModifyNote(this.primitive, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -458,15 +436,13 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				this.figure.removeFromSolution();
 				this.outer.getObservationContext().newModifyNote(this.figure, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
 				this.figure.includeInSolution();
 				this.outer.getObservationContext().newModifyNote(this.figure, this.outer.getObservationNoteParent());
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -496,8 +472,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				this.isPrimary = object.Equals(this.primitive.getPrimaryReferenceFigure(), this.figure);
 				this.primitive.removeReferenceFigure(this.figure);
 				this.outer.getObservationContext().newRemoveNote(this.figure, this.primitive);
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
@@ -511,8 +486,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				}
 
 				this.outer.getObservationContext().newAddNote(this.figure, this.primitive);
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 
@@ -540,8 +514,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					this.figure.unfix();
 				}
 				this.outer.getObservationContext().newModifyNote(this.figure, this.outer.getObservationNoteParent(), ISketchXYZSession.UNFIX_GEOMETRY);
-				object r = null;
-				return r;
+				return null;
 			}
 			public override object implementUnapply()
 			{
@@ -552,8 +525,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					this.figure.fix();
 				}
 				this.outer.getObservationContext().newModifyNote(this.figure, this.outer.getObservationNoteParent(), ISketchXYZSession.FIX_GEOMETRY);
-				object r = null;
-				return r;
+				return null;
 			}
 		}
 	}

@@ -21,16 +21,14 @@ namespace com.renvonix.design.server.sketchXYZ
 				// primitive that wraps it. Both must refer to the same dimension.
 				dimension.setTextPoint(newTextPoint);
 				session.getObservationContext().newModifyNote(dimensionPrimitive, session.getObservationNoteParent(), com.renvonix.engineering.IEngineeringSession.TRANSFORM);
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			override public System.Object implementUnapply()
 			{
 				dimension.setTextPoint(oldTextPoint);
 				session.getObservationContext().newModifyNote(dimensionPrimitive, session.getObservationNoteParent(), com.renvonix.engineering.IEngineeringSession.TRANSFORM);
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(32770)][System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private SketchXYZSession session;
 			[com.ms.vjsharp.cor.JavaFlags(16)]public readonly com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ dimensionPrimitive;
@@ -62,14 +60,12 @@ namespace com.renvonix.design.server.sketchXYZ
 			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -104,8 +100,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				// just before the last apply, not a value fixed when the item was built.
 				oldValue = session.setDrivingDimensionValue(dimensionPrimitive, newValue);
 				session.getObservationContext().newModifyNote(dimensionPrimitive, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			override public System.Object implementUnapply()
@@ -114,22 +109,19 @@ namespace com.renvonix.design.server.sketchXYZ
 				// because redo captures it again.
 				session.setDrivingDimensionValue(dimensionPrimitive, oldValue);
 				session.getObservationContext().newModifyNote(dimensionPrimitive, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			
 			/// <summary>
@@ -150,8 +142,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				// curve has no distinct start and end, so both stay null.
 				com.renvonix.constraint.IReferencePointXYZ _start = (!bspline.isOpen())?null:session.newReferencePointLocal(bspline.getStart());
 				com.renvonix.constraint.IReferencePointXYZ _end = (!bspline.isOpen())?null:session.newReferencePointLocal(bspline.getEnd());
-				System.Object tmpObj = session.newBSplinePrimitiveLocal(bspline, isPermanent, isNormal, headerProperties);
-				return tmpObj;
+				return session.newBSplinePrimitiveLocal(bspline, isPermanent, isNormal, headerProperties);
 			}
 			
 			override public System.Object execute(com.renvonix.geometry.LineXYZ line)
@@ -160,15 +151,13 @@ namespace com.renvonix.design.server.sketchXYZ
 				// lines are not merged here.
 				com.renvonix.constraint.IReferencePointXYZ _start = session.newReferencePointLocal(line.getStart());
 				com.renvonix.constraint.IReferencePointXYZ _end = session.newReferencePointLocal(line.getEnd());
-				System.Object tmpObj = session.implementNewLinePrimitive(_start, _end, isPermanent, isNormal);
-				return tmpObj;
+				return session.implementNewLinePrimitive(_start, _end, isPermanent, isNormal);
 			}
 			
 			override public System.Object execute(com.renvonix.geometry.CircleXYZ circle)
 			{
 				com.renvonix.constraint.IReferencePointXYZ _center = session.newReferencePointLocal(circle.getCenter());
-				System.Object tmpObj = session.implementNewCirclePrimitive(_center, circle, isPermanent, isNormal);
-				return tmpObj;
+				return session.implementNewCirclePrimitive(_center, circle, isPermanent, isNormal);
 			}
 			
 			override public System.Object execute(com.renvonix.geometry.CircularArcXYZ arc)
@@ -179,8 +168,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				bool rightHandRule = arc.isRightHandRule();
 				// The null first argument is passed through unchanged. Direction comes from the
 				// arc's right-hand-rule flag and base plane.
-				System.Object tmpObj = session.implementNewCircularArcPrimitive(null, _center, _start, _end, arc.getBasePlane(), rightHandRule, isPermanent, isNormal);
-				return tmpObj;
+				return session.implementNewCircularArcPrimitive(null, _center, _start, _end, arc.getBasePlane(), rightHandRule, isPermanent, isNormal);
 			}
 			
 			override public System.Object execute(com.renvonix.geometry.CompositeFigureXYZ composite)
@@ -195,8 +183,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					execute((com.renvonix.geometry.FigureXYZ) e.nextElement());
 				// Must pair with the open above. An exception thrown by a child skips this close.
 				session.closeChangeTransaction();
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			
 			override public System.Object execute(com.renvonix.geometry.EllipseXYZ ellipse)
@@ -206,8 +193,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				com.renvonix.constraint.IReferencePointXYZ _center = session.newReferencePointLocal(ellipse.getCenter());
 				com.renvonix.constraint.IReferencePointXYZ _major = session.newReferencePointLocal(ellipse.getMajorRadiusPoint());
 				com.renvonix.constraint.IReferencePointXYZ _minor = session.newReferencePointLocal(ellipse.getMinorRadiusPoint());
-				System.Object tmpObj = session.implementNewEllipsePrimitive(_center, _major, _minor, isPermanent, isNormal);
-				return tmpObj;
+				return session.implementNewEllipsePrimitive(_center, _major, _minor, isPermanent, isNormal);
 			}
 			
 			override public System.Object execute(com.renvonix.geometry.EllipticalArcXYZ arc)
@@ -218,8 +204,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				com.renvonix.constraint.IReferencePointXYZ _start = session.newReferencePointLocal(arc.getStart());
 				com.renvonix.constraint.IReferencePointXYZ _end = session.newReferencePointLocal(arc.getEnd());
 				bool rightHandRule = arc.isRightHandRule();
-				System.Object tmpObj = session.implementNewEllipticalArcPrimitive(_center, _major, _minor, _start, _end, rightHandRule, isPermanent, isNormal);
-				return tmpObj;
+				return session.implementNewEllipticalArcPrimitive(_center, _major, _minor, _start, _end, rightHandRule, isPermanent, isNormal);
 			}
 			
 			override public System.Object execute(com.renvonix.geometry.NodeXYZ node)
@@ -227,8 +212,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				com.renvonix.constraint.IReferencePointXYZ _reference = session.newReferencePointLocal(node.getStart());
 				// The true flag and the header properties are routed here and in the B-spline case
 				// only; other figures get the permanent and normal flags only.
-				System.Object tmpObj = session.newNodePrimitiveLocal(_reference, isPermanent, isNormal, true);
-				return tmpObj;
+				return session.newNodePrimitiveLocal(_reference, isPermanent, isNormal, true);
 			}
 			[com.ms.vjsharp.cor.JavaFlags(32770)][System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private SketchXYZSession session;
 			[com.ms.vjsharp.cor.JavaFlags(16)]public readonly bool isPermanent;
@@ -252,14 +236,12 @@ namespace com.renvonix.design.server.sketchXYZ
 			override public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -289,30 +271,26 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				referenceAxis.addDependentAxis(axisHolder);
 				session.getObservationContext().newAddNote(referenceAxis, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			override public System.Object implementUnapply()
 			{
 				referenceAxis.removeDependentAxis(axisHolder);
 				session.getObservationContext().newRemoveNote(referenceAxis, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -342,30 +320,26 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				referencePlane.addDependentNormalAxisHolder(axisHolder);
 				session.getObservationContext().newAddNote(referencePlane, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			override public System.Object implementUnapply()
 			{
 				referencePlane.removeDependentNormalAxisHolder(axisHolder);
 				session.getObservationContext().newRemoveNote(referencePlane, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -395,30 +369,26 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				referencePoint.addDependentPoint(pointHolder);
 				session.getObservationContext().newAddNote(referencePoint, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			override public System.Object implementUnapply()
 			{
 				referencePoint.removeDependentPoint(pointHolder);
 				session.getObservationContext().newRemoveNote(referencePoint, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -448,30 +418,26 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				referenceCircle.addDependentRadiusHolder(radiusHolder);
 				session.getObservationContext().newAddNote(referenceCircle, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			override public System.Object implementUnapply()
 			{
 				referenceCircle.removeDependentRadiusHolder(radiusHolder);
 				session.getObservationContext().newRemoveNote(referenceCircle, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -501,30 +467,26 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				referenceCircle.addDependentPlaneHolder(planeHolder);
 				session.getObservationContext().newAddNote(referenceCircle, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			override public System.Object implementUnapply()
 			{
 				referenceCircle.removeDependentPlaneHolder(planeHolder);
 				session.getObservationContext().newRemoveNote(referenceCircle, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -554,30 +516,26 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				referencePlane.addDependentPlaneHolder(planeHolder);
 				session.getObservationContext().newAddNote(referencePlane, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			override public System.Object implementUnapply()
 			{
 				referencePlane.removeDependentPlaneHolder(planeHolder);
 				session.getObservationContext().newRemoveNote(referencePlane, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -607,30 +565,26 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				referenceBSplineCurve.addDependentBSplineCurveXYZ(bSplineCurve);
 				session.getObservationContext().newAddNote(referenceBSplineCurve, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			override public System.Object implementUnapply()
 			{
 				referenceBSplineCurve.removeDependentBSplineCurveXYZ(bSplineCurve);
 				session.getObservationContext().newRemoveNote(referenceBSplineCurve, session.getObservationNoteParent());
-				System.Object tmpObj = null;
-				return tmpObj;
+				return null;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -724,8 +678,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				}
 				
 				session.getObservationContext().newRemoveNote(primitive, session.getObservationNoteParent());
-				com.renvonix.utils.Restorer tmpObj = rr;
-				return tmpObj;
+				return rr;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -769,8 +722,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				override public System.Object MemberwiseClone()
 				{
 					com.ms.vjsharp.lang.ObjectImpl.clone(this);
-					System.Object tmpObj = base.MemberwiseClone();
-					return tmpObj;
+					return base.MemberwiseClone();
 				}
 			}
 			[com.ms.vjsharp.cor.JavaFlags(32770)][System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private SketchXYZSession session;
@@ -801,14 +753,12 @@ namespace com.renvonix.design.server.sketchXYZ
 			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tmpObj = base.MemberwiseClone();
-				return tmpObj;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			override public System.String ToString()
 			{
-				System.String tmpObj = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tmpObj;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -110,8 +110,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 		}
 
 		public virtual IFigurePrimitiveXYZ newNodePrimitive(IReferencePointXYZ refPoint, bool display, bool @fixed, bool forceInSolution) {
-			IFigurePrimitiveXYZ retval = newNodePrimitiveLocal(refPoint, display, @fixed, forceInSolution);
-			return retval;
+			return newNodePrimitiveLocal(refPoint, display, @fixed, forceInSolution);
 		}
 
 		public virtual IFigurePrimitiveXYZ newPlanePrimitive(IReferencePlaneXYZ refPlane, bool display, bool @fixed) {
@@ -419,16 +418,14 @@ namespace com.renvonix.design.server.sketchXYZ {
 		}
 		
 		public virtual int countCurrentChangeTransactions() {
-			int count = changes.countTransactions();
-			return count;
+			return changes.countTransactions();
 		}
 
 		public virtual void printTransactionCount() {
 		}
 		
 		public static SketchXYZSession newInstance(DesignSession session, DesignSketchXYZ sketch) {
-			SketchXYZSession retVal = new SketchXYZSession(session, sketch);
-			return retVal;
+			return new SketchXYZSession(session, sketch);
 		}
 
 		public virtual void evaluateDefinition() {

@@ -576,8 +576,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			PointXYZ deltaInline = axis.direction.normalize().scale(posLen).asPoint();
 			PointXYZ deltaReverse = axis.direction.normalize().scale(negLen).asPoint();
 			
-			LineXYZ lineXYZ = new LineXYZ(axis.origin.add(deltaInline), axis.origin.subtract(deltaReverse));
-			return lineXYZ;
+			return new LineXYZ(axis.origin.add(deltaInline), axis.origin.subtract(deltaReverse));
 		}
 		
 		private bool modifyInterpolatedBSplineInternal(PrimitiveXYZ bSplinePrimitive, IReferencePointXYZ insertedRefPoint, double insertedParameter)

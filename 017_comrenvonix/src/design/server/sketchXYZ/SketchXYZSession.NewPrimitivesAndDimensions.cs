@@ -582,8 +582,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
         public virtual Sequence newCopyPrimitives(Sequence originalPrimitives, bool maintainHorizontalAndVerticalConstraints, bool maintainFixedConstraints)
         {
-            Sequence result = null;
-            return result;
+            return null;
         }
 
         /// <summary>

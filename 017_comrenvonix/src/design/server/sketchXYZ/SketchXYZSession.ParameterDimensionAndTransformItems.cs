@@ -47,8 +47,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // fixes it again only when apply changed it and never fixes a parameter that was
                 // already free.
                 this.unfixed = this.constraintPair.unfixHelpParameter(this.referenceFigure);
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -60,8 +59,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 {
                     this.constraintPair.fixHelpParameter(this.referenceFigure);
                 }
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public UnfixHelpParameterItem(SketchXYZSession session, com.renvonix.constraint.server.ConstraintPairXYZ constraintPair, com.renvonix.constraint.IReferenceFigureXYZ referenceFigure)
@@ -91,15 +89,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
 		//Undoable addition of a parameter
@@ -131,8 +127,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 this.session.getObservationContext().newRemoveNote(this.parameter, this.session.getObservationNoteParent());
                 // The restorer holds this item, so restoring it later uses the same parameter and
                 // engineering session.
-                com.renvonix.utils.Restorer restorer = new SketchXYZSession.NewParameterItem.ParameterRestorer(this);
-                return restorer;
+                return new SketchXYZSession.NewParameterItem.ParameterRestorer(this);
             }
 
             public NewParameterItem(SketchXYZSession session, com.renvonix.parametrics.server.Parameter parameter, com.renvonix.engineering.server.IEngineeringSessionServerOnly engineeringSession)
@@ -152,15 +147,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
 
             [JavaFlags(32), InnerAttribute]
@@ -197,15 +190,13 @@ namespace com.renvonix.design.server.sketchXYZ
                 public override System.Object MemberwiseClone()
                 {
                     ObjectImpl.clone((System.Object) this);
-                    System.Object result = base.MemberwiseClone();
-                    return result;
+                    return base.MemberwiseClone();
                 }
 
 				[JavaFlags(4227073)]
                 public override System.String ToString()
                 {
-                    System.String result = ObjectImpl.jloToString((System.Object) this);
-                    return result;
+                    return ObjectImpl.jloToString((System.Object) this);
                 }
             }
         }
@@ -239,8 +230,7 @@ namespace com.renvonix.design.server.sketchXYZ
                     ((com.renvonix.engineering.server.EngineeringSession)this.session.designSession).removeParameter(parameter);
                 }
                 this.session.getObservationContext().newRemoveNote(this.dimensionPrimitive, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -261,8 +251,7 @@ namespace com.renvonix.design.server.sketchXYZ
                     this.dimensionRestorer.restore();
                 }
                 this.session.getObservationContext().newAddNote(this.dimensionPrimitive, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public RemoveDimensionItem(SketchXYZSession session, DimensionPrimitiveXYZ dimensionPrimitive)
@@ -287,15 +276,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
         //Undoable addition of a dependent radius holder
@@ -319,8 +306,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // observers track the circle that now depends on it.
                 this.referenceCircle.addDependentRadiusHolder(this.radiusHolder);
                 this.session.getObservationContext().newAddNote(this.referenceCircle, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -330,8 +316,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // the same circle.
                 this.referenceCircle.removeDependentRadiusHolder(this.radiusHolder);
                 this.session.getObservationContext().newRemoveNote(this.referenceCircle, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public DependentRadiusHolderItem(SketchXYZSession session, com.renvonix.constraint.IReferenceCircleXYZ referenceCircle, com.renvonix.geometry.IDoubleValueHolder radiusHolder)
@@ -357,15 +342,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
         //Undoable addition of a dimension primitive driven by a constraint
@@ -412,8 +395,7 @@ namespace com.renvonix.design.server.sketchXYZ
             this.dimension.setDriver((System.Object) this.constraint, this.dimension.getDimension().getFormat().getShowParenthesis());
             this.session.sketch.addDimensionPrimitive(this.dimensionPrimitive);
             this.session.getObservationContext().newAddNote((System.Object) this.dimensionPrimitive, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -425,8 +407,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // The parameter set in apply is not detached here; a later apply sets it again.
                 this.session.sketch.removeDimensionPrimitive(this.dimensionPrimitive);
                 this.session.getObservationContext().newRemoveNote((System.Object) this.dimensionPrimitive, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public AddDimensionItem(SketchXYZSession session, DimensionPrimitiveXYZ dimensionPrimitive, com.renvonix.parametrics.server.Parameter parameter, com.renvonix.engineering.DimensionXYZ dimension, com.renvonix.constraint.server.ConstraintXYZ constraint)
@@ -454,15 +435,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
         //Undoable constraint between two reference figures
@@ -489,8 +468,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // rather than undoing only the link.
                 this.constraintPair.constrain(this.firstFigure, this.secondFigure);
                 this.session.getObservationContext().newAddNote(this.constraintPair, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -500,8 +478,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // again.
                 this.constraintPair.@remove();
                 this.session.getObservationContext().newRemoveNote(this.constraintPair, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public ConstrainPairItem(SketchXYZSession session, com.renvonix.constraint.server.ConstraintPairXYZ constraintPair, com.renvonix.constraint.IReferenceFigureXYZ firstFigure, com.renvonix.constraint.IReferenceFigureXYZ secondFigure)
@@ -528,15 +505,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
         //Undoable constraint on a sequence of figures
@@ -560,8 +535,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // constraint receives the figures.
                 this.constraint.constrain(this.figures);
                 this.session.getObservationContext().newAddNote(this.constraint, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -570,8 +544,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // Unapply removes the constraint as a whole, whatever figures it was given.
                 this.constraint.@remove();
                 this.session.getObservationContext().newRemoveNote(this.constraint, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public ConstrainItem(SketchXYZSession session, com.renvonix.constraint.server.ConstraintXYZ constraint, com.fenvovio.jgl.Sequence figures)
@@ -597,15 +570,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
         //Takes a definition snapshot on first apply and restores it on unapply
@@ -632,8 +603,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 {
                     this.snapshot = com.renvonix.constraint.server.ResizerXYZ.getSnapshot(this.session.sketch.getConstraintContext());
                 }
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -648,8 +618,7 @@ namespace com.renvonix.design.server.sketchXYZ
                     // selection is cleared with a null select note.
                     this.session.getObservationContext().newSelectNote((System.Object) null);
                 }
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public UndoSnapshotItem(SketchXYZSession session)
@@ -668,15 +637,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
         //Takes a definition snapshot on first apply and restores it on every later apply
@@ -704,15 +671,13 @@ namespace com.renvonix.design.server.sketchXYZ
                     this.session.restoreDefinitionSnapshot(this.snapshot);
                     this.session.getObservationContext().newSelectNote((System.Object) null);
                 }
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
             public override System.Object implementUnapply()
             {
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public RedoSnapshotItem(SketchXYZSession session)
@@ -731,15 +696,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
         //Undoable removal of a normal or construction figure primitive
@@ -769,8 +732,7 @@ namespace com.renvonix.design.server.sketchXYZ
                     this.primitiveRestorer = this.session.sketch.removeConstructionPrimitive(this.primitive);
                 }
                 this.session.getObservationContext().newRemoveNote(this.primitive, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -784,8 +746,7 @@ namespace com.renvonix.design.server.sketchXYZ
                     this.primitiveRestorer.restore();
                 }
                 this.session.getObservationContext().newAddNote(this.primitive, this.session.getObservationNoteParent());
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public RemovePrimitiveItem(SketchXYZSession session, FigurePrimitiveXYZ primitive)
@@ -802,15 +763,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
         //Undoable start of a reference figure transform
@@ -834,8 +793,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // sent so observers see the figure entering the transform.
                 this.session.implementStartReferenceFigureTransform(this.referenceFigure, this.point);
                 this.session.getObservationContext().newModifyNote(this.referenceFigure, this.session.getObservationNoteParent(), com.renvonix.engineering.IEngineeringSession.TRANSFORM);
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -844,8 +802,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // Undoing a start stops the transform; the stored point is not needed for that.
                 this.session.implementStopReferenceFigureTransform();
                 this.session.getObservationContext().newModifyNote(this.referenceFigure, this.session.getObservationNoteParent(), com.renvonix.engineering.IEngineeringSession.TRANSFORM);
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public StartTransformItem(SketchXYZSession session, com.renvonix.constraint.IReferenceFigureXYZ referenceFigure, com.renvonix.geometry.PointXYZ point)
@@ -871,15 +828,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
         //Undoable stop of a reference figure transform
@@ -903,8 +858,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // transform again at the same point.
                 this.session.implementStopReferenceFigureTransform();
                 this.session.getObservationContext().newModifyNote(this.referenceFigure, this.session.getObservationNoteParent(), com.renvonix.engineering.IEngineeringSession.TRANSFORM);
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             [JavaFlags(4)]
@@ -914,8 +868,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // was made.
                 this.session.implementStartReferenceFigureTransform(this.referenceFigure, this.point);
                 this.session.getObservationContext().newModifyNote(this.referenceFigure, this.session.getObservationNoteParent(), com.renvonix.engineering.IEngineeringSession.TRANSFORM);
-                System.Object result = null;
-                return result;
+                return null;
             }
 
             public StopTransformItem(SketchXYZSession session, com.renvonix.constraint.IReferenceFigureXYZ referenceFigure, com.renvonix.geometry.PointXYZ point)
@@ -941,15 +894,13 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
-                System.Object result = base.MemberwiseClone();
-                return result;
+                return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String result = ObjectImpl.jloToString((System.Object) this);
-                return result;
+                return ObjectImpl.jloToString((System.Object) this);
             }
         }
     }

@@ -271,13 +271,11 @@ namespace com.renvonix.design.server.sketchXYZ {
         }
 
         public virtual Sequence findConstraints(IReferenceFigureXYZ figureA) {
-            Sequence c = sketch.getConstraintContext().findConstraints((IReferenceFigureXYZ) orb.narrow(figureA));
-            return c;
+            return sketch.getConstraintContext().findConstraints((IReferenceFigureXYZ) orb.narrow(figureA));
         }
 
         public virtual Sequence findConstraints(IReferenceFigureXYZ figureA, IReferenceFigureXYZ figureB) {
-            Sequence c = sketch.getConstraintContext().findConstraints((IReferenceFigureXYZ) orb.narrow(figureA), (IReferenceFigureXYZ) orb.narrow(figureB));
-            return c;
+            return sketch.getConstraintContext().findConstraints((IReferenceFigureXYZ) orb.narrow(figureA), (IReferenceFigureXYZ) orb.narrow(figureB));
         }
 
         public virtual Sequence findExternalConstraints(IRemote figure) {
@@ -394,8 +392,7 @@ namespace com.renvonix.design.server.sketchXYZ {
         }
 
         public virtual Sequence findPrimitivesRelatedTo(IRemote referenceFigure) {
-            Sequence relatedPrimitives = findPrimitivesRelatedTo((IReferenceFigureXYZ) referenceFigure);
-            return relatedPrimitives;
+            return findPrimitivesRelatedTo((IReferenceFigureXYZ) referenceFigure);
         }
 
         /// <summary>
@@ -438,25 +435,21 @@ namespace com.renvonix.design.server.sketchXYZ {
         }
 
         public virtual AnnotationOptions getAnnotationOptions() {
-            AnnotationOptions options = designSession.getAnnotationOptions();
-            return options;
+            return designSession.getAnnotationOptions();
         }
 
         public virtual Sequence getConstraints() {
             // An empty sequence is returned when there is no sketch or constraint context, and the
             // balance is then 0.
-            Sequence sequence = (sketch == null || sketch.getConstraintContext() == null) ? new Array() : sketch.getConstraintContext().getConstraints();
-            return sequence;
+            return (sketch == null || sketch.getConstraintContext() == null) ? new Array() : sketch.getConstraintContext().getConstraints();
         }
 
         public virtual int getConstraintBalance() {
-            int count = (sketch == null || sketch.getConstraintContext() == null) ? 0 : sketch.getConstraintContext().getConstraintBalance();
-            return count;
+            return (sketch == null || sketch.getConstraintContext() == null) ? 0 : sketch.getConstraintContext().getConstraintBalance();
         }
 
         public virtual com.renvonix.constraint.server.ConstraintContextXYZ getConstraintContextXYZ() {
-            com.renvonix.constraint.server.ConstraintContextXYZ context = (sketch != null) ? sketch.getConstraintContext() : null;
-            return context;
+            return (sketch != null) ? sketch.getConstraintContext() : null;
         }
 
         public virtual EntityLayerManager getEntityLayerManager() {
@@ -480,14 +473,12 @@ namespace com.renvonix.design.server.sketchXYZ {
         }
 
         public virtual IEngineeringSession getParameterSession() {
-            IEngineeringSession session = designSession;
-            return session;
+            return designSession;
         }
 
         public virtual IEngineeringSession getParameterSession(IDimensionPrimitiveXYZ dimension) {
             // A null dimension gives no parameter session.
-            IEngineeringSession session = (dimension == null) ? null : designSession;
-            return session;
+            return (dimension == null) ? null : designSession;
         }
 
         public virtual Sequence getReferencePoints() {
@@ -504,18 +495,15 @@ namespace com.renvonix.design.server.sketchXYZ {
         }
 
         public virtual DesignSketchXYZ getDesignSketchXYZ() {
-            DesignSketchXYZ sketch = designSketch;
-            return sketch;
+            return designSketch;
         }
 
         public virtual Sequence getDisplayPrimitives() {
-            Sequence primitives = getNormalPrimitives();
-            return primitives;
+            return getNormalPrimitives();
         }
 
         public virtual Sequence getGuidePrimitives() {
-            Sequence primitives = getConstructionPrimitives();
-            return primitives;
+            return getConstructionPrimitives();
         }
 
         /// <summary>
@@ -542,8 +530,7 @@ namespace com.renvonix.design.server.sketchXYZ {
         }
 
         public virtual UnitOptions getUnitOptions() {
-            UnitOptions options = designSession.getUnitOptions();
-            return options;
+            return designSession.getUnitOptions();
         }
 
         public virtual bool hasNormalPrimitiveXYZChanged(int index) {
@@ -555,16 +542,14 @@ namespace com.renvonix.design.server.sketchXYZ {
         public virtual bool hasEqualSizeConstraint(IFigurePrimitiveXYZ PrimitiveXYZ) {
             bool hasEqualSize = false;
 
-            bool value = hasEqualSize;
-            return value;
+            return hasEqualSize;
         }
 
         public virtual bool hasMidPointConstraint(IFigurePrimitiveXYZ PrimitiveXYZ) {
             bool hasMidPoint = false;
             bool dummy = false;
 
-            bool value = (hasMidPoint && dummy) ? true : false;
-            return value;
+            return (hasMidPoint && dummy) ? true : false;
         }
 
         public virtual IReferenceAxisXYZ newReferenceAxis(PointXYZ start, PointXYZ end) {

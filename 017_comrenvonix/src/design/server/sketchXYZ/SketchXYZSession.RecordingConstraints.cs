@@ -125,8 +125,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		public virtual com.renvonix.constraint.server.ConstraintTangentContinuousXYZ recordConstrainTangentContinuous(com.renvonix.constraint.IReferenceFigureXYZ referenceFigure1, com.renvonix.geometry.PointXYZ helpPoint1, com.renvonix.constraint.IReferencePointXYZ chosenEndPoint1, com.renvonix.constraint.IReferenceFigureXYZ referenceFigure2, com.renvonix.geometry.PointXYZ helpPoint2, com.renvonix.constraint.IReferencePointXYZ chosenEndPoint2)
 		{
 			// Delegates with createParallel set to false.
-			com.renvonix.constraint.server.ConstraintTangentContinuousXYZ constraint=recordConstrainTangentContinuous(referenceFigure1, helpPoint1, chosenEndPoint1, referenceFigure2, helpPoint2, chosenEndPoint2, false);
-			return constraint;
+			return recordConstrainTangentContinuous(referenceFigure1, helpPoint1, chosenEndPoint1, referenceFigure2, helpPoint2, chosenEndPoint2, false);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual com.renvonix.constraint.server.ConstraintTangentContinuousXYZ recordConstrainTangentContinuous(com.renvonix.constraint.IReferenceFigureXYZ referenceFigure1, com.renvonix.geometry.PointXYZ helpPoint1, com.renvonix.constraint.IReferencePointXYZ chosenEndPoint1, com.renvonix.constraint.IReferenceFigureXYZ referenceFigure2, com.renvonix.geometry.PointXYZ helpPoint2, com.renvonix.constraint.IReferencePointXYZ chosenEndPoint2, bool createParallel)
@@ -141,8 +140,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual com.renvonix.constraint.server.ConstraintCircularXYZ recordConstrainRadius(com.renvonix.constraint.IReferenceCircleXYZ refCircle, double radius)
 		{
-			com.renvonix.constraint.server.ConstraintCircularXYZ rc=recordConstrainRadius(refCircle, radius, false);
-			return rc;
+			return recordConstrainRadius(refCircle, radius, false);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual com.renvonix.constraint.server.ConstraintCircularXYZ recordConstrainRadius(com.renvonix.constraint.IReferenceCircleXYZ refCircle, double radiusOrDiameter, bool isDiameter)
@@ -267,8 +265,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual bool recordGroupTransform(com.fenvovio.jgl.Sequence primitives, com.renvonix.geometry.TransformXYZ transform, int dragTransformType)
 		{
-			bool worked=false;
-			return worked;
+			return false;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -416,15 +413,13 @@ namespace com.renvonix.design.server.sketchXYZ
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual com.renvonix.utils.ObservationContext getObservationContext()
 		{
-			com.renvonix.utils.ObservationContext tempObservationContext = observations;
-			return tempObservationContext;
+			return observations;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual System.Object getObservationNoteParent()
 		{
-			System.Object tempObject = designSketch;
-			return tempObject;
+			return designSketch;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -564,8 +559,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				}
 			}
 			
-			com.fenvovio.jgl.Sequence tempSequence_constraintsToRemove = constraintsToRemove;
-			return tempSequence_constraintsToRemove;
+			return constraintsToRemove;
 		}
 	}
 }

@@ -167,20 +167,17 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual java.lang.Class[] getCutCopyTypes()
 		{
-			java.lang.Class[] tmp = new java.lang.Class[0];
-			return tmp;
+			return new java.lang.Class[0];
 		}
 
 		public virtual java.lang.Class[] getDeleteTypes()
 		{
-			java.lang.Class[] tmp = new java.lang.Class[]{ java.lang.Class.FromType(typeof(com.renvonix.design.sketchXYZ.ISketchXYZComponent)), java.lang.Class.FromType(typeof(com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ)), java.lang.Class.FromType(typeof(com.renvonix.engineering.ConstraintSymbol)) };
-			return tmp;
+			return new java.lang.Class[]{ java.lang.Class.FromType(typeof(com.renvonix.design.sketchXYZ.ISketchXYZComponent)), java.lang.Class.FromType(typeof(com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ)), java.lang.Class.FromType(typeof(com.renvonix.engineering.ConstraintSymbol)) };
 		}
 
 		public virtual System.String[] getPasteFormats()
 		{
-			System.String[] tmp = new System.String[]{  };
-			return tmp;
+			return new System.String[]{  };
 		}
 
 		/// <summary>Find all the secondaryRefPoints for figures going away.  These can become orphaned when
@@ -419,8 +416,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		/// <summary>Return the current model unit conversion factor associated with this sketch.</summary>
 		public virtual double getModelUnitConversionFactor()
 		{
-			double factor = designSession.getWorkspaceLocal().getDistanceFactory().getCurrentModelUnitConversionFactor();
-			return factor;
+			return designSession.getWorkspaceLocal().getDistanceFactory().getCurrentModelUnitConversionFactor();
 		}
 		
 		/// <summary>Return the transform for transforming primitives into assembly space. This is always the identity transform</summary>
@@ -511,8 +507,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		
 		public virtual IDesignAssociatedGeometry addReferenceGeometry(IGeometryProducer geometryProducer)
 		{
-			IDesignAssociatedGeometry retVal = null;
-			return retVal;
+			return null;
 		}
 		
 		public virtual void modifyReferenceGeometry(IDesignAssociatedGeometry geometry, IGeometryProducer geometryProducer)
@@ -526,14 +521,12 @@ namespace com.renvonix.design.server.sketchXYZ
 		
 		public virtual com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ findPrimitiveForPrimaryReferenceGeometry(com.renvonix.constraint.IReferenceFigureXYZ primaryRefFigure)
 		{
-			com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive = sketch.getNormalPrimitiveForRefFigure(primaryRefFigure);
-			return primitive;
+			return sketch.getNormalPrimitiveForRefFigure(primaryRefFigure);
 		}
 		
 		public virtual com.renvonix.design.sketchXYZ.IPrimitiveXYZ findPrimitiveForObject(IRemote context, IRemote source, bool display, bool rememberAssociation, bool isHelper)
 		{
-			com.renvonix.design.sketchXYZ.IPrimitiveXYZ result = findPrimitiveForObject(context, source, -1, display, rememberAssociation, isHelper);
-			return result;
+			return findPrimitiveForObject(context, source, -1, display, rememberAssociation, isHelper);
 		}
 		public virtual com.renvonix.design.sketchXYZ.IPrimitiveXYZ findPrimitiveForObject(IRemote context, IRemote source, int primitiveID, bool display, bool rememberAssociation, bool isHelper)
 		{
@@ -701,8 +694,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					{
 						IMember member = proxy.getMemberOriginal(true);
 						object target = proxy.findTarget(designSession.getWorkspaceLocal());
-						Pair pair = new com.fenvovio.jgl.Pair(member, target);
-						return pair;
+						return new com.fenvovio.jgl.Pair(member, target);
 					}
 					catch (com.renvonix.topology.TopologyException)
 					{

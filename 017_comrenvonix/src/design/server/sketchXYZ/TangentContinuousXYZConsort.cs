@@ -74,8 +74,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			// with itself, and middle entries are ignored.
 			com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive1 = (com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ) referenceFigures.front();
 			com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive2 = (com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ) referenceFigures.back();
-			bool ok = checkRelations(primitive1, primitive2);
-			return ok;
+			return checkRelations(primitive1, primitive2);
 		}
 		
 		/// <MethodType> Synchronous</MethodType>
