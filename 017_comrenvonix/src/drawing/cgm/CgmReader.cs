@@ -58,8 +58,7 @@ namespace com.renvonix.drawing.cgm {
         public abstract double readColorComp();
 
         public virtual java.awt.Color readColor() {
-            java.awt.Color a = readColor(ColorMode);
-            return a;
+            return readColor(ColorMode);
         }
 
         /// <summary>

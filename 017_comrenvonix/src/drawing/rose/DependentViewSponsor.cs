@@ -49,8 +49,7 @@ namespace com.renvonix.drawing.rose
 		 {
 			// The reference view is resolved through the importer's object map, so it comes back
 			// as the same instance that was imported for that entity.
-			DrawingView view = (DrawingView)getImportObject(entity.getObject("referenceView"));
-			return view;
+			return (DrawingView)getImportObject(entity.getObject("referenceView"));
 		 }
 
 		[JavaFlags(20)]

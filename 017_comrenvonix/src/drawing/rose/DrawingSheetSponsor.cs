@@ -36,8 +36,7 @@ namespace com.renvonix.drawing.rose
 
         public DrawingSheet getDrawingSheet()
         {
-            var drawingSheet = sheet;
-            return drawingSheet;
+            return sheet;
         }
 
         /// Converts the DrawingSheet object to a temporary format for Rose.

@@ -47,45 +47,39 @@ namespace com.renvonix.drawing.rose
 		[JavaFlags(4)]
 		public virtual int getBorderType(RoseObject entity)
 		{
-			int borderType = entity.getInteger("borderType");
-			return borderType;
+			return entity.getInteger("borderType");
 		}
 
 		[JavaFlags(4)]
 		public virtual double getDefaultColumnWidth(RoseObject entity)
 		{
-			double width = entity.getDouble("defaultColumnWidth");
-			return width;
+			return entity.getDouble("defaultColumnWidth");
 		}
 
 		[JavaFlags(4)]
 		public virtual double getDefaultRowHeight(RoseObject entity)
 		{
-			double height = entity.getDouble("defaultRowHeight");
-			return height;
+			return entity.getDouble("defaultRowHeight");
 		}
 
 		[JavaFlags(4)]
 		public virtual TableCell getHeadCell(RoseObject entity)
 		{
 			
-			TableCell cell = (TableCell)getImportObject(entity.getObject("headCell"));
-			return cell;
+			return (TableCell)getImportObject(entity.getObject("headCell"));
 		}
 
 		[JavaFlags(4)]
 		public virtual System.String getName(RoseObject entity)
 		{
-			System.String name = entity.getString("name");
-			return name;
+			return entity.getString("name");
 		}
 
 		[JavaFlags(4)]
 		public virtual PointUV getPosition(RoseObject entity)
 		{
 			
-			PointUV position = (PointUV)getImportObject(entity.getObject("position"));
-			return position;
+			return (PointUV)getImportObject(entity.getObject("position"));
 		}
 
 		[JavaFlags(4)]

@@ -68,8 +68,7 @@ namespace com.renvonix.drawing.rose {
         [JavaFlags(20)]
         public AssemblyExplodedViewAdapter getImportedAssemblyExplodedViewAdapter(RoseObject entity) {
             AssemblyExplodedViewAdapter adapter = ((AssemblyExplodedViewAdapter)(this.getImportObject(entity.getObject("assemblyExplodedViewAdapter"))));
-            AssemblyExplodedViewAdapter result = adapter;
-            return result;
+            return adapter;
         }
         
         /// <summary>
@@ -93,8 +92,7 @@ namespace com.renvonix.drawing.rose {
         
         [JavaFlags(4)]
         public virtual double getImportedAutoExplodeDistance(RoseObject entity) {
-            double val = entity.getDouble("autoExplodeDistance");
-            return val;
+            return entity.getDouble("autoExplodeDistance");
         }
         
         [JavaFlags(4)]
@@ -110,15 +108,13 @@ namespace com.renvonix.drawing.rose {
             else {
                 checkedSequence = imported;
             }
-            Sequence result = checkedSequence;
-            return result;
+            return checkedSequence;
         }
         
         [JavaFlags(4)]
         public virtual com.renvonix.geometry.CompositeFigureUV getImportedClippingFigure(RoseObject entity) {
             com.renvonix.geometry.CompositeFigureUV figure = ((com.renvonix.geometry.CompositeFigureUV)(this.getImportObject(entity.getObject("viewClippingFigure"))));
-            com.renvonix.geometry.CompositeFigureUV result = figure;
-            return result;
+            return figure;
         }
         
         /// <summary>
@@ -139,8 +135,7 @@ namespace com.renvonix.drawing.rose {
                     proxies.advance();
                 }
             }
-            Sequence result = instanceSequence;
-            return result;
+            return instanceSequence;
         }
         
         private Sequence getImportedHiddenMemberProxies(RoseObject entity) {
@@ -153,8 +148,7 @@ namespace com.renvonix.drawing.rose {
             else {
                 checkedSequence = imported;
             }
-            Sequence result = checkedSequence;
-            return result;
+            return checkedSequence;
         }
         
         [JavaFlags(4)]
@@ -173,8 +167,7 @@ namespace com.renvonix.drawing.rose {
                     adapters.add(instanceProperty);
                 }
             }
-            Sequence result = adapters;
-            return result;
+            return adapters;
         }
         
         [JavaFlags(4)]
@@ -188,8 +181,7 @@ namespace com.renvonix.drawing.rose {
             else {
                 checkedSequence = imported;
             }
-            Sequence result = checkedSequence;
-            return result;
+            return checkedSequence;
         }
         
         [JavaFlags(4)]
@@ -203,8 +195,7 @@ namespace com.renvonix.drawing.rose {
             else {
                 checkedSequence = imported;
             }
-            Sequence result = checkedSequence;
-            return result;
+            return checkedSequence;
         }
         
         /// <summary>
@@ -214,8 +205,7 @@ namespace com.renvonix.drawing.rose {
         public virtual Sequence getImportedTextPoints(RoseObject entity) {
             Sequence textPoints = new Array();
             this.getImportAggregate(entity.getAggregate("originalTextPoints"), textPoints);
-            Sequence result = textPoints;
-            return result;
+            return textPoints;
         }
         
         [JavaFlags(4)]
@@ -229,112 +219,94 @@ namespace com.renvonix.drawing.rose {
             else {
                 checkedSequence = imported;
             }
-            Sequence result = checkedSequence;
-            return result;
+            return checkedSequence;
         }
         
         [JavaFlags(4)]
         public virtual string getImportedViewTitle(RoseObject entity) {
             // The title is decoded with the workspace codepage, which is 0 when no workspace has
             // been imported yet.
-            string val = entity.getString("viewTitle", this.getWorkspaceCodepage());
-            return val;
+            return entity.getString("viewTitle", this.getWorkspaceCodepage());
         }
         
         [JavaFlags(4)]
         public virtual bool getIsFrontView(RoseObject entity) {
-            bool val = entity.getBoolean("isFrontView");
-            return val;
+            return entity.getBoolean("isFrontView");
         }
         
         [JavaFlags(4)]
         public virtual bool getIsProjected(RoseObject entity) {
-            bool val = entity.getBoolean("isProjected");
-            return val;
+            return entity.getBoolean("isProjected");
         }
         
         [JavaFlags(4)]
         public virtual bool getIsVisible(RoseObject entity) {
-            bool val = entity.getBoolean("isVisible");
-            return val;
+            return entity.getBoolean("isVisible");
         }
         
         [JavaFlags(4)]
         public virtual bool getShowAsFlatPattern(RoseObject entity) {
-            bool val = entity.getBoolean("showAsFlatPattern");
-            return val;
+            return entity.getBoolean("showAsFlatPattern");
         }
         
         [JavaFlags(4)]
         public virtual bool getShowCenterMarksAndLines(RoseObject entity) {
-            bool val = entity.getBoolean("showCenterMarksAndLines");
-            return val;
+            return entity.getBoolean("showCenterMarksAndLines");
         }
         
         [JavaFlags(4)]
         public virtual bool getShowExploded(RoseObject entity) {
-            bool val = entity.getBoolean("showExploded");
-            return val;
+            return entity.getBoolean("showExploded");
         }
         
         [JavaFlags(4)]
         public virtual bool getShowHiddenLines(RoseObject entity) {
-            bool val = entity.getBoolean("showHiddenLines");
-            return val;
+            return entity.getBoolean("showHiddenLines");
         }
         
         [JavaFlags(4)]
         public virtual bool getShowScale(RoseObject entity) {
-            bool val = entity.getBoolean("showScale");
-            return val;
+            return entity.getBoolean("showScale");
         }
         
         [JavaFlags(4)]
         public virtual bool getShowTangentEdges(RoseObject entity) {
-            bool val = entity.getBoolean("showTangentEdges");
-            return val;
+            return entity.getBoolean("showTangentEdges");
         }
         
         [JavaFlags(4)]
         public virtual bool getShowExplodedViewAuxData(RoseObject entity) {
-            bool val = entity.getBoolean("showExplodedViewAuxData");
-            return val;
+            return entity.getBoolean("showExplodedViewAuxData");
         }
         
         [JavaFlags(4)]
         public virtual bool getShowViewTitle(RoseObject entity) {
-            bool val = entity.getBoolean("showViewTitle");
-            return val;
+            return entity.getBoolean("showViewTitle");
         }
         
         [JavaFlags(4)]
         public virtual bool getShowWithPerspective(RoseObject entity) {
-            bool val = entity.getBoolean("showWithPerspective");
-            return val;
+            return entity.getBoolean("showWithPerspective");
         }
         
         [JavaFlags(4)]
         public virtual com.renvonix.engineering.DetailingOptions getImportedOverrideDetailingOptions(RoseObject entity) {
-            com.renvonix.engineering.DetailingOptions val = ((com.renvonix.engineering.DetailingOptions)(this.getImportObject(entity.getObject("overrideDetailingOptions"))));
-            return val;
+            return ((com.renvonix.engineering.DetailingOptions)(this.getImportObject(entity.getObject("overrideDetailingOptions"))));
         }
         
         [JavaFlags(4)]
         public virtual int getActiveConfigurationID(RoseObject entity) {
-            int val = entity.getInteger("viewActiveConfigurationID");
-            return val;
+            return entity.getInteger("viewActiveConfigurationID");
         }
         
         [JavaFlags(4)]
         public virtual string getViewConfigurationName(RoseObject entity) {
-            string val = entity.getString("viewConfigurationName");
-            return val;
+            return entity.getString("viewConfigurationName");
         }
         
         [JavaFlags(4)]
         public virtual com.renvonix.geometry.TransformXYZ getViewTransform(RoseObject entity) {
-            com.renvonix.geometry.TransformXYZ val = ((com.renvonix.geometry.TransformXYZ)(this.getImportObject(entity.getObject("viewTransform"))));
-            return val;
+            return ((com.renvonix.geometry.TransformXYZ)(this.getImportObject(entity.getObject("viewTransform"))));
         }
         
         /// <summary>

@@ -53,13 +53,11 @@ namespace com.renvonix.drawing.rose {
         }
         
         public override string getSchema() {
-            string schema = "Renvonix_schema";
-            return schema;
+            return "Renvonix_schema";
         }
         
         public override string getRootObject() {
-            string rootObject = this.getRootObject(false);
-            return rootObject;
+            return this.getRootObject(false);
         }
         
         /// <summary>

@@ -34,36 +34,30 @@ namespace com.renvonix.drawing.rose {
         }
         
         public com.renvonix.engineering.AnnotationOptions getAnnotationOptions() {
-            com.renvonix.engineering.AnnotationOptions result = this.annotationOptions;
-            return result;
+            return this.annotationOptions;
         }
         
         public com.renvonix.engineering.DetailingOptions getDetailingOptions() {
-            com.renvonix.engineering.DetailingOptions result = this.detailingOptions;
-            return result;
+            return this.detailingOptions;
         }
         
         public com.renvonix.engineering.DimensionOptions getDimensionOptions() {
-            com.renvonix.engineering.DimensionOptions result = this.dimensionOptions;
-            return result;
+            return this.dimensionOptions;
         }
         
         public com.renvonix.engineering.DimensionStyle getDimensionStyle() {
-            com.renvonix.engineering.DimensionStyle result = this.dimStyle;
-            return result;
+            return this.dimStyle;
         }
         
         /// <summary>
         /// This reads from the static imported workspace, so it throws if no import has run.
         /// </summary>
         public com.renvonix.engineering.DimensionStyle getDimensionStyle(int id) {
-            com.renvonix.engineering.DimensionStyle result = DrawingWorkspaceSponsor.workspace.getDimStyleByID(new java.lang.Integer(id));
-            return result;
+            return DrawingWorkspaceSponsor.workspace.getDimStyleByID(new java.lang.Integer(id));
         }
         
         public com.renvonix.engineering.UnitOptions getUnitOptions() {
-            com.renvonix.engineering.UnitOptions result = this.unitOptions;
-            return result;
+            return this.unitOptions;
         }
         
         /// <summary>
@@ -199,15 +193,13 @@ namespace com.renvonix.drawing.rose {
         }
         
         public static DrawingWorkspace getImportedWorkspace() {
-            DrawingWorkspace result = DrawingWorkspaceSponsor.workspace;
-            return result;
+            return DrawingWorkspaceSponsor.workspace;
         }
         
         public static com.renvonix.utils.Profile getProperties() {
             // Returns a shallow copy of the imported profile. It throws if called after a reset or
             // before any import.
-            com.renvonix.utils.Profile result = ((com.renvonix.utils.Profile)(DrawingWorkspaceSponsor.profile.MemberwiseClone()));
-            return result;
+            return ((com.renvonix.utils.Profile)(DrawingWorkspaceSponsor.profile.MemberwiseClone()));
         }
         
         public static void resetImportedWorkspace() {

@@ -30,8 +30,7 @@ namespace com.renvonix.drawing.rose
 			// The cells must be set up before getHeadCell is called in the constructor arguments
 			// below.
 			initializeTableCells(entity);
-			System.Object object_Renamed = new com.renvonix.drawing.server.GeneralTable(getName(entity), getHeadCell(entity), getPosition(entity), getBorderType(entity), getDefaultRowHeight(entity), getDefaultColumnWidth(entity));
-			return object_Renamed;
+			return new com.renvonix.drawing.server.GeneralTable(getName(entity), getHeadCell(entity), getPosition(entity), getBorderType(entity), getDefaultRowHeight(entity), getDefaultColumnWidth(entity));
 		}
 	}
 }

@@ -52,20 +52,17 @@ namespace com.renvonix.drawing.rose
 		/// </summary>
 		private com.renvonix.geometry.AngleUV getImportedAngle(com.renvonix.rose.RoseObject entity)
 		{
-			com.renvonix.geometry.AngleUV angle = (com.renvonix.geometry.AngleUV) getImportObject(entity.getObject("angle"));
-			return angle;
+			return (com.renvonix.geometry.AngleUV) getImportObject(entity.getObject("angle"));
 		}
 		
 		private com.renvonix.geometry.PointUV getImportedStartPoint(com.renvonix.rose.RoseObject entity)
 		{
-			com.renvonix.geometry.PointUV start = (com.renvonix.geometry.PointUV) getImportObject(entity.getObject("startPoint"));
-			return start;
+			return (com.renvonix.geometry.PointUV) getImportObject(entity.getObject("startPoint"));
 		}
 		
 		private com.renvonix.geometry.LinePattern getImportedLinePattern(com.renvonix.rose.RoseObject entity)
 		{
-			com.renvonix.geometry.LinePattern linepattern = (com.renvonix.geometry.LinePattern) getImportObject(entity.getObject("linePattern"));
-			return linepattern;
+			return (com.renvonix.geometry.LinePattern) getImportObject(entity.getObject("linePattern"));
 		}
 	}
 }

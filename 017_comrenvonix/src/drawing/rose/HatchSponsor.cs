@@ -57,8 +57,7 @@ namespace com.renvonix.drawing.rose
 		
 		private com.renvonix.geometry.CompositeFigureUV getImportedFigure(com.renvonix.rose.RoseObject entity)
 		{
-			com.renvonix.geometry.CompositeFigureUV compFig = (com.renvonix.geometry.CompositeFigureUV) getImportObject(entity.getObject("figure"));
-			return compFig;
+			return (com.renvonix.geometry.CompositeFigureUV) getImportObject(entity.getObject("figure"));
 		}
 		
 		/// <summary>
@@ -67,26 +66,22 @@ namespace com.renvonix.drawing.rose
 		/// </summary>
 		private ISectionView getImportedSectionView(com.renvonix.rose.RoseObject entity)
 		{
-			ISectionView sectionView = ((SectionViewSponsor) getConversionSponsor("SectionView")).getSectionView();
-			return sectionView;
+			return ((SectionViewSponsor) getConversionSponsor("SectionView")).getSectionView();
 		}
 		
 		private com.renvonix.geometry.HatchPattern getImportedHatchPattern(com.renvonix.rose.RoseObject entity)
 		{
-			com.renvonix.geometry.HatchPattern pattern = (com.renvonix.geometry.HatchPattern) getImportObject(entity.getObject("hatchPattern"));
-			return pattern;
+			return (com.renvonix.geometry.HatchPattern) getImportObject(entity.getObject("hatchPattern"));
 		}
 		
 		private double getHatchingAngle(com.renvonix.rose.RoseObject entity)
 		{
-			double angle = entity.getDouble("hatchingAngle");
-			return angle;
+			return entity.getDouble("hatchingAngle");
 		}
 		
 		private double getHatchingScale(com.renvonix.rose.RoseObject entity)
 		{
-			double scale = entity.getDouble("hatchingScale");
-			return scale;
+			return entity.getDouble("hatchingScale");
 		}
 	}
 }

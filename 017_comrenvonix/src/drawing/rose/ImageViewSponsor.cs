@@ -140,8 +140,7 @@ namespace com.renvonix.drawing.rose
 			// The stored flag is XORed with true, undoing the inversion done at export.
 			imageView.setVisible(entity.getBoolean("isVisible") ^ visiblility); // different true/false logic so these values get through the rose engine
 
-			System.Object object_Renamed = imageView;
-			return object_Renamed;
+			return imageView;
 		}
 	}
 }

@@ -82,8 +82,7 @@ namespace com.renvonix.drawing.rose
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual int getImportedDesignModelUnits(com.renvonix.rose.RoseObject entity)
 		{
-			int modelUnits = entity.getInteger("designModelUnits");
-			return modelUnits;
+			return entity.getInteger("designModelUnits");
 		}
 	}
 }

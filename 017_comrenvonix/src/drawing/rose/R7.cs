@@ -51,8 +51,7 @@ namespace com.renvonix.drawing.rose
             com.renvonix.engineering.EntityHeaderProperties headerProperties = (com.renvonix.engineering.EntityHeaderProperties)getImportObject(entity.getObject("headerProperties"));
             // The adapter is built even when headerProperties is null, so a file saved without
             // header properties still loads.
-            Object result = new ProjectedSegmentPropertyAdapter(segmentProxy, headerProperties);
-            return result;
+            return new ProjectedSegmentPropertyAdapter(segmentProxy, headerProperties);
         }
     }
 
@@ -121,8 +120,7 @@ namespace com.renvonix.drawing.rose
             int identifierIndex = entity.getInteger("identifierIndex");
             // The arguments are passed in the same order as the getters used by exportObject:
             // figure, start, end, state, visibility, identifier index.
-            Object result = new ProjectedSegment(figure, startPoint, endPoint, state, visibility, identifierIndex);
-            return result;
+            return new ProjectedSegment(figure, startPoint, endPoint, state, visibility, identifierIndex);
         }
     }
 
@@ -157,8 +155,7 @@ namespace com.renvonix.drawing.rose
             // ProjectedVertexSponsor has one, this sponsor does not.
             Guid memberGuid = new Guid(entity.getString("memberGuid"));
             FigureUV figure = (FigureUV)getImportObject(entity.getObject("figure"));
-            Object result = new ProjectedTrailSegment(memberGuid, figure);
-            return result;
+            return new ProjectedTrailSegment(memberGuid, figure);
         }
     }
 
@@ -221,8 +218,7 @@ namespace com.renvonix.drawing.rose
             {
                 projectedVertex = new ProjectedVertex(memberGuid, point, projectedEdge, isEndPoint);
             }
-            Object result = projectedVertex;
-            return result;
+            return projectedVertex;
         }
     }
 }

@@ -74,8 +74,7 @@ namespace com.renvonix.drawing.rose
          {
             endTextOffset = new VectorUV(0,0);
          }
-         Object result = new SectionAnnotation(getAnnotationOptions(), getDetailingOptions(), getImportedHeaderProperties(entity), sectionLine, sectionLineFirst, name, startTextOffset, endTextOffset);
-         return result;
+         return new SectionAnnotation(getAnnotationOptions(), getDetailingOptions(), getImportedHeaderProperties(entity), sectionLine, sectionLineFirst, name, startTextOffset, endTextOffset);
       }
 
       /// <summary>

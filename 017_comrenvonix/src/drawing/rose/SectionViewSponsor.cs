@@ -202,8 +202,7 @@ namespace com.renvonix.drawing.rose
   }
 
   private com.renvonix.engineering.Hatch getImportedHatch(com.renvonix.rose.RoseObject entity){
-   com.renvonix.engineering.Hatch hatch = (com.renvonix.engineering.Hatch)getImportObject(entity.getObject("hatch"));
-   return hatch;
+   return (com.renvonix.engineering.Hatch)getImportObject(entity.getObject("hatch"));
   }
 
   public com.renvonix.drawing.server.SectionView getSectionView() {

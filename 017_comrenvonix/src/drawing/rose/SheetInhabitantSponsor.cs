@@ -27,32 +27,27 @@ namespace com.renvonix.drawing.rose {
   public virtual System.String getImportedName(com.renvonix.rose.RoseObject entity) {
    // The name is decoded with the workspace codepage, unlike the V4 BOM reader, which reads it
    // without one.
-   System.String nam = entity.getString("name", getWorkspaceCodepage());
-   return nam;
+   return entity.getString("name", getWorkspaceCodepage());
   }
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public virtual com.renvonix.geometry.PlaneHolderXYZ getImportedPlaneHolder(com.renvonix.rose.RoseObject entity) {
-   com.renvonix.geometry.PlaneHolderXYZ plh = new com.renvonix.geometry.PlaneHolderXYZ( (com.renvonix.geometry.PlaneXYZ)getImportObject(entity.getObject("plane" )));
-   return plh;
+   return new com.renvonix.geometry.PlaneHolderXYZ( (com.renvonix.geometry.PlaneXYZ)getImportObject(entity.getObject("plane" )));
   }
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public virtual System.Double getImportedScaleDenominator(com.renvonix.rose.RoseObject entity) {
-   System.Double sd = entity.getDouble("scaleDenominator");
-   return sd;
+   return entity.getDouble("scaleDenominator");
   }
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public virtual System.Double getImportedScaleNumerator(com.renvonix.rose.RoseObject entity) {
-   System.Double sd = entity.getDouble("scaleNumerator");
-   return sd;
+   return entity.getDouble("scaleNumerator");
   }
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public virtual com.renvonix.geometry.PointUV getImportedViewOrigin(com.renvonix.rose.RoseObject entity) {
-   com.renvonix.geometry.PointUV lc = (com.renvonix.geometry.PointUV)getImportObject(entity.getObject("lowerCorner" ));
-   return lc;
+   return (com.renvonix.geometry.PointUV)getImportObject(entity.getObject("lowerCorner" ));
   }
 
   [com.ms.vjsharp.cor.JavaFlags(20)]

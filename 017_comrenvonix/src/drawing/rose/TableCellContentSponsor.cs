@@ -19,8 +19,7 @@ namespace com.renvonix.drawing.rose {
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public override System.Object importObject(com.renvonix.rose.RoseObject entity) {
    // On import the text is read without a workspace codepage.
-   System.Object target = new com.renvonix.drawing.server.TableCellContent(entity.getString("text"), entity.getInteger("vertAlignment"));
-   return target;
+   return new com.renvonix.drawing.server.TableCellContent(entity.getString("text"), entity.getInteger("vertAlignment"));
   }
  }
 }

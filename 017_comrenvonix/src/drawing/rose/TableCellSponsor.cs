@@ -47,14 +47,12 @@ namespace com.renvonix.drawing.rose {
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public virtual com.renvonix.drawing.server.TableCellContent getContent(com.renvonix.rose.RoseObject entity) {
-   com.renvonix.drawing.server.TableCellContent content = (com.renvonix.drawing.server.TableCellContent)getImportObject(entity.getObject( "content" ));
-   return content;
+   return (com.renvonix.drawing.server.TableCellContent)getImportObject(entity.getObject( "content" ));
   }
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public virtual System.Int32 getMergedBorders(com.renvonix.rose.RoseObject entity) {
-   System.Int32 mergedBorders = entity.getInteger( "mergedBorders" );
-   return mergedBorders;
+   return entity.getInteger( "mergedBorders" );
   }
  }
 }

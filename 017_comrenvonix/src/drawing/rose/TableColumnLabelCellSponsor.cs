@@ -19,8 +19,7 @@ namespace com.renvonix.drawing.rose {
   public override System.Object makeObject(com.renvonix.rose.RoseObject entity) {
    // Content and merged borders come from the shared helpers; the width is the field added by the
    // export.
-   object target = new com.renvonix.drawing.server.TableColumnLabelCell( getContent(entity), getMergedBorders(entity), entity.getDouble( "columnWidth" ));
-   return target;
+   return new com.renvonix.drawing.server.TableColumnLabelCell( getContent(entity), getMergedBorders(entity), entity.getDouble( "columnWidth" ));
   }
  }
 }

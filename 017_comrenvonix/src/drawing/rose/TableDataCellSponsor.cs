@@ -14,8 +14,7 @@ namespace com.renvonix.drawing.rose {
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public override System.Object makeObject(com.renvonix.rose.RoseObject entity) {
-   object target = new com.renvonix.drawing.server.TableDataCell( getContent(entity), getMergedBorders(entity));
-   return target;
+   return new com.renvonix.drawing.server.TableDataCell( getContent(entity), getMergedBorders(entity));
   }
  }
 }

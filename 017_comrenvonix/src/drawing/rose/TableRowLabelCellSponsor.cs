@@ -17,8 +17,7 @@ namespace com.renvonix.drawing.rose {
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public override System.Object makeObject(com.renvonix.rose.RoseObject entity) {
-   object target = new com.renvonix.drawing.server.TableRowLabelCell( getContent(entity), getMergedBorders(entity), entity.getDouble( "rowHeight" ));
-   return target;
+   return new com.renvonix.drawing.server.TableRowLabelCell( getContent(entity), getMergedBorders(entity), entity.getDouble( "rowHeight" ));
   }
  }
 }

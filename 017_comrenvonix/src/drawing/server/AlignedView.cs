@@ -110,8 +110,7 @@ namespace com.renvonix.drawing.server
                 
         public virtual TransformXYZ getTransform() 
         {
-            TransformXYZ returnValue = transform;
-            return returnValue;
+            return transform;
         }
 
         public virtual void setAlignment(bool alignment) 
@@ -139,8 +138,7 @@ namespace com.renvonix.drawing.server
             PlaneXYZ	viewPlane = this.getViewPlane();
 
             PointXYZ addedPoint = (PointXYZ)viewPlane.normal.asPoint().add(((DrawingView)this).getReferenceView().getPlane().origin);
-            VectorUV returnValue = ((DrawingView)this).getReferenceView().getPlane().mapXYZtoUV(addedPoint).asVector().normalize();
-            return returnValue;
+            return ((DrawingView)this).getReferenceView().getPlane().mapXYZtoUV(addedPoint).asVector().normalize();
         }
     }
 }

@@ -24,8 +24,7 @@ namespace com.renvonix.drawing.server
 
         public Guid getAssemblyExplodedViewID()
         {
-            Guid returnValue = assemblyExplodedViewID;
-            return returnValue;
+            return assemblyExplodedViewID;
         }
 
         /// <summary>

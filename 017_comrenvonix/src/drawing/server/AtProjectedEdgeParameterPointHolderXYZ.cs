@@ -35,18 +35,15 @@ namespace com.renvonix.drawing.server
 	    }
 	    
 	    public virtual PointXYZ getPoint() {
-	        PointXYZ tmpPoint = cachedPoint;
-	        return tmpPoint;
+	        return cachedPoint;
 	    }
 	    
 	    public virtual OperationTargetProxy getProjectedEdgeProxy() {
-	        OperationTargetProxy tmpProxy = projectedEdgeProxy;
-	        return tmpProxy;
+	        return projectedEdgeProxy;
 	    }
 	    
 	    public virtual double getEdgeParameter() {
-	        double retParam = edgeParameter;
-	        return retParam;
+	        return edgeParameter;
 	    }
 	    
 	    /// <summary>
@@ -132,8 +129,7 @@ namespace com.renvonix.drawing.server
 	        } else {
 	            returnCode = 1;
 	        }
-	        Pair returnObject = new Pair(computedPoint, new java.lang.Integer(returnCode));
-	        return returnObject;
+	        return new Pair(computedPoint, new java.lang.Integer(returnCode));
 	    }
 	    
 	    /// <summary>
@@ -205,8 +201,7 @@ namespace com.renvonix.drawing.server
 	        composedTransformArray[1] = viewXform;
 	        composedTransformArray[2] = memberTransform.invert();
 	        composedTransformArray[3] = memberScale;
-	        TransformXYZ composedTransform = TransformXYZ.newConcatenation(composedTransformArray);
-	        return composedTransform;
+	        return TransformXYZ.newConcatenation(composedTransformArray);
 	    }
 	    
 	    /// <summary>
@@ -235,8 +230,7 @@ namespace com.renvonix.drawing.server
 	        composedTransformArray[0] = viewXform;
 	        composedTransformArray[1] = memberTransform.invert();
 	        composedTransformArray[2] = memberScale;
-	        TransformXYZ composedTransform = TransformXYZ.newConcatenation(composedTransformArray);
-	        return composedTransform;
+	        return TransformXYZ.newConcatenation(composedTransformArray);
 	    }
 	    
 	    /// <summary>

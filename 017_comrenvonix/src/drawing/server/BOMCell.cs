@@ -77,20 +77,17 @@ namespace com.renvonix.drawing.server
 		
 	    public override FontDescription getFont() 
 	    {
-		    FontDescription returnValue = table.getDataFont();
-		    return returnValue;
+		    return table.getDataFont();
 		}
 		
 	    public override int getAlignment() 
 	    {
-		    int returnValue = table.getDataAlignment(column);
-		    return returnValue;
+		    return table.getDataAlignment(column);
 		}
 		
 	    public override int getFontColor() 
 	    {
-		    int returnValue = table.getDataFontColor();
-		    return returnValue;
+		    return table.getDataFontColor();
 		}
 	}
 
@@ -107,20 +104,17 @@ namespace com.renvonix.drawing.server
 		
 	    public override FontDescription getFont() 
 	    {
-		    FontDescription returnValue = table.getHeaderFont();
-		    return returnValue;
+		    return table.getHeaderFont();
 		}
 		
 	    public override int getAlignment() 
 	    {
-		    int returnValue = table.getHeaderAlignment(column);
-		    return returnValue;
+		    return table.getHeaderAlignment(column);
 		}
 		
 	    public override int getFontColor() 
 	    {
-		    int returnValue = table.getHeaderFontColor();
-		    return returnValue;
+		    return table.getHeaderFontColor();
 		}
 	}
 }

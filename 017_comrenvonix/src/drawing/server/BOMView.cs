@@ -170,14 +170,12 @@ namespace com.renvonix.drawing.server
 
 		public override double getDesignUnitAdjustedScale()
 		{
-			double scale = base.getScale();
-			return scale;
+			return base.getScale();
 		}
 
 		public IBOMTable getBOMTable()
 		{
-			IBOMTable result = getBOMTableInternal(false);
-			return result;
+			return getBOMTableInternal(false);
 		}
 
 		public FigureUV getBorderFigure()
@@ -381,14 +379,12 @@ namespace com.renvonix.drawing.server
 				dummy = 1;
 			}
 
-			bool hasImage = dummy != 0;
-			return hasImage;
+			return dummy != 0;
 		}
 
 		public IBOMTable loadBOM()
 		{
-			IBOMTable result = getBOMTableInternal(true);
-			return result;
+			return getBOMTableInternal(true);
 		}
 
 		/// <summary>
@@ -652,8 +648,7 @@ namespace com.renvonix.drawing.server
 
 		private Font replaceFont(Font font)
 		{
-			Font newFont = new Font(font.getFamily(), font.getPitch(), font.getSize(), font.getUnits(), font.getWeight(), font.getItalic(), font.getUnderline(), font.getStrikeout());
-			return newFont;
+			return new Font(font.getFamily(), font.getPitch(), font.getSize(), font.getUnits(), font.getWeight(), font.getItalic(), font.getUnderline(), font.getStrikeout());
 		}
 
 		private PointUV getLogicalToPhysicalDisplayScaleFactor()
@@ -937,8 +932,7 @@ namespace com.renvonix.drawing.server
 				dummy = 1;
 			}
 
-			bool result = dummy != 0;
-			return result;
+			return dummy != 0;
 		}
 	}
 }

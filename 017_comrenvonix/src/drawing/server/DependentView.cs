@@ -28,29 +28,24 @@ namespace com.renvonix.drawing.server {
         /// Returns the reference view's plane, not the plane given to the constructor.
         /// </summary>
         public virtual com.renvonix.geometry.PlaneXYZ getViewPlane() {
-            com.renvonix.geometry.PlaneXYZ plane = ((com.renvonix.drawing.server.SheetInhabitant)(referenceView)).getPlane();
-            return plane;
+            return ((com.renvonix.drawing.server.SheetInhabitant)(referenceView)).getPlane();
         }
         
         [JavaFlags(17)]
         public override sealed com.renvonix.utils.Guid getAssemblyExplodedViewID() {
-            com.renvonix.utils.Guid getAssemblyExplodedViewID = referenceView.getAssemblyExplodedViewID();
-            return getAssemblyExplodedViewID;
+            return referenceView.getAssemblyExplodedViewID();
         }
         
         public override com.renvonix.design.IDesignDimension getDesignDimension(com.renvonix.engineering.DimensionUV dimension) {
-            com.renvonix.design.IDesignDimension getDesignDimension = referenceView.getDesignDimension(dimension);
-            return getDesignDimension;
+            return referenceView.getDesignDimension(dimension);
         }
         
         public override int getDesignModelUnits() {
-            int getDesignModelUnits = referenceView.getDesignModelUnits();
-            return getDesignModelUnits;
+            return referenceView.getDesignModelUnits();
         }
         
         public override com.renvonix.drawing.server.DrawingView getReferenceViewLocal() {
-            com.renvonix.drawing.server.DrawingView getReferenceViewLocal = referenceView;
-            return getReferenceViewLocal;
+            return referenceView;
         }
         
         /// <summary>
@@ -66,13 +61,11 @@ namespace com.renvonix.drawing.server {
         }
         
         public override bool mayHaveSectionedFaces() {
-            bool mayHaveSectionedFaces = referenceView.mayHaveSectionedFaces();
-            return mayHaveSectionedFaces;
+            return referenceView.mayHaveSectionedFaces();
         }
         
         public override bool showAsFlatPattern() {
-            bool showAsFlatPattern = referenceView.showAsFlatPattern();
-            return showAsFlatPattern;
+            return referenceView.showAsFlatPattern();
         }
         
         /// <summary>
@@ -80,20 +73,17 @@ namespace com.renvonix.drawing.server {
         /// rules.
         /// </summary>
         public override com.renvonix.engineering.DimensionUV transformProjectedDimension(com.renvonix.geometry.PlaneXYZ viewPlane, com.renvonix.geometry.PlaneXYZ dimensionPlane, object driver, com.renvonix.engineering.DimensionUV oldDimension) {
-            com.renvonix.engineering.DimensionUV transformProjectedDimension = referenceView.transformProjectedDimension(viewPlane, dimensionPlane, driver, oldDimension);
-            return transformProjectedDimension;
+            return referenceView.transformProjectedDimension(viewPlane, dimensionPlane, driver, oldDimension);
         }
         
         [JavaFlags(4)]
         public override com.renvonix.design.server.FaceOperationAssociator getTappedHoleFaceOperationPairs() {
-            com.renvonix.design.server.FaceOperationAssociator getTappedHoleFaceOperationPairs = referenceView.getTappedHoleFaceOperationPairs();
-            return getTappedHoleFaceOperationPairs;
+            return referenceView.getTappedHoleFaceOperationPairs();
         }
         
         [JavaFlags(4)]
         public override com.renvonix.design.server.FaceOperationAssociator getHoleMajorFaceOperationPairs() {
-            com.renvonix.design.server.FaceOperationAssociator getHoleMajorFaceOperationPairs = referenceView.getHoleMajorFaceOperationPairs();
-            return getHoleMajorFaceOperationPairs;
+            return referenceView.getHoleMajorFaceOperationPairs();
         }
     }
 }

@@ -59,18 +59,15 @@ namespace com.renvonix.drawing.server {
         }
         
         public virtual bool canSectionCut() {
-            bool canSectionCut = this.madeWithSectionOn;
-            return canSectionCut;
+            return this.madeWithSectionOn;
         }
         
         public virtual com.renvonix.engineering.Hatch getHatch() {
-            com.renvonix.engineering.Hatch getHatch = this.hatch;
-            return getHatch;
+            return this.hatch;
         }
         
         public virtual bool getIsVisible() {
-            bool getIsVisible = this.isVisible;
-            return getIsVisible;
+            return this.isVisible;
         }
         
         /// <summary>
@@ -79,13 +76,11 @@ namespace com.renvonix.drawing.server {
         /// </summary>
         public virtual com.renvonix.design.IMember getMember(com.renvonix.design.IDesignAssembly designAssembly) {
             com.renvonix.design.IMember targetMember = this.memberSlave.getTargetMember(designAssembly);
-            com.renvonix.design.IMember getMember = targetMember;
-            return getMember;
+            return targetMember;
         }
         
         public virtual MemberSlave getMemberSlave() {
-            MemberSlave getMemberSlave = this.memberSlave;
-            return getMemberSlave;
+            return this.memberSlave;
         }
         
         public virtual void setCanSectionCut(bool canSectionCut) {

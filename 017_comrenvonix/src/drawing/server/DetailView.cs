@@ -65,20 +65,17 @@ namespace com.renvonix.drawing.server {
         public override com.renvonix.geometry.FigureUV getClippingFigure() {
             // The annotation is held in sheet space; the inverse of the reference's view-to-sheet
             // transform brings it into the reference view's space.
-            com.renvonix.geometry.FigureUV getClippingFigure = this.getDetailViewAnnotation().getTransformedFigure(this.getReferenceView().viewToSheet().invert());
-            return getClippingFigure;
+            return this.getDetailViewAnnotation().getTransformedFigure(this.getReferenceView().viewToSheet().invert());
         }
         
         public override com.fenvovio.jgl.Sequence getDecoratingFigures() {
             com.renvonix.geometry.FigureUV clippingFigure = this.getClippingFigure();
             // Null rather than an empty array when there is no clipping figure.
-            com.fenvovio.jgl.Array figures = ((clippingFigure != null) ? ((com.fenvovio.jgl.Array)(new com.fenvovio.jgl.Array(1, clippingFigure))) : null);
-            return figures;
+            return ((clippingFigure != null) ? ((com.fenvovio.jgl.Array)(new com.fenvovio.jgl.Array(1, clippingFigure))) : null);
         }
         
         public override com.renvonix.topology.ISolidBody getDesignSolidBody(com.renvonix.utils.Guid memberGuid) {
-            com.renvonix.topology.ISolidBody getDesignSolidBody = this.getDesignSolidBody(memberGuid, false);
-            return getDesignSolidBody;
+            return this.getDesignSolidBody(memberGuid, false);
         }
         
         public override com.renvonix.topology.ISolidBody getDesignSolidBody(com.renvonix.utils.Guid memberGuid, bool includeSuppressedInclusions) {
@@ -232,18 +229,15 @@ namespace com.renvonix.drawing.server {
         }
         
         public override com.renvonix.drawing.BrokenViewAnnotation getBrokenViewAnnotationForClipping() {
-            com.renvonix.drawing.BrokenViewAnnotation annotation = ((DrawingView)this.getReferenceView()).getBrokenViewAnnotationForClipping();
-            return annotation;
+            return ((DrawingView)this.getReferenceView()).getBrokenViewAnnotationForClipping();
         }
         
         public override com.renvonix.engineering.Annotation getViewDefinitionAnnotation() {
-            com.renvonix.engineering.Annotation getViewDefinitionAnnotation = this.getDetailViewAnnotation();
-            return getViewDefinitionAnnotation;
+            return this.getDetailViewAnnotation();
         }
         
         public override com.renvonix.engineering.IAnnotationHolder getIFigureProducerHolder() {
-            com.renvonix.engineering.IAnnotationHolder getIFigureProducerHolder = this.getReferenceViewLocal().getAnnotationHolder(this.getDetailViewAnnotation());
-            return getIFigureProducerHolder;
+            return this.getReferenceViewLocal().getAnnotationHolder(this.getDetailViewAnnotation());
         }
         
         /// <summary>
@@ -253,8 +247,7 @@ namespace com.renvonix.drawing.server {
         private bool isCopyOfReferenceView() {
             com.renvonix.drawing.server.DrawingView reference = this.getReferenceViewLocal();
             int settingsMatch = ((this.getHiddenMembers().Equals(reference.getHiddenMembers()) && (this.showWithPerspective() == reference.showWithPerspective())) && (this.showHiddenLines() == reference.showHiddenLines())) && (this.showTangentEdges() == reference.showTangentEdges()) ? (1) : (0);
-            bool copyOfReferenceView = settingsMatch != 0;
-            return copyOfReferenceView;
+            return settingsMatch != 0;
         }
         
         public void refreshHatch() {
@@ -293,8 +286,7 @@ namespace com.renvonix.drawing.server {
             // this view's origin in scaleEdgeExtents.
             figureEdgeExtents = figureEdgeExtents.offset(this.getReferenceView().getProjectedWorldOrigin().scale(-1));
             this.tempEdgeExtents = figureEdgeExtents;
-            com.renvonix.geometry.ExtentUV calculateEdgeExtents = this.scaleEdgeExtents();
-            return calculateEdgeExtents;
+            return this.scaleEdgeExtents();
         }
         
         [JavaFlags(4)]
@@ -305,8 +297,7 @@ namespace com.renvonix.drawing.server {
             double unitAdjustRatio = this.getDesignUnitAdjustedScale() / this.getReferenceView().getDesignUnitAdjustedScale();
             figureEdgeExtents = this.tempEdgeExtents.scale(unitAdjustRatio);
             figureEdgeExtents = figureEdgeExtents.offset(this.getProjectedWorldOrigin());
-            com.renvonix.geometry.ExtentUV scaleEdgeExtents = figureEdgeExtents;
-            return scaleEdgeExtents;
+            return figureEdgeExtents;
         }
         
         [JavaFlags(4)]
@@ -431,8 +422,7 @@ namespace com.renvonix.drawing.server {
                 this.detailViewAnnotation = new DetailViewAnnotation(this.getWorkspace().getAnnotationOptions(), this.getWorkspace().getDetailingOptions(), new com.renvonix.engineering.EntityHeaderProperties(0, null), oldCircle, com.renvonix.geometry.AngleUV.fromDegrees(45), "Old Detail View");
                 this.pre50circle = null;
             }
-            DetailViewAnnotation getDetailViewAnnotation = this.detailViewAnnotation;
-            return getDetailViewAnnotation;
+            return this.detailViewAnnotation;
         }
         
         private void makeHatch() {

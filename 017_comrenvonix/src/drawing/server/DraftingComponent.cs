@@ -37,8 +37,7 @@ namespace com.renvonix.drawing.server
 		}
 		public virtual IBlockDefinition getBlockDefinition()
 		{
-			IBlockDefinition block = blockDefinition;
-			return block;
+			return blockDefinition;
 		}
 		
 		public virtual void  addAbstractAnnotationHolder(AbstractAnnotationHolder holder)
@@ -92,8 +91,7 @@ namespace com.renvonix.drawing.server
 		{
 			// MemberwiseClone copies only the list object, so callers get their own DList but
 			// share the holder objects; holders are not copied.
-			Sequence seq = (Sequence) annotations.MemberwiseClone();
-			return seq;
+			return (Sequence) annotations.MemberwiseClone();
 		}
 		
 		public virtual void  getAllAnnotationHolders(Sequence targetCollection)
@@ -121,28 +119,24 @@ namespace com.renvonix.drawing.server
 		
 		public virtual BlockDefinition getBlockDefinitionLocal()
 		{
-			BlockDefinition blockDefinition = this.blockDefinition;
-			return blockDefinition;
+			return this.blockDefinition;
 		}
 		
 		public virtual Sequence getRedlineHolders()
 		{
-			Sequence seq = (Sequence) redlines.MemberwiseClone();
-			return seq;
+			return (Sequence) redlines.MemberwiseClone();
 		}
 		
 		public virtual Restorer removeAnnotation(IAnnotationHolder annotation)
 		{
 			// Returns a restorer built over the list and the holder; the holder's owner is not
 			// cleared here.
-			Restorer rest = new DListRemovalRestorer(annotations, annotation);
-			return rest;
+			return new DListRemovalRestorer(annotations, annotation);
 		}
 		
 		public virtual Restorer removeRedline(IRedlineHolder redline)
 		{
-			Restorer rest = new DListRemovalRestorer(redlines, redline);
-			return rest;
+			return new DListRemovalRestorer(redlines, redline);
 		}
 		
 		/// <summary>

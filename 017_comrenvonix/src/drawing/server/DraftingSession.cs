@@ -37,20 +37,17 @@ namespace com.renvonix.drawing.server
 		
 		public static DraftingSession newInstance(DrawingSession drawingSession, DrawingSheet sheet, DrawingView view, BlockDefinition definition)
 		{
-			DraftingSession draftingSession = new DraftingSession(drawingSession, sheet, view, definition);
-			return draftingSession;
+			return new DraftingSession(drawingSession, sheet, view, definition);
 		}
 		
 		public override bool canRedo()
 		{
-			bool canRedo = drawingSession.canRedo();
-			return canRedo;
+			return drawingSession.canRedo();
 		}
 		
 		public override bool canUndo()
 		{
-			bool canUndo = drawingSession.canUndo();
-			return canUndo;
+			return drawingSession.canUndo();
 		}
 		
 		public override void redoChange()
@@ -74,8 +71,7 @@ namespace com.renvonix.drawing.server
 			System.Object driver = dimension.getDriver();
 			BlockDimension blockDimension = new BlockDimension(dimension, driver is Parameter ? (Parameter) driver : null);
 			view.addDimension(blockDimension);
-			IBlockDimension result = blockDimension;
-			return result;
+			return blockDimension;
 		}
 		
 		public virtual void addDimension(IBlockDimension shiftingDimension)
@@ -133,45 +129,38 @@ namespace com.renvonix.drawing.server
 		
 		public override IBlockPrimitive findPrimitiveForObject(IRemote context, IRemote source, bool display, bool rememberAssociation, bool isHelper)
 		{
-			IBlockPrimitive primitive = null;
-			return primitive;
+			return null;
 		}
 		
 		public virtual IDraftingComponent getActiveDraftingComponent()
 		{
-			IDraftingComponent component = view != null ? (IDraftingComponent) view : sheet;
-			return component;
+			return view != null ? (IDraftingComponent) view : sheet;
 		}
 		
 		public virtual IDrawingSession getDrawingSession()
 		{
-			IDrawingSession session = drawingSession;
-			return session;
+			return drawingSession;
 		}
 		
 		public override EntityLayerManager getEntityLayerManager()
 		{
-			EntityLayerManager manager = drawingSession.getEntityLayerManager();
-			return manager;
+			return drawingSession.getEntityLayerManager();
 		}
 		
 		public override BlockDefinitionLibrary getLibrary()
 		{
-			BlockDefinitionLibrary library = drawingSession.getWorkspaceLocal().getOwnedDrawingLocal().getDefinitionsLocal();
-			return library;
+			return drawingSession.getWorkspaceLocal().getOwnedDrawingLocal().getDefinitionsLocal();
 		}
 		
 		public override int getModelUnitsIndex()
 		{
 			// Without a view, model units default to millimeters with a conversion factor of 1.0.
-			int index = (view == null ? DelimiterSet.getInternalUnitIndex(DelimiterSet.MILLIMETERS_STRING) : view.getDesignModelUnits());
-			return index;
+			return (view == null ? DelimiterSet.getInternalUnitIndex(DelimiterSet.MILLIMETERS_STRING) : view.getDesignModelUnits());
 		}
 		
 		public override double getModelUnitConversionFactor()
 		{
-			double factor = view == null ? 1.0 : DelimiterSet.getUnitConversionFactor(view.getDesignModelUnits());
-			return factor;
+			return view == null ? 1.0 : DelimiterSet.getUnitConversionFactor(view.getDesignModelUnits());
 		}
 		
 		/// <summary>
@@ -240,28 +229,24 @@ namespace com.renvonix.drawing.server
 		
 		public virtual IDrawingSheet getSheet()
 		{
-			IDrawingSheet iSheet = sheet;
-			return iSheet;
+			return sheet;
 		}
 		
 		public override TransformXYZ getTransform()
 		{
 			// Maps model space into the view: scale by the unit-adjusted view scale, then
 			// translate to the projected world origin. Without a view the identity is used.
-			TransformXYZ transform = view == null ? TransformXYZ.IDENTITY_TRANSFORM : TransformXYZ.newConcatenation(new TransformXYZ[] { TransformXYZ.newScale(view.getDesignUnitAdjustedScale()), TransformUV.newTranslation(view.getProjectedWorldOrigin()).asXYZ() });
-			return transform;
+			return view == null ? TransformXYZ.IDENTITY_TRANSFORM : TransformXYZ.newConcatenation(new TransformXYZ[] { TransformXYZ.newScale(view.getDesignUnitAdjustedScale()), TransformUV.newTranslation(view.getProjectedWorldOrigin()).asXYZ() });
 		}
 		
 		public virtual IDrawingView getView()
 		{
-			IDrawingView iView = view;
-			return iView;
+			return view;
 		}
 		
 		public virtual PlaneXYZ getViewPlane()
 		{
-			PlaneXYZ viewPlane = view.getPlane();
-			return viewPlane;
+			return view.getPlane();
 		}
 		
 		public override bool isDeletionValid(System.Object @object)
@@ -271,8 +256,7 @@ namespace com.renvonix.drawing.server
 		
 		public virtual bool isMarkupOnly()
 		{
-			bool isAnyMarkupOnly = drawingSession.areAnyViewsMarkupOnly();
-			return isAnyMarkupOnly;
+			return drawingSession.areAnyViewsMarkupOnly();
 		}
 		
 		/// <summary>
@@ -704,8 +688,7 @@ namespace com.renvonix.drawing.server
 		
 		public override int countCurrentChangeTransactions()
 		{
-			int count = drawingSession.countCurrentChangeTransactions();
-			return count;
+			return drawingSession.countCurrentChangeTransactions();
 		}
 		
 		public override bool canAutosave()
@@ -719,14 +702,12 @@ namespace com.renvonix.drawing.server
 		
 		public override ObservationContext getObservationContext()
 		{
-			ObservationContext context = drawingSession.getObservationContext();
-			return context;
+			return drawingSession.getObservationContext();
 		}
 		
 		public override System.Object getObservationNoteParent()
 		{
-			System.Object obs = view != null ? (System.Object)view : (System.Object)sheet;
-			return obs;
+			return view != null ? (System.Object)view : (System.Object)sheet;
 		}
 		
 		public override void recordRemovePrimitive(Primitive primitive, bool removePrimitive)

@@ -168,8 +168,7 @@ namespace com.renvonix.drawing.server
 
 		public Sequence getEntityLayers()
 		{
-			Sequence entityLayers = entityLayerManager.getClonedEntityLayers();
-			return entityLayers;
+			return entityLayerManager.getClonedEntityLayers();
 		}
 
 
@@ -188,8 +187,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		public IDrawingSheet getSheetByIndex(int index)
 		{
-			IDrawingSheet sheet = (index < 0 || index >= sheets.size()) ? null : (IDrawingSheet) sheets.at(index);
-			return sheet;
+			return (index < 0 || index >= sheets.size()) ? null : (IDrawingSheet) sheets.at(index);
 		}
 
 		/// <summary>
@@ -197,8 +195,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		public int getIndexOfSheet(IDrawingSheet sheet)
 		{
-			int index = (sheet != null) ? sheets.indexOf(sheet) : -1;
-			return index;
+			return (sheet != null) ? sheets.indexOf(sheet) : -1;
 		}
 
 		public Sequence getSheets()
@@ -413,8 +410,7 @@ namespace com.renvonix.drawing.server
 
 		public HashMap getDimensionPoolForDesign(RepositoryReference design, Int32 configId)
 		{
-			HashMap pool = (HashMap) dimensionPoolMap.get(new DesignReferenceConfigurationKey(design, configId));
-			return pool;
+			return (HashMap) dimensionPoolMap.get(new DesignReferenceConfigurationKey(design, configId));
 		}
 
 		/// <summary>

@@ -182,8 +182,7 @@ namespace com.renvonix.drawing.server
 				{
 					drawingSession.getObservationContext().newModifyNote(null, null, IDrawingSession.RETAIN_VIEWS_INSERT_SHEET);
 				}
-				Restorer restorer3 = restorer2;
-				return restorer3;
+				return restorer2;
 			}
 
 			public override void implementRestore(Restorer restorer)
@@ -320,8 +319,7 @@ namespace com.renvonix.drawing.server
 				drawingSession.getObservationContext().newRemoveNote(bomView, sheet);
 				// No restorer is returned, so nothing beyond this item's own fields is kept for
 				// re-adding.
-				Restorer restorer = null;
-				return restorer;
+				return null;
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -370,8 +368,7 @@ namespace com.renvonix.drawing.server
 			public override Restorer implementRemove()
 			{
 				// Both extra arguments are null because an ordinary view replaced no primitives.
-				Restorer restorer = drawingSession.implementRemoveView(view, null, null);
-				return restorer;
+				return drawingSession.implementRemoveView(view, null, null);
 			}
 
 			/// <summary>
@@ -476,8 +473,7 @@ namespace com.renvonix.drawing.server
 
 			public override Restorer implementRemove()
 			{
-				Restorer restorer = drawingSession.implementRemoveDetailView(detailView, primitives, primitiveRestorer);
-				return restorer;
+				return drawingSession.implementRemoveDetailView(detailView, primitives, primitiveRestorer);
 			}
 
 			public override void clear()
@@ -548,8 +544,7 @@ namespace com.renvonix.drawing.server
 
 			public override Restorer implementRemove()
 			{
-				Restorer restorer = drawingSession.implementRemoveSectionView(sectionView, primitives, primitiveRestorer);
-				return restorer;
+				return drawingSession.implementRemoveSectionView(sectionView, primitives, primitiveRestorer);
 			}
 
 			public override void clear()

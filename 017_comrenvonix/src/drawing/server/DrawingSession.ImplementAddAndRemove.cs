@@ -41,16 +41,14 @@ namespace com.renvonix.drawing.server {
         /// </summary>
         private com.renvonix.engineering.EntityHeaderProperties getHeaderProperties() {
             int layer = workspace.getOwnedDrawingLocal().getCurrentEntityLayerId();
-            com.renvonix.engineering.EntityHeaderProperties props = new com.renvonix.engineering.EntityHeaderProperties(layer, (com.renvonix.engineering.EntityHeaderProperties)null);
-            return props;
+            return new com.renvonix.engineering.EntityHeaderProperties(layer, (com.renvonix.engineering.EntityHeaderProperties)null);
         }
         /// <summary>
         /// The name is unique only among the inhabitants of the given sheet, not across the whole
         /// drawing.
         /// </summary>
         private string getNewIndexedName(string format, DrawingSheet sheet) {
-            string indexedName = com.renvonix.utils.ObjectDomainNames.createUniqueIndexedName(sheet.getInhabitants(), format);
-            return indexedName;
+            return com.renvonix.utils.ObjectDomainNames.createUniqueIndexedName(sheet.getInhabitants(), format);
         }
         /// <summary>
         /// Searches a copy of the sheet list with the active sheet moved to the front, so the
@@ -116,12 +114,10 @@ namespace com.renvonix.drawing.server {
         private com.renvonix.geometry.PointUV getTitleAnchorPoint(IDrawingView view, double textHeight) {
             com.renvonix.geometry.ExtentUV extents = view.getEdgeExtents();
             com.renvonix.geometry.PointUV center = extents.getCenter();
-            com.renvonix.geometry.PointUV titleAnchorPoint = new com.renvonix.geometry.PointUV(center.u, extents.lower.v - textHeight / 2d);
-            return titleAnchorPoint;
+            return new com.renvonix.geometry.PointUV(center.u, extents.lower.v - textHeight / 2d);
         }
         private double getTitleTextHeight() {
-            double textHeight = getWorkspaceLocal().getDefaultTextSize() * VIEW_TITLE_TEXT_SIZE_FACTOR;
-            return textHeight;
+            return getWorkspaceLocal().getDefaultTextSize() * VIEW_TITLE_TEXT_SIZE_FACTOR;
         }
         /// <summary>
         /// Reads the LIGHT_CONFIGURATION_DATA stream of the compound file and checks whether the
@@ -225,8 +221,7 @@ namespace com.renvonix.drawing.server {
         private string getViewNotationFromTitle(DrawingView view) {
             // Takes the last character of the title as the notation. An empty title gives a
             // negative index, so it fails.
-            string notationString = com.ms.vjsharp.lang.StringImpl.substring(view.getViewTitle(), com.ms.vjsharp.lang.StringImpl.length(view.getViewTitle()) - 1);
-            return notationString;
+            return com.ms.vjsharp.lang.StringImpl.substring(view.getViewTitle(), com.ms.vjsharp.lang.StringImpl.length(view.getViewTitle()) - 1);
         }
         /// <summary>
         /// The table is added to its sheet before it is positioned, and observers are told only

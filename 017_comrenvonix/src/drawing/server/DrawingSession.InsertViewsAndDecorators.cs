@@ -206,8 +206,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		public virtual com.renvonix.BOM.IBOMTableSession createBOMTableSubSessionForDesign(RepositoryVersionReference templateVersion, IBusyBodyContextObject busyBodyKey)
 		{
-			IBOMTableSession sessionForDesign = createBOMTableSubSessionForDesign(templateVersion);
-			return sessionForDesign;
+			return createBOMTableSubSessionForDesign(templateVersion);
 		}
 
         public virtual com.renvonix.BOM.IBOMTableSession createBOMTableSubSessionForDesign(RepositoryVersionReference templateVersion)
@@ -248,8 +247,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		public virtual com.renvonix.BOM.IBOMTableSession createBOMTableSubSessionFromRepository(RepositoryVersionReference version, IBusyBodyContextObject busyBodyKey)
         {
-           IBOMTableSession sessionFromRepository = createBOMTableSubSessionFromRepository(version);
-           return sessionFromRepository;
+           return createBOMTableSubSessionFromRepository(version);
         }
 
         public virtual com.renvonix.BOM.IBOMTableSession createBOMTableSubSessionFromRepository(RepositoryVersionReference version)
@@ -669,8 +667,7 @@ namespace com.renvonix.drawing.server
 		public virtual bool loadBodiesForView(IDrawingView view, bool updateDependencies)
 		{
 			// Uses no source member and keeps the design version as it is.
-			bool result = this.loadBodiesForView(view, null, updateDependencies, false);
-			return result;
+			return this.loadBodiesForView(view, null, updateDependencies, false);
 		}
 
 		public virtual bool loadBodiesForView(IDrawingView view, com.renvonix.utils.Guid sourceMemberGuid, bool updateDependencies, bool updateDesignVersion)

@@ -338,8 +338,7 @@ namespace com.renvonix.drawing.server
             {
                 // Summaries created here are DrawingObservationSummary, so they also serve as
                 // IDrawingEvent.
-                ObservationSummary newSummaryText = new DrawingSession.DrawingObservationSummary();
-                return newSummaryText;
+                return new DrawingSession.DrawingObservationSummary();
             }
 
             [JavaFlags(4)]
@@ -380,8 +379,7 @@ namespace com.renvonix.drawing.server
         {
             public virtual ObservationSummary getObservations()
             {
-                ObservationSummary logEventSummary = this;
-                return logEventSummary;
+                return this;
             }
 
             [JavaFlags(2)]
@@ -424,8 +422,7 @@ namespace com.renvonix.drawing.server
             [JavaFlags(4)]
             public override Restorer implementRemove()
             {
-                Restorer restorer = this.drawingSession.implementRemoveAnnotation(this.annotationHolder);
-                return restorer;
+                return this.drawingSession.implementRemoveAnnotation(this.annotationHolder);
             }
 
             [JavaFlags(4)]
@@ -535,8 +532,7 @@ namespace com.renvonix.drawing.server
             [JavaFlags(4)]
             public override Restorer implementRemove()
             {
-                Restorer restorer = this.drawingSession.implementRemoveRedline(this.redlineHolder);
-                return restorer;
+                return this.drawingSession.implementRemoveRedline(this.redlineHolder);
             }
             
             [JavaFlags(4)]
@@ -617,8 +613,7 @@ namespace com.renvonix.drawing.server
                     drawingView.setClippingFigure(null);
                     this.drawingSession.getObservationContext().newModifyNote(drawingView, drawingView.getSheetLocal(), IDrawingSession.REBUILDTHISVIEW);
                 }
-                Restorer restorer = this.drawingSession.implementRemoveAnnotation(this.annotationHolder, this.needModifyNote);
-                return restorer;
+                return this.drawingSession.implementRemoveAnnotation(this.annotationHolder, this.needModifyNote);
             }
 
             [JavaFlags(4)]
@@ -697,8 +692,7 @@ namespace com.renvonix.drawing.server
             [JavaFlags(4)]
             public override Restorer implementRemove()
             {
-                Restorer restorer = this.drawingSession.implementRemoveRedline(this.redlineHolder);
-                return restorer;
+                return this.drawingSession.implementRemoveRedline(this.redlineHolder);
             }
 
             [JavaFlags(4)]

@@ -159,8 +159,7 @@ namespace com.renvonix.drawing.server
 
     public virtual IBOMTableSession getBOMTableSession()
     {
-      IBOMTableSession session = getBOMTableSession(false);
-      return session;
+      return getBOMTableSession(false);
     }
 
     /// <summary>
@@ -305,20 +304,17 @@ namespace com.renvonix.drawing.server
 
     public virtual IDesign getDesignForVersion(RepositoryVersionReference version, bool forceCreation)
     {
-      IDesign design = this.workspace.getDesignForVersion(version, forceCreation);
-      return design;
+      return this.workspace.getDesignForVersion(version, forceCreation);
     }
 
     public virtual IBOMTable getBOMTableForVersion(RepositoryVersionReference version, bool forceCreation)
     {
-      IBOMTable bomTable = this.workspace.getBOMTableForVersion(version, forceCreation);
-      return bomTable;
+      return this.workspace.getBOMTableForVersion(version, forceCreation);
     }
 
     public virtual IDraftingSession getDraftingSessionForComponent(IDraftingComponent component)
     {
-      IDraftingSession session = getDraftingSessionForBlockDefinition(component.getBlockDefinition());
-      return session;
+      return getDraftingSessionForBlockDefinition(component.getBlockDefinition());
     }
 
     public virtual IDraftingSession getDraftingSessionForBlockDefinition(IBlockDefinition blockDefinition)
@@ -326,8 +322,7 @@ namespace com.renvonix.drawing.server
       // draftingSessions is keyed by local objects, so a remote reference must be narrowed before
       // the lookup.
       IBlockDefinition localDefinition = (IBlockDefinition)this.orb.narrow((IRemote)blockDefinition);
-      IDraftingSession session = (DraftingSession)this.draftingSessions.get(localDefinition);
-      return session;
+      return (DraftingSession)this.draftingSessions.get(localDefinition);
     }
 
     public virtual EntityHeaderProperties getEdgeSegmentHeaderProperties(IRemote entity)
@@ -350,8 +345,7 @@ namespace com.renvonix.drawing.server
 
     public override EntityLayerManager getEntityLayerManager()
     {
-      EntityLayerManager layerManager = this.workspace.getOwnedDrawingLocal().getEntityLayerManager();
-      return layerManager;
+      return this.workspace.getOwnedDrawingLocal().getEntityLayerManager();
     }
 
     public virtual IDesign geDesignForBomRecordId(BOMRecordID bomRecordId)
@@ -374,35 +368,30 @@ namespace com.renvonix.drawing.server
 
     public virtual bool getMemberCanSectionCut(IDesignMember member, IDrawingView view)
     {
-      bool canSectionCut = getMemberCanSectionCut(((IMember)member).getGuid(), view);
-      return canSectionCut;
+      return getMemberCanSectionCut(((IMember)member).getGuid(), view);
     }
 
     public virtual bool getMemberCanSectionCut(Guid memberGuid, IDrawingView view)
     {
       DrawingView localView = (DrawingView)this.orb.narrow((IRemote)view);
-      bool canSectionCut = localView.getMemberCanSectionCut(memberGuid);
-      return canSectionCut;
+      return localView.getMemberCanSectionCut(memberGuid);
     }
 
     public virtual bool getMemberVisibility(IDesignMember member, IDrawingView view)
     {
       DrawingView localView = (DrawingView)this.orb.narrow((IRemote)view);
-      bool visible = localView.getMemberVisibility(member);
-      return visible;
+      return localView.getMemberVisibility(member);
     }
 
     public virtual string getNextViewNotation(java.lang.Class viewClass)
     {
       Sequence existingViews = getExistingViews(viewClass);
-      string notation = getNextNotation(existingViews, EXCLUDE_SECTION_LETTERS);
-      return notation;
+      return getNextNotation(existingViews, EXCLUDE_SECTION_LETTERS);
     }
 
     public virtual IDrawingWorkspace getWorkspace()
     {
-      IDrawingWorkspace drawingWorkspace = this.workspace;
-      return drawingWorkspace;
+      return this.workspace;
     }
 
     /// <summary>
@@ -550,8 +539,7 @@ namespace com.renvonix.drawing.server
 
     public virtual ISerializedWorkspace newSerializedWorkspace()
     {
-      ISerializedWorkspace serializedWorkspace = SerializedWorkspaceFactory.newInstance(this.workspace, 0);
-      return serializedWorkspace;
+      return SerializedWorkspaceFactory.newInstance(this.workspace, 0);
     }
 
     public virtual void reProjectDesignDimensions(IDrawingView view, bool addOnlyNewDimensions)
@@ -666,8 +654,7 @@ namespace com.renvonix.drawing.server
       ImageView imageView = implementNewImageView(sheet, image, location);
       recordSessionChange(new DrawingSession.AddImageViewItem(this, sheet, imageView));
       stopRecordingAndObserving();
-      IImageView result = imageView;
-      return result;
+      return imageView;
     }
 
     /// <summary>

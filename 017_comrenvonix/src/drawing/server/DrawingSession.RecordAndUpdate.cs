@@ -318,8 +318,7 @@ namespace com.renvonix.drawing.server
                 }
             }
             // Always returns null; the removal itself goes through the drafting session.
-            Restorer retVal = null;
-            return retVal;
+            return null;
         }
 
         private Restorer removePrimitive(com.renvonix.engineering.server.BlockPrimitive primitive)

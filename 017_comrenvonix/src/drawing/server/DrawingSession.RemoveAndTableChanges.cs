@@ -96,8 +96,7 @@ namespace com.renvonix.drawing.server
 			
 			public override Restorer implementRemove()
 			{
-				Restorer drawingSession = session.implementRemoveSheet(this.sheet);
-				return drawingSession;
+				return session.implementRemoveSheet(this.sheet);
 			}
 			
 			public override void implementRestore(Restorer restorer)
@@ -228,16 +227,14 @@ namespace com.renvonix.drawing.server
 				// The note is posted against the session's active sheet, not the view's own sheet
 				// as the other changes here do.
 				session.getObservationContext().newModifyNote((object) this.view, (object) session.activeSheet);
-				object result = (object) this.view;
-				return result;
+				return (object) this.view;
 			}
 			
 			public override object implementUnapply()
 			{
 				this.view.setPlaneProducer(new com.renvonix.geometry.PlaneHolderXYZ(this.oldPlane));
 				session.getObservationContext().newModifyNote((object) this.view, (object) session.activeSheet);
-				object result = (object) this.view;
-				return result;
+				return (object) this.view;
 			}
 
 			public SetViewPlaneChange(DrawingSession owner, SheetInhabitant sheetView, com.renvonix.geometry.PlaneXYZ plane)

@@ -504,8 +504,7 @@ namespace com.renvonix.drawing.server
 
         public virtual DrawingWorkspace getWorkspaceLocal()
         {
-            DrawingWorkspace dwSpc = this.workspace;
-            return dwSpc;
+            return this.workspace;
         }
 
         /// <summary>

@@ -453,8 +453,7 @@ namespace com.renvonix.drawing.server
 			setName(view, name, false);
 			
 			stopRecordingAndObserving();
-			IBOMView addBOMView = view;
-			return addBOMView;
+			return view;
 		}		
 		
 		/// <summary>
@@ -725,8 +724,7 @@ namespace com.renvonix.drawing.server
 			MemberSlave memberSlave = new MemberSlave(source, sourceMemberGuid);
 			
 			OperationTargetProxy result = new OperationTargetProxy(memberSlave);
-			OperationTargetProxy proxyResult = result;
-			return proxyResult;
+			return result;
 		}
 
 		public virtual void offsetDrawingTable(IDrawingTable drawingTable, VectorUV offsetVector)

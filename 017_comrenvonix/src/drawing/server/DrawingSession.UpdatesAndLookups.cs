@@ -585,8 +585,7 @@ namespace com.renvonix.drawing.server
 					}
 				}
 			}
-			bool retVal = newVersionExists;
-			return retVal;
+			return newVersionExists;
 		}
 
 		public virtual void resizeDrawingTable(IDrawingTable drgTable,VectorUV resizeVector)
@@ -770,8 +769,7 @@ namespace com.renvonix.drawing.server
 			// the view's design-unit scale.
 			PlaneXYZ viewPlane = viewTransform.invert().transform(PlaneXYZ.PLANE_XY);
 			ExtentUV transformExtents = viewPlane.mapXYZtoUV(designExtents);
-			ExtentUV adjExtents = transformExtents.scale(((IDraftingComponent) principalView).getDesignUnitAdjustedScale());
-			return adjExtents;
+			return transformExtents.scale(((IDraftingComponent) principalView).getDesignUnitAdjustedScale());
 		}
 
 		private TransformXYZ getAuxiliaryViewTransform(LineUV projectionLine,PlaneXYZ plane,bool useThirdAngleProjection)
@@ -782,8 +780,7 @@ namespace com.renvonix.drawing.server
 			// The view is rotated about the projection line mapped into 3D. Third-angle projection
 			// uses QUADRANT_IV and first-angle uses QUADRANT_II, so the two conventions turn the
 			// view in opposite directions.
-			TransformXYZ xform = useThirdAngleProjection?TransformXYZ.newRotationAboutAxis(AngleUV.QUADRANT_IV,axisOfRotation) :TransformXYZ.newRotationAboutAxis(AngleUV.QUADRANT_II,axisOfRotation);
-			return xform;
+			return useThirdAngleProjection?TransformXYZ.newRotationAboutAxis(AngleUV.QUADRANT_IV,axisOfRotation) :TransformXYZ.newRotationAboutAxis(AngleUV.QUADRANT_II,axisOfRotation);
 		}
 	}
 }

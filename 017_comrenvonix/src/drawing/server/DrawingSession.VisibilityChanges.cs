@@ -596,8 +596,7 @@ public class AddImageViewItem : StandardNewItem {
   public override Restorer implementRemove() {
     // The restorer returned by the removal is what implementRestore later uses to put the view
     // back. This method must return it.
-    Restorer restorer = this.session.implementRemoveImageView(this.sheet, this.imageView);
-    return restorer;
+    return this.session.implementRemoveImageView(this.sheet, this.imageView);
   }
 
   /// <param name="restorer"></param>

@@ -94,8 +94,7 @@ namespace com.renvonix.drawing.server
 
         public static DrawingSession newInstance(DrawingSessionFactory sessionFactory, UserContext userContext, int replicationFlags)
         {
-            DrawingSession session = new DrawingSession(sessionFactory, userContext, replicationFlags);
-            return session;
+            return new DrawingSession(sessionFactory, userContext, replicationFlags);
         }
 
         /// <summary>

@@ -373,8 +373,7 @@ namespace com.renvonix.drawing.server
 		{
 			// A shallow copy is returned, so callers can change the returned list without changing
 			// which inhabitants count as template inhabitants.
-			com.fenvovio.jgl.Sequence container = (com.fenvovio.jgl.Sequence) this.templateInhabitants.MemberwiseClone();
-			return container;
+			return (com.fenvovio.jgl.Sequence) this.templateInhabitants.MemberwiseClone();
 		}
 		
 		public virtual bool hasFHLViews()

@@ -97,20 +97,17 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		public virtual int getBorderType()
 		{
-			int return_Renamed = this.borderType;
-			return return_Renamed;			
+			return this.borderType;			
 		}
 
 		public virtual double getDefaultColumnWidth()
 		{
-			double return_Renamed = this.defaultColumnWidth;
-			return return_Renamed;
+			return this.defaultColumnWidth;
 		}
 
 		public virtual double getDefaultRowHeight()
 		{
-			double return_Renamed = this.defaultRowHeight;
-			return return_Renamed;
+			return this.defaultRowHeight;
 		}
 
 		/// <summary>
@@ -160,33 +157,28 @@ namespace com.renvonix.drawing.server
 
 		public virtual ITableCell getHeadCell()
 		{
-			ITableCell return_Renamed = this.headCell;
-			return return_Renamed;
+			return this.headCell;
 		}
 
 		public virtual System.String getName()
 		{
-			System.String return_Renamed = this.name;
-			return return_Renamed;
+			return this.name;
 		}
 
 		public virtual com.renvonix.geometry.PointUV getPosition()
 		{
-			com.renvonix.geometry.PointUV return_Renamed = this.position;
-			return return_Renamed;
+			return this.position;
 		}
 
 		public virtual IDrawingSheet getSheet()
 		{
-			IDrawingSheet return_Renamed = this.sheet;
-			return return_Renamed;
+			return this.sheet;
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getTableCells()
 		{
 			com.fenvovio.jgl.Sequence tableData = this.getTableCells(true);
-			com.fenvovio.jgl.Sequence return_Renamed = tableData;
-			return return_Renamed;
+			return tableData;
 		}
 		
 		public virtual void  resetExtents()
@@ -247,8 +239,7 @@ namespace com.renvonix.drawing.server
                     cell = head;
                 }
             }
-			com.fenvovio.jgl.Sequence return_Renamed = (!asFlatData)?tableData:col;
-			return return_Renamed;
+			return (!asFlatData)?tableData:col;
 		}
 		
 		/// <summary>
@@ -335,8 +326,7 @@ namespace com.renvonix.drawing.server
 				height += cell.getHeight();
 				cell = cell.getBottomCell();
 			}
-			double return_Renamed = height;
-			return return_Renamed;
+			return height;
 		}
 		
 		/// <summary>
@@ -391,8 +381,7 @@ namespace com.renvonix.drawing.server
 					headCell = cell;
 				}
 			}
-			com.renvonix.geometry.FigureUV return_Renamed = figure;
-			return return_Renamed;
+			return figure;
 		}
 		
 		/// <summary>
@@ -408,8 +397,7 @@ namespace com.renvonix.drawing.server
 				width += cell.getWidth();
 				cell = cell.getRightCell();
 			}
-			double return_Renamed = width;
-			return return_Renamed;
+			return width;
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -255,65 +255,56 @@ namespace com.renvonix.drawing.server
 		private bool canBuildBendCenters()
 		{
 			
-			bool returnValue = getWorkspace().getDefaultAutoCreateBendCenters() && !hasBuiltBendCenters;
-			return returnValue;
+			return getWorkspace().getDefaultAutoCreateBendCenters() && !hasBuiltBendCenters;
 		}
 		
 		private bool canBuildCenterLines()
 		{
 			
-			bool returnValue = getWorkspace().getDefaultAutoCreateCenterLines() && !hasBuiltCenterLines;
-			return returnValue;
+			return getWorkspace().getDefaultAutoCreateCenterLines() && !hasBuiltCenterLines;
 		}
 		
 		private bool canBuildCenterMarks()
 		{
 			
-			bool returnValue = getWorkspace().getDefaultAutoCreateCenterMarks() && !hasBuiltCenterMarks;
-			return returnValue;
+			return getWorkspace().getDefaultAutoCreateCenterMarks() && !hasBuiltCenterMarks;
 		}
 
 		private bool canBuildCosmeticThreads()
 		{
 			
-			bool returnValue = getWorkspace().getDefaultAutoCreateCosmeticThreads() && !hasBuiltCosmeticThreads;
-			return returnValue;
+			return getWorkspace().getDefaultAutoCreateCosmeticThreads() && !hasBuiltCosmeticThreads;
 		}
 		
 		private bool canBuildHoleAnnotations()
 		{
 			
-			bool returnValue = getWorkspace().getDefaultAutoCreateHoleCallouts() && !hasBuiltHoleAnnotations;
-			return returnValue;
+			return getWorkspace().getDefaultAutoCreateHoleCallouts() && !hasBuiltHoleAnnotations;
 		}
 		
 		private bool canBuildExternalThreadCallouts()
 		{
 			
-			bool returnValue = getWorkspace().getDefaultAutoCreateExternalThreadCallouts() && !hasBuiltExternalThreadCallouts;
-			return returnValue;
+			return getWorkspace().getDefaultAutoCreateExternalThreadCallouts() && !hasBuiltExternalThreadCallouts;
 		}
 		
 		private bool canBuildExplodedViewAuxData()
 		{
 			
-			bool returnValue = showExplodedViewAuxData();
-			return returnValue;
+			return showExplodedViewAuxData();
 		}
 		
 		private bool optimizeSegmentation()
 		{
 			
-			bool returnValue = getWorkspace().getOptimizeSegmentation();
-			return returnValue;
+			return getWorkspace().getOptimizeSegmentation();
 		}
 		
 		
 		private com.renvonix.engineering.server.BlockDefinitionSession getBlockDefinitionSession()
 		{
 			
-			com.renvonix.engineering.server.BlockDefinitionSession defSession = (com.renvonix.engineering.server.BlockDefinitionSession) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) ((DrawingSession) getWorkspace().getEngineeringSession()).getDraftingSessionForComponent(this));
-			return defSession;
+			return (com.renvonix.engineering.server.BlockDefinitionSession) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) ((DrawingSession) getWorkspace().getEngineeringSession()).getDraftingSessionForComponent(this));
 		}
 		
 		private com.renvonix.geometry.FigureUV getCenterLineClippingFigure()
@@ -515,8 +506,7 @@ namespace com.renvonix.drawing.server
 					return null;
 				}
 				// Each thread data entry holds the sketch plane at position 2.
-				com.renvonix.geometry.PlaneXYZ sketchPlane = (com.renvonix.geometry.PlaneXYZ) ((com.fenvovio.jgl.Array) topologyContext.getThreadDatas().at(stateIndex)).at(2);
-				return sketchPlane;
+				return (com.renvonix.geometry.PlaneXYZ) ((com.fenvovio.jgl.Array) topologyContext.getThreadDatas().at(stateIndex)).at(2);
 			}
 			else
 			{
@@ -562,8 +552,7 @@ namespace com.renvonix.drawing.server
 		public virtual DesignMember getDesignMemberUpdated(DesignMember designMember)
 		{
 			
-			DesignMember returnMember = getDesignMemberUpdated(designMember, false);
-			return returnMember;
+			return getDesignMemberUpdated(designMember, false);
 		}
 		
 		public virtual DesignMember getDesignMemberUpdated(DesignMember designMember, bool includeSuppressedInclusions)

@@ -7,8 +7,7 @@ namespace com.renvonix.drawing.server
 		public virtual com.renvonix.design.IDesign getDesign()
 		{
 			DrawingView dealias = this;
-			com.renvonix.design.IDesign return_217 = dealias.getDesignInternal(false);
-			return return_217;
+			return dealias.getDesignInternal(false);
 		}
 		
 		public virtual com.renvonix.geometry.ExtentXYZ getDesignExtents()
@@ -35,8 +34,7 @@ namespace com.renvonix.drawing.server
 				// account.
 				extentXYZ = ((assemblyExplodedView == null)?design.getExtents():design.getExtentsAll(assemblyExplodedView));
 			}
-			com.renvonix.geometry.ExtentXYZ return_218 = extentXYZ;
-			return return_218;
+			return extentXYZ;
 		}
 		
 		/// <summary>
@@ -58,8 +56,7 @@ namespace com.renvonix.drawing.server
 
 		public virtual com.renvonix.topology.ISolidBody getDesignSolidBody(com.renvonix.utils.Guid memberGuid)
 		{
-			com.renvonix.topology.ISolidBody return_219 = this.getDesignSolidBody(memberGuid, false);
-			return return_219;
+			return this.getDesignSolidBody(memberGuid, false);
 		}
 		
 		public virtual com.renvonix.topology.ISolidBody getDesignSolidBody(com.renvonix.utils.Guid memberGuid, bool includeSuppressedInclusions)
@@ -94,8 +91,7 @@ namespace com.renvonix.drawing.server
 					solidBody = (!member.hasOverride())?member.getSolidBody(null, this.activeConfigurationID):member.getOverride();
 				}
 			}
-			com.renvonix.topology.ISolidBody return_220 = solidBody;
-			return return_220;
+			return solidBody;
 		}
 		
 		public virtual com.renvonix.design.IDesignMember getMember(com.renvonix.utils.Guid memberGuid)
@@ -124,46 +120,39 @@ namespace com.renvonix.drawing.server
 			// The conversion factor for the model units times the view scale. For example, a
 			// factor of 25.4 and a scale of 0.5 give 12.7.
 			double designUnitAdjustedScale = com.renvonix.engineering.DelimiterSet.getUnitConversionFactor(this.getDesignModelUnits()) * this.getScale();
-			double return_222 = designUnitAdjustedScale;
-			return return_222;
+			return designUnitAdjustedScale;
 		}
 		
 		public virtual com.renvonix.repository.RepositoryVersionReference getDesignVersion()
 		{
-			com.renvonix.repository.RepositoryVersionReference return_223 = this.getSourceVersion();
-			return return_223;
+			return this.getSourceVersion();
 		}
 		
 		public virtual com.renvonix.geometry.ExtentUV getDimensionExtents()
 		{
-			com.renvonix.geometry.ExtentUV return_224 = this.dimensionExtents;
-			return return_224;
+			return this.dimensionExtents;
 		}
 		
 		public virtual com.renvonix.geometry.ExtentUV getEdgeExtents()
 		{
-			com.renvonix.geometry.ExtentUV return_225 = this.getTightExtents();
-			return return_225;
+			return this.getTightExtents();
 		}
 		
 		public virtual com.renvonix.design.IDesign getExistingDesignNoChecks()
 		{
 			com.renvonix.repository.RepositoryVersionReference designVersion = this.getDesignVersion();
 			com.renvonix.design.IDesign design = (designVersion == null)?null:this.getWorkspace().getDesignForVersion(designVersion, false);
-			com.renvonix.design.IDesign return_226 = design;
-			return return_226;
+			return design;
 		}
 		
 		public override com.renvonix.geometry.ExtentUV getExtents()
 		{
-			com.renvonix.geometry.ExtentUV return_227 = this.getExtents(true);
-			return return_227;
+			return this.getExtents(true);
 		}
 		
 		public override com.renvonix.geometry.ExtentUV getExtents(bool includeReferencePoints)
 		{
-			com.renvonix.geometry.ExtentUV return_228 = this.getExtents(includeReferencePoints, false);
-			return return_228;
+			return this.getExtents(includeReferencePoints, false);
 		}
 		
 		public virtual com.renvonix.geometry.ExtentUV getExtents(bool includeReferencePoints, bool ignoreVisibility)
@@ -224,14 +213,12 @@ namespace com.renvonix.drawing.server
 				hatch3.setFigure((com.renvonix.geometry.CompositeFigureUV) hatch2.getFigure().copy());
 			}
 			hatch3.setFigureOffset(this.getProjectedWorldOrigin());
-			com.renvonix.engineering.Hatch return_230 = hatch3;
-			return return_230;
+			return hatch3;
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getHatches()
 		{
-			com.fenvovio.jgl.Sequence return_231 = null;
-			return return_231;
+			return null;
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getHoleAnnotations()
@@ -244,8 +231,7 @@ namespace com.renvonix.drawing.server
 				if (annLdr.getAnnotation() is com.renvonix.engineering.HoleAnnotation)
 					holeAnnotations.add(annLdr);
 			}
-			com.fenvovio.jgl.Sequence return_232 = holeAnnotations;
-			return return_232;
+			return holeAnnotations;
 		}
 		
 		/// <summary>
@@ -255,8 +241,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public virtual com.renvonix.engineering.IAnnotationHolder getIFigureProducerHolder()
 		{
-			com.renvonix.engineering.IAnnotationHolder return_233 = null;
-			return return_233;
+			return null;
 		}
 		
 		/// <summary>
@@ -268,8 +253,7 @@ namespace com.renvonix.drawing.server
 		{
 			lock (this)
 			{
-				bool return_235 = this.isProjected;
-				return return_235;
+				return this.isProjected;
 			}
 		}
 		/// <summary>
@@ -279,8 +263,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public virtual bool getIsViewReprojectedWithPHL()
 		{
-			bool return_236 = this.isViewReprojectedWithPHL;
-			return return_236;
+			return this.isViewReprojectedWithPHL;
 		}
 		
 		/// <summary>
@@ -290,8 +273,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public override bool getHasProjectedLatestDesign()
 		{
-			bool return_237 = this.hasProjectedLatestDesign;
-			return return_237;
+			return this.hasProjectedLatestDesign;
 		}
 		
 		/// <summary>
@@ -301,8 +283,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public override bool getHasObsoleteConstituentRvr()
 		{
-			bool return_238 = this.hasObsoleteConstituentRvr;
-			return return_238;
+			return this.hasObsoleteConstituentRvr;
 		}
 		
 		/// <summary>
@@ -331,8 +312,7 @@ namespace com.renvonix.drawing.server
 		public sealed override com.renvonix.geometry.PointUV getLowerLeftCorner()
 		{
 			com.renvonix.geometry.PointUV lowerLeftCorner = this.getEdgeExtents().lower;
-			com.renvonix.geometry.PointUV return_239 = lowerLeftCorner;
-			return return_239;
+			return lowerLeftCorner;
 		}
 		
 		/// <summary>
@@ -348,8 +328,7 @@ namespace com.renvonix.drawing.server
 			{
 				this.overrideDetailingOptions = (com.renvonix.engineering.DetailingOptions) this.defaultDetailingOptions.MemberwiseClone();
 			}
-			com.renvonix.engineering.DetailingOptions return_240 = this.overrideDetailingOptions;
-			return return_240;
+			return this.overrideDetailingOptions;
 		}
 		
 		/// <summary>
@@ -359,8 +338,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public virtual int getOverrideFlags()
 		{
-			int return_241 = this.overrideFlags;
-			return return_241;
+			return this.overrideFlags;
 		}
 		
 		/// <summary>
@@ -410,8 +388,7 @@ namespace com.renvonix.drawing.server
 				com.fenvovio.jgl.Sequence edges = this.getProjectedEdges();
 				com.fenvovio.jgl.Sequence vertices = this.getProjectedVertices();
 				pair.second = new com.fenvovio.jgl.Pair((System.Object) edges, (System.Object) vertices);
-				com.fenvovio.jgl.Pair return_243 = pair;
-				return return_243;
+				return pair;
 			}
 		}
 		
@@ -428,8 +405,7 @@ namespace com.renvonix.drawing.server
 			lock (this)
 			{
 				int size = (this.projectedEdges == null)?0:this.projectedEdges.size();
-				int return_244 = size;
-				return return_244;
+				return size;
 			}
 		}
 		
@@ -507,8 +483,7 @@ namespace com.renvonix.drawing.server
 					}
 				}
 			}
-			com.renvonix.topology.ISolidBody return_247 = projectionBody;
-			return return_247;
+			return projectionBody;
 		}
 		
 		/// <summary>
@@ -543,8 +518,7 @@ namespace com.renvonix.drawing.server
 		public sealed override SheetInhabitant getReferenceInhabitantLocal()
 		{
 			SheetInhabitant referenceInhabitantLocal = this.getReferenceViewLocal();
-			SheetInhabitant return_249 = referenceInhabitantLocal;
-			return return_249;
+			return referenceInhabitantLocal;
 		}
 		
 		/// <summary>
@@ -556,8 +530,7 @@ namespace com.renvonix.drawing.server
 		public com.renvonix.drawing.IDrawingView getReferenceView()
 		{
 			com.renvonix.drawing.IDrawingView referenceViewLocal = this.getReferenceViewLocal();
-			com.renvonix.drawing.IDrawingView return_250 = referenceViewLocal;
-			return return_250;
+			return referenceViewLocal;
 		}
 		
 		public virtual com.renvonix.geometry.VectorXYZ getViewVector(com.renvonix.design.IDesignMember targetMember)
@@ -620,16 +593,14 @@ namespace com.renvonix.drawing.server
 					silhouetteEdges.add(targetSilhouetteEdge);
 				}
 			}
-			com.fenvovio.jgl.Sequence return_312 = silhouetteEdges;
-			return return_312;
+			return silhouetteEdges;
 		}
 
 		public virtual double getUnitConvertedScale()
 		{
 			// The millimetre conversion factor divided by the unit-adjusted scale. A factor of 1
 			// and an adjusted scale of 12.7 give about 0.0787.
-			double return_311 = (this.getWorkspace().getDistanceFactory().getDelimiters().findDelimiter(com.renvonix.engineering.DelimiterSet.MILLIMETERS_STRING).getConversionFactor()) / this.getDesignUnitAdjustedScale();
-			return return_311;
+			return (this.getWorkspace().getDistanceFactory().getDelimiters().findDelimiter(com.renvonix.engineering.DelimiterSet.MILLIMETERS_STRING).getConversionFactor()) / this.getDesignUnitAdjustedScale();
 		}
 		
 		/// <summary>
@@ -663,8 +634,7 @@ namespace com.renvonix.drawing.server
 		public virtual com.renvonix.design.IDesign loadDesign()
 		{
 			DrawingView dealias = this;
-			com.renvonix.design.IDesign return_313 = dealias.getDesignInternal(true);
-			return return_313;
+			return dealias.getDesignInternal(true);
 		}
 		
 		/// <summary>
@@ -720,8 +690,7 @@ namespace com.renvonix.drawing.server
 			{
 				dealias.updateDependencies();
 			}
-			bool return_315 = return_314;
-			return return_315;
+			return return_314;
 		}
 		
 		/// <summary>
@@ -810,8 +779,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public virtual bool showAsFlatPattern()
 		{
-			bool return_316 = this.art;
-			return return_316;
+			return this.art;
 		}
 		
 		/// <summary>
@@ -821,8 +789,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public virtual bool showExploded()
 		{
-			bool return_317 = this.ars;
-			return return_317;
+			return this.ars;
 		}
 		
 		/// <summary>
@@ -832,8 +799,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public virtual bool showExplodedViewAuxData()
 		{
-			bool return_318 = this.arv;
-			return return_318;
+			return this.arv;
 		}
 		
 		/// <summary>
@@ -849,8 +815,7 @@ namespace com.renvonix.drawing.server
 		/// </remarks>
 		public virtual bool showHiddenLines()
 		{
-			bool return_319 = this.aro;
-			return return_319;
+			return this.aro;
 		}
 		
 		/// <summary>
@@ -860,8 +825,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public virtual bool showScale()
 		{
-			bool return_320 = this.aru;
-			return return_320;
+			return this.aru;
 		}
 		
 		/// <summary>
@@ -871,8 +835,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public virtual bool showTangentEdges()
 		{
-			bool return_321 = this.arp;
-			return return_321;
+			return this.arp;
 		}
 		
 		/// <summary>
@@ -882,8 +845,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public virtual bool showViewTitle()
 		{
-			bool return_322 = this.arr;
-			return return_322;
+			return this.arr;
 		}
 		
 		/// <summary>
@@ -896,8 +858,7 @@ namespace com.renvonix.drawing.server
 		/// </remarks>
 		public virtual bool showWithPerspective()
 		{
-			bool return_323 = this.arq;
-			return return_323;
+			return this.arq;
 		}
 		
 		/// <summary>
@@ -907,8 +868,7 @@ namespace com.renvonix.drawing.server
 		/// </returns>
 		public virtual int getActiveConfigurationID()
 		{
-			int return_324 = this.activeConfigurationID.intValue();
-			return return_324;
+			return this.activeConfigurationID.intValue();
 		}
 		
 		public override void addAbstractAnnotationHolder(com.renvonix.engineering.server.AbstractAnnotationHolder holder)
@@ -1013,8 +973,7 @@ namespace com.renvonix.drawing.server
 		public virtual bool canBreakView()
 		{
 			// Only a view with no clippers can be broken.
-			bool return_325 = this.getClipperSet().isEmpty();
-			return return_325;
+			return this.getClipperSet().isEmpty();
 		}
 		
 		/// <summary>
@@ -1090,8 +1049,7 @@ namespace com.renvonix.drawing.server
 				// argument is passed on to the builder.
 				targetSilhouetteEdges = dealias.createFaceProjectedFHLSilhouetteEdges(targetFace, silhouetteFaceIndex, (com.renvonix.design.server.DesignMember) member, sourceBody, true);
 			}
-			java.util.Enumeration return_327 = targetSilhouetteEdges;
-			return return_327;
+			return targetSilhouetteEdges;
 		}
 		
 		/// <summary>

@@ -363,8 +363,7 @@ namespace com.renvonix.drawing.server
 				// Without an operation the caller's taper is used; otherwise the operation's own
 				// taper.
 				AngleUV useThreadTaper = tappedOperation == null ? threadTaperAngle : tappedOperation.getThreadTaper();
-				TappedFigureUV newInternalThread = TappedFigureUV.createTappedFigureUV(threadAxis, workingTappedThread, clippingFigure, useThreadTaper, threadClippingIncludesEndPoint, null, null);
-				return newInternalThread;
+				return TappedFigureUV.createTappedFigureUV(threadAxis, workingTappedThread, clippingFigure, useThreadTaper, threadClippingIncludesEndPoint, null, null);
 			}
 			else if(patternStartPlane.isParallel(getPlane()))
 			{
@@ -576,8 +575,7 @@ namespace com.renvonix.drawing.server
 		public virtual IDesignDimension getDesignDimension(DimensionUV dimension)
 		{
 			// Always null on this view.
-			IDesignDimension returnDimension = null;
-			return returnDimension;
+			return null;
 		}
 		
 		public virtual HashMap getDesignDimensionPool()
@@ -709,8 +707,7 @@ namespace com.renvonix.drawing.server
 		public virtual DesignInstancePropertyAdapter getInstancePropertyAdapter(DesignMember member)
 		{
 			// Returns null when no adapter is mapped for the member's guid.
-			DesignInstancePropertyAdapter adapter = (DesignInstancePropertyAdapter)getInstancePropertyAdapterMap().get(member.getGuid());
-			return adapter;
+			return (DesignInstancePropertyAdapter)getInstancePropertyAdapterMap().get(member.getGuid());
 		} 
 		
 		public virtual void setInstancePropertyAdapters(Sequence instancePropertyAdapters)

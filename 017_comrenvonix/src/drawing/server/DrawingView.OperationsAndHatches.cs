@@ -241,8 +241,7 @@ namespace com.renvonix.drawing.server
 
             // The anchor sits half a text height below the lower edge of the view's extents, so
             // the title clears the geometry.
-            PointUV retval = new PointUV(center.u - offsetX, extents.lower.v - (textSize / 2));
-            return retval;
+            return new PointUV(center.u - offsetX, extents.lower.v - (textSize / 2));
         }
 
         private int getUniqueNodesCount(Sequence nodes)
@@ -265,8 +264,7 @@ namespace com.renvonix.drawing.server
                 else
                     seq.add(node);
             }
-            int len = seq.size();
-            return len;
+            return seq.size();
         }
 
         private MeasurementFormat getUpdatedMeasurementFormat(double unitConversionFactor)

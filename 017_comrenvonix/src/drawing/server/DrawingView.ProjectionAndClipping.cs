@@ -590,8 +590,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
    [com.ms.vjsharp.cor.JavaFlags(4)]
    public virtual DesignProjectionData doDesignProjection(com.fenvovio.jgl.Sequence hiddenMembers, bool inSeparateThread, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
    {
-       DesignProjectionData result = this.doDesignProjection(hiddenMembers, this.arq, this.aro, this.arp, inSeparateThread, projectView, busyBodyContextObject);
-       return result;
+       return this.doDesignProjection(hiddenMembers, this.arq, this.aro, this.arp, inSeparateThread, projectView, busyBodyContextObject);
    }
    
    /// <summary>
@@ -646,8 +645,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
    [com.ms.vjsharp.cor.JavaFlags(4)]
    public virtual com.renvonix.geometry.FigureUV getCenterFigureLocatorForFace(com.renvonix.topology.IFace face, com.renvonix.design.IDesignMember designMember, com.renvonix.geometry.TransformXYZ transform)
    {
-       com.renvonix.geometry.FigureUV returnVal = this.getCenterFigureLocatorForFace(face, designMember, transform, false);
-       return returnVal;
+       return this.getCenterFigureLocatorForFace(face, designMember, transform, false);
    }
 
    [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -716,8 +714,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 
    public virtual com.fenvovio.jgl.Sequence getBoundaryClipperSet()
    {
-	   com.fenvovio.jgl.Sequence ret = this.getBoundaryClipperSet(true);
-	   return ret;
+	   return this.getBoundaryClipperSet(true);
    }
 
    public virtual com.fenvovio.jgl.Sequence getBoundaryClipperSet(bool includeDetailViewClipper)
@@ -738,8 +735,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 
    public virtual com.renvonix.geometry.FigureUV getClippingFigure()
    {
-	   com.renvonix.geometry.FigureUV returnable = this.clippingFigure;
-	   return returnable;
+	   return this.clippingFigure;
    }
 
    public virtual com.fenvovio.jgl.Sequence getClipperSet()

@@ -24,8 +24,7 @@ namespace com.renvonix.drawing.server {
       }
 
       public virtual bool isPreExisting() {
-        bool aug = preExisting;
-        return aug;
+        return preExisting;
       }
     } // End of class Locator
 

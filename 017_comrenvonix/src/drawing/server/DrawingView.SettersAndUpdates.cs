@@ -91,8 +91,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     public virtual com.renvonix.engineering.Annotation getViewDefinitionAnnotation()
     {
         // Always returns null.
-        com.renvonix.engineering.Annotation viewDefinitionAnnotation = null;
-        return viewDefinitionAnnotation;
+        return null;
     }
     
     public string getViewTitle()
@@ -117,8 +116,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     {
         // The inverse scale takes clipping from sheet size back to definition size. For example, a
         // scale of 0.25 gives a factor of 4.
-        com.fenvovio.jgl.Sequence visibleDimensions = ((com.renvonix.drawing.server.DraftingComponent)this).getBlockDefinition().getDimensions(getBoundaryClipperSet(), 1 / getDesignUnitAdjustedScale());
-        return visibleDimensions;
+        return ((com.renvonix.drawing.server.DraftingComponent)this).getBlockDefinition().getDimensions(getBoundaryClipperSet(), 1 / getDesignUnitAdjustedScale());
     }
     
     /// <summary>
@@ -172,8 +170,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         // it together with the base restorer.
         com.renvonix.engineering.Annotation annotation = annotationHolderLocal.getAnnotation();
         com.renvonix.utils.Restorer restorer = base.removeAnnotation(annotationHolder);
-        com.renvonix.utils.Restorer dvRestore = new com.renvonix.drawing.server.DrawingView.PartialViewClipRestorer(this, annotation, restorer);
-        return dvRestore;
+        return new com.renvonix.drawing.server.DrawingView.PartialViewClipRestorer(this, annotation, restorer);
     }
 
     public void  removeDimension(com.renvonix.engineering.server.BlockDimension dimension)
@@ -319,8 +316,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 
     private com.fenvovio.jgl.HashMap getEdgeSegmentPropertyAdaptersHashMap()
     {
-        com.fenvovio.jgl.HashMap returnValue = getEdgeSegmentPropertyAdaptersHashMap(false);
-        return returnValue;
+        return getEdgeSegmentPropertyAdaptersHashMap(false);
     }
     
     private com.fenvovio.jgl.HashMap getEdgeSegmentPropertyAdaptersHashMap(bool useCachedIdentifier)
@@ -705,8 +701,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     public virtual com.renvonix.engineering.DimensionUV transformProjectedDimension(com.renvonix.geometry.PlaneXYZ viewPlane, com.renvonix.geometry.PlaneXYZ dimensionPlane, object driver, com.renvonix.engineering.DimensionUV oldDimension)
     {
         // Always returns null, whatever the arguments.
-        com.renvonix.engineering.DimensionUV newDimension = null;
-        return newDimension;
+        return null;
     }
 
     public override void updateAllVersions()

@@ -956,8 +956,7 @@ namespace com.renvonix.drawing.server
 
 		public virtual IAssemblyExplodedViewAdapter getAssemblyExplodedViewAdapter()
 		{
-			IAssemblyExplodedViewAdapter rval = assemblyExplodedViewAdapter;
-			return rval;
+			return assemblyExplodedViewAdapter;
 		}
 
 		public virtual Sequence getDecoratingFigures()
@@ -974,8 +973,7 @@ namespace com.renvonix.drawing.server
 
 		public Sequence getDependentViews()
 		{
-			Sequence dependentInhabitants = base.getDependentInhabitants();
-			return dependentInhabitants;
+			return base.getDependentInhabitants();
 		}
 
 		public virtual SectionView getDependentSectionView(SectionAnnotation annotation)
@@ -990,8 +988,7 @@ namespace com.renvonix.drawing.server
 				{
 					if (((SectionView)inhabitant).getViewDefinitionAnnotation() == annotation)
 					{
-						SectionView rval = (SectionView)inhabitant;
-						return rval;
+						return (SectionView)inhabitant;
 					}
 				}
 			}

@@ -360,8 +360,7 @@ namespace com.renvonix.drawing.server
 		public virtual Sequence getImageViewsForVersionLocal(RepositoryVersionReference version, UserContext userContext)
 		{
 			DrawingWorkspace template = this.getWorkspaceForVersionLocal(version, userContext) as DrawingWorkspace;
-			Sequence result = (template == null) ? new com.fenvovio.jgl.Array() : ((DrawingSheet)template.getOwnedDrawingLocal().getSheetByIndex(0)).getImageViews();
-			return result;
+			return (template == null) ? new com.fenvovio.jgl.Array() : ((DrawingSheet)template.getOwnedDrawingLocal().getSheetByIndex(0)).getImageViews();
 		}
 
 		public virtual Drawing getOwnedDrawingLocal()

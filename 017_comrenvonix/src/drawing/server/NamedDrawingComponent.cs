@@ -26,8 +26,7 @@ namespace com.renvonix.drawing.server
 
 		public virtual String getName()
 		{
-			String result = name;
-			return result;
+			return name;
 		}
 
 		public virtual void setName(String name)

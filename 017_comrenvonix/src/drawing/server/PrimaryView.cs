@@ -44,8 +44,7 @@ namespace com.renvonix.drawing.server
 
 		public override Guid getAssemblyExplodedViewID()
 		{
-			Guid result = assemblyExplodedViewID;
-			return result;
+			return assemblyExplodedViewID;
 		}
 
 		/// <summary>
@@ -59,8 +58,7 @@ namespace com.renvonix.drawing.server
 			{
 				setupDesignModelUnits();
 			}
-			int result = designModelUnits;
-			return result;
+			return designModelUnits;
 		}
 
 		public override void initialize(DrawingSheet sheet)
@@ -99,8 +97,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		private bool isDesignModelUnitReady()
 		{
-			bool result = designModelUnits > 0 ? true : false;
-			return result;
+			return designModelUnits > 0 ? true : false;
 		}
 	}
 }

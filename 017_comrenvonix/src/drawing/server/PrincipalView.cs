@@ -50,8 +50,7 @@ namespace com.renvonix.drawing.server
 
 		public bool getIsFrontView()
 		{
-			bool result = isFrontView;
-			return result;
+			return isFrontView;
 		}
 
 		/// <summary>
@@ -59,20 +58,17 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		public override DrawingView getReferenceViewLocal()
 		{
-			DrawingView result = null;
-			return result;
+			return null;
 		}
 
 		public override DrawingView getRootReferenceViewLocal()
 		{
-			DrawingView result = this;
-			return result;
+			return this;
 		}
 
 		public override TransformXYZ getViewTransform()
 		{
-			TransformXYZ result = viewTransform;
-			return result;
+			return viewTransform;
 		}
 
 		public override bool mayHaveSectionedFaces()
@@ -122,8 +118,7 @@ namespace com.renvonix.drawing.server
 			{
 				tappedHoleFaceOperationPairs = ((Design)getDesign()).getFaceOperationPairs(java.lang.Class.FromType(typeof(ITappedOperation)), new Integer(getActiveConfigurationID()));
 			}
-			FaceOperationAssociator result = tappedHoleFaceOperationPairs;
-			return result;
+			return tappedHoleFaceOperationPairs;
 		}
 
 		[JavaFlags(4)]
@@ -133,8 +128,7 @@ namespace com.renvonix.drawing.server
 			{
 				holeMajorFaceOperationPairs = ((Design)getDesign()).getFaceOperationPairs(java.lang.Class.FromType(typeof(IHoleOperation)), new Integer(getActiveConfigurationID()));
 			}
-			FaceOperationAssociator result = holeMajorFaceOperationPairs;
-			return result;
+			return holeMajorFaceOperationPairs;
 		}
 
 		[JavaFlags(4)]

@@ -111,8 +111,7 @@ namespace com.renvonix.drawing.server
 				// The view plane is moved into member space by the inverse transform, so the edge
 				// can be mapped without moving it.
 				com.renvonix.geometry.PlaneXYZ plane = memberTransform.invert().transform(view.getPlane());
-				com.renvonix.geometry.FigureUV result = edge.mapToFigureUV(plane);
-				return result;
+				return edge.mapToFigureUV(plane);
 			}
 		}
 		public int getIdentifierIndex()

@@ -83,8 +83,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		public virtual ProjectedFHLSilhouetteEdge shallowCopy()
 		{
-			ProjectedFHLSilhouetteEdge result = new ProjectedFHLSilhouetteEdge(getMemberGuid(), silhouetteEdge, silhouetteFaceIndex, primaryAdjacentEdgeIndex, secondaryAdjacentEdgeIndex, identiferIndex);
-			return result;
+			return new ProjectedFHLSilhouetteEdge(getMemberGuid(), silhouetteEdge, silhouetteFaceIndex, primaryAdjacentEdgeIndex, secondaryAdjacentEdgeIndex, identiferIndex);
 		}
 		public virtual int getClippingRegionId()
 		{

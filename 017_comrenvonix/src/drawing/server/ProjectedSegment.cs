@@ -126,8 +126,7 @@ namespace com.renvonix.drawing.server
 		{
 			// The figure is copied, but the points and the owning edge are shared with the
 			// original.
-			ProjectedSegment projectedSegment = new ProjectedSegment(projectedEdge, figure == null ? null : figure.copy(), startPoint, endPoint, state, visibility, identifierIndex);
-			return projectedSegment;
+			return new ProjectedSegment(projectedEdge, figure == null ? null : figure.copy(), startPoint, endPoint, state, visibility, identifierIndex);
 		}
 		public void dump()
 		{

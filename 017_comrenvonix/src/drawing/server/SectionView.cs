@@ -150,8 +150,7 @@ namespace com.renvonix.drawing.server
 		public bool  getAutoOffsetHatchAngles()
 		{
 			DetailingOptions do_Renamed = getDetailingOptions(2);
-			bool aoha = do_Renamed.autoOffsetHatchAngle;
-			return aoha;
+			return do_Renamed.autoOffsetHatchAngle;
 		}
 		
 		///
@@ -167,8 +166,7 @@ namespace com.renvonix.drawing.server
 		//@@OriginalName : getDesignSolidBody
 		public override com.renvonix.topology.ISolidBody getDesignSolidBody(com.renvonix.utils.Guid memberGuid)
 		{
-			com.renvonix.topology.ISolidBody isb = getDesignSolidBody(memberGuid, false);
-			return isb;
+			return getDesignSolidBody(memberGuid, false);
 		}
 
         ///
@@ -400,8 +398,7 @@ namespace com.renvonix.drawing.server
 		public AngleUV getHatchingAngleOffset()
 		{
 			DetailingOptions do_Renamed = getDetailingOptions(4);
-			AngleUV aoffset = do_Renamed.hatchingAngleOffset;
-			return aoffset;
+			return do_Renamed.hatchingAngleOffset;
 		}
 		
 		//@@OriginalName : getCutPlane
@@ -519,8 +516,7 @@ namespace com.renvonix.drawing.server
 		public override Annotation getViewDefinitionAnnotation()
 		{
 			SectionView sv = this;
-			Annotation retAnnot = sv.getSectionAnnotation();
-			return retAnnot;
+			return sv.getSectionAnnotation();
 		}
 		
 		///
@@ -530,8 +526,7 @@ namespace com.renvonix.drawing.server
 		public override IAnnotationHolder getIFigureProducerHolder()
 		{
 			SectionView sv = this;
-			IAnnotationHolder hold = getReferenceViewLocal().getAnnotationHolder(sv.getSectionAnnotation());
-			return hold;
+			return getReferenceViewLocal().getAnnotationHolder(sv.getSectionAnnotation());
 		}
 
         //@@OriginalName : getSectionLine

@@ -22,14 +22,12 @@
             
             public override ITableCell copy()
             {
-                ITableCell copy = new TableColumnLabelCell((TableCellContent) getContent().copy(), getMergedBorders(), columnWidth);
-                return copy;
+                return new TableColumnLabelCell((TableCellContent) getContent().copy(), getMergedBorders(), columnWidth);
             }
             
             public override double getHeight()
             {
-                double height = getHeadCell().getHeight();
-                return height;
+                return getHeadCell().getHeight();
             }
             
             /// <summary>
@@ -77,8 +75,7 @@
             
             public override double getWidth()
             {
-                double width = columnWidth;
-                return width;
+                return columnWidth;
             }
             
             /// <summary>

@@ -17,8 +17,7 @@
             
             public override ITableCell copy()
             {
-                ITableCell copy = new TableDataCell((TableCellContent) getContent().copy(), getMergedBorders());
-                return copy;
+                return new TableDataCell((TableCellContent) getContent().copy(), getMergedBorders());
             }
             
             /// <summary>
@@ -48,14 +47,12 @@
                 double height = getHeight(includeMergedCells);
                 renvonix.geometry.VectorUV vectorToThisCell = DrawingTableHelper.getOffset(drgTable, this, 0);
                 renvonix.geometry.PointUV topLeft = drgTable.getPosition().offset(vectorToThisCell);
-                renvonix.geometry.ExtentUV extent = new renvonix.geometry.ExtentUV(topLeft, topLeft.offset(width, - height));
-                return extent;
+                return new renvonix.geometry.ExtentUV(topLeft, topLeft.offset(width, - height));
             }
             
             public override double getHeight()
             {
-                double height = getHeight(false);
-                return height;
+                return getHeight(false);
             }
             
             /// <summary>
@@ -109,8 +106,7 @@
             
             public override double getWidth()
             {
-                double width = getWidth(false);
-                return width;
+                return getWidth(false);
             }
             
             /// <summary>

@@ -17,8 +17,7 @@
             
             public override ITableCell copy()
             {
-                ITableCell copy = new TableHeadCell((TableCellContent) getContent().copy(), getMergedBorders());
-                return copy;
+                return new TableHeadCell((TableCellContent) getContent().copy(), getMergedBorders());
             }
             
             public override double getHeight()

@@ -22,8 +22,7 @@
             
             public override ITableCell copy()
             {
-                ITableCell copy = new TableRowLabelCell((TableCellContent) getContent().copy(), getMergedBorders(), rowHeight);
-                return copy;
+                return new TableRowLabelCell((TableCellContent) getContent().copy(), getMergedBorders(), rowHeight);
             }
             
             /// <summary>
@@ -32,14 +31,12 @@
             /// </summary>
             public override System.String getLabelId(int index)
             {
-                System.String label = new java.lang.Integer(index).ToString();
-                return label;
+                return new java.lang.Integer(index).ToString();
             }
             
             public override double getHeight()
             {
-                double height = rowHeight;
-                return height;
+                return rowHeight;
             }
             
             /// <summary>
@@ -63,8 +60,7 @@
             
             public override double getWidth()
             {
-                double width = getHeadCell().getWidth();
-                return width;
+                return getHeadCell().getWidth();
             }
             
             public override void  setHeight(double rowHeight)

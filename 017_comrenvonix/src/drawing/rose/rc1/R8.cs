@@ -41,8 +41,7 @@ namespace com.renvonix.drawing.rose.rc1 {
 
 		public virtual TransformXYZ getImportedTransformXYZ(RoseObject entity) {
 
-			TransformXYZ result = (TransformXYZ) getImportObject(entity.getObject("transform"));
-			return result;
+			return (TransformXYZ) getImportObject(entity.getObject("transform"));
 		}
 	}
 
@@ -100,8 +99,7 @@ namespace com.renvonix.drawing.rose.rc1 {
 
 		public virtual DrawingView getImportedReferenceView(RoseObject entity) {
 
-			DrawingView result = (DrawingView) getImportObject(entity.getObject("referenceView"));
-			return result;
+			return (DrawingView) getImportObject(entity.getObject("referenceView"));
 		}
 
 		/// <summary>
@@ -207,25 +205,21 @@ namespace com.renvonix.drawing.rose.rc1 {
 		}
 
 		public virtual String getImportedName(RoseObject entity) {
-			String result = entity.getString("name");
-			return result;
+			return entity.getString("name");
 		}
 
 		public virtual PlaneHolderXYZ getImportedPlaneHolder(RoseObject entity) {
 			// The stored plane is wrapped in a new PlaneHolderXYZ, so each imported view gets its
 			// own holder.
-			PlaneHolderXYZ result = new PlaneHolderXYZ((com.renvonix.geometry.PlaneXYZ) getImportObject(entity.getObject("plane")));
-			return result;
+			return new PlaneHolderXYZ((com.renvonix.geometry.PlaneXYZ) getImportObject(entity.getObject("plane")));
 		}
 
 		public virtual double getImportedScaleNumerator(RoseObject entity) {
-			double result = entity.getDouble("scaleNumerator");
-			return result;
+			return entity.getDouble("scaleNumerator");
 		}
 
 		public virtual double getImportedScaleDenominator(RoseObject entity) {
-			double result = entity.getDouble("scaleDenominator");
-			return result;
+			return entity.getDouble("scaleDenominator");
 		}
 
 		public virtual Sequence getImportedTextPoints(RoseObject entity) {
@@ -238,28 +232,23 @@ namespace com.renvonix.drawing.rose.rc1 {
 
 		public virtual PointUV getImportedViewOrigin(RoseObject entity) {
 
-			PointUV result = (PointUV) getImportObject(entity.getObject("viewOrigin"));
-			return result;
+			return (PointUV) getImportObject(entity.getObject("viewOrigin"));
 		}
 
 		public virtual bool getShowHiddenLines(RoseObject entity) {
-			bool result = entity.getBoolean("showHiddenLines");
-			return result;
+			return entity.getBoolean("showHiddenLines");
 		}
 
 		public virtual bool getShowTangentEdges(RoseObject entity) {
-			bool result = entity.getBoolean("showTangentEdges");
-			return result;
+			return entity.getBoolean("showTangentEdges");
 		}
 
 		public virtual bool getShowWithPerspective(RoseObject entity) {
-			bool result = entity.getBoolean("showWithPerspective");
-			return result;
+			return entity.getBoolean("showWithPerspective");
 		}
 
 		public virtual int getActiveConfigurationID(RoseObject entity) {
-			int result = entity.getInteger("viewActiveConfigurationID");
-			return result;
+			return entity.getInteger("viewActiveConfigurationID");
 		}
 
 		/// <summary>
@@ -271,8 +260,7 @@ namespace com.renvonix.drawing.rose.rc1 {
 		}
 
 		public static com.renvonix.drawing.server.DrawingSheet getDrawingSheet() {
-			com.renvonix.drawing.server.DrawingSheet result = viewingSheet;
-			return result;
+			return viewingSheet;
 		}
 	}
 
@@ -354,8 +342,7 @@ namespace com.renvonix.drawing.rose.rc1 {
 		public sealed override Object importObject(RoseObject entity) {
 			// Section views are not rebuilt from this format; a plain object is returned in place
 			// of a SectionView.
-			Object result = new System.Object();
-			return result;
+			return new System.Object();
 		}
 	}
 }

@@ -23,33 +23,28 @@ namespace com.renvonix.drawing.rose.v4 {
   private com.renvonix.repository.RepositoryVersionReference getRepositoryVersionReference(com.renvonix.rose.RoseObject entity) {
    com.renvonix.repository.RepositoryVersionReference rvr = (com.renvonix.repository.RepositoryVersionReference)getImportObject(entity.getObject( "repoVersionReference" ));
    // Unlike the shared helper, this passes a null reference straight on to getCurrentVersion.
-   com.renvonix.repository.RepositoryVersionReference crvr = getConverter().getCurrentVersion( rvr );
-   return crvr;
+   return getConverter().getCurrentVersion( rvr );
   }
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public System.String getImportedName(com.renvonix.rose.RoseObject entity) {
    // Reads the name without a workspace codepage.
-   System.String nam = entity.getString( "name" );
-   return nam;
+   return entity.getString( "name" );
   }
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public System.Double getImportedScaleNumerator(com.renvonix.rose.RoseObject entity) {
-   System.Double sd = entity.getDouble( "scaleNumerator" );
-   return sd;
+   return entity.getDouble( "scaleNumerator" );
   }
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public System.Double getImportedScaleDenominator(com.renvonix.rose.RoseObject entity) {
-   System.Double sd = entity.getDouble( "scaleDenominator" );
-   return sd;
+   return entity.getDouble( "scaleDenominator" );
   }
 
   [com.ms.vjsharp.cor.JavaFlags(4)]
   public com.renvonix.geometry.PointUV getImportedViewOrigin(com.renvonix.rose.RoseObject entity) {
-   com.renvonix.geometry.PointUV lc = (com.renvonix.geometry.PointUV)getImportObject(entity.getObject( "lowerCorner" ));
-   return lc;
+   return (com.renvonix.geometry.PointUV)getImportObject(entity.getObject( "lowerCorner" ));
   }
  }
 }

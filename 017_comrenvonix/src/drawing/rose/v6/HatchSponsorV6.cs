@@ -56,26 +56,22 @@ namespace com.renvonix.drawing.rose.v6
 		private CompositeFigureUV getImportedFigure(com.renvonix.rose.RoseObject entity)
 		{
 			// The cast fails if the linked object does not import as a CompositeFigureUV.
-			CompositeFigureUV returnValue = (CompositeFigureUV)getImportObject(entity.getObject("figure"));
-			return returnValue;
+			return (CompositeFigureUV)getImportObject(entity.getObject("figure"));
 		}
 
 		private HatchPattern getImportedHatchPattern(com.renvonix.rose.RoseObject entity)
 		{
-			HatchPattern returnValue = (HatchPattern)getImportObject(entity.getObject("hatchPattern"));
-			return returnValue;
+			return (HatchPattern)getImportObject(entity.getObject("hatchPattern"));
 		}
 
         private double getHatchingAngle(com.renvonix.rose.RoseObject entity)
         {
-            double returnValue = entity.getDouble("hatchingAngle");
-            return returnValue;
+            return entity.getDouble("hatchingAngle");
         }
 
 		private double getHatchingScale(com.renvonix.rose.RoseObject entity)
 		{
-			double returnValue = entity.getDouble("hatchingScale");
-			return returnValue;
+			return entity.getDouble("hatchingScale");
 		}
     }
 }

@@ -105,8 +105,7 @@ namespace com.renvonix.drawing.rose.v6
             // The annotation's section line is reversed too, so it matches the flipped profile.
             imported.reverseSectionLine();
          }
-         Object returnValue = imported;
-         return returnValue;
+         return imported;
       }
 
       /// <summary>

@@ -100,8 +100,7 @@ namespace com.renvonix.drawing.rose.v6
             // hatch. The cast above fails if the linked object is not a Hatch, and a null hatch
             // throws here.
             hatch.setAllInheritanceFlags(false); //!!! otherwise all hatching properties of master view hatch (principle/child view) ARE ON!!
-            Hatch returnValue = hatch;
-            return returnValue;
+            return hatch;
         }
         
         /// <summary>
@@ -109,8 +108,7 @@ namespace com.renvonix.drawing.rose.v6
         /// </summary>
         public SectionView getSectionView()
         {
-            SectionView returnValue = view;
-            return returnValue;
+            return view;
         }
     }
 }
