@@ -128,8 +128,7 @@ namespace com.renvonix.dwg
 			PointUV dimTextShift = ((dimension.getTextPoint().scale(viewScale).add(offset)).add((annotation.getAnchorPoint().getPoint().get2DPoint().scale(viewScale))));
 			
 			
-			PointUV finalTextPoint = (dimTextShift.add(textAnchor));
-			return finalTextPoint;
+			return (dimTextShift.add(textAnchor));
 		}
 		
 		[JavaFlags(4)]
@@ -202,8 +201,7 @@ namespace com.renvonix.dwg
 		{
 			// Multiplies by the unit factor, whereas exportToleranceInfo divides the arrow length
 			// by it.
-			double arrowSize = ((double) dimension.getFirstArrowHead().getLength()) * DwgConverter.getDwgExporter().getUnitConversionFactor();
-			return arrowSize;
+			return ((double) dimension.getFirstArrowHead().getLength()) * DwgConverter.getDwgExporter().getUnitConversionFactor();
 		}
 		
 		/// <summary>.  Get the layer handle on which the text of this dim must be placed</summary>
@@ -215,8 +213,7 @@ namespace com.renvonix.dwg
 			EntityLayerManager layerMgr = DwgConverter.getDwgExporter().getEntityLayerManager();
 			EntityLayer layer = layerMgr.getEntityLayerById(dimension.getHeaderProperties().getLayerID());
 			// Exports the layer, so calling this writes the layer into the DWG.
-			DWGUTILSLib.IDWGPlaceHolder hLayer = DwgConverter.getDwgExporter().exportEntityLayer(layer);
-			return hLayer;
+			return DwgConverter.getDwgExporter().exportEntityLayer(layer);
 		}
 		
 		[JavaFlags(4)]
@@ -475,8 +472,7 @@ namespace com.renvonix.dwg
 		
 		private double getDisplayUnitConversionFactor(DimensionAnnotation annotation)
 		{
-			double displayUnitConversionFactor = annotation.getPrimaryMeasurement().getFormat().getDisplayUnitConversionFactor();
-			return displayUnitConversionFactor;
+			return annotation.getPrimaryMeasurement().getFormat().getDisplayUnitConversionFactor();
 		}
 	}
 }

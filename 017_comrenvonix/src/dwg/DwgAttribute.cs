@@ -25,20 +25,17 @@ namespace com.renvonix.dwg
 		}
 		public System.String getAttributeValue()
 		{
-			String tempString = attrValue;
-			return tempString;
+			return attrValue;
 		}
 		
 		public System.String getTag()
 		{
-			String tempString = tag;
-			return tempString;
+			return tag;
 		}
 		
 		public bool isInvisible()
 		{
-			bool tempbool = invisible;
-			return tempbool;
+			return invisible;
 		}
 	}
 }

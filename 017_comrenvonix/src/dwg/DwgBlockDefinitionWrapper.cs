@@ -35,8 +35,7 @@ namespace com.renvonix.dwg
 		/// </returns>
 		public IBlockDefinition getBlockDefinition()
 		{
-			IBlockDefinition tempVar = definition;
-			return tempVar;
+			return definition;
 		}
 	}
 }

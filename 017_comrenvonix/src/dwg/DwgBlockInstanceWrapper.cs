@@ -28,8 +28,7 @@ namespace com.renvonix.dwg
 		/// </returns>
 		public IBlockInstance getBlockInstance()
 		{
-			IBlockInstance tempVar = instance;
-			return tempVar;
+			return instance;
 		}
 	}
 }

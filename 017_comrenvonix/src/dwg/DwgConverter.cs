@@ -231,8 +231,7 @@ namespace com.renvonix.dwg{
 		[JavaFlags(4)]
 		public virtual EntityConverter getEntityConverter(DwgEntity entity)
 		{
-			EntityConverter temp_entityConverter_3 = converterManager.getEntityConverter(entity);
-			return temp_entityConverter_3;
+			return converterManager.getEntityConverter(entity);
 		}
 		
 		[JavaFlags(4)]
@@ -433,8 +432,7 @@ namespace com.renvonix.dwg{
 			{
 				object temp_object_13 = ((DrawingWorkspace)drawingSession.getWorkspace());
 				DrawingWorkspace drawingWorkspace = (DrawingWorkspace)(temp_object_13);
-				object temp_object_14 = drawingWorkspace.getProperty(key);
-				return temp_object_14;
+				return drawingWorkspace.getProperty(key);
 			}
 			
 			public virtual void  setProperty(string key, object value)
@@ -490,8 +488,7 @@ namespace com.renvonix.dwg{
 				drawingSession.setActiveSheet(sheet);
 				object temp_object_24 = drawingSession.getDraftingSessionForComponent(sheet);
 				DraftingSession ds = (DraftingSession)(temp_object_24);
-				IDwgDraftingSession session = new DrawingDraftingSession(ds);
-				return session;
+				return new DrawingDraftingSession(ds);
 			}
 			
 			public virtual IDwgDraftingSession createModelSpaceDraftingSession()
@@ -506,8 +503,7 @@ namespace com.renvonix.dwg{
 				drawingSession.setActiveSheet(sheet);
 				object temp_object_27 = drawingSession.getDraftingSessionForComponent(sheet);
 				DraftingSession ds = (DraftingSession)(temp_object_27);
-				IDwgDraftingSession session = new DrawingDraftingSession(ds);
-				return session;
+				return new DrawingDraftingSession(ds);
 			}
 			
 			public virtual IDwgDraftingSession createInsertDraftingSession()
@@ -521,8 +517,7 @@ namespace com.renvonix.dwg{
 				BlockDefinition blockDef = (BlockDefinition)temp_object_30;
 				// The drafting session is bound to the first sheet but writes into a new block
 				// definition, so insert content is kept separate from the sheet's own entities.
-				IDwgDraftingSession session = new DrawingDraftingSession(DraftingSession.newInstance(drawingSession, sheet, null, blockDef));
-				return session;
+				return new DrawingDraftingSession(DraftingSession.newInstance(drawingSession, sheet, null, blockDef));
 			}
 			
 			public SessionInner(DwgConverter enclosing_instance, DrawingSession drawingSession)

@@ -163,74 +163,62 @@ public class DwgDrawing : DwgAdapter, IDWGConstants , IRunTimeEntityTypes
 			axis = VectorXYZ.UNIT_NORMAL_Z.crossProduct(normal).normalize();
 		// The normal is normalized here, so callers may pass any non-zero length. A zero vector
 		// has no defined plane.
-		PlaneXYZ p = new PlaneXYZ(PointXYZ.ORIGIN_XYZ, normal.normalize(), axis);
-		return p;
+		return new PlaneXYZ(PointXYZ.ORIGIN_XYZ, normal.normalize(), axis);
 	}
 
 	public virtual bool getAcadImportOnlyVisibleLayers()
 	{
-		bool temp = this.importOnlyVisibleLayers;
-		return temp;
+		return this.importOnlyVisibleLayers;
 	}
 
 	public virtual MeasurementFactory getAngleFactory()
 	{
-		MeasurementFactory temp = this.angleFactory;
-		return temp;
+		return this.angleFactory;
 	}
 
 	public virtual MeasurementFactory getDistanceFactory()
 	{
-		MeasurementFactory temp = this.distanceFactory;
-		return temp;
+		return this.distanceFactory;
 	}
 
 	public virtual double getDimensionTextSize()
 	{
-		double temp = this.dimTxtSz;
-		return temp;
+		return this.dimTxtSz;
 	}
 
 	public virtual double getDimensionArrowSize()
 	{
-		double temp = this.dimArrowSz;
-		return temp;
+		return this.dimArrowSz;
 	}
 
 	public virtual IDwgSession getDwgSession()
 	{
-		IDwgSession temp = this.dwgSession;
-		return temp;
+		return this.dwgSession;
 	}
 
 	public virtual int getHatchType()
 	{
-		int temp = this.hatchType;
-		return temp;
+		return this.hatchType;
 	}
 
 	public virtual int getImageType()
 	{
-		int temp = this.imageType;
-		return temp;
+		return this.imageType;
 	}
 
 	public virtual int getOLEType()
 	{
-		int temp = this.oleType;
-		return temp;
+		return this.oleType;
 	}
 
 	public virtual HashMap getImportedLayers()
 	{
-		HashMap temp = this.importedLayers;
-		return temp;
+		return this.importedLayers;
 	}
 
 	public virtual int getLightWeightPolyLineType()
 	{
-		int temp = this.lightWeightPolyLineType;
-		return temp;
+		return this.lightWeightPolyLineType;
 	}
 
 	public static int getAcadUnit(System.String fileName)
@@ -366,8 +354,7 @@ public class DwgDrawing : DwgAdapter, IDWGConstants , IRunTimeEntityTypes
 	/// </summary>
 	public virtual double getUnitConversionFactor()
 	{
-		double temp = this.unitConversionFactor;
-		return temp;
+		return this.unitConversionFactor;
 	}
 
 	/// <summary>
@@ -605,20 +592,17 @@ namespace com.renvonix.dwg
 
 		public virtual DwgSpace getParentSpace()
 		{
-			DwgSpace temp = this.dwgSpace;
-			return temp;
+			return this.dwgSpace;
 		}
 
 		public virtual DwgEntityHeader getEntityHeader()
 		{
-			DwgEntityHeader temp = this.entityHeader;
-			return temp;
+			return this.entityHeader;
 		}
 
 		public virtual int getType()
 		{
-			int temp = this.entityHeader.type;
-			return temp;
+			return this.entityHeader.type;
 		}
 	}
 }
@@ -743,8 +727,7 @@ namespace com.renvonix.dwg
 
 		public virtual PlaneXYZ getOCSPlane()
 		{
-			PlaneXYZ ocsp = DwgDrawing.getAcadArbitraryAxisedPlane(this.getExtrusionDirection());
-			return ocsp;
+			return DwgDrawing.getAcadArbitraryAxisedPlane(this.getExtrusionDirection());
 		}
 
 		public virtual bool isByBlock()

@@ -138,8 +138,7 @@ namespace com.renvonix.dwg
 
 		public virtual EntityHeaderProperties getHeaderProperties(DwgEntity dwgEntity)
 		{
-			EntityHeaderProperties header = new EntityHeaderProperties(getEntityLayer(dwgEntity, dwgEntity.getEntityHeader()).getId(), dwgEntity.getParentSpace().getBlockInstanceHeaderProperties());
-			return header;
+			return new EntityHeaderProperties(getEntityLayer(dwgEntity, dwgEntity.getEntityHeader()).getId(), dwgEntity.getParentSpace().getBlockInstanceHeaderProperties());
 		}
 
 		public virtual PlaneXYZ getViewportProjectionPlane()
@@ -319,8 +318,7 @@ namespace com.renvonix.dwg
 
 		public virtual EntityHeaderProperties getBlockInstanceHeaderProperties()
 		{
-			EntityHeaderProperties bIHeaderProperties = null;
-			return bIHeaderProperties;
+			return null;
 		}
 
 		public virtual void setConversionFactor(double conversionFactor)

@@ -22,16 +22,14 @@ namespace com.renvonix.dwg
 		public static DwgSpace createPaperSpace(DwgDrawing dwgDrawing, IDWGPlaceHolder spaceBlockID, string layoutName, com.renvonix.admin.UserContext userContext)
 		{
 			IDwgDraftingSession draftingSession = dwgDrawing.getDwgSession().createPaperSpaceDraftingSession(layoutName, userContext);
-			DwgSpace dwgPaperSpace = new DwgSpace(dwgDrawing, spaceBlockID, draftingSession);
-			return dwgPaperSpace;
+			return new DwgSpace(dwgDrawing, spaceBlockID, draftingSession);
 		}
 
 		public static DwgSpace createModelSpace(DwgDrawing dwgDrawing)
 		{
 			IDWGPlaceHolder acadModelSpaceID = getDatabase().getModelSpaceObjHandle();
 			com.renvonix.dwg.IDwgDraftingSession draftingSession = dwgDrawing.getDwgSession().createModelSpaceDraftingSession();
-			DwgSpace dwgModelSpace = new DwgSpace(dwgDrawing, acadModelSpaceID, draftingSession);
-			return dwgModelSpace;
+			return new DwgSpace(dwgDrawing, acadModelSpaceID, draftingSession);
 		}
 
 		/// <summary>
@@ -57,8 +55,7 @@ namespace com.renvonix.dwg
 		public static DwgInsert createInsert(DwgDrawing dwgDrawing, IDWGPlaceHolder spaceBlockID, DwgSpace parentSpace, int accessedBy)
 		{
 			IDwgDraftingSession draftingSession = dwgDrawing.getDwgSession().createInsertDraftingSession();
-			DwgInsert dwgInsert = new DwgInsert(dwgDrawing, spaceBlockID, draftingSession, parentSpace, accessedBy);
-			return dwgInsert;
+			return new DwgInsert(dwgDrawing, spaceBlockID, draftingSession, parentSpace, accessedBy);
 		}
 	}
 }

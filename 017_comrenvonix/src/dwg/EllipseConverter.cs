@@ -26,27 +26,23 @@ namespace com.renvonix.dwg
 
 		public sealed override double getStartAngle(EllipticalFigureUV source)
 		{
-			double startAngle = 0;
-			return startAngle;
+			return 0;
 		}
 
 		public sealed override PointUV getStartPoint(EllipticalFigureUV source)
 		{
-			PointUV startPoint = source.getMajorRadiusPoint();
-			return startPoint;
+			return source.getMajorRadiusPoint();
 		}
 
 		public sealed override double getEndAngle(EllipticalFigureUV source)
 		{
 			// 2π, one full turn, so the start and end points coincide.
-			double endAngle = 6.283185307179586;
-			return endAngle;
+			return 6.283185307179586;
 		}
 
 		public sealed override PointUV getEndPoint(EllipticalFigureUV source)
 		{
-			PointUV endPoint = source.getMajorRadiusPoint();
-			return endPoint;
+			return source.getMajorRadiusPoint();
 		}
 	}
 }

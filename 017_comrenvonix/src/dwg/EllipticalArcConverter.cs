@@ -31,8 +31,7 @@ namespace com.renvonix.dwg
 			// For arcs that do not follow the right-hand rule the start and end angles are
 			// swapped, so the sweep is always given in one direction; getEndAngle swaps them the
 			// same way.
-			double startAngle = (arc.isRightHandRule()) ? arc.getStartAngle().radians : arc.getEndAngle().radians;
-			return startAngle;
+			return (arc.isRightHandRule()) ? arc.getStartAngle().radians : arc.getEndAngle().radians;
 		}
 
 		/** @see com.renvonix.dwg.EllipticalFigureConverter#getStartPoint(EllipticalFigureUV)*/
@@ -41,24 +40,21 @@ namespace com.renvonix.dwg
 			EllipticalArcUV arc = (EllipticalArcUV) source;
 			// The points are not swapped with the angles, so for a left-handed arc the start point
 			// pairs with the end angle.
-			PointUV startPoint = arc.getStart();
-			return startPoint;
+			return arc.getStart();
 		}
 
 		/** @see com.renvonix.dwg.EllipticalFigureConverter#getEndAngle(EllipticalFigureUV)*/
 		public sealed override double getEndAngle(EllipticalFigureUV source)
 		{
 			EllipticalArcUV arc = (EllipticalArcUV) source;
-			double endAngle = (arc.isRightHandRule()) ? arc.getEndAngle().radians : arc.getStartAngle().radians;
-			return endAngle;
+			return (arc.isRightHandRule()) ? arc.getEndAngle().radians : arc.getStartAngle().radians;
 		}
 
 		/** @see com.renvonix.dwg.EllipticalFigureConverter#getEndPoint(EllipticalFigureUV)*/
 		public sealed override PointUV getEndPoint(EllipticalFigureUV source)
 		{
 			EllipticalArcUV arc = (EllipticalArcUV) source;
-			PointUV endPoint = arc.getEnd();
-			return endPoint;
+			return arc.getEnd();
 		}
 	}
 }

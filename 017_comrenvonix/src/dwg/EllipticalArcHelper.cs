@@ -57,8 +57,7 @@ namespace com.renvonix.dwg
 			// A point in the ellipse's own frame: a = 4, b = 2, t = π/2 gives (0, 2).
 			double x = majorRadius * Math.cos(angle);
 			double y = minorRadius * Math.sin(angle);
-			PointUV prime = new PointUV(x, y);
-			return prime;
+			return new PointUV(x, y);
 		}
 
 		private PointUV pointTransformed(PointUV prime, double cos, double sin, PointUV center)
@@ -67,8 +66,7 @@ namespace com.renvonix.dwg
 			// (1, 1) gives (-1, 1).
 			double x2 = prime.u * cos - prime.v * sin + center.u;
 			double y2 = prime.u * sin + prime.v * cos + center.v;
-			PointUV pt2 = new PointUV(x2, y2);
-			return pt2;
+			return new PointUV(x2, y2);
 		}
 	}
 }

@@ -54,8 +54,7 @@ namespace com.renvonix.dwg
 		}
 
 		public virtual double getFontSizeInPoints(double acadTextHeight, double unitConversionFactor) {
-			double result = getFontSizeInPoints(acadTextHeight, unitConversionFactor, 1.0);
-			return result;
+			return getFontSizeInPoints(acadTextHeight, unitConversionFactor, 1.0);
 		}
 
 		public virtual double getFontSizeInPoints(
@@ -78,8 +77,7 @@ namespace com.renvonix.dwg
 				(double)(metrics.externalLeading + metrics.internalLeading + metrics.height);
 			double candidate = renvonixHeight / ascentDescentProportion * acadWidthToHeightRatio;
 			// Sizes are never smaller than 1 point.
-			double answer = Math.Max(candidate, 1.0);
-			return answer;
+			return Math.Max(candidate, 1.0);
 		}
 
 		public virtual PointUV getProjectedPoint(
@@ -89,8 +87,7 @@ namespace com.renvonix.dwg
 			TransformUV transform,
 			PlaneXYZ projectionPlane
 		) {
-			PointUV result = getProjectedPoint(new PointXYZ(x, y, z), transform, projectionPlane);
-			return result;
+			return getProjectedPoint(new PointXYZ(x, y, z), transform, projectionPlane);
 		}
 
 		public virtual PointUV getProjectedPoint(
@@ -101,8 +98,7 @@ namespace com.renvonix.dwg
 			// The point is projected onto the plane first and then mapped by the viewport
 			// transform, and this order is kept.
 			PointUV planarCoordinates = projectionPlane.mapXYZtoUV(sourcePoint);
-			PointUV result = transform.transform(planarCoordinates);
-			return result;
+			return transform.transform(planarCoordinates);
 		}
 	}
 }

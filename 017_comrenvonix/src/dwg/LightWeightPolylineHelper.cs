@@ -158,8 +158,7 @@ namespace com.renvonix.dwg
             PointUV uvStart = getProjectedPoint(start);
             PointUV uvEnd = getProjectedPoint(end);
 
-            LineUV line = new LineUV(uvStart, uvEnd);
-            return line;
+            return new LineUV(uvStart, uvEnd);
         }
 
         private PointUV getCenter(PointUV start, PointUV end, double bulge)
@@ -181,8 +180,7 @@ namespace com.renvonix.dwg
             double u = (radius * ux) + ((start.u + end.u) / 2.0);
             double v = (radius * uy) + ((start.v + end.v) / 2.0);
 
-            PointUV center = new PointUV(u, v);
-            return center;
+            return new PointUV(u, v);
 
         }
 

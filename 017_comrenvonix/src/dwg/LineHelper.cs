@@ -23,8 +23,7 @@ namespace com.renvonix.dwg
 			PointUV pt0 = new PointUV(pt0x, pt0y);
 			PointUV pt1 = new PointUV(pt1x, pt1y);
 			
-			LineUV result = new LineUV(pt0, pt1);
-			return result;
+			return new LineUV(pt0, pt1);
 		}
     }
 }
