@@ -34,8 +34,7 @@ namespace com.renvonix.engineering.server
 		{
 			// Throws an invalid cast if setAbstractAnnotation was given an abstract annotation
 			// that is not an Annotation.
-			Annotation localAnnotation = (com.renvonix.engineering.Annotation)this.getAbstractAnnotation();
-			return localAnnotation;
+			return (com.renvonix.engineering.Annotation)this.getAbstractAnnotation();
 		} //getAnnotation
 
 		/// <summary>
@@ -43,8 +42,7 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		public virtual com.renvonix.engineering.EntityHeaderProperties getHeaderProperties()
 		{
-			EntityHeaderProperties localEntityHeaderProperties = this.getAnnotation().getHeaderProperties();
-			return localEntityHeaderProperties;
+			return this.getAnnotation().getHeaderProperties();
 		} //getHeaderProperties
 
 		public virtual void setAnnotation(com.renvonix.engineering.Annotation	annotation)

@@ -41,8 +41,7 @@ namespace com.renvonix.engineering.server
 		public virtual com.fenvovio.jgl.Sequence getDefinitions()
 		{
 			// Returns a copy of the sequence rather than the field itself.
-			com.fenvovio.jgl.Sequence definitions = (com.fenvovio.jgl.Sequence) this.definitions.MemberwiseClone();
-			return definitions;
+			return (com.fenvovio.jgl.Sequence) this.definitions.MemberwiseClone();
 		}
 		public virtual void addAllDefinitions(com.fenvovio.jgl.Sequence source)
 		{
@@ -101,8 +100,7 @@ namespace com.renvonix.engineering.server
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

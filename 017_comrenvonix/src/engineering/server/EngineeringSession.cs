@@ -2017,8 +2017,7 @@ namespace com.renvonix.engineering.server {
                     // The Pair holds (workspace, version actually used). newSubSessionForVersion
                     // compares that version with the requested one.
                     if ((serializedWorkspace != null)) {
-                        Pair used = new Pair(serializedWorkspace, version);
-                        return used;
+                        return new Pair(serializedWorkspace, version);
                     }
                 }
             }

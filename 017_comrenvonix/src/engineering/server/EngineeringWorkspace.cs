@@ -913,13 +913,11 @@
             /// </summary>
             public virtual Container getAllToolVersions()
             {
-                HashSet toolVersions = new HashSet();
-                return toolVersions;
+                return new HashSet();
             }
             public virtual Sequence getIncludedWorkspaces()
             {
-                Sequence workspaces = new Array();
-                return workspaces;
+                return new Array();
             }
             public virtual void updateConstituentMap(ConstituentMap constituentMap)
             {

@@ -96,8 +96,7 @@ namespace com.renvonix.engineering.server
 			startRouter.execute(figure1, figure2);
 			// checkedValue is cleared before routing. If no routine runs for this pair of
 			// types, the value returned is false.
-			var result = checkedValue;
-			return result;
+			return checkedValue;
 		}
 		
 		/// <summary>
@@ -140,8 +139,7 @@ namespace com.renvonix.engineering.server
 		/// </returns>
 		private bool isCheckRelations()
 		{
-			var result = performCheckingRelation;
-			return result;
+			return performCheckingRelation;
 		}
 		
 		/// <summary> You set flag if you check the relation between entities.
