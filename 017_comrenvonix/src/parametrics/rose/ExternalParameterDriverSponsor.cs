@@ -26,8 +26,7 @@ namespace com.renvonix.parametrics.rose
 		{
 			System.String sourceDocId = entity.getString("sourceDocumentID");
 			System.String sourceItemId = entity.getString("sourceItemID");
-			ExternalParameterDriver driver = new ExternalParameterDriver(sourceDocId, sourceItemId);
-			return driver;
+			return new ExternalParameterDriver(sourceDocId, sourceItemId);
 		}
 	}
 }

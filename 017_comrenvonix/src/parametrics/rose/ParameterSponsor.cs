@@ -84,15 +84,13 @@ namespace com.renvonix.parametrics.rose
 		{
 			// Names and comments are decoded with the workspace code page because they may hold
 			// non-ASCII text.
-			System.String name = entity.getString("name", getWorkspaceCodepage());
-			return name;
+			return entity.getString("name", getWorkspaceCodepage());
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public System.String getImportedParameterComment(RoseObject entity)
 		{
-			System.String comment = entity.getString("comment", getWorkspaceCodepage());
-			return comment;
+			return entity.getString("comment", getWorkspaceCodepage());
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
@@ -127,8 +125,7 @@ namespace com.renvonix.parametrics.rose
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public int getImportedParameterUnits(RoseObject entity)
 		{
-			int units = entity.getInteger("units");
-			return units;
+			return entity.getInteger("units");
 		}
 		
 		/// <summary>

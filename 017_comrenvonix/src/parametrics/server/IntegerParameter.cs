@@ -28,8 +28,7 @@ namespace com.renvonix.parametrics.server
 		/// </summary>
 		public com.renvonix.parametrics.server.IntegerParameter copy()
 		{
-			var copyOfIntParam = new com.renvonix.parametrics.server.IntegerParameter(null, null, null, getInteger());
-			return copyOfIntParam;
+			return new com.renvonix.parametrics.server.IntegerParameter(null, null, null, getInteger());
 		}
 		
 		public java.lang.Integer getInteger()
@@ -51,8 +50,7 @@ namespace com.renvonix.parametrics.server
 		/// </summary>
 		public override object getEquationResult(double result)
 		{
-			var targetValue = new java.lang.Integer(unchecked((int) (com.ms.vjsharp.util.Utilities.doubleToInt(result))));
-			return targetValue;
+			return new java.lang.Integer(unchecked((int) (com.ms.vjsharp.util.Utilities.doubleToInt(result))));
 		}
 
 		/// <summary>

@@ -75,8 +75,7 @@ namespace com.renvonix.parametrics.server
 		{
 			var dummyInt = 0;
 			dummyInt = (reference > 0)?0:1;
-			var booleanReturnVal = dummyInt != 0;
-			return booleanReturnVal;
+			return dummyInt != 0;
 		}
 		
 		public bool equalsValue(object @object)
@@ -179,8 +178,7 @@ namespace com.renvonix.parametrics.server
 
 		public virtual java.lang.Boolean getOwnerUpdateRequired()
 		{
-			var temp = new java.lang.Boolean(ownerUpdateRequired);
-			return temp;
+			return new java.lang.Boolean(ownerUpdateRequired);
 		}
 		
 		public virtual void setOwnerUpdateRequired(java.lang.Boolean targetVal)
@@ -219,8 +217,7 @@ namespace com.renvonix.parametrics.server
 		{
 			var dummyInt = 0;
 			dummyInt = (originalEquation != null)?1:0;
-			var booleanReturnVal = dummyInt != 0;
-			return booleanReturnVal;
+			return dummyInt != 0;
 		}
 		
 		public bool hasOwner()

@@ -70,14 +70,12 @@ namespace com.renvonix.parametrics.rose.v6 {
         
         [JavaFlags(0x14)]
         public String getImportedName(RoseObject entity) {
-            String name = entity.getString("name");
-            return name;
+            return entity.getString("name");
         }
         
         [JavaFlags(0x14)]
         public String getImportedParameterComment(RoseObject entity) {
-            String comment = entity.getString("comment");
-            return comment;
+            return entity.getString("comment");
         }
         
         /// <summary>
@@ -109,8 +107,7 @@ namespace com.renvonix.parametrics.rose.v6 {
         
         [JavaFlags(0x14)]
         public int getImportedParameterUnits(RoseObject entity) {
-            int units = entity.getInteger("units");
-            return units;
+            return entity.getInteger("units");
         }
         
         /// <summary>
