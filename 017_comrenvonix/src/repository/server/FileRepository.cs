@@ -312,8 +312,7 @@ namespace com.renvonix.repository.server
 
             // The returned reference is produced by doesFileExist and carries the guid and version
             // that are stored inside the file.
-            RepositoryReference doesItemExist = doesFileExist(itemReference, null, false);
-            return doesItemExist;
+            return doesFileExist(itemReference, null, false);
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -796,8 +795,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.RepositoryIdentifier getRepositoryIdentifier()
         {
-            RepositoryIdentifier returnIdentifier = identifier;
-            return returnIdentifier;
+            return identifier;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -1351,8 +1349,7 @@ namespace com.renvonix.repository.server
             bool constituentsOnly = false;
             // The guid on the reference, when it has one (a reference made from a file path has
             // none), must match the guid stored in the file, otherwise null is returned.
-            com.renvonix.repository.RepositoryVersionReference rvr = checkReference(itemReference, null, constituentsOnly);
-            return rvr;
+            return checkReference(itemReference, null, constituentsOnly);
         }
 
         /// <summary>

@@ -58,8 +58,7 @@ namespace com.renvonix.repository.server
 						
 			// Only FolderThumbnail and StoreItem entries get a thumbnail, so any other element
 			// type leaves a null slot at the end of the returned array.
-			Thumbnail[] results = createThumbnails(((Sequence) pair.first));
-			return results;
+			return createThumbnails(((Sequence) pair.first));
 		}
 		
 		/// <summary>Undo the 'apply' operation </summary>

@@ -236,8 +236,7 @@ namespace com.renvonix.repository.server
                 }
             }
 
-            LocalCopyResult localCopyResult = new LocalCopyResult(this, copyResults, loadCollectionRefs, loadItemRefs);
-            return localCopyResult;
+            return new LocalCopyResult(this, copyResults, loadCollectionRefs, loadItemRefs);
         }
 
 

@@ -90,15 +90,13 @@ namespace com.renvonix.repository.server
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object tempObject = base.MemberwiseClone();
-				return tempObject;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				String tempString = ObjectImpl.jloToString(this);
-				return tempString;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			/// <summary>
@@ -319,15 +317,13 @@ namespace com.renvonix.repository.server
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object tempObject = base.MemberwiseClone();
-				return tempObject;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				String tempString = ObjectImpl.jloToString(this);
-				return tempString;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			private Repository enclosing_instance = null;
@@ -615,15 +611,13 @@ namespace com.renvonix.repository.server
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object tempObject = base.MemberwiseClone();
-				return tempObject;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				String tempString = ObjectImpl.jloToString(this);
-				return tempString;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			private Repository enclosing_instance = null;
@@ -646,15 +640,13 @@ namespace com.renvonix.repository.server
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object tempObject = base.MemberwiseClone();
-				return tempObject;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				String tempString = ObjectImpl.jloToString(this);
-				return tempString;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -687,15 +679,13 @@ namespace com.renvonix.repository.server
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object tempObject = base.MemberwiseClone();
-				return tempObject;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				String tempString = ObjectImpl.jloToString(this);
-				return tempString;
+				return ObjectImpl.jloToString(this);
 			}
 			
 			public Map constituentMap;

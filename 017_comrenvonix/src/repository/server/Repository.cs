@@ -144,8 +144,7 @@ namespace com.renvonix.repository.server
 
 			// The property is named "constituents"; createConstituentsProfile is its reader and
 			// relies on the name + delimiter + value layout built above.
-			StoreProperty property = new StoreProperty("constituents", 2, strings);
-			return property;
+			return new StoreProperty("constituents", 2, strings);
 		}
 		// *****************************************************************
 
@@ -171,8 +170,7 @@ namespace com.renvonix.repository.server
 				strings.add(nvp.getName() + Repository.CONSTITUENT_DELIMITER + (value != null ? value.ToString() : Convert.ToString(1)));
 			}
 
-			StoreProperty property = new StoreProperty(Repository.CONSTITUENT_MINOR_VERSIONS, strings);
-			return property;
+			return new StoreProperty(Repository.CONSTITUENT_MINOR_VERSIONS, strings);
 		}
 		// *****************************************************************
 

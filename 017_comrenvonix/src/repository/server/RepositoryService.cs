@@ -143,8 +143,7 @@ public class RepositoryService : ServiceAdapter, IRepositoryService, IRemoteObse
 			throw new java.lang.Exception(LString.getLocalizedString("SERVER_REPOSITORY_NOT_FOUND_0", identifier.name));
 		}
 		
-		IRepository referredRepo = thumbnail.getDesignRepository();
-		return referredRepo;
+		return thumbnail.getDesignRepository();
 //@-body
 	}
 

@@ -1014,8 +1014,7 @@ namespace com.renvonix.repository.sql {
                 result.append("/");
             }
             result.append(this.getName());
-            var retVal = result;
-            return retVal;
+            return result;
         }
 
         private string getCollectionKey(string name, int type)

@@ -389,8 +389,7 @@ namespace com.renvonix.repository.sql
 			public override PropertyFilter.Condition endGroup()
 			{
 				assertInternal("endGroup", "invalid call");
-				com.renvonix.repository.sql.PropertyFilter.Condition dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -399,8 +398,7 @@ namespace com.renvonix.repository.sql
 				// The root has no parent. Code that climbs the tree has to stop at RootCondition
 				// before reaching it, as endGroup does.
 				assertInternal("getParent", "invalid call");
-				com.renvonix.repository.sql.PropertyFilter.Condition dummy = null;
-				return dummy;
+				return null;
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -422,8 +420,7 @@ namespace com.renvonix.repository.sql
 			{
 				// An empty filter, such as a null StoreWhere chain, has no child, so every object
 				// passes.
-				System.Boolean test = child != null?child.test():true;
-				return test;
+				return child != null?child.test():true;
 			}
 			private com.renvonix.repository.sql.PropertyFilter.Condition child;
 		}

@@ -103,8 +103,7 @@ namespace com.renvonix.repository.store {
 
         public override string ToString() {
 
-            String ret = this.itemReference.ToString();
-            return ret;
+            return this.itemReference.ToString();
         }
 
         /**
