@@ -172,22 +172,19 @@ namespace com.renvonix.rose
 
 		public virtual System.String newAngleName()
 		{
-			System.String name_Renamed = new System.Text.StringBuilder().Append("A").Append(++parameterIndex).ToString();
-			return name_Renamed;
+			return new System.Text.StringBuilder().Append("A").Append(++parameterIndex).ToString();
 		}
 		
 		[JavaFlags(0x04)]
 		public virtual System.String newDoubleName()
 		{
-			System.String name_Renamed = new System.Text.StringBuilder().Append("D").Append(++parameterIndex).ToString();
-			return name_Renamed;
+			return new System.Text.StringBuilder().Append("D").Append(++parameterIndex).ToString();
 		}
 		
 		[JavaFlags(0x04)]
 		public virtual System.String newIntegerName()
 		{
-			System.String name_Renamed = new System.Text.StringBuilder().Append("N").Append(++parameterIndex).ToString();
-			return name_Renamed;
+			return new System.Text.StringBuilder().Append("N").Append(++parameterIndex).ToString();
 		}
 		
 		[JavaFlags(0x04)]

@@ -337,13 +337,11 @@ namespace com.renvonix.rose {
 
 
 	private RoseObject newRoseObject(string entityName){
-          RoseObject roseObject = roseDesign.newInstance(entityName, null);
-          return roseObject;
+          return roseDesign.newInstance(entityName, null);
         }
 
 	private RoseObject getRoseTopologyObject(ITopologyObject topologyObject){
-          RoseObject roseObject = roseDesign.findRoseTopologyObject(topologyObject);
-          return roseObject;
+          return roseDesign.findRoseTopologyObject(topologyObject);
         }
 
 
@@ -366,8 +364,7 @@ namespace com.renvonix.rose {
           /// By default no datum frame is provided. A subclass overrides this only if it has one.
           /// </summary>
           public virtual DatumFrame getDatumFrame(GDTAnnotation annotation){
-            DatumFrame datumFrame = null;
-            return datumFrame;
+            return null;
           }
 	}
 

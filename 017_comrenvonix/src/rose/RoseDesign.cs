@@ -162,15 +162,13 @@ namespace com.renvonix.rose
 		
 		public double retrieveSurfaceArea(RoseObject shapeDefRep)
 		{
-			double surfaceArea = ROSE.retrieveSurfaceArea(ID, shapeDefRep.ID);
-			return surfaceArea;
+			return ROSE.retrieveSurfaceArea(ID, shapeDefRep.ID);
 		}
 		
 		
 		public double retrieveVolume(RoseObject shapeDefRep)
 		{
-			double volume = ROSE.retrieveVolume(ID, shapeDefRep.ID);
-			return volume;
+			return ROSE.retrieveVolume(ID, shapeDefRep.ID);
 		}
 
 		public void  saveDesign()

@@ -46,8 +46,7 @@ namespace com.renvonix.rose {
                 return (bool) RETURN;
             }
             public com.fenvovio.jgl.Sequence getControlPoints() {
-                com.fenvovio.jgl.Sequence RETURN = controlPoints;
-                return RETURN;
+                return controlPoints;
             }
             public String getCurveForm() {
                 System.String RETURN = curveForm;
@@ -58,16 +57,14 @@ namespace com.renvonix.rose {
                 return (int) RETURN;
             }
             public com.fenvovio.jgl.Sequence getKnots() {
-                com.fenvovio.jgl.Sequence RETURN = knots;
-                return RETURN;
+                return knots;
             }
             public String getKnotSpec() {
                 System.String RETURN = knot_spec;
                 return (System.String) RETURN;
             }
             public com.fenvovio.jgl.Sequence getKnot_mult() {
-                com.fenvovio.jgl.Sequence RETURN = knot_mult;
-                return RETURN;
+                return knot_mult;
             }
             /// <summary>
             /// A curve counts as non-periodic only when both the first and the last knot
@@ -100,8 +97,7 @@ namespace com.renvonix.rose {
                 return (bool) RETURN;
             }
             public com.fenvovio.jgl.Sequence getWeights() {
-                com.fenvovio.jgl.Sequence RETURN = weights;
-                return RETURN;
+                return weights;
             }
             public void setClosed(bool closed) {
                 this.closed = closed;
@@ -152,8 +148,7 @@ namespace com.renvonix.rose {
                 return (bool) RETURN;
             }
             public com.fenvovio.jgl.Sequence getControlPoints() {
-                com.fenvovio.jgl.Sequence RETURN = controlPoints;
-                return RETURN;
+                return controlPoints;
             }
             public String getCurveForm() {
                 System.String RETURN = curveForm;
@@ -164,16 +159,14 @@ namespace com.renvonix.rose {
                 return (int) RETURN;
             }
             public com.fenvovio.jgl.Sequence getKnots() {
-                com.fenvovio.jgl.Sequence RETURN = knots;
-                return RETURN;
+                return knots;
             }
             public String getKnotSpec() {
                 System.String RETURN = knot_spec;
                 return (System.String) RETURN;
             }
             public com.fenvovio.jgl.Sequence getKnot_mult() {
-                com.fenvovio.jgl.Sequence RETURN = knot_mult;
-                return RETURN;
+                return knot_mult;
             }
             /// <summary>
             /// Same rule as NurbCurveUV.getPeriodic. A curve is treated as non-periodic only when
@@ -204,8 +197,7 @@ namespace com.renvonix.rose {
                 return (bool) RETURN;
             }
             public com.fenvovio.jgl.Sequence getWeights() {
-                com.fenvovio.jgl.Sequence RETURN = weights;
-                return RETURN;
+                return weights;
             }
             public void setClosed(bool closed) {
                 this.closed = closed;

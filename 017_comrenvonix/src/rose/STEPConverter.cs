@@ -88,8 +88,7 @@ namespace com.renvonix.rose {
             // The export map is built only when missing, so sponsors replaced after it was built
             // are not seen by it.
             this.initializeExportMap();
-            RoseObject result = this.getExportObject(product);
-            return result;
+            return this.getExportObject(product);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -123,8 +122,7 @@ namespace com.renvonix.rose {
         }
 
         public virtual com.renvonix.engineering.IEngineeringWorkspace findWorkspaceForVersion(com.renvonix.repository.RepositoryVersionReference originalVersion) {
-            com.renvonix.engineering.IEngineeringWorkspace result = this.targetSession.getSessionBroker().findWorkspaceForVersion(originalVersion);
-            return result;
+            return this.targetSession.getSessionBroker().findWorkspaceForVersion(originalVersion);
         }
 
         /// <summary>
@@ -135,18 +133,15 @@ namespace com.renvonix.rose {
             if (this.ap203CMConversionHelper == null) {
                 this.ap203CMConversionHelper = new com.renvonix.design.rose.AP203CMConversionHelper(this);
             }
-            com.renvonix.design.rose.AP203CMConversionHelper result = this.ap203CMConversionHelper;
-            return result;
+            return this.ap203CMConversionHelper;
         }
 
         public virtual ConversionSponsor getCurrentConversionSponsor(string entityName) {
-            ConversionSponsor result = (ConversionSponsor)this.sponsorNameObjectMap.get(entityName);
-            return result;
+            return (ConversionSponsor)this.sponsorNameObjectMap.get(entityName);
         }
 
         public virtual ConversionSponsor getCurrentConversionSponsor(java.lang.Class sponsorClass) {
-            ConversionSponsor result = (ConversionSponsor)this.sponsorClassObjectMap.get(sponsorClass);
-            return result;
+            return (ConversionSponsor)this.sponsorClassObjectMap.get(sponsorClass);
         }
 
         /// <summary>
@@ -164,8 +159,7 @@ namespace com.renvonix.rose {
                 apd_instance.putInteger(1994, "application_protocol_year");
                 apd_instance.putObject(this.applicationContext, "application");
             }
-            RoseObject result = this.applicationContext;
-            return result;
+            return this.applicationContext;
         }
 
         /// <summary>
@@ -173,18 +167,15 @@ namespace com.renvonix.rose {
         /// </summary>
         public virtual com.renvonix.repository.RepositoryVersionReference getCurrentVersion(com.renvonix.repository.RepositoryVersionReference originalVersion) {
             com.renvonix.engineering.IEngineeringWorkspace affectedWorkspace = this.targetSession.getSessionBroker().findWorkspaceForVersion(originalVersion);
-            com.renvonix.repository.RepositoryVersionReference result = affectedWorkspace == null ? originalVersion : affectedWorkspace.getCurrentVersion();
-            return result;
+            return affectedWorkspace == null ? originalVersion : affectedWorkspace.getCurrentVersion();
         }
 
         public virtual bool isVersionLoaded(com.renvonix.repository.RepositoryVersionReference version) {
-            bool result = this.targetSession.getSessionBroker().findWorkspaceForVersion(version) == null ? false : true;
-            return result;
+            return this.targetSession.getSessionBroker().findWorkspaceForVersion(version) == null ? false : true;
         }
 
         public virtual com.renvonix.repository.RepositoryVersionReference newTemporaryVersion(string name) {
-            com.renvonix.repository.RepositoryVersionReference result = this.targetSession.newTemporaryVersion(name);
-            return result;
+            return this.targetSession.newTemporaryVersion(name);
         }
 
         public virtual void registerConverterBroker(com.renvonix.design.rose.ConverterBroker converterBroker) {
@@ -196,13 +187,11 @@ namespace com.renvonix.rose {
         }
 
         public virtual bool repositoryIOOperation() {
-            bool result = this.isRepositoryIOOperation;
-            return result;
+            return this.isRepositoryIOOperation;
         }
 
         public virtual bool isConvertingIncludedWorkspace() {
-            bool result = this.convertingIncludedWorkspace;
-            return result;
+            return this.convertingIncludedWorkspace;
         }
 
         public virtual void setConvertingIncludedWorkspace(bool isConvertingIncludedWorkspace) {
@@ -363,23 +352,19 @@ namespace com.renvonix.rose {
         }
 
         public virtual com.renvonix.utils.Profile getProfile() {
-            com.renvonix.utils.Profile result = this.profile;
-            return result;
+            return this.profile;
         }
 
         public virtual com.renvonix.engineering.server.EngineeringSession getTargetSession() {
-            com.renvonix.engineering.server.EngineeringSession result = this.targetSession;
-            return result;
+            return this.targetSession;
         }
 
         public virtual RoseDesign getRoseDesign() {
-            RoseDesign result = this.roseDesign;
-            return result;
+            return this.roseDesign;
         }
 
         public virtual com.renvonix.utils.IStorage getWorkspaceRootStorage() {
-            com.renvonix.utils.IStorage result = this.rootStorage;
-            return result;
+            return this.rootStorage;
         }
 
         /// <summary>
@@ -388,8 +373,7 @@ namespace com.renvonix.rose {
         /// </summary>
         public virtual com.renvonix.design.StepPDM.Product importAP203CMData(RoseObject roseProduct) {
             this.initializeImportMap();
-            com.renvonix.design.StepPDM.Product result = (com.renvonix.design.StepPDM.Product)this.getImportObject(roseProduct);
-            return result;
+            return (com.renvonix.design.StepPDM.Product)this.getImportObject(roseProduct);
         }
 
         public virtual RoseAggregate newExportAggregate(string typeName, com.fenvovio.jgl.Sequence sources, AggregateFunction function) {
@@ -399,13 +383,11 @@ namespace com.renvonix.rose {
                 for (; !it.atEnd(); function.execute(aggregate, it.nextElement())) {
                 }
             }
-            RoseAggregate result = aggregate;
-            return result;
+            return aggregate;
         }
 
         public virtual RoseObject newExportObject(string entityName, object source) {
-            RoseObject result = this.roseDesign.newInstance(entityName, source);
-            return result;
+            return this.roseDesign.newInstance(entityName, source);
         }
 
         public virtual void setAP203CMConversionHelper(com.renvonix.design.rose.AP203CMConversionHelper ap203CMConversionHelper) {
@@ -455,8 +437,7 @@ namespace com.renvonix.rose {
         }
 
         public virtual RoseAggregate newExportAggregate(string typeName, com.fenvovio.jgl.Sequence sources) {
-            RoseAggregate result = this.newExportAggregate(typeName, sources, new STEPConverter.ExportObjectAggregateFunction(this));
-            return result;
+            return this.newExportAggregate(typeName, sources, new STEPConverter.ExportObjectAggregateFunction(this));
         }
 
         /// <summary>
@@ -475,8 +456,7 @@ namespace com.renvonix.rose {
         }
 
         public virtual com.renvonix.repository.RepositoryVersionReference getRepositoryReference() {
-            com.renvonix.repository.RepositoryVersionReference result = null;
-            return result;
+            return null;
         }
 
         /// <summary>
@@ -565,8 +545,7 @@ namespace com.renvonix.rose {
             private STEPConverter converter;
 
             public virtual bool execute(object first, object second) {
-                bool result = ((java.lang.Class)first).isAssignableFrom((java.lang.Class)second);
-                return result;
+                return ((java.lang.Class)first).isAssignableFrom((java.lang.Class)second);
             }
 
             public ClassAssignablePredicate(STEPConverter converter) {

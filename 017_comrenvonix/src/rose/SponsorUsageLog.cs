@@ -95,8 +95,7 @@ namespace com.renvonix.rose {
         public class ExportFlagPredicate : com.fenvovio.jgl.UnaryPredicate {
 
             public virtual bool execute(object @object) {
-                bool used = ((ConversionSponsor)@object).getExportFlag();
-                return used;
+                return ((ConversionSponsor)@object).getExportFlag();
             }
 
             public ExportFlagPredicate() {
@@ -106,8 +105,7 @@ namespace com.renvonix.rose {
         public class ImportFlagPredicate : com.fenvovio.jgl.UnaryPredicate {
 
             public virtual bool execute(object @object) {
-                bool used = ((ConversionSponsor)@object).getImportFlag();
-                return used;
+                return ((ConversionSponsor)@object).getImportFlag();
             }
 
             public ImportFlagPredicate() {
