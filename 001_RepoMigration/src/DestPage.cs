@@ -128,7 +128,7 @@ public class DestPage
 		label1.Name = "label1";
 		label1.Size = new System.Drawing.Size(432, 40);
 		label1.TabIndex = 3;
-		label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, FontStyle.Bold, GraphicsUnit.Point, ((System.Byte)(0)));
+		label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
 		label1.Text = LString.getLocalizedString("MIGRATION_TOOL_DESTPAGE");
 
 		//
@@ -139,7 +139,7 @@ public class DestPage
 		label2.Name = "label2";
 		label2.Size = new System.Drawing.Size(322, 15);
 		label2.TabIndex = 2;
-		label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, FontStyle.Bold, GraphicsUnit.Point, ((System.Byte)(0)));
+		label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
 		label2.Text = LString.getLocalizedString("MIGRATION_TOOL_SOURCE1");
 
 		//
@@ -149,7 +149,7 @@ public class DestPage
 		label3.Name = "label3";
 		label3.Size = new System.Drawing.Size(136, 16);
 		label3.TabIndex = 4;
-		label3.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, FontStyle.Bold, GraphicsUnit.Point, ((System.Byte)(0)));
+		label3.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
 		label3.Text = LString.getLocalizedString("MIGRATION_TOOL_SOURCE_FILE_ROOT");
 
 		//

@@ -31,7 +31,7 @@ public class DestVaultPage : System.Windows.Forms.UserControl, IPage {
     private void populateVaults() {
         com.fenvovio.jgl.Sequence vaults = com.renvonix.repository.VaultManager.getSingleton().getAllVaults();
         if (vaults != null) {
-            java.util.Enumeration vaultEnum = ((com.fenvovio.jgl.Container)vaults).elements();
+            java.util.Enumeration vaultEnum = vaults.elements();
             while (vaultEnum.hasMoreElements()) {
                 string vaultName = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(vaultEnum.nextElement());
                 lstVaults.Items.Add(vaultName);
@@ -119,7 +119,7 @@ public class DestVaultPage : System.Windows.Forms.UserControl, IPage {
         page.SuspendLayout();
 
         label1.AutoSize = true;
-        label1.Font = new System.Drawing.Font("Times New Roman", 11.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+        label1.Font = new System.Drawing.Font("Times New Roman", 11.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         label1.Location = new System.Drawing.Point(18, 10);
         label1.Name = "label1";
         label1.Size = new System.Drawing.Size(0, 17);
@@ -127,13 +127,13 @@ public class DestVaultPage : System.Windows.Forms.UserControl, IPage {
         label1.Text = com.renvonix.executive.locale.LString.getLocalizedString("MIGRATION_TOOL_DESTVAULT");
 
         label2.AutoSize = true;
-        label2.Font = new System.Drawing.Font("Times New Roman", 11.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+        label2.Font = new System.Drawing.Font("Times New Roman", 11.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         label2.Location = new System.Drawing.Point(18, 245);
         label2.Name = "label2";
         label2.Size = new System.Drawing.Size(0, 17);
         label2.TabIndex = 2;
         label2.Text = com.renvonix.executive.locale.LString.getLocalizedString("MIGRATION_TOOL_SOURCE1");
-        lstVaults.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+        lstVaults.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         lstVaults.FormattingEnabled = true;
         lstVaults.ItemHeight = 15;
         lstVaults.Location = new System.Drawing.Point(100, 35);
@@ -197,7 +197,7 @@ public class DestVaultPage : System.Windows.Forms.UserControl, IPage {
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
     [com.ms.vjsharp.cor.JavaFlags(4227077)]
     public virtual object MemberwiseClone() {
-        com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+        com.ms.vjsharp.lang.ObjectImpl.clone(this);
         return base.MemberwiseClone();
     }
 }

@@ -1043,7 +1043,7 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
             Guid fileGuid = RepositoryProviderManager.getSingleton().getGuidForFileSytem();
             fileRepositoryIdentifier = new RepositoryIdentifier(fileGuid, root, "", 1);
 
-            String userName = (String)com.ms.wfc.app.SystemInformation.getUserName();
+            String userName = com.ms.wfc.app.SystemInformation.getUserName();
             // A root opened before (the map is static, so also by an earlier copy page) is taken
             // from the map.
             if (fileRepositoryMap.get(fileRepositoryIdentifier) == null)
@@ -1077,7 +1077,7 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
 
             MfileRepositoryIdentifier = new RepositoryIdentifier(fileGuid, driveLetter, "", 1);
             
-            String userName = (String)com.ms.wfc.app.SystemInformation.getUserName();
+            String userName = com.ms.wfc.app.SystemInformation.getUserName();
             RepositoryProviderManager.getSingleton().registerFileRepositoryProvider(new com.renvonix.repository.server.FileRepository.FileRepositoryProvider(userName));
 
             mFileRepository = RepositoryProviderManager.getSingleton().getRepository(userContext, MfileRepositoryIdentifier);

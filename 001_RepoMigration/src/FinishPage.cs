@@ -83,7 +83,7 @@ public class FinishPage : System.Windows.Forms.UserControl, IPage
         this.Failed = new System.Windows.Forms.ColumnHeader();
         this.SuspendLayout();
 
-        this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.label1.Location = new System.Drawing.Point(8, 8);
         this.label1.Name = "label1";
         this.label1.Size = new System.Drawing.Size(436, 35);
@@ -91,7 +91,7 @@ public class FinishPage : System.Windows.Forms.UserControl, IPage
         this.label1.Text = LString.getLocalizedString("MIGRATION_TOOL_COMPLETE");
         // label2
         this.label2.AutoSize = true;
-        this.label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.label2.Location = new System.Drawing.Point(-1, 250);
         this.label2.Name = "label2";
         this.label2.Size = new System.Drawing.Size(364, 15);

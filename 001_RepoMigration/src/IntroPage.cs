@@ -88,7 +88,7 @@ public class IntroPage : System.Windows.Forms.UserControl, IPage
         this.label2.Size = new System.Drawing.Size(new System.Drawing.Point(432, 60));
         this.label2.TabIndex = 1;
         this.label2.TabStop = false;
-        this.label2.Font = new System.Drawing.Font("Times New Roman", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.label2.Font = new System.Drawing.Font("Times New Roman", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.label2.Text = LString.getLocalizedString("MIGRATION_TOOL_INTRO1");
 
 

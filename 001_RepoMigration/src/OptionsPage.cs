@@ -98,7 +98,7 @@ public class OptionsPage : System.Windows.Forms.UserControl , IPage {
         // label1
         // 
         label1.AutoSize = true;
-        label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+        label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         label1.Location = new System.Drawing.Point(8, 8);
         label1.Name = "label1";
         label1.Size = new System.Drawing.Size(218, 15);
@@ -112,7 +112,7 @@ public class OptionsPage : System.Windows.Forms.UserControl , IPage {
         grpOptions.Controls.Add(radFileToMFiles);
         grpOptions.Controls.Add(radRepToMFiles);
         grpOptions.Controls.Add(radRepToFile);
-        grpOptions.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+        grpOptions.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         grpOptions.Location = new System.Drawing.Point(56, 41);
         grpOptions.Name = "grpOptions";
         grpOptions.Size = new System.Drawing.Size(315, 185);

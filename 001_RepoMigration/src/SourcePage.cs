@@ -211,7 +211,7 @@ public class SourcePage : System.Windows.Forms.UserControl, IPage
         this.restoreProgress = new RepoMigration.RestoreArbProgressDialog();
         this.SuspendLayout();
 
-        this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.label1.Location = new System.Drawing.Point(8, 8);
         this.label1.Name = "label1";
         this.label1.Size = new System.Drawing.Size(432, 40);
@@ -234,7 +234,7 @@ public class SourcePage : System.Windows.Forms.UserControl, IPage
         this.ownerHeader.Text = "Owner";
         this.ownerHeader.Width = 215;
         // label2
-        this.label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
         this.label2.Location = new System.Drawing.Point(8, 224);
         this.label2.Name = "label2";
         this.label2.Size = new System.Drawing.Size(432, 40);

@@ -225,7 +225,7 @@ public class Wizard : System.Windows.Forms.Form
         finishButton.Click += new System.EventHandler(onFinish);
         logoPictureBox.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
         logoPictureBox.BackColor = System.Drawing.Color.White;
-        logoPictureBox.Image = ((System.Drawing.Image)((RepoMigration.Properties.Resources.alibrelogo)));
+        logoPictureBox.Image = (RepoMigration.Properties.Resources.alibrelogo);
         logoPictureBox.Location = new System.Drawing.Point(0, 0);
         logoPictureBox.Name = "logoPictureBox";
         logoPictureBox.Size = new System.Drawing.Size(468, 56);

@@ -104,8 +104,8 @@ namespace RepoMigration {
         private static bool tryWindowsUnzip(string source, string destination) {
             try {
                 Shell32.ShellClass shell = new Shell32.ShellClass();
-                Shell32.Folder sourceFolder = shell.NameSpace((object)source);
-                Shell32.Folder destinationFolder = shell.NameSpace((object)destination);
+                Shell32.Folder sourceFolder = shell.NameSpace(source);
+                Shell32.Folder destinationFolder = shell.NameSpace(destination);
                 Shell32.FolderItems items = sourceFolder.Items();
                 System.Collections.IEnumerator itemEnum = items.GetEnumerator();
                 while (itemEnum.MoveNext()) {
@@ -114,7 +114,7 @@ namespace RepoMigration {
                     // folder with that name is still copied.
                     if (!item.Name.Equals(BINARIES_DIR_NAME, System.StringComparison.CurrentCultureIgnoreCase) || item.IsFolder) {
                         // 1556 is a combination of shell copy option flags passed to CopyHere.
-                        destinationFolder.CopyHere((object)item, (object)1556);
+                        destinationFolder.CopyHere(item, 1556);
                     }
                 }
                 // CopyHere can return before copying is done, so there is a fixed two-second wait.
@@ -172,13 +172,13 @@ namespace RepoMigration {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual object MemberwiseClone() {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }
