@@ -26,7 +26,7 @@ namespace com.renvonix.BOM.client
 
 		private IBOMTable table;
 
-		public BOMContext() : this((IThreadBroker)null)
+		public BOMContext() : this(null)
 		{
 		}
 
@@ -90,12 +90,12 @@ namespace com.renvonix.BOM.client
 		{
 			this.bomSession = bomSession;
 			this.table = bomSession.getBOMTableWorkspace().getOwnedBOMTable();
-			this.setRootEngineeringSession((IEngineeringSession)bomSession, true);
-			RepositoryVersionReference currentVersion = ((IEngineeringSession)bomSession).getCurrentVersion();
+			this.setRootEngineeringSession(bomSession, true);
+			RepositoryVersionReference currentVersion = bomSession.getCurrentVersion();
 			if (currentVersion.IsRestoreItem())
 			{
-				((IBOMTableSessionReplicated)bomSession).updateTable(((IEngineeringSession)bomSession).getUserContext());
-				this.autosaveContext.restoreAllVersions((IEngineeringSession)bomSession, true);
+                bomSession.updateTable(bomSession.getUserContext());
+				this.autosaveContext.restoreAllVersions(bomSession, true);
 			}
 			this.setupWorkspaceProperties();
 		}
@@ -118,10 +118,10 @@ namespace com.renvonix.BOM.client
 		{
 			IBOMTableWorkspace pWorkspace = this.getSession().getBOMTableWorkspace();
 			Profile profile = ClientContext.getSingleton().getUserProfile();
-			Profile profile2 = ((IWorkspace)pWorkspace).getProperties();
+			Profile profile2 = pWorkspace.getProperties();
 			profile2.setValue("Distance Units", profile.getValue(new StringBuffer().append("Bill of Materials Workspace").append('\\').append("Distance Units").ToString()));
 			profile2.setValue("Distance Format", profile.getValue(new StringBuffer().append("Bill of Materials Workspace").append('\\').append("Distance Format").ToString()));
-			((IEngineeringSessionReplicated)this.getEngineeringSession()).setWorkspaceProperties(profile2);
+            this.getEngineeringSession().setWorkspaceProperties(profile2);
 			this.updateProperties();
 		}
 	}

@@ -34,7 +34,7 @@ namespace com.renvonix.BOM.client
 			this.context = context;
 			// The factory is static, so each new mediator replaces the one shared by all
 			// instances.
-			BOMUnitOptionsMediator.factory = ((IEngineeringSession)context.getSession()).getRootSession().getUnitOptions().getCurrentDistanceFactory();
+			BOMUnitOptionsMediator.factory = context.getSession().getRootSession().getUnitOptions().getCurrentDistanceFactory();
 			this.unitOptionsMediator = context.getUnitOptionsMediator();
 			this.initBOMOptions();
 		}
@@ -80,7 +80,7 @@ namespace com.renvonix.BOM.client
 		[JavaFlags(0x4)]
 		public override void commitPendingChanges()
 		{
-			Profile properties = ((IWorkspace)this.context.getSession().getBOMTableWorkspace()).getProperties();
+			Profile properties = this.context.getSession().getBOMTableWorkspace().getProperties();
 			UnitOptionsMediator mediator = this.unitOptionsMediator;
 			// Format 0 selects decimals, matching setFormat.
 			bool useDecimals = this.getFormat() == 0;
@@ -90,7 +90,7 @@ namespace com.renvonix.BOM.client
 			// session as one set.
 			this.unitOptionsMediator.modifyProperties(2, properties);
 			this.context.getDimensionOptionsMediator().modifyProperties(2, properties);
-			((IEngineeringSessionReplicated)this.context.getEngineeringSession()).setWorkspaceProperties(properties);
+            this.context.getEngineeringSession().setWorkspaceProperties(properties);
 			this.context.updateProperties();
 		}
 
