@@ -343,7 +343,7 @@ namespace com.renvonix.addon.client
                 {
                     if (iter.hasMoreElements())
                     {
-                        Pair pair = (Pair)(Object)iter.nextElement();
+                        Pair pair = (Pair)iter.nextElement();
                         if (pair != null)
                         {
                             HashMap transformHash = (HashMap)pair.first;
@@ -387,7 +387,7 @@ namespace com.renvonix.addon.client
             {
                 if (addOnIter.hasMoreElements())
                 {
-                    Pair pair = (Pair)(Object)addOnIter.nextElement();
+                    Pair pair = (Pair)addOnIter.nextElement();
                     if (pair != null)
                     {
                         HashMap descriptionHash = (HashMap)pair.first;
@@ -423,7 +423,7 @@ namespace com.renvonix.addon.client
                 {
                     if (addOnIter.hasMoreElements())
                     {
-                        Pair pair = (Pair)(Object)addOnIter.nextElement();
+                        Pair pair = (Pair)addOnIter.nextElement();
                         if (pair != null)
                         {
                             HashMap transformHash = (HashMap)pair.first;
@@ -514,7 +514,7 @@ namespace com.renvonix.addon.client
             {
                 // The session is assumed to be an IReplicatingSession; its identifier string
                 // selects which add-on data is asked about.
-                System.String sessionId = ((IReplicatingSession)session).getIdentifier().ToString();
+                System.String sessionId = session.getIdentifier().ToString();
                 for (int i = 0; i < addOnList.Length; i++)
                 {
                     AddOn addOn = addOnList[i];
@@ -567,7 +567,7 @@ namespace com.renvonix.addon.client
         /// </summary>
         private void localSaveAddOnsData(IEngineeringSession session, int meshProviderHandle)
         {
-            System.String sessionId = ((IReplicatingSession)session).getIdentifier().ToString();
+            System.String sessionId = session.getIdentifier().ToString();
             AddOn[] addOnList = getLoadedAddOns();
             for (int i = 0; i < addOnList.Length; i++)
             {
@@ -586,7 +586,7 @@ namespace com.renvonix.addon.client
         /// </summary>
         public virtual void LoadAddOnsData(Array addOns, bool documentOpened, IEngineeringSession session)
         {
-            System.String sessionId = ((IReplicatingSession)session).getIdentifier().ToString();
+            System.String sessionId = session.getIdentifier().ToString();
             AddOn[] addOnList = getLoadedAddOns();
             if (addOns != null)
             {

@@ -78,7 +78,7 @@ namespace com.renvonix.addon.client
                         }
                         catch (System.Exception en)
                         {
-                            System.Exception e = (System.Exception)en;
+                            System.Exception e = en;
                             t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                         }
 
@@ -148,7 +148,7 @@ namespace com.renvonix.addon.client
             for (i = 0; i < configFileCount; i++)
             {
                 nameValuePair = configFiles[i];
-                addOnName = (System.String) nameValuePair.getName();
+                addOnName = nameValuePair.getName();
                 configFileLocation = (System.String) nameValuePair.getValue();
                 try
                 {
@@ -188,12 +188,12 @@ namespace com.renvonix.addon.client
             }
             catch (AddOnConfigException en)
             {
-                ce = (AddOnConfigException)en;
+                ce = en;
                 ApplicationContext.log(ce.getMessage());
             }
             catch (System.Exception en)
             {
-                System.Exception e = (System.Exception)en;
+                System.Exception e = en;
                 t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                 ApplicationContext.logException(t);
             }

@@ -204,7 +204,7 @@ namespace com.renvonix.addon.client
             {
                 // The session must implement IReplicatingSession; any other session type fails the
                 // cast here.
-                sessionName = ((IReplicatingSession) session).getIdentifier().ToString();
+                sessionName = session.getIdentifier().ToString();
             }
 
             // Import and export entry points are optional; when the library lacks one the call
@@ -222,7 +222,7 @@ namespace com.renvonix.addon.client
             System.String sessionName = null;
             if (session != null)
             {
-                sessionName = ((IReplicatingSession) session).getIdentifier().ToString();
+                sessionName = session.getIdentifier().ToString();
             }
 
             if (this.fileImportFunctionPointer != 0)
@@ -416,7 +416,7 @@ namespace com.renvonix.addon.client
             System.String sessionName = null;
             if (session != null)
             {
-                sessionName = ((IReplicatingSession) session).getIdentifier().ToString();
+                sessionName = session.getIdentifier().ToString();
             }
 
             System.Object o = (AddOnInvokeInvoker) Marshal.GetDelegateForFunctionPointer(new System.IntPtr(this.invokeFunctionPointer), typeof(AddOnInvokeInvoker));
