@@ -727,7 +727,7 @@ namespace com.renvonix.admin.client
         {
             // When the event's attributes have bit 4 or 8 set, its cached settings are removed
             // before the calendar is updated.
-            if ((((CalendarObject)@event).getAttributes() & 12) != 0)
+            if ((@event.getAttributes() & 12) != 0)
             {
                 RepositoryCacheManager.getSingleton().removeAllSettingsFor(@event.getIdentifier());
             }
