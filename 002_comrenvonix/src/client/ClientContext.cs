@@ -347,19 +347,19 @@ namespace com.renvonix.client
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         public virtual com.renvonix.BOM.IBOMTableSessionFactory allocateBOMTableSessionFactory()
         {
-            return (com.renvonix.BOM.IBOMTableSessionFactory)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "BOMTableSessionFactory");
+            return (com.renvonix.BOM.IBOMTableSessionFactory)com.renvonix.net.Orb.getSingleton().lookup(null, "BOMTableSessionFactory");
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         public virtual com.renvonix.design.IDesignSessionFactory allocateDesignSessionFactory()
         {
-            return (com.renvonix.design.IDesignSessionFactory)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "DesignSessionFactory");
+            return (com.renvonix.design.IDesignSessionFactory)com.renvonix.net.Orb.getSingleton().lookup(null, "DesignSessionFactory");
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         public virtual com.renvonix.drawing.IDrawingSessionFactory allocateDrawingSessionFactory()
         {
-            return (com.renvonix.drawing.IDrawingSessionFactory)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "DrawingSessionFactory");
+            return (com.renvonix.drawing.IDrawingSessionFactory)com.renvonix.net.Orb.getSingleton().lookup(null, "DrawingSessionFactory");
         }
 
         public virtual bool canGoOnline()
@@ -384,7 +384,7 @@ namespace com.renvonix.client
             com.renvonix.utils.IEncryptor adminEncryptor = this.getAdmin().getEncryptor();
             string encryptedCurrentPassword = encryptor.encrypt(adminEncryptor, currentPassword);
             string encryptedNewPassword = encryptor.encrypt(adminEncryptor, newPassword);
-            int result = this.getUserAdmin().changeUserPassword((com.renvonix.utils.IEncryptor)encryptor, (com.renvonix.utils.User)user, encryptedCurrentPassword, encryptedNewPassword);
+            int result = this.getUserAdmin().changeUserPassword(encryptor, user, encryptedCurrentPassword, encryptedNewPassword);
             if (result == 0)
             {
                 this.setPassword(newPassword);
@@ -508,9 +508,9 @@ namespace com.renvonix.client
                         // requested one, so each registered property costs at most one round trip.
                         com.fenvovio.jgl.Array unknownNames = new com.fenvovio.jgl.Array();
                         com.fenvovio.jgl.ForwardIterator iterator = this.staticDiscoveryPropertiesMap.start();
-                        while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+                        while (!iterator.atEnd())
                         {
-                            com.fenvovio.jgl.Pair entry = (com.fenvovio.jgl.Pair)((com.fenvovio.jgl.InputIterator)iterator).get();
+                            com.fenvovio.jgl.Pair entry = (com.fenvovio.jgl.Pair)iterator.get();
                             if (object.ReferenceEquals(entry.second, DISCOVERY_VALUE_UNKNOWN))
                             {
                                 unknownNames.add(entry.first);
@@ -521,7 +521,7 @@ namespace com.renvonix.client
 
                         string[] names = new string[unknownNames.size()];
                         unknownNames.copyTo(names);
-                        string[] values = com.renvonix.executive.Disco.getSingleton().lookupResources(names, (string[][])null, (java.lang.Throwable[])null);
+                        string[] values = com.renvonix.executive.Disco.getSingleton().lookupResources(names, null, null);
                         for (int i = 0; i < names.Length; i++)
                         {
                             // A lookup that returns no value is stored as the null marker. This
@@ -535,7 +535,7 @@ namespace com.renvonix.client
                 }
                 catch (System.Exception e)
                 {
-                    java.lang.System.@out.println((object)com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                    java.lang.System.@out.println(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
                 }
 
                 // Both marker constants are mapped to null, so callers never see them.
@@ -593,7 +593,7 @@ namespace com.renvonix.client
                     com.renvonix.admin.UserContext userContext = this.getUserContext();
                     if (this.adminSurrogate.haveAdmin() && userContext != null)
                     {
-                        this.adminSurrogate.logoffUser(userContext, (com.fenvovio.jgl.Sequence)new com.fenvovio.jgl.Array());
+                        this.adminSurrogate.logoffUser(userContext, new com.fenvovio.jgl.Array());
                     }
                 }
                 catch (System.Exception e)
@@ -1115,7 +1115,7 @@ namespace com.renvonix.client
 
             com.renvonix.utils.NameValuePair[] clientProperties = new com.renvonix.utils.NameValuePair[sessionProperties.size()];
             sessionProperties.copyTo(clientProperties);
-            com.renvonix.utils.NameValuePair[] serverProperties = admin.establishSession((com.renvonix.admin.IClientContext)this, this.getUserContext(), com.renvonix.net.Orb.getSingleton().getLocalHostnameUrl(), this.localUserProfileChecksum, auditItems, clientProperties);
+            com.renvonix.utils.NameValuePair[] serverProperties = admin.establishSession(this, this.getUserContext(), com.renvonix.net.Orb.getSingleton().getLocalHostnameUrl(), this.localUserProfileChecksum, auditItems, clientProperties);
             // Old audit items are only cleared after establishSession has accepted them.
             com.renvonix.utils.ApplicationContext.getSingleton().getAuditor().clearOldItems();
             com.renvonix.utils.ApplicationContext.getSingleton().getAuditor().update();
@@ -1348,7 +1348,7 @@ namespace com.renvonix.client
             }
             else
             {
-                int identityCount = ((com.fenvovio.jgl.Container)this.clientState.getUserIdentities()).size();
+                int identityCount = this.clientState.getUserIdentities().size();
                 switch (identityCount)
                 {
                     case 0:
@@ -1404,7 +1404,7 @@ namespace com.renvonix.client
         {
             this.applicationHost.initialize();
             this.clientState.setCurrentUserIdentities(this.applicationHost.getCurrentUserIdentities());
-            com.renvonix.net.Orb.getSingleton().subscribeToEvents((com.renvonix.net.IOrbEventSubscriber)this, 16, (com.renvonix.net.PeerEndPoint)null);
+            com.renvonix.net.Orb.getSingleton().subscribeToEvents(this, 16, null);
             if (this.clientState.getCanGoOnline())
             {
                 // These are base Orb flags that are always set. Secure connection, hidden HTTP UI
@@ -1429,7 +1429,7 @@ namespace com.renvonix.client
 
                 string proxyUserName = com.renvonix.utils.Configurator.getSingleton().getProperty("ProxyUserName");
                 string proxyPassword = com.renvonix.utils.Configurator.getSingleton().getProperty("ProxyPassword");
-                com.renvonix.net.Orb.getSingleton().configure(orbFlags, (string)null, (string)null, this.adminServerUrl, (sbyte[])null, 0, proxyUserName, proxyPassword);
+                com.renvonix.net.Orb.getSingleton().configure(orbFlags, null, null, this.adminServerUrl, null, 0, proxyUserName, proxyPassword);
             }
         }
 
@@ -1448,7 +1448,7 @@ namespace com.renvonix.client
             com.renvonix.utils.ApplicationContext.getSingleton().setInstanceProperty("ServerAlias", serverAlias);
             // Partial identities from password changes made before startup are bound to the server
             // alias here and then stored.
-            java.util.Enumeration partialIdentities = ((com.fenvovio.jgl.Container)this.clientState.getPartialIdentities()).elements();
+            java.util.Enumeration partialIdentities = this.clientState.getPartialIdentities().elements();
             while (partialIdentities.hasMoreElements())
             {
                 com.fenvovio.jgl.Pair partialIdentity = (com.fenvovio.jgl.Pair)partialIdentities.nextElement();
@@ -1461,14 +1461,14 @@ namespace com.renvonix.client
             this.applicationHost.prepareToRun();
             // Session factories are looked up only after prepareToRun. The design factory lookup
             // appears twice, and the second result replaces the first.
-            this.clientDesignSessionFactory = (com.renvonix.design.IDesignSessionFactory)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "DesignSessionFactory");
-            this.clientDrawingSessionFactory = (com.renvonix.drawing.IDrawingSessionFactory)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "DrawingSessionFactory");
-            this.clientDesignSessionFactory = (com.renvonix.design.IDesignSessionFactory)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "DesignSessionFactory");
-            this.clientBOMTableSessionFactory = (com.renvonix.BOM.IBOMTableSessionFactory)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "BOMTableSessionFactory");
+            this.clientDesignSessionFactory = (com.renvonix.design.IDesignSessionFactory)com.renvonix.net.Orb.getSingleton().lookup(null, "DesignSessionFactory");
+            this.clientDrawingSessionFactory = (com.renvonix.drawing.IDrawingSessionFactory)com.renvonix.net.Orb.getSingleton().lookup(null, "DrawingSessionFactory");
+            this.clientDesignSessionFactory = (com.renvonix.design.IDesignSessionFactory)com.renvonix.net.Orb.getSingleton().lookup(null, "DesignSessionFactory");
+            this.clientBOMTableSessionFactory = (com.renvonix.BOM.IBOMTableSessionFactory)com.renvonix.net.Orb.getSingleton().lookup(null, "BOMTableSessionFactory");
             // The local repository service is up: the user's local repositories are loaded under
             // the host's loading status, whose busy body shows their progress.
             com.renvonix.utils.IBusyBodyContextObject busyBody = this.applicationHost.setStatus(com.renvonix.client.IApplicationHost.STATUS_LOADING_REPOSITORIES);
-            com.fenvovio.jgl.Sequence failedRepositories = com.renvonix.repository.client.RepositoryContext.getSingleton().loadLocalRepositories((com.renvonix.repository.IRepositoryService)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "RepositoryService"), busyBody);
+            com.fenvovio.jgl.Sequence failedRepositories = com.renvonix.repository.client.RepositoryContext.getSingleton().loadLocalRepositories((com.renvonix.repository.IRepositoryService)com.renvonix.net.Orb.getSingleton().lookup(null, "RepositoryService"), busyBody);
             if (failedRepositories.size() > 0)
             {
                 this.applicationHost.noteLocalRepositoryLoadFailure(failedRepositories);
@@ -1574,7 +1574,7 @@ namespace com.renvonix.client
                                 // default user when no identities are stored.
                                 if (this.clientState.getState() == 1)
                                 {
-                                    if (((com.fenvovio.jgl.Container)this.clientState.getUserIdentities()).isEmpty())
+                                    if (this.clientState.getUserIdentities().isEmpty())
                                     {
                                         this.clientState.setDefaultUser();
                                     }
@@ -1609,7 +1609,7 @@ namespace com.renvonix.client
             if (userContext != null)
             {
                 // The auditor's default user is updated every time, even when nothing changed.
-                com.renvonix.utils.ApplicationContext.getSingleton().getAuditor().setDefaultUser((com.renvonix.utils.User)userContext.getUser());
+                com.renvonix.utils.ApplicationContext.getSingleton().getAuditor().setDefaultUser(userContext.getUser());
             }
 
             this.userAdmin = (com.renvonix.admin.IUserAdmin)admin;
