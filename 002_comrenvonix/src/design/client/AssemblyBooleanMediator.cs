@@ -95,7 +95,7 @@ namespace com.renvonix.design.client
 			PartInstance partInstance;
 			while (!partInstancesIter.atEnd())
 			{
-				partInstance = (PartInstance)((Enumeration) partInstancesIter).nextElement();
+				partInstance = (PartInstance)partInstancesIter.nextElement();
 				members.add(partInstance.getMember());
 			}
 			return members;
@@ -147,7 +147,7 @@ namespace com.renvonix.design.client
 				while (itr.hasMoreElements())
 				{
 					PartInstance partInst = (PartInstance) itr.get();
-					string workspaceName = ((IEngineeringWorkspace) ((IDesignComponent) partInst.getPart()).getOwner()).getName();
+					string workspaceName = partInst.getPart().getOwner().getName();
 					bool nameExists = true; 
 					// search for a name matching this workspace's name
 					string nameBase = null;
@@ -502,9 +502,9 @@ namespace com.renvonix.design.client
 		{
 			int beforeSize = targetParts.size();
 			ForwardIterator iter = baseParts.start();
-			while (((Enumeration) iter).hasMoreElements())
+			while (iter.hasMoreElements())
 			{
-				Object part = ((InputIterator) iter).get();
+				Object part = iter.get();
 				targetParts.remove(part);
 				iter.advance();
 			}

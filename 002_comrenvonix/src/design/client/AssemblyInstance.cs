@@ -37,7 +37,7 @@ namespace com.renvonix.design.client
 			com.renvonix.utils.AdapterSelector selector = this.getSelector();
 			AssemblyInstance instance = this;
 			{
-                ((com.renvonix.utils.SponsoredFactory)selector).registerSponsor(new com.renvonix.design.client.AssemblyInstance.InclusionSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignInclusion)), context, instance));
+                selector.registerSponsor(new com.renvonix.design.client.AssemblyInstance.InclusionSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignInclusion)), context, instance));
 			}
 		}
 
@@ -205,7 +205,7 @@ namespace com.renvonix.design.client
 				while (!it.atEnd())
 				{
 					IMating curmating = (IMating) it.nextElement();
-					if ((currentMatingIndex != indexMating) && com.ms.vjsharp.lang.StringImpl.equals(mName, ((com.renvonix.utils.INameProducer) curmating).getName()))
+					if ((currentMatingIndex != indexMating) && com.ms.vjsharp.lang.StringImpl.equals(mName, curmating.getName()))
 					{
 						exist = true;
 						break;
@@ -246,7 +246,7 @@ namespace com.renvonix.design.client
                 com.fenvovio.jgl.Sequence path = getContext().findGuidPath(this, lca);
                 if (lca != null)
                 {
-                    IDesignSubAssemblyMember subMember = getContext().getRootSession().newDesignSubAssemblyMember(((IDesignComponent) lca.getAssembly()).getOwner().getCurrentVersion(), path);
+                    IDesignSubAssemblyMember subMember = getContext().getRootSession().newDesignSubAssemblyMember(lca.getAssembly().getOwner().getCurrentVersion(), path);
                     retVal = subMember;
                 }
                 else
@@ -315,7 +315,7 @@ namespace com.renvonix.design.client
 			}
 			else
 			{
-			    retVal = ((IDesignComponent)assembly).getOwner().getOriginalVersion();
+			    retVal = assembly.getOwner().getOriginalVersion();
 			}
 			return retVal;
 		}
@@ -376,7 +376,7 @@ namespace com.renvonix.design.client
 				if (updateOnlyInterDesignMatings && (!mating.isInterDesignMating()))
 					continue;
 				
-				System.String name = ((com.renvonix.utils.INameProducer) mating).getName();
+				System.String name = mating.getName();
 				MatingName mn = new MatingName(name);
 				
 				// if the name is system-assigned, try to update it
@@ -388,7 +388,7 @@ namespace com.renvonix.design.client
 						int type = ((IDesignMateOperation) operation).getType();
 						System.String newName = getNextMatingName(type);
 						IDesignSessionReplicated ssn = editSession;
-						((IEngineeringSessionReplicated) ssn).setName((IRemoteNameProducer) mating, newName);
+						((IEngineeringSessionReplicated) ssn).setName(mating, newName);
 					}
 				} // if(mn.isSystemName && mn.isOldVersion())
 			} // while it
@@ -544,7 +544,7 @@ namespace com.renvonix.design.client
 			while (!matingit.atEnd())
 			{
 				IMating mating = (IMating) matingit.nextElement();
-				System.String name = ((com.renvonix.utils.INameProducer) mating).getName();
+				System.String name = mating.getName();
 				MatingName mn = new MatingName(name);
 				if (mn.isSystemName() && (!mn.isOldFormat()))
 				{

@@ -112,7 +112,7 @@ namespace com.renvonix.design.client
 		private bool selectAxisPlane()
 		{
 			int v;
-			if (((com.fenvovio.jgl.Container) getPlanes()).size() != 1 || ((com.fenvovio.jgl.Container) getPoints()).size() != 0 || ((com.fenvovio.jgl.Container) getCurvedSurfaces()).size() != 0 || ((com.fenvovio.jgl.Container) getAxes()).size() != 1)
+			if (getPlanes().size() != 1 || getPoints().size() != 0 || getCurvedSurfaces().size() != 0 || getAxes().size() != 1)
 			{
 				v = 0;
 			}
@@ -126,7 +126,7 @@ namespace com.renvonix.design.client
 		private bool selectOneCurvedFace()
 		{
 			int v;
-			if (((com.fenvovio.jgl.Container) getPlanes()).size() != 0 || ((com.fenvovio.jgl.Container) getPoints()).size() != 0 || ((com.fenvovio.jgl.Container) getAxes()).size() != 0 || ((com.fenvovio.jgl.Container) getCurvedSurfaces()).size() != 1)
+			if (getPlanes().size() != 0 || getPoints().size() != 0 || getAxes().size() != 0 || getCurvedSurfaces().size() != 1)
 			{
 				v = 0;
 			}
@@ -141,7 +141,7 @@ namespace com.renvonix.design.client
 		private bool selectOneEdge()
 		{
 			int v;
-			if (((com.fenvovio.jgl.Container) getPlanes()).size() != 0 || ((com.fenvovio.jgl.Container) getPoints()).size() != 0 || ((com.fenvovio.jgl.Container) getCurvedSurfaces()).size() != 0 || ((com.fenvovio.jgl.Container) getAxes()).size() != 1)
+			if (getPlanes().size() != 0 || getPoints().size() != 0 || getCurvedSurfaces().size() != 0 || getAxes().size() != 1)
 			{
 				v = 0;
 			}
@@ -157,7 +157,7 @@ namespace com.renvonix.design.client
 			int v;
 			// front() is only reached when there is exactly one primitive, because || stops at the
 			// first true test.
-			if (((com.fenvovio.jgl.Container) getPrimitives()).size() != 1 || ((com.fenvovio.jgl.Container) getReferencePoints()).size() != 0 || !(((IBlockComponent)(IBlockPrimitive) getPrimitives().front()).getFigure() is LineUV))
+			if (getPrimitives().size() != 1 || getReferencePoints().size() != 0 || !(((IBlockPrimitive)getPrimitives().front()).getFigure() is LineUV))
 			{
 				v = 0;
 			}
@@ -171,7 +171,7 @@ namespace com.renvonix.design.client
 		private bool selectOnePointOnePlane()
 		{
 			int v;
-			if (((com.fenvovio.jgl.Container) getPlanes()).size() != 1 || ((com.fenvovio.jgl.Container) getPoints()).size() != 1 || ((com.fenvovio.jgl.Container) getCurvedSurfaces()).size() != 0 || ((com.fenvovio.jgl.Container) getAxes()).size() != 0)
+			if (getPlanes().size() != 1 || getPoints().size() != 1 || getCurvedSurfaces().size() != 0 || getAxes().size() != 0)
 			{
 				v = 0;
 			}
@@ -185,7 +185,7 @@ namespace com.renvonix.design.client
 		private bool selectOneReferencePoint()
 		{
 			int v;
-			if (((com.fenvovio.jgl.Container) getPrimitives()).size() != 0 || ((com.fenvovio.jgl.Container) getReferencePoints()).size() != 1)
+			if (getPrimitives().size() != 0 || getReferencePoints().size() != 1)
 			{
 				v = 0;
 			}
@@ -199,7 +199,7 @@ namespace com.renvonix.design.client
         private bool selectTwoPlanes()
 		{
 			int v;
-			if (((com.fenvovio.jgl.Container) getPlanes()).size() != 2 || ((com.fenvovio.jgl.Container) getPoints()).size() != 0 || ((com.fenvovio.jgl.Container) getCurvedSurfaces()).size() != 0 || ((com.fenvovio.jgl.Container) getAxes()).size() != 0)
+			if (getPlanes().size() != 2 || getPoints().size() != 0 || getCurvedSurfaces().size() != 0 || getAxes().size() != 0)
 			{
 				v = 0;
 			}
@@ -213,7 +213,7 @@ namespace com.renvonix.design.client
 		private bool selectTwoPoints()
 		{
 			int v;
-			if (((com.fenvovio.jgl.Container) getPlanes()).size() != 0 || ((com.fenvovio.jgl.Container) getPoints()).size() != 2 || ((com.fenvovio.jgl.Container) getCurvedSurfaces()).size() != 0 || ((com.fenvovio.jgl.Container) getAxes()).size() != 0)
+			if (getPlanes().size() != 0 || getPoints().size() != 2 || getCurvedSurfaces().size() != 0 || getAxes().size() != 0)
 			{
 				v = 0;
 			}
@@ -227,7 +227,7 @@ namespace com.renvonix.design.client
 		private bool selectTwoReferencePoints()
 		{
 			int v;
-			if (((com.fenvovio.jgl.Container) getPrimitives()).size() != 0 || ((com.fenvovio.jgl.Container) getReferencePoints()).size() != 2)
+			if (getPrimitives().size() != 0 || getReferencePoints().size() != 2)
 			{
 				v = 0;
 			}

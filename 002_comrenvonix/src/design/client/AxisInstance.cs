@@ -18,7 +18,7 @@ namespace com.renvonix.design.client
 		/// <summary>
 		/// The base takes the axis name once, at construction.
 		/// </summary>
-		public AxisInstance(DesignInstance owner, IDesignAxis axis) : base(owner, ((com.renvonix.utils.INameProducer) axis).getName())
+		public AxisInstance(DesignInstance owner, IDesignAxis axis) : base(owner, axis.getName())
 		{
 			this.axis = axis;
 		}

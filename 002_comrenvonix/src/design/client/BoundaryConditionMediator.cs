@@ -230,11 +230,11 @@ namespace com.renvonix.design.client
                 // area. Only when no such switch happens does noteChanges run here.
                 if (conditionType == 2)
                 {
-                    if ((this.mediator is ExtrudeSketchMediator) && ((object) this.mediator.getCurrentInterestArea() != (object) ExtrudeSketchMediator.SELECT_TARGET))
+                    if ((this.mediator is ExtrudeSketchMediator) && (this.mediator.getCurrentInterestArea() != ExtrudeSketchMediator.SELECT_TARGET))
                     {
                         this.mediator.setCurrentInterestArea(ExtrudeSketchMediator.SELECT_TARGET);
                     }
-                    else if ((this.mediator is HoleMediator) && ((object) this.mediator.getCurrentInterestArea() != (object) HoleMediator.SET_TOPOLOGY))
+                    else if ((this.mediator is HoleMediator) && (this.mediator.getCurrentInterestArea() != HoleMediator.SET_TOPOLOGY))
                     {
                         this.mediator.setCurrentInterestArea(HoleMediator.SET_TOPOLOGY);
                     }
@@ -253,7 +253,7 @@ namespace com.renvonix.design.client
         public virtual void setDirectionAndRootPoint(com.renvonix.geometry.IVectorProducerXYZ direction, com.renvonix.geometry.IPointProducerXYZ rootPoint, bool isDepthReversed)
         {
             // Equals is called on the argument, so a null direction or rootPoint throws here.
-            if (!((object) direction).Equals((object) this.direction) || !((object) rootPoint).Equals((object) this.rootPoint))
+            if (!direction.Equals(this.direction) || !rootPoint.Equals(this.rootPoint))
             {
                 this.direction = direction;
                 this.rootPoint = rootPoint;
@@ -266,7 +266,7 @@ namespace com.renvonix.design.client
         public virtual void setDepth(object depth)
         {
             this.mediator.setParameters();
-            this.mediator.modifyParameterValue((com.renvonix.parametrics.IParameter) this.depth, depth);
+            this.mediator.modifyParameterValue(this.depth, depth);
         }
 
         public virtual void setDepthParameter(com.renvonix.parametrics.IDoubleParameter depth)
@@ -283,7 +283,7 @@ namespace com.renvonix.design.client
 
         public virtual void setTopology(MatingInstance topology)
         {
-            if ((object) this.topology != (object) topology)
+            if (this.topology != topology)
             {
                 this.topology = topology;
                 this.updateBoundaryCondition();
@@ -308,7 +308,7 @@ namespace com.renvonix.design.client
             this.direction = null;
             // A null argument always passes this test, so clearing the direction always rebuilds
             // and notifies.
-            if (((object) this.directionInstance != (object) directionInstance) || (directionInstance == null))
+            if ((this.directionInstance != directionInstance) || (directionInstance == null))
             {
                 this.directionInstance = directionInstance;
                 this.updateBoundaryCondition();
@@ -393,7 +393,7 @@ namespace com.renvonix.design.client
 
             // Conditions without a depth remove the unused parameter from the session, so it does
             // not stay behind in the model.
-            if ((object) this.boundaryCondition.getDepth() == null)
+            if (this.boundaryCondition.getDepth() == null)
             {
                 ((com.renvonix.engineering.IEngineeringSessionReplicated) this.mediator.getSession()).removeParameter((com.renvonix.parametrics.IParameter) this.depth);
                 this.depth = null;

@@ -40,7 +40,7 @@ namespace com.renvonix.design.client
 
         public void setAngle(AngleUV angle)
         {
-            if (!this.angle.Equals((object) angle))
+            if (!this.angle.Equals(angle))
             {
                 this.angle = angle;
                 this.noteChanges();

@@ -72,11 +72,11 @@ namespace com.renvonix.design.client
         public override void updateCurrentOperation()
         {
             IChamferDDOperation operation = (IChamferDDOperation) (object) this.getCurrentOperation();
-            if ((object) ((IChamferOperation) operation).getAngle() != null)
+            if (operation.getAngle() != null)
             {
                 this.chamferType = ChamferMediator.CHAMFER_TYPE_ANGLE_DISTANCE;
             }
-            else if ((object) ((IChamferOperation) operation).getRightSetback() != null)
+            else if (operation.getRightSetback() != null)
             {
                 this.chamferType = ChamferMediator.CHAMFER_TYPE_DISTANCE_DISTANCE;
             }
@@ -87,7 +87,7 @@ namespace com.renvonix.design.client
 
             this.tangentPropagate = operation.getTangentPropagate();
             java.lang.System.@out.println("tangentPropagate value is " + (this.tangentPropagate ? "true" : "false"));
-            this.selectTargetTopology(((ITopologyOperation) operation).getTargets());
+            this.selectTargetTopology(operation.getTargets());
         }
 
         public override void onActivate()

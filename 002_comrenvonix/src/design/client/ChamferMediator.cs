@@ -72,15 +72,15 @@ namespace com.renvonix.design.client
         public override bool isTopologyValid()
         {
             com.fenvovio.jgl.Sequence topologyObjects = this.getTopologyObjects();
-            if (((com.fenvovio.jgl.Container) topologyObjects).isEmpty())
+            if (topologyObjects.isEmpty())
             {
                 return false;
             }
 
-            com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container) topologyObjects).start();
-            while (!((com.fenvovio.jgl.InputIterator) iterator).atEnd())
+            com.fenvovio.jgl.ForwardIterator iterator = topologyObjects.start();
+            while (!iterator.atEnd())
             {
-                object element = ((java.util.Enumeration) iterator).nextElement();
+                object element = iterator.nextElement();
                 if ((element is EdgeInstance) || (element is FaceInstance))
                 {
                     if (((TopologyInstance) element).getSurface() != null)
@@ -134,7 +134,7 @@ namespace com.renvonix.design.client
         public virtual void setLeftSetback(object leftSetback)
         {
             this.setParameters();
-            this.modifyParameterValue((com.renvonix.parametrics.IParameter) this.leftSetback, leftSetback);
+            this.modifyParameterValue(this.leftSetback, leftSetback);
         }
 
         /// <summary>
@@ -143,13 +143,13 @@ namespace com.renvonix.design.client
         public virtual void setRightback(object rightSetback)
         {
             this.setParameters();
-            this.modifyParameterValue((com.renvonix.parametrics.IParameter) this.rightSetback, rightSetback);
+            this.modifyParameterValue(this.rightSetback, rightSetback);
         }
 
         public virtual void setAngle(object angle)
         {
             this.setParameters();
-            this.modifyParameterValue((com.renvonix.parametrics.IParameter) this.angle, angle);
+            this.modifyParameterValue(this.angle, angle);
         }
 
         public virtual void setChamferType(int chamferType)

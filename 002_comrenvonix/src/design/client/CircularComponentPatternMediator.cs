@@ -449,7 +449,7 @@ namespace com.renvonix.design.client
 				com.renvonix.design.client.DesignInstance seedInstance = seedComponents != null? (com.renvonix.design.client.DesignInstance) seedComponents.front():null;
 				IPatternable patternable = seedInstance.getOwner().getInclusion();
 				
-				IMating circPairMating = ((IDesignAssemblyOperation) getCurrentPatternOperation()).getMating();
+				IMating circPairMating = getCurrentPatternOperation().getMating();
 				
 				IMember axisMember = currentAxisInstance.getMember(true);
 				com.renvonix.net.IRemote axisTarget = currentAxisInstance.getTarget();
@@ -619,7 +619,7 @@ namespace com.renvonix.design.client
                     this.mediator = newMediator;
                     // The null check only invokes the runtime helper with the null mediator, and
                     // the field is assigned before it.
-                    if ((object)newMediator == null)
+                    if (newMediator == null)
                     {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(newMediator);
                     }
@@ -889,7 +889,7 @@ namespace com.renvonix.design.client
 						//  Select the component being patterned
 						//		in the feature tree or a graphics window.
 						
-						IPatternable seed = ((IComponentPatternOperation) circularOp).getPatternSeed();
+						IPatternable seed = circularOp.getPatternSeed();
 						com.renvonix.design.client.InclusionInstance instance = ((com.renvonix.design.client.AssemblyInstance) 
 							getContext().getCurrentDesign()).findInclusion((IDesignInclusion) seed);
 						if (instance != null)

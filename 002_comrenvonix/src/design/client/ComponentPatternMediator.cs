@@ -55,8 +55,8 @@ namespace com.renvonix.design.client
 		{
 			this.isInitializing = false;
 			this.operationAlreadyExists = false;
-			this.seedComponents = (Sequence) new Array();
-			this.originalPatternable = (IPatternable) null;
+			this.seedComponents = new Array();
+			this.originalPatternable = null;
 		}
 		public override bool canCommit()
 		{
@@ -127,7 +127,7 @@ namespace com.renvonix.design.client
 		{
 			// False when there is no current operation or no name. Otherwise compares the edited
 			// name with the name of the pattern's mating.
-			return getCurrentPatternOperation() != null && getName() != null && !StringImpl.equals(getName(), ((INameProducer) ((IDesignAssemblyOperation) getCurrentPatternOperation()).getMating()).getName());
+			return getCurrentPatternOperation() != null && getName() != null && !StringImpl.equals(getName(), getCurrentPatternOperation().getMating().getName());
 		}
 		[JavaFlags(4)]
 		public override void onActivate()
@@ -154,17 +154,17 @@ namespace com.renvonix.design.client
 			// Clears the shared sequence in place rather than replacing it, so callers still
 			// holding getSeedComponents see it empty.
 			this.seedComponents.clear();
-			this.originalPatternable = (IPatternable) null;
-			setName((string) null);
+			this.originalPatternable = null;
+			setName(null);
 			this.operationAlreadyExists = false;
 			// Must run after operationAlreadyExists is reset. With a null argument,
 			// setCurrentOperation skips recordOriginalAttributes.
-			setCurrentOperation((IDesignOperation) null);
+			setCurrentOperation(null);
 		}
 		[JavaFlags(4)]
 		public virtual void recordOriginalAttributes()
 		{
-			IPatternMating pattern = (IPatternMating) ((IDesignAssemblyOperation) getCurrentPatternOperation()).getMating();
+			IPatternMating pattern = (IPatternMating)getCurrentPatternOperation().getMating();
 			IDesignAssembly ownerAssembly = ((AssemblyInstance) getContext().getCurrentDesign()).getAssembly();
 			setName(pattern.getName());
 
@@ -172,7 +172,7 @@ namespace com.renvonix.design.client
 		[JavaFlags(4)]
 		public virtual Sequence getValidComponent(object candidate)
 		{
-			Sequence components = (Sequence) new Array();
+			Sequence components = new Array();
 			if (candidate == null) {
 				return components;
 			}
@@ -205,7 +205,7 @@ namespace com.renvonix.design.client
 			AxisXYZ axis = getMatingInstanceAxis(targetMatingInstance);
 			if (axis != null)
 			{
-				return ((VectorXYZ)axis.direction).normalize();
+				return axis.direction.normalize();
 			}
 			return null;
 		}
@@ -219,11 +219,11 @@ namespace com.renvonix.design.client
 			}
 			if (targetMatingInstance is EdgeInstance) {
 				EdgeInstance edgeInstance = (EdgeInstance) targetMatingInstance;
-				axis = ((IGeometrySource) edgeInstance.getEdge()).getSymmetryAxis();
+				axis = edgeInstance.getEdge().getSymmetryAxis();
 			}
 			if (targetMatingInstance is FaceInstance) {
 				FaceInstance faceInstance = (FaceInstance) targetMatingInstance;
-				axis = ((IGeometrySource) faceInstance.getFace()).getSymmetryAxis();
+				axis = faceInstance.getFace().getSymmetryAxis();
 			}
 			if (axis != null) {
 				axis = targetMatingInstance.getTransform().transform(axis);

@@ -77,7 +77,7 @@ namespace com.renvonix.design.client
 						this.orientations[i] = (NameValuePair)oldOrientations.at(i);
 					}
 				}
-				this.orientations[this.orientations.Length - 1] = new NameValuePair(name, (object) new Pair((object) orientation, (object) zoomExtents));
+				this.orientations[this.orientations.Length - 1] = new NameValuePair(name, new Pair(orientation, zoomExtents));
 				// The pending array is handed to setProperties during this commit and then
 				// cleared.
 				base.commitPendingChanges();
@@ -139,7 +139,7 @@ namespace com.renvonix.design.client
 		public Sequence getCustomOrientations()
 		{
 			NameValuePair[] customPairs = (NameValuePair[])getWorkspaceProperty("Orientations");
-			return (customPairs == null) ? null : new Array((System.Object[]) customPairs);
+			return (customPairs == null) ? null : new Array(customPairs);
 		}
 		public Sequence getParentOrientations()
 		{
@@ -150,7 +150,7 @@ namespace com.renvonix.design.client
 			if (getEngineeringContext() is DesignContext) {
 				DesignContext context = (DesignContext)getEngineeringContext();
 				if (context.getIsDesignBooleanContext() == booleanContext) {
-					object rawParentProperties = ((IWorkspace) ((IDesignComponent) context.getLastEditedDesign().getDesign()).getOwner()).getProperty("Orientations");
+					object rawParentProperties = context.getLastEditedDesign().getDesign().getOwner().getProperty("Orientations");
 					if (rawParentProperties != null) {
 						parentDefinitions = new Array((NameValuePair[])rawParentProperties);
 					}

@@ -125,7 +125,7 @@ namespace com.renvonix.design.client
                 ITopologyOperation definingOperation = ((IDesignSketch) candidate).getOperation();
                 // Only sketches defined by an IDefineSketchOperation map to that operation's
                 // state; a sketch from any other operation yields null.
-                result = (((definingOperation is IDefineSketchOperation))?((IDesignOperation) definingOperation).getState():null);
+                result = (((definingOperation is IDefineSketchOperation))? definingOperation.getState():null);
             }
             else
             {

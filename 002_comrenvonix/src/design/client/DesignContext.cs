@@ -250,11 +250,11 @@ namespace com.renvonix.design.client
 		        {
 		            owner = ((ReferenceGeometryInstance) tempObject).getOwner();
 		        }
-		        if ((object) owner is PartInstance)
+		        if (owner is PartInstance)
 		        {
 		            return ((PartInstance) owner).isPartofCurrentEdit();
 		        }
-		        if ((object) owner is AssemblyInstance)
+		        if (owner is AssemblyInstance)
 		        {
 		            return ((AssemblyInstance) owner).isCurrent();
 		        }
@@ -264,7 +264,7 @@ namespace com.renvonix.design.client
 		
 		public virtual void addHintObserver(Observer observer)
 		{
-			((Observable) hintHelper).addObserver(observer);
+            hintHelper.addObserver(observer);
 		}
 		
 		/// <summary>
@@ -272,7 +272,7 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public virtual void addCurrentPlaneObserver(SelectionObserver observer)
 		{
-			((Observable) planeSelection).addObserver((Observer) observer);
+            planeSelection.addObserver(observer);
 			observer.updateSelectionObserver(planeSelection, null);
 		}
 		
@@ -352,15 +352,15 @@ namespace com.renvonix.design.client
 		            if (target is IDesignSketch)
 		            {
 		                IDesignWorkspace sketchOwner = ((IDesignComponent) target).getOwner();
-		                IDesignWorkspace currentOwner = ((IDesignComponent) getCurrentDesign().getDesign()).getOwner();
-		                bool isCurrentContextOfEdit = (object) sketchOwner == (object) currentOwner;
+		                IDesignWorkspace currentOwner = getCurrentDesign().getDesign().getOwner();
+		                bool isCurrentContextOfEdit = sketchOwner == currentOwner;
 		                return isCurrentContextOfEdit && concurrentEditAllowed;
 		            }
 		            if (target is IDesignSketchXYZ)
 		            {
 		                IDesignWorkspace sketchOwner = ((IDesignComponent) target).getOwner();
-		                IDesignWorkspace currentOwner = ((IDesignComponent) getCurrentDesign().getDesign()).getOwner();
-		                bool isCurrentContextOfEdit = (object) sketchOwner == (object) currentOwner;
+		                IDesignWorkspace currentOwner = getCurrentDesign().getDesign().getOwner();
+		                bool isCurrentContextOfEdit = sketchOwner == currentOwner;
 		                return isCurrentContextOfEdit && concurrentEditAllowed;
 		            }
 		            return concurrentEditAllowed;
@@ -521,7 +521,7 @@ namespace com.renvonix.design.client
         public virtual void changeCurrentContextOfEdit(Sequence inclusionPath, bool executeSearch)
         {
 			setSearchForDesign(executeSearch);
-            ((IDesignSessionReplicated)rootSession).changeCurrentContextOfEdit(inclusionPath);
+            rootSession.changeCurrentContextOfEdit(inclusionPath);
         }
 		
 		public virtual Sequence findAllTargets(Sequence targets)
@@ -724,8 +724,8 @@ namespace com.renvonix.design.client
 			DesignInstance d1, d2;
 			while (!notSame && ! iter1.atEnd() && ! iter2.atEnd())
 			{
-				d1 = (DesignInstance) ((Enumeration) iter1).nextElement();
-				d2 = (DesignInstance) ((Enumeration) iter2).nextElement();
+				d1 = (DesignInstance)iter1.nextElement();
+				d2 = (DesignInstance)iter2.nextElement();
 				if (d1 != d2)
 				{
 					notSame = true;
@@ -790,7 +790,7 @@ namespace com.renvonix.design.client
 			DesignInstance returnValue = null;
 			if (member is IDesignMember)
 			{
-				PartInstance candidate = ((PartInstance) Finding.detect((Container) getAllParts(), new MemberPartInstancePredicate(this, member)));
+				PartInstance candidate = ((PartInstance) Finding.detect(getAllParts(), new MemberPartInstancePredicate(this, member)));
 				if (candidate == null)
 				{
 					candidate = me.findCorrectPartInstance((IDesignMember) member);
@@ -912,7 +912,7 @@ namespace com.renvonix.design.client
 		
 		public virtual bool getAutoRegenerate()
 		{
-			return ((IDesignSession)((IEngineeringSession) currentSession).getRootSession()).getAutoRegenerate();
+			return ((IDesignSession)currentSession.getRootSession()).getAutoRegenerate();
 		}
 		
 		public virtual bool getUpdateActivatedConfiguration()
@@ -936,7 +936,7 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public virtual double getCurrentToRootSessionModelUnitRatio()
 		{
-			return ((IEngineeringWorkspace) currentSession.getWorkspace()).getDefaultUnitConversionFactor() / ((IEngineeringWorkspace) rootSession.getWorkspace()).getDefaultUnitConversionFactor();
+			return currentSession.getWorkspace().getDefaultUnitConversionFactor() / rootSession.getWorkspace().getDefaultUnitConversionFactor();
 		}
 		
 		public virtual ChamferADMediator getChamferADMediator()
@@ -971,7 +971,7 @@ namespace com.renvonix.design.client
 		
 		public virtual double getCurrentDefaultUnitConversionFactor()
 		{
-			return ((IEngineeringWorkspace) currentSession.getWorkspace()).getDefaultUnitConversionFactor();
+			return currentSession.getWorkspace().getDefaultUnitConversionFactor();
 		}
 
         public virtual DimpleMediator getDimpleMediator()
@@ -1450,7 +1450,7 @@ namespace com.renvonix.design.client
 		public override MeasurementFormat getDefaultDistanceFormatForRootWorkspace()
 		{
             MeasurementFormat returnValue = getDefaultDistanceFormat();
-			returnValue.setConversionFactor(returnValue.getConversionFactor() / ((IEngineeringWorkspace) currentSession.getWorkspace()).getDefaultUnitConversionFactor() * ((IEngineeringWorkspace) rootSession.getWorkspace()).getDefaultUnitConversionFactor());
+			returnValue.setConversionFactor(returnValue.getConversionFactor() / currentSession.getWorkspace().getDefaultUnitConversionFactor() * rootSession.getWorkspace().getDefaultUnitConversionFactor());
 			return returnValue;
 		}
 		
@@ -1463,7 +1463,7 @@ namespace com.renvonix.design.client
 		{
 			if (rootDesign != null && rootDesign.isAssembly())
 			{
-				if (StringImpl.equalsIgnoreCase(newName, ((IEngineeringWorkspace) ((IDesignComponent) rootDesign.getDesign()).getOwner()).getName()))
+				if (StringImpl.equalsIgnoreCase(newName, rootDesign.getDesign().getOwner().getName()))
 				{
 					return false;
 				}
@@ -1479,7 +1479,7 @@ namespace com.renvonix.design.client
 					{
 						if (designIsPart && subDesign.isPart() || !designIsPart && subDesign.isAssembly())
 						{
-							if (StringImpl.equalsIgnoreCase(newName, ((IEngineeringWorkspace) ((IDesignComponent) subDesign.getDesign()).getOwner()).getName()))
+							if (StringImpl.equalsIgnoreCase(newName, subDesign.getDesign().getOwner().getName()))
 							{
 								return false;
 							}
@@ -1498,7 +1498,7 @@ namespace com.renvonix.design.client
 		{
 			if (!change)
 			{
-				((IEngineeringSessionReplicated) getEngineeringSession()).noteStartChange();
+                getEngineeringSession().noteStartChange();
 				change = true;
 				return true;
 			}
@@ -1512,7 +1512,7 @@ namespace com.renvonix.design.client
 		{
 			if (change)
 			{
-				((IEngineeringSessionReplicated) getEngineeringSession()).noteStopChange();
+                getEngineeringSession().noteStopChange();
 			}
 		}
 		
@@ -1535,9 +1535,9 @@ namespace com.renvonix.design.client
 			}
 			else
 			{
-                checkoutFormat.repairFormat(((IEngineeringWorkspace)rootSession.getWorkspace()).getDefaultUnitConversionFactor());
+                checkoutFormat.repairFormat(rootSession.getWorkspace().getDefaultUnitConversionFactor());
 			}
-            double conversionFactor = ((IEngineeringWorkspace)currentSession.getWorkspace()).getDefaultUnitConversionFactor() / ((IEngineeringWorkspace)rootSession.getWorkspace()).getDefaultUnitConversionFactor() * checkoutFormat.getConversionFactor();
+            double conversionFactor = currentSession.getWorkspace().getDefaultUnitConversionFactor() / rootSession.getWorkspace().getDefaultUnitConversionFactor() * checkoutFormat.getConversionFactor();
             int allFormatUnitIndex = checkoutFormat.getUnits();
             checkoutFormat.reconcileDistanceMeasurementFormat(destinationFormat, conversionFactor, allFormatUnitIndex);
 		}
@@ -1577,7 +1577,7 @@ namespace com.renvonix.design.client
 		
 		public virtual void  removeCurrentPlaneObserver(SelectionObserver observer)
 		{
-			((Notable) planeSelection).deleteObserver((Observer) observer);
+            planeSelection.deleteObserver(observer);
 		}
 		
 		/// <summary>
@@ -1608,7 +1608,7 @@ namespace com.renvonix.design.client
 
                         lastEditedDesign = currentDesign;
                         setIsDesignBooleanContext(true);
-                        me.setCurrentSession((DesignInstance) part.getCurrentDedicatedAssembly(), false, true, true);
+                        me.setCurrentSession(part.getCurrentDedicatedAssembly(), false, true, true);
                     }
                 }
 			}
@@ -1695,15 +1695,15 @@ namespace com.renvonix.design.client
                     if (activeDesignConfig != null)
 					{
 						IDesignSession partOrAssySession = (IDesignSession) rootSession.getSubSessionForVersion(currentDesignInstance.getVersion());
-						((IEngineeringSessionReplicated) partOrAssySession).noteStartChange();
+                        partOrAssySession.noteStartChange();
 						
 						try
 						{
-							((IDesignSessionReplicated) partOrAssySession).setActiveDesignConfiguration(activeDesignConfig);
+                            partOrAssySession.setActiveDesignConfiguration(activeDesignConfig);
 						}
 						finally
 						{
-							((IEngineeringSessionReplicated) partOrAssySession).noteStopChange();
+                            partOrAssySession.noteStopChange();
 						}
 					}
 				}
@@ -1716,7 +1716,7 @@ namespace com.renvonix.design.client
 			bool modeNoteObserver = noteStartChange();
 			try
 			{
-				((IDesignSessionReplicated)((IEngineeringSession) currentSession).getRootSession()).setAutoRegenerate(autoRegenerate);
+				((IDesignSessionReplicated)currentSession.getRootSession()).setAutoRegenerate(autoRegenerate);
 			}
 			finally
 			{
@@ -1730,7 +1730,7 @@ namespace com.renvonix.design.client
 		public virtual void setUpdateActivatedConfiguration(bool target)
 		{
 			updateActivatedConfiguration = target;
-			((IDesignSessionReplicated) currentSession).setUpdateActivatedConfiguration(target);
+            currentSession.setUpdateActivatedConfiguration(target);
 		}
 		
 		public virtual void setCurrentMediator(DesignMediator currentMediator)
@@ -2064,7 +2064,7 @@ namespace com.renvonix.design.client
 				// unlocks them on every path, including exceptions.
 				currentSession.getRootSession().lockModelUpdate();
 				int observationNoteSize = pendingNotes.size();
-				IBusyBodyContextObject busyContext = ((IReplicatingSession) me.getEngineeringSession()).getBusyBodyContext();
+				IBusyBodyContextObject busyContext = me.getEngineeringSession().getBusyBodyContext();
 				try
 				{
 					keepExecuting = true;
@@ -2601,7 +2601,7 @@ namespace com.renvonix.design.client
                                 IDesign currentDesign = surfaceInstance.getOwner().getDesign();
                                 IDesignSurface designSurface = surfaceInstance.getDesignSurface();
                                 IDesignState designState = currentDesign.findDesignSurfaceState(designSurface);
-                                if (((ISuppressible)designState).isSuppressed() || !designState.isApplied())
+                                if (designState.isSuppressed() || !designState.isApplied())
                                 {
                                     printDebug = false;
                                 }
@@ -2612,7 +2612,7 @@ namespace com.renvonix.design.client
                                 ApplicationContext.debug("DesignState      = " + designState.getName());
                                 ApplicationContext.debug("    stateID      = " + designState.getStateID());
                                 ApplicationContext.debug("    isApplied    = " + designState.isApplied());
-                                ApplicationContext.debug("    isSuppressed = " + ((ISuppressible)designState).isSuppressed());
+                                ApplicationContext.debug("    isSuppressed = " + designState.isSuppressed());
                                 ApplicationContext.debug("    stateVersion = ...\n" + designState.getVersion());
                             }
                             if (printDebug)
@@ -2655,8 +2655,8 @@ namespace com.renvonix.design.client
                                         {
                                             Pair p = (Pair)si.get();
                                             IDesignInclusion incl = (IDesignInclusion)p.first;
-                                            System.String id = (System.String)(object)p.second;
-                                            System.String name = ((IEngineeringWorkspace)incl.getIncludedDesign().getOwner()).getName();
+                                            System.String id = (System.String)p.second;
+                                            System.String name = incl.getIncludedDesign().getOwner().getName();
                                             System.Console.Out.Write("(" + name + " - " + id + ") ");
                                             si.advance();
                                         }
@@ -2677,7 +2677,7 @@ namespace com.renvonix.design.client
                                 ApplicationContext.debug("    isApplied    = " + designState.isApplied());
                                 ApplicationContext.debug("    stateVersion = ...\n" + designState.getVersion());
                                 ISolidBody tempBody = surfaceInstance.getSolidBody();
-                                if (tempBody != null && designState.isApplied() && !((ISuppressible)designState).isSuppressed())
+                                if (tempBody != null && designState.isApplied() && !designState.isSuppressed())
                                 {
                                     ApplicationContext.debug("    surface body TimeStamp = " + tempBody.getTimeStamp());
                                 }
@@ -2691,7 +2691,7 @@ namespace com.renvonix.design.client
                                 ApplicationContext.debug("DesignState           = " + designState.getName());
                                 ApplicationContext.debug("              stateID = " + designState.getStateID());
                                 ApplicationContext.debug("            isApplied = " + designState.isApplied());
-                                ApplicationContext.debug("         isSuppressed = " + ((ISuppressible)designState).isSuppressed());
+                                ApplicationContext.debug("         isSuppressed = " + designState.isSuppressed());
                                 if (element is IDesignPartState && ((IDesignPartState)element).getIsSolidBodyChanged())
                                 {
                                     ApplicationContext.debug("    isSolidBodyChanged = true");
@@ -2699,7 +2699,7 @@ namespace com.renvonix.design.client
                                 ApplicationContext.debug("         stateVersion = ...\n" + designState.getVersion());
                                 if (designState != null)
                                 {
-                                    IDesign od = ((IDesignComponent)designState).getOwner().getOwnedDesign();
+                                    IDesign od = designState.getOwner().getOwnedDesign();
                                     if (od is IDesignPart)
                                     {
                                         ISolidBody tempBody = ((IDesignPart)od).getSolidBody();
@@ -2729,12 +2729,12 @@ namespace com.renvonix.design.client
                                 ReferenceGeometryInstance referenceGeometryInstance = (ReferenceGeometryInstance)element;
                                 IDesign currentDesign = referenceGeometryInstance.getOwner().getDesign();
                                 IDesignReferenceGeometry designReferenceGeometry = referenceGeometryInstance.getDesignReferenceGeometry();
-                                IDesignState designState = currentDesign.findReferenceGeometryState((IDesignReferenceGeometry)designReferenceGeometry);
+                                IDesignState designState = currentDesign.findReferenceGeometryState(designReferenceGeometry);
                                 ApplicationContext.debug("<<----------------------------------->>");
                                 ApplicationContext.debug("DesignState      = " + designState.getName());
                                 ApplicationContext.debug("    stateID      = " + designState.getStateID());
                                 ApplicationContext.debug("    isApplied    = " + designState.isApplied());
-                                ApplicationContext.debug("    isSuppressed = " + ((ISuppressible)designState).isSuppressed());
+                                ApplicationContext.debug("    isSuppressed = " + designState.isSuppressed());
                                 ApplicationContext.debug("    stateVersion = ...\n" + designState.getVersion());
                                 designState.getOperation().debugDump();
                                 ApplicationContext.debug(">>-----------------------------------<<");
@@ -2778,7 +2778,7 @@ namespace com.renvonix.design.client
 			while (!partsIterator.atEnd())
 			{
 				PartInstance part = (PartInstance) partsIterator.nextElement();
-				if ((object) part.getDesign() == (object) lightDesign || (object) part.getDesign() == (object) loadedDesign)
+				if (part.getDesign() == lightDesign || part.getDesign() == loadedDesign)
 				{
 					part.setDesign(loadedDesign);
 					part.updateTopology();
@@ -2803,7 +2803,7 @@ namespace com.renvonix.design.client
             DesignContext me = this;
 			if (design != currentDesign && currentSession != null && currentSession != rootSession)
 			{
-				((IRemoteObservable) currentSession).deleteObserver((IRemoteObserver) this);
+                currentSession.deleteObserver(this);
 			}
 			if (design != currentDesign)
 			{
@@ -2833,7 +2833,7 @@ namespace com.renvonix.design.client
 					// changes. Drawing sessions are left alone.
 					if (!(rootEss is IDrawingSession) && currentSession.getCurrentAssemblyExplodedViewSession() != null)
 					{
-						((IDesignSessionReplicated)currentSession).editAssemblyExplodedView(null, true);
+                        currentSession.editAssemblyExplodedView(null, true);
 					}
 					
 					// Do not call setDesign at this point or it will clear the map
@@ -2854,7 +2854,7 @@ namespace com.renvonix.design.client
 					currentSession = rootSession;
 					currentDesign = rootDesign;
 				}
-				((IRemoteObservable) currentSession).addObserver((IRemoteObserver) this);
+                currentSession.addObserver(this);
 
 				updateActivatedConfiguration = currentSession.getUpdateActivatedConfiguration();
 
@@ -3188,7 +3188,7 @@ namespace com.renvonix.design.client
 			[JavaFlags(0)]
 			public virtual bool updateDesignGeometry(IDesign design)
 			{
-                int returnValue = !updateTopology(design) && (object)designsWithModifiedRefGeom.get(design) == null ? 0:1;
+                int returnValue = !updateTopology(design) && designsWithModifiedRefGeom.get(design) == null ? 0:1;
 				return returnValue != 0;
 			}
 			
@@ -3206,9 +3206,9 @@ namespace com.renvonix.design.client
 			[JavaFlags(0)]
 			public virtual bool updateTopology(IDesign design)
 			{
-                int returnValue = !forceUpdate && (object)designsWithAddedState.get(design) == null &&
-                                  (object)designsWithModifiedState.get(design) == null &&
-                                  (object)designsWithRemovedState.get(design) == null
+                int returnValue = !forceUpdate && designsWithAddedState.get(design) == null &&
+                                  designsWithModifiedState.get(design) == null &&
+                                  designsWithRemovedState.get(design) == null
                                       ? 0
                                       : 1;
 				return returnValue != 0;
@@ -3376,7 +3376,7 @@ namespace com.renvonix.design.client
 					if (design == null)
 					{
 						IDesignState state = (IDesignState) instance;
-						design = ((IDesignComponent) state).getOwner().getOwnedDesign();
+						design = state.getOwner().getOwnedDesign();
 					}
 					if (design != null)
 					{
@@ -3484,7 +3484,7 @@ namespace com.renvonix.design.client
 					{
 						recorder.modifiedSketchXYZ = true;
 						IDesignSketchXYZ sketch = (IDesignSketchXYZ) instance;
-						if (!((IDeletable) sketch).canDelete())
+						if (!sketch.canDelete())
 						{
 							recorder.designsWithModifiedState.add((IDesign) note.getParent());
 						}

@@ -397,7 +397,7 @@ namespace com.renvonix.design.client
         // lightweight workspaces of their session.
         if ((this is PartInstance) && containingSession.isWorkspaceLightWeight())
         {
-          fullWorkspaceLoaded = ((IDesignSessionReplicated)containingSession).loadFullWorkspace();
+          fullWorkspaceLoaded = containingSession.loadFullWorkspace();
           if (fullWorkspaceLoaded)
           {
             IDesign thisOwnedDesign = containingSession.getWorkspace().getOwnedDesign();

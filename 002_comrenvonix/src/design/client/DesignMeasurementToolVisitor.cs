@@ -245,9 +245,9 @@ namespace com.renvonix.design.client
 				scale     = 0.0;
 
 				facesIterator = faces.start();
-				while (!((InputIterator)facesIterator).atEnd())
+				while (!facesIterator.atEnd())
 				{
-                    face = (FaceInstance)((java.util.Enumeration)facesIterator).nextElement();
+                    face = (FaceInstance)facesIterator.nextElement();
 
 					transform = face.getOwner().getTransform();
 					scale	  = transform.scalingComponent();
@@ -443,8 +443,8 @@ namespace com.renvonix.design.client
 					{
 						info.add(new NameValuePair("NON-PLANAR", faceSub));
 					}
-					info.add(new NameValuePair("ORIGIN", transform.transform(((IAxisProducerXYZ)face).getAxis().origin)));
-					info.add(new NameValuePair("DIRECTION", transform.transform(((IAxisProducerXYZ)face).getAxis().direction)));
+					info.add(new NameValuePair("ORIGIN", transform.transform(face.getAxis().origin)));
+					info.add(new NameValuePair("DIRECTION", transform.transform(face.getAxis().direction)));
 				}
 				else
 				{
@@ -561,7 +561,7 @@ namespace com.renvonix.design.client
 				edgeCount = new int[1];
 				vertexCount = new int[1];
 				uniqueCount = new int[1];
-				((IDesign)partSub.getPart()).getTopologyData(partSub.getConfigurationID(), partCount, faceCount, edgeCount, vertexCount, uniqueCount);
+                partSub.getPart().getTopologyData(partSub.getConfigurationID(), partCount, faceCount, edgeCount, vertexCount, uniqueCount);
 				info = new Array(new Object[]{ new NameValuePair("PART", partSub), new NameValuePair("FACES", new Integer(faceCount[0])), new NameValuePair("EDGES", new Integer(edgeCount[0])), new NameValuePair("VERTICIES", new Integer(vertexCount[0])) } );
 				massProperties = null;
 				try
@@ -622,7 +622,7 @@ namespace com.renvonix.design.client
                 edgeCount = new int[1];
                 vertexCount = new int[1];
                 uniqueCount = new int[1];
-                ((IDesign)assemblySub.getAssembly()).getTopologyData(assemblySub.getConfigurationID(), pieceCount, faceCount, edgeCount, vertexCount, uniqueCount);
+                assemblySub.getAssembly().getTopologyData(assemblySub.getConfigurationID(), pieceCount, faceCount, edgeCount, vertexCount, uniqueCount);
                 info = new Array(new Object[] { new NameValuePair("ASSEMBLY", assemblySub), new NameValuePair("PARTS", new Integer(pieceCount[0])), new NameValuePair("FACES", new Integer(faceCount[0])), new NameValuePair("EDGES", new Integer(edgeCount[0])), new NameValuePair("VERTICIES", new Integer(vertexCount[0])), new NameValuePair("UNIQUE PARTS", new Integer(uniqueCount[0])) });
 				massProperties = null;
 				try
@@ -883,9 +883,9 @@ namespace com.renvonix.design.client
 			// length and angle rows are left out.
 			validSubjects = true;
 			iterator = subjects.start();
-			while (!((InputIterator)iterator).atEnd())
+			while (!iterator.atEnd())
 			{
-				Object sub = ((java.util.Enumeration)iterator).nextElement();
+				Object sub = iterator.nextElement();
 				if (!(sub is VertexInstance) && !(sub is PointInstance))
 				{
 					// not the subjects we are looking for
@@ -979,9 +979,9 @@ namespace com.renvonix.design.client
 				chainIterator = subjects.start();
 				previous = null;
 
-				while (((java.util.Enumeration)chainIterator).hasMoreElements())
+				while (chainIterator.hasMoreElements())
 				{
-					current = ((java.util.Enumeration)chainIterator).nextElement();
+					current = chainIterator.nextElement();
 
 					this_.cumulate(current, totalLength, totalArea, lastLength, lastArea);
 					// For the first element, previous is null, so the target built from it is

@@ -37,12 +37,12 @@ namespace com.renvonix.design.client
 			// modified with the same name, locks, colour and active values.
 			if (partConfiguration == null)
 			{
-				((IDesignSessionReplicated)session).newDesignConfiguration(getName(), null, 2, getCustomLocks(), false, getDefaultColor(), getActive(), getCopyFromConfiguration());
+                session.newDesignConfiguration(getName(), null, 2, getCustomLocks(), false, getDefaultColor(), getActive(), getCopyFromConfiguration());
 
 			}
 			else
 			{
-				((IDesignSessionReplicated)session).modifyDesignPartConfiguration(partConfiguration, getName(), getCustomLocks(), getDefaultColor(), getActive());
+                session.modifyDesignPartConfiguration(partConfiguration, getName(), getCustomLocks(), getDefaultColor(), getActive());
 			}
 		}
 

@@ -80,9 +80,9 @@ namespace com.renvonix.design.client
 			// contexts are a target.
 			if (!updateUserProfile)
 			{
-                ((IEngineeringSessionReplicated)context.getEngineeringSession()).setWorkspaceProperties(profile);				
+                context.getEngineeringSession().setWorkspaceProperties(profile);				
                 context.updateProperties();
-                ((Notable)context.getChangeAlerter()).noteChanges();
+                context.getChangeAlerter().noteChanges();
 			}
 
 			if (!onlyUpdateContexts)

@@ -72,12 +72,12 @@ namespace com.renvonix.design.client
 				// if creating a new operation, operation is available if sketch was defined
 				if (!(sketch.getOperation() is IDefineSketchOperation)) return false;
 
-				IDesignState state = ((IDesignOperation) sketch.getOperation()).getState();
+				IDesignState state = sketch.getOperation().getState();
                 // A sketch with no state is accepted; otherwise its state must be applied, not
                 // suppressed and not pending.
                 return state == null ||
                     (state.isApplied() &&
-                    !((ISuppressible)state).isSuppressed() &&
+                    !state.isSuppressed() &&
                     !state.isPending());
 			}
 			else
@@ -97,10 +97,10 @@ namespace com.renvonix.design.client
 				// if creating a new operation, operation is available if sketch was defined
 				if (!(sketch.getOperation() is IDefineSketchXYZOperation)) return false;
 
-				IDesignState state = ((IDesignOperation) sketch.getOperation()).getState();
+				IDesignState state = sketch.getOperation().getState();
                 return state == null ||
                     (state.isApplied() && 
-                    !((ISuppressible)state).isSuppressed() && 
+                    !state.isSuppressed() && 
                     !state.isPending());
 			}
 			else
@@ -235,7 +235,7 @@ namespace com.renvonix.design.client
 						}
 						// In shaded preview the preview state is unapplied first so that it is not
 						// applied twice.
-						if (isShadedPreview()) ((IDesignSessionReplicated)getSession()).unApplyCurrentState();
+						if (isShadedPreview()) getSession().unApplyCurrentState();
 						bool unhide = true;
 						modifyCurrentPreviewOperation(unhide);
 						operation.setCurrentlyEditing(false);
@@ -382,14 +382,14 @@ namespace com.renvonix.design.client
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual void applyNewOperation()
 		{
-			((IDesignSessionReplicated) getSession()).newCurrentState(getCurrentTransaction(), newDesignOperation(), getName());
+            getSession().newCurrentState(getCurrentTransaction(), newDesignOperation(), getName());
 		}
 
 		/// <summary> As applyNewOperation, with the new state shown as a shaded preview. </summary>
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual void applyNewPreviewOperation()
 		{
-			((IDesignSessionReplicated) getSession()).newCurrentPreviewState(getCurrentTransaction(), newDesignOperation(), getName());
+            getSession().newCurrentPreviewState(getCurrentTransaction(), newDesignOperation(), getName());
 		}
 
 		/// <summary> Replaces the operation of the current state by one built from this mediator;
@@ -397,14 +397,14 @@ namespace com.renvonix.design.client
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual void modifyCurrentOperation()
 		{
-			((IDesignSessionReplicated) getSession()).modifyCurrentState(getCurrentTransaction(), newDesignOperation(), getName(), true);
+            getSession().modifyCurrentState(getCurrentTransaction(), newDesignOperation(), getName(), true);
 		}
 
 		/// <summary> As modifyCurrentOperation; unless isApply, the state stays a shaded preview. </summary>
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual void modifyCurrentPreviewOperation(bool isApply)
 		{
-			((IDesignSessionReplicated) getSession()).modifyCurrentPreviewState(getCurrentTransaction(), newDesignOperation(), getName(), true, isApply);
+            getSession().modifyCurrentPreviewState(getCurrentTransaction(), newDesignOperation(), getName(), true, isApply);
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -586,7 +586,7 @@ namespace com.renvonix.design.client
 				}
 				else if (this.getCurrentOperation() != null)
 				{
-					if (isShadedPreview()) ((IDesignSessionReplicated)getSession()).unApplyCurrentState();
+					if (isShadedPreview()) getSession().unApplyCurrentState();
 					bool unhide = false;
 					modifyCurrentPreviewOperation(unhide);
 					designOperation.setCurrentlyEditing(false);
@@ -657,7 +657,7 @@ namespace com.renvonix.design.client
 			// postModifyCurrentOperation can write them back after the update.
 			color = currentOperation.getColor();
 			reflectivity = currentOperation.getReflectivity();
-			visible = ((IVisible) currentOperation).isVisible();
+			visible = currentOperation.isVisible();
 		}
 
 		/// <summary>
@@ -712,7 +712,7 @@ namespace com.renvonix.design.client
 			// is seen.
 			addStateChangeObserver();
 
-			((IDesignSessionReplicated) getSession()).unApplyCurrentState();
+            getSession().unApplyCurrentState();
 		}
 
 		private bool isParentProcessAutoCommit()

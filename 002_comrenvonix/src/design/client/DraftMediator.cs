@@ -196,7 +196,7 @@ namespace com.renvonix.design.client
 			Sequence u = z.getContext().getCurrentSelectedElements();
 			Selection v = new com.renvonix.utils.Selection();
 			ForwardIterator x = u.start();
-			while (((Enumeration)x).hasMoreElements())
+			while (x.hasMoreElements())
 			{	object y = x.get();
 				v.add(y);
 				x.advance();
@@ -248,7 +248,7 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public override ITopologyOperation newOperation()
 		{	DraftMediator v = this;
-			return v.getFactory().newFaceDraftOperation(v.replacement(this.getFaceDraftEntries()), (IRemotePlaneProducerXYZ)v.replacement((object)this.getPlaneProducer()), this.getDraftAngle(), this.isDraftReversed());
+			return v.getFactory().newFaceDraftOperation(v.replacement(this.getFaceDraftEntries()), (IRemotePlaneProducerXYZ)v.replacement(this.getPlaneProducer()), this.getDraftAngle(), this.isDraftReversed());
 		}
 		public override void updateCurrentOperation()
 		{	object u = (IDraftOperation)this.getCurrentOperation();
@@ -277,7 +277,7 @@ namespace com.renvonix.design.client
 			{	z = false;
 			}
 			else
-			{	u = ((IPlaneProducerXYZ)this.getPlaneProducer()).getPlane().normal;
+			{	u = this.getPlaneProducer().getPlane().normal;
 				v = this.faceDraftEntries.elements();
 				while (v.hasMoreElements())
 				{	x = v.nextElement();
@@ -285,7 +285,7 @@ namespace com.renvonix.design.client
 					{	return false;
 					}
 					y = ((FaceInstance)x).getFace();
-					if (!((IGeometrySource)y).hasNormalPlane() || !y.getNormal().isParallel(u))
+					if (!y.hasNormalPlane() || !y.getNormal().isParallel(u))
 					{	return true;
 					}
 				}
@@ -322,8 +322,8 @@ namespace com.renvonix.design.client
 		{	ForwardIterator u = selection.getSelectedElements().start();
 			if (interestArea.Equals(com.renvonix.design.client.DraftMediator.FACE_BASED_ENTITIES))
 			{	this.faceDraftEntries.clear();
-				while (((Enumeration)u).hasMoreElements())
-				{	object v = ((Enumeration)u).nextElement();
+				while (u.hasMoreElements())
+				{	object v = u.nextElement();
 					if (this.plane != null && this.plane.Equals(v))
 					{	this.plane = null;
 					}
@@ -340,10 +340,10 @@ namespace com.renvonix.design.client
 			else if (interestArea.Equals(com.renvonix.design.client.DraftMediator.FACE_BASED_NEUTRAL_PLANE))
 			{	this.plane = null;
 				object x = null;
-				if (((Enumeration)u).hasMoreElements())
-				{	x = ((Enumeration)u).nextElement();
+				if (u.hasMoreElements())
+				{	x = u.nextElement();
 				}
-				if (x is FaceInstance && ((IGeometrySource)((FaceInstance)x).getFace()).hasNormalPlane() || x is PlaneInstance)
+				if (x is FaceInstance && ((FaceInstance)x).getFace().hasNormalPlane() || x is PlaneInstance)
 				{	this.plane = x;
 				}
 			}
@@ -454,7 +454,7 @@ namespace com.renvonix.design.client
 			DraftSketchMediator x = this;
 			IAngleParameter y;
 			if (u != null)
-			{	y = ((IDraftAngleProducer)u).getDraftAngle();
+			{	y = u.getDraftAngle();
 			}
 			else
 			{	y = null;
@@ -611,7 +611,7 @@ namespace com.renvonix.design.client
 			{	v = null;
 			}
 			else
-			{	v = ((IDesignAssemblyOperation)u).getMating();
+			{	v = u.getMating();
 			}
 			return v;
 		}

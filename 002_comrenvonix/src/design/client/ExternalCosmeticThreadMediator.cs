@@ -254,7 +254,7 @@ namespace com.renvonix.design.client{
 		public virtual void setCalloutText(string targetCalloutText){
 			// This compares references, not string contents, so an equal but separate string still
 			// replaces the value and fires noteChanges.
-			if ((object)calloutString != (object)targetCalloutText){
+			if (calloutString != (object)targetCalloutText){
 				this.calloutString = targetCalloutText;
 				this.noteChanges();
 			}

@@ -410,7 +410,7 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 		Sequence sequence = new com.fenvovio.jgl.Array();
 		if (targetInterestArea == SketchOperationMediator.SELECT_SKETCH)
 		{
-			sequence.add(((SketchOperationMediator)this).getSketch());
+			sequence.add(this.getSketch());
 		}
 		else if (targetInterestArea == ExtrudeSketchMediator.SET_CUSTOM_DIRECTION)
 		{
@@ -763,7 +763,7 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 			else if (extrudeDirection is AxisInstance)
 			{
 				AxisInstance axisInstance = (AxisInstance)extrudeDirection;
-				this.helper.setDirectionAndRootPoint(base.getSession().newAxisDirectionProducer(axisInstance.getMember(), ((ReferenceGeometryInstance)axisInstance).getTarget(), axisInstance.getDesignAxis()), sketch.getSketchCentroidProducer(), reverseDirection);
+				this.helper.setDirectionAndRootPoint(base.getSession().newAxisDirectionProducer(axisInstance.getMember(), axisInstance.getTarget(), axisInstance.getDesignAxis()), sketch.getSketchCentroidProducer(), reverseDirection);
 			}
 		}
 	}

@@ -91,7 +91,7 @@ namespace com.renvonix.design.client
 			ForwardIterator forwardIterator = ((Container)((IEdgeSource)this.face).getEdges()).start();
 			while (!((InputIterator)forwardIterator).atEnd())
 			{
-				this.edges.add((object)part.findTopologyInstance((IEdge)((InputIterator)forwardIterator).get()));
+				this.edges.add(part.findTopologyInstance((IEdge)forwardIterator.get()));
 				forwardIterator.advance();
 			}
 		}

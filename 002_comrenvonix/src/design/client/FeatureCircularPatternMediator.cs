@@ -56,7 +56,7 @@ namespace com.renvonix.design.client
 						face = ((FaceInstance)candidate).getFace();
 						// A face without a symmetry axis still passes through to the selection but
 						// does not replace the current rotation axis.
-						if (((IGeometrySource)face).hasSymmetryAxis())
+						if (face.hasSymmetryAxis())
 						{
 							mediator.rotationAxis = face;
 							mediator.axisInstance = (FaceInstance)candidate;
@@ -84,9 +84,9 @@ namespace com.renvonix.design.client
 			public AxisRebroadcaster(FeatureCircularPatternMediator u, com.renvonix.utils.Notable dummy0) : base(dummy0)
 			{
 				this.mediator = u;
-				if ((object)u == null)
+				if (u == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)u);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(u);
 				}
 			}
 
@@ -154,11 +154,11 @@ namespace com.renvonix.design.client
 				instanceMember = axisInstance.getMember();
 				if (instanceMember != null)
 				{
-					result = ((IMember)instanceMember).getTransform().transform(((com.renvonix.geometry.IAxisProducerXYZ)rotationAxis).getAxis());
+					result = instanceMember.getTransform().transform(rotationAxis.getAxis());
 				}
 				else
 				{
-					result = ((com.renvonix.geometry.IAxisProducerXYZ)rotationAxis).getAxis();
+					result = rotationAxis.getAxis();
 				}
 			}
 			return result;
@@ -169,7 +169,7 @@ namespace com.renvonix.design.client
 			int result;
 			// Both the axis and its instance are checked because clearAxis resets only the
 			// instance and leaves rotationAxis set.
-			if (!base.canCommit() || (object)rotationAxis == null || axisInstance == null || !this.isSpacingValid() || !this.isPatternNoValid())
+			if (!base.canCommit() || rotationAxis == null || axisInstance == null || !this.isSpacingValid() || !this.isPatternNoValid())
 			{
 				result = 0;
 			}
@@ -211,7 +211,7 @@ namespace com.renvonix.design.client
 			int result;
 			// The count must be at least one; zero copies is rejected here, and setPatternNo also
 			// raises values of zero or less to one.
-			if (patternNo == null || !((com.renvonix.parametrics.IParameter)patternNo).isValid() || !BoundsChecker.checkCountFromOne(patternNo.getInteger()))
+			if (patternNo == null || !patternNo.isValid() || !BoundsChecker.checkCountFromOne(patternNo.getInteger()))
 			{
 				result = 0;
 			}
@@ -236,7 +236,7 @@ namespace com.renvonix.design.client
 		public bool isSpacingValid()
 		{
 			int result;
-			if (spacing == null || !((com.renvonix.parametrics.IParameter)spacing).isValid() || !BoundsChecker.checkAngle(spacing.getAngle()))
+			if (spacing == null || !spacing.isValid() || !BoundsChecker.checkAngle(spacing.getAngle()))
 			{
 				result = 0;
 			}
@@ -276,12 +276,12 @@ namespace com.renvonix.design.client
 			if (val.intValue() <= 0)
 			{
 				val = new java.lang.Integer(1);
-				arr.add(new Pair((object)patternNo, (object)val));
+				arr.add(new Pair(patternNo, val));
 			}
 			if (this.useCompleteRevolution)
 			{
-				AngleUV ang = AngleUV.fromDegrees(360.0 / ((double)val.intValue()));
-				arr.add(new Pair((object)spacing, (object)ang));
+				AngleUV ang = AngleUV.fromDegrees(360.0 / val.intValue());
+				arr.add(new Pair(spacing, ang));
 			}
 			// With nothing queued, modifyParameterValue has already stored the count but listeners
 			// are not yet told, so noteChanges is called here instead.
@@ -365,7 +365,7 @@ namespace com.renvonix.design.client
 			if (this.useCompleteRevolution)
 			{
 				IDesignSession def = this.getSession();
-				((com.renvonix.engineering.IEngineeringSessionReplicated)def).removeParameter(spacing);
+                def.removeParameter(spacing);
 			}
 			ITopologyOperation op = this.getFactory().newCircularPatternOperation(this.getFeatures(), (!this.useCompleteRevolution) ? spacing : null, patternNo, this.rotationAxis, (axisInstance != null) ? axisInstance.getMember() : null, this.reverse, this.getPatternGeometry());
 			// The selection state is cleared once the operation is built, so the next pattern
@@ -412,7 +412,7 @@ namespace com.renvonix.design.client
 			ICircularPatternOperation cpop = (ICircularPatternOperation)(object)this.getCurrentOperation();
 			FeatureCircularPatternMediator specificThis = this;
 			com.renvonix.parametrics.IIntegerParameter local;
-			if ((object)cpop != null)
+			if (cpop != null)
 			{
 				local = cpop.getPatternNo();
 			}
@@ -423,7 +423,7 @@ namespace com.renvonix.design.client
 			specificThis.patternNo = local;
 			// An operation stored with null spacing was made in full-revolution mode, so that mode
 			// is restored and a spacing is derived from the count for display.
-			if ((object)cpop == null)
+			if (cpop == null)
 			{
 				spacing = newAngleParameter(this.lastSpacing);
 				this.useCompleteRevolution = false;
@@ -447,7 +447,7 @@ namespace com.renvonix.design.client
 			this.setPatternGeometry(op.getPatternGeometry());
 			this.getContext().selectAll(op.getFeatures(), true);
 			rotationAxis = op.getAxis();
-			if ((object)rotationAxis != null)
+			if (rotationAxis != null)
 			{
 				IDesignMember patternMember = op.getAxisMember();
 				// Maps the stored axis back to the selectable object in the current context so it

@@ -46,11 +46,11 @@ namespace com.renvonix.design.client
 						{
 							// When neither direction area is active, the object is still passed
 							// through but neither direction changes.
-							if ((object)mediator.getCurrentInterestArea() == (object)FeatureLinearPatternMediator.DIRECTION_ONE)
+							if (mediator.getCurrentInterestArea() == DIRECTION_ONE)
 							{
 								mediator.direction1 = (TopologyInstance)candidate;
 							}
-							if ((object)mediator.getCurrentInterestArea() == (object)FeatureLinearPatternMediator.DIRECTION_TWO)
+							if (mediator.getCurrentInterestArea() == DIRECTION_TWO)
 							{
 								mediator.direction2 = (TopologyInstance)candidate;
 							}
@@ -62,11 +62,11 @@ namespace com.renvonix.design.client
 				{
 					if (candidate is AxisInstance)
 					{
-						if ((object)mediator.getCurrentInterestArea() == (object)FeatureLinearPatternMediator.DIRECTION_ONE)
+						if (mediator.getCurrentInterestArea() == DIRECTION_ONE)
 						{
 							mediator.direction1 = (AxisInstance)candidate;
 						}
-						if ((object)mediator.getCurrentInterestArea() == (object)FeatureLinearPatternMediator.DIRECTION_TWO)
+						if (mediator.getCurrentInterestArea() == DIRECTION_TWO)
 						{
 							mediator.direction2 = (AxisInstance)candidate;
 						}
@@ -83,9 +83,9 @@ namespace com.renvonix.design.client
 			public DirectionRebroadcaster(FeatureLinearPatternMediator u, com.renvonix.utils.Notable dummy0) : base(dummy0)
 			{
 				this.mediator = u;
-				if ((object)u == null)
+				if (u == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)u);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(u);
 				}
 			}
 
@@ -128,8 +128,8 @@ namespace com.renvonix.design.client
 		{
 			this.lastPatternNo1 = FeatureLinearPatternMediator.DEFAULT_PATTERN_NO1;
 			this.lastPatternNo2 = FeatureLinearPatternMediator.DEFAULT_PATTERN_NO2;
-			this.lastSpacing1 = (double)FeatureLinearPatternMediator.DEFAULT_SPACING1;
-			this.lastSpacing2 = (double)FeatureLinearPatternMediator.DEFAULT_SPACING2;
+			this.lastSpacing1 = DEFAULT_SPACING1;
+			this.lastSpacing2 = DEFAULT_SPACING2;
 			this.reverse1 = false;
 			this.reverse2 = false;
 			this.rebroadcaster = new FeatureLinearPatternMediator.DirectionRebroadcaster(this, this);
@@ -213,9 +213,9 @@ namespace com.renvonix.design.client
 			int result;
 			// The first count must be at least one. The second uses the plain count check, so the
 			// second direction can be left unused.
-			if (patternNo1 == null || !((com.renvonix.parametrics.IParameter)patternNo1).isValid() || 
+			if (patternNo1 == null || !patternNo1.isValid() || 
 				!BoundsChecker.checkCountFromOne(patternNo1.getInteger()) || 
-				patternNo2 == null || !((com.renvonix.parametrics.IParameter)patternNo2).isValid() || 
+				patternNo2 == null || !patternNo2.isValid() || 
 				!BoundsChecker.checkCount(patternNo2.getInteger()))
 			{
 				result = 0;
@@ -255,9 +255,9 @@ namespace com.renvonix.design.client
 		{
 			int result;
 			// Both spacings must pass the distance check even when no second direction is chosen.
-			if (spacing1 == null || !((com.renvonix.parametrics.IParameter)spacing1).isValid() ||
+			if (spacing1 == null || !spacing1.isValid() ||
 				!BoundsChecker.checkDistance(spacing1.getDouble()) || spacing2 == null ||
-				!((com.renvonix.parametrics.IParameter)spacing2).isValid() || 
+				!spacing2.isValid() || 
 				!BoundsChecker.checkDistance(spacing2.getDouble()))
 			{
 				result = 0;
@@ -367,7 +367,7 @@ namespace com.renvonix.design.client
 			com.renvonix.parametrics.IIntegerParameter local;
 			// An existing operation supplies its own parameters; otherwise new ones are made from
 			// the remembered values.
-			if ((object)specificOp != null)
+			if (specificOp != null)
 			{
 				local = specificOp.getPatternNo1();
 			}
@@ -378,7 +378,7 @@ namespace com.renvonix.design.client
 			specificThis.patternNo1 = local;
 			FeatureLinearPatternMediator v = this;
 			com.renvonix.parametrics.IDoubleParameter local2;
-			if ((object)specificOp != null)
+			if (specificOp != null)
 			{
 				local2 = specificOp.getSpacing1();
 			}
@@ -389,7 +389,7 @@ namespace com.renvonix.design.client
 			v.spacing1 = local2;
 			FeatureLinearPatternMediator v3 = this;
 			com.renvonix.parametrics.IIntegerParameter local3;
-			if ((object)specificOp != null)
+			if (specificOp != null)
 			{
 				local3 = specificOp.getPatternNo2();
 			}
@@ -400,7 +400,7 @@ namespace com.renvonix.design.client
 			v3.patternNo2 = local3;
 			FeatureLinearPatternMediator v4 = this;
 			com.renvonix.parametrics.IDoubleParameter local4;
-			if ((object)specificOp != null)
+			if (specificOp != null)
 			{
 				local4 = specificOp.getSpacing2();
 			}
@@ -416,9 +416,9 @@ namespace com.renvonix.design.client
 		{
 			FeatureLinearPatternMediator specificThis = this;
 			ILinearPatternOperation linearOperation = (ILinearPatternOperation)(object)specificThis.getCurrentOperation();
-			specificThis.setPatternGeometry(((IPatternOperation)linearOperation).getPatternGeometry());
+			specificThis.setPatternGeometry(linearOperation.getPatternGeometry());
 			DesignContext context = specificThis.getContext();
-			context.selectAll(((IPatternOperation)linearOperation).getFeatures(), true);
+			context.selectAll(linearOperation.getFeatures(), true);
 			DesignInstance design = context.getCurrentDesign();
 			// Directions are restored only when the current design is a part. In any other design
 			// the previous direction fields are kept.
@@ -446,10 +446,10 @@ namespace com.renvonix.design.client
 		private MatingInstance findTargetInstance(IDesignMember designMember, IRemoteAxisProducerXYZ axisProducer)
 		{
 			MatingInstance result = null;
-			if ((object)axisProducer != null)
+			if (axisProducer != null)
 			{
 				DesignContext context = this.getContext();
-				result = (MatingInstance)(object)context.findTarget(designMember, axisProducer);
+				result = (MatingInstance)context.findTarget(designMember, axisProducer);
 			}
 			return result;
 		}

@@ -28,7 +28,7 @@ namespace com.renvonix.design.client
 			public override object rebroadcastObject(object candidate)
 			{
 				object result;
-				if (candidate is PlaneInstance || (candidate is FaceInstance && ((IGeometrySource)((FaceInstance)candidate).getFace()).hasNormalPlane()))
+				if (candidate is PlaneInstance || (candidate is FaceInstance && ((FaceInstance)candidate).getFace().hasNormalPlane()))
 				{
 					// The interest area is switched before the plane is stored, so listeners of
 					// the change see the mirror plane as the active area.
@@ -46,9 +46,9 @@ namespace com.renvonix.design.client
 			public MirrorPlaneRebroadcaster(FeatureMirrorPatternMediator u, com.renvonix.utils.Notable dummy0) : base(dummy0)
 			{
 				this.mediator = u;
-				if ((object)u == null)
+				if (u == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)u);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(u);
 				}
 			}
 
@@ -104,7 +104,7 @@ namespace com.renvonix.design.client
 
 		public void setMirrorPlane(MatingInstance candidate)
 		{
-			if ((object)planeInstance != (object)candidate)
+			if (planeInstance != candidate)
 			{
 				planeInstance = candidate;
 				this.mirrorPlaneChanged = true;
@@ -167,11 +167,11 @@ namespace com.renvonix.design.client
 				{
 					// The plane is moved into the coordinates of the member it belongs to; without
 					// a member it is used as it is.
-					result = ((IMember)dm).getTransform().transform(((IPlaneProducerXYZ)pp).getPlane());
+					result = dm.getTransform().transform(pp.getPlane());
 				}
 				else
 				{
-					result = ((IPlaneProducerXYZ)pp).getPlane();
+					result = pp.getPlane();
 				}
 			}
 			return result;
@@ -215,16 +215,16 @@ namespace com.renvonix.design.client
 		public override void updateCurrentOperation()
 		{
 			IMirrorPatternOperation mirrorOperation = (IMirrorPatternOperation)(object)this.getCurrentOperation();
-			this.setPatternGeometry(((IPatternOperation)mirrorOperation).getPatternGeometry());
+			this.setPatternGeometry(mirrorOperation.getPatternGeometry());
 			DesignContext context = this.getContext();
-			context.selectAll(((IPatternOperation)mirrorOperation).getFeatures(), true);
+			context.selectAll(mirrorOperation.getFeatures(), true);
 			DesignInstance design = context.getCurrentDesign();
 			IRemotePlaneProducerXYZ planeRef = null;
 			IRemotePlaneProducerXYZ tmp = mirrorOperation.getPlane();
 			planeRef = tmp;
-			if ((object)tmp != null)
+			if (tmp != null)
 			{
-				planeInstance = (MatingInstance)(object)context.findTarget(mirrorOperation.getPlaneMember(), planeRef);
+				planeInstance = (MatingInstance)context.findTarget(mirrorOperation.getPlaneMember(), planeRef);
 			}
 			else
 			{

@@ -293,7 +293,7 @@ namespace com.renvonix.design.client
                     // The true argument lets one state ID hold many edges, since a single feature
                     // usually creates several.
                     edgeMap = new HashMap(true);
-                    ForwardIterator iterator = (ForwardIterator) edges.start();
+                    ForwardIterator iterator = edges.start();
                     while (!iterator.atEnd())
                     {
                         IEdge edge = (IEdge) iterator.nextElement();

@@ -129,7 +129,7 @@ namespace com.renvonix.design.client
 					// The cast to MatingInstance assumes every plane, face, axis, edge, vertex and
 					// point instance is a MatingInstance; any other type throws
 					// InvalidCastException.
-					this.planes.add((object)(MatingInstance)nextObject);
+					this.planes.add((MatingInstance)nextObject);
 					// Once the flag is set, the check is skipped for later items, so isSectioned
 					// is asked only until the first sectioned face is found.
 					if (!this.sectionedFaces && 
@@ -141,7 +141,7 @@ namespace com.renvonix.design.client
 				}
 				if (this.selectAxisOrEdge(nextObject))
 				{
-					this.axes.add((object)(MatingInstance)nextObject);
+					this.axes.add((MatingInstance)nextObject);
 					if (!this.sectionedEdges && 
                         nextObject is EdgeInstance && 
                         ((EdgeInstance)nextObject).getEdge().isSectioned())
@@ -151,15 +151,15 @@ namespace com.renvonix.design.client
 				}
 				if (nextObject is VertexInstance || nextObject is PointInstance)
 				{
-					this.points.add((object)(MatingInstance)nextObject);
+					this.points.add((MatingInstance)nextObject);
 				}
 				if (this.selectCurvedFace(nextObject))
 				{
-					this.curvedSurfaces.add((object)(FaceInstance)nextObject);
+					this.curvedSurfaces.add((FaceInstance)nextObject);
 				}
 				if (nextObject is IReferencePointUV)
 				{
-					this.referencePoints.add((object)(IReferencePointUV)nextObject);
+					this.referencePoints.add((IReferencePointUV)nextObject);
 				}
 				if (nextObject is com.renvonix.engineering.IBlockPrimitive)
 				{
@@ -168,12 +168,12 @@ namespace com.renvonix.design.client
 					// an IReferencePointUV or the cast throws.
 					if (selectNodePrimitive(nextObject))
 					{
-						com.renvonix.constraint.IReferenceFigureUV node = ((com.renvonix.engineering.IPrimitive)(com.renvonix.engineering.IBlockPrimitive)nextObject).getPrimaryReferenceFigure();
-						this.referencePoints.add((object)(IReferencePointUV)node);
+						com.renvonix.constraint.IReferenceFigureUV node = ((com.renvonix.engineering.IBlockPrimitive)nextObject).getPrimaryReferenceFigure();
+						this.referencePoints.add((IReferencePointUV)node);
 					}
 					else
 					{
-						this.primitives.add((object)(com.renvonix.engineering.IBlockPrimitive)nextObject);
+						this.primitives.add((com.renvonix.engineering.IBlockPrimitive)nextObject);
 					}
 				}
 				if (nextObject is com.renvonix.design.sketchXYZ.IDesignSketchXYZ)

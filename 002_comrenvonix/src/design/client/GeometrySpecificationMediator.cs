@@ -525,7 +525,7 @@ namespace com.renvonix.design.client
                 // own reference, and drop every surface instance. Returning null removes the
                 // candidate from the rebroadcast selection.
                 if ((candidate is ReferenceGeometryInstance &&
-                    (object)((ReferenceGeometryInstance)candidate).getDesignReferenceGeometry() == mediator.currentGeometry) ||
+                    ((ReferenceGeometryInstance)candidate).getDesignReferenceGeometry() == mediator.currentGeometry) ||
                     candidate is SurfaceInstance)
                 {
                     returnValue = null;

@@ -139,7 +139,7 @@ namespace com.renvonix.design.client {
 					System.Object k;
 					// The JGL iterator is read through java.util.Enumeration, so nextElement both
 					// returns the element and advances, which ends the loop at atEnd.
-					k = ((java.util.Enumeration)a).nextElement();
+					k = a.nextElement();
 					if (k is IBlockPrimitive) {
 						IBlockPrimitive j;
 						j = (IBlockPrimitive)k;

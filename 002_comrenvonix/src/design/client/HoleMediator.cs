@@ -657,9 +657,9 @@ public sealed class HoleMediator : DesignStateMediator
 				setBasePlane(face, fi);
 				helper.setBoundaryCondition(
 				getSession().newBlindEndCondition(
-				    (IPointProducerXYZ)null,
-				    (IVectorProducerXYZ)null,
-				    (IDoubleParameter)null,
+                    null,
+                    null,
+                    null,
 				    true));
 				getBoundaryConditionMediator().
 				    setDirectionAndRootPoint(
@@ -683,9 +683,9 @@ public sealed class HoleMediator : DesignStateMediator
 			    setBasePlane(designPlane, pi);
 			    helper.setBoundaryCondition(
 			        getSession().newBlindEndCondition(
-				    (IPointProducerXYZ)null,
-				    (IVectorProducerXYZ)null,
-				    (IDoubleParameter)null,
+                    null,
+                    null,
+                    null,
 				    true));
 			    getBoundaryConditionMediator().
 			        setDirectionAndRootPoint(
@@ -704,9 +704,9 @@ public sealed class HoleMediator : DesignStateMediator
                     setBasePlane(designPlane, getContext().getCurrentPlane());
                     helper.setBoundaryCondition(
 			getSession().newBlindEndCondition(
-			    (IPointProducerXYZ)null,
-			    (IVectorProducerXYZ)null,
-			    (IDoubleParameter)null,
+                null,
+                null,
+                null,
 			    true));
                     getBoundaryConditionMediator().
                        	setDirectionAndRootPoint(

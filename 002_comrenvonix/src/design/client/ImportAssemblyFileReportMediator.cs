@@ -69,7 +69,7 @@ namespace com.renvonix.design.client {
 				ISolidBody body = (ISolidBody)iter.get();
 				
 				PartInstance pi = (PartInstance)subSessionPartInstanceMap.get(body);
-				String assyFileName = ((IEngineeringWorkspace)pi.getDesign().getOwner()).getName();
+				String assyFileName = pi.getDesign().getOwner().getName();
 				// -1 marks a part with no error count: no import state, or neither the body-check
 				// nor the healing report was requested.
 				int totalErrors = -1;

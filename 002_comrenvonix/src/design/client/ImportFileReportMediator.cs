@@ -174,7 +174,7 @@ namespace com.renvonix.design.client {
 			this.owner = owner;
 			this.inclusion = inclusion;
 			IDesign includedDesign = inclusion.getIncludedDesign();
-			if (includedDesign != (IDesign) null) {
+			if (includedDesign != null) {
 				// A null included design leaves design null; update then skips the configuration
 				// and suppression work.
 				this.design = DesignInstance.newInstance(context, this, includedDesign);
@@ -265,8 +265,8 @@ namespace com.renvonix.design.client {
 					: TransformXYZ.IDENTITY_TRANSFORM;
 			// Order is unit transform, then inclusion transform, then the owner's full transform,
 			// placing the part in top-level coordinates.
-			TransformXYZ result = this.owner != (AssemblyInstance) null
-					? TransformXYZ.newConcatenation(new TransformXYZ[] {
+			TransformXYZ result = this.owner != null
+                    ? TransformXYZ.newConcatenation(new TransformXYZ[] {
 										 unitTransform,
 										 inclusionTransform,
 										 this.owner.getTransform()})
@@ -290,18 +290,18 @@ namespace com.renvonix.design.client {
 		}
 		
 		public virtual bool isConfigurationAvailable() {
-			return this.isConfigurationAvailable((Integer) null);
+			return this.isConfigurationAvailable(null);
 		}
 		
 		public virtual bool isConfigurationAvailable(Integer includedDesignConfigID) {
-			if (this.design != (DesignInstance) null) {
-				if (includedDesignConfigID == (Integer) null) {
+			if (this.design != null) {
+				if (includedDesignConfigID == null) {
 					includedDesignConfigID = this.getDesignConfigurationId();
 				}
-				if (includedDesignConfigID != (Integer) null) {
+				if (includedDesignConfigID != null) {
 					IDesignConfiguration result = null;
-					result = (IDesignConfiguration)this.design.getDesign().getConfigurationById(includedDesignConfigID);
-					if (result != (IDesignConfiguration) null) {
+					result = this.design.getDesign().getConfigurationById(includedDesignConfigID);
+					if (result != null) {
 						return true;
 					}
 				}
@@ -319,21 +319,21 @@ namespace com.renvonix.design.client {
 		
 		[JavaFlags(0)]
 		public virtual void terminate() {
-			if (this.design != (DesignInstance) null) {
+			if (this.design != null) {
 				this.design.terminate();
 			}
-			this.context = (DesignContext) null;
-			this.owner = (AssemblyInstance) null;
-			this.inclusion = (IDesignInclusion) null;
+			this.context = null;
+			this.owner = null;
+			this.inclusion = null;
 		}
 		
 		[JavaFlags(0)]
 		public virtual void update(Integer assemblyConfigurationID, bool inputSuppression, bool isPartOfCurrent, bool forceUpdate, DesignContext.ChangeRecorder changeRecorder) {
 			bool configChanged = true;
-			if (this.inclusion != (IDesignInclusion) null && this.design != (DesignInstance) null) {
+			if (this.inclusion != null && this.design != null) {
 				Integer includedDesignConfID = this.getDesignConfigurationId(assemblyConfigurationID);
 				bool configAvailable = this.isConfigurationAvailable(includedDesignConfID);
-				bool inclusionSuppression = (bool) false;
+				bool inclusionSuppression = false;
 				bool updateConfigInfo = forceUpdate
 						? forceUpdate
 						: !changeRecorder.isAvailable() || changeRecorder.reinitializeInclusions();
@@ -346,8 +346,8 @@ namespace com.renvonix.design.client {
 					}
 					this.design.setIsMissingConfiguration(!configAvailable);
 					this.design.setSuppressed(!inputSuppression && !inclusionSuppression && configAvailable
-							? (bool) false
-							: (bool) true);
+							? false
+                            : true);
 					// Reset so the included design index is read again below after the refresh.
 					this.index = -1;
 				}
@@ -358,10 +358,10 @@ namespace com.renvonix.design.client {
 				// The included design is suppressed if the parent is, the inclusion is, or its
 				// configuration is missing.
 				this.design.updateAll(includedDesignConfID, !inputSuppression && !inclusionSuppression && configAvailable
-						? (bool) false
-						: (bool) true, isPartOfCurrent, forceUpdate, changeRecorder);
+						? false
+                        : true, isPartOfCurrent, forceUpdate, changeRecorder);
 			}
-			if (this.inclusion != (IDesignInclusion) null) {
+			if (this.inclusion != null) {
 				if (this.index == -1) {
 					this.index = this.inclusion.getIncludedDesignIndex();
 				}
@@ -369,8 +369,8 @@ namespace com.renvonix.design.client {
 			// Non-root inclusions keep 0 and use getRootColor instead.
 			this.color = 0;
 			if (this.isRoot()) {
-				IDesignConfiguration activeConfig = ((IDesignConfiguration)this.owner.getDesign().getActiveConfiguration());
-				if (activeConfig != (IDesignConfiguration) null) {
+				IDesignConfiguration activeConfig = this.owner.getDesign().getActiveConfiguration();
+				if (activeConfig != null) {
 					this.color = activeConfig.getDefaultColor();
 				}
 			}

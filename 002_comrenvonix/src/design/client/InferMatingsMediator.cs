@@ -481,7 +481,7 @@ namespace com.renvonix.design.client {
                     ((IDesignSessionReplicated)(this.getSession())).newMatingsForPreview(fixedMember, transformedMember, null, this.getCurrentTransaction(), operations, names, index, this.matingRegeneratesDesign);
                 }
                 else {
-                    ((IDesignSessionReplicated)(this.getSession())).newMatings(initialSnapshot, false, fixedMember, transformedMember, null, this.getCurrentTransaction(), operations, names, index, this.matingRegeneratesDesign);
+                    this.getSession().newMatings(initialSnapshot, false, fixedMember, transformedMember, null, this.getCurrentTransaction(), operations, names, index, this.matingRegeneratesDesign);
                 }
                 com.fenvovio.jgl.ForwardIterator itr2 = inferences.start();
                 while (!itr2.atEnd()) {
@@ -512,10 +512,10 @@ namespace com.renvonix.design.client {
                 inference = ((com.renvonix.design.client.MatingInference)(itr.nextElement()));
                 operation = inference.getOperation();
                 if (operation != null) {
-                    mating = ((IDesignAssemblyOperation)(operation)).getMating();
+                    mating = operation.getMating();
                     if (mating != null) {
                         matingList.add(mating);
-                        instanceList.add(((IMateOperation)(operation)).getSecondMember());
+                        instanceList.add(operation.getSecondMember());
                     }
                 }
                 inferenceList.add(inference);
@@ -528,10 +528,10 @@ namespace com.renvonix.design.client {
                     member = ((IDesignMember)(instanceList.front()));
                 }
                 if (forPreview) {
-                    ((IDesignSessionReplicated)(this.getSession())).removeMatingsForPreview(member, matingList, true);
+                    this.getSession().removeMatingsForPreview(member, matingList, true);
                 }
                 else {
-                    ((IDesignSessionReplicated)(this.getSession())).removeMatings(member, matingList, true);
+                    this.getSession().removeMatings(member, matingList, true);
                 }
             }
             finally {
@@ -571,7 +571,7 @@ namespace com.renvonix.design.client {
                     inference.setName(name);
                     // The old operation is cast without a null check, so every inference passed
                     // here must already carry an operation.
-                    oldMating = ((IDesignAssemblyOperation)(oldOperation)).getMating();
+                    oldMating = oldOperation.getMating();
                     secondMember = null;
                     firstMember = null;
                     inst = inference.getSecondInstance();
@@ -579,13 +579,13 @@ namespace com.renvonix.design.client {
                         secondMember = inst.getMember(true);
                     }
                     if (forPreview) {
-                        ((IDesignSessionReplicated)(this.getSession())).modifyMatingForPreview(secondMember, offset, this.getCurrentTransaction(), oldMating, ((IMateOperation)(operation)), name);
+                        this.getSession().modifyMatingForPreview(secondMember, offset, this.getCurrentTransaction(), oldMating, operation, name);
                     }
                     else {
-                        ((IDesignSessionReplicated)(this.getSession())).modifyMating(secondMember, firstMember, offset, this.getCurrentTransaction(), oldMating, ((IMateOperation)(operation)), name);
+                        this.getSession().modifyMating(secondMember, firstMember, offset, this.getCurrentTransaction(), oldMating, operation, name);
                     }
                     inference.refreshData(this.matingRegeneratesDesign);
-                    newMating = ((IDesignAssemblyOperation)(operation)).getMating();
+                    newMating = operation.getMating();
                     if (newMating.hasErrors()) {
                         success = false;
                     }
@@ -600,7 +600,7 @@ namespace com.renvonix.design.client {
         private void cancelAngle(MatingInference inference) {
             IAngleParameter angle = inference.getAngleParameter();
             if (angle != null) {
-                ((IEngineeringSessionReplicated)(this.getSession())).removeParameter(angle);
+                this.getSession().removeParameter(angle);
                 inference.setAngleParameter(null);
             }
         }
@@ -608,7 +608,7 @@ namespace com.renvonix.design.client {
         private void cancelOffset(MatingInference inference) {
             com.renvonix.parametrics.IDoubleParameter offset = inference.getOffsetParameter();
             if (offset != null) {
-                ((IEngineeringSessionReplicated)(this.getSession())).removeParameter(offset);
+                this.getSession().removeParameter(offset);
                 inference.setOffsetParameter(null);
             }
         }
@@ -658,8 +658,8 @@ namespace com.renvonix.design.client {
             IDesignMateOperation operation = inference.getOperation();
             if (operation != null) {
                 DesignContext context = this.getContext();
-                object firstTarget = context.findTarget(((IMateOperation)(operation)).getFirstMember(), ((IMateOperation)(operation)).getFirstTarget(false));
-                object secondTarget = context.findTarget(((IMateOperation)(operation)).getSecondMember(), ((IMateOperation)(operation)).getSecondTarget(false));
+                object firstTarget = context.findTarget(operation.getFirstMember(), operation.getFirstTarget(false));
+                object secondTarget = context.findTarget(operation.getSecondMember(), operation.getSecondTarget(false));
                 if ((firstTarget is MatingInstance) 
                             && (secondTarget is MatingInstance)) {
                     inference.setFirstInstance(((MatingInstance)(firstTarget)));

@@ -139,15 +139,15 @@ namespace com.renvonix.design.client
             DesignContext context = getContext();
             context.addCurrentSelectionObserver(selectionObserver);
             ForwardIterator iterator = selectedElements.start();
-            while (((java.util.Enumeration)iterator).hasMoreElements())
+            while (iterator.hasMoreElements())
             {
-                System.Object selectedObject = (System.Object) iterator.get();
+                System.Object selectedObject = iterator.get();
                 if (selectedObject is FaceInstance)
                 {
                     com.renvonix.topology.IFace face = ((FaceInstance)selectedObject).getFace();
                     // Only faces with a normal plane can serve as a base plane. The first
                     // acceptable face or datum plane in the selection wins.
-                    if (((IGeometrySource)face).hasNormalPlane())
+                    if (face.hasNormalPlane())
                     {
                         setBasePlaneInstance((FaceInstance)selectedObject);
                         break;
@@ -333,9 +333,9 @@ namespace com.renvonix.design.client
         {
             Sequence allStates = currentSubSession.getAllStates();
             ForwardIterator iterator = allStates.start();
-            while (((java.util.Enumeration)iterator).hasMoreElements())
+            while (iterator.hasMoreElements())
             {
-                IDesignState tempState = (IDesignState)((java.util.Enumeration)iterator).nextElement();
+                IDesignState tempState = (IDesignState)iterator.nextElement();
                 System.Object operation = tempState.getOperation();
                 if (operation is com.renvonix.design.SM.IBaseCatalogFeatureOperation)
                 {
@@ -399,7 +399,7 @@ namespace com.renvonix.design.client
                         }
                         else
                         {
-                            PlaneXYZ producerPlane = ((IPlaneProducerXYZ)catalogFeaturePlaneProducer).getPlane();
+                            PlaneXYZ producerPlane = catalogFeaturePlaneProducer.getPlane();
                             // If the producer has no plane yet, the base plane gives the step
                             // direction.
                             if (producerPlane == null)
@@ -580,7 +580,7 @@ namespace com.renvonix.design.client
                 CatalogFeaturePlaneInfoHolder geometryInfo = new CatalogFeaturePlaneInfoHolder(basePlaneMember, basePlaneTarget,
                     alignObjectMember, alignObjectTarget, getRevolveAngle(), null);
                 IGeometryProducer producer;
-                returnValue = producer = (IGeometryProducer)getSession().getGeometryProducer((GeometryInfoHolder)geometryInfo);
+                returnValue = producer = getSession().getGeometryProducer(geometryInfo);
                 catalogFeaturePlaneProducer = (ICatalogFeaturePlaneProducer)producer;
             }
             else
@@ -595,7 +595,7 @@ namespace com.renvonix.design.client
                 // The committed origin is saved before the new states are created. After the
                 // post-commit reset, centerSketch uses it to offset the next copy instead of
                 // re-centring.
-                lastPlacementXYZ = ((IPlaneProducerXYZ)catalogFeaturePlaneProducer).getPlane().origin;
+                lastPlacementXYZ = catalogFeaturePlaneProducer.getPlane().origin;
                 if (rotAngParameter != null)
                 {
                     lastAngle = rotAngParameter.getAngle();
@@ -606,7 +606,7 @@ namespace com.renvonix.design.client
                 // resetInstances re-resolves them into new instances after the mediator is
                 // detached.
                 currentSession.setLastCatalogFeatureSources(getBasePlaneSource(), getAlignmentRefSource());
-                ((IDesignSessionReplicated)currentSession).newCatalogFeatureStates(currentSubSession.getParameters(),
+                currentSession.newCatalogFeatureStates(currentSubSession.getParameters(),
                     getCurrentTransaction(), catalogFeaturePlaneProducer, baseSketch,
                     operationNameSuffixRoot, operationsToMap);
             }
@@ -643,13 +643,13 @@ namespace com.renvonix.design.client
             {
                 // Another instance of this class may have activated this mediator before us and Selected these instances.
                 // This would have activated InterestObservers working on this mediator so we need to use the new instances.
-                basePlaneInstance = (MatingInstance)((DesignContext)getContext()).findTarget(null, basePlaneSource);
+                basePlaneInstance = (MatingInstance)getContext().findTarget(null, basePlaneSource);
             }
             if (alignRefSource != null)
             {
                 // Another instance of this class may have activated this mediator before us and Selected these instances.
                 // This would have activated InterestObservers working on this mediator so we need to use the new instances.
-                alignmentRefInstance = (MatingInstance)((DesignContext)getContext()).findTarget(null, alignRefSource);
+                alignmentRefInstance = (MatingInstance)getContext().findTarget(null, alignRefSource);
             }
         }
         
@@ -700,7 +700,7 @@ namespace com.renvonix.design.client
                         {
                             // set as basePlane if .hasNormalPlane
                             com.renvonix.topology.IFace face = ((FaceInstance)selectedObject).getFace();
-                            if (((IGeometrySource)face).hasNormalPlane())
+                            if (face.hasNormalPlane())
                                 mediator.setBasePlaneInstance((FaceInstance)selectedObject);
                         }
                         else if (selectedObject is PlaneInstance)

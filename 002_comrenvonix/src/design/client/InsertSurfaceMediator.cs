@@ -68,7 +68,7 @@ namespace com.renvonix.design.client
                     IFace candidate = ((FaceInstance)item).getFace();
                     // A face passes only if it has a normal plane, so curved faces cannot be
                     // picked as planar geometry.
-                    result = ((IGeometrySource)candidate).hasNormalPlane();
+                    result = candidate.hasNormalPlane();
                 }
                 else if (item is PlaneInstance)
                 {
@@ -788,7 +788,7 @@ namespace com.renvonix.design.client
 
             Sequence operations = new Array();
             Sequence localOperations = new Array();
-            IBusyBodyContextObject busyContext = ((IReplicatingSession)getContext().getEngineeringSession()).getBusyBodyContext();
+            IBusyBodyContextObject busyContext = getContext().getEngineeringSession().getBusyBodyContext();
             int index = 0;
             string progressMessage = null;
 
@@ -818,7 +818,7 @@ namespace com.renvonix.design.client
             this.fromEdit = true;
             this.shouldEnableOK = false;
             IInsertSurfaceOperation op = (IInsertSurfaceOperation)getCurrentOperation();
-            selectTopology(((ITopologyOperation)op).getTargets());
+            selectTopology(op.getTargets());
 
             InsertSurfaceOperationOptions options = new InsertSurfaceOperationOptions();
             this.insertSurfaceOptions = options;
@@ -826,14 +826,14 @@ namespace com.renvonix.design.client
             this.surface = op.getSurface();
             setName(((INameProducer)this.surface).getName());
             this.enttyStrWrapper = null;
-            setColor(((IDesignOperation)op).getColor());
-            setReflectivity(((IDesignOperation)op).getReflectivity());
-            setVisible(((IVisible)op).isVisible());
+            setColor(op.getColor());
+            setReflectivity(op.getReflectivity());
+            setVisible(op.isVisible());
             // The inputs are reset before the old transform is read, so the edit starts from no
             // pending move.
             resetSelection();
             this.oldTransformation = this.surface.getTransform();
-            java.lang.Integer activeConfigId = ((IDesignComponent)((IDesignOperation)op).getState()).getOwner().getOwnedDesign().getActiveConfiguration().getId();
+            java.lang.Integer activeConfigId = op.getState().getOwner().getOwnedDesign().getActiveConfiguration().getId();
 
             // The body is taken for the owner's active configuration only.
             this.thisBody = this.surface.getSurfaceBody(activeConfigId);

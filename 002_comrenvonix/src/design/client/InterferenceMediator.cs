@@ -61,13 +61,13 @@ namespace com.renvonix.design.client
 			this.hidePartsOption = false;
 			this.showAllIntOption = false;
 			this.wireframePartsOption = false;
-			this.interferenceDataArray = (Sequence)new Array();
+			this.interferenceDataArray = new Array();
 			this.currentInterferenceIndex = -1;
-			this.componentsG1 = (Sequence)new Array();
-			this.componentsG2 = (Sequence)new Array();
+			this.componentsG1 = new Array();
+			this.componentsG2 = new Array();
 			this.userGroupOption = -1;
-			this.selectedComponents = (Sequence)new Array();
-			this.selectionObserver = (SelectionObserver)new SelectionHandler(this);
+			this.selectedComponents = new Array();
+			this.selectionObserver = new SelectionHandler(this);
         }
         public void apply() {}
 
@@ -90,7 +90,7 @@ namespace com.renvonix.design.client
 
         public override object exportSettings()
         {
-            object settings = (object)new com.renvonix.design.client.InterferenceMediator.Settings(this.globalCheckMode, this.userGroupOption);
+            object settings = new com.renvonix.design.client.InterferenceMediator.Settings(this.globalCheckMode, this.userGroupOption);
 			return settings;
         }
 
@@ -273,7 +273,7 @@ namespace com.renvonix.design.client
 			while(indices.hasMoreElements())
 			{
 				int index = ((Integer)indices.nextElement()).intValue();
-				this.componentsG1.add((object)previous.at(index));
+				this.componentsG1.add(previous.at(index));
 			}
         }
 
@@ -285,7 +285,7 @@ namespace com.renvonix.design.client
 			while(indices.hasMoreElements())
 			{
 				int index = ((Integer)indices.nextElement()).intValue();
-				this.componentsG2.add((object)previous.at(index));
+				this.componentsG2.add(previous.at(index));
 			}
         }
 
@@ -331,7 +331,7 @@ namespace com.renvonix.design.client
         /// </summary>
         public InterferenceData getCurrentInterferenceData()
         {
-            InterferenceData result = this.currentInterferenceIndex < 0 || this.currentInterferenceIndex >= this.interferenceDataArray.size() ? (InterferenceData) null : (InterferenceData) this.interferenceDataArray.at(this.currentInterferenceIndex);
+            InterferenceData result = this.currentInterferenceIndex < 0 || this.currentInterferenceIndex >= this.interferenceDataArray.size() ? null : (InterferenceData) this.interferenceDataArray.at(this.currentInterferenceIndex);
 			return result;
         }
 
@@ -370,7 +370,7 @@ namespace com.renvonix.design.client
         /// </summary>
         private Sequence getMembersFromPartInstances(Sequence partInstances)
         {
-            Sequence members = (Sequence)new Array();
+            Sequence members = new Array();
 			int count = partInstances.size();
 			for(int i = 0; i < count; i++)
 			{
@@ -397,13 +397,13 @@ namespace com.renvonix.design.client
             Sequence result;
 			if(originalData != null && !originalData.isEmpty() && originalData.size() > 2)
 			{
-				Sequence unique = (Sequence)new Array();
+				Sequence unique = new Array();
 				for(int i = 0; i < originalData.size(); i++)
 				{
 					InterferenceData data = (InterferenceData)originalData.at(i);
 					if(unique.size() == 0)
 					{
-						unique.add((object)data);
+						unique.add(data);
 					}
 					else
 					{
@@ -414,7 +414,7 @@ namespace com.renvonix.design.client
 							// This tests only the swapped order, member 1 against member 2 and
 							// member 2 against member 1. Equals is called on data's members, so
 							// these must be non-null.
-							if(((object)data.getDesignMember1()).Equals((object)existing.getDesignMember2()) && ((object)data.getDesignMember2()).Equals((object)existing.getDesignMember1()))
+							if(data.getDesignMember1().Equals(existing.getDesignMember2()) && data.getDesignMember2().Equals(existing.getDesignMember1()))
 							{
 								break;
 							}
@@ -423,7 +423,7 @@ namespace com.renvonix.design.client
 						// match.
 						if(j == unique.size())
 						{
-							unique.add((object)data);
+							unique.add(data);
 						}
 					}
 				}
@@ -446,8 +446,8 @@ namespace com.renvonix.design.client
         {
             Enumeration items = null;
 			object component = null;
-			Sequence subParts = (Sequence)new Array();
-			AssemblyInstance assembly = (AssemblyInstance) null;
+			Sequence subParts = new Array();
+			AssemblyInstance assembly = null;
 			// The scratch list is rebuilt on every call, so earlier selections do not pile up.
 			this.selectedComponents.clear();
 			object item = null;
@@ -468,22 +468,22 @@ namespace com.renvonix.design.client
 						component = (PartInstance) item;
 						if(!this.selectedComponents.contains(component))
 						{
-							this.selectedComponents.add((object)component);
+							this.selectedComponents.add(component);
 						}
 					}
 					else if(item is AssemblyInstance)
 					{
 						this.setUserGroupMode();
 						assembly = (AssemblyInstance) item;
-						assembly.collectAllSubParts((Container)subParts);
+						assembly.collectAllSubParts(subParts);
 						if(!subParts.isEmpty())
 						{
 							for(int i = 0; i < subParts.size(); i++)
 							{
 								PartInstance part = (PartInstance) subParts.at(i);
-								if(!this.selectedComponents.contains((object)part))
+								if(!this.selectedComponents.contains(part))
 								{
-									this.selectedComponents.add((object)part);
+									this.selectedComponents.add(part);
 								}
 							}
 						}
@@ -494,7 +494,7 @@ namespace com.renvonix.design.client
 						component = ((MatingInstance) item).getOwner();
 						if(!this.selectedComponents.contains(component))
 						{
-							this.selectedComponents.add((object)component);
+							this.selectedComponents.add(component);
 						}
 					}
 				}
@@ -603,14 +603,14 @@ namespace com.renvonix.design.client
 			[JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // Settings
 
@@ -627,11 +627,11 @@ namespace com.renvonix.design.client
 			/// </summary>
 			public override void updateSelectionObserver(Selection selection, object argument)
 			{
-				object first = selection.countSelectedElements() <= 0 ? (object) null : selection.getFirstSelectedElement();
+				object first = selection.countSelectedElements() <= 0 ? null : selection.getFirstSelectedElement();
 				if(first != null)
 				{
 					this.mediator.processSelections(selection.getSelectedElements());
-					this.mediator.noteChanges((object)selection);
+					this.mediator.noteChanges(selection);
 				}
 			}
 
@@ -640,7 +640,7 @@ namespace com.renvonix.design.client
 				this.mediator = mediator;
 				if(mediator == null)
 				{
-					Class type = com.ms.vjsharp.lang.ObjectImpl.getClass((object)mediator);
+					Class type = com.ms.vjsharp.lang.ObjectImpl.getClass(mediator);
 				}
 			}
 
@@ -648,14 +648,14 @@ namespace com.renvonix.design.client
 			[JavaFlags(4227077)]
 			public override object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		} // SelectionHandler
     } // InterferenceMediator

@@ -249,7 +249,7 @@ namespace com.renvonix.design.client
             // holds zero or a negative count. Values that are not Integer pass through unchanged.
             if (columnCountValue is Integer && ((Integer)columnCountValue).intValue() <= 0)
                 columnCountValue = new Integer(1);
-            IParameter parameter = (IParameter)columnCount;
+            IParameter parameter = columnCount;
             System.Object value = this.columnCountValue = columnCountValue;
             modifyParameterValue(parameter, value);
         }
@@ -266,7 +266,7 @@ namespace com.renvonix.design.client
         /// </summary>
         public void setColumnSpacing(System.Object columnSpacingValue)
         {
-            IParameter parameter = (IParameter)columnSpacing;
+            IParameter parameter = columnSpacing;
             System.Object value = this.columnSpacingValue = columnSpacingValue;
             modifyParameterValue(parameter, value);
         }
@@ -282,7 +282,7 @@ namespace com.renvonix.design.client
             // Same clamp as setColumnCount: anything at or below zero becomes one.
             if (layerCountValue is Integer && ((Integer)layerCountValue).intValue() <= 0)
                 layerCountValue = new Integer(1);
-            IParameter parameter = (IParameter)layerCount;
+            IParameter parameter = layerCount;
             System.Object value = this.layerCountValue = layerCountValue;
             modifyParameterValue(parameter, value);
         }
@@ -295,7 +295,7 @@ namespace com.renvonix.design.client
 
         public void setLayerSpacing(System.Object layerSpacingValue)
         {
-            IParameter parameter = (IParameter)layerSpacing;
+            IParameter parameter = layerSpacing;
             System.Object value = this.layerSpacingValue = layerSpacingValue;
             modifyParameterValue(parameter, value);
         }
@@ -311,7 +311,7 @@ namespace com.renvonix.design.client
             // Same clamp as setColumnCount: anything at or below zero becomes one.
             if (rowCountValue is Integer && ((Integer)rowCountValue).intValue() <= 0)
                 rowCountValue = new Integer(1);
-            IParameter parameter = (IParameter)rowCount;
+            IParameter parameter = rowCount;
             System.Object value = this.rowCountValue = rowCountValue;
             modifyParameterValue(parameter, value);
         }
@@ -324,7 +324,7 @@ namespace com.renvonix.design.client
 
         public void setRowSpacing(System.Object rowSpacingValue)
         {
-            IParameter parameter = (IParameter)rowSpacing;
+            IParameter parameter = rowSpacing;
             System.Object value = this.rowSpacingValue = rowSpacingValue;
             modifyParameterValue(parameter, value);
         }
@@ -381,7 +381,7 @@ namespace com.renvonix.design.client
             // Assumes at least one seed component. front() on an empty sequence would fail here.
             DesignInstance designInstance = (DesignInstance)seedComponents.front();
             IPatternable patternable = designInstance.getOwner().getInclusion();
-            if (patternable != null && !((System.Object)patternable).Equals((System.Object)originalPatternable))
+            if (patternable != null && !patternable.Equals(originalPatternable))
             {
                 patternableChanged = true;
             }
@@ -407,7 +407,7 @@ namespace com.renvonix.design.client
             {
                 return false;
             }
-            if (!((IParameter)columnCount).isValid() || !((IParameter)layerCount).isValid() || !((IParameter)rowCount).isValid())
+            if (!columnCount.isValid() || !layerCount.isValid() || !rowCount.isValid())
             {
                 return false;
             }
@@ -439,7 +439,7 @@ namespace com.renvonix.design.client
                 // seed must be set before committing an edit.
                 DesignInstance designInstance = ((seedComponents == null) ? null : (DesignInstance)seedComponents.front());
                 IPatternable patternable = designInstance.getOwner().getInclusion();
-                IMating mating = ((IDesignAssemblyOperation)getCurrentPatternOperation()).getMating();
+                IMating mating = getCurrentPatternOperation().getMating();
                 // getMember(true) is used when editing an existing pattern, while newOperation
                 // uses getMember() with no argument. The two calls are not interchangeable here.
                 IMember member = ((currentRowDirectionInstance == null) ? null : currentRowDirectionInstance.getMember(true));
@@ -456,7 +456,7 @@ namespace com.renvonix.design.client
             else
             {
                 IComponentPatternOperation newPatternOperation = newOperation();
-                ((IDesignSessionReplicated)getContext().getCurrentSession()).newMating(getCurrentTransaction(), (IDesignAssemblyOperation)newPatternOperation, getName());
+                getContext().getCurrentSession().newMating(getCurrentTransaction(), newPatternOperation, getName());
             }
             // Deactivating clears every parameter and direction field via onDeactivate, so nothing
             // may read them after commit.
@@ -470,17 +470,17 @@ namespace com.renvonix.design.client
             // in whatever units the user sees.
             double unit = displayToModelDistanceUnits(1.0);
             rowCountValue = new Integer(1);
-            rowCount = ((IEngineeringSessionReplicated)(getContext().getCurrentSession())).newIntegerParameter(null, (Integer)rowCountValue);
+            rowCount = getContext().getCurrentSession().newIntegerParameter(null, (Integer)rowCountValue);
             columnCountValue = new Integer(1);
-            columnCount = ((IEngineeringSessionReplicated)(getContext().getCurrentSession())).newIntegerParameter(null, (Integer)columnCountValue);
+            columnCount = getContext().getCurrentSession().newIntegerParameter(null, (Integer)columnCountValue);
             layerCountValue = new Integer(1);
-            layerCount = ((IEngineeringSessionReplicated)(getContext().getCurrentSession())).newIntegerParameter(null, (Integer)layerCountValue);
+            layerCount = getContext().getCurrentSession().newIntegerParameter(null, (Integer)layerCountValue);
             rowSpacingValue = new Double(1.0 * unit);
-            rowSpacing = ((IEngineeringSessionReplicated)(getContext().getCurrentSession())).newDoubleParameter(null, (Double)rowSpacingValue);
+            rowSpacing = getContext().getCurrentSession().newDoubleParameter(null, (Double)rowSpacingValue);
             columnSpacingValue = new Double(1.0 * unit);
-            columnSpacing = ((IEngineeringSessionReplicated)(getContext().getCurrentSession())).newDoubleParameter(null, (Double)columnSpacingValue);
+            columnSpacing = getContext().getCurrentSession().newDoubleParameter(null, (Double)columnSpacingValue);
             layerSpacingValue = new Double(1.0 * unit);
-            layerSpacing = ((IEngineeringSessionReplicated)(getContext().getCurrentSession())).newDoubleParameter(null, (Double)layerSpacingValue);
+            layerSpacing = getContext().getCurrentSession().newDoubleParameter(null, (Double)layerSpacingValue);
         }
 
         /// <summary>
@@ -660,7 +660,7 @@ namespace com.renvonix.design.client
                     {
                         getContext().select(currentLayerDirectionInstance, false);
                     }
-                    IPatternable patternSeed = ((IComponentPatternOperation)currentLinearPatternOperation).getPatternSeed();
+                    IPatternable patternSeed = currentLinearPatternOperation.getPatternSeed();
                     InclusionInstance findInclusion1 = ((AssemblyInstance)(getContext().getCurrentDesign())).findInclusion((IDesignInclusion)patternSeed);
                     // The seed may no longer be found in the current assembly. In that case no
                     // component is selected.
@@ -685,10 +685,10 @@ namespace com.renvonix.design.client
         public override void useCurrentSelection()
         {
             Sequence currentSelectedElements = getContext().getCurrentSelectedElements();
-            ForwardIterator forwardIterator = (ForwardIterator)currentSelectedElements.start();
-            while (!((InputIterator)forwardIterator).atEnd())
+            ForwardIterator forwardIterator = currentSelectedElements.start();
+            while (!forwardIterator.atEnd())
             {
-                System.Object currentValue = ((java.util.Enumeration)forwardIterator).nextElement();
+                System.Object currentValue = forwardIterator.nextElement();
                 // Both type tests are needed because the owner is taken through TopologyInstance,
                 // while the filter is on MatingInstance.
                 if (currentValue is MatingInstance && currentValue is TopologyInstance)
@@ -719,11 +719,11 @@ namespace com.renvonix.design.client
             {
                 valid = true;
             }
-            else if (matingInstance is EdgeInstance && ((IGeometrySource)((EdgeInstance)matingInstance).getEdge()).hasSymmetryAxis())
+            else if (matingInstance is EdgeInstance && ((EdgeInstance)matingInstance).getEdge().hasSymmetryAxis())
             {
                 valid = true;
             }
-            else if (matingInstance is FaceInstance && ((IGeometrySource)((FaceInstance)matingInstance).getFace()).hasSymmetryAxis())
+            else if (matingInstance is FaceInstance && ((FaceInstance)matingInstance).getFace().hasSymmetryAxis())
             {
                 valid = true;
             }
@@ -785,9 +785,9 @@ namespace com.renvonix.design.client
                 rows = rowCount.getInteger().intValue();
                 columns = columnCount.getInteger().intValue();
                 layers = layerCount.getInteger().intValue();
-                rowStep = ((IParameter)rowSpacing).getDoubleValue();
-                columnStep = ((IParameter)columnSpacing).getDoubleValue();
-                layerStep = ((IParameter)layerSpacing).getDoubleValue();
+                rowStep = rowSpacing.getDoubleValue();
+                columnStep = columnSpacing.getDoubleValue();
+                layerStep = layerSpacing.getDoubleValue();
                 // Counts of zero or below are treated as one here, so a bad parameter value still
                 // gives a pattern with no negative or empty loop ranges.
                 if (rows <= 0)

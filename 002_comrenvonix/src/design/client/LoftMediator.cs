@@ -613,7 +613,7 @@ namespace com.renvonix.design.client
 			/// </summary>
 			public override object rebroadcastObject(object candidate)
 			{
-				return (candidate is FaceInstance) ? candidate : (candidate is IDesignSketch) ? candidate : (candidate is IDesignSketchXYZ) ? candidate : (candidate is IDesignState) ? (object)((IDesignState)candidate).getDefinedSketch() : (candidate is PointInstance) ? candidate : null;
+				return (candidate is FaceInstance) ? candidate : (candidate is IDesignSketch) ? candidate : (candidate is IDesignSketchXYZ) ? candidate : (candidate is IDesignState) ? ((IDesignState)candidate).getDefinedSketch() : (candidate is PointInstance) ? candidate : null;
 			}
 		}
 	}

@@ -301,7 +301,7 @@ namespace com.renvonix.design.client
             // changed, so repeated identical calls do not re-apply the mating in preview.
             if (this.type != type || offsetChanged || tangentFlagChanged)
             {
-                if ((System.Object)measuredOffset != null)
+                if (measuredOffset != null)
                 {
                     offsetValue = measuredOffset;
                 }
@@ -339,8 +339,8 @@ namespace com.renvonix.design.client
                 originalType = 0;
                 type = 0;
                 setName(null);
-                setCurrentOperation((IDesignOperation)null);
-                resetCurrentInstances((IDesignMateOperation)null);
+                setCurrentOperation(null);
+                resetCurrentInstances(null);
                 // The session transaction is cancelled at most once and only if this mediator
                 // opened it. hasCommitedOrCancelled keeps a later commit or cancel from closing it
                 // again.
@@ -697,7 +697,7 @@ namespace com.renvonix.design.client
             IMember fixedMember = fixMember ? secondInstance.getMember(true) : null;
             if (previousMating != null)
             {
-                getSession().modifyMating(fixedMember, null, null, getCurrentTransaction(), previousMating, (IMateOperation)operation, getName());
+                getSession().modifyMating(fixedMember, null, null, getCurrentTransaction(), previousMating, operation, getName());
             }
             else
             {
@@ -809,8 +809,8 @@ namespace com.renvonix.design.client
             originalType = 0;
             type = 0;
             setName(null);
-            setCurrentOperation((IDesignOperation)null);
-            resetCurrentInstances((IDesignMateOperation)null);
+            setCurrentOperation(null);
+            resetCurrentInstances(null);
         }
         [JavaFlags(0x4)]
         public virtual bool restoreDefaultsOnCommit()
@@ -827,7 +827,7 @@ namespace com.renvonix.design.client
         }
         public virtual bool hasSelectionChanged(MatingInstance firstSelection, MatingInstance secondSelection)
         {
-            return (System.Object)firstInstance != (System.Object)firstSelection || (System.Object)secondInstance != (System.Object)secondSelection;
+            return firstInstance != firstSelection || secondInstance != secondSelection;
         }
         public virtual void updateInstances(MatingInstance firstSelection, MatingInstance secondSelection)
         {
@@ -845,7 +845,7 @@ namespace com.renvonix.design.client
                     // different owners unless associated geometry is involved. A rejected pair
                     // clears both instances.
                     if (validReferenceGeometry && !samePattern && !patternConnected
-                        && (geometryAssociated || (System.Object)firstSelection.getOwner() != (System.Object)secondSelection.getOwner()))
+                        && (geometryAssociated || firstSelection.getOwner() != secondSelection.getOwner()))
                     {
                         IDesignMateOperation operation = getCurrentMateOperation();
                         resetCurrentInstances(operation);
@@ -1002,7 +1002,7 @@ namespace com.renvonix.design.client
             if (count == 1)
             {
                 MatingInstance only = (MatingInstance)selected.front();
-                if ((System.Object)only == (System.Object)secondInstance)
+                if (only == secondInstance)
                 {
                     // A single element keeps its role: it stays second if it was already the
                     // second instance, and otherwise becomes first.
@@ -1019,7 +1019,7 @@ namespace com.renvonix.design.client
                 MatingInstance second = (MatingInstance)selected.back();
                 // With two elements, the one already used as first keeps that role, whatever order
                 // the selection holds them in.
-                if ((System.Object)second == (System.Object)firstInstance)
+                if (second == firstInstance)
                 {
                     MatingInstance swap = first;
                     first = second;
@@ -1037,7 +1037,7 @@ namespace com.renvonix.design.client
                 {
                     MatingInstance candidate = (MatingInstance)iterator.nextElement();
                     first = candidate;
-                    if (firstInstance != null && (System.Object)candidate.getOwner() != (System.Object)firstInstance.getOwner() && (System.Object)candidate != (System.Object)secondInstance)
+                    if (firstInstance != null && candidate.getOwner() != firstInstance.getOwner() && candidate != secondInstance)
                     {
                         break;
                     }
@@ -1046,7 +1046,7 @@ namespace com.renvonix.design.client
                 while (!iterator.atEnd())
                 {
                     MatingInstance candidate = (MatingInstance)iterator.nextElement();
-                    if ((System.Object)candidate != (System.Object)first && (System.Object)candidate != (System.Object)secondInstance && (System.Object)candidate.getOwner() != (System.Object)first.getOwner())
+                    if (candidate != first && candidate != secondInstance && candidate.getOwner() != first.getOwner())
                     {
                         second = candidate;
                         break;
@@ -1082,9 +1082,9 @@ namespace com.renvonix.design.client
             {
                 // Picking a different mating starts editing it. With NEW_NO_PREVIEW current, the
                 // pending apply is reset instead of opening an edit.
-                if ((System.Object)operation != (System.Object)getCurrentOperation())
+                if (operation != getCurrentOperation())
                 {
-                    if ((System.Object)currentState != (System.Object)NEW_NO_PREVIEW)
+                    if (currentState != NEW_NO_PREVIEW)
                     {
                         currentState.edit(operation);
                     }
@@ -1135,7 +1135,7 @@ namespace com.renvonix.design.client
                 return false;
             }
             // Two members of the same pattern cannot be mated to each other.
-            if (firstInclusion.isPatternInclusion() && secondInclusion.isPatternInclusion() && (System.Object)firstInclusion.getOwningPattern() == (System.Object)secondInclusion.getOwningPattern())
+            if (firstInclusion.isPatternInclusion() && secondInclusion.isPatternInclusion() && firstInclusion.getOwningPattern() == secondInclusion.getOwningPattern())
             {
                 return true;
             }
@@ -1147,15 +1147,15 @@ namespace com.renvonix.design.client
             }
             // A pattern member and its own seed count as the same pattern, in either order. So do
             // members of two patterns built from the same seed.
-            if (firstPattern != null && (System.Object)firstPattern.getPatternSeed().getSeedInclusion() == (System.Object)secondInclusion)
+            if (firstPattern != null && firstPattern.getPatternSeed().getSeedInclusion() == secondInclusion)
             {
                 return true;
             }
-            if (secondPattern != null && (System.Object)secondPattern.getPatternSeed().getSeedInclusion() == (System.Object)firstInclusion)
+            if (secondPattern != null && secondPattern.getPatternSeed().getSeedInclusion() == firstInclusion)
             {
                 return true;
             }
-            if (secondPattern != null && firstPattern != null && (System.Object)firstPattern.getPatternSeed().getSeedInclusion() == (System.Object)secondPattern.getPatternSeed().getSeedInclusion())
+            if (secondPattern != null && firstPattern != null && firstPattern.getPatternSeed().getSeedInclusion() == secondPattern.getPatternSeed().getSeedInclusion())
             {
                 return true;
             }
@@ -1269,7 +1269,7 @@ namespace com.renvonix.design.client
             com.renvonix.constraint.IReferenceSetXYZ secondReferenceSet = null;
             // Geometry owned by the current design is connected only through associated geometry's
             // reference set. Geometry in components uses the inclusion's reference set.
-            if ((System.Object)firstOwner == (System.Object)getContext().getCurrentDesign())
+            if (firstOwner == getContext().getCurrentDesign())
             {
                 if (firstInstance is ReferenceGeometryInstance)
                 {
@@ -1286,7 +1286,7 @@ namespace com.renvonix.design.client
                 firstInclusion = (firstMember == null) ? null : firstMember.getInclusion();
                 firstReferenceSet = (firstInclusion == null) ? null : firstInclusion.getReferenceSet();
             }
-            if ((System.Object)secondOwner == (System.Object)getContext().getCurrentDesign())
+            if (secondOwner == getContext().getCurrentDesign())
             {
                 if (secondInstance is ReferenceGeometryInstance)
                 {
@@ -1544,10 +1544,10 @@ namespace com.renvonix.design.client
                 // An equation is kept in preference to its value, so editing preserves the
                 // parametric link. A missing angle falls back to defaultAngle and a missing
                 // distance to 0.
-                angleValue = (originalAngle != null) ? (!originalAngle.hasEquation()) ? (System.Object)originalAngle.getValue() : originalAngle.getEquation() : defaultAngle;
+                angleValue = (originalAngle != null) ? (!originalAngle.hasEquation()) ? originalAngle.getValue() : originalAngle.getEquation() : defaultAngle;
                 modifyParameterValue(angle, angleValue);
                 IDoubleParameter originalDistance = originalOperation.getDistance();
-                offsetValue = (originalDistance != null) ? (!originalDistance.hasEquation()) ? (System.Object)originalDistance.getValue() : (System.Object)originalDistance.getEquation() : new java.lang.Double(0);
+                offsetValue = (originalDistance != null) ? (!originalDistance.hasEquation()) ? originalDistance.getValue() : originalDistance.getEquation() : new java.lang.Double(0);
                 modifyParameterValue(offset, offsetValue);
                 setName(originalName);
             }
@@ -1653,7 +1653,7 @@ namespace com.renvonix.design.client
             public StateNode(MateMediator mediator, bool isPreviewing)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -1673,7 +1673,7 @@ namespace com.renvonix.design.client
             {
                 // setup runs only on a real state change, so setting the same state twice does not
                 // re-apply a mating.
-                if ((System.Object)mediator.currentState != (System.Object)currentState)
+                if (mediator.currentState != currentState)
                 {
                     mediator.currentState = currentState;
                     currentState.setup();
@@ -1707,7 +1707,7 @@ namespace com.renvonix.design.client
             public ReadyToStartStateNode(MateMediator mediator):base(mediator, false)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -1759,7 +1759,7 @@ namespace com.renvonix.design.client
             public NoPreviewStateNode(MateMediator mediator):base(mediator, false)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -1823,7 +1823,7 @@ namespace com.renvonix.design.client
             public ModifiedNoPreviewStateNode(MateMediator mediator):base(mediator)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -1851,7 +1851,7 @@ namespace com.renvonix.design.client
             public NewNoPreviewStateNode(MateMediator mediator):base(mediator)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -1870,7 +1870,7 @@ namespace com.renvonix.design.client
             public PreviewStateNode(MateMediator mediator):base(mediator, true)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -1941,7 +1941,7 @@ namespace com.renvonix.design.client
             public ModifiedPreviewStateNode(MateMediator mediator):base(mediator)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -1968,7 +1968,7 @@ namespace com.renvonix.design.client
             public NewPreviewStateNode(MateMediator mediator):base(mediator)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -2015,7 +2015,7 @@ namespace com.renvonix.design.client
             public OriginalPreviewStateNode(MateMediator mediator):base(mediator)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -2052,7 +2052,7 @@ namespace com.renvonix.design.client
             public OffsetCalculationTarget(MateMediator mediator, System.Object original)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -2182,7 +2182,7 @@ namespace com.renvonix.design.client
             public MatingTargetRebroadcaster(MateMediator mediator, Notable notable):base(notable)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -2214,7 +2214,7 @@ namespace com.renvonix.design.client
             public TargetSelectionChecker(MateMediator mediator, Selection selection):base(selection)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }
@@ -2261,9 +2261,9 @@ namespace com.renvonix.design.client
                 }
                 if (operation != null)
                 {
-                    if ((System.Object)operation != (System.Object)mediator.getCurrentOperation())
+                    if (operation != mediator.getCurrentOperation())
                     {
-                        if ((System.Object)mediator.currentState != (System.Object)mediator.NEW_NO_PREVIEW)
+                        if (mediator.currentState != mediator.NEW_NO_PREVIEW)
                         {
                             // This repeats processSelectedMating and also records the changes
                             // after an edit begins.
@@ -2293,7 +2293,7 @@ namespace com.renvonix.design.client
             public MatingSelectionChecker(MateMediator mediator)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     ObjectImpl.getClass(mediator);
                 }

@@ -280,11 +280,11 @@ namespace com.renvonix.design.client
 					direction = ((AxisInstance) instance).getAxis().direction;
 				}
 			}
-			IDesignMember member = (IDesignMember) instance.getMember();
+			IDesignMember member = instance.getMember();
 			VectorXYZ transformedDirection = null;
 			if (member != null && direction != null)
 			{
-				transformedDirection = ((IMember) member).getTransform().transform(direction);
+				transformedDirection = member.getTransform().transform(direction);
 			}
 			else
 			{
@@ -505,7 +505,7 @@ namespace com.renvonix.design.client
 			}
 			if (first.getMember() != null && firstAxis != null)
 			{
-				firstAxis = ((IMember) first.getMember()).getTransform().transform(firstAxis);
+				firstAxis = first.getMember().getTransform().transform(firstAxis);
 			}
 			if (second.getTarget() is IGeometrySource)
 			{
@@ -526,7 +526,7 @@ namespace com.renvonix.design.client
 			}
 			if (second.getMember() != null && secondAxis != null)
 			{
-				secondAxis = ((IMember) second.getMember()).getTransform().transform(secondAxis);
+				secondAxis = second.getMember().getTransform().transform(secondAxis);
 			}
 			bool result;
 			if (firstAxis != null && secondAxis != null)
@@ -575,11 +575,11 @@ namespace com.renvonix.design.client
 			this.isAnIrregularSurface = this.isIrregularSurface(this.first) || this.isIrregularSurface(this.second);
 			// Each part's unit factor is divided by this one, so radii from parts in other units
 			// are scaled into assembly units.
-			this.assemblyUnitConversionFactor = ((IEngineeringWorkspace) ((IDesignComponent) this.first.getOwner().getDesign()).getOwner()).getDefaultUnitConversionFactor();
+			this.assemblyUnitConversionFactor = this.first.getOwner().getDesign().getOwner().getDefaultUnitConversionFactor();
 			// With no member, the factor equals the assembly factor, so the ratio in
 			// getTangentOffset is exactly 1.
-			this.firstUnitConversionFactor = ((this.first.getMember() != null) ? ((IEngineeringWorkspace) ((IDesignComponent) this.first.getMember().getPart()).getOwner()).getDefaultUnitConversionFactor() : this.assemblyUnitConversionFactor);
-			this.secondUnitConversionFactor = ((this.second.getMember() != null) ? ((IEngineeringWorkspace) ((IDesignComponent) this.second.getMember().getPart()).getOwner()).getDefaultUnitConversionFactor() : this.assemblyUnitConversionFactor);
+			this.firstUnitConversionFactor = ((this.first.getMember() != null) ? this.first.getMember().getPart().getOwner().getDefaultUnitConversionFactor() : this.assemblyUnitConversionFactor);
+			this.secondUnitConversionFactor = ((this.second.getMember() != null) ? this.second.getMember().getPart().getOwner().getDefaultUnitConversionFactor() : this.assemblyUnitConversionFactor);
 		}
 
 		/// <summary>
@@ -651,7 +651,7 @@ namespace com.renvonix.design.client
 			if (instance is FaceInstance)
 			{
 				IFace face = ((FaceInstance) instance).getFace();
-				if (((IGeometrySource) face).isCircular() && !((IFace) face).isCylindrical() && !((IGeometrySource) face).isSpherical() && !((IFace) face).isToroidal())
+				if (face.isCircular() && !face.isCylindrical() && !face.isSpherical() && !face.isToroidal())
 				{
 					result = true;
 				}

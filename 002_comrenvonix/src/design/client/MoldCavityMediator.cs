@@ -76,8 +76,8 @@ namespace com.renvonix.design.client
 			while (!(((InputIterator) it).atEnd()))
 			{
 				InclusionInstance inc;
-				inc = ((PartInstance) ((InputIterator) it).get()).getOwner();
-				((Container) blanksOfInclusions).add(inc.getInclusion());
+				inc = ((PartInstance)it.get()).getOwner();
+                blanksOfInclusions.add(inc.getInclusion());
 				it.advance();
 			}
 			Sequence plugsOfInclusions;
@@ -87,8 +87,8 @@ namespace com.renvonix.design.client
 			while (!(((InputIterator) it2).atEnd()))
 			{
 				InclusionInstance inc;
-				inc = ((PartInstance) ((InputIterator) it2).get()).getOwner();
-				((Container) plugsOfInclusions).add(inc.getInclusion());
+				inc = ((PartInstance)it2.get()).getOwner();
+                plugsOfInclusions.add(inc.getInclusion());
 				it2.advance();
 			}
 			return getFactory().newMoldCavityOperation(blanksOfInclusions, plugsOfInclusions);
@@ -128,10 +128,10 @@ namespace com.renvonix.design.client
 			{
 				// Removals are handled before additions, so a part removed and re-added in the
 				// same update ends up selected.
-				java.util.Enumeration e1 = ((Container) selection.getRemovedElements()).elements();
-				while (((java.util.Enumeration) e1).hasMoreElements())
+				java.util.Enumeration e1 = selection.getRemovedElements().elements();
+				while (e1.hasMoreElements())
 				{
-					System.Object o = ((java.util.Enumeration) e1).nextElement();
+					System.Object o = e1.nextElement();
 					if (o is PartInstance)
 					{
 						if (this.mediator.getCurrentInterestArea() == MoldCavityMediator.SELECT_BLANKS)
@@ -144,10 +144,10 @@ namespace com.renvonix.design.client
 						}
 					}
 				}
-				java.util.Enumeration e2 = ((Container) selection.getAddedElements()).elements();
-				while (((java.util.Enumeration)e2).hasMoreElements())
+				java.util.Enumeration e2 = selection.getAddedElements().elements();
+				while (e2.hasMoreElements())
 				{
-					System.Object o = ((java.util.Enumeration) e2).nextElement();
+					System.Object o = e2.nextElement();
 					if (o is PartInstance)
 					{
 						if (this.mediator.getCurrentInterestArea() == MoldCavityMediator.SELECT_BLANKS)
@@ -186,7 +186,7 @@ namespace com.renvonix.design.client
 				this.mediator = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 			}
 			

@@ -181,7 +181,7 @@ namespace com.renvonix.design.client
 			if (axis != null && axis.getTarget() is IRemotePlaneProducerXYZ)
 			{
 				IRemotePlaneProducerXYZ remotePlaneProducerXYZ = (IRemotePlaneProducerXYZ)axis.getTarget();
-				result = ((IPlaneProducerXYZ)remotePlaneProducerXYZ).getPlane();
+				result = remotePlaneProducerXYZ.getPlane();
 			}
 			else
 			{
@@ -266,7 +266,7 @@ namespace com.renvonix.design.client
 				else if (axis != null && axis.getTarget() is IRemoteAxisProducerXYZ)
 				{
 					IRemoteAxisProducerXYZ remoteAxisProducerXYZ = (IRemoteAxisProducerXYZ)axis.getTarget();
-					AxisXYZ referenceAxis = ((IAxisProducerXYZ)remoteAxisProducerXYZ).getAxis();
+					AxisXYZ referenceAxis = remoteAxisProducerXYZ.getAxis();
 					if (referenceAxis != null)
 					{
 						vectorXYZ = referenceAxis.direction;
@@ -295,7 +295,7 @@ namespace com.renvonix.design.client
 				{
 					vectorXYZ = hookedPushPullDirection;
 				}
-				else if (pushPullFace != null && ((IGeometrySource)pushPullFace).hasNormalPlane())
+				else if (pushPullFace != null && pushPullFace.hasNormalPlane())
 				{
 					vectorXYZ = pushPullFace.getNormal();
 				}
@@ -395,7 +395,7 @@ namespace com.renvonix.design.client
 				object target = planarGeometryInstance.getTarget();
 				if (target is IRemotePlaneProducerXYZ)
 				{
-					PlaneXYZ plane = ((IPlaneProducerXYZ)(IRemotePlaneProducerXYZ)target).getPlane();
+					PlaneXYZ plane = ((IRemotePlaneProducerXYZ)target).getPlane();
 					PointXYZ pointXYZ = ((!(fromPoint is VertexInstance)) ? ((!(fromPoint is PointInstance)) ? PointXYZ.ORIGIN_XYZ : ((PointInstance)fromPoint).getPoint()) : ((VertexInstance)fromPoint).getPoint());
 					PointXYZ pointXYZ2 = ((!(toPoint is VertexInstance)) ? ((!(toPoint is PointInstance)) ? PointXYZ.ORIGIN_XYZ : ((PointInstance)toPoint).getPoint()) : ((VertexInstance)toPoint).getPoint());
 					if (pointXYZ.Equals(pointXYZ2))
@@ -423,10 +423,10 @@ namespace com.renvonix.design.client
 			directMoveTransform = TransformXYZ.IDENTITY_TRANSFORM;
 			directMoveVector = new VectorXYZ(0.0, 0.0, 0.0);
 			setCurrentInterestArea(SELECT_MOVE_FACES);
-			modifyParameterValue(offset, (object)new Double(0.0));
-			modifyParameterValue(moveX, (object)new Double(0.0));
-			modifyParameterValue(moveY, (object)new Double(0.0));
-			modifyParameterValue(moveZ, (object)new Double(0.0));
+			modifyParameterValue(offset, new Double(0.0));
+			modifyParameterValue(moveX, new Double(0.0));
+			modifyParameterValue(moveY, new Double(0.0));
+			modifyParameterValue(moveZ, new Double(0.0));
 		}
 
 		/// <summary>
@@ -598,8 +598,8 @@ namespace com.renvonix.design.client
 			{
 				int result5;
 				// Push/pull needs exactly one planar face, or exactly one hooked face.
-				if ((moveFaces.size() != 1 || !((IGeometrySource)moveFaceMediator.getPushPullFace())
-					.hasNormalPlane()) && hookedMoveFaces.size() != 1)
+				if ((moveFaces.size() != 1 || !moveFaceMediator.getPushPullFace()
+                    .hasNormalPlane()) && hookedMoveFaces.size() != 1)
 				{
 					result5 = 0;
 				}
@@ -950,7 +950,7 @@ namespace com.renvonix.design.client
 		public override ITopologyOperation newOperation()
 		{
 			ITopologyOperation result = null;
-			ParameterTransaction parameterTransaction = (ParameterTransaction)((IEngineeringSession)getSession()).getCurrentParameterTransaction();
+			ParameterTransaction parameterTransaction = (ParameterTransaction)getSession().getCurrentParameterTransaction();
 			Sequence targetFaces = new Array();
 			if (hookedTargetProxies.isEmpty())
 			{
@@ -963,7 +963,7 @@ namespace com.renvonix.design.client
 				Copying.copy(targetFaces, hookedMoveFaces);
 				if (!targetFaces.isEmpty())
 				{
-					hookedMoveCenter = ((IGeometrySource)(IFace)targetFaces.front()).getCenter();
+					hookedMoveCenter = ((IFace)targetFaces.front()).getCenter();
 				}
 			}
 			else
@@ -985,7 +985,7 @@ namespace com.renvonix.design.client
 				if (axis is FaceInstance || axis is PlaneInstance)
 				{
 					remotePlaneProducerXYZ = ((axis == null) ? null : ((IRemotePlaneProducerXYZ)axis.getTarget()));
-					hookedPlane = ((IPlaneProducerXYZ)remotePlaneProducerXYZ).getPlane();
+					hookedPlane = remotePlaneProducerXYZ.getPlane();
 					hookedAxis = null;
 				}
 				else if (axis is EdgeInstance || axis is AxisInstance)
@@ -1061,7 +1061,7 @@ namespace com.renvonix.design.client
 				{
 					IRemoteAxisProducerXYZ remoteAxisProducerXYZ2 = ((axis == null) ? null : ((IRemoteAxisProducerXYZ)axis.getTarget()));
 					result = getFactory().newMoveFaceOperation(targetFaces, moveType, remoteAxisProducerXYZ2, offset);
-					hookedAxis = ((IAxisProducerXYZ)remoteAxisProducerXYZ2).getAxis();
+					hookedAxis = remoteAxisProducerXYZ2.getAxis();
 					hookedPlane = null;
 					hookedMoveOffset = new Double(offset.getDoubleValue());
 				}
@@ -1074,7 +1074,7 @@ namespace com.renvonix.design.client
 				if (hookedPushPullDirection == null && !targetFaces.isEmpty())
 				{
 					IFace face = (IFace)targetFaces.front();
-					if (((IGeometrySource)face).hasNormalPlane())
+					if (face.hasNormalPlane())
 					{
 						hookedPushPullDirection = face.getNormal();
 					}
@@ -1132,7 +1132,7 @@ namespace com.renvonix.design.client
 			}
 			if (hookedMoveFaces.isEmpty())
 			{
-				originalFaceCenter = ((IGeometrySource)moveFaceMediator.getPushPullFace()).getCenter();
+				originalFaceCenter = moveFaceMediator.getPushPullFace().getCenter();
 			}
 		}
 
@@ -1183,7 +1183,7 @@ namespace com.renvonix.design.client
 				while (!forwardIterator.atEnd())
 				{
 					faceInstance = (FaceInstance)forwardIterator.nextElement();
-					if (((IGeometrySource)faceInstance.getFace()).hasNormalPlane() && faceInstance.getFace().getNormal()
+					if (faceInstance.getFace().hasNormalPlane() && faceInstance.getFace().getNormal()
 						.isParallel(moveDirection))
 					{
 						snappedFaces.add(faceInstance);
@@ -1207,7 +1207,7 @@ namespace com.renvonix.design.client
 			while (!forwardIterator.atEnd())
 			{
 				FaceInstance faceInstance2 = (FaceInstance)forwardIterator.nextElement();
-				PlaneXYZ plane = ((IPlaneProducerXYZ)faceInstance2.getFace()).getPlane();
+				PlaneXYZ plane = faceInstance2.getFace().getPlane();
 				double distance = Math.abs(plane.distance(point));
 				if (distance < snapTolerance && distance < closestDistance)
 				{
@@ -1221,7 +1221,7 @@ namespace com.renvonix.design.client
 			if (faceInstance != null)
 			{
 				result = true;
-				PlaneXYZ plane2 = ((IPlaneProducerXYZ)faceInstance.getFace()).getPlane();
+				PlaneXYZ plane2 = faceInstance.getFace().getPlane();
 				double d = Math.abs(plane2.distance(getMoveFaceCenter()));
 				if (depth >= 0.0)
 				{
@@ -1251,7 +1251,7 @@ namespace com.renvonix.design.client
 			while (!forwardIterator.atEnd())
 			{
 				FaceInstance faceInstance2 = (FaceInstance)forwardIterator.nextElement();
-				PlaneXYZ plane = ((IPlaneProducerXYZ)faceInstance2.getFace()).getPlane();
+				PlaneXYZ plane = faceInstance2.getFace().getPlane();
 				double distance = Math.abs(plane.distance(point));
 				if (distance < getDepthIncrement() && distance > farthestDistance)
 				{
@@ -1359,7 +1359,7 @@ namespace com.renvonix.design.client
 			}
 			directMoveTransform = TransformXYZ.newTranslation(moveX.getDoubleValue(), moveY.getDoubleValue(), moveZ.getDoubleValue());
 			directMoveVector = new VectorXYZ(0.0, 0.0, 0.0);
-			modifyParameterValue(offset, (object)new Double(0.0));
+			modifyParameterValue(offset, new Double(0.0));
 			noteChanges();
 		}
 
@@ -1393,9 +1393,9 @@ namespace com.renvonix.design.client
 				double x = transformXYZ.translationComponent().x;
 				double y = transformXYZ.translationComponent().y;
 				double z = transformXYZ.translationComponent().z;
-				modifyParameterValue(moveX, (object)new Double(x));
-				modifyParameterValue(moveY, (object)new Double(y));
-				modifyParameterValue(moveZ, (object)new Double(z));
+				modifyParameterValue(moveX, new Double(x));
+				modifyParameterValue(moveY, new Double(y));
+				modifyParameterValue(moveZ, new Double(z));
 			}
 		}
 
@@ -1419,7 +1419,7 @@ namespace com.renvonix.design.client
 				if (reference is EdgeInstance)
 				{
 					IEdge edge = ((EdgeInstance)reference).getEdge();
-					if (((IAxisProducerXYZ)edge).getAxis() != null)
+					if (edge.getAxis() != null)
 					{
 						result = true;
 					}
@@ -1439,7 +1439,7 @@ namespace com.renvonix.design.client
 				else if (reference is FaceInstance)
 				{
 					IFace face = ((FaceInstance)reference).getFace();
-					if (((IGeometrySource)face).hasNormalPlane())
+					if (face.hasNormalPlane())
 					{
 						result = true;
 					}
@@ -1537,7 +1537,7 @@ namespace com.renvonix.design.client
 				while (!forwardIterator.atEnd())
 				{
 					FaceInstance faceInstance = (FaceInstance)forwardIterator.nextElement();
-					IFace face = (IFace)((TopologyInstance)faceInstance).getSource();
+					IFace face = (IFace)faceInstance.getSource();
 					if (face != null)
 					{
 						Sequence noCrossFaces = new Array();
@@ -1639,7 +1639,7 @@ namespace com.renvonix.design.client
 			if (currentArea == SELECT_MOVE_FACES)
 			{
 				object firstElement = ((!elements.isEmpty()) ? elements.front() : null);
-				if (firstElement is FaceInstance && moveType == 4 && !((IGeometrySource)((FaceInstance)firstElement).getFace()).hasNormalPlane())
+				if (firstElement is FaceInstance && moveType == 4 && !((FaceInstance)firstElement).getFace().hasNormalPlane())
 				{
 					highlightCurrentFocus();
 					return;
@@ -1888,7 +1888,7 @@ namespace com.renvonix.design.client
 				if (candidate is MatingInstance)
 				{
 					MatingInstance matingInstance = (MatingInstance)candidate;
-					if ((object)matingInstance.getOwner() != (object)mediator.getContext().getCurrentDesign())
+					if (matingInstance.getOwner() != mediator.getContext().getCurrentDesign())
 					{
 						return false;
 					}

@@ -365,9 +365,9 @@ namespace com.renvonix.design.client
 				com.fenvovio.jgl.Set addedElements = selection.getAddedElements();
 				object computingElement = null;
 				if (!removedElements.isEmpty())
-					computingElement = ((object) removedElements.start().nextElement());
+					computingElement = removedElements.start().nextElement();
 				if (!addedElements.isEmpty())
-					computingElement = ((object) addedElements.start().nextElement());
+					computingElement = addedElements.start().nextElement();
 				// Clicking a face already in the move set, or a change with no added or removed
 				// element, only refreshes the highlight; any other face commits the pending
 				// operation first.
@@ -772,7 +772,7 @@ namespace com.renvonix.design.client
 			com.renvonix.geometry.PointXYZ centerOnFace = getCenterOnFace(face);
 			// The cast requires the face to produce an axis; when there is no axis the face point
 			// comes back unchanged.
-			AxisXYZ axis = ((IAxisProducerXYZ) face).getAxis();
+			AxisXYZ axis = face.getAxis();
 			if (axis != null)
 			{
 				centerOnFace = axis.getPointProjection(centerOnFace);
@@ -804,7 +804,7 @@ namespace com.renvonix.design.client
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = elements.start(); !iterator.atEnd(); )
 			{
-				object element = (object) iterator.nextElement();
+				object element = iterator.nextElement();
 				if (currentArea == SELECT_MOVE_FACES && element is FaceInstance)
 				{
 					// Only faces without a surface are kept; the rest are taken out of the

@@ -39,7 +39,7 @@ namespace com.renvonix.design.client
 			if (currentTransaction != null)
 			{
 				if (currentTransaction.isOpen())
-					((IEngineeringSessionReplicated)getSession()).closeParameterTransaction();
+                    getSession().closeParameterTransaction();
 				// Cleared even when the transaction is already closed, so the next setParameters
 				// or prepareCurrentTransaction opens a new one.
 				currentTransaction = null;
@@ -64,7 +64,7 @@ namespace com.renvonix.design.client
 			if (currentTransaction != null)
 			{
 				if (currentTransaction.isOpen())
-					((IEngineeringSessionReplicated)getSession()).cancelParameterTransaction();
+                    getSession().cancelParameterTransaction();
 				// Cleared even when the transaction was already closed, so a later commit or
 				// discard does nothing to the session.
 				currentTransaction = null;
@@ -90,7 +90,7 @@ namespace com.renvonix.design.client
 			// not called and no session update is sent.
 			if ((parameter != null) && !parameter.equalsValue(value))
 			{
-				((IEngineeringSessionReplicated)getSession()).setParameterValue(parameter, value);
+                getSession().setParameterValue(parameter, value);
 				if (callNoteChanges)
 					this.noteChanges();
 			}
@@ -111,7 +111,7 @@ namespace com.renvonix.design.client
 				object value = pair.second;
 				if ((parameter != null) && !parameter.equalsValue(value))
 				{
-					((IEngineeringSessionReplicated)getSession()).setParameterValue(parameter, value);
+                    getSession().setParameterValue(parameter, value);
 					valueChanged = true;
 				}
 			}
@@ -144,7 +144,7 @@ namespace com.renvonix.design.client
 		/// <param name="value">Initial value.</param>
 		public IAngleParameter newAngleParameter(AngleUV value)
 		{
-			return ((IEngineeringSessionReplicated)getSession()).newAngleParameter(null, value);
+			return getSession().newAngleParameter(null, value);
 		}
 
 		/// <summary>Create a new DoubleParameter.</summary>
@@ -171,7 +171,7 @@ namespace com.renvonix.design.client
 		/// <returns>Return value.</returns>
 		public IDoubleParameter newDistanceParameter(double value)
 		{
-			return ((IEngineeringSessionReplicated)getSession()).newDistanceParameter(null, new java.lang.Double(value));
+			return getSession().newDistanceParameter(null, new java.lang.Double(value));
 		}
 
 		/// <summary>Create a new DoubleParameter.</summary>
@@ -196,7 +196,7 @@ namespace com.renvonix.design.client
 		/// <param name="value">Initial value.</param>
 		public IDoubleParameter newDoubleParameter(double value)
 		{
-			return ((IEngineeringSessionReplicated)getSession()).newDoubleParameter(null, new java.lang.Double(value));
+			return getSession().newDoubleParameter(null, new java.lang.Double(value));
 		}
 
 		/// <summary>Create a new IntegerParameter.</summary>
@@ -222,14 +222,14 @@ namespace com.renvonix.design.client
 		/// <param name="value">Initial value.</param>
 		public IIntegerParameter newIntegerParameter(int value)
 		{
-			return ((IEngineeringSessionReplicated)getSession()).newIntegerParameter(null, new Integer(value));
+			return getSession().newIntegerParameter(null, new Integer(value));
 		}
         
 		/// <summary>Create a new ScaleParameter for scaling features or creating drawing sheets.</summary>
 		/// <param name="value">Initial value.</param>
 		public IDoubleParameter newScaleParameter(double value)
 		{
-			return ((IEngineeringSessionReplicated)getSession()).newScaleParameter(null, new java.lang.Double(value));
+			return getSession().newScaleParameter(null, new java.lang.Double(value));
 		}
 
 		/// <summary>Create a new DoubleParameter.</summary>
@@ -310,7 +310,7 @@ namespace com.renvonix.design.client
 
 			// The assert above requires that no transaction is held. Calling this twice without a
 			// commit or discard fails the assert.
-			currentTransaction = ((IEngineeringSessionReplicated)getSession()).openParameterTransaction();
+			currentTransaction = getSession().openParameterTransaction();
 		}
 
 		public virtual object saveParameter(IDoubleParameter parameter)

@@ -84,7 +84,7 @@ public class PartInstance : DesignInstance {
 		} else {
 			// A state ID of zero or less has no design state to look up.
 			if (topology is ISolidBody && topology.getStateID() > 0) {
-				IDesignState state = ((IDesign)part).getStateForID(topology.getStateID());
+				IDesignState state = part.getStateForID(topology.getStateID());
 				if (state != null && state.getOperation() is IInsertSurfaceOperation) {
 					tOp = (TopologyInstance)topologyMap.get(((IInsertSurfaceOperation)state.getOperation()).getSurface());
 					if (tOp != null) {
@@ -187,16 +187,16 @@ public class PartInstance : DesignInstance {
 	private IDesign getTerminalParentDesign() {
 		DesignInstance currentDesign = getContext().getCurrentDesign();
         IDesign design;
-		if (currentDesign == (object)getContext().getRootDesign()) {
+		if (currentDesign == getContext().getRootDesign()) {
 			design = null;
-		} else if (this == (object)currentDesign) {
+		} else if (this == currentDesign) {
 			design = getPart();
 		} else {
 			design = null;
 			InclusionInstance includeInstance = getOwner();
 			while (includeInstance != null) {
 				AssemblyInstance assemblyInstance = includeInstance.getOwner();
-				if (assemblyInstance == (object)currentDesign) {
+				if (assemblyInstance == currentDesign) {
 					design = assemblyInstance.getDesign();
 					break;
 				}
@@ -666,7 +666,7 @@ public class PartInstance : DesignInstance {
 							updateExplodedViewTransform();
 						} else {
                             TransformXYZ designTransform = getContext().getCurrentDesign().getTransform();
-							setTransform(TransformXYZ.newConcatenation(new TransformXYZ[] { ((IMember)member).getTransform(), designTransform }));
+							setTransform(TransformXYZ.newConcatenation(new TransformXYZ[] { member.getTransform(), designTransform }));
 						}
 					}
 				}

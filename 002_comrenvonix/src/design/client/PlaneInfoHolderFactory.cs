@@ -72,9 +72,9 @@ namespace com.renvonix.design.client
 					// With a stored face, the plane is placed using that face and its member.
 					// Without one, it falls back to the origin point.
 					if(face != null)
-						holder = new EdgeEndPlaneInfoHolder(specMediator.getFaceMember(), face, (IMember)edge.getMember(), edge.getTarget(), specMediator.isReversed());
+						holder = new EdgeEndPlaneInfoHolder(specMediator.getFaceMember(), face, edge.getMember(), edge.getTarget(), specMediator.isReversed());
 					else
-						holder = new EdgeEndPlaneInfoHolder((IMember)edge.getMember(), edge.getTarget(), new PointXYZ(0, 0, 0), specMediator.isReversed());
+						holder = new EdgeEndPlaneInfoHolder(edge.getMember(), edge.getTarget(), new PointXYZ(0, 0, 0), specMediator.isReversed());
 				} else if(self.selectOnePointOneAxis()) {
 					MatingInstance point = (MatingInstance)(getPoints().at(0));
 					MatingInstance axis = (MatingInstance)(getAxes().at(0));
@@ -94,7 +94,7 @@ namespace com.renvonix.design.client
 				} else if(self.selectOneDesignSketchXYZ()) {
 					com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketchXYZ = (com.renvonix.design.sketchXYZ.IDesignSketchXYZ)(getDesignSketchXYZs().at(0));
 					// The sketch end plane is built with a null member and the sketch itself.
-					holder = new SketchXYZEndPlaneInfoHolder((IMember)null, sketchXYZ, specMediator.isReversed());
+					holder = new SketchXYZEndPlaneInfoHolder(null, sketchXYZ, specMediator.isReversed());
 				}
 			}
 			

@@ -15,7 +15,7 @@ namespace com.renvonix.design.client
 	    private IDesignPlane plane;
 		
 	    public PlaneInstance(DesignInstance owner, IDesignPlane plane)
-			: base(owner, ((INameProducer)(plane)).getName())
+			: base(owner, plane.getName())
 	    {
 			this.plane = plane;
 	    }

@@ -104,7 +104,7 @@ namespace com.renvonix.design.client
 		{
 			return (getPlanes().size() == 0 && getPoints().size() == 0 && getAxes().size() == 1
 				&& getAxes().front() is EdgeInstance
-				&& ((IGeometrySource)(((EdgeInstance)(getAxes().front())).getEdge())).isCircular()
+				&& ((EdgeInstance)(getAxes().front())).getEdge().isCircular()
 				&& getCurvedSurfaces().size() == 0);
 		}
 		private bool selectOneToroidalFace()

@@ -15,7 +15,7 @@ namespace com.renvonix.design.client
 	    private IDesignPoint point;
 		
 	   public PointInstance(DesignInstance owner, IDesignPoint point)
-			: base(owner, ((INameProducer)(point)).getName())
+			: base(owner, point.getName())
 	    {
 			this.point = point;
 	    }

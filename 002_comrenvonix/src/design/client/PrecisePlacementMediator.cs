@@ -443,15 +443,15 @@ namespace com.renvonix.design.client
 				{
 					// Every edge takes this branch and is cast to an axis producer, so the
 					// symmetry-axis branch below is never reached for edges.
-					temp = ((IMember) instance.getMember()).getTransform().transform(((IAxisProducerXYZ) ((EdgeInstance) instance).getEdge()).getAxis());
+					temp = instance.getMember().getTransform().transform(((EdgeInstance)instance).getEdge().getAxis());
 				}
-				else if ((instance is EdgeInstance) && (((IGeometrySource) ((EdgeInstance) instance).getEdge()).hasSymmetryAxis()))
+				else if ((instance is EdgeInstance) && (((EdgeInstance)instance).getEdge().hasSymmetryAxis()))
 				{
-					temp = ((IMember) instance.getMember()).getTransform().transform(((IGeometrySource) ((EdgeInstance) instance).getEdge()).getSymmetryAxis());
+					temp = instance.getMember().getTransform().transform(((EdgeInstance)instance).getEdge().getSymmetryAxis());
 				}
-				else if ((instance is FaceInstance) && (((IGeometrySource) ((FaceInstance) instance).getFace()).hasSymmetryAxis()))
+				else if ((instance is FaceInstance) && (((FaceInstance)instance).getFace().hasSymmetryAxis()))
 				{
-					temp = ((IMember) instance.getMember()).getTransform().transform(((IGeometrySource) ((FaceInstance) instance).getFace()).getSymmetryAxis());
+					temp = instance.getMember().getTransform().transform(((FaceInstance)instance).getFace().getSymmetryAxis());
 				}
 				else
 					temp = null;
@@ -564,8 +564,8 @@ namespace com.renvonix.design.client
 				var selected = selection.countSelectedElements () <= 0 ? null : selection.getFirstSelectedElement ();
 				if (selected != null)
 				{
-					bool isAxis = (selected is AxisInstance) || ((selected is EdgeInstance) && (((IGeometrySource) ((EdgeInstance) selected).getEdge()).hasSymmetryAxis()));
-					bool isSymmetricFace = (selected is FaceInstance) && (((IGeometrySource) ((FaceInstance) selected).getFace()).hasSymmetryAxis());
+					bool isAxis = (selected is AxisInstance) || ((selected is EdgeInstance) && (((EdgeInstance)selected).getEdge().hasSymmetryAxis()));
+					bool isSymmetricFace = (selected is FaceInstance) && (((FaceInstance)selected).getFace().hasSymmetryAxis());
 					if (ReferenceEquals(containinginstance.getCurrentInterestArea(), SELECT_ROTATION_AXIS) && (isAxis || isSymmetricFace))
 					{
 						// An axis is taken only while the rotation-axis area is current and the

@@ -256,14 +256,14 @@ namespace com.renvonix.design.client
 
 					if ((currentSeedFace != null) && isFillet(currentSeedFace))
 					{
-						Sequence inspectEdgesFifo = ((IEdgeSource)currentSeedFace).getEdges();
+						Sequence inspectEdgesFifo = currentSeedFace.getEdges();
 						ForwardIterator iterEdge = inspectEdgesFifo.start();
 
 						while (!iterEdge.atEnd())
 						{
 							IEdge currentSeedEdge = (IEdge)iterEdge.nextElement();
 
-							Sequence faces = ((IFaceSource)currentSeedEdge).getFaces();
+							Sequence faces = currentSeedEdge.getFaces();
 							// getFaces on an edge lists both faces sharing it; dropping the
 							// current face leaves the one across the edge.
 							faces.remove(currentSeedFace);
@@ -411,16 +411,16 @@ namespace com.renvonix.design.client
 			currentFifo.pushFront(currentSeedFace);
 			previoulyProcesedFaces.pushFront(currentSeedFace);
 
-			if ((currentSeedFace != null) && ((IGeometrySource)currentSeedFace).hasNormalPlane())
+			if ((currentSeedFace != null) && currentSeedFace.hasNormalPlane())
 			{
-				Sequence inspectEdgesFifo = ((IEdgeSource)currentSeedFace).getEdges();
+				Sequence inspectEdgesFifo = currentSeedFace.getEdges();
 				ForwardIterator iterEdge = inspectEdgesFifo.start();
 
 				while (!iterEdge.atEnd())
 				{
 					IEdge currentSeedEdge = (IEdge)iterEdge.nextElement();
 
-					Sequence faces = ((IFaceSource)currentSeedEdge).getFaces();
+					Sequence faces = currentSeedEdge.getFaces();
 					faces.remove(currentSeedFace);
 
 					if (!faces.isEmpty())
@@ -505,7 +505,7 @@ namespace com.renvonix.design.client
 					return true;
 				}
 			}
-			else if (!((IGeometrySource) currentSeedFace).hasNormalPlane())
+			else if (!currentSeedFace.hasNormalPlane())
 			{
 				// all adjacent faces are planar, then this may be a fillet in that
 				// we have three faces all tangent to an edge (approximatly sphere)
@@ -716,8 +716,8 @@ namespace com.renvonix.design.client
 			// orientation
 			if (nextFace.isCylindrical() && currentSeedFace.isCylindrical())
 			{             
-				AxisXYZ cyl1 = ((IAxisProducerXYZ) nextFace).getAxis();
-				AxisXYZ cyl2 = ((IAxisProducerXYZ) currentSeedFace).getAxis();
+				AxisXYZ cyl1 = nextFace.getAxis();
+				AxisXYZ cyl2 = currentSeedFace.getAxis();
 
 				// Two cylinders with parallel axes are rejected, as are two cylinders whose radii
 				// differ by more than 0.000001.
@@ -726,8 +726,8 @@ namespace com.renvonix.design.client
 					isFilletMatching = false;
 				}
                                                                             
-				if (Math.Abs(((IGeometrySource)nextFace).getMajorRadius() 
-					- ((IGeometrySource)currentSeedFace).getMajorRadius()) > 0.000001)
+				if (Math.Abs(nextFace.getMajorRadius() 
+					- currentSeedFace.getMajorRadius()) > 0.000001)
 				{
 					isFilletMatching = false;
 				}
@@ -739,10 +739,10 @@ namespace com.renvonix.design.client
 			else if (currentSeedFace.isToroidal() && nextFace.isCylindrical())
 			{
 				double distanceRadius = Math.Abs(currentSeedFace.getMinorRadius());
-				double centerRadius = Math.Abs(((IGeometrySource)currentSeedFace).getMajorRadius());
+				double centerRadius = Math.Abs(currentSeedFace.getMajorRadius());
 				double maxRadius = distanceRadius + centerRadius;
 				double minRadius = distanceRadius;
-				double nextRadius = Math.Abs(((IGeometrySource) nextFace).getMajorRadius());
+				double nextRadius = Math.Abs(nextFace.getMajorRadius());
 
 				isFilletMatching = false;
 
@@ -755,10 +755,10 @@ namespace com.renvonix.design.client
 			else if (currentSeedFace.isCylindrical() && nextFace.isToroidal())
 			{
 				double distanceRadius = Math.Abs(nextFace.getMinorRadius());
-				double centerRadius = Math.Abs(((IGeometrySource)nextFace).getMajorRadius());
+				double centerRadius = Math.Abs(nextFace.getMajorRadius());
 				double maxRadius = distanceRadius + centerRadius;
 				double minRadius = distanceRadius;
-				double currentRadius = Math.Abs(((IGeometrySource)currentSeedFace).getMajorRadius());
+				double currentRadius = Math.Abs(currentSeedFace.getMajorRadius());
 
 				isFilletMatching = false;
 

@@ -85,14 +85,14 @@ namespace com.renvonix.design.client
 			{
 				// An axis instance yields its design axis, and that producer is asked for the
 				// concrete axis.
-				result = ((IAxisProducerXYZ)((AxisInstance)axisSelection).getDesignAxis()).getAxis();
+				result = ((AxisInstance)axisSelection).getDesignAxis().getAxis();
 			}
 			else if (axisSelection is TopologyInstance)
 			{
 				ITopologyObject topology = ((TopologyInstance)axisSelection).getTopology();
 				if (topology is IRemoteAxisProducerXYZ)
 				{
-					result = ((IAxisProducerXYZ)((IRemoteAxisProducerXYZ)topology)).getAxis();
+					result = ((IRemoteAxisProducerXYZ)topology).getAxis();
 				}
 				else
 				{
@@ -101,7 +101,7 @@ namespace com.renvonix.design.client
 			}
 			else if (axisSelection is IBlockPrimitive && axisSketch != null)
 			{
-				FigureUV figure = ((IBlockComponent)((IBlockPrimitive)axisSelection)).getFigure();
+				FigureUV figure = ((IBlockPrimitive)axisSelection).getFigure();
 				ErrorHandling.assert(figure is LineUV);
 				LineUV lineUV = (LineUV)figure;
 				PlaneXYZ plane = axisSketch.getPlane();
@@ -311,7 +311,7 @@ namespace com.renvonix.design.client
 			IRevolveSketchOperation revolveSketchOperation = (IRevolveSketchOperation)getCurrentOperation();
 			setOperator(((IBooleanProducer)revolveSketchOperation).getOperator());
 			DesignContext context = getContext();
-			context.select((object)((IDesignSketchProducer)revolveSketchOperation).getSketch(), false);
+			context.select(((IDesignSketchProducer)revolveSketchOperation).getSketch(), false);
 			IRemoteAxisProducerXYZ revolveAxisProducer = ((IRevolveSketchProducer)revolveSketchOperation).getRevolveAxisProducer();
 			// When editing, the sketch is selected first and then the axis source: a sketch line
 			// is selected directly, any other producer through its matching target.
@@ -320,12 +320,12 @@ namespace com.renvonix.design.client
 				IBlockPrimitive primitive = ((ISketchLineAxisProducer)revolveAxisProducer).getPrimitive();
 				if (primitive != null)
 				{
-					context.select((object)primitive);
+					context.select(primitive);
 				}
 			}
 			else
 			{
-				context.select(context.findTarget((IMember)null, revolveAxisProducer));
+				context.select(context.findTarget(null, revolveAxisProducer));
 			}
 		}
 
@@ -333,7 +333,7 @@ namespace com.renvonix.design.client
 		{
 			// Only axis instances, topology with a symmetry axis, or sketch lines become the
 			// selected axis; everything else passes through without changing the selection.
-			if (candidate is AxisInstance || (candidate is TopologyInstance && ((TopologyInstance)candidate).getTopology() is IGeometrySource && ((IGeometrySource)((TopologyInstance)candidate).getTopology()).hasSymmetryAxis()) || (candidate is IBlockPrimitive && ((IBlockComponent)((IBlockPrimitive)candidate)).getFigure() is LineUV))
+			if (candidate is AxisInstance || (candidate is TopologyInstance && ((TopologyInstance)candidate).getTopology() is IGeometrySource && ((IGeometrySource)((TopologyInstance)candidate).getTopology()).hasSymmetryAxis()) || (candidate is IBlockPrimitive && ((IBlockPrimitive)candidate).getFigure() is LineUV))
 			{
 				lastSelectedAxis = selectedAxis;
 				selectedAxis = candidate;

@@ -164,7 +164,7 @@ namespace com.renvonix.design.client
 			}
 			else
 			{
-				result = (Sequence)((IEdgeSource)solidBody).getEdges();
+				result = solidBody.getEdges();
 			}
 			return result;
 		}
@@ -296,11 +296,11 @@ namespace com.renvonix.design.client
 				// the session.
 				if (scaleFactorY != null)
 				{
-					((IEngineeringSessionReplicated)getSession()).removeParameter(scaleFactorY);
+                    getSession().removeParameter(scaleFactorY);
 				}
 				if (scaleFactorZ != null)
 				{
-					((IEngineeringSessionReplicated)getSession()).removeParameter(scaleFactorZ);
+                    getSession().removeParameter(scaleFactorZ);
 				}
 				result = getFactory().newScaleOperation(scaleFactorX, isAboutCentroid);
 			}

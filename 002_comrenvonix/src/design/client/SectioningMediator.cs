@@ -503,7 +503,7 @@ namespace com.renvonix.design.client
 						if (member != null)
 						{
 							IDesignInclusion candidate =
-								((IMember) member).getInclusion();
+                                member.getInclusion();
 							if (!candidate.isBlankPart())
 							{
 								setCurrentInterestArea(

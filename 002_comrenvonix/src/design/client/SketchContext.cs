@@ -608,7 +608,7 @@ namespace com.renvonix.design.client
                             sketchPlane = currentPlaneInstance.getTransform().transform(sketch.getPlane());
 							// reset sketch on which to edit
 							currentSketch = sketch;
-                            session = ((IDesignSessionReplicated) context.getCurrentSession()).modifySketchSession(sketch);
+                            session = context.getCurrentSession().modifySketchSession(sketch);
 							// fix for 2518
 							if (sketch.getPlaneMember() != null)
 							{
@@ -734,7 +734,7 @@ namespace com.renvonix.design.client
 		/// </param>
 		private void  associateSketchToGeometry(IDesignSketch sketch)
 		{
-			((IDesignSessionReplicated) this.getDesignSession()).associateSketchToGeometry(sketch, this.sketchlessGeometry);
+            this.getDesignSession().associateSketchToGeometry(sketch, this.sketchlessGeometry);
 			// Cleared after association, so a later commit does not link the same geometry again.
 			this.sketchlessGeometry.clear();
 		}

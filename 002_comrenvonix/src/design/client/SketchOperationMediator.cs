@@ -26,10 +26,10 @@ namespace com.renvonix.design.client
             {
                 IDesignState state = (IDesignState)candidate;
                 IDesignSketch de_facto_sketch = ((IDesignState)candidate).getDefinedSketch();
-                System.Console.Out.WriteLine("\tupdated state in sketchOperationMediator : " + ((INameProducer)state).getName());
+                System.Console.Out.WriteLine("\tupdated state in sketchOperationMediator : " + state.getName());
                 if (de_facto_sketch != null)
                 {
-                    System.Console.Out.WriteLine("\t\tdefined sketch name : " + ((INameProducer)de_facto_sketch).getName());
+                    System.Console.Out.WriteLine("\t\tdefined sketch name : " + de_facto_sketch.getName());
                 }
                 else
                 {
@@ -101,7 +101,7 @@ namespace com.renvonix.design.client
             // A sketch is only taken up when exactly one element is selected. Zero or several
             // leave lastSelectedSketch unchanged.
             System.Object candidate = (rebroadcastSelection.countSelectedElements() != 1) ? null : rebroadcastSelection.getFirstSelectedElement();
-			if (candidate is IDesignSketch && (System.Object) candidate != (System.Object) lastSelectedSketch)
+			if (candidate is IDesignSketch && candidate != lastSelectedSketch)
 			{
 				lastSelectedSketch = (IDesignSketch) candidate;
                 // Choosing a new sketch under overlay control, with no hooked sketch, forces the
@@ -115,9 +115,9 @@ namespace com.renvonix.design.client
 			IDesignSketch answer;
 			// A hooked sketch always wins over the selection. Selecting a different sketch
 			// triggers autoCommit, so the preview follows the edit.
-			if ((System.Object) hookedSketch != null)
+			if (hookedSketch != null)
 			{
-				if ((System.Object) lastSelectedSketch != (System.Object) hookedSketch)
+				if (lastSelectedSketch != hookedSketch)
 				{
 					autoCommit();
 				}
@@ -247,8 +247,8 @@ namespace com.renvonix.design.client
 		public override void  onActivate()
 		{
 			base.onActivate();
-			
-			((DesignContext) getContext()).addCurrentSelectionObserver(this.rebroadcaster);
+
+            getContext().addCurrentSelectionObserver(this.rebroadcaster);
 		}
 
 		/// <summary> <p>This subclass method is called when the mediator
@@ -259,7 +259,7 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public override void  onDeactivate()
 		{
-			((DesignContext) getContext()).removeCurrentSelectionObserver(this.rebroadcaster);
+            getContext().removeCurrentSelectionObserver(this.rebroadcaster);
             // The rebroadcast selection, hook and overlay flag are all reset, so the next
             // activation starts unhooked and in operation mode.
             this.rebroadcaster.getRebroadcastSelection().clear();
@@ -335,7 +335,7 @@ namespace com.renvonix.design.client
 			public SketchRebroadcaster(SketchOperationMediator mediator, com.renvonix.utils.Notable notable):base(notable)
 			{
 				this.mediator = mediator;
-				if ((System.Object) mediator == null)
+				if (mediator == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass(mediator);
 				}

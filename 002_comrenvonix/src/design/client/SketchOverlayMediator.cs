@@ -47,13 +47,13 @@ namespace com.renvonix.design.client
                 if ((sender is com.renvonix.utils.Profile) && (argument is com.renvonix.utils.NameValuePair))
                 {
                     mediator.updateMediator();
-                    ((com.renvonix.utils.Notable)mediator).noteChanges();
+                    mediator.noteChanges();
                 }
             }
             public ProfileObserver(SketchOverlayMediator mediator)
             {
                 this.mediator = mediator;
-                if ((System.Object)mediator == null)
+                if (mediator == null)
                 {
                     com.ms.vjsharp.lang.ObjectImpl.getClass(mediator);
                 }
@@ -98,8 +98,8 @@ namespace com.renvonix.design.client
 			
 			// Activation clears ns, and profile changes are observed from now until deactivation.
 			ns = false;
-			
-			((Alerter) com.renvonix.client.ClientContext.getSingleton().getUserProfile()).addObserver(profileObserver);
+
+            com.renvonix.client.ClientContext.getSingleton().getUserProfile().addObserver(profileObserver);
 			
 			updateMediator();
 		}
@@ -113,7 +113,7 @@ namespace com.renvonix.design.client
 		public override void  onDeactivate()
 		{
 			base.onDeactivate();
-			((Alerter) com.renvonix.client.ClientContext.getSingleton().getUserProfile()).deleteObserver(profileObserver);
+            com.renvonix.client.ClientContext.getSingleton().getUserProfile().deleteObserver(profileObserver);
 		}
 		
 		/// <summary> <p>This method sets the spacing of grid units in the sketch.</p>

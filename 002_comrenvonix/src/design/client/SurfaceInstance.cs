@@ -176,7 +176,7 @@ namespace com.renvonix.design.client {
 		
 		public virtual IDesignSurface getDesignSurface()
 		{
-			return (IDesignSurface)(designSurface);
+			return designSurface;
 		}
 		
 		public override com.renvonix.topology.ITopologyObject getTopology()
@@ -187,8 +187,8 @@ namespace com.renvonix.design.client {
 		public virtual com.renvonix.topology.ISolidBody getSolidBody()
 		{
 			// The surface body is looked up per configuration of the owning part.
-			java.lang.Integer configId = (java.lang.Integer)(getOwner().getConfigurationID());
-			return (com.renvonix.topology.ISolidBody)(designSurface.getSurfaceBody(configId));
+			java.lang.Integer configId = getOwner().getConfigurationID();
+			return designSurface.getSurfaceBody(configId);
 		}
 		
 		public virtual bool hasTopology()
@@ -214,7 +214,7 @@ namespace com.renvonix.design.client {
 		public override bool isVisible()
 		{
 			bool isVisible;
-            PartInstance instance = (PartInstance)getPart();
+            PartInstance instance = getPart();
             if (instance.getMember() == null)
             {
                 isVisible = designSurface.isVisible();
@@ -364,7 +364,7 @@ namespace com.renvonix.design.client {
 		
 		public virtual com.renvonix.utils.AdapterSelector getSelector()
 		{
-			return (com.renvonix.utils.AdapterSelector)(this.selector);
+			return this.selector;
 		}
 	}
 }

@@ -151,7 +151,7 @@ namespace com.renvonix.design.client
             if (useCompleteRevolution)
             {
                 // For example, a count of 6 gives 60 degrees spacing.
-                AngleUV angleuv = AngleUV.fromDegrees(360D / ((double)integer.intValue() * 1.0D));
+                AngleUV angleuv = AngleUV.fromDegrees(360D / (integer.intValue() * 1.0D));
                 parameterChanges.add(new Pair(spacing, angleuv));
             }
             if (!parameterChanges.isEmpty())
@@ -247,7 +247,7 @@ namespace com.renvonix.design.client
                 // The axis area holds exactly one item, the axis instance, whatever the base class
                 // returned; this may be null.
                 sequence.clear();
-                ((com.fenvovio.jgl.Container)sequence).add(axisInstance);
+                sequence.add(axisInstance);
             }
             return sequence;
         }
@@ -260,7 +260,7 @@ namespace com.renvonix.design.client
             if (useCompleteRevolution)
             {
                 IDesignSession idesignsession = getSession();
-                ((IEngineeringSessionReplicated)idesignsession).removeParameter(spacing);
+                idesignsession.removeParameter(spacing);
             }
             IDesignOperationFactory idesignoperationfactory1 = idesignoperationfactory;
             IFace iface = (IFace)getSeedFace().getSource();
@@ -338,7 +338,7 @@ namespace com.renvonix.design.client
                 if (spacing == null)
                 {
                     useCompleteRevolution = true;
-                    AngleUV angleuv = AngleUV.fromDegrees(360D / ((IParameter)patternNo).getDoubleValue());
+                    AngleUV angleuv = AngleUV.fromDegrees(360D / patternNo.getDoubleValue());
                     spacing = newAngleParameter(angleuv);
                 }
             }
@@ -393,7 +393,7 @@ namespace com.renvonix.design.client
             object selectedObject = null;
             // Only the first selected object is used; a selection that cannot act as an axis, such
             // as a curved edge, leaves the current axis unchanged.
-            if (selectedObjects != null && !((com.fenvovio.jgl.Container)selectedObjects).isEmpty())
+            if (selectedObjects != null && !selectedObjects.isEmpty())
                 selectedObject = selectedObjects.front();
             if (interestArea == ROTATION_AXIS)
             {
@@ -409,7 +409,7 @@ namespace com.renvonix.design.client
                 else if (selectedObject is FaceInstance)
                 {
                     IFace iface = ((FaceInstance)selectedObject).getFace();
-                    if (((IGeometrySource)iface).hasSymmetryAxis())
+                    if (iface.hasSymmetryAxis())
                     {
                         rotationAxis = iface;
                         axisInstance = (FaceInstance)selectedObject;
@@ -442,7 +442,7 @@ namespace com.renvonix.design.client
                 // Setting the same interest area again re-highlights the stored selection, so what
                 // is shown matches what was accepted.
                 mediator.setCurrentInterestArea(interestarea);
-                ((Notable)mediator).noteChanges();
+                mediator.noteChanges();
             }
 
             public PatternSelectionObserver(TopologyCircularPatternMediator owner)

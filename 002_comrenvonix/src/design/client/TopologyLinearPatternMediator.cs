@@ -35,7 +35,7 @@ namespace com.renvonix.design.client
 				// is redrawn for the same area once the picked object has been stored.
 				mediator.processSelectedObjects(selectedObjects, targetInterestArea);
 				mediator.setCurrentInterestArea(targetInterestArea);
-				((com.renvonix.utils.Notable)mediator).noteChanges();
+                mediator.noteChanges();
 			}
 			
 			public SelectionHandler(TopologyLinearPatternMediator u)
@@ -450,7 +450,7 @@ namespace com.renvonix.design.client
 			base.processSelectedObjects(selectedObjects, interestArea);
 			 System.Object front = null;
 			if (selectedObjects != null && !selectedObjects.isEmpty())
-				front = ((com.fenvovio.jgl.Sequence) selectedObjects).front();
+				front = selectedObjects.front();
 			
 			// Only the first picked object is used. A face is taken only when its geometry has a
 			// symmetry axis; anything else leaves the current direction unchanged.

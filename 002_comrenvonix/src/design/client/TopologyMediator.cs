@@ -26,13 +26,13 @@ namespace com.renvonix.design.client
 		
 		public virtual com.fenvovio.jgl.Sequence getTopologyObjects()
 		{
-			 return ((com.renvonix.utils.BaseSelectionRebroadcaster) this.getRebroadcaster()).getRebroadcastSelection().getSelectedElements();
+			 return this.getRebroadcaster().getRebroadcastSelection().getSelectedElements();
 		}
 		
 		public virtual bool isTopologyValid()
 		{
 			int _test;
-			if (((com.renvonix.utils.BaseSelectionRebroadcaster) this.getRebroadcaster()).getRebroadcastSelection().countSelectedElements() < 1)
+			if (this.getRebroadcaster().getRebroadcastSelection().countSelectedElements() < 1)
 				_test = 0;
 			else
 				_test = 1;
@@ -41,7 +41,7 @@ namespace com.renvonix.design.client
 		[com.ms.vjsharp.cor.JavaFlags(4)]  
 		public virtual com.renvonix.utils.Selection getSelection()
 		{
-			 return ((com.renvonix.utils.BaseSelectionRebroadcaster) this.getRebroadcaster()).getRebroadcastSelection();
+			 return this.getRebroadcaster().getRebroadcastSelection();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]  
 		public virtual com.fenvovio.jgl.Container getTopologyInstances(com.fenvovio.jgl.Container topology)
@@ -74,7 +74,7 @@ namespace com.renvonix.design.client
 		{
 			DesignContext context = this.getContext();
 			context.removeCurrentSelectionObserver(this.getRebroadcaster());
-			(((com.renvonix.utils.BaseSelectionRebroadcaster) this.getRebroadcaster()).getRebroadcastSelection()).clear();
+			(this.getRebroadcaster().getRebroadcastSelection()).clear();
 			base.onDeactivate();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]  
@@ -87,7 +87,7 @@ namespace com.renvonix.design.client
 		public virtual com.fenvovio.jgl.Sequence getAssumedTopology()
 		{
 			 com.fenvovio.jgl.Sequence assumedTopology = new com.fenvovio.jgl.Array();
-			for (com.fenvovio.jgl.ForwardIterator i = ((com.renvonix.utils.BaseSelectionRebroadcaster) this.getRebroadcaster()).getRebroadcastSelection().getSelectedElements().start(); !i.atEnd(); i.advance())
+			for (com.fenvovio.jgl.ForwardIterator i = this.getRebroadcaster().getRebroadcastSelection().getSelectedElements().start(); !i.atEnd(); i.advance())
 			{
 				// Every rebroadcast element is cast to TopologyInstance, which relies on the
 				// rebroadcaster filter set in the constructor.

@@ -98,10 +98,10 @@ namespace com.renvonix.design.client
 		{
 			Sequence bumpEdges = getBumpEdges();
 			ExtentXYZ extentXYZ = new ExtentXYZ();
-			ForwardIterator forwardIterator = ((Container)bumpEdges).start();
-			while (!((InputIterator)forwardIterator).atEnd())
+			ForwardIterator forwardIterator = bumpEdges.start();
+			while (!forwardIterator.atEnd())
 			{
-				extentXYZ = extentXYZ.add(((IEdge)((InputIterator)forwardIterator).get()).getExtents());
+				extentXYZ = extentXYZ.add(((IEdge)forwardIterator.get()).getExtents());
 				((InputIterator)forwardIterator).advance();
 			}
 			return extentXYZ;
@@ -114,11 +114,11 @@ namespace com.renvonix.design.client
 		public static Sequence getSourceFromInstances(Sequence matingInstances)
 		{
 			Sequence sequence = new Array();
-			ForwardIterator forwardIterator = ((Container)matingInstances).start();
-			while (((Enumeration)forwardIterator).hasMoreElements())
+			ForwardIterator forwardIterator = matingInstances.start();
+			while (forwardIterator.hasMoreElements())
 			{
-				MatingInstance matingInstance = (MatingInstance)((InputIterator)forwardIterator).get();
-				((Container)sequence).add(matingInstance.getSource());
+				MatingInstance matingInstance = (MatingInstance)forwardIterator.get();
+                sequence.add(matingInstance.getSource());
 				((InputIterator)forwardIterator).advance();
 			}
 			return sequence;
@@ -143,7 +143,7 @@ namespace com.renvonix.design.client
 
 		public virtual int getNumberBumpFaces()
 		{
-			return ((Container)getBumpFaces()).size();
+			return getBumpFaces().size();
 		}
 
 		/// <summary>
@@ -176,14 +176,14 @@ namespace com.renvonix.design.client
 			{
 				bumpFaceInstances = new Array();
 				getBumpFaces();
-				ForwardIterator forwardIterator = ((Container)bumpFaces).start();
-				while (((Enumeration)forwardIterator).hasMoreElements())
+				ForwardIterator forwardIterator = bumpFaces.start();
+				while (forwardIterator.hasMoreElements())
 				{
-					IFace face = (IFace)((InputIterator)forwardIterator).get();
+					IFace face = (IFace)forwardIterator.get();
 					FaceInstance faceInstance = (FaceInstance)findTargetInstance(null, face);
 					if (faceInstance != null)
 					{
-						((Container)bumpFaceInstances).add(faceInstance);
+                        bumpFaceInstances.add(faceInstance);
 					}
 					((InputIterator)forwardIterator).advance();
 				}
@@ -202,25 +202,25 @@ namespace com.renvonix.design.client
 			bumpEdges = new Array();
 			if (seedFaceInstance != null)
 			{
-				IFace face = (IFace)((TopologyInstance)seedFaceInstance).getSource();
+				IFace face = (IFace)seedFaceInstance.getSource();
 				if (face != null)
 				{
 					Sequence sourceFromInstances = getSourceFromInstances(noCrossFaceInstances);
 					bumpFaces = face.getPatternBump(sourceFromInstances);
-					ForwardIterator forwardIterator = ((Container)bumpFaces).start();
-					while (((Enumeration)forwardIterator).hasMoreElements())
+					ForwardIterator forwardIterator = bumpFaces.start();
+					while (forwardIterator.hasMoreElements())
 					{
-						IFace face2 = (IFace)((InputIterator)forwardIterator).get();
-						Sequence edges = ((IEdgeSource)face2).getEdges();
-						ForwardIterator forwardIterator2 = ((Container)edges).start();
-						while (((Enumeration)forwardIterator2).hasMoreElements())
+						IFace face2 = (IFace)forwardIterator.get();
+						Sequence edges = face2.getEdges();
+						ForwardIterator forwardIterator2 = edges.start();
+						while (forwardIterator2.hasMoreElements())
 						{
-							IEdge edge = (IEdge)((InputIterator)forwardIterator2).get();
+							IEdge edge = (IEdge)forwardIterator2.get();
 							// Neighbouring bump faces share edges, so each edge is kept once; the
 							// contains check makes this quadratic in the edge count.
 							if (!bumpEdges.contains(edge))
 							{
-								((Container)bumpEdges).add(edge);
+                                bumpEdges.add(edge);
 							}
 							((InputIterator)forwardIterator2).advance();
 						}
@@ -233,7 +233,7 @@ namespace com.renvonix.design.client
 		[JavaFlags(4)]
 		public virtual void clearNoCrossFaceInstances()
 		{
-			((Container)noCrossFaceInstances).clear();
+            noCrossFaceInstances.clear();
 			bumpFaces = null;
 			bumpEdges = null;
 			bumpFaceInstances = null;
@@ -268,7 +268,7 @@ namespace com.renvonix.design.client
 		public virtual void clearData()
 		{
 			setSeedFaceInstance(null);
-			((Container)noCrossFaceInstances).clear();
+            noCrossFaceInstances.clear();
 			if (edgeMap != null)
 			{
 				((Container)edgeMap).clear();
@@ -303,7 +303,7 @@ namespace com.renvonix.design.client
 		public virtual void setNoCrossFaceInstances(Sequence faceInstances)
 		{
 			clearNoCrossFaceInstances();
-			Copying.copy((Container)faceInstances, (Container)noCrossFaceInstances);
+			Copying.copy(faceInstances, noCrossFaceInstances);
 		}
 
 		public virtual bool featuresChanged()
@@ -331,15 +331,15 @@ namespace com.renvonix.design.client
 					ISolidBody solidBody = iDesignPart.getSolidBody();
 					if (solidBody != null)
 					{
-						Sequence sequence = ((IEdgeSource)solidBody).getEdges();
+						Sequence sequence = solidBody.getEdges();
 						edgeMap = new HashMap(true);
-						ForwardIterator forwardIterator = ((Container)sequence).start();
-						while (!((InputIterator)forwardIterator).atEnd())
+						ForwardIterator forwardIterator = sequence.start();
+						while (!forwardIterator.atEnd())
 						{
 							// nextElement both returns the element and advances, so no separate
 							// advance is needed here.
-							IEdge edge = (IEdge)((Enumeration)forwardIterator).nextElement();
-							edgeMap.add(new java.lang.Integer(((ITopologyObject)edge).getStateID()), edge);
+							IEdge edge = (IEdge)forwardIterator.nextElement();
+							edgeMap.add(new java.lang.Integer(edge.getStateID()), edge);
 						}
 					}
 				}
@@ -360,18 +360,18 @@ namespace com.renvonix.design.client
 			}
 			else if (targetInterestArea == NO_CROSS_FACES)
 			{
-				if (((Container)noCrossFaceInstances).size() == 0)
+				if (noCrossFaceInstances.size() == 0)
 				{
-					((Container)sequence).add(null);
+                    sequence.add(null);
 				}
 				else
 				{
-					Copying.copy((Container)noCrossFaceInstances, (Container)sequence);
+					Copying.copy(noCrossFaceInstances, sequence);
 				}
 			}
 			else
 			{
-				((Container)sequence).add(null);
+                sequence.add(null);
 			}
 			return sequence;
 		}
@@ -407,18 +407,18 @@ namespace com.renvonix.design.client
 			}
 			IFace iFace = iTopologyPatternOperation.getSeedFace();
 			topologyPatternMediator.setSeedFaceInstance((FaceInstance)findTargetInstance(null, iFace));
-			topologyPatternMediator.getContext().select((object)seedFaceInstance);
+			topologyPatternMediator.getContext().select(seedFaceInstance);
 			Sequence noCrossFaces = iTopologyPatternOperation.getNoCrossFaces();
-			ForwardIterator forwardIterator = ((Container)noCrossFaces).start();
+			ForwardIterator forwardIterator = noCrossFaces.start();
 			// Adds to the current no-cross list without clearing it first, and lookups that find
 			// nothing are skipped.
-			while (((Enumeration)forwardIterator).hasMoreElements())
+			while (forwardIterator.hasMoreElements())
 			{
-				object noCrossFace = ((InputIterator)forwardIterator).get();
+				object noCrossFace = forwardIterator.get();
 				MatingInstance matingInstance = findTargetInstance(null, noCrossFace);
 				if (matingInstance != null)
 				{
-					((Container)noCrossFaceInstances).add((object)matingInstance);
+                    noCrossFaceInstances.add(matingInstance);
 				}
 				((InputIterator)forwardIterator).advance();
 			}
@@ -434,34 +434,34 @@ namespace com.renvonix.design.client
 			TopologyPatternMediator topologyPatternMediator = this;
 			if (interestArea == SEED_FACE)
 			{
-				if (selectedObjects == null || ((Container)selectedObjects).isEmpty())
+				if (selectedObjects == null || selectedObjects.isEmpty())
 				{
 					topologyPatternMediator.setSeedFaceInstance(null);
 					return;
 				}
-				object firstSelected = ((Sequence)selectedObjects).front();
+				object firstSelected = selectedObjects.front();
 				if (firstSelected is FaceInstance)
 				{
-					topologyPatternMediator.setSeedFaceInstance((FaceInstance)((Sequence)selectedObjects).front());
+					topologyPatternMediator.setSeedFaceInstance((FaceInstance)selectedObjects.front());
 				}
 			}
 			if (interestArea == NO_CROSS_FACES)
 			{
 				if (selectedObjects == null)
 					return;
-				if (((Container)selectedObjects).isEmpty())
+				if (selectedObjects.isEmpty())
 					return;
-				((Container)noCrossFaceInstances).clear();
+                noCrossFaceInstances.clear();
 				bumpFaces = null;
 				bumpEdges = null;
 				bumpFaceInstances = null;
-				ForwardIterator forwardIterator = ((Container)selectedObjects).start();
-				while (((Enumeration)forwardIterator).hasMoreElements())
+				ForwardIterator forwardIterator = selectedObjects.start();
+				while (forwardIterator.hasMoreElements())
 				{
-					object selectedObject = ((InputIterator)forwardIterator).get();
+					object selectedObject = forwardIterator.get();
 					if (selectedObject is FaceInstance)
 					{
-						((Container)noCrossFaceInstances).add(selectedObject);
+                        noCrossFaceInstances.add(selectedObject);
 					}
 					((InputIterator)forwardIterator).advance();
 				}
@@ -490,7 +490,7 @@ namespace com.renvonix.design.client
 					MatingInstance matingInstance = (MatingInstance)candidate;
 					object owner = matingInstance.getOwner();
 					DesignInstance currentDesign = topologyPatternMediator.getContext().getCurrentDesign();
-					if (owner != (object)currentDesign)
+					if (owner != currentDesign)
 					{
 						return false;
 					}

@@ -55,12 +55,12 @@ namespace com.renvonix.design.client
 		{
 			Sequence topologyObjects = getTopologyObjects();
 			SurfaceInstance result = null;
-			if (((Container)topologyObjects).size() > 0)
+			if (topologyObjects.size() > 0)
 			{
-				object firstObject = ((Sequence)topologyObjects).front();
+				object firstObject = topologyObjects.front();
 				if (firstObject is SurfaceInstance)
 				{
-					result = (SurfaceInstance)((Sequence)topologyObjects).front();
+					result = (SurfaceInstance)topologyObjects.front();
 				}
 			}
 			return result;
@@ -74,9 +74,9 @@ namespace com.renvonix.design.client
 		public override Sequence getTopologyObjects()
 		{
 			Sequence result;
-			if (((Container)getRebroadcaster().getRebroadcastSelection().getSelectedElements()).size() != 0)
+			if (getRebroadcaster().getRebroadcastSelection().getSelectedElements().size() != 0)
 			{
-				if (((Container)getRebroadcaster().getRebroadcastSelection().getSelectedElements()).size() > 1)
+				if (getRebroadcaster().getRebroadcastSelection().getSelectedElements().size() > 1)
 				{
 					getContext().clearSelection();
 				}
@@ -85,13 +85,13 @@ namespace com.renvonix.design.client
 			else if (surface != null)
 			{
 				Sequence sequence = new Array();
-				((Container)sequence).add(surface);
+                sequence.add(surface);
 				getRebroadcaster().getRebroadcastSelection().setSelectedElements(sequence);
 				result = getRebroadcaster().getRebroadcastSelection().getSelectedElements();
 			}
 			else
 			{
-				if (((Container)getRebroadcaster().getRebroadcastSelection().getSelectedElements()).size() > 1)
+				if (getRebroadcaster().getRebroadcastSelection().getSelectedElements().size() > 1)
 				{
 					getContext().clearSelection();
 				}
@@ -166,7 +166,7 @@ namespace com.renvonix.design.client
 		{
 			ITrimModelOperation iTrimModelOperation = (ITrimModelOperation)getCurrentOperation();
 			reversed = iTrimModelOperation.isReversed();
-			selectTargetTopology(((ITopologyOperation)iTrimModelOperation).getTargets());
+			selectTargetTopology(iTrimModelOperation.getTargets());
 		}
 
 		/// <summary>
@@ -182,13 +182,13 @@ namespace com.renvonix.design.client
 			{
 				PartInstance partInstance = (PartInstance)currentDesign;
 				ForwardIterator forwardIterator = topology.start();
-				while (!((InputIterator)forwardIterator).atEnd())
+				while (!forwardIterator.atEnd())
 				{
-					((Container)sequence).add(partInstance.findSurfaceInstance((IDesignSurface)((InputIterator)forwardIterator).get()));
+                    sequence.add(partInstance.findSurfaceInstance((IDesignSurface)forwardIterator.get()));
 					((InputIterator)forwardIterator).advance();
 				}
 			}
-			return (Container)sequence;
+			return sequence;
 		}
 
 		private SurfaceInstance getSurfaceForFace(FaceInstance face)
@@ -214,7 +214,7 @@ namespace com.renvonix.design.client
 				object result;
 				if (candidate is SurfaceInstance)
 				{
-					if (!((ISuppressible)mediator.getContext().getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)candidate).getStateID())).isSuppressed() && mediator.getContext().getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)candidate).getStateID()).isApplied() && !mediator.getContext().getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)candidate).getStateID()).isPending())
+					if (!mediator.getContext().getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)candidate).getStateID()).isSuppressed() && mediator.getContext().getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)candidate).getStateID()).isApplied() && !mediator.getContext().getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)candidate).getStateID()).isPending())
 					{
 						result = candidate;
 					}
@@ -227,7 +227,7 @@ namespace com.renvonix.design.client
 				if (candidate is FaceInstance)
 				{
 					SurfaceInstance surfaceForFace = mediator.getSurfaceForFace((FaceInstance)candidate);
-					if (!((ISuppressible)mediator.getContext().getCurrentDesign().getDesign().getStateForID(surfaceForFace.getStateID())).isSuppressed() && mediator.getContext().getCurrentDesign().getDesign().getStateForID(surfaceForFace.getStateID()).isApplied() && !mediator.getContext().getCurrentDesign().getDesign().getStateForID(surfaceForFace.getStateID()).isPending())
+					if (!mediator.getContext().getCurrentDesign().getDesign().getStateForID(surfaceForFace.getStateID()).isSuppressed() && mediator.getContext().getCurrentDesign().getDesign().getStateForID(surfaceForFace.getStateID()).isApplied() && !mediator.getContext().getCurrentDesign().getDesign().getStateForID(surfaceForFace.getStateID()).isPending())
 					{
 						result = surfaceForFace;
 					}

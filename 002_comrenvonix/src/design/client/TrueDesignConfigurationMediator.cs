@@ -288,11 +288,11 @@ namespace com.renvonix.design.client
 				return false;
 			}
 			Sequence existingConfigurations = getExistingConfigurations();
-			ForwardIterator forwardIterator = ((Container)existingConfigurations).start();
-			while (((Enumeration)forwardIterator).hasMoreElements())
+			ForwardIterator forwardIterator = existingConfigurations.start();
+			while (forwardIterator.hasMoreElements())
 			{
-				string existingName = ((IDesignConfiguration)((InputIterator)forwardIterator).get()).getName();
-				if (StringImpl.equals(existingName, (object)trimmedName))
+				string existingName = ((IDesignConfiguration)forwardIterator.get()).getName();
+				if (StringImpl.equals(existingName, trimmedName))
 				{
 					return false;
 				}

@@ -15,14 +15,14 @@ namespace com.renvonix.design.client
 		private PointXYZ point;
 
 		[JavaFlags(0)]
-		public VertexInstance(PartInstance owner, IVertex vertex) : base(owner, ((object)vertex).ToString())
+		public VertexInstance(PartInstance owner, IVertex vertex) : base(owner, vertex.ToString())
 		{
 			this.vertex = vertex;
 			update();
 		}
 
 		[JavaFlags(0)]
-		public VertexInstance(PartInstance owner, SurfaceInstance surface, IVertex vertex) : base(owner, surface, ((object)vertex).ToString())
+		public VertexInstance(PartInstance owner, SurfaceInstance surface, IVertex vertex) : base(owner, surface, vertex.ToString())
 		{
 			this.vertex = vertex;
 			update();

@@ -198,7 +198,7 @@ public class CircleCircleTransitionMediator : TransitionMediator {
             // Profile 1 sits on the base plane with no offset or angle; only profile 2 takes the
             // normal offset, the center offsets and the angle.
             profile1 = context.getSheetMetalOperationFactory().newEllipseProfileProducer(this.getBasePlane()
-                                       .getTarget(), this.getBasePlane().getMember(), (IDoubleParameter)null, (IDoubleParameter)null, (IDoubleParameter)null, (IAngleParameter)null, this.profile1MajorDiameter, this.profile1MinorDiameter, this.seamWidth);
+                                       .getTarget(), this.getBasePlane().getMember(), null, null, null, null, this.profile1MajorDiameter, this.profile1MinorDiameter, this.seamWidth);
             IEllipseProfileProducer profile2;
             profile2 = context.getSheetMetalOperationFactory().newEllipseProfileProducer(this.getBasePlane()
                                        .getTarget(), this.getBasePlane().getMember(), this.getNormalOffset(), this.getCenterOffsetU(), this.getCenterOffsetV(), this.getAngle(), this.profile2MajorDiameter, this.profile2MinorDiameter, this.seamWidth);

@@ -32,7 +32,7 @@ public class ClosedCornerMediator : TopologyMediator {
         result = false;
         Sequence selectedTopology;
         selectedTopology = this.getTopologyObjects();
-        if (((com.fenvovio.jgl.Container)selectedTopology).size() > 0) {
+        if (selectedTopology.size() > 0) {
             object primitive;
             primitive = this.getTopologyObjects().front();
             if (primitive is EdgeInstance) {
@@ -79,9 +79,9 @@ public class ClosedCornerMediator : TopologyMediator {
         targetEdge = null;
         VectorXYZ edgeNormal;
         edgeNormal = null;
-        while (targetEdge == null && ((java.util.Enumeration)topologyIterator).hasMoreElements()) {
+        while (targetEdge == null && topologyIterator.hasMoreElements()) {
             object testTopologyObject;
-            testTopologyObject = ((java.util.Enumeration)topologyIterator).nextElement();
+            testTopologyObject = topologyIterator.nextElement();
             if (testTopologyObject is EdgeInstance) {
                 targetEdge = ((EdgeInstance)testTopologyObject).getEdge();
                 if (targetEdge.isStraight() && targetEdge.isLayerEdge() && targetEdge.isSeamEdge()) {
@@ -89,9 +89,9 @@ public class ClosedCornerMediator : TopologyMediator {
                     edgeFaces = targetEdge.getFaces();
                     ForwardIterator edgeFacesIterator;
                     edgeFacesIterator = edgeFaces.start();
-                    while (edgeNormal == null && ((java.util.Enumeration)edgeFacesIterator).hasMoreElements()) {
+                    while (edgeNormal == null && edgeFacesIterator.hasMoreElements()) {
                         IFace edgeFace;
-                        edgeFace = (IFace)((java.util.Enumeration)edgeFacesIterator).nextElement();
+                        edgeFace = (IFace)edgeFacesIterator.nextElement();
                         if (edgeFace.isLayerFace() && edgeFace.hasNormalPlane()) {
                             edgeNormal = edgeFace.getNormal();
                         }
@@ -129,7 +129,7 @@ public class ClosedCornerMediator : TopologyMediator {
     public override void updateCurrentOperation() {
         IClosedCornerOperation visitingOperation;
         visitingOperation = (IClosedCornerOperation)this.getCurrentOperation();
-        this.selectTargetTopology(((ITopologyOperation)visitingOperation).getTargets());
+        this.selectTargetTopology(visitingOperation.getTargets());
         this.cornerType = visitingOperation.getCornerType();
     }
 

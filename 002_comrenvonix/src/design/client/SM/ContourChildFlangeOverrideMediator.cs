@@ -36,7 +36,7 @@ public class ContourChildFlangeOverrideMediator : ContourFlangeMediator {
         bool result;
         IDoubleParameter currentChildFlangeRadius;
         currentChildFlangeRadius = this.currentChildFlangeOperation.getBendRadius();
-        if (currentChildFlangeRadius == null || !((IParameter)currentChildFlangeRadius).isValid() || !BoundsChecker.checkRadius(currentChildFlangeRadius.getDouble())) {
+        if (currentChildFlangeRadius == null || !currentChildFlangeRadius.isValid() || !BoundsChecker.checkRadius(currentChildFlangeRadius.getDouble())) {
             result = false;
         } else if (newChildFlangeName == null || (newChildFlangeName).Equals(string.Empty)) {
             result = false;
@@ -100,7 +100,7 @@ public class ContourChildFlangeOverrideMediator : ContourFlangeMediator {
         if (this.currentChildFlangeOperation != null) {
             IDoubleParameter radius;
             radius = this.currentChildFlangeOperation.getBendRadius();
-            this.modifyParameterValue((IParameter)radius, value);
+            this.modifyParameterValue(radius, value);
             this.overrideRadiusValue = radius.getDouble();
             this.updateFlangeInfo();
             this.noteChanges();
@@ -124,10 +124,10 @@ public class ContourChildFlangeOverrideMediator : ContourFlangeMediator {
                 newValue = radius.getDouble();
             }
 
-            this.modifyParameterValue((IParameter)radius, newValue);
+            this.modifyParameterValue(radius, newValue);
             this.overrideRadiusValue = radius.getDouble();
         } else {
-            this.modifyParameterValue((IParameter)radius, ((IParameter)this.getBendRadius()).getName());
+            this.modifyParameterValue(radius, this.getBendRadius().getName());
         }
 
         this.updateFlangeInfo();
@@ -143,8 +143,8 @@ public class ContourChildFlangeOverrideMediator : ContourFlangeMediator {
         IDoubleParameter radius;
         radius = this.currentChildFlangeOperation.getBendRadius();
         string equation;
-        equation = ((IParameter)radius).getEquation();
-        if (equation != null && (equation).Equals(((IParameter)this.getBendRadius()).getName())) {
+        equation = radius.getEquation();
+        if (equation != null && (equation).Equals(this.getBendRadius().getName())) {
             result = false;
         } else {
             result = true;

@@ -31,7 +31,7 @@ namespace com.renvonix.design.client.SM {
 		private bool sketchIsValid = false;
 		private Sequence /* of ContourChildFlange. */ flanges = null;
 		
-		private VectorXYZ tabMaterialDirection = (VectorXYZ) null;
+		private VectorXYZ tabMaterialDirection = null;
 		
 		// Defaults
 		//
@@ -327,8 +327,8 @@ namespace com.renvonix.design.client.SM {
 																		getKFactor().getDoubleValue(), getUnfoldLength().getDoubleValue(), getUseUnfoldLength(), state);
 				// The helper's results replace the cached tab, flanges and tab material direction,
 				// so an automatic tab choice made by the helper becomes the stored tab primitive.
-				tabPrimitive = (IBlockPrimitive) helper.getTabPrimitive();		
-				flanges = (Sequence) helper.getFlanges();
+				tabPrimitive = helper.getTabPrimitive();		
+				flanges = helper.getFlanges();
 				tabMaterialDirection = helper.getTabMaterialDirection();
 
 			}
@@ -356,7 +356,7 @@ namespace com.renvonix.design.client.SM {
     		defaultTabAutomatic = new java.lang.Boolean(tabAutomatic);
     		
     		IContourFlangeOperation newOperation = (IContourFlangeOperation) getContext().getSheetMetalOperationFactory().newContourFlangeOperation (
-    		getSketch(),(IEdge) null,reverseThickness,depth_global,depthType, 
+    		getSketch(), null, reverseThickness,depth_global,depthType, 
     		                                            bendRadiusParameter_global,tabAutomatic,tabPrimitive, useUnfoldLength_global,
     		                                            kFactorParameter_global,unfoldLengthParameter_global);
     		
@@ -475,7 +475,7 @@ namespace com.renvonix.design.client.SM {
     		IContourFlangeOperation   operation = (IContourFlangeOperation) getCurrentOperation();
     		
     		// An operation with no sketches leaves the selection unchanged.
-    		if( ((Container) operation.getSketches()).size () > 0)
+    		if(operation.getSketches().size () > 0)
     		{
     			IDesignSketch sketch = (IDesignSketch) operation.getSketches().front();
     			getContext().select (sketch);
@@ -514,7 +514,7 @@ namespace com.renvonix.design.client.SM {
 		{			
 			if(flanges != null)
 			{
-				int stateID = ((IDesignOperation) operation).getState().getStateID();
+				int stateID = operation.getState().getStateID();
 				java.lang.Integer stateIDInteger = new java.lang.Integer(stateID);			
 				// The map's keys are primitive IDs and its values are state IDs, so this finds the
 				// primitive whose state matches the operation. Only the first match is used.

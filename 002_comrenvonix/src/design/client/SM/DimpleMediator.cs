@@ -303,7 +303,7 @@ namespace com.renvonix.design.client.SM
 			com.renvonix.design.SM.IDimpleOperation dimpleOperation = (com.renvonix.design.SM.IDimpleOperation)getCurrentOperation();
 			// Reselecting the operation's own sketches keeps the selection in step with the edited
 			// dimple.
-			selectAll((com.fenvovio.jgl.Container)dimpleOperation.getSketches());
+			selectAll(dimpleOperation.getSketches());
 		}
 	}
 }

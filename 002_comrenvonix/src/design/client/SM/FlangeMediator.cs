@@ -531,7 +531,7 @@ namespace com.renvonix.design.client.SM
                 if (this.sketch != null)
                 {
                     java.lang.System.@out.println("####  FlangeMediator - Calling Constructor with Sketch");
-                    operation = (com.renvonix.design.ITopologyOperation)this.getContext().getSheetMetalOperationFactory().newFlangeOperation(this.sketch, edge, this.legLengthType, this.legLengthParameter, this.bendRadiusParameter, this.bendAngleParameter, this.alignmentType, this.reverseBend, this.isBendOnly, this.matchTaper, this.useUnfoldLength, this.kFactorParameter, this.unfoldLengthParameter, this.bendReliefTypeParameter, this.bendReliefDepthParameter, this.bendReliefWidthParameter, this.trimSideBends, this.isV6FlangeEditing);
+                    operation = this.getContext().getSheetMetalOperationFactory().newFlangeOperation(this.sketch, edge, this.legLengthType, this.legLengthParameter, this.bendRadiusParameter, this.bendAngleParameter, this.alignmentType, this.reverseBend, this.isBendOnly, this.matchTaper, this.useUnfoldLength, this.kFactorParameter, this.unfoldLengthParameter, this.bendReliefTypeParameter, this.bendReliefDepthParameter, this.bendReliefWidthParameter, this.trimSideBends, this.isV6FlangeEditing);
                 }
                 else
                 {
@@ -540,7 +540,7 @@ namespace com.renvonix.design.client.SM
                     // A flange without a sketch gets a newly generated sketch name that is unique
                     // among the design's existing sketches.
                     name = com.renvonix.utils.ObjectDomainNames.createUniqueIndexedName(this.getContext().getCurrentDesign().getDesign().getSketches(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_SketchContext_687"));
-                    operation = (com.renvonix.design.ITopologyOperation)this.getContext().getSheetMetalOperationFactory().newFlangeOperation(edge, this.legLengthType, this.legLengthParameter, this.bendRadiusParameter, this.bendAngleParameter, this.alignmentType, this.reverseBend, this.isBendOnly, this.matchTaper, this.useUnfoldLength, this.kFactorParameter, this.unfoldLengthParameter, this.bendReliefTypeParameter, this.bendReliefDepthParameter, this.bendReliefWidthParameter, this.trimSideBends, name);
+                    operation = this.getContext().getSheetMetalOperationFactory().newFlangeOperation(edge, this.legLengthType, this.legLengthParameter, this.bendRadiusParameter, this.bendAngleParameter, this.alignmentType, this.reverseBend, this.isBendOnly, this.matchTaper, this.useUnfoldLength, this.kFactorParameter, this.unfoldLengthParameter, this.bendReliefTypeParameter, this.bendReliefDepthParameter, this.bendReliefWidthParameter, this.trimSideBends, name);
                 }
             }
             // The values used for this flange become the starting values for the next new flange,
@@ -590,7 +590,7 @@ namespace com.renvonix.design.client.SM
                 this.unfoldLengthParameter = flangeOperation.getUnfoldLength();
                 if (this.unfoldLengthParameter == null)
                 {
-                    this.unfoldLengthParameter = this.defaultUnfoldLengthParameter == null ? this.newDoubleParameter(this.displayToModelDistanceUnits(1)) : (com.renvonix.parametrics.IDoubleParameter)this.newDoubleParameter(this.defaultUnfoldLengthParameter);
+                    this.unfoldLengthParameter = this.defaultUnfoldLengthParameter == null ? this.newDoubleParameter(this.displayToModelDistanceUnits(1)) : this.newDoubleParameter(this.defaultUnfoldLengthParameter);
                 }
                 this.alignmentType = flangeOperation.getBendAlignmentType();
                 this.matchTaper = flangeOperation.getMatchTaper();
@@ -619,7 +619,7 @@ namespace com.renvonix.design.client.SM
         /// </summary>
         public virtual void startCreatingNewFlange()
         {
-            ((com.renvonix.engineering.IEngineeringSession)this.getSession()).startRecordingAndObserving();
+            this.getSession().startRecordingAndObserving();
             try
             {
                 // Get defaults from sheetmetal dialog
@@ -652,14 +652,14 @@ namespace com.renvonix.design.client.SM
                     }
                     else
                     {
-                        this.legLengthParameter = (com.renvonix.parametrics.IDoubleParameter)this.newDoubleParameter(this.defaultLegLengthParameter);
+                        this.legLengthParameter = this.newDoubleParameter(this.defaultLegLengthParameter);
                     }
                 }
                 else
                 {
                     this.legLengthParameter = this.newDoubleParameter(this.displayToModelDistanceUnits(1));
                 }
-                this.bendAngleParameter = (this.defaultBendAngleParameter == null) ? this.newAngleParameter(com.renvonix.geometry.AngleUV.fromDegrees(90)) : (com.renvonix.parametrics.IAngleParameter)this.newAngleParameter(this.defaultBendAngleParameter);
+                this.bendAngleParameter = (this.defaultBendAngleParameter == null) ? this.newAngleParameter(com.renvonix.geometry.AngleUV.fromDegrees(90)) : this.newAngleParameter(this.defaultBendAngleParameter);
                 this.bendRadiusParameter = (this.defaultBendRadiusParameter == null) ? this.newDoubleParameter(0) : this.newDoubleParameter(this.defaultBendRadiusParameter);
                 if (this.defaultBendRadiusParameter == null)
                     this.modifyParameterValue(this.bendRadiusParameter, new com.fenvovio.jgl.Pair(sheetMetal.getGlobalBendRadius().getName(), sheetMetal.getGlobalBendRadius().getName()));
@@ -689,7 +689,7 @@ namespace com.renvonix.design.client.SM
                 double unfoldLength = this.calculateUnfoldLenth(this.kFactorParameter.getDoubleValue());
 
                 //  Create the unfold length parameter
-                this.unfoldLengthParameter = this.defaultUnfoldLengthParameter == null ? this.newDoubleParameter(unfoldLength) : (com.renvonix.parametrics.IDoubleParameter)this.newDoubleParameter(this.defaultUnfoldLengthParameter);
+                this.unfoldLengthParameter = this.defaultUnfoldLengthParameter == null ? this.newDoubleParameter(unfoldLength) : this.newDoubleParameter(this.defaultUnfoldLengthParameter);
 
                 // This runs before the remembered flags are applied below. The remembered
                 // isBendOnly value then overwrites what this call sets.
@@ -698,7 +698,7 @@ namespace com.renvonix.design.client.SM
             }
             finally
             {
-                ((com.renvonix.engineering.IEngineeringSession)this.getSession()).stopRecordingAndObserving();
+                this.getSession().stopRecordingAndObserving();
             }
 
             //  Get defaults from previous usage

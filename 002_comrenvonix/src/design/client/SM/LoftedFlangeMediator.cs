@@ -450,7 +450,7 @@ namespace com.renvonix.design.client.SM
 				// change the selection and call this observer again.
 				if (outerInstance.getCurrentInterestArea() == LoftedFlangeMediator.SET_TOPOLOGY && !outerInstance.isProcessingSelection)
 				{
-					if (!(((com.fenvovio.jgl.Container) selection.getSelectedElements()).isEmpty()))
+					if (!(selection.getSelectedElements().isEmpty()))
 					{
 						outerInstance.isProcessingSelection = true;
 						
@@ -489,7 +489,7 @@ namespace com.renvonix.design.client.SM
 				}
 				else
 				{
-					if (!(((com.fenvovio.jgl.Container) selection.getSelectedElements()).isEmpty()))
+					if (!(selection.getSelectedElements().isEmpty()))
 					{
 						outerInstance.isProcessingSelection = true;
 						System.Object currentElement = selection.getSelectedElements().front();
@@ -683,7 +683,7 @@ namespace com.renvonix.design.client.SM
 			while (curFace.hasMoreElements())
 			{
 				FaceInstance faceInstance = (FaceInstance) curFace.nextElement();
-				IFace face = (IFace) faceInstance.getFace();
+				IFace face = faceInstance.getFace();
 				
 				// A face is skipped when another face of its congruent bend set is already
 				// selected. This keeps the selection to one face per bend.
@@ -1105,8 +1105,8 @@ namespace com.renvonix.design.client.SM
 				
 				// The rectangle takes only width, height and radius. Its offsets and angle are
 				// null, while the circle gets the mediator's offsets and angle.
-				IRectangleProfileProducer RectangularProfile1 = context.getSheetMetalOperationFactory().newRectangleProfileProducer(getBasePlane().getTarget(), getBasePlane().getMember(), (IDoubleParameter) null, (IDoubleParameter) null, (IDoubleParameter) null, (IAngleParameter) null, this.profile1Width, this.profile1Height, this.profile1Radius, (IDoubleParameter) null);
-				ICircleProfileProducer CircularProfile2 = context.getSheetMetalOperationFactory().newCircleProfileProducer(getBasePlane().getTarget(), getBasePlane().getMember(), getNormalOffset(), getCenterOffsetU(), getCenterOffsetV(), getAngle(), this.circleDiameter, (IDoubleParameter) null);
+				IRectangleProfileProducer RectangularProfile1 = context.getSheetMetalOperationFactory().newRectangleProfileProducer(getBasePlane().getTarget(), getBasePlane().getMember(), null, null, null, null, this.profile1Width, this.profile1Height, this.profile1Radius, null);
+				ICircleProfileProducer CircularProfile2 = context.getSheetMetalOperationFactory().newCircleProfileProducer(getBasePlane().getTarget(), getBasePlane().getMember(), getNormalOffset(), getCenterOffsetU(), getCenterOffsetV(), getAngle(), this.circleDiameter, null);
 				
 				setProfile1((com.renvonix.topology.ILoftable) RectangularProfile1);
 				setProfile2((com.renvonix.topology.ILoftable) CircularProfile2);

@@ -24,7 +24,7 @@ namespace com.renvonix.design.client.SM
 		private IDoubleParameter profile2Radius;
 		private IDoubleParameter seamWidth;
 
-		public RectangleRectangleTransitionMediator(DesignContext context):base((DesignContext)context)
+		public RectangleRectangleTransitionMediator(DesignContext context):base(context)
 		{
 			// These are the defaults for a new transition only. onActivate turns them into
 			// parameters when no transition exists yet, and an existing transition's own values
@@ -272,9 +272,9 @@ namespace com.renvonix.design.client.SM
 				IRectangleProfileProducer profile1;
 				// Profile 1 gets null offsets and angle, so it sits on the base plane itself.
 				// Profile 2 takes the mediator's offset, centre offsets and angle.
-				profile1 = context.getSheetMetalOperationFactory().newRectangleProfileProducer(((TransitionMediator)this).getBasePlane().getTarget(), ((TransitionMediator)this).getBasePlane().getMember(), (IDoubleParameter)null, (IDoubleParameter)null, (IDoubleParameter)null, (IAngleParameter)null, this.profile1Width, this.profile1Height, this.profile1Radius, this.seamWidth);
+				profile1 = context.getSheetMetalOperationFactory().newRectangleProfileProducer(this.getBasePlane().getTarget(), this.getBasePlane().getMember(), null, null, null, null, this.profile1Width, this.profile1Height, this.profile1Radius, this.seamWidth);
 				IRectangleProfileProducer profile2;
-				profile2 = context.getSheetMetalOperationFactory().newRectangleProfileProducer(((TransitionMediator)this).getBasePlane().getTarget(), ((TransitionMediator)this).getBasePlane().getMember(), ((TransitionMediator)this).getNormalOffset(), ((TransitionMediator)this).getCenterOffsetU(), ((TransitionMediator)this).getCenterOffsetV(), ((TransitionMediator)this).getAngle(), this.profile2Width, this.profile2Height, this.profile2Radius, this.seamWidth);
+				profile2 = context.getSheetMetalOperationFactory().newRectangleProfileProducer(this.getBasePlane().getTarget(), this.getBasePlane().getMember(), this.getNormalOffset(), this.getCenterOffsetU(), this.getCenterOffsetV(), this.getAngle(), this.profile2Width, this.profile2Height, this.profile2Radius, this.seamWidth);
 				this.setProfile1((com.renvonix.topology.ILoftable)profile1);
 				this.setProfile2((com.renvonix.topology.ILoftable)profile2);
 				// New transitions start linked. Setting the flag runs

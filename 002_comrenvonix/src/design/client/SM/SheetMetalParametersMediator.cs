@@ -41,7 +41,7 @@ namespace com.renvonix.design.client.SM
 		/// The flange-preservation flag starts from the session value. It is written back only if
 		/// some change sets hasParameterChanged.
 		/// </summary>
-		public SheetMetalParametersMediator(DesignContext context) : base((EngineeringContext)context)
+		public SheetMetalParametersMediator(DesignContext context) : base(context)
 		{
 			this.context = context;
 			this.bPreservePreV91Flanges = getSession().getPreservePreV91Flanges();
@@ -172,8 +172,8 @@ namespace com.renvonix.design.client.SM
 				Double value;
 				value = (Double)valueObject;
 				profile.setValue((new StringBuffer()).append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(valueKey).ToString(), value);
-				profile.setValue((new StringBuffer()).append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(equationKey).ToString(), (object)null);
-				profile.setValue((new StringBuffer()).append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(userExpressionKey).ToString(), (object)null);
+				profile.setValue((new StringBuffer()).append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(equationKey).ToString(), null);
+				profile.setValue((new StringBuffer()).append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(userExpressionKey).ToString(), null);
 			}
 		}
 
@@ -286,7 +286,7 @@ namespace com.renvonix.design.client.SM
 			try
 			{
 				_this.getContext().clearSelection();
-				((IEngineeringSession)_this.getSession()).startRecordingAndObserving();
+                _this.getSession().startRecordingAndObserving();
 				_this.setParameterValue(_this.thickness, _this.thicknessValue);
 				_this.setParameterValue(_this.minimumBendRadius, _this.minimumBendRadiusValue);
 				_this.setParameterValue(_this.globalBendRadius, _this.globalBendRadiusValue);
@@ -298,13 +298,13 @@ namespace com.renvonix.design.client.SM
 				// preservation flag was toggled. Unchanged edits therefore cost no evaluation.
 				if (_this.hasParameterChanged)
 				{
-					((IDesignSessionReplicated)_this.getSession()).setPreservePreV91Flanges(_this.bPreservePreV91Flanges);
-					((IEngineeringSessionReplicated)_this.getSession()).evaluateParameterTable();
+                    _this.getSession().setPreservePreV91Flanges(_this.bPreservePreV91Flanges);
+                    _this.getSession().evaluateParameterTable();
 				}
 			}
 			finally
 			{
-				((IEngineeringSession)_this.getSession()).stopRecordingAndObserving();
+                _this.getSession().stopRecordingAndObserving();
 			}
 		}
 
@@ -316,7 +316,7 @@ namespace com.renvonix.design.client.SM
 		{
 			if (parameter != null && value != null && !parameter.equalsValue(value))
 			{
-				((IEngineeringSessionReplicated)this.getSession()).setParameterValue(parameter, value);
+                this.getSession().setParameterValue(parameter, value);
 				this.hasParameterChanged = true;
 			}
 		}

@@ -39,7 +39,7 @@ namespace com.renvonix.design.client.SM
 		public override ITopologyOperation newOperation()
 		{
 			IDesignSketch sketch;
-			sketch = ((SketchOperationMediator)this).getSketch();
+			sketch = this.getSketch();
 			ITopologyOperation newOperation;
 			newOperation = this.getContext().getSheetMetalOperationFactory().newTabOperation(sketch, this.isReversed());
 			ITopologyOperation result;
@@ -76,7 +76,7 @@ namespace com.renvonix.design.client.SM
 			sketch = base.getPossibleSketch(candidate);
 			if (this.getCurrentOperation() == null)
 			{
-				if (sketch != null && (sketch.getPlaneProducer() is ITopologyObject) && ((object)this.getContext().getRootSession() == (object)this.getContext().getEngineeringSession()))
+				if (sketch != null && (sketch.getPlaneProducer() is ITopologyObject) && (this.getContext().getRootSession() == this.getContext().getEngineeringSession()))
 				{
 					this.reversed = true;
 				}

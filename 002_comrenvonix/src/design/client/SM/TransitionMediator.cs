@@ -138,11 +138,11 @@ namespace com.renvonix.design.client.SM
 			opFactory = this.getLoftMediator().getContext().getSheetMetalOperationFactory();
 			if (this.getProfile1() != null)
 			{
-				opFactory.updateProfilePlane((ILoftedFlangeProfileProducer)this.getProfile1(), plane.getTarget(), (IMember)plane.getMember());
+				opFactory.updateProfilePlane((ILoftedFlangeProfileProducer)this.getProfile1(), plane.getTarget(), plane.getMember());
 			}
 			if (this.getProfile2() != null)
 			{
-				opFactory.updateProfilePlane((ILoftedFlangeProfileProducer)this.getProfile2(), plane.getTarget(), (IMember)plane.getMember());
+				opFactory.updateProfilePlane((ILoftedFlangeProfileProducer)this.getProfile2(), plane.getTarget(), plane.getMember());
 			}
 			this.plane = plane;
 		}

@@ -112,7 +112,7 @@ namespace com.renvonix.design.client.sketchXYZ
 
             // The strings are compared by reference, not by content, so a match relies on the
             // session returning the same localized instance.
-            if ((object)wellDefinedStatus == (object)(LString.getLocalizedString("CLIENT_WELLDEFIN")) || (object)wellDefinedStatus == (object)(LString.getLocalizedString("CLIENT_FIXED")))
+            if (wellDefinedStatus == (object)(LString.getLocalizedString("CLIENT_WELLDEFIN")) || wellDefinedStatus == (object)(LString.getLocalizedString("CLIENT_FIXED")))
             {
                 Sequence refFigures = primitive.getReferenceFigures();
                 for (java.util.Enumeration refFigureEnumerator = refFigures.elements();
@@ -123,7 +123,7 @@ namespace com.renvonix.design.client.sketchXYZ
                         continue;
 
                     wellDefinedStatus = this.getContext().getSession().getGeometryStatus(refFigureXYZ);
-                    if ((object)wellDefinedStatus == (object)(LString.getLocalizedString("CLIENT_WELLDEFIN")) || (object)wellDefinedStatus == (object)(LString.getLocalizedString("CLIENT_FIXED")))
+                    if (wellDefinedStatus == (object)(LString.getLocalizedString("CLIENT_WELLDEFIN")) || wellDefinedStatus == (object)(LString.getLocalizedString("CLIENT_FIXED")))
                         continue;
 
                     break;
@@ -152,7 +152,7 @@ namespace com.renvonix.design.client.sketchXYZ
 
         public override void commitPendingChanges()
         {
-            if (!((ISketchXYZSessionReplicated)(this.getContext().getSession())).addSketchRelations(constraintType, entities, helpPoints, false, false))
+            if (!this.getContext().getSession().addSketchRelations(constraintType, entities, helpPoints, false, false))
             {
                 constraintStatus = CONSTRAINT_FAILED;
                 return;
@@ -207,14 +207,14 @@ namespace com.renvonix.design.client.sketchXYZ
                         Sequence constraints = null;
                         if (entity is IReferencePointXYZ)
                         {
-                            constraints = session.findExternalConstraints((IReferenceFigureXYZ)((IReferencePointXYZ)entity));
+                            constraints = session.findExternalConstraints((IReferencePointXYZ)entity);
                             elementFigures.add(entity);
                         }
                         else if (entity is IFigurePrimitiveXYZ)
                         {
                             IFigurePrimitiveXYZ tempPrim = (IFigurePrimitiveXYZ)entity;
 
-                            constraints = session.findExternalConstraints((IPrimitiveXYZ)tempPrim);
+                            constraints = session.findExternalConstraints(tempPrim);
 
                             for (ForwardIterator refFigEnumerator = tempPrim.getReferenceFigures().start(); !refFigEnumerator.atEnd(); )
                             {

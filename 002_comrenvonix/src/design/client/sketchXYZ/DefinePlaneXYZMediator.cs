@@ -259,7 +259,7 @@ namespace com.renvonix.design.client.sketchXYZ
 			{
 				// The sketch line's UV direction is mapped through its own sketch plane to get an
 				// XYZ direction before the design transform is applied.
-				FigureUV figure = ((IBlockComponent) ((SketchBlockPrimitive) uVectorSource).primitive).getFigure();
+				FigureUV figure = ((SketchBlockPrimitive)uVectorSource).primitive.getFigure();
 				if (figure is LineUV)
 				{
 					VectorUV vectorUV = ((LineUV) figure).asVector();
@@ -479,7 +479,7 @@ namespace com.renvonix.design.client.sketchXYZ
 					IBlockPrimitive primitive = ((SketchBlockPrimitive) selectedObject).primitive;
 					// Only line figures are accepted, because getUVector takes its direction only
 					// from lines.
-					if (primitive != null && ((IBlockComponent) primitive).getFigure() is LineUV)
+					if (primitive != null && primitive.getFigure() is LineUV)
 					{
 						setUVectorSource(selectedObject);
 					}

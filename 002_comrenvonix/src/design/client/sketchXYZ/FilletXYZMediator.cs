@@ -292,7 +292,7 @@ namespace com.renvonix.design.client.sketchXYZ {
                 DimensionAnnotation diaAnnotation = new DimensionAnnotation(dimStyle, unitOptions, 
                             FilletXYZMediator.getHeaderProperties(this.getContext()), diameterMeasurement, 
                             new TextBundle(dimStyle.dimTextFont));
-                IFigurePrimitiveXYZ holderPrimitive = ((ISketchXYZSessionReplicated)this.getSession()).addFirstFillet(this.firstPrimitive, 
+                IFigurePrimitiveXYZ holderPrimitive = this.getSession().addFirstFillet(this.firstPrimitive, 
                             this.secondPrimitive, this.intersections, this.firstHelperPoint, this.secondHelperPoint, 
                             this.radius, diaAnnotation, FilletXYZMediator.getHeaderProperties(this.getContext()));
                 // A null holder means nothing was created, so the transaction stays open and false
@@ -311,7 +311,7 @@ namespace com.renvonix.design.client.sketchXYZ {
             else {
                 EntityHeaderProperties props = new EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), 
                             null);
-                ((ISketchXYZSessionReplicated)this.getSession()).addNextFillet(this.firstPrimitive, this.secondPrimitive, 
+                this.getSession().addNextFillet(this.firstPrimitive, this.secondPrimitive, 
                             this.intersections, this.firstHelperPoint, this.secondHelperPoint, this.radiusHolderRefCircle, 
                             props);
             }

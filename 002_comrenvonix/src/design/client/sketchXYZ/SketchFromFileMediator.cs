@@ -66,7 +66,7 @@ namespace com.renvonix.design.client.sketchXYZ {
                         && (this.creationType == 2)) {
                 this.creationType = 3;
             }
-            ((ISketchXYZSessionReplicated)this.getSession()).newFigurePrimitivesFromPoints(this.filePoints, this.creationType, true, 
+            this.getSession().newFigurePrimitivesFromPoints(this.filePoints, this.creationType, true, 
                         false, new EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), null));
             base.commitPendingChanges();
             this.getSession().printTransactionCount();

@@ -602,7 +602,7 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 			if (candidate is IDesignSketchXYZ && editSelectedSketch)
 			{
 				currentDesignSketch = (IDesignSketchXYZ) candidate;
-				sketchSession = ((IDesignSessionReplicated) designContext.getCurrentSession()).modifySketchXYZSession(currentDesignSketch);
+				sketchSession = designContext.getCurrentSession().modifySketchXYZSession(currentDesignSketch);
 			}
 			else
 			{

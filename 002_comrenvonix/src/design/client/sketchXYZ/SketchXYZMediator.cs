@@ -63,8 +63,8 @@ public abstract class SketchXYZMediator : Mediator {
         result = new CompositeFigureXYZ();
         ForwardIterator selectedPrimitivesEnumeration;
         selectedPrimitivesEnumeration = getContext().getSelectedPrimitives().start();
-        while (!((InputIterator)selectedPrimitivesEnumeration).atEnd()) {
-            result.addFigure(((ISketchXYZComponent)(IPrimitiveXYZ)((java.util.Enumeration)selectedPrimitivesEnumeration).nextElement())
+        while (!selectedPrimitivesEnumeration.atEnd()) {
+            result.addFigure(((IPrimitiveXYZ)selectedPrimitivesEnumeration.nextElement())
                     .getFigure());
         }
         return result;
