@@ -31,7 +31,7 @@ namespace com.renvonix.drawing.client
 		/// <summary> Constructor -- this constructor is called for creating a new broken view.
 		/// 
 		/// </summary>
-		public BrokenViewMediator(DrawingContext context):base((EngineeringContext) context)
+		public BrokenViewMediator(DrawingContext context):base(context)
 		{
 			modificationMode = false;
 			if (brokenViewAnnotation == null)
@@ -198,7 +198,7 @@ namespace com.renvonix.drawing.client
 				IAnnotationHolder annotationHolder = (IAnnotationHolder) fi.nextElement();
 				if (annotationHolder.getAnnotation().Equals(brokenViewAnnotation))
 				{
-					((IEngineeringSessionReplicated) getEngineeringSession()).removeAnnotation(annotationHolder);
+                    getEngineeringSession().removeAnnotation(annotationHolder);
 					break;
 				}
 			}
@@ -232,10 +232,10 @@ namespace com.renvonix.drawing.client
 		{
 			Sequence brokenViewAnnotationSeq = new com.fenvovio.jgl.Array();
 			brokenViewAnnotationSeq.add(brokenViewAnnotation);
-			((IDrawingSessionReplicated) ((DrawingContext) getEngineeringContext()).getSession()).createBrokenView(getBrokenViewAnnotation().getOwnerView(), brokenViewAnnotationSeq);
+            ((DrawingContext)getEngineeringContext()).getSession().createBrokenView(getBrokenViewAnnotation().getOwnerView(), brokenViewAnnotationSeq);
 			if (modificationMode)
 			{
-				((IEngineeringSessionReplicated) getEngineeringSession()).stopChangingSession();
+                getEngineeringSession().stopChangingSession();
 			}
 			modificationMode = false;
 		}

@@ -103,7 +103,7 @@ namespace com.renvonix.drawing.client
 		public override void  setSourceAnnotationHolder(IAnnotationHolder sourceAnnotationHolder)
 		{
 			CalloutAnnotationMediator l_this = this;
-			internalSetSourceAnnotationHolder((IAnnotationHolder) sourceAnnotationHolder);
+			internalSetSourceAnnotationHolder(sourceAnnotationHolder);
 			if (sourceAnnotationHolder != null)
 			{
 				internalSetNewAnnotation((Annotation) sourceAnnotationHolder.getAnnotation().MemberwiseClone());
@@ -161,7 +161,7 @@ namespace com.renvonix.drawing.client
 			if (bomTable != null)
 			{
 				ForwardIterator itemNumbers = bomTable.getRecords(false).start();
-				while (!((InputIterator) itemNumbers).atEnd())
+				while (!itemNumbers.atEnd())
 				{
 					bomItemNumbers.add(((IBOMRecord) itemNumbers.nextElement()).getItemNumber());
 				}

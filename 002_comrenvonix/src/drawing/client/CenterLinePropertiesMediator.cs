@@ -17,7 +17,7 @@ namespace com.renvonix.drawing.client
 		
 		/// <param name="context">something that gets us up to the server
 		/// </param>
-		public CenterLinePropertiesMediator(DrawingContext context):base((EngineeringContext) context)
+		public CenterLinePropertiesMediator(DrawingContext context):base(context)
 		{
 		}
 		

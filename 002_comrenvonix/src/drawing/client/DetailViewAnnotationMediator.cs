@@ -18,7 +18,7 @@ namespace com.renvonix.drawing.client
 		private DetailViewAnnotation detailViewAnnotation;
 		private bool changingSessionStarted = false;
 		
-		public DetailViewAnnotationMediator(DrawingContext context):base((EngineeringContext) context)
+		public DetailViewAnnotationMediator(DrawingContext context):base(context)
 		{
 			changingSessionStarted = false;
 			name = "";
@@ -34,14 +34,14 @@ namespace com.renvonix.drawing.client
 		public virtual FigureUV getFigure()
 		{
 			CompositeFigureUV uvFigure = (CompositeFigureUV) clippingFigure.copy();
-			uvFigure.applyTransform(((ISheetInhabitant) view).viewToSheet().invert());
+			uvFigure.applyTransform(view.viewToSheet().invert());
 			return uvFigure;
 		}
 
 		public virtual void setFigure(CompositeFigureUV clippingFigure)
 		{
 			CompositeFigureUV uvFigure = (CompositeFigureUV) clippingFigure.copy();
-			uvFigure.applyTransform(((ISheetInhabitant) view).viewToSheet());
+			uvFigure.applyTransform(view.viewToSheet());
 			this.clippingFigure = uvFigure;
 			noteChanges();
 		}
@@ -92,8 +92,8 @@ namespace com.renvonix.drawing.client
 				l_this.getEngineeringSession().startObserving();
 				
 				l_this.removeDraftingSessionForAnnotation();
-				
-				((IEngineeringSessionReplicated) l_this.getEngineeringSession()).cancelChangeTransaction();
+
+                l_this.getEngineeringSession().cancelChangeTransaction();
 				l_this.getEngineeringSession().stopObserving();
 			}
 		}
@@ -132,7 +132,7 @@ namespace com.renvonix.drawing.client
 			// Stop the changing session, this will hook the view back up, too.
 			if (changingSessionStarted)
 			{
-				((IEngineeringSessionReplicated) l_this.getEngineeringSession()).stopChangingSession();
+                l_this.getEngineeringSession().stopChangingSession();
 			}
 			changingSessionStarted = false;
 			l_this.getEngineeringSession().stopObserving();

@@ -93,7 +93,7 @@ namespace com.renvonix.drawing.client {
 				sheet = getDraftingSession().getSheet();
 			}
 			if(null != sheet) {
-				return ((IEngineeringWorkspace)sheet.getOwner().getOwner()).getAnnotationOptions();
+				return sheet.getOwner().getOwner().getAnnotationOptions();
 			}
 			return null;
 		}
@@ -121,7 +121,7 @@ namespace com.renvonix.drawing.client {
 			Sequence views = context.getActiveDrawingSheet().getInhabitants();
 			double closestViewDistance = java.lang.Double.MAX_VALUE;
 			IDrawingView closestView = null;
-			for (com.fenvovio.jgl.ForwardIterator i = (com.fenvovio.jgl.ForwardIterator) views.start(); !i.atEnd();) {
+			for (com.fenvovio.jgl.ForwardIterator i = views.start(); !i.atEnd();) {
 				ISheetInhabitant sheetInhabitant = (ISheetInhabitant) i.nextElement();
 				if(sheetInhabitant is IDrawingView) {
 					IDrawingView view = (IDrawingView) sheetInhabitant;
@@ -174,7 +174,7 @@ namespace com.renvonix.drawing.client {
 			if (null == design) {
 				return factory;
 			}
-			IWorkspace tokenSupport = (IWorkspace)((IDesignComponent)design).getOwner();
+			IWorkspace tokenSupport = design.getOwner();
 			string unitsString = (string)tokenSupport.getProperty("Default Units");
 			if (null == unitsString) {
 				return factory;
@@ -230,7 +230,7 @@ namespace com.renvonix.drawing.client {
 				sheet = getDraftingSession().getSheet();
 			}
 			if(null != sheet) {
-				return ((IEngineeringWorkspace)sheet.getOwner().getOwner()).getUnitOptions();
+				return sheet.getOwner().getOwner().getUnitOptions();
 			}
 			return null;
 		}

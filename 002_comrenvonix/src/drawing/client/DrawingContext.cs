@@ -342,8 +342,8 @@ public class DrawingContext : EngineeringContext, IDrawingContext
                 IDrawingView drawingInstance = 
                     partInstance.getView();
                 
-                IDrawingView drawingView = 
-                    (IDrawingView)drawingInstance;
+                IDrawingView drawingView =
+                    drawingInstance;
                 
                 sheet = drawingView.getSheet();
             } 
@@ -354,8 +354,8 @@ public class DrawingContext : EngineeringContext, IDrawingContext
                 IDrawingView drawingInstance = 
                     assemblyInstance.getView();
                 
-                IDrawingView drawingView = 
-                    (IDrawingView)drawingInstance;
+                IDrawingView drawingView =
+                    drawingInstance;
                 
                 sheet = drawingView.getSheet();
             }
@@ -1011,7 +1011,7 @@ public class DrawingContext : EngineeringContext, IDrawingContext
 	    if(activeDrawingSheetIndex != sheets.indexOf(activeDrawingSheet))
 	    {
 	        activeDrawingSheetIndex = sheets.indexOf(activeDrawingSheet);
-	        ((IDrawingSessionReplicated)getSession()).setActiveSheet(activeDrawingSheet);
+                getSession().setActiveSheet(activeDrawingSheet);
 	        return true;
 	    }
 	    return false;

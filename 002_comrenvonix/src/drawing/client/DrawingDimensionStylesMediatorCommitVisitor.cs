@@ -31,7 +31,7 @@ public class DrawingDimensionStylesMediatorCommitVisitor : IMediatorCommitVisito
         // Read before the session call so the flag reflects the mediator state as it stood when
         // commit began.
         bool updateDefStyle = dimensionStylesMediator.isDefaultDimStyleModified();
-        ((IDrawingSessionReplicated) drawingContext.getSession()).
+            drawingContext.getSession().
             modifyDimensionStyles((com.fenvovio.jgl.OrderedMap) dimensionStylesMediator.getExistingWorkspaceDimStyles().MemberwiseClone(), 
             (com.fenvovio.jgl.OrderedMap) dimensionStylesMediator.getAddedDimStyles().MemberwiseClone(), (com.fenvovio.jgl.HashSet) dimensionStylesMediator.getModifiedWorkspaceDimStyleIds().MemberwiseClone(), 
             (com.fenvovio.jgl.HashSet) dimensionStylesMediator.getDeletedWorkspaceDimStyleIds().MemberwiseClone());

@@ -35,7 +35,7 @@ public class DrawingDisplayOptionsMediator:EngineeringPropertiesMediator
         // cast throws.
         bool anyUnprojected = ((DrawingContext) context).getDrawing().areAnyUnprojectedLegacyViews();
 
-        return (bool) anyUnprojected;
+        return anyUnprojected;
     }
     /// <summary> Method to get the enable fhl state.
     /// </summary>
@@ -46,7 +46,7 @@ public class DrawingDisplayOptionsMediator:EngineeringPropertiesMediator
         // on it having been called first.
         bool enableFHL = localOptions.enableFHL;
 
-        return (bool) enableFHL;
+        return enableFHL;
     }
     /// <summary> Method to get if the fhl are available
     /// based on the advanced render state.
@@ -57,7 +57,7 @@ public class DrawingDisplayOptionsMediator:EngineeringPropertiesMediator
         // Only advanced render state 1 counts as available; every other value reports false.
         bool available = ApplicationContext.getAdvancedRenderState() == 1;
 
-        return (bool) available;
+        return available;
     }
     /// <summary> Method to get the optimize segmentation state.
     /// </summary>
@@ -66,7 +66,7 @@ public class DrawingDisplayOptionsMediator:EngineeringPropertiesMediator
 
         bool optimize = localOptions.optimizeSegmentation;
 
-        return (bool) optimize;
+        return optimize;
     }
     /// <summary> Method to get the show reference nodes state.
     /// </summary>
@@ -75,7 +75,7 @@ public class DrawingDisplayOptionsMediator:EngineeringPropertiesMediator
 
         bool showNodes = localOptions.showReferenceNodes;
 
-        return (bool) showNodes;
+        return showNodes;
     }
     /// <summary> Method to set the enable fhl state.
     /// </summary>

@@ -64,7 +64,7 @@ public class DrawingInstance
         // own pool unchanged.
         com.fenvovio.jgl.Sequence clone = (com.fenvovio.jgl.Sequence) references.MemberwiseClone();
 
-        return (com.fenvovio.jgl.Sequence) clone;
+        return clone;
     }
     /// <summary> Add a reference into the instance.</summary>
     [JavaFlags(0)]

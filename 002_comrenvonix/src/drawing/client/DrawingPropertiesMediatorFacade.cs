@@ -69,7 +69,7 @@ public class DrawingPropertiesMediatorFacade:Notable, java.util.Observer
         bool toAll = applyChangesTo == 1;
         // Mediators write into a copy of the workspace properties; the live profile changes only
         // via setWorkspaceProperties below.
-        Profile workspaceProperties = (Profile) ((IWorkspace) context.getEngineeringSession().getEngineeringWorkspace()).getProperties().MemberwiseClone();
+        Profile workspaceProperties = (Profile)context.getEngineeringSession().getEngineeringWorkspace().getProperties().MemberwiseClone();
         // Dimension styles pull unit options along with them, so units are rewritten whenever
         // styles are, even when units themselves are unchanged.
         if (dimStylesMediator.hasDataChanged() || !toCurrentPart)
@@ -95,9 +95,9 @@ public class DrawingPropertiesMediatorFacade:Notable, java.util.Observer
                 generalOptionsMediator.modifyProperties(applyChangesTo, workspaceProperties);
             if (entityLayerOptionsMediator.hasDataChanged())
                 entityLayerOptionsMediator.modifyProperties(applyChangesTo, workspaceProperties);
-            ((IEngineeringSessionReplicated) context.getEngineeringSession()).setWorkspaceProperties(workspaceProperties);
+                context.getEngineeringSession().setWorkspaceProperties(workspaceProperties);
             context.updateProperties();
-            ((Notable) context.getChangeAlerter()).noteChanges();
+                context.getChangeAlerter().noteChanges();
         }
         if (!toCurrentPart)
             ClientContext.getSingleton().saveUserProfile();

@@ -73,7 +73,7 @@ public class DrawingTableAdapter
 
         PointUV return_PointUV = tablePosition;
 
-        return (PointUV) return_PointUV;
+        return return_PointUV;
     }
     /// <summary> The extent of the entire drawing table.</summary>
     public virtual ExtentUV getExtents()
@@ -81,7 +81,7 @@ public class DrawingTableAdapter
 
         ExtentUV tableExtents = drawingTable.getExtents();
 
-        return (ExtentUV) tableExtents;
+        return tableExtents;
     }
     /// <summary> Get resizeTableCellData.</summary>
     public virtual com.fenvovio.jgl.Sequence getResizeTableCellData()
@@ -89,7 +89,7 @@ public class DrawingTableAdapter
 
         com.fenvovio.jgl.Sequence resizeTableCellData_1 = resizeTableCellData;
 
-        return (com.fenvovio.jgl.Sequence) resizeTableCellData_1;
+        return resizeTableCellData_1;
     }
     /// <summary> Get tableBoundaryAdapters.</summary>
     public virtual com.fenvovio.jgl.Sequence getTableBoundaryAdapters()
@@ -98,7 +98,7 @@ public class DrawingTableAdapter
         com.fenvovio.jgl.Sequence tableBoundaryAdapters_1 = tableBoundaryAdapters;
 
         // The live list is returned, so changes by the caller alter this adapter's state.
-        return (com.fenvovio.jgl.Sequence) tableBoundaryAdapters_1;
+        return tableBoundaryAdapters_1;
     }
     /// <summary> The Table Cell Adapter associated with a drawing table's cell.</summary>
     public virtual TableCellAdapter getTableCellAdapter(ITableCell tableCell)
@@ -108,17 +108,17 @@ public class DrawingTableAdapter
         TableCellAdapter tempTableCellAdapter;
         while (!tableCellAdaptersEnum.atEnd())
         {
-            tempTableCellAdapter = (TableCellAdapter) ((java.util.Enumeration) tableCellAdaptersEnum).nextElement();
+            tempTableCellAdapter = (TableCellAdapter)tableCellAdaptersEnum.nextElement();
             // Lookup is a linear scan by Equals on the cell; it returns null when no adapter wraps
             // the cell.
-            if (((System.Object) tempTableCellAdapter.getTableCell()).Equals((System.Object) tableCell))
+            if (tempTableCellAdapter.getTableCell().Equals(tableCell))
             {
                 TableCellAdapter return_TableCellAdapter = tempTableCellAdapter;
-                return (TableCellAdapter) return_TableCellAdapter;
+                return return_TableCellAdapter;
             }
         }
         TableCellAdapter return_TableCellAdapter2 = null;
-        return (TableCellAdapter) return_TableCellAdapter2;
+        return return_TableCellAdapter2;
     }
     /// <summary> Get tableCellAdapters.</summary>
     public virtual com.fenvovio.jgl.Sequence getTableCellAdapters()
@@ -126,7 +126,7 @@ public class DrawingTableAdapter
 
         com.fenvovio.jgl.Sequence tableCellAdapters_1 = tableCellAdapters;
 
-        return (com.fenvovio.jgl.Sequence) tableCellAdapters_1;
+        return tableCellAdapters_1;
     }
     /// <summary> Get the mode of the table.</summary>
     /// <returns> int
@@ -229,7 +229,7 @@ public class DrawingTableAdapter
         com.fenvovio.jgl.ForwardIterator tableCellsEnum = drawingTable.getTableCells().start();
         while (!tableCellsEnum.atEnd())
         {
-            ITableCell tableCell = (ITableCell) ((java.util.Enumeration) tableCellsEnum).nextElement();
+            ITableCell tableCell = (ITableCell)tableCellsEnum.nextElement();
             tableCellAdapters.add(new TableCellAdapter(tableCell, this));
         }
     }

@@ -41,7 +41,7 @@ public class DrawingTableMediator:EngineeringMediator
         // The live set is returned, so changes made by a caller skip the noteChanges notice.
         com.fenvovio.jgl.HashSet selectCellAdapters = selectedCellAdapters;
 
-        return (com.fenvovio.jgl.HashSet) selectCellAdapters;
+        return selectCellAdapters;
     }
     /// <summary> Gets the cells related to the selected cell adapters.</summary>
     public virtual com.fenvovio.jgl.HashSet getSelectedCells()
@@ -54,24 +54,24 @@ public class DrawingTableMediator:EngineeringMediator
         com.fenvovio.jgl.ForwardIterator selectedCellAdaptersEnum = selectedCellAdapters.start();
         while (!selectedCellAdaptersEnum.atEnd())
         {
-            TableCellAdapter tempTableCellAdapter = (TableCellAdapter) ((java.util.Enumeration) selectedCellAdaptersEnum).nextElement();
+            TableCellAdapter tempTableCellAdapter = (TableCellAdapter)selectedCellAdaptersEnum.nextElement();
             com.fenvovio.jgl.ForwardIterator cellRelatedCellsEnum = tempTableCellAdapter.getTableCell().getRelatedCells().start();
             while (!cellRelatedCellsEnum.atEnd())
             {
-                selectedCells.add((ITableCell) ((java.util.Enumeration) cellRelatedCellsEnum).nextElement());
+                selectedCells.add((ITableCell)cellRelatedCellsEnum.nextElement());
             }
         }
 
         com.fenvovio.jgl.HashSet return_HashSet = selectedCells;
 
-        return (com.fenvovio.jgl.HashSet) return_HashSet;
+        return return_HashSet;
     }
     /// <summary> Sets the font of the selected cells.</summary>
     public virtual void  modifyFontForTableCells(com.ms.wfc.ui.Font newFont)
     {
 
         IDrawingSession session = (IDrawingSession) getEngineeringSession();
-        ((IDrawingSessionReplicated) session).modifyTableCellsFont(drgTable, getSelectedCells(), newFont);
+            session.modifyTableCellsFont(drgTable, getSelectedCells(), newFont);
 
         // Observers are notified after each session call, even when the selection is empty.
         noteChanges();
@@ -80,7 +80,7 @@ public class DrawingTableMediator:EngineeringMediator
     public virtual void  setBorderType(int borderType)
     {
 
-        ((IDrawingSessionReplicated) ((IDrawingSession) getEngineeringSession())).setDrawingTableBorderType(drgTable, borderType);
+        ((IDrawingSession)getEngineeringSession()).setDrawingTableBorderType(drgTable, borderType);
 
         noteChanges();
     }
@@ -97,7 +97,7 @@ public class DrawingTableMediator:EngineeringMediator
         // The first pair element chooses the content property to change: 1 here for colour, 2 for
         // horizontal alignment below.
         com.fenvovio.jgl.Pair contentParameter = new com.fenvovio.jgl.Pair(new java.lang.Integer(1), color);
-        ((IDrawingSessionReplicated) ((IDrawingSession) getEngineeringSession())).modifyTableCellContents(drgTable, getSelectedCells(), contentParameter);
+        ((IDrawingSession)getEngineeringSession()).modifyTableCellContents(drgTable, getSelectedCells(), contentParameter);
 
         noteChanges();
     }
@@ -106,7 +106,7 @@ public class DrawingTableMediator:EngineeringMediator
     {
 
         com.fenvovio.jgl.Pair contentParameter = new com.fenvovio.jgl.Pair(new java.lang.Integer(2), new java.lang.Integer(horzAlignment));
-        ((IDrawingSessionReplicated) ((IDrawingSession) getEngineeringSession())).modifyTableCellContents(drgTable, getSelectedCells(), contentParameter);
+        ((IDrawingSession)getEngineeringSession()).modifyTableCellContents(drgTable, getSelectedCells(), contentParameter);
 
         noteChanges();
     }
@@ -116,7 +116,7 @@ public class DrawingTableMediator:EngineeringMediator
 
         IDrawingSession session = (IDrawingSession) getEngineeringSession();
 
-        ((IDrawingSessionReplicated) session).setTableCellContent(tableCell, drgTable, contentText);
+            session.setTableCellContent(tableCell, drgTable, contentText);
 
         noteChanges();
     }
@@ -126,7 +126,7 @@ public class DrawingTableMediator:EngineeringMediator
 
         IDrawingSession session = (IDrawingSession) getEngineeringSession();
 
-        ((IDrawingSessionReplicated) session).modifyTableCellVerticalAlignment(drgTable, getSelectedCells(), vertAlignment);
+            session.modifyTableCellVerticalAlignment(drgTable, getSelectedCells(), vertAlignment);
 
         noteChanges();
     }

@@ -441,7 +441,7 @@ namespace com.renvonix.drawing.client
 					// Repository items are saved by the reference of their current version, while
 					// file items keep their own reference.
 					if (!reference.isFileReference())
-						reference = ((HistoryThumbnail) getTemplateThumbnail().getCurrentVersion()).getRepositoryReference();
+						reference = getTemplateThumbnail().getCurrentVersion().getRepositoryReference();
 					refString = reference.toArchivableString();
 				}
 				mruHelper.setDrawingTemplateMRU(refString, blankSheetIndex, blankSheetUsed);
@@ -617,8 +617,8 @@ namespace com.renvonix.drawing.client
 		public virtual void  setUpForModification(IDrawingSheet sheet)
 		{
 			sheetName = sheet.getName();
-			numerator = ((IDraftingComponent) sheet).getScaleNumerator();
-			denominator = ((IDraftingComponent) sheet).getScaleDenominator();
+			numerator = sheet.getScaleNumerator();
+			denominator = sheet.getScaleDenominator();
 		}
 		
 		private static string DEFAULT_ISO_TEMPLATE_NAME;

@@ -12,7 +12,7 @@ namespace com.renvonix.drawing.client
 	/// </summary>
 	public class ExternalThreadCalloutMediator : AnnotationMediator
 	{
-		public ExternalThreadCalloutMediator(DrawingContext context) : base((DrawingContext) context)
+		public ExternalThreadCalloutMediator(DrawingContext context) : base(context)
 		{
 		}
 		

@@ -209,11 +209,11 @@ namespace com.renvonix.drawing.client
 			if (useDefaultValues)
 			{
 				ThreadRepresentationOptions tro = session.getWorkspace().getThreadRepresentationOptions();
-				((IDrawingSessionReplicated) session).modifyExternalThreadProperties(externalThreads, true, tro.externalMinorDiaRadialLayerID, tro.externalMinorDiaAxialLayerID, tro.externalThreadEndLayerID, tro.externalRunoutVisible, AngleUV.fromDegrees(tro.externalStartAngle), AngleUV.fromDegrees(tro.externalEmptyAngle));
+                session.modifyExternalThreadProperties(externalThreads, true, tro.externalMinorDiaRadialLayerID, tro.externalMinorDiaAxialLayerID, tro.externalThreadEndLayerID, tro.externalRunoutVisible, AngleUV.fromDegrees(tro.externalStartAngle), AngleUV.fromDegrees(tro.externalEmptyAngle));
 			}
 			else
 			{
-				((IDrawingSessionReplicated) session).modifyExternalThreadProperties(externalThreads, false, this.minorDiaRadialLayerId, this.minorDiaAxialLayerId, this.threadEndLayerId, this.runoutVisible, this.startAngle, this.emptyAngle);
+                session.modifyExternalThreadProperties(externalThreads, false, this.minorDiaRadialLayerId, this.minorDiaAxialLayerId, this.threadEndLayerId, this.runoutVisible, this.startAngle, this.emptyAngle);
 			}
 		}
 		

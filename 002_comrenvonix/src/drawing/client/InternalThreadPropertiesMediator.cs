@@ -167,11 +167,11 @@ namespace com.renvonix.drawing.client
 			if (useDefaultValues)
 			{
 				ThreadRepresentationOptions tro = session.getWorkspace().getThreadRepresentationOptions();
-				((IDrawingSessionReplicated) session).modifyInternalThreadProperties(internalThreads, true, tro.internalMinorDiaRadialLayerID, tro.internalMinorDiaAxialLayerID, AngleUV.fromDegrees(tro.internalStartAngle), AngleUV.fromDegrees(tro.internalEmptyAngle));
+                session.modifyInternalThreadProperties(internalThreads, true, tro.internalMinorDiaRadialLayerID, tro.internalMinorDiaAxialLayerID, AngleUV.fromDegrees(tro.internalStartAngle), AngleUV.fromDegrees(tro.internalEmptyAngle));
 			}
 			else
 			{
-				((IDrawingSessionReplicated) session).modifyInternalThreadProperties(internalThreads, false, this.minorDiaRadialLayerId, this.minorDiaAxialLayerId, this.startAngle, this.emptyAngle);
+                session.modifyInternalThreadProperties(internalThreads, false, this.minorDiaRadialLayerId, this.minorDiaAxialLayerId, this.startAngle, this.emptyAngle);
 			}
 		}
 		

@@ -79,12 +79,12 @@ namespace com.renvonix.drawing.client
 
 		public virtual void setupForModification(IAnnotationHolder partialViewAnnotationHolder, IDrawingView view)
 		{
-			((IEngineeringSessionReplicated) this.getEngineeringSession()).startChangingSession();
+            this.getEngineeringSession().startChangingSession();
 			this.partialViewAnnotation = (PartialViewAnnotation) partialViewAnnotationHolder.getAnnotation();
 			// A private copy is edited so the holder's annotation is left as it was if the change
 			// is cancelled.
 			this.partialViewAnnotation = (PartialViewAnnotation) this.partialViewAnnotation.copyTransform(null, null);
-			((IEngineeringSessionReplicated) this.getEngineeringSession()).removeAnnotation(partialViewAnnotationHolder, false, true);
+            this.getEngineeringSession().removeAnnotation(partialViewAnnotationHolder, false, true);
 			this.name = "";
 			// Unlike setFigure, the figure taken from the annotation is stored as is, with no
 			// view-to-sheet transform.
@@ -103,10 +103,10 @@ namespace com.renvonix.drawing.client
 			// Cancel does nothing unless setupForModification has opened a session.
 			if (implementationObject.changingSessionStarted)
 			{
-				((IEngineeringSessionReplicated) implementationObject.getEngineeringSession()).noteStartChange();
-				((IEngineeringSessionReplicated) implementationObject.getEngineeringSession()).cancelChangeTransaction();
+                implementationObject.getEngineeringSession().noteStartChange();
+                implementationObject.getEngineeringSession().cancelChangeTransaction();
 				implementationObject.removeDraftingSessionForAnnotation();
-				((IEngineeringSessionReplicated) implementationObject.getEngineeringSession()).noteStopChange();
+                implementationObject.getEngineeringSession().noteStopChange();
 			}
 		}
 
@@ -122,7 +122,7 @@ namespace com.renvonix.drawing.client
 			((IDrawingSessionReplicated) implementationObject.getEngineeringSession()).addPartialViewAnnotation(this.partialViewAnnotation, this.view);
 			if (implementationObject.changingSessionStarted)
 			{
-				((IEngineeringSessionReplicated) implementationObject.getEngineeringSession()).stopChangingSession();
+                implementationObject.getEngineeringSession().stopChangingSession();
 			}
 			implementationObject.removeDraftingSessionForAnnotation();
 			implementationObject.getEngineeringSession().stopObserving();

@@ -61,8 +61,8 @@ namespace com.renvonix.drawing.client
 		public virtual void setupForModification(IAnnotationHolder sectionViewAnnotationHolder, IDrawingView view)
 		{
 			IDrawingSession session = (IDrawingSession) this.getEngineeringSession();
-			((IEngineeringSessionReplicated) session).startChangingSession();
-			((IEngineeringSessionReplicated) session).removeAnnotation(sectionViewAnnotationHolder, false, true);
+            session.startChangingSession();
+            session.removeAnnotation(sectionViewAnnotationHolder, false, true);
 			this.sectionViewAnnotation = (SectionAnnotation) sectionViewAnnotationHolder.getAnnotation();
 			this.name = ((ViewDefinitionProducer) this.sectionViewAnnotation).getName();
 			this.sectionLines = (CompositeFigureUV) ((ViewDefinitionProducer) this.sectionViewAnnotation).getViewDefinitionFigure().copy();
@@ -99,7 +99,7 @@ namespace com.renvonix.drawing.client
 			{
 				implementationObject.getEngineeringSession().startObserving();
 				implementationObject.removeDraftingSessionForAnnotation();
-				((IEngineeringSessionReplicated) implementationObject.getEngineeringSession()).cancelChangeTransaction();
+                implementationObject.getEngineeringSession().cancelChangeTransaction();
 				implementationObject.getEngineeringSession().stopObserving();
 			}
 		}
@@ -131,18 +131,18 @@ namespace com.renvonix.drawing.client
 			while (vl.hasMoreElements())
 			{
 				object ob = vl.nextElement();
-				if (ob is ISectionView && ((IDrawingView) ((ISectionView) ob)).getViewDefinitionAnnotation() == this.sectionViewAnnotation)
+				if (ob is ISectionView && ((ISectionView)ob).getViewDefinitionAnnotation() == this.sectionViewAnnotation)
 				{
 					parentView = (ISectionView) ob;
 					break;
 				}
 			}
 			IDrawingSession session = (IDrawingSession) this.getEngineeringSession();
-			((IDrawingSessionReplicated) session).addSectionViewAnnotation(this.sectionViewAnnotation, parentView, initialBigger, parentView.getIsProjected());
+            session.addSectionViewAnnotation(this.sectionViewAnnotation, parentView, initialBigger, parentView.getIsProjected());
 			this.removeDraftingSessionForAnnotation();
 			if (implementationObject.changingSessionStarted)
 			{
-				((IEngineeringSessionReplicated) implementationObject.getEngineeringSession()).stopChangingSession();
+                implementationObject.getEngineeringSession().stopChangingSession();
 			}
 			// The flag is cleared here because this class's removeDraftingSessionForAnnotation
 			// does not clear it.

@@ -67,7 +67,7 @@ namespace com.renvonix.drawing.client
             this.assembly = assembly;
             com.renvonix.utils.AdapterSelector selector=getSelector();
             ViewAssemblyInstance thisInstance=this;
-            ((com.renvonix.utils.SponsoredFactory) selector).registerSponsor(new ViewAssemblyInstance.InclusionSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignInclusion)), context, thisInstance, view));
+            selector.registerSponsor(new ViewAssemblyInstance.InclusionSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignInclusion)), context, thisInstance, view));
         }
         
         public override void  collectAllSubParts(com.fenvovio.jgl.Container subParts)
@@ -83,9 +83,9 @@ namespace com.renvonix.drawing.client
         {
             java.lang.Integer subConfigID=configID;
             com.fenvovio.jgl.ForwardIterator queues=this.inclusions.start();
-            while (((java.util.Enumeration) queues).hasMoreElements())
+            while (queues.hasMoreElements())
             {
-                ViewInclusionInstance inclusion=(ViewInclusionInstance) ((java.util.Enumeration) queues).nextElement();
+                ViewInclusionInstance inclusion=(ViewInclusionInstance)queues.nextElement();
                 ViewDesignInstance design=inclusion.getIncludedDesign();
                 // Uses the inclusion that owns this assembly to map the parent configuration to
                 // the one used here. The root has none, so configID passes through unchanged.
@@ -304,7 +304,7 @@ namespace com.renvonix.drawing.client
             // The threaded path is off, so inclusions always update one after another in source
             // order.
             bool useThreads = false;
-            com.renvonix.utils.ThreadWaiter threadWaiter = !useThreads?(com.renvonix.utils.ThreadWaiter) null:new com.renvonix.utils.ThreadWaiter();
+            com.renvonix.utils.ThreadWaiter threadWaiter = !useThreads? null : new com.renvonix.utils.ThreadWaiter();
             com.fenvovio.jgl.ForwardIterator queues=this.assembly.getInclusions().start();
             while (!queues.atEnd())
             {
