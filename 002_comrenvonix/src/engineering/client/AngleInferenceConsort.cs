@@ -59,14 +59,14 @@ namespace com.renvonix.engineering.client {
                     // A zero increment would never advance the loop, so it adds no incremental
                     // axes at all.
                     if (incAngleSnap != 0.0) {
-                        ((Container) angleAxis).add(AngleUV.ZERO);
+                        angleAxis.add(AngleUV.ZERO);
                         int i = 1;
                         // The loop variable is set from (i - 1) after i has already been
                         // incremented, so the angles go 0, inc, inc, 2*inc, 3*inc and so on; with
                         // 90 that is 0, 90, 90, 180, 270, 360, giving repeated directions, which
                         // only cost an extra check.
                         for (double angle = incAngleSnap; angle <= 360.0; angle = (i - 1) * incAngleSnap) {
-                            ((Container) angleAxis).add(AngleUV.fromDegrees(angle));
+                            angleAxis.add(AngleUV.fromDegrees(angle));
                             i = i + 1;
                         }
                     }
@@ -76,17 +76,17 @@ namespace com.renvonix.engineering.client {
                     // Custom angles are read only when the stored value is a Sequence of boxed
                     // Doubles in degrees; any other value adds nothing.
                     if (additionalAngles is Sequence) {
-                        ForwardIterator addAngles = ((Container) ((Sequence) additionalAngles)).start();
-                        while (false == ((InputIterator) addAngles).atEnd()) {
-                            double angle = ((java.lang.Double) ((java.util.Enumeration) addAngles).nextElement()).doubleValue();
-                            ((Container) angleAxis).add(AngleUV.fromDegrees(angle));
+                        ForwardIterator addAngles = ((Sequence)additionalAngles).start();
+                        while (false == addAngles.atEnd()) {
+                            double angle = ((java.lang.Double)addAngles.nextElement()).doubleValue();
+                            angleAxis.add(AngleUV.fromDegrees(angle));
                         }
                     }
                 }
             }
-            ForwardIterator iter = ((Container) angleAxis).start();
-            while (false == ((InputIterator) iter).atEnd()) {
-                AngleUV angle = (AngleUV) ((java.util.Enumeration) iter).nextElement();
+            ForwardIterator iter = angleAxis.start();
+            while (false == iter.atEnd()) {
+                AngleUV angle = (AngleUV)iter.nextElement();
                 // Each axis is a copy of the reference turned about its own start, so the stored
                 // reference line itself is never rotated.
                 LineUV alignmentAxis = (LineUV) referenceLine.copy();

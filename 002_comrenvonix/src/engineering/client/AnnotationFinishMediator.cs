@@ -21,12 +21,12 @@ namespace com.renvonix.engineering.client {
         /// </summary>
         public override bool canCommit() {
             bool result;
-            bool isAnnotationForEdit = !this.isForDesigns() && ((System.Object) this.getSourceAnnotationHolder() != null);
+            bool isAnnotationForEdit = !this.isForDesigns() && (this.getSourceAnnotationHolder() != null);
             if (isAnnotationForEdit) {
                 result = this.isAnnotationEdited();
             }
             else {
-                if (((System.Object) this.getCurrentInterestArea() == (System.Object) AnnotationMediator.COMMIT_ANNOTATION) || this.isValidAnnotationForDesigns()) {
+                if ((this.getCurrentInterestArea() == COMMIT_ANNOTATION) || this.isValidAnnotationForDesigns()) {
                     result = true;
                 }
                 else {
@@ -112,7 +112,7 @@ namespace com.renvonix.engineering.client {
                 if (false == this.isForDesigns()) {
                     // Clicked points start from the source values, so isAnnotationEdited finds no
                     // change until the user moves them.
-                    this.setLastClickedAnchorPt((PointHolderXYZ) ((AbstractAnnotation) annotation).getAnchorPoint());
+                    this.setLastClickedAnchorPt((PointHolderXYZ)annotation.getAnchorPoint());
                     if (annotation.hasLeader()) {
                         this.setLastClickedLeaderPt(((Leader) annotation.getLeaders().front()).getToPoint());
                     }

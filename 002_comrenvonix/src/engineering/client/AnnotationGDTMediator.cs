@@ -21,12 +21,12 @@ namespace com.renvonix.engineering.client {
         /// </summary>
         public override bool canCommit() {
             bool result;
-            bool isAnnotationForEdit = !this.isForDesigns() && ((System.Object) this.getSourceAnnotationHolder() != null);
+            bool isAnnotationForEdit = !this.isForDesigns() && (this.getSourceAnnotationHolder() != null);
             if (isAnnotationForEdit) {
                 result = this.isAnnotationEdited();
             }
             else {
-                if (((System.Object) this.getCurrentInterestArea() == (System.Object) AnnotationMediator.COMMIT_ANNOTATION) || this.isValidAnnotationForDesigns()) {
+                if ((this.getCurrentInterestArea() == COMMIT_ANNOTATION) || this.isValidAnnotationForDesigns()) {
                     result = true;
                 }
                 else {
@@ -73,13 +73,13 @@ namespace com.renvonix.engineering.client {
         public virtual Sequence getDatumCollection() {
             Sequence collection = new Array();
             Sequence existingDatums = this.getEngineeringSession().getExistingDatums();
-            ForwardIterator i = ((Container) existingDatums).start();
-            while (false == ((InputIterator) i).atEnd()) {
+            ForwardIterator i = existingDatums.start();
+            while (false == i.atEnd()) {
                 // Assumes every element of the session datum list is a string; anything else
                 // throws on the cast.
-                string datumLabel = (String)((java.util.Enumeration) i).nextElement();
+                string datumLabel = (String)i.nextElement();
                 if (false == collection.contains(datumLabel)) {
-                    ((Container) collection).add(datumLabel);
+                    collection.add(datumLabel);
                 }
             }
             return collection;
@@ -93,7 +93,7 @@ namespace com.renvonix.engineering.client {
                 // annotation.
                 this.internalSetNewAnnotation((Annotation) annotation.MemberwiseClone());
                 if (false == this.isForDesigns()) {
-                    this.setLastClickedAnchorPt((PointHolderXYZ) ((AbstractAnnotation) annotation).getAnchorPoint());
+                    this.setLastClickedAnchorPt((PointHolderXYZ)annotation.getAnchorPoint());
                     if (annotation.hasLeader()) {
                         this.setLastClickedLeaderPt(((Leader) annotation.getLeaders().front()).getToPoint());
                     }

@@ -115,7 +115,7 @@ namespace com.renvonix.engineering.client {
             Annotation sourceAnnotation = sourceAnnotationHolder.getAnnotation();
             Annotation newAnnotation = this.getAnnotation();
             bool result;
-            if (false == ((AbstractAnnotation)sourceAnnotation).getAnchorPoint().getPoint().Equals(this.getLastClickedAnchorPt().getPoint())) {
+            if (false == sourceAnnotation.getAnchorPoint().getPoint().Equals(this.getLastClickedAnchorPt().getPoint())) {
                 result = true;
             }
             else {
@@ -255,7 +255,7 @@ namespace com.renvonix.engineering.client {
         if (annotation.getAttachmentPointIndex() != index) {
             annotation.setAttachmentPointIndex(index);
             // Changing the attachment index moves the leader endpoint to match the anchor.
-            annotation.updateLeaderPoint(((AbstractAnnotation)annotation).getAnchorPoint());
+            annotation.updateLeaderPoint(annotation.getAnchorPoint());
             this.isEdited = true;
             this.noteChanges();
         }
@@ -336,9 +336,9 @@ namespace com.renvonix.engineering.client {
     /// </summary>
     public virtual void  setLeaderFromPoint(IPointProducerXYZ targetPoint) {
         if (null != this.newAnnotation && this.newAnnotation.hasLeader()) {
-            ForwardIterator iterator = ((Container)this.newAnnotation.getLeaders()).start();
-            while (false == ((InputIterator)iterator).atEnd()) {
-                Leader leader = (Leader)((java.util.Enumeration)iterator).nextElement();
+            ForwardIterator iterator = this.newAnnotation.getLeaders().start();
+            while (false == iterator.atEnd()) {
+                Leader leader = (Leader)iterator.nextElement();
                 leader.setFromPoint(targetPoint);
             }
         }
@@ -379,19 +379,19 @@ namespace com.renvonix.engineering.client {
             if (null != leaders && false == leaders.isEmpty()) {
                 Leader leader = (Leader)leaders.front();
                 if (null == leader.getToPoint()) {
-                    leader.setToPoint(((AbstractAnnotation)annotation).getAnchorPoint());
+                    leader.setToPoint(annotation.getAnchorPoint());
                 }
                 if (null == leader.getFromPoint()) {
-                    leader.setFromPoint(((AbstractAnnotation)annotation).getAnchorPoint());
+                    leader.setFromPoint(annotation.getAnchorPoint());
                 }
             }
             else {
                 // A fresh leader starts with both ends on the anchor, so it has zero length and
                 // fails hasValidLeader until moved.
                 Leader leader = new Leader(annotation.getArrowHead());
-                leader.setFromPoint(((AbstractAnnotation)annotation).getAnchorPoint());
-                leader.setToPoint(((AbstractAnnotation)annotation).getAnchorPoint());
-                ((Container)annotation.getLeaders()).clear();
+                leader.setFromPoint(annotation.getAnchorPoint());
+                leader.setToPoint(annotation.getAnchorPoint());
+                    annotation.getLeaders().clear();
                 annotation.addLeader(leader);
             }
             annotation.setHasLeader(showLeader);
@@ -430,14 +430,14 @@ namespace com.renvonix.engineering.client {
         sourceAnnotationHolder.setAnnotation((Annotation)sourceAnnotationHolder.getAnnotation().MemberwiseClone());
         this.setSourceAnnotationHolder(sourceAnnotationHolder);
         this.hasCommitted = false;
-        ((IEngineeringSessionReplicated)this.getEngineeringSession()).startChangingSession();
+            this.getEngineeringSession().startChangingSession();
         Annotation annotation = sourceAnnotationHolder.getAnnotation();
         // The old leader target is kept only for annotations with cached header properties, and it
         // is passed on at commit.
         if (null != annotation.getCachedHeaderProperties() && annotation.hasLeader()) {
             this.oldRootPointProducer = ((Leader)annotation.getLeaders().front()).getToPoint();
         }
-        ((IEngineeringSessionReplicated)this.getEngineeringSession()).removeAnnotation(sourceAnnotationHolder, true, true);
+            this.getEngineeringSession().removeAnnotation(sourceAnnotationHolder, true, true);
         this.isOriginalAnnotationRemoved = true;
         this.changingSessionStarted = true;
         this.modificationMode = true;
@@ -451,16 +451,16 @@ namespace com.renvonix.engineering.client {
     public override void  cancelPendingChanges() {
         bool commited = this.getHasCommitted();
         if (false == commited) {
-            ((IEngineeringSessionReplicated)this.getEngineeringSession()).noteStartChange();
+                this.getEngineeringSession().noteStartChange();
         }
         if (null != this.sourceAnnotationHolder && this.isOriginalAnnotationRemoved && false == commited) {
-            ((IEngineeringSessionReplicated)this.getEngineeringSession()).addAnnotation(this.sourceAnnotationHolder.getAnnotation(), null, null, true);
+                this.getEngineeringSession().addAnnotation(this.sourceAnnotationHolder.getAnnotation(), null, null, true);
         }
         if (this.changingSessionStarted) {
-            ((IEngineeringSessionReplicated)this.getEngineeringSession()).cancelChangeTransaction();
+                this.getEngineeringSession().cancelChangeTransaction();
         }
         if (false == commited) {
-            ((IEngineeringSessionReplicated)this.getEngineeringSession()).noteStopChange();
+                this.getEngineeringSession().noteStopChange();
         }
         this.changingSessionStarted = false;
         this.confirm = false;
@@ -475,10 +475,10 @@ namespace com.renvonix.engineering.client {
     /// per-edit state.
     /// </summary>
     public override void  commitPendingChanges() {
-        ((IEngineeringSessionReplicated)this.getEngineeringSession()).addAnnotation(this.newAnnotation, this.annotationOwnerAndPointHolder, this.oldRootPointProducer, true);
+            this.getEngineeringSession().addAnnotation(this.newAnnotation, this.annotationOwnerAndPointHolder, this.oldRootPointProducer, true);
         this.getEngineeringContext().clearSelection();
         if (this.changingSessionStarted) {
-            ((IEngineeringSessionReplicated)this.getEngineeringSession()).stopChangingSession();
+                this.getEngineeringSession().stopChangingSession();
         }
         this.hasCommitted = true;
         this.changingSessionStarted = false;
@@ -503,7 +503,7 @@ namespace com.renvonix.engineering.client {
 		public virtual void  setupNewAnnotation(bool initAnnotation) {
         bool value = true;
         Annotation newAnnotation = this.getAnnotation();
-        Annotation annotation = (Annotation) newAnnotation.copyTransform(newAnnotation.getLeadersRoots(), ((AbstractAnnotation)newAnnotation).getAnchorPoint().getPoint());
+        Annotation annotation = newAnnotation.copyTransform(newAnnotation.getLeadersRoots(), newAnnotation.getAnchorPoint().getPoint());
         if (false == annotation.hasLeader()) {
             annotation.setLeaders(new Array());
         }
@@ -538,9 +538,9 @@ namespace com.renvonix.engineering.client {
 
 		private bool hasValidLeader() {
             bool result = true;
-            ForwardIterator iterator = ((Container)this.newAnnotation.getLeaders()).start();
-            while (false == ((InputIterator)iterator).atEnd()) {
-                Leader leader = (Leader)((InputIterator)iterator).get();
+            ForwardIterator iterator = this.newAnnotation.getLeaders().start();
+            while (false == iterator.atEnd()) {
+                Leader leader = (Leader)iterator.get();
                 // A leader counts as invalid when an end is missing or when both ends are at
                 // exactly the same point; the check is against Double.MIN_VALUE, so any nonzero
                 // length passes.

@@ -101,7 +101,7 @@ namespace com.renvonix.engineering.client
 			{
 				AutosaveContext autosave = this.nc;
 				IEngineeringSession session = autosave.context.getEngineeringSession();
-				com.renvonix.utils.IBusyBodyContextObject busyBodyContext = ((com.renvonix.net.collaboration.IReplicatingSession) session).getBusyBodyContext();
+				com.renvonix.utils.IBusyBodyContextObject busyBodyContext = session.getBusyBodyContext();
 				com.renvonix.utils.BusyBodyManager.addOnCancelCallbackStatic(busyBodyContext, autosave.cancelFunction);
 				autosave.sendAutosaveNote(IEngineeringSession.AUTOSAVESTART);
 				try

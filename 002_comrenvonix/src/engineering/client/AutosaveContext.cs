@@ -70,7 +70,7 @@ namespace com.renvonix.engineering.client
 			cancelFunction = new CancelFunction(this);
 			
 			this.context = context;
-			((com.renvonix.utils.Alerter) com.renvonix.client.ClientContext.getSingleton().getUserProfile()).addObserver(profileObserver);
+            com.renvonix.client.ClientContext.getSingleton().getUserProfile().addObserver(profileObserver);
 			
 			indexHelper = new com.renvonix.repository.client.RestoreIndexHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
 			
@@ -220,7 +220,7 @@ namespace com.renvonix.engineering.client
 			bool canSave = true;
 
 			// get the stacked context
-			EngineeringContext engCon = (EngineeringContext) context.getStackedContext();
+			EngineeringContext engCon = context.getStackedContext();
 			if (engCon != null)
 				canSave = engCon.canAutoSave();
 
@@ -229,9 +229,9 @@ namespace com.renvonix.engineering.client
 
 			// Evaluation stops at the first callback that refuses, so later callbacks do not run
 			// once saving is denied.
-			while (((java.util.Enumeration) i).hasMoreElements() && canSave != false)
+			while (i.hasMoreElements() && canSave != false)
 			{
-				canSave = ((com.fenvovio.jgl.UnaryPredicate) ((java.util.Enumeration) i).nextElement()).execute(null);
+				canSave = ((com.fenvovio.jgl.UnaryPredicate)i.nextElement()).execute(null);
 			}
 			return canSave;
 		}
@@ -394,8 +394,8 @@ namespace com.renvonix.engineering.client
 			deleteRootFromRestoreIndex();
 			
 			cleanupAutosaveFolder();
-			
-			((com.renvonix.utils.Alerter) com.renvonix.client.ClientContext.getSingleton().getUserProfile()).deleteObserver(profileObserver);
+
+            com.renvonix.client.ClientContext.getSingleton().getUserProfile().deleteObserver(profileObserver);
 			
 		}
 		
@@ -508,7 +508,7 @@ namespace com.renvonix.engineering.client
 			{
 				this.nc.threadHelper.InterruptAction();
 				IEngineeringSession engSession = this.nc.context.getEngineeringSession();
-				com.renvonix.utils.IBusyBodyContextObject busyBodyContext = ((com.renvonix.net.collaboration.IReplicatingSession) engSession).getBusyBodyContext();
+				com.renvonix.utils.IBusyBodyContextObject busyBodyContext = engSession.getBusyBodyContext();
 				com.renvonix.utils.BusyBodyManager.removeOnCancelCallbackStatic(busyBodyContext, this);
 				return null;
 			}

@@ -197,10 +197,10 @@ public class BSplineModificationMediator : BlockDefinitionMediator
             // The tangent line runs from the curve point along the tangent vector, so its start
             // reference point lies on the curve and its end point sits one tangent length away.
             LineUV pcTangent = new LineUV(curvePt, curveTangent);
-            ((IBlockDefinitionSessionReplicated)getSession()).openChangeTransaction();
+                            getSession().openChangeTransaction();
             IReferencePointUV startRP = session.newReferencePoint(pcTangent.getStart());
             IReferencePointUV endRP = session.newReferencePoint(pcTangent.getEnd());
-            IBlockPrimitive tangentPrim = ((IBlockDefinitionSessionReplicated)getSession()).newLinePrimitive(startRP, endRP, false, false, new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
+            IBlockPrimitive tangentPrim = getSession().newLinePrimitive(startRP, endRP, false, false, new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
             selPrimitives.clear();
             primArgs.clear();
             selPrimitives.add(blPrimitive);
@@ -210,7 +210,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
             // The start reference point is first made coincident with the curve (type 16). The
             // tangent line relation (type 256) is only tried after that succeeds, and a failure at
             // either step cancels the line and its reference points as well.
-            if (!((IBlockDefinitionSessionReplicated)getSession()).addBlockRelations
+            if (!getSession().addBlockRelations
                 ( 
                   16, 
                   selPrimitives, 
@@ -219,7 +219,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
                   true
                 ))
               {
-              ((IBlockDefinitionSessionReplicated)getSession()).cancelChangeTransaction();
+                                getSession().cancelChangeTransaction();
               }
             else
               {
@@ -229,7 +229,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
               selPrimitives.add(tangentPrim);
               primArgs.add(new Pair(blPrimitive, startRP.getPoint()));
               primArgs.add(new Pair(tangentPrim, startRP.getPoint()));
-              if (!((IBlockDefinitionSessionReplicated)getSession()).addBlockRelations
+              if (!getSession().addBlockRelations
                   ( 
                     256, 
                     selPrimitives, 
@@ -237,9 +237,9 @@ public class BSplineModificationMediator : BlockDefinitionMediator
                     true, 
                     true
                   ))
-                ((IBlockDefinitionSessionReplicated)getSession()).cancelChangeTransaction();
+                                    getSession().cancelChangeTransaction();
               else
-                ((IBlockDefinitionSessionReplicated)getSession()).closeChangeTransaction();
+                                    getSession().closeChangeTransaction();
               }
             }
           }
@@ -250,7 +250,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
       HashSetIterator cpRPItr = coincidentRefPoints.begin();
       while (!cpRPItr.atEnd())
         {
-        ((IBlockDefinitionSessionReplicated)getSession()).openChangeTransaction();
+                    getSession().openChangeTransaction();
         IReferencePointUV refPt = (IReferencePointUV)cpRPItr.get();
         selPrimitives.clear();
         primArgs.clear();
@@ -258,7 +258,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
         selPrimitives.add(refPt);
         primArgs.add(new Pair(blPrimitive, refPt.getPoint()));
         primArgs.add(new Pair(refPt, refPt.getPoint()));
-        if (!((IBlockDefinitionSessionReplicated)getSession()).addBlockRelations
+        if (!getSession().addBlockRelations
              ( 
               16, 
               selPrimitives, 
@@ -266,9 +266,9 @@ public class BSplineModificationMediator : BlockDefinitionMediator
               true, 
               true
               ))
-          ((IBlockDefinitionSessionReplicated)getSession()).cancelChangeTransaction();
+                        getSession().cancelChangeTransaction();
         else
-          ((IBlockDefinitionSessionReplicated)getSession()).closeChangeTransaction();
+                        getSession().closeChangeTransaction();
         cpRPItr.advance();
         }
       // Each inference supplies its own constraint type, and its help point locates that relation
@@ -276,7 +276,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
       HashSetIterator blockInfItr = blockInferences.begin();
       while (!blockInfItr.atEnd())
         {
-        ((IBlockDefinitionSessionReplicated)getSession()).openChangeTransaction();
+                    getSession().openChangeTransaction();
         BlockInference infer = (BlockInference)blockInfItr.get();
         selPrimitives.clear();
         primArgs.clear();
@@ -284,7 +284,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
         selPrimitives.add(infer.getSourcePrimitive());
         primArgs.add(new Pair(blPrimitive, infer.getHelpPoint()));
         primArgs.add(new Pair(infer.getSourcePrimitive(), infer.getHelpPoint()));
-        if (!((IBlockDefinitionSessionReplicated)getSession()).addBlockRelations
+        if (!getSession().addBlockRelations
             ( 
              infer.getConstraintType(), 
              selPrimitives, 
@@ -292,9 +292,9 @@ public class BSplineModificationMediator : BlockDefinitionMediator
              true, 
              true
              ))
-          ((IBlockDefinitionSessionReplicated)getSession()).cancelChangeTransaction();
+                        getSession().cancelChangeTransaction();
         else
-          ((IBlockDefinitionSessionReplicated)getSession()).closeChangeTransaction();
+                        getSession().closeChangeTransaction();
         blockInfItr.advance();
         }
       }
@@ -458,7 +458,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
       int[] multiplicityArray = new int[1];
       parameterArray[0] = parameter;
       multiplicityArray[0] = multiplicity;
-      if (success = (((IBlockDefinitionSessionReplicated)getSession()).insertBSplineKnots(bsplinePrimitive, parameterArray, multiplicityArray)))
+      if (success = (getSession().insertBSplineKnots(bsplinePrimitive, parameterArray, multiplicityArray)))
         hasGeometryChanged = true;
       else
         statusMsg = INSERT_KNOT_FAILED;
@@ -475,7 +475,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
   public virtual bool removeKnots()
     {
     resetModificationStatus();
-    int numRemoved = ((IBlockDefinitionSessionReplicated)getSession()).removeBSplineRedundantKnots(bsplinePrimitive);
+    int numRemoved = getSession().removeBSplineRedundantKnots(bsplinePrimitive);
     // When no knots are removed the call counts as a failure, leaving the geometry flag unchanged.
     if (success = (numRemoved > 0))
       {
@@ -517,7 +517,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
   public virtual bool setControlPoint(int controlPointIndex, PointUV loc)
     {
     resetModificationStatus();
-    if (success = (((IBlockDefinitionSessionReplicated)getSession()).modifyBSplineControlPoint(bsplinePrimitive, controlPointIndex, loc)))
+    if (success = (getSession().modifyBSplineControlPoint(bsplinePrimitive, controlPointIndex, loc)))
       hasGeometryChanged = true;
     else
       statusMsg = EDIT_FAILED;
@@ -539,7 +539,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
   public virtual bool setCurvePoint(double curveParameter, PointUV loc)
     {
     resetModificationStatus();
-    if (success = (((IBlockDefinitionSessionReplicated)getSession()).modifyBSplineCurvePoint(bsplinePrimitive, curveParameter, loc)))
+    if (success = (getSession().modifyBSplineCurvePoint(bsplinePrimitive, curveParameter, loc)))
       hasGeometryChanged = true;
     else
       statusMsg = EDIT_FAILED;
@@ -652,7 +652,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
       // the edit fails. commitCurrentModification later filters it out, because the curve tangent
       // will then differ from it.
       setSlopeChanged(curveParameter, slopeVect);
-      if (success = (((IBlockDefinitionSessionReplicated)getSession()).modifyBSplineSlope(bsplinePrimitive, curveParameter, slopeVect)))
+      if (success = (getSession().modifyBSplineSlope(bsplinePrimitive, curveParameter, slopeVect)))
         hasGeometryChanged = true;
       else
         statusMsg = EDIT_FAILED;
@@ -755,7 +755,7 @@ public class BSplineModificationMediator : BlockDefinitionMediator
     {
     if (isChangeTransactionOpen)
       {
-      ((IBlockDefinitionSessionReplicated)getSession()).cancelChangeTransaction();
+                getSession().cancelChangeTransaction();
       isChangeTransactionOpen = false;
       }
     }
@@ -769,8 +769,8 @@ public class BSplineModificationMediator : BlockDefinitionMediator
     // used when opening it.
     if (isChangeTransactionOpen)
       {
-      ((IBlockDefinitionSessionReplicated)getSession()).stopRecordingDefinitionSnapshot();
-      ((IBlockDefinitionSessionReplicated)getSession()).closeChangeTransaction();
+                getSession().stopRecordingDefinitionSnapshot();
+                getSession().closeChangeTransaction();
       isChangeTransactionOpen = false;
       }
     }
@@ -784,8 +784,8 @@ public class BSplineModificationMediator : BlockDefinitionMediator
     // nest.
     if (!isChangeTransactionOpen)
       {
-      ((IBlockDefinitionSessionReplicated)getSession()).openChangeTransaction();
-      ((IBlockDefinitionSessionReplicated)getSession()).startRecordingDefinitionSnapshot();
+                getSession().openChangeTransaction();
+                getSession().startRecordingDefinitionSnapshot();
       isChangeTransactionOpen = true;
       }
     }

@@ -27,7 +27,7 @@ namespace com.renvonix.engineering.client
         private double tolerance;
         private SelectionObserver selectionObserver;
         private UnaryPredicate complexFigurePrimitiveFilter;
-        public BlockAnalysisMediator(BlockDefinitionContext context) : this(context, (IBlockDefinitionSession) null)
+        public BlockAnalysisMediator(BlockDefinitionContext context) : this(context, null)
         {
         }
         public BlockAnalysisMediator(BlockDefinitionContext context, IBlockDefinitionSession session) : base(context)
@@ -75,7 +75,7 @@ namespace com.renvonix.engineering.client
             // count as joined and are not reported as disjoint or open.
             if (checkDisjointEnds || checkOpenLoops || checkSelfIntersections || checkOverlaps || checkDegeneracy)
             {
-                ((IBlockDefinitionSessionReplicated) getSession()).connectAdjacentPrimitives(getSession().getDefinition().getDisplayPrimitives(complexFigurePrimitiveFilter));
+                getSession().connectAdjacentPrimitives(getSession().getDefinition().getDisplayPrimitives(complexFigurePrimitiveFilter));
             }
             if (checkDisjointEnds)
             {
@@ -93,7 +93,7 @@ namespace com.renvonix.engineering.client
                 ForwardIterator iter = openLoops.start();
                 while (!iter.atEnd())
                 {
-                    Sequence loop = (Sequence) ((java.util.Enumeration) iter).nextElement();
+                    Sequence loop = (Sequence)iter.nextElement();
                     analysisDataList.add(new OpenLoopAnalysisData(this, loop));
                 }
             }
@@ -113,7 +113,7 @@ namespace com.renvonix.engineering.client
                     ForwardIterator iter = selfIntersections.start();
                     while (!iter.atEnd())
                     {
-                        Pair matched = (Pair) ((java.util.Enumeration) iter).nextElement();
+                        Pair matched = (Pair)iter.nextElement();
                         // Each match is ((first, second), points). For a figure that crosses
                         // itself, second is null.
                         IBlockPrimitive firstPrimitive = (IBlockPrimitive) ((Pair) matched.first).first;
@@ -124,7 +124,7 @@ namespace com.renvonix.engineering.client
                     ForwardIterator iter0 = polyvalentNodes.start();
                     while (!iter0.atEnd())
                     {
-                        Pair nodeData = (Pair) ((java.util.Enumeration) iter0).nextElement();
+                        Pair nodeData = (Pair)iter0.nextElement();
                         Sequence primitives = (Sequence) nodeData.first;
                         PointUV node = (PointUV) nodeData.second;
                         analysisDataList.add(new PolyvalentNodeAnalysisData(this, primitives, node));
@@ -135,7 +135,7 @@ namespace com.renvonix.engineering.client
                     ForwardIterator iter = overlaps.start();
                     while (!iter.atEnd())
                     {
-                        Pair matched = (Pair) ((java.util.Enumeration) iter).nextElement();
+                        Pair matched = (Pair)iter.nextElement();
                         IBlockPrimitive firstPrimitive = (IBlockPrimitive) ((Pair) matched.first).first;
                         IBlockPrimitive secondPrimitive = (IBlockPrimitive) ((Pair) matched.first).second;
                         Sequence pointsCollection = (Sequence) matched.second;
@@ -149,7 +149,7 @@ namespace com.renvonix.engineering.client
                 ForwardIterator iter = degenerateFigures.start();
                 while (!iter.atEnd())
                 {
-                    analysisDataList.add(new DegenerateAnalysisData(this, (IBlockPrimitive) ((java.util.Enumeration) iter).nextElement()));
+                    analysisDataList.add(new DegenerateAnalysisData(this, (IBlockPrimitive)iter.nextElement()));
                 }
             }
             // Listeners are notified even when the list has come out empty.
@@ -394,7 +394,7 @@ namespace com.renvonix.engineering.client
             IBlockPrimitive primitive;
             while (!iter.atEnd())
             {
-                primitive = (IBlockPrimitive) ((java.util.Enumeration) iter).nextElement();
+                primitive = (IBlockPrimitive)iter.nextElement();
                 // A degenerate figure is reported once for each primitive that holds one.
                 if (primitive.getFigure().isDegenerate())
                 {
@@ -420,12 +420,12 @@ namespace com.renvonix.engineering.client
             IReferencePointUV endRefPoint;
             while (!iter.atEnd())
             {
-                primitive = (IBlockPrimitive) ((java.util.Enumeration) iter).nextElement();
+                primitive = (IBlockPrimitive)iter.nextElement();
                 figure = primitive.getFigure();
                 if (!figure.isDegenerate() && figure.isOpen())
                 {
-                    startRefPoint = ((IPrimitive) primitive).getReferencePoint(figure.getStart());
-                    endRefPoint = ((IPrimitive) primitive).getReferencePoint(figure.getEnd());
+                    startRefPoint = primitive.getReferencePoint(figure.getStart());
+                    endRefPoint = primitive.getReferencePoint(figure.getEnd());
                     // Ends that already have a coincidence, or that have no reference point, are
                     // skipped.
                     if (startRefPoint != null && !blockAnalysisMediator.hasCoincidence(startRefPoint))
@@ -482,7 +482,7 @@ namespace com.renvonix.engineering.client
             bool isEndPointConnected;
             while (!iter.atEnd())
             {
-                primitive = (IBlockPrimitive) ((java.util.Enumeration) iter).nextElement();
+                primitive = (IBlockPrimitive)iter.nextElement();
                 figure = primitive.getFigure();
                 if (!figure.isDegenerate() && figure.isOpen())
                 {
@@ -491,7 +491,7 @@ namespace com.renvonix.engineering.client
                     ForwardIterator iterTest = primitives.start();
                     while (!iterTest.atEnd())
                     {
-                        IBlockPrimitive testPrimitive = (IBlockPrimitive) ((java.util.Enumeration) iterTest).nextElement();
+                        IBlockPrimitive testPrimitive = (IBlockPrimitive)iterTest.nextElement();
                         FigureUV testFigure = testPrimitive.getFigure();
                         if (!figure.Equals(testFigure) && !testFigure.isDegenerate() && testFigure.isOpen())
                         {
@@ -520,11 +520,11 @@ namespace com.renvonix.engineering.client
                     }
                     if (isStartPointConnected)
                     {
-                        gaps.add(((IPrimitive) primitive).getReferencePoint(figure.getStart()));
+                        gaps.add(primitive.getReferencePoint(figure.getStart()));
                     }
                     if (isEndPointConnected)
                     {
-                        gaps.add(((IPrimitive) primitive).getReferencePoint(figure.getEnd()));
+                        gaps.add(primitive.getReferencePoint(figure.getEnd()));
                     }
                 }
             }
@@ -606,13 +606,13 @@ namespace com.renvonix.engineering.client
                                 ForwardIterator iter1 = figureIntersections.start();
                                 while (!iter1.atEnd())
                                 {
-                                    PointCollectionUV collection = (PointCollectionUV) ((java.util.Enumeration) iter1).nextElement();
+                                    PointCollectionUV collection = (PointCollectionUV)iter1.nextElement();
                                     // A single contact point is treated as an ordinary connection,
                                     // not a crossing, when it lies at an end of both figures; for
                                     // example, two lines that meet end to end.
                                     if (collection.countPoints() == 1)
                                     {
-                                        PointUV point = (PointUV)((PointCollectionUV) collection).getPoints().front();
+                                        PointUV point = (PointUV)collection.getPoints().front();
                                         if (figure1.isOpen() && figure22.isOpen() && ((figure1.getStart().equals(point, epsilon) || figure1.getEnd().equals(point, epsilon)) && (figure22.getStart().equals(point, epsilon) || figure22.getEnd().equals(point, epsilon))))
                                         {
                                             continue;
@@ -627,8 +627,8 @@ namespace com.renvonix.engineering.client
                                         // several points counts as an overlap.
                                         if (collection.countPoints() == 2 && (figure1 is LineUV && !(figure22 is LineUV) || figure22 is LineUV && !(figure1 is LineUV)))
                                         {
-                                            PointUV point1 = ((PointCollectionUV) collection).getPoint(0);
-                                            PointUV point2 = ((PointCollectionUV) collection).getPoint(1);
+                                            PointUV point1 = collection.getPoint(0);
+                                            PointUV point2 = collection.getPoint(1);
                                             if (!(figure1.getStart().equals(point1, epsilon) || figure1.getEnd().equals(point1, epsilon)) || !(figure22.getStart().equals(point1, epsilon) || figure22.getEnd().equals(point1, epsilon)))
                                             {
                                                 points.add(point1);
@@ -645,7 +645,7 @@ namespace com.renvonix.engineering.client
                                 ForwardIterator iter2 = figureOverlaps.start();
                                 while (!iter2.atEnd())
                                 {
-                                    PointCollectionUV collection = (PointCollectionUV) ((java.util.Enumeration) iter2).nextElement();
+                                    PointCollectionUV collection = (PointCollectionUV)iter2.nextElement();
                                     // Overlap collections with fewer than two points are ignored.
                                     if (collection.countPoints() > 1)
                                     {
@@ -683,7 +683,7 @@ namespace com.renvonix.engineering.client
             FigureUV figureCopy;
             while (!iter.atEnd())
             {
-                primitive = (IBlockPrimitive) ((java.util.Enumeration) iter).nextElement();
+                primitive = (IBlockPrimitive)iter.nextElement();
                 if (!primitive.getFigure().isDegenerate())
                 {
                     // Copies are used both as composite members and as map keys, so looking up an
@@ -700,7 +700,7 @@ namespace com.renvonix.engineering.client
             {
                 Sequence loop = new Array();
                 primitive = null;
-                figureCopy = (FigureUV) ((java.util.Enumeration) iter).nextElement();
+                figureCopy = (FigureUV)iter.nextElement();
                 if (figureCopy is CompositeFigureUV)
                 {
                     CompositeFigureUV loopFigure = (CompositeFigureUV) figureCopy;
@@ -744,7 +744,7 @@ namespace com.renvonix.engineering.client
             FigureUV figure;
             while (!iter.atEnd())
             {
-                primitive = (IBlockPrimitive) ((java.util.Enumeration) iter).nextElement();
+                primitive = (IBlockPrimitive)iter.nextElement();
                 figure = primitive.getFigure();
                 if (!figure.isDegenerate() && figure.isOpen())
                 {
@@ -811,7 +811,7 @@ namespace com.renvonix.engineering.client
             BlockAnalysisData data;
             while (!iter.atEnd())
             {
-                data = (BlockAnalysisData) ((java.util.Enumeration) iter).nextElement();
+                data = (BlockAnalysisData)iter.nextElement();
                 if (data is OpenLoopAnalysisData)
                 {
                     result.add(data);
@@ -826,14 +826,14 @@ namespace com.renvonix.engineering.client
         /// </summary>
         private bool hasCoincidence(IReferencePointUV refPoint)
         {
-            if (refPoint != null && ((IReferenceFigureUV) refPoint).isConstrained())
+            if (refPoint != null && refPoint.isConstrained())
             {
-                Sequence relatedPrimitives = getSession().findPrimitivesRelatedTo((IReferenceFigureUV) refPoint);
+                Sequence relatedPrimitives = getSession().findPrimitivesRelatedTo(refPoint);
                 if (relatedPrimitives.size() > 1)
                 {
                     return true;
                 }
-                java.util.Enumeration iter = getSession().findExternalConstraints((IReferenceFigureUV) refPoint).elements();
+                java.util.Enumeration iter = getSession().findExternalConstraints(refPoint).elements();
                 while (iter.hasMoreElements())
                 {
                     IConstraintUV constraint = (IConstraintUV) iter.nextElement();
@@ -927,7 +927,7 @@ namespace com.renvonix.engineering.client
             }
             public override bool heal()
             {
-                ((IBlockDefinitionSessionReplicated) mediator.getSession()).removePrimitives(new Array(1, primitive), true, true);
+                mediator.getSession().removePrimitives(new Array(1, primitive), true, true);
                 return true;
             }
             public override bool isHealingAvailable()
@@ -965,7 +965,7 @@ namespace com.renvonix.engineering.client
             }
             public override bool heal()
             {
-                ((IBlockDefinitionSessionReplicated) mediator.getSession()).connectDisjointEnds(mediator.getSession().getDefinition().getDisplayPrimitives());
+                mediator.getSession().connectDisjointEnds(mediator.getSession().getDefinition().getDisplayPrimitives());
                 return true;
             }
             public override bool isHealingAvailable()
@@ -1083,7 +1083,7 @@ namespace com.renvonix.engineering.client
                     ForwardIterator iter = openLoopPrimitives.start();
                     while (!iter.atEnd())
                     {
-                        openLoopFigure.addFigure(((IBlockPrimitive) ((java.util.Enumeration) iter).nextElement()).getFigure().copy());
+                        openLoopFigure.addFigure(((IBlockPrimitive)iter.nextElement()).getFigure().copy());
                     }
                     // When the primitives do not form exactly one open chain, openLoopFigure stays
                     // null and no end points are found.
@@ -1105,16 +1105,16 @@ namespace com.renvonix.engineering.client
                     ForwardIterator iter = openLoopPrimitives.start();
                     while (!iter.atEnd())
                     {
-                        IBlockPrimitive primitive = (IBlockPrimitive) ((java.util.Enumeration) iter).nextElement();
+                        IBlockPrimitive primitive = (IBlockPrimitive)iter.nextElement();
                         // The chain's ends are looked up on each primitive in turn, and the first
                         // primitive that owns each end point wins.
                         if (openLoopStartRefPoint == null)
                         {
-                            openLoopStartRefPoint = ((IPrimitive) primitive).getReferencePoint(this.openLoopFigure.getStart());
+                            openLoopStartRefPoint = primitive.getReferencePoint(this.openLoopFigure.getStart());
                         }
                         if (openLoopEndRefPoint == null)
                         {
-                            openLoopEndRefPoint = ((IPrimitive) primitive).getReferencePoint(this.openLoopFigure.getEnd());
+                            openLoopEndRefPoint = primitive.getReferencePoint(this.openLoopFigure.getEnd());
                         }
                     }
                 }
@@ -1184,10 +1184,10 @@ namespace com.renvonix.engineering.client
                     ForwardIterator iter = openLoopPrimitives.start();
                     while (!iter.atEnd())
                     {
-                        ForwardIterator iter0 = ((IPrimitive) ((IBlockPrimitive) ((java.util.Enumeration) iter).nextElement())).getReferenceFigures().start();
+                        ForwardIterator iter0 = ((IBlockPrimitive)iter.nextElement()).getReferenceFigures().start();
                         while (!iter0.atEnd())
                         {
-                            IReferenceFigureUV referenceFigure = (IReferenceFigureUV) ((java.util.Enumeration) iter0).nextElement();
+                            IReferenceFigureUV referenceFigure = (IReferenceFigureUV)iter0.nextElement();
                             if (!referenceFigure.isFixed())
                             {
                                 fixedReferenceFigures.add(referenceFigure);
@@ -1195,34 +1195,34 @@ namespace com.renvonix.engineering.client
                         }
                     }
                 }
-                ((IBlockDefinitionSessionReplicated) session).openChangeTransaction();
+                session.openChangeTransaction();
                 ForwardIterator iter1 = fixedReferenceFigures.start();
                 while (!iter1.atEnd())
                 {
-                    ((IBlockDefinitionSessionReplicated) session).fixReferenceFigure((IReferenceFigureUV) ((java.util.Enumeration) iter1).nextElement());
+                    session.fixReferenceFigure((IReferenceFigureUV)iter1.nextElement());
                 }
                 if (startAdjacentRefPoint != null)
                 {
                     Sequence relations = new Array();
                     relations.add(getLoopStartRefPoint());
                     relations.add(startAdjacentRefPoint);
-                    ((IBlockDefinitionSessionReplicated) mediator.getSession()).addBlockRelations(16, relations, true);
+                    mediator.getSession().addBlockRelations(16, relations, true);
                 }
                 if (endAdjacentRefPoint != null)
                 {
                     Sequence relations = new Array();
                     relations.add(getLoopEndRefPoint());
                     relations.add(endAdjacentRefPoint);
-                    ((IBlockDefinitionSessionReplicated) mediator.getSession()).addBlockRelations(16, relations, true);
+                    mediator.getSession().addBlockRelations(16, relations, true);
                 }
                 // The figures are unfixed again before the transaction closes, so only the new
                 // relations persist.
                 ForwardIterator iter2 = fixedReferenceFigures.start();
                 while (!iter2.atEnd())
                 {
-                    ((IBlockDefinitionSessionReplicated) session).unfixReferenceFigure((IReferenceFigureUV) ((java.util.Enumeration) iter2).nextElement());
+                    session.unfixReferenceFigure((IReferenceFigureUV)iter2.nextElement());
                 }
-                ((IBlockDefinitionSessionReplicated) session).closeChangeTransaction();
+                session.closeChangeTransaction();
                 if (startAdjacentRefPoint != null && !getLoopStartRefPoint().getPoint().Equals(startAdjacentRefPoint.getPoint()))
                 {
                     isHealSuccessful = false;
@@ -1259,7 +1259,7 @@ namespace com.renvonix.engineering.client
                     ForwardIterator iter = openLoopsData.start();
                     while (!iter.atEnd())
                     {
-                        OpenLoopAnalysisData data = (OpenLoopAnalysisData) ((java.util.Enumeration) iter).nextElement();
+                        OpenLoopAnalysisData data = (OpenLoopAnalysisData)iter.nextElement();
                         if (data.getLoopStartRefPoint() == null || data.getLoopEndRefPoint() == null)
                         {
                             result = false;
@@ -1288,11 +1288,11 @@ namespace com.renvonix.engineering.client
                 }
                 else
                 {
-                    java.util.Enumeration iter = mediator.getSession().findPrimitivesRelatedTo((IReferenceFigureUV) refPoint1).elements();
+                    java.util.Enumeration iter = mediator.getSession().findPrimitivesRelatedTo(refPoint1).elements();
                     while (iter.hasMoreElements())
                     {
                         IBlockPrimitive primitive = (IBlockPrimitive) iter.nextElement();
-                        Sequence refPoints = ((IPrimitive) primitive).getReferenceFigures();
+                        Sequence refPoints = primitive.getReferenceFigures();
                         if (refPoints.contains(refPoint2))
                         {
                             result = primitive;
@@ -1331,7 +1331,7 @@ namespace com.renvonix.engineering.client
                     ForwardIterator iter = mediator.getOpenLoopsData().start();
                     while (!iter.atEnd())
                     {
-                        OpenLoopAnalysisData data = (OpenLoopAnalysisData) ((java.util.Enumeration) iter).nextElement();
+                        OpenLoopAnalysisData data = (OpenLoopAnalysisData)iter.nextElement();
                         FigureUV figure = data.getOpenLoopFigure();
                         refPoints.add(data.getLoopStartRefPoint(), figure);
                         refPoints.add(data.getLoopEndRefPoint(), figure);
@@ -1362,7 +1362,7 @@ namespace com.renvonix.engineering.client
                         // A candidate on the same primitive is rejected unless that primitive is a
                         // spline, so a line or an arc is not closed onto itself. The next nearest
                         // candidate is tried instead.
-                        if (parentPrimitive != null && !(((IBlockComponent) parentPrimitive).getFigure() is SplineUV))
+                        if (parentPrimitive != null && !(parentPrimitive.getFigure() is SplineUV))
                         {
                             startAdjacentRefPoint = null;
                             if (sortRefPoints.size() > 2)
@@ -1388,7 +1388,7 @@ namespace com.renvonix.engineering.client
                         {
                             endAdjacentRefPoint = refPoint;
                             IBlockPrimitive parentPrimitive = blockAnalysisDataOpenLoopAnalysisData.getCommonParentPrimitive(openLoopEndRefPoint, endAdjacentRefPoint);
-                            if (parentPrimitive != null && !(((IBlockComponent) parentPrimitive).getFigure() is SplineUV))
+                            if (parentPrimitive != null && !(parentPrimitive.getFigure() is SplineUV))
                             {
                                 endAdjacentRefPoint = null;
                                 if (sortRefPoints0.size() > 2)
@@ -1521,7 +1521,7 @@ namespace com.renvonix.engineering.client
             private BlockAnalysisMediator mediator;
             public override void updateSelectionObserver(Selection selection, object argument)
             {
-                ((Notable) mediator).noteChanges();
+                mediator.noteChanges();
             }
             public SelectionChangeObserver(BlockAnalysisMediator mediator)
             {

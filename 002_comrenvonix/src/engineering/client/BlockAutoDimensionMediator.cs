@@ -95,7 +95,7 @@ namespace com.renvonix.engineering.client
 			while (!forwardIterator.atEnd())
 			{
 				object element = forwardIterator.nextElement();
-				if (element is IBlockPrimitive && ((IPrimitive)((IBlockPrimitive)element)).getPrimaryReferenceFigure() == null)
+				if (element is IBlockPrimitive && ((IBlockPrimitive)element).getPrimaryReferenceFigure() == null)
 				{
 					result = true;
 					return result;

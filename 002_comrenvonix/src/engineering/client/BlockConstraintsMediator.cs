@@ -104,7 +104,7 @@ namespace com.renvonix.engineering.client
 			// Nothing is sent to the session when no geometry carries the type.
 			if (constrainedGeometries.size() > 0)
 			{
-				((IBlockDefinitionSessionReplicated)this.getContext().getSession()).deleteBlockRelations(constraintType, constrainedGeometries);
+                this.getContext().getSession().deleteBlockRelations(constraintType, constrainedGeometries);
 				this.isStateChanged = true;
 				this.noteChanges();
 			}
@@ -211,15 +211,15 @@ namespace com.renvonix.engineering.client
 		public virtual string getPrimitiveGeometryStatus(IBlockPrimitive primitive)
 		{
 			string geometryStatus = "";
-			IReferenceFigureUV primaryReferenceFigure = ((IPrimitive)primitive).getPrimaryReferenceFigure();
+			IReferenceFigureUV primaryReferenceFigure = primitive.getPrimaryReferenceFigure();
 			geometryStatus = this.getContext().getSession().getGeometryStatus(primaryReferenceFigure);
 			// Strings are compared by reference, so a match depends on the session returning the
 			// same localized instances.
-			if ((object)geometryStatus == (object)LString.getLocalizedString("CLIENT_WELLDEFIN") || (object)geometryStatus == (object)LString.getLocalizedString("CLIENT_FIXED"))
+			if (geometryStatus == (object)LString.getLocalizedString("CLIENT_WELLDEFIN") || geometryStatus == (object)LString.getLocalizedString("CLIENT_FIXED"))
 			{
 				// A well-defined or fixed primary figure still reports the first other reference
 				// figure that is neither.
-				Sequence referenceFigures = ((IPrimitive)primitive).getReferenceFigures();
+				Sequence referenceFigures = primitive.getReferenceFigures();
 				if (referenceFigures == null)
 				{
 					return geometryStatus;
@@ -235,7 +235,7 @@ namespace com.renvonix.engineering.client
 					if (!primaryReferenceFigure.isEqual(referenceFigureUV))
 					{
 						geometryStatus = this.getContext().getSession().getGeometryStatus(referenceFigureUV);
-						if ((object)geometryStatus != (object)LString.getLocalizedString("CLIENT_WELLDEFIN") && (object)geometryStatus != (object)LString.getLocalizedString("CLIENT_FIXED"))
+						if (geometryStatus != (object)LString.getLocalizedString("CLIENT_WELLDEFIN") && geometryStatus != (object)LString.getLocalizedString("CLIENT_FIXED"))
 						{
 							return geometryStatus;
 						}
@@ -288,7 +288,7 @@ namespace com.renvonix.engineering.client
 			{
 				int constraintType = ((Integer)enumeration.nextElement()).intValue();
 				Sequence constrainingFigures = blockConstraintsMediator.getConstrainingFigures(constraintType);
-				if (!((IBlockDefinitionSessionReplicated)this.getContext().getSession()).addBlockRelations(constraintType, constrainingFigures, true))
+				if (!this.getContext().getSession().addBlockRelations(constraintType, constrainingFigures, true))
 				{
 					// A failed add records the type as invalid; a successful one marks the state
 					// stale.

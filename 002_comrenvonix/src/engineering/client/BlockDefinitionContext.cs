@@ -39,7 +39,7 @@ namespace com.renvonix.engineering.client
 			public HelperPointSelectionConnector(BlockDefinitionContext context, Selection selection, bool forceSingleSelection) : base(selection, forceSingleSelection)
 			{
 				owner = context;
-				if (context == null) ObjectImpl.getClass((Object)context);
+				if (context == null) ObjectImpl.getClass(context);
 			}
 			
 			[JavaFlags(4)]
@@ -53,14 +53,14 @@ namespace com.renvonix.engineering.client
 			[JavaFlags(4227077)]
 			public override Object MemberwiseClone()
 			{
-				ObjectImpl.clone((Object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				return ObjectImpl.jloToString((Object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -136,14 +136,14 @@ namespace com.renvonix.engineering.client
 			if (base.canEditObject(target))
 			{
 				if (target is IBlockDimension)
-					retVal = ((IDimensionProducer) ((IBlockDimension) target)).getDimension().isDriving();
+					retVal = ((IBlockDimension)target).getDimension().isDriving();
 				else if (target is IBlockParameterOwningPrimitive)
 					retVal = true;
 				else if (target is IBlockPrimitive)
 				{
-					if (((IBlockComponent) ((IBlockPrimitive) target)).getFigure() is BSplineCurveUV)
+					if (((IBlockPrimitive)target).getFigure() is BSplineCurveUV)
 						retVal = true;
-					else if (((IBlockComponent) ((IBlockPrimitive) target)).getFigure() is CompositeFigureUV)
+					else if (((IBlockPrimitive)target).getFigure() is CompositeFigureUV)
 						retVal = true;
 					else
 						retVal = false;
@@ -228,7 +228,7 @@ namespace com.renvonix.engineering.client
 		
 		public virtual double getArrowHeadScale()
 		{
-			return (double) 1;
+			return 1;
 		}
 		
 		public virtual SketchAxisSpecificationMediator getAxisSpecificationMediator()
@@ -306,7 +306,7 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public virtual IBlockDefinition getDefinition()
 		{
-			return session == null ? (IBlockDefinition) null : session.getDefinition();
+			return session == null ? null : session.getDefinition();
 		}
 		
 		public override DimensionStyle getDefaultDimensionStyle()
@@ -360,7 +360,7 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public virtual Selection getPrimitiveSelection()
 		{
-			return ((BaseSelectionRebroadcaster) primitiveRebroadcaster).getRebroadcastSelection();
+			return primitiveRebroadcaster.getRebroadcastSelection();
 		}
 		
 		public virtual ProjectToSketchMediator getProjectToSketchMediator()
@@ -385,7 +385,7 @@ namespace com.renvonix.engineering.client
 		
 		public virtual Sequence getSelectedPrimitives()
 		{
-			return ((BaseSelectionRebroadcaster) primitiveRebroadcaster).getRebroadcastSelection().getSelectedElements();
+			return primitiveRebroadcaster.getRebroadcastSelection().getSelectedElements();
 		}
 		
 		public virtual IBlockDefinitionSession getSession()
@@ -421,7 +421,7 @@ namespace com.renvonix.engineering.client
 		
 		public virtual Selection getTaggedFieldSelection()
 		{
-			return ((BaseSelectionRebroadcaster) taggedFieldRebroadcaster).getRebroadcastSelection();
+			return taggedFieldRebroadcaster.getRebroadcastSelection();
 		}
 		
 		/// <summary>
@@ -541,7 +541,7 @@ namespace com.renvonix.engineering.client
 			{
 				if (selection.isSelected(instance))
 				{
-					helperPointMap.@add(instance, (Object) helperPoint);
+					helperPointMap.@add(instance, helperPoint);
 				}
 				else if (instance != null)
 				{
@@ -635,8 +635,8 @@ namespace com.renvonix.engineering.client
 		public virtual void setBlockSession(IBlockDefinitionSession session)
 		{
 			this.session = session;
-			customEditHandler = session != null ? new CustomEditHandler(this) : (CustomEditHandler) null;
-			customChangeHandler = session != null ? new CustomChangeHandler(this) : (CustomChangeHandler) null;
+			customEditHandler = session != null ? new CustomEditHandler(this) : null;
+			customChangeHandler = session != null ? new CustomChangeHandler(this) : null;
 			setupEditAlerter(customEditHandler);
 			setupChangeAlerter(customChangeHandler);
 			if (session != null)
@@ -800,32 +800,32 @@ namespace com.renvonix.engineering.client
 			public CustomEditHandler(BlockDefinitionContext context)
 			{
 				owner = context;
-				if (context == null) ObjectImpl.getClass((Object)context);
+				if (context == null) ObjectImpl.getClass(context);
 			}
 			
 			public virtual Object copyObjects(string format, Container collection)
 			{
-				return ((IStandardEditHandler) owner.session).copyObjects(format, collection);
+				return owner.session.copyObjects(format, collection);
 			}
 			
 			public virtual Object cutObjects(string format, Container collection)
 			{
-				return ((IStandardEditHandler) owner.session).cutObjects(format, collection);
+				return owner.session.cutObjects(format, collection);
 			}
 			
 			public virtual java.lang.Class[] getCutCopyTypes()
 			{
-				return ((IStandardEditHandler) owner.session).getCutCopyTypes();
+				return owner.session.getCutCopyTypes();
 			}
 			
 			public virtual java.lang.Class[] getDeleteTypes()
 			{
-				return ((IStandardEditHandler) owner.session).getDeleteTypes();
+				return owner.session.getDeleteTypes();
 			}
 			
 			public virtual String[] getPasteFormats()
 			{
-				return ((IStandardEditHandler) owner.session).getPasteFormats();
+				return owner.session.getPasteFormats();
 			}
 			
 			public virtual void deleteObjects(Container collection)
@@ -840,7 +840,7 @@ namespace com.renvonix.engineering.client
 			public virtual void deleteObjects(Container collection, IBusyBodyContextObject busyBodyContextObj)
 			{
 				collection = owner.constraintSymbolConsort.collectAssociatedSymbolsToDelete(collection);
-				((IStandardEditHandler) owner.session).deleteObjects(collection, busyBodyContextObj);
+                owner.session.deleteObjects(collection, busyBodyContextObj);
 			}
 
 			/// <summary>
@@ -853,27 +853,27 @@ namespace com.renvonix.engineering.client
 				{
 					IBlockWorkspace workspace = ((IBlockClipboardWorkspace) @object).getSourceWorkspace();
 					bool bRecomputeAll = owner.session.getWorkspace().Equals(workspace);
-					((IBlockDefinitionSessionReplicated) owner.session).pasteObject(@object, bRecomputeAll);
+                    owner.session.pasteObject(@object, bRecomputeAll);
 				}
 			}
 			
 			public virtual bool isDeletionValid(Object @object)
 			{
-				return ((IStandardEditHandler) owner.session).isDeletionValid(@object);
+				return owner.session.isDeletionValid(@object);
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			[JavaFlags(4227077)]
 			public virtual Object MemberwiseClone()
 			{
-				ObjectImpl.clone((Object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				return ObjectImpl.jloToString((Object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -893,17 +893,17 @@ namespace com.renvonix.engineering.client
 			public CustomChangeHandler(BlockDefinitionContext context)
 			{
 				owner = context;
-				if (context == null) ObjectImpl.getClass((Object)context);
+				if (context == null) ObjectImpl.getClass(context);
 			}
 			
 			public virtual bool canRedo()
 			{
-				return ((IStandardChangeHandler) owner.session).canRedo();
+				return owner.session.canRedo();
 			}
 			
 			public virtual bool canUndo()
 			{
-				return ((IStandardChangeHandler) owner.session).canUndo();
+				return owner.session.canUndo();
 			}
 			
 			/// <summary>
@@ -912,18 +912,18 @@ namespace com.renvonix.engineering.client
 			/// </summary>
 			public virtual void redoChange()
 			{
-				((IStandardChangeHandler) owner.session).redoChange();
+                owner.session.redoChange();
 				noteChanges();
 			}
 			
 			public virtual void resetChanges()
 			{
-				((IStandardChangeHandler) owner.session).resetChanges();
+                owner.session.resetChanges();
 			}
 			
 			public virtual void undoChange()
 			{
-				((IStandardChangeHandler) owner.session).undoChange();
+                owner.session.undoChange();
 				noteChanges();
 			}
 
@@ -931,14 +931,14 @@ namespace com.renvonix.engineering.client
 			[JavaFlags(4227077)]
 			public override Object MemberwiseClone()
 			{
-				ObjectImpl.clone((Object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				return ObjectImpl.jloToString((Object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -971,21 +971,21 @@ namespace com.renvonix.engineering.client
 			public HelperPointObserver(BlockDefinitionContext context) : base()
 			{
 				owner = context;
-				if (context == null) ObjectImpl.getClass((Object)context);
+				if (context == null) ObjectImpl.getClass(context);
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			[JavaFlags(4227077)]
 			public override Object MemberwiseClone()
 			{
-				ObjectImpl.clone((Object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				return ObjectImpl.jloToString((Object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1009,21 +1009,21 @@ namespace com.renvonix.engineering.client
 			public ReferencePointSponsor(BlockDefinitionContext context, java.lang.Class dummy0) : base(dummy0)
 			{
 				owner = context;
-				if (context == null) ObjectImpl.getClass((Object)context);
+				if (context == null) ObjectImpl.getClass(context);
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			[JavaFlags(4227077)]
 			public override Object MemberwiseClone()
 			{
-				ObjectImpl.clone((Object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override String ToString()
 			{
-				return ObjectImpl.jloToString((Object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -68,7 +68,7 @@ namespace com.renvonix.engineering.client
 	        while (!inputs.atEnd())
 	        {
 	            // Every selected element must be an IBlockPrimitive or the cast throws.
-	            tempFigure.addFigure(((IBlockPrimitive) ((Enumeration)inputs).nextElement()).getFigure());
+	            tempFigure.addFigure(((IBlockPrimitive)inputs.nextElement()).getFigure());
 	        }
 	        return tempFigure;
 	    }
@@ -175,11 +175,11 @@ namespace com.renvonix.engineering.client
             // Line with non-line: the source line's axis against the target figure as drawn.
             if (theFigure is LineUV && !(theFigure1 is LineUV))
             {
-                returnIntersectionHolder_ = referenceFigure == null || theFigure1 == null ? (IntersectionHolderUV)null : CalculatorUV.getSingleton().findIntersectionPoints(((IReferenceAxisUV) referenceFigure).getAxis(), theFigure1);
+                returnIntersectionHolder_ = referenceFigure == null || theFigure1 == null ? null : CalculatorUV.getSingleton().findIntersectionPoints(((IReferenceAxisUV) referenceFigure).getAxis(), theFigure1);
             }
             else if (!(theFigure is LineUV) && theFigure1 is LineUV)
             {
-                returnIntersectionHolder_ = referenceFigure1 == null || theFigure == null ? (IntersectionHolderUV)null : CalculatorUV.getSingleton().findIntersectionPoints(theFigure, ((IReferenceAxisUV) referenceFigure1).getAxis());
+                returnIntersectionHolder_ = referenceFigure1 == null || theFigure == null ? null : CalculatorUV.getSingleton().findIntersectionPoints(theFigure, ((IReferenceAxisUV) referenceFigure1).getAxis());
             }
             else if (theFigure is LineUV && theFigure1 is LineUV && referenceFigure != null && referenceFigure1 != null)
             {
@@ -211,7 +211,7 @@ namespace com.renvonix.engineering.client
                 {
                     theFigure1 = ((IReferenceEllipseUV) referenceFigure1).getEllipse();
                 }
-                returnIntersectionHolder_ = theFigure == null || theFigure1 == null ? (IntersectionHolderUV)null : CalculatorUV.getSingleton().findIntersectionPoints(theFigure, theFigure1);
+                returnIntersectionHolder_ = theFigure == null || theFigure1 == null ? null : CalculatorUV.getSingleton().findIntersectionPoints(theFigure, theFigure1);
             }
             return returnIntersectionHolder_;
         }
@@ -232,7 +232,7 @@ namespace com.renvonix.engineering.client
             {
                 if (theFigure is LineUV)
                 {
-                    returnIntersectionHolder_ = referenceFigure == null || theFigure1 == null ? (IntersectionHolderUV)null : CalculatorUV.getSingleton().findIntersectionPoints(((IReferenceAxisUV) referenceFigure).getAxis(), theFigure1);
+                    returnIntersectionHolder_ = referenceFigure == null || theFigure1 == null ? null : CalculatorUV.getSingleton().findIntersectionPoints(((IReferenceAxisUV) referenceFigure).getAxis(), theFigure1);
                     return returnIntersectionHolder_;
                 }
                 else if (theFigure is CircularArcUV)
@@ -247,7 +247,7 @@ namespace com.renvonix.engineering.client
                     theFigure = ((IReferenceEllipseUV) referenceFigure).getEllipse();
                 }
             }
-            returnIntersectionHolder_ = theFigure == null || theFigure1 == null ? (IntersectionHolderUV)null : CalculatorUV.getSingleton().findIntersectionPoints(theFigure, theFigure1);
+            returnIntersectionHolder_ = theFigure == null || theFigure1 == null ? null : CalculatorUV.getSingleton().findIntersectionPoints(theFigure, theFigure1);
             return returnIntersectionHolder_;
         }
 
@@ -293,7 +293,7 @@ namespace com.renvonix.engineering.client
                         theLineAxis = ((IReferenceAxisUV) referenceFigure).getAxis();
                         if (theFigure1 is LineUV)
                         {
-                            returnIntersectionHolder_ = referenceFigure1 == null ? (IntersectionHolderUV)null : CalculatorUV.getSingleton().findIntersectionPoints(theLineAxis, ((IReferenceAxisUV) referenceFigure1).getAxis());
+                            returnIntersectionHolder_ = referenceFigure1 == null ? null : CalculatorUV.getSingleton().findIntersectionPoints(theLineAxis, ((IReferenceAxisUV) referenceFigure1).getAxis());
                         }
                         else
                         {
@@ -309,7 +309,7 @@ namespace com.renvonix.engineering.client
                 }
                 else if (theFigure1 is LineUV)
                 {
-                    returnIntersectionHolder_ = referenceFigure1 == null ? (IntersectionHolderUV)null : CalculatorUV.getSingleton().findIntersectionPoints(theFigure, ((IReferenceAxisUV) referenceFigure1).getAxis());
+                    returnIntersectionHolder_ = referenceFigure1 == null ? null : CalculatorUV.getSingleton().findIntersectionPoints(theFigure, ((IReferenceAxisUV) referenceFigure1).getAxis());
                 }
                 else
                 {
@@ -394,7 +394,7 @@ namespace com.renvonix.engineering.client
                 ForwardIterator iter = candidates.start();
                 while (!iter.atEnd())
                 {
-                    PointUV thisCandidate = (PointUV) ((Enumeration) iter).nextElement();
+                    PointUV thisCandidate = (PointUV)iter.nextElement();
                     // Lines keep only domain 2 candidates, while arcs accept any nonzero domain.
                     if (domainFinder.getDomain(line, thisCandidate) == 2)
                     {
@@ -420,7 +420,7 @@ namespace com.renvonix.engineering.client
                 ForwardIterator iter = candidates.start();
                 while (!iter.atEnd())
                 {
-                    PointUV thisCandidate = (PointUV) ((Enumeration) iter).nextElement();
+                    PointUV thisCandidate = (PointUV)iter.nextElement();
                     if (domainFinder.getDomain(arc, thisCandidate) != 0)
                     {
                         double thisMinimum = end.distance(thisCandidate);
@@ -445,7 +445,7 @@ namespace com.renvonix.engineering.client
                 ForwardIterator iter = candidates.start();
                 while (!iter.atEnd())
                 {
-                    PointUV thisCandidate = (PointUV) ((Enumeration) iter).nextElement();
+                    PointUV thisCandidate = (PointUV)iter.nextElement();
                     if (domainFinder.getDomain(arc, thisCandidate) != 0)
                     {
                         double thisMinimum = end.distance(thisCandidate);
@@ -470,7 +470,7 @@ namespace com.renvonix.engineering.client
                 ForwardIterator iter = candidates.start();
                 while (!iter.atEnd())
                 {
-                    PointUV thisCandidate = (PointUV) ((Enumeration) iter).nextElement();
+                    PointUV thisCandidate = (PointUV)iter.nextElement();
                     if (domainFinder.getDomain(arc, thisCandidate) != 0)
                     {
                         double thisMinimum = start.distance(thisCandidate);
@@ -495,7 +495,7 @@ namespace com.renvonix.engineering.client
                 ForwardIterator iter = candidates.start();
                 while (!iter.atEnd())
                 {
-                    PointUV thisCandidate = (PointUV) ((Enumeration) iter).nextElement();
+                    PointUV thisCandidate = (PointUV)iter.nextElement();
                     if (domainFinder.getDomain(arc, thisCandidate) != 0)
                     {
                         double thisMinimum = start.distance(thisCandidate);
@@ -524,7 +524,7 @@ namespace com.renvonix.engineering.client
                 ForwardIterator iter = candidates.start();
                 while (!iter.atEnd())
                 {
-                    PointUV thisCandidate = (PointUV) ((Enumeration) iter).nextElement();
+                    PointUV thisCandidate = (PointUV)iter.nextElement();
                     if (domainFinder.getDomain(line, thisCandidate) == 1)
                     {
                         double thisMinimum = start.distance(thisCandidate);

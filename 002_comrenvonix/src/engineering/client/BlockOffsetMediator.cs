@@ -119,7 +119,7 @@ namespace com.renvonix.engineering.client
 	        Enumeration iter = wholeSelection.elements();
 	        while (iter.hasMoreElements())
 	        {
-	            object thisPrimitive = ((Enumeration)iter).nextElement();
+	            object thisPrimitive = iter.nextElement();
 	            if (!(thisPrimitive is ITextPrimitive))
 	            {
 	                filteredPrimitives.@add(thisPrimitive);
@@ -180,8 +180,8 @@ namespace com.renvonix.engineering.client
 	        // Saves the distance with the model factor divided out; onActivate multiplies it back,
 	        // e.g. factor 2 and distance 10 store 5 times the physical factor.
 	        defaultDistance = getContext().getDefaultDistanceFormat().getPhysicalToDisplayUnitConversionFactor() * distance / getModelUnitAdjustmentFactor();
-	        EntityHeaderProperties header = new EntityHeaderProperties(context.getCurrentEntityLayerId(), (EntityHeaderProperties)null);
-	        IBlockDefinitionSessionReplicated session = (IBlockDefinitionSessionReplicated)getContext().getSession();
+	        EntityHeaderProperties header = new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
+	        IBlockDefinitionSessionReplicated session = getContext().getSession();
 	        session.addOffset(offsets, header);
 	        isFlipped = false;
 	    }
@@ -226,7 +226,7 @@ namespace com.renvonix.engineering.client
 	        while (!inputs.atEnd())
 	        {
 	            IBlockPrimitive thisPrimitive = (IBlockPrimitive)inputs.@get();
-	            FigureUV thisFigure = ((IBlockComponent)thisPrimitive).getFigure().copy();
+	            FigureUV thisFigure = thisPrimitive.getFigure().copy();
 	            returnSequence.@add(thisFigure);
 	            inputs.advance();
 	        }

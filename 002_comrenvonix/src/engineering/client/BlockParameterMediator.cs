@@ -78,7 +78,7 @@ namespace com.renvonix.engineering.client
 				// transaction that was already closed is just dropped.
 				if (currentTransaction.isOpen())
 				{
-					((IEngineeringSessionReplicated) getSession().getParameterSession()).closeParameterTransaction();
+                    getSession().getParameterSession().closeParameterTransaction();
 				}
 				currentTransaction = null;
 			}
@@ -112,7 +112,7 @@ namespace com.renvonix.engineering.client
 				// matches commitCurrentTransaction().
 				if (currentTransaction.isOpen())
 				{
-					((IEngineeringSessionReplicated) getSession().getParameterSession()).cancelParameterTransaction();
+                    getSession().getParameterSession().cancelParameterTransaction();
 				}
 				currentTransaction = null;
 			}
@@ -143,7 +143,7 @@ namespace com.renvonix.engineering.client
 			// so no change is recorded.
 			if (parameter != null && !(parameter.equalsValue(value)))
 			{
-				((IEngineeringSessionReplicated) getSession().getParameterSession()).setParameterValue(parameter, value);
+                getSession().getParameterSession().setParameterValue(parameter, value);
 			}
 		}
 		
@@ -194,7 +194,7 @@ namespace com.renvonix.engineering.client
 		{
 			
 			com.renvonix.parametrics.IAngleParameter parameter;
-			parameter = ((IEngineeringSessionReplicated) getSession().getParameterSession()).newAngleParameter(null, value);
+			parameter = getSession().getParameterSession().newAngleParameter(null, value);
 			return parameter;
 		}
 		
@@ -244,7 +244,7 @@ namespace com.renvonix.engineering.client
 		{
 			
 			com.renvonix.parametrics.IDoubleParameter parameter;
-			parameter = ((IEngineeringSessionReplicated) getSession().getParameterSession()).newDistanceParameter(null, new java.lang.Double(value));
+			parameter = getSession().getParameterSession().newDistanceParameter(null, new java.lang.Double(value));
 			return parameter;
 		}
 		
@@ -291,7 +291,7 @@ namespace com.renvonix.engineering.client
 		{
 			
 			com.renvonix.parametrics.IDoubleParameter parameter;
-			parameter = ((IEngineeringSessionReplicated) getSession().getParameterSession()).newDoubleParameter(null, new java.lang.Double(value));
+			parameter = getSession().getParameterSession().newDoubleParameter(null, new java.lang.Double(value));
 			return parameter;
 		}
 		
@@ -338,7 +338,7 @@ namespace com.renvonix.engineering.client
 		{
 			
 			com.renvonix.parametrics.IIntegerParameter parameter;
-			parameter = ((IEngineeringSessionReplicated) getSession().getParameterSession()).newIntegerParameter(null, new java.lang.Integer(value));
+			parameter = getSession().getParameterSession().newIntegerParameter(null, new java.lang.Integer(value));
 			return parameter;
 		}
 		
@@ -445,7 +445,7 @@ namespace com.renvonix.engineering.client
 				temp = 1;
 			}
 			com.renvonix.utils.ErrorHandling.assert(temp != 0);
-			currentTransaction = ((IEngineeringSessionReplicated) getSession().getParameterSession()).openParameterTransaction();
+			currentTransaction = getSession().getParameterSession().openParameterTransaction();
 		}
 		
 		/// <summary> Make the removal of a local parameter.
@@ -460,7 +460,7 @@ namespace com.renvonix.engineering.client
 		{
 			if (parameter != null)
 			{
-				((IEngineeringSessionReplicated) getSession().getParameterSession()).removeParameter(parameter);
+                getSession().getParameterSession().removeParameter(parameter);
 			}
 		}
 		
@@ -476,9 +476,9 @@ namespace com.renvonix.engineering.client
 		{
 			// An equation takes priority over the plain value, so a hard-bound parameter saves its
 			// equation and not its current number.
-			if (((com.renvonix.parametrics.IParameter) parameter).hasEquation())
+			if (parameter.hasEquation())
 			{
-				return ((com.renvonix.parametrics.IParameter) parameter).getEquation();
+				return parameter.getEquation();
 			}
 			else
 			{
@@ -496,9 +496,9 @@ namespace com.renvonix.engineering.client
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual System.Object saveParameter(com.renvonix.parametrics.IAngleParameter parameter)
 		{
-			if (((com.renvonix.parametrics.IParameter) parameter).hasEquation())
+			if (parameter.hasEquation())
 			{
-				return ((com.renvonix.parametrics.IParameter) parameter).getEquation();
+				return parameter.getEquation();
 			}
 			else
 			{
@@ -516,9 +516,9 @@ namespace com.renvonix.engineering.client
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual System.Object saveParameter(com.renvonix.parametrics.IIntegerParameter parameter)
 		{
-			if (((com.renvonix.parametrics.IParameter) parameter).hasEquation())
+			if (parameter.hasEquation())
 			{
-				return ((com.renvonix.parametrics.IParameter) parameter).getEquation();
+				return parameter.getEquation();
 			}
 			else
 			{

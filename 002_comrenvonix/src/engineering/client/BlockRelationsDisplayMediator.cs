@@ -106,13 +106,13 @@ namespace com.renvonix.engineering.client
 			com.fenvovio.jgl.DList uniqueCons = new com.fenvovio.jgl.DList();
 			for (com.fenvovio.jgl.ForwardIterator iter01 = selectedGeometries.start(); !iter01.atEnd(); iter01.advance())
 			{
-				com.renvonix.constraint.IReferenceFigureUV figure = (com.renvonix.constraint.IReferenceFigureUV) (System.Object) iter01.get();
+				com.renvonix.constraint.IReferenceFigureUV figure = (com.renvonix.constraint.IReferenceFigureUV)iter01.get();
 				com.fenvovio.jgl.Sequence constraints = getContext().getSession().findConstraints(figure);
 				if (constraints == null)
 					continue;
 				for (com.fenvovio.jgl.ForwardIterator iter02 = constraints.start(); !iter02.atEnd(); iter02.advance())
 				{
-					com.renvonix.constraint.IConstraintUV cons = (com.renvonix.constraint.IConstraintUV) (System.Object) iter02.get();
+					com.renvonix.constraint.IConstraintUV cons = (com.renvonix.constraint.IConstraintUV)iter02.get();
 					if (uniqueCons.count(cons) == 0)
 						uniqueCons.add(cons);
 				}

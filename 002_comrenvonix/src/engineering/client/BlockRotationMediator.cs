@@ -178,8 +178,8 @@ namespace com.renvonix.engineering.client
 		{
 			BlockRotationMediator Me = this;
 			IBlockDefinitionSession session = getContext().getSession();
-			((IBlockDefinitionSessionReplicated) session).openChangeTransaction();
-			((IBlockDefinitionSessionReplicated) session).startRecordingDefinitionSnapshot();
+            session.openChangeTransaction();
+            session.startRecordingDefinitionSnapshot();
 			
 			// Starts as true and is cleared by the first fixed figure or axis incidence that is
 			// found; after that the transaction is cancelled and no geometry moves.
@@ -188,18 +188,18 @@ namespace com.renvonix.engineering.client
 			if (rotateCopy)
 			{
 				// Do a general copy.
-				primitives = ((IBlockDefinitionSessionReplicated) session).newCopyPrimitives(Me.entities, false, false);
+				primitives = session.newCopyPrimitives(Me.entities, false, false);
 			}
 			else
 			{
 				// Collect the implied primitives of fixed items
 				for (com.fenvovio.jgl.ForwardIterator iter = primitives.start(); !iter.atEnd(); iter.advance())
 				{
-					IBlockPrimitive primitive = (IBlockPrimitive) (System.Object) iter.get();
+					IBlockPrimitive primitive = (IBlockPrimitive)iter.get();
 					com.fenvovio.jgl.Sequence relatedFigures = primitive.getReferenceFigures();
 					for (com.fenvovio.jgl.ForwardIterator iterFigure = relatedFigures.start(); !iterFigure.atEnd(); iterFigure.advance())
 					{
-						com.renvonix.constraint.IReferenceFigureUV refFigure = (com.renvonix.constraint.IReferenceFigureUV) (System.Object) iterFigure.get();
+						com.renvonix.constraint.IReferenceFigureUV refFigure = (com.renvonix.constraint.IReferenceFigureUV)iterFigure.get();
 						// This break only leaves the figure loop; the outer loop keeps checking
 						// the remaining primitives, though the result is already false.
 						if (refFigure.isFixed())
@@ -213,14 +213,14 @@ namespace com.renvonix.engineering.client
 					// These constraints should not be considered as duplicable
 					for (java.util.Enumeration iterRelatedCons = session.findExternalConstraints(primitive).elements(); iterRelatedCons.hasMoreElements(); )
 					{
-						com.renvonix.constraint.IConstraintUV related = (com.renvonix.constraint.IConstraintUV) (System.Object) iterRelatedCons.nextElement();
+						com.renvonix.constraint.IConstraintUV related = (com.renvonix.constraint.IConstraintUV)iterRelatedCons.nextElement();
 						// Type 4 is treated as incidence. An incidence on a system reference axis
 						// would stop the primitive from being rotated.
 						if (related.getType() == 4)
 						{
 							com.renvonix.constraint.IReferenceAxisUV horizAxis = session.getSystemHorizontalReferenceAxis();
 							com.renvonix.constraint.IReferenceAxisUV vertAxis = session.getSystemVerticalReferenceAxis();
-							if (related.matches((com.renvonix.constraint.IReferenceFigureUV) horizAxis) || related.matches((com.renvonix.constraint.IReferenceFigureUV) vertAxis))
+							if (related.matches(horizAxis) || related.matches(vertAxis))
 							{
 								operationStatus = false;
 								break;
@@ -243,18 +243,18 @@ namespace com.renvonix.engineering.client
 					}
 				}
 				// Reassigned here, so a failed transform also cancels the change transaction.
-				operationStatus = ((IBlockDefinitionSessionReplicated) getContext().getSession()).transformPrimitivesGeneral(primitives, getTransform());
+				operationStatus = getContext().getSession().transformPrimitivesGeneral(primitives, getTransform());
 			}
 			// Snapshot recording is stopped only on success; a cancel leaves recording to the
 			// session.
 			if (operationStatus)
 			{
-				((IBlockDefinitionSessionReplicated) session).stopRecordingDefinitionSnapshot();
-				((IBlockDefinitionSessionReplicated) session).closeChangeTransaction();
+                session.stopRecordingDefinitionSnapshot();
+                session.closeChangeTransaction();
 			}
 			else
 			{
-				((IBlockDefinitionSessionReplicated) session).cancelChangeTransaction();
+                session.cancelChangeTransaction();
 			}
 			// Runs whether or not the commit succeeded, which clears the selection and inputs but
 			// leaves refPoints and operationStatus, so commitRotation() can report the result.

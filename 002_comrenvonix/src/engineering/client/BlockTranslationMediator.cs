@@ -109,16 +109,16 @@ namespace com.renvonix.engineering.client
         public override void commitPendingChanges()
         {
             BlockTranslationMediator _this = this;
-            IBlockDefinitionSession session = ((IBlockDefinitionSession)this.getContext().getSession());
-            ((IBlockDefinitionSessionReplicated)session).openChangeTransaction();
-            ((IBlockDefinitionSessionReplicated)session).startRecordingDefinitionSnapshot();
+            IBlockDefinitionSession session = this.getContext().getSession();
+            session.openChangeTransaction();
+            session.startRecordingDefinitionSnapshot();
             this.operationStatus = true;
             Sequence primitives = this.entities;
             if (this.translateCopy == true)
             {
                 // In copy mode the new copies are moved and the originals stay in place, so the
                 // fixed-reference check is not run.
-                primitives = ((IBlockDefinitionSessionReplicated)session).newCopyPrimitives(this.entities, true, false);
+                primitives = session.newCopyPrimitives(this.entities, true, false);
             }
             else
             {
@@ -156,19 +156,19 @@ namespace com.renvonix.engineering.client
                 }
                 // The translation is endPoint minus startPoint, so a start of (2,3) and an end of
                 // (5,7) moves everything by (3,4).
-                this.operationStatus = ((IBlockDefinitionSessionReplicated)this.getContext().getSession()).transformPrimitivesTranslation(primitives, this.getTransform(), false, false, false);
+                this.operationStatus = this.getContext().getSession().transformPrimitivesTranslation(primitives, this.getTransform(), false, false, false);
             }
             // The snapshot is stopped and the transaction closed only on success. Any failure,
             // from a fixed reference or from the session refusing the transform, rolls the
             // transaction back.
             if (this.operationStatus == true)
             {
-                ((IBlockDefinitionSessionReplicated)session).stopRecordingDefinitionSnapshot();
-                ((IBlockDefinitionSessionReplicated)session).closeChangeTransaction();
+                session.stopRecordingDefinitionSnapshot();
+                session.closeChangeTransaction();
             }
             else
             {
-                ((IBlockDefinitionSessionReplicated)session).cancelChangeTransaction();
+                session.cancelChangeTransaction();
             }
             // Reset runs after success and after failure, so the mediator always returns to item
             // selection with no points picked.
@@ -185,7 +185,7 @@ namespace com.renvonix.engineering.client
             this.refPoints = new com.fenvovio.jgl.Array();
             this.selectionObserver = new EntitySelectionObserver(this);
             Selection selection = this.getContext().getPrimitiveSelection();
-            ((Observable)selection).addObserver(this.selectionObserver);
+            selection.addObserver(this.selectionObserver);
             // The observer is first synced with whatever is already selected, because selection
             // made before activation raises no notification.
             this.selectionObserver.reset(selection);
@@ -197,7 +197,7 @@ namespace com.renvonix.engineering.client
         public override void onDeactivate()
         {
             base.onDeactivate();
-            ((Notable)this.getContext().getPrimitiveSelection()).deleteObserver(this.selectionObserver);
+            this.getContext().getPrimitiveSelection().deleteObserver(this.selectionObserver);
             this.getContext().clearSelection();
             this.entities.clear();
             this.refPoints.clear();
@@ -231,7 +231,7 @@ namespace com.renvonix.engineering.client
             {
                 // Selection changes are taken only in the item-selecting state, so clicks made
                 // while picking points never replace the chosen items.
-                if (BlockTranslationMediator.SELECT_ITEMS.Equals((Object)(this.mediator.getCurrentInterestArea())))
+                if (BlockTranslationMediator.SELECT_ITEMS.Equals(this.mediator.getCurrentInterestArea()))
                 {
                     this.mediator.entities = primitiveSelection.getSelectedElements();
                     Selection currentSelection = this.mediator.getContext().getCurrentSelection();

@@ -81,7 +81,7 @@ using System;
 			// Each condition matches a field that the selection observer sets; helper points are
 			// only copied in once an intersection has been found, so a non-empty intersection list
 			// alone is not enough to commit.
-			return !(firstPrimitive == null || secondPrimitive == null || ((com.fenvovio.jgl.Container) intersections).size() <= 0 || firstHelperPoint == null || secondHelperPoint == null || !isDistanceValid());
+			return !(firstPrimitive == null || secondPrimitive == null || intersections.size() <= 0 || firstHelperPoint == null || secondHelperPoint == null || !isDistanceValid());
 		}
 
 		/// <summary>
@@ -106,12 +106,12 @@ using System;
 			
 			if(firstPrimitive != null)
 			{
-				((com.fenvovio.jgl.Container) sequence).add(firstPrimitive);
+                sequence.add(firstPrimitive);
 			}
 			
 			if(secondPrimitive != null)
 			{
-				((com.fenvovio.jgl.Container) sequence).add(secondPrimitive);
+                sequence.add(secondPrimitive);
 			}
 			return sequence;
 		}
@@ -135,8 +135,8 @@ using System;
 		/// </returns>
 		public virtual bool isDistanceValid()
 		{
-			com.renvonix.geometry.LineUV f = (com.renvonix.geometry.LineUV) ((IBlockComponent) firstPrimitive).getFigure();
-			com.renvonix.geometry.LineUV s = (com.renvonix.geometry.LineUV) ((IBlockComponent) secondPrimitive).getFigure();
+			com.renvonix.geometry.LineUV f = (com.renvonix.geometry.LineUV)firstPrimitive.getFigure();
+			com.renvonix.geometry.LineUV s = (com.renvonix.geometry.LineUV)secondPrimitive.getFigure();
 			
 			// Both bounds are strict, so a distance of zero or one equal to either line's full
 			// length is rejected. This casts both figures to LineUV and reads both primitives, so
@@ -173,8 +173,8 @@ using System;
 			// conversion factor of 10, a distance of 2 and an adjustment factor of 1, the default
 			// becomes 20.
 			defaultDistance = getContext().getDefaultDistanceFormat().getPhysicalToDisplayUnitConversionFactor() * distance / getModelUnitAdjustmentFactor();
-			EntityHeaderProperties newProperties = new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), (EntityHeaderProperties) null);
-			((IBlockDefinitionSessionReplicated) getContext().getSession()).addChamfer(firstPrimitive, secondPrimitive, intersections, firstHelperPoint, secondHelperPoint, distance, newProperties);
+			EntityHeaderProperties newProperties = new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null);
+            getContext().getSession().addChamfer(firstPrimitive, secondPrimitive, intersections, firstHelperPoint, secondHelperPoint, distance, newProperties);
 			// UPDATE is set before SELECT_PRIMITIVE, so the tool ends up back in primitive
 			// selection, ready for the next chamfer.
 			setCurrentInterestArea(BlockDefinitionMediator.UPDATE);
@@ -203,7 +203,7 @@ using System;
 			distance = getModelUnitAdjustmentFactor() * defaultDistance / getContext().getDefaultDistanceFormat().getPhysicalToDisplayUnitConversionFactor();
 			selectionObserver = new ChamferSelectionObserver(this);
 			com.renvonix.utils.Selection primitiveSelection = getContext().getPrimitiveSelection();
-			((java.util.Observable) primitiveSelection).addObserver(selectionObserver);
+            primitiveSelection.addObserver(selectionObserver);
 			// Reset makes the observer process the selection that already exists, so primitives
 			// picked before activation are taken into account.
 			selectionObserver.reset(primitiveSelection);
@@ -216,7 +216,7 @@ using System;
 		public override void onDeactivate()
 		{
 			base.onDeactivate();
-			((com.renvonix.utils.Notable) getContext().getPrimitiveSelection()).deleteObserver(selectionObserver);
+            getContext().getPrimitiveSelection().deleteObserver(selectionObserver);
 			// Clearing these makes canCommit false until a new selection fills them again. The
 			// intersections list is left as it is.
 			firstPrimitive = null;
@@ -236,11 +236,11 @@ using System;
 		/// </param>
 		private void buildIntersections(IBlockPrimitive source, IBlockPrimitive target)
 		{
-			((com.fenvovio.jgl.Container) intersections).clear();
+            intersections.clear();
 			
 			// Only two distinct figures are intersected, so selecting the same line twice leaves
 			// the list empty.
-			if (! (((IBlockComponent) source).getFigure()).Equals(((IBlockComponent) target).getFigure()))
+			if (! (source.getFigure()).Equals(target.getFigure()))
 			{
 				
 				setTarget(source, target);
@@ -272,7 +272,7 @@ using System;
 			
 			// This rejects null, driven primitives, guide primitives and any figure that is not a
 			// line; isDistanceValid relies on that last rule when it casts to LineUV.
-			return !(primitive == null || ((IPrimitive) primitive).isDriven() || p.contains(primitive) || !(((IBlockComponent) primitive).getFigure() is com.renvonix.geometry.LineUV));
+			return !(primitive == null || primitive.isDriven() || p.contains(primitive) || !(primitive.getFigure() is com.renvonix.geometry.LineUV));
 		}
 
 		/// <summary>
@@ -285,10 +285,10 @@ using System;
 		{
 			
 			// 1. Add helper points for primitives that have none yet.
-			com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container) chamferPrimitives).start();
-			while(!((com.fenvovio.jgl.InputIterator) it).atEnd())
+			com.fenvovio.jgl.ForwardIterator it = chamferPrimitives.start();
+			while(!it.atEnd())
 			{
-				IBlockPrimitive primitive = (IBlockPrimitive) ((java.util.Enumeration) it).nextElement();
+				IBlockPrimitive primitive = (IBlockPrimitive)it.nextElement();
 				
 				// A helper point that is already in the map is kept, so the first point recorded
 				// for a primitive survives later selection changes.
@@ -332,7 +332,7 @@ using System;
 			Chamfer2DMediator self = this;
 			
 			// 1. Assign the first two selected primitives that are valid chamfering choices.
-			int size = ((com.fenvovio.jgl.Container) selectedPrimitives).size();
+			int size = selectedPrimitives.size();
 			
 			// With two or fewer items, the slots follow selection order exactly, and any invalid
 			// item leaves its slot null rather than being replaced.
@@ -356,22 +356,22 @@ using System;
 			else
 			{
 				// more then 2 primitives selected, need to iterate for valid selections
-				if(((com.fenvovio.jgl.Container) getChamferPrimitives()).size() < 2)
+				if(getChamferPrimitives().size() < 2)
 				{
-					com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container) selectedPrimitives).start();
-					while(!((com.fenvovio.jgl.InputIterator) it).atEnd())
+					com.fenvovio.jgl.ForwardIterator it = selectedPrimitives.start();
+					while(!it.atEnd())
 					{
-						IBlockPrimitive selection = (IBlockPrimitive) ((java.util.Enumeration) it).nextElement();
+						IBlockPrimitive selection = (IBlockPrimitive)it.nextElement();
 						if(self.isValidSelection(selection))
 						{
 							// primitive is valid, if firstPrimitive == null then assign it there
 							// if secondPrmitive == null then assign it there
-							if((firstPrimitive == null) && !((((object)selection)).Equals(secondPrimitive)))
+							if((firstPrimitive == null) && !(selection.Equals(secondPrimitive)))
 							{
 								firstPrimitive = selection;
 							}
 							
-							else if((secondPrimitive == null) && !((((object)selection)).Equals(firstPrimitive)))
+							else if((secondPrimitive == null) && !(selection.Equals(firstPrimitive)))
 							{
 								secondPrimitive = selection;
 							}
@@ -417,7 +417,7 @@ using System;
 					
 					// if there is an intersection, set the helper points for the first and
 					// second primitives exactly
-					if(((com.fenvovio.jgl.Container) mediator.intersections).size() > 0)
+					if(mediator.intersections.size() > 0)
 					{
 						// Helper points are only copied once an intersection exists. Otherwise the
 						// previous values remain, and canCommit still fails on the empty

@@ -125,12 +125,12 @@ using System;
 		public virtual com.renvonix.geometry.CompositeFigureUV getFigures()
 		{
 			com.renvonix.geometry.CompositeFigureUV composite = new com.renvonix.geometry.CompositeFigureUV();
-			com.fenvovio.jgl.ForwardIterator c = ((com.fenvovio.jgl.Container) getPrimitives()).start();
+			com.fenvovio.jgl.ForwardIterator c = getPrimitives().start();
 
 			// build up the slew of primitives that are being patterned
-			while (!((com.fenvovio.jgl.InputIterator) c).atEnd())
+			while (!c.atEnd())
 			{
-				composite.addFigure(((IBlockComponent) (IBlockPrimitive) ((com.fenvovio.jgl.InputIterator) c).get()).getFigure());
+				composite.addFigure(((IBlockPrimitive)c.get()).getFigure());
 				c.advance();
 			}
 			
@@ -246,7 +246,7 @@ using System;
 		{
 			// At least two instances are required. setNumber enforces that, but number is also
 			// loaded directly in onActivate.
-			return (!(rotationCenter == null || ((com.fenvovio.jgl.Container) getPrimitives()).isEmpty() || number <= 1 || !(getValidValues())));
+			return (!(rotationCenter == null || getPrimitives().isEmpty() || number <= 1 || !(getValidValues())));
 		}
 							
 		/// <summary>
@@ -380,7 +380,7 @@ using System;
 		{
 			if (isBlockValid())
 			{
-				((IBlockDefinitionSessionReplicated) getContext().getSession()).addCircularArray(primitives, number, com.renvonix.geometry.AngleUV.fromRadians(direction ? angle : - angle), centerPoint);
+                getContext().getSession().addCircularArray(primitives, number, com.renvonix.geometry.AngleUV.fromRadians(direction ? angle : - angle), centerPoint);
 			}
 			// These are saved even when the block is invalid, so the next activation starts from
 			// the values last shown.
@@ -408,7 +408,7 @@ using System;
 				rebroadcaster = new RotationCenterRebroadcaster(this, this);
 				getContext().addCurrentSelectionObserver(rebroadcaster);
 			}
-			((com.renvonix.utils.BaseSelectionRebroadcaster) rebroadcaster).reset(getContext().getCurrentSelection());
+            rebroadcaster.reset(getContext().getCurrentSelection());
 		}
 							
 		/// <summary>
@@ -486,10 +486,10 @@ using System;
 						// Only circular figures supply a center; any other primitive is ignored
 						// while the rotation center is being picked.
 						IBlockPrimitive primitive = (IBlockPrimitive) candidate;
-						if((((IBlockComponent) primitive).getFigure()) is com.renvonix.geometry.CircularFigureUV)
+						if((primitive.getFigure()) is com.renvonix.geometry.CircularFigureUV)
 						{
 							// if the primitive is a circle, align to center
-							mediator.centerPoint = ((com.renvonix.geometry.CircularFigureUV) ((IBlockComponent) primitive).getFigure()).getCenter();
+							mediator.centerPoint = ((com.renvonix.geometry.CircularFigureUV)primitive.getFigure()).getCenter();
 							receivedCandidate = true;
 						}
 					}

@@ -81,7 +81,7 @@ using System;
 		{
 			// This compares the runtime class of the stored data. It calls getClass on data, so a
 			// null data object is not handled here.
-			bool result = (((object) com.ms.vjsharp.lang.ObjectImpl.getClass(data)).Equals(format));
+			bool result = (com.ms.vjsharp.lang.ObjectImpl.getClass(data).Equals(format));
 			return (result);
 		}
 

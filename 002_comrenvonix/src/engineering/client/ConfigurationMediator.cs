@@ -131,11 +131,11 @@ namespace com.renvonix.engineering.client
         /// </summary>
         public virtual void modifyConfiguration(IConfiguration configuration, String name, bool isHidden, int color, String comment)
         {
-            ((IEngineeringSessionReplicated)this.getSession()).modifyConfiguration(configuration, name, isHidden, np, color, linePattern, comment);
+            this.getSession().modifyConfiguration(configuration, name, isHidden, np, color, linePattern, comment);
         }
         public virtual void modifyCurrentConfiguration()
         {
-            ((IEngineeringSessionReplicated)this.getSession()).modifyCurrentConfiguration(name, no, np, color, linePattern, comment);
+            this.getSession().modifyCurrentConfiguration(name, no, np, color, linePattern, comment);
             // The fields are reread from the session so they show what the session actually
             // stored.
             this.updateCurrentAttributes();
@@ -144,11 +144,11 @@ namespace com.renvonix.engineering.client
         {
             Sequence selectedInhabitants = this.getSelectedInhabitants();
             // An empty selection sends nothing to the session.
-            if (!(selectedInhabitants.isEmpty())) ((IEngineeringSessionReplicated)this.getSession()).moveInhabitants(this.importInhabitants(selectedInhabitants));
+            if (!(selectedInhabitants.isEmpty())) this.getSession().moveInhabitants(this.importInhabitants(selectedInhabitants));
         }
         public virtual void newCurrentConfiguration()
         {
-            ((IEngineeringSessionReplicated)this.getSession()).newCurrentConfiguration(name, no, np, color, linePattern, comment);
+            this.getSession().newCurrentConfiguration(name, no, np, color, linePattern, comment);
             this.updateCurrentAttributes();
         }
 
@@ -157,7 +157,7 @@ namespace com.renvonix.engineering.client
             // The default configuration is never removed; false reports the refusal.
             if (!(getDefaultConfiguration().Equals(configuration)))
             {
-                ((IEngineeringSessionReplicated)this.getSession()).removeConfiguration(configuration);
+                this.getSession().removeConfiguration(configuration);
                 // Removing may change the current configuration, so the fields are reloaded from
                 // the new one.
                 this.updateCurrentAttributes();
@@ -174,7 +174,7 @@ namespace com.renvonix.engineering.client
         }
         public virtual void setCurrentConfiguration(IConfiguration configuration)
         {
-            ((IEngineeringSessionReplicated)this.getSession()).setCurrentConfiguration(configuration);
+            this.getSession().setCurrentConfiguration(configuration);
             this.updateCurrentAttributes();
         }
         public virtual void setColor(int color)

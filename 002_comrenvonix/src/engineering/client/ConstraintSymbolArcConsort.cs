@@ -455,8 +455,8 @@ namespace com.renvonix.engineering.client
 						continue;
 					com.renvonix.geometry.FigureUV figure1 = primitive1.getFigure();
 					figure = primitive2.getFigure();
-					com.renvonix.constraint.IReferencePointUV cpoint1 = ((com.renvonix.engineering.IPrimitive) primitive1).getReferencePoint(figure1.getCentroid());
-					com.renvonix.constraint.IReferencePointUV cpoint2 = ((com.renvonix.engineering.IPrimitive) primitive2).getReferencePoint(figure.getCentroid());
+					com.renvonix.constraint.IReferencePointUV cpoint1 = primitive1.getReferencePoint(figure1.getCentroid());
+					com.renvonix.constraint.IReferencePointUV cpoint2 = primitive2.getReferencePoint(figure.getCentroid());
 					bool continueFlag = false;
 					// Figures sharing the same centre point are never treated as coradial here.
 					if (!cpoint1.@Equals(cpoint2))
@@ -585,34 +585,34 @@ namespace com.renvonix.engineering.client
 				com.renvonix.geometry.FigureUV figure = primitive.getFigure();
 				// A fixed whole figure gets one symbol on the curve, and the per-point checks are
 				// skipped.
-				if (((com.renvonix.engineering.IPrimitive) primitive).getPrimaryReferenceFigure().isFixed())
+				if (primitive.getPrimaryReferenceFigure().isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(NORMAL_VACANCY), NORMAL_ZONE, FIXED_SYMBOL, ALWAYS_VISIBLE);
 					return ;
 				}
 				// Closed figures have no separate start and end, so those points are checked only
 				// for open ones.
-				if (!figure.isClosed() && ((com.renvonix.constraint.IReferenceFigureUV) ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getStart())).isFixed())
+				if (!figure.isClosed() && primitive.getReferencePoint(figure.getStart()).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(START_VACANCY), START_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
 				}
-				if (!figure.isClosed() && ((com.renvonix.constraint.IReferenceFigureUV) ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getEnd())).isFixed())
+				if (!figure.isClosed() && primitive.getReferencePoint(figure.getEnd()).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(END_VACANCY), END_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
 				}
-				if (((com.renvonix.constraint.IReferenceFigureUV) ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getCentroid())).isFixed())
+				if (primitive.getReferencePoint(figure.getCentroid()).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(CENTER_VACANCY), CENTER_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
 				}
-				com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV majorPoint = primitive.getReferencePoint(figure.getMajorRadiusPoint());
 				// Major and minor reference points may be absent, so they are null-checked before
 				// the cast. Start, end and centre are cast without that check.
-				if (majorPoint != null && ((com.renvonix.constraint.IReferenceFigureUV) majorPoint).isFixed())
+				if (majorPoint != null && majorPoint.isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(MAJOR_VACANCY), MAJOR_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
 				}
-				com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
-				if (minorPoint != null && ((com.renvonix.constraint.IReferenceFigureUV) minorPoint).isFixed())
+				com.renvonix.constraint.IReferencePointUV minorPoint = primitive.getReferencePoint(figure.getMinorRadiusPoint());
+				if (minorPoint != null && minorPoint.isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(MINOR_VACANCY), MINOR_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
 				}
@@ -629,26 +629,26 @@ namespace com.renvonix.engineering.client
 					submitConstraint(primitive, null, null, getVacantLocation(NORMAL_VACANCY), NORMAL_ZONE, FIXED_3D_SYMBOL, ALWAYS_VISIBLE);
 					return ;
 				}
-				if (!figure.isClosed() && ((com.renvonix.constraint.IReferenceFigureXYZ) primitive.getReferencePoint(figure.getStart())).isFixed())
+				if (!figure.isClosed() && primitive.getReferencePoint(figure.getStart()).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(START_VACANCY), START_ZONE, FIXED_3D_SYMBOL, LOCATION_VISIBLE);
 				}
-				if (!figure.isClosed() && ((com.renvonix.constraint.IReferenceFigureXYZ) primitive.getReferencePoint(figure.getEnd())).isFixed())
+				if (!figure.isClosed() && primitive.getReferencePoint(figure.getEnd()).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(END_VACANCY), END_ZONE, FIXED_3D_SYMBOL, LOCATION_VISIBLE);
 				}
-				if (((com.renvonix.constraint.IReferenceFigureXYZ) primitive.getReferencePoint(figure.getCentroid())).isFixed())
+				if (primitive.getReferencePoint(figure.getCentroid()).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(CENTER_VACANCY), CENTER_ZONE, FIXED_3D_SYMBOL, LOCATION_VISIBLE);
 				}
 				com.renvonix.constraint.IReferencePointXYZ majorPoint = primitive.getReferencePoint(figure.getMajorRadiusPoint());
-				if (majorPoint != null && ((com.renvonix.constraint.IReferenceFigureXYZ) majorPoint).isFixed())
+				if (majorPoint != null && majorPoint.isFixed())
 				{
 					// The major and minor points use FIXED_3D_SYMBOL here, like the other points.
 					submitConstraint(primitive, null, null, getVacantLocation(MAJOR_VACANCY), MAJOR_ZONE, FIXED_3D_SYMBOL, LOCATION_VISIBLE);
 				}
 				com.renvonix.constraint.IReferencePointXYZ minorPoint = primitive.getReferencePoint(figure.getMinorRadiusPoint());
-				if (minorPoint != null && ((com.renvonix.constraint.IReferenceFigureXYZ) minorPoint).isFixed())
+				if (minorPoint != null && minorPoint.isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(MINOR_VACANCY), MINOR_ZONE, FIXED_3D_SYMBOL, LOCATION_VISIBLE);
 				}
@@ -758,11 +758,11 @@ namespace com.renvonix.engineering.client
 			int loadFactor = - 1;
 			
 			com.renvonix.geometry.FigureUV figure = primitive.getFigure();
-			com.renvonix.constraint.IReferencePointUV cpoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getCentroid());
-			com.renvonix.constraint.IReferencePointUV startPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getStart());
-			com.renvonix.constraint.IReferencePointUV endPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getEnd());
-			com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
-			com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
+			com.renvonix.constraint.IReferencePointUV cpoint = primitive.getReferencePoint(figure.getCentroid());
+			com.renvonix.constraint.IReferencePointUV startPoint = primitive.getReferencePoint(figure.getStart());
+			com.renvonix.constraint.IReferencePointUV endPoint = primitive.getReferencePoint(figure.getEnd());
+			com.renvonix.constraint.IReferencePointUV majorPoint = primitive.getReferencePoint(figure.getMajorRadiusPoint());
+			com.renvonix.constraint.IReferencePointUV minorPoint = primitive.getReferencePoint(figure.getMinorRadiusPoint());
 			com.fenvovio.jgl.ForwardIterator outerItr = constraints.start();
 			while (!outerItr.atEnd())
 			{
@@ -820,13 +820,13 @@ namespace com.renvonix.engineering.client
 			while (!outerItr.atEnd())
 			{
 				com.renvonix.constraint.IConstraintUV keyConstraint = (com.renvonix.constraint.IConstraintUV) outerItr.nextElement();
-				com.renvonix.constraint.IReferencePointUV startPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getStart());
-				com.renvonix.constraint.IReferencePointUV endPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getEnd());
-				com.renvonix.constraint.IReferencePointUV centerPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getCentroid());
+				com.renvonix.constraint.IReferencePointUV startPoint = primitive.getReferencePoint(figure.getStart());
+				com.renvonix.constraint.IReferencePointUV endPoint = primitive.getReferencePoint(figure.getEnd());
+				com.renvonix.constraint.IReferencePointUV centerPoint = primitive.getReferencePoint(figure.getCentroid());
 				// add major/minor axis point handling (along radius for circle and along major/minor
 				// axis for ellipse)
-				com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
-				com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV majorPoint = primitive.getReferencePoint(figure.getMajorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV minorPoint = primitive.getReferencePoint(figure.getMinorRadiusPoint());
 				// This represents all the references the constraint can link to.
 				com.fenvovio.jgl.Sequence cpoints = keyConstraint.getReferenceFigures();
 				com.renvonix.constraint.IReferencePointUV cpoint = (com.renvonix.constraint.IReferencePointUV) cpoints.back();
@@ -871,13 +871,13 @@ namespace com.renvonix.engineering.client
 			while (!outerItr.atEnd())
 			{
 				com.renvonix.constraint.IConstraintUV keyConstraint = (com.renvonix.constraint.IConstraintUV) outerItr.nextElement();
-				com.renvonix.constraint.IReferencePointUV startPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getStart());
-				com.renvonix.constraint.IReferencePointUV endPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getEnd());
-				com.renvonix.constraint.IReferencePointUV centerPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getCentroid());
+				com.renvonix.constraint.IReferencePointUV startPoint = primitive.getReferencePoint(figure.getStart());
+				com.renvonix.constraint.IReferencePointUV endPoint = primitive.getReferencePoint(figure.getEnd());
+				com.renvonix.constraint.IReferencePointUV centerPoint = primitive.getReferencePoint(figure.getCentroid());
 				// add major/minor axis point handling (along radius for circle and along major/minor
 				// axis for ellipse)
-				com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
-				com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV majorPoint = primitive.getReferencePoint(figure.getMajorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV minorPoint = primitive.getReferencePoint(figure.getMinorRadiusPoint());
 				// This represents all the references the constraint can link to.
 				com.fenvovio.jgl.Sequence cpoints = keyConstraint.getReferenceFigures();
 				com.renvonix.constraint.IReferencePointUV cpoint = (com.renvonix.constraint.IReferencePointUV) cpoints.back();

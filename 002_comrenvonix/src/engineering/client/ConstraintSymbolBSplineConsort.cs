@@ -281,7 +281,7 @@ namespace com.renvonix.engineering.client
 			ConstraintSymbolBSplineConsort cs = this;
 			if (primitive.isDriven() && !primitive.isHelper())
 			{
-				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)primitive.getFigure();
 				double[] range = bSplineCurveUV.getParametricRange();
 				double start = range[0];
 				double end = range[1];
@@ -312,7 +312,7 @@ namespace com.renvonix.engineering.client
 			ConstraintSymbolBSplineConsort cs = this;
 			if (!primitive.isDriven() && !primitive.isHelper())
 			{
-				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)primitive.getFigure();
 				double[] range = bSplineCurveUV.getParametricRange();
 				double start = range[0];
 				double end = range[1];
@@ -353,11 +353,11 @@ namespace com.renvonix.engineering.client
 				}
 				else
 				{
-					if (bSplineCurveXYZ.isOpen() && primitive.getReferencePoint(bSplineCurveXYZ.getStart()) != null && ((IReferenceFigureXYZ)primitive.getReferencePoint(bSplineCurveXYZ.getStart())).isFixed())
+					if (bSplineCurveXYZ.isOpen() && primitive.getReferencePoint(bSplineCurveXYZ.getStart()) != null && primitive.getReferencePoint(bSplineCurveXYZ.getStart()).isFixed())
 					{
 						cs.submitConstraint(primitive, null, null, start, IConstraintSymbolConstants.SYMBOL_AT_START, 2097152, IConstraintSymbolConstants.SINGLE_VISUAL);
 					}
-					if (bSplineCurveXYZ.isOpen() && primitive.getReferencePoint(bSplineCurveXYZ.getEnd()) != null && ((IReferenceFigureXYZ)primitive.getReferencePoint(bSplineCurveXYZ.getEnd())).isFixed())
+					if (bSplineCurveXYZ.isOpen() && primitive.getReferencePoint(bSplineCurveXYZ.getEnd()) != null && primitive.getReferencePoint(bSplineCurveXYZ.getEnd()).isFixed())
 					{
 						cs.submitConstraint(primitive, null, null, end, IConstraintSymbolConstants.SYMBOL_AT_END, 2097152, IConstraintSymbolConstants.SINGLE_VISUAL);
 					}
@@ -373,7 +373,7 @@ namespace com.renvonix.engineering.client
 			// survives a null location.
 			int placementZone = -1;
 			double placementParameter = -1.0;
-			FigureUV figure = ((IBlockComponent)primitive).getFigure();
+			FigureUV figure = primitive.getFigure();
 			IReferencePointUV referencePoint = primitive.getReferencePoint(figure.getStart());
 			IReferencePointUV referencePoint2 = primitive.getReferencePoint(figure.getEnd());
 			double[] range = figure.getParametricRange();
@@ -412,9 +412,9 @@ namespace com.renvonix.engineering.client
 			while (!forwardIterator.atEnd())
 			{
 				IConstraintUV constraintUV = (IConstraintUV)forwardIterator.nextElement();
-				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
-				IReferencePointUV referencePointUV = (!bSplineCurveUV.isOpen()) ? null : primitive.getReferencePoint(((IBlockComponent)primitive).getFigure().getStart());
-				IReferencePointUV referencePointUV2 = (!bSplineCurveUV.isOpen()) ? null : primitive.getReferencePoint(((IBlockComponent)primitive).getFigure().getEnd());
+				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)primitive.getFigure();
+				IReferencePointUV referencePointUV = (!bSplineCurveUV.isOpen()) ? null : primitive.getReferencePoint(primitive.getFigure().getStart());
+				IReferencePointUV referencePointUV2 = (!bSplineCurveUV.isOpen()) ? null : primitive.getReferencePoint(primitive.getFigure().getEnd());
 				// Only the last reference figure is looked at, and it is cast to a reference
 				// point.
 				IReferencePointUV referenceFigureUV = (IReferencePointUV)constraintUV.getReferenceFigures().back();
@@ -445,7 +445,7 @@ namespace com.renvonix.engineering.client
 		private void processNormalConstraints(IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
 		{
 			ConstraintSymbolBSplineConsort ms = this;
-			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)primitive.getFigure();
 			double[] range = bSplineCurveUV.getParametricRange();
 			double start = range[0];
 			double end = range[1];
@@ -490,7 +490,7 @@ namespace com.renvonix.engineering.client
 		private void processTangentConstraints(IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
 		{
 			ConstraintSymbolBSplineConsort ms = this;
-			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)primitive.getFigure();
 			double[] range = bSplineCurveUV.getParametricRange();
 			double start = range[0];
 			double end = range[1];
@@ -501,7 +501,7 @@ namespace com.renvonix.engineering.client
 				IBlockPrimitive otherPrimitiveInConstraintPair = consort.getOtherPrimitiveInConstraintPair(constraintPairUV, primitive);
 				if (otherPrimitiveInConstraintPair != null)
 				{
-					FigureUV figure = ((IBlockComponent)otherPrimitiveInConstraintPair).getFigure();
+					FigureUV figure = otherPrimitiveInConstraintPair.getFigure();
 					// These other-figure kinds are checked for contact at this spline's ends. The
 					// start is tested before the end, so contact at both places the marker at the
 					// start. Any other figure kind, or contact away from the ends, uses the
@@ -639,7 +639,7 @@ namespace com.renvonix.engineering.client
 		{
 			ConstraintSymbolBSplineConsort cs = this;
 			bool flipNormal = false;
-			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)primitive.getFigure();
 			PointUV location = cs.getLocation(bSplineCurveUV, placementParameter);
 			if (location != null)
 			{

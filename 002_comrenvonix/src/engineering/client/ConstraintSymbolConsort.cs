@@ -152,7 +152,7 @@ namespace com.renvonix.engineering.client {
 		public virtual Sequence getAssociatedSymbols(ConstraintSymbol symbol) {
 			ConstraintSymbolConsort _this = this;
 			IConstraint constraint;
-			if ((object) (constraint = symbol.getKeyConstraint()) != null) {
+			if ((constraint = symbol.getKeyConstraint()) != null) {
 				HashMapIterator hmIter = this.constraintsMap.find(constraint);
 				if (!hmIter.atEnd()) {
 					return (Sequence) hmIter.value();
@@ -161,7 +161,7 @@ namespace com.renvonix.engineering.client {
 			else
 			if (symbol.getConstraintType() == 8192) {
 				object fixedItem;
-				if ((object) (fixedItem = _this.getFixedItemForSymbol(symbol)) != null) {
+				if ((fixedItem = _this.getFixedItemForSymbol(symbol)) != null) {
 					HashMapIterator hmIter2 = this.fixedItemsMap.find(fixedItem);
 					if (!hmIter2.atEnd()) {
 						return (Sequence) hmIter2.value();
@@ -341,7 +341,7 @@ namespace com.renvonix.engineering.client {
 		public virtual void removeEntriesForSymbol(ConstraintSymbol symbol) {
 			ConstraintSymbolConsort _this = this;
 			IConstraint keyConstraint;
-			if ((object) (keyConstraint = symbol.getKeyConstraint()) != null) {
+			if ((keyConstraint = symbol.getKeyConstraint()) != null) {
 				Sequence symbols = _this.getSymbolsAtConstraintKey(keyConstraint);
 				Enumeration symbolsEnum = symbols.elements();
 				while (symbolsEnum.hasMoreElements()) {
@@ -362,7 +362,7 @@ namespace com.renvonix.engineering.client {
 			}
 			else {
 				object fixedItem;
-				if ((object) (fixedItem = _this.getFixedItemForSymbol(symbol)) != null) {
+				if ((fixedItem = _this.getFixedItemForSymbol(symbol)) != null) {
 					Sequence symbols = null;
 					if (fixedItem is IBlockPrimitive || fixedItem is IReferenceFigureUV) {
 						symbols = fixedItem is IBlockPrimitive?_this.getSymbolsAtPrimitiveKey((IBlockPrimitive) fixedItem):fixedItem is IReferenceFigureUV?_this.getSymbolsAtFigureKey((IReferenceFigureUV) fixedItem):new Array();
@@ -761,7 +761,7 @@ namespace com.renvonix.engineering.client {
 		private void  addEntriesForSymbol(ConstraintSymbol symbol) {
 			ConstraintSymbolConsort _this = this;
 			IConstraint keyConstraint;
-			if ((object) (keyConstraint = symbol.getKeyConstraint()) != null) {
+			if ((keyConstraint = symbol.getKeyConstraint()) != null) {
 				HashMapIterator hmIter = this.constraintsMap.find(keyConstraint);
 				if (hmIter.atEnd()) {
 					this.constraintsMap.add(keyConstraint, new Array(1, symbol));
@@ -773,7 +773,7 @@ namespace com.renvonix.engineering.client {
 			}
 			else {
 				object fixedItem;
-				if ((object) (fixedItem = _this.getFixedItemForSymbol(symbol)) != null) {
+				if ((fixedItem = _this.getFixedItemForSymbol(symbol)) != null) {
 					HashMapIterator hmIter = this.fixedItemsMap.find(fixedItem);
 					if (hmIter.atEnd()) {
 						this.fixedItemsMap.add(fixedItem, new Array(1, symbol));
@@ -886,12 +886,12 @@ namespace com.renvonix.engineering.client {
 					// and 64 give the reference point at the figure's start, end or centroid; any
 					// other zone gives null. A null result makes the symbol unmapped in
 					// fixedItemsMap.
-					return activePlacementZone == 8?((object) primitive):activePlacementZone == 16?((IBlockPrimitive) primitive).getReferencePoint(figure.getStart()):activePlacementZone == 32?((IBlockPrimitive) primitive).getReferencePoint(figure.getEnd()):activePlacementZone == 64?((IBlockPrimitive) primitive).getReferencePoint(figure.getCentroid()):null;
+					return activePlacementZone == 8? primitive : activePlacementZone == 16?((IBlockPrimitive) primitive).getReferencePoint(figure.getStart()):activePlacementZone == 32?((IBlockPrimitive) primitive).getReferencePoint(figure.getEnd()):activePlacementZone == 64?((IBlockPrimitive) primitive).getReferencePoint(figure.getCentroid()):null;
 				}
 				else
 				if (primitive is IFigurePrimitiveXYZ) {
 					FigureXYZ figure = ((IFigurePrimitiveXYZ) primitive).getFigure();
-					return activePlacementZone == 8?((object) primitive):activePlacementZone == 16?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getStart()):activePlacementZone == 32?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getEnd()):activePlacementZone == 64?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getCentroid()):null;
+					return activePlacementZone == 8? primitive : activePlacementZone == 16?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getStart()):activePlacementZone == 32?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getEnd()):activePlacementZone == 64?((IFigurePrimitiveXYZ) primitive).getReferencePoint(figure.getCentroid()):null;
 				}
 			}
 			return null;

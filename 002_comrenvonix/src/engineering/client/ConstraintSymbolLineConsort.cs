@@ -378,7 +378,7 @@ namespace com.renvonix.engineering.client
 			if (primitive.isDriven() && !primitive.isHelper())
 			{
 				// A symbol for a driven line that is not a helper, placed along the line.
-				submitConstraint(primitive, ((IConstraintXYZ) null), ((IConstraintXYZ) null), getVacantLocation(128), 8, 4194304, 2);
+				submitConstraint(primitive, null, null, getVacantLocation(128), 8, 4194304, 2);
 			}
 		}
 		
@@ -387,7 +387,7 @@ namespace com.renvonix.engineering.client
 		{
 			if (primitive.isDriven() && !primitive.isHelper())
 			{
-				submitConstraint(primitive, ((IConstraintUV) null), ((IConstraintUV) null), getVacantLocation(128), 8, 32768, 2);
+				submitConstraint(primitive, null, null, getVacantLocation(128), 8, 32768, 2);
 			}
 		}
 		
@@ -402,17 +402,17 @@ namespace com.renvonix.engineering.client
 				FigureUV figure = primitive.getFigure();
 				if (primitive.getPrimaryReferenceFigure().isFixed())
 				{
-					submitConstraint(primitive, ((IConstraintUV) null), ((IConstraintUV) null), getVacantLocation(128), 8, 8192, 2);
+					submitConstraint(primitive, null, null, getVacantLocation(128), 8, 8192, 2);
 				}
 				else
 				{
-					if (((IReferenceFigureUV) primitive.getReferencePoint(figure.getStart())).isFixed())
+					if (primitive.getReferencePoint(figure.getStart()).isFixed())
 					{
-						submitConstraint(primitive, ((IConstraintUV) null), ((IConstraintUV) null), getVacantLocation(1024), 16, 8192, 0);
+						submitConstraint(primitive, null, null, getVacantLocation(1024), 16, 8192, 0);
 					}
-					if (((IReferenceFigureUV) primitive.getReferencePoint(figure.getEnd())).isFixed())
+					if (primitive.getReferencePoint(figure.getEnd()).isFixed())
 					{
-						submitConstraint(primitive, ((IConstraintUV) null), ((IConstraintUV) null), getVacantLocation(2048), 32, 8192, 0);
+						submitConstraint(primitive, null, null, getVacantLocation(2048), 32, 8192, 0);
 					}
 				}
 			}
@@ -428,17 +428,17 @@ namespace com.renvonix.engineering.client
 				FigureXYZ figure = primitive.getFigure();
 				if (primitive.getPrimaryReferenceFigure().isFixed())
 				{
-					submitConstraint(primitive, ((IConstraintXYZ) null), ((IConstraintXYZ) null), getVacantLocation(128), 8, 2097152, 2);
+					submitConstraint(primitive, null, null, getVacantLocation(128), 8, 2097152, 2);
 				}
 				else
 				{
-					if (((IReferenceFigureXYZ) primitive.getReferencePoint(figure.getStart())).isFixed())
+					if (primitive.getReferencePoint(figure.getStart()).isFixed())
 					{
-						submitConstraint(primitive, ((IConstraintXYZ) null), ((IConstraintXYZ) null), getVacantLocation(1024), 16, 2097152, 0);
+						submitConstraint(primitive, null, null, getVacantLocation(1024), 16, 2097152, 0);
 					}
-					if (((IReferenceFigureXYZ) primitive.getReferencePoint(figure.getEnd())).isFixed())
+					if (primitive.getReferencePoint(figure.getEnd()).isFixed())
 					{
-						submitConstraint(primitive, ((IConstraintXYZ) null), ((IConstraintXYZ) null), getVacantLocation(2048), 32, 2097152, 0);
+						submitConstraint(primitive, null, null, getVacantLocation(2048), 32, 2097152, 0);
 					}
 				}
 			}
@@ -476,7 +476,7 @@ namespace com.renvonix.engineering.client
 					IConstraintUV constraint = (IConstraintUV) iterator.nextElement();
 					// With counterToggle true, this holds exactly when the equivalent constraint
 					// is already present in constraintsMap.
-					if (!((bool) (!consort.constraintsMap.find(constraint).atEnd() ^ counterToggle)))
+					if (!(!consort.constraintsMap.find(constraint).atEnd() ^ counterToggle))
 					{
 						if (!templateSet)
 						{
@@ -519,7 +519,7 @@ namespace com.renvonix.engineering.client
 				while (iterator.hasMoreElements())
 				{
 					IConstraintXYZ constraint = (IConstraintXYZ) iterator.nextElement();
-					if (!((bool) (!consort.constraintsMap.find(constraint).atEnd() ^ counterToggle)))
+					if (!(!consort.constraintsMap.find(constraint).atEnd() ^ counterToggle))
 					{
 						if (!templateSet)
 						{
@@ -561,8 +561,8 @@ namespace com.renvonix.engineering.client
 			int optionZone = - 1;
 			int constraintZone = - 1;
 			FigureUV figure = primitive.getFigure();
-			IReferencePointUV start = (IReferencePointUV) primitive.getReferencePoint(figure.getStart());
-			IReferencePointUV end = (IReferencePointUV) primitive.getReferencePoint(figure.getEnd());
+			IReferencePointUV start = primitive.getReferencePoint(figure.getStart());
+			IReferencePointUV end = primitive.getReferencePoint(figure.getEnd());
 			
 			ForwardIterator iterator = constraints.start();
 			while (!iterator.atEnd())
@@ -600,8 +600,8 @@ namespace com.renvonix.engineering.client
 			{
 				IConstraintUV constraint = (IConstraintUV) iterator.nextElement();
 				
-				IReferencePointUV start = (IReferencePointUV) primitive.getReferencePoint(((IBlockComponent) primitive).getFigure().getStart());
-				IReferencePointUV end = (IReferencePointUV) primitive.getReferencePoint(((IBlockComponent) primitive).getFigure().getEnd());
+				IReferencePointUV start = primitive.getReferencePoint(primitive.getFigure().getStart());
+				IReferencePointUV end = primitive.getReferencePoint(primitive.getFigure().getEnd());
 				IReferencePointUV point = (IReferencePointUV) constraint.getReferenceFigures().back();
 				// A point that is not at either end gets zone 4 with no location. submitConstraint
 				// lets zone 4 through without a slot.
@@ -646,8 +646,8 @@ namespace com.renvonix.engineering.client
 					}
 				}
 			}
-			IReferencePointUV start = (IReferencePointUV) primitive.getReferencePoint(((IBlockComponent) primitive).getFigure().getStart());
-			IReferencePointUV end = (IReferencePointUV) primitive.getReferencePoint(((IBlockComponent) primitive).getFigure().getEnd());
+			IReferencePointUV start = primitive.getReferencePoint(primitive.getFigure().getStart());
+			IReferencePointUV end = primitive.getReferencePoint(primitive.getFigure().getEnd());
 
 			iterator = midlineConstraints.start();
 			while (!iterator.atEnd())
@@ -771,7 +771,7 @@ namespace com.renvonix.engineering.client
 				while (replacementIterator.hasMoreElements())
 				{
 					replacementConstraint = (IConstraintUV) replacementIterator.nextElement();
-					if (!((bool) (!consort.constraintsMap.find(replacementConstraint).atEnd() ^ counterToggle)))
+					if (!(!consort.constraintsMap.find(replacementConstraint).atEnd() ^ counterToggle))
 					{
 						replacementFound = true;
 						break;

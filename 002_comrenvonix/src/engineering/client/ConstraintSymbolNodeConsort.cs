@@ -157,14 +157,14 @@ namespace com.renvonix.engineering.client
             {
                 // 32768 is the constraint type given to the driven-association symbol; visual
                 // preference 2 is passed through to processConstraintSymbol.
-                this.submitConstraint(primitive, ((com.renvonix.constraint.IConstraintUV)null), ((com.renvonix.constraint.IConstraintUV)null), (double)this.getVacantPlacementParameter(128), 8, 32768, 2);
+                this.submitConstraint(primitive, null, null, this.getVacantPlacementParameter(128), 8, 32768, 2);
             }
         }
         private void processAssociationConstraint(com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive)
         {
             if (primitive.isDriven() && !primitive.isHelper())
             {
-                this.submitConstraint(primitive, ((com.renvonix.constraint.IConstraintXYZ)null), ((com.renvonix.constraint.IConstraintXYZ)null), (double)this.getVacantPlacementParameter(128), 8, 4194304, 2);
+                this.submitConstraint(primitive, null, null, this.getVacantPlacementParameter(128), 8, 4194304, 2);
             }
         }
         private void processFixedConstraint(com.renvonix.engineering.IBlockPrimitive primitive)
@@ -190,7 +190,7 @@ namespace com.renvonix.engineering.client
                                 com.renvonix.constraint.IReferenceFigureUV refFigure = (com.renvonix.constraint.IReferenceFigureUV)iter.nextElement();
                                 if ((refFigure is com.renvonix.dcm.DCMReferencePointUV) && refFigure.isFixed())
                                 {
-                                    this.submitConstraint(primitive, currRefPoint, ((com.renvonix.constraint.IConstraintUV)null), ((com.renvonix.constraint.IConstraintUV)null), (double)this.getVacantPlacementParameter(128), 8, 8192, 0);
+                                    this.submitConstraint(primitive, currRefPoint, null, null, this.getVacantPlacementParameter(128), 8, 8192, 0);
                                     break;
                                 }
                             }
@@ -200,7 +200,7 @@ namespace com.renvonix.engineering.client
                 }
                 else if (primitive.getPrimaryReferenceFigure().isFixed())
                 {
-                    this.submitConstraint(primitive, ((com.renvonix.constraint.IConstraintUV)null), ((com.renvonix.constraint.IConstraintUV)null), (double)this.getVacantPlacementParameter(128), 8, 8192, 0);
+                    this.submitConstraint(primitive, null, null, this.getVacantPlacementParameter(128), 8, 8192, 0);
                 }
             }
         }
@@ -208,7 +208,7 @@ namespace com.renvonix.engineering.client
         {
             if (!primitive.isDriven() && !primitive.isHelper() && primitive.getPrimaryReferenceFigure().isFixed())
             {
-                this.submitConstraint(primitive, ((com.renvonix.constraint.IConstraintXYZ)null), ((com.renvonix.constraint.IConstraintXYZ)null), (double)this.getVacantPlacementParameter(128), 8, 2097152, 0);
+                this.submitConstraint(primitive, null, null, this.getVacantPlacementParameter(128), 8, 2097152, 0);
             }
         }
         private void processConstraints(com.renvonix.engineering.IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
@@ -248,7 +248,7 @@ namespace com.renvonix.engineering.client
                                         com.renvonix.constraint.IReferenceFigureUV refFigure = (com.renvonix.constraint.IReferenceFigureUV)refIter.nextElement();
                                         if ((refFigure is com.renvonix.dcm.DCMReferencePointUV) && refFigure.Equals(refPointFigure))
                                         {
-                                            this.submitConstraint(primitive, currRefPoint, constraint, constraint, (double)this.getVacantPlacementParameter(128), 8, consortConstraintType, 0);
+                                            this.submitConstraint(primitive, currRefPoint, constraint, constraint, this.getVacantPlacementParameter(128), 8, consortConstraintType, 0);
                                         }
                                     }
                                     currRefPoint++;
@@ -257,7 +257,7 @@ namespace com.renvonix.engineering.client
                         }
                         else if (((com.renvonix.constraint.IReferenceFigureUV)constraint.getReferenceFigures().back()).Equals(primitive.getPrimaryReferenceFigure()))
                         {
-                            this.submitConstraint(primitive, constraint, constraint, (double)this.getVacantPlacementParameter(128), 8, consortConstraintType, 0);
+                            this.submitConstraint(primitive, constraint, constraint, this.getVacantPlacementParameter(128), 8, consortConstraintType, 0);
                         }
                         else
                         {
@@ -284,7 +284,7 @@ namespace com.renvonix.engineering.client
                                                 com.renvonix.constraint.IReferenceFigureUV refFigure = (com.renvonix.constraint.IReferenceFigureUV)iterRefFigure.nextElement();
                                                 if ((refFigure is com.renvonix.dcm.DCMReferencePointUV) && refFigure.Equals(refPointFigure))
                                                 {
-                                                    this.submitConstraint(primitive, currRefPoint, constraint, constraint, (double)this.getVacantPlacementParameter(128), 8, com.renvonix.engineering.client.ConstraintSymbolNodeConsort.consort.getHorizontalVerticalContraint(constraint), 2);
+                                                    this.submitConstraint(primitive, currRefPoint, constraint, constraint, this.getVacantPlacementParameter(128), 8, com.renvonix.engineering.client.ConstraintSymbolNodeConsort.consort.getHorizontalVerticalContraint(constraint), 2);
                                                 }
                                             }
                                             currRefPoint++;
@@ -298,12 +298,12 @@ namespace com.renvonix.engineering.client
                         }
                         else
                         {
-                            this.submitConstraint(primitive, constraint, constraint, (double)this.getVacantPlacementParameter(128), 8, com.renvonix.engineering.client.ConstraintSymbolNodeConsort.consort.getHorizontalVerticalContraint(constraint), 2);
+                            this.submitConstraint(primitive, constraint, constraint, this.getVacantPlacementParameter(128), 8, com.renvonix.engineering.client.ConstraintSymbolNodeConsort.consort.getHorizontalVerticalContraint(constraint), 2);
                         }
                     }
                     else if (consortConstraintType != -1)
                     {
-                        this.submitConstraint(primitive, constraint, constraint, (double)this.getVacantPlacementParameter(128), 8, consortConstraintType, 0);
+                        this.submitConstraint(primitive, constraint, constraint, this.getVacantPlacementParameter(128), 8, consortConstraintType, 0);
                     }
                 }
             }
@@ -326,7 +326,7 @@ namespace com.renvonix.engineering.client
                     }
                     else if (consortConstraintType != -1)
                     {
-                        this.submitConstraint(primitive, constraint, constraint, (double)this.getVacantPlacementParameter(128), 8, consortConstraintType, 0);
+                        this.submitConstraint(primitive, constraint, constraint, this.getVacantPlacementParameter(128), 8, consortConstraintType, 0);
                     }
                 }
             }

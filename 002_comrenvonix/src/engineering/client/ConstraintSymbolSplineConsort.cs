@@ -257,7 +257,7 @@ namespace com.renvonix.engineering.client
                 {
                     return;
                 }
-                com.renvonix.engineering.ConstraintSymbol constSymbol = com.renvonix.engineering.client.ConstraintSymbolSplineConsort.consort.newConstraintSymbol(primitive, -1, keyConstraint, symbolConstraint, (double)placementParameter, false, placementZone, constraintType);
+                com.renvonix.engineering.ConstraintSymbol constSymbol = com.renvonix.engineering.client.ConstraintSymbolSplineConsort.consort.newConstraintSymbol(primitive, -1, keyConstraint, symbolConstraint, placementParameter, false, placementZone, constraintType);
                 com.renvonix.engineering.client.ConstraintSymbolSplineConsort.consort.processConstraintSymbol(constSymbol, visualPreference);
             }
         }

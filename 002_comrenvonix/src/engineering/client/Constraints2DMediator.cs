@@ -78,7 +78,7 @@ public class Constraints2DMediator : BlockIntersectionMediator
     // the very instances LString hands out. When the primary figure is well defined or fixed,
     // every other reference figure is checked as well. The result is the status of the first
     // figure that is neither, or the last one checked.
-    if (((object)result == (object)LString.getLocalizedString("CLIENT_WELLDEFIN")) || ((object)result == (object)LString.getLocalizedString("CLIENT_FIXED")))
+    if ((result == (object)LString.getLocalizedString("CLIENT_WELLDEFIN")) || (result == (object)LString.getLocalizedString("CLIENT_FIXED")))
     {
       Sequence figures = primitive.getReferenceFigures();
       java.util.Enumeration iter = figures.elements();
@@ -88,7 +88,7 @@ public class Constraints2DMediator : BlockIntersectionMediator
         if (!referenceFigure.isEqual(figure))
         {
           result = getContext().getSession().getGeometryStatus(figure);
-          if (((object)result != (object)LString.getLocalizedString("CLIENT_WELLDEFIN")) && ((object)result != (object)LString.getLocalizedString("CLIENT_FIXED")))
+          if ((result != (object)LString.getLocalizedString("CLIENT_WELLDEFIN")) && (result != (object)LString.getLocalizedString("CLIENT_FIXED")))
             break;
         }
       }

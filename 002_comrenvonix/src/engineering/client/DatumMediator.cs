@@ -46,7 +46,7 @@ namespace com.renvonix.engineering.client
                 com.renvonix.geometry.PointHolderXYZ lastClickedAnchorPt = this.getLastClickedAnchorPt();
                 if (lastClickedAnchorPt != null)
                 {
-                    newAnno.setAnchorPoint((com.renvonix.geometry.IPointProducerXYZ)lastClickedAnchorPt);
+                    newAnno.setAnchorPoint(lastClickedAnchorPt);
                 }
                 if (newAnno.hasLeader())
                 {
@@ -110,7 +110,7 @@ namespace com.renvonix.engineering.client
                 this.internalSetNewAnnotation((com.renvonix.engineering.Annotation)source.MemberwiseClone());
                 if (!this.isForDesigns())
                 {
-                    this.setLastClickedAnchorPt((com.renvonix.geometry.PointHolderXYZ)((com.renvonix.engineering.AbstractAnnotation)source).getAnchorPoint());
+                    this.setLastClickedAnchorPt((com.renvonix.geometry.PointHolderXYZ)source.getAnchorPoint());
                     if (source.hasLeader())
                     {
                         this.setLastClickedLeaderPt(((com.renvonix.engineering.Leader)source.getLeaders().front()).getToPoint());
@@ -133,18 +133,18 @@ namespace com.renvonix.engineering.client
             if (initAnnotation)
             {
                 newAnno = new com.renvonix.engineering.DatumAnnotation(this.getEngineeringContext().getAnnotationOptions(), com.renvonix.engineering.client.DatumMediator.getHeaderProperties(this.getEngineeringContext()));
-                newAnno.setAnchorPoint((com.renvonix.geometry.IPointProducerXYZ)this.getDefaultPosition());
+                newAnno.setAnchorPoint(this.getDefaultPosition());
                 newAnno.setSmartAnchor(this.disableSmartAnchor() == false);
             }
             else
             {
                 // Without init, the new annotation copies the existing one's leaders and anchor,
                 // so consecutive datums keep their placement.
-                newAnno = (com.renvonix.engineering.DatumAnnotation)existingAnno.copyTransform(existingAnno.getLeadersRoots(), ((com.renvonix.engineering.AbstractAnnotation)existingAnno).getAnchorPoint().getPoint());
+                newAnno = (com.renvonix.engineering.DatumAnnotation)existingAnno.copyTransform(existingAnno.getLeadersRoots(), existingAnno.getAnchorPoint().getPoint());
                 if (this.isForDesigns())
                 {
-                    newAnno.setAnchorPoint((com.renvonix.geometry.IPointProducerXYZ)this.getDefaultPosition());
-                    newAnno.setAnchorPoint((com.renvonix.geometry.IPointProducerXYZ)this.getDefaultPosition());
+                    newAnno.setAnchorPoint(this.getDefaultPosition());
+                    newAnno.setAnchorPoint(this.getDefaultPosition());
                     newAnno.setSmartAnchor(this.disableSmartAnchor() == false);
                 }
             }
@@ -154,7 +154,7 @@ namespace com.renvonix.engineering.client
             }
             else
             {
-                ((com.renvonix.engineering.Leader)newAnno.getLeaders().front()).setToPoint(((com.renvonix.engineering.AbstractAnnotation)newAnno).getAnchorPoint());
+                ((com.renvonix.engineering.Leader)newAnno.getLeaders().front()).setToPoint(newAnno.getAnchorPoint());
             }
             // Each new annotation takes the next datum notation from the session, replacing any
             // copied name.
@@ -167,7 +167,7 @@ namespace com.renvonix.engineering.client
         static com.renvonix.engineering.EntityHeaderProperties getHeaderProperties(com.renvonix.engineering.client.EngineeringContext context)
         {
             {
-                return new com.renvonix.engineering.EntityHeaderProperties(context.getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null);
+                return new com.renvonix.engineering.EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
             }
         }
     }

@@ -28,11 +28,11 @@ namespace com.renvonix.engineering.client
 		public override bool canCommit()
 		{
 			bool u;
-			if (!isForDesigns() && (Object)getSourceAnnotationHolder() != null)
+			if (!isForDesigns() && getSourceAnnotationHolder() != null)
 			{
 				u = isAnnotationEdited();
 			}
-			else if ((Object)getCurrentInterestArea() == (Object)AnnotationMediator.COMMIT_ANNOTATION || isValidAnnotationForDesigns())
+			else if (getCurrentInterestArea() == COMMIT_ANNOTATION || isValidAnnotationForDesigns())
 			{
 				u = true;
 			}
@@ -51,14 +51,14 @@ namespace com.renvonix.engineering.client
 				// made after setup still reaches the committed annotation. A null point leaves the
 				// annotation's current value unchanged.
 				PointHolderXYZ v = getLastClickedAnchorPt();
-				if ((Object)v != null)
+				if (v != null)
 				{
 					u.setAnchorPoint(v);
 				}
 				if (u.hasLeader())
 				{
 					IPointProducerXYZ x = getLastClickedLeaderPt();
-					if ((Object)x != null)
+					if (x != null)
 					{
 						((Leader)u.getLeaders().front()).setToPoint(x);
 					}
@@ -89,7 +89,7 @@ namespace com.renvonix.engineering.client
 		public override void setSourceAnnotationHolder(IAnnotationHolder sourceAnnotationHolder)
 		{
 			internalSetSourceAnnotationHolder(sourceAnnotationHolder);
-			if ((Object)sourceAnnotationHolder != null)
+			if (sourceAnnotationHolder != null)
 			{
 				Annotation u = sourceAnnotationHolder.getAnnotation();
 				internalSetNewAnnotation((Annotation)u.MemberwiseClone());
@@ -97,7 +97,7 @@ namespace com.renvonix.engineering.client
 				{
 					// Clicked points are seeded from the source, so a commit without new clicks
 					// keeps the original anchor and leader target.
-					setLastClickedAnchorPt((PointHolderXYZ)((AbstractAnnotation)u).getAnchorPoint());
+					setLastClickedAnchorPt((PointHolderXYZ)u.getAnchorPoint());
 					if (u.hasLeader())
 					{
 						setLastClickedLeaderPt(((Leader)u.getLeaders().front()).getToPoint());
@@ -118,31 +118,31 @@ namespace com.renvonix.engineering.client
 			DatumTargetAnnotation u = (DatumTargetAnnotation)getAnnotation();
 			// Builds the new annotation from a transformed copy of the current one rather than
 			// mutating it in place.
-			DatumTargetAnnotation v = (DatumTargetAnnotation)u.copyTransform(((Annotation)u).getLeadersRoots(), ((AbstractAnnotation)u).getAnchorPoint().getPoint());
+			DatumTargetAnnotation v = (DatumTargetAnnotation)u.copyTransform(u.getLeadersRoots(), u.getAnchorPoint().getPoint());
 			// A datum target always needs a leader. When the copy has none, one is made with the
 			// annotation's arrow head and pointed at the anchor.
-			if (((Container)((Annotation)v).getLeaders()).isEmpty())
+			if (v.getLeaders().isEmpty())
 			{
 				Sequence x = new com.fenvovio.jgl.Array();
-				Leader y = new Leader(((Annotation)u).getArrowHead());
-				y.setToPoint(((AbstractAnnotation)u).getAnchorPoint());
-				((Container)x).@add(y);
-				((Annotation)v).setLeaders(x);
+				Leader y = new Leader(u.getArrowHead());
+				y.setToPoint(u.getAnchorPoint());
+                x.@add(y);
+                v.setLeaders(x);
 			}
-			((Annotation)v).setHasLeader(true);
+            v.setHasLeader(true);
 			// In design mode or on a forced reset, both the anchor and the leader tip move to the
 			// default position. Otherwise the leader tip collapses onto the existing anchor.
 			if (initAnnotation || isForDesigns())
 			{
-				((Annotation)v).setAnchorPoint(getDefaultPosition());
-				((Leader)((Annotation)v).getLeaders().front()).setToPoint(getDefaultPosition());
+                v.setAnchorPoint(getDefaultPosition());
+				((Leader)v.getLeaders().front()).setToPoint(getDefaultPosition());
 			}
 			else
 			{
-				((Leader)((Annotation)v).getLeaders().front()).setToPoint(((AbstractAnnotation)v).getAnchorPoint());
+				((Leader)v.getLeaders().front()).setToPoint(v.getAnchorPoint());
 			}
 			// hasLeader was set to true above, so this always resolves to SELECT_TARGET.
-			setCurrentInterestArea(!((Annotation)v).hasLeader() ? AnnotationMediator.SELECT_PLACEMENT : AnnotationMediator.SELECT_TARGET);
+			setCurrentInterestArea(!v.hasLeader() ? AnnotationMediator.SELECT_PLACEMENT : AnnotationMediator.SELECT_TARGET);
 			setNewAnnotation(v);
 		}
 		private static EntityHeaderProperties getHeaderProperties(EngineeringContext context)

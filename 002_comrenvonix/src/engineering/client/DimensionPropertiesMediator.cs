@@ -87,7 +87,7 @@ namespace com.renvonix.engineering.client
         private DimensionStyle currentWorkspaceDimStyle = null;
 
         // local DimensionStyle will be for the annotation we are currently editing
-        private DimensionStyle localDimStyle = new DimensionStyle((java.lang.Integer)null, "localDimStyle");
+        private DimensionStyle localDimStyle = new DimensionStyle(null, "localDimStyle");
 
         /// <summary>
         /// Belongs to the engineering workspace and is read only here. Style ids are looked up in
@@ -1594,7 +1594,7 @@ namespace com.renvonix.engineering.client
         {
             // This compares references, not contents. An equal string in a different object still
             // counts as a change and sets the modified bit.
-            if ((object)this.dualOverrideString != (object)dualOverrideString)
+            if (this.dualOverrideString != (object)dualOverrideString)
             {
                 this.dualOverrideString = dualOverrideString;
                 this.modifyPropertyBits(0x800000000000000L);
@@ -1605,7 +1605,7 @@ namespace com.renvonix.engineering.client
 
         public virtual void setDualUnitLowerText(string dualUnitLowerText)
         {
-            if ((object)this.dualUnitLowerText != (object)dualUnitLowerText)
+            if (this.dualUnitLowerText != (object)dualUnitLowerText)
             {
                 this.dualUnitLowerText = dualUnitLowerText;
                 this.modifyPropertyBits(0x200000000000000L);
@@ -1616,7 +1616,7 @@ namespace com.renvonix.engineering.client
 
         public virtual void setDualUnitUpperText(string dualUnitUpperText)
         {
-            if ((object)this.dualUnitUpperText != (object)dualUnitUpperText)
+            if (this.dualUnitUpperText != (object)dualUnitUpperText)
             {
                 this.dualUnitUpperText = dualUnitUpperText;
                 this.modifyPropertyBits(0x40000000000000L);
@@ -1640,7 +1640,7 @@ namespace com.renvonix.engineering.client
 
         public virtual void setDualUnitPrefixString(string dualUnitPrefixString)
         {
-            if ((object)this.dualUnitPrefixString != (object)dualUnitPrefixString)
+            if (this.dualUnitPrefixString != (object)dualUnitPrefixString)
             {
                 this.dualUnitPrefixString = dualUnitPrefixString;
                 this.modifyPropertyBits(0x80000000000000L);
@@ -1679,7 +1679,7 @@ namespace com.renvonix.engineering.client
 
         public virtual void setDualUnitSuffixString(string dualUnitSuffixString)
         {
-            if ((object)this.dualUnitSuffixString != (object)dualUnitSuffixString)
+            if (this.dualUnitSuffixString != (object)dualUnitSuffixString)
             {
                 this.dualUnitSuffixString = dualUnitSuffixString;
                 this.modifyPropertyBits(0x100000000000000L);
@@ -1784,7 +1784,7 @@ namespace com.renvonix.engineering.client
             while (addedDimStylesEnum.hasMoreElements())
             {
                 tempDimStyle = (DimensionStyle)addedDimStylesEnum.nextElement();
-                ((com.fenvovio.jgl.Container)dimensionStyleNames).add(new com.fenvovio.jgl.Pair(tempDimStyle.getName(), tempDimStyle.getId()));
+                dimensionStyleNames.add(new com.fenvovio.jgl.Pair(tempDimStyle.getName(), tempDimStyle.getId()));
             }
 
             java.util.Enumeration workspaceDimStylesEnum = this.workspaceDimStylesMap.elements();
@@ -1792,7 +1792,7 @@ namespace com.renvonix.engineering.client
             while (workspaceDimStylesEnum.hasMoreElements())
             {
                 tempDimStyle2 = (DimensionStyle)workspaceDimStylesEnum.nextElement();
-                ((com.fenvovio.jgl.Container)dimensionStyleNames).add(new com.fenvovio.jgl.Pair(tempDimStyle2.getName(), tempDimStyle2.getId()));
+                dimensionStyleNames.add(new com.fenvovio.jgl.Pair(tempDimStyle2.getName(), tempDimStyle2.getId()));
             }
 
             return (dimensionStyleNames);
@@ -1838,7 +1838,7 @@ namespace com.renvonix.engineering.client
 
         public virtual void setOverrideString(string overrideString)
         {
-            if ((object)this.overrideString != (object)overrideString)
+            if (this.overrideString != (object)overrideString)
             {
                 this.overrideString = overrideString;
                 this.modifyPropertyBits(0x20000000000000L);
@@ -1849,7 +1849,7 @@ namespace com.renvonix.engineering.client
 
         public virtual void setPrimaryUnitLowerText(string primaryUnitLowerText)
         {
-            if ((object)this.primaryUnitLowerText != (object)primaryUnitLowerText)
+            if (this.primaryUnitLowerText != (object)primaryUnitLowerText)
             {
                 this.primaryUnitLowerText = primaryUnitLowerText;
                 this.modifyPropertyBits(0x8000000000000L);
@@ -1860,7 +1860,7 @@ namespace com.renvonix.engineering.client
 
         public virtual void setPrimaryUnitUpperText(string primaryUnitUpperText)
         {
-            if ((object)this.primaryUnitUpperText != (object)primaryUnitUpperText)
+            if (this.primaryUnitUpperText != (object)primaryUnitUpperText)
             {
                 this.primaryUnitUpperText = primaryUnitUpperText;
                 this.modifyPropertyBits(0x1000000000000L);
@@ -1871,7 +1871,7 @@ namespace com.renvonix.engineering.client
 
         public virtual void setPrimaryUnitPrefixString(string primaryUnitPrefixString)
         {
-            if ((object)this.primaryUnitPrefixString != (object)primaryUnitPrefixString)
+            if (this.primaryUnitPrefixString != (object)primaryUnitPrefixString)
             {
                 this.primaryUnitPrefixString = primaryUnitPrefixString;
                 this.modifyPropertyBits(0x2000000000000L);
@@ -1882,7 +1882,7 @@ namespace com.renvonix.engineering.client
 
         public virtual void setPrimaryUnitSuffixString(string primaryUnitSuffixString)
         {
-            if ((object)this.primaryUnitSuffixString != (object)primaryUnitSuffixString)
+            if (this.primaryUnitSuffixString != (object)primaryUnitSuffixString)
             {
                 this.primaryUnitSuffixString = primaryUnitSuffixString;
                 this.modifyPropertyBits(0x4000000000000L);

@@ -957,7 +957,7 @@ namespace com.renvonix.engineering.client {
             // values are shown to the nearest eighth.
             if (getDisplayType() == 1){
                 clonedCurrentDistanceParser.getFactory().setUseDecimals(false);
-                int denominator = (int) java.lang.Math.pow(2d, (double)lengthPrecision);
+                int denominator = (int) java.lang.Math.pow(2d, lengthPrecision);
                 clonedCurrentDistanceParser.getFactory().setDenominator(denominator);
             }
             else{

@@ -1449,7 +1449,7 @@ namespace com.renvonix.engineering.client
          */
         public void select(Object @object)
         {
-            select(@object, (PointXYZ)null, true);
+            select(@object, null, true);
         }
 
         /**
@@ -1460,7 +1460,7 @@ namespace com.renvonix.engineering.client
          */
         public void select(Object @object, bool clearFirst)
         {
-            select(@object, (PointXYZ)null, clearFirst);
+            select(@object, null, clearFirst);
         }
 
         /**
@@ -1484,7 +1484,7 @@ namespace com.renvonix.engineering.client
          */
         public void select(Object @object, bool clearFirst, bool clearLater)
         {
-            select(@object, (PointXYZ)null, clearFirst, clearLater);
+            select(@object, null, clearFirst, clearLater);
         }
 
         /**
@@ -1604,7 +1604,7 @@ namespace com.renvonix.engineering.client
                 properties.setValue(getUserProfileKey() + '\\' + key[i], value[i]);
             }
             //update the session so the engineering context picks up the properties.
-            ((IEngineeringSessionReplicated)getEngineeringSession()).updateProperties(properties);
+            getEngineeringSession().updateProperties(properties);
         }
 
         public virtual void setSystemProperty(String key, bool value)
@@ -1612,7 +1612,7 @@ namespace com.renvonix.engineering.client
             Profile properties = ClientContext.getSingleton().getUserProfile();
             properties.setValue(getUserProfileKey() + '\\' + key, value);
             //update the session so the engineering context picks up the properties.
-            ((IEngineeringSessionReplicated)getEngineeringSession()).updateProperties(properties);
+            getEngineeringSession().updateProperties(properties);
         }
 
         /**
@@ -1974,7 +1974,7 @@ namespace com.renvonix.engineering.client
                 {
                     if (updateAllVersions)
                     {
-                        ((IEngineeringSessionReplicated)rootSession).updateAllVersions();
+                        rootSession.updateAllVersions();
                     }
                     rootSession.addObserver(this);
                     IEngineeringSession parentSession = rootSession.getRootSession();

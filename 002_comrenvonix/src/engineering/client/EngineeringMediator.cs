@@ -52,7 +52,7 @@ namespace com.renvonix.engineering.client
         /// <summary>
         /// Builds the mediator with no mediator context, only the engineering context.
         /// </summary>
-        public EngineeringMediator(EngineeringContext context): this((MediatorContext)null, context)
+        public EngineeringMediator(EngineeringContext context): this(null, context)
         {
         }
 

@@ -46,7 +46,7 @@ namespace com.renvonix.engineering.client
         private EngineeringContext context;
         private int applyChangesTo;
 
-        public EngineeringPropertiesMediator(EngineeringContext context): base((MediatorContext)null)
+        public EngineeringPropertiesMediator(EngineeringContext context): base(null)
         {
             this.context = context;
             // Registers this page with the context before any data is marked, so the context can
@@ -241,12 +241,12 @@ namespace com.renvonix.engineering.client
             // with 1 the Profile is filled but never sent.
             if (applyChangesTo == 0 || applyChangesTo == 2)
             {
-                ((IEngineeringSessionReplicated)context.getEngineeringSession()).setWorkspaceProperties(properties);
+                context.getEngineeringSession().setWorkspaceProperties(properties);
             }
             // The context is refreshed and listeners are told about the change before the dirty
             // flag is cleared.
             context.updateProperties();
-            ((Notable)context.getChangeAlerter()).noteChanges();
+            context.getChangeAlerter().noteChanges();
             resetDataChanged();
         }
 

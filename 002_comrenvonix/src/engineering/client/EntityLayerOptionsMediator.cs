@@ -43,9 +43,9 @@ namespace com.renvonix.engineering.client
         [JavaFlags(4)]
         public override void commitPendingChanges()
         {
-            ((IEngineeringSessionReplicated)this.getEngineeringContext().getEngineeringSession()).setEntityLayers(entityLayerManager.getEntityLayers());
-            ((IEngineeringSessionReplicated)this.getEngineeringContext().getEngineeringSession()).setCurrentEntityLayerId(entityLayerManager.getCurrentEntityLayerId());
-            ((IEngineeringSessionReplicated)this.getEngineeringContext().getEngineeringSession()).setCurrentDimensionEntityLayerId(entityLayerManager.getCurrentDimensionEntityLayerId());
+            this.getEngineeringContext().getEngineeringSession().setEntityLayers(entityLayerManager.getEntityLayers());
+            this.getEngineeringContext().getEngineeringSession().setCurrentEntityLayerId(entityLayerManager.getCurrentEntityLayerId());
+            this.getEngineeringContext().getEngineeringSession().setCurrentDimensionEntityLayerId(entityLayerManager.getCurrentDimensionEntityLayerId());
         }
 
         private EntityLayerManager entityLayerManager;

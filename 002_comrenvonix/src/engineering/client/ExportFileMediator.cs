@@ -95,7 +95,7 @@ namespace com.renvonix.engineering.client
 
         public ExportFileMediator(IEngineeringSession session)
         {
-            igesOptions = (IgesOptions)null;
+            igesOptions = null;
             saveMassOnExport = false;
             maxCellSize = 0d;
             // Defaults are set first so a missing or malformed profile entry still leaves usable
@@ -163,7 +163,7 @@ namespace com.renvonix.engineering.client
                 case 32: case 33: case 24: case 31: case 11: case 12: case 13: case 14:
                     int version = (exportFormat == 32 || exportFormat == 33) ? AUTOCAD2007 : (exportFormat == 24 || exportFormat == 31) ? AUTOCAD2004 : (exportFormat == 11 || exportFormat == 12) ? AUTOCAD2000 : AUTOCAD14;
                     int type = (getExtensionForFormat(exportFormat) == EXTENSION_DWG) ? AD_DWG : AD_DXF;
-                    ((com.renvonix.drawing.IDrawingWorkspace)session.getEngineeringWorkspace()).exportToAutoCadFile(targetFilename, version, type, isShowingAnnotations(), ((com.renvonix.net.collaboration.IReplicatingSession)session).getBusyBodyContext());
+                    ((com.renvonix.drawing.IDrawingWorkspace)session.getEngineeringWorkspace()).exportToAutoCadFile(targetFilename, version, type, isShowingAnnotations(), session.getBusyBodyContext());
                     break;
                 case 36: case 35: case 34: case 23: case 22: case 21: case 20: case 17: case 15: case 5:
                     int[] formats = {36, 35, 34, 23, 22, 21, 20, 17, 15, 5};
@@ -727,14 +727,14 @@ namespace com.renvonix.engineering.client
         public virtual void loadFullWorkspaces(IEngineeringSession rootSession)
         {
             ForwardIterator kdChdSn;
-            kdChdSn = ((Container)rootSession.getChildSessions()).start();
-            while (!(((InputIterator)kdChdSn).atEnd()))
+            kdChdSn = rootSession.getChildSessions().start();
+            while (!(kdChdSn.atEnd()))
             {
                 IDesignSession childSession;
-                childSession = (IDesignSession)((java.util.Enumeration)kdChdSn).nextElement();
-                if (((Container)((IEngineeringSession)childSession).getChildSessions()).isEmpty())
+                childSession = (IDesignSession)kdChdSn.nextElement();
+                if (childSession.getChildSessions().isEmpty())
                 {
-                    ((IDesignSessionReplicated)(childSession)).loadFullWorkspace();
+                    childSession.loadFullWorkspace();
                 }
                 else
                 {
@@ -750,7 +750,7 @@ namespace com.renvonix.engineering.client
                 IDesign design;
                 design = ((IDesignWorkspace)session.getEngineeringWorkspace()).getOwnedDesign();
                 // A part counts as a sketch only if it has no solid body and no surfaces.
-                if (design is IDesignPart && ((IDesignPart)design).getSolidBody() == null && ((Container)((IDesignPart)design).getSurfaces()).size() <= 0)
+                if (design is IDesignPart && ((IDesignPart)design).getSolidBody() == null && ((IDesignPart)design).getSurfaces().size() <= 0)
                 {
                     bool retBl;
                     retBl = true;

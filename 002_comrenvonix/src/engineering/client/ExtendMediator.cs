@@ -62,7 +62,7 @@ namespace com.renvonix.engineering.client
 		{
 			// A repeat call with the same primitive skips the search and reuses the stored left
 			// and right candidates, so only the indicator is recomputed from the new point.
-			canExtend = false; helperPoint = new PointUV(point.u, point.v); if ((((object) helperPoint) == null)) return; BlockDefinitionContext context = getContext(); bool modified = true; if ((((object) sourcePrimitive) == ((object) primitive))) modified = false;
+			canExtend = false; helperPoint = new PointUV(point.u, point.v); if ((helperPoint == null)) return; BlockDefinitionContext context = getContext(); bool modified = true; if ((sourcePrimitive == primitive)) modified = false;
 			// Driven primitives are never extended; canExtend was already cleared, so commit stays
 			// refused.
 			sourcePrimitive = primitive; if ((sourcePrimitive.isDriven())) return; FigureUV s_figure = sourcePrimitive.getFigure(); if ((modified)) {
@@ -130,7 +130,7 @@ namespace com.renvonix.engineering.client
 			else if ((indicator == 2)) {
 				intersection = rightExtensionPoint; targetPrimitive = rightBPCandidate;
 			}
-			else targetPrimitive = null; canExtend = ((((object) targetPrimitive) != null) ? true : false); //end search
+			else targetPrimitive = null; canExtend = ((targetPrimitive != null) ? true : false); //end search
 		}
 
 		public virtual int getIndicator()

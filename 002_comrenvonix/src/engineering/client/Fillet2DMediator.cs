@@ -140,7 +140,7 @@ namespace com.renvonix.engineering.client
 				if ((wasParameterUsed)) {
 					filletContext.resetParameters(); filletContext.clearRadiusHolderRefCircle();
 				}
-				parameterSession.setParameterValue((com.renvonix.parametrics.IParameter) radius, value); noteChanges();
+				parameterSession.setParameterValue(radius, value); noteChanges();
 			}
 		}
 

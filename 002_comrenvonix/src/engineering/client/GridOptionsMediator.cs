@@ -70,14 +70,14 @@ namespace com.renvonix.engineering.client {
 			return isDrawing;
 		}
 		public virtual double getUSpacing() {
-			return !isDrawing?(double)uSpacing:dwgUSpacing;
+			return !isDrawing? uSpacing : dwgUSpacing;
 		}
 		public virtual double getVSpacing() {
-			return !isDrawing?(double)vSpacing:dwgVSpacing;
+			return !isDrawing? vSpacing : dwgVSpacing;
 		}
 		public virtual double getWSpacing() {
 			// Drawings have no W spacing, so drawing mode always reports 0.
-			return !isDrawing?(double)wSpacing:0.00D;
+			return !isDrawing? wSpacing : 0.00D;
 		}
 		public override bool hasChanged() {
 			return optionsChanged;

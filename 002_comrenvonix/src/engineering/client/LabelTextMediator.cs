@@ -167,10 +167,10 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		[JavaFlags(4)]
 		public override void  commitPendingChanges()
-		{			
-			((IBlockDefinitionSessionReplicated) getContext().getSession()).newTaggedFieldDefinition(this.isPreset, this.labelText,
+		{
+            getContext().getSession().newTaggedFieldDefinition(this.isPreset, this.labelText,
                 this.positionPoint, this.labelText, this.labelText, "", -1, this.textBundle, this.rotationAngle,
-				new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), (EntityHeaderProperties) null));
+				new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
 		}
 		
 		/// <summary> Resets attribute and text bundle to an initial settings.

@@ -82,7 +82,7 @@ namespace com.renvonix.engineering.client
 			com.fenvovio.jgl.ForwardIterator it = getPrimitives().start();
 			while (!it.atEnd())
 			{
-				compositeFigure.addFigure(((IBlockComponent) ((IBlockPrimitive) it.get())).getFigure());
+				compositeFigure.addFigure(((IBlockPrimitive)it.get()).getFigure());
                 it.advance();
 			}
 			return compositeFigure;
@@ -137,7 +137,7 @@ namespace com.renvonix.engineering.client
 			{
 			    for (int i = 0; i < firstPatternNo; i++)
 			    {
-				    FigureUV second = (FigureUV) f.copy();
+				    FigureUV second = f.copy();
                     TransformUV linearPattern = new TransformUV(1, 0, 0, 1, i * v1.u, i * v1.v);
 				    second.applyTransform(linearPattern);
 				    patternCurveSet.addFigure(second);
@@ -150,7 +150,7 @@ namespace com.renvonix.engineering.client
 			{
 			    for (int i = 0; i < secondPatternNo; i++)
 			    {
-				    FigureUV second = (FigureUV) patternCurveSet.copy();
+				    FigureUV second = patternCurveSet.copy();
                     TransformUV linearPattern = new TransformUV(1, 0, 0, 1, i * v2.u, i * v2.v);
 				    second.applyTransform(linearPattern);
 				    patternCurveSet2.addFigure(second);
@@ -345,7 +345,7 @@ namespace com.renvonix.engineering.client
 				if (!isSecondDirValid())
 					secondPatternNo = 1;
 
-				((IBlockDefinitionSessionReplicated) getContext().getSession()).addLinearArray(primitives, firstPatternNo, secondPatternNo, firstVector, secondVector);
+                getContext().getSession().addLinearArray(primitives, firstPatternNo, secondPatternNo, firstVector, secondVector);
 			}
 
 		}
@@ -511,7 +511,7 @@ namespace com.renvonix.engineering.client
                     
                     if (broadcast is IBlockPrimitive)
                     {
-                        FigureUV figure = ((IBlockComponent) ((IBlockPrimitive) broadcast)).getFigure();
+                        FigureUV figure = ((IBlockPrimitive)broadcast).getFigure();
                         // Only line figures set a direction; other primitives are still accepted
                         // and return original, but leave the direction unchanged.
                         if (figure is LineUV)
@@ -521,12 +521,12 @@ namespace com.renvonix.engineering.client
                         }
                         
                         if (mustDestroy)
-                            ((IBlockDefinitionSessionReplicated) enclosingInstance.getSession()).removePrimitives(new Array(1, broadcast), true, false);
+                            enclosingInstance.getSession().removePrimitives(new Array(1, broadcast), true, false);
                     }
                     
                     // In the direction areas the original object, not the primitive, is passed on,
                     // so the selection keeps what the user actually picked.
-                    return (broadcast is IBlockPrimitive) ? original : (System.Object) null;
+                    return (broadcast is IBlockPrimitive) ? original : null;
                 }
                 else if ((original is IBlockPrimitive) && !(original is IMultipleRefPointUser))
                     return original;

@@ -156,16 +156,16 @@ namespace com.renvonix.engineering.client
 								workspace = designContext.getRootSession().getWorkspace();
 							}
 							else {
-								IDesignMember member = (IDesignMember) ((IReplicatingSession)designContext.getRootSession()).getCollaborationSessionAgent().
+								IDesignMember member = (IDesignMember)designContext.getRootSession().getCollaborationSessionAgent().
 									lookupObjectForToken(settings.planeToken);
-								workspace = ((IDesignComponent) member.getPart()).getOwner();
+								workspace = member.getPart().getOwner();
 							}
 							
 							plane = workspace.findTopologyObjectFromString (settings.planeSignature, settings.configID);
 						}
 						else if (StringImpl.equals(Class.FromType(typeof(ReferenceGeometryInstance)).getName(), settings.planeProducerClassName)) {
 							DesignContext designContext = (DesignContext) context;
-							Object result = ((IReplicatingSession)designContext.getRootSession()).getCollaborationSessionAgent().
+							Object result = designContext.getRootSession().getCollaborationSessionAgent().
 								lookupObjectForToken(settings.planeToken);
 							plane = designContext.findTarget(null, result);
 						}
@@ -213,7 +213,7 @@ namespace com.renvonix.engineering.client
 			PlaneXYZ result = null;
 
 			if (producerXYZ != null) {
-				result = ((IPlaneProducerXYZ) producerXYZ).getPlane();
+				result = producerXYZ.getPlane();
 				
 				// Topology planes are stored in part space, so the owner's transform moves them
 				// into assembly space. Reference planes are returned as they are.

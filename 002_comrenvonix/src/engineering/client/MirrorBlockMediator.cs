@@ -44,7 +44,7 @@ namespace com.renvonix.engineering.client
 
             while (!iterator.atEnd())
             {
-                IBlockComponent component = (IBlockComponent) ((IBlockPrimitive) iterator.get());
+                IBlockComponent component = (IBlockPrimitive)iterator.get();
                 FigureUV figure = component.getFigure();
 
                 result.addFigure(new MirrorFigureUV(mirrorFigure.asAxis(), figure));
@@ -112,7 +112,7 @@ namespace com.renvonix.engineering.client
                 mirrorPrim = this.getContext().newPrimitiveForObject(this.mirrorAxis, false, true, true);
             }
 
-            ((IBlockDefinitionSessionReplicated) this.getContext().getSession()).addMirror(mirrorPrim, 
+            this.getContext().getSession().addMirror(mirrorPrim, 
                 this.getPrimitives());
         }
 
@@ -168,7 +168,7 @@ namespace com.renvonix.engineering.client
                     if (candidate is IBlockPrimitive)
                     {
                         primitive = candidate;
-                        figure = ((IBlockComponent) ((IBlockPrimitive) primitive)).getFigure();
+                        figure = ((IBlockPrimitive)primitive).getFigure();
                     } 
                     else 
                     {

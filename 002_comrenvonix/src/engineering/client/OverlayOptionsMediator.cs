@@ -59,7 +59,7 @@ namespace com.renvonix.engineering.client
 		public override bool hasChanged()
 		{
 			bool b = this.settingsChanged;
-			return (bool) (b);
+			return b;
 		}
 		
 		[JavaFlags(4)]
@@ -68,10 +68,10 @@ namespace com.renvonix.engineering.client
 			// Values are stored as boxed java.lang.Boolean because initializeMediatorVariables
 			// casts them back to that type.
 			java.lang.Boolean val = new java.lang.Boolean(showFullOverlay);
-			((Profile) this.getValue()).setValue(OVERLAY_SHOW_FULL, (Object)val);
+			((Profile) this.getValue()).setValue(OVERLAY_SHOW_FULL, val);
 			
 			java.lang.Boolean val1 = new java.lang.Boolean(showSketchOverlay);
-			((Profile) this.getValue()).setValue(OVERLAY_SHOW_SKETCH_OVERLAY, (Object)val1);
+			((Profile) this.getValue()).setValue(OVERLAY_SHOW_SKETCH_OVERLAY, val1);
 			
 			base.commitPendingChanges();
 			this.settingsChanged = false;
@@ -83,9 +83,9 @@ namespace com.renvonix.engineering.client
 		{
 			java.lang.Boolean b = (java.lang.Boolean) ((Profile) this.getValue()).getValue(OVERLAY_SHOW_FULL);
 			// A missing profile entry falls back to true, the same as setDefaults.
-			this.showFullOverlay = b != null ? (bool) b.booleanValue() : true;
+			this.showFullOverlay = b != null ? b.booleanValue() : true;
 			java.lang.Boolean b1 = (java.lang.Boolean) ((Profile) this.getValue()).getValue(OVERLAY_SHOW_SKETCH_OVERLAY);
-			this.showSketchOverlay = b1 != null ? (bool) b1.booleanValue() : true;
+			this.showSketchOverlay = b1 != null ? b1.booleanValue() : true;
 		}
 	}
 }

@@ -78,7 +78,7 @@ namespace com.renvonix.engineering.client
 			}
 			
 			PDFPublishUtilsLib.PDFPrinters printer_local = unchecked((PDFPublishUtilsLib.PDFPrinters)(-1));
-			PDFPublishUtilsLib.ADToPDFErrorConstant errorCode_local = (PDFPublishUtilsLib.ADToPDFErrorConstant)0;
+			PDFPublishUtilsLib.ADToPDFErrorConstant errorCode_local = 0;
 			
 			PDFPublishingPackage.getSingleton().getPDFConversionContext().getPDFPrinterDC(hParent, paperWidth, paperHeight, (PDFPublishUtilsLib.PrintLayouts)layout, ref  printer_local, ref  __ret_hDC[0], ref  errorCode_local);
 			
@@ -135,7 +135,7 @@ namespace com.renvonix.engineering.client
 		
 		private string getSessionIdentifier()
 		{
-			string result = ((IReplicatingSession) getEngineeringSession()).getIdentifier().ToString();
+			string result = getEngineeringSession().getIdentifier().ToString();
 			
 			return result;
 		}

@@ -160,13 +160,13 @@ namespace com.renvonix.engineering.client {
             base.commitPendingChanges();
             // The polygon is added inside the change transaction opened by reInitialize. The layer
             // comes from the context's current entity layer.
-            IBlockPrimitive blockPrimitive = ((IBlockDefinitionSessionReplicated)this.getSession()).addPolygon(this.refCenter, this.refRadius, this.getSides(), this.getCircumscribe(), this.isDisplay(), false, new EntityHeaderProperties( this.getContext().getCurrentEntityLayerId(), null) );
+            IBlockPrimitive blockPrimitive = this.getSession().addPolygon(this.refCenter, this.refRadius, this.getSides(), this.getCircumscribe(), this.isDisplay(), false, new EntityHeaderProperties( this.getContext().getCurrentEntityLayerId(), null) );
             // Inference processing is optional. It runs before the transaction closes, so any
             // constraints it adds fall in the same change.
             if ((polygonInferences != null)) {
                 polygonInferences.processInferences(blockPrimitive);
             }
-            ((IBlockDefinitionSessionReplicated)this.getSession()).closeChangeTransaction();
+            this.getSession().closeChangeTransaction();
             // Reinitializing opens a fresh transaction and clears both points, so the mediator is
             // ready for the next polygon. This is also why canCommit is false again until new
             // points are picked.
@@ -184,7 +184,7 @@ namespace com.renvonix.engineering.client {
             // half-built polygon is discarded. The session is checked first because it may already
             // be gone.
             if ((this.changesOpen && (this.getSession() != null))) {
-                ((IBlockDefinitionSessionReplicated)this.getSession()).cancelChangeTransaction();
+                this.getSession().cancelChangeTransaction();
             }
             base.onDeactivate();
         }
@@ -194,7 +194,7 @@ namespace com.renvonix.engineering.client {
         /// Sides and circumscribe are kept, so the next polygon reuses them.
         /// </summary>
         private void reInitialize() {
-            ((IBlockDefinitionSessionReplicated)this.getSession()).openChangeTransaction();
+            this.getSession().openChangeTransaction();
             this.changesOpen = true;
             this.display = true;
             refCenter = null;

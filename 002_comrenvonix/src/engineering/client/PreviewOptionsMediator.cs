@@ -57,7 +57,7 @@ namespace com.renvonix.engineering.client {
             // The profile is written and changes are noted only when the value differs from the
             // last committed one. Toggling the option and toggling it back writes nothing.
             if ((showPreview != originalSetting)) {
-                ((com.renvonix.utils.Profile)this.getValue()).setValue(SHOW_PREVIEW_OPTION, ((object)new java.lang.Boolean(showPreview)));
+                ((com.renvonix.utils.Profile)this.getValue()).setValue(SHOW_PREVIEW_OPTION, new java.lang.Boolean(showPreview));
                 base.commitPendingChanges();
                 noteChanges();
                 originalSetting = showPreview;

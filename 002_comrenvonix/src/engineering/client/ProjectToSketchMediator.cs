@@ -99,10 +99,10 @@ namespace com.renvonix.engineering.client {
             ProjectToSketchMediator pojectToSketchMediator = this;
             IBlockDefinitionSession definition = this.getContext().getSession();
             com.fenvovio.jgl.Sequence changedEntities = new com.fenvovio.jgl.Array();
-            ((IBlockDefinitionSessionReplicated)definition).openChangeTransaction();
+            definition.openChangeTransaction();
             com.fenvovio.jgl.ForwardIterator it = entities.start();
-            while (!(((com.fenvovio.jgl.InputIterator)(it)).atEnd())) {
-                object selectedEntity = ((java.util.Enumeration)it).nextElement();
+            while (!(it.atEnd())) {
+                object selectedEntity = it.nextElement();
                 // A face is projected edge by edge, and every edge primitive produced is added to
                 // the result. Any other entity is projected as a single primitive, and a null
                 // result is skipped.
@@ -110,8 +110,8 @@ namespace com.renvonix.engineering.client {
                     com.fenvovio.jgl.Sequence changedEdges = pojectToSketchMediator.getPrimitivesForFace(((com.renvonix.design.client.FaceInstance)selectedEntity), displayFigure, rememberAssociation);
                     if ((changedEdges != null)) {
                         com.fenvovio.jgl.ForwardIterator itChangedEdges = changedEdges.start();
-                        while (!(((com.fenvovio.jgl.InputIterator)(itChangedEdges)).atEnd())) {
-                            changedEntities.add(((java.util.Enumeration)itChangedEdges).nextElement());
+                        while (!(itChangedEdges.atEnd())) {
+                            changedEntities.add(itChangedEdges.nextElement());
                         }
                     }
                 }
@@ -122,8 +122,8 @@ namespace com.renvonix.engineering.client {
                     }
                 }
             }
-            ((IBlockDefinitionSessionReplicated)definition).connectDisjointEnds(changedEntities);
-            ((IBlockDefinitionSessionReplicated)definition).closeChangeTransaction();
+            definition.connectDisjointEnds(changedEntities);
+            definition.closeChangeTransaction();
         }
         
         public override void onActivate() {
@@ -161,8 +161,8 @@ namespace com.renvonix.engineering.client {
             bool memberFound = false;
             com.fenvovio.jgl.Sequence primitiveEdges = new com.fenvovio.jgl.Array();
             com.fenvovio.jgl.ForwardIterator it = face.getEdges().start();
-            while (!(((com.fenvovio.jgl.InputIterator)(it)).atEnd())) {
-                object selectedEdge = ((java.util.Enumeration)it).nextElement();
+            while (!(it.atEnd())) {
+                object selectedEdge = it.nextElement();
                 if ((selectedEdge is com.renvonix.design.client.EdgeInstance)) {
                     IBlockPrimitive changedEdge = this.getContext().newPrimitiveForObject(((com.renvonix.design.client.EdgeInstance)selectedEdge), display, rememberAssociation, false);
                     if ((changedEdge != null)) {
@@ -193,7 +193,7 @@ namespace com.renvonix.engineering.client {
                 else if ((selectedEntity is com.renvonix.design.client.AxisInstance)) {
                     com.renvonix.design.client.AxisInstance selectedAxis = ((com.renvonix.design.client.AxisInstance)(selectedEntity));
                     com.renvonix.design.IDesignReferenceGeometry selectedAxisRef = selectedAxis.getDesignReferenceGeometry();
-                    IBlockDefinition definition = ((IBlockDefinitionSession)(session)).getDefinition();
+                    IBlockDefinition definition = session.getDefinition();
                     IBlockDefinitionOwner definitionOwner = definition.getOwner();
                     // An axis is rejected when it depends on the sketch that owns this definition,
                     // which stops a sketch from projecting its own dependent geometry. With no

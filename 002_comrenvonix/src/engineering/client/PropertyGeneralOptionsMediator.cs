@@ -158,8 +158,8 @@ namespace com.renvonix.engineering.client {
                 standardProperties = new com.renvonix.utils.Profile();
             }
             com.fenvovio.jgl.ForwardIterator it = subProperties.start();
-            while (!(((com.fenvovio.jgl.InputIterator)(it)).atEnd())) {
-                java.util.Enumeration propertyEnum = ((java.util.Enumeration)it);
+            while (!(it.atEnd())) {
+                java.util.Enumeration propertyEnum = it;
                 EngineeringProperty property = ((EngineeringProperty)(propertyEnum.nextElement()));
                 object ownerProperty = standardProperties.getValue(property.getID());
                 // The first standard property that differs from the workspace value reports a
@@ -212,13 +212,13 @@ namespace com.renvonix.engineering.client {
             // This iterates a fresh getProperties call, while commit and the change check use the
             // stored subProperties list. Both are expected to hold the same property objects.
             com.fenvovio.jgl.ForwardIterator it = stdDesignProperties.getProperties(false, false).start();
-            while (!(((com.fenvovio.jgl.InputIterator)(it)).atEnd())) {
+            while (!(it.atEnd())) {
                 bool found = false;
-                java.util.Enumeration propertyEnum = ((java.util.Enumeration)it);
+                java.util.Enumeration propertyEnum = it;
                 EngineeringProperty property = ((EngineeringProperty)(propertyEnum.nextElement()));
                 com.fenvovio.jgl.ForwardIterator nvpIterator = stdPropertyList.start();
-                while (!(((com.fenvovio.jgl.InputIterator)(nvpIterator)).atEnd())) {
-                    java.util.Enumeration nvpEnum = ((java.util.Enumeration)nvpIterator);
+                while (!(nvpIterator.atEnd())) {
+                    java.util.Enumeration nvpEnum = nvpIterator;
                     com.renvonix.utils.NameValuePair nvp = ((com.renvonix.utils.NameValuePair)(nvpEnum.nextElement()));
                     // The first name-value pair whose name matches the property ID wins. A
                     // property with no match is cleared to null, so values from earlier calls do
@@ -365,8 +365,8 @@ namespace com.renvonix.engineering.client {
                 properties.setValue("Version_Comment", generalDesignVersionComments);
                 com.renvonix.utils.Profile stdProperties = new com.renvonix.utils.Profile();
                 com.fenvovio.jgl.ForwardIterator it = subProperties.start();
-                while (!(((com.fenvovio.jgl.InputIterator)(it)).atEnd())) {
-                    java.util.Enumeration propertyEnum = ((java.util.Enumeration)it);
+                while (!(it.atEnd())) {
+                    java.util.Enumeration propertyEnum = it;
                     EngineeringProperty property = ((EngineeringProperty)(propertyEnum.nextElement()));
                     object value = property.getValue();
                     // Properties with a null value are left out of the standard properties
@@ -377,7 +377,7 @@ namespace com.renvonix.engineering.client {
                 }
                 properties.setValue("standardDesignProperties", stdProperties);
                 // The BOM flag is stored boxed as a Boolean, under a key that contains spaces.
-                properties.setValue("show as part in BOM", ((object)new java.lang.Boolean(showInBom)));
+                properties.setValue("show as part in BOM", new java.lang.Boolean(showInBom));
             }
             else {
                 properties.setValue("name", generalDrawingName);
@@ -385,7 +385,7 @@ namespace com.renvonix.engineering.client {
                 properties.setValue("description", generalDrawingDescription);
                 properties.setValue("Version_Comment", generalDrawingVersionComments);
             }
-            ((IEngineeringSessionReplicated)(this.getEngineeringContext().getEngineeringSession())).setWorkspaceProperties(properties);
+            this.getEngineeringContext().getEngineeringSession().setWorkspaceProperties(properties);
         }
         
         /// <summary>
@@ -400,8 +400,8 @@ namespace com.renvonix.engineering.client {
                 properties.setValue("Version_Comment", generalDesignVersionComments);
                 com.renvonix.utils.Profile stdProperties = new com.renvonix.utils.Profile();
                 com.fenvovio.jgl.ForwardIterator it = subProperties.start();
-                while (!(((com.fenvovio.jgl.InputIterator)(it)).atEnd())) {
-                    java.util.Enumeration propertyEnum = ((java.util.Enumeration)it);
+                while (!(it.atEnd())) {
+                    java.util.Enumeration propertyEnum = it;
                     EngineeringProperty property = ((EngineeringProperty)(propertyEnum.nextElement()));
                     object value = property.getValue();
                     if ((value != null)) {
@@ -409,7 +409,7 @@ namespace com.renvonix.engineering.client {
                     }
                 }
                 properties.setValue("standardDesignProperties", stdProperties);
-                properties.setValue("show as part in BOM", ((object)new java.lang.Boolean(showInBom)));
+                properties.setValue("show as part in BOM", new java.lang.Boolean(showInBom));
             }
             else {
                 // The drawing branch writes the same four keys that the design branch uses.

@@ -50,14 +50,14 @@ namespace com.renvonix.engineering.client {
         /// document types. These times match the fallback of 20 used when the profile lacks a time.
         /// </summary>
         public static void setDefaults(com.renvonix.utils.Profile profile) {
-            profile.setValue("Part Autosave Action", ((object)new java.lang.Integer(2)));
-            profile.setValue("Part Autosave Time", ((object)new java.lang.Integer(20)));
-            profile.setValue("Assembly Autosave Action", ((object)new java.lang.Integer(2)));
-            profile.setValue("Assembly Autosave Time", ((object)new java.lang.Integer(20)));
-            profile.setValue("Drawing Autosave Action", ((object)new java.lang.Integer(2)));
-            profile.setValue("Drawing Autosave Time", ((object)new java.lang.Integer(20)));
-            profile.setValue("BOM Autosave Action", ((object)new java.lang.Integer(2)));
-            profile.setValue("BOM Autosave Time", ((object)new java.lang.Integer(20)));
+            profile.setValue("Part Autosave Action", new java.lang.Integer(2));
+            profile.setValue("Part Autosave Time", new java.lang.Integer(20));
+            profile.setValue("Assembly Autosave Action", new java.lang.Integer(2));
+            profile.setValue("Assembly Autosave Time", new java.lang.Integer(20));
+            profile.setValue("Drawing Autosave Action", new java.lang.Integer(2));
+            profile.setValue("Drawing Autosave Time", new java.lang.Integer(20));
+            profile.setValue("BOM Autosave Action", new java.lang.Integer(2));
+            profile.setValue("BOM Autosave Time", new java.lang.Integer(20));
         }
         
         /**
@@ -228,14 +228,14 @@ namespace com.renvonix.engineering.client {
         /// the profile are stored back.
         /// </summary>
         public override void commitPendingChanges() {
-            ((com.renvonix.utils.Profile)this.getValue()).setValue("Part Autosave Time", ((object)new java.lang.Integer(PartAutosaveTime)));
-            ((com.renvonix.utils.Profile)this.getValue()).setValue("Part Autosave Action", ((object)new java.lang.Integer(PartAutosaveAction)));
-            ((com.renvonix.utils.Profile)this.getValue()).setValue("Assembly Autosave Time", ((object)new java.lang.Integer(AssemblyAutosaveTime)));
-            ((com.renvonix.utils.Profile)this.getValue()).setValue("Assembly Autosave Action", ((object)new java.lang.Integer(AssemblyAutosaveAction)));
-            ((com.renvonix.utils.Profile)this.getValue()).setValue("Drawing Autosave Time", ((object)new java.lang.Integer(DrawingAutosaveTime)));
-            ((com.renvonix.utils.Profile)this.getValue()).setValue("Drawing Autosave Action", ((object)new java.lang.Integer(DrawingAutosaveAction)));
-            ((com.renvonix.utils.Profile)this.getValue()).setValue("BOM Autosave Time", ((object)new java.lang.Integer(BOMAutosaveTime)));
-            ((com.renvonix.utils.Profile)this.getValue()).setValue("BOM Autosave Action", ((object)new java.lang.Integer(BOMAutosaveAction)));
+            ((com.renvonix.utils.Profile)this.getValue()).setValue("Part Autosave Time", new java.lang.Integer(PartAutosaveTime));
+            ((com.renvonix.utils.Profile)this.getValue()).setValue("Part Autosave Action", new java.lang.Integer(PartAutosaveAction));
+            ((com.renvonix.utils.Profile)this.getValue()).setValue("Assembly Autosave Time", new java.lang.Integer(AssemblyAutosaveTime));
+            ((com.renvonix.utils.Profile)this.getValue()).setValue("Assembly Autosave Action", new java.lang.Integer(AssemblyAutosaveAction));
+            ((com.renvonix.utils.Profile)this.getValue()).setValue("Drawing Autosave Time", new java.lang.Integer(DrawingAutosaveTime));
+            ((com.renvonix.utils.Profile)this.getValue()).setValue("Drawing Autosave Action", new java.lang.Integer(DrawingAutosaveAction));
+            ((com.renvonix.utils.Profile)this.getValue()).setValue("BOM Autosave Time", new java.lang.Integer(BOMAutosaveTime));
+            ((com.renvonix.utils.Profile)this.getValue()).setValue("BOM Autosave Action", new java.lang.Integer(BOMAutosaveAction));
             base.commitPendingChanges();
             this.noteChanges();
         }

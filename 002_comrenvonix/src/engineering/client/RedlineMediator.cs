@@ -108,7 +108,7 @@ namespace com.renvonix.engineering.client
 				&& ( 
 					(!requiresText)
 					||
-					(((AbstractAnnotation)redline).getTextObjects().size () > 0  )
+					(redline.getTextObjects().size () > 0  )
 					)
 				);		
 		}
@@ -140,7 +140,7 @@ namespace com.renvonix.engineering.client
 		public virtual String getNoteText()
 		{
 	
-			Sequence list = ((AbstractAnnotation)redline).getTextObjects();
+			Sequence list = redline.getTextObjects();
 	
 			// Only the first text object is read. Returns an empty string, not null, when there is
 			// none.
@@ -313,7 +313,7 @@ namespace com.renvonix.engineering.client
 				this.textAnchorPoint = anchorPoint;
 				this.textAlign = textAlign;
 	
-				Sequence list  = ((AbstractAnnotation)redline).getTextObjects();
+				Sequence list  = redline.getTextObjects();
 			
 				if (!list.isEmpty()) {
 	
@@ -348,7 +348,7 @@ namespace com.renvonix.engineering.client
 	
 		public override void commitPendingChanges()
 		{
-			((IEngineeringSessionReplicated) getEngineeringSession()).addRedline(redline);	
+            getEngineeringSession().addRedline(redline);	
 			// Set only after addRedline returns, so it stays false if that call throws.
 			hasCommitted = true;
 		}

@@ -117,20 +117,20 @@ namespace com.renvonix.engineering.client {
 			{
 				if (workspace is IDesignWorkspace)
 				{
-					((IWorkspace) workspace).setProperty("secureObjectType", new java.lang.Integer(2));
+                    workspace.setProperty("secureObjectType", new java.lang.Integer(2));
 				}
 				else if (workspace is IDrawingWorkspace)
 				{
-					((IWorkspace) workspace).setProperty("secureObjectType", new java.lang.Integer(4));
+                    workspace.setProperty("secureObjectType", new java.lang.Integer(4));
 				}
 				else if (workspace is IBlockWorkspace)
 				{
-					((IWorkspace) workspace).setProperty("secureObjectType", new java.lang.Integer(8));
+                    workspace.setProperty("secureObjectType", new java.lang.Integer(8));
 				}
 			}
 			else
 			{
-				((IWorkspace) workspace).setProperty("secureObjectType", new java.lang.Integer(32));
+                workspace.setProperty("secureObjectType", new java.lang.Integer(32));
 			}
 		}
 		
@@ -206,13 +206,13 @@ namespace com.renvonix.engineering.client {
 		
 		public virtual String getNameWithExtension()
 		{
-			return name + com.renvonix.repository.ItemReferenceManipulator.getItemType(((IWorkspace) workspace).getProperties());
+			return name + com.renvonix.repository.ItemReferenceManipulator.getItemType(workspace.getProperties());
 		}
 		
 		
 		public virtual String getExtension()
 		{
-			return com.renvonix.repository.ItemReferenceManipulator.getItemType(((IWorkspace) workspace).getProperties());
+			return com.renvonix.repository.ItemReferenceManipulator.getItemType(workspace.getProperties());
 		}
 		
 		
@@ -322,7 +322,7 @@ namespace com.renvonix.engineering.client {
 					}
 				}
 				else if(isTempRef && defTarget == SaveWorkspaceMediator.SAVE_TARGET_WINDOWS ||
-					rpm.isWindowsFileReference(uc, (RepositoryReference) rvers))
+					rpm.isWindowsFileReference(uc, rvers))
 				{
 					if (rpm.isWindowsFileReference(uc, initialReference))
 					{ 
@@ -340,7 +340,7 @@ namespace com.renvonix.engineering.client {
 					}
 				}
 				else if(isTempRef && defTarget == SaveWorkspaceMediator.SAVE_TARGET_VAULT || 
-					rpm.isFileVaultReference(uc, (RepositoryReference) rvers))
+					rpm.isFileVaultReference(uc, rvers))
 				{
 					if (rpm.isFileVaultReference(uc, initialReference))
 					{
@@ -396,7 +396,7 @@ namespace com.renvonix.engineering.client {
 			{
 				com.renvonix.repository.VaultManager vaultMetadataManager = com.renvonix.repository.VaultManager.getSingleton();
 				
-				Profile props = ((IWorkspace) workspace).getProperties();
+				Profile props = workspace.getProperties();
 				if (saveAction == SAVE_ACTION_CHANGE)
 				{
 					// CHANGE reads the existing vault properties at the initial file path and

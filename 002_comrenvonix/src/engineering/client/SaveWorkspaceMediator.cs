@@ -101,7 +101,7 @@ namespace com.renvonix.engineering.client
 			enclosingInstance.setSaveForNewVersion(reference);
 			
 			// Get MRU settings via the MRUHelper
-			this.mruHelper = new MRUHelper((com.renvonix.utils.User) (com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser()));
+			this.mruHelper = new MRUHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
 			
 			bool mayUseDesignConfigurations = com.renvonix.client.ClientContext.getSingleton().mayUseDesignConfigurations();
 			com.renvonix.design.rose.DesignWorkspaceSponsor.setMayUseDesignConfigurations(mayUseDesignConfigurations);
@@ -158,7 +158,7 @@ namespace com.renvonix.engineering.client
 			// Save As writes as the signed-in client user. A plain save uses the session's own
 			// repository context.
 			this.userContext = saveAs?ClientContext.getSingleton().getUserContext():session.getRepositoryUserContext(null);
-			this.key = ((com.renvonix.net.collaboration.IReplicatingSession) session).getBusyBodyContext();
+			this.key = session.getBusyBodyContext();
 			// A null or temporary reference means the root has no stored item yet, which later
 			// makes saveForNewVersion false.
 			if (reference == null || (reference is RepositoryVersionReference && ((RepositoryVersionReference) reference).isTemporaryReference()))
@@ -222,7 +222,7 @@ namespace com.renvonix.engineering.client
 			{
 				java.lang.Short iSaveTarget = (java.lang.Short) (com.renvonix.client.ClientContext.getSingleton().getUserProfile().getValue(DEFAULT_SAVE_TARGET_KEY));
 				if (iSaveTarget != null)
-					saveTarget = (short) iSaveTarget.shortValue();
+					saveTarget = iSaveTarget.shortValue();
 			}
 			return saveTarget;
 		}
@@ -518,7 +518,7 @@ namespace com.renvonix.engineering.client
 					RepositoryVersionReference reference = data.getVersionReference();
 					if (!reference.isTemporaryReference())
 					{
-						roots.put(((RepositoryReference) reference).getRepositoryIdentifier());
+						roots.put(reference.getRepositoryIdentifier());
 					}
 				}
 				catch (System.Exception)
@@ -695,8 +695,8 @@ namespace com.renvonix.engineering.client
 					com.fenvovio.jgl.ForwardIterator constituentSessions = this.getSubSessions().start();
 					while (!constituentSessions.atEnd())
 					{
-						IEngineeringSession constituentSession = (IEngineeringSession) ((java.util.Enumeration) constituentSessions).nextElement();
-						SaveWorkspaceData constituentData = (SaveWorkspaceData) this.getSaveData(constituentSession);
+						IEngineeringSession constituentSession = (IEngineeringSession)constituentSessions.nextElement();
+						SaveWorkspaceData constituentData = this.getSaveData(constituentSession);
 						
 						if (rootMatch != null)
 						{
@@ -751,9 +751,9 @@ namespace com.renvonix.engineering.client
 					com.fenvovio.jgl.ForwardIterator constituentSessions = this.getSubSessions().start();
 					while (!constituentSessions.atEnd())
 					{
-						IEngineeringSession constituentSession = (IEngineeringSession) ((java.util.Enumeration) constituentSessions).nextElement();
+						IEngineeringSession constituentSession = (IEngineeringSession)constituentSessions.nextElement();
 						
-						SaveWorkspaceData constituentData = (SaveWorkspaceData) this.getSaveData(constituentSession);
+						SaveWorkspaceData constituentData = this.getSaveData(constituentSession);
 						
 						try
 						{
@@ -818,7 +818,7 @@ namespace com.renvonix.engineering.client
 				com.fenvovio.jgl.ForwardIterator constituentSessions = this.getSubSessions().start();
 				while (!constituentSessions.atEnd())
 				{
-					IEngineeringSession constituentSession = (IEngineeringSession) ((java.util.Enumeration) constituentSessions).nextElement();
+					IEngineeringSession constituentSession = (IEngineeringSession)constituentSessions.nextElement();
 					
 					data = this.getSaveData(constituentSession);
 					if (data.getFolderReference() == null)
@@ -943,13 +943,13 @@ namespace com.renvonix.engineering.client
 					iterator = repositoryToPairsOfRVRWorkspaceAndComment.start();
 					while (!iterator.atEnd())
 					{
-						Pair workspacesInSameRepositoryPair = (Pair) ((java.util.Enumeration) iterator).nextElement();
+						Pair workspacesInSameRepositoryPair = (Pair)iterator.nextElement();
 						com.renvonix.repository.IRepository repository = (com.renvonix.repository.IRepository) workspacesInSameRepositoryPair.first;
 						com.fenvovio.jgl.Sequence pairsOfRVRWorkspaceAndComment = (com.fenvovio.jgl.Sequence) workspacesInSameRepositoryPair.second;
 						com.fenvovio.jgl.ForwardIterator iterator2 = pairsOfRVRWorkspaceAndComment.start();
 						while (!iterator2.atEnd())
 						{
-							Pair pairOfRVRWorkspaceAndComment = (Pair) ((java.util.Enumeration) iterator2).nextElement();
+							Pair pairOfRVRWorkspaceAndComment = (Pair)iterator2.nextElement();
 							Pair RVRAndWorkspacePair = (Pair) pairOfRVRWorkspaceAndComment.first;
 							RepositoryVersionReference newRVR = (RepositoryVersionReference) RVRAndWorkspacePair.first;
 							com.renvonix.utils.ISerializedWorkspace savedWorkspace = (com.renvonix.utils.ISerializedWorkspace) RVRAndWorkspacePair.second;
@@ -987,7 +987,7 @@ namespace com.renvonix.engineering.client
 							}
 							else if (isNewReference)
 							{
-								temp = repository.createItem(this.userContext, ((RepositoryReference) newRVR).getItemReference(), ((RepositoryReference) newRVR).getGuid(), savedWorkspace, comment);
+								temp = repository.createItem(this.userContext, newRVR.getItemReference(), newRVR.getGuid(), savedWorkspace, comment);
 							}
 							else
 							{
@@ -1028,7 +1028,7 @@ namespace com.renvonix.engineering.client
 						com.fenvovio.jgl.ForwardIterator fi = this.getSubSessions().start();
 						while (!fi.atEnd())
 						{
-							IEngineeringSession subSession = (IEngineeringSession) ((java.util.Enumeration) fi).nextElement();
+							IEngineeringSession subSession = (IEngineeringSession)fi.nextElement();
 							subSession.setSessionType(this.saveFormat);
 						}
 					}
@@ -1056,7 +1056,7 @@ namespace com.renvonix.engineering.client
 						com.fenvovio.jgl.ForwardIterator replacedVersions = this.replacedVersionMap.begin();
 						while (!replacedVersions.atEnd())
 						{
-							Pair replacedVersionPair = (Pair) ((java.util.Enumeration) replacedVersions).nextElement();
+							Pair replacedVersionPair = (Pair)replacedVersions.nextElement();
 							RepositoryVersionReference replacedReference = (RepositoryVersionReference) replacedVersionPair.first;
 							Pair newReferenceSessionPair = (Pair) replacedVersionPair.second;
 							
@@ -1064,9 +1064,9 @@ namespace com.renvonix.engineering.client
 							{
 								RepositoryVersionReference newReference = (RepositoryVersionReference) newReferenceSessionPair.first;
 								IEngineeringSession session = (IEngineeringSession) newReferenceSessionPair.second;
-								((IEngineeringSessionReplicated) session).replaceVersion(replacedReference, newReference);
-								((IEngineeringSessionReplicated) session).updateConstituents();
-								((IEngineeringSessionReplicated) session).updateConstituentsMinorVersions(this.oldMinorVersionMap);
+                                session.replaceVersion(replacedReference, newReference);
+                                session.updateConstituents();
+                                session.updateConstituentsMinorVersions(this.oldMinorVersionMap);
 								session.makeDirty();
 								
 								IEngineeringSession oldReferenceSession = (IEngineeringSession) this.addedReferenceSessionMap.get(replacedReference);
@@ -1137,7 +1137,7 @@ namespace com.renvonix.engineering.client
 			com.fenvovio.jgl.ForwardIterator toolVersions = session.getAllToolVersions().start();
 			while (!toolVersions.atEnd())
 			{
-				RepositoryVersionReference toolReference = (RepositoryVersionReference) (((InputIterator) toolVersions).get());
+				RepositoryVersionReference toolReference = (RepositoryVersionReference) (toolVersions.get());
 				allVersions.add(toolReference);
 				((InputIterator) toolVersions).advance();
 			}
@@ -1145,7 +1145,7 @@ namespace com.renvonix.engineering.client
 			com.fenvovio.jgl.ForwardIterator versionIterator = allVersions.start();
 			while (!versionIterator.atEnd())
 			{
-				RepositoryVersionReference versionReference = (RepositoryVersionReference) (((InputIterator) versionIterator).get());
+				RepositoryVersionReference versionReference = (RepositoryVersionReference) (versionIterator.get());
 				IEngineeringSession subSession = session.getSubSessionForVersion(versionReference, false);
 				// When only a non-native copy of the root is saved as a new version, the map holds
 				// only the root.
@@ -1195,11 +1195,11 @@ namespace com.renvonix.engineering.client
 					return null;
 				}
 				System.String currentName = currentSessionSaveData.getName().Trim();
-				com.fenvovio.jgl.ForwardIterator targetConstituents = (((Container) allConstituents).start());
+				com.fenvovio.jgl.ForwardIterator targetConstituents = (allConstituents.start());
 				while (!(targetConstituents.atEnd()))
 				{
-					RepositoryVersionReference constituentReference = (RepositoryVersionReference) ((java.util.Enumeration) targetConstituents).nextElement();
-					if (((RepositoryReference) constituentReference).getItemName().Trim().Equals(currentName))
+					RepositoryVersionReference constituentReference = (RepositoryVersionReference)targetConstituents.nextElement();
+					if (constituentReference.getItemName().Trim().Equals(currentName))
 					{
 						return constituentReference;
 					}
@@ -1428,7 +1428,7 @@ namespace com.renvonix.engineering.client
 					com.fenvovio.jgl.ForwardIterator toolVersions = session.getAllToolVersions().start();
 					while (!toolVersions.atEnd())
 					{
-						RepositoryVersionReference toolReference = (RepositoryVersionReference) (((InputIterator) toolVersions).get());
+						RepositoryVersionReference toolReference = (RepositoryVersionReference) (toolVersions.get());
 						v.add(toolReference);
 						((InputIterator) toolVersions).advance();
 					}
@@ -1436,7 +1436,7 @@ namespace com.renvonix.engineering.client
 					com.fenvovio.jgl.ForwardIterator i = v.start();
 					while (!i.atEnd())
 					{
-						RepositoryVersionReference subReference = (RepositoryVersionReference) ((InputIterator) i).get();
+						RepositoryVersionReference subReference = (RepositoryVersionReference)i.get();
 						// Children are looked up through the root session, not through the session
 						// being saved, because sub-sessions are resolved from the root at every
 						// nesting level.
@@ -1466,7 +1466,7 @@ namespace com.renvonix.engineering.client
 							{
 								java.lang.System.@out.println("SAVED REFERENCE IS A TEMPORARY REFERENCE!!!");
 							}
-							((IEngineeringSessionReplicated) session).replaceVersion(subReference, savedReference);
+                            session.replaceVersion(subReference, savedReference);
 							this.replacedVersionMap.add(savedReference, new Pair(subReference, session));
 						}
 						
@@ -1630,12 +1630,12 @@ namespace com.renvonix.engineering.client
 			com.fenvovio.jgl.ForwardIterator repositories = repositoryReferences.start();
 			while (!repositories.atEnd())
 			{
-				Pair repositoryPair = (Pair) ((java.util.Enumeration) repositories).nextElement();
+				Pair repositoryPair = (Pair)repositories.nextElement();
 				HashMap found = ((IRepository) repositoryPair.first).doItemsExist(this.userContext, (com.fenvovio.jgl.Sequence) repositoryPair.second);
 				com.fenvovio.jgl.ForwardIterator items = found.start();
 				while (!items.atEnd())
 				{
-					Pair item = (Pair) ((java.util.Enumeration) items).nextElement();
+					Pair item = (Pair)items.nextElement();
 					this.itemsExistHashMap.put(item.first, item.second);
 				}
 			}
@@ -1692,7 +1692,7 @@ namespace com.renvonix.engineering.client
 			{
 				if (oldValues != null)
 				{
-					((IEngineeringSessionReplicated) session).setWorkspaceProperties(oldValues);
+                    session.setWorkspaceProperties(oldValues);
 				}
 				throw;
 			}
@@ -1733,7 +1733,7 @@ namespace com.renvonix.engineering.client
 			{
 				java.io.File file = java.io.File.createTempFile("save", ExportFileMediator.getExtensionForFormat(saveFormat));
 				(this.exportMediator != null ? this.exportMediator : new ExportFileMediator(session)).export(saveFormat, file.getPath());
-				return new com.renvonix.utils.SerializedWorkspace(file, ((IWorkspace) session.getEngineeringWorkspace()).getProperties());
+				return new com.renvonix.utils.SerializedWorkspace(file, session.getEngineeringWorkspace().getProperties());
 			}
 			if (session is IDesignSession)
 			{
@@ -1832,8 +1832,8 @@ namespace com.renvonix.engineering.client
 				{
 					oldValues.setValue("__MinorVersionNumber", temporary);
 				}
-				
-				((IEngineeringSessionReplicated) session).setWorkspaceProperties(comparisonProfile);
+
+                session.setWorkspaceProperties(comparisonProfile);
 				
 				return oldValues;
 			}
@@ -1846,7 +1846,7 @@ namespace com.renvonix.engineering.client
 			System.String existing = (System.String) workspace.getProperty("Version_Comment");
 			if (existing == null)
 			{
-				((IEngineeringSessionReplicated) session).setWorkspaceProperty("Version_Comment", "");
+                session.setWorkspaceProperty("Version_Comment", "");
 			}
 			
 			return null;
@@ -1902,8 +1902,8 @@ namespace com.renvonix.engineering.client
 					{
 						oldValues.setValue("__MinorVersionNumber", temporary);
 					}
-					
-					((IEngineeringSessionReplicated) session).setWorkspaceProperties(comparisonProfile);
+
+                    session.setWorkspaceProperties(comparisonProfile);
 					
 					return oldValues;
 				}
@@ -1916,7 +1916,7 @@ namespace com.renvonix.engineering.client
 				System.String existing = (System.String) workspace.getProperty("Version_Comment");
 				if (existing == null)
 				{
-					((IEngineeringSessionReplicated) session).setWorkspaceProperty("Version_Comment", "");
+                    session.setWorkspaceProperty("Version_Comment", "");
 				}
 				
 				return null;

@@ -284,12 +284,12 @@ namespace com.renvonix.engineering.client
 			ISketchGeometryProducer sketchGeometryProducer = (ISketchGeometryProducer)this.getGeometryProducer();
 			if (this.currentGeometry == null)
 			{
-				IDesignSketchSessionReplicated designSketchSessionReplicated = (IDesignSketchSessionReplicated)this.getSketchSession();
+				IDesignSketchSessionReplicated designSketchSessionReplicated = this.getSketchSession();
 				this.currentGeometry = designSketchSessionReplicated.addReferenceGeometry(sketchGeometryProducer);
 			}
 			else
 			{
-				((IDesignSketchSessionReplicated)this.getSketchSession()).modifyReferenceGeometry(this.currentGeometry, this.getGeometryProducer());
+                this.getSketchSession().modifyReferenceGeometry(this.currentGeometry, this.getGeometryProducer());
 			}
 		}
 

@@ -45,7 +45,7 @@ namespace com.renvonix.engineering.client
 			sketchOptionsProfile.setValue("Sketch Incremental Angle Snap On", true);
 			sketchOptionsProfile.setValue("Sketch Incremental Angle Snap", 15.0);
 			sketchOptionsProfile.setValue("Sketch Additional Angle Snap On", true);
-			sketchOptionsProfile.setValue("Sketch Additional Angle Snaps", (object)SketchConstants.DEFAULT_ADDTNL_SKETCH_ANGLE_SNAPS);
+			sketchOptionsProfile.setValue("Sketch Additional Angle Snaps", SketchConstants.DEFAULT_ADDTNL_SKETCH_ANGLE_SNAPS);
 			sketchOptionsProfile.setValue("Sketch Add Horizontal Node Node Constraint", false);
 			sketchOptionsProfile.setValue("Sketch Add Horizontal Lines Constraint", true);
 			sketchOptionsProfile.setValue("Sketch Add Vertical Node Node Constraint", false);
@@ -147,13 +147,13 @@ namespace com.renvonix.engineering.client
 		public override void commitPendingChanges()
 		{
 			Profile profile = (Profile)this.getValue();
-			profile.setValue("Sketch Polar Snap On", (object)new Boolean(this.shouldPolarSnap));
-			profile.setValue("Sketch Incremental Angle Snap On", (object)new Boolean(this.shouldIncrmntlAngleSnap));
-			profile.setValue("Sketch Incremental Angle Snap", (object)new Double(this.incrmntlAngleSnap));
-			profile.setValue("Sketch Additional Angle Snap On", (object)new Boolean(this.shouldAddtnlAngleSnap));
+			profile.setValue("Sketch Polar Snap On", new Boolean(this.shouldPolarSnap));
+			profile.setValue("Sketch Incremental Angle Snap On", new Boolean(this.shouldIncrmntlAngleSnap));
+			profile.setValue("Sketch Incremental Angle Snap", new Double(this.incrmntlAngleSnap));
+			profile.setValue("Sketch Additional Angle Snap On", new Boolean(this.shouldAddtnlAngleSnap));
 			// Stores a copy of the mediator's sequence in the profile, so later additions and
 			// removals do not change the profile's sequence before the next commit.
-			profile.setValue("Sketch Additional Angle Snaps", (object)(Sequence)((ICloneable)this.addtnlAngleSnaps).Clone());
+			profile.setValue("Sketch Additional Angle Snaps", (Sequence)((ICloneable)this.addtnlAngleSnaps).Clone());
 			profile.setValue("Sketch Add Horizontal Node Node Constraint", this.constraintMap.get("Sketch Add Horizontal Node Node Constraint"));
 			profile.setValue("Sketch Add Horizontal Lines Constraint", this.constraintMap.get("Sketch Add Horizontal Lines Constraint"));
 			profile.setValue("Sketch Add Vertical Node Node Constraint", this.constraintMap.get("Sketch Add Vertical Node Node Constraint"));

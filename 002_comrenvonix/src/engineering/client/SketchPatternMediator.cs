@@ -130,7 +130,7 @@ namespace com.renvonix.engineering.client
 			existingShapePattern = primitive.getPattern();
 			existingRefFigures = primitive.getReferenceFiguresData();
 			existingExternalConstraints = getSession().findExternalConstraints(primitive);
-			((IBlockDefinitionSessionReplicated) getSession()).removePrimitives(new Array(1, primitive), false, false, existingDimensionsToRemove, false);
+            getSession().removePrimitives(new Array(1, primitive), false, false, existingDimensionsToRemove, false);
 			context.clearSelection();
 		}
 		
@@ -548,7 +548,7 @@ namespace com.renvonix.engineering.client
             // the first one.
             base.onActivate();
             initializeDefaultPatterns();
-            ((IBlockDefinitionSessionReplicated) context.getSession()).openChangeTransaction();
+            context.getSession().openChangeTransaction();
         }
         
         /// <summary> Cancels the pending changes and the change transaction.
@@ -559,7 +559,7 @@ namespace com.renvonix.engineering.client
             // The cached parameter map is cleared before the session transaction is cancelled. Any
             // committed pattern state is untouched.
             parameters.clear();
-            ((IBlockDefinitionSessionReplicated) getSession()).cancelChangeTransaction();
+            getSession().cancelChangeTransaction();
             discardCurrentTransaction();
             base.cancelPendingChanges();
             // The primitive being edited still holds its own pattern, and its cached data is reset
@@ -601,7 +601,7 @@ namespace com.renvonix.engineering.client
             numShapesY = null;
 
             parameters.clear();
-            ((IBlockDefinitionSessionReplicated) context.getSession()).openChangeTransaction();
+            context.getSession().openChangeTransaction();
             base.onPostCommitReset();
         }
         
@@ -923,7 +923,7 @@ namespace com.renvonix.engineering.client
             // existingShapePattern is read here, so it must have been set by
             // deletePatternForEditing.
             bool patternChanged = (!isInEditingMode() || !pattern.GetType().Equals(existingShapePattern.GetType()));
-            ((IBlockDefinitionSessionReplicated) getSession()).addBlockPattern(pattern, parameters,
+            getSession().addBlockPattern(pattern, parameters,
                 (editingPrimitive == null) ? null : new java.lang.Integer(editingPrimitive.getID()),
                 editingGuidePrimitive,
                 (patternChanged) ? new HashMap() : existingRefFigures,

@@ -82,7 +82,7 @@ namespace com.renvonix.engineering.client {
             }
             else {
                 int commitAllowed;
-                if (((object)(this.getCurrentInterestArea()) != (object)(SketchTextMediator.RELATIVE_LOCATION_POINT)) || 
+                if ((this.getCurrentInterestArea() != SketchTextMediator.RELATIVE_LOCATION_POINT) || 
                         (this.textFigure.isValid() == false)) {
                     commitAllowed = 0;
                 }
@@ -96,7 +96,7 @@ namespace com.renvonix.engineering.client {
         
         public virtual bool canExplode() {
             int explodeAllowed;
-            if (((object)(this.getCurrentInterestArea()) != (object)(SketchTextMediator.RELATIVE_LOCATION_POINT)) || 
+            if ((this.getCurrentInterestArea() != SketchTextMediator.RELATIVE_LOCATION_POINT) || 
                     (this.textFigure.canExplode() == false)) {
                 explodeAllowed = 0;
             }
@@ -132,12 +132,12 @@ namespace com.renvonix.engineering.client {
                 this.removeParameter(this.textAngleParam);
                 this.removeParameter(this.lineSpacingParam);
                 this.removeParameter(this.charHeightParam);
-                EntityHeaderProperties headerProperties = new EntityHeaderProperties(this.context.getCurrentEntityLayerId(), ((EntityHeaderProperties)(null)));
+                EntityHeaderProperties headerProperties = new EntityHeaderProperties(this.context.getCurrentEntityLayerId(), null);
                 // The actual figure is built around the origin. It is translated by the location
                 // point so it lands where the text was.
                 com.renvonix.geometry.ComplexFigureUV explodedFigure = this.textFigure.getActualFigure();
-                ((com.renvonix.geometry.FigureUV)(explodedFigure)).applyTransform(com.renvonix.geometry.TransformUV.newTranslation(this.textLocationPoint));
-                ((IBlockDefinitionSessionReplicated)(this.getSession())).newPrimitive(((com.renvonix.geometry.FigureUV)(explodedFigure)), (this.editingGuidePrimitive ^ toggleGuide), false, true, headerProperties);
+                explodedFigure.applyTransform(com.renvonix.geometry.TransformUV.newTranslation(this.textLocationPoint));
+                this.getSession().newPrimitive(explodedFigure, (this.editingGuidePrimitive ^ toggleGuide), false, true, headerProperties);
             }
             else {
                 // A copy is passed to the session, so later edits to this mediator's figure do not
@@ -153,10 +153,10 @@ namespace com.renvonix.engineering.client {
                 // In editing mode the old primitive's ID is reused, which lets the new text
                 // replace it. A null ID means a new primitive.
                 if (this.isInEditingMode()) {
-                    primitiveId = new java.lang.Integer(((IPrimitive)(this.editingPrimitive)).getID());
+                    primitiveId = new java.lang.Integer(this.editingPrimitive.getID());
                 }
                 else {
-                    primitiveId = ((java.lang.Integer)(null));
+                    primitiveId = null;
                 }
                 bool isGuide = this.editingGuidePrimitive;
                 com.fenvovio.jgl.HashMap refFigures;
@@ -175,12 +175,12 @@ namespace com.renvonix.engineering.client {
                 else {
                     externalConstraints = new com.fenvovio.jgl.Array();
                 }
-                ((IBlockDefinitionSessionReplicated)(session)).addTextPrimitive(locationPoint, angleParam, spacingParam, heightParam, figure, primitiveId, isGuide, refFigures, externalConstraints);
+                session.addTextPrimitive(locationPoint, angleParam, spacingParam, heightParam, figure, primitiveId, isGuide, refFigures, externalConstraints);
             }
             // Order matters: the transaction is committed, then the change transaction is closed,
             // then the state is reset. onPostCommitReset opens the next change transaction.
             this.commitCurrentTransaction();
-            ((IBlockDefinitionSessionReplicated)(this.getSession())).closeChangeTransaction();
+            this.getSession().closeChangeTransaction();
             this.postCommitReset();
             this.setCurrentInterestArea(SketchTextMediator.PICK_LOCATION_POINT);
         }
@@ -263,12 +263,12 @@ namespace com.renvonix.engineering.client {
             com.fenvovio.jgl.Sequence guidePrimitives = this.getSession().getDefinition().getGuidePrimitives();
             // Guide status is read before removal, because the primitive is no longer in the
             // definition afterwards.
-            this.editingGuidePrimitive = guidePrimitives.contains(((object)(primitive)));
-            this.existingRefFigures = ((IPrimitive)(primitive)).getReferenceFiguresData();
+            this.editingGuidePrimitive = guidePrimitives.contains(primitive);
+            this.existingRefFigures = primitive.getReferenceFiguresData();
             // External constraints are looked up before the primitive is removed, because the
             // lookup needs the primitive still in the session.
-            this.existingExternalConstraints = this.getSession().findExternalConstraints(((IPrimitive)(primitive)));
-            ((IBlockDefinitionSessionReplicated)(this.getSession())).removePrimitives(((com.fenvovio.jgl.Container)(new com.fenvovio.jgl.Array(1, primitive))), false, false, ((com.fenvovio.jgl.Sequence)(null)), false);
+            this.existingExternalConstraints = this.getSession().findExternalConstraints(primitive);
+            this.getSession().removePrimitives(new com.fenvovio.jgl.Array(1, primitive), false, false, null, false);
             this.context.clearSelection();
             this.noteChanges();
         }
@@ -327,7 +327,7 @@ namespace com.renvonix.engineering.client {
             if ((this.textFigure == null)) {
                 this.textFigure = new com.renvonix.geometry.TextFigureUV();
             }
-            ((IBlockDefinitionSessionReplicated)(this.context.getSession())).openChangeTransaction();
+            this.context.getSession().openChangeTransaction();
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -337,7 +337,7 @@ namespace com.renvonix.engineering.client {
             this.textAngleParam = null;
             this.lineSpacingParam = null;
             this.charHeightParam = null;
-            ((IBlockDefinitionSessionReplicated)(this.getSession())).cancelChangeTransaction();
+            this.getSession().cancelChangeTransaction();
             this.discardCurrentTransaction();
             base.cancelPendingChanges();
         }
@@ -355,7 +355,7 @@ namespace com.renvonix.engineering.client {
             this.textAngleParam = null;
             this.lineSpacingParam = null;
             this.charHeightParam = null;
-            ((IBlockDefinitionSessionReplicated)(this.context.getSession())).openChangeTransaction();
+            this.context.getSession().openChangeTransaction();
             base.onPostCommitReset();
         }
         
@@ -386,7 +386,7 @@ namespace com.renvonix.engineering.client {
             // The containers are cleared in place, so a reference handed to the session on an
             // earlier commit is emptied too.
             this.existingRefFigures.clear();
-            ((com.fenvovio.jgl.Container)(this.existingExternalConstraints)).clear();
+            this.existingExternalConstraints.clear();
         }
         
         /// <summary>
@@ -396,8 +396,8 @@ namespace com.renvonix.engineering.client {
         private void syncTextFigureWithParameters() {
             this.onSetParameters();
             this.textFigure.setTextAngle(this.textAngleParam.getAngle());
-            this.textFigure.setLineSpacing(((com.renvonix.parametrics.IParameter)(this.lineSpacingParam)).getDoubleValue());
-            this.textFigure.setCharacterHeight(((com.renvonix.parametrics.IParameter)(this.charHeightParam)).getDoubleValue());
+            this.textFigure.setLineSpacing(this.lineSpacingParam.getDoubleValue());
+            this.textFigure.setCharacterHeight(this.charHeightParam.getDoubleValue());
         }
     }
 }

@@ -121,16 +121,16 @@ namespace com.renvonix.engineering.client {
         /// </summary>
         public virtual void setBlockInstance(IBlockInstance blockInstance) {
             this.blockInstance = blockInstance;
-            ((com.fenvovio.jgl.Container)(this.originalTaggedFieldInstanceValues)).clear();
-            com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)(blockInstance.getTaggedFieldInstances())).start();
+            this.originalTaggedFieldInstanceValues.clear();
+            com.fenvovio.jgl.ForwardIterator iterator = blockInstance.getTaggedFieldInstances().start();
             for (; iterator.hasMoreElements(); ) {
-                ((com.fenvovio.jgl.Container)(this.originalTaggedFieldInstanceValues)).add(((TaggedFieldInstance)(iterator.nextElement())).getValue());
+                this.originalTaggedFieldInstanceValues.add(((TaggedFieldInstance)(iterator.nextElement())).getValue());
             }
         }
         
         public virtual void setRotationAngle(com.renvonix.geometry.AngleUV angle) {
             // noteChanges is fired only on a real change.
-            if ((this.rotationAngle.Equals(((object)(angle))) == false)) {
+            if ((this.rotationAngle.Equals(angle) == false)) {
                 this.rotationAngle = angle;
                 this.noteChanges();
             }
@@ -141,7 +141,7 @@ namespace com.renvonix.engineering.client {
         }
         
         public virtual void setPositionPoint(com.renvonix.geometry.PointUV positionPoint) {
-            if ((this.positionPoint.Equals(((object)(positionPoint))) == false)) {
+            if ((this.positionPoint.Equals(positionPoint) == false)) {
                 this.positionPoint = positionPoint;
                 this.noteChanges();
             }
@@ -171,16 +171,16 @@ namespace com.renvonix.engineering.client {
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void commitPendingChanges() {
             if ((this.blockInstance == null)) {
-                EntityHeaderProperties headerProperties = new EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), ((EntityHeaderProperties)(null)));
+                EntityHeaderProperties headerProperties = new EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), null);
                 // A new instance folds the uniform factor into both axis scales; for example,
                 // xScale 2 with factor 0.5 gives 1.
-                IBlockInstance instance = ((IBlockDefinitionSessionReplicated)(this.getSession())).newBlockInstance(this.blockDefinition, this.positionPoint, (this.xScale * this.scalingFactor), (this.yScale * this.scalingFactor), this.rotationAngle, this.taggedFieldInstances, headerProperties);
+                IBlockInstance instance = this.getSession().newBlockInstance(this.blockDefinition, this.positionPoint, (this.xScale * this.scalingFactor), (this.yScale * this.scalingFactor), this.rotationAngle, this.taggedFieldInstances, headerProperties);
                 com.renvonix.drawing.IDrawingSession drawingSession = ((com.renvonix.drawing.IDraftingSession)(this.getSession())).getDrawingSession();
                 // Design tagged fields are refreshed for the new instance on the active sheet.
                 drawingSession.updateDesignTaggedFields(drawingSession.getActiveSheet(), instance, ((com.renvonix.drawing.IDraftingSession)(this.getSession())).getActiveDraftingComponent());
             }
             else {
-                ((IBlockDefinitionSessionReplicated)(this.getSession())).modifyBlockInstance(this.blockInstance, this.getXScale(), this.getYScale(), this.getRotationAngle(), this.getTaggedFieldInstances());
+                this.getSession().modifyBlockInstance(this.blockInstance, this.getXScale(), this.getYScale(), this.getRotationAngle(), this.getTaggedFieldInstances());
             }
         }
         
@@ -191,8 +191,8 @@ namespace com.renvonix.engineering.client {
         /// </summary>
         private void recoverOriginalTaggedFieldInstanceValues() {
             if (((this.blockInstance != null) 
-                        && (((com.fenvovio.jgl.Container)(this.originalTaggedFieldInstanceValues)).isEmpty() == false))) {
-                com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)(this.blockInstance.getTaggedFieldInstances())).start();
+                        && (this.originalTaggedFieldInstanceValues.isEmpty() == false))) {
+                com.fenvovio.jgl.ForwardIterator iterator = this.blockInstance.getTaggedFieldInstances().start();
                 for (; iterator.hasMoreElements(); ) {
                     TaggedFieldInstance fieldInstance = ((TaggedFieldInstance)(iterator.nextElement()));
                     fieldInstance.setValue(((string)(this.originalTaggedFieldInstanceValues.popFront())));

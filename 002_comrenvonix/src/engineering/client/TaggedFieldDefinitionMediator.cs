@@ -65,7 +65,7 @@ namespace com.renvonix.engineering.client {
         public virtual void cancelApply() {
             TaggedFieldDefinitionMediator self = this;
             this.cancelPendingChanges();
-            ((com.renvonix.utils.Notable)(this.getContext())).noteChanges();
+            this.getContext().noteChanges();
             self.resetAttributes();
             this.deactivate();
         }
@@ -160,7 +160,7 @@ namespace com.renvonix.engineering.client {
         /// </summary>
         public virtual void setDefaultTag() {
             java.util.Random random = new java.util.Random();
-            string defaultTag = com.renvonix.executive.locale.LString.getLocalizedString("DLG_LabelTextPageNum_1066", ((object)(java.lang.Double.toString(random.nextDouble()))));
+            string defaultTag = com.renvonix.executive.locale.LString.getLocalizedString("DLG_LabelTextPageNum_1066", java.lang.Double.toString(random.nextDouble()));
             this.setTag(defaultTag);
         }
         
@@ -200,7 +200,7 @@ namespace com.renvonix.engineering.client {
                 if ((session is com.renvonix.drawing.IDraftingSession)) {
                     com.renvonix.drawing.IDraftingComponent component = ((com.renvonix.drawing.IDraftingSession)(session)).getActiveDraftingComponent();
                     if ((component is com.renvonix.drawing.IDrawingView)) {
-                        transform = ((com.renvonix.drawing.ISheetInhabitant)((com.renvonix.drawing.IDrawingView)(component))).viewToSheet();
+                        transform = ((com.renvonix.drawing.IDrawingView)(component)).viewToSheet();
                     }
                 }
             }
@@ -276,10 +276,10 @@ namespace com.renvonix.engineering.client {
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void commitPendingChanges() {
             if ((this.taggedFieldDefinition != null)) {
-                ((IBlockDefinitionSessionReplicated)(this.getContext().getSession())).changeTaggedFieldDefinition(this.taggedFieldDefinition, this.isPreset, this.defaultValue, this.positionPoint, this.prompt, this.tag, this.designTag, this.designTagType, this.getTextBundle(), this.rotationAngle);
+                this.getContext().getSession().changeTaggedFieldDefinition(this.taggedFieldDefinition, this.isPreset, this.defaultValue, this.positionPoint, this.prompt, this.tag, this.designTag, this.designTagType, this.getTextBundle(), this.rotationAngle);
             }
             else {
-                ((IBlockDefinitionSessionReplicated)(this.getContext().getSession())).newTaggedFieldDefinition(this.isPreset, this.defaultValue, this.positionPoint, this.prompt, this.tag, this.designTag, this.designTagType, this.getTextBundle(), this.rotationAngle, new EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), ((EntityHeaderProperties)(null))));
+                this.getContext().getSession().newTaggedFieldDefinition(this.isPreset, this.defaultValue, this.positionPoint, this.prompt, this.tag, this.designTag, this.designTagType, this.getTextBundle(), this.rotationAngle, new EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), null));
                 // After a new preset field is created, a fresh random tag is set, so the next
                 // preset does not reuse the tag.
                 if (this.isPreset) {

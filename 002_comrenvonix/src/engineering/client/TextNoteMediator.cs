@@ -169,7 +169,7 @@ namespace com.renvonix.engineering.client
 				{
 					// The JGL iterator is advanced through its Enumeration view; nextElement both
 					// returns the element and moves forward.
-					Leader element = (Leader) ((java.util.Enumeration) iter).nextElement();
+					Leader element = (Leader)iter.nextElement();
 					
 					element.setFromPoint(targetPoint);
 				}
@@ -203,7 +203,7 @@ namespace com.renvonix.engineering.client
 					// If we already have an anchor point, use it as the
 					// annotation's default attachment point
 					//
-					setLastClickedAnchorPt((com.renvonix.geometry.PointHolderXYZ) ((AbstractAnnotation) textNote).getAnchorPoint());
+					setLastClickedAnchorPt((com.renvonix.geometry.PointHolderXYZ)textNote.getAnchorPoint());
 
 					if (textNote.hasLeader())
 					{

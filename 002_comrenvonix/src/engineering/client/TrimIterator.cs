@@ -60,7 +60,7 @@ namespace com.renvonix.engineering.client
 			// The router dispatches on the runtime class of arc. Only CircleUV, CircularArcUV,
 			// EllipseUV and EllipticalArcUV are registered in the constructor. The pick point
 			// travels as the connector's argument and fixes the rotation of the view frame.
-			this.router.execute((System.Object) arc, (System.Object) indicator);
+			this.router.execute(arc, indicator);
 		}
 		
 		/// <summary>
@@ -69,7 +69,7 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		public virtual void  addTriplet(TrimIteratorTriplet triplet)
 		{
-			this.resultTriplets.add((System.Object) triplet);
+			this.resultTriplets.add(triplet);
 		}
 		
 		public virtual int getCaseNumber()
@@ -104,7 +104,7 @@ namespace com.renvonix.engineering.client
 			while (!resultTripletsIterator.atEnd())
 			{
 				iteratorTriplet = (TrimIteratorTriplet) resultTripletsIterator.get();
-				trimPairs.add((System.Object) iteratorTriplet.getPair());
+				trimPairs.add(iteratorTriplet.getPair());
 				resultTripletsIterator.advance();
 			}
 			return (com.fenvovio.jgl.Sequence) trimPairs.MemberwiseClone();
@@ -136,7 +136,7 @@ namespace com.renvonix.engineering.client
 			while (!trimTripletsIterator.atEnd())
 			{
 				trimIteratorTriplet = (TrimIteratorTriplet) trimTripletsIterator.get();
-				trimIndexes.add((System.Object) new java.lang.Integer(trimIteratorTriplet.getIndex()));
+				trimIndexes.add(new java.lang.Integer(trimIteratorTriplet.getIndex()));
 				trimTripletsIterator.advance();
 			}
 			return (com.fenvovio.jgl.Sequence) trimIndexes.MemberwiseClone();
@@ -156,7 +156,7 @@ namespace com.renvonix.engineering.client
 			while (!trimTripletsIterator.atEnd())
 			{
 				trimIteratorTriplet = (TrimIteratorTriplet) trimTripletsIterator.get();
-				trimIntersections.add((System.Object) trimIteratorTriplet.getPair());
+				trimIntersections.add(trimIteratorTriplet.getPair());
 				trimTripletsIterator.advance();
 			}
 			return (com.fenvovio.jgl.Sequence) trimIntersections.MemberwiseClone();
@@ -175,7 +175,7 @@ namespace com.renvonix.engineering.client
 			while (!trimTripletsIterator.atEnd())
 			{
 				trimIteratorTriplet = (TrimIteratorTriplet) trimTripletsIterator.get();
-				trimParameters.add((System.Object) new java.lang.Double(trimIteratorTriplet.getParameter()));
+				trimParameters.add(new java.lang.Double(trimIteratorTriplet.getParameter()));
 				trimTripletsIterator.advance();
 			}
 			return (com.fenvovio.jgl.Sequence) trimParameters.MemberwiseClone();
@@ -347,7 +347,7 @@ namespace com.renvonix.engineering.client
 			// Guide primitives are copied into the display sequence so one pass can match a figure
 			// against both kinds of primitive.
 			com.fenvovio.jgl.Sequence definitionDisplay = trimIterator.getContext().getDefinition().getDisplayPrimitives();
-			com.fenvovio.jgl.algorithms.Copying.copy((com.fenvovio.jgl.Container) trimIterator.getContext().getDefinition().getGuidePrimitives(), (com.fenvovio.jgl.Container) definitionDisplay);
+			com.fenvovio.jgl.algorithms.Copying.copy(trimIterator.getContext().getDefinition().getGuidePrimitives(), definitionDisplay);
 			com.fenvovio.jgl.ForwardIterator definitionDisplayIterator = definitionDisplay.start();
 			while (!definitionDisplayIterator.atEnd())
 			{
@@ -390,7 +390,7 @@ namespace com.renvonix.engineering.client
 				if (trimPair != null)
 				{
 					TrimIteratorTriplet trimTriplet = new TrimIteratorTriplet(trimPair, iteratorTriplet.getIndex(), iteratorTriplet.getParameter());
-					trimTriplets.add((System.Object) trimTriplet);
+					trimTriplets.add(trimTriplet);
 				}
 				resultTripletsIterator.advance();
 			}
@@ -427,15 +427,15 @@ namespace com.renvonix.engineering.client
 			
 			public virtual void execute(System.Object instance, System.Object argument)
 			{
-				com.renvonix.geometry.PointUV newCenter = (com.renvonix.geometry.PointUV)((com.renvonix.geometry.PointUV) argument);
+				com.renvonix.geometry.PointUV newCenter = (com.renvonix.geometry.PointUV)argument;
 				com.renvonix.geometry.CircleUV c = (com.renvonix.geometry.CircleUV) instance;
 				// A full circle has no winding of its own, so it is always searched as
 				// right-handed.
 				this.trimIterator.setRightHanded(true);
 				// The rotation is set by the angle from the circle's center to the pick point. As
 				// a result, angles in the view frame are measured from the pick direction.
-				com.renvonix.geometry.TransformUV xformUV = this.trimIterator.getTransform(((com.renvonix.geometry.CircularFigureUV) c).getCenter(), newCenter);
-				com.renvonix.geometry.PointUV newStart = xformUV.transform(((com.renvonix.geometry.CircularFigureUV) c).getCenter());
+				com.renvonix.geometry.TransformUV xformUV = this.trimIterator.getTransform(c.getCenter(), newCenter);
+				com.renvonix.geometry.PointUV newStart = xformUV.transform(c.getCenter());
 				this.trimIterator.findStartPair(xformUV, newStart);
 				this.trimIterator.findEndPair(xformUV, newStart);
 			}
@@ -472,13 +472,13 @@ namespace com.renvonix.engineering.client
 			
 			public virtual void execute(System.Object instance, System.Object argument)
 			{
-				com.renvonix.geometry.PointUV newCenter = (com.renvonix.geometry.PointUV)((com.renvonix.geometry.PointUV) argument);
+				com.renvonix.geometry.PointUV newCenter = (com.renvonix.geometry.PointUV)argument;
 				com.renvonix.geometry.CircularArcUV c = (com.renvonix.geometry.CircularArcUV) instance;
 				// Handedness comes from the arc and decides which comparison direction the arc
 				// searches use.
 				this.trimIterator.setRightHanded(c.isRightHandRule());
-				com.renvonix.geometry.TransformUV xformUV = this.trimIterator.getTransform(((com.renvonix.geometry.CircularFigureUV) c).getCenter(), newCenter);
-				com.renvonix.geometry.PointUV newCenterPoint = xformUV.transform(((com.renvonix.geometry.CircularFigureUV) c).getCenter());
+				com.renvonix.geometry.TransformUV xformUV = this.trimIterator.getTransform(c.getCenter(), newCenter);
+				com.renvonix.geometry.PointUV newCenterPoint = xformUV.transform(c.getCenter());
 				com.renvonix.geometry.PointUV newStart = xformUV.transform(c.getStart());
 				com.renvonix.geometry.PointUV newEnd = xformUV.transform(c.getEnd());
 				this.trimIterator.findArcStartPair(xformUV, newCenterPoint, newStart);
@@ -517,24 +517,24 @@ namespace com.renvonix.engineering.client
 			
 			public virtual void execute(System.Object instance, System.Object argument)
 			{
-				com.renvonix.geometry.PointUV newCenter = (com.renvonix.geometry.PointUV)((com.renvonix.geometry.PointUV) argument);
+				com.renvonix.geometry.PointUV newCenter = (com.renvonix.geometry.PointUV)argument;
 				com.renvonix.geometry.EllipseUV c = (com.renvonix.geometry.EllipseUV) instance;
 				this.trimIterator.setRightHanded(true);
-				com.renvonix.geometry.PointUV oldMajorRadius = ((com.renvonix.geometry.EllipticalFigureUV) c).getMajorRadiusPoint();
+				com.renvonix.geometry.PointUV oldMajorRadius = c.getMajorRadiusPoint();
 				// The first transform aligns the major-radius direction with the reference axis.
 				// The ellipse is then rebuilt in that frame so its center can be rotated toward
 				// the pick point like a circle.
-				com.renvonix.geometry.TransformUV worldTransform = this.trimIterator.getTransform(((com.renvonix.geometry.EllipticalFigureUV) c).getCenter(), oldMajorRadius);
-				com.renvonix.geometry.PointUV oldCenter = worldTransform.transform(((com.renvonix.geometry.EllipticalFigureUV) c).getCenter());
+				com.renvonix.geometry.TransformUV worldTransform = this.trimIterator.getTransform(c.getCenter(), oldMajorRadius);
+				com.renvonix.geometry.PointUV oldCenter = worldTransform.transform(c.getCenter());
 				com.renvonix.geometry.PointUV majorRadius = worldTransform.transform(oldMajorRadius);
-				com.renvonix.geometry.PointUV minorRadius = worldTransform.transform(((com.renvonix.geometry.EllipticalFigureUV) c).getMinorRadiusPoint());
+				com.renvonix.geometry.PointUV minorRadius = worldTransform.transform(c.getMinorRadiusPoint());
 				com.renvonix.geometry.EllipseUV worldEllipse = new com.renvonix.geometry.EllipseUV(oldCenter, majorRadius, minorRadius);
 				// The pick point must go through worldTransform before xformUV is built. Otherwise
 				// the rotation angle would be measured in a different frame from the rebuilt
 				// ellipse's center.
 				com.renvonix.geometry.PointUV oldNewCenter = worldTransform.transform(newCenter);
-				com.renvonix.geometry.TransformUV xformUV = this.trimIterator.getTransform(((com.renvonix.geometry.EllipticalFigureUV) worldEllipse).getCenter(), oldNewCenter);
-				com.renvonix.geometry.PointUV newCenterPoint = xformUV.transform(((com.renvonix.geometry.EllipticalFigureUV) worldEllipse).getCenter());
+				com.renvonix.geometry.TransformUV xformUV = this.trimIterator.getTransform(worldEllipse.getCenter(), oldNewCenter);
+				com.renvonix.geometry.PointUV newCenterPoint = xformUV.transform(worldEllipse.getCenter());
 				// The view transform is worldTransform composed with xformUV. This is because
 				// intersection points are still in the ellipse's original coordinates while
 				// newCenterPoint lives in the doubly transformed frame.
@@ -574,22 +574,22 @@ namespace com.renvonix.engineering.client
 			
 			public virtual void execute(System.Object instance, System.Object argument)
 			{
-				com.renvonix.geometry.PointUV newCenter = (com.renvonix.geometry.PointUV)((com.renvonix.geometry.PointUV) argument);
+				com.renvonix.geometry.PointUV newCenter = (com.renvonix.geometry.PointUV)argument;
 				com.renvonix.geometry.EllipticalArcUV c = (com.renvonix.geometry.EllipticalArcUV) instance;
 				this.trimIterator.setRightHanded(c.isRightHandRule());
-				com.renvonix.geometry.PointUV oldMajorRadius = ((com.renvonix.geometry.EllipticalFigureUV) c).getMajorRadiusPoint();
-				com.renvonix.geometry.TransformUV worldTransform = this.trimIterator.getTransform(((com.renvonix.geometry.EllipticalFigureUV) c).getCenter(), oldMajorRadius);
-				com.renvonix.geometry.PointUV oldCenter = worldTransform.transform(((com.renvonix.geometry.EllipticalFigureUV) c).getCenter());
+				com.renvonix.geometry.PointUV oldMajorRadius = c.getMajorRadiusPoint();
+				com.renvonix.geometry.TransformUV worldTransform = this.trimIterator.getTransform(c.getCenter(), oldMajorRadius);
+				com.renvonix.geometry.PointUV oldCenter = worldTransform.transform(c.getCenter());
 				com.renvonix.geometry.PointUV majorRadius = worldTransform.transform(oldMajorRadius);
-				com.renvonix.geometry.PointUV minorRadius = worldTransform.transform(((com.renvonix.geometry.EllipticalFigureUV) c).getMinorRadiusPoint());
+				com.renvonix.geometry.PointUV minorRadius = worldTransform.transform(c.getMinorRadiusPoint());
 				com.renvonix.geometry.PointUV oldCircleStart = worldTransform.transform(c.getStart());
 				com.renvonix.geometry.PointUV oldCircleEnd = worldTransform.transform(c.getEnd());
 				// The rebuilt arc reuses the handedness that setRightHanded stored just above.
 				// setRightHanded must therefore run before this construction.
 				com.renvonix.geometry.EllipticalArcUV worldEllipticalArc = new com.renvonix.geometry.EllipticalArcUV(oldCenter, majorRadius, minorRadius, oldCircleStart, oldCircleEnd, this.trimIterator.rightHanded);
 				com.renvonix.geometry.PointUV oldNewCenter = worldTransform.transform(newCenter);
-				com.renvonix.geometry.TransformUV xformUV = this.trimIterator.getTransform(((com.renvonix.geometry.EllipticalFigureUV) worldEllipticalArc).getCenter(), oldNewCenter);
-				com.renvonix.geometry.PointUV newCenterPoint = xformUV.transform(((com.renvonix.geometry.EllipticalFigureUV) worldEllipticalArc).getCenter());
+				com.renvonix.geometry.TransformUV xformUV = this.trimIterator.getTransform(worldEllipticalArc.getCenter(), oldNewCenter);
+				com.renvonix.geometry.PointUV newCenterPoint = xformUV.transform(worldEllipticalArc.getCenter());
 				// Start and end are taken from the world-frame points, so the same single xformUV
 				// places them alongside newCenterPoint.
 				com.renvonix.geometry.PointUV newStart = xformUV.transform(oldCircleStart);

@@ -167,7 +167,7 @@ namespace com.renvonix.engineering.client
 			// state behind.
 			canTrim = false;
 			getContext().clearSelection();
-			((IBlockDefinitionSessionReplicated) getSession()).addTrim(sourcePrimitive, solution.getTrimIntersections(), solution.getTrimIndexes(), solution.getTrimParameters(), helperPoint, caseNumber);
+            getSession().addTrim(sourcePrimitive, solution.getTrimIntersections(), solution.getTrimIndexes(), solution.getTrimParameters(), helperPoint, caseNumber);
 			// Re-activating drops the solution, source and cached intersections, which were
 			// computed against geometry the trim just changed.
 			onActivate();
@@ -264,7 +264,7 @@ namespace com.renvonix.engineering.client
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -358,7 +358,7 @@ namespace com.renvonix.engineering.client
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -394,7 +394,7 @@ namespace com.renvonix.engineering.client
 					TrimIteratorTriplet nextTriplet = (TrimIteratorTriplet) it.get();
 					PointUV nextPoint = (PointUV) nextTriplet.getPair().first;
 					FigureUV nextFigure = (FigureUV) nextTriplet.getPair().second;
-					if ((int) this._enclosing.domainFinder.getDomain(nextFigure, nextPoint) == 0)
+					if (this._enclosing.domainFinder.getDomain(nextFigure, nextPoint) == 0)
 					{
 						double distanceAfterStart = indicatorParameter - nextTriplet.getParameter();
 						double distanceBeforeEnd = - distanceAfterStart;
@@ -457,7 +457,7 @@ namespace com.renvonix.engineering.client
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -522,7 +522,7 @@ namespace com.renvonix.engineering.client
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -573,7 +573,7 @@ namespace com.renvonix.engineering.client
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -660,7 +660,7 @@ namespace com.renvonix.engineering.client
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -698,7 +698,7 @@ namespace com.renvonix.engineering.client
 					FigureUV nextFigure = (FigureUV) nextTriplet.getPair().second;
 					// Only intersections whose domain is 0 count as cut points; every other domain
 					// value is ignored.
-					if ((int) this._enclosing.domainFinder.getDomain(nextFigure, nextPoint) == 0)
+					if (this._enclosing.domainFinder.getDomain(nextFigure, nextPoint) == 0)
 					{
 						double distanceFromStart = startPoint.distance(nextPoint);
 						double distanceFromEnd = endPoint.distance(nextPoint);
@@ -784,7 +784,7 @@ namespace com.renvonix.engineering.client
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -825,12 +825,12 @@ namespace com.renvonix.engineering.client
 					// The segment index is added to the local parameter to give one global
 					// parameter along the spline. Example: index 2, parameter 0.25 gives 2.25,
 					// comparable with the indicator's location parameter.
-					double nextParameter = nextTriplet.getParameter() + (double) nextIndex;
+					double nextParameter = nextTriplet.getParameter() + nextIndex;
 					double distanceAfterStart = indicatorLocationParameter - nextParameter;
 					double distanceBeforeEnd = nextParameter - indicatorLocationParameter;
 					PointUV nextPoint = (PointUV) nextTriplet.getPair().first;
 					FigureUV nextFigure = (FigureUV) nextTriplet.getPair().second;
-					if ((int) this._enclosing.domainFinder.getDomain(nextFigure, nextPoint) == 0)
+					if (this._enclosing.domainFinder.getDomain(nextFigure, nextPoint) == 0)
 					{
 						// Strictly positive gaps only: an intersection exactly at the indicator
 						// parameter is on neither side and is skipped.

@@ -381,10 +381,10 @@ namespace com.renvonix.engineering.client
 			PhysicalMaterial target = new PhysicalMaterial(densityMaterialName, materialDensity, densityMassUnits, densityDistanceUnits);
 			com.fenvovio.jgl.Sequence materials = physicalMaterialManager.getPhysicalMaterials();
 			int index = 0;
-			ForwardIterator iterator = ((com.fenvovio.jgl.Container)materials).start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			ForwardIterator iterator = materials.start();
+			while (iterator.hasMoreElements())
 			{
-				PhysicalMaterial material = (PhysicalMaterial)(object)((com.fenvovio.jgl.InputIterator)iterator).get();
+				PhysicalMaterial material = (PhysicalMaterial)iterator.get();
 				// The match tolerance is 0.000005. The first matching material wins, and -1 is
 				// returned when none match or the list is empty.
 				if (material.equals(target, 0.000005))
@@ -587,7 +587,7 @@ namespace com.renvonix.engineering.client
 			// Turns a fraction denominator back into a power-of-two precision, e.g. 16 gives
 			// log2(16) = 4. A value that is not a power of two is rounded, e.g. 12 gives 4 (about
 			// 3.58 rounded), while the factory still receives 12.
-			int precision = (int) Math.round(Math.log((double) denominator) / Math.log(2.0));
+			int precision = (int) Math.round(Math.log(denominator) / Math.log(2.0));
 			if (precision != localDimStyle.lengthPrecision)
 			{
 				localDimStyle.lengthPrecision = precision;
@@ -633,7 +633,7 @@ namespace com.renvonix.engineering.client
 			com.fenvovio.jgl.Sequence materials = physicalMaterialManager.getPhysicalMaterials();
 			// materialIndex is not range checked here; an index outside the manager's list fails
 			// in the sequence lookup. The index is stored before that lookup.
-			PhysicalMaterial material = (PhysicalMaterial)(object)materials.at(materialIndex);
+			PhysicalMaterial material = (PhysicalMaterial)materials.at(materialIndex);
 			densityMaterialName = material.getName();
 			int massUnitIndex = material.getMassUnitIndex();
 			int distanceUnitIndex = material.getDistanceUnitIndex();
@@ -746,7 +746,7 @@ namespace com.renvonix.engineering.client
 		{
 			// Same log2 mapping as setDenominator, e.g. 8 gives precision 3. A zero denominator
 			// gives negative infinity, and the int cast of that is undefined in Java terms.
-			int precision = (int) Math.round(Math.log((double) denominator) / Math.log(2.0));
+			int precision = (int) Math.round(Math.log(denominator) / Math.log(2.0));
 			if (precision != localDimStyle.dualLengthPrecision)
 			{
 				localDimStyle.dualLengthPrecision = precision;
@@ -1426,14 +1426,14 @@ namespace com.renvonix.engineering.client
 			// The long value is passed through to the style as is, and its meaning lies with
 			// DimensionStyle.
 			localDimStyle.setPrefixedProperties(properties, prefix, 14259685670912L);
-			properties.setValue(new StringBuffer().append(prefix).append("Default Units").ToString(), (object)modelUnitString);
-			properties.setValue(new StringBuffer().append(prefix).append("Volume Format").ToString(), (object)localVolumeFactory.newFormat());
-			properties.setValue(new StringBuffer().append(prefix).append("Distance Format").ToString(), (object)localDistanceFactory.newFormat());
-			properties.setValue(new StringBuffer().append(prefix).append("Angle Format").ToString(), (object)localAngleFactory.newFormat());
+			properties.setValue(new StringBuffer().append(prefix).append("Default Units").ToString(), modelUnitString);
+			properties.setValue(new StringBuffer().append(prefix).append("Volume Format").ToString(), localVolumeFactory.newFormat());
+			properties.setValue(new StringBuffer().append(prefix).append("Distance Format").ToString(), localDistanceFactory.newFormat());
+			properties.setValue(new StringBuffer().append(prefix).append("Angle Format").ToString(), localAngleFactory.newFormat());
 			properties.setValue(new StringBuffer().append(prefix).append("Mass Units").ToString(), massUnits);
 			properties.setValue(new StringBuffer().append(prefix).append("Density").ToString(), density);
 			properties.setValue(new StringBuffer().append(prefix).append("Use Density Material").ToString(), useDensityMaterial);
-			properties.setValue(new StringBuffer().append(prefix).append("Density Material Name").ToString(), (object)densityMaterialName);
+			properties.setValue(new StringBuffer().append(prefix).append("Density Material Name").ToString(), densityMaterialName);
 			properties.setValue(new StringBuffer().append(prefix).append("Density Mass Units").ToString(), densityMassUnits);
 			properties.setValue(new StringBuffer().append(prefix).append("Density Distance Units").ToString(), densityDistanceUnits);
 			properties.setValue(new StringBuffer().append(prefix).append("Auto Explode Distance").ToString(), autoExplodeDistance);
@@ -1443,11 +1443,11 @@ namespace com.renvonix.engineering.client
 			// read back.
 			properties.setValue(new StringBuffer().append(prefix).append("Distance Increment V7").ToString(), distanceIncrements);
 			properties.setValue(new StringBuffer().append(prefix).append("Text Size In Points").ToString(), isTextSizeInPoints);
-			properties.setValue(new StringBuffer().append(prefix).append("Use Adaptive Meshing").ToString(), (object)new Boolean(useAdaptiveMeshing));
-			properties.setValue(new StringBuffer().append(prefix).append("Segments Per Circle").ToString(), (object)new Integer(segmentsPerCircle));
-			properties.setValue(new StringBuffer().append(prefix).append("Mass Properties Accuracy").ToString(), (object)new Double(massPropertiesAccuracy));
-			properties.setValue(new StringBuffer().append(prefix).append("Mass Format").ToString(), (object)localMassFactory.newFormat());
-			properties.setValue(new StringBuffer().append(prefix).append("Dual Distance Format").ToString(), (object)localDualDistanceFactory.newFormat());
+			properties.setValue(new StringBuffer().append(prefix).append("Use Adaptive Meshing").ToString(), new Boolean(useAdaptiveMeshing));
+			properties.setValue(new StringBuffer().append(prefix).append("Segments Per Circle").ToString(), new Integer(segmentsPerCircle));
+			properties.setValue(new StringBuffer().append(prefix).append("Mass Properties Accuracy").ToString(), new Double(massPropertiesAccuracy));
+			properties.setValue(new StringBuffer().append(prefix).append("Mass Format").ToString(), localMassFactory.newFormat());
+			properties.setValue(new StringBuffer().append(prefix).append("Dual Distance Format").ToString(), localDualDistanceFactory.newFormat());
 			properties.setValue(new StringBuffer().append(prefix).append("Show Equations").ToString(), showEquations);
 		}
 
