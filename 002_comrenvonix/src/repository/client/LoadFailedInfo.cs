@@ -19,7 +19,7 @@ namespace com.renvonix.repository.client
 		public override System.String ToString()
 		{
 			// Throws if repositoryInfo or its identifier is null.
-			return new java.lang.StringBuffer().append("LoadFailedInfo: repository name=").append(repositoryInfo.identifier.name).append(",exception=").append((System.Object) exception).ToString();
+			return new java.lang.StringBuffer().append("LoadFailedInfo: repository name=").append(repositoryInfo.identifier.name).append(",exception=").append(exception).ToString();
 		}
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 [JavaFlags(4227077)]

@@ -120,8 +120,8 @@ namespace com.renvonix.repository.client
 			Orb orb = Orb.getSingleton();
 			// The workspace must be moved local before narrowing so its storage file can be read
 			// from this machine.
-			orb.moveObjectLocal((IRemote)workspace);
-			SerializedWorkspace localWorkspace = (SerializedWorkspace)orb.narrow((IRemote)workspace);
+			orb.moveObjectLocal(workspace);
+			SerializedWorkspace localWorkspace = (SerializedWorkspace)orb.narrow(workspace);
 			java.io.File storageFile = localWorkspace.getStorageFile();
 			com.ms.wfc.io.File.copyOver(storageFile.getAbsolutePath(), filePathOnDisk);
 		}

@@ -40,7 +40,7 @@ namespace com.renvonix.repository.client
 			// The target is cast to IRemoteObservable at each call. If the wrapped repository does
 			// not implement it, every observer method throws an invalid cast instead of doing
 			// nothing.
-			return ((com.renvonix.net.IRemoteObservable)targetRepository).addWeakObserver(observer);
+			return targetRepository.addWeakObserver(observer);
 		}
 
 		/// <summary>
@@ -49,12 +49,12 @@ namespace com.renvonix.repository.client
 		/// </summary>
 		public void deleteObserver(IRemoteObserver observer)
 		{
-			((com.renvonix.net.IRemoteObservable)targetRepository).deleteObserver(observer);
+            targetRepository.deleteObserver(observer);
 		}
 
 		public bool addObserver(IRemoteObserver observer)
 		{
-			return ((com.renvonix.net.IRemoteObservable)targetRepository).addObserver(observer);
+			return targetRepository.addObserver(observer);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]

@@ -390,7 +390,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				// Adding anything to the recycle bin switches its icon to the non-empty image.
 				if (parentFolder.isRecycleBin())
 				{
-					folderAlerter.noteChanges(new RecycleBinImageEvent(((Thumbnail) parentFolder).getReference(), false));
+					folderAlerter.noteChanges(new RecycleBinImageEvent(parentFolder.getReference(), false));
 				}
 			}
 		}
@@ -451,7 +451,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				
 				if (parentFolder.isRecycleBin())
 				{
-					folderAlerter.noteChanges(new RecycleBinImageEvent(((Thumbnail) parentFolder).getReference(), false));
+					folderAlerter.noteChanges(new RecycleBinImageEvent(parentFolder.getReference(), false));
 				}
 			}
 		}
@@ -1077,11 +1077,11 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				IRepository repository = RepositoryProviderManager.getSingleton().getRepository(userContext, reference.getRepositoryIdentifier());
 				// A forwarding exception replaces the reference and retries. A forwarding cycle
 				// would loop here forever.
-				return (RepositoryVersionReference) repository.getCurrentRepositoryReference(userContext, reference);
+				return repository.getCurrentRepositoryReference(userContext, reference);
 			}
 			catch (ForwardingAddressException e)
 			{
-				reference = (RepositoryReference) e.getRepositoryReference();
+				reference = e.getRepositoryReference();
 			}
 		}
 	}
@@ -1466,10 +1466,10 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		if (forUpdate)
 		{
 			// For update, the version is checked out before the versioned workspace is read.
-			checkOutItem((RepositoryReference) version, true);
+			checkOutItem(version, true);
 		}
-		IRepository repo = RepositoryProviderManager.getSingleton().getRepository(userContext, ((RepositoryReference) version).getRepositoryIdentifier());
-		return (ISerializedWorkspace) repo.getItemVersionWorkspace(userContext, (RepositoryReference) version, version.getVersionNumber(), forUpdate);
+		IRepository repo = RepositoryProviderManager.getSingleton().getRepository(userContext, version.getRepositoryIdentifier());
+		return repo.getItemVersionWorkspace(userContext, version, version.getVersionNumber(), forUpdate);
 	}
 
 	/// <summary>Gets a workspace from an item's version for the specified user. </summary>
@@ -1490,10 +1490,10 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		if (forUpdate)
 		{
-			checkOutItem(callerContext, (RepositoryReference) version, true);
+			checkOutItem(callerContext, version, true);
 		}
-		IRepository repo = RepositoryProviderManager.getSingleton().getRepository(callerContext, ((RepositoryReference) version).getRepositoryIdentifier());
-		return (ISerializedWorkspace) repo.getItemVersionWorkspace(callerContext, (RepositoryReference) version, version.getVersionNumber(), forUpdate);
+		IRepository repo = RepositoryProviderManager.getSingleton().getRepository(callerContext, version.getRepositoryIdentifier());
+		return repo.getItemVersionWorkspace(callerContext, version, version.getVersionNumber(), forUpdate);
 	}
 	/// <summary>Is any active repository writable?
 	///
@@ -1862,7 +1862,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		//empty folder, replace icon
 		if (folder.isRecycleBin())
 		{
-			folderAlerter.noteChanges(new RecycleBinImageEvent(((Thumbnail) folder).getReference(), true));
+			folderAlerter.noteChanges(new RecycleBinImageEvent(folder.getReference(), true));
 		}
 	}
 	/// <summary>Removes a folder thumbnail, not descending in the thumbnail direction. </summary>
@@ -1892,7 +1892,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			itemAlerter.noteChanges(event_Renamed);
 			if (emptyFolder)
 			{
-				folderAlerter.noteChanges(new RecycleBinImageEvent(((Thumbnail) parentFolder).getReference(), emptyFolder));
+				folderAlerter.noteChanges(new RecycleBinImageEvent(parentFolder.getReference(), emptyFolder));
 			}
 		}
 		return folder;
@@ -1934,7 +1934,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				if (parentFolder.isRecycleBin() && (parentFolder.getItems().size() == 0) && (parentFolder.getFolders().size() == 0))
 				{
 					//empty folder, replace icon
-					folderAlerter.noteChanges(new RecycleBinImageEvent(((Thumbnail) parentFolder).getReference(), true));
+					folderAlerter.noteChanges(new RecycleBinImageEvent(parentFolder.getReference(), true));
 				}
 			}
 		}
@@ -1992,7 +1992,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		{
 			// If the folder is already cached it is updated in place. Otherwise it is added as a
 			// copy under its original parent.
-			getFolder(((Thumbnail) restoredFolder).getReference());
+			getFolder(restoredFolder.getReference());
 			_this.updateFolder(restoredFolder);
 		}
 		catch (RepositoryException)
@@ -2006,11 +2006,11 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		FolderThumbnail recycleBin = getFolder(recycleBinParser.getFolderReference());
 		if (recycleBin.getItems().size() == 0 && recycleBin.getFolders().size() == 0)
 		{
-			folderAlerter.noteChanges(new RecycleBinImageEvent(((Thumbnail) recycleBin).getReference(), true));
+			folderAlerter.noteChanges(new RecycleBinImageEvent(recycleBin.getReference(), true));
 		}
 		if (result == null)
 		{
-			result = ((Thumbnail) restoredFolder).getReference();
+			result = restoredFolder.getReference();
 		}
 		return result;
 	}
@@ -2029,7 +2029,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		FolderThumbnail recycleBin = getFolder(recycleBinParser.getFolderReference());
 		if (recycleBin.getItems().size() == 0 && recycleBin.getFolders().size() == 0)
 		{
-			folderAlerter.noteChanges(new RecycleBinImageEvent(((Thumbnail) recycleBin).getReference(), true));
+			folderAlerter.noteChanges(new RecycleBinImageEvent(recycleBin.getReference(), true));
 		}
 		return result;
 	}
@@ -2204,7 +2204,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	public virtual void  updateFolderThumbnail(FolderThumbnail updatedFolder)
 	{
 		RepositoryContext _this = this;
-		ReferenceParser refParser = new ReferenceParser(((Thumbnail) updatedFolder).getReference());
+		ReferenceParser refParser = new ReferenceParser(updatedFolder.getReference());
 		string parentFolderReference = refParser.getParentFolderReference();
 		_this.updateFolder(updatedFolder);
 		folderAlerter.noteChanges(new UpdateFolderEvent(parentFolderReference, updatedFolder));
@@ -2233,7 +2233,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	public virtual void  updateRootFolder(FolderThumbnail updatedFolder)
 	{
 		RepositoryContext _this = this;
-		string key = _this.getFolderKey(((Thumbnail) updatedFolder).getReference());
+		string key = _this.getFolderKey(updatedFolder.getReference());
 		FolderThumbnail cachedFolder = (FolderThumbnail) thumbnailMap.get(key);
 		if (cachedFolder != null)
 		{
@@ -2883,7 +2883,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				// A folder whose subfolders have not been loaded is fetched from the repository
 				// again.
 				IRepository repository = getRepository(rootFolder.getRepositoryIdentifier());
-				rootFolder = repository.getFoldersOnly(userContext, ((Thumbnail) rootFolder).getReference());
+				rootFolder = repository.getFoldersOnly(userContext, rootFolder.getReference());
 				_this.updateFolder(rootFolder);
 			}
 		}
@@ -3192,12 +3192,12 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	private void  registerFolder(FolderThumbnail folder)
 	{
 		RepositoryContext _this = this;
-		string key = _this.getFolderKey(((Thumbnail) folder).getReference());
+		string key = _this.getFolderKey(folder.getReference());
 		// Folder keys have to be unique. If registration collides, an exception is thrown, but the
 		// new folder has already replaced the old one in the map.
 		if (thumbnailMap.put(key, folder) != null)
 		{
-			throw new RepositoryException("ERR_REPO_MAP_COLLISION_FOLDER", ((Thumbnail) folder).getReference());
+			throw new RepositoryException("ERR_REPO_MAP_COLLISION_FOLDER", folder.getReference());
 		}
 	}
 	/// <summary>Registers an item thumbnail. </summary>
@@ -3363,7 +3363,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	private FolderThumbnail updateFolder(FolderThumbnail updatedFolder)
 	{
 		RepositoryContext _this = this;
-		FolderThumbnail cachedFolder = _this.getFolder(((Thumbnail) updatedFolder).getReference());
+		FolderThumbnail cachedFolder = _this.getFolder(updatedFolder.getReference());
 		
 		//unregister cached folder
 		_this.unregisterChildren(cachedFolder);
@@ -3407,7 +3407,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	private FolderThumbnail updateFoldersItems(FolderThumbnail updatedFolder)
 	{
 		RepositoryContext _this = this;
-		FolderThumbnail cachedFolder = _this.getFolder(((Thumbnail) updatedFolder).getReference());
+		FolderThumbnail cachedFolder = _this.getFolder(updatedFolder.getReference());
 		
 		//unregister cached items and remove them
 		ForwardIterator items = cachedFolder.getItems().start();
@@ -3645,7 +3645,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 						RepositoryContext.RepositoryData data = (RepositoryContext.RepositoryData) context.repositoryMap.remove(identifier);
 						if (data != null)
 						{
-							string reference = ((Thumbnail) data.rootFolder).getReference();
+							string reference = data.rootFolder.getReference();
 							event_Renamed = new RemoveRepositoryEvent(reference);
 							bool notFound = true;
 							SListIterator references = context.rootReferenceList.begin();
@@ -3675,7 +3675,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 							// Children are unregistered before the root, so no descendant key is
 							// left behind in thumbnailMap.
 							context.unregisterChildren(data.rootFolder);
-							context.unregisterFolder(((Thumbnail) data.rootFolder).getReference(), false);
+							context.unregisterFolder(data.rootFolder.getReference(), false);
 						}
 					}
 					else

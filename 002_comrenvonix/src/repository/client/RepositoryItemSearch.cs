@@ -79,16 +79,16 @@ namespace com.renvonix.repository.client
 			// The working copy shrinks as items are found, which lets later repositories be asked
 			// only for what is still missing and lets the loop end early once nothing is left.
 			SList itemsToFindCopy = new SList();
-			ForwardIterator iter = (ForwardIterator) itemsToFind.start();
+			ForwardIterator iter = itemsToFind.start();
 			while (!iter.atEnd())
 			{
 				itemsToFindCopy.add(iter.nextElement());
 			}
 			
 			// one progress step per repository
-			busyBody.startInternal((long) repositoryList.size());
+			busyBody.startInternal(repositoryList.size());
 			
-			ForwardIterator repoEnum = (ForwardIterator) repositoryList.start();
+			ForwardIterator repoEnum = repositoryList.start();
 			// Cancellation is only checked between repositories, so a stop request takes effect
 			// after the current doVersionsExist call returns.
 			while (!repoEnum.atEnd() && !wasCanceled && itemsToFindCopy.size() > 0)
@@ -102,7 +102,7 @@ namespace com.renvonix.repository.client
 					HashMap hm = repo.doVersionsExist(userContext, itemsToFindCopy );
 					
 					// add the result of each item to the local one		
-					ForwardIterator resultHashMapEnum = (ForwardIterator) hm.start();
+					ForwardIterator resultHashMapEnum = hm.start();
 					while (!resultHashMapEnum.atEnd())
 					{
 						Pair nextPair = (Pair) resultHashMapEnum.nextElement();

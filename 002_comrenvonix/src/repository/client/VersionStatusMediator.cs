@@ -41,7 +41,7 @@ namespace com.renvonix.repository.client
 		/// key, and any other value leaves the profile untouched.
 		/// </summary>
 		private  java.lang.Integer secureObjectType;
-		public VersionStatusMediator( UserContext userContext, IVersionUpdateFunction updateFunction, java.lang.Integer workspaceType) : base((MediatorContext) null)
+		public VersionStatusMediator( UserContext userContext, IVersionUpdateFunction updateFunction, java.lang.Integer workspaceType) : base(null)
 		{
 			initializing = true;
 			this.updateFunction = updateFunction;
@@ -85,10 +85,10 @@ namespace com.renvonix.repository.client
 		}
 		virtual public  void  chooseAllLatestVersions()
 		{
-			 ForwardIterator iterator = ((Container) statuses).start();
-			while (!((InputIterator)iterator).atEnd())
+			 ForwardIterator iterator = statuses.start();
+			while (!iterator.atEnd())
 			{
-				((VersionStatus) (object)((java.util.Enumeration) iterator).nextElement()).chooseLatestVersion();
+				((VersionStatus)iterator.nextElement()).chooseLatestVersion();
 			}
 		}
 		/// <summary>
@@ -109,11 +109,11 @@ namespace com.renvonix.repository.client
 		/// </summary>
 		virtual public  VersionStatus findVersionStatus(RepositoryVersionReference childRvr, RepositoryVersionReference parentRvr)
 		{
-			 ForwardIterator iterator = ((Container) statuses).start();
-			while (!((InputIterator)iterator).atEnd())
+			 ForwardIterator iterator = statuses.start();
+			while (!iterator.atEnd())
 			{
-				 VersionStatus status = (VersionStatus) (object)((java.util.Enumeration) iterator).nextElement();
-				if (((RepositoryReference) status.getOriginal()).Equals((RepositoryReference) childRvr) && ((RepositoryReference) status.getParentReference()).Equals((RepositoryReference) parentRvr))
+				 VersionStatus status = (VersionStatus)iterator.nextElement();
+				if (status.getOriginal().Equals(childRvr) && status.getParentReference().Equals(parentRvr))
 				{
 					 VersionStatus tempRet =  status;
 
@@ -210,7 +210,7 @@ namespace com.renvonix.repository.client
 						actualReference = status.getActual();
 					if (actualReference != null)
 					{
-						RepositoryIdentifier id = ((RepositoryReference) actualReference).getRepositoryIdentifier();
+						RepositoryIdentifier id = actualReference.getRepositoryIdentifier();
 						IRepository repo = RepositoryContext.getSingleton().getRepository(id);
 						// An Integer from the map stops the descent for this reference. A null
 						// result falls back to asking the repository.
@@ -222,13 +222,13 @@ namespace com.renvonix.repository.client
 							{
 								includes = repo.getConstituents(userContext, actualReference);
 							}
-							ForwardIterator cit = ((Container) includes).start();
-							while (!((InputIterator)cit).atEnd())
+							ForwardIterator cit = includes.start();
+							while (!cit.atEnd())
 							{
 								RepositoryVersionReference cRef = null;
 								NameValuePair nameValue = null;            
 								System.String constituentID = null;
-								System.Object elem = ((java.util.Enumeration) cit).nextElement();
+								System.Object elem = cit.nextElement();
 								if (elem is RepositoryVersionReference)
 								{
 									cRef = (RepositoryVersionReference) elem;
@@ -238,7 +238,7 @@ namespace com.renvonix.repository.client
 									nameValue = (NameValuePair) elem;
 									// An empty value means the reference text is carried in the
 									// name instead.
-									constituentID = (System.String)(((System.String) nameValue.getValue()).Length <= 0 ? (System.Object) nameValue.getName() : nameValue.getValue());
+									constituentID = (System.String)(((System.String) nameValue.getValue()).Length <= 0 ? nameValue.getName() : nameValue.getValue());
 									cRef = RepositoryVersionReference.fromString(constituentID);
 								}                
 								VersionStatus cStatus = findVersionStatus(cRef, actualReference);
@@ -248,13 +248,13 @@ namespace com.renvonix.repository.client
 									// repository is asked only when the map has none.
 									RepositoryVersionReference current = constituentMap.getCurrentVersion(cRef);
 									if (current == null)
-										current = repo.getCurrentRepositoryReference(userContext, (RepositoryReference) cRef);
+										current = repo.getCurrentRepositoryReference(userContext, cRef);
 									cStatus = new VersionStatus(this, cRef, actualReference, current);
 								}
 								
 								// Items are compared without their version, so every version of
 								// the same item matches.
-								if (((RepositoryReference) cRef.getRepositoryItemReference()).Equals((RepositoryReference) oldStatus.getActual().getRepositoryItemReference()))
+								if (cRef.getRepositoryItemReference().Equals(oldStatus.getActual().getRepositoryItemReference()))
 								{
 									cStatus.chooseLatestVersion();
 									getStatusList().add(cStatus);
@@ -305,10 +305,10 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override  void  commitPendingChanges()
 		{
-			 ForwardIterator iterator = ((Container) statuses).start();
-			while (!((InputIterator)iterator).atEnd())
+			 ForwardIterator iterator = statuses.start();
+			while (!iterator.atEnd())
 			{
-				((VersionStatus) (object)((java.util.Enumeration) iterator).nextElement()).update(updateFunction);
+				((VersionStatus)iterator.nextElement()).update(updateFunction);
 			}
 			 // Which key is written depends on the workspace type, in the same way checkAutoUpdate
 			 // reads it.
@@ -344,10 +344,10 @@ namespace com.renvonix.repository.client
 			anyOutdated = false;
 			anyNotFound = false;
 			anyToBeSaved = false;
-			 ForwardIterator iterator = ((Container) statuses).start();
-			while (!((InputIterator)iterator).atEnd())
+			 ForwardIterator iterator = statuses.start();
+			while (!iterator.atEnd())
 			{
-				 VersionStatus status = (VersionStatus) (object)((java.util.Enumeration) iterator).nextElement();
+				 VersionStatus status = (VersionStatus)iterator.nextElement();
 				anyOutdated |= status.isOutdated();
 				 bool temp =  anyNotFound;
 
@@ -367,7 +367,7 @@ namespace com.renvonix.repository.client
 				anyNotFound = temp2;
 				// An original that is still a temporary reference means the design has not been
 				// saved yet.
-				anyToBeSaved |= ((RepositoryReference) status.getOriginal()).isTemporaryReference();
+				anyToBeSaved |= status.getOriginal().isTemporaryReference();
 			}
 		}
 		/// <summary>
@@ -420,17 +420,17 @@ namespace com.renvonix.repository.client
 					RepositoryVersionReference actualReference = status.getActual();
 					if (actualReference != null)
 					{
-						RepositoryIdentifier id = ((RepositoryReference) actualReference).getRepositoryIdentifier();
+						RepositoryIdentifier id = actualReference.getRepositoryIdentifier();
 						IRepository repo = RepositoryProviderManager.getSingleton().getRepository(userContext, id);
 						Sequence constituents = repo.getConstituents(userContext, actualReference);
-						ForwardIterator cit = ((Container) constituents).start();
-						while (!((InputIterator)cit).atEnd())
+						ForwardIterator cit = constituents.start();
+						while (!cit.atEnd())
 						{
 
 							// Every element must be a NameValuePair, otherwise the cast throws.
-							NameValuePair nameValue = (NameValuePair) (object)((java.util.Enumeration) cit).nextElement();
+							NameValuePair nameValue = (NameValuePair)cit.nextElement();
 
-							System.String constituentID = (System.String)(((System.String) nameValue.getValue()).Length <= 0 ? (System.Object) nameValue.getName() : nameValue.getValue());
+							System.String constituentID = (System.String)(((System.String) nameValue.getValue()).Length <= 0 ? nameValue.getName() : nameValue.getValue());
 
 
 							RepositoryVersionReference cRef = RepositoryVersionReference.fromString(constituentID);
