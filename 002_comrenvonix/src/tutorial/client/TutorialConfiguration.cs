@@ -39,7 +39,7 @@ namespace com.renvonix.tutorial.client {
         public override void deserialize() {
             HashMap tutorials = TutorialContext.getSingleton().getAllTutorials();
             moveToRoot(@"TutorialConfiguration");
-            String version = (String)getAttribute(@"schemaVersion");
+            String version = getAttribute(@"schemaVersion");
             if (version == null || StringImpl.length(StringImpl.trim(version)) <= 0) {
                 ApplicationContext.log(@"Tutorial configuration file did not specify a ""schemaVersion"".");
             }
@@ -50,10 +50,10 @@ namespace com.renvonix.tutorial.client {
                 while (moveToNextChild()) {
                     if (iterateChildren(@"Tutorial")) {
                         while (moveToNextChild()) {
-                            String uniqueID = (String)getAttribute(@"uniqueID");
+                            String uniqueID = getAttribute(@"uniqueID");
                             // A missing or non-numeric downloadedVersion throws here and ends the
                             // whole read.
-                            int downloadedVersion = java.lang.Integer.parseInt((String)getAttribute(@"downloadedVersion"));
+                            int downloadedVersion = java.lang.Integer.parseInt(getAttribute(@"downloadedVersion"));
                             Tutorial t = (Tutorial)tutorials.get(uniqueID);
                             if (t != null) {
                                 t.setDownloadedVersionNumber(downloadedVersion);

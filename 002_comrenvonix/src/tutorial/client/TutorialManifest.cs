@@ -29,7 +29,7 @@ namespace com.renvonix.tutorial.client {
         public override void deserialize() {
             TutorialManifest thisTutorialConfig = this;
             moveToRoot(@"TutorialManifest");
-            String ms = (String)getAttribute(@"manifestVersion");
+            String ms = getAttribute(@"manifestVersion");
             if (ms == null || StringImpl.length(StringImpl.trim(ms)) <= 0) {
                 ApplicationContext.log(@"Tutorial configuration file did not specify a ""manifestVersion"".");
             }
@@ -41,9 +41,9 @@ namespace com.renvonix.tutorial.client {
                     // Tutorial[] tutorials
                     Array tutorials = new Array();
                     // String folderName
-                    String folderName = (String)getAttribute(@"folderName");
+                    String folderName = getAttribute(@"folderName");
                     // String uniqueID
-                    String uniqueID = (String)getAttribute(@"uniqueID");
+                    String uniqueID = getAttribute(@"uniqueID");
                     if (iterateChildren(@"Tutorial")) {
                         while (moveToNextChild()) {
                             // Properties properties
@@ -127,11 +127,11 @@ namespace com.renvonix.tutorial.client {
         } //readSortingID
         
         private void readTutorialAttributes(java.util.Properties properties) {
-            String s = (String)getAttribute(@"tutorialType");
+            String s = getAttribute(@"tutorialType");
             // Only "standard", in any case, makes a tutorial standard; any other value, or no
             // value, makes it non-standard.
             String type = s == null || !StringImpl.equals(StringImpl.toLowerCase(s), @"standard") ? @"false" : @"true";
-            String fileName = (String)getAttribute(@"fileName");
+            String fileName = getAttribute(@"fileName");
             String fileNameAndExt = com.ms.wfc.io.File.getExtension(fileName);
             // A file name without an extension gets ".chm", so it is then treated as a help file.
             if (fileNameAndExt == null || StringImpl.length(fileNameAndExt) == 0) {
