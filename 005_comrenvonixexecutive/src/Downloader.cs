@@ -30,7 +30,7 @@ namespace com.renvonix.executive
 				System.String[] files = downloadDir.list();
 				for (int i = 0; files != null && i < files.Length; i++)
 				{
-					java.io.File file = new java.io.File(downloadDir.getAbsolutePath() + java.io.File.separator + (System.String) files[i]);
+					java.io.File file = new java.io.File(downloadDir.getAbsolutePath() + java.io.File.separator + files[i]);
 					if (file.isFile())
 						file.delete();
 				}

@@ -18,7 +18,7 @@ namespace com.renvonix.executive
 		
 		public readonly OutputStream stream;
 		
-		private long totalWriteCount = (long) 0;
+		private long totalWriteCount = 0;
 		
 		public ProgressOutputStream(System.String progressMessage, long totalLength, IUserInterface ui, OutputStream stream)
 		{

@@ -56,9 +56,9 @@ namespace com.renvonix.executive
 			controls.addElement(control);
 			// The control takes the form's back color, fore color and font before it is added, so
 			// pages need not style each control.
-			control.setBackColor(((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getBackColor());
-			control.setForeColor(((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getForeColor());
-			control.setFont(((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getFont());
+			control.setBackColor(SplashForm.getSingleton().getBackColor());
+			control.setForeColor(SplashForm.getSingleton().getForeColor());
+			control.setFont(SplashForm.getSingleton().getFont());
 			SplashForm.getSingleton().add(control);
 		}
 		
@@ -110,13 +110,13 @@ namespace com.renvonix.executive
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public int getFontHeight()
 		{
-			return ((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getFont().getFontMetrics().height;
+			return SplashForm.getSingleton().getFont().getFontMetrics().height;
 		}
 
         [com.ms.vjsharp.cor.JavaFlags(20)]
         public int getFontMaxWidth()
         {
-            return ((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getFont().getFontMetrics().maxWidth;
+            return SplashForm.getSingleton().getFont().getFontMetrics().maxWidth;
         }
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
@@ -147,10 +147,10 @@ namespace com.renvonix.executive
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public com.ms.wfc.ui.Point getTextSize(bool useBoldFont, string @string)
 		{
-			com.ms.wfc.ui.Font font = (useBoldFont) == false?((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getFont():SplashForm.getSingleton().getBoldFont();
+			com.ms.wfc.ui.Font font = (useBoldFont) == false? SplashForm.getSingleton().getFont():SplashForm.getSingleton().getBoldFont();
             // Measuring uses a fresh Graphics. Its font is set back and it is disposed in finally,
             // even if measuring throws.
-            com.ms.wfc.ui.Graphics graphics = ((com.ms.wfc.ui.Control) SplashForm.getSingleton()).createGraphics();
+            com.ms.wfc.ui.Graphics graphics = SplashForm.getSingleton().createGraphics();
 			com.ms.wfc.ui.Font tmp_font = graphics.getFont();
 			graphics.setFont(font);
 			com.ms.wfc.ui.Point size;
@@ -169,8 +169,8 @@ namespace com.renvonix.executive
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public com.ms.wfc.ui.Point getTextSize(bool useBoldFont, string @string, int width)
 		{
-            com.ms.wfc.ui.Font font = (useBoldFont == false) ? ((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getFont() : SplashForm.getSingleton().getBoldFont();
-            com.ms.wfc.ui.Graphics graphics = ((com.ms.wfc.ui.Control) SplashForm.getSingleton()).createGraphics();
+            com.ms.wfc.ui.Font font = (useBoldFont == false) ? SplashForm.getSingleton().getFont() : SplashForm.getSingleton().getBoldFont();
+            com.ms.wfc.ui.Graphics graphics = SplashForm.getSingleton().createGraphics();
 			com.ms.wfc.ui.Font tmp_font = graphics.getFont();
 			graphics.setFont(font);
 			com.ms.wfc.ui.Point size;

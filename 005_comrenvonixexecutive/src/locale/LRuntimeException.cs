@@ -97,7 +97,7 @@ namespace com.renvonix.executive.locale
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public System.String getDefaultMessage()
 		{
-			return LException.getDefaultMessage((java.lang.Throwable) this);
+			return LException.getDefaultMessage(this);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
@@ -120,7 +120,7 @@ namespace com.renvonix.executive.locale
 		{
 			// Message text is produced by LException, so this class and LException share one
 			// message rule.
-			return LException.getMessage((java.lang.Throwable) this);
+			return LException.getMessage(this);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
@@ -142,19 +142,19 @@ namespace com.renvonix.executive.locale
 		{
 			// All three printStackTrace overloads delegate to LException so the inner exception is
 			// printed too.
-			LException.printCompleteStackTrace((java.lang.Throwable) this);
+			LException.printCompleteStackTrace(this);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		public override void  printStackTrace(java.io.PrintStream stream)
 		{
-			LException.printCompleteStackTrace(stream, (java.lang.Throwable) this);
+			LException.printCompleteStackTrace(stream, this);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		public override void  printStackTrace(java.io.PrintWriter writer)
 		{
-			LException.printCompleteStackTrace(writer, (java.lang.Throwable) this);
+			LException.printCompleteStackTrace(writer, this);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		

@@ -594,7 +594,7 @@ namespace com.renvonix.executive.locale {
 
         public static IResourceSet depersistProperties(string filePath) {
             RenvonixResourceManager resourceManager
-                = (RenvonixResourceManager)createResourceManager(filePath);
+                = createResourceManager(filePath);
             return resourceManager.getResourceSet();
         }
 
