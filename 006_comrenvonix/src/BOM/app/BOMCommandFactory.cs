@@ -16,7 +16,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new AlignmentCommand(editor, alignment);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class AlignmentCommand:MenuCommand
 		{
@@ -83,7 +83,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new AppendRowCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class AppendRowCommand:MenuCommand
 		{
@@ -105,7 +105,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new AutoFitCommand(rowOrCol,editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class AutoFitCommand:MenuCommand
 		{
@@ -160,7 +160,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new BottomUpCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class BottomUpCommand:MenuCommand
 		{
@@ -169,7 +169,7 @@ namespace com.renvonix.BOM.app
 			public  override void  execute()
 			{
 				(this.editor.getSession()).invertTable();
-				((com.renvonix.utils.Notable)this.getAlerter()).noteChanges();
+                this.getAlerter().noteChanges();
 			}
 			public override bool isActive() 
 			{
@@ -200,7 +200,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new ClearSelectionCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class ClearSelectionCommand:MenuCommand
 		{
@@ -324,7 +324,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new CustomToolbarsCommand(editorIn);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class CustomToolbarsCommand:MenuCommand
 		{
@@ -348,7 +348,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new SelectToolbarsCommand(editorIn);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class SelectToolbarsCommand:MenuCommand
 		{
@@ -373,7 +373,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new DataAlignmentCommand(editor,alignment);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class DataAlignmentCommand:MenuCommand
 		{
@@ -441,7 +441,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new DataFontCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class DataFontCommand:MenuCommand
 		{
@@ -476,7 +476,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new DeleteCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class DeleteCommand:MenuCommand
 		{
@@ -521,7 +521,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new DeleteRowsCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class DeleteRowsCommand:MenuCommand
 		{
@@ -569,7 +569,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new DeleteColumnsCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class DeleteColumnsCommand:MenuCommand
 		{
@@ -606,7 +606,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new FontCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class FontCommand:MenuCommand
 		{
@@ -666,7 +666,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new HeaderAlignmentCommand(editor,alignment);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class HeaderAlignmentCommand:MenuCommand
 		{
@@ -733,7 +733,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new HeaderFontCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class HeaderFontCommand:MenuCommand
 		{
@@ -768,7 +768,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new HideColumnsCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class HideColumnsCommand:MenuCommand
 		{
@@ -801,7 +801,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new HideRowsCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class HideRowsCommand:MenuCommand
 		{
@@ -861,7 +861,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new InsertColumnCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class InsertColumnCommand:MenuCommand
 		{
@@ -933,14 +933,14 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new PrintBOMCommand(editorIn);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public static MenuCommand newPrintPreview(BOMEditor editorIn) 
 		{
 			MenuCommand cmd = new PrintPreviewCommand(editorIn);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public  static  void  printBOM(BOMEditor editorIn, int hDC, int nCopies, double scale, double inputMargin, com.ms.win32.DOCINFO inputDocInfo) 
 		{
@@ -998,7 +998,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new OptionsCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class OptionsCommand:MenuCommand
 		{
@@ -1018,7 +1018,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new RefreshCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class RefreshCommand:MenuCommand
 		{
@@ -1038,7 +1038,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new ResequenceItemsCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class ResequenceItemsCommand:MenuCommand
 		{
@@ -1058,7 +1058,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new SortItemsCommand(editor,ascending);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class SortItemsCommand:MenuCommand
 		{
@@ -1098,7 +1098,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new SetRowHeightCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class SetRowHeightCommand:MenuCommand
 		{
@@ -1223,7 +1223,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new TableStyleCommand(editor,tableStyle);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class TableStyleCommand:MenuCommand
 		{
@@ -1233,7 +1233,7 @@ namespace com.renvonix.BOM.app
 			public override void execute() 
 			{
 				(this.editor.getSession()).setTableStyle(this.tableStyle);
-				((com.renvonix.utils.Notable)this.getAlerter()).noteChanges();
+                this.getAlerter().noteChanges();
 			}
 			
 			public override bool isActive() 
@@ -1275,7 +1275,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new UnhideRowsCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class UnhideRowsCommand:MenuCommand
 		{
@@ -1333,7 +1333,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new UnhideColumnsCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class UnhideColumnsCommand:MenuCommand
 		{
@@ -1368,7 +1368,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new UpdateTableCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class UpdateTableCommand:MenuCommand
 		{
@@ -1384,7 +1384,7 @@ namespace com.renvonix.BOM.app
 					// cursor is restored even if the update throws.
 					bool canEdit=((this.editor.getSession()).updateTable(ClientContext.getSingleton().getUserContext()));
 					this.editor.setCanEdit(canEdit);
-					((com.renvonix.utils.Notable)this.editor.getChangeAlerter()).noteChanges();
+                    this.editor.getChangeAlerter().noteChanges();
 				}
 				finally
 				{
@@ -1395,7 +1395,7 @@ namespace com.renvonix.BOM.app
 			public override bool isAvailable() 
 			{
 				// Available only when this session is its own root session.
-				return ((object)((this.editor.getSession()).getRootSession()))==((object)(this.editor.getSession()));
+				return (this.editor.getSession()).getRootSession() == this.editor.getSession();
 				
 			}
 			public UpdateTableCommand(BOMEditor b):base()
@@ -1408,7 +1408,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new UseSystemValueCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class UseSystemValueCommand:MenuCommand
 		{
@@ -1505,7 +1505,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new ViewHiddenRowsCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class ViewHiddenRowsCommand:MenuCommand
 		{
@@ -1545,7 +1545,7 @@ namespace com.renvonix.BOM.app
 			MenuCommand cmd = new ViewHiddenColumnsCommand(editor);
 			
 			
-			return (MenuCommand)cmd;
+			return cmd;
 		}
 		public class ViewHiddenColumnsCommand:MenuCommand
 		{
@@ -1642,7 +1642,7 @@ namespace com.renvonix.BOM.app
 #pragma warning	restore 219
 				//README draw text in the middle of the row vertically, and clipped
 				//README horizontally if needed.
-				ForwardIterator iterator=((com.fenvovio.jgl.Container)values).start();
+				ForwardIterator iterator= values.start();
 				int lastBar=((bars).Length)-(1);
 				int column=0;
 				while(iterator.hasMoreElements()){

@@ -170,7 +170,7 @@ namespace com.renvonix.BOM.app
         public override void clearDirty()
         {
             base.clearDirty();
-            ((com.renvonix.engineering.IEngineeringSession)this.context.getSession()).clearDirty();
+            this.context.getSession().clearDirty();
             this.context.getChangeAlerter().check();
         }
 
@@ -479,7 +479,7 @@ namespace com.renvonix.BOM.app
             }
 
             public BOMEditorCommandAdapter(BOMEditor b, string resourceID)
-                : this(b, resourceID, (com.renvonix.ui.MenuCommandAdapter[])null)
+                : this(b, resourceID, null)
             {
             }
 
@@ -516,7 +516,7 @@ namespace com.renvonix.BOM.app
             }
 
             public BOMPopupCommandAdapter(BOMEditor b, string resourceID)
-                : this(b, resourceID, (com.renvonix.ui.MenuCommandAdapter[])null)
+                : this(b, resourceID, null)
             {
             }
 

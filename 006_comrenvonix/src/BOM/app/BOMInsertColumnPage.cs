@@ -146,7 +146,7 @@ namespace com.renvonix.BOM.app
             String localizedPropertyName;
             while (!inputIterator.atEnd())
             {
-                columnData = (BOMColumnData)((java.util.Enumeration)inputIterator).nextElement();
+                columnData = (BOMColumnData)inputIterator.nextElement();
                 propertyData = new BOMInsertColumnPage.PropertyData(this, columnData.getPropertyType(), columnData.getPropertyID(), columnData.getDataType());
                 // If no localized name exists or it is empty, the stored display name is shown in
                 // column 0.
@@ -162,7 +162,7 @@ namespace com.renvonix.BOM.app
             InputIterator inputIterator2 = allProperties.start();
             while (!inputIterator2.atEnd())
             {
-                EngineeringProperty engineeringProperty = (EngineeringProperty)((java.util.Enumeration)inputIterator2).nextElement();
+                EngineeringProperty engineeringProperty = (EngineeringProperty)inputIterator2.nextElement();
                 String id = engineeringProperty.getID();
                 // The part file name property is never offered as a column.
                 if (!StringImpl.equals(id, "ID_PART_FILE_NAME"))
@@ -440,7 +440,7 @@ namespace com.renvonix.BOM.app
             bool result;
             while (!inputIterator.atEnd())
             {
-                columnData = (BOMColumnData)((java.util.Enumeration)inputIterator).nextElement();
+                columnData = (BOMColumnData)inputIterator.nextElement();
                 if (StringImpl.equals(columnData.getPropertyID(), propertyID))
                 {
                     result = true;
@@ -652,7 +652,7 @@ namespace com.renvonix.BOM.app
             // a later move alerts again.
             if (!this.userAlerted && this.areDuplicateParameters && selRow != this.duplicateRowIndex)
             {
-                FlatMessageBox.show((Form)null, BOMInsertColumnPage.INVALID_BOM_PARAMETER_MSG, BOMInsertColumnPage.INVALID_BOM_PARAMETER_TITLE, 64);
+                FlatMessageBox.show(null, BOMInsertColumnPage.INVALID_BOM_PARAMETER_MSG, BOMInsertColumnPage.INVALID_BOM_PARAMETER_TITLE, 64);
             }
             // While a duplicate remains, the selection is forced back to the offending row so the
             // user cannot leave it.
@@ -674,7 +674,7 @@ namespace com.renvonix.BOM.app
             // show the same message a second time.
             if (this.isParameterInUse(afterEdit.text, selRow, selCol))
             {
-                FlatMessageBox.show((Form)null, BOMInsertColumnPage.INVALID_BOM_PARAMETER_MSG, BOMInsertColumnPage.INVALID_BOM_PARAMETER_TITLE, 64);
+                FlatMessageBox.show(null, BOMInsertColumnPage.INVALID_BOM_PARAMETER_MSG, BOMInsertColumnPage.INVALID_BOM_PARAMETER_TITLE, 64);
                 this.userAlerted = true;
                 this.enableOK = false;
             }
@@ -721,14 +721,14 @@ namespace com.renvonix.BOM.app
                 InputIterator inputIterator = sList.start();
                 while (!inputIterator.atEnd())
                 {
-                    java.lang.Integer integer = (java.lang.Integer)((java.util.Enumeration)inputIterator).nextElement();
+                    java.lang.Integer integer = (java.lang.Integer)inputIterator.nextElement();
                     int rowIndex = integer.intValue();
                     this.propertiesGrid.removeRows(rowIndex, rowIndex);
                 }
                 InputIterator inputIterator2 = sList2.start();
                 while (!inputIterator2.atEnd())
                 {
-                    BOMInsertColumnPage.PropertyData propertyData = (BOMInsertColumnPage.PropertyData)((java.util.Enumeration)inputIterator2).nextElement();
+                    BOMInsertColumnPage.PropertyData propertyData = (BOMInsertColumnPage.PropertyData)inputIterator2.nextElement();
                     // Custom columns (type 16) were never in the standard list, so they are
                     // dropped rather than handed back to it.
                     if (propertyData.propertyType != 16)

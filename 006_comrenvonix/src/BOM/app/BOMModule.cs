@@ -44,9 +44,9 @@ public class BOMModule : com.renvonix.engineering.ui.IApplicationModule
   {
     // The presence key guards against adding the shared prototype to the same profile twice. A
     // null userProfile throws here.
-    if ((object)(userProfile.getValue(com.renvonix.BOM.app.IBOMProfileKeys.BOM_PROTOTYPE_PRESENT)) == ((object)(null)))
+    if (userProfile.getValue(com.renvonix.BOM.app.IBOMProfileKeys.BOM_PROTOTYPE_PRESENT) == null)
     {
-      userProfile.addPrototype(((com.renvonix.utils.Profile)(com.renvonix.BOM.app.BOMProfilePrototype.getSingleton())));
+      userProfile.addPrototype(com.renvonix.BOM.app.BOMProfilePrototype.getSingleton());
     }
   }
 
@@ -70,7 +70,7 @@ public class BOMModule : com.renvonix.engineering.ui.IApplicationModule
   {
     // Calls the runtime's clone check first, so the Java clone rules apply before the shallow copy
     // is made.
-    com.ms.vjsharp.lang.ObjectImpl.clone(((object)(this)));
+    com.ms.vjsharp.lang.ObjectImpl.clone(this);
     object clone;
     clone = base.MemberwiseClone();
     return clone;
@@ -80,7 +80,7 @@ public class BOMModule : com.renvonix.engineering.ui.IApplicationModule
   public override System.String ToString()
   {
     System.String text;
-    text = com.ms.vjsharp.lang.ObjectImpl.jloToString(((object)(this)));
+    text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
     return text;
   }
 }

@@ -21,7 +21,7 @@ namespace com.renvonix.BOM.app
   public BOMOptionsPage(com.renvonix.BOM.app.BOMEditor editor) : base()
   {
     com.renvonix.BOM.app.BOMOptionsPage page = this;
-    ((com.renvonix.ui.ResourceControl)(this)).setLocalizationMode(1);
+            this.setLocalizationMode(1);
     this.editor = editor;
     com.renvonix.ui.IOptionsPage[] optionPages;
     optionPages = new com.renvonix.ui.IOptionsPage[3];
@@ -43,11 +43,11 @@ namespace com.renvonix.BOM.app
     {
       com.ms.wfc.ui.Control control;
       // Each options page must also be a WFC Control, or this cast throws.
-      control = (com.ms.wfc.ui.Control)(((com.renvonix.ui.IOptionsPage)(pages[i])));
+      control = (com.ms.wfc.ui.Control)pages[i];
       com.renvonix.ui.StandardTabPage tabPage;
       tabPage = new com.renvonix.ui.StandardTabPage(control.getText());
       tabPage.setHelpID(((com.renvonix.ui.IOptionsPage)(control)).getHelpID());
-      ((com.ms.wfc.ui.Control)(tabPage)).@add(control);
+                tabPage.@add(control);
       this.addTab(tabPage);
     }
     // Called by hand so the help ID matches the first tab before any selection event fires.
@@ -58,14 +58,14 @@ namespace com.renvonix.BOM.app
   {
     com.renvonix.BOM.app.BOMOptionsPage page;
     page = new com.renvonix.BOM.app.BOMOptionsPage(owner);
-    com.renvonix.ui.PageHelper.showPageInModalDialog((com.ms.wfc.ui.Form)(owner), ((com.renvonix.ui.StandardPage)(page)), page.helper, (com.renvonix.ui.DialogResultHandler)(null));
+    com.renvonix.ui.PageHelper.showPageInModalDialog(owner, page, page.helper, null);
   }
 
   private void initForm()
   {
     this.setText(com.renvonix.executive.locale.LString.getLocalizedString("Options"));
     this.setSize(new com.ms.wfc.ui.Point(280, 130));
-    ((com.ms.wfc.ui.TabControl)(this.getTabControl())).addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(((System.Object)(this)), "tabChanged"));
+            this.getTabControl().addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "tabChanged"));
   }
 
   /// <summary>
@@ -110,10 +110,10 @@ namespace com.renvonix.BOM.app
     public override bool processOk(com.renvonix.ui.StandardDialog dialog)
     {
       com.ms.wfc.ui.Cursor previousCursor;
-      previousCursor = ((com.ms.wfc.ui.Control)(dialog)).getCursor();
+      previousCursor = dialog.getCursor();
       try
       {
-        ((com.ms.wfc.ui.Control)(dialog)).setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                    dialog.setCursor(com.ms.wfc.ui.Cursor.WAIT);
         // When the mediator cannot commit, nothing is saved, and OK returns false so the
         // dialog stays open.
         if (this.getMediator().canCommit())
@@ -127,7 +127,7 @@ namespace com.renvonix.BOM.app
       }
       finally
       {
-        ((com.ms.wfc.ui.Control)(dialog)).setCursor(previousCursor);
+                    dialog.setCursor(previousCursor);
       }
       bool result;
       result = true;
@@ -138,9 +138,9 @@ namespace com.renvonix.BOM.app
     {
       this.owner = owner;
       // Touching a null owner makes the constructor fail straight away.
-      if ((owner == (com.renvonix.BOM.app.BOMOptionsPage)(null)))
+      if ((owner == null))
       {
-        com.ms.vjsharp.lang.ObjectImpl.getClass(((object)(owner)));
+        com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
       }
     }
   }

@@ -36,7 +36,7 @@ namespace com.renvonix.BOM.app
   public override com.renvonix.ui.PopupMenu getCanvasPopupMenu(com.renvonix.ui.IMenuBuilder builder)
   {
     // Built once on first request and then cached, so later builders are ignored.
-    if ((this.canvasPopupMenu == (com.renvonix.ui.PopupMenu)(null)))
+    if ((this.canvasPopupMenu == null))
     {
       this.canvasPopupMenu = builder.buildCanvasPopupMenu(this.canvasPopupMenuItems);
     }
@@ -51,7 +51,7 @@ namespace com.renvonix.BOM.app
     // Users who may not use drawings get the read-only view command map in place of the edit map.
     if (com.renvonix.client.ClientContext.getSingleton().mayUseDrawings())
     {
-      if ((this.editCommandMap == (com.renvonix.ui.CommandMap)(null)))
+      if ((this.editCommandMap == null))
       {
         this.editCommandMap = new com.renvonix.BOM.app.EditBOMCommandMap();
       }
@@ -74,7 +74,7 @@ namespace com.renvonix.BOM.app
   public override com.renvonix.ui.MenuCommandAdapter[] getMenus(com.renvonix.ui.IMenuBuilder builder)
   {
     // Built once on first request and then cached, like the popup menu.
-    if ((this.menus == (com.renvonix.ui.MenuCommandAdapter[])(null)))
+    if ((this.menus == null))
     {
       this.menus = builder.buildMenus(this.menuNameValuePairs);
     }
@@ -131,7 +131,7 @@ namespace com.renvonix.BOM.app
 
   public override com.renvonix.ui.CommandMap getViewCommandMap()
   {
-    if ((this.viewCommandMap == (com.renvonix.ui.CommandMap)(null)))
+    if ((this.viewCommandMap == null))
     {
       this.viewCommandMap = new com.renvonix.BOM.app.ViewBOMCommandMap();
     }

@@ -46,7 +46,7 @@ namespace com.renvonix.BOM.app
                     System.String extension = com.renvonix.engineering.client.ExportFileMediator.getExtensionForFormat(format);
                     if (extension != null && !fileName.EndsWith(extension, System.StringComparison.Ordinal))
                         fileName += extension;
-                    com.renvonix.engineering.client.ExportFileMediator mediator = new com.renvonix.engineering.client.ExportFileMediator((com.renvonix.engineering.IEngineeringSession)editor.getSession());
+                    com.renvonix.engineering.client.ExportFileMediator mediator = new com.renvonix.engineering.client.ExportFileMediator(editor.getSession());
                     mediator.setBOMOptions(filterIndex == icsvWithHiddenRows);
                     mediator.export(format, fileName);
                 }
@@ -66,7 +66,7 @@ namespace com.renvonix.BOM.app
             com.renvonix.executive.locale.LString.getLocalizedString("DOCINTEROP_FILETYPES");
             if (!com.renvonix.client.ClientContext.getSingleton().mayUse3DImportExport())
                 return false;
-            com.renvonix.engineering.IEngineeringSession session = ((com.renvonix.engineering.IEngineeringSession)editor.getSession()).getRootSession();
+            com.renvonix.engineering.IEngineeringSession session = editor.getSession().getRootSession();
             if (session is com.renvonix.drawing.IDrawingSession)
             {
                 // The browser lookup result is cached, so the workspace scan runs only while no
@@ -76,7 +76,7 @@ namespace com.renvonix.BOM.app
                 if (rootEditor != null && rootEditor is com.renvonix.collaboration.ui.CollaborationBrowser)
                 {
                     com.renvonix.net.collaboration.CollaborationContext collabCtx =
-                        ((com.renvonix.collaboration.ui.CollaborationBrowser)rootEditor)
+                        rootEditor
                         .getCollaborationContext();
                     // Without a collaboration context, the command stays available, as for a
                     // drawing session that is not shared.
@@ -94,7 +94,7 @@ namespace com.renvonix.BOM.app
 
         private com.renvonix.drawing.app.DrawingBrowser findBrowserForSession(com.renvonix.drawing.IDrawingSession rootSession)
         {
-            java.util.Enumeration workspaces = ((com.fenvovio.jgl.Container)((com.renvonix.app.ClientShell)editor.getCommandShell()).getWorkspaceBrowsers()).elements();
+            java.util.Enumeration workspaces = ((com.renvonix.app.ClientShell)editor.getCommandShell()).getWorkspaceBrowsers().elements();
             while (workspaces.hasMoreElements())
             {
                 object next = workspaces.nextElement();
@@ -141,7 +141,7 @@ namespace com.renvonix.BOM.app
             catch (com.ms.wfc.io.WinIOException ex)
             {
                 com.renvonix.ui.FlatMessageBox.show(editor, com.renvonix.executive.locale.LString.getLocalizedString(
-                    "RENVONIX_UNABLE_TO_WRITE", (System.Object)filename), com.renvonix.executive.locale.LString.getLocalizedString(
+                    "RENVONIX_UNABLE_TO_WRITE", filename), com.renvonix.executive.locale.LString.getLocalizedString(
                     "RENVONIX_RENVONIX_DESIGN"), 0x10);
                 result = false;
             }
@@ -169,7 +169,7 @@ namespace com.renvonix.BOM.app
             // Only one trailing "|" is removed; for example, "CSV|*.csv|" becomes "CSV|*.csv".
             if (inputFilter.EndsWith("|"))
             {
-                correctFilter = correctFilter.Substring(0, (System.Int32)(correctFilter.Length - 1));
+                correctFilter = correctFilter.Substring(0, correctFilter.Length - 1);
             }
             return correctFilter;
         }

@@ -210,7 +210,7 @@ namespace com.renvonix.BOM.app
 		/// </summary>
 		private void  initDesignCombo()
 		{
-			java.util.Enumeration workspaces = ((com.fenvovio.jgl.Container)((com.renvonix.app.ClientShell)owner.getCommandShell()).getWorkspaceBrowsers()).elements();
+			java.util.Enumeration workspaces = ((com.renvonix.app.ClientShell)owner.getCommandShell()).getWorkspaceBrowsers().elements();
 			while (workspaces.hasMoreElements())
 			{
 				object next = workspaces.nextElement();
@@ -232,7 +232,7 @@ namespace com.renvonix.BOM.app
 		private void  addDesign(com.renvonix.repository.RepositoryVersionReference rvr)
 		{
 			NewBOMPage enclosingInstance = this;
-			string displayName = ((com.renvonix.repository.RepositoryReference) rvr).toDisplayString();
+			string displayName = rvr.toDisplayString();
 			com.renvonix.utils.ComboBoxHelper cbh = new com.renvonix.utils.ComboBoxHelper(displayName, rvr);
 			if (!enclosingInstance.designExists(cbh))
 			{
@@ -343,7 +343,7 @@ namespace com.renvonix.BOM.app
 			
 			if (index >= 0 && index < designCombo.getItemCount())
 			{
-				e.graphics.drawString(((System.Object) designCombo.getItem(index)).ToString(), e.rect, com.ms.wfc.ui.TextFormat.DEFAULT);
+				e.graphics.drawString(designCombo.getItem(index).ToString(), e.rect, com.ms.wfc.ui.TextFormat.DEFAULT);
 			}
 		}
 		
@@ -509,7 +509,7 @@ namespace com.renvonix.BOM.app
 				// path read.
 				if (!com.renvonix.net.Orb.getSingleton().isLocalObject(repositoryWorkspace))
 					com.renvonix.net.Orb.getSingleton().moveObjectLocal(repositoryWorkspace);
-				serializedWorkspace = (com.renvonix.utils.ISerializedWorkspace) (com.renvonix.utils.SerializedWorkspace) com.renvonix.net.Orb.getSingleton().narrow(repositoryWorkspace);
+				serializedWorkspace = (com.renvonix.utils.SerializedWorkspace)com.renvonix.net.Orb.getSingleton().narrow(repositoryWorkspace);
 			}
 			catch (System.Exception @is)
 			{
@@ -596,10 +596,10 @@ namespace com.renvonix.BOM.app
 									configId2 = new java.lang.Integer(ms.readInt());
 								}
 								
-								configName = ((com.ms.wfc.io.DataStream) ms).readUTF();
+								configName = ms.readUTF();
 								configId = new java.lang.Integer(ms.readInt());
 								
-								bool active = ((com.ms.wfc.io.DataStream) ms).readBoolean();
+								bool active = ms.readBoolean();
 								
 								//dependency rvr leaf_id
 								int t1 = ms.readInt();
@@ -958,7 +958,7 @@ namespace com.renvonix.BOM.app
 			public virtual bool execute(com.renvonix.repository.RepositoryVersionReference rvr)
 			{
 				enclosingInstance.selectedExistingBOMRVR = rvr;
-				enclosingInstance.existingBOMEdit.setText(((com.renvonix.repository.RepositoryReference) rvr).toDisplayString());
+				enclosingInstance.existingBOMEdit.setText(rvr.toDisplayString());
 				enclosingInstance.dialog.checkOk();
 				return true;
 			}
@@ -1012,7 +1012,7 @@ namespace com.renvonix.BOM.app
 			public virtual bool execute(com.renvonix.repository.RepositoryVersionReference rvr)
 			{
 				enclosingInstance.selectedCustomTemplate = rvr;
-				enclosingInstance.customTemplateEdit.setText(((com.renvonix.repository.RepositoryReference) enclosingInstance.selectedCustomTemplate).toDisplayString());
+				enclosingInstance.customTemplateEdit.setText(enclosingInstance.selectedCustomTemplate.toDisplayString());
 				enclosingInstance.dialog.checkOk();
 				return true;
 			}

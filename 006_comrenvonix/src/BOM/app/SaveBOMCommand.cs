@@ -49,7 +49,7 @@ namespace com.renvonix.BOM.app
 			
 			// Not offered when the editor sits inside a drawing session, even if an ordinary save
 			// would be possible.
-			if( ( (IEngineeringSession)editor.getSession()).getRootSession() is IDrawingSession ) return false;
+			if(editor.getSession().getRootSession() is IDrawingSession ) return false;
 			if(!base.isAvailable()) return false;
 			return true;
 		}

@@ -1022,14 +1022,14 @@ private void initialize()
 
 	int i = 0;
 
-	Enumeration headerEnumeration = ((com.fenvovio.jgl.Container)this.bomTable.getColumnHeaders(false)).elements();
+	Enumeration headerEnumeration = this.bomTable.getColumnHeaders(false).elements();
 	while ( headerEnumeration.hasMoreElements() )
 	{
 		IBOMColumnHeader columnHeader = (IBOMColumnHeader)headerEnumeration.nextElement();
 		string displayName = columnHeader.getDisplayName();
 		if ( displayName == null || displayName.Length == 0 )
 		{
-			((IBOMTableSessionReplicated)bomSession).setColumnDisplayName(i, PropertyDisplayNames.getName(columnHeader.getPropertyID()));
+                    bomSession.setColumnDisplayName(i, PropertyDisplayNames.getName(columnHeader.getPropertyID()));
 		}
 		i++;
 	}
@@ -1059,9 +1059,9 @@ private void onAfterEdit(object @object, AfterEditEvent @event)
 {
 	Cell cell = this.getCurCell();
 	if ( cell.rowPos == getHeaderPosition() )
-		((IBOMTableSessionReplicated)bomSession).setColumnDisplayName(cell.colPos-ColumnHeaderOffset, @event.text);
+                bomSession.setColumnDisplayName(cell.colPos-ColumnHeaderOffset, @event.text);
 	else
-		((IBOMTableSessionReplicated)bomSession).setCellValue(cell.rowPos-getRowDataOffset(), cell.colPos-ColumnHeaderOffset, @event.text);
+                bomSession.setCellValue(cell.rowPos-getRowDataOffset(), cell.colPos-ColumnHeaderOffset, @event.text);
 }
 //-----------------------------------------------------------------------------
 private void onColumnResized(object @object, ValueChangedEvent @event)
@@ -1069,7 +1069,7 @@ private void onColumnResized(object @object, ValueChangedEvent @event)
 	// Column 0 is the label column and has no header to store a width for.
 	if ( @event.index > ColumnHeaderOffset-1 )
 	{
-		((IBOMTableSessionReplicated)bomSession).setColumnWidth(@event.index-1, @event.newValue/PIXELS_PER_MM_X);
+                bomSession.setColumnWidth(@event.index-1, @event.newValue/PIXELS_PER_MM_X);
 	}
 }
 //-----------------------------------------------------------------------------
@@ -1094,14 +1094,14 @@ private void onRowResized(object @object, ValueChangedEvent @event)
 	// If a row is hidden make it visible when it is dragged, unless hidden rows are currently shown.
 	if ( !record.isVisible() && !showHiddenRows && @event.newValue != 1)
 	{
-		((IEngineeringSession)bomSession).startRecordingAndObserving();
-		((IBOMTableSessionReplicated)bomSession).unhideRecords(new com.fenvovio.jgl.Array(1, record));
-		((IBOMTableSessionReplicated)bomSession).setRowHeight(actualRow, @event.newValue/PIXELS_PER_MM_Y);
-		((IEngineeringSession)bomSession).stopRecordingAndObserving();
+                bomSession.startRecordingAndObserving();
+                bomSession.unhideRecords(new com.fenvovio.jgl.Array(1, record));
+                bomSession.setRowHeight(actualRow, @event.newValue/PIXELS_PER_MM_Y);
+                bomSession.stopRecordingAndObserving();
 	}
 	else
 	{
-		((IBOMTableSessionReplicated)bomSession).setRowHeight(actualRow, @event.newValue/PIXELS_PER_MM_Y);
+                bomSession.setRowHeight(actualRow, @event.newValue/PIXELS_PER_MM_Y);
 	}
 }
 //-----------------------------------------------------------------------------
@@ -1136,7 +1136,7 @@ private void setupRows()
 
 	int rowDataOffset = this.getRowDataOffset();
 	int i = 0;
-	java.util.Enumeration recordEnumeration = ((com.fenvovio.jgl.Container)records).elements();
+	java.util.Enumeration recordEnumeration = records.elements();
 	while ( recordEnumeration.hasMoreElements() )
 	{
 		IBOMRecord rec = (IBOMRecord)recordEnumeration.nextElement();
@@ -1150,17 +1150,17 @@ private void setupRows()
 private void setupColumns()
 {
 	com.fenvovio.jgl.Sequence sequence = bomTable.getColumnHeaders(false);
-	int size = ((com.fenvovio.jgl.Container)sequence).size()+ColumnHeaderOffset;
+	int size = sequence.size()+ColumnHeaderOffset;
 	Column[] newCols = new Column[size];
 	newCols[0] = new Column();
-	((Strip)newCols[0]).setSize(this.getCol(0).getSize());
+            newCols[0].setSize(this.getCol(0).getSize());
 	int i = ColumnHeaderOffset;
-	java.util.Enumeration enum0 = ((com.fenvovio.jgl.Container)sequence).elements();
+	java.util.Enumeration enum0 = sequence.elements();
 	while ( enum0.hasMoreElements() )
 	{
 		IBOMColumnHeader columnHeader = (IBOMColumnHeader)enum0.nextElement();
 		newCols[i] = new Column();
-		((Strip)newCols[i]).setSize(Utilities.doubleToInt(columnHeader.getWidth()*PIXELS_PER_MM_X));
+                newCols[i].setSize(Utilities.doubleToInt(columnHeader.getWidth()*PIXELS_PER_MM_X));
 		i++;
 	}
 	this.setColumns(newCols);

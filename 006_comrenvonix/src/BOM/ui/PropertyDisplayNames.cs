@@ -16,7 +16,7 @@ namespace com.renvonix.BOM.ui
 			checkLoaded();
 			// Concatenating "" makes a missing key yield text rather than null, so the null check
 			// below never fires.
-			System.String v = (System.String) columnNames.get((System.Object) id) + "";
+			System.String v = (System.String) columnNames.get(id) + "";
 			System.String val_iner = ((v != null?v:""));
 			return val_iner + "";
 		}
@@ -32,7 +32,7 @@ namespace com.renvonix.BOM.ui
 					columnNames = new HashMap();
 					// Properties whose ID has no localized string are left out; the fixed keys
 					// below are added afterwards.
-					Sequence seq = ((StandardDesignProperties) new BOMProperties()).getProperties(false, true);
+					Sequence seq = new BOMProperties().getProperties(false, true);
 					java.util.Enumeration eEng = seq.elements();
 					
 					while (eEng.hasMoreElements())

@@ -85,7 +85,7 @@ namespace com.renvonix.BOM.ui
 					{
 						// Iterator is advanced through nextElement, so the loop has no increment
 						// clause.
-						double recordHeight = ((IBOMRecord) ((java.util.Enumeration) it).nextElement()).getHeight();
+						double recordHeight = ((IBOMRecord)it.nextElement()).getHeight();
 						maxRecordHeight = System.Math.Max(maxRecordHeight, recordHeight);
 						totalRecordHeight += recordHeight;
 					}
@@ -140,7 +140,7 @@ namespace com.renvonix.BOM.ui
 			minSplitEdit.setSize(new Point(80, 20));
 			minSplitEdit.setTabStop(false);
 			// Bounds start as not-available text until initSplitBounds replaces them.
-			minSplitEdit.setValue((System.Object) LString.getLocalizedString("RENVONIX_NA"));
+			minSplitEdit.setValue(LString.getLocalizedString("RENVONIX_NA"));
 			minSplitEdit.setShowSpinner(false);
 			minSplitEdit.setEnabled(false);
 			minSplitEdit.setBackColor(StyleSheet.getSingleton().getDialogBackgroundColor());
@@ -157,7 +157,7 @@ namespace com.renvonix.BOM.ui
 			maxSplitEdit.setLocation(new Point(214, 18));
 			maxSplitEdit.setSize(new Point(80, 20));
 			maxSplitEdit.setTabStop(false);
-			maxSplitEdit.setValue((System.Object) LString.getLocalizedString("RENVONIX_NA"));
+			maxSplitEdit.setValue(LString.getLocalizedString("RENVONIX_NA"));
 			maxSplitEdit.setShowSpinner(false);
 			maxSplitEdit.setEnabled(false);
 			maxSplitEdit.setBackColor(StyleSheet.getSingleton().getDialogBackgroundColor());

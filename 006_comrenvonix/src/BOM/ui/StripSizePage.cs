@@ -77,8 +77,8 @@ namespace com.renvonix.BOM.ui
 			this.sizeEdit.setAcceptEquations(false);
 			// The edit starts by showing the localized "not applicable" text until a caller sets a
 			// real size.
-			this.sizeEdit.setValue((object)LString.getLocalizedString("RENVONIX_NA"));
-			this.sizeEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler((object)this, "onSizeChanged"));
+			this.sizeEdit.setValue(LString.getLocalizedString("RENVONIX_NA"));
+			this.sizeEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onSizeChanged"));
 			this.applyAllCheckBox.setControlID("applyAllCheckBox");
 			this.applyAllCheckBox.setLocation(new com.ms.wfc.ui.Point(6, 33));
 			this.applyAllCheckBox.setSize(new com.ms.wfc.ui.Point(215, 23));
