@@ -530,7 +530,7 @@ namespace com.renvonix.addon.app
 			{
 				thisListener.deleteSelectionObserver();
 				addOnCommand.OnTerminate();
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(((object) addOnCommand));
+				System.Runtime.InteropServices.Marshal.ReleaseComObject(addOnCommand);
 				addOnCommand = null;
 			}
 			if (!isCMDSiteTerminating)

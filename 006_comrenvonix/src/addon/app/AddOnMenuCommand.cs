@@ -17,7 +17,7 @@ namespace com.renvonix.addon.app
 		private StandardBrowser parent;
 		private EngineeringContext context;
 		
-		public AddOnMenuCommand(AddOn addOn, StandardBrowser parent, EngineeringContext context):this(addOn, parent, context, (AddOn.AddOnMenuInfo) null)
+		public AddOnMenuCommand(AddOn addOn, StandardBrowser parent, EngineeringContext context):this(addOn, parent, context, null)
 		{
 		}
 		
@@ -172,7 +172,7 @@ namespace com.renvonix.addon.app
 			}
 			if (addOn.GetAddOnInterface() == null)
 			{
-				addOn.invoke((com.ms.wfc.ui.Control) parent, session1);
+				addOn.invoke(parent, session1);
 			}
 			else
 			{

@@ -17,7 +17,7 @@ namespace com.renvonix.addon.app
 		
 		private AddOn.AddOnMenuInfo menuInfo;
 		
-		public AddOnMenuCommandAdapter(AddOn addOn, StandardBrowser parent, EngineeringContext context):this(addOn, parent, context, (AddOn.AddOnMenuInfo) null)
+		public AddOnMenuCommandAdapter(AddOn addOn, StandardBrowser parent, EngineeringContext context):this(addOn, parent, context, null)
 		{
 		}
 		

@@ -71,11 +71,11 @@ namespace com.renvonix.addon.ui
                 this.page = page;
                 this.addOn = addOn;
 				System.String iconFile = addOn.getIconFile();
-				if (iconFile != null && ((System.String) iconFile).Length > 0)
+				if (iconFile != null && iconFile.Length > 0)
 				{
 					// Icons are cached per file path in iconMap. Add-ons that share an icon file
 					// reuse one Icon, and dispose releases each cached icon once.
-					com.ms.wfc.ui.Icon icon = (com.ms.wfc.ui.Icon) page.iconMap.get((System.Object) iconFile);
+					com.ms.wfc.ui.Icon icon = (com.ms.wfc.ui.Icon) page.iconMap.get(iconFile);
 					if (icon == null)
 					{
 						try
@@ -88,12 +88,12 @@ namespace com.renvonix.addon.ui
 							icon = new com.ms.wfc.ui.Icon(fileInfo.hIcon);
 							// Only icons that were created without an exception are cached. After
 							// a failure, the next item with the same path tries the lookup again.
-							page.iconMap.put((System.Object) iconFile, (System.Object) icon);
+							page.iconMap.put(iconFile, icon);
 						}
 						catch (System.Exception e)
 						{
 							java.lang.Throwable error = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-							com.renvonix.utils.ApplicationContext.log((new System.Text.StringBuilder()).Append((System.String) "Error opening add-on icon \"").Append((System.Object) iconFile).Append((System.Object) "\": ").Append((System.Object) error.getMessage()).ToString());
+							com.renvonix.utils.ApplicationContext.log((new System.Text.StringBuilder()).Append("Error opening add-on icon \"").Append((System.Object) iconFile).Append((System.Object) "\": ").Append((System.Object) error.getMessage()).ToString());
 						}
 					}
 					// Small and large images are added separately, so one can fail while the other
@@ -102,21 +102,21 @@ namespace com.renvonix.addon.ui
 					{
 						try
 						{
-							((AddOnPage.AddOnItem) this).smallImageIndex = page.smallImageList.addImage((com.ms.wfc.ui.Image) icon);
+                            this.smallImageIndex = page.smallImageList.addImage(icon);
 						}
 						catch (System.Exception e)
 						{
 							java.lang.Throwable error = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-							com.renvonix.utils.ApplicationContext.log((new System.Text.StringBuilder()).Append((System.String) "Error opening add-on 16x16 icon \"").Append((System.Object) iconFile).Append((System.Object) "\": ").Append((System.Object) error.getMessage()).ToString());
+							com.renvonix.utils.ApplicationContext.log((new System.Text.StringBuilder()).Append("Error opening add-on 16x16 icon \"").Append((System.Object) iconFile).Append((System.Object) "\": ").Append((System.Object) error.getMessage()).ToString());
 						}
 						try
 						{
-							((AddOnPage.AddOnItem) this).largeImageIndex = page.largeImageList.addImage((com.ms.wfc.ui.Image) icon);
+                            this.largeImageIndex = page.largeImageList.addImage(icon);
 						}
 						catch (System.Exception e)
 						{
 							java.lang.Throwable error = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-							com.renvonix.utils.ApplicationContext.log((new System.Text.StringBuilder()).Append((System.String) "Error opening add-on 32x32 icon \"").Append((System.Object) iconFile).Append((System.Object) "\": ").Append((System.Object) error.getMessage()).ToString());
+							com.renvonix.utils.ApplicationContext.log((new System.Text.StringBuilder()).Append("Error opening add-on 32x32 icon \"").Append((System.Object) iconFile).Append((System.Object) "\": ").Append((System.Object) error.getMessage()).ToString());
 						}
 					}
 				}
@@ -128,28 +128,28 @@ namespace com.renvonix.addon.ui
 			/// </summary>
 			public override bool  Equals(System.Object that)
 			{
-				return that is AddOnPage.AddOnItem && this.addOn.Equals((System.Object) ((AddOnPage.AddOnItem) that).addOn);
+				return that is AddOnPage.AddOnItem && this.addOn.Equals(((AddOnItem)that).addOn);
 			}
 
 			public override System.String getText()
 			{
 				// Display text falls back in order: the friendly name, then the identifier, then a
 				// localized "unnamed" text. A blank or whitespace-only value counts as missing.
-				System.String friendlyName = (System.String) this.addOn.getFriendlyName();
-				if (friendlyName == null || ((System.String) friendlyName).Trim().Length <= 0)
+				System.String friendlyName = this.addOn.getFriendlyName();
+				if (friendlyName == null || friendlyName.Trim().Length <= 0)
 				{
-					friendlyName = (System.String) this.addOn.getIdentifier();
+					friendlyName = this.addOn.getIdentifier();
 				}
-				if (friendlyName == null || ((System.String) friendlyName).Trim().Length <= 0)
+				if (friendlyName == null || friendlyName.Trim().Length <= 0)
 				{
-					friendlyName = (System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_UNNAMED");
+					friendlyName = com.renvonix.executive.locale.LString.getLocalizedString("ADDON_UNNAMED");
 				}
-				return (System.String) friendlyName;
+				return friendlyName;
 			}
 
 			public override int getImageIndex()
 			{
-				return (int) smallImageIndex;
+				return smallImageIndex;
 			}
 
 		}
@@ -188,12 +188,12 @@ namespace com.renvonix.addon.ui
 				for (index = 0; index < items.Length; index++)
 				{
 					AddOnPage.AddOnItem item = (AddOnPage.AddOnItem) items[index];
-					this.page.allAddOns[index] = (com.renvonix.addon.client.AddOn) item.addOn;
+					this.page.allAddOns[index] = item.addOn;
 					if (item != null)
 					{
 						if (item.getChecked())
 						{
-							selected.add((System.Object) item.addOn);
+							selected.add(item.addOn);
 						}
 						else if (item.addOn.GetAddOnInterface() != null && item.addOn.hasPersistentStream())
 						{
@@ -204,9 +204,9 @@ namespace com.renvonix.addon.ui
 				// The warning appears only when at least one unchecked add-on has a live interface
 				// and a persistent stream, and more than one browser is open. With a single
 				// browser, unchecking proceeds without asking.
-				if (dataWillBeLost && ((com.fenvovio.jgl.Container) com.renvonix.app.CommandCenter.getSingleton().getBrowsers()).size() > 1)
+				if (dataWillBeLost && com.renvonix.app.CommandCenter.getSingleton().getBrowsers().size() > 1)
 				{
-					int answer = (int) com.ms.wfc.ui.MessageBox.show((System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_SAVE_DATAWILLBELOST"), (System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_UNCHECK"), (int) System.Convert.ChangeType(1, typeof(int)));
+					int answer = com.ms.wfc.ui.MessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("ADDON_SAVE_DATAWILLBELOST"), com.renvonix.executive.locale.LString.getLocalizedString("ADDON_UNCHECK"), (int)System.Convert.ChangeType(1, typeof(int)));
 					// On this answer the dialog stays open. Every check box is reset to the
 					// add-ons loaded right now, and nothing is stored in selectedAddOns. Any other
 					// answer falls through and accepts the user's choice.
@@ -216,17 +216,17 @@ namespace com.renvonix.addon.ui
 						com.renvonix.addon.client.AddOn[] loadedAddOns = com.renvonix.client.ClientContext.getSingleton().getAddOnContext().getLoadedAddOns();
 						for (int loadedIndex = 0; loadedIndex < loadedAddOns.Length; loadedIndex++)
 						{
-							com.renvonix.addon.client.AddOn loadedAddOn = (com.renvonix.addon.client.AddOn) (loadedAddOns[loadedIndex]);
-							loaded.add((System.Object) loadedAddOn);
+							com.renvonix.addon.client.AddOn loadedAddOn = loadedAddOns[loadedIndex];
+							loaded.add(loadedAddOn);
 						}
 						for (index = 0; index < items.Length; index++)
 						{
 							AddOnPage.AddOnItem item = (AddOnPage.AddOnItem) items[index];
-							com.renvonix.addon.client.AddOn addOn = (com.renvonix.addon.client.AddOn) item.addOn;
+							com.renvonix.addon.client.AddOn addOn = item.addOn;
 							// An item whose add-on is null keeps its current check state.
 							if (addOn != null)
 							{
-								if (loaded.contains((System.Object) addOn))
+								if (loaded.contains(addOn))
 								{
 									item.setChecked(true);
 								}
@@ -290,14 +290,14 @@ namespace com.renvonix.addon.ui
 					// setAddOns receives both the full list and the checked subset. It fills
 					// updatedAddOns as an output. Menus are rebuilt only when it reports a change,
 					// and updateAddOns runs only when something was added to that list.
-					bool menusChanged = com.renvonix.client.ClientContext.getSingleton().getAddOnContext().setAddOns((com.ms.wfc.ui.Control) owner, (com.renvonix.addon.client.AddOn[]) allAddOns, selectedAddOns, updatedAddOns);
+					bool menusChanged = com.renvonix.client.ClientContext.getSingleton().getAddOnContext().setAddOns(owner, allAddOns, selectedAddOns, updatedAddOns);
 					if (menusChanged)
 					{
 						com.renvonix.app.CommandCenter.getSingleton().rebuildAddOnMenus();
 					}
 					if (updatedAddOns != null && updatedAddOns.size() > 0)
 					{
-						com.renvonix.app.CommandCenter.getSingleton().updateAddOns((com.fenvovio.jgl.Array) updatedAddOns);
+						com.renvonix.app.CommandCenter.getSingleton().updateAddOns(updatedAddOns);
 					}
 				}
 				catch (com.renvonix.addon.client.AddOnLoadFailedException failure)
@@ -309,10 +309,10 @@ namespace com.renvonix.addon.ui
 					while (failedAddOns.hasMoreElements())
 					{
 						com.renvonix.utils.NameValuePair failedAddOn = (com.renvonix.utils.NameValuePair) failedAddOns.nextElement();
-						lines.Append((System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_LOAD_FAILURE_MESSAGE_LINE", (System.Object) failedAddOn.getName(), (System.Object) failedAddOn.getValue()));
+						lines.Append(com.renvonix.executive.locale.LString.getLocalizedString("ADDON_LOAD_FAILURE_MESSAGE_LINE", failedAddOn.getName(), failedAddOn.getValue()));
 					}
-					System.String message = (System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_LOAD_FAILURE_MESSAGE", (System.Object) lines.ToString());
-					com.renvonix.ui.FlatMessageBox.show((System.String) message, (System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_LOAD_FAILURE"), (int) System.Convert.ChangeType(16, typeof(int)));
+					System.String message = com.renvonix.executive.locale.LString.getLocalizedString("ADDON_LOAD_FAILURE_MESSAGE", lines.ToString());
+					com.renvonix.ui.FlatMessageBox.show(message, com.renvonix.executive.locale.LString.getLocalizedString("ADDON_LOAD_FAILURE"), (int) System.Convert.ChangeType(16, typeof(int)));
 				}
 			}
 
@@ -410,7 +410,7 @@ namespace com.renvonix.addon.ui
 		public AddOnPage():base()
 		{
 			// The invoker binds to addAddOn by name, with the two-argument signature from Helper.
-			this.addAddOnInvoker = new AddOnPage.AddAddOnInvoker(this, (System.String) "addAddOn");
+			this.addAddOnInvoker = new AddOnPage.AddAddOnInvoker(this, "addAddOn");
 			this.keepLoading = true;
 			this.authorHyperLabel = new com.renvonix.ui.HyperLabel();
 			this.authorToolTip = new com.renvonix.ui.RenvonixToolTip();
@@ -434,14 +434,14 @@ namespace com.renvonix.addon.ui
 			// iconMap is created after initForm. No item can be built until the handle exists and
 			// the loader starts.
 			this.iconMap = new com.fenvovio.jgl.HashMap();
-			this.helper = new AddOnPage.AddOnPageHelper(this, this, (com.renvonix.utils.Mediator) null);
+			this.helper = new AddOnPage.AddOnPageHelper(this, this, null);
 		}
 		public static void  show(com.ms.wfc.ui.Form owner)
 		{
 			AddOnPage page = new AddOnPage();
 			// The page's own helper is passed in, so processOk, processCancel and canEnableOk
 			// apply to this dialog.
-			com.renvonix.ui.PageHelper.showPageInModalDialog(owner, (com.renvonix.ui.StandardPage) page, page.helper, (int) System.Convert.ChangeType(67, typeof(int)), (com.renvonix.ui.DialogResultHandler) new AddOnPage.AddOnDialogResultHandler(page, owner));
+			com.renvonix.ui.PageHelper.showPageInModalDialog(owner, page, page.helper, (int) System.Convert.ChangeType(67, typeof(int)), new AddOnPage.AddOnDialogResultHandler(page, owner));
 		}
 		public virtual void  run()
 		{
@@ -449,8 +449,8 @@ namespace com.renvonix.addon.ui
 			{
 				com.renvonix.addon.client.AddOnContext context = com.renvonix.client.ClientContext.getSingleton().getAddOnContext();
 				com.renvonix.addon.client.AddOn[] loadedAddOns = context.getLoadedAddOns();
-				AddOnPage.AddOnLoadFunction loadFunction = new AddOnPage.AddOnLoadFunction(this, (com.renvonix.addon.client.AddOn[]) loadedAddOns);
-				context.getAvailableAddOns((com.fenvovio.jgl.UnaryFunction) loadFunction);
+				AddOnPage.AddOnLoadFunction loadFunction = new AddOnPage.AddOnLoadFunction(this, loadedAddOns);
+				context.getAvailableAddOns(loadFunction);
 				return ;
 			}
 			catch (System.Exception e)
@@ -479,8 +479,8 @@ namespace com.renvonix.addon.ui
 			// The image lists are detached from the list control before they are disposed, so the
 			// control never refers to a freed list.
 			this.components.dispose();
-			this.addOnList.setSmallImageList((com.ms.wfc.ui.ImageList) null);
-			this.addOnList.setLargeImageList((com.ms.wfc.ui.ImageList) null);
+			this.addOnList.setSmallImageList(null);
+			this.addOnList.setLargeImageList(null);
 			if (this.smallImageList != null)
 			{
 				((com.ms.wfc.ui.ImageList) this.smallImageList).dispose();
@@ -496,7 +496,7 @@ namespace com.renvonix.addon.ui
 			com.ms.wfc.ui.Image image = this.iconBox.getImage();
 			if (image != null)
 			{
-				this.iconBox.setImage((com.ms.wfc.ui.Image) null);
+				this.iconBox.setImage(null);
 				image.dispose();
 			}
 			if (this.iconMap != null)
@@ -510,19 +510,19 @@ namespace com.renvonix.addon.ui
 						icon.dispose();
 					}
 				}
-				this.iconMap = (com.fenvovio.jgl.HashMap) null;
+				this.iconMap = null;
 			}
 			base.dispose();
 		}
 		public virtual com.renvonix.addon.client.AddOn[] getSelectedAddOns()
 		{
 			com.renvonix.addon.client.AddOn[] addOns = this.selectedAddOns;
-			return (com.renvonix.addon.client.AddOn[]) addOns;
+			return addOns;
 		}
 		public virtual com.renvonix.addon.client.AddOn[] getAllAddOns()
 		{
 			com.renvonix.addon.client.AddOn[] addOns = this.allAddOns;
-			return (com.renvonix.addon.client.AddOn[]) addOns;
+			return addOns;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void  createHandle()
@@ -549,11 +549,11 @@ namespace com.renvonix.addon.ui
 			// applies to an item the list already holds. An add-on counts as loaded when it equals
 			// any entry in loadedAddOns; the search stops at the first match.
 			AddOnPage.AddOnItem item = new AddOnPage.AddOnItem(this, addOn);
-			this.addOnList.addItem((com.ms.wfc.ui.ListItem) item);
+			this.addOnList.addItem(item);
 			for (int index = 0; index < loadedAddOns.Length; index++)
 			{
-				com.renvonix.addon.client.AddOn loadedAddOn = (com.renvonix.addon.client.AddOn) (loadedAddOns[index]);
-				if (addOn.Equals((System.Object) loadedAddOn))
+				com.renvonix.addon.client.AddOn loadedAddOn = loadedAddOns[index];
+				if (addOn.Equals(loadedAddOn))
 				{
 					item.setChecked(true);
 					break;
@@ -582,12 +582,12 @@ namespace com.renvonix.addon.ui
 				// The large image list is shared with the list control, so the picture box shows
 				// an image the list still owns. dispose clears the picture box and then disposes
 				// the image it held.
-				com.ms.wfc.ui.Image image = (com.ms.wfc.ui.Image) this.largeImageList.getImage(item.largeImageIndex);
-				System.String authorName = (System.String) item.addOn.getAuthorName();
-				System.String authorLink = (System.String) item.addOn.getAuthorLink();
+				com.ms.wfc.ui.Image image = this.largeImageList.getImage(item.largeImageIndex);
+				System.String authorName = item.addOn.getAuthorName();
+				System.String authorLink = item.addOn.getAuthorLink();
 				if (authorName == null)
 				{
-					authorName = (System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_AUTHOR_UNKNOWN");
+					authorName = com.renvonix.executive.locale.LString.getLocalizedString("ADDON_AUTHOR_UNKNOWN");
 				}
 				// Without a link, the plain label shows the author, and the hyperlink label is
 				// hidden. Both occupy the same position, set in customizePage.
@@ -617,7 +617,7 @@ namespace com.renvonix.addon.ui
 					// The tool tip shows the name and the link on two lines.
 					this.authorToolTip.setToolTip((com.ms.wfc.ui.Control) this.authorHyperLabel, (System.String) ((System.Text.StringBuilder) new System.Text.StringBuilder().Append((System.String) authorName).Append((System.Object) "\n").Append((System.Object) authorLink)).ToString());
 				}
-				this.iconBox.setImage((com.ms.wfc.ui.Image) image);
+				this.iconBox.setImage(image);
 			}
 		}
 
@@ -625,9 +625,9 @@ namespace com.renvonix.addon.ui
 		{
 			// The caption labels get a common width: the widest of the three measured texts plus
 			// 30. For example, widths 60, 80 and 70 give 110.
-			com.ms.wfc.ui.Point authorSize = com.renvonix.ui.GraphicsHelper.getTextSize((com.ms.wfc.ui.Control) this, (System.String) "RENVONIX_AUTHOR");
-			com.ms.wfc.ui.Point descriptionSize = com.renvonix.ui.GraphicsHelper.getTextSize((com.ms.wfc.ui.Control) this, (System.String) "RENVONIX_DESCRIPTIO");
-			com.ms.wfc.ui.Point copyrightSize = com.renvonix.ui.GraphicsHelper.getTextSize((com.ms.wfc.ui.Control) this, (System.String) "RENVONIX_COPYRIGHT");
+			com.ms.wfc.ui.Point authorSize = com.renvonix.ui.GraphicsHelper.getTextSize(this, "RENVONIX_AUTHOR");
+			com.ms.wfc.ui.Point descriptionSize = com.renvonix.ui.GraphicsHelper.getTextSize(this, "RENVONIX_DESCRIPTIO");
+			com.ms.wfc.ui.Point copyrightSize = com.renvonix.ui.GraphicsHelper.getTextSize(this, "RENVONIX_COPYRIGHT");
 			int labelWidth = System.Math.Max(System.Math.Max(authorSize.x, descriptionSize.x), copyrightSize.x) + 30;
 			this.descriptionLabel.setSize(new com.ms.wfc.ui.Point(labelWidth, 20));
 			this.copyrightLabel.setSize(new com.ms.wfc.ui.Point(labelWidth, 20));
@@ -655,8 +655,8 @@ namespace com.renvonix.addon.ui
 			// AddOnLoadFunction call from adding items. This method shares the page's lock with
 			// other synchronized members of the page.
 			this.keepLoading = false;
-			((com.renvonix.addon.ui.AddOnPage) this).setCursor(com.ms.wfc.ui.Cursor.DEFAULT);
-			((com.renvonix.addon.ui.AddOnPage) this).helper.checkDialogOk();
+            this.setCursor(com.ms.wfc.ui.Cursor.DEFAULT);
+            this.helper.checkDialogOk();
 			if (this.addOnList.getItemCount() > 0)
 			{
 				com.ms.wfc.ui.ListItem[] selectedItems = this.addOnList.getSelectedItems();
@@ -751,7 +751,7 @@ namespace com.renvonix.addon.ui
 			this.addOnList.setView(1);
 			com.ms.wfc.ui.ColumnHeader[] columns = new com.ms.wfc.ui.ColumnHeader[1];
 			columns[0] = this.columnHeader1;
-			this.addOnList.setColumns((com.ms.wfc.ui.ColumnHeader[]) columns);
+			this.addOnList.setColumns(columns);
 			this.setNewControls(new com.ms.wfc.ui.Control[]{this.topPanel, this.bottomPanel});
 			com.ms.wfc.ui.Control[] topControls = new com.ms.wfc.ui.Control[2];
 			topControls[0] = this.addOnLabel;
@@ -777,20 +777,20 @@ namespace com.renvonix.addon.ui
 			this.smallImageList.setColorDepth(32);
 			this.largeImageList = new com.ms.wfc.ui.ImageList(new com.ms.wfc.ui.Point((int) System.Convert.ChangeType(32, typeof(int)), (int) System.Convert.ChangeType(32, typeof(int))));
 			this.largeImageList.setColorDepth(32);
-			com.ms.wfc.ui.Icon defaultIcon = (com.ms.wfc.ui.Icon) com.renvonix.executive.locale.LImage.getLocalizedImage((System.String) "DEFAULT_ADDON_ICON");
+			com.ms.wfc.ui.Icon defaultIcon = (com.ms.wfc.ui.Icon) com.renvonix.executive.locale.LImage.getLocalizedImage("DEFAULT_ADDON_ICON");
 			// The default icon is added first, so it sits at index 0 in both image lists. Items
 			// whose own icon is missing or fails to load keep index 0 and show this icon.
-			this.smallImageList.addImage((com.ms.wfc.ui.Image) defaultIcon);
+			this.smallImageList.addImage(defaultIcon);
 			// Only the large image is guarded here. A failure with the small image is not caught
 			// in this method.
 			try
 			{
-				this.largeImageList.addImage((com.ms.wfc.ui.Image) defaultIcon);
+				this.largeImageList.addImage(defaultIcon);
 			}
 			catch (System.Exception e)
 			{
 				java.lang.Throwable error = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-				com.renvonix.utils.ApplicationContext.log((new System.Text.StringBuilder()).Append((System.String) "Error opening add-on 32*32 icon ").Append((System.String) error.getMessage()).ToString());
+				com.renvonix.utils.ApplicationContext.log((new System.Text.StringBuilder()).Append("Error opening add-on 32*32 icon ").Append(error.getMessage()).ToString());
 			}
 			((com.ms.wfc.ui.Control) this.addOnList).addOnClick(new com.ms.wfc.core.EventHandler(this, "updateAddOnInfo"));
 			// Both clicking and keyboard navigation refresh the details panel.
@@ -799,7 +799,7 @@ namespace com.renvonix.addon.ui
 			// Sorting is on, so list order follows the item text, not the load order.
 			this.addOnList.setSorting(1);
 			this.addOnList.setHideSelection(false);
-			this.authorHyperLabel.setControlID((System.String) "authorHyperLabel");
+			this.authorHyperLabel.setControlID("authorHyperLabel");
 			authorHyperLabel.setAnchor(13);
 			((com.ms.wfc.ui.Control) this.authorHyperLabel).setLocation(new com.ms.wfc.ui.Point((int) System.Convert.ChangeType(authorLabel.getLocation().x, typeof(int)), (int) System.Convert.ChangeType(authorLabel.getLocation().y - 3, typeof(int))));
 			((com.ms.wfc.ui.Control) this.authorHyperLabel).setSize(((com.ms.wfc.ui.Control) ((AddOnPage) this).authorLabel).getSize());
