@@ -113,7 +113,7 @@ namespace com.renvonix.admin.app {
         public virtual com.renvonix.ui.MenuCommandAdapter[] getRequiredAdapters() {
             if (this.requiredAdapters == null) {
                 com.fenvovio.jgl.Array requiredAdaptersVector = new com.fenvovio.jgl.Array();
-                com.fenvovio.jgl.adapters.ObjectArray requestedCommandIDs = new com.fenvovio.jgl.adapters.ObjectArray(((object[])(requestedCommands)));
+                com.fenvovio.jgl.adapters.ObjectArray requestedCommandIDs = new com.fenvovio.jgl.adapters.ObjectArray(requestedCommands);
                 UserCommandProducer.CommandEntry[] entries = getCommandEntries();
                 // A requested ID with no matching entry is dropped without notice, and an empty
                 // request produces an array of length zero.
@@ -124,7 +124,7 @@ namespace com.renvonix.admin.app {
                 }
                 int size = requiredAdaptersVector.size();
                 this.requiredAdapters = new UserCommandProducer.UserListCommandAdapter[size];
-                requiredAdaptersVector.copyTo(((object[])(this.requiredAdapters)));
+                requiredAdaptersVector.copyTo(this.requiredAdapters);
             }
             return this.requiredAdapters;
         }
@@ -178,7 +178,7 @@ namespace com.renvonix.admin.app {
                                 return false;
                             }
                             int extendedStatus = userStatus.getExtendedStatus();
-                            bool selfAssistant = userStatusContext.amIAnRenvonixAssistant((com.renvonix.admin.RenvonixAssistant)null);
+                            bool selfAssistant = userStatusContext.amIAnRenvonixAssistant(null);
                             if ((extendedStatus & FAIL_SELECTED_ASSISTANT_SELF) != 0) {
                                 if (!selfAssistant) {
                                     return false;
@@ -301,7 +301,7 @@ namespace com.renvonix.admin.app {
         private PublishingPolicy getPublishingPolicy() {
             com.renvonix.utils.Profile clientProfile = com.renvonix.client.ClientContext.getSingleton().getUserProfile();
             PublishingPolicy policy = ((PublishingPolicy)(clientProfile.getValue("Collaboration.lastPublishingPolicy")));
-            com.renvonix.admin.ui.PublishingDialog policyPage = new com.renvonix.admin.ui.PublishingDialog((com.ms.wfc.ui.Form)null, policy, com.renvonix.executive.locale.LString.getLocalizedString("DLG_PUBLISHING"), new UserCommandBinder(this.shell, new string[] {
+            com.renvonix.admin.ui.PublishingDialog policyPage = new com.renvonix.admin.ui.PublishingDialog(null, policy, com.renvonix.executive.locale.LString.getLocalizedString("DLG_PUBLISHING"), new UserCommandBinder(this.shell, new string[] {
                                 "GET_USER_INFO"}));
             policyPage.setBaseHelpID("PUBLISHING");
             // A modal result of 1 is the only case treated as confirmation.
@@ -425,7 +425,7 @@ namespace com.renvonix.admin.app {
             /// gets resolved is always this owner's.
             /// </summary>
             public UserListCommandAdapter(UserCommandProducer owner, string resourceID, UserCommandProducer commandProducer) 
-                    : this(owner, resourceID, commandProducer, ((UserCommandProducer.UserListCommandAdapter[])(null))) {
+                    : this(owner, resourceID, commandProducer, null) {
                 this.owner = owner;
                 if ((owner == null)) {
                     com.ms.vjsharp.lang.ObjectImpl.getClass(owner);

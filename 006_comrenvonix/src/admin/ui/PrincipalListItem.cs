@@ -83,7 +83,7 @@ namespace com.renvonix.admin.ui
 				System.String shortestName = boundUser.toShortestString();
 				try
 				{
-					long peerEffectiveTransferRate = UserStatusContext.getSingleton().getPeerEffectiveTransferRate(boundUser, false, (IPeerEffectiveTransferRateProgress)null);
+					long peerEffectiveTransferRate = UserStatusContext.getSingleton().getPeerEffectiveTransferRate(boundUser, false, null);
 					if (peerEffectiveTransferRate > 0L)
 					{
 						shortestName = LString.getLocalizedString("RENVONIX_BRAC", shortestName, Net.formatTransferRate(peerEffectiveTransferRate));

@@ -59,7 +59,7 @@ namespace com.renvonix.admin.ui
 				{
 					java.lang.Thread.sleep((long)this.interval);
 					long now = new com.ms.wfc.app.Time().toLong();
-					if (this.startTime + (long)(this.interval * 10000) >= now)
+					if (this.startTime + this.interval * 10000 >= now)
 					{
 						this.loop();
 					}
@@ -117,7 +117,7 @@ namespace com.renvonix.admin.ui
         public virtual ListItem addItem(PrincipalListItem listItem)
         {
             listItem.parent = this;
-            return base.addItem((ListItem)listItem);
+            return base.addItem(listItem);
         }
 		
 		public virtual void addOnSelectionChanged(com.ms.wfc.core.EventHandler selectionChangedHandler)

@@ -520,7 +520,7 @@ namespace com.renvonix.admin.ui
 				PrincipalListItem item = (PrincipalListItem)myobj;
 				if (cannotRemoveSet.get(item) == null)
 				{
-					selectTeamList.removeItem((com.ms.wfc.ui.ListItem) item);
+					selectTeamList.removeItem(item);
 				}
 			}
 			selectTeamList.resizeListWidth();
@@ -605,7 +605,7 @@ namespace com.renvonix.admin.ui
 				PrincipalListItem item = (PrincipalListItem)myobj;
 				if (cannotRemoveSet.get(item) == null)
 				{
-					selectedUserList.removeItem((com.ms.wfc.ui.ListItem) item);
+					selectedUserList.removeItem(item);
 				}
 			}
 			selectedUserList.resizeListWidth();
@@ -639,7 +639,7 @@ namespace com.renvonix.admin.ui
 		{
             com.renvonix.admin.client.UserStatusContext singleton = com.renvonix.admin.client.UserStatusContext.getSingleton();
 			com.fenvovio.jgl.algorithms.Sorting.sort(users, new UserStatusComparator(this));
-			return (com.fenvovio.jgl.Sequence) users;
+			return users;
 		}
 		
 		/// <summary>
