@@ -249,7 +249,7 @@ namespace com.renvonix.app
 
             // Power broadcasts reach the tray icon's window, so the suspend filter hangs there.
             this.trayIconManager.addMessageFilter(536, new PowerBroadcastFilter(this));
-            com.ms.win32.User32.SetActiveWindow(((com.ms.wfc.ui.Control)this.trayIconManager.getTrayIconHost()).getHandle());
+            com.ms.win32.User32.SetActiveWindow(this.trayIconManager.getTrayIconHost().getHandle());
             com.renvonix.net.Orb.getSingleton().setConnectStatusHandler(this);
             ApplicationContext.trace("ApplicationHost: Starting local services");
             // Local services start only after the connect status handler is set, so service

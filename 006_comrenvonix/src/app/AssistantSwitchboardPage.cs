@@ -31,7 +31,7 @@ namespace com.renvonix.app
             // The page is its own observer, so the dialog calls back into processOk, processCancel
             // and canEnableOk on this page.
             StandardDialog dialog = 
-                new StandardDialog(owner, page, (IDialogObserver) page, 8);
+                new StandardDialog(owner, page, page, 8);
             dialog.showDialog();  
             
         }

@@ -32,7 +32,7 @@ namespace com.renvonix.app
             // Uses the three-argument StandardDialog constructor, without the extra argument the
             // switchboard passes.
             StandardDialog dialog = 
-                new StandardDialog(owner, page, (IDialogObserver) page);
+                new StandardDialog(owner, page, page);
             // The OK button is relabelled to match responseLabel's text, which tells the user to
             // press Send. If either text is changed, the other must change with it.
             dialog.setOKButtonText("Send");

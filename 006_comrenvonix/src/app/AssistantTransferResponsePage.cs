@@ -35,7 +35,7 @@ namespace com.renvonix.app
                 assistee, requestComments, responseCommentsOut);
 
             StandardDialog dialog = 
-                new StandardDialog(owner, page, (IDialogObserver) page);
+                new StandardDialog(owner, page, page);
             // Accept and Decline are the relabelled OK and Cancel buttons, so accepting is the OK
             // path and declining the Cancel path.
             dialog.setOKButtonText("Accept");

@@ -25,7 +25,7 @@ namespace com.renvonix.app
 			
 			set
 			{
-				if (value != null && (System.Object) value != (System.Object) "")
+				if (value != null && value != (System.Object) "")
 				{
 					adminHostUrl = value;
 				}
@@ -41,7 +41,7 @@ namespace com.renvonix.app
 			
 			set
 			{
-				if (value != null && (System.Object) value != (System.Object) "")
+				if (value != null && value != (System.Object) "")
 				{
 					ignoreCertificateErrors = value;
 				}
@@ -57,7 +57,7 @@ namespace com.renvonix.app
 			
 			set
 			{
-				if (value != null && (System.Object) value != (System.Object) "")
+				if (value != null && value != (System.Object) "")
 				{
 					logLevel = value;
 				}
@@ -73,7 +73,7 @@ namespace com.renvonix.app
 			
 			set
 			{
-				if (value != null && (System.Object) value != (System.Object) "")
+				if (value != null && value != (System.Object) "")
 				{
 					mode = value;
 				}
@@ -89,7 +89,7 @@ namespace com.renvonix.app
 			
 			set
 			{
-				if (value != null && (System.Object) value != (System.Object) "")
+				if (value != null && value != (System.Object) "")
 				{
 					password = value;
 				}
@@ -105,7 +105,7 @@ namespace com.renvonix.app
 			
 			set
 			{
-				if (value != null && (System.Object) value != (System.Object) "")
+				if (value != null && value != (System.Object) "")
 				{
 					proxyPassword = value;
 				}
@@ -121,7 +121,7 @@ namespace com.renvonix.app
 			
 			set
 			{
-				if (value != null && (System.Object) value != (System.Object) "")
+				if (value != null && value != (System.Object) "")
 				{
 					proxyUserName = value;
 				}
@@ -137,7 +137,7 @@ namespace com.renvonix.app
 			
 			set
 			{
-				if (value != null && (System.Object) value != (System.Object) "")
+				if (value != null && value != (System.Object) "")
 				{
 					secure = value;
 				}
@@ -153,7 +153,7 @@ namespace com.renvonix.app
 			
 			set
 			{
-				if (value != null && (System.Object) value != (System.Object) "")
+				if (value != null && value != (System.Object) "")
 				{
 					userName = value;
 				}

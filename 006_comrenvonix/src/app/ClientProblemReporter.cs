@@ -64,7 +64,7 @@ namespace com.renvonix.app
 		public virtual Sequence getAuditItems(Auditor auditor)
 		{
 			com.fenvovio.jgl.Array itemsVector = new com.fenvovio.jgl.Array();
-			itemsVector.add(auditor.newAuditItem(AUDIT_CLIENT_EXCEPTION_COUNT, (long) exceptionCount));
+			itemsVector.add(auditor.newAuditItem(AUDIT_CLIENT_EXCEPTION_COUNT, exceptionCount));
 			return itemsVector;
 		}
 		

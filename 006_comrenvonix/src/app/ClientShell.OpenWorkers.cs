@@ -164,7 +164,7 @@ namespace com.renvonix.app
 					if (session != null)
 					{
 						context.setSession(session);
-                        ((IEngineeringSession)session).setConstituentMapLocal(null);
+                        session.setConstituentMapLocal(null);
 					}
 
                     BusyBodyManager.consume(busyBodyContext);
@@ -187,9 +187,9 @@ namespace com.renvonix.app
 					// Missing configuration messages are gathered only for a root session; any
 					// message makes the editor open read-only and is shown after the editor
 					// appears.
-					if (((IEngineeringSession)session).getRootSession() == session)
+					if (session.getRootSession() == session)
 					{
-						missingConfigs = (((IBOMTableSessionReplicated)session)).getAllMissingConfigsMessages();
+						missingConfigs = session.getAllMissingConfigsMessages();
 					}
 					var browserProperties = _enclosing.getBrowserCreationProperties(session);
 					var editorFactory = _enclosing.getEditorPluginFactory();
@@ -269,7 +269,7 @@ namespace com.renvonix.app
 			private DrawingBrowser findDrawingBrowserForSession()
 			{
 				// The BOM session's root is expected to be a drawing session.
-				IDrawingSession rootSession = (IDrawingSession) ((IEngineeringSession) session).getRootSession();
+				IDrawingSession rootSession = (IDrawingSession)session.getRootSession();
 
 				Sequence browsers = _enclosing.getBrowsers();
 
@@ -314,13 +314,13 @@ namespace com.renvonix.app
 				
 				// On the UI thread the version map is built directly; otherwise it is marshalled
 				// through the invoker.
-				if (!((Control) _enclosing).getInvokeRequired())
+				if (!_enclosing.getInvokeRequired())
 				{
-					_enclosing.createDesignVersionMap((IEngineeringSession) bomSession);
+					_enclosing.createDesignVersionMap(bomSession);
 				}
 				else
 				{
-					((Control) _enclosing).invoke(_enclosing.versionStatusInvoker, new Object[]{bomSession});
+                    _enclosing.invoke(_enclosing.versionStatusInvoker, new Object[]{bomSession});
 				}
 				
 				setSession(bomSession);
@@ -582,8 +582,8 @@ namespace com.renvonix.app
 					}
 					var replacedReferencesMap = session.getReplacedReferencesMap();
 					var constituentChangeMap = session.getConstituentChangeMap();
-					((IEngineeringSessionReplicated) session).resetConstituentChangeMap();
-					((IDesignSessionReplicated) session).loadBodiesAndResolveWorkspaces(replacedReferencesMap, constituentChangeMap, false);
+                    session.resetConstituentChangeMap();
+                    session.loadBodiesAndResolveWorkspaces(replacedReferencesMap, constituentChangeMap, false);
 					if (doBackgroundLoading)
 					{
 						session.loadLightWorkspacesInThread(false);
@@ -655,7 +655,7 @@ namespace com.renvonix.app
 				{
 					try
 					{
-						owner._enclosing.createDesignVersionMap((IEngineeringSession) designSession);
+						owner._enclosing.createDesignVersionMap(designSession);
 					}
 					catch (System.Exception e)
 					{
@@ -696,13 +696,13 @@ namespace com.renvonix.app
 				// Constituents that failed to load are collected together with missing
 				// configuration messages, shown in one message list, and then the root's loading
 				// status is reset so they are not reported again.
-				Sequence missingFiles = ((IEngineeringSession) designSession).getRootSession().getConstituentsFailedLoading();
+				Sequence missingFiles = designSession.getRootSession().getConstituentsFailedLoading();
 				ClientShell.getMissingConfigMessages(designSession, missingFiles, false);
 				if (!missingFiles.isEmpty())
 				{
 					_enclosing.invoke(_enclosing.displayMessagesInvoker, new System.Object[]{editor, missingFiles});
 				}
-				((IEngineeringSessionReplicated)((IEngineeringSession) designSession).getRootSession()).resetLoadingStatus();
+                designSession.getRootSession().resetLoadingStatus();
 			}
 			[JavaFlags(4)]
 			public override void onUpdate()
@@ -846,7 +846,7 @@ namespace com.renvonix.app
 				IDesignSession designSession = designSessionFactory.newReplaySession(clientContext.getUserContext());
 				// The player replays events into this session, so it is attached before the
 				// context takes the session.
-				player.setSession((IReplicatingSession) designSession);
+				player.setSession(designSession);
 
 				designContext.setRootSession(designSession, false);
 				
@@ -907,7 +907,7 @@ namespace com.renvonix.app
 				IDrawingSession drawingSession = designSessionFactory.newReplaySession(clientContext.getUserContext());
 				// Same order as design replay: the player gets the session before the context, and
 				// the context is set without refresh.
-				player.setSession((IReplicatingSession) drawingSession);
+				player.setSession(drawingSession);
 
 				drawingContext.setSession(drawingSession, false, false);
 				
@@ -1074,7 +1074,7 @@ namespace com.renvonix.app
                 BusyBodyManager.stop(busyBodyContext);
 
                 // Set the context for messages on the broker thread
-                ((IEngineeringSession)context.getSession()).setBusyBodyContextOnBroker(editor.getBusyBodyContextObject());
+                context.getSession().setBusyBodyContextOnBroker(editor.getBusyBodyContextObject());
 
                 if (callback != null)
                 {
@@ -1175,7 +1175,7 @@ namespace com.renvonix.app
                 if (session.getWorkspace().isLightLoadCapable())
                 {
                     session.loadDesignsInNewThread(true);
-                    ((IDrawingSessionReplicated)session).loadDesignSessions();
+                    session.loadDesignSessions();
                     session.unlockDesignLoader();
                     session.loadDesignsInNewThread(false);
                 }
@@ -1252,16 +1252,16 @@ namespace com.renvonix.app
 
                 IDrawingSession drawingSession = drawingSessionFactory.newRepositorySession(launchContext, version, workspace, busyBodyContext);
                 
-                if (!((Control) _enclosing).getInvokeRequired())
+                if (!_enclosing.getInvokeRequired())
                 {
-                    _enclosing.createDesignVersionMap((IEngineeringSession) drawingSession);
+                    _enclosing.createDesignVersionMap(drawingSession);
                 }
                 else
                 {
                     // Off the UI thread the version map is built through the invoker; a non-null
                     // Boolean result is stored as the cancelled flag that later suppresses the
                     // re-projection prompt.
-                    java.lang.Boolean result = (java.lang.Boolean) ((Control) _enclosing).invoke(_enclosing.versionStatusInvoker, new Object[]{drawingSession});
+                    java.lang.Boolean result = (java.lang.Boolean)_enclosing.invoke(_enclosing.versionStatusInvoker, new Object[]{drawingSession});
                     if (result != null)
                     {
                         this.setWasCancelled(result.booleanValue());

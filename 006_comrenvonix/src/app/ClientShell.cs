@@ -170,7 +170,7 @@ namespace com.renvonix.app {
                 b = ((com.renvonix.ui.StandardBrowser)(java.lang.Class.forName("com.renvonix.resources.editor.StringEditor").newInstance()));
                 // An editor that found no strings to edit (no English resources, or no language chosen) has built no
                 // window and has not become the localizer's resource editor: it is not shown.
-                if (((object)com.renvonix.executive.locale.Localizer.getResourceEditor()) != b) {
+                if (com.renvonix.executive.locale.Localizer.getResourceEditor() != b) {
                     b.dispose();
                     return;
                 }
@@ -340,9 +340,9 @@ namespace com.renvonix.app {
                 object nxt = it.nextElement();
                 if ((nxt is com.renvonix.engineering.app.EngineeringBrowser)) {
                     com.renvonix.repository.RepositoryVersionReference vr = ((com.renvonix.engineering.app.EngineeringBrowser)(nxt)).getEngineeringContext().getCurrentVersion();
-                    if (vr.Equals(((object)(rvr)))) {
+                    if (vr.Equals(rvr)) {
                         if ((rvr.isTemporaryReference() 
-                                    && ((object)(rvr.getItemName()) != ((object)(vr.getItemName()))))) {
+                                    && (rvr.getItemName() != ((object)(vr.getItemName()))))) {
                             continue;
                         }
                         return ((com.renvonix.ui.StandardBrowser)(nxt));
@@ -498,10 +498,10 @@ namespace com.renvonix.app {
                 for (
                 ; !(iter.atEnd()); 
                 ) {
-                    com.renvonix.ui.StandardBrowser b = ((com.renvonix.ui.StandardBrowser)(((java.util.Enumeration)(iter)).nextElement()));
+                    com.renvonix.ui.StandardBrowser b = ((com.renvonix.ui.StandardBrowser)(iter.nextElement()));
                     if ((b is com.renvonix.engineering.app.EngineeringBrowser)) {
                         com.renvonix.repository.RepositoryVersionReference vr = ((com.renvonix.engineering.app.EngineeringBrowser)(((object)(b)))).getEngineeringContext().getCurrentVersion();
-                        if ((((object)(vr)) == ((object)(inputVersion)))) {
+                        if ((vr == inputVersion)) {
                             return ((com.renvonix.engineering.app.EngineeringBrowser)(((object)(b))));
                         }
                     }
@@ -580,7 +580,7 @@ namespace com.renvonix.app {
             ; !(iter.atEnd()); iter.advance()) {
                 com.renvonix.ui.StandardBrowser b = ((com.renvonix.ui.StandardBrowser)(iter.get()));
                 if (((b is com.renvonix.engineering.app.EngineeringBrowser) 
-                            && (((object)(b)) == ((object)(this.currentEngineeringBrowser))))) {
+                            && (b == this.currentEngineeringBrowser))) {
                     return ((com.renvonix.engineering.app.EngineeringBrowser)(b));
                 }
             }
@@ -864,7 +864,7 @@ namespace com.renvonix.app {
                 com.renvonix.utils.ISerializedWorkspace workspace = com.renvonix.repository.client.RepositoryContext.getSingleton().getSerializedWorkspace(version, editMode);
                 // A workspace without secureObjectType, or with a non-Integer value, throws here
                 // instead of falling through the switch.
-                int secureObjectType = ((int)(((java.lang.Integer)(workspace.getProperties().getValue("secureObjectType"))).intValue()));
+                int secureObjectType = ((java.lang.Integer)(workspace.getProperties().getValue("secureObjectType"))).intValue();
                 switch (secureObjectType) {
                     case 2:
                         this.launchDesignEditor(busyBodyContext, null, version, workspace, editMode, callback);
@@ -895,7 +895,7 @@ namespace com.renvonix.app {
             }
             catch (com.renvonix.repository.RepositoryUserException e) {
                 if ((editMode 
-                            && com.ms.vjsharp.lang.StringImpl.equals("ERR_REPO_NO_PERMISSION_TO_CHECKOUT", ((com.renvonix.executive.locale.LException)(e)).getResourceID()))) {
+                            && com.ms.vjsharp.lang.StringImpl.equals("ERR_REPO_NO_PERMISSION_TO_CHECKOUT", e.getResourceID()))) {
                     this.launchEditor(busyBodyContext, version, false, newWindow, callback);
                 }
                 else {
@@ -938,9 +938,9 @@ namespace com.renvonix.app {
                 // This overload also retries read-only when no writable workspace is permitted,
                 // not only when checkout is refused.
                 if ((((editMode 
-                                && com.ms.vjsharp.lang.StringImpl.equals("ERR_REPO_NO_PERMISSION_TO_CHECKOUT", ((com.renvonix.executive.locale.LException)(e)).getResourceID()))) 
+                                && com.ms.vjsharp.lang.StringImpl.equals("ERR_REPO_NO_PERMISSION_TO_CHECKOUT", e.getResourceID()))) 
                             || (editMode 
-                            && com.ms.vjsharp.lang.StringImpl.equals("ERR_REPO_NO_PERMISSION_TO_GET_WRITABLE_WORKSPACE", ((com.renvonix.executive.locale.LException)(e)).getResourceID())))) {
+                            && com.ms.vjsharp.lang.StringImpl.equals("ERR_REPO_NO_PERMISSION_TO_GET_WRITABLE_WORKSPACE", e.getResourceID())))) {
                     com.renvonix.utils.ISerializedWorkspace workspace = com.renvonix.repository.client.RepositoryContext.getSingleton().getSerializedWorkspace(version, false);
                     this.launchEditor(busyBodyContext, null, version, workspace, false, newWindow);
                 }
@@ -967,7 +967,7 @@ namespace com.renvonix.app {
             }
             catch (com.renvonix.repository.RepositoryUserException e) {
                 if ((editMode 
-                            && com.ms.vjsharp.lang.StringImpl.equals("ERR_REPO_NO_PERMISSION_TO_CHECKOUT", ((com.renvonix.executive.locale.LException)(e)).getResourceID()))) {
+                            && com.ms.vjsharp.lang.StringImpl.equals("ERR_REPO_NO_PERMISSION_TO_CHECKOUT", e.getResourceID()))) {
                     com.renvonix.utils.ISerializedWorkspace workspace = com.renvonix.repository.client.RepositoryContext.getSingleton().getSerializedWorkspace(launchContext, version, false);
                     this.launchEditor(busyBodyContext, launchContext, version, workspace, false, newWindow);
                 }
@@ -1326,7 +1326,7 @@ namespace com.renvonix.app {
         /// </summary>
         public virtual void showFailedDrawingConstituents(com.renvonix.drawing.app.DrawingBrowser browser, bool resetLoadingStatus, bool resetConstituentChangeMap) {
             if ((browser.getContext() != null)) {
-                com.fenvovio.jgl.Sequence probPartReps = ((com.renvonix.engineering.IEngineeringSession)(browser.getContext().getSession())).getRootSession().getConstituentsFailedLoading();
+                com.fenvovio.jgl.Sequence probPartReps = browser.getContext().getSession().getRootSession().getConstituentsFailedLoading();
                 if (!(probPartReps.isEmpty())) {
                     ClientShell _this = this;
                     ClientShell.DisplayMessagesInvoker dmi = this.displayMessagesInvoker;
@@ -1336,10 +1336,10 @@ namespace com.renvonix.app {
                     _this.invoke(dmi, args);
                 }
                 if (resetLoadingStatus) {
-                    ((com.renvonix.engineering.IEngineeringSessionReplicated)(((com.renvonix.engineering.IEngineeringSession)(browser.getContext().getSession())).getRootSession())).resetLoadingStatus();
+                    browser.getContext().getSession().getRootSession().resetLoadingStatus();
                 }
                 if (resetConstituentChangeMap) {
-                    ((com.renvonix.engineering.IEngineeringSessionReplicated)(((com.renvonix.engineering.IEngineeringSession)(browser.getContext().getSession())).getRootSession())).resetConstituentChangeMap();
+                    browser.getContext().getSession().getRootSession().resetConstituentChangeMap();
                 }
             }
         }
@@ -1449,7 +1449,7 @@ namespace com.renvonix.app {
             }
             // Recovery data is cleaned up only after every editor has closed. If this ran earlier,
             // it could throw away data that a still-open editor needs.
-            com.renvonix.repository.client.RestoreIndexHelper help = new com.renvonix.repository.client.RestoreIndexHelper(((com.renvonix.utils.User)(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser())));
+            com.renvonix.repository.client.RestoreIndexHelper help = new com.renvonix.repository.client.RestoreIndexHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
             help.cleanupRecoveryData();
             // The client context may veto termination. In that case the close is cancelled even
             // though every editor is already closed.
@@ -1514,7 +1514,7 @@ namespace com.renvonix.app {
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual void removeBrowser(com.renvonix.ui.StandardBrowser browser) {
-            this.browsers.remove(((object)(browser)));
+            this.browsers.remove(browser);
         }
         
         /// <summary>
@@ -1544,8 +1544,8 @@ namespace com.renvonix.app {
                     }
                 }
             }
-            evt.effect = ((int)(((this.validClipboardFormatFound) 
-                            ? com.ms.wfc.ui.DragDropEffect.COPY : com.ms.wfc.ui.DragDropEffect.NONE)));
+            evt.effect = ((this.validClipboardFormatFound)
+                            ? com.ms.wfc.ui.DragDropEffect.COPY : com.ms.wfc.ui.DragDropEffect.NONE);
         }
         
         /// <summary>
@@ -1556,7 +1556,7 @@ namespace com.renvonix.app {
         public override void onDragOver(com.ms.wfc.ui.DragEvent evt) {
             base.onDragOver(evt);
             if (!(this.validClipboardFormatFound)) {
-                evt.effect = ((int)(com.ms.wfc.ui.DragDropEffect.NONE));
+                evt.effect = ms.wfc.ui.DragDropEffect.NONE;
             }
         }
         
@@ -1823,7 +1823,7 @@ namespace com.renvonix.app {
                 for (
                 ; !(iter.atEnd()); 
                 ) {
-                    com.renvonix.engineering.IEngineeringSession subs = ((com.renvonix.engineering.IEngineeringSession)(((java.util.Enumeration)(iter)).nextElement()));
+                    com.renvonix.engineering.IEngineeringSession subs = ((com.renvonix.engineering.IEngineeringSession)(iter.nextElement()));
                     if (((subs.getEngineeringWorkspace() != null) 
                                 && versionReference.Equals(subs.getCurrentVersion()))) {
                         subSession = subs;
@@ -1834,11 +1834,11 @@ namespace com.renvonix.app {
                     com.renvonix.utils.ISerializedWorkspace workspace = com.renvonix.repository.client.RepositoryContext.getSingleton().getSerializedWorkspace(versionReference, false);
                     // The workspace must be moved local before narrow, so the new session gets a
                     // local object instead of a remote proxy.
-                    com.renvonix.net.Orb.getSingleton().moveObjectLocal(((com.renvonix.net.IRemote)(workspace)));
-                    com.renvonix.utils.SerializedWorkspace remoteSerializedWorkspace = ((com.renvonix.utils.SerializedWorkspace)(com.renvonix.net.Orb.getSingleton().narrow(((com.renvonix.net.IRemote)(workspace)))));
-                    com.renvonix.design.IDesignSession newDesignSession = ((com.renvonix.design.IDesignSession)(((com.renvonix.engineering.IEngineeringSessionReplicated)(parentSession)).createEmptyDesignSubSession()));
+                    com.renvonix.net.Orb.getSingleton().moveObjectLocal(workspace);
+                    com.renvonix.utils.SerializedWorkspace remoteSerializedWorkspace = ((com.renvonix.utils.SerializedWorkspace)(com.renvonix.net.Orb.getSingleton().narrow(workspace)));
+                    com.renvonix.design.IDesignSession newDesignSession = ((com.renvonix.design.IDesignSession)(parentSession.createEmptyDesignSubSession()));
                     newDesignSession.initializeRepositoryWorkspace(versionReference, remoteSerializedWorkspace);
-                    return this.setDesignVersionMap(((com.renvonix.engineering.IEngineeringSession)(newDesignSession)), resetLoadingStatus, resetConstituentChangeMap);
+                    return this.setDesignVersionMap(newDesignSession, resetLoadingStatus, resetConstituentChangeMap);
                 }
                 return this.setDesignVersionMap(subSession, resetLoadingStatus, resetConstituentChangeMap);
             }
@@ -1914,7 +1914,7 @@ namespace com.renvonix.app {
                 object[] args = new object[1];
                 args[0] = subSession;
                 java.lang.Boolean @bool = ((java.lang.Boolean)(_this.invoke(vsi, args)));
-                ((com.renvonix.engineering.IEngineeringSessionReplicated)(subSession)).updateAllVersions(true);
+                subSession.updateAllVersions(true);
                 com.fenvovio.jgl.Sequence probPartReps = subSession.getRootSession().getConstituentsFailedLoading();
                 if (!(probPartReps.isEmpty())) {
                     ClientShell.DisplayMessagesInvoker dmi = this.displayMessagesInvoker;
@@ -1927,10 +1927,10 @@ namespace com.renvonix.app {
                 // Resets happen after the messages are shown, so the failures just reported are
                 // cleared for the next load.
                 if (resetLoadingStatus) {
-                    ((com.renvonix.engineering.IEngineeringSessionReplicated)(subSession.getRootSession())).resetLoadingStatus();
+                    subSession.getRootSession().resetLoadingStatus();
                 }
                 if (resetConstituentChangeMap) {
-                    ((com.renvonix.engineering.IEngineeringSessionReplicated)(subSession.getRootSession())).resetConstituentChangeMap();
+                    subSession.getRootSession().resetConstituentChangeMap();
                 }
                 return true;
             }
@@ -2045,7 +2045,7 @@ namespace com.renvonix.app {
             // Only file references are unlocked. Repository items are left alone, and an unknown
             // repository is skipped.
             if (version.isFileReference()) {
-                com.renvonix.repository.IRepository repository = com.renvonix.repository.RepositoryProviderManager.getSingleton().getRepository(userContext, ((com.renvonix.repository.RepositoryReference)(version)).getRepositoryIdentifier());
+                com.renvonix.repository.IRepository repository = com.renvonix.repository.RepositoryProviderManager.getSingleton().getRepository(userContext, version.getRepositoryIdentifier());
                 if ((repository != null)) {
                     repository.unlockItem(userContext, new com.renvonix.repository.RepositoryReference[] {
                                 version}, false);
@@ -2402,7 +2402,7 @@ namespace com.renvonix.app {
                 // With a null name the context gets no session, which onUpdate detects to roll
                 // back the counter.
                 if ((defaultSheetName != null)) {
-                    this.context.setEmptyDrawing(defaultSheetName, ((com.renvonix.repository.RepositoryVersionReference)(null)), 1d, 1d);
+                    this.context.setEmptyDrawing(defaultSheetName, null, 1d, 1d);
                     com.renvonix.utils.BusyBodyManager.consume(this.busyBodyContext);
                 }
             }
@@ -2411,7 +2411,7 @@ namespace com.renvonix.app {
             public override void onUpdate() {
                 // No session means the name prompt was cancelled. The number handed out is
                 // returned so the next drawing reuses it.
-                if ((((com.renvonix.engineering.client.EngineeringContext)(this.context)).getEngineeringSession() == null)) {
+                if ((this.context.getEngineeringSession() == null)) {
                     this.shell.nextNewDrawingNumber = (this.shell.nextNewDrawingNumber + -1);
                 }
                 else {
@@ -2449,7 +2449,7 @@ namespace com.renvonix.app {
                     // down.
                     if ((modSheetCmd.hasModified() || modSheetCmd.isCreatingEmptyDrawing())) {
                         this.shell.addBrowser(b);
-                        ((com.renvonix.utils.Notable)(this.context)).noteChanges();
+                        this.context.noteChanges();
                         this.shell.showBrowser(b);
                         // The standard three views are added only for a drawing of a design, not
                         // for an empty one.
@@ -2464,7 +2464,7 @@ namespace com.renvonix.app {
                         if ((b != null)) {
                             b.setTryToSave(false);
                             b.close(false);
-                            ((com.renvonix.engineering.app.EngineeringBrowser)(b)).dispose();
+                            b.dispose();
                             b.terminate();
                         }
                     }
@@ -2605,7 +2605,7 @@ namespace com.renvonix.app {
                             && (this.images.Length == 1))) {
                     defaultSheetName = this.images[0].getName();
                 }
-                this.context.setEmptyDrawing(defaultSheetName, ((com.renvonix.repository.RepositoryVersionReference)(null)), 1d, 1d);
+                this.context.setEmptyDrawing(defaultSheetName, null, 1d, 1d);
                 com.renvonix.utils.BusyBodyManager.consume(this.busyBodyContext);
                 if ((this.images != null)) {
                     com.renvonix.utils.BusyBodyManager.setProgressText(this.busyBodyContext, com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_LOADING_IMAGES"));
@@ -2621,16 +2621,16 @@ namespace com.renvonix.app {
                             counter++;
                             if ((counter == 1)) {
                                 com.renvonix.drawing.IDrawingSheet sheet = this.context.getActiveDrawingSheet();
-                                ((com.renvonix.engineering.IEngineeringSessionReplicated)(this.context.getSession())).setName(((com.renvonix.utils.IRemoteNameProducer)(sheet)), img.getName());
+                                this.context.getSession().setName(sheet, img.getName());
                             }
                             else {
-                                ((com.renvonix.drawing.IDrawingSessionReplicated)(this.context.getSession())).newEmptySheet(img.getName(), null, 0, false, new com.fenvovio.jgl.Array(), ((double)(1)), ((double)(1)), null, com.renvonix.client.ClientContext.getSingleton().getUserContext(), com.renvonix.geometry.ExtentUV.EMPTY_UV, false, true);
+                                this.context.getSession().newEmptySheet(img.getName(), null, 0, false, new com.fenvovio.jgl.Array(), 1, 1, null, com.renvonix.client.ClientContext.getSingleton().getUserContext(), com.renvonix.geometry.ExtentUV.EMPTY_UV, false, true);
                                 // counter - 1 is the index of the sheet just added, because sheets
                                 // are added in order. Example: the third image lands on sheet
                                 // index 2.
                                 this.context.getSession().setActiveSheetByIndex((counter - 1));
                             }
-                            ((com.renvonix.drawing.IDrawingSessionReplicated)(this.context.getSession())).addImage(img, com.renvonix.geometry.PointUV.ORIGIN_UV);
+                            this.context.getSession().addImage(img, com.renvonix.geometry.PointUV.ORIGIN_UV);
                         }
                         com.renvonix.utils.BusyBodyManager.consume(this.busyBodyContext);
                     }
@@ -2668,7 +2668,7 @@ namespace com.renvonix.app {
                     parentBrowser = ((com.renvonix.ui.StatusBarProgress)(busyBodyStatus)).getBrowser();
                 }
                 this.shell.addBrowser(b);
-                ((com.renvonix.utils.Notable)(this.context)).noteChanges();
+                this.context.noteChanges();
                 this.shell.showBrowser(b);
                 com.renvonix.utils.BusyBodyManager.consume(this.busyBodyContext);
                 com.renvonix.drawing.ui.ViewCommandFactory.newZoomToFit(b).execute();
@@ -2745,7 +2745,7 @@ namespace com.renvonix.app {
                 for (
                 ; !(iter.atEnd()); 
                 ) {
-                    this.addNote(((com.renvonix.utils.ObservationNote)(((java.util.Enumeration)(iter)).nextElement())));
+                    this.addNote(((com.renvonix.utils.ObservationNote)(iter.nextElement())));
                 }
             }
             
@@ -2780,7 +2780,7 @@ namespace com.renvonix.app {
             
             public virtual bool execute(object argument) {
                 return ((argument is com.renvonix.ui.DebugBrowser) 
-                            && ((com.renvonix.ui.DebugBrowser)(argument)).peerEndPoint.Equals(((object)(this.peerEndPoint))));
+                            && ((com.renvonix.ui.DebugBrowser)(argument)).peerEndPoint.Equals(this.peerEndPoint));
             }
             
             public  DebugBrowserForPeer(ClientShell __outer, com.renvonix.net.PeerEndPoint peerEndPoint) {
@@ -3183,15 +3183,15 @@ namespace com.renvonix.app {
             public readonly com.renvonix.engineering.IEngineeringSession session;
             
             public virtual void execute(com.renvonix.repository.RepositoryVersionReference parentRvr, com.renvonix.repository.RepositoryVersionReference oldVersion, com.renvonix.repository.RepositoryVersionReference newVersion) {
-                ((com.renvonix.engineering.IEngineeringSessionReplicated)(this.session)).registerNewVersionToBeLoaded(parentRvr, oldVersion, newVersion, false);
+                this.session.registerNewVersionToBeLoaded(parentRvr, oldVersion, newVersion, false);
             }
             
             public virtual void executeDefaultUpdate(com.renvonix.repository.RepositoryVersionReference parentReference, com.renvonix.repository.RepositoryVersionReference oldVersion, com.renvonix.repository.RepositoryVersionReference newVersion) {
-                ((com.renvonix.engineering.IEngineeringSessionReplicated)(this.session)).registerNewVersionToBeLoaded(parentReference, oldVersion, newVersion, true);
+                this.session.registerNewVersionToBeLoaded(parentReference, oldVersion, newVersion, true);
             }
             
             public virtual void executeForConstituentChange(com.renvonix.repository.RepositoryVersionReference parentRvr, com.renvonix.repository.RepositoryVersionReference childRvr) {
-                ((com.renvonix.engineering.IEngineeringSessionReplicated)(this.session)).registerConstituentChange(parentRvr, childRvr);
+                this.session.registerConstituentChange(parentRvr, childRvr);
             }
             
             public  SessionVersionUpdater(ClientShell __outer, com.renvonix.engineering.IEngineeringSession session) {
@@ -3260,15 +3260,15 @@ namespace com.renvonix.app {
             public readonly com.renvonix.engineering.IEngineeringSession session;
             
             public virtual void execute(com.renvonix.repository.RepositoryVersionReference parentRvr, com.renvonix.repository.RepositoryVersionReference oldVersion, com.renvonix.repository.RepositoryVersionReference newVersion) {
-                ((com.renvonix.engineering.IEngineeringSessionReplicated)(this.session)).registerNewVersionToBeLoaded(parentRvr, oldVersion, newVersion, false);
+                this.session.registerNewVersionToBeLoaded(parentRvr, oldVersion, newVersion, false);
             }
             
             public virtual void executeDefaultUpdate(com.renvonix.repository.RepositoryVersionReference parentReference, com.renvonix.repository.RepositoryVersionReference oldVersion, com.renvonix.repository.RepositoryVersionReference newVersion) {
-                ((com.renvonix.engineering.IEngineeringSessionReplicated)(this.session)).registerNewVersionToBeLoaded(parentReference, oldVersion, newVersion, true);
+                this.session.registerNewVersionToBeLoaded(parentReference, oldVersion, newVersion, true);
             }
             
             public virtual void executeForConstituentChange(com.renvonix.repository.RepositoryVersionReference parentRvr, com.renvonix.repository.RepositoryVersionReference childRvr) {
-                ((com.renvonix.engineering.IEngineeringSessionReplicated)(this.session)).registerConstituentChange(parentRvr, childRvr);
+                this.session.registerConstituentChange(parentRvr, childRvr);
             }
             
             public  VersionUpdater(com.renvonix.engineering.IEngineeringSession session) {
@@ -3322,7 +3322,7 @@ namespace com.renvonix.app {
                     string messageKey = null;
                     string argument = null;
                     // Only the second element of each pair is read. The first element may be null.
-                    object message = ((com.fenvovio.jgl.Pair)(((java.util.Enumeration)(iter)).nextElement())).second;
+                    object message = ((com.fenvovio.jgl.Pair)(iter.nextElement())).second;
                     if ((message is com.renvonix.utils.MessageHelper)) {
                         com.renvonix.utils.MessageHelper helper = ((com.renvonix.utils.MessageHelper)(message));
                         messageKey = helper.getLocalizableStringKey();

@@ -41,8 +41,8 @@ namespace com.renvonix.app
 			this.profile = com.renvonix.client.ClientContext.getSingleton().getUserProfile();
 			this.adapterMap = new com.fenvovio.jgl.HashMap();
 			this.processSelectedItemChange = true;
-			this.mruHelper = (com.renvonix.repository.RepositoryMRUHelper)new com.renvonix.repository.RepositoryMRUHelper(
-				((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser()));
+			this.mruHelper = new com.renvonix.repository.RepositoryMRUHelper(
+                com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
 			menuSize = new com.ms.wfc.ui.Point(0,0);
             ignoreNextResize = false;
             toolbarSize = null;
@@ -133,7 +133,7 @@ namespace com.renvonix.app
 
 			// allow custom alert handling based on the user's preferences..
 			// eventually this should be obsoleted by changes to user profiles themselves
-			if (((Object)forAlert) is com.renvonix.collaboration.client.CollaborationAlert)
+			if (forAlert is com.renvonix.collaboration.client.CollaborationAlert)
 			{
 				com.renvonix.utils.Profile collaborationProfile = (com.renvonix.utils.Profile)
 					com.renvonix.client.ClientContext.getSingleton().getUserProfile().getValue("Collaboration.Options");
@@ -290,7 +290,7 @@ namespace com.renvonix.app
 		{
 			// save MRU information for common file types..
 			base.addBrowser(browser);
-			if (((Object)browser) is com.renvonix.design.app.DesignEditor)
+			if (browser is com.renvonix.design.app.DesignEditor)
 			{
 				com.renvonix.design.client.DesignContext context = ((com.renvonix.design.app.DesignEditor)browser).getContext();
 				com.renvonix.design.IDesignSession session = context.getRootSession();
@@ -315,9 +315,9 @@ namespace com.renvonix.app
 					}
 				}
 			}
-			else if (((Object)browser) is com.renvonix.drawing.app.DrawingBrowser)
+			else if (browser is com.renvonix.drawing.app.DrawingBrowser)
 			{
-				com.renvonix.drawing.client.DrawingContext context = (com.renvonix.drawing.client.DrawingContext)((com.renvonix.drawing.app.DrawingBrowser)browser).getContext();
+				com.renvonix.drawing.client.DrawingContext context = ((com.renvonix.drawing.app.DrawingBrowser)browser).getContext();
 				com.renvonix.drawing.IDrawingSession session = context.getSession();
 				if (session != null)
 				{
@@ -342,7 +342,7 @@ namespace com.renvonix.app
 					}
 				}
 			}
-			else if (((Object)browser) is com.renvonix.BOM.app.BOMEditor)
+			else if (browser is com.renvonix.BOM.app.BOMEditor)
 			{
 				com.renvonix.BOM.client.BOMContext context = ((com.renvonix.BOM.app.BOMEditor)browser).getContext();
 				com.renvonix.BOM.IBOMTableSession session = context.getSession();
@@ -416,7 +416,7 @@ namespace com.renvonix.app
                         // sequence.
                         for (com.fenvovio.jgl.ForwardIterator i = openSessions.start();!i.atEnd();)
                         {
-                        	openSessionsList = openSessionsList + "\t" + ((java.util.Enumeration)i).nextElement() + '\n';
+                        	openSessionsList = openSessionsList + "\t" + i.nextElement() + '\n';
                         }
                         openSessionsString = com.renvonix.executive.locale.LString.getLocalizedString(
                             "MSG_SESSIONS_ARE_OPEN", openSessionsList);
@@ -432,7 +432,7 @@ namespace com.renvonix.app
                         // moves the iterator forward.
                         for (com.fenvovio.jgl.ForwardIterator i = busyUsers.start();!i.atEnd();)
                         {
-                        	com.renvonix.admin.BoundUser user = (com.renvonix.admin.BoundUser)((java.util.Enumeration)i).nextElement();
+                        	com.renvonix.admin.BoundUser user = (com.renvonix.admin.BoundUser)i.nextElement();
                             busyUsersList = busyUsersList + "\t" + user.getUserName() + '\n';
                         }
                         busyUsersString = com.renvonix.executive.locale.LString.getLocalizedString(
@@ -530,7 +530,7 @@ namespace com.renvonix.app
 			Object[] menus = ((Object[])profile.getValue(ICommandCenterProfileKeys.COMMAND_CENTER_PREFIX + "MAIN_MENU"));
 			for (int i = 0; i < menus.Length; i++)
 			{
-				if (((Object)menus[i]) is com.renvonix.utils.NameValuePair)
+				if (menus[i] is com.renvonix.utils.NameValuePair)
 				{
 					com.renvonix.utils.NameValuePair pair = (com.renvonix.utils.NameValuePair)menus[i];
 					addMenuItem(
@@ -543,7 +543,7 @@ namespace com.renvonix.app
 			// The default shortcuts are added after all menu items exist.
 			String defaultShortcutsPath =
 				ICommandCenterProfileKeys.COMMAND_CENTER_PREFIX + "DEFAULT_SHORTCUTS";
-			addShortcuts((com.renvonix.utils.Profile)(Object)profile.getValue(defaultShortcutsPath));
+			addShortcuts((com.renvonix.utils.Profile)profile.getValue(defaultShortcutsPath));
 		}
 		
 		private void setProfileDefaults()
@@ -676,7 +676,7 @@ namespace com.renvonix.app
 			{
 				com.renvonix.collaboration.client.CollaborationAlert request = (com.renvonix.collaboration.client.CollaborationAlert)alert;
 				com.fenvovio.jgl.Sequence sessionList =
-					(com.fenvovio.jgl.Sequence)com.renvonix.admin.client.CollaborationSessionContext.getSingleton().getCollaborationSessions(
+                    com.renvonix.admin.client.CollaborationSessionContext.getSingleton().getCollaborationSessions(
                         63);
 				for (com.fenvovio.jgl.ForwardIterator i = sessionList.start(); !i.atEnd(); i.advance())
 				{
@@ -738,7 +738,7 @@ namespace com.renvonix.app
 					{
 						return null;
 					}
-					String _s = "\"" + ((String)((com.renvonix.admin.CalendarObject)cal.@event).getProperty("Subject")) + "\"";
+					String _s = "\"" + ((String)cal.@event.getProperty("Subject")) + "\"";
 					// The reminder's minutes are shown as a plain number inside the localized
 					// text.
 					String _s2 = "" + cal.getReminder().getMinutes();
@@ -810,7 +810,7 @@ namespace com.renvonix.app
 
 			public CommandCenterCommandAdapter(
                 CommandCenter outerInstance,
-                String resourceID) : this(outerInstance, resourceID, (com.renvonix.ui.MenuCommandAdapter[])null)
+                String resourceID) : this(outerInstance, resourceID, null)
 			{
 			}
 

@@ -413,7 +413,7 @@ namespace com.renvonix.app
 			private string getInitialDirectory()
 			{
 				// The user context's user must be a User, or the cast throws.
-				MRUHelper mruHelper = new MRUHelper((User) ClientContext.getSingleton().getUserContext().getUser());
+				MRUHelper mruHelper = new MRUHelper(ClientContext.getSingleton().getUserContext().getUser());
 				string initialDirectory = mruHelper.getValueFromOthersKey("lastOpenFileFolderReference");
 				if (initialDirectory == null)
 				{

@@ -96,7 +96,7 @@ namespace com.renvonix.app{
 	         // Touches this_inner only to force the runtime's null check, so building a function
 	         // without an owning map throws here rather than later; this is the only visible
 	         // effect of the branch, since the result is discarded.
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -108,7 +108,7 @@ namespace com.renvonix.app{
 	      // The ObjectImpl.clone call runs before the shallow copy, so the J# clone rules,
 	      // including the declared CloneNotSupportedException, apply first. The copy still shares
 	      // the same commandMap reference.
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -118,7 +118,7 @@ namespace com.renvonix.app{
 	      
 	      // Uses the J# form of Object.toString rather than the .NET default, so the text follows
 	      // the Java class-name and hash convention.
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -140,7 +140,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -149,7 +149,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -157,7 +157,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -178,7 +178,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -187,7 +187,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -195,7 +195,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -219,7 +219,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -228,7 +228,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -236,7 +236,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -257,7 +257,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -266,7 +266,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -274,7 +274,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -295,7 +295,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -304,7 +304,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -312,7 +312,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -333,7 +333,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -342,7 +342,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -350,7 +350,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -371,7 +371,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -380,7 +380,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -388,7 +388,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -409,7 +409,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -418,7 +418,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -426,7 +426,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -447,7 +447,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -456,7 +456,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -464,7 +464,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -485,7 +485,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -495,7 +495,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -503,7 +503,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -524,7 +524,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -533,7 +533,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -541,7 +541,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -562,7 +562,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -571,7 +571,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -579,7 +579,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -602,7 +602,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -611,7 +611,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -619,7 +619,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -642,7 +642,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -651,7 +651,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -659,7 +659,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -683,7 +683,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -692,7 +692,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -700,7 +700,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -722,7 +722,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -731,7 +731,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -739,7 +739,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -763,7 +763,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -772,7 +772,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -780,7 +780,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -801,7 +801,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -810,7 +810,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -818,7 +818,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -839,7 +839,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -848,7 +848,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -856,7 +856,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -877,7 +877,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -886,7 +886,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -894,7 +894,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -915,7 +915,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -924,7 +924,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -932,7 +932,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -953,7 +953,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -962,7 +962,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -970,7 +970,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -993,7 +993,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -1002,7 +1002,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -1010,7 +1010,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -1033,7 +1033,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -1042,7 +1042,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -1050,7 +1050,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -1072,7 +1072,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -1081,7 +1081,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -1089,7 +1089,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -1112,7 +1112,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -1121,7 +1121,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -1129,7 +1129,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -1151,7 +1151,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -1160,7 +1160,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -1168,7 +1168,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -1189,7 +1189,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -1198,7 +1198,7 @@ namespace com.renvonix.app{
 	   [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")][JavaFlags(0x408005)]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -1206,7 +1206,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 
@@ -1229,7 +1229,7 @@ namespace com.renvonix.app{
 	      this.commandMap = this_inner;
 	      if (this_inner == null) {
 	         
-	         ObjectImpl.getClass((Object)this_inner);
+	         ObjectImpl.getClass(this_inner);
 	      }
 	   }
 
@@ -1238,7 +1238,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408005)][JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 	   public virtual Object MemberwiseClone() {
 	      
-	      ObjectImpl.clone((Object)this);
+	      ObjectImpl.clone(this);
 	      return base.MemberwiseClone();
 	   }
 	   
@@ -1246,7 +1246,7 @@ namespace com.renvonix.app{
 	   [JavaFlags(0x408001)]
 	   public override String ToString() {
 	      
-	      return ObjectImpl.jloToString((Object)this);
+	      return ObjectImpl.jloToString(this);
 	   }
 	}
 

@@ -238,15 +238,15 @@ namespace com.renvonix.app
 			{
 				// The previous cursor is put back in finally, so a failed commit does not leave
 				// the wait cursor showing.
-				Cursor cursor = ((Control) dialog).getCursor();
+				Cursor cursor = dialog.getCursor();
 				try {
-					((Control) dialog).setCursor(Cursor.WAIT);
+                    dialog.setCursor(Cursor.WAIT);
 
 					if (getMediator().canCommit()) {
 						getMediator().commit();
 					}
 				} finally {
-					((Control) dialog).setCursor(cursor);
+                    dialog.setCursor(cursor);
 				}
 
 				try

@@ -14,16 +14,16 @@ namespace com.renvonix.app{
 		private static CommandCenterProfilePrototype singleton = new CommandCenterProfilePrototype();
 		private CommandCenterProfilePrototype():base()
 			{
-			setValue(ICommandCenterProfileKeys.COMMAND_CENTER_PROTOTYPE_PRESENT,(object)java.lang.Boolean.TRUE);
+			setValue(ICommandCenterProfileKeys.COMMAND_CENTER_PROTOTYPE_PRESENT, java.lang.Boolean.TRUE);
 			// Keys are the command center prefix joined to the base key name, so the main menu and
 			// shortcut entries sit under that prefix.
-			setValue(new System.Text.StringBuilder().Append(ICommandCenterProfileKeys.COMMAND_CENTER_PREFIX).Append(MAIN_MENU_KEY).ToString(),(object)this.getStandardMenu());
-			setValue(new System.Text.StringBuilder().Append(ICommandCenterProfileKeys.COMMAND_CENTER_PREFIX).Append(DEFAULT_SHORTCUTS_KEY).ToString(),(object)this.getStandardShortcuts());
+			setValue(new System.Text.StringBuilder().Append(ICommandCenterProfileKeys.COMMAND_CENTER_PREFIX).Append(MAIN_MENU_KEY).ToString(), this.getStandardMenu());
+			setValue(new System.Text.StringBuilder().Append(ICommandCenterProfileKeys.COMMAND_CENTER_PREFIX).Append(DEFAULT_SHORTCUTS_KEY).ToString(), this.getStandardShortcuts());
 			// Display option keys use a backslash as the path separator, giving "Display
 			// Options\Alert on Display Errors".
-			setValue(new System.Text.StringBuilder().Append("Display Options").Append('\\').Append("Alert on Display Errors").ToString(),(object)java.lang.Boolean.FALSE);
-			setValue(new System.Text.StringBuilder().Append("Display Options").Append('\\').Append("Maximize Browsers").ToString(),(object)java.lang.Boolean.TRUE);
-			setValue(new System.Text.StringBuilder().Append("Display Options").Append('\\').Append("Prompt For Filenames").ToString(),(object)java.lang.Boolean.FALSE);
+			setValue(new System.Text.StringBuilder().Append("Display Options").Append('\\').Append("Alert on Display Errors").ToString(), java.lang.Boolean.FALSE);
+			setValue(new System.Text.StringBuilder().Append("Display Options").Append('\\').Append("Maximize Browsers").ToString(), java.lang.Boolean.TRUE);
+			setValue(new System.Text.StringBuilder().Append("Display Options").Append('\\').Append("Prompt For Filenames").ToString(), java.lang.Boolean.FALSE);
 			// Stored as the integer 1, not a Boolean like the display options above.
 			setValue("EnableAdvancedRendering",1);
 			return ;
@@ -38,7 +38,7 @@ namespace com.renvonix.app{
 		/// </summary>
 		public override object[] getStandardMenu()
 		{
-			object[] system=(object[])base.getStandardMenu();
+			object[] system= base.getStandardMenu();
 			// Each NameValuePair is a submenu; a bare string is a command id and a null entry
 			// marks a separator.
 			object[] standard=new object[]{
@@ -107,7 +107,7 @@ namespace com.renvonix.app{
 		public override com.renvonix.utils.NameValuePair[] getStandardPopups()
 		{
 			// Returns null rather than an empty array, so callers must handle null.
-			return (com.renvonix.utils.NameValuePair[])null;
+			return null;
 		}
 		/// <summary>
 		/// Each value packs a key code with modifier bits in the upper word. For example 112 has no
@@ -126,7 +126,7 @@ namespace com.renvonix.app{
 			shortcuts.setValue("COMMANDCENTER_OPTIONS",196687);
 			// COMMUNITY_HOME gets a shortcut although it does not appear in the menu built above.
 			shortcuts.setValue("COMMUNITY_HOME",262180);
-			return (com.renvonix.utils.Profile)shortcuts;
+			return shortcuts;
 		}
 	}
 }

@@ -49,7 +49,7 @@ namespace com.renvonix.app{
 				HelpBrowser.HelpRunner runner=new HelpBrowser.HelpRunner(shell,Url,busyBodyContextObject);
 				// The browser is built on a pool thread by HelpRunner.createBrowser, not on the
 				// calling thread.
-				com.renvonix.utils.ApplicationContext.getSingleton().getThreadPool().assignThreadTo((java.lang.Runnable)runner,"Help Browser");
+				com.renvonix.utils.ApplicationContext.getSingleton().getThreadPool().assignThreadTo(runner, "Help Browser");
 			}
 			finally
 			{
@@ -64,7 +64,7 @@ namespace com.renvonix.app{
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.utils.ProfilePrototype  getProfilePrototype()
 		{
-			return (com.renvonix.utils.ProfilePrototype)new HelpBrowser.HelpProfilePrototype(this);
+			return new HelpBrowser.HelpProfilePrototype(this);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void  defWndProc(com.ms.wfc.app.Message message)
@@ -73,7 +73,7 @@ namespace com.renvonix.app{
 			// shown again.
 			if(message.msg==274 && message.wParam==61536)
 			{
-				((com.renvonix.ui.StandardBrowser)this).setVisible(false);
+                this.setVisible(false);
 				return ;
 			}
 			base.defWndProc(message);
@@ -100,7 +100,7 @@ namespace com.renvonix.app{
 				com.renvonix.utils.BusyBodyManager.consume(busyBodyContextObject);
 
 				this.setIcon((com.ms.wfc.ui.Icon)(object)com.renvonix.executive.locale.LImage.getLocalizedImage("HELPDOC"));
-				((com.renvonix.ui.StandardBrowser)this).setVisible(false);
+                this.setVisible(false);
 				this.setText(com.renvonix.executive.locale.LString.getLocalizedString("HELP_WINDOW_TITLE"));
 				// The control is set up and shown with tab stop off, and tab stop is switched on
 				// only after it is parented.
@@ -112,7 +112,7 @@ namespace com.renvonix.app{
 				this.HTMLControl1.setParent(this.getContents());
 				this.HTMLControl1.show();
 				this.HTMLControl1.setTabStop(true);
-				((com.ms.wfc.ui.Control)this.getStatusBar()).hide();
+                this.getStatusBar().hide();
 				int screenWidth=com.ms.wfc.win32.Windows.GetSystemMetrics(61);
 				int width=621;
 				int height=600;
@@ -125,7 +125,7 @@ namespace com.renvonix.app{
 				// resizes without changing z-order or taking focus.
 				com.ms.wfc.win32.Windows.SetWindowPos(this.getHandle(),0,this.currentSize.x,this.currentSize.y,this.currentSize.width,this.currentSize.height,0x14);
 				com.renvonix.utils.BusyBodyManager.consume(busyBodyContextObject);
-				((com.renvonix.ui.StandardBrowser)this).setVisible(true);
+                this.setVisible(true);
 				// The page is loaded only once the window is sized and visible.
 				this.setURL(this.homeUrl);
 				com.renvonix.utils.BusyBodyManager.consume(busyBodyContextObject);
@@ -150,7 +150,7 @@ namespace com.renvonix.app{
 			}
 			public override com.renvonix.ui.StandardBrowser  createBrowser()
 			{
-				return (com.renvonix.ui.StandardBrowser)new HelpBrowser(this.shell,this.homeUrl,this.busyBodyContextObject);
+				return new HelpBrowser(this.shell, this.homeUrl, this.busyBodyContextObject);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)][com.ms.vjsharp.cor.InnerAttribute()]

@@ -38,13 +38,13 @@ namespace com.renvonix.app{
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-				return (object)base.MemberwiseClone();
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return (string)com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(1545)][com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/net/IRemote;")][com.ms.vjsharp.cor.JavaInterface()]

@@ -25,7 +25,7 @@ namespace com.renvonix.app{
 		public override bool isAvailable()
 		{
 			bool available=true;
-			return (bool)available;
+			return available;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(41)][com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/ui/IPropertyAdapter;")]
 		public class PropertyAdapter:com.renvonix.ui.IPropertyAdapter
@@ -39,7 +39,7 @@ namespace com.renvonix.app{
 			public PropertyAdapter(com.fenvovio.jgl.Sequence strings):base()
 			{
 				this.strings=strings;
-				this.titleString=(string)com.ms.vjsharp.lang.StringImpl.createString(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_MESSAGES_1"));
+				this.titleString= com.ms.vjsharp.lang.StringImpl.createString(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_MESSAGES_1"));
 				return ;
 			}
 			public PropertyAdapter(com.fenvovio.jgl.Sequence strings,string newTitle):base()
@@ -50,7 +50,7 @@ namespace com.renvonix.app{
 			}
 			public virtual com.renvonix.utils.ErrorState[] getErrors()
 			{
-				return (com.renvonix.utils.ErrorState[])null;
+				return null;
 			}
 			/// <summary>
 			/// Each entry is taken as a resource key; when no localization exists the key text
@@ -58,19 +58,19 @@ namespace com.renvonix.app{
 			/// </summary>
 			public virtual string[] getProperties()
 			{
-				string[] stringList=(string[])new string[this.strings.size()];
+				string[] stringList= new string[this.strings.size()];
 				for(int i=0;i<this.strings.size();i++)
 					{
 					// Every element must be a string or the cast throws.
-					string stringKey=(string)((string)(object)this.strings.at(i));
+					string stringKey= (string)this.strings.at(i);
 					string localizedStr=com.renvonix.executive.locale.LString.getLocalizedString(stringKey);
-					stringList[i]=(string)((localizedStr==null)?stringKey:localizedStr);
+					stringList[i]= (localizedStr == null) ? stringKey : localizedStr;
 					}
-				return (string[])stringList;
+				return stringList;
 			}
 			public virtual object getSource()
 			{
-				return (object)null;
+				return null;
 			}
 			public virtual string getText()
 			{
@@ -80,13 +80,13 @@ namespace com.renvonix.app{
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-				return (object)base.MemberwiseClone();
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return (string)com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -135,7 +135,7 @@ namespace com.renvonix.app
       // Watches the peer behind receiverCallback for event type 2, which onOrbEvent treats as the
       // connection closing.
       orb.subscribeToEvents (this, 2,
-        orb.getPeerEndPointOfObject ((IRemote) receiverCallback));
+        orb.getPeerEndPointOfObject (receiverCallback));
 
       setLayout (0);
     }
@@ -148,7 +148,7 @@ namespace com.renvonix.app
       ReceiveFilePage page = new ReceiveFilePage (new UIThreadBroker (),
         sender, reason, sendFileInfos, receiverCallback, senderCallbackOut);
 
-      StandardDialog dialog = new StandardDialog ((Form) owner, page, page, 67);
+      StandardDialog dialog = new StandardDialog (owner, page, page, 67);
       dialog.setOKButtonText (LString.getLocalizedString ("RENVONIX_ACCEPT"));
       dialog.setCancelButtonText (LString.getLocalizedString ("RENVONIX_DECLINE"));
       dialog.setMinimizeBox (true);
@@ -271,7 +271,7 @@ namespace com.renvonix.app
       base.dispose ();
       components.dispose ();
       // Drops the Orb subscription made in the constructor so no events reach a disposed page.
-      Orb.getSingleton ().unsubscribeToEvents (this, (PeerEndPoint) null);
+      Orb.getSingleton ().unsubscribeToEvents (this, null);
     }
 
     private string formatNumber (long number) {

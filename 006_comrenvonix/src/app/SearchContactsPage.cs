@@ -416,8 +416,8 @@ namespace com.renvonix.app
 					_this.sortListItems(resultsArray);
 					int numSortedItems = resultsArray.size();
 					ResultsListItem[] sortedItemArray = new ResultsListItem[numSortedItems];
-					resultsArray.copyTo((System.Object[])sortedItemArray);
-					resultsList.setItems((ListItem[])sortedItemArray);
+					resultsArray.copyTo(sortedItemArray);
+					resultsList.setItems(sortedItemArray);
 					// Draws attention to the dialog when the search finishes while the user is
 					// working elsewhere.
 					activeDialog.flashWindowUntilActivated();
@@ -453,7 +453,7 @@ namespace com.renvonix.app
 				// to the list view.
 				Array resultsArray = new Array(listItemArray);
                 _this.sortListItems(resultsArray);
-				resultsArray.copyTo((System.Object[])listItemArray);
+				resultsArray.copyTo(listItemArray);
 				resultsList.setItems(listItemArray);
             } 
             finally 

@@ -263,7 +263,7 @@ namespace com.renvonix.app
                 ApplicationContext.getSingleton();
                 // The wait for completion starts only after senderCallback is assigned, because
                 // run() dereferences it.
-                ApplicationContext.assignThreadTo((Runnable)this, "SendFilePage");
+                ApplicationContext.assignThreadTo(this, "SendFilePage");
             }
             catch (System.Exception t)
             {
@@ -289,7 +289,7 @@ namespace com.renvonix.app
                 // is why processOk hands the wait to a separate thread and does not block the
                 // dialog.
                 String fulfillmentResult = senderCallback.waitUntilComplete();
-                if (StringImpl.equals(fulfillmentResult, (System.Object) "Cancel"))
+                if (StringImpl.equals(fulfillmentResult, "Cancel"))
                 {
                     // A "Cancel" result means declined if no progress update ever arrived. If the
                     // transfer had already moved to transferring, the other side canceled it
@@ -303,7 +303,7 @@ namespace com.renvonix.app
                         state = STATE_REMOTE_CANCELED;
                     }
                 }
-                else if (StringImpl.equals(fulfillmentResult, (System.Object) "Complete"))
+                else if (StringImpl.equals(fulfillmentResult, "Complete"))
                 {
                     state = STATE_COMPLETED;
                 }

@@ -14,7 +14,7 @@ namespace com.renvonix.app
 		
 		public ServerReconnectPage()
 		{
-			((com.renvonix.ui.ResourceControl)this).setLocalizationMode(2);
+            this.setLocalizationMode(2);
 			// Controls are created and placed before initResources sets their text, and both
 			// happen before the checkbox is set from the profile.
 			this.initForm();
@@ -22,7 +22,7 @@ namespace com.renvonix.app
 			// Restores the saved choice. Because the CheckedChanged handler is already attached in
 			// initForm, this call may write the same value straight back to the profile.
 			this.showAgainCheckBox.setChecked(this.checkProfileForReconnectOption());
-			((com.renvonix.ui.ResourceControl)this).setLayout(0);
+            this.setLayout(0);
 		}
 		
 		private bool checkProfileForReconnectOption()
@@ -31,7 +31,7 @@ namespace com.renvonix.app
 			// A missing key gives null, and Boolean.TRUE.Equals(null) is false, so an unset
 			// profile shows the box unchecked. A stored value that is not a Boolean makes the cast
 			// throw.
-			return java.lang.Boolean.TRUE.Equals((object)(java.lang.Boolean)value);
+			return java.lang.Boolean.TRUE.Equals((java.lang.Boolean)value);
 		}
 		
 		private void initResources()
@@ -69,7 +69,7 @@ namespace com.renvonix.app
 			((com.ms.wfc.ui.Control)this.showAgainCheckBox).setTabIndex(0);
 			// WFC binds the handler by method name, so renaming onShowAgainCheckBox_Changed breaks
 			// the binding without any compile error.
-			this.showAgainCheckBox.addOnCheckedChanged(new com.ms.wfc.core.EventHandler((object)this, "onShowAgainCheckBox_Changed"));
+			this.showAgainCheckBox.addOnCheckedChanged(new com.ms.wfc.core.EventHandler(this, "onShowAgainCheckBox_Changed"));
 			this.infoLabel.setControlID("infoLabel");
 			((com.ms.wfc.ui.Control)this.infoLabel).setLocation(new com.ms.wfc.ui.Point(8, 8));
 			((com.ms.wfc.ui.Control)this.infoLabel).setSize(new com.ms.wfc.ui.Point(268, 32));

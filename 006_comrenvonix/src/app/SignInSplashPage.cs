@@ -140,7 +140,7 @@ namespace com.renvonix.app
 				((com.ms.wfc.ui.Control)this.userNameCombo).setSize(editWidth, this.getFontHeight());
 				((com.ms.wfc.ui.Control)this.userNameCombo).setTabIndex(0);
 				this.userNameCombo.setCaptionLabel(this.userNameLabel);
-				this.userNameCombo.addOnTextChanged(new com.ms.wfc.core.EventHandler((object)this, "onUsernameChanged"));
+				this.userNameCombo.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onUsernameChanged"));
 				this.userNameCombo.setSorted(true);
 				com.renvonix.client.UserAndPassword firstIdentity = null;
 				// After startup the combo is enabled but no remembered names are listed. Before
@@ -149,22 +149,22 @@ namespace com.renvonix.app
 				{
 					((com.ms.wfc.ui.Control)this.userNameCombo).setEnabled(true);
 				}
-				else if ((object)this.clientState.getUserIdentities() != null && !((com.fenvovio.jgl.Container)this.clientState.getUserIdentities()).isEmpty())
+				else if (this.clientState.getUserIdentities() != null && !this.clientState.getUserIdentities().isEmpty())
 				{
 					// The first saved identity is used only as the default name when no
 					// originalUser is given.
-					firstIdentity = (com.renvonix.client.UserAndPassword)(object)this.clientState.getUserIdentities().front();
+					firstIdentity = (com.renvonix.client.UserAndPassword)this.clientState.getUserIdentities().front();
 					com.fenvovio.jgl.HashSet userNames = new com.fenvovio.jgl.HashSet();
-					java.util.Enumeration identities = ((com.fenvovio.jgl.Container)this.clientState.getUserIdentities()).elements();
+					java.util.Enumeration identities = this.clientState.getUserIdentities().elements();
 					while (identities.hasMoreElements())
 					{
-						com.renvonix.client.UserAndPassword identity = (com.renvonix.client.UserAndPassword)(object)identities.nextElement();
+						com.renvonix.client.UserAndPassword identity = (com.renvonix.client.UserAndPassword)identities.nextElement();
 						System.String identityUserName = identity.user.getUserName();
 						// The HashSet removes duplicate user names so each appears once in the
 						// list. put returns null only the first time a name is added.
-						if ((object)userNames.put((object)identityUserName) == null)
+						if (userNames.put(identityUserName) == null)
 						{
-							this.userNameCombo.addItem((object)identityUserName);
+							this.userNameCombo.addItem(identityUserName);
 						}
 					}
 				}
@@ -174,7 +174,7 @@ namespace com.renvonix.app
 				{
 					((com.ms.wfc.ui.Control)this.userNameCombo).setText(this.originalUser.getUserName());
 				}
-				else if ((object)firstIdentity != null)
+				else if (firstIdentity != null)
 				{
 					((com.ms.wfc.ui.Control)this.userNameCombo).setText(firstIdentity.user.getUserName());
 				}
@@ -209,7 +209,7 @@ namespace com.renvonix.app
 				// The registration link is considered only when there is a list of user
 				// identities. Even then it is shown only when the discovery property holds a
 				// non-empty URL.
-				if ((object)this.clientState.getUserIdentities() != null)
+				if (this.clientState.getUserIdentities() != null)
 				{
 					com.renvonix.client.ClientContext clientContext = com.renvonix.client.ClientContext.getSingleton();
 					// The property is registered before it is read.
@@ -254,7 +254,7 @@ namespace com.renvonix.app
 				case 1: 
 					// OK stores the trimmed name and password. The reset-password link also closes
 					// with result 1, so it stores them too.
-					this.user = new com.renvonix.utils.User((System.String)null, com.ms.vjsharp.lang.StringImpl.trim(this.userNameCombo.getText()));
+					this.user = new com.renvonix.utils.User(null, com.ms.vjsharp.lang.StringImpl.trim(this.userNameCombo.getText()));
 					this.password = com.ms.vjsharp.lang.StringImpl.trim(this.passwordEdit.getText());
 					if (!this.checkCurrentIdentity())
 					{
@@ -309,7 +309,7 @@ namespace com.renvonix.app
 				}
 				userName = com.ms.vjsharp.lang.StringImpl.substring(userName, 0, atIndex);
 			}
-			this.user = new com.renvonix.utils.User((System.String)null, userName);
+			this.user = new com.renvonix.utils.User(null, userName);
 			this.password = com.ms.vjsharp.lang.StringImpl.trim(this.passwordEdit.getText());
 			return true;
 		}
@@ -327,12 +327,12 @@ namespace com.renvonix.app
 			System.String userName = com.ms.vjsharp.lang.StringImpl.trim(this.userNameCombo.getText());
 			// Saved passwords are filled in only when remember-password is on. The user name is
 			// matched ignoring case, and the first match wins.
-			if (com.renvonix.app.OfflineIdentityManager.getSingleton().getRememberPassword() && com.ms.vjsharp.lang.StringImpl.length(userName) > 0 && (object)this.clientState.getUserIdentities() != null)
+			if (com.renvonix.app.OfflineIdentityManager.getSingleton().getRememberPassword() && com.ms.vjsharp.lang.StringImpl.length(userName) > 0 && this.clientState.getUserIdentities() != null)
 			{
-				java.util.Enumeration identities = ((com.fenvovio.jgl.Container)this.clientState.getUserIdentities()).elements();
+				java.util.Enumeration identities = this.clientState.getUserIdentities().elements();
 				while (identities.hasMoreElements())
 				{
-					com.renvonix.client.UserAndPassword identity = (com.renvonix.client.UserAndPassword)(object)identities.nextElement();
+					com.renvonix.client.UserAndPassword identity = (com.renvonix.client.UserAndPassword)identities.nextElement();
 					if (com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(userName, identity.user.getUserName()))
 					{
 						((com.ms.wfc.ui.Control)this.passwordEdit).setText(identity.password);
@@ -349,13 +349,13 @@ namespace com.renvonix.app
 			System.String userName = com.ms.vjsharp.lang.StringImpl.trim(this.userNameCombo.getText());
 			// OK needs a non-blank user name. The password may be empty.
 			this.okButton.setEnabled(com.ms.vjsharp.lang.StringImpl.length(userName) > 0);
-			if ((object)this.clientState.getUserIdentities() != null)
+			if (this.clientState.getUserIdentities() != null)
 			{
 				bool knownUser = false;
-				java.util.Enumeration identities = ((com.fenvovio.jgl.Container)this.clientState.getUserIdentities()).elements();
+				java.util.Enumeration identities = this.clientState.getUserIdentities().elements();
 				while (identities.hasMoreElements())
 				{
-					com.renvonix.client.UserAndPassword identity = (com.renvonix.client.UserAndPassword)(object)identities.nextElement();
+					com.renvonix.client.UserAndPassword identity = (com.renvonix.client.UserAndPassword)identities.nextElement();
 					if (com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(identity.user.getUserName(), userName))
 					{
 						knownUser = true;
@@ -370,14 +370,14 @@ namespace com.renvonix.app
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public override object MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }
