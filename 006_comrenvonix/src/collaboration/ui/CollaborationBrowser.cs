@@ -289,7 +289,7 @@ namespace com.renvonix.collaboration.ui
                 {
                     // The screen saver's window is looked up by its class name; 16 is the WM_CLOSE
                     // message posted to it.
-                    int screenSaverWindow = com.ms.win32.User32.FindWindow("WindowsScreenSaverClass", ((string)(null)));
+                    int screenSaverWindow = com.ms.win32.User32.FindWindow("WindowsScreenSaverClass", null);
                     if ((screenSaverWindow != 0))
                     {
                         com.ms.win32.User32.PostMessage(screenSaverWindow, 16, 0, 0);
@@ -458,7 +458,7 @@ namespace com.renvonix.collaboration.ui
         public override void noteConnectionStatusChange()
         {
             base.noteConnectionStatusChange();
-            ((com.renvonix.utils.Notable)(this.collaborationAlerter)).noteChanges();
+            this.collaborationAlerter.noteChanges();
         }
         
         [JavaFlags(4)]
@@ -646,13 +646,13 @@ namespace com.renvonix.collaboration.ui
             base.dispose();
             if ((this.collaborationContext != null))
             {
-                ((com.renvonix.utils.ExtendedObservable)(this.collaborationContext)).deleteObserver(this);
+                this.collaborationContext.deleteObserver(this);
                 com.renvonix.repository.client.RepositoryCacheManager.getSingleton().enableCaching(this, true);
                 com.renvonix.utils.ApplicationContext.getSingleton().enableSystemSleeping(this, true);
             }
             if ((this.collaborationContextHolder != null))
             {
-                ((com.renvonix.utils.ExtendedObservable)(this.collaborationContextHolder)).deleteObserver(this);
+                this.collaborationContextHolder.deleteObserver(this);
             }
         }
         

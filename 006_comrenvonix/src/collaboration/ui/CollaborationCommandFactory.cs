@@ -35,7 +35,7 @@ public partial class CollaborationCommandFactory
 				if (emailException.errorCode != 1)
 {
 					String title = com.renvonix.executive.locale.LString.getLocalizedString("ERROR_SENDING_EMAIL");
-					String detail = com.renvonix.executive.locale.LString.getLocalizedString("SEND_EMAIL_PAGE_EMAIL_ERROR", ((com.renvonix.executive.locale.LException)emailException).getMessage());
+					String detail = com.renvonix.executive.locale.LString.getLocalizedString("SEND_EMAIL_PAGE_EMAIL_ERROR", emailException.getMessage());
 					com.renvonix.ui.FlatMessageBox.show(detail, title, com.ms.wfc.ui.MessageBox.ICONERROR);
 				}
 			}

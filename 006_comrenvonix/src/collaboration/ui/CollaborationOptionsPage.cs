@@ -96,7 +96,7 @@ public class CollaborationOptionsPage : StandardPage,  IOptionsPage {
         base.onCreateControl();
         // Pushes the mediator's current values into the checkboxes once the control exists; before
         // this the boxes show the unchecked defaults from initForm.
-        this.helper.updatePageHelper((System.Object) null);
+        this.helper.updatePageHelper(null);
     }
 
     public override void onCreateHandle(com.ms.wfc.core.Event @event) {

@@ -93,7 +93,7 @@ public class ContactConfirmationPage : StandardPage {
         String userName = user.toShortestString() + " ";
         if (fullName != null && fullName.Trim().Length > 0)
             userName = userName + "(" + fullName.Trim() + ") ";
-        String contactText = LString.getLocalizedString("RENVONIX_HAS_ADDED_YOU", (object) userName);
+        String contactText = LString.getLocalizedString("RENVONIX_HAS_ADDED_YOU", userName);
         this.contactLabel.setText(contactText);
         // Checking allow leaves blockRadio unchecked, so the outputs keep their defaults unless
         // the user changes them.

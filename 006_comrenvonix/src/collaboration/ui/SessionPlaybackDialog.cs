@@ -68,7 +68,7 @@ namespace com.renvonix.collaboration.ui
       this.intervalEdit = new FlatEdit();
       // This prototype item is built with a null colour and message and never drawn as a real
       // event.
-      this.logList = new UserListViewer(false, 1000, (UserListItem) new SessionPlaybackDialog.EventListItem(this));
+      this.logList = new UserListViewer(false, 1000, new SessionPlaybackDialog.EventListItem(this));
       this.owner = owner;
       this.player = player;
       this.initForm();
@@ -77,7 +77,7 @@ namespace com.renvonix.collaboration.ui
       // executeNextUpdate.
       this.eventCount = player.getUpdateCount();
       this.nextEventIndex = player.getNextUpdateIndex();
-      this.timer.addOnTimer(new EventHandler((object) this, "onTimer"));
+      this.timer.addOnTimer(new EventHandler(this, "onTimer"));
       this.updateDialog();
     }
 
@@ -103,7 +103,7 @@ namespace com.renvonix.collaboration.ui
           color = Color.RED;
           break;
       }
-      this.logList.addItem((UserListItem) new SessionPlaybackDialog.EventListItem(this, color, replayEvent.updateIndex, replayEvent.message));
+      this.logList.addItem(new SessionPlaybackDialog.EventListItem(this, color, replayEvent.updateIndex, replayEvent.message));
     }
 
     public virtual bool wantUpdate(ExtendedObservable observable, object argument)
@@ -117,7 +117,7 @@ namespace com.renvonix.collaboration.ui
       base.dispose();
       this.components.dispose();
       this.timer.dispose();
-      this.player.deleteObserver((IExtendedObserver) this);
+      this.player.deleteObserver(this);
     }
 
     /// <summary>
@@ -128,16 +128,16 @@ namespace com.renvonix.collaboration.ui
     {
       base.onCreateHandle(e);
       this.setOwner(this.owner);
-      this.ownerResizedEventHandler = new EventHandler((object) this, "onOwnerResized");
+      this.ownerResizedEventHandler = new EventHandler(this, "onOwnerResized");
       this.owner.addOnResize(this.ownerResizedEventHandler);
       // Places the dialog once at creation, before any resize of the owner has happened.
-      this.onOwnerResized((object) null, (Event) null);
+      this.onOwnerResized(null, null);
       // The observer is added before past events are replayed into the list, so an event arriving
       // between the two steps could appear twice but not be lost.
-      this.player.addObserver((IExtendedObserver) this);
+      this.player.addObserver(this);
       java.util.Enumeration enumerator = this.player.getReplayEvents().elements();
       while (enumerator.hasMoreElements())
-        this.update((ExtendedObservable) null, enumerator.nextElement());
+        this.update(null, enumerator.nextElement());
     }
 
     public override void onDestroyHandle(Event e)
@@ -265,8 +265,8 @@ namespace com.renvonix.collaboration.ui
     {
       this.setText(LString.getLocalizedString("DLG_SessionPlaybackDialog_3_0", new object[2]
       {
-        (object) new Integer(this.nextEventIndex),
-        (object) new Integer(this.eventCount)
+         new Integer(this.nextEventIndex),
+         new Integer(this.eventCount)
       }));
       // Once every event is played, Step and Play are both disabled.
       bool allPlayed = this.nextEventIndex >= this.eventCount;
@@ -293,14 +293,14 @@ namespace com.renvonix.collaboration.ui
       this.stepButton.setTabIndex(0);
       this.stepButton.setText(LString.getLocalizedString("DLG_SessionPlaybackDialog_9"));
       this.stepButton.setDialogResult(DialogResult.NONE);
-      this.stepButton.addOnClick(new EventHandler((object) this, "onStepButton"));
+      this.stepButton.addOnClick(new EventHandler(this, "onStepButton"));
       this.playButton.setBackColor(new Color(190, 190, 190));
       this.playButton.setLocation(new Point(this.stepButton.getLocation().x + 56 + 4, 4));
       this.playButton.setSize(new Point(56, 24));
       this.playButton.setTabIndex(1);
       this.playButton.setText(LString.getLocalizedString("DLG_SessionPlaybackDialog_12"));
       this.playButton.setDialogResult(DialogResult.NONE);
-      this.playButton.addOnClick(new EventHandler((object) this, "onPlayButton"));
+      this.playButton.addOnClick(new EventHandler(this, "onPlayButton"));
       this.intervalLabel.setLocation(new Point(this.playButton.getLocation().x + 56 + 8, 9));
       this.intervalLabel.setSize(new Point(164, 16));
       this.intervalLabel.setTabIndex(4);
@@ -310,14 +310,14 @@ namespace com.renvonix.collaboration.ui
       this.intervalEdit.setSize(new Point(24, 20));
       this.intervalEdit.setTabIndex(3);
       this.intervalEdit.setText("");
-      this.intervalEdit.addOnTextChanged(new EventHandler((object) this, "onIntervalChanged"));
+      this.intervalEdit.addOnTextChanged(new EventHandler(this, "onIntervalChanged"));
       this.closeButton.setBackColor(new Color(190, 190, 190));
       this.closeButton.setLocation(new Point(328, 4));
       this.closeButton.setSize(new Point(56, 24));
       this.closeButton.setTabIndex(2);
       this.closeButton.setText(LString.getLocalizedString("DLG_SessionPlaybackDialog_11"));
       this.closeButton.setDialogResult(DialogResult.NONE);
-      this.closeButton.addOnClick(new EventHandler((object) this, "onCloseButton"));
+      this.closeButton.addOnClick(new EventHandler(this, "onCloseButton"));
       this.logList.setLocation(new Point(4, this.stepButton.getLocation().y + 24 + 4));
       this.logList.setSize(new Point(380, 102));
       this.logList.setTabIndex(5);
@@ -352,7 +352,7 @@ namespace com.renvonix.collaboration.ui
       }
 
       public EventListItem(SessionPlaybackDialog dialog)
-        : this(dialog, (Color) null, 0, (string) null)
+        : this(dialog, null, 0, null)
       {
         // Repeats the assignment already done by the chained constructor.
         this.dialog = dialog;

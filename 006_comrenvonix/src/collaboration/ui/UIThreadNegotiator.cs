@@ -40,7 +40,7 @@ namespace com.renvonix.collaboration.ui
       this.notificationQueue = new com.fenvovio.jgl.Queue();
       this.threadNotifier = new EventNotifier();
       this.unlockNotifier = new EventNotifier();
-      this.identifier = java.lang.System.identityHashCode((object) this);
+      this.identifier = java.lang.System.identityHashCode(this);
       this.producer = producer;
     }
 
@@ -128,7 +128,7 @@ namespace com.renvonix.collaboration.ui
     public virtual void queueClientNotification(IRemoteObserver observer, IRemoteObservable observable, object argument)
     {
       this.debug("queueClientNotification");
-      this.notificationQueue.push((object) new UIThreadNegotiator.ClientNotification(observer, observable, argument));
+      this.notificationQueue.push(new UIThreadNegotiator.ClientNotification(observer, observable, argument));
     }
 
     public override void unlock()
@@ -230,7 +230,7 @@ namespace com.renvonix.collaboration.ui
         this.negotiatorMap = new com.fenvovio.jgl.HashMap();
         this.uiThreadMarshaller = uiThreadMarshaller;
         this.uiThreadID = uiThreadMarshaller.getThreadID();
-        uiThreadMarshaller.registerCustomHandler(this.tipOffMessageID, (IUIThreadMarshaller.ICustomHandler) this);
+        uiThreadMarshaller.registerCustomHandler(this.tipOffMessageID, this);
       }
 
       public virtual IThreadNegotiator newNegotiator()
@@ -238,8 +238,8 @@ namespace com.renvonix.collaboration.ui
         UIThreadNegotiator threadNegotiator = new UIThreadNegotiator(this);
         // A weak reference, so this map does not keep discarded negotiators alive. A dead entry
         // just drops its tip-off.
-        this.negotiatorMap.put((object) new Integer(threadNegotiator.identifier), (object) new com.ms.vm.WeakReference((object) threadNegotiator));
-        return (IThreadNegotiator) threadNegotiator;
+        this.negotiatorMap.put(new Integer(threadNegotiator.identifier), new com.ms.vm.WeakReference(threadNegotiator));
+        return threadNegotiator;
       }
 
       public virtual void execute(int customMessageID, int wparam, int lparam)
@@ -270,7 +270,7 @@ namespace com.renvonix.collaboration.ui
 
       private void dispatch(int identifier)
       {
-        com.ms.vm.WeakReference weakReference = (com.ms.vm.WeakReference) this.negotiatorMap.get((object) new Integer(identifier));
+        com.ms.vm.WeakReference weakReference = (com.ms.vm.WeakReference) this.negotiatorMap.get(new Integer(identifier));
         if (weakReference == null)
           return;
         UIThreadNegotiator referent = (UIThreadNegotiator) weakReference.getReferent();
