@@ -135,7 +135,7 @@ namespace com
 							bool b;
 							// Only while sketching in a collaborative session without the baton is
 							// the default mode withheld; in every other case it stays available.
-							if (editor.isSketching() && ((JavaClass8.EngineeringContext) editor.getContext()).isCollaborating() && !((JavaClass8.EngineeringContext) editor.getContext()).isBatonHolder())
+							if (editor.isSketching() && editor.getContext().isCollaborating() && !editor.getContext().isBatonHolder())
 							{
 								b = false;
 							}
@@ -353,11 +353,11 @@ namespace com
 							properties[3] = isPropertyShown ^ b;
 							properties[4] = isPropertyShown ^ b;
 							properties[5] = isPropertyShown ^ b;
-							((JavaClass8.EngineeringContext) editor2.getContext()).setSystemProperties(propertyNames, properties);
+                            editor2.getContext().setSystemProperties(propertyNames, properties);
 						}
 						public override bool isActive()
 						{
-							JavaClass8.EngineeringContext context = (JavaClass8.EngineeringContext) editor2.getContext();
+							JavaClass8.EngineeringContext context = editor2.getContext();
 							System.Int32 allShown;
 							// The group counts as shown only when all six properties are shown;
 							// one hidden property turns the whole group off.
@@ -393,7 +393,7 @@ namespace com
 							// With b true, isPropertyShown ^ b is the negation of the cached
 							// state, so a cached true writes false.
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor2.getContext()).setSystemProperty("Show Planes", (isPropertyShown ^ b));
+                            editor2.getContext().setSystemProperty("Show Planes", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
@@ -402,7 +402,7 @@ namespace com
 							// The value is cached in isPropertyShown for execute, which sets the
 							// property to its negation; execute therefore toggles only relative to
 							// the state read by the most recent isActive.
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show Planes");
+							isPropertyShown = y = editor2.getContext().getShowStatus("Show Planes");
 							b = y;
 							return b;
 						}
@@ -422,13 +422,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor2.getContext()).setSystemProperty("Show Surfaces", (isPropertyShown ^ b));
+                            editor2.getContext().setSystemProperty("Show Surfaces", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show Surfaces");
+							isPropertyShown = y = editor2.getContext().getShowStatus("Show Surfaces");
 							b = y;
 							return b;
 						}
@@ -448,13 +448,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor2.getContext()).setSystemProperty("Show Axes", (isPropertyShown ^ b));
+                            editor2.getContext().setSystemProperty("Show Axes", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show Axes");
+							isPropertyShown = y = editor2.getContext().getShowStatus("Show Axes");
 							b = y;
 							return b;
 						}
@@ -474,13 +474,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor2.getContext()).setSystemProperty("Show Points", (isPropertyShown ^ b));
+                            editor2.getContext().setSystemProperty("Show Points", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show Points");
+							isPropertyShown = y = editor2.getContext().getShowStatus("Show Points");
 							b = y;
 							return b;
 						}
@@ -500,13 +500,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor2.getContext()).setSystemProperty("Show All Matings", (isPropertyShown ^ b));
+                            editor2.getContext().setSystemProperty("Show All Matings", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show All Matings");
+							isPropertyShown = y = editor2.getContext().getShowStatus("Show All Matings");
 							b = y;
 							return b;
 						}
@@ -526,13 +526,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor2.getContext()).setSystemProperty("Show Matings By Constituent", (isPropertyShown ^ b));
+                            editor2.getContext().setSystemProperty("Show Matings By Constituent", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show Matings By Constituent");
+							isPropertyShown = y = editor2.getContext().getShowStatus("Show Matings By Constituent");
 							b = y;
 							return b;
 						}
@@ -552,13 +552,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor2.getContext()).setSystemProperty("Show suppressed assm constraints", (isPropertyShown ^ b));
+                            editor2.getContext().setSystemProperty("Show suppressed assm constraints", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show suppressed assm constraints");
+							isPropertyShown = y = editor2.getContext().getShowStatus("Show suppressed assm constraints");
 							b = y;
 							return b;
 						}
@@ -578,13 +578,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor2.getContext()).setSystemProperty("Show suppressed assm components", (isPropertyShown ^ b));
+                            editor2.getContext().setSystemProperty("Show suppressed assm components", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show suppressed assm components");
+							isPropertyShown = y = editor2.getContext().getShowStatus("Show suppressed assm components");
 							b = y;
 							return b;
 						}
@@ -604,13 +604,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor2.getContext()).setSystemProperty("Show suppressed features", (isPropertyShown ^ b));
+                            editor2.getContext().setSystemProperty("Show suppressed features", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor2.getContext()).getShowStatus("Show suppressed features");
+							isPropertyShown = y = editor2.getContext().getShowStatus("Show suppressed features");
 							b = y;
 							return b;
 						}
@@ -690,7 +690,7 @@ namespace com
 							if (ViewCommandFactory.isNonDesignBooleanInclusionSelected(editor3))
 								x = false;
 							else
-								x = (((vjglCollections.Container) ViewCommandFactory.getViewer(editor3).getSelectedParts()).isEmpty() ^ b);
+								x = (ViewCommandFactory.getViewer(editor3).getSelectedParts().isEmpty() ^ b);
 							return x;
 						}
 						public override bool isRequired()
@@ -815,13 +815,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor3.getContext()).setSystemProperty("Show 3D Annotations", (isPropertyShown ^ b));
+                            editor3.getContext().setSystemProperty("Show 3D Annotations", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show 3D Annotations");
+							isPropertyShown = y = editor3.getContext().getShowStatus("Show 3D Annotations");
 							b = y;
 							return b;
 						}
@@ -847,20 +847,20 @@ namespace com
 							JavaClass3.GeometryListener l = ViewCommandFactory.getViewer(editor3).getCurrentListener();
 							if (l is JavaClass9.BlockListener)
 							{
-								((JavaClass8.EngineeringContext) ((JavaClass9.BlockListener) l).getContext()).setShowConstraints(isPropertyShown ^ b);
+                                ((JavaClass9.BlockListener)l).getContext().setShowConstraints(isPropertyShown ^ b);
 							}
 							else if (l is JavaClass7.SketchXYZListener)
 							{
-								((JavaClass8.EngineeringContext) ((JavaClass7.SketchXYZListener) l).getContext()).setShowConstraints(isPropertyShown ^ b);
+                                ((JavaClass7.SketchXYZListener)l).getContext().setShowConstraints(isPropertyShown ^ b);
 							}
-							((JavaClass8.EngineeringContext) editor3.getContext()).setShowConstraints(isPropertyShown ^ b);
-							((JavaClass8.EngineeringContext) editor3.getContext()).setSystemProperty("Show Constraints", (isPropertyShown ^ b));
+                            editor3.getContext().setShowConstraints(isPropertyShown ^ b);
+                            editor3.getContext().setSystemProperty("Show Constraints", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor.getContext()).getShowStatus("Show Constraints");
+							isPropertyShown = y = editor.getContext().getShowStatus("Show Constraints");
 							b = y;
 							return b;
 						}
@@ -880,13 +880,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor3.getContext()).setSystemProperty("Show Coordinate system", (isPropertyShown ^ b));
+                            editor3.getContext().setSystemProperty("Show Coordinate system", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show Coordinate system");
+							isPropertyShown = y = editor3.getContext().getShowStatus("Show Coordinate system");
 							b = y;
 							return b;
 						}
@@ -906,13 +906,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor3.getContext()).setSystemProperty("Show Markups", (isPropertyShown ^ b));
+                            editor3.getContext().setSystemProperty("Show Markups", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show Markups");
+							isPropertyShown = y = editor3.getContext().getShowStatus("Show Markups");
 							b = y;
 							return b;
 						}
@@ -932,13 +932,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor3.getContext()).setSystemProperty("Show Orientation Glyph", (isPropertyShown ^ b));
+                            editor3.getContext().setSystemProperty("Show Orientation Glyph", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show Orientation Glyph");
+							isPropertyShown = y = editor3.getContext().getShowStatus("Show Orientation Glyph");
 							b = y;
 							return b;
 						}
@@ -958,13 +958,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor3.getContext()).setSystemProperty("Show Sketches", (isPropertyShown ^ b));
+                            editor3.getContext().setSystemProperty("Show Sketches", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show Sketches");
+							isPropertyShown = y = editor3.getContext().getShowStatus("Show Sketches");
 							b = y;
 							return b;
 						}
@@ -984,13 +984,13 @@ namespace com
 						public override void execute()
 						{
 							bool b = true;
-							((JavaClass8.EngineeringContext) editor3.getContext()).setSystemProperty("Show Annotations", (isPropertyShown ^ b));
+                            editor3.getContext().setSystemProperty("Show Annotations", (isPropertyShown ^ b));
 						}
 						public override bool isActive()
 						{
 							bool b;
 							bool y;
-							isPropertyShown = y = ((JavaClass8.EngineeringContext) editor3.getContext()).getShowStatus("Show Annotations");
+							isPropertyShown = y = editor3.getContext().getShowStatus("Show Annotations");
 							b = y;
 							return b;
 						}
