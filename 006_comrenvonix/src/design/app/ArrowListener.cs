@@ -54,7 +54,7 @@ namespace com.renvonix.design.app
         {
 			base.onActivate();
 			disableSelection();
-			((EngineeringContext)getContext()).clearSelection();
+            getContext().clearSelection();
             processAllCanvases(new ArrowListener.ArrowCursorFunction(this));
         }
 
@@ -69,7 +69,7 @@ namespace com.renvonix.design.app
         {
 	        // Arrow placement only makes sense while collaborating; otherwise control goes back to
 	        // the default listener.
-	        if (!((EngineeringContext)getContext()).isCollaborating())
+	        if (!getContext().isCollaborating())
 	        {
 		        activateDefault();
 		        return;
@@ -83,7 +83,7 @@ namespace com.renvonix.design.app
         {
 	        // 96 is the pick tolerance passed to the scene builder for the nearest object.
 	        object rolloverObject = getSceneBuilder().findBestObject(currentX, currentY, 96);
-	        ((EngineeringContext)getContext()).rollover(rolloverObject);
+            getContext().rollover(rolloverObject);
 	        return rolloverObject;
         }
 	        
@@ -130,13 +130,13 @@ namespace com.renvonix.design.app
         public override void startDragging(int currentX, int currentY)
         {
             selectedArrow = browser.getParticipantArrow();
-            object rolloverObject = ((EngineeringContext)getContext()).getRollover();
+            object rolloverObject = getContext().getRollover();
 
             // Rotation starts only when the drag begins on the tail handle of this participant's
             // arrow.
             isRotating = rolloverObject is ArrowTailHandle && ((ArrowTailHandle)rolloverObject).arrow.Equals(selectedArrow);
             if (isRotating)
-                ((EngineeringContext)getContext()).rollover(null);
+                getContext().rollover(null);
         }
 
         [JavaFlags(4)]

@@ -57,7 +57,7 @@ namespace com.renvonix.design.app
             base.onActivate();
 			// The prior filter is saved so onDeactivate can restore it after this listener forces
 			// filter 4.
-			lastSelectionFilter = ((com.renvonix.engineering.ui.SceneViewer)getViewer()).getSelectionFilter();
+			lastSelectionFilter = getViewer().getSelectionFilter();
 			getViewer().setSelectionFilter(4);
         }
         [JavaFlags(4)]

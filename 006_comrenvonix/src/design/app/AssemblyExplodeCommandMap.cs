@@ -51,7 +51,7 @@ namespace com.renvonix.design.app
                 // Assigned before the null test, so outer already holds owner when the test runs.
                 outer = owner;
                 // The branch runs only when owner is null.
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -100,7 +100,7 @@ namespace com.renvonix.design.app
             public RedoFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -138,7 +138,7 @@ namespace com.renvonix.design.app
             public SelectAllFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -176,7 +176,7 @@ namespace com.renvonix.design.app
             public EditExplodedViewFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -214,7 +214,7 @@ namespace com.renvonix.design.app
             public EditExplodedViewStepsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -254,7 +254,7 @@ namespace com.renvonix.design.app
             public EditBaseAssemblyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -292,7 +292,7 @@ namespace com.renvonix.design.app
             public ExplodeAssemblyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -330,7 +330,7 @@ namespace com.renvonix.design.app
             public RestorePartsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -369,7 +369,7 @@ namespace com.renvonix.design.app
             public ToggleTrailsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -408,7 +408,7 @@ namespace com.renvonix.design.app
             public TogglePartTrailFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -447,7 +447,7 @@ namespace com.renvonix.design.app
             public ExpandExplosionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -486,7 +486,7 @@ namespace com.renvonix.design.app
             public ContractExplosionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -524,7 +524,7 @@ namespace com.renvonix.design.app
             public ManualExplodeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -563,7 +563,7 @@ namespace com.renvonix.design.app
             public NewWorkspaceFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -602,7 +602,7 @@ namespace com.renvonix.design.app
             public OpenDesignFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -641,7 +641,7 @@ namespace com.renvonix.design.app
             public CloseWindowFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -680,7 +680,7 @@ namespace com.renvonix.design.app
             public ImportFileFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -720,7 +720,7 @@ namespace com.renvonix.design.app
             public AssemblyImportFileFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -759,7 +759,7 @@ namespace com.renvonix.design.app
             public ExportFileFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -799,7 +799,7 @@ namespace com.renvonix.design.app
             public SaveDesignAsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -839,7 +839,7 @@ namespace com.renvonix.design.app
             public PublishToPdfFileFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -878,7 +878,7 @@ namespace com.renvonix.design.app
             public ContinuePublishingFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -917,7 +917,7 @@ namespace com.renvonix.design.app
             public PublishToHTMLFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -956,7 +956,7 @@ namespace com.renvonix.design.app
             public DesignPropertiesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -991,12 +991,12 @@ namespace com.renvonix.design.app
             /// and then to StandardBrowser, so it must satisfy both. Otherwise InvalidCastException
             /// is thrown before ApplicationExitCommand is built.
             /// </summary>
-            public virtual object execute(object object_Renamed) => new com.renvonix.app.ApplicationExitCommand((StandardBrowser)(DesignEditor)object_Renamed);
+            public virtual object execute(object object_Renamed) => new com.renvonix.app.ApplicationExitCommand((DesignEditor)object_Renamed);
 
             public ExitApplicationFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1034,7 +1034,7 @@ namespace com.renvonix.design.app
             public CopyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1072,7 +1072,7 @@ namespace com.renvonix.design.app
             public SetRotateModeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1111,7 +1111,7 @@ namespace com.renvonix.design.app
             public SetSelectModeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1150,7 +1150,7 @@ namespace com.renvonix.design.app
             public ZoomSelectionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1188,7 +1188,7 @@ namespace com.renvonix.design.app
             public PanModeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1226,7 +1226,7 @@ namespace com.renvonix.design.app
             public ToggleDesignExplorerFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1264,7 +1264,7 @@ namespace com.renvonix.design.app
             public NoSplitFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1302,7 +1302,7 @@ namespace com.renvonix.design.app
             public SplitHorizontalFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1340,7 +1340,7 @@ namespace com.renvonix.design.app
             public SplitVerticalFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1378,7 +1378,7 @@ namespace com.renvonix.design.app
             public SplitBothWaysFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1416,7 +1416,7 @@ namespace com.renvonix.design.app
             public ProfileOptionsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1454,7 +1454,7 @@ namespace com.renvonix.design.app
             public CustomToolbarsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1492,7 +1492,7 @@ namespace com.renvonix.design.app
             public SelectToolbarsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1530,7 +1530,7 @@ namespace com.renvonix.design.app
             public ShowArrowsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1569,7 +1569,7 @@ namespace com.renvonix.design.app
             public ViewSelectionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1608,7 +1608,7 @@ namespace com.renvonix.design.app
             public ShowSelectionFiltersFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1648,7 +1648,7 @@ namespace com.renvonix.design.app
             public FilterAssemblyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1686,7 +1686,7 @@ namespace com.renvonix.design.app
             public FilterPartFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1724,7 +1724,7 @@ namespace com.renvonix.design.app
             public FilterFeatureFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1763,7 +1763,7 @@ namespace com.renvonix.design.app
             public FilterTopologyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1802,7 +1802,7 @@ namespace com.renvonix.design.app
             public FilterDefaultTopologyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1840,7 +1840,7 @@ namespace com.renvonix.design.app
             public FilterFaceFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1878,7 +1878,7 @@ namespace com.renvonix.design.app
             public FilterEdgeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1916,7 +1916,7 @@ namespace com.renvonix.design.app
             public FilterVertexFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1956,7 +1956,7 @@ namespace com.renvonix.design.app
             public FilterSketchFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -1994,7 +1994,7 @@ namespace com.renvonix.design.app
             public FilterDimensionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2032,7 +2032,7 @@ namespace com.renvonix.design.app
             public FilterAnnotationFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2070,7 +2070,7 @@ namespace com.renvonix.design.app
             public FilterAxisFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2108,7 +2108,7 @@ namespace com.renvonix.design.app
             public FilterPlaneFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2146,7 +2146,7 @@ namespace com.renvonix.design.app
             public FilterPointFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2184,7 +2184,7 @@ namespace com.renvonix.design.app
             public FilterRedlineFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2222,7 +2222,7 @@ namespace com.renvonix.design.app
             public PropertiesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2262,7 +2262,7 @@ namespace com.renvonix.design.app
             public StatusFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2300,7 +2300,7 @@ namespace com.renvonix.design.app
             public MeasurementPropertiesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2338,7 +2338,7 @@ namespace com.renvonix.design.app
             public PreviousViewFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2376,7 +2376,7 @@ namespace com.renvonix.design.app
             public NextViewFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2414,7 +2414,7 @@ namespace com.renvonix.design.app
             public DesignLookAtViewFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2452,7 +2452,7 @@ namespace com.renvonix.design.app
             public ViewDesignSectionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2492,7 +2492,7 @@ namespace com.renvonix.design.app
             public ZoomModeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2530,7 +2530,7 @@ namespace com.renvonix.design.app
             public ZoomRectangleFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2568,7 +2568,7 @@ namespace com.renvonix.design.app
             public ZoomFitFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2608,7 +2608,7 @@ namespace com.renvonix.design.app
             public SetWireframeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2646,7 +2646,7 @@ namespace com.renvonix.design.app
             public SetShadedFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2684,7 +2684,7 @@ namespace com.renvonix.design.app
             public SetShadedWithBordersFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2722,7 +2722,7 @@ namespace com.renvonix.design.app
             public SetShadedWithEdgesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2760,7 +2760,7 @@ namespace com.renvonix.design.app
             public SetVisibleEdgesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2799,7 +2799,7 @@ namespace com.renvonix.design.app
             public SetVisibleAndHiddenEdgesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2839,7 +2839,7 @@ namespace com.renvonix.design.app
             public SetMemberWireframeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2877,7 +2877,7 @@ namespace com.renvonix.design.app
             public SetMemberShadedFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2915,7 +2915,7 @@ namespace com.renvonix.design.app
             public SetMemberShadedWithBordersFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2953,7 +2953,7 @@ namespace com.renvonix.design.app
             public SetMemberShadedWithEdgesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -2992,7 +2992,7 @@ namespace com.renvonix.design.app
             public SetSilhouetteEdgesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3031,7 +3031,7 @@ namespace com.renvonix.design.app
             public ToggleWireframeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3069,7 +3069,7 @@ namespace com.renvonix.design.app
             public SetFlatShadingFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3107,7 +3107,7 @@ namespace com.renvonix.design.app
             public SetGoraudShadingFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3145,7 +3145,7 @@ namespace com.renvonix.design.app
             public SetOrthographicFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3183,7 +3183,7 @@ namespace com.renvonix.design.app
             public SetPerspectiveFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3222,7 +3222,7 @@ namespace com.renvonix.design.app
             public CustomOrientationsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3260,7 +3260,7 @@ namespace com.renvonix.design.app
             public RotationPointsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3298,7 +3298,7 @@ namespace com.renvonix.design.app
             public ToggleAllrefsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3336,7 +3336,7 @@ namespace com.renvonix.design.app
             public TogglePlanesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3374,7 +3374,7 @@ namespace com.renvonix.design.app
             public ToggleAxesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3412,7 +3412,7 @@ namespace com.renvonix.design.app
             public TogglePointsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3450,7 +3450,7 @@ namespace com.renvonix.design.app
             public ToggleConstraintsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3488,7 +3488,7 @@ namespace com.renvonix.design.app
             public ToggleAnnotationsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3526,7 +3526,7 @@ namespace com.renvonix.design.app
             public ToggleSketchDimensionsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3564,7 +3564,7 @@ namespace com.renvonix.design.app
             public ToggleSketchesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3602,7 +3602,7 @@ namespace com.renvonix.design.app
             public ToggleRedlinesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3640,7 +3640,7 @@ namespace com.renvonix.design.app
             public LocateNodeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3678,7 +3678,7 @@ namespace com.renvonix.design.app
             public PrintDesignFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3716,7 +3716,7 @@ namespace com.renvonix.design.app
             public PrintPreviewFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3756,7 +3756,7 @@ namespace com.renvonix.design.app
             public OrientFrontFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3794,7 +3794,7 @@ namespace com.renvonix.design.app
             public OrientBackFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3832,7 +3832,7 @@ namespace com.renvonix.design.app
             public OrientLeftFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3870,7 +3870,7 @@ namespace com.renvonix.design.app
             public OrientRightFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3908,7 +3908,7 @@ namespace com.renvonix.design.app
             public OrientTopFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3946,7 +3946,7 @@ namespace com.renvonix.design.app
             public OrientBottomFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -3984,7 +3984,7 @@ namespace com.renvonix.design.app
             public OrientIsometricFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -4023,7 +4023,7 @@ namespace com.renvonix.design.app
             public RollClockwiseFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -4061,7 +4061,7 @@ namespace com.renvonix.design.app
             public RollCounterClockwiseFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }
@@ -4100,7 +4100,7 @@ namespace com.renvonix.design.app
             public ActivateConfigurationCommandFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
-                if ((object)owner == null)
+                if (owner == null)
                 {
                     ObjectImpl.getClass(owner);
                 }

@@ -53,7 +53,7 @@ namespace com.renvonix.design.app
             // Save the filter before changing it, because onDeactivate restores exactly this
             // value. Calling onActivate twice without a deactivate would save 2052 and later
             // restore it.
-            this.lastSelectionFilter = ((com.renvonix.engineering.ui.SceneViewer)this.getViewer()).getSelectionFilter();
+            this.lastSelectionFilter = this.getViewer().getSelectionFilter();
 
             // Reset the viewer so we get rolled over events when we move over geometry
             getViewer().getRolloverHelper().registerCursorSponsor(com.renvonix.design.ui.DesignSceneViewer.trailSegmentSponsor);
@@ -61,8 +61,8 @@ namespace com.renvonix.design.app
             // back the value saved just above.
             getViewer().setSelectionFilter(2052);
 
-            ((com.renvonix.engineering.client.EngineeringContext)getContext()).addCurrentSelectionObserver(localSelectionObserver);
-            ((com.renvonix.engineering.client.EngineeringContext)getContext()).addRolloverObserver(localSelectionObserver);
+            getContext().addCurrentSelectionObserver(localSelectionObserver);
+            getContext().addRolloverObserver(localSelectionObserver);
 
             // Let's use the mediator helper so we reset resources other user interface things are finished.
             helper = new AnonymousClass_MediatorObserver(this, mediator);
@@ -74,7 +74,7 @@ namespace com.renvonix.design.app
          */
         public override void onDeactivate()
         {
-            ((com.renvonix.engineering.client.EngineeringContext)getContext()).removeCurrentSelectionObserver(localSelectionObserver);
+            getContext().removeCurrentSelectionObserver(localSelectionObserver);
             // mediator is used here without a null check, while the next check allows for null. A
             // null mediator would fail here first.
             mediator.deleteObserver(helper);
@@ -126,7 +126,7 @@ namespace com.renvonix.design.app
             // The base call comes first so getRollover returns the object under the new cursor
             // position, not the one from before.
             base.updateMoveLocation(currentX, currentY);
-            Object r = ((com.renvonix.engineering.client.EngineeringContext)getContext()).getRollover();
+            Object r = getContext().getRollover();
             if (r is ITrailSegment)
             {
                 // Every segment of the path that owns the hovered segment is highlighted, not just
@@ -136,7 +136,7 @@ namespace com.renvonix.design.app
                 // path, so rolloverAll is only needed when there are two or more.
                 if (trailSegments.size() > 1)
                 {
-                    ((com.renvonix.engineering.client.EngineeringContext)getContext()).rolloverAll(trailSegments);
+                    getContext().rolloverAll(trailSegments);
                 }
             }
         }

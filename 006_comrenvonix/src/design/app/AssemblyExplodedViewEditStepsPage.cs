@@ -658,14 +658,14 @@ namespace com.renvonix.design.app {
             // Only the controls passed to setNewControls are added to the page. The explode,
             // implode and all-steps controls are set up here but are not among them.
             setSize(new Point(210, 370));
-            setText((String)LString.getLocalizedString("DLG_ExplodeEditSteps_Title"));
+            setText(LString.getLocalizedString("DLG_ExplodeEditSteps_Title"));
 
             // Step Info
             stepNameLabel.setControlID("stepNameLabel");
             stepNameLabel.setLocation(new Point(8, 248));
             stepNameLabel.setSize(new Point(35, 16));
             stepNameLabel.setTabStop(false);
-            stepNameLabel.setText((String)LString.getLocalizedString("DLG_ExplodeEditSteps_StepName"));
+            stepNameLabel.setText(LString.getLocalizedString("DLG_ExplodeEditSteps_StepName"));
             stepNameLabel.setTextAlign(17);
             stepNameLabel.setEnabled(false);
 
@@ -684,7 +684,7 @@ namespace com.renvonix.design.app {
             stepDescriptionLabel.setLocation(new Point(8, 304));
             stepDescriptionLabel.setSize(new Point(66, 16));
             stepDescriptionLabel.setTabStop(false);
-            stepDescriptionLabel.setText((String)LString.getLocalizedString("DLG_ExplodeEditSteps_Description"));
+            stepDescriptionLabel.setText(LString.getLocalizedString("DLG_ExplodeEditSteps_Description"));
             stepDescriptionLabel.setTextAlign(17);
             stepDescriptionLabel.setEnabled(false);
 
@@ -704,7 +704,7 @@ namespace com.renvonix.design.app {
             stepsListLabel.setLocation(new Point(8, 8));
             stepsListLabel.setSize(new Point(35, 16));
             stepsListLabel.setTabStop(false);
-            stepsListLabel.setText((String)LString.getLocalizedString("DLG_ExplodeEditSteps_StepListName"));
+            stepsListLabel.setText(LString.getLocalizedString("DLG_ExplodeEditSteps_StepListName"));
             stepsListLabel.setTextAlign(17);
 
             stepsList.setControlID("stepsList");
@@ -722,7 +722,7 @@ namespace com.renvonix.design.app {
             moveFirstButton.setTabStop(true);
             moveFirstButton.setLocation(new Point(120, 24));
             moveFirstButton.setSize(new Point(88, 24));
-            moveFirstButton.setText((String)LString.getLocalizedString("DLG_ExplodeEditSteps_MoveFirst"));
+            moveFirstButton.setText(LString.getLocalizedString("DLG_ExplodeEditSteps_MoveFirst"));
             moveFirstButton.setEnabled(false);
             moveFirstButton.addOnClick(new EventHandler(this, "onMoveFirstClicked"));
 
@@ -731,7 +731,7 @@ namespace com.renvonix.design.app {
             moveUpButton.setTabStop(true);
             moveUpButton.setLocation(new Point(120, 56));
             moveUpButton.setSize(new Point(88, 24));
-            moveUpButton.setText((String)LString.getLocalizedString("DLG_ExplodeEditSteps_MoveUp"));
+            moveUpButton.setText(LString.getLocalizedString("DLG_ExplodeEditSteps_MoveUp"));
             moveUpButton.setEnabled(false);
             moveUpButton.addOnClick(new EventHandler(this, "onMoveUpClicked"));
 
@@ -740,7 +740,7 @@ namespace com.renvonix.design.app {
             moveDownButton.setTabStop(true);
             moveDownButton.setLocation(new Point(120, 88));
             moveDownButton.setSize(new Point(88, 24));
-            moveDownButton.setText((String)LString.getLocalizedString("DLG_ExplodeEditSteps_MoveDown"));
+            moveDownButton.setText(LString.getLocalizedString("DLG_ExplodeEditSteps_MoveDown"));
             moveDownButton.setEnabled(false);
             moveDownButton.addOnClick(new EventHandler(this, "onMoveDownClicked"));
 
@@ -749,7 +749,7 @@ namespace com.renvonix.design.app {
             moveLastButton.setTabStop(true);
             moveLastButton.setLocation(new Point(120, 120));
             moveLastButton.setSize(new Point(88, 24));
-            moveLastButton.setText((String)LString.getLocalizedString("DLG_ExplodeEditSteps_MoveLast"));
+            moveLastButton.setText(LString.getLocalizedString("DLG_ExplodeEditSteps_MoveLast"));
             moveLastButton.setEnabled(false);
             moveLastButton.addOnClick(new EventHandler(this, "onMoveLastClicked"));
 
@@ -759,7 +759,7 @@ namespace com.renvonix.design.app {
             mergeStepsButton.setTabStop(true);
             mergeStepsButton.setLocation(new Point(120, 184));
             mergeStepsButton.setSize(new Point(88, 24));
-            mergeStepsButton.setText((String)LString.getLocalizedString("DLG_ExplodeEditSteps_Group_Steps"));
+            mergeStepsButton.setText(LString.getLocalizedString("DLG_ExplodeEditSteps_Group_Steps"));
             mergeStepsButton.setEnabled(false);
             mergeStepsButton.addOnClick(new EventHandler(this, "onMergeStepsClicked"));
 
@@ -788,7 +788,7 @@ namespace com.renvonix.design.app {
             allStepsCheckBox.setLocation(new Point(8, 56));
             allStepsCheckBox.setSize(new Point(72, 24));
             allStepsCheckBox.setVisible(false);
-            allStepsCheckBox.setText((String)LString.getLocalizedString("DLG_ExplodeEditSteps_AllSteps"));
+            allStepsCheckBox.setText(LString.getLocalizedString("DLG_ExplodeEditSteps_AllSteps"));
             allStepsCheckBox.setCheckState(0);
             allStepsCheckBox.addOnCheckedChanged(new EventHandler(this, "onAllStepsCheckBoxChanged"));
 

@@ -250,8 +250,8 @@ public class AssemblyExplodedViewListener : PartInstanceListener
             // A drag with no effective movement leaves cumulativeVector null, and nothing is sent.
             if (cumulativeVector != null)
             {
-                (((IAssemblyExplodedViewSessionReplicated)getContext().getAssemblyExplodedViewSession()))
-                    .moveMember(selectedParts, cumulativeVector);
+                    getContext().getAssemblyExplodedViewSession()
+                        .moveMember(selectedParts, cumulativeVector);
 
                 // Cleared so the next drag starts from zero rather than adding to this one.
                 cumulativeVector = null;

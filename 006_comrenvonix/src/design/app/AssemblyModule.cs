@@ -28,9 +28,9 @@ namespace com.renvonix.design.app
         {
             // The present-key marks an earlier registration, so repeated calls add the prototype
             // only once.
-            if ((object)userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PROTOTYPE_PRESENT) == null)
+            if (userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PROTOTYPE_PRESENT) == null)
             {
-                userProfile.addPrototype((com.renvonix.utils.Profile)AssemblyProfilePrototype.getSingleton());
+                userProfile.addPrototype(AssemblyProfilePrototype.getSingleton());
             }
         }
 

@@ -22,10 +22,10 @@ namespace com.renvonix.design.app
         /// </summary>
         public AssemblyPlugin(com.renvonix.utils.Profile userProfile)
         {
-            menuNameValuePairs = (object[])(object)(userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PREFIX + "MAIN_MENU"));
-            menuShortcuts = (com.renvonix.utils.Profile)(object)(userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PREFIX + "DEFAULT_SHORTCUTS"));
-            canvasPopupMenuItems = (object[])(object)(userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PREFIX + "CANVAS_POPUP_MENUS"));
-            popupMenuPairs = (com.renvonix.utils.NameValuePair[])(object)(userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PREFIX + "POPUP_MENUS"));
+            menuNameValuePairs = (object[])userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PREFIX + "MAIN_MENU");
+            menuShortcuts = (com.renvonix.utils.Profile)userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PREFIX + "DEFAULT_SHORTCUTS");
+            canvasPopupMenuItems = (object[])userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PREFIX + "CANVAS_POPUP_MENUS");
+            popupMenuPairs = (com.renvonix.utils.NameValuePair[])userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PREFIX + "POPUP_MENUS");
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace com.renvonix.design.app
         /// </summary>
         public override com.renvonix.ui.PopupMenu getCanvasPopupMenu(com.renvonix.ui.IMenuBuilder builder)
         {
-            if ((object)canvasPopupMenu == null)
+            if (canvasPopupMenu == null)
             {
                 canvasPopupMenu = builder.buildCanvasPopupMenu(canvasPopupMenuItems);
             }
@@ -148,7 +148,7 @@ namespace com.renvonix.design.app
             {
                 com.renvonix.design.client.DesignContext designContext = (com.renvonix.design.client.DesignContext)(object)context;
                 // getCurrentDesign must not be null here, or this throws.
-                result = (designContext.getCurrentDesign().isAssembly() && ((object)designContext.getAssemblyExplodedViewSession() == null) && (!designContext.getIsDesignBooleanContext()));
+                result = (designContext.getCurrentDesign().isAssembly() && (designContext.getAssemblyExplodedViewSession() == null) && (!designContext.getIsDesignBooleanContext()));
             }
             return result;
         }

@@ -42,12 +42,12 @@ namespace com.renvonix.design.app
 		{
 			base.onActivate();
 			setClearOnEmptyClick(true);
-			((com.renvonix.engineering.client.EngineeringContext)getContext()).addCurrentSelectionObserver(autoAssembly);
+            getContext().addCurrentSelectionObserver(autoAssembly);
 		}
 
 		public override void onDeactivate()
 		{
-			((com.renvonix.engineering.client.EngineeringContext)getContext()).removeCurrentSelectionObserver(autoAssembly);
+            getContext().removeCurrentSelectionObserver(autoAssembly);
 			clear();
 			setMultiSelecting(false);
 			base.onDeactivate();
@@ -118,13 +118,13 @@ namespace com.renvonix.design.app
 					// and null is returned.
 					if (memberVisitor.isTangentOK())
 					{
-						IMateOperation op = factory.newTangentMateOperation(MATE, (IMember)member1, target1, (IMember)member2, target2, 
+						IMateOperation op = factory.newTangentMateOperation(MATE, member1, target1, member2, target2, 
 							0, true, true, false);
 						return op;
 					}
 					else if (memberVisitor.isCoincidentOK())
 					{
-						IMateOperation op = factory.newCoincidentMateOperation(MATE, (IMember)member1, target1, (IMember)member2, target2, 
+						IMateOperation op = factory.newCoincidentMateOperation(MATE, member1, target1, member2, target2, 
 							false, solidSearch, centerToggle, false);
 						return op;
 					}
@@ -134,13 +134,13 @@ namespace com.renvonix.design.app
 				{
 					if (memberVisitor.isConcentricOK())
 					{
-						IMateOperation op = factory.newConcentricMateOperation(ALIGN, (IMember)member1, target1, (IMember)member2, target2, 
+						IMateOperation op = factory.newConcentricMateOperation(ALIGN, member1, target1, member2, target2, 
 							opposite, solidSearch, true, autoAssembly.useIntrinsicAxis());
 						return op;
 					}
 					else if (memberVisitor.isCoincidentOK())
 					{
-						IMateOperation op = factory.newCoincidentMateOperation(ALIGN, (IMember)member1, target1, (IMember)member2, target2, 
+						IMateOperation op = factory.newCoincidentMateOperation(ALIGN, member1, target1, member2, target2, 
 							true, solidSearch, true, autoAssembly.useIntrinsicAxis());
 						return op;
 					}
@@ -182,7 +182,7 @@ namespace com.renvonix.design.app
 			first  = null;
 			second = null;
 			com.fenvovio.jgl.Sequence _seq = null;
-			return (com.fenvovio.jgl.Sequence) _seq;
+			return _seq;
 		}
 
 		private System.Boolean isContained(object first, object second)
@@ -206,14 +206,14 @@ namespace com.renvonix.design.app
 		private System.Boolean isAutoAssemblyFeasible()
 		{
 			AutoAssemblyListener autoAssembly = this;
-			if (((com.renvonix.engineering.client.EngineeringContext)getContext()).countCurrentSelectedElements() == 0)
+			if (getContext().countCurrentSelectedElements() == 0)
 			{
 				return false;
 			}
 			else
 			{
 				com.fenvovio.jgl.Sequence selected = autoAssembly.getValidSelections(
-					((com.renvonix.engineering.client.EngineeringContext)getContext()).getCurrentSelectedElements());
+                    getContext().getCurrentSelectedElements());
 				if (selected == null)
 				{
 					return false;

@@ -83,7 +83,7 @@ namespace com.renvonix.design.app
 			// The cast throws InvalidCastException unless the mediator is an
 			// EngineeringPropertiesMediator. The context is set before initForm so the edit has it
 			// when its value is first set.
-			minimalSegmentsPerCircleEdit.setContext(((EngineeringPropertiesMediator) mediator).getEngineeringContext());
+			minimalSegmentsPerCircleEdit.setContext(mediator.getEngineeringContext());
 			initForm();
 			// Runs after initForm, so captions and enabled states apply to controls that are
 			// already configured.

@@ -342,7 +342,7 @@ public class CMApprovalPage : com.renvonix.ui.StandardPage
         JG.ForwardIterator iter = approvers.start();
         while (!iter.atEnd())
         {
-            com.renvonix.design.StepPDM.Approver curApprover = (com.renvonix.design.StepPDM.Approver)((java.util.Enumeration)iter).nextElement();
+            com.renvonix.design.StepPDM.Approver curApprover = (com.renvonix.design.StepPDM.Approver)iter.nextElement();
             JG.Pair pair = curApprover.getPersonOrgAssignment();
             com.renvonix.design.StepPDM.Role role = (com.renvonix.design.StepPDM.Role)pair.first;
             com.renvonix.design.StepPDM.PersonOrganization personOrg = (com.renvonix.design.StepPDM.PersonOrganization)pair.second;

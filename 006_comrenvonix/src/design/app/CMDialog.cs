@@ -279,7 +279,7 @@ public class CMDialog : com.renvonix.ui.StandardPage
                 !i.atEnd(); )
         {
             com.renvonix.design.StepPDM.ProductDefinition productDefinition = 
-            (com.renvonix.design.StepPDM.ProductDefinition) ((java.util.Enumeration) i).nextElement();
+            (com.renvonix.design.StepPDM.ProductDefinition)i.nextElement();
             ProductTreeNode definitionNode = new ProductTreeNode(DEFINITION, productDefinition);
             revisionNode.addNode(definitionNode);
         } // end for
@@ -293,7 +293,7 @@ public class CMDialog : com.renvonix.ui.StandardPage
         for (com.fenvovio.jgl.ForwardIterator i = product.getVersions().start(); !i.atEnd(); )
         {
             com.renvonix.design.StepPDM.ProductVersion productVersion = 
-            (com.renvonix.design.StepPDM.ProductVersion) ((java.util.Enumeration) i).nextElement();
+            (com.renvonix.design.StepPDM.ProductVersion)i.nextElement();
             this.addRevisionTreeNode(productNode, productVersion);            
         } // end for
     } // end buildProductTree
@@ -317,12 +317,12 @@ public class CMDialog : com.renvonix.ui.StandardPage
         // because every ProductTreeNode is built with one of these same static String instances as
         // its text; a node whose text is an equal but separately built string falls through to the
         // definition branch.
-        if ((Object) textValue == (Object) CMDialog.PRODUCT)
+        if (textValue == (Object) CMDialog.PRODUCT)
         {
             productIdentity.setContextMenu(contextMenu);
             this.showProductPage();
         } // end if
-        else if ((Object) textValue == (Object) CMDialog.REVISION)
+        else if (textValue == (Object) CMDialog.REVISION)
         {
             // Renaming the item is what makes onMenuItemClicked add a definition instead of a
             // revision, since the click handler branches on the item text.
@@ -331,7 +331,7 @@ public class CMDialog : com.renvonix.ui.StandardPage
             this.showRevisionPage((com.renvonix.design.StepPDM.ProductVersion) 
                                                                selectedNode.getClientData());
         } // end else if
-        else if ((Object) textValue == (Object) CMDialog.SECURITY)
+        else if (textValue == (Object) CMDialog.SECURITY)
         {
             productIdentity.setContextMenu(null);
             this.showSecurityPage((com.renvonix.design.StepPDM.SecurityClassification) 
@@ -354,7 +354,7 @@ public class CMDialog : com.renvonix.ui.StandardPage
         // The menu item's text is compared by reference to ADD_REVISION and ADD_DEFINITION, so the
         // item's text must always be set from these static fields, never from a localized or
         // rebuilt string.
-        if ((Object) itemText == (Object) CMDialog.ADD_REVISION)
+        if (itemText == (Object) CMDialog.ADD_REVISION)
         {
             // The selected node is assumed to be the product node because this item text is only
             // set while a product node is selected; its client data is cast to Product
@@ -373,7 +373,7 @@ public class CMDialog : com.renvonix.ui.StandardPage
                 this.addRevisionTreeNode(productNode, productVersion);
             } // end if
         } // end if
-        else if ((Object) itemText == (Object) CMDialog.ADD_DEFINITION)
+        else if (itemText == (Object) CMDialog.ADD_DEFINITION)
         {
             // The selected node is assumed to be a revision node, whose client data is cast to
             // ProductVersion.

@@ -114,7 +114,7 @@ namespace com.renvonix.design.app
 				// Subitems follow the person ID column: organization name, then the mapped role
 				// name.
 				String[] subitems = { pOA.getPersonOrg().getOrganization().getName(),
-										  StepPDM.Product.mapSTEPToClientRoleName(((StepPDM.Role)pOA.getRole()).getRoleName()) };
+										  StepPDM.Product.mapSTEPToClientRoleName(pOA.getRole().getRoleName()) };
 				com.ms.wfc.ui.ListItem item = 
 					new com.ms.wfc.ui.ListItem(pOA.getPersonOrg().getPerson().getID(),
 					                           -1, subitems);

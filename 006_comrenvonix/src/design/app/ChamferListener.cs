@@ -56,7 +56,7 @@ namespace com.renvonix.design.app
 		{
 			// The filter is saved before the base activation runs so that onDeactivate can restore
 			// what the user had.
-			lastSelectionFilter = ((SceneViewer)getViewer()).getSelectionFilter();
+			lastSelectionFilter = getViewer().getSelectionFilter();
 			base.onActivate();
 			getActiveCanvas().enableRemedialRendering( true );
 		}
@@ -66,7 +66,7 @@ namespace com.renvonix.design.app
 			base.onDeactivate();
 			getViewer().setSelectionFilter( lastSelectionFilter );
 			getActiveCanvas().enableRemedialRendering( false );
-			((EngineeringContext)getContext()).clearSelection();
+            getContext().clearSelection();
 		}
 
 		public override void erasePreview( FrameAdapter previewBaseFrame )

@@ -44,7 +44,7 @@ namespace com.renvonix.design.app
 		{
 			base.onActivate();
 			getActiveCanvas().enableRemedialRendering( true );
-			lastSelectionFilter = ((SceneViewer)getViewer()).getSelectionFilter();
+			lastSelectionFilter = getViewer().getSelectionFilter();
 			// Only vertices are selectable while active. The previous filter is restored on
 			// deactivation.
 			getViewer().setSelectionFilter( 524288 );
@@ -55,7 +55,7 @@ namespace com.renvonix.design.app
 			base.onDeactivate();
 			getActiveCanvas().enableRemedialRendering( false );
 			getViewer().setSelectionFilter( lastSelectionFilter );
-			((EngineeringContext)getContext()).clearSelection();
+            getContext().clearSelection();
 		}
 
 		public override void erasePreview( FrameAdapter previewBaseFrame )

@@ -255,7 +255,7 @@ namespace com.renvonix.design.app
 		{
 			// Removal is done by reselecting what stays: the unselected items become the new
 			// mediator selection.
-			mediator.selectAll(AdapterSelector.getAllSources((com.fenvovio.jgl.Container)entityList.getUnselectedItems()));
+			mediator.selectAll(AdapterSelector.getAllSources(entityList.getUnselectedItems()));
 		}
 		/// <summary>
 		/// Set option name

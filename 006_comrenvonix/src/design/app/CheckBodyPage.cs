@@ -346,7 +346,7 @@ namespace com.renvonix.design.app
 			problemTopologyDescriptionEdit.clear();
 			problemTopologyDescriptionEdit.setLines(outArr);
 			object interestArea = mediator.getCurrentInterestArea();
-			if (interestArea == (object)CheckBodyMediator.SELECT_OK)
+			if (interestArea == CheckBodyMediator.SELECT_OK)
 			{
 				exportButton.setEnabled(true);
 				Container problemTopologyObjects = mediator.getProblemTopologyObjects();

@@ -26,7 +26,7 @@ namespace com.renvonix.design.app {
 		public override void onActivate() {
 			// Saved before the base activation so onDeactivate can restore the filter that was in
 			// force before this listener set its own.
-			lastSelectionFilter = ((SceneViewer)getViewer()).getSelectionFilter();
+			lastSelectionFilter = getViewer().getSelectionFilter();
 			base.onActivate();
 		}
 		[JavaFlags(4)]

@@ -76,7 +76,7 @@ public sealed class CircularPatternListener : com.renvonix.design.app.PreviewTop
     [cor_application_awt.JavaFlags(4)]
     public override void onActivate()
     {
-        lastSelectionFilter = ((com.renvonix.engineering.ui.SceneViewer)getViewer()).getSelectionFilter();
+        lastSelectionFilter = getViewer().getSelectionFilter();
         base.onActivate();
     }
 
@@ -103,8 +103,8 @@ public sealed class CircularPatternListener : com.renvonix.design.app.PreviewTop
         }
         else
         {
-            com.renvonix.geometry.AxisXYZ axis = ((com.renvonix.geometry.IAxisProducerXYZ)mediator.getRotationAxis()).getAxis();
-            com.renvonix.geometry.ExtentXYZ ex = ((com.renvonix.design.client.FeaturePatternMediator)mediator).getFeatureExtents();
+            com.renvonix.geometry.AxisXYZ axis = mediator.getRotationAxis().getAxis();
+            com.renvonix.geometry.ExtentXYZ ex = mediator.getFeatureExtents();
             com.renvonix.geometry.ExtentXYZ exRot = new com.renvonix.geometry.ExtentXYZ();
             // i = 1, 2, 3 gives angles of PI/2, PI and 3*PI/2. Each step also adds the unrotated
             // extents.
@@ -146,7 +146,7 @@ public sealed class CircularPatternListener : com.renvonix.design.app.PreviewTop
         // Nothing is drawn until the mediator reports a complete definition.
         if (mediator.canCommit())
         {
-            JG.Sequence edges = ((com.renvonix.design.client.FeaturePatternMediator)mediator).getPreviewEdges();
+            JG.Sequence edges = mediator.getPreviewEdges();
             com.renvonix.geometry.AxisXYZ axis = mediator.getAxisXYZInstance();
             com.renvonix.geometry.TransformXYZ curXform = getDesign().getTransform();
             // The axis is taken into the design's local frame by the inverse design transform.
@@ -167,7 +167,7 @@ public sealed class CircularPatternListener : com.renvonix.design.app.PreviewTop
             JG.ForwardIterator iter = edges.start();
             while (!iter.atEnd())
             {
-                com.renvonix.ui.directX.IVisualAdapter av = previewCanvas.findVisualForObject(com.renvonix.design.ui.TimeStampedTopology.newInstance(((java.util.Enumeration)iter).nextElement()));
+                com.renvonix.ui.directX.IVisualAdapter av = previewCanvas.findVisualForObject(com.renvonix.design.ui.TimeStampedTopology.newInstance(iter.nextElement()));
                 if (av != null)
                 {
                     newVisuals.add(av);
@@ -187,7 +187,7 @@ public sealed class CircularPatternListener : com.renvonix.design.app.PreviewTop
                 {
                     // The same visual objects are attached to every child frame; only the frame
                     // transforms differ.
-                    child.addVisual((com.renvonix.ui.directX.IVisualAdapter)((java.util.Enumeration)iterChild).nextElement());
+                    child.addVisual((com.renvonix.ui.directX.IVisualAdapter)iterChild.nextElement());
                 }
             }
             ((com.renvonix.design.ui.DesignSceneBuilder)getSceneBuilderForCanvas(getPreviewCanvas())).updateZoom();

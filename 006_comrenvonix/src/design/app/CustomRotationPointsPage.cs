@@ -493,11 +493,11 @@ namespace com.renvonix.design.app
             defaultRotations.add(LString.getLocalizedString("DLG_CustomRotationPointsDialog_404"), new PointHolderXYZ(PointXYZ.ORIGIN_XYZ));
             // The volume and mass points are offered only when the design has solid bodies, so the
             // list may hold only the origin.
-            if (((DesignContext)sceneOwner.getContext()).hasSolidBodies())
+            if (sceneOwner.getContext().hasSolidBodies())
             {
                 defaultRotations.add(LString.getLocalizedString("DLG_CustomRotationPointsDialog_405"), new VolumePointProducer());
                 defaultRotations.add(LString.getLocalizedString("DLG_CustomRotationPointsDialog_406"), 
-                    new MassPointProducer(((DesignContext)sceneOwner.getContext()).getCurrentDesign().getDesign()));
+                    new MassPointProducer(sceneOwner.getContext().getCurrentDesign().getDesign()));
             }
         }
 
@@ -512,7 +512,7 @@ namespace com.renvonix.design.app
             // in a Boolean design context. Otherwise the map stays empty.
             if (context.getIsDesignBooleanContext() == true)
             {
-                IWorkspace wks = (IWorkspace)((IDesignComponent)context.getLastEditedDesign().getDesign()).getOwner();
+                IWorkspace wks = context.getLastEditedDesign().getDesign().getOwner();
                 object parentRotationsObject = wks.getProperty("customRotation");
                 if (parentRotationsObject != null)
                 {

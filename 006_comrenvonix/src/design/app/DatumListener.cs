@@ -69,14 +69,14 @@ namespace com.renvonix.design.app
 			System.Boolean trueValue = true;
 			DatumListener self = this;
 			Annotation annotation = mediator.getAnnotation();
-			InterestArea area = ((com.renvonix.utils.Mediator) (mediator)).getCurrentInterestArea();
+			InterestArea area = mediator.getCurrentInterestArea();
 			// A click while committing also re-picks the target, so the user can move the anchor
 			// to another face before double-clicking.
 			if (area == AnnotationMediator.SELECT_TARGET || area == AnnotationMediator.COMMIT_ANNOTATION)
 			{
 				RayXYZ ray = self.getRay(currentX, currentY);
 				IPointProducerXYZ producer = null;
-				System.Object rollover = ((EngineeringContext) (getContext())).getRollover();
+				System.Object rollover = getContext().getRollover();
 				if (rollover is FaceInstance)
 				{
 					FaceInstance face = (FaceInstance) rollover;
@@ -109,7 +109,7 @@ namespace com.renvonix.design.app
 					if (annotation.hasLeader())
 					{
 						{
-							Leader leader = (Leader) ((Leader) annotation.getLeaders().front());
+							Leader leader = (Leader)annotation.getLeaders().front();
 							leader.setToPoint(producer);
 							annotation.setAnchorPoint(producer);
 						}
@@ -132,7 +132,7 @@ namespace com.renvonix.design.app
 				mediator.setCurrentInterestArea(AnnotationMediator.COMMIT_ANNOTATION);
 			}
 			mediator.noteChanges();
-			self.updateHint(((com.renvonix.utils.Mediator) (mediator)).getCurrentInterestArea());
+			self.updateHint(mediator.getCurrentInterestArea());
 		}
 		
 		[JavaFlags(4)]
@@ -141,10 +141,10 @@ namespace com.renvonix.design.app
 			Annotation annotation = mediator.getAnnotation();
 			// Commit is ignored until an anchor exists, so a double-click before any pick does
 			// nothing.
-			if (((AbstractAnnotation) (annotation)).getAnchorPoint() != null)
+			if (annotation.getAnchorPoint() != null)
 			{
 				erasePreview();
-				((Control) (canvas)).invalidate();
+                canvas.invalidate();
 				// Cleared before committing so move events no longer rebuild a preview for the
 				// committed annotation.
 				hasRoot = false;
@@ -158,7 +158,7 @@ namespace com.renvonix.design.app
 			DatumListener self = this;
 			base.onActivate();
 			mediator.setCurrentInterestArea(AnnotationMediator.SELECT_TARGET);
-			self.updateHint(((com.renvonix.utils.Mediator) (mediator)).getCurrentInterestArea());
+			self.updateHint(mediator.getCurrentInterestArea());
 			self.addHintString(AnnotationMediator.SELECT_TARGET, LString.getLocalizedString("DatumListener_SelectTarget"));
 			self.addHintString(AnnotationMediator.SELECT_PLACEMENT, LString.getLocalizedString("DatumListener_SelectPlacement"));
 			self.addHintString(AnnotationMediator.COMMIT_ANNOTATION, LString.getLocalizedString("DatumListener_CommitAnnotation"));
@@ -179,7 +179,7 @@ namespace com.renvonix.design.app
 		{
 			base.onEscape();
 			erasePreview();
-			((com.renvonix.utils.Mediator) (mediator)).cancel();
+            mediator.cancel();
 		}
 		
 		[JavaFlags(4)]
@@ -187,7 +187,7 @@ namespace com.renvonix.design.app
 		{
 			DatumListener self = this;
 			base.updateMoveLocation(currentX, currentY);
-			if (((com.renvonix.utils.Mediator) (mediator)).getCurrentInterestArea() == AnnotationMediator.SELECT_PLACEMENT)
+			if (mediator.getCurrentInterestArea() == AnnotationMediator.SELECT_PLACEMENT)
 			{
 				self.updatePlacement(currentX, currentY);
 			}
@@ -195,7 +195,7 @@ namespace com.renvonix.design.app
 			{
 				updatePreview();
 			}
-			else if (!((com.renvonix.utils.Mediator) (mediator)).isActive())
+			else if (!mediator.isActive())
 			{
 				onEscape();
 			}
@@ -205,7 +205,7 @@ namespace com.renvonix.design.app
 		public void updatePreview()
 		{
 			DatumListener self = this;
-			if (!((com.renvonix.utils.Mediator) (mediator)).isActive())
+			if (!mediator.isActive())
 			{
 				onEscape();
 			}
@@ -221,7 +221,7 @@ namespace com.renvonix.design.app
 				Annotation annotation = mediator.getAnnotation();
 				// A datum without a name is not ready: the adapter is still created but its source
 				// is not drawn.
-				System.Boolean ready = !(((object) annotation is DatumAnnotation)) || ((DatumAnnotation) annotation).getName() != null ? true : false;
+				System.Boolean ready = !((annotation is DatumAnnotation)) || ((DatumAnnotation) annotation).getName() != null ? true : false;
 				if (ready)
 				{
 					self.checkPropertyChanges();
@@ -231,14 +231,14 @@ namespace com.renvonix.design.app
 				if (ready)
 				{
 					adapter.updateSource();
-					((Control) (canvas)).invalidate();
+                    canvas.invalidate();
 				}
 			}
 		}
 		
 		private void  initMediator()
 		{
-			((com.renvonix.utils.Mediator) (mediator)).activate();
+            mediator.activate();
 			observer = new DatumListener.DatumMediatorObserver(this, mediator);
 			// When editing an existing annotation the target is already known, so the tool starts
 			// in the commit step.
@@ -258,7 +258,7 @@ namespace com.renvonix.design.app
 			// The anchor is stored in design space, so the screen-derived point is moved back
 			// through the inverse design transform.
 			point = getContext().getCurrentDesign().getTransform().invert().transform(point);
-			((AbstractAnnotation) (annotation)).setAnchorPoint(point);
+            annotation.setAnchorPoint(point);
 			annotationPlane = getParallelPlane(point, currentX, currentY);
 			annotation.updateLeaderPoint(annotationPlane, new PointHolderXYZ(point), scaleFactor);
 			updatePreview();
@@ -275,7 +275,7 @@ namespace com.renvonix.design.app
 			System.Boolean result = true;
 			Annotation annotation = mediator.getAnnotation();
 			scaleFactor = getSceneBuilderForCanvas(canvas).getDimensionArrowScale();
-			ExtentUV extents = ((AbstractAnnotation) (annotation)).getExtentsInMillimetersWithoutLeader();
+			ExtentUV extents = annotation.getExtentsInMillimetersWithoutLeader();
 			System.Boolean changed = !(annotation.getAttachmentPointIndex() == attachmentPointOption && extents.Equals(cachedExtents)) ? true : false;
 			if (changed && annotation.hasLeader())
 			{
@@ -283,7 +283,7 @@ namespace com.renvonix.design.app
 				// through the anchor's current screen position.
 				if (annotationPlane == null)
 				{
-					PointXYZ anchor = ((AbstractAnnotation) (annotation)).getAnchorPoint().getPoint();
+					PointXYZ anchor = annotation.getAnchorPoint().getPoint();
 					Point screenPoint = getScreenPoint(anchor);
 					annotationPlane = getParallelPlane(anchor, screenPoint.x, screenPoint.y);
 				}
@@ -305,7 +305,7 @@ namespace com.renvonix.design.app
 			
 			public  override Annotation  getAnnotation()
 			{
-				return (Annotation) ((Annotation) (this.getSource()));
+				return (Annotation)(this.getSource());
 			}
 			
 			public  override System.Double  getLeaderScaleFactor()
@@ -340,8 +340,8 @@ namespace com.renvonix.design.app
 			
 			public  override void  updateMediatorObserver(Mediator source, System.Object argument)
 			{
-				outer.updateHint(((com.renvonix.utils.Mediator) (outer.mediator)).getCurrentInterestArea());
-				if (!((com.renvonix.utils.Mediator) (outer.mediator)).isActive())
+				outer.updateHint(outer.mediator.getCurrentInterestArea());
+				if (!outer.mediator.isActive())
 				{
 					outer.onEscape();
 				}
@@ -367,7 +367,7 @@ namespace com.renvonix.design.app
 			public  new   object  MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				return (System.Object) base.MemberwiseClone();
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]

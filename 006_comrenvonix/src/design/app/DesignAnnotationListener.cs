@@ -40,12 +40,12 @@ namespace com.renvonix.design.app
 				scaleFactor = 1;
 				this.mediator = mediator;
 				mediator.setDisableSmartAnchor(true);
-				((EngineeringContext) (getContext())).clearSelection();
+                getContext().clearSelection();
 				activate();
 				addHintString(AnnotationMediator.SELECT_TARGET, LString.getLocalizedString("DatumListener_SelectTarget"));
 				addHintString(AnnotationMediator.SELECT_PLACEMENT, LString.getLocalizedString("DatumListener_SelectPlacement"));
 				addHintString(AnnotationMediator.COMMIT_ANNOTATION, LString.getLocalizedString("DatumListener_CommitAnnotation"));
-				updateHint(((com.renvonix.utils.Mediator) (mediator)).getCurrentInterestArea());
+				updateHint(mediator.getCurrentInterestArea());
 				// With a leader the user first picks the face target; without one the annotation
 				// is placed directly.
 				if (mediator.getAnnotation().hasLeader())
@@ -85,11 +85,11 @@ namespace com.renvonix.design.app
 			System.Boolean trueValue = true;
 			DesignAnnotationListener self = this;
 			Annotation annotation = mediator.getAnnotation();
-			InterestArea area = ((com.renvonix.utils.Mediator) (mediator)).getCurrentInterestArea();
+			InterestArea area = mediator.getCurrentInterestArea();
 			if (area == AnnotationMediator.SELECT_TARGET || area == AnnotationMediator.COMMIT_ANNOTATION)
 			{
 				IPointProducerXYZ producer = null;
-				System.Object rollover = ((EngineeringContext) (getContext())).getRollover();
+				System.Object rollover = getContext().getRollover();
 				if (rollover is FaceInstance)
 				{
 					FaceInstance face = (FaceInstance) rollover;
@@ -120,7 +120,7 @@ namespace com.renvonix.design.app
 					if (annotation.hasLeader())
 					{
 						{
-							Leader leader = (Leader) ((Leader) annotation.getLeaders().front());
+							Leader leader = (Leader)annotation.getLeaders().front();
 							leader.setToPoint(producer);
 							annotation.setAnchorPoint(producer);
 						}
@@ -145,7 +145,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(4)]
 		public override void  executeDoubleClickCommand(int currentX, int currentY)
 		{
-			((com.renvonix.utils.Mediator) (mediator)).commit();
+            mediator.commit();
 		}
 		
 		[JavaFlags(4)]
@@ -165,7 +165,7 @@ namespace com.renvonix.design.app
 		{
 			DesignAnnotationListener self = this;
 			base.updateMoveLocation(currentX, currentY);
-			if (((com.renvonix.utils.Mediator) (mediator)).getCurrentInterestArea() == AnnotationMediator.SELECT_PLACEMENT)
+			if (mediator.getCurrentInterestArea() == AnnotationMediator.SELECT_PLACEMENT)
 			{
 				self.updatePlacement(currentX, currentY);
 			}
@@ -184,7 +184,7 @@ namespace com.renvonix.design.app
 					annotation.setSmartAnchor(false);
 				}
 				scaleFactor = getSceneBuilderForCanvas(getPreviewCanvas()).getDimensionArrowScale();
-				ExtentUV extents = ((AbstractAnnotation) (annotation)).getExtentsInMillimetersWithoutLeader();
+				ExtentUV extents = annotation.getExtentsInMillimetersWithoutLeader();
 				// The leader is recomputed only when the attachment point or the text extents
 				// change, and the caches are then updated so the same state does not recompute
 				// again.
@@ -195,7 +195,7 @@ namespace com.renvonix.design.app
 					// position.
 					if (annotationPlane == null)
 					{
-						PointXYZ anchor = ((AbstractAnnotation) (annotation)).getAnchorPoint().getPoint();
+						PointXYZ anchor = annotation.getAnchorPoint().getPoint();
 						Point screenPoint = getScreenPoint(anchor);
 						annotationPlane = getParallelPlane(anchor, screenPoint.x, screenPoint.y);
 					}
@@ -212,12 +212,12 @@ namespace com.renvonix.design.app
 			Annotation annotation = mediator.getAnnotation();
 			// Assumes a leader already exists: front() is called on the leader list with no empty
 			// check.
-			Leader leader = (Leader) ((Leader) annotation.getLeaders().front());
+			Leader leader = (Leader)annotation.getLeaders().front();
 			PointXYZ point = getAnnotationAnchorPoint(annotation, currentX, currentY);
 			// The anchor is stored in design space, so the screen-derived point is moved back
 			// through the inverse design transform.
 			point = getContext().getCurrentDesign().getTransform().invert().transform(point);
-			((AbstractAnnotation) (annotation)).setAnchorPoint(point);
+            annotation.setAnchorPoint(point);
 			annotationPlane = getParallelPlane(point, currentX, currentY);
 			annotation.updateLeaderPoint(annotationPlane, new PointHolderXYZ(point), scaleFactor);
 			mediator.noteChanges();
@@ -233,7 +233,7 @@ namespace com.renvonix.design.app
 			
 			public  override Annotation  getAnnotation()
 			{
-				return (Annotation) ((Annotation) (this.getSource()));
+				return (Annotation)(this.getSource());
 			}
 			
 			public  override System.Int32  getAnnotationColor()

@@ -154,7 +154,7 @@ public class DesignAssemblyConfigurationPage : StandardPage
 	{
 		// showPage wants the page inside a dialog before helper.updatePageHelper runs. That call
 		// may cancel the dialog or enable OK, so it needs getDialog to return something.
-		PageHelper.showPageInDialog ((Form) owner, this, helper, 3);
+		PageHelper.showPageInDialog (owner, this, helper, 3);
 
 		/* Force this to call getDialog() */
 		helper.updatePageHelper (null);

@@ -37,7 +37,7 @@ public class DesignBooleanModule : com.renvonix.engineering.ui.IApplicationModul
         // The present-key check keeps the prototype from being added twice when getEditorPlugin is
         // called more than once with the same profile.
         if (userProfile.getValue(IDesignBooleanProfileKeys.DESIGNBOOLEAN_PROTOTYPE_PRESENT) == null)
-            userProfile.addPrototype((com.renvonix.utils.Profile)DesignBooleanProfilePrototype.getSingleton());
+            userProfile.addPrototype(DesignBooleanProfilePrototype.getSingleton());
     }
 
     public virtual int getOrdinal()

@@ -44,14 +44,14 @@ namespace com.renvonix.design.app
         {
           session = editor.getContext().getAssemblyExplodedViewSession();
           tempInstance = (AssemblyInstance)(Object)editor.getCurrentDesign();
-          if ((Object)session != null)
+          if (session != null)
           {
-            ((IAssemblyExplodedViewSessionReplicated)session).addExplosionToExplodedView();
+                        session.addExplosionToExplodedView();
             // Recomputes the zoom so the newly spread-out parts stay in frame.
             editor.getActiveSceneViewer().getDesignSceneBuilder().updateZoom();
           }
-          ((Notable)((EngineeringBrowser)editor).getChangeAlerter()).noteChanges();
-          ((Notable)editor.getSelectionAlerter()).noteChanges();
+                    editor.getChangeAlerter().noteChanges();
+                    editor.getSelectionAlerter().noteChanges();
         }
       }
 
@@ -82,7 +82,7 @@ namespace com.renvonix.design.app
         if (editor.isEditingAssemblyExplodedView())
         {
           session = editor.getContext().getAssemblyExplodedViewSession();
-          if ((Object)session == null)
+          if (session == null)
           {
             available = 0 != 0;
           }
@@ -123,7 +123,7 @@ namespace com.renvonix.design.app
         // The new value is the opposite of what the viewer reports now, so one click always flips
         // the mode.
         getValue = isActive();
-        ((IDesignSessionReplicated)editor.getContext().getRootSession()).setBamActive(!getValue);
+                editor.getContext().getRootSession().setBamActive(!getValue);
       }
 
       public override Boolean isStateful()
@@ -241,7 +241,7 @@ namespace com.renvonix.design.app
         Boolean minimumMoveMode;
         minimumMoveMode = editor.getContext().getMinimumMoveMode();
         editor.getContext().setMinimumMoveMode(!minimumMoveMode);
-        ((Notable)editor.getEditAlerter()).noteChanges();
+                editor.getEditAlerter().noteChanges();
       }
 
       public override Alerter getAlerter()
@@ -293,7 +293,7 @@ namespace com.renvonix.design.app
         {
           // If the exploded-view listener is already current, activateLast switches back to the
           // previous listener. Running the command twice therefore leaves the mode again.
-          if ((Object)editor.getViewer().getCurrentListener() is AssemblyExplodedViewListener)
+          if (editor.getViewer().getCurrentListener() is AssemblyExplodedViewListener)
           {
             editor.getViewer().getCurrentListener().activateLast();
           }
@@ -307,7 +307,7 @@ namespace com.renvonix.design.app
               listener.activate();
             }
           }
-          ((Notable)editor.getChangeAlerter()).noteChanges();
+                    editor.getChangeAlerter().noteChanges();
         }
       }
 
@@ -364,13 +364,13 @@ namespace com.renvonix.design.app
           AssemblyInstance tempInstance;
           session = editor.getContext().getAssemblyExplodedViewSession();
           tempInstance = (AssemblyInstance)(Object)editor.getCurrentDesign();
-          if ((Object)session != null)
+          if (session != null)
           {
-            ((IAssemblyExplodedViewSessionReplicated)session).scaleExplosion(expandFlag);
+                        session.scaleExplosion(expandFlag);
             editor.getActiveSceneViewer().getDesignSceneBuilder().updateZoom();
           }
-          ((Notable)((EngineeringBrowser)editor).getChangeAlerter()).noteChanges();
-          ((Notable)editor.getSelectionAlerter()).noteChanges();
+                    editor.getChangeAlerter().noteChanges();
+                    editor.getSelectionAlerter().noteChanges();
         }
       }
 
@@ -402,18 +402,18 @@ namespace com.renvonix.design.app
         if (editor.isEditingAssemblyExplodedView())
         {
           session = editor.getContext().getAssemblyExplodedViewSession();
-          if ((Object)session == null)
+          if (session == null)
           {
             available = 0 != 0;
           }
           else
           {
             ratView = session.getAssemblyExplodedView();
-            if ((Object)ratView == null)
+            if (ratView == null)
             {
               available = 0 != 0;
             }
-            else if ((Object)editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
+            else if (editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
             {
               available = 0 != 0;
             }
@@ -454,18 +454,18 @@ namespace com.renvonix.design.app
         Boolean triadVisibility;
         triadVisibility = !editor.getContext().getTriadVisibility();
         editor.getContext().setTriadVisibility(triadVisibility);
-        ((EngineeringContext)editor.getContext()).clearSelection();
+                editor.getContext().clearSelection();
         // When the triad is turned off, any triad the part-instance listener is showing is hidden
         // at once instead of waiting for a redraw.
         if (!triadVisibility)
         {
           GeometryListener listener = editor.getViewer().getCurrentListener();
-          if ((Object)listener is PartInstanceListener)
+          if (listener is PartInstanceListener)
           {
             ((PartInstanceListener)(Object)listener).hideTriad();
           }
         }
-        ((Notable)editor.getEditAlerter()).noteChanges();
+                editor.getEditAlerter().noteChanges();
       }
 
       public override Alerter getAlerter()
@@ -527,19 +527,19 @@ namespace com.renvonix.design.app
           tempInstance = (AssemblyInstance)(Object)editor.getCurrentDesign();
           // Topology selections are mapped to the member of their owning part, so picking a face
           // acts on the whole part.
-          Sequence selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          Sequence selectedElements = context.getCurrentSelectedElements();
           Sequence members = new com.fenvovio.jgl.Array();
-          ForwardIterator fit = ((Container)selectedElements).start();
-          while (!((InputIterator)fit).atEnd())
+          ForwardIterator fit = selectedElements.start();
+          while (!fit.atEnd())
           {
-            Object selectedObject = ((java.util.Enumeration)fit).nextElement();
+            Object selectedObject = fit.nextElement();
             if (selectedObject is PartInstance)
             {
-              ((Container)members).add((Object)((PartInstance)selectedObject).getMember());
+                            members.add(((PartInstance)selectedObject).getMember());
             }
             else if (selectedObject is TopologyInstance)
             {
-              ((Container)members).add((Object)((TopologyInstance)selectedObject).getPart().getMember());
+                            members.add(((TopologyInstance)selectedObject).getPart().getMember());
             }
           }
           // execute depends on isActive or isAvailable having run first to set the flags. If every
@@ -547,14 +547,14 @@ namespace com.renvonix.design.app
           // mixed selection changes nothing.
           if (allVisible)
           {
-            ((IAssemblyExplodedViewSessionReplicated)session).setTrailVisibility(members, 0 != 0);
+                        session.setTrailVisibility(members, 0 != 0);
           }
           else if (allInvisible)
           {
-            ((IAssemblyExplodedViewSessionReplicated)session).setTrailVisibility(members, 1 != 0);
+                        session.setTrailVisibility(members, 1 != 0);
           }
-          ((Notable)editor.getChangeAlerter()).noteChanges();
-          ((Notable)editor.getSelectionAlerter()).noteChanges();
+                    editor.getChangeAlerter().noteChanges();
+                    editor.getSelectionAlerter().noteChanges();
         }
       }
 
@@ -625,25 +625,25 @@ namespace com.renvonix.design.app
         if (editor.isEditingAssemblyExplodedView())
         {
           session = editor.getContext().getAssemblyExplodedViewSession();
-          if ((Object)session == null)
+          if (session == null)
           {
             return 0 != 0;
           }
           ratView = session.getAssemblyExplodedView();
-          selected = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+          selected = editor.getContext().getCurrentSelectedElements();
           returnValue = 1 != 0;
           // An empty selection returns here, before the flags are reset, so they keep the values
           // from the previous scan.
-          if (((Container)selected).size() == 0)
+          if (selected.size() == 0)
           {
             return 0 != 0;
           }
           allVisible = 1 != 0;
           allInvisible = 1 != 0;
-          fit = ((Container)selected).start();
-          while (!((InputIterator)fit).atEnd())
+          fit = selected.start();
+          while (!fit.atEnd())
           {
-            selectedObject = ((java.util.Enumeration)fit).nextElement();
+            selectedObject = fit.nextElement();
             if (selectedObject is PartInstance || selectedObject is TopologyInstance)
             {
               partMember = null;
@@ -655,13 +655,13 @@ namespace com.renvonix.design.app
               {
                 // TopologyInstance is read through MatingInstance to get the member. execute, by
                 // contrast, goes through getPart().
-                partMember = ((MatingInstance)(TopologyInstance)selectedObject).getMember();
+                partMember = ((TopologyInstance)selectedObject).getMember();
               }
-              if ((Object)partMember == null)
+              if (partMember == null)
               {
                 returnValue = 0 != 0;
               }
-              else if (((ISuppressible)partMember).isSuppressed())
+              else if (partMember.isSuppressed())
               {
                 returnValue = 0 != 0;
               }
@@ -669,7 +669,7 @@ namespace com.renvonix.design.app
               {
                 partInfo = ratView.getMemberInfoHolder(partMember);
                 trailDef = partInfo.getTrailDefinition();
-                if ((Object)trailDef != null)
+                if (trailDef != null)
                 {
                   if (trailDef.getVisible())
                   {
@@ -680,7 +680,7 @@ namespace com.renvonix.design.app
                     allVisible = 0 != 0;
                   }
                 }
-                else if (((Container)selected).size() == 1)
+                else if (selected.size() == 1)
                 {
                   returnValue = 0 != 0;
                 }
@@ -730,24 +730,24 @@ namespace com.renvonix.design.app
           context = editor.getContext();
           session = context.getAssemblyExplodedViewSession();
           tempInstance = (AssemblyInstance)(Object)editor.getCurrentDesign();
-          Sequence selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          Sequence selectedElements = context.getCurrentSelectedElements();
           members = new com.fenvovio.jgl.Array();
-          ForwardIterator fit = ((Container)selectedElements).start();
-          while (!((InputIterator)fit).atEnd())
+          ForwardIterator fit = selectedElements.start();
+          while (!fit.atEnd())
           {
-            Object selectedObject = ((java.util.Enumeration)fit).nextElement();
+            Object selectedObject = fit.nextElement();
             if (selectedObject is PartInstance)
             {
-              ((Container)members).add((Object)((PartInstance)selectedObject).getMember());
+                            members.add(((PartInstance)selectedObject).getMember());
             }
             else if (selectedObject is TopologyInstance)
             {
-              ((Container)members).add((Object)((TopologyInstance)selectedObject).getPart().getMember());
+                            members.add(((TopologyInstance)selectedObject).getPart().getMember());
             }
           }
-          ((IAssemblyExplodedViewSessionReplicated)session).restoreParts(members);
-          ((Notable)editor.getChangeAlerter()).noteChanges();
-          ((Notable)editor.getSelectionAlerter()).noteChanges();
+                    session.restoreParts(members);
+                    editor.getChangeAlerter().noteChanges();
+                    editor.getSelectionAlerter().noteChanges();
         }
       }
 
@@ -784,14 +784,14 @@ namespace com.renvonix.design.app
         if (editor.isEditingAssemblyExplodedView())
         {
           session = editor.getContext().getAssemblyExplodedViewSession();
-          if ((Object)session == null)
+          if (session == null)
           {
             available = 0 != 0;
           }
           else
           {
-            selected = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
-            if (((Container)selected).size() <= 0)
+            selected = editor.getContext().getCurrentSelectedElements();
+            if (selected.size() <= 0)
             {
               available = 0 != 0;
             }
@@ -799,10 +799,10 @@ namespace com.renvonix.design.app
             {
               Boolean canRestore;
               canRestore = 1 != 0;
-              fit = ((Container)selected).start();
-              while (!((InputIterator)fit).atEnd())
+              fit = selected.start();
+              while (!fit.atEnd())
               {
-                selectedObject = ((java.util.Enumeration)fit).nextElement();
+                selectedObject = fit.nextElement();
                 if (!(selectedObject is PartInstance) && !(selectedObject is TopologyInstance))
                 {
                   canRestore = 0 != 0;
@@ -815,18 +815,18 @@ namespace com.renvonix.design.app
                 }
                 else
                 {
-                  partMember = ((MatingInstance)(TopologyInstance)selectedObject).getMember();
+                  partMember = ((TopologyInstance)selectedObject).getMember();
                 }
-                if ((Object)partMember == null || ((ISuppressible)partMember).isSuppressed())
+                if (partMember == null || partMember.isSuppressed())
                 {
                   canRestore = 0 != 0;
                   continue;
                 }
                 partInfo = session.getAssemblyExplodedView().getMemberInfoHolder(partMember);
                 trailDef = partInfo.getTrailDefinition();
-                if ((Object)trailDef != null)
+                if (trailDef != null)
                 {
-                  if ((Object)trailDef.getSegments() == null || ((Container)trailDef.getSegments()).size() <= 0)
+                  if (trailDef.getSegments() == null || trailDef.getSegments().size() <= 0)
                   {
                     canRestore = 0 != 0;
                   }
@@ -836,7 +836,7 @@ namespace com.renvonix.design.app
                   canRestore = 0 != 0;
                 }
               }
-              if ((Object)editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
+              if (editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
               {
                 canRestore = 0 != 0;
               }
@@ -874,15 +874,15 @@ namespace com.renvonix.design.app
       {
         DesignContext context;
         context = editor.getContext();
-        Sequence selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        Sequence selectedElements = context.getCurrentSelectedElements();
         Boolean geometryVisible;
         // All eligible items are set to the same value. If any one is visible, all of them are
         // hidden, rather than each being flipped separately.
         geometryVisible = isActive();
-        ForwardIterator fit = ((Container)selectedElements).start();
-        while (!((InputIterator)fit).atEnd())
+        ForwardIterator fit = selectedElements.start();
+        while (!fit.atEnd())
         {
-          Object selectedObject = ((java.util.Enumeration)fit).nextElement();
+          Object selectedObject = fit.nextElement();
           DesignInstance selectedDesign = null;
           if (selectedObject is DesignInstance)
           {
@@ -892,7 +892,7 @@ namespace com.renvonix.design.app
           {
             selectedDesign = ((TopologyInstance)selectedObject).getPart();
           }
-          if ((Object)selectedDesign != null && DesignContext.isPartOfCurrentEdit((Object)selectedDesign))
+          if (selectedDesign != null && DesignContext.isPartOfCurrentEdit(selectedDesign))
           {
             selectedDesign.setGeometryVisible(!geometryVisible);
           }
@@ -911,15 +911,15 @@ namespace com.renvonix.design.app
       {
         DesignContext context;
         context = editor.getContext();
-        Sequence selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        Sequence selectedElements = context.getCurrentSelectedElements();
         Boolean active;
         active = false;
-        ForwardIterator fit = ((Container)selectedElements).start();
+        ForwardIterator fit = selectedElements.start();
         Object selectedObject;
         DesignInstance selectedDesign;
-        while (!((InputIterator)fit).atEnd())
+        while (!fit.atEnd())
         {
-          selectedObject = ((java.util.Enumeration)fit).nextElement();
+          selectedObject = fit.nextElement();
           selectedDesign = null;
           if (selectedObject is DesignInstance)
           {
@@ -929,7 +929,7 @@ namespace com.renvonix.design.app
           {
             selectedDesign = ((TopologyInstance)selectedObject).getPart();
           }
-          if ((Object)selectedDesign != null && DesignContext.isPartOfCurrentEdit((Object)selectedDesign) && selectedDesign.isGeometryVisible())
+          if (selectedDesign != null && DesignContext.isPartOfCurrentEdit(selectedDesign) && selectedDesign.isGeometryVisible())
           {
             active = true;
             break;
@@ -963,12 +963,12 @@ namespace com.renvonix.design.app
         else
         {
           context = editor.getContext();
-          selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          selectedElements = context.getCurrentSelectedElements();
           result = 0 != 0;
-          fit = ((Container)selectedElements).start();
-          while (!((InputIterator)fit).atEnd())
+          fit = selectedElements.start();
+          while (!fit.atEnd())
           {
-            selectedObject = ((java.util.Enumeration)fit).nextElement();
+            selectedObject = fit.nextElement();
             selectedDesign = null;
             if (selectedObject is DesignInstance)
             {
@@ -978,7 +978,7 @@ namespace com.renvonix.design.app
             {
               selectedDesign = ((TopologyInstance)selectedObject).getPart();
             }
-            if ((Object)selectedDesign != null)
+            if (selectedDesign != null)
             {
               // Any selected instance whose configuration is missing disables the command for the
               // whole selection.
@@ -986,7 +986,7 @@ namespace com.renvonix.design.app
               {
                 return 0 != 0;
               }
-              if (DesignContext.isPartOfCurrentEdit((Object)selectedDesign))
+              if (DesignContext.isPartOfCurrentEdit(selectedDesign))
               {
                 result = 1 != 0;
               }
@@ -1023,15 +1023,15 @@ namespace com.renvonix.design.app
           IAssemblyExplodedViewSession session;
           IAssemblyExplodedView ratView;
           session = editor.getContext().getAssemblyExplodedViewSession();
-          if ((Object)session != null)
+          if (session != null)
           {
             ratView = session.getAssemblyExplodedView();
             Boolean trailVisibility;
             trailVisibility = !ratView.getGlobalTrailVisibility();
-            ((IAssemblyExplodedViewSessionReplicated)session).setGlobalTrailVisibility(trailVisibility);
+                        session.setGlobalTrailVisibility(trailVisibility);
           }
-          ((Notable)editor.getChangeAlerter()).noteChanges();
-          ((Notable)editor.getSelectionAlerter()).noteChanges();
+                    editor.getChangeAlerter().noteChanges();
+                    editor.getSelectionAlerter().noteChanges();
         }
       }
 
@@ -1047,7 +1047,7 @@ namespace com.renvonix.design.app
         if (editor.isEditingAssemblyExplodedView())
         {
           session = editor.getContext().getAssemblyExplodedViewSession();
-          if ((Object)session != null)
+          if (session != null)
           {
             ratView = session.getAssemblyExplodedView();
             return ratView.getGlobalTrailVisibility();
@@ -1087,11 +1087,11 @@ namespace com.renvonix.design.app
     {
       Boolean hideFeatureColors;
       // A null Integer is passed as the argument to each of these getters.
-      hideFeatureColors = member.getMemberHideFeatureColors((java.lang.Integer)null);
+      hideFeatureColors = member.getMemberHideFeatureColors(null);
       Boolean usePartColor;
-      usePartColor = member.getMemberUsePartColor((java.lang.Integer)null);
+      usePartColor = member.getMemberUsePartColor(null);
       Int32[] partColorProperties;
-      partColorProperties = member.getPartColorProperties((java.lang.Integer)null);
+      partColorProperties = member.getPartColorProperties(null);
       Int32 partColor = partColorProperties[0];
       Int32 partEdgeColor = partColorProperties[1];
       Int32 partReflectivity = partColorProperties[2];
@@ -1107,16 +1107,16 @@ namespace com.renvonix.design.app
       Int32 partOpacity = com.renvonix.utils.ColorScheme.getPercentOpacity(partColor);
       Color partEdgeWfcColor = com.renvonix.utils.ColorScheme.convertABGRColorIntToWFCColor(partEdgeColor);
       com.fenvovio.jgl.Array props = new com.fenvovio.jgl.Array();
-      props.pushBack((Object)new java.lang.Boolean(hideFeatureColors));
-      props.pushBack((Object)new java.lang.Boolean(usePartColor));
-      props.pushBack((Object)memberFaceColor);
-      props.pushBack((Object)memberEdgeWfcColor);
-      props.pushBack((Object)new java.lang.Integer(memberReflectivity));
-      props.pushBack((Object)new java.lang.Integer(memberOpacity));
-      props.pushBack((Object)partFaceColor);
-      props.pushBack((Object)partEdgeWfcColor);
-      props.pushBack((Object)new java.lang.Integer(partReflectivity));
-      props.pushBack((Object)new java.lang.Integer(partOpacity));
+      props.pushBack(new java.lang.Boolean(hideFeatureColors));
+      props.pushBack(new java.lang.Boolean(usePartColor));
+      props.pushBack(memberFaceColor);
+      props.pushBack(memberEdgeWfcColor);
+      props.pushBack(new java.lang.Integer(memberReflectivity));
+      props.pushBack(new java.lang.Integer(memberOpacity));
+      props.pushBack(partFaceColor);
+      props.pushBack(partEdgeWfcColor);
+      props.pushBack(new java.lang.Integer(partReflectivity));
+      props.pushBack(new java.lang.Integer(partOpacity));
       return props;
     }
 
@@ -1138,9 +1138,9 @@ namespace com.renvonix.design.app
       public override void execute()
       {
         Sequence selectedElements;
-        selectedElements = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+        selectedElements = editor.getContext().getCurrentSelectedElements();
         Object singleSelection;
-        singleSelection = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        singleSelection = editor.getContext().getCurrentFirstSelectedElement();
         com.renvonix.utils.ColorScheme colorScheme;
         colorScheme = editor.getColorScheme();
         Boolean isPartScope;
@@ -1160,17 +1160,17 @@ namespace com.renvonix.design.app
         Color overrideEdgeColorFromMember;
         overrideEdgeColorFromMember = null;
         Int32 overrideOpacityFromMember;
-        overrideOpacityFromMember = (Int32)0;
+        overrideOpacityFromMember = 0;
         Int32 overrideReflectivityFromMember;
-        overrideReflectivityFromMember = (Int32)0;
+        overrideReflectivityFromMember = 0;
         Color originalColorFromMember;
         originalColorFromMember = null;
         Color originalEdgeColorFromMember;
         originalEdgeColorFromMember = null;
         Int32 originalOpacityFromMember;
-        originalOpacityFromMember = (Int32)0;
+        originalOpacityFromMember = 0;
         Int32 originalReflectivityFromMember;
-        originalReflectivityFromMember = (Int32)0;
+        originalReflectivityFromMember = 0;
         Boolean overrideFromMember;
         overrideFromMember = 0 != 0;
         Boolean hideFeatureColorsFromMember;
@@ -1181,7 +1181,7 @@ namespace com.renvonix.design.app
         assemblyInstance = null;
         if (isPartScope)
         {
-          partInstance = !((Object)editor.getRootDesign() is PartInstance) ? null : (PartInstance)(Object)editor.getRootDesign();
+          partInstance = !(editor.getRootDesign() is PartInstance) ? null : (PartInstance)(Object)editor.getRootDesign();
         }
         else if (singleSelection is TopologyInstance)
         {
@@ -1195,18 +1195,18 @@ namespace com.renvonix.design.app
         {
           assemblyInstance = (AssemblyInstance)singleSelection;
         }
-        if ((Object)partInstance == null && (Object)assemblyInstance == null)
+        if (partInstance == null && assemblyInstance == null)
         {
           java.lang.System.@out.println("Unexpected selection for DesignCommandFactory.newMemberColor()!");
           // Only part, topology and assembly selections are handled. Anything else logs a message
           // and does nothing.
           return;
         }
-        if ((Object)partInstance != null)
+        if (partInstance != null)
         {
           // A part that is not current is coloured through its member override, so the picker
           // opens with the member's override values. A current part is coloured at design level.
-          if (!((DesignInstance)partInstance).isCurrent())
+          if (!partInstance.isCurrent())
           {
             pickerMode = 3;
             IDesignMember partMem;
@@ -1235,10 +1235,10 @@ namespace com.renvonix.design.app
               pickerMode = 1;
             }
             IDesign design;
-            design = ((DesignInstance)partInstance).getDesign();
+            design = partInstance.getDesign();
             IDesignPart p;
             p = (IDesignPart)(Object)design;
-            hideFeatureColorsFromMember = p.isHidingFeatureColors((java.lang.Integer)null);
+            hideFeatureColorsFromMember = p.isHidingFeatureColors(null);
             Int32 primaryColorInt;
             primaryColorInt = design.getColor();
             Int32 edgeColorInt;
@@ -1259,16 +1259,16 @@ namespace com.renvonix.design.app
         {
           Sequence members;
           members = new com.fenvovio.jgl.SList();
-          assemblyInstance.collectAllSubParts((Container)members);
+          assemblyInstance.collectAllSubParts(members);
           PartInstance pi;
           pi = null;
-          if (!((Container)members).isEmpty())
+          if (!members.isEmpty())
           {
             // An assembly opens with the colours of its first sub-part, as a representative value
             // for the group.
-            pi = (PartInstance)(Object)members.front();
+            pi = (PartInstance)members.front();
           }
-          if ((Object)pi != null)
+          if (pi != null)
           {
             IDesignMember pim;
             pim = pi.getMember();
@@ -1288,17 +1288,17 @@ namespace com.renvonix.design.app
           else
           {
             IDesign assemblyDesign;
-            assemblyDesign = ((DesignInstance)assemblyInstance).getDesign();
+            assemblyDesign = assemblyInstance.getDesign();
             Object workspaceProp;
             // An assembly with no parts falls back to the workspace colour properties. Missing or
             // non-integer values use the engineering-workspace defaults.
-            workspaceProp = ((IWorkspace)((IDesignComponent)assemblyDesign).getOwner()).getProperty("Face Color");
+            workspaceProp = assemblyDesign.getOwner().getProperty("Face Color");
             java.lang.Integer designColor;
             designColor = !(workspaceProp is java.lang.Integer) ? IEngineeringWorkspace.DEFAULT_FACE_COLOR : (java.lang.Integer)workspaceProp;
-            workspaceProp = ((IWorkspace)((IDesignComponent)assemblyDesign).getOwner()).getProperty("Edge Color");
+            workspaceProp = assemblyDesign.getOwner().getProperty("Edge Color");
             java.lang.Integer designEdgeColor;
             designEdgeColor = !(workspaceProp is java.lang.Integer) ? IEngineeringWorkspace.DEFAULT_EDGE_COLOR : (java.lang.Integer)workspaceProp;
-            workspaceProp = ((IWorkspace)((IDesignComponent)assemblyDesign).getOwner()).getProperty("Face Reflectivity");
+            workspaceProp = assemblyDesign.getOwner().getProperty("Face Reflectivity");
             originalReflectivityFromMember = !(workspaceProp is java.lang.Integer) ? IEngineeringWorkspace.DEFAULT_FACE_REFLECTIVITY.intValue() : ((java.lang.Integer)workspaceProp).intValue();
             originalColorFromMember = com.renvonix.utils.ColorScheme.convertABGRColorIntToWFCColor(designColor.intValue());
             originalOpacityFromMember = com.renvonix.utils.ColorScheme.getPercentOpacity(designColor.intValue());
@@ -1313,7 +1313,7 @@ namespace com.renvonix.design.app
         colorPicker = new ColorPickerPage(colorScheme, pickerMode, pickerMode != 0 ? null : editor.getContext(), !overrideFromMember, !hideFeatureColorsFromMember, overrideColorFromMember, overrideEdgeColorFromMember, overrideOpacityFromMember, overrideReflectivityFromMember, originalColorFromMember, originalEdgeColorFromMember, originalOpacityFromMember, originalReflectivityFromMember);
         ColorDialogHelper.setCustomColors(colorPicker.getColorDialog());
         StandardDialog dialog;
-        dialog = new StandardDialog((Form)editor, (StandardPage)colorPicker, (IDialogObserver)colorPicker);
+        dialog = new StandardDialog(editor, colorPicker, colorPicker);
         Int32 result;
         result = dialog.showDialog();
         // Any result other than 1 cancels without changes. 1 is taken as OK here.
@@ -1355,11 +1355,11 @@ namespace com.renvonix.design.app
         }
         // Equals is called on the starting colour, so this relies on every branch above having set
         // overrideColorFromMember to a non-null value.
-        if (!overrideColorFromMember.Equals((Object)overrideFaceColor))
+        if (!overrideColorFromMember.Equals(overrideFaceColor))
         {
           faceColorChanged = 1 != 0;
         }
-        if (!overrideEdgeColorFromMember.Equals((Object)overrideEdgeColor))
+        if (!overrideEdgeColorFromMember.Equals(overrideEdgeColor))
         {
           edgeColorChanged = 1 != 0;
         }
@@ -1371,37 +1371,37 @@ namespace com.renvonix.design.app
         {
           IDesignSession partSession;
           partSession = editor.getCurrentSession();
-          ((IEngineeringSessionReplicated)partSession).startChangingSession();
+                    partSession.startChangingSession();
           Int32 colorInt;
           if (faceColorChanged)
           {
             colorInt = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideFaceColor, overrideOpacity);
-            ((IDesignSessionReplicated)partSession).setDesignColor(colorInt);
+                        partSession.setDesignColor(colorInt);
           }
           Int32 edgeColorInt_1;
           if (edgeColorChanged)
           {
             edgeColorInt_1 = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideEdgeColor, overrideOpacity);
-            ((IDesignSessionReplicated)partSession).setDesignEdgeColor(edgeColorInt_1);
+                        partSession.setDesignEdgeColor(edgeColorInt_1);
           }
           if (reflectivityChanged)
           {
-            ((IDesignSessionReplicated)partSession).setDesignReflectivity(overrideReflectivity);
+                        partSession.setDesignReflectivity(overrideReflectivity);
           }
           if (hideFeatureColorsChanged)
           {
-            ((IDesignSessionReplicated)partSession).setDesignHideFeatureColors(userChoiceHideFeatureColors);
+                        partSession.setDesignHideFeatureColors(userChoiceHideFeatureColors);
           }
-          ((IEngineeringSessionReplicated)partSession).stopChangingSession();
+                    partSession.stopChangingSession();
         }
         else
         {
           Sequence memList;
           memList = new com.fenvovio.jgl.Array();
-          ForwardIterator fit = ((Container)selectedElements).start();
-          while (!((InputIterator)fit).atEnd())
+          ForwardIterator fit = selectedElements.start();
+          while (!fit.atEnd())
           {
-            Object selectedObject = ((java.util.Enumeration)fit).nextElement();
+            Object selectedObject = fit.nextElement();
             if (selectedObject is TopologyInstance)
             {
               selectedObject = ((TopologyInstance)selectedObject).getPart();
@@ -1409,44 +1409,44 @@ namespace com.renvonix.design.app
             if (selectedObject is PartInstance)
             {
               InclusionInstance inclusion;
-              inclusion = ((DesignInstance)(PartInstance)selectedObject).getOwner();
+              inclusion = ((PartInstance)selectedObject).getOwner();
               // Blank parts of a design-boolean inclusion are skipped, so they keep their colour.
-              if ((Object)inclusion != null && inclusion.getInclusion().isBlankPart())
+              if (inclusion != null && inclusion.getInclusion().isBlankPart())
               {
                 continue;
               }
               // A current part gets design-level colours inside its own change block. Other parts
               // in the current edit are collected and changed as members together below.
-              if (((DesignInstance)(PartInstance)selectedObject).isCurrent())
+              if (((PartInstance)selectedObject).isCurrent())
               {
                 Int32 colorInt_1;
                 IDesignSession session;
                 session = editor.getCurrentSession();
-                ((IEngineeringSessionReplicated)session).startChangingSession();
+                                session.startChangingSession();
                 if (faceColorChanged)
                 {
                   colorInt_1 = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideFaceColor, overrideOpacity);
-                  ((IDesignSessionReplicated)session).setDesignColor(colorInt_1);
+                                    session.setDesignColor(colorInt_1);
                 }
                 Int32 edgeColorInt_2;
                 if (edgeColorChanged)
                 {
                   edgeColorInt_2 = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideEdgeColor, overrideOpacity);
-                  ((IDesignSessionReplicated)session).setDesignEdgeColor(edgeColorInt_2);
+                                    session.setDesignEdgeColor(edgeColorInt_2);
                 }
                 if (reflectivityChanged)
                 {
-                  ((IDesignSessionReplicated)session).setDesignReflectivity(overrideReflectivity);
+                                    session.setDesignReflectivity(overrideReflectivity);
                 }
                 if (hideFeatureColorsChanged)
                 {
-                  ((IDesignSessionReplicated)session).setDesignHideFeatureColors(userChoiceHideFeatureColors);
+                                    session.setDesignHideFeatureColors(userChoiceHideFeatureColors);
                 }
-                ((IEngineeringSessionReplicated)session).stopChangingSession();
+                                session.stopChangingSession();
               }
-              else if (((DesignInstance)(PartInstance)selectedObject).isPartofCurrentEdit())
+              else if (((PartInstance)selectedObject).isPartofCurrentEdit())
               {
-                ((Container)memList).add((Object)((PartInstance)selectedObject).getMember());
+                                memList.add(((PartInstance)selectedObject).getMember());
               }
             }
             else if (selectedObject is AssemblyInstance)
@@ -1454,11 +1454,11 @@ namespace com.renvonix.design.app
               this.addAssemblyMembers((AssemblyInstance)selectedObject, memList);
             }
           }
-          if (!((Container)memList).isEmpty())
+          if (!memList.isEmpty())
           {
             IDesignSession session_1;
             session_1 = editor.getCurrentSession();
-            ((IEngineeringSessionReplicated)session_1).startChangingSession();
+                        session_1.startChangingSession();
             Boolean switchedToPartColor;
             Boolean colorChanged;
             // When the user switches to using the part colour, the member override values are left
@@ -1469,7 +1469,7 @@ namespace com.renvonix.design.app
             // colour takes effect.
             if (useOverrideColorChanged || colorChanged)
             {
-              ((IDesignSessionReplicated)session_1).setMemberUsePartColor(memList, useOverrideColor);
+                            session_1.setMemberUsePartColor(memList, useOverrideColor);
             }
             if (!switchedToPartColor)
             {
@@ -1477,24 +1477,24 @@ namespace com.renvonix.design.app
               {
                 Int32 colorInt_2;
                 colorInt_2 = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideFaceColor, overrideOpacity);
-                ((IDesignSessionReplicated)session_1).setMemberColor(memList, colorInt_2);
+                                session_1.setMemberColor(memList, colorInt_2);
               }
               if (edgeColorChanged)
               {
                 Int32 edgeColorInt_3;
                 edgeColorInt_3 = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideEdgeColor, overrideOpacity);
-                ((IDesignSessionReplicated)session_1).setMemberEdgeColor(memList, edgeColorInt_3);
+                                session_1.setMemberEdgeColor(memList, edgeColorInt_3);
               }
               if (reflectivityChanged)
               {
-                ((IDesignSessionReplicated)session_1).setMemberReflectivity(memList, overrideReflectivity);
+                                session_1.setMemberReflectivity(memList, overrideReflectivity);
               }
             }
             if (hideFeatureColorsChanged)
             {
-              ((IDesignSessionReplicated)session_1).setMemberHideFeatureColors(memList, userChoiceHideFeatureColors);
+                            session_1.setMemberHideFeatureColors(memList, userChoiceHideFeatureColors);
             }
-            ((IEngineeringSessionReplicated)session_1).stopChangingSession();
+                        session_1.stopChangingSession();
           }
         }
       }
@@ -1507,22 +1507,22 @@ namespace com.renvonix.design.app
       {
         Sequence subParts;
         subParts = new com.fenvovio.jgl.SList();
-        tempInstance.collectAllSubParts((Container)subParts);
+        tempInstance.collectAllSubParts(subParts);
         ForwardIterator it;
-        it = ((Container)subParts).start();
-        while (!((InputIterator)it).atEnd())
+        it = subParts.start();
+        while (!it.atEnd())
         {
           PartInstance ratPi;
-          ratPi = (PartInstance)(Object)((java.util.Enumeration)it).nextElement();
+          ratPi = (PartInstance)it.nextElement();
           InclusionInstance owner;
-          owner = ((DesignInstance)ratPi).getOwner();
-          if ((Object)owner != null && owner.getInclusion().isBlankPart())
+          owner = ratPi.getOwner();
+          if (owner != null && owner.getInclusion().isBlankPart())
           {
             continue;
           }
-          if (((DesignInstance)ratPi).isPartofCurrentEdit())
+          if (ratPi.isPartofCurrentEdit())
           {
-            ((Container)memberList).add((Object)ratPi.getMember());
+                        memberList.add(ratPi.getMember());
           }
         }
       }
@@ -1536,9 +1536,9 @@ namespace com.renvonix.design.app
       {
         Boolean available;
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         PartInstance part;
-        if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
+        if (editor.getCommandMap() is DesignBooleanViewCommandMap)
         {
           available = 0 != 0;
         }
@@ -1568,7 +1568,7 @@ namespace com.renvonix.design.app
         else if (selected is TopologyInstance)
         {
           part = ((TopologyInstance)selected).getPart();
-          if ((Object)part == null || ((DesignInstance)part).isMissingConfiguration())
+          if (part == null || part.isMissingConfiguration())
           {
             available = 0 != 0;
           }
@@ -1593,12 +1593,12 @@ namespace com.renvonix.design.app
       {
         Boolean required;
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         DesignInstance selectedDesign;
         // An inclusion is resolved to the design it includes. Dedicated assemblies hide the
         // command.
         selectedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
-        if ((Object)selectedDesign != null && selectedDesign.isDedicatedAssembly())
+        if (selectedDesign != null && selectedDesign.isDedicatedAssembly())
         {
           required = 0 != 0;
         }
@@ -1634,20 +1634,20 @@ namespace com.renvonix.design.app
         {
           BlockListener blockListener;
           blockListener = editor.getBlockListener();
-          blockListener.setPlugin((BlockDefinitionPlugin)new com.renvonix.engineering.app.EquationEditorPlugin(blockListener.getEquationEditorMediator()));
-          new com.renvonix.engineering.ui.EquationEditorPage((IEngineeringWorkspaceEditor)editor, blockListener.getEquationEditorMediator()).showEditorPage(0 != 0);
+          blockListener.setPlugin(new com.renvonix.engineering.app.EquationEditorPlugin(blockListener.getEquationEditorMediator()));
+          new com.renvonix.engineering.ui.EquationEditorPage(editor, blockListener.getEquationEditorMediator()).showEditorPage(0 != 0);
         }
         else if (editor.isSketchingXYZ())
         {
           com.renvonix.design.app.sketchXYZ.SketchXYZListener sketchListener;
           sketchListener = editor.getSketchXYZListener();
-          sketchListener.setPlugin((com.renvonix.design.app.sketchXYZ.SketchXYZPlugin)new com.renvonix.design.app.sketchXYZ.EquationEditorPlugin(sketchListener.getEquationEditorMediator()));
-          new com.renvonix.engineering.ui.EquationEditorPage((IEngineeringWorkspaceEditor)editor, sketchListener.getEquationEditorMediator()).showEditorPage(0 != 0);
+          sketchListener.setPlugin(new com.renvonix.design.app.sketchXYZ.EquationEditorPlugin(sketchListener.getEquationEditorMediator()));
+          new com.renvonix.engineering.ui.EquationEditorPage(editor, sketchListener.getEquationEditorMediator()).showEditorPage(0 != 0);
         }
         else
         {
           new EquationEditorListener(editor.getActiveSceneViewer());
-          new com.renvonix.engineering.ui.EquationEditorPage((IEngineeringWorkspaceEditor)editor, editor.getContext().getEquationEditorMediator()).showEditorPage(0 != 0);
+          new com.renvonix.engineering.ui.EquationEditorPage(editor, editor.getContext().getEquationEditorMediator()).showEditorPage(0 != 0);
         }
       }
 
@@ -1673,7 +1673,7 @@ namespace com.renvonix.design.app
       public override void execute()
       {
         Object singleSelection;
-        singleSelection = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        singleSelection = editor.getContext().getCurrentFirstSelectedElement();
         IDesignInclusion inclusion;
         inclusion = null;
         if (singleSelection is TopologyInstance)
@@ -1684,15 +1684,15 @@ namespace com.renvonix.design.app
         {
           if (singleSelection is PartInstance)
           {
-            inclusion = ((IMember)((PartInstance)singleSelection).getMember()).getInclusion();
+            inclusion = ((PartInstance)singleSelection).getMember().getInclusion();
           }
           else if (singleSelection is AssemblyInstance)
           {
-            inclusion = ((DesignInstance)(AssemblyInstance)singleSelection).getInclusion();
+            inclusion = ((AssemblyInstance)singleSelection).getInclusion();
           }
-          if ((Object)inclusion != null)
+          if (inclusion != null)
           {
-            ((IDesignSessionReplicated)editor.getCurrentSession()).fixInclusion(inclusion, !inclusion.isFixed());
+                        editor.getCurrentSession().fixInclusion(inclusion, !inclusion.isFixed());
           }
         }
       }
@@ -1712,7 +1712,7 @@ namespace com.renvonix.design.app
         }
         else
         {
-          selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+          selected = editor.getContext().getCurrentFirstSelectedElement();
           if (editor.getContext().getIsDesignBooleanContext() && DesignCommandFactory.isDesignBooleanBlankInclusionSelected(selected))
           {
             available = 0 != 0;
@@ -1729,7 +1729,7 @@ namespace com.renvonix.design.app
             }
             if (selected is PartInstance)
             {
-              if (((DesignInstance)(PartInstance)selected).isMissingConfiguration())
+              if (((PartInstance)selected).isMissingConfiguration())
               {
                 available = 0 != 0;
               }
@@ -1737,19 +1737,19 @@ namespace com.renvonix.design.app
               {
                 // Only components placed directly in the design being edited can be fixed. The
                 // owner's owner must be the current design.
-                available = ((DesignInstance)((DesignInstance)(PartInstance)selected).getOwner().getOwner()).isCurrent();
+                available = ((PartInstance)selected).getOwner().getOwner().isCurrent();
               }
             }
             else if (selected is AssemblyInstance)
             {
-              if (((DesignInstance)(AssemblyInstance)selected).isMissingConfiguration())
+              if (((AssemblyInstance)selected).isMissingConfiguration())
               {
                 available = 0 != 0;
               }
               else
               {
                 // The root assembly has no inclusion that could be fixed, so it is excluded.
-                available = !((DesignInstance)(AssemblyInstance)selected).isRoot() && ((DesignInstance)((DesignInstance)(AssemblyInstance)selected).getOwner().getOwner()).isCurrent();
+                available = !((AssemblyInstance)selected).isRoot() && ((AssemblyInstance)selected).getOwner().getOwner().isCurrent();
               }
             }
             else
@@ -1775,7 +1775,7 @@ namespace com.renvonix.design.app
         }
         else
         {
-          selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+          selected = editor.getContext().getCurrentFirstSelectedElement();
           if (selected is TopologyInstance)
           {
             selected = ((TopologyInstance)selected).getPart();
@@ -1783,8 +1783,8 @@ namespace com.renvonix.design.app
           if (selected is PartInstance)
           {
             InclusionInstance partInclusion;
-            partInclusion = ((DesignInstance)(PartInstance)selected).getOwner();
-            if ((Object)partInclusion != null)
+            partInclusion = ((PartInstance)selected).getOwner();
+            if (partInclusion != null)
             {
               return partInclusion.getInclusion().isFixed();
             }
@@ -1795,9 +1795,9 @@ namespace com.renvonix.design.app
             // For an assembly, the inclusion holding it inside the current design is looked up
             // first. The design's root inclusion is used as a fallback.
             owningInclusion = DesignContext.findInclusionWhichHoldsDesign(editor.getCurrentDesign(), (DesignInstance)selected, 1 != 0);
-            if ((Object)owningInclusion == null)
+            if (owningInclusion == null)
             {
-              if ((Object)((DesignInstance)selected).getRootInclusion() != null)
+              if (((DesignInstance)selected).getRootInclusion() != null)
               {
                 active = ((DesignInstance)selected).getRootInclusion().isFixed();
               }
@@ -1851,11 +1851,11 @@ namespace com.renvonix.design.app
       {
         DesignContext context;
         context = editor.getContext();
-        if ((Object)context.getCurrentDesign() is AssemblyInstance)
+        if (context.getCurrentDesign() is AssemblyInstance)
         {
           IDesignSession session;
           session = context.getCurrentSession();
-          ((IDesignSessionReplicated)session).editAssemblyExplodedView((IAssemblyExplodedView)null, 1 != 0);
+                    session.editAssemblyExplodedView(null, 1 != 0);
         }
       }
 
@@ -1870,7 +1870,7 @@ namespace com.renvonix.design.app
         IAssemblyExplodedView curentRat;
         Object selected;
         selectedRat = null;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         if (selected is IAssemblyExplodedView)
         {
           selectedRat = (IAssemblyExplodedView)selected;
@@ -1879,17 +1879,17 @@ namespace com.renvonix.design.app
         Boolean available;
         // With no exploded view selected, exiting is allowed while any view is being edited. With
         // one selected, it is allowed only if that view is the one being edited, compared by id.
-        if ((Object)curentRat != null && (Object)selectedRat == null)
+        if (curentRat != null && selectedRat == null)
         {
           available = 1 != 0;
         }
-        else if ((Object)curentRat == null)
+        else if (curentRat == null)
         {
           available = 0 != 0;
         }
         else
         {
-          available = curentRat.getId().Equals((Object)selectedRat.getId());
+          available = curentRat.getId().Equals(selectedRat.getId());
         }
         return available;
       }
@@ -1914,14 +1914,14 @@ namespace com.renvonix.design.app
         DesignContext context;
         context = editor.getContext();
         Object selected;
-        selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
-        if ((Object)context.getCurrentDesign() is AssemblyInstance && selected is IAssemblyExplodedView)
+        selected = context.getCurrentFirstSelectedElement();
+        if (context.getCurrentDesign() is AssemblyInstance && selected is IAssemblyExplodedView)
         {
           IAssemblyExplodedView ratView;
           IDesignSession session;
           ratView = (IAssemblyExplodedView)selected;
           session = editor.getContext().getCurrentSession();
-          ((IDesignSessionReplicated)session).editAssemblyExplodedView(ratView, 1 != 0);
+                    session.editAssemblyExplodedView(ratView, 1 != 0);
         }
       }
 
@@ -1946,18 +1946,18 @@ namespace com.renvonix.design.app
         }
         else
         {
-          selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
-          if ((Object)context.getCurrentDesign() is AssemblyInstance && selected is IAssemblyExplodedView)
+          selected = context.getCurrentFirstSelectedElement();
+          if (context.getCurrentDesign() is AssemblyInstance && selected is IAssemblyExplodedView)
           {
             curentRat = editor.getCurrentSession().getCurrentAssemblyExplodedView();
             selectedRat = (IAssemblyExplodedView)selected;
-            if ((Object)curentRat == null)
+            if (curentRat == null)
             {
               return 1 != 0;
             }
             // Ids are compared by reference here, while the exit command uses Equals. Whether the
             // ids are the same object or equal values can therefore change the result.
-            if ((Object)curentRat.getId() != (Object)selectedRat.getId())
+            if (curentRat.getId() != selectedRat.getId())
             {
               return 1 != 0;
             }
@@ -1995,7 +1995,7 @@ namespace com.renvonix.design.app
           origView = editor.getCurrentSession().getCurrentAssemblyExplodedView();
           new AssemblyExplodedViewEditStepsListener(editor, editor.getActiveSceneViewer(), "ACTION_AssemblyExplodedViewEditStepsListener", origView);
           new AssemblyExplodedViewEditStepsPage(editor).showPage();
-          ((Notable)editor.getChangeAlerter()).noteChanges();
+                    editor.getChangeAlerter().noteChanges();
         }
       }
 
@@ -2007,15 +2007,15 @@ namespace com.renvonix.design.app
       public override Boolean isAvailable()
       {
         IDesignSession session;
-        session = (IDesignSession)(Object)((EngineeringBrowser)editor).getEngineeringContext().getEngineeringSession();
+        session = (IDesignSession)(Object)editor.getEngineeringContext().getEngineeringSession();
         IAssemblyExplodedView origView;
         // The exploded view is read through the engineering context's session, which may be
         // different from getCurrentSession.
         origView = session.getCurrentAssemblyExplodedView();
         Boolean available;
-        if ((Object)origView != null && origView.isExploded())
+        if (origView != null && origView.isExploded())
         {
-          if ((Object)editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
+          if (editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
           {
             available = 0 != 0;
           }
@@ -2026,18 +2026,18 @@ namespace com.renvonix.design.app
             IAssemblyExplodedView curentRat;
             IAssemblyExplodedView selectedRat;
             context = editor.getContext();
-            selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
+            selected = context.getCurrentFirstSelectedElement();
             // If the tree has an exploded view selected, it must be the view being edited. Any
             // other selection falls back to the view currently in the session.
             if (selected is IAssemblyExplodedView)
             {
               curentRat = editor.getCurrentSession().getCurrentAssemblyExplodedView();
               selectedRat = (IAssemblyExplodedView)selected;
-              if ((Object)curentRat == null)
+              if (curentRat == null)
               {
                 available = 0 != 0;
               }
-              else if ((Object)curentRat.getId() != (Object)selectedRat.getId())
+              else if (curentRat.getId() != selectedRat.getId())
               {
                 available = 0 != 0;
               }
@@ -2079,7 +2079,7 @@ namespace com.renvonix.design.app
         IAssemblyExplodedView newRat;
         DesignContext context;
         context = editor.getContext();
-        if ((Object)context.getCurrentDesign() is AssemblyInstance)
+        if (context.getCurrentDesign() is AssemblyInstance)
         {
           String nextNameCheck;
           nextNameCheck = ((ClientShell)(Object)editor.getCommandShell()).getNextNewExplodedViewName();
@@ -2087,8 +2087,8 @@ namespace com.renvonix.design.app
           // number is not used up.
           if (nextNameCheck != null)
           {
-            newRat = ((IDesignSessionReplicated)editor.getCurrentSession()).newAssemblyExplodedView(nextNameCheck, (IAssemblyExplodedView)null);
-            ((IDesignSessionReplicated)context.getCurrentSession()).editAssemblyExplodedView(newRat, 1 != 0);
+            newRat = editor.getCurrentSession().newAssemblyExplodedView(nextNameCheck, null);
+                        context.getCurrentSession().editAssemblyExplodedView(newRat, 1 != 0);
           }
           else
           {
@@ -2115,7 +2115,7 @@ namespace com.renvonix.design.app
         }
         else
         {
-          available = (Object)context.getCurrentDesign() is AssemblyInstance;
+          available = context.getCurrentDesign() is AssemblyInstance;
         }
         return available;
       }
@@ -2140,10 +2140,10 @@ namespace com.renvonix.design.app
         DesignContext context;
         context = editor.getContext();
         Object selected;
-        selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
-        if ((Object)context.getCurrentDesign() is AssemblyInstance && selected is IAssemblyExplodedView)
+        selected = context.getCurrentFirstSelectedElement();
+        if (context.getCurrentDesign() is AssemblyInstance && selected is IAssemblyExplodedView)
         {
-          ((IDesignSessionReplicated)editor.getCurrentSession()).newCopyOfAssemblyExplodedView((IAssemblyExplodedView)selected);
+                    editor.getCurrentSession().newCopyOfAssemblyExplodedView((IAssemblyExplodedView)selected);
         }
       }
 
@@ -2158,7 +2158,7 @@ namespace com.renvonix.design.app
         DesignContext context;
         Object selected;
         context = editor.getContext();
-        selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
+        selected = context.getCurrentFirstSelectedElement();
         if (selected is IAssemblyExplodedView)
         {
           available = 1 != 0;
@@ -2175,7 +2175,7 @@ namespace com.renvonix.design.app
         Boolean required;
         DesignContext context;
         context = editor.getContext();
-        if ((Object)context.getCurrentDesign() is AssemblyInstance)
+        if (context.getCurrentDesign() is AssemblyInstance)
         {
           required = 1 != 0;
         }
@@ -2207,7 +2207,7 @@ namespace com.renvonix.design.app
         currentListener = editor.getActiveSceneViewer().getCurrentListener();
         // Redline insert commands reuse the redline listener that is already active and only swap
         // its plugin. Switching shapes therefore keeps the markup session going.
-        if (!((Object)currentListener is DesignRedlineListener))
+        if (!(currentListener is DesignRedlineListener))
         {
           currentListener = new DesignRedlineListener(editor.getActiveSceneViewer(), (DesignRedlineMediator)(Object)editor.getContext().getRedlineMediator());
         }
@@ -2228,7 +2228,7 @@ namespace com.renvonix.design.app
       {
         GeometryListener theListener;
         theListener = editor.getActiveSceneViewer().getCurrentListener();
-        return (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineEllipsePlugin;
+        return theListener is RedlineListener && ((RedlineListener)(Object)theListener).getPlugin() is RedlineEllipsePlugin;
       }
 
       public override Boolean isAvailable()
@@ -2238,7 +2238,7 @@ namespace com.renvonix.design.app
         // collaborativeSketch is 1 only while sketching during a collaboration, and XOR with 1
         // inverts it. The result is: 2D or XYZ sketching during collaboration turns markup off;
         // otherwise markup is available.
-        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !editor.getContext().isCollaborating())
         {
           collaborativeSketch = 0;
         }
@@ -2269,7 +2269,7 @@ namespace com.renvonix.design.app
       {
         GeometryListener currentListener;
         currentListener = editor.getActiveSceneViewer().getCurrentListener();
-        if (!((Object)currentListener is DesignRedlineListener))
+        if (!(currentListener is DesignRedlineListener))
         {
           currentListener = new DesignRedlineListener(editor.getActiveSceneViewer(), (DesignRedlineMediator)(Object)editor.getContext().getRedlineMediator());
         }
@@ -2290,14 +2290,14 @@ namespace com.renvonix.design.app
       {
         GeometryListener theListener;
         theListener = editor.getActiveSceneViewer().getCurrentListener();
-        return (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineRectanglePlugin;
+        return theListener is RedlineListener && ((RedlineListener)(Object)theListener).getPlugin() is RedlineRectanglePlugin;
       }
 
       public override Boolean isAvailable()
       {
         Boolean available;
         Int32 collaborativeSketch;
-        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !editor.getContext().isCollaborating())
         {
           collaborativeSketch = 0;
         }
@@ -2328,7 +2328,7 @@ namespace com.renvonix.design.app
       {
         GeometryListener currentListener;
         currentListener = editor.getActiveSceneViewer().getCurrentListener();
-        if (!((Object)currentListener is DesignRedlineListener))
+        if (!(currentListener is DesignRedlineListener))
         {
           currentListener = new DesignRedlineListener(editor.getActiveSceneViewer(), (DesignRedlineMediator)(Object)editor.getContext().getRedlineMediator());
         }
@@ -2349,14 +2349,14 @@ namespace com.renvonix.design.app
       {
         GeometryListener theListener;
         theListener = editor.getActiveSceneViewer().getCurrentListener();
-        return (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineFreehandPlugin;
+        return theListener is RedlineListener && ((RedlineListener)(Object)theListener).getPlugin() is RedlineFreehandPlugin;
       }
 
       public override Boolean isAvailable()
       {
         Boolean available;
         Int32 collaborativeSketch;
-        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !editor.getContext().isCollaborating())
         {
           collaborativeSketch = 0;
         }
@@ -2387,7 +2387,7 @@ namespace com.renvonix.design.app
       {
         GeometryListener currentListener;
         currentListener = editor.getActiveSceneViewer().getCurrentListener();
-        if (!((Object)currentListener is DesignRedlineListener))
+        if (!(currentListener is DesignRedlineListener))
         {
           currentListener = new DesignRedlineListener(editor.getActiveSceneViewer(), (DesignRedlineMediator)(Object)editor.getContext().getRedlineMediator());
         }
@@ -2409,14 +2409,14 @@ namespace com.renvonix.design.app
       {
         GeometryListener theListener;
         theListener = editor.getActiveSceneViewer().getCurrentListener();
-        return (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineNotePlugin;
+        return theListener is RedlineListener && ((RedlineListener)(Object)theListener).getPlugin() is RedlineNotePlugin;
       }
 
       public override Boolean isAvailable()
       {
         Boolean available;
         Int32 collaborativeSketch;
-        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !editor.getContext().isCollaborating())
         {
           collaborativeSketch = 0;
         }
@@ -2453,23 +2453,23 @@ namespace com.renvonix.design.app
         DesignContext context;
         context = editor.getContext();
         Sequence selectedElements;
-        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        selectedElements = context.getCurrentSelectedElements();
         makeFlexible = !isActive();
         Sequence inclusionsToFlex;
         inclusionsToFlex = new com.fenvovio.jgl.Array();
-        ForwardIterator fit = ((Container)selectedElements).start();
-        while (!((InputIterator)fit).atEnd())
+        ForwardIterator fit = selectedElements.start();
+        while (!fit.atEnd())
         {
-          Object selectedObject = ((java.util.Enumeration)fit).nextElement();
+          Object selectedObject = fit.nextElement();
           if (selectedObject is InclusionInstance)
           {
             InclusionInstance inclInst;
             DesignInstance design;
             inclInst = (InclusionInstance)selectedObject;
             design = ((InclusionInstance)selectedObject).getIncludedDesign();
-            if ((Object)design is AssemblyInstance)
+            if (design is AssemblyInstance)
             {
-              ((Container)inclusionsToFlex).add((Object)inclInst.getInclusion());
+                            inclusionsToFlex.add(inclInst.getInclusion());
             }
           }
           else if (selectedObject is AssemblyInstance)
@@ -2477,17 +2477,17 @@ namespace com.renvonix.design.app
             InclusionInstance inclusionInst;
             // An assembly instance is changed through its owning inclusion. Unlike isActive, this
             // line does not check the owner for null.
-            inclusionInst = ((DesignInstance)(AssemblyInstance)selectedObject).getOwner();
-            ((Container)inclusionsToFlex).add((Object)inclusionInst.getInclusion());
+            inclusionInst = ((AssemblyInstance)selectedObject).getOwner();
+                        inclusionsToFlex.add(inclusionInst.getInclusion());
           }
         }
-        if (!((Container)inclusionsToFlex).isEmpty())
+        if (!inclusionsToFlex.isEmpty())
         {
           IDesignSession session;
           session = context.getCurrentSession();
-          ((IDesignSessionReplicated)session).setInclusionFlexibility(inclusionsToFlex, makeFlexible);
+                    session.setInclusionFlexibility(inclusionsToFlex, makeFlexible);
         }
-        ((Notable)editor.getChangeAlerter()).noteChanges();
+                editor.getChangeAlerter().noteChanges();
       }
 
       public override Alerter getAlerter()
@@ -2504,28 +2504,28 @@ namespace com.renvonix.design.app
         DesignContext context;
         context = editor.getContext();
         Sequence selectedElements;
-        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        selectedElements = context.getCurrentSelectedElements();
         Boolean active;
         active = 1 != 0;
-        ForwardIterator fit = ((Container)selectedElements).start();
-        while (!((InputIterator)fit).atEnd())
+        ForwardIterator fit = selectedElements.start();
+        while (!fit.atEnd())
         {
           InclusionInstance incIns;
           DesignInstance idsn;
           AssemblyInstance asm;
           InclusionInstance ownerIncl;
           Object selectedObject;
-          selectedObject = ((java.util.Enumeration)fit).nextElement();
+          selectedObject = fit.nextElement();
           if (selectedObject is InclusionInstance)
           {
             incIns = (InclusionInstance)selectedObject;
             idsn = ((InclusionInstance)selectedObject).getIncludedDesign();
-            if (!((Object)idsn is AssemblyInstance))
+            if (!(idsn is AssemblyInstance))
             {
               return 0 != 0;
             }
             asm = (AssemblyInstance)(Object)idsn;
-            if (!((DesignInstance)((DesignInstance)asm).getOwner().getOwner()).isCurrent())
+            if (!asm.getOwner().getOwner().isCurrent())
             {
               return 0 != 0;
             }
@@ -2536,12 +2536,12 @@ namespace com.renvonix.design.app
           }
           else if (selectedObject is AssemblyInstance)
           {
-            ownerIncl = ((DesignInstance)(AssemblyInstance)selectedObject).getOwner();
-            if ((Object)ownerIncl == null)
+            ownerIncl = ((AssemblyInstance)selectedObject).getOwner();
+            if (ownerIncl == null)
             {
               return 0 != 0;
             }
-            if (!((DesignInstance)ownerIncl.getOwner()).isCurrent())
+            if (!ownerIncl.getOwner().isCurrent())
             {
               return 0 != 0;
             }
@@ -2573,13 +2573,13 @@ namespace com.renvonix.design.app
         else
         {
           context = editor.getContext();
-          selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          selectedElements = context.getCurrentSelectedElements();
           hasOne = 0 != 0;
           hasOther = 0 != 0;
-          fit = ((Container)selectedElements).start();
-          while (!((InputIterator)fit).atEnd())
+          fit = selectedElements.start();
+          while (!fit.atEnd())
           {
-            selectedObject = ((java.util.Enumeration)fit).nextElement();
+            selectedObject = fit.nextElement();
             incIns = null;
             idsn = null;
             asm = null;
@@ -2587,7 +2587,7 @@ namespace com.renvonix.design.app
             {
               incIns = (InclusionInstance)selectedObject;
               idsn = ((InclusionInstance)selectedObject).getIncludedDesign();
-              if ((Object)idsn == null || !idsn.isAssembly() || idsn.isMissingConfiguration())
+              if (idsn == null || !idsn.isAssembly() || idsn.isMissingConfiguration())
               {
                 return 0 != 0;
               }
@@ -2596,21 +2596,21 @@ namespace com.renvonix.design.app
             else if (selectedObject is AssemblyInstance)
             {
               asm = (AssemblyInstance)selectedObject;
-              if (((DesignInstance)asm).isMissingConfiguration())
+              if (asm.isMissingConfiguration())
               {
                 return 0 != 0;
               }
-              incIns = ((DesignInstance)asm).getOwner();
+              incIns = asm.getOwner();
             }
             else
             {
               return 0 != 0;
             }
-            if ((Object)incIns == null)
+            if (incIns == null)
             {
               return 0 != 0;
             }
-            if (!((DesignInstance)incIns.getOwner()).isCurrent())
+            if (!incIns.getOwner().isCurrent())
             {
               return 0 != 0;
             }
@@ -2642,34 +2642,34 @@ namespace com.renvonix.design.app
       {
         com.fenvovio.jgl.Queue inclusionsToSearch;
         inclusionsToSearch = new com.fenvovio.jgl.Queue();
-        inclusionsToSearch.add((Object)inputInclusion);
+        inclusionsToSearch.add(inputInclusion);
         while (!inclusionsToSearch.isEmpty())
         {
           InclusionInstance ii;
           DesignInstance id;
-          ii = (InclusionInstance)(Object)inclusionsToSearch.pop();
+          ii = (InclusionInstance)inclusionsToSearch.pop();
           id = ii.getIncludedDesign();
           if (ii.getInclusion().isPatternInclusion())
           {
             return 1 != 0;
           }
-          if (!((Container)ii.getInclusion().getMasters()).isEmpty())
+          if (!ii.getInclusion().getMasters().isEmpty())
           {
             return 1 != 0;
           }
-          if ((Object)id != null && id.getDesign().hasSlaves())
+          if (id != null && id.getDesign().hasSlaves())
           {
             return 1 != 0;
           }
-          if ((Object)id != null && id.isAssembly())
+          if (id != null && id.isAssembly())
           {
             Sequence subIncs;
             subIncs = ((AssemblyInstance)(Object)id).getSubInclusions();
             ForwardIterator subIncsIT;
-            subIncsIT = ((Container)subIncs).start();
-            while (!((InputIterator)subIncsIT).atEnd())
+            subIncsIT = subIncs.start();
+            while (!subIncsIT.atEnd())
             {
-              inclusionsToSearch.push(((java.util.Enumeration)subIncsIT).nextElement());
+              inclusionsToSearch.push(subIncsIT.nextElement());
             }
           }
         }
@@ -2703,10 +2703,10 @@ namespace com.renvonix.design.app
         if (result == 1)
         {
           Cursor oldCurs;
-          oldCurs = ((Control)editor).getCursor();
+          oldCurs = editor.getCursor();
           try
           {
-            ((Control)editor).setCursor(Cursor.WAIT);
+                        editor.setCursor(Cursor.WAIT);
             Int32 printerDC;
             printerDC = dlg.getPrinterDC();
             Boolean whiteBackground;
@@ -2747,7 +2747,7 @@ namespace com.renvonix.design.app
           }
           finally
           {
-            ((Control)editor).setCursor(oldCurs);
+                        editor.setCursor(oldCurs);
           }
         }
       }
@@ -2772,11 +2772,11 @@ namespace com.renvonix.design.app
         Profile prefs;
         prefs = ClientContext.getSingleton().getUserProfile();
         Profile generalOptions;
-        generalOptions = (Profile)(Object)prefs.getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
+        generalOptions = (Profile)prefs.getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
         Boolean whiteBackground;
         // Only a stored Boolean true turns on the white background. A missing value means the
         // normal background.
-        whiteBackground = java.lang.Boolean.TRUE.Equals((Object)generalOptions.getValue("Use white background"));
+        whiteBackground = java.lang.Boolean.TRUE.Equals(generalOptions.getValue("Use white background"));
         editor.getActiveSceneViewer().getActiveCanvas().printPreview3D(whiteBackground);
       }
 
@@ -2820,7 +2820,7 @@ namespace com.renvonix.design.app
         colorDialog.setColor(this.getColor(mediator.getColor()));
         ColorDialogHelper.setCustomColors(colorDialog);
         Int32 result;
-        result = ((CommonDialog)colorDialog).showDialog();
+        result = colorDialog.showDialog();
         if (result == 1)
         {
           Color redlineColor;
@@ -2839,7 +2839,7 @@ namespace com.renvonix.design.app
       {
         Boolean available;
         Int32 collaborativeSketch;
-        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !editor.getContext().isCollaborating())
         {
           collaborativeSketch = 0;
         }
@@ -2884,7 +2884,7 @@ namespace com.renvonix.design.app
       {
         Boolean available;
         Int32 collaborativeSketch;
-        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !editor.getContext().isCollaborating())
         {
           collaborativeSketch = 0;
         }
@@ -2935,11 +2935,11 @@ namespace com.renvonix.design.app
         Boolean active;
         context = editor.getContext();
         Object csfe;
-        csfe = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        csfe = editor.getContext().getCurrentFirstSelectedElement();
         editedDesign = !(csfe is DesignInstance) ? !(csfe is InclusionInstance) ? null : ((InclusionInstance)csfe).getIncludedDesign() : (DesignInstance)csfe;
         // Shown as checked when the selected sub-design is already the design being edited in
         // place.
-        if ((Object)editedDesign != null && ((Object)editedDesign).Equals((Object)context.getCurrentDesign()) && !editedDesign.isRoot())
+        if (editedDesign != null && editedDesign.Equals(context.getCurrentDesign()) && !editedDesign.isRoot())
         {
           active = 1 != 0;
         }
@@ -2959,7 +2959,7 @@ namespace com.renvonix.design.app
       {
         Boolean available;
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         DesignContext context;
         context = editor.getContext();
         DesignInstance selectedDesign;
@@ -2983,7 +2983,7 @@ namespace com.renvonix.design.app
         editedDesign = selectedDesign;
         InclusionInstance inclusion;
         DesignInstance cd;
-        if ((Object)editedDesign == null || editedDesign.isSuppressed() || editedDesign.isMissingConfiguration())
+        if (editedDesign == null || editedDesign.isSuppressed() || editedDesign.isMissingConfiguration())
         {
           available = 0 != 0;
         }
@@ -2994,7 +2994,7 @@ namespace com.renvonix.design.app
         else
         {
           inclusion = editedDesign.getOwner();
-          if ((Object)inclusion != null && inclusion.getInclusion().isPatternInclusion())
+          if (inclusion != null && inclusion.getInclusion().isPatternInclusion())
           {
             available = 0 != 0;
           }
@@ -3030,7 +3030,7 @@ namespace com.renvonix.design.app
       public override Boolean isRequired()
       {
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         DesignContext context;
         context = editor.getContext();
         Boolean required;
@@ -3059,7 +3059,7 @@ namespace com.renvonix.design.app
           }
           DesignInstance editedDesign;
           editedDesign = selectedDesign;
-          if ((Object)editedDesign == null)
+          if (editedDesign == null)
           {
             required = 0 != 0;
           }
@@ -3093,9 +3093,9 @@ namespace com.renvonix.design.app
       /// </summary>
       public override void execute()
       {
-        Object selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        Object selected = editor.getContext().getCurrentFirstSelectedElement();
         DesignInstance editedDesign = selected is DesignInstance ? (DesignInstance)selected : selected is InclusionInstance ? ((InclusionInstance)selected).getIncludedDesign() : selected is TopologyInstance ? ((TopologyInstance)selected).getPart() : null;
-        if ((Object)editedDesign == null)
+        if (editedDesign == null)
         {
           return;
         }
@@ -3151,14 +3151,14 @@ namespace com.renvonix.design.app
       {
         Boolean required;
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         DesignInstance editedDesign;
         editedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
-        if ((Object)editedDesign != null && editedDesign.isDedicatedAssembly())
+        if (editedDesign != null && editedDesign.isDedicatedAssembly())
         {
           required = 0 != 0;
         }
-        else if ((Object)editedDesign != null && editedDesign.isCurrent() && editor.getRootDesign().isAssembly() && !editedDesign.isRoot())
+        else if (editedDesign != null && editedDesign.isCurrent() && editor.getRootDesign().isAssembly() && !editedDesign.isRoot())
         {
           required = 1 != 0;
         }
@@ -3189,7 +3189,7 @@ namespace com.renvonix.design.app
         Int32 result;
         // A drawing is made from the saved version, so unsaved changes are confirmed first. Result
         // 6 is IDYES; any other answer stops.
-        if (((IEngineeringSession)editor.getCurrentSession()).isDirty())
+        if (editor.getCurrentSession().isDirty())
         {
           result = FlatMessageBox.show(LString.getLocalizedString("SAVE_DESIGN_BEFORE_DRAWING"), LString.getLocalizedString("SAVE_DESIGN_BEFORE_DRAWING_TITLE"), 4);
           if (result != 6)
@@ -3209,7 +3209,7 @@ namespace com.renvonix.design.app
         version = this.getSelectedDesignVersion();
         // Temporary version references are not saved versions, so they cannot be used to make a
         // drawing.
-        if ((Object)version == null || version.isTemporaryReference())
+        if (version == null || version.isTemporaryReference())
         {
           available = 0 != 0;
         }
@@ -3217,7 +3217,7 @@ namespace com.renvonix.design.app
         {
           DesignInstance design;
           design = this.getSelectedDesign();
-          if ((Object)design == null || design.isSuppressed() || design.isMissingConfiguration())
+          if (design == null || design.isSuppressed() || design.isMissingConfiguration())
           {
             available = 0 != 0;
           }
@@ -3248,7 +3248,7 @@ namespace com.renvonix.design.app
         Object selected;
         DesignInstance selectedDesign;
         selectedDesign = null;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         if (selected is DesignInstance)
         {
           selectedDesign = (DesignInstance)selected;
@@ -3265,13 +3265,13 @@ namespace com.renvonix.design.app
         DesignInstance design;
         design = this.getSelectedDesign();
         RepositoryVersionReference version;
-        if ((Object)design != null)
+        if (design != null)
         {
           if (design.isRoot())
           {
             // The root design uses the root session's current version. A sub-design carries its
             // own version.
-            version = ((IEngineeringSession)editor.getContext().getRootSession()).getCurrentVersion();
+            version = editor.getContext().getRootSession().getCurrentVersion();
           }
           else
           {
@@ -3308,8 +3308,8 @@ namespace com.renvonix.design.app
           // is left pointing at the dedicated assembly. The first flag, true, keeps the boolean
           // result.
           editor.getActiveSceneViewer().activateDefaultListener();
-          ((EngineeringContext)editor.getContext()).clearSelection();
-          ((IDesignSessionReplicated)editor.getCurrentSession()).exitDedicatedAssemblySession(1 != 0, 0 != 0);
+                    editor.getContext().clearSelection();
+                    editor.getCurrentSession().exitDedicatedAssemblySession(1 != 0, 0 != 0);
         }
         catch (Exception e1)
         {
@@ -3322,7 +3322,7 @@ namespace com.renvonix.design.app
       public override Boolean isAvailable()
       {
         Boolean available;
-        if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
+        if (editor.getCommandMap() is DesignBooleanViewCommandMap)
         {
           available = 0 != 0;
         }
@@ -3358,8 +3358,8 @@ namespace com.renvonix.design.app
         try
         {
           editor.getActiveSceneViewer().activateDefaultListener();
-          ((EngineeringContext)editor.getContext()).clearSelection();
-          ((IDesignSessionReplicated)editor.getCurrentSession()).exitDedicatedAssemblySession(1 != 0, 0 != 0);
+                    editor.getContext().clearSelection();
+                    editor.getCurrentSession().exitDedicatedAssemblySession(1 != 0, 0 != 0);
         }
         catch (Exception e1)
         {
@@ -3372,7 +3372,7 @@ namespace com.renvonix.design.app
       public override Boolean isAvailable()
       {
         Boolean available;
-        if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
+        if (editor.getCommandMap() is DesignBooleanViewCommandMap)
         {
           available = 0 != 0;
         }
@@ -3387,12 +3387,12 @@ namespace com.renvonix.design.app
       {
         Boolean required;
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         DesignInstance selectedDesign;
         selectedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
         // Required unless a design that is not a dedicated assembly is selected. This is the
         // alternate form of the commit entry.
-        if ((Object)selectedDesign != null && !selectedDesign.isDedicatedAssembly())
+        if (selectedDesign != null && !selectedDesign.isDedicatedAssembly())
         {
           required = 0 != 0;
         }
@@ -3424,7 +3424,7 @@ namespace com.renvonix.design.app
         {
           editor.getActiveSceneViewer().activateDefaultListener();
           Int32 answer;
-          if (((IEngineeringSession)editor.getCurrentSession()).isDirty())
+          if (editor.getCurrentSession().isDirty())
           {
             String message;
             Int32 flags;
@@ -3440,7 +3440,7 @@ namespace com.renvonix.design.app
           }
           if (answer == 6)
           {
-            ((IDesignSessionReplicated)editor.getCurrentSession()).exitDedicatedAssemblySession(0 != 0, 0 != 0);
+                        editor.getCurrentSession().exitDedicatedAssemblySession(0 != 0, 0 != 0);
           }
         }
         catch (Exception e1)
@@ -3454,7 +3454,7 @@ namespace com.renvonix.design.app
       public override Boolean isAvailable()
       {
         Boolean available;
-        if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
+        if (editor.getCommandMap() is DesignBooleanViewCommandMap)
         {
           available = 0 != 0;
         }
@@ -3491,7 +3491,7 @@ namespace com.renvonix.design.app
         {
           editor.getActiveSceneViewer().activateDefaultListener();
           Int32 answer;
-          if (((IEngineeringSession)editor.getCurrentSession()).isDirty())
+          if (editor.getCurrentSession().isDirty())
           {
             String message;
             Int32 flags;
@@ -3505,7 +3505,7 @@ namespace com.renvonix.design.app
           }
           if (answer == 6)
           {
-            ((IDesignSessionReplicated)editor.getCurrentSession()).exitDedicatedAssemblySession(0 != 0, 0 != 0);
+                        editor.getCurrentSession().exitDedicatedAssemblySession(0 != 0, 0 != 0);
           }
         }
         catch (Exception e1)
@@ -3519,7 +3519,7 @@ namespace com.renvonix.design.app
       public override Boolean isAvailable()
       {
         Boolean available;
-        if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
+        if (editor.getCommandMap() is DesignBooleanViewCommandMap)
         {
           available = 0 != 0;
         }
@@ -3534,10 +3534,10 @@ namespace com.renvonix.design.app
       {
         Boolean required;
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         DesignInstance selectedDesign;
         selectedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
-        if ((Object)selectedDesign != null && !selectedDesign.isDedicatedAssembly())
+        if (selectedDesign != null && !selectedDesign.isDedicatedAssembly())
         {
           required = 0 != 0;
         }
@@ -3666,7 +3666,7 @@ namespace com.renvonix.design.app
       {
         Int64 currentTime;
         currentTime = java.lang.System.currentTimeMillis();
-        ((EngineeringContext)editor.getContext()).clearSelection();
+                editor.getContext().clearSelection();
         IDesignSession session;
         session = editor.getCurrentSession();
         DesignInstance cd;
@@ -3677,14 +3677,14 @@ namespace com.renvonix.design.app
         editor.getActiveSceneViewer().activateDefaultListener();
         // Rolling back to the last state before regenerating makes the whole feature history
         // rebuild.
-        if (!((Container)posStates).isEmpty())
+        if (!posStates.isEmpty())
         {
-          ((IDesignSessionReplicated)session).setCurrentState((IDesignState)(Object)posStates.back());
+                    session.setCurrentState((IDesignState)posStates.back());
         }
-        ((IDesignSessionReplicated)session).regenerateDesign(deepRegenerate);
-        ((IEngineeringSession)session).makeDirty();
+                session.regenerateDesign(deepRegenerate);
+                session.makeDirty();
         editor.getContext().noteStopChange();
-        ((Notable)editor.getChangeAlerter()).noteChanges();
+                editor.getChangeAlerter().noteChanges();
         String prefix;
         Int64 elapsed;
         prefix = !deepRegenerate ? "" : "Deep ";
@@ -3699,24 +3699,24 @@ namespace com.renvonix.design.app
       {
         Boolean available;
         // A deep regenerate of a part that is not the root is refused.
-        if (deepRegenerate && (Object)editor.getCurrentDesign() is PartInstance && (Object)editor.getRootDesign() != (Object)editor.getCurrentDesign())
+        if (deepRegenerate && editor.getCurrentDesign() is PartInstance && editor.getRootDesign() != editor.getCurrentDesign())
         {
           available = 0 != 0;
         }
         else
         {
           CollaborationContext cc;
-          cc = ((CollaborationBrowser)editor).getCollaborationContext();
+          cc = editor.getCollaborationContext();
           // With no collaboration, or while holding the baton, this is allowed. A collaborator
           // without the baton cannot regenerate.
-          available = (Object)cc == null || cc.isBatonHolder();
+          available = cc == null || cc.isBatonHolder();
         }
         return available;
       }
 
       public override Alerter getAlerter()
       {
-        return ((CollaborationBrowser)editor).getCollaborationAlerter();
+        return editor.getCollaborationAlerter();
       }
 
       public RegenerateCommand(DesignEditor editor, Boolean deepRegenerate)
@@ -3743,7 +3743,7 @@ namespace com.renvonix.design.app
       {
         Int64 currentTime;
         currentTime = java.lang.System.currentTimeMillis();
-        ((EngineeringContext)editor.getContext()).clearSelection();
+                editor.getContext().clearSelection();
         IDesignSession session;
         session = editor.getCurrentSession();
         DesignInstance cd;
@@ -3752,13 +3752,13 @@ namespace com.renvonix.design.app
         posStates = cd.getDesign().getStates();
         editor.getContext().noteStartChange();
         editor.getActiveSceneViewer().activateDefaultListener();
-        if (!((Container)posStates).isEmpty())
+        if (!posStates.isEmpty())
         {
-          ((IDesignSessionReplicated)session).setCurrentState((IDesignState)(Object)posStates.back());
+                    session.setCurrentState((IDesignState)posStates.back());
         }
-        ((IEngineeringSession)session).makeDirty();
+                session.makeDirty();
         editor.getContext().noteStopChange();
-        ((Notable)editor.getChangeAlerter()).noteChanges();
+                editor.getChangeAlerter().noteChanges();
         Int64 elapsed;
         elapsed = java.lang.System.currentTimeMillis() - currentTime;
         if (ApplicationContext.getSingleton().getLogLevel() >= 3)
@@ -3771,14 +3771,14 @@ namespace com.renvonix.design.app
       {
         CollaborationContext cc;
         Boolean available;
-        cc = ((CollaborationBrowser)editor).getCollaborationContext();
-        available = (Object)cc == null || cc.isBatonHolder();
+        cc = editor.getCollaborationContext();
+        available = cc == null || cc.isBatonHolder();
         return available;
       }
 
       public override Alerter getAlerter()
       {
-        return ((CollaborationBrowser)editor).getCollaborationAlerter();
+        return editor.getCollaborationAlerter();
       }
 
       public GenerateToEndCommand(DesignEditor editor)
@@ -3864,7 +3864,7 @@ namespace com.renvonix.design.app
         Boolean value;
         value = options.snapToGrid();
         options.setSnapToGrid(!value);
-        ((Mediator)options).commit();
+                options.commit();
       }
 
       public override Boolean isAvailable()
@@ -3912,7 +3912,7 @@ namespace com.renvonix.design.app
         DesignSceneViewer sceneViewer;
         sceneViewer = editor.getActiveSceneViewer();
         Int32 filter;
-        filter = ((SceneViewer)sceneViewer).getSelectionFilter();
+        filter = sceneViewer.getSelectionFilter();
         if ((filter & selectionFlag) == selectionFlag)
         {
           Int32 notFilter;
@@ -3929,7 +3929,7 @@ namespace com.renvonix.design.app
       public override Boolean isActive()
       {
         // Active only when all bits of selectionFlag are set, not when just some are.
-        return (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & selectionFlag) == selectionFlag;
+        return editor.getActiveSceneViewer() != null && (editor.getActiveSceneViewer().getSelectionFilter() & selectionFlag) == selectionFlag;
       }
 
       public override Boolean isStateful()
@@ -3968,7 +3968,7 @@ namespace com.renvonix.design.app
       {
         // The mask selects the topology bits of the filter. The item is active when those bits
         // equal this command's filter exactly, and inSet makes the items behave as one choice.
-        return (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & 622637) == topologyFilter;
+        return editor.getActiveSceneViewer() != null && (editor.getActiveSceneViewer().getSelectionFilter() & 622637) == topologyFilter;
       }
 
       public override Boolean isStateful()
@@ -4011,7 +4011,7 @@ namespace com.renvonix.design.app
       public override Boolean isActive()
       {
         // As above, using the surface bits of the filter.
-        return (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & 278546) == surfaceFilter;
+        return editor.getActiveSceneViewer() != null && (editor.getActiveSceneViewer().getSelectionFilter() & 278546) == surfaceFilter;
       }
 
       public override Boolean isStateful()
@@ -4090,8 +4090,8 @@ namespace com.renvonix.design.app
       {
         CollaborationContext cc;
         Boolean available;
-        cc = ((CollaborationBrowser)editor).getCollaborationContext();
-        if ((Object)cc != null)
+        cc = editor.getCollaborationContext();
+        if (cc != null)
         {
           available = cc.isBatonHolder();
         }
@@ -4122,14 +4122,14 @@ namespace com.renvonix.design.app
         GeometryListener currentListener;
         currentListener = editor.getActiveSceneViewer().getCurrentListener();
         // An active arrow tool is closed before the arrows are toggled.
-        if (currentListener != null && (Object)currentListener is ArrowListener)
+        if (currentListener != null && currentListener is ArrowListener)
         {
           currentListener.activateLast();
         }
         try
         {
           editor.showArrows(!editor.areArrowsVisible());
-          ((Notable)((CollaborationBrowser)editor).getCollaborationAlerter()).noteChanges((Object)null);
+                    editor.getCollaborationAlerter().noteChanges(null);
         }
         catch (Exception e1)
         {
@@ -4141,7 +4141,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        return ((CollaborationBrowser)editor).getCollaborationAlerter();
+        return editor.getCollaborationAlerter();
       }
 
       public override Boolean isActive()
@@ -4151,7 +4151,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        return (Object)((CollaborationBrowser)editor).getCollaborationContext() != null && !editor.isSketching();
+        return editor.getCollaborationContext() != null && !editor.isSketching();
       }
 
       public override Boolean isStateful()
@@ -4185,7 +4185,7 @@ namespace com.renvonix.design.app
         {
           options.setSnapToGrid(0 != 0);
         }
-        ((Mediator)options).commit();
+                options.commit();
       }
 
       public override Boolean isAvailable()
@@ -4235,38 +4235,38 @@ namespace com.renvonix.design.app
       public override void execute()
       {
         ForwardIterator it;
-        it = ((Container)((EngineeringContext)editor.getContext()).getCurrentSelectedElements()).start();
+        it = editor.getContext().getCurrentSelectedElements().start();
         Boolean makeVisible;
         makeVisible = this.isActive();
         editor.setDirty(1 != 0);
-        ((Notable)editor.getChangeAlerter()).noteChanges();
+                editor.getChangeAlerter().noteChanges();
         IDesignSession session;
         session = editor.getContext().getCurrentSession();
-        ((IEngineeringSessionReplicated)session).noteStartChange();
-        ((IEngineeringSessionReplicated)session).startChangingSession();
+                session.noteStartChange();
+                session.startChangingSession();
         try
         {
           Sequence deletableMembers;
           Sequence surfaces;
           deletableMembers = new com.fenvovio.jgl.SList();
           surfaces = new com.fenvovio.jgl.SList();
-          while (((java.util.Enumeration)it).hasMoreElements())
+          while (it.hasMoreElements())
           {
             Object sel;
-            sel = ((java.util.Enumeration)it).nextElement();
+            sel = it.nextElement();
             // Surface instances are TopologyInstance but are left out here, so hiding a surface
             // does not hide its part.
             if (sel is TopologyInstance && !(sel is SurfaceInstance))
             {
               IDesignMember member;
               member = ((TopologyInstance)sel).getPart().getMember();
-              if ((Object)member != null)
+              if (member != null)
               {
                 IDesignInclusion inclusion;
-                inclusion = ((IMember)member).getInclusion();
-                if ((Object)inclusion == null || !inclusion.isBlankPart())
+                inclusion = member.getInclusion();
+                if (inclusion == null || !inclusion.isBlankPart())
                 {
-                  ((Container)deletableMembers).add((Object)member);
+                                    deletableMembers.add(member);
                 }
               }
             }
@@ -4274,24 +4274,24 @@ namespace com.renvonix.design.app
             {
               Sequence subParts;
               subParts = new com.fenvovio.jgl.SList();
-              ((DesignInstance)sel).collectAllSubParts((Container)subParts);
+              ((DesignInstance)sel).collectAllSubParts(subParts);
               ForwardIterator pit;
-              pit = ((Container)subParts).start();
-              while (((java.util.Enumeration)pit).hasMoreElements())
+              pit = subParts.start();
+              while (pit.hasMoreElements())
               {
                 IDesignMember member_1;
                 PartInstance pi;
-                pi = (PartInstance)(Object)((java.util.Enumeration)pit).nextElement();
+                pi = (PartInstance)pit.nextElement();
                 member_1 = pi.getMember();
-                if ((Object)member_1 != null)
+                if (member_1 != null)
                 {
                   IDesignInclusion inclusion_1;
-                  inclusion_1 = ((IMember)member_1).getInclusion();
-                  if ((Object)inclusion_1 != null && inclusion_1.isBlankPart())
+                  inclusion_1 = member_1.getInclusion();
+                  if (inclusion_1 != null && inclusion_1.isBlankPart())
                   {
                     continue;
                   }
-                  ((Container)deletableMembers).add((Object)member_1);
+                                    deletableMembers.add(member_1);
                 }
               }
             }
@@ -4307,9 +4307,9 @@ namespace com.renvonix.design.app
                   IDesign oDes;
                   IDesignState refGeomState;
                   refGeomIn = (IDesignReferenceGeometry)vsource;
-                  oDes = ((IDesignComponent)refGeomIn).getOwner().getOwnedDesign();
+                  oDes = refGeomIn.getOwner().getOwnedDesign();
                   refGeomState = oDes.findReferenceGeometryState(refGeomIn);
-                  ((Container)surfaces).add((Object)refGeomState);
+                                    surfaces.add(refGeomState);
                 }
                 else if (vsource is IDesignSurface)
                 {
@@ -4317,13 +4317,13 @@ namespace com.renvonix.design.app
                   IDesign oDes_1;
                   IDesignState surfState;
                   surfIn = (IDesignSurface)vsource;
-                  oDes_1 = ((IDesignComponent)surfIn).getOwner().getOwnedDesign();
+                  oDes_1 = surfIn.getOwner().getOwnedDesign();
                   surfState = oDes_1.findDesignSurfaceState(surfIn);
-                  ((Container)surfaces).add((Object)surfState);
+                                    surfaces.add(surfState);
                 }
                 else
                 {
-                  ((IDesignSessionReplicated)session).setVisibility((IVisible)vsource, makeVisible);
+                                    session.setVisibility((IVisible)vsource, makeVisible);
                 }
               }
             }
@@ -4333,34 +4333,34 @@ namespace com.renvonix.design.app
               editor.getContext().setCurrentPlane((PlaneInstance)sel);
             }
           }
-          if (((Container)deletableMembers).size() > 0)
+          if (deletableMembers.size() > 0)
           {
-            ((IDesignSessionReplicated)session).setMemberVisibility(deletableMembers, makeVisible);
+                        session.setMemberVisibility(deletableMembers, makeVisible);
           }
-          if (((Container)surfaces).size() > 0)
+          if (surfaces.size() > 0)
           {
-            ((IDesignSessionReplicated)session).setReferenceGeometryVisibility(surfaces, makeVisible);
+                        session.setReferenceGeometryVisibility(surfaces, makeVisible);
           }
         }
         finally
         {
-          ((IEngineeringSessionReplicated)session).stopChangingSession();
-          ((IEngineeringSessionReplicated)session).noteStopChange();
+                    session.stopChangingSession();
+                    session.noteStopChange();
         }
-        ((EngineeringContext)editor.getContext()).clearSelection();
+                editor.getContext().clearSelection();
       }
 
       public override Boolean isActive()
       {
         ForwardIterator fit;
-        fit = ((Container)((EngineeringContext)editor.getContext()).getCurrentSelectedElements()).start();
+        fit = editor.getContext().getCurrentSelectedElements().start();
         Boolean allHidden;
         // An empty selection is never "all hidden", so execute hides it.
-        allHidden = ((java.util.Enumeration)fit).hasMoreElements();
-        while (((java.util.Enumeration)fit).hasMoreElements() && allHidden)
+        allHidden = fit.hasMoreElements();
+        while (fit.hasMoreElements() && allHidden)
         {
           Object selected;
-          selected = ((java.util.Enumeration)fit).nextElement();
+          selected = fit.nextElement();
           if (selected is DesignInstance)
           {
             allHidden &= !((DesignInstance)selected).isVisible();
@@ -4375,7 +4375,7 @@ namespace com.renvonix.design.app
           }
           else if (selected is IAdapter && ((IAdapter)selected).getSource() is IVisible)
           {
-            allHidden &= !((IVisible)(Object)((IAdapter)selected).getSource()).isVisible();
+            allHidden &= !((IVisible)((IAdapter)selected).getSource()).isVisible();
           }
           else
           {
@@ -4391,14 +4391,14 @@ namespace com.renvonix.design.app
         CollaborationContext cc;
         Object selected;
         DesignInstance owner;
-        cc = ((CollaborationBrowser)editor).getCollaborationContext();
-        if ((Object)cc != null && !cc.isBatonHolder())
+        cc = editor.getCollaborationContext();
+        if (cc != null && !cc.isBatonHolder())
         {
           available = 0 != 0;
         }
         else
         {
-          selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+          selected = editor.getContext().getCurrentFirstSelectedElement();
           if (editor.getContext().getIsDesignBooleanContext() && DesignCommandFactory.isDesignBooleanBlankInclusionSelected(selected))
           {
             available = 0 != 0;
@@ -4424,7 +4424,7 @@ namespace com.renvonix.design.app
           }
           else if (selected is SurfaceInstance)
           {
-            owner = ((MatingInstance)(SurfaceInstance)selected).getOwner();
+            owner = ((SurfaceInstance)selected).getOwner();
             if (!owner.isCurrent())
             {
               available = 0 != 0;
@@ -4433,7 +4433,7 @@ namespace com.renvonix.design.app
             {
               // A surface can only be hidden if its feature state has been applied and surfaces
               // are currently shown.
-              available = editor.getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)selected).getDesignSurface().getStateID()).isApplied() && ((EngineeringContext)editor.getContext()).getShowStatus("Show Surfaces");
+              available = editor.getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)selected).getDesignSurface().getStateID()).isApplied() && editor.getContext().getShowStatus("Show Surfaces");
             }
           }
           else if (selected is TopologyInstance)
@@ -4444,27 +4444,27 @@ namespace com.renvonix.design.app
             }
             else
             {
-              available = (Object)((TopologyInstance)selected).getPart().getMember() != null;
+              available = ((TopologyInstance)selected).getPart().getMember() != null;
             }
           }
           else if (selected is ReferenceGeometryInstance)
           {
-            owner = ((MatingInstance)(ReferenceGeometryInstance)selected).getOwner();
+            owner = ((ReferenceGeometryInstance)selected).getOwner();
             if (!owner.isCurrent())
             {
               available = 0 != 0;
             }
             else if (selected is PlaneInstance)
             {
-              available = ((EngineeringContext)editor.getContext()).getShowStatus("Show Planes");
+              available = editor.getContext().getShowStatus("Show Planes");
             }
             else if (selected is AxisInstance)
             {
-              available = ((EngineeringContext)editor.getContext()).getShowStatus("Show Axes");
+              available = editor.getContext().getShowStatus("Show Axes");
             }
             else if (selected is PointInstance)
             {
-              available = ((EngineeringContext)editor.getContext()).getShowStatus("Show Points");
+              available = editor.getContext().getShowStatus("Show Points");
             }
             else
             {
@@ -4512,7 +4512,7 @@ namespace com.renvonix.design.app
       public override void execute()
       {
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         if (selected is TopologyInstance)
         {
           selected = ((TopologyInstance)selected).getPart();
@@ -4521,9 +4521,9 @@ namespace com.renvonix.design.app
         {
           InclusionInstance inclusion;
           DesignExplorer featureBrowser;
-          inclusion = ((DesignInstance)(PartInstance)selected).getOwner();
+          inclusion = ((PartInstance)selected).getOwner();
           featureBrowser = editor.getFeatureViewer();
-          if ((Object)inclusion != null)
+          if (inclusion != null)
           {
             featureBrowser.locateAndShowThisDesign(inclusion);
           }
@@ -4534,7 +4534,7 @@ namespace com.renvonix.design.app
       {
         Boolean available;
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         available = selected is PartInstance || selected is TopologyInstance;
         return available;
       }
@@ -4557,13 +4557,13 @@ namespace com.renvonix.design.app
       public override void execute()
       {
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         if (selected != null)
         {
           IPropertyAdapter adapter;
           PropertiesPage page;
           adapter = (IPropertyAdapter)(Object)editor.getAdapterSelector().getAdapter(selected);
-          page = new PropertiesPage((StandardBrowser)editor, adapter);
+          page = new PropertiesPage(editor, adapter);
           page.showPage();
         }
       }
@@ -4586,7 +4586,7 @@ namespace com.renvonix.design.app
       public override void execute()
       {
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         if (selected is TopologyInstance)
         {
           Int32 stateID;
@@ -4594,16 +4594,16 @@ namespace com.renvonix.design.app
           ForwardIterator it;
           stateID = ((TopologyInstance)selected).getStateID();
           myStates = editor.getCurrentDesign().getDesign().getStates();
-          it = ((Container)myStates).start();
+          it = myStates.start();
           // Finds the state whose id matches the selected topology. An inserted surface selects
           // its surface instance; anything else selects the state.
-          while (!((InputIterator)it).atEnd())
+          while (!it.atEnd())
           {
             IDesignState candidateState;
-            candidateState = (IDesignState)(Object)((java.util.Enumeration)it).nextElement();
+            candidateState = (IDesignState)it.nextElement();
             if (candidateState.getStateID() == stateID)
             {
-              if ((Object)candidateState.getOperation() is IInsertSurfaceOperation)
+              if (candidateState.getOperation() is IInsertSurfaceOperation)
               {
                 IInsertSurfaceOperation isOp;
                 PartInstance pint;
@@ -4611,11 +4611,11 @@ namespace com.renvonix.design.app
                 isOp = (IInsertSurfaceOperation)(Object)candidateState.getOperation();
                 pint = ((TopologyInstance)selected).getPart();
                 surface = pint.findSurfaceInstance(isOp.getSurface());
-                ((EngineeringContext)editor.getContext()).select((Object)surface);
+                                editor.getContext().select(surface);
               }
               else
               {
-                ((EngineeringContext)editor.getContext()).select((Object)candidateState);
+                                editor.getContext().select(candidateState);
               }
               break;
             }
@@ -4641,7 +4641,7 @@ namespace com.renvonix.design.app
       public override void execute()
       {
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         if (selected is TopologyInstance)
         {
           Int32 stateID;
@@ -4649,15 +4649,15 @@ namespace com.renvonix.design.app
           ForwardIterator it;
           stateID = ((TopologyInstance)selected).getStateID();
           myStates = editor.getCurrentDesign().getDesign().getStates();
-          it = ((Container)myStates).start();
-          while (!((InputIterator)it).atEnd())
+          it = myStates.start();
+          while (!it.atEnd())
           {
             IDesignState candidateState;
-            candidateState = (IDesignState)(Object)((java.util.Enumeration)it).nextElement();
+            candidateState = (IDesignState)it.nextElement();
             if (candidateState.getStateID() == stateID)
             {
-              ((EngineeringContext)editor.getContext()).clearSelection();
-              ((EngineeringContext)editor.getContext()).editObject((Object)candidateState, 1 != 0);
+                            editor.getContext().clearSelection();
+                            editor.getContext().editObject(candidateState, 1 != 0);
               break;
             }
           }
@@ -4683,7 +4683,7 @@ namespace com.renvonix.design.app
       {
         IDesignOperation operation;
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         if (selected is TopologyInstance)
         {
           Int32 stateID;
@@ -4691,24 +4691,24 @@ namespace com.renvonix.design.app
           ForwardIterator it;
           stateID = ((TopologyInstance)selected).getStateID();
           myStates = editor.getCurrentDesign().getDesign().getStates();
-          it = ((Container)myStates).start();
-          while (!((InputIterator)it).atEnd())
+          it = myStates.start();
+          while (!it.atEnd())
           {
             IDesignState currState;
-            currState = (IDesignState)(Object)((java.util.Enumeration)it).nextElement();
+            currState = (IDesignState)it.nextElement();
             if (currState.getStateID() == stateID)
             {
               operation = currState.getOperation();
-              if ((Object)operation is ITopologyOperation)
+              if (operation is ITopologyOperation)
               {
                 Sequence origSketches;
                 origSketches = ((ITopologyOperation)(Object)operation).getSketches();
                 // Only the first sketch of the feature is opened. A feature without sketches does
                 // nothing, and in both cases the search stops.
-                if (!((Container)origSketches).isEmpty())
+                if (!origSketches.isEmpty())
                 {
-                  ((EngineeringContext)editor.getContext()).clearSelection();
-                  ((EngineeringContext)editor.getContext()).editObject((Object)origSketches.front(), 1 != 0);
+                                    editor.getContext().clearSelection();
+                                    editor.getContext().editObject(origSketches.front(), 1 != 0);
                 }
                 break;
               }
@@ -4739,9 +4739,9 @@ namespace com.renvonix.design.app
         java.util.Enumeration it;
         Object deletableObject;
         delObj = this.alerter.getDeletableObjects();
-        if ((Object)delObj != null)
+        if (delObj != null)
         {
-          it = ((Container)delObj).elements();
+          it = delObj.elements();
           while (it.hasMoreElements())
           {
             deletableObject = it.nextElement();
@@ -4749,7 +4749,7 @@ namespace com.renvonix.design.app
             // whole delete.
             if (deletableObject is IPrimitive && ((IPrimitive)deletableObject).isHelper())
             {
-              if (FlatMessageBox.show((Form)editor, LString.getLocalizedString("MSG_DELETE_HELPER_PRIMITIVE"), LString.getLocalizedString("MSG_DELETE_CAPTION"), 52) == 7)
+              if (FlatMessageBox.show(editor, LString.getLocalizedString("MSG_DELETE_HELPER_PRIMITIVE"), LString.getLocalizedString("MSG_DELETE_CAPTION"), 52) == 7)
               {
                 return;
               }
@@ -4767,11 +4767,11 @@ namespace com.renvonix.design.app
         if (editor.getContext().getIsDesignBooleanContext())
         {
           deletableObjects = alerter.getDeletableObjects();
-          if ((Object)deletableObjects == null || ((Container)deletableObjects).size() == 0)
+          if (deletableObjects == null || deletableObjects.size() == 0)
           {
             return 0 != 0;
           }
-          java.util.Enumeration objects = ((Container)deletableObjects).elements();
+          java.util.Enumeration objects = deletableObjects.elements();
           while (objects.hasMoreElements())
           {
             Object currObj;
@@ -4784,7 +4784,7 @@ namespace com.renvonix.design.app
             }
           }
         }
-        if (!editor.isSketching() && !((DesignBrowser)editor).getEngineeringContext().isAllowingConcurrentFeatureEdit())
+        if (!editor.isSketching() && !editor.getEngineeringContext().isAllowingConcurrentFeatureEdit())
         {
           available = 0 != 0;
         }
@@ -4792,14 +4792,14 @@ namespace com.renvonix.design.app
         {
           // A collaborator without the baton can only delete a redline they created. This is
           // checked on the first deletable object.
-          if (((DesignBrowser)editor).getEngineeringContext().isCollaborating() && !((DesignBrowser)editor).getEngineeringContext().isBatonHolder())
+          if (editor.getEngineeringContext().isCollaborating() && !editor.getEngineeringContext().isBatonHolder())
           {
             Sequence clColl;
             clColl = alerter.getDeletableObjects();
-            if ((Object)clColl != null && clColl.front() is IRedlineHolder)
+            if (clColl != null && clColl.front() is IRedlineHolder)
             {
               Redline redline;
-              redline = ((IRedlineHolder)(Object)clColl.front()).getRedline();
+              redline = ((IRedlineHolder)clColl.front()).getRedline();
               if (!redline.getCreator().Equals((Object)ClientContext.getSingleton().getUserContext().getUser().getUserName()))
               {
                 return 0 != 0;
@@ -4825,7 +4825,7 @@ namespace com.renvonix.design.app
       public DeleteCommand(DesignEditor editor)
       {
         this.editor = editor;
-        alerter = ((DesignBrowser)editor).getEngineeringContext().getEditAlerter();
+        alerter = editor.getEngineeringContext().getEditAlerter();
       }
     }
 
@@ -4845,7 +4845,7 @@ namespace com.renvonix.design.app
         context = editor.getContext();
         InclusionInstance inclusionToDelete;
         inclusionToDelete = this.getSelectedPartLessInclusion();
-        if ((Object)inclusionToDelete != null)
+        if (inclusionToDelete != null)
         {
           Boolean noteStopChange;
           // noteStopChange is only called when this command started the change, so a change
@@ -4855,8 +4855,8 @@ namespace com.renvonix.design.app
           {
             Sequence objectsToDelete;
             objectsToDelete = new com.fenvovio.jgl.Array();
-            ((Container)objectsToDelete).add((Object)inclusionToDelete.getInclusion());
-            ((IStandardEditHandler)context.getCurrentSession()).deleteObjects((Container)objectsToDelete);
+                        objectsToDelete.add(inclusionToDelete.getInclusion());
+                        context.getCurrentSession().deleteObjects(objectsToDelete);
           }
           finally
           {
@@ -4871,7 +4871,7 @@ namespace com.renvonix.design.app
       public override Boolean isAvailable()
       {
         Boolean available;
-        if (!editor.isInSubMode() && !((EngineeringContext)editor.getContext()).isAllowingConcurrentFeatureEdit())
+        if (!editor.isInSubMode() && !editor.getContext().isAllowingConcurrentFeatureEdit())
         {
           available = 0 != 0;
         }
@@ -4879,7 +4879,7 @@ namespace com.renvonix.design.app
         {
           available = 0 != 0;
         }
-        else if ((Object)this.getSelectedPartLessInclusion() == null)
+        else if (this.getSelectedPartLessInclusion() == null)
         {
           available = 0 != 0;
         }
@@ -4907,15 +4907,15 @@ namespace com.renvonix.design.app
         partLessInclusion = null;
         explorer = editor.getFeatureViewer();
         selTreeNode = explorer.getTree().getSelectedNode();
-        if ((Object)selTreeNode is AdaptedTreeNode)
+        if (selTreeNode is AdaptedTreeNode)
         {
           IAdapter adapter;
           adapter = ((AdaptedTreeNode)(Object)selTreeNode).getAdapter();
-          if ((Object)adapter is TreeAdapter && adapter.getSource() is InclusionInstance)
+          if (adapter is TreeAdapter && adapter.getSource() is InclusionInstance)
           {
             InclusionInstance inclusion;
-            inclusion = (InclusionInstance)(Object)adapter.getSource();
-            if ((Object)inclusion.getIncludedDesign() == null)
+            inclusion = (InclusionInstance)adapter.getSource();
+            if (inclusion.getIncludedDesign() == null)
             {
               partLessInclusion = inclusion;
             }
@@ -4945,8 +4945,8 @@ namespace com.renvonix.design.app
         DesignContext context;
         context = editor.getContext();
         Sequence selectedElements;
-        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
-        if ((Object)selectedElements != null && ((Container)selectedElements).size() > 0)
+        selectedElements = context.getCurrentSelectedElements();
+        if (selectedElements != null && selectedElements.size() > 0)
         {
           Sequence selected;
           Boolean[] containsConsumedSketches;
@@ -4954,17 +4954,17 @@ namespace com.renvonix.design.app
           Boolean suppressAll;
           IDesignSession session;
           Boolean noteStopChange;
-          selected = ((EngineeringContext)context).getCurrentSelectedElements();
+          selected = context.getCurrentSelectedElements();
           containsConsumedSketches = new Boolean[1];
           stSeqs = this.getDesignStatesFromSelection(selected, containsConsumedSketches);
           // The first state decides the direction. isAvailable ensures the states are all
           // suppressed or all unsuppressed.
-          suppressAll = !((ISuppressible)(IDesignState)(Object)stSeqs.front()).isSuppressed();
+          suppressAll = !((IDesignState)stSeqs.front()).isSuppressed();
           session = editor.getCurrentSession();
           noteStopChange = context.noteStartChange();
           try
           {
-            ((IDesignSessionReplicated)session).suppressStates(stSeqs, suppressAll);
+                        session.suppressStates(stSeqs, suppressAll);
           }
           finally
           {
@@ -4981,9 +4981,9 @@ namespace com.renvonix.design.app
         Boolean isSuppressed;
         Object selected;
         IDesignState selState;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         selState = this.getDesignStateFromSelectedObject(selected);
-        isSuppressed = (Object)selState != null && ((ISuppressible)selState).isSuppressed();
+        isSuppressed = selState != null && selState.isSuppressed();
         return isSuppressed;
       }
 
@@ -4997,7 +4997,7 @@ namespace com.renvonix.design.app
         Boolean result;
         Boolean allSuppressed;
         Boolean allUnsuppressed;
-        if (!((EngineeringContext)editor.getContext()).isAllowingConcurrentFeatureEdit())
+        if (!editor.getContext().isAllowingConcurrentFeatureEdit())
         {
           result = 0 != 0;
         }
@@ -5007,12 +5007,12 @@ namespace com.renvonix.design.app
         }
         else
         {
-          selected = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+          selected = editor.getContext().getCurrentSelectedElements();
           containsConsumedSketches = new Boolean[1];
           stSeqs = this.getDesignStatesFromSelection(selected, containsConsumedSketches);
           // Every selected item must map to a state; the sizes are compared to check this.
           // Sketches consumed by a feature are refused.
-          if (((Container)selected).size() != ((Container)stSeqs).size() || containsConsumedSketches[0])
+          if (selected.size() != stSeqs.size() || containsConsumedSketches[0])
           {
             result = 0 != 0;
           }
@@ -5020,15 +5020,15 @@ namespace com.renvonix.design.app
           {
             allSuppressed = 1 != 0;
             allUnsuppressed = 1 != 0;
-            fit = ((Container)stSeqs).start();
-            while (((java.util.Enumeration)fit).hasMoreElements())
+            fit = stSeqs.start();
+            while (fit.hasMoreElements())
             {
-              state = (IDesignState)(Object)((InputIterator)fit).get();
+              state = (IDesignState)fit.get();
               if (!state.canSuppress())
               {
                 return 0 != 0;
               }
-              if (((ISuppressible)state).isSuppressed())
+              if (state.isSuppressed())
               {
                 allUnsuppressed = 0 != 0;
               }
@@ -5049,9 +5049,9 @@ namespace com.renvonix.design.app
         Boolean result;
         Object selected;
         IDesignState selState;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         selState = this.getDesignStateFromSelectedObject(selected);
-        if ((Object)selState != null)
+        if (selState != null)
         {
           result = 1 != 0;
         }
@@ -5073,22 +5073,22 @@ namespace com.renvonix.design.app
         Sequence origStates;
         origStates = new com.fenvovio.jgl.Array();
         ForwardIterator it;
-        it = ((Container)selectedItems).start();
-        while (((java.util.Enumeration)it).hasMoreElements())
+        it = selectedItems.start();
+        while (it.hasMoreElements())
         {
           Object item;
-          item = ((InputIterator)it).get();
+          item = it.get();
           if (item is IDesignState)
           {
-            ((Container)origStates).add(item);
+                        origStates.add(item);
           }
           else if (item is ReferenceGeometryInstance)
           {
             DesignInstance owner;
-            owner = ((MatingInstance)(ReferenceGeometryInstance)item).getOwner();
+            owner = ((ReferenceGeometryInstance)item).getOwner();
             if (owner.isCurrent())
             {
-              ((Container)origStates).add((Object)((ReferenceGeometryInstance)item).getDesignState());
+                            origStates.add(((ReferenceGeometryInstance)item).getDesignState());
             }
           }
           else if (item is SurfaceInstance)
@@ -5097,11 +5097,11 @@ namespace com.renvonix.design.app
             DesignInstance surfParentOwner;
             IDesignState surfaceState;
             surfaceInstance = (SurfaceInstance)item;
-            surfParentOwner = ((MatingInstance)surfaceInstance).getOwner();
+            surfParentOwner = surfaceInstance.getOwner();
             if (surfParentOwner.isCurrent())
             {
-              surfaceState = ((DesignInstance)((TopologyInstance)surfaceInstance).getPart()).getDesign().findDesignSurfaceState(surfaceInstance.getDesignSurface());
-              ((Container)origStates).add((Object)surfaceState);
+              surfaceState = surfaceInstance.getPart().getDesign().findDesignSurfaceState(surfaceInstance.getDesignSurface());
+                            origStates.add(surfaceState);
             }
           }
           if (item is IDesignSketch)
@@ -5110,8 +5110,8 @@ namespace com.renvonix.design.app
             IDesignState unSupSt;
             unSupOp = ((IDesignSketch)item).getOperation();
             unSupSt = unSupOp.getState();
-            ((Container)origStates).add((Object)unSupSt);
-            if (!((Object)unSupOp is IDefineSketchOperation))
+                        origStates.add(unSupSt);
+            if (!(unSupOp is IDefineSketchOperation))
             {
               containsConsumedSketches[0] = 1 != 0;
             }
@@ -5122,8 +5122,8 @@ namespace com.renvonix.design.app
             IDesignState unSupXYZSt;
             unSupXYZOp = ((com.renvonix.design.sketchXYZ.IDesignSketchXYZ)item).getOperation();
             unSupXYZSt = unSupXYZOp.getState();
-            ((Container)origStates).add((Object)unSupXYZSt);
-            if (!((Object)unSupXYZOp is IDefineSketchXYZOperation))
+                        origStates.add(unSupXYZSt);
+            if (!(unSupXYZOp is IDefineSketchXYZOperation))
             {
               containsConsumedSketches[0] = 1 != 0;
             }
@@ -5146,17 +5146,17 @@ namespace com.renvonix.design.app
         }
         else if (selectedObject is IDesignSketch)
         {
-          ds = ((IDesignOperation)((IDesignSketch)selectedObject).getOperation()).getState();
+          ds = ((IDesignSketch)selectedObject).getOperation().getState();
         }
         else if (selectedObject is com.renvonix.design.sketchXYZ.IDesignSketchXYZ)
         {
-          ds = ((IDesignOperation)((com.renvonix.design.sketchXYZ.IDesignSketchXYZ)selectedObject).getOperation()).getState();
+          ds = ((com.renvonix.design.sketchXYZ.IDesignSketchXYZ)selectedObject).getOperation().getState();
         }
         else if (selectedObject is SurfaceInstance)
         {
           SurfaceInstance surfaceInstance;
           surfaceInstance = (SurfaceInstance)selectedObject;
-          ds = ((DesignInstance)((TopologyInstance)surfaceInstance).getPart()).getDesign().findDesignSurfaceState(surfaceInstance.getDesignSurface());
+          ds = surfaceInstance.getPart().getDesign().findDesignSurfaceState(surfaceInstance.getDesignSurface());
         }
         else
         {
@@ -5185,14 +5185,14 @@ namespace com.renvonix.design.app
         DesignContext context;
         context = editor.getContext();
         Sequence selectedElements;
-        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
-        if ((Object)selectedElements != null && ((Container)selectedElements).size() > 0)
+        selectedElements = context.getCurrentSelectedElements();
+        if (selectedElements != null && selectedElements.size() > 0)
         {
           Sequence selected;
           Sequence nodesToExplode;
           IDesignSession session;
           Boolean noteStopChange;
-          selected = ((EngineeringContext)context).getCurrentSelectedElements();
+          selected = context.getCurrentSelectedElements();
           nodesToExplode = this.getDesignStatesFromSelection(selected);
           session = editor.getCurrentSession();
           noteStopChange = context.noteStartChange();
@@ -5217,11 +5217,11 @@ namespace com.renvonix.design.app
         Sequence selected;
         Boolean result;
         context = editor.getContext();
-        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        selectedElements = context.getCurrentSelectedElements();
         selected = this.getDesignStatesFromSelection(selectedElements);
         // Only states that have child states can be exploded. Any other selected item disables the
         // command.
-        if (((Container)selectedElements).size() != ((Container)selected).size())
+        if (selectedElements.size() != selected.size())
         {
           result = 0 != 0;
         }
@@ -5242,14 +5242,14 @@ namespace com.renvonix.design.app
         Sequence origStates;
         origStates = new com.fenvovio.jgl.Array();
         ForwardIterator it;
-        it = ((Container)selectedItems).start();
-        while (((java.util.Enumeration)it).hasMoreElements())
+        it = selectedItems.start();
+        while (it.hasMoreElements())
         {
           Object item;
-          item = ((InputIterator)it).get();
+          item = it.get();
           if (item is IDesignState && ((IDesignState)item).hasChildStates())
           {
-            ((Container)origStates).add(item);
+                        origStates.add(item);
           }
           it.advance();
         }
@@ -5338,7 +5338,7 @@ namespace com.renvonix.design.app
         {
           ddb = editor.getFeatureViewer();
           selectedTreeNode = ddb.getTree().getSelectedNode();
-          if ((Object)selectedTreeNode is AdaptedTreeNode)
+          if (selectedTreeNode is AdaptedTreeNode)
           {
             Object adapterSource;
             adapterSource = ((AdaptedTreeNode)(Object)selectedTreeNode).getAdapter().getSource();
@@ -5399,17 +5399,17 @@ namespace com.renvonix.design.app
         visitedComponents = new com.fenvovio.jgl.HashSet();
         IDesignSession session;
         session = context.getCurrentSession();
-        ((IEngineeringSessionReplicated)session).startChangingSession();
+                session.startChangingSession();
         try
         {
           Sequence selectedElements;
           ForwardIterator it;
-          selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
-          it = ((Container)selectedElements).start();
-          while (((java.util.Enumeration)it).hasMoreElements())
+          selectedElements = context.getCurrentSelectedElements();
+          it = selectedElements.start();
+          while (it.hasMoreElements())
           {
             Object activeConfigCandidate;
-            activeConfigCandidate = ((java.util.Enumeration)it).nextElement();
+            activeConfigCandidate = it.nextElement();
             if (activeConfigCandidate is DesignConfigurationInstance)
             {
               IDesignInclusion owningInclusion;
@@ -5420,7 +5420,7 @@ namespace com.renvonix.design.app
                 newConfig = ((DesignConfigurationInstance)activeConfigCandidate).getDesignConfiguration();
                 editor.getActiveSceneViewer().activateDefaultListener();
                 session = context.getCurrentSession();
-                ((IDesignSessionReplicated)session).setActiveDesignConfiguration(newConfig);
+                                session.setActiveDesignConfiguration(newConfig);
                 editor.displayMissingConfigurationWarning(session, owningInclusion);
                 return;
               }
@@ -5430,20 +5430,20 @@ namespace com.renvonix.design.app
               componentConfig = ((DesignConfigurationInstance)activeConfigCandidate).getDesignConfiguration();
               configId = componentConfig.getId();
               tempOwningInclusion = ((DesignConfigurationInstance)activeConfigCandidate).getDesignInstance().getOwner();
-              if ((Object)tempOwningInclusion != null && visitedComponents.get((Object)tempOwningInclusion) == null)
+              if (tempOwningInclusion != null && visitedComponents.get(tempOwningInclusion) == null)
               {
                 owningInclusion = tempOwningInclusion.getInclusion();
-                ((IDesignSessionReplicated)session).setComponentConfiguration(owningInclusion, configId);
-                visitedComponents.add((Object)tempOwningInclusion);
+                                session.setComponentConfiguration(owningInclusion, configId);
+                visitedComponents.add(tempOwningInclusion);
               }
               editor.displayMissingConfigurationWarning(session, owningInclusion);
-              ((Notable)editor.getChangeAlerter()).noteChanges();
+                            editor.getChangeAlerter().noteChanges();
             }
           }
         }
         finally
         {
-          ((IEngineeringSessionReplicated)session).stopChangingSession();
+                    session.stopChangingSession();
         }
       }
 
@@ -5459,18 +5459,18 @@ namespace com.renvonix.design.app
         {
           context = editor.getContext();
           Sequence selectedElements;
-          selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          selectedElements = context.getCurrentSelectedElements();
           ForwardIterator it;
-          it = ((Container)selectedElements).start();
-          while (((java.util.Enumeration)it).hasMoreElements())
+          it = selectedElements.start();
+          while (it.hasMoreElements())
           {
             Object selectedObject;
-            selectedObject = ((java.util.Enumeration)it).nextElement();
+            selectedObject = it.nextElement();
             if (selectedObject is DesignConfigurationInstance && !((DesignConfigurationInstance)selectedObject).isActive())
             {
               // The first inactive configuration in the selection decides. Collaborators without
               // the baton are refused.
-              if (((EngineeringContext)context).isCollaborating() && !((EngineeringContext)context).isBatonHolder())
+              if (context.isCollaborating() && !context.isBatonHolder())
               {
                 return 0 != 0;
               }
@@ -5488,14 +5488,14 @@ namespace com.renvonix.design.app
         DesignContext context;
         Object element;
         context = editor.getContext();
-        if ((Object)context.getCurrentSession().getCurrentAssemblyExplodedViewSession() == null)
+        if (context.getCurrentSession().getCurrentAssemblyExplodedViewSession() == null)
         {
           required = 1 != 0;
         }
         else
         {
           // front on an empty selection is not guarded here.
-          element = ((EngineeringContext)context).getCurrentSelectedElements().front();
+          element = context.getCurrentSelectedElements().front();
           required = element is DesignConfigurationInstance && ((DesignConfigurationInstance)element).getDesignInstance().isCurrent();
         }
         return required;
@@ -5526,25 +5526,25 @@ namespace com.renvonix.design.app
         IDesignConfiguration selectedDesignConfiguration;
         IDesignSession session;
         context = editor.getContext();
-        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        selectedElements = context.getCurrentSelectedElements();
         selectedConfigs = new com.fenvovio.jgl.Array();
-        it = ((Container)selectedElements).start();
-        while (((java.util.Enumeration)it).hasMoreElements())
+        it = selectedElements.start();
+        while (it.hasMoreElements())
         {
-          selectedElement = ((InputIterator)it).get();
+          selectedElement = it.get();
           if (selectedElement is DesignConfigurationInstance)
           {
             selectedDesignConfiguration = ((DesignConfigurationInstance)selectedElement).getDesignConfiguration();
-            if ((Object)selectedDesignConfiguration != null)
+            if (selectedDesignConfiguration != null)
             {
-              ((Container)selectedConfigs).add((Object)selectedDesignConfiguration);
+                            selectedConfigs.add(selectedDesignConfiguration);
             }
           }
           it.advance();
         }
         session = context.getCurrentSession();
-        session.lockConfiguration((Object)selectedConfigs);
-        ((Notable)editor.getChangeAlerter()).noteChanges();
+        session.lockConfiguration(selectedConfigs);
+                editor.getChangeAlerter().noteChanges();
       }
 
       public override Boolean isRequired()
@@ -5555,11 +5555,11 @@ namespace com.renvonix.design.app
         Object element;
         IDesignConfiguration config;
         context = editor.getContext();
-        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
-        fit = ((Container)selectedElements).start();
-        while (((java.util.Enumeration)fit).hasMoreElements())
+        selectedElements = context.getCurrentSelectedElements();
+        fit = selectedElements.start();
+        while (fit.hasMoreElements())
         {
-          element = ((InputIterator)fit).get();
+          element = fit.get();
           if (element is DesignConfigurationInstance)
           {
             if (((DesignConfigurationInstance)element).getDesignInstance().isCurrent())
@@ -5625,25 +5625,25 @@ namespace com.renvonix.design.app
         IDesignConfiguration selectedDesignConfiguration;
         IDesignSession session;
         context = editor.getContext();
-        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        selectedElements = context.getCurrentSelectedElements();
         selectedConfigs = new com.fenvovio.jgl.Array();
-        it = ((Container)selectedElements).start();
-        while (((java.util.Enumeration)it).hasMoreElements())
+        it = selectedElements.start();
+        while (it.hasMoreElements())
         {
-          selectedElement = ((InputIterator)it).get();
+          selectedElement = it.get();
           if (selectedElement is DesignConfigurationInstance)
           {
             selectedDesignConfiguration = ((DesignConfigurationInstance)selectedElement).getDesignConfiguration();
-            if ((Object)selectedDesignConfiguration != null)
+            if (selectedDesignConfiguration != null)
             {
-              ((Container)selectedConfigs).add((Object)selectedDesignConfiguration);
+                            selectedConfigs.add(selectedDesignConfiguration);
             }
           }
           it.advance();
         }
         session = context.getCurrentSession();
-        session.unlockConfiguration((Object)selectedConfigs);
-        ((Notable)editor.getChangeAlerter()).noteChanges();
+        session.unlockConfiguration(selectedConfigs);
+                editor.getChangeAlerter().noteChanges();
       }
 
       public override Boolean isRequired()
@@ -5654,11 +5654,11 @@ namespace com.renvonix.design.app
         Object element;
         IDesignConfiguration config;
         context = editor.getContext();
-        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
-        fit = ((Container)selectedElements).start();
-        while (((java.util.Enumeration)fit).hasMoreElements())
+        selectedElements = context.getCurrentSelectedElements();
+        fit = selectedElements.start();
+        while (fit.hasMoreElements())
         {
-          element = ((InputIterator)fit).get();
+          element = fit.get();
           if (element is DesignConfigurationInstance)
           {
             if (((DesignConfigurationInstance)element).getDesignInstance().isCurrent())
@@ -5717,37 +5717,37 @@ namespace com.renvonix.design.app
       {
         Sequence selectedElements;
         IDesignSession session;
-        selectedElements = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+        selectedElements = editor.getContext().getCurrentSelectedElements();
         session = editor.getContext().getCurrentSession();
-        ((IEngineeringSessionReplicated)session).noteStartChange();
-        ((IEngineeringSessionReplicated)session).startChangingSession();
+                session.noteStartChange();
+                session.startChangingSession();
         try
         {
           Sequence suppressParents;
           ForwardIterator fit;
           suppressParents = new com.fenvovio.jgl.Array();
-          fit = ((Container)selectedElements).start();
-          while (!((InputIterator)fit).atEnd())
+          fit = selectedElements.start();
+          while (!fit.atEnd())
           {
             ISuppressible sa;
             Object sel;
-            sel = ((java.util.Enumeration)fit).nextElement();
+            sel = fit.nextElement();
             sel = this.preprocessObject(sel);
             if (sel is ISuppressible)
             {
               sa = (ISuppressible)sel;
-              ((Container)suppressParents).add((Object)sa);
+                            suppressParents.add(sa);
             }
           }
           Boolean suppress;
           // The first suppressible item decides the direction. isAvailable ensures they all match.
-          suppress = !((ISuppressible)(Object)suppressParents.front()).isSuppressed();
-          ((IDesignSessionReplicated)session).suppressObjects(suppressParents, suppress);
+          suppress = !((ISuppressible)suppressParents.front()).isSuppressed();
+                    session.suppressObjects(suppressParents, suppress);
         }
         finally
         {
-          ((IEngineeringSessionReplicated)session).stopChangingSession();
-          ((IEngineeringSessionReplicated)session).noteStopChange();
+                    session.stopChangingSession();
+                    session.noteStopChange();
         }
       }
 
@@ -5755,7 +5755,7 @@ namespace com.renvonix.design.app
       {
         Boolean isSuppressed;
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         selected = this.preprocessObject(selected);
         isSuppressed = selected is ISuppressible && ((ISuppressible)selected).isSuppressed();
         return isSuppressed;
@@ -5772,31 +5772,31 @@ namespace com.renvonix.design.app
         ForwardIterator suppFIt;
         Object suppSel;
         Boolean result;
-        if (!((EngineeringContext)editor.getContext()).isAllowingConcurrentFeatureEdit())
+        if (!editor.getContext().isAllowingConcurrentFeatureEdit())
         {
           result = 0 != 0;
         }
         else
         {
-          selectedElements = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+          selectedElements = editor.getContext().getCurrentSelectedElements();
           suppressParents = new com.fenvovio.jgl.Array();
-          fit = ((Container)selectedElements).start();
-          while (!((InputIterator)fit).atEnd())
+          fit = selectedElements.start();
+          while (!fit.atEnd())
           {
-            sel = ((java.util.Enumeration)fit).nextElement();
+            sel = fit.nextElement();
             if (!this.isTopLevelObject(sel))
             {
               return 0 != 0;
             }
             sel = this.preprocessObject(sel);
-            ((Container)suppressParents).add(sel);
+                        suppressParents.add(sel);
           }
           allUnsuppressed = 1 != 0;
           allSuppressed = 1 != 0;
-          suppFIt = ((Container)suppressParents).start();
-          while ((allUnsuppressed || allSuppressed) && !((InputIterator)suppFIt).atEnd())
+          suppFIt = suppressParents.start();
+          while ((allUnsuppressed || allSuppressed) && !suppFIt.atEnd())
           {
-            suppSel = ((java.util.Enumeration)suppFIt).nextElement();
+            suppSel = suppFIt.nextElement();
             if (!(suppSel is ISuppressible))
             {
               return 0 != 0;
@@ -5819,7 +5819,7 @@ namespace com.renvonix.design.app
       {
         Boolean result;
         Object selected;
-        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = editor.getContext().getCurrentFirstSelectedElement();
         selected = this.preprocessObject(selected);
         result = selected is ISuppressible;
         return result;
@@ -5833,15 +5833,15 @@ namespace com.renvonix.design.app
       {
         if (inputObject is TopologyInstance)
         {
-          inputObject = ((MatingInstance)(TopologyInstance)inputObject).getOwner();
+          inputObject = ((TopologyInstance)inputObject).getOwner();
         }
         if (inputObject is DesignInstance)
         {
-          if ((Object)((DesignInstance)inputObject).getOwner() == null)
+          if (((DesignInstance)inputObject).getOwner() == null)
           {
             return 0 != 0;
           }
-          if (!((DesignInstance)((DesignInstance)inputObject).getOwner().getOwner()).isCurrent())
+          if (!((DesignInstance)inputObject).getOwner().getOwner().isCurrent())
           {
             return 0 != 0;
           }
@@ -5852,11 +5852,11 @@ namespace com.renvonix.design.app
         }
         else if (inputObject is InclusionInstance)
         {
-          if (!((DesignInstance)((InclusionInstance)inputObject).getOwner()).isCurrent())
+          if (!((InclusionInstance)inputObject).getOwner().isCurrent())
           {
             return 0 != 0;
           }
-          if ((Object)((InclusionInstance)inputObject).getIncludedDesign() == null)
+          if (((InclusionInstance)inputObject).getIncludedDesign() == null)
           {
             return 0 != 0;
           }
@@ -5885,7 +5885,7 @@ namespace com.renvonix.design.app
         }
         else if (inputObject is DesignInstance)
         {
-          if ((Object)((DesignInstance)inputObject).getOwner() != null)
+          if (((DesignInstance)inputObject).getOwner() != null)
           {
             pOb = ((DesignInstance)inputObject).getOwner().getInclusion();
           }
@@ -5897,8 +5897,8 @@ namespace com.renvonix.design.app
         else if (inputObject is TopologyInstance)
         {
           DesignInstance execDesign;
-          execDesign = ((MatingInstance)(TopologyInstance)inputObject).getOwner();
-          if ((Object)execDesign.getOwner() != null)
+          execDesign = ((TopologyInstance)inputObject).getOwner();
+          if (execDesign.getOwner() != null)
           {
             pOb = execDesign.getOwner().getInclusion();
           }
@@ -5932,10 +5932,10 @@ namespace com.renvonix.design.app
       {
         member = ((TopologyInstance)selectedObject).getPart().getMember();
       }
-      if ((Object)member != null)
+      if (member != null)
       {
         IDesignInclusion inclusionCheck;
-        inclusionCheck = ((IMember)member).getInclusion();
+        inclusionCheck = member.getInclusion();
         // getInclusion is assumed non-null here.
         if (inclusionCheck.isBlankPart())
         {
@@ -5959,7 +5959,7 @@ namespace com.renvonix.design.app
       else
       {
         Object selection;
-        selection = ((EngineeringContext)editorIn.getContext()).getCurrentFirstSelectedElement();
+        selection = editorIn.getContext().getCurrentFirstSelectedElement();
         DesignInstance selectedDesign;
         selectedDesign = null;
         if (selection is DesignInstance)
@@ -5970,17 +5970,17 @@ namespace com.renvonix.design.app
         {
           selectedDesign = ((TopologyInstance)selection).getPart();
         }
-        if ((Object)selectedDesign != null)
+        if (selectedDesign != null)
         {
           InclusionInstance inclusion;
           inclusion = selectedDesign.getOwner();
-          if ((Object)inclusion != null)
+          if (inclusion != null)
           {
             InclusionInstance rootInclusionOfSelectedDesign;
             rootInclusionOfSelectedDesign = inclusion.getRoot();
-            if ((Object)rootInclusionOfSelectedDesign != null)
+            if (rootInclusionOfSelectedDesign != null)
             {
-              return (Object)rootInclusionOfSelectedDesign.getOwner() != (Object)editorIn.getCurrentDesign();
+              return rootInclusionOfSelectedDesign.getOwner() != editorIn.getCurrentDesign();
             }
           }
         }

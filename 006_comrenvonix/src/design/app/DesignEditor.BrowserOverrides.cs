@@ -1125,7 +1125,7 @@ public partial class DesignEditor :
   if (designInstance is AssemblyInstance)
   {
    AssemblyInstance assemblyInstance = (AssemblyInstance)designInstance;
-   IDesignAssembly design = (IDesignAssembly)((com.renvonix.design.client.DesignInstance)assemblyInstance).getDesign();
+   IDesignAssembly design = (IDesignAssembly)assemblyInstance.getDesign();
    Sequence inclusions = design.getInclusions();
 
    StringBuffer conversionLogBuffer = null;
@@ -1229,7 +1229,7 @@ public partial class DesignEditor :
    sectionView = null;
   }
 
-  ((IDesignSessionReplicated)getContext().getCurrentSession()).setCurrentSectionView(sectionView);
+            getContext().getCurrentSession().setCurrentSectionView(sectionView);
  }
 
  private void activateConfiguration(DesignConfigurationInstance configInstance, IDesignConfiguration configuration)
@@ -1247,14 +1247,14 @@ public partial class DesignEditor :
   if (configInstance.getDesignInstance().isCurrent())
   {
    getActiveSceneViewer().activateDefaultListener();
-   ((IDesignSessionReplicated)session).setActiveDesignConfiguration(configuration);
+                session.setActiveDesignConfiguration(configuration);
   }
   else
   {
    if (assemblyExplodeViewAssembly)
     return;
    inclusion = configInstance.getDesignInstance().getInclusion();
-   ((IDesignSessionReplicated)session).setComponentConfiguration(inclusion, configuration.getId());
+                session.setComponentConfiguration(inclusion, configuration.getId());
   }
 
   // The inclusion is null for the current design, so the warning then covers the session as a

@@ -53,7 +53,7 @@ namespace com.renvonix.design.app {
 			/// Activates the opened configuration in the editor.
 			/// </summary>
 			public virtual void execute(object instance, object argument) {
-				com.renvonix.net.collaboration.CollaborationContext collaborationContext = ((com.renvonix.collaboration.ui.CollaborationBrowser)editor).getCollaborationContext();
+				com.renvonix.net.collaboration.CollaborationContext collaborationContext = editor.getCollaborationContext();
 				// A configuration is switched only when there is no collaboration session or this
 				// client holds the baton; otherwise the open request is dropped silently.
 				if (collaborationContext == null || collaborationContext.isBatonHolder()) {
@@ -88,9 +88,9 @@ namespace com.renvonix.design.app {
 				// does not keep reacting to picks while the mate's operation is edited.
 				com.renvonix.ui.directX.GeometryListener currentListener = editor.getActiveSceneViewer().getCurrentListener();
 				if (currentListener is AutoAssemblyListener) {
-					((com.renvonix.ui.directX.GeometryListener) currentListener).deactivate();
+                    currentListener.deactivate();
 				}
-				context.editObject(((IMating) mating).getOperation(), java.lang.Boolean.TRUE.Equals(argument));
+				context.editObject(mating.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
 			}
 			public MatingEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
@@ -113,9 +113,9 @@ namespace com.renvonix.design.app {
 				context.clearSelection();
 				com.renvonix.ui.directX.GeometryListener currentListener = editor.getActiveSceneViewer().getCurrentListener();
 				if (currentListener is AutoAssemblyListener) {
-					((com.renvonix.ui.directX.GeometryListener) currentListener).deactivate();
+                    currentListener.deactivate();
 				}
-				context.editObject(((IMating) mating).getOperation(), java.lang.Boolean.TRUE.Equals(argument));
+				context.editObject(mating.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
 			}
 			public PatternMatingEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
@@ -136,7 +136,7 @@ namespace com.renvonix.design.app {
 			public virtual void execute(object instance, object argument) {
 				IInterDesignMating mating = (IInterDesignMating) instance;
 				context.clearSelection();
-				FlatMessageBox.show((com.ms.wfc.ui.Form) null, com.renvonix.executive.locale.LString.getLocalizedString("MSG_INTERDESIGN_MATING_MODIFY_WARNING"), com.renvonix.executive.locale.LString.getLocalizedString("INFORMATION"), 64);
+				FlatMessageBox.show(null, com.renvonix.executive.locale.LString.getLocalizedString("MSG_INTERDESIGN_MATING_MODIFY_WARNING"), com.renvonix.executive.locale.LString.getLocalizedString("INFORMATION"), 64);
 			}
 			public InterDesignMatingEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
@@ -158,12 +158,12 @@ namespace com.renvonix.design.app {
 				IDesignState designState = (IDesignState) instance;
 				IDesignOperation operation = designState.getOperation();
 				if (operation is IDesignGeometryOperation) {
-					context.editObject((object) ((IDesignGeometryOperation) ((IDesignOperation) operation)).getGeometry(), java.lang.Boolean.TRUE.Equals(argument));
+					context.editObject(((IDesignGeometryOperation)operation).getGeometry(), java.lang.Boolean.TRUE.Equals(argument));
 				}
 				else if (designState.isChildState()) {
 					IDesignState parent = designState.getParent();
 					if (!parent.isCurrent()) {
-						((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(parent);
+                        context.getCurrentSession().setCurrentState(parent);
 					}
 					IDesignOperation parentOperation = parent.getOperation();
 					context.editChildState(operation, parentOperation);
@@ -172,7 +172,7 @@ namespace com.renvonix.design.app {
 					// The session is moved to this state before editing so the edit applies at
 					// that point in the history.
 					if (!designState.isCurrent()) {
-						((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(designState);
+                        context.getCurrentSession().setCurrentState(designState);
 					}
 					context.editObject(operation, java.lang.Boolean.TRUE.Equals(argument));
 				}
@@ -199,10 +199,10 @@ namespace com.renvonix.design.app {
 					state = DesignEditor.getRollbackDesignStateForSketch(sketch);
 				}
 				else {
-					state = ((IDesignOperation) sketch.getOperation()).getState();
+					state = sketch.getOperation().getState();
 				}
 				if (!state.isCurrent()) {
-					((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(state);
+                    context.getCurrentSession().setCurrentState(state);
 				}
 				// The sketch must be selected before SELECT_SKETCH runs, since the command opens
 				// the selected sketch; setQueryEdit(false) runs it without asking the user first.
@@ -234,10 +234,10 @@ namespace com.renvonix.design.app {
 					state = DesignEditor.getRollbackDesignStateForSketch(designSketchXYZ);
 				}
 				else {
-					state = ((IDesignOperation) designSketchXYZ.getOperation()).getState();
+					state = designSketchXYZ.getOperation().getState();
 				}
 				if (!state.isCurrent()) {
-					((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(state);
+                    context.getCurrentSession().setCurrentState(state);
 				}
 				if (java.lang.Boolean.TRUE.Equals(argument)) {
 					context.select(instance);
@@ -279,12 +279,12 @@ namespace com.renvonix.design.app {
 				// Only associated planes are edited, through the operation of the state that
 				// created them; other planes are ignored.
 				if (designPlane is IDesignAssociatedPlane) {
-					IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState((IDesignReferenceGeometry) designPlane);
+					IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState(designPlane);
 					// The state is selected and made current before its operation is opened for
 					// editing.
 					context.select(designState);
 					if (!designState.isCurrent()) {
-						((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(designState);
+                        context.getCurrentSession().setCurrentState(designState);
 					}
 					context.editObject(designState.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
 				}
@@ -326,7 +326,7 @@ namespace com.renvonix.design.app {
 				/// SketchAxisSpecificationMediator. Always returns null.
 				/// </summary>
 				public virtual object execute(object axis, object mediator) {
-					((com.renvonix.engineering.client.SketchGeometrySpecificationMediator) ((com.renvonix.engineering.client.SketchAxisSpecificationMediator) mediator)).setCurrentGeometry((IDesignAssociatedGeometry) axis);
+					((com.renvonix.engineering.client.SketchAxisSpecificationMediator)mediator).setCurrentGeometry((IDesignAssociatedGeometry) axis);
 					return null;
 				}
 				public SetCurrentAxisFunction(DesignEditor.AxisEditingConnector owner) : base() {
@@ -344,8 +344,8 @@ namespace com.renvonix.design.app {
 					// The sketch-driven path needs both a sketch geometry producer and argument
 					// equal to Boolean.TRUE; any other argument, including null, falls through to
 					// editing the reference geometry's own operation.
-					if (((IDesignAssociatedGeometry) designAssociatedAxis).getGeometryProducer() is ISketchGeometryProducer && java.lang.Boolean.TRUE.Equals(argument)) {
-						ISketchGeometryProducer sketchGeometryProducer = (ISketchGeometryProducer) ((IDesignAssociatedGeometry) designAssociatedAxis).getGeometryProducer();
+					if (designAssociatedAxis.getGeometryProducer() is ISketchGeometryProducer && java.lang.Boolean.TRUE.Equals(argument)) {
+						ISketchGeometryProducer sketchGeometryProducer = (ISketchGeometryProducer)designAssociatedAxis.getGeometryProducer();
 						IDesignSketch sketch = sketchGeometryProducer.getSketch();
 						// The rollback and selection happen only when the sketch belongs to the
 						// current design; a sketch from another design still opens the
@@ -353,11 +353,11 @@ namespace com.renvonix.design.app {
 						if (context.getCurrentDesign().hasSketch(sketch)) {
 							IDesignState state = DesignEditor.getRollbackDesignStateForSketch(sketch);
 							if (!state.isCurrent()) {
-								((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(state);
+                                context.getCurrentSession().setCurrentState(state);
 							}
 							context.select(sketch);
 						}
-						new com.renvonix.engineering.app.SketchPluginCommand((com.renvonix.engineering.app.EngineeringBrowser) editor, java.lang.Class.FromType(typeof(com.renvonix.engineering.app.SketchAxisSpecificationPlugin)), false).execute();
+						new com.renvonix.engineering.app.SketchPluginCommand(editor, java.lang.Class.FromType(typeof(com.renvonix.engineering.app.SketchAxisSpecificationPlugin)), false).execute();
 						com.renvonix.engineering.app.SketchAxisSpecificationPage.show(editor, editor.getBlockListener(), editor.getBlockDefinitionContext());
 						if (DesignEditor.isWin9x) {
 							// On Windows 9x only, pumps pending messages limited to the registered
@@ -367,13 +367,13 @@ namespace com.renvonix.design.app {
 							int tipOffMessage = User32.RegisterWindowMessage("UIThreadNegotiator.TipOff");
 							com.ms.wfc.app.Application.doEvents(tipOffMessage, tipOffMessage);
 						}
-						((DesignBrowser) editor).getEngineeringContext().getUpdateThreadBroker().executeAsync((object)null, new DesignEditor.AxisEditingConnector.SetCurrentAxisFunction(this), designAssociatedAxis, editor.getBlockDefinitionContext().getAxisSpecificationMediator());
+                        editor.getEngineeringContext().getUpdateThreadBroker().executeAsync(null, new DesignEditor.AxisEditingConnector.SetCurrentAxisFunction(this), designAssociatedAxis, editor.getBlockDefinitionContext().getAxisSpecificationMediator());
 					}
 					else {
-						IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState((IDesignReferenceGeometry) designAssociatedAxis);
+						IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState(designAssociatedAxis);
 						context.select(designState);
 						if (!designState.isCurrent()) {
-							((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(designState);
+                            context.getCurrentSession().setCurrentState(designState);
 						}
 						context.editObject(designState.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
 					}
@@ -416,17 +416,17 @@ namespace com.renvonix.design.app {
 					// Only a sketch-produced point opened with argument TRUE goes to the sketch
 					// point specification page; all other associated points edit their reference
 					// geometry state.
-					if (((IDesignAssociatedGeometry) designAssociatedPoint).getGeometryProducer() is ISketchGeometryProducer && java.lang.Boolean.TRUE.Equals(argument)) {
-						ISketchGeometryProducer sketchGeometryProducer = (ISketchGeometryProducer) ((IDesignAssociatedGeometry) designAssociatedPoint).getGeometryProducer();
+					if (designAssociatedPoint.getGeometryProducer() is ISketchGeometryProducer && java.lang.Boolean.TRUE.Equals(argument)) {
+						ISketchGeometryProducer sketchGeometryProducer = (ISketchGeometryProducer)designAssociatedPoint.getGeometryProducer();
 						IDesignSketch sketch = sketchGeometryProducer.getSketch();
 						if (context.getCurrentDesign().hasSketch(sketch)) {
 							IDesignState state = DesignEditor.getRollbackDesignStateForSketch(sketch);
 							if (!state.isCurrent()) {
-								((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(state);
+                                context.getCurrentSession().setCurrentState(state);
 							}
 							context.select(sketch);
 						}
-						new com.renvonix.engineering.app.SketchPluginCommand((com.renvonix.engineering.app.EngineeringBrowser) editor, java.lang.Class.FromType(typeof(com.renvonix.engineering.app.SketchPointSpecificationPlugin)), false).execute();
+						new com.renvonix.engineering.app.SketchPluginCommand(editor, java.lang.Class.FromType(typeof(com.renvonix.engineering.app.SketchPointSpecificationPlugin)), false).execute();
 						com.renvonix.engineering.app.SketchPointSpecificationPage.show(editor, editor.getBlockListener(), editor.getBlockDefinitionContext());
 						if (DesignEditor.isWin9x) {
 							// Same Windows 9x message pump as the axis handler, done before the
@@ -434,13 +434,13 @@ namespace com.renvonix.design.app {
 							int tipOffMessage = User32.RegisterWindowMessage("UIThreadNegotiator.TipOff");
 							com.ms.wfc.app.Application.doEvents(tipOffMessage, tipOffMessage);
 						}
-						((DesignBrowser) editor).getEngineeringContext().getUpdateThreadBroker().executeAsync((object)null, new DesignEditor.PointEditingConnector.SetCurrentPointFunction(this), designAssociatedPoint, editor.getBlockDefinitionContext().getPointSpecificationMediator());
+                        editor.getEngineeringContext().getUpdateThreadBroker().executeAsync(null, new DesignEditor.PointEditingConnector.SetCurrentPointFunction(this), designAssociatedPoint, editor.getBlockDefinitionContext().getPointSpecificationMediator());
 					}
 					else {
-						IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState((IDesignReferenceGeometry) designAssociatedPoint);
+						IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState(designAssociatedPoint);
 						context.select(designState);
 						if (!designState.isCurrent()) {
-							((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(designState);
+                            context.getCurrentSession().setCurrentState(designState);
 						}
 						context.editObject(designState.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
 					}

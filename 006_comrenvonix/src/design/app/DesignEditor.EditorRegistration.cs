@@ -389,10 +389,10 @@ namespace com.renvonix.design.app
                         // The cast assumes every member of the dedicated assembly is an
                         // IDesignMember and an IMember. Any other element would throw here.
                         IDesignMember next = (IDesignMember) members.nextElement();
-                        Guid nextGuid = ((IMember) next).getGuid();
+                        Guid nextGuid = next.getGuid();
                         guidMap.add(next, nextGuid);
                     }
-                    ((IDesignSessionReplicated) designBooleanAssembly.getOwner().getDesignSession()).
+                    designBooleanAssembly.getOwner().getDesignSession().
                         setDesignMemberToUniqueGuidMap(guidMap);
                     new DesignBooleanEditorHelper(this, getContext().getDesignBooleanMediator()).commitOperation();
                 }

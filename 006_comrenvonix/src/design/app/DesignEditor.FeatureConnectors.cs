@@ -385,7 +385,7 @@ namespace com.renvonix.design.app
 			{
 				if (java.lang.Boolean.TRUE.Equals(argument))
 				{
-					((DesignStateMediator) this.context.getHoleMediator()).setCurrentOperation((IDesignOperation)instance);
+                    this.context.getHoleMediator().setCurrentOperation((IDesignOperation)instance);
 					// The mediator's current operation is set first so the listener and page open
 					// on the chosen hole.
 					editor.createHoleListener(true);
@@ -433,7 +433,7 @@ namespace com.renvonix.design.app
 				if (java.lang.Boolean.TRUE.Equals(argument))
 				{
 					IChamferDDOperation iOp = (IChamferDDOperation) instance;
-					((DesignStateMediator) this.context.getChamferDDMediator()).setCurrentOperation(iOp);
+                    this.context.getChamferDDMediator().setCurrentOperation(iOp);
 					new ChamferListener(editor.activeViewer);
 					new ChamferDDPage(editor, false).showPage();
 				}
@@ -477,7 +477,7 @@ namespace com.renvonix.design.app
 				if (java.lang.Boolean.TRUE.Equals(argument))
 				{
 					IExternalCosmeticThreadOperation iOp = (IExternalCosmeticThreadOperation) instance;
-					((DesignStateMediator) this.context.getExternalCosmeticThreadMediator()).setCurrentOperation(iOp);
+                    this.context.getExternalCosmeticThreadMediator().setCurrentOperation(iOp);
 					new ExternalCosmeticThreadListener(editor.activeViewer);
 					new ExternalCosmeticThreadPage(editor).showPage();
 				}
@@ -522,7 +522,7 @@ namespace com.renvonix.design.app
 				if (java.lang.Boolean.TRUE.Equals(argument))
 				{
 					ICornerChamferOperation iOp = (ICornerChamferOperation)instance;
-					((DesignStateMediator) this.context.getCornerChamferMediator()).setCurrentOperation(iOp);
+                    this.context.getCornerChamferMediator().setCurrentOperation(iOp);
 					new CornerChamferListener(editor.activeViewer);
 					new ChamferDDPage(editor, true).showPage();
 				}
@@ -573,9 +573,9 @@ namespace com.renvonix.design.app
 					{
 						this.context.getDesignBooleanMediator().setAssemblyWorkspace(iOp.getAssemblyWorkspace());
 						// The operation's state must implement INameProducer, or this cast throws.
-						this.context.getDesignBooleanMediator().setName(((com.renvonix.utils.INameProducer) ((IDesignOperation)iOp).getState()).getName());
-						((DesignStateMediator) this.context.getDesignBooleanMediator()).setOperator(((IBooleanProducer)iOp).getOperator());
-						((IDesignSessionReplicated) this.context.getCurrentSession()).unApplyCurrentState();
+						this.context.getDesignBooleanMediator().setName(iOp.getState().getName());
+                        this.context.getDesignBooleanMediator().setOperator(iOp.getOperator());
+                        this.context.getCurrentSession().unApplyCurrentState();
 
 						// The current state is unapplied before the helper starts the dedicated
 						// session, so the session opens with that state not applied.
@@ -674,7 +674,7 @@ namespace com.renvonix.design.app
 				// already current does not reset the session.
 				if (!state.isCurrent())
 				{
-					((IDesignSessionReplicated) this.context.getCurrentSession()).setCurrentState(state);
+                    this.context.getCurrentSession().setCurrentState(state);
 				}
 				((EngineeringContext) this.context).editObject(state.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
 			}

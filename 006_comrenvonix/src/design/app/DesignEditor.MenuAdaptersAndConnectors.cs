@@ -57,7 +57,7 @@ namespace com.renvonix.design.app {
       /// <param name="resourceID">The resource identifier to initialize this adapter</param>
       [vjcor.JavaFlags(0)]
       public DesignMenuCommandAdapter(DesignEditor b, String resourceID) : 
-              this(b, resourceID, (com.renvonix.ui.MenuCommandAdapter[])null) {
+              this(b, resourceID, null) {
         this.designEditorHidden = b;
         // Calling getClass on a null reference throws right away, so a null editor fails here
         // rather than at first use.
@@ -106,14 +106,14 @@ namespace com.renvonix.design.app {
       
       #region constructors
       public SelectionTextMenuAdapter(DesignEditor b, String resourceID) : 
-              base(b, resourceID, (com.renvonix.ui.MenuCommandAdapter[])null) {
+              base(b, resourceID, null) {
         this.designEditorHidden = b;
         if (b==null) { com.ms.vjsharp.lang.ObjectImpl.getClass(b); }
         // The raw menu text must hold a '{' placeholder, because the observer inserts text before
         // it and also cuts the label at it.
         System.String fieldText = getMenuText();
         observer = new DesignEditor.SelectionTextMenuAdapter.SelectionTextObserver(this, fieldText);
-        ((com.renvonix.engineering.client.EngineeringContext)b.getContext()).addCurrentSelectionObserver(observer);
+                b.getContext().addCurrentSelectionObserver(observer);
       }
       #endregion constructors
       
@@ -193,7 +193,7 @@ namespace com.renvonix.design.app {
       
       #region constructors
       public SuppressMenuAdapter(DesignEditor b, String resourceID) : 
-              base(b, resourceID, (com.renvonix.ui.MenuCommandAdapter[])null) {
+              base(b, resourceID, null) {
         this.designEditorHidden = b;
         if (b==null) { com.ms.vjsharp.lang.ObjectImpl.getClass(b); }
         System.String oldMenuText = getMenuText();
@@ -216,7 +216,7 @@ namespace com.renvonix.design.app {
       #region constructors
       [vjcor.JavaFlags(0)]
       public DesignPopupCommandAdapter(DesignEditor b, String resourceID) : 
-              this(b, resourceID, (com.renvonix.ui.MenuCommandAdapter[])null) {
+              this(b, resourceID, null) {
         this.designEditorHidden = b;
         if (b==null) { com.ms.vjsharp.lang.ObjectImpl.getClass(b); }
       }
@@ -320,13 +320,13 @@ namespace com.renvonix.design.app {
       public override com.renvonix.ui.StandardBrowser createBrowser() {
         // The numeric creation properties value is passed straight through to StandardBrowser.
         com.renvonix.ui.StandardBrowser.CreationProperties creationProperties = new com.renvonix.ui.StandardBrowser.CreationProperties(160);
-        com.renvonix.ui.StandardBrowser designEditorLocal = new DesignEditor(context, (com.renvonix.engineering.ui.EditorPluginFactory)null, tryToSaveOnExit, canEdit, creationProperties);
+        com.renvonix.ui.StandardBrowser designEditorLocal = new DesignEditor(context, null, tryToSaveOnExit, canEdit, creationProperties);
         return designEditorLocal;
       } 
       
       public override void  postCreateBrowser(com.renvonix.ui.StandardBrowser browser) {
         base.postCreateBrowser(browser);
-        ((com.renvonix.utils.Notable)context).noteChanges();
+                context.noteChanges();
         return ;
       } 
       #endregion methods
@@ -416,11 +416,11 @@ namespace com.renvonix.design.app {
                   base.updateDesignObserver(sender, argument);
                 } // if
                 if ((note.type==0 || note.type==1)) {
-                  IDesignWorkspace myWorkspace = ((IDesignComponent)getContext().getCurrentDesign().getDesign()).getOwner();
+                  IDesignWorkspace myWorkspace = getContext().getCurrentDesign().getDesign().getOwner();
                   bool myProperty = false;
                   if (target is IDesignState) {
                     IDesignState design = (IDesignState)target;
-                    if ((object)myWorkspace == (object)((IDesignComponent)design).getOwner()) {
+                    if (myWorkspace == design.getOwner()) {
                       myProperty = true;
                     }
                     if (design.isApplied()) {
@@ -465,7 +465,7 @@ namespace com.renvonix.design.app {
                   } 
                   else if (showErrorsDialog && target is IMating) {
                     IMating mate = (IMating)target;
-                    if ((object)myWorkspace == (object)((IDesignComponent)mate).getOwner()) {
+                    if (myWorkspace == mate.getOwner()) {
                       myProperty = true;
                     }
                     if (mate.hasErrors()) {
@@ -596,10 +596,10 @@ namespace com.renvonix.design.app {
         {
           // Every element of missingConfigs must be a String; an empty sequence gives an empty
           // array.
-          System.String[] keys = new System.String[(int)this.missingConfigs.size()];
+          System.String[] keys = new System.String[(this.missingConfigs.size())];
           int index = 0;
-          for (com.fenvovio.jgl.ForwardIterator iter = this.missingConfigs.start(); ((java.util.Enumeration)iter).hasMoreElements(); ) {
-            System.String key = (System.String)((com.fenvovio.jgl.InputIterator)iter).get();
+          for (com.fenvovio.jgl.ForwardIterator iter = this.missingConfigs.start(); iter.hasMoreElements(); ) {
+            System.String key = (System.String)iter.get();
             keys[index] = key;
             index++;
             iter.advance();

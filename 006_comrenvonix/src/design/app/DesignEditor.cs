@@ -127,7 +127,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     
     public override void clearDirty() {
         base.clearDirty();
-        ((com.renvonix.engineering.IEngineeringSession)this.getCurrentSession()).clearDirty();
+            this.getCurrentSession().clearDirty();
     }
     
     public virtual com.renvonix.design.app.HoleListener createHoleListener(bool queryEdit) {
@@ -229,11 +229,11 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     }
     
     public override com.renvonix.engineering.IEngineeringSession getParameterSession() {
-        return (com.renvonix.engineering.IEngineeringSession)(this.getContext().getCurrentSession());
+        return this.getContext().getCurrentSession();
     }
     
     public override com.renvonix.engineering.ui.ContextViewer getViewer() {
-        return (com.renvonix.engineering.ui.ContextViewer)(this.getActiveSceneViewer());
+        return this.getActiveSceneViewer();
     }
     
     public virtual com.renvonix.design.ui.DesignSceneViewer getActiveSceneViewer() {
@@ -286,7 +286,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     
     public static com.renvonix.design.IDesignState getRollbackDesignStateForSketch(com.renvonix.design.IDesignSketch sketch) {
         com.renvonix.design.ITopologyOperation operation = sketch.getOperation();
-        com.renvonix.design.IDesignState stateWhereSketchWasCreated = ((com.renvonix.design.IDesignOperation)operation).getState();
+        com.renvonix.design.IDesignState stateWhereSketchWasCreated = operation.getState();
         com.renvonix.design.IDesignState previous = stateWhereSketchWasCreated;
         // Walks back from the state where the sketch was created, skipping states that define this
         // same sketch, and stops at the first part state still held by its owning design's state
@@ -294,13 +294,13 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
         for (; !(((previous = previous.getPrevious()) == null)); ) {
             if (previous.getOperation() is com.renvonix.design.IDefineSketchOperation) {
                 com.renvonix.design.IDefineSketchOperation defineSketch = ((com.renvonix.design.IDefineSketchOperation)(previous.getOperation()));
-                if (((com.renvonix.design.ITopologyOperation)defineSketch).getSketches().front() == (object)sketch) {
+                if (defineSketch.getSketches().front() == sketch) {
                     continue;
                 }
             }
             if (previous is com.renvonix.design.IDesignPartState) {
                 com.renvonix.design.IDesignPartState designState = ((com.renvonix.design.IDesignPartState)(previous));
-                if (((com.renvonix.design.IDesign)(com.renvonix.design.IDesignPart)((com.renvonix.design.IDesignComponent)designState).getOwner().getOwnedDesign()).getStates().contains(designState)) {
+                if (((com.renvonix.design.IDesignPart)designState.getOwner().getOwnedDesign()).getStates().contains(designState)) {
                     break;
                 }
             }
@@ -314,7 +314,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     /// Same walk as the 2D version, matched on the sketch defined by a 3D sketch operation.
     /// </summary>
     public static com.renvonix.design.IDesignState getRollbackDesignStateForSketch(com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketch) {
-        com.renvonix.design.IDesignState stateWhereSketchWasCreated = ((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
+        com.renvonix.design.IDesignState stateWhereSketchWasCreated = sketch.getOperation().getState();
         com.renvonix.design.IDesignState previous = stateWhereSketchWasCreated;
         for (; !(((previous = previous.getPrevious()) == null)); ) {
             if (previous.getOperation() is com.renvonix.design.IDefineSketchXYZOperation) {
@@ -325,7 +325,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
             }
             if (previous is com.renvonix.design.IDesignPartState) {
                 com.renvonix.design.IDesignPartState designState = ((com.renvonix.design.IDesignPartState)(previous));
-                if (((com.renvonix.design.IDesign)(com.renvonix.design.IDesignPart)((com.renvonix.design.IDesignComponent)designState).getOwner().getOwnedDesign()).getStates().contains(designState)) {
+                if (((com.renvonix.design.IDesignPart)designState.getOwner().getOwnedDesign()).getStates().contains(designState)) {
                     break;
                 }
             }
@@ -346,7 +346,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
         if ((this.getCurrentDesign().isDedicatedAssembly() == isDedicatedAssembly)) {
             com.renvonix.design.IDesignBooleanInfoHolder booleanInfoHolder = this.getCurrentSession().getCurrentDesignBooleanInfoHolder();
             if (booleanInfoHolder != null) {
-                return com.renvonix.ui.DesignBooleanEditorHelper.getDedicatedAssemblyTitleString(booleanInfoHolder.getBooleanOperator(), ((com.renvonix.engineering.IEngineeringWorkspace)booleanInfoHolder.getDedicatedAssembly().getOwner()).getName(), ((com.renvonix.engineering.IEngineeringWorkspace)booleanInfoHolder.getParentPart().getOwner()).getName()) + this.getTitleExtension() + " - " + com.renvonix.ui.StandardBrowser.getProductTitle();
+                return com.renvonix.ui.DesignBooleanEditorHelper.getDedicatedAssemblyTitleString(booleanInfoHolder.getBooleanOperator(), booleanInfoHolder.getDedicatedAssembly().getOwner().getName(), booleanInfoHolder.getParentPart().getOwner().getName()) + this.getTitleExtension() + " - " + com.renvonix.ui.StandardBrowser.getProductTitle();
             }
         }
         return this.getAdapterSelector().getAdapter(this.getCurrentDesign()) + this.getTitleExtension() + " - " + com.renvonix.ui.StandardBrowser.getProductTitle();
@@ -388,11 +388,11 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
             com.fenvovio.jgl.Sequence browsers = ((com.renvonix.app.ClientShell)(object)standardForm).getBrowsers();
             com.fenvovio.jgl.ForwardIterator iterator = browsers.start();
             for (; !(iterator.atEnd()); ) {
-                object browser = ((java.util.Enumeration)iterator).nextElement();
+                object browser = iterator.nextElement();
                 // Looks for another design editor whose session shares this editor's root session.
-                if (browser is com.renvonix.design.app.DesignEditor && browser != (object)this) {
-                    com.renvonix.engineering.IEngineeringSession rootSession2 = ((com.renvonix.engineering.client.EngineeringContext)((com.renvonix.design.app.DesignEditor)(browser)).getContext()).getEngineeringSession();
-                    if (((com.renvonix.engineering.IEngineeringSession)(rootSession2.getRootSession())) == rootSession) {
+                if (browser is com.renvonix.design.app.DesignEditor && browser != this) {
+                    com.renvonix.engineering.IEngineeringSession rootSession2 = ((com.renvonix.design.app.DesignEditor)(browser)).getContext().getEngineeringSession();
+                    if (rootSession2.getRootSession() == rootSession) {
                         return true;
                     }
                 }
@@ -404,7 +404,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     public override bool isDirty() {
         // The dirty flag is reset from the session's undo stack on every call, so any undoable
         // change counts as dirty.
-        this.setDirty(((com.renvonix.utils.IStandardChangeHandler)this.getCurrentSession()).canUndo());
+        this.setDirty(this.getCurrentSession().canUndo());
         return base.isDirty();
     }
     
@@ -538,7 +538,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
                             // offset only grows inside the splice, so every editor menu after the
                             // splice point shifts right by the number of add-ons.
                             offset++;
-                            workingMenuArray[tmpI + offset] = ((com.renvonix.ui.MenuCommandAdapter)(((java.util.Enumeration)iter).nextElement()));
+                            workingMenuArray[tmpI + offset] = ((com.renvonix.ui.MenuCommandAdapter)(iter.nextElement()));
                         }
                     }
                 }
@@ -571,7 +571,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
             if (browsers != null) {
                 com.fenvovio.jgl.ForwardIterator iter = browsers.start();
                 for (; !(iter.atEnd()); ) {
-                    object browser = ((java.util.Enumeration)iter).nextElement();
+                    object browser = iter.nextElement();
                     if ((browser is com.renvonix.design.app.DesignEditor) && !browser.Equals(this)) {
                         com.renvonix.design.client.DesignContext otherContext = ((com.renvonix.design.app.DesignEditor)(browser)).getContext();
                         if (designInstanceSession == otherContext.getCurrentSession()) {
@@ -583,8 +583,8 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
             }
             if (!isAnotherBrowserWithSameSession) {
                 // While collaborating, only the baton holder may reset the shared inclusion path.
-                if (((com.renvonix.engineering.client.EngineeringContext)this.getContext()).isCollaborating()) {
-                    if (((com.renvonix.engineering.client.EngineeringContext)this.getContext()).isBatonHolder()) {
+                if (this.getContext().isCollaborating()) {
+                    if (this.getContext().isBatonHolder()) {
                         this.getContext().getCurrentSession().setInclusionPath(new com.fenvovio.jgl.Array());
                     }
                 }
@@ -594,7 +594,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
             }
         }
         com.renvonix.design.IDesignSession currentSession = this.getContext().getRootSession();
-        com.renvonix.engineering.IEngineeringSession rootSessionForVersion = ((com.renvonix.engineering.IEngineeringSession)(currentSession)).getRootSession();
+        com.renvonix.engineering.IEngineeringSession rootSessionForVersion = currentSession.getRootSession();
         // When this session is nested under a different root, the browser for that root version is
         // told to recheck changes.
         if (rootSessionForVersion != currentSession) {
@@ -608,14 +608,14 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
         }
         // The current engineering browser is cleared after the base close has run.
         base.onClosed(@event);
-        ((com.renvonix.app.ClientShell)(object)((com.renvonix.design.ui.DesignBrowser)(this)).getStandardBrowser().getCommandShell()).setCurrentEngineeringBrowser(null);
+        ((com.renvonix.app.ClientShell)(object)this.getStandardBrowser().getCommandShell()).setCurrentEngineeringBrowser(null);
     }
     
     [JavaFlags(4)]
     public override void onClosing(com.ms.wfc.core.CancelEvent @event) {
         // Only a non-collaborating user or the baton holder resets the viewer to its default
         // listener.
-        if (!((com.renvonix.engineering.client.EngineeringContext)this.getContext()).isCollaborating() || ((com.renvonix.engineering.client.EngineeringContext)this.getContext()).isBatonHolder()) {
+        if (!this.getContext().isCollaborating() || this.getContext().isBatonHolder()) {
             this.activeViewer.activateDefaultListener();
         }
         base.onClosing(@event);
@@ -635,10 +635,10 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
             // Only a solo user or the session leader may commit or discard boolean-assembly edits.
             if (!isCollaborating || (isCollaborating && context.isSessionLeader())) {
                 int returnValue;
-                if (((com.renvonix.engineering.IEngineeringSession)this.getCurrentSession()).isDirty()) {
+                if (this.getCurrentSession().isDirty()) {
                     string message = com.renvonix.executive.locale.LString.getLocalizedString("DLG_COMMIT_OPERATION_PROMPT");
                     int messageStyle = 35;
-                    returnValue = com.renvonix.ui.FlatMessageBox.show((com.ms.wfc.ui.Form)null, message, com.renvonix.executive.locale.LString.getLocalizedString("DLG_COMMIT_OPERATION_TITLE"), messageStyle, com.renvonix.executive.locale.LString.getLocalizedString("DLG_COMMIT_BUTTON"), com.renvonix.executive.locale.LString.getLocalizedString("DLG_DISCARD_BUTTON"), (string)null);
+                    returnValue = com.renvonix.ui.FlatMessageBox.show(null, message, com.renvonix.executive.locale.LString.getLocalizedString("DLG_COMMIT_OPERATION_TITLE"), messageStyle, com.renvonix.executive.locale.LString.getLocalizedString("DLG_COMMIT_BUTTON"), com.renvonix.executive.locale.LString.getLocalizedString("DLG_DISCARD_BUTTON"), null);
                 }
                 else {
                     // A clean session is treated as a discard answer, so no prompt is shown.
@@ -648,12 +648,12 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
                 // still returns true.
                 if (returnValue == 6) {
                     this.setIsClosing(true);
-                    ((IDesignSessionReplicated)this.getCurrentSession()).exitDedicatedAssemblySession(true, true);
+                        this.getCurrentSession().exitDedicatedAssemblySession(true, true);
                 }
                 else {
                     if (returnValue == 7) {
                         this.setIsClosing(true);
-                        ((IDesignSessionReplicated)this.getCurrentSession()).exitDedicatedAssemblySession(false, true);
+                            this.getCurrentSession().exitDedicatedAssemblySession(false, true);
                     }
                 }
                 result = true;

@@ -53,7 +53,7 @@ namespace com.renvonix.design.app
 						self.initForm();
 						self.initResources();
 						this.setHelpID("Design_Options");
-						for (int i = 0; i < ((object[])pages).Length; i++) {
+						for (int i = 0; i < pages.Length; i++) {
 								Control control = (Control)(object)pages[i];
 								StandardTabPage tab = new StandardTabPage(control.getText());
 								tab.setHelpID(((IOptionsPage)(object)control).getHelpID());
@@ -80,7 +80,7 @@ namespace com.renvonix.design.app
 								}
 
 								IOptionsPage[] gridPages = new IOptionsPage[count];
-								gridPages[0] = new GridOptionsPage(new GridOptionsMediator(false), (EngineeringContext)owner.getContext());
+								gridPages[0] = new GridOptionsPage(new GridOptionsMediator(false), owner.getContext());
 								page = new DesignOptionsPage(gridPages, owner);
 						} else {
 								count = 7;
@@ -91,7 +91,7 @@ namespace com.renvonix.design.app
 
 								IOptionsPage[] allPages = new IOptionsPage[count];
 								allPages[0] = new GeneralOptionsPage(new GeneralOptionsMediator(), owner.getContext());
-								allPages[1] = new GridOptionsPage(new GridOptionsMediator(false), (EngineeringContext)owner.getContext());
+								allPages[1] = new GridOptionsPage(new GridOptionsMediator(false), owner.getContext());
 								allPages[2] = new OverlayOptionsPage(new OverlayOptionsMediator());
 								allPages[3] = new FileOptionsPage(true, owner.getContext());
 								allPages[4] = new ColorSchemePage(new ColorSchemeMediator("DESIGN_COLOR_SCHEME_KEY"));
@@ -102,7 +102,7 @@ namespace com.renvonix.design.app
 
 						// Opens modally over the editor with no result handler; saving happens
 						// only through the mediator's commit.
-						PageHelper.showPageInModalDialog((Form)owner, (StandardPage)page, page.helper, (DialogResultHandler)null);
+						PageHelper.showPageInModalDialog(owner, page, page.helper, null);
 				}
 
 				/// <summary>

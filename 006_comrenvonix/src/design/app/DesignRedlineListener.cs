@@ -33,7 +33,7 @@ namespace com.renvonix.design.app
         [JavaFlags(4)]
         public override void stopDragging(int currentX, int currentY)
         {
-            CustomOrientationMediator cm = (CustomOrientationMediator)((DesignContext)getSceneBuilder().getContext()).getCustomOrientationMediator();
+            CustomOrientationMediator cm = ((DesignContext)getSceneBuilder().getContext()).getCustomOrientationMediator();
 
             // Only an unsaved orientation gets a proposed name; an orientation that already
             // matches a saved one keeps its own.

@@ -112,7 +112,7 @@ namespace com.renvonix.design.app
             {
                 // The zoom centre is fetched once per drag and reused for every move after that,
                 // until stopDragging sets the flag again.
-                origin = (PointXYZ)getSceneBuilder().getRotationPoint();
+                origin = getSceneBuilder().getRotationPoint();
                 recomputeRotationPoint = false;
             }
 

@@ -81,7 +81,7 @@ namespace com.renvonix.design.app
             GeometryCanvas canvas = getActiveCanvas();
             // The canvas ratio is captured when the drag starts; a window resized during the drag
             // does not change it. A zero canvas height would make the ratio infinite.
-            aspectRatio = java.lang.Math.abs(((double)canvas.getWidth()) / ((double)canvas.getHeight()));
+            aspectRatio = java.lang.Math.abs(canvas.getWidth() / ((double)canvas.getHeight()));
             rectangleFrame = getActiveCanvas().getRoot().newChild();
             return;
         }

@@ -346,7 +346,7 @@ namespace com.renvonix.design.app
             this.page.setFaceDraftEntries(this.page.mediator.getFaceDraftEntries());
 
             this.page.faceDraftNameEdit.setText(this.page.mediator.getName());
-            this.page.faceDraftAngleEdit.setValue(((IParameter)this.page.mediator.getDraftAngle()).getValue());
+            this.page.faceDraftAngleEdit.setValue(this.page.mediator.getDraftAngle().getValue());
             // Applies the same inversion as onClickReverseForPlaneBased, so the box shows
             // "outward" as the opposite of reversed.
             this.page.faceOutwardCheckBox.setChecked((this.page.mediator.isDraftReversed()) ^ noNeutralPlane);

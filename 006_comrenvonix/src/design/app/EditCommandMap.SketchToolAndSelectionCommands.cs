@@ -53,7 +53,7 @@ namespace com.renvonix.design.app
 				// be an instance of both types. An editor that is only a DesignEditor raises
 				// InvalidCastException here, before the factory is reached. A null argument passes
 				// both casts and reaches the factory as null.
-				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((com.renvonix.engineering.app.EngineeringBrowser) (DesignEditor) object_Renamed);
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((DesignEditor)object_Renamed);
 			}
 			
 			public SketchAnalyzeFunction(EditCommandMap enclosing_instance)

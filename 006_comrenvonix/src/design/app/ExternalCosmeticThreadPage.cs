@@ -115,9 +115,9 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
 	{
 		this.mediator = owner.getContext().getExternalCosmeticThreadMediator();
             minorDiameterDecorator = new AnonymousClassEquationDecorator(this, owner, minorDiameterEdit);
-            ((EquationDecorator)minorDiameterDecorator).setControlID("minorDiameterDecorator");
+            minorDiameterDecorator.setControlID("minorDiameterDecorator");
             threadLengthDecorator = new AnonymousClassEquationDecorator1(this, owner, threadLengthEdit);
-            ((EquationDecorator)threadLengthDecorator).setControlID("threadLengthDecorator");
+            threadLengthDecorator.setControlID("threadLengthDecorator");
 		this.helper = new AnonymousClassPageHelper(this, this, mediator);
 	}
 	
@@ -225,15 +225,15 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
 		}
 		this.chamferCheckBox.setChecked(mediator.getCreateChamfer());
 		this.chamferCheckBox.setEnabled(mediator.getAllowChamfer());
-		this.setNameEdit(((OperationMediator)mediator).getName());
+		this.setNameEdit(mediator.getName());
 	}
 	
 	private void  initResources()
 	{
             // A new feature gets an indexed localized default name. An existing name is kept.
-            if (((OperationMediator)mediator).getName() == null)
+            if (mediator.getName() == null)
             {
-                ((OperationMediator)mediator).setName(((DesignStateMediator)mediator).getIndexedName(LString.getLocalizedString("RENVONIX_EXTERNAL_THREAD")));
+                mediator.setName(mediator.getIndexedName(LString.getLocalizedString("RENVONIX_EXTERNAL_THREAD")));
             }
 		this.circularEdgeList.setImageList(LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
 	}
@@ -267,7 +267,7 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
 				// Keeps setNameEdit from overwriting the field while the user types. That would
 				// reset the caret each time the mediator echoes the name back through populate.
 				insideChange = true;
-                ((OperationMediator)mediator).setName(nameEdit.getText());
+                    mediator.setName(nameEdit.getText());
 				insideChange = false;
 			}
 			finally
@@ -335,13 +335,13 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
             // no-op refresh.
             if ((rtfString == null) || (com.ms.vjsharp.lang.StringImpl.equals(rtfString, "")))
             {
-                ((Control)control).suspendLayout();
+                control.suspendLayout();
                 control.clear();
-                ((Control)control).resumeLayout();
+                control.resumeLayout();
             }
             else if (!com.ms.vjsharp.lang.StringImpl.equals(control.getRTF(), rtfString))
             {
-                ((Control)control).suspendLayout();
+                control.suspendLayout();
                 // The selection is saved before setRTF and restored afterwards, because replacing
                 // the content moves the caret. If the new text is shorter, the restored offsets
                 // may point past its end.
@@ -358,7 +358,7 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
                     control.setRTF(rtfString);
                 control.setSelectionStart(tempSelStart);
                 control.setSelectionEnd(tempSelEnd);
-                ((Control)control).resumeLayout();
+                control.resumeLayout();
             }
 	}
 	
@@ -630,7 +630,7 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
                 ++index;
                 count--;
             }
-            return (System.Object)invokeDelegate.DynamicInvoke(invokeArgs);
+            return invokeDelegate.DynamicInvoke(invokeArgs);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
@@ -655,7 +655,7 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
         public override void setParameterValue(Object value)
         {
             // A null value is ignored, so clearing the edit leaves the parameter unchanged.
-            if ((Object)value != null)
+            if (value != null)
                 _enclosing.mediator.setMinorDiameter(value);
         }
 
@@ -666,7 +666,7 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
             // Notes changes when the edit gains focus, so that pending values are taken in before
             // this field is edited.
             if (_enclosing.mediator != null)
-                ((Notable)_enclosing.mediator).noteChanges();
+                    _enclosing.mediator.noteChanges();
         }
 
         public AnonymousClassEquationDecorator(ExternalCosmeticThreadPage _enclosing, IEngineeringWorkspaceEditor dummy0, MeasurementEdit dummy1)
@@ -696,7 +696,7 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
 
         public override void setParameterValue(Object value)
         {
-            if ((Object)value != null)
+            if (value != null)
                 _enclosing.mediator.setThreadLength(value);
         }
 
@@ -705,7 +705,7 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
         {
             base.onGotFocus(event_Renamed);
             if (_enclosing.mediator != null)
-                ((Notable)_enclosing.mediator).noteChanges();
+                    _enclosing.mediator.noteChanges();
         }
 
         public AnonymousClassEquationDecorator1(ExternalCosmeticThreadPage _enclosing, IEngineeringWorkspaceEditor dummy0, MeasurementEdit dummy1)

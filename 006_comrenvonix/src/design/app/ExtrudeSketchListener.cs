@@ -45,13 +45,13 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
   public void setParameters(DesignSceneViewer viewer, Mediator mediator, FactorySponsor depthPointFrameSponsor, 
     GeometryCanvas activeCanvas, GeometryCanvas previewCanvas)
   {
-    ((SceneViewer) this.getViewer()).getRolloverHelper().registerCursorSponsor(depthPointSponsor);
+            this.getViewer().getRolloverHelper().registerCursorSponsor(depthPointSponsor);
     this.depthPointFrameSponsor = activeCanvas.addFrameSponsorForClass(java.lang.Class.FromType(typeof(DepthDragPoint)));
     this.activeCanvas = activeCanvas;
   }
   public void removeParameters()
   {
-    ((SceneViewer) this.getViewer()).getRolloverHelper().removeCursorSponsor(depthPointSponsor);
+            this.getViewer().getRolloverHelper().removeCursorSponsor(depthPointSponsor);
     activeCanvas.removeFrameSponsor(this.depthPointFrameSponsor);
   }
   public override GeometryCanvas getPreviewCanvas()
@@ -60,8 +60,8 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
   }
   public override void onActivate()
   {
-    ((SceneViewer) this.getViewer()).getRolloverHelper().registerCursorSponsor(depthPointSponsor);
-    ((SceneViewer) this.getViewer()).getRolloverHelper().setCompareRollover(true);
+            this.getViewer().getRolloverHelper().registerCursorSponsor(depthPointSponsor);
+            this.getViewer().getRolloverHelper().setCompareRollover(true);
     // The frame sponsor for DepthDragPoint must be registered before base activation, which may
     // build preview frames for the drag point.
     this.activeCanvas = this.getActiveCanvas();
@@ -71,8 +71,8 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
     
     // The prior filter is stored so onDeactivate can restore it; the hot-spot bit is added to it
     // rather than replacing it.
-    this.lastSelectionFilter = ((SceneViewer)this.getViewer()).getSelectionFilter();
-    ((SceneViewer)this.getViewer()).setSelectionFilter(this.lastSelectionFilter 
+    this.lastSelectionFilter = this.getViewer().getSelectionFilter();
+            this.getViewer().setSelectionFilter(this.lastSelectionFilter 
       | ExtrudeSketchListener.DEPTH_HOT_SPOT_PRIORITY);
   }
   public override void onDeactivate()
@@ -82,8 +82,8 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
     
     base.onDeactivate();
 
-    ((SceneViewer) this.getViewer()).getRolloverHelper().removeCursorSponsor(depthPointSponsor);
-    ((SceneViewer) this.getViewer()).getRolloverHelper().setCompareRollover(false);
+            this.getViewer().getRolloverHelper().removeCursorSponsor(depthPointSponsor);
+            this.getViewer().getRolloverHelper().setCompareRollover(false);
 
     activeCanvas.removeFrameSponsor(this.depthPointFrameSponsor);
   }
@@ -137,9 +137,9 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
       double adjustedDepth = this.mediator.getAdjustedDepth();
       com.renvonix.geometry.TransformXYZ sketchPlaneTransform = this.mediator.getSketchPlane().asTransform();
       com.renvonix.geometry.ExtentXYZ upperExtent = new ExtentXYZ(new PointXYZ(sketchExtents.upper.u,
-                  sketchExtents.upper.v, (double) 0), new PointXYZ(adjustedDepth, adjustedDepth, adjustedDepth));
+                  sketchExtents.upper.v, 0), new PointXYZ(adjustedDepth, adjustedDepth, adjustedDepth));
       com.renvonix.geometry.ExtentXYZ lowerExtent = new ExtentXYZ(new PointXYZ(adjustedDepth, adjustedDepth, adjustedDepth),
-                  new PointXYZ(sketchExtents.lower.u, sketchExtents.lower.v, (double) 0));
+                  new PointXYZ(sketchExtents.lower.u, sketchExtents.lower.v, 0));
 
       ExtentXYZ sketchSpaceExtents = upperExtent.add(lowerExtent);
       previewExtents = sketchPlaneTransform.transform(sketchSpaceExtents);
@@ -281,7 +281,7 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
       this.isDraggingDepthPoint = true;
       // The current filter is saved so stopDragging can restore it; during the drag only the depth
       // hot spot can be picked.
-      this.currentSelectionFilter = ((SceneViewer)this.getViewer()).getSelectionFilter();
+      this.currentSelectionFilter = this.getViewer().getSelectionFilter();
       this.getViewer().setSelectionFilter(DEPTH_HOT_SPOT_PRIORITY);
       // The interest area is switched to depth while dragging, which is the only case
       // updateDragLocation acts on; the old one comes back on release.
@@ -533,7 +533,7 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
     // depth handle.
     if (profileFigure is CompositeFigureUV)
     { 
-      if (((Figure)((CompositeFigureUV)profileFigure)).isFigureEmpty() == true)
+      if (((CompositeFigureUV)profileFigure).isFigureEmpty() == true)
       {
         isProfilePresent = false;
       }
@@ -596,7 +596,7 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
         this.addArrowFrame(this.profileFrame, sketchPlaneTransform, center, this.mediator.getBoundaryCondition().getDirection());
       }
 
-      TransformXYZ arrowInSketchPlaneTransform = TransformXYZ.newTranslation(center.u, center.v, (double) 0);
+      TransformXYZ arrowInSketchPlaneTransform = TransformXYZ.newTranslation(center.u, center.v, 0);
 
       // add drag point, if necessary
       double depth = this.mediator.getAdjustedDepth();
@@ -633,7 +633,7 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
         this.arrowFrame.setTransform(getDesign().getTransform());
 
         // add the arrow point and arrow
-        PointXYZ arrowPoint = new PointXYZ(center.u, center.v, (double) 0);
+        PointXYZ arrowPoint = new PointXYZ(center.u, center.v, 0);
         arrowPoint = sketchPlaneTransform.transform(arrowPoint);
         PointXYZ arrowVert = arrowPoint.add(arrowShift.asPoint());
         this.addArrow(this.arrowFrame, arrowVert, arrowPoint, this.mediator.getBoundaryCondition().getDirection());

@@ -176,7 +176,7 @@ namespace com.renvonix.design.app
 
 			setDialogText();
 
-			PageHelper.showPageInDialog((Form)owner, this, helper);
+			PageHelper.showPageInDialog(owner, this, helper);
 
 			setSketchList(mediator.getSketch());
 			helper.updatePageHelper(null);
@@ -885,7 +885,7 @@ namespace com.renvonix.design.app
 		}
 		private void onRemoveItems(System.Object sender, Event ev)
 		{
-			mediator.selectAll(AdapterSelector.getAllSources((com.fenvovio.jgl.Container)sketchList.getUnselectedItems()));
+			mediator.selectAll(AdapterSelector.getAllSources(sketchList.getUnselectedItems()));
 		}
 		/// <summary>
 		/// Clearing the draft field sets a zero angle. Non-empty values reach the mediator through

@@ -31,7 +31,7 @@ namespace com.renvonix.design.app {
             if (ClientContext.getSingleton().isAssemblyUniquePartRestricted())
             {
                 int allowedParts = ClientContext.getSingleton().getAssemblyUniquePartRestriction();
-                IDesignSession designSession = (IDesignSession) ((IEngineeringSession) editor.getCurrentSession()).getRootSession();
+                IDesignSession designSession = (IDesignSession)editor.getCurrentSession().getRootSession();
                 IDesignWorkspace designWorkspace = designSession.getWorkspace();
                 IDesign rootDesign = designWorkspace.getOwnedDesign();
                 if ((rootDesign is IDesignAssembly)) {
@@ -146,7 +146,7 @@ namespace com.renvonix.design.app {
             /// not on an earlier assembly boolean.
             /// </summary>
             public override void execute() {
-                designEditor.getContext().getDesignBooleanMediator().setAssemblyWorkspace((IDesignWorkspace) null);
+                designEditor.getContext().getDesignBooleanMediator().setAssemblyWorkspace(null);
                 new DesignBooleanEditorHelper(designEditor, designEditor.getContext().getDesignBooleanMediator()).showBooleanUniteEditor();
             }
 
@@ -171,7 +171,7 @@ namespace com.renvonix.design.app {
             public readonly DesignEditor designEditor;
 
             public override void execute() {
-                designEditor.getContext().getDesignBooleanMediator().setAssemblyWorkspace((IDesignWorkspace) null);
+                designEditor.getContext().getDesignBooleanMediator().setAssemblyWorkspace(null);
                 new DesignBooleanEditorHelper(designEditor, designEditor.getContext().getDesignBooleanMediator()).showBooleanSubtractEditor();
             }
 
@@ -194,7 +194,7 @@ namespace com.renvonix.design.app {
             public readonly DesignEditor designEditor;
 
             public override void execute() {
-                designEditor.getContext().getDesignBooleanMediator().setAssemblyWorkspace((IDesignWorkspace) null);
+                designEditor.getContext().getDesignBooleanMediator().setAssemblyWorkspace(null);
                 new DesignBooleanEditorHelper(designEditor, designEditor.getContext().getDesignBooleanMediator()).showBooleanIntersectEditor();
             }
 
@@ -378,7 +378,7 @@ namespace com.renvonix.design.app {
             /// </summary>
             public override bool isAvailable() {
                 bool available;
-                Object thing = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                Object thing = designEditor.getContext().getCurrentFirstSelectedElement();
                 if ( (thing is FaceInstance) || (thing is EdgeInstance) || (thing is VertexInstance))
                 {
                     if (((TopologyInstance) thing).getSurface() != null)
@@ -435,7 +435,7 @@ namespace com.renvonix.design.app {
             /// </summary>
             public override bool isAvailable() {
                 bool available;
-                Object thing = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                Object thing = designEditor.getContext().getCurrentFirstSelectedElement();
                 if ( (thing is FaceInstance) || (thing is EdgeInstance) || (thing is VertexInstance))
                 {
                     if (((TopologyInstance) thing).getSurface() != null)
@@ -494,28 +494,28 @@ namespace com.renvonix.design.app {
             public override void execute() {
                 // Before the hole tool opens, the selection is trimmed down to what can seed a
                 // hole. Several selected elements are all cleared.
-                Sequence selected = ((EngineeringContext) designEditor.getContext()).getCurrentSelectedElements();
+                Sequence selected = designEditor.getContext().getCurrentSelectedElements();
                 if ((selected != null) && (selected.size() > 1))
                 {
-                     ((EngineeringContext)designEditor.getContext()).clearSelection();
+                    designEditor.getContext().clearSelection();
                 }
                 else
                 {
-                    Object selection = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                    Object selection = designEditor.getContext().getCurrentFirstSelectedElement();
                     // A single selection is kept only if it is a plane, or a face whose geometry
                     // has a normal plane. Any other element, or a face with no face geometry, is
                     // cleared.
                     if ( (!(selection is FaceInstance)) && (!(selection is PlaneInstance)) )
                     {
-                        ((EngineeringContext) designEditor.getContext()).clearSelection();
+                        designEditor.getContext().clearSelection();
                     }
                     else if ( (selection is FaceInstance) )
                     {
                         FaceInstance faceInstance = (FaceInstance) selection;
                         com.renvonix.topology.IFace face = faceInstance.getFace();
-                        if ((face == null) || (!((IGeometrySource) face).hasNormalPlane()))
+                        if ((face == null) || (!face.hasNormalPlane()))
                         {
-                            ((EngineeringContext) designEditor.getContext()).clearSelection();
+                            designEditor.getContext().clearSelection();
                         }
                     }
                 }
@@ -643,7 +643,7 @@ namespace com.renvonix.design.app {
 
             public override bool isAvailable() {
                 bool available;
-                Object thing = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                Object thing = designEditor.getContext().getCurrentFirstSelectedElement();
                 if ( (thing is FaceInstance) || (thing is EdgeInstance) || (thing is VertexInstance))
                 {
                     if (((TopologyInstance) thing).getSurface() != null)
@@ -909,7 +909,7 @@ namespace com.renvonix.design.app {
 
             public override bool isAvailable() {
                 bool available;
-                Object thing = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                Object thing = designEditor.getContext().getCurrentFirstSelectedElement();
                 if ( (thing is FaceInstance) || (thing is EdgeInstance) || (thing is VertexInstance))
                 {
                     if (((TopologyInstance) thing).getSurface() != null)
@@ -953,7 +953,7 @@ namespace com.renvonix.design.app {
             /// that do not belong to the current design cannot be copied either.
             /// </summary>
             public override bool isAvailable() {
-                Object element = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                Object element = designEditor.getContext().getCurrentFirstSelectedElement();
                 if ((designEditor.getContext().getIsDesignBooleanContext()) && (FeatureCommandFactory.isDesignBooleanBlankInclusionSelected(element)))
                 {
                     return false;
@@ -1028,7 +1028,7 @@ namespace com.renvonix.design.app {
             // The busy-body context is taken from the root session when the command is built. It
             // is shared by the predicate and by execute, so the factory must be called with a
             // session already open. ignoreDialogPlacement is accepted but not used here.
-            IBusyBodyContextObject busyBodyObject = ((IReplicatingSession) ((IEngineeringSession) editor.getCurrentSession()).getRootSession()).getBusyBodyContext();
+            IBusyBodyContextObject busyBodyObject = editor.getCurrentSession().getRootSession().getBusyBodyContext();
             return new InsertDesignCommand(editor, busyBodyObject);
         }
 
@@ -1056,7 +1056,7 @@ namespace com.renvonix.design.app {
                 }
                 finally
                 {
-                    ((IEngineeringSessionReplicated)((IEngineeringSession) designEditor.getCurrentSession()).getRootSession()).resetLoadingStatus();
+                    designEditor.getCurrentSession().getRootSession().resetLoadingStatus();
                     BusyBodyManager.terminate(busyBodyContext);
                 }
 
@@ -1065,7 +1065,7 @@ namespace com.renvonix.design.app {
                 if (rvrs.size() > 0) {
                     InsertLocationListener insertLocationListener = new InsertLocationListener(designEditor.getActiveSceneViewer(), rvrs, null, designEditor);
                 }
-                ((IEngineeringSessionReplicated)((IEngineeringSession) designEditor.getCurrentSession()).getRootSession()).resetConstituentChangeMap();
+                designEditor.getCurrentSession().getRootSession().resetConstituentChangeMap();
 
                 // The check runs after the insertion has begun, so it only warns with a message
                 // box when the unique part count is over the limit. It does not undo the
@@ -1115,7 +1115,7 @@ namespace com.renvonix.design.app {
                     bool versionAccepted = false;
                     if ((((ClientShell) owner.designEditor.getCommandShell()).preloadRepositorySubSession(rvr, designSession, false, false)) && (designSession.canInsertVersion(rvr))) {
                         versions.add(rvr);
-                        IDesignSession subSession = (IDesignSession) ((IEngineeringSession) designSession).getRootSession().getSubSessionForVersion(rvr);
+                        IDesignSession subSession = (IDesignSession)designSession.getRootSession().getSubSessionForVersion(rvr);
                         IDesignWorkspace designWorkspace = subSession.getWorkspace();
                         IDesign rootDesign = designWorkspace.getOwnedDesign();
                         // The body is loaded only for parts, using the active configuration of the
@@ -1123,7 +1123,7 @@ namespace com.renvonix.design.app {
                         if ((rootDesign is IDesignPart))
                         {
                             java.lang.Integer configurationID = rootDesign.getActiveConfiguration().getId();
-                            ((IDesignSessionReplicated) subSession).loadBodyForLightWorkspace(configurationID);
+                            subSession.loadBodyForLightWorkspace(configurationID);
                         }
                         versionAccepted = true;
                     }
@@ -1161,7 +1161,7 @@ namespace com.renvonix.design.app {
                     // A null name means no new design is made. The assembly counter is then
                     // stepped back, so the next name does not skip a number.
                     if (name != null) {
-                        IDesignInclusion include = ((IDesignSessionReplicated) designEditor.getCurrentSession()).newEmptyAssemblyInclusion(clientContext.getUserProfile(), name, null);
+                        IDesignInclusion include = designEditor.getCurrentSession().newEmptyAssemblyInclusion(clientContext.getUserProfile(), name, null);
                         DesignContext context = designEditor.getContext();
                         Sequence inclusionPath = context.findInclusionPath(context.getCurrentDesign());
                         // The cast assumes the current design is an assembly, which isAvailable
@@ -1221,7 +1221,7 @@ namespace com.renvonix.design.app {
                     ClientContext clientContext = ClientContext.getSingleton();
                     string name = ((ClientShell) designEditor.getCommandShell()).getNextNewDesignName(designContext, true);
                     if (name != null) {
-                        IDesignInclusion include = ((IDesignSessionReplicated) designEditor.getCurrentSession()).newEmptyPartInclusion(clientContext.getUserProfile(), name, null);
+                        IDesignInclusion include = designEditor.getCurrentSession().newEmptyPartInclusion(clientContext.getUserProfile(), name, null);
                         Sequence inclusionPath = designContext.findInclusionPath(designContext.getCurrentDesign());
                         IDesignAssembly currentDesign = (IDesignAssembly) designContext.getCurrentDesign().getDesign();
                         Sequence inclusions = currentDesign.getInclusions();
@@ -1274,7 +1274,7 @@ namespace com.renvonix.design.app {
                     ClientContext clientContext = ClientContext.getSingleton();
                     string name = ((ClientShell) designEditor.getCommandShell()).getNextNewSMPartName(designContext);
                     if (name != null) {
-                        IDesignInclusion include = ((IDesignSessionReplicated) designEditor.getCurrentSession()).newEmptySheetMetalInclusion(clientContext.getUserProfile(), name, null);
+                        IDesignInclusion include = designEditor.getCurrentSession().newEmptySheetMetalInclusion(clientContext.getUserProfile(), name, null);
                         Sequence inclusionPath = designContext.findInclusionPath(designContext.getCurrentDesign());
                         IDesignAssembly currentDesign = (IDesignAssembly) designContext.getCurrentDesign().getDesign();
                         Sequence inclusions = currentDesign.getInclusions();
@@ -1367,7 +1367,7 @@ namespace com.renvonix.design.app {
                 // An active section view is cleared before the sectioning tool opens. isActive is
                 // inherited here.
                 if(isActive()) {
-                    ((IDesignSessionReplicated) designEditor.getCurrentSession()).setCurrentSectionView(null);
+                    designEditor.getCurrentSession().setCurrentSectionView(null);
                 }
                 new SectioningListener(getViewer(designEditor));
                 new SectioningPage(designEditor).showPage();
@@ -1378,7 +1378,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                CollaborationContext collaborationContext = ((CollaborationBrowser) designEditor).getCollaborationContext();
+                CollaborationContext collaborationContext = designEditor.getCollaborationContext();
                 DesignInstance currentDesign = FeatureCommandFactory.getContext(designEditor).getCurrentDesign();
                 // The command is available only to the baton holder, or when not collaborating. It
                 // also needs an assembly or a part that has a solid body. A non-assembly is cast
@@ -1407,16 +1407,16 @@ namespace com.renvonix.design.app {
             /// </summary>
             public override void execute() {
                 if(isActive()) {
-                    ((IDesignSessionReplicated) designEditor.getCurrentSession()).setCurrentSectionView(null);
+                    designEditor.getCurrentSession().setCurrentSectionView(null);
                 }
                 else {
-                    Object selection = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                    Object selection = designEditor.getContext().getCurrentFirstSelectedElement();
                     if ((selection is DesignSectionView)) {
-                        ((IDesignSessionReplicated) designEditor.getCurrentSession()).setCurrentSectionView((DesignSectionView) selection);
+                        designEditor.getCurrentSession().setCurrentSectionView((DesignSectionView) selection);
                     }
                 }
                 getViewer(designEditor).invalidate();
-                ((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
             }
 
             public override Alerter getAlerter() {
@@ -1428,7 +1428,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isActive() {
-                Object selection = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                Object selection = designEditor.getContext().getCurrentFirstSelectedElement();
                 IDesign currentDesign = designEditor.getCurrentDesign().getDesign();
                 bool active = currentDesign.getIsSectioning();
                 // Active only while sectioning is on and the current section view equals the first
@@ -1438,7 +1438,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                CollaborationContext collaborationContext = ((CollaborationBrowser) designEditor).getCollaborationContext();
+                CollaborationContext collaborationContext = designEditor.getCollaborationContext();
                 return ((collaborationContext == null) || (collaborationContext.isBatonHolder()));
             }
 
@@ -1735,7 +1735,7 @@ namespace com.renvonix.design.app {
             public override bool isAvailable() {
                 // The command is hidden only while sketching in a collaboration by someone who
                 // does not hold the baton.
-                return !designEditor.isSketching() || !((EngineeringContext) designEditor.getContext()).isCollaborating() || ((EngineeringContext) designEditor.getContext()).isBatonHolder();
+                return !designEditor.isSketching() || !designEditor.getContext().isCollaborating() || designEditor.getContext().isBatonHolder();
             }
 
             public CheckBodyCommand(DesignEditor editor) {
@@ -1751,7 +1751,7 @@ namespace com.renvonix.design.app {
             public readonly DesignEditor designEditor;
 
             public override void execute() {
-                Object selection = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                Object selection = designEditor.getContext().getCurrentFirstSelectedElement();
                 // The body is passed only when a surface is selected. Otherwise the page gets
                 // null.
                 ISolidBody solidBody = (!(selection is SurfaceInstance)) ? null : ((SurfaceInstance) selection).getSolidBody();
@@ -1760,9 +1760,9 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                Object selection = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                Object selection = designEditor.getContext().getCurrentFirstSelectedElement();
                 if(selection is SurfaceInstance) {
-                    DesignInstance owner = ((MatingInstance)(SurfaceInstance)selection).getOwner();
+                    DesignInstance owner = ((SurfaceInstance)selection).getOwner();
                     IDesignState surfaceState = owner.getDesign().getStateForID(((SurfaceInstance) selection).getDesignSurface().getStateID());
                     // The surface's state must be applied, not suppressed and not pending, and its
                     // owner must be the current design.
@@ -1795,7 +1795,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                return !designEditor.isSketching() || !((EngineeringContext) designEditor.getContext()).isCollaborating() || ((EngineeringContext) designEditor.getContext()).isBatonHolder();
+                return !designEditor.isSketching() || !designEditor.getContext().isCollaborating() || designEditor.getContext().isBatonHolder();
             }
 
             public LogPropertiesCommand(DesignEditor editor) {
@@ -1856,9 +1856,9 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                Object selection = ((EngineeringContext) designEditor.getContext()).getCurrentFirstSelectedElement();
+                Object selection = designEditor.getContext().getCurrentFirstSelectedElement();
                 if(selection is SurfaceInstance) {
-                    DesignInstance owner = ((MatingInstance)(SurfaceInstance)selection).getOwner();
+                    DesignInstance owner = ((SurfaceInstance)selection).getOwner();
                     IDesignState surfaceState = owner.getDesign().getStateForID(((SurfaceInstance) selection).getDesignSurface().getStateID());
                     return surfaceState.isApplied() && !surfaceState.isSuppressed() && !surfaceState.isPending();
                 }
@@ -1897,7 +1897,7 @@ namespace com.renvonix.design.app {
 
         public static MenuCommand new3Ddimension(DesignEditor editor) {
             // Both the page and the listener classes are null here.
-            return new FeatureMenuCommand(editor, (java.lang.Class) null, (java.lang.Class) null);
+            return new FeatureMenuCommand(editor, null, null);
         }
 
         public static MenuCommand newPoint(DesignEditor editor) {
@@ -1936,11 +1936,11 @@ namespace com.renvonix.design.app {
                 /// endExecution ends that mark.
                 /// </summary>
                 public virtual void beginExecution() {
-                    ((IEngineeringSessionReplicated) ((EngineeringContext) getContext(owner.designEditor)).getEngineeringSession()).startChangingSession();
+                    getContext(owner.designEditor).getEngineeringSession().startChangingSession();
                 }
 
                 public virtual void endExecution() {
-                    ((IEngineeringSessionReplicated) ((EngineeringContext) getContext(owner.designEditor)).getEngineeringSession()).stopChangingSession();
+                    getContext(owner.designEditor).getEngineeringSession().stopChangingSession();
                 }
 
                 /// <summary>Opens the chosen version in its editor.</summary>
@@ -2122,17 +2122,17 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                CollaborationContext collaborationContext = ((CollaborationBrowser) designEditor).getCollaborationContext();
+                CollaborationContext collaborationContext = designEditor.getCollaborationContext();
                 bool available = (collaborationContext == null) || (collaborationContext.isBatonHolder());
                 // Auto-regeneration can be toggled only by the baton holder, or when not
                 // collaborating, and only when the root design is an assembly.
-                available = available && ((IDesignSession) ((IEngineeringSession) designEditor.getCurrentSession()).getRootSession()).
+                available = available && ((IDesignSession)designEditor.getCurrentSession().getRootSession()).
                     getWorkspace().getOwnedDesign() is IDesignAssembly;
                 return available;
             }
 
             public override Alerter getAlerter() {
-                return ((CollaborationBrowser) designEditor).getCollaborationAlerter();
+                return designEditor.getCollaborationAlerter();
             }
 
             public ToggleAutoRegenerationCommand(DesignEditor editor) {
@@ -2157,12 +2157,12 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                CollaborationContext collaborationContext = ((CollaborationBrowser) designEditor).getCollaborationContext();
+                CollaborationContext collaborationContext = designEditor.getCollaborationContext();
                 return (collaborationContext == null) || (collaborationContext.isBatonHolder());
             }
 
             public override Alerter getAlerter() {
-                return ((CollaborationBrowser) designEditor).getCollaborationAlerter();
+                return designEditor.getCollaborationAlerter();
             }
 
             public ToggleUpdateOnActivateConfigurationCommand(DesignEditor editor) {
@@ -2189,7 +2189,7 @@ namespace com.renvonix.design.app {
             {
                 member = ((TopologyInstance)selectedObject).getPart().getMember();
             }
-            return ((member != null) && (((IMember)member).getInclusion().isBlankPart() == isBlank));
+            return ((member != null) && (member.getInclusion().isBlankPart() == isBlank));
         }
 
         /// <summary>

@@ -199,9 +199,9 @@ namespace com.renvonix.design.app
 
 			// The label of the active area is bold and the other is normal; if the area is neither
 			// of the two, both labels stay normal.
-			featureLabel.Font = !((Object) FeaturePatternMediator.FEATURE).Equals(i) ? StandardPage.NORMAL_FONT : StandardPage.BOLD_FONT;
+			featureLabel.Font = !FeaturePatternMediator.FEATURE.Equals(i) ? StandardPage.NORMAL_FONT : StandardPage.BOLD_FONT;
 
-			planeLabel.Font = !((Object) FeatureMirrorPatternMediator.MIRROR_PLANE).Equals(i) ? StandardPage.NORMAL_FONT : StandardPage.BOLD_FONT;
+			planeLabel.Font = !FeatureMirrorPatternMediator.MIRROR_PLANE.Equals(i) ? StandardPage.NORMAL_FONT : StandardPage.BOLD_FONT;
 		}
 
 		private void setMirrorPlane()

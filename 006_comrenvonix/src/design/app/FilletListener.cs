@@ -36,7 +36,7 @@ namespace com.renvonix.design.app {
 		[JavaFlags(0x4)]
 		public override void onActivate() {
 			// Saved before the base activation so onDeactivate can put the viewer's filter back.
-			lastSelectionFilter = ((SceneViewer)getViewer()).getSelectionFilter();
+			lastSelectionFilter = getViewer().getSelectionFilter();
 			
 			base.onActivate();
 			getActiveCanvas().enableRemedialRendering(true);

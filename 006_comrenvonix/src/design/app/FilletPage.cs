@@ -52,7 +52,7 @@ namespace com.renvonix.design.app
 		{
 			this.setLocalizationMode(2);
 			this.owner = owner;
-			measurement = new com.renvonix.engineering.Measurement(0, ((com.renvonix.engineering.client.EngineeringContext) owner.getContext()).getDefaultDistanceFormat());
+			measurement = new com.renvonix.engineering.Measurement(0, owner.getContext().getDefaultDistanceFormat());
 			startRadiusEdit.setContext(owner.getContext());
 			endRadiusEdit.setContext(owner.getContext());
 			this.initForm();
@@ -81,7 +81,7 @@ namespace com.renvonix.design.app
 		private void  populate()
 		{
 			this.setFilletItems(mediator.getTopology());
-			this.setNameEdit(((com.renvonix.design.client.OperationMediator) mediator).getName());
+			this.setNameEdit(mediator.getName());
 			radiusDecorator.resetValue();
 			endRadiusDecorator.resetValue();
 			this.setFilletType(mediator.getFilletType());
@@ -93,9 +93,9 @@ namespace com.renvonix.design.app
 			entityList.setSmallImageList(com.renvonix.executive.locale.LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
 			this.setText(com.renvonix.executive.locale.LString.getLocalizedString("FILLET_FILLET"));
 			radiusLabel.setText(com.renvonix.executive.locale.LString.getLocalizedString("FILLET_RADIUS"));
-			if (((com.renvonix.design.client.OperationMediator) mediator).getName() == null)
+			if (mediator.getName() == null)
 			{
-				((com.renvonix.design.client.OperationMediator) mediator).setName(((com.renvonix.design.client.DesignStateMediator) mediator).getIndexedName(com.renvonix.executive.locale.LString.getLocalizedString("DLG_FilletPage_546")));
+                mediator.setName(mediator.getIndexedName(com.renvonix.executive.locale.LString.getLocalizedString("DLG_FilletPage_546")));
 			} 
 			tangentCheckBox.setChecked(mediator.getTangentPropagate());
 			startRadiusEdit.setCaptionLabel(radiusLabel);
@@ -110,7 +110,7 @@ namespace com.renvonix.design.app
 			lock(((com.renvonix.design.client.OperationMediator) mediator))
 			{
 				insideChange = true;
-				((com.renvonix.design.client.OperationMediator) mediator).setName(nameEdit.getText());
+                mediator.setName(nameEdit.getText());
 				insideChange = false;
 			}
 		} //onTextChangeForName
@@ -131,9 +131,9 @@ namespace com.renvonix.design.app
 		{
 			entityList.clear();
 			entityList.beginUpdate();
-			bool bDefaultUnits = ((com.renvonix.engineering.client.EngineeringContext) ((com.renvonix.design.client.DesignMediator) mediator).getContext()).getUnitOptions().getDefaultShowDimensionUnits();
+			bool bDefaultUnits = mediator.getContext().getUnitOptions().getDefaultShowDimensionUnits();
 			com.ms.wfc.ui.ListItem[] displayItems = new com.ms.wfc.ui.ListItem[0];
-			if (((System.Object) topology) != null)
+			if (topology != null)
 			{
 				displayItems = new com.ms.wfc.ui.ListItem[topology.size()];
 				com.renvonix.utils.AdapterSelector adapterSelector = owner.getAdapterSelector();
@@ -165,7 +165,7 @@ namespace com.renvonix.design.app
 			}
 			for (int i = 0; i < displayItems.Length; i++)
 			{
-				if (((System.Object) displayItems[i]) != null)
+				if (displayItems[i] != null)
 				{
 					entityList.addItem(displayItems[i]);
 				}
@@ -224,7 +224,7 @@ namespace com.renvonix.design.app
 				catch (com.ms.wfc.core.WFCException)
 				{
 				}
-				if (((System.Object) li) != null)
+				if (li != null)
 				{
 					int newIndex = li.getIndex();
 					mediator.setCurrentIndex(newIndex);
@@ -236,7 +236,7 @@ namespace com.renvonix.design.app
 		
 		private void  onClearAllItems(Object sender, com.ms.wfc.core.Event @event)
 		{
-			((com.renvonix.design.client.DesignMediator) mediator).removeAll();
+            mediator.removeAll();
 		} //onClearAllItems
 		
 		private void  onRemoveItems(Object sender, com.ms.wfc.core.Event @event)
@@ -268,7 +268,7 @@ namespace com.renvonix.design.app
 					i++;
 				}
 			}
-			((com.renvonix.design.client.DesignMediator) mediator).selectAll(selectedEntities);
+            mediator.selectAll(selectedEntities);
 		} //onRemoveItems
 		
 		
@@ -456,7 +456,7 @@ namespace com.renvonix.design.app
 			
 			public override void  updatePageHelper(System.Object argument)
 			{
-				if (!((com.renvonix.utils.Mediator) enclosingInstance.mediator).isActive())
+				if (!enclosingInstance.mediator.isActive())
 				{
 					this.processCancel(this.getDialog());
 				}

@@ -777,7 +777,7 @@ namespace com.renvonix.design.app
 			// the commit after every call.
 			if (shouldNoteChanges) 
 			{
-				((com.renvonix.utils.Notable) this).noteChanges();
+                this.noteChanges();
 			}
 		}
 		/// <summary>

@@ -36,7 +36,7 @@ namespace com.renvonix.design.app {
             base.onActivate();
             // The viewer's filter is saved here so that onDeactivate can restore it after
             // updatePreview has replaced it.
-            this.lastSelectionFilter = ((com.renvonix.engineering.ui.SceneViewer)(this.getViewer())).getSelectionFilter();
+            this.lastSelectionFilter = this.getViewer().getSelectionFilter();
             this.enableSectionPicking();
             // Several reference entities can be picked at once while this listener is active.
             this.setMultiSelecting(true);
@@ -49,7 +49,7 @@ namespace com.renvonix.design.app {
             // is cleared, and the saved filter is put back last.
             this.disableSectionPicking();
             this.setMultiSelecting(false);
-            ((com.renvonix.engineering.client.EngineeringContext)(this.getContext())).clearSelection();
+            this.getContext().clearSelection();
             this.getViewer().setSelectionFilter(this.lastSelectionFilter);
         }
         
@@ -94,7 +94,7 @@ namespace com.renvonix.design.app {
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void executeClickCommand(int currentX, int currentY) {
-            ((com.renvonix.utils.Mediator)(this.mediator)).setCurrentInterestArea(com.renvonix.design.client.GeometrySpecificationMediator.ENTITY_LIST);
+            this.mediator.setCurrentInterestArea(com.renvonix.design.client.GeometrySpecificationMediator.ENTITY_LIST);
             base.executeClickCommand(currentX, currentY);
         }
         
@@ -107,7 +107,7 @@ namespace com.renvonix.design.app {
         public override void updatePreview(com.renvonix.ui.directX.FrameAdapter previewBaseFrame) {
             // The filter is narrowed only while the entity list is the interest area. While
             // parameters are being edited, the current filter is left as it is.
-            if (((object)(((com.renvonix.utils.Mediator)(this.mediator)).getCurrentInterestArea()) == (object)(com.renvonix.design.client.GeometrySpecificationMediator.ENTITY_LIST))) {
+            if ((this.mediator.getCurrentInterestArea() == GeometrySpecificationMediator.ENTITY_LIST)) {
                 this.getViewer().setSelectionFilter(1036720);
             }
             // The old preview is erased on every update, so when the mediator cannot commit,

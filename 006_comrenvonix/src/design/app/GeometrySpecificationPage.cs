@@ -60,15 +60,15 @@ namespace com.renvonix.design.app {
         public override void childGotFocus(com.ms.wfc.ui.Control child) {
             // Focus changes are ignored while the mediator is inactive, so the interest area is
             // left unchanged when the feature is not being edited.
-            if (((com.renvonix.utils.Mediator)(this.mediator)).isActive()) {
+            if (this.mediator.isActive()) {
                 // Focus on a measurement or check box means parameters are being edited. Focus on
                 // any other child points the interest area back at the entity list.
                 if (((child is com.renvonix.engineering.ui.MeasurementEdit) 
                             || (child is com.renvonix.ui.FlatCheckBox))) {
-                    ((com.renvonix.utils.Mediator)(this.mediator)).setCurrentInterestArea(com.renvonix.design.client.GeometrySpecificationMediator.PARAMETER_EDITING);
+                    this.mediator.setCurrentInterestArea(com.renvonix.design.client.GeometrySpecificationMediator.PARAMETER_EDITING);
                 }
                 else {
-                    ((com.renvonix.utils.Mediator)(this.mediator)).setCurrentInterestArea(com.renvonix.design.client.GeometrySpecificationMediator.ENTITY_LIST);
+                    this.mediator.setCurrentInterestArea(com.renvonix.design.client.GeometrySpecificationMediator.ENTITY_LIST);
                 }
             }
         }
@@ -131,7 +131,7 @@ namespace com.renvonix.design.app {
         /// that were highlighted drop out of the selection, and the list is then rebuilt from it.
         /// </summary>
         private void onRemoveItems(object sender, com.ms.wfc.core.Event @event) {
-            ((com.renvonix.design.client.DesignMediator)(this.mediator)).selectAll(com.renvonix.utils.AdapterSelector.getAllSources(this.entityList.getUnselectedItems()));
+            this.mediator.selectAll(com.renvonix.utils.AdapterSelector.getAllSources(this.entityList.getUnselectedItems()));
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -145,7 +145,7 @@ namespace com.renvonix.design.app {
                 while (!(current.atEnd())) {
                     // nextElement both returns the element and advances the iterator, which is
                     // what ends this loop.
-                    this.entityList.addItem(this.owner.getAdapterSelector().getAdapter(((java.util.Enumeration)(current)).nextElement()));
+                    this.entityList.addItem(this.owner.getAdapterSelector().getAdapter(current.nextElement()));
                 }
             }
         }
@@ -200,7 +200,7 @@ namespace com.renvonix.design.app {
             
             public override void updatePageHelper(object argument) {
                 if (!(this.mediator.isActive())) {
-                    ((com.renvonix.ui.PageHelper)(this)).processCancel(this.getDialog());
+                    this.processCancel(this.getDialog());
                 }
                 else {
                     this.page.populateDialog();

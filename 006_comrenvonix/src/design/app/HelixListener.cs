@@ -47,7 +47,7 @@ namespace com.renvonix.design.app {
             base.onActivate();
             GeometryCanvas activeCanvas = this.getActiveCanvas();
             activeCanvas.enableRemedialRendering(true);
-            ((com.renvonix.engineering.client.EngineeringContext)(this.getContext())).registerSelectionConnector(java.lang.Class.FromType(typeof(com.renvonix.engineering.IBlockPrimitive)), new com.renvonix.utils.SelectionConnector(((com.renvonix.engineering.client.EngineeringContext)(this.getContext())).getCurrentSelection(), true));
+            this.getContext().registerSelectionConnector(java.lang.Class.FromType(typeof(com.renvonix.engineering.IBlockPrimitive)), new com.renvonix.utils.SelectionConnector(this.getContext().getCurrentSelection(), true));
             activeCanvas.registerVisualSponsor(this.factorySponsor);
             this.getViewer().getRolloverHelper().registerCursorSponsor(HelixListener.lineSponsor);
         }
@@ -127,11 +127,11 @@ namespace com.renvonix.design.app {
                     com.renvonix.geometry.TransformXYZ transform = currentDesign.getTransform();
                     // Sketch-plane coordinates are mapped through the plane transform and then the
                     // design transform. The helix itself uses only the design transform.
-                    com.renvonix.geometry.TransformXYZ targetTransform = transform.multiply(((com.renvonix.design.client.SketchOperationMediator)(this.mediator)).getSketch().getPlane().asTransform());
+                    com.renvonix.geometry.TransformXYZ targetTransform = transform.multiply(this.mediator.getSketch().getPlane().asTransform());
                     com.fenvovio.jgl.Sequence axes = this.mediator.getBlockPrimitivesWithLines();
                     com.fenvovio.jgl.ForwardIterator current = axes.start();
                     while (!(current.atEnd())) {
-                        IBlockPrimitive primitive = ((IBlockPrimitive)(((java.util.Enumeration)(current)).nextElement()));
+                        IBlockPrimitive primitive = ((IBlockPrimitive)(current.nextElement()));
                         // forceVisualForObject is expected to return a FrameAdapter, which the
                         // registered sponsor provides for block primitives.
                         FrameAdapter adapter = ((FrameAdapter)(this.getActiveCanvas().forceVisualForObject(primitive)));
@@ -143,7 +143,7 @@ namespace com.renvonix.design.app {
                     // lines and axis may still appear.
                     if ((figure != null)) {
                         this.previewFrame.setTransform(transform);
-                        this.previewFrame.newWireMesh(((IMeshProducer)(figure)));
+                        this.previewFrame.newWireMesh(figure);
                     }
                     IBlockPrimitive axis = this.mediator.getAxis();
                     // The axis is drawn again in the highlight colour on top of the reference
@@ -152,7 +152,7 @@ namespace com.renvonix.design.app {
                         FrameAdapter adapter = ((FrameAdapter)(this.getActiveCanvas().forceVisualForObject(axis)));
                         this.referenceLineHighlightFrame.addChild(adapter);
                         adapter.setTransform(targetTransform);
-                        adapter.newWireMesh(((IMeshProducer)(axis.getFigure())));
+                        adapter.newWireMesh(axis.getFigure());
                     }
                 }
             }
@@ -171,7 +171,7 @@ namespace com.renvonix.design.app {
                     base(canvas, blockPrimitive, null) {
                 this.listener = listener;
                 this.setDefaultMeshID(128);
-                this.newWireMesh(((IMeshProducer)(blockPrimitive.getFigure())));
+                this.newWireMesh(blockPrimitive.getFigure());
                 this.setPenWidth(2);
             }
         }

@@ -157,7 +157,7 @@ namespace com.renvonix.design.app
 			// and the default name is chosen from the operator set just before this call.
 			InitResources();
 			Populate();
-			PageHelper.showPageInDialog((com.ms.wfc.ui.Form)owner, this, helper);
+			PageHelper.showPageInDialog(owner, this, helper);
 		}
 
 		/**

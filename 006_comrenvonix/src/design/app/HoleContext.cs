@@ -25,8 +25,8 @@ namespace com.renvonix.design.app
 		override public void  onFirstTime()
 		{
 			base.onFirstTime();
-			((EngineeringContext) this).registerSelectionConnector(java.lang.Class.FromType(typeof(IDesignState)), new SelectionConnector((Selection) ((EngineeringContext) this).getCurrentSelection(), false));
-			((EngineeringContext) this).registerSelectionConnector(java.lang.Class.FromType(typeof(PlaneInstance)), new PlaneSelectionConnector(this, (Selection) ((EngineeringContext) this).getCurrentSelection(), false));
+            this.registerSelectionConnector(java.lang.Class.FromType(typeof(IDesignState)), new SelectionConnector(this.getCurrentSelection(), false));
+            this.registerSelectionConnector(java.lang.Class.FromType(typeof(PlaneInstance)), new PlaneSelectionConnector(this, this.getCurrentSelection(), false));
 		}
 		
 		/// <summary>
@@ -34,21 +34,21 @@ namespace com.renvonix.design.app
 		/// </summary>
 		public override void  commit()
 		{
-			((EngineeringContext) this).popContext();
+            this.popContext();
 		}
 		
 		override public void  onPushContext()
 		{
-			com.renvonix.design.client.DesignContext context = ((com.renvonix.design.client.DesignContext) getDesignContext());
+			com.renvonix.design.client.DesignContext context = getDesignContext();
 			// Only a single selected element is checked; with several selected, nothing is
 			// cleared.
-			if (((EngineeringContext) context).countCurrentSelectedElements() == 1)
+			if (context.countCurrentSelectedElements() == 1)
 			{
-				System.Object selectedObject = ((EngineeringContext) context).getCurrentFirstSelectedElement();
+				System.Object selectedObject = context.getCurrentFirstSelectedElement();
 				// can't reference sketches...
 				if (selectedObject is IDesignSketch)
 				{
-					((EngineeringContext) context).clearSelection();
+                    context.clearSelection();
 				}
 			}
 			// The selection is cleaned before the base push so the base never sees a selected
@@ -65,7 +65,7 @@ namespace com.renvonix.design.app
 				// The cast assumes this connector is only registered for PlaneInstance.
 				owner.getDesignContext().setCurrentPlane((PlaneInstance) instance);
 			}
-			public PlaneSelectionConnector(HoleContext owner, Selection selection, bool option) : base((Selection) selection, option)
+			public PlaneSelectionConnector(HoleContext owner, Selection selection, bool option) : base(selection, option)
 			{
 				this.owner = owner;
 			}

@@ -294,7 +294,7 @@ namespace com.renvonix.design.app
 				MatingInstance mating = l.getBasePlaneInstance();
 				if (mating != null)
 				{
-					getSketchContext().updateSketchPlane(mating, (IRemotePlaneProducerXYZ) plane, holeMediator.getLocatingSketch());
+					getSketchContext().updateSketchPlane(mating, plane, holeMediator.getLocatingSketch());
 					updateAllWithGridChange();
 					if (!isActivating)
 					{
@@ -344,7 +344,7 @@ namespace com.renvonix.design.app
 				DesignInstance design = getDesignEditor().getCurrentDesign();
 				PartInstance part = design.isPart()?(PartInstance) design:null;
 				if (plane is IFace)
-					instance = part.findTopologyInstance((ITopologyObject) (IFace) plane);
+					instance = part.findTopologyInstance((IFace)plane);
 				if (plane is IDesignPlane)
 					instance = design.findPlaneInstance((IDesignPlane) plane);
 				return instance;
@@ -376,23 +376,23 @@ namespace com.renvonix.design.app
 				{
 					// The root point and direction start in the base face's member space and are
 					// carried into part space, then into the rollover face's member space.
-					TransformXYZ transform = ((IMember) member).getTransform();
+					TransformXYZ transform = member.getTransform();
 					dir = transform.transform(dir);
 					pt = transform.transform(pt);
 				}
 				// Pre-multiply dir and pt by the transform from
 				// this world part to the rollover instance.
-				member = ((MatingInstance) (FaceInstance) rollover).getMember();
+				member = ((FaceInstance)rollover).getMember();
 				if (member != null)
 				{
-					TransformXYZ transform = (((IMember) member).getTransform()).invert();
+					TransformXYZ transform = (member.getTransform()).invert();
 					dir = transform.transform(dir);
 					pt = transform.transform(pt);
 				}
 				// The face is accepted only if the hole axis actually hits its surface.
 				if (((FaceInstance) rollover).getFace().getSurfaceIntersectionPoint(pt, dir, true, point))
 				{
-					holeMediator.getBoundaryConditionMediator().setTopology((MatingInstance) (TopologyInstance) rollover);
+					holeMediator.getBoundaryConditionMediator().setTopology((TopologyInstance)rollover);
 				}
 			}
 		}
@@ -404,7 +404,7 @@ namespace com.renvonix.design.app
 			{
 				// When the mediator is no longer active the tool hands back to the default
 				// listener. Otherwise plane, preview and canvases are refreshed in that order.
-				if (! ((Mediator) listener.holeMediator).isActive())
+				if (!listener.holeMediator.isActive())
 				{
 					listener.erasePreview();
 					listener.activateDefault();
@@ -415,9 +415,9 @@ namespace com.renvonix.design.app
 					listener.updatePreview();
 					listener.invalidateAllCanvases(); // The sketch could have changed.
 				}
-				listener.updateHint(((Mediator) listener.holeMediator).getCurrentInterestArea());
+				listener.updateHint(listener.holeMediator.getCurrentInterestArea());
 			}
-			public HoleMediatorObserver(HoleListener listener, Mediator mediator) : base((Mediator) mediator)
+			public HoleMediatorObserver(HoleListener listener, Mediator mediator) : base(mediator)
 			{
 				this.listener = listener;
 			}

@@ -131,7 +131,7 @@ namespace com.renvonix.design.app
 				// Each pair holds the series id as an Integer in first and the display name in
 				// second. The id is used both as the entry's value and as its key for
 				// setSelectedHelper.
-				seriesComboBox.addHelperEntry(((object)currentSeriesName.second).ToString(), ((java.lang.Integer)currentSeriesName.first).intValue(), ((java.lang.Integer)currentSeriesName.first).intValue());
+				seriesComboBox.addHelperEntry(currentSeriesName.second.ToString(), ((java.lang.Integer)currentSeriesName.first).intValue(), ((java.lang.Integer)currentSeriesName.first).intValue());
 			}
 
 			// With no thread set, series 0 is used, which is the "none" entry added above.
@@ -302,7 +302,7 @@ namespace com.renvonix.design.app
 			// Zero or negative diameters, such as the value of a cleared or partly typed field,
 			// are ignored. The hole keeps its last positive diameter.
 			if (diameter > 0.0)
-				((Hole)mediator.getCounterBoredDrilledHole()).setDiameter(diameter);
+                mediator.getCounterBoredDrilledHole().setDiameter(diameter);
 			// The first diameter skips the preview refresh while insideChange is set. This lets
 			// code that fills the fields during an update avoid a refresh on every keystroke.
 			if (!insideChange)
@@ -313,7 +313,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = cBoredDrilledDiameter2Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((CommonCounterBoredHole)mediator.getCounterBoredDrilledHole()).setCBoreDiameter(diameter);
+                mediator.getCounterBoredDrilledHole().setCBoreDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -325,7 +325,7 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForCDrilledDrilledAngle2(Object sender, Event @event)
 		{
-			((CommonCounterDrilledHole)mediator.getCounterDrilledDrilledHole()).setCounterDrillAngle(cDrilledDrilled2AngleEdit.getAngle());
+            mediator.getCounterDrilledDrilledHole().setCounterDrillAngle(cDrilledDrilled2AngleEdit.getAngle());
 			mediator.forceUpdate();
 		}
 
@@ -334,7 +334,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = cDrilledDrilledDiameter1Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((Hole)mediator.getCounterDrilledDrilledHole()).setDiameter(diameter);
+                mediator.getCounterDrilledDrilledHole().setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
@@ -343,7 +343,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = cDrilledDrilledDiameter2Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((CommonCounterDrilledHole)mediator.getCounterDrilledDrilledHole()).setCounterDrillDiameter(diameter);
+                mediator.getCounterDrilledDrilledHole().setCounterDrillDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -387,7 +387,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = counterBoredDiameter1Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((Hole)mediator.getCounterBoredHole()).setDiameter(diameter);
+                mediator.getCounterBoredHole().setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
@@ -396,13 +396,13 @@ namespace com.renvonix.design.app
 		{
 			double diameter = counterBoredDiameter2Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((CommonCounterBoredHole)mediator.getCounterBoredHole()).setCBoreDiameter(diameter);
+                mediator.getCounterBoredHole().setCBoreDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
 		private void onTextChangeForCounterDrilledAngle(Object sender, Event @event)
 		{
-			((CommonCounterDrilledHole)mediator.getCounterDrilledHole()).setCounterDrillAngle(counterDrilledAngleEdit.getAngle());
+            mediator.getCounterDrilledHole().setCounterDrillAngle(counterDrilledAngleEdit.getAngle());
 			mediator.forceUpdate();
 		}
 
@@ -410,7 +410,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = counterDrilledDiameter1Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((Hole)mediator.getCounterDrilledHole()).setDiameter(diameter);
+                mediator.getCounterDrilledHole().setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
@@ -419,13 +419,13 @@ namespace com.renvonix.design.app
 		{
 			double diameter = counterDrilledDiameter2Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((CommonCounterDrilledHole)mediator.getCounterDrilledHole()).setCounterDrillDiameter(diameter);
+                mediator.getCounterDrilledHole().setCounterDrillDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
 		private void onTextChangeForCounterSunkAngle(Object sender, Event @event)
 		{
-			((CommonCounterSunkHole)mediator.getCounterSunkHole()).setCounterSinkAngle(counterSunkAngleEdit.getAngle());
+            mediator.getCounterSunkHole().setCounterSinkAngle(counterSunkAngleEdit.getAngle());
 			mediator.forceUpdate();
 		}
 
@@ -433,7 +433,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = counterSunkDiameter1Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((Hole)mediator.getCounterSunkHole()).setDiameter(diameter);
+                mediator.getCounterSunkHole().setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
@@ -442,7 +442,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = counterSunkDiameter2Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((CommonCounterSunkHole)mediator.getCounterSunkHole()).setCounterSinkDiameter(diameter);
+                mediator.getCounterSunkHole().setCounterSinkDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -454,7 +454,7 @@ namespace com.renvonix.design.app
 
 		private void onTextChangeForCSunkDrilledAngle2(Object sender, Event @event)
 		{
-			((CommonCounterSunkHole)mediator.getCounterSunkDrilledHole()).setCounterSinkAngle(cSunkDrilled2AngleEdit.getAngle());
+            mediator.getCounterSunkDrilledHole().setCounterSinkAngle(cSunkDrilled2AngleEdit.getAngle());
 			mediator.forceUpdate();
 		}
 
@@ -462,7 +462,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = cSunkDrilledDiameter1Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((Hole)mediator.getCounterSunkDrilledHole()).setDiameter(diameter);
+                mediator.getCounterSunkDrilledHole().setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
@@ -471,7 +471,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = cSunkDrilledDiameter2Edit.getDoubleValue();
 			if (diameter > 0.0)
-				((CommonCounterSunkHole)mediator.getCounterSunkDrilledHole()).setCounterSinkDiameter(diameter);
+                mediator.getCounterSunkDrilledHole().setCounterSinkDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -486,7 +486,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = simpleDiameterEdit.getDoubleValue();
 			if (diameter > 0.0)
-				((Hole)mediator.getSimpleHole()).setDiameter(diameter);
+                mediator.getSimpleHole().setDiameter(diameter);
 
 			if (!insideChange)
 				mediator.forceUpdate();
@@ -502,7 +502,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = simpleDrilledDiameterEdit.getDoubleValue();
 			if (diameter > 0.0)
-				((Hole)mediator.getSimpleDrilledHole()).setDiameter(diameter);
+                mediator.getSimpleDrilledHole().setDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
@@ -511,7 +511,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = taperedMajorDiameterEdit.getDoubleValue();
 			if (diameter > 0.0)
-				((CommonTaperedHole)mediator.getTaperedHole()).setMajorDiameter(diameter);
+                mediator.getTaperedHole().setMajorDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
@@ -520,7 +520,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = taperedMinorDiameterEdit.getDoubleValue();
 			if (diameter > 0.0)
-				((Hole)mediator.getTaperedHole()).setDiameter(diameter);
+                mediator.getTaperedHole().setDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -534,7 +534,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = taperedDrilledMajorDiameterEdit.getDoubleValue();
 			if (diameter > 0.0)
-				((CommonTaperedHole)mediator.getTaperedDrilledHole()).setMajorDiameter(diameter);
+                mediator.getTaperedDrilledHole().setMajorDiameter(diameter);
 			if (!insideChange)
 				mediator.forceUpdate();
 		}
@@ -543,7 +543,7 @@ namespace com.renvonix.design.app
 		{
 			double diameter = taperedDrilledMinorDiameterEdit.getDoubleValue();
 			if (diameter > 0.0)
-				((Hole)mediator.getTaperedDrilledHole()).setDiameter(diameter);
+                mediator.getTaperedDrilledHole().setDiameter(diameter);
 			mediator.forceUpdate();
 		}
 
@@ -553,25 +553,25 @@ namespace com.renvonix.design.app
 		/// </summary>
 		private void onTextChangeForCBoredDrilledDepth2(Object source, Event e)
 		{
-			((CommonCounterBoredHole)mediator.getCounterBoredDrilledHole()).setCBoreDepth(((com.renvonix.engineering.ui.DistanceEdit)source).getDoubleValue());
+            mediator.getCounterBoredDrilledHole().setCBoreDepth(((com.renvonix.engineering.ui.DistanceEdit)source).getDoubleValue());
 			mediator.forceUpdate();
 		}
 
 		private void onTextChangeForCBoredDepth2(Object source, Event e)
 		{
-			((CommonCounterBoredHole)mediator.getCounterBoredHole()).setCBoreDepth(((com.renvonix.engineering.ui.DistanceEdit)source).getDoubleValue());
+            mediator.getCounterBoredHole().setCBoreDepth(((com.renvonix.engineering.ui.DistanceEdit)source).getDoubleValue());
 			mediator.forceUpdate();
 		}
 
 		private void onTextChangeForCDrilledDrilledDepth2(Object source, Event e)
 		{
-			((CommonCounterDrilledHole)mediator.getCounterDrilledDrilledHole()).setCounterDrillDepth(((com.renvonix.engineering.ui.DistanceEdit)source).getDoubleValue());
+            mediator.getCounterDrilledDrilledHole().setCounterDrillDepth(((com.renvonix.engineering.ui.DistanceEdit)source).getDoubleValue());
 			mediator.forceUpdate();
 		}
 
 		private void onTextChangeForCDrilledDepth2(Object source, Event e)
 		{
-			((CommonCounterDrilledHole)mediator.getCounterDrilledHole()).setCounterDrillDepth(((com.renvonix.engineering.ui.DistanceEdit)source).getDoubleValue());
+            mediator.getCounterDrilledHole().setCounterDrillDepth(((com.renvonix.engineering.ui.DistanceEdit)source).getDoubleValue());
 			mediator.forceUpdate();
 		}
 

@@ -213,7 +213,7 @@ namespace com.renvonix.design.app{
 	            if (string.Equals(helper.getName(), TappedThreadManager.HOLE_DEPTH, StringComparison.OrdinalIgnoreCase)) {
 	                customThreadLengthDistanceEdit.setEnabled(false);
 	                customThreadLengthLabel.setEnabled(false);
-	                customThreadLengthDistanceEdit.setValue((object)"");
+	                customThreadLengthDistanceEdit.setValue("");
 	            } else if (string.Equals(helper.getName(),
 		            TappedThreadManager.CUSTOM, StringComparison.OrdinalIgnoreCase)) {
 	                customThreadLengthDistanceEdit.setEnabled(true);
@@ -229,7 +229,7 @@ namespace com.renvonix.design.app{
 	        } else {
 	            customThreadLengthDistanceEdit.setEnabled(false);
 	            customThreadLengthLabel.setEnabled(false);
-	            customThreadLengthDistanceEdit.setValue((object)"");
+	            customThreadLengthDistanceEdit.setValue("");
 	        }
 	    }
 
@@ -389,17 +389,17 @@ namespace com.renvonix.design.app{
 		        mediator.getCurrentInterestArea();
 	        // Interest areas are compared by reference against the HoleMediator constants; the
 	        // active area's label is shown in bold.
-	        holeBaseLabel.setFont(((object)area == (object)HoleMediator.SET_CENTER_POINT) ?
+	        holeBaseLabel.setFont((area == HoleMediator.SET_CENTER_POINT) ?
 		        BOLD_FONT : NORMAL_FONT);
-	        holeTypeLabel.setFont(((object)area == (object)HoleMediator.SET_TYPE) ?
+	        holeTypeLabel.setFont((area == HoleMediator.SET_TYPE) ?
 		        BOLD_FONT : NORMAL_FONT);
-	        offsetLabel.setFont(((object)area == (object)HoleMediator.SET_SURFACE_OFFSET) ?
+	        offsetLabel.setFont((area == HoleMediator.SET_SURFACE_OFFSET) ?
 		        BOLD_FONT : NORMAL_FONT);
-	        depthLabel.setFont(((object)area == (object)HoleMediator.SET_DEPTH) ?
+	        depthLabel.setFont((area == HoleMediator.SET_DEPTH) ?
 		        BOLD_FONT : NORMAL_FONT);
-	        depthConditionLabel.setFont(((object)area == (object)HoleMediator.SET_DEPTH_CONDITION) ?
+	        depthConditionLabel.setFont((area == HoleMediator.SET_DEPTH_CONDITION) ?
 		        BOLD_FONT : NORMAL_FONT);
-	        topologyItemLabel.setFont(((object)area == (object)HoleMediator.SET_TOPOLOGY) ?
+	        topologyItemLabel.setFont((area == HoleMediator.SET_TOPOLOGY) ?
 		        BOLD_FONT : NORMAL_FONT);
 	    }
 

@@ -685,7 +685,7 @@ namespace com.renvonix.design.app
             this.scaleCheck.setChecked(this.igesMediator.getScale());
             // The mediator's int points-per-span value is widened to double, because the edit
             // takes a double value. onPointsChanged reads it back as an int.
-            this.pointsEdit.setValue((double)this.igesMediator.getPointsPerSpan());
+            this.pointsEdit.setValue(this.igesMediator.getPointsPerSpan());
             this.toleranceEdit.setAngle(this.igesMediator.getToleranceAngle());
             this.splineSplitCheck.setChecked(this.igesMediator.getSplineSplit());
             this.scaleEdit.setValue(this.igesMediator.getScaleFactor());

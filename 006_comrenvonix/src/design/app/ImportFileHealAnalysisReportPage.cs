@@ -96,7 +96,7 @@ namespace com.renvonix.design.app
             // The length chooses the layout: 31 entries or fewer give the analysis-only text,
             // anything longer gives the analysis with the results. A longer array that stops short
             // of 63 entries throws an index exception.
-            if ((float)healAnlysisDoubles.Length <= 31f) {
+            if (healAnlysisDoubles.Length <= 31f) {
                 stringbuffer = generateHealAnalysisDescription(healAnlysisDoubles);
             } else {
                 stringbuffer = generateHealAnalysisAndResultsDescription(healAnlysisDoubles);

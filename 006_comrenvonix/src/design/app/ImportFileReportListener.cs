@@ -50,7 +50,7 @@ namespace com.renvonix.design.app
             erasePreview(previewBaseFrame);
             // Compares references, so the mediator must return the same SELECT_CHECK_BODY_TAB
             // object, not an equal copy.
-            if ((object)mediator.getCurrentInterestArea() == (object)ImportFileReportMediator.SELECT_CHECK_BODY_TAB) {
+            if (mediator.getCurrentInterestArea() == ImportFileReportMediator.SELECT_CHECK_BODY_TAB) {
                 var sequence = mediator.getCurrentPartInstances();
                 var itopologyobject = mediator.getCurrentProblemTopologyObject();
                 Container container = null;

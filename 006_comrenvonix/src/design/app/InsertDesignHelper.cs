@@ -66,7 +66,7 @@ namespace com.renvonix.design.app
 		// otherwise at the point on the center plane under the mouse position.
 		public virtual void commitInsertion(int currentX, int currentY)
 		{
-			System.Object rollover = ((EngineeringContext) getContext()).getRollover();
+			System.Object rollover = getContext().getRollover();
 			PointXYZ nextCenter = PointXYZ.ORIGIN_XYZ;
 			// Hovering a point snaps the insertion to it; otherwise the mouse ray is projected
 			// onto the plane through the centroid.
@@ -102,19 +102,19 @@ namespace com.renvonix.design.app
 			inclusions.clear();
 			for (ForwardIterator it = versionList.start(); !it.atEnd(); )
 			{
-				System.Object next = ((Enumeration) it).nextElement();
+				System.Object next = it.nextElement();
 				System.Object[] entry = next as System.Object[];
 				RepositoryVersionReference version = (RepositoryVersionReference) (entry != null ? entry[0] : next);
 				java.lang.Integer configID = entry != null ? (java.lang.Integer) entry[2] : selectedConfigID;
 				try
 				{
-					IDesignInclusion inclusion = ((IDesignSessionReplicated) session).newVersionInclusionPreview(version, configID, PointXYZ.ORIGIN_XYZ);
+					IDesignInclusion inclusion = session.newVersionInclusionPreview(version, configID, PointXYZ.ORIGIN_XYZ);
 					if (inclusion == null)
 						continue;
 					inclusions.add(inclusion);
 					for (ForwardIterator members = inclusion.getMembers().start(); !members.atEnd(); )
 					{
-						IDesignMember member = (IDesignMember) ((Enumeration) members).nextElement();
+						IDesignMember member = (IDesignMember)members.nextElement();
 						if (entry != null && entry[1] != null)
 							session.setPreviewMemberTransform(member, (TransformXYZ) entry[1]);
 						previewMembers.add(member);
@@ -130,7 +130,7 @@ namespace com.renvonix.design.app
 		/// <summary>Takes the preview inclusions out of the session.</summary>
 		private void cleanupPreview()
 		{
-			IDesignSessionReplicated session = (IDesignSessionReplicated) getSession();
+			IDesignSessionReplicated session = getSession();
 			for (int i = 0; i < inclusions.size(); i++)
 			{
 				session.removeInclusionPreview((IDesignInclusion) inclusions.at(i));
@@ -150,9 +150,9 @@ namespace com.renvonix.design.app
 			IDesignSession session = getSession();
 			for (ForwardIterator it = previewMembers.start(); !it.atEnd(); )
 			{
-				IDesignMember member = (IDesignMember) ((Enumeration) it).nextElement();
+				IDesignMember member = (IDesignMember)it.nextElement();
 				if (replicate)
-					((IDesignSessionReplicated) session).setPreviewMemberTransformReplicated(member, isTransformIncremental ? member.getTransform().multiply(transform) : transform);
+                    session.setPreviewMemberTransformReplicated(member, isTransformIncremental ? member.getTransform().multiply(transform) : transform);
 				else
 					session.setPreviewMemberTransform(member, transform, isTransformIncremental);
 			}
@@ -169,8 +169,8 @@ namespace com.renvonix.design.app
 			setCommiting(true);
 			try
 			{
-				((IEngineeringSessionReplicated) session).noteStartChange();
-				((IEngineeringSessionReplicated) session).startChangingSession();
+                session.noteStartChange();
+                session.startChangingSession();
 				for (int i = 0; i < inclusions.size(); i++)
 				{
 					IDesignInclusion preview = (IDesignInclusion) inclusions.at(i);
@@ -178,7 +178,7 @@ namespace com.renvonix.design.app
 					TransformXYZ transform = members.isEmpty() ? preview.getTransform() : ((IDesignMember) members.at(0)).getTransform();
 					try
 					{
-						((IDesignSessionReplicated) session).newVersionInclusion(preview.getVersion(), preview.getDesignConfigurationId(), transform.multiply(move));
+                        session.newVersionInclusion(preview.getVersion(), preview.getDesignConfigurationId(), transform.multiply(move));
 					}
 					catch (System.Exception e)
 					{
@@ -188,8 +188,8 @@ namespace com.renvonix.design.app
 			}
 			finally
 			{
-				((IEngineeringSessionReplicated) session).stopChangingSession();
-				((IEngineeringSessionReplicated) session).noteStopChange();
+                session.stopChangingSession();
+                session.noteStopChange();
 				setCommiting(false);
 			}
 		}
@@ -267,7 +267,7 @@ namespace com.renvonix.design.app
 			Sequence includedMembers = new Array();
 			for (ForwardIterator it = members.start(); !it.atEnd(); )
 			{
-				IDesignMember member = (IDesignMember) ((Enumeration) it).nextElement();
+				IDesignMember member = (IDesignMember)it.nextElement();
 				IDesignInclusion inclusion = member.getInclusion();
 				RepositoryVersionReference version = inclusion.getVersion();
 				// Several members can share one inclusion; each inclusion is added once, carrying

@@ -101,7 +101,7 @@ namespace com.renvonix.design.app
             // was shown.
             TransformUV transformMatrix = TransformUV.newTranslation(currentPoint.subtract(previewCentroid));
 
-            ((IBlockDefinitionSessionReplicated)getSession()).transformPrimitivesTranslation(blockPrimitives, transformMatrix, false, false, false);
+            getSession().transformPrimitivesTranslation(blockPrimitives, transformMatrix, false, false, false);
             this.modifyBlockInstances(currentPoint);
             this.getListener().updateAll();
             // One click places the drawing, and the editor then goes back to its default plugin.
@@ -121,8 +121,8 @@ namespace com.renvonix.design.app
 				// Each instance position is moved by cursor minus centroid, the same shift the
 				// primitives get.
 				PointUV newInstancePointUV = instancePointUV.subtract(previewCentroid).add(currentPoint);
-				
-				((IBlockDefinitionSessionReplicated)this.getSession()).modifyBlockInstancePositionPoint(blockInstance, newInstancePointUV);
+
+                this.getSession().modifyBlockInstancePositionPoint(blockInstance, newInstancePointUV);
 			}
 		}
 		

@@ -69,7 +69,7 @@ namespace com.renvonix.design.app
 			CollaborationContext ctx = editor.getCollaborationContext();
 			// In a collaboration session only the baton holder may insert into an assembly; part
 			// designs are not limited by this.
-			if ((System.Object) ctx != null && currentDesignIsAssembly == true)
+			if (ctx != null && currentDesignIsAssembly == true)
 			{
 				return (ctx.isBatonHolder());
 			}

@@ -249,7 +249,7 @@ namespace com.renvonix.design.app
 							}
 						}
 						//store the currently wireframed parts instance
-						wireframedParts = (Sequence) ((Container) tempSequence).MemberwiseClone();
+						wireframedParts = (Sequence)tempSequence.MemberwiseClone();
 						//wireframe the final parts instance
 						if (!tempSequence.isEmpty())
 						{
@@ -293,7 +293,7 @@ namespace com.renvonix.design.app
 						Sequence supportMembers = new Array();
 						// Group 1 is cloned so adding group 2 members never changes the mediator's
 						// own sequence.
-						supportMembers = (Sequence) ((Container) mediator.getComponentsGroup1()).MemberwiseClone();
+						supportMembers = (Sequence)mediator.getComponentsGroup1().MemberwiseClone();
 						if (mediator.getUserGroupOption() == 2)
 						{
 							ForwardIterator start = mediator.getComponentsGroup2().start();
@@ -337,7 +337,7 @@ namespace com.renvonix.design.app
 								}
 							}
 							//store the currently hided parts
-							hiddenParts = (Sequence) ((Container) tempSequence).MemberwiseClone();
+							hiddenParts = (Sequence)tempSequence.MemberwiseClone();
 							//hide the final visible parts
 							if (!tempSequence.isEmpty())
 							{

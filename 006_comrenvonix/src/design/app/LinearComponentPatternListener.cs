@@ -34,7 +34,7 @@ namespace com.renvonix.design.app
         {
             // The viewer's filter is saved on activation so onDeactivate can restore it after
             // updatePreview has changed it.
-            lastSelectionFilter = ((SceneViewer)getViewer()).getSelectionFilter();
+            lastSelectionFilter = getViewer().getSelectionFilter();
             base.onActivate();
         }
 

@@ -145,7 +145,7 @@ namespace com.renvonix.design.app
             
                 setLayout(0);
                 helper.updatePageHelper(null);
-                PageHelper.showPageInDialog((Form)owner, (StandardPage)this, helper);
+                PageHelper.showPageInDialog(owner, this, helper);
             }
             // This runs on both paths, so the listener's action text points at the pattern command
             // even when an already open page is only refocused.

@@ -88,14 +88,14 @@ namespace com.renvonix.design.app
             // The extent covers the original faces plus one copy shifted by count times spacing
             // along each direction. With 4 copies at 10 units the shift is 40, one step past the
             // last copy at 30.
-            int firstPatterns = ((FeatureLinearPatternMediator)mediator).getFirstPatternNo().getInteger().intValue();
-            int secondPatterns = ((FeatureLinearPatternMediator)mediator).getSecondPatternNo().getInteger().intValue();
-            double firstSpacing = ((FeatureLinearPatternMediator)mediator).getFirstSpacing().getDouble().doubleValue();
-            double secondSpacing = ((FeatureLinearPatternMediator)mediator).getSecondSpacing().getDouble().doubleValue();
-            VectorXYZ vector1 = getVector(((FeatureLinearPatternMediator)mediator).getFirstDirection(), (double)firstPatterns * firstSpacing);
-            VectorXYZ vector2 = getVector(((FeatureLinearPatternMediator)mediator).getSecondDirection(), (double)secondPatterns * secondSpacing);
-            ExtentXYZ extentFxyz = ((FeaturePatternMediator)mediator).getFeatureExtents();
-            Sequence previewFeatureSequence = ((FeaturePatternMediator)mediator).getPreviewEdges();
+            int firstPatterns = mediator.getFirstPatternNo().getInteger().intValue();
+            int secondPatterns = mediator.getSecondPatternNo().getInteger().intValue();
+            double firstSpacing = mediator.getFirstSpacing().getDouble().doubleValue();
+            double secondSpacing = mediator.getSecondSpacing().getDouble().doubleValue();
+            VectorXYZ vector1 = getVector(mediator.getFirstDirection(), firstPatterns * firstSpacing);
+            VectorXYZ vector2 = getVector(mediator.getSecondDirection(), secondPatterns * secondSpacing);
+            ExtentXYZ extentFxyz = mediator.getFeatureExtents();
+            Sequence previewFeatureSequence = mediator.getPreviewEdges();
 
             // Only the far end of each direction is added, which is enough when the extent add
             // encloses both boxes. The reverse flags are not applied here.
@@ -154,7 +154,7 @@ namespace com.renvonix.design.app
             // Copies are drawn only once the mediator has a complete, committable pattern.
             if (mediator.canCommit())
             {
-                Sequence previewFeatureTopology = ((FeaturePatternMediator)mediator).getPreviewEdges();
+                Sequence previewFeatureTopology = mediator.getPreviewEdges();
 
                 // Each vector is one spacing step along a direction, flipped when that direction
                 // is reversed.
@@ -193,7 +193,7 @@ namespace com.renvonix.design.app
                         // Offset is i steps along the first vector plus j along the second. With
                         // steps (10,0,0) and (0,5,0), copy (2,1) sits at (20,5,0), then the design
                         // transform is applied.
-                        tempFeatureCopy.addTransformBefore(TransformXYZ.newConcatenation(new TransformXYZ[] { TransformXYZ.newTranslation(unitVector1.scale((double)i).add(unitVector2.scale((double)j)).asPoint()), currentTransform }));
+                        tempFeatureCopy.addTransformBefore(TransformXYZ.newConcatenation(new TransformXYZ[] { TransformXYZ.newTranslation(unitVector1.scale(i).add(unitVector2.scale(j)).asPoint()), currentTransform }));
 
                         it = previewFeatureVisualSequence.start();
                         while (!it.atEnd())

@@ -122,13 +122,13 @@ namespace com.renvonix.design.app
         /// </summary>
         public virtual void  showBoss()
         {
-            ((DesignStateMediator) (this.mediator)).setOperator(BooleanOperator.UNION_OPERATOR);
+            this.mediator.setOperator(BooleanOperator.UNION_OPERATOR);
             showPage();
         }
         
         public virtual void  showCut()
         {
-            ((DesignStateMediator) (this.mediator)).setOperator(BooleanOperator.SUBTRACTION_OPERATOR);
+            this.mediator.setOperator(BooleanOperator.SUBTRACTION_OPERATOR);
             showPage();
         }
         
@@ -282,7 +282,7 @@ namespace com.renvonix.design.app
                     }
                     else
                     {
-                        this.selectedGuideCurveList.remove((java.util.Enumeration) it1);
+                        this.selectedGuideCurveList.remove(it1);
                     }
                     it1.advance();
                 }
@@ -349,7 +349,7 @@ namespace com.renvonix.design.app
         {
             LoftPage page = this;
             string title = null;
-            if (((DesignStateMediator) (this.mediator)).getOperator().Equals(BooleanOperator.SUBTRACTION_OPERATOR))
+            if (this.mediator.getOperator().Equals(BooleanOperator.SUBTRACTION_OPERATOR))
             {
                 title = "Loft_Cut";
             }
@@ -363,7 +363,7 @@ namespace com.renvonix.design.app
             // entered survives showing the page again.
             if (this.mediator.getName() == null)
             {
-                this.mediator.setName(((DesignStateMediator) (this.mediator)).getIndexedName(com.renvonix.executive.locale.LString.getLocalizedString("DLG_LoftPage_628")));
+                this.mediator.setName(this.mediator.getIndexedName(com.renvonix.executive.locale.LString.getLocalizedString("DLG_LoftPage_628")));
             }
             if (this.selectedGuideCurveList == null || this.selectedGuideCurveList.size() == 0)
             {
@@ -517,7 +517,7 @@ namespace com.renvonix.design.app
         {
             if (!this.insideChange)
             {
-                ((Control) (this.nameEdit)).setText(name);
+                this.nameEdit.setText(name);
             }
         }
         

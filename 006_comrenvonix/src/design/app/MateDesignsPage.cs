@@ -102,7 +102,7 @@ namespace com.renvonix.design.app
 			string itemNames = "";
 			for (int i = 0; i < this.itemList.getItemCount(); ++i)
 			{
-				itemNames = (new StringBuffer()).append(itemNames).append("<").append((object) this.itemList.getItem(i)).append(">").toString();
+				itemNames = (new StringBuffer()).append(itemNames).append("<").append(this.itemList.getItem(i)).append(">").toString();
 			}
 			return itemNames;
 		}
@@ -304,7 +304,7 @@ namespace com.renvonix.design.app
 		{
 			// The items left unselected in the list are handed to the mediator as its new
 			// selection, so the selected rows are the ones dropped.
-			this.mediator.selectAll(AdapterSelector.getAllSources((com.fenvovio.jgl.Container)this.itemList.getUnselectedItems()));
+			this.mediator.selectAll(AdapterSelector.getAllSources(this.itemList.getUnselectedItems()));
 		}
 
 		/**
@@ -760,9 +760,9 @@ namespace com.renvonix.design.app
 			public MateDesignEquationDecorator(MateDesignsPage b, IEngineeringWorkspaceEditor editor, MeasurementEdit buddy) : base(editor, buddy)
 			{
 				page = b;
-				if ((object) b == null)
+				if (b == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) b);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(b);
 					return;
 				}
 				else
@@ -790,7 +790,7 @@ namespace com.renvonix.design.app
 				// applied only when it differs from the current one, and its name is used for both
 				// halves of the pair.
 				IParameter parameter = this.editorDialogResult != 1 ? null : equationEditorPage.getLastSelectedParameter();
-				if (this.editorDialogResult == 1 && (object) parameter != null && !((object) parameter).Equals((object) this.getParameter()))
+				if (this.editorDialogResult == 1 && parameter != null && !parameter.Equals(this.getParameter()))
 				{
 					this.setParameterValue(new Pair(parameter.getName(), parameter.getName()));
 				}
@@ -829,18 +829,18 @@ namespace com.renvonix.design.app
                 // currentPage, and nothing else is refreshed.
                 if (!this.page.mediator.isActive())
                 {
-                    ((PageHelper)this).processCancel(this.getDialog());
+                    this.processCancel(this.getDialog());
                     return;
                 }
-                ((MateDesignsPage)page).setItemList(this.page.mediator.getMatableObjects());
-                ((MateDesignsPage)page).setMateType(this.page.mediator.getType());
+                page.setItemList(this.page.mediator.getMatableObjects());
+                page.setMateType(this.page.mediator.getType());
                 this.page.angleDecorator.resetValue();
                 this.page.offsetDecorator.resetValue();
                 this.page.setPreviewing(this.page.mediator.isPreviewing());
                 this.page.helper.checkDialogOk();
                 // When OK cannot be enabled, the name edit shows a localized placeholder and is
                 // disabled, so no name can be typed for a constraint that cannot be committed yet.
-                if (((PageHelper)this).canEnableOk(this.getDialog()))
+                if (this.canEnableOk(this.getDialog()))
                 {
                     this.page.setNameEdit(this.page.mediator.getName());
                     this.page.nameEdit.setEnabled(true);
@@ -852,7 +852,7 @@ namespace com.renvonix.design.app
                 }
                 // Preview and the offset edit and decorator follow the same OK state as the name
                 // edit.
-                bool okEnabled = ((PageHelper)this).canEnableOk(getDialog());
+                bool okEnabled = this.canEnableOk(getDialog());
                 this.page.previewCheck.setEnabled(okEnabled);
                 this.page.offsetEdit.setEnabled(okEnabled);
                 this.page.offsetDecorator.setEnabled(okEnabled);
@@ -907,9 +907,9 @@ namespace com.renvonix.design.app
             public MateDesignsPageHelper(MateDesignsPage b, UserControl dummy0, com.renvonix.utils.Mediator dummy1) : base(dummy0, dummy1)
             {
                 page = b;
-                if ((object) b == null)
+                if (b == null)
                 {
-                    com.ms.vjsharp.lang.ObjectImpl.getClass((object) b);
+                    com.ms.vjsharp.lang.ObjectImpl.getClass(b);
                 }
                 this.inProcessOk = false;
             }

@@ -121,7 +121,7 @@ namespace com.renvonix.design.app
         /// </summary>
         public virtual void updatePage() 
         {
-            if (((Mediator)mediator).isActive())
+            if (mediator.isActive())
             {
                 if (page == null || page.isPageClosed())
                 {
@@ -180,10 +180,10 @@ namespace com.renvonix.design.app
             setMultiSelecting(true);
             setClearOnEmptyClick(true);
             helper = new MateInferenceListener.MatingMediatorObserver(this, inferenceMediator);
-            ((Alerter)ClientContext.getSingleton().getUserProfile()).addObserver(profileObserver);
+            ClientContext.getSingleton().getUserProfile().addObserver(profileObserver);
             updateProfileOptions();
-            ((EngineeringContext)getContext()).addCurrentSelectionObserver(targetChecker);
-            checkValidSelection(((EngineeringContext)getContext()).getCurrentSelection());
+            getContext().addCurrentSelectionObserver(targetChecker);
+            checkValidSelection(getContext().getCurrentSelection());
         }
 
         /// <summary>
@@ -195,7 +195,7 @@ namespace com.renvonix.design.app
             bool inverted;
             bool clear;
             inverted = true;
-            clear = ((Mediator)mediator).isActive() ^ inverted;
+            clear = mediator.isActive() ^ inverted;
             return clear;
         }
 
@@ -244,16 +244,16 @@ namespace com.renvonix.design.app
         [JavaFlags(4)]
         public override void onDeactivate()
         {
-            ((Mediator)inferenceMediator).deleteObserver((java.util.Observer)helper);
-            ((Mediator)mediator).deactivate();
+            inferenceMediator.deleteObserver(helper);
+            mediator.deactivate();
             setMultiSelecting(false);
             if (page != null && !page.isPageClosed())
             {
                 page.closePage();
                 page = null;
             }
-            ((EngineeringContext)getContext()).removeCurrentSelectionObserver(targetChecker);
-            ((Alerter)ClientContext.getSingleton().getUserProfile()).deleteObserver(profileObserver);
+            getContext().removeCurrentSelectionObserver(targetChecker);
+            ClientContext.getSingleton().getUserProfile().deleteObserver(profileObserver);
             base.onDeactivate();
         }
 
@@ -312,7 +312,7 @@ namespace com.renvonix.design.app
                 IDesignMember member;
                 member = inferenceMediator.getMember(candidate);
                 IReferenceSetXYZ referenceSet;
-                referenceSet = ((IMember)member).getReferenceSet();
+                referenceSet = member.getReferenceSet();
                 if (referenceSet.isConstrained() || referenceSet.isFixed())
                 {
                     accepted = false;
@@ -344,7 +344,7 @@ namespace com.renvonix.design.app
                 }
                 // A member with no constraints yet may be rotated freely to satisfy the inferred
                 // mating.
-                if (instance.getMember() != null && !((IMember)instance.getMember()).getReferenceSet().isConstrained())
+                if (instance.getMember() != null && !instance.getMember().getReferenceSet().isConstrained())
                 {
                     inferenceMediator.ignorePartOrientation(true);
                 }
@@ -354,15 +354,15 @@ namespace com.renvonix.design.app
                 if (inferenceMediator.getMatingRegeneratesDesign() && instance != null)
                 {
                     instance = (MatingInstance)(firstMatingInstance);
-                    firstObjectProxy = getContext().getCurrentSession().createNewProxyObject((IMember)instance.getMember(), instance.getTarget());
-                    ((EngineeringContext)getContext()).clearSelection();
+                    firstObjectProxy = getContext().getCurrentSession().createNewProxyObject(instance.getMember(), instance.getTarget());
+                    getContext().clearSelection();
                 }
                 GeneralOptionsMediator options = new GeneralOptionsMediator();
                 // Error alerts are turned off during the drag so failed trial matings do not pop
                 // dialogs; the user's setting is saved here and put back in stopInfering.
                 alertUser = options.getAlertOnErrors();
                 options.setAlertOnErrors(false);
-                ((Mediator)options).commit();
+                options.commit();
                 DesignSceneBuilder builder = getViewer().getDesignSceneBuilderForCanvas(getViewer().getActiveCanvas());
                 previousHighlightColor = builder.getHighlightColor();
                 previousRolloverColor = builder.getRolloverColor();
@@ -371,7 +371,7 @@ namespace com.renvonix.design.app
                 // previous colors are saved first so stopInfering can restore them.
                 builder.overrideHighlightColor(-16711936);
                 builder.overrideRolloverColor(-16711936);
-                ((EngineeringContext)getContext()).removeCurrentSelectionObserver(targetChecker);
+                getContext().removeCurrentSelectionObserver(targetChecker);
             }
         }
 
@@ -389,7 +389,7 @@ namespace com.renvonix.design.app
         [JavaFlags(4)]
         public override void setDragMembers(obejct2jgl.Sequence candidate)
         {
-            if (isInferencingEnabled() && !isWaitingUserAction() && candidate != null && !((obejct2jgl.Container)candidate).isEmpty())
+            if (isInferencingEnabled() && !isWaitingUserAction() && candidate != null && !candidate.isEmpty())
             {
                 obj front = candidate.front();
                 firstMatingInstance = null;
@@ -426,7 +426,7 @@ namespace com.renvonix.design.app
             {
                 IDesignInclusion inclusion = null;
                 IDesignInclusion memberInclusion;
-                memberInclusion = member != null ? ((IMember)member).getInclusion() : null;
+                memberInclusion = member != null ? member.getInclusion() : null;
                 inclusion = memberInclusion;
                 // The dragged part's own inclusion is passed so the pick does not return geometry
                 // of the part being dragged.
@@ -436,13 +436,13 @@ namespace com.renvonix.design.app
                 if (previewed)
                 {
                     Point location = new Point(currentX, currentY);
-                    if ((object)getDragPoint() != null)
+                    if (getDragPoint() != null)
                     {
-                        PointXYZ dragPoint = ((IMember)member).getTransform().transform(getDragPoint());
+                        PointXYZ dragPoint = member.getTransform().transform(getDragPoint());
                         location = getScreenPoint(dragPoint);
                     }
                     updateTransformRelativeToOriginal();
-                    if (((IMember)member).getReferenceSet().isConstrained())
+                    if (member.getReferenceSet().isConstrained())
                     {
                         base.updateDragLocation(location.x, location.y);
                     }
@@ -473,7 +473,7 @@ namespace com.renvonix.design.app
 
         private object c_findTarget(DesignContext context, IDesignMember member)
         {
-            return context.findTarget((IMember)member, (obj)getContext().getCurrentSession().findTargetFromProxy(firstObjectProxy));
+            return context.findTarget(member, getContext().getCurrentSession().findTargetFromProxy(firstObjectProxy));
         }
 
         /// <summary>
@@ -484,9 +484,9 @@ namespace com.renvonix.design.app
         public virtual void editMatings()
         {
             if (inferenceMediator.isPreviewingConstraints())
-                ((Mediator)mediator).activate();
+                mediator.activate();
             else
-                ((Mediator)mediator).deactivate();
+                mediator.deactivate();
         }
 
         /// <summary>
@@ -540,12 +540,12 @@ namespace com.renvonix.design.app
                     builder.overrideRolloverColor(previousRolloverColor);
                     GeneralOptionsMediator options = new GeneralOptionsMediator();
                     options.setAlertOnErrors(alertUser);
-                    ((Mediator)options).commit();
+                    options.commit();
                 }
                 finally
                 {
                     isInfering = false;
-                    ((EngineeringContext)getContext()).addCurrentSelectionObserver(targetChecker);
+                    getContext().addCurrentSelectionObserver(targetChecker);
                     inferenceMediator.ignorePartOrientation(false);
                 }
             }
@@ -566,29 +566,29 @@ namespace com.renvonix.design.app
                 obejct2jgl.Sequence inferences = inferenceMediator.getCurrentInferences();
                 // With no inferences, only the first object stays selected, or the selection is
                 // cleared when there is none.
-                if (((obejct2jgl.Container)inferences).isEmpty())
+                if (inferences.isEmpty())
                 {
                     obj first = inferenceMediator.getFirstObject();
                     if (first != null)
                     {
-                        ((EngineeringContext)context).select(first, true);
+                        context.select(first, true);
                     }
                     else
                     {
-                        ((EngineeringContext)context).clearSelection();
+                        context.clearSelection();
                     }
                 }
                 else
                 {
                     context.startSelectingCurrent();
-                    obejct2jgl.ForwardIterator iterator = ((obejct2jgl.Container)inferences).start();
-                    while (!((obejct2jgl.InputIterator)iterator).atEnd())
+                    obejct2jgl.ForwardIterator iterator = inferences.start();
+                    while (!iterator.atEnd())
                     {
-                        MatingInference inference = (MatingInference)((java.util.Enumeration)iterator).nextElement();
+                        MatingInference inference = (MatingInference)iterator.nextElement();
                         MatingInstance firstInstance = inference.getFirstInstance();
                         MatingInstance secondInstance = inference.getSecondInstance();
-                        ((EngineeringContext)context).select(firstInstance, true);
-                        ((EngineeringContext)context).select(secondInstance, false);
+                        context.select(firstInstance, true);
+                        context.select(secondInstance, false);
                     }
                     context.stopSelectingCurrent();
                 }
@@ -628,10 +628,10 @@ namespace com.renvonix.design.app
                 return;
             }
             obejct2jgl.Sequence selected = selection.getSelectedElements();
-            int count = ((obejct2jgl.Container)selected).size();
+            int count = selected.size();
             if (!isInfering)
             {
-                if (count == 0 && ((Mediator)mediator).isActive() && !inferenceMediator.isApplyingCurrentMating())
+                if (count == 0 && mediator.isActive() && !inferenceMediator.isApplyingCurrentMating())
                 {
                     inferenceMediator.inferConstraintsAndPreview(null, null);
                 }
@@ -645,7 +645,7 @@ namespace com.renvonix.design.app
                     }
                     else if (element is IMating)
                     {
-                        if (((Mediator)mediator).isActive())
+                        if (mediator.isActive())
                         {
                             updatePreview();
                         }
@@ -674,7 +674,7 @@ namespace com.renvonix.design.app
                     {
                         // Keeps the instance picked first in the first slot regardless of the
                         // selection's order.
-                        if ((object)second == firstMatingInstance)
+                        if (second == firstMatingInstance)
                         {
                             MatingInstance swap = first;
                             first = second;
@@ -682,7 +682,7 @@ namespace com.renvonix.design.app
                         }
                         firstMatingInstance = first;
                         secondMatingInstance = second;
-                        ((EngineeringContext)getContext()).clearSelection();
+                        getContext().clearSelection();
                         inferenceMediator.startPreviewing(firstMatingInstance, getSession().getSnapshot());
                         inferenceMediator.inferConstraintsAndPreview(firstMatingInstance, secondMatingInstance);
                     }
@@ -692,21 +692,21 @@ namespace com.renvonix.design.app
                     // Every instance except the current pair is reselected after commit, so the
                     // remaining picks can be mated next.
                     obejct2jgl.Sequence remaining = new obejct2jgl.Array();
-                    obejct2jgl.ForwardIterator iterator = ((obejct2jgl.Container)selected).start();
-                    while (!((obejct2jgl.InputIterator)iterator).atEnd())
+                    obejct2jgl.ForwardIterator iterator = selected.start();
+                    while (!iterator.atEnd())
                     {
-                        obj element = ((java.util.Enumeration)iterator).nextElement();
+                        obj element = iterator.nextElement();
                         if (element is MatingInstance)
                         {
                             MatingInstance instance = (MatingInstance)(element);
-                            if ((object)instance != firstMatingInstance && (object)instance != secondMatingInstance)
+                            if (instance != firstMatingInstance && instance != secondMatingInstance)
                             {
-                                ((obejct2jgl.Container)remaining).add(instance);
+                                remaining.add(instance);
                             }
                         }
                     }
-                    ((Mediator)mediator).commit();
-                    ((EngineeringContext)getContext()).selectAll((obejct2jgl.Container)remaining, true);
+                    mediator.commit();
+                    getContext().selectAll(remaining, true);
                 }
                 // The page is left alone while a mating is being applied, since applying changes
                 // the selection itself.

@@ -62,7 +62,7 @@ namespace com.renvonix.design.app
         {
             updateRollover(currentX, currentY);
             DesignContext context = getContext();
-            ((EngineeringContext)context).select(((EngineeringContext)context).getRollover(), true);
+            context.select(context.getRollover(), true);
         }
 
         [JavaFlags(4)]
@@ -78,14 +78,14 @@ namespace com.renvonix.design.app
         {
             base.onActivate();
             DesignContext context = getContext();
-            MeasurementFormat distanceFormat = ((EngineeringContext)context).getDistanceFactory().newFormat();
+            MeasurementFormat distanceFormat = context.getDistanceFactory().newFormat();
             // Distances are divided by the design's scale, so with a scale of 2 a model length of
             // 10 is shown as 5.
             double conversionFactor = 1d / context.getCurrentDesign().getTransform().scalingComponent();
             distanceFormat.setConversionFactor(conversionFactor);
-            measurementConsort = new MeasurementConsort(((EngineeringContext)context).getAngleFactory().newFormat(), distanceFormat);
-            ((EngineeringContext)context).addCurrentSelectionObserver(srcMeasurementObserver);
-            ((EngineeringContext)context).addRolloverObserver(dstMeasurementObserver);
+            measurementConsort = new MeasurementConsort(context.getAngleFactory().newFormat(), distanceFormat);
+            context.addCurrentSelectionObserver(srcMeasurementObserver);
+            context.addRolloverObserver(dstMeasurementObserver);
             RolloverHelper rolloverHelper = getViewer().getRolloverHelper();
             // The viewer's default cursor is saved so onDeactivate can restore it.
             previousCursor = rolloverHelper.getDefaultCursor();
@@ -97,8 +97,8 @@ namespace com.renvonix.design.app
         {
             getViewer().getRolloverHelper().setDefaultCursor(previousCursor);
             DesignContext context = getContext();
-            ((EngineeringContext)context).removeCurrentSelectionObserver(srcMeasurementObserver);
-            ((EngineeringContext)context).removeRolloverObserver(dstMeasurementObserver);
+            context.removeCurrentSelectionObserver(srcMeasurementObserver);
+            context.removeRolloverObserver(dstMeasurementObserver);
             // The consort is dropped after the observers are removed, so no callback reaches a
             // null consort.
             measurementConsort = null;
@@ -139,14 +139,14 @@ namespace com.renvonix.design.app
                 {
                     TopologyInstance instance = (TopologyInstance)(element);
                     topology = instance.getTopology();
-                    transform = ((MatingInstance)instance).getTransform();
+                    transform = instance.getTransform();
                 }
                 // The cursor text is changed only when setTarget reports a change; no measurement
                 // gives empty text.
                 if (listener.measurementConsort.setTarget(topology, transform, reset))
                 {
                     Measurement measurement = listener.measurementConsort.getMeasurement();
-                    bool showUnits = ((EngineeringContext)listener.getContext()).getUnitOptions().getDefaultShowDimensionUnits();
+                    bool showUnits = listener.getContext().getUnitOptions().getDefaultShowDimensionUnits();
                     listener.getViewer().getActiveCanvas().setCursorText(measurement != null ? measurement.getLineString(showUnits) : "");
                 }
             }

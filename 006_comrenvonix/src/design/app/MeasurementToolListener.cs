@@ -21,7 +21,7 @@ namespace com.renvonix.design.app
             this.mediator = mediator;
             // The helper frame is handed to the mediator before activate(), so it is already in
             // place when onActivate first runs.
-            this.mediator.setHelperXYZ(((IEngineeringSession)viewer.getContext().getRootSession()).getHelperXYZ());
+            this.mediator.setHelperXYZ(viewer.getContext().getRootSession().getHelperXYZ());
             activate();
         }
 
@@ -89,7 +89,7 @@ namespace com.renvonix.design.app
             MeasurementPreviewData pd = mediator.getMeasurementPreviewData();
             for (int i = 0; i < pd.getNumLinears(); i++)
             {
-                previewFrame.newWireMesh((IMeshProducer)pd.getLinear(i), true);
+                previewFrame.newWireMesh(pd.getLinear(i), true);
             }
             for (int i = 0; i < pd.getNumAngulars(); i++)
             {
@@ -101,7 +101,7 @@ namespace com.renvonix.design.app
                 angleFrame.newWireMesh(pd.getAngular(i, planeOut), true);
                 // The angle mesh is placed through its plane's transform, so each angle gets a
                 // child frame of its own.
-                angleFrame.addTransformAfter(((PlaneXYZ)planeOut[0]).asTransform());
+                angleFrame.addTransformAfter(planeOut[0].asTransform());
             }
             getViewer().invalidate();
         }

@@ -140,7 +140,7 @@ namespace com.renvonix.design.app
                 {
                     // The iterator is read through its Enumeration form; nextElement moves it on,
                     // so this loop needs no advance call.
-                    IVisualAdapter newVisual = getPreviewCanvas().findVisualForObject(TimeStampedTopology.newInstance(((java.util.Enumeration)i).nextElement()));
+                    IVisualAdapter newVisual = getPreviewCanvas().findVisualForObject(TimeStampedTopology.newInstance(i.nextElement()));
                     if (newVisual != null)
                     {
                         currentFrame.addVisual(newVisual);

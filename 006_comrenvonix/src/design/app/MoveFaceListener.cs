@@ -383,7 +383,7 @@ namespace com.renvonix.design.app
             double offsetDelta = offset - currentOffset;
             // Geometry snap only highlights the matched face and colours the handle. This branch
             // never calls setOffset, so the offset itself is not changed here.
-            if (((DesignStateMediator)mediator).isEnableSnap() && ((DesignStateMediator)mediator).isSnapGeometry())
+            if (mediator.isEnableSnap() && mediator.isSnapGeometry())
             {
                 this.highlightSnap = mediator.highlightSnappedFace(projectedPoint, offset, snapTolerance);
                 if (isDraggingDepthPoint)
@@ -396,7 +396,7 @@ namespace com.renvonix.design.app
                     }
                 }
             }
-            else if (((DesignStateMediator)mediator).isEnableSnap() && ((DesignStateMediator)mediator).isSnapIncrement() && depthIncrement > 0.0)
+            else if (mediator.isEnableSnap() && mediator.isSnapIncrement() && depthIncrement > 0.0)
             {
                 // The offset is only updated once the cursor has moved at least one full step from
                 // the current offset. Smaller moves leave the offset unchanged.
@@ -563,7 +563,7 @@ namespace com.renvonix.design.app
         {
             setSelectionFilter();
             erasePreview(previewBaseFrame);
-            if (((DesignStateMediator)mediator).isUpdatingAutoCommitRollover())
+            if (mediator.isUpdatingAutoCommitRollover())
             {
                 getRolloverHelper().cleartRolloverObject();
                 updateRollover(com.ms.vjsharp.util.Utilities.doubleToInt(mediator.getClickPosition().x), com.ms.vjsharp.util.Utilities.doubleToInt(mediator.getClickPosition().y));

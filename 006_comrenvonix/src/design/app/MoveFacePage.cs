@@ -185,13 +185,13 @@ namespace com.renvonix.design.app
 			if(entitySequence != null)
 			{
 				AdapterSelector aSelector = owner.getAdapterSelector();
-				java.util.Enumeration enumeration = (java.util.Enumeration)entitySequence.elements();
+				java.util.Enumeration enumeration = entitySequence.elements();
 				while(enumeration.hasMoreElements())
 				{
-					Object ins = ((Object)enumeration.nextElement());
-					if(((Object)ins) is FaceInstance)
+					Object ins = enumeration.nextElement();
+					if(ins is FaceInstance)
 					{
-						faceList.addItem(aSelector.forceAdapter((Object)ins));
+						faceList.addItem(aSelector.forceAdapter(ins));
 					}
 				}
 			}
@@ -209,7 +209,7 @@ namespace com.renvonix.design.app
 			MatingInstance ins = mediator.getReferenceInstance();
 			if(ins != null)
 			{
-				axisEntityList.addItem((Object)owner.getAdapterSelector().forceAdapter((Object)ins));
+				axisEntityList.addItem((Object)owner.getAdapterSelector().forceAdapter(ins));
 			}
 			axisEntityList.endUpdate();
 		}
@@ -221,7 +221,7 @@ namespace com.renvonix.design.app
 			MatingInstance ins = mediator.getPlanarGeometryInstance();
 			if(ins != null)
 			{
-				planarEntityList.addItem(owner.getAdapterSelector().forceAdapter((Object)ins));
+				planarEntityList.addItem(owner.getAdapterSelector().forceAdapter(ins));
 			}
 			planarEntityList.endUpdate();
 		}
@@ -235,7 +235,7 @@ namespace com.renvonix.design.app
 			// the list empty.
 			if(ins is VertexInstance || ins is PointInstance)
 			{
-				fromPointList.addItem(owner.getAdapterSelector().forceAdapter((Object)ins));
+				fromPointList.addItem(owner.getAdapterSelector().forceAdapter(ins));
 			}
 			fromPointList.endUpdate();
 		}
@@ -246,7 +246,7 @@ namespace com.renvonix.design.app
 			MatingInstance ins = mediator.getToPointEntity();
 			if(ins is VertexInstance || ins is PointInstance)
 			{
-				toPointList.addItem(owner.getAdapterSelector().forceAdapter((Object)ins));
+				toPointList.addItem(owner.getAdapterSelector().forceAdapter(ins));
 			}
 			toPointList.endUpdate();
 		}

@@ -609,7 +609,7 @@ namespace com.renvonix.design.app
             MovePocketPage smp;
             public override  IParameter getParameter()
             {                
-                return ((DesignStateMediator)smp.mediator).isActive()? smp.mediator.getOffset() : smp.mediator.getOffset();
+                return smp.mediator.isActive()? smp.mediator.getOffset() : smp.mediator.getOffset();
             }
 
 
@@ -618,7 +618,7 @@ namespace com.renvonix.design.app
             {
                 // A value entered while the mediator is inactive is dropped, and the offset stays
                 // unchanged.
-                if ( ((DesignStateMediator)smp.mediator).isActive() )
+                if (smp.mediator.isActive() )
                 {                                        
                     smp.mediator.setOffset( value );
                 }
@@ -673,7 +673,7 @@ namespace com.renvonix.design.app
                 try
                 {
                     dialog.setCursor( Cursor.WAIT );
-                    ((DesignStateMediator)mpp.mediator).applyPreviewOperation();
+                    mpp.mediator.applyPreviewOperation();
                 }                
                 finally
                 {
@@ -684,7 +684,7 @@ namespace com.renvonix.design.app
 
             public override void processCancelStay( StandardOverlay dialog )
             {
-                ((DesignStateMediator)mpp.mediator).resetPreviewOperation();
+                mpp.mediator.resetPreviewOperation();
             }
 
             public override void preProcessCancel( StandardOverlay dialog )

@@ -47,7 +47,7 @@ namespace com.renvonix.design.app
         private double snapTolerance = 0;
 
         public OffsetFaceListener(com.renvonix.design.ui.DesignSceneViewer viewer)
-            : this(viewer, (com.renvonix.design.client.OffsetFaceMediator) viewer.getContext().getOffsetFaceMediator())
+            : this(viewer, viewer.getContext().getOffsetFaceMediator())
         {
         }
 
@@ -72,10 +72,10 @@ namespace com.renvonix.design.app
             activeCanvas = getActiveCanvas();
             depthPointFrameSponsor = activeCanvas.addFrameSponsorForClass(java.lang.Class.FromType(typeof(DepthDragPoint)));
 
-            ((com.renvonix.engineering.client.EngineeringContext) getContext()).addSelectionFilterCallback(depthPointRollover);
+            getContext().addSelectionFilterCallback(depthPointRollover);
             // The selection filter in force before activation is saved and put back in
             // onDeactivate.
-            lastSelectionFilter = ((com.renvonix.engineering.ui.SceneViewer) getViewer()).getSelectionFilter();
+            lastSelectionFilter = getViewer().getSelectionFilter();
             setMultiSelecting(true);
 
             // The base activation runs only after the sponsors and callback are registered, and
@@ -93,7 +93,7 @@ namespace com.renvonix.design.app
             setMultiSelecting(false);
             getViewer().getRolloverHelper().removeCursorSponsor(depthPointCursorSponsor);
             activeCanvas.removeFrameSponsor(depthPointFrameSponsor);
-            ((com.renvonix.engineering.client.EngineeringContext) getContext()).removeSelectionFilterCallback(depthPointRollover);
+            getContext().removeSelectionFilterCallback(depthPointRollover);
             activeCanvas.enableRemedialRendering(false);
         }
 
@@ -113,8 +113,8 @@ namespace com.renvonix.design.app
             }
             // Face hints apply only while faces are being chosen. In radius mode an inconsistent
             // face that is still radius-consistent falls through to the empty status.
-            if ((object) mediator.getCurrentInterestArea() == (object) com.renvonix.design.client.MoveFaceMediator.SELECT_MOVE_FACES && rolledOverObject is com.renvonix.design.client.FaceInstance) {
-                if (!((com.renvonix.design.client.MoveFaceMediator) mediator).isOverlayControl()) {
+            if (mediator.getCurrentInterestArea() == client.MoveFaceMediator.SELECT_MOVE_FACES && rolledOverObject is com.renvonix.design.client.FaceInstance) {
+                if (!mediator.isOverlayControl()) {
                     return STATUS_SELECTION_FACE;
                 } else if (mediator.isRadiusControl()) {
                     if (mediator.checkConsistency(rolledOverObject)) {
@@ -141,8 +141,8 @@ namespace com.renvonix.design.app
 
         public override void executeClickCommand(int currentX, int currentY) {
             base.executeClickCommand(currentX, currentY);
-            com.renvonix.geometry.PointXYZ p = ((com.renvonix.engineering.client.EngineeringContext) ((com.renvonix.design.client.DesignMediator) mediator).getContext()).getLastPickedPoint();
-            ((com.renvonix.design.client.MoveFaceMediator) mediator).updateClickPosition(currentX, currentY);
+            com.renvonix.geometry.PointXYZ p = mediator.getContext().getLastPickedPoint();
+            mediator.updateClickPosition(currentX, currentY);
         }
 
         public override void stopDragging(int currentX, int currentY) {
@@ -156,19 +156,19 @@ namespace com.renvonix.design.app
                 // earlier interest area is restored.
                 mediator.submitOps();
                 mediator.resetOffsetSheetBody();
-                ((com.renvonix.design.client.MoveFaceMediator) mediator).setCurrentInterestArea(oldInterestArea);
+                mediator.setCurrentInterestArea(oldInterestArea);
                 stopMoveRollover = true;
                 setSelectionFilter();
                 getViewer().getActiveCanvas().setCursorText("");
                 // After the drag ends, the arrow stays highlighted only if the pointer still rests
                 // on the hot spot.
-                highlightArrow(((com.renvonix.engineering.client.EngineeringContext) getContext()).getRollover() is DepthDragPoint);
+                highlightArrow(getContext().getRollover() is DepthDragPoint);
             }
         }
 
         public override void startDragging(int currentX, int currentY) {
             getViewer().getRolloverHelper().rolloverLocation(currentX, currentY);
-            object rolledOverObject = ((com.renvonix.engineering.client.EngineeringContext) getContext()).getRollover();
+            object rolledOverObject = getContext().getRollover();
 
             // This return comes after the rollover refresh above, so the rollover state is still
             // updated when no push or pull is possible.
@@ -183,7 +183,7 @@ namespace com.renvonix.design.app
             // Only a press on the depth hot spot starts a drag. The interest area is saved here so
             // that stopDragging can restore it.
             if (rolledOverObject is DepthDragPoint) {
-                oldInterestArea = ((com.renvonix.design.client.MoveFaceMediator) mediator).getCurrentInterestArea();
+                oldInterestArea = mediator.getCurrentInterestArea();
                 isDraggingDepthPoint = true;
             }
         }
@@ -207,7 +207,7 @@ namespace com.renvonix.design.app
             com.renvonix.geometry.TransformXYZ invTransform = getDesign().getTransform().invert();
             com.renvonix.geometry.VectorXYZ direction = mediator.getMoveDirection();
             // While no move direction is set, a drag does nothing.
-            if ((object) direction == null) {
+            if (direction == null) {
                 return;
             }
             com.renvonix.geometry.RayXYZ r = activeCanvas.getSelectionRay(currentX, currentY);
@@ -218,7 +218,7 @@ namespace com.renvonix.design.app
             com.renvonix.geometry.PointXYZ moveFaceCenter = mediator.getMoveFaceCenter();
             com.renvonix.geometry.TransformXYZ t1 = mediator.getMoveTransform();
             com.renvonix.geometry.PointXYZ worldPoint = t1.transform(moveFaceCenter);
-            com.renvonix.geometry.PointXYZ origin = ((com.renvonix.design.client.MoveFaceMediator) mediator).getDirectMoveTransform().transform(moveFaceCenter);
+            com.renvonix.geometry.PointXYZ origin = mediator.getDirectMoveTransform().transform(moveFaceCenter);
 
             com.renvonix.geometry.AxisXYZ distAxis=new com.renvonix.geometry.AxisXYZ(origin, direction);
             bool distRay=true;
@@ -238,13 +238,13 @@ namespace com.renvonix.design.app
                     depthValue = -depthValue;
                 }
 
-                double depthIncrement = ((com.renvonix.design.client.MoveFaceMediator) mediator).getDepthIncrement();
-                double offsetValue = ((com.renvonix.parametrics.IParameter) mediator.getOffset()).getDoubleValue();
+                double depthIncrement = mediator.getDepthIncrement();
+                double offsetValue = mediator.getOffset().getDoubleValue();
                 double diff = depthValue - offsetValue;
 
 
                 if (mediator.isEnableSnap() && mediator.isSnapGeometry()) {
-                    ((com.renvonix.design.client.MoveFaceMediator) mediator).highlightSnappedFace(test, depthValue, snapTolerance);
+                    mediator.highlightSnappedFace(test, depthValue, snapTolerance);
 
                 } else if (mediator.isEnableSnap() && mediator.isSnapIncrement() && depthIncrement > 0) {
                     // Increment snapping only moves the offset once the pointer is at least one
@@ -353,13 +353,13 @@ namespace com.renvonix.design.app
             erasePreview(previewBaseFrame);
             // During auto-commit, rollover is recomputed at the last click position, because the
             // geometry under the pointer may have changed.
-            if (((com.renvonix.design.client.DesignStateMediator) mediator).isUpdatingAutoCommitRollover()) {
+            if (mediator.isUpdatingAutoCommitRollover()) {
                 getRolloverHelper().cleartRolloverObject();
-                updateRollover(com.ms.vjsharp.util.Utilities.doubleToInt(((com.renvonix.design.client.MoveFaceMediator) mediator).getClickPosition().x), com.ms.vjsharp.util.Utilities.doubleToInt(((com.renvonix.design.client.MoveFaceMediator) mediator).getClickPosition().y));
+                updateRollover(com.ms.vjsharp.util.Utilities.doubleToInt(mediator.getClickPosition().x), com.ms.vjsharp.util.Utilities.doubleToInt(mediator.getClickPosition().y));
             }
             if (mediator.canPushPull()) {
                 initPreview(previewBaseFrame);
-                com.fenvovio.jgl.Sequence moveFaces = ((com.renvonix.design.client.MoveFaceMediator) mediator).getMoveFaces();
+                com.fenvovio.jgl.Sequence moveFaces = mediator.getMoveFaces();
                 com.renvonix.geometry.TransformXYZ totalTransform = mediator.getMoveTransform();
                 com.renvonix.geometry.TransformXYZ rootTransform = getDesign().getTransform();
                 topProfileFrame.setTransform(rootTransform);
@@ -371,7 +371,7 @@ namespace com.renvonix.design.app
                     // outline.
                     if (previewElement is com.renvonix.topology.IEdge) {
                         com.renvonix.topology.IEdge profileEdge = (com.renvonix.topology.IEdge) (previewElement);
-                        com.renvonix.ui.directX.MeshAdapter profileMesh = topProfileFrame.newWireMesh((com.renvonix.utils.IMeshProducer) profileEdge);
+                        com.renvonix.ui.directX.MeshAdapter profileMesh = topProfileFrame.newWireMesh(profileEdge);
                         topProfileFrame.addVisualMesh(profileMesh);
                     }
                 }
@@ -413,7 +413,7 @@ namespace com.renvonix.design.app
 
             if (isDraggingDepthPoint) {
                 getViewer().setSelectionFilter(DEPTH_HOT_SPOT_PRIORITY);
-            } else if ((object) mediator.getCurrentInterestArea() == (object) com.renvonix.design.client.MoveFaceMediator.SELECT_MOVE_FACES) {
+            } else if (mediator.getCurrentInterestArea() == client.MoveFaceMediator.SELECT_MOVE_FACES) {
                 getViewer().setSelectionFilter(16777248);
                 setMultiSelecting(true);
 

@@ -184,8 +184,8 @@ namespace com.renvonix.design.app
    DesignContext context;
    context=this.getContext();
    // Editing needs a browser that allows it, and when collaborating the baton as well.
-   if (((DesignSceneViewer)(/*javacast*/this.getViewer())).getBrowser().canEdit()&&(!((/*javacast*/(EngineeringContext)context) as EngineeringContext).isCollaborating()||((/*javacast*/(EngineeringContext)context) as EngineeringContext).isBatonHolder())) {
-    ((/*javacast*/(EngineeringContext)context) as EngineeringContext).editObject(((/*javacast*/(EngineeringContext)context) as EngineeringContext).getRollover(),true);
+   if (/*javacast*/this.getViewer().getBrowser().canEdit()&&(!(/*javacast*/(EngineeringContext)context).isCollaborating()||(/*javacast*/(EngineeringContext)context).isBatonHolder())) {
+    (/*javacast*/(EngineeringContext)context).editObject((/*javacast*/(EngineeringContext)context).getRollover(),true);
    }
   }
 
@@ -219,7 +219,7 @@ namespace com.renvonix.design.app
    ISolidBody designBody;
    PointXYZ pickedPoint;
    PointXYZ r_PointXYZ;
-   pickedPoint=((/*javacast*/(DesignSceneViewer)(/*javacast*/this.getViewer()))).getDesignSceneBuilder().getLastPickedPoint();
+   pickedPoint=/*javacast*//*javacast*/this.getViewer().getDesignSceneBuilder().getLastPickedPoint();
    if (pickedPoint==null) {
     designBody=targetMember.getSolidBody();
     if (designBody!=null) {
@@ -272,7 +272,7 @@ namespace com.renvonix.design.app
     constraintsOn = false;
 
     context=this.getContext();
-    isCollaborating=((/*javacast*/(EngineeringContext)context) as EngineeringContext).isCollaborating();
+    isCollaborating=(/*javacast*/(EngineeringContext)context).isCollaborating();
     relativeToOriginal=this.getIfTransformRelativeToOriginal();
     // XOR with true negates isRoot: any non-root design needs its moves converted into its own
     // frame.
@@ -280,9 +280,9 @@ namespace com.renvonix.design.app
     if (context.getCurrentDesign().isDedicatedAssembly()==true) {
      interDesignTransform = true;
     }
-    if (!isCollaborating||((/*javacast*/(EngineeringContext)context) as EngineeringContext).isBatonHolder()) {
+    if (!isCollaborating||(/*javacast*/(EngineeringContext)context).isBatonHolder()) {
      canvas=this.getActiveCanvas();
-     clientRect=((/*javacast*/(Control)canvas) as Control).getClientRect();
+     clientRect=(/*javacast*/(Control)canvas).getClientRect();
      if (!clientRect.contains(currentX,currentY)) {
       return moved;
      }
@@ -333,13 +333,13 @@ namespace com.renvonix.design.app
        if (origin) {
         // Internal constraints are suspended only on the first step of a drag, and the returned
         // flag is kept so that stopDragging can restore them once the drag ends.
-        restoreInternalConstraints=((IDesignSessionReplicated)getSession()).suspendInternalConstraints();
+        restoreInternalConstraints= getSession().suspendInternalConstraints();
        }
 
        regenerate = new bool[1];
        // The result is OR-ed into moved, so one successful step keeps the drag marked as a change
        // even if later steps move nothing; recordChangeItemForDrag relies on this flag.
-       this.moved|=((IDesignSessionReplicated)getSession()).transformMembersWithoutRecording(this.dragMembersList,constraintsOn,m,currentRayVector,directionOfTravelForTransformation.asPoint() ,TRANSFORM_GENERAL,null,null,false,relativeToOriginal,useMinimumMove(),origin,true,regenerate);
+       this.moved|= getSession().transformMembersWithoutRecording(this.dragMembersList,constraintsOn,m,currentRayVector,directionOfTravelForTransformation.asPoint() ,TRANSFORM_GENERAL,null,null,false,relativeToOriginal,useMinimumMove(),origin,true,regenerate);
        needsRegeneration = regenerate[0];
       }
       // When transforms are relative to the original position, lastPartLocation stays at the drag
@@ -361,7 +361,7 @@ namespace com.renvonix.design.app
    ((/*javacast*/(DesignSceneBuilder)(/*javacast*/this.getSceneBuilder()))).getSceneFrame().updateVisualPlacement(this.scenePreviewFrame);
    this.directionChooser.activate();
    context=this.getContext();
-   ((/*javacast*/(EngineeringContext)context) as EngineeringContext).addCurrentSelectionObserver(this.localSelectionObserver);
+   (/*javacast*/(EngineeringContext)context).addCurrentSelectionObserver(this.localSelectionObserver);
   }
 
   /*protected,final*/public override void  onDeactivate()
@@ -373,7 +373,7 @@ namespace com.renvonix.design.app
     this.getViewer().setSelectionFilter(this.currentSelectionFilter);
    }
    context = getContext();
-   ((/*javacast*/(EngineeringContext)context) as EngineeringContext).removeCurrentSelectionObserver(this.localSelectionObserver);
+   (/*javacast*/(EngineeringContext)context).removeCurrentSelectionObserver(this.localSelectionObserver);
    this.directionChooser.deactivate();
    base.onDeactivate();
   }
@@ -471,13 +471,13 @@ namespace com.renvonix.design.app
     origin=false;
 
     context=this.getContext();
-    isCollaborating=((/*javacast*/(EngineeringContext)context) as EngineeringContext).isCollaborating();
+    isCollaborating=(/*javacast*/(EngineeringContext)context).isCollaborating();
     relativeToOriginal=this.getIfTransformRelativeToOriginal();
     interDesignTransform=context.getCurrentDesign().isRoot()^true;
     if (context.getCurrentDesign().isDedicatedAssembly()==true) {
      interDesignTransform = true;
     }
-    if (!isCollaborating||((/*javacast*/(EngineeringContext)context) as EngineeringContext).isBatonHolder()) {
+    if (!isCollaborating||(/*javacast*/(EngineeringContext)context).isBatonHolder()) {
      lastLocation=this.getLastLocation();
      deltaTransform=null;
      if (currentX!=lastLocation.x||currentY!=lastLocation.y) {
@@ -603,11 +603,11 @@ namespace com.renvonix.design.app
       if (deltaTransform!=null) {
 
        if (origin) {
-        restoreInternalConstraints=((IDesignSessionReplicated)getSession()).suspendInternalConstraints();
+        restoreInternalConstraints= getSession().suspendInternalConstraints();
        }
 
        regenerate = new bool[1];
-       ((IDesignSessionReplicated)getSession()).transformMembersWithoutRecording(dragMembersList,false,deltaTransform,null,null,TRANSFORM_ROTATION,selectedFigure,null,false,relativeToOriginal,useMinimumMove(),origin,true,regenerate);
+                            getSession().transformMembersWithoutRecording(dragMembersList,false,deltaTransform,null,null,TRANSFORM_ROTATION,selectedFigure,null,false,relativeToOriginal,useMinimumMove(),origin,true,regenerate);
        needsRegeneration = regenerate[0];
 
        // Unlike a move, a rotation marks the drag as changed whenever a transform was produced.
@@ -631,7 +631,7 @@ namespace com.renvonix.design.app
    if (candidate is TopologyInstance) {
     // A picked topology element is resolved to the part that owns it, so dragging a face or edge
     // moves its whole part.
-    this.dragInstance=(PartInstance)((MatingInstance)((TopologyInstance)candidate)).getOwner();
+    this.dragInstance=(PartInstance)((TopologyInstance)candidate).getOwner();
    } else if (candidate is PartInstance) {
     // A candidate that is not part of the current edit is dropped, so dragInstance is null and no
     // drag starts.
@@ -678,7 +678,7 @@ namespace com.renvonix.design.app
     for (; !e.atEnd(); ) {
      candidateObject = e.nextElement();
      if (candidateObject is TopologyInstance) {
-      candidateInstance=(PartInstance)((MatingInstance)((TopologyInstance)candidateObject)).getOwner();
+      candidateInstance=(PartInstance)((TopologyInstance)candidateObject).getOwner();
      } else if (candidateObject is PartInstance) {
       candidateInstance=(PartInstance)candidateObject;
      } else {
@@ -741,7 +741,7 @@ namespace com.renvonix.design.app
    DesignSceneViewer viewer;
    Point current;
    viewer = getViewer();
-   this.currentSelectionFilter=((/*javacast*/(SceneViewer)viewer) as SceneViewer).getSelectionFilter();
+   this.currentSelectionFilter=(/*javacast*/(SceneViewer)viewer).getSelectionFilter();
    if (this.getContext().getCurrentDesign().isAssembly()) {
     int dragInstanceValue;
     int filterValue;
@@ -770,7 +770,7 @@ namespace com.renvonix.design.app
 
    dragSetupSuccessful = false;
    if (!isRightMousing()) {
-    dragSetupSuccessful = setupDragging(((/*javacast*/(EngineeringContext)context) as EngineeringContext).getCurrentSelectedElements(), ((/*javacast*/(EngineeringContext)context) as EngineeringContext).getRollover(), currentX, currentY);
+    dragSetupSuccessful = setupDragging((/*javacast*/(EngineeringContext)context).getCurrentSelectedElements(), (/*javacast*/(EngineeringContext)context).getRollover(), currentX, currentY);
    }
 
    // The branch runs only when a part drag was set up. Arrow and annotation drags also return true
@@ -825,7 +825,7 @@ namespace com.renvonix.design.app
    Point current;
    DesignContext context;
    DesignSceneViewer viewer;
-   (moveTimer as Timer).removeOnTimer(this.timerHandler);
+   moveTimer.removeOnTimer(this.timerHandler);
    moveTimer.stop();
    lastTimerX=0;
    lastTimerY=0;
@@ -852,7 +852,7 @@ namespace com.renvonix.design.app
    try {
 
     activeCanvas=this.getActiveCanvas();
-    (activeCanvas as GeometryCanvas).setCursor( this.getCurrentCursor());
+    activeCanvas.setCursor( this.getCurrentCursor());
     // Regeneration covers more than restoring constraints, so when both flags are set only
     // regenerateDesign runs. It receives the reference sets of the dragged members.
     if (restoreInternalConstraints || needsRegeneration) {
@@ -865,9 +865,9 @@ namespace com.renvonix.design.app
         needToRestore.add(referenceSet);
        }
       }
-      ((IDesignSessionReplicated)getSession()).regenerateDesign( false, false, needToRestore );
+                        getSession().regenerateDesign( false, false, needToRestore );
      } else if (restoreInternalConstraints) {
-      ((IDesignSessionReplicated)getSession()).restoreInternalConstraints();
+                        getSession().restoreInternalConstraints();
      }
     }
     if (!this.dragMembersList.isEmpty()) {
@@ -905,18 +905,18 @@ namespace com.renvonix.design.app
       orientationPoint=((Leader)this.dragAnnotation.getLeaders().front()).getFromPoint();
      }
      scenePreviewFrame.removeChild(annotationFrame);
-     ((IDesignSessionReplicated)getSession()).moveAnnotation(this.dragHolder,anchorPoint,orientationPoint,dropPlace,dragPointIndex);
+                    getSession().moveAnnotation(this.dragHolder,anchorPoint,orientationPoint,dropPlace,dragPointIndex);
      this.dragHolder=null;
     } else if (this.dragArrow!=null) {
      CollaborationBrowser browser;
-     browser=(CollaborationBrowser)(((/*javacast*/(DesignSceneViewer)(/*javacast*/this.getViewer()))).getBrowser());
+     browser=(CollaborationBrowser)(/*javacast*//*javacast*/this.getViewer().getBrowser());
      browser.moveArrow(dragArrow.getInterestPoint(),dragArrow.getOrientation(),getActiveCanvas().getSceneTransform());
      this.dragArrow=null;
     } else {
      base.stopDragging(currentX,currentY);
     }
     (getViewer().getDesignSceneBuilder()).updateSilhouettes(true);
-    ((/*javacast*/(Control)activeCanvas) as Control).invalidate();
+    (/*javacast*/(Control)activeCanvas).invalidate();
    } catch (System.Exception exception) {
     java.lang.Throwable thrown;
     thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
@@ -925,7 +925,7 @@ namespace com.renvonix.design.app
    if (this.isRotatingView) {
     this.isRotatingView=false;
    }
-   (moveTimer as Timer).removeOnTimer(this.timerHandler);
+   moveTimer.removeOnTimer(this.timerHandler);
    moveTimer.stop();
    this.lastTimerX=0;
    this.lastTimerY=0;
@@ -954,8 +954,8 @@ namespace com.renvonix.design.app
     } else if (this.dragArrow!=null) {
      rotateArrow(dragArrow,currentX,currentY);
      activeCanvas=this.getActiveCanvas();
-     (activeCanvas as GeometryCanvas).getVisualForObject(dragArrow).updateSource();
-     (activeCanvas as GeometryCanvas).invalidate();
+     activeCanvas.getVisualForObject(dragArrow).updateSource();
+     activeCanvas.invalidate();
     } else {
      base.updateDragLocation(currentX,currentY);
     }
@@ -992,25 +992,25 @@ namespace com.renvonix.design.app
    TransformXYZ actualTransform;
    context=this.getContext();
    if (this.getDesign().isAssembly()&&this.isPartDragging()&&this.transformMemberUsingSpaceBall()) {
-    if (!((/*javacast*/(EngineeringContext)context) as EngineeringContext).isCollaborating()||((/*javacast*/(EngineeringContext)context) as EngineeringContext).isBatonHolder()) {
-     this.setDragInstance(((/*javacast*/(EngineeringContext)context) as EngineeringContext).getCurrentFirstSelectedElement());
+    if (!(/*javacast*/(EngineeringContext)context).isCollaborating()||(/*javacast*/(EngineeringContext)context).isBatonHolder()) {
+     this.setDragInstance((/*javacast*/(EngineeringContext)context).getCurrentFirstSelectedElement());
      if (this.dragInstance!=null) {
       origin=false;
-      isCollaborating=((/*javacast*/(EngineeringContext)context) as EngineeringContext).isCollaborating();
+      isCollaborating=(/*javacast*/(EngineeringContext)context).isCollaborating();
       relativeToOriginal=this.getIfTransformRelativeToOriginal();
-      if (!isCollaborating||((/*javacast*/(EngineeringContext)context) as EngineeringContext).isBatonHolder()) {
+      if (!isCollaborating||(/*javacast*/(EngineeringContext)context).isBatonHolder()) {
        locationTransform=null;
        // Only the translation part of the instance transform is used, so the rotation pivot is the
        // part's origin while the axes stay aligned with the world.
        locationTransform=TransformXYZ.newTranslation(dragInstance.getTransform().translationComponent());
        canvas=this.getActiveCanvas();
-       delta=(event_Renamed as SpaceBallController.SpaceBallEvent).getDeltaTransform();
+       delta=event_Renamed.getDeltaTransform();
        // The 3D-mouse delta is given in view space. It is conjugated by the scene transform and by
        // the part's translation, so the part turns about its own position and not about the world
        // origin.
-       actualTransform=TransformXYZ.newConcatenation(new TransformXYZ[] {locationTransform.invert(),(/*javacast*/canvas as GeometryCanvas).getSceneTransform(),delta,(/*javacast*/canvas as GeometryCanvas).getSceneTransform().invert(),locationTransform});
+       actualTransform=TransformXYZ.newConcatenation(new TransformXYZ[] {locationTransform.invert(),/*javacast*/canvas.getSceneTransform(),delta,/*javacast*/canvas.getSceneTransform().invert(),locationTransform});
        if (!actualTransform.isIdentity()) {
-        ((IDesignSessionReplicated)getSession()).transformMember(dragInstance.getMember(),actualTransform,TRANSFORM_GENERAL,null,null,true,useMinimumMove(),origin);
+                                getSession().transformMember(dragInstance.getMember(),actualTransform,TRANSFORM_GENERAL,null,null,true,useMinimumMove(),origin);
        }
       }
      } else {
@@ -1103,7 +1103,7 @@ namespace com.renvonix.design.app
      Leader nextLeader = (Leader)e.nextElement();
      PointXYZ toPoint = nextLeader.getToPoint().getPoint();
      Point screenPoint = this.getScreenPoint(toPoint);
-     double distance = System.Math.Sqrt((double)((screenPoint.x-x)*(screenPoint.x-x)+(screenPoint.y-y)*(screenPoint.y-y)));
+     double distance = System.Math.Sqrt((screenPoint.x - x) * (screenPoint.x - x) + (screenPoint.y - y) * (screenPoint.y - y));
      // A leader end within 4 pixels of the press point is grabbed. The first match in leader order
      // wins.
      if (distance<4) {
@@ -1127,7 +1127,7 @@ namespace com.renvonix.design.app
    int transformVal;
    // Relative mode is turned off for an obsolete assembly, whatever
    // updateTransformRelativeToOriginal decided.
-   if (!this.transformRelativeToOriginal || ((/*javacast*/(AssemblyInstance)(/*javacast*/(this.getDesign()))) as AssemblyInstance).getAssembly().getObselete()) {
+   if (!this.transformRelativeToOriginal || (/*javacast*/(AssemblyInstance)(/*javacast*/(this.getDesign()))).getAssembly().getObselete()) {
     transformVal=0;
    } else {
     transformVal=1;
@@ -1146,11 +1146,11 @@ namespace com.renvonix.design.app
     // A dedicated assembly uses the frame of the design edited last, found by recursing on it.
     r_TransformXYZ=getModifiedTransform(getContext().getLastEditedDesign());
     return r_TransformXYZ;
-   } else if (((/*javacast*/(DesignInstance)inputInstance) as DesignInstance).getOwner()==null) {
+   } else if (/*javacast*/inputInstance.getOwner()==null) {
     r_TransformXYZ=TransformXYZ.IDENTITY_TRANSFORM;
     return r_TransformXYZ;
    } else {
-    ownerTransform=((/*javacast*/(DesignInstance)inputInstance) as DesignInstance).getOwner();
+    ownerTransform=/*javacast*/inputInstance.getOwner();
     location=ownerTransform.getTransform();
     // The owner's placement is inverted to map world-space vectors into the design's local frame.
     // A design with no owner maps with the identity.
@@ -1170,12 +1170,12 @@ namespace com.renvonix.design.app
    object candidate=getSceneBuilder().findBestObject(shiftedPoint.x, shiftedPoint.y, 32);
    if (candidate is FaceInstance) {
     FaceInstance faceInstance=(FaceInstance)candidate;
-    IDesignMember faceParent=((MatingInstance)faceInstance).getMember();
+    IDesignMember faceParent= faceInstance.getMember();
     RayXYZ ray=getRay(shiftedPoint.x, shiftedPoint.y);
     if (faceParent!=null) {
      // The ray is moved into the face owner's local frame, because the point producer is defined
      // against the face in that frame.
-     ray=ray.transform( ((IMember)faceParent).getTransform().invert() );
+     ray=ray.transform(faceParent.getTransform().invert() );
     }
     r_IPointProducerXYZ = getSession().newRayFacePointProducer(ray,faceInstance.getFace(),faceParent);
    }
@@ -1187,13 +1187,13 @@ namespace com.renvonix.design.app
    face.getFace().getIntersectionPoint(ray.start, ray.getVector(), true, point);
    // The hit is found in local coordinates and mapped back with the member transform, but only
    // when the face belongs to a member.
-   return ((MatingInstance)face).getMember()!=null ? new PointHolderXYZ(transform.transform(point.getPoint())) : point;
+   return face.getMember()!=null ? new PointHolderXYZ(transform.transform(point.getPoint())) : point;
   }
 
   private TransformXYZ getTransform(IDesignMember member)
   {
    TransformXYZ r_TransformXYZ;
-   r_TransformXYZ = member!=null ? ((IMember)member).getTransform() : TransformXYZ.IDENTITY_TRANSFORM;
+   r_TransformXYZ = member!=null ? member.getTransform() : TransformXYZ.IDENTITY_TRANSFORM;
    return r_TransformXYZ;
   }
 
@@ -1241,13 +1241,13 @@ namespace com.renvonix.design.app
     return r_boolean;
    } else {
     if (this.getDesign().isAssembly() && this.isPartDragging()) {
-     if (!((/*javacast*/(EngineeringContext)context) as EngineeringContext).isCollaborating()||((/*javacast*/(EngineeringContext)context) as EngineeringContext).isBatonHolder()) {
+     if (!(/*javacast*/(EngineeringContext)context).isCollaborating()||(/*javacast*/(EngineeringContext)context).isBatonHolder()) {
 
       // Pressing on an unselected part drags just that part. Unless a subclass overrides
       // doNotChangeSelectionWhileDragging, the selection is cleared first.
       if (rolloverObject != null && selection.indexOf(rolloverObject) == -1) {
        if (!doNotChangeSelectionWhileDragging()) {
-        ((/*javacast*/(EngineeringContext)context) as EngineeringContext).clearSelection();
+        (/*javacast*/(EngineeringContext)context).clearSelection();
         dragList.add(rolloverObject);
        } else {
         dragList.add(rolloverObject);
@@ -1295,7 +1295,7 @@ namespace com.renvonix.design.app
 
   /*final*/private void  updateAnnotation(FaceInstance face, Point pickPoint)
   {
-   IDesignMember member=((MatingInstance)face).getMember();
+   IDesignMember member= face.getMember();
    TransformXYZ location=getTransform(member);
    RayXYZ ray=getRay(pickPoint.x, pickPoint.y);
    ray=ray.transform(location.invert());
@@ -1348,7 +1348,7 @@ namespace com.renvonix.design.app
       // design's transform back.
       anchor = getContext().getCurrentDesign().getTransform().invert().transform(anchor);
       dragAnnotation.setAnchorPoint(anchor);
-      dragAnnotation.updateLeaderPoint(getParallelPlane(anchor, x, y), (IPointProducerXYZ)new PointHolderXYZ(anchor), getSceneBuilderForCanvas(getActiveCanvas()).getDimensionArrowScale());
+      dragAnnotation.updateLeaderPoint(getParallelPlane(anchor, x, y), new PointHolderXYZ(anchor), getSceneBuilderForCanvas(getActiveCanvas()).getDimensionArrowScale());
      }
     }
     annotationFrame = new DecalAnnotationFrameAdapter_ANONYMOUS(this,getActiveCanvas(),dragAnnotation,scenePreviewFrame);
@@ -1378,7 +1378,7 @@ namespace com.renvonix.design.app
    {
     this.owner=b;
     if (b==null) {
-     com.ms.vjsharp.lang.ObjectImpl.getClass(((object)b));
+     com.ms.vjsharp.lang.ObjectImpl.getClass(b);
     }
    }
 
@@ -1413,7 +1413,7 @@ namespace com.renvonix.design.app
    {
     this.owner=b;
     if (b==null) {
-     com.ms.vjsharp.lang.ObjectImpl.getClass(((object)b));
+     com.ms.vjsharp.lang.ObjectImpl.getClass(b);
     }
    }
 

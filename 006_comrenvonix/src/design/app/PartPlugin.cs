@@ -21,10 +21,10 @@ public PartPlugin(Profile userProfile)
 {
     // All keys share PART_PREFIX, the same prefix getProfileKeyPrefix returns, so other code can
     // find these entries.
-    this.menuNameValuePairs = (Object[])(Object)(userProfile.getValue(IPartProfileKeys.PART_PREFIX + "MAIN_MENU"));
+    this.menuNameValuePairs = (Object[])userProfile.getValue(IPartProfileKeys.PART_PREFIX + "MAIN_MENU");
     this.menuShortcuts = (Profile)userProfile.getValue(IPartProfileKeys.PART_PREFIX + "DEFAULT_SHORTCUTS");
-    this.canvasPopupMenuItems = (Object[])(Object)(userProfile.getValue(IPartProfileKeys.PART_PREFIX + "CANVAS_POPUP_MENUS"));
-    this.popupMenuPairs= (NameValuePair[])(Object) (userProfile.getValue(IPartProfileKeys.PART_PREFIX + "POPUP_MENUS"));
+    this.canvasPopupMenuItems = (Object[])userProfile.getValue(IPartProfileKeys.PART_PREFIX + "CANVAS_POPUP_MENUS");
+    this.popupMenuPairs= (NameValuePair[])userProfile.getValue(IPartProfileKeys.PART_PREFIX + "POPUP_MENUS");
 }//PartPlugin
 
 private Profile menuShortcuts;

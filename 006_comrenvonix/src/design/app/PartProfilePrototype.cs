@@ -63,7 +63,7 @@ namespace com.renvonix.design.app
             // The base class menus are fetched first and cast to Object[]. If the base returns
             // another array type, the cast throws. If it returns null, the Length read below
             // throws.
-            System.Object[] common = (System.Object[])base.getStandardMenu();
+            System.Object[] common = base.getStandardMenu();
             // Each top-level menu is a NameValuePair of an id and an Object[] of entries. An entry
             // is either a command id string, a nested NameValuePair that opens a submenu, or null.
             // The nulls sit between groups and are kept in place. The order of this array is the
@@ -805,7 +805,7 @@ namespace com.renvonix.design.app
         {
             // The same merge pattern as the menu: the base popups are fetched and cast, and a
             // wrong type or null throws here or at the Length read.
-            com.renvonix.utils.NameValuePair[] common = (com.renvonix.utils.NameValuePair[])base.getStandardPopups();
+            com.renvonix.utils.NameValuePair[] common = base.getStandardPopups();
             // Each popup is keyed by the Java class name of the object type it serves, taken from
             // Class.FromType(...).getName(). Renaming or moving one of these types changes its
             // key. A popup stored under the old name then no longer matches. The value is a

@@ -122,8 +122,8 @@ namespace com.renvonix.design.app
 			vValue.setText("edit2");
 			// Only panel1 is added to the page; the labels and edits are children of panel1, so
 			// their locations are relative to it.
-			this.setNewControls(new Control [] { (Control)panel1});
-			panel1.setNewControls(new Control [] { (Control)uLabel, (Control)vValue, (Control)vLabel, (Control)uValue});
+			this.setNewControls(new Control [] { panel1 });
+			panel1.setNewControls(new Control [] { uLabel, vValue, vLabel, uValue });
 		} //initForm
 		
 		[JavaFlags(41)]

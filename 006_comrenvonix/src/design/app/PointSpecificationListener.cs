@@ -44,7 +44,7 @@ namespace com.renvonix.design.app
 					coordinateFrame.setColor(INFERENCE_COLOR);
 					for (int i = 0; i < previewHelperFigures.countFigures(); i++)
 					{
-						coordinateMesh = coordinateFrame.newWireMesh((IMeshProducer)previewHelperFigures.getFigure(i));
+						coordinateMesh = coordinateFrame.newWireMesh(previewHelperFigures.getFigure(i));
 					}
 				}
 				else

@@ -226,7 +226,7 @@ namespace com.renvonix.design.app
                         {
                             // Assumes every member of a part instance implements IMember and has
                             // an inclusion; a member that does not would fail the cast here.
-                            IDesignInclusion iInclusion = ((IMember)iMember).getInclusion();
+                            IDesignInclusion iInclusion = iMember.getInclusion();
                             if (iInclusion.isBlankPart())
                             {
                                 //we are skipping blank parts (there is no solid to act on)
@@ -241,7 +241,7 @@ namespace com.renvonix.design.app
                         IDesignMember iMember = ((TopologyInstance)source).getPart().getMember();
                         if (iMember != null)
                         {
-                            IDesignInclusion iInclusion = ((IMember)iMember).getInclusion();
+                            IDesignInclusion iInclusion = iMember.getInclusion();
                             if (iInclusion.isBlankPart())
                             {
                                 //we are skipping blank parts (there is no solid to act on)

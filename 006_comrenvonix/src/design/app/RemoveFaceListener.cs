@@ -54,7 +54,7 @@ public sealed class RemoveFaceListener : PreviewTopologyListener
 		base.onActivate();
 		// Remember the viewer's filter before narrowing it, so onDeactivate can put back whatever
 		// filter was active before this listener.
-		lastSelectionFilter = ((SceneViewer)getViewer()).getSelectionFilter();
+		lastSelectionFilter = getViewer().getSelectionFilter();
 		getViewer().getRolloverHelper().setCompareRollover(true);
 		// Narrows picking to the filter value 32 while the listener is active; onDeactivate
 		// restores the saved value.

@@ -98,7 +98,7 @@ public class RemoveFacePage : StandardPage
 		setFilletsRecognitionCheck((mediator.isEnableRecognition() && mediator.isFilletsRecognition()) ? true : false);
 		// Skipped while the user is typing in the name box (see insideChange), so the text is not
 		// reset under the cursor.
-		setoperationNameEdit(((com.renvonix.design.client.OperationMediator)mediator).getName());
+		setoperationNameEdit(mediator.getName());
 		helper.checkDialogOk();
 	}
 
@@ -112,14 +112,14 @@ public class RemoveFacePage : StandardPage
 	[com.ms.vjsharp.cor.JavaFlags(4)]
 	public override void childGotFocus(Control child)
 	{
-		InterestArea interestArea = ((Mediator)mediator).getCurrentInterestArea();
+		InterestArea interestArea = mediator.getCurrentInterestArea();
 		// The face list takes focus without a particular interest area; other controls keep the
 		// current one.
 		if (object.ReferenceEquals(child, selectFacesList))
 		{
 			interestArea = com.renvonix.utils.Mediator.UNSPECIFIED;
 		}
-		((Mediator)mediator).setCurrentInterestArea(interestArea);
+        mediator.setCurrentInterestArea(interestArea);
 	}
 
 	[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -140,9 +140,9 @@ public class RemoveFacePage : StandardPage
 	private void initResources()
 	{
 		// A new operation gets a default indexed name; a name already set is kept.
-		if (((com.renvonix.design.client.OperationMediator)mediator).getName() == null)
+		if (mediator.getName() == null)
 		{
-			((com.renvonix.design.client.OperationMediator)mediator).setName(((com.renvonix.design.client.DesignStateMediator)mediator).getIndexedName(com.renvonix.executive.locale.LString.getLocalizedString("LopRemoveFace")));
+            mediator.setName(mediator.getIndexedName(com.renvonix.executive.locale.LString.getLocalizedString("LopRemoveFace")));
 		}
 		selectFacesList.setImageList(com.renvonix.executive.locale.LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
 		selectFacesList.setCaptionLabel(selectFacesLabel);
@@ -158,7 +158,7 @@ public class RemoveFacePage : StandardPage
 		lock (mediator)
 		{
 			insideChange = true;
-			((com.renvonix.design.client.OperationMediator)mediator).setName(operationNameEdit.getText());
+            mediator.setName(operationNameEdit.getText());
 			insideChange = false;
 		}
 	}
@@ -170,7 +170,7 @@ public class RemoveFacePage : StandardPage
 		if (entitySequence != null)
 		{
 			com.renvonix.utils.AdapterSelector selector = owner.getAdapterSelector();
-			java.util.Enumeration e = ((com.fenvovio.jgl.Container)entitySequence).elements();
+			java.util.Enumeration e = entitySequence.elements();
 			while (e.hasMoreElements())
 			{
 				object entity = e.nextElement();
@@ -178,7 +178,7 @@ public class RemoveFacePage : StandardPage
 				{
 					// Only face instances with no surface are listed; other entities in the
 					// sequence are skipped.
-					if (((com.renvonix.design.client.TopologyInstance)(com.renvonix.design.client.FaceInstance)entity).getSurface() == null)
+					if (((com.renvonix.design.client.FaceInstance)entity).getSurface() == null)
 					{
 						selectFacesList.addItem(selector.forceAdapter(entity));
 					}
@@ -213,7 +213,7 @@ public class RemoveFacePage : StandardPage
 
 	private void onClearAllItems(object sender, Event e)
 	{
-		((com.renvonix.design.client.DesignMediator)mediator).removeAll();
+        mediator.removeAll();
 	}
 
 	/// <summary>
@@ -222,7 +222,7 @@ public class RemoveFacePage : StandardPage
 	/// </summary>
 	private void onRemoveItems(object sender, Event e)
 	{
-		((com.renvonix.design.client.DesignMediator)mediator).selectAll(com.renvonix.utils.AdapterSelector.getAllSources(selectFacesList.getUnselectedItems()));
+        mediator.selectAll(com.renvonix.utils.AdapterSelector.getAllSources(selectFacesList.getUnselectedItems()));
 	}
 
 	/// <summary>

@@ -88,7 +88,7 @@ namespace com.renvonix.design.app
 			profile.setValue("snapshot", bitmapStream.readBytes((int) bitmapStream.getLength()));
 			
 			com.renvonix.design.client.DesignContext context = ((com.renvonix.design.ui.DesignBrowser) getBrowser()).getContext();
-			((com.renvonix.engineering.IEngineeringSessionReplicated) context.getRootSession()).setWorkspaceProperties(profile);
+            context.getRootSession().setWorkspaceProperties(profile);
 		}
 		
 		private bool userWarningAccepted()

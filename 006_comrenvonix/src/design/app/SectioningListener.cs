@@ -56,13 +56,13 @@ namespace com.renvonix.design.app
 			erasePreview(previewBaseFrame);
 			// Interest areas are compared by reference, so they must be the same instances as the
 			// mediator constants.
-			if ((System.Object) mediator.getCurrentInterestArea() == (System.Object) com.renvonix.design.client.SectioningMediator.SELECT_PART_OR_SUBASSEMBLY)
+			if (mediator.getCurrentInterestArea() == client.SectioningMediator.SELECT_PART_OR_SUBASSEMBLY)
 			{
 				// keep the snapping on even for selecting the object
 				getViewer().setSelectionFilter(4);
 				thisListener.setMultiSelecting(true);
 			}
-			else if ((System.Object) mediator.getCurrentInterestArea() == (System.Object) com.renvonix.design.client.SectioningMediator.FACE_BASED_SECTIONING_PLANE)
+			else if (mediator.getCurrentInterestArea() == client.SectioningMediator.FACE_BASED_SECTIONING_PLANE)
 			{
 				getViewer().setSelectionFilter(176);
 				thisListener.setMultiSelecting(false);
@@ -79,7 +79,7 @@ namespace com.renvonix.design.app
 			{
 				// A plane selection that is not a mating instance throws; the stack trace is
 				// printed and the design transform is used instead.
-				member = ((com.renvonix.design.client.MatingInstance) ((com.renvonix.design.client.PlaneInstance) mediator.getPlaneSelection())).getMember(true);
+				member = ((com.renvonix.design.client.PlaneInstance)mediator.getPlaneSelection()).getMember(true);
 			}
 			catch (System.Exception e)
 			{

@@ -46,7 +46,7 @@ namespace com.renvonix.design.app
 
 		public override void showPage()
 		{
-			PageHelper.showPageInDialog( (com.ms.wfc.ui.Form)owner, this, helper, 12 );
+			PageHelper.showPageInDialog(owner, this, helper, 12 );
 		}
 
 		public override void childGotFocus( Control child ) {
@@ -302,7 +302,7 @@ namespace com.renvonix.design.app
 							member = ((TopologyInstance)element).getPart().getMember();
 						}
 						if( member != null ) {
-							IDesignInclusion inc = ((IMember)member).getInclusion();
+							IDesignInclusion inc = member.getInclusion();
 							if( !inc.isBlankPart() ) {
 								selectedPartsList.addItem( owner.getAdapterSelector().getAdapter( element ) );
 							}

@@ -278,7 +278,7 @@ public partial class SheetMetalCommandFactory {
                         } else {
                                 session.unFlatten();
                         }
-                        ((Notable)editor.getChangeAlerter()).noteChanges();
+                editor.getChangeAlerter().noteChanges();
                 }
 
                 /// <summary>

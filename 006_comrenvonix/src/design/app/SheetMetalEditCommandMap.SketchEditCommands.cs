@@ -37,7 +37,7 @@ namespace com.renvonix.design.app
 				// written.
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -52,7 +52,7 @@ namespace com.renvonix.design.app
 			{
 				// The result is discarded. The call is kept because it runs before the shallow
 				// copy, so anything it raises stops the copy from being made.
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				// The copy is shallow, so the clone shares the same enclosing command map
 				// reference.
 				return base.MemberwiseClone();
@@ -63,7 +63,7 @@ namespace com.renvonix.design.app
 			{
 				// The text comes from the J# object helper, so it follows the Java style of naming
 				// an object rather than the .NET default.
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -91,7 +91,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -100,14 +100,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -128,7 +128,7 @@ namespace com.renvonix.design.app
 				// Two casts apply in turn. The argument must be a DesignEditor, and that same
 				// object must also be an EngineeringBrowser. Failing either cast throws
 				// InvalidCastException. A null passes both casts.
-				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((com.renvonix.engineering.app.EngineeringBrowser) ((DesignEditor) @object));
+				return com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((DesignEditor)@object);
 			}
 			
 			public SketchAnalyzeFunction(SheetMetalEditCommandMap enclosingInstance)
@@ -136,7 +136,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -145,14 +145,14 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -177,7 +177,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -186,14 +186,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -218,7 +218,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -227,14 +227,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -262,7 +262,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -271,14 +271,14 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -305,7 +305,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -314,14 +314,14 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -347,7 +347,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -356,14 +356,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -390,7 +390,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -399,14 +399,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -432,7 +432,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -441,14 +441,14 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -473,7 +473,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -482,14 +482,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -514,7 +514,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -523,14 +523,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -555,7 +555,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -564,14 +564,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -597,7 +597,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -606,14 +606,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -638,7 +638,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -647,14 +647,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -679,7 +679,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -688,14 +688,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -721,7 +721,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -730,14 +730,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -762,7 +762,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -771,14 +771,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -803,7 +803,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -812,14 +812,14 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -844,7 +844,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -853,14 +853,14 @@ namespace com.renvonix.design.app
 			[JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -885,7 +885,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -894,14 +894,14 @@ namespace com.renvonix.design.app
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -931,7 +931,7 @@ namespace com.renvonix.design.app
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
 				{
-					ObjectImpl.getClass((System.Object) enclosingInstance);
+					ObjectImpl.getClass(enclosingInstance);
 				}
 				return ;
 			}
@@ -942,7 +942,7 @@ namespace com.renvonix.design.app
 			{
 				// As in the other entries, this call runs before the shallow copy and its result
 				// is not used.
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			/// <summary>

@@ -14,7 +14,7 @@ namespace com.renvonix.design.app
             // The prototype is added before the plugin is constructed, so the sheet-metal defaults
             // are already in the profile when SheetMetalPlugin receives it.
             addProfilePrototype(userProfile);
-            return ((com.renvonix.engineering.ui.EditorPlugin)new SheetMetalPlugin(userProfile));
+            return new SheetMetalPlugin(userProfile);
         }
 
         public virtual com.renvonix.ui.MenuCommandAdapter getFileNewMenuAdapter()
@@ -35,10 +35,10 @@ namespace com.renvonix.design.app
         public virtual void addProfilePrototype(com.renvonix.utils.Profile userProfile)
         {
             // check for existing prototype
-            if (null == (object)userProfile.getValue(ISheetMetalProfileKeys.SHEET_METAL_PROTOTYPE_PRESENT))
+            if (null == userProfile.getValue(ISheetMetalProfileKeys.SHEET_METAL_PROTOTYPE_PRESENT))
             {
                 // add the SheetMetal prototype
-                userProfile.addPrototype((com.renvonix.utils.Profile)SheetMetalProfilePrototype.getSingleton());
+                userProfile.addPrototype(SheetMetalProfilePrototype.getSingleton());
             }
         }
 

@@ -181,7 +181,7 @@ namespace com.renvonix.design.app
             }
             
             IIntegerParameter bendReliefType = this.mediator.getBendReliefType();
-            if ((object) bendReliefType != null)
+            if (bendReliefType != null)
             {
                 int i = bendReliefType.getInteger().intValue();
                 // The combo box holds exactly three items, so a stored type of 3 or more falls
@@ -255,7 +255,7 @@ namespace com.renvonix.design.app
         /// </summary>
         private void setValue(MeasurementEdit edit, IParameter parameter)
         {
-            if ((object) parameter != null)
+            if (parameter != null)
             {
                 string equation = parameter.getEquation();
                 if (equation == null)
@@ -264,7 +264,7 @@ namespace com.renvonix.design.app
                 }
                 else
                 {
-                    edit.setValue((object) equation);
+                    edit.setValue(equation);
                 }
             }
         }
@@ -424,9 +424,9 @@ namespace com.renvonix.design.app
                     base(editor, edit)
             {
                 this.page = page;
-                if ((object) page == null)
+                if (page == null)
                 {
-                    ObjectImpl.getClass((object) page);
+                    ObjectImpl.getClass(page);
                 }
             }
         }
@@ -455,9 +455,9 @@ namespace com.renvonix.design.app
                     base(editor, edit)
             {
                 this.page = page;
-                if ((object) page == null)
+                if (page == null)
                 {
-                    ObjectImpl.getClass((object) page);
+                    ObjectImpl.getClass(page);
                 }
             }
         }
@@ -486,9 +486,9 @@ namespace com.renvonix.design.app
                     base(editor, edit)
             {
                 this.page = page;
-                if ((object) page == null)
+                if (page == null)
                 {
-                    ObjectImpl.getClass((object) page);
+                    ObjectImpl.getClass(page);
                 }
             }
         }
@@ -517,9 +517,9 @@ namespace com.renvonix.design.app
                     base(editor, edit)
             {
                 this.page = page;
-                if ((object) page == null)
+                if (page == null)
                 {
-                    ObjectImpl.getClass((object) page);
+                    ObjectImpl.getClass(page);
                 }
             }
         }
@@ -548,9 +548,9 @@ namespace com.renvonix.design.app
                     base(editor, edit)
             {
                 this.page = page;
-                if ((object) page == null)
+                if (page == null)
                 {
-                    ObjectImpl.getClass((object) page);
+                    ObjectImpl.getClass(page);
                 }
             }
         }
@@ -579,9 +579,9 @@ namespace com.renvonix.design.app
                     base(editor, edit)
             {
                 this.page = page;
-                if ((object) page == null)
+                if (page == null)
                 {
-                    ObjectImpl.getClass((object) page);
+                    ObjectImpl.getClass(page);
                 }
             }
         }

@@ -23,32 +23,32 @@ namespace com.renvonix.design.app {
         private SheetMetalProfilePrototype() {
             // The presence flag is set first, before any menu, toolbar or shortcut entry is built.
             this.setValue(
-                        ISheetMetalProfileKeys.SHEET_METAL_PROTOTYPE_PRESENT, 
-                        ((object)(java.lang.Boolean.TRUE)));
+                        ISheetMetalProfileKeys.SHEET_METAL_PROTOTYPE_PRESENT,
+                        java.lang.Boolean.TRUE);
             // The virtual getStandardMenu runs from inside the constructor. This is the override
             // in this class, so the stored menu already has the sheet metal sections ahead of the
             // standard ones.
             this.setValue(
-                        ((string)(new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(MAIN_MENU_KEY).ToString())), 
+                        new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(MAIN_MENU_KEY).ToString(), 
                         this.getStandardMenu() );
             this.setValue(
-                        ((string)(new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(TOOLBARS_KEY).ToString())), 
+                        new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(TOOLBARS_KEY).ToString(), 
                         this.getStandardToolbars() );
             // getStandardPopups is also the override here: the stored popups list the twenty sheet
             // metal entries first and the standard ones after them.
             this.setValue(
-                        ((string)(new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(POPUP_MENUS_KEY).ToString())), 
+                        new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(POPUP_MENUS_KEY).ToString(), 
                         this.getStandardPopups() );
             this.setValue(
-                        ((string)(new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(DEFAULT_SHORTCUTS_KEY).ToString())), 
+                        new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(DEFAULT_SHORTCUTS_KEY).ToString(), 
                         this.getStandardShortcuts() );
             // Canvas popups and the feature map come from private or class-local builders. They
             // have no standard counterpart to merge with, so they are stored as built.
             this.setValue(
-                        ((string)(new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(CANVAS_POPUP_MENUS_KEY).ToString())), 
+                        new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(CANVAS_POPUP_MENUS_KEY).ToString(), 
                         this.getCanvasPopups() );
-            this.setValue(((string)(new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(
-                                    FEATURESMAP).ToString())), this.getFeatures());
+            this.setValue(new java.lang.StringBuffer().append(ISheetMetalProfileKeys.SHEET_METAL_PREFIX).append(
+                                    FEATURESMAP).ToString(), this.getFeatures());
         }
         
         /// <summary>
@@ -663,9 +663,9 @@ namespace com.renvonix.design.app {
             // The key is the type's name as returned through java.lang.Class. Moving or renaming a
             // type changes the key that its menu is stored under.
             smNewContextMenus[0] = new com.renvonix.utils.NameValuePair(
-                                                                   ((string)(java.lang.Class.FromType(
+                                                                   java.lang.Class.FromType(
                                                                    typeof(com.renvonix.design.client.PartInstance)).
-                                                                   getName())), 
+                                                                   getName(), 
                                                                    new string[] { 
                                                                        "SELECT_COLOR", 
                                                                        "CMD_PARAMETERS", 
@@ -674,15 +674,15 @@ namespace com.renvonix.design.app {
             // Nested types such as this category are keyed by their own class name, separate from
             // the enclosing factory.
             smNewContextMenus[1] = new com.renvonix.utils.NameValuePair(
-                                                                   ((string)(java.lang.Class.FromType(
+                                                                   java.lang.Class.FromType(
                                                                    typeof(com.renvonix.design.ui.DesignAdapterSponsorFactory.ConfigurationCategory)).
-                                                                   getName())), 
+                                                                   getName(), 
                                                                    new string[] { 
                                                                        "PART_CONFIGURATION_COMMAND"});
             smNewContextMenus[2] = new com.renvonix.utils.NameValuePair(
-                                                                   ((string)(java.lang.Class.FromType(
+                                                                   java.lang.Class.FromType(
                                                                    typeof(com.renvonix.design.client.DesignConfigurationInstance)).
-                                                                   getName())), 
+                                                                   getName(), 
                                                                    new string[] { 
                                                                        "ACTIVATE_CONFIGURATION_COMMAND", 
                                                                        "LOCK_CONFIGURATION_COMMAND", 
@@ -693,25 +693,25 @@ namespace com.renvonix.design.app {
             // Several keys are interfaces rather than instance classes. Each such entry is keyed
             // under the interface's name.
             smNewContextMenus[3] = new com.renvonix.utils.NameValuePair(
-                                                                   ((string)(java.lang.Class.FromType(
+                                                                   java.lang.Class.FromType(
                                                                    typeof(IAssemblyExplodedView)).
-                                                                   getName())), 
+                                                                   getName(), 
                                         new string[] { "EDIT_EXPLODEDVIEW", 
                                                        "EDIT_BASE_ASSEMBLY", 
                                                        "RENAME", 
                                                        "DUPLICATE_EXPLODEDVIEW", 
                                                        "DELETE"});
             smNewContextMenus[4] = new com.renvonix.utils.NameValuePair(
-                                                                   ((string)(java.lang.Class.FromType(
+                                                                   java.lang.Class.FromType(
                                                                    typeof(com.renvonix.design.client.AssemblyInstance)).
-                                                                   getName())), 
+                                                                   getName(), 
                                new string[] { "EDIT_PARTS_SUBASSEM_CONTEXT", 
                                               "EDIT_ROOT_ASSEMBLY", 
                                               "SELECT_COLOR"});
             smNewContextMenus[5] = new com.renvonix.utils.NameValuePair(
-                                                                   ((string)(java.lang.Class.FromType(
+                                                                   java.lang.Class.FromType(
                                                                    typeof(IMating)).
-                                                                   getName())), 
+                                                                   getName(), 
                                        new string[] { "MODIFY_SELECTION", 
                                                       "RENAME", 
                                                       "DELETE", 
@@ -719,9 +719,9 @@ namespace com.renvonix.design.app {
                                                       "STATUS"});
             // A null inside a string array sits between groups, the same as in the main menu.
             smNewContextMenus[6] = new com.renvonix.utils.NameValuePair(
-                                                                   ((string)(java.lang.Class.FromType(
+                                                                   java.lang.Class.FromType(
                                                                    typeof(com.renvonix.design.client.InclusionInstance)).
-                                                                   getName())), 
+                                                                   getName(), 
                                new string[] { "EDIT_PARTS_SUBASSEM_CONTEXT", 
                                               "EDIT_ROOT_ASSEMBLY", 
                                               "HIDE_SELECTION", 
@@ -741,9 +741,9 @@ namespace com.renvonix.design.app {
                                               "STATUS", 
                                               "MEASUREMENT_PROPERTIES"});
             smNewContextMenus[7] = new com.renvonix.utils.NameValuePair(
-                                                                   ((string)(java.lang.Class.FromType(
+                                                                   java.lang.Class.FromType(
                                                                    typeof(IDesignState)).
-                                                                   getName())), 
+                                                                   getName(), 
                                        new string[] { "MODIFY_SELECTION", 
                                                       "SUPPRESS", 
                                                       "EXPLODE_STATES", 
@@ -754,9 +754,9 @@ namespace com.renvonix.design.app {
                                                       null, 
                                                       "STATUS"});
             smNewContextMenus[8] = new com.renvonix.utils.NameValuePair(
-                                                                   ((string)(java.lang.Class.FromType(
+                                                                   java.lang.Class.FromType(
                                                                    typeof(IDesignSketch)).
-                                                                   getName())), 
+                                                                   getName(), 
                                        new string[] { "MODIFY_SELECTION", 
                                                       "SUPPRESS", 
                                                       "RENAME", 
@@ -764,9 +764,9 @@ namespace com.renvonix.design.app {
                                                       null, 
                                                       "STATUS"});
             smNewContextMenus[9] = new com.renvonix.utils.NameValuePair(
-                                                                   ((string)(java.lang.Class.FromType(
+                                                                   java.lang.Class.FromType(
                                                                    typeof(com.renvonix.design.sketchXYZ.IDesignSketchXYZ)).
-                                                                   getName())), 
+                                                                   getName(), 
                                        new string[] { "MODIFY_SELECTION", 
                                                       "SUPPRESS", 
                                                       "RENAME", 
@@ -774,15 +774,15 @@ namespace com.renvonix.design.app {
                                                       null, 
                                                       "STATUS"});
             smNewContextMenus[10] = new com.renvonix.utils.NameValuePair(
-                                                                    ((string)(java.lang.Class.FromType(
+                                                                    java.lang.Class.FromType(
                                                                     typeof(com.renvonix.engineering.IRedlineHolder)).
-                                                                    getName())), 
+                                                                    getName(), 
                                         new string[] { "CMD_VIEW_SELECTION", 
                                                        "DELETE"});
             smNewContextMenus[11] = new com.renvonix.utils.NameValuePair(
-                                                                    ((string)(java.lang.Class.FromType(
+                                                                    java.lang.Class.FromType(
                                                                     typeof(com.renvonix.design.client.AxisInstance)).
-                                                                    getName())), 
+                                                                    getName(), 
                                         new string[] { "MODIFY_SELECTION", 
                                                        "SUPPRESS", 
                                                        "HIDE_SELECTION", 
@@ -794,9 +794,9 @@ namespace com.renvonix.design.app {
                                                        "MEASUREMENT_PROPERTIES", 
                                                        "STATUS"});
             smNewContextMenus[12] = new com.renvonix.utils.NameValuePair(
-                                                                    ((string)(java.lang.Class.FromType(
+                                                                    java.lang.Class.FromType(
                                                                     typeof(com.renvonix.design.client.PlaneInstance)).
-                                                                    getName())), 
+                                                                    getName(), 
                                          new string[] { "MODIFY_SELECTION", 
                                                       "SUPPRESS", 
                                                       "HIDE_SELECTION", 
@@ -808,9 +808,9 @@ namespace com.renvonix.design.app {
                                                       "MEASUREMENT_PROPERTIES", 
                                                       "STATUS"});
             smNewContextMenus[13] = new com.renvonix.utils.NameValuePair(
-                                                                    ((string)(java.lang.Class.FromType(
+                                                                    java.lang.Class.FromType(
                                                                     typeof(com.renvonix.design.client.PointInstance)).
-                                                                    getName())), 
+                                                                    getName(), 
                                          new string[] { "MODIFY_SELECTION", 
                                                         "SUPPRESS", 
                                                         "HIDE_SELECTION", 
@@ -822,9 +822,9 @@ namespace com.renvonix.design.app {
                                                         "MEASUREMENT_PROPERTIES", 
                                                         "STATUS"});
             smNewContextMenus[14] = new com.renvonix.utils.NameValuePair(
-                                                                    ((string)(java.lang.Class.FromType(
+                                                                    java.lang.Class.FromType(
                                                                     typeof(com.renvonix.design.client.SurfaceInstance)).
-                                                                    getName())), 
+                                                                    getName(), 
                                new string[] { "MODIFY_SELECTION", 
                                               "SUPPRESS", 
                                               "HIDE_SELECTION", 
@@ -838,9 +838,9 @@ namespace com.renvonix.design.app {
                                               "MENU_InsertSurface_Properties", 
                                               "STATUS"});
             smNewContextMenus[15] = new com.renvonix.utils.NameValuePair(
-                                                                    ((string)(java.lang.Class.FromType(
+                                                                    java.lang.Class.FromType(
                                                                     typeof(com.renvonix.design.client.EdgeInstance)).
-                                                                    getName())), 
+                                                                    getName(), 
                                          new string[] { "NEW_FILLET_EDGE", 
                                                       "NEW_CHAMFER_EDGE", 
                                                       "NEW_ACIS_DRAFT", 
@@ -849,18 +849,18 @@ namespace com.renvonix.design.app {
                                                       null, 
                                                       "MEASUREMENT_PROPERTIES"});
             smNewContextMenus[16] = new com.renvonix.utils.NameValuePair(
-                                                                    ((string)(java.lang.Class.FromType(
+                                                                    java.lang.Class.FromType(
                                                                     typeof(com.renvonix.design.client.VertexInstance)).
-                                                                    getName())), 
+                                                                    getName(), 
                                          new string[] { "NEW_CHAMFER_VERTEX", 
                                                         null, 
                                                         "INSERT_POINT", 
                                                         null, 
                                                         "MEASUREMENT_PROPERTIES"});
             smNewContextMenus[17] = new com.renvonix.utils.NameValuePair(
-                                                                    ((string)(java.lang.Class.FromType(
+                                                                    java.lang.Class.FromType(
                                                                     typeof(com.renvonix.design.client.FaceInstance)).
-                                                                    getName())), 
+                                                                    getName(), 
                                          new string[] { "NEW_FILLET_EDGE", 
                                                         "NEW_CHAMFER_EDGE", 
                                                         "NEW_ACIS_DRAFT", 
@@ -870,18 +870,18 @@ namespace com.renvonix.design.app {
                                                         null, 
                                                         "MEASUREMENT_PROPERTIES"});
             smNewContextMenus[18] = new com.renvonix.utils.NameValuePair(
-                                                                    ((string)(java.lang.Class.FromType(
+                                                                    java.lang.Class.FromType(
                                                                     typeof(DesignSectionView)).
-                                                                    getName())), 
+                                                                    getName(), 
                                         new string[] { 
                                                         "CMD_VIEW_DESIGN_SECTION", 
                                                         "MODIFY_SELECTION", 
                                                         "RENAME", 
                                                         "DELETE" });
             smNewContextMenus[19] = new com.renvonix.utils.NameValuePair(
-                                                                    ((string)(java.lang.Class.FromType(
+                                                                    java.lang.Class.FromType(
                                                                     typeof(com.renvonix.design.ui.DesignAdapterSponsorFactory.SectionViewsCategory)).
-                                                                    getName())), 
+                                                                    getName(), 
                                          new string[] { "CMD_DESIGN_SECTION_VIEW" });
             
             // sheet metal popups first, then the standard ones
@@ -1037,20 +1037,20 @@ namespace com.renvonix.design.app {
             // records are not changed.
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                    TOOLBAR_VISIBLE_KEY, 
-                    ((object)(java.lang.Boolean.TRUE)));
+                    TOOLBAR_VISIBLE_KEY,
+                    java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                    TOOLBAR_DOCK_KEY, 
-                    ((object)(new java.lang.Integer(1))));
+                    TOOLBAR_DOCK_KEY,
+                    new java.lang.Integer(1));
             toolbarRecord.setValue(
-                    TOOLBAR_BANDBREAK_KEY, 
-                    ((object)(java.lang.Boolean.FALSE)));
+                    TOOLBAR_BANDBREAK_KEY,
+                    java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                    TOOLBAR_BANDINDEX_KEY, 
-                    ((object)(new java.lang.Integer(0))));
+                    TOOLBAR_BANDINDEX_KEY,
+                    new java.lang.Integer(0));
             toolbarRecord.setValue(
-                    TOOLBAR_WIDTH_KEY, 
-                    ((object)(new java.lang.Integer(350))));
+                    TOOLBAR_WIDTH_KEY,
+                    new java.lang.Integer(350));
             // The declared size in new object[16] { ... } must equal the number of initializers,
             // or the code does not compile. Adding a button means changing both.
             toolbarRecord.setValue("buttons", 
@@ -1077,20 +1077,20 @@ namespace com.renvonix.design.app {
             //2nd toolbar VIEW_TOOLBAR
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(1))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(1));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(1))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(1));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(400))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(400));
             // Fifteen entries, with nulls between the mode, zoom, history, projection and display
             // groups.
             toolbarRecord.setValue(
@@ -1105,20 +1105,20 @@ namespace com.renvonix.design.app {
             //3rd RedLine
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(1))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(1));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(3))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(3));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(200))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(200));
             toolbarRecord.setValue(
                           "buttons", 
                           new object[6] 
@@ -1129,20 +1129,20 @@ namespace com.renvonix.design.app {
             //4th INSPECTION_TOOLBAR
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(1))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(1));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(4))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(4));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(200))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(200));
             toolbarRecord.setValue("buttons", new object[9] { 
                                                              "PLANE_GENERAL", 
                                                              "AXIS", 
@@ -1156,20 +1156,20 @@ namespace com.renvonix.design.app {
             //5th SKETCH_TOOLBAR
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(4))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(4));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(5))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(5));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(200))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(200));
             // These arrays feed the drop-down pairs of the sketch toolbar below. In each pair, the
             // name is one of the commands in its array.
             object[] sketchLine = new object[2] { "SKETCH_LINE", 
@@ -1274,20 +1274,20 @@ namespace com.renvonix.design.app {
             //6th Part Modeling
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(4))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(4));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(6))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(6));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(380))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(380));
             // Twenty-two entries, which are used directly as the button array for this toolbar.
             object[] partFeatures1 = new object[22] { 
                                   "BOSS_EXTRUDE", "CUT_EXTRUDE", null, 
@@ -1308,20 +1308,20 @@ namespace com.renvonix.design.app {
             //7th selection filters
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(1))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(1));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(7))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(7));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(200))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(200));
             // The two filter groups match the solid and surface filter submenus in the Tools menu,
             // item for item.
             object[] fileTopo1 = new object[7] { "CMD_FILTER_FEATURE", 
@@ -1356,20 +1356,20 @@ namespace com.renvonix.design.app {
             //8th toolbar SHEET_METAL_MODELING_TOOLBAR
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(4))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(4));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(8))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(8));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(380))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(380));
             // Twenty-one buttons, ending with a drop-down that pairs GENERATE_TO_END_SM with
             // REGENERATE_SM.
             toolbarRecord.setValue(
@@ -1393,20 +1393,20 @@ namespace com.renvonix.design.app {
             //9th toolbar ORIENT_TOOLBAR
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(1))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(1));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(9))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(9));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(200))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(200));
             toolbarRecord.setValue(
                           "buttons", 
                               new object[17] { "CMD_ORIENT_FRONT", 
@@ -1427,20 +1427,20 @@ namespace com.renvonix.design.app {
             //10th toolbar SKETCH3D_TOOLBAR
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(4))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(4));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(9))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(9));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(200))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(200));
             object[] sketchConstraintsStg1 = new object[8] { 
                                 "CMD_SKETCH3D_CONSTRAINT_PARALLEL", 
                                 "CMD_SKETCH3D_CONSTRAINT_PERPENDICULAR", 
@@ -1491,20 +1491,20 @@ namespace com.renvonix.design.app {
             //11th visibility options
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(1))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(1));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(10))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(10));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(200))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(200));
             // Nineteen buttons. The shading drop-down is named after SET_SHADED and holds the four
             // shading modes.
             toolbarRecord.setValue("buttons", 
@@ -1532,20 +1532,20 @@ namespace com.renvonix.design.app {
             //12th Sketch options
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(1))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(1));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(30))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(30));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(200))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(200));
             toolbarRecord.setValue(
                           "buttons", 
                           new object[14] { "SKETCH_ANALYZE", 
@@ -1561,20 +1561,20 @@ namespace com.renvonix.design.app {
             //13th PDF Publishing
             toolbarRecord = new com.renvonix.utils.Profile();
             toolbarRecord.setValue(
-                          TOOLBAR_VISIBLE_KEY, 
-                          ((object)(java.lang.Boolean.TRUE)));
+                          TOOLBAR_VISIBLE_KEY,
+                          java.lang.Boolean.TRUE);
             toolbarRecord.setValue(
-                          TOOLBAR_DOCK_KEY, 
-                          ((object)(new java.lang.Integer(1))));
+                          TOOLBAR_DOCK_KEY,
+                          new java.lang.Integer(1));
             toolbarRecord.setValue(
-                          TOOLBAR_BANDBREAK_KEY, 
-                          ((object)(java.lang.Boolean.FALSE)));
+                          TOOLBAR_BANDBREAK_KEY,
+                          java.lang.Boolean.FALSE);
             toolbarRecord.setValue(
-                          TOOLBAR_BANDINDEX_KEY, 
-                          ((object)(new java.lang.Integer(20))));
+                          TOOLBAR_BANDINDEX_KEY,
+                          new java.lang.Integer(20));
             toolbarRecord.setValue(
-                          TOOLBAR_WIDTH_KEY, 
-                          ((object)(new java.lang.Integer(200))));
+                          TOOLBAR_WIDTH_KEY,
+                          new java.lang.Integer(200));
             toolbarRecord.setValue("buttons", 
                                new object[3] { "CMD_PUBLISH_TO_PDF_FILE", 
                                                "CMD_CONTINUE_PUBLISHING", 

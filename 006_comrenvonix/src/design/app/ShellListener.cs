@@ -73,7 +73,7 @@ PreviewTopologyListener
  public override void onActivate(){
   // Saves the viewer's filter before the base activation runs, so onDeactivate can restore it
   // after updatePreview has replaced it.
-  this.lastSelectionFilter=((com.renvonix.engineering.ui.SceneViewer)getViewer()).
+  this.lastSelectionFilter= getViewer().
   getSelectionFilter();
   base.onActivate();
   

@@ -284,16 +284,16 @@ StandardPage
  private void setInterestAreas(com.renvonix.utils.InterestArea currentInterestArea){
   // The control group matching the current interest area is shown in bold; all others fall back to
   // the normal font.
-  this.removedGroupBox.setFont(((object)currentInterestArea!=(object)
-  com.renvonix.design.client.ShellMediator.SELECT_REMOVED_FACES)?NORMAL_FONT:
+  this.removedGroupBox.setFont((currentInterestArea !=
+  ShellMediator.SELECT_REMOVED_FACES) ?NORMAL_FONT:
   BOLD_FONT);
-  this.multiThickGroupBox.setFont(((object)currentInterestArea!=(object)
-  com.renvonix.design.client.ShellMediator.SELECT_MULTITHICK_FACES)?NORMAL_FONT:
+  this.multiThickGroupBox.setFont((currentInterestArea !=
+  ShellMediator.SELECT_MULTITHICK_FACES) ?NORMAL_FONT:
   BOLD_FONT);
-  this.nameLabel.setFont(((object)currentInterestArea!=(object)
-  com.renvonix.design.client.OperationMediator.SET_NAME)?NORMAL_FONT:BOLD_FONT);
-  this.standardThicknessLabel.setFont(((object)currentInterestArea!=(object)
-  com.renvonix.design.client.ShellMediator.SET_STANDARD_THICKNESS)?NORMAL_FONT:
+  this.nameLabel.setFont((currentInterestArea !=
+  OperationMediator.SET_NAME) ?NORMAL_FONT:BOLD_FONT);
+  this.standardThicknessLabel.setFont((currentInterestArea !=
+  ShellMediator.SET_STANDARD_THICKNESS) ?NORMAL_FONT:
   BOLD_FONT);
   this.facesList.setFont(NORMAL_FONT);
   this.removedFacesList.setFont(NORMAL_FONT);

@@ -249,7 +249,7 @@ namespace com.renvonix.design.app
                 com.renvonix.topology.IFace face = ((FaceInstance)rolledOverObject).getFace();
                 // A face counts as planar only if its plane is not null. The cast assumes every
                 // IFace also implements IPlaneProducerXYZ.
-                if (((com.renvonix.geometry.IPlaneProducerXYZ)face).getPlane() == null)
+                if (face.getPlane() == null)
                 {
                     return STATUS_NON_PLANAR_FACE;
                 }

@@ -406,7 +406,7 @@ namespace com.renvonix.design.app
 		/// </summary>
 		public virtual  void  updateLabelFocus(Control child)
 		{
-			if ((System.Object) child == (System.Object) sketchList || (System.Object) child == (System.Object) rigidCheck)
+			if (child == sketchList || child == rigidCheck)
 			{
 				sketchBoxPanel.setFont(BOLD_FONT);
 				sketchBox.setFont(BOLD_FONT);
@@ -416,10 +416,10 @@ namespace com.renvonix.design.app
 				sketchBoxPanel.setFont(NORMAL_FONT);
 				sketchBox.setFont(NORMAL_FONT);
 			}
-			sketchList.setFont(((System.Object) child == (System.Object) sketchList)?BOLD_FONT:NORMAL_FONT);
-			rigidCheck.setFont(((System.Object) child == (System.Object) rigidCheck)?BOLD_FONT:NORMAL_FONT);
+			sketchList.setFont((child == sketchList) ?BOLD_FONT:NORMAL_FONT);
+			rigidCheck.setFont((child == rigidCheck) ?BOLD_FONT:NORMAL_FONT);
 			//pathBox
-			if ((System.Object) child == (System.Object) pathList || (System.Object) child == (System.Object) fromFileButton)
+			if (child == pathList || child == fromFileButton)
 			{
 				pathBoxPanel.setFont(BOLD_FONT);
 				pathBox.setFont(BOLD_FONT);
@@ -429,11 +429,11 @@ namespace com.renvonix.design.app
 				pathBoxPanel.setFont(NORMAL_FONT);
 				pathBox.setFont(NORMAL_FONT);
 			}
-			pathList.setFont(((System.Object) child == (System.Object) pathList)?BOLD_FONT:NORMAL_FONT);
-			fromFileButton.setFont(((System.Object) child == (System.Object) fromFileButton)?BOLD_FONT:NORMAL_FONT);
+			pathList.setFont((child == pathList) ?BOLD_FONT:NORMAL_FONT);
+			fromFileButton.setFont((child == fromFileButton) ?BOLD_FONT:NORMAL_FONT);
 			//sweepTypeBox
-			if ((System.Object) child == (System.Object) toGeometryList || (System.Object) child == (System.Object) toGeometryOffsetEdit ||
-				(System.Object) child == (System.Object) sweepTypeCombo)
+			if (child == toGeometryList || child == toGeometryOffsetEdit ||
+                 child == sweepTypeCombo)
 			{
 				sweepTypeBoxPanel.setFont(BOLD_FONT);
 				sweepTypeBox.setFont(BOLD_FONT);
@@ -443,16 +443,16 @@ namespace com.renvonix.design.app
 				sweepTypeBoxPanel.setFont(NORMAL_FONT);
 				sweepTypeBox.setFont(NORMAL_FONT);
 			}
-			toGeometryList.setFont(((System.Object) child == (System.Object) toGeometryList)?BOLD_FONT:NORMAL_FONT);
+			toGeometryList.setFont((child == toGeometryList) ?BOLD_FONT:NORMAL_FONT);
 			// The target label follows the target list, not its own focus, because labels do not
 			// take focus.
-			toGeometryLabel.setFont(((System.Object) child == (System.Object) toGeometryList) ? BOLD_FONT : NORMAL_FONT);
-			toGeometryOffsetEdit.setFont(((System.Object) child == (System.Object) toGeometryOffsetEdit)
+			toGeometryLabel.setFont((child == toGeometryList) ? BOLD_FONT : NORMAL_FONT);
+			toGeometryOffsetEdit.setFont((child == toGeometryOffsetEdit)
 				? BOLD_FONT : NORMAL_FONT);
-			toGeometryOffsetLabel.setFont(((System.Object) child == (System.Object) toGeometryOffsetEdit)
+			toGeometryOffsetLabel.setFont((child == toGeometryOffsetEdit)
 				? BOLD_FONT : NORMAL_FONT);
 			//draftAngleBox
-			if ((System.Object) child == (System.Object) draftAngleEdit || (System.Object) child == (System.Object) draftOutCheck)
+			if (child == draftAngleEdit || child == draftOutCheck)
 			{
 				draftAngleBoxPanel.setFont(BOLD_FONT);
 				draftAngleBox.setFont(BOLD_FONT);
@@ -462,8 +462,8 @@ namespace com.renvonix.design.app
 				draftAngleBoxPanel.setFont(NORMAL_FONT);
 				draftAngleBox.setFont(NORMAL_FONT);
 			}
-			draftAngleEdit.setFont(((System.Object) child == (System.Object) draftAngleEdit) ? BOLD_FONT : NORMAL_FONT);
-			draftOutCheck.setFont(((System.Object) child == (System.Object) draftOutCheck) ? BOLD_FONT : NORMAL_FONT);
+			draftAngleEdit.setFont((child == draftAngleEdit) ? BOLD_FONT : NORMAL_FONT);
+			draftOutCheck.setFont((child == draftOutCheck) ? BOLD_FONT : NORMAL_FONT);
 		}
 
 		/// <summary>
@@ -476,15 +476,15 @@ namespace com.renvonix.design.app
 			base.childGotFocus(child);
 			updateLabelFocus(child);
 			InterestArea ia = Mediator.UNSPECIFIED;
-			if ((System.Object) child == (System.Object) toGeometryList)
+			if (child == toGeometryList)
 			{
 				ia = SweepSketchMediator.SELECT_TO_GEOMETRY;
 			}
-			else if ((System.Object) child == (System.Object) sketchList || (System.Object) child == (System.Object) rigidCheck)
+			else if (child == sketchList || child == rigidCheck)
 			{
 				ia = SweepSketchMediator.SELECT_SKETCH;
 			}
-			else if ((System.Object) child == (System.Object) pathList)
+			else if (child == pathList)
 			{
 				ia = SweepSketchMediator.SELECT_PATH;
 			}

@@ -32,7 +32,7 @@ namespace com.renvonix.design.app
 			base.onActivate();
 			// The viewer's filter is saved before being narrowed so onDeactivate can put back
 			// whatever the user had before this tool started.
-			lastSelectionFilter = ((com.renvonix.engineering.ui.SceneViewer) getViewer()).getSelectionFilter();
+			lastSelectionFilter = getViewer().getSelectionFilter();
 			getViewer().setSelectionFilter(2);
 		}
 		

@@ -53,7 +53,7 @@ namespace com.renvonix.design.app
 		{
 			suspendLayout();
 			helper.updatePageHelper(null);
-			com.renvonix.ui.PageHelper.showPageInDialog((com.ms.wfc.ui.Form) owner, this, helper);
+			com.renvonix.ui.PageHelper.showPageInDialog(owner, this, helper);
 			resumeLayout();
 		}
 

@@ -55,7 +55,7 @@ namespace com.renvonix.design.app
 		{
 			// The filter is saved before base activation, and it is restored before base
 			// deactivation, so the filters set in updatePreview are always undone.
-			lastSelectionFilter = ((com.renvonix.engineering.ui.SceneViewer) getViewer()).getSelectionFilter();
+			lastSelectionFilter = getViewer().getSelectionFilter();
 			base.onActivate();
 		}
 		

@@ -136,21 +136,21 @@ namespace com.renvonix.design.app
             {
                 seedList.removeAll();
                 mediator.clearSeed();
-                ((DesignMediator)mediator).selectAll(AdapterSelector.getAllSources(seedList.getUnselectedItems()));
+                mediator.selectAll(AdapterSelector.getAllSources(seedList.getUnselectedItems()));
             }
         }
         private void onClearAllSeed(object sender, Event @event)
         {
             seedList.removeAll();
             mediator.clearSeed();
-            ((DesignMediator)mediator).selectAll(AdapterSelector.getAllSources(seedList.getUnselectedItems()));
+            mediator.selectAll(AdapterSelector.getAllSources(seedList.getUnselectedItems()));
         }
 
         private void onClearAllNoCrossFaces(object sender, Event @event)
         {
             noCrossFaceList.removeAll();
             mediator.clearAllNoCrossFaceInstances();
-            ((DesignMediator)mediator).selectAll(AdapterSelector.getAllSources(noCrossFaceList.getUnselectedItems()));
+            mediator.selectAll(AdapterSelector.getAllSources(noCrossFaceList.getUnselectedItems()));
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace com.renvonix.design.app
                 Sequence allNoCrossFaces = mediator.getNoCrossFaceInstances();
                 allNoCrossFaces.remove(allNoCrossFaces.at(noCrossFaceList.getSelectedIndex()));
                 mediator.updateNoCrossFaceInstances(allNoCrossFaces);
-                ((DesignMediator)mediator).selectAll(AdapterSelector.getAllSources(noCrossFaceList.getUnselectedItems()));
+                mediator.selectAll(AdapterSelector.getAllSources(noCrossFaceList.getUnselectedItems()));
             }
         }
 
@@ -213,7 +213,7 @@ namespace com.renvonix.design.app
             {
                 rotationAxisList.removeAll();
                 mediator.clearAxis();
-                ((DesignMediator)mediator).selectAll(AdapterSelector.getAllSources(rotationAxisList.getUnselectedItems()));
+                mediator.selectAll(AdapterSelector.getAllSources(rotationAxisList.getUnselectedItems()));
             }
         }
 
@@ -245,7 +245,7 @@ namespace com.renvonix.design.app
         {
             rotationAxisList.removeAll();
             mediator.clearAxis();
-            ((DesignMediator)mediator).selectAll(AdapterSelector.getAllSources(rotationAxisList.getUnselectedItems()));
+            mediator.selectAll(AdapterSelector.getAllSources(rotationAxisList.getUnselectedItems()));
         }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace com.renvonix.design.app
             object reference = mediator.getAxisInstance();
             if (reference != null)
             {
-                ((ListBox)rotationAxisList).addItem(owner.getAdapterSelector().getAdapter(reference).getText());
+                rotationAxisList.addItem(owner.getAdapterSelector().getAdapter(reference).getText());
             }
         }
 
@@ -444,7 +444,7 @@ namespace com.renvonix.design.app
             includedAnglePictureBox.setTabIndex(6);
             includedAnglePictureBox.setTabStop(false);
             includedAnglePictureBox.setText("");
-            includedAnglePictureBox.setImage((Image)getTransparentBitmap("INCLUDED_ANGLE"));
+            includedAnglePictureBox.setImage(getTransparentBitmap("INCLUDED_ANGLE"));
             includedAnglePictureBox.setEnabled(false);
             includedAngleRadioButton.setControlID("includedAngleRadioButton");
             includedAngleRadioButton.setLocation(new Point(70, 20));
@@ -462,7 +462,7 @@ namespace com.renvonix.design.app
             revolutionAnglePictureBox.setTabIndex(6);
             revolutionAnglePictureBox.setTabStop(false);
             revolutionAnglePictureBox.setText("");
-            revolutionAnglePictureBox.setImage((Image)getTransparentBitmap("REVOLUTION_ANGLE"));
+            revolutionAnglePictureBox.setImage(getTransparentBitmap("REVOLUTION_ANGLE"));
             revolutionAnglePictureBox.setEnabled(false);
             revolutionAngleRadioButton.setControlID("revolutionAngleRadioButton");
             revolutionAngleRadioButton.setLocation(new Point(124, 20));

@@ -143,7 +143,7 @@ namespace com.renvonix.design.app
 
 			// The filter in force before this listener is saved so that onDeactivate can restore
 			// it. updatePreview overwrites it on each update.
-			lastSelectionFilter = ((SceneViewer)getViewer()).getSelectionFilter();
+			lastSelectionFilter = getViewer().getSelectionFilter();
 			base.onActivate();			
 		}
 
@@ -171,11 +171,11 @@ namespace com.renvonix.design.app
 
 			// The interest area is compared by reference against the mediator constants. Only the
 			// NO_CROSS_FACES step allows selecting more than one item.
-			if ((System.Object) mediator.getCurrentInterestArea() == (System.Object) TopologyPatternMediator.NO_CROSS_FACES) {
+			if (mediator.getCurrentInterestArea() == TopologyPatternMediator.NO_CROSS_FACES) {
 				getViewer().setSelectionFilter(0x20);
 				//set the multiselect mode to true
 				setMultiSelecting(true);
-			} else if ((System.Object) mediator.getCurrentInterestArea() == (System.Object) TopologyPatternMediator.SEED_FACE) {
+			} else if (mediator.getCurrentInterestArea() == TopologyPatternMediator.SEED_FACE) {
 				getViewer().setSelectionFilter(0x20);
 				//set the multiselect mode to false
 				setMultiSelecting(false);

@@ -371,7 +371,7 @@ namespace com.renvonix.design.app
             public virtual object execute(object o) {
                 // Both casts must succeed before the exit command is created. A DesignEditor that
                 // is not also a StandardBrowser makes the second cast throw.
-                return new com.renvonix.app.ApplicationExitCommand((com.renvonix.ui.StandardBrowser) (DesignEditor) o);
+                return new com.renvonix.app.ApplicationExitCommand((DesignEditor)o);
             }
             public ExitApplicationAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;

@@ -36,26 +36,26 @@ public class ExportCatalogFeaturePage : com.renvonix.ui.StandardPage
   /// </summary>
   private int saveFeatures() {
     int result = 2;
-    com.renvonix.ui.StandardBrowser browser = ((com.renvonix.design.ui.DesignBrowser)owner).getStandardBrowser();
+    com.renvonix.ui.StandardBrowser browser = owner.getStandardBrowser();
     com.ms.wfc.ui.Cursor oldCursor = browser.getCursor();
     try {
       string partName = ((com.renvonix.app.ClientShell)owner.getCommandShell()).getNextNewCatalogFeaturePartName();
       // partName comes from the shell's next-new-catalog-feature name, and the exported session is
       // built under that name before any dialog is shown.
       IDesignSession exportedSession = mediator.getExportedSession(partName);
-      com.renvonix.repository.RepositoryVersionReference version = ((com.renvonix.engineering.IEngineeringSession)exportedSession).getCurrentVersion();
-      com.renvonix.engineering.client.ExportFileMediator exportMediator = new com.renvonix.engineering.client.ExportFileMediator((com.renvonix.engineering.IEngineeringSession)exportedSession);
+      com.renvonix.repository.RepositoryVersionReference version = exportedSession.getCurrentVersion();
+      com.renvonix.engineering.client.ExportFileMediator exportMediator = new com.renvonix.engineering.client.ExportFileMediator(exportedSession);
       // The save mediator is created anew for every export and wraps only the exported session.
       // The cached save pages below bind to this instance, which is why the finally block clears
       // them.
-      saveWorkspaceMediator = new com.renvonix.engineering.client.SaveWorkspaceMediator((com.renvonix.engineering.IEngineeringSession)exportedSession, version, true, false, 0);
+      saveWorkspaceMediator = new com.renvonix.engineering.client.SaveWorkspaceMediator(exportedSession, version, true, false, 0);
       saveWorkspaceMediator.setExportFileMediator(exportMediator);
       // In this class, 1 means the user confirmed the save dialog; every other value skips saving.
       if (showSaveDialog() == 1) {
         bool saved = false;
         browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
         try {
-          com.renvonix.engineering.client.EngineeringContext context = ((com.renvonix.design.ui.DesignBrowser)owner).getEngineeringContext();
+          com.renvonix.engineering.client.EngineeringContext context = owner.getEngineeringContext();
           session = context.getEngineeringSession();
           // stopObserving sits in a finally block, so observing always ends even when
           // savePreProcess or commit throws.
@@ -71,7 +71,7 @@ public class ExportCatalogFeaturePage : com.renvonix.ui.StandardPage
         // error there without throwing.
         bool failed = saveWorkspaceMediator.wasExceptionSavingRootSession();
         if (!failed && saved) {
-          com.renvonix.engineering.client.SaveWorkspaceData saveData = saveWorkspaceMediator.getSaveData((com.renvonix.engineering.IEngineeringSession)exportedSession);
+          com.renvonix.engineering.client.SaveWorkspaceData saveData = saveWorkspaceMediator.getSaveData(exportedSession);
           // Only plain file targets are unlocked. Vault references keep whatever lock state the
           // save left on them.
           if (saveData.isFileReference() && !saveData.isVaultReference()) {
@@ -92,7 +92,7 @@ public class ExportCatalogFeaturePage : com.renvonix.ui.StandardPage
           if (message == null) {
             message = com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_UNKNOWN_ERROR");
           }
-          string failureMessage = com.renvonix.executive.locale.LString.getLocalizedString("MSG_ERROR_FAILED_SAVING", (object)message);
+          string failureMessage = com.renvonix.executive.locale.LString.getLocalizedString("MSG_ERROR_FAILED_SAVING", message);
           com.renvonix.ui.FlatMessageBox.show(failureMessage, com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_ERROR"), 16);
         }
       }
@@ -110,7 +110,7 @@ public class ExportCatalogFeaturePage : com.renvonix.ui.StandardPage
         savePg = null;
       }
       com.ms.wfc.ui.Form ownerForm = new com.ms.wfc.ui.Form();
-      ownerForm.setOwner((com.ms.wfc.ui.Form)owner);
+      ownerForm.setOwner(owner);
       ownerForm.dispose();
       ownerForm = null;
       saveAsPropertiesPage = null;
@@ -131,7 +131,7 @@ public class ExportCatalogFeaturePage : com.renvonix.ui.StandardPage
     if (saveDialog == null) {
       com.renvonix.ui.StandardPage page = getSaveAsTreePage();
       saveWorkspaceMediator.init();
-      saveDialog = new com.renvonix.ui.StandardDialog((com.ms.wfc.ui.Form)owner, page, (com.renvonix.ui.IDialogObserver)page);
+      saveDialog = new com.renvonix.ui.StandardDialog(owner, page, (com.renvonix.ui.IDialogObserver)page);
       saveDialog.setOKButtonText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_SAVE"));
       saveDialog.setBorderStyle(6);
     }
@@ -260,7 +260,7 @@ public class ExportCatalogFeaturePage : com.renvonix.ui.StandardPage
     return true;
   }
   public override void showPage() {
-    com.renvonix.ui.PageHelper.showPageInDialog((com.ms.wfc.ui.Form)owner, this, helper, 67);
+    com.renvonix.ui.PageHelper.showPageInDialog(owner, this, helper, 67);
     helper.getDialog().setOKButtonText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_EXPORT_CATFEAT_SAVE"));
     helper.updatePageHelper(null);
   }
@@ -398,7 +398,7 @@ public class ExportFileCommand : com.renvonix.ui.MenuCommand
       if (filterIndex >= ijpg) {
         editor.getActiveSceneViewer().saveJPGSnapshot(fileName);
       } else {
-        new com.renvonix.engineering.client.ExportFileMediator(((com.renvonix.engineering.client.EngineeringContext)editor.getContext()).getEngineeringSession()).export(format, fileName);
+        new com.renvonix.engineering.client.ExportFileMediator(editor.getContext().getEngineeringSession()).export(format, fileName);
       }
     } catch (System.Exception e) {
       com.renvonix.ui.FlatMessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("DLG_ExportFileCommand_1458"), com.renvonix.executive.locale.LString.getLocalizedString("DLG_ExportFileCommand_490"), com.ms.wfc.ui.MessageBox.ICONEXCLAMATION);
@@ -412,7 +412,7 @@ public class ExportFileCommand : com.renvonix.ui.MenuCommand
     // context or the leader role. All other editors always allow export.
     if (editor is com.renvonix.collaboration.ui.CollaborationBrowser) {
       if (editor.hasDesignLoaded()) {
-        com.renvonix.net.collaboration.CollaborationContext context = ((com.renvonix.collaboration.ui.CollaborationBrowser)editor).getCollaborationContext();
+        com.renvonix.net.collaboration.CollaborationContext context = editor.getCollaborationContext();
         return context == null || context.isLeader();
       }
       return false;
@@ -486,7 +486,7 @@ public class ExportFileCommand : com.renvonix.ui.MenuCommand
         com.ms.wfc.io.File.delete(filename);
       }
     } catch (com.ms.wfc.io.WinIOException) {
-      com.renvonix.ui.FlatMessageBox.show((com.ms.wfc.ui.Form)editor, com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_UNABLE_TO_WRITE", (object)filename), com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_RENVONIX_DESIGN"), 16);
+      com.renvonix.ui.FlatMessageBox.show(editor, com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_UNABLE_TO_WRITE", filename), com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_RENVONIX_DESIGN"), 16);
       writable = false;
     }
     return writable;
@@ -506,7 +506,7 @@ public class ExportFileCommand : com.renvonix.ui.MenuCommand
     return false;
   }
   public virtual bool isTypeValid(System.Windows.Forms.SaveFileDialog dialog) {
-    com.renvonix.engineering.IEngineeringSession session = ((com.renvonix.engineering.client.EngineeringContext)editor.getContext()).getEngineeringSession();
+    com.renvonix.engineering.IEngineeringSession session = editor.getContext().getEngineeringSession();
     int index = dialog.FilterIndex;
     bool valid = true;
     // Only the geometry formats (ACIS, IGES, AP203, AP214, STL) are checked. Image formats always

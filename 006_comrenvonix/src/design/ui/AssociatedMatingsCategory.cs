@@ -35,7 +35,7 @@ namespace com.renvonix.design.ui
 				AssociatedMatingsCategory thatCategory = (AssociatedMatingsCategory) that;
 				// Compares the contents of the sequences built by two calls, since each call
 				// builds a new SList.
-				return (System.Object) this == (System.Object) thatCategory || getAssociatedMatings().Equals(thatCategory.getAssociatedMatings());
+				return this == thatCategory || getAssociatedMatings().Equals(thatCategory.getAssociatedMatings());
 			}
 		}
 		public virtual Sequence getAssociatedMatings()
@@ -43,7 +43,7 @@ namespace com.renvonix.design.ui
 			bool showSuppressed = true;
 			// The initial true is overwritten here. The context's "Show suppressed assm
 			// constraints" status decides whether suppressed matings are included.
-			showSuppressed = ((EngineeringContext) this.design.getContext()).getShowStatus("Show suppressed assm constraints");
+			showSuppressed = this.design.getContext().getShowStatus("Show suppressed assm constraints");
 			
 			Sequence allMatings = this.parent.getAssembly().getMatingsToDisplay(showSuppressed);
 			return associatedMatings(allMatings);
@@ -51,7 +51,7 @@ namespace com.renvonix.design.ui
 		public override bool hasSubSources()
 		{
 			bool showSuppressed = true;
-			showSuppressed = ((EngineeringContext) this.design.getContext()).getShowStatus("Show suppressed assm constraints");
+			showSuppressed = this.design.getContext().getShowStatus("Show suppressed assm constraints");
 			
 			Sequence allMatings = this.parent.getAssembly().getMatingsToDisplay(showSuppressed);
 			// Stops at the first match, so asking whether the node has children costs no more than
@@ -85,7 +85,7 @@ namespace com.renvonix.design.ui
 			com.renvonix.design.IDesignInclusion parentInclusion = parentInclusionInstance.getInclusion();
 			
 			SList associatedSeq = new SList();
-			ForwardIterator iter = ((Container) allMatings).start();
+			ForwardIterator iter = allMatings.start();
 			while (!iter.atEnd())
 			{
 				// Check each mating to see if it uses the parent inclusion.
@@ -112,7 +112,7 @@ namespace com.renvonix.design.ui
 			
 			com.renvonix.design.IDesignInclusion parentInclusion = parentInclusionInstance.getInclusion();
 			
-			ForwardIterator iter = ((Container) allMatings).start();
+			ForwardIterator iter = allMatings.start();
 			while (!iter.atEnd())
 			{
 				// Check each mating to see if it uses the parent inclusion.

@@ -379,7 +379,7 @@ namespace com.renvonix.design.ui
 		}
 		public virtual DesignSceneViewer getViewer()
 		{
-			return (DesignSceneViewer) viewer;
+			return viewer;
 		}
 		
 		public virtual Container updateEdgeAdapters(com.renvonix.design.client.PartInstance part)

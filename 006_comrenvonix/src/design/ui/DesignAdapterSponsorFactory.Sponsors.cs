@@ -37,7 +37,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceAxisTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceAxisTreeAdapter(this.selector,source, null, this.imageIndex,this.imageIndex,true);
 		}
 		public ReferenceAxisSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -74,13 +74,13 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.parametrics.IDoubleParameter dp = ch.getRightSetback();
 			com.renvonix.design.client.DesignContext dctx = this.selector.getContext();
 			if( dp != null ) //asymmetric
-				properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(dp, dctx));
+				properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx), DesignAdapterSponsorFactory.getParameterString(dp, dctx));
 			else {
 				com.renvonix.parametrics.IAngleParameter ap = ch.getAngle();
 				if( ap != null ) // 1 set back and an angle
-					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getAngle(), dctx));
+					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx), DesignAdapterSponsorFactory.getParameterString(ch.getAngle(), dctx));
 				else // just 1 setback value
-					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx));
+					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_1", DesignAdapterSponsorFactory.getParameterString(ch.getLeftSetback(), dctx));
 			}
 			return properties;
 		}
@@ -126,7 +126,7 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 1;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_3", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getSetback1(),ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getSetback2(),ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getSetback3(),ctx));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_3", DesignAdapterSponsorFactory.getParameterString(cc.getSetback1(), ctx), DesignAdapterSponsorFactory.getParameterString(cc.getSetback2(), ctx), DesignAdapterSponsorFactory.getParameterString(cc.getSetback3(), ctx));
 			return properties;
 		}
 		public VertexChamferPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -161,11 +161,11 @@ public partial class DesignAdapterSponsorFactory
 				com.renvonix.geometry.AngleUV au = pc.getSpacingAngle();
 				// Casts the context to EngineeringContext, so this sponsor needs a selector whose
 				// context is an engineering context.
-				bool defaultShowDimensionUnits = ((com.renvonix.engineering.client.EngineeringContext) ctx).getUnitOptions().getDefaultShowDimensionUnits();
-				com.renvonix.engineering.Measurement angle = ((com.renvonix.engineering.client.EngineeringContext) ctx).getAngleFactory().newMeasurement(au.getRadians());
+				bool defaultShowDimensionUnits = ctx.getUnitOptions().getDefaultShowDimensionUnits();
+				com.renvonix.engineering.Measurement angle = ctx.getAngleFactory().newMeasurement(au.getRadians());
 				spacing = angle.getLineString(defaultShowDimensionUnits);
 			}
-			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717", (System.Object) DesignAdapterSponsorFactory.getParameterString(pc.getPatternNo(), ctx), (System.Object) spacing);
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717", DesignAdapterSponsorFactory.getParameterString(pc.getPatternNo(), ctx), spacing);
 			return properties;
 		}
 		public CircularPatternPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -197,12 +197,12 @@ public partial class DesignAdapterSponsorFactory
 			{
 				com.renvonix.geometry.AngleUV au = pc.getSpacingAngle();
 				bool defaultShowDimensionUnits =
-					((com.renvonix.engineering.client.EngineeringContext) ctx).getUnitOptions().getDefaultShowDimensionUnits();
+                    ctx.getUnitOptions().getDefaultShowDimensionUnits();
 				com.renvonix.engineering.Measurement angle =
-					((com.renvonix.engineering.client.EngineeringContext) ctx).getAngleFactory().newMeasurement(au.getRadians());
+                    ctx.getAngleFactory().newMeasurement(au.getRadians());
 				spacing = angle.getLineString(defaultShowDimensionUnits);
 			}
-			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717", (System.Object) DesignAdapterSponsorFactory.getParameterString(pc.getPatternNo(),ctx), (System.Object) spacing);
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717", DesignAdapterSponsorFactory.getParameterString(pc.getPatternNo(), ctx), spacing);
 			return properties;
 		}
 		public TopologyCircularPatternPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -216,7 +216,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignConfigurationTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignConfigurationTreeAdapter(this.selector,source, null, this.imageIndex,this.imageIndex,true);
 		}
 		public DesignConfigurationSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -234,8 +234,8 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 2;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Trim_Model"));
-			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_746", (System.Object) t.getSurfaceBodyName());
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", LString.getLocalizedString("Trim_Model"));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_746", t.getSurfaceBodyName());
 			return properties;
 		}
 		public TrimModelPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -256,9 +256,9 @@ public partial class DesignAdapterSponsorFactory
 			properties = new System.String[propertyCount];
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			com.renvonix.parametrics.IDoubleParameter dpt = t.getThickness();
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Thicken_Surface"));
-			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_746", (System.Object) t.getSurfaceBodyName());
-			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_747", (System.Object) DesignAdapterSponsorFactory.getParameterString(dpt,ctx));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", LString.getLocalizedString("Thicken_Surface"));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_746", t.getSurfaceBodyName());
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_747", DesignAdapterSponsorFactory.getParameterString(dpt, ctx));
 			return properties;
 		}
 		public ThickenSurfacePropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -277,7 +277,7 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 2;
 			properties = new System.String[propertyCount];
-			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Closed_Corner"));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", LString.getLocalizedString("Closed_Corner"));
 			return properties;
 		}
 		public ClosedCornerPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -337,7 +337,7 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 1;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Flange"));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", LString.getLocalizedString("Flange"));
 			return properties;
 		}
 		public FlangePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -355,7 +355,7 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 1;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("CONTOUR_FLANGE"));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", LString.getLocalizedString("CONTOUR_FLANGE"));
 			return properties;
 		}
 		public ContourFlangePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -373,7 +373,7 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 1;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("LOFTED_FLANGE"));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", LString.getLocalizedString("LOFTED_FLANGE"));
 			return properties;
 		}
 		public LoftedFlangePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -391,7 +391,7 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 1;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Unbend"));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", LString.getLocalizedString("Unbend"));
 			return properties;
 		}
 		public UnbendPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -409,7 +409,7 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 1;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("Rebend"));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", LString.getLocalizedString("Rebend"));
 			return properties;
 		}
 		public RebendPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -427,7 +427,7 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 1;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("RENVONIX_FLATTEN"));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", LString.getLocalizedString("RENVONIX_FLATTEN"));
 			return properties;
 		}
 		public FlattenPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -533,11 +533,11 @@ public partial class DesignAdapterSponsorFactory
 			// An empty string stands in for a missing draft angle, so the array always keeps three
 			// lines.
 			properties[1] = (e.getDraftAngle() != null)?
-				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_720", (System.Object) DesignAdapterSponsorFactory.getParameterString(e.getDraftAngle(), ctx)) :
+				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_720", DesignAdapterSponsorFactory.getParameterString(e.getDraftAngle(), ctx)) :
 				"";
 			// Any operator other than union is shown with the non-union label.
-			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (e.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
-			LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722"): LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723")));
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", e.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR) ?
+            LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723"));
 			return properties;
 		}
 		public ExtrudePropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -596,9 +596,9 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 2;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_724", (System.Object) h.getHole());
-			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (h.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
-				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722"): LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723")));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_724", h.getHole());
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", h.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR) ?
+                LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723"));
 			return properties;
 		}
 		public HolePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -658,7 +658,7 @@ public partial class DesignAdapterSponsorFactory
 			com.renvonix.parametrics.IDoubleParameter dpf = f.getRadius();
             // With no radius, the single line is empty rather than null.
             if (dpf != null)
-                properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_725_0", (System.Object) DesignAdapterSponsorFactory.getParameterString(dpf,ctx));
+                properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_725_0", DesignAdapterSponsorFactory.getParameterString(dpf, ctx));
 			else
 			{
 				properties[0] = "";
@@ -716,7 +716,7 @@ public partial class DesignAdapterSponsorFactory
 			properties = new System.String[propertyCount];
 			// The line shows the missing-tools label only when a tool is missing. Otherwise it is
 			// empty.
-			properties[0] = pb.areAnyToolsMissing() ? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_748")) : "";
+			properties[0] = pb.areAnyToolsMissing() ? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_748")) : "";
 			return properties;
 		}
 		public DesignBooleanPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -767,7 +767,7 @@ public partial class DesignAdapterSponsorFactory
 			/// decide.
 			/// </summary>
 			public override com.ms.wfc.ui.Color getTextColor(){
-				com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignOperation) toolInfoHolder.getOperation()).getState();
+				com.renvonix.design.IDesignState state = toolInfoHolder.getOperation().getState();
 				
 				com.ms.wfc.ui.Color textColor;
 				if(state == null || (state.isApplied() && !state.isSuppressed() && !state.isPending())){
@@ -924,10 +924,10 @@ public partial class DesignAdapterSponsorFactory
 			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_726");
 			// Line 1 shows the spacing in both directions and line 2 shows the count in both
 			// directions, first direction first.
-			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getSpacing1(),ctx),
-				(System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getSpacing2(),ctx));
-			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_727", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo1(),ctx),
-				(System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo2(),ctx));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717_1", DesignAdapterSponsorFactory.getParameterString(lp.getSpacing1(), ctx),
+                 DesignAdapterSponsorFactory.getParameterString(lp.getSpacing2(), ctx));
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_727", DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo1(), ctx),
+                 DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo2(), ctx));
 			return properties;
 		}
 		public LinearPatternPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -949,10 +949,10 @@ public partial class DesignAdapterSponsorFactory
 				= 3;
 			properties = new System.String[propertyCount];
 			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_726");
-			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getSpacing1(),ctx),
-				(System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getSpacing2(),ctx));
-			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_727", (System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo1(),ctx),
-				(System.Object) DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo2(),ctx));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_717_1", DesignAdapterSponsorFactory.getParameterString(lp.getSpacing1(), ctx),
+                 DesignAdapterSponsorFactory.getParameterString(lp.getSpacing2(), ctx));
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_727", DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo1(), ctx),
+                 DesignAdapterSponsorFactory.getParameterString(lp.getPatternNo2(), ctx));
 			return properties;
 		}
 		public TopologyLinearPatternPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -971,8 +971,8 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 1;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (l.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
-				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722"): LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723")));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", l.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR) ?
+                LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723"));
 			return properties;
 		}
 		public LoftPropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -1086,7 +1086,7 @@ public partial class DesignAdapterSponsorFactory
 					com.fenvovio.jgl.Array list = new com.fenvovio.jgl.Array();
 					com.fenvovio.jgl.ForwardIterator iter = mating.getErrors().start();
 					while( !iter.atEnd() )
-						list.add(new com.renvonix.utils.ErrorState(0,0,((System.String) ((java.util.Enumeration) iter).nextElement()),""));
+						list.add(new com.renvonix.utils.ErrorState(0,0,((System.String)iter.nextElement()),""));
 					int errorCount
 						= list.size();
 					errors = new com.renvonix.utils.ErrorState[errorCount];
@@ -1121,7 +1121,7 @@ public partial class DesignAdapterSponsorFactory
 						com.renvonix.utils.Guid refComGUID = iIDO.getDependantGuid();
 						com.renvonix.design.client.DesignInstance remoteDesign = this.parent.selector.getContext().findRemoteDesign(refGuidPath);
 						firstTarget = this.parent.selector.getContext().findRemoteTarget(remoteDesign, refComGUID);
-						secondTarget = this.parent.selector.getContext().findTarget(((com.renvonix.design.IMateOperation) iIDO).getSecondMemberOriginal(), (System.Object) (((com.renvonix.design.IMateOperation) iIDO).getSecondTarget(false)));
+						secondTarget = this.parent.selector.getContext().findTarget(iIDO.getSecondMemberOriginal(), iIDO.getSecondTarget(false));
 						// A wrapper is made only when both the target and its tree adapter exist.
 						// A target without an adapter is dropped silently.
 						if (firstTarget != null)
@@ -1133,7 +1133,7 @@ public partial class DesignAdapterSponsorFactory
 						}
 						if (secondTarget != null)
 						{
-							dinst_2 = this.parent.selector.getContext().findTargetDesign(((com.renvonix.design.IMateOperation) iIDO).getSecondMemberOriginal());
+							dinst_2 = this.parent.selector.getContext().findTargetDesign(iIDO.getSecondMemberOriginal());
 							com.renvonix.ui.TreeAdapter adp2 = (com.renvonix.ui.TreeAdapter) (System.Object) this.parent.selector.forceAdapter(secondTarget);
 							if (adp2 != null)
 								wrapper2 = new DesignAdapterSponsorFactory.ConstraintMateTargetWrapper(secondTarget,adp2,dinst_2);
@@ -1146,8 +1146,8 @@ public partial class DesignAdapterSponsorFactory
 						com.renvonix.design.IMateOperation mateOp = (!(op is com.renvonix.design.IMateOperation) ? null : (com.renvonix.design.IMateOperation) op);
 						if (mateOp != null)
 						{
-							firstTarget = this.parent.selector.getContext().findTarget(mateOp.getFirstMemberOriginal(), (System.Object) (mateOp.getFirstTarget(false)));
-							secondTarget = this.parent.selector.getContext().findTarget(mateOp.getSecondMemberOriginal(), (System.Object) (mateOp.getSecondTarget(false)));
+							firstTarget = this.parent.selector.getContext().findTarget(mateOp.getFirstMemberOriginal(), mateOp.getFirstTarget(false));
+							secondTarget = this.parent.selector.getContext().findTarget(mateOp.getSecondMemberOriginal(), mateOp.getSecondTarget(false));
 							if (firstTarget != null)
 							{
 								dinst_1 = this.parent.selector.getContext().findTargetDesign(mateOp.getFirstMemberOriginal());
@@ -1217,7 +1217,7 @@ public partial class DesignAdapterSponsorFactory
 				return !hasErrors ? -1 : LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_STATE");
 			}
 			public override string getText(){
-				return ((com.renvonix.utils.INameProducer) (com.renvonix.design.IMating) getSource()).getName();
+				return ((com.renvonix.design.IMating)getSource()).getName();
 			}
 			/// <summary>
 			/// Only suppression greys a mating. Whether it is applied does not change the colour.
@@ -1225,7 +1225,7 @@ public partial class DesignAdapterSponsorFactory
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				System.Boolean applied = mating.isApplied();
-				return ((com.renvonix.engineering.ISuppressible) mating).isSuppressed() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
+				return mating.isSuppressed() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 			}
 			public MatingTreeAdapter(MatingSponsor parent, com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,bool flag2):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1,flag2){this.parent=parent;}
 		}
@@ -1299,7 +1299,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePlaneTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePlaneTreeAdapter(this.selector,source, null, this.imageIndex,this.imageIndex,true);
 		}
 		public ReferencePlaneSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1313,7 +1313,7 @@ public partial class DesignAdapterSponsorFactory
 		public override System.Object newInstance(System.Object source)
 		{
 			// The node text is the surface's own text, set after construction.
-			com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceSurfaceTreeAdapter adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceSurfaceTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+			com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceSurfaceTreeAdapter adapter = new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferenceSurfaceTreeAdapter(this.selector,source, null, this.imageIndex,this.imageIndex,true);
 			adapter.setText(((com.renvonix.design.client.SurfaceInstance) source).getText());
 			return adapter;
 		}
@@ -1328,7 +1328,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePointTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+			return new com.renvonix.design.ui.DesignAdapterSponsorFactory.ReferencePointTreeAdapter(this.selector,source, null, this.imageIndex,this.imageIndex,true);
 		}
 		public ReferencePointSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
 		{
@@ -1435,7 +1435,7 @@ public partial class DesignAdapterSponsorFactory
 			properties = new System.String[propertyCount];
 			com.renvonix.parametrics.IDoubleParameter dp = cr.getRadius();
 			// With no radius, the line is empty rather than null.
-			properties[0] = dp == null ? "" : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_725_0", (System.Object) DesignAdapterSponsorFactory.getParameterString(dp,ctx));
+			properties[0] = dp == null ? "" : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_725_0", DesignAdapterSponsorFactory.getParameterString(dp, ctx));
 
 			return properties;
 		}
@@ -1463,13 +1463,13 @@ public partial class DesignAdapterSponsorFactory
 			properties = new System.String[propertyCount];
 			com.renvonix.parametrics.IDoubleParameter dp1 = cc.getRightSetback();
 		    if (dp1 != null) //asymmetric
-				properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(dp1, ctx));
+				properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx), DesignAdapterSponsorFactory.getParameterString(dp1, ctx));
 			else {
 				com.renvonix.parametrics.IAngleParameter dp = cc.getAngle();
 				if( dp != null ) // 1 setback and an angle
-					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx), (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getAngle(), ctx));
+					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715", DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx), DesignAdapterSponsorFactory.getParameterString(cc.getAngle(), ctx));
 				else // just 1 setback value
-					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_1", (System.Object) DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx));
+					properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_715_1", DesignAdapterSponsorFactory.getParameterString(cc.getLeftSetback(), ctx));
 			}
 
 			return properties;
@@ -1486,7 +1486,7 @@ public partial class DesignAdapterSponsorFactory
 		public override System.Object newInstance(System.Object source)
 		{
 			System.Object adapter
-				= new com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignSectionViewTreeAdapter(this.selector,source,(System.String) null,this.imageIndex,this.imageIndex,true);
+				= new com.renvonix.design.ui.DesignAdapterSponsorFactory.DesignSectionViewTreeAdapter(this.selector,source, null, this.imageIndex,this.imageIndex,true);
 			return adapter;
 		}
 		public SectionViewSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -1516,10 +1516,10 @@ public partial class DesignAdapterSponsorFactory
 			// The shell side is passed as a boxed Boolean, so the localized format decides how
 			// true and false read. The face lines are counts of the removed faces and of the faces
 			// with their own thickness.
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_730", (System.Object) new java.lang.Boolean(s.shellInside()));
-			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_731", (System.Object) DesignAdapterSponsorFactory.getParameterString(s.getThickness(),ctx));
-			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_732", (System.Object) new java.lang.Integer(removedFaces.size()));
-			properties[3] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_733", (System.Object) new java.lang.Integer(multiThickFaces.size()));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_730", new java.lang.Boolean(s.shellInside()));
+			properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_731", DesignAdapterSponsorFactory.getParameterString(s.getThickness(), ctx));
+			properties[2] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_732", new java.lang.Integer(removedFaces.size()));
+			properties[3] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_733", new java.lang.Integer(multiThickFaces.size()));
 			return properties;
 		}
 		public ShellPropertiesSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -1539,8 +1539,8 @@ public partial class DesignAdapterSponsorFactory
 				= 2;
 			properties = new System.String[propertyCount];
 			// Both flags are passed as boxed Booleans into their localized formats.
-			properties[0] = LString.getLocalizedString("DLG_ScalePage_AboutCentroid_1", (System.Object) new java.lang.Boolean(scale.isAboutCentroid()));
-			properties[1] = LString.getLocalizedString("DLG_ScalePage_Uniform_1", (System.Object) new java.lang.Boolean(scale.isUniform()));
+			properties[0] = LString.getLocalizedString("DLG_ScalePage_AboutCentroid_1", new java.lang.Boolean(scale.isAboutCentroid()));
+			properties[1] = LString.getLocalizedString("DLG_ScalePage_Uniform_1", new java.lang.Boolean(scale.isUniform()));
 			return properties;
 		}
 		public ScalePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass)
@@ -1612,13 +1612,13 @@ public partial class DesignAdapterSponsorFactory
 				com.fenvovio.jgl.Array list = new com.fenvovio.jgl.Array();
 				if(sketch.getOperation() is com.renvonix.design.IDefineSketchOperation)
 				{
-					com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
+					com.renvonix.design.IDesignState state = sketch.getOperation().getState();
 					com.fenvovio.jgl.ForwardIterator iter = state.getErrors().start();
 					while( !iter.atEnd() )
-						list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
+						list.add(iter.nextElement());
 					iter = state.getWarnings().start();
 					while( !iter.atEnd() )
-						list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
+						list.add(iter.nextElement());
 					int errorCount
 						= list.size();
 					com.renvonix.utils.ErrorState[] errors = new com.renvonix.utils.ErrorState[errorCount];
@@ -1633,7 +1633,7 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override int getIconIndex(){
 				com.renvonix.design.IDesignState state =
-				((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
+                sketch.getOperation().getState();
 				System.Boolean suppressed = state.isSuppressed();
 				int iconIndex;
 				if (suppressed)
@@ -1643,7 +1643,7 @@ public partial class DesignAdapterSponsorFactory
 				return iconIndex;
 			}
 			public override System.String getText(){
-				return ((com.renvonix.utils.INameProducer) sketch).getName();
+				return sketch.getName();
 			}
 			/// <summary>
 			/// A null state keeps the default colour. Any state that is not fully applied, or is
@@ -1651,7 +1651,7 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IDesignState state =
-				((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
+                sketch.getOperation().getState();
 				return state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 			}
 			/// <summary>
@@ -1668,7 +1668,7 @@ public partial class DesignAdapterSponsorFactory
 				ds.getFigure();
 				com.fenvovio.jgl.Sequence seq = figure.getOpenFigures();
 				properties[0] = !seq.isEmpty()? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_738") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_737");
-				properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_741", (System.Object) new java.lang.Integer(figure.getClosedFigures().size()+seq.size()));
+				properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_741", new java.lang.Integer(figure.getClosedFigures().size() + seq.size()));
 				return properties;
 			}
 			public SketchTreeAdapter(SketchSponsor parent,com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,com.renvonix.design.IDesignSketch sketch):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;this.sketch=sketch;}
@@ -1701,13 +1701,13 @@ public partial class DesignAdapterSponsorFactory
 				com.fenvovio.jgl.Array list = new com.fenvovio.jgl.Array();
 				if(sketchXYZ.getOperation() is com.renvonix.design.IDefineSketchXYZOperation)
 				{
-					com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignOperation)sketchXYZ.getOperation()).getState();
+					com.renvonix.design.IDesignState state = sketchXYZ.getOperation().getState();
 					com.fenvovio.jgl.ForwardIterator iter = state.getErrors().start();
 					while( !iter.atEnd() )
-						list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
+						list.add(iter.nextElement());
 					iter = state.getWarnings().start();
 					while( !iter.atEnd() )
-						list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
+						list.add(iter.nextElement());
 					int errorCount
 						= list.size();
 					com.renvonix.utils.ErrorState[] errors = new com.renvonix.utils.ErrorState[errorCount];
@@ -1719,7 +1719,7 @@ public partial class DesignAdapterSponsorFactory
 			}
 			public override int getIconIndex(){
 				com.renvonix.design.IDesignState state =
-				((com.renvonix.design.IDesignOperation)sketchXYZ.getOperation()).getState();
+                sketchXYZ.getOperation().getState();
 				System.Boolean suppressed = state.isSuppressed();
 				int iconIndex;
 				if (suppressed)
@@ -1729,11 +1729,11 @@ public partial class DesignAdapterSponsorFactory
 				return iconIndex;
 			}
 			public override System.String getText(){
-				return ((com.renvonix.utils.INameProducer) sketchXYZ).getName();
+				return sketchXYZ.getName();
 			}
 			public override com.ms.wfc.ui.Color getTextColor(){
 				com.renvonix.design.IDesignState state =
-				((com.renvonix.design.IDesignOperation)sketchXYZ.getOperation()).getState();
+                sketchXYZ.getOperation().getState();
 				return state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 			}
 			/// <summary>
@@ -1750,7 +1750,7 @@ public partial class DesignAdapterSponsorFactory
 				ds.getFigureXYZ();
 				com.fenvovio.jgl.Sequence seq = figure.getOpenFigures();
 				properties[0] = !seq.isEmpty()? LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_738") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_737");
-				properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_741", (System.Object) new java.lang.Integer(figure.getClosedFigures().size()+seq.size()));
+				properties[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_741", new java.lang.Integer(figure.getClosedFigures().size() + seq.size()));
 				return properties;
 			}
 			public SketchXYZTreeAdapter(SketchXYZSponsor parent,com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketchXYZ):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;this.sketchXYZ=sketchXYZ;}
@@ -1767,8 +1767,8 @@ public partial class DesignAdapterSponsorFactory
 			int propertyCount
 				= 1;
 			properties = new System.String[propertyCount];
-			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", (System.Object) (sp.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR)?
-				LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722"): LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723")));
+			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_721", sp.getOperator().Equals(com.renvonix.topology.BooleanOperator.UNION_OPERATOR) ?
+                LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_722") : LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_723"));
 			return properties;
 		}
 		public SolidPrimitivePropertiesSponsor(java.lang.Class sourceClass):base(sourceClass){
@@ -1871,10 +1871,10 @@ public partial class DesignAdapterSponsorFactory
 				com.fenvovio.jgl.Array list = new com.fenvovio.jgl.Array();
 				com.fenvovio.jgl.ForwardIterator iter = state.getErrors().start();
 				while( !iter.atEnd() )
-					list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
+					list.add(iter.nextElement());
 				iter = state.getWarnings().start();
 				while( !iter.atEnd() )
-					list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
+					list.add(iter.nextElement());
 				int errorCount
 					= list.size();
 				com.renvonix.utils.ErrorState[] errors = new com.renvonix.utils.ErrorState[errorCount];
@@ -1902,7 +1902,7 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override int getIconIndex(){
 				System.Boolean suppressed = state.isSuppressed();
-				com.renvonix.design.IDesignOperation operation = (com.renvonix.design.IDesignOperation) state.getOperation();
+				com.renvonix.design.IDesignOperation operation = state.getOperation();
 				int iconIndex;
 				bool sheetMetalHole = false;
 				if (operation is com.renvonix.design.IHoleOperation){
@@ -1947,7 +1947,7 @@ public partial class DesignAdapterSponsorFactory
 				return subSources;
 			}
 			public override System.String getText(){
-				return ((com.renvonix.utils.INameProducer) state).getName();
+				return state.getName();
 			}
 			/// <summary>
 			/// Text is greyed when the state is not applied, is suppressed, or is pending. Here the
@@ -1975,7 +1975,7 @@ public partial class DesignAdapterSponsorFactory
 			properties[0] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_742", (System.Object) ((com.renvonix.engineering.ui.EngineeringAdapterSelector) this.selector).getAdapter(s.getSketch()));
 			// An empty second line stands in for a missing draft angle.
 			properties[1] = (s.getDraftAngle() != null)?
-			LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_720", (System.Object) DesignAdapterSponsorFactory.getParameterString(s.getDraftAngle(), ctx)) :
+			LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_720", DesignAdapterSponsorFactory.getParameterString(s.getDraftAngle(), ctx)) :
 			"";
 			return properties;
 		}

@@ -286,23 +286,23 @@ namespace com.renvonix.design.ui
 			// settings. Other parameters use their value's ToString.
 			if(parameter is com.renvonix.parametrics.IDoubleParameter)
 			{
-				bool showUnits = ((EngineeringContext)context).getUnitOptions().getDefaultShowDimensionUnits();
+				bool showUnits = context.getUnitOptions().getDefaultShowDimensionUnits();
 				// The measurement's initial value is irrelevant, because setParameter supplies the
 				// value shown.
-				com.renvonix.engineering.Measurement measurement = ((EngineeringContext)context).getDistanceFactory().newMeasurement(0d);
+				com.renvonix.engineering.Measurement measurement = context.getDistanceFactory().newMeasurement(0d);
 				measurement.setParameter(parameter);
 				returnValue = measurement.getLineString(showUnits);
 			}
 			else if(parameter is com.renvonix.parametrics.IAngleParameter)
 			{
-				bool showUnits = ((EngineeringContext)context).getUnitOptions().getDefaultShowDimensionUnits();
-				com.renvonix.engineering.Measurement measurement = ((EngineeringContext)context).getAngleFactory().newMeasurement(0d);
+				bool showUnits = context.getUnitOptions().getDefaultShowDimensionUnits();
+				com.renvonix.engineering.Measurement measurement = context.getAngleFactory().newMeasurement(0d);
 				measurement.setParameter(parameter);
 				returnValue = measurement.getLineString(showUnits);
 			}
 			else
 			{
-				returnValue = ((object)parameter.getValue()).ToString();
+				returnValue = parameter.getValue().ToString();
 			}
 			return returnValue;
 		}
@@ -635,9 +635,9 @@ namespace com.renvonix.design.ui
 				if(this.forceImageIndex && adapters != null)
 				{
 					com.fenvovio.jgl.ForwardIterator itor = adapters.start();
-					while(((java.util.Enumeration)itor).hasMoreElements())
+					while(itor.hasMoreElements())
 					{
-						object adapter = ((java.util.Enumeration)itor).nextElement();
+						object adapter = itor.nextElement();
 						if(adapter is com.renvonix.ui.TreeAdapter)
 						{
 							((com.renvonix.ui.TreeAdapter)adapter).setStandardIconIndex(this.getIconIndex());
@@ -653,7 +653,7 @@ namespace com.renvonix.design.ui
 					com.fenvovio.jgl.ForwardIterator itor = adapters.start();
 					while(!itor.atEnd())
 					{
-						object adapter = ((java.util.Enumeration)itor).nextElement();
+						object adapter = itor.nextElement();
 						if(adapter is com.renvonix.ui.TreeAdapter)
 						{
 							((com.renvonix.ui.TreeAdapter)adapter).setExpanded(false);
@@ -833,7 +833,7 @@ namespace com.renvonix.design.ui
 					com.fenvovio.jgl.Sequence subnodes = new com.fenvovio.jgl.Array();
 					// Subinclusions & renames //
 					//limit this to exclude the preview inclusion
-					java.util.Enumeration instances = ((com.fenvovio.jgl.Container)assembly.getDisplayableSubInclusions()).elements();
+					java.util.Enumeration instances = assembly.getDisplayableSubInclusions().elements();
 					// Preview inclusions and blank parts are skipped. Only real components are
 					// offered as boolean tools.
 					while (instances.hasMoreElements())
@@ -846,7 +846,7 @@ namespace com.renvonix.design.ui
 						// should list all inclues that are not BLANK
 						if(!instance.getInclusion().isBlankPart())
 						{
-							subnodes.add(instance as object);
+							subnodes.add(instance);
 						}
 					}
 
@@ -901,18 +901,18 @@ namespace com.renvonix.design.ui
 				sortedAssemblyIncl = new com.fenvovio.jgl.Array();
 
 				//: Generate sequences of the included parts and of the included assemblies
-				java.util.Enumeration inclusionEnumerator = ((com.fenvovio.jgl.Container)((com.renvonix.design.client.AssemblyInstance)this.getSource()).getDisplayableSubInclusions()).elements();
+				java.util.Enumeration inclusionEnumerator = ((com.renvonix.design.client.AssemblyInstance)this.getSource()).getDisplayableSubInclusions().elements();
 				com.fenvovio.jgl.Sequence matings = ((com.renvonix.design.client.AssemblyInstance)this.getSource()).getAssembly().getNonConstraintMatings();
 				DesignAdapterSelector selector = (DesignAdapterSelector)getSelector();
 				// When suppressed components are hidden, suppression is judged against this
 				// assembly's configuration ID. When they are shown, the ID stays null and is not
 				// used.
-				bool showSuppressed = ((EngineeringContext)selector.getContext()).getShowStatus("Show suppressed assm components");
+				bool showSuppressed = selector.getContext().getShowStatus("Show suppressed assm components");
 
 				// if on suppressed false, then look at ids;
 				java.lang.Integer id = null;
 				if(!showSuppressed) {
-					id = ((com.renvonix.design.client.DesignInstance)(com.renvonix.design.client.AssemblyInstance)this.getSource()).getConfigurationID();
+					id = ((com.renvonix.design.client.AssemblyInstance)this.getSource()).getConfigurationID();
 				}
 				while(inclusionEnumerator.hasMoreElements())
 				{
@@ -985,7 +985,7 @@ namespace com.renvonix.design.ui
 						baseList.add(this.sectionViewsAdapter);
 						baseList.add(this.explodedViewsAdapter); // Exploded Views
 					}
-					bool isAssemblyMats = ((EngineeringContext)selector.getContext()).getShowStatus("Show All Matings");
+					bool isAssemblyMats = selector.getContext().getShowStatus("Show All Matings");
 					if(isAssemblyMats)
 					{
 						baseList.add(this.matingsAdapter);
@@ -993,7 +993,7 @@ namespace com.renvonix.design.ui
 				}
 				else
 				{
-					bool isAssemblyMats = ((EngineeringContext)((DesignAdapterSelector)getSelector()).getContext()).getShowStatus("Show Matings By Constituent");
+					bool isAssemblyMats = ((DesignAdapterSelector)getSelector()).getContext().getShowStatus("Show Matings By Constituent");
 					// add mates node here if this is not the top level local file and its owner is on the active design
 					if(!(this.isRoot()) && this.design.getOwner() != null && this.design.getOwner().getOwner().isCurrent())
 					{
@@ -1018,7 +1018,7 @@ namespace com.renvonix.design.ui
 				// then, for the current assembly, its non-constraint matings.
 				if(!this.design.isDedicatedAssembly())
 				{
-					java.util.Enumeration adapters = ((com.fenvovio.jgl.Container)sortedPartIncl).elements();
+					java.util.Enumeration adapters = sortedPartIncl.elements();
 					while(adapters.hasMoreElements())
 					{
 						com.renvonix.utils.IAdapter adapter1 = (com.renvonix.utils.IAdapter)adapters.nextElement();
@@ -1027,7 +1027,7 @@ namespace com.renvonix.design.ui
 							baseList.add(adapter1);
 						}
 					}
-					adapters = ((com.fenvovio.jgl.Container)sortedAssemblyIncl).elements();
+					adapters = sortedAssemblyIncl.elements();
 					while(adapters.hasMoreElements())
 					{
 						com.renvonix.utils.IAdapter adapter2 = (com.renvonix.utils.IAdapter)adapters.nextElement();
@@ -1054,7 +1054,7 @@ namespace com.renvonix.design.ui
 				}
 				else // show part names for components (support for Part as Assembly)
 				{
-					java.util.Enumeration partAdapters = ((com.fenvovio.jgl.Container)sortedPartIncl).elements();
+					java.util.Enumeration partAdapters = sortedPartIncl.elements();
 					while(partAdapters.hasMoreElements())
 					{
 						com.renvonix.utils.IAdapter adapt = (com.renvonix.utils.IAdapter)partAdapters.nextElement();
@@ -1332,7 +1332,7 @@ namespace com.renvonix.design.ui
 				}
 				else
 				{
-					bool isAssemblyMats = ((EngineeringContext)((DesignAdapterSelector)getSelector()).getContext()).getShowStatus("Show Matings By Constituent");
+					bool isAssemblyMats = ((DesignAdapterSelector)getSelector()).getContext().getShowStatus("Show Matings By Constituent");
 					//+Nested Assembly - Assemblies may contain Mate data
 					// add matings node here if this is not the top level local file and its owner is on the active design
 					if(!(this.isRoot()) && this.design.getOwner() != null && this.design.getOwner().getOwner().isCurrent())
@@ -1445,9 +1445,9 @@ namespace com.renvonix.design.ui
 				com.fenvovio.jgl.HashMap repeatedRedlines = new com.fenvovio.jgl.HashMap(predicate);
 				com.fenvovio.jgl.ForwardIterator itor = this.design.getDesign().getRedlineHolders().start();
 				com.renvonix.design.client.CustomOrientationMediator som = this.design.getContext().getCustomOrientationMediator();
-				while(((java.util.Enumeration)itor).hasMoreElements())
+				while(itor.hasMoreElements())
 				{
-					com.renvonix.engineering.IRedlineHolder rlHolder = (com.renvonix.engineering.IRedlineHolder)((java.util.Enumeration)itor).nextElement();
+					com.renvonix.engineering.IRedlineHolder rlHolder = (com.renvonix.engineering.IRedlineHolder)itor.nextElement();
 					com.renvonix.engineering.Redline redline = rlHolder.getRedline();
 					com.renvonix.geometry.TransformXYZ orient = redline.getOrientation();
 					// The set compares orientations with the shared predicate, and JGL's add
@@ -1558,7 +1558,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean isVisible()
 				{
-					return ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Planes");
+					return this.selector.getContext().getShowStatus("Show Planes");
 				}
 				public planesCategory(DesignTreeAdapter divid, com.renvonix.design.client.DesignInstance design, DesignAdapterSelector selector)
 				{
@@ -1592,7 +1592,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean isVisible()
 				{
-					return ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Points");
+					return this.selector.getContext().getShowStatus("Show Points");
 				}
 				public pointsCategory(DesignTreeAdapter divid, com.renvonix.design.client.DesignInstance design, DesignAdapterSelector selector)
 				{
@@ -1626,7 +1626,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean isVisible()
 				{
-					return ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Axes");
+					return this.selector.getContext().getShowStatus("Show Axes");
 				}
 				public axesCategory(DesignTreeAdapter divid, com.renvonix.design.client.DesignInstance design, DesignAdapterSelector selector)
 				{
@@ -1673,7 +1673,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean isVisible()
 				{
-					return ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Surfaces");
+					return this.selector.getContext().getShowStatus("Show Surfaces");
 				}
 				public surfacesCategory(DesignTreeAdapter divid, com.renvonix.design.client.DesignInstance design, DesignAdapterSelector selector)
 				{
@@ -1714,7 +1714,7 @@ namespace com.renvonix.design.ui
 
 				public override Boolean isVisible()
 				{
-					return ((EngineeringContext)this.selector.getContext()).getShowStatus("Show Markups");
+					return this.selector.getContext().getShowStatus("Show Markups");
 				}
 				public redlinesCategory(DesignTreeAdapter divid, DesignAdapterSelector selector)
 				{
@@ -1780,7 +1780,7 @@ namespace com.renvonix.design.ui
 					com.renvonix.design.client.DesignInstance currDesign = this.selector.getContext().getCurrentDesign();
 					com.renvonix.design.client.AssemblyInstance assm = null;
 
-					bool showSuppressedFeature = ((EngineeringContext)this.selector.getContext()).getShowStatus("Show suppressed features");
+					bool showSuppressedFeature = this.selector.getContext().getShowStatus("Show suppressed features");
 					// isAssemblyFeat is always true, so this test only checks whether the current
 					// design is a dedicated assembly.
 					if(currDesign.isDedicatedAssembly() == isAssemblyFeat)
@@ -1794,9 +1794,9 @@ namespace com.renvonix.design.ui
 					}
 
 					com.fenvovio.jgl.ForwardIterator itor = currDesign.getDesign().getStates().start();
-					while(((java.util.Enumeration)itor).hasMoreElements())
+					while(itor.hasMoreElements())
 					{
-						IDesignState state = (IDesignState)((java.util.Enumeration)itor).nextElement();
+						IDesignState state = (IDesignState)itor.nextElement();
 						// Suppressed states are skipped unless the "Show suppressed features"
 						// display setting is on.
 						if(state.isSuppressed() && !showSuppressedFeature)
@@ -2038,7 +2038,7 @@ namespace com.renvonix.design.ui
 					com.renvonix.design.client.DesignContext context = ((DesignAdapterSelector)this.getSelector()).getContext();
 					// The component layer is appended in brackets only when the "Show component
 					// layers" option is on.
-					bool showModelLayer = ((EngineeringContext)context).getGeneralOptionBoolean("Show component layers").booleanValue();
+					bool showModelLayer = context.getGeneralOptionBoolean("Show component layers").booleanValue();
 					if(showModelLayer)
 					{
 						string layer = null;
@@ -2242,7 +2242,7 @@ namespace com.renvonix.design.ui
 				IComponentPatternOperation op = (IComponentPatternOperation)patternMating.getOperation();
 				// The icon follows the runtime class of the pattern operation, so each pattern
 				// kind maps to its own icon.
-				return DesignAdapterSponsorFactory.getIconIndexForClass(java.lang.Class.FromType(((object)op).GetType()));
+				return DesignAdapterSponsorFactory.getIconIndexForClass(java.lang.Class.FromType(op.GetType()));
 			}
 			public override string getText()
 			{
@@ -2262,7 +2262,7 @@ namespace com.renvonix.design.ui
 			public override com.ms.wfc.ui.Color getTextColor()
 			{
 				// Markups are gray while "Show Markups" is off.
-				return !((EngineeringContext)((DesignAdapterSelector)this.getSelector()).getContext()).getShowStatus("Show Markups") ? com.ms.wfc.ui.Color.LIGHTGRAY : com.renvonix.ui.StyleSheet.getSingleton().getStandardTextColor();
+				return !((DesignAdapterSelector)this.getSelector()).getContext().getShowStatus("Show Markups") ? com.ms.wfc.ui.Color.LIGHTGRAY : com.renvonix.ui.StyleSheet.getSingleton().getStandardTextColor();
 			}
 		}
 
@@ -2496,7 +2496,7 @@ namespace com.renvonix.design.ui
 			public virtual bool isVisible()
 			{
 				bool filter = ((com.renvonix.design.client.SurfaceInstance)this.getSource()).isVisible();
-				bool showSurfaces = ((EngineeringContext)((DesignAdapterSelector)this.getSelector()).getContext()).getShowStatus("Show Surfaces");
+				bool showSurfaces = ((DesignAdapterSelector)this.getSelector()).getContext().getShowStatus("Show Surfaces");
 				// A surface is visible only when it is visible itself and the "Show Surfaces"
 				// setting is on.
 				return ((filter) && (showSurfaces)) ? true : false;
@@ -2509,7 +2509,7 @@ namespace com.renvonix.design.ui
 				{
 					com.renvonix.design.client.SurfaceInstance surfaceInstance = (com.renvonix.design.client.SurfaceInstance)this.getSource();
 
-					this.state = ((com.renvonix.design.client.TopologyInstance)surfaceInstance).getPart().getDesign().findDesignSurfaceState(surfaceInstance.getDesignSurface());
+					this.state = surfaceInstance.getPart().getDesign().findDesignSurfaceState(surfaceInstance.getDesignSurface());
 				}
 				return this.state;
 			}

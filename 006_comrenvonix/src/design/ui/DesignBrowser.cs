@@ -106,7 +106,7 @@ namespace com.renvonix.design.ui{
                 // itself is kept.
                 for (ForwardIterator iter = viewers.start(); !iter.atEnd(); )
                 {
-                    ContextViewer viewer = (ContextViewer) ((Enumeration)iter).nextElement();
+                    ContextViewer viewer = (ContextViewer)iter.nextElement();
                     if (viewer.getListenerContext() != null)
                         viewer.terminate();
                 }
@@ -173,7 +173,7 @@ namespace com.renvonix.design.ui{
                     bool progressStarted = false;
                     // A busy context is fetched only when the event carried an insert note;
                     // otherwise bctx stays null and no progress calls are made below.
-                    IBusyBodyContextObject bctx = (hadInsertNote == false) ? null : ((IReplicatingSession)((EngineeringContext)sender).getEngineeringSession()).getBusyBodyContext();
+                    IBusyBodyContextObject bctx = (hadInsertNote == false) ? null : sender.getEngineeringSession().getBusyBodyContext();
                     if (hadInsertNote && browser.getStandardBrowser() != null)
                     {
                         c = (ClientShell)browser.getStandardBrowser().getCommandShell();
@@ -187,8 +187,8 @@ namespace com.renvonix.design.ui{
                         {
                             int[] NS = new int[M];
                             // just divide equally
-                            int i0 = java.lang.Math.round( (float)(100 / M) );
-                            for (int I0 = (int) 0; I0 < M; ++I0)
+                            int i0 = java.lang.Math.round(100 / M);
+                            for (int I0 = 0; I0 < M; ++I0)
                             {
                                 NS[I0] = i0;
                             }
@@ -202,7 +202,7 @@ namespace com.renvonix.design.ui{
                     {
                         for (ForwardIterator iter = browser.viewers.start(); !iter.atEnd(); )
                         {
-                            ContextViewer viewer = (ContextViewer) ((Enumeration)iter).nextElement();
+                            ContextViewer viewer = (ContextViewer)iter.nextElement();
                             Control vc = viewer.getControl();
                             // Each viewer consumes one progress step before it is updated,
                             // matching the one share per viewer set up at start.

@@ -97,9 +97,9 @@ public class DesignExplorer:ContextExplorer
 			stack.push(argument);
 			// Climbs from the instance through its owning designs, so the stack pops from the
 			// top-level inclusion down to the argument.
-			while (((DesignInstance) argument.getOwner()).getOwner() != null)
+			while (argument.getOwner().getOwner() != null)
 			{
-				argument = ((DesignInstance) argument.getOwner()).getOwner();
+				argument = argument.getOwner().getOwner();
 				stack.push(argument);
 			}
 			
@@ -145,7 +145,7 @@ public class DesignExplorer:ContextExplorer
 		{
 			isThisRefresh = false;
 			Sequence allNotes = ((IDesignEvent) argument).getObservations().getAllNotes();
-			ForwardIterator iter = (ForwardIterator) allNotes.start();
+			ForwardIterator iter = allNotes.start();
 			while ( !iter.atEnd() && !isThisRefresh)
 			{
 				ObservationNote note = (ObservationNote) iter.nextElement();
@@ -352,16 +352,16 @@ public class DesignExplorer:ContextExplorer
 		AdaptedTreeNode targetNode = getValidNode(pointInTreeClient);
 		// No valid node under the pointer. A state dropped on the empty area of its original
 		// parent is moved to the end of the history.
-		if (targetNode == (AdaptedTreeNode) null)
+		if (targetNode == null)
 		{
-			if ((this.dragNode != (AdaptedTreeNode) null) && ( !@event.data.getDataPresent(java.lang.Class.FromType(typeof(TimeLineBar)))) && (this.dragNodeStartParent == getTree().getNodeAt(pointInTreeClient)))
+			if ((this.dragNode != null) && ( !@event.data.getDataPresent(java.lang.Class.FromType(typeof(TimeLineBar)))) && (this.dragNodeStartParent == getTree().getNodeAt(pointInTreeClient)))
 			{
 				DesignPartState stateForReorder = (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)));
 				bool prevCurrentState = stateForReorder is IDesignState?stateForReorder.isCurrent():stateForReorder.isCurrent();
 				getContext().getCurrentSession().moveState(stateForReorder, null);
 				// If the dragged state was the current one before the move, it is edited again so
 				// that it stays current in its new place.
-				if ((bool) prevCurrentState && stateForReorder is IDesignState)
+				if (prevCurrentState && stateForReorder is IDesignState)
 				{
 					getContext().editObject(stateForReorder, false);
 				}
@@ -375,7 +375,7 @@ public class DesignExplorer:ContextExplorer
 			}
 		}
 		// node which is being dragged can't be a target. That means there is no movement.
-		if (targetNode.getAdapter().getSource() == (DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState))))
+		if (targetNode.getAdapter().getSource() == (DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState))))
 		{
 			if (targetNode.getIndex() > 0)
 			{
@@ -387,11 +387,11 @@ public class DesignExplorer:ContextExplorer
 			{
 				// dragging is over, the node is being dropped on itself
 				Object prevNode = targetNode.getAdapter().getSource();
-				bool prevCurrentState = prevNode is IDesignState?((IDesignState)prevNode).isCurrent():((DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)))).isCurrent();
-				getContext().getCurrentSession().moveState((DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState))), null);
-				if ((bool) prevCurrentState)
+				bool prevCurrentState = prevNode is IDesignState?((IDesignState)prevNode).isCurrent():((DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)))).isCurrent();
+				getContext().getCurrentSession().moveState((DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState))), null);
+				if (prevCurrentState)
 				{
-					getContext().editObject(prevNode is IDesignState?(IDesignState)prevNode:((DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)))), false);
+					getContext().editObject(prevNode is IDesignState?(IDesignState)prevNode: (DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState))), false);
 				}
 				getTree().endUpdate();
 				return ;
@@ -420,7 +420,7 @@ public class DesignExplorer:ContextExplorer
 				}
 				else
 				{
-					getContext().getCurrentSession().moveState((DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState))), null);
+					getContext().getCurrentSession().moveState((DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState))), null);
 				}
 				getTree().endUpdate();
 				return ;
@@ -458,14 +458,14 @@ public class DesignExplorer:ContextExplorer
 					}
 					else
 					{
-						DesignPartState draggedState = (DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)));
+						DesignPartState draggedState = (DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)));
 						bool prevCurrentState = prevState != null && prevState.isCurrent();
 						// Moving a state after itself would make no change, so that case is
 						// skipped.
 						if (draggedState != prevState)
 						{
 							getContext().getCurrentSession().moveState(draggedState, prevState);
-							if ((bool) prevCurrentState)
+							if (prevCurrentState)
 								getContext().editObject(prevState, false);
 						}
 					}
@@ -527,12 +527,12 @@ public class DesignExplorer:ContextExplorer
 						ReferenceGeometryTreeAdapter refGeomAdapter = (ReferenceGeometryTreeAdapter) newState_1;
 						if (refGeomAdapter != null)
 							newState_1 = refGeomAdapter.getState();
-						bool prevCurrentState = ((DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)))).isCurrent();
-						if (((DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)))) != newState_1)
+						bool prevCurrentState = ((DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)))).isCurrent();
+						if ((DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState))) != newState_1)
 						{
-							getContext().getCurrentSession().moveState((DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState))), (IDesignState) newState_1);
+							getContext().getCurrentSession().moveState((DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState))), (IDesignState) newState_1);
 						}
-						if ((bool) prevCurrentState)
+						if (prevCurrentState)
 							getContext().editObject(newState_1, false);
 						getTree().endUpdate();
 						return ;
@@ -559,7 +559,7 @@ public class DesignExplorer:ContextExplorer
 			{
 				Object newState = ((AdaptedTreeNode) targetNode.getPrevNode()).getAdapter().getSource();
 				AdaptedTreeNode nextNode = (AdaptedTreeNode) targetNode.getNextNode();
-				DesignPartState draggedState = (DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)));
+				DesignPartState draggedState = (DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)));
 				Object surfaceState = getContext().getCurrentDesign().getDesign().getStateForID(((SurfaceInstance) newState_1).getStateID());
 				if (nextNode != null && nextNode.getAdapter() is TimeLineBar || draggedState == surfaceState)
 				{
@@ -616,7 +616,7 @@ public class DesignExplorer:ContextExplorer
 						if (draggedState != newState_1)
 						{
 							getContext().getCurrentSession().moveState(draggedState, (IDesignState) newState_1);
-							if ((bool) prevCurrentState)
+							if (prevCurrentState)
 								getContext().editObject(newState_1, false);
 						}
 						getTree().endUpdate();
@@ -641,7 +641,7 @@ public class DesignExplorer:ContextExplorer
 			}
 			else
 			{
-				DesignPartState draggedState = (DesignPartState) (DesignPartState) @event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)));
+				DesignPartState draggedState = (DesignPartState)@event.data.getData(java.lang.Class.FromType(typeof(DesignPartState)));
 				IDesignState newState = (IDesignState) newState_1;
 				// When the anchor is the current state, the dragged state is edited after the
 				// move. This keeps the roll-back position just below the moved feature.
@@ -649,7 +649,7 @@ public class DesignExplorer:ContextExplorer
 				{
 					bool prevCurrentState = newState.isCurrent();
 					getContext().getCurrentSession().moveState(draggedState, newState);
-					if ((bool) prevCurrentState)
+					if (prevCurrentState)
 						getContext().editObject(draggedState, false);
 				}
 			}
@@ -683,7 +683,7 @@ public class DesignExplorer:ContextExplorer
 			AdaptedTreeNode targetNode = getValidNode(pointInTreeClient);
 			// The tree is rearranged live during the drag by reinserting dragNode. The drop
 			// handler then reads the neighbours of that moved node.
-			if (targetNode != (AdaptedTreeNode) null && this.dragNode != (AdaptedTreeNode) null)
+			if (targetNode != null && this.dragNode != null)
 			{
 				if (targetNode != this.dragNode)
 				{
@@ -705,7 +705,7 @@ public class DesignExplorer:ContextExplorer
 				}
 				@event.effect = DragDropEffect.MOVE;
 			}
-			else if (this.dragNode != (AdaptedTreeNode) null && (!@event.data.getDataPresent(java.lang.Class.FromType(typeof(TimeLineBar)))) && (this.dragNodeStartParent == getTree().getNodeAt(pointInTreeClient)))
+			else if (this.dragNode != null && (!@event.data.getDataPresent(java.lang.Class.FromType(typeof(TimeLineBar)))) && (this.dragNodeStartParent == getTree().getNodeAt(pointInTreeClient)))
 			{
 				insertDragNode(this.dragNodeStartParent, - 1);
 				@event.effect = DragDropEffect.MOVE;
@@ -744,7 +744,7 @@ public class DesignExplorer:ContextExplorer
 	/// </summary>
 	public override void  implementTreeDragLeave()
 	{
-		if (this.dragNode != (AdaptedTreeNode) null)
+		if (this.dragNode != null)
 			insertDragNode(this.dragNodeStartParent, this.dragNodeStartIndex);
 	}
 
@@ -756,7 +756,7 @@ public class DesignExplorer:ContextExplorer
 	{
 		if(!getBrowser().canEdit()) return false;
 		AdaptedTreeNode hitNode = getValidNode(new Point(@event.x, @event.y));
-		if (hitNode != (AdaptedTreeNode) null)
+		if (hitNode != null)
 		{
 			Object source = hitNode.getAdapter().getSource();
 			if (source is ReferenceGeometryInstance)
@@ -835,7 +835,7 @@ public class DesignExplorer:ContextExplorer
 		}
 		else
 		{
-			base.selectNode((AdaptedTreeNode) node, clearFirst);
+			base.selectNode(node, clearFirst);
 		}
 	}
 	
@@ -925,9 +925,9 @@ public class DesignExplorer:ContextExplorer
 		bool found = false;
 		bool isCategory = false;
 		
-		while (node != (AdaptedTreeNode) null && !found)
+		while (node != null && !found)
 		{
-			isCategory = node != (AdaptedTreeNode) null && node.getAdapter().getSource() is Category;
+			isCategory = node != null && node.getAdapter().getSource() is Category;
 			Object source = node.getAdapter().getSource();
 			if (source is SurfaceInstance)
 				found = true;
@@ -945,7 +945,7 @@ public class DesignExplorer:ContextExplorer
 			{
 				node = (AdaptedTreeNode) node.getParent();
 			}
-			if (node != (AdaptedTreeNode) null)
+			if (node != null)
 			{
 				if ((node.getAdapter().getSource() is SurfaceInstance) && !found)
 				{

@@ -37,7 +37,7 @@ namespace com.renvonix.design.ui {
                 // Surface, topology and reference-geometry instances are placed through their
                 // mating-instance transform, so the casts assume each of these types is also a
                 // MatingInstance.
-                return ((com.renvonix.design.client.MatingInstance)(com.renvonix.design.client.SurfaceInstance)original).getTransform();
+                return ((com.renvonix.design.client.SurfaceInstance)original).getTransform();
             } else if (original is com.renvonix.design.client.TopologyInstance) {
                 return ((com.renvonix.design.client.MatingInstance)original).getTransform();
             } else if (original is com.renvonix.design.client.PartInstance) {
@@ -45,7 +45,7 @@ namespace com.renvonix.design.ui {
             } else if (original is IDesignState) {
                 return viewer.getContext().getCurrentDesign().getTransform();
             } else if (original is com.renvonix.design.client.ReferenceGeometryInstance) {
-                return ((com.renvonix.design.client.MatingInstance)(com.renvonix.design.client.ReferenceGeometryInstance)original).getTransform();
+                return ((com.renvonix.design.client.ReferenceGeometryInstance)original).getTransform();
             } else if (original is IDesignSketch) {
                 IDesignSketch sketch = (IDesignSketch)original;
                 if (viewer.getCurrentListener() is com.renvonix.design.app.SketchListener) {
@@ -108,7 +108,7 @@ namespace com.renvonix.design.ui {
                 if (currentDesign is com.renvonix.design.client.PartInstance) {
                     ForwardIterator iterator = primarySubstitutes.start();
                     while (!iterator.atEnd()) {
-                        Object element = ((java.util.Enumeration)iterator).nextElement();
+                        Object element = iterator.nextElement();
                         Object target = null;
                         IMember member = null;
                         com.renvonix.design.client.PartInstance part = null;
@@ -130,7 +130,7 @@ namespace com.renvonix.design.ui {
                         } else if (target is IDesignPoint) {
                             substitutes.add(new Pair(part.findPointInstance((IDesignPoint)target), getSubstituteTransform(target)));
                         } else if (target is com.renvonix.topology.IEdge) {
-                            com.renvonix.design.client.TopologyInstance edgeTopology = part.findTopologyInstance((com.renvonix.topology.ITopologyObject)(com.renvonix.topology.IEdge)target);
+                            com.renvonix.design.client.TopologyInstance edgeTopology = part.findTopologyInstance((com.renvonix.topology.IEdge)target);
                             if (edgeTopology != null) {
                                 com.renvonix.design.client.EdgeInstance edge = (com.renvonix.design.client.EdgeInstance)edgeTopology;
                                 // Edges are highlighted through a time-stamped copy of their
@@ -139,7 +139,7 @@ namespace com.renvonix.design.ui {
                                 substitutes.add(new Pair(TimeStampedTopology.newInstance(edge.getEdge()), getSubstituteTransform(edge)));
                             }
                         } else if (target is com.renvonix.topology.IVertex) {
-                            com.renvonix.design.client.TopologyInstance vertexTopology = part.findTopologyInstance((com.renvonix.topology.ITopologyObject)(com.renvonix.topology.IVertex)target);
+                            com.renvonix.design.client.TopologyInstance vertexTopology = part.findTopologyInstance((com.renvonix.topology.IVertex)target);
                             if (vertexTopology != null) {
                                 com.renvonix.design.client.VertexInstance vertex = (com.renvonix.design.client.VertexInstance)vertexTopology;
                                 substitutes.add(new Pair(vertex, getSubstituteTransform(vertex)));
@@ -174,7 +174,7 @@ namespace com.renvonix.design.ui {
                     ((com.renvonix.design.client.AssemblyInstance)design).collectAllSubParts(parts);
                     ForwardIterator iterator = parts.start();
                     while (!iterator.atEnd()) {
-                        com.renvonix.design.client.PartInstance part = (com.renvonix.design.client.PartInstance)((java.util.Enumeration)iterator).nextElement();
+                        com.renvonix.design.client.PartInstance part = (com.renvonix.design.client.PartInstance)iterator.nextElement();
                         if (part.getMember().Equals(member)) {
                             return part;
                         }
@@ -254,7 +254,7 @@ namespace com.renvonix.design.ui {
                 // A topology operation is treated as a design operation so its state can be
                 // reached; the state's highlights come first, then every dimension driven by this
                 // parameter.
-                IDesignState state = ((IDesignOperation)(ITopologyOperation)owner).getState();
+                IDesignState state = ((ITopologyOperation)owner).getState();
                 Sequence stateSubstitutes = getPrimarySubstitutes(state);
                 if (stateSubstitutes != null) {
                     ForwardIterator iterator = stateSubstitutes.start();
@@ -265,7 +265,7 @@ namespace com.renvonix.design.ui {
                 // Several dimensions can share one parameter, and each of them is added.
                 ForwardIterator dimensionIterator = state.getOperation().getDimensions().start();
                 while (!dimensionIterator.atEnd()) {
-                    com.renvonix.engineering.IDimensionXYZ dimension = (com.renvonix.engineering.IDimensionXYZ)((java.util.Enumeration)dimensionIterator).nextElement();
+                    com.renvonix.engineering.IDimensionXYZ dimension = (com.renvonix.engineering.IDimensionXYZ)dimensionIterator.nextElement();
                     if (parameter.Equals(dimension.getParameter())) {
                         substitutes.add(new Pair(dimension, getSubstituteTransform(dimension)));
                     }
@@ -281,7 +281,7 @@ namespace com.renvonix.design.ui {
             // As for primary substitutes, operation-owned parameters defer to the operation's
             // state.
             if (owner is ITopologyOperation) {
-                IDesignState state = ((IDesignOperation)(ITopologyOperation)owner).getState();
+                IDesignState state = ((ITopologyOperation)owner).getState();
                 return getSecondarySubstitutes(state);
             }
             return getSecondarySubstitutes(owner);
@@ -294,7 +294,7 @@ namespace com.renvonix.design.ui {
             Sequence substitutes = new Array();
             ForwardIterator iterator = instances.start();
             while (!iterator.atEnd()) {
-                com.renvonix.design.client.TopologyInstance instance = (com.renvonix.design.client.TopologyInstance)((java.util.Enumeration)iterator).nextElement();
+                com.renvonix.design.client.TopologyInstance instance = (com.renvonix.design.client.TopologyInstance)iterator.nextElement();
                 substitutes.add(new Pair(TimeStampedTopology.newInstance(instance.getTopology()), getSubstituteTransform(instance)));
             }
             return substitutes;
@@ -308,7 +308,7 @@ namespace com.renvonix.design.ui {
             Sequence substitutes = new Array();
             ForwardIterator iterator = instances.start();
             while (!iterator.atEnd()) {
-                com.renvonix.design.client.TopologyInstance instance = (com.renvonix.design.client.TopologyInstance)((java.util.Enumeration)iterator).nextElement();
+                com.renvonix.design.client.TopologyInstance instance = (com.renvonix.design.client.TopologyInstance)iterator.nextElement();
                 if (stateID == instance.getStateID()) {
                     substitutes.add(new Pair(TimeStampedTopology.newInstance(instance.getTopology()), getSubstituteTransform(instance)));
                 }

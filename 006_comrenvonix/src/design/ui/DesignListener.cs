@@ -89,22 +89,22 @@ namespace com.renvonix.design.ui
 
         public virtual DesignContext getContext()
         {
-            return (DesignContext)viewer.getContext();
+            return viewer.getContext();
         }
 
         public virtual DesignInstance getDesign()
         {
-            return (DesignInstance)getContext().getCurrentDesign();
+            return getContext().getCurrentDesign();
         }
 
         public virtual IDesignSession getSession()
         {
-            return (IDesignSession)getContext().getCurrentSession();
+            return getContext().getCurrentSession();
         }
 
         public virtual DesignSceneViewer getViewer()
         {
-            return (DesignSceneViewer)viewer;
+            return viewer;
         }
 
         public void disableSectionPicking()

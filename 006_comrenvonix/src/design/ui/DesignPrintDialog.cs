@@ -90,7 +90,7 @@ namespace com.renvonix.design.ui
             {
                 designPrintOptionsMediator = new DesignPrintOptionsMediator();
                 designPrintOptionsMediator.setPrintWhiteBackground(printWhiteBackground);
-                ((Mediator)designPrintOptionsMediator).commit();
+                designPrintOptionsMediator.commit();
             }
             return dialogResult;
         }

@@ -29,7 +29,7 @@ namespace com.renvonix.design.ui
 		public override void  updateZoom(PointXYZ rotationPoint)
 		{
 			DesignSceneBuilder _enclosing = this;
-			IBusyBodyContextObject topLevelContext = ((IReplicatingSession) context.getEngineeringSession()).getBusyBodyContext();
+			IBusyBodyContextObject topLevelContext = context.getEngineeringSession().getBusyBodyContext();
 			// Progress reporting is turned off for the whole zoom update and turned back on at the
 			// end; if a step throws, it stays off because there is no try/finally.
 			BusyBodyManager.disable(topLevelContext);
@@ -75,7 +75,7 @@ namespace com.renvonix.design.ui
 			// The body is registered and its mesh rebuilt before it is attached; attachSolidBody
 			// works on that mesh.
 			topologyBuilder.addSolidBodyReference(bodyToShow, false);
-			topologyBuilder.updateSolidBody(bodyToShow, null, refinementsWereSet, ((IReplicatingSession) context.getEngineeringSession()).getBusyBodyContext(), context);			
+			topologyBuilder.updateSolidBody(bodyToShow, null, refinementsWereSet, context.getEngineeringSession().getBusyBodyContext(), context);			
 			// A body shown flat-shaded or in coarse display loses its triangle and mesh-segment
 			// output to the black vertex frame; bit 2 or bit 4 of currentViewMode keeps the shaded
 			// faces, unless coarse display is on.
@@ -315,7 +315,7 @@ namespace com.renvonix.design.ui
 			DesignSceneBuilder _enclosing = this;
 			// Every camera move rebuilds the reference sets with progress shown, so it runs on
 			// each position change.
-			_enclosing.updateReferenceSets(((IReplicatingSession) context.getEngineeringSession()).getBusyBodyContext(), true);
+			_enclosing.updateReferenceSets(context.getEngineeringSession().getBusyBodyContext(), true);
 		}
 
 		public override void  onActivate()
@@ -520,9 +520,9 @@ namespace com.renvonix.design.ui
 		   red_green_blue_to_hsl_array = new float[HSL_ARRAY_SIZE];
 
 		   // Create floats for conversion
-		   float red = (float)red_int / 255f;
-		   float green = (float)green_int / 255f;
-		   float blue = (float)blue_int / 255f;
+		   float red = red_int / 255f;
+		   float green = green_int / 255f;
+		   float blue = blue_int / 255f;
 
 		   //define minimum and maximum rgb values
 		   float min = 0f;
@@ -714,7 +714,7 @@ namespace com.renvonix.design.ui
 				// replaces the earlier reference.
 				xyLabelFrame = xyLabelParentFrame.newChild();
 				xyLabelFrame.setContentType(5);
-				xyLabelFrame.newWireMesh((IMeshProducer) makeXYtext());
+				xyLabelFrame.newWireMesh(makeXYtext());
 
 				outFrame = xyLabelParentFrame;
 			}
@@ -726,7 +726,7 @@ namespace com.renvonix.design.ui
 
 				yzLabelFrame = yzLabelParentFrame.newChild();
 				yzLabelFrame.setContentType(5);
-				yzLabelFrame.newWireMesh((IMeshProducer) makeYZtext());
+				yzLabelFrame.newWireMesh(makeYZtext());
 				// For YZ the translation is applied on both the parent and the child frame, unlike
 				// XY.
 				yzLabelFrame.setTransform(labelTransform);
@@ -741,7 +741,7 @@ namespace com.renvonix.design.ui
 				
 				zxLabelFrame = zxLabelParentFrame.newChild();
 				zxLabelFrame.setContentType(5);
-				zxLabelFrame.newWireMesh((IMeshProducer) makeZXtext());
+				zxLabelFrame.newWireMesh(makeZXtext());
 				zxLabelFrame.setTransform(labelTransform);
 
 				outFrame = zxLabelParentFrame;

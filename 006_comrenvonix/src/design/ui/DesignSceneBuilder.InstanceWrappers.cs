@@ -9,25 +9,25 @@ namespace com.renvonix.design.ui {
             public virtual void updateColor() {
                 bool invert = true;
                 centerlinesSetFrame.setColor(DesignSceneBuilder.UNBENT_BENDS_COLOR);
-                com.renvonix.design.client.InclusionInstance owner = ((com.renvonix.design.client.DesignInstance)part).getOwner();
+                com.renvonix.design.client.InclusionInstance owner = part.getOwner();
                 IDesignMember member = part.getMember();
                 // isPartofCurrentEdit() XOR true is its negation, so a part is dimmed exactly when
                 // it is outside the current edit.
-                bool dimmed = ((com.renvonix.design.client.DesignInstance)part).isPartofCurrentEdit() ^ invert;
+                bool dimmed = part.isPartofCurrentEdit() ^ invert;
                 bool editingPart = ((com.renvonix.design.client.DesignContext)(object)sceneBuilder.getContext()).getCurrentDesign().isPart();
                 int faceColor = 0;
                 int reflectivity = 0;
                 edgeColor = 0;
                 bool hideFeatureColors = false;
                 if (editingPart && !dimmed) {
-                    faceColor = ((com.renvonix.design.client.DesignInstance)part).getDesign().getColor();
-                    reflectivity = ((com.renvonix.design.client.DesignInstance)part).getDesign().getReflectivity();
-                    edgeColor = ((com.renvonix.design.client.DesignInstance)part).getDesign().getEdgeColor();
-                    hideFeatureColors = ((com.renvonix.design.client.DesignInstance)part).getDesign().isHidingFeatureColors((java.lang.Integer)null);
+                    faceColor = part.getDesign().getColor();
+                    reflectivity = part.getDesign().getReflectivity();
+                    edgeColor = part.getDesign().getEdgeColor();
+                    hideFeatureColors = part.getDesign().isHidingFeatureColors(null);
                 } else {
                     if (member != null) {
-                        bool usePartColor = member.getMemberUsePartColor((java.lang.Integer)null);
-                        hideFeatureColors = member.getMemberHideFeatureColors((java.lang.Integer)null);
+                        bool usePartColor = member.getMemberUsePartColor(null);
+                        hideFeatureColors = member.getMemberHideFeatureColors(null);
                         if (!usePartColor) {
                             // These Integer values are unboxed without a null check, so a member
                             // that does not use the part color needs all three set.
@@ -40,15 +40,15 @@ namespace com.renvonix.design.ui {
                         } else {
                             // The part color properties are read by position as face color, edge
                             // color, reflectivity; the array needs at least three entries.
-                            int[] partColors = member.getPartColorProperties((java.lang.Integer)null);
+                            int[] partColors = member.getPartColorProperties(null);
                             faceColor = partColors[0];
                             edgeColor = partColors[1];
                             reflectivity = partColors[2];
                         }
                     } else {
-                        faceColor = ((com.renvonix.design.client.DesignInstance)part).getDesign().getColor();
-                        reflectivity = ((com.renvonix.design.client.DesignInstance)part).getDesign().getReflectivity();
-                        edgeColor = ((com.renvonix.design.client.DesignInstance)part).getDesign().getEdgeColor();
+                        faceColor = part.getDesign().getColor();
+                        reflectivity = part.getDesign().getReflectivity();
+                        edgeColor = part.getDesign().getEdgeColor();
                     }
                 }
                 // An edge color of 0 is treated as unset and derived from the face color, so pure
@@ -178,9 +178,9 @@ namespace com.renvonix.design.ui {
                     com.renvonix.geometry.ExtentXYZ extents = null;
                     // Extents are the union of all surface bodies plus the solid body; an empty
                     // surface list with a null solid body leaves the bounding box untouched.
-                    var surfaceIterator = ((global::com.fenvovio.jgl.Container) part.getSurfaces()).start();
-                    while (!((global::com.fenvovio.jgl.InputIterator) surfaceIterator).atEnd()) {
-                        var surfaceInstance = (global::com.renvonix.design.client.SurfaceInstance) ((global::java.util.Enumeration) surfaceIterator).nextElement();
+                    var surfaceIterator = part.getSurfaces().start();
+                    while (!surfaceIterator.atEnd()) {
+                        var surfaceInstance = (global::com.renvonix.design.client.SurfaceInstance)surfaceIterator.nextElement();
                         if (extents == null) {
                             extents = surfaceInstance.getSolidBody().getExtents();
                         } else {
@@ -188,7 +188,7 @@ namespace com.renvonix.design.ui {
                         }
                     }
                     if (solidBody != null) {
-                        if (((global::com.renvonix.design.client.DesignInstance) part).isCurrent()) {
+                        if (part.isCurrent()) {
                             self.addVertexHotSpots();
                         }
                         if (extents == null) {
@@ -199,29 +199,29 @@ namespace com.renvonix.design.ui {
                         // The bounding box is set only when there is a solid body, even if
                         // surfaces contributed extents.
                         setBoundingBox(extents);
-                        if (part.isVisible() && !((global::com.renvonix.design.client.DesignInstance) part).isSuppressed() && partVisibility == enabled) {
+                        if (part.isVisible() && !part.isSuppressed() && partVisibility == enabled) {
                             // A body is tessellated once per rebuild across all wrappers sharing
                             // it; it is redone when this wrapper's view mode differs from the
                             // builder's current one, since the meshes depend on the mode.
                             if (sceneBuilder.updatedSolidBodies.get(solidBody) == null || viewMode != sceneBuilder.currentViewMode) {
                                 com.fenvovio.jgl.HashMap colorMap = null;
-                                var workspace = ((global::com.renvonix.design.IDesignComponent) part.getPart()).getOwner();
+                                var workspace = part.getPart().getOwner();
                                 if (workspace is ILightPartWorkspace) {
                                     // A light workspace gets configuration color overrides only in
                                     // load state 2; in any other state colorMap stays null and the
                                     // body keeps its own colors.
                                     if (((global::com.renvonix.design.ILightPartWorkspace) workspace).getLoadState() == 2) {
-                                        colorMap = part.getPart().getConfigOverridenColorMap(((global::com.renvonix.design.client.DesignInstance) part).getConfigurationID());
+                                        colorMap = part.getPart().getConfigOverridenColorMap(part.getConfigurationID());
                                     }
                                 } else {
-                                    colorMap = part.getPart().getConfigOverridenColorMap(((global::com.renvonix.design.client.DesignInstance) part).getConfigurationID());
+                                    colorMap = part.getPart().getConfigOverridenColorMap(part.getConfigurationID());
                                 }
                                 sceneBuilder.topologyBuilder.updateSolidBody(solidBody, colorMap, sceneBuilder.refinementsWereSet, key, sceneBuilder.context);
                                 sceneBuilder.updatedSolidBodies.add(solidBody);
                                 // Only non-current parts have their meshes consolidated; the
                                 // current part keeps separate meshes, alongside the vertex hot
                                 // spots it alone gets.
-                                if (!((global::com.renvonix.design.client.DesignInstance) part).isCurrent()) {
+                                if (!part.isCurrent()) {
                                     sceneBuilder.topologyBuilder.consolidateSolidBodyMeshes(solidBody, sceneBuilder.context);
                                 }
                             }
@@ -245,7 +245,7 @@ namespace com.renvonix.design.ui {
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void updateVertices() {
                 DesignSceneBuilder.DesignPartInstanceWrapper self = this;
-                if (((com.renvonix.design.client.DesignInstance)part).isCurrent() && (object)part.getSolidBody() != null) {
+                if (part.isCurrent() && part.getSolidBody() != null) {
                     self.addVertexHotSpots();
                 }
             }
@@ -254,15 +254,15 @@ namespace com.renvonix.design.ui {
                 // color.
                 vertexSetFrame.setColor(16777215);
                 vertexSetFrame.setColorOverride(true);
-                sceneBuilder.updateFrameSet((com.fenvovio.jgl.Container)part.getVertices(), vertexSetFrame, (com.renvonix.ui.directX.FrameSpecializer)new DesignSceneBuilder.DesignPartInstanceWrapper.VertexHotSpotSpecializer(this));
+                sceneBuilder.updateFrameSet(part.getVertices(), vertexSetFrame, new DesignSceneBuilder.DesignPartInstanceWrapper.VertexHotSpotSpecializer(this));
             }
             private void removeVertexHotSpots() {
                 vertexSetFrame.removeAllChildren();
                 // Each hot spot frame releases its meshes and is removed from the scene before the
                 // list is cleared, so no frame keeps meshes after it leaves the list.
                 com.fenvovio.jgl.ForwardIterator iterator = vertexHotSpots.start();
-                while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd()) {
-                    com.renvonix.ui.directX.FrameAdapter hotSpot = (com.renvonix.ui.directX.FrameAdapter)(object)((java.util.Enumeration)iterator).nextElement();
+                while (!iterator.atEnd()) {
+                    com.renvonix.ui.directX.FrameAdapter hotSpot = (com.renvonix.ui.directX.FrameAdapter)iterator.nextElement();
                     hotSpot.releaseAllMeshes();
                     hotSpot.remove();
                 }
@@ -343,13 +343,13 @@ namespace com.renvonix.design.ui {
             /// own colors, faces, edges, section output and vertex points.
             /// </summary>
             [com.ms.vjsharp.cor.JavaFlags(0)]
-            public SurfaceInstanceWrapper(DesignSceneBuilder builder, com.renvonix.design.client.SurfaceInstance surface) : base(builder.getCanvas(), (object)surface, (com.renvonix.ui.directX.FrameAdapter)null) {
+            public SurfaceInstanceWrapper(DesignSceneBuilder builder, com.renvonix.design.client.SurfaceInstance surface) : base(builder.getCanvas(), surface, null) {
                 DesignSceneBuilder.SurfaceInstanceWrapper self = this;
                 sceneBuilder = builder;
                 // With a null builder this calls getClass on null and throws at once, instead of
                 // failing later.
                 if (builder == null) {
-                    com.ms.vjsharp.lang.ObjectImpl.getClass((object)builder);
+                    com.ms.vjsharp.lang.ObjectImpl.getClass(builder);
                 }
                 vertexHotSpots = new global::com.fenvovio.jgl.Array();
                 viewMode = sceneBuilder.currentViewMode;
@@ -357,7 +357,7 @@ namespace com.renvonix.design.ui {
                 edgeColor = DesignSceneBuilder.SURFACES_COLOR;
                 this.surface = surface;
                 solidBody = surface.getSolidBody();
-                part = ((global::com.renvonix.design.client.TopologyInstance) surface).getPart();
+                part = surface.getPart();
                 visibleFrame = newChild();
                 hiddenFrame = newChild();
                 hiddenFrame.setColorOverride(true);
@@ -412,7 +412,7 @@ namespace com.renvonix.design.ui {
                     if (solidBody != null) {
                         extents = solidBody.getExtents();
                         if (extents != null && !extents.isEmpty()) {
-                            mesh = extentSet.newWireMesh((com.renvonix.utils.IMeshProducer)new com.renvonix.geometry.ExtentCubeXYZ(extents));
+                            mesh = extentSet.newWireMesh(new com.renvonix.geometry.ExtentCubeXYZ(extents));
                             mesh.setScale(part.getTransform().scalingComponent());
                         }
                     }
@@ -452,14 +452,14 @@ namespace com.renvonix.design.ui {
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual com.fenvovio.jgl.Sequence getTimeStampedTopologiesByStateIDs(com.fenvovio.jgl.Set stateIDs, com.fenvovio.jgl.Sequence instances) {
                 com.fenvovio.jgl.Sequence topologies = new com.fenvovio.jgl.Array();
-                com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)instances).start();
+                com.fenvovio.jgl.ForwardIterator iterator = instances.start();
                 com.renvonix.design.client.TopologyInstance instance;
-                while (((java.util.Enumeration)iterator).hasMoreElements()) {
-                    instance = (com.renvonix.design.client.TopologyInstance)(object)((java.util.Enumeration)iterator).nextElement();
+                while (iterator.hasMoreElements()) {
+                    instance = (com.renvonix.design.client.TopologyInstance)iterator.nextElement();
                     // Instances are kept only when their state ID is in stateIDs, and keep their
                     // input order.
-                    if ((object)stateIDs.@get((object)new java.lang.Integer(instance.getStateID())) != null) {
-                        ((com.fenvovio.jgl.Container)topologies).@add((object)TimeStampedTopology.newInstance((object)instance.getTopology()));
+                    if (stateIDs.@get(new java.lang.Integer(instance.getStateID())) != null) {
+                        topologies.@add(TimeStampedTopology.newInstance(instance.getTopology()));
                     }
                 }
                 return topologies;
@@ -492,7 +492,7 @@ namespace com.renvonix.design.ui {
                 if (targetViewMode != viewMode) {
                     viewMode = targetViewMode;
                     self.setFrameVisibilities();
-                    com.renvonix.utils.IBusyBodyContextObject busyContext = ((com.renvonix.net.collaboration.IReplicatingSession)((com.renvonix.engineering.client.EngineeringContext)sceneBuilder.context).getEngineeringSession()).getBusyBodyContext();
+                    com.renvonix.utils.IBusyBodyContextObject busyContext = sceneBuilder.context.getEngineeringSession().getBusyBodyContext();
                     updateState(true, busyContext);
                 }
             }
@@ -542,17 +542,17 @@ namespace com.renvonix.design.ui {
             public virtual void showPartVisible(bool visibility) {
                 if (partVisibility != visibility) {
                     partVisibility = visibility;
-                    com.renvonix.utils.IBusyBodyContextObject busyContext = ((com.renvonix.net.collaboration.IReplicatingSession)((com.renvonix.engineering.client.EngineeringContext)sceneBuilder.context).getEngineeringSession()).getBusyBodyContext();
+                    com.renvonix.utils.IBusyBodyContextObject busyContext = sceneBuilder.context.getEngineeringSession().getBusyBodyContext();
                     updateState(true, busyContext);
                 }
             }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void updateColor() {
                 bool invert = true;
-                bool dimmed = ((com.renvonix.design.client.DesignInstance)part).isPartofCurrentEdit() ^ invert;
+                bool dimmed = part.isPartofCurrentEdit() ^ invert;
                 int stateID = surface.getStateID();
-                IDesign design = ((com.renvonix.design.client.DesignInstance)((com.renvonix.design.client.TopologyInstance)surface).getPart()).getDesign();
-                bool hidingFeatureColors = design.isHidingFeatureColors((java.lang.Integer)null);
+                IDesign design = surface.getPart().getDesign();
+                bool hidingFeatureColors = design.isHidingFeatureColors(null);
                 int faceColor = DesignSceneBuilder.SURFACES_COLOR;
                 int surfaceEdgeColor = DesignSceneBuilder.SURFACES_COLOR;
                 int reflectivity = 0;
@@ -563,13 +563,13 @@ namespace com.renvonix.design.ui {
                     com.fenvovio.jgl.Array featureColor = configuration.getFeatureColor(new java.lang.Integer(stateID));
                     if (featureColor != null) {
                         if (featureColor.at(0) != null) {
-                            faceColor = ((java.lang.Integer)(object)featureColor.at(0)).intValue();
+                            faceColor = ((java.lang.Integer)featureColor.at(0)).intValue();
                         }
                         if (featureColor.at(1) != null) {
-                            surfaceEdgeColor = ((java.lang.Integer)(object)featureColor.at(1)).intValue();
+                            surfaceEdgeColor = ((java.lang.Integer)featureColor.at(1)).intValue();
                         }
                         if (featureColor.at(2) != null) {
-                            reflectivity = ((java.lang.Integer)(object)featureColor.at(2)).intValue();
+                            reflectivity = ((java.lang.Integer)featureColor.at(2)).intValue();
                         }
                     }
                 }
@@ -623,7 +623,7 @@ namespace com.renvonix.design.ui {
                 if (extentSet != null) {
                     extentSet.releaseAllMeshes();
                     if (body != null) {
-                        com.renvonix.ui.directX.MeshAdapter mesh = extentSet.newWireMesh((com.renvonix.utils.IMeshProducer)new com.renvonix.geometry.ExtentCubeXYZ(body.getExtents()));
+                        com.renvonix.ui.directX.MeshAdapter mesh = extentSet.newWireMesh(new com.renvonix.geometry.ExtentCubeXYZ(body.getExtents()));
                         if (body.getTransform() != null) {
                             mesh.setScale(body.getTransform().scalingComponent());
                         } else {
@@ -663,14 +663,14 @@ namespace com.renvonix.design.ui {
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void updateVertices() {
                 DesignSceneBuilder.SurfaceInstanceWrapper self = this;
-                if ((object)surface.getSolidBody() != null) {
+                if (surface.getSolidBody() != null) {
                     self.addVertexHotSpots();
                 }
             }
             private void addVertexHotSpots() {
                 vertexSetFrame.setColor(16777215);
                 vertexSetFrame.setColorOverride(true);
-                sceneBuilder.updateFrameSet((com.fenvovio.jgl.Container)surface.getVertices(), vertexSetFrame, (com.renvonix.ui.directX.FrameSpecializer)new DesignSceneBuilder.SurfaceInstanceWrapper.SurfaceVertexHotSpotSpecializer(this));
+                sceneBuilder.updateFrameSet(surface.getVertices(), vertexSetFrame, new DesignSceneBuilder.SurfaceInstanceWrapper.SurfaceVertexHotSpotSpecializer(this));
             }
             private bool showEdges() {
                 int edgesShown;
@@ -696,10 +696,10 @@ namespace com.renvonix.design.ui {
         private partial class TrailSegmentFrameAdapter : com.renvonix.ui.directX.FrameAdapter {
             private DesignSceneBuilder sceneBuilder;
             private ITrailSegment trailSegment;
-            public TrailSegmentFrameAdapter(DesignSceneBuilder builder, com.renvonix.ui.directX.GeometryCanvas canvas, object source) : base(canvas, source, (com.renvonix.ui.directX.FrameAdapter)null) {
+            public TrailSegmentFrameAdapter(DesignSceneBuilder builder, com.renvonix.ui.directX.GeometryCanvas canvas, object source) : base(canvas, source, null) {
                 sceneBuilder = builder;
                 if (builder == null) {
-                    com.ms.vjsharp.lang.ObjectImpl.getClass((object)builder);
+                    com.ms.vjsharp.lang.ObjectImpl.getClass(builder);
                 }
                 trailSegment = (ITrailSegment)source;
                 setDefaultMeshID(TRAILSEGMENT_MESH_PRIORITY);
@@ -712,7 +712,7 @@ namespace com.renvonix.design.ui {
                 // Old meshes are released before the figure is remeshed, so repeated updates do
                 // not stack wire meshes.
                 releaseAllMeshes();
-                newWireMesh((com.renvonix.utils.IMeshProducer)trailSegment.getFigure());
+                newWireMesh(trailSegment.getFigure());
             }
         }
         [com.ms.vjsharp.cor.JavaFlags(34)]
@@ -728,10 +728,10 @@ namespace com.renvonix.design.ui {
             private com.renvonix.ui.directX.FrameAdapter uVectorFrame;
             private com.renvonix.ui.directX.FrameAdapter vVectorFrame;
             private com.renvonix.ui.directX.FrameAdapter normalFrame;
-            public CoordinateSystemFrameAdapter(DesignSceneBuilder builder, com.renvonix.ui.directX.GeometryCanvas canvas, com.renvonix.geometry.CoordinateSystemXYZ coordinateSystem) : base(canvas, (object)coordinateSystem, (com.renvonix.ui.directX.FrameAdapter)null) {
+            public CoordinateSystemFrameAdapter(DesignSceneBuilder builder, com.renvonix.ui.directX.GeometryCanvas canvas, com.renvonix.geometry.CoordinateSystemXYZ coordinateSystem) : base(canvas, coordinateSystem, null) {
                 sceneBuilder = builder;
                 if (builder == null) {
-                    com.ms.vjsharp.lang.ObjectImpl.getClass((object)builder);
+                    com.ms.vjsharp.lang.ObjectImpl.getClass(builder);
                 }
                 uVector = new DisplayAxis(com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, com.renvonix.geometry.VectorXYZ.UNIT_NORMAL_X);
                 vVector = new DisplayAxis(com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, com.renvonix.geometry.VectorXYZ.UNIT_NORMAL_Y);
@@ -774,10 +774,10 @@ namespace com.renvonix.design.ui {
         private partial class DisplayAxisFrameAdapter : com.renvonix.ui.directX.FrameAdapter {
             private DesignSceneBuilder sceneBuilder;
             private DisplayAxis displayAxis;
-            public DisplayAxisFrameAdapter(DesignSceneBuilder builder, com.renvonix.ui.directX.GeometryCanvas canvas, object source) : base(canvas, source, (com.renvonix.ui.directX.FrameAdapter)null) {
+            public DisplayAxisFrameAdapter(DesignSceneBuilder builder, com.renvonix.ui.directX.GeometryCanvas canvas, object source) : base(canvas, source, null) {
                 sceneBuilder = builder;
                 if (builder == null) {
-                    com.ms.vjsharp.lang.ObjectImpl.getClass((object)builder);
+                    com.ms.vjsharp.lang.ObjectImpl.getClass(builder);
                 }
                 displayAxis = (DisplayAxis)source;
                 setDefaultMeshID(TRIAD_MESH_PRIORITY);

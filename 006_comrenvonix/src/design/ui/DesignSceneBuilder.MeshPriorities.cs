@@ -526,7 +526,7 @@ namespace com.renvonix.design.ui {
                             BusyBodyManager.start(key, 1L);
                         }
                         Set states = new HashSet();
-                        Sequence defaultStates = ((IDesign)this.part.getPart()).getStates();
+                        Sequence defaultStates = this.part.getPart().getStates();
                         ForwardIterator iterStates = defaultStates.start();
                         for (
                         ; iterStates.hasMoreElements(); 

@@ -35,12 +35,12 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         }
         // The glyph mesh is only rebuilt when coordinate systems are shown; otherwise the frame
         // keeps no meshes after the release above.
-        if ((( EngineeringContext)context).getShowStatus( "Show Coordinate system"))
+        if (context.getShowStatus( "Show Coordinate system"))
         {
            
             if ( originGlyphFrame != null)
             {
-                originGlyphFrame.newWireMesh((  IMeshProducer) getOriginFigure());
+                originGlyphFrame.newWireMesh(getOriginFigure());
             }
 
             // Now for all the temporary Item coordinate system holders
@@ -50,7 +50,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
                 coordinateSystemSetFrame.getChild( i).updateSource();
             }
         }
-        if ( ((EngineeringContext)context).getShowStatus( "Show Orientation Glyph"))
+        if (context.getShowStatus( "Show Orientation Glyph"))
         {
             // show Orientation Glyph    
             getCanvas().showViewTriad( true);
@@ -143,7 +143,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         {
             nextPoint = ( PointInstance) iter.nextElement();
 
-            if ( (( IDesignReferenceGeometry) nextPoint.getDesignPoint()).isVisible())
+            if (nextPoint.getDesignPoint().isVisible())
             {
                 designFA = ( FrameAdapter) getCanvas().forceVisualForObject( nextPoint);
                 if ( designFA != null)
@@ -276,7 +276,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
                 {
                     surfaceWrapper.updateSource();
                     setFrame.addChild( surfaceWrapper);
-                    surfaceWrapper.updateState( true, (( IReplicatingSession) getContext().getEngineeringSession()).getBusyBodyContext());
+                    surfaceWrapper.updateState( true, getContext().getEngineeringSession().getBusyBodyContext());
                 }
             }
         }//end while -- each Surface Instance
@@ -318,10 +318,10 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
             // the root design when none is given, with the exploded view applied.
             if ( context.getIsDesignBooleanContext() == designBooleanContext)
             {
-                designExtents = (( DesignInstance) context.getCurrentDesign()).getDesign().getExtentsAll( null);
-                if ( (( DesignInstance) context.getRootDesign()) is AssemblyInstance)
+                designExtents = context.getCurrentDesign().getDesign().getExtentsAll( null);
+                if (context.getRootDesign() is AssemblyInstance)
                 {
-                    ExtentXYZ rootExtents = (( DesignInstance) context.getRootDesign()).getDesign().getExtentsAll( null);
+                    ExtentXYZ rootExtents = context.getRootDesign().getDesign().getExtentsAll( null);
                     if ( rootExtents != null)
                     {
                         // A null extent from either source is treated as empty, so the combined
@@ -362,7 +362,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
     private void updateDimensionAndAnnotationLeadersOnly() 
     {
         // do not remove the code below, it is necessary for performance when zooming.
-        if (((EngineeringContext)context).getShowStatus( "Show 3D Annotations"))
+        if (context.getShowStatus( "Show 3D Annotations"))
         {
             // leaders only for Dimenisons
             int k = dimensionSetFrame.countChildren();
@@ -391,7 +391,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         // view.
         dimensionSetFrame.removeAllChildren();
 
-        if (((EngineeringContext)context).getShowStatus( "Show 3D Annotations"))
+        if (context.getShowStatus( "Show 3D Annotations"))
         {
             // Dimensions go through the standard set with priority 8.
             updateStandardSet( currentDimensions, dimensionSetFrame, 8, key, showProgress);
@@ -414,7 +414,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         while ( !iter.atEnd())
         {
             DimensionXYZ dimXYZ = ( DimensionXYZ) iter.nextElement();
-            (( EngineeringContext) context).updateDimensionFormat( dimXYZ.getDimension());
+                context.updateDimensionFormat( dimXYZ.getDimension());
         }//end while -- each Dimension
         return currentDimensions;
     }//end private Sequence getDimensionsWithUpdatedFormats
@@ -466,7 +466,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
 
                 PointXYZ lastSegmentEnd = null;
                 PointXYZ nextSegmentStart = null;
-                ExtentXYZ  partExtentWithoutTransform = (( IDesign)viewInfo.getMember().getPart()).getExtents();
+                ExtentXYZ  partExtentWithoutTransform = viewInfo.getMember().getPart().getExtents();
                 if ( partExtentWithoutTransform != null)
                 {
                     // Each trail starts at the centre of the part's untransformed extents, moved
@@ -516,7 +516,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
     {
         int thickness = 0;
         // One display thickness option is shared by planes, axes and sketches.
-        thickness = ((EngineeringContext)context).getGeneralOptionInteger( "Plane Axis Sketch Display Thickness").intValue();
+        thickness = context.getGeneralOptionInteger( "Plane Axis Sketch Display Thickness").intValue();
         setFrame.setTransform( designTransform);
             
         ForwardIterator  iter = geometryList.start();
@@ -525,7 +525,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
             ReferenceGeometryInstance geo = ( ReferenceGeometryInstance) iter.nextElement();
             bool isSuppressed =  geo.isSuppressed();
             // Reference geometry is drawn only when it is marked visible and is not suppressed.
-            if ( (( IDesignReferenceGeometry) geo.getDesignReferenceGeometry()).isVisible() 
+            if (geo.getDesignReferenceGeometry().isVisible() 
                 && !isSuppressed)
             {
                 FrameAdapter referenceGeometryFrame = ( FrameAdapter) getCanvas().forceVisualForObject( geo);
@@ -627,7 +627,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
                 // the part with the hole starts w/ a hole sketch).
                 if ( rebuildScene)
                 {
-                    UnitOptionsMediator optionsMediator = (( EngineeringContext) context).getUnitOptionsMediator();
+                    UnitOptionsMediator optionsMediator = context.getUnitOptionsMediator();
                     optionsMediator.updateProperties();
 
                     if ( refineMeshes)
@@ -664,10 +664,10 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
             updateCurrentDesign( key);
 
             // use all designs and reference sets or just one...
-            bool showAllPlanes   = ((EngineeringContext)context).getShowStatus( "Show Planes");
-            bool showAllAxes     = ((EngineeringContext)context).getShowStatus( "Show Axes");
-            bool showAllPoints   = ((EngineeringContext)context).getShowStatus( "Show Points");
-            bool showAllSurfaces = ((EngineeringContext)context).getShowStatus( "Show Surfaces");
+            bool showAllPlanes   = context.getShowStatus( "Show Planes");
+            bool showAllAxes     = context.getShowStatus( "Show Axes");
+            bool showAllPoints   = context.getShowStatus( "Show Points");
+            bool showAllSurfaces = context.getShowStatus( "Show Surfaces");
 
             DesignInstance currentDesign = context.getCurrentDesign();
             visibleSpan   = getCanvas().getVisibleSpan();
@@ -822,7 +822,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
                 // The index of the current state within the design's state list is passed to each
                 // sketch frame.
                 int stateIndex = states.indexOf( currentState);
-                int thickness = ((EngineeringContext)context).getGeneralOptionInteger( "Plane Axis Sketch Display Thickness").intValue();
+                int thickness = context.getGeneralOptionInteger( "Plane Axis Sketch Display Thickness").intValue();
                 updateFrameSet( sketches, sketchSetFrame, true,  new SketchSpecializer( this, thickness, isSketchMode, states, stateIndex, segmentCount, showProgress, key));
             }
             finally
@@ -862,7 +862,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
                 Sequence states = design.getStates();
                 IDesignState currentState = design.getCurrentState();
                 int stateIndex = states.indexOf( currentState);
-                int thickness = ((EngineeringContext)context).getGeneralOptionInteger( "Plane Axis Sketch Display Thickness").intValue();
+                int thickness = context.getGeneralOptionInteger( "Plane Axis Sketch Display Thickness").intValue();
                 updateFrameSet( sketches, sketchXYZSetFrame, true,  new SketchXYZSpecializer( this, thickness, states, stateIndex, showProgress, key));
             }
             finally

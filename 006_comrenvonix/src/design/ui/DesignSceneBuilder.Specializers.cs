@@ -87,7 +87,7 @@ namespace com.renvonix.design.ui
 
                 // Tags are hidden unless keepHiddenSketchTags is set and this sketch is the
                 // builder's hidden sketch. In that one case its tagged text is left as it stands.
-                if (!this.keepHiddenSketchTags || !((IDesignSketch)iDesignSketch).Equals(this.builder.hiddenSketch))
+                if (!this.keepHiddenSketchTags || !iDesignSketch.Equals(this.builder.hiddenSketch))
                     this.builder.hideTaggedText(taggedFieldDefinitions);
 
                 IDesignOperation designOperation = iDesignSketch.getOperation();
@@ -101,13 +101,13 @@ namespace com.renvonix.design.ui
                      designhistoryState.isApplied() && this.historyStates.indexOf(designhistoryState) <= this.currentHistoryIndex : 
                      designOperation.isCurrentlyEditing() || this.historyStates.indexOf(designhistoryState) <= this.currentHistoryIndex;
 
-                bool OperationSuppressed = ((ISuppressible)designOperation.getState()).isSuppressed();
+                bool OperationSuppressed = designOperation.getState().isSuppressed();
                 // A figure is drawn only when the history test passes, the sketch is not the
                 // hidden sketch and its operation is not suppressed. Tagged text is shown only on
                 // this path, after the transform is set.
                 if (
                     drawFigure &&
-                    !((IDesignSketch)iDesignSketch).Equals(this.builder.hiddenSketch) &&
+                    !iDesignSketch.Equals(this.builder.hiddenSketch) &&
                     !OperationSuppressed
                     )
                 {
@@ -118,7 +118,7 @@ namespace com.renvonix.design.ui
                         // The figure is copied so that setting the segment count leaves the
                         // sketch's own figure as it was. It gets twice the configured count, so a
                         // segmentCount of 16 tessellates with 32 segments.
-                        FigureUV copiedFigure = (FigureUV)figure.copy();
+                        FigureUV copiedFigure = figure.copy();
                         copiedFigure.setSegmentCount(2 * this.segmentCount);
                         
                         MeshAdapter meshAdapter = frame.newWireMesh(copiedFigure);
@@ -188,10 +188,10 @@ namespace com.renvonix.design.ui
                 bool drawFigure = designOperation is IDefineSketchOperation ?
                     designhistoryState.isApplied() : designOperation.isCurrentlyEditing() || this.historyStates.indexOf(designhistoryState) <= this.currentHistoryIndex;
 
-                bool OperationSuppressed = ((ISuppressible)designOperation.getState()).isSuppressed();
+                bool OperationSuppressed = designOperation.getState().isSuppressed();
                 if (
                     drawFigure &&
-                    !((com.renvonix.design.sketchXYZ.IDesignSketchXYZ)iDesignSketchXYZ).Equals(this.builder.hiddenSketch) &&
+                    !iDesignSketchXYZ.Equals(this.builder.hiddenSketch) &&
                     !OperationSuppressed
                     )
                 {

@@ -59,7 +59,7 @@ namespace com.renvonix.design.ui
 				
 				// Fall back to a computed length when default sizing is on, the design axis has no
 				// line, or its line has zero length (start equals end).
-				if (useDefaultSize || designLineXYZ == null || ((PointXYZ)designLineXYZ.getEnd()).Equals(((PointXYZ)designLineXYZ.getStart())))
+				if (useDefaultSize || designLineXYZ == null || designLineXYZ.getEnd().Equals(designLineXYZ.getStart()))
 				{
 					AxisXYZ axisLine = this.sourceAxis.getAxis();
 					double startScale = 1.0;
@@ -307,7 +307,7 @@ namespace com.renvonix.design.ui
 					f.removeVisualMesh(shadedMesh);
 				}
 
-				bool isVisible = ((ReferenceGeometryInstance)sourcePlane).isVisible();
+				bool isVisible = sourcePlane.isVisible();
 				outlineMesh.setVisible(isVisible);
 				if (shadedMesh != null)
 				{

@@ -273,7 +273,7 @@ namespace com.renvonix.design.ui
 						}
 						else
 						{
-							IDesignInclusion inc = ((IMember) ((PartInstance)pickSrc).getMember()).getInclusion();
+							IDesignInclusion inc = ((PartInstance)pickSrc).getMember().getInclusion();
 							// This cast assumes sub-assembly selection is only enabled while the
 							// current design is an assembly.
 							AssemblyInstance ai = (AssemblyInstance)context.getCurrentDesign();
@@ -657,7 +657,7 @@ namespace com.renvonix.design.ui
 
 		public void setRootFrameBackgroundColor(int color)
 		{
-			((com.ms.wfc.ui.Control) getCanvas()).setBackColor(new com.ms.wfc.ui.Color(color));
+            getCanvas().setBackColor(new com.ms.wfc.ui.Color(color));
 		}
 
 		public override void setRotationObject(object rotationObject)
@@ -708,7 +708,7 @@ namespace com.renvonix.design.ui
 				{
 					// Progress advances once per part. Surfaces are updated before their part, and
 					// the finally block always stops the indicator.
-					BusyBodyManager.delayedStart(key, (long) selectedParts.size());
+					BusyBodyManager.delayedStart(key, selectedParts.size());
 					for (ForwardIterator each = selectedParts.start(); each.hasMoreElements(); )
 					{
 						object partObject = each.nextElement();
@@ -964,7 +964,7 @@ namespace com.renvonix.design.ui
 			{
 				if (rebuildScene)
 				{
-					BusyBodyManager.delayedStart(key, (long) partCollection.size());
+					BusyBodyManager.delayedStart(key, partCollection.size());
 					BusyBodyManager.setProgressText(key, LString.getLocalizedString("DLG_DesignSceneBuilder_748"));
 					BusyBodyManager.setAllowCancel(key, true);
 				}
@@ -1039,7 +1039,7 @@ namespace com.renvonix.design.ui
 
 		public void updateViewingExtents()
 		{
-			updateViewingExtents((PointXYZ) null);
+			updateViewingExtents(null);
 		}
 
 		/// <summary>
@@ -1119,7 +1119,7 @@ namespace com.renvonix.design.ui
 
 		public override void updateZoom()
 		{
-			updateZoom((PointXYZ) null);
+			updateZoom(null);
 		}
 	}
 }

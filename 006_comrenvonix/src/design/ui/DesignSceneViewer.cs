@@ -615,7 +615,7 @@ namespace com.renvonix.design.ui
 				GeometryCanvas canvas = getListenerContext().getActiveCanvas();
 				canvas.setActiveLightGroup(targetLightGroup, true);
 				canvas.invalidate();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 		
@@ -681,7 +681,7 @@ namespace com.renvonix.design.ui
 				canvas.setFlatShading(true);
 				this.useFlatShading = true;
 				canvas.invalidate();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 
@@ -823,7 +823,7 @@ namespace com.renvonix.design.ui
 			if (!animateViewAndPartTransform || !didAnimate) {
 				activeCanvas.setSceneTransform(targetTransform);
 				zoomToFit();
-                getDesignSceneBuilder().updateZoom((PointXYZ)null);
+                getDesignSceneBuilder().updateZoom(null);
             }
 		}
 
@@ -857,7 +857,7 @@ namespace com.renvonix.design.ui
 					// With no extent, or one of an unknown type, the zoom factor is 1.0.
 					zoom(1.0);
 				}
-                getDesignSceneBuilder().updateZoom((PointXYZ)null);
+                getDesignSceneBuilder().updateZoom(null);
             }
 		}
 		
@@ -955,7 +955,7 @@ namespace com.renvonix.design.ui
 			// Dedicated assemblies use the transform of the last edited design. An instance with
 			// no owner uses the identity transform. Other owners must be InclusionInstances.
 			return (inputInstance.isDedicatedAssembly() == true ? getTransformRelativeToRoot(getContext().getLastEditedDesign()) 
-				: (inputInstance.getOwner() == null ? TransformXYZ.IDENTITY_TRANSFORM : ((InclusionInstance)inputInstance.getOwner()).getTransform()));
+				: (inputInstance.getOwner() == null ? TransformXYZ.IDENTITY_TRANSFORM : inputInstance.getOwner().getTransform()));
 		}
 		
 		/**
@@ -1058,8 +1058,8 @@ namespace com.renvonix.design.ui
 			if (getListenerContext() != null)
 			{
 				getListenerContext().processAllCanvases(new SilhouetteEdgesFunction(this, value));
-				
-                ((Notable)getAlerter()).noteChanges();
+
+                getAlerter().noteChanges();
 			}
 		}
 
@@ -1095,7 +1095,7 @@ namespace com.renvonix.design.ui
 				canvas.setFlatShading(isBamActive() && optimize);
 				this.useFlatShading = false;
 				canvas.invalidate();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 
@@ -1119,7 +1119,7 @@ namespace com.renvonix.design.ui
 		public virtual void setPerspective(bool usePerspective)
 		{
 			getListenerContext().getActiveCanvas().setPerspective(usePerspective);
-			((Notable) getAlerter()).noteChanges();
+            getAlerter().noteChanges();
 		}
 
 		/**
@@ -1226,7 +1226,7 @@ namespace com.renvonix.design.ui
 
 				// A transform whose inverse is null is dropped, and the canvas keeps its current
 				// rotation.
-				if (((TransformXYZ)@event.transform.invert()) != null)
+				if (@event.transform.invert() != null)
 				{
 					transform = @event.transform;
 				}
@@ -1263,7 +1263,7 @@ namespace com.renvonix.design.ui
 
 				// let people watch the change
 				canvas.resumeRender();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 
@@ -1318,7 +1318,7 @@ namespace com.renvonix.design.ui
 			{
 				getDesignSceneBuilder().setViewMode(showWireframe == false ? 3 : 2);
 				canvas.invalidate();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 		
@@ -1335,7 +1335,7 @@ namespace com.renvonix.design.ui
 			{
 				getDesignSceneBuilder().setViewMode(viewMode);
 				canvas.invalidate();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 
@@ -1350,9 +1350,9 @@ namespace com.renvonix.design.ui
 
 			lock(canvas.getSynchronizer())
 			{
-				getDesignSceneBuilder().setViewMode(viewMode, (com.fenvovio.jgl.Container)getSelectedParts());
+				getDesignSceneBuilder().setViewMode(viewMode, getSelectedParts());
 				canvas.invalidate();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 		
@@ -1376,7 +1376,7 @@ namespace com.renvonix.design.ui
 					// adjust the wireframe display
 					getDesignSceneBuilder().refresh();
 					canvas.invalidate();
-					((Notable) getAlerter()).noteChanges();
+                    getAlerter().noteChanges();
 				}
 			}
 		}
@@ -1470,7 +1470,7 @@ namespace com.renvonix.design.ui
 			GeometryCanvas canvas = getListenerContext().getActiveCanvas();
 			canvas.setShowIndicator(orientation != NO_SPLIT);
 			canvas.invalidate();
-			((Notable) getAlerter()).noteChanges();
+            getAlerter().noteChanges();
 	
 			return result;
 		}
@@ -1616,7 +1616,7 @@ namespace com.renvonix.design.ui
 						// If we're not in sketching mode, and the design has no extents
 						if (sketchListener == null
 							&& sketchXYZListener == null
-							&& this.getContext().getCurrentDesign().getDesign().getExtentsAll((IAssemblyExplodedView)null) == null)
+							&& this.getContext().getCurrentDesign().getDesign().getExtentsAll(null) == null)
 						{
 							zoomToFit();
 						}
@@ -1647,11 +1647,11 @@ namespace com.renvonix.design.ui
 
 					canvas.executeDeferedComCalls();
 				
-					key = ((IReplicatingSession)getContext().getRootSession()).getBusyBodyContext();
+					key = getContext().getRootSession().getBusyBodyContext();
 
 					updateDesignContext(sb, targetDesignInstance, key, modelRebuilt, meshesToRefine);
 
-					canvas.setCursorText((string)null);
+					canvas.setCursorText(null);
 
 					canvas.resumeRender();
 				}
@@ -1660,7 +1660,7 @@ namespace com.renvonix.design.ui
 			// In case we never seas the context before...
 			validateSelectionFilter();
 
-			((Notable) getAlerter()).noteChanges();
+            getAlerter().noteChanges();
 		}
 		
 		public virtual void updateContextViewerColors(Object argument)
@@ -1681,7 +1681,7 @@ namespace com.renvonix.design.ui
 				lock (canvas.getSynchronizer())
 				{
 					sb.setSchemeColors(scheme);
-					canvas.setCursorText((string)null);
+					canvas.setCursorText(null);
 					canvas.invalidate();
 				}
 			}
@@ -1695,7 +1695,7 @@ namespace com.renvonix.design.ui
 		
 		public virtual void zoom(double zoomFactor)
 		{
-			zoom(zoomFactor, (PointXYZ)null);
+			zoom(zoomFactor, null);
 		}
 
 		/**
@@ -2012,7 +2012,7 @@ namespace com.renvonix.design.ui
 				getListenerContext().processAllCanvases(new ConstrainSceneFunction(this, constrainScene));
 				
 				getListenerContext().getActiveCanvas().invalidate();
-                ((Notable)getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 
@@ -2044,7 +2044,7 @@ namespace com.renvonix.design.ui
 				getListenerContext().processAllCanvases(new CursorTextFunction(this, showCursorHints));
 				
 				getListenerContext().getActiveCanvas().invalidate();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 
@@ -2061,7 +2061,7 @@ namespace com.renvonix.design.ui
 				this.showDOFText = showDOFHints;
 				getBrowser().setShowDOFText(showDOFHints);
 				getListenerContext().getActiveCanvas().invalidate();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 
@@ -2078,7 +2078,7 @@ namespace com.renvonix.design.ui
 				this.showLocationText = showLocationHints;
 				getBrowser().setShowLocationText(showLocationText);
 				getListenerContext().getActiveCanvas().invalidate();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 
@@ -2095,7 +2095,7 @@ namespace com.renvonix.design.ui
 				this.showStatusText = showStatusHints;
 				getBrowser().setShowStatusText(showStatusText);
 				getListenerContext().getActiveCanvas().invalidate();
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 		
@@ -2111,7 +2111,7 @@ namespace com.renvonix.design.ui
 			{
 				// Focus makes the sender the active canvas, which most viewer operations act on.
 				getListenerContext().setActiveCanvas((GeometryCanvas)sender);
-				((Notable) getAlerter()).noteChanges();
+                getAlerter().noteChanges();
 			}
 		}
 
@@ -2145,7 +2145,7 @@ namespace com.renvonix.design.ui
 			try
 			{
 				// Get user profile settings
-				Profile profile = (Profile)ClientContext.getSingleton().getUserProfile();
+				Profile profile = ClientContext.getSingleton().getUserProfile();
 				Profile generalProfile = (Profile) profile.getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
 				
 				// The builder is created before the canvas joins the listener context.
@@ -2215,14 +2215,14 @@ namespace com.renvonix.design.ui
 				{
 					try
 					{
-						key = ((IReplicatingSession)((com.renvonix.engineering.client.EngineeringContext)getContext()).getEngineeringSession()).getBusyBodyContext();
+						key = getContext().getEngineeringSession().getBusyBodyContext();
 					}
 					catch (Exception)
 					{
 					}
 					// establish ourselves as being busy
 					BusyBodyManager.start(key, new int[]{90, 10});
-					updateDesignContext(scenebuilder, (DesignInstance)null, key, true, false);
+					updateDesignContext(scenebuilder, null, key, true, false);
 					updateFastDisplayMode();
 					BusyBodyManager.consume(key);
 					BusyBodyManager.setProgressText(key, LString.getLocalizedString("DLG_DesignSceneBuilder_756"));
@@ -2427,7 +2427,7 @@ namespace com.renvonix.design.ui
 			// reduced-detail checks read this cached value.
 			bamActive = java.lang.Boolean.TRUE.Equals(getContext().getRootSession().getWorkspace().getProperty("BAM_Active"));
 			DesignContext context = getContext();
-			IBusyBodyContextObject key = ((IReplicatingSession)context.getRootSession()).getBusyBodyContext();
+			IBusyBodyContextObject key = context.getRootSession().getBusyBodyContext();
 			
 			bool optimize = bamActive && context.getBigAssemblyPropertiesMediator().getWorkspaceCoarseDisplay();
 			
@@ -2452,11 +2452,11 @@ namespace com.renvonix.design.ui
 			canvas.setIndicatorImage(focusIndicatorImage);
 			GeometryCanvas newCanvas = new GeometryCanvas();
 			addCanvas(newCanvas);
-			((GeometryCanvas) newCanvas).showViewTriad(true);
+            newCanvas.showViewTriad(true);
 					
 			// -50 is passed to the SplitViewer as given. The original canvas becomes the explorer,
 			// which is the side that unsplit keeps.
-			SplitViewer splitViewer = new com.renvonix.ui.SplitViewer((Control) canvas, (Control) newCanvas, -50, splitterOrientation);
+			SplitViewer splitViewer = new com.renvonix.ui.SplitViewer(canvas, newCanvas, -50, splitterOrientation);
 			parent.add(splitViewer);
 			return splitViewer;
 		}
@@ -2517,7 +2517,7 @@ namespace com.renvonix.design.ui
 			
 			public virtual void  update(java.util.Observable sender, Object argument)
 			{
-				((Notable)viewer.getAlerter()).noteChanges(argument);
+                viewer.getAlerter().noteChanges(argument);
 			}
 		}
 		#endregion
@@ -3000,7 +3000,7 @@ namespace com.renvonix.design.ui
 			{
 				zoom(1.0);
 			}
-			getDesignSceneBuilder().updateZoom((PointXYZ)null);
+			getDesignSceneBuilder().updateZoom(null);
 			return true;
 		}
 

@@ -103,7 +103,7 @@ namespace com.renvonix.design.ui
 					ColorScheme cs = editorIn.getColorScheme();
 					ColorPickerPage pickerPage = new ColorPickerPage( cs ,pageType , null , usesPartColor == false , true , underlyingFaceColor , underlyingEdgeColor , underlyingPercentOpacity , underlyingReflectivity , partFaceColor , partEdgeColor  , partPercentOpacity , partReflectivity );
 					ColorDialogHelper.setCustomColors( pickerPage.getColorDialog());
-					StandardDialog dialog = new StandardDialog( (Form)editorIn , pickerPage , pickerPage );
+					StandardDialog dialog = new StandardDialog(editorIn, pickerPage , pickerPage );
 					
 					int buttonID = dialog.showDialog();
 					
@@ -293,10 +293,10 @@ namespace com.renvonix.design.ui
 				else if (selectedObject is SurfaceInstance)
 				{
 					SurfaceInstance surface = (SurfaceInstance) selectedObject;
-					DesignInstance owner = (DesignInstance) surface.getOwner();
+					DesignInstance owner = surface.getOwner();
 					if ( owner.isCurrent() )
 					{
-						IDesignState designState = ((DesignInstance) surface.getPart()).getDesign().findDesignSurfaceState( surface.getDesignSurface() );
+						IDesignState designState = surface.getPart().getDesign().findDesignSurfaceState( surface.getDesignSurface() );
 						// findDesignSurfaceState may return null; a null state is skipped.
 						if ( designState != null )
 							foundStates.add( designState );
@@ -331,10 +331,10 @@ namespace com.renvonix.design.ui
 			else if (selectedObject is SurfaceInstance)
 			{
 				SurfaceInstance surface = (SurfaceInstance) selectedObject;
-				DesignInstance owner = (DesignInstance) surface.getOwner();
+				DesignInstance owner = surface.getOwner();
 				if ( owner.isCurrent() )
 				{
-					IDesignState designState = ((DesignInstance) surface.getPart()).getDesign().findDesignSurfaceState( surface.getDesignSurface() );
+					IDesignState designState = surface.getPart().getDesign().findDesignSurfaceState( surface.getDesignSurface() );
 					foundState = designState;
 				}
 			}

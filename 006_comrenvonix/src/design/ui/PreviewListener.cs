@@ -177,8 +177,8 @@ namespace com.renvonix.design.ui
 {
 				return;
 			}
-			object rolloverEntity = ((EngineeringContext)this.getContext()
-				).getRollover();
+			object rolloverEntity = this.getContext()
+                .getRollover();
 			// A rolled-over point snaps the insertion to that exact point; anything else projects
 			// the cursor onto the plane through centroidPoint.
 			PointXYZ clickedPoint = PointXYZ.ORIGIN_XYZ;
@@ -222,8 +222,8 @@ namespace com.renvonix.design.ui
 				).getZBufferOverride();
 			this.getViewer().getDesignSceneBuilder(
 				).getPointFrame().setZBufferOverride(true);
-			this.originalSelectionFilter = ((SceneViewer)this.getViewer()
-				).getSelectionFilter();
+			this.originalSelectionFilter = this.getViewer()
+                .getSelectionFilter();
 			// Narrows picking while inserting; onDeactivate restores the filter saved just above.
 			this.getViewer().setSelectionFilter(131072);
 			this.wasRemedialRendering = canvas.isRemedialRenderingEnabled();
@@ -286,16 +286,16 @@ namespace com.renvonix.design.ui
 				// The commit flag is raised first so timer ticks, moves and clicks during the
 				// commit return early; the finally block always lowers it.
 				this.setIsCommiting(true);
-				((IEngineeringSessionReplicated)session).noteStartChange();
-				((IEngineeringSessionReplicated)session
-					).startChangingSession();
+                session.noteStartChange();
+                session
+                    .startChangingSession();
 				ForwardIterator startIterator = this.versionList.start();
 				while (!startIterator.atEnd()) 
 {
 					RepositoryVersionReference versionRef = 
-						(RepositoryVersionReference)(object)
-						 ((Enumeration)startIterator).nextElement(
-						);
+						(RepositoryVersionReference)
+                         startIterator.nextElement(
+                        );
 					// Each design is inserted on its own, so one failure is reported and the
 					// remaining designs are still inserted.
 					try 
@@ -306,13 +306,13 @@ namespace com.renvonix.design.ui
 							PointXYZ.ORIGIN_XYZ, clickedPoint);
 						TransformXYZ transform = 
 							TransformXYZ.newTranslation(translation);
-						((IDesignSessionReplicated)session
-							).newVersionInclusion(versionRef, 
+                        session
+                            .newVersionInclusion(versionRef, 
 							this.selectedConfigID, transform);
 					}
 					catch (System.Exception e) 
 {
-						System.Exception t = (System.Exception)e;
+						System.Exception t = e;
 						ApplicationContext.getSingleton(
 							).getProblemReporter().report(t);
 					}
@@ -325,9 +325,9 @@ namespace com.renvonix.design.ui
 				canvas.enableRemedialRendering(
 					this.wasRemedialRendering);
 				canvas.setWantRemedial(this.wasWantRemedial);
-				((IEngineeringSessionReplicated)session
-					).stopChangingSession();
-				((IEngineeringSessionReplicated)session).noteStopChange(
+                session
+                    .stopChangingSession();
+                session.noteStopChange(
 					);
 				this.setIsCommiting(false);
 			}
@@ -339,11 +339,11 @@ namespace com.renvonix.design.ui
 		/// </summary>
 		private bool setupPreview()
 		{
-			IDesignSessionReplicated session = (IDesignSessionReplicated)this.editor.getCurrentSession();
+			IDesignSessionReplicated session = this.editor.getCurrentSession();
 			this.inclusions.clear();
 			for (ForwardIterator each = this.versionList.start(); !each.atEnd(); )
 			{
-				RepositoryVersionReference versionRef = (RepositoryVersionReference)((Enumeration)each).nextElement();
+				RepositoryVersionReference versionRef = (RepositoryVersionReference)each.nextElement();
 				try
 				{
 					IDesignInclusion inclusion = session.newVersionInclusionPreview(versionRef, this.selectedConfigID, PointXYZ.ORIGIN_XYZ);
@@ -363,7 +363,7 @@ namespace com.renvonix.design.ui
 		/// <summary>Takes the preview inclusions out of the session.</summary>
 		private void cleanupPreview()
 		{
-			IDesignSessionReplicated session = (IDesignSessionReplicated)this.editor.getCurrentSession();
+			IDesignSessionReplicated session = this.editor.getCurrentSession();
 			for (int i = 0; i < this.inclusions.size(); i++)
 			{
 				session.removeInclusionPreview((IDesignInclusion)this.inclusions.at(i));
@@ -381,13 +381,13 @@ namespace com.renvonix.design.ui
 			{
 				return;
 			}
-			IDesignSessionReplicated session = (IDesignSessionReplicated)this.editor.getCurrentSession();
+			IDesignSessionReplicated session = this.editor.getCurrentSession();
 			TransformXYZ transform = TransformXYZ.newTranslation(new VectorXYZ(PointXYZ.ORIGIN_XYZ, this.getPointOnCenterPlane(currentX, currentY)));
 			for (int i = 0; i < this.inclusions.size(); i++)
 			{
 				for (ForwardIterator members = ((IDesignInclusion)this.inclusions.at(i)).getMembers().start(); !members.atEnd(); )
 				{
-					IDesignMember member = (IDesignMember)((Enumeration)members).nextElement();
+					IDesignMember member = (IDesignMember)members.nextElement();
 					if (replicate)
 					{
 						session.setPreviewMemberTransformReplicated(member, transform);

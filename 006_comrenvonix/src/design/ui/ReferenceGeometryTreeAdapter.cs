@@ -43,8 +43,8 @@ namespace com.renvonix.design.ui
 		public ReferenceGeometryTreeAdapter(DesignAdapterSelector selector, 
 			object source, string text, int standardIconIndex, int 
 			selectedIconIndex, bool isMultiSelectable, string 
-			profileShowID) : base((AdapterSelector)selector, source, 
-			(string)null, standardIconIndex, selectedIconIndex, 
+			profileShowID) : base(selector, source,
+            null, standardIconIndex, selectedIconIndex, 
 			isMultiSelectable)
 {
 			this.selector = selector;
@@ -151,8 +151,8 @@ namespace com.renvonix.design.ui
 {
 				ReferenceGeometryInstance reference = 
 					(ReferenceGeometryInstance)this.getSource();
-				DesignInstance dInstance = reference == null ? null : 
-					((MatingInstance)reference).getOwner();
+				DesignInstance dInstance = reference == null ? null :
+                    reference.getOwner();
 				// A blank-part inclusion whose geometry is hidden is greyed without consulting the
 				// state.
 				if (dInstance != null && 
@@ -179,8 +179,8 @@ namespace com.renvonix.design.ui
 {
 				rstColor = com.ms.wfc.ui.Color.LIGHTGRAY;
 			}
-			else if (isDisplayVisible && !isSuppressed && ((EngineeringContext)
-				this.selector.getContext()).getShowStatus(this.profileShowID
+			else if (isDisplayVisible && !isSuppressed &&
+                this.selector.getContext().getShowStatus(this.profileShowID
 				)) 
 {
 				rstColor = base.getTextColor();
@@ -202,8 +202,8 @@ namespace com.renvonix.design.ui
 
 		public override string getText() 
 {
-			string rst = ((INameProducer)((ReferenceGeometryInstance)this
-				.getSource()).getDesignReferenceGeometry()).getName(
+			string rst = ((ReferenceGeometryInstance)this
+                .getSource()).getDesignReferenceGeometry().getName(
 				);
 			return rst;
 		}

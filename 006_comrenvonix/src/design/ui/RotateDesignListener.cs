@@ -117,7 +117,7 @@ namespace com.renvonix.design.ui
 			// Rollover is refreshed at the press point so the pivot is chosen from what lies under
 			// the cursor now.
 			this.updateRollover(p.x, p.y);
-			object geometry = ((EngineeringContext)this.getContext()).getRollover(
+			object geometry = this.getContext().getRollover(
 				);
 			// Parts pivot on their extents centroid, round faces and edges on their symmetry axis,
 			// other faces and edges on the last picked point, vertices on their point, axes on the
@@ -131,16 +131,16 @@ namespace com.renvonix.design.ui
 {
 				FaceInstance face = (FaceInstance)geometry;
 				IFace part = face.getFace();
-				if (((IGeometrySource)part).hasSymmetryAxis()) 
+				if (part.hasSymmetryAxis()) 
 {
 					// Member geometry uses its member transform; geometry without a member uses
 					// identity.
-					TransformXYZ t = ((MatingInstance)face).getMember() == 
-						null ? TransformXYZ.IDENTITY_TRANSFORM : ((IMember
-						)((MatingInstance)face).getMember()).getTransform(
+					TransformXYZ t = face.getMember() == 
+						null ? TransformXYZ.IDENTITY_TRANSFORM :
+                        face.getMember().getTransform(
 						);
-					newRotationObject = t.transform(((IGeometrySource)part
-						).getSymmetryAxis());
+					newRotationObject = t.transform(part
+                        .getSymmetryAxis());
 				}
 				else 
 {
@@ -152,14 +152,14 @@ namespace com.renvonix.design.ui
 {
 				EdgeInstance edge = (EdgeInstance)geometry;
 				IEdge part = edge.getEdge();
-				if (((IGeometrySource)part).hasSymmetryAxis()) 
+				if (part.hasSymmetryAxis()) 
 {
-					TransformXYZ t = ((MatingInstance)edge).getMember() == 
-						null ? TransformXYZ.IDENTITY_TRANSFORM : ((IMember)
-						((MatingInstance)edge).getMember()).getTransform(
+					TransformXYZ t = edge.getMember() == 
+						null ? TransformXYZ.IDENTITY_TRANSFORM :
+                        edge.getMember().getTransform(
 						);
-					newRotationObject = t.transform(((IGeometrySource)part
-						).getSymmetryAxis());
+					newRotationObject = t.transform(part
+                        .getSymmetryAxis());
 				}
 				else 
 {
@@ -170,9 +170,9 @@ namespace com.renvonix.design.ui
 			else if (geometry is VertexInstance) 
 {
 				VertexInstance vertex = (VertexInstance)geometry;
-				TransformXYZ t = ((MatingInstance)vertex).getMember() == 
-					null ? TransformXYZ.IDENTITY_TRANSFORM : ((IMember)
-					((MatingInstance)vertex).getMember()).getTransform();
+				TransformXYZ t = vertex.getMember() == 
+					null ? TransformXYZ.IDENTITY_TRANSFORM :
+                    vertex.getMember().getTransform();
 				newRotationObject = t.transform(vertex.getPoint());
 			}
 			else if (geometry is AxisInstance) 

@@ -60,7 +60,7 @@ namespace com.renvonix.design.ui
 		private long topologyCount;
 		private com.fenvovio.jgl.HashSet currentTopologyMeshes;
 		
-		public SolidBodyWrapper(com.renvonix.topology.ISolidBody solidBody, com.renvonix.ui.directX.GeometryCanvas geometryCanvas, bool separateTangentEdges):base(geometryCanvas, solidBody, (com.renvonix.ui.directX.FrameAdapter) null)
+		public SolidBodyWrapper(com.renvonix.topology.ISolidBody solidBody, com.renvonix.ui.directX.GeometryCanvas geometryCanvas, bool separateTangentEdges):base(geometryCanvas, solidBody, null)
 		{
 			this.isConsolidated = false;
 			this.lastTimeStamp = - 9;
@@ -103,14 +103,14 @@ namespace com.renvonix.design.ui
 		{
 			edgesHost.removeAllVisuals();
 			edgesHost.addVisualFrame(edgeSet);
-			if ((System.Object) ineligibleEdgesHost != (System.Object) edgesHost)
+			if (ineligibleEdgesHost != edgesHost)
 			{
 				ineligibleEdgesHost.removeAllVisuals();
 			}
 			ineligibleEdgesHost.addVisualFrame(ineligibleEdgeSet);
 			facesHost.removeAllVisuals();
 			facesHost.addVisualFrame(faceSet);
-			if ((System.Object) ineligibleFacesHost != (System.Object) facesHost)
+			if (ineligibleFacesHost != facesHost)
 			{
 				ineligibleFacesHost.removeAllVisuals();
 			}

@@ -18,7 +18,7 @@ namespace com.renvonix.design.ui
 		private static readonly com.ms.wfc.ui.Pen BAR_PEN;
 		
 		public TimeLineBar() : 
-				base((com.renvonix.utils.AdapterSelector)null, java.lang.Boolean.TRUE, "", 0, 0, false)
+				base(null, java.lang.Boolean.TRUE, "", 0, 0, false)
 		{
 		} //TimeLineBar
 		

@@ -297,7 +297,7 @@ namespace com.renvonix.design.ui
 				}
 				else
 				{
-					Sequence nameableElements = ((EngineeringContext)editorIn.getContext()).getCurrentSelectedElements();
+					Sequence nameableElements = editorIn.getContext().getCurrentSelectedElements();
 					// Available only with at least one selected element, and only when every
 					// selected element passes its type's check. The first failing element makes
 					// the whole command unavailable.
@@ -336,8 +336,8 @@ namespace com.renvonix.design.ui
 									return available;
 								}
 								IDesignWorkspace sketchOwner = ((IDesignComponent)selectedProtocol).getOwner();
-								IDesignWorkspace currentOwner = ((IDesignComponent)editorIn.getContext().getCurrentDesign().getDesign()).getOwner();
-								if ((object)sketchOwner != (object)currentOwner)
+								IDesignWorkspace currentOwner = editorIn.getContext().getCurrentDesign().getDesign().getOwner();
+								if (sketchOwner != currentOwner)
 								{
 									available = false;
 									return available;
@@ -906,7 +906,7 @@ namespace com.renvonix.design.ui
 						else if (next is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)
 						{
 							com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive = (com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)next;
-							com.renvonix.design.client.sketchXYZ.SketchXYZContext context = (com.renvonix.design.client.sketchXYZ.SketchXYZContext)editorIn.getSketchXYZContext();
+							com.renvonix.design.client.sketchXYZ.SketchXYZContext context = editorIn.getSketchXYZContext();
 							if (context != null)
 							{
 								ExtentXYZ bounds = primitive.getFigure().getExtents();
@@ -1048,7 +1048,7 @@ namespace com.renvonix.design.ui
 		{
 			if (editorIn.getContext().getIsDesignBooleanContext())
 			{
-				object firstObject = ((EngineeringContext)editorIn.getContext()).getCurrentFirstSelectedElement();
+				object firstObject = editorIn.getContext().getCurrentFirstSelectedElement();
 				DesignInstance associatedDesignInstance = null;
 				if (firstObject is DesignInstance)
 				{
@@ -1068,7 +1068,7 @@ namespace com.renvonix.design.ui
 						{
 							// Compares references, not values, so only the identical
 							// current-design object counts as a match.
-							if ((object)root.getOwner() != (object)editorIn.getContext().getCurrentDesign())
+							if (root.getOwner() != editorIn.getContext().getCurrentDesign())
 							{
 								return true;
 							}

@@ -16,16 +16,16 @@ namespace com.renvonix.design.app.SM {
 			public readonly com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator;
 			public override com.renvonix.parametrics.IParameter getParameter() {
 				com.renvonix.parametrics.IParameter parameter = this.mediator.getProfile2MajorDiameter();
-				return (com.renvonix.parametrics.IParameter)parameter;
+				return parameter;
 			}
 			public override void setParameterValue(object value) {
 				this.mediator.setProfile2MajorDiameter(value);
 			}
-			public Profile2MajorDiameterData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort)owner, dimensionName, dimensionType, location)
+			public Profile2MajorDiameterData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base(owner, dimensionName, dimensionType, location)
 			 {
  this.outer = owner;
 				if (owner == null) {
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 				}
 				this.mediator = mediator;
 			}
@@ -40,16 +40,16 @@ namespace com.renvonix.design.app.SM {
 			public readonly com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator;
 			public override com.renvonix.parametrics.IParameter getParameter() {
 				com.renvonix.parametrics.IParameter parameter = this.mediator.getProfile2MinorDiameter();
-				return (com.renvonix.parametrics.IParameter)parameter;
+				return parameter;
 			}
 			public override void setParameterValue(object value) {
 				this.mediator.setProfile2MinorDiameter(value);
 			}
-			public Profile2MinorDiameterData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort)owner, dimensionName, dimensionType, location)
+			public Profile2MinorDiameterData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base(owner, dimensionName, dimensionType, location)
 			 {
  this.outer = owner;
 				if (owner == null) {
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 				}
 				this.mediator = mediator;
 			}
@@ -64,16 +64,16 @@ namespace com.renvonix.design.app.SM {
 			public readonly com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator;
 			public override com.renvonix.parametrics.IParameter getParameter() {
 				com.renvonix.parametrics.IParameter parameter = this.mediator.getProfile1MajorDiameter();
-				return (com.renvonix.parametrics.IParameter)parameter;
+				return parameter;
 			}
 			public override void setParameterValue(object value) {
 				this.mediator.setProfile1MajorDiameter(value);
 			}
-			public Profile1MajorDiameterData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort)owner, dimensionName, dimensionType, location)
+			public Profile1MajorDiameterData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base(owner, dimensionName, dimensionType, location)
 			 {
  this.outer = owner;
 				if (owner == null) {
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 				}
 				this.mediator = mediator;
 			}
@@ -88,16 +88,16 @@ namespace com.renvonix.design.app.SM {
 			public readonly com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator;
 			public override com.renvonix.parametrics.IParameter getParameter() {
 				com.renvonix.parametrics.IParameter parameter = this.mediator.getProfile1MinorDiameter();
-				return (com.renvonix.parametrics.IParameter)parameter;
+				return parameter;
 			}
 			public override void setParameterValue(object value) {
 				this.mediator.setProfile1MinorDiameter(value);
 			}
-			public Profile1MinorDiameterData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort)owner, dimensionName, dimensionType, location)
+			public Profile1MinorDiameterData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base(owner, dimensionName, dimensionType, location)
 			 {
  this.outer = owner;
 				if (owner == null) {
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 				}
 				this.mediator = mediator;
 			}
@@ -117,11 +117,11 @@ namespace com.renvonix.design.app.SM {
 			public override void setParameterValue(object value) {
 				((com.renvonix.design.client.SM.TransitionMediator)this.mediator).setCenterOffsetU(value);
 			}
-			public CenterOffsetUData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort)owner, dimensionName, dimensionType, location)
+			public CenterOffsetUData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base(owner, dimensionName, dimensionType, location)
 			 {
  this.outer = owner;
 				if (owner == null) {
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 				}
 				this.mediator = mediator;
 			}
@@ -141,11 +141,11 @@ namespace com.renvonix.design.app.SM {
 			public override void setParameterValue(object value) {
 				((com.renvonix.design.client.SM.TransitionMediator)this.mediator).setCenterOffsetV(value);
 			}
-			public CenterOffsetVData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort)owner, dimensionName, dimensionType, location)
+			public CenterOffsetVData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base(owner, dimensionName, dimensionType, location)
 			 {
  this.outer = owner;
 				if (owner == null) {
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 				}
 				this.mediator = mediator;
 			}
@@ -165,11 +165,11 @@ namespace com.renvonix.design.app.SM {
 			public override void setParameterValue(object value) {
 				((com.renvonix.design.client.SM.TransitionMediator)this.mediator).setAngle(value);
 			}
-			public AngleData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort)owner, dimensionName, dimensionType, location)
+			public AngleData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base(owner, dimensionName, dimensionType, location)
 			 {
  this.outer = owner;
 				if (owner == null) {
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 				}
 				this.mediator = mediator;
 			}
@@ -189,11 +189,11 @@ namespace com.renvonix.design.app.SM {
 			public override void setParameterValue(object value) {
 				((com.renvonix.design.client.SM.TransitionMediator)this.mediator).setNormalOffset(value);
 			}
-			public NormalOffsetData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort)owner, dimensionName, dimensionType, location)
+			public NormalOffsetData(CircleCirclePreviewConsort owner, string dimensionName, int dimensionType, com.ms.wfc.ui.Point location, com.renvonix.design.client.SM.CircleCircleTransitionMediator mediator) : base(owner, dimensionName, dimensionType, location)
 			 {
  this.outer = owner;
 				if (owner == null) {
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 				}
 				this.mediator = mediator;
 			}
@@ -218,11 +218,11 @@ namespace com.renvonix.design.app.SM {
 		/// </summary>
 		public override bool linkDimensionsInProfile1() {
 			bool link = true;
-			return (bool)link;
+			return link;
 		}
 		public override bool linkDimensionsInProfile2() {
 			bool link = true;
-			return (bool)link;
+			return link;
 		}
 		/// <summary>
 		/// Link button positions are in the same panel coordinates as the dimension locations in
@@ -230,11 +230,11 @@ namespace com.renvonix.design.app.SM {
 		/// </summary>
 		public override com.ms.wfc.ui.Point getLinkButton1Position() {
 			com.ms.wfc.ui.Point position = new com.ms.wfc.ui.Point(504, 4);
-			return (com.ms.wfc.ui.Point)position;
+			return position;
 		}
 		public override com.ms.wfc.ui.Point getLinkButton2Position() {
 			com.ms.wfc.ui.Point position = new com.ms.wfc.ui.Point(167, 10);
-			return (com.ms.wfc.ui.Point)position;
+			return position;
 		}
 		/// <summary>
 		/// A linked profile has its minor-diameter box disabled, because that value follows the
@@ -261,15 +261,15 @@ namespace com.renvonix.design.app.SM {
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void initializeDimensions() {
 			com.renvonix.design.client.SM.CircleCircleTransitionMediator circleMediator = (com.renvonix.design.client.SM.CircleCircleTransitionMediator)this.getMediator();
-			 this.addDimension((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort.DimensionData)(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.Profile2MajorDiameterData(this, "Profile2MajorDiameter", 1, new com.ms.wfc.ui.Point(78, 4), circleMediator)));
-			 this.addDimension((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort.DimensionData)(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.Profile2MinorDiameterData(this, "Profile2MinorDiameter", 1, new com.ms.wfc.ui.Point(165, 72), circleMediator)));
-			 this.addDimension((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort.DimensionData)(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.Profile1MajorDiameterData(this, "Profile1MajorDiameter", 1, new com.ms.wfc.ui.Point(398, 8), circleMediator)));
-			 this.addDimension((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort.DimensionData)(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.Profile1MinorDiameterData(this, "Profile1MinorDiameter", 1, new com.ms.wfc.ui.Point(506, 84), circleMediator)));
-			 this.addDimension((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort.DimensionData)(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.CenterOffsetUData(this, "Offset X", 1, new com.ms.wfc.ui.Point(142, 175), circleMediator)));
-			 this.addDimension((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort.DimensionData)(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.CenterOffsetVData(this, "Offset Y", 1, new com.ms.wfc.ui.Point(198, 262), circleMediator)));
+			 this.addDimension(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.Profile2MajorDiameterData(this, "Profile2MajorDiameter", 1, new com.ms.wfc.ui.Point(78, 4), circleMediator));
+			 this.addDimension(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.Profile2MinorDiameterData(this, "Profile2MinorDiameter", 1, new com.ms.wfc.ui.Point(165, 72), circleMediator));
+			 this.addDimension(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.Profile1MajorDiameterData(this, "Profile1MajorDiameter", 1, new com.ms.wfc.ui.Point(398, 8), circleMediator));
+			 this.addDimension(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.Profile1MinorDiameterData(this, "Profile1MinorDiameter", 1, new com.ms.wfc.ui.Point(506, 84), circleMediator));
+			 this.addDimension(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.CenterOffsetUData(this, "Offset X", 1, new com.ms.wfc.ui.Point(142, 175), circleMediator));
+			 this.addDimension(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.CenterOffsetVData(this, "Offset Y", 1, new com.ms.wfc.ui.Point(198, 262), circleMediator));
 			 // Angle is the only dimension added with type 2. All the others use type 1.
-			 this.addDimension((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort.DimensionData)(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.AngleData(this, "Angle", 2, new com.ms.wfc.ui.Point(273, 233), circleMediator)));
-			 this.addDimension((com.renvonix.design.app.SM.LoftedTransitionPreviewConsort.DimensionData)(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.NormalOffsetData(this, "Height", 1, new com.ms.wfc.ui.Point(500, 246), circleMediator)));
+			 this.addDimension(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.AngleData(this, "Angle", 2, new com.ms.wfc.ui.Point(273, 233), circleMediator));
+			 this.addDimension(new com.renvonix.design.app.SM.CircleCirclePreviewConsort.NormalOffsetData(this, "Height", 1, new com.ms.wfc.ui.Point(500, 246), circleMediator));
 		}
 		public CircleCirclePreviewConsort() {
 		}
@@ -343,12 +343,12 @@ namespace com.renvonix.design.app.SM {
 				return;
 			}
 			fenvovio.jgl.Array edges = new fenvovio.jgl.Array();
-			edges.add((object)adjacent.startEdge);
-			edges.add((object)adjacent.endEdge);
+			edges.add(adjacent.startEdge);
+			edges.add(adjacent.endEdge);
 			com.renvonix.design.app.SM.ClosedCornerListener.EdgeHolder holder = this.sortEdges(edges, seam.getStartPoint());
-			fenvovio.jgl.ForwardIterator lines = ((fenvovio.jgl.Container)this.getCornerProjection(holder, new com.renvonix.geometry.AxisXYZ(seam.getStartPoint(), seam.getEndPoint()))).start();
-			while (!((fenvovio.jgl.InputIterator)lines).atEnd()) {
-				this.previewFrame.newWireMesh((com.renvonix.geometry.LineXYZ)((java.util.Enumeration)lines).nextElement(), true);
+			fenvovio.jgl.ForwardIterator lines = this.getCornerProjection(holder, new com.renvonix.geometry.AxisXYZ(seam.getStartPoint(), seam.getEndPoint())).start();
+			while (!lines.atEnd()) {
+				this.previewFrame.newWireMesh((com.renvonix.geometry.LineXYZ)lines.nextElement(), true);
 			}
 		}
 		/// <summary>
@@ -359,13 +359,13 @@ namespace com.renvonix.design.app.SM {
 		private bool doShareEndPoint(com.renvonix.topology.IEdge edgeWithEndPoint, com.renvonix.topology.IEdge otherEdge) {
 			com.renvonix.geometry.PointXYZ endPoint = edgeWithEndPoint.getEndPoint();
 			 bool shared;
-			if (endPoint.Equals((object)otherEdge.getStartPoint())) {
+			if (endPoint.Equals(otherEdge.getStartPoint())) {
 				shared = true;
 			}
 			 else {
-				shared = endPoint.Equals((object)otherEdge.getEndPoint());
+				shared = endPoint.Equals(otherEdge.getEndPoint());
 			}
-			return (bool)shared;
+			return shared;
 		}
 		/// <summary>
 		/// Same test as doShareEndPoint, but for the start point of edgeWithStartPoint.
@@ -373,13 +373,13 @@ namespace com.renvonix.design.app.SM {
 		private bool doShareStartPoint(com.renvonix.topology.IEdge edgeWithStartPoint, com.renvonix.topology.IEdge otherEdge) {
 			com.renvonix.geometry.PointXYZ startPoint = edgeWithStartPoint.getStartPoint();
 			 bool shared;
-			if (startPoint.Equals((object)otherEdge.getStartPoint())) {
+			if (startPoint.Equals(otherEdge.getStartPoint())) {
 				shared = true;
 			}
 			 else {
-				shared = startPoint.Equals((object)otherEdge.getEndPoint());
+				shared = startPoint.Equals(otherEdge.getEndPoint());
 			}
-			return (bool)shared;
+			return shared;
 		}
 		/// <summary>
 		/// Returns the layer-face edges that touch the given edge at its start point (startEdge) or
@@ -389,15 +389,15 @@ namespace com.renvonix.design.app.SM {
 			com.renvonix.design.app.SM.ClosedCornerListener.AdjacentEdges adjacent = new com.renvonix.design.app.SM.ClosedCornerListener.AdjacentEdges(this);
 			// Edges are compared through time-stamped wrappers rather than by reference, so the
 			// edge itself is skipped even if getEdges hands out a different object for it.
-			com.renvonix.design.ui.TimeStampedTopology edgeStamp = com.renvonix.design.ui.TimeStampedTopology.newInstance((object)edge);
+			com.renvonix.design.ui.TimeStampedTopology edgeStamp = com.renvonix.design.ui.TimeStampedTopology.newInstance(edge);
 			// getLayerFace must find a layer face for this edge, because its result is cast and
 			// used without a null check.
-			fenvovio.jgl.Sequence layerEdges = ((com.renvonix.topology.IEdgeSource)this.getLayerFace(edge)).getEdges();
-			fenvovio.jgl.ForwardIterator iterator = ((fenvovio.jgl.Container)layerEdges).start();
-			while (!((fenvovio.jgl.InputIterator)iterator).atEnd()) {
-				com.renvonix.topology.IEdge other = (com.renvonix.topology.IEdge)((java.util.Enumeration)iterator).nextElement();
-				com.renvonix.design.ui.TimeStampedTopology otherStamp = com.renvonix.design.ui.TimeStampedTopology.newInstance((object)other);
-				if (!otherStamp.Equals((object)edgeStamp)) {
+			fenvovio.jgl.Sequence layerEdges = this.getLayerFace(edge).getEdges();
+			fenvovio.jgl.ForwardIterator iterator = layerEdges.start();
+			while (!iterator.atEnd()) {
+				com.renvonix.topology.IEdge other = (com.renvonix.topology.IEdge)iterator.nextElement();
+				com.renvonix.design.ui.TimeStampedTopology otherStamp = com.renvonix.design.ui.TimeStampedTopology.newInstance(other);
+				if (!otherStamp.Equals(edgeStamp)) {
 					// The start point is tested first, so an edge touching both ends is recorded
 					// only as startEdge. If several edges qualify, the last one in iteration order
 					// wins.
@@ -411,7 +411,7 @@ namespace com.renvonix.design.app.SM {
 					}
 				}
 			}
-			return (com.renvonix.design.app.SM.ClosedCornerListener.AdjacentEdges)adjacent;
+			return adjacent;
 		}
 		/// <summary>
 		/// Builds the preview lines of a closed corner as a box. Lines through the front edge's end
@@ -428,41 +428,41 @@ namespace com.renvonix.design.app.SM {
 			com.renvonix.geometry.PointXYZ startIntersection = lengthAxis.getIntersection(startAxis);
 			com.renvonix.geometry.AxisXYZ endAxis = new com.renvonix.geometry.AxisXYZ(edgesToProject.frontEdge.getEndPoint(), normal);
 			com.renvonix.geometry.PointXYZ endIntersection = lengthAxis.getIntersection(endAxis);
-			com.renvonix.geometry.PlaneXYZ backPlane = ((com.renvonix.geometry.IPlaneProducerXYZ)this.getLayerFace(edgesToProject.backEdge)).getPlane();
+			com.renvonix.geometry.PlaneXYZ backPlane = this.getLayerFace(edgesToProject.backEdge).getPlane();
 			com.renvonix.geometry.PointXYZ projectedEnd = null;
 			 com.renvonix.geometry.PointXYZ projectedStart = null;
-			if ((object)endIntersection != null) {
+			if (endIntersection != null) {
 				projectedEnd = backPlane.project(endIntersection);
 			}
-			 if ((object)startIntersection != null) {
+			 if (startIntersection != null) {
 				projectedStart = backPlane.project(startIntersection);
 			}
 			 fenvovio.jgl.SList lines = new fenvovio.jgl.SList();
 			// The list is only filled when both intersections exist. Otherwise an empty sequence
 			// is returned and the preview shows nothing for this corner.
-			if ((object)startIntersection != null && (object)endIntersection != null) {
-				lines.add((object)(new com.renvonix.geometry.LineXYZ(startIntersection, endIntersection)));
+			if (startIntersection != null && endIntersection != null) {
+				lines.add(new com.renvonix.geometry.LineXYZ(startIntersection, endIntersection));
 				// The projected points are paired crosswise here: projectedEnd goes with the back
 				// edge's start and projectedStart with its end. Keep that pairing if the order of
 				// lines changes.
-				lines.add((object)(new com.renvonix.geometry.LineXYZ(projectedEnd, projectedStart)));
-				lines.add((object)(new com.renvonix.geometry.LineXYZ(startIntersection, edgesToProject.frontEdge.getStartPoint())));
-				lines.add((object)(new com.renvonix.geometry.LineXYZ(projectedEnd, edgesToProject.backEdge.getStartPoint())));
-				lines.add((object)(new com.renvonix.geometry.LineXYZ(endIntersection, edgesToProject.frontEdge.getEndPoint())));
-				lines.add((object)(new com.renvonix.geometry.LineXYZ(projectedStart, edgesToProject.backEdge.getEndPoint())));
-				lines.add((object)(new com.renvonix.geometry.LineXYZ(endIntersection, projectedEnd)));
-				lines.add((object)(new com.renvonix.geometry.LineXYZ(startIntersection, projectedStart)));
+				lines.add(new com.renvonix.geometry.LineXYZ(projectedEnd, projectedStart));
+				lines.add(new com.renvonix.geometry.LineXYZ(startIntersection, edgesToProject.frontEdge.getStartPoint()));
+				lines.add(new com.renvonix.geometry.LineXYZ(projectedEnd, edgesToProject.backEdge.getStartPoint()));
+				lines.add(new com.renvonix.geometry.LineXYZ(endIntersection, edgesToProject.frontEdge.getEndPoint()));
+				lines.add(new com.renvonix.geometry.LineXYZ(projectedStart, edgesToProject.backEdge.getEndPoint()));
+				lines.add(new com.renvonix.geometry.LineXYZ(endIntersection, projectedEnd));
+				lines.add(new com.renvonix.geometry.LineXYZ(startIntersection, projectedStart));
 			}
-			return (fenvovio.jgl.Sequence)lines;
+			return lines;
 		}
 		/// <summary>
 		/// Returns the first face of the edge that is a layer face, or null when it has none. The
 		/// face order is whatever getFaces yields.
 		/// </summary>
 		private com.renvonix.topology.IFace getLayerFace(com.renvonix.topology.IEdge edge) {
-			fenvovio.jgl.ForwardIterator iterator = ((fenvovio.jgl.Container)((com.renvonix.topology.IFaceSource)edge).getFaces()).start();
-			while (!((fenvovio.jgl.InputIterator)iterator).atEnd()) {
-				com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)((java.util.Enumeration)iterator).nextElement();
+			fenvovio.jgl.ForwardIterator iterator = edge.getFaces().start();
+			while (!iterator.atEnd()) {
+				com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)iterator.nextElement();
 				if (face.isLayerFace()) {
 					return face;
 				}
@@ -473,9 +473,9 @@ namespace com.renvonix.design.app.SM {
 		/// Counterpart of getLayerFace: the first face that is not a layer face, or null.
 		/// </summary>
 		private com.renvonix.topology.IFace getNonLayerFace(com.renvonix.topology.IEdge edge) {
-			fenvovio.jgl.ForwardIterator iterator = ((fenvovio.jgl.Container)((com.renvonix.topology.IFaceSource)edge).getFaces()).start();
-			while (!((fenvovio.jgl.InputIterator)iterator).atEnd()) {
-				com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)((java.util.Enumeration)iterator).nextElement();
+			fenvovio.jgl.ForwardIterator iterator = edge.getFaces().start();
+			while (!iterator.atEnd()) {
+				com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)iterator.nextElement();
 				if (!face.isLayerFace()) {
 					return face;
 				}
@@ -494,11 +494,11 @@ namespace com.renvonix.design.app.SM {
 			double nearestDistance = java.lang.Double.MAX_VALUE;
 			com.renvonix.topology.IEdge farthestEdge = null;
 			double farthestDistance = 0;
-			fenvovio.jgl.ForwardIterator iterator = ((fenvovio.jgl.Container)edges).start();
-			while (!((fenvovio.jgl.InputIterator)iterator).atEnd()) {
-				com.renvonix.topology.IEdge edge = (com.renvonix.topology.IEdge)((java.util.Enumeration)iterator).nextElement();
+			fenvovio.jgl.ForwardIterator iterator = edges.start();
+			while (!iterator.atEnd()) {
+				com.renvonix.topology.IEdge edge = (com.renvonix.topology.IEdge)iterator.nextElement();
 				com.renvonix.topology.IFace layerFace = this.getLayerFace(edge);
-				com.renvonix.geometry.PlaneXYZ plane = ((com.renvonix.geometry.IPlaneProducerXYZ)layerFace).getPlane();
+				com.renvonix.geometry.PlaneXYZ plane = layerFace.getPlane();
 				double distance = plane.distance(opposingPoint);
 				// Strict comparisons keep the first edge on ties. A single edge becomes both front
 				// and back edge.
@@ -512,7 +512,7 @@ namespace com.renvonix.design.app.SM {
 				}
 			}
 			com.renvonix.design.app.SM.ClosedCornerListener.EdgeHolder holder = new com.renvonix.design.app.SM.ClosedCornerListener.EdgeHolder(this, nearestEdge, farthestEdge);
-			return (com.renvonix.design.app.SM.ClosedCornerListener.EdgeHolder)holder;
+			return holder;
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(34)]
@@ -526,20 +526,20 @@ namespace com.renvonix.design.app.SM {
 			public AdjacentEdges(ClosedCornerListener owner) {
 				this.outer = owner;
 				if (owner == null) {
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 				}
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new object MemberwiseClone() {
-				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-				object copy = (object)base.MemberwiseClone();
-				return (object)copy;
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
+				object copy = base.MemberwiseClone();
+				return copy;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				string text = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-				return (string)text;
+				string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -553,7 +553,7 @@ namespace com.renvonix.design.app.SM {
 			public EdgeHolder(ClosedCornerListener owner, com.renvonix.topology.IEdge frontEdge, com.renvonix.topology.IEdge backEdge) {
 				this.outer = owner;
 				if (owner == null) {
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 				}
 				this.frontEdge = frontEdge;
 				this.backEdge = backEdge;
@@ -561,14 +561,14 @@ namespace com.renvonix.design.app.SM {
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new object MemberwiseClone() {
-				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
-				object copy = (object)base.MemberwiseClone();
-				return (object)copy;
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
+				object copy = base.MemberwiseClone();
+				return copy;
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				string text = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-				return (string)text;
+				string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return text;
 			}
 		}
 	}

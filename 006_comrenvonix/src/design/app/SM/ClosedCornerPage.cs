@@ -82,7 +82,7 @@ namespace com.renvonix.design.app.SM {
 		} //ClosedCornerPage
 
 		public override void showPage() {
-			PageHelper.showPageInDialog((com.ms.wfc.ui.Form) owner, this, helper);
+			PageHelper.showPageInDialog(owner, this, helper);
 			// Filled after the dialog is shown so the controls reflect the mediator's current
 			// edge, join and name.
 			populate();
@@ -92,7 +92,7 @@ namespace com.renvonix.design.app.SM {
 		private void initMediator() {
 			// The mediator must exist before initResources runs, since that reads and may set the
 			// feature name.
-			mediator = ((ClosedCornerMediator) owner.getContext().getClosedCornerMediator());
+			mediator = owner.getContext().getClosedCornerMediator();
 			helper = new PageHelper(this, this, mediator);
 		} //initMediator
 
@@ -132,13 +132,13 @@ namespace com.renvonix.design.app.SM {
 		private void onImageButton_Click(object sender, Event e) {
 			// The page buttons are updated before the mediator so the checked state reflects the
 			// click even if the mediator triggers a refresh through the helper.
-			if (sender == (object) overhangRadioButton) {
+			if (sender == overhangRadioButton) {
 				setCornerType(CLOSED_CORNER_OVERHANG);
 				mediator.setCornerType(CLOSED_CORNER_OVERHANG);
-			} else if (sender == (object) buttRadioButton) {
+			} else if (sender == buttRadioButton) {
 				setCornerType(CLOSED_CORNER_BUTT);
 				mediator.setCornerType(CLOSED_CORNER_BUTT);
-			} else if (sender == (object) underhangRadioButton) {
+			} else if (sender == underhangRadioButton) {
 				setCornerType(CLOSED_CORNER_UNDERHANG);
 				mediator.setCornerType(CLOSED_CORNER_UNDERHANG);
 			} //if

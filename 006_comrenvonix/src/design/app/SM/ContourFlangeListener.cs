@@ -73,7 +73,7 @@ namespace com.renvonix.design.app.SM
 			getActiveCanvas().enableRemedialRendering(true);
 			// Saves the viewer's selection filter. onDeactivate restores it after the base
 			// deactivation.
-			lastSelectionFilter = ((com.renvonix.engineering.ui.SceneViewer)getViewer()).getSelectionFilter();
+			lastSelectionFilter = getViewer().getSelectionFilter();
 			int selectionFilter = 16785408;
 			getViewer().setSelectionFilter(selectionFilter);
 		}
@@ -91,9 +91,9 @@ namespace com.renvonix.design.app.SM
 		[JavaFlags(4)]
 		public override void executeClickCommand(int currentX, int currentY)
 		{
-			if (((Mediator)mediator).getCurrentInterestArea() == ContourFlangeMediator.SELECT_FIGURE_FOR_TAB)
+			if (mediator.getCurrentInterestArea() == ContourFlangeMediator.SELECT_FIGURE_FOR_TAB)
 			{
-				IDesignSketch sketch = ((SketchOperationMediator)mediator).getSketch();
+				IDesignSketch sketch = mediator.getSketch();
 				IBlockPrimitive tabPrimitive = null;
 				if (sketch != null)
 				{
@@ -187,10 +187,10 @@ namespace com.renvonix.design.app.SM
 		public override void startDragging(int currentX, int currentY)
 		{
 			getViewer().getRolloverHelper().rolloverLocation(currentX, currentY);
-			object rollover = ((EngineeringContext)getContext()).getRollover();
+			object rollover = getContext().getRollover();
 			// Saves the current interest area so stopDragging can restore it. Only a drag that
 			// starts on the depth handle switches to SET_DEPTH.
-			oldInterestArea = ((Mediator)mediator).getCurrentInterestArea();
+			oldInterestArea = mediator.getCurrentInterestArea();
 			if (rollover is DepthDragPoint)
 			{
 				mediator.setCurrentInterestArea(SET_DEPTH);
@@ -200,7 +200,7 @@ namespace com.renvonix.design.app.SM
 		[JavaFlags(4)]
 		public override ExtentXYZ getPreviewExtents()
 		{
-			IDesignSketch sketch = ((SketchOperationMediator)mediator).getSketch();
+			IDesignSketch sketch = mediator.getSketch();
 			if (sketch == null)
 			{
 				return null;
@@ -230,13 +230,13 @@ namespace com.renvonix.design.app.SM
 		[JavaFlags(4)]
 		public override void updateDragLocation(int currentX, int currentY)
 		{
-			if (((Mediator)mediator).getCurrentInterestArea() == SET_DEPTH)
+			if (mediator.getCurrentInterestArea() == SET_DEPTH)
 			{
 				RayXYZ loc = getActiveCanvas().getSelectionRay(currentX, currentY);
 				AxisXYZ newAxis = new AxisXYZ(loc.start, loc.end); // adjust for one-one transform when dragging in assemblies.
 				TransformXYZ assyToPart = getDesign().getTransform().invert();
 				newAxis = assyToPart.transform(newAxis);
-				VectorXYZ normal = ((SketchOperationMediator) mediator).getSketch().getPlane().normal;
+				VectorXYZ normal = mediator.getSketch().getPlane().normal;
 				VectorXYZ uVector = normal.perpendicular();
 				VectorXYZ vVector = normal.crossProduct(uVector);
                 // Skips the update while the pick ray is within the threshold cosine of the sketch
@@ -263,7 +263,7 @@ namespace com.renvonix.design.app.SM
 		private void previewFlanges(FrameAdapter flangeFrame, Sequence flanges, double depth, VectorXYZ tabThicknessDirection, VectorXYZ previewPlaneNormal)
 		{
 			initPreview(flangeFrame);
-			double materialThickness = ((DesignMediator)mediator).getSession().getSheetMetalAnchor().getThickness().getDoubleValue();
+			double materialThickness = mediator.getSession().getSheetMetalAnchor().getThickness().getDoubleValue();
 			// Called before the null checks, so the child frames exist even when the method
 			// returns early.
 			if (flanges == null || mediator.getTabPrimitive() == null) // no tab primitive then don't show the preview
@@ -667,7 +667,7 @@ namespace com.renvonix.design.app.SM
 				Profile profileRoot = ClientContext.getSingleton().getUserProfile();
 				Profile prefsProfile = (Profile)profileRoot.getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
 				bool reorientOnAction = java.lang.Boolean.TRUE.Equals(prefsProfile.getValue("Reorient on Extrude"));
-				IDesignSketch designSketch = ((SketchOperationMediator)mediator).getSketch();
+				IDesignSketch designSketch = mediator.getSketch();
 				// A new sketch re-arms the view reorientation. The flag is cleared only when the
 				// reorient preference is on, so turning the preference on later still orients the
 				// view once.

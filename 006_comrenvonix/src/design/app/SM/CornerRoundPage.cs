@@ -43,7 +43,7 @@ namespace com.renvonix.design.app.SM
 			setLocalizationMode(2);
 
 			this.owner = owner;
-			measurement = new Measurement(0,((EngineeringContext)owner.getContext()).getDefaultDistanceFormat());
+			measurement = new Measurement(0, owner.getContext().getDefaultDistanceFormat());
 			radiusEdit.setContext(owner.getContext());
 			initForm();
 			// The mediator must exist before initResources, which reads and may set its name.
@@ -89,7 +89,7 @@ namespace com.renvonix.design.app.SM
 		private void populate()
 		{
 			setRoundItems(mediator.getTopologyObjects());
-			setNameEdit(((OperationMediator)mediator).getName());
+			setNameEdit(mediator.getName());
 			// resetValue reloads the radius control from the parameter returned by getParameter.
 			radiusDecorator.resetValue();
 		}
@@ -103,9 +103,9 @@ namespace com.renvonix.design.app.SM
 
 			// A default indexed name is given only when the mediator has none, so a name already
 			// set is kept when the page is built again.
-			if( ((OperationMediator)mediator).getName() == null ) 
+			if(mediator.getName() == null ) 
 			{
-				((OperationMediator)mediator).setName(((DesignStateMediator)mediator).getIndexedName(LString.getLocalizedString("Corner_Round")));
+                mediator.setName(mediator.getIndexedName(LString.getLocalizedString("Corner_Round")));
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace com.renvonix.design.app.SM
 			lock(tempLock)
 			{
 				insideChange = true;
-				((OperationMediator)mediator).setName(nameEdit.getText());
+                mediator.setName(nameEdit.getText());
 				insideChange = false;
 			}
 		}
@@ -140,7 +140,7 @@ namespace com.renvonix.design.app.SM
 		{
 			entityList.beginUpdate();
 			bool defaultShowDimUnits =
-				((EngineeringContext)((DesignMediator)mediator).getContext()).getUnitOptions().getDefaultShowDimensionUnits();
+                mediator.getContext().getUnitOptions().getDefaultShowDimensionUnits();
 
 
 			// With a null sequence the list is cleared through an empty array rather than left
@@ -204,7 +204,7 @@ namespace com.renvonix.design.app.SM
 			for( JGL.ForwardIterator ii = topology.start(); !ii.atEnd(); ct++  )
 			{
 				bool found = false;
-				System.Object nextItem = ((java.util.Enumeration)ii).nextElement();
+				System.Object nextItem = ii.nextElement();
 				for( int x = 0; x < containers.Length; x++ )
 				{
 					if( containers[x] == ct )
@@ -216,7 +216,7 @@ namespace com.renvonix.design.app.SM
 				if( !found )
 					container.add(nextItem);
 			}
-			((DesignMediator)mediator).selectAll(container);
+            mediator.selectAll(container);
 		}
 
 		// ================================================================
@@ -307,7 +307,7 @@ namespace com.renvonix.design.app.SM
 			{
 				// An inactive mediator means the operation has ended, so the dialog is cancelled
 				// instead of repopulated.
-				if (((Mediator)page.mediator).isActive ())
+				if (page.mediator.isActive ())
 				{
 					// Skip repopulating while this page is itself writing to the mediator, so
 					// edits in progress are not overwritten.

@@ -257,7 +257,7 @@ namespace com.renvonix.design.app.SM
 				if (producer is IFace)
 					nvector = ((IFace)sketch.getPlaneProducer()).getNormal().reverse();
 				else
-					nvector = ((IPlaneProducerXYZ)producer).getPlane().normal.reverse();
+					nvector = producer.getPlane().normal.reverse();
 				VectorXYZ depthOffsetNegative = nvector;
 				depthOffsetNegative = depthOffsetNegative.scale(depth);
 

@@ -129,9 +129,9 @@ namespace com.renvonix.design.app.SM
 			base.onActivate();
 			getActiveCanvas().enableRemedialRendering(true);
 			// Saves the viewer's filter so onDeactivate can restore it.
-			this.lastSelectionFilter = ((SceneViewer) getViewer()).getSelectionFilter();
+			this.lastSelectionFilter = getViewer().getSelectionFilter();
 			getViewer().setSelectionFilter(16809984);
-			((EngineeringContext) getContext()).addSelectionFilterCallback(this.layerEdgeSelectionFilter);
+            getContext().addSelectionFilterCallback(this.layerEdgeSelectionFilter);
 		}
 
 		[JavaFlags(4)]
@@ -143,7 +143,7 @@ namespace com.renvonix.design.app.SM
 			base.onDeactivate();
 			getViewer().setSelectionFilter(this.lastSelectionFilter);
 			getActiveCanvas().enableRemedialRendering(false);
-			((EngineeringContext) getContext()).removeSelectionFilterCallback(this.layerEdgeSelectionFilter);
+            getContext().removeSelectionFilterCallback(this.layerEdgeSelectionFilter);
 			getViewer().getRolloverHelper().removeCursorSponsor(legLengthPointSponsor);
 			getActiveCanvas().removeFrameSponsor(this.legLengthPointFrameSponsor);
 		}
@@ -202,7 +202,7 @@ namespace com.renvonix.design.app.SM
 		public override void startDragging(int currentX, int currentY)
 		{
 			getViewer().getRolloverHelper().rolloverLocation(currentX, currentY);
-			object rollover = ((EngineeringContext) getContext()).getRollover();
+			object rollover = getContext().getRollover();
 			// Saved in all cases so stopDragging restores it, whether or not the hot spot was
 			// grabbed.
 			this.oldInterestArea = ((Mediator) this.mediator).getCurrentInterestArea();
@@ -419,12 +419,12 @@ namespace com.renvonix.design.app.SM
 				LineXYZ wireMeshProducer2 = new LineXYZ(endPoint2, startPoint2);
 				this.baseFlangeFrameAdapter.newWireMesh(wireMeshProducer);
 				this.baseFlangeFrameAdapter.newWireMesh(wireMeshProducer2);
-				double bendRadius = ((IParameter) this.mediator.getBendRadius()).getDoubleValue();
+				double bendRadius = this.mediator.getBendRadius().getDoubleValue();
 				double radians = this.mediator.getBendAngle().getAngle().getRadians();
 				// The supplement of the bend angle. The pre-V9.1 formulas below use it for the
 				// outer-mold-line offset terms.
 				double supplement = Math.PI - radians;
-				double legLength = ((IParameter) this.mediator.getLegLength()).getDoubleValue();
+				double legLength = this.mediator.getLegLength().getDoubleValue();
 				double sinAngle = Math.sin(radians);
 				double cosAngle = Math.cos(radians);
 				PointUV point = new PointUV(0.0, bendRadius);

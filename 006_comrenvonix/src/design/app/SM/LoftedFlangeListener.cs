@@ -51,7 +51,7 @@ namespace com.renvonix.design.app.SM
 			getActiveCanvas().enableRemedialRendering(true);
 			// Saved here and put back in onDeactivate so this listener's selection filter does not
 			// outlive it.
-			lastSelectionFilter = ((SceneViewer) getViewer()).getSelectionFilter();
+			lastSelectionFilter = getViewer().getSelectionFilter();
 			orientSketch = true;
 		}
 		
@@ -107,8 +107,8 @@ namespace com.renvonix.design.app.SM
 			{
 				Profile userPreferences = ClientContext.getSingleton().getUserProfile();
 				Profile generalOptions = (Profile) userPreferences.getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
-				bool reloadView = 
-					((bool) java.lang.Boolean.TRUE.Equals(generalOptions.getValue("Reorient on Extrude")));
+				bool reloadView =
+                    java.lang.Boolean.TRUE.Equals(generalOptions.getValue("Reorient on Extrude"));
 					
 				TransformXYZ mapSketchToModel = getDesign().getTransform();
 				// Both ends default to the origin, so a missing profile gives a line that runs
@@ -118,7 +118,7 @@ namespace com.renvonix.design.app.SM
 				
 				initPreview(previewBaseFrame);
 				
-				TransitionMediator medi = (TransitionMediator)mediator.getTransitionMediator();
+				TransitionMediator medi = mediator.getTransitionMediator();
 				if (medi != null)
 				{
 					ILoftedFlangeProfileProducer profile1 = (ILoftedFlangeProfileProducer) medi.getProfile1();
@@ -196,7 +196,7 @@ namespace com.renvonix.design.app.SM
 			PlaneXYZ basePlane = null;
 			FigureUV p1 = null;
 			FigureUV p2 = null;
-			TransitionMediator medi = (TransitionMediator)mediator.getTransitionMediator();
+			TransitionMediator medi = mediator.getTransitionMediator();
 			// These casts and medi are not null-checked, unlike in updatePreview.
 			IOffsetAngleProfileProducer profile1 = (IOffsetAngleProfileProducer) medi.getProfile1();
 			IOffsetAngleProfileProducer profile2 = (IOffsetAngleProfileProducer) medi.getProfile2();
@@ -204,7 +204,7 @@ namespace com.renvonix.design.app.SM
 			if (profile1 != null)
 			{
 				p1 = profile1.getProfileFigure();
-				basePlane = (PlaneXYZ) profile1.getProfilePlane();
+				basePlane = profile1.getProfilePlane();
 			}
 			
 			if (p1 != null && basePlane != null)
@@ -221,15 +221,15 @@ namespace com.renvonix.design.app.SM
 					double offset = profile2.getOffset().getDoubleValue();
 					// Each profile box runs from z=0 up to the second profile's offset. For
 					// example, an offset of 5 gives a depth of 0 to 5 for both boxes.
-					ExtentXYZ re = (ExtentXYZ)new ExtentXYZ(new PointXYZ(ext1.upper.u, ext1.upper.v, 0), new PointXYZ(ext1.lower.u, ext1.lower.v, offset));
-					ExtentXYZ re2 = (ExtentXYZ)new ExtentXYZ(new PointXYZ(ext2.upper.u, ext2.upper.v, 0), new PointXYZ(ext2.lower.u, ext2.lower.v, offset));
+					ExtentXYZ re = new ExtentXYZ(new PointXYZ(ext1.upper.u, ext1.upper.v, 0), new PointXYZ(ext1.lower.u, ext1.lower.v, offset));
+					ExtentXYZ re2 = new ExtentXYZ(new PointXYZ(ext2.upper.u, ext2.upper.v, 0), new PointXYZ(ext2.lower.u, ext2.lower.v, offset));
 					
 					ExtentXYZ newExt = re.add(re2);
 					// Doubles the combined box so the zoom leaves margin around the preview.
 					newExt = newExt.scale(2);
 					
-					TransformXYZ modelProfilePlaneTransform = (TransformXYZ) basePlane.asTransform();
-					return (ExtentXYZ) mapSketchToModule.transform(newExt);
+					TransformXYZ modelProfilePlaneTransform = basePlane.asTransform();
+					return mapSketchToModule.transform(newExt);
 				}
 			}
 			

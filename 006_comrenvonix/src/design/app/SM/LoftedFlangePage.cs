@@ -63,8 +63,8 @@ namespace com.renvonix.design.app.SM
 		{
 			mediator = owner.getContext().getLoftedFlangeMediator();
 			mediator.updateTransition();
-			helper = ((PageHelper) new LoftedFlangePageHelper(this, this, mediator));
-			kFactorEquationDecorator = ((EquationDecorator) new KFactorEquationDecorator(this, owner, kFactorEdit));
+			helper = new LoftedFlangePageHelper(this, this, mediator);
+			kFactorEquationDecorator = new KFactorEquationDecorator(this, owner, kFactorEdit);
 			kFactorEquationDecorator.setControlID("kFactorEquationDecorator");
 		}
 		
@@ -129,11 +129,11 @@ namespace com.renvonix.design.app.SM
 			ForwardIterator i = typeButtons.start();
 			while (!i.atEnd())
 			{
-				TransitionTypeButton current = (TransitionTypeButton) ((java.util.Enumeration) i).nextElement();
+				TransitionTypeButton current = (TransitionTypeButton)i.nextElement();
 				// Type buttons are enabled only while not editing, so the transition type cannot
 				// change on an existing feature.
 				current.setEnabled(mediator.isEditing() ^ disable);
-				if (((bool) current.getTransitionType().Equals(activeType)))
+				if (current.getTransitionType().Equals(activeType))
 					current.setChecked(true);
 				else
 					current.setChecked(false);
@@ -145,7 +145,7 @@ namespace com.renvonix.design.app.SM
 			java.lang.Integer activeType = mediator.getCurrentTransitionType();
 			// A new panel is built only when the transition type changes; otherwise the existing
 			// panel just refreshes its values.
-			if (consort == null || !((bool) consort.getTransitionType().Equals(activeType)))
+			if (consort == null || !consort.getTransitionType().Equals(activeType))
 			{
 				if (dimensionPanel != null && dimensionsGroupBox.contains(dimensionPanel))
 				{
@@ -175,7 +175,7 @@ namespace com.renvonix.design.app.SM
 			ForwardIterator i = typeButtons.start();
 			while (!i.atEnd())
 			{
-				TransitionTypeButton current = (TransitionTypeButton) ((java.util.Enumeration) i).nextElement();
+				TransitionTypeButton current = (TransitionTypeButton)i.nextElement();
 				// This only forwards the choice to the mediator; the other buttons are unchecked
 				// when populate calls updateTypeButtonState.
 				if (current == sender)
@@ -205,7 +205,7 @@ namespace com.renvonix.design.app.SM
 			
 			// Only the plane list routes picks in the 3D view to base plane topology; focus on any
 			// other control clears the interest area.
-			if ((bool) (child == planeList))
+			if (child == planeList)
 			{
 				lastSetInterestArea = LoftedFlangeMediator.SET_TOPOLOGY;
 			}
@@ -256,19 +256,19 @@ namespace com.renvonix.design.app.SM
 				com.ms.wfc.ui.Image disabledImage = LImage.getLocalizedImage(consort.getDisabledIconImage());
 				// The image arguments are passed in a different order from the consort's names, so
 				// that the button shows normal, hover and pressed images as given here.
-				FlatImageButton btn = (FlatImageButton) new TransitionTypeButton(this, hoverImage, pressedImage, normalImage, disabledImage, current);
+				FlatImageButton btn = new TransitionTypeButton(this, hoverImage, pressedImage, normalImage, disabledImage, current);
 				
 				// Known types get fixed x positions inside the 357 px background; an unknown type
 				// keeps its default location.
-				if ((bool) (consort.getTransitionType() == ILoftedFlangeOperation.TRANSITION_RECTANGLE_RECTANGLE))
+				if (consort.getTransitionType() == ILoftedFlangeOperation.TRANSITION_RECTANGLE_RECTANGLE)
 				{
 					btn.setLocation(new com.ms.wfc.ui.Point(50, 4));
 				}
-				else if ((bool) (consort.getTransitionType() == ILoftedFlangeOperation.TRANSITION_RECTANGLE_CIRCLE))
+				else if (consort.getTransitionType() == ILoftedFlangeOperation.TRANSITION_RECTANGLE_CIRCLE)
 				{
 					btn.setLocation(new com.ms.wfc.ui.Point(50 * 2 + 42, 4));
 				}
-				else if ((bool) (consort.getTransitionType() == ILoftedFlangeOperation.TRANSITION_CIRCLE_CIRCLE))
+				else if (consort.getTransitionType() == ILoftedFlangeOperation.TRANSITION_CIRCLE_CIRCLE)
 				{
 					btn.setLocation(new com.ms.wfc.ui.Point(233, 4));
 				}
@@ -356,7 +356,7 @@ namespace com.renvonix.design.app.SM
 			nameEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onNameEdit_Changed"));
 			
 			this.InitializeTransitionTypeButtons();
-			((com.ms.wfc.ui.Control) this).setNewControls(new com.ms.wfc.ui.Control[]{typeButtonsLayoutPanel, label1, planeLabel, thicknessLabel, kFactorLabel, nameEdit, planeList, reverseThickCheckBox, kFactorEdit, dimensionsGroupBox});
+            this.setNewControls(new com.ms.wfc.ui.Control[]{typeButtonsLayoutPanel, label1, planeLabel, thicknessLabel, kFactorLabel, nameEdit, planeList, reverseThickCheckBox, kFactorEdit, dimensionsGroupBox});
 		}
 		
 		private FlatPictureBox buttonsBackground = new FlatPictureBox();

@@ -26,7 +26,7 @@ namespace com.renvonix.design.app.SM
         {
             // Returns null only while the preview map is unset; after construction it enumerates
             // the three registered transition type keys.
-            return (this.transitionTypePreviewConsortMap == null) ? ((java.util.Enumeration)(null)) : this.transitionTypePreviewConsortMap.keys();
+            return (this.transitionTypePreviewConsortMap == null) ? null : this.transitionTypePreviewConsortMap.keys();
         }
 
         /// <summary>The preview consort of the transition type (registered by registerTransitions).</summary>

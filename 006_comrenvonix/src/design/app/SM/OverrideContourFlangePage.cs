@@ -110,7 +110,7 @@ namespace com.renvonix.design.app.SM
         {
             // Passes the global parameter name instead of a number, so the radius follows the
             // global bend radius as an equation.
-            mediator.overrideBendRadius((Object)globalBendRadiusName);
+            mediator.overrideBendRadius(globalBendRadiusName);
         }
 
         private void onNameEdit_TextChanged(Object sender, Event e)

@@ -342,7 +342,7 @@ namespace com.renvonix.design.app.SM
                         case 1:
                         {
                             IFace complementaryFace = (IFace) congruentFaces.front();
-                            TopologyInstance complementaryTopology = ((TopologyInstance) bendFace).getPart().findTopologyInstance(complementaryFace);
+                            TopologyInstance complementaryTopology = bendFace.getPart().findTopologyInstance(complementaryFace);
                             // If the partner face has no topology instance in the part, the item
                             // stays without a partner and is dropped from the list.
                             if (complementaryTopology != null)

@@ -42,7 +42,7 @@ namespace com.renvonix.design.app.SM
 
 	   
 		public TabListener( DesignSceneViewer viewer)
-			: this( viewer, (TabMediator)viewer.getContext().getTabMediator())
+			: this( viewer, viewer.getContext().getTabMediator())
 		{
 		}
 
@@ -50,7 +50,7 @@ namespace com.renvonix.design.app.SM
 		TabListener( DesignSceneViewer viewer, TabMediator mediator)
 			:  base( viewer, mediator, "ACTION_Tab" )
 		{
-			this.mediator = (TabMediator)mediator;
+			this.mediator = mediator;
 			activate() ;
 		}
 
@@ -63,7 +63,7 @@ namespace com.renvonix.design.app.SM
 		public  override ExtentXYZ getPreviewExtents(){
 			//special case for building designs
 			//x,y = sketch space
-			IDesignSketch sketch = ((SketchOperationMediator)mediator).getSketch();
+			IDesignSketch sketch = mediator.getSketch();
 			if(sketch == null) return null;
 			PlaneXYZ plane = sketch.getPlane();
 			if(plane == null) return null;
@@ -89,9 +89,9 @@ namespace com.renvonix.design.app.SM
 			// stacking new children.
 			if(previewBase == null){
 				//turn on preview markers
-				previewBase = (com.renvonix.ui.directX.FrameAdapter)previewBaseFrame.newChild();
+				previewBase = previewBaseFrame.newChild();
 				previewBase.setTransform(TransformXYZ.IDENTITY_TRANSFORM);
-				profileFrame = (com.renvonix.ui.directX.FrameAdapter)previewBase.newChild();
+				profileFrame = previewBase.newChild();
 				isPreviewing = true;
 			}
 		}
@@ -112,14 +112,14 @@ namespace com.renvonix.design.app.SM
 		public  override void updatePreview( FrameAdapter previewBaseFrame){
 			// With nothing committable, any earlier preview is removed rather than left showing
 			// stale geometry.
-			if(!((SketchOperationMediator)mediator).canCommit()){
+			if(!mediator.canCommit()){
 				this.erasePreview( previewBaseFrame);
 				return;
 			}
-			Profile profile = (Profile)(ClientContext.getSingleton().getUserProfile());
+			Profile profile = ClientContext.getSingleton().getUserProfile();
 			Profile generalProfile = (Profile)profile.getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
 			bool reorientSketch = java.lang.Boolean.TRUE.Equals( generalProfile.getValue( "Reorient on Extrude"));
-			IDesignSketch sketch = ((SketchOperationMediator)mediator).getSketch();
+			IDesignSketch sketch = mediator.getSketch();
 			// A different sketch drops the old frames and requests one view reorientation for the
 			// new sketch.
 			if(!sketch.Equals( previewSketch)){
@@ -146,14 +146,14 @@ namespace com.renvonix.design.app.SM
 			this.initPreview( previewBaseFrame);
 			//TABS
 			profileFrame.clearRecursive();
-			com.renvonix.ui.directX.FrameAdapter singlePreview = (com.renvonix.ui.directX.FrameAdapter)profileFrame.newChild();
+			com.renvonix.ui.directX.FrameAdapter singlePreview = profileFrame.newChild();
 			singlePreview.newWireMesh(previewSketch.getFigure());
 			TransformXYZ sketchTransform = previewSketch.getPlane().asTransform();
 			TransformXYZ designTransform = this.getDesign().getTransform();
 			// The outline is placed on the sketch plane, then moved by the design transform.
 			TransformXYZ single = TransformXYZ.newConcatenation(new TransformXYZ[] {sketchTransform, designTransform});
 			singlePreview.setTransform(single);
-			com.renvonix.ui.directX.FrameAdapter doublePreview = (com.renvonix.ui.directX.FrameAdapter)profileFrame.newChild();
+			com.renvonix.ui.directX.FrameAdapter doublePreview = profileFrame.newChild();
 			doublePreview.newWireMesh(previewSketch.getFigure());
 			VectorXYZ normal = previewSketch.getPlane().normal;
 			double onorm = this.getThickness();
@@ -171,7 +171,7 @@ namespace com.renvonix.design.app.SM
 		}
 
 		double getThickness(){
-			ISheetMetalAnchor sheetMetalAnchor = ((DesignMediator)mediator).getSession().getSheetMetalAnchor();
+			ISheetMetalAnchor sheetMetalAnchor = mediator.getSession().getSheetMetalAnchor();
 			// With no sheet metal anchor the thickness is 0, so both outlines coincide.
 			return sheetMetalAnchor != null ? sheetMetalAnchor.getThickness().getDoubleValue() : 0.0;
 		}

@@ -96,7 +96,7 @@ namespace com.renvonix.design.app.SM
 
 
 		void  initMediator(){
-			this.mediator = (TabMediator)owner.getContext().getTabMediator();
+			this.mediator = owner.getContext().getTabMediator();
 			this.helper = new TabPageHelper( this, this, this.mediator);
 		}
 
@@ -104,13 +104,13 @@ namespace com.renvonix.design.app.SM
 			sketchList.removeAll();
 
 			if(sketch != null){
-				IAdapter sketchAdapter = (IAdapter)owner.getAdapterSelector().forceAdapter(sketch);
+				IAdapter sketchAdapter = owner.getAdapterSelector().forceAdapter(sketch);
 				sketchList.addItem(sketchAdapter) ;
 			}
 
 			// Reverse is only enabled when no current operation exists, and not when the sketch
 			// plane comes from topology while the root session is the engineering session.
-			bool enableReverse = mediator.getCurrentOperation() == null && ( sketch == null || !(sketch.getPlaneProducer() is com.renvonix.topology.ITopologyObject && mediator.getContext().getRootSession() == ((com.renvonix.engineering.client.EngineeringContext)mediator.getContext()).getEngineeringSession()));
+			bool enableReverse = mediator.getCurrentOperation() == null && ( sketch == null || !(sketch.getPlaneProducer() is com.renvonix.topology.ITopologyObject && mediator.getContext().getRootSession() == mediator.getContext().getEngineeringSession()));
 			this.reverseCheck.setEnabled( enableReverse);
 
 			// The dialog OK state is rechecked whenever the sketch list changes.

@@ -27,14 +27,14 @@ namespace com.renvonix.design.app.SM
 		private  com.renvonix.ui.directX.FrameAdapter highlightFrame;
 
 		public UnbendListener( DesignSceneViewer viewer)
-			: this( viewer, (UnbendMediator)viewer.getContext().getUnbendMediator())
+			: this( viewer, viewer.getContext().getUnbendMediator())
 		{
 		}
 
 		UnbendListener( DesignSceneViewer viewer, UnbendMediator mediator)
 			:  base( viewer, mediator, "ACTION_UnbendListener" )
 		{
-			this.mediator = (UnbendMediator)mediator;
+			this.mediator = mediator;
 			activate() ;
 		}
 
@@ -69,7 +69,7 @@ namespace com.renvonix.design.app.SM
 
 			com.renvonix.utils.ColorScheme scheme = this.getSceneBuilder().getColorScheme();
 
-			this.highlightFrame = (com.renvonix.ui.directX.FrameAdapter)previewBase.newChild();
+			this.highlightFrame = previewBase.newChild();
 			this.highlightFrame.setColor( scheme.getColor(8));
 			// The override makes every added visual draw in the highlight color instead of its
 			// own.

@@ -405,7 +405,7 @@ namespace com.renvonix.design.app.SM
 					else
 					{
 						// front() is read even when the set is empty.
-						com.renvonix.design.client.TopologyInstance complFace = ((com.renvonix.design.client.TopologyInstance)bendFace).getPart().findTopologyInstance((com.renvonix.topology.ITopologyObject)congruentFaces.front());
+						com.renvonix.design.client.TopologyInstance complFace = bendFace.getPart().findTopologyInstance((com.renvonix.topology.ITopologyObject)congruentFaces.front());
 						if (complFace != null)
 						{
 							complementaryFaceAdapter = enclosing.selector.forceAdapter(complFace);

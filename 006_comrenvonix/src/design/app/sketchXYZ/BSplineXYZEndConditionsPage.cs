@@ -50,11 +50,11 @@ namespace com.renvonix.design.app.sketchXYZ
 			base.childGotFocus(child);
 			// Focus decides which interest area the mediator works on. Controls are matched by
 			// reference, and focus on any other control leaves the interest area as it was.
-			if ((System.Object) child == (System.Object) startMagnitudeEdit)
+			if (child == startMagnitudeEdit)
 				mediator.setCurrentInterestArea(BSplineXYZEndConditionsMediator.SET_START_MAGNITUDE);
-			else if ((System.Object) child == (System.Object) endMagnitudeEdit)
+			else if (child == endMagnitudeEdit)
 				mediator.setCurrentInterestArea(BSplineXYZEndConditionsMediator.SET_END_MAGNITUDE);
-			else if ((System.Object) child == (System.Object) curveList)
+			else if (child == curveList)
 				mediator.setCurrentInterestArea(BSplineXYZEndConditionsMediator.SET_CURVE);
 		}
 		
@@ -120,7 +120,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// plugin takes its mediator from, so page and preview share one state.
 			mediator = listener.getContext().getBSplineXYZEndConditionsMediator();
 			helper = new AnonymousClassPageHelper(this, this, mediator);
-			helper.updatePageHelper(((com.renvonix.engineering.client.EngineeringContext) listener.getContext()).getCurrentSelectedElements());
+			helper.updatePageHelper(listener.getContext().getCurrentSelectedElements());
 		}
 		
 		private void  initResources()

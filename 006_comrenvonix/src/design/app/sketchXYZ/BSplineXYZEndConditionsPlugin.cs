@@ -249,9 +249,9 @@ namespace com.renvonix.design.app.sketchXYZ
 		virtual public void  erasePreview()
 		{
 			ForwardIterator hotSpotsIterator = previewHotSpots.start();
-			while (!((InputIterator) hotSpotsIterator).atEnd())
+			while (!hotSpotsIterator.atEnd())
 			{
-				HotSpotXYZ previewHotSpot = (HotSpotXYZ) ((java.util.Enumeration) hotSpotsIterator).nextElement();
+				HotSpotXYZ previewHotSpot = (HotSpotXYZ)hotSpotsIterator.nextElement();
 				if (previewHotSpot != null)
 				{
 					previewHotSpot.remove();

@@ -312,9 +312,9 @@ namespace com.renvonix.design.app.sketchXYZ
         private void submitCircularArc()
         {
             // The arc goes on the context's current entity layer.
-            EntityHeaderProperties headerProperties = new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), (EntityHeaderProperties)null);
+            EntityHeaderProperties headerProperties = new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null);
             IFigurePrimitiveXYZ figure =
-                ((ISketchXYZSessionReplicated)getSession()).newCircularArcPrimitive(refCenter,
+                getSession().newCircularArcPrimitive(refCenter,
                 refStart, refEnd, getArcPlane(refCenter.getPoint(), refStart.getPoint(), refEnd.getPoint()), useRightHandRule,
                 isDisplay(), false, headerProperties);
 

@@ -78,7 +78,7 @@ namespace com.renvonix.design.app.sketchXYZ
             Sequence entities = getEntities();
             bool result;
             if ((!(entity is IFigurePrimitiveXYZ) && !(entity is IReferencePointXYZ)
-                && (!(entity is FaceInstance) || !((IGeometrySource)((FaceInstance)entity).getFace()).hasNormalPlane())
+                && (!(entity is FaceInstance) || !((FaceInstance)entity).getFace().hasNormalPlane())
                 && !(entity is EdgeInstance) && !(entity is VertexInstance) && !(entity is AxisInstance)
                 && !(entity is PlaneInstance) && !(entity is PointInstance)
                 && !(entity is SketchBlockPrimitive) && !(entity is SketchBlockPoint))

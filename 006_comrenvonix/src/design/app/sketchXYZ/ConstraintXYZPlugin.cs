@@ -216,7 +216,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			else
 				geometryStatus = getCurrentInterestArea();
 			updateHelpPointPreview(helperPoint);
-			if ((System.Object) geometryStatus != null)
+			if (geometryStatus != null)
 				getListener().updateHint(geometryStatus);
 		}
 		
@@ -232,9 +232,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			mediator.setHelpPoints(getHelpPoints());
 			if (mediator.canCommit() && mediator.commitConstraint())
 			{
-				((Container) projectedEntities).clear();
+                projectedEntities.clear();
 				reInitialize();
-				((Container) entities).clear();
+                entities.clear();
 				helpPointsMap.clear();
 			}
 			else

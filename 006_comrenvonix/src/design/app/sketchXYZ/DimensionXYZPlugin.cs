@@ -103,7 +103,7 @@ namespace com.renvonix.design.app.sketchXYZ
             this.firstPickedObject = null;
             base.initialize(listener, "ACTION_QuickDimensionPlugin");
             listener.getContext().setupForDimensionMode();
-            ((com.renvonix.engineering.client.EngineeringContext)listener.getContext()).clearSelection();
+            listener.getContext().clearSelection();
             this.session = this.getSession();
             listener.enableElevationMode(false);
         } //initialize
@@ -155,7 +155,7 @@ namespace com.renvonix.design.app.sketchXYZ
                     {
                         if (this.exclusions.get(candidate) == null) 
                         {
-                            ((com.renvonix.engineering.client.EngineeringContext)this.getContext()).clearSelection();
+                            this.getContext().clearSelection();
                         }
                     }
                     else
@@ -172,7 +172,7 @@ namespace com.renvonix.design.app.sketchXYZ
         
         private void applyConstraint(int constraintType, com.fenvovio.jgl.Sequence itemsSet)
         {
-            ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.getListener().getSession()).addSketchRelations(constraintType, itemsSet, true);
+            this.getListener().getSession().addSketchRelations(constraintType, itemsSet, true);
         } //applyConstraint
         
         private void clearExclusions()
@@ -182,8 +182,8 @@ namespace com.renvonix.design.app.sketchXYZ
         
         private void clearPreview()
         {
-            this.getListener().setDimensionPreview((com.renvonix.engineering.DimensionXYZ)null);
-            ((com.renvonix.engineering.client.EngineeringContext)this.getListener().getContext()).clearSelection();
+            this.getListener().setDimensionPreview(null);
+            this.getListener().getContext().clearSelection();
             this.clearExclusions();
         } //clearPreview
         
@@ -194,7 +194,7 @@ namespace com.renvonix.design.app.sketchXYZ
             // Later picks go through transition on the current context.
             if (this.firstClickPickSomething(pickedObject)) 
             {
-                ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.getListener().getSession()).openChangeTransaction();
+                this.getListener().getSession().openChangeTransaction();
                 // Counts the transaction opened for this dimension. stop decrements it, and
                 // resetTransaction cancels whatever is still counted.
                 this.isChangeTransactionOpened++;
@@ -230,7 +230,7 @@ namespace com.renvonix.design.app.sketchXYZ
         
         private com.renvonix.constraint.IReferencePointXYZ createReferencePoint(com.renvonix.constraint.IReferenceFigureXYZ figure, com.renvonix.geometry.PointXYZ pointOnTheFigure)
         {
-            return ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.getListener().getSession()).newCoincidentPoint(figure, (com.renvonix.constraint.IReferenceFigureXYZ)null, pointOnTheFigure, true);
+            return this.getListener().getSession().newCoincidentPoint(figure, null, pointOnTheFigure, true);
         } //createReferencePoint
         
         private void excludeObject(object item)
@@ -256,7 +256,7 @@ namespace com.renvonix.design.app.sketchXYZ
         {
             if (this.headerProperties == null) 
             {
-                this.headerProperties = new com.renvonix.engineering.EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null);
+                this.headerProperties = new com.renvonix.engineering.EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), null);
             }
             return this.headerProperties;
         } //getHeaderProperties
@@ -271,7 +271,7 @@ namespace com.renvonix.design.app.sketchXYZ
             // A pick is invalid when it is null, a face without a normal plane, an edge without a
             // symmetry axis, an object already used by this dimension, or something the context
             // refuses to select.
-            return candidate == null || candidate is com.renvonix.design.client.FaceInstance && !((com.renvonix.design.client.FaceInstance)candidate).getFace().hasNormalPlane() || candidate is com.renvonix.design.client.EdgeInstance && !((com.renvonix.design.client.EdgeInstance)candidate).getEdge().hasSymmetryAxis() || this.exclusions.get(candidate) != null || !((com.renvonix.engineering.client.EngineeringContext)this.getContext()).canSelectObject(candidate);
+            return candidate == null || candidate is com.renvonix.design.client.FaceInstance && !((com.renvonix.design.client.FaceInstance)candidate).getFace().hasNormalPlane() || candidate is com.renvonix.design.client.EdgeInstance && !((com.renvonix.design.client.EdgeInstance)candidate).getEdge().hasSymmetryAxis() || this.exclusions.get(candidate) != null || !this.getContext().canSelectObject(candidate);
         } //isPickedObjectInvalid
         
         private void processPickedObject(com.renvonix.design.app.sketchXYZ.SketchXYZListener listener, bool isPickedObjectInvalid, int currentX, int currentY)
@@ -289,7 +289,7 @@ namespace com.renvonix.design.app.sketchXYZ
             // selection once it has been handled.
             if (!(this.pickedObject is com.renvonix.constraint.IReferencePointXYZ) && !(this.pickedObject is com.renvonix.topology.IVertex)) 
             {
-                ((com.renvonix.engineering.client.EngineeringContext)listener.getContext()).clearSelection();
+                listener.getContext().clearSelection();
             }
         } //processPickedObject
         
@@ -299,7 +299,7 @@ namespace com.renvonix.design.app.sketchXYZ
             this.context = this.createContext(this.pickedObject);
             if (!(this.pickedObject is com.renvonix.constraint.IReferencePointXYZ) && !(this.pickedObject is com.renvonix.topology.IVertex)) 
             {
-                ((com.renvonix.engineering.client.EngineeringContext)this.getListener().getContext()).clearSelection();
+                this.getListener().getContext().clearSelection();
             }
             this.resetDimensionCursor();
         } //processSelectedObject
@@ -310,7 +310,7 @@ namespace com.renvonix.design.app.sketchXYZ
         /// </summary>
         private void removeProjectedEntities(com.fenvovio.jgl.Sequence entitiesToRemove)
         {
-            ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.getSession()).removePrimitives(entitiesToRemove, true, false);
+            this.getSession().removePrimitives(entitiesToRemove, true, false);
             entitiesToRemove.clear();
         } //removeProjectedEntities
         
@@ -335,7 +335,7 @@ namespace com.renvonix.design.app.sketchXYZ
             // zero. Calling it repeatedly does nothing further.
             while (this.isChangeTransactionOpened > 0)
             {
-                ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.getListener().getSession()).cancelChangeTransaction();
+                this.getListener().getSession().cancelChangeTransaction();
                 this.isChangeTransactionOpened += -1;
             }
         } //resetTransaction
@@ -512,7 +512,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 this.allowEditing = true;
                 if (clearSelection) 
                 {
-                    ((com.renvonix.engineering.client.EngineeringContext)this.listener.getContext()).clearSelection();
+                    this.listener.getContext().clearSelection();
                 }
                 // Exclusions are reset for every new context. The picks are added back by
                 // setupInfo, and the preview by setupDimensionPreview.
@@ -596,7 +596,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 // would commit the edit.
                 if (!this.plugin.isTerminated) 
                 {
-                    ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.listener.getSession()).closeChangeTransaction();
+                    this.listener.getSession().closeChangeTransaction();
                     this.plugin.resetDimensionStatus();
                 }
                 // The counter is decremented even after termination, when the close itself was
@@ -664,7 +664,7 @@ namespace com.renvonix.design.app.sketchXYZ
                         // setting.
                         if (!(this.isDriving = this.isDrivingDimension(currentDimension))) 
                         {
-                            currentDimension.setDriver((object)null, this.plugin.getListener().getContext().getInsertReferenceDimensionsWithParenthesis());
+                            currentDimension.setDriver(null, this.plugin.getListener().getContext().getInsertReferenceDimensionsWithParenthesis());
                         }
                     }
                     this.listener.setDimensionPreview(currentDimension, recreateBitmap);
@@ -728,9 +728,9 @@ namespace com.renvonix.design.app.sketchXYZ
             public override com.renvonix.engineering.DimensionXYZ setupDimension(com.renvonix.geometry.PointXYZ textPoint)
             {
                 this.setupActuals(textPoint);
-                com.renvonix.engineering.MeasurementFormat format = ((com.renvonix.engineering.client.EngineeringContext)this.plugin.getContext()).getDefaultAngleFormat();
+                com.renvonix.engineering.MeasurementFormat format = this.plugin.getContext().getDefaultAngleFormat();
                 com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(0.0, format);
-                com.renvonix.engineering.DimensionStyle dimensionStyle = ((com.renvonix.engineering.client.EngineeringContext)this.plugin.getContext()).getDefaultDimensionStyle();
+                com.renvonix.engineering.DimensionStyle dimensionStyle = this.plugin.getContext().getDefaultDimensionStyle();
                 measurement.setTolerance(new com.renvonix.engineering.Tolerance(dimensionStyle, true));
                 com.renvonix.engineering.DimensionAnnotation annotation = new com.renvonix.engineering.DimensionAnnotation(dimensionStyle, this.plugin.getContext().getUnitOptions(), this.plugin.getHeaderProperties(), measurement, new com.renvonix.utils.TextBundle(dimensionStyle.dimTextFont));
                 com.renvonix.geometry.PlaneXYZ dimensionPlane = this.getDimensionPlane();
@@ -742,7 +742,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 annotation.setShowDimensionUnits(true);
                 annotation.setUnitOptions(this.plugin.getContext().getUnitOptions());
                 com.renvonix.engineering.AngularDimensionUV angularDimension_UV = new com.renvonix.engineering.AngularDimensionUV(dimensionStyle, annotation, this.plugin.getHeaderProperties(), 0, firstAxis_UV, secondAxis_UV, point1, point2, textPoint_UV);
-                return new com.renvonix.engineering.AngularDimensionXYZ(angularDimension_UV, dimensionPlane, (com.renvonix.parametrics.IParameter)null);
+                return new com.renvonix.engineering.AngularDimensionXYZ(angularDimension_UV, dimensionPlane, null);
             } //setupDimension
             
             public override com.renvonix.engineering.DimensionXYZ updateDimension(com.renvonix.engineering.DimensionXYZ currentDimension, com.renvonix.geometry.PointXYZ textPoint)
@@ -857,8 +857,8 @@ namespace com.renvonix.design.app.sketchXYZ
                             if (this.info.pickedObject is com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive) 
                             {
                                 com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive blockPrimitive = (com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive)this.info.pickedObject;
-                                com.renvonix.geometry.CircularFigureUV circularFigure = (com.renvonix.geometry.CircularFigureUV)((com.renvonix.engineering.IBlockComponent)blockPrimitive.primitive).getFigure();
-                                com.renvonix.constraint.IReferencePointUV referenceCenter = ((com.renvonix.engineering.IPrimitive)blockPrimitive.primitive).findNearestReferencePoint(circularFigure.getCenter());
+                                com.renvonix.geometry.CircularFigureUV circularFigure = (com.renvonix.geometry.CircularFigureUV)blockPrimitive.primitive.getFigure();
+                                com.renvonix.constraint.IReferencePointUV referenceCenter = blockPrimitive.primitive.findNearestReferencePoint(circularFigure.getCenter());
                                 leftInfo = new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.PickInfo(this.plugin, this.info.pickedPoint, new com.renvonix.design.client.sketchXYZ.SketchBlockPoint(blockPrimitive.sketch, referenceCenter));
                             }
                             else
@@ -868,8 +868,8 @@ namespace com.renvonix.design.app.sketchXYZ
                             if (next.pickedObject is com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive) 
                             {
                                 com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive blockPrimitive = (com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive)next.pickedObject;
-                                com.renvonix.geometry.CircularFigureUV circularFigure = (com.renvonix.geometry.CircularFigureUV)((com.renvonix.engineering.IBlockComponent)blockPrimitive.primitive).getFigure();
-                                com.renvonix.constraint.IReferencePointUV referenceCenter = ((com.renvonix.engineering.IPrimitive)blockPrimitive.primitive).findNearestReferencePoint(circularFigure.getCenter());
+                                com.renvonix.geometry.CircularFigureUV circularFigure = (com.renvonix.geometry.CircularFigureUV)blockPrimitive.primitive.getFigure();
+                                com.renvonix.constraint.IReferencePointUV referenceCenter = blockPrimitive.primitive.findNearestReferencePoint(circularFigure.getCenter());
                                 rightInfo = new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.PickInfo(this.plugin, next.pickedPoint, new com.renvonix.design.client.sketchXYZ.SketchBlockPoint(blockPrimitive.sketch, referenceCenter));
                             }
                             else
@@ -891,7 +891,7 @@ namespace com.renvonix.design.app.sketchXYZ
             public override com.renvonix.geometry.PlaneXYZ createDimensionPlane()
             {
                 // Circular dimensions lie in the circle's own base plane.
-                return ((com.renvonix.geometry.PlanarFigureXYZ)this.info.refCircle.getCircle()).getBasePlane();
+                return this.info.refCircle.getCircle().getBasePlane();
             } //createDimensionPlane
             
             public override bool isDrivingDimension(com.renvonix.engineering.DimensionXYZ currentDimension)
@@ -916,13 +916,13 @@ namespace com.renvonix.design.app.sketchXYZ
                 }
                 com.renvonix.geometry.PointXYZ center = this.info.refCircle.getCircleCenter();
                 double radius = this.info.refCircle.getCircleRadius();
-                com.renvonix.engineering.DimensionStyle dimensionStyle = ((com.renvonix.engineering.client.EngineeringContext)this.plugin.getContext()).getDefaultDimensionStyle();
+                com.renvonix.engineering.DimensionStyle dimensionStyle = this.plugin.getContext().getDefaultDimensionStyle();
                 com.renvonix.engineering.Tolerance tolerance = new com.renvonix.engineering.Tolerance(dimensionStyle, false);
                 com.renvonix.engineering.UnitOptions unitOptions = this.plugin.getContext().getUnitOptions();
                 com.renvonix.geometry.PlaneXYZ dimensionPlane = this.getDimensionPlane();
                 com.renvonix.geometry.PointUV point = dimensionPlane.mapXYZtoUV(center);
                 com.renvonix.geometry.PointUV textPoint_UV = dimensionPlane.mapXYZtoUV(textPoint);
-                com.renvonix.engineering.DimensionAnnotation annotation = new com.renvonix.engineering.DimensionAnnotation(dimensionStyle, unitOptions, this.plugin.getHeaderProperties(), new com.renvonix.engineering.Measurement(0.0, ((com.renvonix.engineering.client.EngineeringContext)this.plugin.getContext()).getDefaultRadialFormat(), tolerance), new com.renvonix.utils.TextBundle(dimensionStyle.dimTextFont));
+                com.renvonix.engineering.DimensionAnnotation annotation = new com.renvonix.engineering.DimensionAnnotation(dimensionStyle, unitOptions, this.plugin.getHeaderProperties(), new com.renvonix.engineering.Measurement(0.0, this.plugin.getContext().getDefaultRadialFormat(), tolerance), new com.renvonix.utils.TextBundle(dimensionStyle.dimTextFont));
                 com.renvonix.engineering.CircularDimensionUV circularDimension;
                 // Radial wins over linear. The circular diametric form is used only when neither
                 // flag is set.
@@ -948,7 +948,7 @@ namespace com.renvonix.design.app.sketchXYZ
                     annotation_UV.setDualDimToPrimaryDimPosition(unitOptions.getDefaultDualPlacement());
                 }
                 primaryMeasurement.setTolerance(new com.renvonix.engineering.Tolerance(dimensionStyle, false));
-                return new com.renvonix.engineering.CircularDimensionXYZ(circularDimension, this.info.refCircle, this.info.refCenter, (com.renvonix.parametrics.IParameter)null);
+                return new com.renvonix.engineering.CircularDimensionXYZ(circularDimension, this.info.refCircle, this.info.refCenter, null);
             } //setupDimension
             
             public override com.renvonix.engineering.DimensionXYZ updateDimension(com.renvonix.engineering.DimensionXYZ currentDimension, com.renvonix.geometry.PointXYZ textPoint)
@@ -956,7 +956,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 bool onLeft = true;
                 com.renvonix.engineering.CircularDimensionUV circularDimension = (com.renvonix.engineering.CircularDimensionUV)currentDimension.getDimension();
                 int diametricOption = circularDimension.getDiametricOption();
-                com.renvonix.geometry.AngleUV dimLineAngle = this.getDimensionLineAngle(((com.renvonix.geometry.IPointProducerUV)circularDimension.getCenterHolder()).getPoint(), circularDimension.getTextPoint());
+                com.renvonix.geometry.AngleUV dimLineAngle = this.getDimensionLineAngle(circularDimension.getCenterHolder().getPoint(), circularDimension.getTextPoint());
                 if (this.forceRadial || this.info.figure is com.renvonix.geometry.CircularArcXYZ) 
                 {
                     // onLeft is always true, so this reduces to "arc == !shifting". Arcs preview
@@ -1046,7 +1046,7 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public bool displayLinearDiametricMode(com.renvonix.engineering.CircularDimensionUV circularDimension)
             {
-                com.renvonix.engineering.DimensionStyle dimensionStyle = ((com.renvonix.engineering.client.EngineeringContext)this.plugin.getListener().getContext()).getDefaultDimensionStyle();
+                com.renvonix.engineering.DimensionStyle dimensionStyle = this.plugin.getListener().getContext().getDefaultDimensionStyle();
                 // Style options 1 and 2 fix the mode regardless of the cursor. Any other value
                 // falls through to the distance test.
                 int dimensionOption = dimensionStyle.diametricDimensionOption;
@@ -1065,7 +1065,7 @@ namespace com.renvonix.design.app.sketchXYZ
                     // radius plus eight arrowhead lengths. Example: radius 10 and arrowhead length
                     // 2 give max(15, 26) = 26, so the text must be more than 26 from the center.
                     double maxDistanceToAllowLinearMode = java.lang.Math.max(1.5 * circularDimension.getRadius(), circularDimension.getRadius() + 8.0 * circularDimension.getFirstArrowHead().getLength());
-                    answer = circularDimension.getTextPoint().distance(((com.renvonix.geometry.IPointProducerUV)circularDimension.getCenterHolder()).getPoint()) > maxDistanceToAllowLinearMode;
+                    answer = circularDimension.getTextPoint().distance(circularDimension.getCenterHolder().getPoint()) > maxDistanceToAllowLinearMode;
                 }
                 return answer;
             } //displayLinearDiametricMode
@@ -1097,12 +1097,12 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public virtual void checkOrientation(com.renvonix.geometry.PointXYZ firstPoint, com.renvonix.geometry.PointXYZ secondPoint, com.renvonix.geometry.PointXYZ targetPoint)
             {
-                this.setOrientation(false, false, (com.renvonix.geometry.AxisXYZ)null);
+                this.setOrientation(false, false, null);
             } //checkOrientation
             
             public virtual com.renvonix.engineering.DimensionAnnotation createDimensionAnnotation(com.renvonix.engineering.Measurement dimensionMeasurement, com.renvonix.utils.TextBundle textBundle)
             {
-                com.renvonix.engineering.DimensionStyle dimensionStyle = ((com.renvonix.engineering.client.EngineeringContext)this.plugin.getListener().getContext()).getDefaultDimensionStyle();
+                com.renvonix.engineering.DimensionStyle dimensionStyle = this.plugin.getListener().getContext().getDefaultDimensionStyle();
                 com.renvonix.engineering.UnitOptions unitOptions = this.plugin.getListener().getContext().getUnitOptions();
                 return new com.renvonix.engineering.DimensionAnnotation(dimensionStyle, unitOptions, this.plugin.getHeaderProperties(), dimensionMeasurement, textBundle);
             } //createDimensionAnnotation
@@ -1161,7 +1161,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 {
                     this.secondAnchor = null;
                 }
-                return ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.plugin.getSession()).newCartesianDimension((com.renvonix.engineering.LinearDimensionXYZ)currentDimension, firstFigure, secondFigure, this.firstAnchor, this.secondAnchor, isDriving);
+                return this.plugin.getSession().newCartesianDimension((com.renvonix.engineering.LinearDimensionXYZ)currentDimension, firstFigure, secondFigure, this.firstAnchor, this.secondAnchor, isDriving);
             } //newDimension
             
             public void setOrientation(bool isHorizontal, bool isVertical, com.renvonix.geometry.AxisXYZ parallelAxis)
@@ -1178,8 +1178,8 @@ namespace com.renvonix.design.app.sketchXYZ
                     return null;
                 }
                 this.setupAnchors(textPoint);
-                com.renvonix.engineering.DimensionStyle dimensionStyle = ((com.renvonix.engineering.client.EngineeringContext)this.plugin.getContext()).getDefaultDimensionStyle();
-                com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(0.0, ((com.renvonix.engineering.client.EngineeringContext)this.plugin.getContext()).getDefaultDistanceFormat());
+                com.renvonix.engineering.DimensionStyle dimensionStyle = this.plugin.getContext().getDefaultDimensionStyle();
+                com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(0.0, this.plugin.getContext().getDefaultDistanceFormat());
                 com.renvonix.engineering.DimensionAnnotation dimensionAnnotation = this.createDimensionAnnotation(measurement, new com.renvonix.utils.TextBundle(dimensionStyle.dimTextFont));
                 com.renvonix.geometry.PlaneXYZ dimensionPlane = this.getDimensionPlane();
                 com.renvonix.geometry.PointUV firstPoint_UV = dimensionPlane.mapXYZtoUV(this.firstPoint);
@@ -1196,7 +1196,7 @@ namespace com.renvonix.design.app.sketchXYZ
                     dimensionAnnotation.setDualDimToPrimaryDimPosition(unitOptions.getDefaultDualPlacement());
                 }
                 measurement.setTolerance(new com.renvonix.engineering.Tolerance(dimensionStyle, false));
-                return new com.renvonix.engineering.LinearDimensionXYZ(linearDimension_UV, dimensionPlane, this.getDimensionAxisSource(), this.makeParallel(), (com.renvonix.parametrics.IParameter)null);
+                return new com.renvonix.engineering.LinearDimensionXYZ(linearDimension_UV, dimensionPlane, this.getDimensionAxisSource(), this.makeParallel(), null);
             } //setupDimension
             
             public sealed override com.renvonix.engineering.DimensionXYZ updateDimension(com.renvonix.engineering.DimensionXYZ currentDimension, com.renvonix.geometry.PointXYZ textPoint)
@@ -1544,8 +1544,8 @@ namespace com.renvonix.design.app.sketchXYZ
                         if (next.pickedObject is com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive) 
                         {
                             com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive blockPrimitive = (com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive)next.pickedObject;
-                            com.renvonix.geometry.CircularFigureUV circularFigure = (com.renvonix.geometry.CircularFigureUV)((com.renvonix.engineering.IBlockComponent)blockPrimitive.primitive).getFigure();
-                            com.renvonix.constraint.IReferencePointUV referenceCenter = ((com.renvonix.engineering.IPrimitive)blockPrimitive.primitive).findNearestReferencePoint(circularFigure.getCenter());
+                            com.renvonix.geometry.CircularFigureUV circularFigure = (com.renvonix.geometry.CircularFigureUV)blockPrimitive.primitive.getFigure();
+                            com.renvonix.constraint.IReferencePointUV referenceCenter = blockPrimitive.primitive.findNearestReferencePoint(circularFigure.getCenter());
                             return new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.ParallelContext(this.plugin, this.info, new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.PickInfo(this.plugin, next.pickedPoint, new com.renvonix.design.client.sketchXYZ.SketchBlockPoint(blockPrimitive.sketch, referenceCenter)));
                         }
                         return new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.ParallelContext(this.plugin, this.info, new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.PickInfo(this.plugin, next.pickedPoint, next.refCenter));
@@ -1571,7 +1571,7 @@ namespace com.renvonix.design.app.sketchXYZ
             public sealed override com.renvonix.constraint.IReferenceFigureXYZ getFirstFigure()
             {
                 // The two end anchors also act as the constrained figures.
-                return this.getFirstAnchor((com.renvonix.geometry.PointXYZ)null);
+                return this.getFirstAnchor(null);
             } //getFirstFigure
             
             public override com.renvonix.constraint.IReferencePointXYZ getSecondAnchor(com.renvonix.geometry.PointXYZ targetPoint)
@@ -1582,7 +1582,7 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public sealed override com.renvonix.constraint.IReferenceFigureXYZ getSecondFigure()
             {
-                return this.getSecondAnchor((com.renvonix.geometry.PointXYZ)null);
+                return this.getSecondAnchor(null);
             } //getSecondFigure
             
             public override bool isValid()
@@ -1626,8 +1626,8 @@ namespace com.renvonix.design.app.sketchXYZ
                         if (next.pickedObject is com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive) 
                         {
                             com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive blockPrimitive = (com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive)next.pickedObject;
-                            com.renvonix.geometry.CircularFigureUV circularFigure = (com.renvonix.geometry.CircularFigureUV)((com.renvonix.engineering.IBlockComponent)blockPrimitive.primitive).getFigure();
-                            com.renvonix.constraint.IReferencePointUV referenceCenter = ((com.renvonix.engineering.IPrimitive)blockPrimitive.primitive).findNearestReferencePoint(circularFigure.getCenter());
+                            com.renvonix.geometry.CircularFigureUV circularFigure = (com.renvonix.geometry.CircularFigureUV)blockPrimitive.primitive.getFigure();
+                            com.renvonix.constraint.IReferencePointUV referenceCenter = blockPrimitive.primitive.findNearestReferencePoint(circularFigure.getCenter());
                             return new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.ParallelContext(this.plugin, this.info, new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.PickInfo(this.plugin, next.pickedPoint, new com.renvonix.design.client.sketchXYZ.SketchBlockPoint(blockPrimitive.sketch, referenceCenter)));
                         }
                         return new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.ParallelContext(this.plugin, this.info, new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.PickInfo(this.plugin, next.pickedPoint, next.refCenter));
@@ -1696,8 +1696,8 @@ namespace com.renvonix.design.app.sketchXYZ
                     else if (next.pickedObject is com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive) 
                     {
                         com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive blockPrimitive = (com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive)next.pickedObject;
-                        com.renvonix.geometry.CircularFigureUV circularFigure = (com.renvonix.geometry.CircularFigureUV)((com.renvonix.engineering.IBlockComponent)blockPrimitive.primitive).getFigure();
-                        com.renvonix.constraint.IReferencePointUV referenceCenter = ((com.renvonix.engineering.IPrimitive)blockPrimitive.primitive).findNearestReferencePoint(circularFigure.getCenter());
+                        com.renvonix.geometry.CircularFigureUV circularFigure = (com.renvonix.geometry.CircularFigureUV)blockPrimitive.primitive.getFigure();
+                        com.renvonix.constraint.IReferencePointUV referenceCenter = blockPrimitive.primitive.findNearestReferencePoint(circularFigure.getCenter());
                         // Points taken from blocks become block points, as in the circular
                         // transition.
                         return new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.PointPointContext(this.plugin, this.info, new com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.PickInfo(this.plugin, next.pickedPoint, new com.renvonix.design.client.sketchXYZ.SketchBlockPoint(blockPrimitive.sketch, referenceCenter)));

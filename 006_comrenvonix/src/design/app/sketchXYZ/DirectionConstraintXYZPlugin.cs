@@ -39,7 +39,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			com.fenvovio.jgl.Sequence entities = getEntities();
 			// An empty selection can never be applied, so the loop below only runs over one or
 			// more entities.
-			bool hasEntities = (((com.fenvovio.jgl.Container) entities).size() > 0?1:0) != 0;
+			bool hasEntities = (entities.size() > 0?1:0) != 0;
 			bool result;
 			if (!hasEntities)
 			{
@@ -50,7 +50,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				bool allLines = true;
 				// Every selected entity must be a primitive of a LineXYZ figure; the first one
 				// that is not makes the whole selection unappliable.
-				for (com.fenvovio.jgl.ForwardIterator forwardIterator = ((com.fenvovio.jgl.Container) entities).start(); !((com.fenvovio.jgl.InputIterator) forwardIterator).atEnd(); )
+				for (com.fenvovio.jgl.ForwardIterator forwardIterator = entities.start(); !forwardIterator.atEnd(); )
 				{
 					System.Object entity = forwardIterator.nextElement();
 					if (!(entity is IFigurePrimitiveXYZ))

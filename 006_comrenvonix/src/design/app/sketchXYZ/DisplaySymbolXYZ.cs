@@ -109,7 +109,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					// the child before the child's transform is set.
 					//
 					frame.updateVisualPlacement(child);
-					child.setTransform(com.renvonix.geometry.TransformXYZ.newTranslation((PointXYZ) origin));
+					child.setTransform(com.renvonix.geometry.TransformXYZ.newTranslation(origin));
 					
 					// Create billboarded mesh of the sprite
 					child.setZBufferOverride(true);

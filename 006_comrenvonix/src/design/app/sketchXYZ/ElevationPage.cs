@@ -41,7 +41,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			ElevationPage tempThis = this;
 			dialog = null;
 			this.owner = owner;
-			EngineeringContext context = ((com.renvonix.design.ui.DesignBrowser) owner).getEngineeringContext();
+			EngineeringContext context = owner.getEngineeringContext();
 			elevationEdit.setContext(context);
 			elevationKeyUpEdit.setContext(context);
 			tempThis.initForm();
@@ -55,7 +55,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			base.dispose();
 			// The owner gets focus back once the box closes.
 			sketchXYZListener = null;
-			((com.ms.wfc.ui.Control) owner).focus();
+            owner.focus();
 		}
 		
 		public virtual void  showPage()
@@ -67,10 +67,10 @@ namespace com.renvonix.design.app.sketchXYZ
 			tempThis.reInitializeState();
 			
 			owner.getViewer().getAlerter().addObserver(this);
-			((Alerter) com.renvonix.client.ClientContext.getSingleton().getUserProfile()).addObserver(this);
+            com.renvonix.client.ClientContext.getSingleton().getUserProfile().addObserver(this);
 			com.renvonix.utils.Profile p = (com.renvonix.utils.Profile) com.renvonix.client.ClientContext.getSingleton().getUserProfile().getValue(com.renvonix.client.IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
-			((Alerter) p).addObserver(this);
-			setOwner((Form) owner);
+            p.addObserver(this);
+			setOwner(owner);
 			if (owner != null)
 			{
 				com.ms.wfc.ui.Control contents = owner.getContents();
@@ -148,7 +148,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				// Other keys copy the raw text into the hidden edit and commit it there, so every
 				// keystroke updates the elevation live.
-				System.String elevation = ((com.renvonix.engineering.ui.MeasurementEdit) elevationEdit).getText();
+				System.String elevation = elevationEdit.getText();
 				elevationKeyUpEdit.setValue(elevation);
 				elevationKeyUpEdit.commitCurrentValue();
 				double elev = elevationKeyUpEdit.getDoubleValue();
@@ -169,9 +169,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			// there will be a null pointer exception
 			// we call deleteObserver to make sure that they don't
 			owner.getViewer().getAlerter().deleteObserver(this);
-			((Alerter) com.renvonix.client.ClientContext.getSingleton().getUserProfile()).deleteObserver(this);
+            com.renvonix.client.ClientContext.getSingleton().getUserProfile().deleteObserver(this);
 			com.renvonix.utils.Profile p = (com.renvonix.utils.Profile) com.renvonix.client.ClientContext.getSingleton().getUserProfile().getValue(com.renvonix.client.IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
-			((Alerter) p).deleteObserver(this);
+            p.deleteObserver(this);
 			if (tempThis.getSketchXYZListener() != null)
 			{
 				tempThis.getSketchXYZListener().getPositionAlerter().deleteObserver(this);

@@ -14,7 +14,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		private IPrimitiveXYZ primitive;
 		private IRemoteNameProducer owner;
 
-		public IPrimitiveXYZFrameAdapter(GeometryCanvas canvas, IPrimitiveXYZ primitive) : base(canvas, (object)primitive, null)
+		public IPrimitiveXYZFrameAdapter(GeometryCanvas canvas, IPrimitiveXYZ primitive) : base(canvas, primitive, null)
 		{
 			this.primitive = primitive;
 		}
@@ -39,9 +39,9 @@ namespace com.renvonix.design.app.sketchXYZ
 				
 				// A driven figure gets no mesh unless it is a node, so driven points are still
 				// drawn.
-				if (!iFigurePrimitive.isDriven() || ((IFigurePrimitiveXYZ)iFigurePrimitive).getFigure() is com.renvonix.geometry.NodeXYZ)
+				if (!iFigurePrimitive.isDriven() || iFigurePrimitive.getFigure() is com.renvonix.geometry.NodeXYZ)
 				{
-					var fig = ((ISketchXYZComponent)primitive).getFigure();
+					var fig = primitive.getFigure();
 					if (fig != null)
 					{
 						newWireMesh(fig, true);
@@ -58,7 +58,7 @@ namespace com.renvonix.design.app.sketchXYZ
 							{
 								// The constraint display setting is reread on each update, so
 								// toggling it adds or removes symbols on the next refresh.
-								if (((com.renvonix.engineering.client.EngineeringContext)listener.getContext()).getShowConstraints())
+								if (listener.getContext().getShowConstraints())
 								{
 									var builder = listener.getConstraintSymbolFrameBuilder();
 									builder.generateSymbols(this, primitive);

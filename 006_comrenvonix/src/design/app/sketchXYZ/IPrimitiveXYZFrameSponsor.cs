@@ -21,7 +21,7 @@ namespace com.renvonix.design.app.sketchXYZ
         public override object newInstance(object source)
         {
             object frameAdapter;
-            frameAdapter = ((object)new IPrimitiveXYZFrameAdapter(this.canvas, (IPrimitiveXYZ)source));
+            frameAdapter = new IPrimitiveXYZFrameAdapter(this.canvas, (IPrimitiveXYZ)source);
             ((FrameAdapter)frameAdapter).setPenWidth(this.penWidth);
             return frameAdapter;
         }

@@ -64,7 +64,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			ForwardIterator forwardIterator = inferences.start();
 			while (!forwardIterator.atEnd())
 			{
-				SketchXYZInference sketchXYZInference = (SketchXYZInference)((Enumeration)forwardIterator).nextElement();
+				SketchXYZInference sketchXYZInference = (SketchXYZInference)forwardIterator.nextElement();
 				IFigurePrimitiveXYZ sourcePrimitive = sketchXYZInference.getSourcePrimitive();
 				bool noSourcePrimitive = sourcePrimitive == null;
 				if (noSourcePrimitive)
@@ -97,7 +97,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					ForwardIterator forwardIterator2 = imageIds.start();
 					while (!forwardIterator2.atEnd())
 					{
-						java.lang.Integer @integer = (java.lang.Integer)((Enumeration)forwardIterator2).nextElement();
+						java.lang.Integer @integer = (java.lang.Integer)forwardIterator2.nextElement();
 						// Icons are paired with free positions in order. Any icons beyond the
 						// available positions are left out: with 3 icons and 2 positions, only the
 						// first two are shown.

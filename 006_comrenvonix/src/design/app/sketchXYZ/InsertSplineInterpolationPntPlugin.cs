@@ -25,12 +25,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			// Base initialization runs first so getContext() is available before the filter is
 			// registered.
 			base.initialize(listener);
-			((com.renvonix.engineering.client.EngineeringContext)getContext()).addSelectionFilterCallback(selectionFilterCallback);
+            getContext().addSelectionFilterCallback(selectionFilterCallback);
 		}
 
 		public override void terminate()
 		{
-			((com.renvonix.engineering.client.EngineeringContext)getContext()).removeSelectionFilterCallback(selectionFilterCallback);
+            getContext().removeSelectionFilterCallback(selectionFilterCallback);
 			// The filter is removed before base teardown, while the context is still reachable, so
 			// it does not outlive the plugin.
 			base.terminate();
@@ -47,7 +47,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual bool execute(object candidate)
 			{
 				int c;
-				if ((!((candidate) is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)) || (!(((com.renvonix.design.sketchXYZ.ISketchXYZComponent)((com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)candidate)).getFigure() is com.renvonix.geometry.BSplineCurveXYZ)))
+				if ((!((candidate) is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)) || (!(((com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)candidate).getFigure() is com.renvonix.geometry.BSplineCurveXYZ)))
 				{
 					c = 0;
 				}

@@ -252,7 +252,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				com.fenvovio.jgl.Array pointsCopy = new com.fenvovio.jgl.Array();
 				com.fenvovio.jgl.algorithms.Copying.copy(interpolationPoints, pointsCopy);
 
-				getSession().newBSplinePrimitive(spline, interpolationPoints, isDisplay(), false, new com.renvonix.engineering.EntityHeaderProperties(getContext().getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null));
+				getSession().newBSplinePrimitive(spline, interpolationPoints, isDisplay(), false, new com.renvonix.engineering.EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
 			}
 
 			// The transaction is closed and state reset even when no spline exists, so Escape with

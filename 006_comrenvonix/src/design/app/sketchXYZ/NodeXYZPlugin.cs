@@ -99,7 +99,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		private void submitNode()
 		{
-			((ISketchXYZSessionReplicated)this.getSession()).newNodePrimitive(refNode, true, false, true);
+            this.getSession().newNodePrimitive(refNode, true, false, true);
 			this.closeChangeTransaction();
 			this.getListener().clearPreview();
 			this.reInitialize();

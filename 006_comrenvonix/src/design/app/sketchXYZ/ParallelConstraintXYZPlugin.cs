@@ -112,13 +112,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				result = false;
 			}
-			else if (entity is FaceInstance && (((IGeometrySource)((FaceInstance)entity).getFace()).isConical() || ((FaceInstance)entity).getFace().isCylindrical() || ((IGeometrySource)((FaceInstance)entity).getFace()).isSpherical()))
+			else if (entity is FaceInstance && (((FaceInstance)entity).getFace().isConical() || ((FaceInstance)entity).getFace().isCylindrical() || ((FaceInstance)entity).getFace().isSpherical()))
 			{
 				result = false;
 			}
 			else if (entity is SketchBlockPrimitive)
 			{
-				FigureUV figure2 = ((IBlockComponent)((SketchBlockPrimitive)entity).primitive).getFigure();
+				FigureUV figure2 = ((SketchBlockPrimitive)entity).primitive.getFigure();
 				if (figure2 is CircularArcUV || figure2 is BSplineCurveUV || figure2.isClosed())
 				{
 					result = false;

@@ -90,12 +90,12 @@ namespace com.renvonix.design.app.sketchXYZ
 				ForwardIterator forwardIterator = sequence.start();
 				while (!forwardIterator.atEnd())
 				{
-					IReferencePointXYZ referencePoint = (IReferencePointXYZ)((java.util.Enumeration)forwardIterator).nextElement();
-					Sequence primitivesRelatedTo = this.getSession().findPrimitivesRelatedTo((IReferenceFigureXYZ)referencePoint);
+					IReferencePointXYZ referencePoint = (IReferencePointXYZ)forwardIterator.nextElement();
+					Sequence primitivesRelatedTo = this.getSession().findPrimitivesRelatedTo(referencePoint);
 					ForwardIterator forwardIterator2 = primitivesRelatedTo.start();
 					while (!forwardIterator2.atEnd())
 					{
-						IFigurePrimitiveXYZ iFigurePrimitiveXYZ = (IFigurePrimitiveXYZ)((java.util.Enumeration)forwardIterator2).nextElement();
+						IFigurePrimitiveXYZ iFigurePrimitiveXYZ = (IFigurePrimitiveXYZ)forwardIterator2.nextElement();
 						if (iFigurePrimitiveXYZ.getFigure() is BSplineCurveXYZ)
 						{
 							result = iFigurePrimitiveXYZ;
@@ -113,7 +113,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// Replaces the selection connector for reference points so that picks are routed
 			// through getSubstituteSelection while this tool is active.
 			base.initialize(listener, "ACTION_PerpendicularBlockConstraintsPlugin");
-			((EngineeringContext)this.getContext()).registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointXYZ)), new PerpendicularConstraintXYZPlugin.ReferencePointSelectionConnector(this, ((EngineeringContext)this.getContext()).getCurrentSelection(), false));
+            this.getContext().registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointXYZ)), new PerpendicularConstraintXYZPlugin.ReferencePointSelectionConnector(this, this.getContext().getCurrentSelection(), false));
 		}
 
 		public override void initHints()
@@ -142,13 +142,13 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				result = false;
 			}
-			else if (entity is FaceInstance && (((IGeometrySource)((FaceInstance)entity).getFace()).isConical() || ((FaceInstance)entity).getFace().isCylindrical() || ((IGeometrySource)((FaceInstance)entity).getFace()).isSpherical()))
+			else if (entity is FaceInstance && (((FaceInstance)entity).getFace().isConical() || ((FaceInstance)entity).getFace().isCylindrical() || ((FaceInstance)entity).getFace().isSpherical()))
 			{
 				result = false;
 			}
 			else if (entity is SketchBlockPrimitive)
 			{
-				FigureUV figure2 = ((IBlockComponent)((SketchBlockPrimitive)entity).primitive).getFigure();
+				FigureUV figure2 = ((SketchBlockPrimitive)entity).primitive.getFigure();
 				if (figure2 is CircularArcUV || figure2 is BSplineCurveUV || figure2.isClosed())
 				{
 					result = false;
@@ -188,7 +188,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public override void terminate()
 		{
-			((EngineeringContext)this.getContext()).registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointXYZ)), new SelectionConnector(((EngineeringContext)this.getContext()).getCurrentSelection(), false));
+            this.getContext().registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointXYZ)), new SelectionConnector(this.getContext().getCurrentSelection(), false));
 			base.terminate();
 		}
 

@@ -355,7 +355,7 @@ namespace com.renvonix.design.app.sketchXYZ
             // null target with no active listener would fail here.
             if (this.relativeRadioButton.getChecked())
             {
-                if ((object)targetPoint == null)
+                if (targetPoint == null)
                 {
                     SketchXYZListener listener = this.getSketchXYZListener();
                     this.relativePointXYZ = listener.getContext().ccsToWorld().invert().transform(listener.getLastPoint());

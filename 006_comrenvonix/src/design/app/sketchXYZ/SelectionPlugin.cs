@@ -63,7 +63,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					}
 					else
 					{
-						Sequence related = (Sequence) this.owner.getSession().findPrimitivesRelatedTo(this.owner.dragRefFigure);
+						Sequence related = this.owner.getSession().findPrimitivesRelatedTo(this.owner.dragRefFigure);
 						// XOR with true inverts contains(): related primitives are rejected and
 						// everything else is accepted.
 						accepted = related.contains(candidate) ^ invert;
@@ -265,7 +265,7 @@ namespace com.renvonix.design.app.sketchXYZ
 						{
 							// For B-spline curves the relation also gets the target location as a
 							// (curve, point) pair.
-							auxArgs.add((object) new Pair(candidateRefFigure, candidatePoint.getPoint()));
+							auxArgs.add(new Pair(candidateRefFigure, candidatePoint.getPoint()));
 						}
 						if (!session.addSketchRelations(64, relationFigures, auxArgs, false, coincident))
 						{
@@ -382,7 +382,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				else if (this.isDraggingLasso())
 				{
 					this.stopLassoDragging(currentX, currentY);
-					this.dragSelection = (Sequence) this.getContext().getSelectedPrimitives();
+					this.dragSelection = this.getContext().getSelectedPrimitives();
 				}
 				else
 				{
@@ -419,7 +419,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			else if (this.isDraggingLasso())
 			{
 				this.stopLassoDragging(currentX, currentY);
-				this.dragSelection = (Sequence) this.getContext().getSelectedPrimitives();
+				this.dragSelection = this.getContext().getSelectedPrimitives();
 			}
 			this.draggingObject = false;
 		}
@@ -511,9 +511,9 @@ namespace com.renvonix.design.app.sketchXYZ
 				Array files = new Array();
 
 				ForwardIterator objectIterator = objects.start();
-				while (((Enumeration) objectIterator).hasMoreElements())
+				while (objectIterator.hasMoreElements())
 				{
-					object candidate = ((Enumeration) objectIterator).nextElement();
+					object candidate = objectIterator.nextElement();
 					if (!this.getContext().canSelectObject(candidate))
 					{
 						continue;
@@ -562,7 +562,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			ForwardIterator iterator = dragPrimitives.start();
 			while (!iterator.atEnd())
 			{
-				IFigurePrimitiveXYZ primitive = (IFigurePrimitiveXYZ) ((InputIterator) iterator).get();
+				IFigurePrimitiveXYZ primitive = (IFigurePrimitiveXYZ)iterator.get();
 				figure.addFigure(primitive.getFigure());
 				((InputIterator) iterator).advance();
 			}
@@ -588,7 +588,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				ForwardIterator contextIterator = contextSelection.start();
 				while (!contextIterator.atEnd())
 				{
-					object candidate = ((InputIterator) contextIterator).get();
+					object candidate = contextIterator.get();
 					if (candidate is IFigurePrimitiveXYZ || candidate is IReferencePointXYZ)
 					{
 						selection.add(candidate);
@@ -596,7 +596,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					contextIterator.advance();
 				}
 			}
-			this.dragSelection = selection.isEmpty() ? (Sequence) new Array() : (Sequence) ((Array) selection.MemberwiseClone());
+			this.dragSelection = selection.isEmpty() ? new Array() : (Array)selection.MemberwiseClone();
 			return this.dragSelection.isEmpty() ? false : found;
 		}
 		
@@ -623,7 +623,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					dimPrimitive = (IDimensionPrimitiveXYZ) rolloverObject;
 				}
-				else if (rolloverObject is IReferencePointXYZ && !((IReferenceFigureXYZ) ((IReferencePointXYZ) rolloverObject)).isFixed())
+				else if (rolloverObject is IReferencePointXYZ && !((IReferencePointXYZ)rolloverObject).isFixed())
 				{
 					this.dragRefFigure = (IReferencePointXYZ) rolloverObject;
 				}
@@ -706,7 +706,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 			if (this.dragRefFigure != null)
 			{
-				this.getSession().startReferenceFigureTransform(this.dragRefFigure, (PointXYZ) listener.getPointXYZ(currentX, currentY));
+				this.getSession().startReferenceFigureTransform(this.dragRefFigure, listener.getPointXYZ(currentX, currentY));
 			}
 			return true;
 		}
@@ -747,11 +747,11 @@ namespace com.renvonix.design.app.sketchXYZ
 				}
 				IReferenceFigureXYZ firstRef = (IReferenceFigureXYZ) constraint.getReferenceFigures().front();
 				IReferenceFigureXYZ secondRef = (IReferenceFigureXYZ) constraint.getReferenceFigures().back();
-				if (((object) dragRefPoint).Equals(firstRef) && secondRef is IReferencePointXYZ)
+				if (dragRefPoint.Equals(firstRef) && secondRef is IReferencePointXYZ)
 				{
 					removedPoints.add(secondRef);
 				}
-				else if (((object) dragRefPoint).Equals(secondRef) && firstRef is IReferencePointXYZ)
+				else if (dragRefPoint.Equals(secondRef) && firstRef is IReferencePointXYZ)
 				{
 					removedPoints.add(firstRef);
 				}
@@ -795,7 +795,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				PointXYZ endPoint = listener.getPointXYZ(currentX, currentY);
 				if (this.dragRefFigure != null)
 				{
-					this.getSession().updateReferenceFigureTransform((PointXYZ) endPoint);
+					this.getSession().updateReferenceFigureTransform(endPoint);
 				}
 				else if (!this.dragSelection.isEmpty() || this.previewFigure != null)
 				{

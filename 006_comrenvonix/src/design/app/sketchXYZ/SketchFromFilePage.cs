@@ -121,7 +121,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			// The page and the plugin both fetch this mediator from the listener context, so a
 			// change made here is seen by the plugin's observer.
-			mediator = (com.renvonix.design.client.sketchXYZ.SketchFromFileMediator) listener.getContext().getSketchFromFileMediator();
+			mediator = listener.getContext().getSketchFromFileMediator();
 
 			helper = new SketchFromFilePageHelper(this, this, mediator);
 
@@ -142,7 +142,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		private void onClickFromFile(System.Object source, com.ms.wfc.core.Event e)
 		{
-			com.renvonix.utils.MRUHelper mru = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User) com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
+			com.renvonix.utils.MRUHelper mru = new com.renvonix.utils.MRUHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
 			com.ms.wfc.ui.FileDialog dialog = new OpenFileDialog();
 			String initialDir = null;
 			initialDir = mru.getValueFromOthersKey("lastInsertNodeFromFile");

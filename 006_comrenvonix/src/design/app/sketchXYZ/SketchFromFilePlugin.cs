@@ -21,7 +21,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override void initialize(SketchXYZListener listener)
 		{
 			base.initialize(listener);
-			SketchFromFileMediator newMediator = (SketchFromFileMediator) listener.getContext().getSketchFromFileMediator();
+			SketchFromFileMediator newMediator = listener.getContext().getSketchFromFileMediator();
 			initializeMediatorObserver(newMediator);
 		}
 

@@ -315,7 +315,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				// The point is numbered through the keeper it shares with block figures, and this
 				// call advances that keeper's counter.
 				int figureID = figureIDKeeper.getID(point);
-				System.String pointString = System.String.Concat(new System.String[]{((System.String) ((INameProducer) sketch).getName()), (System.String)":", (System.String) LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(figureID))});
+				System.String pointString = System.String.Concat(new System.String[]{ sketch.getName(), ":", LString.getLocalizedString("DLG_BlockAdapterSponsorFactory_934", new java.lang.Integer(figureID)) });
 
 				return new TreeAdapter(selector, instance, pointString, -1, -1, true);
 			}
@@ -356,7 +356,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				FigureUV figure = primitive.getFigure();
 				// The sketch name and colon are joined before the null check below. The check
 				// therefore tests the joined string, not the type label on its own.
-				System.String figureString = System.String.Concat(new System.String[]{((System.String) ((INameProducer) sketch).getName()), (System.String)":", (System.String) figureUVLabelFactory.newPossibleInstance((Object) figure)});
+				System.String figureString = System.String.Concat(new System.String[]{ sketch.getName(), ":", (System.String) figureUVLabelFactory.newPossibleInstance(figure) });
 				// The number is taken from the figure, not from the adapter, so the count goes by
 				// figure type.
 				int figureID = figureIDKeeper.getID(figure);
@@ -405,7 +405,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				// group's counters.
 				SponsoredFactory factory = listener.isConstructionPrimitive(adapter)?referenceFigureXYZLabelFactory:figureXYZLabelFactory;
 				IDKeeper figureID = listener.isConstructionPrimitive(adapter)?referenceFigureIDKeeper:figureIDKeeper;
-				System.String figureString = (System.String) factory.newPossibleInstance((Object) figure);
+				System.String figureString = (System.String) factory.newPossibleInstance(figure);
 				// The number is drawn even when no type label was produced, so an unlabeled figure
 				// still takes up a number in its group.
 				int id = figureID.getID(figure);

@@ -18,13 +18,13 @@ public partial class SketchXYZCommandFactory
 			// XOR with true inverts the cached state, so execute toggles the property based on the
 			// value last read by isActive.
 			bool status = true;
-			((EngineeringContext) this._enclosing.getContext()).setSystemProperty("Show 3D Sketch Guide Lines", isPropertyShown^status);
+                this._enclosing.getContext().setSystemProperty("Show 3D Sketch Guide Lines", isPropertyShown^status);
 		}
 		public override bool isActive()
 {
 			// Caches the current property value for the toggle in execute. If isActive has not run
 			// since the property changed, execute works from a stale value.
-			return isPropertyShown = ((EngineeringContext) this._enclosing.getContext()).getShowStatus("Show 3D Sketch Guide Lines");
+			return isPropertyShown = this._enclosing.getContext().getShowStatus("Show 3D Sketch Guide Lines");
 		}
 		public ShowGuideLinesCommand(DesignEditor dummy0, DesignEditor _enclosing) : base(dummy0)
 {
@@ -42,11 +42,11 @@ public partial class SketchXYZCommandFactory
 			// Toggles the CCS glyph property with the same XOR and caching pattern as
 			// ShowGuideLinesCommand.
 			bool status = true;
-			((EngineeringContext) this._enclosing.getContext()).setSystemProperty("Show 3D Sketch CCS Glyph", isPropertyShown^status);
+                this._enclosing.getContext().setSystemProperty("Show 3D Sketch CCS Glyph", isPropertyShown^status);
 		}
 		public override bool isActive()
 {
-			return isPropertyShown = ((EngineeringContext) this._enclosing.getContext()).getShowStatus("Show 3D Sketch CCS Glyph");
+			return isPropertyShown = this._enclosing.getContext().getShowStatus("Show 3D Sketch CCS Glyph");
 		}
 		public ShowCcsGlyphCommand(DesignEditor dummy0, DesignEditor _enclosing) : base(dummy0)
 {

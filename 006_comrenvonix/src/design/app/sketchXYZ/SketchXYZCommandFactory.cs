@@ -24,7 +24,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				// Works on the rollover, the primitive currently under the cursor, not on the
 				// selection. If the rollover changed after the menu opened, execute quietly does
 				// nothing.
-				object rollover = ((com.renvonix.engineering.client.EngineeringContext)this.editor.getSketchXYZContext()).getRollover();
+				object rollover = this.editor.getSketchXYZContext().getRollover();
 				if (rollover is com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ)
 				{
 					this.editor.getSketchXYZListener().editDimension((com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ)rollover);
@@ -32,7 +32,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 			public override bool isAvailable()
 			{
-				object rollover = ((com.renvonix.engineering.client.EngineeringContext)this.editor.getSketchXYZContext()).getRollover();
+				object rollover = this.editor.getSketchXYZContext().getRollover();
 				int num;
 				// Only a driving dimension under the cursor enables this command. A driven
 				// dimension or any other rollover leaves it unavailable.

@@ -79,9 +79,9 @@ namespace com.renvonix.design.app.sketchXYZ
         {
             bool result = false;
             ForwardIterator forwardIterator = this.getInferences().start();
-            while (!((InputIterator)forwardIterator).atEnd())
+            while (!forwardIterator.atEnd())
             {
-                SketchXYZInference sketchXYZInference = (SketchXYZInference)((Enumeration)forwardIterator).nextElement();
+                SketchXYZInference sketchXYZInference = (SketchXYZInference)forwardIterator.nextElement();
                 // A snap point matches when it equals the pick point within worldThreshold. With a
                 // null inferences list the search stops at the first match; otherwise every match
                 // is collected.
@@ -199,7 +199,7 @@ namespace com.renvonix.design.app.sketchXYZ
                     PlaneXYZ zPlane = new PlaneXYZ(rootPoint, zAxis.direction);
                     // Distance times side gives a signed offset along the axis direction, so
                     // scaling the direction by it points from the plane toward the pick point.
-                    double zOffset = zPlane.distance(pickPoint) * (double)zPlane.side(pickPoint);
+                    double zOffset = zPlane.distance(pickPoint) * zPlane.side(pickPoint);
                     if (java.lang.Math.abs(zOffset) <= worldThreshold)
                     {
                         snapOffset = zAxis.direction.scale(zOffset);
@@ -209,7 +209,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 {
                     AxisXYZ xAxis = cCS.getXAxis();
                     PlaneXYZ xPlane = new PlaneXYZ(rootPoint, xAxis.direction);
-                    double xOffset = xPlane.distance(pickPoint) * (double)xPlane.side(pickPoint);
+                    double xOffset = xPlane.distance(pickPoint) * xPlane.side(pickPoint);
                     if (java.lang.Math.abs(xOffset) <= worldThreshold)
                     {
                         if (snapOffset == null)
@@ -229,7 +229,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 {
                     AxisXYZ yAxis = cCS.getYAxis();
                     PlaneXYZ yPlane = new PlaneXYZ(rootPoint, yAxis.direction);
-                    double yOffset = yPlane.distance(pickPoint) * (double)yPlane.side(pickPoint);
+                    double yOffset = yPlane.distance(pickPoint) * yPlane.side(pickPoint);
                     if (java.lang.Math.abs(yOffset) <= worldThreshold)
                     {
                         if (snapOffset == null)
@@ -272,9 +272,9 @@ namespace com.renvonix.design.app.sketchXYZ
             {
                 Sequence normalPrimitives = sketch.getNormalPrimitives();
                 ForwardIterator forwardIterator = normalPrimitives.start();
-                while (!((InputIterator)forwardIterator).atEnd())
+                while (!forwardIterator.atEnd())
                 {
-                    this.activeInferencePrimitives.add(((InputIterator)forwardIterator).get());
+                    this.activeInferencePrimitives.add(forwardIterator.get());
                     forwardIterator.advance();
                 }
             }

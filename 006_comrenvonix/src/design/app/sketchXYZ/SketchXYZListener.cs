@@ -80,7 +80,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			sceneViewer = designEditor.getActiveSceneViewer();
 			this.designEditor = designEditor;
 			this.context = context;
-			equationEditorMediator = new EquationEditorMediator((EngineeringContext) context, context.getMediatorContext());
+			equationEditorMediator = new EquationEditorMediator(context, context.getMediatorContext());
 			inferenceConsort = new SketchXYZInferenceConsort(this);
 			// The profile key passed here is the general options key, the same key ProfileObserver
 			// watches.
@@ -97,7 +97,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// same fallback is used in getCurrentCursor and useDesiredCursor.
 			Cursor cursor = (Cursor) LImage.getLocalizedImage(getCurrentCursorId() != null ? getCurrentCursorId() : "EDITSKETCH_CURSOR");
 			rolloverHelper.setDefaultCursor(cursor);
-			((Control) getActiveCanvas()).setCursor(cursor);
+            getActiveCanvas().setCursor(cursor);
 			// activate() ends in onActivate, which pushes the context, fetches the session and
 			// installs the default plugin.
 			activate();
@@ -149,7 +149,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			SketchXYZListener sketchXyzListener = this;
 			if (inferenceHotSpot != null)
 			{
-				((FigureOverlayAdapter) inferenceHotSpot).remove();
+                inferenceHotSpot.remove();
 				inferenceHotSpot = null;
 				sketchXyzListener.processAllSubScenes(new InvalidateCanvasFunction(this));
 			}
@@ -228,15 +228,15 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public virtual Container findObjectsAtLocation(int currentX, int currentY)
 		{
-			Sequence sequence = (Sequence) new Array();
+			Sequence sequence = new Array();
 			java.util.Enumeration enumeration = getSceneBuilderForCanvas(getLastCanvas()).findObjectsAtLocation(currentX, currentY).elements();
 			while (enumeration.hasMoreElements())
 			{
 				object current = enumeration.nextElement();
-				if (((EngineeringContext) context).canSelectObject(current))
+				if (context.canSelectObject(current))
 					sequence.add(current);
 			}
-			return (Container) sequence;
+			return sequence;
 		}
 
 		/// <summary>
@@ -248,7 +248,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		    while (!begin.atEnd())
 		    {
 		        object candidate = begin.nextElement();
-		        if (candidate is IDimensionPrimitiveXYZ && ((EngineeringContext)context).canSelectObject(candidate))
+		        if (candidate is IDimensionPrimitiveXYZ && context.canSelectObject(candidate))
 		            return (IDimensionPrimitiveXYZ) candidate;
 		    }
 			return null;
@@ -266,7 +266,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		    while (!begin.atEnd())
 		    {
 		        object candidate = begin.nextElement();
-		        if (candidate is IFigurePrimitiveXYZ && ((EngineeringContext)context).canSelectObject(candidate) && normalPrimitives.contains(candidate))
+		        if (candidate is IFigurePrimitiveXYZ && context.canSelectObject(candidate) && normalPrimitives.contains(candidate))
 		            return (IFigurePrimitiveXYZ) candidate;
 		    }
 			return null;
@@ -283,7 +283,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		    while (!begin.atEnd())
 		    {
 		        object candidate = begin.nextElement();
-		        if (candidate is IFigurePrimitiveXYZ && ((EngineeringContext)context).canSelectObject(candidate))
+		        if (candidate is IFigurePrimitiveXYZ && context.canSelectObject(candidate))
 		            return (IFigurePrimitiveXYZ) candidate;
 		    }
 		    return null;
@@ -295,14 +295,14 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public virtual Sequence findAnyPrimitives(Container objects, bool onlySelectables)
 		{
-			Sequence sequence = (Sequence) new Array();
+			Sequence sequence = new Array();
 			ForwardIterator begin = objects.start();
 		    while (!begin.atEnd())
 		    {
 		        object candidate = begin.nextElement();
 		        if (candidate is IFigurePrimitiveXYZ)
 		        {
-		            if (onlySelectables && !((EngineeringContext) context).canSelectObject(candidate))
+		            if (onlySelectables && !context.canSelectObject(candidate))
 		                continue;
 		            sequence.add(candidate);
 		        }
@@ -320,7 +320,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		    while (!begin.atEnd())
 		    {
 		        object candidate = begin.get();
-		        if (candidate is IReferencePointXYZ && ((EngineeringContext)context).canSelectObject(candidate))
+		        if (candidate is IReferencePointXYZ && context.canSelectObject(candidate))
 		        {
 		            getRolloverHelper().rolloverObject(candidate);
 		            return (IReferencePointXYZ) candidate;
@@ -344,12 +344,12 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		private IReferencePointXYZ findPrioritizedReferencePoint(Container objects)
 		{
-			Sequence sequence = (Sequence) new Array();
+			Sequence sequence = new Array();
 			ForwardIterator begin = objects.start();
 			while (!begin.atEnd())
 			{
 				object candidate = begin.get();
-				if (candidate is IReferencePointXYZ && ((EngineeringContext)context).canSelectObject(candidate))
+				if (candidate is IReferencePointXYZ && context.canSelectObject(candidate))
 					sequence.add(candidate);
 				begin.advance();
 			}
@@ -357,37 +357,37 @@ namespace com.renvonix.design.app.sketchXYZ
 				return null;
 			if (sequence.size() == 1)
 			{
-				getRolloverHelper().rolloverObject((object)sequence.front());
+				getRolloverHelper().rolloverObject(sequence.front());
 				return (IReferencePointXYZ) sequence.front();
 			}
-			ForwardIterator iterator = ((Container) sequence).start();
+			ForwardIterator iterator = sequence.start();
 		    while (!iterator.atEnd())
 		    {
 		        IReferencePointXYZ refPoint = (IReferencePointXYZ) iterator.get();
 		        // A primitive with a source is taken to be tied to existing geometry. That is the
 		        // preference rule used when points overlap.
-		        IFigurePrimitiveXYZ primitiveForPrimaryReferenceGeometry = session.findPrimitiveForPrimaryReferenceGeometry((IReferenceFigureXYZ) refPoint);
+		        IFigurePrimitiveXYZ primitiveForPrimaryReferenceGeometry = session.findPrimitiveForPrimaryReferenceGeometry(refPoint);
 		        if (primitiveForPrimaryReferenceGeometry != null && primitiveForPrimaryReferenceGeometry.getSource() != null)
 		        {
-		            getRolloverHelper().rolloverObject((object) refPoint);
+		            getRolloverHelper().rolloverObject(refPoint);
 		            return refPoint;
 		        }
 		        iterator.advance();
 		    }
-			getRolloverHelper().rolloverObject((object)sequence.front());
+			getRolloverHelper().rolloverObject(sequence.front());
 			return (IReferencePointXYZ) sequence.front();
 		}
 
 		public virtual Sequence findReferencePoints(Container objects, bool onlySelectables)
 		{
-			Sequence sequence = (Sequence) new Array();
+			Sequence sequence = new Array();
 			ForwardIterator begin = objects.start();
 			while (!begin.atEnd())
 			{
 				object candidate = begin.nextElement();
 				if (candidate is IReferencePointXYZ)
 				{
-					if (onlySelectables && !((EngineeringContext) context).canSelectObject(candidate))
+					if (onlySelectables && !context.canSelectObject(candidate))
 						continue;
 					sequence.add(candidate);
 				}
@@ -423,7 +423,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				IFigurePrimitiveXYZ pickedObject1 = (IFigurePrimitiveXYZ) primitives.at(0);
 				IFigurePrimitiveXYZ pickedObject2 = (IFigurePrimitiveXYZ) primitives.at(1);
-				if (!(((ISketchXYZComponent)pickedObject1).getFigure() is SplineXYZ) && !(((ISketchXYZComponent)pickedObject2).getFigure() is SplineXYZ))
+				if (!(pickedObject1.getFigure() is SplineXYZ) && !(pickedObject2.getFigure() is SplineXYZ))
 				{
 					intersectionPoint = sketchXyzListener.createIntersectionPoint(pickedObject1, pickedObject2, screenX, screenY, leaveConstrained);
 					if (intersectionPoint != null)
@@ -431,20 +431,20 @@ namespace com.renvonix.design.app.sketchXYZ
 				}
 				// If the intersection gives nothing, the first non-spline of the two becomes the
 				// target for a coincident point.
-				if (!(((ISketchXYZComponent)pickedObject1).getFigure() is SplineXYZ))
+				if (!(pickedObject1.getFigure() is SplineXYZ))
 				{
 					nearestToReferencePoint = pickedObject1;
 				}
 				else
 				{
-				    if (!(((ISketchXYZComponent)pickedObject2).getFigure() is SplineXYZ))
+				    if (!(pickedObject2.getFigure() is SplineXYZ))
 				        nearestToReferencePoint = pickedObject2;
 				}
 			}
 			else if (primitiveCount == 1)
 			{
 				nearestToReferencePoint = (IFigurePrimitiveXYZ) primitives.front();
-				if (((ISketchXYZComponent)nearestToReferencePoint).getFigure() is SplineXYZ)
+				if (nearestToReferencePoint.getFigure() is SplineXYZ)
 				    nearestToReferencePoint = null;
 			}
 			if (nearestToReferencePoint != null)
@@ -453,7 +453,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					// Creates a new point coincident with the target primitive at the cursor
 					// position, and switches the cursor to the nearest-point cursor.
-					intersectionPoint = ((ISketchXYZSessionReplicated)session).newCoincidentPoint(nearestToReferencePoint.getPrimaryReferenceFigure(), null, sketchXyzListener.getPointXYZ(screenX, screenY), leaveConstrained);
+					intersectionPoint = session.newCoincidentPoint(nearestToReferencePoint.getPrimaryReferenceFigure(), null, sketchXyzListener.getPointXYZ(screenX, screenY), leaveConstrained);
 					sketchXyzListener.setDesiredCursorId("NEAREST_CURSOR");
 				}
 				return intersectionPoint;
@@ -510,7 +510,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			Control parent;
 			// Walks up the control parents until a DesignEditor is found. This assumes the canvas
 			// is always hosted inside one.
-			for (parent = ((Control) activeCanvas).getParent(); !(parent is DesignEditor); parent = parent.getParent())
+			for (parent = activeCanvas.getParent(); !(parent is DesignEditor); parent = parent.getParent())
 			{
 			}
 			return (DesignEditor) parent;
@@ -841,7 +841,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			IReferencePointXYZ referencePointXyz = session.newReferencePoint(refPoint.getPoint());
 			Sequence sequence = new Array(1, refPoint);
 			sequence.add(referencePointXyz);
-			((ISketchXYZSessionReplicated)session).addSketchRelations(64, sequence, true);
+            session.addSketchRelations(64, sequence, true);
 			return referencePointXyz;
 		}
 
@@ -936,7 +936,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				PointXYZ sketchPoint = getContext().getTransform().invert().transform(pickedPoint);
 				// Model geometry is wrapped in a new sketch node at the picked point. The node's
 				// primary reference figure is the point returned.
-				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject((IMember) edgeInstance.getMember(), edgeInstance.getEdge(), sketchPoint, true, true, false, null, false);
+				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject(edgeInstance.getMember(), edgeInstance.getEdge(), sketchPoint, true, true, false, null, false);
 				return (IReferencePointXYZ) nodeForObject.getPrimaryReferenceFigure();
 			}
 			if (rolloverObject is VertexInstance)
@@ -944,7 +944,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				VertexInstance vertexInstance = (VertexInstance) rolloverObject;
 				PointXYZ pickedPoint = sceneBuilderForCanvas.getPickedPointForObject(rolloverObject);
 				PointXYZ sketchPoint = getContext().getTransform().invert().transform(pickedPoint);
-				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject((IMember) vertexInstance.getMember(), vertexInstance.getVertex(), sketchPoint, true, true, false, null, false);
+				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject(vertexInstance.getMember(), vertexInstance.getVertex(), sketchPoint, true, true, false, null, false);
 				return (IReferencePointXYZ) nodeForObject.getPrimaryReferenceFigure();
 			}
 			if (rolloverObject is PointInstance)
@@ -952,7 +952,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				PointInstance pointInstance = (PointInstance) rolloverObject;
 				PointXYZ pickedPoint = sceneBuilderForCanvas.getPickedPointForObject(rolloverObject);
 				PointXYZ sketchPoint = getContext().getTransform().invert().transform(pickedPoint);
-				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject((IMember) pointInstance.getMember(), pointInstance.getDesignPoint(), sketchPoint, true, true, false, null, false);
+				IFigurePrimitiveXYZ nodeForObject = session.newPrimitiveNodeForObject(pointInstance.getMember(), pointInstance.getDesignPoint(), sketchPoint, true, true, false, null, false);
 				return (IReferencePointXYZ) nodeForObject.getPrimaryReferenceFigure();
 			}
 			if (rolloverObject is SketchBlockPrimitive)
@@ -1001,12 +1001,12 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual object getContextRollover()
 		{
-			return ((EngineeringContext) context).getRollover();
+			return context.getRollover();
 		}
 
 		public virtual int getSelectionFilter()
 		{
-			return ((SceneViewer) sceneViewer).getSelectionFilter();
+			return sceneViewer.getSelectionFilter();
 		}
 
 		public virtual ISketchXYZSession getSession()
@@ -1120,20 +1120,20 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		public virtual void removeAlignmentVisuals()
 		{
-			java.util.Enumeration enumeration = ((Container) alignmentHintAdapters).elements();
+			java.util.Enumeration enumeration = alignmentHintAdapters.elements();
 			while (enumeration.hasMoreElements())
 			{
 				FigureOverlayAdapter overlayAdapter = (FigureOverlayAdapter) enumeration.nextElement();
 				overlayAdapter.remove();
 			}
-			((Container) alignmentHintAdapters).clear();
+            alignmentHintAdapters.clear();
 		}
 
 		[JavaFlags(17)]
 		public object rolloverLocation(int currentX, int currentY)
 		{
 			getRolloverHelper().rolloverLocation(currentX, currentY);
-			return ((EngineeringContext) context).getRollover();
+			return context.getRollover();
 		}
 
 		[JavaFlags(17)]
@@ -1242,7 +1242,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				if (newPlugin is StackedXYZPlugin)
 				{
 					// Saved before stacking so that stacking out can restore the parent's filter.
-					stackParentSelectionFilter = ((SceneViewer) sceneViewer).getSelectionFilter();
+					stackParentSelectionFilter = sceneViewer.getSelectionFilter();
 					((StackedXYZPlugin) newPlugin).setBasePlugin(activePlugin);
 				}
 				else
@@ -1494,7 +1494,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// rebuild. Unknown types leave abort unchanged.
 			if (@event is ObservationSummary)
 			{
-				ForwardIterator iterator = ((Container) ((ObservationSummary) @event).getAllNotes()).start();
+				ForwardIterator iterator = ((ObservationSummary)@event).getAllNotes().start();
 				bool abort = false;
 				while (iterator.hasMoreElements() && !abort)
 				{
@@ -1533,7 +1533,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// are updated, because the sub scene update expects them to exist.
 			sketchXyzListener.adaptObjects(normalPrimitives);
 			sketchXyzListener.adaptObjects(constructionPrimitives);
-			sketchXyzListener.adaptObjects((Container) session.getReferencePoints());
+			sketchXyzListener.adaptObjects(session.getReferencePoints());
 			sketchXyzListener.processAllSubScenes(new UpdateComponentsFunction(this, normalPrimitives, constructionPrimitives, displayed2Dsketches));
 			sketchXyzListener.clearInferenceHotSpot();
 			// The scene's arrow scale is used unless setArrowScaleFactor forced a value.
@@ -1584,7 +1584,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			SketchXYZListener sketchXyzListener = this;
 			// Constraint symbols are built only when the "Show Constraints" status is on.
-			if (!((EngineeringContext) getContext()).getShowStatus("Show Constraints"))
+			if (!getContext().getShowStatus("Show Constraints"))
 				return;
 			ISketchXYZ definition = context.getDefinition();
 			if (definition == null)
@@ -1644,7 +1644,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(17)]
 		public void updatePreview(DisplaySymbolXYZ symbol)
 		{
-			updatePreview((Sequence) new Array(1, symbol));
+			updatePreview(new Array(1, symbol));
 		}
 
 		[JavaFlags(17)]
@@ -1663,7 +1663,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(17)]
 		public void updateSelectionPreview(DisplaySymbolXYZ symbol)
 		{
-			updateSelectionPreview((Sequence) new Array(1, symbol));
+			updateSelectionPreview(new Array(1, symbol));
 		}
 
 		/// <summary>
@@ -1699,14 +1699,14 @@ namespace com.renvonix.design.app.sketchXYZ
 		    sketchXyzListener.removeAlignmentVisuals();
 		    if (hints != null)
 		    {
-		        java.util.Enumeration enumeration = ((Container) hints).elements();
+		        java.util.Enumeration enumeration = hints.elements();
 		        while (enumeration.hasMoreElements())
 		        {
 		            FigureXYZ screenHelper = sketchXyzListener.getScreenHelper((FigureXYZ)enumeration.nextElement());
 		            if (screenHelper != null)
 		            {
 		                FigureOverlayAdapter overlayAdapter = sketchXyzListener.getLastCanvas().newFigureOverlayForObject(screenHelper);
-		                ((Container)alignmentHintAdapters).add(overlayAdapter);
+                        alignmentHintAdapters.add(overlayAdapter);
 		            }
 		        }
 		    }
@@ -1846,7 +1846,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			SketchXYZListener sketchXyzListener = this;
 			// While collaborating, only the baton holder may double-click to edit.
-			if (((EngineeringContext) getContext()).isCollaborating() && !((EngineeringContext) getContext()).isBatonHolder())
+			if (getContext().isCollaborating() && !getContext().isBatonHolder())
 				return;
 			object rolloverObject = sketchXyzListener.rolloverLocation(currentX, currentY);
 			if (rolloverObject is IDimensionPrimitiveXYZ)
@@ -1876,11 +1876,11 @@ namespace com.renvonix.design.app.sketchXYZ
 				object rolloverObject = sketchXyzListener.rolloverLocation(currentX, currentY);
 				// Right-clicking an object that is not selected selects it alone before the menu
 				// opens. The method always reports the command as handled.
-				if (rolloverObject != null && !((EngineeringContext) context).isCurrentlySelected(rolloverObject))
+				if (rolloverObject != null && !context.isCurrentlySelected(rolloverObject))
 				{
 					sketchXyzListener.select(rolloverObject, true, sketchXyzListener.getPointXYZ(currentX, currentY));
 				}
-				((EngineeringContext) context).popupObject(rolloverObject, new PopupMenu.Context(getActiveCanvas(), new WFCPoint(currentX, currentY)));
+                context.popupObject(rolloverObject, new PopupMenu.Context(getActiveCanvas(), new WFCPoint(currentX, currentY)));
 			}
 			return true;
 		}
@@ -2021,7 +2021,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public override void onActivate()
 		{
 			SketchXYZListener sketchXyzListener = this;
-			previousSelectionFilter = ((SceneViewer) sceneViewer).getSelectionFilter();
+			previousSelectionFilter = sceneViewer.getSelectionFilter();
 			base.onActivate();
 			context.pushContextNow();
 			session = context.getSession();
@@ -2044,7 +2044,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			constraintSymbolFrameBuilder.activate();
 			inferenceConsort.activate();
 			context.addObserver(contextObserver);
-			MeasurementFormat defaultDistanceFormat = ((EngineeringContext) getContext()).getDefaultDistanceFormat();
+			MeasurementFormat defaultDistanceFormat = getContext().getDefaultDistanceFormat();
 			// The status bar shows distances with 2 decimals. updateSegmentFormat keeps this
 			// value.
 			defaultDistanceFormat.setTrailingPrecision(2);
@@ -2147,10 +2147,10 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual void processSelectionArea(ExtentXYZ selectArea)
 		{
 			bool flag = true;
-			Sequence sequence = (Sequence) new Array();
+			Sequence sequence = new Array();
 			// A new empty list is passed, so selectArea itself is not used. With Shift held, the
 			// second argument is false; otherwise it is true.
-			context.selectAll((Container)sequence, isShifting() ^ flag);
+			context.selectAll(sequence, isShifting() ^ flag);
 		}
 
 		[JavaFlags(4)]
@@ -2281,7 +2281,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		private void addEditors()
 		{
-			((EngineeringContext) context).registerEditingConnector(java.lang.Class.FromType(typeof(IDimensionPrimitiveXYZ)), new DimensionEditingConnector(this));
+            context.registerEditingConnector(java.lang.Class.FromType(typeof(IDimensionPrimitiveXYZ)), new DimensionEditingConnector(this));
 		}
 
 		private void clearCanvasText()
@@ -2316,11 +2316,11 @@ namespace com.renvonix.design.app.sketchXYZ
 		private Sequence getDimensionsWithUpdatedFormats(ISketchXYZ definition)
 		{
 			Sequence dimensions = definition.getDimensions();
-			ForwardIterator iterator = ((Container) dimensions).start();
+			ForwardIterator iterator = dimensions.start();
 			while (!iterator.atEnd())
 			{
 				IDimensionPrimitiveXYZ dimension = (IDimensionPrimitiveXYZ) iterator.nextElement();
-				((EngineeringContext) context).updateDimensionFormat(dimension.getDimension());
+                context.updateDimensionFormat(dimension.getDimension());
 			}
 			return dimensions;
 		}
@@ -2345,7 +2345,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// </summary>
 		private PointXYZ getProjectedPoint(int screenX, int screenY, IFigurePrimitiveXYZ coincidencePrimitive)
 		{
-			object rollover = ((EngineeringContext) context).getRollover();
+			object rollover = context.getRollover();
 			if (rollover is IPlaneProducerXYZ)
 			{
 				context.setWorkingPlane(((IPlaneProducerXYZ) rollover).getPlane());
@@ -2460,9 +2460,9 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					string className = popups[index].getName();
 					if (StringImpl.equals(className, "null"))
-						((EngineeringContext) context).registerPopupConnector(null, new PopupMenu.Connector(adapters));
+                        context.registerPopupConnector(null, new PopupMenu.Connector(adapters));
 					else
-						((EngineeringContext) context).registerPopupConnector(java.lang.Class.forName(className), new PopupMenu.Connector(adapters));
+                        context.registerPopupConnector(java.lang.Class.forName(className), new PopupMenu.Connector(adapters));
 				}
 				catch (java.lang.ClassNotFoundException)
 				{
@@ -2554,7 +2554,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				currentCursorId = desiredCursorId;
 				Cursor cursor = (Cursor) LImage.getLocalizedImage(getCurrentCursorId() != null ? getCurrentCursorId() : "EDITSKETCH_CURSOR");
 				rolloverHelper.setDefaultCursor(cursor);
-				((Control) getActiveCanvas()).setCursor(cursor);
+                getActiveCanvas().setCursor(cursor);
 			}
 		}
 
@@ -2662,7 +2662,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			[JavaFlags(0)]
 			public virtual void showCentered(WFCPoint centerPoint)
 			{
-				IBusyBodyContextObject busyBodyContext = ((com.renvonix.net.collaboration.IReplicatingSession) ((EngineeringContext) listener.context).getEngineeringSession()).getBusyBodyContext();
+				IBusyBodyContextObject busyBodyContext = listener.context.getEngineeringSession().getBusyBodyContext();
 				// Busy-body activity is disabled while the dialog is open and re-enabled in
 				// onDeactivate.
 				BusyBodyManager.disable(busyBodyContext);
@@ -2691,7 +2691,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			public override void onActivate(Event @event)
 			{
 				base.onActivate(@event);
-				((Control) edit).focus();
+                edit.focus();
 			}
 
 			[JavaFlags(4)]
@@ -2712,7 +2712,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					owner.focus();
 				close();
 				showError();
-				IBusyBodyContextObject busyBodyContext = ((com.renvonix.net.collaboration.IReplicatingSession) ((EngineeringContext) listener.context).getEngineeringSession()).getBusyBodyContext();
+				IBusyBodyContextObject busyBodyContext = listener.context.getEngineeringSession().getBusyBodyContext();
 				BusyBodyManager.enable(busyBodyContext);
 			}
 
@@ -2729,7 +2729,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				SketchXYZContext context = listener.getContext();
 				int num;
 				// mayEdit is true when not collaborating or when this user holds the baton.
-				if (((EngineeringContext) context).isCollaborating() && (!((EngineeringContext) context).isCollaborating() || !((EngineeringContext) context).isBatonHolder()))
+				if (context.isCollaborating() && (!context.isCollaborating() || !context.isBatonHolder()))
 					num = 0;
 				else
 					num = 1;
@@ -2862,7 +2862,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					if (window.listener.editingDimension == null)
 						return;
 					// editStatus 1 and 2 select the error messages shown in showError.
-					window.editStatus = ((ISketchXYZSessionReplicated) window.listener.getSession()).modifyDimensionValue(window.listener.editingDimension, value);
+					window.editStatus = window.listener.getSession().modifyDimensionValue(window.listener.editingDimension, value);
 				}
 
 				public DimensionEquationDecorator(DimensionEditWindow window, IEngineeringWorkspaceEditor editor, MeasurementEdit edit) : base(editor, edit)
@@ -2910,7 +2910,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					NameValuePair nameValuePair = (NameValuePair) argument;
 					if (StringImpl.endsWith(nameValuePair.getName(), "Show 3D Sketch CCS Glyph"))
 						listener.updateGrid();
-					if (StringImpl.equals(nameValuePair.getName(), ((EngineeringContext) listener.context).getUserProfileKey()) || StringImpl.equals(nameValuePair.getName(), com.renvonix.client.IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY))
+					if (StringImpl.equals(nameValuePair.getName(), listener.context.getUserProfileKey()) || StringImpl.equals(nameValuePair.getName(), com.renvonix.client.IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY))
 						listener.updateListener(argument);
 				}
 			}
@@ -2973,7 +2973,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					set = ((Selection) argument).getAddedElements();
 					// Only the first added element of a selection is passed on.
-					listener.processPoint(((Container) set).start().get());
+					listener.processPoint(set.start().get());
 				}
 			}
 
@@ -3092,7 +3092,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					int color = listener.getSceneBuilder().getDimensionColor();
 					EntityHeaderProperties headerProperties = dimension.getDimension().getHeaderProperties();
 					if (headerProperties != null)
-						color = headerProperties.getLineStyle(((EngineeringContext) listener.context).getLayerManager()).getColor();
+						color = headerProperties.getLineStyle(listener.context.getLayerManager()).getColor();
 					dimensionFrameAdapter.setColor(color);
 					dimensionFrameAdapter.setArrowScaleFactor(listener.arrowScaleFactor);
 					if (createBitmap || frameCreated)
@@ -3171,7 +3171,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual void execute(SketchXYZSubScene subScene)
 			{
 				FrameBuilder.removeStyledChildren(subScene.dimensionSetFrame);
-				if (((EngineeringContext) listener.context).getShowStatus("Show Annotations"))
+				if (listener.context.getShowStatus("Show Annotations"))
 					subScene.updateDimensions(dimensions, arrowScaleFactor);
 				subScene.canvas.invalidate();
 			}
@@ -3222,7 +3222,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual void execute(SketchXYZSubScene subScene)
 			{
 				GeometryCanvas canvas = subScene.canvas;
-				ForwardIterator iterator = ((Container) primitives).start();
+				ForwardIterator iterator = primitives.start();
 				while (!iterator.atEnd())
 				{
 					IFigurePrimitiveXYZ figurePrimitiveXyz = (IFigurePrimitiveXYZ) iterator.nextElement();
@@ -3302,7 +3302,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				subScene.guideLinesSetFrame.clearRecursive();
 			    if (symbolList != null && listener.showGuides())
 			    {
-                    ForwardIterator iterator = ((Container)symbolList).start();
+                    ForwardIterator iterator = symbolList.start();
                     while (!iterator.atEnd())
                     {
                         DisplaySymbolXYZ displaySymbolXyz = (DisplaySymbolXYZ)iterator.get();
@@ -3334,7 +3334,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				subScene.previewToolSetFrame.clearRecursive();
 			    if (symbolList != null)
 			    {
-                    ForwardIterator iterator = ((Container)symbolList).start();
+                    ForwardIterator iterator = symbolList.start();
                     while (!iterator.atEnd())
                     {
                         DisplaySymbolXYZ displaySymbolXyz = (DisplaySymbolXYZ)iterator.get();
@@ -3441,11 +3441,11 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public virtual void execute(object instance, object argument)
 			{
-				((EngineeringContext) listener.context).select(instance);
+                listener.context.select(instance);
 				IDimensionPrimitiveXYZ dimensionPrimitiveXyz = (IDimensionPrimitiveXYZ) instance;
 				if (!dimensionPrimitiveXyz.getDimension().isDriving())
 					return;
-				StandardBrowser standardBrowser = ((DesignBrowser) listener.getEditor()).getStandardBrowser();
+				StandardBrowser standardBrowser = listener.getEditor().getStandardBrowser();
 				SketchXYZCommandFactory.newEditDimension((DesignEditor) standardBrowser).execute();
 			}
 

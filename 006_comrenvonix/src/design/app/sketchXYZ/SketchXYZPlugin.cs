@@ -75,7 +75,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// so repeated calls and calls with nothing open have no effect on the session.
 			if (isReadyToCloseTransaction)
 			{
-				((ISketchXYZSessionReplicated) getSession()).cancelChangeTransaction();
+                getSession().cancelChangeTransaction();
 				isReadyToCloseTransaction = false;
 			}
 		}
@@ -84,7 +84,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			if (isReadyToCloseTransaction)
 			{
-				((ISketchXYZSessionReplicated) getSession()).closeChangeTransaction();
+                getSession().closeChangeTransaction();
 				isReadyToCloseTransaction = false;
 			}
 		}
@@ -251,7 +251,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				listener.setDefaultPlugin();
 			}
-			((EngineeringContext) listener.getContext()).clearSelection();
+            listener.getContext().clearSelection();
 		}
 
 		[JavaFlags(0)]
@@ -303,7 +303,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// A point on or within 1e-6 of the plane gets no zero-length vertical guide.
 			if (deltaLine.getLength() > 1.0E-06)
 			{
-				DisplaySymbolXYZ projection = getPreviewSolidSymbol((FigureXYZ) deltaLine);
+				DisplaySymbolXYZ projection = getPreviewSolidSymbol(deltaLine);
 				projection.setColor(colorZ);
 				previewSymbols.add(projection);
 			}
@@ -358,11 +358,11 @@ namespace com.renvonix.design.app.sketchXYZ
 			setPickStartMode(true);
 			// Formatters are built from the context defaults current at initialization;
 			// privateInitialize rebuilds them so changed unit settings are picked up.
-			distanceForCursor = new Measurement(0.0, ((EngineeringContext)listener.getContext()).getDefaultDistanceFormat());
+			distanceForCursor = new Measurement(0.0, listener.getContext().getDefaultDistanceFormat());
 			listener.getPositionAlerter().addObserver(positionObserver);
 			listener.setActionTextResourceIDOverride(actionTextResourceID);
-            angle = ((EngineeringContext)listener.getContext()).getAngleFactory().newMeasurement(0.0);
-			updateGuides((PointXYZ)null);
+            angle = listener.getContext().getAngleFactory().newMeasurement(0.0);
+			updateGuides(null);
 		}
 
 		[JavaFlags(4)]
@@ -388,7 +388,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				while (!iterator.atEnd())
 				{
 					IConstraintXYZ constraint = (IConstraintXYZ) iterator.get();
-					((ISketchXYZSessionReplicated) listener.getSession()).removeConstraint(constraint);
+                    listener.getSession().removeConstraint(constraint);
 					iterator.advance();
 				}
 			}
@@ -399,8 +399,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			if (dragDimension != null)
 			{
-				((EngineeringContext) getContext()).removeSelectionFilterCallback(dragRolloverCallback);
-				listener.setDimensionPreview((DimensionXYZ)null);
+                getContext().removeSelectionFilterCallback(dragRolloverCallback);
+				listener.setDimensionPreview(null);
 				listener.updateDimension(dragDimension);
 				dragDimension = null;
 				previewDimension = null;
@@ -483,7 +483,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				// giving the two primitives in order.
 				Sequence primitives = new com.fenvovio.jgl.Array(1, primitive1);
 				primitives.add(primitive2);
-				((ISketchXYZSessionReplicated) getSession()).addSketchRelations(constraintType, primitives, true);
+                getSession().addSketchRelations(constraintType, primitives, true);
 			}
 		}
 
@@ -579,7 +579,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual System.Boolean isDraggable()
 		{
             // Dragging is refused while collaborating without the baton, even if enabled.
-            System.Boolean rv = (canDrag && !( (( (EngineeringContext) getContext()).isCollaborating()) && !((EngineeringContext) getContext()).isBatonHolder()));
+            System.Boolean rv = (canDrag && !( (getContext().isCollaborating()) && !getContext().isBatonHolder()));
 			return rv;
 		}
 
@@ -599,7 +599,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual System.Boolean isLassoDraggable()
 		{
-            System.Boolean rv = (canLassoDrag && !((((EngineeringContext) getContext()).isCollaborating()) && !((EngineeringContext) getContext()).isBatonHolder()));
+            System.Boolean rv = (canLassoDrag && !((getContext().isCollaborating()) && !getContext().isBatonHolder()));
 			return rv;
 		}
 
@@ -649,7 +649,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// transaction that one close or cancel ends.
 			if (!isReadyToCloseTransaction)
 			{
-				((ISketchXYZSessionReplicated) getSession()).openChangeTransaction();
+                getSession().openChangeTransaction();
 				isReadyToCloseTransaction = true;
 			}
 		}
@@ -676,7 +676,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				// dragDimension must already be set here, because DragDimensionFrameRemover reads
 				// it from the plugin to find the frame to remove.
 				listener.processAllCanvases(new SketchXYZPlugin.DragDimensionFrameRemover(this));
-				((EngineeringContext) getContext()).addSelectionFilterCallback(dragRolloverCallback);
+                getContext().addSelectionFilterCallback(dragRolloverCallback);
 				listener.setDimensionPreview(previewDimension);
 			}
 			return dragDimension != null;
@@ -702,9 +702,9 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			// The new text point is written only outside collaboration or when this user holds the
 			// baton; otherwise the drag preview stays until cancelDimensionDragging runs.
-			if (dragDimension != null && ((!((EngineeringContext) getContext()).isCollaborating()) || (((EngineeringContext) getContext()).isBatonHolder())))
+			if (dragDimension != null && ((!getContext().isCollaborating()) || (getContext().isBatonHolder())))
 			{
-				((ISketchXYZSessionReplicated) getSession()).modifyDimensionTextPoint(dragDimension, dragDimensionStartPoint, listener.getPointXYZ(currentX, currentY));
+                getSession().modifyDimensionTextPoint(dragDimension, dragDimensionStartPoint, listener.getPointXYZ(currentX, currentY));
 				// Clearing the drag after the session change leaves the dimension redrawn with its
 				// modified text point.
 				cancelDimensionDragging();
@@ -760,8 +760,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			endPoint = null;
 			selectionBox = null;
 			lineDashedPattern = null;
-			distanceForCursor = new Measurement(0.0, ((EngineeringContext)listener.getContext()).getDefaultDistanceFormat());
-			angle = ((EngineeringContext)listener.getContext()).getAngleFactory().newMeasurement(0.0);
+			distanceForCursor = new Measurement(0.0, listener.getContext().getDefaultDistanceFormat());
+			angle = listener.getContext().getAngleFactory().newMeasurement(0.0);
 			getListener().clearInferences();
 			return true;
 		}

@@ -77,7 +77,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			if (!com.renvonix.client.ClientContext.getSingleton().mayUseAdvancedPartModeling()) return false;
 			if (this.editor.isSketching()) return false;
-			GeometryListener currentListener = (GeometryListener)(editor.getViewer().getCurrentListener());
+			GeometryListener currentListener = editor.getViewer().getCurrentListener();
 			SketchXYZListener sketchListener = null;
 			if (currentListener is SketchXYZListener)
 			{

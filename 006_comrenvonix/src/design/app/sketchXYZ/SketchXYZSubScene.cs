@@ -76,10 +76,10 @@ namespace com.renvonix.design.app.sketchXYZ
 			// The pair holds the preloaded texture id in first and a nested (anchorX, anchorY)
 			// pair in second. It replaces the -1 defaults set just above.
 			com.fenvovio.jgl.Pair p = builder.getSketchNodeImageIdInfo(false);
-			this.sketchNodePreloadedTextureId = ((java.lang.Integer)(object) p.first).intValue();
-			com.fenvovio.jgl.Pair ap = (com.fenvovio.jgl.Pair) ((object) p.second);
-			this.textureAnchorX = ((java.lang.Integer)(object) ap.first).intValue();
-			this.textureAnchorY = ((java.lang.Integer)(object) ap.second).intValue();
+			this.sketchNodePreloadedTextureId = ((java.lang.Integer)p.first).intValue();
+			com.fenvovio.jgl.Pair ap = (com.fenvovio.jgl.Pair)p.second;
+			this.textureAnchorX = ((java.lang.Integer)ap.first).intValue();
+			this.textureAnchorY = ((java.lang.Integer)ap.second).intValue();
 		}
 
 		public static void removeAdaptedFrames(com.renvonix.ui.directX.FrameAdapter parentFrame)

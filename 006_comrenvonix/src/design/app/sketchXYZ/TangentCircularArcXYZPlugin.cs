@@ -205,7 +205,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 			else
 			{
-				renvonix.geometry.FigureXYZ figure = ((IFigurePrimitiveXYZ)tangentPrimitive).getFigure();
+				renvonix.geometry.FigureXYZ figure = tangentPrimitive.getFigure();
 				VectorXYZ chordVector = new VectorXYZ(refStart.getPoint(), refEnd.getPoint());
 				VectorXYZ tangentVector = null;
 				if (figure is LineXYZ)
@@ -433,7 +433,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			PlaneXYZ plane = getArcPlane();
 			// A null result means no arc was created, and then no inference constraints are added.
 			// The transaction is still closed and the tool is reset either way.
-			IFigurePrimitiveXYZ newPrimitive = ((ISketchXYZSessionReplicated)getSession()).newTangentCircularArcPrimitive(tangentPrimitive, this.refCenter, this.refStart, this.refEnd, plane, this.useRightHandRule, isDisplay(), false, new com.renvonix.engineering.EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
+			IFigurePrimitiveXYZ newPrimitive = getSession().newTangentCircularArcPrimitive(tangentPrimitive, this.refCenter, this.refStart, this.refEnd, plane, this.useRightHandRule, isDisplay(), false, new com.renvonix.engineering.EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
 			if (newPrimitive != null)
 			{
 				Sequence data = new com.fenvovio.jgl.Array(1, newPrimitive);

@@ -76,7 +76,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				Enumeration data = listener.getSceneBuilder().findPickDataAtLocation(screenPt.x, screenPt.y).elements();
 				while (data.hasMoreElements())
 				{
-					System.Object datum = (System.Object) data.nextElement();
+					System.Object datum = data.nextElement();
 					if (datum is IReferencePointXYZ && !selectedRefPoint.Equals(datum))
 					{
 						entities.add(datum);
@@ -85,12 +85,12 @@ namespace com.renvonix.design.app.sketchXYZ
 				ForwardIterator iter = entities.start();
 				while (!iter.atEnd())
 				{
-					IReferencePointXYZ primPoint = (IReferencePointXYZ) ((Enumeration) iter).nextElement();
+					IReferencePointXYZ primPoint = (IReferencePointXYZ)iter.nextElement();
 					Sequence relatedPrimitives = getSession().findPrimitivesRelatedTo(primPoint);
 					ForwardIterator iter2 = relatedPrimitives.start();
 					while (!iter2.atEnd())
 					{
-						IFigurePrimitiveXYZ primitive = (IFigurePrimitiveXYZ) ((Enumeration) iter2).nextElement();
+						IFigurePrimitiveXYZ primitive = (IFigurePrimitiveXYZ)iter2.nextElement();
 						com.renvonix.geometry.FigureXYZ figure = primitive.getFigure();
 						if (figure is BSplineCurveXYZ)
 						{

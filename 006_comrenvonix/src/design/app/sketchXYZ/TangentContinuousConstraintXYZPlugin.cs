@@ -75,7 +75,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				for (com.fenvovio.jgl.ForwardIterator itemScanner = pickedList.start(); !itemScanner.atEnd(); )
 				{
 					com.renvonix.constraint.IReferencePointXYZ tempRef = (com.renvonix.constraint.IReferencePointXYZ) itemScanner.nextElement();
-					com.fenvovio.jgl.Sequence primitives = getSession().findPrimitivesRelatedTo((com.renvonix.constraint.IReferenceFigureXYZ) tempRef);
+					com.fenvovio.jgl.Sequence primitives = getSession().findPrimitivesRelatedTo(tempRef);
 					for (com.fenvovio.jgl.ForwardIterator primitiveScanner = primitives.start(); !primitiveScanner.atEnd(); )
 					{
 						com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ tempFigurePrimitiveXYZ = (com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ) primitiveScanner.nextElement();
@@ -96,16 +96,16 @@ namespace com.renvonix.design.app.sketchXYZ
 			base.initialize(listener, "ACTION_TangentContinuousConstraintsPlugin");
 			// While the tool is active, reference-point selections are routed through the
 			// substitution connector. terminate puts a plain connector back.
-			com.renvonix.utils.SelectionConnector connector = (com.renvonix.utils.SelectionConnector) new TangentReferencePointConnector(this, ((com.renvonix.engineering.client.EngineeringContext) getContext()).getCurrentSelection(), false);
-			((com.renvonix.engineering.client.EngineeringContext) getContext()).registerSelectionConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.IReferencePointXYZ)), connector);
+			com.renvonix.utils.SelectionConnector connector = new TangentReferencePointConnector(this, getContext().getCurrentSelection(), false);
+            getContext().registerSelectionConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.IReferencePointXYZ)), connector);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void initHints()
 		{
 			base.initHints();
 			com.renvonix.design.app.sketchXYZ.SketchXYZListener sceneListener = getListener();
-			sceneListener.addHintString(PICK_FIRST, ((System.String) com.renvonix.executive.locale.LString.getLocalizedString("DLG_TangentContinuousConstraintsPlugin_1")));
-			sceneListener.addHintString(PICK_SECOND, ((System.String) com.renvonix.executive.locale.LString.getLocalizedString("DLG_TangentContinuousConstraintsPlugin_2")));
+			sceneListener.addHintString(PICK_FIRST, com.renvonix.executive.locale.LString.getLocalizedString("DLG_TangentContinuousConstraintsPlugin_1"));
+			sceneListener.addHintString(PICK_SECOND, com.renvonix.executive.locale.LString.getLocalizedString("DLG_TangentContinuousConstraintsPlugin_2"));
 			this.setCurrentInterestArea(PICK_FIRST);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -159,7 +159,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 			if (entity is com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive)
 			{
-				if (((com.renvonix.engineering.IBlockComponent) ((com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive) entity).primitive).getFigure().isClosed() || ((com.renvonix.engineering.IBlockComponent) ((com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive) entity).primitive).getFigure() is com.renvonix.geometry.BSplineCurveUV)
+				if (((client.sketchXYZ.SketchBlockPrimitive)entity).primitive.getFigure().isClosed() || ((client.sketchXYZ.SketchBlockPrimitive)entity).primitive.getFigure() is com.renvonix.geometry.BSplineCurveUV)
 				{
 					return false;
 				}
@@ -188,8 +188,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			// Restores a plain connector for reference points so the substitution stops once this
 			// tool ends. It runs before base.terminate.
-			com.renvonix.utils.SelectionConnector connector = new com.renvonix.utils.SelectionConnector(((com.renvonix.engineering.client.EngineeringContext) getContext()).getCurrentSelection(), false);
-			((com.renvonix.engineering.client.EngineeringContext) getContext()).registerSelectionConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.IReferencePointXYZ)), connector);
+			com.renvonix.utils.SelectionConnector connector = new com.renvonix.utils.SelectionConnector(getContext().getCurrentSelection(), false);
+            getContext().registerSelectionConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.IReferencePointXYZ)), connector);
 			base.terminate();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]

@@ -80,9 +80,9 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			base.initHints();
 			com.renvonix.design.app.sketchXYZ.SketchXYZListener sceneListener = getListener();
-			sceneListener.addHintString(com.renvonix.design.app.sketchXYZ.FigurePrimitivePlugin.PICK_START_POINT, ((System.String) com.renvonix.executive.locale.LString.getLocalizedString("DLG_ThreePointCircularArcPlugin_1")));
-			sceneListener.addHintString(com.renvonix.design.app.sketchXYZ.FigurePrimitivePlugin.PICK_END_POINT, ((System.String) com.renvonix.executive.locale.LString.getLocalizedString("DLG_ThreePointCircularArcPlugin_2")));
-			sceneListener.addHintString(com.renvonix.design.app.sketchXYZ.FigurePrimitivePlugin.PICK_RADIUS_POINT, ((System.String) com.renvonix.executive.locale.LString.getLocalizedString("DLG_ThreePointCircularArcPlugin_3")));
+			sceneListener.addHintString(com.renvonix.design.app.sketchXYZ.FigurePrimitivePlugin.PICK_START_POINT, com.renvonix.executive.locale.LString.getLocalizedString("DLG_ThreePointCircularArcPlugin_1"));
+			sceneListener.addHintString(com.renvonix.design.app.sketchXYZ.FigurePrimitivePlugin.PICK_END_POINT, com.renvonix.executive.locale.LString.getLocalizedString("DLG_ThreePointCircularArcPlugin_2"));
+			sceneListener.addHintString(com.renvonix.design.app.sketchXYZ.FigurePrimitivePlugin.PICK_RADIUS_POINT, com.renvonix.executive.locale.LString.getLocalizedString("DLG_ThreePointCircularArcPlugin_3"));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void processPoint(com.renvonix.constraint.IReferencePointXYZ refPoint)
@@ -161,7 +161,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				// During the radius pick the hint shows the cursor's distance from the current
 				// centre.
-				returnResult = ((System.String) com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_X", (System.Object) getFormattedMeasurement(refCenter.getPoint().distance(location))));
+				returnResult = com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_X", getFormattedMeasurement(refCenter.getPoint().distance(location)));
 			}
 			else
 			{
@@ -313,7 +313,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				useRightHandRule = !useRightHandRule;
 			}
-			com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive = ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated) getSession()).newCircularArcPrimitive(refCenter, refStart, refEnd, newPlane, useRightHandRule, isDisplay(), false, new com.renvonix.engineering.EntityHeaderProperties(getContext().getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties) null));
+			com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive = getSession().newCircularArcPrimitive(refCenter, refStart, refEnd, newPlane, useRightHandRule, isDisplay(), false, new com.renvonix.engineering.EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
 			if (primitive != null)
 			{
 				// Inference constraints are added only when the session actually created a
