@@ -68,15 +68,15 @@ namespace com.renvonix.drawing.app
 		{
 			IDrawingSession session = getDrawingContext().getSession();
 			DetailingOptions defaultDetailingOptions = getDrawingContext().getDetailingOptions();
-			((IEngineeringSession) session).startRecordingAndObserving();
-			bool hideOriginalView = (bool) false;
+            session.startRecordingAndObserving();
+			bool hideOriginalView = false;
 			bool useHiddenWhenProjected = potentialDefiningSourceView.getIsProjected();
 			// The defining figure and source view are taken from the last rollover. The new view
 			// is drawn with hidden lines when the source view is projected, and the source view
 			// stays visible.
-			IDrawingView newAuxilliaryView = ((IDrawingSessionReplicated) session).insertAuxilliaryViewOnSheet(getDrawingContext().getActiveDrawingSheet(), potentialDefiningSourceView, potentialDefiningFigure, defaultDetailingOptions.useThirdAngleProjection, hideOriginalView, true, defaultDetailingOptions.autoCreateCenterMarks, defaultDetailingOptions.autoCreateCenterLines, defaultDetailingOptions.autoCreateBendCenters, defaultDetailingOptions.autoCreateHoleCallouts, defaultDetailingOptions.autoCreateExternalThreadCallouts, defaultDetailingOptions.autoCreateCosmeticThreads, false, defaultDetailingOptions.autoProjectDesignDimensions, false, true, potentialDefiningSourceView.getIsProjected(), getNewIndexedName(LString.getLocalizedString("DLG_ViewCommandMap_709")), false);
-			((IDrawingSessionReplicated) session).centerDrawingViewOnPoint(newAuxilliaryView, getViewPlacementStartPoint());
-			((IEngineeringSession) session).stopRecordingAndObserving();
+			IDrawingView newAuxilliaryView = session.insertAuxilliaryViewOnSheet(getDrawingContext().getActiveDrawingSheet(), potentialDefiningSourceView, potentialDefiningFigure, defaultDetailingOptions.useThirdAngleProjection, hideOriginalView, true, defaultDetailingOptions.autoCreateCenterMarks, defaultDetailingOptions.autoCreateCenterLines, defaultDetailingOptions.autoCreateBendCenters, defaultDetailingOptions.autoCreateHoleCallouts, defaultDetailingOptions.autoCreateExternalThreadCallouts, defaultDetailingOptions.autoCreateCosmeticThreads, false, defaultDetailingOptions.autoProjectDesignDimensions, false, true, potentialDefiningSourceView.getIsProjected(), getNewIndexedName(LString.getLocalizedString("DLG_ViewCommandMap_709")), false);
+            session.centerDrawingViewOnPoint(newAuxilliaryView, getViewPlacementStartPoint());
+            session.stopRecordingAndObserving();
 			Sequence returnSequence = new Array();
 			returnSequence.add(newAuxilliaryView);
 			return returnSequence;
@@ -125,7 +125,7 @@ namespace com.renvonix.drawing.app
 						return false;
 					}
 					IEdge projectedEdge = null;
-					if ((object) rolloverObject is IProjectedSegment)
+					if (rolloverObject is IProjectedSegment)
 					{
 						IProjectedSegment projectedSegment = (IProjectedSegment) rolloverObject;
 						// The body behind a projected segment may not be loaded yet; without it
@@ -136,19 +136,19 @@ namespace com.renvonix.drawing.app
 						}
 						projectedEdge = projectedSegment.getProjectedEdge().getEdge();
 					}
-					else if ((object) rolloverObject is ViewEdgeInstance)
+					else if (rolloverObject is ViewEdgeInstance)
 					{
 						projectedEdge = ((ViewEdgeInstance) rolloverObject).getEdge();
 					}
 					if (projectedEdge != null)
 					{
-						Sequence faces = ((IFaceSource) projectedEdge).getFaces();
+						Sequence faces = projectedEdge.getFaces();
 						for (ForwardIterator facesIterator = faces.start(); !facesIterator.atEnd(); )
 						{
 							IFace projectedFace = (IFace) facesIterator.nextElement();
 							// A dot product under 1e-6 counts as perpendicular; exact zero would
 							// fail on rounding.
-							if (((IGeometrySource) projectedFace).hasNormalPlane() && Math.abs(projectedFace.getPlane().normal.dotProduct(this.potentialDefiningSourceView.getPlane().normal)) < 1.0E-06)
+							if (projectedFace.hasNormalPlane() && Math.abs(projectedFace.getPlane().normal.dotProduct(this.potentialDefiningSourceView.getPlane().normal)) < 1.0E-06)
 							{
 								return true;
 							}
@@ -174,7 +174,7 @@ namespace com.renvonix.drawing.app
 			updatePotentialDefiningSourceView(rolloverObject);
 			if (this.potentialDefiningSourceView != null)
 			{
-				if ((object) rolloverObject is IBlockPrimitive)
+				if (rolloverObject is IBlockPrimitive)
 				{
 					LineUV figure = (LineUV) ((IBlockPrimitive) rolloverObject).getFigure();
 					// Scale first, then translation, matching the design to sheet mapping. Its
@@ -207,13 +207,13 @@ namespace com.renvonix.drawing.app
 					
 					IEdge edge = null;
 					Guid memberGuid = null;
-					if ((object) rolloverObject is IProjectedSegment)
+					if (rolloverObject is IProjectedSegment)
 					{
 						IProjectedSegment projectedSegment = (IProjectedSegment) rolloverObject;
 						edge = projectedSegment.getProjectedEdge().getEdge();
-						memberGuid = ((IProjectedObject) projectedSegment).getMemberGuid();
+						memberGuid = projectedSegment.getMemberGuid();
 					}
-					else if ((object) rolloverObject is ViewEdgeInstance)
+					else if (rolloverObject is ViewEdgeInstance)
 					{
 						edge = ((ViewEdgeInstance) rolloverObject).getEdge();
 						IDesignMember member = ((ViewEdgeInstance) rolloverObject).getPart().getMember();
@@ -225,11 +225,11 @@ namespace com.renvonix.drawing.app
 					
 					if (edge != null)
 					{
-						Sequence faces = ((IFaceSource) edge).getFaces();
+						Sequence faces = edge.getFaces();
 						for (ForwardIterator facesIterator = faces.start(); !facesIterator.atEnd(); )
 						{
 							com.renvonix.topology.IFace projectedFace = (com.renvonix.topology.IFace) facesIterator.nextElement();
-							if (((IGeometrySource) projectedFace).hasNormalPlane())
+							if (projectedFace.hasNormalPlane())
 							{
 								PointXYZ faceOrigin = projectedFace.getPlane().origin;
 								VectorXYZ faceNormal = projectedFace.getPlane().normal;
@@ -287,7 +287,7 @@ namespace com.renvonix.drawing.app
 			// Start the Busy Object
 			BusyBodyManager.start(cursorBusyContext, 1L);
 			BusyBodyManager.setProgressText(cursorBusyContext, LString.getLocalizedString("LOADING_BODIES"));
-			bodyLoaded = (bool) ((IDrawingSessionReplicated) getDrawingContext().getSession()).loadBodiesForView(this.potentialDefiningSourceView, projectedSegment.getMemberGuid(), false, false);
+			bodyLoaded = getDrawingContext().getSession().loadBodiesForView(this.potentialDefiningSourceView, projectedSegment.getMemberGuid(), false, false);
 			// Consume the last update, then stop the busyBody.
 			BusyBodyManager.consume(cursorBusyContext);
 			BusyBodyManager.stop(cursorBusyContext);
@@ -302,17 +302,17 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		private void updatePotentialDefiningSourceView(object rolloverObject)
 		{
-			if ((object) rolloverObject is IProjectedSegment)
+			if (rolloverObject is IProjectedSegment)
 			{
-				this.potentialDefiningSourceView = ((IProjectedObject) (IProjectedSegment) rolloverObject).getDrawingView();
+				this.potentialDefiningSourceView = ((IProjectedSegment)rolloverObject).getDrawingView();
 			}
-			if ((object) rolloverObject is IBlockPrimitive)
+			if (rolloverObject is IBlockPrimitive)
 			{
 				this.potentialDefiningSourceView = getDraftingContext().getActiveView();
 			}
-			if ((object) rolloverObject is ViewEdgeInstance)
+			if (rolloverObject is ViewEdgeInstance)
 			{
-				this.potentialDefiningSourceView = ((ViewMatingInstance) (ViewEdgeInstance) rolloverObject).getOwner().getView();
+				this.potentialDefiningSourceView = ((ViewEdgeInstance)rolloverObject).getOwner().getView();
 			}
 		}
 

@@ -57,11 +57,11 @@ namespace com.renvonix.drawing.app
 			for (ForwardIterator viewIterator = this.getViews().start(); !viewIterator.atEnd(); )
 			{
 				ISheetInhabitant sheetInhabitant = (ISheetInhabitant) viewIterator.nextElement();
-				((IDrawingSessionReplicated) session).offsetSheetInhabitant(sheetInhabitant, sheetInhabitant.getMovementVector(viewDisplacement).asPoint());
+                session.offsetSheetInhabitant(sheetInhabitant, sheetInhabitant.getMovementVector(viewDisplacement).asPoint());
 			}
-			((IEngineeringSessionReplicated) ((IEngineeringSession) session).getRootSession()).resetLoadingStatus();
+            session.getRootSession().resetLoadingStatus();
 			this.closeChangeTransaction();
-			((IEngineeringSessionReplicated) session).stopChangingSession();
+            session.stopChangingSession();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -71,7 +71,7 @@ namespace com.renvonix.drawing.app
 			IDrawingSession session = dc.getSession();
 			IDrawingSheet drawingSheet = dc.getActiveDrawingSheet();
 			Sequence createdViews = new Array();
-			((IEngineeringSessionReplicated) session).startChangingSession();
+            session.startChangingSession();
 			// Each split is a pair of Integer row bounds that is passed on to newBOMView. With a
 			// null result no views are made and an empty sequence is returned.
 			Sequence bomSplits = session.getBOMViewSplitRows(session.getBOMTableSession(), false, - 1.0);
@@ -91,16 +91,16 @@ namespace com.renvonix.drawing.app
 					// The width used here is the width of the view made just before. Each step is
 					// 1.05 view widths, for example 0, 105 and 210 for a width of 100, so views
 					// with different widths drift apart.
-					PointUV viewLocation = new PointUV(nextViewLocation.u + (1.05 * this.viewWidth * (double) offsetMultiplier), nextViewLocation.v);
+					PointUV viewLocation = new PointUV(nextViewLocation.u + (1.05 * this.viewWidth * offsetMultiplier), nextViewLocation.v);
 					
 					String newDrawingViewName = getNewIndexedName(com.renvonix.executive.locale.LString.getLocalizedString("DLG_BOMViewPlugin_771"));
-					IBOMView newBOMView = ((IDrawingSessionReplicated) session).newBOMView(drawingSheet, viewLocation, newDrawingViewName, 1.0, 1.0, ((Integer) split.first).intValue(), ((Integer) split.second).intValue());
+					IBOMView newBOMView = session.newBOMView(drawingSheet, viewLocation, newDrawingViewName, 1.0, 1.0, ((Integer) split.first).intValue(), ((Integer) split.second).intValue());
 					this.viewWidth = newBOMView.getExtents().getWidth();
 					createdViews.add(newBOMView);
 					offsetMultiplier++;
 				}
 			}
-			((IEngineeringSessionReplicated) session).stopChangingSession();
+            session.stopChangingSession();
 			return createdViews;
 		}
 		
@@ -155,7 +155,7 @@ namespace com.renvonix.drawing.app
 				// The session transaction is cancelled only after a move has happened.
 				if (!isFirstMove())
 				{
-					((IEngineeringSessionReplicated) this.getDrawingContext().getSession()).cancelChangeTransaction();
+                    this.getDrawingContext().getSession().cancelChangeTransaction();
 				}
 				this.cleanupViewPlacementFrame();
 			}

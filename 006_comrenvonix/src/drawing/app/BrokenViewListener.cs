@@ -136,7 +136,7 @@ namespace com.renvonix.drawing.app
 				previewFigureFrame1.releaseAllMeshes();
 			}
 			previewFigureFrame1.setDefaultMeshID(BROKEN_FIGURE_PRIORITY);
-			previewFigureFrame1.newWireMesh((IMeshProducer) mediator.getBreakerFigure1());
+			previewFigureFrame1.newWireMesh(mediator.getBreakerFigure1());
 			
 			if (previewFigureFrame2 == null)
 			{
@@ -148,7 +148,7 @@ namespace com.renvonix.drawing.app
 				previewFigureFrame2.releaseAllMeshes();
 			}
 			previewFigureFrame2.setDefaultMeshID(BROKEN_FIGURE_PRIORITY);
-			previewFigureFrame2.newWireMesh((IMeshProducer) mediator.getBreakerFigure2());
+			previewFigureFrame2.newWireMesh(mediator.getBreakerFigure2());
 			
 			this.canvas.invalidate();
 			this.canvas.update();
@@ -202,7 +202,7 @@ namespace com.renvonix.drawing.app
 			System.Object rollover = getContext().getRollover();
 			// A drag only starts when the rollover is one of the two break-line markers; any other
 			// object leaves both flags false.
-			if ((System.Object) rollover is BrokenFigureForDrag)
+			if (rollover is BrokenFigureForDrag)
 			{
 				if (rollover == brokenFigureForDrag1)
 				{

@@ -137,7 +137,7 @@ namespace com.renvonix.drawing.app{
             // calling noteChanges, so refreshing from the mediator is not reported as a user edit.
             this.insideChange = true;
             this.widthEdit.setValue(this.mediator.getBrokenViewWidth());
-            this.angleEdit.setValue((object)this.mediator.getBrokenViewAngle());
+            this.angleEdit.setValue(this.mediator.getBrokenViewAngle());
             this.styleCombo.setSelectedIndex(this.mediator.getBrokenViewStyle());
             this.insideChange = false;
         }

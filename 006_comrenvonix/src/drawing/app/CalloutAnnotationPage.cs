@@ -300,7 +300,7 @@ namespace com.renvonix.drawing.app
 				upperTextEdit.setVisible(false);
 				upperTextComboBox.setVisible(true);
 				com.fenvovio.jgl.Sequence bomItemNumbers = mediator.getBOMItemNumbers();
-				string recordOverride = ((string) callout.getItemNumberOverride());
+				string recordOverride = callout.getItemNumberOverride();
 				// An override that is no longer among the current item numbers falls back to the
 				// "select" prompt at index 0 instead of selecting a wrong item.
 				if (!bomItemNumbers.contains(recordOverride))

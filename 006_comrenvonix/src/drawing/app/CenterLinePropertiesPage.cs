@@ -114,7 +114,7 @@ namespace com.renvonix.drawing.app
             }
             // A CenterLineUV figure keeps the direction label and angle edit disabled for the
             // whole time the page is shown.
-            if (((com.renvonix.engineering.IBlockComponent)(com.renvonix.engineering.IDecoratorPrimitive)
+            if (((com.renvonix.engineering.IDecoratorPrimitive)
                                             prim).getFigure() is com.renvonix.geometry.CenterLineUV)
             {
                 this.directionLabel.setEnabled(false);
@@ -138,8 +138,8 @@ namespace com.renvonix.drawing.app
         {
             insideChange = true;
             // The center line style combo box
-            Object/*!*/ centerStyleObj =  ((com.renvonix.engineering.client.EngineeringContext)this.browser.
-                                                    getContext()).getWorkspaceProperty("Center Marks Style");
+            Object/*!*/ centerStyleObj = this.browser.
+                                                    getContext().getWorkspaceProperty("Center Marks Style");
             // Falls back to style 2 when the workspace property is missing or not an Integer.
             int centerLineStyle = (!(centerStyleObj is java.lang.Integer)
                                    ? 2

@@ -48,7 +48,7 @@ namespace com.renvonix.drawing.app
             // If both scale parts are integers this divides as integers, so a 1:2 sheet would give
             // 0 instead of 0.5.
             double scale = sheet.getScaleNumerator() / sheet.getScaleDenominator();
-            int viewUnits = ((IDesignComponent)getDesign()).getOwner().getDefaultUnits();
+            int viewUnits = getDesign().getOwner().getDefaultUnits();
             return DelimiterSet.getUnitConversionFactor(viewUnits) * scale;
         }
 

@@ -252,7 +252,7 @@ namespace com.renvonix.drawing.app
                if (isExplodableBlock(candidate))
                {
                   IDraftingSession session = context.getSession().getDraftingSessionForComponent(sceneBuilder.getDraftingComponent(candidate));
-                  ((IBlockDefinitionSessionReplicated) session).explodeBlock((IBlockInstance) candidate);
+                        session.explodeBlock((IBlockInstance) candidate);
                }
             }
          }

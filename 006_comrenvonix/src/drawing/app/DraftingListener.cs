@@ -217,10 +217,10 @@ namespace com.renvonix.drawing.app
 
         public override IBlockPrimitive getReferencePrimitive(IBlockPrimitive primitive, LineUV refLine)
         {
-            LineUV lineUV = (LineUV)((IBlockComponent)primitive).getFigure();
+            LineUV lineUV = (LineUV)primitive.getFigure();
             // The new line runs from the reference line's end to the start of the primitive's
             // line. The entity header uses type 2.
-            return ((IBlockDefinitionSessionReplicated)this.getSession()).newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), ((IPrimitive)primitive).getReferencePoint(lineUV.getStart()), true, false, true, new EntityHeaderProperties(2, null));
+            return this.getSession().newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), primitive.getReferencePoint(lineUV.getStart()), true, false, true, new EntityHeaderProperties(2, null));
         }
 
         public override double getUnitConversionFactorFromListener()
@@ -391,11 +391,11 @@ namespace com.renvonix.drawing.app
                 ForwardIterator iterator = ((IDrawingEvent)@event).getObservations().getNotes().start();
                 while (!iterator.atEnd())
                 {
-                    ObservationNote observationNote = (ObservationNote)((java.util.Enumeration)iterator).nextElement();
+                    ObservationNote observationNote = (ObservationNote)iterator.nextElement();
                     // This counts only plain notes of type 0 about dimensions that carry no
                     // adjective, and it matches the adjective by reference identity. Any such note
                     // marks the update as one that added an entity.
-                    if (observationNote.type == 0 && observationNote.getObject() is IBlockDimension && (object)observationNote.adjective == (object)ObservationNote.NO_ADJECTIVE)
+                    if (observationNote.type == 0 && observationNote.getObject() is IBlockDimension && observationNote.adjective == ObservationNote.NO_ADJECTIVE)
                     {
                         addedEntity |= true;
                     }
@@ -595,12 +595,12 @@ namespace com.renvonix.drawing.app
             {
                 // Constraint-related notes count as block events only while constraints are shown.
                 // The scan returns on the first matching object.
-                if (((EngineeringContext)this.editor.getContext()).getShowConstraints() && (@event is IDrawingEvent))
+                if (this.editor.getContext().getShowConstraints() && (@event is IDrawingEvent))
                 {
                     ForwardIterator iterator = ((IDrawingEvent)@event).getObservations().getAllNotes().start();
                     while (!iterator.atEnd())
                     {
-                        ObservationNote observationNote = (ObservationNote)((java.util.Enumeration)iterator).nextElement();
+                        ObservationNote observationNote = (ObservationNote)iterator.nextElement();
                         Object @object = observationNote.getObject();
                         if (@object is IBlockComponent || @object is IBlockDimension || @object is ITaggedFieldDefinition || @object is IConstraintUV || @object is IReferenceFigureUV)
                         {
@@ -630,7 +630,7 @@ namespace com.renvonix.drawing.app
             this.getRolloverHelper().registerCursorSponsor(DraftingListener.silhouetteEdgeCursorSponsor);
             this.getRolloverHelper().registerCursorSponsor(DraftingListener.topologyEdgeCursorSponsor);
             this.getRolloverHelper().registerCursorSponsor(DraftingListener.projectedVertexCursorSponsor);
-            ((EngineeringContext)this.editor.getContext()).addSelectionFilterCallback(this.rolloverCallback);
+            this.editor.getContext().addSelectionFilterCallback(this.rolloverCallback);
             this.lockViewOrSheet(false);
             // Editing connectors are registered only on the first activation, so later activations
             // do not add them again.
@@ -655,7 +655,7 @@ namespace com.renvonix.drawing.app
             this.editor.setDraftingListener(null);
             drawingSceneBuilder.setHiddenDefinition(null);
             drawingSceneBuilder.highlightActiveDraftingComponent(null);
-            ((EngineeringContext)this.editor.getContext()).removeSelectionFilterCallback(this.rolloverCallback);
+            this.editor.getContext().removeSelectionFilterCallback(this.rolloverCallback);
             base.onDeactivate();
             if (this.subScene != null)
             {
@@ -683,7 +683,7 @@ namespace com.renvonix.drawing.app
                 ForwardIterator iterator = ((IDrawingEvent)@event).getObservations().getAllNotes().start();
                 while (!iterator.atEnd())
                 {
-                    ObservationNote observationNote = (ObservationNote)((java.util.Enumeration)iterator).nextElement();
+                    ObservationNote observationNote = (ObservationNote)iterator.nextElement();
                     if (observationNote.type == 0 && observationNote.getObject() is IBlockDimension)
                     {
                         shouldClearViewport = false;

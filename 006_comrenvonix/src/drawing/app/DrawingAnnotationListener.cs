@@ -139,13 +139,13 @@ namespace com.renvonix.drawing.app
                 GeometryCanvas canvas = this.getViewer().getSceneBuilder().getCanvas();
                 // The owner is cast to IDraftingComponent, so the source holder's owner must be a
                 // drafting component here.
-                this.getViewer().getDrawingSceneBuilder().highlightActiveDraftingComponent((IDraftingComponent) this.mediator.getSourceAnnotationHolder().getOwner());
+                this.getViewer().getDrawingSceneBuilder().highlightActiveDraftingComponent(this.mediator.getSourceAnnotationHolder().getOwner());
                 this.annotationFrame = new _DecalAnnotationFrameAdapter_Anonymous1(this, canvas, annotationFrameClient, this.previewFrame);
                 this.annotationFrame.setForDrawings(true);
                 this.annotationFrame.setTwoDimensional(true);
                 // The leader is re-aimed at the current anchor before the frame reads its source,
                 // so the preview shows the leader ending at the anchor.
-                annotationFrameClient.updateLeaderPoint(((AbstractAnnotation) annotationFrameClient).getAnchorPoint());
+                annotationFrameClient.updateLeaderPoint(annotationFrameClient.getAnchorPoint());
                 this.annotationFrame.updateSource();
                 canvas.invalidate();
             }
@@ -211,7 +211,7 @@ namespace com.renvonix.drawing.app
                 else
                 {
                     // Annotations without header properties use entry 4 of the color scheme.
-                    annotationColor = this.outer.getSceneBuilder().getColorScheme().getColor((int) 4);
+                    annotationColor = this.outer.getSceneBuilder().getColorScheme().getColor(4);
                 }
                 return annotationColor;
             }

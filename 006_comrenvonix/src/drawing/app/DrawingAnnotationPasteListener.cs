@@ -130,11 +130,11 @@ namespace com.renvonix.drawing.app
             // Only the first pasted annotation gets the owner/point pairs; the rest are added with
             // null.
             bool first = true;
-            ((IDrawingSessionReplicated) this.getContext().getSession()).setAnnotationOwner(this.viewUnderCursor);
+            this.getContext().getSession().setAnnotationOwner(this.viewUnderCursor);
             com.fenvovio.jgl.Sequence combinedAnnotationHolderPairs = null;
             // The rollover object, not the viewUnderCursor field, decides whether the paste is
             // associated with a view.
-            object viewUnderCursor = ((EngineeringContext) this.getContext()).getRollover();
+            object viewUnderCursor = this.getContext().getRollover();
             if (this.canAssociateAnnotation(viewUnderCursor))
             {
                 combinedAnnotationHolderPairs = this.getAnnotationOwnerAndPointHolder(viewUnderCursor, TransformUV.IDENTITY_TRANSFORM, currentX, currentY);
@@ -145,7 +145,7 @@ namespace com.renvonix.drawing.app
                 // MemberwiseClone is a shallow copy, so the new annotation shares reference fields
                 // such as point holders and leaders with the preview annotation.
                 Annotation newAnnotation = (Annotation) currentAnnotationHolder.getAnnotation().MemberwiseClone();
-                ((IEngineeringSessionReplicated) this.getContext().getSession()).addAnnotation(newAnnotation, !first? null : combinedAnnotationHolderPairs, null, true);
+                this.getContext().getSession().addAnnotation(newAnnotation, !first? null : combinedAnnotationHolderPairs, null, true);
                 first = false;
             }
         }
@@ -196,7 +196,7 @@ namespace com.renvonix.drawing.app
             }
             else
             {
-                firstAnnotationLocation = ((AbstractAnnotation) firstAnnotationHolder).getAnchorPoint().getPoint();
+                firstAnnotationLocation = firstAnnotationHolder.getAnchorPoint().getPoint();
             }
             ForwardIterator annotationHoldersToPasteIt = this.annotationHoldersToPaste.start();
             while (annotationHoldersToPasteIt.hasMoreElements())
@@ -210,7 +210,7 @@ namespace com.renvonix.drawing.app
                 }
                 else
                 {
-                    currentAnnotationLocation = ((AbstractAnnotation) currentAnnotation).getAnchorPoint().getPoint();
+                    currentAnnotationLocation = currentAnnotation.getAnchorPoint().getPoint();
                 }
                 this.offsetBetweenAnnotations.add(new VectorXYZ(firstAnnotationLocation, currentAnnotationLocation));
             }
@@ -227,7 +227,7 @@ namespace com.renvonix.drawing.app
                 if (currentAnnotation.hasLeader())
                 {
                     PointXYZ toPoint = ((Leader)currentAnnotation.getLeaders().front()).getToPoint().getPoint();
-                    PointXYZ anchorPoint = ((AbstractAnnotation)currentAnnotation).getAnchorPoint().getPoint();
+                    PointXYZ anchorPoint = currentAnnotation.getAnchorPoint().getPoint();
                     this.offsetWithinAnnotation.add(new VectorXYZ(toPoint, anchorPoint));
                 }
                 else
@@ -306,7 +306,7 @@ namespace com.renvonix.drawing.app
                 }
                 else
                 {
-                    annotationColor = this.outer.getSceneBuilder().getColorScheme().getColor((int)4);
+                    annotationColor = this.outer.getSceneBuilder().getColorScheme().getColor(4);
                 }
                 return annotationColor;
             }

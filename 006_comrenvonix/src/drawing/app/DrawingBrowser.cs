@@ -33,7 +33,7 @@ namespace com.renvonix.drawing.app
 
 		public DrawingBrowser(com.renvonix.drawing.client.DrawingContext context, com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory, bool canEdit, com.renvonix.ui.StandardBrowser.CreationProperties creationProps) : this(context, new com.renvonix.drawing.ui.SheetViewer(), new com.renvonix.drawing.ui.DrawingExplorer(), editorPluginFactory, canEdit, creationProps)
 		{
-			((com.renvonix.engineering.client.EngineeringContext)context).addCurrentSelectionObserver(sheetSelectionObserver);
+            context.addCurrentSelectionObserver(sheetSelectionObserver);
 		}
 		
 		/// <summary>
@@ -69,30 +69,30 @@ namespace com.renvonix.drawing.app
 			com.fenvovio.jgl.Sequence sheets = new com.fenvovio.jgl.Array();
 			if (checkActiveSheetOnly)
 			{
-				((com.fenvovio.jgl.Container)sheets).@add((object)drawingContext.getActiveDrawingSheet());
+                sheets.@add(drawingContext.getActiveDrawingSheet());
 			}
 			else
 			{
 				sheets = drawingContext.getDrawing().getSheets();
 			}
-			com.fenvovio.jgl.ForwardIterator sheetIterator = ((com.fenvovio.jgl.Container)sheets).start();
+			com.fenvovio.jgl.ForwardIterator sheetIterator = sheets.start();
 			IDrawingSheet sheet;
 			com.fenvovio.jgl.Sequence inhabitants;
 			com.fenvovio.jgl.ForwardIterator inhabitantIterator;
 			ISheetInhabitant inhabitant;
-			while (!((com.fenvovio.jgl.InputIterator)sheetIterator).atEnd())
+			while (!sheetIterator.atEnd())
 			{
-				sheet = (IDrawingSheet)(object)((java.util.Enumeration)sheetIterator).nextElement();
+				sheet = (IDrawingSheet)sheetIterator.nextElement();
 				inhabitants = sheet.getInhabitants();
-				inhabitantIterator = ((com.fenvovio.jgl.Container)inhabitants).start();
-				while (!((com.fenvovio.jgl.InputIterator)inhabitantIterator).atEnd())
+				inhabitantIterator = inhabitants.start();
+				while (!inhabitantIterator.atEnd())
 				{
-					inhabitant = (ISheetInhabitant)(object)((java.util.Enumeration)inhabitantIterator).nextElement();
+					inhabitant = (ISheetInhabitant)inhabitantIterator.nextElement();
 					// Collects views that are not projected, searching either the active sheet or
 					// all sheets. The result is an empty sequence when none are found, never null.
-					if ((object)inhabitant is IDrawingView && !((IDrawingView)(object)inhabitant).getIsProjected())
+					if (inhabitant is IDrawingView && !((IDrawingView)(object)inhabitant).getIsProjected())
 					{
-						((com.fenvovio.jgl.Container)views).@add((object)inhabitant);
+                        views.@add(inhabitant);
 					}
 				}
 			}
@@ -102,22 +102,22 @@ namespace com.renvonix.drawing.app
 		public virtual bool areAnyUnProjectedFHLViews()
 		{
 			com.renvonix.drawing.client.DrawingContext drawingContext = (com.renvonix.drawing.client.DrawingContext)(object)getEngineeringContext();
-			com.fenvovio.jgl.ForwardIterator sheetIterator = ((com.fenvovio.jgl.Container)drawingContext.getDrawing().getSheets()).start();
+			com.fenvovio.jgl.ForwardIterator sheetIterator = drawingContext.getDrawing().getSheets().start();
 			IDrawingSheet sheet;
 			com.fenvovio.jgl.Sequence inhabitants;
 			com.fenvovio.jgl.ForwardIterator inhabitantIterator;
 			ISheetInhabitant inhabitant;
-			while (!((com.fenvovio.jgl.InputIterator)sheetIterator).atEnd())
+			while (!sheetIterator.atEnd())
 			{
-				sheet = (IDrawingSheet)(object)((java.util.Enumeration)sheetIterator).nextElement();
+				sheet = (IDrawingSheet)sheetIterator.nextElement();
 				inhabitants = sheet.getInhabitants();
-				inhabitantIterator = ((com.fenvovio.jgl.Container)inhabitants).start();
-				while (!((com.fenvovio.jgl.InputIterator)inhabitantIterator).atEnd())
+				inhabitantIterator = inhabitants.start();
+				while (!inhabitantIterator.atEnd())
 				{
-					inhabitant = (ISheetInhabitant)(object)((java.util.Enumeration)inhabitantIterator).nextElement();
+					inhabitant = (ISheetInhabitant)inhabitantIterator.nextElement();
 					// Stops at the first unprojected view that has not yet projected the latest
 					// design.
-					if ((object)inhabitant is IDrawingView && !((IDrawingView)(object)inhabitant).getIsProjected() && !((IDrawingView)(object)inhabitant).getHasProjectedLatestDesign())
+					if (inhabitant is IDrawingView && !((IDrawingView)(object)inhabitant).getIsProjected() && !((IDrawingView)(object)inhabitant).getHasProjectedLatestDesign())
 					{
 						return true;
 					}
@@ -128,7 +128,7 @@ namespace com.renvonix.drawing.app
 		
 		public override void addViewer(com.renvonix.engineering.ui.ContextViewer viewer)
 		{
-			((com.fenvovio.jgl.Container)contextViewers).@add((object)viewer);
+            contextViewers.@add(viewer);
 		}
 		
 		public override bool canViewParameter(com.renvonix.parametrics.IParameter parameterToCheck)
@@ -139,25 +139,25 @@ namespace com.renvonix.drawing.app
 			com.renvonix.engineering.IBlockDefinition definition;
 			com.renvonix.engineering.IBlockDefinitionOwner definitionOwner;
 			bool canView;
-			if ((object)parameterToCheck == null)
+			if (parameterToCheck == null)
 			{
 				canView = false;
 			}
 			else
 			{
 				session = getParameterSession();
-				if ((object)session is com.renvonix.design.IDesignSession)
+				if (session is com.renvonix.design.IDesignSession)
 				{
 					canView = true;
 				}
 				else
 				{
 					owner = parameterToCheck.getOwner();
-					if ((object)owner is com.renvonix.engineering.IBlockDimension)
+					if (owner is com.renvonix.engineering.IBlockDimension)
 					{
 						dimension = (com.renvonix.engineering.IBlockDimension)(object)owner;
 						definition = dimension.getDefinition();
-						if ((object)definition != null)
+						if (definition != null)
 						{
 							definitionOwner = definition.getOwner();
 							if (isSketching())
@@ -167,11 +167,11 @@ namespace com.renvonix.drawing.app
 								// Outside sketching, it must belong to the active sheet. A design
 								// session, a non-dimension owner, or a dimension with no
 								// definition are always viewable.
-								canView = (object)definitionOwner == (object)draftingListener.getSession().getDefinition().getOwner();
+								canView = definitionOwner == draftingListener.getSession().getDefinition().getOwner();
 							}
 							else
 							{
-								canView = (object)definitionOwner == (object)getContext().getActiveDrawingSheet();
+								canView = definitionOwner == getContext().getActiveDrawingSheet();
 							}
 						}
 						else
@@ -200,7 +200,7 @@ namespace com.renvonix.drawing.app
 			try
 			{
 				runner = new DrawingBrowser.DrawingBrowserRunner(shell, context, canEdit, fromNew, policy);
-				com.renvonix.utils.ApplicationContext.getSingleton().getThreadPool().assignThreadTo((java.lang.Runnable)runner, "Drawing Browser");
+				com.renvonix.utils.ApplicationContext.getSingleton().getThreadPool().assignThreadTo(runner, "Drawing Browser");
 			}
 			finally
 			{
@@ -222,19 +222,19 @@ namespace com.renvonix.drawing.app
 		{
 			com.renvonix.drawing.client.DrawingContext drawingContext = (com.renvonix.drawing.client.DrawingContext)(object)getEngineeringContext();
 			com.fenvovio.jgl.Sequence sheets = drawingContext.getDrawing().getSheets();
-			com.fenvovio.jgl.ForwardIterator sheetIterator = ((com.fenvovio.jgl.Container)sheets).start();
+			com.fenvovio.jgl.ForwardIterator sheetIterator = sheets.start();
 			IDrawingSheet sheet;
 			com.fenvovio.jgl.Sequence inhabitants;
 			com.fenvovio.jgl.ForwardIterator inhabitantIterator;
 			ISheetInhabitant inhabitant;
-			while (!((com.fenvovio.jgl.InputIterator)sheetIterator).atEnd())
+			while (!sheetIterator.atEnd())
 			{
-				sheet = (IDrawingSheet)(object)((java.util.Enumeration)sheetIterator).nextElement();
+				sheet = (IDrawingSheet)sheetIterator.nextElement();
 				inhabitants = sheet.getInhabitants();
-				inhabitantIterator = ((com.fenvovio.jgl.Container)inhabitants).start();
-				while (!((com.fenvovio.jgl.InputIterator)inhabitantIterator).atEnd())
+				inhabitantIterator = inhabitants.start();
+				while (!inhabitantIterator.atEnd())
 				{
-					inhabitant = (ISheetInhabitant)(object)((java.util.Enumeration)inhabitantIterator).nextElement();
+					inhabitant = (ISheetInhabitant)inhabitantIterator.nextElement();
 					// Returns true on the first inhabitant of any type whose default update was
 					// chosen.
 					if (inhabitant.wasDefaultUpdateChosen())
@@ -261,7 +261,7 @@ namespace com.renvonix.drawing.app
 			// Both the browser flag and the session flag are cleared, because isDirty reloads the
 			// browser flag from the session.
 			base.clearDirty();
-			((com.renvonix.engineering.IEngineeringSession)context.getSession()).clearDirty();
+            context.getSession().clearDirty();
 		}
 		
 		public virtual com.renvonix.drawing.ui.SheetViewer getActiveSheetViewer()
@@ -330,7 +330,7 @@ namespace com.renvonix.drawing.app
 		
 		public virtual bool getShowViewDesignInExplorer(IDrawingView view)
 		{
-			com.renvonix.ui.ITreeAdapter treeAdapter = (com.renvonix.ui.ITreeAdapter)(object)getAdapterSelector().findAdapter((object)view);
+			com.renvonix.ui.ITreeAdapter treeAdapter = (com.renvonix.ui.ITreeAdapter)(object)getAdapterSelector().findAdapter(view);
 			com.renvonix.drawing.ui.DrawingAdapterSponsorFactory.ViewTreeAdapter viewTreeAdapter;
 			bool showViewDesign;
 			// When no tree adapter exists, the view design is treated as shown.
@@ -356,11 +356,11 @@ namespace com.renvonix.drawing.app
 			com.renvonix.engineering.Annotation annotation = mediator.getAnnotation();
 			// The target point is the first leader's end point when the annotation has leaders,
 			// otherwise its anchor point. With no point, the target is null.
-			com.renvonix.geometry.IPointProducerXYZ pointProducer = !annotation.hasLeader() ? ((com.renvonix.engineering.AbstractAnnotation)annotation).getAnchorPoint() : ((com.renvonix.engineering.Leader)(object)annotation.getLeaders().front()).getToPoint();
+			com.renvonix.geometry.IPointProducerXYZ pointProducer = !annotation.hasLeader() ? annotation.getAnchorPoint() : ((com.renvonix.engineering.Leader)annotation.getLeaders().front()).getToPoint();
 			com.renvonix.utils.IAdapter target;
-			if ((object)pointProducer != null)
+			if (pointProducer != null)
 			{
-				target = getAdapterSelector().getAdapter((object)pointProducer.getPoint());
+				target = getAdapterSelector().getAdapter(pointProducer.getPoint());
 			}
 			else
 			{
@@ -371,12 +371,12 @@ namespace com.renvonix.drawing.app
 		
 		public override string getTitleString()
 		{
-			return new java.lang.StringBuffer().append((object)getAdapterSelector().getAdapter((object)context.getDrawing())).append(getTitleExtension()).append(" - ").append(com.renvonix.ui.StandardBrowser.getProductTitle()).ToString();
+			return new java.lang.StringBuffer().append(getAdapterSelector().getAdapter(context.getDrawing())).append(getTitleExtension()).append(" - ").append(com.renvonix.ui.StandardBrowser.getProductTitle()).ToString();
 		}
 		
 		public override string getFileName()
 		{
-			return new java.lang.StringBuffer().append((object)getAdapterSelector().getAdapter((object)context.getDrawing())).append(getTitleExtension()).ToString();
+			return new java.lang.StringBuffer().append(getAdapterSelector().getAdapter(context.getDrawing())).append(getTitleExtension()).ToString();
 		}
 		
 		public override string getTutorialFileName()
@@ -391,7 +391,7 @@ namespace com.renvonix.drawing.app
 		
 		public override object getWorkspaceProperty(string key)
 		{
-			return ((com.renvonix.engineering.client.EngineeringContext)getContext()).getWorkspaceProperty(key);
+			return getContext().getWorkspaceProperty(key);
 		}
 		
 		public virtual bool hasDesignLoaded()
@@ -406,8 +406,8 @@ namespace com.renvonix.drawing.app
 		
 		public override bool isDirty()
 		{
-			com.renvonix.engineering.IEngineeringSession session = ((com.renvonix.engineering.client.EngineeringContext)context).getEngineeringSession();
-			if ((object)session != null)
+			com.renvonix.engineering.IEngineeringSession session = context.getEngineeringSession();
+			if (session != null)
 			{
 				// The browser's dirty flag is overwritten from the engineering session each time
 				// this is queried, so the session is the source of truth. With no session, the
@@ -426,7 +426,7 @@ namespace com.renvonix.drawing.app
 		{
 			// Sketching requires both a drafting listener and that listener being the viewer's
 			// current listener. A listener left over after switching back is not counted.
-			return draftingListener != null && (object)getViewer().getCurrentListener() is DraftingListener;
+			return draftingListener != null && getViewer().getCurrentListener() is DraftingListener;
 		}
 		
 		public override bool isSketchingXYZ()
@@ -442,13 +442,13 @@ namespace com.renvonix.drawing.app
 			if (!@event.cancel)
 			{
 				com.renvonix.drawing.client.DrawingContext drawingContext = getContext();
-				if ((object)drawingContext != null)
+				if (drawingContext != null)
 				{
-					if (!((com.renvonix.engineering.client.EngineeringContext)drawingContext).isCollaborating() || ((com.renvonix.engineering.client.EngineeringContext)drawingContext).isBatonHolder())
+					if (!drawingContext.isCollaborating() || drawingContext.isBatonHolder())
 					{
 						drawingContext.getSession().stopLoadingThread();
 						com.renvonix.engineering.ui.ContextViewer viewer = getViewer();
-						if ((object)viewer != null)
+						if (viewer != null)
 						{
 							com.renvonix.ui.directX.GeometryListener listener = viewer.getCurrentListener();
 							if (listener != null)
@@ -464,17 +464,17 @@ namespace com.renvonix.drawing.app
 		public override void onClosed(com.ms.wfc.core.Event @event)
 		{
 			base.onClosed(@event);
-			((com.renvonix.utils.Notable)bOMAlerter).noteChanges();
+            bOMAlerter.noteChanges();
 			((com.renvonix.app.ClientShell)(object)getStandardBrowser().getCommandShell()).setCurrentEngineeringBrowser(null);
 		}
 		
 		public override bool renderCacheSetRemediallyFirst()
 		{
 			IDrawingSheet activeSheet;
-			if ((object)context != null)
+			if (context != null)
 			{
 				activeSheet = context.getActiveDrawingSheet();
-				if ((object)activeSheet != null)
+				if (activeSheet != null)
 				{
 					return activeSheet.hasPHLViewWithVisibleHiddenLines();
 				}
@@ -487,7 +487,7 @@ namespace com.renvonix.drawing.app
 		{
 			bool cancelled = false;
 			com.renvonix.drawing.client.DrawingContext drawingContext = getContext();
-			bool collaborating = ((com.renvonix.engineering.client.EngineeringContext)drawingContext).isCollaborating();
+			bool collaborating = drawingContext.isCollaborating();
 			IDrawingSession session;
 			string itemName;
 			com.renvonix.repository.RepositoryVersionReference currentVersion;
@@ -498,29 +498,29 @@ namespace com.renvonix.drawing.app
 			{
 				// The user is asked to save only by the party who may write. Without collaboration
 				// that means edit rights; with collaboration it means being session leader.
-				if (!collaborating && ((com.renvonix.engineering.app.EngineeringBrowser)this).canEdit() || collaborating && ((com.renvonix.engineering.client.EngineeringContext)drawingContext).isSessionLeader())
+				if (!collaborating && this.canEdit() || collaborating && drawingContext.isSessionLeader())
 				{
 					session = drawingContext.getSession();
-					if ((object)session != null)
+					if (session != null)
 					{
-						itemName = (string)((com.renvonix.utils.IWorkspace)drawingContext.getSession().getWorkspace()).getProperty("name");
-						currentVersion = ((com.renvonix.engineering.client.EngineeringContext)drawingContext).getCurrentVersion();
+						itemName = (string)drawingContext.getSession().getWorkspace().getProperty("name");
+						currentVersion = drawingContext.getCurrentVersion();
 						// The default name is the workspace "name" property. For a non-temporary
 						// version it is replaced by the item name parsed from the repository
 						// reference. A parse failure is reported and the workspace name is kept.
-						if ((object)currentVersion != null && !currentVersion.isTemporaryReference())
+						if (currentVersion != null && !currentVersion.isTemporaryReference())
 						{
 							try
 							{
-								parser = new com.renvonix.repository.ReferenceParser(((com.renvonix.repository.RepositoryReference)currentVersion).getItemReference());
+								parser = new com.renvonix.repository.ReferenceParser(currentVersion.getItemReference());
 								itemName = parser.getItemName();
 							}
 							catch (com.renvonix.repository.RepositoryException ex)
 							{
-								com.renvonix.utils.ApplicationContext.report((java.lang.Throwable)ex);
+								com.renvonix.utils.ApplicationContext.report(ex);
 							}
 						}
-						message = com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignEditor_413", (object)itemName);
+						message = com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignEditor_413", itemName);
 						// Value 32 is always set. The other bits are 4 when the window is not
 						// closing and 3 when it is.
 						buttons = 32 | (!isClosing ? 4 : 3);
@@ -575,7 +575,7 @@ namespace com.renvonix.drawing.app
 			{
 				if (isSketching())
 				{
-					((com.renvonix.engineering.client.EngineeringContext)getBlockListener().getContext()).clearSelection();
+                    getBlockListener().getContext().clearSelection();
 					com.renvonix.engineering.IBlockDefinition definition = getBlockListener().getContext().getSession().getDefinition();
 					selectItems = addToSelect(definition.getDisplayPrimitives(), selectItems);
 					selectItems = addToSelect(definition.getGuidePrimitives(), selectItems);
@@ -585,21 +585,21 @@ namespace com.renvonix.drawing.app
 					// Select-all uses only the sketch definition's items while sketching, and only
 					// the active sheet's items otherwise. Selection is cleared first and replaced
 					// only when something was found.
-					if (!((com.fenvovio.jgl.Container)selectItems).isEmpty())
+					if (!selectItems.isEmpty())
 					{
-						((com.renvonix.engineering.client.EngineeringContext)getBlockListener().getContext()).selectAll((com.fenvovio.jgl.Container)selectItems, false);
+                        getBlockListener().getContext().selectAll(selectItems, false);
 					}
 				}
 				else
 				{
-					((com.renvonix.engineering.client.EngineeringContext)getContext()).clearSelection();
+                    getContext().clearSelection();
 					IDrawingSheet activeSheet = getActiveSheetViewer().getActiveSheet();
 					selectItems = addToSelect(activeSheet.getInhabitants(), selectItems);
-					selectItems = addToSelect(((IDraftingComponent)activeSheet).getRedlineHolders(), selectItems);
-					selectItems = addToSelect(((IDraftingComponent)activeSheet).getAnnotationHolders(), selectItems);
-					if (!((com.fenvovio.jgl.Container)selectItems).isEmpty())
+					selectItems = addToSelect(activeSheet.getRedlineHolders(), selectItems);
+					selectItems = addToSelect(activeSheet.getAnnotationHolders(), selectItems);
+					if (!selectItems.isEmpty())
 					{
-						((com.renvonix.engineering.client.EngineeringContext)getContext()).selectAll((com.fenvovio.jgl.Container)selectItems, false);
+                        getContext().selectAll(selectItems, false);
 					}
 				}
 			}
@@ -624,7 +624,7 @@ namespace com.renvonix.drawing.app
 		
 		public virtual void setShowViewDesignInExplorer(IDrawingView view, bool showViewDesign)
 		{
-			com.renvonix.ui.ITreeAdapter treeAdapter = (com.renvonix.ui.ITreeAdapter)(object)getAdapterSelector().findAdapter((object)view);
+			com.renvonix.ui.ITreeAdapter treeAdapter = (com.renvonix.ui.ITreeAdapter)(object)getAdapterSelector().findAdapter(view);
 			if (treeAdapter != null)
 			{
 				com.renvonix.drawing.ui.DrawingAdapterSponsorFactory.ViewTreeAdapter viewTreeAdapter = (com.renvonix.drawing.ui.DrawingAdapterSponsorFactory.ViewTreeAdapter)(object)treeAdapter;
@@ -635,13 +635,13 @@ namespace com.renvonix.drawing.app
 		public override void setSketchPlugin(com.renvonix.engineering.ui.ISketchPlugin plugin, bool queryEdit)
 		{
 			// Plugins that are not BlockDefinitionPlugin are ignored.
-			if (!((object)plugin is com.renvonix.engineering.app.BlockDefinitionPlugin))
+			if (!(plugin is com.renvonix.engineering.app.BlockDefinitionPlugin))
 			{
 				return;
 			}
 			// Annotation, view-insertion and partial-view plugins first end any sketch in progress
 			// by restoring the default listener.
-			bool isAnnotationPlugin = (object)plugin is com.renvonix.engineering.app.AnnotationPlugin || (object)plugin is ViewInsertionPlugin || (object)plugin is PartialViewPlugin;
+			bool isAnnotationPlugin = plugin is com.renvonix.engineering.app.AnnotationPlugin || plugin is ViewInsertionPlugin || plugin is PartialViewPlugin;
 			bool alreadySketching = draftingListener != null && draftingListener.isSketching();
 			if (isAnnotationPlugin)
 			{
@@ -660,7 +660,7 @@ namespace com.renvonix.drawing.app
 			{
 				draftingListener.lockViewOrSheet(true);
 			}
-			((com.renvonix.engineering.app.BlockListener)draftingListener).setPlugin(plugin);
+            draftingListener.setPlugin(plugin);
 		}
 		
 		public virtual void setExportDirectory(string path)
@@ -670,14 +670,14 @@ namespace com.renvonix.drawing.app
 		
 		public virtual void setOrientation(com.renvonix.collaboration.ChannelOrientation orientation, bool simple, bool force)
 		{
-			if ((object)orientation == null)
+			if (orientation == null)
 			{
 				// A null orientation clears the collaborator cursor and restores the stored
 				// default status text and colours.
 				getActiveSheetViewer().getCanvas().removeOverlayImage(COLLABORATION_IMAGE_CURSOR_ID);
 				getActiveSheetViewer().setStatusText(COLLABORATION_STATUS_TEXT_ID, 0, -1, 0, defaultCollaborationStatusTextForegroundColor, defaultCollaborationStatusTextBackgroundColor, defaultCollaborationStatusText);
 			}
-			else if ((object)orientation is com.renvonix.collaboration.ChannelOrientation)
+			else if (orientation is com.renvonix.collaboration.ChannelOrientation)
 			{
 				com.renvonix.collaboration.ChannelOrientation channelOrientation = orientation;
 				// Collaborator orientation is applied in order: sheet, view point, then cursor,
@@ -698,7 +698,7 @@ namespace com.renvonix.drawing.app
 				com.renvonix.collaboration.ViewPoint currentViewPoint = new com.renvonix.collaboration.ViewPoint(false, canvas.getSceneTransform(), canvas.getViewportExtents());
 				// The view point is set only when it differs from the local one, so repeated
 				// identical broadcasts do not reset the view unless they change it.
-				if (!channelOrientation.viewPoint.Equals((object)currentViewPoint))
+				if (!channelOrientation.viewPoint.Equals(currentViewPoint))
 				{
 					getActiveSheetViewer().setViewPoint(channelOrientation.viewPoint, force);
 				}
@@ -716,8 +716,8 @@ namespace com.renvonix.drawing.app
 						cursorPosition = canvas.worldToScreen(channelOrientation.cursor.pointXYZ);
 						canvas.setOverlayImage(COLLABORATION_IMAGE_CURSOR_ID, getCursorForColorIndex(channelOrientation.cursor.colorIndex), cursorPosition);
 					}
-					com.renvonix.executive.locale.LStringWithArguments actionText = (com.renvonix.executive.locale.LStringWithArguments)(object)channelOrientation.getProperty(CHANNEL_PROPERTY_CURRENT_ACTION);
-					if ((object)actionText != null)
+					com.renvonix.executive.locale.LStringWithArguments actionText = (com.renvonix.executive.locale.LStringWithArguments)channelOrientation.getProperty(CHANNEL_PROPERTY_CURRENT_ACTION);
+					if (actionText != null)
 					{
 						getActiveSheetViewer().setStatusText(COLLABORATION_STATUS_TEXT_ID, 0, -1, 0, -1, -1, actionText.ToString());
 					}
@@ -736,7 +736,7 @@ namespace com.renvonix.drawing.app
 			int projectionMode = getContext().getDrawing().getViewProjectionMode();
 			if (showDefaultUpdateDialog.booleanValue())
 			{
-				((IDrawingSessionReplicated)drawingContext.getSession()).reprojectViews((com.fenvovio.jgl.Sequence)null, true, false, projectionMode);
+                drawingContext.getSession().reprojectViews(null, true, false, projectionMode);
 			}
 			else
 			{
@@ -747,7 +747,7 @@ namespace com.renvonix.drawing.app
 				{
 					projectionMode = 2;
 				}
-				((IDrawingSessionReplicated)drawingContext.getSession()).reprojectViews((com.fenvovio.jgl.Sequence)null, true, false, projectionMode);
+                drawingContext.getSession().reprojectViews(null, true, false, projectionMode);
 			}
 		}
 		
@@ -762,62 +762,62 @@ namespace com.renvonix.drawing.app
 			com.fenvovio.jgl.Sequence messages = new com.fenvovio.jgl.Array();
 			bool headerAdded = false;
 			com.fenvovio.jgl.Sequence sheets = getContext().getDrawing().getSheets();
-			com.fenvovio.jgl.ForwardIterator sheetIterator = ((com.fenvovio.jgl.Container)sheets).start();
-			while (!((com.fenvovio.jgl.InputIterator)sheetIterator).atEnd())
+			com.fenvovio.jgl.ForwardIterator sheetIterator = sheets.start();
+			while (!sheetIterator.atEnd())
 			{
-				IDrawingSheet sheet = (IDrawingSheet)(object)((java.util.Enumeration)sheetIterator).nextElement();
+				IDrawingSheet sheet = (IDrawingSheet)sheetIterator.nextElement();
 				com.fenvovio.jgl.Sequence inhabitants = sheet.getInhabitants();
-				com.fenvovio.jgl.ForwardIterator inhabitantIterator = ((com.fenvovio.jgl.Container)inhabitants).start();
-				while (!((com.fenvovio.jgl.InputIterator)inhabitantIterator).atEnd())
+				com.fenvovio.jgl.ForwardIterator inhabitantIterator = inhabitants.start();
+				while (!inhabitantIterator.atEnd())
 				{
-					object inhabitant = ((java.util.Enumeration)inhabitantIterator).nextElement();
+					object inhabitant = inhabitantIterator.nextElement();
 					if (inhabitant is IDrawingView)
 					{
 						IDrawingView view = (IDrawingView)inhabitant;
-						designSession = (com.renvonix.design.IDesignSession)(object)((com.renvonix.engineering.IEngineeringSession)getContext().getSession()).getSubSessionForVersion(((ISheetInhabitant)view).getSourceVersion());
+						designSession = (com.renvonix.design.IDesignSession)(object)getContext().getSession().getSubSessionForVersion(view.getSourceVersion());
 						// Each source version is queried only once, even when several views share
 						// it, and always with the configuration ID of the first view seen for that
 						// version.
-						if ((object)designSession != null && !processedVersions.contains((object)((ISheetInhabitant)view).getSourceVersion()))
+						if (designSession != null && !processedVersions.contains(view.getSourceVersion()))
 						{
-							processedVersions.pushBack((object)((ISheetInhabitant)view).getSourceVersion());
-							designSession.getConstituentsMissingConfigMessages(messages, (com.renvonix.design.IDesignInclusion)null, new java.lang.Integer(view.getActiveConfigurationID()));
+							processedVersions.pushBack(view.getSourceVersion());
+							designSession.getConstituentsMissingConfigMessages(messages, null, new java.lang.Integer(view.getActiveConfigurationID()));
 						}
 						// A single header entry is added before the first message. Each entry is a
 						// Pair with a null key. The shared messages buffer is cleared after every
 						// view, so messages are not repeated.
-						if (((com.fenvovio.jgl.Container)messages).size() > 0 && !headerAdded)
+						if (messages.size() > 0 && !headerAdded)
 						{
-							((com.fenvovio.jgl.Container)allMissingConfigMessages).@add((object)new com.fenvovio.jgl.Pair((object)null, (object)new java.lang.StringBuffer().append(com.renvonix.executive.locale.LString.getLocalizedString("DLG_MISSING_CONFIGS_MSG")).append(":").ToString()));
+                            allMissingConfigMessages.@add(new com.fenvovio.jgl.Pair(null, new java.lang.StringBuffer().append(com.renvonix.executive.locale.LString.getLocalizedString("DLG_MISSING_CONFIGS_MSG")).append(":").ToString()));
 							headerAdded = true;
 						}
-						com.fenvovio.jgl.ForwardIterator messageIterator = ((com.fenvovio.jgl.Container)messages).start();
-						while (((java.util.Enumeration)messageIterator).hasMoreElements())
+						com.fenvovio.jgl.ForwardIterator messageIterator = messages.start();
+						while (messageIterator.hasMoreElements())
 						{
-							string message = (string)((com.fenvovio.jgl.InputIterator)messageIterator).@get();
-							((com.fenvovio.jgl.Container)allMissingConfigMessages).@add((object)new com.fenvovio.jgl.Pair((object)null, (object)message));
+							string message = (string)messageIterator.@get();
+                            allMissingConfigMessages.@add(new com.fenvovio.jgl.Pair(null, message));
 							messageIterator.advance();
 						}
-						if ((object)messages != null && !((com.fenvovio.jgl.Container)messages).isEmpty())
+						if (messages != null && !messages.isEmpty())
 						{
-							((com.fenvovio.jgl.Container)messages).clear();
+                            messages.clear();
 						}
 					}
 				}
 			}
-			if ((object)processedVersions != null && !((com.fenvovio.jgl.Container)processedVersions).isEmpty())
+			if (processedVersions != null && !processedVersions.isEmpty())
 			{
-				((com.fenvovio.jgl.Container)processedVersions).clear();
+                processedVersions.clear();
 			}
 		}
 		
 		public override void terminate()
 		{
 			base.terminate();
-			com.fenvovio.jgl.ForwardIterator viewerIterator = ((com.fenvovio.jgl.Container)contextViewers).start();
-			while (((java.util.Enumeration)viewerIterator).hasMoreElements())
+			com.fenvovio.jgl.ForwardIterator viewerIterator = contextViewers.start();
+			while (viewerIterator.hasMoreElements())
 			{
-				com.renvonix.engineering.ui.ContextViewer viewer = (com.renvonix.engineering.ui.ContextViewer)(object)((java.util.Enumeration)viewerIterator).nextElement();
+				com.renvonix.engineering.ui.ContextViewer viewer = (com.renvonix.engineering.ui.ContextViewer)viewerIterator.nextElement();
 				// Only viewers that still have a listener context are terminated.
 				if (viewer.getListenerContext() != null)
 				{
@@ -903,7 +903,7 @@ namespace com.renvonix.drawing.app
 			DrawingPlugin plugin = (DrawingPlugin)(object)getCurrentPlugin();
 			IDrawingSession session = ((com.renvonix.drawing.client.DrawingContext)(object)engineeringContext).getSession();
 			// Without a session, the command map is left unchanged.
-			if ((object)session == null)
+			if (session == null)
 			{
 				return;
 			}
@@ -988,16 +988,16 @@ namespace com.renvonix.drawing.app
 				// among the active sheet and its inhabitants, not the total. For example, a sheet
 				// with 3+1 and inhabitants with 5+2 and 2+0 gives 7. Outside sketching it returns
 				// 0.
-				displayCount = ((com.fenvovio.jgl.Container)((IDraftingComponent)sheet).getBlockDefinition().getDisplayPrimitives()).size();
-				guideCount = ((com.fenvovio.jgl.Container)((IDraftingComponent)sheet).getBlockDefinition().getGuidePrimitives()).size();
+				displayCount = sheet.getBlockDefinition().getDisplayPrimitives().size();
+				guideCount = sheet.getBlockDefinition().getGuidePrimitives().size();
 				maxCount = displayCount + guideCount;
 				inhabitants = sheet.getInhabitants();
-				inhabitantIterator = ((com.fenvovio.jgl.Container)inhabitants).start();
-				while (!((com.fenvovio.jgl.InputIterator)inhabitantIterator).atEnd())
+				inhabitantIterator = inhabitants.start();
+				while (!inhabitantIterator.atEnd())
 				{
-					inhabitant = (ISheetInhabitant)(object)((java.util.Enumeration)inhabitantIterator).nextElement();
-					displayCount = ((com.fenvovio.jgl.Container)((IDraftingComponent)inhabitant).getBlockDefinition().getDisplayPrimitives()).size();
-					guideCount = ((com.fenvovio.jgl.Container)((IDraftingComponent)inhabitant).getBlockDefinition().getGuidePrimitives()).size();
+					inhabitant = (ISheetInhabitant)inhabitantIterator.nextElement();
+					displayCount = inhabitant.getBlockDefinition().getDisplayPrimitives().size();
+					guideCount = inhabitant.getBlockDefinition().getGuidePrimitives().size();
 					inhabitantCount = displayCount + guideCount;
 					maxCount = java.lang.Math.max(maxCount, inhabitantCount);
 				}
@@ -1036,14 +1036,14 @@ namespace com.renvonix.drawing.app
 				sheet = getActiveSheetViewer().getActiveSheet();
 				// Same largest-value rule as above, counting tagged field definitions. It returns
 				// 0 when not sketching.
-				textCount = ((com.fenvovio.jgl.Container)((IDraftingComponent)sheet).getBlockDefinition().getTaggedFieldDefinitions()).size();
+				textCount = sheet.getBlockDefinition().getTaggedFieldDefinitions().size();
 				maxCount = textCount;
 				inhabitants = sheet.getInhabitants();
-				inhabitantIterator = ((com.fenvovio.jgl.Container)inhabitants).start();
-				while (!((com.fenvovio.jgl.InputIterator)inhabitantIterator).atEnd())
+				inhabitantIterator = inhabitants.start();
+				while (!inhabitantIterator.atEnd())
 				{
-					inhabitant = (ISheetInhabitant)(object)((java.util.Enumeration)inhabitantIterator).nextElement();
-					textCount = ((com.fenvovio.jgl.Container)((IDraftingComponent)inhabitant).getBlockDefinition().getTaggedFieldDefinitions()).size();
+					inhabitant = (ISheetInhabitant)inhabitantIterator.nextElement();
+					textCount = inhabitant.getBlockDefinition().getTaggedFieldDefinitions().size();
 					maxCount = java.lang.Math.max(maxCount, textCount);
 				}
 				count = maxCount;
@@ -1081,7 +1081,7 @@ namespace com.renvonix.drawing.app
 			else
 			{
 				cursor = new com.renvonix.collaboration.ParticipantCursor();
-				canvasHandle = ((com.ms.wfc.ui.Control)canvas).getHandle();
+				canvasHandle = canvas.getHandle();
 				cursorPoint = new com.ms.win32.POINT();
 				com.ms.win32.User32.GetCursorPos(cursorPoint);
 				// The cursor position is sent only when the mouse is over this canvas. Otherwise
@@ -1098,7 +1098,7 @@ namespace com.renvonix.drawing.app
 				viewPoint = new com.renvonix.collaboration.ViewPoint(false, canvas.getSceneTransform(), canvas.getViewportExtents());
 				channelOrientation = new com.renvonix.collaboration.ChannelOrientation(viewPoint, cursor);
 				activeSheetIndex = context.getSession().getActiveSheetIndex();
-				channelOrientation.setProperty("ActiveSheetIndex", (object)new java.lang.Integer(activeSheetIndex));
+				channelOrientation.setProperty("ActiveSheetIndex", new java.lang.Integer(activeSheetIndex));
 				listener = getActiveSheetViewer().getCurrentListener();
 				if (listener != null)
 				{
@@ -1108,8 +1108,8 @@ namespace com.renvonix.drawing.app
 					if (actionResourceID != null && com.ms.vjsharp.lang.StringImpl.length(actionResourceID) > 0)
 					{
 						userName = com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser().toShortestString();
-						actionText = new com.renvonix.executive.locale.LStringWithArguments(actionResourceID, (object)userName);
-						channelOrientation.setProperty(CHANNEL_PROPERTY_CURRENT_ACTION, (object)actionText);
+						actionText = new com.renvonix.executive.locale.LStringWithArguments(actionResourceID, userName);
+						channelOrientation.setProperty(CHANNEL_PROPERTY_CURRENT_ACTION, actionText);
 					}
 				}
 				loadChannelSelectedObjects(channelOrientation);
@@ -1146,12 +1146,12 @@ namespace com.renvonix.drawing.app
 		{
 			base.registerAnnotation();
 			com.renvonix.drawing.client.DrawingContext drawingContext = getContext();
-			((com.renvonix.engineering.client.EngineeringContext)drawingContext).registerEditingConnector(java.lang.Class.FromType(typeof(CalloutAnnotation)), (com.renvonix.utils.IRouteConnector)new DrawingBrowser.CalloutEditor(this, drawingContext));
-			((com.renvonix.engineering.client.EngineeringContext)drawingContext).registerEditingConnector(java.lang.Class.FromType(typeof(BrokenViewAnnotation)), (com.renvonix.utils.IRouteConnector)new DrawingBrowser.BrokenViewEditor(this, drawingContext));
-			((com.renvonix.engineering.client.EngineeringContext)drawingContext).registerEditingConnector(java.lang.Class.FromType(typeof(DetailViewAnnotation)), (com.renvonix.utils.IRouteConnector)new DrawingBrowser.DetailViewEditor(this, drawingContext));
-			((com.renvonix.engineering.client.EngineeringContext)drawingContext).registerEditingConnector(java.lang.Class.FromType(typeof(PartialViewAnnotation)), (com.renvonix.utils.IRouteConnector)new DrawingBrowser.PartialViewEditor(this, drawingContext));
-			((com.renvonix.engineering.client.EngineeringContext)drawingContext).registerEditingConnector(java.lang.Class.FromType(typeof(SectionAnnotation)), (com.renvonix.utils.IRouteConnector)new DrawingBrowser.SectionViewEditor(this, drawingContext));
-			((com.renvonix.engineering.client.EngineeringContext)drawingContext).registerEditingConnector(java.lang.Class.FromType(typeof(ExternalThreadCallout)), (com.renvonix.utils.IRouteConnector)new DrawingBrowser.ExternalThreadCalloutEditor(this));
+            drawingContext.registerEditingConnector(java.lang.Class.FromType(typeof(CalloutAnnotation)), new DrawingBrowser.CalloutEditor(this, drawingContext));
+            drawingContext.registerEditingConnector(java.lang.Class.FromType(typeof(BrokenViewAnnotation)), new DrawingBrowser.BrokenViewEditor(this, drawingContext));
+            drawingContext.registerEditingConnector(java.lang.Class.FromType(typeof(DetailViewAnnotation)), new DrawingBrowser.DetailViewEditor(this, drawingContext));
+            drawingContext.registerEditingConnector(java.lang.Class.FromType(typeof(PartialViewAnnotation)), new DrawingBrowser.PartialViewEditor(this, drawingContext));
+            drawingContext.registerEditingConnector(java.lang.Class.FromType(typeof(SectionAnnotation)), new DrawingBrowser.SectionViewEditor(this, drawingContext));
+            drawingContext.registerEditingConnector(java.lang.Class.FromType(typeof(ExternalThreadCallout)), new DrawingBrowser.ExternalThreadCalloutEditor(this));
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -1187,10 +1187,10 @@ namespace com.renvonix.drawing.app
 		{
 			// Appends every item of the list to selectItems in order and returns the same
 			// sequence.
-			com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)list).start();
-			while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+			com.fenvovio.jgl.ForwardIterator iterator = list.start();
+			while (!iterator.atEnd())
 			{
-				((com.fenvovio.jgl.Container)selectItems).@add((object)((com.fenvovio.jgl.InputIterator)iterator).@get());
+                selectItems.@add(iterator.@get());
 				iterator.advance();
 			}
 			return selectItems;
@@ -1198,11 +1198,11 @@ namespace com.renvonix.drawing.app
 		
 		private void adaptDrawing(IDrawing drawing)
 		{
-			if ((object)drawing != null)
+			if (drawing != null)
 			{
 				// The adapter is forced and its descendants are built so the tree reflects the
 				// drawing. A null drawing is skipped.
-				com.renvonix.ui.TreeAdapter treeAdapter = (com.renvonix.ui.TreeAdapter)(object)getAdapterSelector().forceAdapter((object)drawing);
+				com.renvonix.ui.TreeAdapter treeAdapter = (com.renvonix.ui.TreeAdapter)(object)getAdapterSelector().forceAdapter(drawing);
 				treeAdapter.getDescendants();
 			}
 		}
@@ -1212,9 +1212,9 @@ namespace com.renvonix.drawing.app
 			// The base annotation editors are registered first, then the holder and BOM editors.
 			registerAnnotation();
 			com.renvonix.drawing.client.DrawingContext drawingContext = getContext();
-			((com.renvonix.engineering.client.EngineeringContext)drawingContext).registerEditingConnector(java.lang.Class.FromType(typeof(com.renvonix.engineering.IAnnotationHolder)), (com.renvonix.utils.IRouteConnector)new DrawingBrowser.AnnotationHolderEditor(this, drawingContext));
-			((com.renvonix.engineering.client.EngineeringContext)drawingContext).registerEditingConnector(java.lang.Class.FromType(typeof(IBOMView)), (com.renvonix.utils.IRouteConnector)new DrawingBrowser.BOMViewEditor(this));
-			((com.renvonix.engineering.client.EngineeringContext)drawingContext).registerEditingConnector(java.lang.Class.FromType(typeof(com.renvonix.BOM.IBOMTable)), (com.renvonix.utils.IRouteConnector)new DrawingBrowser.BOMTableEditor(this));
+            drawingContext.registerEditingConnector(java.lang.Class.FromType(typeof(com.renvonix.engineering.IAnnotationHolder)), new DrawingBrowser.AnnotationHolderEditor(this, drawingContext));
+            drawingContext.registerEditingConnector(java.lang.Class.FromType(typeof(IBOMView)), new DrawingBrowser.BOMViewEditor(this));
+            drawingContext.registerEditingConnector(java.lang.Class.FromType(typeof(com.renvonix.BOM.IBOMTable)), new DrawingBrowser.BOMTableEditor(this));
 		}
 		
 		private DraftingListener createDraftingListener()
@@ -1237,9 +1237,9 @@ namespace com.renvonix.drawing.app
 		private void buildAll()
 		{
 			com.fenvovio.jgl.Map adapterMap = getAdapterMap();
-			((java.util.Dictionary)adapterMap).put((object)"MODIFY_SELECTION", (object)new DrawingBrowser.ModifySelectionAdapterFactory(this));
-			((java.util.Dictionary)adapterMap).put((object)"HIDE_SELECTION", (object)new DrawingBrowser.HideSelectionAdapterFactory(this));
-			((java.util.Dictionary)adapterMap).put((object)"LOADED_ADDONS", (object)new DrawingBrowser.LoadedAddOnsAdapterFactory(this));
+            adapterMap.put("MODIFY_SELECTION", new DrawingBrowser.ModifySelectionAdapterFactory(this));
+            adapterMap.put("HIDE_SELECTION", new DrawingBrowser.HideSelectionAdapterFactory(this));
+            adapterMap.put("LOADED_ADDONS", new DrawingBrowser.LoadedAddOnsAdapterFactory(this));
 			setIcon((com.ms.wfc.ui.Icon)(object)com.renvonix.executive.locale.LImage.getLocalizedImage("DRAWINGDOC"));
 			// The sponsor factory is constructed before its sponsors are registered with the
 			// selector.
@@ -1269,7 +1269,7 @@ namespace com.renvonix.drawing.app
 			if (msg == 26)
 			{
 				bomTableSession = context.getSession().getBOMTableSession();
-				if ((object)bomTableSession != null)
+				if (bomTableSession != null)
 				{
 					bomTableSession.noteClientSideChange();
 				}
@@ -1292,7 +1292,7 @@ namespace com.renvonix.drawing.app
 			private DrawingBrowser browser;
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
-			public DrawingMenuCommandAdapter(DrawingBrowser browser, string resourceID) : this(browser, resourceID, (com.renvonix.ui.MenuCommandAdapter[])null)
+			public DrawingMenuCommandAdapter(DrawingBrowser browser, string resourceID) : this(browser, resourceID, null)
 			{
 				this.browser = browser;
 			}
@@ -1305,8 +1305,8 @@ namespace com.renvonix.drawing.app
 				// DEFAULT_SHORTCUTS, a backslash, and the resource ID. It stays 0 when no value is
 				// stored, and it is read before initialize runs.
 				string shortcutKey = new java.lang.StringBuffer().append(browser.getCurrentEditorPlugin().getProfileKeyPrefix()).append("DEFAULT_SHORTCUTS").append('\\').append(resourceID).ToString();
-				java.lang.Integer shortcutValue = (java.lang.Integer)(object)browser.getUserProfile().getValue(shortcutKey);
-				if ((object)shortcutValue != null)
+				java.lang.Integer shortcutValue = (java.lang.Integer)browser.getUserProfile().getValue(shortcutKey);
+				if (shortcutValue != null)
 				{
 					shortcut = shortcutValue.intValue();
 				}
@@ -1336,14 +1336,14 @@ namespace com.renvonix.drawing.app
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private DrawingBrowser browser;
 			
-			public SelectionTextMenuAdapter(DrawingBrowser browser, string resourceID) : base(browser, resourceID, (com.renvonix.ui.MenuCommandAdapter[])null)
+			public SelectionTextMenuAdapter(DrawingBrowser browser, string resourceID) : base(browser, resourceID, null)
 			{
 				this.browser = browser;
 				// The format is captured from the menu text at construction, so later updates
 				// always format from that original text.
 				string menuTextFormat = getMenuText();
 				observer = new DrawingBrowser.SelectionTextMenuAdapter.SelectionTextObserver(this, menuTextFormat);
-				((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).addCurrentSelectionObserver(observer);
+                browser.getContext().addCurrentSelectionObserver(observer);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32)]
@@ -1371,8 +1371,8 @@ namespace com.renvonix.drawing.app
 						}
 						else
 						{
-							selectedAdapter = adapter.browser.getAdapterSelector().findAdapter((object)selection.getFirstSelectedElement());
-							if ((object)selectedAdapter != null)
+							selectedAdapter = adapter.browser.getAdapterSelector().findAdapter(selection.getFirstSelectedElement());
+							if (selectedAdapter != null)
 							{
 								selectionText = selectedAdapter.getText();
 							}
@@ -1399,7 +1399,7 @@ namespace com.renvonix.drawing.app
 			private DrawingBrowser browser;
 			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
-			public DrawingPopupCommandAdapter(DrawingBrowser browser, string resourceID) : this(browser, resourceID, (com.renvonix.ui.MenuCommandAdapter[])null)
+			public DrawingPopupCommandAdapter(DrawingBrowser browser, string resourceID) : this(browser, resourceID, null)
 			{
 				this.browser = browser;
 			}
@@ -1451,12 +1451,12 @@ namespace com.renvonix.drawing.app
 			{
 				// CreationProperties(200) is passed unchanged. The editor plugin factory is null
 				// for browsers created through this runner.
-				com.renvonix.ui.StandardBrowser browser = new DrawingBrowser(context, (com.renvonix.engineering.ui.EditorPluginFactory)null, canEdit, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+				com.renvonix.ui.StandardBrowser browser = new DrawingBrowser(context, null, canEdit, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
 				DrawingCommandFactory.ModifySheetCommand modifySheetCommand;
 				// For a new drawing, the sheet setup command runs first. If the user did not
 				// modify the sheet, the window is closed without trying to save. Otherwise a
 				// standard three-view layout is added.
-				if ((object)browser != null && fromNew)
+				if (browser != null && fromNew)
 				{
 					modifySheetCommand = DrawingCommandFactory.newModifySheet((DrawingBrowser)(object)browser, shell.getCurrentBrowser());
 					modifySheetCommand.execute();
@@ -1476,7 +1476,7 @@ namespace com.renvonix.drawing.app
 			public override void postCreateBrowser(com.renvonix.ui.StandardBrowser browser)
 			{
 				base.postCreateBrowser(browser);
-				((com.renvonix.utils.Notable)context).noteChanges();
+                context.noteChanges();
 			}
 		}
 		
@@ -1514,7 +1514,7 @@ namespace com.renvonix.drawing.app
 				DrawingBrowser.UpdateContextViewerInvoker.Helper helper = (DrawingBrowser.UpdateContextViewerInvoker.Helper)(object)__sysDelegate;
 				invokeArgs[0] = args[0];
 				invokeArgs[1] = args[1];
-				return (object)helper.DynamicInvoke(invokeArgs);
+				return helper.DynamicInvoke(invokeArgs);
 			}
 			
 			[com.ms.vjsharp.cor.InnerAttribute]
@@ -1555,7 +1555,7 @@ namespace com.renvonix.drawing.app
 				object[] invokeArgs = new object[args.Length];
 				DrawingBrowser.DefaultUpdateDialogInvoker.Helper helper = (DrawingBrowser.DefaultUpdateDialogInvoker.Helper)(object)__sysDelegate;
 				invokeArgs[0] = args[0];
-				return (object)helper.DynamicInvoke(invokeArgs);
+				return helper.DynamicInvoke(invokeArgs);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(32818)]
@@ -1596,7 +1596,7 @@ namespace com.renvonix.drawing.app
 				object[] invokeArgs = new object[args.Length];
 				DrawingBrowser.SetTitleInvoker.Helper helper = (DrawingBrowser.SetTitleInvoker.Helper)(object)__sysDelegate;
 				invokeArgs[0] = args[0];
-				return (object)helper.DynamicInvoke(invokeArgs);
+				return helper.DynamicInvoke(invokeArgs);
 			}
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1619,7 +1619,7 @@ namespace com.renvonix.drawing.app
 				// Leaving a sketch is triggered when the selection moves to a different sheet. The
 				// viewer's default listener is restored only when a drafting listener exists and
 				// its sheet is not the newly selected one.
-				if (browser.draftingListener != null && firstSelected is IDrawingSheet && (object)browser.draftingListener.getSheet() != firstSelected)
+				if (browser.draftingListener != null && firstSelected is IDrawingSheet && browser.draftingListener.getSheet() != firstSelected)
 				{
 					browser.sheetViewer.activateDefaultListener();
 				}
@@ -1642,7 +1642,7 @@ namespace com.renvonix.drawing.app
 			public override void updateDrawingObserver(com.renvonix.drawing.client.DrawingContext sender, object argument)
 			{
 				browser.checkEditorPlugin();
-				((com.renvonix.utils.Notable)((com.renvonix.engineering.app.EngineeringBrowser)browser).getChangeAlerter()).noteChanges();
+                browser.getChangeAlerter().noteChanges();
 				browser.adaptDrawing(sender.getDrawing());
 				browser.processSaveNotes(argument);
 				com.fenvovio.jgl.ForwardIterator noteIterator;
@@ -1661,17 +1661,17 @@ namespace com.renvonix.drawing.app
 				{
 					if (argument is com.renvonix.utils.ObservationSummary)
 					{
-						noteIterator = ((com.fenvovio.jgl.Container)((com.renvonix.utils.ObservationSummary)argument).getAllNotes()).start();
-						while (!((com.fenvovio.jgl.InputIterator)noteIterator).atEnd())
+						noteIterator = ((com.renvonix.utils.ObservationSummary)argument).getAllNotes().start();
+						while (!noteIterator.atEnd())
 						{
-							note = (com.renvonix.utils.ObservationNote)(object)((java.util.Enumeration)noteIterator).nextElement();
+							note = (com.renvonix.utils.ObservationNote)noteIterator.nextElement();
 							// Notes of type 6 run the load-time checks. A note whose adjective
 							// equals DESIGNLOAD first marks the context as design-loaded and
 							// refreshes the command map, so the later command-map checks see the
 							// loaded state.
 							if (note.type == 6)
 							{
-								if (note.adjective.Equals((object)IDrawingSession.DESIGNLOAD))
+								if (note.adjective.Equals(IDrawingSession.DESIGNLOAD))
 								{
 									sender.setHasDesignLoaded(true);
 									browser.updateCommandMap();
@@ -1679,10 +1679,10 @@ namespace com.renvonix.drawing.app
 								// The reprojection prompts and warning boxes run only for a
 								// non-collaborating user or for the baton holder, so other
 								// collaborators do not each get the same dialogs.
-								if (!((com.renvonix.engineering.client.EngineeringContext)sender).isCollaborating() || ((com.renvonix.engineering.client.EngineeringContext)sender).isBatonHolder())
+								if (!sender.isCollaborating() || sender.isBatonHolder())
 								{
 									projectionMode = getContext().getDrawing().getViewProjectionMode();
-									hasFHLViews = !((com.fenvovio.jgl.Container)browser.areAnyViewsWithFHLData(false)).isEmpty();
+									hasFHLViews = !browser.areAnyViewsWithFHLData(false).isEmpty();
 									if (projectionMode == 0 || projectionMode == 2)
 									{
 										if (hasFHLViews && com.renvonix.utils.ApplicationContext.getAdvancedRenderState() == -1)
@@ -1699,13 +1699,13 @@ namespace com.renvonix.drawing.app
 											// otherwise. The Boolean true asks
 											// reprojectViewsDefaultUpdate to keep the drawing's
 											// own projection mode.
-											if (((com.ms.wfc.ui.Control)browser).getInvokeRequired())
+											if (browser.getInvokeRequired())
 											{
-												browser.invokeAsync((com.ms.lang.Delegate)browser.defaultUpdateDialogInvoker, new object[] { new java.lang.Boolean(true) });
+												browser.invokeAsync(browser.defaultUpdateDialogInvoker, new object[] { new java.lang.Boolean(true) });
 											}
 											else
 											{
-												browser.invoke((com.ms.lang.Delegate)browser.defaultUpdateDialogInvoker, new object[] { new java.lang.Boolean(true) });
+												browser.invoke(browser.defaultUpdateDialogInvoker, new object[] { new java.lang.Boolean(true) });
 											}
 										}
 									}
@@ -1716,9 +1716,9 @@ namespace com.renvonix.drawing.app
 										// workspace. It passes false, so
 										// reprojectViewsDefaultUpdate may replace the projection
 										// mode.
-										if (!((com.fenvovio.jgl.Container)browser.areAnyViewsWithFHLData(false)).isEmpty() || projectionMode == 0)
+										if (!browser.areAnyViewsWithFHLData(false).isEmpty() || projectionMode == 0)
 										{
-											browser.invoke((com.ms.lang.Delegate)browser.defaultUpdateDialogInvoker, new object[] { new java.lang.Boolean(false) });
+											browser.invoke(browser.defaultUpdateDialogInvoker, new object[] { new java.lang.Boolean(false) });
 										}
 									}
 									if (!sender.getSession().areAnyViewsMarkupOnly())
@@ -1727,11 +1727,11 @@ namespace com.renvonix.drawing.app
 										// getAllMissingConfigsMessages and shown only when it is
 										// not empty.
 										browser.getAllMissingConfigsMessages();
-										if ((object)browser.allMissingConfigMessages != null && !((com.fenvovio.jgl.Container)browser.allMissingConfigMessages).isEmpty())
+										if (browser.allMissingConfigMessages != null && !browser.allMissingConfigMessages.isEmpty())
 										{
 											com.renvonix.app.ClientShell.DisplayMessagesInvoker displayMessagesInvoker = ((com.renvonix.app.ClientShell)(object)browser.getCommandShell()).displayMessagesInvoker;
 											object[] displayArguments = new object[] { browser, browser.allMissingConfigMessages };
-											browser.invoke((com.ms.lang.Delegate)displayMessagesInvoker, displayArguments);
+											browser.invoke(displayMessagesInvoker, displayArguments);
 										}
 										// The failed-constituents report is suppressed while the
 										// view creation page is active.
@@ -1790,7 +1790,7 @@ namespace com.renvonix.drawing.app
 					// but not rethrown. The title and viewer refresh below therefore still runs
 					// after a bad note.
 					throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-					java.lang.System.@out.println(new java.lang.StringBuffer().append("Exception in DrawingBrowser.updateDrawingObserver () - ").append(((System.Exception)throwable).Message).ToString());
+					java.lang.System.@out.println(new java.lang.StringBuffer().append("Exception in DrawingBrowser.updateDrawingObserver () - ").append(throwable.Message).ToString());
 					com.renvonix.utils.ApplicationContext.logException(throwable);
 				}
 				// The title and the context viewers are refreshed here. When the window handle
@@ -1798,26 +1798,26 @@ namespace com.renvonix.drawing.app
 				// to the owning control. Otherwise the updates run directly, and only if the
 				// drawing is non-null. Calling setTitle or updateContextViewer directly from a
 				// foreign thread would touch WFC controls off their UI thread.
-				if (((com.ms.wfc.ui.Control)browser).getHandleCreated() && ((com.ms.wfc.ui.Control)browser).getInvokeRequired())
+				if (browser.getHandleCreated() && browser.getInvokeRequired())
 				{
-					object[] titleArguments = new object[] { com.renvonix.executive.locale.LString.getLocalizedString("APP_TITLE_WITH_NAME", (object)browser.getAdapterSelector().getAdapter((object)sender.getDrawing())) };
-					browser.invokeAsync((com.ms.lang.Delegate)browser.setTitleInvoker, titleArguments);
-					viewerIterator = ((com.fenvovio.jgl.Container)browser.contextViewers).start();
-					while (!((com.fenvovio.jgl.InputIterator)viewerIterator).atEnd())
+					object[] titleArguments = new object[] { com.renvonix.executive.locale.LString.getLocalizedString("APP_TITLE_WITH_NAME", browser.getAdapterSelector().getAdapter(sender.getDrawing())) };
+					browser.invokeAsync(browser.setTitleInvoker, titleArguments);
+					viewerIterator = browser.contextViewers.start();
+					while (!viewerIterator.atEnd())
 					{
-						viewer = (com.renvonix.engineering.ui.ContextViewer)(object)((java.util.Enumeration)viewerIterator).nextElement();
+						viewer = (com.renvonix.engineering.ui.ContextViewer)viewerIterator.nextElement();
 						viewerControl = viewer.getControl();
 						object[] viewerArguments = new object[] { viewer, argument };
-						viewerControl.invokeAsync((com.ms.lang.Delegate)browser.updateContextViewerInvoker, viewerArguments);
+						viewerControl.invokeAsync(browser.updateContextViewerInvoker, viewerArguments);
 					}
 				}
-				else if ((object)getContext().getDrawing() != null)
+				else if (getContext().getDrawing() != null)
 				{
 					browser.setTitle(browser.getTitleString());
-					viewerIterator = ((com.fenvovio.jgl.Container)browser.contextViewers).start();
-					while (!((com.fenvovio.jgl.InputIterator)viewerIterator).atEnd())
+					viewerIterator = browser.contextViewers.start();
+					while (!viewerIterator.atEnd())
 					{
-						viewer = (com.renvonix.engineering.ui.ContextViewer)(object)((java.util.Enumeration)viewerIterator).nextElement();
+						viewer = (com.renvonix.engineering.ui.ContextViewer)viewerIterator.nextElement();
 						browser.updateContextViewer(viewer, argument);
 					}
 				}
@@ -1849,13 +1849,13 @@ namespace com.renvonix.drawing.app
 				com.renvonix.drawing.client.CalloutAnnotationMediator mediator = drawingContext.getCalloutAnnotationMediator();
 				com.fenvovio.jgl.Sequence selected = browser.getEngineeringContext().getCurrentSelectedElements();
 				object element = null;
-				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)selected).start();
-				while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+				com.fenvovio.jgl.ForwardIterator iterator = selected.start();
+				while (!iterator.atEnd())
 				{
-					element = ((java.util.Enumeration)iterator).nextElement();
-					if (element is com.renvonix.engineering.IAnnotationHolder && ((object)((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation()).Equals(instance))
+					element = iterator.nextElement();
+					if (element is com.renvonix.engineering.IAnnotationHolder && ((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation().Equals(instance))
 					{
-						((com.renvonix.engineering.client.AnnotationMediator)mediator).setupForModification((com.renvonix.engineering.IAnnotationHolder)element);
+                        mediator.setupForModification((com.renvonix.engineering.IAnnotationHolder)element);
 						browser.activateCalloutListener(mediator);
 						CalloutAnnotationPage.show(browser);
 						break;
@@ -1887,9 +1887,9 @@ namespace com.renvonix.drawing.app
 				{
 					return;
 				}
-				com.ms.wfc.ui.Cursor previousCursor = ((com.ms.wfc.ui.Control)browser).getCursor();
+				com.ms.wfc.ui.Cursor previousCursor = browser.getCursor();
 				com.renvonix.utils.IBusyBodyContextObject busyBody = browser.getBusyBodyContextObject();
-				((com.ms.wfc.ui.Control)browser).setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
 				// The busy indicator and wait cursor stay on while the page is shown. The previous
 				// cursor is restored afterwards.
 				com.renvonix.utils.BusyBodyManager.start(busyBody, 1L);
@@ -1900,7 +1900,7 @@ namespace com.renvonix.drawing.app
 				BrokenViewPage.show(browser);
 				com.renvonix.utils.BusyBodyManager.consume(busyBody);
 				com.renvonix.utils.BusyBodyManager.stop(busyBody);
-				((com.ms.wfc.ui.Control)browser).setCursor(previousCursor);
+                browser.setCursor(previousCursor);
 			}
 			
 			public BrokenViewEditor(DrawingBrowser browser, com.renvonix.drawing.client.DrawingContext drawingContext)
@@ -1929,17 +1929,17 @@ namespace com.renvonix.drawing.app
 				}
 				com.fenvovio.jgl.Sequence selected = browser.getEngineeringContext().getCurrentSelectedElements();
 				object element = null;
-				((com.renvonix.engineering.IEngineeringSession)browser.getContext().getSession()).startObserving();
-				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)selected).start();
-				while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+                browser.getContext().getSession().startObserving();
+				com.fenvovio.jgl.ForwardIterator iterator = selected.start();
+				while (!iterator.atEnd())
 				{
-					element = ((java.util.Enumeration)iterator).nextElement();
-					if (element is com.renvonix.engineering.IAnnotationHolder && ((object)((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation()).Equals(instance))
+					element = iterator.nextElement();
+					if (element is com.renvonix.engineering.IAnnotationHolder && ((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation().Equals(instance))
 					{
 						IDrawingSession session = browser.getContext().getSession();
 						IDrawingSheet activeSheet = browser.getActiveSheetViewer().getActiveSheet();
-						IDrawingView view = (IDrawingView)(object)((com.renvonix.engineering.IAbstractAnnotationHolder)(com.renvonix.engineering.IAnnotationHolder)element).getOwner();
-						IDraftingSession draftingSession = ((IDrawingSessionReplicated)session).newDraftingSessionForAnnotation((com.renvonix.engineering.IAnnotationHolder)element, activeSheet);
+						IDrawingView view = (IDrawingView)(object)((com.renvonix.engineering.IAnnotationHolder)element).getOwner();
+						IDraftingSession draftingSession = session.newDraftingSessionForAnnotation((com.renvonix.engineering.IAnnotationHolder)element, activeSheet);
 						com.renvonix.drawing.client.DraftingContext draftingContext = new com.renvonix.drawing.client.DraftingContext(browser.getContext());
 						draftingContext.setAnnotationEditingSession(draftingSession);
 						com.renvonix.drawing.client.DetailViewAnnotationMediator mediator = browser.getContext().getDetailViewAnnotationMediator();
@@ -1949,7 +1949,7 @@ namespace com.renvonix.drawing.app
 						break;
 					}
 				}
-				((com.renvonix.engineering.IEngineeringSession)browser.getContext().getSession()).stopObserving();
+                browser.getContext().getSession().stopObserving();
 			}
 			
 			public DetailViewEditor(DrawingBrowser browser, com.renvonix.drawing.client.DrawingContext drawingContext)
@@ -1978,21 +1978,21 @@ namespace com.renvonix.drawing.app
 				}
 				com.fenvovio.jgl.Sequence selected = browser.getEngineeringContext().getCurrentSelectedElements();
 				object element = null;
-				com.ms.wfc.ui.Cursor previousCursor = ((com.ms.wfc.ui.Control)browser).getCursor();
-				com.renvonix.utils.IBusyBodyContextObject busyBody = ((com.renvonix.engineering.app.EngineeringBrowser)browser).getBusyBodyContextObject();
-				((com.ms.wfc.ui.Control)browser).setCursor(com.ms.wfc.ui.Cursor.WAIT);
+				com.ms.wfc.ui.Cursor previousCursor = browser.getCursor();
+				com.renvonix.utils.IBusyBodyContextObject busyBody = browser.getBusyBodyContextObject();
+                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
 				com.renvonix.utils.BusyBodyManager.start(busyBody, 1L);
 				com.renvonix.utils.BusyBodyManager.setProgressText(busyBody, com.renvonix.executive.locale.LString.getLocalizedString("LOADING_BODIES"));
-				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)selected).start();
-				while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+				com.fenvovio.jgl.ForwardIterator iterator = selected.start();
+				while (!iterator.atEnd())
 				{
-					element = ((java.util.Enumeration)iterator).nextElement();
-					if (element is com.renvonix.engineering.IAnnotationHolder && ((object)((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation()).Equals(instance))
+					element = iterator.nextElement();
+					if (element is com.renvonix.engineering.IAnnotationHolder && ((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation().Equals(instance))
 					{
 						IDrawingSession session = browser.getContext().getSession();
 						IDrawingSheet activeSheet = browser.getActiveSheetViewer().getActiveSheet();
-						IDrawingView view = (IDrawingView)(object)((com.renvonix.engineering.IAbstractAnnotationHolder)(com.renvonix.engineering.IAnnotationHolder)element).getOwner();
-						IDraftingSession draftingSession = ((IDrawingSessionReplicated)session).newDraftingSessionForAnnotation((com.renvonix.engineering.IAnnotationHolder)element, activeSheet);
+						IDrawingView view = (IDrawingView)(object)((com.renvonix.engineering.IAnnotationHolder)element).getOwner();
+						IDraftingSession draftingSession = session.newDraftingSessionForAnnotation((com.renvonix.engineering.IAnnotationHolder)element, activeSheet);
 						com.renvonix.drawing.client.DraftingContext draftingContext = new com.renvonix.drawing.client.DraftingContext(browser.getContext());
 						draftingContext.setAnnotationEditingSession(draftingSession);
 						com.renvonix.drawing.client.PartialViewAnnotationMediator mediator = browser.getContext().getPartialViewAnnotationMediator();
@@ -2004,7 +2004,7 @@ namespace com.renvonix.drawing.app
 				}
 				com.renvonix.utils.BusyBodyManager.consume(busyBody);
 				com.renvonix.utils.BusyBodyManager.stop(busyBody);
-				((com.ms.wfc.ui.Control)browser).setCursor(previousCursor);
+                browser.setCursor(previousCursor);
 			}
 			
 			public PartialViewEditor(DrawingBrowser browser, com.renvonix.drawing.client.DrawingContext drawingContext)
@@ -2033,17 +2033,17 @@ namespace com.renvonix.drawing.app
 				}
 				com.fenvovio.jgl.Sequence selected = browser.getEngineeringContext().getCurrentSelectedElements();
 				object element = null;
-				((com.renvonix.engineering.IEngineeringSession)browser.getContext().getSession()).startObserving();
-				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)selected).start();
-				while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+                browser.getContext().getSession().startObserving();
+				com.fenvovio.jgl.ForwardIterator iterator = selected.start();
+				while (!iterator.atEnd())
 				{
-					element = ((java.util.Enumeration)iterator).nextElement();
-					if (element is com.renvonix.engineering.IAnnotationHolder && ((object)((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation()).Equals(instance))
+					element = iterator.nextElement();
+					if (element is com.renvonix.engineering.IAnnotationHolder && ((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation().Equals(instance))
 					{
 						IDrawingSession session = browser.getContext().getSession();
 						IDrawingSheet activeSheet = browser.getActiveSheetViewer().getActiveSheet();
-						IDrawingView view = (IDrawingView)(object)((com.renvonix.engineering.IAbstractAnnotationHolder)(com.renvonix.engineering.IAnnotationHolder)element).getOwner();
-						IDraftingSession draftingSession = ((IDrawingSessionReplicated)session).newDraftingSessionForAnnotation((com.renvonix.engineering.IAnnotationHolder)element, activeSheet);
+						IDrawingView view = (IDrawingView)(object)((com.renvonix.engineering.IAnnotationHolder)element).getOwner();
+						IDraftingSession draftingSession = session.newDraftingSessionForAnnotation((com.renvonix.engineering.IAnnotationHolder)element, activeSheet);
 						com.renvonix.drawing.client.DraftingContext draftingContext = new com.renvonix.drawing.client.DraftingContext(browser.getContext());
 						draftingContext.setAnnotationEditingSession(draftingSession);
 						com.renvonix.drawing.client.SectionViewAnnotationMediator mediator = browser.getContext().getSectionViewAnnotationMediator();
@@ -2053,7 +2053,7 @@ namespace com.renvonix.drawing.app
 						break;
 					}
 				}
-				((com.renvonix.engineering.IEngineeringSession)browser.getContext().getSession()).stopObserving();
+                browser.getContext().getSession().stopObserving();
 			}
 			
 			public SectionViewEditor(DrawingBrowser browser, com.renvonix.drawing.client.DrawingContext drawingContext)
@@ -2075,16 +2075,16 @@ namespace com.renvonix.drawing.app
 			public virtual void execute(object instance, object argument)
 			{
 				com.renvonix.drawing.client.ExternalThreadCalloutMediator mediator = browser.getContext().getExternalThreadCalloutMediator();
-				com.fenvovio.jgl.Sequence selected = ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getCurrentSelectedElements();
-				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)selected).start();
-				while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+				com.fenvovio.jgl.Sequence selected = browser.getContext().getCurrentSelectedElements();
+				com.fenvovio.jgl.ForwardIterator iterator = selected.start();
+				while (!iterator.atEnd())
 				{
-					object element = ((java.util.Enumeration)iterator).nextElement();
-					if (element is com.renvonix.engineering.IAnnotationHolder && ((object)((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation()).Equals(instance))
+					object element = iterator.nextElement();
+					if (element is com.renvonix.engineering.IAnnotationHolder && ((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation().Equals(instance))
 					{
 						com.renvonix.engineering.Annotation annotation = ((com.renvonix.engineering.IAnnotationHolder)element).getAnnotation();
-						((com.renvonix.engineering.client.AnnotationMediator)mediator).setupForModification((com.renvonix.engineering.IAnnotationHolder)element);
-						browser.activateAnnotationPlugin((com.renvonix.engineering.client.AnnotationMediator)mediator);
+                        mediator.setupForModification((com.renvonix.engineering.IAnnotationHolder)element);
+						browser.activateAnnotationPlugin(mediator);
 						ExternalThreadCalloutPage.show(browser);
 						break;
 					}
@@ -2112,9 +2112,9 @@ namespace com.renvonix.drawing.app
 			{
 				com.renvonix.engineering.Annotation annotation = ((com.renvonix.engineering.IAnnotationHolder)instance).getAnnotation();
 				// The annotation is edited only if the context allows editing it.
-				if (drawingContext.canEditObject((object)annotation))
+				if (drawingContext.canEditObject(annotation))
 				{
-					((com.renvonix.engineering.client.EngineeringContext)drawingContext).editObject((object)annotation, true);
+                    drawingContext.editObject(annotation, true);
 				}
 			}
 			

@@ -55,7 +55,7 @@ namespace com.renvonix.drawing.app
     {
         if (select is ViewPartInstance)
         {
-            ( (AnnotationMediator)(this.mediator) ).setAnnotationOwner((IDraftingComponent)((ViewPartInstance)select).getView());
+                this.mediator.setAnnotationOwner(((ViewPartInstance)select).getView());
             return ((ViewPartInstance)select).getView() != null;
         }
         com.fenvovio.jgl.Array ownerAndPointHolder = getAnnotationOwnerAndPointHolder(select, TransformUV.IDENTITY_TRANSFORM, currentX, currentY);
@@ -63,7 +63,7 @@ namespace com.renvonix.drawing.app
         {
             return false;
         }
-        ( (AnnotationMediator)(this.mediator) ).setAnnotationOwnerAndPointHolder(ownerAndPointHolder);
+            this.mediator.setAnnotationOwnerAndPointHolder(ownerAndPointHolder);
         return true;
     }
     public override void executeClickCommand(int currentX, int currentY)
@@ -72,14 +72,14 @@ namespace com.renvonix.drawing.app
 
         // While an existing annotation is being modified, clicks do nothing here; only new
         // callouts are driven by this listener.
-        if (!( (AnnotationMediator)(this.mediator) ).isModifyingAnnotation())
+        if (!this.mediator.isModifyingAnnotation())
         {
             base.executeClickCommand(currentX, currentY);
             CalloutAnnotation callout = this.mediator.getCallout();
             PointHolderXYZ p = this.getPointHolderOnPlane(currentX, currentY);
-            if (((Mediator)(this.mediator)).getCurrentInterestArea().Equals((Object)AnnotationMediator.SELECT_TARGET))
+            if (this.mediator.getCurrentInterestArea().Equals(AnnotationMediator.SELECT_TARGET))
             {
-                Object select = ((EngineeringContext)this.getContext()).getCurrentFirstSelectedElement();
+                Object select = this.getContext().getCurrentFirstSelectedElement();
                 // Only projected segments, part views, view edges and silhouette edges are
                 // accepted as targets; any other selection is ignored without changing the step.
                 if (select is IProjectedSegment || select is ViewPartInstance || select is ViewEdgeInstance || select is IProjectedFHLSilhouetteEdge)
@@ -89,19 +89,19 @@ namespace com.renvonix.drawing.app
                     // selection so the user can try again.
                     if (_this.processDesignPick(select, currentX, currentY))
                     {
-                        ( (Leader)(( (Annotation)(callout) ).getLeaders().front()) ).setToPoint((IPointProducerXYZ)(p));
-                        ( (Annotation)(callout) ).setAnchorPoint((IPointProducerXYZ)(p));
-                        ( (AnnotationMediator)(this.mediator) ).setCurrentInterestArea(AnnotationMediator.SELECT_PLACEMENT);
+                        ( (Leader)(callout.getLeaders().front()) ).setToPoint(p);
+                            callout.setAnchorPoint(p);
+                            this.mediator.setCurrentInterestArea(AnnotationMediator.SELECT_PLACEMENT);
                     }
                     else
                     {
-                        ((EngineeringContext)this.getContext()).clearSelection();
+                            this.getContext().clearSelection();
                     }
                 }
             }
-            else if (((Mediator)(this.mediator)).getCurrentInterestArea().Equals((Object)AnnotationMediator.SELECT_PLACEMENT))
+            else if (this.mediator.getCurrentInterestArea().Equals(AnnotationMediator.SELECT_PLACEMENT))
             {
-                ( (Annotation)(callout) ).setAnchorPoint((IPointProducerXYZ)(p));
+                    callout.setAnchorPoint(p);
                 // Without the dialog the callout is committed on the placement click; with the
                 // dialog open it waits in the apply step for confirmation.
                 if (!this.mediator.isShowingDialog())
@@ -110,19 +110,19 @@ namespace com.renvonix.drawing.app
                 }
                 else
                 {
-                    ( (AnnotationMediator)(this.mediator) ).setCurrentInterestArea(CalloutAnnotationMediator.APPLY_CALLOUT);
+                        this.mediator.setCurrentInterestArea(CalloutAnnotationMediator.APPLY_CALLOUT);
                 }
             }
-            ( (Notable)(this.mediator) ).noteChanges();
+                this.mediator.noteChanges();
         }
     }
     public override void executeDoubleClickCommand(int currentX, int currentY)
     {
-        if (!( (AnnotationMediator)(this.mediator) ).isModifyingAnnotation())
+        if (!this.mediator.isModifyingAnnotation())
         {
             // A double click during target selection behaves like a single click, so it cannot
             // commit a callout that has no target yet.
-            if (((Mediator)(this.mediator)).getCurrentInterestArea().Equals((Object)AnnotationMediator.SELECT_TARGET))
+            if (this.mediator.getCurrentInterestArea().Equals(AnnotationMediator.SELECT_TARGET))
             {
                 this.executeClickCommand(currentX, currentY);
             }
@@ -133,9 +133,9 @@ namespace com.renvonix.drawing.app
                 base.executeDoubleClickCommand(currentX, currentY);
                 CalloutAnnotation callout = this.mediator.getCallout();
                 PointHolderXYZ p = this.getPointHolderOnPlane(currentX, currentY);
-                ( (Annotation)(callout) ).setAnchorPoint((IPointProducerXYZ)(p));
+                    callout.setAnchorPoint(p);
                 this.mediator.commitCurrentCallout();
-                ( (Notable)(this.mediator) ).noteChanges();
+                    this.mediator.noteChanges();
             }
         }
     }
@@ -143,27 +143,27 @@ namespace com.renvonix.drawing.app
     {
         base.onActivate();
         this.getViewer().getRolloverHelper().registerCursorSponsor(DraftingListener.segmentCursorSponsor);
-        ( (AnnotationMediator)(this.mediator) ).setCurrentInterestArea(AnnotationMediator.SELECT_TARGET);
+            this.mediator.setCurrentInterestArea(AnnotationMediator.SELECT_TARGET);
         // The viewer's selection filter is saved here and restored in onDeactivate, so the
         // override to filter 4 lasts only while this tool is active.
-        this.lastSelectionFilter = ( (SceneViewer)(this.getViewer()) ).getSelectionFilter();
-        ( (SceneViewer)(this.getViewer()) ).setSelectionFilter(4);
-        this.updateHint(((Mediator)(this.mediator)).getCurrentInterestArea());
+        this.lastSelectionFilter = this.getViewer().getSelectionFilter();
+            this.getViewer().setSelectionFilter(4);
+        this.updateHint(this.mediator.getCurrentInterestArea());
         // The observer is created after the interest area and hint are set and before the mediator
         // is activated, so change notifications raised by activation already reach the preview.
         this.helper = new PreviewMediatorObserver(this, this.mediator);
-        ( (Mediator)(this.mediator) ).activate();
+            this.mediator.activate();
     }
     public override void onDeactivate()
     {
         // The preview is erased and the filter restored before the observer is removed and the
         // mediator deactivated, leaving no preview geometry after the tool ends.
         this.erasePreview();
-        ( (SceneViewer)(this.getViewer()) ).setSelectionFilter(this.lastSelectionFilter);
-        ( (Mediator)(this.mediator) ).deleteObserver((java.util.Observer)(this.helper));
-        ( (Mediator)(this.mediator) ).deactivate();
+            this.getViewer().setSelectionFilter(this.lastSelectionFilter);
+            this.mediator.deleteObserver(this.helper);
+            this.mediator.deactivate();
         base.onDeactivate();
-        ( (Notable)( (EngineeringContext)(this.getContext()) ).getChangeAlerter() ).noteChanges();
+            this.getContext().getChangeAlerter().noteChanges();
     }
     public override void onEscape()
     {
@@ -177,22 +177,22 @@ namespace com.renvonix.drawing.app
 
         // If the mediator has become inactive between moves, the in-progress callout is cancelled
         // rather than previewed.
-        if (!((Mediator)(this.mediator)).isActive())
+        if (!this.mediator.isActive())
         {
             _this2.cancelCurrentCallout();
         }
-        else if (!( (AnnotationMediator)(this.mediator) ).isModifyingAnnotation())
+        else if (!this.mediator.isModifyingAnnotation())
         {
-            InterestArea currentInterestArea = ((Mediator)(this.mediator)).getCurrentInterestArea();
+            InterestArea currentInterestArea = this.mediator.getCurrentInterestArea();
             // In the apply step the callout stays where it was placed; mouse movement neither
             // erases nor moves the preview.
-            if (!currentInterestArea.Equals((Object)CalloutAnnotationMediator.APPLY_CALLOUT))
+            if (!currentInterestArea.Equals(CalloutAnnotationMediator.APPLY_CALLOUT))
             {
                 this.erasePreview();
-                if (currentInterestArea.Equals((Object)AnnotationMediator.SELECT_TARGET))
+                if (currentInterestArea.Equals(AnnotationMediator.SELECT_TARGET))
                 {
                     this.getViewer().getRolloverHelper().rolloverLocation(currentX, currentY);
-                    Object rollover = ((EngineeringContext)this.getContext()).getRollover();
+                    Object rollover = this.getContext().getRollover();
                     // The callout cursor is set only when the rollover is not a part view or
                     // projected segment, leaving the segment cursor sponsor in charge over
                     // pickable targets.
@@ -207,7 +207,7 @@ namespace com.renvonix.drawing.app
                     // During placement the anchor follows the cursor, and the preview is rebuilt
                     // from that anchor.
                     PointHolderXYZ p = this.getPointHolderOnPlane(currentX, currentY);
-                    ( (Annotation)(this.mediator.getCallout()) ).setAnchorPoint((IPointProducerXYZ)(p));
+                        this.mediator.getCallout().setAnchorPoint(p);
                     this.updatePreview();
                     this.getActiveCanvas().invalidate();
                 }
@@ -218,7 +218,7 @@ namespace com.renvonix.drawing.app
     {
         DrawingCalloutListener _this3 = this;
 
-        if (!((Mediator)(this.mediator)).isActive())
+        if (!this.mediator.isActive())
         {
             _this3.cancelCurrentCallout();
         }
@@ -232,7 +232,7 @@ namespace com.renvonix.drawing.app
             this.calloutFrame = new CalloutPreviewFrameAdapter(this, activeCanvas, callout, this.previewFrame);
             this.calloutFrame.setTwoDimensional(true);
             this.calloutFrame.setForDrawings(true);
-            ( (Annotation)(callout) ).updateLeaderPoint(( (AbstractAnnotation)(callout) ).getAnchorPoint());
+                callout.updateLeaderPoint(callout.getAnchorPoint());
             this.calloutFrame.updateSource();
             activeCanvas.invalidate();
         }
@@ -244,14 +244,14 @@ namespace com.renvonix.drawing.app
         this.getActiveCanvas().invalidate();
         // Escape cancels the mediator when modifying an existing annotation; otherwise it discards
         // the current callout and prepares a fresh one so the tool stays ready for another pick.
-        if (( (AnnotationMediator)(this.mediator) ).isModifyingAnnotation())
+        if (this.mediator.isModifyingAnnotation())
         {
-            ( (Mediator)(this.mediator) ).cancel();
+                this.mediator.cancel();
         }
         else
         {
             this.mediator.setupNewCallout();
-            ( (Notable)(this.mediator) ).noteChanges();
+                this.mediator.noteChanges();
         }
     }
     private void setDefaultCursor()
@@ -286,7 +286,7 @@ namespace com.renvonix.drawing.app
                         listener.updatePreview();
                     }
                     listener.getActiveCanvas().invalidate();
-                    listener.updateHint(((Mediator)listener.mediator).getCurrentInterestArea());
+                    listener.updateHint(listener.mediator.getCurrentInterestArea());
                }
             }
             /// <summary>

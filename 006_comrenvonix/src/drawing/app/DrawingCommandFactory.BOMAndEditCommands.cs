@@ -16,11 +16,11 @@ namespace com.renvonix.drawing.app{
 			public override void  execute(){
 				com.renvonix.BOM.app.NewBOMPage page = new com.renvonix.BOM.app.NewBOMPage(browser, true);
 				if (page.showModalDialog() == 1){
-					com.ms.wfc.ui.Cursor oldCursor = ((com.ms.wfc.ui.Control) browser).getCursor();
-					com.renvonix.utils.IBusyBodyContextObject busyContext = ((com.renvonix.engineering.app.EngineeringBrowser) (browser)).getBusyBodyContextObject();
+					com.ms.wfc.ui.Cursor oldCursor = browser.getCursor();
+					com.renvonix.utils.IBusyBodyContextObject busyContext = browser.getBusyBodyContextObject();
 					
 					try{
-						((com.ms.wfc.ui.Control) browser).setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                        browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
 						com.renvonix.client.ClientContext clientContext = com.renvonix.client.ClientContext.getSingleton();
 						com.renvonix.admin.UserContext userContext = clientContext.getUserContext();
 						
@@ -48,19 +48,19 @@ namespace com.renvonix.drawing.app{
 							designVersion = page.getSelectedDesign();
 							com.renvonix.repository.RepositoryVersionReference template = page.getSelectedTemplate();
 							
-							bomSession = session.createBOMTableSubSessionForDesign(template, ((com.renvonix.engineering.app.EngineeringBrowser) browser).getBusyBodyContextObject());
+							bomSession = session.createBOMTableSubSessionForDesign(template, browser.getBusyBodyContextObject());
 							configurationID = page.getSelectedConfigurationID();
 						}
 						else{
 							
 							com.renvonix.repository.RepositoryVersionReference bomVersion = page.getSelectedBOM();
 							
-							bomSession = session.createBOMTableSubSessionFromRepository(bomVersion, ((com.renvonix.engineering.app.EngineeringBrowser) browser).getBusyBodyContextObject());
+							bomSession = session.createBOMTableSubSessionFromRepository(bomVersion, browser.getBusyBodyContextObject());
 							
 							com.renvonix.BOM.IBOMTable bomTable = session.getBOMTableForVersion(bomVersion, true);
 							// The BOM table may be missing for the chosen version; then the design
 							// version and configuration stay null.
-							if ((object)bomTable != null){
+							if (bomTable != null){
 								
 								designVersion = bomTable.getDesignVersion();
 								configurationID = new java.lang.Integer(bomTable.getConfigurationID());
@@ -69,7 +69,7 @@ namespace com.renvonix.drawing.app{
 							// Re-resolves the design to its current repository version, so a table
 							// built from a stored BOM follows the latest design rather than the
 							// version recorded in the table.
-							if ((object)designVersion != null){
+							if (designVersion != null){
 								
 								com.renvonix.repository.RepositoryReference itemReference = designVersion.getRepositoryItemReference();
 								com.renvonix.repository.RepositoryIdentifier repositoryIdentifier = itemReference.getRepositoryIdentifier();
@@ -82,20 +82,20 @@ namespace com.renvonix.drawing.app{
 							
 						}
 						
-						com.fenvovio.jgl.Container versions = ((com.renvonix.engineering.IEngineeringSession) session).getAllVersions();
+						com.fenvovio.jgl.Container versions = session.getAllVersions();
 						
-						java.util.Enumeration versionEnum = (object)versions == null?null:versions.elements();
+						java.util.Enumeration versionEnum = versions == null?null:versions.elements();
 						
 						bool alreadyLoaded = false;
 						// Stops at the first loaded version whose item reference matches the
 						// design. A null design version, or a session with no versions, skips the
 						// scan and leaves alreadyLoaded false.
-						while ((object)designVersion != null && (object)versionEnum != null && versionEnum.hasMoreElements()){
+						while (designVersion != null && versionEnum != null && versionEnum.hasMoreElements()){
 							
-							com.renvonix.repository.RepositoryVersionReference version = (com.renvonix.repository.RepositoryVersionReference) (object) versionEnum.nextElement();
+							com.renvonix.repository.RepositoryVersionReference version = (com.renvonix.repository.RepositoryVersionReference)versionEnum.nextElement();
 							// Only non-temporary versions count: a temporary reference with the
 							// same item reference must not mark the design as already loaded.
-							if (!version.isTemporaryReference() && com.ms.vjsharp.lang.StringImpl.equals(((com.renvonix.repository.RepositoryReference) version).getItemReference(), (object)((com.renvonix.repository.RepositoryReference) designVersion).getItemReference())){
+							if (!version.isTemporaryReference() && com.ms.vjsharp.lang.StringImpl.equals(version.getItemReference(), designVersion.getItemReference())){
 								
 								alreadyLoaded = true;
 								
@@ -119,32 +119,32 @@ namespace com.renvonix.drawing.app{
 							
 						}
 						else{
-							((com.renvonix.BOM.IBOMTableSessionReplicated) bomSession).loadBOMTableSession(designVersion, configurationID);
+                            bomSession.loadBOMTableSession(designVersion, configurationID);
 						}
 						
 						
-						if ((object)bomSession != null)
-							messages = ((com.renvonix.BOM.IBOMTableSessionReplicated) bomSession).getAllMissingConfigsMessages();
+						if (bomSession != null)
+							messages = bomSession.getAllMissingConfigsMessages();
 						
 						// Missing-configuration messages replace table setup: the messages are
 						// shown through the shell's invoker and the dialog is disposed, and the
 						// new table is not attached.
-						if (!((com.fenvovio.jgl.Container) messages).isEmpty()){
+						if (!messages.isEmpty()){
 							
 							com.renvonix.app.ClientShell.DisplayMessagesInvoker invoker = ((com.renvonix.app.ClientShell) (object) browser.getCommandShell()).displayMessagesInvoker;
 							object[] arguments = new object[]{browser, messages};
-							
-							((com.ms.wfc.ui.Control) browser).invoke((com.ms.lang.Delegate) invoker, arguments);
-							
-							((com.ms.wfc.ui.Control) page).dispose();
+
+                            browser.invoke(invoker, arguments);
+
+                            page.dispose();
 						}
 						else{
 							// The table is attached to the drawing before its column headers are
 							// read, because the headers are taken from the sub-session workspace's
 							// owned table.
-							if ((object)bomSession != null){
-								
-								((IDrawingSessionReplicated) browser.getContext().getSession()).setBOMTable(((com.renvonix.engineering.IEngineeringSession) bomSession).getCurrentVersion());
+							if (bomSession != null){
+
+                                browser.getContext().getSession().setBOMTable(bomSession.getCurrentVersion());
 								
 								// columnIndex follows the order of getColumnHeaders(false), so
 								// each header's position must match the index setColumnDisplayName
@@ -154,14 +154,14 @@ namespace com.renvonix.drawing.app{
 								
 								com.fenvovio.jgl.Sequence columnHeaders = bomSession.getBOMTableWorkspace().getOwnedBOMTable().getColumnHeaders(false);
 								
-								java.util.Enumeration headerEnum = ((com.fenvovio.jgl.Container) columnHeaders).elements();
+								java.util.Enumeration headerEnum = columnHeaders.elements();
 								while (headerEnum.hasMoreElements()){
 									
-									com.renvonix.BOM.IBOMColumnHeader header = (com.renvonix.BOM.IBOMColumnHeader) (object) headerEnum.nextElement();
+									com.renvonix.BOM.IBOMColumnHeader header = (com.renvonix.BOM.IBOMColumnHeader)headerEnum.nextElement();
 									string displayName = header.getDisplayName();
 									
 									if (displayName == null || com.ms.vjsharp.lang.StringImpl.length(displayName) == 0)
-										((com.renvonix.BOM.IBOMTableSessionReplicated) bomSession).setColumnDisplayName(columnIndex, com.renvonix.BOM.ui.PropertyDisplayNames.getName(header.getPropertyID()));
+                                        bomSession.setColumnDisplayName(columnIndex, com.renvonix.BOM.ui.PropertyDisplayNames.getName(header.getPropertyID()));
 									
 									columnIndex++;
 								}
@@ -182,7 +182,7 @@ namespace com.renvonix.drawing.app{
 						// Runs on success and on failure alike, so the busy indicator never stays
 						// running and the wait cursor never stays set.
 						com.renvonix.utils.BusyBodyManager.stop(busyContext);
-						((com.ms.wfc.ui.Control) browser).setCursor(oldCursor);
+                        browser.setCursor(oldCursor);
 						
 					}
 					
@@ -192,7 +192,7 @@ namespace com.renvonix.drawing.app{
 			
 			public override com.renvonix.utils.Alerter getAlerter(){
 				
-				com.renvonix.utils.Alerter alerter = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getChangeAlerter();
+				com.renvonix.utils.Alerter alerter = browser.getContext().getChangeAlerter();
 				
 				return alerter;
 			}
@@ -211,7 +211,7 @@ namespace com.renvonix.drawing.app{
 			public override bool isRequired(){
 				
 				int required;
-				if ((object)browser.getContext().getSession().getBOMTableSession() != null){
+				if (browser.getContext().getSession().getBOMTableSession() != null){
 					required = 0;
 				}
 				else{
@@ -242,12 +242,12 @@ namespace com.renvonix.drawing.app{
 				
 				// A missing or non-Double "BOM View Max Height" property gives a split value of
 				// 0.0.
-				object maxHeight = ((com.renvonix.utils.IWorkspace) browser.getContext().getWorkspace()).getProperty("BOM View Max Height");
+				object maxHeight = browser.getContext().getWorkspace().getProperty("BOM View Max Height");
 				double splitValue = !(maxHeight is java.lang.Double)?0.0:((java.lang.Double) maxHeight).doubleValue();
 				
 				page.setSplitValue(splitValue);
 				
-				com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog((com.ms.wfc.ui.Form) browser, (com.renvonix.ui.StandardPage) page, 67);
+				com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(browser, page, 67);
 				// The original split value goes to the handler so OK can tell whether anything
 				// changed.
 				dialog.showDialog(browser, new BOMSplitResultHandler(this, page, splitValue));
@@ -255,7 +255,7 @@ namespace com.renvonix.drawing.app{
 			
 			public override com.renvonix.utils.Alerter getAlerter(){
 				
-				com.renvonix.utils.Alerter alerter = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getChangeAlerter();
+				com.renvonix.utils.Alerter alerter = browser.getContext().getChangeAlerter();
 				
 				return alerter;
 			}
@@ -273,7 +273,7 @@ namespace com.renvonix.drawing.app{
 				com.fenvovio.jgl.Sequence records = new com.fenvovio.jgl.Array();
 				
 				com.renvonix.BOM.IBOMTableSession bomSession = browser.getContext().getSession().getBOMTableSession();
-				if ((object)bomSession != null){
+				if (bomSession != null){
 					
 					com.renvonix.BOM.IBOMTable bomTable = bomSession.getBOMTableWorkspace().getOwnedBOMTable();
 					
@@ -281,7 +281,7 @@ namespace com.renvonix.drawing.app{
 				}
 				
 				int available;
-				if (((com.fenvovio.jgl.Container) records).size() < 2){
+				if (records.size() < 2){
 					available = 0;
 				}
 				else{
@@ -318,8 +318,8 @@ namespace com.renvonix.drawing.app{
 					// Splits are applied again when the value changed, or when the split rows no
 					// longer match the number of existing BOM views. The second case rebuilds the
 					// views even if the value is unchanged.
-					if (splitValue != originalSplitValue || ((com.fenvovio.jgl.Container) splitRows).size() != ((com.fenvovio.jgl.Container) session.getBOMViews()).size()){
-						((IDrawingSessionReplicated) session).applyBOMViewSplits(splitValue);
+					if (splitValue != originalSplitValue || splitRows.size() != session.getBOMViews().size()){
+                        session.applyBOMViewSplits(splitValue);
 					}
 					
 				}
@@ -331,7 +331,7 @@ namespace com.renvonix.drawing.app{
 				public BOMSplitResultHandler(DrawingCommandFactory.BOMSplitCommand command, com.renvonix.BOM.ui.SplitBOMPage splitPage, double originalSplitValue) {
 					this.command = command;
 					if (command == null)
-						com.ms.vjsharp.lang.ObjectImpl.getClass((object) command);
+						com.ms.vjsharp.lang.ObjectImpl.getClass(command);
 					
 					this.splitPage = splitPage;
 					this.originalSplitValue = originalSplitValue;
@@ -351,18 +351,18 @@ namespace com.renvonix.drawing.app{
 				com.fenvovio.jgl.Sequence bomViews = browser.getContext().getSession().getBOMViews();
 				// Unlinks with no prompt when there are no BOM views. Otherwise the user must
 				// confirm; 6 is the Yes result of the message box.
-				if (((com.fenvovio.jgl.Container) bomViews).isEmpty() || com.renvonix.ui.FlatMessageBox.show((com.ms.wfc.ui.Form) browser, com.renvonix.executive.locale.LString.getLocalizedString("MSG_WARNING_UNRELATE_BOM_1"), com.renvonix.executive.locale.LString.getLocalizedString("MSG_UNRELATE_BOM"), 52) == 6){
-					
-					((IDrawingSessionReplicated) browser.getContext().getSession()).setBOMTable((com.renvonix.repository.RepositoryVersionReference) null);
-					
-					((com.renvonix.utils.Notable) browser.getBOMAlerter()).noteChanges();
+				if (bomViews.isEmpty() || com.renvonix.ui.FlatMessageBox.show(browser, com.renvonix.executive.locale.LString.getLocalizedString("MSG_WARNING_UNRELATE_BOM_1"), com.renvonix.executive.locale.LString.getLocalizedString("MSG_UNRELATE_BOM"), 52) == 6){
+
+                    browser.getContext().getSession().setBOMTable(null);
+
+                    browser.getBOMAlerter().noteChanges();
 				}
 				
 			}
 			
 			public override com.renvonix.utils.Alerter getAlerter(){
 				
-				com.renvonix.utils.Alerter alerter = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getChangeAlerter();
+				com.renvonix.utils.Alerter alerter = browser.getContext().getChangeAlerter();
 				
 				return alerter;
 			}
@@ -381,7 +381,7 @@ namespace com.renvonix.drawing.app{
 			public override bool isRequired(){
 				
 				int required;
-				if ((object)browser.getContext().getSession().getBOMTableSession() == null){
+				if (browser.getContext().getSession().getBOMTableSession() == null){
 					required = 0;
 				}
 				else{
@@ -409,8 +409,8 @@ namespace com.renvonix.drawing.app{
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute(){
-				
-				((IDrawingSessionReplicated) browser.getContext().getSession()).clearCellContents(listener.getDrawingTableAdapter().getDrawingTable(), selectedCells);
+
+                browser.getContext().getSession().clearCellContents(listener.getDrawingTableAdapter().getDrawingTable(), selectedCells);
 				
 				listener.clearSelection();
 				
@@ -446,7 +446,7 @@ namespace com.renvonix.drawing.app{
 			
 			public override void  execute(){
 				
-				object selected = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getCurrentFirstSelectedElement();
+				object selected = browser.getContext().getCurrentFirstSelectedElement();
 				
 				com.renvonix.drawing.app.StandardDependentViewCreationPage page = new com.renvonix.drawing.app.StandardDependentViewCreationPage(browser, (IDrawingView) selected);
 				if (page.showPageModal(browser) == 1){
@@ -467,14 +467,14 @@ namespace com.renvonix.drawing.app{
 					// afterwards.
 					page.dispose();
 					browser.getActiveSheetViewer().getCanvas().render();
-					((IDrawingSessionReplicated) browser.getContext().getSession()).createDependentViews(selectedViews, (IDrawingView) selected, createDesignDimensions, showHiddenLines, showTangentEdges, createCenterMarks, createCenterLines, createBendCenters, createHoleCallouts, createExternalThreadCallouts, createCosmeticThreads, createExplodedViewAuxData);
+                    browser.getContext().getSession().createDependentViews(selectedViews, (IDrawingView) selected, createDesignDimensions, showHiddenLines, showTangentEdges, createCenterMarks, createCenterLines, createBendCenters, createHoleCallouts, createExternalThreadCallouts, createCosmeticThreads, createExplodedViewAuxData);
 				}
 				
 			}
 			
 			public override com.renvonix.utils.Alerter getAlerter(){
 				
-				com.renvonix.utils.Alerter alerter = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getChangeAlerter();
+				com.renvonix.utils.Alerter alerter = browser.getContext().getChangeAlerter();
 				
 				return alerter;
 			}
@@ -484,7 +484,7 @@ namespace com.renvonix.drawing.app{
 			/// </summary>
 			public override bool isRequired(){
 				
-				object selected = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getCurrentFirstSelectedElement();
+				object selected = browser.getContext().getCurrentFirstSelectedElement();
 				int required;
 				if (!(selected is IPrincipalView) || !((IPrincipalView) selected).getIsFrontView()){
 					required = 0;
@@ -564,7 +564,7 @@ namespace com.renvonix.drawing.app{
 				
 				com.renvonix.ui.directX.GeometryListener listener = browser.getActiveSheetViewer().getCurrentListener();
 				
-				if ((object)listener is com.renvonix.drawing.app.DrawingTableListener){
+				if (listener is com.renvonix.drawing.app.DrawingTableListener){
 					
 					IDrawingSession session = browser.getContext().getSession();
 					com.renvonix.drawing.client.DrawingTableAdapter tableAdapter = ((com.renvonix.drawing.app.DrawingTableListener) (object) listener).getDrawingTableAdapter();
@@ -576,12 +576,12 @@ namespace com.renvonix.drawing.app{
 					switch (tableMode){
 						
 						case 0:
-							((IDrawingSessionReplicated) session).removeDrawingTable(tableAdapter.getDrawingTable());
+                            session.removeDrawingTable(tableAdapter.getDrawingTable());
 							((com.renvonix.drawing.app.DrawingTableListener) (object) listener).activateDefault();
 							break;
 						
 						case 1:
-							((IDrawingSessionReplicated) session).clearCellContents(tableAdapter.getDrawingTable(), ((com.renvonix.drawing.app.DrawingTableListener) (object) listener).getSelectedCells());
+                            session.clearCellContents(tableAdapter.getDrawingTable(), ((com.renvonix.drawing.app.DrawingTableListener) (object) listener).getSelectedCells());
 							break;
 					}
 					
@@ -595,14 +595,14 @@ namespace com.renvonix.drawing.app{
 					}
 					
 					com.fenvovio.jgl.Sequence deletable = alerter.getDeletableObjects();
-					if ((object)deletable != null){
+					if (deletable != null){
 						
-						com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container) deletable).start();
-						while (!((com.fenvovio.jgl.InputIterator) iterator).atEnd()){
+						com.fenvovio.jgl.ForwardIterator iterator = deletable.start();
+						while (!iterator.atEnd()){
 							
 							// Each BOM view in the deletable set asks for confirmation while more
 							// than one BOM view exists; a No (7) cancels the whole delete.
-							if (((java.util.Enumeration) iterator).nextElement() is IBOMView && ((com.fenvovio.jgl.Container) browser.getContext().getSession().getBOMViews()).size() > 1 && com.renvonix.ui.FlatMessageBox.show((com.ms.wfc.ui.Form) browser, com.renvonix.executive.locale.LString.getLocalizedString("MSG_WARNING_DELETE_BOMVIEW"), com.renvonix.executive.locale.LString.getLocalizedString("MSG_DELETE_BOMVIEW"), 52) == 7){
+							if (iterator.nextElement() is IBOMView && browser.getContext().getSession().getBOMViews().size() > 1 && com.renvonix.ui.FlatMessageBox.show(browser, com.renvonix.executive.locale.LString.getLocalizedString("MSG_WARNING_DELETE_BOMVIEW"), com.renvonix.executive.locale.LString.getLocalizedString("MSG_DELETE_BOMVIEW"), 52) == 7){
 								return;
 							}
 							
@@ -610,7 +610,7 @@ namespace com.renvonix.drawing.app{
 						
 						// In markup-only mode the delete is dropped when any object fails the
 						// markup check.
-						if (((com.renvonix.engineering.app.EngineeringBrowser) browser).canMarkupOnly() && !isMarkupModeCompatible(deletable)){
+						if (browser.canMarkupOnly() && !isMarkupModeCompatible(deletable)){
 							return;
 						}
 						
@@ -621,26 +621,26 @@ namespace com.renvonix.drawing.app{
 					// components; that pass is skipped while sketching or when there are none.
 					// Both deletes run inside one changing session, and the sketch set is cleared
 					// afterwards so it is not reused.
-					if (browser.isSketching() || ((com.fenvovio.jgl.Container) sketchDeletable).isEmpty()){
+					if (browser.isSketching() || sketchDeletable.isEmpty()){
 						alerter.delete();
 					}
 					else{
 						
 						IDrawingSession session = browser.getContext().getSession();
-						((com.renvonix.engineering.IEngineeringSessionReplicated) session).startChangingSession();
-						com.ms.wfc.ui.Cursor oldCursor = ((com.ms.wfc.ui.Control) browser).getCursor();
-						
-						((com.ms.wfc.ui.Control) browser).setCursor(com.ms.wfc.ui.Cursor.WAIT);
-						alerter.delete(((com.renvonix.engineering.app.EngineeringBrowser) browser).getBusyBodyContextObject());
+                        session.startChangingSession();
+						com.ms.wfc.ui.Cursor oldCursor = browser.getCursor();
+
+                        browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
+						alerter.delete(browser.getBusyBodyContextObject());
 						
 						com.renvonix.drawing.ui.DrawingSceneBuilder sceneBuilder = browser.getActiveSheetViewer().getDrawingSceneBuilder();
 						com.fenvovio.jgl.HashMap draftingComponents = sceneBuilder.getAllDraftingComponents(sketchDeletable, true);
-						((IDrawingSessionReplicated) session).deleteDraftingObjects(draftingComponents, ((com.renvonix.engineering.app.EngineeringBrowser) browser).getBusyBodyContextObject());
-						
-						((com.fenvovio.jgl.Container) sketchDeletable).clear();
-						
-						((com.ms.wfc.ui.Control) browser).setCursor(oldCursor);
-						((com.renvonix.engineering.IEngineeringSessionReplicated) session).stopChangingSession();
+                        session.deleteDraftingObjects(draftingComponents, browser.getBusyBodyContextObject());
+
+                        sketchDeletable.clear();
+
+                        browser.setCursor(oldCursor);
+                        session.stopChangingSession();
 					}
 					
 				}
@@ -658,11 +658,11 @@ namespace com.renvonix.drawing.app{
 				// if controlled by redlines and this user isn't the baton holder, don't allow deletes!
 				if (browser.getEngineeringContext().isCollaborating() && !browser.getEngineeringContext().isBatonHolder()){
 					// if the objects can be deleted and the first object has a redline holder
-					if ((object)deletable != null && deletable.front() is com.renvonix.engineering.IRedlineHolder){
+					if (deletable != null && deletable.front() is com.renvonix.engineering.IRedlineHolder){
 						string userName = com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser().getUserName();
 						//	if the redline was created by this user
-						com.renvonix.engineering.Redline redline = ((com.renvonix.engineering.IRedlineHolder) (object) deletable.front()).getRedline();
-						if (!com.ms.vjsharp.lang.StringImpl.equals(redline.getCreator(), (object) userName))
+						com.renvonix.engineering.Redline redline = ((com.renvonix.engineering.IRedlineHolder)deletable.front()).getRedline();
+						if (!com.ms.vjsharp.lang.StringImpl.equals(redline.getCreator(), userName))
 							return false;
 					}
 					else
@@ -670,7 +670,7 @@ namespace com.renvonix.drawing.app{
 				}
 				
 				bool available;
-				if (((com.renvonix.engineering.app.EngineeringBrowser) (browser)).canMarkupOnly() && !isMarkupModeCompatible(deletable))
+				if (browser.canMarkupOnly() && !isMarkupModeCompatible(deletable))
 					available = false;
 				else{
 					available = alerter.canDelete() || canDeleteObject();
@@ -693,17 +693,17 @@ namespace com.renvonix.drawing.app{
 			/// </summary>
 			private bool isMarkupModeCompatible(com.fenvovio.jgl.Sequence objects)
 			{
-				if ((object)objects == null){
+				if (objects == null){
 					
 					return false;
 				}
 				
 				com.renvonix.drawing.client.DrawingContext context = browser.getContext();
 				
-				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container) objects).start();
-				while (!((com.fenvovio.jgl.InputIterator) iterator).atEnd()){
+				com.fenvovio.jgl.ForwardIterator iterator = objects.start();
+				while (!iterator.atEnd()){
 					
-					object element = ((java.util.Enumeration) iterator).nextElement();
+					object element = iterator.nextElement();
 					
 					bool editable = context.isMarkupModeEditable(element);
 					if (!editable){
@@ -747,57 +747,57 @@ namespace com.renvonix.drawing.app{
 				
 				com.renvonix.repository.RepositoryVersionReference version = null;
 				
-				object selected = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getCurrentFirstSelectedElement();
+				object selected = browser.getContext().getCurrentFirstSelectedElement();
 				if (selected is com.renvonix.drawing.client.ViewDesignInstance || selected is com.renvonix.drawing.client.ViewEdgeInstance){
 					
 					// An edge instance is resolved to its owning design instance before the
 					// version is taken.
-					com.renvonix.drawing.client.ViewDesignInstance instance = !(selected is com.renvonix.drawing.client.ViewDesignInstance)?((com.renvonix.drawing.client.ViewMatingInstance) (com.renvonix.drawing.client.ViewEdgeInstance) selected).getOwner():(com.renvonix.drawing.client.ViewDesignInstance) selected;
+					com.renvonix.drawing.client.ViewDesignInstance instance = !(selected is com.renvonix.drawing.client.ViewDesignInstance)?((com.renvonix.drawing.client.ViewEdgeInstance)selected).getOwner():(com.renvonix.drawing.client.ViewDesignInstance) selected;
 					
-					version = !instance.isRoot()?((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) instance.getDesign()).getOwner()).getCurrentVersion():((ISheetInhabitant) instance.getView()).getSourceVersion();
+					version = !instance.isRoot()? instance.getDesign().getOwner().getCurrentVersion(): instance.getView().getSourceVersion();
 				}
 				else if (selected is IProjectedFHLSilhouetteEdge){
 					
 					IProjectedFHLSilhouetteEdge edge = (IProjectedFHLSilhouetteEdge) selected;
 					
 					com.renvonix.design.IDesignMember member = edge.getMember();
-					version = (object)member == null?((ISheetInhabitant) ((IProjectedObject) edge).getDrawingView()).getSourceVersion():((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) member.getPart()).getOwner()).getCurrentVersion();
+					version = member == null? edge.getDrawingView().getSourceVersion(): member.getPart().getOwner().getCurrentVersion();
 				}
 				else if (selected is IProjectedSegment){
 					
 					IProjectedSegment segment = (IProjectedSegment) selected;
 					
-					IDrawingView drawingView = ((IProjectedObject) segment).getDrawingView();
+					IDrawingView drawingView = segment.getDrawingView();
 					
 					com.renvonix.design.IDesign design = drawingView.getDesign();
 					// In an assembly, a segment whose member GUID finds no member leaves the
 					// version null, and nothing is opened.
-					if ((object)design is com.renvonix.design.IDesignAssembly){
+					if (design is com.renvonix.design.IDesignAssembly){
 						
-						com.renvonix.design.IDesignMember member = ((com.renvonix.design.IDesignAssembly) (object) design).getMemberByGuid(((IProjectedObject) segment).getMemberGuid(), true);
-						if ((object)member != null){
-							version = ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignComponent) member.getPart()).getOwner()).getCurrentVersion();
+						com.renvonix.design.IDesignMember member = ((com.renvonix.design.IDesignAssembly) (object) design).getMemberByGuid(segment.getMemberGuid(), true);
+						if (member != null){
+							version = member.getPart().getOwner().getCurrentVersion();
 						}
 						
 					}
 					else{
-						version = ((ISheetInhabitant) drawingView).getSourceVersion();
+						version = drawingView.getSourceVersion();
 					}
 					
 				}
 				else if (selected is IDrawingView){
-					version = ((ISheetInhabitant) (IDrawingView) selected).getSourceVersion();
+					version = ((IDrawingView)selected).getSourceVersion();
 				}
 				
-				if ((object)version != null){
+				if (version != null){
 					try{
 						
-						com.renvonix.repository.app.RepositoryCommandFactory.launchEditorForItem((com.renvonix.repository.ItemThumbnail) null, version.getRepositoryItemReference(), browser.getBusyBodyContextObject(), (com.renvonix.ui.StandardBrowser) browser);
+						com.renvonix.repository.app.RepositoryCommandFactory.launchEditorForItem(null, version.getRepositoryItemReference(), browser.getBusyBodyContextObject(), browser);
 						
 					}
 					catch (com.renvonix.repository.RepositoryUserException userException){
 						
-						com.renvonix.ui.FlatMessageBox.show(((com.renvonix.executive.locale.LException) userException).getMessage(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_ProblemReporter_WarningCaption"), 48);
+						com.renvonix.ui.FlatMessageBox.show(userException.getMessage(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_ProblemReporter_WarningCaption"), 48);
 						
 					}
 					catch (System.Exception exception){
@@ -826,7 +826,7 @@ namespace com.renvonix.drawing.app{
 				
 				com.renvonix.ui.directX.GeometryListener listener = browser.getViewer().getCurrentListener();
 				
-				if ((object)listener is com.renvonix.drawing.app.DraftingListener){
+				if (listener is com.renvonix.drawing.app.DraftingListener){
 				
 					com.renvonix.drawing.app.DraftingListener draftingListener = (com.renvonix.drawing.app.DraftingListener) (object) listener;
 					
@@ -840,12 +840,12 @@ namespace com.renvonix.drawing.app{
 						
 						IDrawingView activeView = ((com.renvonix.drawing.client.DraftingContext) (object) draftingListener.getContext()).getActiveView();
 						
-						if ((object)activeView != null){
+						if (activeView != null){
 							activeView.activateViewConfiguration(true);
 						}
 					}
 					
-					draftingListener.updateDimension(dimension, (com.renvonix.engineering.DOFPropertyAnnotation) null, true);
+					draftingListener.updateDimension(dimension, null, true);
 				}
 				
 			}
@@ -856,7 +856,7 @@ namespace com.renvonix.drawing.app{
 				int available;
 				// Needs a block listener whose rollover is a dimension. Since execute also
 				// requires a DraftingListener, it can do nothing even when shown as available.
-				if (!((object)listener is com.renvonix.engineering.app.BlockListener) || !(((com.renvonix.engineering.app.BlockListener) (object) listener).getContextRollover() is com.renvonix.engineering.IBlockDimension)){
+				if (!(listener is com.renvonix.engineering.app.BlockListener) || !(((com.renvonix.engineering.app.BlockListener) (object) listener).getContextRollover() is com.renvonix.engineering.IBlockDimension)){
 					available = 0;
 				}
 				else{
@@ -885,7 +885,7 @@ namespace com.renvonix.drawing.app{
 				
 				com.renvonix.ui.directX.GeometryListener listener = browser.getActiveSheetViewer().getCurrentListener();
 				
-				if ((object)listener is com.renvonix.drawing.app.DrawingTableListener){
+				if (listener is com.renvonix.drawing.app.DrawingTableListener){
 					((com.renvonix.drawing.app.DrawingTableListener) (object) listener).setTableMode(1, true, null, -1);
 				}
 				
@@ -906,7 +906,7 @@ namespace com.renvonix.drawing.app{
 			
 			public override void  execute(){
 				
-				new com.renvonix.engineering.ui.EquationEditorPage((com.renvonix.engineering.ui.IEngineeringWorkspaceEditor) browser).showEditorPage(true);
+				new com.renvonix.engineering.ui.EquationEditorPage(browser).showEditorPage(true);
 			}
 			
 			public override bool isAvailable(){
@@ -933,7 +933,7 @@ namespace com.renvonix.drawing.app{
 			public override void  execute(){
 				
 				com.renvonix.drawing.client.DrawingContext context = browser.getContext();
-				com.fenvovio.jgl.Sequence selection = ((com.renvonix.engineering.client.EngineeringContext) context).getCurrentSelectedElements();
+				com.fenvovio.jgl.Sequence selection = context.getCurrentSelectedElements();
 				
 				// Hide and show toggle on the selection's current state: selected items that count
 				// as active are shown again, the rest are hidden. The no-argument isActive returns
@@ -953,7 +953,7 @@ namespace com.renvonix.drawing.app{
 			
 			public override bool isActive(){
 				
-				bool active = !isActive(((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getCurrentSelectedElements());
+				bool active = !isActive(browser.getContext().getCurrentSelectedElements());
 				
 				return active;
 			}
@@ -964,17 +964,17 @@ namespace com.renvonix.drawing.app{
 			/// </summary>
 			public override bool isAvailable(){
 				
-				com.fenvovio.jgl.Sequence selection = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getCurrentSelectedElements();
+				com.fenvovio.jgl.Sequence selection = browser.getContext().getCurrentSelectedElements();
 				
-				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container) selection).start();
-				while (((java.util.Enumeration) iterator).hasMoreElements()){
+				com.fenvovio.jgl.ForwardIterator iterator = selection.start();
+				while (iterator.hasMoreElements()){
 					
-					object element = ((java.util.Enumeration) iterator).nextElement();
-					if (element is IProjectedSegment && (object)((IProjectedObject) (IProjectedSegment) element).getDrawingView().getDesign() is com.renvonix.design.IDesignAssembly){
+					object element = iterator.nextElement();
+					if (element is IProjectedSegment && ((IProjectedSegment)element).getDrawingView().getDesign() is com.renvonix.design.IDesignAssembly){
 						
 						return true;
 					}
-					else if (element is com.renvonix.drawing.client.ViewDesignInstance && (object)((com.renvonix.drawing.client.ViewDesignInstance) element).getView().getDesign() is com.renvonix.design.IDesignAssembly){
+					else if (element is com.renvonix.drawing.client.ViewDesignInstance && ((com.renvonix.drawing.client.ViewDesignInstance)element).getView().getDesign() is com.renvonix.design.IDesignAssembly){
 						
 						return true;
 					}

@@ -29,12 +29,12 @@ namespace com.renvonix.drawing.app
 			private bool isActive(Sequence selectedItems)
 			{
 				bool selectionActive = isAvailable();
-				ForwardIterator enumeration = ((Container)selectedItems).start();
+				ForwardIterator enumeration = selectedItems.start();
 				Object obj = null;
 				// An empty selection leaves the isAvailable result unchanged.
-				while (((Enumeration)enumeration).hasMoreElements() && (selectionActive == true))
+				while (enumeration.hasMoreElements() && (selectionActive == true))
 				{
-					obj = ((Enumeration)enumeration).nextElement();
+					obj = enumeration.nextElement();
 					if (obj is ViewPartInstance)
 					{
 						selectionActive &= ((ViewPartInstance)obj).isVisible();
@@ -51,7 +51,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Uses the edit alerter, whereas the show and hide commands below use the change
 				// alerter.
-				return ((EngineeringContext)browser.getContext()).getEditAlerter();
+				return browser.getContext().getEditAlerter();
 			}
 
 			public HideSelectionCommand(DrawingBrowser b)
@@ -70,7 +70,7 @@ namespace com.renvonix.drawing.app
 			public override void execute()
 			{
 				DrawingTableListener drawingTableListener = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
-				((IDrawingSessionReplicated)browser.getContext().getSession()).insertColumn(drawingTableListener.getDrawingTableAdapter().getDrawingTable(), drawingTableListener.getRolledoverCellAdapter().getTableCell(), 2);
+                browser.getContext().getSession().insertColumn(drawingTableListener.getDrawingTableAdapter().getDrawingTable(), drawingTableListener.getRolledoverCellAdapter().getTableCell(), 2);
 				// Cleared after the insert so the old selection does not refer to the layout from
 				// before the column was added.
 				drawingTableListener.clearSelection();
@@ -99,7 +99,7 @@ namespace com.renvonix.drawing.app
 			public override void execute()
 			{
 				DrawingTableListener drawingTableListener = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
-				((IDrawingSessionReplicated)browser.getContext().getSession()).insertColumn(drawingTableListener.getDrawingTableAdapter().getDrawingTable(), drawingTableListener.getRolledoverCellAdapter().getTableCell(), 3);
+                browser.getContext().getSession().insertColumn(drawingTableListener.getDrawingTableAdapter().getDrawingTable(), drawingTableListener.getRolledoverCellAdapter().getTableCell(), 3);
 				drawingTableListener.clearSelection();
 			}
 
@@ -127,7 +127,7 @@ namespace com.renvonix.drawing.app
             public override void execute()
 			{
                 
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -139,7 +139,7 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+				return browser.getContext().getChangeAlerter();
 			}
 
             /// <summary>
@@ -172,7 +172,7 @@ namespace com.renvonix.drawing.app
                 }
                 else
                 {
-                    Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                    Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
                     ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
                     if (info != null)
                     {
@@ -187,7 +187,7 @@ namespace com.renvonix.drawing.app
 
             private void findCenterDecoratorPrimitiveForEdge()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				// The extra true argument is passed only here; the execute path and the
 				// availability fallback call the two-argument form.
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement, true);
@@ -220,7 +220,7 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -231,7 +231,7 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+				return browser.getContext().getChangeAlerter();
 			}
 
             public override bool isRequired()
@@ -256,7 +256,7 @@ namespace com.renvonix.drawing.app
 
             private void findCenterDecoratorPrimitiveForEdge()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -283,7 +283,7 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				// Does nothing unless the first selected element is a drawing view, matching
 				// isAvailable.
 				if (selectedElement is IDrawingView)
@@ -293,7 +293,7 @@ namespace com.renvonix.drawing.app
 					com.ms.wfc.ui.Cursor cursor = browser.getCursor();
 					browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
 					IDrawingView view = (IDrawingView)selectedElement;
-					((IDrawingSessionReplicated)browser.getContext().getSession()).insertCentersForView(view);
+                    browser.getContext().getSession().insertCentersForView(view);
 					browser.setCursor(cursor);
 				}
 			}
@@ -306,7 +306,7 @@ namespace com.renvonix.drawing.app
 			}
 			public override bool isAvailable()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				// Only the first selected element is tested, so a view followed by other items
 				// still qualifies.
 				return selectedElement is IDrawingView;
@@ -328,7 +328,7 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -339,7 +339,7 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+				return browser.getContext().getChangeAlerter();
 			}
 
             public override bool isRequired()
@@ -354,9 +354,9 @@ namespace com.renvonix.drawing.app
                 if (!decoratorPrimitives.isEmpty())
                 {
                     ForwardIterator enumeration = decoratorPrimitives.start();
-                    while (!((InputIterator)enumeration).atEnd())
+                    while (!enumeration.atEnd())
                     {
-                        IDecoratorPrimitive drawingPrimitive = (IDecoratorPrimitive)((Enumeration)enumeration).nextElement();
+                        IDecoratorPrimitive drawingPrimitive = (IDecoratorPrimitive)enumeration.nextElement();
                         // Not visible gives true, already visible gives false.
                         return (!drawingPrimitive.isVisible()) ? flag : false;
                     }
@@ -382,7 +382,7 @@ namespace com.renvonix.drawing.app
                 }
                 else
                 {
-                    Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                    Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
                     ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
                     if (info != null)
                     {
@@ -397,7 +397,7 @@ namespace com.renvonix.drawing.app
 
             private void findCosmeticThreadForEdge()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -405,7 +405,7 @@ namespace com.renvonix.drawing.app
 					decoratorPrimitives = drawingView.findInternalThreadForEdge(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
 					// Internal threads are searched first; external ones are used only when no
 					// internal thread matched the edge, so the sequence never mixes the two kinds.
-					if (((Container)decoratorPrimitives).isEmpty())
+					if (decoratorPrimitives.isEmpty())
 					{
 						decoratorPrimitives = drawingView.findExternalThreadForEdge(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
 					}
@@ -436,7 +436,7 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -446,7 +446,7 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+				return browser.getContext().getChangeAlerter();
 			}
 
             public override bool isRequired()
@@ -458,9 +458,9 @@ namespace com.renvonix.drawing.app
                 if (!decoratorPrimitives.isEmpty())
                 {
                     ForwardIterator enumeration = decoratorPrimitives.start();
-                    while (!((InputIterator)enumeration).atEnd())
+                    while (!enumeration.atEnd())
                     {
-                        IDecoratorPrimitive drawingPrimitive = (IDecoratorPrimitive)((Enumeration)enumeration).nextElement();
+                        IDecoratorPrimitive drawingPrimitive = (IDecoratorPrimitive)enumeration.nextElement();
                         // Only the first primitive is examined; the hide action is required
                         // exactly when that primitive is visible.
                         return drawingPrimitive.isVisible();
@@ -482,13 +482,13 @@ namespace com.renvonix.drawing.app
 
             private void findCosmeticThreadForEdge()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
 					IDrawingView drawingView = info.drawingView;
 					decoratorPrimitives = drawingView.findInternalThreadForEdge(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
-					if (((Container)decoratorPrimitives).isEmpty())
+					if (decoratorPrimitives.isEmpty())
 					{
 						decoratorPrimitives = drawingView.findExternalThreadForEdge(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
 					}
@@ -510,14 +510,14 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				// Same guard as isAvailable, so a non-view selection does nothing.
 				if (selectedElement is IDrawingView)
 				{
 					com.ms.wfc.ui.Cursor cursor = browser.getCursor();
                     browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
 					IDrawingView view = (IDrawingView)selectedElement;
-					((IDrawingSessionReplicated)browser.getContext().getSession()).insertCosmeticThreadsForView(view);
+                    browser.getContext().getSession().insertCosmeticThreadsForView(view);
 					browser.setCursor(cursor);
 				}
 			}
@@ -528,7 +528,7 @@ namespace com.renvonix.drawing.app
 			}
 			public override bool isAvailable()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				return selectedElement is IDrawingView;
 			}
 
@@ -547,7 +547,7 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -558,7 +558,7 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+				return browser.getContext().getChangeAlerter();
 			}
 
             public override bool isRequired()
@@ -569,7 +569,7 @@ namespace com.renvonix.drawing.app
                 }
                 // Required unless a hole annotation exists and is already visible; no annotation
                 // found gives true.
-                return (holeAnnotation != null) && (((Annotation)holeAnnotation).isVisible()) ? false : true;
+                return (holeAnnotation != null) && (holeAnnotation.isVisible()) ? false : true;
             }
 
             public override bool isAvailable()
@@ -582,11 +582,11 @@ namespace com.renvonix.drawing.app
                 if (holeAnnotation != null)
                 {
                     // An existing annotation makes showing available only while it is hidden.
-                    canShow = !((Annotation)holeAnnotation).isVisible();
+                    canShow = !holeAnnotation.isVisible();
                 }
                 else
                 {
-                    Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                    Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
                     ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
                     if (info != null)
                     {
@@ -601,7 +601,7 @@ namespace com.renvonix.drawing.app
 
             private void findHoleAnnotationForEdge()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -637,7 +637,7 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -647,7 +647,7 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+				return browser.getContext().getChangeAlerter();
 			}
 
             public override bool isRequired()
@@ -657,7 +657,7 @@ namespace com.renvonix.drawing.app
                     findHoleAnnotationForEdge();
                 }
                 // Hiding is required only for an existing, visible annotation.
-                return (holeAnnotation != null) && (((Annotation)holeAnnotation).isVisible()) ? true : false;
+                return (holeAnnotation != null) && (holeAnnotation.isVisible()) ? true : false;
             }
 
             public override bool isAvailable()
@@ -672,7 +672,7 @@ namespace com.renvonix.drawing.app
 
             private void findHoleAnnotationForEdge()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -706,8 +706,8 @@ namespace com.renvonix.drawing.app
 				browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 // The cast is not guarded here and relies on isAvailable having already required a
                 // drawing view.
-                IDrawingView view = (IDrawingView)((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-				((IDrawingSessionReplicated)browser.getContext().getSession()).insertHoleAnnotationsForView(view);
+                IDrawingView view = (IDrawingView)browser.getContext().getCurrentFirstSelectedElement();
+                browser.getContext().getSession().insertHoleAnnotationsForView(view);
 				browser.setCursor(cursor);
 			}
 
@@ -717,7 +717,7 @@ namespace com.renvonix.drawing.app
 			}
 			public override bool isAvailable()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				return selectedElement is IDrawingView;
 			}
 
@@ -734,7 +734,7 @@ namespace com.renvonix.drawing.app
 			public bool topologyCheckedForCallout;
 			public override void execute()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -747,7 +747,7 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+				return browser.getContext().getChangeAlerter();
 			}
 
             public override bool isAvailable()
@@ -761,11 +761,11 @@ namespace com.renvonix.drawing.app
                 {
                     // An existing callout counts only when it is hidden and its callout text is
                     // not empty, so a callout with a zero-length string never enables showing.
-                    b = !((Annotation)externalThreadCallout).isVisible() && ((externalThreadCallout.getThreadCalloutString()).Length > 0);
+                    b = !externalThreadCallout.isVisible() && ((externalThreadCallout.getThreadCalloutString()).Length > 0);
                 }
                 else
                 {
-                    Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                    Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
                     ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
                     if (info != null)
                     {
@@ -783,12 +783,12 @@ namespace com.renvonix.drawing.app
                     findExternalThreadCalloutForEdge();
                 }
                 // Required unless a callout exists and is already visible.
-                return (externalThreadCallout != null) && (((Annotation)externalThreadCallout).isVisible()) ? false : true;
+                return (externalThreadCallout != null) && (externalThreadCallout.isVisible()) ? false : true;
             }
 
             private void findExternalThreadCalloutForEdge()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -796,7 +796,7 @@ namespace com.renvonix.drawing.app
 					Sequence decoratorPrimitives = drawingView.findExternalThreadCalloutsForEdge(info.edgeTarget, info.faceTarget, info.sourceMemberGuid);
 					// Only the first holder in the returned sequence is used; a null or empty
 					// sequence leaves externalThreadCallout null.
-					if (decoratorPrimitives != null && (!((Container)decoratorPrimitives).isEmpty()))
+					if (decoratorPrimitives != null && (!decoratorPrimitives.isEmpty()))
 					{
 						IAnnotationHolder externalThreadCalloutHolder = (IAnnotationHolder)decoratorPrimitives.front();
 						externalThreadCallout = (ExternalThreadCallout)externalThreadCalloutHolder.getAnnotation();
@@ -824,7 +824,7 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				Object selectedElement = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+				Object selectedElement = browser.getContext().getCurrentFirstSelectedElement();
 				ProjectedTopologyInfo info = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, selectedElement);
 				if (info != null)
 				{
@@ -837,7 +837,7 @@ namespace com.renvonix.drawing.app
 
 			public override Alerter getAlerter()
 			{
-				return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+				return browser.getContext().getChangeAlerter();
 			}
 
             public override bool isAvailable()

@@ -29,7 +29,7 @@ namespace com.renvonix.drawing.app
         {
             public override void execute()
             {
-                RedlineMediator redlineMediator = ((EngineeringContext)browser.getContext()).getRedlineMediator();
+                RedlineMediator redlineMediator = browser.getContext().getRedlineMediator();
 
                 //creates a color dialog
                 com.ms.wfc.ui.ColorDialog cDialog = new com.ms.wfc.ui.ColorDialog();
@@ -69,7 +69,7 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
             {
-                RedlineMediator redlineMediator = ((EngineeringContext)browser.getContext()).getRedlineMediator();
+                RedlineMediator redlineMediator = browser.getContext().getRedlineMediator();
 
                 RedlineWidthPage width = new RedlineWidthPage(browser, redlineMediator);
                 width.showPageModel();
@@ -89,7 +89,7 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
             {
-                EngineeringContext context = (EngineeringContext)browser.getContext();
+                EngineeringContext context = browser.getContext();
                 // The whole current selection is passed to the session; non-curve elements are not
                 // filtered out here.
                 java.util.Enumeration enumeration = context.getCurrentSelectedElements().elements();
@@ -98,7 +98,7 @@ namespace com.renvonix.drawing.app
 
             public override bool isAvailable()
             {
-                EngineeringContext context = (EngineeringContext)browser.getContext();
+                EngineeringContext context = browser.getContext();
                 java.util.Enumeration enumeration = context.getCurrentSelectedElements().elements();
                 Object selObj;
                 while (enumeration.hasMoreElements())
@@ -136,7 +136,7 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
             {
-                IDrawingSessionReplicated session = (IDrawingSessionReplicated)browser.getContext().getSession();
+                IDrawingSessionReplicated session = browser.getContext().getSession();
                 session.newRefreshDrawingCanvas();
             }
         }
@@ -162,11 +162,11 @@ namespace com.renvonix.drawing.app
                 // adapter; any other listener makes these casts throw.
                 com.renvonix.drawing.ui.SheetViewer viewer = browser.getActiveSheetViewer();
                 DrawingTableListener listener = (DrawingTableListener) viewer.getCurrentListener();
-                DrawingTableAdapter adapter = (DrawingTableAdapter) listener.getDrawingTableAdapter();
+                DrawingTableAdapter adapter = listener.getDrawingTableAdapter();
 
                 IDrawingTable drawingTable = adapter.getDrawingTable();
                 
-                IDrawingSessionReplicated session = (IDrawingSessionReplicated)browser.getContext().getSession();
+                IDrawingSessionReplicated session = browser.getContext().getSession();
                 session.removeDrawingTable(drawingTable);
                 // The default listener is restored after removal so the viewer no longer points at
                 // the removed table.
@@ -186,7 +186,7 @@ namespace com.renvonix.drawing.app
 
             public RemoveRowsColumnsCommand(DrawingBrowser u_browser)
             {
-                browser = (DrawingBrowser)u_browser;
+                browser = u_browser;
                 selectedCells = new com.fenvovio.jgl.Array();
                 // Both lists are created once and refilled on each availability check; execute
                 // uses what the last check left in them.
@@ -203,7 +203,7 @@ namespace com.renvonix.drawing.app
             public override void execute()
             {
 
-                IDrawingSessionReplicated session = (IDrawingSessionReplicated)browser.getContext().getSession();
+                IDrawingSessionReplicated session = browser.getContext().getSession();
                 session.removeRowsColumns(listener.getDrawingTableAdapter().getDrawingTable(),cellsToDelete);
                 // The selection is cleared because the removed cells no longer exist.
                 listener.clearSelection();
@@ -308,8 +308,8 @@ namespace com.renvonix.drawing.app
 
             public override bool isAvailable()
             {
-                Object selObj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-                return ((EngineeringBrowser)browser).canEdit() && selObj is IRemoteNameProducer;
+                Object selObj = browser.getContext().getCurrentFirstSelectedElement();
+                return browser.canEdit() && selObj is IRemoteNameProducer;
             }
         }
 
@@ -326,7 +326,7 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
             {
-                Object selObj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                Object selObj = browser.getContext().getCurrentFirstSelectedElement();
                 IDrawingSheet sheet =  null;
                 // Any other selection leaves sheet null, and the page is still shown.
                 if (selObj is IDrawingSheet)
@@ -334,7 +334,7 @@ namespace com.renvonix.drawing.app
                 ReorderSheetsPage reorderSheetsPage = new ReorderSheetsPage(browser, sheet);
                 if (reorderSheetsPage.showPageModal(browser) == com.ms.wfc.ui.DialogResult.OK)
                 {
-                    IDrawingSessionReplicated session = (IDrawingSessionReplicated)browser.getContext().getSession();
+                    IDrawingSessionReplicated session = browser.getContext().getSession();
                     // Both the new and the old order are passed, presumably so the change can be
                     // reversed.
                     session.reorderSheets(reorderSheetsPage.getSheetsAfterReordering(), reorderSheetsPage.getSheetsBeforeReordering());
@@ -344,7 +344,7 @@ namespace com.renvonix.drawing.app
 
             public override Alerter getAlerter()
             {
-                return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+                return browser.getContext().getChangeAlerter();
             }
 
             public override bool isAvailable()
@@ -373,17 +373,17 @@ namespace com.renvonix.drawing.app
                 if (updateDimensions.showModal() == com.ms.wfc.ui.DialogResult.OK)
                 {
                     //This cast is safe because of the isRequired check
-                    IDrawingView view = (IDrawingView)((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
-                    IDrawingSessionReplicated session = (IDrawingSessionReplicated)browser.getContext().getSession();
+                    IDrawingView view = (IDrawingView)browser.getContext().getCurrentFirstSelectedElement();
+                    IDrawingSessionReplicated session = browser.getContext().getSession();
                     session.reProjectDesignDimensions(view, updateDimensions.addOnlyNew());
                 }
             }
 
             public override bool isRequired()
             {
-                if (((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement() is IDrawingView)
+                if (browser.getContext().getCurrentFirstSelectedElement() is IDrawingView)
                 {
-                    IDrawingView view = (IDrawingView)((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                    IDrawingView view = (IDrawingView)browser.getContext().getCurrentFirstSelectedElement();
                     // Flat-pattern views and views of assemblies are excluded from reprojecting
                     // dimensions.
                     return (!view.showAsFlatPattern()	&& !(view.getDesign() is IDesignAssembly));
@@ -408,12 +408,12 @@ namespace com.renvonix.drawing.app
             public override void execute()
             {
                 IDrawingSession session = browser.getContext().getSession();
-                IDrawingView view = (IDrawingView)((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                IDrawingView view = (IDrawingView)browser.getContext().getCurrentFirstSelectedElement();
                 // A one-element sequence holding the selected view, so only that view is
                 // reprojected.
                 Sequence seq = new com.fenvovio.jgl.Array(1,view);
-                ((IDrawingSessionReplicated)session).reprojectViews(seq, false, true, 1);
-                ((IEngineeringSession)session).makeDirty();
+                session.reprojectViews(seq, false, true, 1);
+                session.makeDirty();
             }
 
             public override bool isAvailable()
@@ -424,9 +424,9 @@ namespace com.renvonix.drawing.app
             public override System.Boolean isRequired()
             {
                 bool amRequired = true; 
-                if (((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement() is IDrawingView)
+                if (browser.getContext().getCurrentFirstSelectedElement() is IDrawingView)
                 {
-                    IDrawingView view = (IDrawingView)((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                    IDrawingView view = (IDrawingView)browser.getContext().getCurrentFirstSelectedElement();
                     // Only a view that has not yet been projected requires this command.
                     amRequired = view.getIsProjected() ? false : true;
                 }
@@ -454,8 +454,8 @@ namespace com.renvonix.drawing.app
             public override void execute()
             {
                 IDrawingSession session = browser.getContext().getSession();
-                ((IDrawingSessionReplicated)session).reprojectViews(draftViewsToProject, false, true, 1);
-                ((IEngineeringSession)session).makeDirty();
+                session.reprojectViews(draftViewsToProject, false, true, 1);
+                session.makeDirty();
             }
 
             public override bool isAvailable()
@@ -526,7 +526,7 @@ namespace com.renvonix.drawing.app
                     // changed the projection mode.
                     if ( hasMissingConfigurations() )
                     {
-                        ((IDrawingSessionReplicated) browser.getContext().getSession()).newRefreshDrawingCanvas();
+                        browser.getContext().getSession().newRefreshDrawingCanvas();
                         return;
                     }
                     // 2 is the default view mode used when no mode page is shown.
@@ -593,14 +593,14 @@ namespace com.renvonix.drawing.app
 
                     // When building the design version map reports missing designs, the user is
                     // told and no reprojection happens.
-                    if (candidatesSetForReprojection && ((ClientShell) browser.getCommandShell()).createDesignVersionMap((IEngineeringSession) session, false))
+                    if (candidatesSetForReprojection && ((ClientShell) browser.getCommandShell()).createDesignVersionMap(session, false))
                     {
                         FlatMessageBox.show(LString.getLocalizedString("REPLACE_MISSING_DESIGNS_REPROJECT_VIEWS"), LString.getLocalizedString("MSG_MISSING_DESIGNS"), 0);
                     }
                     else
                     {
-                        ((IDrawingSessionReplicated)session).reprojectViews((Sequence)null, false, !candidatesSetForReprojection, viewMode);
-                        ((IEngineeringSession)session).makeDirty();
+                        session.reprojectViews(null, false, !candidatesSetForReprojection, viewMode);
+                        session.makeDirty();
                     }
                 }
                 catch (System.Exception x)
@@ -612,7 +612,7 @@ namespace com.renvonix.drawing.app
 
             public override Alerter getAlerter()
             {
-                return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+                return browser.getContext().getChangeAlerter();
             }
 
 
@@ -645,7 +645,7 @@ namespace com.renvonix.drawing.app
             private bool isTemporaryRootReference()
             {
                 IDrawingSession session = browser.getContext().getSession();
-                RepositoryVersionReference current = ((IEngineeringSession)session).getEngineeringWorkspace().getCurrentVersion();
+                RepositoryVersionReference current = session.getEngineeringWorkspace().getCurrentVersion();
                 if (current.isTemporaryReference())
                 {
                     FlatMessageBox.show(LString.getLocalizedString("MSG_TO_SAVE_BEFORE_REPROJECT"), LString.getLocalizedString("REPROJECT_OUTDATED_VIEWS_TITLE"), 0);
@@ -661,7 +661,7 @@ namespace com.renvonix.drawing.app
                 stdBrowser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 BusyBodyManager.start(busyBodyContextObj, 1);
                 BusyBodyManager.setProgressText(busyBodyContextObj, LString.getLocalizedString("CHECKING_OUTDATED_VIEWS"));
-                bool candidatesSetForReprojection = ((IDrawingSessionReplicated)browser.getContext().getSession()).setCandidatesForReprojection();
+                bool candidatesSetForReprojection = browser.getContext().getSession().setCandidatesForReprojection();
                 BusyBodyManager.consume(busyBodyContextObj);
                 BusyBodyManager.stop(busyBodyContextObj);
                 stdBrowser.setCursor(originalCursor);
@@ -677,7 +677,7 @@ namespace com.renvonix.drawing.app
                 stdBrowser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 BusyBodyManager.start(busyBodyContextObj, 1);
                 BusyBodyManager.setProgressText(busyBodyContextObj, LString.getLocalizedString("CHECKING_MISSING_CONFIGS"));
-                ((IEngineeringSession)session).getConstituentsMissingConfigMessages(notFoundConfigurations);
+                session.getConstituentsMissingConfigMessages(notFoundConfigurations);
                 BusyBodyManager.consume(busyBodyContextObj);
                 BusyBodyManager.stop(busyBodyContextObj);
                 stdBrowser.setCursor(originalCursor);
@@ -734,7 +734,7 @@ namespace com.renvonix.drawing.app
             }
             public override Alerter getAlerter()
             {
-                return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+                return browser.getContext().getChangeAlerter();
             }
             public override bool isAvailable()
             {
@@ -770,7 +770,7 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
             {
-                Object selectionObj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                Object selectionObj = browser.getContext().getCurrentFirstSelectedElement();
                 if (selectionObj is ISheetInhabitant) 
                 {
                     ISheetInhabitant inhabitant = (ISheetInhabitant)selectionObj ;
@@ -782,14 +782,14 @@ namespace com.renvonix.drawing.app
 
                     // Assumes every sheet inhabitant reaching here is an IDraftingComponent; the
                     // cast throws otherwise.
-                    ScalePage scalePage = new ScalePage(((IDraftingComponent)inhabitant).getScaleNumerator(), ((IDraftingComponent)inhabitant).getScaleDenominator());
+                    ScalePage scalePage = new ScalePage(inhabitant.getScaleNumerator(), inhabitant.getScaleDenominator());
                     if (scalePage.showPageModal(browser) == com.ms.wfc.ui.DialogResult.OK)
                     {
                         // The session is called only when the numerator or the denominator
                         // actually changed.
-                        if (((IDraftingComponent)inhabitant).getScaleDenominator() != scalePage.getScaleDenominator() || ((IDraftingComponent)inhabitant).getScaleNumerator() != scalePage.getScaleNumerator())
+                        if (inhabitant.getScaleDenominator() != scalePage.getScaleDenominator() || inhabitant.getScaleNumerator() != scalePage.getScaleNumerator())
                         {
-                            IDrawingSessionReplicated session = (IDrawingSessionReplicated)browser.getContext().getSession();
+                            IDrawingSessionReplicated session = browser.getContext().getSession();
                             // The session takes the denominator before the numerator, the reverse
                             // of the ScalePage constructor.
                             session.setSheetInhabitantScale(inhabitant, scalePage.getScaleDenominator(), scalePage.getScaleNumerator());
@@ -799,12 +799,12 @@ namespace com.renvonix.drawing.app
              }
             public override Alerter getAlerter()
             {
-                return ((EngineeringContext)browser.getContext()).getChangeAlerter();
+                return browser.getContext().getChangeAlerter();
             }
 
             public override bool isAvailable()
             {
-                Object selectionObj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                Object selectionObj = browser.getContext().getCurrentFirstSelectedElement();
                 if (selectionObj is ISheetInhabitant && !(selectionObj is IBOMView)) 
                 {
                     // An aligned view is listed but disabled; BOM views are not offered at all.
@@ -815,7 +815,7 @@ namespace com.renvonix.drawing.app
 
             public override bool isRequired()
             {
-                Object selectionObj = ((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+                Object selectionObj = browser.getContext().getCurrentFirstSelectedElement();
                 return (selectionObj is ISheetInhabitant && !(selectionObj is IBOMView));
 			}
         }
@@ -834,7 +834,7 @@ namespace com.renvonix.drawing.app
                 browser = u_browser;
                 // The listener is captured at construction and assumed to be a
                 // DrawingTableListener.
-                listener = (DrawingTableListener) ((DrawingBrowser)browser).getActiveSheetViewer().getCurrentListener();
+                listener = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
 			}
             #endregion
 
@@ -844,7 +844,7 @@ namespace com.renvonix.drawing.app
             {
                 // 1 is the size mode passed for column label cells and the head cell; the row
                 // variant passes 0.
-                listener.setRowColumnSize((System.Int32)1);
+                listener.setRowColumnSize(1);
             }
             public override System.Boolean isRequired()
             {
@@ -868,7 +868,7 @@ namespace com.renvonix.drawing.app
 
             public override void execute()
             {
-                listener.setRowColumnSize( (System.Int32)0 );
+                listener.setRowColumnSize(0);
             }
             public override System.Boolean isRequired()
             {

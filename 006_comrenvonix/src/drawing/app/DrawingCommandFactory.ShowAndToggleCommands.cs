@@ -26,20 +26,20 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class SetSelectionFilterCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly int filter;
 			
 			public override void  execute()
 			{
 				// The cast comes before the null check, so the check covers only a missing sheet
 				// viewer, not one of another type.
-				com.renvonix.engineering.ui.SceneViewer sceneViewer = (com.renvonix.engineering.ui.SceneViewer) browser.getActiveSheetViewer();
+				com.renvonix.engineering.ui.SceneViewer sceneViewer = browser.getActiveSheetViewer();
 				if (sceneViewer != null)
 				{
 					sceneViewer.setSelectionFilter(filter);
@@ -50,7 +50,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Exact equality, so this entry shows as active only when the viewer's whole
 				// filter equals this value, not when it merely contains these bits.
-				return (browser.getActiveSheetViewer() != null) && (((com.renvonix.engineering.ui.SceneViewer) browser.getActiveSheetViewer()).getSelectionFilter() == filter);
+				return (browser.getActiveSheetViewer() != null) && (browser.getActiveSheetViewer().getSelectionFilter() == filter);
 			}
 			
 			public override bool isStateful()
@@ -80,13 +80,13 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class SetTopologySelectionFilterCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly int filter;
 			
 			public override void  execute()
@@ -99,7 +99,7 @@ namespace com.renvonix.drawing.app
 			{
 				// The current filter is masked with 25222 before the compare, so bits outside that
 				// mask do not affect which topology entry shows as active.
-				return (browser.getActiveSheetViewer() != null) && ((((com.renvonix.engineering.ui.SceneViewer) browser.getActiveSheetViewer()).getSelectionFilter() & 25222) == filter);
+				return (browser.getActiveSheetViewer() != null) && ((browser.getActiveSheetViewer().getSelectionFilter() & 25222) == filter);
 			}
 			
 			public override bool isStateful()
@@ -125,10 +125,10 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class ShowExplodedViewAuxDataCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute()
@@ -209,10 +209,10 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class ShowHiddenLinesCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute()
@@ -257,10 +257,10 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class ShowTangentEdgesCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute()
@@ -305,10 +305,10 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class ShowPropertiesCommand : com.renvonix.engineering.app.SketchPluginCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			/// <summary>
@@ -345,10 +345,10 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class ShowViewDesignInExplorerCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute()
@@ -392,10 +392,10 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class SnapToGridCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute()
@@ -440,10 +440,10 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class ToggleGridCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute()
@@ -486,26 +486,26 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class ToggleSelectionFilterCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly int filter;
 			
 			public override void  execute()
 			{
 				com.renvonix.drawing.ui.SheetViewer view = browser.getActiveSheetViewer();
-				int currentFilter = ((com.renvonix.engineering.ui.SceneViewer) view).getSelectionFilter();
+				int currentFilter = view.getSelectionFilter();
 				// Toggling is by bit subset, not equality. Example: current 0b0110 with filter
 				// 0b0010 is already set, so the bit is removed, leaving 0b0100.
 				if ((currentFilter & filter) == filter)
 				{
 					//remove selection filter
 					int not = filter ^ - 1;
-					((com.renvonix.engineering.ui.SceneViewer) view).setSelectionFilter((currentFilter & not));
+                    view.setSelectionFilter((currentFilter & not));
 				}
 				else
 				{
@@ -518,7 +518,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Active only when every bit of filter is set, so a multi-bit filter with some
 				// bits set shows as off, and execute then adds the rest.
-				return (browser.getActiveSheetViewer() != null) && ((((com.renvonix.engineering.ui.SceneViewer) browser.getActiveSheetViewer()).getSelectionFilter() & filter) == filter);
+				return (browser.getActiveSheetViewer() != null) && ((browser.getActiveSheetViewer().getSelectionFilter() & filter) == filter);
 			}
 			
 			public override bool isStateful()
@@ -539,10 +539,10 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class ToggleViewDesignSectionCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute()
@@ -631,10 +631,10 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class ToggleViewDesignProjectionCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute()
@@ -681,14 +681,14 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class UnmergeTableCellsCommand : MenuCommand
 		{
 			private DrawingTableListener listener;
 			
 			private com.fenvovio.jgl.HashSet selectedCells;
 			
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute()
@@ -728,10 +728,10 @@ namespace com.renvonix.drawing.app
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
+		[com.ms.vjsharp.cor.JavaFlags(0x20)]
 		public class UsePerspectiveCommand : MenuCommand
 		{
-			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
+			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 			
 			public override void  execute()
@@ -752,7 +752,7 @@ namespace com.renvonix.drawing.app
 				System.Boolean tempBoolean;
 				if (firstSelectedElement is IPrincipalView)
 				{
-					tempBoolean = ((IDrawingView) (IPrincipalView) firstSelectedElement).showWithPerspective();
+					tempBoolean = ((IPrincipalView)firstSelectedElement).showWithPerspective();
 				}
 				else
 				{

@@ -23,7 +23,7 @@ namespace com.renvonix.drawing.app
 					}
 					// Required only when a callout was found for the selected edge and that
 					// callout is currently visible.
-					return externalThreadCallout != null && ((com.renvonix.engineering.Annotation)externalThreadCallout).isVisible();
+					return externalThreadCallout != null && externalThreadCallout.isVisible();
 				}
 			}
 			/// <summary>
@@ -33,7 +33,7 @@ namespace com.renvonix.drawing.app
 			private void findExternalThreadCalloutForEdge()
 			{
 				{
-					System.Object sourceTarget = ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+					System.Object sourceTarget = browser.getContext().getCurrentFirstSelectedElement();
 					DrawingCommandFactory.ProjectedTopologyInfo pti = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, sourceTarget);
 					if (pti != null)
 					{
@@ -71,7 +71,7 @@ namespace com.renvonix.drawing.app
 			public override void execute()
 			{
 				{
-					System.Object first = ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+					System.Object first = browser.getContext().getCurrentFirstSelectedElement();
 					if (first is IDrawingView)
 					{
 						// The cursor is put back only on normal return; an exception from the
@@ -79,7 +79,7 @@ namespace com.renvonix.drawing.app
 						com.ms.wfc.ui.Cursor saveCursor = browser.getCursor();
 						browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
 						IDrawingView idv = (IDrawingView)first;
-						((IDrawingSessionReplicated)browser.getContext().getSession()).insertExternalThreadCalloutsForView(idv);
+                        browser.getContext().getSession().insertExternalThreadCalloutsForView(idv);
 						browser.setCursor(saveCursor);
 					}
 				}
@@ -95,7 +95,7 @@ namespace com.renvonix.drawing.app
 				{
 					// Available only when the first selected element is a drawing view, matching
 					// the check execute makes before inserting.
-					return ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement() is IDrawingView;
+					return browser.getContext().getCurrentFirstSelectedElement() is IDrawingView;
 				}
 			}
 
@@ -116,7 +116,7 @@ namespace com.renvonix.drawing.app
 			{
 				try
 				{
-					((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).clearSelection();
+                    browser.getContext().clearSelection();
 					GeneralTablePage selectRowsAndColumnsPage = new GeneralTablePage(browser);
 					// A result of 1 from showPageModal is treated as acceptance; any other result
 					// leaves the drawing unchanged.
@@ -125,13 +125,13 @@ namespace com.renvonix.drawing.app
 						// Row and column counts and sizes come straight from the page; the plugin
 						// then lets the user place the table.
 						GeneralTablePlugin instantiator = new GeneralTablePlugin(selectRowsAndColumnsPage.getNoOfRows(), selectRowsAndColumnsPage.getNoOfColumns(), selectRowsAndColumnsPage.getRowHeight(), selectRowsAndColumnsPage.getColumnWidth(), browser.getBusyBodyContextObject());
-						browser.setSketchPlugin((com.renvonix.engineering.ui.ISketchPlugin)instantiator, true);
+						browser.setSketchPlugin(instantiator, true);
 					}
 				}
 				catch (System.Exception exception)
 				{
 					java.lang.Throwable e = ThrowableWrapper.wrapThrowable(exception);
-					java.lang.System.@out.println("Exception in DrawingCommandFactoty.newInsertGeneralTable() - " + ((System.Exception)e).Message);
+					java.lang.System.@out.println("Exception in DrawingCommandFactoty.newInsertGeneralTable() - " + e.Message);
 					com.renvonix.utils.ApplicationContext.report(e);
 				}
 			}
@@ -170,11 +170,11 @@ namespace com.renvonix.drawing.app
 						}
 						catch (System.Exception)
 						{
-							com.renvonix.ui.FlatMessageBox.show((com.ms.wfc.ui.Form)browser, com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE", (object)fileName), com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE_CAPTION"), com.renvonix.ui.FlatMessageBox.ICONERROR);
+							com.renvonix.ui.FlatMessageBox.show(browser, com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE", fileName), com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE_CAPTION"), com.renvonix.ui.FlatMessageBox.ICONERROR);
 							return;
 						}
 						ImageViewPlugin instantiator = new ImageViewPlugin(serImg, browser.getBusyBodyContextObject());
-						browser.setSketchPlugin((com.renvonix.engineering.ui.ISketchPlugin)instantiator, true);
+						browser.setSketchPlugin(instantiator, true);
 					}
 				}
 			}
@@ -200,7 +200,7 @@ namespace com.renvonix.drawing.app
 					// in the freehand, note and rectangle commands.
 					if (!(glstnr is com.renvonix.engineering.app.RedlineListener))
 					{
-						glstnr = new com.renvonix.engineering.app.RedlineListener(browser.getActiveSheetViewer(), ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getRedlineMediator());
+						glstnr = new com.renvonix.engineering.app.RedlineListener(browser.getActiveSheetViewer(), browser.getContext().getRedlineMediator());
 					}
 					((com.renvonix.engineering.app.RedlineListener)glstnr).setPlugin(new com.renvonix.engineering.app.RedlineEllipsePlugin());
 				}
@@ -251,7 +251,7 @@ namespace com.renvonix.drawing.app
 					com.renvonix.ui.directX.GeometryListener glstnr = browser.getActiveSheetViewer().getCurrentListener();
 					if (!(glstnr is com.renvonix.engineering.app.RedlineListener))
 					{
-						glstnr = new com.renvonix.engineering.app.RedlineListener(browser.getActiveSheetViewer(), ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getRedlineMediator());
+						glstnr = new com.renvonix.engineering.app.RedlineListener(browser.getActiveSheetViewer(), browser.getContext().getRedlineMediator());
 					}
 					((com.renvonix.engineering.app.RedlineListener)glstnr).setPlugin(new com.renvonix.engineering.app.RedlineFreehandPlugin());
 				}
@@ -296,7 +296,7 @@ namespace com.renvonix.drawing.app
 					com.renvonix.ui.directX.GeometryListener glstnr = browser.getActiveSheetViewer().getCurrentListener();
 					if (!(glstnr is com.renvonix.engineering.app.RedlineListener))
 					{
-						glstnr = new com.renvonix.engineering.app.RedlineListener(browser.getActiveSheetViewer(), ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getRedlineMediator());
+						glstnr = new com.renvonix.engineering.app.RedlineListener(browser.getActiveSheetViewer(), browser.getContext().getRedlineMediator());
 					}
 					((com.renvonix.engineering.app.RedlineListener)glstnr).setPlugin(new com.renvonix.engineering.app.RedlineNotePlugin());
 					// The note page opens after the note plugin is set, so the plugin is already
@@ -343,7 +343,7 @@ namespace com.renvonix.drawing.app
 					com.renvonix.ui.directX.GeometryListener glstnr = browser.getActiveSheetViewer().getCurrentListener();
 					if (!(glstnr is com.renvonix.engineering.app.RedlineListener))
 					{
-						glstnr = new com.renvonix.engineering.app.RedlineListener(browser.getActiveSheetViewer(), ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getRedlineMediator());
+						glstnr = new com.renvonix.engineering.app.RedlineListener(browser.getActiveSheetViewer(), browser.getContext().getRedlineMediator());
 					}
 					((com.renvonix.engineering.app.RedlineListener)glstnr).setPlugin(new com.renvonix.engineering.app.RedlineRectanglePlugin());
 				}
@@ -390,7 +390,7 @@ namespace com.renvonix.drawing.app
 					// cell; the cast fails otherwise. The last argument 0 is the only difference
 					// from the next command, which passes 1.
 					DrawingTableListener dtl = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
-					((IDrawingSessionReplicated)browser.getContext().getSession()).insertRow(dtl.getDrawingTableAdapter().getDrawingTable(), dtl.getRolledoverCellAdapter().getTableCell(), 0);
+                    browser.getContext().getSession().insertRow(dtl.getDrawingTableAdapter().getDrawingTable(), dtl.getRolledoverCellAdapter().getTableCell(), 0);
 					dtl.clearSelection();
 				}
 			}
@@ -420,7 +420,7 @@ namespace com.renvonix.drawing.app
 			{
 				{
 					DrawingTableListener dtl = (DrawingTableListener)browser.getActiveSheetViewer().getCurrentListener();
-					((IDrawingSessionReplicated)browser.getContext().getSession()).insertRow(dtl.getDrawingTableAdapter().getDrawingTable(), dtl.getRolledoverCellAdapter().getTableCell(), 1);
+                    browser.getContext().getSession().insertRow(dtl.getDrawingTableAdapter().getDrawingTable(), dtl.getRolledoverCellAdapter().getTableCell(), 1);
 					dtl.clearSelection();
 				}
 			}
@@ -447,7 +447,7 @@ namespace com.renvonix.drawing.app
 			public override void execute()
 			{
 				{
-					com.renvonix.engineering.client.EntityLayerOptionsMediator med = ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getEntityLayerOptionsMediator();
+					com.renvonix.engineering.client.EntityLayerOptionsMediator med = browser.getContext().getEntityLayerOptionsMediator();
 					com.renvonix.engineering.app.EntityLayerOptionsPage elop = new com.renvonix.engineering.app.EntityLayerOptionsPage(med);
 					com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(browser, elop);
 					dialog.setBorderStyle(com.ms.wfc.ui.FormBorderStyle.SIZABLE_TOOLWINDOW);
@@ -524,7 +524,7 @@ namespace com.renvonix.drawing.app
 
 					if (alertResult == com.ms.wfc.ui.DialogResult.YES)
 					{
-						((IDrawingSessionReplicated)browser.getContext().getSession()).mergeTableCells(this.selectedCells, this.listener.getDrawingTableAdapter().getDrawingTable());
+                        browser.getContext().getSession().mergeTableCells(this.selectedCells, this.listener.getDrawingTableAdapter().getDrawingTable());
 						this.listener.clearSelection();
 					}
 				}
@@ -546,7 +546,7 @@ namespace com.renvonix.drawing.app
 					com.fenvovio.jgl.ForwardIterator iterator = this.selectedCells.start();
 					while (!iterator.atEnd())
 					{
-						ITableCell tableCell = (ITableCell)((java.util.Enumeration)iterator).nextElement();
+						ITableCell tableCell = (ITableCell)iterator.nextElement();
 						ITableCell leftCell = tableCell.getLeftCell();
 						ITableCell topCell = tableCell.getTopCell();
 						if (((leftCell != null && null != this.selectedCells.get(leftCell)) || (topCell != null && null != this.selectedCells.get(topCell))) && tableCell.hasContent())
@@ -587,7 +587,7 @@ namespace com.renvonix.drawing.app
 					com.fenvovio.jgl.ForwardIterator sheetIter = this.drawing.getSheets().start();
 					while (!sheetIter.atEnd())
 					{
-						IDrawingSheet sheet = (IDrawingSheet)((java.util.Enumeration)sheetIter).nextElement();
+						IDrawingSheet sheet = (IDrawingSheet)sheetIter.nextElement();
 						if (!com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(curSheetName, sheet.getName()))
 						{
 							notOurs.add(sheet);
@@ -597,7 +597,7 @@ namespace com.renvonix.drawing.app
 					SelectDrawingSheetPage page = new SelectDrawingSheetPage(notOurs);
 					if (page.showModal() == com.ms.wfc.ui.DialogResult.OK)
 					{
-						((IDrawingSessionReplicated)browser.getContext().getSession()).moveSheetInhabitantTo(page.getSelectedSheet(), this.sheetInhabitant);
+                        browser.getContext().getSession().moveSheetInhabitantTo(page.getSelectedSheet(), this.sheetInhabitant);
 					}
 				}
 			}
@@ -763,22 +763,22 @@ namespace com.renvonix.drawing.app
 							// current version before the cast to a version reference.
 							if (!repoRef.isFileReference())
 							{
-								repoRef = ((com.renvonix.repository.HistoryThumbnail)template1.getCurrentVersion()).getRepositoryReference();
+								repoRef = template1.getCurrentVersion().getRepositoryReference();
 							}
 							repVerRef = (com.renvonix.repository.RepositoryVersionReference)repoRef;
 						}
 						IDrawingSession session = outer.browser.getContext().getSession();
-						((com.renvonix.engineering.IEngineeringSessionReplicated)session).startChangingSession();
+                        session.startChangingSession();
 						com.fenvovio.jgl.Sequence newEntityLayerIdentifiers = new com.fenvovio.jgl.Array();
 						// Layers are prepared only when the template supplied some; a blank sheet
 						// passes an empty identifier list.
 						if (newEntityLayers != null && newEntityLayers.size() > 0)
 						{
-							newEntityLayerIdentifiers = ((IDrawingSessionReplicated)session).prepareNewEntityLayers(newEntityLayers, newEntityLayerNames, newEntityLayerIds, newToOldNames, copyEntityLayers);
+							newEntityLayerIdentifiers = session.prepareNewEntityLayers(newEntityLayers, newEntityLayerNames, newEntityLayerIds, newToOldNames, copyEntityLayers);
 						}
 
-						((IDrawingSessionReplicated)session).newEmptySheet(templateMediator.getSheetName(), repVerRef, templateMediator.getBlankSheetIndex(), templateMediator.useBlankSheet(), newEntityLayerIdentifiers, templateMediator.getNumerator(), templateMediator.getDenominator(), taggedFieldValues, com.renvonix.client.ClientContext.getSingleton().getUserContext(), templateMediator.getPageSize(), copyVisualStyles, copyEntityLayers);
-						((com.renvonix.engineering.IEngineeringSessionReplicated)session).stopChangingSession();
+                        session.newEmptySheet(templateMediator.getSheetName(), repVerRef, templateMediator.getBlankSheetIndex(), templateMediator.useBlankSheet(), newEntityLayerIdentifiers, templateMediator.getNumerator(), templateMediator.getDenominator(), taggedFieldValues, com.renvonix.client.ClientContext.getSingleton().getUserContext(), templateMediator.getPageSize(), copyVisualStyles, copyEntityLayers);
+                        session.stopChangingSession();
 
 					}
 				}
@@ -831,14 +831,14 @@ namespace com.renvonix.drawing.app
 				public virtual void beginExecution()
 				{
 					{
-						((com.renvonix.engineering.IEngineeringSessionReplicated)((com.renvonix.engineering.client.EngineeringContext)outer.browser.getContext()).getEngineeringSession()).startChangingSession();
+                        outer.browser.getContext().getEngineeringSession().startChangingSession();
 					}
 				}
 
 				public virtual void endExecution()
 				{
 					{
-						((com.renvonix.engineering.IEngineeringSessionReplicated)((com.renvonix.engineering.client.EngineeringContext)outer.browser.getContext()).getEngineeringSession()).stopChangingSession();
+                        outer.browser.getContext().getEngineeringSession().stopChangingSession();
 					}
 				}
 

@@ -45,10 +45,10 @@ namespace com.renvonix.drawing.app
 				if ( selectedObject is ISectionView ) 
 				{
 					sectionView = (ISectionView)selectedObject;
-					t_hatch = ((IDrawingView)sectionView).getRootHatch();
+					t_hatch = sectionView.getRootHatch();
 					// Only a section of an assembly design tells the page it is editing an
 					// assembly section view.
-					if ( ((IDrawingView)sectionView).getDesign() is IDesignAssembly ) 
+					if (sectionView.getDesign() is IDesignAssembly ) 
 					{
 						isSectionAssemblyView = true;
 					}
@@ -67,7 +67,7 @@ namespace com.renvonix.drawing.app
 					IDesignMember member = inst.getMember();
 					id = member;
 					sectionView = (ISectionView)inst.getView();
-					t_hatch = sectionView.getHatch((IMember)member);
+					t_hatch = sectionView.getHatch(member);
 				}
 
 				HatchPropertiesMediator mediator = ((DrawingContext)browser.getEngineeringContext()).getHatchPropertiesMediator();
@@ -111,7 +111,7 @@ namespace com.renvonix.drawing.app
 					if (selectedObject is ViewAssemblyInstance)
 					{
 						ViewAssemblyInstance t_assemblyInstance = (ViewAssemblyInstance)selectedObject;
-						if (((ViewDesignInstance)t_assemblyInstance).getView() is ISectionView)
+						if (t_assemblyInstance.getView() is ISectionView)
 						{
 							required = true;
 							return required;
@@ -120,10 +120,10 @@ namespace com.renvonix.drawing.app
 					if (selectedObject is ViewPartInstance)
 					{
 						ViewPartInstance t_partInstance = (ViewPartInstance)selectedObject;
-						if (((ViewDesignInstance)t_partInstance).getView() is ISectionView)
+						if (t_partInstance.getView() is ISectionView)
 						{
-							ISectionView t_sectionView = (ISectionView)((ViewDesignInstance)t_partInstance).getView();
-							if (((IDrawingView)t_sectionView).getDesign() is IDesignAssembly)
+							ISectionView t_sectionView = (ISectionView)t_partInstance.getView();
+							if (t_sectionView.getDesign() is IDesignAssembly)
 							{
 								required = true;
 								return required;
@@ -206,9 +206,9 @@ namespace com.renvonix.drawing.app
 								RepositoryReference tempRepositoryReference = tempItemThumbnail.getRepositoryReference();
 								if (!tempRepositoryReference.isFileReference())
 								{
-									tempRepositoryReference = ((HistoryThumbnail)tempItemThumbnail.getCurrentVersion()).getRepositoryReference();
+									tempRepositoryReference = tempItemThumbnail.getCurrentVersion().getRepositoryReference();
 								}
-								result = (!((RepositoryReference) tempRepositoryVersionReference).Equals((object) tempRepositoryReference));
+								result = (!tempRepositoryVersionReference.Equals(tempRepositoryReference));
 							}
 							else
 							{
@@ -368,7 +368,7 @@ namespace com.renvonix.drawing.app
 							}
 						}
 						Sequence tagFieldDefs1 = newTemplateBlockDefinition.getTaggedFieldDefinitions();
-						if (!((Container)tagFieldDefs1).isEmpty())
+						if (!tagFieldDefs1.isEmpty())
 						{
 							FillinSmartNotePage page = new FillinSmartNotePage(tagFieldDefs1);
 							page.setIgnorePlacement(this.command.ignorePlacement);
@@ -395,7 +395,7 @@ namespace com.renvonix.drawing.app
 							// two comparisons agree.
 							if (!tempRepositoryReference1.isFileReference())
 							{
-								tempRepositoryReference1 = ((HistoryThumbnail)newTemplateThumbnail.getCurrentVersion()).getRepositoryReference();
+								tempRepositoryReference1 = newTemplateThumbnail.getCurrentVersion().getRepositoryReference();
 							}
 							RepositoryVersionReference t_templateVersionReference = (RepositoryVersionReference)tempRepositoryReference1;
 							this.session.modifySheet(this.sheet, t_templateVersionReference, 0, false, this.mediator.getNumerator(), this.mediator.getDenominator(), this.mediator.getSheetName(), fillinSmartNoteResults, ClientContext.getSingleton().getUserContext(), this.mediator.getPageSize(), overridePreExistingTemplateProperties);
@@ -602,7 +602,7 @@ namespace com.renvonix.drawing.app
 					IAlignedView t_iav = (IAlignedView)t_element;
 					// Alignment can be toggled only when the view and its reference view sit on
 					// the same sheet.
-					result = ((ISheetInhabitant)t_iav).getSheet().Equals( ( (ISheetInhabitant)t_iav).getReferenceInhabitant().getSheet());
+					result = t_iav.getSheet().Equals(t_iav.getReferenceInhabitant().getSheet());
 				}
 				return result;
 			}
@@ -727,7 +727,7 @@ namespace com.renvonix.drawing.app
 			public override bool isActive()
 			{
 				CalloutAnnotationMediator tempCalloutAnnotationMediator = this.browser.getContext().getCalloutAnnotationMediator();
-				return ((Mediator) tempCalloutAnnotationMediator).isActive();
+				return tempCalloutAnnotationMediator.isActive();
 			}
 
 			public override bool isAvailable()
@@ -811,7 +811,7 @@ namespace com.renvonix.drawing.app
 					BusyBodyManager.setProgressText(tempIBusyBodyContextObject2, LString.getLocalizedString("RENVONIX_INSERTING_THE_BILL"));
 					if (t_viewSession != null)
 					{
-						RepositoryVersionReference tempRepositoryVersionReference3 = ((IEngineeringSession)t_viewSession).getCurrentVersion();
+						RepositoryVersionReference tempRepositoryVersionReference3 = t_viewSession.getCurrentVersion();
 						this.browser.getContext().setViewBOMTableVersion(tempRepositoryVersionReference3);
 						this.browser.setSketchPlugin(new BOMViewPlugin(this.browser.getBusyBodyContextObject()), true);
 					}

@@ -161,7 +161,7 @@ namespace com.renvonix.drawing.app
 			returnMap = new com.fenvovio.jgl.HashMap();
 			{
 				com.fenvovio.jgl.ForwardIterator iteraTargetItems;
-				iteraTargetItems = ((com.fenvovio.jgl.Container)targetItems).start();
+				iteraTargetItems = targetItems.start();
 				while (iteraTargetItems.hasMoreElements())
 				{
 					System.Object projectedObject;
@@ -331,7 +331,7 @@ namespace com.renvonix.drawing.app
 								memberItems = (com.fenvovio.jgl.Sequence)curEntry.second;
 								if (memberItems != null && !memberItems.isEmpty())
 								{
-									session.setMembersCanSection(memberItems, (com.renvonix.drawing.IDrawingView)view, newVisibility);
+									session.setMembersCanSection(memberItems, view, newVisibility);
 								}
 							}
 						}
@@ -750,7 +750,7 @@ namespace com.renvonix.drawing.app
 			returnList = new com.fenvovio.jgl.Array();
 			{
 				com.fenvovio.jgl.ForwardIterator iteratagged;
-				iteratagged = ((com.fenvovio.jgl.Container)taggedFieldDefinitions).start();
+				iteratagged = taggedFieldDefinitions.start();
 				// This walk uses atEnd, get and advance rather than an enumeration. advance at the
 				// end of the body is required, or the loop never ends.
 				while (!iteratagged.atEnd())
@@ -782,7 +782,7 @@ namespace com.renvonix.drawing.app
 			returnList = new com.fenvovio.jgl.Array();
 			{
 				java.util.Enumeration iterator;
-				iterator = ((com.fenvovio.jgl.Container)entityLayers).elements();
+				iterator = entityLayers.elements();
 				while (iterator.hasMoreElements())
 				{
 					com.renvonix.engineering.EntityLayer layer;
@@ -802,7 +802,7 @@ namespace com.renvonix.drawing.app
 			returnList = new com.fenvovio.jgl.Array();
 			{
 				java.util.Enumeration iterator;
-				iterator = ((com.fenvovio.jgl.Container)entityLayers).elements();
+				iterator = entityLayers.elements();
 				while (iterator.hasMoreElements())
 				{
 					com.renvonix.engineering.EntityLayer layer;
@@ -846,8 +846,8 @@ namespace com.renvonix.drawing.app
 				if (loadBodiesForView)
 				{
 					com.ms.wfc.ui.Cursor oldCursor;
-					oldCursor = ((com.ms.wfc.ui.Control)browser).getCursor();
-					((com.ms.wfc.ui.Control)browser).setCursor(com.ms.wfc.ui.Cursor.WAIT);
+					oldCursor = browser.getCursor();
+                    browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
 					// Started with a count of 1 to match the single consume below. The start,
 					// consume and stop calls must stay paired.
 					com.renvonix.utils.BusyBodyManager.start(bbco, 1);
@@ -856,7 +856,7 @@ namespace com.renvonix.drawing.app
 					loadedBodies = editorIn.getContext().getSession().loadBodiesForView(projectedEdge.getDrawingView(), projectedEdge.getMemberGuid(), true, false);
 					com.renvonix.utils.BusyBodyManager.consume(bbco);
 					com.renvonix.utils.BusyBodyManager.stop(bbco);
-					((com.ms.wfc.ui.Control)browser).setCursor(oldCursor);
+                    browser.setCursor(oldCursor);
 				}
 				// The segment itself is passed as the source, not its projected edge.
 				returnBean = new com.renvonix.drawing.app.DrawingCommandFactory.ProjectedTopologyInfo(projectedEdge.getEdge(), projectedEdge.getFace(), projectedEdge.getMemberGuid(), projectedEdge.getDrawingView(), ps);

@@ -81,7 +81,7 @@ namespace com.renvonix.drawing.app
             // activate runs before the canvas is measured below. The base class may call
             // onActivate from it, and that sets up the mediator.
             this.activate();
-            Point size = ((Control)getActiveCanvas()).getSize();
+            Point size = getActiveCanvas().getSize();
             ExtentUV vpExtents = getActiveCanvas().getViewportExtents();
             // Viewport units per pixel, so the arrow-head hit box stays ARROW_HEAD_EXTENTS pixels
             // on each side at any zoom. Example: a 200-unit-wide viewport on a 1000-pixel canvas
@@ -119,15 +119,15 @@ namespace com.renvonix.drawing.app
             }
             else if (current is IProjectedSegment)
             {
-                mediator.setAnnotationOwner((IDraftingComponent)((IProjectedSegment)current).getDrawingView());
+                mediator.setAnnotationOwner(((IProjectedSegment)current).getDrawingView());
             }
             else if (current is IProjectedFHLSilhouetteEdge)
             {
-                mediator.setAnnotationOwner((IDraftingComponent)((IProjectedFHLSilhouetteEdge)current).getDrawingView());
+                mediator.setAnnotationOwner(((IProjectedFHLSilhouetteEdge)current).getDrawingView());
             }
             else if (current is ViewEdgeInstance)
             {
-                mediator.setAnnotationOwner((IDraftingComponent)((ViewEdgeInstance)current).getOwner().getView());
+                mediator.setAnnotationOwner(((ViewEdgeInstance)current).getOwner().getView());
             }
             else if (current is IDrawingView)
             {
@@ -139,7 +139,7 @@ namespace com.renvonix.drawing.app
             else
             {
                 if (mediator.getAnnotationOwner() == null)
-                    mediator.setAnnotationOwner((IDraftingComponent)getContext().getActiveDrawingSheet());
+                    mediator.setAnnotationOwner(getContext().getActiveDrawingSheet());
             }
 
             Annotation annotation = mediator.getAnnotation();
@@ -220,7 +220,7 @@ namespace com.renvonix.drawing.app
 
             }
 
-            ((IDrawingSessionReplicated)getContext().getSession()).setAnnotationOwner(mediator.getAnnotationOwner() == null ? viewUnderCursor : mediator.getAnnotationOwner());
+            getContext().getSession().setAnnotationOwner(mediator.getAnnotationOwner() == null ? viewUnderCursor : mediator.getAnnotationOwner());
             if (mediator.getReInitializeAnnotation())
                 mediator.noteChanges();
             else
@@ -260,12 +260,12 @@ namespace com.renvonix.drawing.app
                 {
                     mediator.setCurrentInterestArea(AnnotationMediator.SELECT_PLACEMENT);
                     this.mouseOverFeature = OVER_ANNOTATION_EXTENTS;
-                    pt = ((AbstractAnnotation)mediator.getAnnotation()).getAnchorPoint().getPoint();
+                    pt = mediator.getAnnotation().getAnchorPoint().getPoint();
                 }
 
                 // The cursor jumps onto the part being edited so the next move starts from where
                 // it is now.
-                Point screenPt = ((Control)this.getActiveCanvas()).pointToScreen(this.getScreenPoint(pt));
+                Point screenPt = this.getActiveCanvas().pointToScreen(this.getScreenPoint(pt));
                 com.ms.wfc.ui.Cursor.setPosition(screenPt);
             }
             else
@@ -368,8 +368,8 @@ namespace com.renvonix.drawing.app
                     leaderArrowExtents = arrowHeadExtents.offset(arrowPlacementPoint);
                 }
 
-                PointUV anchorPoint = ((AbstractAnnotation)annotation).getAnchorPoint().getPoint().get2DPoint();
-                ExtentUV annotationExtents = ((AbstractAnnotation)annotation).getExtentsInMillimetersWithoutLeader().offset(anchorPoint);
+                PointUV anchorPoint = annotation.getAnchorPoint().getPoint().get2DPoint();
+                ExtentUV annotationExtents = annotation.getExtentsInMillimetersWithoutLeader().offset(anchorPoint);
 
                 // The preview is rebuilt only when the hovered part changes, not on every mouse
                 // move.
@@ -436,8 +436,8 @@ namespace com.renvonix.drawing.app
                 leaderArrowExtents = arrowHeadExtents.offset(arrowPlacementPoint);
             }
 
-            PointUV anchorPoint = ((AbstractAnnotation)annotation).getAnchorPoint().getPoint().get2DPoint();
-            ExtentUV annotationExtents = ((AbstractAnnotation)annotation).getExtentsInMillimetersWithoutLeader().offset(anchorPoint);
+            PointUV anchorPoint = annotation.getAnchorPoint().getPoint().get2DPoint();
+            ExtentUV annotationExtents = annotation.getExtentsInMillimetersWithoutLeader().offset(anchorPoint);
 
             PointUV selectPoint = getPointHolderOnPlane(currentX, currentY).getPoint().get2DPoint();
             if (annotationExtents.includes(selectPoint))
@@ -469,7 +469,7 @@ namespace com.renvonix.drawing.app
                 annotationFrame.remove();
             // Passing null clears the component highlight left by the last rollover.
             sceneBuilder.highlightActiveDraftingComponent(null);
-            ((Control)canvas).invalidate();
+            canvas.invalidate();
         }
 
         private bool canRolloverEdges()
@@ -565,7 +565,7 @@ namespace com.renvonix.drawing.app
                     // This assumes the annotation has a leader whenever an edit starts with index
                     // 0.
                     PointXYZ pt = ((Leader)mediator.getAnnotation().getLeaders().front()).getToPoint().getPoint();
-                    Point screenPt = ((Control)this.getActiveCanvas()).pointToScreen(this.getScreenPoint(pt));
+                    Point screenPt = this.getActiveCanvas().pointToScreen(this.getScreenPoint(pt));
                     com.ms.wfc.ui.Cursor.setPosition(screenPt);
                     this.updatePreview();
                 }
@@ -582,7 +582,7 @@ namespace com.renvonix.drawing.app
                 mediator.setCurrentInterestArea(AnnotationMediator.SELECT_TARGET);
 
             // The default position is the point on the plane under the centre of the canvas.
-            mediator.setDefaultPosition(this.getPointHolderOnPlane((((Control)this.getActiveCanvas()).getWidth() / 2), (((Control)this.getActiveCanvas()).getHeight() / 2)));
+            mediator.setDefaultPosition(this.getPointHolderOnPlane((this.getActiveCanvas().getWidth() / 2), (this.getActiveCanvas().getHeight() / 2)));
         }
 
         private void updatePreview()
@@ -607,7 +607,7 @@ namespace com.renvonix.drawing.app
             if (annotation is DatumAnnotation && ((DatumAnnotation)annotation).getName() != null || !(annotation is DatumAnnotation))
             {
                 annotationFrame.updateSource();
-                ((Control)canvas).invalidate();
+                canvas.invalidate();
             }
         }
 
@@ -616,7 +616,7 @@ namespace com.renvonix.drawing.app
             if (annotationFrame != null)
             {
                 annotationFrame.updatePosition();
-                ((Control)canvas).invalidate();
+                canvas.invalidate();
             }
         }
 
@@ -625,7 +625,7 @@ namespace com.renvonix.drawing.app
             String defaultCursor = "DEFAULT_CURSOR";
             Cursor cursor = (Cursor)LImage.getLocalizedImage(defaultCursor);
             this.getViewer().getRolloverHelper().setDefaultCursor(cursor);
-            ((Control)this.getActiveCanvas()).setCursor(cursor);
+            this.getActiveCanvas().setCursor(cursor);
         }
 
         public class ClassAnnotationFrame : DecalAnnotationFrameAdapter

@@ -238,7 +238,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public override bool canEnableOk(StandardDialog dialog)
 			{
-				return ((Mediator) pageMediator).canCommit();
+				return pageMediator.canCommit();
 			} //canEnableOk
 			
 			public override void updatePageHelper(Object argument)

@@ -58,7 +58,7 @@ namespace com.renvonix.drawing.app
 			{
 				IOptionsPage[] pages = new IOptionsPage[1]
 														  {
-															  new com.renvonix.engineering.app.GridOptionsPage(new com.renvonix.engineering.client.GridOptionsMediator(true), (com.renvonix.engineering.client.EngineeringContext) owner.getContext())
+															  new com.renvonix.engineering.app.GridOptionsPage(new com.renvonix.engineering.client.GridOptionsMediator(true),  owner.getContext())
 														  }; 
 				page = new DrawingOptionsPage(pages);
 			}
@@ -67,7 +67,7 @@ namespace com.renvonix.drawing.app
 				IOptionsPage[] pages = new IOptionsPage[4]
 														  {
 															  new GeneralDrawingOptionsPage(new com.renvonix.design.app.GeneralOptionsMediator()),
-															  new com.renvonix.engineering.app.GridOptionsPage(new com.renvonix.engineering.client.GridOptionsMediator(true), (com.renvonix.engineering.client.EngineeringContext) owner.getContext()),
+															  new com.renvonix.engineering.app.GridOptionsPage(new com.renvonix.engineering.client.GridOptionsMediator(true),  owner.getContext()),
 															  new com.renvonix.design.app.FileOptionsPage(false, owner.getContext()),
 															  new com.renvonix.engineering.app.RecoveryOptionsPage(new com.renvonix.engineering.client.RecoveryOptionsMediator(), owner.getContext())
 														  };
@@ -94,8 +94,8 @@ namespace com.renvonix.drawing.app
 		{
 			this.setSize(new Point(282, 172));
 			this.setText(LString.getLocalizedString("Options"));
-			
-			((com.ms.wfc.ui.TabControl) getTabControl()).addOnSelectedIndexChanged(new EventHandler(this, "tabChanged"));
+
+            getTabControl().addOnSelectedIndexChanged(new EventHandler(this, "tabChanged"));
 		} //initForm
 		
 		private void  initResources()

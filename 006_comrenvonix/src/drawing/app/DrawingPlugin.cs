@@ -39,10 +39,10 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public DrawingPlugin(Profile userProfile) : base()
 		{
-			menuNameValuePairs = (Object[]) (Object) userProfile.getValue(IDrawingProfileKeys.DRAWING_PREFIX + "MAIN_MENU");
-			menuShortcuts = (Profile) (Object) userProfile.getValue(IDrawingProfileKeys.DRAWING_PREFIX + "DEFAULT_SHORTCUTS");
-			canvasPopupMenuItems = (Object[]) (Object) userProfile.getValue(IDrawingProfileKeys.DRAWING_PREFIX + "CANVAS_POPUP_MENUS");
-			popupMenuPairs = (NameValuePair[]) (Object) userProfile.getValue(IDrawingProfileKeys.DRAWING_PREFIX + "POPUP_MENUS");
+			menuNameValuePairs = (Object[])userProfile.getValue(IDrawingProfileKeys.DRAWING_PREFIX + "MAIN_MENU");
+			menuShortcuts = (Profile)userProfile.getValue(IDrawingProfileKeys.DRAWING_PREFIX + "DEFAULT_SHORTCUTS");
+			canvasPopupMenuItems = (Object[])userProfile.getValue(IDrawingProfileKeys.DRAWING_PREFIX + "CANVAS_POPUP_MENUS");
+			popupMenuPairs = (NameValuePair[])userProfile.getValue(IDrawingProfileKeys.DRAWING_PREFIX + "POPUP_MENUS");
 		} //DrawingPlugin
 		
 		/// <summary>

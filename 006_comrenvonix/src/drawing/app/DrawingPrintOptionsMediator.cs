@@ -97,12 +97,12 @@ namespace com.renvonix.drawing.app
 		[JavaFlags(4)]
 		public override void  commitPendingChanges()
 		{
-			((Profile) (Object) getValue()).setValue("Print Collate", (Object) new java.lang.Boolean(collate));
-			((Profile) (Object) getValue()).setValue("Print Black and White", (Object) new java.lang.Boolean(printBlackAndWhite));
-			((Profile) (Object) getValue()).setValue("Print Screen", (Object) new java.lang.Boolean(printScreen));
-			((Profile) (Object) getValue()).setValue("Print Scale To Fit", (Object) new java.lang.Boolean(scaleToFit));
+			((Profile)getValue()).setValue("Print Collate", new java.lang.Boolean(collate));
+			((Profile)getValue()).setValue("Print Black and White", new java.lang.Boolean(printBlackAndWhite));
+			((Profile)getValue()).setValue("Print Screen", new java.lang.Boolean(printScreen));
+			((Profile)getValue()).setValue("Print Scale To Fit", new java.lang.Boolean(scaleToFit));
 			base.commitPendingChanges();
-			((Notable) this).noteChanges();
+            this.noteChanges();
 		} //commitPendingChanges
 		
 		/// <summary>
@@ -111,10 +111,10 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		private void  initializeMediatorVariables()
 		{
-			collate = java.lang.Boolean.TRUE.Equals((Object) ((Profile) (Object) getValue()).getValue("Print Collate"));
-			printBlackAndWhite = java.lang.Boolean.TRUE.Equals((Object) ((Profile) (Object) getValue()).getValue("Print Black and White"));
-			printScreen = java.lang.Boolean.TRUE.Equals((Object) ((Profile) (Object) getValue()).getValue("Print Screen"));
-			scaleToFit = java.lang.Boolean.TRUE.Equals((Object) ((Profile) (Object) getValue()).getValue("Print Scale To Fit"));
+			collate = java.lang.Boolean.TRUE.Equals(((Profile)getValue()).getValue("Print Collate"));
+			printBlackAndWhite = java.lang.Boolean.TRUE.Equals(((Profile)getValue()).getValue("Print Black and White"));
+			printScreen = java.lang.Boolean.TRUE.Equals(((Profile)getValue()).getValue("Print Screen"));
+			scaleToFit = java.lang.Boolean.TRUE.Equals(((Profile)getValue()).getValue("Print Scale To Fit"));
 		} //initializeMediatorVariables
 		
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

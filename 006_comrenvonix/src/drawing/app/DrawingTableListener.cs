@@ -122,7 +122,7 @@ namespace com.renvonix.drawing.app
                 }
                 if (cutExisting)
                 {
-                    ((IDrawingSessionReplicated) getContext().getSession()).clearCellContents(
+                    getContext().getSession().clearCellContents(
                         drgTableAdapter.getDrawingTable(), selectedTableCells);
                 }
                 result = new com.fenvovio.jgl.Pair("RENVONIX_TABLE_CELL", result1);
@@ -131,7 +131,7 @@ namespace com.renvonix.drawing.app
             {
                 if (cutExisting)
                 {
-                    ((IDrawingSessionReplicated) getContext().getSession()).removeDrawingTable(
+                    getContext().getSession().removeDrawingTable(
                         drgTableAdapter.getDrawingTable());
                     // After the table is cut, this listener no longer has a table to work on, so
                     // the default listener takes over.
@@ -215,7 +215,7 @@ namespace com.renvonix.drawing.app
                     dataCell = firstSelectedCell;
                 }
 
-                ((IDrawingSessionReplicated) getContext().getSession()).pasteTableCellContents(dataCell, rows, drgTableAdapter.getDrawingTable());
+                getContext().getSession().pasteTableCellContents(dataCell, rows, drgTableAdapter.getDrawingTable());
             }
         }
 
@@ -417,7 +417,7 @@ namespace com.renvonix.drawing.app
                 }
                 case CELL_MODE:
                 {
-                    ((SceneViewer) getViewer()).setSelectionFilter(CELL_SELECTION_FILTER);
+                        getViewer().setSelectionFilter(CELL_SELECTION_FILTER);
                     selectCell(currentCell, traverseDirection, false);
                     createRolloverFrame();
                     updateCursor();
@@ -492,7 +492,7 @@ namespace com.renvonix.drawing.app
 
             if (popupTarget != null)
             {
-                ((EngineeringContext) getContext()).popupObject(popupTarget, new com.renvonix.ui.PopupMenu.Context(getActiveCanvas(), new Point(currentX, currentY)));
+                getContext().popupObject(popupTarget, new com.renvonix.ui.PopupMenu.Context(getActiveCanvas(), new Point(currentX, currentY)));
             }
             return true;
         }
@@ -522,7 +522,7 @@ namespace com.renvonix.drawing.app
             setTableMode(GENERAL_MODE, false, null, -1); // This will toggle to CELL_MODE on the first mouse click.
 
             // The filter is saved after the mode change. General mode does not change the filter.
-            lastSelectionFilter = ((SceneViewer) getViewer()).getSelectionFilter();
+            lastSelectionFilter = getViewer().getSelectionFilter();
         }
 
         public override void onDeactivate()
@@ -532,7 +532,7 @@ namespace com.renvonix.drawing.app
             base.onDeactivate();
             removeEditBoxes();
             setTableMode(-1, false, null, -1);
-            ((SceneViewer) getViewer()).setSelectionFilter(lastSelectionFilter);
+            getViewer().setSelectionFilter(lastSelectionFilter);
         }
 
         public override void onEscape()
@@ -558,7 +558,7 @@ namespace com.renvonix.drawing.app
             {
                 // Check if the user clicked in the middle of an existing table.
                 rolledOverCellAdapter = getCellAdapterAtLocation(currentX, currentY);
-                if (rolledOverCellAdapter == null && !(((EngineeringContext) getContext()).getRollover() is TableBoundaryAdapter))
+                if (rolledOverCellAdapter == null && !(getContext().getRollover() is TableBoundaryAdapter))
                 {
                     activateDefault();
                 }
@@ -571,7 +571,7 @@ namespace com.renvonix.drawing.app
             {
                 // This checks the rollover from the last move before the hit test, so a click
                 // outside the table leaves the tool.
-                if (rolledOverCellAdapter == null && !(((EngineeringContext) getContext()).getRollover() is TableBoundaryAdapter))
+                if (rolledOverCellAdapter == null && !(getContext().getRollover() is TableBoundaryAdapter))
                 {
                     activateDefault();
                 }
@@ -656,7 +656,7 @@ namespace com.renvonix.drawing.app
                 }
                 else
                 {
-                    object rollover = ((EngineeringContext) getContext()).getRollover();
+                    object rollover = getContext().getRollover();
                     if (rollover is TableBoundaryAdapter)
                     {
                         dragLast = dragStart = getPoint(currentX, currentY);
@@ -673,7 +673,7 @@ namespace com.renvonix.drawing.app
             int tableMode = drgTableAdapter.getTableMode();
             if (tableMode == GENERAL_MODE)
             {
-                ((IDrawingSessionReplicated) getContext().getSession()).offsetDrawingTable(
+                getContext().getSession().offsetDrawingTable(
                     drgTableAdapter.getDrawingTable(), new VectorUV(dragStart, dragLast));
                 createRolloverFrame();
             }
@@ -681,12 +681,12 @@ namespace com.renvonix.drawing.app
             {
                 if (tableResizeVector != null)
                 {
-                    ((IDrawingSessionReplicated) getContext().getSession()).resizeDrawingTable(
+                    getContext().getSession().resizeDrawingTable(
                         drgTableAdapter.getDrawingTable(), tableResizeVector);
                 }
                 else if (dragBoundaryVector != null)
                 {
-                    ((IDrawingSessionReplicated) getContext().getSession()).updateTableCellDimension(
+                    getContext().getSession().updateTableCellDimension(
                         drgTableAdapter.getDrawingTable(), draggedBoundaryAdapter.getAdjacentTableCell(), dragBoundaryVector);
                 }
                 else if (firstSelectedCellAdapter != null)
@@ -939,7 +939,7 @@ namespace com.renvonix.drawing.app
         {
             TableCellAdapter tableCellAdapter = null;
             // Any rollover, for example a boundary, means no cell is returned.
-            if (((EngineeringContext) getContext()).getRollover() == null)
+            if (getContext().getRollover() == null)
             {
                 PointUV spt = getPoint(currentX, currentY);
                 for (java.util.Enumeration e = drgTableAdapter.getTableCellAdapters().elements(); e.hasMoreElements(); )
@@ -1125,7 +1125,7 @@ namespace com.renvonix.drawing.app
                         ITableCell tableCell = ((TableCellAdapter) iter.nextElement()).getTableCell();
                         selectedTableCells.add(tableCell);
                     }
-                    ((IDrawingSessionReplicated) getContext().getSession()).setRowColumnSize(selectedTableCells,
+                    getContext().getSession().setRowColumnSize(selectedTableCells,
                         drgTableAdapter.getDrawingTable(), measurementEdit.getDoubleValue(), parameter.intValue());
                 }
             }
@@ -1571,7 +1571,7 @@ namespace com.renvonix.drawing.app
                 {
                     rolloverCursor = (Cursor) LImage.getLocalizedImage("RESIZE_TABLE_CURSOR");
                 }
-                else if (((EngineeringContext) getContext()).getRollover() == null)
+                else if (getContext().getRollover() == null)
                 {
                     rolloverCursor = getCursor(rolledOverCellAdapter);
                 }

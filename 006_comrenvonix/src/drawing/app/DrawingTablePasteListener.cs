@@ -53,9 +53,9 @@ namespace com.renvonix.drawing.app
 			// off-screen.
 			com.ms.wfc.ui.Point cp = canvas.pointToClient(Control.getMousePosition());
 			/* Convert mouse position to drawing position */
-			if (!((Control) canvas).getClientRect().contains(cp))
+			if (!canvas.getClientRect().contains(cp))
 			{
-				PointHolderXYZ pointHolder = this.getPointHolderOnPlane(((Control) canvas).getWidth() / 2, ((Control) canvas).getHeight() / 2);
+				PointHolderXYZ pointHolder = this.getPointHolderOnPlane(canvas.getWidth() / 2, canvas.getHeight() / 2);
 				drawingTable.setPosition(pointHolder.getPoint().get2DPoint());
 			}
 			else
@@ -117,7 +117,7 @@ namespace com.renvonix.drawing.app
 		[com.ms.vjsharp.cor.JavaFlags(4)]
         public override void  executeClickCommand(int currentX, int currentY)
 		{
-			((IDrawingSessionReplicated) getContext().getSession()).addGeneralTable(drawingTableAdapter.getDrawingTable().copy(), getContext().getActiveDrawingSheet(), getPointHolderOnPlane(currentX, currentY).getPoint().get2DPoint());
+            getContext().getSession().addGeneralTable(drawingTableAdapter.getDrawingTable().copy(), getContext().getActiveDrawingSheet(), getPointHolderOnPlane(currentX, currentY).getPoint().get2DPoint());
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
         public override bool executePopupMenuCommand(int currentX, int currentY)
@@ -135,14 +135,14 @@ namespace com.renvonix.drawing.app
 			{
 				previewFrame.removeAllChildren();
 			}
-			((Control) canvas).invalidate();
+            canvas.invalidate();
 		}
 		private void  createPreview()
 		{
 			DrawingTableFrameAdapter frameAdapter = new DrawingTableFrameAdapter(canvas, drawingTableAdapter, previewFrame);
 			// we don't want to rebuild the source everytime the location moves
 			frameAdapter.updateSource(false);
-			((Control) canvas).invalidate();
+            canvas.invalidate();
 		}
 		
 		private void  updatePreviewLocation()
@@ -158,7 +158,7 @@ namespace com.renvonix.drawing.app
 					frameAdapter.updatePosition();
 				}
 			}
-			((Control) canvas).invalidate();
+            canvas.invalidate();
 		}
 	}
 }

@@ -128,7 +128,7 @@ namespace com.renvonix.drawing.app
 				// setupContext runs on the first move.
 				if (!isFirstMove())
 				{
-					((com.renvonix.engineering.IEngineeringSessionReplicated) getDrawingContext().getSession()).cancelChangeTransaction();
+                    getDrawingContext().getSession().cancelChangeTransaction();
 				}
 				cleanupViewPlacementFrame();
 			}

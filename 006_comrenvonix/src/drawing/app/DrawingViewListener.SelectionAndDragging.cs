@@ -136,7 +136,7 @@ namespace com.renvonix.drawing.app
         {
             // The real annotations are refreshed before the previews are cleared, so the scene
             // shows them again after a cancelled drag.
-            if (((com.fenvovio.jgl.Container)annotationHolders).size() > 0)
+            if (annotationHolders.size() > 0)
             {
                 sceneBuilder.updateAnnotations(annotationHolders, false, false);
             }
@@ -147,10 +147,10 @@ namespace com.renvonix.drawing.app
         {
             // Drag frames and the grid transform are reset only when an inhabitant or annotation
             // drag was active. The annotation frame is always removed.
-            if (dragInhabitant != null || ((com.fenvovio.jgl.Container)annotationHolders).size() > 0)
+            if (dragInhabitant != null || annotationHolders.size() > 0)
             {
-                ((com.fenvovio.jgl.Container)annotationHolders).clear();
-                ((com.fenvovio.jgl.Container)annotations).clear();
+                annotationHolders.clear();
+                annotations.clear();
                 if (dragFrame != null)
                 {
                     dragFrame.clearRecursive();
@@ -258,19 +258,19 @@ namespace com.renvonix.drawing.app
             com.renvonix.geometry.ExtentUV selectArea = new com.renvonix.geometry.ExtentUV(startPoint, endPoint);
             com.renvonix.drawing.ui.DrawingSceneBuilder builder = getViewer().getDrawingSceneBuilder();
             // add sheet inhabitants first
-            ((com.fenvovio.jgl.Container)viewsToCheck).add((Object)getViewer().getActiveSheet());
+            viewsToCheck.add(getViewer().getActiveSheet());
             com.fenvovio.jgl.Sequence inhabs = getViewer().getActiveSheet().getInhabitants();
-            for (com.fenvovio.jgl.ForwardIterator ii = ((com.fenvovio.jgl.Container)inhabs).start(); !((com.fenvovio.jgl.InputIterator)ii).atEnd(); )
+            for (com.fenvovio.jgl.ForwardIterator ii = inhabs.start(); !ii.atEnd(); )
             {
-                ISheetInhabitant inh = (ISheetInhabitant)((java.util.Enumeration)ii).nextElement();
-                if (((IDraftingComponent)inh).getExtents().intersects(selectArea))
+                ISheetInhabitant inh = (ISheetInhabitant)ii.nextElement();
+                if (inh.getExtents().intersects(selectArea))
                 {
-                    ((com.fenvovio.jgl.Container)viewsToCheck).add(inh);
+                    viewsToCheck.add(inh);
                 }
             }
-            for (com.fenvovio.jgl.ForwardIterator i = ((com.fenvovio.jgl.Container)viewsToCheck).start(); !((com.fenvovio.jgl.InputIterator)i).atEnd(); )
+            for (com.fenvovio.jgl.ForwardIterator i = viewsToCheck.start(); !i.atEnd(); )
             {
-                IDraftingComponent viewOrSheet = (IDraftingComponent)((java.util.Enumeration)i).nextElement();
+                IDraftingComponent viewOrSheet = (IDraftingComponent)i.nextElement();
                 com.renvonix.geometry.ExtentUV transformedSelectArea = selectArea;
                 com.renvonix.geometry.PointUV transformStartPoint = startPoint;
                 com.renvonix.geometry.PointUV transformEndPoint = endPoint;
@@ -281,8 +281,8 @@ namespace com.renvonix.drawing.app
                     // are tested with the untransformed sheet points.
                     com.renvonix.geometry.TransformUV inverseViewTransform = ((ISheetInhabitant)viewOrSheet).viewToSheet().invert();
                     com.renvonix.geometry.RectangleUV r = new com.renvonix.geometry.RectangleUV(selectArea);
-                    ((com.renvonix.geometry.FigureUV)r).applyTransform(inverseViewTransform);
-                    transformedSelectArea = ((com.renvonix.geometry.FigureUV)r).getExtents();
+                    r.applyTransform(inverseViewTransform);
+                    transformedSelectArea = r.getExtents();
                     transformStartPoint = inverseViewTransform.transform(startPoint);
                     transformEndPoint = inverseViewTransform.transform(endPoint);
                 }
@@ -306,12 +306,12 @@ namespace com.renvonix.drawing.app
                 {
                     // Project Edges are not yet part of the scene, so we have to feed them into the general stuff
                     com.fenvovio.jgl.Sequence pedgeSegments = new com.fenvovio.jgl.Array();
-                    for (com.fenvovio.jgl.ForwardIterator pi = ((com.fenvovio.jgl.Container)((IDrawingView)viewOrSheet).getProjectedEdges()).start(); !((com.fenvovio.jgl.InputIterator)pi).atEnd(); )
+                    for (com.fenvovio.jgl.ForwardIterator pi = ((IDrawingView)viewOrSheet).getProjectedEdges().start(); !pi.atEnd(); )
                     {
-                        IProjectedEdge projEdge = (IProjectedEdge)((java.util.Enumeration)pi).nextElement();
-                        for (com.fenvovio.jgl.ForwardIterator si = ((com.fenvovio.jgl.Container)projEdge.getSegments()).start(); !((com.fenvovio.jgl.InputIterator)si).atEnd(); )
+                        IProjectedEdge projEdge = (IProjectedEdge)pi.nextElement();
+                        for (com.fenvovio.jgl.ForwardIterator si = projEdge.getSegments().start(); !si.atEnd(); )
                         {
-                            ((com.fenvovio.jgl.Container)pedgeSegments).add(((java.util.Enumeration)si).nextElement());
+                            pedgeSegments.add(si.nextElement());
                         }
                     }
                     checkToSelectDrawingEntities(viewOrSheet, pedgeSegments, itemsToSelect, transformStartPoint, transformEndPoint, checkOnlyForContainment);
@@ -319,7 +319,7 @@ namespace com.renvonix.drawing.app
             }
             // When shift is held the selection is added to the current one. Otherwise the
             // selection is replaced.
-            getContext().selectAll((com.fenvovio.jgl.Container)itemsToSelect, isShifting() != SHIFTING);
+            getContext().selectAll(itemsToSelect, isShifting() != SHIFTING);
         }
 
         public override void startControlling()
@@ -332,7 +332,7 @@ namespace com.renvonix.drawing.app
             IDraftingComponent owner = null;
             if (rolloverObject is com.renvonix.engineering.IAnnotationHolder)
             {
-                owner = ((com.renvonix.engineering.IAbstractAnnotationHolder)(com.renvonix.engineering.IAnnotationHolder)rolloverObject).getOwner();
+                owner = ((com.renvonix.engineering.IAnnotationHolder)rolloverObject).getOwner();
             }
             else if (rolloverObject is IViewDimension)
             {
@@ -358,7 +358,7 @@ namespace com.renvonix.drawing.app
             {
                 if (sheet != null)
                 {
-                    java.util.Enumeration enumeration = ((com.fenvovio.jgl.Container)sheet.getAllDimensions()).elements();
+                    java.util.Enumeration enumeration = sheet.getAllDimensions().elements();
                     while (enumeration.hasMoreElements())
                     {
                         com.renvonix.engineering.IBlockDimension bd = (com.renvonix.engineering.IBlockDimension)enumeration.nextElement();
@@ -375,11 +375,11 @@ namespace com.renvonix.drawing.app
                                 // we have to treat the position of this dim differently.
                                 com.renvonix.geometry.ExtentUV extentWithoutMeasurementString = viewDim.getAlignExtentUV();
                                 AlignDimensionHelper alignDimHelper = new AlignDimensionHelper(this, extentWithoutMeasurementString);
-                                ((com.fenvovio.jgl.Container)alignmentTargets).add(alignDimHelper);
+                                alignmentTargets.add(alignDimHelper);
                             }
                             else
                             {
-                                ((com.fenvovio.jgl.Container)alignmentTargets).add(viewDim);
+                                alignmentTargets.add(viewDim);
                             }
                         }
                     }
@@ -394,7 +394,7 @@ namespace com.renvonix.drawing.app
             // tolerance is 0.3 of it, so a 400 by 300 viewport gives 90.
             double longestSide = java.lang.Math.min(viewportExtents.getWidth(), viewportExtents.getHeight());
             alignmentHelper.setProximityTolerance(longestSide * ALIGNMENT_PROXIMITY_SCREEN_EXTENTS_FACTOR);
-            com.ms.wfc.ui.Point canvasSize = ((com.ms.wfc.ui.Control)geoCanvas).getSize();
+            com.ms.wfc.ui.Point canvasSize = geoCanvas.getSize();
             // The alignment tolerance is 7 screen pixels expressed in view units. A 200-unit-wide
             // viewport on an 800-pixel canvas gives 0.25 per pixel, so 1.75.
             double pixelWidthInViewUnits = viewportExtents.getWidth() / (canvasSize.x * 1.0);
@@ -415,12 +415,12 @@ namespace com.renvonix.drawing.app
             {
                 stopLassoDragging(currentX, currentY);
             }
-            if (((com.fenvovio.jgl.Container)annotationHolders).size() > 0)
+            if (annotationHolders.size() > 0)
             {
                 Object rolloverObject = null;
                 if (allowLeaderAssociations)
                 {
-                    ((com.renvonix.engineering.ui.SceneViewer)getViewer()).setSelectionFilter(previousSelectionFilter);
+                    getViewer().setSelectionFilter(previousSelectionFilter);
                     if (draggedCalloutDesign != null)
                     {
                         draggedCalloutDesign = null;
@@ -460,9 +460,9 @@ namespace com.renvonix.drawing.app
                 // Index i walks annotationHolders and annotations in step, so the two sequences
                 // must stay the same length and order. When several detail or section annotations
                 // are dragged, only the last one's leader or text values survive.
-                for (com.fenvovio.jgl.ForwardIterator hi = ((com.fenvovio.jgl.Container)annotationHolders).start(); !((com.fenvovio.jgl.InputIterator)hi).atEnd(); )
+                for (com.fenvovio.jgl.ForwardIterator hi = annotationHolders.start(); !hi.atEnd(); )
                 {
-                    com.renvonix.engineering.IAnnotationHolder holder = (com.renvonix.engineering.IAnnotationHolder)((java.util.Enumeration)hi).nextElement();
+                    com.renvonix.engineering.IAnnotationHolder holder = (com.renvonix.engineering.IAnnotationHolder)hi.nextElement();
                     com.renvonix.engineering.Annotation notation = holder.getAnnotation();
                     if (notation is SectionAnnotation || notation is DetailViewAnnotation)
                     {
@@ -489,8 +489,8 @@ namespace com.renvonix.drawing.app
                     // The wait cursor and busy progress are restored or stopped only after
                     // moveAnnotation returns. An exception from the session call would leave them
                     // in place.
-                    originalCursor = ((com.ms.wfc.ui.Control)getViewer().getBrowser().getStandardBrowser()).getCursor();
-                    ((com.ms.wfc.ui.Control)getViewer().getBrowser().getStandardBrowser()).setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                    originalCursor = getViewer().getBrowser().getStandardBrowser().getCursor();
+                    getViewer().getBrowser().getStandardBrowser().setCursor(com.ms.wfc.ui.Cursor.WAIT);
                     busyBodyContextObject = getViewer().getBrowser().getStandardBrowser().getBusyBodyContextObject();
                     com.renvonix.utils.BusyBodyManager.start(busyBodyContextObject, 1);
                     com.renvonix.utils.BusyBodyManager.setProgressText(busyBodyContextObject, com.renvonix.executive.locale.LString.getLocalizedString(@"UPDATING_VIEWS"));
@@ -501,11 +501,11 @@ namespace com.renvonix.drawing.app
                 // The second point adds snapLeaderToCursorOffset to the aligned displacement. That
                 // offset must be set before any annotation drop, or asPoint is called on null.
                 com.renvonix.engineering.AnnotationMoveInfoHolder moveInfoHolder = new com.renvonix.engineering.AnnotationMoveInfoHolder(alignmentDisplacement, alignmentDisplacement.add(snapLeaderToCursorOffset.asPoint()), getDragPointIndex(), annotationMoveMode, newLeaderAngle, newLeaderLength, oldStartTextOffset, oldEndTextOffset, (com.renvonix.net.collaboration.ReplicatableObject)ownerAndPointHolder.at(0), (com.renvonix.geometry.IPointHolderXYZ)ownerAndPointHolder.at(1));
-                ((IDrawingSessionReplicated)getContext().getSession()).moveAnnotation((com.fenvovio.jgl.Container)annotationHolders, moveInfoHolder);
+                getContext().getSession().moveAnnotation(annotationHolders, moveInfoHolder);
                 if (alignToViews)
                 {
                     com.renvonix.utils.BusyBodyManager.stop(busyBodyContextObject);
-                    ((com.ms.wfc.ui.Control)getViewer().getBrowser().getStandardBrowser()).setCursor(originalCursor);
+                    getViewer().getBrowser().getStandardBrowser().setCursor(originalCursor);
                 }
             }
             if (dragInhabitant != null)
@@ -514,7 +514,7 @@ namespace com.renvonix.drawing.app
                 // to the session. The same constraint is applied in updateDragLocation, so the
                 // preview and the committed move agree.
                 com.renvonix.geometry.VectorUV movementVector = new com.renvonix.geometry.VectorUV(dragLast.u - dragStart.u, dragLast.v - dragStart.v);
-                ((IDrawingSessionReplicated)getContext().getSession()).offsetSheetInhabitant(dragInhabitant, dragInhabitant.getMovementVector(movementVector).asPoint(), true);
+                getContext().getSession().offsetSheetInhabitant(dragInhabitant, dragInhabitant.getMovementVector(movementVector).asPoint(), true);
                 getViewer().getCanvas().setRenderOffscreenLines(true);
             }
             if (dragDimension != null)
@@ -523,7 +523,7 @@ namespace com.renvonix.drawing.app
                 // dragStart is mapped through the inverse view transform here, so the committed
                 // text point is expressed in the dimension's own space.
                 com.renvonix.geometry.PointUV targetTextPoint = dragDimensionInverseViewTransform.transform(dragStart);
-                ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)draftingSession).modifyDimensionTextPoint(dragDimension.getBlockDimension(), targetTextPoint, dragDimension.getDimension().getTextPoint(), true);
+                draftingSession.modifyDimensionTextPoint(dragDimension.getBlockDimension(), targetTextPoint, dragDimension.getDimension().getTextPoint(), true);
                 // mmPerPixel goes back to -1 so that a stale scale is never used for the next
                 // drag's center snap.
                 resetMMPerPixel();
@@ -562,7 +562,7 @@ namespace com.renvonix.drawing.app
                 }
                 getViewer().invalidate();
             }
-            else if (((com.fenvovio.jgl.Container)annotationHolders).size() > 0)
+            else if (annotationHolders.size() > 0)
             {
                 dragLast = getPoint(currentX, currentY, false);
                 if (allowLeaderAssociations)
@@ -594,17 +594,17 @@ namespace com.renvonix.drawing.app
 
         private com.renvonix.engineering.Annotation annotationCopy(com.renvonix.engineering.Annotation notation)
         {
-            com.renvonix.geometry.PointXYZ p = ((com.renvonix.engineering.AbstractAnnotation)notation).getAnchorPoint().getPoint();
+            com.renvonix.geometry.PointXYZ p = notation.getAnchorPoint().getPoint();
             com.renvonix.geometry.PointXYZ notationAP = new com.renvonix.geometry.PointXYZ(p.x, p.y, p.z);
             com.fenvovio.jgl.Sequence leaderEndPoints = new com.fenvovio.jgl.Array();
             if (notation.hasLeader())
             {
                 com.fenvovio.jgl.Sequence ll = notation.getLeaders();
-                for (com.fenvovio.jgl.ForwardIterator i = ((com.fenvovio.jgl.Container)ll).start(); !((com.fenvovio.jgl.InputIterator)i).atEnd(); )
+                for (com.fenvovio.jgl.ForwardIterator i = ll.start(); !i.atEnd(); )
                 {
-                    com.renvonix.engineering.Leader ldr = (com.renvonix.engineering.Leader)((java.util.Enumeration)i).nextElement();
+                    com.renvonix.engineering.Leader ldr = (com.renvonix.engineering.Leader)i.nextElement();
                     com.renvonix.geometry.PointXYZ endP = ldr.getToPoint().getPoint();
-                    ((com.fenvovio.jgl.Container)leaderEndPoints).add(new com.renvonix.geometry.PointXYZ(endP.x, endP.y, endP.z));
+                    leaderEndPoints.add(new com.renvonix.geometry.PointXYZ(endP.x, endP.y, endP.z));
                 }
             }
             // The anchor and leader end points are copied first, so the new annotation does not
@@ -620,13 +620,13 @@ namespace com.renvonix.drawing.app
                 return;
             }
             com.renvonix.geometry.ExtentUV selectArea = new com.renvonix.geometry.ExtentUV(startPoint, endPoint);
-            for (com.fenvovio.jgl.ForwardIterator i = ((com.fenvovio.jgl.Container)candidateItems).start(); !((com.fenvovio.jgl.InputIterator)i).atEnd(); )
+            for (com.fenvovio.jgl.ForwardIterator i = candidateItems.start(); !i.atEnd(); )
             {
-                Object nextObject = ((java.util.Enumeration)i).nextElement();
+                Object nextObject = i.nextElement();
                 Object objectToSelect = getEntityToSelect(nextObject, viewOrSheet, selectArea, checkOnlyForContainment);
                 if (objectToSelect != null)
                 {
-                    ((com.fenvovio.jgl.Container)itemsToSelect).add(objectToSelect);
+                    itemsToSelect.add(objectToSelect);
                 }
             }
         }
@@ -651,7 +651,7 @@ namespace com.renvonix.drawing.app
             // layers differ.
             if (allSelectedItems.size() == 1 && layerInhabitants.size() == 1)
             {
-                Object layerInhabitant = ((com.fenvovio.jgl.InputIterator)layerInhabitants.start()).get();
+                Object layerInhabitant = layerInhabitants.start().get();
                 if (layerInhabitant is com.renvonix.engineering.IHeaderPropertiesOwner)
                 {
                     currentEntityLayerId = ((com.renvonix.engineering.IHeaderPropertiesOwner)layerInhabitant).getHeaderProperties().getLayerID();
@@ -665,7 +665,7 @@ namespace com.renvonix.drawing.app
                     IProjectedSegment projSegment = (IProjectedSegment)layerInhabitant;
                     // This is the case of projected lines coming in drafts created with drawing version < R27
                     // So we don't have the headerProperties Hence treatng it as a generic case.
-                    com.renvonix.engineering.EntityHeaderProperties eProps = getContext().getSession().getEdgeSegmentHeaderProperties((com.renvonix.net.IRemote)projSegment);
+                    com.renvonix.engineering.EntityHeaderProperties eProps = getContext().getSession().getEdgeSegmentHeaderProperties(projSegment);
                     // Projected segments without header properties fall back to fixed layer ids
                     // chosen by visibility and tangency. Other visibilities use the context's
                     // current layer.
@@ -716,9 +716,9 @@ namespace com.renvonix.drawing.app
             else if (allSelectedItems.size() == layerInhabitants.size())
             {
                 int temporaryLayerID = -1000;
-                for (com.fenvovio.jgl.ForwardIterator i = ((com.fenvovio.jgl.Container)layerInhabitants).start(); !((com.fenvovio.jgl.InputIterator)i).atEnd(); )
+                for (com.fenvovio.jgl.ForwardIterator i = layerInhabitants.start(); !i.atEnd(); )
                 {
-                    Object layerInhabitant = ((java.util.Enumeration)i).nextElement();
+                    Object layerInhabitant = i.nextElement();
                     if (layerInhabitant is com.renvonix.engineering.IHeaderPropertiesOwner)
                     {
                         temporaryLayerID = ((com.renvonix.engineering.IHeaderPropertiesOwner)layerInhabitant).getHeaderProperties().getLayerID();
@@ -741,7 +741,7 @@ namespace com.renvonix.drawing.app
                     else if (layerInhabitant is IProjectedSegment)
                     {
                         IProjectedSegment projSegment = (IProjectedSegment)layerInhabitant;
-                        com.renvonix.engineering.EntityHeaderProperties eProps = getContext().getSession().getEdgeSegmentHeaderProperties((com.renvonix.net.IRemote)projSegment);
+                        com.renvonix.engineering.EntityHeaderProperties eProps = getContext().getSession().getEdgeSegmentHeaderProperties(projSegment);
                         int visibility = projSegment.getVisibility();
                         temporaryLayerID = (eProps != null) ? eProps.getLayerID() : (visibility == IProjectedSegment.VISIBILITY_VISIBLE)
                             ? com.renvonix.drawing.server.DrawingSession.PROJECTED_EDGE_VISIBLE_LAYER_ID : (visibility == IProjectedSegment.VISIBILITY_HIDDEN) ? com.renvonix.drawing.server.DrawingSession.PROJECTED_EDGE_OBSCURED_LAYER_ID : getContext().getCurrentEntityLayerId();
@@ -776,9 +776,9 @@ namespace com.renvonix.drawing.app
         private com.fenvovio.jgl.Container getAnnotations(com.fenvovio.jgl.Container container)
         {
             com.fenvovio.jgl.Array annotations = new com.fenvovio.jgl.Array();
-            for (com.fenvovio.jgl.ForwardIterator i = ((com.fenvovio.jgl.Container)container).start(); !((com.fenvovio.jgl.InputIterator)i).atEnd(); )
+            for (com.fenvovio.jgl.ForwardIterator i = container.start(); !i.atEnd(); )
             {
-                Object o = ((java.util.Enumeration)i).nextElement();
+                Object o = i.nextElement();
                 if (o is com.renvonix.engineering.IAnnotationHolder)
                 {
                     ((com.fenvovio.jgl.Container)annotations).add(o);
@@ -804,8 +804,8 @@ namespace com.renvonix.drawing.app
             {
                 com.renvonix.engineering.IAnnotationHolder aHolder = (com.renvonix.engineering.IAnnotationHolder)entity;
                 com.renvonix.engineering.Annotation anno = aHolder.getAnnotation();
-                extents = ((com.renvonix.engineering.AbstractAnnotation)anno).getExtentsInMillimetersWithoutLeader();
-                com.renvonix.geometry.PointXYZ t = ((com.renvonix.engineering.AbstractAnnotation)anno).getAnchorPoint().getPoint();
+                extents = anno.getExtentsInMillimetersWithoutLeader();
+                com.renvonix.geometry.PointXYZ t = anno.getAnchorPoint().getPoint();
                 com.renvonix.geometry.TransformUV transform = com.renvonix.geometry.TransformUV.newTranslation(t.x, t.y);
                 extents = transform.transform(extents);
                 if (anno.hasLeader())
@@ -822,7 +822,7 @@ namespace com.renvonix.drawing.app
             else if (entity is com.renvonix.engineering.IBlockDimension)
             {
                 com.renvonix.engineering.IBlockDimension bd = (com.renvonix.engineering.IBlockDimension)entity;
-                com.renvonix.engineering.DimensionUV l2d = ((com.renvonix.engineering.IDimensionProducer)bd).getDimension();
+                com.renvonix.engineering.DimensionUV l2d = bd.getDimension();
                 extents = l2d.getAnnotationExtents();
                 com.renvonix.geometry.TransformUV transform = com.renvonix.geometry.TransformUV.newTranslation(l2d.getTextPoint());
                 extents = transform.transform(extents);
@@ -837,7 +837,7 @@ namespace com.renvonix.drawing.app
             }
             // An item is skipped when it has no result, or when it needs extents or a figure that
             // is missing. Empty extents are compared by reference to EMPTY_UV.
-            if (result == null || (isExtent && ((extents == null) || ((Object)extents == (Object)com.renvonix.geometry.ExtentUV.EMPTY_UV))) || (isFigure && figure == null))
+            if (result == null || (isExtent && ((extents == null) || (extents == geometry.ExtentUV.EMPTY_UV))) || (isFigure && figure == null))
             {
                 return null;
             }
@@ -867,9 +867,9 @@ namespace com.renvonix.drawing.app
         private com.fenvovio.jgl.Container getProjectedSegments(com.fenvovio.jgl.Container container)
         {
             com.fenvovio.jgl.Array projectedSegments = new com.fenvovio.jgl.Array();
-            for (com.fenvovio.jgl.ForwardIterator i = ((com.fenvovio.jgl.Container)container).start(); !((com.fenvovio.jgl.InputIterator)i).atEnd(); )
+            for (com.fenvovio.jgl.ForwardIterator i = container.start(); !i.atEnd(); )
             {
-                Object o = ((java.util.Enumeration)i).nextElement();
+                Object o = i.nextElement();
                 if (o is IProjectedSegment)
                 {
                     IProjectedSegment projEdge = (IProjectedSegment)o;
@@ -942,7 +942,7 @@ namespace com.renvonix.drawing.app
 
         public void setMMPerPixel()
         {
-            com.ms.wfc.ui.Point canvasSize = ((com.ms.wfc.ui.Control)getActiveCanvas()).getSize();
+            com.ms.wfc.ui.Point canvasSize = getActiveCanvas().getSize();
             com.renvonix.geometry.ExtentUV viewportExtents = getActiveCanvas().getViewportExtents();
             mmPerPixel = viewportExtents.getWidth() / canvasSize.x;
         }
@@ -1002,7 +1002,7 @@ namespace com.renvonix.drawing.app
                     // A dotted outline marks a leftward, crossing drag, and a large dash marks a
                     // rightward, containing drag, matching the rule in processLassoPoint.
                     adapter.setPenStyle((startPoint.x >= currentX) ? com.renvonix.ui.directX.FigureOverlayAdapter.PENSTYLE_DOT : com.renvonix.ui.directX.FigureOverlayAdapter.PENSTYLE_LARGEDASH);
-                    ((com.fenvovio.jgl.Container)figureOverlayAdapters).add(adapter);
+                    figureOverlayAdapters.add(adapter);
                 }
                 updateHint(DRAWING_PICK_DRAG_SELECT);
             }
@@ -1104,7 +1104,7 @@ namespace com.renvonix.drawing.app
             }
             else
             {
-                if (!((com.fenvovio.jgl.Container)annotations).isEmpty())
+                if (!annotations.isEmpty())
                 {
                     // Dragging a single leader point, where the index is 0 or more, never snaps to
                     // alignment targets. Neither do detail, section or partial-view annotations,
@@ -1130,13 +1130,13 @@ namespace com.renvonix.drawing.app
                 for (java.util.Enumeration en = ((com.fenvovio.jgl.Container)startAlignmentBoundaryPoints).elements(); en.hasMoreElements(); )
                 {
                     com.renvonix.geometry.PointUV bp = (com.renvonix.geometry.PointUV)en.nextElement();
-                    ((com.fenvovio.jgl.Container)beforeAlignmentBoundaryPoints).add((Object)bp.add(displacement));
+                    ((com.fenvovio.jgl.Container)beforeAlignmentBoundaryPoints).add(bp.add(displacement));
                 }
                 com.fenvovio.jgl.Array beforeAlignmentCenterPoints = new com.fenvovio.jgl.Array();
                 for (java.util.Enumeration en = ((com.fenvovio.jgl.Container)startAlignmentCenterPoints).elements(); en.hasMoreElements(); )
                 {
                     com.renvonix.geometry.PointUV cp = (com.renvonix.geometry.PointUV)en.nextElement();
-                    ((com.fenvovio.jgl.Container)beforeAlignmentCenterPoints).add((Object)cp.add(displacement));
+                    ((com.fenvovio.jgl.Container)beforeAlignmentCenterPoints).add(cp.add(displacement));
                 }
                 com.fenvovio.jgl.Array vertMatches = new com.fenvovio.jgl.Array();
                 alignmentHelper.getVerticalMatches(beforeAlignmentBoundaryPoints, beforeAlignmentCenterPoints, vertMatches);
@@ -1167,7 +1167,7 @@ namespace com.renvonix.drawing.app
 
         private void updateAnnotationPreview()
         {
-            if (((com.fenvovio.jgl.Container)annotationHolders).size() > 0)
+            if (annotationHolders.size() > 0)
             {
                 com.renvonix.geometry.PointXYZ alignmentDisplacement = getAlignmentDisplacement(true);
                 int index = getDragPointIndex();
@@ -1189,15 +1189,15 @@ namespace com.renvonix.drawing.app
                     }
                 }
                 bool dragBasedAnnotationTextAnchoringChanged = false;
-                for (int i = 0; i < ((com.fenvovio.jgl.Container)annotationHolders).size(); ++i)
+                for (int i = 0; i < annotationHolders.size(); ++i)
                 {
-                    com.renvonix.geometry.PointXYZ p = ((com.renvonix.engineering.AbstractAnnotation)((com.renvonix.engineering.IAnnotationHolder)annotationHolders.at(i)).getAnnotation()).getAnchorPoint().getPoint();
+                    com.renvonix.geometry.PointXYZ p = ((com.renvonix.engineering.IAnnotationHolder)annotationHolders.at(i)).getAnnotation().getAnchorPoint().getPoint();
                     com.renvonix.geometry.PointXYZ newPoint = p.add(alignmentDisplacement);
                     com.renvonix.engineering.Annotation preview = (com.renvonix.engineering.Annotation)annotations.at(i);
                     if (preview is DetailViewAnnotation)
                     {
                         DetailViewAnnotation dvp = (DetailViewAnnotation)preview;
-                        com.renvonix.geometry.PointXYZ ap = ((com.renvonix.engineering.AbstractAnnotation)dvp).getAnchorPoint().getPoint();
+                        com.renvonix.geometry.PointXYZ ap = dvp.getAnchorPoint().getPoint();
                         com.renvonix.geometry.PointUV drawingViewLocation = new com.renvonix.geometry.PointUV(ap.x, ap.y);
                         com.renvonix.geometry.PointUV draggingLocation = transformToSheet.transform(dragLast);
                         com.renvonix.geometry.VectorUV driftAxis = new com.renvonix.geometry.VectorUV(draggingLocation.u - drawingViewLocation.u, draggingLocation.v - drawingViewLocation.v);
@@ -1217,18 +1217,18 @@ namespace com.renvonix.drawing.app
                         // The move mode is decided once, on the first preview update of a drag,
                         // and kept until the drag ends. A multi-holder drag always moves whole
                         // annotations.
-                        if (annotationMoveMode == AnnotationMoveMode.UNINITIALIZED && ((com.fenvovio.jgl.Container)annotationHolders).size() > 1)
+                        if (annotationMoveMode == AnnotationMoveMode.UNINITIALIZED && annotationHolders.size() > 1)
                         {
                             annotationMoveMode = AnnotationMoveMode.FULL_ANNOTATION_FROM_DRAG_OFFSCREEN;
                         }
                         if (annotationMoveMode == AnnotationMoveMode.UNINITIALIZED)
                         {
-                            com.fenvovio.jgl.Sequence textObjects = ((com.renvonix.engineering.Annotation)dvp).getTextObjects();
-                            java.util.Enumeration e = ((com.fenvovio.jgl.Container)textObjects).elements();
+                            com.fenvovio.jgl.Sequence textObjects = dvp.getTextObjects();
+                            java.util.Enumeration e = textObjects.elements();
                             com.renvonix.engineering.Text t = (com.renvonix.engineering.Text)textObjects.front();
                             com.renvonix.geometry.ExtentUV textExtents = t.getExtents();
                             textExtents = textExtents.scale(25.4 / 72.0);
-                            com.renvonix.geometry.PointXYZ anchorPoint = ((com.renvonix.engineering.AbstractAnnotation)preview).getAnchorPoint().getPoint();
+                            com.renvonix.geometry.PointXYZ anchorPoint = preview.getAnchorPoint().getPoint();
                             textExtents = textExtents.offset(anchorPoint.x, anchorPoint.y);
                             // The drag start is tested against the first text's extents, scaled by
                             // 25.4/72 and then offset by the anchor point. For example, text 72
@@ -1280,20 +1280,20 @@ namespace com.renvonix.drawing.app
                     {
                         SectionAnnotation sp = (SectionAnnotation)preview;
                         // Section annotations dragged together are always moved whole.
-                        if (annotationMoveMode == AnnotationMoveMode.UNINITIALIZED && ((com.fenvovio.jgl.Container)annotationHolders).size() > 1)
+                        if (annotationMoveMode == AnnotationMoveMode.UNINITIALIZED && annotationHolders.size() > 1)
                         {
                             annotationMoveMode = AnnotationMoveMode.PARTIAL_ANNOTATION_FROM_DRAG_OFFSCREEN;
                         }
                         if (annotationMoveMode == AnnotationMoveMode.UNINITIALIZED)
                         {
-                            com.fenvovio.jgl.Sequence textObjects = ((com.renvonix.engineering.Annotation)sp).getTextObjects();
+                            com.fenvovio.jgl.Sequence textObjects = sp.getTextObjects();
                             int j = 0;
-                            for (java.util.Enumeration e = ((com.fenvovio.jgl.Container)textObjects).elements(); e.hasMoreElements(); )
+                            for (java.util.Enumeration e = textObjects.elements(); e.hasMoreElements(); )
                             {
                                 com.renvonix.engineering.Text t = (com.renvonix.engineering.Text)e.nextElement();
                                 com.renvonix.geometry.ExtentUV textExtents = t.getExtents();
                                 textExtents = textExtents.scale(25.4 / 72.0);
-                                com.renvonix.geometry.PointXYZ anchorPoint = ((com.renvonix.engineering.AbstractAnnotation)sp).getAnchorPoint().getPoint();
+                                com.renvonix.geometry.PointXYZ anchorPoint = sp.getAnchorPoint().getPoint();
                                 textExtents = textExtents.offset(anchorPoint.x, anchorPoint.y);
                                 // The first text that contains the drag start decides the mode.
                                 // Index 0 moves the start, or tail, text, and any later index
@@ -1361,8 +1361,8 @@ namespace com.renvonix.drawing.app
                         // This assumes a hole annotation holder's owner is a drawing view. The
                         // to-point is recomputed against that view's plane, scale and clipping, so
                         // the leader stays within it.
-                        IDrawingView view = (IDrawingView)((com.renvonix.engineering.IAbstractAnnotationHolder)(com.renvonix.engineering.IAnnotationHolder)annotationHolders.at(i)).getOwner();
-                        ((com.renvonix.engineering.HoleAnnotation)preview).updateToPoint(view.getPlane(), ((ISheetInhabitant)view).viewToSheet(), ((IDraftingComponent)view).getDesignUnitAdjustedScale(), view.getTransformedClipperSet());
+                        IDrawingView view = (IDrawingView)((com.renvonix.engineering.IAnnotationHolder)annotationHolders.at(i)).getOwner();
+                        ((com.renvonix.engineering.HoleAnnotation)preview).updateToPoint(view.getPlane(), view.viewToSheet(), view.getDesignUnitAdjustedScale(), view.getTransformedClipperSet());
                     }
                 }
                 removeAlignmentHints();
@@ -1398,18 +1398,18 @@ namespace com.renvonix.drawing.app
                 // overlays.
                 r = canvas.worldToScreen(r);
                 com.renvonix.geometry.RectangleUV sourceRect = new com.renvonix.geometry.RectangleUV(r);
-                ((com.fenvovio.jgl.Container)figureOverlayAdapters).add(prepareFigureOverlayAdapter(sourceRect));
+                figureOverlayAdapters.add(prepareFigureOverlayAdapter(sourceRect));
                 if (verticalAlignMatchInfo != null)
                 {
                     r = verticalAlignMatchInfo.matchTarget.getAlignExtentUV();
                     r = canvas.worldToScreen(r);
                     com.renvonix.geometry.RectangleUV targetRect = new com.renvonix.geometry.RectangleUV(r);
-                    ((com.fenvovio.jgl.Container)figureOverlayAdapters).add(prepareFigureOverlayAdapter(targetRect));
+                    figureOverlayAdapters.add(prepareFigureOverlayAdapter(targetRect));
                     com.renvonix.geometry.LineUV line = com.renvonix.engineering.ui.AlignmentHelper.getHintLine(dragSource, verticalAlignMatchInfo, false);
                     if (line != null)
                     {
                         line = canvas.worldToScreen(line);
-                        ((com.fenvovio.jgl.Container)figureOverlayAdapters).add(prepareFigureOverlayAdapter(line));
+                        figureOverlayAdapters.add(prepareFigureOverlayAdapter(line));
                     }
                 }
                 if (horizontalAlignMatchInfo != null)
@@ -1417,12 +1417,12 @@ namespace com.renvonix.drawing.app
                     r = horizontalAlignMatchInfo.matchTarget.getAlignExtentUV();
                     r = canvas.worldToScreen(r);
                     com.renvonix.geometry.RectangleUV targetRect = new com.renvonix.geometry.RectangleUV(r);
-                    ((com.fenvovio.jgl.Container)figureOverlayAdapters).add(prepareFigureOverlayAdapter(targetRect));
+                    figureOverlayAdapters.add(prepareFigureOverlayAdapter(targetRect));
                     com.renvonix.geometry.LineUV line = com.renvonix.engineering.ui.AlignmentHelper.getHintLine(dragSource, horizontalAlignMatchInfo, true);
                     if (line != null)
                     {
                         line = canvas.worldToScreen(line);
-                        ((com.fenvovio.jgl.Container)figureOverlayAdapters).add(prepareFigureOverlayAdapter(line));
+                        figureOverlayAdapters.add(prepareFigureOverlayAdapter(line));
                     }
                 }
             }
@@ -1432,12 +1432,12 @@ namespace com.renvonix.drawing.app
         {
             // Every overlay is removed from the canvas before the list is cleared. This includes
             // alignment hints and lasso rectangles.
-            for (java.util.Enumeration en = ((com.fenvovio.jgl.Container)figureOverlayAdapters).elements(); en.hasMoreElements(); )
+            for (java.util.Enumeration en = figureOverlayAdapters.elements(); en.hasMoreElements(); )
             {
                 com.renvonix.ui.directX.FigureOverlayAdapter adapter = (com.renvonix.ui.directX.FigureOverlayAdapter)en.nextElement();
                 adapter.remove();
             }
-            ((com.fenvovio.jgl.Container)figureOverlayAdapters).clear();
+            figureOverlayAdapters.clear();
         }
 
         private static readonly com.renvonix.utils.FactorySponsor partInstanceSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(com.renvonix.drawing.client.ViewPartInstance)), "MOVE_CURSOR");
@@ -1564,19 +1564,19 @@ namespace com.renvonix.drawing.app
                 if (item is IProjectedSegment || item is IProjectedFHLSilhouetteEdge)
                 {
                     IProjectedTopology segment = (IProjectedTopology)item;
-                    IDrawingView drawingView = ((IProjectedObject)segment).getDrawingView();
+                    IDrawingView drawingView = segment.getDrawingView();
                     com.renvonix.design.IDesign design = drawingView.getDesign();
                     if (design is com.renvonix.design.IDesignAssembly)
                     {
                         com.renvonix.design.IDesignAssembly assm = (com.renvonix.design.IDesignAssembly)design;
-                        com.renvonix.utils.Guid guid = ((IProjectedObject)segment).getMemberGuid();
+                        com.renvonix.utils.Guid guid = segment.getMemberGuid();
                         com.renvonix.design.IDesignMember member = assm.getMemberByGuid(guid);
                         com.fenvovio.jgl.Array arrayId = new com.fenvovio.jgl.Array();
                         // For an assembly view, the member's part for the view's active
                         // configuration is resolved, and the part's own configuration id is
                         // returned through arrayId. The filter then compares against that id, not
                         // against the view's configuration.
-                        draggedCalloutDesign = member.getPart(new java.lang.Integer(drawingView.getActiveConfigurationID()), (com.fenvovio.jgl.Sequence)arrayId);
+                        draggedCalloutDesign = member.getPart(new java.lang.Integer(drawingView.getActiveConfigurationID()), arrayId);
                         draggedCalloutDesignConfigId = (java.lang.Integer)arrayId.front();
                     }
                     else
@@ -1588,9 +1588,9 @@ namespace com.renvonix.drawing.app
                 else if (item is com.renvonix.drawing.client.ViewEdgeInstance)
                 {
                     com.renvonix.drawing.client.ViewEdgeInstance viewEdgeInstance = (com.renvonix.drawing.client.ViewEdgeInstance)item;
-                    com.renvonix.drawing.client.ViewPartInstance viewPartInstance = ((com.renvonix.drawing.client.ViewTopologyInstance)viewEdgeInstance).getPart();
-                    draggedCalloutDesign = ((com.renvonix.drawing.client.ViewDesignInstance)viewPartInstance).getDesign();
-                    IDrawingView drawingView2 = ((com.renvonix.drawing.client.ViewDesignInstance)viewPartInstance).getView();
+                    com.renvonix.drawing.client.ViewPartInstance viewPartInstance = viewEdgeInstance.getPart();
+                    draggedCalloutDesign = viewPartInstance.getDesign();
+                    IDrawingView drawingView2 = viewPartInstance.getView();
                     com.renvonix.design.IDesign design = drawingView2.getDesign();
                     if (design is com.renvonix.design.IDesignAssembly)
                     {
@@ -1600,7 +1600,7 @@ namespace com.renvonix.drawing.app
                         // This follows the same assembly rule as the projected-segment branch. The
                         // part and its configuration id come from the member, and the design read
                         // earlier is replaced.
-                        draggedCalloutDesign = member.getPart(new java.lang.Integer(drawingView2.getActiveConfigurationID()), (com.fenvovio.jgl.Sequence)arrayId);
+                        draggedCalloutDesign = member.getPart(new java.lang.Integer(drawingView2.getActiveConfigurationID()), arrayId);
                         draggedCalloutDesignConfigId = (java.lang.Integer)arrayId.front();
                     }
                     else
@@ -1615,7 +1615,7 @@ namespace com.renvonix.drawing.app
                 // edges nor view edge instances leave both locals null and are always rejected.
                 bool result = draggedCalloutDesign != null
                                && draggedCalloutDesignConfigId != null
-                               && (Object)draggedCalloutDesign == (Object)listener.draggedCalloutDesign
+                               && draggedCalloutDesign == listener.draggedCalloutDesign
                                && draggedCalloutDesignConfigId.intValue() == listener.draggedCalloutDesignConfigId.intValue();
                 return result;
             }
@@ -1864,7 +1864,7 @@ namespace com.renvonix.drawing.app
                 IDrawingSession session = listener.getContext().getSession();
                 if (owners.size() > 0)
                 {
-                    ((IDrawingSessionReplicated)session).modifyHeaderProperties(owners, delta);
+                    session.modifyHeaderProperties(owners, delta);
                 }
                 if (segments.size() > 0)
                 {

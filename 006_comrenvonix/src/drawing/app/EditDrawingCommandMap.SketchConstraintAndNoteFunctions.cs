@@ -322,7 +322,7 @@ namespace com.renvonix.drawing.app
 				// The DrawingBrowser cast runs first, so an argument that is an EngineeringBrowser
 				// but not a DrawingBrowser is rejected with InvalidCastException before the
 				// EngineeringBrowser conversion is reached.
-				return EngineeringCommandFactory.newSketchAnalyzeBlock((EngineeringBrowser)(DrawingBrowser)browser);
+				return EngineeringCommandFactory.newSketchAnalyzeBlock((DrawingBrowser)browser);
 			}
 
 			public SketchAnalyzeFunction(EditDrawingCommandMap map)

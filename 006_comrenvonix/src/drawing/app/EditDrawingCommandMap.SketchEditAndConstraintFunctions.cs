@@ -34,7 +34,7 @@ namespace com.renvonix.drawing.app
 				// The getClass call runs only in that case.
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
@@ -43,7 +43,7 @@ namespace com.renvonix.drawing.app
 			{
 				// The Java clone check runs first and its result is dropped. If it throws
 				// CloneNotSupportedException, no copy is made.
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				// The copy is shallow, so it shares the same owning map reference as this
 				// instance.
 				return base.MemberwiseClone();
@@ -52,7 +52,7 @@ namespace com.renvonix.drawing.app
 			public override string ToString()
 			{
 				// Uses the Java-style string form of the object rather than the .NET default.
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		public class SketchNodeFunction : com.fenvovio.jgl.UnaryFunction
@@ -72,7 +72,7 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
@@ -80,13 +80,13 @@ namespace com.renvonix.drawing.app
 			public virtual object MemberwiseClone()
 			{
 				// If the Java clone check throws, the shallow copy on the next line never happens.
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -106,7 +106,7 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
@@ -115,13 +115,13 @@ namespace com.renvonix.drawing.app
 			{
 				// The clone check must stay ahead of the shallow copy so that an object that
 				// refuses cloning is never copied.
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -140,7 +140,7 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
@@ -149,13 +149,13 @@ namespace com.renvonix.drawing.app
 			{
 				// The result of the clone check is dropped; only the copy from the next line is
 				// returned.
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -174,20 +174,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -206,20 +206,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -237,20 +237,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -269,20 +269,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -300,20 +300,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -332,20 +332,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -364,20 +364,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -395,20 +395,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -426,20 +426,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -457,20 +457,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -488,20 +488,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -520,20 +520,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -551,20 +551,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -582,20 +582,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -613,20 +613,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -644,20 +644,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -675,20 +675,20 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -706,14 +706,14 @@ namespace com.renvonix.drawing.app
 				owner = map;
 				if (map == null)
 				{
-					ObjectImpl.getClass((object)map);
+					ObjectImpl.getClass(map);
 				}
 			}
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				object copy = base.MemberwiseClone();
 				// The returned copy still refers to the same owning map, because the copy is
 				// shallow.
@@ -722,7 +722,7 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]

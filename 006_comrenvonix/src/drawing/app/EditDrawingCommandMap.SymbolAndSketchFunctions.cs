@@ -30,7 +30,7 @@ namespace com.renvonix.drawing.app
 				// A null owner is routed through getClass. This mirrors Java's rule that an
 				// inner-class instance needs a non-null enclosing instance, so the check sits at
 				// construction rather than at first use.
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -46,7 +46,7 @@ namespace com.renvonix.drawing.app
 			public InsertFinishFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -62,7 +62,7 @@ namespace com.renvonix.drawing.app
 			public InsertGdtFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -82,7 +82,7 @@ namespace com.renvonix.drawing.app
 			public SketchQuickDimensionFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -98,7 +98,7 @@ namespace com.renvonix.drawing.app
 			public SketchOrdinateDimensionFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -119,7 +119,7 @@ namespace com.renvonix.drawing.app
 			public SketchRectangleTwoPointFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -135,7 +135,7 @@ namespace com.renvonix.drawing.app
 			public SketchRectangleThreePointFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -151,7 +151,7 @@ namespace com.renvonix.drawing.app
 			public SketchEditFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -171,7 +171,7 @@ namespace com.renvonix.drawing.app
 			public SketchEditSecondFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -191,7 +191,7 @@ namespace com.renvonix.drawing.app
 			public ChangeCrossHatchFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -212,7 +212,7 @@ namespace com.renvonix.drawing.app
 			public SketchModeFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -228,7 +228,7 @@ namespace com.renvonix.drawing.app
 			public SketchModeSecondFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -248,7 +248,7 @@ namespace com.renvonix.drawing.app
 			public ActivateSheetFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -264,7 +264,7 @@ namespace com.renvonix.drawing.app
 			public SketchModeThirdFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -280,7 +280,7 @@ namespace com.renvonix.drawing.app
 			public SketchEllipseFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -296,7 +296,7 @@ namespace com.renvonix.drawing.app
 			public SketchEllipseArcFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -317,7 +317,7 @@ namespace com.renvonix.drawing.app
 			public SketchPolygonFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -333,7 +333,7 @@ namespace com.renvonix.drawing.app
 			public SketchCircleFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -349,7 +349,7 @@ namespace com.renvonix.drawing.app
 			public SketchCircleArcFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -370,7 +370,7 @@ namespace com.renvonix.drawing.app
 			public SketchCircleArcThreePointFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 
@@ -386,7 +386,7 @@ namespace com.renvonix.drawing.app
 			public SketchCircleArcTangentFunction(EditDrawingCommandMap owner)
 			{
 				this.owner = owner;
-				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass((object)owner);
+				if (owner == null) com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
 			}
 		}
 

@@ -29,7 +29,7 @@ namespace com.renvonix.drawing.app
 				// The argument must be a DrawingBrowser. Any other type throws
 				// InvalidCastException at this cast, while null passes the cast and goes to the
 				// factory as it is.
-				return (object)DrawingCommandFactory.newEditLayers((DrawingBrowser)@object);
+				return DrawingCommandFactory.newEditLayers((DrawingBrowser)@object);
 			}
 
 			/// <summary>
@@ -44,7 +44,7 @@ namespace com.renvonix.drawing.app
 				{
 					// The result of getClass is discarded. The call is kept only for what it does
 					// when the map is null, and a non-null map skips it entirely.
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
@@ -59,7 +59,7 @@ namespace com.renvonix.drawing.app
 			{
 				// This runs before the copy is taken, so if it throws, no copy is made. Its return
 				// value is discarded; the copy that is handed back comes from the next line.
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				// This is a shallow copy. The clone shares every reference field with this
 				// instance, including the stored command map, so both point at the same map.
 				return base.MemberwiseClone();
@@ -70,7 +70,7 @@ namespace com.renvonix.drawing.app
 			{
 				// The text comes from the J# runtime helper, not from base.ToString. Anything that
 				// displays or compares this string depends on that helper's format.
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				return (object)DrawingCommandFactory.newRefineProjectedEdge((DrawingBrowser)@object);
+				return DrawingCommandFactory.newRefineProjectedEdge((DrawingBrowser)@object);
 			}
 
 			public RefineEdgeFunction(EditDrawingCommandMap commandMap)
@@ -106,14 +106,14 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077),JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -121,7 +121,7 @@ namespace com.renvonix.drawing.app
 
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -141,7 +141,7 @@ namespace com.renvonix.drawing.app
 			{
 				// This builds a single 'base' view for the browser. The sheet variant that follows
 				// calls a separate factory method.
-				return (object)DrawingCommandFactory.newProjectDraftView((DrawingBrowser)@object);
+				return DrawingCommandFactory.newProjectDraftView((DrawingBrowser)@object);
 			}
 
 			public ProjectDraftViewFunction(EditDrawingCommandMap commandMap)
@@ -149,7 +149,7 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
@@ -157,7 +157,7 @@ namespace com.renvonix.drawing.app
 
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -165,7 +165,7 @@ namespace com.renvonix.drawing.app
 
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -185,7 +185,7 @@ namespace com.renvonix.drawing.app
 			{
 				// This creates 'base' views for a whole sheet in one command, through the plural
 				// factory method.
-				return (object)DrawingCommandFactory.newProjectSheetDraftViews((DrawingBrowser)@object);
+				return DrawingCommandFactory.newProjectSheetDraftViews((DrawingBrowser)@object);
 			}
 
 			public ProjectSheetDraftViewsFunction(EditDrawingCommandMap commandMap)
@@ -193,7 +193,7 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
@@ -201,7 +201,7 @@ namespace com.renvonix.drawing.app
 
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -209,7 +209,7 @@ namespace com.renvonix.drawing.app
 
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -229,7 +229,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Only the browser is passed, so which views count as outdated is decided inside
 				// the factory.
-				return (object)DrawingCommandFactory.newReprojectOutdatedViews((DrawingBrowser)@object);
+				return DrawingCommandFactory.newReprojectOutdatedViews((DrawingBrowser)@object);
 			}
 
 			public ReprojectOutdatedViewsFunction(EditDrawingCommandMap commandMap)
@@ -237,7 +237,7 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
@@ -245,7 +245,7 @@ namespace com.renvonix.drawing.app
 
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -253,7 +253,7 @@ namespace com.renvonix.drawing.app
 
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -273,7 +273,7 @@ namespace com.renvonix.drawing.app
 			{
 				// The design properties command is built from the browser alone; no other input
 				// reaches it here.
-				return (object)DrawingCommandFactory.newManageDesignProperties((DrawingBrowser)@object);
+				return DrawingCommandFactory.newManageDesignProperties((DrawingBrowser)@object);
 			}
 
 			public ManageDesignPropertiesFunction(EditDrawingCommandMap commandMap)
@@ -281,7 +281,7 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
@@ -289,7 +289,7 @@ namespace com.renvonix.drawing.app
 
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -297,7 +297,7 @@ namespace com.renvonix.drawing.app
 
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -321,7 +321,7 @@ namespace com.renvonix.drawing.app
 			/// </summary>
 			public virtual object execute(object @object)
 			{
-				return (object)DraftCommandFactory.newStandard3View((DrawingBrowser)@object);
+				return DraftCommandFactory.newStandard3View((DrawingBrowser)@object);
 			}
 
 			public ThreeViewFunction(EditDrawingCommandMap commandMap)
@@ -329,7 +329,7 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
@@ -337,7 +337,7 @@ namespace com.renvonix.drawing.app
 
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -345,7 +345,7 @@ namespace com.renvonix.drawing.app
 
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -365,7 +365,7 @@ namespace com.renvonix.drawing.app
 			{
 				// The auxiliary view command receives only the browser. Any parent view or edge it
 				// needs is not passed in by this function.
-				return (object)DraftCommandFactory.newAuxiliaryView((DrawingBrowser)@object);
+				return DraftCommandFactory.newAuxiliaryView((DrawingBrowser)@object);
 			}
 
 			public AuxiliaryViewFunction(EditDrawingCommandMap commandMap)
@@ -373,14 +373,14 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -388,7 +388,7 @@ namespace com.renvonix.drawing.app
 
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -407,7 +407,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// The partial view command is built from the browser with no extra arguments.
-				return (object)DraftCommandFactory.newPartialView((DrawingBrowser)@object);
+				return DraftCommandFactory.newPartialView((DrawingBrowser)@object);
 			}
 
 			public PartialViewFunction(EditDrawingCommandMap commandMap)
@@ -415,14 +415,14 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -430,7 +430,7 @@ namespace com.renvonix.drawing.app
 
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -449,7 +449,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// The detail view command is built from the browser with no extra arguments.
-				return (object)DraftCommandFactory.newDetailView((DrawingBrowser)@object);
+				return DraftCommandFactory.newDetailView((DrawingBrowser)@object);
 			}
 
 			public DetailViewFunction(EditDrawingCommandMap commandMap)
@@ -457,21 +457,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -491,7 +491,7 @@ namespace com.renvonix.drawing.app
 			{
 				// This pairs with the reverse section entry that follows. The two differ only in
 				// the factory method they call.
-				return (object)DraftCommandFactory.newSectionView((DrawingBrowser)@object);
+				return DraftCommandFactory.newSectionView((DrawingBrowser)@object);
 			}
 
 			public SectionViewFunction(EditDrawingCommandMap commandMap)
@@ -499,21 +499,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -533,7 +533,7 @@ namespace com.renvonix.drawing.app
 			{
 				// This uses a separate factory method from the plain section view; the argument
 				// and return handling are identical.
-				return (object)DraftCommandFactory.newReverseSectionView((DrawingBrowser)@object);
+				return DraftCommandFactory.newReverseSectionView((DrawingBrowser)@object);
 			}
 
 			public ReverseSectionViewFunction(EditDrawingCommandMap commandMap)
@@ -541,21 +541,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -574,7 +574,7 @@ namespace com.renvonix.drawing.app
 			public virtual object execute(object @object)
 			{
 				// The broken view entry that follows calls this same factory method.
-				return (object)DraftCommandFactory.newBrokenView((DrawingBrowser)@object);
+				return DraftCommandFactory.newBrokenView((DrawingBrowser)@object);
 			}
 
 			public BrokenViewFunction(EditDrawingCommandMap commandMap)
@@ -582,21 +582,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -617,7 +617,7 @@ namespace com.renvonix.drawing.app
 				// This calls the same factory method as the class above, so both entries give a
 				// broken-view command. They differ only by class, and either can be bound where a
 				// broken-view entry is expected.
-				return (object)DraftCommandFactory.newBrokenView((DrawingBrowser)@object);
+				return DraftCommandFactory.newBrokenView((DrawingBrowser)@object);
 			}
 
 			public BrokenViewItemFunction(EditDrawingCommandMap commandMap)
@@ -625,21 +625,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -659,7 +659,7 @@ namespace com.renvonix.drawing.app
 			{
 				// The block to explode is not passed in here. The factory receives the browser
 				// alone.
-				return (object)DraftCommandFactory.newExplodeBlock((DrawingBrowser)@object);
+				return DraftCommandFactory.newExplodeBlock((DrawingBrowser)@object);
 			}
 
 			public ExplodeBlockFunction(EditDrawingCommandMap commandMap)
@@ -667,21 +667,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -701,7 +701,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Table commands take the whole browser. Which table, row or column they act on is
 				// not passed by this function.
-				return (object)DrawingCommandFactory.newEditDrawingTable((DrawingBrowser)@object);
+				return DrawingCommandFactory.newEditDrawingTable((DrawingBrowser)@object);
 			}
 
 			public ActivateTableFunction(EditDrawingCommandMap commandMap)
@@ -709,21 +709,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -743,7 +743,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Inserting a general table goes through the same factory and argument handling as
 				// the other table entries.
-				return (object)DrawingCommandFactory.newInsertGeneralTable((DrawingBrowser)@object);
+				return DrawingCommandFactory.newInsertGeneralTable((DrawingBrowser)@object);
 			}
 
 			public InsertGeneralTableFunction(EditDrawingCommandMap commandMap)
@@ -751,21 +751,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -785,7 +785,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Row and column insertion come as four separate entries: above, below, left and
 				// right. Each maps to its own factory method.
-				return (object)DrawingCommandFactory.newInsertRowAbove((DrawingBrowser)@object);
+				return DrawingCommandFactory.newInsertRowAbove((DrawingBrowser)@object);
 			}
 
 			public InsertRowAboveFunction(EditDrawingCommandMap commandMap)
@@ -793,21 +793,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -825,7 +825,7 @@ namespace com.renvonix.drawing.app
 
 			public virtual object execute(object @object)
 			{
-				return (object)DrawingCommandFactory.newInsertRowBelow((DrawingBrowser)@object);
+				return DrawingCommandFactory.newInsertRowBelow((DrawingBrowser)@object);
 			}
 
 			public InsertRowBelowFunction(EditDrawingCommandMap commandMap)
@@ -833,21 +833,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -865,7 +865,7 @@ namespace com.renvonix.drawing.app
 
 			public virtual object execute(object @object)
 			{
-				return (object)DrawingCommandFactory.newInsertColumnLeft((DrawingBrowser)@object);
+				return DrawingCommandFactory.newInsertColumnLeft((DrawingBrowser)@object);
 			}
 
 			public InsertColumnLeftFunction(EditDrawingCommandMap commandMap)
@@ -873,21 +873,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaFlags(4227077),JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -905,7 +905,7 @@ namespace com.renvonix.drawing.app
 
 			public virtual object execute(object @object)
 			{
-				return (object)DrawingCommandFactory.newInsertColumnRight((DrawingBrowser)@object);
+				return DrawingCommandFactory.newInsertColumnRight((DrawingBrowser)@object);
 			}
 
 			public InsertColumnRightFunction(EditDrawingCommandMap commandMap)
@@ -913,21 +913,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -947,7 +947,7 @@ namespace com.renvonix.drawing.app
 			{
 				// One command covers removing both rows and columns. Only the browser is passed to
 				// it.
-				return (object)DrawingCommandFactory.newRemoveRowsColumns((DrawingBrowser)@object);
+				return DrawingCommandFactory.newRemoveRowsColumns((DrawingBrowser)@object);
 			}
 
 			public DeleteRowsColumnsFunction(EditDrawingCommandMap commandMap)
@@ -955,21 +955,21 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				ObjectImpl.clone((object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return ObjectImpl.jloToString((object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -989,7 +989,7 @@ namespace com.renvonix.drawing.app
 			{
 				// Removing the table as a whole is a separate entry from removing its rows and
 				// columns.
-				return (object)DrawingCommandFactory.newRemoveDrawingTable((DrawingBrowser)@object);
+				return DrawingCommandFactory.newRemoveDrawingTable((DrawingBrowser)@object);
 			}
 
 			public DeleteTableFunction(EditDrawingCommandMap commandMap)
@@ -998,7 +998,7 @@ namespace com.renvonix.drawing.app
 				this.commandMap = commandMap;
 				if (commandMap == null)
 				{
-					ObjectImpl.getClass((object)commandMap);
+					ObjectImpl.getClass(commandMap);
 				}
 			}
 

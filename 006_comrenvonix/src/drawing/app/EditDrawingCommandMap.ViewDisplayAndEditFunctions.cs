@@ -55,7 +55,7 @@ namespace com.renvonix.drawing.app
 			{
 				// ObjectImpl.clone runs first. Only the copy from base.MemberwiseClone on the next
 				// lines is returned.
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				System.Object p_obj;
 				// This is a shallow copy, so the clone shares the same owner map reference as the
 				// original.
@@ -69,7 +69,7 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -100,13 +100,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -133,13 +133,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -165,13 +165,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -197,13 +197,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -229,13 +229,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -261,13 +261,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -293,13 +293,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -325,13 +325,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -357,13 +357,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -389,13 +389,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -421,13 +421,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -453,13 +453,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -485,13 +485,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -522,13 +522,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -554,13 +554,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -586,13 +586,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -618,13 +618,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -650,13 +650,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -682,13 +682,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -714,13 +714,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -747,13 +747,13 @@ namespace com.renvonix.drawing.app
 			[JavaFlags(4227077)] [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual new System.Object MemberwiseClone()
 			{
-				ObjectImpl.clone((System.Object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[JavaFlags(32)] [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")] [InnerAttribute()]

@@ -179,7 +179,7 @@ namespace com.renvonix.drawing.app {
         
         public override void showPage() {
             // The dialog is kept so that disposePage can close it.
-            this.dialog = PageHelper.showPageInDialog(((Form)(this.listener.getViewer().getBrowser().getStandardBrowser())), this, helper, 0);
+            this.dialog = PageHelper.showPageInDialog(this.listener.getViewer().getBrowser().getStandardBrowser(), this, helper, 0);
         }
         
         public virtual void showCellEditBox(TableCellAdapter editCellAdapter) {
@@ -258,7 +258,7 @@ namespace com.renvonix.drawing.app {
         private Font getCurrentFont(float fontSize, int fontUnits) {
             String fontFamilyStr = ((String)(fontFamilyCombo.getSelectedItem()));
             if ((fontFamilyStr == null)) {
-                IEngineeringWorkspace dmWorkspace = ((EngineeringContext)(this.listener.getContext())).getEngineeringSession().getEngineeringWorkspace();
+                IEngineeringWorkspace dmWorkspace = this.listener.getContext().getEngineeringSession().getEngineeringWorkspace();
                 FontDescription fdProduct = ((FontDescription)(dmWorkspace.getProperty("Drawing Table Font Description")));
                 fontFamilyStr = fdProduct.getFont().getName();
             }
@@ -271,7 +271,7 @@ namespace com.renvonix.drawing.app {
         /// </summary>
         private double getMMPerPixel() {
             ExtentUV uv = this.listener.getActiveCanvas().getViewportExtents();
-            return (uv.getWidth() / ((GeometryCanvas)(this.listener.getActiveCanvas())).getSize().x);
+            return (uv.getWidth() / this.listener.getActiveCanvas().getSize().x);
         }
         
         private void initMediator(DrawingTableMediator drawingTableMediator) {
@@ -611,7 +611,7 @@ namespace com.renvonix.drawing.app {
             double ptsInMM = (((double)(fontSize.floatValue())) * MILLIMETER_PER_POINTS);
             float pixelPortionOfFontSize = ((float)((ptsInMM / this.getMMPerPixel())));
             float pointsPerInch = this.listener.getActiveCanvas().getPixelsPerInch().x;
-            float fontSizeScreenOrientation = (pixelPortionOfFontSize * (((float)72) / pointsPerInch));
+            float fontSizeScreenOrientation = (pixelPortionOfFontSize * (72 / pointsPerInch));
             Font selectedFont = this.getCurrentFont(fontSizeScreenOrientation, 8);
             com.renvonix.utils.RichTextHelper.setFontOnRichEdit(this.cellEditor, selectedFont);
             // Collapses the selection to the end of the text. The following setSelFont then sets
@@ -699,7 +699,7 @@ namespace com.renvonix.drawing.app {
                 // family list. The workspace default family is shown instead.
                 if (fontName.Equals((TextConstants.RENVONIX_SYMBOLS_FONT_NAME) )) 
                 {
-                    IEngineeringWorkspace dmWorkspace = ((EngineeringContext)(this.listener.getContext())).getEngineeringSession().getEngineeringWorkspace();
+                    IEngineeringWorkspace dmWorkspace = this.listener.getContext().getEngineeringSession().getEngineeringWorkspace();
                     FontDescription fdProduct = ((FontDescription)(dmWorkspace.getProperty("Drawing Table Font Description")));
                     fontName = fdProduct.getFont().getName();
                 }
@@ -738,7 +738,7 @@ namespace com.renvonix.drawing.app {
                 // A size not in the standard list is shown as text and kept as the custom size, so
                 // later reads still find it.
                 if ((fontSizeIndex == -1)) {
-                    String fontSizeStr = ((String)(fontSize.ToString()));
+                    String fontSizeStr = fontSize.ToString();
                     this.fontSizeCombo.setText(fontSizeStr);
                     try {
                         this.customFontSize = new Integer(fontSizeStr);

@@ -348,7 +348,7 @@ namespace com.renvonix.drawing.app
                 // user chose Yes
                 if (choice == com.ms.wfc.ui.DialogResult.YES)
                 {
-                    ((IDrawingSessionReplicated) (drawingSession)).reprojectViews(fhlViews, false, true, 1);
+                    drawingSession.reprojectViews(fhlViews, false, true, 1);
                 }
                 else
                     if (choice != com.ms.wfc.ui.DialogResult.NO)
@@ -390,7 +390,7 @@ namespace com.renvonix.drawing.app
 	    public override bool isAvailable() {
 		    // make sure this command is only available to colab leader		
 		    if (_editor is CollaborationBrowser) {
-			    CollaborationContext cc = ((CollaborationBrowser) _editor).getCollaborationContext();
+			    CollaborationContext cc = _editor.getCollaborationContext();
 			    return cc != null ? cc.isLeader() : true;
 		    }		
 		    return true;

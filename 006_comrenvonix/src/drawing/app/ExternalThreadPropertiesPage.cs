@@ -66,8 +66,8 @@ namespace com.renvonix.drawing.app
 			// The angle edits take the browser's context before any value is set on them. The
 			// browser context is assumed to be an EngineeringContext, and the cast throws
 			// otherwise.
-			extStartAngleEdit.setContext((com.renvonix.engineering.client.EngineeringContext)browser.getContext());
-			extEmptyAngleEdit.setContext((com.renvonix.engineering.client.EngineeringContext)browser.getContext());
+			extStartAngleEdit.setContext(browser.getContext());
+			extEmptyAngleEdit.setContext(browser.getContext());
 			// The controls must exist before initMediator, because it builds the page helper and
 			// populate writes into these controls.
 			this.initForm();
@@ -85,7 +85,7 @@ namespace com.renvonix.drawing.app
 		{
 			com.renvonix.drawing.client.ExternalThreadPropertiesMediator externalThreadMediator = browser.getContext().getExternalThreadPropertiesMediator();
 			ExternalThreadPropertiesPage extThreadPropertiesPage = new ExternalThreadPropertiesPage(browser, externalThreadMediator);
-			com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog((com.ms.wfc.ui.Form)browser, (com.renvonix.ui.StandardPage)extThreadPropertiesPage);
+			com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(browser, extThreadPropertiesPage);
 			if (dialog.showDialog() == 1)
 			{
 				extThreadPropertiesPage.doApplyAction();
@@ -184,7 +184,7 @@ namespace com.renvonix.drawing.app
 			com.fenvovio.jgl.HashMap externalThreads = new com.fenvovio.jgl.HashMap();
             mediator = externalThreadMediator;
             com.renvonix.drawing.ui.DrawingSceneBuilder sceneBuilder = (com.renvonix.drawing.ui.DrawingSceneBuilder)browser.getActiveSheetViewer().getSceneBuilder();
-			com.fenvovio.jgl.Sequence elements = ((com.renvonix.drawing.client.DrawingContext)browser.getContext()).getCurrentSelectedElements();
+			com.fenvovio.jgl.Sequence elements = browser.getContext().getCurrentSelectedElements();
             for (java.util.Enumeration _enum = elements.start(); _enum.hasMoreElements(); )
 			{
 				object element = _enum.nextElement();

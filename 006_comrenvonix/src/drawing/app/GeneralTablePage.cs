@@ -122,7 +122,7 @@ namespace com.renvonix.drawing.app
     {
       // A new dialog is built on every call and replaces the stored one, which
       // onTablePropertiesChanged later uses.
-      dialog = new StandardDialog((Form)owner, this);
+      dialog = new StandardDialog(owner, this);
       return dialog.showDialog(owner, null);
     }
     /**

@@ -27,22 +27,22 @@ namespace com.renvonix.drawing.app
       // The placement frame is removed before the table is added to the session.
       cleanupViewPlacementFrame();
       IDrawingSession session = getDrawingContext().getSession();
-      com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)getViews()).start();
+      com.fenvovio.jgl.ForwardIterator iterator = getViews().start();
       // createViews returns exactly one table, but every queued view is committed the same way.
-      while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
-        ((IDrawingSessionReplicated)session).addGeneralTable((IDrawingTable)((java.util.Enumeration)iterator).nextElement(), (IDrawingSheet)null, getViewPlacementLastPoint());
-      ((IEngineeringSessionReplicated)((IEngineeringSession)session).getRootSession()).resetLoadingStatus();
+      while (!iterator.atEnd())
+                session.addGeneralTable((IDrawingTable)iterator.nextElement(), null, getViewPlacementLastPoint());
+            session.getRootSession().resetLoadingStatus();
       // The change transaction is closed before the session stops changing, keeping these steps in
       // that order.
       closeChangeTransaction();
-      ((IEngineeringSessionReplicated)session).stopChangingSession();
+            session.stopChangingSession();
     }
     public override com.fenvovio.jgl.Sequence createViews()
     {
       IDrawingSession session = getDrawingContext().getSession();
       // The table is created on the active sheet using the stored counts and sizes, with no
       // further check here; positivity is enforced only by the dialog.
-      IDrawingTable drawingTable = ((IDrawingSessionReplicated)session).newGeneralTable(getDrawingContext().getActiveDrawingSheet(), nRows, nColumns, rowHeight, columnWidth);
+      IDrawingTable drawingTable = session.newGeneralTable(getDrawingContext().getActiveDrawingSheet(), nRows, nColumns, rowHeight, columnWidth);
       return new com.fenvovio.jgl.Array(1, drawingTable);
     }
   }

@@ -138,7 +138,7 @@ namespace com.renvonix.drawing.app{
         public virtual void setHatchingWeight(int weight) {
             // The weight is stored as a double in the editor and read back through getIntValue in
             // the change handler.
-            this.lineWeight.setValue((double) weight);
+            this.lineWeight.setValue(weight);
         } //end method setHatchingWeight
 
         //---------------------------------------------------------

@@ -32,7 +32,7 @@ namespace com.renvonix.drawing.app
             com.fenvovio.jgl.Sequence createdViews = new com.fenvovio.jgl.Array();
 
             // create the image using the image start point
-            IImageView imageView = (IImageView)getDrawingContext().getSession().addImage(image, getViewPlacementStartPoint());
+            IImageView imageView = getDrawingContext().getSession().addImage(image, getViewPlacementStartPoint());
 
             createdViews.add(imageView);
 

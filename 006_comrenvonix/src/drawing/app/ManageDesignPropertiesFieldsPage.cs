@@ -113,7 +113,7 @@ namespace com.renvonix.drawing.app
 
                     // The name comes from the design's owning workspace; a missing or non-string
                     // "name" property gives an empty name, not an error.
-                    Object pdo = (design == null) ? null : ((IWorkspace)design.getOwner()).getProperty("name");
+                    Object pdo = (design == null) ? null : design.getOwner().getProperty("name");
                     String xyzzy = pdo is String ? (String)pdo : "";
                     String designName = xyzzy;
 
@@ -340,7 +340,7 @@ namespace com.renvonix.drawing.app
                 }
                 else if (propType == IEngineeringProperties.TYPE_COMPUTED)
                 {
-                    Object val = ((IWorkspace)selectedView.getDesign().getOwner()).getProperty(propID);
+                    Object val = selectedView.getDesign().getOwner().getProperty(propID);
                     if (val != null)
                         cell.setText(val.ToString());
                 }

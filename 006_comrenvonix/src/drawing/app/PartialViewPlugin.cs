@@ -96,7 +96,7 @@ namespace com.renvonix.drawing.app
 			Sequence selected = getContext().getSelectedPrimitives();
 			if (canCommit())
 			{
-				IDrawingView parent = (IDrawingView)getDraftingContext().getActiveView();
+				IDrawingView parent = getDraftingContext().getActiveView();
 				// Only the first selected primitive is used; the partial view is built from the
 				// primitives attached to it in the active view's block definition.
 				IBlockPrimitive blockPrimitive = (IBlockPrimitive)selected.front();
@@ -166,13 +166,13 @@ namespace com.renvonix.drawing.app
 		public override void postInitialize()
 		{
 			base.postInitialize();
-			((EngineeringContext)getListener().getContext()).addSelectionFilterCallback(selectionFilter);
+            getListener().getContext().addSelectionFilterCallback(selectionFilter);
 		}
 
 		[JavaFlags(4)]
 		public override void terminate()
 		{
-			((EngineeringContext)getListener().getContext()).removeSelectionFilterCallback(selectionFilter);
+            getListener().getContext().removeSelectionFilterCallback(selectionFilter);
 			base.terminate();
 		}
 
@@ -201,7 +201,7 @@ namespace com.renvonix.drawing.app
 					return true;
 				}
 
-				FigureUV viewFigure = ((IDraftingComponent)element).getBlockDefinition().getFigure();
+				FigureUV viewFigure = element.getBlockDefinition().getFigure();
 				if (viewFigure is CompositeFigureUV)
 				{
 					Sequence closedFigures = ((CompositeFigureUV)viewFigure).getClosedFigures();

@@ -195,7 +195,7 @@ namespace com.renvonix.drawing.app
             {
                 // The JGL iterator is read through java.util.Enumeration, so nextElement both
                 // returns the current sheet and advances the iterator.
-                IDrawingSheet it_sheet = (IDrawingSheet)((java.util.Enumeration) it).nextElement();
+                IDrawingSheet it_sheet = (IDrawingSheet)it.nextElement();
 			
 				ComboBoxHelper cbh = new ComboBoxHelper(it_sheet.getName(), it_sheet);
 				

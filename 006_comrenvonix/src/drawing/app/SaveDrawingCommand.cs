@@ -76,7 +76,7 @@ namespace com.renvonix.drawing.app
 			properties.setValue("snapshot", ms.toByteArray());
 				
 			com.renvonix.drawing.client.DrawingContext context =
-				(com.renvonix.drawing.client.DrawingContext) ((DrawingBrowser) this.getBrowser()).getContext();
+                 ((DrawingBrowser)this.getBrowser()).getContext();
 			context.getSession().setWorkspaceProperties(properties);	
 		}
 	}

@@ -87,8 +87,8 @@ namespace com.renvonix.drawing.app
         public override bool isPluginAvailable(java.lang.Class pluginClass) {
             int _tmp;
             if (((pluginClass != java.lang.Class.FromType(typeof(com.renvonix.engineering.app.DefaultPlugin))) 
-                        && (((object)(pluginClass.getSuperclass())) 
-                            != ((object)(java.lang.Class.FromType(typeof(com.renvonix.engineering.app.Constraints2DPlugin)))))) 
+                        && (pluginClass.getSuperclass()
+                            != java.lang.Class.FromType(typeof(com.renvonix.engineering.app.Constraints2DPlugin)))) 
                         && ((pluginClass != java.lang.Class.FromType(typeof(com.renvonix.engineering.app.QuickDimensionPlugin))) 
                             && (pluginClass != java.lang.Class.FromType(typeof(com.renvonix.engineering.app.OrdinateDimensionPlugin))))) {
                 _tmp = 0;
@@ -107,9 +107,9 @@ namespace com.renvonix.drawing.app
                 // gives a factor of 0.5. A zero scale would make this division come out infinite
                 // or undefined. Sheets keep the current factor.
                 this.setArrowScaleFactor((1 
-                                / ((IDraftingComponent)(view)).getDesignUnitAdjustedScale()));
+                                / view.getDesignUnitAdjustedScale()));
             }
-            this.setSession(((com.renvonix.engineering.IBlockDefinitionSession)(session)), false, false);
+            this.setSession(session, false, false);
         }
         
         public override void update(object @event) {
@@ -135,16 +135,16 @@ namespace com.renvonix.drawing.app
             mediator = ((DrawingBrowser)(getEditor())).getContext().getSectionViewAnnotationMediator();
             // The observer is handed the mediator at construction. onDeactivate removes it again
             // with deleteObserver.
-            mediatorObserver = new com.renvonix.drawing.app.SectionViewAnnotationListener.SectionViewObserver(this, ((com.renvonix.utils.Mediator)(mediator)));
-            ((com.renvonix.utils.Mediator)(mediator)).activate();
+            mediatorObserver = new com.renvonix.drawing.app.SectionViewAnnotationListener.SectionViewObserver(this, mediator);
+            mediator.activate();
         }
         
         [JavaFlags(4)]
         public override void onDeactivate() {
             base.onDeactivate();
-            ((com.renvonix.utils.Mediator)(mediator)).deleteObserver(((java.util.Observer)(mediatorObserver)));
-            ((com.renvonix.utils.Mediator)(mediator)).cancel();
-            ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)(getSession())).removePrimitives(((com.fenvovio.jgl.Container)(getSession().getDefinition().getDisplayPrimitives())), true, true);
+            mediator.deleteObserver(mediatorObserver);
+            mediator.cancel();
+            getSession().removePrimitives(getSession().getDefinition().getDisplayPrimitives(), true, true);
             // Display primitives are removed before this redraw, so the canvas no longer shows the
             // cutting figure.
             updateAll();
@@ -153,7 +153,7 @@ namespace com.renvonix.drawing.app
         [JavaFlags(4)]
         public override void stopDragging(int currentX, int currentY) {
             SectionViewAnnotationListener self = this;
-            ((IDrawingSessionReplicated)(((IDrawingSession)(((com.renvonix.engineering.client.EngineeringMediator)(mediator)).getEngineeringSession())))).modifyViewDefiningFigure();
+            ((IDrawingSession)(mediator.getEngineeringSession())).modifyViewDefiningFigure();
             mediator.setFigure(self.getAllFiguresInSession());
             base.stopDragging(currentX, currentY);
         }
@@ -165,7 +165,7 @@ namespace com.renvonix.drawing.app
         private com.renvonix.geometry.CompositeFigureUV getAllFiguresInSession() {
             com.renvonix.geometry.CompositeFigureUV _retValue;
             com.renvonix.geometry.CompositeFigureUV toReturn = new com.renvonix.geometry.CompositeFigureUV();
-            ForwardIterator it = ((com.fenvovio.jgl.Container)(getSession().getDefinition().getDisplayPrimitives())).start();
+            ForwardIterator it = getSession().getDefinition().getDisplayPrimitives().start();
             while (it.hasMoreElements()) {
                 IBlockPrimitive prim = ((IBlockPrimitive)(it.nextElement()));
                 toReturn.addFigure(prim.getFigure());
@@ -180,16 +180,16 @@ namespace com.renvonix.drawing.app
             if (initialize) {
                 com.renvonix.geometry.CompositeFigureUV figureSameInSession = mediator.getFigure();
                 Sequence startedPrims = new com.fenvovio.jgl.Array();
-                ForwardIterator figIt = ((com.fenvovio.jgl.Container)(figureSameInSession.getFigures())).start();
+                ForwardIterator figIt = figureSameInSession.getFigures().start();
                 while (figIt.hasMoreElements()) {
-                    com.renvonix.engineering.IBlockPrimitive newPrim = ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)(this.getSession())).newPrimitive(((com.renvonix.geometry.FigureUV)(figIt.nextElement())), true, false, new com.renvonix.engineering.EntityHeaderProperties(((com.renvonix.engineering.client.EngineeringContext)(this.getContext())).getCurrentEntityLayerId(), null));
+                    com.renvonix.engineering.IBlockPrimitive newPrim = this.getSession().newPrimitive(((com.renvonix.geometry.FigureUV)(figIt.nextElement())), true, false, new com.renvonix.engineering.EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), null));
                     // Figures for which newPrimitive returns null are dropped, so they take no
                     // part in connecting ends.
                     if ((newPrim != null)) {
                         startedPrims.add(newPrim);
                     }
                 }
-                ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)(this.getSession())).connectDisjointEnds(startedPrims);
+                this.getSession().connectDisjointEnds(startedPrims);
                 // The same figure object is handed back to the mediator, which notifies its
                 // observers. Because initialize is cleared on the next line, a re-entrant call
                 // from that notification skips the seeding step.
@@ -211,7 +211,7 @@ namespace com.renvonix.drawing.app
             public override void updateMediatorObserver(com.renvonix.utils.Mediator source, object argument) {
                 // Once the mediator is no longer active, as after cancel in onDeactivate, the
                 // listener switches back to the default mode instead of redrawing.
-                if ((!(((com.renvonix.utils.Mediator)(listener.mediator)).isActive()))) {
+                if ((!(listener.mediator.isActive()))) {
                     listener.activateDefault();
                     return ;
                 }

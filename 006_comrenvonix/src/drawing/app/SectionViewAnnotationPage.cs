@@ -201,7 +201,7 @@ namespace com.renvonix.drawing.app
             public override void updatePageHelper(object argument) {
                 // If editing was cancelled and the mediator went inactive, the dialog is cancelled
                 // instead of refreshed.
-                if ((!(((com.renvonix.utils.Mediator)(page.mediator)).isActive()))) {
+                if ((!(page.mediator.isActive()))) {
                     this.processCancel(this.getDialog());
                     return ;
                 }

@@ -39,7 +39,7 @@ namespace com.renvonix.drawing.app {
                 return this.plugin.getListener().getSceneBuilder().getPreviewColor();
             }
             public override LineStyle getAnnotationLineStyle() {
-                return ((EngineeringContext)this.plugin.getDraftingContext()).getLayerManager().getEntityLayerById(4).getLineStyle();
+                return this.plugin.getDraftingContext().getLayerManager().getEntityLayerById(4).getLineStyle();
             }
             public override double getLeaderScaleFactor() {
                 return 1.0;
@@ -68,7 +68,7 @@ namespace com.renvonix.drawing.app {
             SectionViewPlugin temp = this;
             InterestArea currentInterestArea = this.getCurrentInterestArea();
             if(currentInterestArea == PICK_VIEW_DEFINITON_FIGURE) {
-                Object rollover = ((EngineeringContext)this.getContext()).getRollover();
+                Object rollover = this.getContext().getRollover();
                 if((rollover is IBlockPrimitive) && this.isClickingOnRightObject(rollover)) {
                     IBlockPrimitive selectedPrimitive = (IBlockPrimitive)rollover;
                     FigureUV rolledOverFigure = selectedPrimitive.getFigure();
@@ -262,7 +262,7 @@ namespace com.renvonix.drawing.app {
         /// </summary>
         void setRolledOverPrimitives(IBlockPrimitive rolloverObject) {
             this.rolledOverPrimitives.clear();
-            Sequence attachedPrimitives = ((BlockDefinitionContext)this.getDraftingContext()).getDefinition().getAttachedPrimitives(rolloverObject, 0);
+            Sequence attachedPrimitives = this.getDraftingContext().getDefinition().getAttachedPrimitives(rolloverObject, 0);
             if(attachedPrimitives.size() > 1) {
                 CompositeFigureUV attachedFigures = new CompositeFigureUV();
                 for(ForwardIterator primitiveIterator = attachedPrimitives.start(); primitiveIterator.hasMoreElements(); ) {
@@ -324,7 +324,7 @@ namespace com.renvonix.drawing.app {
             LineUV returnLine;
             // A pick in the back half uses the last segment, and otherwise the first. For example,
             // with 4 segments, indexes 2 and 3 give the back segment and 0 and 1 give the front.
-            if(primitives.indexOf((Object)selectedPrimitive) + 1 > primitives.size() / 2) {
+            if(primitives.indexOf(selectedPrimitive) + 1 > primitives.size() / 2) {
                 returnLine = (LineUV)((IBlockPrimitive)primitives.back()).getFigure();
             } else {
                 returnLine = (LineUV)((IBlockPrimitive)primitives.front()).getFigure();
@@ -338,7 +338,7 @@ namespace com.renvonix.drawing.app {
         }
         
         bool isAssociatedFigureOpenNonIntersecting(IBlockPrimitive selectedPrimitive) {
-            Sequence attachedPrimitives = ((BlockDefinitionContext)this.getDraftingContext()).getDefinition().getAttachedPrimitives(selectedPrimitive, 0);
+            Sequence attachedPrimitives = this.getDraftingContext().getDefinition().getAttachedPrimitives(selectedPrimitive, 0);
             if(attachedPrimitives.size() > 0) {
                 CompositeFigureUV attachedFigures = new CompositeFigureUV();
                 for(ForwardIterator primitiveIterator = attachedPrimitives.start(); primitiveIterator.hasMoreElements(); ) {

@@ -383,7 +383,7 @@ namespace com.renvonix.drawing.app
         /// </summary>
         public virtual int showPageModal(StandardBrowser owner, DialogResultHandler handler)
         {
-            this.dialog = new StandardDialog((Form)owner, this);
+            this.dialog = new StandardDialog(owner, this);
             int result = this.dialog.showDialog(owner, handler);
             // onClosing may already have deactivated the mediator, so deactivation can happen
             // twice: once on closing and once here.
@@ -500,7 +500,7 @@ namespace com.renvonix.drawing.app
             mediator.setIsModifyingSheet(isModifyingSheet);
             this.creatingEmptyDrawing = isEmptyDrawing;
             this.createEmptyDrawingCheckBox.setChecked(isEmptyDrawing);
-            ((Mediator)mediator).activate();
+            mediator.activate();
             this.templateRadio.setChecked(!mediator.useBlankSheet());
             this.helper = new SheetPageHelper(this, this, mediator, mediator);
         }

@@ -99,7 +99,7 @@ namespace com.renvonix.drawing.app
 			}
 
 			// Set this instance of the pluging to be the current sketch plug-in.  This forces an escape from the current plugin.
-			localBrowserReference.setSketchPlugin((com.renvonix.engineering.ui.ISketchPlugin)this, true);
+			localBrowserReference.setSketchPlugin(this, true);
 
 			// The bounding boxes must exist before the zoom and the preview, because both read
 			// viewBoundingBoxes.
@@ -122,7 +122,7 @@ namespace com.renvonix.drawing.app
 
 		public override void click(int currentX, int currentY)
 		{
-			if ((Object)getCurrentInterestArea() == (Object)PICK_FINAL_VIEW_LOCATION)
+			if (getCurrentInterestArea() == PICK_FINAL_VIEW_LOCATION)
 			{
 				com.renvonix.utils.IBusyBodyContextObject oBusyBodyContext;
 
@@ -1028,10 +1028,10 @@ namespace com.renvonix.drawing.app
 		public override double getDesignUnitAdjustedScale()
 		{
 			double scale;
-			scale = (double)scaleNumerator / (double)scaleDenominator;
+			scale = scaleNumerator / scaleDenominator;
 
 			int designUnit;
-			designUnit = ((com.renvonix.engineering.IEngineeringWorkspace)getDesign().getOwner()).getDefaultUnits();
+			designUnit = getDesign().getOwner().getDefaultUnits();
 
 			double adjustScaleFactor;
 			// Design-unit conversion is applied on top of the sheet scale. For example, a 1:2

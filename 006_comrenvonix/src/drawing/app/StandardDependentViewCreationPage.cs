@@ -496,7 +496,7 @@ namespace com.renvonix.drawing.app
 			viewTLButton.setControlID("viewTLButton");
 			viewTLButton.setLocation(new Point(COL1, ROW1));
 			viewTLButton.setTabStop(false);
-			viewTLButton.addOnClick(new EventHandler((Control)this, "onViewButtonClicked"));
+			viewTLButton.addOnClick(new EventHandler(this, "onViewButtonClicked"));
 			
 			viewZXButton = new ToggleButton(topButtonImage, topDependExists);
 			viewZXButton.setControlID("viewZXButton");
@@ -505,20 +505,20 @@ namespace com.renvonix.drawing.app
 			// An existing view is shown checked and cannot be clicked, so it can't be added to
 			// selectedViews again.
 			viewZXButton.setEnabled(topDependExists == FALSE); // READ ONLY
-			viewZXButton.addOnClick(new EventHandler((Control)this, "onViewButtonClicked"));
+			viewZXButton.addOnClick(new EventHandler(this, "onViewButtonClicked"));
 						
 			viewTRButton = new ToggleButton(detailingOptions.useThirdAngleProjection ? com.renvonix.executive.locale.LImage.getLocalizedImage("VIEW_TR") : com.renvonix.executive.locale.LImage.getLocalizedImage("VIEW_BL"), false);
 			viewTRButton.setControlID("viewTRButton");
 			viewTRButton.setLocation(new Point(COL3, ROW1));
 			viewTRButton.setTabStop(false);
-			viewTRButton.addOnClick(new EventHandler((Control)this, "onViewButtonClicked"));
+			viewTRButton.addOnClick(new EventHandler(this, "onViewButtonClicked"));
 			
 			viewZYButton = new ToggleButton(leftButtonImage, leftDependExists);
 			viewZYButton.setControlID("viewZYButton");
 			viewZYButton.setLocation(new Point(COL1, ROW2));
 			viewZYButton.setTabStop(false);
 			viewZYButton.setEnabled(leftDependExists == FALSE); // Read-only
-			viewZYButton.addOnClick(new EventHandler((Control)this, "onViewButtonClicked"));
+			viewZYButton.addOnClick(new EventHandler(this, "onViewButtonClicked"));
 			
 			viewXYButton = new ToggleButton(com.renvonix.executive.locale.LImage.getLocalizedImage("VIEW_XY_CHECK"), true);
 			viewXYButton.setControlID("viewXYButton");
@@ -537,40 +537,40 @@ namespace com.renvonix.drawing.app
 			viewYZButton.setLocation(new Point(COL3, ROW2));
 			viewYZButton.setTabStop(false);
 			viewYZButton.setEnabled(rightDependExists == FALSE); // Read-only
-			viewYZButton.addOnClick(new EventHandler((Control)this, "onViewButtonClicked"));
+			viewYZButton.addOnClick(new EventHandler(this, "onViewButtonClicked"));
 			
 			viewYXButton = new ToggleButton(backButtonImage, backDependExists);
 			viewYXButton.setControlID("viewYXButton");
 			viewYXButton.setLocation(new Point(COL4, ROW2));
 			viewYXButton.setTabStop(false);
 			viewYXButton.setEnabled(backDependExists == FALSE); // Read-only
-			viewYXButton.addOnClick(new EventHandler((Control)this, "onViewButtonClicked"));
+			viewYXButton.addOnClick(new EventHandler(this, "onViewButtonClicked"));
 			
 			viewBLButton = new ToggleButton(detailingOptions.useThirdAngleProjection ? com.renvonix.executive.locale.LImage.getLocalizedImage("VIEW_BL") : com.renvonix.executive.locale.LImage.getLocalizedImage("VIEW_TR"), false);
 			viewBLButton.setControlID("viewBLButton");
 			viewBLButton.setLocation(new Point(COL1, ROW3));
 			viewBLButton.setTabStop(false);
-			viewBLButton.addOnClick(new EventHandler((Control)this, "onViewButtonClicked"));
+			viewBLButton.addOnClick(new EventHandler(this, "onViewButtonClicked"));
 			
 			viewXZButton = new ToggleButton(bottomButtonImage, bottomDependExists);
 			viewXZButton.setControlID("viewXZButton");
 			viewXZButton.setLocation(new Point(COL2, ROW3));
 			viewXZButton.setTabStop(false);
 			viewXZButton.setEnabled(bottomDependExists == FALSE);
-			viewXZButton.addOnClick(new EventHandler((Control)this, "onViewButtonClicked"));
+			viewXZButton.addOnClick(new EventHandler(this, "onViewButtonClicked"));
 			
 			viewBRButton = new ToggleButton(detailingOptions.useThirdAngleProjection ? com.renvonix.executive.locale.LImage.getLocalizedImage("VIEW_BR") : com.renvonix.executive.locale.LImage.getLocalizedImage("VIEW_TL"), false);
 			viewBRButton.setControlID("viewBRButton");
 			viewBRButton.setLocation(new Point(COL3, ROW3));
 			viewBRButton.setTabStop(false);
-			viewBRButton.addOnClick(new EventHandler((Control)this, "onViewButtonClicked"));
+			viewBRButton.addOnClick(new EventHandler(this, "onViewButtonClicked"));
 			
 			moreOptionsButton.setControlID("moreOptionsButton");
 			moreOptionsButton.setLocation(new Point(71, 225));
 			moreOptionsButton.setSize(new Point(178, 35));
 			moreOptionsButton.setTabIndex(1);
 			moreOptionsButton.setFont(new Font(Font.DEFAULT_GUI, 18.0f, 7, FontWeight.NORMAL, false, false, false));
-			moreOptionsButton.addOnClick(new EventHandler((Control)this, "onMoreOptions"));
+			moreOptionsButton.addOnClick(new EventHandler(this, "onMoreOptions"));
 			moreOptionsButton.setText(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_MORE_OPTIONS"));
 			
 			viewDetailingOptionsGroup.setControlID("viewDetailingOptionsGroup");
@@ -585,7 +585,7 @@ namespace com.renvonix.drawing.app
 			selectAll.setSize(new Point(140, 18));
 			selectAll.setTabIndex(1);
 			selectAll.setText(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_VIEW_SELECT_ALL_OPTIONS"));
-			selectAll.addOnCheckStateChanged(new EventHandler((Control)this, "onSelectAllStateChanged"));
+			selectAll.addOnCheckStateChanged(new EventHandler(this, "onSelectAllStateChanged"));
 			
 			designDimensionCheck.setControlID("designDimensionCheck");
 			designDimensionCheck.setLocation(new Point(COL1, 34));
@@ -593,14 +593,14 @@ namespace com.renvonix.drawing.app
 			designDimensionCheck.setTabIndex(2);
 			designDimensionCheck.setText(com.renvonix.executive.locale.LString.getLocalizedString("AUTO_CREATE_DESIGN_DIMENSIONS"));
 			designDimensionCheck.setThreeState(false);
-			designDimensionCheck.addOnCheckStateChanged(new EventHandler((Control)this, "onDetailingCheckStateChanged"));
+			designDimensionCheck.addOnCheckStateChanged(new EventHandler(this, "onDetailingCheckStateChanged"));
 			
 			hiddenLinesCheckBox.setControlID("hiddenLinesCheckBox");
 			hiddenLinesCheckBox.setLocation(new Point(COL1, 52));
 			hiddenLinesCheckBox.setSize(new Point(130, 18));
 			hiddenLinesCheckBox.setTabIndex(3);
 			hiddenLinesCheckBox.setText(com.renvonix.executive.locale.LString.getLocalizedString("AUTO_CREATE_HIDDEN_LINES"));
-			hiddenLinesCheckBox.addOnCheckStateChanged(new EventHandler((Control)this, "onDetailingCheckStateChanged"));
+			hiddenLinesCheckBox.addOnCheckStateChanged(new EventHandler(this, "onDetailingCheckStateChanged"));
 			
 			tangentEdgesCheckBox.setControlID("tangentEdgesCheckBox");
 			tangentEdgesCheckBox.setLocation(new Point(COL1, 70));
@@ -608,7 +608,7 @@ namespace com.renvonix.drawing.app
 			tangentEdgesCheckBox.setTabIndex(4);
 			tangentEdgesCheckBox.setText(com.renvonix.executive.locale.LString.getLocalizedString("TANGENT_EDGES"));
 			tangentEdgesCheckBox.setChecked(true);
-			tangentEdgesCheckBox.addOnCheckStateChanged(new EventHandler((Control)this, "onDetailingCheckStateChanged"));
+			tangentEdgesCheckBox.addOnCheckStateChanged(new EventHandler(this, "onDetailingCheckStateChanged"));
 			
 			centerMarksCheckBox.setControlID("centerMarksCheckBox");
 			centerMarksCheckBox.setLocation(new Point(COL1, 88));
@@ -616,7 +616,7 @@ namespace com.renvonix.drawing.app
 			centerMarksCheckBox.setTabIndex(5);
 			centerMarksCheckBox.setText(com.renvonix.executive.locale.LString.getLocalizedString("AUTO_CREATE_CENTERMARKS"));
 			centerMarksCheckBox.setThreeState(false);
-			centerMarksCheckBox.addOnCheckStateChanged(new EventHandler((Control)this, "onDetailingCheckStateChanged"));
+			centerMarksCheckBox.addOnCheckStateChanged(new EventHandler(this, "onDetailingCheckStateChanged"));
 			
 			centerLinesCheckBox.setControlID("centerLinesCheckBox");
 			centerLinesCheckBox.setLocation(new Point(COL1, 106));
@@ -624,7 +624,7 @@ namespace com.renvonix.drawing.app
 			centerLinesCheckBox.setTabIndex(6);
 			centerLinesCheckBox.setText(com.renvonix.executive.locale.LString.getLocalizedString("AUTO_CREATE_CENTERLINES"));
 			centerLinesCheckBox.setThreeState(false);
-			centerLinesCheckBox.addOnCheckStateChanged(new EventHandler((Control)this, "onDetailingCheckStateChanged"));
+			centerLinesCheckBox.addOnCheckStateChanged(new EventHandler(this, "onDetailingCheckStateChanged"));
 			
 			bendCentersCheckBox.setControlID("bendCentersCheckBox");
 			bendCentersCheckBox.setLocation(new Point(145, 34));
@@ -632,14 +632,14 @@ namespace com.renvonix.drawing.app
 			bendCentersCheckBox.setTabIndex(7);
 			bendCentersCheckBox.setText(com.renvonix.executive.locale.LString.getLocalizedString("AUTO_CREATE_BENDCENTERS"));
 			bendCentersCheckBox.setThreeState(false);
-			bendCentersCheckBox.addOnCheckStateChanged(new EventHandler((Control)this, "onDetailingCheckStateChanged"));
+			bendCentersCheckBox.addOnCheckStateChanged(new EventHandler(this, "onDetailingCheckStateChanged"));
 			
 			cosmeticThreadsCheckBox.setControlID("cosmeticThreadsCheckBox");
 			cosmeticThreadsCheckBox.setLocation(new Point(145, 52));
 			cosmeticThreadsCheckBox.setSize(new Point(130, 18));
 			cosmeticThreadsCheckBox.setText(com.renvonix.executive.locale.LString.getLocalizedString("AUTO_CREATE_COSMETIC_THREADS"));
 			cosmeticThreadsCheckBox.setTabIndex(8);
-			cosmeticThreadsCheckBox.addOnCheckStateChanged(new EventHandler((Control)this, "onDetailingCheckStateChanged"));
+			cosmeticThreadsCheckBox.addOnCheckStateChanged(new EventHandler(this, "onDetailingCheckStateChanged"));
 			
 			holeCalloutsCheckBox.setControlID("holeCalloutsCheckBox");
 			holeCalloutsCheckBox.setLocation(new Point(145, 70));
@@ -648,7 +648,7 @@ namespace com.renvonix.drawing.app
 			holeCalloutsCheckBox.setText(com.renvonix.executive.locale.LString.getLocalizedString("AUTO_CREATE_HOLE_CALLOUTS"));
 			holeCalloutsCheckBox.setChecked(false);
 			holeCalloutsCheckBox.setThreeState(false);
-			holeCalloutsCheckBox.addOnCheckStateChanged(new EventHandler((Control)this, "onDetailingCheckStateChanged"));
+			holeCalloutsCheckBox.addOnCheckStateChanged(new EventHandler(this, "onDetailingCheckStateChanged"));
 			
 			externalThreadCalloutsCheckBox.setControlID("externalThreadCalloutsCheckBox");
 			externalThreadCalloutsCheckBox.setLocation(new Point(145, 88));
@@ -657,7 +657,7 @@ namespace com.renvonix.drawing.app
 			externalThreadCalloutsCheckBox.setText(com.renvonix.executive.locale.LString.getLocalizedString("AUTO_CREATE_EXTERNAL_THREAD_CALLOUTS"));
 			externalThreadCalloutsCheckBox.setChecked(false);
 			externalThreadCalloutsCheckBox.setThreeState(false);
-			externalThreadCalloutsCheckBox.addOnCheckStateChanged(new EventHandler((Control)this, "onDetailingCheckStateChanged"));
+			externalThreadCalloutsCheckBox.addOnCheckStateChanged(new EventHandler(this, "onDetailingCheckStateChanged"));
 			
 			explodedViewAuxDataCheckBox.setControlID("explodedViewAuxDataCheckBox");
 			explodedViewAuxDataCheckBox.setLocation(new Point(145, 106));
@@ -666,7 +666,7 @@ namespace com.renvonix.drawing.app
 			explodedViewAuxDataCheckBox.setText(com.renvonix.executive.locale.LString.getLocalizedString("PART_TRAILS"));
 			explodedViewAuxDataCheckBox.setChecked(false);
 			explodedViewAuxDataCheckBox.setEnabled(false);
-			explodedViewAuxDataCheckBox.addOnCheckStateChanged(new EventHandler((Control)this, "onDetailingCheckStateChanged"));
+			explodedViewAuxDataCheckBox.addOnCheckStateChanged(new EventHandler(this, "onDetailingCheckStateChanged"));
 			this.setNewControls(new Control[] {viewSelectionGroup, moreOptionsButton, viewDetailingOptionsGroup});
 			viewSelectionGroup.setNewControls(new Control[] {viewTLButton, viewZXButton, viewTRButton, viewZYButton, borderedXYButton, viewYZButton, viewYXButton, viewBLButton, viewXZButton, viewBRButton, frontViewLabel, rightViewLabel, topViewLabel});
 			viewDetailingOptionsGroup.setNewControls(new Control[] {selectAll, hiddenLinesCheckBox, tangentEdgesCheckBox, designDimensionCheck, centerMarksCheckBox, centerLinesCheckBox, bendCentersCheckBox, holeCalloutsCheckBox, externalThreadCalloutsCheckBox, cosmeticThreadsCheckBox, explodedViewAuxDataCheckBox});

@@ -154,7 +154,7 @@ namespace com.renvonix.drawing.app
             this.setLayout(0);            
             contextObserver = new ContextObserver(this);
 
-            ((Alerter)browser.getContext()).addObserver(contextObserver);
+            browser.getContext().addObserver(contextObserver);
             browser.setViewCreationPageActive(true);
            
         }
@@ -164,14 +164,14 @@ namespace com.renvonix.drawing.app
 			browser.setViewCreationPageActive(false);
 			if (contextObserver != null)
 			{
-                ((Alerter)browser.getContext()).deleteObserver(contextObserver);
+                browser.getContext().deleteObserver(contextObserver);
 			}
 			// The page stops the background design loader and closes its own design context before
 			// the base class disposes the controls.
 			browser.getContext().getSession().stopLoadingThread();
 			if (designContext != null)
 			{
-                ((EngineeringContext)designContext).close();
+                designContext.close();
 				if (this.designSceneViewer != null)
 				{
                     this.designSceneViewer.terminate();
@@ -256,7 +256,7 @@ namespace com.renvonix.drawing.app
 				this.browser.getActiveSheetViewer().getCanvas().render();
 
                 if (designContext != null)
-                    ((IDesignSessionReplicated)designContext.getRootSession()).setActiveConfigurationForDesign(activeConfiguration, true, true);
+                    designContext.getRootSession().setActiveConfigurationForDesign(activeConfiguration, true, true);
 
                 if (orientationPage != null)
                     showOrientationDialog(false);
@@ -449,7 +449,7 @@ namespace com.renvonix.drawing.app
 			bool toAdd = removeOlderModelVersion(designVersion);
 			if (toAdd == true)
 			{
-                ComboBoxHelper item = new ComboBoxHelper(((RepositoryReference)designVersion).toDisplayString(), designVersion);
+                ComboBoxHelper item = new ComboBoxHelper(designVersion.toDisplayString(), designVersion);
 				modelCombo.addItem(item);
 				if (selectFlag == true)
 					modelCombo.setSelectedItem(item);
@@ -507,7 +507,7 @@ namespace com.renvonix.drawing.app
                         currentSession = (IDesignSession)drawingSession.getSubSessionForVersion(currentVersion);
                         // Parts get their full workspace loaded; assemblies are left as preloaded.
                         if (currentSession.getWorkspace().getOwnedDesign() is IDesignPart)
-                            ((IDesignSessionReplicated)currentSession).loadFullWorkspace();
+                            currentSession.loadFullWorkspace();
 						
                         if (currentSession != null)
 						    openedSession.add(currentVersion, currentSession);
@@ -517,7 +517,7 @@ namespace com.renvonix.drawing.app
                         if (previousCurrentVersion != null)
 						{
                             currentVersion = previousCurrentVersion;
-                            ((IEngineeringSessionReplicated)drawingSession).setObsoleteVersionSet(oldObsolutePartSetList);
+                            drawingSession.setObsoleteVersionSet(oldObsolutePartSetList);
 						}
 						return null;
 					}
@@ -622,7 +622,7 @@ namespace com.renvonix.drawing.app
                 // Threaded loading is enabled just around this call and the loader is unlocked
                 // afterwards.
                 session.loadDesignsInNewThread(true);
-                ((IDrawingSessionReplicated)session).loadDesignForDrawings(currentVersion, configID);
+                session.loadDesignForDrawings(currentVersion, configID);
                 session.loadDesignsInNewThread(false);
                 session.unlockDesignLoader();
 
@@ -638,7 +638,7 @@ namespace com.renvonix.drawing.app
 		{
             ComboBoxHelper cH = (ComboBoxHelper)explodedViewsCombo.getSelectedItem();
 			var av = (IAssemblyExplodedView) cH.getValue();
-            ((IDesignSessionReplicated)designContext.getCurrentSession()).editAssemblyExplodedView(av, false);
+            designContext.getCurrentSession().editAssemblyExplodedView(av, false);
 			
 			explodedViewAuxDataCheckBox.setEnabled(av == null ? false : true);
 			// Part trails are ticked for an exploded view when select-all is on or the view shows
@@ -829,7 +829,7 @@ namespace com.renvonix.drawing.app
 			// default or select-all asks for it.
 			bendCentersCheckBox.setChecked(Flag == true && (detailingOptions.autoCreateBendCenters == true || selectAll.getChecked()) == true?true:false);
             
-            designSceneViewer.updateContextViewer((object)null);
+            designSceneViewer.updateContextViewer(null);
             this.setCursor(currentCursor);
 		}
 		
@@ -991,7 +991,7 @@ namespace com.renvonix.drawing.app
             if (sceneViewerUpdated == false && hasModelToDisplay() == true && designSceneViewer.getActiveCanvas().getHandleCreated())
             {
                 designSceneViewer.getActiveCanvas().setSceneTransform(customOrientationMediator.getSelectedTransform());
-                designSceneViewer.updateContextViewer((object)null);
+                designSceneViewer.updateContextViewer(null);
             
                 designSceneViewer.zoomToFit();
             }
@@ -1090,7 +1090,7 @@ namespace com.renvonix.drawing.app
 				{
 					comboBoxHelper = (ComboBoxHelper) configurationsCombo.getItem(i);
                     configurationName = comboBoxHelper.getName();
-					if (activeConfig != null && configurationName.Equals(((INameProducer)activeConfig).getName()))
+					if (activeConfig != null && configurationName.Equals(activeConfig.getName()))
                         configurationsCombo.setSelectedIndex(i);
 				}
 			}
@@ -1119,7 +1119,7 @@ namespace com.renvonix.drawing.app
 						while (iterator.atEnd() == false)
 						{
 							var view = (IAssemblyExplodedView) iterator.nextElement();
-                            ComboBoxHelper item = new ComboBoxHelper(((INameProducer)view).getName(), view);
+                            ComboBoxHelper item = new ComboBoxHelper(view.getName(), view);
                             explodedViewsCombo.addItem(item);
 						}
 
@@ -1149,7 +1149,7 @@ namespace com.renvonix.drawing.app
                 ExtentXYZ extents = null;
 
                 IDesign design = designContext.getRootDesign().getDesign();
-                int defaultUnits = ((IDesignComponent)design).getOwner().getDefaultUnits();
+                int defaultUnits = design.getOwner().getDefaultUnits();
 				if (solidBody != null)
 				{
 					extents = solidBody.getExtents();

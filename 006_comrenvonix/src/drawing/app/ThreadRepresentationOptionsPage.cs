@@ -150,7 +150,7 @@ namespace com.renvonix.drawing.app {
       /// Asks the mediator whether any value differs from its stored data.
       /// </summary>
       public virtual bool hasChanged() {
-         return ((EngineeringPropertiesMediator) mediator).hasDataChanged();
+         return mediator.hasDataChanged();
       }
 
       /// <summary>
@@ -736,7 +736,7 @@ namespace com.renvonix.drawing.app {
          base.onCreateControl();
          // Reselects the layers once the control exists, since selections made before creation may
          // not carry over.
-         helper.updatePageHelper((object) null);
+         helper.updatePageHelper(null);
       }
 
       [JavaFlags(4)]

@@ -42,7 +42,7 @@ namespace com.renvonix.drawing.app {
         [com.ms.vjsharp.cor.JavaFlags(1028)]
         public abstract bool isFirstMove();
 
-        public ViewInsertionPlugin() : this ((com.renvonix.utils.IBusyBodyContextObject) null) {
+        public ViewInsertionPlugin() : this (null) {
         }
 
         public ViewInsertionPlugin(com.renvonix.utils.IBusyBodyContextObject busyBodyContext) {
@@ -75,12 +75,12 @@ namespace com.renvonix.drawing.app {
         public virtual void onEscape(bool activateDefault) {
             base.onEscape();
             if (this.transactionOpened) {
-                ((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).cancelChangeTransaction();
+                this.getSession().cancelChangeTransaction();
                 this.transactionOpened = false;
             }
             if (this.getCurrentInterestArea() == com.renvonix.drawing.app.ViewInsertionPlugin.PICK_FINAL_VIEW_LOCATION) {
                 if (!this.isFirstMove()) {
-                    ((com.renvonix.engineering.IEngineeringSessionReplicated) this.getDrawingContext().getSession()).cancelChangeTransaction();
+                    this.getDrawingContext().getSession().cancelChangeTransaction();
                 }
             }
             this.shutdownPlugin(activateDefault);
@@ -100,13 +100,13 @@ namespace com.renvonix.drawing.app {
             // In the first pick, a click counts only on an object the subclass accepts. Other
             // clicks are ignored and the mode does not change.
             if (this.getCurrentInterestArea() == com.renvonix.drawing.app.ViewInsertionPlugin.PICK_VIEW_DEFINITON_FIGURE) {
-                object rollover = ((com.renvonix.engineering.client.EngineeringContext) this.getContext()).getRollover();
+                object rollover = this.getContext().getRollover();
                 if (this.isClickingOnRightObject(rollover)) {
                     // The flag is set before the transaction opens, so that a failure during setup
                     // still leaves escape able to cancel it.
                     if (!this.transactionOpened) {
                         this.transactionOpened = true;
-                        ((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).openChangeTransaction();
+                        this.getSession().openChangeTransaction();
                     }
                     this.setRolloverObject(rollover);
                     this.setupContext(currentX, currentY);
@@ -123,15 +123,15 @@ namespace com.renvonix.drawing.app {
             this.cleanupViewPlacementFrame();
             com.renvonix.drawing.ISheetInhabitant iSheetInhabitant = 
                (com.renvonix.drawing.ISheetInhabitant) this.getViews().front();
-            com.renvonix.drawing.IDrawingSessionReplicated iDrawingSessionReplicated = 
-               (com.renvonix.drawing.IDrawingSessionReplicated) this.getDrawingContext().getSession();
+            com.renvonix.drawing.IDrawingSessionReplicated iDrawingSessionReplicated =
+                this.getDrawingContext().getSession();
             com.renvonix.drawing.ISheetInhabitant iSheetInhabitant2 = iSheetInhabitant;
             iDrawingSessionReplicated.offsetSheetInhabitant(iSheetInhabitant2, 
                iSheetInhabitant.getMovementVector(this.getViewAdjustedMovementVector()).asPoint());
-            ((com.renvonix.engineering.IEngineeringSessionReplicated) this.getDrawingContext().getSession()).stopChangingSession();
+            this.getDrawingContext().getSession().stopChangingSession();
             this.closeChangeTransaction();
             if (this.transactionOpened) {
-                ((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).closeChangeTransaction();
+                this.getSession().closeChangeTransaction();
                 this.transactionOpened = false;
             }
         }
@@ -192,8 +192,8 @@ namespace com.renvonix.drawing.app {
             com.renvonix.geometry.VectorUV vectorUV = new com.renvonix.geometry.VectorUV(
                this.viewPlacementLastPoint.u - this.viewPlacementStartPoint.u,
                this.viewPlacementLastPoint.v - this.viewPlacementStartPoint.v);
-            com.renvonix.geometry.VectorUV vectorUV2 = 
-               ((com.fenvovio.jgl.Container) this.getViews()).isEmpty()  ?
+            com.renvonix.geometry.VectorUV vectorUV2 =
+               this.getViews().isEmpty()  ?
                  vectorUV :
                  ((ISheetInhabitant) this.getViews().front()).getMovementVector(vectorUV); 
             return vectorUV2;
@@ -261,7 +261,7 @@ namespace com.renvonix.drawing.app {
                 }
                 this.setViewPlacementStartPoint(
                    this.getListener().getPoint(currentX, currentY));
-                ((com.renvonix.engineering.IEngineeringSessionReplicated)this.getDrawingContext().getSession()).startChangingSession();
+                this.getDrawingContext().getSession().startChangingSession();
                 com.renvonix.utils.BusyBodyManager.consume(this.busyBodyContext);
                 com.renvonix.utils.BusyBodyManager.setProgressText(
                    this.busyBodyContext,
@@ -333,7 +333,7 @@ namespace com.renvonix.drawing.app {
             // The drawing session is stopped only if a change transaction is still open, because
             // commitDrawingViewPosition may already have stopped it.
             if (this.getChangeTransactionStatus()) {
-                ((com.renvonix.engineering.IEngineeringSessionReplicated) this.getDrawingContext().getSession()).stopChangingSession();
+                this.getDrawingContext().getSession().stopChangingSession();
             }
             if (activateDefault) {
                 this.getListener().activateDefault();

@@ -52,7 +52,7 @@ namespace com.renvonix.drawing.app {
             // The profile values are written before the base commit and the change notice, so that
             // listeners see the new values.
             base.commitPendingChanges();
-            ((com.renvonix.utils.Notable) this).noteChanges();
+            this.noteChanges();
         }
 
         private void initializeMediatorVariables() {

@@ -32,7 +32,7 @@ namespace com.renvonix.drawing.app {
         }
 
         public ViewOrientationPlugin() : this(
-           (com.renvonix.utils.IBusyBodyContextObject)null) {
+           null) {
         }
 
         public override bool isInPickStartMode() {
@@ -154,8 +154,8 @@ namespace com.renvonix.drawing.app {
                (com.renvonix.drawing.IDrawingView)this.getViews().front();
             com.renvonix.geometry.PointUV pointUV =
                iDrawingView.getEdgeExtents().getCenter();
-            com.renvonix.drawing.IDrawingSessionReplicated iDrawingSessionReplicated = 
-               (com.renvonix.drawing.IDrawingSessionReplicated)this.getDrawingContext().getSession();
+            com.renvonix.drawing.IDrawingSessionReplicated iDrawingSessionReplicated =
+               this.getDrawingContext().getSession();
             com.renvonix.drawing.IDrawingSessionReplicated iDrawingSessionReplicated2 =
                iDrawingSessionReplicated;
             iDrawingSessionReplicated2.setSheetInhabitantPlane(iDrawingView, planeXYZ);

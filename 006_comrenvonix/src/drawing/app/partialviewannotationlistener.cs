@@ -52,7 +52,7 @@ namespace com.renvonix.drawing.app
 		public override bool isPluginAvailable(java.lang.Class pluginClass)
 		{
 			bool bretVal = false;
-			if ((((Class)pluginClass) != Class.FromType(typeof(com.renvonix.engineering.app.DefaultPlugin))) && ((((Class)pluginClass).getSuperclass() != Class.FromType(typeof(com.renvonix.engineering.app.Constraints2DPlugin)))) && ((((Class)pluginClass) != Class.FromType(typeof(QuickDimensionPlugin)))) && ((((Class)pluginClass) != Class.FromType(typeof(OrdinateDimensionPlugin)))))
+			if ((pluginClass != Class.FromType(typeof(com.renvonix.engineering.app.DefaultPlugin))) && ((pluginClass.getSuperclass() != Class.FromType(typeof(com.renvonix.engineering.app.Constraints2DPlugin)))) && ((pluginClass != Class.FromType(typeof(QuickDimensionPlugin)))) && ((pluginClass != Class.FromType(typeof(OrdinateDimensionPlugin)))))
 			{
 				bretVal = false;
 			}
@@ -66,7 +66,7 @@ namespace com.renvonix.drawing.app
 		public virtual void switchToViewOrSheet(IDraftingComponent viewOrSheet)
 		{
 			IDraftingSession session = ((com.renvonix.drawing.client.DraftingContext)getContext()).getDraftingSession();
-			setSession((IBlockDefinitionSession)session, false, false);
+			setSession(session, false, false);
 		}
 
 		[JavaFlags(4)]
@@ -89,11 +89,11 @@ namespace com.renvonix.drawing.app
 			base.onDeactivate();
 			// The observer is detached before cancel so that the cancel notification does not call
 			// back into this listener while it is shutting down.
-			mediator.deleteObserver((Observer)mediatorObserver);
+			mediator.deleteObserver(mediatorObserver);
 			mediator.cancel();
 			// Removes every display primitive from the session, so nothing drawn during the
 			// annotation stays on the view.
-			getSession().removePrimitives((com.fenvovio.jgl.Container)getSession().getDefinition().getDisplayPrimitives(), true, true);
+			getSession().removePrimitives(getSession().getDefinition().getDisplayPrimitives(), true, true);
 			updateAll();
 		}
 
@@ -101,7 +101,7 @@ namespace com.renvonix.drawing.app
 		public override void stopDragging(int currentX, int currentY)
 		{
 			PartialViewAnnotationListener this1 = this;
-			((IDrawingSession)((EngineeringMediator)mediator).getEngineeringSession()).modifyViewDefiningFigure();
+			((IDrawingSession)mediator.getEngineeringSession()).modifyViewDefiningFigure();
 			mediator.setFigure(this1.getAllFiguresInSession());
 			base.stopDragging(currentX, currentY);
 		}
@@ -146,8 +146,8 @@ namespace com.renvonix.drawing.app
 				initialize = false;
 				CompositeFigureUV figure = (CompositeFigureUV)mediator.getFigure();
 				IReferencePointUV tempVar = getSession().newReferencePoint(figure.getCentroid());
-				EntityHeaderProperties tempVar2 = new EntityHeaderProperties(((EngineeringContext)this.getContext()).getCurrentEntityLayerId(), null);
-				getSession().newPrimitive((FigureUV)figure, true, false, true, tempVar2);
+				EntityHeaderProperties tempVar2 = new EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), null);
+				getSession().newPrimitive(figure, true, false, true, tempVar2);
 				mediator.setFigure(figure);
 			}
 			updateAll(true, null, false, false);

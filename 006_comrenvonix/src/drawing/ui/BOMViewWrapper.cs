@@ -19,7 +19,7 @@ namespace com.renvonix.drawing.ui
         private Image clonedImage;
 
         public BOMViewWrapper(GeometryCanvas canvas, IBOMView view)
-            : base(canvas, view, (FrameAdapter)null)
+            : base(canvas, view, null)
         {
             this.view = view;
 

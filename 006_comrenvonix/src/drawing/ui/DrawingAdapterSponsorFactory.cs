@@ -692,7 +692,7 @@ namespace com.renvonix.drawing.ui
 				IBlockPrimitive primitive = (IBlockPrimitive) source;
 				// The primitive must also implement IBlockComponent. Its figure, not the
 				// primitive, decides both the label and the number.
-				FigureUV figure = ((IBlockComponent) primitive).getFigure();
+				FigureUV figure = primitive.getFigure();
 				DrawingSceneBuilder sceneBuilder = selector.getViewer().getDrawingSceneBuilder();
 				bool isGuide = sceneBuilder.isGuidePrimitive(primitive);
 				// A guide primitive takes its label and its number from the guide factory and
@@ -723,7 +723,7 @@ namespace com.renvonix.drawing.ui
 			public override object newInstance(object source)
 			{
 				IDecoratorPrimitive decorator = (IDecoratorPrimitive) source;
-				FigureUV figure = ((IBlockComponent) decorator).getFigure();
+				FigureUV figure = decorator.getFigure();
 				// Decorators always use the ordinary label factory, never the guide one, and are
 				// numbered by their own keeper.
 				System.String label = (System.String) labelFactory.newPossibleInstance(figure);
@@ -850,7 +850,7 @@ namespace com.renvonix.drawing.ui
 			/// <param name="selector">The DrawingAdapterSelector keeping track of all the Adapters within this drawing viewer.</param>
 			/// <param name="inhabitant">The ISheetInhabitant being adapted.</param>
 			/// <param name="iconIndex">The index of the icon that will be used to display this ISheetInhabitant within a TreeControl.</param>
-            public ViewTreeAdapter(DrawingAdapterSelector selector, ISheetInhabitant inhabitant, int iconIndex):base(selector, inhabitant, (System.String)null, iconIndex, iconIndex, false, false)
+            public ViewTreeAdapter(DrawingAdapterSelector selector, ISheetInhabitant inhabitant, int iconIndex):base(selector, inhabitant, null, iconIndex, iconIndex, false, false)
 			{
                this.showViewDesign = true;
 				this.inhabitant = inhabitant;
@@ -873,7 +873,7 @@ namespace com.renvonix.drawing.ui
 			{
 				// Every inhabitant must implement INameProducer, or this cast throws. A null or
 				// empty name falls back to a localized label.
-				System.String localString = ((INameProducer) inhabitant).getName();
+				System.String localString = inhabitant.getName();
 				if (localString == null || localString.Length == 0)
 				{
 					localString = LString.getLocalizedString("DLG_DrawingAdapterSponsorFactory_852_0", localString); //$NON-NLS-1$
@@ -1163,7 +1163,7 @@ namespace com.renvonix.drawing.ui
             /// <param name="design">Design being adapted.</param>
             /// <param name="iconIndex">Index of Icon used to decorate this TreeAdapter.</param>
             public DesignTreeAdapter(DrawingAdapterSelector selector, ViewDesignInstance design, int iconIndex)
-                : base(selector, (object)design, (System.String)null, iconIndex, iconIndex, false, false)
+                : base(selector, design, null, iconIndex, iconIndex, false, false)
             {
                 this.design = design;
                 // The active configuration is captured once here. getText keeps using it even if
@@ -1310,7 +1310,7 @@ namespace com.renvonix.drawing.ui
             /// <param name="drawing">Drawing being adapted.</param>
             /// <param name="iconIndex">Index of the icon to be used to decorate this TreeAdapter.</param>
             public DrawingTreeAdapter(DrawingAdapterSelector selector, IDrawing drawing, int iconIndex)
-                : base(selector, (object)drawing, (System.String)null, iconIndex, iconIndex, false)
+                : base(selector, drawing, null, iconIndex, iconIndex, false)
             {
                 this.drawing = drawing;
                 // Records at construction whether the drawing had an owner; isSubAdapter reports
@@ -1421,7 +1421,7 @@ namespace com.renvonix.drawing.ui
             /// Constructor. 
             /// </summary>
             private InclusionTreeAdapter(DrawingAdapterSelector selector, ViewInclusionInstance inclusion, DesignTreeAdapter designAdapter, int iconIndex)
-                : base(selector, (object)inclusion, (System.String)null, iconIndex, iconIndex, false, false)
+                : base(selector, inclusion, null, iconIndex, iconIndex, false, false)
             {
                 this.inclusion = inclusion;
                 this.designAdapter = designAdapter;
@@ -1611,7 +1611,7 @@ namespace com.renvonix.drawing.ui
             /// <param name="drawingSheet">The drawingSheet being adapted.</param>
             /// <param name="iconIndex">Index of the icon to be used to decorate this designAdapter in the tree.</param>
             public SheetTreeAdapter(DrawingAdapterSelector selector, IDrawingSheet drawingSheet, int iconIndex)
-                : base(selector, (object)drawingSheet, (System.String)null, iconIndex, iconIndex, false)
+                : base(selector, drawingSheet, null, iconIndex, iconIndex, false)
             {
                 this.drawingSheet = drawingSheet;
                 viewsAdapter = DrawingAdapterSponsorFactory.adaptCategory(selector, LString.getLocalizedString("DLG_DrawingAdapterSponsorFactory_853"), LInteger.getLocalizedInteger("DRAWING_VIEW_ICON"), true, new ViewsCategory(drawingSheet)); //$NON-NLS-1$ //$NON-NLS-2$
@@ -1660,7 +1660,7 @@ namespace com.renvonix.drawing.ui
             private IBOMView bomView;
             private System.String name;
             public BOMTableTreeAdapter(DrawingAdapterSelector selector, IBOMTable table, IDesign design, IBOMView bomView, int iconIndex)
-                : base(selector, (object)table, (System.String)null, iconIndex, iconIndex, false, false)
+                : base(selector, table, null, iconIndex, iconIndex, false, false)
             {
                 this.name = "";
                 this.table = table;
@@ -1672,7 +1672,7 @@ namespace com.renvonix.drawing.ui
                 System.String result = table.getOwner().getName();
                 // A configuration suffix is added only when a design is known and has the table's
                 // configuration.
-                IDesignConfiguration designConfig = this.design == null ? null : ((IDesignConfiguration)(this.design.getConfigurationById(new Integer(table.getConfigurationID()))));
+                IDesignConfiguration designConfig = this.design == null ? null : this.design.getConfigurationById(new Integer(table.getConfigurationID()));
                 if (designConfig != null)
                 {
                     System.String viewConfig = designConfig.getName();

@@ -34,14 +34,14 @@ namespace com.renvonix.drawing.ui
 			// refreshed for it.
 			if (argument is IDrawingEvent)
 			{
-				com.fenvovio.jgl.ForwardIterator notes = ((com.fenvovio.jgl.Container)((IDrawingEvent)argument).getObservations().getAllNotes()).start();
+				com.fenvovio.jgl.ForwardIterator notes = ((IDrawingEvent)argument).getObservations().getAllNotes().start();
 				while (notes.hasMoreElements())
 				{
 					ObservationNote observationNote = (ObservationNote)notes.nextElement();
 					bool treeAffected = false;
 					// Transform and visibility notes never change the tree's structure, so they
 					// are skipped before the type switch runs.
-					if (!(IDrawingSession.TRANSFORM.Equals((object)observationNote.adjective) == true || IDrawingSession.VISIBILITY.Equals((object)observationNote.adjective) == true))
+					if (!(IDrawingSession.TRANSFORM.Equals(observationNote.adjective) == true || IDrawingSession.VISIBILITY.Equals(observationNote.adjective) == true))
 					{
 						treeAffected = true;
 					}

@@ -97,7 +97,7 @@ namespace com.renvonix.drawing.ui
 						// The view edge is replaced by a time-stamped mesh of its model edge. The
 						// edge is cast to a mesh producer, so every edge reaching this point must
 						// implement one.
-						substitute = com.renvonix.design.ui.TimeStampedTopology.newInstance(edge, (com.renvonix.utils.IMeshProducer)edge, true, true);
+						substitute = com.renvonix.design.ui.TimeStampedTopology.newInstance(edge, edge, true, true);
 
 						return new com.fenvovio.jgl.Array(1, new com.fenvovio.jgl.Pair(substitute, _this.getSubstituteTransform(original)));
 					}
@@ -179,7 +179,7 @@ namespace com.renvonix.drawing.ui
 														bool useBoxes = subParts.size() > ASSEMBLY_USE_BOXES_SIZE_THRESHOLD;
 														for (ForwardIterator iter = subParts.start(); !iter.atEnd(); )
 														{
-															com.renvonix.drawing.client.ViewPartInstance subPartInstance = (com.renvonix.drawing.client.ViewPartInstance)((java.util.Enumeration)iter).nextElement();
+															com.renvonix.drawing.client.ViewPartInstance subPartInstance = (com.renvonix.drawing.client.ViewPartInstance)iter.nextElement();
 															com.renvonix.design.IDesignMember partMember = subPartInstance.getMember();
 															// Sub-parts with no design member cannot be looked
 															// up by guid and are skipped.
@@ -256,7 +256,7 @@ namespace com.renvonix.drawing.ui
 
 															for (ForwardIterator iter = candidateVisuals.start(); !iter.atEnd(); )
 															{
-																object primitive = ((java.util.Enumeration)iter).nextElement();
+																object primitive = iter.nextElement();
 																ComponentFrameAdapter wrapper = ((com.renvonix.engineering.ui.ComponentFrameAdapter)(object)_this.getCanvas().findVisualForObject(primitive));
 																if (wrapper != null)
 																{
@@ -512,18 +512,18 @@ namespace com.renvonix.drawing.ui
 				if (original is IDrawingSheet)
 				{
 					com.renvonix.drawing.IDrawingSheet sheet = ((com.renvonix.drawing.IDrawingSheet)original);
-					return ((object)activeSheet).Equals(sheet);
+					return activeSheet.Equals(sheet);
 				}
 				else if (original is ISheetInhabitant)
 				{
 					com.renvonix.drawing.ISheetInhabitant inhabitant = ((com.renvonix.drawing.ISheetInhabitant)original);
-					return ((object)inhabitant.getSheet()).Equals(activeSheet);
+					return inhabitant.getSheet().Equals(activeSheet);
 				}
 				else if (original is IAbstractAnnotationHolder)
 				{
-					IAbstractAnnotationHolder holder = ((com.renvonix.engineering.IAbstractAnnotationHolder)(object)original);
+					IAbstractAnnotationHolder holder = ((com.renvonix.engineering.IAbstractAnnotationHolder)original);
 					// An annotation holder is judged by the sheet of its owner.
-					return ((object)holder.getOwner().getSheet()).Equals(activeSheet);
+					return holder.getOwner().getSheet().Equals(activeSheet);
 				}
 			}
 			return true;
@@ -564,7 +564,7 @@ namespace com.renvonix.drawing.ui
 			if (listener is com.renvonix.engineering.app.BlockListener)
 			{
 				Sequence substitutes = new com.fenvovio.jgl.Array();
-				com.renvonix.engineering.app.ConstraintSymbolFrameBuilder cymbolFrameBuilder = ((com.renvonix.engineering.app.BlockListener)(object)listener).getConstraintSymbolFrameBuilder();
+				com.renvonix.engineering.app.ConstraintSymbolFrameBuilder cymbolFrameBuilder = ((com.renvonix.engineering.app.BlockListener)listener).getConstraintSymbolFrameBuilder();
 
 				Sequence frames = cymbolFrameBuilder.getPrimarySubstitutes(symbol);
 				for (java.util.Enumeration iter = frames.elements(); iter.hasMoreElements(); )

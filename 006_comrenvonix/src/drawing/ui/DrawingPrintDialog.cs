@@ -136,7 +136,7 @@ namespace com.renvonix.drawing.ui {
 			this.drawingContext = drawingContext;
 			// get the active sheet
 			IDrawingSheet activeSheet = drawingContext.getActiveDrawingSheet();
-			ExtentUV extents = ((IDraftingComponent) activeSheet).getExtents(false);
+			ExtentUV extents = activeSheet.getExtents(false);
 			int result = 0;
 			result = showPrintDialog(parent, extents);
 			// Options are stored only when the dialog returns 1; any other result leaves the

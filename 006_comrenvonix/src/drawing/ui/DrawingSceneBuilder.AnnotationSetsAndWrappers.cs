@@ -51,7 +51,7 @@ namespace com.renvonix.drawing.ui
 		        else
 		        {
 		            // ALI-6903 
-		            this.overallExtents = ((IDraftingComponent)activeSheet).getExtents();
+		            this.overallExtents = activeSheet.getExtents();
 		            CORCollections.ForwardIterator i = activeSheet.getInhabitants().start();
 		            while (!i.atEnd())
 		            {
@@ -815,7 +815,7 @@ namespace com.renvonix.drawing.ui
 		            drx.updateAnnotationSet(this.getAnnotationHolders(), annotationSetFrame, true);
 
 		            // ALI-10764 check to see if need to recreate redlines
-		            this.updateRedlineSet(((IDraftingComponent)sheet).getRedlineHolders(), true);
+		            this.updateRedlineSet(sheet.getRedlineHolders(), true);
 
 		            updateSheet();
 
@@ -846,7 +846,7 @@ namespace com.renvonix.drawing.ui
 		            drx.updateAnnotationSet(this.getAnnotationHolders(), annotationSetFrame, true);
 
 		            // ALI-10765 check to see if any redlines active...
-		            this.updateRedlineSet(((IDraftingComponent)sheet).getRedlineHolders(), true);
+		            this.updateRedlineSet(sheet.getRedlineHolders(), true);
 
 		            // ALI-3835 need to do this every time
 		            updateSheet();

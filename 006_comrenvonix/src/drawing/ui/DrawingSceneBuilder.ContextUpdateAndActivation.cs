@@ -284,7 +284,7 @@ namespace com.renvonix.drawing.ui
 		                  }
 		                  
 		                  IDrawingView rv = (IDrawingView) updatedElement;
-		                  IDrawingSheet sheet = ((ISheetInhabitant) rv).getSheet();
+		                  IDrawingSheet sheet = rv.getSheet();
 		                  recreateDimensionBitmaps = recreateDimensionBitmaps || addOperation;
 		                  updateSketchDimensions |= addOperation;
 		                  recreateAllRelevantViews = recreateAllRelevantViews || addOperation;
@@ -311,7 +311,7 @@ namespace com.renvonix.drawing.ui
 		                     // need to update other versions of annotations that may reference
 		                     // the active view
 		                     
-		                     java.util.Enumeration en = ((IDraftingComponent) rv).getAnnotationHolders().elements();
+		                     java.util.Enumeration en = rv.getAnnotationHolders().elements();
 		                     while (en.hasMoreElements())
 		                     {
 		                        sheetsUpdateHelper.addAnnotation((com.renvonix.engineering.IAnnotationHolder) en.nextElement(), sheet);
@@ -322,7 +322,7 @@ namespace com.renvonix.drawing.ui
 		                     {
 		                        // The figure-producer annotation is placed on the sheet of the
 		                        // reference view, which can differ from this view's sheet.
-		                        sheetsUpdateHelper.addAnnotation(figureProducerHolder, ((ISheetInhabitant) rv).getReferenceInhabitant().getSheet());
+		                        sheetsUpdateHelper.addAnnotation(figureProducerHolder, rv.getReferenceInhabitant().getSheet());
 		                     }
 		                  }
 		                  
@@ -334,7 +334,7 @@ namespace com.renvonix.drawing.ui
 		                     if (IDrawingSession.CREATEMODIFYBROKENVIEW.Equals(adjective))
 		                     {
 		                        {
-		                           java.util.Enumeration en = ((ISheetInhabitant) rv).getAllRecursiveDependentViews().elements();
+		                           java.util.Enumeration en = rv.getAllRecursiveDependentViews().elements();
 		                           while (en.hasMoreElements())
 		                           {
 		                              IDrawingView curView = (IDrawingView) en.nextElement();
@@ -347,7 +347,7 @@ namespace com.renvonix.drawing.ui
 		                     }
 		                     else
 		                     {
-		                        dependentViews = ((ISheetInhabitant) rv).getAllRecursiveDependentViews();
+		                        dependentViews = rv.getAllRecursiveDependentViews();
 		                     }
 		                     
 		                     {
@@ -355,12 +355,12 @@ namespace com.renvonix.drawing.ui
 		                        while (en.hasMoreElements())
 		                        {
 		                           IDrawingView rrv = (IDrawingView) en.nextElement();
-		                           IDrawingSheet rsheet = ((ISheetInhabitant) rrv).getSheet();
+		                           IDrawingSheet rsheet = rrv.getSheet();
 		                           
 		                           sheetsUpdateHelper.addInhabitant(rrv, rsheet);
 		                           
 		                           {
-		                              java.util.Enumeration annotationHolders = ((IDraftingComponent) rrv).getAnnotationHolders().elements();
+		                              java.util.Enumeration annotationHolders = rrv.getAnnotationHolders().elements();
 		                              while (annotationHolders.hasMoreElements())
 		                              {
 		                                 sheetsUpdateHelper.addAnnotation((com.renvonix.engineering.IAnnotationHolder) annotationHolders.nextElement(), rsheet);
@@ -526,8 +526,8 @@ namespace com.renvonix.drawing.ui
 		               if (updatedElement is IDrawingView)
 		               {
 		                  IDrawingView rv = (IDrawingView) updatedElement;
-		                  IDrawingSheet sheet = ((work_id is IDrawingSheet)?(IDrawingSheet) work_id:((ISheetInhabitant) rv).getSheet());
-		                  java.util.Enumeration viewAnnotationHolders = ((IDraftingComponent) rv).getAnnotationHolders().elements();
+		                  IDrawingSheet sheet = ((work_id is IDrawingSheet)?(IDrawingSheet) work_id: rv.getSheet());
+		                  java.util.Enumeration viewAnnotationHolders = rv.getAnnotationHolders().elements();
 		                  while (viewAnnotationHolders.hasMoreElements())
 		                  {
 		                     com.renvonix.engineering.IAnnotationHolder ah = (com.renvonix.engineering.IAnnotationHolder) viewAnnotationHolders.nextElement();
@@ -613,7 +613,7 @@ namespace com.renvonix.drawing.ui
 		   }
 		   catch (System.Exception ex)
 		   {
-		      java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception) ex);
+		      java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 		      com.renvonix.utils.ApplicationContext.debug("\n** Caught Exception in DrawingSceneBuilder.updateDrawingContext () **\n");
 		      com.renvonix.utils.ApplicationContext.logException(t);
 		   }

@@ -24,7 +24,7 @@ namespace com.renvonix.drawing.ui
 			/// picking, so a hit resolves to the individual topology. The extent frame is created
 			/// on the canvas rather than as a child of this frame.
 			/// </summary>
-			public ConfiguredPartInstanceWrapper(DrawingSceneBuilder sceneBuilder, ConfiguredPartInstanceIdentifier configuredPartIdentifier) : base(sceneBuilder.getCanvas(), (object) configuredPartIdentifier, (com.renvonix.ui.directX.FrameAdapter) null)
+			public ConfiguredPartInstanceWrapper(DrawingSceneBuilder sceneBuilder, ConfiguredPartInstanceIdentifier configuredPartIdentifier) : base(sceneBuilder.getCanvas(), configuredPartIdentifier, null)
 			{
 				this.sceneBuilder = sceneBuilder;
 				this.configuredPartIdentifier = configuredPartIdentifier;
@@ -143,7 +143,7 @@ namespace com.renvonix.drawing.ui
 						sceneBuilder.topologyBuilder.addSolidBodyReference(partsPreviousBody, configuredPartIdentifier.isSheetMetalPart());
 					}
 					// The time stamp is -1 when there is no body.
-					partsPreviousTimeStamp = partsPreviousBody == null ? -1 : ((com.renvonix.topology.ITopologyObject) partsPreviousBody).getTimeStamp();
+					partsPreviousTimeStamp = partsPreviousBody == null ? -1 : partsPreviousBody.getTimeStamp();
 				}
 				if (solidBody != null)
 				{
@@ -154,7 +154,7 @@ namespace com.renvonix.drawing.ui
 					extentSetFrame.releaseAllMeshes();
 					if (extents != null && !extents.isEmpty())
 					{
-						extentSetFrame.newWireMesh((com.renvonix.utils.IMeshProducer) new com.renvonix.geometry.ExtentCubeXYZ(extents));
+						extentSetFrame.newWireMesh(new com.renvonix.geometry.ExtentCubeXYZ(extents));
 					}
 					// updatedSolidBodies makes a body shared by several instances get updated and
 					// consolidated only once. Later wrappers reuse the meshes and only attach to
@@ -204,7 +204,7 @@ namespace com.renvonix.drawing.ui
 			/// <summary>
 			/// Z-buffer override is on so the patterned lines are not hidden by geometry.
 			/// </summary>
-			public PrintPatternFrame(DrawingSceneBuilder sceneBuilder, com.renvonix.ui.directX.GeometryCanvas canvas, com.renvonix.geometry.ILinePattern pattern) : base(canvas, (object) null, (com.renvonix.ui.directX.FrameAdapter) null)
+			public PrintPatternFrame(DrawingSceneBuilder sceneBuilder, com.renvonix.ui.directX.GeometryCanvas canvas, com.renvonix.geometry.ILinePattern pattern) : base(canvas, null, null)
 			{
 				this.sceneBuilder = sceneBuilder;
 				this.pattern = pattern;
@@ -231,7 +231,7 @@ namespace com.renvonix.drawing.ui
 			private DrawingSceneBuilder sceneBuilder;
 			private IDraftingComponent owner;
 
-			public ProjectedVertexFrameAdapter(DrawingSceneBuilder sceneBuilder, IProjectedVertex source) : base(sceneBuilder.canvas, (object) source, (com.renvonix.ui.directX.FrameAdapter) null)
+			public ProjectedVertexFrameAdapter(DrawingSceneBuilder sceneBuilder, IProjectedVertex source) : base(sceneBuilder.canvas, source, null)
 			{
 				this.sceneBuilder = sceneBuilder;
 			}
@@ -252,7 +252,7 @@ namespace com.renvonix.drawing.ui
 			private DrawingSceneBuilder sceneBuilder;
 			private IDraftingComponent owner;
 
-			public ReferencePointFrameAdapter(DrawingSceneBuilder sceneBuilder, com.renvonix.constraint.IReferencePointUV source) : base(sceneBuilder.canvas, (object) source, (com.renvonix.ui.directX.FrameAdapter) null)
+			public ReferencePointFrameAdapter(DrawingSceneBuilder sceneBuilder, com.renvonix.constraint.IReferencePointUV source) : base(sceneBuilder.canvas, source, null)
 			{
 				this.sceneBuilder = sceneBuilder;
 				setDefaultMeshID(536870912);
@@ -273,7 +273,7 @@ namespace com.renvonix.drawing.ui
 		{
 			private DrawingSceneBuilder sceneBuilder;
 
-			public SilhouetteEdgeMeshAdapter(DrawingSceneBuilder sceneBuilder, IProjectedFHLSilhouetteEdge source) : base(sceneBuilder.getCanvas(), (object) source, source.getMeshHandle())
+			public SilhouetteEdgeMeshAdapter(DrawingSceneBuilder sceneBuilder, IProjectedFHLSilhouetteEdge source) : base(sceneBuilder.getCanvas(), source, source.getMeshHandle())
 			{
 				this.sceneBuilder = sceneBuilder;
 				setID(16384);
@@ -289,7 +289,7 @@ namespace com.renvonix.drawing.ui
 			/// <summary>
 			/// Marked as remedial so printing can redraw it through remedialRender.
 			/// </summary>
-			public SegmentMeshAdapter(DrawingSceneBuilder sceneBuilder, IProjectedSegment segment, com.renvonix.geometry.FigureUV clippedFigure) : base(sceneBuilder.canvas, (object) segment, (com.renvonix.utils.IMeshProducer) clippedFigure, 1)
+			public SegmentMeshAdapter(DrawingSceneBuilder sceneBuilder, IProjectedSegment segment, com.renvonix.geometry.FigureUV clippedFigure) : base(sceneBuilder.canvas, segment, clippedFigure, 1)
 			{
 				this.sceneBuilder = sceneBuilder;
 				figure = clippedFigure;
@@ -303,12 +303,12 @@ namespace com.renvonix.drawing.ui
 			/// </summary>
 			public override int[] getFaceData(com.renvonix.geometry.TransformXYZ visualTransform)
 			{
-				return ((com.renvonix.geometry.Figure) getRenderFigure(visualTransform)).getFaceData().@get();
+				return getRenderFigure(visualTransform).getFaceData().@get();
 			}
 
 			public override com.renvonix.geometry.PointXYZ[] getVertices(com.renvonix.geometry.TransformXYZ visualTransform)
 			{
-				return floatsAsPointXYZs(((com.renvonix.geometry.Figure) getRenderFigure(visualTransform)).getVertexData().@get());
+				return floatsAsPointXYZs(getRenderFigure(visualTransform).getVertexData().@get());
 			}
 
 			/// <summary>
@@ -350,16 +350,16 @@ namespace com.renvonix.drawing.ui
 				{
 					com.ms.wfc.ui.Point start = getScreenPoint(visualTransform, vertices, 0);
 					com.ms.wfc.ui.Point end = getScreenPoint(visualTransform, vertices, 1);
-					int segmentCount = com.ms.vjsharp.util.Utilities.doubleToInt(new com.renvonix.geometry.PointUV((double) start.x, (double) start.y).distance(new com.renvonix.geometry.PointUV((double) end.x, (double) end.y)));
+					int segmentCount = com.ms.vjsharp.util.Utilities.doubleToInt(new com.renvonix.geometry.PointUV(start.x, start.y).distance(new com.renvonix.geometry.PointUV(end.x, end.y)));
 					if (segmentCount > 36)
 					{
 						// Rebuilds the refined copy only when the wanted count differs from the
 						// cached one. The original clipped figure is never changed, so it stays
 						// available as the fallback.
-						if (renderFigure == null || ((com.renvonix.geometry.Figure) renderFigure).getSegmentCount() != segmentCount)
+						if (renderFigure == null || renderFigure.getSegmentCount() != segmentCount)
 						{
 							renderFigure = figure.copy();
-							((com.renvonix.geometry.Figure) renderFigure).setSegmentCount(segmentCount);
+                            renderFigure.setSegmentCount(segmentCount);
 						}
 					}
 				}
@@ -380,7 +380,7 @@ namespace com.renvonix.drawing.ui
 				int pointIndex = 0;
 				for (int dataIndex = 0; dataIndex < vertexData.Length; dataIndex += 3)
 				{
-					points[pointIndex] = new com.renvonix.geometry.PointXYZ((double) vertexData[dataIndex], (double) vertexData[dataIndex + 1], (double) vertexData[dataIndex + 2]);
+					points[pointIndex] = new com.renvonix.geometry.PointXYZ(vertexData[dataIndex], vertexData[dataIndex + 1], vertexData[dataIndex + 2]);
 					pointIndex++;
 				}
 				return points;
@@ -540,17 +540,17 @@ namespace com.renvonix.drawing.ui
 			/// </summary>
 			private com.renvonix.geometry.TransformUV getViewToSheetTransform()
 			{
-				return !(owner is IDrawingView) ? com.renvonix.geometry.TransformUV.IDENTITY_TRANSFORM : ((ISheetInhabitant) (IDrawingView) owner).viewToSheet();
+				return !(owner is IDrawingView) ? com.renvonix.geometry.TransformUV.IDENTITY_TRANSFORM : ((IDrawingView)owner).viewToSheet();
 			}
 
 			public virtual com.renvonix.engineering.DimensionUV getDimension()
 			{
-				return ((com.renvonix.engineering.IDimensionProducer) dimension).getDimension();
+				return dimension.getDimension();
 			}
 
 			public virtual com.renvonix.parametrics.IParameter getParameter()
 			{
-				return ((com.renvonix.engineering.IDimensionProducer) dimension).getParameter();
+				return dimension.getParameter();
 			}
 
 			public virtual com.renvonix.engineering.IBlockDimension getBlockDimension()
@@ -659,13 +659,13 @@ namespace com.renvonix.drawing.ui
 			public virtual com.fenvovio.jgl.Sequence getAllSheetWrappers()
 			{
 				com.fenvovio.jgl.Sequence wrappers = new com.fenvovio.jgl.Array();
-				com.fenvovio.jgl.ForwardIterator sheets = ((com.fenvovio.jgl.Container) sceneBuilder.context.getDrawing().getSheets()).start();
-				while (!((com.fenvovio.jgl.InputIterator) sheets).atEnd())
+				com.fenvovio.jgl.ForwardIterator sheets = sceneBuilder.context.getDrawing().getSheets().start();
+				while (!sheets.atEnd())
 				{
-					DrawingSceneBuilder.DrawingSheetWrapper wrapper = (DrawingSceneBuilder.DrawingSheetWrapper) sceneBuilder.getCanvas().forceVisualForObject(((java.util.Enumeration) sheets).nextElement());
+					DrawingSceneBuilder.DrawingSheetWrapper wrapper = (DrawingSceneBuilder.DrawingSheetWrapper) sceneBuilder.getCanvas().forceVisualForObject(sheets.nextElement());
 					if (wrapper != null)
 					{
-						((com.fenvovio.jgl.Container) wrappers).@add(wrapper);
+                        wrappers.@add(wrapper);
 					}
 				}
 				return wrappers;
@@ -688,7 +688,7 @@ namespace com.renvonix.drawing.ui
 					DrawingSceneBuilder.DrawingSheetWrapper wrapper = (DrawingSceneBuilder.DrawingSheetWrapper) sceneBuilder.getCanvas().forceVisualForObject(sheets.@get());
 					if (wrapper != null)
 					{
-						((com.fenvovio.jgl.Container) wrappers).@add(wrapper);
+                        wrappers.@add(wrapper);
 					}
 					sheets.advance();
 				}

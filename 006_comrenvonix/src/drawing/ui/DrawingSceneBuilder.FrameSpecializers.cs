@@ -38,7 +38,7 @@ namespace com.renvonix.drawing.ui
 				if (changedObject is IPrincipalView)
 				{
 					IPrincipalView view = (IPrincipalView) changedObject;
-					if (((ISheetInhabitant) view).getAllRecursiveDependentViews().contains(object_Renamed))
+					if (view.getAllRecursiveDependentViews().contains(object_Renamed))
 					{
 						showHighlight = true;
 					}
@@ -46,7 +46,7 @@ namespace com.renvonix.drawing.ui
 				// Dimension bitmaps are recreated for this frame only when a full update is
 				// forced, or when this frame's own object changed and the context is not the baton
 				// holder.
-				sceneBuilder.recreateDimensionBitmaps = this.forceFullUpdate || (((Object) object_Renamed).Equals(changedObject) && !((EngineeringContext) sceneBuilder.context).isBatonHolder());
+				sceneBuilder.recreateDimensionBitmaps = this.forceFullUpdate || (object_Renamed.Equals(changedObject) && !sceneBuilder.context.isBatonHolder());
 				DrawingSceneBuilder.IConditionalUpdate frameAdapter = (DrawingSceneBuilder.IConditionalUpdate) frame;
 				frameAdapter.updateState(forceViewUpdate || showHighlight, updateTaggedFieldInstances, updateMeshData, repositionDimension, busyBodyContextObject);
 				// Restores the builder-wide flag to the forced value so the per-frame override
@@ -92,7 +92,7 @@ namespace com.renvonix.drawing.ui
 				LineStyle ls = ann.getHeaderProperties().getLineStyle(sceneBuilder.getLayerManager());
 				// With onlyDissociatedInRed false every callout turns red; with it true only
 				// dissociated callouts do.
-				if (((Object) ann is CalloutAnnotation))
+				if ((ann is CalloutAnnotation))
 				{
 					if (!this.onlyDissociatedInRed || ((CalloutAnnotation) ann).isDissociated())
 					{
@@ -223,7 +223,7 @@ namespace com.renvonix.drawing.ui
 			{
 				DrawingSceneBuilder.ViewDimension viewDimension = (DrawingSceneBuilder.ViewDimension) object_Renamed;
 				IBlockDimension blockDimension = viewDimension.getBlockDimension();
-				DimensionUV dim = ((IDimensionProducer) blockDimension).getDimension();
+				DimensionUV dim = blockDimension.getDimension();
 				EntityHeaderProperties ehp = dim.getHeaderProperties();
 				return ehp.getLineStyle(sceneBuilder.getLayerManager());
 			}

@@ -20,16 +20,16 @@ namespace com.renvonix.drawing.ui
 			{
 				IProjectedSegment local = (IProjectedSegment) source;
 				com.renvonix.geometry.FigureUV figureUV = local.getProjectedFigure();
-				com.fenvovio.jgl.Sequence sequence = (com.fenvovio.jgl.Sequence) new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence sequence = new com.fenvovio.jgl.Array();
 				// Each clipper adds two entries, its clipping figure followed by its offset
 				// transform, so the sequence length is always even and the pairs are read in that
 				// order.
-				com.fenvovio.jgl.ForwardIterator forwardIterator = (com.fenvovio.jgl.ForwardIterator) sceneBuilder.viewBeingSegmented.getTransformedClipperSet().start();
+				com.fenvovio.jgl.ForwardIterator forwardIterator = sceneBuilder.viewBeingSegmented.getTransformedClipperSet().start();
 				while(forwardIterator.hasMoreElements())
 				{
 					com.renvonix.utils.ViewClipper viewClipper = (com.renvonix.utils.ViewClipper) forwardIterator.nextElement();
-					sequence.add((System.Object) viewClipper.getClippingFigure());
-					sequence.add((System.Object) viewClipper.getOffsetTransform());
+					sequence.add(viewClipper.getClippingFigure());
+					sequence.add(viewClipper.getOffsetTransform());
 				}
 				// Clipping by the view's clipper set runs only when at least one clipper was
 				// collected, so a view with no clippers keeps the projected figure unchanged.
@@ -37,13 +37,13 @@ namespace com.renvonix.drawing.ui
 				// The view's own clipping figure is applied after the clipper set, so the view
 				// boundary acts on geometry that has already been trimmed by the clippers.
 				com.renvonix.geometry.FigureUV figureUV3 = sceneBuilder.viewBeingSegmented.getClippingFigure();
-				if((System.Object) figureUV3 != null)
+				if(figureUV3 != null)
 				{
 					com.renvonix.geometry.FigureUV figureUV4 = figureUV3;
 					// A composite clip boundary holding exactly one figure is unwrapped so that
 					// figure does the clipping directly; a composite with zero or several figures
 					// is used as it stands.
-					if((System.Object) figureUV3 is com.renvonix.geometry.CompositeFigureUV)
+					if(figureUV3 is com.renvonix.geometry.CompositeFigureUV)
 					{
 						com.fenvovio.jgl.Sequence figures = ((com.renvonix.geometry.CompositeFigureUV) figureUV3).getFigures();
 						if(figures.size() == 1)
@@ -54,14 +54,14 @@ namespace com.renvonix.drawing.ui
 					// A composite result is clipped piece by piece, and pieces that clip away to
 					// null are dropped. If every piece is dropped, the adapter gets an empty
 					// composite rather than null.
-					if((System.Object) figureUV2 is com.renvonix.geometry.CompositeFigureUV)
+					if(figureUV2 is com.renvonix.geometry.CompositeFigureUV)
 					{
 						com.renvonix.geometry.CompositeFigureUV compositeFigureUV = new com.renvonix.geometry.CompositeFigureUV();
-						com.fenvovio.jgl.ForwardIterator forwardIterator2 = (com.fenvovio.jgl.ForwardIterator) ((com.renvonix.geometry.CompositeFigureUV) figureUV2).getFigures().start();
+						com.fenvovio.jgl.ForwardIterator forwardIterator2 = ((com.renvonix.geometry.CompositeFigureUV)figureUV2).getFigures().start();
 						while(forwardIterator2.hasMoreElements())
 						{
 							com.renvonix.geometry.FigureUV figureUV5 = figureUV4.clipFigure((com.renvonix.geometry.FigureUV) forwardIterator2.nextElement());
-							if((System.Object) figureUV5 != null)
+							if(figureUV5 != null)
 							{
 								compositeFigureUV.addFigure(figureUV5);
 							}
@@ -75,7 +75,7 @@ namespace com.renvonix.drawing.ui
 						figureUV2 = figureUV4.clipFigure(figureUV2);
 					}
 				}
-				return (System.Object) new SegmentMeshAdapter(sceneBuilder, local, figureUV2);
+				return new SegmentMeshAdapter(sceneBuilder, local, figureUV2);
 			}
 
 			/// <summary>
@@ -144,7 +144,7 @@ namespace com.renvonix.drawing.ui
 				// The owner is set only when the canvas listener is a drafting listener. The
 				// active drafting component then becomes the owner; under any other listener the
 				// owner stays unset.
-				if((System.Object) sceneBuilder.getCanvas().getListener() is com.renvonix.drawing.app.DraftingListener)
+				if(sceneBuilder.getCanvas().getListener() is com.renvonix.drawing.app.DraftingListener)
 				{
 					componentFrameAdapter.setOwner(((com.renvonix.drawing.client.DraftingContext)((com.renvonix.drawing.app.DraftingListener) sceneBuilder.getCanvas().getListener()).getContext()).getActiveDraftingComponent());
 				}
@@ -168,8 +168,8 @@ namespace com.renvonix.drawing.ui
 
 			override public System.Object newInstance(System.Object source)
 			{
-				com.renvonix.engineering.ui.ComponentFrameAdapter componentFrameAdapter = (com.renvonix.engineering.ui.ComponentFrameAdapter) new BlockInstanceFrameAdapter(this, sceneBuilder.getCanvas(), (com.renvonix.engineering.IBlockComponent) source);
-				if((System.Object) sceneBuilder.getCanvas().getListener() is com.renvonix.drawing.app.DraftingListener)
+				com.renvonix.engineering.ui.ComponentFrameAdapter componentFrameAdapter = new BlockInstanceFrameAdapter(this, sceneBuilder.getCanvas(), (com.renvonix.engineering.IBlockComponent)source);
+				if(sceneBuilder.getCanvas().getListener() is com.renvonix.drawing.app.DraftingListener)
 				{
 					componentFrameAdapter.setOwner(((com.renvonix.drawing.client.DraftingContext)((com.renvonix.drawing.app.DraftingListener) sceneBuilder.getCanvas().getListener()).getContext()).getActiveDraftingComponent());
 				}
@@ -226,8 +226,8 @@ namespace com.renvonix.drawing.ui
 					newWireMesh(definition.getNonOverriddenFigure());
 					// The instance's own figure feeds only the highlight frame. When the figure is
 					// null, the highlight frame stays empty but is still not null.
-					com.renvonix.geometry.FigureUV figure = ((com.renvonix.engineering.IBlockComponent) iBlockInstance).getFigure();
-					if((System.Object) figure != null)
+					com.renvonix.geometry.FigureUV figure = iBlockInstance.getFigure();
+					if(figure != null)
 					{
 						highlightFrame.newWireMesh(figure, true);
 					}
@@ -270,7 +270,7 @@ namespace com.renvonix.drawing.ui
 			override public System.Object newInstance(System.Object source)
 			{
 				ReferencePointFrameAdapter referencePointFrameAdapter = new ReferencePointFrameAdapter(sceneBuilder, (com.renvonix.constraint.IReferencePointUV) source);
-				if((System.Object) sceneBuilder.getCanvas().getListener() is com.renvonix.drawing.app.DraftingListener)
+				if(sceneBuilder.getCanvas().getListener() is com.renvonix.drawing.app.DraftingListener)
 				{
 					referencePointFrameAdapter.setOwner(((com.renvonix.drawing.client.DraftingContext)((com.renvonix.drawing.app.DraftingListener) sceneBuilder.getCanvas().getListener()).getContext()).getActiveDraftingComponent());
 				}
@@ -357,7 +357,7 @@ namespace com.renvonix.drawing.ui
 				((com.renvonix.engineering.ui.DecalAnnotationFrameAdapter) frameAdapter).setForDrawings(sceneBuilder.isForDrawings());
 				// Text notes get their own mesh priority, and every other annotation shares the
 				// general annotation priority.
-				bool isTextNote = (System.Object) ((com.renvonix.engineering.IAnnotationHolder) source).getAnnotation() is com.renvonix.engineering.TextNote;
+				bool isTextNote = ((com.renvonix.engineering.IAnnotationHolder)source).getAnnotation() is com.renvonix.engineering.TextNote;
 				frameAdapter.setDefaultMeshID(!isTextNote ? ANNOTATION_MESH_PRIORITY : TEXT_NOTE_MESH_PRIORITY);
 				return frameAdapter;
 			}
@@ -389,7 +389,7 @@ namespace com.renvonix.drawing.ui
 				{
 					com.renvonix.engineering.EntityHeaderProperties headerProperties = getAnnotation().getHeaderProperties();
 					int color;
-					if((System.Object) headerProperties != null)
+					if(headerProperties != null)
 					{
 						color = headerProperties.getLineStyle(parentSponsor.sceneBuilder.getLayerManager()).getColor();
 					}
@@ -408,7 +408,7 @@ namespace com.renvonix.drawing.ui
 				{
 					com.renvonix.engineering.EntityHeaderProperties headerProperties = getAnnotation().getHeaderProperties();
 					com.renvonix.geometry.LineStyle lineStyle;
-					if((System.Object) headerProperties != null)
+					if(headerProperties != null)
 					{
 						lineStyle = headerProperties.getLineStyle(parentSponsor.sceneBuilder.getLayerManager());
 					}
@@ -532,7 +532,7 @@ namespace com.renvonix.drawing.ui
 				{
 					com.renvonix.engineering.EntityHeaderProperties headerProperties = getDimension().getHeaderProperties();
 					int result;
-					if((System.Object) headerProperties != null)
+					if(headerProperties != null)
 					{
 						result = headerProperties.getLineStyle(parentSponsor.sceneBuilder.getLayerManager()).getColor();
 					}
@@ -555,7 +555,7 @@ namespace com.renvonix.drawing.ui
 						System.Object dimensionOwner = ((ViewDimension) getSource()).getOwner();
 						// The clipper set is taken only from an owner that is a drawing view. Any
 						// other owner, or a null one, leaves the current clipper set as it is.
-						if(dimensionOwner != null && (System.Object) dimensionOwner is IDrawingView)
+						if(dimensionOwner != null && dimensionOwner is IDrawingView)
 						{
 							setClipperSet(((IDrawingView) dimensionOwner).getTransformedClipperSet());
 						}
@@ -586,7 +586,7 @@ namespace com.renvonix.drawing.ui
 					bool showEquations = parentSponsor.sceneBuilder.getContext().getUnitOptions().getShowEquations();
 					com.renvonix.parametrics.IParameter parameter = !showEquations ? null : ((ViewDimension) getSource()).getParameter();
 					System.String result;
-					if((System.Object) parameter == null)
+					if(parameter == null)
 					{
 						result = null;
 					}
@@ -620,7 +620,7 @@ namespace com.renvonix.drawing.ui
 						if(displayText == null)
 						{
 							com.renvonix.engineering.DimensionAnnotation dimensionAnnotation = new com.renvonix.engineering.DimensionAnnotation(defaultDimStyle, getDimension().getHeaderProperties(), getDimension().getMeasurementAnnotation());
-							dimensionAnnotation.setParameterString((System.String) null);
+							dimensionAnnotation.setParameterString(null);
 							dimensionAnnotation.setSuffixString("");
 							dimensionAnnotation.setPrefixString("");
 							displayText = ((com.renvonix.engineering.Text) dimensionAnnotation.getTextObjects().front()).getString();
@@ -656,7 +656,7 @@ namespace com.renvonix.drawing.ui
 				com.renvonix.engineering.ui.TaggedFieldAdapter frameAdapter = new TaggedFieldDefinitionFrameAdapter(this, sceneBuilder.getCanvas(), (com.renvonix.engineering.ITaggedFieldDefinition) source, null);
 				// Tagged field definitions share the dimension mesh priority.
 				frameAdapter.setDefaultMeshID(DIMENSION_MESH_PRIORITY);
-				if((System.Object) sceneBuilder.getCanvas().getListener() is com.renvonix.drawing.app.DraftingListener)
+				if(sceneBuilder.getCanvas().getListener() is com.renvonix.drawing.app.DraftingListener)
 				{
 					frameAdapter.setOwner(((com.renvonix.drawing.client.DraftingContext)((com.renvonix.drawing.app.DraftingListener) sceneBuilder.getCanvas().getListener()).getContext()).getActiveDraftingComponent());
 				}

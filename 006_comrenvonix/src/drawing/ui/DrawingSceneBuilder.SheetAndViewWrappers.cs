@@ -137,7 +137,7 @@ namespace com.renvonix.drawing.ui
             }
             private com.fenvovio.jgl.Sequence getAnnotationHolders()
             {
-                return ((IDraftingComponent)sheet).getAnnotationHolders();
+                return sheet.getAnnotationHolders();
             }
             private void updateCameraSetback()
             {
@@ -176,7 +176,7 @@ namespace com.renvonix.drawing.ui
             }
             public virtual void updateHatchSet()
             {
-                com.fenvovio.jgl.Sequence hatches = ((IDraftingComponent)sheet).getBlockDefinition().getHatches();
+                com.fenvovio.jgl.Sequence hatches = sheet.getBlockDefinition().getHatches();
                 if (hatches != null)
                 {
                     com.fenvovio.jgl.ForwardIterator hatchIter = hatches.start();
@@ -226,13 +226,13 @@ namespace com.renvonix.drawing.ui
             private DrawingSceneBuilder.PlanarClippingBodyWrapper clippingWrapper1, clippingWrapper2;
 
             [JavaFlags(0)]
-            public DrawingViewWrapper(DrawingSceneBuilder sceneBuilder, com.renvonix.drawing.IDrawingView view) : base(sceneBuilder.getCanvas(), (System.Object)(view), (com.renvonix.ui.directX.FrameAdapter)(null))
+            public DrawingViewWrapper(DrawingSceneBuilder sceneBuilder, com.renvonix.drawing.IDrawingView view) : base(sceneBuilder.getCanvas(), view, null)
             {
                 this.sceneBuilder = sceneBuilder;
                 // Calling getClass on null throws, so a null scene builder is rejected here.
                 if (sceneBuilder == null)
                 {
-                    com.ms.vjsharp.lang.ObjectImpl.getClass((object)sceneBuilder);
+                    com.ms.vjsharp.lang.ObjectImpl.getClass(sceneBuilder);
                 }
                 visibleSegments = new com.fenvovio.jgl.Array();
                 hiddenSegments = new com.fenvovio.jgl.Array();
@@ -263,7 +263,7 @@ namespace com.renvonix.drawing.ui
                 decoratorSetFrame = getCanvas().newFrameAdapter();
                 vertexSetFrame = getCanvas().newFrameAdapter();
                 // Vertex markers are forced to black regardless of inherited colour.
-                vertexSetFrame.setColor((int)(0x000000));
+                vertexSetFrame.setColor(0x000000);
                 vertexSetFrame.setColorOverride(true);
                 hatchSetFrame = getCanvas().newFrameAdapter();
                 hatchSetFrame.setColorOverride(true);
@@ -630,7 +630,7 @@ namespace com.renvonix.drawing.ui
                 {
                     if (showBusyBody)
                     {
-                        com.renvonix.utils.BusyBodyManager.start(busyBodyContextObject, (long)totalMembers);
+                        com.renvonix.utils.BusyBodyManager.start(busyBodyContextObject, totalMembers);
                     }
                     int count = 0;
                     com.fenvovio.jgl.ForwardIterator iter = allMembers.start();

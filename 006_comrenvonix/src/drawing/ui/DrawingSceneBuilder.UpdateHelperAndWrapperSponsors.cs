@@ -31,7 +31,7 @@ namespace com.renvonix.drawing.ui
 			/// </summary>
 			public virtual void updateConstituents(bool repositionAnnotation, bool repositionDimension, bool recreateAnnotations, bool recreateViews, bool updateActiveSheet, int updateTaggedFieldInstances, bool updateAllSheets, bool updateMeshData)
 			{
-        IBusyBodyContextObject distributedContext = ((IReplicatingSession)dsi.getContext().getEngineeringSession()).getBusyBodyContext();
+        IBusyBodyContextObject distributedContext = dsi.getContext().getEngineeringSession().getBusyBodyContext();
 
 				// Fetching the sheet wrappers is bracketed as its own busy step so progress shows
 				// while they are collected; start and stop must stay paired on the same context.
@@ -40,10 +40,10 @@ namespace com.renvonix.drawing.ui
 				BusyBodyManager.stop(distributedContext);
 
         ForwardIterator forwardIterator = sequence.start();
-				while (!((InputIterator)forwardIterator).atEnd())
+				while (!forwardIterator.atEnd())
 				{
-					DrawingSheetWrapper drawingSheetWrapper = (DrawingSheetWrapper)((Enumeration)forwardIterator).nextElement();
-          IDrawingSheet annotation = (IDrawingSheet)drawingSheetWrapper.getSheet();
+					DrawingSheetWrapper drawingSheetWrapper = (DrawingSheetWrapper)forwardIterator.nextElement();
+          IDrawingSheet annotation = drawingSheetWrapper.getSheet();
           HashSet hashSet = (HashSet)annotationsMap.get(annotation);
 					if (hashSet != null)
 					{
@@ -130,18 +130,18 @@ namespace com.renvonix.drawing.ui
 			public virtual void updateOnProfileChanged(bool updateViewsOnProfileChanged)
 			{
 				ForwardIterator forwardIterator = getAllSheetWrappers().start();
-				while (!((InputIterator)forwardIterator).atEnd())
+				while (!forwardIterator.atEnd())
 				{
-					((DrawingSheetWrapper)((Enumeration)forwardIterator).nextElement()).updateSourceOnProfileChange(updateViewsOnProfileChanged);
+					((DrawingSheetWrapper)forwardIterator.nextElement()).updateSourceOnProfileChange(updateViewsOnProfileChanged);
 				}
 			}
 
 			public virtual void updateSource(bool recreateViews)
 			{
 				ForwardIterator forwardIterator = getSheetWrappers().start();
-				while (!((InputIterator)forwardIterator).atEnd())
+				while (!forwardIterator.atEnd())
 				{
-					((DrawingSheetWrapper)((Enumeration)forwardIterator).nextElement()).updateSource(recreateViews);
+					((DrawingSheetWrapper)forwardIterator.nextElement()).updateSource(recreateViews);
 				}
 			}
 

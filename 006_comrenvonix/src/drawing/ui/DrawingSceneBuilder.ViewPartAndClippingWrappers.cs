@@ -128,7 +128,7 @@ namespace com.renvonix.drawing.ui
 						Hatch hatch = (Hatch)forwardIterator.get();
 						if (hatch.getFigure() != null)
 						{
-							sceneBuilder.updateFrame(hatch, hatchSetFrame, false, (FrameSpecializer)new DrawingSceneBuilder.DrawingViewWrapper.ViewHatchSpecializer(this));
+							sceneBuilder.updateFrame(hatch, hatchSetFrame, false, new DrawingSceneBuilder.DrawingViewWrapper.ViewHatchSpecializer(this));
 						}
 						forwardIterator.advance();
 					}
@@ -199,7 +199,7 @@ namespace com.renvonix.drawing.ui
 					// detached and a visible one is never added twice.
 					drawingViewWrapper.removeChild(scaleFrame);
 					drawingViewWrapper.removeChild(unscaledFrame);
-					if (((ISheetInhabitant)view).getVisible())
+					if (view.getVisible())
 					{
 						addChild(scaleFrame);
 						addChild(unscaledFrame);
@@ -224,12 +224,12 @@ namespace com.renvonix.drawing.ui
 					}
 					scaleFrame.removeAllVisuals();
 					unscaledFrame.removeAllVisuals();
-					PointUV projectedWorldOrigin = ((ISheetInhabitant)view).getProjectedWorldOrigin();
+					PointUV projectedWorldOrigin = view.getProjectedWorldOrigin();
 					ExtentUV extents = view.getExtents();
 					// Sheet extents only grow here; this view's extents are merged into the
 					// running union.
 					sceneBuilder.overallExtents = sceneBuilder.overallExtents.union(extents);
-					double designUnitAdjustedScale = ((IDraftingComponent)view).getDesignUnitAdjustedScale();
+					double designUnitAdjustedScale = view.getDesignUnitAdjustedScale();
 					// Scale is applied after the translation, so the projected origin is scaled
 					// too: origin (10,5) at scale 2 ends up at (20,10).
 					scaleFrame.setTransform(TransformXYZ.newScale(designUnitAdjustedScale).multiply(TransformXYZ.newTranslation(projectedWorldOrigin.asXYZ())));
@@ -258,7 +258,7 @@ namespace com.renvonix.drawing.ui
 					drawingViewWrapper.updateDecorators(view.getDecoratingFigures(), linePatternID, decoratorSetFrame);
 					updateDrawingViewHatchSet();
 					FrameBuilder.removeStyledChildren(annotationSetFrame);
-					sceneBuilder.updateAnnotationSet(((IDraftingComponent)view).getAnnotationHolders(), annotationSetFrame, true);
+					sceneBuilder.updateAnnotationSet(view.getAnnotationHolders(), annotationSetFrame, true);
 					drawingViewWrapper.updateSegmentsByLineStyle(updateMeshData);
 					// Hidden-line visuals are updated only for views that are not projected, and
 					// only in advanced render state 1.
@@ -378,10 +378,10 @@ namespace com.renvonix.drawing.ui
 				// Clipped views rebuild segment meshes only when the scale changed since the
 				// previous pass; without a clipper set the flag stays false and existing meshes
 				// are reused.
-				bool rebuildMeshes = ((view.getClipperSet() != null) && (!view.getClipperSet().isEmpty())) && (lastScale != ((IDraftingComponent)view).getScale());
+				bool rebuildMeshes = ((view.getClipperSet() != null) && (!view.getClipperSet().isEmpty())) && (lastScale != view.getScale());
 				// lastScale must be recorded after the comparison above, or the scale-change test
 				// would always see equal values.
-				lastScale = ((IDraftingComponent)view).getScale();
+				lastScale = view.getScale();
 				FrameBuilder.removeStyledChildren(styledEdgeSetFrame);
 				Sequence edgeSegmentLineStyles = view.getEdgeSegmentLineStyles(layerManager);
 				// Collects every segment that belongs to some explicit line style, so the
@@ -447,7 +447,7 @@ namespace com.renvonix.drawing.ui
 				vertexSetFrame.setColorOverride(true);
 				if (projectionVertices != null)
 				{
-					sceneBuilder.updateFrameSet(projectionVertices, vertexSetFrame, true, (FrameSpecializer)new DrawingSceneBuilder.DrawingViewWrapper.ViewVertexSpecializer(this));
+					sceneBuilder.updateFrameSet(projectionVertices, vertexSetFrame, true, new DrawingSceneBuilder.DrawingViewWrapper.ViewVertexSpecializer(this));
 				}
 			}
 		}

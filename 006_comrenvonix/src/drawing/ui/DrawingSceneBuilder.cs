@@ -668,7 +668,7 @@ namespace com.renvonix.drawing.ui
 			// layers.
 			EntityLayerManager layerManager = new EntityLayerManager(false);
 
-			layerManager.setEntityLayers(((DrawingContext)context).getDrawing().getEntityLayers());
+			layerManager.setEntityLayers(context.getDrawing().getEntityLayers());
 
 			return layerManager;
 		}

@@ -56,7 +56,7 @@ namespace com.renvonix.drawing.ui {
 			// create line frames for each boundary
 			for (ForwardIterator iterator = drawingTableAdapter.getTableBoundaryAdapters().start(); !iterator.atEnd(); ) {
 				// The loop never calls advance; nextElement is what moves the iterator forward.
-				TableBoundaryAdapter tableBoundaryAdapter = (TableBoundaryAdapter) ((java.util.Enumeration) iterator).nextElement();
+				TableBoundaryAdapter tableBoundaryAdapter = (TableBoundaryAdapter)iterator.nextElement();
 				// get a mesh adapter for the boundary
 				FrameAdapter tableBoundaryFrameAdapter = getCanvas().findFrameForObject(tableBoundaryAdapter);
 				if (tableBoundaryFrameAdapter == null) {
@@ -71,7 +71,7 @@ namespace com.renvonix.drawing.ui {
 			else {
 				// create cell data for each table cell adapter
 				for (ForwardIterator iterator = drawingTableAdapter.getTableCellAdapters().start(); !iterator.atEnd(); ) {
-					TableCellAdapter tableCellAdapter = (TableCellAdapter) ((java.util.Enumeration) iterator).nextElement();
+					TableCellAdapter tableCellAdapter = (TableCellAdapter)iterator.nextElement();
 					ITableCell tableCell = tableCellAdapter.getTableCell();
 					ITableCellContent content = tableCell.getContent();
 					String contentText = content.getText();

@@ -53,7 +53,7 @@ namespace com.renvonix.drawing.ui {
 			int deltaY = currentY - getLastLocation().y;
 			// Each pixel of vertical movement changes the zoom by about 1%; for example 10 pixels
 			// down gives a factor of about 1.105. The factor stays positive for any move.
-			getActiveCanvas().zoom(System.Math.Exp(((double) deltaY) / 100.0));
+			getActiveCanvas().zoom(System.Math.Exp(deltaY / 100.0));
 		}
 		[JavaFlags(0x4)] 
 		public override void updateMoveLocation(int currentX, int currentY) {

@@ -65,12 +65,12 @@ namespace com.renvonix.drawing.ui {
 		[JavaFlags(0x4)] 
 		public override void updateDragLocation(int currentX, int currentY) {
 			GeometryCanvas canvas = getActiveCanvas();
-			double defaultAspectRatio = java.lang.Math.abs((double) canvas.getWidth() / (double) canvas.getHeight()); // drawing canvas' aspect ratio
+			double defaultAspectRatio = java.lang.Math.abs(canvas.getWidth() / (double) canvas.getHeight()); // drawing canvas' aspect ratio
 			int lenghtOfXSide = java.lang.Math.abs(currentX - startPoint.x); // lenght of the side to be draw
 			int lenghtOfYSide = java.lang.Math.abs(currentY - startPoint.y); // lenght of the side to be draw
 			// The rectangle is grown on one side to match the canvas ratio; for example with a 2.0
 			// ratio, a 50 by 40 drag becomes 80 by 40.
-			if ((double) lenghtOfXSide / (double) lenghtOfYSide < defaultAspectRatio)
+			if (lenghtOfXSide / (double) lenghtOfYSide < defaultAspectRatio)
 				lenghtOfXSide = Utilities.doubleToInt(lenghtOfYSide * defaultAspectRatio);
 			else lenghtOfYSide = Utilities.doubleToInt(lenghtOfXSide / defaultAspectRatio);
 			int rectLeftX = currentX >= startPoint.x ? startPoint.x : startPoint.x - lenghtOfXSide; // the cursor to the left of the start point

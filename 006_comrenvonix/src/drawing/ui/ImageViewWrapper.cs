@@ -18,7 +18,7 @@ namespace com.renvonix.drawing.ui
 		/// holding the image mesh, plus a separate highlight frame.
 		/// </summary>
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = ".ctor overload shared by Java"), System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0", Justification = ".ctor overload shared by Java")]
-		public ImageViewWrapper(GeometryCanvas canvas, IImageView view) : base(canvas, (Object) view, (FrameAdapter) null)
+		public ImageViewWrapper(GeometryCanvas canvas, IImageView view) : base(canvas, view, null)
 		{
 			this.view = view;
 			this.scaleFrame = newChild();
@@ -55,7 +55,7 @@ namespace com.renvonix.drawing.ui
 		/// </summary>
 		virtual public void  updateState(bool viewHasChanged)
 		{
-			PointUV origin = ((ISheetInhabitant) view).getProjectedWorldOrigin();
+			PointUV origin = view.getProjectedWorldOrigin();
 			ExtentUV extents = view.getExtents();
 			//  This is in mm to convert to display pixels
 			double scale = view.getDesignUnitAdjustedScale();
@@ -70,7 +70,7 @@ namespace com.renvonix.drawing.ui
 				// Clearing before rebuilding keeps a single image mesh; a hidden view ends up with
 				// none.
 				viewFrame.clearRecursive();
-				if (((ISheetInhabitant) view).getVisible())
+				if (view.getVisible())
 				{
 					ImageMeshAdapter viewImageMesh = new ImageMeshAdapter(getCanvas(), (Object) this.view, view.getImage(), extents, false);
 					viewFrame.addVisualMesh(viewImageMesh);
@@ -82,7 +82,7 @@ namespace com.renvonix.drawing.ui
 				viewFrame.invalidate();
 			}
 			highlightFrame.releaseAllMeshes();
-			if (((ISheetInhabitant) view).getVisible())
+			if (view.getVisible())
 			{
 				ExtentUV highlightExtent = view.getExtents();
 				// The highlight box grows with view scale; e.g. scale 2 expands it by 0.4 on each

@@ -57,7 +57,7 @@ public class SheetViewer : SceneViewer
     /// <summary>
     /// Canvases draw each circle with 30 facets.
     /// </summary>
-    public SheetViewer() : this(new GeometryCanvas((GeometryCanvas) null, FHL_FACETS_PER_CIRCLE))
+    public SheetViewer() : this(new GeometryCanvas(null, FHL_FACETS_PER_CIRCLE))
     {
     }
 
@@ -399,9 +399,9 @@ public class SheetViewer : SceneViewer
     /// </summary>
     public override void terminate()
     {
-        ((Alerter)ClientContext.getSingleton().getUserProfile()).deleteObserver(this.drawingColorSchemeObserver);
+            ClientContext.getSingleton().getUserProfile().deleteObserver(this.drawingColorSchemeObserver);
         this.getListenerContext().alerter.deleteObserver(modeObserver);
-        ((Alerter)ClientContext.getSingleton().getUserProfile()).deleteObserver(hintsObserver);
+            ClientContext.getSingleton().getUserProfile().deleteObserver(hintsObserver);
         base.terminate();
     }
 
@@ -479,7 +479,7 @@ public class SheetViewer : SceneViewer
                 }
                 // Collects each moved annotation's frame with its owning view or sheet, so that
                 // annotation set text can be redrawn later without a full pass.
-                updatedMultileadTextFrames.@add(getActiveCanvas().findFrameForObject(annotationHolder), ((IAbstractAnnotationHolder) annotationHolder).getOwner());
+                updatedMultileadTextFrames.@add(getActiveCanvas().findFrameForObject(annotationHolder), annotationHolder.getOwner());
             }
             if ((drawingNote.type == 1) && (drawingNote.getObject() is IBlockDimension))
             {
@@ -635,7 +635,7 @@ public class SheetViewer : SceneViewer
                 this.renderFrame(updatedFrame, updatedFrameTransform, false);
 
                 // render the edited frame again now that the dim line set is created from the edited frame
-                FrameAdapter dimSetFrame = canvasToRender.findFrameForObject(((IBlockDimension) updatedViewDimension.getBlockDimension()).getDefinition());
+                FrameAdapter dimSetFrame = canvasToRender.findFrameForObject(updatedViewDimension.getBlockDimension().getDefinition());
                 FrameAdapter dimAnnoSetFrame = ((DrawingSceneBuilder.BlockDefinitionWrapper) dimSetFrame).getDimensionSetFrame();
                 TransformXYZ restore = dimAnnoSetFrame.getTransform();
                 dimAnnoSetFrame.setTransform(updatedFrameTransform);

@@ -85,15 +85,15 @@ namespace com.renvonix.drawing.ui
             /// </summary>
             override public void execute()
             {
-                ((EngineeringContext) this.drawingBrowser.getContext()).setSystemProperty("Show Annotations", !this.isPropertyShown);
-                ((EngineeringContext) this.drawingBrowser.getContext()).clearSelection();
+                this.drawingBrowser.getContext().setSystemProperty("Show Annotations", !this.isPropertyShown);
+                this.drawingBrowser.getContext().clearSelection();
             }
             
             override public bool isActive()
             {
                 bool shown;
                 // Caches the current state for the next execute.
-                this.isPropertyShown = shown = ((EngineeringContext) this.drawingBrowser.getContext()).getShowStatus("Show Annotations");
+                this.isPropertyShown = shown = this.drawingBrowser.getContext().getShowStatus("Show Annotations");
                 return shown;
             }
         }
@@ -122,17 +122,17 @@ namespace com.renvonix.drawing.ui
                     // as the browser's context.
                     if (listener is BlockListener)
                     {
-                        ((EngineeringContext) ((BlockListener) listener).getContext()).setShowConstraints(!this.isPropertyShown);
+                        ((BlockListener)listener).getContext().setShowConstraints(!this.isPropertyShown);
                         ((BlockListener) listener).updateConstraintSymbolDisplay();
                     }
-                    ((EngineeringContext) this.drawingBrowser.getContext()).setShowConstraints(!this.isPropertyShown);
+                    this.drawingBrowser.getContext().setShowConstraints(!this.isPropertyShown);
                 }
             }
             
             override public bool isActive()
             {
                 bool shown;
-                this.isPropertyShown = shown = ((EngineeringContext) this.drawingBrowser.getContext()).getShowConstraints();
+                this.isPropertyShown = shown = this.drawingBrowser.getContext().getShowConstraints();
                 return shown;
             }
         }
@@ -180,13 +180,13 @@ namespace com.renvonix.drawing.ui
             /// </summary>
             override public void execute()
             {
-                ((EngineeringContext) this.drawingBrowser.getContext()).setSystemProperty("Show Markups", !this.isPropertyShown);
+                this.drawingBrowser.getContext().setSystemProperty("Show Markups", !this.isPropertyShown);
             }
             
             override public bool isActive()
             {
                 bool shown;
-                this.isPropertyShown = shown = ((EngineeringContext) this.drawingBrowser.getContext()).getShowStatus("Show Markups");
+                this.isPropertyShown = shown = this.drawingBrowser.getContext().getShowStatus("Show Markups");
                 return shown;
             }
         }

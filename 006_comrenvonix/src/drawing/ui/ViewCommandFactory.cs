@@ -25,7 +25,7 @@ namespace com.renvonix.drawing.ui
 			{
 				// Selection is cleared only after the properties page returns.
 				DrawingPropertiesPage.show(browser);
-				((EngineeringContext) browser.getContext()).clearSelection();
+                browser.getContext().clearSelection();
 			}
 			
 			public DrawingPropertiesCommand(DrawingBrowser b)
@@ -215,7 +215,7 @@ namespace com.renvonix.drawing.ui
 			
 			public override void  execute()
 			{
-				Sequence selected = ((EngineeringContext) browser.getContext()).getCurrentSelectedElements();
+				Sequence selected = browser.getContext().getCurrentSelectedElements();
 				ExtentUV selecterExtent = null;
 				SheetViewer viewer = getViewer(browser);
 
@@ -248,11 +248,11 @@ namespace com.renvonix.drawing.ui
 					else if (element is IProjectedSegment)
 					{
 						IProjectedSegment prim = (IProjectedSegment) element;
-						IDrawingView view = (IDrawingView)prim.getDrawingView();
+						IDrawingView view = prim.getDrawingView();
 						extent = prim.getFigure().getExtents();
 						// A projected segment's drawing view is cast straight to ISheetInhabitant,
 						// with no type check as the other branches do.
-						TransformUV t = ((ISheetInhabitant) view).viewToSheet();
+						TransformUV t = view.viewToSheet();
 						extent = new ExtentUV(t.transform(extent.lower), t.transform(extent.upper));
 					}
 					else if (element is IBlockInstance)
